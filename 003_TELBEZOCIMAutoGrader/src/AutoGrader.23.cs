@@ -1,0 +1,8 @@
+using TELBEZO.Wpf.Shared;
+
+namespace TELBEZO.CIM.AutoGrader
+{
+    partial class AutoGrader : ProgressReporter
+    {
+    }
+}

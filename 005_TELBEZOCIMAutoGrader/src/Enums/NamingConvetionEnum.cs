@@ -1,0 +1,16 @@
+using System.Windows;
+using System.ComponentModel;
+
+namespace TELBEZO.CIM.AutoGrader.Enums
+{
+    /// <summary>
+    /// Picks component naming: the component's own name or user-supplied text.
+    /// </summary>
+    public enum NamingConvetionEnum
+    {
+        [Description("Component Name")]
+        ComponentName,
+        [Description("Custom Name")]
+        CustomName,
+    }
+}

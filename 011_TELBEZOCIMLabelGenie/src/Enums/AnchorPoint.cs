@@ -1,0 +1,19 @@
+using System;
+
+namespace TELBEZO.CIM.LabelGenie.Enums
+{
+	/// <summary>
+	/// StaticLabel is 7, which is Origin, Centroid and Vertices without Segments. All is 15.
+	/// </summary>
+	[FlagsAttribute]
+	internal enum AnchorPoint
+	{
+		None = 0,
+		Origin = 1,
+		Centroid = 2,
+		Vertices = 4,
+		Segments = 8,
+		All = 15,
+		StaticLabel = 7
+	}
+}

@@ -1,0 +1,9 @@
+namespace TELBEZO.CIM.LabelGenie.Enums
+{
+	internal enum DataContentsType
+	{
+		None,
+		RequiredText,
+		OverriddenText
+	}
+}

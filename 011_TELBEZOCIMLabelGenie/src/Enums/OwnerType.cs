@@ -1,0 +1,9 @@
+namespace TELBEZO.CIM.LabelGenie.Enums
+{
+	internal enum OwnerType
+	{
+		None,
+		AnchorObj,
+		Label
+	}
+}

@@ -1,0 +1,8 @@
+namespace TELBEZO.CIM.LabelGenie.Enums
+{
+	internal enum ViewportType
+	{
+		AllViewports,
+		ViewportsOnLayer
+	}
+}

@@ -1,0 +1,222 @@
+using TELBEZO.CIM.SheetGenerator.Classes;
+using TELBEZO.CIM.SheetGenerator.Forms;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+
+using Autodesk.AutoCAD.ApplicationServices;
+using Autodesk.AutoCAD.DatabaseServices;
+
+namespace TELBEZO.CIM.SheetGenerator
+{
+	internal partial class GridViewShapesForm : Form, ISheetGeneratorForm
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)] private void PlanGroupComboBox_SelectedIndexChanged(object sender, EventArgs args)
+		{
+			try {
+				object selectedItem = EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem;
+				// Picking the sentinel entry starts creating a new plan group instead of switching
+				// to an existing one.
+				if (selectedItem != null && selectedItem.Equals(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(12522))) {
+					TELBEZO.CIM.SheetGenerator.Forms.PlanGroupNameForm nameForm = new TELBEZO.CIM.SheetGenerator.Forms.PlanGroupNameForm() {
+						StartPosition = FormStartPosition.CenterParent
+					};
+
+					if (nameForm.ShowDialog(this) == DialogResult.OK) {
+						bz nameMatch = new bz {
+							newPlanGroupName = nameForm.KOLMGIEOEEBFOOLMDCAOFNEOKPGCEPCNENFN()
+						};
+						// A name already in the list is rejected with a message and nothing is
+						// added, so group names stay unique.
+						if (AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF() != null && AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().Any(nameMatch.kt)) {
+							Common.PKBCDEGBBDALIKJHFIFEAOFPACMNGOBKPNJE(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40120), true);
+						}
+						else {
+							PlanGroup planGroup = new PlanGroup(nameMatch.newPlanGroupName, Document.Database);
+
+							using (Transaction transaction = Document.TransactionManager.StartTransaction()) {
+								using (BlockTable blockTable = transaction.GetObject(Document.Database.BlockTableId, OpenMode.ForRead) as BlockTable) {
+									// A new group takes the drawing's current annotation scale
+									// name as its viewport scale. The transaction is never
+									// committed because it only reads.
+									planGroup.SiteSettings.ViewportScale = blockTable[BlockTableRecord.ModelSpace].Database.Cannoscale.Name;
+								}
+							}
+							AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().Add(planGroup);
+
+							EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.Items.Add(nameMatch.newPlanGroupName);
+							EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem = nameMatch.newPlanGroupName;
+							// The remembered selection is updated here so the SelectedIndexChanged
+							// raised by the line above is not treated as a real change of group.
+							ILBDGGIEMIEHAMKILFEAOLKDCCEEOGNMMFCP = EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem;
+							JOEKDLFIJBANIMDILEKFDHBPNDPBCHLBEAGC(planGroup);
+							IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ.Clear();
+
+							CBFKHPICGJOEEPDAAPGIADPCIJIKBNBCOOBB.Enabled = true;
+
+							ANFMKAPEGKBHDMJONPFBFLKFAEEOINLJBIJH(planGroup);
+						}
+					}
+					else {
+						// Cancelling the name dialog puts the selection back on the previously
+						// selected group, so the sentinel entry never stays selected.
+						EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem = ILBDGGIEMIEHAMKILFEAOLKDCCEEOGNMMFCP;
+					}
+				}
+				else if (ILBDGGIEMIEHAMKILFEAOLKDCCEEOGNMMFCP != selectedItem) {
+					ILBDGGIEMIEHAMKILFEAOLKDCCEEOGNMMFCP = selectedItem;
+					IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ.Clear();
+					JOEKDLFIJBANIMDILEKFDHBPNDPBCHLBEAGC(AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().Where(KNLDDLPKEGEPGFDADEHAIBEJHAACHLHFHPCC).FirstOrDefault());
+					ANFMKAPEGKBHDMJONPFBFLKFAEEOINLJBIJH(BIKMNGHGGEDJAHKEAODHCFJJEFPHCLIMNDOF());
+					CBFKHPICGJOEEPDAAPGIADPCIJIKBNBCOOBB.Enabled = true;
+				}
+			}
+			catch (Exception ex) {
+				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40296), this);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)] private void ShapeComboBox_SelectedIndexChanged(object sender, EventArgs args)
+		{
+			try {
+				// With the sentinel entry still selected in the group list there is no group to
+				// draw shapes for, so the user only gets a message.
+				if ((string)EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem == fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(12522)) {
+					Common.PKBCDEGBBDALIKJHFIFEAOFPACMNGOBKPNJE(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40346));
+				}
+				else {
+					object selectedItem = MNIELHEBJMPOCJHPEEMFBCBKBHIJDDOMBAPD.SelectedItem;
+					if (selectedItem != null && selectedItem.Equals(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(39498))) DCAAEFLHJPFGIELMBCCPKHJIKHFIACFFILPG();
+				}
+			}
+			catch (Exception ex) {
+				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40390), this);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)] private void ShapeComboBox_Click(object sender, EventArgs args)
+		{
+			try {
+				if (MNIELHEBJMPOCJHPEEMFBCBKBHIJDDOMBAPD.SelectedItem != null) DCAAEFLHJPFGIELMBCCPKHJIKHFIACFFILPG();
+			}
+			catch (Exception ex) {
+				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40434), this);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)] private void EditNameTemplateButton_Click(object sender, EventArgs args)
+		{
+			try {
+				PlanGroup planGroup = AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().Where(LEPADECMFELEANEEONGPFOLGFGDMINEJMMDJ).FirstOrDefault();
+				if (planGroup == null) {
+					Common.PKBCDEGBBDALIKJHFIFEAOFPACMNGOBKPNJE(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40484), true);
+				}
+				else {
+					// The index is taken before the dialog opens so the edited copy can replace
+					// the original at the same list position.
+					int index = AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().IndexOf(planGroup);
+					// The dialog works on a clone, so cancelling leaves the stored group
+					// unchanged.
+					EditNameTemplateForm templateForm = new EditNameTemplateForm(planGroup.Clone());
+					if (templateForm.ShowDialog(this) == DialogResult.OK) {
+						AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().RemoveAt(index);
+						AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().Insert(index, templateForm.PlanGroup);
+						JOEKDLFIJBANIMDILEKFDHBPNDPBCHLBEAGC(templateForm.PlanGroup);
+						JLFCDMHEOABIPNMFEFECLNABDBLGOMMAFIAA.Text = BIKMNGHGGEDJAHKEAODHCFJJEFPHCLIMNDOF().DisplayName;
+					}
+				}
+			}
+			catch (Exception ex) {
+				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40540), this);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)] private void Control_Changed(object sender, EventArgs args)
+		{
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)] private void DeletePlanGroupButton_Click(object sender, EventArgs args)
+		{
+			try {
+				PlanGroup planGroup = AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().Where(PNDJKNDNAFCKABJNHNHOCHJDGALMFDEECFAJ).FirstOrDefault();
+				if (planGroup != null) {
+					TELBEZO.CIM.SheetGenerator.Forms.DeletePlanGroupForm deleteForm = new TELBEZO.CIM.SheetGenerator.Forms.DeletePlanGroupForm() {
+						StartPosition = FormStartPosition.CenterParent
+					};
+
+					if (deleteForm.ShowDialog(this) == DialogResult.OK) {
+						using (Transaction transaction = Document.TransactionManager.StartTransaction()) {
+							ProcessResult result = new ProcessResult(false, Document.Editor);
+							Database database = Document.Database;
+							ViewShapes viewShapes = new ViewShapes(Document, planGroup);
+
+							// The group's drawing objects are removed inside this transaction. If
+							// anything throws before Commit, disposing the transaction rolls the
+							// removal back, and the list changes below are skipped.
+							viewShapes.EMPJFBNMEIKJONPEGLANMPOHEDCBIEJLLAEE(database, transaction, result, planGroup);
+							IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ.Clear();
+
+							// The group leaves the list only after its drawing objects are
+							// handled, so a failed removal keeps the group selectable.
+							AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().Remove(planGroup);
+							EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.Items.Remove(EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem);
+							// Selection moves to the last remaining item. With an empty list this
+							// sets -1, which clears the selection.
+							EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedIndex = EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.Items.Count - 1;
+							CBFKHPICGJOEEPDAAPGIADPCIJIKBNBCOOBB.Enabled = false;
+
+							// Graphics are queued for flush before the commit so the erased
+							// objects disappear from the screen.
+							Document.TransactionManager.QueueForGraphicsFlush();
+							transaction.Commit();
+						}
+					}
+				}
+			}
+			catch (Exception ex) {
+				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40606), this);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)] private void GetScaleButton_Click(object sender, EventArgs args)
+		{
+			try {
+				double scale = SheetGenerator.DJELFHHOMBBKAAFIGGFFJGJEBKICLBAIGDLB(Document);
+				// The format string comes from the resource table, so the displayed precision is
+				// set there and not by the value.
+				PGCACFGIDNOKKMLDBMDOGBCONFKMLCLOCEFJ.Text = scale.ToString(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40648));
+			}
+			catch (Exception ex) {
+				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40660), this);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)] private void LoadBlockButton_Click(object sender, EventArgs args)
+		{
+			string blockFilePath = Common.EKMCONNHJIADADPAPFIPJADFANLJILEHMKPE(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40694));
+			string blockName = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40752);
+			// The block list is refilled and the loaded block selected only when loading reports
+			// success. Failure leaves the list as it was.
+			if (AcadBlockLoader.OIHLHPPLPCFKFPDJBILANGHLGNNBNPHFKFMA(Document, blockName, blockFilePath, true, true)) {
+				ControlsHelpers.BLOHBNOMEFLJLLPIKJNEPGCAPDEFEOPAKDBJ(HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, SheetGenerator.FOCGLABMLAMOIMLMLPDJIGKCPMLJFBLHILIO(Document.Database, ObjectHostStatus.Direct).Select(bw.kl.kr).ToList(), false);
+				ControlsHelpers.HMPNNPPFIABPPNCOKMLPHEFLMDAAIGFFNNNB(HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, blockName, true);
+			}
+		}
+		#region --- IDisposable ---
+
+		[MethodImpl(MethodImplOptions.NoInlining)] protected override void Dispose(bool disposing)
+		{
+			// This field is disposed only on an explicit Dispose and never from a finalizer, where
+			// managed objects may already be gone.
+			if (disposing && OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC != null) {
+				OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		#endregion IDisposable
+	}
+}

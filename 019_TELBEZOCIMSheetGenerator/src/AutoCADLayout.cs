@@ -1,0 +1,38 @@
+namespace TELBEZO.CIM.SheetGenerator
+{
+    /// <summary>
+    /// A layout is keyed by name alone: equality and hash ignore the distance ranges and display
+    /// strings.
+    /// </summary>
+    internal class AutoCADLayout : AutoCADLayoutBase
+    {
+        internal ClosedRange DistanceRange;
+        internal ClosedRange SecondDistanceRange;
+
+        internal AutoCADLayout(string name,
+            ClosedRange distanceRange, string rangeDisplay,
+            ClosedRange secondDistanceRange, string secondRangeDisplay)
+            : base(name, rangeDisplay, secondRangeDisplay)
+        {
+            DistanceRange = distanceRange;
+            SecondDistanceRange = secondDistanceRange;
+        }
+
+        public override bool Equals(object obj)
+        {
+            if (obj is AutoCADLayout)
+            {
+                AutoCADLayout layout = (obj as AutoCADLayout);
+                // Comparison ignores case, but GetHashCode uses the case-sensitive string hash, so
+                // "Sheet1" and "SHEET1" are equal yet can hash differently in a set or dictionary.
+                return string.Equals(Name, layout.Name, System.StringComparison.InvariantCultureIgnoreCase);
+            }
+
+            return false;
+        }
+        public override int GetHashCode()
+        {
+            return Name.GetHashCode();
+        }
+    }
+}

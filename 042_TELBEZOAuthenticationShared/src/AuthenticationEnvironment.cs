@@ -1,0 +1,12 @@
+namespace TELBEZO.Authentication.Shared
+{
+    /// <summary>
+    /// Implicit values 0 to 2; inserting or reordering members renumbers them.
+    /// </summary>
+    public enum AuthenticationEnvironment
+    {
+        Development,
+        Production,
+        Staging
+    }
+}

@@ -1,0 +1,26 @@
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+
+namespace TELBEZO.Revit.FamilyPreviewGeneratorUI
+{
+    public class ViewModelBase : INotifyPropertyChanged
+    {
+        #region Events
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// Called when a model property changes
+        /// </summary>
+        /// <param name="propertyName"></param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
+        {
+            // Copying the delegate to a local first means a subscriber removed on another thread
+            // between the check and the call cannot cause a null invocation.
+            var handler = this.PropertyChanged;
+            handler?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+        #endregion
+    }
+}

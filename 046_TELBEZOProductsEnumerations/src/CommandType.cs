@@ -1,0 +1,13 @@
+namespace TELBEZO.Products.Enumerations
+{
+  /// <summary>
+  /// Values are powers of two, but without [Flags] a combined value prints as a bare number.
+  /// </summary>
+  public enum CommandType
+  {
+      RevitCommand = 1,
+      CivilCommand = 2,
+      HiveCommand = 4,
+      Other = 1024
+  }
+}

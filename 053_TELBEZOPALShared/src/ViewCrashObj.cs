@@ -1,0 +1,29 @@
+namespace TELBEZO.PAL.Shared
+{
+    using System;
+    using System.ComponentModel.DataAnnotations.Schema;
+
+    /// <summary>
+    /// Adds an optional project link to the inherited crash record; null means the crash is tied to
+    /// no project.
+    /// </summary>
+    [NotMapped]
+    public class ViewCrashObj : LogCrashObj
+    {
+        private Nullable<System.Guid> projectId;
+
+        /// <summary>
+        /// Project Item instance identifier
+        /// </summary>
+        public Guid? ProjectId
+        {
+            get
+            {
+                return this.projectId; }
+            set
+            {
+                this.projectId = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows.Forms;
+
+namespace TELBEZO.Revit.FileReader
+{
+    public enum WorkSharingMode
+    {
+        /// <summary>
+        /// Unknown is -1, so NotEnabled is 0 and default(WorkSharingMode) is NotEnabled.
+        /// </summary>
+        Unknown = -1,
+        NotEnabled,
+        Local,
+        Central
+    }
+}

@@ -1,0 +1,21 @@
+namespace TELBEZO.Authentication.Enumerations
+{
+    /// <summary>
+    /// Which tenant environment to use
+    /// </summary>
+    public enum AuthenticationEnvironment
+    {
+        /// <summary>
+        /// The development environment
+        /// </summary>
+        Development,
+        /// <summary>
+        /// The production environment
+        /// </summary>
+        Production,
+        /// <summary>
+        /// The staging environment
+        /// </summary>
+        Staging
+    }
+}

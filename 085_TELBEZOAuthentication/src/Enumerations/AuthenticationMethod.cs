@@ -1,0 +1,36 @@
+using System;
+
+namespace TELBEZO.Authentication.Enumerations
+{
+    /// <summary>
+    /// How the user is prompted during authentication
+    /// </summary>
+    [Flags]
+    public enum AuthenticationMethod
+    {
+        /// <summary>
+        /// Silent authentication
+        /// </summary>
+        Silent = 1,
+
+        /// <summary>
+        /// Interactive authentication
+        /// </summary>
+        Interactive = 2,
+
+        /// <summary>
+        /// Authentication AsNeeded - When the token expires or when the user |ConsentRequired|
+        /// </summary>
+        AsNeeded = Silent | Interactive,
+
+        /// <summary>
+        /// Silent Authentication With Refresh
+        /// </summary>
+        SilentWithRefresh = 4,
+
+        /// <summary>
+        /// Authentication As Needed With Refresh
+        /// </summary>
+        AsNeededWithRefresh = 2 | 4
+    }
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using TELBEZO.Authentication.AddIns;
+using TELBEZO.Authentication.Shared;
+using TELBEZO.Authentication.Shared.Exceptions;
+using TELBEZO.CloudSharedLicensing.Client;
+using TELBEZO.CloudSharedLicensing.Client.Interfaces;
+using TELBEZO.CloudSharedLicensing.Shared;
+using TELBEZO.CloudSharedLicensing.Shared.Exceptions;
+using TELBEZO.Products.Data;
+using TELBEZO.Products.Shared;
+using TELBEZO.Util.EncryptionTools;
+using TELBEZO.Util.LoggingTools;
+using LicensingRuntime;
+
+namespace TELBEZO.Licensing.Client
+{public delegate void LicenseLostEventHandler(object sender,
+  LicenseLostEventArgs e);
+
+
+ /// <summary>
+ /// Each value is a separate bit, so one product can hold several licence kinds at once, e.g. Trial
+ /// | NodeLocked = 2 + 8 = 10. Unknown is zero, meaning no bits are set. HasFlag(Unknown) is
+ /// therefore true for every value, so test for Unknown by comparing with zero.
+ /// </summary>
+ [SuppressMessage("ReSharper", "RedundantNameQualifier")]
+
+ [Flags]
+public enum LicenseType
+{
+    /// <summary>
+    /// 0
+    /// </summary>
+    Unknown = 0,
+
+    /// <summary>
+    /// 1
+    /// </summary>
+    Free = 0b_00000001,
+
+    /// <summary>
+    /// 2
+    /// </summary>
+    Trial = 0b_00000010,
+
+    /// <summary>
+    /// 4
+    /// </summary>
+    CloudShared = 0b_00000100,
+
+    /// <summary>
+    /// 8
+    /// </summary>
+    NodeLocked = 0b_00001000,
+
+    /// <summary>
+    /// 16
+    /// </summary>
+    NetworkFloating = 0b_00010000,
+}
+}

@@ -1,0 +1,368 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace TELBEZO.Licensing.Client
+{
+	/// <summary>
+	/// Every entry point loads "rlm64.dll", so the process must run as 64-bit; a 32-bit or
+	/// AnyCPU-prefer-32-bit build fails to load it with BadImageFormatException on first call. All
+	/// imports use Cdecl, and changing the calling convention on any one would corrupt the stack on
+	/// return.
+	/// </summary>
+	internal class RLMWrapper64
+	{
+		/// <summary>
+		/// CharSet.Ansi marshals each string argument as a null-terminated ANSI copy in the system
+		/// code page, so characters outside that code page are replaced before the native side sees
+		/// them.
+		/// </summary>
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_putenv")]
+		internal static extern int PutEnv(string setting);
+
+		/// <summary>
+		/// The returned IntPtr is a native session handle that the other handle-taking calls
+		/// expect; it stays owned by native code and is released only through Close, not by the
+		/// garbage collector.
+		/// </summary>
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_init")]
+		internal static extern IntPtr Init(string licensePath, string appPath, string license);
+
+		/// <summary>
+		/// Returns an int status for the session handle; callers should check it after Init before
+		/// using the handle, because Init can return a handle even when setup failed.
+		/// </summary>
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_stat")]
+		internal static extern int Stat(IntPtr handle);
+
+		/// <summary>
+		/// The returned IntPtr is a native license handle; it must be released with Checkin, and
+		/// every license-taking call below expects a handle obtained here.
+		/// </summary>
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_checkout")]
+		internal static extern IntPtr Checkout(IntPtr handle, string product, string version, int count);
+
+		/// <summary>
+		/// Returns an int status for a checked-out license, so a non-null handle from Checkout does
+		/// not by itself mean the checkout succeeded.
+		/// </summary>
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_stat")]
+		internal static extern int LicenseStat(IntPtr license);
+
+		/// <summary>
+		/// After Checkin the license handle must not be passed to any other call here, since the
+		/// native side owns and releases it.
+		/// </summary>
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_checkin")]
+		internal static extern void Checkin(IntPtr license);
+
+		/// <summary>
+		/// Close ends the session; licenses checked out on it should be checked in first, and the
+		/// handle must not be used afterwards.
+		/// </summary>
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_close")]
+		internal static extern void Close(IntPtr handle);
+
+		/// <summary>
+		/// The caller supplies the byte buffer the native side writes text into; marshalling passes
+		/// a managed array without a length, so the array must already be as large as the native
+		/// call may write. The returned IntPtr points at ANSI text and is read with
+		/// Marshal.PtrToStringAnsi.
+		/// </summary>
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_errstring")]
+		internal static extern IntPtr ErrString(IntPtr license, IntPtr handle, byte[] buffer);
+
+		/// <summary>
+		/// Same buffer contract as ErrString, but takes a bare error number, so text can be had for
+		/// a status returned by Stat or LicenseStat without a handle.
+		/// </summary>
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_errstring_num")]
+		internal static extern IntPtr ErrStringNum(int error, byte[] buffer);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_forget_isv_down")]
+		internal static extern void ForgetIsvDown(IntPtr handle);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_get_attr_health")]
+		internal static extern int GetAttrHealth(IntPtr license);
+
+		/// <summary>
+		/// Returned IntPtr points to native string memory; copy it with Marshal.PtrToStringAnsi and
+		/// do not free it from managed code.
+		/// </summary>
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_get_attr_lfpath")]
+		internal static extern IntPtr GetAttrLfPath(IntPtr handle);
+
+		/// <summary>
+		/// The buffer rule from ErrString applies here too; the int selects which kind of host id
+		/// is written.
+		/// </summary>
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_hostid")]
+		internal static extern IntPtr HostId(IntPtr handle, int type, byte[] buffer);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_log")]
+		internal static extern int Log(IntPtr license, string text);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_dlog")]
+		internal static extern int DLog(IntPtr license, string text);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_detached_demo")]
+		internal static extern int DetachedDemo(IntPtr handle, int days, string license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_detached_demox")]
+		internal static extern int DetachedDemoX(IntPtr handle, string product, string version);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_skip_isv_down")]
+		internal static extern void SkipIsvDown(IntPtr handle);
+
+		/// <summary>
+		/// All license attribute getters that return IntPtr yield native ANSI strings tied to the
+		/// license handle, so copy them before Checkin and never free them.
+		/// </summary>
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_contract")]
+		internal static extern IntPtr LicenseContract(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_detached_demo")]
+		internal static extern int LicenseDetachedDemo(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_customer")]
+		internal static extern IntPtr LicenseCustomer(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_exp")]
+		internal static extern IntPtr LicenseExp(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_exp_days")]
+		internal static extern int LicenseExpDays(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_goodonce")]
+		internal static extern int LicenseGoodOnce(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_hold")]
+		internal static extern int LicenseHold(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_host_based")]
+		internal static extern IntPtr LicenseHostBased(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_hostid")]
+		internal static extern IntPtr LicenseHostId(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_line_item")]
+		internal static extern IntPtr LicenseLineItem(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_issued")]
+		internal static extern IntPtr LicenseIssued(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_issuer")]
+		internal static extern IntPtr LicenseIssuer(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_max_roam")]
+		internal static extern int LicenseMaxRoam(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_max_roam_count")]
+		internal static extern int LicenseMaxRoamCount(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_max_share")]
+		internal static extern int LicenseMaxShare(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_min_checkout")]
+		internal static extern int LicenseMinCheckout(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_min_remove")]
+		internal static extern int LicenseMinRemove(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_min_timeout")]
+		internal static extern int LicenseMinTimeout(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_named_user_count")]
+		internal static extern int LicenseNamedUserCount(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_named_user_min_hours")]
+		internal static extern int LicenseNamedUserMinHours(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_options")]
+		internal static extern IntPtr LicenseOptions(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_platforms")]
+		internal static extern IntPtr LicensePlatforms(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_product")]
+		internal static extern IntPtr LicenseProduct(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_roaming")]
+		internal static extern int LicenseRoaming(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_server")]
+		internal static extern IntPtr LicenseServer(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_share")]
+		internal static extern int LicenseShare(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_soft_limit")]
+		internal static extern int LicenseSoftLimit(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_start")]
+		internal static extern IntPtr LicenseStart(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_type")]
+		internal static extern int LicenseType(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_tz")]
+		internal static extern int LicenseTz(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_user_based")]
+		internal static extern IntPtr LicenseUserBased(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_ver")]
+		internal static extern IntPtr LicenseVer(IntPtr license);
+
+		/// <summary>
+		/// Returns a native product list that must be released with ProductsFree; the product
+		/// getters below all read the current entry of this list.
+		/// </summary>
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_products")]
+		internal static extern IntPtr Products(IntPtr handle, string product, string version);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_products_free")]
+		internal static extern void ProductsFree(IntPtr products);
+
+		/// <summary>
+		/// ProductFirst positions the list at its first entry; ProductNext advances and returns an
+		/// int that tells whether another entry exists, so iteration is ProductFirst, read, then
+		/// loop on ProductNext.
+		/// </summary>
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_first")]
+		internal static extern void ProductFirst(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_next")]
+		internal static extern int ProductNext(IntPtr products);
+
+		/// <summary>
+		/// Strings returned for a product entry live inside the product list, so they become
+		/// invalid after ProductsFree.
+		/// </summary>
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_name")]
+		internal static extern IntPtr ProductName(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_exp")]
+		internal static extern IntPtr ProductExp(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_ver")]
+		internal static extern IntPtr ProductVer(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_count")]
+		internal static extern int ProductCount(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_current_inuse")]
+		internal static extern int ProductCurrentInUse(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_current_resuse")]
+		internal static extern int ProductCurrentResUse(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_hbased")]
+		internal static extern int ProductHBased(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_hold")]
+		internal static extern int ProductHold(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_max_roam")]
+		internal static extern int ProductMaxRoam(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_max_share")]
+		internal static extern int ProductMaxShare(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_max_roam_count")]
+		internal static extern int ProductMaxRoamCount(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_min_remove")]
+		internal static extern int ProductMinRemove(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_min_checkout")]
+		internal static extern int ProductMinCheckout(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_min_timeout")]
+		internal static extern int ProductMinTimeout(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_nres")]
+		internal static extern int ProductNRes(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_num_roam_allowed")]
+		internal static extern int ProductNumRoamAllowed(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_options")]
+		internal static extern IntPtr ProductOptions(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_roaming")]
+		internal static extern int ProductRoaming(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_share")]
+		internal static extern int ProductShare(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_soft_limit")]
+		internal static extern int ProductSoftLimit(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_thisroam")]
+		internal static extern int ProductThisRoam(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_timeout")]
+		internal static extern int ProductTimeout(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_tz")]
+		internal static extern int ProductTz(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_tokens")]
+		internal static extern int ProductTokens(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_type")]
+		internal static extern int ProductType(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_ubased")]
+		internal static extern int ProductUBased(IntPtr products);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_set_active")]
+		internal static extern void SetActive(IntPtr license);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_set_attr_keep_conn")]
+		internal static extern void SetAttrKeepConn(IntPtr handle, int keepConnection);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_set_attr_logging")]
+		internal static extern void SetAttrLogging(IntPtr handle, int logging);
+
+		/// <summary>
+		/// The password string is copied into ANSI for the call only; nothing here keeps a managed
+		/// copy.
+		/// </summary>
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_set_attr_password")]
+		internal static extern void SetAttrPassword(IntPtr handle, string password);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_set_environ")]
+		internal static extern void SetEnviron(IntPtr handle, string user, string host, string isvData);
+
+		/// <summary>
+		/// The byte array receives the license text the server returns; like the other buffers it
+		/// has no length argument, so it must be sized for the largest reply.
+		/// </summary>
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_act_request")]
+		internal static extern int ActRequest(IntPtr handle, string url, string isv, string activationKey, string hostIdList, string hostName, int count, string extra, byte[] license);
+
+		/// <summary>
+		/// The activation handle comes from ActNewHandle and may be configured with ActSetHandle
+		/// before this call; it must be released afterwards with ActDestroyHandle.
+		/// </summary>
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_activate")]
+		internal static extern int Activate(IntPtr handle, string url, string activationKey, int count, byte[] license, IntPtr activationHandle);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_act_new_handle")]
+		internal static extern IntPtr ActNewHandle(IntPtr handle);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_act_destroy_handle")]
+		internal static extern IntPtr ActDestroyHandle(IntPtr activationHandle);
+
+		/// <summary>
+		/// The value is passed as a raw IntPtr, so any memory it points at has to stay allocated
+		/// and pinned until Activate has returned.
+		/// </summary>
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_act_set_handle")]
+		internal static extern IntPtr ActSetHandle(IntPtr activationHandle, int parameter, IntPtr value);
+
+		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_act_revoke")]
+		internal static extern IntPtr ActRevoke(IntPtr handle, string url, string product);
+	}
+}

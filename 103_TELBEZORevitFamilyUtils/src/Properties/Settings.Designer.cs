@@ -1,0 +1,31 @@
+namespace TELBEZO.Revit.FamilyUtils.Properties
+{
+	[global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.4.0.0")]
+	internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase
+	{
+
+		private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
+
+		public static Settings Default
+		{
+			get
+			{
+				return defaultInstance;
+			}
+		}
+
+		[global::System.Configuration.ApplicationScopedSettingAttribute()]
+		[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+		[global::System.Configuration.DefaultSettingValueAttribute("Data Source=sqlserver.example;Initial Catalog=RevitFamilyTypeParameters;Integrated Se" +
+			"curity=True")]
+		[global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.ConnectionString)]
+		public string RevitFamilyTypeParametersConnectionString
+		{
+			get
+			{
+				return ((string)(this["RevitFamilyTypeParametersConnectionString"]));
+			}
+		}
+	}
+}

@@ -1,0 +1,31 @@
+using System.Runtime.CompilerServices;
+
+namespace TELBEZO.Wpf.Shared
+{
+    /// <summary>
+    /// Holds fixed key strings returned unchanged on every call; callers get the same value each
+    /// time.
+    /// </summary>
+    static class AuthKeys
+    {
+        /// <summary>
+        /// NoInlining keeps each getter a real call, so the key is fetched here rather than copied
+        /// into callers.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static string GetFirstKey()
+        {
+            return "<AUTH_KEY_1>";
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static string GetSecondKey()
+        {
+            return "<AUTH_KEY_2>";
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string GetThirdKey()
+        {
+            return "<AUTH_KEY_3>";
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace TELBEZO.CIM.AutoGrader.Enums
+{
+    public enum FamilyDescriptionEnum
+    {
+        FamilyNameDescription,
+        CustomDescription
+    }
+}

@@ -1,0 +1,8 @@
+namespace TELBEZO.CIM.AutoGrader
+{
+    public enum LinesToGradeEnum
+    {
+        CreateAndGradeNew,
+        GradeExisting,
+    }
+}

@@ -1,0 +1,20 @@
+using SpreadsheetGear;
+using TELBEZO.Analytics;
+using Autodesk.Civil.DatabaseServices;
+
+namespace TELBEZO.SELTEVIA.PipeDesigner
+{
+    partial class SpreadsheetGearFunctions
+    {
+        private sealed partial class StructureFilter2
+        {
+            /// <summary>
+            /// Matches only the part whose object id equals this filter's structure id.
+            /// </summary>
+            internal bool MatchesPart(Part p)
+            {
+                return p.Id == structure.Id;
+            }
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace TELBEZO.CIM.PipeDesigner
+{
+    partial class SpreadsheetGearFunctions
+    {
+    }
+}

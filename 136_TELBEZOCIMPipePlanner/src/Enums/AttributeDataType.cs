@@ -1,0 +1,3 @@
+namespace TELBEZO.CIM.PipePlanner.Enums
+{
+}

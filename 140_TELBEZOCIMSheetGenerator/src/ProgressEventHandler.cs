@@ -1,0 +1,7 @@
+namespace TELBEZO.CIM.SheetGenerator
+{
+    /// <summary>
+    /// Raised to report progress; handlers run on the raising thread.
+    /// </summary>
+    internal delegate void ProgressEventHandler(object sender, ProgressEventArgs e);
+}

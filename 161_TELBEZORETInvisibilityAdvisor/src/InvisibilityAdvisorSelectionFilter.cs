@@ -1,0 +1,30 @@
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI.Selection;
+
+namespace TELBEZO.RET.InvisibilityAdvisor
+{
+	internal class InvisibilityAdvisorSelectionFilter : ISelectionFilter
+	{
+		/// <summary>
+		/// Shared by all instances and set once in the static constructor, so every filter checks
+		/// against the document active when the class was first used.
+		/// </summary>
+		private static ElementFilter _ef;
+		private static Autodesk.Revit.DB.Document _doc;
+		public bool AllowElement(Element element)
+		{
+			// Elements without a category are rejected before the filter is consulted.
+			return element.Category != null && _ef.PassesFilter(_doc, element.Id);
+		}
+		public bool AllowReference(Reference refer, XYZ point)
+		{
+			// Rejects every reference, so only whole elements can be picked.
+			return false;
+		}
+		static InvisibilityAdvisorSelectionFilter()
+		{
+			_ef = InvisibilityHelper.DefineFilterForElementsAffectedByViewSettings();
+			_doc = Common.GetSelectedElementsAndActiveView(false).Document;
+		}
+	}
+}

@@ -1,0 +1,6 @@
+namespace TELBEZO.RET.ModelCompare
+{
+	partial class MainForm
+	{
+  }
+}

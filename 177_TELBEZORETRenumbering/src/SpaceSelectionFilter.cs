@@ -1,0 +1,31 @@
+#region Namespaces
+
+
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI.Selection;
+
+#endregion
+
+namespace TELBEZO.RET.Renumbering
+{
+  using System.Runtime.CompilerServices;
+
+  /// <summary>
+  /// Restricts picking to Space elements. The reference test always passes, so the element type
+  /// alone decides what can be picked.
+  /// </summary>
+  internal class SpaceSelectionFilter : ISelectionFilter
+  {
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public bool AllowElement(Element e)
+    {
+      return e is Autodesk.Revit.DB.Mechanical.Space;
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public bool AllowReference(Reference r, XYZ p)
+    {
+      return true;
+    }
+  }
+}

@@ -1,0 +1,20 @@
+namespace TELBEZO.RET.SheetAssistant.Models;
+
+using Autodesk.Revit.DB;
+
+public class PhaseType
+{
+    string _name;
+    ElementId _viewElementId;
+
+    public string Name { get => _name; set => _name = value; }
+    public ElementId ViewElementID { get => _viewElementId; set => _viewElementId = value; }
+
+    /// <summary>
+    /// Returns Name so a list or combo box shows the phase name; a null Name shows as blank.
+    /// </summary>
+    public override string ToString()
+    {
+        return Name;
+    }
+}

@@ -1,0 +1,97 @@
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Windows.Media.Imaging;
+using Media = System.Windows.Media;
+
+
+namespace TELBEZO.Util.CommonDialogs
+{
+    /// <summary>
+    /// Common support methods
+    /// </summary>
+    internal class Common
+    {
+        /// <summary>
+        /// Keeps the expected name in one place so ValidateApplicationName compares against the
+        /// same value that ProductInformation reports.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static string GetExpectedApplicationName()
+        {
+            return DebugTools.ProductInformation.ApplicationDisplayName;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void ValidateApplicationName(string e)
+        {
+            // Null, empty and all-whitespace names are all rejected here, before the compare, so
+            // Trim below never runs on null.
+            if (string.IsNullOrEmpty(e) || string.IsNullOrEmpty(e.Trim()))
+            {
+                throw new System.ArgumentNullException("name");
+            }
+
+            // Do a case insensitive compare for the value...
+            if (e.Trim().ToUpperInvariant() != GetExpectedApplicationName().ToUpperInvariant())
+            {
+                // The compare ignores case and surrounding spaces of the given name, so "
+                // walllegends " matches "WallLegends".
+                throw new System.Exception("Repair installation...");
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void ShowMessage(string message, string title, System.Windows.Forms.Form parentForm, System.Exception ex, string applicationDisplayName, System.Reflection.Assembly applicationAssembly, string revitVersionNumber, string revitVersionBuild, string revitLanguage)
+        {
+            // With no exception a plain scrollable text box is shown; with one, the message
+            // becomes the outer exception and the original is kept as its inner exception.
+            if (ex == null)
+            {
+                ScrollableTextMessage alert = new ScrollableTextMessage(message);
+                alert.Text = title;
+                alert.ShowDialog(parentForm);
+            }
+            else
+            {
+                TELBEZO.Util.CommonDialogs.ExceptionDialog.ShowDialog(new System.Exception(message, ex), applicationDisplayName, applicationAssembly, revitVersionNumber, revitVersionBuild, revitLanguage, parentForm);
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static string GetResourcePath()
+        {
+            // WPF pack URI prefix for files under Resources in this assembly; GetImageResource
+            // appends the file name to it.
+            return "pack://application:,,,/TELBEZO.Util.CommonDialogs;component/Resources/";
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static Media.ImageSource GetImageResource(string e)
+        {
+            string imageName = GetResourcePath() + e;
+
+            // A pack URI is not a manifest resource name, so this stream may be null; callers must
+            // then handle a null image.
+            System.IO.Stream iconStream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(imageName);
+            PngBitmapDecoder iconDecoder = null;
+            if (iconStream != null)
+            {
+                iconDecoder = new PngBitmapDecoder(
+                    iconStream,
+                    BitmapCreateOptions.PreservePixelFormat,
+                    BitmapCacheOption.Default);
+            }
+
+            BitmapFrame iconBmp32 = null;
+            if (iconDecoder != null)
+            {
+                // Only the first frame of the PNG is used.
+                iconBmp32 = iconDecoder.Frames[0];
+            }
+            // Null when the resource or decoder is missing; no exception is thrown for a missing
+            // icon.
+            return iconBmp32;
+        }
+    }
+}
