@@ -1,0 +1,2 @@
+using Xunit;
+namespace TELBEZO.Tests.Smoke { public class SmokeTests { [Fact] public void Runs() { Assert.True(true); } } }
