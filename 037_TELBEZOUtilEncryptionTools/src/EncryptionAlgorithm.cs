@@ -8,6 +8,21 @@ namespace TELBEZO.Util.EncryptionTools
         /// <summary>
         /// Rijndael 암/복호화 알고리즘 입니다. 
         /// </summary>
-        Rijndael
+        Rijndael,
+
+        /// <summary>
+        /// Rijndael with a 128-bit key (AES-128).
+        /// </summary>
+        AES128Bit,
+
+        /// <summary>
+        /// DES.
+        /// </summary>
+        DES,
+
+        /// <summary>
+        /// Triple DES.
+        /// </summary>
+        TripleDES
     }
 }

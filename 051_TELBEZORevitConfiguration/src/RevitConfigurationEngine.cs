@@ -438,12 +438,9 @@ namespace TELBEZO.Revit.Configuration
                     {
                         if (text2.ToUpperInvariant().StartsWith("PROJECT_FILE_LOCATION="))
                         {
-                            // Substring(12) drops only the first 12 characters, which is shorter
-                            // than the 22-character "PROJECT_FILE_LOCATION=" prefix. The returned
-                            // text therefore still holds "LOCATION=" and the original-case key
-                            // spelling in front of the value. Only lines that start with that
-                            // prefix in any letter case reach this point.
-                            text = text2.Substring(12);
+                            // Substring(22) drops the "PROJECT_FILE_LOCATION=" prefix, so the
+                            // value keeps its original case and any surrounding spaces.
+                            text = text2.Substring(22);
                             if (!string.IsNullOrWhiteSpace(text))
                             {
                                 // Environment variables in the value are expanded, so

@@ -1,0 +1,9 @@
+namespace TELBEZO.Util.LoggingTools
+{
+    public enum LogType
+    {
+        Info,
+        Warning,
+        Error
+    }
+}

@@ -1,2 +1,0 @@
-using Xunit;
-namespace TELBEZO.Tests.Smoke { public class SmokeTests { [Fact] public void Runs() { Assert.True(true); } } }
