@@ -16,6 +16,9 @@ namespace TELBEZO.Authentication.Shared
         /// Equals 6: SilentWithRefresh plus Interactive, without the Silent bit, so HasFlag(Silent)
         /// is false.
         /// </summary>
-        AsNeededWithRefresh = SilentWithRefresh | Interactive
+        AsNeededWithRefresh = SilentWithRefresh | Interactive,
+        // Other names callers use for the members above.
+        SilentOrInteractive = AsNeeded,
+        SilentSignIn = Silent
     }
 }

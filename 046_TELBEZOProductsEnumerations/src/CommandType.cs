@@ -8,6 +8,8 @@ namespace TELBEZO.Products.Enumerations
       RevitCommand = 1,
       CivilCommand = 2,
       HiveCommand = 4,
+      // A command run as a function of a DLL; its name ends in " (DLL Fn)".
+      DLLFunction = 8,
       Other = 1024
   }
 }

@@ -13,6 +13,7 @@ namespace TELBEZO.Products.Enumerations
     Web = 2,
     RevitAddin = 4,
     CivilAddin = 8,
+    Ribbon = 16,
     Other = 1024
   }
 }

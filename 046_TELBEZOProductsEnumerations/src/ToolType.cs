@@ -13,6 +13,7 @@ namespace TELBEZO.Products.Enumerations
     Web = (int)ProductOrToolType.Web,
     RevitAddin = (int)ProductOrToolType.RevitAddin,
     CivilAddin = (int)ProductOrToolType.CivilAddin,
+    Ribbon = (int)ProductOrToolType.Ribbon,
     Other = (int)ProductOrToolType.Other
   }
 

@@ -8,6 +8,9 @@ namespace TELBEZO.Products.Enumerations
     Free = 1,
     Paid = 2,
     Trial = 4,
+    Primary = 8,
+    // IsFree of ProductDeploymentData reads the free tools under this name.
+    Public = Free,
     Other = 1024
   }
 

@@ -16,6 +16,11 @@ namespace TELBEZO.Authentication.Enumerations
         /// <summary>
         /// The staging environment
         /// </summary>
-        Staging
+        Staging,
+        Test,
+        Local,
+        // Other names callers use for the environments above.
+        Demo = Development,
+        Live = Production
     }
 }

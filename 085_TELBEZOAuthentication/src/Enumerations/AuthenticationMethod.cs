@@ -31,6 +31,14 @@ namespace TELBEZO.Authentication.Enumerations
         /// <summary>
         /// Authentication As Needed With Refresh
         /// </summary>
-        AsNeededWithRefresh = 2 | 4
+        AsNeededWithRefresh = 2 | 4,
+
+        // Other names callers use: a local check reads the cached sign-in silently, a remote check
+        // shows the sign-in window, and the single sign-on ways sign in without a prompt.
+        CheckLocal = Silent,
+        CheckRemote = Interactive,
+        CheckLocalThenRemote = AsNeeded,
+        WindowsLogin = Silent,
+        SiteMinder = Silent
     }
 }

@@ -33,7 +33,7 @@ namespace TELBEZO.Tests.WindowsEnvironment
                 }
                 Logger logger = new Logger();
 
-                Products found = new TELBEZOApplicationTools().GetAllInstalledTELBEZOProducts(logger, true);
+                TELBEZO.Windows.Environment.Data.Products found = new TELBEZOApplicationTools().GetAllInstalledTELBEZOProducts(logger, true);
 
                 Product product = found.Single(p => p.UninstallRegistrySubKeyName == revit);
                 Assert.False(product.IsKnown);
