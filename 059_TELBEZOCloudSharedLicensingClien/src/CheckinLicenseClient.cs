@@ -32,6 +32,17 @@ namespace TELBEZO.CloudSharedLicensing.Client
             client.DefaultRequestHeaders.Add("X-TELBEZO-HTTP-CLIENT-ID", $"CHECKIN_{httpClientId}");
         }
 
+        internal CheckinLicenseClient(Uri endPoint, string httpClientId)
+        {
+            if (string.IsNullOrWhiteSpace(httpClientId))
+            {
+                throw new ArgumentNullException(nameof(httpClientId));
+            }
+
+            client = CreateClient(endPoint);
+            client.DefaultRequestHeaders.Add("X-TELBEZO-HTTP-CLIENT-ID", $"CHECKIN_{httpClientId}");
+        }
+
         /// <summary>
         /// Sends the session id to the checkin endpoint and returns the raw response. Non-success
         /// status codes are not turned into exceptions here.

@@ -32,6 +32,17 @@ namespace TELBEZO.CloudSharedLicensing.Client
             client.DefaultRequestHeaders.Add("X-TELBEZO-HTTP-CLIENT-ID", $"CHECKIN_{httpClientId}");
         }
 
+        internal CheckoutLicenseClient(Uri endPoint, string httpClientId)
+        {
+            if (string.IsNullOrWhiteSpace(httpClientId))
+            {
+                throw new ArgumentNullException(nameof(httpClientId));
+            }
+
+            client = CreateClient(endPoint);
+            client.DefaultRequestHeaders.Add("X-TELBEZO-HTTP-CLIENT-ID", $"CHECKIN_{httpClientId}");
+        }
+
         /// <summary>
         /// A null request is rejected before anything is serialized or sent. The response is
         /// returned as is, whatever its status code.

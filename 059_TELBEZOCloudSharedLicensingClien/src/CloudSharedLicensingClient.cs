@@ -55,6 +55,32 @@ namespace TELBEZO.CloudSharedLicensing.Client
             _client = _getClient(accessToken);
         }
 
+        /// <summary>
+        /// Sends every call to one address: the client end point URL of the caller's settings.
+        /// </summary>
+        public CloudSharedLicensingClient(string endPointUrl, string accessToken)
+        {
+            if (string.IsNullOrWhiteSpace(endPointUrl))
+            {
+                throw new ArgumentNullException(nameof(endPointUrl));
+            }
+
+            if (string.IsNullOrWhiteSpace(accessToken))
+            {
+                throw new ArgumentNullException(nameof(accessToken));
+            }
+
+            var endPoint = new Uri(endPointUrl);
+            _checkinLicenseClient = new CheckinLicenseClient(endPoint, accessToken);
+            _checkoutLicenseClient = new CheckoutLicenseClient(endPoint, accessToken);
+            _heartbeatClient = new HeartbeatClient(endPoint, accessToken);
+            _validateLicenseClient = new ValidateLicenseClient(endPoint, accessToken);
+
+            _client = new HttpClient { BaseAddress = endPoint };
+            _client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+            _client.DefaultRequestHeaders.Add("Authorization", "Bearer " + accessToken);
+        }
+
         #endregion
 
         #region Public Methods

@@ -35,6 +35,17 @@ namespace TELBEZO.CloudSharedLicensing.Client
             _httpClient.DefaultRequestHeaders.Add("ApiKey", $"ApiKey {apiKey}");
         }
 
+        internal HeartbeatClient(Uri endPoint, string apiKey)
+        {
+            if (string.IsNullOrWhiteSpace(apiKey))
+            {
+                throw new ArgumentNullException(nameof(apiKey));
+            }
+
+            _httpClient = CreateClient(endPoint);
+            _httpClient.DefaultRequestHeaders.Add("ApiKey", $"ApiKey {apiKey}");
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected internal async Task<HttpResponseMessage> SendHeartbeatAsync(Guid sessionId)
         {

@@ -2,7 +2,7 @@ namespace TELBEZO.Client.Shared
 {
     /// <summary>
     /// Which deployment of the company's web services a client talks to. Written from its callers
-    /// (071, 152; 059 and 091 name the same set).
+    /// (071, 152, 059, 091).
     /// </summary>
     public enum TelbezoEnvironment
     {
@@ -10,6 +10,18 @@ namespace TELBEZO.Client.Shared
         Integration,
         Staging,
         Sandbox,
-        Production
+        Production,
+        Beta,
+        International,
+        China,
+        GovQAvRtlDev,
+        GovProd,
+        GovQA1,
+        Local,
+        Dev,
+        Live,
+        TELBEZOCorporate,
+        TELBEZOOnline,
+        RevionAdsk
     }
 }

@@ -6,6 +6,11 @@ namespace TELBEZO.Util.DebugTools
 {
 	public class ProductInformation
 	{
+		/// <summary>
+		/// The name that 192's ValidateApplicationName expects (its comment names it).
+		/// </summary>
+		public static string ApplicationDisplayName => "WallLegends";
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetInstalledTELBEZOProductVersion(string productInstallationFolder)
 		{
