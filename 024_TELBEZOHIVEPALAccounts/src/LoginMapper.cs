@@ -42,14 +42,14 @@ namespace TELBEZO.HIVE.PAL.Accounts
                 // any other value, including empty or null, goes to live.
                 if (_Environment == "Development")
                 {
-                    authTools = new AuthenticationTools(_AuthKey, AuthenticationEnvironment.Demo);
+                    authTools = new AuthenticationTools(_AuthKey, AuthenticationEnvironment.Development);
                 }
                 else
                 {
-                    authTools = new AuthenticationTools(_AuthKey, AuthenticationEnvironment.Live);
+                    authTools = new AuthenticationTools(_AuthKey, AuthenticationEnvironment.Production);
                 }
      
-                var authResults = await authTools.SignInAsync(AuthenticationMethod.WindowsLogin);
+                var authResults = await authTools.SignInAsync(AuthenticationMethod.Silent);
 
                 if (authResults.Succeeded == true)
                 {

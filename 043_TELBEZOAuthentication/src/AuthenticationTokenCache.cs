@@ -88,7 +88,7 @@ namespace TELBEZO.Authentication
                     cacheFileName = "tokencachedev";
                     break;
 
-                case AuthenticationEnvironment.Test:
+                case AuthenticationEnvironment.Staging:
                     cacheFileName = "tokencachetest";
                     break;
 

@@ -14,6 +14,7 @@ using TELBEZO.Accounts.Shared;
 using TELBEZO.Accounts.Shared.Models;
 using TELBEZO.Authentication.Data;
 using TELBEZO.Authentication.Enumerations;
+using User = TELBEZO.Authentication.Data.User;
 using Auth0.OidcClient;
 using IdentityModel.OidcClient;
 using IdentityModel.OidcClient.Browser;
@@ -135,7 +136,7 @@ namespace TELBEZO.Authentication
                     Common.SetActivationKey(Strings.AuthenticationTools_InitializeSettingsFromEnvironment_DevelopmentClientId);
 
                     break;
-                case AuthenticationEnvironment.Local:
+                case AuthenticationEnvironment.Staging:
                     Common.SetSessionId(Strings.AuthenticationTools_InitializeSettingsFromEnvironment_LocalDomain);
                     Common.SetActivationKey(Strings.AuthenticationTools_InitializeSettingsFromEnvironment_LocalClientId);
 
@@ -160,7 +161,7 @@ namespace TELBEZO.Authentication
         public async Task<User> GetCurrentlySignedInUserAsync()
         {
             // Any failure becomes null here; the error messages in authResult are dropped.
-            AuthenticationResult authResult = await SignInAsync(AuthenticationMethod.CheckLocal);
+            AuthenticationResult authResult = await SignInAsync(AuthenticationMethod.Silent);
 
             if (authResult.Succeeded)
             {
@@ -183,7 +184,7 @@ namespace TELBEZO.Authentication
         public async Task<User> GetCurrentlySignedInUserWithRefreshedTokenAsync()
         {
             // This can open the visible login window when the local steps fail.
-            AuthenticationResult authResult = await SignInAsync(AuthenticationMethod.CheckLocalThenRemote);
+            AuthenticationResult authResult = await SignInAsync(AuthenticationMethod.AsNeededWithRefresh);
 
             if (authResult.Succeeded)
             {
@@ -325,7 +326,7 @@ namespace TELBEZO.Authentication
         /// Prompts the user to sign in to the TELBEZO Software Accounts Service. This is achieved through an embedded browser window.
         /// </summary>
         /// <returns>The AuthenticationResult, which indicates whether or not a sign in succeeded and who is signed in.</returns>
-        private async Task<AuthenticationResult> SignInPromptAsync(AuthenticationMethod method = AuthenticationMethod.CheckLocal | AuthenticationMethod.CheckRemote)
+        private async Task<AuthenticationResult> SignInPromptAsync(AuthenticationMethod method = AuthenticationMethod.Silent | AuthenticationMethod.Interactive)
         {
             List<string> errorMessages = new List<string>();
             bool wasRemoteReAuthenticationPrompt = false;
@@ -333,7 +334,7 @@ namespace TELBEZO.Authentication
 
             // So, it's a little funky, but to ease calling conventions I'm consolidating
             // LocalCheck and LocalCheckThenRemote into the same bucket.
-            bool localAuthenticationSet = method.HasFlag(AuthenticationMethod.CheckLocal) || method.HasFlag(AuthenticationMethod.CheckLocalThenRemote);
+            bool localAuthenticationSet = method.HasFlag(AuthenticationMethod.Silent) || method.HasFlag(AuthenticationMethod.SilentWithRefresh);
 
             // Starts as failed, so a method with no local flag goes straight to the remote step.
             // With no flag that runs either step, the method returns a failure carrying only the
@@ -381,7 +382,7 @@ namespace TELBEZO.Authentication
 
             // The remote login uses the visible, centred window. It is reached only when the
             // earlier steps failed and CheckRemote is set.
-            if (!authResult.Succeeded && method.HasFlag(AuthenticationMethod.CheckRemote))
+            if (!authResult.Succeeded && method.HasFlag(AuthenticationMethod.Interactive))
             {
                 wasRemoteReAuthenticationPrompt = true;
 

@@ -43,7 +43,8 @@ namespace TELBEZO.Analytics.Client
             ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
             _httpClient = new HttpClient
             {
-                BaseAddress = new Uri("https://analytics-api.example/")
+                // A setting of this machine (environment variable) may point the client at another service.
+                BaseAddress = new Uri(Environment.GetEnvironmentVariable("TELBEZO_ANALYTICS_API_URL") ?? "https://analytics-api.example/")
             };
             // Looked up once at construction; null when resolution fails or the host has no IPv4
             // address.

@@ -91,6 +91,9 @@ namespace TELBEZO.Accounts.Api.Client
 					throw new Exception(nameof(AccountsEnvironment));
 			}
 
+			// A setting of this machine (environment variable) may point the client at another service.
+			baseAddress = Environment.GetEnvironmentVariable("TELBEZO_ACCOUNTS_API_URL") ?? baseAddress;
+
 			// Each base address ends in "/" so that relative request paths resolve under "api/"
 			// rather than replacing its last segment.
 			return new HttpClient()

@@ -8,11 +8,16 @@ using TELBEZO.Accounts.Shared.Requests;
 using TELBEZO.Authentication.Data;
 using TELBEZO.Client.Shared.Collections;
 using TELBEZO.Client.Shared.Models;
+using User = TELBEZO.Accounts.Shared.Models.User;
 
 namespace TELBEZO.Accounts.Api.Client
 {
     public class GroupClient : ServiceBase, IGroupClient
     {
+        public GroupClient(System.Net.Http.HttpClient httpClient, TELBEZO.Authentication.IAuthenticationTools authenticationTools) : base(httpClient, "groups", authenticationTools)
+        {
+        }
+
         public async Task<Group> GetByIdAsync(Guid groupId)
         {
             Group group;

@@ -13,6 +13,10 @@ namespace TELBEZO.Accounts.Api.Client
 	/// </summary>
 	public class OrganizationClients : ServiceBase, IOrganizationClients
 	{
+		public OrganizationClients(System.Net.Http.HttpClient httpClient, TELBEZO.Authentication.IAuthenticationTools authenticationTools) : base(httpClient, "organizations", authenticationTools)
+		{
+		}
+
 		public async Task<IEnumerable<EnumValue>> GetTypesAsync()
 		{
 			var result = await GetAsync<IEnumerable<EnumValue>>(QueryPath.OrganizationTypes);

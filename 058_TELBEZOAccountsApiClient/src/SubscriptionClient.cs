@@ -1,6 +1,4 @@
-using TELBEZO.Accounts.Client;
 using TELBEZO.Accounts.Shared.Models;
-using TELBEZO.Authentication.Client;
 using TELBEZO.Client.Shared.Collections;
 using System;
 using System.Collections.Generic;
@@ -11,6 +9,10 @@ namespace TELBEZO.Accounts.Api.Client
 {
     public class SubscriptionClient : ServiceBase, ISubscriptionClient
     {
+        public SubscriptionClient(System.Net.Http.HttpClient httpClient, TELBEZO.Authentication.IAuthenticationTools authenticationTools) : base(httpClient, "subscriptions", authenticationTools)
+        {
+        }
+
         /// <summary>
         /// Page and pageSize are sent as given, with no range check; by default the first page of
         /// 25 is requested.
@@ -21,9 +23,9 @@ namespace TELBEZO.Accounts.Api.Client
             // ArgumentException here.
             var parameters = new Dictionary<string, string>()
             {
-                { ISubscriptionClient.OrganizationId, organizationId.ToString() },
-                { ISubscriptionClient.Page, page.ToString() },
-                { ISubscriptionClient.PageSize, pageSize.ToString() }
+                { Constants.ORGANIZATION_ID_HEADER, organizationId.ToString() },
+                { QueryParam.Page, page.ToString() },
+                { QueryParam.PageSize, pageSize.ToString() }
             };
 
             // Requests the concrete PagedList because an interface type cannot be deserialized

@@ -16,6 +16,10 @@ namespace TELBEZO.Accounts.Api.Client
     /// </summary>
     public class UserClient : ServiceBase, IUserClient
     {
+        public UserClient(System.Net.Http.HttpClient httpClient, TELBEZO.Authentication.IAuthenticationTools authenticationTools) : base(httpClient, "users", authenticationTools)
+        {
+        }
+
         /// <inheritdoc />
         public async Task<IEnumerable<EnumValue>> GetStatusesAsync()
         {

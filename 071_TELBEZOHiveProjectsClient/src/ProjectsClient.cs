@@ -235,6 +235,9 @@ namespace TELBEZO.Hive.Projects.Client
 					throw new Exception("Unknown");
 			}
 
+			// A setting of this machine (environment variable) may point the client at another service.
+			apiHost = Environment.GetEnvironmentVariable("TELBEZO_HIVE_PROJECTS_API_URL") ?? apiHost;
+
 			// Every request made with this client asks for JSON, which HandleResponse then
 			// deserializes.
 			return new HttpClient()

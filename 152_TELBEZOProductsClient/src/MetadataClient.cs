@@ -8,6 +8,10 @@ namespace TELBEZO.Products.Client
     /// <inheritdoc cref="IMetadataClient"/>
     public partial class MetadataClient : ServiceBase, IMetadataClient
     {
+        public MetadataClient(HttpClient httpClient, IAuthenticationTools authenticationTools) : base(httpClient, "products", authenticationTools)
+        {
+        }
+
         /// <inheritdoc />
         public async Task<TELBEZOAccessVersionRequiredData> GetTELBEZOAccessMinVersionRequirementsAsync()
         {

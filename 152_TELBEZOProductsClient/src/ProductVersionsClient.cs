@@ -5,6 +5,9 @@ using System.Threading.Tasks;
 
 namespace TELBEZO.Products.Client {
 	public class ProductVersionsClient : ServiceBase, IProductVersionsClient {
+		public ProductVersionsClient(System.Net.Http.HttpClient httpClient, TELBEZO.Authentication.IAuthenticationTools authenticationTools) : base(httpClient, "products", authenticationTools) {
+		}
+
 		public async Task<ProductVersionData> GetLatestAsync(Guid productId) {
 			// The product id is sent as a string under ApiParameters.PRODUCT_ID; Guid.ToString()
 			// gives the default hyphenated form.

@@ -68,6 +68,9 @@ namespace TELBEZO.Products.Client
                     throw new Exception("Matching URL for environment not found.");
             }
 
+            // A setting of this machine (environment variable) may point the client at another service.
+            urlBase = Environment.GetEnvironmentVariable("TELBEZO_PRODUCTS_API_URL") ?? urlBase;
+
             var httpClient = new HttpClient
             {
                 BaseAddress = new Uri(urlBase),

@@ -71,7 +71,7 @@ namespace TELBEZO.Products.Client
         {
             if (_authenticationTools != null)
             {
-                var user = await _authenticationTools.SignInAsync(AuthenticationMethod.SiteMinder);
+                var user = await _authenticationTools.SignInAsync(AuthenticationMethod.Silent);
                 // When sign-in does not succeed, the header is left as it was, so an earlier token
                 // may still be sent.
                 if (user.Succeeded)

@@ -1,0 +1,7 @@
+namespace TELBEZO.Accounts.Shared
+{
+    public static class AccountsConstants
+    {
+        public const string MEDIA_TYPE_JSON = "application/json";
+    }
+}

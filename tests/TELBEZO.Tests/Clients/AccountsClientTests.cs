@@ -1,0 +1,88 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Newtonsoft.Json.Linq;
+using TELBEZO.Accounts.Api.Client;
+using TELBEZO.Accounts.Shared;
+using TELBEZO.Accounts.Shared.Exceptions;
+using TELBEZO.Accounts.Shared.Requests;
+using TELBEZO.Stubs.Services;
+using Xunit;
+
+namespace TELBEZO.Tests.Clients
+{
+    public class AccountsClientTests
+    {
+        private static readonly Guid Org = new Guid("8d5e0f4e-2222-4a4a-9c9c-000000000002");
+        private static readonly Guid Ada = new Guid("8d5e0f4e-1111-4a4a-9c9c-000000000001");
+        private static readonly Guid Bob = new Guid("8d5e0f4e-1111-4a4a-9c9c-000000000004");
+
+        private static AccountsService StartService() => (AccountsService)new AccountsService(JObject.FromObject(new
+        {
+            users = new[]
+            {
+                new { Id = Ada, Email = "ada@example.com", DisplayName = "Ada", OrganizationId = Org },
+                new { Id = Bob, Email = "bob@example.com", DisplayName = "Bob", OrganizationId = Org }
+            },
+            organizations = new[] { new { Id = Org, Name = "Example Org", Type = 1 } }
+        })).Start();
+
+        private static async Task WithClient(Func<AccountsClient, AccountsService, Task> test)
+        {
+            using (var service = StartService())
+            {
+                // The client setting that points it at this machine.
+                Environment.SetEnvironmentVariable("TELBEZO_ACCOUNTS_API_URL", service.Url + "api/");
+                try
+                {
+                    await test(new AccountsClient("token-1", AccountsEnvironment.PRODUCTION), service);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("TELBEZO_ACCOUNTS_API_URL", null);
+                }
+            }
+        }
+
+        [Fact]
+        public Task AGroupIsCreatedAndFilledWithUsersFoundByEmail() => WithClient(async (client, service) =>
+        {
+            var ada = await client.Users.GetByEmailAsync("ada@example.com");
+            var bob = await client.Users.GetByEmailAsync("BOB@example.com");
+            var group = await client.Groups.CreateAsync(Org, new CreateGroupRequest { Name = "Surveyors" });
+
+            await client.Groups.AddMembersAsync(group.Id, new[] { ada.Id, bob.Id });
+            await client.Groups.RemoveMembersAsync(group.Id, new[] { bob.Id });
+
+            Assert.Equal("Surveyors", (await client.Groups.GetByIdAsync(group.Id)).Name);
+            Assert.Equal(new[] { Ada }, (await client.Groups.GetMemberIdsAsync(group.Id)).ToArray());
+            var adaGroups = await client.Users.GetGroupMembershipAsync(Ada);
+            Assert.Equal(1, adaGroups.TotalItems);
+            Assert.Equal(group.Id, adaGroups.Items.Single().Id);
+            var users = await client.Users.GetAsync(Org, pageSize: 1);
+            Assert.Equal(2, users.TotalItems);
+            Assert.Single(users.Items);
+        });
+
+        [Fact]
+        public Task MissingResourcesAreNullAndServiceErrorsRaiseAccountsExceptions() => WithClient(async (client, service) =>
+        {
+            Assert.Null(await client.Users.GetByIdAsync(Guid.NewGuid()));
+            Assert.Null(await client.Groups.GetMemberIdsAsync(Guid.NewGuid()));
+            // Creating a group in an organization the service does not hold answers 404, which CreateAsync does not map to null.
+            await Assert.ThrowsAsync<AccountsResourceNotFoundException>(() => client.Groups.CreateAsync(Guid.NewGuid(), new CreateGroupRequest { Name = "X" }));
+        });
+
+        [Fact]
+        public async Task ARequestWithoutATokenIsRefused()
+        {
+            using (var service = StartService())
+            {
+                var users = new UserClient(new HttpClient { BaseAddress = new Uri(service.Url + "api/") }, null);
+
+                await Assert.ThrowsAsync<AccountsPermissionException>(() => users.GetByIdAsync(Ada));
+            }
+        }
+    }
+}
