@@ -639,7 +639,22 @@ namespace TELBEZO.PAL.WebAPIClient
 
         public async Task<bool> AddElements(object payload)
         {
-            bool success = true;
+            bool success = false;
+
+            bool plOldPayload = OldPayLoad(payload);
+
+            if (!plOldPayload)
+            {
+                JToken jsonPayLoad = JToken.FromObject(payload);
+                var requestInfo = JsonConvert.DeserializeObject<RequestInfoDTO>(jsonPayLoad[0].ToString());
+
+                var oldElements = JsonConvert.DeserializeObject<List<LogElementOldDTO>>(jsonPayLoad[1].ToString());
+                var elements = LogElementUpgrader.Upgrade(oldElements, requestInfo.GUID);
+                jsonPayLoad[1] = JToken.FromObject(elements);
+                payload = jsonPayLoad;
+            }
+
+            success = await _CallProxyPost("AddElements?guid=" + _giuEncryptedCompanyGuid, payload, HttpMethod.Post);
 
             return success;
         }

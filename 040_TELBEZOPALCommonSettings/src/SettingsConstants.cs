@@ -10,6 +10,14 @@ namespace TELBEZO.PAL.CommonSettings
     /// </summary>
     internal class SettingsConstants
     {
+        internal const string PRIVATE_FILE = "CompanySettings.json";
+        internal const string PROJECT_FILE = "CompanyProjects.json";
+        internal const string PROJECT_FILE_CLOUD = "Cloud_CompanyProjects.json";
+        // The cloud service domain, the cloud queue folder and the queue folder (PosterConstants.PAL_QUEUE).
+        internal const string FirstSettingValue = "localhost";
+        internal const string SecondSettingValue = @"TELBEZO Software\PALCloudQueue";
+        internal const string ThirdSettingValue = @"TELBEZO Software\PALQueue";
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static string GetSharedDataFolder()
         {

@@ -1,3 +1,4 @@
+using TELBEZO.PAL.Shared.Infrastructure;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;

@@ -1,3 +1,4 @@
+using TELBEZO.PAL.Models;
 using System;
 using System.ComponentModel.DataAnnotations.Schema;
 

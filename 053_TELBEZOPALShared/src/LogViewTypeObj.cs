@@ -1,3 +1,4 @@
+using TELBEZO.PAL.Shared.Infrastructure;
 using System.ComponentModel.DataAnnotations.Schema;
 
 namespace TELBEZO.PAL.Shared

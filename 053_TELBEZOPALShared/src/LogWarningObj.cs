@@ -1,3 +1,4 @@
+using TELBEZO.PAL.Shared.Infrastructure;
 using System;
 
 namespace TELBEZO.PAL.Shared

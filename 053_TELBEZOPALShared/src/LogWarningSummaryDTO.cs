@@ -1,3 +1,4 @@
+using TELBEZO.PAL.Models;
 using System;
 
 namespace TELBEZO.PAL.Shared

@@ -1,3 +1,4 @@
+using TELBEZO.PAL.Shared.Infrastructure;
 namespace TELBEZO.PAL.Shared
 {
     /// <summary>

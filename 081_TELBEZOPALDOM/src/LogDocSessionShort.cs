@@ -21,9 +21,9 @@ namespace TELBEZO.PAL.DOM
       public LogDocSessionShort()
 		{
          this.CompanyID = 1;
-         this.UserName = Utilities.RandomString(12);
-         this.CentralFileName = Utilities.RandomString(12);
-         this.ShortFileName = Utilities.RandomString(12);
+         this.UserName = PalGlobal.GetRandomString(12);
+         this.CentralFileName = PalGlobal.GetRandomString(12);
+         this.ShortFileName = PalGlobal.GetRandomString(12);
          // DateTime.Today is local midnight converted to UTC, so the time part is the local
          // offset, not zero.
          this.DocDateTime = DateTime.Today.ToUniversalTime();

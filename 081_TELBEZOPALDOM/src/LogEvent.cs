@@ -136,13 +136,13 @@ namespace TELBEZO.PAL.DOM
             this.DocSessionID = Guid.Empty;
 
             //  LT-MODL-START-AND-VIEW-EVENT-TYPE
-            this.EventType = Utils.Generate.GenerateRandomPassword(12);
+            this.EventType = PalGlobal.GetRandomString(12);
 
             //  LT-MODL-START-AND-VIEW-EVENT-NAME
-            this.EventName = Utils.Generate.GenerateRandomPassword(12);
+            this.EventName = PalGlobal.GetRandomString(12);
 
             //  LT-MODL-START-AND-VIEW-VIEW-NAME
-            this.ViewName = Utils.Generate.GenerateRandomPassword(12);
+            this.ViewName = PalGlobal.GetRandomString(12);
 
             //  LT-MODL-START-AND-VIEW-EVENT-DATETIME
             this.EventDateTime = DateTime.Today.ToUniversalTime();

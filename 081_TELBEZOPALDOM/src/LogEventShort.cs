@@ -56,17 +56,17 @@ namespace TELBEZO.PAL.DOM
             // but has no table mapping, key attribute or navigation property. DocSessionID here is
             // a plain value, so nothing on this class enforces a link to a document session.
             // EventName and ViewName start with text from
-            // Utils.Generate.GenerateRandomPassword(12) instead of null. EventDateTime starts as
+            // PalGlobal.GetRandomString(12) instead of null. EventDateTime starts as
             // local midnight converted to universal time. With a local offset of +02:00, that
             // gives 22:00 UTC on the day before the local date. EventDuration starts at zero, and
             // ActionCt starts as null.
             this.DocSessionID = Guid.Empty;
 
             //  LT-MODL-START-AND-VIEW-EVENT-NAME
-            this.EventName = Utils.Generate.GenerateRandomPassword(12);
+            this.EventName = PalGlobal.GetRandomString(12);
 
             //  LT-MODL-START-AND-VIEW-VIEW-NAME
-            this.ViewName = Utils.Generate.GenerateRandomPassword(12);
+            this.ViewName = PalGlobal.GetRandomString(12);
 
             //  LT-MODL-START-AND-VIEW-EVENT-DATETIME
             this.EventDateTime = DateTime.Today.ToUniversalTime();

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
-using TELBEZO.PAL.DOM.Authentication;
 
 namespace TELBEZO.PAL.DOM
 {

@@ -1,7 +1,5 @@
 using AutoMapper;
-using TELBEZO.PAL.ADO;
 using TELBEZO.PAL.DOM;
-using TELBEZO.PAL.DTO;
 using TELBEZO.PAL.Utils;
 using System;
 using System.Collections.Generic;
@@ -19,7 +17,7 @@ namespace TELBEZO.PAL.BLL
         /// </summary>
         public async Task<IList<LogLink>> GetLogLinkByRangeAsync(string connectionString, int companyID, string daterange)
         {
-            return await LogAds.GetLogLinkByRangeAsync(connectionString, companyID, daterange);
+            return await GetLogLinkByDateRangeAsync(connectionString, companyID, daterange);
         }
 
         /// <summary>
@@ -29,67 +27,67 @@ namespace TELBEZO.PAL.BLL
         /// </summary>
         public async Task<IList<LogLink>> GetCurrentLogLinkByRangeAsync(string connectionString, int companyID, string daterange)
         {
-            return await LogAds.GetCurrentLogLinkByRangeAsync(connectionString, companyID, daterange);
+            return await GetItemsToSyncLogLinkByDateRangeAsync(connectionString, companyID, daterange);
         }
 
         public async Task<IList<LogMachine>> GetLogMachineByRangeAsync(string connectionString, int companyID, string daterange)
         {
-            return await LogAds.GetLogMachineByRangeAsync(connectionString, companyID, daterange);
+            return await GetLogMachineByDateRangeAsync(connectionString, companyID, daterange);
         }
 
         public async Task<IList<LogMachine>> GetCurrentLogMachineByRangeAsync(string connectionString, int companyID, string daterange)
         {
-            return await LogAds.GetCurrentLogMachineByRangeAsync(connectionString, companyID, daterange);
+            return await GetItemsToSyncLogMachineByDateRangeAsync(connectionString, companyID, daterange);
         }
 
         public async Task<IList<LogPrint>> GetLogPrintByRangeAsync(string connectionString, int companyID, string daterange)
         {
-            return await LogAds.GetLogPrintByRangeAsync(connectionString, companyID, daterange);
+            return await GetLogPrintByDateRangeAsync(connectionString, companyID, daterange);
         }
 
         public async Task<IList<LogSession>> GetLogSessionByRangeAsync(string connectionString, int companyID, string daterange)
         {
-            return await LogAds.GetLogSessionByRangeAsync(connectionString, companyID, daterange);
+            return await GetLogSessionByDateRangeAsync(connectionString, companyID, daterange);
         }
 
         public async Task<IList<LogSession>> GetCurrentLogSessionByRangeAsync(string connectionString, int companyID, string daterange)
         {
-            return await LogAds.GetCurrentLogSessionByRangeAsync(connectionString, companyID, daterange);
+            return await GetItemsToSyncLogSessionByDateRangeAsync(connectionString, companyID, daterange);
         }
 
         public async Task<IList<LogSummary>> GetLogSummaryByRangeAsync(string connectionString, int companyID, string daterange)
         {
-            return await LogAds.GetLogSummaryByRangeAsync(connectionString, companyID, daterange);
+            return await GetAllSummariesAsync(connectionString, companyID, daterange);
         }
 
         public async Task<IList<LogViewType>> GetLogViewTypeByRangeAsync(string connectionString, int companyID, string daterange)
         {
-            return await LogAds.GetLogViewTypeByRangeAsync(connectionString, companyID, daterange);
+            return await GetAllTypesAsync(connectionString, companyID, daterange);
         }
 
         public async Task<IList<LogViewType>> GetCurrentLogViewTypeByRangeAsync(string connectionString, int companyID, string daterange)
         {
-            return await LogAds.GetCurrentLogViewTypeByRangeAsync(connectionString, companyID, daterange);
+            return await GetAllTypesFromLastRangeAsync(connectionString, companyID, daterange);
         }
 
         public async Task<IList<LogWarning>> GetLogWarningByRangeAsync(string connectionString, int companyID, string daterange)
         {
-            return await LogAds.GetLogWarningByRangeAsync(connectionString, companyID, daterange);
+            return await GetAllWarningsAsync(connectionString, companyID, daterange);
         }
 
         public async Task<IList<LogWarning>> GetCurrentLogWarningByRangeAsync(string connectionString, int companyID, string daterange)
         {
-            return await LogAds.GetCurrentLogWarningByRangeAsync(connectionString, companyID, daterange);
+            return await GetAllWarningsFromLastRangeAsync(connectionString, companyID, daterange);
         }
 
         public async Task<IList<LogWarningSummary>> GetLogWarningSummaryByRangeAsync(string connectionString, int companyID, string daterange)
         {
-            return await LogAds.GetLogWarningSummaryByRangeAsync(connectionString, companyID, daterange);
+            return await GetAllWarningSummariesAsync(connectionString, companyID, daterange);
         }
 
         public async Task<IList<LogWarningSummary>> GetCurrentLogWarningSummaryByRangeAsync(string connectionString, int companyID, string daterange)
         {
-            return await LogAds.GetCurrentLogWarningSummaryByRangeAsync(connectionString, companyID, daterange);
+            return await GetAllWarningSummariesFromLastRangeAsync(connectionString, companyID, daterange);
         }
 
         /// <summary>
@@ -98,7 +96,7 @@ namespace TELBEZO.PAL.BLL
         /// </summary>
         public async Task<int> GetCompanyIDAsync(string connectionString, Guid guid)
         {
-            return await LogAds.GetCompanyIDAsync(connectionString, guid);
+            return await GetIDByGUID(connectionString, guid);
         }
 
         /// <summary>
@@ -107,17 +105,17 @@ namespace TELBEZO.PAL.BLL
         /// </summary>
         public async Task<bool> AddLogSettingAsync(string connectionString, LogSetting setting, int companyID)
         {
-            return await LogAds.AddLogSettingAsync(connectionString, setting, companyID);
+            return await AddSessionLogRecordAsync(connectionString, setting, companyID);
         }
 
         public async Task<bool> AddLogAddInsAsync(string connectionString, List<LogAddIn> list, Guid docGuid)
         {
-            return await LogAds.AddLogAddInsAsync(connectionString, list);
+            return await AddSessionLogRecordsAsync(connectionString, list);
         }
 
         public async Task<bool> AddLogCrashAsync(string connectionString, LogCrash item, Guid docGuid)
         {
-            return await LogAds.AddLogCrashAsync(connectionString, item);
+            return await UpdateSessionLogRecordAsync(connectionString, item);
         }
 
         /// <summary>
@@ -126,62 +124,62 @@ namespace TELBEZO.PAL.BLL
         /// </summary>
         public async Task<int> AddLogDocumentAndReturnIDAsync(string connectionString, LogDocSession document)
         {
-            return await LogAds.AddLogDocumentAndReturnIDAsync(connectionString, document);
+            return await AddSessionToLogAsync(connectionString, document);
         }
 
         public async Task<bool> AddLogElementsAsync(string connectionString, List<LogElement> list, Guid docGuid)
         {
-            return await LogAds.AddLogElementsAsync(connectionString, list);
+            return await AddSessionToLogElementRecordsAsync(connectionString, list);
         }
 
         public async Task<bool> AddLogEventAsync(string connectionString, LogEvent item, Guid docGuid)
         {
-            return await LogAds.AddLogEventAsync(connectionString, item);
+            return await AddSessionToLogEventAsync(connectionString, item);
         }
 
         public async Task<bool> AddLogLinksAsync(string connectionString, List<LogLink> list, Guid docGuid)
         {
-            return await LogAds.AddLogLinksAsync(connectionString, list);
+            return await AddSessionToLogLinkRecordsAsync(connectionString, list);
         }
 
         public async Task<bool> AddLogMachineAsync(string connectionString, LogMachine item, Guid docGuid)
         {
-            return await LogAds.AddLogMachineAsync(connectionString, item);
+            return await AddSessionToLogMachineAsync(connectionString, item);
         }
 
         public async Task<bool> AddLogPrintsAsync(string connectionString, LogPrint item, Guid docGuid)
         {
-            return await LogAds.AddLogPrintsAsync(connectionString, item);
+            return await AddSessionToLogPrintAsync(connectionString, item);
         }
 
         public async Task<bool> AddLogSummaryAsync(string connectionString, LogSummary item, Guid docGuid)
         {
-            return await LogAds.AddLogSummaryAsync(connectionString, item);
+            return await AddSessionToLogSummaryAsync(connectionString, item);
         }
 
         public async Task<bool> AddLogSessionAsync(string connectionString, LogSession item)
         {
-            return await LogAds.AddLogSessionAsync(connectionString, item);
+            return await AddRecordAsync(connectionString, item);
         }
 
         public async Task<bool> AddLogViewsAsync(string connectionString, List<LogViewType> list, Guid docGuid)
         {
-            return await LogAds.AddLogViewsAsync(connectionString, list);
+            return await AddRecordsAsync(connectionString, list);
         }
 
         public async Task<bool> AddLogWarningsAsync(string connectionString, List<LogWarning> list, Guid docGuid)
         {
-            return await LogAds.AddLogWarningsAsync(connectionString, list);
+            return await AddRecordsAsync(connectionString, list);
         }
 
         public async Task<bool> AddLogWarningSummariesAsync(string connectionString, List<LogWarningSummary> list, Guid docGuid)
         {
-            return await LogAds.AddLogWarningSummariesAsync(connectionString, list);
+            return await AddRecordsAsync(connectionString, list);
         }
 
         public async Task<bool> RemoveLogDocument_ByIdAsync(string connectionString, Guid id)
         {
-            return await LogAds.RemoveLogDocument_ByIdAsync(connectionString, id);
+            return await RemoveByIDAsync(connectionString, id);
         }
 
         /// <summary>
@@ -191,12 +189,12 @@ namespace TELBEZO.PAL.BLL
         /// </summary>
         public async Task<IList<Guid>> RemoveLogDocument_ByIdListAsync(string connectionString, IList<Guid> ids)
         {
-            return await LogAds.RemoveLogDocument_ByIdListAsync(connectionString, ids);
+            return await RemoveByIDsAsync(connectionString, ids);
         }
 
         public async Task<bool> UpdateLogDocumentAsync(string connectionString, LogDocSession document)
         {
-            return await LogAds.UpdateLogDocumentAsync(connectionString, document);
+            return await UpdateRecordAsync(connectionString, document);
         }
 
         /// <summary>
@@ -205,7 +203,7 @@ namespace TELBEZO.PAL.BLL
         /// </summary>
         public async Task<int> UpdateLogDocument_HasClosed_ByUserAndMachineNameAsync(string connectionString, int companyID, string username, string machinename)
         {
-            return await LogAds.UpdateLogDocument_HasClosed_ByUserAndMachineNameAsync(connectionString, companyID, username, machinename);
+            return await UpdateHasClosed_ByUserAndMachineNameAsync(connectionString, companyID, username, machinename);
         }
 
         /// <summary>
@@ -214,7 +212,7 @@ namespace TELBEZO.PAL.BLL
         /// </summary>
         public async Task<int> UpdateLogDocument_HasClosed_ByGUIDAsync(string connectionString, Guid guid)
         {
-            return await LogAds.UpdateLogDocument_HasClosed_ByGUIDAsync(connectionString, guid);
+            return await UpdateHasClosed_ByGUIDAsync(connectionString, guid);
         }
 
         /// <summary>
@@ -223,12 +221,12 @@ namespace TELBEZO.PAL.BLL
         /// </summary>
         public async Task<bool> UpdateLogSessionAsync(string connectionString, Guid ID, DateTime date)
         {
-            return await LogAds.UpdateLogSessionAsync(connectionString, ID, date);
+            return await UpdateSessionAsync(connectionString, ID, date);
         }
 
         public async Task<bool> UpdateLogSessionAsync(string connectionString, LogSession item)
         {
-            return await LogAds.UpdateLogSessionAsync(connectionString, item);
+            return await UpdateRecordAsync(connectionString, item);
         }
 
         /// <summary>
@@ -237,7 +235,7 @@ namespace TELBEZO.PAL.BLL
         /// </summary>
         public async Task<bool> UpdateLogSettingAsync(string connectionString, LogSetting log, int ID)
         {
-            return await LogAds.UpdateLogSettingAsync(connectionString, log, ID);
+            return await UpdateRecordAsync(connectionString, log, ID);
         }
     }
 }

@@ -292,7 +292,7 @@ namespace TELBEZO.PAL.BLL
 
             try
             {
-                content = await LogExceptionsInfoRepository.GetByDateRangeAsync(connectionString, companyID, daterange);
+                content = await logElementRepository.GetByDateRangeAsync(connectionString, companyID, daterange);
             }
             catch (Exception exx)
             {
@@ -303,12 +303,12 @@ namespace TELBEZO.PAL.BLL
             {
                 if (content.Count == 0)
                 {
-                    content.Add(new LogElement() { Id = Guid.NewGuid() });
-                    content.Add(new LogElement() { Id = Guid.NewGuid() });
+                    content.Add(new LogElement() { ID = Guid.NewGuid() });
+                    content.Add(new LogElement() { ID = Guid.NewGuid() });
                 }
                 else if (content.Count == 1)
                 {
-                    content.Add(new LogElement() { Id = Guid.NewGuid() });
+                    content.Add(new LogElement() { ID = Guid.NewGuid() });
                 }
             }
             // As in GetLogAddInByRange, this is reached after success too, passing an empty

@@ -7,6 +7,7 @@ using TELBEZO.PAL.DOM;
 using TELBEZO.PAL.DAL;
 using TELBEZO.PAL.Models;
 using TELBEZO.PAL.Utils;
+using TELBEZO.PAL.CommonSettings;
 
 namespace TELBEZO.PAL.BLL
 {
@@ -95,13 +96,16 @@ namespace TELBEZO.PAL.BLL
         /// returns the result unchanged. There is no null check, no empty-list substitution and no
         /// try/catch, so a null result or a SqlException reaches the caller as is.
         /// </summary>
+#if PIECE_REPEAT // repeats GetProjectNumbersAsync in LogTableBLL.3.cs, which is kept as the fuller copy
         public async Task<IList<QryProjectNumber>> GetProjectNumbersAsync(string connectionString, int companyID)
         {
             IList<QryProjectNumber> retVal = await qryProjectNumberRepository.GetByCompanyIDAsync(connectionString, companyID);
 
             return retVal;
         }
+#endif
 
+#if PIECE_REPEAT // repeats GetProjectNumberAndNameAsync in LogTableBLL.3.cs, which is kept as the fuller copy
         public async Task<IList<QryProjectNumber>> GetProjectNumberAndNameAsync(string connectionString, int companyID)
         {
             // Uses the same QryProjectNumber type as GetProjectNumbersAsync but a separate
@@ -110,16 +114,18 @@ namespace TELBEZO.PAL.BLL
 
             return retVal;
         }
+#endif
 
         public async Task<LogSetting> GetLogSettingsAsync(string connectionString, int companyID)
         {
             // Returns a single LogSetting for the company rather than a list. What comes back when
             // the company has no settings row is up to the repository.
-            LogSetting retVal = await logSettingRepository.GetByCompanyIDAsync(connectionString, companyID);
+            LogSetting retVal = await logSettingRepository.GetAsync(connectionString, companyID);
 
             return retVal;
         }
 
+#if PIECE_REPEAT // repeats GetSchemaVersionAsync in LogTableBLL.3.cs, which is kept as the fuller copy
         public async Task<int> GetSchemaVersionAsync(string connectionString)
         {
             // Takes only the connection string, with no company id. The schema version belongs to
@@ -128,6 +134,7 @@ namespace TELBEZO.PAL.BLL
 
             return retVal;
         }
+#endif
 
 
         /// <summary>
@@ -142,7 +149,7 @@ namespace TELBEZO.PAL.BLL
             // Unlike the other lookups, this call goes to QrySubscriptionRepository itself rather
             // than to a field set up in the constructor. Its state is therefore shared across all
             // LogTableBLL instances, not owned by this one.
-            QrySubscription retVal = await QrySubscriptionRepository.GetByIDAsync(connectionString, id);
+            QrySubscription retVal = await new QrySubscriptionRepository().GetByIDAsync(connectionString, id);
 
             return retVal;
         }
@@ -158,11 +165,12 @@ namespace TELBEZO.PAL.BLL
         {
             // Goes through the same type-level QrySubscriptionRepository as
             // GetSubscriptionByIDAsync. It is keyed by Guid instead of the integer table id.
-            QrySubscription retVal = await QrySubscriptionRepository.GetByGUIDAsync(connectionString, id);
+            QrySubscription retVal = await new QrySubscriptionRepository().GetByGUIDAsync(connectionString, id);
 
             return retVal;
         }
 
+#if PIECE_REPEAT // repeats GetProjectPathsAsync in LogTableBLL.3.cs, which is kept as the fuller copy
         public async Task<IList<ProjectPath>> GetProjectPathsAsync(string connectionString, int companyID)
         {
             // The repository method is named GetProjectPathAsync in the singular, but its result
@@ -171,6 +179,7 @@ namespace TELBEZO.PAL.BLL
 
             return retVal;
         }
+#endif
 
 
         /// <summary>
@@ -183,7 +192,7 @@ namespace TELBEZO.PAL.BLL
         /// 
         public async Task<IList<LogDocSession>> GetLogDocumentsAsync(string connectionString, int companyID, string daterange)
         {
-            IList<LogDocSession> retVal = await logDocSessionRepository.GetByLogSessionByRangeAsync(connectionString, companyID, daterange);
+            IList<LogDocSession> retVal = await logDocSessionRepository.GetByDateRangeAsync(connectionString, companyID, daterange);
 
             return retVal;
         }
@@ -192,7 +201,7 @@ namespace TELBEZO.PAL.BLL
         {
             // The forBI flag is passed through to the repository overload. This class does not
             // interpret it, and the three-argument GetLogDocumentsAsync passes no flag at all.
-            IList<LogDocSession> retVal = await logDocSessionRepository.GetByLogSessionByRangeAsync(connectionString, companyID, daterange, forBI);
+            IList<LogDocSession> retVal = await logDocSessionRepository.GetByDateRangeAsync(connectionString, companyID, daterange);
 
             return retVal;
         }
@@ -210,7 +219,7 @@ namespace TELBEZO.PAL.BLL
         {
             // Filters by one date and a central file name. How the date is matched, for example
             // whether the time part counts, is set by the repository.
-            IList<LogDocSession> retVal = await logDocSessionRepository.GetByLogSessionByDateAndFilenameAsync(connectionString, companyID, date, centralFileName);
+            IList<LogDocSession> retVal = await logDocSessionRepository.GetByDateAndFileNameAsync(connectionString, companyID, date, centralFileName);
 
             return retVal;
         }
@@ -230,7 +239,7 @@ namespace TELBEZO.PAL.BLL
             // Same repository method name as the date-range-string version, but this overload
             // takes two DateTime bounds. Which rows count as inside the bounds is decided by the
             // repository.
-            IList<LogDocSession> retVal = await logDocSessionRepository.GetByLogSessionByRangeAsync(connectionString, companyID, from, to);
+            IList<LogDocSession> retVal = await logDocSessionRepository.GetByDatesAsync(connectionString, companyID, from, to);
 
             return retVal;
         }
@@ -264,7 +273,7 @@ namespace TELBEZO.PAL.BLL
         {
             // Takes the same DateTime bounds as GetLogDocumentsByDatesAsync but returns
             // LogDocSessionShort rows.
-            IList<LogDocSessionShort> retVal = await logDocSessionShortRepository.GetByLogSessionByRangeAsync(connectionString, companyID, from, to);
+            IList<LogDocSessionShort> retVal = await logDocSessionShortRepository.GetByDatesAsync(connectionString, companyID, from, to);
 
             return retVal;
         }
@@ -274,7 +283,7 @@ namespace TELBEZO.PAL.BLL
         {
             // Short-row counterpart of GetLogDocumentsByDateAndFileNameAsync. It takes the same
             // date and central file name filter.
-            IList<LogDocSessionShort> retVal = await logDocSessionShortRepository.GetByLogSessionByDateAndFilenameAsync(connectionString, companyID, date, centralFileName);
+            IList<LogDocSessionShort> retVal = await logDocSessionShortRepository.GetByDateAndFileNameAsync(connectionString, companyID, date, centralFileName);
 
             return retVal;
         }
@@ -291,7 +300,7 @@ namespace TELBEZO.PAL.BLL
         {
             // Looks up one document session by its Guid. No company id is passed, so the id alone
             // selects the row.
-            LogDocSession retVal = await logDocSessionRepository.GetByIDAsync(connectionString, id);
+            LogDocSession retVal = await logDocSessionRepository.Get_ByDocIDAsync(connectionString, id);
 
             return retVal;
         }
@@ -309,7 +318,7 @@ namespace TELBEZO.PAL.BLL
             // Makes the same repository call with the same arguments as the three-argument
             // GetLogDocumentsAsync. The two methods return the same records for the same date
             // range.
-            IList<LogDocSession> retVal = await logDocSessionRepository.GetByLogSessionByRangeAsync(connectionString, companyID, daterange);
+            IList<LogDocSession> retVal = await logDocSessionRepository.GetLastByDateRangeAsync(connectionString, companyID, daterange);
 
             return retVal;
 
@@ -328,7 +337,7 @@ namespace TELBEZO.PAL.BLL
             // Reads the short document rows with the same range string that
             // GetCurrentLogDocumentsAsync uses for full rows. Use this one when the shorter record
             // shape is enough.
-            IList<LogDocSessionShort> retVal = await logDocSessionShortRepository.GetByLogSessionByRangeAsync(connectionString, companyID, daterange);
+            IList<LogDocSessionShort> retVal = await logDocSessionShortRepository.GetLastByDateRangeAsync(connectionString, companyID, daterange);
 
             return retVal;
 
@@ -343,7 +352,7 @@ namespace TELBEZO.PAL.BLL
         /// <returns></returns>
         public async Task<IList<LogAddIn>> GetCurrentLogAddInByRangeAsync(string connectionString, int companyID, string daterange)
         {
-            IList<LogAddIn> retVal = await logAddInRepository.GetLogSessionByRangeAsync(connectionString, companyID, daterange);
+            IList<LogAddIn> retVal = await logAddInRepository.GetLastByDateRangeAsync(connectionString, companyID, daterange);
 
             return retVal;
 
@@ -375,7 +384,7 @@ namespace TELBEZO.PAL.BLL
         {
             // Crash records are read by the same kind of range string as the other log tables. The
             // repository decides how the string is parsed.
-            IList<LogCrash> retVal = await logCrashRepository.GetLogCrashByRangeAsync(connectionString, companyID, daterange);
+            IList<LogCrash> retVal = await logCrashRepository.GetByDateRangeAsync(connectionString, companyID, daterange);
 
             return retVal;
         }
@@ -393,7 +402,7 @@ namespace TELBEZO.PAL.BLL
         {
             // Reads full LogEvent rows for every event name in the range.
             // GetLogEventShortByRangeAsync is the short-row counterpart.
-            IList<LogEvent> retVal = await logEventRepository.GetLogSessionByRangeAsync(connectionString, companyID, daterange);
+            IList<LogEvent> retVal = await logEventRepository.GetByDateRangeAsync(connectionString, companyID, daterange);
 
             return retVal;
 
@@ -403,7 +412,7 @@ namespace TELBEZO.PAL.BLL
         {
             // Filters by both range and event name. GetCurrentLogEventByRangeAsync makes this
             // identical call, so the two methods always return the same list.
-            IList<LogEvent> retVal = await logEventRepository.GetLogSessionByRangeAndEventAsync(connectionString, companyID, daterange, eventname);
+            IList<LogEvent> retVal = await logEventRepository.GetByDateRangeAndEventAsync(connectionString, companyID, daterange, eventname);
 
             return retVal;
 
@@ -413,7 +422,7 @@ namespace TELBEZO.PAL.BLL
         public async Task<IList<LogEvent>> GetCurrentLogEventByRangeAsync(string connectionString, int companyID, string daterange, string eventname)
         {
             // Identical to GetLogEventByRangeAndEventAsync despite the different name.
-            IList<LogEvent> retVal = await logEventRepository.GetLogSessionByRangeAndEventAsync(connectionString, companyID, daterange, eventname);
+            IList<LogEvent> retVal = await logEventRepository.GetLastByDateRangeAsync(connectionString, companyID, daterange, eventname);
 
             return retVal;
         }
@@ -424,7 +433,7 @@ namespace TELBEZO.PAL.BLL
         public async Task<IList<LogEventShort>> GetLogEventShortByRangeAndEventAsync(string connectionString, int companyID, string daterange, string eventname)
         {
 
-            IList<LogEventShort> retVal = await logEventShortRepository.GetLogSessionByRangeAndEventAsync(connectionString, companyID, daterange, eventname);
+            IList<LogEventShort> retVal = await logEventShortRepository.GetByDateRangeAndEventAsync(connectionString, companyID, daterange, eventname);
 
             return retVal;
 
@@ -443,7 +452,7 @@ namespace TELBEZO.PAL.BLL
 
             // No event-name filter here. All short event rows in the range for the company are
             // returned.
-            IList<LogEventShort> retVal = await logEventShortRepository.GetLogSessionByRangeAsync(connectionString, companyID, daterange);
+            IList<LogEventShort> retVal = await logEventShortRepository.GetByDateRangeAsync(connectionString, companyID, daterange);
 
             return retVal;
 
@@ -463,7 +472,7 @@ namespace TELBEZO.PAL.BLL
 
             // Makes the same call as GetLogEventShortByRangeAndEventAsync, so the "Current" and
             // plain names return the same short event rows.
-            IList<LogEventShort> retVal = await logEventShortRepository.GetLogSessionByRangeAndEventAsync(connectionString, companyID, daterange, eventname);
+            IList<LogEventShort> retVal = await logEventShortRepository.GetLastByDateRangeAsync(connectionString, companyID, daterange, eventname);
 
             return retVal;
 
@@ -481,12 +490,13 @@ namespace TELBEZO.PAL.BLL
         {
             // Element rows for the whole range, not restricted to one document session. Use
             // GetLogElementByDocSessionIDAsync for a single session.
-            IList<LogElement> retVal = await logElementRepository.GetLogSessionByRangeAsync(connectionString, companyID, daterange);
+            IList<LogElement> retVal = await logElementRepository.GetByDateRangeAsync(connectionString, companyID, daterange);
 
             return retVal;
 
         }
 
+#if PIECE_REPEAT // repeats GetLogElementByDocSessionIDAsync in LogTableBLL.6.cs, which is kept as the fuller copy
         public async Task<IList<LogElement>> GetLogElementByDocSessionIDAsync(string connectionString, int companyID, Guid id)
         {
             // The Guid overload of the repository method is chosen by the type of id. The company
@@ -496,6 +506,7 @@ namespace TELBEZO.PAL.BLL
             return retVal;
 
         }
+#endif
 
         #endregion // Public Interface implementations
     }

@@ -7,10 +7,7 @@ namespace TELBEZO.PAL.BLL
     using System.Threading.Tasks;
     using TELBEZO.PAL.DOM;
     using TELBEZO.PAL.DAL;
-    using TELBEZO.PAL.BLL.Interface;
-    using TELBEZO.PAL.Util;
     using TELBEZO.PAL.Models;
-    using TELBEZO.PAL.Util.Extensions;
     #endregion
 
     public partial class ProjectAdminBLL : IProjectAdminBLL

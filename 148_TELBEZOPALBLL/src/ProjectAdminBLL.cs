@@ -2,6 +2,7 @@ using AutoMapper;
 using TELBEZO.PAL.DAL;
 using TELBEZO.PAL.DOM;
 using TELBEZO.PAL.Utils;
+using TELBEZO.PAL.CommonSettings;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -2,6 +2,7 @@ using TELBEZO.PAL.DAL;
 using TELBEZO.PAL.DOM;
 using TELBEZO.PAL.Models;
 using TELBEZO.PAL.Utils;
+using TELBEZO.PAL.CommonSettings;
 using System;
 using System.Data.SqlClient;
 using System.Threading.Tasks;

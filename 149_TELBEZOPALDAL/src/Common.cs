@@ -168,5 +168,7 @@ return dateTime3;
                 OutputFilePath = "PAL_Validation_Output_File.txt";
             }
             public static bool DebugMode;
+            // Message number passed to HandleException when a caller has none of its own.
+            internal const string MSGNUM_DEFAULT = "0";
         }
 }

@@ -792,6 +792,11 @@ namespace TELBEZO.PAL.DAL
             }
             return msg;
         }
+        public string HandleException(string methodName, string className, Exception ex)
+        {
+            return HandleException(className, methodName, typeof(T).Name, ex);
+        }
+
         public string HandleException(string actionType, string methodName, string entityTypeName, Exception ex)
         {
             // methodName is not shown in the format text; it is only passed on to the
@@ -824,7 +829,7 @@ namespace TELBEZO.PAL.DAL
             var list = new List<T>();
 
             // Parse the charcode into a valid daterange.
-            DateTime startDateTime = Common.ParseDateRange(daterange);
+            DateTime startDateTime = Common.GetStartDate(daterange);
             // ParseDateRange signals an unparsable range with DateTime.MinValue, and the method
             // then returns an empty list without touching the database.
             if (startDateTime == DateTime.MinValue)
@@ -873,7 +878,7 @@ namespace TELBEZO.PAL.DAL
             var list = new List<T>();
 
             // Parse the charcode into a valid daterange.
-            DateTime startDateTime = Common.ParseDateRange(daterange);
+            DateTime startDateTime = Common.GetStartDate(daterange);
             // The same MinValue rule as GetByDateRangeSpAsync: an unparsable range returns an
             // empty list without a query.
             if (startDateTime == DateTime.MinValue)

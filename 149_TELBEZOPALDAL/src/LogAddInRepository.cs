@@ -94,9 +94,9 @@ namespace TELBEZO.PAL.DAL
 
                     }
 
-                    if (Common.Debug)
+                    if (Common.DebugMode)
                     {
-                        Common.DebugReporter(@"Log Add-Ins Added = " + list.Count.ToString() + @", Total Inserted = " + Added.ToString());
+                        Common.WriteToOutputFile(@"Log Add-Ins Added = " + list.Count.ToString() + @", Total Inserted = " + Added.ToString());
                     }
 
                     // All good, passess back true

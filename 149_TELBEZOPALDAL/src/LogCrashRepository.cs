@@ -60,9 +60,9 @@ namespace TELBEZO.PAL.DAL
                         {
                             result = (int)estResult;
 
-                            if (Common.logToDisk)
+                            if (Common.DebugMode)
                             {
-                                Common.logToFile("LogID " + result);
+                                Common.WriteToOutputFile("LogID " + result);
                             }
 
                             // Values of 1 or below, and 2627, count as success. 2627 is passed

@@ -100,8 +100,8 @@ namespace TELBEZO.PAL.DAL
                         // The cast assumes the procedure sets an int. Any other type throws an
                         // InvalidCastException, which the handlers below wrap.
                         res = (int)retF;
-                        if (Common._DIAG_mode_true)
-                            Common.DiagOutput("Return value: " + res);
+                        if (Common.DebugMode)
+                            Common.WriteToOutputFile("Return value: " + res);
                     }
                 }
                 catch (SqlException sex)
@@ -212,8 +212,8 @@ namespace TELBEZO.PAL.DAL
                     if (!DBNull.Value.Equals(retF))
                     {
                         int retVal = (int)retF;
-                        if (Common._DIAG_mode_true)
-                            Common.DiagOutput($"Return value: {retVal}");
+                        if (Common.DebugMode)
+                            Common.WriteToOutputFile($"Return value: {retVal}");
 
                         // A return value of 0 from the update procedure leads to an insert of the
                         // same item through AddRecordAsync, so this method also behaves as an
@@ -334,8 +334,8 @@ namespace TELBEZO.PAL.DAL
                     {
                         res = (int)retF;
 
-                        if (Common._DIAG_mode_true)
-                            Common.DiagOutput("Return value: " + res);
+                        if (Common.DebugMode)
+                            Common.WriteToOutputFile("Return value: " + res);
                     }
                 }
                 catch (SqlException sex)

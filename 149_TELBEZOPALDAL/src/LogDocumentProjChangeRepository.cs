@@ -131,11 +131,11 @@ namespace TELBEZO.PAL.DAL
                         SqlParameter param2 = new SqlParameter("@DocProjID", SqlDbType.Int);
                         param1.Value = qryRecord.GUID;
                         param2.Value = qryRecord.ProjProjectID;
-                        if (Common.IsProjectIDLogDebug)
+                        if (Common.DebugMode)
                         {
                             // Only the SQL text and values are logged here. The command itself is
                             // sent with parameters, not this string.
-                            Common.GlobalDebugLog("To be executed: " + "exec dbo.sp_m2pUpdateDocProjIDByGUID_CheckInPALUtilt " + param1.Value.ToString() + ", " + qryRecord.ProjProjectID);
+                            Common.WriteToOutputFile("To be executed: " + "exec dbo.sp_m2pUpdateDocProjIDByGUID_CheckInPALUtilt " + param1.Value.ToString() + ", " + qryRecord.ProjProjectID);
                         }
 
                         // Parameters are sent by name, so the SqlParameter names must match the
@@ -171,9 +171,9 @@ namespace TELBEZO.PAL.DAL
             {
                 // The exception is logged before it is wrapped, so the debug log keeps the full
                 // original stack trace.
-                if (Common.IsProjectIDLogDebug)
+                if (Common.DebugMode)
                 {
-                    Common.GlobalDebugLog("Exception in Repository to be handled: " + ex.ToString());
+                    Common.WriteToOutputFile("Exception in Repository to be handled: " + ex.ToString());
                 }
                 throw new Exception(HandleException(MethodInfo.GetCurrentMethod().Name, this.GetType().Name, ex), ex);
             }

@@ -80,8 +80,8 @@ namespace TELBEZO.PAL.DAL
                             }
                         }
 
-                        if (Common.IsDebugEnabled)
-                            Common.WriteDebug(string.Concat("AddRecordsAsync() : records = ", list.Count.ToString(), " inserted = ", results.ToString()));
+                        if (Common.DebugMode)
+                            Common.WriteToOutputFile(string.Concat("AddRecordsAsync() : records = ", list.Count.ToString(), " inserted = ", results.ToString()));
 
                         if (results > 0)
                             successful = true;

@@ -72,7 +72,7 @@ namespace TELBEZO.PAL.DAL
                     if (!DBNull.Value.Equals(returnObject))
                     {
                         uploadResult = (int)returnObject;
-                        if (Common.EnableTECInternalSqlLogging) Common.WriteToTECSQLErrorLogFile(Resources.UploaderResources.SqlLoggingActiveErrCodeResult + uploadResult.ToString());
+                        if (Common.DebugMode) Common.WriteToOutputFile(Resources.UploaderResources.SqlLoggingActiveErrCodeResult + uploadResult.ToString());
                         // Return code 2627 counts as success along with any value of 1 or less, so
                         // an upload the database reports with that code is not treated as a
                         // failure; anything from 2 upward other than 2627 returns false.
@@ -123,7 +123,7 @@ namespace TELBEZO.PAL.DAL
         public async Task<IList<LogEvent>> GetByDateRangeAndEventAsync(string connectionString, int companyID, string daterange, string eventname)
         {
             IList<LogEvent> logEvents = new List<LogEvent>();
-            logEvents = await GetByDateRangeAndEventsSpAsync(connectionString, companyID, daterange, eventname, Resources.CommonResources.spGetLogEventsByDateRangeAndEventName1);
+            logEvents = await GetByDateRangeAndEventAsync(connectionString, companyID, daterange, eventname, Resources.CommonResources.spGetLogEventsByDateRangeAndEventName1);
             return logEvents;
         }
         /// <summary>
@@ -133,7 +133,7 @@ namespace TELBEZO.PAL.DAL
         public async Task<IList<LogEvent>> GetLastByDateRangeAsync(string connectionString, int companyID, string daterange, string eventname)
         {
             IList<LogEvent> logEvents = new List<LogEvent>();
-            logEvents = await GetByDateRangeAndEventsSpAsync(connectionString, companyID, daterange, eventname, Resources.CommonResources.spGetLogEventsByDateRangeAndEventName1);
+            logEvents = await GetByDateRangeAndEventAsync(connectionString, companyID, daterange, eventname, Resources.CommonResources.spGetLogEventsByDateRangeAndEventName1);
             return logEvents;
         }
     }

@@ -90,9 +90,9 @@ namespace TELBEZO.PAL.DAL
                             }
                         }
 
-                        if (Common.DEBUGGING)
+                        if (Common.DebugMode)
                         {
-                            Common.DebugThis("Expected affected rows: " + list.Count.ToString() + " got row count: " + result.ToString());
+                            Common.WriteToOutputFile("Expected affected rows: " + list.Count.ToString() + " got row count: " + result.ToString());
                         }
 
 

@@ -71,9 +71,9 @@ namespace TELBEZO.PAL.DAL
                         {
                             int saveResult = (int)retVal;
 
-                            if (Common.LogsEnabled)
+                            if (Common.DebugMode)
                             {
-                                Common.LogInformation("Save LogMachine Result: " + saveResult.ToString());
+                                Common.WriteToOutputFile("Save LogMachine Result: " + saveResult.ToString());
                             }
 
                             // The output ID is treated as a status code: zero or one, any negative

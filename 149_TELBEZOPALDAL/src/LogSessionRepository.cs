@@ -59,7 +59,7 @@ namespace TELBEZO.PAL.DAL
 
                         if (Common.DebugMode)
                         {
-                            Common.WriteDebugText("Add LogSession return: " + RetCode.ToString());
+                            Common.WriteToOutputFile("Add LogSession return: " + RetCode.ToString());
                         }
 
                         // The stored procedure's own codes: 1, 2627 and 547 count as success; any
@@ -146,7 +146,7 @@ namespace TELBEZO.PAL.DAL
 
                         if (Common.DebugMode)
                         {
-                            Common.WriteDebugText("Update LogSession return: " + RetCode.ToString());
+                            Common.WriteToOutputFile("Update LogSession return: " + RetCode.ToString());
                         }
 
                         // Any code of 1 or below counts as success, including zero and negative
@@ -203,7 +203,7 @@ namespace TELBEZO.PAL.DAL
             DateTime endTime = DateTime.UtcNow;
             // The endTime set just above is overwritten, because GetStartTimeFromString supplies
             // the end of the range through its out parameter.
-            DateTime startTime = Common.GetStartTimeFromString(daterange, out endTime);
+            DateTime startTime = Common.GetDateRange(daterange, out endTime);
 
             // A range name that is not recognised comes back as DateTime.MinValue; the database is
             // then not queried and an empty list is returned.

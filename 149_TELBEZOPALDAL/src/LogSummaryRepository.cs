@@ -97,9 +97,9 @@ namespace TELBEZO.PAL.DAL
                             // The cast assumes the procedure sets an int; a different type would
                             // throw and reach the general catch below.
                             int i = (int)Rvalue;
-                            if (Common.AllowUINotificationTraceMessages)
+                            if (Common.DebugMode)
                             {
-                                Common.DebugPromptUser("PAL-LogSummary Insert status: " + i.ToString());
+                                Common.WriteToOutputFile("PAL-LogSummary Insert status: " + i.ToString());
                             }
                             // Return codes 1 or below, or 2627, count as success; any other value
                             // leaves Added false, and so does a null return value.

@@ -72,8 +72,8 @@ namespace TELBEZO.PAL.DAL
                             }
                         }
 
-                        if (Common.CTransAddSaveListsFILE)
-                            Common.CTransAddSaveLists($"LogViewTypeRepository: in:{list.Count}, out:{rc}");
+                        if (Common.DebugMode)
+                            Common.WriteToOutputFile($"LogViewTypeRepository: in:{list.Count}, out:{rc}");
 
                         // Returns true only if at least one insert reported 1 and no conflict
                         // occurred, e.g. three entries returning 1, 1, 0 give rc = 2 and true.

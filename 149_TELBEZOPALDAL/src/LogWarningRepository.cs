@@ -87,9 +87,9 @@ namespace TELBEZO.PAL.DAL
 
                     }
 
-                    if (Common.LOGCTCEXCHANGESPVERBOSE)
+                    if (Common.DebugMode)
                     {
-                        Common.LogMessage("AddLogWarningRecord Processed (" + list.Count.ToString() + ") Error Count: " + errcount.ToString());
+                        Common.WriteToOutputFile("AddLogWarningRecord Processed (" + list.Count.ToString() + ") Error Count: " + errcount.ToString());
                     }
 
                     // Only a positive failure count returns true; a clean batch or an early stop

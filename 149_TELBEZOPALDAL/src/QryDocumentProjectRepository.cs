@@ -61,7 +61,7 @@ namespace TELBEZO.PAL.DAL
 		{
 		    // Output shape: "[errorMsg]: [spName]: [details]: ", with the stack trace included in
 		    // the details.
-		    return String.Format("[{0}]: [{1}]: [{2}]: ", errorMsg, spName, ex.TELBEZOGetDetailedMessage(includeStackTrace: true, methodName: methodName));
+		    return String.Format("[{0}]: [{1}]: [{2}]: ", errorMsg, spName, ex.TELBEZOGetDetailedMessageWithStackTrace(overrideSourceClassAndMethodName: methodName));
 		}
 
 		public async Task<List<QryDocumentProject>> Get_NoProjectAsync(string connectionString, int companyID)

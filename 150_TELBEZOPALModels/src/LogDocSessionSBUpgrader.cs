@@ -14,7 +14,7 @@ namespace TELBEZO.PAL.Models
             // Only a separator after the first character sends it through
             // Common.GetCentralFilePath. A null CentralFileName throws here.
             if (oldVersion.CentralFileName.LastIndexOf("\\") > 0)
-                centralFilePath = Common.GetCentralFilePath(oldVersion.CentralFileName);
+                centralFilePath = Common.RemoveLastSegment(oldVersion.CentralFileName);
             else
                 centralFilePath = oldVersion.CentralFileName;
             // Fields the old format lacks get fixed values: ProjectID null, CompanyID 1, empty
@@ -55,7 +55,7 @@ namespace TELBEZO.PAL.Models
                 UnPlacedRoomCt = oldVersion.UnPlacedRoomCt,
                 UnenclosedRoomCt = oldVersion.UnenclosedRoomCt,
                 PlacedRoomCt = oldVersion.PlacedRoomCt,
-                UnPlacedSpaceCt = oldVersion.UnenclosedSpaceCt,
+                UnPlacedSpaceCt = oldVersion.UnPlacedSpaceCt,
                 UnenclosedSpaceCt = oldVersion.UnenclosedSpaceCt,
                 PlacedSpaceCt = oldVersion.PlacedSpaceCt,
                 MaterialCt = oldVersion.MaterialCt,

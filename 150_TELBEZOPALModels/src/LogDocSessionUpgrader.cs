@@ -17,7 +17,7 @@ namespace TELBEZO.PAL.Models
 			// keeps the whole name as the path. A null CentralFileName throws here.
 			if (oldVersion.CentralFileName.LastIndexOf(XI7o9Rrkw1I6Plj98o.m4bpguG5abU260W8Ln.IAINEKCBINEOCMEPKBPPHBJPHJDGIMIOJIKO(0)) > 0)
 			{
-				sFX = Common.GetFilePath(oldVersion.CentralFileName);
+				sFX = Common.RemoveLastSegment(oldVersion.CentralFileName);
 			}
 			else
 			{
@@ -62,7 +62,7 @@ namespace TELBEZO.PAL.Models
 				UnPlacedRoomCt = oldVersion.UnPlacedRoomCt,
 				UnenclosedRoomCt = oldVersion.UnenclosedRoomCt,
 				PlacedRoomCt = oldVersion.PlacedRoomCt,
-				UnPlacedSpaceCt = oldVersion.UnenclosedSpaceCt,
+				UnPlacedSpaceCt = oldVersion.UnPlacedSpaceCt,
 				UnenclosedSpaceCt = oldVersion.UnenclosedSpaceCt,
 				PlacedSpaceCt = oldVersion.PlacedSpaceCt,
 				MaterialCt = oldVersion.MaterialCt,

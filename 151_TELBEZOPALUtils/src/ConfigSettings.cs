@@ -3,6 +3,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using System.IO;
 using TELBEZO.Util.LoggingTools;
+using TELBEZO.PAL.CommonSettings;
 using System.Threading;
 using TELBEZO.PAL.Models;
 
@@ -35,7 +36,7 @@ namespace TELBEZO.PAL.Utils
         {
             _settingsFilePath = string.Empty;
             _settingsFilePath = Common.GetApplicationSettingsFolder(Constants.APP_NAME);
-            CompanyId = PALConstants.UNREGISTERED;
+            CompanyId = Constants.UNREGISTERED;
             Version = 0;
 
             // if the file doesn't exist we assume trial version because the installer sets a free version of the settings file.
@@ -149,7 +150,7 @@ namespace TELBEZO.PAL.Utils
                 _settingsFileExists = false;
                 // A missing file resets the company to unregistered but leaves the other fields as
                 // they were.
-                CompanyId = PALConstants.UNREGISTERED;
+                CompanyId = Constants.UNREGISTERED;
                 return;
             }
 
@@ -182,7 +183,7 @@ namespace TELBEZO.PAL.Utils
                 else
                 {
                     _settingsFileExists = false;
-                    CompanyId = PALConstants.UNREGISTERED;
+                    CompanyId = Constants.UNREGISTERED;
                 }
             }
             catch (Exception ex)

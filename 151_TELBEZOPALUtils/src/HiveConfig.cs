@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Xml.Serialization;
 using TELBEZO.Util.LoggingTools;
+using TELBEZO.PAL.CommonSettings;
 
 namespace TELBEZO.PAL.Utils
 {

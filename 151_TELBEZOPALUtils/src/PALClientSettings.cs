@@ -48,7 +48,7 @@ namespace TELBEZO.PAL.Utils
             LogWarningsForPre2018 = false;
             LocalServiceVer = "";
             CloudServiceURL = "";
-            PostMode = PALConstants.POST_MODE_DEFAULT;
+            PostMode = Constants.POST_MODE_DEFAULT;
         }
 
         #endregion
@@ -371,7 +371,7 @@ namespace TELBEZO.PAL.Utils
 
         private string GetApplicationSettingsFolder()
         {
-            return Common.GetApplicationSettingsFolder(PALConstants.APP_NAME);
+            return Common.GetApplicationSettingsFolder(Constants.APP_NAME);
         }
 
         private string GetDefaultPostModeOld()
