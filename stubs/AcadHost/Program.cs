@@ -1,0 +1,85 @@
+// Host example for the AutoCAD stand-in: does AutoCAD's part in starting an add-in and no more.
+// Usage: AcadHost <add-in assembly> <command> <drawing.json> <answers.txt>
+// It opens the drawing as the active document, loads the add-in, calls its
+// IExtensionApplication.Initialize, runs the [CommandMethod] of that name (prompts answered from the
+// answers file, dialogs reported and answered by its "dialog:" lines), prints what the Editor wrote
+// and saves the drawing.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Runtime;
+using Autodesk.AutoCAD.StandIn;
+
+namespace AcadHost
+{
+    internal static class Program
+    {
+        [STAThread]
+        private static int Main(string[] args)
+        {
+            if (args.Length != 4)
+            {
+                Console.Error.WriteLine("Usage: AcadHost <add-in assembly> <command> <drawing.json> <answers.txt>");
+                return 2;
+            }
+
+            string addIn = Path.GetFullPath(args[0]), command = args[1], drawing = Path.GetFullPath(args[2]);
+            var script = Script.Load(args[3]);
+            AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
+            {
+                var candidate = Path.Combine(Path.GetDirectoryName(addIn), new AssemblyName(e.Name).Name + ".dll");
+                return File.Exists(candidate) ? Assembly.LoadFrom(candidate) : null;
+            };
+
+            Session.EchoToConsole = true;
+            var document = Session.Open(drawing, script);
+            Console.WriteLine("Drawing: " + document.Name);
+
+            var assembly = Assembly.LoadFrom(addIn);
+            var types = LoadableTypes(assembly);
+            var appType = assembly.GetCustomAttributes<ExtensionApplicationAttribute>().Select(a => a.Type).FirstOrDefault()
+                          ?? types.FirstOrDefault(t => typeof(IExtensionApplication).IsAssignableFrom(t) && !t.IsAbstract);
+            var app = appType == null ? null : (IExtensionApplication)Activator.CreateInstance(appType);
+            app?.Initialize();
+
+            var method = types.SelectMany(t => t.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static))
+                              .FirstOrDefault(m => m.GetCustomAttributes<CommandMethodAttribute>()
+                                                    .Any(a => string.Equals(a.GlobalName, command, StringComparison.OrdinalIgnoreCase)));
+            if (method == null)
+            {
+                Console.Error.WriteLine("Unknown command: " + command);
+                return 1;
+            }
+
+            document.Editor.WriteMessage("\nCommand: " + command.ToUpperInvariant());
+            using (new DialogAnswerer(script.NextDialogAnswer, text => document.Editor.WriteMessage("\n" + text)))
+            {
+                var target = method.IsStatic ? null
+                           : method.DeclaringType == appType ? app
+                           : Activator.CreateInstance(method.DeclaringType);
+                try
+                {
+                    method.Invoke(target, null);
+                }
+                catch (TargetInvocationException e)
+                {
+                    document.Editor.WriteMessage("\nUnhandled exception: " + e.InnerException);
+                }
+            }
+
+            app?.Terminate();
+            document.Database.SaveAs(drawing, DwgVersion.Current);
+            Console.WriteLine();
+            Console.WriteLine("Saved: " + drawing);
+            return 0;
+        }
+
+        private static Type[] LoadableTypes(Assembly assembly)
+        {
+            try { return assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.BlockReference (an insert of a block definition).
+using System.Collections.Generic;
+using Autodesk.AutoCAD.Geometry;
+using Autodesk.AutoCAD.Runtime;
+using Newtonsoft.Json;
+
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    [DxfName("INSERT")]
+    public class BlockReference : Entity
+    {
+        public BlockReference() { }
+        public BlockReference(Point3d position, ObjectId blockTableRecord) { Position = position; BlockTableRecord = blockTableRecord; }
+
+        public Point3d Position { get; set; }
+        public ObjectId BlockTableRecord { get; set; }
+        public ObjectId DynamicBlockTableRecord { get; set; }
+        public double Rotation { get; set; }
+        [JsonIgnore] public bool IsDynamicBlock => !DynamicBlockTableRecord.IsNull && DynamicBlockTableRecord != BlockTableRecord;
+
+        [JsonIgnore]
+        public string Name => BlockTableRecord.IsValid ? ((SymbolTableRecord)Db.Lookup(BlockTableRecord.Handle.Value)).Name : string.Empty;
+
+        public override void TransformBy(Matrix3d m) => Position = Position.TransformBy(m);
+        protected internal override IEnumerable<Point3d> ExtentsPoints() => new[] { Position };
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.DBDictionaryEntry.
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    public struct DBDictionaryEntry
+    {
+        public DBDictionaryEntry(string key, ObjectId value) { Key = key; Value = value; }
+        public string Key { get; set; }
+        public ObjectId Value { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.DBObjectCollection.
+using System.Collections.Generic;
+
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    public class DBObjectCollection : List<DBObject>
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.LinetypeTable.
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    public class LinetypeTable : SymbolTable
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.RegAppTableRecord.
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    public class RegAppTableRecord : SymbolTableRecord
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.TextStyleTable.
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    public class TextStyleTable : SymbolTable
+    {
+    }
+}

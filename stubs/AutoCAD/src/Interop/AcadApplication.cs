@@ -1,0 +1,9 @@
+// Stand-in for Autodesk.AutoCAD.Interop.AcadApplication (the AutoCAD COM application object).
+namespace Autodesk.AutoCAD.Interop
+{
+    public class AcadApplication
+    {
+        public string Version => Autodesk.AutoCAD.ApplicationServices.Core.Application.Version.ToString(2);
+        public string Name => "AutoCAD";
+    }
+}

@@ -1,0 +1,12 @@
+// Part of the AutoCAD stand-in (no AutoCAD counterpart): base for stand-in objects whose Dispose does work.
+using System;
+
+namespace Autodesk.AutoCAD.Runtime
+{
+    public abstract class DisposableWrapperBase : IDisposable
+    {
+        public void Dispose() => OnDispose();
+
+        protected abstract void OnDispose();
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for Autodesk.Civil.DatabaseServices.Assembly.
+
+namespace Autodesk.Civil.DatabaseServices
+{
+    [Autodesk.AutoCAD.Runtime.DxfName("AECC_ASSEMBLY")]
+    public class Assembly : Entity
+    {
+
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for Autodesk.Civil.DatabaseServices.GridSurface.
+
+namespace Autodesk.Civil.DatabaseServices
+{
+    [Autodesk.AutoCAD.Runtime.DxfName("AECC_GRID_SURFACE")]
+    public class GridSurface : Surface
+    {
+
+    }
+}

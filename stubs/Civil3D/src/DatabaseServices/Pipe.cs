@@ -1,0 +1,10 @@
+// Stand-in for Autodesk.Civil.DatabaseServices.Pipe.
+
+namespace Autodesk.Civil.DatabaseServices
+{
+    [Autodesk.AutoCAD.Runtime.DxfName("AECC_PIPE")]
+    public class Pipe : Part
+    {
+
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for Autodesk.Civil.DatabaseServices.Profile.
+using Autodesk.AutoCAD.DatabaseServices;
+namespace Autodesk.Civil.DatabaseServices
+{
+    [Autodesk.AutoCAD.Runtime.DxfName("AECC_PROFILE")]
+    public class Profile : Entity
+    {
+        public ObjectId AlignmentId { get; set; }
+    }
+}

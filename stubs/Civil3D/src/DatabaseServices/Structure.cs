@@ -1,0 +1,10 @@
+// Stand-in for Autodesk.Civil.DatabaseServices.Structure.
+
+namespace Autodesk.Civil.DatabaseServices
+{
+    [Autodesk.AutoCAD.Runtime.DxfName("AECC_STRUCTURE")]
+    public class Structure : Part
+    {
+
+    }
+}
