@@ -6,7 +6,7 @@ namespace TELBEZO.Licensing.Client
 	/// <summary>
 	/// Tracks a single cloud-licensed product in use, with its account and session details.
 	/// </summary>
-	class CloudProductInUse
+	partial class CloudProductInUse
 	{
 		Guid _accountGuid;
 

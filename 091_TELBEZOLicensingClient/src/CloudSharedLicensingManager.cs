@@ -25,7 +25,7 @@ namespace TELBEZO.Licensing.Client
     /// Singleton that tracks cloud-shared checkouts for this process, keyed by product id. Borrowed
     /// licenses are persisted in a cache, and live checkouts are kept alive by one heartbeat timer.
     /// </summary>
-    internal class CloudSharedLicensingManager : IDisposable
+    internal partial class CloudSharedLicensingManager : IDisposable
     {
         #region Private fields
         /// <summary>
@@ -280,7 +280,7 @@ namespace TELBEZO.Licensing.Client
                         TELBEZO.CloudSharedLicensing.Shared.Requests.CheckoutLicenseRequest request = new CheckoutLicenseRequest();
                         request.SessionId = LicensingSessionGuid;
                         request.ProductId = deploymentData.Id;
-                        request.LicenseType = CheckoutLicenseType.CheckOut;
+                        request.LicenseType = CheckoutLicenseType.Floating;
                         request.MachineName = System.Environment.MachineName;
                         request.AppVersion = appVersion;
 
@@ -315,7 +315,7 @@ namespace TELBEZO.Licensing.Client
                         result.SubscriptionExpirationDateUTC = response.SubscriptionEndDate;
                         switch (response.LicenseType)
                         {
-                            case TELBEZO.CloudSharedLicensing.Shared.Enums.LicenseType.Paid:
+                            case TELBEZO.CloudSharedLicensing.Shared.Enums.LicenseType.Purchased:
 
                                 break;
                             case TELBEZO.CloudSharedLicensing.Shared.Enums.LicenseType.Trial:
@@ -549,7 +549,7 @@ namespace TELBEZO.Licensing.Client
                 TELBEZO.CloudSharedLicensing.Shared.Requests.CheckoutLicenseRequest checkoutRequest = new TELBEZO.CloudSharedLicensing.Shared.Requests.CheckoutLicenseRequest();
                 checkoutRequest.SessionId = newLicenseSessionId;
                 checkoutRequest.ProductId = deploymentData.Id;
-                checkoutRequest.LicenseType = CheckoutLicenseType.Borrow;
+                checkoutRequest.LicenseType = CheckoutLicenseType.Borrowed;
                 checkoutRequest.BorrowedDays = days;
                 checkoutRequest.MachineName = System.Environment.MachineName;
                 checkoutRequest.AppVersion = appVersion;

@@ -6,7 +6,7 @@ namespace TELBEZO.Licensing.Client
 	/// Holds one cloud shared session: its id and the email it belongs to. Email starts as empty,
 	/// never null.
 	/// </summary>
-	class CloudSharedSession
+	partial class CloudSharedSession
 	{
 		private Guid _cloudSharedSessionId;
 		private string _email;

@@ -4,7 +4,7 @@ namespace TELBEZO.Licensing.Client
 	/// Result of checking whether a shared session still works. It starts as true, so a caller must
 	/// clear it explicitly.
 	/// </summary>
-	class CloudSharedStillValidResult
+	partial class CloudSharedStillValidResult
 	{
 		private bool _functionalSessionExists;
 		private string _email;

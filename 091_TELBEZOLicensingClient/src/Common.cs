@@ -12,7 +12,7 @@ namespace TELBEZO.Licensing.Client
 	/// <summary>
 	/// Common variables and methods used by all types in this namespace.
 	/// </summary>
-	class Common
+	partial class Common
 	{
 		internal static List<string> GoodHashCodeList = null;
 

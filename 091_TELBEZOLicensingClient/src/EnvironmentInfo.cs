@@ -6,7 +6,7 @@ namespace TELBEZO.Licensing.Client
 	/// <summary>
 	/// Selects the authentication and client environments, both defaulting to production.
 	/// </summary>
-	class EnvironmentInfo
+	partial class EnvironmentInfo
 	{
 		private AuthenticationEnvironment _authenticationEnvironment;
 		private TelbezoEnvironment _telbezoEnvironment;

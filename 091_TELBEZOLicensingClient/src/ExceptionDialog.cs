@@ -9,7 +9,7 @@ namespace TELBEZO.Licensing.Client
 	/// owner window, a custom message or an embedded logo with its scaling values. The logo height
 	/// and width are passed on as strings, unchanged.
 	/// </summary>
-	static class ExceptionDialog
+	static partial class ExceptionDialog
 	{
 		public static void Show(Exception ex)
 		{

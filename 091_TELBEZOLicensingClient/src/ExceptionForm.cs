@@ -95,7 +95,7 @@ namespace TELBEZO.Licensing.Client
 				Environment.NewLine,
 				Environment.NewLine,
 				Environment.NewLine,
-				systemInformation.GLIJPHLKDHPLDKLPNMMIKPDHGCCHPEIBGHLM(moduleName, assembly, detail1, detail2, detail3)
+				systemInformation.FormatSystemInformation(moduleName, assembly, detail1, detail2, detail3)
 			});
 			// A name of only whitespace counts as absent and gets the generic instruction without
 			// a module name.

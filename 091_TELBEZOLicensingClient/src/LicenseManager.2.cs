@@ -2,8 +2,6 @@ using System;
 using System.Reflection;
 using System.Windows.Forms;
 
-using TELBEZO.Client.Shared.LicenseManagement;
-using TELBEZO.Licensing.Client.CloudSharedService;
 using TELBEZO.Util.LoggingTools;
 
 namespace TELBEZO.Licensing.Client
@@ -204,7 +202,7 @@ namespace TELBEZO.Licensing.Client
                     // None afterwards, the user did not establish a licence and the call fails.
                     ChangeLicensing();
 
-                    if (this.IEAMHEAKJOJKDDKAADFDPNLBFODENPCFPBDK == LicenseType.None)
+                    if (this.IEAMHEAKJOJKDDKAADFDPNLBFODENPCFPBDK == LicenseType.Unknown)
                     {
                         var message = Properties.Resources.LicenseStatusUnknownMessage;
                         Common.Log(methodName, $"Error Condition [{message}]", SeverityLevel.Error);

@@ -4,19 +4,10 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using TELBEZO.Authentication.Shared;
-using TELBEZO.Authentication.Shared.Exceptions;
 using TELBEZO.Client.Shared;
-using TELBEZO.Client.Shared.Cache;
-using TELBEZO.Client.Shared.Exceptions;
-using TELBEZO.Cloud.Shared;
-using TELBEZO.Licensing.Client.Exceptions;
-using TELBEZO.Licensing.Client.Forms;
 using TELBEZO.Products.Shared;
 using TELBEZO.Util.LoggingTools;
-using TELBEZO.CloudSharedLicensing.Shared.toClient;
-using TELBEZO.CloudSharedLicensing.Shared.toServer;
 using TELBEZO.CloudSharedLicensing.Client;
-using TELBEZO.CloudSharedLicensing.Shared.fromServer;
 
 namespace TELBEZO.Licensing.Client
 {
@@ -62,7 +53,7 @@ namespace TELBEZO.Licensing.Client
                         cachedStatus = CachedLicenseStatus.LoadFromFile(bizNetGroup);
                     }
                 }
-                else if (m_LicensingSettings.LicenseType != LicenseType.None)
+                else if (m_LicensingSettings.LicenseType != LicenseType.Unknown)
                 {
                     try
                     {
@@ -79,7 +70,7 @@ namespace TELBEZO.Licensing.Client
                         {
                             SystemLogger.LogMessageToFileAndRollBuffer(methodName, "license type=" + m_LicensingSettings.LicenseType, SeverityLevel.Info);
                             //cached license has not been loaded, so load cached license values
-                            if (m_ActiveLicenseType == LicenseType.None)
+                            if (m_ActiveLicenseType == LicenseType.Unknown)
                             {
                                 SystemLogger.LogMessageToFileAndRollBuffer(methodName, "m_ActiveLicenseType == LiceneType.None", SeverityLevel.Info);
                                 activeLicenseType = GetActiveLicenseType();

@@ -196,7 +196,7 @@ namespace TELBEZO.Licensing.Client
             int totalCheckedOutLicenses = RLMWrapper.RLM_GetCheckedOutLicenseCount(CHECKEDOUT_LICENSE);
             Common.AddLogEntry(strSource, ENCRYPTEDSTRING.GetString(37386) + totalCheckedOutLicenses.ToString(), SeverityLevel.Information);
 
-            int expiration=RLMWrapper.RLM_GetLicenseExpiration(CHECKEDOUT_LICENSE);
+            int expiration=RLMWrapper.GetLicenseExpiryDaysRemaining(CHECKEDOUT_LICENSE);
             Common.AddLogEntry(strSource, ENCRYPTEDSTRING.GetString(37442) + expiration.ToString(), SeverityLevel.Information);
 
 
@@ -224,7 +224,7 @@ namespace TELBEZO.Licensing.Client
                 {
                     // The error lookup is optional: if it throws, the generic message set above is
                     // kept.
-                    internalErrorMessage = RLMWrapper.RLM_GetErrorString(RLMWrapper.RLM_GetError(CHECKEDOUT_LICENSE, RLMINSTANCE, new byte[512]));
+                    internalErrorMessage = RLMWrapper.GetStringFromPointer(RLMWrapper.RLM_GetError(CHECKEDOUT_LICENSE, RLMINSTANCE, new byte[512]));
                 }
                 catch { }
 
@@ -334,7 +334,7 @@ namespace TELBEZO.Licensing.Client
                 Common.AddLogEntry(strSource, ENCRYPTEDSTRING.GetString(38244) + _RLMSERVERPATH, SeverityLevel.Information);
                 // The environment variable is set only on the first call; the flag stops it being
                 // set again.
-                RLMWrapper.RLM_SetEnvironmentVariable(_RLMSERVERPATH);
+                RLMWrapper.RLM_SetFeatureStatus(_RLMSERVERPATH);
                 RLM_ENVIRONMENT_VAR_IS_SET = true;
             }
 

@@ -96,7 +96,7 @@ namespace TELBEZO.Licensing.Client
                     Common.FDKAAMFFOHBENMDCLIKDLBANLLIEICOLFGNK(mi, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(38972), SeverityLevel.Info);
                     // The handle is cleared only after the release call returns. If that call
                     // throws, the handle keeps its value and only the type is reset.
-                    RLMWrapper.NOOOJBCFBMHFHEPMOOMLBKKHGBMDKJMCKKOB(MHCFAHEEMHJPPALBHFEOCPPGEHBAOJCELNPJ);
+                    RLMWrapper.TerminateLicensing(MHCFAHEEMHJPPALBHFEOCPPGEHBAOJCELNPJ);
                     MHCFAHEEMHJPPALBHFEOCPPGEHBAOJCELNPJ = IntPtr.Zero;
                 }
             }
@@ -138,7 +138,7 @@ namespace TELBEZO.Licensing.Client
             if (MHCFAHEEMHJPPALBHFEOCPPGEHBAOJCELNPJ != IntPtr.Zero && GAEMCAHFFEEAIMHNLKLNINOEILKABFKPMMJD != IntPtr.Zero && IEAMHEAKJOJKDDKAADFDPNLBFODENPCFPBDK == LicenseType.NetworkFloating)
             {
                 Common.FDKAAMFFOHBENMDCLIKDLBANLLIEICOLFGNK(mi, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(39150), SeverityLevel.Info);
-                RLMWrapper.AMNMJEHHPAJKAMKCMBDDBIOMEJOJPFNHIBCO(GAEMCAHFFEEAIMHNLKLNINOEILKABFKPMMJD);
+                RLMWrapper.RlmCheckin(GAEMCAHFFEEAIMHNLKLNINOEILKABFKPMMJD);
                 // The state is cleared only after the check-in call returns. If that call throws,
                 // the type, flag and handle stay unchanged and the exception reaches the caller.
                 IEAMHEAKJOJKDDKAADFDPNLBFODENPCFPBDK = LicenseType.Unknown;
@@ -214,7 +214,7 @@ namespace TELBEZO.Licensing.Client
                     if (GAEMCAHFFEEAIMHNLKLNINOEILKABFKPMMJD != IntPtr.Zero)
                     {
                         // refresh the heartbeat 
-                        lngReturn = RLMWrapper.LOANMHPANIBEEPMKFFOEPNBHLLNEBHMLJBJN(GAEMCAHFFEEAIMHNLKLNINOEILKABFKPMMJD);
+                        lngReturn = RLMWrapper.IntQuery01(GAEMCAHFFEEAIMHNLKLNINOEILKABFKPMMJD);
                     }
 
                     // Only -21 and -20 get their own messages. Every nonzero result, including the
@@ -245,7 +245,7 @@ namespace TELBEZO.Licensing.Client
                         {
                             // A failed check-in is only logged and not rethrown, so the
                             // re-checkout below is still attempted.
-                            RLMWrapper.AMNMJEHHPAJKAMKCMBDDBIOMEJOJPFNHIBCO(GAEMCAHFFEEAIMHNLKLNINOEILKABFKPMMJD);
+                            RLMWrapper.RlmCheckin(GAEMCAHFFEEAIMHNLKLNINOEILKABFKPMMJD);
                             Common.FDKAAMFFOHBENMDCLIKDLBANLLIEICOLFGNK(mi, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40186), SeverityLevel.Info);
                         }
                         catch (Exception ex)
@@ -310,8 +310,8 @@ namespace TELBEZO.Licensing.Client
                 // ShowDialog is modal, so the dialog's properties are read only after the user
                 // closes it.
                 frmRV.ShowDialog(OMCFIHLBLAAJHIHNHIJJBONJGNBACGJIGNEJ);
-                message = frmRV.NENBGODLEEAMCMPFIKEJIEEGOLLLGCGDOBIE;
-                cancelledLicensing = frmRV.ALKHEKOINOHGBGHAIPEEJGCJCGLMNJCBBKHK;
+                message = frmRV.ErrorMessageDuplicateNode;
+                cancelledLicensing = frmRV.DialogResultActivated;
             }
             catch (Exception ex)
             {
@@ -340,8 +340,8 @@ namespace TELBEZO.Licensing.Client
                 // can retry the license itself.
                 frmRetryCloudLicense frmRV = new frmRetryCloudLicense(PACGJHBILLBIEKNFFNIPDNFKOPNLBDIKAOOP, message, BCNLOOBDLINBBBMFOLKACONBCNNPCIABPEGA, JKIJOHBPHKAOFIGIMEDHIAGHHHEIMFGOAAOD);
                 frmRV.ShowDialog(OMCFIHLBLAAJHIHNHIJJBONJGNBACGJIGNEJ);
-                message = frmRV.NENBGODLEEAMCMPFIKEJIEEGOLLLGCGDOBIE;
-                cancelledLicensing = frmRV.ALKHEKOINOHGBGHAIPEEJGCJCGLMNJCBBKHK;
+                message = frmRV.ErrorMessageDuplicateNode;
+                cancelledLicensing = frmRV.DialogResultActivated;
             }
             catch (Exception ex)
             {

@@ -100,7 +100,7 @@ namespace TELBEZO.Licensing.Client
 									// The handler is wrapped in its own empty catch so that an
 									// exception thrown by the subscriber cannot reach the outer
 									// catch. The timer is still stopped below either way.
-									AGOKANBGFBABAMENHGOLAEHNAHFAJCOAEKNO.BKDAICLFIHBDJCOMHCGOMMOAKKPPKOINPCJD(ref ar);
+									AGOKANBGFBABAMENHGOLAEHNAHFAJCOAEKNO.HeartbeatReportsNoLicense(ref ar);
 								}
 								catch
 								{

@@ -205,7 +205,7 @@ namespace TELBEZO.Licensing.Client
 			m_silentMode = silentMode;
 
 			//Read in the LicensingSettings from passed-in licenseManagerParams.
-			m_objLicensingSettings = new LicensingSettings(Common.GetLicensingSettingsFolder(), productInfo.ApplicationInstallationFolder, productInfo.GetApplicationName(), productInfo.GetProductVersion());
+			m_objLicensingSettings = new LicensingSettings(Common.GetApplicationAuthorizationKey(), productInfo.ApplicationInstallationFolder, productInfo.GetApplicationName(), productInfo.GetProductVersion());
 
 			//Verify the floating license before we start the Timer and load the tool!
 			if ((m_objLicensingSettings.LicenseType == LicenseType.NetworkFloating) && (productInfo.IsNetworkFloatingLicenseAvailable() == false))

@@ -2,9 +2,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using TELBEZO.Authentication.AddIns;
 using TELBEZO.Authentication.Shared;
-using TELBEZO.Authentication.Shared.Exceptions;
 using TELBEZO.CloudSharedLicensing.Client;
-using TELBEZO.CloudSharedLicensing.Client.Interfaces;
 using TELBEZO.CloudSharedLicensing.Shared;
 using TELBEZO.CloudSharedLicensing.Shared.Exceptions;
 using TELBEZO.Products.Data;
@@ -25,7 +23,8 @@ namespace TELBEZO.Licensing.Client
  /// </summary>
  [SuppressMessage("ReSharper", "RedundantNameQualifier")]
 
- [Flags]
+ // [Flags] left off: with None naming zero beside Unknown, flag formatting would print every value
+ // as "None, <name>", which the licensing settings file cannot read back. The bits are unchanged.
 public enum LicenseType
 {
     /// <summary>
@@ -57,5 +56,8 @@ public enum LicenseType
     /// 16
     /// </summary>
     NetworkFloating = 0b_00010000,
+
+    // The name add-ins of other versions use for Unknown (one meaning, two names).
+    None = Unknown,
 }
 }

@@ -86,12 +86,13 @@ namespace TELBEZO.Licensing.Client
 			{
 				DeleteLegacySettingsLicenseServerPath();
 				string value = GetSetting(Common.LicenseTypeSettingName());
-				foreach (LicenseType licenseType in Enum.GetValues(typeof(LicenseType)))
+				foreach (string licenseTypeName in Enum.GetNames(typeof(LicenseType)))
 				{
+					LicenseType licenseType = (LicenseType)Enum.Parse(typeof(LicenseType), licenseTypeName);
 					// Matches the stored text against the enum names, ignoring case and outer
 					// whitespace. Trial and NodeLocked are reported as Unknown, the same as the
 					// setter stores them. Text that matches no enum name throws.
-					if (licenseType.ToString().ToUpperInvariant().Trim() == value.ToUpperInvariant().Trim())
+					if (licenseTypeName.ToUpperInvariant().Trim() == value.ToUpperInvariant().Trim())
 					{
 						if (licenseType == LicenseType.Trial || licenseType == LicenseType.NodeLocked)
 							return LicenseType.Unknown;

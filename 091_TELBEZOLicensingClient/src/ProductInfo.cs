@@ -3,13 +3,14 @@ using System.Collections.Generic;
 using System.IO;
 using TELBEZO.Products.Data;
 using TELBEZO.Products.Enumerations;
+using TELBEZO.Licensing.Client;
 
-namespace TELBEZO.Licensing.Client {
+namespace TELBEZO.Products.Shared {
     /// <summary>
     /// Data object containing product-specific properties for simplicity and clean code.
     /// Not exposed as public as it's an internal wrapper class.
     /// </summary>
-    internal class ProductInfo {
+    internal partial class ProductInfo {
         #region Fields ===============================
 
         internal ProductDeploymentData ProductDeploymentData;
@@ -347,7 +348,7 @@ namespace TELBEZO.Licensing.Client {
             // The deployment data is loaded before the tool lookup because the lookup runs against
             // it. If the tool check below throws, this field is already assigned but none of the
             // other fields have been set yet.
-            ProductDeploymentData = ProductDeploymentData.LoadFromProductFolder("CTLICENSING", o);
+            ProductDeploymentData = ProductDeploymentData.LoadFromProductFolder("AUTHORIZATION-KEY-PLACEHOLDER", o);
             // A tool id that is not listed in the loaded data stops construction with a plain
             // Exception. The name, URL, licensing and version fields are only filled once the tool
             // is found.

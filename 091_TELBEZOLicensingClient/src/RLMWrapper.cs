@@ -66,7 +66,7 @@ namespace TELBEZO.Licensing.Client
         // Path.Combine keeps the file inside the given directory only while the name is relative.
         // A rooted name would replace the directory entirely.
         destinationPath = Path.Combine(directory, str1);
-        ResourceManager.ExtractToFile(str1, destinationPath);
+        ResourceManager.resourceFileToDisk(str1, destinationPath);
       }
       catch
       {
@@ -77,7 +77,7 @@ namespace TELBEZO.Licensing.Client
         // one succeeded. Its name comes from a separate string-table entry.
         str1 = StringTable.Get(49570);
         destinationPath = Path.Combine(directory, str1);
-        ResourceManager.ExtractToFile(str1, destinationPath);
+        ResourceManager.resourceFileToDisk(str1, destinationPath);
       }
       catch
       {
@@ -88,7 +88,7 @@ namespace TELBEZO.Licensing.Client
     /// This is the only dispatcher that takes no handle. It passes only the string.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static int StringQuery(string value)
+    internal static int RLM_SetFeatureStatus(string value)
     {
       return RLMWrapper.is64BitProcess.Value ? RLMWrapper64.StringQuery(value) : RLMWrapper32.StringQuery(value);
     }
@@ -99,7 +99,7 @@ namespace TELBEZO.Licensing.Client
     /// the same bitness path, and that is always true because the flag is fixed.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static IntPtr RlmInit(
+    internal static IntPtr RLM_Init(
       string licensePath,
       string programName,
       string license)
@@ -114,7 +114,7 @@ namespace TELBEZO.Licensing.Client
     /// This returns the status code for a handle from RlmInit.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static int RlmStat(IntPtr handle)
+    internal static int RLM_GetValue(IntPtr handle)
     {
       return RLMWrapper.is64BitProcess.Value ? RLMWrapper64.RlmStat(handle) : RLMWrapper32.RlmStat(handle);
     }
@@ -124,7 +124,7 @@ namespace TELBEZO.Licensing.Client
     /// what RlmLicenseStat, RlmCheckin and RlmErrorString take.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static IntPtr RlmCheckout(
+    internal static IntPtr RLM_CheckoutLicense(
       IntPtr handle,
       string product,
       string version,
@@ -137,7 +137,7 @@ namespace TELBEZO.Licensing.Client
     /// This returns the status code for a pointer from RlmCheckout.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static int RlmLicenseStat(IntPtr license)
+    internal static int RLM_GetCheckedOutLicenseCount(IntPtr license)
     {
       return RLMWrapper.is64BitProcess.Value ? RLMWrapper64.RlmLicenseStat(license) : RLMWrapper32.RlmLicenseStat(license);
     }
@@ -160,7 +160,7 @@ namespace TELBEZO.Licensing.Client
     /// from this handle.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static void RlmClose(IntPtr handle)
+    internal static void TerminateLicensing(IntPtr handle)
     {
       if (RLMWrapper.is64BitProcess.Value)
         RLMWrapper64.RlmClose(handle);
@@ -173,7 +173,7 @@ namespace TELBEZO.Licensing.Client
     /// large enough for the text. The returned pointer can be read with PtrToString.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static IntPtr RlmErrorString(
+    internal static IntPtr RLM_GetError(
       IntPtr license,
       IntPtr handle,
       byte[] buffer)
@@ -285,13 +285,13 @@ namespace TELBEZO.Licensing.Client
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static IntPtr PointerQuery04(IntPtr pointer)
+    internal static IntPtr GetRlmExpirationString(IntPtr pointer)
     {
       return !RLMWrapper.is64BitProcess.Value ? RLMWrapper32.PointerQuery04(pointer) : RLMWrapper64.PointerQuery04(pointer);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static int IntQuery03(IntPtr pointer)
+    internal static int GetLicenseExpiryDaysRemaining(IntPtr pointer)
     {
       return RLMWrapper.is64BitProcess.Value ? RLMWrapper64.IntQuery03(pointer) : RLMWrapper32.IntQuery03(pointer);
     }
@@ -423,7 +423,7 @@ namespace TELBEZO.Licensing.Client
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static int IntQuery16(IntPtr pointer)
+    internal static int GetRlmLicenseKeysRemaining(IntPtr pointer)
     {
       return RLMWrapper.is64BitProcess.Value ? RLMWrapper64.IntQuery16(pointer) : RLMWrapper32.IntQuery16(pointer);
     }
@@ -780,7 +780,7 @@ namespace TELBEZO.Licensing.Client
     /// Initialize.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static string PtrToString(IntPtr pointer)
+    public static string GetStringFromPointer(IntPtr pointer)
     {
       return Marshal.PtrToStringAnsi(pointer);
     }

@@ -17,7 +17,7 @@ namespace TELBEZO.Licensing.Client
 		/// them.
 		/// </summary>
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_putenv")]
-		internal static extern int PutEnv(string setting);
+		internal static extern int StringQuery(string setting);
 
 		/// <summary>
 		/// The returned IntPtr is a native session handle that the other handle-taking calls
@@ -25,42 +25,42 @@ namespace TELBEZO.Licensing.Client
 		/// garbage collector.
 		/// </summary>
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_init")]
-		internal static extern IntPtr Init(string licensePath, string appPath, string license);
+		internal static extern IntPtr RlmInit(string licensePath, string appPath, string license);
 
 		/// <summary>
 		/// Returns an int status for the session handle; callers should check it after Init before
 		/// using the handle, because Init can return a handle even when setup failed.
 		/// </summary>
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_stat")]
-		internal static extern int Stat(IntPtr handle);
+		internal static extern int RlmStat(IntPtr handle);
 
 		/// <summary>
 		/// The returned IntPtr is a native license handle; it must be released with Checkin, and
 		/// every license-taking call below expects a handle obtained here.
 		/// </summary>
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_checkout")]
-		internal static extern IntPtr Checkout(IntPtr handle, string product, string version, int count);
+		internal static extern IntPtr RlmCheckout(IntPtr handle, string product, string version, int count);
 
 		/// <summary>
 		/// Returns an int status for a checked-out license, so a non-null handle from Checkout does
 		/// not by itself mean the checkout succeeded.
 		/// </summary>
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_stat")]
-		internal static extern int LicenseStat(IntPtr license);
+		internal static extern int RlmLicenseStat(IntPtr license);
 
 		/// <summary>
 		/// After Checkin the license handle must not be passed to any other call here, since the
 		/// native side owns and releases it.
 		/// </summary>
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_checkin")]
-		internal static extern void Checkin(IntPtr license);
+		internal static extern void RlmCheckin(IntPtr license);
 
 		/// <summary>
 		/// Close ends the session; licenses checked out on it should be checked in first, and the
 		/// handle must not be used afterwards.
 		/// </summary>
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_close")]
-		internal static extern void Close(IntPtr handle);
+		internal static extern void RlmClose(IntPtr handle);
 
 		/// <summary>
 		/// The caller supplies the byte buffer the native side writes text into; marshalling passes
@@ -69,159 +69,159 @@ namespace TELBEZO.Licensing.Client
 		/// Marshal.PtrToStringAnsi.
 		/// </summary>
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_errstring")]
-		internal static extern IntPtr ErrString(IntPtr license, IntPtr handle, byte[] buffer);
+		internal static extern IntPtr RlmErrorString(IntPtr license, IntPtr handle, byte[] buffer);
 
 		/// <summary>
 		/// Same buffer contract as ErrString, but takes a bare error number, so text can be had for
 		/// a status returned by Stat or LicenseStat without a handle.
 		/// </summary>
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_errstring_num")]
-		internal static extern IntPtr ErrStringNum(int error, byte[] buffer);
+		internal static extern IntPtr RlmErrorStringNumber(int error, byte[] buffer);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_forget_isv_down")]
-		internal static extern void ForgetIsvDown(IntPtr handle);
+		internal static extern void Action01(IntPtr handle);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_get_attr_health")]
-		internal static extern int GetAttrHealth(IntPtr license);
+		internal static extern int IntQuery01(IntPtr license);
 
 		/// <summary>
 		/// Returned IntPtr points to native string memory; copy it with Marshal.PtrToStringAnsi and
 		/// do not free it from managed code.
 		/// </summary>
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_get_attr_lfpath")]
-		internal static extern IntPtr GetAttrLfPath(IntPtr handle);
+		internal static extern IntPtr PointerQuery01(IntPtr handle);
 
 		/// <summary>
 		/// The buffer rule from ErrString applies here too; the int selects which kind of host id
 		/// is written.
 		/// </summary>
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_hostid")]
-		internal static extern IntPtr HostId(IntPtr handle, int type, byte[] buffer);
+		internal static extern IntPtr RlmHostId(IntPtr handle, int type, byte[] buffer);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_log")]
-		internal static extern int Log(IntPtr license, string text);
+		internal static extern int TextIntQuery01(IntPtr license, string text);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_dlog")]
-		internal static extern int DLog(IntPtr license, string text);
+		internal static extern int TextIntQuery02(IntPtr license, string text);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_detached_demo")]
-		internal static extern int DetachedDemo(IntPtr handle, int days, string license);
+		internal static extern int TextIntQuery03(IntPtr handle, int days, string license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_detached_demox")]
-		internal static extern int DetachedDemoX(IntPtr handle, string product, string version);
+		internal static extern int TextIntQuery04(IntPtr handle, string product, string version);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_skip_isv_down")]
-		internal static extern void SkipIsvDown(IntPtr handle);
+		internal static extern void Action02(IntPtr handle);
 
 		/// <summary>
 		/// All license attribute getters that return IntPtr yield native ANSI strings tied to the
 		/// license handle, so copy them before Checkin and never free them.
 		/// </summary>
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_contract")]
-		internal static extern IntPtr LicenseContract(IntPtr license);
+		internal static extern IntPtr PointerQuery02(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_detached_demo")]
-		internal static extern int LicenseDetachedDemo(IntPtr license);
+		internal static extern int IntQuery02(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_customer")]
-		internal static extern IntPtr LicenseCustomer(IntPtr license);
+		internal static extern IntPtr PointerQuery03(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_exp")]
-		internal static extern IntPtr LicenseExp(IntPtr license);
+		internal static extern IntPtr PointerQuery04(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_exp_days")]
-		internal static extern int LicenseExpDays(IntPtr license);
+		internal static extern int IntQuery03(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_goodonce")]
-		internal static extern int LicenseGoodOnce(IntPtr license);
+		internal static extern int IntQuery04(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_hold")]
-		internal static extern int LicenseHold(IntPtr license);
+		internal static extern int IntQuery05(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_host_based")]
-		internal static extern IntPtr LicenseHostBased(IntPtr license);
+		internal static extern IntPtr PointerQuery05(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_hostid")]
-		internal static extern IntPtr LicenseHostId(IntPtr license);
+		internal static extern IntPtr PointerQuery06(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_line_item")]
-		internal static extern IntPtr LicenseLineItem(IntPtr license);
+		internal static extern IntPtr PointerQuery07(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_issued")]
-		internal static extern IntPtr LicenseIssued(IntPtr license);
+		internal static extern IntPtr PointerQuery08(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_issuer")]
-		internal static extern IntPtr LicenseIssuer(IntPtr license);
+		internal static extern IntPtr PointerQuery09(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_max_roam")]
-		internal static extern int LicenseMaxRoam(IntPtr license);
+		internal static extern int IntQuery06(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_max_roam_count")]
-		internal static extern int LicenseMaxRoamCount(IntPtr license);
+		internal static extern int IntQuery07(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_max_share")]
-		internal static extern int LicenseMaxShare(IntPtr license);
+		internal static extern int IntQuery08(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_min_checkout")]
-		internal static extern int LicenseMinCheckout(IntPtr license);
+		internal static extern int IntQuery09(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_min_remove")]
-		internal static extern int LicenseMinRemove(IntPtr license);
+		internal static extern int IntQuery10(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_min_timeout")]
-		internal static extern int LicenseMinTimeout(IntPtr license);
+		internal static extern int IntQuery11(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_named_user_count")]
-		internal static extern int LicenseNamedUserCount(IntPtr license);
+		internal static extern int IntQuery12(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_named_user_min_hours")]
-		internal static extern int LicenseNamedUserMinHours(IntPtr license);
+		internal static extern int IntQuery13(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_options")]
-		internal static extern IntPtr LicenseOptions(IntPtr license);
+		internal static extern IntPtr PointerQuery10(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_platforms")]
-		internal static extern IntPtr LicensePlatforms(IntPtr license);
+		internal static extern IntPtr PointerQuery11(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_product")]
-		internal static extern IntPtr LicenseProduct(IntPtr license);
+		internal static extern IntPtr PointerQuery12(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_roaming")]
-		internal static extern int LicenseRoaming(IntPtr license);
+		internal static extern int IntQuery14(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_server")]
-		internal static extern IntPtr LicenseServer(IntPtr license);
+		internal static extern IntPtr PointerQuery13(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_share")]
-		internal static extern int LicenseShare(IntPtr license);
+		internal static extern int IntQuery15(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_soft_limit")]
-		internal static extern int LicenseSoftLimit(IntPtr license);
+		internal static extern int IntQuery16(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_start")]
-		internal static extern IntPtr LicenseStart(IntPtr license);
+		internal static extern IntPtr PointerQuery14(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_type")]
-		internal static extern int LicenseType(IntPtr license);
+		internal static extern int IntQuery17(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_tz")]
-		internal static extern int LicenseTz(IntPtr license);
+		internal static extern int IntQuery18(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_user_based")]
-		internal static extern IntPtr LicenseUserBased(IntPtr license);
+		internal static extern IntPtr PointerQuery15(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_license_ver")]
-		internal static extern IntPtr LicenseVer(IntPtr license);
+		internal static extern IntPtr PointerQuery16(IntPtr license);
 
 		/// <summary>
 		/// Returns a native product list that must be released with ProductsFree; the product
 		/// getters below all read the current entry of this list.
 		/// </summary>
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_products")]
-		internal static extern IntPtr Products(IntPtr handle, string product, string version);
+		internal static extern IntPtr TextPointerQuery01(IntPtr handle, string product, string version);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_products_free")]
-		internal static extern void ProductsFree(IntPtr products);
+		internal static extern void Action03(IntPtr products);
 
 		/// <summary>
 		/// ProductFirst positions the list at its first entry; ProductNext advances and returns an
@@ -229,140 +229,140 @@ namespace TELBEZO.Licensing.Client
 		/// loop on ProductNext.
 		/// </summary>
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_first")]
-		internal static extern void ProductFirst(IntPtr products);
+		internal static extern void Action04(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_next")]
-		internal static extern int ProductNext(IntPtr products);
+		internal static extern int IntQuery19(IntPtr products);
 
 		/// <summary>
 		/// Strings returned for a product entry live inside the product list, so they become
 		/// invalid after ProductsFree.
 		/// </summary>
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_name")]
-		internal static extern IntPtr ProductName(IntPtr products);
+		internal static extern IntPtr PointerQuery17(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_exp")]
-		internal static extern IntPtr ProductExp(IntPtr products);
+		internal static extern IntPtr PointerQuery18(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_ver")]
-		internal static extern IntPtr ProductVer(IntPtr products);
+		internal static extern IntPtr PointerQuery19(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_count")]
-		internal static extern int ProductCount(IntPtr products);
+		internal static extern int IntQuery20(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_current_inuse")]
-		internal static extern int ProductCurrentInUse(IntPtr products);
+		internal static extern int IntQuery21(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_current_resuse")]
-		internal static extern int ProductCurrentResUse(IntPtr products);
+		internal static extern int IntQuery22(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_hbased")]
-		internal static extern int ProductHBased(IntPtr products);
+		internal static extern int IntQuery23(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_hold")]
-		internal static extern int ProductHold(IntPtr products);
+		internal static extern int IntQuery24(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_max_roam")]
-		internal static extern int ProductMaxRoam(IntPtr products);
+		internal static extern int IntQuery25(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_max_share")]
-		internal static extern int ProductMaxShare(IntPtr products);
+		internal static extern int IntQuery26(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_max_roam_count")]
-		internal static extern int ProductMaxRoamCount(IntPtr products);
+		internal static extern int IntQuery27(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_min_remove")]
-		internal static extern int ProductMinRemove(IntPtr products);
+		internal static extern int IntQuery28(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_min_checkout")]
-		internal static extern int ProductMinCheckout(IntPtr products);
+		internal static extern int IntQuery29(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_min_timeout")]
-		internal static extern int ProductMinTimeout(IntPtr products);
+		internal static extern int IntQuery30(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_nres")]
-		internal static extern int ProductNRes(IntPtr products);
+		internal static extern int IntQuery31(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_num_roam_allowed")]
-		internal static extern int ProductNumRoamAllowed(IntPtr products);
+		internal static extern int IntQuery32(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_options")]
-		internal static extern IntPtr ProductOptions(IntPtr products);
+		internal static extern IntPtr PointerQuery20(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_roaming")]
-		internal static extern int ProductRoaming(IntPtr products);
+		internal static extern int IntQuery33(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_share")]
-		internal static extern int ProductShare(IntPtr products);
+		internal static extern int IntQuery34(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_soft_limit")]
-		internal static extern int ProductSoftLimit(IntPtr products);
+		internal static extern int IntQuery35(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_thisroam")]
-		internal static extern int ProductThisRoam(IntPtr products);
+		internal static extern int IntQuery36(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_timeout")]
-		internal static extern int ProductTimeout(IntPtr products);
+		internal static extern int IntQuery37(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_tz")]
-		internal static extern int ProductTz(IntPtr products);
+		internal static extern int IntQuery38(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_tokens")]
-		internal static extern int ProductTokens(IntPtr products);
+		internal static extern int IntQuery39(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_type")]
-		internal static extern int ProductType(IntPtr products);
+		internal static extern int IntQuery40(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_product_ubased")]
-		internal static extern int ProductUBased(IntPtr products);
+		internal static extern int IntQuery41(IntPtr products);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_set_active")]
-		internal static extern void SetActive(IntPtr license);
+		internal static extern void Action05(IntPtr license);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_set_attr_keep_conn")]
-		internal static extern void SetAttrKeepConn(IntPtr handle, int keepConnection);
+		internal static extern void IntAction01(IntPtr handle, int keepConnection);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_set_attr_logging")]
-		internal static extern void SetAttrLogging(IntPtr handle, int logging);
+		internal static extern void IntAction02(IntPtr handle, int logging);
 
 		/// <summary>
 		/// The password string is copied into ANSI for the call only; nothing here keeps a managed
 		/// copy.
 		/// </summary>
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_set_attr_password")]
-		internal static extern void SetAttrPassword(IntPtr handle, string password);
+		internal static extern void TextAction01(IntPtr handle, string password);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_set_environ")]
-		internal static extern void SetEnviron(IntPtr handle, string user, string host, string isvData);
+		internal static extern void RlmSetEnviron(IntPtr handle, string user, string host, string isvData);
 
 		/// <summary>
 		/// The byte array receives the license text the server returns; like the other buffers it
 		/// has no length argument, so it must be sized for the largest reply.
 		/// </summary>
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_act_request")]
-		internal static extern int ActRequest(IntPtr handle, string url, string isv, string activationKey, string hostIdList, string hostName, int count, string extra, byte[] license);
+		internal static extern int RlmActivationRequest(IntPtr handle, string url, string isv, string activationKey, string hostIdList, string hostName, int count, string extra, byte[] license);
 
 		/// <summary>
 		/// The activation handle comes from ActNewHandle and may be configured with ActSetHandle
 		/// before this call; it must be released afterwards with ActDestroyHandle.
 		/// </summary>
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_activate")]
-		internal static extern int Activate(IntPtr handle, string url, string activationKey, int count, byte[] license, IntPtr activationHandle);
+		internal static extern int CompositeQuery(IntPtr handle, string url, string activationKey, int count, byte[] license, IntPtr activationHandle);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_act_new_handle")]
-		internal static extern IntPtr ActNewHandle(IntPtr handle);
+		internal static extern IntPtr PointerQuery21(IntPtr handle);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_act_destroy_handle")]
-		internal static extern IntPtr ActDestroyHandle(IntPtr activationHandle);
+		internal static extern IntPtr PointerQuery22(IntPtr activationHandle);
 
 		/// <summary>
 		/// The value is passed as a raw IntPtr, so any memory it points at has to stay allocated
 		/// and pinned until Activate has returned.
 		/// </summary>
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_act_set_handle")]
-		internal static extern IntPtr ActSetHandle(IntPtr activationHandle, int parameter, IntPtr value);
+		internal static extern IntPtr IndexedPointerQuery(IntPtr activationHandle, int parameter, IntPtr value);
 
 		[DllImport("rlm64.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "rlm_act_revoke")]
-		internal static extern IntPtr ActRevoke(IntPtr handle, string url, string product);
+		internal static extern IntPtr TextPointerQuery02(IntPtr handle, string url, string product);
 	}
 }

@@ -1,5 +1,3 @@
-using TELBEZO.CloudSharedLicensing.Shared.DTO;
-using TELBEZO.CloudSharedLicensing.Shared.DTO.State;
 using TELBEZO.Products.Data;
 using TELBEZO.Util.LoggingTools;
 using System;
@@ -9,7 +7,7 @@ using System.Windows.Forms;
 namespace TELBEZO.Licensing.Client
 {
     // Shows the given exception in the exception dialog, pausing the floating license heartbeats meanwhile.
-    internal static class ShowExceptions
+    internal static partial class ShowExceptions
     {
         internal static void LogAndShowException(LicenseManager licenseManager, Exception exception, IWin32Window owner)
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using TELBEZO.Products.Shared;
 
 namespace TELBEZO.Licensing.Client
 {
@@ -65,8 +66,8 @@ namespace TELBEZO.Licensing.Client
             CloudSharedLicenseResult cloudResults = null;
             try
             {
-                cloudResults = m_CloudSharedLicensingManager.retrieveCloudSharedLicense(m_ProductInfo.GetLicenseServerIPAddress(), m_ProductInfo.GetLicensingPort(),
-                    m_ProductInfo.GetLicenseServerBackupIPAddress(), m_EnvironmentInfo);
+                cloudResults = m_CloudSharedLicensingManager.CheckOutLicense(m_ProductInfo.GetToolid(), m_ProductInfo.GetLicensingProductCode(),
+                    m_ProductInfo.ProductDeploymentData, m_EnvironmentInfo);
                 // A null, empty or whitespace ErrorInformation counts as success.
                 if (string.IsNullOrWhiteSpace(cloudResults.ErrorInformation))
                 {

@@ -11,7 +11,7 @@ namespace TELBEZO.Licensing.Client
     // LICENSE FORM FOR SHAREWARE/TRIAL
     //******************************************************************************************
 
-    internal class frmTrialLicenseDaysRemaining : System.Windows.Forms.Form
+    internal partial class frmTrialLicenseDaysRemaining : System.Windows.Forms.Form
     {
         //******************************************************************************************
         // CONSTRUCTOR
@@ -107,7 +107,7 @@ namespace TELBEZO.Licensing.Client
             // Any license type other than Trial or Shareware counts as a full license, so the form
             // closes. While it stays Trial or Shareware the form stays open and the user can pick
             // again.
-            if (!(_LicenseObject.CurrentLicenseType == LicenseType.Trial) && !(_LicenseObject.CurrentLicenseType == LicenseType.Shareware))
+            if (!(_LicenseObject.CurrentLicenseType == LicenseType.Trial))
             {
                 DialogResultCancelled = false;
                 Close();

@@ -1,9 +1,13 @@
-namespace TELBEZO.FENVEVIK.AppLicensing
+namespace TELBEZO.RET.AppLicensing
 {
 	public enum ApplicationType
 	{
 		Free = 0,
-		Paid = 1
+		Paid = 1,
+		// The host whose licence is detected the AutoCAD way (LicenseManagerCore.CheckLicense).
+		AutoCAD = 2,
+		// Name 108 uses for a paid application.
+		Standard = Paid
 	}
 
 	public enum LicenseType

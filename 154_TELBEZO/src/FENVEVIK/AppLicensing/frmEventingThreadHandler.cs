@@ -12,7 +12,7 @@ using System.Drawing;
 // ReSharper disable LoopCanBeConvertedToQuery
 
 
-namespace TELBEZO.FENVEVIK.AppLicensing
+namespace TELBEZO.RET.AppLicensing
 {
     /// <summary>
     /// This class handles licensing internal events passed from the heartbeat thread to

@@ -13,7 +13,9 @@ using System.Drawing;
 // ReSharper disable LoopCanBeConvertedToQuery
 
 
-namespace TELBEZO.FENVEVIK.AppLicensing
+using TELBEZO.Licensing.Client;
+
+namespace TELBEZO.RET.AppLicensing
 {
     /// <summary>
     /// This class displays the license information to the user when they hit the licensing info

@@ -20,7 +20,6 @@ namespace TELBEZO.RET.AppLicensing
 		/// </summary>
 		/// <param name="authorizationKey">The authorization key of the customer.</param>
 		/// <param name="productInfo">The kind of product we are controlling.</param>
-        [System.Reflection.Obfuscation(Exclude = true, ApplyToMembers = true)]
 		public	LicenseManager(
 				string						authorizationKey,
 				ProductInfo					productInfo
@@ -42,7 +41,6 @@ namespace TELBEZO.RET.AppLicensing
 		/// <param name="authorizationKey">The authorization key of the customer.</param>
 		/// <param name="productInfo">The kind of product we are controlling.</param>
         /// <param name="silentMode">If true, no displayed messages should come unless there is a failure.</param>
-        [System.Reflection.Obfuscation(Exclude = true, ApplyToMembers = true)]
 		public	LicenseManager(
 				string						authorizationKey,
 				ProductInfo					productInfo,
@@ -66,7 +64,6 @@ namespace TELBEZO.RET.AppLicensing
         /// <remarks>
         /// We use a destructor instead of IDisposable because in a KeyCheckRevit.cs message-handled situation, we can not rely on the user/developer to dispose us.
         ///	</remarks>
-        [System.Reflection.Obfuscation(Exclude = true, ApplyToMembers = true)]
         ~LicenseManager()
         {
             // A finalizer runs on the finalizer thread and must not throw, or the process is torn

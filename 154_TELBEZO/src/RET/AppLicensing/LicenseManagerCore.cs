@@ -5,6 +5,8 @@ using System.Linq;
 using System.IO;
 using System.Text;
 
+using TELBEZO.Licensing.Client;
+
 namespace TELBEZO.RET.AppLicensing
 {
 	internal class LicenseManagerCore : IDisposable

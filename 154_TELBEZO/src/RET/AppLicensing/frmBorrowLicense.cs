@@ -2,6 +2,8 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
+using TELBEZO.Licensing.Client;
+
 namespace TELBEZO.RET.AppLicensing
 {
     internal class frmBorrowLicense : Form

@@ -4,9 +4,8 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Chown.DotNetSoftwareLicensing;
-using Chown.DotNetSoftwareLicensing.Exceptions;
-using Licensing.Classes;
+
+using TELBEZO.Licensing.Client;
 
 namespace TELBEZO.RET.AppLicensing
 {
@@ -122,31 +121,31 @@ namespace TELBEZO.RET.AppLicensing
 			if (IsRunningInVM)
 			{
 				radioTrialMode.Enabled = false;
-				labTrialLicenseInfo.Text = StringTable.Get(19256);
+				labTrialLicenseInfo.Text = StringTable.StringTable.Get(19256);
 				labTrialLicenseInfo.Enabled = true;
 				labTrialDaysRemaining.Text = string.Empty;
 				radioNodeLockedLicensing.Enabled = false;
-				labNodeLockedLicInfo.Text = StringTable.Get(19404);
+				labNodeLockedLicInfo.Text = StringTable.StringTable.Get(19404);
 				labNodeLockedLicInfo.Enabled = true;
 				btnActivateLocalLicenseFile.Enabled = false;
 			}
 			else
 			{
-				string text2 = string.Format(StringTable.Get(19568), remainingTrialDays);
+				string text2 = string.Format(StringTable.StringTable.Get(19568), remainingTrialDays);
 				labTrialDaysRemaining.Text = text2;
 				if (remainingTrialDays <= 0)
 				{
-					string text3 = string.Format(StringTable.Get(19644), this.lmCore.applicationName);
+					string text3 = string.Format(StringTable.StringTable.Get(19644), this.lmCore.applicationName);
 					labTrialLicenseInfo.Text = text3;
 					labTrialLicenseInfo.Enabled = false;
 					labTrialDaysRemaining.Enabled = false;
 				}
 				else
 				{
-					labTrialLicenseInfo.Text = string.Format(StringTable.Get(19724), this.lmCore.applicationName);
+					labTrialLicenseInfo.Text = string.Format(StringTable.StringTable.Get(19724), this.lmCore.applicationName);
 					labTrialDaysRemaining.Visible = true;
 				}
-				text = string.Format(StringTable.Get(19902), lmCore.applicationName);
+				text = string.Format(StringTable.StringTable.Get(19902), lmCore.applicationName);
 				labNodeLockedLicInfo.Text = text;
 				// On a detected VM without the marker file, the trial radio stays disabled. Its
 				// label shows the product notice and the licence manager's own demo day count
@@ -165,7 +164,7 @@ namespace TELBEZO.RET.AppLicensing
 						labTrialLicenseInfo.Enabled = true;
 						labTrialDaysRemaining.Visible = true;
 						int demoDaysRemaining = this.lmCore.GetLicenseManager().DemoDaysRemaining;
-						text2 = string.Format(StringTable.Get(19568), demoDaysRemaining);
+						text2 = string.Format(StringTable.StringTable.Get(19568), demoDaysRemaining);
 						labTrialDaysRemaining.Text = text2;
 					}
 				}
@@ -315,7 +314,7 @@ namespace TELBEZO.RET.AppLicensing
 			{
 				// A report failure is shown in place of the status text instead of escaping the
 				// constructor or an event handler.
-				text = StringTable.Get(20242) + ex.Message;
+				text = StringTable.StringTable.Get(20242) + ex.Message;
 			}
 			textBoxLicenseStatus.Text = text;
 		}
@@ -329,23 +328,23 @@ namespace TELBEZO.RET.AppLicensing
 			bool showBuyNow = false;
 			if (lmCore.IsLicenseActive)
 			{
-				btnActivateLocalLicenseFile.Text = StringTable.Get(20316);
-				labNodeLockedLicInfo.Text = string.Format(StringTable.Get(20340), lmCore.applicationName);
+				btnActivateLocalLicenseFile.Text = StringTable.StringTable.Get(20316);
+				labNodeLockedLicInfo.Text = string.Format(StringTable.StringTable.Get(20340), lmCore.applicationName);
 			}
 			else
 			{
-				btnActivateLocalLicenseFile.Text = StringTable.Get(20608);
-				labNodeLockedLicInfo.Text = string.Format(StringTable.Get(19902), lmCore.applicationName);
+				btnActivateLocalLicenseFile.Text = StringTable.StringTable.Get(20608);
+				labNodeLockedLicInfo.Text = string.Format(StringTable.StringTable.Get(19902), lmCore.applicationName);
 			}
 			if (radioFloatingLicensing.Checked)
 			{
 				if (lmCore.isBorrowedLicense)
 				{
-					btnBorrowFloatingLicense.Text = StringTable.Get(20634);
+					btnBorrowFloatingLicense.Text = StringTable.StringTable.Get(20634);
 				}
 				else
 				{
-					btnBorrowFloatingLicense.Text = StringTable.Get(20668);
+					btnBorrowFloatingLicense.Text = StringTable.StringTable.Get(20668);
 				}
 			}
 			// Users not allowed to change settings get only the captions updated. Enabled states
@@ -396,7 +395,7 @@ namespace TELBEZO.RET.AppLicensing
 				}
 				break;
 			default:
-				ExceptionDialog.ShowException(new LicenseNotFoundException(string.Format(StringTable.Get(20690), lmCore.currentLicenseType.ToString())), lmCore.applicationName, lmCore.hostAssembly, lmCore.applicationVersion, lmCore.applicationFolderPath, lmCore.applicationContact, lmCore.ownerWindow);
+				ExceptionDialog.ShowException(new LicenseNotFoundException(string.Format(StringTable.StringTable.Get(20690), lmCore.currentLicenseType.ToString())), lmCore.applicationName, lmCore.hostAssembly, lmCore.applicationVersion, lmCore.applicationFolderPath, lmCore.applicationContact, lmCore.ownerWindow);
 				break;
 			}
 			// btnApply.Enabled set here is overwritten by enableApply below. Only enableApply
@@ -460,7 +459,7 @@ namespace TELBEZO.RET.AppLicensing
 				labelFloatingLicenseServerPaths.Enabled = false;
 				textBoxFloatingLicenseServerPaths.Enabled = false;
 				btnBorrowFloatingLicense.Enabled = false;
-				labLicenseServerPathsHint.Text = StringTable.Get(20806);
+				labLicenseServerPathsHint.Text = StringTable.StringTable.Get(20806);
 			}
 			if (!radioFloatingLicensing.Enabled && !radioTrialMode.Enabled)
 			{
@@ -525,7 +524,7 @@ namespace TELBEZO.RET.AppLicensing
 		/// </summary>
 		private static string StripInvalidPathCharacters(string paths)
 		{
-			string invalidCharacters = StringTable.Get(20936);
+			string invalidCharacters = StringTable.StringTable.Get(20936);
 			for (int i = 0; i < invalidCharacters.Length; i++)
 			{
 				char c = invalidCharacters[i];
@@ -551,7 +550,7 @@ namespace TELBEZO.RET.AppLicensing
 				// Blank or whitespace-only paths are rejected before any switch is attempted.
 				if (string.IsNullOrEmpty(textBoxFloatingLicenseServerPaths.Text) || string.IsNullOrEmpty(textBoxFloatingLicenseServerPaths.Text.Trim()))
 				{
-					MessageBox.Show(StringTable.Get(20956) + Environment.NewLine + Environment.NewLine + StringTable.Get(21106), StringTable.Get(21330), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					MessageBox.Show(StringTable.StringTable.Get(20956) + Environment.NewLine + Environment.NewLine + StringTable.StringTable.Get(21106), StringTable.StringTable.Get(21330), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					return;
 				}
 				// The cleaned paths are written back to the text box, which raises TextChanged.
@@ -579,7 +578,7 @@ namespace TELBEZO.RET.AppLicensing
 					UpdateFloatingLicenseControlsEnabledState();
 				}
 				btnApply.Enabled = false;
-				MessageBox.Show(StringTable.Get(21376), StringTable.Get(21478), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+				MessageBox.Show(StringTable.StringTable.Get(21376), StringTable.StringTable.Get(21478), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			}
 			catch (Exception ex)
 			{
@@ -616,13 +615,13 @@ namespace TELBEZO.RET.AppLicensing
 				{
 					if (!forceActivation)
 					{
-						MessageBox.Show(Common.FormatProductNotice(), StringTable.Get(21516), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+						MessageBox.Show(Common.FormatProductNotice(), StringTable.StringTable.Get(21516), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 						return;
 					}
 				}
 				else if (Common.IsTestEnvironment() && !forceActivation)
 				{
-					MessageBox.Show(Common.FormatProductDetails(), StringTable.Get(21516), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+					MessageBox.Show(Common.FormatProductDetails(), StringTable.StringTable.Get(21516), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 					return;
 				}
 				bool isActivation = false;
@@ -650,15 +649,15 @@ namespace TELBEZO.RET.AppLicensing
 				}
 				if (!succeeded)
 				{
-					string text = string.Format(StringTable.Get(21570), message);
+					string text = string.Format(StringTable.StringTable.Get(21570), message);
 					if (isActivation)
 					{
-						MessageBox.Show(text, StringTable.Get(21646), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+						MessageBox.Show(text, StringTable.StringTable.Get(21646), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 					}
 					else
 					{
-						text = string.Format(StringTable.Get(21688), message);
-						MessageBox.Show(text, StringTable.Get(21768), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+						text = string.Format(StringTable.StringTable.Get(21688), message);
+						MessageBox.Show(text, StringTable.StringTable.Get(21768), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 					}
 				}
 				else if (isActivation)
@@ -698,14 +697,14 @@ namespace TELBEZO.RET.AppLicensing
 			if (lmCore.configuredLicenseType == LicenseType.Trial && lmCore.RemainingTrialDays <= 0)
 			{
 				bool showWarning = true;
-				string message = string.Format(StringTable.Get(21814), lmCore.applicationName);
+				string message = string.Format(StringTable.StringTable.Get(21814), lmCore.applicationName);
 				if (Common.IsVirtualMachine() && !Common.IsMarkerPresent())
 				{
 					showWarning = false;
 				}
 				if (showWarning)
 				{
-					MessageBox.Show(message, StringTable.Get(21968), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					MessageBox.Show(message, StringTable.StringTable.Get(21968), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
 		}
@@ -719,7 +718,7 @@ namespace TELBEZO.RET.AppLicensing
 		{
 			if (!RadioCheckedViaCode)
 			{
-				string ignoredCharacters = StringTable.Get(22014);
+				string ignoredCharacters = StringTable.StringTable.Get(22014);
 				// Both sides are trimmed and compared case-insensitively, with the ignored
 				// characters removed from the typed text only. Case changes or stray ignored
 				// characters alone do not count as an edit.
@@ -825,15 +824,15 @@ namespace TELBEZO.RET.AppLicensing
 			grpLicenseStatus.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 			grpLicenseStatus.Controls.Add(textBoxLicenseStatus);
 			grpLicenseStatus.Location = new Point(13, 12);
-			grpLicenseStatus.Name = StringTable.Get(22036);
+			grpLicenseStatus.Name = StringTable.StringTable.Get(22036);
 			grpLicenseStatus.Size = new Size(590, 130);
 			grpLicenseStatus.TabIndex = 2;
 			grpLicenseStatus.TabStop = false;
-			grpLicenseStatus.Text = StringTable.Get(22072);
+			grpLicenseStatus.Text = StringTable.StringTable.Get(22072);
 			textBoxLicenseStatus.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			textBoxLicenseStatus.Location = new Point(7, 20);
 			textBoxLicenseStatus.Multiline = true;
-			textBoxLicenseStatus.Name = StringTable.Get(22104);
+			textBoxLicenseStatus.Name = StringTable.StringTable.Get(22104);
 			textBoxLicenseStatus.ReadOnly = true;
 			textBoxLicenseStatus.ScrollBars = ScrollBars.Both;
 			textBoxLicenseStatus.Size = new Size(575, 104);
@@ -853,52 +852,52 @@ namespace TELBEZO.RET.AppLicensing
 			grpLicensingScheme.Controls.Add(radioFloatingLicensing);
 			grpLicensingScheme.Controls.Add(radioNodeLockedLicensing);
 			grpLicensingScheme.Location = new Point(13, 149);
-			grpLicensingScheme.Name = StringTable.Get(22126);
+			grpLicensingScheme.Name = StringTable.StringTable.Get(22126);
 			grpLicensingScheme.Size = new Size(590, 313);
 			grpLicensingScheme.TabIndex = 3;
 			grpLicensingScheme.TabStop = false;
-			grpLicensingScheme.Text = StringTable.Get(22158);
+			grpLicensingScheme.Text = StringTable.StringTable.Get(22158);
 			btnBuyNow.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			btnBuyNow.BackColor = Color.FromArgb(2, 68, 224);
 			btnBuyNow.FlatAppearance.BorderColor = Color.Red;
 			btnBuyNow.FlatAppearance.BorderSize = 0;
 			btnBuyNow.FlatStyle = FlatStyle.Flat;
-			btnBuyNow.Font = new Font(StringTable.Get(22186), 9f, FontStyle.Bold, GraphicsUnit.Point, 0);
+			btnBuyNow.Font = new Font(StringTable.StringTable.Get(22186), 9f, FontStyle.Bold, GraphicsUnit.Point, 0);
 			btnBuyNow.ForeColor = Color.White;
 			btnBuyNow.Location = new Point(484, 36);
-			btnBuyNow.Name = StringTable.Get(22206);
+			btnBuyNow.Name = StringTable.StringTable.Get(22206);
 			btnBuyNow.Size = new Size(98, 23);
 			btnBuyNow.TabIndex = 16;
-			btnBuyNow.Text = StringTable.Get(22228);
+			btnBuyNow.Text = StringTable.StringTable.Get(22228);
 			btnBuyNow.UseVisualStyleBackColor = false;
 			btnBuyNow.Visible = false;
 			btnBuyNow.Click += btnBuyNow_Click;
-			labTrialDaysRemaining.Font = new Font(StringTable.Get(22248), 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
+			labTrialDaysRemaining.Font = new Font(StringTable.StringTable.Get(22248), 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			labTrialDaysRemaining.Location = new Point(27, 103);
-			labTrialDaysRemaining.Name = StringTable.Get(22292);
+			labTrialDaysRemaining.Name = StringTable.StringTable.Get(22292);
 			labTrialDaysRemaining.Size = new Size(483, 21);
 			labTrialDaysRemaining.TabIndex = 14;
-			labTrialDaysRemaining.Text = StringTable.Get(19568);
-			labUnauthorizedWarningText.Font = new Font(StringTable.Get(22248), 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
+			labTrialDaysRemaining.Text = StringTable.StringTable.Get(19568);
+			labUnauthorizedWarningText.Font = new Font(StringTable.StringTable.Get(22248), 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			labUnauthorizedWarningText.ForeColor = Color.Red;
 			labUnauthorizedWarningText.Location = new Point(5, 19);
-			labUnauthorizedWarningText.Name = StringTable.Get(22348);
+			labUnauthorizedWarningText.Name = StringTable.StringTable.Get(22348);
 			labUnauthorizedWarningText.Size = new Size(460, 15);
 			labUnauthorizedWarningText.TabIndex = 15;
-			labUnauthorizedWarningText.Text = StringTable.Get(22384);
+			labUnauthorizedWarningText.Text = StringTable.StringTable.Get(22384);
 			labUnauthorizedWarningText.Visible = false;
 			radioTrialMode.AutoSize = true;
 			radioTrialMode.Location = new Point(7, 39);
-			radioTrialMode.Name = StringTable.Get(22532);
+			radioTrialMode.Name = StringTable.StringTable.Get(22532);
 			radioTrialMode.Size = new Size(77, 17);
 			radioTrialMode.TabIndex = 13;
 			radioTrialMode.TabStop = true;
-			radioTrialMode.Text = StringTable.Get(22562);
+			radioTrialMode.Text = StringTable.StringTable.Get(22562);
 			radioTrialMode.UseVisualStyleBackColor = true;
 			radioTrialMode.CheckedChanged += radioTrialMode_CheckedChanged;
 			textBoxFloatingLicenseServerPaths.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 			textBoxFloatingLicenseServerPaths.Location = new Point(198, 242);
-			textBoxFloatingLicenseServerPaths.Name = StringTable.Get(22588);
+			textBoxFloatingLicenseServerPaths.Name = StringTable.StringTable.Get(22588);
 			textBoxFloatingLicenseServerPaths.Size = new Size(280, 20);
 			textBoxFloatingLicenseServerPaths.TabIndex = 5;
 			textBoxFloatingLicenseServerPaths.TextChanged += textBoxFloatingLicenseServerPaths_TextChanged;
@@ -906,80 +905,80 @@ namespace TELBEZO.RET.AppLicensing
 			textBoxFloatingLicenseServerPaths.KeyUp += textBoxFloatingLicenseServerPaths_KeyUp;
 			labelFloatingLicenseServerPaths.AutoSize = true;
 			labelFloatingLicenseServerPaths.Location = new Point(195, 225);
-			labelFloatingLicenseServerPaths.Name = StringTable.Get(22626);
+			labelFloatingLicenseServerPaths.Name = StringTable.StringTable.Get(22626);
 			labelFloatingLicenseServerPaths.Size = new Size(117, 13);
 			labelFloatingLicenseServerPaths.TabIndex = 4;
-			labelFloatingLicenseServerPaths.Text = StringTable.Get(22664);
+			labelFloatingLicenseServerPaths.Text = StringTable.StringTable.Get(22664);
 			btnBorrowFloatingLicense.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			btnBorrowFloatingLicense.Enabled = false;
 			btnBorrowFloatingLicense.Location = new Point(484, 239);
-			btnBorrowFloatingLicense.Name = StringTable.Get(22712);
+			btnBorrowFloatingLicense.Name = StringTable.StringTable.Get(22712);
 			btnBorrowFloatingLicense.Size = new Size(98, 23);
 			btnBorrowFloatingLicense.TabIndex = 6;
-			btnBorrowFloatingLicense.Text = StringTable.Get(20668);
+			btnBorrowFloatingLicense.Text = StringTable.StringTable.Get(20668);
 			btnBorrowFloatingLicense.UseVisualStyleBackColor = true;
 			btnBorrowFloatingLicense.Click += btnBorrowFloatingLicense_Click;
 			btnActivateLocalLicenseFile.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			btnActivateLocalLicenseFile.Enabled = false;
 			btnActivateLocalLicenseFile.Location = new Point(484, 134);
-			btnActivateLocalLicenseFile.Name = StringTable.Get(22750);
+			btnActivateLocalLicenseFile.Name = StringTable.StringTable.Get(22750);
 			btnActivateLocalLicenseFile.Size = new Size(98, 23);
 			btnActivateLocalLicenseFile.TabIndex = 1;
-			btnActivateLocalLicenseFile.Text = StringTable.Get(20608);
+			btnActivateLocalLicenseFile.Text = StringTable.StringTable.Get(20608);
 			btnActivateLocalLicenseFile.UseVisualStyleBackColor = true;
 			btnActivateLocalLicenseFile.Click += btnActivateLocalLicenseFile_Click;
 			btnActivateLocalLicenseFile.MouseDown += btnActivateLocalLicenseFile_MouseDown;
 			labTrialLicenseInfo.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 			labTrialLicenseInfo.Location = new Point(29, 63);
-			labTrialLicenseInfo.Name = StringTable.Get(22776);
+			labTrialLicenseInfo.Name = StringTable.StringTable.Get(22776);
 			labTrialLicenseInfo.Size = new Size(553, 39);
 			labTrialLicenseInfo.TabIndex = 7;
-			labTrialLicenseInfo.Text = StringTable.Get(22830);
+			labTrialLicenseInfo.Text = StringTable.StringTable.Get(22830);
 			labTrialLicenseInfo.MouseDown += labTrialLicenseInfo_MouseDown;
 			labLicenseServerPathsHint.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 			labLicenseServerPathsHint.Location = new Point(27, 265);
-			labLicenseServerPathsHint.Name = StringTable.Get(23020);
+			labLicenseServerPathsHint.Name = StringTable.StringTable.Get(23020);
 			labLicenseServerPathsHint.Size = new Size(555, 41);
 			labLicenseServerPathsHint.TabIndex = 7;
-			labLicenseServerPathsHint.Text = resources.GetString(StringTable.Get(23070));
+			labLicenseServerPathsHint.Text = resources.GetString(StringTable.StringTable.Get(23070));
 			labNodeLockedLicInfo.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 			labNodeLockedLicInfo.Location = new Point(27, 163);
-			labNodeLockedLicInfo.Name = StringTable.Get(23130);
+			labNodeLockedLicInfo.Name = StringTable.StringTable.Get(23130);
 			labNodeLockedLicInfo.Size = new Size(555, 54);
 			labNodeLockedLicInfo.TabIndex = 2;
-			labNodeLockedLicInfo.Text = StringTable.Get(19902);
+			labNodeLockedLicInfo.Text = StringTable.StringTable.Get(19902);
 			radioFloatingLicensing.AutoSize = true;
 			radioFloatingLicensing.Location = new Point(7, 223);
-			radioFloatingLicensing.Name = StringTable.Get(23184);
+			radioFloatingLicensing.Name = StringTable.StringTable.Get(23184);
 			radioFloatingLicensing.Size = new Size(65, 17);
 			radioFloatingLicensing.TabIndex = 3;
 			radioFloatingLicensing.TabStop = true;
-			radioFloatingLicensing.Text = StringTable.Get(23208);
+			radioFloatingLicensing.Text = StringTable.StringTable.Get(23208);
 			radioFloatingLicensing.UseVisualStyleBackColor = true;
 			radioFloatingLicensing.CheckedChanged += radioFloatingLicensing_CheckedChanged;
 			radioNodeLockedLicensing.AutoSize = true;
 			radioNodeLockedLicensing.Location = new Point(7, 137);
-			radioNodeLockedLicensing.Name = StringTable.Get(23226);
+			radioNodeLockedLicensing.Name = StringTable.StringTable.Get(23226);
 			radioNodeLockedLicensing.Size = new Size(124, 17);
 			radioNodeLockedLicensing.TabIndex = 0;
 			radioNodeLockedLicensing.TabStop = true;
-			radioNodeLockedLicensing.Text = StringTable.Get(23256);
+			radioNodeLockedLicensing.Text = StringTable.StringTable.Get(23256);
 			radioNodeLockedLicensing.UseVisualStyleBackColor = true;
 			radioNodeLockedLicensing.CheckedChanged += radioNodeLockedLicensing_CheckedChanged;
 			btnClose.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 			btnClose.Location = new Point(514, 470);
-			btnClose.Name = StringTable.Get(23298);
+			btnClose.Name = StringTable.StringTable.Get(23298);
 			btnClose.Size = new Size(89, 23);
 			btnClose.TabIndex = 1;
-			btnClose.Text = StringTable.Get(23318);
+			btnClose.Text = StringTable.StringTable.Get(23318);
 			btnClose.UseVisualStyleBackColor = true;
 			btnClose.Click += btnClose_Click;
 			btnApply.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 			btnApply.Location = new Point(392, 470);
-			btnApply.Name = StringTable.Get(23332);
+			btnApply.Name = StringTable.StringTable.Get(23332);
 			btnApply.Size = new Size(116, 23);
 			btnApply.TabIndex = 0;
-			btnApply.Text = StringTable.Get(23352);
+			btnApply.Text = StringTable.StringTable.Get(23352);
 			btnApply.UseVisualStyleBackColor = true;
 			btnApply.Click += btnApply_Click;
 			AutoScaleDimensions = new SizeF(6f, 13f);
@@ -990,12 +989,12 @@ namespace TELBEZO.RET.AppLicensing
 			Controls.Add(grpLicensingScheme);
 			Controls.Add(grpLicenseStatus);
 			FormBorderStyle = FormBorderStyle.FixedSingle;
-			Icon = (Icon)resources.GetObject(StringTable.Get(19160));
+			Icon = (Icon)resources.GetObject(StringTable.StringTable.Get(19160));
 			MaximizeBox = false;
 			MinimizeBox = false;
-			Name = StringTable.Get(23366);
+			Name = StringTable.StringTable.Get(23366);
 			StartPosition = FormStartPosition.CenterParent;
-			Text = StringTable.Get(23410);
+			Text = StringTable.StringTable.Get(23410);
 			FormClosed += frmChangeLicenseType_FormClosed;
 			Shown += frmChangeLicenseType_Shown;
 			grpLicenseStatus.ResumeLayout(false);

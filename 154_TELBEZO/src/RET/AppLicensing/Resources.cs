@@ -1,0 +1,90 @@
+namespace TELBEZO.RET.AppLicensing
+{
+    /// <summary>Accessor of Resources.resx, as the resource designer writes one.</summary>
+    internal static class Resources
+    {
+        private static readonly System.Resources.ResourceManager Manager = new System.Resources.ResourceManager("TELBEZO.RET.AppLicensing.Resources", typeof(Resources).Assembly);
+
+        internal static string ActivateLicenseLicenseTypeNotSpecified => Manager.GetString("ActivateLicenseLicenseTypeNotSpecified");
+        internal static string ActivationFailedPlease => Manager.GetString("ActivationFailedPlease");
+        internal static string ActivationFailedWithThisMessage => Manager.GetString("ActivationFailedWithThisMessage");
+        internal static string BorrowLicenseErrorDayCountMustBeGreaterThanZero => Manager.GetString("BorrowLicenseErrorDayCountMustBeGreaterThanZero");
+        internal static string BorrowLicenseFailed => Manager.GetString("BorrowLicenseFailed");
+        internal static string BorrowLicenseReturnCaption => Manager.GetString("BorrowLicenseReturnCaption");
+        internal static string BorrowLicenseReturnConfirm => Manager.GetString("BorrowLicenseReturnConfirm");
+        internal static string BorrowLicenseReturnErrorNotBorrowed => Manager.GetString("BorrowLicenseReturnErrorNotBorrowed");
+        internal static string BorrowLicenseReturnErrorNotRequired => Manager.GetString("BorrowLicenseReturnErrorNotRequired");
+        internal static string BorrowLicenseReturnFailed => Manager.GetString("BorrowLicenseReturnFailed");
+        internal static string BorrowLicenseReturnNotBorrowedCaption => Manager.GetString("BorrowLicenseReturnNotBorrowedCaption");
+        internal static string BorrowLicenseReturnedCaption => Manager.GetString("BorrowLicenseReturnedCaption");
+        internal static string BorrowLicenseReturnedSuccessfully => Manager.GetString("BorrowLicenseReturnedSuccessfully");
+        internal static string BorrowedNetworkSessionBulkLicenseReturnFailedMessage => Manager.GetString("BorrowedNetworkSessionBulkLicenseReturnFailedMessage");
+        internal static string Cannot_Activate_On_BlockMessagesOnLicensing => Manager.GetString("Cannot_Activate_On_BlockMessagesOnLicensing");
+        internal static string CheckActivationStatusAllLicensesAreTaken => Manager.GetString("CheckActivationStatusAllLicensesAreTaken");
+        internal static string CheckActivationStatusErrorBadLicenseType => Manager.GetString("CheckActivationStatusErrorBadLicenseType");
+        internal static string CheckActivationStatusLicenseCheckOutNotDone => Manager.GetString("CheckActivationStatusLicenseCheckOutNotDone");
+        internal static string CheckActivationStatusLicenseInfoLost => Manager.GetString("CheckActivationStatusLicenseInfoLost");
+        internal static string CheckActivationStatusLicensingInUse => Manager.GetString("CheckActivationStatusLicensingInUse");
+        internal static string CheckActivationStatusLicensingInUseSuccessful => Manager.GetString("CheckActivationStatusLicensingInUseSuccessful");
+        internal static string CheckActivationStatusLicensingRequestJustSent => Manager.GetString("CheckActivationStatusLicensingRequestJustSent");
+        internal static string CheckActivationStatusSuccessLicenseReturned => Manager.GetString("CheckActivationStatusSuccessLicenseReturned");
+        internal static string DefaultApplicationName => Manager.GetString("DefaultApplicationName");
+        internal static string DuringTheLicensingCheckThisErrorRezulted => Manager.GetString("DuringTheLicensingCheckThisErrorRezulted");
+        internal static string FailedToConnectAndNoInnerExceptionMsg => Manager.GetString("FailedToConnectAndNoInnerExceptionMsg");
+        internal static string FailedToDetectTheLicenseType => Manager.GetString("FailedToDetectTheLicenseType");
+        internal static string FailedToFindLicensingInformationMesg => Manager.GetString("FailedToFindLicensingInformationMesg");
+        internal static string FailedToStartUseErrorString => Manager.GetString("FailedToStartUseErrorString");
+        internal static string FloatingLicenseCheckoutFailed => Manager.GetString("FloatingLicenseCheckoutFailed");
+        internal static string FloatingLicensesAreNotSupportedForThisProduct => Manager.GetString("FloatingLicensesAreNotSupportedForThisProduct");
+        internal static string FreeTrialRemaining => Manager.GetString("FreeTrialRemaining");
+        internal static string InformationAboutLicenseTypeFor => Manager.GetString("InformationAboutLicenseTypeFor");
+        internal static string IsUsingLicenseType => Manager.GetString("IsUsingLicenseType");
+        internal static string KnownLicenseTypeCheckoutFailedMessag2 => Manager.GetString("KnownLicenseTypeCheckoutFailedMessag2");
+        internal static string LastTimeInformationWasChecked => Manager.GetString("LastTimeInformationWasChecked");
+        internal static string Left => Manager.GetString("Left");
+        internal static string LicenseAssignmentFailed => Manager.GetString("LicenseAssignmentFailed");
+        internal static string LicenseAssignmentFailed2 => Manager.GetString("LicenseAssignmentFailed2");
+        internal static string LicenseAssignmentFailed3 => Manager.GetString("LicenseAssignmentFailed3");
+        internal static string LicenseAssignmentFailedTryAgain => Manager.GetString("LicenseAssignmentFailedTryAgain");
+        internal static string LicenseAssignmentFailedTryAgain2 => Manager.GetString("LicenseAssignmentFailedTryAgain2");
+        internal static string LicenseAssignmentFailedTryAgainLicenseUnVailable => Manager.GetString("LicenseAssignmentFailedTryAgainLicenseUnVailable");
+        internal static string LicenseComformCaption => Manager.GetString("LicenseComformCaption");
+        internal static string LicenseDeactivateWasSuccessful => Manager.GetString("LicenseDeactivateWasSuccessful");
+        internal static string LicenseDeactivationCaption => Manager.GetString("LicenseDeactivationCaption");
+        internal static string LicenseDeactivationFailed => Manager.GetString("LicenseDeactivationFailed");
+        internal static string LicenseDeactivationFailedDueToThisMessage => Manager.GetString("LicenseDeactivationFailedDueToThisMessage");
+        internal static string LicenseInformationChecksReportThatTypeResulted => Manager.GetString("LicenseInformationChecksReportThatTypeResulted");
+        internal static string LicenseInformationNotFoundCaption => Manager.GetString("LicenseInformationNotFoundCaption");
+        internal static string LicenseNotFoundExceptionCaption => Manager.GetString("LicenseNotFoundExceptionCaption");
+        internal static string LicenseNotFoundRetrieveLicenseCaption => Manager.GetString("LicenseNotFoundRetrieveLicenseCaption");
+        internal static string LicenseNotFoundRetrieveLicenseMessage => Manager.GetString("LicenseNotFoundRetrieveLicenseMessage");
+        internal static string LicenseServerLocations => Manager.GetString("LicenseServerLocations");
+        internal static string LicenseServerStatus => Manager.GetString("LicenseServerStatus");
+        internal static string LicenseServerStatus2 => Manager.GetString("LicenseServerStatus2");
+        internal static string LicenseTypeDetectionFailed => Manager.GetString("LicenseTypeDetectionFailed");
+        internal static string LicensingManagerButtonMessageCaption => Manager.GetString("LicensingManagerButtonMessageCaption");
+        internal static string LicensingSettingsValueFoSecondsThatDefinesHowLongATimeoutCanBeBeforeLicenseReturned => Manager.GetString("LicensingSettingsValueFoSecondsThatDefinesHowLongATimeoutCanBeBeforeLicenseReturned");
+        internal static string MaxBorrowDaysMustBeAtLeastOneDay => Manager.GetString("MaxBorrowDaysMustBeAtLeastOneDay");
+        internal static string NetWork0To5ErrorWithCode => Manager.GetString("NetWork0To5ErrorWithCode");
+        internal static string NetWork0To5RLMContextServerListOf => Manager.GetString("NetWork0To5RLMContextServerListOf");
+        internal static string NetworkLicenseFileSRLMFailedToStart => Manager.GetString("NetworkLicenseFileSRLMFailedToStart");
+        internal static string NetworkSessionBulkLicenseCheckoutFailedMessage => Manager.GetString("NetworkSessionBulkLicenseCheckoutFailedMessage");
+        internal static string NewLicenseAssignmentMeassageMultiLocation => Manager.GetString("NewLicenseAssignmentMeassageMultiLocation");
+        internal static string NodeLockDetectionUnKnown => Manager.GetString("NodeLockDetectionUnKnown");
+        internal static string NodeLockedLicensesAreNotSupportedForThisProduct => Manager.GetString("NodeLockedLicensesAreNotSupportedForThisProduct");
+        internal static string ObtainNewLicenseFailedDueToFailedToDetectCurrentLicense2 => Manager.GetString("ObtainNewLicenseFailedDueToFailedToDetectCurrentLicense2");
+        internal static string ObtainNewLicenseFailedDueToFindTheLicensingInformation => Manager.GetString("ObtainNewLicenseFailedDueToFindTheLicensingInformation");
+        internal static string ObtainNewLicenseFailedDueToSilentLicensingByIPAddress => Manager.GetString("ObtainNewLicenseFailedDueToSilentLicensingByIPAddress");
+        internal static string RLMCheckoutFilterLicTypeNetProdNameProdVersion1 => Manager.GetString("RLMCheckoutFilterLicTypeNetProdNameProdVersion1");
+        internal static string RLMCheckoutFilterMaxBorrowDays => Manager.GetString("RLMCheckoutFilterMaxBorrowDays");
+        internal static string RLMCheckoutFilterNetProdNameProdVersion1 => Manager.GetString("RLMCheckoutFilterNetProdNameProdVersion1");
+        internal static string ServerCannotConnectToLicenseServer => Manager.GetString("ServerCannotConnectToLicenseServer");
+        internal static string SetATrialLicenseTypeActivationIsSuccess => Manager.GetString("SetATrialLicenseTypeActivationIsSuccess");
+        internal static string SetAsNodeLockLicenseTypeActivateFail => Manager.GetString("SetAsNodeLockLicenseTypeActivateFail");
+        internal static string SilentLicensingMarkerFileName => Manager.GetString("SilentLicensingMarkerFileName");
+        internal static string SolidSilentLicensingFreeTrialDaysLeftDone => Manager.GetString("SolidSilentLicensingFreeTrialDaysLeftDone");
+        internal static string TimeNow => Manager.GetString("TimeNow");
+        internal static string TrialLicensesAreNotSupportedForThisProduct => Manager.GetString("TrialLicensesAreNotSupportedForThisProduct");
+        internal static string TryAgainFloatingLicenseLocation => Manager.GetString("TryAgainFloatingLicenseLocation");
+    }
+}
