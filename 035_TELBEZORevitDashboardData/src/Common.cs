@@ -6,7 +6,7 @@ using System.Linq;
 using TELBEZO.Util.DataSetTools;
 
 namespace TELBEZO.Revit.DashboardData {
-    internal static class Common {
+    internal static partial class Common {
 	internal static string GenerateProjectFileSnapshotIDSelectStatement(
 	    string tableName, Guid projectFileSnapshotID){
 	    return String.Format(@"{0}.FK_ProjectFileSnapshot = '{1}'",

@@ -11,7 +11,6 @@ namespace TELBEZO.Revit.DashboardData {
         public partial class CustomerRow : global::System.Data.DataRow {
             [global::System.Diagnostics.DebuggerNonUserCode()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "16.0.0.0")]
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public string ContactEmail {
                 get {
                     return ((string)(this[this.tableCustomer.ContactEmailColumn]));
@@ -25,7 +24,7 @@ namespace TELBEZO.Revit.DashboardData {
         /// <summary>
         ///Represents strongly named DataRow class.
         ///</summary>
-        public class SchemaDataRow : global::System.Data.DataRow {
+        public partial class SchemaDataRow : global::System.Data.DataRow {
             
             private SchemaDataDataTable tableSchemaData;
             
@@ -39,7 +38,6 @@ namespace TELBEZO.Revit.DashboardData {
 
             [global::System.Diagnostics.DebuggerNonUserCode()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "16.0.0.0")]
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public decimal CurrentSchemaVersion {
                 get {
                     return ((decimal)(this[this.tableSchemaData.CurrentSchemaVersionColumn]));
@@ -51,7 +49,6 @@ namespace TELBEZO.Revit.DashboardData {
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "16.0.0.0")]
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public int DatabaseType {
                 get {
                     return ((int)(this[this.tableSchemaData.DatabaseTypeColumn]));
@@ -65,7 +62,7 @@ namespace TELBEZO.Revit.DashboardData {
         /// <summary>
         ///Represents strongly named DataRow class.
         ///</summary>
-        public class UnitTypeRow : global::System.Data.DataRow {
+        public partial class UnitTypeRow : global::System.Data.DataRow {
             
             private UnitTypeDataTable tableUnitType;
             
@@ -79,7 +76,6 @@ namespace TELBEZO.Revit.DashboardData {
 
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "16.0.0.0")]
             [global::System.Diagnostics.DebuggerNonUserCode()]
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public int ID {
                 get {
                     return ((int)(this[this.tableUnitType.IDColumn]));
@@ -91,7 +87,6 @@ namespace TELBEZO.Revit.DashboardData {
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "16.0.0.0")]
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public string EnumName {
                 get {
                     return ((string)(this[this.tableUnitType.EnumNameColumn]));
@@ -103,7 +98,6 @@ namespace TELBEZO.Revit.DashboardData {
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "16.0.0.0")]
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public string DisplayName {
                 get {
                     return ((string)(this[this.tableUnitType.DisplayNameColumn]));
@@ -115,7 +109,6 @@ namespace TELBEZO.Revit.DashboardData {
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "16.0.0.0")]
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public int ParameterTypeID {
                 get {
                     try {
@@ -132,7 +125,6 @@ namespace TELBEZO.Revit.DashboardData {
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "16.0.0.0")]
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public string TypeCatalogString {
                 get {
                     try {
@@ -149,7 +141,6 @@ namespace TELBEZO.Revit.DashboardData {
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "16.0.0.0")]
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public string SpecTypeId {
                 get {
                     try {
@@ -166,7 +157,6 @@ namespace TELBEZO.Revit.DashboardData {
             
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "16.0.0.0")]
             [global::System.Diagnostics.DebuggerNonUserCode()]
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public ParameterTypeRow ParameterTypeRow {
                 get {
                     return ((ParameterTypeRow)(this.GetParentRow(this.Table.ParentRelations["UnitType_ParameterType"])));
@@ -271,7 +261,7 @@ namespace TELBEZO.Revit.DashboardData {
         /// <summary>
         ///Represents strongly named DataRow class.
         ///</summary>
-        public class UnitTypeDisplayUnitTypeRow : global::System.Data.DataRow {
+        public partial class UnitTypeDisplayUnitTypeRow : global::System.Data.DataRow {
             
             private UnitTypeDisplayUnitTypeDataTable tableUnitTypeDisplayUnitType;
             
@@ -284,7 +274,6 @@ namespace TELBEZO.Revit.DashboardData {
             }
             [global::System.Diagnostics.DebuggerNonUserCode()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "16.0.0.0")]
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public int UnitTypeID {
                 get {
                     return ((int)(this[this.tableUnitTypeDisplayUnitType.UnitTypeIDColumn]));
@@ -296,7 +285,6 @@ namespace TELBEZO.Revit.DashboardData {
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "16.0.0.0")]
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public int DisplayUnitTypeID {
                 get {
                     return ((int)(this[this.tableUnitTypeDisplayUnitType.DisplayUnitTypeIDColumn]));
@@ -308,7 +296,6 @@ namespace TELBEZO.Revit.DashboardData {
             
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "16.0.0.0")]
             [global::System.Diagnostics.DebuggerNonUserCode()]
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public DisplayUnitTypeRow DisplayUnitTypeRow {
                 get {
                     return ((DisplayUnitTypeRow)(this.GetParentRow(this.Table.ParentRelations["Relation1"])));
@@ -320,7 +307,6 @@ namespace TELBEZO.Revit.DashboardData {
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "16.0.0.0")]
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public UnitTypeRow UnitTypeRow {
                 get {
                     return ((UnitTypeRow)(this.GetParentRow(this.Table.ParentRelations["UnitType_UnitTypeDisplayUnitType"])));
@@ -348,7 +334,6 @@ namespace TELBEZO.Revit.DashboardData {
 
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "16.0.0.0")]
             [global::System.Diagnostics.DebuggerNonUserCode()]
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public int ID {
                 get {
                     return ((int)(this[this.tableDisplayUnitType.IDColumn]));
@@ -360,7 +345,6 @@ namespace TELBEZO.Revit.DashboardData {
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "16.0.0.0")]
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public string EnumName {
                 get {
                     return ((string)(this[this.tableDisplayUnitType.EnumNameColumn]));
@@ -372,7 +356,6 @@ namespace TELBEZO.Revit.DashboardData {
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "16.0.0.0")]
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public string DisplayName {
                 get {
                     return ((string)(this[this.tableDisplayUnitType.DisplayNameColumn]));
@@ -384,7 +367,6 @@ namespace TELBEZO.Revit.DashboardData {
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "16.0.0.0")]
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public string TypeCatalogString {
                 get {
                     try {
@@ -401,7 +383,6 @@ namespace TELBEZO.Revit.DashboardData {
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "16.0.0.0")]
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public double MultiplierForSystemUnits {
                 get {
                     try {

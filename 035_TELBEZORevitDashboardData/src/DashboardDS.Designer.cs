@@ -13,12 +13,6 @@ namespace TELBEZO.Revit.DashboardData
     using global::TELBEZO.Util.DataSetTools;
     
     
-    [Serializable()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.ComponentModel.ToolboxItem(true)]
-    [System.Xml.Serialization.XmlSchemaProviderAttribute("GetTypedDataSetSchema")]
-    [System.Xml.Serialization.XmlRootAttribute("DashboardDS")]
-    [System.ComponentModel.Design.HelpKeywordAttribute("vs.data.DataSet")]
     public partial class DashboardDS : DataSet {
         private CategoryDataTable tableCategory;
         private UnitSymbolDataTable tableUnitSymbol;

@@ -4,7 +4,7 @@ using System;
 
 namespace TELBEZO.Revit.ProjectUtils
 {
-    internal class Common
+    internal partial class Common
     {
         /// <summary>
         /// Validate that the value equals "argument dependency".

@@ -527,7 +527,7 @@ namespace TELBEZO.Revit.ProjectUtils
             .WhereElementIsElementType()
             .FirstElement();
 
-            List<ProjectParameter> parameters = ProjectParameterFunctions.GetAllProjectParameterDataInDocument(m_currentDocument);
+            List<ProjectParameter> parameters = ProjectParameterFunctions.ReadProjectParameters(m_currentDocument);
             foreach (ProjectParameter param in parameters)
             {
                 if (param.Definition != null)
@@ -594,7 +594,7 @@ namespace TELBEZO.Revit.ProjectUtils
             }
 
             // Revert back the exisitng project bindings that changed based on the above ReInsertTemporaryBindings() calls.
-            List<ProjectParameter> parametersInDoc = ProjectParameterFunctions.GetAllProjectParameterDataInDocument(m_currentDocument);
+            List<ProjectParameter> parametersInDoc = ProjectParameterFunctions.ReadProjectParameters(m_currentDocument);
             for (int i = 0; i < parameters.Count; i++)
             {
                 parameters[i].Definition = parametersInDoc[i].Definition;

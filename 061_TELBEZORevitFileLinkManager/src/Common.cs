@@ -1,24 +1,16 @@
 using System;
 using System.Windows.Forms;
 
-using TELBEZO.APIs.BIMManager.Product.Properties;
-using TELBEZO.APIs.Applicensing.Client;
-using TELBEZO.Applicensing.License;
 using TELBEZO.Licensing.Client;
 using TELBEZO.Products.Data;
-using TELBEZO.Work.Integration.Applicensing.License.Client;
 using TELBEZO.Licensing.Utilities;
 
 using TELBEZO.Util.DebugTools;
 using TELBEZO.Analytics.Shared;
 using TELBEZO.Client.Shared;
-using TELBEZO.Licensing.Client.Common;
-using TELBEZO.Registry;
-using TELBEZO.LicensingDep.Common;
 
 using TELBEZO.Analytics.Client;
 using TELBEZO.Revit.AuthKeys;
-using TELBEZO.Authentication.Client;
 
 namespace TELBEZO.Revit.FileLinkManager
 {
@@ -70,7 +62,7 @@ namespace TELBEZO.Revit.FileLinkManager
         {
             get
             {
-                return ProductData.ToolHoverText;
+                return ProductData.GetDescription(ToolId);
             }
         }
 
@@ -78,7 +70,7 @@ namespace TELBEZO.Revit.FileLinkManager
         {
             get
             {                
-                return ProductData.IsFreeVersion;                                    
+                return ProductData.IsFree(ToolId);                                    
             }
         }
         /// <summary>
@@ -87,7 +79,7 @@ namespace TELBEZO.Revit.FileLinkManager
         /// </summary>
         internal static string GetApplicationDisplayName()
         {
-            return ProductData.ToolDisplayName;
+            return ProductData.GetName(ToolId);
         }
 
 

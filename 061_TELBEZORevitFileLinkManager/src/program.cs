@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using TELBEZO.Licensing.Utilities;
 using TELBEZO.Revit.AuthKeys;
-using TELBEZO.Authentication.Client;
 using TELBEZO.Util.DebugTools.Remoting;
 
 namespace TELBEZO.Revit.FileLinkManager

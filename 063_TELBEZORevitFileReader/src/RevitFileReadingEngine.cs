@@ -654,15 +654,15 @@ namespace TELBEZO.Revit.FileReader
             {
                 // The preview is taken before the stream check, so the out parameters are set even
                 // when the method throws for a missing stream.
-                previewImage = PreviewImageFunctions.ExtractPreviewImage(storageRoot.Storage(), out binaryPreviewImage);
+                previewImage = PreviewImageFunctions.ExtractPreviewImage(storageRoot.Storage, out binaryPreviewImage);
 
                 string streamName = StringLookup.StringTable.Get(1552);
-                if (!storageRoot.Storage().StreamExists(streamName))
+                if (!storageRoot.Storage.StreamExists(streamName))
                 {
                     throw new NotSupportedException(string.Format(StringLookup.StringTable.Get(1582), streamName));
                 }
 
-                using (Stream stream = storageRoot.Storage().GetStreamInfo(streamName).GetStream(FileMode.Open, FileAccess.Read))
+                using (Stream stream = storageRoot.Storage.GetStreamInfo(streamName).GetStream(FileMode.Open, FileAccess.Read))
                 {
                     // The buffer is sized to the full stream length so the stream is returned
                     // whole.

@@ -1147,6 +1147,10 @@ namespace TELBEZO.Util.ActiveDirectoryTools {
                 return bValid;
             }
         }
+
+        private static bool IsUserDisabled(UserPrincipal user) {
+            return user.Enabled == false;
+        }
         
         /// 
         /// Returns the specified group, searching the domains of the forest. The searchForADSystemID may not be the actual SID 

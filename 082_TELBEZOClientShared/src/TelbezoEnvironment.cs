@@ -2,7 +2,7 @@ namespace TELBEZO.Client.Shared
 {
     /// <summary>
     /// Which deployment of the company's web services a client talks to. Written from its callers
-    /// (071, 152, 059, 091).
+    /// (071, 152, 059, 091, 070).
     /// </summary>
     public enum TelbezoEnvironment
     {
@@ -22,6 +22,7 @@ namespace TELBEZO.Client.Shared
         Live,
         TELBEZOCorporate,
         TELBEZOOnline,
-        RevionAdsk
+        RevionAdsk,
+        DevLead
     }
 }

@@ -7,7 +7,6 @@ using System.Text.RegularExpressions;
 using System.Net.Sockets;
 using System.IO;
 using System.Security.Cryptography.X509Certificates;
-using TELBEZO.Util.EmailTools.SMTPSettingsDSTableAdapters;
 
 namespace TELBEZO.Util.EmailTools
 {

@@ -59,5 +59,8 @@ public enum LicenseType
 
     // The name add-ins of other versions use for Unknown (one meaning, two names).
     None = Unknown,
+
+    // The name 104 uses for a product whose tools are all free.
+    AllFree = Free,
 }
 }

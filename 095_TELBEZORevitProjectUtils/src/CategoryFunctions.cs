@@ -11,7 +11,7 @@ namespace TELBEZO.Revit.ProjectUtils
     /// <summary>
     /// A class containing functions for working with Revit Categories
     /// </summary>
-    public class CategoryFunctions
+    public partial class CategoryFunctions
     {
         #region Private Class Data
 

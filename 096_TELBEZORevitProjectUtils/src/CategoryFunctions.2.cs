@@ -10,7 +10,7 @@ namespace TELBEZO.Revit.ProjectUtils
     /// Stateless helper. Its one method reads no instance fields, so any instance gives the same
     /// result and separate instances can be shared or created freely.
     /// </summary>
-    public class CategoryFunctions
+    public partial class CategoryFunctions
     {
         /// <summary>
         /// The JIT never inlines this method, so it always shows up as its own frame in stack

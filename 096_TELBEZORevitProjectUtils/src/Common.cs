@@ -6,7 +6,7 @@ using System.IO;
 
 namespace TELBEZO.Revit.ProjectUtils
 {
-    internal class Common
+    internal partial class Common
     {
         internal static void ValidateFirstIdentifier(string o)
         {

@@ -1,6 +1,5 @@
 using TELBEZO.Util.LoggingTools;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.ExtensibleStorage;
 using System;
 using System.Collections.Generic;
 using System.IO;

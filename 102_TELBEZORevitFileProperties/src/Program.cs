@@ -27,7 +27,7 @@ namespace TELBEZO.Revit.FileProperties
                 // Only args[0] is read; any further arguments are ignored.
                 if (args.Length == 0)
                 {
-                    MessageBox.Show("Licensing component missing. Please re-install this add-in.", Common.APP_NAME, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show("Licensing component missing. Please re-install this add-in.", (string)Common.APP_NAME, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return;
                 }
                 string path = args[0];
@@ -36,12 +36,12 @@ namespace TELBEZO.Revit.FileProperties
                 // with no extension yields an empty string and is rejected here.
                 if (extension != ".RVT" && extension != ".RFA" && extension != ".RTE" && extension != ".EXT")
                 {
-                    MessageBox.Show(string.Format("Unsupported file extension: {0}", (object)path), Common.APP_NAME, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(string.Format("Unsupported file extension: {0}", (object)path), (string)Common.APP_NAME, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return;
                 }
                 if (!File.Exists(path))
                 {
-                    MessageBox.Show(string.Format("File does not exist: {0}", (object)path), Common.APP_NAME, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(string.Format("File does not exist: {0}", (object)path), (string)Common.APP_NAME, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return;
                 }
                 Application.EnableVisualStyles();
@@ -54,7 +54,7 @@ namespace TELBEZO.Revit.FileProperties
             }
             catch (Exception ex)
             {
-                MessageBox.Show(string.Format("Error: {0}", ex.Message), Common.APP_NAME, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(string.Format("Error: {0}", ex.Message), (string)Common.APP_NAME, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
     }

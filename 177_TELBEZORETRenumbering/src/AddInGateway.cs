@@ -43,14 +43,14 @@ namespace TELBEZO.RET.Renumbering
                 }
                 catch (Exception e)
                 {
-                    Common.ErrorReport(e, string.Empty, form);
+                    Common.ManageGeneralException(e, string.Empty, form);
                     return;
                 }
             }
 
             // Takes the command queued by the form and carries it out here.
-            AddInRevitCommand command = form.ModelControl().Update();
-            form.Initialize(command);
+            AddInRevitCommand command = form.GetCommandInfo().Update();
+            form.ExecuteCommand(command);
         }
 
         public string GetName()

@@ -58,7 +58,7 @@ namespace TELBEZO.RET.Renumbering
                 // The event must be created here, in an API context, because the modeless form
                 // cannot create one from its own thread.
                 ExternalEvent ev = ExternalEvent.Create(handler);
-                form.ExternalEvent = ev;
+                form.ExternalCommandEvent = ev;
 
                 if (LAUNCHER_HANDLE == null) {
                     LAUNCHER_HANDLE = new RevitWindowHandle(app);

@@ -28,7 +28,7 @@ namespace TELBEZO.RET.Renumbering
 
                     // Cancelling the pick throws InvalidOperationException, caught below to stop
                     // the loop.
-                    Reference pickedRef = Common.Uidoc.Selection.PickObject(ObjectType.Element, new AreaSelectionFilter(), "Select an Area");
+                    Reference pickedRef = Common.CommandData.Application.ActiveUIDocument.Selection.PickObject(ObjectType.Element, new AreaSelectionFilter(), "Select an Area");
                     Element pickedElement = doc.GetElement(pickedRef);
 
                     if (pickedElement == null) {
@@ -91,7 +91,7 @@ namespace TELBEZO.RET.Renumbering
                                         // A failed write is rolled back and reported, and the
                                         // search goes on with the next room.
                                         trans.RollBack();
-                                        Common.ErrorReport(e, "CopyRoomNumbersToArea", null);
+                                        Common.ManageGeneralException(e, "CopyRoomNumbersToArea", null);
                                     }
                                 }
                             }

@@ -20,10 +20,10 @@ namespace TELBEZO.RET.Renumbering
 
                 // Stored before anything else, because the version fields and the window handle
                 // below read from the same command data.
-                Common.SetExternalCommandData(commandData);
+                Common.CommandData = commandData;
 
                 Common.VersionBuild = commandData.Application.Application.VersionBuild;
-                Common.PRODUCTRELEASEVERSION = commandData.Application.Application.VersionNumber;
+                Common.RevitVersionNumber = commandData.Application.Application.VersionNumber;
                 Common.LANGUAGE = commandData.Application.Application.Language.ToString();
                 Common.SUBVERSIONNUMBER = commandData.Application.Application.SubVersionNumber;
                 Common.CheckSUITEVersionSWITCH();
@@ -57,7 +57,7 @@ namespace TELBEZO.RET.Renumbering
             {
                 // Any failure is reported and turned into Failed so Revit does not receive an
                 // unhandled exception.
-                Common.ErrorReport(e, "Execute", null);              
+                Common.ManageGeneralException(e, "Execute", null);              
                 return Autodesk.Revit.UI.Result.Failed;
             }
         }

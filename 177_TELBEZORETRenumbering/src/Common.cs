@@ -5,7 +5,7 @@ using Autodesk.Revit.UI;
 
 namespace TELBEZO.RET.Renumbering
 {
-    internal static class Common
+    internal static partial class Common
     {
         /// <summary>
         /// Flag indicating this add in is compatible with future Revit versions.
@@ -241,7 +241,7 @@ namespace TELBEZO.RET.Renumbering
                         Common.ProductId,
                         applicationFolderPath,
                         TELBEZO.Authentication.Shared.AuthenticationEnvironment.Production,
-                        TELBEZO.Client.Shared.TelbezoEnvironment.Revit2019,
+                        TELBEZO.Client.Shared.TelbezoEnvironment.Production,
                         RevitVersionNumber,
                         AddinName,
                         AddinVersionNumber,
@@ -258,7 +258,7 @@ namespace TELBEZO.RET.Renumbering
                 // manager and marks the support license valid.
                 switch (licenseManager.GetProductLicense())
                 {
-                    case TELBEZO.Licensing.Client.LicenseType.None:
+                    case TELBEZO.Licensing.Client.LicenseType.Unknown:
                         // Dispose before clearing the reference, because once the ref is null the
                         // caller has no way to release it.
                         licenseManager.Dispose();

@@ -160,7 +160,7 @@ namespace TELBEZO.RET.Renumbering
         {
             // The file name is the user app-data name with a suffix from the display strings,
             // inside the user settings folder.
-            return Path.Combine(Common.GetUserSettingsFolderPath(), Common.GetUserAppDataFileName() + Common.GetDisplayString(4463));
+            return Path.Combine(Common.GetProductSpecificDataFolder(), Common.GetUserAppDataFileName() + Common.GetDisplayString(4463));
         }
     }
     #endregion
@@ -186,7 +186,7 @@ namespace TELBEZO.RET.Renumbering
                 //  Figure out the number format of the new number
                 //
                 string errorMessage = string.Empty;
-                NumberFormat newFormat = NumberFormatFunctions.CalculateNumberFormat(range1TextBox.Text, range2TextBox.Text, range3TextBox.Text, bIncrementalSequences, ref errorMessage, false);
+                NumberFormat newFormat = NumberFormatFunctions.FigureOutNumberFormat(range1TextBox.Text, range2TextBox.Text, range3TextBox.Text, bIncrementalSequences, ref errorMessage, false);
                 if (newFormat == NumberFormat.Invalid && !string.IsNullOrWhiteSpace(errorMessage))
                 {
                     TaskDialog.Show(Common.GetDisplayString(6704), errorMessage);
@@ -203,7 +203,7 @@ namespace TELBEZO.RET.Renumbering
                 {
                     try
                     {
-                        Reference selectedReference = Common.GetRevitUIDoc().Application.ActiveUIDocument.Selection.PickObject(ObjectType.Element, new ViewPortSelectionFilter(), Common.GetDisplayString(4465));
+                        Reference selectedReference = Common.CommandData.Application.ActiveUIDocument.Selection.PickObject(ObjectType.Element, new ViewPortSelectionFilter(), Common.GetDisplayString(4465));
                         Element selectedElement = doc.GetElement(selectedReference);
                         if (selectedElement == null)
                         {
@@ -286,7 +286,7 @@ namespace TELBEZO.RET.Renumbering
                                         catch (Exception ex)
                                         {
                                             t.RollBack();
-                                            Common.ShowExceptionMessageBox(ex, Common.GetDisplayString(4469));
+                                            Common.ManageGeneralException(ex, Common.GetDisplayString(4469), null);
                                         }
                                     }
                                     
@@ -309,7 +309,7 @@ namespace TELBEZO.RET.Renumbering
                                         catch (Exception ex)
                                         {
                             t.RollBack();
-                                            Common.ShowExceptionMessageBox(ex, Common.GetDisplayString(4469));
+                                            Common.ManageGeneralException(ex, Common.GetDisplayString(4469), null);
                                         }
                                     }
 
@@ -330,7 +330,7 @@ namespace TELBEZO.RET.Renumbering
                         switch (newFormat)
                         {
                             case NumberFormat.NumericSequence:    // check the range 1 input
-                                smallestRange1Number = StringFunctions.GetNumberOfCharacters(range1TextBox.Text);
+                                smallestRange1Number = StringFunctions.GetSequenceLength(range1TextBox.Text);
                                 int range1TextBoxValue = Int32.Parse(range1TextBox.Text);
                                 // The number applied now is the text as typed; the text box is
                                 // then advanced for the next pick. For example, "007" is applied,
@@ -340,21 +340,21 @@ namespace TELBEZO.RET.Renumbering
                                 // Int32.Parse throws on text that does not fit an int, and the
                                 // outer catch in the loop then ends picking.
                                 largestRange2Number = range1TextBoxValue + 1;
-                                fixedRange1 = StringFunctions.FormatNumberString(largestRange2Number, smallestRange1Number);
+                                fixedRange1 = StringFunctions.IntToString(largestRange2Number, smallestRange1Number);
                                 range1TextBox.Text = fixedRange1;
                                 break;
 
                             case NumberFormat.SequenceEndsWithNumber: // check the range 1 input
-                                string range2TextBoxBufferFront = StringFunctions.GetFormattedRange2Number(range1TextBox.Text);
-                                smallestRange1Number = StringFunctions.GetNumberOfCharacters(range2TextBoxBufferFront);
-                                string range2TextBoxBufferBehind = StringFunctions.GetNotFormattedRange2Number(range1TextBox.Text, range2TextBoxBufferFront);
+                                string range2TextBoxBufferFront = StringFunctions.GetEndOfSequenceNumberAsString(range1TextBox.Text);
+                                smallestRange1Number = StringFunctions.GetSequenceLength(range2TextBoxBufferFront);
+                                string range2TextBoxBufferBehind = StringFunctions.GetPrefix(range1TextBox.Text, range2TextBoxBufferFront);
                                 fixedRange3 = range2TextBoxBufferBehind + range2TextBoxBufferFront + range2TextBox.Text + range3TextBox.Text;
 
                                 // Only the numeric part found by GetFormattedRange2Number is
                                 // incremented; the part returned by GetNotFormattedRange2Number is
                                 // kept in front of it.
                                 largestRange2Number = Int32.Parse(range2TextBoxBufferFront) + 1;
-                                fixedRange1 = range2TextBoxBufferBehind + StringFunctions.FormatNumberString(largestRange2Number, smallestRange1Number);
+                                fixedRange1 = range2TextBoxBufferBehind + StringFunctions.IntToString(largestRange2Number, smallestRange1Number);
                                 range1TextBox.Text = fixedRange1;
                                 break;
 
@@ -363,17 +363,17 @@ namespace TELBEZO.RET.Renumbering
 
                                 // The letter sequence is applied as typed and the box then holds
                                 // the next letter for the following pick.
-                                fixedRange1 = StringFunctions.GetNextLetter(range1TextBox.Text, false);
+                                fixedRange1 = StringFunctions.NextString(range1TextBox.Text, false);
                                 range1TextBox.Text = fixedRange1;
                                 break;
 
                             case NumberFormat.NumericSuffix:  // check the range 3 input
-                                smallestRange1Number = StringFunctions.GetNumberOfCharacters(range3TextBox.Text);
+                                smallestRange1Number = StringFunctions.GetSequenceLength(range3TextBox.Text);
                                 int range3TextBoxValue = Int32.Parse(range3TextBox.Text);
                                 fixedRange3 = range1TextBox.Text + range2TextBox.Text + range3TextBox.Text;
 
                                 largestRange2Number = range3TextBoxValue + 1;
-                                fixedRange1 = StringFunctions.FormatNumberString(largestRange2Number, smallestRange1Number);
+                                fixedRange1 = StringFunctions.IntToString(largestRange2Number, smallestRange1Number);
                                 // A numeric suffix advances range 3 instead of range 1, keeping
                                 // the width of the typed text.
                                 range3TextBox.Text = fixedRange1;
@@ -381,7 +381,7 @@ namespace TELBEZO.RET.Renumbering
 
                             case NumberFormat.LetterSuffix:   // check range 3 input
                                 fixedRange3 = range1TextBox.Text + range2TextBox.Text + range3TextBox.Text;
-                                string formattedRange3TextBox = StringFunctions.GetNextLetter(range3TextBox.Text, false);
+                                string formattedRange3TextBox = StringFunctions.NextString(range3TextBox.Text, false);
                                 range3TextBox.Text = formattedRange3TextBox;
                                 break;
 
@@ -414,7 +414,7 @@ namespace TELBEZO.RET.Renumbering
                                 catch (Exception ex)
                                 {
                                     t.RollBack();
-                                    Common.ShowExceptionMessageBox(ex, Common.GetDisplayString(4471));
+                                    Common.ManageGeneralException(ex, Common.GetDisplayString(4471), null);
                                 }
                             }
                         }
@@ -434,7 +434,7 @@ namespace TELBEZO.RET.Renumbering
                 // Errors outside the picking loop, such as from CalculateNumberFormat, are
                 // reported here, and the picking state is still reset below.
                 string sMessage = string.Format(Common.GetDisplayString(4472), AddInRevitCommand.RenumberDetailNumber.ToString(), ex.Message);
-                Common.ShowExceptionMessageBox(ex, sMessage);
+                Common.ManageGeneralException(ex, sMessage, null);
             }
 
             // The renumbering process has completed.

@@ -4,7 +4,6 @@ using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 using TELBEZO.RET.SuiteSettingsDAL;
-using TELBEZO.RET.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -63,7 +62,7 @@ namespace TELBEZO.RET.Renumbering
 				// The suffix box changes from door to door. Each door's suffix is recomputed from
 				// this starting value, not from whatever the box last held.
 				string originalSuffix = txtSuffix.Text;
-				NumberFormat numberFormat = NumberFormatFunctions.GetNumberFormat(txtSide.Text, txtPrefix.Text, txtSuffix.Text, new bool?(bCheckDupesOnAllFloors), ref message, true);
+				NumberFormat numberFormat = NumberFormatFunctions.FigureOutNumberFormat(txtSide.Text, txtPrefix.Text, txtSuffix.Text, new bool?(bCheckDupesOnAllFloors), ref message, true);
 				if (NumberFormat.Invalid == numberFormat && !string.IsNullOrWhiteSpace(message))
 				{
 					TaskDialog.Show("Renumber_Elements", message);
@@ -76,7 +75,7 @@ namespace TELBEZO.RET.Renumbering
 				{
 					while (flag)
 					{
-						Reference reference = Common.GetUIDocument().Application.ActiveUIDocument.Selection.PickObject(ObjectType.Element, new DoorSelectionFilter(), "Pick a door in the desired level to renumber");
+						Reference reference = Common.CommandData.Application.ActiveUIDocument.Selection.PickObject(ObjectType.Element, new DoorSelectionFilter(), "Pick a door in the desired level to renumber");
 						Element element = doc.GetElement(reference);
 						if ((Element)null == element)
 						{
@@ -136,7 +135,7 @@ namespace TELBEZO.RET.Renumbering
 								txtSide.Text = parameterValue;
 								Application.DoEvents();
 							}
-							if (UserSettings.GetUserSettings().PromptIfRenumberingMoreThanOnce && list.Contains(element.Id.IntegerValue))
+							if (UserSettings.Instance.PromptIfRenumberingMoreThanOnce && list.Contains(element.Id.IntegerValue))
 							{
 								TaskDialog taskDialog = new TaskDialog("Renumber_Doors")
 								{
@@ -148,7 +147,7 @@ namespace TELBEZO.RET.Renumbering
 								TaskDialogResult taskDialogResult = taskDialog.Show();
 								if (taskDialog.WasVerificationChecked())
 								{
-									UserSettings.GetUserSettings().PromptIfRenumberingMoreThanOnce = false;
+									UserSettings.Instance.PromptIfRenumberingMoreThanOnce = false;
 								}
 								if (TaskDialogResult.No == taskDialogResult)
 								{
@@ -189,7 +188,7 @@ namespace TELBEZO.RET.Renumbering
 										catch (Exception ex2)
 										{
 											transaction.RollBack();
-											Common.HandleError(ex2, "An error occurred getting existing [room based] door marks for uniqueness check:", null);
+											Common.ManageGeneralException(ex2, "An error occurred getting existing [room based] door marks for uniqueness check:", null);
 										}
 										finally
 										{
@@ -223,7 +222,7 @@ namespace TELBEZO.RET.Renumbering
 									if (num2 > 0 && num2 == 1 && num != int.MinValue)
 									{
 										ElementId elemId = new ElementId(num);
-										Element element2 = Common.GetElementById(doc, elemId);
+										Element element2 = Common.GetElementFromElementIdUsingCurrentActiveUIDocument(doc, elemId);
 										if ((Element)null != element2)
 										{
 											string value = GetMark(element2);
@@ -254,7 +253,7 @@ namespace TELBEZO.RET.Renumbering
 														catch (Exception ex3)
 														{
 															transaction.RollBack();
-															Common.HandleError(ex3, "An error occurred getting existing [room based] door marks for uniqueness check:", null);
+															Common.ManageGeneralException(ex3, "An error occurred getting existing [room based] door marks for uniqueness check:", null);
 														}
 														finally
 														{
@@ -278,7 +277,7 @@ namespace TELBEZO.RET.Renumbering
 											catch (Exception ex4)
 											{
 												transaction.RollBack();
-												Common.HandleError(ex4, "An error occurred setting an existing [room based] door mark for uniqueness check:", null);
+												Common.ManageGeneralException(ex4, "An error occurred setting an existing [room based] door mark for uniqueness check:", null);
 											}
 											finally
 											{
@@ -307,7 +306,7 @@ namespace TELBEZO.RET.Renumbering
 										string text2 = originalSuffix;
 										for (int i = 0; i < num2; i++)
 										{
-											text2 = StringFunctions.IncrementString(text2, false);
+											text2 = StringFunctions.NextString(text2, false);
 										}
 										txtSuffix.Text = text2;
 										break;
@@ -328,13 +327,13 @@ namespace TELBEZO.RET.Renumbering
 							switch (numberFormat)
 							{
 							case NumberFormat.NumericSequence:
-								value2 = StringFunctions.ConvertStringToIntCountMaxChars(txtSide.Text);
+								value2 = StringFunctions.GetSequenceLength(txtSide.Text);
 								text3 = txtSide.Text + txtPrefix.Text + txtSuffix.Text;
 								// The next side number is the current one plus the increment,
 								// formatted to the width measured from the text. Example: "101"
 								// with increment 2 leaves "103" in the box for the next pick.
 								iNextNum = int.Parse(txtSide.Text) + (int)numIncrement;
-								text4 = StringFunctions.FormatNumber(iNextNum, value2);
+								text4 = StringFunctions.IntToString(iNextNum, value2);
 								txtSide.Text = text4;
 								break;
 							case NumberFormat.SequenceEndsWithNumber:
@@ -342,18 +341,18 @@ namespace TELBEZO.RET.Renumbering
 								// Only the trailing digits are counted. Example: "A09" keeps "A"
 								// and moves on to 10 formatted to the measured width, always
 								// stepping by 1 whatever the increment.
-								string numPortion2 = StringFunctions.GetNumPortion(txtSide.Text);
-								value2 = StringFunctions.ConvertStringToIntCountMaxChars(numPortion2);
-								string arg = StringFunctions.RemoveNumPortion(txtSide.Text, numPortion2);
+								string numPortion2 = StringFunctions.GetEndOfSequenceNumberAsString(txtSide.Text);
+								value2 = StringFunctions.GetSequenceLength(numPortion2);
+								string arg = StringFunctions.GetPrefix(txtSide.Text, numPortion2);
 								text3 = arg + numPortion2 + txtPrefix.Text + txtSuffix.Text;
 								iNextNum = int.Parse(numPortion2) + 1;
-								text4 = arg + StringFunctions.FormatNumber(iNextNum, value2);
+								text4 = arg + StringFunctions.IntToString(iNextNum, value2);
 								txtSide.Text = text4;
 								break;
 							}
 							case NumberFormat.SequencesEndsWithLetter:
 								text3 = txtSide.Text;
-								text4 = StringFunctions.IncrementString(txtSide.Text, false);
+								text4 = StringFunctions.NextString(txtSide.Text, false);
 								txtSide.Text = text4;
 								break;
 							case NumberFormat.NumericSuffix:
@@ -363,12 +362,12 @@ namespace TELBEZO.RET.Renumbering
 								// alone.
 								if (default(DoorNumberingType) == DoorNumType || (DoorNumberingType.RoomBasedDoorNumbering == DoorNumType && null != room && dictionary.ContainsValue(((Element)room).Id.IntegerValue)))
 								{
-									value2 = StringFunctions.ConvertStringToIntCountMaxChars(txtSuffix.Text);
+									value2 = StringFunctions.GetSequenceLength(txtSuffix.Text);
 									int num4 = int.Parse(txtSuffix.Text);
 									text3 += txtPrefix.Text;
 									text3 += txtSuffix.Text;
 									iNextNum = num4 + 1;
-									text4 = StringFunctions.FormatNumber(iNextNum, value2);
+									text4 = StringFunctions.IntToString(iNextNum, value2);
 									txtSuffix.Text = text4;
 								}
 								break;
@@ -378,7 +377,7 @@ namespace TELBEZO.RET.Renumbering
 								{
 									text3 += txtPrefix.Text;
 									text3 += txtSuffix.Text;
-									string text5 = StringFunctions.IncrementString(txtSuffix.Text, false);
+									string text5 = StringFunctions.NextString(txtSuffix.Text, false);
 									txtSuffix.Text = text5;
 								}
 								break;
@@ -418,7 +417,7 @@ namespace TELBEZO.RET.Renumbering
 									catch (Exception ex5)
 									{
 										transaction.RollBack();
-										Common.HandleError(ex5, "An error occurred getting existing [room based] door marks for uniqueness check:", null);
+										Common.ManageGeneralException(ex5, "An error occurred getting existing [room based] door marks for uniqueness check:", null);
 									}
 								}
 							}
@@ -446,7 +445,7 @@ namespace TELBEZO.RET.Renumbering
 					AddInRevitCommand.RenumberDoor,
 					ex.Message
 				});
-				Common.HandleError(ex, message2, null);
+				Common.ManageGeneralException(ex, message2, null);
 			}
 			// Runs on every exit that gets this far, so the dialog is shown again after picking
 			// ends.

@@ -40,8 +40,8 @@ namespace TELBEZO.RET.Renumbering
                 if (format == NumberFormat.Invalid && !string.IsNullOrWhiteSpace(ErrorMessage))
                 {
                     TaskDialog.Show("Error", ErrorMessage);
-                    Common.RenumberingForm.EnableButtonsAppropriately(true);
-                    Common.RenumberingForm.SetCancelButtonEnabled(false);
+                    Common.ActiveMainForm.SetBusyState(true);
+                    Common.ActiveMainForm.SetCancelButtonEnabled(false);
                     return;
                 }
 
@@ -53,7 +53,7 @@ namespace TELBEZO.RET.Renumbering
                         // PickObject throws when the user cancels. The outer catch turns that into
                         // the end of the loop, and it also ends the loop on any other error thrown
                         // in this block.
-                        Reference r = Common.GetCurrentUiContolProvider().Application.ActiveUIDocument.Selection.PickObject(ObjectType.Element, "Please pick an element.");
+                        Reference r = Common.CommandData.Application.ActiveUIDocument.Selection.PickObject(ObjectType.Element, "Please pick an element.");
 
                         Element ele = ThisDocument.GetElement(r);
                         
@@ -72,7 +72,7 @@ namespace TELBEZO.RET.Renumbering
 
                         // Unchecking the verification box clears the setting for every later pick,
                         // in this loop and in later runs that read the same settings object.
-                        if (UserSettings.GetAllUserSettings().PromptIfRenumberingMoreThanOnce && RenumberedElements.Contains(ele.Id.IntegerValue))
+                        if (UserSettings.Instance.PromptIfRenumberingMoreThanOnce && RenumberedElements.Contains(ele.Id.IntegerValue))
                         {
                             TaskDialog tskd = new TaskDialog("Are you sure?")
                             {
@@ -83,7 +83,7 @@ namespace TELBEZO.RET.Renumbering
                             };
 
                             TaskDialogResult tdr = tskd.Show();
-                            if (tskd.WasVerificationChecked()) { UserSettings.GetAllUserSettings().PromptIfRenumberingMoreThanOnce = false; }
+                            if (tskd.WasVerificationChecked()) { UserSettings.Instance.PromptIfRenumberingMoreThanOnce = false; }
                             if (tdr == TaskDialogResult.No) { continue; }
                         }
 
@@ -128,7 +128,7 @@ namespace TELBEZO.RET.Renumbering
                                         catch (Exception ex)
                                         {
                                             trans.RollBack();
-                                            Common.LogCrashReport(ex, "Encountered error when renumbering elements of the same type.", null);
+                                            Common.ManageGeneralException(ex, "Encountered error when renumbering elements of the same type.", null);
                                         }
                                     }
 
@@ -151,7 +151,7 @@ namespace TELBEZO.RET.Renumbering
                                         catch (Exception ex)
                                         {
                                             trans.RollBack();
-                                            Common.LogCrashReport(ex, "Encountered error when renumbering elements of the same type.", null);
+                                            Common.ManageGeneralException(ex, "Encountered error when renumbering elements of the same type.", null);
                                         }
                                     }
                                 }
@@ -206,7 +206,7 @@ namespace TELBEZO.RET.Renumbering
                                 // Only the number box makes up the mark here. The format only
                                 // picks this branch when the letter and suffix boxes are blank.
                                 oldMark = TextBoxNumberElements.Text;
-                                sequenceValueAsString = StringFunctions.IncrementAlphabeticalString(TextBoxNumberElements.Text, false);
+                                sequenceValueAsString = StringFunctions.NextString(TextBoxNumberElements.Text, false);
                                 TextBoxNumberElements.Text = sequenceValueAsString;
                                 break;
 
@@ -222,7 +222,7 @@ namespace TELBEZO.RET.Renumbering
                             case NumberFormat.LetterSuffix:
                                 oldMark = TextBoxNumberElements.Text + TextBoxLetterElements.Text + TextBoxSuffixNumberElements.Text;
 
-                                string newSuffix = StringFunctions.IncrementAlphabeticalString(TextBoxSuffixNumberElements.Text, false);
+                                string newSuffix = StringFunctions.NextString(TextBoxSuffixNumberElements.Text, false);
                                 TextBoxSuffixNumberElements.Text = newSuffix;
                                 break;
                             default:
@@ -247,7 +247,7 @@ namespace TELBEZO.RET.Renumbering
                                 catch (Exception ex)
                                 {
                                     trans.RollBack();
-                                    Common.LogCrashReport(ex, "Encountered error when writing new mark to parameter.", null);
+                                    Common.ManageGeneralException(ex, "Encountered error when writing new mark to parameter.", null);
                                 }
                             }
                         }
@@ -262,11 +262,11 @@ namespace TELBEZO.RET.Renumbering
             catch (Exception ex)
             {
                 string message = string.Format("Encountered error in {0}.{1}", AddInRevitCommand.RenumberingElement.ToString(), ex.Message);
-                Common.LogCrashReport(ex, message, null);
+                Common.ManageGeneralException(ex, message, null);
             }
 
-            Common.RenumberingForm.EnableButtonsAppropriately(true);
-            Common.RenumberingForm.SetCancelButtonEnabled(false);
+            Common.ActiveMainForm.SetBusyState(true);
+            Common.ActiveMainForm.SetCancelButtonEnabled(false);
         }
 
         /// <summary>

@@ -37,8 +37,8 @@ namespace TELBEZO.RET.Renumbering
                 if (format == NumberFormat.Invalid && !string.IsNullOrWhiteSpace(ErrorMessage))
 				{
                     TaskDialog.Show("Error", ErrorMessage);
-                    Common.RenumberingForm.EnableButtonsAppropriately(true);
-                    Common.RenumberingForm.SetCancelButtonEnabled(false);
+                    Common.ActiveMainForm.SetBusyState(true);
+                    Common.ActiveMainForm.SetCancelButtonEnabled(false);
                     return;
                 }
 
@@ -49,7 +49,7 @@ namespace TELBEZO.RET.Renumbering
                     {
                         // GridSelectionFilter limits picks to grids. A cancel throws and ends the
                         // loop through the catch below.
-                        Reference r = Common.GetCurrentUiContolProvider().Application.ActiveUIDocument.Selection.PickObject(ObjectType.Element, new GridSelectionFilter(), "Please pick a grid bubble.");
+                        Reference r = Common.CommandData.Application.ActiveUIDocument.Selection.PickObject(ObjectType.Element, new GridSelectionFilter(), "Please pick a grid bubble.");
 
                         Element ele = doc.GetElement(r);
                         if (ele == null)
@@ -61,7 +61,7 @@ namespace TELBEZO.RET.Renumbering
                         // Asks again before renaming a grid already renamed in this run. Checking
                         // the verification box turns the prompt off through the shared user
                         // settings.
-                        if (UserSettings.GetAllUserSettings().PromptIfRenumberingMoreThanOnce && RenumberedElements.Contains(ele.Id.IntegerValue))
+                        if (UserSettings.Instance.PromptIfRenumberingMoreThanOnce && RenumberedElements.Contains(ele.Id.IntegerValue))
                         {
                             TaskDialog tskd = new TaskDialog("Are you sure?")
                             {
@@ -72,7 +72,7 @@ namespace TELBEZO.RET.Renumbering
                             };
 
                             var tdr = tskd.Show();
-                            if (tskd.WasVerificationChecked()) { UserSettings.GetAllUserSettings().PromptIfRenumberingMoreThanOnce = false; }
+                            if (tskd.WasVerificationChecked()) { UserSettings.Instance.PromptIfRenumberingMoreThanOnce = false; }
                             if (tdr == TaskDialogResult.No) { continue; }
                         }
 
@@ -110,7 +110,7 @@ namespace TELBEZO.RET.Renumbering
                                         catch (Exception ex)
                                         {
                                             trans.RollBack();
-                                            Common.LogCrashReport(ex, "Encountered error when renumbering grids of the same type.", null);
+                                            Common.ManageGeneralException(ex, "Encountered error when renumbering grids of the same type.", null);
                                         }
                                     }
 
@@ -132,7 +132,7 @@ namespace TELBEZO.RET.Renumbering
                                         catch (Exception ex)
                                         {
                                             trans.RollBack();
-                                            Common.LogCrashReport(ex, "Encountered error when renumbering grids of the same type.", null);
+                                            Common.ManageGeneralException(ex, "Encountered error when renumbering grids of the same type.", null);
                                         }
                                     }
                                 }
@@ -171,7 +171,7 @@ namespace TELBEZO.RET.Renumbering
 
                             case NumberFormat.SequencesEndsWithLetter:
                                 oldMark = TextBoxNumberVerticalGrids.Text;
-                                sequenceValueAsString = StringFunctions.IncrementAlphabeticalString(TextBoxNumberVerticalGrids.Text, lowercase);
+                                sequenceValueAsString = StringFunctions.NextString(TextBoxNumberVerticalGrids.Text, lowercase);
                                 TextBoxNumberVerticalGrids.Text = sequenceValueAsString;
                                 break;
 
@@ -187,7 +187,7 @@ namespace TELBEZO.RET.Renumbering
                             case NumberFormat.LetterSuffix:
                                 oldMark = TextBoxNumberVerticalGrids.Text + TextBoxNumberHorizontalGrids.Text + TextBoxSuffixNumberGrids.Text;
 
-                                string newSuffix = StringFunctions.IncrementAlphabeticalString(TextBoxSuffixNumberGrids.Text, false);
+                                string newSuffix = StringFunctions.NextString(TextBoxSuffixNumberGrids.Text, false);
                                 TextBoxSuffixNumberGrids.Text = newSuffix;
                                 break;
                             default:
@@ -211,7 +211,7 @@ namespace TELBEZO.RET.Renumbering
                                 catch (Exception ex)
                                 {
                                     trans.RollBack();
-                                    Common.LogCrashReport(ex, "Encountered error when writing new mark to parameter.", null);
+                                    Common.ManageGeneralException(ex, "Encountered error when writing new mark to parameter.", null);
                                 }
                             }
                         }
@@ -226,11 +226,11 @@ namespace TELBEZO.RET.Renumbering
             catch (Exception ex)
             {
                 string message = string.Format("Encountered error in {0}.{1}", AddInRevitCommand.RenumberGrid.ToString(), ex.Message);
-                Common.LogCrashReport(ex, message, null);
+                Common.ManageGeneralException(ex, message, null);
             }
 
-            Common.RenumberingForm.EnableButtonsAppropriately(true);
-            Common.RenumberingForm.SetCancelButtonEnabled(false);
+            Common.ActiveMainForm.SetBusyState(true);
+            Common.ActiveMainForm.SetCancelButtonEnabled(false);
         }
     }
 

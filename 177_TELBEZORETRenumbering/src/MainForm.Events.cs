@@ -29,7 +29,7 @@ namespace TELBEZO.RET.Renumbering
             {
                 // Errors raised while the command runs are shown with this form as owner instead
                 // of spreading into the host application.
-                Common.ShowError(ex, EncryptedStrings.Store.Get(10532), this);
+                Common.ManageGeneralException(ex, EncryptedStrings.Store.Get(10532), this);
             }
         }
 
@@ -51,7 +51,7 @@ namespace TELBEZO.RET.Renumbering
             }
             catch (Exception ex)
             {
-                Common.ShowError(ex, EncryptedStrings.Store.Get(10572), this);
+                Common.ManageGeneralException(ex, EncryptedStrings.Store.Get(10572), this);
             }
         }
 
@@ -68,7 +68,7 @@ namespace TELBEZO.RET.Renumbering
             }
             catch (Exception ex)
             {
-                Common.ShowError(ex, EncryptedStrings.Store.Get(10626), this);
+                Common.ManageGeneralException(ex, EncryptedStrings.Store.Get(10626), this);
             }
         }
 
@@ -85,7 +85,7 @@ namespace TELBEZO.RET.Renumbering
             }
             catch (Exception ex)
             {
-                Common.ShowError(ex, EncryptedStrings.Store.Get(10680), this);
+                Common.ManageGeneralException(ex, EncryptedStrings.Store.Get(10680), this);
             }
         }
 
@@ -101,7 +101,7 @@ namespace TELBEZO.RET.Renumbering
             }
             catch (Exception ex)
             {
-                Common.ShowError(ex, EncryptedStrings.Store.Get(10736), this);
+                Common.ManageGeneralException(ex, EncryptedStrings.Store.Get(10736), this);
             }
         }
 
@@ -114,7 +114,7 @@ namespace TELBEZO.RET.Renumbering
             }
             catch (Exception ex)
             {
-                Common.ShowError(ex, EncryptedStrings.Store.Get(10736), this);
+                Common.ManageGeneralException(ex, EncryptedStrings.Store.Get(10736), this);
             }
         }
 
@@ -134,7 +134,7 @@ namespace TELBEZO.RET.Renumbering
             }
             catch (Exception ex)
             {
-                Common.ShowError(ex, EncryptedStrings.Store.Get(10922), this);
+                Common.ManageGeneralException(ex, EncryptedStrings.Store.Get(10922), this);
             }
         }
 
@@ -151,7 +151,7 @@ namespace TELBEZO.RET.Renumbering
             }
             catch (Exception ex)
             {
-                Common.ShowError(ex, EncryptedStrings.Store.Get(10960), this);
+                Common.ManageGeneralException(ex, EncryptedStrings.Store.Get(10960), this);
             }
         }
 
@@ -168,7 +168,7 @@ namespace TELBEZO.RET.Renumbering
             }
             catch (Exception ex)
             {
-                Common.ShowError(ex, EncryptedStrings.Store.Get(11014), this);
+                Common.ManageGeneralException(ex, EncryptedStrings.Store.Get(11014), this);
             }
         }
 
@@ -186,7 +186,7 @@ namespace TELBEZO.RET.Renumbering
             }
             catch (Exception ex)
             {
-                Common.ShowError(ex, EncryptedStrings.Store.Get(11072), this);
+                Common.ManageGeneralException(ex, EncryptedStrings.Store.Get(11072), this);
             }
         }
 
@@ -204,7 +204,7 @@ namespace TELBEZO.RET.Renumbering
             }
             catch (Exception ex)
             {
-                Common.ShowError(ex, EncryptedStrings.Store.Get(11108), this);
+                Common.ManageGeneralException(ex, EncryptedStrings.Store.Get(11108), this);
             }
         }
 
@@ -222,7 +222,7 @@ namespace TELBEZO.RET.Renumbering
             }
             catch (Exception ex)
             {
-                Common.ShowError(ex, EncryptedStrings.Store.Get(11108), this);
+                Common.ManageGeneralException(ex, EncryptedStrings.Store.Get(11108), this);
             }
         }
 
@@ -278,7 +278,7 @@ namespace TELBEZO.RET.Renumbering
             }
             catch (Exception ex)
             {
-                Common.ShowError(ex, EncryptedStrings.Store.Get(11176), this);
+                Common.ManageGeneralException(ex, EncryptedStrings.Store.Get(11176), this);
             }
         }
 
@@ -294,7 +294,7 @@ namespace TELBEZO.RET.Renumbering
             }
             catch (Exception ex)
             {
-                Common.ShowError(ex, EncryptedStrings.Store.Get(10496), this);
+                Common.ManageGeneralException(ex, EncryptedStrings.Store.Get(10496), this);
             }
         }
 
@@ -305,12 +305,12 @@ namespace TELBEZO.RET.Renumbering
         /// </summary>
         private void reportIssueMenuItem_Click(object c, EventArgs o)
         {
-            Common.ShowSupportDialog(TELBEZOSupportType.Issue, this);
+            Common.ShowContactSupport(TELBEZOSupportType.Issue, this);
         }
 
         private void requestFeatureMenuItem_Click(object c, EventArgs o)
         {
-            Common.ShowSupportDialog(TELBEZOSupportType.Feature, this);
+            Common.ShowContactSupport(TELBEZOSupportType.Feature, this);
         }
 
 

@@ -174,7 +174,7 @@ namespace TELBEZO.RET.Renumbering
         internal MainForm()
         {
 			InitializeComponent();
-			Common.MainFormInstance = this;
+			Common.ActiveMainForm = this;
 
 			// The licence menu item's visibility is set on both branches, so the designer default
 			// never decides it.
@@ -186,7 +186,7 @@ namespace TELBEZO.RET.Renumbering
             // CheckLicense fills validLicense by ref. When it stays false the constructor throws,
             // so no form is returned and the analytics session below never starts.
             bool validLicense = false;
-            Common.CheckLicense(ref licenseManager, ref validLicense, this);
+            Common.CreateLicenseManager(ref licenseManager, ref validLicense, this);
             if (!validLicense)
                 throw new Exception(RenumberingStrings.InvalidCosLicense);
 
@@ -210,7 +210,7 @@ namespace TELBEZO.RET.Renumbering
                     // session still starts without user details.
                     try
                     {
-                        var telbezoUser = new TELBEZO.Authentication.AddIns.AddInAuthentication("renumbering", TELBEZO.Authentication.Shared.AuthenticationEnvironment.production).GetSignedInUser();
+                        var telbezoUser = new TELBEZO.Authentication.AddIns.AddInAuthentication("renumbering", TELBEZO.Authentication.Shared.AuthenticationEnvironment.Production).GetSignedInUser();
                         var telbezoOrganizationInfo = new TELBEZO.Analytics.Shared.Models.TelbezoOrganizationInfo(telbezoUser.OrganizationId, telbezoUser.OrganizationName);
                         userInfo = new TELBEZO.Analytics.Shared.Models.TelbezoUserInfo(telbezoUser.Id, telbezoUser.Email, telbezoUser.DisplayName, telbezoOrganizationInfo);
                     }
@@ -261,14 +261,14 @@ namespace TELBEZO.RET.Renumbering
 
                 // The licence is checked again on every command, and an invalid licence returns
                 // without a message.
-                if (!Common.IsLicenseValid(licenseManager))
+                if (!Common.SupportLicenseIsValid(licenseManager))
                     return;
 
                 
                 // State is reset before the active document is fetched, so each command starts
                 // from the reset state. Status labels are refreshed even when no document is open.
                 Common.ResetState(); 
-                var doc = Common.GetActiveDocument(true);
+                var doc = Common.GetActiveRevitDocument(true);
                 UpdateStatusLabels(true);
 
 
@@ -309,7 +309,7 @@ namespace TELBEZO.RET.Renumbering
             catch (Exception ex)
             {
                 var userMessage = string.Format(RenumberingStrings.RenumberingExceptionFormat, addInRevitCommand.ToString(), ex.Message);
-                Common.ShowException(ex, userMessage, this);
+                Common.ManageGeneralException(ex, userMessage, this);
             }
         }
 
@@ -352,9 +352,9 @@ namespace TELBEZO.RET.Renumbering
             // A modeless dialog cannot call the Revit API from its own event handlers. The command
             // is stored first and the external event is then raised, so Revit runs it later in a
             // valid API context. A modal dialog runs the command directly.
-            if (Common.IsModeless)
+            if (Common.ExecAsAddIn)
             {
-                GetCommandInfo().RunCommand(addInRevitCommand);
+                GetCommandInfo().Update(addInRevitCommand);
                 ExternalCommandEvent.Raise();
             }
             else 
@@ -368,7 +368,7 @@ namespace TELBEZO.RET.Renumbering
         {
             //Enter all available Phase names in a dropdown box
             phaseComboBox.Items.Clear();
-            var collector = new Autodesk.Revit.DB.FilteredElementCollector(Common.GetActiveDocument());
+            var collector = new Autodesk.Revit.DB.FilteredElementCollector(Common.GetActiveRevitDocument());
             collector.OfCategory(Autodesk.Revit.DB.BuiltInCategory.OST_Phases);
             foreach (var phase in collector.ToElements().Cast<Autodesk.Revit.DB.Phase>().ToList())
             {

@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.Mechanical;
-using Autodesk.Revit.DB.Structure;
-using Autodesk.Revit.DB.Analysis;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 
@@ -38,7 +36,7 @@ namespace TELBEZO.RET.Renumbering
       try
       {
         string errorMessage = string.Empty;
-        NumberFormat startFormat = NumberFormatFunctions.GetStartFormat(tbPrefix.Text, tbAditionalPrefix.Text, tbSuffix.Text, new bool?(isSetMatching), ref errorMessage, false);
+        NumberFormat startFormat = NumberFormatFunctions.FigureOutNumberFormat(tbPrefix.Text, tbAditionalPrefix.Text, tbSuffix.Text, new bool?(isSetMatching), ref errorMessage, false);
 
         // An invalid format stops the command before any picking starts, so nothing in the model
         // changes.
@@ -76,7 +74,7 @@ namespace TELBEZO.RET.Renumbering
           // and the outer catch then clears isPicking.
           while (isPicking)
           {
-            UIDocument revitDocument = Common.GetUIApp().Application.ActiveUIDocument;
+            UIDocument revitDocument = Common.CommandData.Application.ActiveUIDocument;
             Selection sel = revitDocument.Selection;
             Reference r = null;
             string elementType = string.Empty;
@@ -182,7 +180,7 @@ namespace TELBEZO.RET.Renumbering
                     catch (Exception ex)
                     {
                       trans1.RollBack();
-                      Common.LogError(ex, EncodedStrings.Get(6620), null);
+                      Common.ManageGeneralException(ex, EncodedStrings.Get(6620), null);
                     }
                     finally
                     {
@@ -287,7 +285,7 @@ namespace TELBEZO.RET.Renumbering
                   catch (Exception ex)
                   {
                     trans1.RollBack();
-                    Common.LogError(ex, EncodedStrings.Get(6948), null);
+                    Common.ManageGeneralException(ex, EncodedStrings.Get(6948), null);
                   }
                 }
               }
@@ -309,7 +307,7 @@ namespace TELBEZO.RET.Renumbering
       catch (Exception ex1)
       {
         string logString = string.Format(EncodedStrings.Get(4778), AddInRevitCommand.RenumberRoom.ToString(), ex1.Message);
-        Common.LogError(ex1, logString, null);
+        Common.ManageGeneralException(ex1, logString, null);
       }
 
       // Analytics record the command as finished and not failed on every path that reaches here,

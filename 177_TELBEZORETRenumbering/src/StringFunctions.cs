@@ -6,15 +6,13 @@ using System.Text.RegularExpressions;
 
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
-using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.DB.Mechanical;
-using Autodesk.Revit.DB.Plumbing;
 
 namespace TELBEZO.RET.Renumbering
 {
   using System.Runtime.CompilerServices;
 
-  internal class StringFunctions
+  internal partial class StringFunctions
   {
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static bool IsNumeric(string value)

@@ -70,7 +70,7 @@ namespace TELBEZO.RET.Renumbering
             }
             catch (Exception ex)
             {
-                Common.DisplayError(ex, TELBEZO.Authentication.Shared.ProductLanguage.GetString("LID_124"), this);
+                Common.ManageGeneralException(ex, TELBEZO.Authentication.Shared.ProductLanguage.GetString("LID_124"), this);
             }
         }
 
@@ -120,7 +120,7 @@ namespace TELBEZO.RET.Renumbering
             }
             catch (Exception ex)
             {
-                Common.DisplayError(ex, TELBEZO.Authentication.Shared.ProductLanguage.GetString("LID_102"), this);
+                Common.ManageGeneralException(ex, TELBEZO.Authentication.Shared.ProductLanguage.GetString("LID_102"), this);
             }
         }
 
@@ -175,7 +175,7 @@ namespace TELBEZO.RET.Renumbering
             }
             catch (Exception ex)
             {
-                Common.DisplayError(ex, TELBEZO.Authentication.Shared.ProductLanguage.GetString("LID_242"), this);
+                Common.ManageGeneralException(ex, TELBEZO.Authentication.Shared.ProductLanguage.GetString("LID_242"), this);
             }
         }
 

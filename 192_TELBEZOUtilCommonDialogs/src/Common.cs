@@ -13,6 +13,30 @@ namespace TELBEZO.Util.CommonDialogs
     internal class Common
     {
         /// <summary>
+        /// Rejects callers that don't hand in this library's authorization key.
+        /// </summary>
+        internal static void CheckAuthorizationKey(string authorizationKey)
+        {
+            if (string.IsNullOrWhiteSpace(authorizationKey) || authorizationKey != GetExpectedAuthorizationKey())
+            {
+                throw new System.UnauthorizedAccessException("The authorization key is invalid.");
+            }
+        }
+
+        internal static string GetExpectedAuthorizationKey()
+        {
+            return "AUTHORIZATION-KEY-PLACEHOLDER";
+        }
+
+        /// <summary>
+        /// The key this library hands to the system information of the debug tools.
+        /// </summary>
+        internal static string GetApplicationUserAccessEnabled()
+        {
+            return "AUTHORIZATION-KEY-PLACEHOLDER";
+        }
+
+        /// <summary>
         /// Keeps the expected name in one place so ValidateApplicationName compares against the
         /// same value that ProductInformation reports.
         /// </summary>

@@ -9,6 +9,7 @@ namespace TELBEZO.Util.CommonDialogs
         Unknown = -1,						// uninitialized sentinel value
 		RevitExpressTools = 0,
         CIMTools = 1,
+        AutodeskAndTELBEZO = 2,
     }
     public enum DesktopSessionType
     {
@@ -25,6 +26,9 @@ namespace TELBEZO.Util.CommonDialogs
         Unknown = -1,
         Bug = 0,
         Wishlist = 1,
-        Support = 2
+        Support = 2,
+        SupportForm = 3,
+        Question = 4,
+        Feature = 5
     }
 }

@@ -14,6 +14,10 @@ namespace TELBEZO.Util.CommonDialogs
     /// </summary>
     public class TELBEZOSupport
     {
+        /// <summary>Feature-request and bug-report pages used when a caller gives none.</summary>
+        public const string DEFAULT_REQUEST_FEATURE_URL = "https://www.vendor.example/support?type=Wishlist";
+        public const string DEFAULT_REPORT_BUG_URL = "https://www.vendor.example/support?type=Bug";
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void ContactSupport(TELBEZOSupportParameters supportQueryParameters)
         {

@@ -350,7 +350,7 @@ namespace GartaNor
                             && (ilsLicenser != null))
                         {
 
-                            ilsLicenser.LicenseType = LicenseType.LicenseServer_UseTELBEZOFileLocation;
+                            ilsLicenser.LicenseType = LicenseType.NetworkFloating;
                             ilsLicenser.LicenseServerPaths = strLicenseServerPaths;
                         }
                     }
@@ -366,7 +366,7 @@ namespace GartaNor
                             && (ilsLicenser != null)
                             && (strLicenseType.ToUpperInvariant() == "FLOATING"))
                         {
-                            ilsLicenser.LicenseType = LicenseType.FloatingNode;
+                            ilsLicenser.LicenseType = LicenseType.NetworkFloating;
                         }
                     }
                     catch (Exception ex)
@@ -424,7 +424,7 @@ namespace GartaNor
                                 {
                                     try
                                     {
-                                        ilsLicenser.LicenseType = LicenseType.CodedLicense;
+                                        ilsLicenser.LicenseType = LicenseType.NodeLocked;
                                     }
                                     catch (Exception ex)
                                     {
@@ -1105,14 +1105,14 @@ namespace GartaNor
             foreach (string strSrcFile in strSrcFiles)
             {
                 strRelPath = strSrcFile.Substring(pstrSrcFolder.Length);
-                strRelPath = strRelPath.TrimStart(new char[] { '\\' });
+                strRelPath = strRelPath.TrimStart(new char[] { '\\', Path.DirectorySeparatorChar });
                 dicSourceFiles.Add(strSrcFile, strRelPath);
             }
 
             foreach (string strTgtFile in strTgtFiles)
             {
                 strRelPath = strTgtFile.Substring(pstrTgtFolder.Length);
-                strRelPath = strRelPath.TrimStart(new char[] { '\\' });
+                strRelPath = strRelPath.TrimStart(new char[] { '\\', Path.DirectorySeparatorChar });
                 dicTargetFiles.Add(strTgtFile, strRelPath);
             }
 
@@ -1165,7 +1165,7 @@ namespace GartaNor
             foreach (string strSrcFile in strSrcFiles)
             {
                 strRelPath = strSrcFile.Substring(pstrSrcFolder.Length);
-                strRelPath = strRelPath.TrimStart(new char[] { '\\' });
+                strRelPath = strRelPath.TrimStart(new char[] { '\\', Path.DirectorySeparatorChar });
                 strDestRenamedFile = Path.Combine(pstrTgtFolder, strRelPath + "." + strTimeStamp);
                 strDestFile = Path.Combine(pstrTgtFolder, strRelPath);
 

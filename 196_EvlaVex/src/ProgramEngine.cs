@@ -345,7 +345,7 @@ namespace EvlaVex
                         {
                             if (!String.IsNullOrWhiteSpace(LicenseServerPaths) && tLicensingSettings != null)
                             {
-                                tLicensingSettings.LicenseType = LicenseType.CLOUD;
+                                tLicensingSettings.LicenseType = LicenseType.CloudShared;
                                 tLicensingSettings.LicenseServerPaths = LicenseServerPaths;
                             }
                         }
@@ -359,7 +359,7 @@ namespace EvlaVex
                         {
                             if (!String.IsNullOrWhiteSpace(LicenseServerTypes) && tLicensingSettings != null && LicenseServerTypes.ToUpperInvariant() == "BOTH")
                             {
-                                tLicensingSettings.LicenseType = LicenseType.AUTO;
+                                tLicensingSettings.LicenseType = LicenseType.CloudShared | LicenseType.NetworkFloating;
                             }
                         }
                         catch (Exception ex)
@@ -408,7 +408,7 @@ namespace EvlaVex
                                     {
                                         try
                                         {
-                                            tLicensingSettings.LicenseType = LicenseType.STORE;
+                                            tLicensingSettings.LicenseType = LicenseType.NodeLocked;
                                         }
                                         catch (Exception ex)
                                         {
@@ -1305,14 +1305,14 @@ namespace EvlaVex
             foreach (var tSourceFile in tSourceFiles)
             {
                 tRelativeFilePath = tSourceFile.Substring(tSource.Length);
-                tRelativeFilePath = tRelativeFilePath.TrimStart(new Char[] { '\\' });
+                tRelativeFilePath = tRelativeFilePath.TrimStart(new Char[] { '\\', Path.DirectorySeparatorChar });
                 tRelativeSourceToSourceFileFilesDictionary.Add(tSourceFile, tRelativeFilePath);
             }
 
             foreach (var tDestinationFile in tDestinationFiles)
             {
                 tRelativeFilePath = tDestinationFile.Substring(tDestination.Length);
-                tRelativeFilePath = tRelativeFilePath.TrimStart(new Char[] { '\\' });
+                tRelativeFilePath = tRelativeFilePath.TrimStart(new Char[] { '\\', Path.DirectorySeparatorChar });
                 tRelativeDestinationToDestinationFilesDictionary.Add(tDestinationFile, tRelativeFilePath);
             }
 
@@ -1367,7 +1367,7 @@ namespace EvlaVex
             foreach (var sSF in tSourceFiles)
             {
                 tRelativePath = sSF.Substring(tSource.Length);
-                tRelativePath = tRelativePath.TrimStart(new Char[] { '\\' });
+                tRelativePath = tRelativePath.TrimStart(new Char[] { '\\', Path.DirectorySeparatorChar });
                 tDestinationFileFixMoved = Path.Combine(tDestination, tRelativePath + "." + tSuccessFixedExtension);
 
                 tDestinationFile = Path.Combine(tDestination, tRelativePath);

@@ -1,4 +1,3 @@
-using KL.CIG;
 using System;
 
 namespace TELBEZO.Hive.Cms.Shared.Models

@@ -1,5 +1,4 @@
 using System;
-using TELBEZO.Accounts.Shared.VersionControl;
 using TELBEZO.Client.Shared;
 
 namespace TELBEZO.Hive.Cms.Shared.Models

@@ -1,7 +1,6 @@
 using TELBEZO.Accounts.Shared;
 using TELBEZO.Client.Shared;
 using TELBEZO.Revit.FileReader;
-using Microsoft.WindowsAPICodePack.Shell;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using System;

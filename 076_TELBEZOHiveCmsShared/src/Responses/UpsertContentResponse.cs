@@ -13,6 +13,7 @@ namespace TELBEZO.Hive.Cms.Shared.Responses
         public Content Content { get; set; }
         public bool IsSuccessful { get; set; }
 
+        [Newtonsoft.Json.JsonConstructor]
         public UpsertContentResponse(string message, Content content, bool isSuccessful)
         {
             Message = message;

@@ -20,7 +20,7 @@ namespace TELBEZO.Hive.Cms.Shared.Utils
       foreach (CmsRole cmsRole in Enum.GetValues(typeof(CmsRole)))
       {
         // The numeric value is kept as the key; the enum name gets spaces added for display.
-        var keyValuePair = new EnumValue((int)cmsRole, cmsRole.ToString().AddSpacesToSentence(true));
+        var keyValuePair = new EnumValue { Value = (int)cmsRole, Name = cmsRole.ToString().AddSpacesToSentence(true) };
         keyValuePairs.Add(keyValuePair);
       }
 

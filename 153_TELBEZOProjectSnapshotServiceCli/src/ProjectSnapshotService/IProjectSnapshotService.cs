@@ -11,30 +11,30 @@ namespace TELBEZO.ProjectSnapshotServiceClient.ProjectSnapshotService {
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IProjectSnapshotService/ValidateDatabaseConnection", ReplyAction="http://tempuri.org/IProjectSnapshotService/ValidateDatabaseConnectionRespons" +
             "e")]
-        TELBEZO.Revit.DashboardDALFile.VoidMethodResults ValidateDatabaseConnection();
+        VoidMethodResults ValidateDatabaseConnection();
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IProjectSnapshotService/ValidateDatabaseConnection", ReplyAction="http://tempuri.org/IProjectSnapshotService/ValidateDatabaseConnectionRespons" +
             "e")]
-        System.Threading.Tasks.Task<TELBEZO.Revit.DashboardDALFile.VoidMethodResults> ValidateDatabaseConnectionAsync();
+        System.Threading.Tasks.Task<VoidMethodResults> ValidateDatabaseConnectionAsync();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IProjectSnapshotService/GetServiceSettings", ReplyAction="http://tempuri.org/IProjectSnapshotService/GetServiceSettingsResponse")]
-        TELBEZO.Revit.DashboardDALFile.GetServiceSettingsMethodResults GetServiceSettings();
+        GetServiceSettingsMethodResults GetServiceSettings();
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IProjectSnapshotService/GetServiceSettings", ReplyAction="http://tempuri.org/IProjectSnapshotService/GetServiceSettingsResponse")]
-        System.Threading.Tasks.Task<TELBEZO.Revit.DashboardDALFile.GetServiceSettingsMethodResults> GetServiceSettingsAsync();
+        System.Threading.Tasks.Task<GetServiceSettingsMethodResults> GetServiceSettingsAsync();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IProjectSnapshotService/SaveServiceSettings", ReplyAction="http://tempuri.org/IProjectSnapshotService/SaveServiceSettingsResponse")]
-        TELBEZO.Revit.DashboardDALFile.VoidMethodResults SaveServiceSettings(TELBEZO.Revit.DashboardDALFile.ProjectSnapshotServiceSettings serviceSettings);
+        VoidMethodResults SaveServiceSettings(ProjectSnapshotServiceSettings serviceSettings);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IProjectSnapshotService/SaveServiceSettings", ReplyAction="http://tempuri.org/IProjectSnapshotService/SaveServiceSettingsResponse")]
-        System.Threading.Tasks.Task<TELBEZO.Revit.DashboardDALFile.VoidMethodResults> SaveServiceSettingsAsync(TELBEZO.Revit.DashboardDALFile.ProjectSnapshotServiceSettings serviceSettings);
+        System.Threading.Tasks.Task<VoidMethodResults> SaveServiceSettingsAsync(ProjectSnapshotServiceSettings serviceSettings);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IProjectSnapshotService/SaveProjectDataToMSSQLServer", ReplyAction="http://tempuri.org/IProjectSnapshotService/SaveProjectDataToMSSQLServerRes" +
             "ponse")]
-        TELBEZO.Revit.DashboardDALFile.SaveProjectDataMethodResults SaveProjectDataToMSSQLServer(string authorizationKey, TELBEZO.Revit.DashboardDALFile.SaveProjectDataParameters parameters);
+        SaveProjectDataMethodResults SaveProjectDataToMSSQLServer(string authorizationKey, SaveProjectDataParameters parameters);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IProjectSnapshotService/SaveProjectDataToMSSQLServer", ReplyAction="http://tempuri.org/IProjectSnapshotService/SaveProjectDataToMSSQLServerRes" +
             "ponse")]
-        System.Threading.Tasks.Task<TELBEZO.Revit.DashboardDALFile.SaveProjectDataMethodResults> SaveProjectDataToMSSQLServerAsync(string authorizationKey, TELBEZO.Revit.DashboardDALFile.SaveProjectDataParameters parameters);
+        System.Threading.Tasks.Task<SaveProjectDataMethodResults> SaveProjectDataToMSSQLServerAsync(string authorizationKey, SaveProjectDataParameters parameters);
     }
 }

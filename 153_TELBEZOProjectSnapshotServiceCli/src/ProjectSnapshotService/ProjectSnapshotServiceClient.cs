@@ -164,7 +164,8 @@ namespace TELBEZO.ProjectSnapshotServiceClient.ProjectSnapshotService {
         }
         
         public System.Threading.Tasks.Task<SaveProjectDataMethodResults> SaveProjectDataToMSSQLServerAsync(string authorizationKey, SaveProjectDataParameters parameters) {
-            return base.Channel.SaveProjectDataToMSSQLServerAsync(authorizationKey, parameters);
+            // Mono's WCF client can't read the reply of a Task-returning operation: the synchronous operation runs on a task.
+            return System.Threading.Tasks.Task.Run(() => base.Channel.SaveProjectDataToMSSQLServer(authorizationKey, parameters));
         }
     }
 }

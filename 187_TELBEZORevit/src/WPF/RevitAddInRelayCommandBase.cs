@@ -28,7 +28,7 @@ namespace TELBEZO.Revit.WPF
             RevitAddInBareViewModelBase viewModel,
             Action<object> execute
             )
-            : this(viewModel, execute, null)
+            : this(viewModel, string.Empty, false, false, execute, null)
         {
         }
 

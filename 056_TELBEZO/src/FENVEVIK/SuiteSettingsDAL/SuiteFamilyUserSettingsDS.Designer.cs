@@ -1,6 +1,6 @@
 using System;
 
-namespace TELBEZO.FENVEVIK.SuiteSettingsDAL {
+namespace TELBEZO.RET.SuiteSettingsDAL {
     /// <summary>
     ///Represents a strongly typed in-memory cache of data.
     ///</summary>

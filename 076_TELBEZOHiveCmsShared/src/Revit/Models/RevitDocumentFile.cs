@@ -1,5 +1,6 @@
 using TELBEZO.Hive.Cms.Shared.Models;
 using TELBEZO.Revit.FileReader;
+using DocumentType = TELBEZO.Revit.FileReader.DocumentType;
 
 namespace TELBEZO.Hive.Cms.Shared.Revit.Models
 {

@@ -1,4 +1,3 @@
-using TELBEZO.Revit.DashboardData;
 using System;
 using System.Collections.Generic;
 

@@ -7,7 +7,11 @@ namespace TELBEZO.RET.AppLicensing
 		// The host whose licence is detected the AutoCAD way (LicenseManagerCore.CheckLicense).
 		AutoCAD = 2,
 		// Name 108 uses for a paid application.
-		Standard = Paid
+		Standard = Paid,
+		// Names the Civil 3D add-ins use (145 and others): a paid named-user application, and a free
+		// product that asks for a trial licence.
+		NamedUser = Paid,
+		Trial = 3
 	}
 
 	public enum LicenseType
@@ -19,7 +23,12 @@ namespace TELBEZO.RET.AppLicensing
 		Free = 0,
 		Trial = 1,
 		NodeLocked = 2,
-		NetworkFloating = 3
+		NetworkFloating = 3,
+		// Results the Civil 3D add-ins switch on (145 and others).
+		Paid = 4,
+		Grace = 5,
+		NetworkAdmin = 6,
+		Invalid = 7
 	}
 
 	public delegate void LicenseLostEventHandler(object sender, LicenseLostEventArgs e);

@@ -1,0 +1,12 @@
+// Stand-in for Revit's Autodesk.Revit.DB.ExternalFileReferenceType: the kinds of files a document refers to (those used).
+namespace Autodesk.Revit.DB
+{
+    public enum ExternalFileReferenceType
+    {
+        CADLink,
+        DWFMarkup,
+        Decal,
+        RevitLink,
+        KeynoteTable
+    }
+}

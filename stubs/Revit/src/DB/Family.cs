@@ -1,0 +1,9 @@
+// Stand-in for Revit's Autodesk.Revit.DB.Family: a loadable family.
+using System;
+
+namespace Autodesk.Revit.DB
+{
+    public class Family : Element
+    {
+    }
+}

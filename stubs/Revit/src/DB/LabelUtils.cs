@@ -1,0 +1,17 @@
+// Stand-in for Revit's Autodesk.Revit.DB.LabelUtils: user-visible labels of ids.
+namespace Autodesk.Revit.DB
+{
+    public static class LabelUtils
+    {
+        /// <summary>The category's name.</summary>
+        public static string GetLabelFor(BuiltInCategory category) => Category.GetCategory(null, category).Name;
+
+        /// <summary>The id's name between its namespace and its version, e.g. "length" for autodesk.spec.aec:length-2.0.0.</summary>
+        public static string GetLabelForSpec(ForgeTypeId specTypeId)
+        {
+            string id = specTypeId?.TypeId ?? string.Empty;
+            int colon = id.LastIndexOf(':'), dash = id.LastIndexOf('-');
+            return id.Substring(colon + 1, (dash > colon ? dash : id.Length) - colon - 1);
+        }
+    }
+}

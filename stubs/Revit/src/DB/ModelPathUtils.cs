@@ -1,0 +1,10 @@
+// Stand-in for Revit's Autodesk.Revit.DB.ModelPathUtils: conversions between model paths and file paths.
+namespace Autodesk.Revit.DB
+{
+    public static class ModelPathUtils
+    {
+        public static ModelPath ConvertUserVisiblePathToModelPath(string path) => new ModelPath(path);
+
+        public static string ConvertModelPathToUserVisiblePath(ModelPath path) => path?.UserVisiblePath;
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for Revit's Autodesk.Revit.DB.Reference: a reference to an element, as picking returns it.
+using System;
+
+namespace Autodesk.Revit.DB
+{
+    public class Reference
+    {
+        public Reference(Element element) { ElementId = element.Id; }
+
+        internal Reference(ElementId elementId) { ElementId = elementId; }
+
+        public ElementId ElementId { get; }
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for Revit's Autodesk.Revit.DB.TransactionStatus: the state of a transaction.
+using System;
+
+namespace Autodesk.Revit.DB
+{
+    public enum TransactionStatus
+    {
+        Uninitialized = 0,
+        Started = 1,
+        RolledBack = 2,
+        Committed = 3,
+        Pending = 4,
+        Error = 5,
+        Proceed = 6
+    }
+}

@@ -1,0 +1,30 @@
+// Stands in for SpreadsheetGear.Factory: makes a new workbook, or reads one from a file
+// (.csv here, any other extension through ClosedXML).
+using System;
+using System.IO;
+using ClosedXML.Excel;
+
+namespace SpreadsheetGear
+{
+    public static class Factory
+    {
+        public static IWorkbook GetWorkbook()
+        {
+            XLWorkbook book = new XLWorkbook();
+            book.AddWorksheet("Sheet1");
+            return new Workbook(book);
+        }
+
+        public static IWorkbook GetWorkbook(string fileName)
+        {
+            if (!File.Exists(fileName)) throw new FileNotFoundException(string.Format("The file '{0}' was not found.", fileName), fileName);
+            if (string.Equals(Path.GetExtension(fileName), ".csv", StringComparison.OrdinalIgnoreCase))
+            {
+                IWorkbook workbook = GetWorkbook();
+                Csv.Read(File.ReadAllText(fileName), ((Worksheet)workbook.ActiveWorksheet).Sheet);
+                return workbook;
+            }
+            return new Workbook(new XLWorkbook(fileName));
+        }
+    }
+}

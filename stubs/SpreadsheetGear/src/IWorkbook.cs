@@ -1,0 +1,9 @@
+// Stands in for SpreadsheetGear.IWorkbook: a workbook read from or saved to a file.
+namespace SpreadsheetGear
+{
+    public interface IWorkbook
+    {
+        IWorksheet ActiveWorksheet { get; }
+        void SaveAs(string fileName, FileFormat fileFormat);
+    }
+}

@@ -1,0 +1,9 @@
+// Stands in for SpreadsheetGear.IWorksheet: one sheet of a workbook.
+namespace SpreadsheetGear
+{
+    public interface IWorksheet
+    {
+        IRange Cells { get; }
+        IRange UsedRange { get; }
+    }
+}

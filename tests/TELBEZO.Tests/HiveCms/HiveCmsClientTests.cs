@@ -1,0 +1,55 @@
+using System;
+using System.Net.Http;
+using System.Threading.Tasks;
+using TELBEZO.Hive.Cms.Shared.Exceptions;
+using TELBEZO.Hive.Cms.Shared.Extensions;
+using TELBEZO.Hive.Cms.Shared.Models;
+using TELBEZO.Hive.Cms.Shared.Requests;
+using TELBEZO.Hive.Cms.Shared.Responses;
+using TELBEZO.Stubs.HiveCms;
+using Xunit;
+
+namespace TELBEZO.Tests.HiveCms
+{
+    public class HiveCmsClientTests : IDisposable
+    {
+        private readonly HiveCmsService _service = (HiveCmsService)new HiveCmsService().Start();
+        private readonly HttpClient _http = new HttpClient();
+
+        public void Dispose()
+        {
+            _http.Dispose();
+            _service.Dispose();
+        }
+
+        private string Url(string path) => _service.Url + path;
+
+        [Fact]
+        public async Task ContentIsUpsertedFoundSearchedAndDeleted()
+        {
+            UpsertContentResponse created = await _http.PostJsonAsync<UpsertContentResponse>(Url("api/contents"),
+                new UpsertContentRequest { Name = "Door Single Flush", IsSearchable = true });
+            await _http.PostJsonAsync<UpsertContentResponse>(Url("api/contents"), new UpsertContentRequest { Name = "Window Fixed", IsSearchable = true });
+
+            Assert.True(created.IsSuccessful);
+            Content read = await _http.GetJsonAsync<Content>(Url("api/contents/" + created.Id));
+            Assert.Equal("Door Single Flush", read.Name);
+            Assert.True(await _http.HeadAsync(Url("api/contents/" + created.Id)));
+
+            SearchContentResponse found = await _http.PostJsonAsync<SearchContentResponse>(Url("api/contents/search"),
+                new SearchContentRequest { Query = "door", PageNumber = 1, ItemsPerPage = 10 });
+            Assert.Equal(1, found.SearchTotal);
+            Assert.Equal(created.Id, found.Items[0].Id);
+
+            await _http.DeleteJsonAsync(Url("api/contents/" + created.Id));
+            Assert.False(await _http.HeadAsync(Url("api/contents/" + created.Id)));
+        }
+
+        [Fact]
+        public async Task AServiceErrorArrivesAsAHiveCmsExceptionWithTheServiceMessage()
+        {
+            HiveCmsException error = await Assert.ThrowsAsync<HiveCmsException>(() => _http.GetJsonAsync<Content>(Url("api/contents/" + Guid.NewGuid())));
+            Assert.Equal("Content not found.", error.Message);
+        }
+    }
+}

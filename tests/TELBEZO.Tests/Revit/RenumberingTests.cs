@@ -1,0 +1,117 @@
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Architecture;
+using Autodesk.Revit.UI;
+using TELBEZO.RET.Renumbering;
+using Xunit;
+
+namespace TELBEZO.Tests.Revit
+{
+    /// <summary>
+    /// Renumbering on a stand-in document: its command up to the licence refusal, then the numbering
+    /// rules behind it (each pick is an id queued in the stand-in selection; an empty queue is Esc).
+    /// </summary>
+    [Collection("Revit")]
+    public class RenumberingTests
+    {
+        private readonly UIApplication session;
+        private readonly Document document;
+
+        public RenumberingTests()
+        {
+            RevitTestSupport.EnsureSuiteDataBesideAssemblies();
+            session = RevitTestSupport.OpenSession("Rooms.json");
+            document = session.ActiveUIDocument.Document;
+            Common.CommandData = new ExternalCommandData(session);
+            TaskDialog.Shown.Clear();
+        }
+
+        private string Number(int id) => ((Room)document.GetElement(new ElementId(id))).Number;
+
+        private void Pick(params int[] ids)
+        {
+            foreach (int id in ids) session.ActiveUIDocument.Selection.Picks.Enqueue(new ElementId(id));
+        }
+
+        [Fact]
+        public void CommandStopsAtTheLicenceRefusal()
+        {
+            string message = string.Empty;
+            Result result = Result.Succeeded;
+            var windows = RevitTestSupport.WithWindowsClosed(() => result = new Command().Execute(new ExternalCommandData(session), ref message, new ElementSet()));
+
+            Assert.Equal(Result.Failed, result);
+            Assert.Contains(windows, w => w.Contains("A valid license is required to use Renumbering."));
+            Assert.Equal("1", Number(10));
+        }
+
+        [Fact]
+        public void NumericSequenceNumbersEachPickAndAdvancesTheStart()
+        {
+            TextBox start = new TextBox { Text = "009" };
+            Pick(10, 11);
+
+            RASFunctions.RenumberElementsFromAnchor(document, "A-", start, 1, new TextBox(), new TextBox(), false, false, RoomAreaSpace.Room);
+
+            Assert.Equal("A-009", Number(10));
+            Assert.Equal("A-010", Number(11));
+            Assert.Equal("011", start.Text);
+            Assert.Equal("A-008", Number(12));
+        }
+
+        [Fact]
+        public void SequenceAllSwapsTheNumberWithTheRoomHoldingIt()
+        {
+            TextBox start = new TextBox { Text = "008" };
+            Pick(11);
+
+            RASFunctions.RenumberElementsFromAnchor(document, "A-", start, 1, new TextBox(), new TextBox(), true, false, RoomAreaSpace.Room);
+
+            Assert.Equal("A-008", Number(11));
+            Assert.Equal("2", Number(12));
+        }
+
+        [Fact]
+        public void SuffixesCountOnInTheirOwnForm()
+        {
+            TextBox numericSuffix = new TextBox { Text = "01" };
+            Pick(10, 11);
+            RASFunctions.RenumberElementsFromAnchor(document, string.Empty, new TextBox { Text = "B" }, 1, new TextBox(), numericSuffix, false, false, RoomAreaSpace.Room);
+            Assert.Equal("B01", Number(10));
+            Assert.Equal("B02", Number(11));
+            Assert.Equal("03", numericSuffix.Text);
+
+            TextBox letterSuffix = new TextBox { Text = "A" };
+            Pick(12);
+            RASFunctions.RenumberElementsFromAnchor(document, string.Empty, new TextBox { Text = "1" }, 1, new TextBox(), letterSuffix, false, false, RoomAreaSpace.Room);
+            Assert.Equal("1A", Number(12));
+            Assert.Equal("B", letterSuffix.Text);
+        }
+
+        [Fact]
+        public void InvalidFormatChangesNothing()
+        {
+            Pick(10);
+
+            RASFunctions.RenumberElementsFromAnchor(document, string.Empty, new TextBox { Text = "1" }, 1, new TextBox { Text = "X" }, new TextBox(), false, false, RoomAreaSpace.Room);
+
+            Assert.Equal("1", Number(10));
+            Assert.Single(TaskDialog.Shown);
+            Assert.Single(session.ActiveUIDocument.Selection.Picks);
+        }
+
+        [Theory]
+        [InlineData("12", "", "", "NumericSequence")]
+        [InlineData("B09", "", "", "SequenceEndsWithNumber")]
+        [InlineData("AB", "", "", "SequencesEndsWithLetter")]
+        [InlineData("B", "", "01", "NumericSuffix")]
+        [InlineData("1", "", "A", "LetterSuffix")]
+        [InlineData("1", "X", "", "Invalid")]
+        public void FormatIsReadFromTheFields(string start, string letter, string suffix, string expected)
+        {
+            string error = string.Empty;
+            Assert.Equal(expected, NumberFormatFunctions.FigureOutNumberFormat(start, letter, suffix, false, ref error).ToString());
+        }
+    }
+}
