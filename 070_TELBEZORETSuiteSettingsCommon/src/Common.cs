@@ -9,7 +9,7 @@ namespace TELBEZO.RET.SuiteSettingsCommon
     /// <summary>
     /// Shared helpers for the suite: key validation, lookup texts and the standard error dialog.
     /// </summary>
-    internal class Common
+    internal partial class Common
     {
         //Software license information
         internal static bool KeyChecked = false;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using TELBEZO.Wpf.Shared.Exceptions;
-using TELBEZO.Wpf.Shared.Dialogs;
 using TELBEZO.Util.LoggingTools;
 
 #pragma warning disable CS1591

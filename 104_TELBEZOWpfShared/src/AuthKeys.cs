@@ -27,5 +27,17 @@ namespace TELBEZO.Wpf.Shared
         {
             return "<AUTH_KEY_3>";
         }
+        /// <summary>Key the product deployment data of a tool is read with.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static string ProductKeyForTool()
+        {
+            return "<PRODUCT_KEY_FOR_TOOL>";
+        }
+        /// <summary>Credentials the license manager signs in with.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static string GetCredentialsJsonOauth()
+        {
+            return "<CREDENTIALS_JSON_OAUTH>";
+        }
     }
 }

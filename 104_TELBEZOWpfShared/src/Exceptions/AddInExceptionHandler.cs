@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using TELBEZO.Util.CommonDialogs.Views.Windows;
 using TELBEZO.Util.LoggingTools;
 using TELBEZO.Wpf.Shared.ViewModels.Windows;
 using TELBEZO.Wpf.Shared.Views.Windows;

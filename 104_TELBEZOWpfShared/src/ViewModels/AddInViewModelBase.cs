@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Threading;
 
-using TELBEZO.Client.Shared.Extensions;
 using TELBEZO.Wpf.Shared.Exceptions;
 
 using TELBEZO.Util.LoggingTools;
@@ -13,7 +12,7 @@ namespace TELBEZO.Wpf.Shared.ViewModels
     /// Base for add-in windows that report progress and drop back to the ready message after a
     /// progress run finishes.
     /// </summary>
-    public abstract class AddInViewModelBase : ViewModelBase, IAddInViewModelBase
+    public abstract partial class AddInViewModelBase : ViewModelBase, IAddInViewModelBase
     {
         #region Private Variables
         private readonly DispatcherTimer _timer;

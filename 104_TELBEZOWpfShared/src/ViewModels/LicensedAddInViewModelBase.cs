@@ -92,7 +92,7 @@ namespace TELBEZO.Wpf.Shared.ViewModels
         var lmParams = new LicenseManagerParams(
           request.ToolId,
           request.ProductDataFolder,
-          AuthenticationEnvironment.Produciton,
+          AuthenticationEnvironment.Production,
           TelbezoEnvironment.Production,
           request.AutodeskVersionNumber,
           request.AutodeskVersionBuild,

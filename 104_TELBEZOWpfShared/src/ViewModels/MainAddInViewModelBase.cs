@@ -14,7 +14,7 @@ namespace TELBEZO.Wpf.Shared.ViewModels
     /// Base view model for an add-in's main screen. It supplies about, help, video and support
     /// commands and owns one analytics client for the session's lifetime.
     /// </summary>
-    public abstract class MainAddInViewModelBase : LicensedAddInViewModelBase, IMainAddInViewModelBase
+    public abstract partial class MainAddInViewModelBase : LicensedAddInViewModelBase, IMainAddInViewModelBase
     {
         #region Private Fields
 

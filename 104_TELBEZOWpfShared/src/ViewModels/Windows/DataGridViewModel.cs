@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using TELBEZO.Client.Shared.Extensions;
 
 namespace TELBEZO.Wpf.Shared.ViewModels.Windows
 {

@@ -381,7 +381,7 @@ namespace TELBEZO.Wpf.Shared.ViewModels.Windows
 
             // The pattern comes from the resources, so changing which files appear means editing
             // that resource rather than this code.
-            var files = Directory.GetFiles(DirectoryPath, Resources.SearchPattern, searchOption).Select(selector: filePath => new FileItem(filePath));
+            var files = Directory.GetFiles(DirectoryPath, Properties.Resources.SearchPattern, searchOption).Select(selector: filePath => new FileItem(filePath));
             // The available list is replaced as a whole, so files found by an earlier search,
             // including ones now filtered out, are dropped.
             _availableFiles.Reset(files);

@@ -1,31 +1,36 @@
-// Stands in, inside this assembly, for TELBEZO.Util.DataSetTools.DataRowFunctions, which the shared library does
-// not hold yet (only the members called here). Remove this file once TELBEZO.Util.DataSetTools has it.
 using System;
 using System.Data;
 
 namespace TELBEZO.Util.DataSetTools
 {
-    internal class DataRowFunctions
+    /// <summary>
+    /// Helpers for single data rows.
+    /// </summary>
+    public class DataRowFunctions
     {
+        // Callers hand in their own key text or the data set the rows come from; nothing here depends on them.
         private readonly string key;
         private readonly DataSet dataSet;
 
-        internal DataRowFunctions(string key)
+        public DataRowFunctions(string key)
         {
             this.key = key;
         }
 
-        internal DataRowFunctions(DataSet dataSet)
+        public DataRowFunctions(DataSet dataSet)
         {
             this.dataSet = dataSet;
         }
 
-        /// <summary>Puts a row in the given state, keeping its current values.</summary>
-        internal void SetRowState(DataRow row, DataRowState state)
+        /// <summary>
+        /// Puts a row in the given state, keeping its current values (an imported row keeps the state
+        /// its source row had; this marks it Added or Modified so it is saved as such).
+        /// </summary>
+        public void SetRowState(DataRow row, DataRowState state)
         {
             if (row == null)
             {
-                throw new ArgumentNullException("row");
+                throw new ArgumentNullException(nameof(row));
             }
             switch (state)
             {
@@ -44,7 +49,7 @@ namespace TELBEZO.Util.DataSetTools
                     row.Delete();
                     break;
                 default:
-                    throw new ArgumentOutOfRangeException("state");
+                    throw new ArgumentOutOfRangeException(nameof(state));
             }
         }
     }

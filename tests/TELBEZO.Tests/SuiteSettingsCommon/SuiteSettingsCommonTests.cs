@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using TELBEZO.RET.SuiteSettingsCommon;
+using Xunit;
+
+namespace TELBEZO.Tests.SuiteSettingsCommon
+{
+    public class SuiteSettingsCommonTests
+    {
+        private static readonly string Installations = Path.Combine(
+            Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TELBEZOSoftware");
+
+        [Theory]
+        // The version after the "\Revit " marker names the common files folder.
+        [InlineData(@"C:\Program Files\TELBEZO\Revit 2021\", "TELBEZO Product Suite", "2021 Common Files")]
+        [InlineData(@"C:\Program Files\TELBEZO\Revit 2021\Ductulator 3\", "TELBEZO Product Suite", "2021Ductulator3 Common Files")]
+        // A family folder: the version marker still wins for RevitRooms, not for ExternalProducts or DuctEdge.
+        [InlineData(@"C:\Apps\RevitRooms\Revit 2022\", "RevitRooms", "2022 Common Files")]
+        [InlineData(@"C:\Apps\ExternalProducts\Revit 2022\", "ExternalProducts", "ExternalProducts")]
+        [InlineData(@"C:\Apps\DuctEdge\Revit 2022\", "DuctEdge", "DuctEdge")]
+        // No marker: the family's installation folder itself.
+        [InlineData(@"C:\Apps\Suite\", "TELBEZO Product Suite", null)]
+        public void CommonFilesFolderFollowsFamilyAndVersion(string executingFolder, string family, string commonFolder)
+        {
+            string main = Path.Combine(Installations, family);
+            Assert.Equal(main, TELBEZORevitProductFolderUtils.GetProductMainInstallationFolder(executingFolder));
+            Assert.Equal(commonFolder == null ? main : Path.Combine(main, commonFolder),
+                TELBEZORevitProductFolderUtils.GetProductCommonFilesFolder(executingFolder));
+        }
+
+        [Fact]
+        public void EditorRefusesBlankAndWrongKeys()
+        {
+            Assert.Throws<ArgumentNullException>(() => new Startup("  "));
+            Assert.Throws<ArgumentOutOfRangeException>(() => new Startup("NOT-THE-KEY"));
+        }
+    }
+}
