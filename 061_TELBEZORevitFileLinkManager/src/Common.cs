@@ -39,17 +39,15 @@ namespace TELBEZO.Revit.FileLinkManager
 
         #region Product Data
         /// <summary>
-        /// Nothing in this class assigns this field, so it stays null unless set from elsewhere;
-        /// every member that reads ProductData then throws a NullReferenceException.
+        /// Set on the first read of ProductData from the product data (ProductData.pdd) beside the program.
         /// </summary>
         static object m_ProductData = null;
         internal static ProductDeploymentData ProductData
         {
             get
             {
-                // Casts the stored object; a null field casts to null rather than failing here, so
-                // the failure surfaces in the caller.
-                return (ProductDeploymentData)m_ProductData;
+                return (ProductDeploymentData)(m_ProductData ?? (m_ProductData = ProductDeploymentData.LoadFromProductFolder("AUTHORIZATION-KEY-PLACEHOLDER",
+                    System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location))));
             }
         }
         #endregion
@@ -85,11 +83,23 @@ namespace TELBEZO.Revit.FileLinkManager
 
         #region Functions: Initialize Licensing
         /// <summary>
-        /// Both ref arguments are left unchanged by this body, so licenseAcquired keeps whatever
-        /// value the caller passed in.
+        /// Asks the licence manager for a licence of this tool for the Revit version; licenseAcquired
+        /// is true only when one was granted.
         /// </summary>
         internal static void InitializeLicensing(ref LicenseManager licenseManager, object revitVersion, ref bool licenseAcquired, IWin32Window ownerForm = null)
         {
+            licenseAcquired = false;
+            licenseManager = new LicenseManager(GetLicensingAuthorizationKey(), new LicenseManagerParams(ToolId,
+                System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location),
+                TELBEZO.Authentication.Shared.AuthenticationEnvironment.Production, TelbezoEnvironment.Production, revitVersion.ToString(), "", "",
+                System.Reflection.Assembly.GetExecutingAssembly(), ownerForm, true, true, true));
+            if (licenseManager.GetProductLicense() == LicenseType.Unknown)
+            {
+                licenseManager.Dispose();
+                licenseManager = null;
+                return;
+            }
+            licenseAcquired = true;
         }
         #endregion
 

@@ -286,7 +286,7 @@ namespace GartaNor
 
                 try
                 {
-                    pdd = ProductDeploymentData.LoadFromProductFolder("Civil3DExpressTools", strDeployFolder);
+                    pdd = ProductDeploymentData.LoadFromProductFolder("AUTHORIZATION-KEY-PLACEHOLDER", strDeployFolder);
                     strMsg = string.Format("Product to be deployed:");
                     xLogAddLine(strMsg);
 

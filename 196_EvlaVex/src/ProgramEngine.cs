@@ -287,7 +287,7 @@ namespace EvlaVex
 
                     try
                     {
-                        tProductDeploymentData = ProductDeploymentData.LoadFromProductFolder(".", ProductFolder);
+                        tProductDeploymentData = ProductDeploymentData.LoadFromProductFolder("AUTHORIZATION-KEY-PLACEHOLDER", ProductFolder);
                         LogMessage = String.Format("Loaded Product Deployment Data");
                         WriteLog(LogMessage);
 

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Reflection;
 using Xunit;
@@ -8,13 +7,29 @@ namespace TELBEZO.Tests.Programs
     public class FileLinkManagerTests
     {
         [Fact]
-        public void MainFailsOnTheCaptionWhileProductDataIsUnset()
+        public void MainReportsMistakesAndOpensTheLinkedFileThroughTheReader()
         {
-            Assembly program = Assembly.LoadFrom(Path.Combine(ProgramRunner.BaseDir, "TELBEZO.Revit.FileLinkManager.exe"));
+            // The program reads its product data beside itself: a copy of it beside the hand-made ProductData.pdd
+            string folder = ProgramRunner.NewTempDir();
+            try
+            {
+                File.Copy(Path.Combine(ProgramRunner.BaseDir, "TELBEZO.Revit.FileLinkManager.exe"), Path.Combine(folder, "TELBEZO.Revit.FileLinkManager.exe"));
+                File.Copy(ProgramRunner.DataFile("ProductData.pdd"), Path.Combine(folder, "ProductData.pdd"));
+                File.WriteAllText(Path.Combine(folder, "Gone.filelink"), "<FileLink><FilePath>Gone.rvt</FilePath></FileLink>");
+                Assembly program = Assembly.LoadFrom(Path.Combine(folder, "TELBEZO.Revit.FileLinkManager.exe"));
 
-            // Every message box takes its caption from Common.ProductData, which nothing sets
-            Assert.Throws<NullReferenceException>(() => ProgramRunner.RunMainClosingDialogs(program));
-            Assert.Throws<NullReferenceException>(() => ProgramRunner.RunMainClosingDialogs(program, "links.txt"));
+                Assert.Equal(new[] { "File Link Manager|Could not find any link files as input arguments" }, ProgramRunner.RunMainClosingDialogs(program));
+                Assert.Contains("\"links.txt\" is not a valid file link", string.Join("\n", ProgramRunner.RunMainClosingDialogs(program, "links.txt")));
+                Assert.Contains("\"missing.filelink\" does not exist", string.Join("\n", ProgramRunner.RunMainClosingDialogs(program, "missing.filelink")));
+                Assert.Contains("The linked file \"" + Path.Combine(folder, "Gone.rvt") + "\" does not exist",
+                    string.Join("\n", ProgramRunner.RunMainClosingDialogs(program, Path.Combine(folder, "Gone.filelink"))));
+                // A good link reaches the file reader, whose key check refuses the program's key (a hidden string)
+                Assert.Contains("Parameter name: 76", string.Join("\n", ProgramRunner.RunMainClosingDialogs(program, ProgramRunner.DataFile("Sample.filelink"))));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
         }
     }
 }

@@ -39,6 +39,7 @@ namespace TELBEZO.Tests.Programs
         {
             string deploy = Path.Combine(_dir, "deploy");
             MakeArchive(Path.Combine(deploy, "TELBEZODeploymentLauncher.zip"), "Launcher.txt");
+            File.Copy(ProgramRunner.DataFile("ProductData.pdd"), Path.Combine(deploy, "ProductData.pdd"));
 
             Run("GartaNor.exe", "/d=" + deploy, "/c=User");
 
@@ -46,7 +47,9 @@ namespace TELBEZO.Tests.Programs
             string log = File.ReadAllText(Path.Combine(deploy, "Zlog.txt"));
             Assert.Contains("Zip File Missing", log);
             Assert.Contains("Deployment Launcher Upgrade Applied", log);
-            Assert.Contains("The program engine failed to Load the Product Data", log);
+            Assert.Contains("Product Name          => TELBEZO BIM Manager Suite", log);
+            // The licensing settings refuse the engine's key: the licence step stays closed
+            Assert.Contains("because an incorrect authorization key was supplied", log);
             Assert.Contains("Run process completed", log);
         }
 
