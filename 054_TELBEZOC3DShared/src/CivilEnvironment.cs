@@ -6,6 +6,18 @@ namespace TELBEZO.C3D.Shared
     public class CivilEnvironment : AutodeskEnvironment
     {
         /// <summary>
+        /// From the host's version (Application.Version): the version number is its
+        /// "major.minor", and the running Civil 3D's major and minor are taken from it.
+        /// </summary>
+        public CivilEnvironment(System.Version version)
+            : base(new System.Globalization.CultureInfo(Autodesk.AutoCAD.Runtime.SystemObjects.DynamicLinker.ProductLcid).Name,
+                   version.Revision.ToString(), version.Build.ToString(), version.Major + "." + version.Minor)
+        {
+            CivilVersionMajor = version.Major.ToString();
+            CivilVersionMinor = version.Minor.ToString();
+        }
+
+        /// <summary>
         /// Held as text, so ValidateEnvironment compares by string and "13.04" would not match
         /// "13.4".
         /// </summary>

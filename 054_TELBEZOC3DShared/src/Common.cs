@@ -3,6 +3,7 @@ using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.ApplicationServices.Core;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
+using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
 namespace TELBEZO.C3D.Shared
 {
@@ -32,5 +33,17 @@ namespace TELBEZO.C3D.Shared
             [MethodImpl(MethodImplOptions.NoInlining)]
             get => Doc.Database;
         }
+
+        // The same three under the other names the files call them by.
+        internal static Document m_oDoc => Doc;
+        internal static Document CurrentDocument => Doc;
+        internal static Document GetDocument() => Doc;
+        internal static Editor m_oEditor => Editor;
+        internal static Database Database => Db;
+        internal static Database GetDb() => Db;
+        internal static Database GetDatabase() => Db;
+        internal static Database GetCurrentDatabase() => Db;
+        internal static Database GetDocumentReferenceFromActiveDocument() => Db;
+        internal static Database GetActiveDatabase() => Db;
     }
 }

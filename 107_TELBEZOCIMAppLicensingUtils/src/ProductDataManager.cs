@@ -30,7 +30,7 @@ namespace TELBEZO.CIM.AppLicensingUtils
                     string.Format("The specified folder was not found: {0}", AppsDataFolder));
             }
 
-            this.ProductDeploymentData = Products.Data.ProductDeploymentData.LoadFromProductFolder("PRODUCT_DATA_KEY_PLACEHOLDER", AppsDataFolder);
+            this.ProductDeploymentData = Products.Data.ProductDeploymentData.LoadFromProductFolder("AUTHORIZATION-KEY-PLACEHOLDER", AppsDataFolder);
         }
     }
 }

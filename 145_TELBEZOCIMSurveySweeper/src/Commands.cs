@@ -6,8 +6,6 @@ using Autodesk.AutoCAD.Geometry ;
 using Autodesk.Civil ;
 using Autodesk.Civil.DatabaseServices ;
 using Autodesk.Civil.ApplicationServices ;
-using Autodesk.Civil.SettingsStyles ;
-using Autodesk.AutoCAD.Windows ;
 using Autodesk.AutoCAD.EditorInput ;
 using Autodesk.AutoCAD.Interop.Common ;
 using Autodesk.AutoCAD.Interop ;
@@ -53,6 +51,28 @@ namespace TELBEZO.CIM.SurveySweeper
                 }
                 Common.StartAnalyticsSession();
 
+                Sweep();
+                Common.EndAnalyticsSession();
+                // Releases the license acquired for this run so the next command acquires it
+                // again. On the exception path this block is skipped.
+                if (license != null)
+                {
+                    license.Dispose() ;
+                    license = null ;
+                }
+            }
+            catch (System.Exception ex)
+            {
+                Common.ShowExceptionDialog(ex, ResourceStrings.StringLookup.GetString(1686), null);
+            }
+        }
+        /// <summary>
+        /// The work behind the host and licence checks of SDSW: takes the pick-first set or asks
+        /// for survey figures and COGO points, and removes them from the drawing and the open
+        /// survey project.
+        /// </summary>
+        internal void Sweep()
+        {
                 CivilDocument civDoc = CivilApplication.ActiveDocument ;
                 Editor ed = Application.DocumentManager.MdiActiveDocument.Editor ;
 
@@ -340,20 +360,8 @@ namespace TELBEZO.CIM.SurveySweeper
                         txn.Abort() ;
                     }
                 }
-                Common.EndAnalyticsSession();
-                // Releases the license acquired for this run so the next command acquires it
-                // again. On the exception path this block is skipped.
-                if (license != null)
-                {
-                    license.Dispose() ;
-                    license = null ;
-                }
-            }
-            catch (System.Exception ex)
-            {
-                Common.ShowExceptionDialog(ex, ResourceStrings.StringLookup.GetString(1686), null);
-            }
         }
+
         #endregion
         #region IExtensionApplication interface
 

@@ -15,7 +15,6 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
-using Autodesk.AutoCAD.Windows;
 
 using TELBEZO;
 using TELBEZO.CIM.AppLicensingUtils;
@@ -67,7 +66,7 @@ namespace TELBEZO.CIM.SurveySweeper {
         /// </summary>
         internal static ProductDeploymentData GetProductData() {
             if (productDeploymentData == null) {
-                productDeploymentData = ProductDeploymentData.LoadFromProductFolder("TELBEZO", System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location));
+                productDeploymentData = ProductDeploymentData.LoadFromProductFolder("AUTHORIZATION-KEY-PLACEHOLDER", System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location));
             }
 
             return productDeploymentData;

@@ -3,6 +3,7 @@ using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.Civil;
 using Autodesk.Civil.DatabaseServices;
+using Entity = Autodesk.AutoCAD.DatabaseServices.Entity;
 using TELBEZO.C3D.Shared.Classes;
 using TELBEZO.C3D.Shared.Utils;
 using System;
@@ -232,7 +233,7 @@ namespace TELBEZO.C3D.Shared.Extension
                 // bounding-box centre, judged by Dist.
                 PolyCell bestPolyCell = PolyCellBySignedArea(polyline, mpg);
                 PolyCell polyCellCentroid = new PolyCell(minX + width / 2, minY + height / 2, 0, polyline, mpg);
-                if (polyCellCentroid.Dist > bestPolyCell.Dist) { bestPolyCell = polyCellCentroid; }
+                if (polyCellCentroid.Distance > bestPolyCell.Distance) { bestPolyCell = polyCellCentroid; }
 
                 // take centroid as the first best guess
                 int numProbes = queue.Count;
@@ -242,13 +243,13 @@ namespace TELBEZO.C3D.Shared.Extension
                     PolyCell cell = queue.Dequeue() as PolyCell;
 
                     // update the best cell if we found a better one
-                    if (cell.Dist > bestPolyCell.Dist) { bestPolyCell = cell; }
+                    if (cell.Distance > bestPolyCell.Distance) { bestPolyCell = cell; }
 
                     // do not drill down further if there's no chance of a better solution
-                    if ((cell.MaxDist - bestPolyCell.Dist) <= 1) continue;
+                    if ((cell.MaxCost - bestPolyCell.Distance) <= 1) continue;
 
                     // split the cell into four cells
-                    h = cell.HalfSize / 2;
+                    h = cell.Size / 2;
                     queue.Enqueue(new PolyCell(cell.X - h, cell.Y - h, h, polyline, mpg));
                     queue.Enqueue(new PolyCell(cell.X + h, cell.Y - h, h, polyline, mpg));
                     queue.Enqueue(new PolyCell(cell.X - h, cell.Y + h, h, polyline, mpg));
@@ -334,10 +335,10 @@ namespace TELBEZO.C3D.Shared.Extension
 
             // The extents fall back to the origin when they cannot be read, so normalisation runs
             // on whatever corners were obtained.
-            TELBEZO.C3D.Shared.Utils.ZoomUtils.NormalizeBoundingBox(ref LL, ref UR);
+            TELBEZO.C3D.Shared.Utils.ZoomUtils.getDefaultExtents(ref LL, ref UR);
 
-            ZoomUtils.MakeEntityCurrent(entity.ObjectId);
-            ZoomUtils.ZoomToWindow(LL, UR, dFactor, pCenter);
+            ZoomUtils.changeImpliedSelection(entity.ObjectId);
+            ZoomUtils.zoomExtents(LL, UR, dFactor, pCenter);
         }
     }
 }

@@ -42,7 +42,7 @@ namespace TELBEZO.C3D.Shared.ViewModels
 
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected CivilMainViewModelBase(CivilAddIn addIn, IWin32Window windowHandle = null) : base(addIn, windowHandle)
+		protected CivilMainViewModelBase(CivilAddIn addIn, IWin32Window windowHandle = null) : base(addIn, windowHandle: windowHandle)
         {
             // The null check runs before the AddIn setter dereferences the add-in.
             AddIn = addIn ?? throw new ArgumentNullException(nameof(addIn));

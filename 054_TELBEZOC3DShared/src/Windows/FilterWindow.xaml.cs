@@ -17,6 +17,10 @@ namespace TELBEZO.C3D.Shared.Windows
         /// </summary>
         internal FilterViewModel _viewModel;
 
+        // The current window and its view model, under the names the providers call them by.
+        internal static FilterWindow GetCurrent() => Instance;
+        internal FilterViewModel Context => _viewModel;
+
         /// <summary>
         /// Points at the most recently constructed window and is not cleared on close.
         /// </summary>

@@ -59,7 +59,8 @@ namespace TELBEZO.Tests.Revit
         internal static void EnsureSuiteDataBesideAssemblies()
         {
             string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ProductData.pdd");
-            if (!File.Exists(file)) SuiteData().Save(DataKey, file);
+            // Written each time: another add-in built beside the tests (145) brings a ProductData.pdd of its own.
+            SuiteData().Save(DataKey, file);
         }
 
         /// <summary>Runs the action; every window it opens is written down (title and texts) and closed.</summary>

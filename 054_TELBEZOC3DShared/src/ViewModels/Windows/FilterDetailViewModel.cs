@@ -8,6 +8,12 @@ namespace TELBEZO.C3D.Shared.ViewModels.Windows
         private CivilAddIn m_civilAddIn;
         private string m_filterText;
 
+        internal FilterDetailViewModel(CivilAddIn civilAddIn, string filterText) : base(civilAddIn, null)
+        {
+            CivilAddIn = civilAddIn;
+            FilterText = filterText;
+        }
+
 		/// <summary>
 		/// Separate from the base AddIn and not set by this class; the dialog's icon lookup reads
 		/// its environment.

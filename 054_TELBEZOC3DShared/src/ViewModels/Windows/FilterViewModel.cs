@@ -10,8 +10,6 @@ using TELBEZO.C3D.Shared.Classes;
 using TELBEZO.C3D.Shared.Classes.Providers;
 using TELBEZO.C3D.Shared.Classes.Providers.Base;
 using TELBEZO.C3D.Shared.Classes.Providers.DataSources;
-using TELBEZO.C3D.Shared.Commands;
-using TELBEZO.C3D.Shared.Commands.Vista;
 using TELBEZO.C3D.Shared.Enums;
 using TELBEZO.C3D.Shared.Windows;
 using Newtonsoft.Json;
@@ -21,7 +19,7 @@ using System.Windows.Input;
 
 namespace TELBEZO.C3D.Shared.ViewModels.Windows
 {
-    public class FilterViewModel : CivilViewModelBase
+    public partial class FilterViewModel : CivilViewModelBase
     {
         private CivilAddIn _civilAddIn;
         private Window _ownerWindow;
@@ -107,7 +105,7 @@ namespace TELBEZO.C3D.Shared.ViewModels.Windows
             // The command parameter must be the name of a FilterSettings property that holds a
             // FilterProperty. Any other name fails here.
             var prop = Settings.GetType().GetProperty(propName).GetValue(Settings) as FilterSettings.FilterProperty;
-            if (FilterDetailWindow.ShowFilterDetail(new FilterDetailViewModel(CivilAddIn, prop.Include),
+            if (FilterDetailWindow.ShowDialog(new FilterDetailViewModel(CivilAddIn, prop.Include),
                                                                               out var includeResults))
             {
                 // The include text is replaced only when the detail window returns true. Otherwise
@@ -122,7 +120,7 @@ namespace TELBEZO.C3D.Shared.ViewModels.Windows
         {
             var propName = obj.ToString();
             var prop = Settings.GetType().GetProperty(propName).GetValue(Settings) as FilterSettings.FilterProperty;
-            if (FilterDetailWindow.ShowFilterDetail(new FilterDetailViewModel(CivilAddIn, prop.Exclude),
+            if (FilterDetailWindow.ShowDialog(new FilterDetailViewModel(CivilAddIn, prop.Exclude),
                                                                               out var excludeResults))
             {
                 // The exclude text is replaced only when the detail window returns true. Otherwise

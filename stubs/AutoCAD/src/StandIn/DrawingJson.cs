@@ -75,7 +75,14 @@ namespace Autodesk.AutoCAD.StandIn
                 return AppDomain.CurrentDomain.GetAssemblies()
                     .Where(a => a == typeof(DBObject).Assembly || a.GetReferencedAssemblies().Any(r => r.Name == typeof(DBObject).Assembly.GetName().Name))
                     .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } catch (Exception) { return new Type[0]; } })
-                    .FirstOrDefault(t => typeof(DBObject).IsAssignableFrom(t) && !t.IsAbstract && t.Name == name);
+                    .FirstOrDefault(t => t.Name == name && IsDrawingObject(t));
+            }
+
+            // A type whose base can't be loaded here (WPF under Mono, say) is no drawing object.
+            private static bool IsDrawingObject(Type t)
+            {
+                try { return typeof(DBObject).IsAssignableFrom(t) && !t.IsAbstract; }
+                catch (TypeLoadException) { return false; }
             }
         }
     }

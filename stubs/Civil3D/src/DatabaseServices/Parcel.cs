@@ -1,5 +1,6 @@
 // Stand-in for Autodesk.Civil.DatabaseServices.Parcel: its COM counterpart gives the site.
 using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Interop.Common;
 using Newtonsoft.Json;
 
@@ -8,6 +9,9 @@ namespace Autodesk.Civil.DatabaseServices
     [Autodesk.AutoCAD.Runtime.DxfName("AECC_PARCEL")]
     public class Parcel : Feature
     {
+        /// <summary>The parcel's centroid, as the drawing holds it.</summary>
+        public Point3d Centroid { get; set; }
+
         [JsonIgnore] public override object AcadObject => new AeccParcelObject(ObjectId, SiteId);
 
         /// <summary>COM counterpart of a parcel (stand-in).</summary>

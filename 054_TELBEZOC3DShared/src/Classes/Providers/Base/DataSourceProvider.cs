@@ -11,7 +11,6 @@ using Autodesk.AutoCAD.Runtime;
 using Autodesk.Aec.DatabaseServices;
 using TELBEZO.C3D.Shared.Classes.Providers.DataSources;
 using TELBEZO.C3D.Shared.Enums;
-using TELBEZO.C3D.Shared.Windows.FilterWindow;
 using ActiveDatabase = TELBEZO.C3D.Shared.Common;
 using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 using Entity = Autodesk.Aec.DatabaseServices.Entity;
@@ -111,7 +110,7 @@ namespace TELBEZO.C3D.Shared.Classes.Providers.Base
                                         {
                                             Id = id,
                                             Filter =
-                                            blockProvider.GetFilterCriteriaFromBlockObjectId(trans, id)
+                                            blockProvider.GetDynamicFilterCriteria(trans, id)
                                         })
                             .Where(pair => pair.Filter != null &&
                                           filterSettings.Matches(pair.Filter))

@@ -14,7 +14,7 @@ namespace TELBEZO.C3D.Shared.Classes.Providers.DataSources
     {
         public override string Name => "Points";
 
-        protected override bool IncludeCogoPoint(CogoPoint cogoPoint)
+        protected override bool IsValidPoint(CogoPoint cogoPoint)
         {
             // Both flags must be false; a point that is either kind is excluded.
             return !cogoPoint.IsSurveyPoint && !cogoPoint.IsProjectPoint;

@@ -6,6 +6,7 @@ using TELBEZO.C3D.Shared.Enums;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using Entity = Autodesk.AutoCAD.DatabaseServices.Entity;
 
 namespace TELBEZO.C3D.Shared.Classes.Providers.DataSources
 {

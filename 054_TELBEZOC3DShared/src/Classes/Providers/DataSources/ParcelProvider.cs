@@ -7,7 +7,6 @@ using Autodesk.Civil.ApplicationServices;
 using Autodesk.Civil.DatabaseServices;
 using TELBEZO.C3D.Shared.Classes.Providers.Base;
 using TELBEZO.C3D.Shared.Enums;
-using TELBEZO.Wpf.Shared.DataSources;
 
 namespace TELBEZO.C3D.Shared.Classes.Providers.DataSources
 {
@@ -33,7 +32,7 @@ namespace TELBEZO.C3D.Shared.Classes.Providers.DataSources
             {
                 // Parcel has no managed site property here, so the site is read through the COM
                 // object with dynamic dispatch and mapped back to an ObjectId.
-                ObjectId siteId = Autodesk.Civil.DatabaseServices.DBObject.FromAcadObject(
+                ObjectId siteId = Autodesk.AutoCAD.DatabaseServices.DBObject.FromAcadObject(
                     ((dynamic) parcel.AcadObject).Site);
                 using (var site = trans.GetObject(siteId, OpenMode.ForRead) as Site)
 

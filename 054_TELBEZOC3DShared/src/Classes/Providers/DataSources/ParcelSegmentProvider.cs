@@ -5,7 +5,6 @@ using Autodesk.AutoCAD.Runtime;
 using Autodesk.Civil.DatabaseServices;
 using TELBEZO.C3D.Shared.Classes.Providers.Base;
 using TELBEZO.C3D.Shared.Enums;
-using TELBEZO.Wpf.Shared.DataSources;
 
 namespace TELBEZO.C3D.Shared.Classes.Providers.DataSources
 {

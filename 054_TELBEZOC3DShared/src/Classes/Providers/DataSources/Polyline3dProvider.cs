@@ -4,7 +4,6 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Runtime;
 using TELBEZO.C3D.Shared.Classes.Providers.Base;
 using TELBEZO.C3D.Shared.Enums;
-using TELBEZO.Wpf.Shared.DataSources;
 
 namespace TELBEZO.C3D.Shared.Classes.Providers.DataSources
 {

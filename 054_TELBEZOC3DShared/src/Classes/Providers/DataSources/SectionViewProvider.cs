@@ -49,7 +49,7 @@ namespace TELBEZO.C3D.Shared.Classes.Providers.DataSources
                             // SampleLineGroup exposes no managed alignment id here, so the COM
                             // object is read through dynamic and its AlignmentId is converted back
                             // into a managed ObjectId.
-                            ObjectId alignmentId = DBObject.get_GetField(((dynamic)acadAlignmentObject).AlignmentId);
+                            ObjectId alignmentId = Autodesk.AutoCAD.DatabaseServices.DBObject.FromAcadObject(((dynamic)acadAlignmentObject).AlignmentId);
                             using (Alignment alignment = trans.GetObject(alignmentId, OpenMode.ForRead) as Alignment)
                             {
                                 // The name filtered on is the sample line group's name, not the

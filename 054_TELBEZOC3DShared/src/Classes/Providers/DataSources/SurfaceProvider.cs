@@ -75,6 +75,11 @@ namespace TELBEZO.C3D.Shared.Classes.Providers.DataSources
         /// Gets object ID using a user interactive selection.
         /// </summary>
         /// <returns>The object id</returns>
+        public override List<Handle> GetManualObjectSelection(List<Handle> selectedObjectHandles)
+        {
+            return GetEntitiesSelection(selectedObjectHandles, new[] { typeof(TinSurface), typeof(GridSurface) });
+        }
+
         public override ObjectId GetSelection()
         {
             // Interactive picking accepts only TIN and grid surfaces, which is narrower than the

@@ -19,7 +19,7 @@ namespace TELBEZO.C3D.Shared.Classes.Providers.DataSources
         /// Returns true if the point fits the requirements to be stored.
         /// </summary>
         /// <returns></returns>
-        protected override bool Condition(CogoPoint cogoPoint)
+        protected override bool IsValidPoint(CogoPoint cogoPoint)
         {
             // Only COGO points flagged as survey points are kept; all other points are left to
             // other point providers.
