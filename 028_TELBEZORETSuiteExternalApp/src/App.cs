@@ -70,7 +70,7 @@ namespace TELBEZO.RET.SuiteExternalApp
                     Common.AddToLog("Validating the environment.");
 
                     // Create the product startup object.
-                    validateResult = (new TELBEZO.RET.ProductStartup.EnvironmentValidation(startupAuthorizationKey: TELBEZO.RET.SuiteExternalApp.Common.GetSuiteStartupAuthorizationKey())).ValidateEnvironment();
+                    validateResult = (new TELBEZO.RET.ProductStartup.EnvironmentValidation(authorizationKey: TELBEZO.RET.SuiteExternalApp.Common.GetSuiteStartupAuthorizationKey())).ValidateEnvironment(new TELBEZO.RET.ProductStartup.Data.ValidateEnvironmentData());
 
                     Common.AddToLog("Environment validation complete.");
                 }
@@ -119,7 +119,7 @@ namespace TELBEZO.RET.SuiteExternalApp
                 Common.AddToLog("Creating the product startup object");
 
                 // Create the product startup object.
-                m_SuiteStartup = new TELBEZO.RET.ProductStartup.Startup(startupAuthorizationKey: TELBEZO.RET.SuiteExternalApp.Common.GetSuiteStartupAuthorizationKey());
+                m_SuiteStartup = new TELBEZO.RET.ProductStartup.Startup(authorizationKey: TELBEZO.RET.SuiteExternalApp.Common.GetSuiteStartupAuthorizationKey());
 
                 Common.AddToLog("Product startup object was successfully created.");
             }

@@ -21,7 +21,7 @@ namespace TELBEZO.RET.SuiteExternalApp
         {
             // Passed to both EnvironmentValidation and Startup; it must match what the license
             // data files were validated against.
-            return "YOUR-STARTUP-AUTHORIZATION-KEY";
+            return "7D4F42D3-3BD1-470E-9605-4A7E9E86AAF4";
         }
 
         /// <summary>

@@ -3,7 +3,7 @@ namespace TELBEZO.RET.ProductStartup
     /// <summary>
     /// This class is used for any common logic, methods, constants, etc. for use in this product.
     /// </summary>
-    internal class Common
+    internal partial class Common
     {
         /// <summary>
         /// NOTE: This is not a secret, it's just used as a validation sort of thing.  It does not secure anything.

@@ -4,6 +4,9 @@ namespace TELBEZO.Revit.Shared;
 
 internal static class AuthKeys
 {
+    /// <summary>Key RevitTask.SetRevitContext compares against (no folder holds it: a stand-in text made from its name).</summary>
+    internal const string UiApp_SetRevitContext = "UiApp_SetRevitContext";
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static string AAADev()
     {

@@ -7,7 +7,7 @@ using TELBEZO.Wpf.Shared;
 
 namespace TELBEZO.Revit.Shared;
 
-public class RevitEnvironment : AutodeskEnvironment
+public partial class RevitEnvironment : AutodeskEnvironment
 {
     public ExternalCommandData ExternalCommandData
     {

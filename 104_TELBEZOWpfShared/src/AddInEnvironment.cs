@@ -31,6 +31,11 @@ namespace TELBEZO.Wpf.Shared
 
         public string ApplicationDisplayName => this.applicationDisplayName;
 
+        /// <summary>
+        /// The product's name as one word (written from its callers, 062 and 183): the display name without spaces.
+        /// </summary>
+        public string ApplicationName => this.applicationDisplayName.Replace(" ", string.Empty);
+
         public string ApplicationNameSpace { get; }
 
         public string ApplicationSettingsFolder => this.applicationSettingsFolder;

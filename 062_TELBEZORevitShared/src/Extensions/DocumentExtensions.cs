@@ -139,13 +139,13 @@ public static class DocumentExtensions
                 try
                 {
                     // Attached before Start so failures raised on commit reach the handler.
-                    PurgeFailureHandler purgeHandler = PurgeFailureHandler.GetPurgeFailureHandler(transaction);
+                    PurgeFailureHandler purgeHandler = PurgeFailureHandler.SetFailureOptions(transaction);
 
                     transaction.Start();
                     ICollection<ElementId> elementIds = document.Delete(ids);
                     transaction.Commit();
 
-                    success = !purgeHandler.UndoOfPurgeRequired && !collectionToContainModifiedElementIds.Except(elementIds).Any();
+                    success = !purgeHandler.HasFailureCommitting && !collectionToContainModifiedElementIds.Except(elementIds).Any();
                 }
                 catch
                 {

@@ -1,5 +1,4 @@
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using TELBEZO.Revit.Shared.Commands;
 using Document = Autodesk.Revit.DB.Document;

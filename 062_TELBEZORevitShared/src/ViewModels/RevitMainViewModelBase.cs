@@ -51,7 +51,7 @@ public abstract class RevitMainViewModelBase : MainAddInViewModelBase, IRevitVie
         IWin32Window windowHandle = null)
         : base(
             addIn,
-            windowHandle)
+            windowHandle: windowHandle)
     {
         AddIn = addIn ?? throw new ArgumentNullException(nameof(addIn));
         // Repeats what the AddIn setter has already done and raises a second change notice for the

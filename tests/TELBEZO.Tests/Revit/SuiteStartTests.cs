@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Autodesk.Revit.UI;
+using TELBEZO.RET.ProductStartup;
+using Xunit;
+
+namespace TELBEZO.Tests.Revit
+{
+    /// <summary>
+    /// The suite start: Startup's own key and data checks, then the steps behind them run on the
+    /// state StartTheSuite sets (product data as the program hands it on).
+    /// </summary>
+    [Collection("Revit")]
+    public class SuiteStartTests
+    {
+        private static readonly string SuiteFolder = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
+
+        /// <summary>The key Startup's constructor asks its callers to take from ProductStartup's Common.</summary>
+        private static Startup NewStartup()
+        {
+            Type common = typeof(Startup).Assembly.GetType("TELBEZO.RET.ProductStartup.Common");
+            return new Startup((string)common.GetMethod("GetAuthorizationKey", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null));
+        }
+
+        private static object Call(Startup startup, string method, params object[] args)
+        {
+            try
+            {
+                return typeof(Startup).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(startup, args);
+            }
+            catch (TargetInvocationException ex)
+            {
+                throw ex.InnerException;
+            }
+        }
+
+        private static void Set(Startup startup, string field, object value)
+        {
+            typeof(Startup).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(startup, value);
+        }
+
+        private static Startup StartedOn(UIControlledApplication revit)
+        {
+            Startup startup = NewStartup();
+            Set(startup, "suiteFolder", SuiteFolder);
+            Set(startup, "productDeploymentData", RevitTestSupport.SuiteData());
+            Set(startup, "currentRevitApp", revit);
+            Set(startup, "currentRevitMajorVersion", 2026);
+            return startup;
+        }
+
+        [Fact]
+        public void TheSuiteStartRefusesProductDataItsKeyDoesNotOpen()
+        {
+            RevitTestSupport.EnsureSuiteDataBesideAssemblies();
+            UIControlledApplication revit = new UIControlledApplication(RevitTestSupport.OpenSession("Rooms.json"));
+
+            Exception refused = Assert.ThrowsAny<Exception>(() => NewStartup().StartTheSuite(revit, SuiteFolder));
+
+            Assert.Equal("The authorization key is invalid.", refused.Message);
+            Assert.Empty(revit.GetRibbonTabNames().SelectMany(revit.GetRibbonPanels));
+        }
+
+        [Fact]
+        public void AWrongKeyIsRefused()
+        {
+            Assert.ThrowsAny<Exception>(() => new Startup("not the key"));
+            Assert.ThrowsAny<Exception>(() => new Startup(" "));
+        }
+
+        [Fact]
+        public void WithNoVisibleButtonsNothingIsAdded()
+        {
+            UIControlledApplication revit = new UIControlledApplication(RevitTestSupport.OpenSession("Rooms.json"));
+            Startup startup = StartedOn(revit);
+            // The visible buttons are listed in the suite's config file (a user file; put back afterwards).
+            string configFile = (string)Call(startup, "GetSuiteConfigPath");
+            string[] kept = File.Exists(configFile) ? File.ReadAllLines(configFile) : null;
+            File.Delete(configFile);
+            try
+            {
+                object[] args = { null };
+                Call(startup, "CreateRibbonItems", args);
+
+                Assert.Empty((List<string>)args[0]);
+                Assert.Empty(revit.GetRibbonTabNames().SelectMany(revit.GetRibbonPanels));
+            }
+            finally
+            {
+                if (kept != null) File.WriteAllLines(configFile, kept);
+            }
+        }
+
+        [Fact]
+        public void OnlyToolsThatGotAButtonStartTheirApplications()
+        {
+            UIControlledApplication revit = new UIControlledApplication(RevitTestSupport.OpenSession("Rooms.json"));
+            Startup startup = StartedOn(revit);
+            TELBEZO.RET.Renumbering.App.AppInstance = null;
+
+            // The missing product got no button, so its application (no assembly in the folder) is not tried.
+            Call(startup, "LoadApplications", new List<string> { "Renumbering" });
+
+            Assert.NotNull(TELBEZO.RET.Renumbering.App.AppInstance);
+            startup.ShutDownTheSuite();
+        }
+    }
+}
