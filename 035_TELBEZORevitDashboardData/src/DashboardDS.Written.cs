@@ -851,6 +851,8 @@ namespace TELBEZO.Revit.DashboardData {
             private DataColumn columnCategoryID;
             private DataColumn columnElementID;
             private DataColumn columnIsSystemFamily;
+            private DataColumn columnName;
+            private DataColumn columnUniqueID;
             public ProjectFamilyDataTable() {
                 this.TableName = global::EncodedStrings.StringStore.Get(600);
                 this.BeginInit();
@@ -872,6 +874,8 @@ namespace TELBEZO.Revit.DashboardData {
             public DataColumn CategoryIDColumn { get { return this.columnCategoryID; } }
             public DataColumn ElementIDColumn { get { return this.columnElementID; } }
             public DataColumn IsSystemFamilyColumn { get { return this.columnIsSystemFamily; } }
+            public DataColumn NameColumn { get { return this.columnName; } }
+            public DataColumn UniqueIDColumn { get { return this.columnUniqueID; } }
             public int Count { get { return this.Rows.Count; } }
             public ProjectFamilyRow this[int index] { get { return ((ProjectFamilyRow)(this.Rows[index])); } }
             public void AddProjectFamilyRow(ProjectFamilyRow row) { this.Rows.Add(row); }
@@ -896,6 +900,8 @@ namespace TELBEZO.Revit.DashboardData {
                 this.columnCategoryID = this.Columns["CategoryID"];
                 this.columnElementID = this.Columns["ElementID"];
                 this.columnIsSystemFamily = this.Columns["IsSystemFamily"];
+                this.columnName = this.Columns["Name"];
+                this.columnUniqueID = this.Columns["UniqueID"];
             }
             private void InitClass() {
                 this.columnProjectFileSnapshotID = new DataColumn("ProjectFileSnapshotID", typeof(global::System.Guid), null, MappingType.Element);
@@ -906,6 +912,10 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnElementID);
                 this.columnIsSystemFamily = new DataColumn("IsSystemFamily", typeof(bool), null, MappingType.Element);
                 this.Columns.Add(this.columnIsSystemFamily);
+                this.columnName = new DataColumn("Name", typeof(string), null, MappingType.Element);
+                this.Columns.Add(this.columnName);
+                this.columnUniqueID = new DataColumn("UniqueID", typeof(string), null, MappingType.Element);
+                this.Columns.Add(this.columnUniqueID);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnElementID, this.columnProjectFileSnapshotID }, true));
                 this.columnElementID.AllowDBNull = false;
                 this.columnProjectFileSnapshotID.AllowDBNull = false;
@@ -950,6 +960,10 @@ namespace TELBEZO.Revit.DashboardData {
                 if ((this.Table.ChildRelations["FK_ProjectFamilyType_ElementSnapshot"] == null)) { return new ProjectFamilyTypeRow[0]; }
                 return ((ProjectFamilyTypeRow[])(this.GetChildRows(this.Table.ChildRelations["FK_ProjectFamilyType_ElementSnapshot"])));
             }
+            public string Name { get { return ColumnValue<string>(this, this.tableProjectFamily.NameColumn); } set { this[this.tableProjectFamily.NameColumn] = value; } }
+            public bool IsNameNull() { return this.IsNull(this.tableProjectFamily.NameColumn); }
+            public string UniqueID { get { return ColumnValue<string>(this, this.tableProjectFamily.UniqueIDColumn); } set { this[this.tableProjectFamily.UniqueIDColumn] = value; } }
+            public bool IsUniqueIDNull() { return this.IsNull(this.tableProjectFamily.UniqueIDColumn); }
         }
         public class ProjectFamilyRowChangeEvent : global::System.EventArgs {
             private ProjectFamilyRow eventRow;
@@ -970,6 +984,7 @@ namespace TELBEZO.Revit.DashboardData {
             private DataColumn columnOwnerViewElementID;
             private DataColumn columnProjectFamilyTypeRowParent;
             private DataColumn columnIsDesignOptionPrimary;
+            private DataColumn columnUniqueID;
             public ProjectFamilyInstanceDataTable() {
                 this.TableName = global::EncodedStrings.StringStore.Get(630);
                 this.BeginInit();
@@ -998,6 +1013,7 @@ namespace TELBEZO.Revit.DashboardData {
             public DataColumn OwnerViewElementIDColumn { get { return this.columnOwnerViewElementID; } }
             public DataColumn ProjectFamilyTypeRowParentColumn { get { return this.columnProjectFamilyTypeRowParent; } }
             public DataColumn IsDesignOptionPrimaryColumn { get { return this.columnIsDesignOptionPrimary; } }
+            public DataColumn UniqueIDColumn { get { return this.columnUniqueID; } }
             public int Count { get { return this.Rows.Count; } }
             public ProjectFamilyInstanceRow this[int index] { get { return ((ProjectFamilyInstanceRow)(this.Rows[index])); } }
             public void AddProjectFamilyInstanceRow(ProjectFamilyInstanceRow row) { this.Rows.Add(row); }
@@ -1029,6 +1045,7 @@ namespace TELBEZO.Revit.DashboardData {
                 this.columnOwnerViewElementID = this.Columns["OwnerViewElementID"];
                 this.columnProjectFamilyTypeRowParent = this.Columns["ProjectFamilyTypeRowParent"];
                 this.columnIsDesignOptionPrimary = this.Columns["IsDesignOptionPrimary"];
+                this.columnUniqueID = this.Columns["UniqueID"];
             }
             private void InitClass() {
                 this.columnProjectWorksetID = new DataColumn("ProjectWorksetID", typeof(int), null, MappingType.Element);
@@ -1053,6 +1070,8 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnProjectFamilyTypeRowParent);
                 this.columnIsDesignOptionPrimary = new DataColumn("IsDesignOptionPrimary", typeof(bool), null, MappingType.Element);
                 this.Columns.Add(this.columnIsDesignOptionPrimary);
+                this.columnUniqueID = new DataColumn("UniqueID", typeof(string), null, MappingType.Element);
+                this.Columns.Add(this.columnUniqueID);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnElementID, this.columnProjectFileSnapshotID }, true));
                 this.columnElementID.AllowDBNull = false;
                 this.columnProjectFileSnapshotID.AllowDBNull = false;
@@ -1138,6 +1157,8 @@ namespace TELBEZO.Revit.DashboardData {
                 if ((this.Table.ChildRelations["FK_ProjectGroupInstanceFamilyInstance_ProjectFamilyInstance"] == null)) { return new ProjectGroupInstanceFamilyInstanceRow[0]; }
                 return ((ProjectGroupInstanceFamilyInstanceRow[])(this.GetChildRows(this.Table.ChildRelations["FK_ProjectGroupInstanceFamilyInstance_ProjectFamilyInstance"])));
             }
+            public string UniqueID { get { return ColumnValue<string>(this, this.tableProjectFamilyInstance.UniqueIDColumn); } set { this[this.tableProjectFamilyInstance.UniqueIDColumn] = value; } }
+            public bool IsUniqueIDNull() { return this.IsNull(this.tableProjectFamilyInstance.UniqueIDColumn); }
         }
         public class ProjectFamilyInstanceRowChangeEvent : global::System.EventArgs {
             private ProjectFamilyInstanceRow eventRow;
@@ -1724,6 +1745,8 @@ namespace TELBEZO.Revit.DashboardData {
             private DataColumn columnIsSystemFamilyType;
             private DataColumn columnIsVirtualFamilyType;
             private DataColumn columnProjectFamilyRowParent;
+            private DataColumn columnName;
+            private DataColumn columnUniqueID;
             public ProjectFamilyTypeDataTable() {
                 this.TableName = global::EncodedStrings.StringStore.Get(876);
                 this.BeginInit();
@@ -1747,6 +1770,8 @@ namespace TELBEZO.Revit.DashboardData {
             public DataColumn IsSystemFamilyTypeColumn { get { return this.columnIsSystemFamilyType; } }
             public DataColumn IsVirtualFamilyTypeColumn { get { return this.columnIsVirtualFamilyType; } }
             public DataColumn ProjectFamilyRowParentColumn { get { return this.columnProjectFamilyRowParent; } }
+            public DataColumn NameColumn { get { return this.columnName; } }
+            public DataColumn UniqueIDColumn { get { return this.columnUniqueID; } }
             public int Count { get { return this.Rows.Count; } }
             public ProjectFamilyTypeRow this[int index] { get { return ((ProjectFamilyTypeRow)(this.Rows[index])); } }
             public void AddProjectFamilyTypeRow(ProjectFamilyTypeRow row) { this.Rows.Add(row); }
@@ -1773,6 +1798,8 @@ namespace TELBEZO.Revit.DashboardData {
                 this.columnIsSystemFamilyType = this.Columns["IsSystemFamilyType"];
                 this.columnIsVirtualFamilyType = this.Columns["IsVirtualFamilyType"];
                 this.columnProjectFamilyRowParent = this.Columns["ProjectFamilyRowParent"];
+                this.columnName = this.Columns["Name"];
+                this.columnUniqueID = this.Columns["UniqueID"];
             }
             private void InitClass() {
                 this.columnElementID = new DataColumn("ElementID", typeof(int), null, MappingType.Element);
@@ -1787,6 +1814,10 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnIsVirtualFamilyType);
                 this.columnProjectFamilyRowParent = new DataColumn("ProjectFamilyRowParent", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnProjectFamilyRowParent);
+                this.columnName = new DataColumn("Name", typeof(string), null, MappingType.Element);
+                this.Columns.Add(this.columnName);
+                this.columnUniqueID = new DataColumn("UniqueID", typeof(string), null, MappingType.Element);
+                this.Columns.Add(this.columnUniqueID);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnElementID, this.columnProjectFileSnapshotID }, true));
                 this.columnElementID.AllowDBNull = false;
                 this.columnProjectFileSnapshotID.AllowDBNull = false;
@@ -1833,6 +1864,10 @@ namespace TELBEZO.Revit.DashboardData {
                 if ((this.Table.ChildRelations["FK_ProjectFamilyTypeConstructionLayer_ElementSnapshot"] == null)) { return new ProjectFamilyTypeConstructionLayerRow[0]; }
                 return ((ProjectFamilyTypeConstructionLayerRow[])(this.GetChildRows(this.Table.ChildRelations["FK_ProjectFamilyTypeConstructionLayer_ElementSnapshot"])));
             }
+            public string Name { get { return ColumnValue<string>(this, this.tableProjectFamilyType.NameColumn); } set { this[this.tableProjectFamilyType.NameColumn] = value; } }
+            public bool IsNameNull() { return this.IsNull(this.tableProjectFamilyType.NameColumn); }
+            public string UniqueID { get { return ColumnValue<string>(this, this.tableProjectFamilyType.UniqueIDColumn); } set { this[this.tableProjectFamilyType.UniqueIDColumn] = value; } }
+            public bool IsUniqueIDNull() { return this.IsNull(this.tableProjectFamilyType.UniqueIDColumn); }
         }
         public class ProjectFamilyTypeRowChangeEvent : global::System.EventArgs {
             private ProjectFamilyTypeRow eventRow;
@@ -2136,6 +2171,8 @@ namespace TELBEZO.Revit.DashboardData {
             private DataColumn columnViewTemplatesNotUsedCount;
             private DataColumn columnViewFiltersCount;
             private DataColumn columnViewFiltersNotUsedCount;
+            private DataColumn columnSettings;
+            private DataColumn columnActiveViewName;
             public ProjectFileSnapshotDataTable() {
                 this.TableName = global::EncodedStrings.StringStore.Get(1006);
                 this.BeginInit();
@@ -2163,6 +2200,8 @@ namespace TELBEZO.Revit.DashboardData {
             public DataColumn ViewTemplatesNotUsedCountColumn { get { return this.columnViewTemplatesNotUsedCount; } }
             public DataColumn ViewFiltersCountColumn { get { return this.columnViewFiltersCount; } }
             public DataColumn ViewFiltersNotUsedCountColumn { get { return this.columnViewFiltersNotUsedCount; } }
+            public DataColumn SettingsColumn { get { return this.columnSettings; } }
+            public DataColumn ActiveViewNameColumn { get { return this.columnActiveViewName; } }
             public int Count { get { return this.Rows.Count; } }
             public ProjectFileSnapshotRow this[int index] { get { return ((ProjectFileSnapshotRow)(this.Rows[index])); } }
             public void AddProjectFileSnapshotRow(ProjectFileSnapshotRow row) { this.Rows.Add(row); }
@@ -2193,6 +2232,8 @@ namespace TELBEZO.Revit.DashboardData {
                 this.columnViewTemplatesNotUsedCount = this.Columns["ViewTemplatesNotUsedCount"];
                 this.columnViewFiltersCount = this.Columns["ViewFiltersCount"];
                 this.columnViewFiltersNotUsedCount = this.Columns["ViewFiltersNotUsedCount"];
+                this.columnSettings = this.Columns["Settings"];
+                this.columnActiveViewName = this.Columns["ActiveViewName"];
             }
             private void InitClass() {
                 this.columnID = new DataColumn("ID", typeof(global::System.Guid), null, MappingType.Element);
@@ -2215,6 +2256,10 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnViewFiltersCount);
                 this.columnViewFiltersNotUsedCount = new DataColumn("ViewFiltersNotUsedCount", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnViewFiltersNotUsedCount);
+                this.columnSettings = new DataColumn("Settings", typeof(string), null, MappingType.Element);
+                this.Columns.Add(this.columnSettings);
+                this.columnActiveViewName = new DataColumn("ActiveViewName", typeof(string), null, MappingType.Element);
+                this.Columns.Add(this.columnActiveViewName);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnID }, true));
                 this.columnID.AllowDBNull = false;
             }
@@ -2256,6 +2301,10 @@ namespace TELBEZO.Revit.DashboardData {
             public int ViewFiltersNotUsedCount { get { return ColumnValue<int>(this, this.tableProjectFileSnapshot.ViewFiltersNotUsedCountColumn); } set { this[this.tableProjectFileSnapshot.ViewFiltersNotUsedCountColumn] = value; } }
             public bool IsViewFiltersNotUsedCountNull() { return this.IsNull(this.tableProjectFileSnapshot.ViewFiltersNotUsedCountColumn); }
             public void SetViewFiltersNotUsedCountNull() { this[this.tableProjectFileSnapshot.ViewFiltersNotUsedCountColumn] = global::System.Convert.DBNull; }
+            public string Settings { get { return ColumnValue<string>(this, this.tableProjectFileSnapshot.SettingsColumn); } set { this[this.tableProjectFileSnapshot.SettingsColumn] = value; } }
+            public bool IsSettingsNull() { return this.IsNull(this.tableProjectFileSnapshot.SettingsColumn); }
+            public string ActiveViewName { get { return ColumnValue<string>(this, this.tableProjectFileSnapshot.ActiveViewNameColumn); } set { this[this.tableProjectFileSnapshot.ActiveViewNameColumn] = value; } }
+            public bool IsActiveViewNameNull() { return this.IsNull(this.tableProjectFileSnapshot.ActiveViewNameColumn); }
             public ProjectFileRow ProjectFileRow {
                 get { return ((ProjectFileRow)(this.GetParentRow(this.Table.ParentRelations["FK_ProjectFileSnapshot_ProjectFile"]))); }
                 set { this.SetParentRow(value, this.Table.ParentRelations["FK_ProjectFileSnapshot_ProjectFile"]); }

@@ -10,6 +10,7 @@ using System.Windows.Input;
 using System.Windows.Controls;
 
 using TELBEZO.Util;
+using TELBEZO.Wpf.Shared.Collections;
 using TELBEZO.Revit.FamilyPreviewGeneratorData;
 using TELBEZO.Revit.DashboardData;
 

@@ -21,6 +21,12 @@ namespace TELBEZO.Revit.FamilyPreviewGeneratorUI
             var handler = this.PropertyChanged;
             handler?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
+
+        /// <summary>Called when a model property changes, the property named by an expression (() => Property).</summary>
+        protected void OnPropertyChanged<T>(System.Linq.Expressions.Expression<System.Func<T>> property)
+        {
+            OnPropertyChanged(((System.Linq.Expressions.MemberExpression)property.Body).Member.Name);
+        }
         #endregion
     }
 }

@@ -1810,7 +1810,7 @@ namespace TELBEZO.Revit.FileOpener
                 var revitFileRow = Common.GetReadingFunctions().GetRevitFileInfo(fullFileName);
                 // Only files that are workshared at this time pass. Non-workshared files have no
                 // central path to compare against.
-                if (revitFileRow.WorkSharingModeEnum != WorkSharingMode.WorkshareAtThisTime)
+                if (revitFileRow.WorkSharingModeEnum != WorkSharingMode.Central && revitFileRow.WorkSharingModeEnum != WorkSharingMode.Local)
                 {
                     exceptionMessage = $"This file '{fullFileName}' is not a workshared file, and so it cannot be moved, operated on, nor created.";
                 }

@@ -21,6 +21,7 @@ namespace TELBEZO.Revit.TypeCatalogData
         {
             DataSetName = "TypeCatalogDS";
             Namespace = "http://tempuri.org/TypeCatalogDS.xsd";
+            CaseSensitive = true; // as the ParameterDefinition piece's schema is; related tables must agree
             tableFamilyFile = new FamilyFileDataTable();
             tableFamilyType = new FamilyTypeDataTable();
             tableParameterDefinition = new ParameterDefinitionDataTable();

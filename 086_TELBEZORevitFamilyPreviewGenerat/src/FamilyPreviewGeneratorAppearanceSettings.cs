@@ -95,12 +95,12 @@ namespace TELBEZO.Revit.FamilyPreviewGeneratorData
                 ViewAngleKind viewAngleName = (ViewAngleKind)ViewAngle;
                 switch (viewAngleName)
                 {
-                    case ViewAngleKind.Back:
-                    case ViewAngleKind.Front:
-                    case ViewAngleKind.Left:
-                    case ViewAngleKind.Right:
-                    case ViewAngleKind.Bottom:
-                    case ViewAngleKind.Top:
+                    case ViewAngleKind.Elevation_Back:
+                    case ViewAngleKind.Elevation_Front:
+                    case ViewAngleKind.Elevation_Left:
+                    case ViewAngleKind.Elevation_Right:
+                    case ViewAngleKind.PlanViewCeiling:
+                    case ViewAngleKind.PlanViewFloor:
                         return true;
                     default:
                         return false;
@@ -240,7 +240,7 @@ namespace TELBEZO.Revit.FamilyPreviewGeneratorData
             // XmlSerializer calls this constructor before it sets properties, so any value missing
             // from the XML keeps its default here, and a missing ID gets a new one.
             id = Guid.NewGuid();
-            viewAngle = (int)ViewAngleKind.FrontTopRight;
+            viewAngle = (int)ViewAngleKind.ThreeD_RightFrontTop;
             viewDetailLevel = (int)SortedViewDetailLevel.Fine;
             displayStyle = (int)FamilyPreviewGeneratorDisplay.Shading;
             displayScales = (int)SortedViewScales.One;

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Data;
 using TELBEZO.Util;
+using TELBEZO.Wpf.Shared.Collections;
 using TELBEZO.Revit.DashboardData;
 
 namespace TELBEZO.Revit.FamilyPreviewGeneratorData

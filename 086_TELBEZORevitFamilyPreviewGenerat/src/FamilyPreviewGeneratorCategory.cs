@@ -5,6 +5,7 @@ namespace TELBEZO.Revit.FamilyPreviewGeneratorData
     using System;
 
     using global::TELBEZO.Util;
+    using global::TELBEZO.Wpf.Shared.Collections;
 
     /// <summary>
     /// Category node of a tree; ParentCategoryID and SubCategories are not kept in step by this

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Linq;
 using TELBEZO.Util;
+using TELBEZO.Wpf.Shared.Collections;
 
 namespace TELBEZO.Revit.FamilyPreviewGeneratorData
 {

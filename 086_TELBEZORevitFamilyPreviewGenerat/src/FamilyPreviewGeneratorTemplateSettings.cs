@@ -1,4 +1,5 @@
 using TELBEZO.Util;
+using TELBEZO.Wpf.Shared.Collections;
 namespace TELBEZO.Revit.FamilyPreviewGeneratorData
 {
     public class FamilyPreviewGeneratorTemplateSettings

@@ -613,9 +613,9 @@ namespace TELBEZO.Revit.SharedParametersFileTools
             {
                 var frm = new frmEventLoggingDSReport(
                   Common.GetDataFileLabel(),
-                  log.EventLoggingDS,
+                  new ReportViewerSettings(log.EventLoggingDS,
                   @"Warning: Duplicate Parameter names found in\r\nshared parameter list.",
-                  true );
+                  true) );
 
                 frm.ShowDialog();
             }

@@ -24,6 +24,7 @@ namespace Autodesk.Revit.DB
         PHASE_DEMOLISHED = -1012102,
         ELEM_TYPE_PARAM = -1002052,
         ELEM_FAMILY_PARAM = -1002051,
-        SYMBOL_NAME_PARAM = -1002002
+        SYMBOL_NAME_PARAM = -1002002,
+        SYMBOL_FAMILY_NAME_PARAM = -1002003
     }
 }

@@ -4,7 +4,7 @@ using Autodesk.Revit.DB;
 
 namespace Autodesk.Revit.UI
 {
-    public class UIApplication
+    public partial class UIApplication
     {
         public UIApplication(ApplicationServices.Application application)
         {

@@ -1,0 +1,16 @@
+// Stand-in for Revit's Autodesk.Revit.DB.Workset: a workset of an open workshared model.
+namespace Autodesk.Revit.DB
+{
+    public class Workset
+    {
+        internal Workset(WorksetPreview preview, bool isOpen) { Id = preview.Id; Name = preview.Name; Owner = preview.Owner; IsOpen = isOpen; }
+
+        public WorksetId Id { get; }
+
+        public string Name { get; }
+
+        public string Owner { get; }
+
+        public bool IsOpen { get; }
+    }
+}
