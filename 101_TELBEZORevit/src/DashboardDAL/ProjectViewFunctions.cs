@@ -19,7 +19,7 @@ namespace TELBEZO.Revit.DashboardDAL
         {
             // Authorization is checked once when the object is built, so every method of this
             // instance runs only after the key has been accepted.
-            Authorization.ValidateAuthorizationKey();
+            Authorization.ValidateAuthorization();
         }
 
         /// <summary>

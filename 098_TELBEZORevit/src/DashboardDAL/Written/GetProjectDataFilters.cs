@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml.Serialization;
+using Autodesk.Revit.DB;
+
+namespace TELBEZO.Revit.DashboardDAL
+{
+    /// <summary>
+    /// Written from its callers (issue 10): which data types, categories and parameters GetProjectData
+    /// reads into the DashboardDS. Saved to and read from XML (snapshot settings, filter files).
+    /// </summary>
+    [Serializable]
+    public class GetProjectDataFilters
+    {
+        public bool IncludeProjectFamilyDefinitions { get; set; } = true;
+        public bool IncludeProjectFamilyTypes { get; set; } = true;
+        public bool IncludeProjectFamilyInstances { get; set; } = true;
+        public bool IncludeProjectFamilyParameterDefinitions { get; set; } = true;
+        public bool IncludeProjectFamilyParameterValues { get; set; } = true;
+        public bool IncludeProjectFamilyTypeParameterValues { get; set; } = true;
+        public bool IncludeProjectFamilyInstanceParameterValues { get; set; } = true;
+        public bool IncludeLastPhaseParameterValueAsInstanceValue { get; set; } = true;
+        public bool IncludeAllVirtualParameterValues { get; set; } = true;
+        public bool IncludeProjectLevels { get; set; } = true;
+        public bool IncludeProjectViews { get; set; } = true;
+        public bool IncludeProjectPhases { get; set; } = true;
+        public bool IncludeProjectParameters { get; set; } = true;
+        public bool IncludeProjectInfoParameters { get; set; } = true;
+        public bool IncludeProjectWorksets { get; set; } = true;
+        public bool IncludeProjectSubCategories { get; set; } = true;
+        public bool IncludeProjectLinePatterns { get; set; } = true;
+        public bool IncludeProjectLinePatternSegments { get; set; } = true;
+        public bool IncludeProjectLineStyles { get; set; } = true;
+        public bool IncludeProjectScheduleDefinition { get; set; } = true;
+        public bool IncludeProjectScheduleField { get; set; } = true;
+        public bool IncludeProjectKeyScheduleParameterValue { get; set; } = true;
+        public bool IncludeProjectGroupTypes { get; set; } = true;
+        public bool IncludeProjectGroupInstances { get; set; } = true;
+        public bool IncludeProjectGroupParameterDefinitions { get; set; } = true;
+        public bool IncludeProjectGroupInstanceParameterValues { get; set; } = true;
+        public bool IncludeProjectImportsAndLinks { get; set; } = true;
+        public bool IncludeProjectWarnings { get; set; } = true;
+        public bool FindElementsForBuiltInCategories { get; set; } = true;
+        public bool FindElementsForVirtualCategories { get; set; } = true;
+
+        /// <summary>Categories whose families are read; empty reads every category.</summary>
+        public List<BuiltInCategory> FilterProjectFamiliesByBuiltInCategories { get; set; } = new List<BuiltInCategory>();
+
+        /// <summary>Level names whose instances are read; empty reads every level.</summary>
+        public List<string> FilterProjectFamiliesByLevelNames { get; set; } = new List<string>();
+
+        /// <summary>Parameter names whose definitions and values are read; empty reads every parameter.</summary>
+        public List<string> FilterParametersByName { get; set; } = new List<string>();
+
+        /// <summary>Sets every Include... data type at once.</summary>
+        public void IncludeAllValues(bool include)
+        {
+            foreach (var property in typeof(GetProjectDataFilters).GetProperties())
+            {
+                if (property.PropertyType == typeof(bool) && property.Name.StartsWith("Include", StringComparison.Ordinal))
+                    property.SetValue(this, include, null);
+            }
+        }
+
+        public bool IsCategoryIncluded(BuiltInCategory builtInCategory)
+        {
+            return FilterProjectFamiliesByBuiltInCategories.Contains(builtInCategory);
+        }
+
+        public bool IncludeElementLevel(Level level)
+        {
+            return FilterProjectFamiliesByLevelNames.Count == 0 || (level != null && FilterProjectFamiliesByLevelNames.Contains(level.Name));
+        }
+
+        public bool IsParameterIncluded(Parameter parameter)
+        {
+            return parameter != null && (FilterParametersByName.Count == 0 || FilterParametersByName.Contains(parameter.Definition.Name));
+        }
+
+        public bool IncludesParameter(Parameter parameter)
+        {
+            return IsParameterIncluded(parameter);
+        }
+
+        public string ToXML()
+        {
+            using (StringWriter writer = new StringWriter())
+            {
+                new XmlSerializer(typeof(GetProjectDataFilters)).Serialize(writer, this);
+                return writer.ToString();
+            }
+        }
+
+        public static GetProjectDataFilters FromXML(string xml)
+        {
+            using (StringReader reader = new StringReader(xml))
+                return (GetProjectDataFilters)new XmlSerializer(typeof(GetProjectDataFilters)).Deserialize(reader);
+        }
+
+        public void Save(string fileName)
+        {
+            File.WriteAllText(fileName, ToXML());
+        }
+
+        public static GetProjectDataFilters Load(string fileName)
+        {
+            return FromXML(File.ReadAllText(fileName));
+        }
+
+        public static string GetFileDialogFilters(bool includeAllFiles)
+        {
+            return "Snapshot filter files (*.xml)|*.xml" + (includeAllFiles ? "|All files (*.*)|*.*" : string.Empty);
+        }
+    }
+}
