@@ -223,10 +223,10 @@ namespace TELBEZO.RET.PlotterAndExporterData {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public ExportDGNSettingRow ExportDGNSettingRow {
                 get {
-                    return ((ExportDGNSettingRow)(this.GetParentRow(this.Table.ParentRelations["ExportDGNSettingExportDGNView"])));
+                    return ((ExportDGNSettingRow)(this.GetParentRow(this.Table.ParentRelations["FK_ExportDGNView_ExportDGNSetting"])));
                 }
                 set {
-                    this.SetParentRow(value, this.Table.ParentRelations["ExportDGNSettingExportDGNView"]);
+                    this.SetParentRow(value, this.Table.ParentRelations["FK_ExportDGNView_ExportDGNSetting"]);
                 }
             }
             

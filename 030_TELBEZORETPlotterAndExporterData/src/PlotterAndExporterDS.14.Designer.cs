@@ -491,12 +491,12 @@ namespace TELBEZO.RET.PlotterAndExporterData {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 get
                 {
-                    return ((TELBEZO.RET.PlotterAndExporterData.PlotterAndExporterDS.PlotAndExportConfigRow)(this.GetParentRow(this.Table.ParentRelations["ExportNavisworksSetting_PlotAndExportConfig"])));
+                    return ((TELBEZO.RET.PlotterAndExporterData.PlotterAndExporterDS.PlotAndExportConfigRow)(this.GetParentRow(this.Table.ParentRelations["FK_ExportNavisworksSetting_PlotAndExportConfig"])));
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 set
                 {
-                    this.SetParentRow(value, this.Table.ParentRelations["ExportNavisworksSetting_PlotAndExportConfig"]);
+                    this.SetParentRow(value, this.Table.ParentRelations["FK_ExportNavisworksSetting_PlotAndExportConfig"]);
                 }
             }
 
@@ -521,13 +521,13 @@ namespace TELBEZO.RET.PlotterAndExporterData {
             [global::System.Diagnostics.DebuggerNonUserCode()]
             public ExportNavisworksViewFileNameParameterRow[] GetExportNavisworksViewFileNameParameterRows()
             {
-                if ((this.Table.ChildRelations["ExportNavisworksSetting_ExportNavisworksViewFileNameParameter"] == null))
+                if ((this.Table.ChildRelations["FK_ExportNavisworksViewFileNameParameter_ExportNavisworksSetting"] == null))
                 {
                     return new ExportNavisworksViewFileNameParameterRow[0];
                 }
                 else
                 {
-                    return ((ExportNavisworksViewFileNameParameterRow[])(this.GetChildRows(this.Table.ChildRelations["ExportNavisworksSetting_ExportNavisworksViewFileNameParameter"])));
+                    return ((ExportNavisworksViewFileNameParameterRow[])(this.GetChildRows(this.Table.ChildRelations["FK_ExportNavisworksViewFileNameParameter_ExportNavisworksSetting"])));
                 }
             }
 
@@ -536,13 +536,13 @@ namespace TELBEZO.RET.PlotterAndExporterData {
             [global::System.Diagnostics.DebuggerNonUserCode()]
             public ExportNavisworksViewRow[] GetExportNavisworksViewRows()
             {
-                if ((this.Table.ChildRelations["ExportNavisworksSetting_ExportNavisworksView"] == null))
+                if ((this.Table.ChildRelations["FK_ExportNavisworksView_ExportNavisworksSetting"] == null))
                 {
                     return new ExportNavisworksViewRow[0];
                 }
                 else
                 {
-                    return ((ExportNavisworksViewRow[])(this.GetChildRows(this.Table.ChildRelations["ExportNavisworksSetting_ExportNavisworksView"])));
+                    return ((ExportNavisworksViewRow[])(this.GetChildRows(this.Table.ChildRelations["FK_ExportNavisworksView_ExportNavisworksSetting"])));
                 }
             }
 
@@ -551,20 +551,20 @@ namespace TELBEZO.RET.PlotterAndExporterData {
             [global::System.CodeDom.Compiler.GeneratedCode("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public ExportNavisworksCombinedFileNameParameterRow[] GetExportNavisworksCombinedFileNameParameterRows()
             {
-                if ((this.Table.ChildRelations["ExportNavisworksSetting_ExportNavisworksCombinedFileNameParameter"] == null))
+                if ((this.Table.ChildRelations["FK_ExportNavisworksCombinedFileNameParameter_ExportNavisworksSetting"] == null))
                 {
                     return new ExportNavisworksCombinedFileNameParameterRow[0];
                 }
                 else
                 {
-                    return ((ExportNavisworksCombinedFileNameParameterRow[])(this.GetChildRows(this.Table.ChildRelations["ExportNavisworksSetting_ExportNavisworksCombinedFileNameParameter"])));
+                    return ((ExportNavisworksCombinedFileNameParameterRow[])(this.GetChildRows(this.Table.ChildRelations["FK_ExportNavisworksCombinedFileNameParameter_ExportNavisworksSetting"])));
                 }
             }
         }
 
         public partial class ExportIFCViewRow : global::System.Data.DataRow
         {
-            private TELBEZO.RET.PlotterAndExporterData.PlotterAndExporterDS.ExportIFCViewDataTable exportIFCViewTable;
+            // The field exportIFCViewTable stands on the piece PlotterAndExporterDS.5.cs.
 
             [global::System.Runtime.CompilerServices.MethodImpl(
                 global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -17,11 +17,11 @@ namespace TELBEZO.RET.PlotterAndExporterData {
             public ExportFBXSettingRow ExportFBXSettingRow {
                 [global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 get {
-                    return ((ExportFBXSettingRow)(this.GetParentRow(this.Table.ParentRelations["FK_ExportFBXView_ExportFBXSettingRow"])));
+                    return ((ExportFBXSettingRow)(this.GetParentRow(this.Table.ParentRelations["FK_ExportFBXView_ExportFBXSetting"])));
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 set {
-                    this.SetParentRow(value, this.Table.ParentRelations["FK_ExportFBXView_ExportFBXSettingRow"]);
+                    this.SetParentRow(value, this.Table.ParentRelations["FK_ExportFBXView_ExportFBXSetting"]);
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -425,11 +425,11 @@ namespace TELBEZO.RET.PlotterAndExporterData {
             public PlotAndExportConfigRow PlotAndExportConfigRow {
                 [global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 get {
-                    return ((PlotAndExportConfigRow)(this.GetParentRow(this.Table.ParentRelations["FK_ExportFBXSetting_PlotAndExportConfigRow"])));
+                    return ((PlotAndExportConfigRow)(this.GetParentRow(this.Table.ParentRelations["FK_ExportFBXSetting_PlotAndExportConfig"])));
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 set {
-                    this.SetParentRow(value, this.Table.ParentRelations["FK_ExportFBXSetting_PlotAndExportConfigRow"]);
+                    this.SetParentRow(value, this.Table.ParentRelations["FK_ExportFBXSetting_PlotAndExportConfig"]);
                 }
             }
             
@@ -437,11 +437,11 @@ namespace TELBEZO.RET.PlotterAndExporterData {
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             [global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public ExportFBXViewRow[] GetExportFBXViewRows() {
-                if ((this.Table.ChildRelations["FK_ExportFBXView_ExportFBXSettingRow"] == null)) {
+                if ((this.Table.ChildRelations["FK_ExportFBXView_ExportFBXSetting"] == null)) {
                     return new ExportFBXViewRow[0];
                 }
                 else {
-                    return ((ExportFBXViewRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportFBXView_ExportFBXSettingRow"])));
+                    return ((ExportFBXViewRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportFBXView_ExportFBXSetting"])));
                 }
             }
             
@@ -449,11 +449,11 @@ namespace TELBEZO.RET.PlotterAndExporterData {
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             [global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public ExportFBXViewFileNameParameterRow[] GetExportFBXViewFileNameParameterRows() {
-                if ((this.Table.ChildRelations["FK_ExportFBXViewFileNameParameter_ExportFBXSettingRow"] == null)) {
+                if ((this.Table.ChildRelations["FK_ExportFBXViewFileNameParameter_ExportFBXSetting"] == null)) {
                     return new ExportFBXViewFileNameParameterRow[0];
                 }
                 else {
-                    return ((ExportFBXViewFileNameParameterRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportFBXViewFileNameParameter_ExportFBXSettingRow"])));
+                    return ((ExportFBXViewFileNameParameterRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportFBXViewFileNameParameter_ExportFBXSetting"])));
                 }
             }
             
@@ -461,11 +461,11 @@ namespace TELBEZO.RET.PlotterAndExporterData {
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             [global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public ExportFBXCombinedFileNameParameterRow[] GetExportFBXCombinedFileNameParameterRows() {
-                if ((this.Table.ChildRelations["FK_ExportFBXCombinedFileNameParameter_ExportFBXSettingRow"] == null)) {
+                if ((this.Table.ChildRelations["FK_ExportFBXCombinedFileNameParameter_ExportFBXSetting"] == null)) {
                     return new ExportFBXCombinedFileNameParameterRow[0];
                 }
                 else {
-                    return ((ExportFBXCombinedFileNameParameterRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportFBXCombinedFileNameParameter_ExportFBXSettingRow"])));
+                    return ((ExportFBXCombinedFileNameParameterRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportFBXCombinedFileNameParameter_ExportFBXSetting"])));
                 }
             }
         }

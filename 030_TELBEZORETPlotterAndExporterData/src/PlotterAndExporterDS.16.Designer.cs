@@ -160,21 +160,21 @@ namespace TELBEZO.RET.PlotterAndExporterData {
             [global::System.CodeDom.Compiler.GeneratedCode("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public PlotAndExportConfigRow PlotAndExportConfigRow {
                 get {
-                    return ((PlotAndExportConfigRow)(this.GetParentRow(this.Table.ParentRelations["PlotAndExportConfigExportModelCompareSetting"])));
+                    return ((PlotAndExportConfigRow)(this.GetParentRow(this.Table.ParentRelations["FK_ExportModelCompareSetting_PlotAndExportConfig"])));
                 }
                 set {
-                    this.SetParentRow(value, this.Table.ParentRelations["PlotAndExportConfigExportModelCompareSetting"]);
+                    this.SetParentRow(value, this.Table.ParentRelations["FK_ExportModelCompareSetting_PlotAndExportConfig"]);
                 }
             }
 
             [global::System.Diagnostics.DebuggerNonUserCode()]
             [global::System.CodeDom.Compiler.GeneratedCode("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public ExportModelCompareCombinedFileNameParameterRow[] GetExportModelCompareCombinedFileNameParameterRows() {
-                if ((this.Table.ChildRelations["ExportModelCompareCombinedFileNameParameterExportModelCompareSetting"] == null)) {
+                if ((this.Table.ChildRelations["FK_ExportModelCompareCombinedFileNameParameter_ExportModelCompareSetting"] == null)) {
                     return new ExportModelCompareCombinedFileNameParameterRow[0];
                 }
                 else {
-                    return ((ExportModelCompareCombinedFileNameParameterRow[])(base.GetChildRows(this.Table.ChildRelations["ExportModelCompareCombinedFileNameParameterExportModelCompareSetting"])));
+                    return ((ExportModelCompareCombinedFileNameParameterRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportModelCompareCombinedFileNameParameter_ExportModelCompareSetting"])));
                 }
             }
         }

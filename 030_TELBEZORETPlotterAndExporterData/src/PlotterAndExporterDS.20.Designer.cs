@@ -1,15 +1,7 @@
 namespace TELBEZO.RET.PlotterAndExporterData {
     
     
-    /// <summary>
-    ///Represents a strongly typed in-memory cache of data.
-    ///</summary>
-    [global::System.Serializable()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.ComponentModel.ToolboxItem(true)]
-    [global::System.Xml.Serialization.XmlSchemaProviderAttribute("GetTypedDataSetSchema")]
-    [global::System.Xml.Serialization.XmlRootAttribute("PlotterAndExporterDS")]
-    [global::System.ComponentModel.Design.HelpKeywordAttribute("vs.data.DataSet")]
+    // The data set's attributes stand on its piece PlotterAndExporterDS.Designer.cs.
     public partial class PlotterAndExporterDS : global::System.Data.DataSet {
         /// <summary>
         ///Represents the strongly named DataTable class.

@@ -372,13 +372,13 @@ namespace TELBEZO.RET.PlotterAndExporterData
             [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public ExportFBXSettingRow[] GetExportFBXSettingRows()
             {
-                if ((this.Table.ChildRelations["ExportFBXSetting_PlotAndExportConfig"] == null))
+                if ((this.Table.ChildRelations["FK_ExportFBXSetting_PlotAndExportConfig"] == null))
                 {
                     return new ExportFBXSettingRow[0];
                 }
                 else
                 {
-                    return ((ExportFBXSettingRow[])(base.GetChildRows(this.Table.ChildRelations["ExportFBXSetting_PlotAndExportConfig"])));
+                    return ((ExportFBXSettingRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportFBXSetting_PlotAndExportConfig"])));
                 }
             }
 
@@ -453,13 +453,13 @@ namespace TELBEZO.RET.PlotterAndExporterData
             [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public ExportNavisworksSettingRow[] GetExportNavisworksSettingRows()
             {
-                if ((this.Table.ChildRelations["ExportNavisworksSetting_PlotAndExportConfig"] == null))
+                if ((this.Table.ChildRelations["FK_ExportNavisworksSetting_PlotAndExportConfig"] == null))
                 {
                     return new ExportNavisworksSettingRow[0];
                 }
                 else
                 {
-                    return ((ExportNavisworksSettingRow[])(base.GetChildRows(this.Table.ChildRelations["ExportNavisworksSetting_PlotAndExportConfig"])));
+                    return ((ExportNavisworksSettingRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportNavisworksSetting_PlotAndExportConfig"])));
                 }
             }
 
@@ -533,13 +533,13 @@ namespace TELBEZO.RET.PlotterAndExporterData
             [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public ExportModelCompareSettingRow[] GetExportModelCompareSettingRows()
             {
-                if ((this.Table.ChildRelations["ExportModelCompareSetting_PlotAndExportConfig"] == null))
+                if ((this.Table.ChildRelations["FK_ExportModelCompareSetting_PlotAndExportConfig"] == null))
                 {
                     return new ExportModelCompareSettingRow[0];
                 }
                 else
                 {
-                    return ((ExportModelCompareSettingRow[])(base.GetChildRows(this.Table.ChildRelations["ExportModelCompareSetting_PlotAndExportConfig"])));
+                    return ((ExportModelCompareSettingRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportModelCompareSetting_PlotAndExportConfig"])));
                 }
             }
 

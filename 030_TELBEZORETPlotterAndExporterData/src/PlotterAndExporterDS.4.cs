@@ -17,11 +17,11 @@ namespace TELBEZO.RET.PlotterAndExporterData {
             public ExportDXFSettingRow[] GetExportDXFSettingRows() {
                 // If the data set has no such relation, an empty array is returned instead of
                 // throwing, so callers can loop without a null check.
-                if ((this.Table.ChildRelations["ExportDXFSetting_PlotAndExportConfig"] == null)) {
+                if ((this.Table.ChildRelations["FK_ExportDXFSetting_PlotAndExportConfig"] == null)) {
                     return new ExportDXFSettingRow[0];
                 }
                 else {
-                    return ((ExportDXFSettingRow[])(base.GetChildRows(this.Table.ChildRelations["ExportDXFSetting_PlotAndExportConfig"])));
+                    return ((ExportDXFSettingRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportDXFSetting_PlotAndExportConfig"])));
                 }
             }
             
@@ -31,11 +31,11 @@ namespace TELBEZO.RET.PlotterAndExporterData {
             public ExportDWGSettingRow[] GetExportDWGSettingRows() {
                 // The missing relation case gives an empty array, the same as for the DXF
                 // settings.
-                if ((this.Table.ChildRelations["ExportDWGSetting_PlotAndExportConfig"] == null)) {
+                if ((this.Table.ChildRelations["FK_ExportDWGSetting_PlotAndExportConfig"] == null)) {
                     return new ExportDWGSettingRow[0];
                 }
                 else {
-                    return ((ExportDWGSettingRow[])(base.GetChildRows(this.Table.ChildRelations["ExportDWGSetting_PlotAndExportConfig"])));
+                    return ((ExportDWGSettingRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportDWGSetting_PlotAndExportConfig"])));
                 }
             }
         }
@@ -315,13 +315,13 @@ namespace TELBEZO.RET.PlotterAndExporterData {
                 get {
                     // GetParentRow returns null when the ExportDWGSettingID matches no setting
                     // row.
-                    return ((ExportDWGSettingRow)(this.GetParentRow(this.Table.ParentRelations["ExportDWGSetting_ExportDWGView"])));
+                    return ((ExportDWGSettingRow)(this.GetParentRow(this.Table.ParentRelations["FK_ExportDWGView_ExportDWGSetting"])));
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 set {
                     // Setting the parent also rewrites ExportDWGSettingID to the parent's key
                     // through the relation.
-                    this.SetParentRow(value, this.Table.ParentRelations["ExportDWGSetting_ExportDWGView"]);
+                    this.SetParentRow(value, this.Table.ParentRelations["FK_ExportDWGView_ExportDWGSetting"]);
                 }
             }
             

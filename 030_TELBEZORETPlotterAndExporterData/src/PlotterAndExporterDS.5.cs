@@ -265,13 +265,13 @@ namespace TELBEZO.RET.PlotterAndExporterData {
                     // The parent is found through the relation named
                     // "ExportIFCSetting_ExportIFCView". The result is null when no setting row has
                     // an ID matching ExportIFCSettingID.
-                    return ((ExportIFCSettingRow)(this.GetParentRow(this.Table.ParentRelations["ExportIFCSetting_ExportIFCView"])));
+                    return ((ExportIFCSettingRow)(this.GetParentRow(this.Table.ParentRelations["FK_ExportIFCView_ExportIFCSetting"])));
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 set {
                     // Setting the parent also copies the parent's key into ExportIFCSettingID.
                     // Passing null clears the link.
-                    this.SetParentRow(value, this.Table.ParentRelations["ExportIFCSetting_ExportIFCView"]);
+                    this.SetParentRow(value, this.Table.ParentRelations["FK_ExportIFCView_ExportIFCSetting"]);
                 }
             }
 

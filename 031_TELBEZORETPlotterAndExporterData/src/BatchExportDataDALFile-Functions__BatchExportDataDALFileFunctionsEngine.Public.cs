@@ -36,7 +36,7 @@ namespace TELBEZO.RET.PlotterAndExporterDataDALFile
         throw new Exception(string.Format(TELBEZO.RET.PlotterAndExporterData.Properties.Resources.BatchExportConfigurationStorageFileNotFoundError, fullFileName));
       }
       //Begin Data Read
-      Util.CompressionTools.CompressionFunctions compressionFunctions = Common.GetCompressionFunctionsObject();
+      Util.CompressionTools.CompressionFunctions compressionFunctions = Common.GetCompressionFunctions();
       string tempFilePath = Path.GetTempPath();
       // A fresh GUID-named folder keeps concurrent reads from unpacking into the same place.
       string tempDirectoryPath = Path.Combine(tempFilePath, Guid.NewGuid().ToString());
@@ -84,7 +84,7 @@ namespace TELBEZO.RET.PlotterAndExporterDataDALFile
       {
         // The schema is left out of the file; reading relies on the typed data set's own schema.
         plotterAndExporterDS.WriteXml(tempFileNameWithPath, XmlWriteMode.IgnoreSchema);
-        Common.GetCompressionFunctionsObject().CompressFiles(fullFileNameWithExtension, true, tempFiles);
+        Common.GetCompressionFunctions().CompressFiles(fullFileNameWithExtension, true, tempFiles);
       }
       catch { throw; }
       finally //clean up temp file

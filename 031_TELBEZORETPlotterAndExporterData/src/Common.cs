@@ -65,7 +65,8 @@ namespace TELBEZO.RET.PlotterAndExporterDataDALFile
         #endregion
 
         #region Class Properties
-
+        internal static string ApplicationSettingsDirectoryPath { get; set; }
+        internal const string KnownExceptionConstraintErrorsMessageHeading = "Constraint errors:";
         #endregion
 
         #region Data Members

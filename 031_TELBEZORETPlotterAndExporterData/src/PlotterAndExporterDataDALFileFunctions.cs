@@ -37,7 +37,7 @@ namespace TELBEZO.RET.PlotterAndExporterDataDALFile
         {
             // This only delegates to the engine. File access, decompression and whether changes
             // are accepted all happen there.
-            return BatchExportDataDALFileFunctionsEngine.LoadPlotterAndExporterDS(fileName, acceptChangesWhenDone);
+            return BatchExportDataDALFileFunctionsEngine.ReadBatchExportData(fileName, acceptChangesWhenDone);
         }
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace TELBEZO.RET.PlotterAndExporterDataDALFile
         {
             // The data set and file name go to the engine unchanged, so any validation of them
             // happens in the engine.
-            BatchExportDataDALFileFunctionsEngine.SavePlotterAndExporterDS(plotterAndExporterDS, fileName);
+            BatchExportDataDALFileFunctionsEngine.WriteBatchExportData(plotterAndExporterDS, fileName);
         }
         #endregion
 

@@ -113,7 +113,7 @@ namespace TELBEZO.RET.PlotterAndExporterDataFactory {
 
 			// Only the matching branch runs; an unknown format adds no settings row and returns
 			// the dataset with just the config.
-			if (exportFormat == ExportFormat.dwg) {
+			if (exportFormat == ExportFormat.DWG) {
 				PlotterAndExporterDS.ExportDWGSettingRow localRow = _plotterAndExporterDS.ExportDWGSetting.AddExportDWGSettingRow(
 					parameterGUID, configRow, parameterIsBatchExport, parameterLocation, parameterIsRun, 
                     parameterCloseSession, 
@@ -138,7 +138,7 @@ namespace TELBEZO.RET.PlotterAndExporterDataFactory {
 				_plotterAndExporterDS.ExportDWGSheetFileNameParameter.AddExportDWGSheetFileNameParameterRow(localRow, StringTable.Get(222), false, false, false, 1);
 				_plotterAndExporterDS.ExportDWGSheetFileNameParameter.AddExportDWGSheetFileNameParameterRow(localRow, StringTable.Get(250), false, false, false, 2);
 			}
-			else if (exportFormat == ExportFormat.dxf) {
+			else if (exportFormat == ExportFormat.DXF) {
 				PlotterAndExporterDS.ExportDXFSettingRow localRow = _plotterAndExporterDS.ExportDXFSetting.AddExportDXFSettingRow(
 					parameterGUID, configRow, parameterIsBatchExport, parameterLocation, parameterIsRun, 
                     parameterCloseSession, 
@@ -159,7 +159,7 @@ namespace TELBEZO.RET.PlotterAndExporterDataFactory {
 				_plotterAndExporterDS.ExportDXFSheetFileNameParameter.AddExportDXFSheetFileNameParameterRow(localRow, StringTable.Get(222), false, false, false, 1);
 				_plotterAndExporterDS.ExportDXFSheetFileNameParameter.AddExportDXFSheetFileNameParameterRow(localRow, StringTable.Get(250), false, false, false, 2);
 			}
-			else if (exportFormat == ExportFormat.dgn) {
+			else if (exportFormat == ExportFormat.DGN) {
 				// These defaults are used only by the DGN row.
 				bool parameterUseIndexSheetFileNameDGN = true;
                 int parameterMasterUnit = 20;
@@ -183,7 +183,7 @@ namespace TELBEZO.RET.PlotterAndExporterDataFactory {
 				_plotterAndExporterDS.ExportDGNSheetFileNameParameter.AddExportDGNSheetFileNameParameterRow(localRow, StringTable.Get(222), false, false, false, 1);
 				_plotterAndExporterDS.ExportDGNSheetFileNameParameter.AddExportDGNSheetFileNameParameterRow(localRow, StringTable.Get(250), false, false, false, 2);
 			}
-			else if (exportFormat == ExportFormat.dwf ) {
+			else if (exportFormat == ExportFormat.DWF_DWFx ) {
 				// These defaults are used only by the DWF/DWFx row.
 				bool parameterRasterQuality = true;
 				bool parameterShowHyperLinks = false;
@@ -222,7 +222,7 @@ namespace TELBEZO.RET.PlotterAndExporterDataFactory {
 				// DGN.
 				_plotterAndExporterDS.ExportDWFDWFxCombinedFileNameParameter.AddExportDWFDWFxCombinedFileNameParameterRow(localRow, StringTable.Get(166), true, false, false, 0);
 			}
-			else if (exportFormat == ExportFormat.pdf) {
+			else if (exportFormat == ExportFormat.PDF) {
                 bool parameterUseTrueTypeFonts = true;
 
 				PlotterAndExporterDS.ExportPDFSettingRow localRow = _plotterAndExporterDS.ExportPDFSetting.AddExportPDFSettingRow(
@@ -244,7 +244,7 @@ namespace TELBEZO.RET.PlotterAndExporterDataFactory {
 
 				_plotterAndExporterDS.ExportPDFCombinedFileNameParameter.AddExportPDFCombinedFileNameParameterRow(localRow, StringTable.Get(166), true, false, false, 0);
 			}
-			else if (exportFormat == ExportFormat.printer) {
+			else if (exportFormat == ExportFormat.Printer) {
 				// usePageRange - vse se exportne zatim. v pripade potreby lze rozsireni o range
 				bool parameterUsePageRange = false;
 
@@ -272,7 +272,7 @@ namespace TELBEZO.RET.PlotterAndExporterDataFactory {
 
 				_plotterAndExporterDS.ExportPrinterCombinedFileNameParameter.AddExportPrinterCombinedFileNameParameterRow(localRow, StringTable.Get(166), true, false, false, 0);
 			}
-			else if (exportFormat == ExportFormat.ifc ) {
+			else if (exportFormat == ExportFormat.IFC ) {
 				// These defaults are used only by the IFC row.
 				int parameterChosenExchangeSchema = 0;
                 bool parameterTypeSpace = false;
@@ -297,7 +297,7 @@ namespace TELBEZO.RET.PlotterAndExporterDataFactory {
 
 				_plotterAndExporterDS.ExportIFCCombinedFileNameParameter.AddExportIFCCombinedFileNameParameterRow(localRow, StringTable.Get(166), true, false, false, 0);
 			}
-			else if (exportFormat == ExportFormat.fbx ) {
+			else if (exportFormat == ExportFormat.FBX ) {
 				// These defaults are used only by the FBX row.
 				bool parameterExportRoomsAsFBXMeshes = false;
 				bool parameterReduceUVs = false;
@@ -316,7 +316,7 @@ namespace TELBEZO.RET.PlotterAndExporterDataFactory {
 
 				_plotterAndExporterDS.ExportFBXCombinedFileNameParameter.AddExportFBXCombinedFileNameParameterRow(localRow, StringTable.Get(166), true, false, false, 0);
 			}
-			else if (exportFormat == ExportFormat.navisworks ) {
+			else if (exportFormat == ExportFormat.Navisworks ) {
 				// These defaults are used only by the Navisworks row.
 				bool parameterConvertElementProperties = true;
 				int parameterBaseTesselationResolution = 0;
@@ -350,7 +350,7 @@ namespace TELBEZO.RET.PlotterAndExporterDataFactory {
 
 				_plotterAndExporterDS.ExportNavisworksCombinedFileNameParameter.AddExportNavisworksCombinedFileNameParameterRow(localRow, StringTable.Get(166), true, false, false, 0);
 			}
-			else if (exportFormat == ExportFormat.modelCompare ) {
+			else if (exportFormat == ExportFormat.TELBEZO_Model_Compare ) {
 				// Model comparison keeps only the combined file-name entry, with no view or sheet
 				// entries.
 				String parameterIndexSheetFileName = String.Empty;

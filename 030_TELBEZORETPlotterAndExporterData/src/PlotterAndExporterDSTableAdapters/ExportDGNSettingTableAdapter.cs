@@ -10,7 +10,7 @@ namespace TELBEZO.RET.PlotterAndExporterData.PlotterAndExporterDSTableAdapters
         [global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ExportDGNSettingTableAdapter()
         {
-            global::Startup.Bootstrapper.ReservedHook();
+            global::TELBEZO.RET.PlotterAndExporterData.Startup.Bootstrapper.ReservedHook();
         }
     }
 }

@@ -40,12 +40,12 @@ namespace TELBEZO.RET.PlotterAndExporterData.Properties {
 
         [global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public Settings() {
-            global::Startup.Bootstrapper.ReservedHook();
+            global::TELBEZO.RET.PlotterAndExporterData.Startup.Bootstrapper.ReservedHook();
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static Settings() {
-            global::Startup.Bootstrapper.ReservedHook();
+            global::TELBEZO.RET.PlotterAndExporterData.Startup.Bootstrapper.ReservedHook();
             defaultInstance = ((Settings)(global::System.Configuration.SettingsBase.Synchronized(new Settings())));
         }
     }

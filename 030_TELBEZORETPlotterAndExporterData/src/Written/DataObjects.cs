@@ -1,0 +1,40 @@
+namespace TELBEZO.RET.PlotterAndExporterData
+{
+    // Written from the callers in the file and factory parts (031, 032).
+    public static class Constants
+    {
+        // The upgrade steps of the file reader run from version 1 up to step 8, so files are at version 9.
+        public const int BATCH_EXPORT_DS_LATEST_SCHEMA_VERSION = 9;
+        // The name of the data set's XML inside a saved (compressed) file.
+        public const string APPLICATION_CONFIGURATION_DATASET_FILE_NAME = "PlotterAndExporterDS.xml";
+    }
+
+    public static class Common
+    {
+        // The file part calls this before anything else; the data objects hold no shared state to set up.
+        public static void InitializeCommonDataObjects()
+        {
+        }
+    }
+
+    public static class PlotterAndExporterDataObjectFunctions
+    {
+        // No part of the tree holds the licence key, so no key passes the checks that compare against it.
+        public static string GetLicenseKey() { return null; }
+
+        public static string GetDSSchemaResourceName() { return typeof(PlotterAndExporterDS).FullName + ".xsd"; }
+
+        // Any fixed text serves: the same key writes and reads the file.
+        public static string GetCompressionKey() { return typeof(PlotterAndExporterDS).FullName; }
+    }
+}
+
+namespace TELBEZO.RET.PlotterAndExporterData.Properties
+{
+    // The two resource texts the file part reads.
+    public static class Resources
+    {
+        public static string BatchExportConfigurationStorageFileEmptyFileNameWriteError { get { return "The batch export configuration file name is empty."; } }
+        public static string BatchExportConfigurationStorageFileNotFoundError { get { return "The batch export configuration file \"{0}\" was not found."; } }
+    }
+}
