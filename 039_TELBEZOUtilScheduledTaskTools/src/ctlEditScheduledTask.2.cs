@@ -5,13 +5,13 @@ using System.Data;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using Infragistics.Win.UltraWinTree;
-using TELBEZO.TaskScheduler;
+using Microsoft.Win32.TaskScheduler;
 using TELBEZO.TaskScheduler.UIComponents;
 using TELBEZO.Util.CommonDialogs;
 
 using TELBEZO.Revit.Configuration;
 
-using static StringResources;
+using StringResources;
 
 
 namespace TELBEZO.Util.ScheduledTaskTools

@@ -27,7 +27,7 @@ namespace TELBEZO.Util.ScheduledTaskTools
             this.TriggerEditor = new TELBEZO.TaskScheduler.UIComponents.CalendarTriggerUI();
             this.TriggerGroup = new System.Windows.Forms.GroupBox();
             this.EndDateCheckBox = new System.Windows.Forms.CheckBox();
-            this.EndDatePicker = new TELBEZO.TaskScheduler.FullDateTimePicker();
+            this.EndDatePicker = new Microsoft.Win32.TaskScheduler.FullDateTimePicker();
             this.ScheduleGroupBox = new System.Windows.Forms.GroupBox();
             this.ExtraButton = new System.Windows.Forms.Button();
             this.MoveDownButton = new System.Windows.Forms.Button();

@@ -89,7 +89,7 @@ namespace TELBEZO.Util.ScheduledTaskTools
         public Button DeleteButton;
         public Button NewNodeButton;
         private CheckBox EndDateCheckBox;
-        private TELBEZO.TaskScheduler.FullDateTimePicker EndDatePicker;
+        private Microsoft.Win32.TaskScheduler.FullDateTimePicker EndDatePicker;
         private CheckBox EnabledCheckBox;
         private Button BrowseButton2;
         private Button EditButton;
@@ -163,7 +163,7 @@ namespace TELBEZO.Util.ScheduledTaskTools
         /// Loads the specified task and its settings into the control.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void LoadTask(string taskSchedulingAppFileName, CallingAppSettingsDS callingAppSettingsDS, TELBEZO.TaskScheduler.Task task, SchedulerDefaultSettingsDS.SettingsRow settingsRow)
+        public void LoadTask(string taskSchedulingAppFileName, CallingAppSettingsDS callingAppSettingsDS, Microsoft.Win32.TaskScheduler.Task task, SchedulerDefaultSettingsDS.SettingsRow settingsRow)
         {
             // Any failure is shown to the user in a dialog rather than thrown to the caller. The
             // finally block still lays out the controls, so the caller cannot tell whether loading
@@ -298,7 +298,7 @@ namespace TELBEZO.Util.ScheduledTaskTools
                 }
                 else
                 {
-                    TELBEZO.TaskScheduler.TimeTrigger trigger = new TELBEZO.TaskScheduler.TimeTrigger(System.DateTime.Now);
+                    Microsoft.Win32.TaskScheduler.TimeTrigger trigger = new Microsoft.Win32.TaskScheduler.TimeTrigger(System.DateTime.Now);
                     this.TriggerEditor.Trigger = trigger;
                 }
 

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using TELBEZO.TaskScheduler;
+using Microsoft.Win32.TaskScheduler;
 using TELBEZO.Util;
 using TELBEZO.Util.CommonDialogs;
 

@@ -7,7 +7,7 @@ namespace TELBEZO.Revit.FamilyGeometry
   /// Static holder for the shared key, the lazily built helper instances and the dashboard data set
   /// used by the family geometry classes.
   /// </summary>
-  internal class Common
+  internal partial class Common
   {
     private const string AuthorizationKey = "YOUR_AUTHORIZATION_KEY";
     private const string DashboardFactoryKey = "YOUR_DASHBOARD_FACTORY_KEY";

@@ -11,7 +11,7 @@ namespace TELBEZO.Revit.FamilyGeometry
 	/// Creates duct connectors on planar family faces and sets each property either to a fixed
 	/// value or to an association with a family parameter.
 	/// </summary>
-	class DuctConnectorFunctions
+	partial class DuctConnectorFunctions
 	{
 		#region Constructor
 		[MethodImpl(MethodImplOptions.NoInlining)]

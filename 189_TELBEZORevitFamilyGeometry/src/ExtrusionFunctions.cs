@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Autodesk.Revit;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.ApplicationServices;
 using XYZ = Autodesk.Revit.DB.XYZ;
@@ -13,7 +12,7 @@ using TELBEZO.Revit.FamilyGeometry;
 using Document = Autodesk.Revit.DB.Document;
 using Material = Autodesk.Revit.DB.Material;
 using PressureDrop = System.Double;
-using PointsDS;
+using PointDataTable = TELBEZO.Revit.FamilyGeometry.PointsDS.PointDataTable;
 
 namespace TELBEZO.Revit.FamilyGeometry
 {

@@ -9,7 +9,7 @@ namespace TELBEZO.Revit.FamilyGeometry
     /// <summary>
     /// Functions for adding Pipe Connectors to a Revit family document.
     /// </summary>
-    internal class PipeConnectorFunctions
+    internal partial class PipeConnectorFunctions
     {
         /// <summary>
         /// Initializes the pipe connector functions.

@@ -4,7 +4,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Electrical;
 namespace TELBEZO.Revit.FamilyGeometry
 {
-  internal class ElectricalConnectorFunctions
+  internal partial class ElectricalConnectorFunctions
  {
   public ElectricalConnectorFunctions(string versionNumber)
   {

@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public class FamilyManager
+    public partial class FamilyManager
     {
         private readonly Document document;
 

@@ -10,5 +10,8 @@ namespace Autodesk.Revit.DB
         internal Reference(ElementId elementId) { ElementId = elementId; }
 
         public ElementId ElementId { get; }
+
+        /// <summary>The face referred to, for a reference to a face of the element's geometry.</summary>
+        internal Face Face { get; set; }
     }
 }

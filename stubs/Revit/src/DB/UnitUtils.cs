@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public static class UnitUtils
+    public static partial class UnitUtils
     {
         /// <summary>Each unit with the spec it measures and the symbols it can be shown with.</summary>
         internal static readonly string[][] Units =

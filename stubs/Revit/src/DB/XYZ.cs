@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.Revit.DB
 {
-    public class XYZ
+    public partial class XYZ
     {
         public static readonly XYZ Zero = new XYZ(0, 0, 0);
 
