@@ -16,7 +16,7 @@ namespace TELBEZO.Revit.UserControls
     /// [Purpose Parameters] No parameters needed 
     /// [Purpose Returns] Returns the Process Output.
     /// </summary>
-    internal class Common
+    internal partial class Common
     {
         /// <summary>
         /// [Purpose Description]  This variable caches the Dashboard DataSet once it has been created. 

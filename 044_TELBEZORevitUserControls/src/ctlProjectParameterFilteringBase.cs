@@ -448,7 +448,7 @@ namespace TELBEZO.Revit.UserControls
                 string strSecondValue = objComboboxValue.Text;
                 // The type row is found from the combo box text, so it must match a name known to
                 // the dashboard data.
-                drParameterType = ParameterUtils.GetParameterTypeRow(strParameterName);
+                drParameterType = ParameterUtils.GetParameterTypeRowFromSymbol(strParameterName);
                 if (drParameterType == null)
                 {
                     strMessage = string.Format("Dashboard data could not locate the '{0}' parameter type.", strParameterName);
@@ -513,7 +513,7 @@ namespace TELBEZO.Revit.UserControls
                                     // in one project and fail in another.
                                     Units objUnits = this.Document.GetUnits();
                                     lstSymbolTypeIdRows = drParameterType.GetSymbolTypeIdRows();
-                                    strConcatenatedSymbolTypeStrings = ParameterUtils.ConcatenateSymbolTypeIdString(lstSymbolTypeIdRows);
+                                    strConcatenatedSymbolTypeStrings = ParameterUtils.GetSymbolsAsCommaList(lstSymbolTypeIdRows);
                                     double dblTest;
                                     ForgeTypeId objSpecTypeId = drSpecTypeId.GetSpecTypeId();
                                     bool booParsedOk = false;
@@ -770,7 +770,7 @@ namespace TELBEZO.Revit.UserControls
         /// <exception cref="ArgumentNullException">Argument is null.</exception>
         private void BuildParameterCriteriaForComboBox(ComboBox objPopulateMe, ParameterType enmParameterType)
         {
-            List<ParameterFilterOperator> lstCriteriaStringParameterFunctions = ParameterFilterOperatorTools.BuildParameterCriteriaListForParameterType(enmParameterType);
+            List<ParameterFilterOperator> lstCriteriaStringParameterFunctions = ParameterFilterOperatorTools.GetParameterFilterOperatorsForParameterType(enmParameterType);
             BuildParameterCriteriaForComboBox(objPopulateMe, lstCriteriaStringParameterFunctions);
         }
 
@@ -886,7 +886,7 @@ namespace TELBEZO.Revit.UserControls
                                         /* There could be two matching display names, so look up
                                          * the existing choice by display text before adding one.
                                          */
-                                        strPossibleDisplayName = ParameterUtils.GetDisplayText(objProjectFamilyParameterDefinition.Name, objProjectFamilyParameterDefinition.ParameterTypeID);
+                                        strPossibleDisplayName = ParameterUtils.GetDisplayNameAndSymbol(objProjectFamilyParameterDefinition.Name, objProjectFamilyParameterDefinition.ParameterTypeID);
                                         // When two definitions give the same display text, the
                                         // first one seen keeps its type ID, unless it is a
                                         // values-only built-in parameter.

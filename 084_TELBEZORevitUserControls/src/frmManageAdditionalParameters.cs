@@ -390,21 +390,21 @@ namespace TELBEZO.Revit.UserControls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void lvwCustomParameters_ColumnClick(object o, System.Windows.Forms.ColumnClickEventArgs e)
         {
-            if (e.Column == this.mSorter.mColumnToSort)
+            if (e.Column == this.mSorter.ColumnToSort)
             {
-                if (this.mSorter.mOrderOfSort == System.Windows.Forms.SortOrder.Ascending)
+                if (this.mSorter.OrderOfSort == System.Windows.Forms.SortOrder.Ascending)
                 {
-                    this.mSorter.mOrderOfSort = System.Windows.Forms.SortOrder.Descending;
+                    this.mSorter.OrderOfSort = System.Windows.Forms.SortOrder.Descending;
                 }
                 else
                 {
-                    this.mSorter.mOrderOfSort = System.Windows.Forms.SortOrder.Ascending;
+                    this.mSorter.OrderOfSort = System.Windows.Forms.SortOrder.Ascending;
                 }
             }
             else
             {
-                this.mSorter.mColumnToSort = e.Column;
-                this.mSorter.mOrderOfSort = System.Windows.Forms.SortOrder.Ascending;
+                this.mSorter.ColumnToSort = e.Column;
+                this.mSorter.OrderOfSort = System.Windows.Forms.SortOrder.Ascending;
             }
 
             this.lvwCustomParameters.Sort();

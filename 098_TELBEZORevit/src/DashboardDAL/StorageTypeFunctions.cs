@@ -45,7 +45,7 @@ namespace TELBEZO.Revit.DashboardDAL
 					// Types not listed above are treated as Double only when the data set records
 					// at least one unit type for them; an unknown id or no unit rows leaves the
 					// value null.
-					if ( Common.DS.ParameterType.FindByID( ( int ) parameterType )?.GetUnitTypeIDRows().Count > 0 )
+					if ( Common.DS.ParameterType.FindByID( ( int ) parameterType )?.GetUnitTypeRows().Length > 0 )
 					{
 						storageType = StorageType.Double;
 					}

@@ -16,6 +16,14 @@ namespace TELBEZO.Revit.DashboardDAL
 
         internal static Document ProjectDocument { get; private set; }
 
+        private static TELBEZO.Revit.DashboardData.DashboardDS ds;
+
+        /// <summary>The constants tables (parameter, spec and unit types...) as the dashboard factory fills them; read once.</summary>
+        internal static TELBEZO.Revit.DashboardData.DashboardDS DS
+        {
+            get { return ds ?? (ds = new TELBEZO.Revit.DashboardDataFactory.DashboardDSFactory(null).CreateAndPrePopulateDashboardDS()); }
+        }
+
         internal static DocumentTools Factory() { return documentTools; }
         internal static DocumentTools RegisterInstance() { return documentTools; }
         internal static DocumentTools Security() { return documentTools; }
