@@ -95,6 +95,36 @@ namespace TELBEZO.Tests.Revit
         }
 
         [Fact]
+        public void TheVisibleToolsOfTheProductDataGetButtonsAndAToolMissingFromTheFolderNone()
+        {
+            UIControlledApplication revit = new UIControlledApplication(RevitTestSupport.OpenSession("Rooms.json"));
+            Startup startup = StartedOn(revit);
+            string configFile = (string)Call(startup, "GetSuiteConfigPath");
+            string[] kept = File.Exists(configFile) ? File.ReadAllLines(configFile) : null;
+            // The support settings live under Windows' common documents, which Mono lacks: they are
+            // handed over in memory, as loading them would.
+            FieldInfo supportSettings = typeof(TELBEZO.Util.CommonDialogs.TELBEZOSupportSettings).GetField("_defaultInstance", BindingFlags.Static | BindingFlags.NonPublic);
+            supportSettings.SetValue(null, new TELBEZO.Util.CommonDialogs.TELBEZOSupportSettings());
+            File.WriteAllLines(configFile, new[] { "Renumbering", "missing" });
+            try
+            {
+                object[] args = { null };
+                Call(startup, "CreateRibbonItems", args);
+
+                Assert.Equal(new[] { "Renumbering" }, (List<string>)args[0]);
+                RibbonPanel tools = revit.GetRibbonTabNames().SelectMany(revit.GetRibbonPanels).Single(p => p.Name == "TELBEZO Tools");
+                PushButton renumbering = tools.GetItems().OfType<PushButton>().Single();
+                Assert.Equal(Path.Combine(SuiteFolder, "TELBEZO.RET.Renumbering.dll"), renumbering.AssemblyName);
+                Assert.Equal("TELBEZO.RET.Renumbering.Command", renumbering.ClassName);
+            }
+            finally
+            {
+                supportSettings.SetValue(null, null);
+                if (kept != null) File.WriteAllLines(configFile, kept); else File.Delete(configFile);
+            }
+        }
+
+        [Fact]
         public void OnlyToolsThatGotAButtonStartTheirApplications()
         {
             UIControlledApplication revit = new UIControlledApplication(RevitTestSupport.OpenSession("Rooms.json"));
