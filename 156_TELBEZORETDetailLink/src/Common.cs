@@ -62,7 +62,7 @@ namespace TELBEZO.RET.DetailLink
         {
             if (_pdd == null)
             {
-                _pdd = ProductDeploymentData.LoadFromProductFolder("Production", System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location));
+                _pdd = ProductDeploymentData.LoadFromProductFolder("AUTHORIZATION-KEY-PLACEHOLDER", System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location));
             }
             return _pdd;
         }
@@ -107,8 +107,8 @@ namespace TELBEZO.RET.DetailLink
                         lm.Dispose();
                         lm = null;
                         break;
-                    case LicenseType.Network_Normal:
-                    case LicenseType.InFlightFree:
+                    case LicenseType.NetworkFloating:
+                    case LicenseType.Free:
                     default:
                         valid = true;
                         break;

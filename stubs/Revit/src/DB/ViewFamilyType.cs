@@ -1,0 +1,8 @@
+// Stand-in for Revit's Autodesk.Revit.DB.ViewFamilyType: a view type of one view family.
+namespace Autodesk.Revit.DB
+{
+    public class ViewFamilyType : ElementType
+    {
+        public ViewFamily ViewFamily { get; set; }
+    }
+}
