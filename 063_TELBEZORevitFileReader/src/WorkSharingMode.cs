@@ -10,6 +10,8 @@ namespace TELBEZO.Revit.FileReader
         Unknown = -1,
         NotEnabled,
         Local,
-        Central
+        Central,
+        // Named by TELBEZO.RET.FamilyLoader (a local file in step with central); this reader never reports it.
+        Synchronized
     }
 }

@@ -7,7 +7,7 @@ namespace TELBEZO.CIM.PointFileConverter
 	/// <summary>
 	/// Static common operations
 	/// </summary>
-	internal static class Common
+	internal static partial class Common
 	{
 		#region Fields
 		/// <summary>
@@ -33,6 +33,8 @@ namespace TELBEZO.CIM.PointFileConverter
 		#region Methods
 		internal static void ShowException(Exception ex, string actionBeingTaken, IWin32Window parentWindow)
 		{
+			System.Windows.Forms.MessageBox.Show("Error while " + actionBeingTaken + ":" + Environment.NewLine + ex.Message,
+				Properties.Resources.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
 		}
 		#endregion
 		#region Constructors

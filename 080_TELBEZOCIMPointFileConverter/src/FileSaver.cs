@@ -23,11 +23,24 @@ namespace TELBEZO.CIM.PointFileConverter
 			string fileNameSuffix,
 			FileFormat fileFormat)
         {
+            _saveToSameFolder = saveToSameFolder;
+            _folderPath = folderPath;
+            _fileNamePrefix = fileNamePrefix;
+            _fileNameSuffix = fileNameSuffix;
+            _fileFormat = fileFormat;
         }
 		#endregion
 		#region Methods
+		/// <summary>
+		/// Saves beside the point file or in the chosen folder, named prefix + point file name + suffix, with
+		/// the extension of the format (.csv, or .txt for tab-delimited text).
+		/// </summary>
 		internal void Save(string filePath, IWorkbook workbook)
         {
+            var folder = _saveToSameFolder ? System.IO.Path.GetDirectoryName(filePath) : _folderPath;
+            var extension = _fileFormat == FileFormat.Text ? ".txt" : ".csv";
+            var fileName = _fileNamePrefix + System.IO.Path.GetFileNameWithoutExtension(filePath) + _fileNameSuffix + extension;
+            workbook.SaveAs(System.IO.Path.Combine(folder, fileName), _fileFormat);
         }
 		#endregion
 	}

@@ -11,6 +11,7 @@ namespace TELBEZO.CIM.PointFileConverter
 		#endregion
 		#region Constructors
 		public RelayCommand(Action execute)
+            : this(execute, null)
         {
         }
 		/// <summary>
@@ -18,19 +19,26 @@ namespace TELBEZO.CIM.PointFileConverter
 		/// </summary>
 		public RelayCommand(Action execute, Func<bool> canExecute)
         {
+            _execute = execute ?? throw new ArgumentNullException(nameof(execute));
+            _canExecute = canExecute;
         }
 		#endregion
 		#region Methods
 		public bool CanExecute(object parameter)
         {
-            return true;
+            return _canExecute == null || _canExecute();
         }
         /// <summary>
         /// WPF command sources subscribe here and query CanExecute again whenever it is raised.
         /// </summary>
-        public event EventHandler CanExecuteChanged;
+        public event EventHandler CanExecuteChanged
+        {
+            add { CommandManager.RequerySuggested += value; }
+            remove { CommandManager.RequerySuggested -= value; }
+        }
         public void Execute(object parameter)
         {
+            _execute();
         }
         #endregion
     }

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace TELBEZO.Util.LoggingTools
 {
     /// <summary>Shows all events of an <see cref="EventLoggingDS"/> as a report that can be saved.</summary>
-    public class frmEventLoggingDSReport : Form
+    public partial class frmEventLoggingDSReport : Form
     {
         private readonly ReportViewerSettings _settings;
 

@@ -20,6 +20,7 @@ namespace TELBEZO.CIM.PointFileConverter.ViewModels
     using Util.CommonDialogs;
     using Util.WPF;
 
+    using RelayCommand = TELBEZO.CIM.PointFileConverter.RelayCommand;
     using Cursor = System.Windows.Forms.Cursor;
     using Cursors = System.Windows.Forms.Cursors;
     using OpenFileDialog = Microsoft.Win32.OpenFileDialog;
@@ -42,7 +43,7 @@ namespace TELBEZO.CIM.PointFileConverter.ViewModels
         private bool reportMissingConversionCodes;
         private bool isTabDelimitedFileFormat;
 
-        internal LicenseManager licenseManager;
+        internal RET.AppLicensing.LicenseManager licenseManager;
         #region Events
 
         /// <summary>

@@ -7,7 +7,7 @@ using ClosedXML.Excel;
 
 namespace SpreadsheetGear
 {
-    internal static class Csv
+    internal static partial class Csv
     {
         internal static void Read(string text, IXLWorksheet sheet)
         {

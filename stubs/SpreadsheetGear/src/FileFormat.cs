@@ -4,6 +4,8 @@ namespace SpreadsheetGear
     public enum FileFormat
     {
         OpenXMLWorkbook = 0,
-        CSV = 1
+        CSV = 1,
+        // Tab-delimited text (written by Workbook.SaveAs through Csv.WriteText).
+        Text = 2
     }
 }

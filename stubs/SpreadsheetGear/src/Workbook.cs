@@ -15,6 +15,7 @@ namespace SpreadsheetGear
         public void SaveAs(string fileName, FileFormat fileFormat)
         {
             if (fileFormat == FileFormat.CSV) File.WriteAllText(fileName, Csv.Write(book.Worksheets.Worksheet(1)));
+            else if (fileFormat == FileFormat.Text) File.WriteAllText(fileName, Csv.WriteText(book.Worksheets.Worksheet(1)));
             else book.SaveAs(fileName);
         }
     }

@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.Revit.DB
 {
-    public class Family : Element
+    public partial class Family : Element
     {
     }
 }
