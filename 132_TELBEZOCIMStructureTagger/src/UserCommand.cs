@@ -13,5 +13,6 @@ namespace TELBEZO.CIM.StructureTagger
         None,
         PickObjects,
         UpdateStructureDataAndFinish,
+        Exit,
     }
 }

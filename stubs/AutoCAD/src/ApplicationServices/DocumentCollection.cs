@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.AutoCAD.ApplicationServices
 {
-    public class DocumentCollection : IEnumerable<Document>
+    public partial class DocumentCollection : IEnumerable<Document>
     {
         internal readonly List<Document> Documents = new List<Document>();
 

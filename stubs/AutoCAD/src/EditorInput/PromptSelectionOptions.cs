@@ -1,7 +1,7 @@
 // Stand-in for Autodesk.AutoCAD.EditorInput.PromptSelectionOptions.
 namespace Autodesk.AutoCAD.EditorInput
 {
-    public class PromptSelectionOptions
+    public partial class PromptSelectionOptions
     {
         public string MessageForAdding { get; set; }
         public string MessageForRemoval { get; set; }

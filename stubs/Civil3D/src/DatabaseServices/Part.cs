@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 
 namespace Autodesk.Civil.DatabaseServices
 {
-    public abstract class Part : Entity
+    public abstract partial class Part : Entity
     {
         public ObjectId NetworkId { get; set; }
 

@@ -3,7 +3,7 @@
 namespace Autodesk.Civil.DatabaseServices
 {
     [Autodesk.AutoCAD.Runtime.DxfName("AECC_PIPE")]
-    public class Pipe : Part
+    public partial class Pipe : Part
     {
 
     }

@@ -3,7 +3,7 @@
 namespace Autodesk.Civil.DatabaseServices
 {
     [Autodesk.AutoCAD.Runtime.DxfName("AECC_STRUCTURE")]
-    public class Structure : Part
+    public partial class Structure : Part
     {
 
     }

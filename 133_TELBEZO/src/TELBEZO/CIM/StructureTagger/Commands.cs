@@ -7,14 +7,11 @@ using Autodesk.Civil.ApplicationServices;
 using Autodesk.Civil.DatabaseServices;
 using TELBEZO.Accounts.Shared;
 using TELBEZO.Analytics.Shared;
-using TELBEZO.Client.Shared.Authentication;
 using TELBEZO.CIM.StructureTagger.Properties;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using TELBEZO.Licensing.Client.Product;
-using TELBEZO.CIM.StructureTagger.Windows;
 using TELBEZO.Util.CommonDialogs;
 using Surface = Autodesk.Civil.DatabaseServices.Surface;
 [assembly: CommandClass(typeof(TELBEZO.CIM.StructureTagger.Commands))]

@@ -63,7 +63,7 @@ namespace TELBEZO.CIM.StructureTagger
          // reused for the rest of the process.
          if (_productDeploymentData == null)
          {
-            _productDeploymentData = ProductDeploymentData.LoadFromProductFolder("<DEPLOYMENT_DATA_KEY>", Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
+            _productDeploymentData = ProductDeploymentData.LoadFromProductFolder("AUTHORIZATION-KEY-PLACEHOLDER", Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
          }//end if
 
          return _productDeploymentData;
@@ -270,8 +270,8 @@ namespace TELBEZO.CIM.StructureTagger
 
             var productFolder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
-            var authenticationEnvironment = AuthenticationEnvironment.AUTOMATION_PROD;
-            var telbezoEnvironment = TELBEZO.Client.Shared.TelbezoEnvironment.PRODUCTION;
+            var authenticationEnvironment = AuthenticationEnvironment.Production;
+            var telbezoEnvironment = TELBEZO.Client.Shared.TelbezoEnvironment.Production;
             var productName = ApplicationName();
             var productProcessVersion = ApplicationBuild();
             var productProcessFramework = ApplicationCultureName();
@@ -286,15 +286,13 @@ namespace TELBEZO.CIM.StructureTagger
             // listed, keeps the manager and sets the flag.
             switch (licenseManager.GetProductLicense())
             {
-               case LicenseType.eNone:
+               case LicenseType.Unknown:
                   // The manager is disposed before the field is cleared, so a failed licence
                   // leaves nothing open and callers see null.
                   licenseManager.Dispose();
                   licenseManager = null;
                   break;
 
-               case LicenseType.eAutodeskDocument:
-               case LicenseType.eTELBEZO:
                default:
                   requiredAddInLicenseArchitecture = true;
                   break;
@@ -327,7 +325,7 @@ namespace TELBEZO.CIM.StructureTagger
          // rebuilding its app, product or user info.
          if (_telbezoAnalyticsClient == null)
          {
-            var telbezoProductVersion = ProductInformation.GetInstalledTELBEZOProductVersion(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
+            var telbezoProductVersion = TELBEZO.Util.DebugTools.ProductInformation.GetInstalledTELBEZOProductVersion(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
 
             var telbezoAppInfo = new TelbezoAppInfo(ProductGuid, GetDefaultProductName(), telbezoProductVersion);
             var telbezoProductInfo = new TelbezoProductInfo(GetProductDeploymentData().Id, GetProductDeploymentData().Name, telbezoProductVersion);
@@ -344,7 +342,7 @@ namespace TELBEZO.CIM.StructureTagger
             // created with null user info rather than not at all.
             try
             {
-               var _TELBEZOAddInAuthentication = new AddInAuthentication("7.65.2.1", AuthenticationEnvironment.AUTOMATION_PROD);
+               var _TELBEZOAddInAuthentication = new AddInAuthentication("7.65.2.1", AuthenticationEnvironment.Production);
                var telbezoUser = _TELBEZOAddInAuthentication.GetSignedInUser();
 
                var telbezoOrganizationInfo = new TelbezoOrganizationInfo(telbezoUser.OrganizationId, telbezoUser.OrganizationName);

@@ -179,7 +179,7 @@ namespace TELBEZO.CIM.StructureTagger
                     Common.ApplicationName(), Common.ApplicationBuild(), Common.ApplicationCultureName(), Common.GetUserGuideLocationSafe(), System.Reflection.Assembly.GetExecutingAssembly(), downloadUrl, buyNowUrl,
                     "https://www.toolvendor.example/updates/UpdateRequestForm.htm", "https://www.toolvendor.example/updates/CreateWorkOrder.htm")
             {
-                ProductFamily = ProductFamily.VelbeLia
+                ProductFamily = ProductFamily.CIMTools
             }
                 );
 
@@ -786,7 +786,7 @@ namespace TELBEZO.CIM.StructureTagger
 
         private void supportButton_Click(object sender, EventArgs e)
         {
-            Common.ContactSupportSafely(TELBEZOSupportType.General, this);
+            Common.ContactSupportSafely(TELBEZOSupportType.Support, this);
         }
 
         protected override void Dispose(bool disposing)

@@ -1,0 +1,9 @@
+// Stand-in for Autodesk.Civil.DatabaseServices.StructureControlSumpType.
+namespace Autodesk.Civil.DatabaseServices
+{
+    public enum StructureControlSumpType
+    {
+        ByDepth,
+        ByElevation
+    }
+}
