@@ -9,7 +9,7 @@ namespace TELBEZO.RET.RevisionManager
 	/// <summary>
 	/// Consolidated common class
 	/// </summary>
-	static class Common
+	static partial class Common
 	{
 		internal static bool IsTrialMode = false;
 		internal static TELBEZO.RET.SuiteSettingsDAL.SuiteSettingsDAL? SettingsAccess;
@@ -187,7 +187,7 @@ namespace TELBEZO.RET.RevisionManager
 				// earlier call.
 				isLicensed = false;
 				string licenseFolder = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location)!;
-				var managerParams = new TELBEZO.Licensing.Client.LicenseManagerParams(ProductGuid, licenseFolder, TELBEZO.Authentication.Shared.AuthenticationEnvironment.Prod, TELBEZO.Client.Shared.TelbezoEnvironment.Prod, GetApplicationName(), GetLicenseServerUrl(), GetProductIconPath(), System.Reflection.Assembly.GetExecutingAssembly(), owner, GetSuiteSettings().CurrentUserIsAllowedToChangeLicenseSettings(), GetSuiteSettings().CurrentUserIsAllowedToBorrowAFloatingLicense(), GetSuiteSettings().CurrentUserIsAllowedToBuyNow()); licManager = new TELBEZO.Licensing.Client.LicenseManager(GetLicenseProductId(), managerParams, false);
+				var managerParams = new TELBEZO.Licensing.Client.LicenseManagerParams(ProductGuid, licenseFolder, TELBEZO.Authentication.Shared.AuthenticationEnvironment.Production, TELBEZO.Client.Shared.TelbezoEnvironment.Production, GetApplicationName(), GetLicenseServerUrl(), GetProductIconPath(), System.Reflection.Assembly.GetExecutingAssembly(), owner, GetSuiteSettings().CurrentUserIsAllowedToChangeLicenseSettings(), GetSuiteSettings().CurrentUserIsAllowedToBorrowAFloatingLicense(), GetSuiteSettings().CurrentUserIsAllowedToBuyNow()); licManager = new TELBEZO.Licensing.Client.LicenseManager(GetLicenseProductId(), managerParams, false);
 				if (licManager.GetProductLicense() == TELBEZO.Licensing.Client.LicenseType.None)
 				{
 					// The manager is disposed here because the caller only receives null and could
@@ -216,7 +216,7 @@ namespace TELBEZO.RET.RevisionManager
 			// A null manager counts as valid, so callers that skipped licensing (for example a
 			// free product) pass; a non-null manager may show its own error popup before returning
 			// false.
-			return (licManager == null || licManager.IsLicenseStillValid(popupErrorMessage: true).IsStillValid);
+			return (licManager == null || licManager.IsLicenseStillValid(true).IsStillValid);
 		}
 
 		/// <summary>

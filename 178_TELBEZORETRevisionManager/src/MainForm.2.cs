@@ -16,21 +16,6 @@ namespace TELBEZO.RET.RevisionManager
 {
     partial class MainForm : System.Windows.Forms.Form
     {
-        private bool isInitializing;
-        private System.Drawing.Color cellBackColor;
-        private RevisionInfo revisionInfo;
-        private DataGridView cloudGrid;
-        private ToolStripStatusLabel statusLabel;
-        private TabPage revisionsTabPage;
-        private ToolStripComboBox filterComboBox;
-        private ToolStripComboBox sheetFilter;
-        private TabPage cloudsTab;
-        private DataGridView sheetGrid;
-        private DataGridViewTextBoxColumn detailsNameColumn;
-        private DataGridViewTextBoxColumn detailsValueColumn;
-        private DataGridViewTextBoxColumn detailsTypeColumn;
-        private DataGridViewTextBoxColumn detailsDateColumn;
-
         private void ImportFromSpreadsheet()
         {
             var fd = new OpenFileDialog
@@ -233,7 +218,7 @@ namespace TELBEZO.RET.RevisionManager
             int startColumn = 4;
             foreach (var revisionIndex in revisionInfo.GetSequenceNumbers())
             {
-                var ra = Linq.FirstOrDefault(sheet.GetRevisionApplications(), app => app.RevisionNumber == revisionIndex);
+                var ra = Linq.FirstOrDefault(sheet.GetRevisionApplications(), app => app.GetRevision().GetSequence() == revisionIndex);
                 // With no matching application the box shows unticked.
                 dgvr.Cells[startColumn].Value = ra != null && ra.IsIncluded();
                 // The cell is locked when the host is inactive, when the sheet has no application

@@ -1,6 +1,5 @@
 using Autodesk.Revit;
 using Autodesk.Revit.DB;
-using TELBEZO.Licensing.AddIns;
 using TELBEZO.Util.CommonDialogs;
 using System;
 using System.CodeDom.Compiler;
@@ -64,20 +63,20 @@ namespace TELBEZO.RET.RevisionManager
 		private void FillRowFromRevision(DataGridViewRow dr, RevisionCloudData rcd)
 		{
 			dr.Cells[revisionDateColumn.Name].Value = rcd;
-			dr.Cells[revisionNumberColumn.Name].Value = rcd.GetRevision().Host.ODLBAJJPMBMEDBAHAELALIFDPMCNGHHKGKOP;
+			dr.Cells[revisionNumberColumn.Name].Value = rcd.GetRevision().Host.Label;
 			dr.Cells[issuedByColumn.Name].Value = rcd.GetSheetNumbersText();
 			dr.Cells[descriptionColumn.Name].Value = rcd.GetPrimaryLocation();
 			dr.Cells[statusColumn.Name].Value = rcd.GetAdditionalViewNames();
 			dr.Cells[sheetColumn.Name].Value = rcd.GetDistinctViewNames();
-			dr.Cells[revisionColumn.Name].Value = rcd.GetRevision().COINEAIHLKLJMCJDFAMMODLFNKMLANJDAPIO();
-			dr.Cells[dateColumn.Name].Value = rcd.GetRevision().GMAEFIJLJGLPKMAOGMMDBJGDMFFOGJIOLFID();
+			dr.Cells[revisionColumn.Name].Value = rcd.GetRevision().Name;
+			dr.Cells[dateColumn.Name].Value = rcd.GetRevision().GetIssueDate();
 			dr.Cells[notesColumn.Name].Value = rcd.Mark;
 			dr.Cells[approvedColumn.Name].Value = rcd.Comments;
 			dr.Cells[visibleCheckColumn.Name].Value = rcd.IsFirstVisibilityValid();
 			// Mark, Comments and visibility can be edited only when the host's value equals
 			// resource string 2198. Any other value makes these three cells read-only and gives
 			// them the read-only colour.
-			bool flag = rcd.GetRevision().Host.ODLBAJJPMBMEDBAHAELALIFDPMCNGHHKGKOP != ResourceStrings.StringTable.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(2198);
+			bool flag = rcd.GetRevision().Host.Label != ResourceStrings.StringTable.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(2198);
 			SetCellReadOnly(dr.Cells[notesColumn.Name], flag);
 			SetCellReadOnly(dr.Cells[approvedColumn.Name], flag);
 			SetCellReadOnly(dr.Cells[visibleCheckColumn.Name], flag);
@@ -392,7 +391,7 @@ namespace TELBEZO.RET.RevisionManager
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnSupportRequestClick(object sender, EventArgs e)
 		{
-			Common.SendSupportRequest(TELBEZOSupportType.Request, this);
+			Common.SendSupportRequest(TELBEZOSupportType.Feature, this);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -443,13 +442,13 @@ namespace TELBEZO.RET.RevisionManager
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnHelpClick(object sender, EventArgs e)
 		{
-			Common.SendSupportRequest(TELBEZOSupportType.Help, this);
+			Common.SendSupportRequest(TELBEZOSupportType.Question, this);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnHelpToolClick(object sender, EventArgs e)
 		{
-			Common.SendSupportRequest(TELBEZOSupportType.Help, this);
+			Common.SendSupportRequest(TELBEZOSupportType.Question, this);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

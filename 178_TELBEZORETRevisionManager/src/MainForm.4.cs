@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
+using View = Autodesk.Revit.DB.View;
 
 namespace TELBEZO.RET.RevisionManager
 {

@@ -86,7 +86,7 @@ namespace TELBEZO.RET.RevisionManager
         Button deleteButton;
         Button closeButton;
         ToolStrip detailsToolStrip;
-        ToolStripButton detailsToolButton;
+        ToolStripButton detailsFilterButton;
         DataGridView sheetGrid;
         DataGridViewTextBoxColumn detailsNameColumn;
         DataGridViewTextBoxColumn detailsValueColumn;
@@ -342,7 +342,7 @@ namespace TELBEZO.RET.RevisionManager
             // at once on this thread.
             if (Common.IsTrialMode)
             {
-                RevitCommandInfo().RequestCommand(commandToPerform);
+                RevitCommandInfo.RequestCommand(commandToPerform);
                 this.CommandEvent.Raise();
             }
             else

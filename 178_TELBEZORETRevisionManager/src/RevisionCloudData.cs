@@ -4,7 +4,7 @@ using Autodesk.Revit.DB;
 
 namespace TELBEZO.RET.RevisionManager
 {
-	internal class RevisionCloudData : RevitObject
+	internal partial class RevisionCloudData : RevitObject
 	{
 		private RevisionData revision;
 

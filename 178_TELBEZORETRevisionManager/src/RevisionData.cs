@@ -4,7 +4,7 @@ using System.ComponentModel;
 
 namespace TELBEZO.RET.RevisionManager
 {
-    class RevisionData : RevitObject
+    partial class RevisionData : RevitObject
     {
         internal DocumentRevisionInfo Host { get; }
         private readonly int _sequence;

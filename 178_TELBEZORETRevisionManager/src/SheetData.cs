@@ -6,7 +6,7 @@ using Autodesk.Revit.DB;
 
 namespace TELBEZO.RET.RevisionManager
 {
-    internal class SheetData : RevitObject
+    internal partial class SheetData : RevitObject
     {
         readonly DocumentRevisionInfo host;
         readonly string number;

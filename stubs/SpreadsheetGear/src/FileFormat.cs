@@ -4,6 +4,7 @@ namespace SpreadsheetGear
     public enum FileFormat
     {
         OpenXMLWorkbook = 0,
+        Excel8 = 3,
         CSV = 1,
         // Tab-delimited text (written by Workbook.SaveAs through Csv.WriteText).
         Text = 2

@@ -1,7 +1,7 @@
 // Stands in for SpreadsheetGear.IRange: a block of cells of a worksheet, indexed from zero.
 namespace SpreadsheetGear
 {
-    public interface IRange
+    public partial interface IRange
     {
         /// <summary>The value of the top-left cell: null, double, string or bool.</summary>
         object Value { get; set; }

@@ -4,7 +4,7 @@ using ClosedXML.Excel;
 
 namespace SpreadsheetGear
 {
-    internal class Range : IRange
+    internal partial class Range : IRange
     {
         private readonly IXLWorksheet sheet;
         private readonly int row, column, rowCount, columnCount;

@@ -4,7 +4,7 @@ using ClosedXML.Excel;
 
 namespace SpreadsheetGear
 {
-    internal class Workbook : IWorkbook
+    internal partial class Workbook : IWorkbook
     {
         private readonly XLWorkbook book;
 

@@ -6,6 +6,7 @@ namespace Autodesk.Revit.DB
     public enum BuiltInParameter
     {
         INVALID = -1,
+        REVISION_CLOUD_REVISION_NUM = -1007014,
         ALL_MODEL_MARK = -1001203,
         ALL_MODEL_TYPE_MARK = -1001204,
         ALL_MODEL_INSTANCE_COMMENTS = -1010106,

@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 
 namespace Autodesk.Revit.DB
 {
-    public class View : Element
+    public partial class View : Element
     {
         public ViewType ViewType { get; set; } = ViewType.FloorPlan;
 

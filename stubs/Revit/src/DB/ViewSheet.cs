@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 
 namespace Autodesk.Revit.DB
 {
-    public class ViewSheet : View
+    public partial class ViewSheet : View
     {
         public ViewSheet() { ViewType = ViewType.DrawingSheet; }
 

@@ -1,0 +1,8 @@
+// Stands in for SpreadsheetGear.IFont: the font of a range's cells.
+namespace SpreadsheetGear
+{
+    public interface IFont
+    {
+        bool Bold { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+// Stands in for SpreadsheetGear.IWorksheets: the worksheets of a workbook, indexed from zero.
+namespace SpreadsheetGear
+{
+    public interface IWorksheets
+    {
+        IWorksheet this[int index] { get; }
+    }
+}
