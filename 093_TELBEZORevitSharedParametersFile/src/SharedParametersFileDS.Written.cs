@@ -169,7 +169,7 @@ namespace TELBEZO.Revit.SharedParametersFileTools
             public string MinVersion { get { return Get<string>("MinVersion"); } set { this["MinVersion"] = value; } }
         }
 
-        public class GroupDataTable : SimpleTable<GroupRow>
+        public partial class GroupDataTable : SimpleTable<GroupRow>
         {
             public GroupDataTable() : base("Group", ("Prefix", typeof(string)), ("ID", typeof(int)), ("Name", typeof(string)))
             {

@@ -7,7 +7,7 @@ namespace TELBEZO.Revit.FamilyUtils
     /// Holds what is needed to add one shared parameter: its external definition, its group id, and
     /// whether it is an instance or a type parameter.
     /// </summary>
-    internal class AddSharedParameterInfo
+    internal partial class AddSharedParameterInfo
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public AddSharedParameterInfo(ExternalDefinition definition, ForgeTypeId parameterGroup, bool isInstance)

@@ -7,7 +7,7 @@ namespace TELBEZO.Revit.FamilyUtils
     /// <summary>
     /// Holds a process-wide flag that the parameterless constructors check before they do any work.
     /// </summary>
-    public static class Authorization
+    public static partial class Authorization
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         [Obsolete("This constructor is obsolete, and will be removed in a future version.  Please use another constructor.")]
@@ -57,6 +57,7 @@ namespace TELBEZO.Revit.FamilyUtils
             {
                 return isAuthorized;
             }
+            internal set { isAuthorized = value; }
         }
     }
 }

@@ -10,7 +10,7 @@ using TELBEZO.Revit.FileReader;
 using TELBEZO.Revit.TypeCatalogDAL;
 namespace TELBEZO.Revit.FamilyUtils
 {
-	internal class Common
+	internal partial class Common
 	{
 		private static DashboardDS dashboardDS;
 

@@ -7,7 +7,7 @@ namespace TELBEZO.Revit.FamilyUtils
     /// Thrown when a family parameter name is already taken; DuplicateParameterName carries the
     /// clashing name so callers can report it without parsing the message.
     /// </summary>
-    public class DuplicateFamilyParameterException : Exception
+    public partial class DuplicateFamilyParameterException : Exception
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DuplicateFamilyParameterException(string duplicateParameterName, string message) : base(message)

@@ -115,7 +115,7 @@ namespace TELBEZO.Revit.FamilyUtils
             // get nested family data (recursive)
             if (searchNestedFamilies)
             {
-                foreach (Family family in Common.GetFamilyFunctions().GetNestedFamilyDefinitions(familyDocument))
+                foreach (Family family in Common.GetNestedFamilyFunctions().GetNestedFamilyDefinitions(familyDocument))
                 {
                     // Families that cannot be edited are skipped, as is the one family whose name
                     // matches the excluded name.

@@ -5,8 +5,6 @@ using TELBEZO.Util.LoggingTools;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB.Architecture;
-using Autodesk.Revit.DB.Analysis;
-using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.DB.Plumbing;
 using Autodesk.Revit.DB.Electrical;

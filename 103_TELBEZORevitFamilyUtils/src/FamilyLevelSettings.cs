@@ -55,7 +55,7 @@ namespace TELBEZO.Revit.FamilyUtils
         {
             // DoNothing returns before any validation, so a null or non-family document with this
             // option raises no exception and logs nothing.
-            if (changeCheckboxType == ChangeCheckboxType.DoNothing)
+            if (changeCheckboxType == ChangeCheckboxType.NoChange)
             {
                 return;
             }

@@ -286,7 +286,7 @@ namespace TELBEZO.Revit.FamilyUtils
                                 specTypeIDName = specTypeRow.DisplayName;
                                 if (!specTypeRow.IsLegacyParameterTypeEnumValueNull())
                                 {
-                                    parameterTypeFromLegacy = specTypeRow.LegacyParameterTypeEnumValue;
+                                    parameterTypeFromLegacy = (int)specTypeRow.LegacyParameterTypeEnumValue;
                                     DashboardDS.ParameterTypeRow parameterLegacyRow = dashboardDS.ParameterType.FindByID(parameterTypeFromLegacy);
                                     if (parameterLegacyRow != null)
                                     {
@@ -332,7 +332,7 @@ namespace TELBEZO.Revit.FamilyUtils
                                 groupTypeIDName = specTypeRow.DisplayName;
                                 if (!specTypeRow.IsLegacyBuiltInParameterGroupEnumValueNull())
                                 {
-                                    parameterGroupFromLegacy = specTypeRow.LegacyBuiltInParameterGroupEnumValue;
+                                    parameterGroupFromLegacy = (int)specTypeRow.LegacyBuiltInParameterGroupEnumValue;
                                     DashboardDS.ParameterGroupRow parameterGroupLegacyRow = dashboardDS.ParameterGroup.FindByID(parameterGroupFromLegacy);
                                     if (parameterGroupLegacyRow != null)
                                     {
@@ -585,7 +585,7 @@ namespace TELBEZO.Revit.FamilyUtils
             }
 
             // Setup variables we'll use for the parameter type check.
-            ExternalDefinition parameterDefinitionExternal = parameter.Definition as ExternalDefinition;
+            ExternalDefinition parameterDefinitionExternal = (Definition)parameter.Definition as ExternalDefinition;
             InternalDefinition parameterDefinitionInternal = parameter.Definition as InternalDefinition;
 
             // Depending on what type of parameter we have, we can guess if it is a shared parameter or not, or if it is a built-in parameter.
@@ -648,7 +648,7 @@ namespace TELBEZO.Revit.FamilyUtils
             }
 
             // Setup some common values.
-            ExternalDefinition externalDefinition = parameter.Definition as ExternalDefinition;
+            ExternalDefinition externalDefinition = (Definition)parameter.Definition as ExternalDefinition;
             InternalDefinition internalDefinition = parameter.Definition as InternalDefinition;
             if (externalDefinition != null)
             {

@@ -8,23 +8,18 @@ using System.Runtime.CompilerServices;
 
 using Autodesk.Revit;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.ExtensibleStorage;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.UI.Selection;
 
-using Autodesk.Revit.DB.Structure;
 
 using TELBEZO;
-using TELBEZO.Revit.DashboardDAL2024;
-using TELBEZO.Revit.TypeCatalogDAL2024;
 using TELBEZO.Revit.DashboardDataFactory;
 using TELBEZO.Revit.TypeCatalogData;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Revit.FamilyUtilsData;
 using TELBEZO.Revit.SharedParametersFileTools;
-using TELBEZO.Revit.FamilyUtilsData.FamilyParametersDSTableAdapters;
 using TELBEZO.Revit.FileReader;
 
 using TELBEZO.Util.LoggingTools;

@@ -21,7 +21,7 @@ public partial class ParameterFunctions
 		string myClassType = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(17296);
 		if (elf == null)
 		{
-			elf = new EventLoggingDSFunctions(Common.DMHCGLLKDGCPBFHEKIDBKGOHPLPOJPIJFOJA(), accessTraceSQLDB: true, accessTraceCSV: true, accessTraceCurrentDocumentEvents: true);
+			elf = new EventLoggingDSFunctions(Common.DMHCGLLKDGCPBFHEKIDBKGOHPLPOJPIJFOJA(), true, true, true);
 		}
 		Common.EKIMGMGGLAPMNJAGOMCCGNCDLCCPFGIPAGKA().ValidateFamilyDocument(openedFamilyDocument);
 		string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(openedFamilyDocument.PathName);
@@ -373,7 +373,7 @@ public partial class ParameterFunctions
 			DashboardDS.SpecTypeIdRow specTypeIdRow = SpecTypeIdTableExtensions.FindBySpecTypeId(Common.LOPFFNOOOJHGLOGMENEBCOLDBOMFKEFDDKEM().SpecTypeId, parameterTypeId);
 			if (specTypeIdRow != null && !specTypeIdRow.IsLegacyParameterTypeEnumValueNull())
 			{
-				return specTypeIdRow.LegacyParameterTypeEnumValue;
+				return (int)specTypeIdRow.LegacyParameterTypeEnumValue;
 			}
 		}
 		return result;

@@ -76,7 +76,7 @@ namespace TELBEZO.Revit.FamilyUtils
                     continue;
                 // This assumes every legacy enum value has a ParameterGroup row. A missing row
                 // makes parameterGroup null, and the Equals call then throws.
-                var parameterGroup = Common.GetDashboardDS().ParameterGroup.FindByID(groupTypeId.LegacyBuiltInParameterGroupEnumValue);
+                var parameterGroup = Common.GetDashboardDS().ParameterGroup.FindByID((int)groupTypeId.LegacyBuiltInParameterGroupEnumValue);
                 // This compares against the untrimmed input, unlike the type-id lookup above.
                 // Surrounding spaces therefore make this stage miss.
                 if (parameterGroup.EnumName.Equals(groupNameToFind, StringComparison.InvariantCultureIgnoreCase) ||

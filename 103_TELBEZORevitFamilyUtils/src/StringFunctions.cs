@@ -7,7 +7,7 @@ namespace TELBEZO.Revit.FamilyUtils
     // ReSharper disable once InconsistentNaming
 
     /// <summary>Contains a number of functions for working with string values.</summary>
-    class StringFunctions
+    partial class StringFunctions
     {
 
         #region Constructor

@@ -8,7 +8,7 @@ using System.Runtime.CompilerServices;
 
 namespace TELBEZO.Revit.FamilyUtils
 {
-    public class frmSelectUnitSymbol : Form
+    public partial class frmSelectUnitSymbol : Form
     {
         internal string SelectedUnitSymbol;
         internal string originalSymbol;

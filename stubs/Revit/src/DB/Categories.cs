@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.Categories: the categories of a document.
 namespace Autodesk.Revit.DB
 {
-    public class Categories
+    public partial class Categories
     {
         private readonly Document document;
 

@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 
 namespace Autodesk.Revit.DB
 {
-    public class FamilyParameter
+    public partial class FamilyParameter
     {
         public string Name { get; set; } = string.Empty;
 

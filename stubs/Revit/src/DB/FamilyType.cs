@@ -5,7 +5,7 @@ using System.Globalization;
 
 namespace Autodesk.Revit.DB
 {
-    public class FamilyType
+    public partial class FamilyType
     {
         public string Name { get; set; } = string.Empty;
 

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public class FormatOptions
+    public partial class FormatOptions
     {
         public static IList<ForgeTypeId> GetValidSymbols(ForgeTypeId unitTypeId)
         {

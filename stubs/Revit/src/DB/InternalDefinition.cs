@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.InternalDefinition: the definition of a parameter held by a document.
 namespace Autodesk.Revit.DB
 {
-    public class InternalDefinition : Definition
+    public partial class InternalDefinition : Definition
     {
         private readonly ParameterElement element;
         private readonly ForgeTypeId dataType;

@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.Material: a material element.
 namespace Autodesk.Revit.DB
 {
-    public class Material : Element
+    public partial class Material : Element
     {
     }
 }

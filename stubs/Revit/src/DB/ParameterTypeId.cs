@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.ParameterTypeId: the ids of built-in parameters (those the family geometry sets).
 namespace Autodesk.Revit.DB
 {
-    public static class ParameterTypeId
+    public static partial class ParameterTypeId
     {
         public static ForgeTypeId CircuitLoadClassificationParam => new ForgeTypeId("autodesk.revit.parameter:circuitLoadClassificationParam-1.0.0");
 

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public static class SpecTypeId
+    public static partial class SpecTypeId
     {
         public static ForgeTypeId Number => new ForgeTypeId("autodesk.spec.aec:number-2.0.0");
         public static ForgeTypeId Length => new ForgeTypeId("autodesk.spec.aec:length-2.0.0");

@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.UnitTypeId: the ids of units (those the family geometry names, and their kin).
 namespace Autodesk.Revit.DB
 {
-    public static class UnitTypeId
+    public static partial class UnitTypeId
     {
         public static ForgeTypeId Feet => new ForgeTypeId("autodesk.unit.unit:feet-1.0.1");
 

@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.Units: the unit settings of a document (those called).
 namespace Autodesk.Revit.DB
 {
-    public class Units
+    public partial class Units
     {
         public Units(UnitSystem unitSystem) { UnitSystem = unitSystem; }
 
