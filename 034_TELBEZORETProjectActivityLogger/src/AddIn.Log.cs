@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.ExtensibleStorage;
 using TELBEZO.PAL.Models;
-using MyLogger;
+using static TELBEZO.RET.ProjectActivityLogger.MyLogger;
 
 namespace TELBEZO.RET.ProjectActivityLogger
 {

@@ -26,7 +26,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
         /// result is retried on the next read.
         /// </summary>
         private static TELBEZO.Products.Data.ProductDeploymentData _ProductData;
-        private static string ProductDataAuthenticationKey = "PRODUCT-DATA-AUTHENTICATION-KEY-PLACEHOLDER";
+        private static string ProductDataAuthenticationKey = "AUTHORIZATION-KEY-PLACEHOLDER";
         /// <summary>
         /// Lazy and not locked, so two threads reading first at once may each load the file; the
         /// last assignment wins.

@@ -9,7 +9,6 @@ using TELBEZO.Authentication.Shared;
 using TELBEZO.Authentication.Shared.Models;
 using TELBEZO.PAL.Models;
 using TELBEZO.PAL.Utils;
-using TELBEZO.Products.Attributes;
 using TELBEZO.Products.Data;
 using TELBEZO.Revit.Shared;
 using TELBEZO.RET.ProjectActivityLogger.Properties;
@@ -189,7 +188,7 @@ public class App : IExternalApplication, INotifyPropertyChanged {
   #region Public Methods
 
   public Result OnShutdown(UIControlledApplication application) {
-    MyLogger.Logger.AddToLog("In App.OnShutdown");
+    MyLogger.Logger.AddToLog("In App.OnShutdown", false, false);
     if (!_PostData) return Result.Succeeded;
 
     // The session log update is written only when RevitProcessCount reports zero for this version.
@@ -203,15 +202,15 @@ public class App : IExternalApplication, INotifyPropertyChanged {
       // shutdown.
       _appAnalyticsClient?.EndSession();
     } catch { }
-    MyLogger.Logger.AddToLog("Out App.OnShutdown");
+    MyLogger.Logger.AddToLog("Out App.OnShutdown", false, false);
     return Result.Succeeded;
   }
 
   public Result OnStartup(UIControlledApplication application) {
-    MyLogger.Logger.AddToLog("In App.OnStartup");
+    MyLogger.Logger.AddToLog("In App.OnStartup", false, false);
     ThisApp = this;
     z_ModSvc = new MyModelService();
-    ShowAnalyticsOnStartup = Settings.Default.ShowOnStartup;
+    ShowAnalyticsOnStartup = Properties.Settings.Default.ShowOnStartup;
     DocGetWarnings = false;
     Common.ReadSettingsFile();
     // Logging is on only when the settings file supplies a host name. Otherwise no events are
@@ -245,7 +244,7 @@ public class App : IExternalApplication, INotifyPropertyChanged {
     // Starts empty before any handler can add to it.
     DocSessionRecords.Clear();
     RegisterEvents(application);
-    MyLogger.Logger.AddToLog("Out App.OnStartup");
+    MyLogger.Logger.AddToLog("Out App.OnStartup", false, false);
     return Result.Succeeded;
   }
 
@@ -749,7 +748,7 @@ public class App : IExternalApplication, INotifyPropertyChanged {
         }
       }
     } catch (Exception ex) {
-      MyLogger.Logger.AddToLog("App.handleDocumentEvents(). " + ex.Message, true);
+      MyLogger.Logger.AddToLog("App.handleDocumentEvents(). " + ex.Message, true, false);
     }
   }
 
@@ -863,7 +862,7 @@ public class App : IExternalApplication, INotifyPropertyChanged {
         z_AddedElementIds.Add(docId, new List<LogElementDTO>());
       foreach (Autodesk.Revit.DB.ElementId item in elementIds)
         z_AddedElementIds[docId].Add(new LogElementDTO() {
-          ElementId = item.Value, LogDateTime = DateTime.UtcNow, ActionType = (int)ElemActionType.Added
+          ElementId = item.IntegerValue, LogDateTime = DateTime.UtcNow, ActionType = (int)ElemActionType.Added
         });
     } catch { }
   }
@@ -875,7 +874,7 @@ public class App : IExternalApplication, INotifyPropertyChanged {
         z_DeletedElementIds.Add(docId, new List<LogElementDTO>());
       foreach (Autodesk.Revit.DB.ElementId item in elementIds)
         z_DeletedElementIds[docId].Add(new LogElementDTO() {
-          ElementId = item.Value, LogDateTime = DateTime.UtcNow, ActionType = (int)ElemActionType.Deleted
+          ElementId = item.IntegerValue, LogDateTime = DateTime.UtcNow, ActionType = (int)ElemActionType.Deleted
         });
     } catch { }
   }
@@ -887,7 +886,7 @@ public class App : IExternalApplication, INotifyPropertyChanged {
         z_ModifiedElementIds.Add(docId, new List<LogElementDTO>());
       foreach (Autodesk.Revit.DB.ElementId item in elementIds)
         z_ModifiedElementIds[docId].Add(new LogElementDTO() {
-          ElementId = item.Value, LogDateTime = DateTime.UtcNow, ActionType = (int)ElemActionType.Modified
+          ElementId = item.IntegerValue, LogDateTime = DateTime.UtcNow, ActionType = (int)ElemActionType.Modified
         });
     } catch { }
   }
@@ -1000,7 +999,7 @@ public class App : IExternalApplication, INotifyPropertyChanged {
     try {
       sessionRecord = DocumentLog.Write(z_ModSvc, doc, centralFileName, GetDuration(z_DocOpenStarted), actionDate, isWorkshared);
     } catch (Exception ex) {
-      MyLogger.Logger.AddToLog("In App.Write_Document(). " + ex.Message, true);
+      MyLogger.Logger.AddToLog("In App.Write_Document(). " + ex.Message, true, false);
     }
     return sessionRecord;
   }
@@ -1017,7 +1016,7 @@ public class App : IExternalApplication, INotifyPropertyChanged {
       if (checkVT)
         await Common.Poster_WriteJsonAsync(views, "LogViewTypeDTO", log.DocSessionID, isWorkshared);
     } catch (Exception ex) {
-      MyLogger.Logger.AddToLog("In Write_Event(). " + ex.Message, true);
+      MyLogger.Logger.AddToLog("In Write_Event(). " + ex.Message, true, false);
     }
   }
 
@@ -1040,7 +1039,7 @@ public class App : IExternalApplication, INotifyPropertyChanged {
       }
 
     } catch (Exception ex) {
-      MyLogger.Logger.AddToLog("In SummaryLog.Write(). " + ex.Message, true);
+      MyLogger.Logger.AddToLog("In SummaryLog.Write(). " + ex.Message, true, false);
     }
     return sumLog;
   }
@@ -1049,7 +1048,7 @@ public class App : IExternalApplication, INotifyPropertyChanged {
     try {
       await Common.Poster_WriteJsonAsync(log, "LogEventDTO", log.DocSessionID, isWorkshared);
     } catch (Exception ex) {
-      MyLogger.Logger.AddToLog("In Write_Event(). " + ex.Message, true);
+      MyLogger.Logger.AddToLog("In Write_Event(). " + ex.Message, true, false);
     }
   }
 
@@ -1088,7 +1087,7 @@ public class App : IExternalApplication, INotifyPropertyChanged {
         newLog.ViewWorksetEditCt = wksetInfo.ViewWorksetEditCt;
       }
     } catch (Exception ex) {
-      MyLogger.Logger.AddToLog("In EventLog.Write(). " + ex.Message, true);
+      MyLogger.Logger.AddToLog("In EventLog.Write(). " + ex.Message, true, false);
     }
     return newLog;
   }
@@ -1097,7 +1096,7 @@ public class App : IExternalApplication, INotifyPropertyChanged {
     try {
       await Common.Poster_WriteJsonAsync(log, "LogMachineDTO", log.DocSessionID, isWorkshared);
     } catch (Exception ex) {
-      MyLogger.Logger.AddToLog("In MachineLog.Write(). " + ex.Message, true);
+      MyLogger.Logger.AddToLog("In MachineLog.Write(). " + ex.Message, true, false);
     }
   }
 
@@ -1131,7 +1130,7 @@ public class App : IExternalApplication, INotifyPropertyChanged {
         DocSessionRecords[docId].WarningCt = warningCt;
       }
 
-      string test = string.Empty;
+      bool test = false;
       if (logWarnings.Count > 0) {
         bool check = WarningsCheck(logWarnings, docId);
         if (check) {
@@ -1147,7 +1146,7 @@ public class App : IExternalApplication, INotifyPropertyChanged {
         }
       }
     } catch (Exception ex) {
-      MyLogger.Logger.AddToLog("In App.Write_Warnings(). " + ex.Message, true);
+      MyLogger.Logger.AddToLog("In App.Write_Warnings(). " + ex.Message, true, false);
     }
   }
 
@@ -1391,7 +1390,7 @@ public class App : IExternalApplication, INotifyPropertyChanged {
   #region Analytics
 
   private void InitializeAnalytics() {
-    MyLogger.Logger.AddToLog("In App.InitializeAnalytics");
+    MyLogger.Logger.AddToLog("In App.InitializeAnalytics", false, false);
     try {
       // Setup the analytics client
       var execassembly = Assembly.GetExecutingAssembly().Location;
@@ -1414,7 +1413,7 @@ public class App : IExternalApplication, INotifyPropertyChanged {
         telbezoUserInfo = new TelbezoUserInfo(user.Id, user.Email, user.DisplayName, telbezoOrgInfo);
       } catch {
         telbezoUserInfo = null;
-        MyLogger.Logger.AddToLog("TelbezoUserInfo failed", true);
+        MyLogger.Logger.AddToLog("TelbezoUserInfo failed", true, false);
       }
 
       try {
@@ -1427,11 +1426,11 @@ public class App : IExternalApplication, INotifyPropertyChanged {
                       );
         _appAnalyticsClient.StartSession();
       } catch {
-        MyLogger.Logger.AddToLog("Analytics call failed", true);
+        MyLogger.Logger.AddToLog("Analytics call failed", true, false);
       }
     } catch {
     } finally {
-      MyLogger.Logger.AddToLog("Out App.InitializeAnalytics");
+      MyLogger.Logger.AddToLog("Out App.InitializeAnalytics", false, false);
     }
   }
 

@@ -16,7 +16,6 @@ using System.Management;
 using System.Text.RegularExpressions;
 using System.Linq;
 using System.Threading.Tasks;
-using DebugToolsLib;
 using TELBEZO.PAL.Utils;
 using TELBEZO.Util.WPF;
 using TELBEZO.Util.CommonDialogs;

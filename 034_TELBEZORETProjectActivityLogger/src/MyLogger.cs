@@ -1,4 +1,5 @@
 using TELBEZO.PAL.Utils;
+using PALLogger = TELBEZO.PAL.CommonSettings.PALLogger;
 
 
 namespace TELBEZO.RET.ProjectActivityLogger

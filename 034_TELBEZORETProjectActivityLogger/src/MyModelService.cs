@@ -4,11 +4,9 @@ using System.IO;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using Autodesk.Revit.DB.Visual;
 using Autodesk.Revit.UI.Selection;
 using TELBEZO.PAL.Models;
 using Autodesk.Revit.DB.Architecture;
-using Autodesk.Revit.DB.Structure;
 using Newtonsoft.Json;
 using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.DB.Electrical;
@@ -22,6 +20,7 @@ using System.Windows.Media.TextFormatting;
 using Microsoft.Win32;
 using TELBEZO.Authentication.Shared;
 using View = Autodesk.Revit.DB.View;
+using TELBEZO.FENVEVIK.ProjectActivityLogger;
 
 
 namespace TELBEZO.RET.ProjectActivityLogger
@@ -325,7 +324,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
                     myItem.LevelName = levelName;
                     myItem.Workset = workset;
                     myItem.Value = e.Area;
-                    myItem.ElementId = e.Id.Value;
+                    myItem.ElementId = e.Id.IntegerValue;
                     myItem.ElementName = placement;
                     ret.Add(myItem);
                 }
@@ -405,7 +404,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
                     myItem.LevelName = levelName;
                     myItem.Workset = workset;
                     myItem.Value = space.Area;
-                    myItem.ElementId = space.Id.Value;
+                    myItem.ElementId = space.Id.IntegerValue;
                     myItem.ElementName = placement;
                     ret.Add(myItem);
                 }
@@ -670,18 +669,18 @@ namespace TELBEZO.RET.ProjectActivityLogger
                     Parameter para2 = vport.GetParameter(ParameterTypeId.ViewportViewName);
                     detailNumber = para1.AsString();
                     detailTitle = para2.AsString();
-                    mv.ViewId = vport.ViewId.Value;
+                    mv.ViewId = vport.ViewId.IntegerValue;
                     mv.DetailNumber = detailNumber;
                     mv.DetailTitle = detailTitle;
                     ElementId sheetId = vport.SheetId;
                     ViewSheet ViewSheetInstance = doc.GetElement(sheetId) as ViewSheet;
-                    mv.SheetId = ViewSheetInstance.Id.Value;
+                    mv.SheetId = ViewSheetInstance.Id.IntegerValue;
                     mv.SheetNumber = ViewSheetInstance.SheetNumber;
                     mv.SheetName = ViewSheetInstance.Name;
                     View viewInstance = doc.GetElement(vport.ViewId) as View;
                     mv.ViewName = viewInstance.Name;
                     mv.ViewType = viewInstance.ViewType.ToString();
-                    mv.VportId = vport.Id.Value;
+                    mv.VportId = vport.Id.IntegerValue;
                     retVal.Add(mv);
                 }
             }
@@ -724,7 +723,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
             {
                 MyVport mv = new MyVport();
                 
-                mv.SheetId = e.Id.Value;
+                mv.SheetId = e.Id.IntegerValue;
                 mv.SheetNumber = ((ViewSheet)e).SheetNumber;
                 mv.SheetName = e.Name;
                 retVal.Add(mv);
@@ -841,7 +840,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
                             
                             if (e.IsValidObject)
                             {
-                                mww.ElementId = eId.Value;
+                                mww.ElementId = eId.IntegerValue;
                                 try
                                 {
                                     // Elements without a category throw here and fall back to the
@@ -1184,7 +1183,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
                 {
                     MyItem myItem = new MyItem()
                     {
-                        ElementId = level.Id.Value,
+                        ElementId = level.Id.IntegerValue,
                         Workset = GetWorksetName(doc, level.Id),
                         ElementName = "Level",
                         LevelName = level.Name,
@@ -1891,7 +1890,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
                 {
                     coll.Add(new MyItem()
                     {
-                        ElementId = v.Id.Value,
+                        ElementId = v.Id.IntegerValue,
                         ElementName = "Room",
                         LevelName = v.Level.Name,
                         Value = v.Area,
@@ -1906,7 +1905,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
                 {
                     coll.Add(new MyItem()
                     {
-                        ElementId = v.Id.Value,
+                        ElementId = v.Id.IntegerValue,
                         ElementName = "Space",
                         LevelName = v.Level.Name,
                         Value = v.Area,
@@ -1945,7 +1944,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
                 {
                     coll.Add(new MyItem()
                     {
-                        ElementId = v.Id.Value,
+                        ElementId = v.Id.IntegerValue,
                         LevelName = v.Level.Name,
                         Value = v.Area,
                     });
@@ -1987,7 +1986,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
                 {
                     coll.Add(new MyItem()
                     {
-                        ElementId = v.Id.Value,
+                        ElementId = v.Id.IntegerValue,
                         LevelName = v.Level.Name,
                         Value = 1,
                     });
@@ -2023,7 +2022,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
             {
                 coll.Add(new MyItem()
                 {
-                    ElementId = v.Id.Value,
+                    ElementId = v.Id.IntegerValue,
                     LevelName = v.Level.Name,
                     Value = 1,
                 });
@@ -2058,7 +2057,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
             {
                 coll.Add(new MyItem()
                 {
-                    ElementId = v.Id.Value,
+                    ElementId = v.Id.IntegerValue,
                     LevelName = v.Level.Name,
                     Value = v.Area,
                 });
@@ -2099,7 +2098,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
                 {
                     coll.Add(new MyItem()
                     {
-                        ElementId = fi.Id.Value,
+                        ElementId = fi.Id.IntegerValue,
                         CategoryName = fi.FamilyCategory.Name
                     });
                 }
@@ -2142,7 +2141,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
                     {
                         ret.Add(new MyItem()
                         {
-                            ElementId = f.Id.Value,
+                            ElementId = f.Id.IntegerValue,
                             ElementName = f.Name,
                             CategoryName = f.FamilyCategory.Name,
                         });
@@ -2185,7 +2184,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
                 {
                     retList.Add(new MyItem()
                     {
-                        ElementId = fSym.Id.Value,
+                        ElementId = fSym.Id.IntegerValue,
                         ElementName = fSym.Name,
                     });
                 }
@@ -2208,7 +2207,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
                     retList.Add(new MyItem()
                     {
                         ItemGuid = fi.UniqueId.ToString(),
-                        ElementId = fi.Id.Value,
+                        ElementId = fi.Id.IntegerValue,
                         ElementName = familyName,
                         CategoryName = fi.Category.Name,
                         Descr1 = fi.Symbol.Name,  //Takes type
@@ -2247,7 +2246,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
 
                     retList.Add(new MyItem()
                     {
-                        ElementId = e.Id.Value,
+                        ElementId = e.Id.IntegerValue,
                         ElementName = e.Name,
                         CategoryName = vtype
                     });

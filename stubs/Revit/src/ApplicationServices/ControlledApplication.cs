@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.Revit.ApplicationServices
 {
-    public class ControlledApplication
+    public partial class ControlledApplication
     {
         internal ControlledApplication(Application application) { Application = application; }
 

@@ -161,6 +161,10 @@ namespace Autodesk.Revit.DB
         OST_WindowTags = -2900137,
         OST_Wire = -2900138,
         OST_WireTags = -2900139,
-        OST_ZoneTags = -2900140
+        OST_ZoneTags = -2900140,
+        OST_RvtLinks = -2001352,
+        OST_IOSModelGroups = -2000095,
+        OST_Schedules = -2000573,
+        OST_DesignOptions = -2000251
     }
 }

@@ -2,7 +2,7 @@
 // the document file's "ExternalFileReferences".
 namespace Autodesk.Revit.DB
 {
-    public class ExternalFileReference
+    public partial class ExternalFileReference
     {
         public ElementId ElementId { get; set; } = ElementId.InvalidElementId;
 

@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.RevitLinkType: the type of a linked Revit model; its name is the link's file name.
 namespace Autodesk.Revit.DB
 {
-    public class RevitLinkType : ElementType
+    public partial class RevitLinkType : ElementType
     {
     }
 }

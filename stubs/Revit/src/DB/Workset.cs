@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.Workset: a workset of an open workshared model.
 namespace Autodesk.Revit.DB
 {
-    public class Workset
+    public partial class Workset
     {
         internal Workset(WorksetPreview preview, bool isOpen) { Id = preview.Id; Name = preview.Name; Owner = preview.Owner; IsOpen = isOpen; }
 

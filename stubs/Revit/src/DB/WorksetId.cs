@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.WorksetId: the id of a workset of a workshared model.
 namespace Autodesk.Revit.DB
 {
-    public class WorksetId
+    public partial class WorksetId
     {
         public WorksetId(int integerValue) { IntegerValue = integerValue; }
 

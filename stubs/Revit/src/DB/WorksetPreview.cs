@@ -2,7 +2,7 @@
 // In the stand-in's document file, the worksets of a workshared model are listed under "Worksets".
 namespace Autodesk.Revit.DB
 {
-    public class WorksetPreview
+    public partial class WorksetPreview
     {
         public WorksetId Id { get; set; }
 

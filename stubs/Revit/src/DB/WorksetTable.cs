@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public class WorksetTable
+    public partial class WorksetTable
     {
         private readonly Document document;
 

@@ -3,6 +3,11 @@ namespace Autodesk.Revit.UI
 {
     public enum PostableCommand
     {
-        Delete = 32802
+        Delete = 32802,
+        Phases = 33155,
+        DesignOptions = 33156,
+        UserWorksetTable = 33157,
+        MaterialBrowser = 33158,
+        ViewElementProperties = 33159
     }
 }

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.UI
 {
-    public class UIControlledApplication
+    public partial class UIControlledApplication
     {
         private const string AddInsTabName = "Add-Ins";
         private readonly List<string> tabs = new List<string> { AddInsTabName };
