@@ -19,6 +19,9 @@ using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using Exception = System.Exception;
+using ProductInformation = TELBEZO.Util.DebugTools.ProductInformation;
+using User = TELBEZO.Authentication.Shared.Models.User;
 
 namespace TELBEZO.CIM.SurveyTemplateManager
 {
@@ -203,7 +206,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                 if (null == m_ProductData)
                 {
                     m_ProductData = ProductDeploymentData.LoadFromProductFolder(
-                        "23407EBB-5C68-48A7-AB46-B63A11AB9622",
+                        "AUTHORIZATION-KEY-PLACEHOLDER",
                         Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
                 }
 
@@ -545,7 +548,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager
         /// </summary>
         /// <param name="ex">The exception thrown.</param>
         /// <param name="actionBeingTaken">User specified string of action being taken when the exception occurred.  For example: "importing an XML file"</param>
-        internal static void ShowException(Exception ex, string actionBeingTaken, IWin32Window? parentWindow)
+        internal static void ShowException(Exception ex, string actionBeingTaken, IWin32Window? parentWindow = null)
         {
             Exception fullException = null;
 
@@ -622,8 +625,8 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                 // Uses the AutoCAD version fields, so ValidateEnvironment must have run before
                 // this.
                 var licenseManagerParams = new LicenseManagerParams(ToolId, appRootFolder,
-                    TELBEZO.Authentication.Shared.AuthenticationEnvironment.Live,
-                    TELBEZO.Client.Shared.TelbezoEnvironment.Live, AutoCADVersionNumber,
+                    TELBEZO.Authentication.Shared.AuthenticationEnvironment.Production,
+                    TELBEZO.Client.Shared.TelbezoEnvironment.Production, AutoCADVersionNumber,
                     AutoCADVersionBuild, AutoCADLanguage, Assembly.GetExecutingAssembly(),
                     ownerForm, true, true, true);
                 
@@ -686,7 +689,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                     try
                     {
                         AddInAuthentication authClient = new AddInAuthentication("YOUR-ADDIN-AUTH-CLIENT-ID",
-                            TELBEZO.Authentication.Shared.AuthenticationEnvironment.Live);
+                            TELBEZO.Authentication.Shared.AuthenticationEnvironment.Production);
                         User currentUser = authClient.GetSignedInUser();
                         TelbezoOrganizationInfo organizationInfo = new TelbezoOrganizationInfo(currentUser.OrganizationId,
                             currentUser.OrganizationName);

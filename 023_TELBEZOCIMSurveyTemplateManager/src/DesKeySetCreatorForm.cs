@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.Reflection;
+using Assembly = System.Reflection.Assembly;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
-using Autodesk.AutoCAD.PlottingServices;
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 using AcadApp = Autodesk.AutoCAD.ApplicationServices.Application;
-using adWin = Autodesk.AutoCAD.Windows;
 using Autodesk.Civil.DatabaseServices;
 
 using Surface = Autodesk.Civil.DatabaseServices.Surface;
@@ -19,7 +18,6 @@ using TELBEZO.Util.CommonDialogs;
 using Polyline = Autodesk.AutoCAD.DatabaseServices.Polyline;
 using System.IO;
 using TELBEZO.CIM.SurveyTemplateManager.Classes;
-using Autodesk.Civil.CgPoints;
 using Autodesk.Civil;
 using TELBEZO.Licensing.Client2;
 using System.Text;
@@ -301,12 +299,12 @@ namespace TELBEZO.CIM.SurveyTemplateManager
 
         private void RequestFeature()
         {
-            Common.ContactSupport(TELBEZOSupportType.RequestFeature, this);
+            Common.ContactSupport(TELBEZOSupportType.Feature, this);
         }
 
         private void ReportBug()
         {
-            Common.ContactSupport(TELBEZOSupportType.ReportBug, this);
+            Common.ContactSupport(TELBEZOSupportType.Bug, this);
         }
 
         private void ShowVideos()

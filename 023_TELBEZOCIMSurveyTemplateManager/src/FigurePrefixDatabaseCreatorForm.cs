@@ -522,12 +522,12 @@ namespace TELBEZO.CIM.SurveyTemplateManager
 
         private void RequestFeature()
         {
-            Common.ContactSupport(TELBEZOSupportType.RequestFeature, this);
+            Common.ContactSupport(TELBEZOSupportType.Feature, this);
         }
 
         private void ReportBug()
         {
-            Common.ContactSupport(TELBEZOSupportType.ReportBug, this);
+            Common.ContactSupport(TELBEZOSupportType.Bug, this);
         }
 
         private void SaveMainFormUserSettings()

@@ -47,10 +47,10 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Forms
 			try {
 			// Confirming only sets this shared value and closes; it is set before Close so it is
 			// in place once the dialog has closed.
-			Common.CurrentUserCommand = TELBEZO.CIM.SurveyTemplateManager.Classes.UserCommand.ConfirmDescriptionKeySetChanges;
+			Common.SelectedCommand = TELBEZO.CIM.SurveyTemplateManager.Classes.UserCommand.ConfirmDescriptionKeySetChanges;
 			this.Close();
 			} catch (Exception ex) {
-				Common.ShowErrorDialog(ex,
+				Common.ShowException(ex,
 				                       StringResources.StringLookup.GetString(16026), this);
 			}
 		}
@@ -62,7 +62,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Forms
 			// dialog opened stands.
 			this.Close();
 			} catch (Exception ex) {
-				Common.ShowErrorDialog(ex,
+				Common.ShowException(ex,
 				                       StringResources.StringLookup.GetString(16126), this);
 			}
 		}

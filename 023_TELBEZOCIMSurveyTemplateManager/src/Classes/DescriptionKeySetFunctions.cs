@@ -251,7 +251,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Classes
                     PointStyle pointStyle = tr.GetObject(objectId, OpenMode.ForWrite) as PointStyle;
                     if (pointStyle != null)
                     {
-                        pointStyle.MarkerType = PointMarkerDisplayType.UseSymbol;
+                        pointStyle.MarkerType = PointMarkerDisplayType.UseSymbolForMarker;
                         pointStyle.MarkerSymbolName = blockName;
                     }
                     tr.Commit();
@@ -333,7 +333,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Classes
                         }
                         else
                         {
-                            pointStyle.MarkerType = PointMarkerDisplayType.UseSymbol;
+                            pointStyle.MarkerType = PointMarkerDisplayType.UseSymbolForMarker;
                             pointStyle.MarkerSymbolName = blockName;
                         }
 

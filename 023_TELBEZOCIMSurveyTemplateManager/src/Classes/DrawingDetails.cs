@@ -11,7 +11,6 @@ using Autodesk.Civil.DatabaseServices;
 using Autodesk.Civil.DatabaseServices.Styles;
 using App = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 using TELBEZO.Analytics.Client;
-using TELBEZO.Analytics.Client.UI;
 using TELBEZO.Util.DebugTools;
 
 // This class provides details on the current AutoCAD drawing

@@ -12,6 +12,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using CivilApplication = Autodesk.Civil.ApplicationServices.CivilApplication;
+using AeccSurveyDocument = Autodesk.AECC.Interop.UiSurvey.AeccSurveyDocument;
 
 namespace TELBEZO.CIM.SurveyTemplateManager.Classes
 {

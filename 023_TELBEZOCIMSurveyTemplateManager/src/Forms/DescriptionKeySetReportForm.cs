@@ -798,7 +798,7 @@ public class DescriptionKeySetReportForm : Form
 
     private void ReportBug()
     {
-        Common.ContactSupport(TELBEZOSupportType.BugReport, this);
+        Common.ContactSupport(TELBEZOSupportType.Bug, this);
     }
 
     private void ShowVideos()

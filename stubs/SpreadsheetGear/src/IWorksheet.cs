@@ -1,7 +1,7 @@
 // Stands in for SpreadsheetGear.IWorksheet: one sheet of a workbook.
 namespace SpreadsheetGear
 {
-    public interface IWorksheet
+    public partial interface IWorksheet
     {
         IRange Cells { get; }
         IRange UsedRange { get; }

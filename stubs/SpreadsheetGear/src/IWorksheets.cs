@@ -1,7 +1,7 @@
 // Stands in for SpreadsheetGear.IWorksheets: the worksheets of a workbook, indexed from zero.
 namespace SpreadsheetGear
 {
-    public interface IWorksheets
+    public partial interface IWorksheets
     {
         IWorksheet this[int index] { get; }
     }

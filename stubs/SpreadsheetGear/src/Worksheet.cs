@@ -3,7 +3,7 @@ using ClosedXML.Excel;
 
 namespace SpreadsheetGear
 {
-    internal class Worksheet : IWorksheet
+    internal partial class Worksheet : IWorksheet
     {
         internal readonly IXLWorksheet Sheet;
 

@@ -3,7 +3,7 @@ using ClosedXML.Excel;
 
 namespace SpreadsheetGear
 {
-    internal class Worksheets : IWorksheets
+    internal partial class Worksheets : IWorksheets
     {
         private readonly XLWorkbook book;
 

@@ -7,7 +7,7 @@ using Autodesk.AutoCAD.StandIn;
 
 namespace Autodesk.AutoCAD.ApplicationServices
 {
-    public class Document
+    public partial class Document
     {
         internal Document(Database database, string name, Script script)
         {

@@ -1,7 +1,7 @@
 // Stand-in for Autodesk.AutoCAD.DatabaseServices.HostApplicationServices (the working database).
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public abstract class HostApplicationServices
+    public abstract partial class HostApplicationServices
     {
         public static Database WorkingDatabase { get; set; }
     }

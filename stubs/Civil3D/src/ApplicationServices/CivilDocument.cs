@@ -5,7 +5,7 @@ using Autodesk.Civil.DatabaseServices;
 
 namespace Autodesk.Civil.ApplicationServices
 {
-    public class CivilDocument : IDisposable
+    public partial class CivilDocument : IDisposable
     {
         private CivilDocument(Database db) { Database = db; }
 

@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 
 namespace Autodesk.Civil.DatabaseServices
 {
-    public class Site : Autodesk.AutoCAD.DatabaseServices.DBObject
+    public partial class Site : Autodesk.AutoCAD.DatabaseServices.DBObject
     {
         public string Name { get; set; } = string.Empty;
         public string Description { get; set; } = string.Empty;

@@ -1,7 +1,7 @@
 // Stand-in for Autodesk.Civil.DatabaseServices.Styles.PointStyle.
 namespace Autodesk.Civil.DatabaseServices.Styles
 {
-    public class PointStyle : StyleBase
+    public partial class PointStyle : StyleBase
     {
     }
 }

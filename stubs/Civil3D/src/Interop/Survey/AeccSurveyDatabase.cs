@@ -3,9 +3,9 @@ using Autodesk.AutoCAD.DatabaseServices;
 
 namespace Autodesk.AECC.Interop.Survey
 {
-    public class AeccSurveyDatabase
+    public partial class AeccSurveyDatabase
     {
-        internal AeccSurveyDatabase(Database db) { Projects = new AeccSurveyProjects(db); }
+        internal AeccSurveyDatabase(Database db) { Projects = new AeccSurveyProjects(db); FigurePrefixDatabases = new AeccSurveyFigurePrefixDatabases(db); }
 
         public AeccSurveyProjects Projects { get; }
     }

@@ -13,6 +13,6 @@ namespace Autodesk.AECC.Interop.UiSurvey
         /// <summary>The survey document of the active drawing; Init must come first.</summary>
         public AeccSurveyDocument ActiveDocument =>
             _acad == null ? throw new System.Runtime.InteropServices.COMException("Survey application not initialized.")
-                          : new AeccSurveyDocument(Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database);
+                          : new UiSurvey.AeccSurveyDocument(Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database);
     }
 }
