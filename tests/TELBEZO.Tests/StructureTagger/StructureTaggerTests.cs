@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -40,35 +39,8 @@ namespace TELBEZO.Tests.StructureTagger
         [Fact]
         public void HostRunsPartstag_WhichStopsAtItsHostVersionCheck_AndLeavesTheDrawingAsItWas()
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            string addIn = Path.GetFullPath(Path.Combine(dir, "../../../../133_TELBEZO/bin/Debug/TELBEZO.CIM.StructureTagger.dll"));
-            string drawing = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
-            string answers = Path.ChangeExtension(drawing, ".txt");
-            File.Copy(Path.Combine(dir, "Data", "StructureTagger", "network.json"), drawing);
-            File.WriteAllLines(answers, new[] { "pickfirst: 100 110", "dialog: OK" });
-            string text, saved;
-            try
-            {
-                var start = new ProcessStartInfo("mono", $"\"{Path.Combine(dir, "AcadHost.exe")}\" \"{addIn}\" PARTSTAG \"{drawing}\" \"{answers}\"")
-                {
-                    UseShellExecute = false,
-                    RedirectStandardOutput = true
-                };
-                using (var host = Process.Start(start))
-                {
-                    var read = host.StandardOutput.ReadToEndAsync();
-                    if (!host.WaitForExit(120000))
-                        host.Kill();
-                    text = read.Result.Replace("\r", "");
-                    Assert.Equal(0, host.ExitCode);
-                }
-                saved = File.ReadAllText(drawing);
-            }
-            finally
-            {
-                File.Delete(drawing);
-                File.Delete(answers);
-            }
+            var (text, saved) = AcadHostRun.Run("133_TELBEZO/bin/Debug/TELBEZO.CIM.StructureTagger.dll", "PARTSTAG", "StructureTagger/network.json",
+                "pickfirst: 100 110", "dialog: OK");
 
             Assert.Contains("Command: PARTSTAG", text);
             Assert.Contains("Unable to start the command.", text);

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -38,34 +37,8 @@ namespace TELBEZO.Tests.SurveyTemplateManager
         [InlineData("XFPD")]
         public void HostRunsCommand_WhichStopsAtTheLicenceCheck_AndLeavesTheDrawingAsItWas(string command)
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            string addIn = Path.GetFullPath(Path.Combine(dir, "../../../../023_TELBEZOCIMSurveyTemplateManager/bin/Debug/TELBEZO.CIM.SurveyTemplateManager.dll"));
-            string drawing = Temp(".json"), answers = Path.ChangeExtension(drawing, ".txt");
-            File.Copy(Path.Combine(dir, "Data", "SurveyTemplateManager", "survey.json"), drawing);
-            File.WriteAllLines(answers, new[] { "dialog: OK", "dialog: OK" });
-            string text, saved;
-            try
-            {
-                var start = new ProcessStartInfo("mono", $"\"{Path.Combine(dir, "AcadHost.exe")}\" \"{addIn}\" {command} \"{drawing}\" \"{answers}\"")
-                {
-                    UseShellExecute = false,
-                    RedirectStandardOutput = true
-                };
-                using (var host = Process.Start(start))
-                {
-                    var read = host.StandardOutput.ReadToEndAsync();
-                    if (!host.WaitForExit(120000))
-                        host.Kill();
-                    text = read.Result.Replace("\r", "");
-                    Assert.Equal(0, host.ExitCode);
-                }
-                saved = File.ReadAllText(drawing);
-            }
-            finally
-            {
-                File.Delete(drawing);
-                File.Delete(answers);
-            }
+            var (text, saved) = AcadHostRun.Run("023_TELBEZOCIMSurveyTemplateManager/bin/Debug/TELBEZO.CIM.SurveyTemplateManager.dll", command,
+                "SurveyTemplateManager/survey.json", "dialog: OK", "dialog: OK");
 
             Assert.Contains("Command: " + command, text);
             Assert.Contains("An error occurred when acquiring a license -- The authorization key is not valid.", text);
