@@ -18,13 +18,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         }
 
         string IInvisibilityHelper.Title => title;
-        bool IInvisibilityHelper.SectionOptionNeedsPriorAction => false;
-        bool IInvisibilityHelper.IsEnabled => true;
-        string IInvisibilityHelper.SectionOptionText => Common.GetText(7502/*Options*/);
-        string IInvisibilityHelper.SectionOptionRevitLink => Properties.Resources.AssemblySettings;
-        string IInvisibilityHelper.SectionBoxOptionText => Common.GetText(7502/*Options*/);
+        bool IInvisibilityHelper.IsApplicable => false;
+        bool IInvisibilityHelper.CanFix => true;
+        string IInvisibilityHelper.Description => Common.GetText(7502/*Options*/);
+        string IInvisibilityHelper.FixDescription => Properties.Resources.AssemblySettings;
+        string IInvisibilityHelper.EvaluationMessage => Common.GetText(7502/*Options*/);
 
-        VisibilityEvaluationResult IInvisibilityHelper.GetVisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult visibilityEvaluationResult = VisibilityEvaluationResult.Unknown;
             if (Element.IsValid() == false || View.IsValid() == false)
@@ -56,13 +56,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             return visibilityEvaluationResult;
         }
-        bool IInvisibilityHelper.MakeSectionModificationNeeded() => false;
+        bool IInvisibilityHelper.Fix() => false;
 
         /// <summary>
         /// No automation steps are returned. The assembly settings page is simply opened, and any
         /// failure is shown to the user rather than thrown.
         /// </summary>
-        bool IInvisibilityHelper.DemonstrateSectionOption(out List<UIAutomationAction> uIAutomationActions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> uIAutomationActions)
         {
             uIAutomationActions = null;
             try

@@ -29,7 +29,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 		}
 
-		bool IInvisibilityHelper.IsWarningOnly
+		bool IInvisibilityHelper.IsApplicable
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -56,7 +56,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 		}
 
-		string IInvisibilityHelper.HelpContent
+		string IInvisibilityHelper.FixDescription
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -65,7 +65,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 		}
 
-		string IInvisibilityHelper.Summary
+		string IInvisibilityHelper.EvaluationMessage
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -75,7 +75,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		VisibilityEvaluationResult IInvisibilityHelper.EvaluateVisibility()
+		VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
 		{
 			// Each branch below overwrites this, so the initial value is never returned.
 			VisibilityEvaluationResult result = VisibilityEvaluationResult.Unknown;
@@ -116,13 +116,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		bool IInvisibilityHelper.IsRevertible()
+		bool IInvisibilityHelper.Fix()
 		{
 			return false;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		bool IInvisibilityHelper.TryFix(out List<UIAutomationAction> actions)
+		bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> actions)
 		{
 			// An empty list, not null, is returned even when the user cancels or an exception
 			// occurs.

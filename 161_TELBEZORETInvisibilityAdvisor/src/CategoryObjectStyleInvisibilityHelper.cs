@@ -25,22 +25,22 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
                 return _title;
             }
         }
-        bool IInvisibilityHelper.CanGetInvisibilityInfo() {
+        bool IInvisibilityHelper.IsApplicable { get {
             return true;
-        }
-        bool IInvisibilityHelper.CanFixInvisibility() {
+        } }
+        bool IInvisibilityHelper.CanFix { get {
             return true;
-        }
-        string IInvisibilityHelper.GetInvisibilityFixMessage() {
+        } }
+        string IInvisibilityHelper.Description { get {
             return StringDecoder.Decode(6276);
-        }
-        string IInvisibilityHelper.GetToolTip() {
+        } }
+        string IInvisibilityHelper.FixDescription { get {
             return TELBEZO.RET.InvisibilityAdvisor.Properties.Resources.ObjectStyle;
-        }
-        string IInvisibilityHelper.GetInvisibilityMessage() {
+        } }
+        string IInvisibilityHelper.EvaluationMessage { get {
             return StringDecoder.Decode(6276);
-        }
-        VisibilityEvaluationResult IInvisibilityHelper.GetInvisibilityInfo() {
+        } }
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate() {
             VisibilityEvaluationResult result = VisibilityEvaluationResult.Unknown;
             if (TheActiveView.Valid() == false || TheElement.Valid() == false) {
                 result = VisibilityEvaluationResult.NotApplicable;
@@ -56,7 +56,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
             }
             return result;
         }
-        bool IInvisibilityHelper.FixInvisibility() {
+        bool IInvisibilityHelper.Fix() {
             Transaction trans = null;
             try {
                 // Nothing is changed unless the user confirms the dialog; cancelling returns
@@ -94,7 +94,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
                 return false;
             }
         }
-        bool IInvisibilityHelper.GetPerformFixActions(out List<UIAutomationAction> actions) {
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> actions) {
             actions = new List<UIAutomationAction>();
             try {
                 if (ShowTaskDialog() == TaskDialogResult.Ok) {

@@ -26,22 +26,22 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
                 return _title;
             }
         }
-        bool IInvisibilityHelper.CanGetInvisibilityInfo() {
+        bool IInvisibilityHelper.IsApplicable { get {
             return true;
-        }
-        bool IInvisibilityHelper.CanFixInvisibility() {
+        } }
+        bool IInvisibilityHelper.CanFix { get {
             return true;
-        }
-        string IInvisibilityHelper.GetInvisibilityFixMessage() {
+        } }
+        string IInvisibilityHelper.Description { get {
             return StringDecoder.Decode(6416);
-        }
-        string IInvisibilityHelper.GetToolTip() {
+        } }
+        string IInvisibilityHelper.FixDescription { get {
             return TELBEZO.RET.InvisibilityAdvisor.Properties.Resources.CategoryObjectStyleOverrides;
-        }
-        string IInvisibilityHelper.GetInvisibilityMessage() {
+        } }
+        string IInvisibilityHelper.EvaluationMessage { get {
             return StringDecoder.Decode(6416);
-        }
-        VisibilityEvaluationResult IInvisibilityHelper.GetInvisibilityInfo() {
+        } }
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate() {
             VisibilityEvaluationResult result = VisibilityEvaluationResult.Unknown;
             if (TheActiveView.Valid() == false || TheElement.Valid() == false) {
                 result = VisibilityEvaluationResult.NotApplicable;
@@ -59,7 +59,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
             }
             return result;
         }
-        bool IInvisibilityHelper.FixInvisibility() {
+        bool IInvisibilityHelper.Fix() {
             Transaction trans = null;
             try {
                 if (ShowTaskDialog() == TaskDialogResult.Ok) {
@@ -82,7 +82,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
                 return false;
             }
         }
-        bool IInvisibilityHelper.GetPerformFixActions(out List<UIAutomationAction> actions) {
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> actions) {
             actions = new List<UIAutomationAction>();
             try {
                 if (ShowTaskDialog() == TaskDialogResult.Ok) {

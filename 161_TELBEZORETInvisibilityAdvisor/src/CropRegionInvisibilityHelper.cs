@@ -38,7 +38,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// i.e. if it should be run before or after (false case) the
         /// WorkSet
         /// </summary>
-        bool IInvisibilityHelper.CheckFirst
+        bool IInvisibilityHelper.IsApplicable
         {
             get
             {
@@ -50,7 +50,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// <summary>
         /// Gets a flag that determines if the class has UIAutomationAction to trigger
         /// </summary>
-        bool IInvisibilityHelper.HasAutomationActions
+        bool IInvisibilityHelper.CanFix
         {
             get
             {
@@ -58,7 +58,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
         }
 
-        string IInvisibilityHelper.BackgroundImageResourceName
+        string IInvisibilityHelper.Description
         {
             get
             {
@@ -66,18 +66,18 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
         }
 
-        string IInvisibilityHelper.BackgroundColor
+        string IInvisibilityHelper.FixDescription
         {
             get { return Resources.CropRegion; }
         }
 
-        string IInvisibilityHelper.ForegroundColor
+        string IInvisibilityHelper.EvaluationMessage
         {
             get { return "Ouch"; }
         }
 
 
-        VisibilityEvaluationResult IInvisibilityHelper.EvaluateReasonForInvisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             //setup the return value as Unknown.
             VisibilityEvaluationResult result = VisibilityEvaluationResult.Unknown;
@@ -151,7 +151,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 
         #region IInvisibilityHelper Members
 
-        bool IInvisibilityHelper.FillActions(out List<UIAutomationAction> actionList)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> actionList)
         {
             actionList = new List<UIAutomationAction>();
             try

@@ -18,13 +18,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         }
 
         String IInvisibilityHelper.Title { get => Title; }
-        bool IInvisibilityHelper.AllowDelete() { return false; }
-        bool IInvisibilityHelper.AllowWarningCorrection() { return true; }
-        String IInvisibilityHelper.WarningCorrectionButtonText() { return "Hide Grid"; }
-        String IInvisibilityHelper.ExplanationText() { return Properties.Resources.CurvedGridSectionLineCrossing; }
-        String IInvisibilityHelper.SummaryText() { return "Hide Grid"; }
+        bool IInvisibilityHelper.IsApplicable { get { return false; } }
+        bool IInvisibilityHelper.CanFix { get { return true; } }
+        String IInvisibilityHelper.Description { get { return "Hide Grid"; } }
+        String IInvisibilityHelper.FixDescription { get { return Properties.Resources.CurvedGridSectionLineCrossing; } }
+        String IInvisibilityHelper.EvaluationMessage { get { return "Hide Grid"; } }
 
-        VisibilityEvaluationResult IInvisibilityHelper.EvaluateVisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult visible = VisibilityEvaluationResult.Unknown;
             if(!Helper.HasValue(SideView) || !Helper.HasValue(CoreAnalyzedElement))
@@ -77,11 +77,11 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             return visible;
         }
 
-        bool IInvisibilityHelper.AllowUnhide() { return false; }
+        bool IInvisibilityHelper.Fix() { return false; }
         /// <summary>
         /// No UI automation steps are produced, so the returned list is always empty.
         /// </summary>
-        bool IInvisibilityHelper.PerformWarningCorrection(out List<UIAutomationAction> stepsForTask)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> stepsForTask)
         {
             stepsForTask = new List<UIAutomationAction>();
             try

@@ -27,7 +27,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 		}
 
-		bool IInvisibilityHelper.IsWarningOnly
+		bool IInvisibilityHelper.IsApplicable
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -54,7 +54,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 		}
 
-		string IInvisibilityHelper.HelpContent
+		string IInvisibilityHelper.FixDescription
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -63,7 +63,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 		}
 
-		string IInvisibilityHelper.Summary
+		string IInvisibilityHelper.EvaluationMessage
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -73,7 +73,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		VisibilityEvaluationResult IInvisibilityHelper.EvaluateVisibility()
+		VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
 		{
 			VisibilityEvaluationResult result = VisibilityEvaluationResult.Unknown;
 			if (!this.view.IsValid() || !this.element.IsValid())
@@ -112,13 +112,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		bool IInvisibilityHelper.IsRevertible()
+		bool IInvisibilityHelper.Fix()
 		{
 			return false;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		bool IInvisibilityHelper.TryFix(out List<UIAutomationAction> actions)
+		bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> actions)
 		{
 			// The out list is null here, unlike the fixable check, so callers must not assume a
 			// list.

@@ -44,7 +44,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// </summary>
         /// <value>Get whether this issue type is to be disabled if in the
         /// current view, there is a hidden element that is "categorically hidden"</value>
-        bool IInvisibilityHelper.DisableIfCurrentViewHasCategoricallyHiddenElement
+        bool IInvisibilityHelper.IsApplicable
         {
             get
             {
@@ -63,7 +63,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// selected, regardless of whether the actual issue type does not
         /// necessitate that restriction
         /// </value>
-        bool IInvisibilityHelper.ApplicableOnlyForSingleSelectedElement
+        bool IInvisibilityHelper.CanFix
         {
             get
             {
@@ -77,7 +77,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// Gets the diagnosis tool tip
         /// </summary>
         /// <value>Diagnosis tool tip</value>
-        string IInvisibilityHelper.DiagnosisToolTip
+        string IInvisibilityHelper.Description
         {
             get
             {
@@ -89,7 +89,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// Gets the diagnosis result test header
         /// </summary>
         /// <value>Diagnosis result text header</value>
-        string IInvisibilityHelper.DiagnosisResultTextHeader
+        string IInvisibilityHelper.FixDescription
         {
             get
             {
@@ -101,7 +101,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// Gets the diagnosis description
         /// </summary>
         /// <value>Diagnosis description</value>
-        string IInvisibilityHelper.DiagnosisDescription
+        string IInvisibilityHelper.EvaluationMessage
         {
             get
             {
@@ -115,7 +115,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// <returns>
         /// Outcome of applying the issue-type-specific visibility evaluation
         /// criterion to the element at hand</returns>
-        VisibilityEvaluationResult IInvisibilityHelper.EvaluateVisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult evaluationResult = VisibilityEvaluationResult.Unknown;
             // If either the view or the element already fails its basic visibility check, a design
@@ -155,7 +155,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// Tries to solve the issue directly by a transaction on the model
         /// </summary>
         /// <returns>Whether it was successful in solving issue</returns>
-        bool IInvisibilityHelper.TrySolutionByTransaction()
+        bool IInvisibilityHelper.Fix()
         {
             return false;
         }
@@ -166,7 +166,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// <param name="UIAutomationActionList">The list of UI automation steps
         /// where each is stored as an object of type UIAutomationAction</param>
         /// <returns>Whether it was successful in solving issue</returns>
-        bool IInvisibilityHelper.TrySolutionByUIAutomation(out List<UIAutomationAction> UIAutomationActionList)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> UIAutomationActionList)
         {
             UIAutomationActionList = new List<UIAutomationAction>();
             

@@ -35,17 +35,17 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         #region Properties
         string IInvisibilityHelper.Title => _title;
 
-        bool IInvisibilityHelper.IsCheckApplicableToElement => false;
+        bool IInvisibilityHelper.IsApplicable => false;
 
-        bool IInvisibilityHelper.IsFixAvailable => true;
+        bool IInvisibilityHelper.CanFix => true;
 
         string IInvisibilityHelper.Description => $"Objects should be visible.";
 
-        string IInvisibilityHelper.ResultsDescription => Resources.ObscuredByAnnotationItem;
+        string IInvisibilityHelper.FixDescription => Resources.ObscuredByAnnotationItem;
 
-        string IInvisibilityHelper.GetDisplayStyleForErrorMessage => $"Objects should be visible.";
+        string IInvisibilityHelper.EvaluationMessage => $"Objects should be visible.";
 
-        VisibilityEvaluationResult IInvisibilityHelper.GetVisibilityState()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult visibilityState = VisibilityEvaluationResult.Unknown;
 
@@ -155,12 +155,12 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             return visibilityState;
         }
 
-        bool IInvisibilityHelper.FixInvisibility()
+        bool IInvisibilityHelper.Fix()
         {
             return false;
         }
 
-        bool IInvisibilityHelper.GetUIAutomationActions(out List<UIAutomationAction> actions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> actions)
         {
             actions = null;
 

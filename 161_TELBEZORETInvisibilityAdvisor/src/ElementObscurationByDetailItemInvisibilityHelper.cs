@@ -31,31 +31,31 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             get { return _title; }
         }
 
-        bool IInvisibilityHelper.SupportsViews
+        bool IInvisibilityHelper.IsApplicable
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return false; }
         }
 
-        bool IInvisibilityHelper.SupportsNewViews
+        bool IInvisibilityHelper.CanFix
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return true; }
         }
 
-        string IInvisibilityHelper.NCDissatisfiedMessage
+        string IInvisibilityHelper.Description
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return StringDecryptor.Decrypt(4630); }
         }
 
-        string IInvisibilityHelper.ListViewName
+        string IInvisibilityHelper.FixDescription
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return Properties.Resources.ObscuredByDetailItem; }
         }
 
-        string IInvisibilityHelper.ResolvedMessage
+        string IInvisibilityHelper.EvaluationMessage
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return StringDecryptor.Decrypt(4630); }
@@ -65,7 +65,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         #region IInvisibilityHelper methods.
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        VisibilityEvaluationResult IInvisibilityHelper.EvaluateVisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult visibilityState =
                 VisibilityEvaluationResult.Unknown;
@@ -155,7 +155,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// Detail items are not removed automatically, so only the manual UI path is offered.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        bool IInvisibilityHelper.DoAutomateResolve()
+        bool IInvisibilityHelper.Fix()
         {
             // No applicable general automation
             return false;
@@ -166,7 +166,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// null list the helper calls may throw and false is returned.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        bool IInvisibilityHelper.DoBuildUIAActions(out List<UIAutomationAction> uiaActions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> uiaActions)
         {
             // The out list stays null on this path, unlike the other helpers, which return an
             // empty list.

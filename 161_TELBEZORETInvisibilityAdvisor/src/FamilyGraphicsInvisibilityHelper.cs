@@ -24,39 +24,34 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             get { return _title; }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        bool IInvisibilityHelper.IsRevitVersionSupported()
-        {
+        bool IInvisibilityHelper.IsApplicable
+        { [MethodImpl(MethodImplOptions.NoInlining)] get {
             // Always unsupported, so callers that respect this flag never run this check.
             return false;
-        }
+        } }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        bool IInvisibilityHelper.CanHelp()
-        {
+        bool IInvisibilityHelper.CanFix
+        { [MethodImpl(MethodImplOptions.NoInlining)] get {
             return true;
-        }
+        } }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        string IInvisibilityHelper.TitleInViewProperties()
-        {
+        string IInvisibilityHelper.FixDescription
+        { [MethodImpl(MethodImplOptions.NoInlining)] get {
             return "Element.GetParameters(paramName)";
-        }
+        } }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        string IInvisibilityHelper.Description()
-        {
+        string IInvisibilityHelper.Description
+        { [MethodImpl(MethodImplOptions.NoInlining)] get {
             return Resources.FamilyGraphics;
-        }
+        } }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        string IInvisibilityHelper.TooltipTitle()
-        {
+        string IInvisibilityHelper.EvaluationMessage
+        { [MethodImpl(MethodImplOptions.NoInlining)] get {
             return "Element.GetParameters(paramName)";
-        }
+        } }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        VisibilityEvaluationResult IInvisibilityHelper.IsElementVisible()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult visibility = VisibilityEvaluationResult.Unknown;
 
@@ -147,14 +142,14 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        bool IInvisibilityHelper.MakeVisible()
+        bool IInvisibilityHelper.Fix()
         {
             // No automatic repair is offered; only the family editor can change these settings.
             return false;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        bool IInvisibilityHelper.MakeVisibleUIAuto(out List<UIAutomationAction> automationActions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> automationActions)
         {
             automationActions = null;
             try

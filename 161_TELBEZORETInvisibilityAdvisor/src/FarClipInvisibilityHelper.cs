@@ -14,25 +14,25 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
             }
         }
 
-        bool IInvisibilityHelper.CanFix() {
+        bool IInvisibilityHelper.CanFix { get {
             return true;
-        }
+        } }
 
-        bool IInvisibilityHelper.CanShowMe() {
+        bool IInvisibilityHelper.IsApplicable { get {
             return true;
-        }
+        } }
 
-        string IInvisibilityHelper.GetFixCaption() {
+        string IInvisibilityHelper.Description { get {
             return this.strTitle;
-        }
+        } }
 
-        string IInvisibilityHelper.GetDescription() {
+        string IInvisibilityHelper.FixDescription { get {
             return Properties.Resources.FarClip;
-        }
+        } }
 
-        string IInvisibilityHelper.GetFixButtonText() {
+        string IInvisibilityHelper.EvaluationMessage { get {
             return this.strTitle;
-        }
+        } }
 
         /// <summary>
         /// Beyond means every corner point of the element's bounding box lies past the far clip
@@ -102,7 +102,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
             return false;
         }
 
-        bool IInvisibilityHelper.ShowMe(out System.Collections.Generic.List<UIAutomationAction> screenActions) {
+        bool IInvisibilityHelper.TryGetAutomationActions(out System.Collections.Generic.List<UIAutomationAction> screenActions) {
             screenActions = new System.Collections.Generic.List<UIAutomationAction>();
 
             try {

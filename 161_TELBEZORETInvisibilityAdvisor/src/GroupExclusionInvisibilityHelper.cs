@@ -44,7 +44,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// i.e. if it should be run before or after (false case) the
         /// WorkSet
         /// </summary>
-        bool IInvisibilityHelper.CheckFirst
+        bool IInvisibilityHelper.IsApplicable
         {
             get
             {
@@ -54,7 +54,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// <summary>
         /// Gets a flag that determines if the class has UIAutomationAction to trigger
         /// </summary>
-        bool IInvisibilityHelper.HasAutomationActions
+        bool IInvisibilityHelper.CanFix
         {
             get
             {
@@ -63,7 +63,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
         }
 
-        string IInvisibilityHelper.BackgroundImageResourceName
+        string IInvisibilityHelper.Description
         {
             get
             {
@@ -71,17 +71,17 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
         }
 
-        string IInvisibilityHelper.BackgroundColor
+        string IInvisibilityHelper.FixDescription
         {
             get { return Resources.ExcludedFromGroup; }
         }
 
-        string IInvisibilityHelper.ForegroundColor
+        string IInvisibilityHelper.EvaluationMessage
         {
             get { return "Ouch"; }
         }
 
-        VisibilityEvaluationResult IInvisibilityHelper.EvaluateReasonForInvisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
 
             //setup the return value as Unknown.
@@ -124,7 +124,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         #region IInvisibilityHelper Members
 
 
-        bool IInvisibilityHelper.FillActions(out List<UIAutomationAction> actionList)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> actionList)
         {
             // actionList is null here, not empty, so callers must check the return value or
             // HasAutomationActions before using the list.

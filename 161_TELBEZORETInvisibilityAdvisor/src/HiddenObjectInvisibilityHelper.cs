@@ -30,17 +30,17 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         #region Properties
         string IInvisibilityHelper.Title => _title;
 
-        bool IInvisibilityHelper.IsCheckApplicableToElement => true;
+        bool IInvisibilityHelper.IsApplicable => true;
 
-        bool IInvisibilityHelper.IsFixAvailable => true;
+        bool IInvisibilityHelper.CanFix => true;
 
         string IInvisibilityHelper.Description => $"Objects should be visible.";
 
-        string IInvisibilityHelper.ResultsDescription => Resources.ElementHidden;
+        string IInvisibilityHelper.FixDescription => Resources.ElementHidden;
 
-        string IInvisibilityHelper.GetDisplayStyleForErrorMessage => $"Objects should be visible.";
+        string IInvisibilityHelper.EvaluationMessage => $"Objects should be visible.";
 
-        VisibilityEvaluationResult IInvisibilityHelper.GetVisibilityState()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult visibilityState = VisibilityEvaluationResult.Unknown;
 
@@ -75,7 +75,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             return visibilityState;
         }
 
-        bool IInvisibilityHelper.FixInvisibility()
+        bool IInvisibilityHelper.Fix()
         {
             // Declared outside the try so the catch block can attempt a rollback.
             Transaction transaction = null;
@@ -147,7 +147,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
         }
 
-        bool IInvisibilityHelper.GetUIAutomationActions(out List<UIAutomationAction> actions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> actions)
         {
             actions = new List<UIAutomationAction>();
 

@@ -5,7 +5,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
-using Excepciones = TELBEZO.Util.DebugTools.Util;
 
 namespace TELBEZO.RET.InvisibilityAdvisor
 {

@@ -17,13 +17,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         }
 
         String IInvisibilityHelper.Title { get => Title; }
-        bool IInvisibilityHelper.AllowDelete() { return false; }
-        bool IInvisibilityHelper.AllowWarningCorrection() { return true; }
-        String IInvisibilityHelper.WarningCorrectionButtonText() { return "Re-Link the File"; }
-        String IInvisibilityHelper.ExplanationText() { return Properties.Resources.LinkOrImportCoords; }
-        String IInvisibilityHelper.SummaryText() { return "Re-Link the File"; }
+        bool IInvisibilityHelper.IsApplicable { get { return false; } }
+        bool IInvisibilityHelper.CanFix { get { return true; } }
+        String IInvisibilityHelper.Description { get { return "Re-Link the File"; } }
+        String IInvisibilityHelper.FixDescription { get { return Properties.Resources.LinkOrImportCoords; } }
+        String IInvisibilityHelper.EvaluationMessage { get { return "Re-Link the File"; } }
 
-        VisibilityEvaluationResult IInvisibilityHelper.EvaluateVisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult visible= VisibilityEvaluationResult.Unknown;
             if(!Helper.HasValue(SideView) || !Helper.HasValue(CoreAnalyzedElement))
@@ -66,12 +66,12 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             return visible;
         }
 
-        bool IInvisibilityHelper.AllowUnhide() { return false; }
+        bool IInvisibilityHelper.Fix() { return false; }
         /// <summary>
         /// Hides the current instance first and then posts the Link CAD command so the file can be
         /// placed again; no confirmation is asked.
         /// </summary>
-        bool IInvisibilityHelper.PerformWarningCorrection(out List<UIAutomationAction> stepsForTask)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> stepsForTask)
         {
             stepsForTask = new List<UIAutomationAction>();
             try

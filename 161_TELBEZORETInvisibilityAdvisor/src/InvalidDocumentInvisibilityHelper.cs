@@ -48,7 +48,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// Gets a value indicating whether the Make Visible button is available for the current graphics
         /// control or not. This must be set so that the helper details can be adjusted appropriately.
         /// </summary>
-        bool IInvisibilityHelper.HasMakeVisibleButton
+        bool IInvisibilityHelper.IsApplicable
         {
             get
             {
@@ -73,7 +73,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// it is important to provide a link to documentation for the end user to be able to figure out what 
         /// condition caused the object to overall hidden visibility status.
         /// </remarks>
-        bool IInvisibilityHelper.HasDetailedLink
+        bool IInvisibilityHelper.CanFix
         {
             get
             {
@@ -87,7 +87,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// Gets the link associated with the additional details label, if it exists.
         /// </summary>
         /// <returns>The link. If no link exists, this property shall return empty string.</returns>
-        string IInvisibilityHelper.DetailedLink
+        string IInvisibilityHelper.FixDescription
         {
             get
             {
@@ -112,7 +112,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// <summary>
         /// Gets the link associated with the details of the result.
         /// </summary>
-        string IInvisibilityHelper.ResultLink
+        string IInvisibilityHelper.EvaluationMessage
         {
             get
             {
@@ -127,7 +127,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// <returns>
         /// The result of the evaluation.
         /// </returns>
-        VisibilityEvaluationResult IInvisibilityHelper.GetVisibilityResult()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             // Visibility is not evaluated for a document in this state, so the result is always
             // Unknown.
@@ -141,7 +141,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// <returns>
         /// The action taken if it succeeded and false if it failed.
         /// </returns>
-        bool IInvisibilityHelper.ProcessVisibility()
+        bool IInvisibilityHelper.Fix()
         {
             // Always fails and never starts a transaction, so the document is left unchanged.
             return false;
@@ -157,7 +157,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// <returns>
         /// True if successful and false otherwise.
         /// </returns>
-        bool IInvisibilityHelper.GetRecipe(out List<UIAutomationAction> actions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> actions)
         {
             // The out parameter must be assigned; null together with false tells the caller there
             // is no recipe.

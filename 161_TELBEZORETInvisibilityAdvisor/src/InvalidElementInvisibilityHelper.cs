@@ -26,7 +26,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 		}
 
-		bool IInvisibilityHelper.IsWarningOnly
+		bool IInvisibilityHelper.IsApplicable
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -53,7 +53,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 		}
 
-		string IInvisibilityHelper.HelpContent
+		string IInvisibilityHelper.FixDescription
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -62,7 +62,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 		}
 
-		string IInvisibilityHelper.Summary
+		string IInvisibilityHelper.EvaluationMessage
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -72,7 +72,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		VisibilityEvaluationResult IInvisibilityHelper.EvaluateVisibility()
+		VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
 		{
 			// Valid elements, and linked elements of any validity, are not applicable.
 			VisibilityEvaluationResult result = VisibilityEvaluationResult.NotApplicable;
@@ -86,13 +86,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		bool IInvisibilityHelper.IsRevertible()
+		bool IInvisibilityHelper.Fix()
 		{
 			return false;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		bool IInvisibilityHelper.TryFix(out List<UIAutomationAction> actions)
+		bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> actions)
 		{
 			// A deleted element cannot be restored here, so no actions are returned and the result
 			// is false.

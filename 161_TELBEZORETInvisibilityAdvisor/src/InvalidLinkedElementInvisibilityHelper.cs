@@ -26,7 +26,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 		}
 
-		bool IInvisibilityHelper.IsWarningOnly
+		bool IInvisibilityHelper.IsApplicable
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -53,7 +53,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 		}
 
-		string IInvisibilityHelper.HelpContent
+		string IInvisibilityHelper.FixDescription
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -62,7 +62,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 		}
 
-		string IInvisibilityHelper.Summary
+		string IInvisibilityHelper.EvaluationMessage
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -72,7 +72,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		VisibilityEvaluationResult IInvisibilityHelper.EvaluateVisibility()
+		VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
 		{
 			// Any element that is not both linked and invalid is not applicable, including valid
 			// linked elements.
@@ -86,13 +86,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		bool IInvisibilityHelper.IsRevertible()
+		bool IInvisibilityHelper.Fix()
 		{
 			return false;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		bool IInvisibilityHelper.TryFix(out List<UIAutomationAction> actions)
+		bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> actions)
 		{
 			// No fix exists for a lost linked element; actions stays null and false is returned.
 			actions = null;

@@ -25,7 +25,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 		}
 
-		bool IInvisibilityHelper.IsWarningOnly
+		bool IInvisibilityHelper.IsApplicable
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -52,7 +52,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 		}
 
-		string IInvisibilityHelper.HelpContent
+		string IInvisibilityHelper.FixDescription
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -61,7 +61,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 		}
 
-		string IInvisibilityHelper.Summary
+		string IInvisibilityHelper.EvaluationMessage
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -71,7 +71,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		VisibilityEvaluationResult IInvisibilityHelper.EvaluateVisibility()
+		VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
 		{
 			// A valid view makes this check not applicable; the element is never inspected.
 			VisibilityEvaluationResult result = VisibilityEvaluationResult.NotApplicable;
@@ -85,13 +85,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		bool IInvisibilityHelper.IsRevertible()
+		bool IInvisibilityHelper.Fix()
 		{
 			return false;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		bool IInvisibilityHelper.TryFix(out List<UIAutomationAction> actions)
+		bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> actions)
 		{
 			// No fix is offered for an invalid view; actions stays null.
 			actions = null;

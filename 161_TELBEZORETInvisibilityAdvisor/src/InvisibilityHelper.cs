@@ -20,15 +20,6 @@ using View = Autodesk.Revit.DB.View;
 namespace TELBEZO.RET.InvisibilityAdvisor
 {
 	/// <summary>
-	/// Contains the visibility status of an element in a particular view
-	/// </summary>
-	enum VisibilityEvaluationResult
-	{
-		Visible,
-		Unknown,
-		Invisible
-	}
-	/// <summary>
 	/// Helper class built for caching fields and shorthand using on frequently used anonymous methods
 	/// </summary>
 	internal class InvisibilityHelper

@@ -25,39 +25,34 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             get { return _title; }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        bool IInvisibilityHelper.IsRevitVersionSupported()
-        {
+        bool IInvisibilityHelper.IsApplicable
+        { [MethodImpl(MethodImplOptions.NoInlining)] get {
             // Reported as supported only when the element does not report Revit 2019 or later.
             return !_obj.IsRevit2019Plus();
-        }
+        } }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        bool IInvisibilityHelper.CanHelp()
-        {
+        bool IInvisibilityHelper.CanFix
+        { [MethodImpl(MethodImplOptions.NoInlining)] get {
             return true;
-        }
+        } }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        string IInvisibilityHelper.TitleInViewProperties()
-        {
+        string IInvisibilityHelper.FixDescription
+        { [MethodImpl(MethodImplOptions.NoInlining)] get {
             return "JoinGeometryUtils.GetJoinedElements( Document doc, Element element );";
-        }
+        } }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        string IInvisibilityHelper.Description()
-        {
+        string IInvisibilityHelper.Description
+        { [MethodImpl(MethodImplOptions.NoInlining)] get {
             return Resources.JoinedOrEmbedded;
-        }
+        } }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        string IInvisibilityHelper.TooltipTitle()
-        {
+        string IInvisibilityHelper.EvaluationMessage
+        { [MethodImpl(MethodImplOptions.NoInlining)] get {
             return "JoinGeometryUtils.GetJoinedElements( Document doc, Element element );";
-        }
+        } }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        VisibilityEvaluationResult IInvisibilityHelper.IsElementVisible()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult visibility = VisibilityEvaluationResult.Unknown;
 
@@ -78,7 +73,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        bool IInvisibilityHelper.MakeVisible()
+        bool IInvisibilityHelper.Fix()
         {
             Transaction transaction = null;
             try
@@ -120,7 +115,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        bool IInvisibilityHelper.MakeVisibleUIAuto(out List<UIAutomationAction> automationActions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> automationActions)
         {
             automationActions = null;
             try

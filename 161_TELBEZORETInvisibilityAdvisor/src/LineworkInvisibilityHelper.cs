@@ -41,7 +41,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// i.e. if it should be run before or after (false case) the
         /// WorkSet
         /// </summary>
-        bool IInvisibilityHelper.CheckFirst
+        bool IInvisibilityHelper.IsApplicable
         {
             get
             {
@@ -52,12 +52,12 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// <summary>
         /// Gets a flag that determines if the class has UIAutomationAction to trigger
         /// </summary>
-        bool IInvisibilityHelper.HasAutomationActions
+        bool IInvisibilityHelper.CanFix
         {
             get { return true; }
         }
 
-        string IInvisibilityHelper.BackgroundImageResourceName
+        string IInvisibilityHelper.Description
         {
             get
             {
@@ -65,17 +65,17 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
         }
 
-        string IInvisibilityHelper.BackgroundColor
+        string IInvisibilityHelper.FixDescription
         {
             get { return Resources.LineBackgroundColor; }
         }
 
-        string IInvisibilityHelper.ForegroundColor
+        string IInvisibilityHelper.EvaluationMessage
         {
             get { return "Ouch"; }
         }
 
-        VisibilityEvaluationResult IInvisibilityHelper.EvaluateReasonForInvisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             // The state cannot be read here, so this check always asks for a manual or automated
             // remedy rather than reporting Visible or NotApplicable.
@@ -98,7 +98,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// actionList is always returned empty; the steps are queued through base-class calls, not
         /// added to this list.
         /// </summary>
-        bool IInvisibilityHelper.FillActions(out List<UIAutomationAction> actionList)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> actionList)
         {
             actionList = new List<UIAutomationAction>();
             // The lineweight toggle is queued before the show-hidden-lines command, and that order

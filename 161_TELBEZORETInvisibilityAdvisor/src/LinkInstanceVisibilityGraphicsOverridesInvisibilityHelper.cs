@@ -39,7 +39,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// i.e. if it should be run before or after (false case) the
         /// WorkSet
         /// </summary>
-        bool IInvisibilityHelper.CheckFirst
+        bool IInvisibilityHelper.IsApplicable
         {
             get
             {
@@ -50,12 +50,12 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// <summary>
         /// Gets a flag that determines if the class has UIAutomationAction to trigger
         /// </summary>
-        bool IInvisibilityHelper.HasAutomationActions
+        bool IInvisibilityHelper.CanFix
         {
             get { return true; }
         }
 
-        string IInvisibilityHelper.BackgroundImageResourceName
+        string IInvisibilityHelper.Description
         {
             get
             {
@@ -63,17 +63,17 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
         }
 
-        string IInvisibilityHelper.BackgroundColor
+        string IInvisibilityHelper.FixDescription
         {
             get { return Resources.LinkedModelInstanceGraphicsOverrides; }
         }
 
-        string IInvisibilityHelper.ForegroundColor
+        string IInvisibilityHelper.EvaluationMessage
         {
             get { return "Ouch"; }
         }
 
-        VisibilityEvaluationResult IInvisibilityHelper.EvaluateReasonForInvisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             //setup the return value as Unknown.
             VisibilityEvaluationResult result = VisibilityEvaluationResult.Unknown;
@@ -117,7 +117,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 
         #region IInvisibilityHelper Members
 
-        bool IInvisibilityHelper.FillActions(out List<UIAutomationAction> actionList)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> actionList)
         {
             actionList = new List<UIAutomationAction>();
             try

@@ -22,32 +22,32 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             get { return m_sTitle; }
         }
 
-        bool IInvisibilityHelper.NeedsAdminCheck()
-        {
+        bool IInvisibilityHelper.IsApplicable
+        { get {
             return false;
-        }
+        } }
 
-        bool IInvisibilityHelper.NeedsIntangibleElementIdCheck()
-        {
+        bool IInvisibilityHelper.CanFix
+        { get {
             return true;
-        }
+        } }
 
-        string IInvisibilityHelper.LearnMoreHyperlink()
-        {
+        string IInvisibilityHelper.Description
+        { get {
             return "http://www.revitcat.com/free29/learnmore/link-type-visibility-graphics-overrides-invisibility";
-        }
+        } }
 
-        string IInvisibilityHelper.ImageResourcePath()
-        {
+        string IInvisibilityHelper.FixDescription
+        { get {
             return Properties.Resources.LinkedModelInstanceGraphicsOverrides;
-        }
+        } }
 
-        string IInvisibilityHelper.HyperlinkText()
-        {
+        string IInvisibilityHelper.EvaluationMessage
+        { get {
             return "http://www.revitcat.com/free29/learnmore/link-type-visibility-graphics-overrides-invisibility";
-        }
+        } }
 
-        VisibilityEvaluationResult IInvisibilityHelper.EvaluateInvisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult pResult = VisibilityEvaluationResult.Unknown;
             if (m_pView.IsValid() == false ||
@@ -73,14 +73,14 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             return pResult;
         }
 
-        bool IInvisibilityHelper.Remediate()
+        bool IInvisibilityHelper.Fix()
         {
             // There is no programatic API that allows us to make a Link Instance visible... therefore this evaluator does NOT support the Remediate method...
             // the user has to manually remediate via the View>Visibility>Link Type>Revit Links>Visibility/Graphic Overrides... and turning that link instance visible...
             return false;
         }
 
-        bool IInvisibilityHelper.RemediateWithUIAutomation(out List<UIAutomationAction> pActions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> pActions)
         {
             // Unlike the other helpers, pActions is never null here, even when the user declines
             // or an exception occurs.

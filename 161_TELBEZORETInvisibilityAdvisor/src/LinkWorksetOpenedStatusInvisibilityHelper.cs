@@ -22,32 +22,32 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             get { return m_sTitle; }
         }
 
-        bool IInvisibilityHelper.NeedsAdminCheck()
-        {
+        bool IInvisibilityHelper.IsApplicable
+        { get {
             return false;
-        }
+        } }
 
-        bool IInvisibilityHelper.NeedsIntangibleElementIdCheck()
-        {
+        bool IInvisibilityHelper.CanFix
+        { get {
             return true;
-        }
+        } }
 
-        string IInvisibilityHelper.LearnMoreHyperlink()
-        {
+        string IInvisibilityHelper.Description
+        { get {
             return "http://www.revitcat.com/free29/learnmore/closed-parent-workset-invisibility";
-        }
+        } }
 
-        string IInvisibilityHelper.ImageResourcePath()
-        {
+        string IInvisibilityHelper.FixDescription
+        { get {
             return Properties.Resources.LinkedModelWorksetClosed;
-        }
+        } }
 
-        string IInvisibilityHelper.HyperlinkText()
-        {
+        string IInvisibilityHelper.EvaluationMessage
+        { get {
             return "http://www.revitcat.com/free29/learnmore/closed-parent-workset-invisibility";
-        }
+        } }
 
-        VisibilityEvaluationResult IInvisibilityHelper.EvaluateInvisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult pResult = VisibilityEvaluationResult.Unknown;
             if (m_pView.IsValid() == false ||
@@ -105,13 +105,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             return pResult;
         }
 
-        bool IInvisibilityHelper.Remediate()
+        bool IInvisibilityHelper.Fix()
         {
             // There is no programatic API that allows us to make a Workset to be Open... therefore this evaluator does NOT support the Remediate method...
             return false;
         }
 
-        bool IInvisibilityHelper.RemediateWithUIAutomation(out List<UIAutomationAction> pActions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> pActions)
         {
             pActions = null;
 

@@ -28,32 +28,32 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 				return title;
 			}
 		}
-		bool IInvisibilityHelper.IsFixable {
+		bool IInvisibilityHelper.IsApplicable {
 			get {
 				return false;
 			}
 		}
-		bool IInvisibilityHelper.IsFixableFromRelatedView {
+		bool IInvisibilityHelper.CanFix {
 			get {
 				return true;
 			}
 		}
-		string IInvisibilityHelper.FixableFromRelatedViewActionDescription {
+		string IInvisibilityHelper.Description {
 			get {
 				return Resources.FixLinkedWorkSetInvisibility;
 			}
 		}
-		string IInvisibilityHelper.ReasonName {
+		string IInvisibilityHelper.FixDescription {
 			get {
 				return Resources.LinkedModelWorksetNotVisible;
 			}
 		}
-		string IInvisibilityHelper.UnFixableReason {
+		string IInvisibilityHelper.EvaluationMessage {
 			get {
 				return Resources.Ok;
 			}
 		}
-		VisibilityEvaluationResult IInvisibilityHelper.IsVisible() {
+		VisibilityEvaluationResult IInvisibilityHelper.Evaluate() {
 			VisibilityEvaluationResult visibilityEvaluation = VisibilityEvaluationResult.Unknown;
 
 			if( !_iaView.IsAllFilterFlagSet()
@@ -81,11 +81,11 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		/// The linked workset's visibility cannot be changed from the host project, so this always
 		/// returns false.
 		/// </summary>
-		bool IInvisibilityHelper.FixFromUnrelatedView() {
+		bool IInvisibilityHelper.Fix() {
 			return false;
 		}
 
-		bool IInvisibilityHelper.FixFromRelatedView( out List<UIAutomationAction> uiActions ) {
+		bool IInvisibilityHelper.TryGetAutomationActions( out List<UIAutomationAction> uiActions ) {
 			// The list is created before the dialog, so the caller gets an empty list rather than
 			// null when the user cancels or an exception occurs.
 			uiActions = new List<UIAutomationAction>();

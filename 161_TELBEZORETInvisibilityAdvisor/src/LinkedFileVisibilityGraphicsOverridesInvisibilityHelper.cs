@@ -6,7 +6,6 @@ using TELBEZO.Util;
 using Autodesk.Revit.Attributes;
 using TELBEZO.Authentication.Shared;
 using TELBEZO.Client.Shared;
-using UIAutomationClient;
 
 namespace TELBEZO.RET.InvisibilityAdvisor
 {
@@ -22,13 +21,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         }
 
         String IInvisibilityHelper.Title { get => Title; }
-        bool IInvisibilityHelper.AllowDelete() { return true; }
-        bool IInvisibilityHelper.AllowWarningCorrection() { return true; }
-        String IInvisibilityHelper.WarningCorrectionButtonText() { return "Display Link in View"; }
-        String IInvisibilityHelper.ExplanationText() { return Properties.Resources.LinkedFileHidden; }
-        String IInvisibilityHelper.SummaryText() { return "Display Link in View"; }
+        bool IInvisibilityHelper.IsApplicable { get { return true; } }
+        bool IInvisibilityHelper.CanFix { get { return true; } }
+        String IInvisibilityHelper.Description { get { return "Display Link in View"; } }
+        String IInvisibilityHelper.FixDescription { get { return Properties.Resources.LinkedFileHidden; } }
+        String IInvisibilityHelper.EvaluationMessage { get { return "Display Link in View"; } }
 
-        VisibilityEvaluationResult IInvisibilityHelper.EvaluateVisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult visible = VisibilityEvaluationResult.Unknown;
             if (!Helper.HasValue(SideView) || !Helper.HasValue(CoreAnalyzedElement))
@@ -54,7 +53,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             return visible;
         }
 
-        bool IInvisibilityHelper.AllowUnhide()
+        bool IInvisibilityHelper.Fix()
         {
             Transaction tNew = null;
             try
@@ -126,7 +125,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
         }
 
-        bool IInvisibilityHelper.PerformWarningCorrection(out List<UIAutomationAction> stepsForTask)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> stepsForTask)
         {
             stepsForTask = new List<UIAutomationAction>();
             try

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using TELBEZO.RET.InvisibilityAdvisor.Properties;
-using TELBEZO.RET.SuiteSettings.DAL.Utilities;
 
 namespace TELBEZO.RET.InvisibilityAdvisor
 {
@@ -23,17 +22,17 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 
         string IInvisibilityHelper.Title => Title;
 
-        bool IInvisibilityHelper.AllowAlwaysHide => true;
+        bool IInvisibilityHelper.IsApplicable => true;
 
-        bool IInvisibilityHelper.AllowCursorHighlight => true;
+        bool IInvisibilityHelper.CanFix => true;
 
         string IInvisibilityHelper.Description => Resources.MassVisibilityTip;
 
-        string IInvisibilityHelper.Issue => Resources.MassOff;
+        string IInvisibilityHelper.FixDescription => Resources.MassOff;
 
-        string IInvisibilityHelper.Tip => Resources.MassVisibilityTip;
+        string IInvisibilityHelper.EvaluationMessage => Resources.MassVisibilityTip;
 
-        VisibilityEvaluationResult IInvisibilityHelper.GetDirectViewVisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             var eval = VisibilityEvaluationResult.Unknown;
 
@@ -61,7 +60,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             return eval;
         }
 
-        bool IInvisibilityHelper.AlwaysHide()
+        bool IInvisibilityHelper.Fix()
         {
             // The transaction is declared outside the try so the catch can reach it. If the
             // failure happens before it is created, RollBack throws on null and the empty catch
@@ -102,7 +101,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
         }
 
-        bool IInvisibilityHelper.TryFindSolution(out List<UIAutomationAction> solution)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> solution)
         {
             solution = new List<UIAutomationAction>();
 

@@ -29,17 +29,17 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         #region Properties
         string IInvisibilityHelper.Title => _title;
 
-        bool IInvisibilityHelper.IsCheckApplicableToElement => false;
+        bool IInvisibilityHelper.IsApplicable => false;
 
-        bool IInvisibilityHelper.IsFixAvailable => false;
+        bool IInvisibilityHelper.CanFix => false;
 
         string IInvisibilityHelper.Description => $"Objects should be visible.";
 
-        string IInvisibilityHelper.ResultsDescription => Resources.ObjectExtents;
+        string IInvisibilityHelper.FixDescription => Resources.ObjectExtents;
 
-        string IInvisibilityHelper.GetDisplayStyleForErrorMessage => $"Objects should be visible.";
+        string IInvisibilityHelper.EvaluationMessage => $"Objects should be visible.";
 
-        VisibilityEvaluationResult IInvisibilityHelper.GetVisibilityState()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult visibilityState = VisibilityEvaluationResult.Unknown;
 
@@ -84,12 +84,12 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             return visibilityState;
         }
 
-        bool IInvisibilityHelper.FixInvisibility()
+        bool IInvisibilityHelper.Fix()
         {
             return false;
         }
 
-        bool IInvisibilityHelper.GetUIAutomationActions(out List<UIAutomationAction> actions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> actions)
         {
             actions = null;
 

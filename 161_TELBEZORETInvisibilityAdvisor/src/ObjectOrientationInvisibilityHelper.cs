@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using TELBEZO.RET.InvisibilityAdvisor.Properties;
-using TELBEZO.RET.SuiteSettings.DAL.Utilities;
 
 namespace TELBEZO.RET.InvisibilityAdvisor
 {
@@ -23,21 +22,21 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 
         string IInvisibilityHelper.Title => Title;
 
-        bool IInvisibilityHelper.AllowAlwaysHide => false;
+        bool IInvisibilityHelper.IsApplicable => false;
 
-        bool IInvisibilityHelper.AllowCursorHighlight => true;
+        bool IInvisibilityHelper.CanFix => true;
 
         string IInvisibilityHelper.Description => Resources.ObjectOrientationTip;
         
-        string IInvisibilityHelper.Issue => Resources.ObjectOrientation;
+        string IInvisibilityHelper.FixDescription => Resources.ObjectOrientation;
 
-        string IInvisibilityHelper.Tip => Resources.ObjectOrientationTip;
+        string IInvisibilityHelper.EvaluationMessage => Resources.ObjectOrientationTip;
 
         /// <summary>
         /// Visible means orientation does not hide the element, and Invisible means it does.
         /// NotApplicable leaves the case to other helpers.
         /// </summary>
-        VisibilityEvaluationResult IInvisibilityHelper.GetDirectViewVisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             var eval = VisibilityEvaluationResult.Unknown;
 
@@ -211,7 +210,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             return eval;
         }
 
-        bool IInvisibilityHelper.AlwaysHide()
+        bool IInvisibilityHelper.Fix()
         {
             return false;
         }
@@ -220,7 +219,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// The fix only opens view properties after the user agrees. It never changes the element,
         /// and a decline returns false.
         /// </summary>
-        bool IInvisibilityHelper.TryFindSolution(out List<UIAutomationAction> solution)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> solution)
         {
             solution = new List<UIAutomationAction>();
 

@@ -26,22 +26,22 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
                 return _title;
             }
         }
-        bool IInvisibilityHelper.CanGetInvisibilityInfo() {
+        bool IInvisibilityHelper.IsApplicable { get {
             return true;
-        }
-        bool IInvisibilityHelper.CanFixInvisibility() {
+        } }
+        bool IInvisibilityHelper.CanFix { get {
             return true;
-        }
-        string IInvisibilityHelper.GetInvisibilityFixMessage() {
+        } }
+        string IInvisibilityHelper.Description { get {
             return StringDecoder.Decode(6156);
-        }
-        string IInvisibilityHelper.GetToolTip() {
+        } }
+        string IInvisibilityHelper.FixDescription { get {
             return TELBEZO.RET.InvisibilityAdvisor.Properties.Resources.ObjectStyleOverrides;
-        }
-        string IInvisibilityHelper.GetInvisibilityMessage() {
+        } }
+        string IInvisibilityHelper.EvaluationMessage { get {
             return StringDecoder.Decode(6156);
-        }
-        VisibilityEvaluationResult IInvisibilityHelper.GetInvisibilityInfo() {
+        } }
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate() {
             VisibilityEvaluationResult result = VisibilityEvaluationResult.Unknown;
             // An invalid view or element gives nothing to evaluate, so the check reports not
             // applicable instead of guessing.
@@ -61,7 +61,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
         /// The override is rebuilt from the current settings inside a single transaction; on
         /// failure the error is logged and the transaction rolled back.
         /// </summary>
-        bool IInvisibilityHelper.FixInvisibility() {
+        bool IInvisibilityHelper.Fix() {
             Transaction trans = null;
             try {
                 OverrideGraphicSettings settings = TheActiveView.RevitView.GetElementOverrides(TheElement.RevitElement.Id);
@@ -81,7 +81,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
                 return false;
             }
         }
-        bool IInvisibilityHelper.GetPerformFixActions(out List<UIAutomationAction> actions) {
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> actions) {
             actions = new List<UIAutomationAction>();
             try {
                 _PrepareForCommand();

@@ -24,38 +24,33 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             get { return _title; }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        bool IInvisibilityHelper.IsRevitVersionSupported()
-        {
+        bool IInvisibilityHelper.IsApplicable
+        { [MethodImpl(MethodImplOptions.NoInlining)] get {
             return true;
-        }
+        } }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        bool IInvisibilityHelper.CanHelp()
-        {
+        bool IInvisibilityHelper.CanFix
+        { [MethodImpl(MethodImplOptions.NoInlining)] get {
             return true;
-        }
+        } }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        string IInvisibilityHelper.TitleInViewProperties()
-        {
+        string IInvisibilityHelper.FixDescription
+        { [MethodImpl(MethodImplOptions.NoInlining)] get {
             return "Part.PartsVisibility";
-        }
+        } }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        string IInvisibilityHelper.Description()
-        {
+        string IInvisibilityHelper.Description
+        { [MethodImpl(MethodImplOptions.NoInlining)] get {
             return Resources.PartsSettings;
-        }
+        } }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        string IInvisibilityHelper.TooltipTitle()
-        {
+        string IInvisibilityHelper.EvaluationMessage
+        { [MethodImpl(MethodImplOptions.NoInlining)] get {
             return "Part.PartsVisibility";
-        }
+        } }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        VisibilityEvaluationResult IInvisibilityHelper.IsElementVisible()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult visibility = VisibilityEvaluationResult.Unknown;
 
@@ -76,7 +71,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        bool IInvisibilityHelper.MakeVisible()
+        bool IInvisibilityHelper.Fix()
         {
             Transaction transaction = null;
             try
@@ -116,7 +111,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        bool IInvisibilityHelper.MakeVisibleUIAuto(out List<UIAutomationAction> automationActions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> automationActions)
         {
             automationActions = null;
             try

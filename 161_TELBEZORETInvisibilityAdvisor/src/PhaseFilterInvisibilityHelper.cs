@@ -23,7 +23,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             get { return _reason; }
         }
 
-        bool IInvisibilityHelper.IsValidDisplayMode
+        bool IInvisibilityHelper.IsApplicable
         {
             get
             {
@@ -31,7 +31,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
         }
 
-        bool IInvisibilityHelper.IsValidView
+        bool IInvisibilityHelper.CanFix
         {
             get
             {
@@ -39,7 +39,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
         }
 
-        string IInvisibilityHelper.ReasonForInvisibility
+        string IInvisibilityHelper.Description
         {
             get
             {
@@ -47,7 +47,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
         }
 
-        string IInvisibilityHelper.RemedyForVisibility
+        string IInvisibilityHelper.FixDescription
         {
             get
             {
@@ -55,7 +55,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
         }
 
-        string IInvisibilityHelper.UnmeetableGuidance
+        string IInvisibilityHelper.EvaluationMessage
         {
             get
             {
@@ -63,7 +63,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
         }
 
-        VisibilityEvaluationResult IInvisibilityHelper.EvaluateVisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult visibilityResult = VisibilityEvaluationResult.Unknown;
             // An element or view that cannot be evaluated gives NotApplicable rather than
@@ -138,7 +138,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		/// Only the first command link edits the model. Any other choice, or a dismissed dialog,
 		/// returns false with no change.
 		/// </summary>
-		bool IInvisibilityHelper.ApplyFix()
+		bool IInvisibilityHelper.Fix()
 		{
             Transaction transaction = null;
 			try
@@ -190,7 +190,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		/// Does not edit the model. It opens the relevant Revit UI and returns, through the out
 		/// list, the steps UI Automation should perform.
 		/// </summary>
-		bool IInvisibilityHelper.ReportEvaluations(out List<UIAutomationAction> uiAutomationActions)
+		bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> uiAutomationActions)
 		{
 			uiAutomationActions = new List<UIAutomationAction>();
 			try

@@ -21,35 +21,35 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 				return this._fullTitle;
 			}
 		}
-		bool IInvisibilityHelper.AllowEnableToolForDuplicate
+		bool IInvisibilityHelper.IsApplicable
 		{
 			get
 			{
 				return true;
 			}
 		}
-		bool IInvisibilityHelper.HasCategoryOrEquivalentSetting
+		bool IInvisibilityHelper.CanFix
 		{
 			get
 			{
 				return true;
 			}
 		}
-		string IInvisibilityHelper.OKButtonText
+		string IInvisibilityHelper.Description
 		{
 			get
 			{
 				return "Phase Settings";
 			}
 		}
-		string IInvisibilityHelper.TitleForCategoryOrEquivalent
+		string IInvisibilityHelper.FixDescription
 		{
 			get
 			{
 				return Resources.PhaseSettings;
 			}
 		}
-		string IInvisibilityHelper.ShortTitleForCategoryOrEquivalent
+		string IInvisibilityHelper.EvaluationMessage
 		{
 			get
 			{
@@ -60,7 +60,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		{
 			this._fullTitle = "Phase";
 		}
-		VisibilityEvaluationResult IInvisibilityHelper.ElementNotVisibleInThisView()
+		VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
 		{
 			// Each branch below overwrites this, so Unknown is never returned.
 			var invisibilityEvaluationResult = VisibilityEvaluationResult.Unknown;
@@ -105,7 +105,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			taskDialog.TitleAutoPrefix = false;
 			return taskDialog.Show();
 		}
-		bool IInvisibilityHelper.FixAction()
+		bool IInvisibilityHelper.Fix()
 		{
 			Transaction transaction = null;
 			try
@@ -166,7 +166,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 				return false;
 			}
 		}
-		bool IInvisibilityHelper.FixIssueCategoryOrEquivalentActionGotoRecommendedSetting(out System.Collections.Generic.List<UIAutomationAction> uiPath)
+		bool IInvisibilityHelper.TryGetAutomationActions(out System.Collections.Generic.List<UIAutomationAction> uiPath)
 		{
 			// Always null on return; no UI path is built here.
 			uiPath = null;

@@ -19,25 +19,25 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
             }
         }
 
-        bool IInvisibilityHelper.CanFix() {
+        bool IInvisibilityHelper.CanFix { get {
             return true;
-        }
+        } }
 
-        bool IInvisibilityHelper.CanShowMe() {
+        bool IInvisibilityHelper.IsApplicable { get {
             return true;
-        }
+        } }
 
-        string IInvisibilityHelper.GetFixCaption() {
+        string IInvisibilityHelper.Description { get {
             return "Enable Plan Region";
-        }
+        } }
 
-        string IInvisibilityHelper.GetDescription() {
+        string IInvisibilityHelper.FixDescription { get {
             return Properties.Resources.PlanRegion;
-        }
+        } }
 
-        string IInvisibilityHelper.GetFixButtonText() {
+        string IInvisibilityHelper.EvaluationMessage { get {
             return "Enable Plan Region";
-        }
+        } }
 
         VisibilityEvaluationResult IInvisibilityHelper.Evaluate() {
             var result = VisibilityEvaluationResult.Unknown;
@@ -92,7 +92,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
             return false;
         }
 
-        bool IInvisibilityHelper.ShowMe(out System.Collections.Generic.List<UIAutomationAction> screenActions) {
+        bool IInvisibilityHelper.TryGetAutomationActions(out System.Collections.Generic.List<UIAutomationAction> screenActions) {
             screenActions = new System.Collections.Generic.List<UIAutomationAction>();
 
             try {

@@ -24,7 +24,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                 return Title;
             }
         }
-        bool IInvisibilityHelper.BasedOnPlacement
+        bool IInvisibilityHelper.IsApplicable
         {
             get
             {
@@ -33,14 +33,14 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                 return ActiveIssue.LevelForIssue != null;
             }
         }
-        bool IInvisibilityHelper.BasedOnOffset
+        bool IInvisibilityHelper.CanFix
         {
             get
             {
                 return true;
             }
         }
-        string IInvisibilityHelper.ParameterName
+        string IInvisibilityHelper.Description
         {
             get
             {
@@ -48,14 +48,14 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
         }
 
-        string IInvisibilityHelper.PropertyName
+        string IInvisibilityHelper.FixDescription
         {
             get
             {
                 return TELBEZO.RET.InvisibilityAdvisor.Properties.Resources.ViewRange;
             }
         }
-        string IInvisibilityHelper.ParameterType
+        string IInvisibilityHelper.EvaluationMessage
         {
             get
             {
@@ -63,7 +63,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
         }
 
-        VisibilityEvaluationResult IInvisibilityHelper.EvaluateVisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult result = VisibilityEvaluationResult.Unknown;
 
@@ -183,7 +183,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         {
             viewRange.SetOffset(pPlane, viewRange.GetOffset(pPlane) + dOffset);
         }
-        bool IInvisibilityHelper.UpdateIssue()
+        bool IInvisibilityHelper.Fix()
         {
             Autodesk.Revit.DB.Transaction t = null;
             try
@@ -270,7 +270,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             return false;
         }
-        bool IInvisibilityHelper.GetUIAutomationCommands(out List<UIAutomationAction> uiActions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> uiActions)
         {
             uiActions = new List<UIAutomationAction>();
             try

@@ -19,22 +19,22 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 
         string IInvisibilityHelper.Title => title;
 
-        bool IInvisibilityHelper.SupportReset => true;
-        bool IInvisibilityHelper.SupportSetBreadCrumb => true;
+        bool IInvisibilityHelper.IsApplicable => true;
+        bool IInvisibilityHelper.CanFix => true;
         /// <summary>
         /// The path and the automation id carry the same string, so whatever reads either of them
         /// gets the same target.
         /// </summary>
-        string IInvisibilityHelper.UIAPath => "Object Styles-Revisio-1-Make Invisible-1-Ribbon-1-ObjectStylesBtn";
-        string IInvisibilityHelper.UIAPath24 => Resources.RevisionCloud;
+        string IInvisibilityHelper.Description => "Object Styles-Revisio-1-Make Invisible-1-Ribbon-1-ObjectStylesBtn";
+        string IInvisibilityHelper.FixDescription => Resources.RevisionCloud;
 
-        string IInvisibilityHelper.UIAAutomationId => "Object Styles-Revisio-1-Make Invisible-1-Ribbon-1-ObjectStylesBtn";
+        string IInvisibilityHelper.EvaluationMessage => "Object Styles-Revisio-1-Make Invisible-1-Ribbon-1-ObjectStylesBtn";
 
         /// <summary>
         /// Checks run in order and the first one that matches decides the result, so the validity
         /// checks must stay ahead of any use of RevitElement or RevisionId.
         /// </summary>
-        VisibilityEvaluationResult IInvisibilityHelper.InvisibleStatus()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             var result = VisibilityEvaluationResult.Unknown;
 
@@ -75,7 +75,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             return result;
         }
 
-        bool IInvisibilityHelper.MakeInvisible()
+        bool IInvisibilityHelper.Fix()
         {
             // Declared outside the try so that the catch block can roll it back. It is still null
             // if the failure happens before the transaction is created, and the empty catch
@@ -114,7 +114,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
         }
 
-        bool IInvisibilityHelper.SetBreadCrumb(out List<UIAutomationAction> automationActions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> automationActions)
         {
             automationActions = new List<UIAutomationAction>();
             try

@@ -26,31 +26,31 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             get { return _title; }
         }
 
-        bool IInvisibilityHelper.SupportsViews
+        bool IInvisibilityHelper.IsApplicable
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return true; }
         }
 
-        bool IInvisibilityHelper.SupportsNewViews
+        bool IInvisibilityHelper.CanFix
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return true; }
         }
 
-        string IInvisibilityHelper.NCDissatisfiedMessage
+        string IInvisibilityHelper.Description
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return StringDecryptor.Decrypt(4486); }
         }
 
-        string IInvisibilityHelper.ListViewName
+        string IInvisibilityHelper.FixDescription
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return Properties.Resources.ConstrainedToScopeBox; }
         }
 
-        string IInvisibilityHelper.ResolvedMessage
+        string IInvisibilityHelper.EvaluationMessage
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return StringDecryptor.Decrypt(4486); }
@@ -61,7 +61,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         #region IInvisibilityHelper methods.
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        VisibilityEvaluationResult IInvisibilityHelper.EvaluateVisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult visibilityState = 
                 VisibilityEvaluationResult.Unknown;
@@ -92,7 +92,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        bool IInvisibilityHelper.DoAutomateResolve()
+        bool IInvisibilityHelper.Fix()
         {
             // Kept outside the try so the catch can roll back; it remains null if the failure
             // comes before construction.
@@ -142,7 +142,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        bool IInvisibilityHelper.DoBuildUIAActions(out List<UIAutomationAction> uiaActions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> uiaActions)
         {
             uiaActions = new List<UIAutomationAction>();
             try

@@ -26,31 +26,31 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             get { return _title; }
         }
 
-        bool IInvisibilityHelper.SupportsViews
+        bool IInvisibilityHelper.IsApplicable
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return true; }
         }
 
-        bool IInvisibilityHelper.SupportsNewViews
+        bool IInvisibilityHelper.CanFix
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return true; }
         }
 
-        string IInvisibilityHelper.NCDissatisfiedMessage
+        string IInvisibilityHelper.Description
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return StringDecryptor.Decrypt(4392); }
         }
 
-        string IInvisibilityHelper.ListViewName
+        string IInvisibilityHelper.FixDescription
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return Properties.Resources.SectionBox; }
         }
 
-        string IInvisibilityHelper.ResolvedMessage
+        string IInvisibilityHelper.EvaluationMessage
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return StringDecryptor.Decrypt(4392); }
@@ -61,7 +61,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         #region IInvisibilityHelper methods.
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        VisibilityEvaluationResult IInvisibilityHelper.EvaluateVisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             // Result order matters: invalid element or view first, then wrong document or view
             // type, then the view's own visibility check, and only then the parameter settings.
@@ -92,7 +92,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        bool IInvisibilityHelper.DoAutomateResolve()
+        bool IInvisibilityHelper.Fix()
         {
             // Declared outside the try so the catch block can reach it for rollback; it stays null
             // if the dialog or the cast fails before the transaction is created.
@@ -142,7 +142,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        bool IInvisibilityHelper.DoBuildUIAActions(out List<UIAutomationAction> uiaActions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> uiaActions)
         {
             uiaActions = new List<UIAutomationAction>();
             try

@@ -21,13 +21,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         }
 
         string IInvisibilityHelper.Title => title;
-        bool IInvisibilityHelper.SupportReset => false;
-        bool IInvisibilityHelper.SupportSetBreadCrumb => true;
-        string IInvisibilityHelper.UIAPath => GetInvisibilityViewSheet();
-        string IInvisibilityHelper.UIAPath24 => Resources.SheetVisibility;
-        string IInvisibilityHelper.UIAAutomationId => GetInvisibilityViewSheet();
+        bool IInvisibilityHelper.IsApplicable => false;
+        bool IInvisibilityHelper.CanFix => true;
+        string IInvisibilityHelper.Description => GetInvisibilityViewSheet();
+        string IInvisibilityHelper.FixDescription => Resources.SheetVisibility;
+        string IInvisibilityHelper.EvaluationMessage => GetInvisibilityViewSheet();
 
-        VisibilityEvaluationResult IInvisibilityHelper.InvisibleStatus()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             var result = VisibilityEvaluationResult.Unknown;
 
@@ -55,14 +55,14 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             return result;
         }
 
-        bool IInvisibilityHelper.MakeInvisible()
+        bool IInvisibilityHelper.Fix()
         {
             // not supported, return false
             return false;
         }
 
 
-        bool IInvisibilityHelper.SetBreadCrumb(out List<UIAutomationAction> automationActions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> automationActions)
         {
             automationActions = new List<UIAutomationAction>();
             try

@@ -19,13 +19,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 
         string IInvisibilityHelper.Title => title;
 
-        bool IInvisibilityHelper.SupportReset => true;
-        bool IInvisibilityHelper.SupportSetBreadCrumb => true;
-        string IInvisibilityHelper.UIAPath => "Phases";
-        string IInvisibilityHelper.UIAPath24 => Resources.SpatialElementPhase;
-        string IInvisibilityHelper.UIAAutomationId => "Phases";
+        bool IInvisibilityHelper.IsApplicable => true;
+        bool IInvisibilityHelper.CanFix => true;
+        string IInvisibilityHelper.Description => "Phases";
+        string IInvisibilityHelper.FixDescription => Resources.SpatialElementPhase;
+        string IInvisibilityHelper.EvaluationMessage => "Phases";
 
-        VisibilityEvaluationResult IInvisibilityHelper.InvisibleStatus()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             var result = VisibilityEvaluationResult.Unknown;
 
@@ -102,7 +102,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             return pPhase;
         }
 
-        bool IInvisibilityHelper.MakeInvisible()
+        bool IInvisibilityHelper.Fix()
         {
 
             Transaction m_trans = null;
@@ -140,7 +140,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
         }
 
-        bool IInvisibilityHelper.SetBreadCrumb(out List<UIAutomationAction> automationActions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> automationActions)
         {
             // Unlike the other helpers, this leaves the out list as null, so callers must not read
             // it without checking.

@@ -27,7 +27,7 @@ internal class TempHiddenElementInvisibilityHelper : InvisibilityHelper, IInvisi
         }
 	}
  
-	public bool InvisibleReasonCanBeBasedOnIA
+	public bool IsApplicable
 	{ 
         get
         {
@@ -35,7 +35,7 @@ internal class TempHiddenElementInvisibilityHelper : InvisibilityHelper, IInvisi
         }
 	}
 
-    public bool ImproveAnyView
+    public bool CanFix
     {
         get
         {
@@ -43,7 +43,7 @@ internal class TempHiddenElementInvisibilityHelper : InvisibilityHelper, IInvisi
         }
     }
  
-    public string TitleDesc 
+    public string Description 
 		{ 
         get
         {
@@ -51,7 +51,7 @@ internal class TempHiddenElementInvisibilityHelper : InvisibilityHelper, IInvisi
         }
 	}
 
-	public string InvisibleReasonExplanation 
+	public string FixDescription 
 		{ 
         get
         {
@@ -59,7 +59,7 @@ internal class TempHiddenElementInvisibilityHelper : InvisibilityHelper, IInvisi
         }
 	}
 
-    public string UnhideActionMessage 
+    public string EvaluationMessage 
         { 
         get
         {
@@ -72,7 +72,7 @@ internal class TempHiddenElementInvisibilityHelper : InvisibilityHelper, IInvisi
     /// temporary hide/isolate active. Otherwise the result depends only on whether the element
     /// survives that temporary mode, so the Unknown start value is never returned.
     /// </summary>
-    public VisibilityEvaluationResult IsElementTemporarilyHiddenOrIsolated()
+    public VisibilityEvaluationResult Evaluate()
     {
         VisibilityEvaluationResult result = VisibilityEvaluationResult.Unknown;
 
@@ -107,7 +107,7 @@ internal class TempHiddenElementInvisibilityHelper : InvisibilityHelper, IInvisi
     /// temporarily hidden element reappears. Returns true only after the user confirms and the
     /// commit succeeds.
     /// </summary>
-    public bool UnhideElement()
+    public bool Fix()
     {
 		Transaction trans = null;
         try
@@ -117,7 +117,7 @@ internal class TempHiddenElementInvisibilityHelper : InvisibilityHelper, IInvisi
             {
 				using ( trans = new Transaction( _uiDomFileName ) )
 				{
-					string transactionTitleSummary = UnhideActionMessage;
+					string transactionTitleSummary = EvaluationMessage;
 					trans.Start( transactionTitleSummary );
 
 					_baseInvisibilityAdvisor.ActiveOrRelevantSuiteView.DisableTemporaryViewMode( TemporaryViewMode.TemporaryHideIsolate );
@@ -149,7 +149,7 @@ internal class TempHiddenElementInvisibilityHelper : InvisibilityHelper, IInvisi
     /// Yields one click on the button identified by RemoveTempHiddenIsolationID. The output stays
     /// null when the user declines or an exception is logged.
     /// </summary>
-    public bool GetMacroActionsForUnhide( out List<UIAutomationAction> output )
+    public bool TryGetAutomationActions( out List<UIAutomationAction> output )
     {
         output = null;
         try

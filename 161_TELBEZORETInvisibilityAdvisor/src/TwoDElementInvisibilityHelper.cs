@@ -18,13 +18,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         }
 
         string IInvisibilityHelper.Title => title;
-        bool IInvisibilityHelper.SectionOptionNeedsPriorAction => false;
-        bool IInvisibilityHelper.IsEnabled => true;
-        string IInvisibilityHelper.SectionOptionText => Common.GetText(7660/*Visibility/Graphic Override*/);
-        string IInvisibilityHelper.SectionOptionRevitLink => Properties.Resources.TwoD;
-        string IInvisibilityHelper.SectionBoxOptionText => Common.GetText(7660/*Visibility/Graphic Override*/);
+        bool IInvisibilityHelper.IsApplicable => false;
+        bool IInvisibilityHelper.CanFix => true;
+        string IInvisibilityHelper.Description => Common.GetText(7660/*Visibility/Graphic Override*/);
+        string IInvisibilityHelper.FixDescription => Properties.Resources.TwoD;
+        string IInvisibilityHelper.EvaluationMessage => Common.GetText(7660/*Visibility/Graphic Override*/);
 
-        VisibilityEvaluationResult IInvisibilityHelper.GetVisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult visibilityEvaluationResult = VisibilityEvaluationResult.Unknown;
 
@@ -76,9 +76,9 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             return visibilityEvaluationResult;
         }
-        bool IInvisibilityHelper.MakeSectionModificationNeeded() => false;
+        bool IInvisibilityHelper.Fix() => false;
 
-        bool IInvisibilityHelper.DemonstrateSectionOption(out List<UIAutomationAction> uIAutomationActions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> uIAutomationActions)
         {
             uIAutomationActions = null;
             try

@@ -48,7 +48,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// Gets a value indicating whether the Make Visible button is available for the current graphics
         /// control or not. This must be set so that the helper details can be adjusted appropriately.
         /// </summary>
-        bool IInvisibilityHelper.HasMakeVisibleButton
+        bool IInvisibilityHelper.IsApplicable
         {
             get
             {
@@ -74,7 +74,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// it is important to provide a link to documentation for the end user to be able to figure out what 
         /// condition caused the object to overall hidden visibility status.
         /// </remarks>
-        bool IInvisibilityHelper.HasDetailedLink
+        bool IInvisibilityHelper.CanFix
         {
             get
             {
@@ -88,7 +88,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// Gets the link associated with the additional details label, if it exists.
         /// </summary>
         /// <returns>The link. If no link exists, this property shall return empty string.</returns>
-        string IInvisibilityHelper.DetailedLink
+        string IInvisibilityHelper.FixDescription
         {
             get
             {
@@ -114,7 +114,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// <summary>
         /// Gets the link associated with the details of the result.
         /// </summary>
-        string IInvisibilityHelper.ResultLink
+        string IInvisibilityHelper.EvaluationMessage
         {
             get
             {
@@ -131,7 +131,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// <returns>
         /// The result of the evaluation.
         /// </returns>
-        VisibilityEvaluationResult IInvisibilityHelper.GetVisibilityResult()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             // This helper never decides visibility itself; it always reports Unknown so the caller
             // falls back to the generic explanation.
@@ -145,7 +145,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// <returns>
         /// The action taken if it succeeded and false if it failed.
         /// </returns>
-        bool IInvisibilityHelper.ProcessVisibility()
+        bool IInvisibilityHelper.Fix()
         {
             // There is no action to take for an unknown cause, so this always reports failure and
             // leaves the document unchanged.
@@ -162,7 +162,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// <returns>
         /// True if successful and false otherwise.
         /// </returns>
-        bool IInvisibilityHelper.GetRecipe(out List<UIAutomationAction> actions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> actions)
         {
             // The out parameter must be assigned; null together with false tells the caller there
             // is no recipe to run.

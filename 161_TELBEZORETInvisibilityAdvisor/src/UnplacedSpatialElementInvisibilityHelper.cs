@@ -5,7 +5,6 @@ using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.UI;
 using TELBEZO.RET.InvisibilityAdvisor.Properties;
-using TELBEZO.RET.SuiteSettings.DAL.Utilities;
 
 namespace TELBEZO.RET.InvisibilityAdvisor
 {
@@ -29,17 +28,30 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// Only placing the element makes it visible, so the always-hide option is never offered
         /// and AlwaysHide always reports false.
         /// </summary>
-        bool IInvisibilityHelper.AllowAlwaysHide => false;
+        bool IInvisibilityHelper.IsApplicable => false;
 
-        bool IInvisibilityHelper.AllowCursorHighlight => true;
+        bool IInvisibilityHelper.CanFix => true;
 
         string IInvisibilityHelper.Description => Resources.UnplacedSpatialElementWhenTip;
 
-        string IInvisibilityHelper.Issue => Resources.NotPlaced;
+        string IInvisibilityHelper.FixDescription => Resources.NotPlaced;
 
-        string IInvisibilityHelper.Tip => Resources.UnplacedSpatialElementWhenTip;
+        string IInvisibilityHelper.EvaluationMessage => Resources.UnplacedSpatialElementWhenTip;
 
-        bool IInvisibilityHelper.AlwaysHide()
+        /// <summary>
+        /// A room, space or area that was never placed has no location: no view shows it. Any other
+        /// element is not this helper's concern.
+        /// </summary>
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
+        {
+            if (!(Element.Element is SpatialElement spatialElement))
+            {
+                return VisibilityEvaluationResult.NotApplicable;
+            }
+            return spatialElement.Location == null ? VisibilityEvaluationResult.Invisible : VisibilityEvaluationResult.Visible;
+        }
+
+        bool IInvisibilityHelper.Fix()
         {
             return false;
         }
@@ -48,7 +60,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// Returns true once the steps are queued, even when the element is none of the three types
         /// and only the pause was added.
         /// </summary>
-        bool IInvisibilityHelper.TryFindSolution(out List<UIAutomationAction> solution)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> solution)
         {
             solution = new List<UIAutomationAction>();
 

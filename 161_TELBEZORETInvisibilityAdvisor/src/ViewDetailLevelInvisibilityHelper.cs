@@ -18,13 +18,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         }
 
         string IInvisibilityHelper.Title => title;
-        bool IInvisibilityHelper.SectionOptionNeedsPriorAction => true;
-        bool IInvisibilityHelper.IsEnabled => true;
-        string IInvisibilityHelper.SectionOptionText => Common.GetText(7798/*View Detail Level*/);
-        string IInvisibilityHelper.SectionOptionRevitLink => Properties.Resources.ViewDetailLevel;
-        string IInvisibilityHelper.SectionBoxOptionText => Common.GetText(7798/*View Detail Level*/);
+        bool IInvisibilityHelper.IsApplicable => true;
+        bool IInvisibilityHelper.CanFix => true;
+        string IInvisibilityHelper.Description => Common.GetText(7798/*View Detail Level*/);
+        string IInvisibilityHelper.FixDescription => Properties.Resources.ViewDetailLevel;
+        string IInvisibilityHelper.EvaluationMessage => Common.GetText(7798/*View Detail Level*/);
 
-        VisibilityEvaluationResult IInvisibilityHelper.GetVisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult visibilityEvaluationResult = VisibilityEvaluationResult.Unknown;
             if (Element.IsValid() == false || View.IsValid() == false)
@@ -135,7 +135,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// after the user agrees. The transaction is rolled back on failure. If no transaction was
         /// started, the rollback attempt simply fails and the error is ignored.
         /// </summary>
-        bool IInvisibilityHelper.MakeSectionModificationNeeded()
+        bool IInvisibilityHelper.Fix()
         {
             Transaction transaction = null;
             try
@@ -168,7 +168,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
         }
 
-        bool IInvisibilityHelper.DemonstrateSectionOption(out List<UIAutomationAction> uIAutomationActions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> uIAutomationActions)
         {
             uIAutomationActions = null;
             try

@@ -29,32 +29,32 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 				return title;
 			}
 		}
-		bool IInvisibilityHelper.IsFixable {
+		bool IInvisibilityHelper.IsApplicable {
 			get {
 				return true;
 			}
 		}
-		bool IInvisibilityHelper.IsFixableFromRelatedView {
+		bool IInvisibilityHelper.CanFix {
 			get {
 				return true;
 			}
 		}
-		string IInvisibilityHelper.FixableFromRelatedViewActionDescription {
+		string IInvisibilityHelper.Description {
 			get {
 				return Resources.FixViewDisciplineInvisibility;
 			}
 		}
-		string IInvisibilityHelper.ReasonName {
+		string IInvisibilityHelper.FixDescription {
 			get {
 				return Resources.ViewDiscipline;
 			}
 		}
-		string IInvisibilityHelper.UnFixableReason {
+		string IInvisibilityHelper.EvaluationMessage {
 			get {
 				return Resources.Ok;
 			}
 		}
-		VisibilityEvaluationResult IInvisibilityHelper.IsVisible() {
+		VisibilityEvaluationResult IInvisibilityHelper.Evaluate() {
 			VisibilityEvaluationResult visibilityEvaluation = VisibilityEvaluationResult.Unknown;
 
 			if( !_iaView.IsAllFilterFlagSet()
@@ -118,7 +118,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			return visibilityEvaluation;
 		}
 
-		bool IInvisibilityHelper.FixFromUnrelatedView() {
+		bool IInvisibilityHelper.Fix() {
 			Transaction transaction = null;
 
 			try {
@@ -150,7 +150,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 		}
 
-		bool IInvisibilityHelper.FixFromRelatedView( out List<UIAutomationAction> uiActions ) {
+		bool IInvisibilityHelper.TryGetAutomationActions( out List<UIAutomationAction> uiActions ) {
 			uiActions = null;
 
 			try {

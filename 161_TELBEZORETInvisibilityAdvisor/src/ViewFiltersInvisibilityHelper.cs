@@ -25,14 +25,14 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                 return Title;
             }
         }
-        bool IInvisibilityHelper.BasedOnPlacement
+        bool IInvisibilityHelper.IsApplicable
         {
             get
             {
                 return true;
             }
         }
-        bool IInvisibilityHelper.BasedOnOffset
+        bool IInvisibilityHelper.CanFix
         {
             get
             {
@@ -40,21 +40,21 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
         }
 
-        string IInvisibilityHelper.ParameterName
+        string IInvisibilityHelper.Description
         {
             get
             {
                 return Common.Translate(9078);
             }
         }
-        string IInvisibilityHelper.PropertyName
+        string IInvisibilityHelper.FixDescription
         {
             get
             {
                 return TELBEZO.RET.InvisibilityAdvisor.Properties.Resources.ViewFilters;
             }
         }
-        string IInvisibilityHelper.ParameterType
+        string IInvisibilityHelper.EvaluationMessage
         {
             get
             {
@@ -64,7 +64,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 
 
 
-        VisibilityEvaluationResult IInvisibilityHelper.EvaluateVisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult result = VisibilityEvaluationResult.Unknown;
 
@@ -123,7 +123,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         {
             return pElement.GetElementFilter().PassesFilter(Document, ActiveIssue.IssueOrigin.Id);
         }
-        bool IInvisibilityHelper.UpdateIssue()
+        bool IInvisibilityHelper.Fix()
         {
             Autodesk.Revit.DB.Transaction t = null;
             try
@@ -171,7 +171,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             return false;
         }
-        bool IInvisibilityHelper.GetUIAutomationCommands(out List<UIAutomationAction> uiActions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> uiActions)
         {
             uiActions = new List<UIAutomationAction>();
             try

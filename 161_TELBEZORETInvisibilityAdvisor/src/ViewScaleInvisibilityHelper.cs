@@ -27,34 +27,34 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 				return title;
 			}
 		}
-		bool IInvisibilityHelper.IsFixable {
+		bool IInvisibilityHelper.IsApplicable {
 			get {
 				var scaleParameter = GetParameter();
 				return ( scaleParameter != null
 				&& !scaleParameter.IsReadOnly );
 			}
 		}
-		bool IInvisibilityHelper.IsFixableFromRelatedView {
+		bool IInvisibilityHelper.CanFix {
 			get {
 				return true;
 			}
 		}
-		string IInvisibilityHelper.FixableFromRelatedViewActionDescription {
+		string IInvisibilityHelper.Description {
 			get {
 				return Resources.FixViewScaleInvisibility;
 			}
 		}
-		string IInvisibilityHelper.ReasonName {
+		string IInvisibilityHelper.FixDescription {
 			get {
 				return Resources.ViewScale;
 			}
 		}
-		string IInvisibilityHelper.UnFixableReason {
+		string IInvisibilityHelper.EvaluationMessage {
 			get {
 				return Resources.Ok;
 			}
 		}
-		VisibilityEvaluationResult IInvisibilityHelper.IsVisible() {
+		VisibilityEvaluationResult IInvisibilityHelper.Evaluate() {
 			VisibilityEvaluationResult visibilityEvaluation = VisibilityEvaluationResult.Unknown;
 
 			// Each check runs only when both the view and the element have all filter flags set;
@@ -104,7 +104,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			return scaleParameter;
 		}
 
-		bool IInvisibilityHelper.FixFromUnrelatedView() {
+		bool IInvisibilityHelper.Fix() {
 			Transaction transaction = null;
 
 			try {
@@ -139,7 +139,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		/// </summary>
 		/// <param name="uiActions">The UI actions.</param>
 		/// <returns></returns>
-		bool IInvisibilityHelper.FixFromRelatedView( out List<UIAutomationAction> uiActions ) {
+		bool IInvisibilityHelper.TryGetAutomationActions( out List<UIAutomationAction> uiActions ) {
 			// No UI automation steps are needed; the property is fixed and the element shown in
 			// the related view directly.
 			uiActions = null;

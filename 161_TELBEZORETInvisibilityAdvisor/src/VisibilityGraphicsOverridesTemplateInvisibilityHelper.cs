@@ -28,7 +28,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
 		}
 
-		public bool InvisibleReasonCanBeBasedOnIA
+		public bool IsApplicable
 		    { 
             get
             {
@@ -36,7 +36,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
 		}
 
-        public bool ImproveAnyView
+        public bool CanFix
         {
             get
             {
@@ -44,7 +44,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
         }
 
-        public string TitleDesc 
+        public string Description 
 		    { 
             get
             {
@@ -52,7 +52,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
 		}
 
-		public string InvisibleReasonExplanation 
+		public string FixDescription 
 		    { 
             get
             {
@@ -60,7 +60,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
 		}
 
-        public string UnhideActionMessage 
+        public string EvaluationMessage 
             { 
             get
             {
@@ -75,7 +75,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// template is examined; when the view resolves to a non-template, or the element has no
         /// category, the result is Visible.
         /// </summary>
-        public VisibilityEvaluationResult IsElementTemporarilyHiddenOrIsolated()
+        public VisibilityEvaluationResult Evaluate()
         {
             VisibilityEvaluationResult result = VisibilityEvaluationResult.Unknown;
 
@@ -139,7 +139,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
     /// is hidden. The method asks user whether he wants to change the current view template.
     /// </summary>
     /// <returns>Returns true if element is visible at the end of this method, false otherwise.</returns>
-    public bool UnhideElement()
+    public bool Fix()
     {
             // Edits are made on the template itself, so every view using that template changes
             // too. The import group flag is cleared only for an ImportInstance element.
@@ -153,7 +153,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                     Autodesk.Revit.DB.View viewOrTemplate = _baseInvisibilityAdvisor.ActiveOrRelevantSuiteView.GetViewOrTemplateOfView();
                     using ( trans = new Transaction( _uiDomFileName ) )
                     {
-                        string transactionTitleSummary = UnhideActionMessage;
+                        string transactionTitleSummary = EvaluationMessage;
                         trans.Start( transactionTitleSummary );
 
                         ExecuteForElemCompoundCategories( elemCat, ( cat ) =>
@@ -217,7 +217,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 #region Macro
 
 
-    public bool GetMacroActionsForUnhide( out List<UIAutomationAction> actions )
+    public bool TryGetAutomationActions( out List<UIAutomationAction> actions )
     {
         // Starts as an empty list, so callers receive an empty list rather than null when the user
         // declines or an exception is logged.

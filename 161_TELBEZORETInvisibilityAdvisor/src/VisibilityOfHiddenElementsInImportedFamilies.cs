@@ -15,15 +15,15 @@ namespace TELBEZO.RET.InvisibilityAdvisor
     {
         string IInvisibilityHelper.Title { get { return this.strTitle; } }
 
-        bool IInvisibilityHelper.HasFix2() { return false; }
+        bool IInvisibilityHelper.IsApplicable { get { return false; } }
 
-        bool IInvisibilityHelper.Fix2NeedsReload() { return true; }
+        bool IInvisibilityHelper.CanFix { get { return true; } }
 
-        string IInvisibilityHelper.FixDescription() { return "The imported Family Instance(s) are hidden"; }
+        string IInvisibilityHelper.FixDescription { get { return "The imported Family Instance(s) are hidden"; } }
 
-        string IInvisibilityHelper.Fix2Label() { return Properties.Resources.OmitCategoriesToHide() ; }
+        string IInvisibilityHelper.Description { get { return Properties.Resources.OmitCategoriesToHide() ; } }
 
-        string IInvisibilityHelper.InvisibilityLocation() { return "The imported Family Instance(s) are hidden"; }
+        string IInvisibilityHelper.EvaluationMessage { get { return "The imported Family Instance(s) are hidden"; } }
 
         /// <summary>
         /// These are separate from the sibling class's static lists, although the evaluation fills
@@ -41,7 +41,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             this.strTitle = "VisibilityOfHiddenElementsInImportedFamilies";
         }
 
-        VisibilityEvaluationResult IInvisibilityHelper.EvaluateVisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult evalResult = VisibilityEvaluationResult.Unknown;
 
@@ -125,13 +125,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             return evalResult;
         }
 
-        bool IInvisibilityHelper.ClickForFix2()
+        bool IInvisibilityHelper.Fix()
         {
             // There is no direct fix, which matches HasFix2 returning false.
             return false;
         }
 
-        bool IInvisibilityHelper.ClickForFix2(out List<UIAutomationAction> actions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> actions)
         {
             actions = new List<UIAutomationAction>();
 

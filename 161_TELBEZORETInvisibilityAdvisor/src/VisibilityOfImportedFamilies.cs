@@ -15,15 +15,15 @@ namespace TELBEZO.RET.InvisibilityAdvisor
     {
         string IInvisibilityHelper.Title { get { return this.strTitle; } }
 
-        bool IInvisibilityHelper.HasFix2() { return true; }
+        bool IInvisibilityHelper.IsApplicable { get { return true; } }
 
-        bool IInvisibilityHelper.Fix2NeedsReload() { return true; }
+        bool IInvisibilityHelper.CanFix { get { return true; } }
 
-        string IInvisibilityHelper.FixDescription() { return "The imported Family Instance(s) are hidden"; }
+        string IInvisibilityHelper.FixDescription { get { return "The imported Family Instance(s) are hidden"; } }
 
-        string IInvisibilityHelper.Fix2Label() { return Properties.Resources.ImportedFamilyGraphicsOverride ; }
+        string IInvisibilityHelper.Description { get { return Properties.Resources.ImportedFamilyGraphicsOverride ; } }
 
-        string IInvisibilityHelper.InvisibilityLocation() { return "The imported Family Instance(s) are hidden"; }
+        string IInvisibilityHelper.EvaluationMessage { get { return "The imported Family Instance(s) are hidden"; } }
 
         /// <summary>
         /// Shared by every instance and filled during evaluation, then read and cleared by the
@@ -46,7 +46,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 
             this.strTitle = "VisibilityOfImportedFamilies ";
         }
-         VisibilityEvaluationResult IInvisibilityHelper.EvaluateVisibility()
+         VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult evalResult = VisibilityEvaluationResult.Unknown;
 
@@ -143,7 +143,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         }
 
 
-        public bool ClickForFix2()
+        public bool Fix()
         {
             Transaction transaction = null;
 
@@ -206,7 +206,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             return false;
         }
 
-        bool IInvisibilityHelper.ClickForFix2(out List<UIAutomationAction> actions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> actions)
         {
             actions = new List<UIAutomationAction>();
 

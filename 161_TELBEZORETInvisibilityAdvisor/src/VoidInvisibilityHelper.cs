@@ -23,32 +23,32 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             get { return m_sTitle; }
         }
 
-        bool IInvisibilityHelper.NeedsAdminCheck()
-        {
+        bool IInvisibilityHelper.IsApplicable
+        { get {
             return true;
-        }
+        } }
 
-        bool IInvisibilityHelper.NeedsIntangibleElementIdCheck()
-        {
+        bool IInvisibilityHelper.CanFix
+        { get {
             return true;
-        }
+        } }
 
-        string IInvisibilityHelper.LearnMoreHyperlink()
-        {
+        string IInvisibilityHelper.Description
+        { get {
             return "http://www.revitcat.com/free29/learnmore/void-invisibility";
-        }
+        } }
 
-        string IInvisibilityHelper.ImageResourcePath()
-        {
+        string IInvisibilityHelper.FixDescription
+        { get {
             return Properties.Resources.Void;
-        }
+        } }
 
-        string IInvisibilityHelper.HyperlinkText()
-        {
+        string IInvisibilityHelper.EvaluationMessage
+        { get {
             return "http://www.revitcat.com/free29/learnmore/void-invisibility";
-        }
+        } }
 
-        VisibilityEvaluationResult IInvisibilityHelper.EvaluateInvisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult pResult = VisibilityEvaluationResult.Unknown;
             if (m_pView.IsValid() == false ||
@@ -153,7 +153,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             return c.OfClass(typeof(GeomCombination)).Cast<GeomCombination>().ToList();
         }
 
-        bool IInvisibilityHelper.Remediate()
+        bool IInvisibilityHelper.Fix()
         {
             // Declared outside the using block so the catch can try a rollback; it may still be
             // null if the prompt or constructor threw, which the inner catch absorbs.
@@ -238,7 +238,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
         }
 
-        bool IInvisibilityHelper.RemediateWithUIAutomation(out List<UIAutomationAction> pActions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> pActions)
         {
             pActions = null;
 

@@ -27,32 +27,32 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 				return title;
 			}
 		}
-		bool IInvisibilityHelper.IsFixable {
+		bool IInvisibilityHelper.IsApplicable {
 			get {
 				return false;
 			}
 		}
-		bool IInvisibilityHelper.IsFixableFromRelatedView {
+		bool IInvisibilityHelper.CanFix {
 			get {
 				return true;
 			}
 		}
-		string IInvisibilityHelper.FixableFromRelatedViewActionDescription {
+		string IInvisibilityHelper.Description {
 			get {
 				return Resources.FixWorkSetClosedInvisibility;
 			}
 		}
-		string IInvisibilityHelper.ReasonName {
+		string IInvisibilityHelper.FixDescription {
 			get {
 				return Resources.WorksetClosed;
 			}
 		}
-		string IInvisibilityHelper.UnFixableReason {
+		string IInvisibilityHelper.EvaluationMessage {
 			get {
 				return Resources.Ok;
 			}
 		}
-		VisibilityEvaluationResult IInvisibilityHelper.IsVisible() {
+		VisibilityEvaluationResult IInvisibilityHelper.Evaluate() {
 			VisibilityEvaluationResult visibilityEvaluation = VisibilityEvaluationResult.Unknown;
 
 			if( !_iaView.IsAllFilterFlagSet()
@@ -87,11 +87,11 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		/// <summary>
 		/// Workset opening is not done here, so this always returns false, matching IsFixable.
 		/// </summary>
-		bool IInvisibilityHelper.FixFromUnrelatedView() {
+		bool IInvisibilityHelper.Fix() {
 			return false;
 		}
 
-		bool IInvisibilityHelper.FixFromRelatedView( out List<UIAutomationAction> uiActions ) {
+		bool IInvisibilityHelper.TryGetAutomationActions( out List<UIAutomationAction> uiActions ) {
 			uiActions = null;
 
 			try {

@@ -45,7 +45,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// <value>Get whether this issue type is to be disabled if in the
         /// current view, there is a hidden element that is "categorically hidden"
         /// </value>
-        bool IInvisibilityHelper.DisableIfCurrentViewHasCategoricallyHiddenElement
+        bool IInvisibilityHelper.IsApplicable
         {
             get
             {
@@ -64,7 +64,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// selected, regardless of whether the actual issue type does not
         /// necessitate that restriction
         /// </value>
-        bool IInvisibilityHelper.ApplicableOnlyForSingleSelectedElement
+        bool IInvisibilityHelper.CanFix
         {
             get
             {
@@ -76,7 +76,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// Gets the diagnosis tool tip
         /// </summary>
         /// <value>Diagnosis tool tip</value>
-        string IInvisibilityHelper.DiagnosisToolTip
+        string IInvisibilityHelper.Description
         {
             get
             {
@@ -88,7 +88,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// Gets the diagnosis result test header
         /// </summary>
         /// <value>Diagnosis result text header</value>
-        string IInvisibilityHelper.DiagnosisResultTextHeader
+        string IInvisibilityHelper.FixDescription
         {
             get
             {
@@ -100,7 +100,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// Gets the diagnosis description
         /// </summary>
         /// <value>Diagnosis description</value>
-        string IInvisibilityHelper.DiagnosisDescription
+        string IInvisibilityHelper.EvaluationMessage
         {
             get
             {
@@ -114,7 +114,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// <returns>
         /// Outcome of applying the issue-type-specific visibility evaluation
         /// criterion to the element at hand</returns>
-        VisibilityEvaluationResult IInvisibilityHelper.EvaluateVisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult evaluationResult = VisibilityEvaluationResult.Unknown;
             if (!iaView.IsElementVisible() || !this.dataSetElement.IsElementVisible())
@@ -169,7 +169,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// by a transaction on the model
         /// </summary>
         /// <returns>Whether it was successful in solving issue</returns>
-        bool IInvisibilityHelper.TrySolutionByTransaction()
+        bool IInvisibilityHelper.Fix()
         {
             Transaction solutionAssistTransaction = null;
 
@@ -232,7 +232,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// <param name="UIAutomationActionList">The list of UI automation steps
         /// where each is stored as an object of type UIAutomationAction</param>
         /// <returns>Whether it was successful in solving issue</returns>
-        bool IInvisibilityHelper.TrySolutionByUIAutomation(out List<UIAutomationAction> UIAutomationActionList)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> UIAutomationActionList)
         {
             UIAutomationActionList = new List<UIAutomationAction>();
 

@@ -1,0 +1,7 @@
+// Stand-in for Revit's Autodesk.Revit.DB.Mechanical.SpaceTag: a space tag.
+namespace Autodesk.Revit.DB.Mechanical
+{
+    public class SpaceTag : SpatialElementTag
+    {
+    }
+}
