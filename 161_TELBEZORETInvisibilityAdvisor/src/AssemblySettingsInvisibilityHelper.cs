@@ -72,7 +72,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception exception)
             {
-                Common.ShowOKDialog(exception, Common.GetText(2272/*"Issue in demo of "*/) + title, null);
+                Common.ShowError(exception, Common.GetText(2272/*"Issue in demo of "*/) + title, null);
                 return false;
             }
         }

@@ -167,7 +167,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 			catch (Exception innerException)
 			{
-				Common.LogException(innerException, "RET.IA.Diag.000182".Localize((object)null) + this.title, null);
+				Common.ShowError(innerException, "RET.IA.Diag.000182".Localize((object)null) + this.title, null);
 				result = false;
 			}
 			return result;

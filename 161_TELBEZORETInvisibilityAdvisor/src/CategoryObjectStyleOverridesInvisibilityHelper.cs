@@ -75,7 +75,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
                 }
                 return false;
             } catch (Exception e) {
-                Common.OutputError(e, StringDecoder.Decode(3354) + _title, null);
+                Common.ShowError(e, StringDecoder.Decode(3354) + _title, null);
                 try {
                     trans.RollBack();
                 } catch { }
@@ -93,7 +93,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
                 }
                 return false;
             } catch (Exception e) {
-                Common.OutputError(e, StringDecoder.Decode(2272) + _title, null);
+                Common.ShowError(e, StringDecoder.Decode(2272) + _title, null);
                 return false;
             }
         }

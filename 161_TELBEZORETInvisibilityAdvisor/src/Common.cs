@@ -87,6 +87,11 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// </summary>
         internal static string GetText(int id) => id.ToString();
 
+        /// <summary>
+        /// Accessor of the hidden texts the helpers read by id: a stand-in text made from the id alone.
+        /// </summary>
+        internal static string Translate(int id) => id.ToString();
+
         /// <summary>The product data beside the add-in, read once.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static ProductDeploymentData GetTelbezoProduct()

@@ -102,7 +102,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionDialog(ex, "Error: " + Title, null);
+                Common.ShowError(ex, "Error: " + Title, null);
                 return false;
             }
         }

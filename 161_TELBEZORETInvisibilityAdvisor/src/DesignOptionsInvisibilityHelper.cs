@@ -194,7 +194,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             {
                 // Any failure is reported with this title and yields false, so the caller
                 // never gets an exception from a solution attempt.
-                Common.TopLevelExceptionHandler(ex, Resources.ExceptionMessageHeaderWhenFailingInSolutionAttempt + title, null);
+                Common.ShowError(ex, Resources.ExceptionMessageHeaderWhenFailingInSolutionAttempt + title, null);
                 return false;
             }
         }

@@ -175,7 +175,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionForm(ex, Resources.Exception + _title, null);
+                Common.ShowError(ex, Resources.Exception + _title, null);
                 return false;
             }
         }

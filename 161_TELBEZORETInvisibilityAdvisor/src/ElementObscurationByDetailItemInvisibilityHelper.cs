@@ -183,7 +183,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception ex)
             {
-                Common.LogError(ex, "Error building UI automation actions for the" + _title, null);
+                Common.ShowError(ex, "Error building UI automation actions for the" + _title, null);
                 return false;
             }
         }

@@ -262,7 +262,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception ex)
             {
-                Common.TopLevelExceptionHandler(ex, Resources.ExceptionMessageHeaderWhenFailingInSolutionAttempt + title, null);
+                Common.ShowError(ex, Resources.ExceptionMessageHeaderWhenFailingInSolutionAttempt + title, null);
                 return false;
             }
         }

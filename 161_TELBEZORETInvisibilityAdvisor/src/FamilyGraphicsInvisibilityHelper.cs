@@ -187,7 +187,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception ex)
             {
-                Common.WriteToLog(ex, PERFORM_INVIS_HELP_TITLE + " " + _title, null);
+                Common.ShowError(ex, PERFORM_INVIS_HELP_TITLE + " " + _title, null);
                 return false;
             }
         }

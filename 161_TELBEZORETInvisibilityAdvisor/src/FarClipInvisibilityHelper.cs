@@ -93,7 +93,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
                     }
                 }
             } catch (System.Exception e) {
-                Common.LogException(e, nameof(IInvisibilityHelper.Fix) + this.strTitle, null);
+                Common.ShowError(e, nameof(IInvisibilityHelper.Fix) + this.strTitle, null);
                 try {
                     tTransaction.RollBack();
                 } catch { }
@@ -127,7 +127,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
                     return true;
                 }
             } catch (System.Exception e) {
-                Common.LogException(e, nameof(IInvisibilityHelper.ShowMe) + this.strTitle, null);
+                Common.ShowError(e, nameof(IInvisibilityHelper.TryGetAutomationActions) + this.strTitle, null);
             }
 
             return false;

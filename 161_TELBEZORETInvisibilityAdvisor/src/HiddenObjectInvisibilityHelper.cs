@@ -133,7 +133,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionForm(ex, Resources.ExceptionWhenFixingInvisibility + _title, null);
+                Common.ShowError(ex, Resources.ExceptionWhenFixingInvisibility + _title, null);
 
                 // The transaction may be null or already disposed here, so rollback failures are
                 // swallowed.
@@ -172,7 +172,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionForm(ex, Resources.Exception + _title, null);
+                Common.ShowError(ex, Resources.Exception + _title, null);
                 return false;
             }
         }

@@ -8,7 +8,7 @@ using TELBEZO.Util;
 
 namespace TELBEZO.RET.InvisibilityAdvisor
 {
-    internal class IAElement
+    internal partial class IAElement
     {
         internal string m_strToString;
 
@@ -234,7 +234,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                     if (m_bbxToCheck == null)
                     {
                         /// Use the first view giving a bounding box (mere guess)
-                        foreach (var view in InvisibilityHelper.GetAllViewsInDoc(m_elemDoc))
+                        foreach (var view in InvisibilityHelper.GetAllViews(m_elemDoc))
                         {
                             m_bbxToCheck = m_element.get_BoundingBox(view);
                             if (m_bbxToCheck != null) break;
@@ -257,7 +257,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                             // because the loop breaks before overwriting it.
                             double zMin = -1 * 1000; double zMax = 10000;
                             /// Detailed.
-                            foreach (var v in InvisibilityHelper.GetAllViewsInDoc(m_elemDoc).Where(IsOfSameType))
+                            foreach (var v in InvisibilityHelper.GetAllViews(m_elemDoc).Where(IsOfSameType))
                             {
                                 if (string.Equals(m_element.Name, (v as Autodesk.Revit.DB.Element).Name))
                                 {
@@ -314,7 +314,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                             // element is then looked up in the linked document. Nothing is added
                             // when that document cannot be resolved.
                             var rli = m_elemDoc.GetElement(r.LinkedElementId) as Autodesk.Revit.DB.RevitLinkInstance;
-                            var linkedDoc = InvisibilityHelper.GetLinkedDocument(m_activeDoc, rli);
+                            var linkedDoc = InvisibilityHelper.GetLinkedDoc(m_activeDoc, rli);
                             if (linkedDoc != null)
                                 m_listSubElems.Add(new IAElement(m_elemDoc, linkedDoc.GetElement(r.ElementId), rli));
                         }
@@ -332,7 +332,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                     else
                     {
                         var rli = m_elemDoc.GetElement(tag.TaggedElementId.LinkInstanceId) as Autodesk.Revit.DB.RevitLinkInstance;
-                        var linkedDoc = InvisibilityHelper.GetLinkedDocument(m_activeDoc, rli);
+                        var linkedDoc = InvisibilityHelper.GetLinkedDoc(m_activeDoc, rli);
                         if (linkedDoc != null)
                             m_listSubElems.Add(new IAElement(m_elemDoc, linkedDoc.GetElement(tag.TaggedElementId.LinkedElementId), rli));
                     }
@@ -343,7 +343,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                     if (tag.IsTaggingLink)
                     {
                         var rli = m_elemDoc.GetElement(tag.TaggedRoomId.LinkInstanceId) as Autodesk.Revit.DB.RevitLinkInstance;
-                        var linkedDoc = InvisibilityHelper.GetLinkedDocument(m_activeDoc, rli);
+                        var linkedDoc = InvisibilityHelper.GetLinkedDoc(m_activeDoc, rli);
                         if (linkedDoc != null)
                             m_listSubElems.Add(new IAElement(m_elemDoc, linkedDoc.GetElement(tag.TaggedRoomId.LinkedElementId), rli));
                     }
@@ -392,7 +392,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                 // type-specific points below are used only when there is no box.
                 if (GetBoundingBoxXYZ() != null)
                 {
-                    m_listPoints.AddRange(InvisibilityHelper.GetPointsFromBoundingBox(GetBoundingBoxXYZ()));
+                    m_listPoints.AddRange(InvisibilityHelper.GetPoints(GetBoundingBoxXYZ()));
                 }
                 else
                 {
@@ -726,25 +726,25 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         {
             /// This is a simpler version of the method below.
             var containRelationship = GetContainmentStatus(v);
-            return InvisibilityHelper.IsElementContainedInView(centerRuleOn, containRelationship);
+            return InvisibilityHelper.ShouldBeIncluded(centerRuleOn, containRelationship);
         }
 
         internal bool IsContainedInView(Autodesk.Revit.DB.CurveLoop c, Autodesk.Revit.DB.Transform e, bool o)
         {
             var containRelationship = CheckContainementStatus(c, e);
-            return InvisibilityHelper.IsElementContainedInView(o, containRelationship);
+            return InvisibilityHelper.ShouldBeIncluded(o, containRelationship);
         }
 
         internal bool IsContainedInView(Autodesk.Revit.DB.BoundingBoxXYZ c, bool e)
         {
             var containRelationship = CheckContainementStatus(c);
-            return InvisibilityHelper.IsElementContainedInView(e, containRelationship);
+            return InvisibilityHelper.ShouldBeIncluded(e, containRelationship);
         }
 
         internal ContainementStatus GetContainmentStatus(IAView v)
         {
             // This path uses the coarse points; the overloads below use the densified points.
-            if (GetListPoints() != null) return InvisibilityHelper.GetContainmentStatus(v, GetListPoints());
+            if (GetListPoints() != null) return InvisibilityHelper.IsInView(v, GetListPoints());
             return ContainementStatus.Unknown;
         }
 
@@ -752,14 +752,14 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         {
             // Unknown is returned when no points can be derived.
             if (GetListPointsToCheck() != null)
-                return InvisibilityHelper.GetContainmentStatus(c, e, GetListPointsToCheck());
+                return InvisibilityHelper.IsInView(c, e, GetListPointsToCheck());
             return ContainementStatus.Unknown;
         }
 
         internal ContainementStatus CheckContainementStatus(Autodesk.Revit.DB.BoundingBoxXYZ c)
         {
             if (GetListPointsToCheck() != null)
-                return InvisibilityHelper.GetContainmentStatus(c, GetListPointsToCheck());
+                return InvisibilityHelper.IsInView(c, GetListPointsToCheck());
             return ContainementStatus.Unknown;
         }
 
@@ -769,7 +769,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 
         private T GetParameter<T>(string param)
         {
-            return InvisibilityHelper.GetParameter<T>(m_element, param);
+            return InvisibilityHelper.GetPropertyValue<T>(m_element, param);
         }
 
         #endregion // Parameter Access
@@ -783,12 +783,12 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         {
             double minX, minY, maxX, maxY;
 
-            InvisibilityHelper.GetBounds(GetListPoints(), v.GetSegments(), out minX, out minY, out maxX, out maxY);
+            InvisibilityHelper.GetProjectedBounds(GetListPoints(), v.GetElevationTransform(), out minX, out minY, out maxX, out maxY);
 
             // With the center rule on, the element's X and Y ranges must lie within the view's
             // ranges. With it off, an overlap on both axes is enough.
-            var outcome = (centerRuleOn && InvisibilityHelper.IsWithinRange(minX, maxX, v.MinX, v.MaxX) && InvisibilityHelper.IsWithinRange(minY, maxY, v.MinY, v.MaxY)) ||
-                         (!centerRuleOn && InvisibilityHelper.IsOverlappingRange(v.MinX, v.MaxX, minX, maxX) && InvisibilityHelper.IsOverlappingRange(v.MinY, v.MaxY, minY, maxY));
+            var outcome = (centerRuleOn && InvisibilityHelper.RangesOverlap(v.MinX, v.MaxX, minX, maxX) && InvisibilityHelper.RangesOverlap(v.MinY, v.MaxY, minY, maxY)) ||
+                         (!centerRuleOn && InvisibilityHelper.ContainsAny(v.MinX, v.MaxX, minX, maxX) && InvisibilityHelper.ContainsAny(v.MinY, v.MaxY, minY, maxY));
             return outcome;
         }
 

@@ -8,7 +8,7 @@ using Autodesk.Revit.UI.Selection;
 
 namespace TELBEZO.RET.InvisibilityAdvisor
 {
-    class IAView
+    partial class IAView
     {
         internal string Name;
         internal View revitView;
@@ -34,7 +34,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 
         internal string getViewTypeName()
         {
-            return InvisibilityHelper.TranslateViewType(revitView.ViewType);
+            return InvisibilityHelper.GetViewDisplayString(revitView.ViewType);
         }
 
         internal ViewDiscipline getViewDisciplineEnum()
@@ -137,7 +137,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 
                 // The collector query is stored rather than materialised, so each enumeration runs
                 // it against the current document state.
-                visibleElements = collector.WhereElementIsNotElementType().WherePasses(InvisibilityHelper.ElementNotInListOfCategories());
+                visibleElements = collector.WhereElementIsNotElementType().WherePasses(InvisibilityHelper.GetElementClassAndCategoryFilter());
             }
             return visibleElements;
         }
@@ -156,13 +156,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         {
             // Comparison is by element id, since separate lookups of the same element need not be
             // the same instance.
-            return getVisibleElements().Contains(element, InvisibilityHelper.IdComparer);
+            return getVisibleElements().Contains(element, InvisibilityHelper.idEqualityComparer);
 
         }
 
         public override string ToString()
         {
-            UIDocument doc = Common.GetCurrentUIDocument(false);
+            UIDocument doc = Common.GetUIDocument(false);
 
             if (doc != null)
             {

@@ -23,8 +23,8 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		}
 		static InvisibilityAdvisorSelectionFilter()
 		{
-			_ef = InvisibilityHelper.DefineFilterForElementsAffectedByViewSettings();
-			_doc = Common.GetSelectedElementsAndActiveView(false).Document;
+			_ef = InvisibilityHelper.GetElementClassAndCategoryFilter();
+			_doc = Common.GetUIDocument(false).Document;
 		}
 	}
 }

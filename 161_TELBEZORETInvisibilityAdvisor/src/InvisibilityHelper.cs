@@ -22,7 +22,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 	/// <summary>
 	/// Helper class built for caching fields and shorthand using on frequently used anonymous methods
 	/// </summary>
-	internal class InvisibilityHelper
+	internal partial class InvisibilityHelper
 	{
 		protected string warningCheckboxText;
 		protected IAElement selectedElement;
@@ -234,7 +234,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected TaskDialogResult ShowVisibilityDisruptionWarning()
 		{
-			if (UserSettings.Instance.ShowWarningForVisibilityChanges)
+			if (UserSettings.GetUserSettings().ShowWarningForVisibilityChanges)
 			{
 				TaskDialog td = new TaskDialog("PROCEED?");
 				td.MainInstruction =
@@ -252,8 +252,8 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 				// cancelling keeps the warning on.
 				if (result == TaskDialogResult.Ok && td.WasExtraCheckBoxChecked())
 				{
-					UserSettings.Instance.ShowWarningForVisibilityChanges = false;
-					UserSettings.Instance.Save();
+					UserSettings.GetUserSettings().ShowWarningForVisibilityChanges = false;
+					UserSettings.GetUserSettings().Save();
 				}
 				return result;
 			}
@@ -889,42 +889,42 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			AutomationElement mainWin = AutomationElement.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
 			// Only actions marked as coming from the main window search under the element passed
 			// in. All others restart from Revit's main window.
-			if (parent == null || !s.DefinitelyFromMainWindow)
+			if (parent == null || !s._isComboBox)
 			{
 				parent = mainWin;
 			}
-			if (!string.IsNullOrEmpty(s.WindowName))
+			if (!string.IsNullOrEmpty(s._targetElement))
 			{
-				parent = FindWindow(parent, s.WindowName);
+				parent = FindWindow(parent, s._targetElement);
 			}
 			if (parent != null)
 			{
-				switch (s.UIAutomationActionType)
+				switch (s._uiAction)
 				{
 					case UIAutomationActionType.Pause:
 						break;
 					case UIAutomationActionType.SelectTab:
-						parent = SelectTab(parent, s.Remaining.First());
+						parent = SelectTab(parent, s._targetHierarchy.First());
 						break;
 					case UIAutomationActionType.SendKeys:
-						foreach (var key in s.Remaining)
+						foreach (var key in s._targetHierarchy)
 						{
 							System.Windows.Forms.SendKeys.SendWait(key);
 						}
 						break;
 					case UIAutomationActionType.SelectFromList:
-						SelectListItem(parent, s.Remaining.First());
+						SelectListItem(parent, s._targetHierarchy.First());
 						break;
 					case UIAutomationActionType.ClickControl:
 						// The four values are the window name, control type, and the x and y
 						// offsets within the control.
-						parent = ClickControl(parent, s.Remaining[0], s.Remaining[1], s.Remaining[2], s.Remaining[3]);
+						parent = ClickControl(parent, s._targetHierarchy[0], s._targetHierarchy[1], s._targetHierarchy[2], s._targetHierarchy[3]);
 						break;
 					case UIAutomationActionType.SelectGridRow:
-						parent = SelectDataGridRow(parent, s.Remaining.First());
+						parent = SelectDataGridRow(parent, s._targetHierarchy.First());
 						break;
 					case UIAutomationActionType.ClickButton:
-						parent = ClickControl(parent, "ButtonTypeId", s.Remaining[0], "41", "41");
+						parent = ClickControl(parent, "ButtonTypeId", s._targetHierarchy[0], "41", "41");
 						break;
 				}
 			}
@@ -1157,7 +1157,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return Common.Application.Application;
+				return Common.GetUIApplication();
 			}
         }
 		
@@ -1235,7 +1235,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 				foreach (var viewSpecificElement in iaView.GetViewElements())
 				{
 					IAElement e1 = new IAElement(viewSpecificElement, ElementStatusInView.Visible);
-					if (UserSettings.Instance.AlwyasSearchWithinLinks &&
+					if (UserSettings.GetUserSettings().AlwyasSearchWithinLinks &&
 						viewSpecificElement is RevitLinkInstance)
 					{
 						foreach (var item in GetLinkedElements(e1, filterList))

@@ -27,7 +27,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 			catch(Exception ex)
 			{
-                Common.HandleError(ex, "9830");
+                Common.ShowError(ex, "9830");
 			}
             finally
             {

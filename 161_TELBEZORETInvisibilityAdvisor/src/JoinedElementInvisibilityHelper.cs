@@ -101,7 +101,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception ex)
             {
-                Common.WriteToLog(ex, PERFORM_INVIS_HELP_TITLE + " " + _title, null);
+                Common.ShowError(ex, PERFORM_INVIS_HELP_TITLE + " " + _title, null);
                 // The transaction is null if the failure came before it was created, and rollback
                 // can also throw once it has been disposed; either error is swallowed so the
                 // logged exception stays the reported one.
@@ -136,7 +136,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception ex)
             {
-                Common.WriteToLog(ex, PERFORM_INVIS_HELP_TITLE + " " + _title, null);
+                Common.ShowError(ex, PERFORM_INVIS_HELP_TITLE + " " + _title, null);
                 return false;
             }
         }

@@ -129,7 +129,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception ex)
             {
-                Common.HandleException(ex, "Unexpected error when attempting to remediate " + m_sTitle, null);
+                Common.ShowError(ex, "Unexpected error when attempting to remediate " + m_sTitle, null);
 
                 return false;
             }

@@ -101,7 +101,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 
 			} catch( System.Exception ex ) {
 
-				Common.ReportException( ex, "WorksetVisibilityInvisibilityHelper.FixFromRelatedView: " + title, null );
+				Common.ShowError( ex, "WorksetVisibilityInvisibilityHelper.FixFromRelatedView: " + title, null );
 				return false;
 			}
 		}

@@ -110,7 +110,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionDialog(ex, "Unable to correct the warning: " + Title, null);
+                Common.ShowError(ex, "Unable to correct the warning: " + Title, null);
 
                 // tNew is still null if the failure happened before the transaction was created,
                 // and the rollback also throws after disposal; both cases are swallowed so that
@@ -160,7 +160,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionDialog(ex, "Error: " + Title, null);
+                Common.ShowError(ex, "Error: " + Title, null);
                 return false;
             }
         }

@@ -38,13 +38,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                 }
                 catch (Exception ex)
                 {
-                    Common.HandleError(ex, string.Empty, _CurrentForm);
+                    Common.ShowError(ex, string.Empty, _CurrentForm);
                     return;
                 }
             }
 
-            AddInRevitCommand cmd = _CurrentForm._CmdInfo.GetAndResetCommand();
-            _CurrentForm.HandleAddInRevitCommand(cmd);
+            AddInRevitCommand cmd = _CurrentForm.GetAddInRevitCommandInfo().GetAndResetCommand();
+            _CurrentForm.PerformRevitAction(cmd);
         }
 
         public string GetName()

@@ -36,7 +36,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         {
             var eval = VisibilityEvaluationResult.Unknown;
 
-            if (View.IsValidObject() == false || Element.IsValidObject() == false)
+            if (View.IsValidObject == false || Element.IsValidObject == false)
             {
                 eval = VisibilityEvaluationResult.NotApplicable;
             }
@@ -88,7 +88,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             catch (Exception ex)
             {
                 // something went wrong
-                TelbezoRetAPI.Util.Common.TELBEZOExceptionMessageBox(ex, CommonDialogWindows.AlwaysHideProblemText + Title);
+                Common.ShowError(ex, CommonDialogWindows.AlwaysHideProblemText + Title);
 
                 // roll back transaction
                 try
@@ -137,7 +137,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             catch (Exception ex)
             {
                 // something went wrong
-                TelbezoRetAPI.Util.Common.TELBEZOExceptionMessageBox(ex, CommonDialogWindows.FixabilityProblemText + Title);
+                Common.ShowError(ex, CommonDialogWindows.FixabilityProblemText + Title);
                 return false;
             }
         }

@@ -40,7 +40,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         {
             var eval = VisibilityEvaluationResult.Unknown;
 
-            if (View.IsValidObject() == false || Element.IsValidObject() == false)
+            if (View.IsValidObject == false || Element.IsValidObject == false)
             {
                 eval = VisibilityEvaluationResult.NotApplicable;
             }
@@ -237,7 +237,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             catch (Exception ex)
             {
                 // something went wrong
-                TelbezoRetAPI.Util.Common.TELBEZOExceptionMessageBox(ex, CommonDialogWindows.FixabilityProblemText + Title);
+                Common.ShowError(ex, CommonDialogWindows.FixabilityProblemText + Title);
                 return false;
             }
         }

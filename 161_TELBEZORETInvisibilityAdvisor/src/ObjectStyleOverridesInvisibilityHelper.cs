@@ -72,7 +72,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
                 }
                 return true;
             } catch (Exception e) {
-                Common.OutputError(e, StringDecoder.Decode(3354) + _title, null);
+                Common.ShowError(e, StringDecoder.Decode(3354) + _title, null);
                 try {
                     // trans is still null if the failure came before the transaction was created,
                     // so the rollback has its own empty catch.
@@ -90,7 +90,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
                 _PostCommand((PostableCommand)35265);
                 return true;
             } catch (Exception e) {
-                Common.OutputError(e, StringDecoder.Decode(2272) + _title, null);
+                Common.ShowError(e, StringDecoder.Decode(2272) + _title, null);
                 return false;
             }
         }

@@ -32,13 +32,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             // the remaining controls keep their designer defaults.
             try
             {
-                ShowLogAfterWarningsCheckBox.Checked = UserSettings.Instance.RememberLastWindowSizeAndPosition;
-                ShowWarningMessageButton.Checked = UserSettings.Instance.ShowWarningForVisibilityChanges;
-                IncludeLinksInWarningAnalysisCheckBox.Checked = UserSettings.Instance.IncludeUnknownResults;
-                SearchInLinksAlsoCheckBox.Checked = UserSettings.Instance.IncludeNonEvaluatableVisibility;
-                AlwaysSearchInLinksWhenFindingElementsWithAMissingFromViewResultCheckBox.Checked = UserSettings.Instance.AlwyasSearchWithinLinks;
+                ShowLogAfterWarningsCheckBox.Checked = UserSettings.GetUserSettings().RememberLastWindowSizeAndPosition;
+                ShowWarningMessageButton.Checked = UserSettings.GetUserSettings().ShowWarningForVisibilityChanges;
+                IncludeLinksInWarningAnalysisCheckBox.Checked = UserSettings.GetUserSettings().IncludeUnknownResults;
+                SearchInLinksAlsoCheckBox.Checked = UserSettings.GetUserSettings().IncludeNonEvaluatableVisibility;
+                AlwaysSearchInLinksWhenFindingElementsWithAMissingFromViewResultCheckBox.Checked = UserSettings.GetUserSettings().AlwyasSearchWithinLinks;
 
-                HelpLinksFilePathTextBox.Text = UserSettings.Instance.OnlineHelpLinksFilePath;
+                HelpLinksFilePathTextBox.Text = UserSettings.GetUserSettings().OnlineHelpLinksFilePath;
             }
             catch { }
 
@@ -56,7 +56,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception exc)
             {
-                Common.ShowException(exc, ExceptionTags.INFVIS_OPTIONSFORM_BTN_CLOSE, this);
+                Common.ShowError(exc, ExceptionTags.INFVIS_OPTIONSFORM_BTN_CLOSE, this);
             }
         }
 
@@ -69,21 +69,21 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         {
             try
             {
-                UserSettings.Instance.RememberLastWindowSizeAndPosition = ShowLogAfterWarningsCheckBox.Checked;
-                UserSettings.Instance.ShowWarningForVisibilityChanges = ShowWarningMessageButton.Checked;
-                UserSettings.Instance.IncludeUnknownResults = IncludeLinksInWarningAnalysisCheckBox.Checked;
-                UserSettings.Instance.IncludeNonEvaluatableVisibility = SearchInLinksAlsoCheckBox.Checked;
-                UserSettings.Instance.AlwyasSearchWithinLinks = AlwaysSearchInLinksWhenFindingElementsWithAMissingFromViewResultCheckBox.Checked;
-                UserSettings.Instance.OnlineHelpLinksFilePath = HelpLinksFilePathTextBox.Text;
+                UserSettings.GetUserSettings().RememberLastWindowSizeAndPosition = ShowLogAfterWarningsCheckBox.Checked;
+                UserSettings.GetUserSettings().ShowWarningForVisibilityChanges = ShowWarningMessageButton.Checked;
+                UserSettings.GetUserSettings().IncludeUnknownResults = IncludeLinksInWarningAnalysisCheckBox.Checked;
+                UserSettings.GetUserSettings().IncludeNonEvaluatableVisibility = SearchInLinksAlsoCheckBox.Checked;
+                UserSettings.GetUserSettings().AlwyasSearchWithinLinks = AlwaysSearchInLinksWhenFindingElementsWithAMissingFromViewResultCheckBox.Checked;
+                UserSettings.GetUserSettings().OnlineHelpLinksFilePath = HelpLinksFilePathTextBox.Text;
 
                 // Saving happens before Close, so if Save throws, the exception is shown and the
                 // dialog stays open with the user's choices intact.
-                UserSettings.Instance.Save();
+                UserSettings.GetUserSettings().Save();
                 Close();
             }
             catch (Exception exc)
             {
-                Common.ShowException(exc, ExceptionTags.INFVIS_OPTIONSFORM_BTN_SAVE, this);
+                Common.ShowError(exc, ExceptionTags.INFVIS_OPTIONSFORM_BTN_SAVE, this);
             }
         }
 
@@ -111,7 +111,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception exc)
             {
-                Common.ShowException(exc, ExceptionTags.INFVIS_OPTIONSFORM_BTN_LOCATE_HELPLINKS, this);
+                Common.ShowError(exc, ExceptionTags.INFVIS_OPTIONSFORM_BTN_LOCATE_HELPLINKS, this);
             }
         }
 

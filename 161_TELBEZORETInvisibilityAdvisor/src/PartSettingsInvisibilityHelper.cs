@@ -98,7 +98,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception ex)
             {
-                Common.WriteToLog(ex, PERFORM_INVIS_HELP_TITLE + " " + _title, null);
+                Common.ShowError(ex, PERFORM_INVIS_HELP_TITLE + " " + _title, null);
                 try
                 {
                     // The transaction is null if the failure came before it was created; rollback
@@ -132,7 +132,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception ex)
             {
-                Common.WriteToLog(ex, PERFORM_INVIS_HELP_TITLE + " " + _title, null);
+                Common.ShowError(ex, PERFORM_INVIS_HELP_TITLE + " " + _title, null);
                 return false;
             }
         }

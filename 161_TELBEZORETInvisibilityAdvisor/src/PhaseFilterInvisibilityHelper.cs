@@ -82,7 +82,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             else
             {
-                ElementOnPhaseStatus status = _invalidView.Phase.GetStatus();
+                ElementOnPhaseStatus status = CheckVisiblityParameterValue();
                 // Future and None statuses are reported as Visible here, so ApplyFix also declines
                 // them and never edits the filter for those statuses.
                 if (status == ElementOnPhaseStatus.Future || status == ElementOnPhaseStatus.None)
@@ -146,7 +146,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 				TaskDialogResult dialogResult = this.GetFixTaskDialogResult(true);
 				if (dialogResult == TaskDialogResult.CommandLink1)
 				{
-					ElementOnPhaseStatus elementPhaseStatus = _invalidView.Phase.GetStatus();
+					ElementOnPhaseStatus elementPhaseStatus = CheckVisiblityParameterValue();
 					if (elementPhaseStatus == ElementOnPhaseStatus.Future || elementPhaseStatus == ElementOnPhaseStatus.None)
 					{
 						return false;
@@ -174,7 +174,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 			catch(Exception ex)
 			{
-				Common.HandleError(ex, "Error while trying to run PhaseFilterInvisibilityHelper_ApplyFix : " + _reason);
+				Common.ShowError(ex, "Error while trying to run PhaseFilterInvisibilityHelper_ApplyFix : " + _reason);
 				try
 				{
 					// The transaction may still be null if the failure came before it was created;
@@ -232,7 +232,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 			catch (Exception ex)
 			{
-                Common.HandleError(ex, "2272" + _reason);
+                Common.ShowError(ex, "2272" + _reason);
 				return false;
 			}
 		}

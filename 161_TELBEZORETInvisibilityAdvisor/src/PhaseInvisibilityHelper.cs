@@ -153,7 +153,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 			catch (System.Exception ex)
 			{
-				Common.LogErrorToSupportIA(ex, "Failed to fix Phase issues in the view " + _fullTitle, null);
+				Common.ShowError(ex, "Failed to fix Phase issues in the view " + _fullTitle, null);
 				try
 				{
 					// Transaction is still null if the failure came before a transaction was
@@ -189,7 +189,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 			catch (System.Exception ex)
 			{
-				Common.LogErrorToSupportIA(ex, "Failed to add Phase to navigation of View Range for the view " + _fullTitle, null);
+				Common.ShowError(ex, "Failed to add Phase to navigation of View Range for the view " + _fullTitle, null);
 				return false;
 			}
 		}

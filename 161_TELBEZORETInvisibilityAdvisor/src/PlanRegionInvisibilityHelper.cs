@@ -80,7 +80,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
             } catch (System.Exception e) {
                 // The method name and title together tell the helpers apart in the log. A failure
                 // is reported to the caller as false.
-                Common.LogException(e, nameof(IInvisibilityHelper.Fix) + this.strTitle, null);
+                Common.ShowError(e, nameof(IInvisibilityHelper.Fix) + this.strTitle, null);
                 try {
                     // The transaction is still null if the failure came before it was created. The
                     // empty catch absorbs that case and a rollback on a transaction that is
@@ -103,7 +103,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
                     return true;
                 }
             } catch (System.Exception e) {
-                Common.LogException(e, nameof(IInvisibilityHelper.ShowMe) + this.strTitle, null);
+                Common.ShowError(e, nameof(IInvisibilityHelper.TryGetAutomationActions) + this.strTitle, null);
             }
 
             return false;

@@ -261,7 +261,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (System.Exception ex)
             {
-                Common.ReportException(ex, Common.Translate(3354) + Title, null);
+                Common.ShowError(ex, Common.Translate(3354) + Title, null);
                 try
                 {
                     t.RollBack();
@@ -305,7 +305,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (System.Exception ex)
             {
-                Common.ReportException(ex, Common.Translate(2272) + Title, null);
+                Common.ShowError(ex, Common.Translate(2272) + Title, null);
                 return false;
             }
         }

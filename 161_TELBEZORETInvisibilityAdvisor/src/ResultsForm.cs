@@ -135,13 +135,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 					FindElement();
 					break;
 				case AddInRevitCommand.SelectById:
-					App.ELJHKONPMFLAEEAOKGACANAIOOPGLJHLDDGC.AMINNBINHOFKLILGLBABBPBCELIICOGNENAL(Common.MECAJLELPCLHANHHDBGHIFHFJCJPADNEMFCI());
+					App.This.ShowRevitForm(Common.GetUIApplication());
 					break;
 				}
 			}
 			catch (Exception e)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e, m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(21522) + command.ToString(), this);
+				Common.ShowError(e, m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(21522) + command.ToString(), this);
 			}
 			finally
 			{
@@ -164,7 +164,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		/// </summary>
 		private void RequestCommand(AddInRevitCommand command)
 		{
-			commandInfo.OAGIIOHNNMEKIJKGOPOMNFCJPNAMKHMDMMLA(command);
+			commandInfo.SetCommand(command);
 			waitingLabel.Visible = true;
 			SetControlsEnabled(enabled: false);
 			externalEvent.Raise();
@@ -179,17 +179,17 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			try
 			{
 				RestoreWindowSizeAndPosition();
-				elementPictureBox.Image = element.HBLIMCIHMDPEBNODPADLGMJFHCNKKGLOEAEO(elementPictureBox.Size);
-				elementNameLabel.Text = element.HFKJBMGIKNEHBJNOFNNKAAACMJANCFJMDKNA.Name;
-				elementIdLabel.Text = element.HFKJBMGIKNEHBJNOFNNKAAACMJANCFJMDKNA.Id.IntegerValue.ToString();
-				elementRow3Label.Text = element.LEPOBIKDIOMIGEKCKMEGOKELNJCGCEOOJKMO();
-				elementRow5Label.Text = element.JDMJGBGDIIMMGGBMDDJAPEDIKIKJBMKGJGGO();
-				elementRow4Label.Text = element.PBPMMCCMJJIOBFGCOBMIMMLLNECIHHECGEPD();
-				viewNameLabel.Text = ((Autodesk.Revit.DB.Element)view.FDGALLKFMEECIHCLMEAPOBCPHJPGKLCKDCBJ).Name;
-				viewIdLabel.Text = ((Autodesk.Revit.DB.Element)view.FDGALLKFMEECIHCLMEAPOBCPHJPGKLCKDCBJ).Id.IntegerValue.ToString();
-				viewRow3Label.Text = view.IDPNDLKNALMKLNBBDKEACCCBHODLDAIFPIFC();
-				viewRow5Label.Text = view.IIJEFOMCLIAEPCGFCGDFFHEFFJDCCJBKGHOG();
-				viewRow4Label.Text = view.AOOMHMNBIAMHGFAEPJIMAFDNHHHDEILJIILO();
+				elementPictureBox.Image = element.GetElemTypeImage(elementPictureBox.Size);
+				elementNameLabel.Text = element.m_element.Name;
+				elementIdLabel.Text = element.m_element.Id.IntegerValue.ToString();
+				elementRow3Label.Text = element.GetCategory();
+				elementRow5Label.Text = element.GetName();
+				elementRow4Label.Text = element.GetFamilyName();
+				viewNameLabel.Text = ((Autodesk.Revit.DB.Element)view.revitView).Name;
+				viewIdLabel.Text = ((Autodesk.Revit.DB.Element)view.revitView).Id.IntegerValue.ToString();
+				viewRow3Label.Text = view.getViewTypeName();
+				viewRow5Label.Text = view.getViewPhase();
+				viewRow4Label.Text = view.getViewDisciplineName();
 				if (forDebug)
 				{
 					// In debug mode the check runs directly instead of through the external event.
@@ -202,7 +202,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 			catch (Exception ex)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(21576), this);
+				Common.ShowError(ex, m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(21576), this);
 			}
 		}
 
@@ -214,7 +214,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 			catch (Exception ex2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex2, m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(21618), this);
+				Common.ShowError(ex2, m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(21618), this);
 			}
 		}
 
@@ -240,7 +240,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		/// </summary>
 		private void HelperUI_ShowRevitWindowRequested(object sender, ShowRevitControlEventArgs e)
 		{
-			pendingAutomationActions = e.KGFBMEIBHLKOMAJCKEPHFLAFNEPCEFEJCBHF;
+			pendingAutomationActions = e.automationActions;
 			base.WindowState = FormWindowState.Minimized;
 			if (pendingAutomationActions != null && pendingAutomationActions.Count > 0)
 			{
@@ -263,7 +263,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 			catch (Exception ex)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(21670), this);
+				Common.ShowError(ex, m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(21670), this);
 			}
 		}
 
@@ -275,7 +275,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 			catch (Exception ex)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(21670), this);
+				Common.ShowError(ex, m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(21670), this);
 			}
 		}
 
@@ -287,7 +287,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 			catch (Exception ex)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(21744), this);
+				Common.ShowError(ex, m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(21744), this);
 			}
 		}
 
@@ -321,8 +321,8 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 					}
 					UIAutomationAction action = pendingAutomationActions.First();
 					pendingAutomationActions.RemoveAt(0);
-					automationTimer.Interval = action.CIMIIOHKKOLOCBKKLKACEBLJOFOBANAOEKEB;
-					automationElement = InvisibilityHelper.CFCNLDDHOBDMGEOLEFMPIMDKNBNLBJJCBIJH(automationElement, action);
+					automationTimer.Interval = action._milisec;
+					automationElement = InvisibilityHelper.FindTarget(automationElement, action);
 				}
 			}
 			catch
@@ -348,7 +348,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 			catch (Exception ex)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(21810), this);
+				Common.ShowError(ex, m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(21810), this);
 			}
 			finally
 			{
@@ -360,13 +360,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		{
 			// If either the element or the view fails this test, a dialog is shown and the form
 			// closes before anything in the results panel is cleared.
-			if (!element.JPLABKIHEMBAOHNLLCFIAMECBLCEGCAOEDJD())
+			if (!element.IsElementValid())
 			{
 				global::Autodesk.Revit.UI.TaskDialog.Show(m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(13994), m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(14526));
 				Close();
 				return;
 			}
-			if (!view.JPLABKIHEMBAOHNLLCFIAMECBLCEGCAOEDJD())
+			if (!view.IsStillValid())
 			{
 				global::Autodesk.Revit.UI.TaskDialog.Show(m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(13994), m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(14672));
 				Close();
@@ -374,13 +374,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 			// Clears the previous run's results so that Refresh starts from an empty list.
 			resultsPanel.Controls.Clear();
-			element.MIJENHIJECKEJMKLNEFLPMNPINBLJPEJDNIO();
-			view.MIJENHIJECKEJMKLNEFLPMNPINBLJPEJDNIO();
+			element.InitSlotsAndFreeUpSpace();
+			view.ResetCurrentSelections();
 			List<VisibilityEvaluationResult> list = new List<VisibilityEvaluationResult>();
-			global::Autodesk.Revit.UI.UIDocument uIDocument = Common.FOPAADEHGNOIIPCPCDBGNMCOMKFDBFBOOMHC(true);
+			global::Autodesk.Revit.UI.UIDocument uIDocument = Common.GetUIDocument(true);
 			// The checks run only when the active document is the one that owns the view, compared
 			// by path. Otherwise only the invalid-document result is listed.
-			if (uIDocument != null && view.JAGCKOBDMIJLECJIHABJLBDAPHLJEBLAIBEL != null && uIDocument.Document.PathName == view.JAGCKOBDMIJLECJIHABJLBDAPHLJEBLAIBEL.Document.PathName)
+			if (uIDocument != null && view.uiDoc != null && uIDocument.Document.PathName == view.uiDoc.Document.PathName)
 			{
 				// Cancel is only polled between checks, so a check that is already running always
 				// finishes first. Returning here skips the fallback result and the single-result
@@ -661,7 +661,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 				// run.
 				if (list.Count((VisibilityEvaluationResult ver) => ShouldShowResult(ver)) == 0)
 				{
-					if (view.NCLJJIFIEPCDGDJJGNLJBOOBDEPHDIAFJCCA(element))
+					if (view.isVisible(element))
 					{
 						if (cancelRequested)
 						{
@@ -690,7 +690,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			// When exactly one result is listed, that single control is passed false.
 			if (resultsPanel.Controls.Count == 1)
 			{
-				(resultsPanel.Controls[0] as InvisibilityHelperUserInterface).MHHECMDBJNHPDFOJDDCNEBNNBJEILJBLHDLM(false);
+				(resultsPanel.Controls[0] as InvisibilityHelperUserInterface).SetCollapsed(false);
 			}
 			// In debug mode the form runs every available helper action itself and then closes.
 			// The DoEvents calls let pending UI work finish before and after the actions.
@@ -699,9 +699,9 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 				System.Windows.Forms.Application.DoEvents();
 				foreach (InvisibilityHelperUserInterface control in resultsPanel.Controls)
 				{
-					if (control.MKHOLHBPAOEAFMKEHFLCHEJBDEFADJOOFGAA())
+					if (control.CanFix())
 					{
-						control.FADKEODFNDMEEGMDKJPKHDPFDENEAMFELEMC();
+						control.ApplyFix();
 					}
 				}
 				System.Windows.Forms.Application.DoEvents();
@@ -738,7 +738,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		/// </summary>
 		private VisibilityEvaluationResult RunHelper(IInvisibilityHelper helper, int progressStep, bool forceRun = false)
 		{
-			VisibilityEvaluationResult visibilityEvaluationResult = helper.GIOJNMJMALFCIGMDDFMLNIJDOHAGDPOMJJDH();
+			VisibilityEvaluationResult visibilityEvaluationResult = helper.Evaluate();
 			if (forceRun || ShouldShowResult(visibilityEvaluationResult))
 			{
 				// A result is inconclusive when it is Unknown or CannotBeEvaluated. Its title is
@@ -747,9 +747,9 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 				AddHelperUserInterface(helper, visibilityEvaluationResult == VisibilityEvaluationResult.Unknown || visibilityEvaluationResult == VisibilityEvaluationResult.CannotBeEvaluated);
 				// When runActionsAutomatically is set, a listed helper's action runs as soon as
 				// the helper is added, provided the helper reports that an action is available.
-				if (runActionsAutomatically && helper.MKHOLHBPAOEAFMKEHFLCHEJBDEFADJOOFGAA())
+				if (runActionsAutomatically && helper.CanFix)
 				{
-					helper.FADKEODFNDMEEGMDKJPKHDPFDENEAMFELEMC();
+					helper.Fix();
 				}
 			}
 			// The bar advances by each helper's step, capped at 100 so the ProgressBar maximum is
@@ -768,9 +768,9 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		{
 			if (result != VisibilityEvaluationResult.Invisible)
 			{
-				if (result != VisibilityEvaluationResult.Unknown || !UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().IncludeUnknownResults)
+				if (result != VisibilityEvaluationResult.Unknown || !UserSettings.GetUserSettings().IncludeUnknownResults)
 				{
-					return result == VisibilityEvaluationResult.CannotBeEvaluated && UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().IncludeNonEvaluatableVisibility;
+					return result == VisibilityEvaluationResult.CannotBeEvaluated && UserSettings.GetUserSettings().IncludeNonEvaluatableVisibility;
 				}
 				return true;
 			}
@@ -782,8 +782,8 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			InvisibilityHelperUserInterface invisibilityHelperUserInterface = new InvisibilityHelperUserInterface(helper);
 			if (inconclusive)
 			{
-				invisibilityHelperUserInterface.EDHBGLECDFHPLDJIHBMANDFHGGCMJHJBHJDM(m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(21898) + invisibilityHelperUserInterface.AGJMOEJLDIDCHEPJNFBICIPILOCFENDLOFMK());
-				invisibilityHelperUserInterface.EKMLENIKIPKBCOPBJCNHPCILBEJCJNBLPAMB(Color.Gray);
+				invisibilityHelperUserInterface.SetTitle(m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(21898) + invisibilityHelperUserInterface.GetTitle());
+				invisibilityHelperUserInterface.SetTitleColor(Color.Gray);
 			}
 			AddHelperControl(invisibilityHelperUserInterface);
 		}
@@ -816,7 +816,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			int top = resultsPanel.Padding.Top - resultsPanel.VerticalScroll.Value;
 			foreach (InvisibilityHelperUserInterface control in resultsPanel.Controls)
 			{
-				if (!control.AGJMOEJLDIDCHEPJNFBICIPILOCFENDLOFMK().StartsWith(m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(21898)))
+				if (!control.GetTitle().StartsWith(m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(21898)))
 				{
 					control.TabIndex = tabIndex++;
 					top = PlaceHelperControl(top, control);
@@ -824,7 +824,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 			foreach (InvisibilityHelperUserInterface control2 in resultsPanel.Controls)
 			{
-				if (control2.AGJMOEJLDIDCHEPJNFBICIPILOCFENDLOFMK().StartsWith(m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(21898)))
+				if (control2.GetTitle().StartsWith(m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(21898)))
 				{
 					control2.TabIndex = tabIndex++;
 					top = PlaceHelperControl(top, control2);
@@ -848,25 +848,25 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		{
 			try
 			{
-				if (UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().RememberLastWindowSizeAndPosition)
+				if (UserSettings.GetUserSettings().RememberLastWindowSizeAndPosition)
 				{
 					// On a single screen, a saved position that lies wholly to the right of the
 					// working area, or wholly to the left of zero, falls back to 200,200. This
 					// keeps the window reachable after a display change.
-					if (Screen.AllScreens.Length == 1 && Screen.PrimaryScreen != null && (UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().ResultsFormWindowPosition.X > Screen.PrimaryScreen.WorkingArea.Width || UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().ResultsFormWindowPosition.X + UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().ResultsFormWindowSize.Width < 0))
+					if (Screen.AllScreens.Length == 1 && Screen.PrimaryScreen != null && (UserSettings.GetUserSettings().ResultsFormWindowPosition.X > Screen.PrimaryScreen.WorkingArea.Width || UserSettings.GetUserSettings().ResultsFormWindowPosition.X + UserSettings.GetUserSettings().ResultsFormWindowSize.Width < 0))
 					{
 						base.Location = new Point(200, 200);
 						return;
 					}
 					// A saved position of 0,0 and a saved size of 0 by 0 are both treated as
 					// nothing saved, so the designer values are kept.
-					if (UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().ResultsFormWindowPosition.X != 0 || UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().ResultsFormWindowPosition.Y != 0)
+					if (UserSettings.GetUserSettings().ResultsFormWindowPosition.X != 0 || UserSettings.GetUserSettings().ResultsFormWindowPosition.Y != 0)
 					{
-						base.Location = UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().ResultsFormWindowPosition;
+						base.Location = UserSettings.GetUserSettings().ResultsFormWindowPosition;
 					}
-					if (UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().ResultsFormWindowSize.Width != 0 || UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().ResultsFormWindowSize.Height != 0)
+					if (UserSettings.GetUserSettings().ResultsFormWindowSize.Width != 0 || UserSettings.GetUserSettings().ResultsFormWindowSize.Height != 0)
 					{
-						base.Size = UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().ResultsFormWindowSize;
+						base.Size = UserSettings.GetUserSettings().ResultsFormWindowSize;
 					}
 				}
 				else
@@ -887,9 +887,9 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 				// bounds from being restored as the normal window size next time.
 				if (WindowState == FormWindowState.Normal)
 				{
-					UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().ResultsFormWindowPosition = base.Location;
-					UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().ResultsFormWindowSize = base.Size;
-					UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().FCKIFCEPFBIFEKINIIGIEHLEGDKONOFFKELJ();
+					UserSettings.GetUserSettings().ResultsFormWindowPosition = base.Location;
+					UserSettings.GetUserSettings().ResultsFormWindowSize = base.Size;
+					UserSettings.GetUserSettings().Save();
 				}
 			}
 			catch

@@ -18,8 +18,8 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         {
             // Reading the command also resets it to None, so a repeated raise with no new request
             // gets None.
-            AddInRevitCommand cmd = _resultsForm._cmdInfo.GetAndResetCommand();
-            _resultsForm.LaunchInvisibilityHelper(cmd);
+            AddInRevitCommand cmd = _resultsForm.commandInfo.GetAndResetCommand();
+            _resultsForm.ExecuteCommand(cmd);
         }
 
         public string GetName()

@@ -121,7 +121,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch(Exception ex)
             {
-                Common.LogError(ex, "Error executing the Section Box resolve automation." + _title, null);
+                Common.ShowError(ex, "Error executing the Section Box resolve automation." + _title, null);
 
                 // The following check is done in case the transaction wasn't committed due to an error taking place
                 // within the transaction.
@@ -160,7 +160,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception ex)
             {
-                Common.LogError(ex, "Error building UI automation actions for the" + _title, null);
+                Common.ShowError(ex, "Error building UI automation actions for the" + _title, null);
                 return false;
             }
         }

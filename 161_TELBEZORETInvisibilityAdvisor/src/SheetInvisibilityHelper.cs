@@ -81,7 +81,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception ex)
             {
-                Common.CatchException(ex, "Failed to Set BreadCrumb in " + title, null);
+                Common.ShowError(ex, "Failed to Set BreadCrumb in " + title, null);
                 return false;
             }
         }

@@ -128,7 +128,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception ex)
             {
-                Common.CatchException(ex, "Failed to make Element Visible in " + title, null);
+                Common.ShowError(ex, "Failed to make Element Visible in " + title, null);
                 try
                 {
                     m_trans.RollBack();
@@ -157,7 +157,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception ex)
             {
-                Common.CatchException(ex, "Failed to Set BreadCrumb in " + title, null);
+                Common.ShowError(ex, "Failed to Set BreadCrumb in " + title, null);
                 return false;
             }
         }

@@ -68,7 +68,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         // Analytics is only started when both IDs are known.
         if (telbezoProdId != null && telbezoAppId != null)
         {
-          var telbezoAppInfo = new TelbezoAppInfo(appId: telbezoAppId.Value, name: Common.AppName, version: addinVer);
+          var telbezoAppInfo = new TelbezoAppInfo(appId: telbezoAppId.Value, name: Common.ProductName, version: addinVer);
           var telbezoProdInfo = new TelbezoProductInfo(prodId: telbezoProdId.Value, name: Common.GetTelbezoProduct().Name, version: addinVer);
           var acadAppInfo = new AutodeskAppInfo(Common.RevitVersionNumber,
                                                 Common.RevitVersionName,
@@ -79,12 +79,12 @@ namespace TELBEZO.RET.InvisibilityAdvisor
           TelbezoUserInfo analyticsUser;
           try
           {
-            var authUser = new AddInAuthentication("YOUR_ADDIN_ID", TELBEZO.Authentication.Shared.AuthenticationEnvironment.Prod).GetSignedInUser();
+            var authUser = new AddInAuthentication("YOUR_ADDIN_ID", TELBEZO.Authentication.Shared.AuthenticationEnvironment.Production).GetSignedInUser();
             var analyticsOgn = new TelbezoOrganizationInfo(authUser.OrganizationId, authUser.OrganizationName);
             analyticsUser = new TelbezoUserInfo(authUser.Id, authUser.Email, authUser.DisplayName, analyticsOgn);
           }
           catch { analyticsUser = null; }
-          m_AppAnalyticsClient = new AppAnalyticsClient(analyticsAppName: "Configurator plugin", telbezoAppInfo, telbezoProdInfo, acadAppInfo, analyticsUser);
+          m_AppAnalyticsClient = new AppAnalyticsClient(authKey: "Configurator plugin", telbezoAppInfo, telbezoProdInfo, acadAppInfo, analyticsUser);
           m_AppAnalyticsClient.StartSession();
         }
       }
@@ -176,7 +176,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
       catch { }
 
       // iterate through all controls and toggle them
-      foreach (Control ctrl in this.Controls)
+      foreach (System.Windows.Forms.Control ctrl in this.Controls)
       {
         try
         {
@@ -206,11 +206,11 @@ namespace TELBEZO.RET.InvisibilityAdvisor
       ToggleFormEnabled(false);
       // With the external event, the action runs later, inside a valid Revit API context.
       // Otherwise it runs right away on this thread.
-      if (Common.IsModelessExternalEventAvailable)
+      if (Common.AddInCommandForExternalEventExecution)
       {
         // The command is stored before Raise so the handler can read it when Revit runs the event.
         // The form stays disabled until PerformRevitAction re-enables it in its finally block.
-        GetAddInRevitCommandInfo().RevitCommand = todo;
+        GetAddInRevitCommandInfo().SetCommand(todo);
         m_ExternalEvent.Raise();
       }
       else
@@ -231,10 +231,10 @@ namespace TELBEZO.RET.InvisibilityAdvisor
       try
       {
 #pragma warning disable 612
-        cbSelectedOnly.Checked = UserSettings.Default.SelectionOnly;
+        cbSelectedOnly.Checked = UserSettings.GetUserSettings().SelectionOnly;
 #pragma warning restore 612
 
-        if (UserSettings.Default.RememberLastWindowSizeAndPosition)
+        if (UserSettings.GetUserSettings().RememberLastWindowSizeAndPosition)
         {
           // the screen number has changed
           if ((Screen.AllScreens.Length == 1) && Screen.PrimaryScreen != null)
@@ -242,8 +242,8 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             // With only one screen, a position saved on a now-missing monitor would place the
             // window off screen. Such a position is replaced with 200,200 and the saved size is
             // skipped as well.
-            if ((UserSettings.Default.MainFormWindowPosition.X > Screen.PrimaryScreen.WorkingArea.Width) ||
-                (UserSettings.Default.MainFormWindowPosition.X + UserSettings.Default.MainFormWindowSize.Width < 0))
+            if ((UserSettings.GetUserSettings().MainFormWindowPosition.X > Screen.PrimaryScreen.WorkingArea.Width) ||
+                (UserSettings.GetUserSettings().MainFormWindowPosition.X + UserSettings.GetUserSettings().MainFormWindowSize.Width < 0))
             {
               this.Location = new System.Drawing.Point(200, 200);
               return;
@@ -251,10 +251,10 @@ namespace TELBEZO.RET.InvisibilityAdvisor
           }
 
           // A zero position or size is treated as never saved, so the designer defaults are kept.
-          if (UserSettings.Default.MainFormWindowPosition.X != 0 || UserSettings.Default.MainFormWindowPosition.Y != 0)
-            this.Location = UserSettings.Default.MainFormWindowPosition;
-          if (UserSettings.Default.MainFormWindowSize.Width != 0 || UserSettings.Default.MainFormWindowSize.Height != 0)
-            this.Size = UserSettings.Default.MainFormWindowSize;
+          if (UserSettings.GetUserSettings().MainFormWindowPosition.X != 0 || UserSettings.GetUserSettings().MainFormWindowPosition.Y != 0)
+            this.Location = UserSettings.GetUserSettings().MainFormWindowPosition;
+          if (UserSettings.GetUserSettings().MainFormWindowSize.Width != 0 || UserSettings.GetUserSettings().MainFormWindowSize.Height != 0)
+            this.Size = UserSettings.GetUserSettings().MainFormWindowSize;
         }
         else
         {
@@ -272,19 +272,19 @@ namespace TELBEZO.RET.InvisibilityAdvisor
       try
       {
 #pragma warning disable 612
-        UserSettings.Default.SelectedElement = cbVisibleElements.Text;
-        UserSettings.Default.SelectedView = cbVisibleViews.Text;
-        UserSettings.Default.SelectionOnly = cbSelectedOnly.Checked;
+        UserSettings.GetUserSettings().SelectedElement = cbVisibleElements.Text;
+        UserSettings.GetUserSettings().SelectedView = cbVisibleViews.Text;
+        UserSettings.GetUserSettings().SelectionOnly = cbSelectedOnly.Checked;
 
         // Bounds are only stored in the normal state, so maximised or minimised bounds never
         // overwrite the restored layout.
         if (this.WindowState == FormWindowState.Normal)
         {
-          UserSettings.Default.MainFormWindowPosition = this.Location;
-          UserSettings.Default.MainFormWindowSize = this.Size;
+          UserSettings.GetUserSettings().MainFormWindowPosition = this.Location;
+          UserSettings.GetUserSettings().MainFormWindowSize = this.Size;
         }
 
-        UserSettings.Default.Save();
+        UserSettings.GetUserSettings().Save();
 #pragma warning restore 612
       }
       catch
@@ -316,7 +316,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
       }
       catch { }
 
-      AboutForm dlg = new AboutForm(new AboutFormData(Common.AppName,
+      AboutForm dlg = new AboutForm(new AboutFormData(Common.ProductName,
                                                       Common.GetAppDescription(),
                                                       Common.RevitVersionName,
                                                       Common.RevitBuild,
@@ -347,7 +347,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void HelpVideosButton_Click()
     {
-      System.Diagnostics.Process.Start(AboutForm.GetVideosURL(Common.AppName));
+      System.Diagnostics.Process.Start(AboutForm.GetVideosURL(Common.ProductName));
     }
 
     #endregion 
@@ -398,7 +398,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
     {
       if (element != null)
       {
-        if (InvisibilityHelper.ElementFilter.PassesFilter(element))
+        if (InvisibilityHelper.GetElementClassAndCategoryFilter().PassesFilter(element))
         {
           // The element is first looked up as Visible. Only when no match exists is a Found entry
           // added, so an element is never listed twice by this path.
@@ -520,7 +520,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
     private void PopulateFormFromSelection(UIDocument uidoc, PickedBox pickedBox = null)
     {
       // A null box means every element InvisibilityHelper returns for the document is processed.
-      m_ElementList = InvisibilityHelper.GetAllElementsToProcess(uidoc, pickedBox).ToList();
+      m_ElementList = InvisibilityHelper.GetAllInScopeElements(uidoc, pickedBox).ToList();
       UpdateFormData(uidoc);
     }
 
@@ -552,7 +552,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
       else
       {
         SetLastUsedItemOrDefaultIfMissing(cbVisibleElements,
-                                          UserSettings.Default.SelectedElement,
+                                          UserSettings.GetUserSettings().SelectedElement,
                                           setDefaultIfNotFound: true);
       }
       UpdateTotalElements();
@@ -578,7 +578,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
       var currentElement = cbVisibleViews.SelectedItem as IAView;
       cbVisibleViews.Items.Clear();
 
-      foreach (var view in InvisibilityHelper.GetAllViewsToProcess(uidoc))
+      foreach (var view in InvisibilityHelper.GetActiveViews(uidoc))
       {
         cbVisibleViews.Items.Add(view);
       }
@@ -598,7 +598,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         }
         else
         {
-          SetLastUsedItemOrDefaultIfMissing(cbVisibleViews, UserSettings.Default.SelectedView, setDefaultIfNotFound: true);
+          SetLastUsedItemOrDefaultIfMissing(cbVisibleViews, UserSettings.GetUserSettings().SelectedView, setDefaultIfNotFound: true);
         }
       }
     }
@@ -681,21 +681,21 @@ namespace TELBEZO.RET.InvisibilityAdvisor
       m_ResultsForm = new ResultsForm(ielement, iview, showChangesButtonDisabled);
 
       // Sets the window owner
-      if (App.RevitWindow == null)
+      if (App._RevitWindow == null)
       {
-        App.RevitWindow = new RevitWindowHandle(Common.GetRevitWindowHandle());
+        App._RevitWindow = new RevitWindowHandle(Common.GetUIApplication());
       }
       // In batch mode the window is modal, so each element/view pair finishes before the next one
       // starts. Otherwise it is modeless and owned by the Revit window.
       if (showChangesButtonDisabled)
       {
-        m_ResultsForm.m_bBatchModeRunning = true;
-        m_ResultsForm.ShowDialog(App.RevitWindow);
+        m_ResultsForm.runActionsAutomatically = true;
+        m_ResultsForm.ShowDialog(App._RevitWindow);
       }
       else
       {
-        m_ResultsForm.m_bBatchModeRunning = false;
-        m_ResultsForm.Show(App.RevitWindow);
+        m_ResultsForm.runActionsAutomatically = false;
+        m_ResultsForm.Show(App._RevitWindow);
       }
     }
 
@@ -704,7 +704,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
     {
       // The visibility-change warning is switched off so the batch loop runs without prompting.
       // The setting is not restored here.
-      UserSettings.Default.ShowWarningForVisibilityChanges = false;
+      UserSettings.GetUserSettings().ShowWarningForVisibilityChanges = false;
       // Every element is tested against every view. For example, 10 elements and 4 views open 40
       // results windows one after another.
       for (int iEle = 0; iEle < cbVisibleElements.Items.Count; iEle++)

@@ -80,7 +80,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 				_AddInRevitCommandHandler._CurrentForm = this._MainForm;
 
 				ExternalEvent _event = ExternalEvent.Create(_AddInRevitCommandHandler);
-				this._MainForm._Event = _event;
+				this._MainForm.m_ExternalEvent = _event;
 
 				// The Revit window handle is created once and shared by both the modeless and the
 				// modal paths.
@@ -127,7 +127,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 			catch (Exception ex)
 			{
-                Common.HandleError(ex, "Error while trying to run Run()");
+                Common.ShowError(ex, "Error while trying to run Run()");
 				// Errors are reported by the add-in itself, so Cancelled is returned without
 				// filling in message.
 				return Result.Cancelled;

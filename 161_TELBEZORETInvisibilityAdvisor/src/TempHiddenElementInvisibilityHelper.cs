@@ -131,7 +131,7 @@ internal class TempHiddenElementInvisibilityHelper : InvisibilityHelper, IInvisi
         }
         catch ( Exception ex )
         {
-            Common.LogException( ex, Properties.Resources.ExceptionWhileExecutingTransactionWith + _title, null );
+            Common.ShowError( ex, Properties.Resources.ExceptionWhileExecutingTransactionWith + _title, null );
             // A failure of the rollback itself is swallowed, so the method still returns false
             // after logging.
             try 
@@ -168,7 +168,7 @@ internal class TempHiddenElementInvisibilityHelper : InvisibilityHelper, IInvisi
         }
         catch ( Exception ex )
         {
-            Common.LogException( ex, Properties.Resources.ExceptionWhileExecutingTransactionWith + _title, null );
+            Common.ShowError( ex, Properties.Resources.ExceptionWhileExecutingTransactionWith + _title, null );
             return false;
         }
     }

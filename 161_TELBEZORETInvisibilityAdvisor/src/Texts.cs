@@ -53,3 +53,30 @@ namespace TELBEZO.RET.InvisibilityAdvisor.Properties
         internal const string Menu = "menu";
     }
 }
+
+namespace TELBEZO.RET.InvisibilityAdvisor
+{
+    /// <summary>Accessor of hidden texts by id: a stand-in text made from the id alone.</summary>
+    internal static class StringDecoder
+    {
+        internal static string Decode(int id) => id.ToString();
+    }
+
+    /// <summary>Accessor of hidden texts by id: a stand-in text made from the id alone.</summary>
+    internal static class StringDecryptor
+    {
+        internal static string Decrypt(int id) => id.ToString();
+    }
+
+    internal static class Utilities
+    {
+        /// <summary>The signature of the method that reads it, for trace output.</summary>
+        internal static string DEBUG_METHOD_SIGNATURE => new System.Diagnostics.StackFrame(1).GetMethod()?.ToString();
+    }
+
+    internal static class PreloadedConstants
+    {
+        /// <summary>The automation id of the view control bar's button that ends temporary hide/isolate.</summary>
+        internal const string RemoveTempHiddenIsolationID = "ResetTemporaryHideIsolate";
+    }
+}

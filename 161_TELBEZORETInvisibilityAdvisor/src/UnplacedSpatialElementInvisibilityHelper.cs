@@ -125,7 +125,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             catch (Exception ex)
             {
                 // something went wrong
-                TelbezoRetAPI.Util.Common.TELBEZOExceptionMessageBox(ex, CommonDialogWindows.FixabilityProblemText + Title);
+                Common.ShowError(ex, CommonDialogWindows.FixabilityProblemText + Title);
                 return false;
             }
         }

@@ -61,7 +61,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             _resultsFormWindowPosition = new System.Drawing.Point(0, 0);
             _resultsFormWindowSize = new System.Drawing.Size(0, 0);
 
-            _onlineHelpLinksFilePath = Common.GetUserManualURL();
+            _onlineHelpLinksFilePath = Common.GetUserGuideUrlPath();
         }
 
         #endregion Constructors

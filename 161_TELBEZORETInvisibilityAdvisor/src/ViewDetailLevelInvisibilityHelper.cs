@@ -145,7 +145,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                     View itemView = GetControllingView(BuiltInParameter.VIEW_DETAIL_LEVEL);
                     using (transaction = new Transaction(Document))
                     {
-                        transaction.Start(TransactionName);
+                        transaction.Start(TransactionName());
                         itemView.DetailLevel = ViewDetailLevel.Fine;
                         transaction.Commit();
                     }
@@ -158,7 +158,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception exception)
             {
-                Common.ShowOKDialog(exception, Common.GetText(3354/*"Issue in fixing "*/) + title, null);
+                Common.ShowError(exception, Common.GetText(3354/*"Issue in fixing "*/) + title, null);
                 try
                 {
                     transaction.RollBack();
@@ -215,7 +215,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception exception)
             {
-                Common.ShowOKDialog(exception, Common.GetText(2272/*"Issue in demo of "*/) + title, null);
+                Common.ShowError(exception, Common.GetText(2272/*"Issue in demo of "*/) + title, null);
                 return false;
             }
         }

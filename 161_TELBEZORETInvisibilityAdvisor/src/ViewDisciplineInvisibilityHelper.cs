@@ -141,7 +141,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			} catch( System.Exception ex ) {
 
 				// to cleanup transaction
-				Common.ReportException( ex, "ViewDisciplineInvisibilityHelper.FixFromUnrelatedView: " + title, null );
+				Common.ShowError( ex, "ViewDisciplineInvisibilityHelper.FixFromUnrelatedView: " + title, null );
 				try {
 					transaction.RollBack();
 				} catch {
@@ -165,7 +165,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 
 			} catch( System.Exception ex ) {
 
-				Common.ReportException( ex, "ViewDisciplineInvisibilityHelper.FixFromRelatedView: " + title, null );
+				Common.ShowError( ex, "ViewDisciplineInvisibilityHelper.FixFromRelatedView: " + title, null );
 				return false;
 			}
 		}

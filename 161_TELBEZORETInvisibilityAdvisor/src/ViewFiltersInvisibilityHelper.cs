@@ -160,7 +160,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (System.Exception ex)
             {
-                Common.ReportException(ex, Common.Translate(3354) + Title, null);
+                Common.ShowError(ex, Common.Translate(3354) + Title, null);
                 try
                 {
                     // t is null if an exception occurs before the transaction is created. The
@@ -187,7 +187,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (System.Exception ex)
             {
-                Common.ReportException(ex, Common.Translate(2272) + Title, null);
+                Common.ShowError(ex, Common.Translate(2272) + Title, null);
                 return false;
             }
         }

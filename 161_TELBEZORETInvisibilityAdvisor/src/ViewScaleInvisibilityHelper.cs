@@ -125,7 +125,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			} catch( System.Exception ex ) {
 
 				// to cleanup transaction
-				Common.ReportException( ex, "ViewScaleInvisibilityHelper.FixFromUnrelatedView: " + title, null );
+				Common.ShowError( ex, "ViewScaleInvisibilityHelper.FixFromUnrelatedView: " + title, null );
 				try {
 					transaction.RollBack();
 				} catch {
@@ -151,7 +151,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 
 			} catch( System.Exception ex ) {
 
-				Common.ReportException( ex, "ViewScaleInvisibilityHelper.FixFromRelatedView: " + title, null );
+				Common.ShowError( ex, "ViewScaleInvisibilityHelper.FixFromRelatedView: " + title, null );
 				return false;
 			}
 		}

@@ -280,7 +280,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             catch (Exception eGeneral)
             {
                 // The title is added to the log entry so the report shows which helper failed.
-                Common.UnhandledException(eGeneral, "vgoih_ProcessVisibility. option #" + this.title, null);
+                Common.ShowError(eGeneral, "vgoih_ProcessVisibility. option #" + this.title, null);
 
                 //explicitly rollback. This can throw if we haven't started.
                 try { transaction.RollBack(); }
@@ -338,7 +338,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception eGeneral)
             {
-                Common.UnhandledException(eGeneral, "vgoih_GetRecipe. option #" + this.title, null);
+                Common.ShowError(eGeneral, "vgoih_GetRecipe. option #" + this.title, null);
 
                 return false;
             }

@@ -189,7 +189,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch ( Exception ex )
             {
-                Common.LogException( ex, Properties.Resources.ExceptionWhileExecutingTransactionWith + _title, null );
+                Common.ShowError( ex, Properties.Resources.ExceptionWhileExecutingTransactionWith + _title, null );
                 // A failure of the rollback itself is swallowed, so the method still returns false
                 // after logging.
                 try
@@ -236,7 +236,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         }
         catch ( Exception ex )
         {
-            Common.LogException( ex, Properties.Resources.ExceptionWhileExecutingTransactionWith + _title, null );
+            Common.ShowError( ex, Properties.Resources.ExceptionWhileExecutingTransactionWith + _title, null );
             return false;
         }
     }

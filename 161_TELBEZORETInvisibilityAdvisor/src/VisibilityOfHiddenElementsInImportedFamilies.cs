@@ -150,7 +150,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception e)
             {
-                Common.SubmitToTelemetry(e, "Error fixing " + this.strTitle, null);
+                Common.ShowError(e, "Error fixing " + this.strTitle, null);
             }
 
             return false;

@@ -196,7 +196,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception e)
             {
-                Common.SubmitToTelemetry(e, "Error fixing  " + this.strTitle, null);
+                Common.ShowError(e, "Error fixing  " + this.strTitle, null);
                 // The transaction may still be null if the failure came before it was created, so
                 // any error from the rollback is swallowed.
                 try { transaction.RollBack(); }
@@ -224,7 +224,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception e)
             {
-                Common.SubmitToTelemetry(e, "Error fixing " + this.strTitle, null);
+                Common.ShowError(e, "Error fixing " + this.strTitle, null);
             }
 
             return false;

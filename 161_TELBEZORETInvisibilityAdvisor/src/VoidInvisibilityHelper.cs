@@ -226,7 +226,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             {
                 // Any exception is reported and the method returns false, which callers must treat
                 // as no change made.
-                Common.HandleException(ex, "Unexpected error when attempting to remediate " + m_sTitle, null);
+                Common.ShowError(ex, "Unexpected error when attempting to remediate " + m_sTitle, null);
 
                 try
                 {
@@ -258,7 +258,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception ex)
             {
-                Common.HandleException(ex, "Unexpected error when attempting to remediate " + m_sTitle, null);
+                Common.ShowError(ex, "Unexpected error when attempting to remediate " + m_sTitle, null);
 
                 return false;
             }

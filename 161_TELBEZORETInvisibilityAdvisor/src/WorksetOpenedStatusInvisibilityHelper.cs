@@ -105,7 +105,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 
 			} catch( System.Exception ex ) {
 
-				Common.ReportException( ex, "WorksetInvisibilityHelper.FixFromRelatedView: " + title, null );
+				Common.ShowError( ex, "WorksetInvisibilityHelper.FixFromRelatedView: " + title, null );
 				return false;
 			}
 		}

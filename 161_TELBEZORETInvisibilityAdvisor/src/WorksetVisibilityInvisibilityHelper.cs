@@ -214,7 +214,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception ex)
             {
-                Common.TopLevelExceptionHandler(ex, Resources.ExceptionMessageHeaderWhenFailingInTransactionSolutionAttempt + title, null);
+                Common.ShowError(ex, Resources.ExceptionMessageHeaderWhenFailingInTransactionSolutionAttempt + title, null);
                 try
                 {
                     // Any failure from the rollback itself is swallowed, so the caller only ever
@@ -252,7 +252,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception ex)
             {
-                Common.TopLevelExceptionHandler(ex, Resources.ExceptionMessageHeaderWhenFailingInSolutionAttempt + title, null);
+                Common.ShowError(ex, Resources.ExceptionMessageHeaderWhenFailingInSolutionAttempt + title, null);
                 return false;
             }
         }

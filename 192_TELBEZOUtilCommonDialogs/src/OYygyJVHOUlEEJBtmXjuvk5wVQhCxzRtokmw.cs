@@ -29,6 +29,10 @@ namespace TELBEZO.Util.CommonDialogs
         Support = 2,
         SupportForm = 3,
         Question = 4,
-        Feature = 5
+        Feature = 5,
+        // Names InvisibilityAdvisor's menus use for asking support (by mail, phone or remote session).
+        Email = Support,
+        Phone = Support,
+        RemoteSupport = Support
     }
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.Revit.DB
 {
-    public class BoundingBoxXYZ
+    public partial class BoundingBoxXYZ
     {
         public XYZ Min { get; set; } = XYZ.Zero;
 

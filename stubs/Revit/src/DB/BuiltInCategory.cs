@@ -165,6 +165,14 @@ namespace Autodesk.Revit.DB
         OST_RvtLinks = -2001352,
         OST_IOSModelGroups = -2000095,
         OST_Schedules = -2000573,
-        OST_DesignOptions = -2000251
+        OST_DesignOptions = -2000251,
+        // Used by InvisibilityAdvisor.
+        OST_Cameras = -2009001,
+        OST_ElevationMarks = -2009002,
+        OST_InsulationLines = -2009003,
+        OST_MaskingRegion = -2009004,
+        OST_Sections = -2009005,
+        OST_SketchLines = -2009006,
+        OST_Viewers = -2009007
     }
 }

@@ -21,9 +21,9 @@ namespace Autodesk.Revit.DB
 
         public CategoryType CategoryType => BuiltInCategory == BuiltInCategory.INVALID ? CategoryType.Invalid : CategoryType.Model;
 
-        public static Category GetCategory(Document document, BuiltInCategory categoryId) => new Category(categoryId);
+        public static Category GetCategory(Document document, BuiltInCategory categoryId) => new Category(categoryId) { document = document };
 
-        public static Category GetCategory(Document document, ElementId categoryId) => new Category((BuiltInCategory)categoryId.IntegerValue);
+        public static Category GetCategory(Document document, ElementId categoryId) => new Category((BuiltInCategory)categoryId.IntegerValue) { document = document };
 
         public override bool Equals(object obj) => obj is Category other && other.BuiltInCategory == BuiltInCategory;
 

@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.Revit.DB
 {
-    public abstract class ElementFilter
+    public abstract partial class ElementFilter
     {
         public bool Inverted { get; protected set; }
 

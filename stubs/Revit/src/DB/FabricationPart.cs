@@ -1,7 +1,8 @@
-// Stand-in for Revit's Autodesk.Revit.DB.FabricationPart: a fabrication part.
+// Stand-in for Revit's Autodesk.Revit.DB.FabricationPart: a fabrication part and its origin.
 namespace Autodesk.Revit.DB
 {
     public class FabricationPart : Element
     {
+        public XYZ Origin { get; set; }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.Face: a bounded face of a solid, with a reference to its element.
 namespace Autodesk.Revit.DB
 {
-    public abstract class Face : GeometryObject
+    public abstract partial class Face : GeometryObject
     {
         public Reference Reference { get; internal set; }
     }

@@ -16,13 +16,14 @@ namespace Autodesk.Revit.DB
             this.document = document ?? throw new Exceptions.ArgumentNullException(nameof(document));
         }
 
-        /// <summary>Elements owned by the view, or owned by none and on the view's level when it has one.</summary>
+        /// <summary>Elements owned by the view, or owned by none and on the view's level when it has one, that the view does not hide.</summary>
         public FilteredElementCollector(Document document, ElementId viewId) : this(document)
         {
             View view = document.GetElement(viewId) as View ?? throw new Exceptions.ArgumentException("The id is not a view of the document.");
-            filters.Add(new PredicateFilter(e => e.OwnerViewId == viewId
+            filters.Add(new PredicateFilter(e => (e.OwnerViewId == viewId
                 || (e.OwnerViewId == ElementId.InvalidElementId && !(e is ElementType) && !(e is View)
-                    && (view.GenLevelId == ElementId.InvalidElementId || e.LevelId == ElementId.InvalidElementId || e.LevelId == view.GenLevelId))));
+                    && (view.GenLevelId == ElementId.InvalidElementId || e.LevelId == ElementId.InvalidElementId || e.LevelId == view.GenLevelId)))
+                && !view.Hides(e)));
         }
 
         public FilteredElementCollector(Document document, ICollection<ElementId> elementIds) : this(document)

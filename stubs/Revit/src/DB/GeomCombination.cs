@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
 {
-    public class GeomCombination : CombinableElement
+    public partial class GeomCombination : CombinableElement
     {
         /// <summary>The joined elements' ids, as written in the document file.</summary>
         public List<ElementId> CombinedIds { get; set; } = new List<ElementId>();

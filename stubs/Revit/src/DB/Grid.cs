@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.Revit.DB
 {
-    public class Grid : Element
+    public partial class Grid : Element
     {
         public override string Name
         {

@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.Revit.DB
 {
-    public class Location
+    public partial class Location
     {
         public double X { get; set; }
 

@@ -27,7 +27,5 @@ namespace Autodesk.Revit.DB
 
         [JsonIgnore]
         public Level Level => Document?.GetElement(LevelId) as Level;
-
-        public Location Location { get; set; }
     }
 }

@@ -1,7 +1,8 @@
-// Stand-in for Revit's Autodesk.Revit.DB.TextElement: a text note.
+// Stand-in for Revit's Autodesk.Revit.DB.TextElement: a text note and where it stands.
 namespace Autodesk.Revit.DB
 {
     public class TextElement : Element
     {
+        public XYZ Coord { get; set; }
     }
 }

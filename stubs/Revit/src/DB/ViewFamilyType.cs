@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.ViewFamilyType: a view type of one view family.
 namespace Autodesk.Revit.DB
 {
-    public class ViewFamilyType : ElementType
+    public partial class ViewFamilyType : ElementType
     {
         public ViewFamily ViewFamily { get; set; }
     }

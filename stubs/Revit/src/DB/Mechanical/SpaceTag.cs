@@ -3,5 +3,6 @@ namespace Autodesk.Revit.DB.Mechanical
 {
     public class SpaceTag : SpatialElementTag
     {
+        public Space Space => TaggedElement as Space;
     }
 }

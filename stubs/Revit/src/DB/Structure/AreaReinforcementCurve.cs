@@ -3,5 +3,6 @@ namespace Autodesk.Revit.DB.Structure
 {
     public class AreaReinforcementCurve : Element
     {
+        public Curve Curve { get; set; }
     }
 }

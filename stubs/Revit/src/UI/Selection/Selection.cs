@@ -6,7 +6,7 @@ using Autodesk.Revit.DB;
 
 namespace Autodesk.Revit.UI.Selection
 {
-    public class Selection
+    public partial class Selection
     {
         private readonly Document document;
         private List<ElementId> selected = new List<ElementId>();

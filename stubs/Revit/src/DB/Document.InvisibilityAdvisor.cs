@@ -1,0 +1,19 @@
+// Stand-in for Revit's Autodesk.Revit.DB.Document (members InvisibilityAdvisor calls): the categories' line colours, the mass display override and whether it changed since opened.
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace Autodesk.Revit.DB
+{
+    public partial class Document
+    {
+        /// <summary>Line colours set on categories, by category id.</summary>
+        public Dictionary<long, Color> CategoryLineColors { get; set; } = new Dictionary<long, Color>();
+
+        public bool ShouldSerializeCategoryLineColors() => CategoryLineColors.Count > 0;
+
+        public MassDisplayTemporaryOverrideType MassDisplayTemporaryOverride { get; set; }
+
+        [JsonIgnore]
+        public bool IsModified => modifiedIds.Count > 0 || addedIds.Count > 0 || deletedIds.Count > 0;
+    }
+}

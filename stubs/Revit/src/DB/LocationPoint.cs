@@ -1,0 +1,14 @@
+// Stand-in for Revit's Autodesk.Revit.DB.LocationPoint: the point an element stands at.
+namespace Autodesk.Revit.DB
+{
+    public class LocationPoint : Location
+    {
+        public XYZ Point { get; set; } = XYZ.Zero;
+
+        public override bool Move(XYZ translation)
+        {
+            Point = Point.Add(translation);
+            return true;
+        }
+    }
+}
