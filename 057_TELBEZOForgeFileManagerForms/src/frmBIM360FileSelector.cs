@@ -202,10 +202,10 @@ namespace TELBEZO.Forge.FileManager.Forms
                     var fileType = version.Attributes.DisplayName;
                     string modelID, projectID;
 
-                    // The extension data is read as flat text split on commas, not as JSON. For
-                    // example, a segment "projectGuid":"p1" becomes p1 once the key prefix and the
-                    // quotes are removed.
-                    string[] data = version.Attributes.Extension.Data.ToString().Split(',');
+                    // The extension data is read as flat text split on commas, not as JSON, once
+                    // the object's braces are trimmed. For example, a segment "projectGuid":"p1"
+                    // becomes p1 once the key prefix and the quotes are removed.
+                    string[] data = version.Attributes.Extension.Data.ToString().Trim('{', '}').Split(',');
 
                     BIM360FileType bIM360FileType = new BIM360FileType();
 
@@ -387,8 +387,9 @@ namespace TELBEZO.Forge.FileManager.Forms
                         var resultNodes = ((List<JsonApiResource>)foldersApi.SearchFolderContents(this.GetRootFolder(dataNode), dataNode.Tag.ToString(), null, null, this.filterExtensions).Data);
                         var nodes = this.ToNodes(resultNodes);
 
-                        // Add Node
+                        // Add Node; subfolders get the placeholder so they can be expanded in turn.
                         dataNode.Nodes.AddRange(nodes.Result);
+                        nodes.Result.OfType<HiddenCheckBoxTreeNode>().ToList().ForEach(n => n.Nodes.Add("Loading..."));
 
                         tvBIM360Files.Sort();
                     }

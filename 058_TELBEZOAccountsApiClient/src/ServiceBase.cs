@@ -410,16 +410,11 @@ namespace TELBEZO.Accounts.Api.Client
                 throw new System.ArgumentNullException(nameof(response));
             }
 
-            // An error reply with an empty or whitespace body throws ArgumentNullException before
-            // any status mapping is done, even for 404 or 403.
-            if (string.IsNullOrWhiteSpace(content))
-            {
-                throw new System.ArgumentNullException(nameof(content));
-            }
-
+            // An error reply with an empty or whitespace body (a HEAD reply has none) is mapped by
+            // its status alone, with no message.
             // The body is parsed before the switch, so a non-JSON error body fails here rather
             // than producing the status-specific exception.
-            var error = JsonConvert.DeserializeObject<TelbezoApiError>(content);
+            var error = JsonConvert.DeserializeObject<TelbezoApiError>(content) ?? new TelbezoApiError();
 
             // Statuses not listed here fall through without throwing, which leaves the caller with
             // default(T) or a completed Task.

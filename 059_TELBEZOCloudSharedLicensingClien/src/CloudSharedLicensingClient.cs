@@ -45,14 +45,15 @@ namespace TELBEZO.CloudSharedLicensing.Client
 
             _environment = environment;
 
-            _checkinLicenseClient = new CheckinLicenseClient(environment, accessToken);
-            _checkoutLicenseClient = new CheckoutLicenseClient(environment, accessToken);
-            _heartbeatClient = new HeartbeatClient(environment, accessToken);
-            _validateLicenseClient = new ValidateLicenseClient(environment, accessToken);
-
             // Runs after _environment is assigned, because _getClient switches on it. An
             // environment without a case throws here during construction.
             _client = _getClient(accessToken);
+
+            // The parts call the environment's address too.
+            _checkinLicenseClient = new CheckinLicenseClient(_client.BaseAddress, accessToken);
+            _checkoutLicenseClient = new CheckoutLicenseClient(_client.BaseAddress, accessToken);
+            _heartbeatClient = new HeartbeatClient(_client.BaseAddress, accessToken);
+            _validateLicenseClient = new ValidateLicenseClient(_client.BaseAddress, accessToken);
         }
 
         /// <summary>
@@ -486,6 +487,9 @@ namespace TELBEZO.CloudSharedLicensing.Client
                 default:
                     throw new CloudSharedLicenseException("Environment not defined. Please consult your teams documentation or contact support@licensing.example");
             }
+
+            // A setting of this machine (environment variable) may point the client at another service.
+            uri = new Uri(Environment.GetEnvironmentVariable("TELBEZO_CLOUD_SHARED_LICENSING_URL") ?? uri.ToString());
 
             // One HttpClient is created per instance and never disposed. It is reused for every
             // call made through _client.

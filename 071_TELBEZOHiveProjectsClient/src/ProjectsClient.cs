@@ -81,7 +81,7 @@ namespace TELBEZO.Hive.Projects.Client
 				{"ProjectId", ProjectId.ToString()}
 			};
 
-			return await SendAsync<IEnumerable<ProjectPermission>>(_projectsAuthorized, "/api/Projects/Authorized", parameters);
+			return await SendAsync<IEnumerable<ProjectPermission>>(_projectsAuthorized, "", parameters);
 		}
 
 
@@ -98,7 +98,7 @@ namespace TELBEZO.Hive.Projects.Client
 				{ "OrganizationId", OrganizationId.ToString() },
 			};
 
-			return await SendAsync<IEnumerable<ProjectPath>>(_paths, "/api/Paths", parameters);
+			return await SendAsync<IEnumerable<ProjectPath>>(_paths, "", parameters);
 		}
 
 		/// <summary>
@@ -171,7 +171,7 @@ namespace TELBEZO.Hive.Projects.Client
 				{ "OrganizationId", OrganizationId.ToString() }
 			};
 
-			return await SendAsync<IEnumerable<ProjectNameandNumber>>(_projectNames, "/api/Projects/Names", paremeters);
+			return await SendAsync<IEnumerable<ProjectNameandNumber>>(_projectNames, "", paremeters);
 		}
 
 		//send Request via Http Async

@@ -387,7 +387,7 @@ namespace TELBEZO.ProjectSnapshotServiceClient
 
             string strEvent = string.Empty;
             string methodName =
-              MethodBase.GetCurrentMethod().Name;
+              nameof(SaveSnapshotDataToSQLServerAsync);
 
             strEvent = string.Format("Calling service method \"{0}\".",
               methodName);
@@ -445,7 +445,7 @@ namespace TELBEZO.ProjectSnapshotServiceClient
                     // the connection stays open for the whole transfer. The transfer is limited by
                     // the send and receive timeouts.
                     results = await client.SaveProjectDataToMSSQLServerAsync(
-                      Common.GetLabel(), saveProjectDataParameters);
+                      AuthorizationKey, saveProjectDataParameters);
 
                     events.EventLoggingDS.FromXML(results.EventLogXML, false);
                 }
@@ -500,6 +500,7 @@ namespace TELBEZO.ProjectSnapshotServiceClient
             // address goes only into UsedServiceAddress.
             ProvidedServiceAddress = serviceAddress;
             ProvidedComputerName = windowsServiceComputerName;
+            AuthorizationKey = authorizationKey;
             // An explicit service address takes precedence. The computer name is used only when
             // the address is null, empty or whitespace.
             if (string.IsNullOrWhiteSpace(serviceAddress))
@@ -600,6 +601,8 @@ namespace TELBEZO.ProjectSnapshotServiceClient
         internal string ProvidedServiceAddress;
         internal string UsedServiceAddress;
         internal string ProvidedComputerName;
+        // The key the service checks before it saves project data.
+        internal string AuthorizationKey;
 
         int openTimeoutInSeconds;
         int sendTimeoutInSeconds;

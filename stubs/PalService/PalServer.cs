@@ -159,17 +159,18 @@ namespace PalService
                             .Select(p => new QryProjectNumberDTO { ID = p.ID, ProjectNumber = p.ProjectNumber, ProjectName = p.ProjectName }).ToList()
                     };
                 case "getlivesessions":
-                    return new ListMethodResult<LogDocSessionShortDTO>
-                    {
-                        Result = true,
-                        List = Items("AddDocSession").Select(s => s.ToObject<LogDocSessionShortDTO>()).Where(s => !s.HasClosed).ToList()
-                    };
+                    return ListOf<LogDocSessionShortDTO>("AddDocSession", s => !s.HasClosed && InRange(request, s.DocDateTime));
                 case "getstcs2":
-                    return ListOf<LogEventShortDTO>("AddEvent");
+                    return ListOf<LogEventShortDTO>("AddEvent", e => InRange(request, e.EventDateTime));
                 case "getelements":
-                    return ListOf<LogElementDTO>("AddElements");
+                    return ListOf<LogElementDTO>("AddElements", e => InRange(request, e.LogDateTime));
+                case "getelementsdocsessionid":
+                    // The session's number is the one AddDocSession answered (1-based); its elements name its guid.
+                    int number = int.TryParse(request.QueryString["id"], out int n) ? n : 0;
+                    Guid? session = Received("AddDocSession").ElementAtOrDefault(number - 1)?.ToObject<LogDocSessionDTO>().ID;
+                    return ListOf<LogElementDTO>("AddElements", e => e.DocSessionID == session);
                 case "getaddins":
-                    return ListOf<LogAddInDTO>("AddAddIns");
+                    return ListOf<LogAddInDTO>("AddAddIns", a => InRange(request, a.LogDateTime));
                 case "adddocsession":
                     return new ApiIntMethodResult { Result = true, Value = Keep(method, body) };
                 case "getdocsessionid":
@@ -215,9 +216,27 @@ namespace PalService
             return Received(method).SelectMany(t => t is JArray a ? a.Children().ToList() : new List<JToken> { t }).ToList();
         }
 
-        private ListMethodResult<T> ListOf<T>(string method)
+        private ListMethodResult<T> ListOf<T>(string method, Func<T, bool> keep = null)
         {
-            return new ListMethodResult<T> { Result = true, List = Items(method).Select(t => t.ToObject<T>()).ToList() };
+            return new ListMethodResult<T> { Result = true, List = Items(method).Select(t => t.ToObject<T>()).Where(keep ?? (t => true)).ToList() };
+        }
+
+        // Whether a record's date lies in the query's date range (UTC): today, yesterday, thisweek, lastweek,
+        // thismonth, lastN (the last N days) or alltime. A range the service doesn't know holds nothing.
+        private static bool InRange(HttpListenerRequest request, DateTime when)
+        {
+            string range = (request.QueryString["daterange"] ?? string.Empty).ToLowerInvariant();
+            DateTime today = DateTime.UtcNow.Date, week = today.AddDays(-(int)today.DayOfWeek);
+            switch (range)
+            {
+                case "today": return when >= today;
+                case "yesterday": return when >= today.AddDays(-1) && when < today;
+                case "thisweek": return when >= week;
+                case "lastweek": return when >= week.AddDays(-7) && when < week;
+                case "thismonth": return when >= today.AddDays(1 - today.Day);
+                case "alltime": return true;
+            }
+            return range.StartsWith("last") && int.TryParse(range.Substring(4), out int days) && when >= today.AddDays(-days);
         }
 
         // The 1-based number of the session named by sessionGUID, or else the last open one of the

@@ -32,9 +32,10 @@ namespace TELBEZO.Stubs.Services
             switch (request.Path)
             {
                 case "api/Projects/Authorized":
-                    return ServiceReply.Ok(_projects.Any(p => Same(p["Number"], q["ProjectNumber"]) && open(p)));
-
-                case "api/Projects/Authorized/api/Projects/Authorized":
+                    if (q["ProjectId"] == null)
+                    {
+                        return ServiceReply.Ok(_projects.Any(p => Same(p["Number"], q["ProjectNumber"]) && open(p)));
+                    }
                     JObject project = _projects.FirstOrDefault(p => Same(p["ProjectId"], q["ProjectId"]));
                     if (project == null)
                     {
@@ -45,7 +46,7 @@ namespace TELBEZO.Stubs.Services
                         ["ProjectId"] = project["ProjectId"], ["UserId"] = x["UserId"], ["Permission"] = x["Permission"]
                     })));
 
-                case "api/Paths/api/Paths":
+                case "api/Paths":
                     return ServiceReply.Ok(paths(inOrg));
 
                 case "api/Paths/ByProject":
@@ -65,7 +66,6 @@ namespace TELBEZO.Stubs.Services
                     return ServiceReply.Ok(owner["ProjectId"]);
 
                 case "api/Projects/Names":
-                case "api/Projects/Names/api/Projects/Names":
                     return ServiceReply.Ok(names(inOrg));
             }
             return null;

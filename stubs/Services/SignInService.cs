@@ -72,7 +72,9 @@ namespace TELBEZO.Stubs.Services
                 [AccountsClaims.OrgType] = _account["orgType"] ?? 0,
                 [AccountsClaims.Roles] = _account["roles"] ?? new JArray(),
                 [AccountsClaims.GroupIds] = _account["groupIds"] ?? new JArray(),
-                ["exp"] = DateTimeOffset.UtcNow.AddSeconds(_expiresIn).ToUnixTimeSeconds()
+                ["exp"] = DateTimeOffset.UtcNow.AddSeconds(_expiresIn).ToUnixTimeSeconds(),
+                // Each token is unique, even two issued within the same second.
+                ["jti"] = Guid.NewGuid().ToString("N")
             };
             string refresh = Guid.NewGuid().ToString("N");
             lock (_refreshTokens)

@@ -30,7 +30,10 @@ namespace TELBEZO.Tests.Clients
                 ""folders"": { ""f1"": [
                     { ""type"": ""versions"", ""id"": ""urn:v1?version=3"", ""attributes"": { ""displayName"": ""model.rvt"",
                       ""extension"": { ""data"": { ""modelVersion"": 2, ""projectGuid"": ""pg-1"", ""modelGuid"": ""mg-1"", ""mimeType"": ""x"" } } } },
-                    { ""type"": ""versions"", ""id"": ""urn:v2?version=1"", ""attributes"": { ""displayName"": ""notes.pdf"" } } ] }
+                    { ""type"": ""versions"", ""id"": ""urn:v2?version=1"", ""attributes"": { ""displayName"": ""notes.pdf"" } },
+                    { ""type"": ""folders"", ""id"": ""f2"", ""attributes"": { ""name"": ""Structure"" } } ],
+                  ""f2"": [ { ""type"": ""versions"", ""id"": ""urn:v3?version=2"", ""attributes"": { ""displayName"": ""bridge.rvt"",
+                      ""extension"": { ""data"": { ""projectGuid"": ""pg-2"", ""modelGuid"": ""mg-2"" } } } } ] }
             }")).Start();
             // The client settings that point it at this machine, and the token file it reads.
             Configuration.Default.BasePath = _service.Url;
@@ -78,6 +81,10 @@ namespace TELBEZO.Tests.Clients
             }
         }
 
+        /// <summary>
+        /// A subfolder is a node of its own, so a model in it carries the subfolder in its path; guids at either end
+        /// of the extension data come without the data's braces.
+        /// </summary>
         [Fact]
         public void AModelPickedInTheFileSelectorCarriesItsPathAndGuids()
         {
@@ -94,14 +101,21 @@ namespace TELBEZO.Tests.Clients
                 TreeNode folder = project.Nodes[0];
                 folder.Expand();
 
-                TreeNode model = folder.Nodes.Cast<TreeNode>().Single();
-                Assert.Equal("model.rvt", model.Text);
+                Assert.Equal(new[] { "model.rvt", "Structure" }, folder.Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t));
+                TreeNode model = folder.Nodes.Cast<TreeNode>().Single(n => n.Text == "model.rvt");
+                TreeNode structure = folder.Nodes.Cast<TreeNode>().Single(n => n.Text == "Structure");
+                structure.Expand();
                 folder.Checked = true;
                 model.Checked = true;
+                structure.Nodes.Cast<TreeNode>().Single().Checked = true;
                 form.Controls.OfType<Button>().Single(b => b.Text == "Ok").PerformClick();
 
-                BIM360FileType file = form.GetSelectedFiles().Single();
                 Assert.Equal(DialogResult.OK, form.DialogResult);
+                BIM360FileType bridge = form.GetSelectedFiles().Single(f => f.FileName == "bridge.rvt");
+                Assert.Equal(@"BIM 360://Hub\Project\Plans\Structure\bridge.rvt", bridge.FilePath);
+                Assert.Equal("pg-2", bridge.ProjectGuid);
+                Assert.Equal("mg-2", bridge.ModelGuid);
+                BIM360FileType file = form.GetSelectedFiles().Single(f => f.FileName == "model.rvt");
                 Assert.Equal(@"BIM 360://Hub\Project\Plans\model.rvt", file.FilePath);
                 Assert.Equal("urn:v1", file.ItemID);
                 Assert.Equal("b.p1", file.ProjectID);

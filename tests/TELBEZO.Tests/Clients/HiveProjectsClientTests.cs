@@ -23,7 +23,8 @@ namespace TELBEZO.Tests.Clients
             {
                 projects = new object[]
                 {
-                    new { ProjectId = Open, OrganizationId = Org, Name = "Bridge", Number = "P-100", Paths = new[] { @"\\server\p100\bridge.rvt" }, Tokens = new[] { "token-1" } },
+                    new { ProjectId = Open, OrganizationId = Org, Name = "Bridge", Number = "P-100", Paths = new[] { @"\\server\p100\bridge.rvt" }, Tokens = new[] { "token-1" },
+                        Permissions = new[] { new { UserId = Guid.NewGuid(), Permission = "Edit" } } },
                     new { ProjectId = Closed, OrganizationId = Org, Name = "Tunnel", Number = "P-200", Paths = new[] { @"\\server\p200\tunnel.rvt" }, Tokens = new string[0] }
                 }
             });
@@ -45,6 +46,9 @@ namespace TELBEZO.Tests.Clients
                 Assert.False(await client.HasAccess("P-200"));
                 Assert.Equal(new[] { "P-100", "P-200" }, (await client.GetProjectNamesAsync(Org)).Select(p => p.Number).OrderBy(n => n).ToArray());
                 Assert.Equal(@"\\server\p200\tunnel.rvt", (await client.GetProjectPathsByProjectAsync(Org, Closed)).Single().Path);
+                Assert.Equal(2, (await client.GetProjectPathsAsync(Org)).Count());
+                Assert.Equal(2, (await client.GetProjectsAsync(Org)).Count());
+                Assert.Equal("Edit", (await client.ProjectPermissionsAsync(Open)).Single().Permission);
 
                 // Without access only the unchecked lookup finds the project; the checked one gets the service's refusal.
                 Assert.Equal(Closed, await client.GetProjectIdNoCheckAsync(Org, @"\\server\p200\tunnel.rvt"));

@@ -23,7 +23,7 @@ namespace TELBEZO.Tests.Dashboard
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            _host = TELBEZO.Stubs.ProjectSnapshotService.Program.Start(port, _dir, null);
+            _host = TELBEZO.Stubs.ProjectSnapshotService.Program.Start(port, _dir, "key");
             _address = string.Format("http://127.0.0.1:{0}/ProjectSnapshotService", port);
         }
 
@@ -75,6 +75,15 @@ namespace TELBEZO.Tests.Dashboard
             EventLoggingDS log = await client.SaveSnapshotDataToSQLServerAsync(new SaveProjectDataParameters());
             Assert.Equal(1, log.GetEventCount(SeverityLevel.Error));
             Assert.False(Directory.Exists(Path.Combine(_dir, "Snapshots")));
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task TheClientSendsItsKeyAndTheServiceRefusesAnother()
+        {
+            SnapshotClient client = new SnapshotClient("another key", _address, null, 10, 30, 30, 10);
+            EventLoggingDS log = await client.SaveSnapshotDataToSQLServerAsync(new SaveProjectDataParameters { DashboardDSJSON = "{}" });
+            Assert.Equal(new[] { "The authorization key was refused." }, Errors(log));
+            Assert.Equal("SaveSnapshotDataToSQLServerAsync", log.Event.First().Source);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using TELBEZO.Hive.Cms.Shared.Exceptions;
@@ -43,6 +44,29 @@ namespace TELBEZO.Tests.HiveCms
 
             await _http.DeleteJsonAsync(Url("api/contents/" + created.Id));
             Assert.False(await _http.HeadAsync(Url("api/contents/" + created.Id)));
+        }
+
+        [Fact]
+        public async Task AnUpsertKeepsWhatItNamesAndAnUpdateReplacesIt()
+        {
+            Guid organization = Guid.NewGuid(), library = Guid.NewGuid(), tag = Guid.NewGuid();
+            UpsertContentResponse created = await _http.PostJsonAsync<UpsertContentResponse>(Url("api/contents"), new UpsertContentRequest
+            {
+                Name = "Door", OrganizationId = organization, LibraryIds = new[] { library }, TagIds = new[] { tag }, FilePath = @"C:\lib\door.rfa"
+            });
+            Content read = await _http.GetJsonAsync<Content>(Url("api/contents/" + created.Id));
+            Assert.Equal(organization, read.Organization.Id);
+            Assert.Equal(library, read.Libraries.Single().Id);
+            Assert.Equal(tag, read.Tags.Single().Id);
+            Assert.Equal(@"C:\lib\door.rfa", read.Files.Single().FilePath);
+
+            UpsertContentResponse updated = await _http.PutJsonAsync<UpsertContentResponse>(Url("api/contents/" + created.Id),
+                new UpsertContentRequest { Name = "Door Double", OrganizationId = organization, FilePath = @"C:\lib\door2.rfa", IsSearchable = false });
+            Assert.Equal("Door Double", updated.Content.Name);
+            Assert.Equal(new[] { 1, 2 }, updated.Content.Files.Select(f => f.FileVersion));
+            Assert.Empty(updated.Content.Libraries);
+            Assert.Equal(0, (await _http.PostJsonAsync<SearchContentResponse>(Url("api/contents/search"), new SearchContentRequest { Query = "door" })).SearchTotal);
+            await Assert.ThrowsAsync<HiveCmsException>(() => _http.PutJsonAsync<UpsertContentResponse>(Url("api/contents/" + Guid.NewGuid()), new UpsertContentRequest { Name = "X" }));
         }
 
         [Fact]

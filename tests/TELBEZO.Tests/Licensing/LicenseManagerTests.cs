@@ -8,6 +8,7 @@ using TELBEZO.Authentication.Shared;
 using TELBEZO.Client.Shared;
 using TELBEZO.CloudSharedLicensing.Client;
 using TELBEZO.CloudSharedLicensing.Shared.Enums;
+using TELBEZO.CloudSharedLicensing.Shared.Exceptions;
 using TELBEZO.CloudSharedLicensing.Shared.Requests;
 using TELBEZO.Licensing.Client;
 using TELBEZO.Products.Data;
@@ -128,6 +129,23 @@ namespace TELBEZO.Tests.Licensing
                 Exception refusal = Assert.ThrowsAny<Exception>(() => client.CheckoutLicense(request));
                 Assert.False(client.IsLicenseStillValid(request.SessionId));
                 Assert.True(service.RequestCount >= 1, refusal.Message);
+
+                // Built for an environment, every part of the client calls that environment's service (here by the
+                // client setting that points it at this machine); an environment it doesn't know is refused.
+                Assert.Throws<CloudSharedLicenseException>(() => new CloudSharedLicensingClient(TelbezoEnvironment.Beta, "token"));
+                Environment.SetEnvironmentVariable("TELBEZO_CLOUD_SHARED_LICENSING_URL", service.BaseUrl);
+                try
+                {
+                    int before = service.RequestCount;
+                    client = new CloudSharedLicensingClient(TelbezoEnvironment.GovProd, "token");
+                    Assert.ThrowsAny<Exception>(() => client.CheckoutLicense(request));
+                    Assert.False(client.IsLicenseStillValid(request.SessionId));
+                    Assert.True(service.RequestCount >= before + 2);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("TELBEZO_CLOUD_SHARED_LICENSING_URL", null);
+                }
             }
         }
 

@@ -61,13 +61,16 @@ namespace TELBEZO.Tests.Pal
         {
             Guid session = Guid.NewGuid();
             var oldEvent = new LogEventOldDTO { ID = 3, DocSessionID = 9, EventName = "Sync", ViewName = "L1", ActionCt = 5, EventDateTime = DateTime.UtcNow };
+            var earlierEvent = new LogEventOldDTO { ID = 4, DocSessionID = 9, EventName = "Open", EventDateTime = DateTime.UtcNow.AddDays(-40) };
             var oldElements = new List<LogElementOldDTO>
             {
                 new LogElementOldDTO { ElementId = 101, ActionType = 1, LogDateTime = DateTime.UtcNow },
                 new LogElementOldDTO { ElementId = 102, ActionType = 2, LogDateTime = DateTime.UtcNow }
             };
 
+            int number = _proxy.AddDocument(Payload(session, new LogDocSessionOldDTO { UserName = "jdoe", MachineName = "PC1", CentralFileName = "model.rvt" })).Result;
             Assert.True(_proxy.AddEvent(Payload(session, oldEvent)).Result);
+            Assert.True(_proxy.AddEvent(Payload(session, earlierEvent)).Result);
             Assert.True(_proxy.AddElements(Payload(session, oldElements)).Result);
 
             var stc = Assert.Single(_proxy.GetSTCs("today").Result);
@@ -77,6 +80,12 @@ namespace TELBEZO.Tests.Pal
             var elements = _proxy.GetElementsByDateRange("today").Result;
             Assert.Equal(new[] { 101, 102 }, elements.Select(e => e.ElementId));
             Assert.All(elements, e => Assert.Equal(session, e.DocSessionID));
+            // The date range of a query counts: the earlier event is in the last 60 days, not in today's or last week's.
+            Assert.Equal(new[] { "Open", "Sync" }, _proxy.GetSTCs("last60").Result.Select(e => e.EventName).OrderBy(n => n));
+            Assert.Empty(_proxy.GetSTCs("lastweek").Result);
+            Assert.Empty(_proxy.GetElementsByDateRange("yesterday").Result);
+            Assert.Equal(2, _proxy.GetElementsByDocSessionID(number).Result.Count);
+            Assert.Empty(_proxy.GetElementsByDocSessionID(number + 1).Result);
         }
 
         [Fact]

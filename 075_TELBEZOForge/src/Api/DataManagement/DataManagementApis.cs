@@ -49,7 +49,7 @@ namespace TELBEZO.Forge.Api.DataManagement
         public Configuration Configuration { get; set; } = Configuration.Default;
 
         /// <summary>
-        /// The folders, items and versions below a folder whose names and file types match the filters.
+        /// The subfolders, items and versions in a folder whose names and file types match the filters.
         /// </summary>
         public ApiResponse<List<JsonApiResource>> SearchFolderContents(string projectId, string folderId, int? pageNumber = null, List<string> filterName = null, List<string> filterFileType = null)
         {
