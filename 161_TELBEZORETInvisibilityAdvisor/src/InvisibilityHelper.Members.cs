@@ -354,8 +354,9 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		/// <summary>The lowest and highest Z of the points.</summary>
 		protected static void GetBottomAndTop(List<XYZ> points, out double bottom, out double top) => ProjectPointsToPlane(points, out top, out bottom);
 
-		/// <summary>Whether the element's height range [bottom, top] meets the view's [viewBottom, viewTop].</summary>
-		protected static bool IsVisible(double top, double bottom, double viewTop, double viewBottom) => ContainsAny(viewBottom, viewTop, bottom, top);
+		/// <summary>Whether the element's height range meets the view's, whichever way round each range's ends come.</summary>
+		protected static bool IsVisible(double top, double bottom, double viewTop, double viewBottom) =>
+			ContainsAny(Math.Min(viewTop, viewBottom), Math.Max(viewTop, viewBottom), Math.Min(top, bottom), Math.Max(top, bottom));
 
 		/// <summary>How a line colour stands against the view's background.</summary>
 		protected enum ColorIntensity

@@ -753,7 +753,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected ElementOnPhaseStatus CheckVisiblityParameterValue()
 		{
-			var phaseParam = iaView.Element.get_Parameter(BuiltInParameter.VIEW_PHASE_FILTER);
+			var phaseParam = iaView.Element.get_Parameter(BuiltInParameter.VIEW_PHASE);
 			if (phaseParam == null)
 			{
 				return ElementOnPhaseStatus.None;

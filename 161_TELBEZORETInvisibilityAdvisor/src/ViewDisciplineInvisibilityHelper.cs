@@ -101,16 +101,11 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 					}
 				}
 
-				// The workset default-visibility check runs after the category check, and its
-				// result replaces the one set above.
+				// The workset default-visibility check runs after the category check; a workset
+				// hidden by default also hides the element, otherwise the category result stands.
 				var worksetId = GetWorksetId();
-				if( null == worksetId || WorksetId.InvalidWorksetId == worksetId ) {
-					visibilityEvaluation = VisibilityEvaluationResult.Visible;
-				}
-				else if( GetDocument().GetWorksetTable().GetWorkset( worksetId ).IsVisibleByDefault ) {
-					visibilityEvaluation = VisibilityEvaluationResult.Visible;
-				}
-				else {
+				if( null != worksetId && WorksetId.InvalidWorksetId != worksetId
+				&& !GetDocument().GetWorksetTable().GetWorkset( worksetId ).IsVisibleByDefault ) {
 					visibilityEvaluation = VisibilityEvaluationResult.Invisible;
 				}
 			}

@@ -133,9 +133,9 @@ namespace RevitHost
             return timer;
         }
 
-        private static IEnumerable<string> Texts(Control control)
+        private static IEnumerable<string> Texts(System.Windows.Forms.Control control)
         {
-            foreach (Control child in control.Controls)
+            foreach (System.Windows.Forms.Control child in control.Controls)
             {
                 if (child is Label || child is TextBoxBase) yield return child.Text;
                 foreach (string text in Texts(child)) yield return text;

@@ -83,9 +83,9 @@ namespace TELBEZO.Tests.Revit
             return shown;
         }
 
-        private static IEnumerable<string> Texts(Control control)
+        private static IEnumerable<string> Texts(System.Windows.Forms.Control control)
         {
-            foreach (Control child in control.Controls)
+            foreach (System.Windows.Forms.Control child in control.Controls)
             {
                 if ((child is Label || child is TextBoxBase) && !string.IsNullOrWhiteSpace(child.Text)) yield return child.Text;
                 foreach (string text in Texts(child)) yield return text;

@@ -139,13 +139,15 @@ namespace Autodesk.Revit.DB
         public void DisableTemporaryViewMode(TemporaryViewMode mode) => TemporaryViewModes.DeactivateMode(mode);
 
         /// <summary>
-        /// Whether the view hides the element: hidden in it, its category (or all model or annotation
-        /// categories) hidden, a hiding filter passing it, or left out of a temporary isolation.
+        /// Whether the view hides the element: hidden in it, left out of a temporary isolation, outside a
+        /// 3D view's section box, its category (or all model or annotation categories) hidden, or passed by
+        /// a hiding filter.
         /// </summary>
         internal bool Hides(Element element)
         {
             if (HiddenElementIds.Contains(element.Id)) return true;
             if (!IsElementVisibleInTemporaryViewMode(TemporaryViewMode.TemporaryHideIsolate, element.Id)) return true;
+            if (this is View3D view3D && view3D.IsSectionBoxActive && Outside(element.get_BoundingBox(this), view3D.GetSectionBox())) return true;
             Category category = element.Category;
             if (category != null)
             {
@@ -155,6 +157,9 @@ namespace Autodesk.Revit.DB
             }
             return HiddenFilterIds.Select(id => Document?.GetElement(id)).OfType<ParameterFilterElement>().Any(f => f.GetElementFilter().PassesFilter(element));
         }
+
+        private static bool Outside(BoundingBoxXYZ box, BoundingBoxXYZ limits) => box != null
+            && (box.Max.X < limits.Min.X || box.Min.X > limits.Max.X || box.Max.Y < limits.Min.Y || box.Min.Y > limits.Max.Y || box.Max.Z < limits.Min.Z || box.Min.Z > limits.Max.Z);
 
         private static OverrideGraphicSettings Copy(Dictionary<long, OverrideGraphicSettings> overrides, ElementId id) =>
             overrides.TryGetValue(id.Value, out OverrideGraphicSettings found) ? new OverrideGraphicSettings(found) : new OverrideGraphicSettings();

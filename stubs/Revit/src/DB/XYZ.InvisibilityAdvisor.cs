@@ -1,6 +1,7 @@
-// Stand-in for Revit's Autodesk.Revit.DB.XYZ (members InvisibilityAdvisor calls): division and comparison within Revit's tolerance.
+// Stand-in for Revit's Autodesk.Revit.DB.XYZ (members InvisibilityAdvisor calls): division, comparison within Revit's tolerance, the angle between vectors; points of the document file are read as new points.
 namespace Autodesk.Revit.DB
 {
+    [Newtonsoft.Json.JsonConverter(typeof(XYZJsonConverter))]
     public partial class XYZ
     {
         public XYZ Divide(double value) => new XYZ(X / value, Y / value, Z / value);

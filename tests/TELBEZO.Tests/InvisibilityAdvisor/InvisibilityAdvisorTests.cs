@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using TELBEZO.Products.Data;
+using TELBEZO.Products.Enumerations;
+using TELBEZO.RET.InvisibilityAdvisor;
+using TELBEZO.Tests.Revit;
+using Xunit;
+
+namespace TELBEZO.Tests.InvisibilityAdvisor
+{
+    /// <summary>
+    /// InvisibilityAdvisor on a stand-in document: its command up to the licence refusal.
+    /// </summary>
+    [Collection("Revit")]
+    public class InvisibilityAdvisorTests
+    {
+        private const string CommandClass = "TELBEZO.RET.InvisibilityAdvisor.Command";
+
+        public InvisibilityAdvisorTests()
+        {
+            ProductDeploymentData data = RevitTestSupport.SuiteData();
+            data.Tools.Add(new ToolData
+            {
+                Id = new Guid("3b1c2d1e-5a6f-4f7e-9d3a-1c2b3a4d5e6f"), Name = "TELBEZO RET InvisibilityAdvisor", Description = "InvisibilityAdvisor", UsageType = UsageType.Paid,
+                Commands = new List<CommandData> { new CommandData { Name = "InvisibilityAdvisor", ShortName = "Advisor", AssemblyName = "TELBEZO.RET.InvisibilityAdvisor.dll", ClassName = CommandClass } },
+                Applications = new List<ApplicationData> { new ApplicationData { Name = "InvisibilityAdvisor", AssemblyName = "TELBEZO.RET.InvisibilityAdvisor.dll", ClassName = "TELBEZO.RET.InvisibilityAdvisor.App" } }
+            });
+            data.Save(RevitTestSupport.DataKey, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ProductData.pdd"));
+        }
+
+        private static UIApplication Session(string file)
+        {
+            UIApplication session = new UIApplication(new Autodesk.Revit.ApplicationServices.Application("2026"));
+            string copy = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".json");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "InvisibilityAdvisor", file), copy);
+            session.OpenAndActivateDocument(copy);
+            return session;
+        }
+
+        [Fact]
+        public void CommandStopsAtTheLicenceRefusal()
+        {
+            UIApplication session = Session("Views.json");
+            IExternalCommand command = (IExternalCommand)typeof(Common).Assembly.CreateInstance(CommandClass);
+            string message = string.Empty;
+            Result result = Result.Succeeded;
+            TaskDialog.Shown.Clear();
+
+            List<string> windows = RevitTestSupport.WithWindowsClosed(() => result = command.Execute(new ExternalCommandData(session), ref message, new ElementSet()));
+
+            // The suite settings library, asked what the user may do with licences, refuses the product's key;
+            // the main form then refuses to open and the command reports it.
+            Assert.Equal(Result.Cancelled, result);
+            Assert.Empty(windows);
+            Assert.Equal(new[]
+            {
+                "TELBEZO RET InvisibilityAdvisor: Error validating the product licensing. / Specified argument was out of the range of valid values.\nParameter name: Invalid Function invoked.",
+                "TELBEZO RET InvisibilityAdvisor: Error while trying to run Run() / The product licensing could not be validated."
+            }, TaskDialog.Shown.ToArray());
+        }
+
+        /// <summary>
+        /// Each diagnosis on the elements and views of Advisor.json that it is about: the element's setting or
+        /// the view's, as the results window runs it (isolated: an element a view shows alone, 0 for none).
+        /// </summary>
+        [Theory]
+        [InlineData("HiddenObject", 10, 2, 0, "Invisible")]
+        [InlineData("HiddenObject", 11, 2, 0, "Visible")]
+        [InlineData("ViewFilters", 11, 2, 0, "Invisible")]
+        [InlineData("ViewFilters", 12, 2, 0, "Visible")]
+        [InlineData("VisibilityGraphicsOverrides", 12, 2, 0, "Invisible")]
+        [InlineData("VisibilityGraphicsOverrides", 13, 2, 0, "Visible")]
+        [InlineData("VisibilityGraphicsOverridesTemplate", 12, 7, 0, "Invisible")]
+        [InlineData("VisibilityGraphicsOverridesTemplate", 12, 2, 0, "Visible")]
+        [InlineData("ObjectStyleOverrides", 13, 2, 0, "Invisible")]
+        [InlineData("CategoryObjectStyleOverrides", 14, 2, 0, "Invisible")]
+        [InlineData("CategoryObjectStyle", 15, 2, 0, "Invisible")]
+        [InlineData("CategoryObjectStyle", 14, 2, 0, "Visible")]
+        [InlineData("TempHiddenElement", 13, 2, 14, "Invisible")]
+        [InlineData("TempHiddenElement", 13, 2, 0, "NotApplicable")]
+        [InlineData("PlanViewRange", 16, 2, 0, "Invisible")]
+        [InlineData("PlanViewRange", 13, 2, 0, "Visible")]
+        [InlineData("SectionBox", 17, 3, 0, "Invisible")]
+        [InlineData("FarClip", 18, 4, 0, "Invisible")]
+        [InlineData("FarClip", 19, 4, 0, "Visible")]
+        [InlineData("ObjectExtents", 19, 4, 0, "Invisible")]
+        [InlineData("PlanRegion", 40, 41, 0, "Invisible")]
+        [InlineData("UnplacedSpatialElement", 20, 2, 0, "Invisible")]
+        [InlineData("UnplacedSpatialElement", 32, 2, 0, "Visible")]
+        [InlineData("ImportLinkCoordinates", 21, 2, 0, "Invisible")]
+        [InlineData("LinkedFileVisibilityGraphicsOverrides", 22, 2, 0, "Invisible")]
+        [InlineData("DeletedHostView", 23, 2, 0, "Invisible")]
+        [InlineData("DeletedHostView", 24, 2, 0, "Visible")]
+        [InlineData("TwoDElement", 24, 2, 0, "Invisible")]
+        [InlineData("Sheet", 24, 30, 0, "Invisible")]
+        [InlineData("Void", 25, 2, 0, "Invisible")]
+        [InlineData("JoinedElement", 26, 2, 0, "Invisible")]
+        [InlineData("PartSettings", 27, 2, 0, "Invisible")]
+        [InlineData("RevisionCloudSettings", 28, 2, 0, "Invisible")]
+        [InlineData("SpatialElementPhase", 32, 2, 0, "Invisible")]
+        [InlineData("Phase", 33, 2, 0, "Invisible")]
+        [InlineData("Phase", 34, 2, 0, "Visible")]
+        [InlineData("PhaseFilter", 34, 2, 0, "Invisible")]
+        [InlineData("ViewScale", 35, 2, 0, "Invisible")]
+        [InlineData("ViewDiscipline", 36, 8, 0, "Invisible")]
+        [InlineData("ViewDiscipline", 36, 2, 0, "Visible")]
+        [InlineData("MassSettings", 37, 2, 0, "Invisible")]
+        [InlineData("ObjectOrientation", 38, 2, 0, "Invisible")]
+        [InlineData("AssemblySettings", 36, 9, 0, "Invisible")]
+        [InlineData("AssemblySettings", 10, 9, 0, "Visible")]
+        [InlineData("VisibleElement", 13, 2, 0, "Visible")]
+        public void EachDiagnosisFindsWhatHidesTheElement(string helper, int elementId, int viewId, int isolated, string expected)
+        {
+            UIDocument uiDocument = Session("Advisor.json").ActiveUIDocument;
+            Document document = uiDocument.Document;
+            View view = (View)document.GetElement(new ElementId(viewId));
+            if (isolated != 0) view.IsolateElementsTemporary(new List<ElementId> { new ElementId(isolated) });
+            IAElement element = new IAElement(document.GetElement(new ElementId(elementId)), ElementStatusInView.Visible);
+            Type type = typeof(Common).Assembly.GetType("TELBEZO.RET.InvisibilityAdvisor." + helper + "InvisibilityHelper");
+            IInvisibilityHelper diagnosis = (IInvisibilityHelper)Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { element, new IAView(view, uiDocument) }, null);
+
+            Assert.Equal(expected, diagnosis.Evaluate().ToString());
+        }
+    }
+}
