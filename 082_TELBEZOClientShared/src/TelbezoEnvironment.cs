@@ -23,6 +23,8 @@ namespace TELBEZO.Client.Shared
         TELBEZOCorporate,
         TELBEZOOnline,
         RevionAdsk,
-        DevLead
+        DevLead,
+        // The name CorridorMapper (112) gives the production services.
+        DevProd = Production
     }
 }

@@ -62,5 +62,10 @@ public enum LicenseType
 
     // The name 104 uses for a product whose tools are all free.
     AllFree = Free,
+
+    // The names CorridorMapper (112) uses for a free tool, a trial and a node-locked licence.
+    FREE = Free,
+    FREE_TIMED_TRIAL = Trial,
+    NODE_LOCKED = NodeLocked,
 }
 }

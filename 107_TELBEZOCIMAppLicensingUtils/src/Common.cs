@@ -6,7 +6,7 @@ namespace TELBEZO.CIM.AppLicensingUtils
     /// Static helpers shared by the factory and data managers: the authorization key, the
     /// application ID given to every ProductInfo, and the key check.
     /// </summary>
-    internal class Common
+    public partial class Common
     {
         internal static string ExpectedAuthorizationKey()
         {

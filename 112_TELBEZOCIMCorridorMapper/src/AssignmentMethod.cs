@@ -1,6 +1,5 @@
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.Civil.ApplicationServices;
-using Autodesk.Civil.DataShortcuts;
 using Autodesk.Civil.DatabaseServices;
 using TELBEZO.CIM.CorridorMapper;
 

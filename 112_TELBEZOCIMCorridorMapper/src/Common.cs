@@ -2,13 +2,13 @@ using System;
 
 namespace TELBEZO.CIM.CorridorMapper
 {
-    static class Common
+    static partial class Common
     {
         internal static bool IsDebugMode = false;
         internal static string ProductTitle = "CIM Corridor Mapper";
         internal static string ApplicationName = "Corridor Mapper";
         internal static System.Guid ProductGuid = new System.Guid("00000000-0000-0000-0000-000000000000");
-        internal static MapTargetsForm MapTargetsDialog = null;
+        internal static System.Windows.Forms.Form MapTargetsDialog = null;
 
         internal static string ProductDescription
             => ProductInfo.GetDescription(ProductGuid)

@@ -10,6 +10,10 @@ namespace TELBEZO.Util.CommonDialogs
 		RevitExpressTools = 0,
         CIMTools = 1,
         AutodeskAndTELBEZO = 2,
+        // Names CorridorMapper's versions give the Civil 3D (CIM) family.
+        Civil3D = CIMTools,
+        MapperFamily = CIMTools,
+        EXPRESSROADS = CIMTools,
     }
     public enum DesktopSessionType
     {
@@ -29,6 +33,10 @@ namespace TELBEZO.Util.CommonDialogs
         Support = 2,
         SupportForm = 3,
         Question = 4,
-        Feature = 5
+        Feature = 5,
+        // Names CorridorMapper's versions give a support request from their product.
+        AutoCAD = Support,
+        CORRIDORMAPPER = Support,
+        telbezoSupportType_CIM = Support
     }
 }

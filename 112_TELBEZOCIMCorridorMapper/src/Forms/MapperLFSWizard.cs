@@ -8,7 +8,6 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 using Autodesk.AutoCAD.DatabaseServices;
-using TELBEZO.CIM.CorridorMapper.BuildSpecification;
 using TELBEZO.CIM.CorridorMapper.Properties;
 using TELBEZO.Util.CommonDialogs;
 

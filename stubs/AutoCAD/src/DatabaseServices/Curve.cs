@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public abstract class Curve : Entity
+    public abstract partial class Curve : Entity
     {
         [JsonIgnore] public virtual Point3d StartPoint { get; set; }
         [JsonIgnore] public virtual Point3d EndPoint { get; set; }

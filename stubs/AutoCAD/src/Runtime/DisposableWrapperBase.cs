@@ -5,7 +5,13 @@ namespace Autodesk.AutoCAD.Runtime
 {
     public abstract class DisposableWrapperBase : IDisposable
     {
-        public void Dispose() => OnDispose();
+        public bool IsDisposed { get; private set; }
+
+        public void Dispose()
+        {
+            IsDisposed = true;
+            OnDispose();
+        }
 
         protected abstract void OnDispose();
     }

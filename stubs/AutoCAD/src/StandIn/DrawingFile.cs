@@ -20,6 +20,7 @@ namespace Autodesk.AutoCAD.StandIn
         public ObjectId NamedObjects { get; set; }
         public ObjectId CurrentLayer { get; set; }
         public DatabaseSummaryInfo SummaryInfo { get; set; }
+        public LayerManager.LayerFilterTree LayerFilters { get; set; }
         public List<DBObject> Objects { get; set; } = new List<DBObject>();
 
         public static void Write(Database db, string path)
@@ -35,6 +36,7 @@ namespace Autodesk.AutoCAD.StandIn
                 NamedObjects = db.NamedObjectsDictionaryId,
                 CurrentLayer = db.Clayer,
                 SummaryInfo = db.SummaryInfo,
+                LayerFilters = db.LayerFilters,
                 Objects = db.Objects.Values.Where(o => !o.IsErased).OrderBy(o => o.HandleValue).ToList()
             };
             File.WriteAllText(path, JsonConvert.SerializeObject(file, DrawingJson.Settings));
@@ -57,6 +59,7 @@ namespace Autodesk.AutoCAD.StandIn
             }
 
             db.SummaryInfo = file.SummaryInfo ?? new DatabaseSummaryInfo();
+            db.LayerFilters = file.LayerFilters ?? new LayerManager.LayerFilterTree();
             if (file.BlockTable.IsNull) db.BuildDefaults();
             else
             {

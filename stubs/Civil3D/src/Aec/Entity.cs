@@ -1,7 +1,8 @@
-// Stand-in for Autodesk.Aec.DatabaseServices.Entity (the AEC base of Civil 3D's drawing objects).
+// Stand-in for Autodesk.Aec.DatabaseServices.Entity (the AEC base of Civil 3D's drawing objects; a curve,
+// as the callers that hand a corridor to a curve parameter need).
 namespace Autodesk.Aec.DatabaseServices
 {
-    public abstract class Entity : Autodesk.AutoCAD.DatabaseServices.Entity
+    public abstract class Entity : Autodesk.AutoCAD.DatabaseServices.Curve
     {
     }
 }

@@ -3,7 +3,7 @@
 namespace Autodesk.Civil.DatabaseServices
 {
     [Autodesk.AutoCAD.Runtime.DxfName("AECC_ASSEMBLY")]
-    public class Assembly : Entity
+    public partial class Assembly : Entity
     {
 
     }

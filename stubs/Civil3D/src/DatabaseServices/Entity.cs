@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 
 namespace Autodesk.Civil.DatabaseServices
 {
-    public abstract class Entity : Autodesk.Aec.DatabaseServices.Entity
+    public abstract partial class Entity : Autodesk.Aec.DatabaseServices.Entity
     {
         public string Name { get; set; } = string.Empty;
         public string Description { get; set; } = string.Empty;

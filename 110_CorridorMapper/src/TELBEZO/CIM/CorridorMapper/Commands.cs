@@ -21,6 +21,7 @@ using TELBEZO.Util.CommonDialogs;
 // Autodesk Civil 3D
 using Autodesk.Civil.ApplicationServices;
 using Autodesk.Civil.DatabaseServices;
+using TELBEZO.CIM.CorridorMapper.Forms;
 
 [assembly: ExtensionApplication(typeof(TELBEZO.CIM.CorridorMapper.Commands))]
 
@@ -31,7 +32,7 @@ namespace TELBEZO.CIM.CorridorMapper
     /// All public methods that use the provided annotations 
     /// are accessible as commands in AutoCAD
     /// </summary>
-    public class Commands : IExtensionApplication
+    public partial class Commands : IExtensionApplication
     {
         private MapperRenameWizard renameWizard;
 

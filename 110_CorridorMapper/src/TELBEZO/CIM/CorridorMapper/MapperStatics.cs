@@ -11,7 +11,7 @@ namespace TELBEZO.CIM.CorridorMapper
     /// <summary>
     /// Shared text constants and the object kinds each target type accepts.
     /// </summary>
-    public class MapperStatics
+    public partial class MapperStatics
     {
         public static string seperator;
         public static string corridorMapper;

@@ -1,6 +1,5 @@
 namespace TELBEZO.CIM.CorridorMapper
 {
-    using Autodesk.AutoCAD.Windows;
     using System;
     using System.Collections.Generic;
     using System.Linq;

@@ -1,4 +1,4 @@
-namespace TELBEZO.SELTEVIA.CorridorMapper
+namespace TELBEZO.CIM.CorridorMapper
 {
     partial class OptionsForm
     {

@@ -2,9 +2,9 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using TELBEZO.SELTEVIA.CorridorMapper.Classes;
+using TELBEZO.CIM.CorridorMapper.Classes;
 
-namespace TELBEZO.SELTEVIA.CorridorMapper
+namespace TELBEZO.CIM.CorridorMapper
 {
     internal partial class OptionsForm : Form
     {

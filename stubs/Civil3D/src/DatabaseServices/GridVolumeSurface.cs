@@ -1,0 +1,8 @@
+// Stand-in for Autodesk.Civil.DatabaseServices.GridVolumeSurface.
+namespace Autodesk.Civil.DatabaseServices
+{
+    [Autodesk.AutoCAD.Runtime.DxfName("AECC_GRIDVOLUME_SURFACE")]
+    public class GridVolumeSurface : GridSurface
+    {
+    }
+}
