@@ -57,7 +57,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             if (_ended) return;
             _ended = true;
-            foreach (var pair in _before) DrawingFile.Restore(pair.Key, pair.Value);
+            // Objects left as they were keep their state (and the objects they hold).
+            foreach (var pair in _before)
+                if (DrawingFile.Capture(pair.Key) != pair.Value) DrawingFile.Restore(pair.Key, pair.Value);
             foreach (var obj in _added) obj.Db?.RemoveObject(obj);
             TransactionManager.End(this);
         }
