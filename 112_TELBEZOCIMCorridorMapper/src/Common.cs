@@ -23,7 +23,7 @@ namespace TELBEZO.CIM.CorridorMapper
                 // This is loaded on first access from the folder that contains this assembly, then
                 // reused for the rest of the process.
                 if (null == productInfo)
-                    productInfo = TELBEZO.Products.Data.ProductDeploymentData.LoadFromProductFolder("Cim_Corridor_Mapper", System.IO.Path.GetDirectoryName((System.Reflection.Assembly.GetExecutingAssembly()).Location));
+                    productInfo = TELBEZO.Products.Data.ProductDeploymentData.LoadFromProductFolder("AUTHORIZATION-KEY-PLACEHOLDER", System.IO.Path.GetDirectoryName((System.Reflection.Assembly.GetExecutingAssembly()).Location));
                 return productInfo;
             }
         }

@@ -130,11 +130,11 @@ namespace TELBEZO.Tests.CorridorMapper
             }
         }
 
-        /// <summary>The setup and mapping windows ask the licence library again; it refuses them too.</summary>
+        /// <summary>The setup and mapping windows and the rename wizard ask the licence libraries again; they are refused too.</summary>
         [Fact]
-        public void WindowsLicenceCheck_IsRefused()
+        public void WindowsLicenceChecks_AreRefused()
         {
-            using (var s = new AcadSession(Drawing, "dialog: OK", "dialog: OK", "dialog: OK"))
+            using (var s = new AcadSession(Drawing, "dialog: OK", "dialog: OK", "dialog: OK", "dialog: OK"))
             {
                 // The add-in reads its product data beside itself (another add-in built here brings its own).
                 string dir = System.AppDomain.CurrentDomain.BaseDirectory;
@@ -147,6 +147,8 @@ namespace TELBEZO.Tests.CorridorMapper
                 Assert.False(isLicensed);
                 Assert.Null(licenseManager);
                 Assert.Contains(s.Dialogs, d => d.Contains("The serial number for product 110 is not valid."));
+                Assert.Equal("CorridorMapper: a valid license could not be obtained.",
+                    Assert.ThrowsAny<System.Exception>(() => new TELBEZO.CIM.CorridorMapper.Forms.MapperRenameWizard()).Message);
             }
         }
     }
