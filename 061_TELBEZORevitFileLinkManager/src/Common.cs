@@ -72,8 +72,8 @@ namespace TELBEZO.Revit.FileLinkManager
             }
         }
         /// <summary>
-        /// Program passes this as the caption of every error box, including the one inside its
-        /// catch block; if it throws there, that exception escapes Main.
+        /// Program passes this as the caption of its error boxes; it throws without the product data, so
+        /// the box of Program's catch block is captioned with the program's own name.
         /// </summary>
         internal static string GetApplicationDisplayName()
         {

@@ -56,7 +56,7 @@ namespace TELBEZO.Revit.FileLinkManager
             catch (Exception e)
             {                
                 // Only the message is shown; the stack trace and inner exceptions are dropped.
-                MessageBox.Show(string.Format("The following error has occured: \n{0}", e.Message), Common.GetApplicationDisplayName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(string.Format("The following error has occured: \n{0}", e.Message), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -27,7 +27,7 @@ namespace TELBEZO.Revit.FileProperties
                 // Only args[0] is read; any further arguments are ignored.
                 if (args.Length == 0)
                 {
-                    MessageBox.Show("Licensing component missing. Please re-install this add-in.", (string)Common.APP_NAME, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show("Could not find any Revit files as input arguments", (string)Common.APP_NAME, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return;
                 }
                 string path = args[0];

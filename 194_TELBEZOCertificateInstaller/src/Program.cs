@@ -113,11 +113,11 @@ namespace TELBEZOCertificateInstaller
                 store.Open(OpenFlags.ReadWrite);
                 store.Add(cert);
                 store.Close();
-                outStr = String.Format("lls kzp Megbzhat Hiteleststart sikeresen teleptette.", storeLocation.ToString());
+                outStr = String.Format("{0} lls kzp Megbzhat Hiteleststart sikeresen teleptette.", storeLocation.ToString());
             }
             catch (Exception ex)
             {
-                outStr = String.Format("llskzpi Megbzhat Hiteleststart nem sikerlt telepteni\r\n{1}", storeLocation.ToString(), ex.Message);
+                outStr = String.Format("{0} llskzpi Megbzhat Hiteleststart nem sikerlt telepteni\r\n{1}", storeLocation.ToString(), ex.Message);
             }
 
             return outStr;

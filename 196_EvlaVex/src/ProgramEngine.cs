@@ -245,11 +245,11 @@ namespace EvlaVex
                     bool tMatched = IsWmiConditionMet(".", null, null, null);
                     if (tMatched)
                     {
-                        CopyVariantFilesToFolder(ProductFolder, "");
+                        CopyVariantFilesToFolder(ProductFolder, SubDeploymentFolder);
                     }
                     else
                     {
-                        CopyVariantFilesToFolder(ProductFolder, "");
+                        CopyVariantFilesToFolder(ProductFolder, SubDeploymentFolder);
                     }
 
                     if (ProductFolder.ToUpperInvariant().Contains("" + EndVersion + @"\"))
@@ -262,11 +262,11 @@ namespace EvlaVex
                             tVersionFolder = ProductFolder.Replace(@"\" + EndVersion + @"\", @"\" + tVersion.ToString() + @"\");
                             if (tMatched)
                             {
-                                CopyVariantFilesToFolder(tVersionFolder, "");
+                                CopyVariantFilesToFolder(tVersionFolder, SubDeploymentFolder);
                             }
                             else
                             {
-                                CopyVariantFilesToFolder(tVersionFolder, "");
+                                CopyVariantFilesToFolder(tVersionFolder, SubDeploymentFolder);
                             }
                         }
                     }
@@ -507,7 +507,9 @@ namespace EvlaVex
 
                     String tSettingKey = "";
                     Boolean tSettingFound = false;
-                    foreach (String tConfigFile in Directory.GetFiles(tConfigFolder, "", SearchOption.TopDirectoryOnly))
+                    // An empty file pattern finds no file on Windows; Mono throws on it, so it is not searched
+                    String tConfigFilePattern = "";
+                    foreach (String tConfigFile in tConfigFilePattern.Length == 0 ? new String[0] : Directory.GetFiles(tConfigFolder, tConfigFilePattern, SearchOption.TopDirectoryOnly))
                     {
                         tSettingFound = false;
                         try
@@ -749,8 +751,10 @@ namespace EvlaVex
                 return;
             }
 
+            // Without a sub-deployment folder there is nothing to copy: the folder itself is no variant
+            // folder (Windows refuses to copy a file onto itself; Mono empties it)
             String tSubFolder = Path.Combine(tFolder, tSubFolderName);
-            if (!Directory.Exists(tSubFolder))
+            if (tSubFolder == tFolder || !Directory.Exists(tSubFolder))
             {
                 return;
             }

@@ -40,6 +40,8 @@ namespace TELBEZO.Tests.Programs
                 string report = RunSilent();
 
                 Assert.Equal(2, report.Split(new[] { "sikeresen" }, StringSplitOptions.None).Length - 1);
+                Assert.StartsWith("CurrentUser ", report);
+                Assert.Contains("\nLocalMachine ", report);
                 X509Store store = new X509Store(StoreName.TrustedPublisher, StoreLocation.LocalMachine);
                 store.Open(OpenFlags.ReadOnly);
                 Assert.NotEmpty(store.Certificates.Find(X509FindType.FindByThumbprint, cert.Thumbprint, false));
@@ -52,6 +54,18 @@ namespace TELBEZO.Tests.Programs
                 store.Remove(cert);
                 store.Close();
             }
+        }
+
+        [Fact]
+        public void ADamagedCertificateIsReportedForEachStore()
+        {
+            File.WriteAllText(Path.Combine(_dir, "client_public.cer"), "damaged");
+
+            string report = RunSilent();
+
+            Assert.StartsWith("CurrentUser ", report);
+            Assert.Contains("\nLocalMachine ", report);
+            Assert.Equal(2, report.Split(new[] { "Unable to decode certificate." }, StringSplitOptions.None).Length - 1);
         }
 
         [Fact]

@@ -14,9 +14,11 @@ namespace TELBEZO.Tests.Programs
             try
             {
                 File.Copy(Path.Combine(ProgramRunner.BaseDir, "TELBEZO.Revit.FileLinkManager.exe"), Path.Combine(folder, "TELBEZO.Revit.FileLinkManager.exe"));
+                Assembly program = Assembly.LoadFrom(Path.Combine(folder, "TELBEZO.Revit.FileLinkManager.exe"));
+                // Without its product data the catch block's message box tells why
+                Assert.Contains("|The following error has occured: \nFailed to load product deployment data", string.Join("\n", ProgramRunner.RunMainClosingDialogs(program)));
                 File.Copy(ProgramRunner.DataFile("ProductData.pdd"), Path.Combine(folder, "ProductData.pdd"));
                 File.WriteAllText(Path.Combine(folder, "Gone.filelink"), "<FileLink><FilePath>Gone.rvt</FilePath></FileLink>");
-                Assembly program = Assembly.LoadFrom(Path.Combine(folder, "TELBEZO.Revit.FileLinkManager.exe"));
 
                 Assert.Equal(new[] { "File Link Manager|Could not find any link files as input arguments" }, ProgramRunner.RunMainClosingDialogs(program));
                 Assert.Contains("\"links.txt\" is not a valid file link", string.Join("\n", ProgramRunner.RunMainClosingDialogs(program, "links.txt")));

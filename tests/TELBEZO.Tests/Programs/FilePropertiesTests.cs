@@ -11,7 +11,7 @@ namespace TELBEZO.Tests.Programs
         {
             Assembly program = Assembly.LoadFrom(System.IO.Path.Combine(ProgramRunner.BaseDir, "TELBEZO.Revit.FileProperties.exe"));
 
-            Assert.Contains("|Licensing component missing", string.Join("\n", ProgramRunner.RunMainClosingDialogs(program)));
+            Assert.Contains("|Could not find any Revit files as input arguments", string.Join("\n", ProgramRunner.RunMainClosingDialogs(program)));
             Assert.Contains("|Unsupported file extension: model.txt", string.Join("\n", ProgramRunner.RunMainClosingDialogs(program, "model.txt")));
             Assert.Contains("|File does not exist: missing.rvt", string.Join("\n", ProgramRunner.RunMainClosingDialogs(program, "missing.rvt")));
             // The key FileProperties hands the reader is a placeholder, so a good file ends in the refusal

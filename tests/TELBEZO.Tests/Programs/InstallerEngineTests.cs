@@ -65,6 +65,7 @@ namespace TELBEZO.Tests.Programs
 
         // The argument keys and the log name are the engine's own (scrambled) texts
         private const string ProductFolderKey = "qqijkqpqoeU4EmA`Dk1N=";
+        private const string SubDeploymentKey = "`poOklodjkj}yH`vK~UMZVsj=";
         private const string SilentKey = "PKLBPLILQPjhPPKLBPLILQPki@oNfl=1";
         private const string LogName = "@qn{Dr{_\\m^";
 
@@ -80,6 +81,26 @@ namespace TELBEZO.Tests.Programs
             string log = File.ReadAllText(Path.Combine(product, LogName));
             Assert.Contains("INSTALL_MODE_SUPPORT_ALL_USERS set to TRUE", log);
             Assert.Contains("Hcpa_64.DLL files replaced", log);
+        }
+
+        [Fact]
+        public void EvlaVexCopiesTheSubDeploymentFilesAndKeepsTheProductFolder()
+        {
+            string product = Path.Combine(_dir, "product");
+            MakeArchive(Path.Combine(product, "Hcpa_64.dll"), "cpi.dat");
+            File.WriteAllText(Path.Combine(product, "readme.txt"), "kept");
+            Directory.CreateDirectory(Path.Combine(product, "Variant"));
+            File.WriteAllText(Path.Combine(product, "Variant", "settings.txt"), "variant");
+
+            // Not silent, for all users: no sub-deployment folder, so nothing is copied
+            Run("EvlaVex.exe", ProductFolderKey + product);
+            Assert.Equal("kept", File.ReadAllText(Path.Combine(product, "readme.txt")));
+            Assert.False(File.Exists(Path.Combine(product, "settings.txt")));
+            Run("EvlaVex.exe", ProductFolderKey + product, SubDeploymentKey + "Variant");
+
+            Assert.Equal("variant", File.ReadAllText(Path.Combine(product, "settings.txt")));
+            Assert.Equal("kept", File.ReadAllText(Path.Combine(product, "readme.txt")));
+            Assert.Contains("After Updating any resource files", File.ReadAllText(Path.Combine(product, LogName)));
         }
 
         [Fact]
