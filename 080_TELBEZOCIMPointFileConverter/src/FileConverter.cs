@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using TELBEZO.Util.LoggingTools;
 using SpreadsheetGear;
 
@@ -27,14 +28,14 @@ namespace TELBEZO.CIM.PointFileConverter
 			_logMissingConversionCodes = logMissingConversionCodes;
 		}
 		/// <summary>
-		/// Reads a .csv point file and converts the description of every point in the chosen column; the
-		/// converted workbook is returned for saving. Each missing code is logged once per file.
+		/// Reads a point file (.csv, tab-delimited .txt or a workbook) and converts the description of every point
+		/// in the chosen column; the converted workbook is returned for saving. Each missing code is logged once per file.
 		/// </summary>
 		internal IWorkbook Convert(string fileToConvert, EventLoggingDSFunctions logger)
 		{
 			if (!IsValidFileExtension(fileToConvert))
 			{
-				throw new System.Exception(string.Format("\"{0}\" is not a .csv point file.", Path.GetFileName(fileToConvert)));
+				throw new System.Exception(string.Format("\"{0}\" is not a point file (.csv, .txt, .xls, .xlsb, .xlsm or .xlsx).", Path.GetFileName(fileToConvert)));
 			}
 			IWorkbook workbook = Factory.GetWorkbook(fileToConvert);
 			IRange range = workbook.ActiveWorksheet.UsedRange;
@@ -127,8 +128,9 @@ namespace TELBEZO.CIM.PointFileConverter
 		{
 			string extension = System.IO.Path.GetExtension(filePath);
 
-			// The comparison ignores case, so .CSV also passes; a path with no extension fails.
-			return extension.Equals(".csv", System.StringComparison.OrdinalIgnoreCase);
+			// .csv and the kinds the add-files dialog offers; the comparison ignores case, so .CSV also passes; a path
+			// with no extension fails.
+			return new[] { ".csv", ".txt", ".xls", ".xlsb", ".xlsm", ".xlsx" }.Contains(extension, System.StringComparer.OrdinalIgnoreCase);
 		}
 		#endregion
 	}

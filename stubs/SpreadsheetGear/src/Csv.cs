@@ -1,5 +1,5 @@
-// Part of the SpreadsheetGear replacement: reads CSV text into a worksheet (numbers as numbers,
-// the rest as text) and writes a worksheet out as CSV, quoting fields that need it.
+// Part of the SpreadsheetGear replacement: reads CSV text (or text split by another delimiter, such as a tab)
+// into a worksheet (numbers as numbers, the rest as text) and writes a worksheet out as CSV, quoting fields that need it.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
@@ -9,7 +9,7 @@ namespace SpreadsheetGear
 {
     internal static partial class Csv
     {
-        internal static void Read(string text, IXLWorksheet sheet)
+        internal static void Read(string text, IXLWorksheet sheet, char delimiter = ',')
         {
             int row = 1, column = 1, i = 0;
             StringBuilder field = new StringBuilder();
@@ -24,11 +24,11 @@ namespace SpreadsheetGear
                     else field.Append(c);
                 }
                 else if (c == '"' && field.Length == 0) { quoted = true; any = true; }
-                else if (c == ',' || c == '\n')
+                else if (c == delimiter || c == '\n')
                 {
                     if (field.Length > 0) Set(sheet.Cell(row, column), field.ToString(), any);
                     field.Clear(); any = false;
-                    if (c == ',') column++;
+                    if (c == delimiter) column++;
                     else { row++; column = 1; }
                 }
                 else if (c != '\r') field.Append(c);

@@ -1,12 +1,12 @@
 // Stands in for SpreadsheetGear.Factory: makes a new workbook, or reads one from a file
-// (.csv here, any other extension through ClosedXML).
+// (.csv and tab-delimited .txt here, .xls and .xlsb through ExcelDataReader, any other extension through ClosedXML).
 using System;
 using System.IO;
 using ClosedXML.Excel;
 
 namespace SpreadsheetGear
 {
-    public static class Factory
+    public static partial class Factory
     {
         public static IWorkbook GetWorkbook()
         {
@@ -18,12 +18,14 @@ namespace SpreadsheetGear
         public static IWorkbook GetWorkbook(string fileName)
         {
             if (!File.Exists(fileName)) throw new FileNotFoundException(string.Format("The file '{0}' was not found.", fileName), fileName);
-            if (string.Equals(Path.GetExtension(fileName), ".csv", StringComparison.OrdinalIgnoreCase))
+            string extension = Path.GetExtension(fileName).ToLowerInvariant();
+            if (extension == ".csv" || extension == ".txt")
             {
                 IWorkbook workbook = GetWorkbook();
-                Csv.Read(File.ReadAllText(fileName), ((Worksheet)workbook.ActiveWorksheet).Sheet);
+                Csv.Read(File.ReadAllText(fileName), ((Worksheet)workbook.ActiveWorksheet).Sheet, extension == ".txt" ? '\t' : ',');
                 return workbook;
             }
+            if (extension == ".xls" || extension == ".xlsb") return GetBinaryWorkbook(fileName);
             return new Workbook(new XLWorkbook(fileName));
         }
     }

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
+using System.Text.RegularExpressions;
 using SpreadsheetGear;
 using TELBEZO.CIM.PointFileConverter;
 using TELBEZO.CIM.PointFileConverter.ViewModels;
@@ -90,17 +91,58 @@ namespace TELBEZO.Tests.PointFileConverter
         }
 
         [Fact]
-        public void OnlyCsvPointFilesAreConvertedAndATranslationFileNeedsCodes()
+        public void EachKindTheAddFilesDialogOffersIsConvertedAndATranslationFileNeedsCodes()
         {
-            File.Copy(PathOf("Survey.csv"), PathOf("Survey.txt"));
+            // Workbooks (Survey.xls made by hand, the .xlsx saved here) and tab-delimited text
+            IWorkbook survey = Factory.GetWorkbook(PathOf("Survey.csv"));
+            survey.SaveAs(PathOf("Survey.xlsx"), FileFormat.OpenXMLWorkbook);
+            survey.SaveAs(PathOf("Survey.txt"), FileFormat.Text);
+            File.Copy(PathOf("Survey.csv"), PathOf("Survey.dat"));
             File.WriteAllText(PathOf("Empty.csv"), "Old Code,New Code\r\n");
             var converter = new FileConverter(new TranslationFile(PathOf("Translation.csv")), 5, true, true);
 
-            Exception notCsv = Assert.Throws<Exception>(() => converter.Convert(PathOf("Survey.txt"), new EventLoggingDSFunctions("test")));
+            foreach (string kind in new[] { "Survey.xls", "Survey.xlsx", "Survey.txt" })
+                Assert.Equal(new[] { "EOP/CTRL", "TREE;EP oak", "BUILDING3/XX", "XX", "WHYDRANT", null }, Descriptions(converter.Convert(PathOf(kind), new EventLoggingDSFunctions("test"))));
+            Exception other = Assert.Throws<Exception>(() => converter.Convert(PathOf("Survey.dat"), new EventLoggingDSFunctions("test")));
             Exception noCodes = Assert.Throws<Exception>(() => new TranslationFile(PathOf("Empty.csv")));
 
-            Assert.Equal("\"Survey.txt\" is not a .csv point file.", notCsv.Message);
+            Assert.Equal("\"Survey.dat\" is not a point file (.csv, .txt, .xls, .xlsb, .xlsm or .xlsx).", other.Message);
             Assert.Contains("holds no conversion codes", noCodes.Message);
+        }
+
+        [Fact]
+        public void TheWindowsValuesAreSavedWhenItClosesAndLoadedAtTheNextStart()
+        {
+            var closing = (MainViewModel)FormatterServices.GetUninitializedObject(typeof(MainViewModel));
+            closing.TranslationFilePath = PathOf("Translation.csv");
+            closing.ColumnToConvertPosition = 3;
+            closing.SaveConvertedFilesToSpecifiedFolder = true;
+            closing.SaveToFolderPath = folder;
+            closing.ConvertedFileNameSuffix = " ";
+            var starting = (MainViewModel)FormatterServices.GetUninitializedObject(typeof(MainViewModel));
+            try
+            {
+                closing.SaveValuesToSettings();
+                starting.LoadValuesFromSettings();
+            }
+            finally
+            {
+                TELBEZO.CIM.PointFileConverter.Properties.Settings.Default.Reset();
+            }
+
+            Assert.Equal(new object[] { PathOf("Translation.csv"), 3, true, folder, "-CONV" }, new object[] { starting.TranslationFilePath,
+                starting.ColumnToConvertPosition, starting.SaveConvertedFilesToSpecifiedFolder, starting.SaveToFolderPath, starting.ConvertedFileNameSuffix });
+        }
+
+        [Fact]
+        public void EachBindingOfTheMainWindowNamesAViewModelMember()
+        {
+            string xaml = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "080_TELBEZOCIMPointFileConverter", "src", "MainWindow.xaml"));
+
+            string[] paths = Regex.Matches(xaml, @"\{Binding (\w+)").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
+
+            Assert.Equal(20, paths.Length);
+            Assert.All(paths, path => Assert.NotNull(typeof(MainViewModel).GetProperty(path)));
         }
 
         [Fact]
