@@ -67,13 +67,10 @@ namespace TELBEZO.Windows.Environment
                                     catch { }
                                     if (displayName != null)
                                     {
-                                        // Only entries whose names start with one of these three
-                                        // prefixes are considered. Anything else is ignored before
-                                        // any other value is read.
-                                        if (displayName.StartsWith("Autodesk Production")
-                                            || displayName.StartsWith("Autodesk Revit")
-                                            || displayName.StartsWith("Autodesk AutoCAD")
-                                           )
+                                        // Only entries whose names match a defined product's display
+                                        // name are considered. Anything else is ignored before any
+                                        // other value is read.
+                                        if (definedProducts.Exists(p => IsMatchingProduct(displayName, p.ProductDefinitionDisplayName)))
                                         {
                                             logger.AddToLog("displayName: " + displayName + " MATCH");
                                             bool matchFound = false;
@@ -97,20 +94,18 @@ namespace TELBEZO.Windows.Environment
                                             {
                                                 uninstallString = (string)key2.GetValue("UninstallString");
                                                 // Cuts the uninstall command down to its "-i"
-                                                // argument and prefixes "setup ". For example,
-                                                // "C:\p\Setup.exe -i C:\p\a.ini" becomes "-i
-                                                // C:\p\a.ini", then "-i " (ending after the first
-                                                // space, position 2, so 3 characters), then "setup
-                                                // -i ".
+                                                // argument, ending with its ".ini" path, and
+                                                // prefixes "setup ". For example, "C:\p\Setup.exe
+                                                // -i C:\p\a.ini /q" becomes "setup -i C:\p\a.ini".
                                                 int uninstallStringSetupArgumentStartPosition = uninstallString.IndexOf("-i");
                                                 if(uninstallStringSetupArgumentStartPosition >= 0)
                                                 {
                                                     uninstallString = uninstallString.Substring(uninstallStringSetupArgumentStartPosition);
-                                                    int uninstallStringSetupArgumentEndPosition = uninstallString.IndexOf(" ");
-                                                    // If no space follows "-i", the string is left as
+                                                    int uninstallStringSetupArgumentEndPosition = uninstallString.IndexOf(".ini", StringComparison.OrdinalIgnoreCase) + 3;
+                                                    // If no ".ini" follows "-i", the string is left as
                                                     // the tail starting at "-i", without the "setup "
                                                     // prefix.
-                                                    if (uninstallStringSetupArgumentEndPosition > 0)
+                                                    if (uninstallStringSetupArgumentEndPosition > 2)
                                                     {
                                                         uninstallString = uninstallString.Substring(0, uninstallStringSetupArgumentEndPosition + 1);
                                                         uninstallString = "setup " + uninstallString;
@@ -127,11 +122,9 @@ namespace TELBEZO.Windows.Environment
                                                 // first character.
                                                 if (curlyBracePosition > 0)
                                                 {
-                                                    // Keeps everything from two characters after the
-                                                    // first "{" to the end of the string. For example,
-                                                    // in "X {AB}" the brace is at 2, so the result
-                                                    // starts at index 4: "B}".
-                                                    installedProductCode = uninstallString.Substring(curlyBracePosition + 2);
+                                                    // Keeps what stands between the first "{" and the
+                                                    // next "}". For example, "X {AB}" gives "AB".
+                                                    installedProductCode = uninstallString.Substring(curlyBracePosition + 1).Split('}')[0];
                                                     logger.AddToLog("installedProductCode: " + installedProductCode);
                                                 }
                                             }
@@ -238,10 +231,7 @@ namespace TELBEZO.Windows.Environment
                                     catch { }
                                     if (displayName != null)
                                     {
-                                        if (displayName.StartsWith("Autodesk Production")
-                                            || displayName.StartsWith("Autodesk Revit")
-                                            || displayName.StartsWith("Autodesk AutoCAD")
-                                           )
+                                        if (definedProducts.Exists(p => IsMatchingProduct(displayName, p.ProductDefinitionDisplayName)))
                                         {
                                             logger.AddToLog("displayName: " + displayName + " MATCH");
                                             bool matchFound = false;
@@ -269,7 +259,7 @@ namespace TELBEZO.Windows.Environment
                                                 int curlyBracePosition = uninstallString.IndexOf("{");
                                                 if (curlyBracePosition > 0)
                                                 {
-                                                    installedProductCode = uninstallString.Substring(curlyBracePosition + 2);
+                                                    installedProductCode = uninstallString.Substring(curlyBracePosition + 1).Split('}')[0];
                                                     logger.AddToLog("installedProductCode: " + installedProductCode);
                                                 }
                                             }
@@ -399,10 +389,7 @@ namespace TELBEZO.Windows.Environment
                                     catch { }
                                     if (displayName != null)
                                     {
-                                        if (displayName.StartsWith("Autodesk Production")
-                                            || displayName.StartsWith("Autodesk Revit")
-                                            || displayName.StartsWith("Autodesk AutoCAD")
-                                           )
+                                        if (definedProducts.Exists(p => IsMatchingProduct(displayName, p.ProductDefinitionDisplayName)))
                                         {
                                             logger.AddToLog("displayName: " + displayName + " MATCH");
                                             bool matchFound = false;
@@ -446,7 +433,7 @@ namespace TELBEZO.Windows.Environment
                                                 int curlyBracePosition = uninstallString.IndexOf("{");
                                                 if (curlyBracePosition > 0)
                                                 {
-                                                    installedProductCode = uninstallString.Substring(curlyBracePosition + 2);
+                                                    installedProductCode = uninstallString.Substring(curlyBracePosition + 1).Split('}')[0];
                                                     logger.AddToLog("installedProductCode: " + installedProductCode);
                                                 }
                                             }

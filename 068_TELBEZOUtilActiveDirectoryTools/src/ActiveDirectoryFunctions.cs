@@ -504,12 +504,12 @@ namespace TELBEZO.Util.ActiveDirectoryTools {
                 throw new ArgumentNullException("directoryEntry");
             }
 
-            // Refreshing first ensures that objectGUID and distinguishedName are loaded from the
+            // Refreshing first ensures that sAMAccountName and distinguishedName are loaded from the
             // directory.
             directoryEntry.RefreshCache();
             
             foundInDomain = null;
-            string      objectGuid    = (string)directoryEntry.Properties["objectGUID"].Value;
+            string      samAccountName    = (string)directoryEntry.Properties["sAMAccountName"].Value;
             string      distinguishedName = (string)directoryEntry.Properties["distinguishedName"].Value;
             GroupPrincipal         group = null;
             Domain          currentDomain  = null;
@@ -518,7 +518,7 @@ namespace TELBEZO.Util.ActiveDirectoryTools {
             if (forest == null) {
                 forest = Forest.GetCurrentForest();
                 currentDomain  = Domain.GetCurrentDomain();
-                group = GetGroupPrincipalForSAMAccountNameAndDistinguishedName(currentDomain, distinguishedName, objectGuid);
+                group = GetGroupPrincipalForSAMAccountNameAndDistinguishedName(currentDomain, samAccountName, distinguishedName);
                 if (group != null) {
                     foundInDomain = currentDomain;
                     return group;
@@ -528,7 +528,7 @@ namespace TELBEZO.Util.ActiveDirectoryTools {
                 // This skips the domain already searched above. It compares Domain object
                 // references.
                 if (searchDomain != currentDomain) {
-                    group = GetGroupPrincipalForSAMAccountNameAndDistinguishedName(searchDomain, distinguishedName, objectGuid);
+                    group = GetGroupPrincipalForSAMAccountNameAndDistinguishedName(searchDomain, samAccountName, distinguishedName);
                     if (group != null) {
                         foundInDomain = searchDomain;
                         return group;
@@ -551,12 +551,12 @@ namespace TELBEZO.Util.ActiveDirectoryTools {
                 throw new ArgumentNullException("directoryEntry");
             }
 
-            // Refreshing first ensures that objectGUID and distinguishedName are loaded from the
+            // Refreshing first ensures that sAMAccountName and distinguishedName are loaded from the
             // directory.
             directoryEntry.RefreshCache();
 
             foundInDomain = null;
-            string      objectGuid    = (string)directoryEntry.Properties["objectGUID"].Value;
+            string      samAccountName    = (string)directoryEntry.Properties["sAMAccountName"].Value;
             string      distinguishedName = (string)directoryEntry.Properties["distinguishedName"].Value;
             UserPrincipal          user = null;
             Domain          currentDomain  = null;
@@ -565,7 +565,7 @@ namespace TELBEZO.Util.ActiveDirectoryTools {
             if (forest == null) {
                 forest = Forest.GetCurrentForest();
                 currentDomain  = Domain.GetCurrentDomain();
-                user = GetUserPrincipalForSAMAccountNameAndDistinguishedName(currentDomain, distinguishedName, objectGuid);
+                user = GetUserPrincipalForSAMAccountNameAndDistinguishedName(currentDomain, samAccountName, distinguishedName);
                 if (user != null) {
                     foundInDomain = currentDomain;
                     return user;
@@ -575,7 +575,7 @@ namespace TELBEZO.Util.ActiveDirectoryTools {
                 // This skips the domain already searched above. It compares Domain object
                 // references.
                 if (searchDomain != currentDomain) {
-                    user = GetUserPrincipalForSAMAccountNameAndDistinguishedName(searchDomain, distinguishedName, objectGuid);
+                    user = GetUserPrincipalForSAMAccountNameAndDistinguishedName(searchDomain, samAccountName, distinguishedName);
                     if (user != null) {
                         foundInDomain = searchDomain;
                         return user;

@@ -378,9 +378,9 @@ namespace TELBEZO.Revit.FamilyUtils
 
                             
                             // The initial value or formula step runs only when a parameter was
-                            // added and both initialValue and initialFormula are non-empty. If
-                            // either is empty, the new parameter keeps its default.
-                            if (addedFamilyParameter != null && !String.IsNullOrEmpty(initialValue) && !String.IsNullOrEmpty(initialFormula))
+                            // added and initialValue or initialFormula is non-empty. If both are
+                            // empty, the new parameter keeps its default.
+                            if (addedFamilyParameter != null && (!String.IsNullOrEmpty(initialValue) || !String.IsNullOrEmpty(initialFormula)))
                             {
                                 List<string> errorsEncountered = new List<string>();
                                 bool bAnErrorWasEncountered = false;

@@ -149,7 +149,9 @@ namespace TELBEZO.CIM.SurveySweeper {
         /// </summary>
         internal static void VerifyHostVersion() {
             SetProductName(GetProductDescription());
-            string appVer = Autodesk.AutoCAD.ApplicationServices.Core.Application.Version.Major + "." + Autodesk.AutoCAD.ApplicationServices.Core.Application.Version.Minor;
+            // The AutoCAD/Civil 3D release this build supports (2025, internal version 25.0, as its product
+            // data names it); a host of any other major.minor is refused below.
+            string appVer = "25.0";
             SetMajorVersion(Autodesk.AutoCAD.ApplicationServices.Core.Application.Version.Major.ToString());
             SetMinorVersion(Autodesk.AutoCAD.ApplicationServices.Core.Application.Version.Minor.ToString());
             SetBuildNumber(Autodesk.AutoCAD.ApplicationServices.Core.Application.Version.Build.ToString());
@@ -173,7 +175,7 @@ namespace TELBEZO.CIM.SurveySweeper {
             } else {
                 newEx = new System.Exception($"{exceptionMsg}{Environment.NewLine}{ex.Message}", ex);
             }
-            ExceptionDialog.ShowDialog(newEx, GetApplicationName(), Assembly.GetExecutingAssembly(), GetProductName(), GetBuildNumber(), GetLocaleName(), owner);
+            ExceptionDialog.ShowDialog(newEx, GetApplicationName(), Assembly.GetExecutingAssembly(), GetMajorVersion() + "." + GetMinorVersion(), GetBuildNumber(), GetLocaleName(), owner);
         }
 
         /// <summary>

@@ -64,9 +64,8 @@ return date.Date.AddDays(-(int) date.Date.DayOfWeek);
 
 [MethodImpl(MethodImplOptions.NoInlining)]
             internal static DateTime EndOfMonth(this DateTime date) {
-// Adds days to the given date rather than to the first of the month, so it returns the month's
-// last day only when the date is the 1st; 15 March gives 14 April.
-return date.AddDays(DateTime.DaysInMonth(date.Year, date.Month) - 1);
+// The month's last day, at midnight as EndOfYear gives it; 15 March gives 31 March.
+return date.Date.AddDays(DateTime.DaysInMonth(date.Year, date.Month) - date.Day);
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
@@ -92,15 +91,15 @@ return new DateTime(2016, 1, 1);
 [MethodImpl(MethodImplOptions.NoInlining)]
             internal static DateTime GetStartDate(string range)
 {
-// An unknown keyword keeps this default of 730 days after today.
-var dateTime3 = DaysFromToday(730);
+// An unknown keyword keeps DateTime.MinValue, which the repositories take as "no range".
+var dateTime3 = DateTime.MinValue;
 // ToLower makes matching case-insensitive; a null range throws here.
 var mq = range.ToLower();
 switch (mq)
 {
-case "today": dateTime3 = StartOfYear(DateTime.UtcNow); break;
-case "thisweek": dateTime3 = StartOfMonth(DateTime.UtcNow); break;
-case "thismonth": dateTime3 = GetToday(); break;
+case "today": dateTime3 = GetToday(); break;
+case "thisweek": dateTime3 = StartOfWeek(DateTime.UtcNow); break;
+case "thismonth": dateTime3 = StartOfMonth(DateTime.UtcNow); break;
 case "yesterday": dateTime3 = Yesterday(); break;
 case "lastweek": dateTime3 = StartOfWeek(DateTime.UtcNow); break;
 case "last30": dateTime3 = DaysFromToday(-30); break;
@@ -115,8 +114,7 @@ return dateTime3;
 [MethodImpl(MethodImplOptions.NoInlining)]
             internal static DateTime GetDateRange(string range, out DateTime dateTime2)
 {
-// The end defaults to two minutes past the current UTC time, and only "today" and "thisweek"
-// replace it.
+// The end defaults to two minutes past the current UTC time, and only "thismonth" replaces it.
 var dateTime1 = DateTime.UtcNow;
 dateTime2= dateTime1.AddSeconds(120.0);
 range=range.ToLower();
@@ -124,15 +122,14 @@ var dateTime3=DaysFromToday(730);
 switch(range)
 {
 case "today":
-dateTime3=StartOfYear(DateTime.UtcNow);
-dateTime2=EndOfYear(DateTime.UtcNow);
+dateTime3=GetToday();
 break;
 case "thisweek":
-dateTime3=StartOfMonth(DateTime.UtcNow);
-dateTime2=EndOfMonth(DateTime.UtcNow);
+dateTime3=StartOfWeek(DateTime.UtcNow);
 break;
 case "thismonth":
-dateTime3=GetToday();
+dateTime3=StartOfMonth(DateTime.UtcNow);
+dateTime2=EndOfMonth(DateTime.UtcNow);
 break;
 case "last30":
 dateTime3=DaysFromToday(-30);
@@ -149,12 +146,9 @@ break;
 case "alltime":
 dateTime3=EarliestDate();
 break;
-// Any other keyword gives a four-minute window centred on the current UTC time.
+// Any other keyword gives DateTime.MinValue, which the repositories take as "no range".
 default:
-var dateTime4=DateTime.UtcNow;
-dateTime3=dateTime4.AddSeconds(-120.0);
-var dateTime5=DateTime.UtcNow;
-dateTime2=dateTime5.AddSeconds(120.0);
+dateTime3=DateTime.MinValue;
 break;
 }
 return dateTime3;

@@ -45,7 +45,7 @@ namespace TELBEZO.PAL.DAL
 
 		private string HandleException(string className, string methodName, string parameters, Exception exception)
 		{
-			return string.Format("Class:{0}, Method:{1}, Parameters:{2}, Exception:{3}",className, parameters, ExceptionFunctions.TELBEZOGetDetailedMessage(exception, true,methodName));
+			return string.Format("Class:{0}, Method:{1}, Parameters:{2}, Exception:{3}",className, methodName, parameters, ExceptionFunctions.TELBEZOGetDetailedMessage(exception, true,methodName));
 			
 		}
 

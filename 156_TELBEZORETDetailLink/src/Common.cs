@@ -228,9 +228,9 @@ namespace TELBEZO.RET.DetailLink
             {
                 throw new Exception("This DetailLink program requires a family document to be open, please open a family document.");
             }
-            // Only the exact version number string "22" passes; any other value, null included,
+            // Only Revit 2019 (version number "2019") passes; any other value, null included,
             // throws.
-            if (GetRevitVersionNumber() != "22")
+            if (GetRevitVersionNumber() != "2019")
             {
                 throw new Exception("This version of DetailLink is only designed to work with Revit 2019.");
             }
@@ -251,7 +251,11 @@ namespace TELBEZO.RET.DetailLink
                 xx = new Exception($"Whilst you were {whatYouWereTryingToDo}\r\n{x.Message}", x);
             }
 
-            ExceptionDialog.ShowDialog(xx, GetProductFolderName(), Assembly.GetExecutingAssembly(), GetRevitVersionNumber(), GetRevitVersionBuild(), GetRevitLanguage(), oWindow);
+            // The product name comes from the product data; where that lookup fails (the data lacks this
+            // tool, say), the dialog still shows the error, under its own default name.
+            string productName = null;
+            try { productName = GetProductFolderName(); } catch { }
+            ExceptionDialog.ShowDialog(xx, productName, Assembly.GetExecutingAssembly(), GetRevitVersionNumber(), GetRevitVersionBuild(), GetRevitLanguage(), oWindow);
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace TELBEZO.RET.RevisionManager
 		internal void Populate(RevisionCloud cloud, List<SheetData> sheets)
 		{
 			SetIsExcluded(false);
-			Mark = RevisionManager.GetParameterText(cloud, BuiltInParameter.REVISION_CLOUD_REVISION_NUM);
+			Mark = RevisionManager.GetParameterText(cloud, BuiltInParameter.ALL_MODEL_MARK);
 			Comments = RevisionManager.GetParameterText(cloud, BuiltInParameter.ALL_MODEL_INSTANCE_COMMENTS);
 			foreach (RevisionCloudVisibilityInViewAndSheet item in GetVisibilities())
 			{

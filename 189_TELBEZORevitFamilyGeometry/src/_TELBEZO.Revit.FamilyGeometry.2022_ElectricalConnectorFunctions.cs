@@ -39,7 +39,7 @@ namespace TELBEZO.Revit.FamilyGeometry
     double voltageUnitConverter, powerFactorUnitConverter;
     // The multipliers come from the unit converters. For example, a factor of 1000 turns a value
     // of 2.5 into 2500.
-    GetElectricalConnectorUnitConverters(doc, voltageParameter, apparentLoadParameter, apparentLoadPhaseAParameter, apparentLoadPhaseBParameter, powerFactorUnits, voltageUnits, out voltageUnitConverter, out powerFactorUnitConverter);
+    GetElectricalConnectorUnitConverters(doc, voltageParameter, apparentLoadParameter, apparentLoadPhaseAParameter, apparentLoadPhaseBParameter, voltageUnits, powerFactorUnits, out voltageUnitConverter, out powerFactorUnitConverter);
 
     p = connector.GetParameter(ParameterTypeId.RbsElecLoadClassification);
     p.Set((int) loadClassification);

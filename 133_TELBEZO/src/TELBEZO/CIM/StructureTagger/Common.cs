@@ -175,13 +175,14 @@ namespace TELBEZO.CIM.StructureTagger
          // recognise throws here.
          ApplicationCultureName(new System.Globalization.CultureInfo(Autodesk.AutoCAD.Runtime.SystemObjects.DynamicLinker.ProductLcid).EnglishName);
 
-         // This builds the text "{major} v{minor}" from the getters, for example "24 v1". It must
-         // equal productCompatibility exactly, or loading throws.
+         // This builds the text "{major} v{minor}" from the getters, for example "24 v1", for the message.
          string processInformation = string.Format("{0} v{1}", ApplicationMajorVersion(), ApplicationMinorVersion());
 
-         // The comparison is ordinal and case-sensitive, so the text must match exactly, including
-         // spacing and the "(English)" suffix.
-         if (productCompatibility != processInformation)
+         // The host's major.minor must lie in productCompatibility's range ("21.0-23.1") and its
+         // language must be the one named in brackets ("English"), or loading throws.
+         string[] range = productCompatibility.Split(' ')[0].Split('-');
+         Version host = new Version(ApplicationMajorVersion() + "." + ApplicationMinorVersion());
+         if (host < new Version(range[0]) || host > new Version(range[1]) || !ApplicationCultureName().StartsWith(productCompatibility.Split('(', ')')[1]))
          {
             throw new Exception(string.Format("{0} \n\n has been currently loaded by an incompatible process.\n\n Process: {1}.",
                                               ApplicationName(),
