@@ -1,8 +1,11 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.Civil.DatabaseServices;
 using TELBEZO.CIM.SurveySweeper;
+using TELBEZO.Products.Data;
 using Xunit;
 
 namespace TELBEZO.Tests.Acad
@@ -18,6 +21,36 @@ namespace TELBEZO.Tests.Acad
         {
             using (var t = s.Document.Database.TransactionManager.StartTransaction())
                 return (SurveyProject)t.GetObject(s.Document.Database.GetObjectId(false, new Handle(10), 0), OpenMode.ForRead);
+        }
+
+        [Fact]
+        public void HostCheck_RefusesEveryReleaseButTheSupportedOne_AndTheErrorDialogGivesTheHostVersion()
+        {
+            // The product data the add-in ships beside it (the tests' folder may hold another product's).
+            FieldInfo productData = typeof(Common).GetField("productDeploymentData", BindingFlags.NonPublic | BindingFlags.Static);
+            productData.SetValue(null, ProductDeploymentData.LoadFromProductFolder("AUTHORIZATION-KEY-PLACEHOLDER",
+                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../145_TELBEZOCIMSurveySweeper")));
+            Version version = Autodesk.AutoCAD.ApplicationServices.Core.Application.Version;
+            try
+            {
+                using (var s = new AcadSession("survey.json", "dialog: OK"))
+                {
+                    Autodesk.AutoCAD.ApplicationServices.Core.Application.Version = new Version(25, 0, 0, 0);
+                    Common.VerifyHostVersion();
+                    Autodesk.AutoCAD.ApplicationServices.Core.Application.Version = new Version(24, 3, 0, 0);
+                    Exception refused = Assert.Throws<Exception>(() => Common.VerifyHostVersion());
+
+                    Common.ShowExceptionDialog(refused, "host", null);
+
+                    Assert.Contains("Survey Sweeper 24.3.", refused.Message);
+                    Assert.Contains("version number: 24.3\n", Assert.Single(s.Dialogs).Replace("\r", ""));
+                }
+            }
+            finally
+            {
+                Autodesk.AutoCAD.ApplicationServices.Core.Application.Version = version;
+                productData.SetValue(null, null);
+            }
         }
 
         [Fact]

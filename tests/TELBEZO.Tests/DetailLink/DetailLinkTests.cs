@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using TELBEZO.Products.Data;
@@ -45,7 +46,7 @@ namespace TELBEZO.Tests.DetailLink
         [Fact]
         public void CommandStopsAtTheLicenceRefusal()
         {
-            UIApplication session = Session("22");
+            UIApplication session = Session("2019");
             IExternalCommand command = (IExternalCommand)typeof(Common).Assembly.CreateInstance(CommandClass);
             string message = string.Empty;
             Result result = Result.Succeeded;
@@ -57,10 +58,33 @@ namespace TELBEZO.Tests.DetailLink
             Assert.Contains(windows, w => w.Contains("Command name: TELBEZO RET DetailLinkNL") && w.Contains("Note: Monthly Revit User Licenses are required to use Suite"));
         }
 
+        [Fact]
+        public void WithoutItsToolInTheProductData_TheCommandStillShowsTheErrorAndCancels()
+        {
+            // The suite's product data without DetailLink's tool: the product-name lookup of the error dialog fails.
+            FieldInfo productData = typeof(Common).GetField("_pdd", BindingFlags.NonPublic | BindingFlags.Static);
+            productData.SetValue(null, RevitTestSupport.SuiteData());
+            try
+            {
+                IExternalCommand command = (IExternalCommand)typeof(Common).Assembly.CreateInstance(CommandClass);
+                string message = string.Empty;
+                Result result = Result.Succeeded;
+
+                List<string> windows = RevitTestSupport.WithWindowsClosed(() => result = command.Execute(new ExternalCommandData(Session("2019")), ref message, new ElementSet()));
+
+                Assert.Equal(Result.Cancelled, result);
+                Assert.Contains(windows, w => w.Contains("Whilst you were running DetailLink") && w.Contains("Note: Monthly Revit User Licenses are required to use Suite"));
+            }
+            finally
+            {
+                productData.SetValue(null, null);
+            }
+        }
+
         [Theory]
-        [InlineData(false, false, "22", "Internal error application is missing the current Revit command data")]
-        [InlineData(true, true, "22", "This DetailLink program cannot be run in a family document, please open a project document.")]
-        [InlineData(true, false, "2026", "This version of DetailLink is only designed to work with Revit 2019.")]
+        [InlineData(false, false, "2019", "Internal error application is missing the current Revit command data")]
+        [InlineData(true, true, "2019", "This DetailLink program cannot be run in a family document, please open a project document.")]
+        [InlineData(true, false, "22", "This version of DetailLink is only designed to work with Revit 2019.")]
         public void TheRevitContextIsCheckedInTurn(bool withCommandData, bool familyDocument, string revitVersion, string expected)
         {
             UIApplication session = Session(revitVersion);
@@ -76,7 +100,7 @@ namespace TELBEZO.Tests.DetailLink
         [Fact]
         public void TheFirstViewTypeOfTheFamilyIsFound()
         {
-            Common.SetCommandData(new ExternalCommandData(Session("22")));
+            Common.SetCommandData(new ExternalCommandData(Session("2019")));
 
             Assert.Equal(31, Common.FindViewFamilyTypeId(ViewFamily.Drafting).IntegerValue);
             Assert.Equal(-1, Common.FindViewFamilyTypeId(ViewFamily.Legend).IntegerValue);

@@ -135,6 +135,18 @@ namespace TELBEZO.Tests.FamilyGeometry
         }
 
         [Fact]
+        public void PowerConnector_ScalesTheVoltageByTheVoltageUnit_AndTheLoadByTheLoadUnit()
+        {
+            Document document = Family();
+            InTransaction(document, () => _extrusions.CreateCircularExtrusionWithPowerConnector(document, ExtrusionType.Solid, XYZ.Zero, StandardDirectionTypes.Up,
+                1, null, 0, 2, null, false, 0.48, null, 3, null, 1500, null, null, null, UnitTypeId.Feet, new ForgeTypeId("autodesk.unit.unit:kilovolts-1.0.1"), UnitTypeId.VoltAmperes));
+
+            ConnectorElement connector = document.Elements.OfType<ConnectorElement>().Single();
+            Assert.Equal(480.0, connector.GetParameter(ParameterTypeId.RbsElecVoltage).AsDouble(), 9);
+            Assert.Equal(1500.0, connector.GetParameter(ParameterTypeId.RbsElecApparentLoad).AsDouble(), 9);
+        }
+
+        [Fact]
         public void ClosedCurveArray_AddsTheClosingEdgeOnlyWhenTheEndIsNotExactlyTheStart()
         {
             CurveFunctions curves = new CurveFunctions(Key);

@@ -63,6 +63,18 @@ namespace TELBEZO.Tests.FamilyUtils
         }
 
         [Fact]
+        public void AddSharedParameter_WithAnInitialValueAndNoFormula_WritesTheValueIntoEveryType()
+        {
+            Document box = Box();
+            FamilyParameter added = null;
+            InTransaction(box, () => added = Parameters().AddSharedParameter(box, Path.Combine(DataFolder, "SharedParameters.txt"), "Depth",
+                GroupTypeId.Geometry, false, null, "0.75"));
+
+            Assert.NotEmpty(box.FamilyTypes);
+            Assert.All(box.FamilyTypes, t => Assert.Equal(0.75, t.AsDouble(added)));
+        }
+
+        [Fact]
         public void AddSharedParameter_RefusesANameTheFileDoesNotHold_AndOneTheFamilyHas()
         {
             Document box = Box();

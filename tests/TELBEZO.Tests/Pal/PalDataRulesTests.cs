@@ -15,21 +15,26 @@ namespace TELBEZO.Tests.Pal
     public class PalDataRulesTests
     {
         // The data layer's date helpers are internal; the repositories call them before any query.
-        private static DateTime DateRange(string range, out DateTime end)
+        private static object CallCommon(string name, params object[] args)
         {
             MethodInfo method = typeof(DbConnection).Assembly.GetType("TELBEZO.PAL.DAL.Common")
-                .GetMethod("GetDateRange", BindingFlags.Static | BindingFlags.NonPublic);
-            object[] args = { range, null };
+                .GetMethod(name, BindingFlags.Static | BindingFlags.NonPublic);
             try
             {
-                var start = (DateTime)method.Invoke(null, args);
-                end = (DateTime)args[1];
-                return start;
+                return method.Invoke(null, args);
             }
             catch (TargetInvocationException ex)
             {
                 throw ex.InnerException;
             }
+        }
+
+        private static DateTime DateRange(string range, out DateTime end)
+        {
+            object[] args = { range, null };
+            var start = (DateTime)CallCommon("GetDateRange", args);
+            end = (DateTime)args[1];
+            return start;
         }
 
         [Theory]
@@ -45,15 +50,47 @@ namespace TELBEZO.Tests.Pal
         }
 
         [Fact]
-        public void AllTimeStartsAt2016AndUnknownRangesAreAFourMinuteWindow()
+        public void TodayThisWeekAndThisMonthStartAtTheirOwnStart_InBothHelpers()
+        {
+            DateTime utc = DateTime.UtcNow.Date;
+            DateTime weekStart = utc.AddDays(-(int)utc.DayOfWeek), monthStart = utc.AddDays(1 - utc.Day);
+
+            Assert.Equal(DateTime.Today, DateRange("today", out _));
+            Assert.Equal(weekStart, DateRange("thisweek", out _));
+            Assert.Equal(monthStart, DateRange("thismonth", out DateTime monthEnd));
+            Assert.Equal(monthStart.AddMonths(1).AddDays(-1), monthEnd);
+            Assert.Equal(DateTime.Today, CallCommon("GetStartDate", "today"));
+            Assert.Equal(weekStart, CallCommon("GetStartDate", "ThisWeek"));
+            Assert.Equal(monthStart, CallCommon("GetStartDate", "thismonth"));
+        }
+
+        [Fact]
+        public void EndOfMonthIsTheMonthsLastDay_FromAnyDayOfIt()
+        {
+            Assert.Equal(new DateTime(2024, 3, 31), CallCommon("EndOfMonth", new DateTime(2024, 3, 15, 9, 30, 0)));
+            Assert.Equal(new DateTime(2024, 2, 29), CallCommon("EndOfMonth", new DateTime(2024, 2, 1)));
+        }
+
+        [Fact]
+        public void AllTimeStartsAt2016_AndAnUnknownRangeQueriesNothing()
         {
             Assert.Equal(new DateTime(2016, 1, 1), DateRange("alltime", out _));
-
-            DateTime start = DateRange("fortnight", out DateTime end);
-            Assert.Equal(240, (end - start).TotalSeconds, 0);
-            Assert.InRange((DateTime.UtcNow - start).TotalSeconds, 100, 121);
-
             Assert.Throws<NullReferenceException>(() => DateRange(null, out _));
+
+            // An unknown range comes back empty before the database is asked; a known one goes on to it.
+            const string noDatabase = "this is no connection string";
+            Assert.Empty(new LogSessionRepository().GetLastByDateRangeAsync(noDatabase, 1, "fortnight").Result);
+            Assert.Empty(new LogSessionRepository().GetByDateRangeAsync(noDatabase, 1, "fortnight").Result);
+            Assert.ThrowsAny<Exception>(() => new LogSessionRepository().GetLastByDateRangeAsync(noDatabase, 1, "today").Result);
+            Assert.ThrowsAny<Exception>(() => new LogSessionRepository().GetByDateRangeAsync(noDatabase, 1, "today").Result);
+        }
+
+        [Fact]
+        public void SchemaVersionFailureReportsClassMethodAndProcedure()
+        {
+            Exception failed = Assert.ThrowsAny<Exception>(() => new SchemaDataRepository().GetSchemaVersionAsync("this is no connection string").GetAwaiter().GetResult());
+
+            Assert.StartsWith("Class:DataRepository, Method:GetSchemaVersionAsync, Parameters:SchemaGet, Exception:", failed.Message);
         }
 
         [Fact]

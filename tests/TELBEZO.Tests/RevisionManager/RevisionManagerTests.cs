@@ -66,7 +66,8 @@ namespace TELBEZO.Tests.RevisionManager
             Assert.Equal(new List<int> { 1, 2, 3 }, info.GetSequenceNumbers());
             DocumentRevisionInfo host = info.Documents[0];
             RevisionCloudData cloud = Cloud(host, 30);
-            Assert.Equal("1", cloud.Mark);
+            // The mark is the cloud's Mark parameter, the one the changes are written to, not its revision number.
+            Assert.Equal("M1", cloud.Mark);
             Assert.Equal(2, cloud.GetVisibilities().Count);
             Assert.True(cloud.GetVisibilities()[1].GetIsHiddenInView());
             Assert.Equal(new List<string> { "A101" }, cloud.GetSortedSheetNumbers());
@@ -125,7 +126,7 @@ namespace TELBEZO.Tests.RevisionManager
             {
                 t.Start();
                 document.Delete(new ElementId(31));
-                Get<RevisionCloud>(30).get_Parameter(BuiltInParameter.REVISION_CLOUD_REVISION_NUM).Set("1a");
+                Get<RevisionCloud>(30).get_Parameter(BuiltInParameter.ALL_MODEL_MARK).Set("M1a");
                 t.Commit();
             }
 
@@ -133,7 +134,7 @@ namespace TELBEZO.Tests.RevisionManager
 
             DocumentRevisionInfo host = info.Documents[0];
             Assert.Empty(host.Revisions.Single(r => r.GetSequence() == 3).GetClouds());
-            Assert.Equal("1a", Cloud(host, 30).Mark);
+            Assert.Equal("M1a", Cloud(host, 30).Mark);
         }
     }
 }

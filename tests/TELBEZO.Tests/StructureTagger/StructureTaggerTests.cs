@@ -48,6 +48,34 @@ namespace TELBEZO.Tests.StructureTagger
             Assert.Contains("\"Concrete\"", saved);
         }
 
+        /// <summary>The host check takes "21.0-23.1 (English)" as a range of major.minor and a language.</summary>
+        [Theory]
+        [InlineData(21, 0, 1033, true)]
+        [InlineData(23, 1, 2057, true)]
+        [InlineData(23, 2, 1033, false)]
+        [InlineData(22, 0, 1031, false)]
+        public void HostCheck_AcceptsAnEnglishHostInItsVersionRangeOnly(int major, int minor, int lcid, bool accepted)
+        {
+            Version version = Autodesk.AutoCAD.ApplicationServices.Core.Application.Version;
+            int productLcid = Autodesk.AutoCAD.Runtime.SystemObjects.DynamicLinker.ProductLcid;
+            try
+            {
+                Autodesk.AutoCAD.ApplicationServices.Core.Application.Version = new Version(major, minor, 0, 0);
+                Autodesk.AutoCAD.Runtime.SystemObjects.DynamicLinker.ProductLcid = lcid;
+
+                Exception refused = Record.Exception(() => Common.LoadApplicationVersionInfo());
+
+                Assert.Equal(accepted, refused == null);
+                if (!accepted)
+                    Assert.Contains($"Process: {major} v{minor}.", refused.Message);
+            }
+            finally
+            {
+                Autodesk.AutoCAD.ApplicationServices.Core.Application.Version = version;
+                Autodesk.AutoCAD.Runtime.SystemObjects.DynamicLinker.ProductLcid = productLcid;
+            }
+        }
+
         /// <summary>The licence library on this machine refuses the add-in's licence manager; the add-in reports it and stops.</summary>
         [Fact]
         public void LicenceCheck_IsRefused()

@@ -1,5 +1,5 @@
 // Stand-in for Revit's Autodesk.Revit.DB.UnitUtils (members the family geometry calls): conversion to Revit's
-// internal units (feet, cubic feet per second, kilograms per foot-second squared, volts, volt-amperes).
+// internal units (feet, cubic feet per second, kilograms per foot-second squared, volts and kilovolts, volt-amperes).
 using System;
 using System.Collections.Generic;
 
@@ -19,6 +19,7 @@ namespace Autodesk.Revit.DB
             { "autodesk.unit.unit:poundsForcePerSquareInch-1.0.1", 6894.757 * 0.3048 },
             { "autodesk.unit.unit:feetOfWater39.2DegreesFahrenheit-1.0.1", 2988.98 * 0.3048 },
             { "autodesk.unit.unit:volts-1.0.1", 1.0 },
+            { "autodesk.unit.unit:kilovolts-1.0.1", 1000.0 },
             { "autodesk.unit.unit:voltAmperes-1.0.1", 1.0 }
         };
 
