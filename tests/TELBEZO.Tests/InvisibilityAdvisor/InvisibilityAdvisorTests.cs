@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using Autodesk.Revit.UI.Selection;
 using TELBEZO.Products.Data;
 using TELBEZO.Products.Enumerations;
 using TELBEZO.RET.InvisibilityAdvisor;
@@ -13,7 +15,8 @@ using Xunit;
 namespace TELBEZO.Tests.InvisibilityAdvisor
 {
     /// <summary>
-    /// InvisibilityAdvisor on a stand-in document: its command up to the licence refusal.
+    /// InvisibilityAdvisor on stand-in documents: its command up to the licence refusal, then behind it the
+    /// main form's element list and each diagnosis the results window runs.
     /// </summary>
     [Collection("Revit")]
     public class InvisibilityAdvisorTests
@@ -44,7 +47,7 @@ namespace TELBEZO.Tests.InvisibilityAdvisor
         [Fact]
         public void CommandStopsAtTheLicenceRefusal()
         {
-            UIApplication session = Session("Views.json");
+            UIApplication session = Session("Advisor.json");
             IExternalCommand command = (IExternalCommand)typeof(Common).Assembly.CreateInstance(CommandClass);
             string message = string.Empty;
             Result result = Result.Succeeded;
@@ -61,6 +64,18 @@ namespace TELBEZO.Tests.InvisibilityAdvisor
                 "TELBEZO RET InvisibilityAdvisor: Error validating the product licensing. / Specified argument was out of the range of valid values.\nParameter name: Invalid Function invoked.",
                 "TELBEZO RET InvisibilityAdvisor: Error while trying to run Run() / The product licensing could not be validated."
             }, TaskDialog.Shown.ToArray());
+        }
+
+        [Fact]
+        public void AWindowPickedInTheViewListsAndSelectsTheElementsInsideIt()
+        {
+            UIDocument uiDocument = Session("Advisor.json").ActiveUIDocument;
+
+            List<int> listed = InvisibilityHelper.GetAllInScopeElements(uiDocument, new PickedBox(new XYZ(19, 0, 0), new XYZ(28, 5, 0)))
+                .Select(e => e.m_element.Id.IntegerValue).ToList();
+
+            Assert.Equal(new[] { 13, 14 }, listed);
+            Assert.Equal(new[] { 13, 14 }, uiDocument.Selection.GetElementIds().Select(id => id.IntegerValue));
         }
 
         /// <summary>
