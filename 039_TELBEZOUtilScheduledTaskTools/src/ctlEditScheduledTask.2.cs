@@ -112,7 +112,7 @@ namespace TELBEZO.Util.ScheduledTaskTools
     /// Splits a command line into executable and arguments. Empty or whitespace input yields two
     /// empty strings.
     /// </summary>
-    private static void ParseCommandLine(string input, out string executable, out string args)
+    private void ParseCommandLine(string input, out string executable, out string args)
     {
       executable = string.Empty;
       args = string.Empty;
@@ -596,8 +596,7 @@ namespace TELBEZO.Util.ScheduledTaskTools
             {
               isEditing = true;
 
-              UpdateParentCheckState(e.TreeNode);
-              PropagateCheckState(e.TreeNode);
+              new TreeNodeWalker { NodeEvent = e, Owner = this }.WalkAncestors();
               TaskTree.Invalidate();
             });
         }

@@ -1,4 +1,3 @@
-using TELBEZO.TaskSchedulerEditor;
 using TELBEZO.Util.DataSetTools;
 using Infragistics.Win.UltraWinTree;
 using System;

@@ -1,16 +1,15 @@
 namespace TELBEZO.Util.ScheduledTaskTools
 {
     using TELBEZO.Forge.FileManager;
-    using TELBEZO.Revit.FileReader;
     using TELBEZO.TaskScheduler;
     using TELBEZO.TaskScheduler.UIComponents;
-    using TELBEZO.TaskSchedulerEditor;
     using TELBEZO.Util.CommonDialogs;
     using TELBEZO.Util.DataSetTools;
     using TELBEZO.Util.DataSetTools.SupportingDataSets;
     using TELBEZO.Util.EmailTools;
     using TELBEZO.Util.LoggingTools;
     using Infragistics.Win.UltraWinTree;
+    using Microsoft.Win32.TaskScheduler;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -359,7 +358,7 @@ namespace TELBEZO.Util.ScheduledTaskTools
         public EventLoggingDS ValidateTask()
         {
             EventLoggingDSFunctions eventLogging = null;
-            eventLogging = new EventLoggingDSFunctions(Common.GetCaptionText(), eventsListFilterSetting: true, userFriendlyEventsOnlySetting: false, eventLoggingControlItemEnabled: false);
+            eventLogging = new EventLoggingDSFunctions(Common.GetCaptionText(), true, false, false);
             try
             {
                 string clsMethName = System.Reflection.MethodInfo.GetCurrentMethod().Name;

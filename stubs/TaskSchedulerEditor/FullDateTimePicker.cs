@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace Microsoft.Win32.TaskScheduler
 {
-    public class FullDateTimePicker : DateTimePicker
+    public partial class FullDateTimePicker : DateTimePicker
     {
         public FullDateTimePicker()
         {

@@ -1,5 +1,6 @@
 // Written from its callers: the rest of CallingAppSettingsDS (the data set, the AppSetting and DataFileExtension tables,
-// the ConfigFileExtension row and change event). Its designer piece holds only the ConfigFileExtension table.
+// the ConfigFileExtension row and change event; each data file extension belongs to a configuration file extension).
+// Its designer piece holds only the ConfigFileExtension table.
 namespace TELBEZO.Util.ScheduledTaskTools
 {
     using System;
@@ -60,6 +61,11 @@ namespace TELBEZO.Util.ScheduledTaskTools
             internal ConfigFileExtensionRow(DataRowBuilder rb) : base(rb) { table = (ConfigFileExtensionDataTable)Table; }
             public string Extension { get => (string)this[table.ExtensionColumnField]; set => this[table.ExtensionColumnField] = value; }
             public string OpenFileDlgDescription { get => (string)this[table.DescriptionColumnField]; set => this[table.DescriptionColumnField] = value; }
+
+            // The data file extensions added for this configuration file extension.
+            public List<string> GetAllDataFileExtensions(bool upperCaseResults) =>
+                ((CallingAppSettingsDS)Table.DataSet).DataFileExtension.Where(r => r.ConfigFileExtension == Extension)
+                    .Select(r => upperCaseResults ? r.Extension.TrimStart('.').ToUpperInvariant() : r.Extension.TrimStart('.')).ToList();
         }
 
         public class DataFileExtensionDataTable : TypedTableBase<DataFileExtensionRow>
@@ -69,13 +75,14 @@ namespace TELBEZO.Util.ScheduledTaskTools
                 TableName = "DataFileExtension";
                 Columns.Add("Extension", typeof(string));
                 Columns.Add("OpenFileDlgDescription", typeof(string));
+                Columns.Add("ConfigFileExtension", typeof(string));
             }
             public int Count => Rows.Count;
             public DataFileExtensionRow this[int index] => (DataFileExtensionRow)Rows[index];
-            public DataFileExtensionRow AddDataFileExtensionRow(string extension, string openFileDlgDescription)
+            public DataFileExtensionRow AddDataFileExtensionRow(ConfigFileExtensionRow configFileExtensionRow, string extension, string openFileDlgDescription)
             {
                 var row = (DataFileExtensionRow)NewRow();
-                row.ItemArray = new object[] { extension, openFileDlgDescription };
+                row.ItemArray = new object[] { extension, openFileDlgDescription, configFileExtensionRow.Extension };
                 Rows.Add(row);
                 return row;
             }
@@ -93,6 +100,7 @@ namespace TELBEZO.Util.ScheduledTaskTools
             internal DataFileExtensionRow(DataRowBuilder rb) : base(rb) { }
             public string Extension { get => (string)this["Extension"]; set => this["Extension"] = value; }
             public string OpenFileDlgDescription { get => (string)this["OpenFileDlgDescription"]; set => this["OpenFileDlgDescription"] = value; }
+            public string ConfigFileExtension => (string)this["ConfigFileExtension"];
         }
 
         public class AppSettingDataTable : TypedTableBase<AppSettingRow>

@@ -20,7 +20,7 @@ namespace Infragistics.Win.UltraWinTree
         public bool Contains(UltraTreeNode node) => nodes.Contains(node);
 
         // Adds the nodes of this tree to the selection; with fireSelectionEvent the tree raises AfterSelect.
-        public void AddRange(UltraTreeNode[] range, bool fireSelectionEvent)
+        public void AddRange(IEnumerable<UltraTreeNode> range, bool fireSelectionEvent)
         {
             foreach (var node in range) Set(node, true);
             if (fireSelectionEvent) tree.RaiseAfterSelect();
