@@ -170,8 +170,8 @@ namespace TELBEZO.Util.ScheduledTaskTools
 						            var parentTag = (TaskProcessingOrderDS.ConfigFileRow)node.Tag;
 
 						            // A drop directly on the config file puts the data files at
-						            // the top of its list, starting at index 0.
-						            if (source.Parent == null)
+						            // the top of its list, starting at index 0 for the first file.
+						            if (source.Parent == null && !nextIndex.HasValue)
 						            {
 						                nextIndex = 0;
 						            }

@@ -338,7 +338,7 @@ namespace TELBEZO.Revit.FamilyUtils
       }
       catch (Exception ex)
       {
-        eventTextToAdd = String.Format("Unsuccessful Deleting of Lookup Table {0} due to exception {1}.", lookupTableName, ex.Message);
+        eventTextToAdd = String.Format("Unsuccessful Exporting of Lookup Table {0} due to exception {1}.", lookupTableName, ex.Message);
         elf.AddEventForCurrentUserAndComputer(SeverityLevel.Warning, eventTextToAdd, lastProcedureCalled, ex.StackTrace);
       }
 

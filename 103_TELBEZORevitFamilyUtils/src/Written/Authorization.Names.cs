@@ -13,6 +13,13 @@ namespace TELBEZO.Revit.FamilyUtils
         internal static void AuthorizationChecking(string authorizationKey) => Common.ValidateAuthorizationKey(authorizationKey);
         internal static void CheckAuthorization(string dllPath) => VerifyAuthorized();
 
+        /// <summary>A constructor without a key records who uses which component; the library must be authorized.</summary>
+        internal static void LogAccess(string user, string componentName)
+        {
+            VerifyAuthorized();
+            System.Diagnostics.Trace.WriteLine(componentName + " used by " + user);
+        }
+
         /// <summary>The key that last passed the check; none is built in.</summary>
         internal static string DefaultAuthorizationKey => Common.AcceptedAuthorizationKey;
 

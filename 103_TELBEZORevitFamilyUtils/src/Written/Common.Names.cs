@@ -29,6 +29,7 @@ namespace TELBEZO.Revit.FamilyUtils
 		internal static void CheckAuthorization(string authorizationKey) => ValidateAuthorizationKey(authorizationKey);
 		internal static void BarfAtBadAuthorizationKey(string authorizationKey) => ValidateAuthorizationKey(authorizationKey);
 		internal static void SetAuthorizationKey(string authorizationKey) => ValidateAuthorizationKey(authorizationKey);
+		internal static void SetAuthorizationKeyProvided(string authorizationKey) => ValidateAuthorizationKey(authorizationKey);
 		internal static void SetupWorkAroundForMachineIDChange(string authorizationKey) => ValidateAuthorizationKey(authorizationKey);
 		internal static void SetupWorkAroundForMachineIDChangeUnderVM(string authorizationKey) => ValidateAuthorizationKey(authorizationKey);
 		internal static void SetDBSchemaForLocation(string authorizationKey, string dllPath) => ValidateAuthorizationKey(authorizationKey);

@@ -1,4 +1,5 @@
-// ParameterFunctions members the pieces call that none of the kept pieces holds: names for the pieces' own methods,
+// ParameterFunctions members the pieces call that none of the kept pieces holds: names for the pieces' own methods
+// (and for Common's family document check),
 // the message key prefixes, the unit-symbol check of a value (as in 077's ValidateParameterValueSymbol, by spec type id)
 // and the log text for setting a value or formula (077's BuildLogStringForSettingValueOrFormula).
 using System;
@@ -19,6 +20,8 @@ namespace TELBEZO.Revit.FamilyUtils
 
         /// <summary>Separator of the numbered keys of parameters that share a name.</summary>
         private const string KOKNFONFFDHNFCEHBCEAEKLEHAOKKGOGLMBB = "a3ee33c6-9cf9-4d83-b33b-2c6bdc2b5d2e";
+
+        internal void ValidateFamilyDocument(Document openedFamilyDocument) => Common.ValidateFamilyDocument(openedFamilyDocument);
 
         internal ParamValuesForAllTypesDS GetAllTypesAndParameterValuesDataSet(Document openedFamilyDocument, List<string> parameterNamesToIgnore, bool autoCreateTemporaryTransaction)
             => GetAllParamValuesForAllTypes(openedFamilyDocument, parameterNamesToIgnore, autoCreateTemporaryTransaction);
