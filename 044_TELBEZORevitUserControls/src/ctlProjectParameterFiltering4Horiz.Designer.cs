@@ -261,7 +261,7 @@ namespace TELBEZO.Revit.UserControls
                     {
                         if (m_TempForAddingMissingSettings.ParameterChoice.FindByParameterNameParameterTypeID(filterSetting.ParameterName, filterSetting.ParameterTypeID) == null)
                         {
-                            var newRow = m_TempForAddingMissingSettings.ParameterChoice.AddParameterChoiceRow(filterSetting.ParameterName, filterSetting.ParameterTypeID, false);
+                            var newRow = m_TempForAddingMissingSettings.ParameterChoice.AddParameterChoiceRow(filterSetting.ParameterName, filterSetting.ParameterTypeID, 0);
                             if (filterSetting.IsBuiltInParameterIDNull())
                                 newRow.SetBuiltInParameterIDNull();
                             else

@@ -337,25 +337,25 @@ namespace TELBEZO.Revit.UserControls
 
                         // The display text depends on the debugging flag, so the name shown can
                         // differ between debug and normal runs.
-                        cbParameterNameFilter1.Text = rowFilter.GetDisplayText(TELBEZO.Revit.Common.IsDebugging);
+                        cbParameterNameFilter1.Text = rowFilter.GetDisplayText(Common.IsDebugging);
                         cbParameterComparisonOperator1.Text = strParameterComparisonOperator;
                         cbParameterValueFilter1.Text = rowFilter.ComparisonValueAsString;
                         break;
                     case 2:
                         chParameterFilter2.Checked = rowFilter.Include;
-                        cbParameterNameFilter2.Text = rowFilter.GetDisplayText(TELBEZO.Revit.Common.IsDebugging);
+                        cbParameterNameFilter2.Text = rowFilter.GetDisplayText(Common.IsDebugging);
                         cbParameterComparisonOperator2.Text = strParameterComparisonOperator;
                         cbParameterValueFilter2.Text = rowFilter.ComparisonValueAsString;
                         break;
                     case 3:
                         chParameterFilter3.Checked = rowFilter.Include;
-                        cbParameterNameFilter3.Text = rowFilter.GetDisplayText(TELBEZO.Revit.Common.IsDebugging);
+                        cbParameterNameFilter3.Text = rowFilter.GetDisplayText(Common.IsDebugging);
                         cbParameterComparisonOperator3.Text = strParameterComparisonOperator;
                         cbParameterValueFilter3.Text = rowFilter.ComparisonValueAsString;
                         break;
                     case 4:
                         chParameterFilter4.Checked = rowFilter.Include;
-                        cbParameterNameFilter4.Text = rowFilter.GetDisplayText(TELBEZO.Revit.Common.IsDebugging);
+                        cbParameterNameFilter4.Text = rowFilter.GetDisplayText(Common.IsDebugging);
                         cbParameterComparisonOperator4.Text = strParameterComparisonOperator;
                         cbParameterValueFilter4.Text = rowFilter.ComparisonValueAsString;
                         break;
@@ -412,7 +412,7 @@ namespace TELBEZO.Revit.UserControls
             }
             catch (Exception er)
             {
-                TELBEZO.Revit.Common.LogException(er, "chkAttribute1_CheckedChanged", this);
+                Common.LogException(er, "chkAttribute1_CheckedChanged", this);
             }
         }
 
@@ -426,7 +426,7 @@ namespace TELBEZO.Revit.UserControls
             }
             catch (Exception er)
             {
-                TELBEZO.Revit.Common.LogException(er, "chkAttribute2_CheckedChanged", this);
+                Common.LogException(er, "chkAttribute2_CheckedChanged", this);
             }
         }
 
@@ -440,7 +440,7 @@ namespace TELBEZO.Revit.UserControls
             }
             catch (Exception er)
             {
-                TELBEZO.Revit.Common.LogException(er, "chkAttribute3_CheckedChanged", this);
+                Common.LogException(er, "chkAttribute3_CheckedChanged", this);
             }
         }
 
@@ -454,7 +454,7 @@ namespace TELBEZO.Revit.UserControls
             }
             catch (Exception er)
             {
-                TELBEZO.Revit.Common.LogException(er, "chkAttribute4_CheckedChanged", this);
+                Common.LogException(er, "chkAttribute4_CheckedChanged", this);
             }
         }
 
@@ -470,7 +470,7 @@ namespace TELBEZO.Revit.UserControls
             }
             catch (Exception er)
             {
-                TELBEZO.Revit.Common.LogException(er, "cbParameterNameFilter1_SelectedIndexChanged", this);
+                Common.LogException(er, "cbParameterNameFilter1_SelectedIndexChanged", this);
             }
         }
 
@@ -482,7 +482,7 @@ namespace TELBEZO.Revit.UserControls
             }
             catch (Exception er)
             {
-                TELBEZO.Revit.Common.LogException(er, "cbParameterNameFilter2_SelectedIndexChanged", this);
+                Common.LogException(er, "cbParameterNameFilter2_SelectedIndexChanged", this);
             }
         }
 
@@ -494,7 +494,7 @@ namespace TELBEZO.Revit.UserControls
             }
             catch (Exception er)
             {
-                TELBEZO.Revit.Common.LogException(er, "cbParameterNameFilter3_SelectedIndexChanged", this);
+                Common.LogException(er, "cbParameterNameFilter3_SelectedIndexChanged", this);
             }
         }
 
@@ -506,7 +506,7 @@ namespace TELBEZO.Revit.UserControls
             }
             catch (Exception er)
             {
-                TELBEZO.Revit.Common.LogException(er, "cbParameterNameFilter4_SelectedIndexChanged", this);
+                Common.LogException(er, "cbParameterNameFilter4_SelectedIndexChanged", this);
             }
 
 
@@ -516,7 +516,7 @@ namespace TELBEZO.Revit.UserControls
         {
             try
             {
-                frmManageAdditionalParameters manageThem = new frmManageAdditionalParameters(TELBEZO.Revit.Common.AuthorizationKey, this.ProjectDocument, this.mdstCustomParametersLibrary);
+                frmManageAdditionalParameters manageThem = new frmManageAdditionalParameters(Common.AuthorizationKey, this.ProjectDocument, this.mdstCustomParametersLibrary);
                 DialogResult manageResult = manageThem.ShowDialog(this);
 
                 if (manageResult == DialogResult.Cancel)
@@ -545,7 +545,7 @@ namespace TELBEZO.Revit.UserControls
             }
             catch (Exception er)
             {
-                TELBEZO.Revit.Common.LogException(er, "btnManageAdditionalParameters", this);
+                Common.LogException(er, "btnManageAdditionalParameters", this);
             }
         }
 
@@ -561,7 +561,7 @@ namespace TELBEZO.Revit.UserControls
             }
             catch (Exception er)
             {
-                TELBEZO.Revit.Common.LogException(er, "chkIncludeAdditionalParameters_CheckedChanged", this);
+                Common.LogException(er, "chkIncludeAdditionalParameters_CheckedChanged", this);
             }
         }
 

@@ -14,7 +14,7 @@ namespace TELBEZO.Revit.UserControls
     /// <summary>
     /// User control. Serves as a base class for parameter filtering user controls.
     /// </summary>
-    public class ctlProjectParameterFilteringBase : UserControl
+    public partial class ctlProjectParameterFilteringBase : UserControl
     {
         /// <summary>
         /// Initial object of known DashboardDS types

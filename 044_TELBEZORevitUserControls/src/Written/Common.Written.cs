@@ -42,6 +42,17 @@ namespace TELBEZO.Revit.UserControls
         }
 
         internal static string GetApplicationName() { return typeof(Common).Assembly.GetName().Name; }
+
+        /// <summary>With a debugger attached the parameter names show their type id too.</summary>
+        internal static bool IsDebugging { get { return System.Diagnostics.Debugger.IsAttached; } }
+
+        internal static bool GetOfferParameterTypesIDAsAppendedPostFix() { return IsDebugging; }
+
+        internal static void LogException(Exception ex, string message, IWin32Window owner) { ProcessRevitCmdResult(ex, message, owner); }
+
+        internal static void ReportError(Exception ex, string message, IWin32Window owner) { ProcessRevitCmdResult(ex, message, owner); }
+
+        internal static string GetSpecialViewerSettings() { return AuthorizationKey; }
     }
 
     /// <summary>Written from the callers: the Revit spec a dashboard spec row stands for.</summary>

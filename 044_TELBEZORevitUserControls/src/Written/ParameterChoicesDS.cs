@@ -20,6 +20,11 @@ namespace TELBEZO.Revit.UserControls
         public ParameterChoiceDataTable ParameterChoice { get { return (ParameterChoiceDataTable)Tables["ParameterChoice"]; } }
         public ParameterChoiceForgeDataTable ParameterChoiceForge { get { return (ParameterChoiceForgeDataTable)Tables["ParameterChoiceForge"]; } }
 
+        /// <summary>Reads the choices kept in an XML file (the library of additional parameters).</summary>
+        public void LoadFromFile(string fileName) { ReadXml(fileName); }
+
+        public void SaveToFile(string fileName) { WriteXml(fileName, XmlWriteMode.IgnoreSchema); }
+
         public class ParameterChoiceDataTable : TypedTableBase<ParameterChoiceRow>
         {
             public ParameterChoiceDataTable()
