@@ -53,7 +53,15 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             _uiApplication = commandData.Application;
         }
 
-        internal static void SetApplicationProperties(UIControlledApplication application) { }
+        /// <summary>The Revit version as the application sees it at start, set as the command sets it.</summary>
+        internal static void SetApplicationProperties(UIControlledApplication application)
+        {
+            Autodesk.Revit.ApplicationServices.ControlledApplication revit = application.ControlledApplication;
+            SetApplicationVersionBuild(revit.VersionBuild);
+            SetApplicationVersionNumber(revit.VersionNumber);
+            SetApplicationLanguage(revit.Language.ToString());
+            SetApplicationVersionName(revit.SubVersionNumber);
+        }
 
         internal static void SetApplicationProperties(UIApplication application) { _uiApplication = application; }
 
