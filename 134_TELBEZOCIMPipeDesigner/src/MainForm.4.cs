@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using TELBEZO.Analytics;
 using SG = SpreadsheetGear;
 using TELBEZO.Util.CommonDialogs;
 using System.Runtime.CompilerServices;

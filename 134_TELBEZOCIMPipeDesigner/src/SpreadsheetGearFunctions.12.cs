@@ -2,7 +2,6 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.GraphicsInterface;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.Civil.DatabaseServices;
-using Autodesk.Civil.Runtime;
 using SpreadsheetGear;
 using System;
 using System.Collections.Generic;

@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using TELBEZO.CIM.AppLicensingUtils;
-using TELBEZO.CIM.GeneralLibrary;
 using TELBEZO.Util.CommonDialogs;
 
 using SpreadsheetGear;
 
-using TelbezoCivil3DLibrary.Ax;
-using TelbezoCivil3DLibrary.Civil3D;
 using Autodesk.Civil.ApplicationServices;
 using Autodesk.Civil.DatabaseServices;
 using Autodesk.Civil.Settings;

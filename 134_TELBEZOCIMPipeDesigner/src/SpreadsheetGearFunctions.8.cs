@@ -9,7 +9,6 @@ using US = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 using Autodesk.Civil.DatabaseServices;
 using SpreadsheetGear;
 using Entity = Autodesk.Civil.DatabaseServices.Entity;
-using TELBEZO.Analytics;
 using TELBEZO.Authentication;
 
 namespace TELBEZO.CIM.PipeDesigner

@@ -4,7 +4,6 @@ using System.Text;
 using System.Windows.Forms;
 using SpreadsheetGear;
 using SpreadsheetGear.Windows.Forms;
-using SpreadsheetGear.Drawing;
 using Autodesk.Civil.DatabaseServices;
 namespace TELBEZO.CIM.PipeDesigner
 {

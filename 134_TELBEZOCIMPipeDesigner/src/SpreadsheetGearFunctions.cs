@@ -10,8 +10,6 @@ using Autodesk.Civil;
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.EditorInput;
-using TELBEZO.CIM.LocalizationUtils;
-using PD2;
 using System.Runtime.CompilerServices;
 
 namespace TELBEZO.CIM.PipeDesigner

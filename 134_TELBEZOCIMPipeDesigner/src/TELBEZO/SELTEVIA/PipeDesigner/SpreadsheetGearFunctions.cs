@@ -1,8 +1,7 @@
 using SpreadsheetGear;
-using TELBEZO.Analytics;
 using Autodesk.Civil.DatabaseServices;
 
-namespace TELBEZO.SELTEVIA.PipeDesigner
+namespace TELBEZO.CIM.PipeDesigner
 {
     partial class SpreadsheetGearFunctions
     {

@@ -8,7 +8,7 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 
 
-namespace TELBEZO.SELTEVIA.PipeDesigner
+namespace TELBEZO.CIM.PipeDesigner
 {
     /// <summary>
     /// This will be used to store persistable application data
