@@ -33,7 +33,8 @@ namespace SpreadsheetGear
             set { for (int c = column + 1; c <= column + columnCount; c++) sheet.Column(c).Width = value; }
         }
 
-        private IXLStyle Style => WholeSheet ? sheet.Style : WholeColumns ? sheet.Columns(column + 1, column + columnCount).Style : XLRange.Style;
+        private IXLStyle Style => WholeSheet ? sheet.Style : WholeColumns ? sheet.Columns(column + 1, column + columnCount).Style
+            : WholeRows ? sheet.Rows(row + 1, row + rowCount).Style : XLRange.Style;
 
         public string NumberFormat
         {
@@ -44,7 +45,13 @@ namespace SpreadsheetGear
         public string Formula
         {
             get => Cell.HasFormula ? "=" + Cell.FormulaA1 : Cell.GetString();
-            set { if (value != null && value.StartsWith("=")) Cell.FormulaA1 = value.Substring(1); else Cell.Value = value; }
+            set
+            {
+                // Entered as if typed: a formula, a number or else text.
+                if (value != null && value.StartsWith("=")) Cell.FormulaA1 = value.Substring(1);
+                else if (double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.CurrentCulture, out double number)) Cell.Value = number;
+                else Cell.Value = value;
+            }
         }
 
         public bool WrapText

@@ -22,7 +22,7 @@ namespace SpreadsheetGear
         public void Select() => Sheet.SetTabActive();
     }
 
-    internal class WindowInfo : IWorksheetWindowInfo
+    internal partial class WindowInfo : IWorksheetWindowInfo
     {
         private readonly IXLWorksheet sheet;
 

@@ -1,0 +1,10 @@
+// Stands in for SpreadsheetGear.IBorders: the borders of a range's cells.
+namespace SpreadsheetGear
+{
+    public interface IBorders
+    {
+        IBorder this[BordersIndex index] { get; }
+        /// <summary>Draws every border of every cell of the range in this colour.</summary>
+        Color Color { set; }
+    }
+}

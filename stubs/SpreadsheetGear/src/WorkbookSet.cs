@@ -1,0 +1,27 @@
+// Stands in for SpreadsheetGear's workbook set: a lock the same thread may take more than once.
+using System.Threading;
+
+namespace SpreadsheetGear
+{
+    internal class WorkbookSet : IWorkbookSet
+    {
+        private int depth;
+
+        public void GetLock()
+        {
+            Monitor.Enter(this);
+            depth++;
+        }
+
+        /// <summary>Releasing a lock this thread doesn't hold does nothing.</summary>
+        public void ReleaseLock()
+        {
+            if (!Monitor.IsEntered(this)) return;
+            depth--;
+            Monitor.Exit(this);
+        }
+
+        /// <summary>True while some caller still holds the lock.</summary>
+        internal bool IsLocked => depth > 0;
+    }
+}
