@@ -271,15 +271,15 @@ namespace TELBEZO.CIM.PipeDesigner
                     // the structure was controlled by depth, the elevation is written first and
                     // control is then put back to SumpDepth, which keeps the new sump as the
                     // reference for the depth.
-                    if (oStructure.ControlSumpBy != StructureControlSumpType.SumpElevation )
+                    if (oStructure.ControlSumpBy != StructureControlSumpType.ByElevation )
                     {
-                        oStructure.ControlSumpBy = StructureControlSumpType.SumpElevation;
+                        oStructure.ControlSumpBy = StructureControlSumpType.ByElevation;
                         oStructure.SumpElevation = partProp.Invert;
-                        oStructure.ControlSumpBy = StructureControlSumpType.SumpDepth;
+                        oStructure.ControlSumpBy = StructureControlSumpType.ByDepth;
                     }
                     else
                     {
-                        oStructure.ControlSumpBy = StructureControlSumpType.SumpElevation;
+                        oStructure.ControlSumpBy = StructureControlSumpType.ByElevation;
                         oStructure.SumpElevation = partProp.Invert;
                     }
                     

@@ -2,7 +2,6 @@ using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.Civil.ApplicationServices;
 using Autodesk.Civil.DatabaseServices;
-using TELBEZO.CIM.PipeDesigner.Properties;
 using SpreadsheetGear;
 using SpreadsheetGear.Windows.Forms;
 using System;

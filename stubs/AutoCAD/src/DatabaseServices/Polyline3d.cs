@@ -11,7 +11,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 {
     [DxfName("POLYLINE")]
     [JsonObject]
-    public class Polyline3d : Curve, IEnumerable<ObjectId>
+    public partial class Polyline3d : Curve, IEnumerable<ObjectId>
     {
         private List<Point3d> _pending = new List<Point3d>();
 

@@ -3,7 +3,7 @@ using Autodesk.AutoCAD.Runtime;
 
 namespace Autodesk.AutoCAD.GraphicsInterface
 {
-    public abstract class Drawable : RXObject
+    public abstract partial class Drawable : RXObject
     {
     }
 }

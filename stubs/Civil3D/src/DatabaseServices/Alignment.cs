@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 namespace Autodesk.Civil.DatabaseServices
 {
     [Autodesk.AutoCAD.Runtime.DxfName("AECC_ALIGNMENT")]
-    public class Alignment : Feature
+    public partial class Alignment : Feature
     {
         [JsonProperty] internal List<Point3d> Vertices = new List<Point3d>();
 

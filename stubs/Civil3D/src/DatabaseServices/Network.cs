@@ -4,7 +4,7 @@ using Autodesk.AutoCAD.DatabaseServices;
 
 namespace Autodesk.Civil.DatabaseServices
 {
-    public class Network : Autodesk.AutoCAD.DatabaseServices.DBObject
+    public partial class Network : Autodesk.AutoCAD.DatabaseServices.DBObject
     {
         public string Name { get; set; } = string.Empty;
         public string Description { get; set; } = string.Empty;

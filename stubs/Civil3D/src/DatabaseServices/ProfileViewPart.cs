@@ -4,7 +4,7 @@ using Autodesk.AutoCAD.DatabaseServices;
 namespace Autodesk.Civil.DatabaseServices
 {
     [Autodesk.AutoCAD.Runtime.DxfName("AECC_PROFILE_VIEW_PART")]
-    public class ProfileViewPart : Entity
+    public partial class ProfileViewPart : Entity
     {
         public ObjectId ModelPartId { get; set; }
     }
