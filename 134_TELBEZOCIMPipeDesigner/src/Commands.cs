@@ -155,20 +155,20 @@ namespace TELBEZO.CIM.PipeDesigner
             List<string> updatedItems = new List<string>();
             using (Transaction tr = e.Document.TransactionManager.StartTransaction())
             {
-                List<PartProperties> pipes = f.CurrentPartProperties.Where(p => !p.bIsStructure()).ToList();
+                List<PartProperties> pipes = f.CurrentPartProperties.Where(p => !p.IsStructure()).ToList();
                 foreach (var partProp in pipes)
                 {
-                    Pipe oPipe = tr.GetObject(partProp.ObjectId, OpenMode.ForWrite, false, true) as Pipe;
+                    Pipe oPipe = tr.GetObject(partProp.PartId, OpenMode.ForWrite, false, true) as Pipe;
                     bool bIsFromStructureRelation = IsPipeFromStructureRelation(f.CivilParts, oPipe);
 
-                    if (oPipe.Name.Equals(partProp.GetPartCatalogName()) == false)
+                    if (oPipe.Name.Equals(partProp.GetPartName()) == false)
                     {
-                        oPipe.Name = partProp.GetPartCatalogName();
+                        oPipe.Name = partProp.GetPartName();
                     }
 
-                    if (oPipe.Description.Equals(partProp.GetPartCatalogDescription()) == false)
+                    if (oPipe.Description.Equals(partProp.Description) == false)
                     {
-                        oPipe.Description = partProp.GetPartCatalogDescription();
+                        oPipe.Description = partProp.Description;
                     }
 
                     // The selection order decides which invert goes to which end: when the pipe
@@ -193,10 +193,10 @@ namespace TELBEZO.CIM.PipeDesigner
                     oPipe.EndPoint = StartPoint;
                 }
 
-                List<PartProperties> structures = f.CurrentPartProperties.Where(p => p.bIsStructure()).ToList();
+                List<PartProperties> structures = f.CurrentPartProperties.Where(p => p.IsStructure()).ToList();
                 foreach (var partProp in structures)
                 {
-                    Structure oStructure = tr.GetObject(partProp.ObjectId, OpenMode.ForWrite, false, true) as Structure;
+                    Structure oStructure = tr.GetObject(partProp.PartId, OpenMode.ForWrite, false, true) as Structure;
                     int iConnectedPipes = oStructure.ConnectedPipesCount;
 
                     List<Pipe> collPipes = new List<Pipe>();
@@ -248,9 +248,9 @@ namespace TELBEZO.CIM.PipeDesigner
 
                     var origRimElevation = oStructure.RimElevation;
 
-                    if (oStructure.Name.Equals(partProp.GetPartCatalogName()) == false)
+                    if (oStructure.Name.Equals(partProp.GetPartName()) == false)
                     {
-                        oStructure.Name = partProp.GetPartCatalogName();
+                        oStructure.Name = partProp.GetPartName();
                     }
 
                     if (oStructure.Description.Equals(partProp.Description) == false)
@@ -828,7 +828,7 @@ namespace TELBEZO.CIM.PipeDesigner
             #region Select Utility Network
             List<Type> AllowedTypes = new List<Type>() { typeof(Pipe), typeof(Structure), typeof(ProfileViewPart) };
             List<Type> AllowedModelTypes = new List<Type>() { typeof(Pipe), typeof(Structure) };
-            List<DBObject> collObjs = ACADSelection.GetSelectedObjects(ed, transaction, AllowedTypes, AllowedModelTypes, true, OpenMode.ForWrite, f, collViewObjects);
+            List<DBObject> collObjs = ACADSelection.ModifiedFindShortestNetworkPath(ed, transaction, AllowedTypes, AllowedModelTypes, true, OpenMode.ForWrite, f, collViewObjects);
 
             if (collObjs != null)
             {
@@ -855,7 +855,7 @@ namespace TELBEZO.CIM.PipeDesigner
                         collViewObjects.ForEach(view => view.Unhighlight());
                         ed.UpdateScreen();
                         #region Pick Utility Network
-                        collObjs = ACADSelection.GetSelectedObjects(ed, transaction, AllowedTypes, AllowedModelTypes, true, OpenMode.ForWrite, f, collViewObjects);
+                        collObjs = ACADSelection.ModifiedFindShortestNetworkPath(ed, transaction, AllowedTypes, AllowedModelTypes, true, OpenMode.ForWrite, f, collViewObjects);
                         if (collObjs != null)
                         {
                             collPreSelectedObjects.AddRange(collObjs.Cast<object>().Select(obj => obj as Part));

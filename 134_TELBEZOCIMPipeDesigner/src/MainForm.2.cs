@@ -103,7 +103,7 @@ namespace TELBEZO.CIM.PipeDesigner
                 // The depth is read before it is overwritten and rounded through GetValueDouble
                 // with 8 as its second argument, then written back as a constant so the cell keeps
                 // the number the formula last gave.
-                var currentValue = SpreadsheetGearFunctions.GetValueDouble((double)cells[row, SpreadsheetGearFunctions.DepthColumn2].Value, 8);
+                var currentValue = SpreadsheetGearFunctions.RoundHalfAway((double)cells[row, SpreadsheetGearFunctions.DepthColumn2].Value, 8);
                 var calculatedFlowNeeded = cells[row, SpreadsheetGearFunctions.FirstLockedColumn];
 
                 if (row == 1)
@@ -152,7 +152,7 @@ namespace TELBEZO.CIM.PipeDesigner
             try
             {
                 Commands.ZoomToProfileViewParts(
-                    SpreadsheetGearFunctions.GetSelectedPartsListLabels(spreadSheet, officalPipeParts), invalidLabels);
+                    SpreadsheetGearFunctions.GetSelectedPartIds(spreadSheet, officalPipeParts), invalidLabels);
             }
             catch (Exception ex)
             {
@@ -167,7 +167,7 @@ namespace TELBEZO.CIM.PipeDesigner
             try
             {
                 // Zooming is skipped when nothing is selected.
-                var listOfLabelsToRemove = SpreadsheetGearFunctions.GetSelectedPartsListLabels(spreadSheet, officalPipeParts);
+                var listOfLabelsToRemove = SpreadsheetGearFunctions.GetSelectedPartIds(spreadSheet, officalPipeParts);
                 if (listOfLabelsToRemove.Count > 0)
                 {
                     Commands.ZoomToEntities(listOfLabelsToRemove);

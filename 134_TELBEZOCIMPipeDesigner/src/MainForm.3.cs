@@ -69,7 +69,7 @@ namespace TELBEZO.CIM.PipeDesigner
 			latestDownloadAvailable = Common.GetLicenseManager().GetLatestInstallerDownloadUrl();
 			AboutForm aboutForm = new AboutForm(new AboutFormData(Common.GetProductName(), Common.GetProductVersion(), Common.GetProductDescription(), Common.GetCopyright(), Common.GetCompanyName(), Common.GetProductCode(), Assembly.GetExecutingAssembly(), latestDownloadAvailable, buyNowUrl, StringResources.MenuStrings.GetString(7096), StringResources.MenuStrings.GetString(7176))
 			{
-				ProductFamily = ProductFamily.Civil3DProductsFamily
+				ProductFamily = ProductFamily.CIMTools
 			});
 			// The dialog is shown modally, owned by this form.
 			aboutForm.ShowDialog(this);
@@ -179,7 +179,7 @@ namespace TELBEZO.CIM.PipeDesigner
 					// The sheet is formatted once with true before the visibility is changed and
 					// again with false afterwards. The visibility loops sit between these two
 					// calls.
-					SpreadsheetGearFunctions.FormatWorksheet(LockedWorkbookView, CivilParts, CurrentPartProperties, CurrentDesignMethod, ConstantSetting, SelectedStructureMethod, PipeSetting, CheckRuleViolations, DropUpDown.Value, FactorUpDown.Value, true);
+					SpreadsheetGearFunctions.ExecuteDesignSheetUpdate(LockedWorkbookView, CivilParts, CurrentPartProperties, CurrentDesignMethod, ConstantSetting, SelectedStructureMethod, PipeSetting, CheckRuleViolations, DropUpDown.Value, FactorUpDown.Value, true);
 
 					if (!keepHidden)
 					{
@@ -258,7 +258,7 @@ namespace TELBEZO.CIM.PipeDesigner
 						}
 						WorkbookView.ActiveWorksheet.Protect(StringResources.MenuStrings.GetString(3084));
 					}
-					SpreadsheetGearFunctions.FormatWorksheet(LockedWorkbookView, CivilParts, CurrentPartProperties, CurrentDesignMethod, ConstantSetting, SelectedStructureMethod, PipeSetting, CheckRuleViolations, DropUpDown.Value, FactorUpDown.Value, false);
+					SpreadsheetGearFunctions.ExecuteDesignSheetUpdate(LockedWorkbookView, CivilParts, CurrentPartProperties, CurrentDesignMethod, ConstantSetting, SelectedStructureMethod, PipeSetting, CheckRuleViolations, DropUpDown.Value, FactorUpDown.Value, false);
 
 					// The column order is reset only after the second format pass, so the reset
 					// works on the final layout.
@@ -311,7 +311,7 @@ namespace TELBEZO.CIM.PipeDesigner
 				string[] expectedHeaders;
 
 				// Any pipe method not listed here falls back to the flow line order.
-				if (PipeSetting == PipeMethod.PipeFlowLine)
+				if (PipeSetting == PipeMethod.PipeInvert)
 				{
 					expectedHeaders = Common.FlowLineColumnOrder;
 				}

@@ -25,23 +25,23 @@ namespace TELBEZO.CIM.PipeDesigner
                 string[] defaultOrder;
                 if (PipeSetting == 0)
                 {
-                    defaultOrder = Common.JKMDBNCEKNCIMNHNFHAGJHKFOPAHDIFNKKBO;
+                    defaultOrder = Common.FlowLineColumnOrder;
                 }
                 else if (PipeSetting == PipeMethod.PipeCrown)
                 {
-                    defaultOrder = Common.CCCPKIMKMANCBKMJKCEJCHGBJLFGEONILJOB;
+                    defaultOrder = Common.CrownColumnOrder;
                 }
                 else if (PipeSetting == PipeMethod.PipeTop)
                 {
-                    defaultOrder = Common.JDMCKIHBKIJIENEOKFBIIKJMJGKDGBBJBPJM;
+                    defaultOrder = Common.TopColumnOrder;
                 }
                 else
                 {
-                    defaultOrder = Common.JKMDBNCEKNCIMNHNFHAGJHKFOPAHDIFNKKBO;
+                    defaultOrder = Common.FlowLineColumnOrder;
                 }
-                if (UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().ColumnOrder != null && !UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().ColumnOrder.Contains("") && UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().ColumnOrder.Count == defaultOrder.Length)
+                if (UserSettings.GetInstance().ColumnOrder != null && !UserSettings.GetInstance().ColumnOrder.Contains("") && UserSettings.GetInstance().ColumnOrder.Count == defaultOrder.Length)
                 {
-                    List<string> columnOrder = UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().ColumnOrder;
+                    List<string> columnOrder = UserSettings.GetInstance().ColumnOrder;
                     SpreadsheetGearFunctions.NameColumn = columnOrder.IndexOf("Dim row");
                     // This search is bounded by the LabelStartColumn value from before this call,
                     // because LabelStartColumn is reassigned further down. The names "Thick" and
@@ -197,7 +197,7 @@ namespace TELBEZO.CIM.PipeDesigner
                 if (parts.Count > 0)
                 {
                     SpreadsheetGearFunctions.ProcessPipeRows(LockedWorkbookView, CivilParts, parts, false);
-                    SpreadsheetGearFunctions.IEIOOCCPCOFKIDNICFOPMONOJDLJCJHDDNLO(LockedWorkbookView, CivilParts, CurrentPartProperties,
+                    SpreadsheetGearFunctions.ExecuteDesignSheetUpdate(LockedWorkbookView, CivilParts, CurrentPartProperties,
                         CurrentDesignMethod, ConstantSetting, SelectedStructureMethod, 
                         PipeSetting, CheckRuleViolations, DropUpDown.Value, 
                         FactorUpDown.Value, false);
@@ -205,7 +205,7 @@ namespace TELBEZO.CIM.PipeDesigner
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, @"StructureNetCheck.CheckedChanged", this);
+                Common.ShowError(ex, @"StructureNetCheck.CheckedChanged", this);
             }
         }
         /// <summary>
@@ -246,7 +246,7 @@ namespace TELBEZO.CIM.PipeDesigner
 
                     if (WriteComputedValues(selectedParts, row))
                     {
-                        SpreadsheetGearFunctions.IEIOOCCPCOFKIDNICFOPMONOJDLJCJHDDNLO(LockedWorkbookView, CivilParts, CurrentPartProperties, 
+                        SpreadsheetGearFunctions.ExecuteDesignSheetUpdate(LockedWorkbookView, CivilParts, CurrentPartProperties, 
                             CurrentDesignMethod, ConstantSetting, SelectedStructureMethod, 
                             PipeSetting, CheckRuleViolations, DropUpDown.Value, 
                             FactorUpDown.Value, false);
@@ -255,7 +255,7 @@ namespace TELBEZO.CIM.PipeDesigner
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, @"HPNLFGMPLEPKCDCIMLDGKILMNOLKPHKOBKKD_SelectedIndexChanged", this);
+                Common.ShowError(ex, @"HPNLFGMPLEPKCDCIMLDGKILMNOLKPHKOBKKD_SelectedIndexChanged", this);
             }
         }
         /// <summary>
@@ -282,9 +282,9 @@ namespace TELBEZO.CIM.PipeDesigner
                 // When the first part satisfies the predicate, its own Invert is used, or the next
                 // part's Invert1 when the second check is true. A positive Drop at the start is
                 // removed from the total drop.
-                if (parts[0].KCHHOHFJBOFNJDOAJGBNCNIFAPJEHHKLPFJE())
+                if (parts[0].IsStructure())
                 {
-                    if (!parts[0].INKCDFHPBKLMHGMFAFNLFFEGNIKEBECGJFFF())
+                    if (!parts[0].IsSumpPart())
                     {
                         startInvert = parts[0].Invert;
                     }
@@ -306,9 +306,9 @@ namespace TELBEZO.CIM.PipeDesigner
                 
                 // The end is handled like the start, but mirrored. It uses the previous part's
                 // Invert2, and a negative Drop at the end is removed from the total drop.
-                if (parts[lastIndex].KCHHOHFJBOFNJDOAJGBNCNIFAPJEHHKLPFJE())
+                if (parts[lastIndex].IsStructure())
                 {
-                    if (!parts[lastIndex].INKCDFHPBKLMHGMFAFNLFFEGNIKEBECGJFFF())
+                    if (!parts[lastIndex].IsSumpPart())
                     {
                         endInvert = parts[lastIndex].Invert;
                     }
@@ -333,7 +333,7 @@ namespace TELBEZO.CIM.PipeDesigner
                 {
                     // Under the sump method, the end sump is ignored when the last part satisfies
                     // the predicate and its row's DepthColumn2 cell is locked.
-                    if (parts[lastIndex].KCHHOHFJBOFNJDOAJGBNCNIFAPJEHHKLPFJE() && cells[startRow + parts.Count / 2, SpreadsheetGearFunctions.DepthColumn2].Locked)
+                    if (parts[lastIndex].IsStructure() && cells[startRow + parts.Count / 2, SpreadsheetGearFunctions.DepthColumn2].Locked)
                     {
                         endSump = 0;
                     }
@@ -353,7 +353,7 @@ namespace TELBEZO.CIM.PipeDesigner
                 {
                     // Only parts that fail the predicate occupy a sheet row, so startRow advances
                     // only for them.
-                    if (!part.KCHHOHFJBOFNJDOAJGBNCNIFAPJEHHKLPFJE())
+                    if (!part.IsStructure())
                     {
                         // The cell and its previous value are recorded before they are
                         // overwritten.
@@ -369,7 +369,7 @@ namespace TELBEZO.CIM.PipeDesigner
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, @"UpdateSlopeForSelectedData", this);
+                Common.ShowError(ex, @"UpdateSlopeForSelectedData", this);
                 return false;
             }
             finally
@@ -389,7 +389,7 @@ namespace TELBEZO.CIM.PipeDesigner
                 // The table is rechecked only when the elevations were written.
                 if (SpreadsheetGearFunctions.WritePipeElevations(LockedWorkbookView, minCover, CurrentPartProperties, CivilParts))
                 {
-                    SpreadsheetGearFunctions.IEIOOCCPCOFKIDNICFOPMONOJDLJCJHDDNLO(LockedWorkbookView, CivilParts, CurrentPartProperties,
+                    SpreadsheetGearFunctions.ExecuteDesignSheetUpdate(LockedWorkbookView, CivilParts, CurrentPartProperties,
                             CurrentDesignMethod, ConstantSetting, SelectedStructureMethod, 
                             PipeSetting, CheckRuleViolations, DropUpDown.Value, 
                             FactorUpDown.Value, false);
@@ -397,7 +397,7 @@ namespace TELBEZO.CIM.PipeDesigner
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, @"IBLLPDHOKBFHCKMACFCFPLCBEIGKPLBMGPNA_TextChanged", this);
+                Common.ShowError(ex, @"IBLLPDHOKBFHCKMACFCFPLCBEIGKPLBMGPNA_TextChanged", this);
             }
         }
         

@@ -24,11 +24,11 @@ namespace TELBEZO.CIM.PipeDesigner
         {
             try
             {
-                List<PartProperties> clonedProps = SpreadsheetGearFunctions.ReadPartProperties(wbView, partProperties);
+                List<PartProperties> clonedProps = SpreadsheetGearFunctions.GetSelectedPartProperties(wbView, partProperties);
                 if (clonedProps != null && clonedProps.Count > 0)
                 {
                     SpreadsheetGearFunctions.ProcessPipeRows(LockedWorkbookView, parts, clonedProps, true);
-                    SpreadsheetGearFunctions.ApplyPartChanges(LockedWorkbookView, parts, partProperties, CurrentDesignMethod, ConstantSetting, SelectedStructureMethod, PipeSetting, CheckRuleViolations, UserSettings.GetInstance().DropConstant, UserSettings.GetInstance().FactorConstant, false);
+                    SpreadsheetGearFunctions.ExecuteDesignSheetUpdate(LockedWorkbookView, parts, partProperties, CurrentDesignMethod, ConstantSetting, SelectedStructureMethod, PipeSetting, CheckRuleViolations, UserSettings.GetInstance().DropConstant, UserSettings.GetInstance().FactorConstant, false);
                 }
             }
             catch (Exception exception)
@@ -59,9 +59,9 @@ namespace TELBEZO.CIM.PipeDesigner
             {
                 if (currentProperties[index].IsStructure())
                 {
-                    successCompare = currentProperties[index].GetPartId()
+                    successCompare = currentProperties[index].PartId
                                          .Equals(originalProperties[index]
-                                                 .GetPartId()) &&
+                                                 .PartId) &&
                                      currentProperties[index].Sump
                                                                                 .Equals(originalProperties[index]
                                                                                      .Sump) &&
@@ -74,9 +74,9 @@ namespace TELBEZO.CIM.PipeDesigner
                 }
                 else
                 {
-                    successCompare = currentProperties[index].GetPartId()
+                    successCompare = currentProperties[index].PartId
                                          .Equals(originalProperties[index]
-                                                 .GetPartId()) &&
+                                                 .PartId) &&
                                      currentProperties[index].Invert1
                                                                                 .Equals(originalProperties[index]
                                                                                      .Invert1) &&
@@ -131,7 +131,7 @@ namespace TELBEZO.CIM.PipeDesigner
                 BuildContextMenu(LockedWorkbookView, CivilParts, CurrentPartProperties);
                 // The original values are read after the sheet is filled. This way they reflect
                 // what the grid shows, which the change comparison relies on.
-                SpreadsheetGearFunctions.ReadOriginalProperties(LockedWorkbookView, CivilParts, OriginalPartProperties, CurrentDesignMethod);
+                SpreadsheetGearFunctions.ReadPartsFromSheet(LockedWorkbookView, CivilParts, OriginalPartProperties, CurrentDesignMethod);
             }
         }
 

@@ -133,7 +133,7 @@ namespace TELBEZO.CIM.PipeDesigner
                         // other method fixes each end independently from the ground.
                         if (MainForm.CurrentDesignMethod == DesignMethod.SlopesMatchCrowns || MainForm.CurrentDesignMethod == DesignMethod.SlopesMatchInverts)
                         {
-                            WritePipeSlopeDepths(pipes[row - 1], minimumCover, cells, row, rowTransaction, parts, false);
+                            WritePipeRow(pipes[row - 1], minimumCover, cells, row, rowTransaction, parts, false);
                         }
                         else
                         {
@@ -199,7 +199,7 @@ namespace TELBEZO.CIM.PipeDesigner
             List<double> coverDepths = new List<double>();
             if (UserSettings.GetInstance().CoverSettings.PipeCenter)
             {
-                List<double> centerDepths = chained ? GetCoverDepths(pipe, startTop, endTop, 2, surface, slope) : GetCoverDepths(pipe, endTop, startTop, 2, surface, slope * -1.0);
+                List<double> centerDepths = chained ? SampleCoverDepths(pipe, startTop, endTop, 2, surface, slope) : SampleCoverDepths(pipe, endTop, startTop, 2, surface, slope * -1.0);
                 if (centerDepths != null && centerDepths.Count > 0)
                 {
                     coverDepths.AddRange(centerDepths);
@@ -214,7 +214,7 @@ namespace TELBEZO.CIM.PipeDesigner
                     // points; an Interval of zero makes the division infinite before the cast.
                     intervalCount = (int)(pipe.Length2DCenterToCenter / UserSettings.GetInstance().CoverSettings.Interval);
                 }
-                List<double> intervalDepths = chained ? GetCoverDepths(pipe, startTop, endTop, intervalCount, surface, slope) : GetCoverDepths(pipe, endTop, startTop, intervalCount, surface, slope * -1.0);
+                List<double> intervalDepths = chained ? SampleCoverDepths(pipe, startTop, endTop, intervalCount, surface, slope) : SampleCoverDepths(pipe, endTop, startTop, intervalCount, surface, slope * -1.0);
                 if (intervalDepths != null && intervalDepths.Count > 0)
                 {
                     coverDepths.AddRange(intervalDepths);
@@ -339,7 +339,7 @@ namespace TELBEZO.CIM.PipeDesigner
             List<double> coverDepths = new List<double>();
             if (UserSettings.GetInstance().CoverSettings.PipeCenter)
             {
-                List<double> centerDepths = chained ? GetCoverDepths(pipe, startTop, endTop, 2, surface, slope) : GetCoverDepths(pipe, endTop, startTop, 2, surface, slope * -1.0);
+                List<double> centerDepths = chained ? SampleCoverDepths(pipe, startTop, endTop, 2, surface, slope) : SampleCoverDepths(pipe, endTop, startTop, 2, surface, slope * -1.0);
                 if (centerDepths != null && centerDepths.Count > 0)
                 {
                     coverDepths.AddRange(centerDepths);
@@ -352,7 +352,7 @@ namespace TELBEZO.CIM.PipeDesigner
                 {
                     intervalCount = (int)(pipe.Length2DCenterToCenter / UserSettings.GetInstance().CoverSettings.Interval);
                 }
-                List<double> intervalDepths = chained ? GetCoverDepths(pipe, startTop, endTop, intervalCount, surface, slope) : GetCoverDepths(pipe, endTop, startTop, intervalCount, surface, slope * -1.0);
+                List<double> intervalDepths = chained ? SampleCoverDepths(pipe, startTop, endTop, intervalCount, surface, slope) : SampleCoverDepths(pipe, endTop, startTop, intervalCount, surface, slope * -1.0);
                 if (intervalDepths != null && intervalDepths.Count > 0)
                 {
                     coverDepths.AddRange(intervalDepths);

@@ -52,7 +52,7 @@ namespace TELBEZO.CIM.PipeDesigner
                 topElevation = (startGround - cover);
                 if (parts.First() is Structure firstStructure && firstStructure.PartType != (PartType)101)
                 {
-                    if (MainForm.PipeSetting == PipeMethod.PipeNull)
+                    if (MainForm.PipeSetting == PipeMethod.PipeInvert)
                     {
                         cells[row, FirstLockedColumn].Formula = ((StringResources.MenuStrings.GetString(3640) + cells[row, LinkColumn].Address) + StringResources.MenuStrings.GetString(3646)) + cells[row, DepthColumn2].Address;
                     }
@@ -317,7 +317,7 @@ namespace TELBEZO.CIM.PipeDesigner
             cells[row, 28].Formula = RoundHalfAway(startElevation + pipe.InnerDiameterOrWidth + pipe.WallThickness, 8).ToString();
             // The depth columns copy whichever elevation the chosen method measures from. Any
             // other method leaves them untouched.
-            if (method == PipeMethod.PipeNull)
+            if (method == PipeMethod.PipeInvert)
                 cells[row, StartDepthColumn].Formula = cells[row, LinkColumn].Formula;
             else if (method == PipeMethod.PipeCrown)
                 cells[row, StartDepthColumn].Formula = cells[row, 27].Formula;
@@ -335,7 +335,7 @@ namespace TELBEZO.CIM.PipeDesigner
             cells[row, BottomAlignmentColumn].Formula = RoundHalfAway(endElevation, 8).ToString();
             cells[row, 30].Formula = RoundHalfAway(endElevation + pipe.InnerDiameterOrWidth, 8).ToString();
             cells[row, 31].Formula = RoundHalfAway(endElevation + pipe.InnerDiameterOrWidth + pipe.WallThickness, 8).ToString();
-            if (method == PipeMethod.PipeNull)
+            if (method == PipeMethod.PipeInvert)
                 cells[row, EndDepthColumn].Formula = cells[row, BottomAlignmentColumn].Formula;
             else if (method == PipeMethod.PipeCrown)
                 cells[row, EndDepthColumn].Formula = cells[row, 30].Formula;

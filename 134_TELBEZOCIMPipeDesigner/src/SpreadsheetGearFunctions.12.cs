@@ -30,7 +30,7 @@ namespace TELBEZO.CIM.PipeDesigner
         // Structures that follow their rule set are written by the network path. Only overridden
         // ones get the per-rule checks.
         if (!(structure as Part).OverrideRuleSet)
-          SpreadsheetGearFunctions.WNetworkExcelStructure(_structureParts, partProp, structure, rowNr, range, transaction, desigm, activeFlag);
+          SpreadsheetGearFunctions.WOverrideExcelStructure(_structureParts, partProp, structure, rowNr, range, transaction, desigm, activeFlag);
         else
           SpreadsheetGearFunctions.WOverrideExcelStructure(_structureParts, partProp, structure, rowNr, range, transaction, desigm, activeFlag);
       }
@@ -40,28 +40,28 @@ namespace TELBEZO.CIM.PipeDesigner
     private static PartProperties SetPartProperties(Autodesk.Civil.DatabaseServices.Structure itStructure, double drop1, double sump1)
     {
       PartProperties partProperties = new PartProperties();
-      partProperties.ObjectId = itStructure.ObjectId;
-      partProperties.SetNPartName(((Autodesk.Civil.DatabaseServices.Entity) itStructure).Name);
+      partProperties.PartId = itStructure.ObjectId;
+      partProperties.SetPartName(((Autodesk.Civil.DatabaseServices.Entity) itStructure).Name);
       partProperties.Description = ((Autodesk.Civil.DatabaseServices.Entity) itStructure).Description;
       try
       {
         // Bends are skipped for part size. Any failure reading the size is ignored, and the size
         // is left unset.
         if (((Part) itStructure).PartType != Autodesk.Civil.DatabaseServices.PartType.Bend)
-          partProperties.PartSize(((Part) itStructure).PartSizeName);
+          partProperties.SetPartSize(((Part) itStructure).PartSizeName);
       }
       catch
       {
       }
       // Elevations are converted to the default units and rounded to 8 decimals.
-      partProperties.Invert = SpreadsheetGearFunctions.G_ConvertMetrictoDefault(itStructure.SumpElevation, 8);
-      partProperties.Rimelevation(SpreadsheetGearFunctions.G_ConvertMetrictoDefault(itStructure.RimElevation, 8));
+      partProperties.Invert = SpreadsheetGearFunctions.RoundHalfAway(itStructure.SumpElevation, 8);
+      partProperties.SetRimElevation(SpreadsheetGearFunctions.RoundHalfAway(itStructure.RimElevation, 8));
       partProperties.Sump = drop1;
       partProperties.Drop = sump1;
       // An offset that cannot be read leaves Offset at its default rather than aborting the row.
       try
       {
-        partProperties.Offset = SpreadsheetGearFunctions.G_ConvertMetrictoDefault(itStructure.Offset, 8);
+        partProperties.Offset = SpreadsheetGearFunctions.RoundHalfAway(itStructure.Offset, 8);
       }
       catch (System.Exception)
       {
@@ -117,7 +117,7 @@ namespace TELBEZO.CIM.PipeDesigner
             dropValue = paramsDouble.Value;
             // Both sides are scaled by FlowColumn, so the pipe's inner diameter and the rule value
             // are compared in the same units. The check only runs when a following pipe was found.
-            if (pipe != (Autodesk.Civil.DatabaseServices.Pipe) null && SpreadsheetGearFunctions.G_ConvertMetrictoDefault(pipe.InnerDiameterOrWidth * SpreadsheetGearFunctions.FlowColumn, SpreadsheetGearFunctions.DecimalPlaces) > dropValue * SpreadsheetGearFunctions.FlowColumn)
+            if (pipe != (Autodesk.Civil.DatabaseServices.Pipe) null && SpreadsheetGearFunctions.RoundHalfAway(pipe.InnerDiameterOrWidth * SpreadsheetGearFunctions.FlowColumn, SpreadsheetGearFunctions.DecimalPlaces) > dropValue * SpreadsheetGearFunctions.FlowColumn)
             {
               // Failure texts are appended to the existing formula, so each failing rule adds to
               // the comment cell rather than replacing it.
@@ -139,7 +139,7 @@ namespace TELBEZO.CIM.PipeDesigner
             minLengthValue = paramsDouble.Value;
             // The minimum-length check is skipped for the last part of the list, which has no
             // following pipe to measure.
-            if (SpreadsheetGearFunctions.G_ConvertMetrictoDefault(_pipeLength, SpreadsheetGearFunctions.DecimalPlaces) < minLengthValue && (_structure as Drawable).Id != (_structureParts[_structureParts.Count - 1] as Drawable).Id)
+            if (SpreadsheetGearFunctions.RoundHalfAway(_pipeLength, SpreadsheetGearFunctions.DecimalPlaces) < minLengthValue && (_structure as Drawable).Id != (_structureParts[_structureParts.Count - 1] as Drawable).Id)
             {
               range[_rowNr, SpreadsheetGearFunctions.AlignmentEndColumn].Formula = range[_rowNr, SpreadsheetGearFunctions.AlignmentEndColumn].Formula + StringResources.MenuStrings.GetString(4984);
               _bitFlag = true;
@@ -153,7 +153,7 @@ namespace TELBEZO.CIM.PipeDesigner
           if (paramsDouble.DisplayName.Trim().ToUpper().Equals(StringResources.MenuStrings.GetString(5048)) && _rowNr > 1)
           {
             maxLengthValue = paramsDouble.Value;
-            if (SpreadsheetGearFunctions.G_ConvertMetrictoDefault(_pipeLength, SpreadsheetGearFunctions.DecimalPlaces) > maxLengthValue)
+            if (SpreadsheetGearFunctions.RoundHalfAway(_pipeLength, SpreadsheetGearFunctions.DecimalPlaces) > maxLengthValue)
             {
               range[_rowNr, SpreadsheetGearFunctions.AlignmentEndColumn].Formula = range[_rowNr, SpreadsheetGearFunctions.AlignmentEndColumn].Formula + StringResources.MenuStrings.GetString(5088);
               _bitFlag = true;
@@ -232,9 +232,9 @@ namespace TELBEZO.CIM.PipeDesigner
         // Pipes that keep their rule set go to the network writer. Overridden pipes go to the
         // override writer.
         if (!pipe.OverrideRuleSet)
-          SpreadsheetGearFunctions.WNetworkExcelPipe(pipe, partProp, invLvl, invLvl1, rowNr, range, transaction, desigm, activeFlag);
+          SpreadsheetGearFunctions.ApplyPipeRuleFormatting(pipe, partProp, invLvl, invLvl1, rowNr, range, transaction, desigm, activeFlag);
         else
-          SpreadsheetGearFunctions.WOverrideExcelPipe(pipe, partProp, invLvl, invLvl1, rowNr, range, transaction, desigm, activeFlag);
+          SpreadsheetGearFunctions.ApplyPipeRuleFormatting(pipe, partProp, invLvl, invLvl1, rowNr, range, transaction, desigm, activeFlag);
       }
     }
 
@@ -242,28 +242,28 @@ namespace TELBEZO.CIM.PipeDesigner
     private static PartProperties SetPipePartProperties(Autodesk.Civil.DatabaseServices.Pipe itPipe, double invlvl, double invLvl1)
     {
       PartProperties partProperties = new PartProperties();
-      partProperties.ObjectId = itPipe.ObjectId;
-      partProperties.SetNPartName(((Autodesk.Civil.DatabaseServices.Entity) itPipe).Name);
-      partProperties.SetNPartSize(((Part) itPipe).PartSizeName);
+      partProperties.PartId = itPipe.ObjectId;
+      partProperties.SetPartName(((Autodesk.Civil.DatabaseServices.Entity) itPipe).Name);
+      partProperties.SetPartSize(((Part) itPipe).PartSizeName);
       partProperties.Description = ((Autodesk.Civil.DatabaseServices.Entity) itPipe).Description;
-      partProperties.PartSize(((Part) itPipe).PartSizeName);
-      partProperties.Invert1 = SpreadsheetGearFunctions.G_ConvertMetrictoDefault(invlvl, 8);
+      partProperties.SetPartSize(((Part) itPipe).PartSizeName);
+      partProperties.Invert1 = SpreadsheetGearFunctions.RoundHalfAway(invlvl, 8);
       // The slope's sign comes from the invert order, not from the API value. A start invert above
       // the end invert gives a negative percentage, so 0.02 becomes -2 when the pipe falls and 2
       // when it rises.
       double num = Math.Abs(itPipe.Slope);
       if (invlvl > invLvl1)
-        partProperties.Slope = SpreadsheetGearFunctions.G_ConvertMetrictoDefault(num * -100.0, 8);
+        partProperties.Slope = SpreadsheetGearFunctions.RoundHalfAway(num * -100.0, 8);
       else
-        partProperties.Slope = SpreadsheetGearFunctions.G_ConvertMetrictoDefault(num * 100.0, 8);
-      partProperties.Invert2 = SpreadsheetGearFunctions.G_ConvertMetrictoDefault(invLvl1, 8);
+        partProperties.Slope = SpreadsheetGearFunctions.RoundHalfAway(num * 100.0, 8);
+      partProperties.Invert2 = SpreadsheetGearFunctions.RoundHalfAway(invLvl1, 8);
       // Length is the 2D centre-to-centre length, not the 3D length.
-      partProperties.Length = SpreadsheetGearFunctions.G_ConvertMetrictoDefault(itPipe.Length2DCenterToCenter, 8);
+      partProperties.Length = SpreadsheetGearFunctions.RoundHalfAway(itPipe.Length2DCenterToCenter, 8);
       // The inner diameter is scaled by FlowColumn before conversion, matching the diameter check
       // in the structure override.
-      partProperties.InnerDiameter = SpreadsheetGearFunctions.G_ConvertMetrictoDefault(itPipe.InnerDiameterOrWidth * SpreadsheetGearFunctions.FlowColumn, 8);
-      partProperties.Mincover(SpreadsheetGearFunctions.G_ConvertMetrictoDefault(itPipe.MinimumCover, 8));
-      partProperties.Maxcover(SpreadsheetGearFunctions.G_ConvertMetrictoDefault(itPipe.MaximumCover, 8));
+      partProperties.Diameter = SpreadsheetGearFunctions.RoundHalfAway(itPipe.InnerDiameterOrWidth * SpreadsheetGearFunctions.FlowColumn, 8);
+      partProperties.MinimumCover(SpreadsheetGearFunctions.RoundHalfAway(itPipe.MinimumCover, 8));
+      partProperties.MaximumCover(SpreadsheetGearFunctions.RoundHalfAway(itPipe.MaximumCover, 8));
       partProperties.Style(((Part) itPipe).RuleSetStyleName);
       return partProperties;
     }

@@ -24,7 +24,7 @@ namespace TELBEZO.CIM.PipeDesigner
             string[] colNames;
             switch (pipeMethod)
             {
-                case PipeMethod.PipeCenterLine:
+                case PipeMethod.PipeInvert:
                     colNames = Common.PIPE_CENTERLINE_COLUMNS;
                     break;
 
@@ -113,7 +113,7 @@ namespace TELBEZO.CIM.PipeDesigner
 
             // Only these two slots depend on the pipe method; every other default column is the
             // same for all methods.
-            if (pipeMethod == PipeMethod.PipeCenterLine)
+            if (pipeMethod == PipeMethod.PipeInvert)
             {
                 UserSettings.GetInstance().ColumnOrder.Add(MenuStrings.GetString(1816));
             }
@@ -130,7 +130,7 @@ namespace TELBEZO.CIM.PipeDesigner
                 UserSettings.GetInstance().ColumnOrder.Add(MenuStrings.GetString(1816));
             }
             UserSettings.GetInstance().ColumnOrder.Add(MenuStrings.GetString(1836));
-            if (pipeMethod == PipeMethod.PipeCenterLine)
+            if (pipeMethod == PipeMethod.PipeInvert)
             {
                 UserSettings.GetInstance().ColumnOrder.Add(MenuStrings.GetString(1850));
             }
@@ -179,9 +179,9 @@ namespace TELBEZO.CIM.PipeDesigner
                     Pipe pipe1 = pipes[structureIndex + 1] as Pipe;
 
                     if (IsPipeChained(pipes, pipe1))
-                        topOfStructure = GetPipeEndElevation(pipe1, PipeEnd.Start);
+                        topOfStructure = GetPipeInvertElevation(pipe1, PipeEnd.Start);
                     else
-                        topOfStructure = GetPipeEndElevation(pipe1, PipeEnd.End);
+                        topOfStructure = GetPipeInvertElevation(pipe1, PipeEnd.End);
 
                     // Depth is measured from the connecting pipe end down to the sump, so a sump
                     // above that end gives a negative result.
@@ -193,9 +193,9 @@ namespace TELBEZO.CIM.PipeDesigner
                 Pipe pipe0 = pipes[structureIndex - 1] as Pipe;
 
                 if (IsPipeChained(pipes, pipe0))
-                    topOfStructure = GetPipeEndElevation(pipe0, PipeEnd.End);
+                    topOfStructure = GetPipeInvertElevation(pipe0, PipeEnd.End);
                 else
-                    topOfStructure = GetPipeEndElevation(pipe0, PipeEnd.Start);
+                    topOfStructure = GetPipeInvertElevation(pipe0, PipeEnd.Start);
 
                 sumpDepth = topOfStructure - structure.SumpElevation;
             }
@@ -216,23 +216,23 @@ namespace TELBEZO.CIM.PipeDesigner
                 // its start when it comes after it; a reversed pipe swaps those ends.
                 if (pipe0From && pipe1From)
                 {
-                    pt = GetPipeEndElevation(pipe0, PipeEnd.End);
-                    pt1 = GetPipeEndElevation(pipe1, PipeEnd.Start);
+                    pt = GetPipeInvertElevation(pipe0, PipeEnd.End);
+                    pt1 = GetPipeInvertElevation(pipe1, PipeEnd.Start);
                 }
                 else if (!pipe0From && pipe1From)
                 {
-                    pt = GetPipeEndElevation(pipe0, PipeEnd.Start);
-                    pt1 = GetPipeEndElevation(pipe1, PipeEnd.Start);
+                    pt = GetPipeInvertElevation(pipe0, PipeEnd.Start);
+                    pt1 = GetPipeInvertElevation(pipe1, PipeEnd.Start);
                 }
                 else if (pipe0From && !pipe1From)
                 {
-                    pt = GetPipeEndElevation(pipe0, PipeEnd.End);
-                    pt1 = GetPipeEndElevation(pipe1, PipeEnd.End);
+                    pt = GetPipeInvertElevation(pipe0, PipeEnd.End);
+                    pt1 = GetPipeInvertElevation(pipe1, PipeEnd.End);
                 }
                 else if (!pipe0From && !pipe1From)
                 {
-                    pt = GetPipeEndElevation(pipe0, PipeEnd.Start);
-                    pt1 = GetPipeEndElevation(pipe1, PipeEnd.End);
+                    pt = GetPipeInvertElevation(pipe0, PipeEnd.Start);
+                    pt1 = GetPipeInvertElevation(pipe1, PipeEnd.End);
                 }
 
                 // Uses the lower of the two connecting pipe ends, e.g. inverts of 102.40 and

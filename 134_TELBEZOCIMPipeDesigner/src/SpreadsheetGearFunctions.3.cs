@@ -132,7 +132,7 @@ namespace TELBEZO.CIM.PipeDesigner
                             // uses the pipe handle column.
                             handlecol = 25;
 
-                            partproperty.SetStructureMethod(cells[row, PipeRangeEndColumn].Value.ToString());
+                            partproperty.Style(cells[row, PipeRangeEndColumn].Value.ToString());
 
                             // remove pipe stuff from Structure row cause it's garbage
                             if (parthandles.First().Equals(part) || parthandles.Last().Equals(part))
@@ -147,6 +147,7 @@ namespace TELBEZO.CIM.PipeDesigner
                             if (part is Pipe)
                             {
                                 partproperty.SetIsStructure(false);
+                                partproperty.SetIsPipe(true);
 
                                 col = LabelStartColumn;
                                 partproperty.SetPartName(cells[row, col].Formula);
@@ -178,13 +179,13 @@ namespace TELBEZO.CIM.PipeDesigner
 
                                 partproperty.Slope = double.Parse(cells[row, CoordinateColumn].Value.ToString());
                                 partproperty.Length = double.Parse(cells[row, ConnectionColumn].Value.ToString());
-                                partproperty.Size = double.Parse(cells[row, CapacityColumn].Value.ToString());
+                                partproperty.Diameter = double.Parse(cells[row, CapacityColumn].Value.ToString());
                                 // The cover limits come from the drawing's pipe, not from the
                                 // grid, and are rounded half away from zero to DecimalPlaces.
                                 partproperty.MinimumCover(RoundHalfAway(pipe.MinimumCover, DecimalPlaces));
                                 partproperty.MaximumCover(RoundHalfAway(pipe.MaximumCover, DecimalPlaces));
 
-                                partproperty.SetStructureMethod(cells[row, PipeRangeEndColumn].Value.ToString());
+                                partproperty.Style(cells[row, PipeRangeEndColumn].Value.ToString());
 
                                 // The row has just finished with its pipe, so the next part is a
                                 // structure on the following row.
@@ -216,7 +217,7 @@ namespace TELBEZO.CIM.PipeDesigner
                 // LinkedCells and NumericValues are appended to here, never cleared.
                 if (!MainForm.CORRECT_LOWEST_STRUCTURE || !MainForm.DESIGN_PIPES_ONLY || !MainForm.USE_MANUALLY_LOCKED_PART)
                 {
-                    if (designmethod == DesignMethod.FormulaOnly || designmethod == DesignMethod.SlopesMatchCrowns || designmethod == DesignMethod.Elevations)
+                    if (designmethod == DesignMethod.SlopesMatchInverts || designmethod == DesignMethod.SlopesMatchCrowns || designmethod == DesignMethod.Elevations)
                     {
                         if (!MainForm.DESIGN_PIPES_ONLY)
                         {
@@ -286,7 +287,7 @@ namespace TELBEZO.CIM.PipeDesigner
                 // partproperties is cleared and refilled from the grid, and LinkedCells is
                 // updated, before both are passed on.
                 ReadPartsFromSheet(spreadsheet, parthandles, partproperties, designmethod);
-                FillSCTGV_Generic(spreadsheet, parthandles, partproperties, designmethod, constMethod, const_structure_method, constpipemethod, bolConst, newvalue, newValJumpMain, boolOnloadSC);
+                FillDetailTable(spreadsheet, parthandles, partproperties, designmethod, constMethod, const_structure_method, constpipemethod, bolConst, newvalue, newValJumpMain, boolOnloadSC);
             }
             catch (Exception ex)
             {
@@ -365,9 +366,9 @@ namespace TELBEZO.CIM.PipeDesigner
 
             // The rim elevation method opens the invert and locks the sump, and the sump method
             // does the reverse. The slope-driven methods lock the start and end depth columns.
-            if (designmethod == DesignMethod.FormulaOnly || designmethod == DesignMethod.SlopesMatchCrowns)
+            if (designmethod == DesignMethod.SlopesMatchInverts || designmethod == DesignMethod.SlopesMatchCrowns)
             {
-                if (structuremethod == StructureMethod.StructureRimElevation)
+                if (structuremethod == StructureMethod.StructureInvert)
                 {
                     cells[1, DepthColumn2].EntireColumn.Locked = true;
                     cells[1, FirstLockedColumn].EntireColumn.Locked = false;
@@ -378,7 +379,7 @@ namespace TELBEZO.CIM.PipeDesigner
                     cells[1, DepthColumn2].EntireColumn.Locked = false;
                 }
 
-                if (designmethod == DesignMethod.FormulaOnly)
+                if (designmethod == DesignMethod.SlopesMatchInverts)
                 {
                     cells[1, DistanceColumn].EntireColumn.Locked = false;
                 }
@@ -395,7 +396,7 @@ namespace TELBEZO.CIM.PipeDesigner
                     range[1, FirstLockedColumn].EntireColumn.Locked = true;
                     range[1, DepthColumn2].EntireColumn.Locked = false;
                 }
-                else if (structuremethod == StructureMethod.StructureRimElevation)
+                else if (structuremethod == StructureMethod.StructureInvert)
                 {
                     range[1, FirstLockedColumn].EntireColumn.Locked = false;
                     range[1, DepthColumn2].EntireColumn.Locked = true;

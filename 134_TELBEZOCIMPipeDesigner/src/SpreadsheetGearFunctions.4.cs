@@ -36,9 +36,9 @@ namespace TELBEZO.CIM.PipeDesigner
 			// Both methods shade the start and end depth columns. The structure method adds
 			// DepthColumn2 for NewStructure or FirstLockedColumn for StructureSump; any other
 			// structure method adds neither.
-			if (designMethod == DesignMethod.CrossSectionalArea || designMethod == DesignMethod.SlopesMatchCrowns)
+			if (designMethod == DesignMethod.SlopesMatchInverts || designMethod == DesignMethod.SlopesMatchCrowns)
 			{
-				if (structureMethod == StructureMethod.NewStructure)
+				if (structureMethod == StructureMethod.StructureInvert)
 				{
 					cells[1, DepthColumn2, rowCount - 1, DepthColumn2].Interior.Color = Colors.LightGray;
 				}
@@ -55,7 +55,7 @@ namespace TELBEZO.CIM.PipeDesigner
 				{
 					cells[1, FirstLockedColumn, rowCount - 1, FirstLockedColumn].Interior.Color = Colors.LightGray;
 				}
-				else if (structureMethod == StructureMethod.NewStructure)
+				else if (structureMethod == StructureMethod.StructureInvert)
 				{
 					cells[1, DepthColumn2, rowCount - 1, DepthColumn2].Interior.Color = Colors.LightGray;
 				}

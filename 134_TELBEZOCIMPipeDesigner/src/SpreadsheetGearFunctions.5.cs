@@ -328,7 +328,7 @@ namespace TELBEZO.CIM.PipeDesigner
                     if (workbookView.ActiveWorksheet.Cells[range.Row, 24].ValueType != SpreadsheetGear.ValueType.Empty)
                     {
                         objId = long.Parse(workbookView.ActiveWorksheet.Cells[range.Row, 24].Value.ToString());
-                        Part part = structures.FirstOrDefault(a => a.ObjectId.Equals(objId));
+                        Part part = structures.FirstOrDefault(a => a.ObjectId.OldIdPtr.Equals(objId));
                         // Every cell in a row resolves to the same id, so this Contains check
                         // keeps each part to a single entry in the collection.
                         if (part != null && !selectedCollection.Contains(part.ObjectId))
@@ -342,7 +342,7 @@ namespace TELBEZO.CIM.PipeDesigner
                     if (workbookView.ActiveWorksheet.Cells[range.Row, 25].ValueType != SpreadsheetGear.ValueType.Empty)
                     {
                         objId = long.Parse(workbookView.ActiveWorksheet.Cells[range.Row, 25].Value.ToString());
-                        Part parent = structures.FirstOrDefault(a => a.ObjectId.Equals(objId));
+                        Part parent = structures.FirstOrDefault(a => a.ObjectId.OldIdPtr.Equals(objId));
                         if (parent != null && !selectedCollection.Contains(parent.ObjectId))
                         {
                             selectedCollection.Add(parent.ObjectId);
@@ -359,7 +359,7 @@ namespace TELBEZO.CIM.PipeDesigner
                                 workbookView.ActiveWorksheet.Cells[rangeRow.Row, 24].ValueType != SpreadsheetGear.ValueType.Empty)
                             {
                                 objId = long.Parse(workbookView.ActiveWorksheet.Cells[rangeRow.Row, 24].Value.ToString());
-                                Part part = structures.FirstOrDefault(a => a.ObjectId.Equals(objId));
+                                Part part = structures.FirstOrDefault(a => a.ObjectId.OldIdPtr.Equals(objId));
                                 if (part != null && !selectedCollection.Contains(part.ObjectId))
                                 {
                                     selectedCollection.Add(part.ObjectId);
@@ -371,7 +371,7 @@ namespace TELBEZO.CIM.PipeDesigner
                                 workbookView.ActiveWorksheet.Cells[rangeRow.Row, 25].ValueType != SpreadsheetGear.ValueType.Empty)
                             {
                                 objId = long.Parse(workbookView.ActiveWorksheet.Cells[rangeRow.Row, 25].Value.ToString());
-                                Part parent = structures.FirstOrDefault(a => a.ObjectId.Equals(objId));
+                                Part parent = structures.FirstOrDefault(a => a.ObjectId.OldIdPtr.Equals(objId));
                                 if (parent != null && !selectedCollection.Contains(parent.ObjectId))
                                 {
                                     selectedCollection.Add(parent.ObjectId);

@@ -39,7 +39,7 @@ namespace TELBEZO.CIM.PipeDesigner
                 var dlimit = CivilApplication.ActiveDocument.Settings.GetSettings<SettingsPipeNetwork>().Station.StationDelimiterPosition.Value.ToString().Substring(9);
                 // The station is rounded to 8 places before formatting, so floating-point noise
                 // does not change the digit count used for the delimiter position.
-                text = RoundToPlace(str.Station, 8).ToString(StringResources.MenuStrings.GetString(3564));
+                text = RoundHalfAway(str.Station, 8).ToString(StringResources.MenuStrings.GetString(3564));
                 // If the number text is longer than delimiter length + 2, the delimiter goes in at
                 // that distance from the right. If it is exactly that long or shorter, it is
                 // padded on the left and given a leading prefix.
@@ -78,10 +78,10 @@ namespace TELBEZO.CIM.PipeDesigner
                 cells[count, LastDataColumn].Formula = p.PartSizeName;
             }
             catch { }
-            cells[count, FirstLockedColumn].Formula = RoundToPlace(p.SumpElevation, 8).ToString();
-            cells[count, LengthColumn].Formula = RoundToPlace(p.RimElevation, 8).ToString();
-            cells[count, DepthColumn2].Formula = RoundToPlace(Up, 8).ToString();
-            cells[count, DistanceColumn].Formula = RoundToPlace(InvertOfInbound, 8).ToString();
+            cells[count, FirstLockedColumn].Formula = RoundHalfAway(p.SumpElevation, 8).ToString();
+            cells[count, LengthColumn].Formula = RoundHalfAway(p.RimElevation, 8).ToString();
+            cells[count, DepthColumn2].Formula = RoundHalfAway(Up, 8).ToString();
+            cells[count, DistanceColumn].Formula = RoundHalfAway(InvertOfInbound, 8).ToString();
             try
             {
                 cells[count, InvertColumn].Formula = location;
@@ -89,7 +89,7 @@ namespace TELBEZO.CIM.PipeDesigner
             catch { }
             try
             {
-                cells[count, OffsetColumn].Formula = RoundToPlace(p.Offset, 8).ToString();
+                cells[count, OffsetColumn].Formula = RoundHalfAway(p.Offset, 8).ToString();
             }
             catch { }
             cells[count, PipeRangeEndColumn].Formula = StringResources.MenuStrings.GetString(3592) + p.RuleSetStyleName;
@@ -99,14 +99,14 @@ namespace TELBEZO.CIM.PipeDesigner
         internal static void WritePipeFormulas(IWorksheet mf1, List<Part> p, int j, int count, int nop, DesignMethod DM, StructureMethod NS, PipeMethod cm)
         {
             IRange cells = mf1.Cells;
-            if (DM == DesignMethod.Slopes || DM == DesignMethod.SlopesMatchCrowns)
+            if (DM == DesignMethod.SlopesMatchInverts || DM == DesignMethod.SlopesMatchCrowns)
             {
                 if (count > 1)
                 {
                     // Pipe and StructureSump write the same expression into opposite cells: one
                     // cell holds the value and the other is derived from it. Keeping them mirrored
                     // stops both cells from referring to each other.
-                    if (NS == StructureMethod.Pipe)
+                    if (NS == StructureMethod.StructureInvert)
                     {
                         cells[count, DepthColumn2].Formula = StringResources.MenuStrings.GetString(3618) + cells[count - 1, BottomAlignmentColumn].Address + Common.GetAdditionOperator() + cells[count, LinkColumn].Address + StringResources.MenuStrings.GetString(3632) + cells[count, FirstLockedColumn].Address;
                     }
@@ -136,7 +136,7 @@ namespace TELBEZO.CIM.PipeDesigner
                     {
                         cells[count, FirstLockedColumn].Formula = StringResources.MenuStrings.GetString(3618) + cells[count - 1, BottomAlignmentColumn].Address + Common.GetAdditionOperator() + cells[count, LinkColumn].Address + StringResources.MenuStrings.GetString(3632) + cells[count, DepthColumn2].Address;
                     }
-                    else if (NS == StructureMethod.Pipe)
+                    else if (NS == StructureMethod.StructureInvert)
                     {
                         cells[count, DepthColumn2].Formula = StringResources.MenuStrings.GetString(3618) + cells[count - 1, BottomAlignmentColumn].Address + Common.GetAdditionOperator() + cells[count, LinkColumn].Address + StringResources.MenuStrings.GetString(3632) + cells[count, FirstLockedColumn].Address;
                     }
@@ -151,7 +151,7 @@ namespace TELBEZO.CIM.PipeDesigner
                         // the branches below add the rounded size difference to the formula.
                         if (pm.InnerDiameterOrWidth == nn.InnerDiameterOrWidth)
                         {
-                            if (cm == PipeMethod.HydraulicGradePipeInvert)
+                            if (cm == PipeMethod.PipeInvert)
                             {
                                 cells[count, DistanceColumn].Formula = StringResources.MenuStrings.GetString(3640) + cells[count - 1, BottomAlignmentColumn].Address + StringResources.MenuStrings.GetString(3646) + cells[count, LinkColumn].Address;
                             }
@@ -167,7 +167,7 @@ namespace TELBEZO.CIM.PipeDesigner
                                 cells[count, DistanceColumn].Formula = StringResources.MenuStrings.GetString(3640) + cells[count - 1, 31].Address + StringResources.MenuStrings.GetString(3646) + cells[count, 28].Address;
                             }
                         }
-                        else if (cm == PipeMethod.HydraulicGradePipeInvert)
+                        else if (cm == PipeMethod.PipeInvert)
                         {
                             cells[count, DistanceColumn].Formula = StringResources.MenuStrings.GetString(3640) + cells[count - 1, BottomAlignmentColumn].Address + StringResources.MenuStrings.GetString(3646) + cells[count, LinkColumn].Address;
                         }
@@ -178,15 +178,15 @@ namespace TELBEZO.CIM.PipeDesigner
                             // the formula as a literal number. For example, 0.45 and 0.3 give
                             // 0.15. The value is fixed when the formula is written and does not
                             // update if a pipe is resized later.
-                            cells[count, DistanceColumn].Formula = StringResources.MenuStrings.GetString(3640) + cells[count - 1, 30].Address + StringResources.MenuStrings.GetString(3646) + cells[count, 27].Address + StringResources.MenuStrings.GetString(3652) + (RoundToPlace(pm.InnerDiameterOrWidth, 8) - RoundToPlace(nn.InnerDiameterOrWidth, 8)).ToString()
+                            cells[count, DistanceColumn].Formula = StringResources.MenuStrings.GetString(3640) + cells[count - 1, 30].Address + StringResources.MenuStrings.GetString(3646) + cells[count, 27].Address + StringResources.MenuStrings.GetString(3652) + (RoundHalfAway(pm.InnerDiameterOrWidth, 8) - RoundHalfAway(nn.InnerDiameterOrWidth, 8)).ToString()
                                 + StringResources.MenuStrings.GetString(794);
                         }
                         else if (cm == PipeMethod.PipeTop)
                         {
                             // Both the inner size difference and the wall thickness difference go
                             // into the formula, each as a literal computed when it is written.
-                            cells[count, DistanceColumn].Formula = StringResources.MenuStrings.GetString(3640) + cells[count - 1, 31].Address + StringResources.MenuStrings.GetString(3646) + cells[count, 28].Address + StringResources.MenuStrings.GetString(3652) + (RoundToPlace(pm.InnerDiameterOrWidth, 8) - RoundToPlace(nn.InnerDiameterOrWidth, 8)).ToString()
-                                + StringResources.MenuStrings.GetString(3660) + (RoundToPlace(pm.WallThickness, 8) - RoundToPlace(nn.WallThickness, 8)).ToString()
+                            cells[count, DistanceColumn].Formula = StringResources.MenuStrings.GetString(3640) + cells[count - 1, 31].Address + StringResources.MenuStrings.GetString(3646) + cells[count, 28].Address + StringResources.MenuStrings.GetString(3652) + (RoundHalfAway(pm.InnerDiameterOrWidth, 8) - RoundHalfAway(nn.InnerDiameterOrWidth, 8)).ToString()
+                                + StringResources.MenuStrings.GetString(3660) + (RoundHalfAway(pm.WallThickness, 8) - RoundHalfAway(nn.WallThickness, 8)).ToString()
                                 + StringResources.MenuStrings.GetString(794);
                         }
                     }

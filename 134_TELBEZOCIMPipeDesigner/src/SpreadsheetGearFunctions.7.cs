@@ -62,11 +62,11 @@ namespace TELBEZO.CIM.PipeDesigner
 						range[num, SpreadsheetGearFunctions.NameColumn, num, SpreadsheetGearFunctions.LabelStartColumn].VerticalAlignment = VAlign.Top;
 						range[num, SpreadsheetGearFunctions.PipeRangeEndColumn, num, SpreadsheetGearFunctions.AlignmentEndColumn].VerticalAlignment = VAlign.Top;
 						range[num, 0].EntireRow.RowHeight = 28.9;
-						range[num, SpreadsheetGearFunctions.NameColumn].Value = pp.GetName();
+						range[num, SpreadsheetGearFunctions.NameColumn].Value = pp.GetPartName();
 						range[num, SpreadsheetGearFunctions.DescriptionColumn].Value = pp.Description;
-						range[num, SpreadsheetGearFunctions.LastDataColumn].Value = pp.GetRimElevation();
+						range[num, SpreadsheetGearFunctions.LastDataColumn].Value = pp.GetPartFamily();
 						range[num, SpreadsheetGearFunctions.FirstLockedColumn].Value = SpreadsheetGearFunctions.RoundHalfAway(pp.Invert, 8);
-						range[num, SpreadsheetGearFunctions.LengthColumn].Value = SpreadsheetGearFunctions.RoundHalfAway(pp.GetDepth(), 8);
+						range[num, SpreadsheetGearFunctions.LengthColumn].Value = SpreadsheetGearFunctions.RoundHalfAway(pp.GetRimElevation(), 8);
 						range[num, SpreadsheetGearFunctions.DepthColumn2].Value = SpreadsheetGearFunctions.RoundHalfAway(pp.Sump, 8);
 						if (partPropertiesList.First<PartProperties>() == pp)
 						{
@@ -255,13 +255,13 @@ namespace TELBEZO.CIM.PipeDesigner
 						{
 							SpreadsheetGearFunctions.ColumnIndexList.Add(num);
 						}
-						SpreadsheetGearFunctions.WriteStructureDetails(detailSheet, parts, structure, num, designMethod, updateOnly, pp.Sump, pp.Drop, pp);
+						SpreadsheetGearFunctions.WExcelStructure(detailSheet, parts, structure, num, designMethod, updateOnly, pp.Sump, pp.Drop, pp);
 					}
 					else
 					{
 						range[num, SpreadsheetGearFunctions.LabelStartColumn, num, SpreadsheetGearFunctions.PipeRangeEndColumn].VerticalAlignment = VAlign.Bottom;
 						range[num, SpreadsheetGearFunctions.PipeRangeEndColumn, num, SpreadsheetGearFunctions.AlignmentEndColumn].VerticalAlignment = VAlign.Top;
-						range[num, SpreadsheetGearFunctions.LabelStartColumn].Value = pp.GetName();
+						range[num, SpreadsheetGearFunctions.LabelStartColumn].Value = pp.GetPartName();
 						range[num, SpreadsheetGearFunctions.LabelEndColumn].Value = pp.GetStartStructureName();
 						range[num, SpreadsheetGearFunctions.ElevationColumn].Value = pp.GetEndStructureName();
 						// Start and end elevations are written only for Elevations or for a pipe
@@ -326,7 +326,7 @@ namespace TELBEZO.CIM.PipeDesigner
 						range[num, 25].NumberFormat = StringResources.MenuStrings.GetString(2774);
 						range[num, 25].Value = ((long)pp.PartId.OldIdPtr).ToString();
 						range[num, 0].EntireRow.Borders[BordersIndex.EdgeBottom].Color = Colors.LightBlue;
-						SpreadsheetGearFunctions.WritePipeDetails(detailSheet, parts, pipe, num, designMethod, updateOnly, pp.Invert1, pp.Invert2, pp);
+						SpreadsheetGearFunctions.WExcelPipe(detailSheet, parts, pipe, num, designMethod, updateOnly, pp.Invert1, pp.Invert2, pp);
 						num++;
 					}
 				}
@@ -386,7 +386,7 @@ namespace TELBEZO.CIM.PipeDesigner
 							}
 						}
 					}
-					else if (structureMethod == StructureMethod.StructureRim)
+					else if (structureMethod == StructureMethod.StructureInvert)
 					{
 						// Rim mode mirrors sump mode: the depth cell becomes the editable value
 						// and the invert becomes the locked, grey formula.

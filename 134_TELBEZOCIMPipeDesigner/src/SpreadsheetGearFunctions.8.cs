@@ -70,7 +70,7 @@ namespace TELBEZO.CIM.PipeDesigner
             {
                 // The cast gives null when the id refers to something that isn't a Structure, so
                 // callers must check for null.
-                structure = transaction.GetObject(part.ObjectId, OpenMode.ForRead) as Structure;
+                structure = transaction.GetObject(part.PartId, OpenMode.ForRead) as Structure;
             }
             return structure;
         }
@@ -86,7 +86,7 @@ namespace TELBEZO.CIM.PipeDesigner
             {
                 // The cast gives null when the id refers to something that isn't a Pipe, so
                 // callers must check for null.
-                pipe = transaction.GetObject(part.ObjectId, OpenMode.ForRead) as Pipe;
+                pipe = transaction.GetObject(part.PartId, OpenMode.ForRead) as Pipe;
             }
             return pipe;
         }

@@ -23,7 +23,7 @@ namespace TELBEZO.CIM.PipeDesigner
 
             // First-row start level when the run begins at a structure. HGL parts are excluded
             // here because the final block sets their first row.
-            if (designMethod == DesignMethod.Slopes || designMethod == DesignMethod.SlopesMatchCrowns)
+            if (designMethod == DesignMethod.SlopesMatchInverts || designMethod == DesignMethod.SlopesMatchCrowns)
             {
                 if (parts[0] is Structure && parts[0].PartType != PartType.HGL && row == 1)
                 {
@@ -45,7 +45,7 @@ namespace TELBEZO.CIM.PipeDesigner
                 }
             }
 
-            if (designMethod == DesignMethod.Slopes) {
+            if (designMethod == DesignMethod.SlopesMatchInverts) {
                 // Rows after the first chain to the row above, so each start level depends on the
                 // previous row's end level.
                 if (row > 1)
@@ -132,7 +132,7 @@ namespace TELBEZO.CIM.PipeDesigner
             // StartDepthColumn and the driven cell point at each other in one direction only.
             // Which side is the input depends on the first part, and reversing one without the
             // other makes a circular reference.
-            if (designMethod == DesignMethod.Slopes || designMethod == DesignMethod.SlopesMatchCrowns)
+            if (designMethod == DesignMethod.SlopesMatchInverts || designMethod == DesignMethod.SlopesMatchCrowns)
             {
                 if (pipeMethod == PipeMethod.PipeInvert)
                 {

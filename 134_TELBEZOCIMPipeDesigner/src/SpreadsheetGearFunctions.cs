@@ -67,7 +67,7 @@ namespace TELBEZO.CIM.PipeDesigner
             // Precision must be read in this order: ReadDatabasePrecision sets DatabasePrecision,
             // which LoadPrecisionMode falls back to when the user setting asks for the drawing's
             // value.
-            InitializeState();
+            ReadDrawingUnits();
             ReadDatabasePrecision();
             LoadPrecisionMode();
             if (workbookView == null)
@@ -100,7 +100,7 @@ namespace TELBEZO.CIM.PipeDesigner
                 IRange allCells = activeWorksheet.Cells;
 
                 SpreadsheetGearFunctions.ApplyColumnOrder(pipeMethod);
-                SpreadsheetGearFunctions.WriteHeaders(activeWorksheet, pipeMethod);
+                SpreadsheetGearFunctions.SetRowZeroFormulas(activeWorksheet, pipeMethod);
 
                 int row = 1;
                 // pipeCount is not used further in this method.
@@ -121,7 +121,7 @@ namespace TELBEZO.CIM.PipeDesigner
                         // first.
                         allCells[row, 0].EntireRow.RowHeight = 28.9;
 
-                        double structureRimElevation = GetStructureRimElevation(actPart as Structure, knetworkScope, row, true);
+                        double structureRimElevation = CalculateStructureDrop(actPart as Structure, knetworkScope, row, true);
 
                         int indexOfStructure = knetworkScope.IndexOf(actPart);
 
@@ -164,7 +164,7 @@ namespace TELBEZO.CIM.PipeDesigner
                             allCells[row, ReferenceColumn].ClearContents();
                         }
 
-                        ValidateStructureRow(activeWorksheet, knetworkScope, actPart as Structure, row, designMethod, UserSettings.ReadGeneralSettings().CheckRuleViolations, depth, structureRimElevation, null);
+                        WExcelStructure(activeWorksheet, knetworkScope, actPart as Structure, row, designMethod, UserSettings.GetInstance().CheckRuleViolations, depth, structureRimElevation, null);
 
                     }
                     else if (actPart is Pipe)
@@ -178,31 +178,31 @@ namespace TELBEZO.CIM.PipeDesigner
                         // met first while walking the list.
                         if (IsPipeChained(knetworkScope, actPart))
                         {
-                            invertUpstream = GetPipeInvert(actPart as Pipe, PipeEnd.Start);
-                            invertDownstream = GetPipeInvert(actPart as Pipe, PipeEnd.End);
+                            invertUpstream = GetPipeInvertElevation(actPart as Pipe, PipeEnd.Start);
+                            invertDownstream = GetPipeInvertElevation(actPart as Pipe, PipeEnd.End);
                         }
                         else
                         {
-                            invertUpstream = GetPipeInvert(actPart as Pipe, PipeEnd.End);
-                            invertDownstream = GetPipeInvert(actPart as Pipe, PipeEnd.Start);
+                            invertUpstream = GetPipeInvertElevation(actPart as Pipe, PipeEnd.End);
+                            invertDownstream = GetPipeInvertElevation(actPart as Pipe, PipeEnd.Start);
                         }
 
-                        WritePipeRow(activeWorksheet, pipeMethod, actPart as Pipe, row, invertUpstream, invertDownstream);
+                        WritePipeAttributes(activeWorksheet, pipeMethod, actPart as Pipe, row, invertUpstream, invertDownstream);
                         allCells[row, 25].NumberFormat = "@";
                         allCells[row, 25].Value = ((long)actPart.ObjectId.OldIdPtr).ToString();
 
-                        ValidatePipeRow(activeWorksheet, knetworkScope, actPart as Pipe, row, designMethod, UserSettings.ReadGeneralSettings().CheckRuleViolations, invertUpstream, invertDownstream, null);
+                        WExcelPipe(activeWorksheet, knetworkScope, actPart as Pipe, row, designMethod, UserSettings.GetInstance().CheckRuleViolations, invertUpstream, invertDownstream, null);
                         row++;
                     }
                 }
 
                 // Formatting, borders and column formats are applied only after every row exists,
                 // because they act on UsedRange.
-                ApplySheetFormatting(designMethod, structureMethod, activeWorksheet, knetworkScope, true);
+                FormatDesignSheet(designMethod, structureMethod, activeWorksheet, knetworkScope, true);
 
                 activeWorksheet.UsedRange.Borders.Color = SpreadsheetGear.Colors.LightBlue;
 
-                FormatColumns(activeWorksheet, allCells);
+                ApplyColumnBorders(activeWorksheet, allCells);
 
                 IRange er = activeWorksheet.UsedRange.EntireRow;
                 IRange ec = activeWorksheet.UsedRange.EntireColumn;
@@ -218,7 +218,7 @@ namespace TELBEZO.CIM.PipeDesigner
                     activeWorksheet.Cells[0, i].EntireColumn.Hidden = true;
                 }
 
-                FinalizeSheet(activeWorksheet, knetworkScope, designMethod, structureMethod);
+                ApplyCellLocking(activeWorksheet, knetworkScope, designMethod, structureMethod);
 
                 workbookView.ActiveWorksheetWindowInfo.ScrollRow = 1;
 
@@ -243,9 +243,9 @@ namespace TELBEZO.CIM.PipeDesigner
             try
             {
                 string str = DatabasePrecision;
-                if (!UserSettings.ReadGeneralSettings().Precision.Equals(StringResources.MenuStrings.GetString(2896)))
+                if (!UserSettings.GetInstance().Precision.Equals(StringResources.MenuStrings.GetString(2896)))
                 {
-                    str = UserSettings.ReadGeneralSettings().Precision;
+                    str = UserSettings.GetInstance().Precision;
                 }
                 if (str == null)
                 {

@@ -51,7 +51,7 @@ namespace TELBEZO.CIM.PipeDesigner
                     if (isProfile && dbObj is _CivilDatabaseServices.Part || !isProfile && dbObj is _CivilDatabaseServices.ProfileViewPart)
                     {
                         e.WriteMessage("Please select only parts or profile views to make selections.");
-                        mainForm.command = UserCommand.InvalidSelection;
+                        mainForm.UserCommand = UserCommand.InvalidSelection;
                         return null;
                     }
                     var entId = ModifiedGetModelPartId(t, per.ObjectId);
@@ -70,7 +70,7 @@ namespace TELBEZO.CIM.PipeDesigner
                                 if (!string.Equals(networkName, part.NetworkName))
                                 {
                                     e.WriteMessage("Please select parts only from the same network to make a valid selection.");
-                                    mainForm.command = UserCommand.InvalidSelection;
+                                    mainForm.UserCommand = UserCommand.InvalidSelection;
                                     return null;
                                 }
                             }
@@ -120,7 +120,7 @@ namespace TELBEZO.CIM.PipeDesigner
                                 }
                                 catch
                                 {
-                                    mainForm.command = UserCommand.InvalidSelection;
+                                    mainForm.UserCommand = UserCommand.InvalidSelection;
                                     return null;
                                 }
 
@@ -142,7 +142,7 @@ namespace TELBEZO.CIM.PipeDesigner
                                 if (partCountInCollection > 1)
                                 {
                                     e.WriteMessage("Please select parts along the direction of the network to make a valid selection.");
-                                    mainForm.command = UserCommand.InvalidSelection; return null;
+                                    mainForm.UserCommand = UserCommand.InvalidSelection; return null;
                                 }
                                 List<DBObject> temp = new List<DBObject>();
                                 List<DBObject> tempParts = new List<DBObject>();

@@ -71,11 +71,11 @@ namespace TELBEZO.CIM.PipeDesigner
             // interval box stays empty.
             try
             {
-                RemeberWindowSizePositionCheckBox.Checked = UserSettings.GetDefaultUserSettings().RememberLastWindowSizeAndPosition;
-                RuleViolationCheckBox.Checked = UserSettings.GetDefaultUserSettings().CheckRuleViolations;
-                PipeCenterCheckBox.Checked = UserSettings.GetDefaultUserSettings().CoverSettings.PipeCenter;
-                PipeTopCheckBox.Checked = UserSettings.GetDefaultUserSettings().CoverSettings.PipeInterval;
-                IntervalTextBox.Text = UserSettings.GetDefaultUserSettings().CoverSettings.Interval.ToString();
+                RemeberWindowSizePositionCheckBox.Checked = UserSettings.GetInstance().RememberLastWindowSizeAndPosition;
+                RuleViolationCheckBox.Checked = UserSettings.GetInstance().CheckRuleViolations;
+                PipeCenterCheckBox.Checked = UserSettings.GetInstance().CoverSettings.PipeCenter;
+                PipeTopCheckBox.Checked = UserSettings.GetInstance().CoverSettings.PipeInterval;
+                IntervalTextBox.Text = UserSettings.GetInstance().CoverSettings.Interval.ToString();
             }
             catch
             {
@@ -100,12 +100,12 @@ namespace TELBEZO.CIM.PipeDesigner
                 });
                 // Selection only takes effect if the stored string equals one of the items above,
                 // for example "0.01". Otherwise nothing is selected, and OK falls back to
-                // SpreadsheetGearFunctions.Precision.
-                PrecisionComboBox.SelectedItem = UserSettings.GetDefaultUserSettings().Precision;
+                // SpreadsheetGearFunctions.DatabasePrecision.
+                PrecisionComboBox.SelectedItem = UserSettings.GetInstance().Precision;
             }
             catch
             {
-                PrecisionComboBox.SelectedItem = SpreadsheetGearFunctions.Precision;
+                PrecisionComboBox.SelectedItem = SpreadsheetGearFunctions.DatabasePrecision;
             }
 
             // Rule
@@ -218,36 +218,36 @@ namespace TELBEZO.CIM.PipeDesigner
         {
             try
             {
-                UserSettings.GetDefaultUserSettings().RememberLastWindowSizeAndPosition =
+                UserSettings.GetInstance().RememberLastWindowSizeAndPosition =
                     RemeberWindowSizePositionCheckBox.Checked;
 
                 // This chained assignment updates MainForm.EnableRCB and the stored setting with
                 // the same value.
-                UserSettings.GetDefaultUserSettings().CheckRuleViolations =
+                UserSettings.GetInstance().CheckRuleViolations =
                     MainForm.EnableRCB = RuleViolationCheckBox.Checked;
 
-                UserSettings.GetDefaultUserSettings().CoverSettings.PipeCenter = PipeCenterCheckBox.Checked;
-                UserSettings.GetDefaultUserSettings().CoverSettings.PipeInterval = PipeTopCheckBox.Checked;
+                UserSettings.GetInstance().CoverSettings.PipeCenter = PipeCenterCheckBox.Checked;
+                UserSettings.GetInstance().CoverSettings.PipeInterval = PipeTopCheckBox.Checked;
                 // int.Parse throws on empty or non-numeric text. The catch then keeps the dialog
                 // open and Save is not reached. The fields assigned above are already changed in
                 // memory by that point.
-                UserSettings.GetDefaultUserSettings().CoverSettings.Interval = int.Parse(IntervalTextBox.Text);
+                UserSettings.GetInstance().CoverSettings.Interval = int.Parse(IntervalTextBox.Text);
 
                 // Precision
                 if (PrecisionComboBox.SelectedItem != null)
                 {
-                    UserSettings.GetDefaultUserSettings().Precision =
+                    UserSettings.GetInstance().Precision =
                         PrecisionComboBox.Text;
                 }
                 else
                 {
-                    UserSettings.GetDefaultUserSettings().Precision =
-                        SpreadsheetGearFunctions.Precision;
+                    UserSettings.GetInstance().Precision =
+                        SpreadsheetGearFunctions.DatabasePrecision;
                 }
 
                 // Save runs before DialogResult and Close. A failing save therefore leaves the
                 // dialog open and does not report OK.
-                UserSettings.GetDefaultUserSettings().Save();
+                UserSettings.GetInstance().Save();
                 DialogResult = DialogResult.OK;
                 Close();
             }

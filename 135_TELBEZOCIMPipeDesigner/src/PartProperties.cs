@@ -84,12 +84,12 @@ namespace TELBEZO.CIM.PipeDesigner
 
 		private string status;
 
-		internal string GetName()
+		internal string GetPartName()
 		{
 			return this.name;
 		}
 
-		internal void SetName(string value)
+		internal void SetPartName(string value)
 		{
 			this.name = value;
 		}
@@ -128,12 +128,12 @@ namespace TELBEZO.CIM.PipeDesigner
 			}
 		}
 
-		internal double GetRim()
+		internal double GetRimElevation()
 		{
 			return this.rim;
 		}
 
-		internal void SetRim(double value)
+		internal void SetRimElevation(double value)
 		{
 			this.rim = value;
 		}
@@ -210,22 +210,22 @@ namespace TELBEZO.CIM.PipeDesigner
 			}
 		}
 
-		internal string GetStartStructure()
+		internal string GetStartStructureName()
 		{
 			return this.startStructure;
 		}
 
-		internal void SetStartStructure(string value)
+		internal void SetPipeType(string value)
 		{
 			this.startStructure = value;
 		}
 
-		internal string GetEndStructure()
+		internal string GetEndStructureName()
 		{
 			return this.endStructure;
 		}
 
-		internal void SetEndStructure(string value)
+		internal void SetPipeFamilyAndName(string value)
 		{
 			this.endStructure = value;
 		}
@@ -314,9 +314,12 @@ namespace TELBEZO.CIM.PipeDesigner
 			}
 		}
 
-		internal bool GetIsPipe()
+		internal bool IsPipe
 		{
-			return this.isPipe;
+			get
+			{
+				return this.isPipe;
+			}
 		}
 
 		internal void SetIsPipe(bool value)
@@ -324,7 +327,7 @@ namespace TELBEZO.CIM.PipeDesigner
 			this.isPipe = value;
 		}
 
-		internal bool GetIsStructure()
+		internal bool IsStructure()
 		{
 			return this.isStructure;
 		}
@@ -334,24 +337,28 @@ namespace TELBEZO.CIM.PipeDesigner
 			this.isStructure = value;
 		}
 
-		internal double GetLength()
+		internal double Length
 		{
-			return this.length;
+			get
+			{
+				return this.length;
+			}
+			set
+			{
+				this.length = value;
+			}
 		}
 
-		internal void SetLength(double value)
+		internal double Diameter
 		{
-			this.length = value;
-		}
-
-		internal double GetDiameter()
-		{
-			return this.diameter;
-		}
-
-		internal void SetDiameter(double value)
-		{
-			this.diameter = value;
+			get
+			{
+				return this.diameter;
+			}
+			set
+			{
+				this.diameter = value;
+			}
 		}
 
 		internal string GetPartFamily()
@@ -359,7 +366,7 @@ namespace TELBEZO.CIM.PipeDesigner
 			return this.partFamily;
 		}
 
-		internal void SetPartFamily(string value)
+		internal void SetPartFamilyAndName(string value)
 		{
 			this.partFamily = value;
 		}
@@ -374,6 +381,87 @@ namespace TELBEZO.CIM.PipeDesigner
 			{
 				this.status = value;
 			}
+		}
+
+		private string ruleSetStyle;
+
+		private double minimumCover;
+
+		private double maximumCover;
+
+		private bool isSumpPart;
+
+		/// <summary>
+		/// The part's handle, as the sheet's id columns hold it.
+		/// </summary>
+		internal long ObjId
+		{
+			get
+			{
+				return this.PartId.OldIdPtr;
+			}
+		}
+
+		/// <summary>
+		/// The part's name in the drawing, which the edited name may differ from.
+		/// </summary>
+		internal string ViewName
+		{
+			get
+			{
+				return ((Autodesk.Civil.DatabaseServices.Part)this.PartId.GetObject(OpenMode.ForRead)).Name;
+			}
+		}
+
+		/// <summary>
+		/// The part's rule set style, as the sheet shows it.
+		/// </summary>
+		internal void Style(string value)
+		{
+			this.ruleSetStyle = value;
+		}
+
+		internal string GetMaterial()
+		{
+			return this.ruleSetStyle;
+		}
+
+		internal void MinimumCover(double value)
+		{
+			this.minimumCover = value;
+		}
+
+		internal double GetMinCover()
+		{
+			return this.minimumCover;
+		}
+
+		internal void MaximumCover(double value)
+		{
+			this.maximumCover = value;
+		}
+
+		internal double GetMaxCover()
+		{
+			return this.maximumCover;
+		}
+
+		/// <summary>
+		/// A sump structure takes its invert from the pipe leaving it.
+		/// </summary>
+		internal void SetIsSumpPart(bool value)
+		{
+			this.isSumpPart = value;
+		}
+
+		internal bool IsSumpPart()
+		{
+			return this.isSumpPart;
+		}
+
+		internal bool HasDrop()
+		{
+			return this.drop != 0;
 		}
 
 		/// <summary>
