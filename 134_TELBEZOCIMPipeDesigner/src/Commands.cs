@@ -13,7 +13,7 @@ using Autodesk.AutoCAD.Geometry;
 
 namespace TELBEZO.CIM.PipeDesigner
 {
-    public class Commands : IExtensionApplication
+    public partial class Commands : IExtensionApplication
     {        
         private void ResetVariables()
         {

@@ -42,14 +42,14 @@ namespace TELBEZO.CIM.PipeDesigner
                 if (UserSettings.GetInstance().ColumnOrder != null && !UserSettings.GetInstance().ColumnOrder.Contains("") && UserSettings.GetInstance().ColumnOrder.Count == defaultOrder.Length)
                 {
                     List<string> columnOrder = UserSettings.GetInstance().ColumnOrder;
-                    SpreadsheetGearFunctions.NameColumn = columnOrder.IndexOf("Dim row");
+                    SpreadsheetGearFunctions.NameColumn = columnOrder.IndexOf(defaultOrder[0]);
                     // This search is bounded by the LabelStartColumn value from before this call,
-                    // because LabelStartColumn is reassigned further down. The names "Thick" and
-                    // "Invert" appear twice in the order, and this loop finds the first
-                    // occurrence.
+                    // because LabelStartColumn is reassigned further down. The names of columns 1
+                    // and 2 appear twice in the order, and this loop finds the first occurrence.
+                    // Each column is found by its name in the default order of the pipe method.
                     for (int index = 0; index < SpreadsheetGearFunctions.LabelStartColumn; index++)
                     {
-                        if (columnOrder[index] == "Thick")
+                        if (columnOrder[index] == defaultOrder[1])
                         {
                             SpreadsheetGearFunctions.DescriptionColumn = index;
                             break;
@@ -57,7 +57,7 @@ namespace TELBEZO.CIM.PipeDesigner
                     }
                     for (int index = 0; index < SpreadsheetGearFunctions.LabelStartColumn; index++)
                     {
-                        if (columnOrder[index] == "Invert")
+                        if (columnOrder[index] == defaultOrder[2])
                         {
                             SpreadsheetGearFunctions.LastDataColumn = index;
                             break;
@@ -65,23 +65,23 @@ namespace TELBEZO.CIM.PipeDesigner
                     }
                     // IndexOf returns -1 for a name that is absent, and that -1 is stored as the
                     // column index.
-                    SpreadsheetGearFunctions.FirstLockedColumn = columnOrder.IndexOf("Length");
-                    SpreadsheetGearFunctions.LengthColumn = columnOrder.IndexOf("Drop");
-                    SpreadsheetGearFunctions.DepthColumn2 = columnOrder.IndexOf("Slope");
-                    SpreadsheetGearFunctions.DepthColumn = columnOrder.IndexOf("Rise");
-                    SpreadsheetGearFunctions.DistanceColumn = columnOrder.IndexOf("Sump");
-                    SpreadsheetGearFunctions.InvertColumn = columnOrder.IndexOf("Slope H1");
-                    SpreadsheetGearFunctions.OffsetColumn = columnOrder.IndexOf("Slope H2");
-                    SpreadsheetGearFunctions.ValueResetColumn = columnOrder.IndexOf("Invert elev.");
-                    SpreadsheetGearFunctions.ReferenceColumn = columnOrder.IndexOf("Inv. H1");
+                    SpreadsheetGearFunctions.FirstLockedColumn = columnOrder.IndexOf(defaultOrder[3]);
+                    SpreadsheetGearFunctions.LengthColumn = columnOrder.IndexOf(defaultOrder[4]);
+                    SpreadsheetGearFunctions.DepthColumn2 = columnOrder.IndexOf(defaultOrder[5]);
+                    SpreadsheetGearFunctions.DepthColumn = columnOrder.IndexOf(defaultOrder[6]);
+                    SpreadsheetGearFunctions.DistanceColumn = columnOrder.IndexOf(defaultOrder[7]);
+                    SpreadsheetGearFunctions.InvertColumn = columnOrder.IndexOf(defaultOrder[8]);
+                    SpreadsheetGearFunctions.OffsetColumn = columnOrder.IndexOf(defaultOrder[9]);
+                    SpreadsheetGearFunctions.ValueResetColumn = columnOrder.IndexOf(defaultOrder[10]);
+                    SpreadsheetGearFunctions.ReferenceColumn = columnOrder.IndexOf(defaultOrder[11]);
                     // LabelStartColumn must be set before the two loops below, which find the
-                    // second "Thick" and "Invert" from here on. Their upper bound is still the
+                    // second copies of the names of columns 1 and 2 from here on. Their upper bound is still the
                     // PipeRangeEndColumn from before this call, because that column is only
                     // reassigned near the end.
-                    SpreadsheetGearFunctions.LabelStartColumn = columnOrder.IndexOf("Inv. H2");
+                    SpreadsheetGearFunctions.LabelStartColumn = columnOrder.IndexOf(defaultOrder[12]);
                     for (int index = SpreadsheetGearFunctions.LabelStartColumn; index < SpreadsheetGearFunctions.PipeRangeEndColumn; index++)
                     {
-                        if (columnOrder[index] == "Thick")
+                        if (columnOrder[index] == defaultOrder[13])
                         {
                             SpreadsheetGearFunctions.LabelEndColumn = index;
                             break;
@@ -89,54 +89,53 @@ namespace TELBEZO.CIM.PipeDesigner
                     }
                     for (int index = SpreadsheetGearFunctions.LabelStartColumn; index < SpreadsheetGearFunctions.PipeRangeEndColumn; index++)
                     {
-                        if (columnOrder[index] == "Invert")
+                        if (columnOrder[index] == defaultOrder[14])
                         {
                             SpreadsheetGearFunctions.ElevationColumn = index;
                             break;
                         }
                     }
-                    // The depth and diameter column names carry an " Above" or " Below" suffix for
-                    // the PipeCrown and PipeTop methods. The unsuffixed name is used when
-                    // PipeSetting is 0 or any other value.
+                    // The depth and diameter column names differ for the PipeCrown and PipeTop
+                    // methods; the default order chosen above for PipeSetting holds the right one.
                     if (PipeSetting == 0)
                     {
-                        SpreadsheetGearFunctions.StartDepthColumn = columnOrder.IndexOf("Dim row last");
+                        SpreadsheetGearFunctions.StartDepthColumn = columnOrder.IndexOf(defaultOrder[15]);
                     }
                     else if (PipeSetting == PipeMethod.PipeCrown)
                     {
-                        SpreadsheetGearFunctions.StartDepthColumn = columnOrder.IndexOf("Dim row last Above");
+                        SpreadsheetGearFunctions.StartDepthColumn = columnOrder.IndexOf(defaultOrder[15]);
                     }
                     else if (PipeSetting == PipeMethod.PipeTop)
                     {
-                        SpreadsheetGearFunctions.StartDepthColumn = columnOrder.IndexOf("Dim row last Below");
+                        SpreadsheetGearFunctions.StartDepthColumn = columnOrder.IndexOf(defaultOrder[15]);
                     }
                     else
                     {
-                        SpreadsheetGearFunctions.StartDepthColumn = columnOrder.IndexOf("Dim row last");
+                        SpreadsheetGearFunctions.StartDepthColumn = columnOrder.IndexOf(defaultOrder[15]);
                     }
-                    SpreadsheetGearFunctions.CoordinateColumn = columnOrder.IndexOf("Hydraulic grade line");
+                    SpreadsheetGearFunctions.CoordinateColumn = columnOrder.IndexOf(defaultOrder[16]);
                     if (PipeSetting == 0)
                     {
-                        SpreadsheetGearFunctions.EndDepthColumn = columnOrder.IndexOf("DIAMETER");
+                        SpreadsheetGearFunctions.EndDepthColumn = columnOrder.IndexOf(defaultOrder[17]);
                     }
                     else if (PipeSetting == PipeMethod.PipeCrown)
                     {
-                        SpreadsheetGearFunctions.EndDepthColumn = columnOrder.IndexOf("DIAMETER Above");
+                        SpreadsheetGearFunctions.EndDepthColumn = columnOrder.IndexOf(defaultOrder[17]);
                     }
                     else if (PipeSetting == PipeMethod.PipeTop)
                     {
-                        SpreadsheetGearFunctions.EndDepthColumn = columnOrder.IndexOf("DIAMETER Below");
+                        SpreadsheetGearFunctions.EndDepthColumn = columnOrder.IndexOf(defaultOrder[17]);
                     }
                     else
                     {
-                        SpreadsheetGearFunctions.EndDepthColumn = columnOrder.IndexOf("DIAMETER");
+                        SpreadsheetGearFunctions.EndDepthColumn = columnOrder.IndexOf(defaultOrder[17]);
                     }
-                    SpreadsheetGearFunctions.ConnectionColumn = columnOrder.IndexOf("Grated");
-                    SpreadsheetGearFunctions.CapacityColumn = columnOrder.IndexOf("CP Dist");
-                    SpreadsheetGearFunctions.StatusColumn = columnOrder.IndexOf("CP Num");
-                    SpreadsheetGearFunctions.RemarksColumn = columnOrder.IndexOf("Max Slope");
-                    SpreadsheetGearFunctions.PipeRangeEndColumn = columnOrder.IndexOf("SEGNAME");
-                    SpreadsheetGearFunctions.AlignmentEndColumn = columnOrder.IndexOf("Invert Elev Original");
+                    SpreadsheetGearFunctions.ConnectionColumn = columnOrder.IndexOf(defaultOrder[18]);
+                    SpreadsheetGearFunctions.CapacityColumn = columnOrder.IndexOf(defaultOrder[19]);
+                    SpreadsheetGearFunctions.StatusColumn = columnOrder.IndexOf(defaultOrder[20]);
+                    SpreadsheetGearFunctions.RemarksColumn = columnOrder.IndexOf(defaultOrder[21]);
+                    SpreadsheetGearFunctions.PipeRangeEndColumn = columnOrder.IndexOf(defaultOrder[22]);
+                    SpreadsheetGearFunctions.AlignmentEndColumn = columnOrder.IndexOf(defaultOrder[23]);
                 }
                 else
                 {

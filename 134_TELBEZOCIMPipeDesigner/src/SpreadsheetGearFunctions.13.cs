@@ -152,7 +152,7 @@ namespace TELBEZO.CIM.PipeDesigner
             }
           }
 
-          if (prm.DisplayName.Trim().ToUpper().Equals((ConstantVariables.LOWERLIMITLENGTH).ToUpper()))
+          if (prm.DisplayName.Trim().ToUpper().Equals((ConstantVariables.UPPERLIMITLENGTH).ToUpper()))
           {
             higherLimitofLength = prm.Value;
             if (RoundHalfAway(pipe.Length2DCenterToCenter, DecimalPlaces) > higherLimitofLength)
@@ -168,7 +168,7 @@ namespace TELBEZO.CIM.PipeDesigner
             }
           }
 
-          if (prm.DisplayName.Trim().ToUpper().Equals((ConstantVariables.UPPERLIMITLENGTH).ToUpper()))
+          if (prm.DisplayName.Trim().ToUpper().Equals((ConstantVariables.LOWERLIMITLENGTH).ToUpper()))
           {
             lowerLimitofLength = prm.Value;
             if (RoundHalfAway(pipe.Length2DCenterToCenter, DecimalPlaces) < lowerLimitofLength)

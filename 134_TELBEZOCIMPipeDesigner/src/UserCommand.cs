@@ -8,6 +8,7 @@ namespace TELBEZO.CIM.PipeDesigner
 		None,
 		PickObjects,
 		ApplyChanges,
-		InvalidSelection
+		InvalidSelection,
+		Cancel
 	}
 }

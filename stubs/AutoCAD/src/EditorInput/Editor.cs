@@ -96,6 +96,7 @@ namespace Autodesk.AutoCAD.EditorInput
                 var answer = Ask(options.Message);
                 if (answer == null) return new PromptEntityResult(PromptStatus.Cancel, ObjectId.Null);
                 if (answer.Trim().Length == 0 && options.AllowNone) return new PromptEntityResult(PromptStatus.None, ObjectId.Null);
+                if (options.Keywords.Contains(answer.Trim())) return new PromptEntityResult(PromptStatus.Keyword, ObjectId.Null, answer.Trim());
                 var handle = Handles(answer).FirstOrDefault();
                 var obj = ModelSpace().FirstOrDefault(o => o.HandleValue == handle);
                 if (obj == null)

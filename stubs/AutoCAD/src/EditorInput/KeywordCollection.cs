@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.AutoCAD.EditorInput
 {
-    public class KeywordCollection
+    public partial class KeywordCollection
     {
         private readonly List<string> _keywords = new List<string>();
 

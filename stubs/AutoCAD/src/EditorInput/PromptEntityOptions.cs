@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.AutoCAD.EditorInput
 {
-    public class PromptEntityOptions : PromptOptions
+    public partial class PromptEntityOptions : PromptOptions
     {
         internal readonly List<Tuple<Type, bool>> Allowed = new List<Tuple<Type, bool>>();
 

@@ -7,6 +7,7 @@ namespace Autodesk.AutoCAD.EditorInput
     public class PromptEntityResult : PromptResult
     {
         internal PromptEntityResult(PromptStatus status, ObjectId id) : base(status, null) { ObjectId = id; }
+        internal PromptEntityResult(PromptStatus status, ObjectId id, string keyword) : base(status, keyword) { ObjectId = id; }
 
         public ObjectId ObjectId { get; }
         public Point3d PickedPoint { get; internal set; }

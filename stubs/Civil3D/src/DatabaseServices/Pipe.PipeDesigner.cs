@@ -35,7 +35,7 @@ namespace Autodesk.Civil.DatabaseServices
         /// <summary>Cover at eleven points from start to end where the reference surface has ground.</summary>
         private IEnumerable<double> Covers()
         {
-            if (!RefSurfaceId.IsValid || !(RefSurfaceId.GetObject(OpenMode.ForRead) is TinSurface surface)) yield break;
+            if (!RefSurfaceId.IsValid || !(RefSurfaceId.GetObject(OpenMode.ForRead) is Surface surface)) yield break;
             for (int i = 0; i <= 10; i++)
             {
                 Point3d p = StartPoint + (EndPoint - StartPoint) * (i / 10.0);

@@ -8,7 +8,7 @@ using Autodesk.AutoCAD.Geometry;
 namespace Autodesk.Civil.DatabaseServices
 {
     [Autodesk.AutoCAD.Runtime.DxfName("AECC_TIN_SURFACE")]
-    public partial class TinSurface : Surface
+    public class TinSurface : Surface
     {
         /// <summary>Adds an empty TIN surface of that name to model space.</summary>
         public static ObjectId Create(Database database, string surfaceName)

@@ -7,6 +7,8 @@ namespace TELBEZO.CIM.PipeDesigner
     {
         private sealed partial class StructureFilter2
         {
+            internal Structure structure;
+
             /// <summary>
             /// Matches only the part whose object id equals this filter's structure id.
             /// </summary>

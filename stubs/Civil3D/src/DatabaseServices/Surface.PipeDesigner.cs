@@ -1,10 +1,10 @@
-// Stand-in for Autodesk.Civil.DatabaseServices.TinSurface (members PipeDesigner calls): the ground elevation at a point,
+// Stand-in for Autodesk.Civil.DatabaseServices.Surface (members PipeDesigner calls): the ground elevation at a point,
 // on the Delaunay triangle of the surface's points that holds it.
 using Autodesk.AutoCAD.Geometry;
 
 namespace Autodesk.Civil.DatabaseServices
 {
-    public partial class TinSurface
+    public abstract partial class Surface
     {
         /// <summary>Throws when the point lies outside the surface.</summary>
         public double FindElevationAtXY(double x, double y)
