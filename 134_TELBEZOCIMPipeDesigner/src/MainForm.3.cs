@@ -262,7 +262,7 @@ namespace TELBEZO.CIM.PipeDesigner
 
 					// The column order is reset only after the second format pass, so the reset
 					// works on the final layout.
-					if (optionsForm.ResetColumnOrderRequested)
+					if (optionsForm.IsLoading)
 					{
 						ResetColumnOrder();
 					}
