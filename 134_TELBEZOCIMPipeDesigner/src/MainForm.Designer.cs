@@ -149,6 +149,7 @@ namespace TELBEZO.CIM.PipeDesigner
             Controls.Add(bottom);
             AcceptButton = ApplyButton;
             CancelButton = CancelButton1;
+            Load += OnLoad;
             VisibleChanged += OnShown;
             FormClosing += (s, e) => SaveUserSettings();
         }

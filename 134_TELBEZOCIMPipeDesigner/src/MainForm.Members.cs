@@ -67,9 +67,22 @@ namespace TELBEZO.CIM.PipeDesigner
             m_Document = document;
             InitializeComponent();
             LockedWorkbookView = WorkbookView;
+        }
+
+        /// <summary>When the dialog first opens: the saved settings go into the controls, and the selected parts are
+        /// designed with them.</summary>
+        private void OnLoad(object sender, EventArgs e)
+        {
             IsInitializing = true;
-            LoadSettingsIntoControls();
-            IsInitializing = false;
+            try
+            {
+                LoadSettingsIntoControls();
+                Redesign();
+            }
+            finally
+            {
+                IsInitializing = false;
+            }
         }
 
         /// <summary>True: the sheet starts in a new workbook; false: the worksheet is cleared.</summary>
@@ -144,14 +157,18 @@ namespace TELBEZO.CIM.PipeDesigner
             CloseWith(HasPropertyChanges(CurrentPartProperties, OriginalPartProperties) ? UserCommand.ApplyChanges : UserCommand.Cancel);
         }
 
-        /// <summary>Each time the dialog shows: the sheet read into the current parts, which the range boxes list.</summary>
+        /// <summary>Each time the dialog shows: the range boxes list the current parts (read from the sheet when no design
+        /// has read them yet).</summary>
         private void OnShown(object sender, EventArgs e)
         {
             if (!Visible || CivilParts.Count == 0)
             {
                 return;
             }
-            SpreadsheetGearFunctions.ReadPartsFromSheet(LockedWorkbookView, CivilParts, CurrentPartProperties, CurrentDesignMethod);
+            if (CurrentPartProperties.Count == 0)
+            {
+                SpreadsheetGearFunctions.ReadPartsFromSheet(LockedWorkbookView, CivilParts, CurrentPartProperties, CurrentDesignMethod);
+            }
             suppressEvents = true;
             foreach (ComboBox box in new[] { FDDPLGMAPOPLNCHOEPCFLNHICFAMHHAHBCEB, HDFIBGDFFILOHCDDODIDOINNEEINEHLMAHBF })
             {

@@ -70,7 +70,7 @@ namespace SpreadsheetGear
                  : value == HAlign.Right ? XLAlignmentHorizontalValues.Right : XLAlignmentHorizontalValues.General;
         }
 
-        public IInterior Interior => new Interior(XLRange);
+        public IInterior Interior => new Interior(Style);
 
         public IValidation Validation => new Validation(sheet, XLRange);
 
@@ -105,14 +105,14 @@ namespace SpreadsheetGear
 
     internal class Interior : IInterior
     {
-        private readonly IXLRange range;
+        private readonly IXLStyle style;
 
-        internal Interior(IXLRange range) { this.range = range; }
+        internal Interior(IXLStyle style) { this.style = style; }
 
         public Color Color
         {
-            get { var c = range.Style.Fill.BackgroundColor.Color; return new Color(c.R, c.G, c.B); }
-            set => range.Style.Fill.BackgroundColor = XLColor.FromArgb(value.R, value.G, value.B);
+            get { var c = style.Fill.BackgroundColor.Color; return new Color(c.R, c.G, c.B); }
+            set => style.Fill.BackgroundColor = XLColor.FromArgb(value.R, value.G, value.B);
         }
     }
 
