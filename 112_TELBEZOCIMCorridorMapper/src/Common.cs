@@ -2,13 +2,13 @@ using System;
 
 namespace TELBEZO.CIM.CorridorMapper
 {
-    static class Common
+    static partial class Common
     {
         internal static bool IsDebugMode = false;
         internal static string ProductTitle = "CIM Corridor Mapper";
         internal static string ApplicationName = "Corridor Mapper";
         internal static System.Guid ProductGuid = new System.Guid("00000000-0000-0000-0000-000000000000");
-        internal static MapTargetsForm MapTargetsDialog = null;
+        internal static System.Windows.Forms.Form MapTargetsDialog = null;
 
         internal static string ProductDescription
             => ProductInfo.GetDescription(ProductGuid)
@@ -23,7 +23,7 @@ namespace TELBEZO.CIM.CorridorMapper
                 // This is loaded on first access from the folder that contains this assembly, then
                 // reused for the rest of the process.
                 if (null == productInfo)
-                    productInfo = TELBEZO.Products.Data.ProductDeploymentData.LoadFromProductFolder("Cim_Corridor_Mapper", System.IO.Path.GetDirectoryName((System.Reflection.Assembly.GetExecutingAssembly()).Location));
+                    productInfo = TELBEZO.Products.Data.ProductDeploymentData.LoadFromProductFolder("AUTHORIZATION-KEY-PLACEHOLDER", System.IO.Path.GetDirectoryName((System.Reflection.Assembly.GetExecutingAssembly()).Location));
                 return productInfo;
             }
         }
