@@ -7,7 +7,13 @@ namespace SpreadsheetGear
     {
         public Color Color
         {
-            get { var c = range.FirstCell().Style.Font.FontColor.Color; return new Color(c.R, c.G, c.B); }
+            get
+            {
+                // A font left at the theme's text colour reads as black.
+                XLColor color = range.FirstCell().Style.Font.FontColor;
+                if (color.ColorType != XLColorType.Color) return new Color(0, 0, 0);
+                return new Color(color.Color.R, color.Color.G, color.Color.B);
+            }
             set { range.Style.Font.FontColor = XLColor.FromArgb(value.R, value.G, value.B); }
         }
     }
