@@ -156,7 +156,7 @@ namespace TELBEZO.Tests.PipeDesigner
         }
 
         [Fact]
-        public void PipeRules_FlagACoverBelowTheRuleMinimum()
+        public void PipeRules_FlagACoverOrALengthBelowTheRuleMinimum()
         {
             using (var s = new AcadSession(Drawing, "100", "102", ""))
             {
@@ -164,8 +164,10 @@ namespace TELBEZO.Tests.PipeDesigner
                 UserSettings.GetInstance().CheckRuleViolations = true;
                 Select(s);
 
-                // P-2 overrides its rules with a 3.5 m minimum cover; its cover is 3.18 m at its lower end.
+                // P-2 overrides its rules with a 3.5 m minimum cover and a 60 m minimum length; its cover is 3.18 m at
+                // its lower end and it is 50 m long.
                 Assert.Contains("[V:MnC<=3.5]", Cell(2, Sheet.AlignmentEndColumn).Text);
+                Assert.Contains("[V:LG<=60]", Cell(2, Sheet.AlignmentEndColumn).Text);
                 Assert.Equal(255, Cell(2, Sheet.StatusColumn).Font.Color.R);
                 Assert.DoesNotContain("[V:", Cell(1, Sheet.AlignmentEndColumn).Text);
             }
