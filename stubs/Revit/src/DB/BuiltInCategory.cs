@@ -165,6 +165,9 @@ namespace Autodesk.Revit.DB
         OST_RvtLinks = -2001352,
         OST_IOSModelGroups = -2000095,
         OST_Schedules = -2000573,
-        OST_DesignOptions = -2000251
+        OST_DesignOptions = -2000251,
+        // Used by FireRating.
+        OST_Lines = -2010001,
+        OST_MultiCategoryTags = -2010002
     }
 }

@@ -27,6 +27,11 @@ namespace Autodesk.Revit.DB
         ELEM_FAMILY_PARAM = -1002051,
         SYMBOL_NAME_PARAM = -1002002,
         SYMBOL_FAMILY_NAME_PARAM = -1002003,
-        ALL_MODEL_FAMILY_NAME = -1002001
+        ALL_MODEL_FAMILY_NAME = -1002001,
+        // Used by FireRating.
+        VIEW_PHASE = -1009015,
+        HOST_ID_PARAM = -1010001,
+        FIRE_RATING = -1010002,
+        DOOR_FIRE_RATING = -1010003
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.Curve: a bound or unbound curve with two end points.
 namespace Autodesk.Revit.DB
 {
-    public abstract class Curve : GeometryObject
+    public abstract partial class Curve : GeometryObject
     {
         public bool IsBound { get; protected set; } = true;
 

@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.Revit.DB
 {
-    public class ElementType : Element
+    public partial class ElementType : Element
     {
         public string FamilyName { get; set; } = string.Empty;
     }

@@ -22,8 +22,6 @@ namespace Autodesk.Revit.DB
         /// <summary>To-room id per phase id, as written in the document file.</summary>
         public Dictionary<long, ElementId> ToRoomIds { get; set; } = new Dictionary<long, ElementId>();
 
-        public ElementId CreatedPhaseId { get; set; } = ElementId.InvalidElementId;
-
         [JsonIgnore]
         public Architecture.Room FromRoom => RoomIn(FromRoomIds, LastPhaseId());
 

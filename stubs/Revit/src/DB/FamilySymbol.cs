@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 
 namespace Autodesk.Revit.DB
 {
-    public class FamilySymbol : ElementType
+    public partial class FamilySymbol : ElementType
     {
         public ElementId FamilyId { get; set; } = ElementId.InvalidElementId;
 

@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.Revit.DB
 {
-    public class Line : Curve
+    public partial class Line : Curve
     {
         private readonly XYZ start;
         private readonly XYZ end;

@@ -21,7 +21,7 @@ namespace Autodesk.Revit.DB
         public object Value { get; set; }
 
         [JsonIgnore]
-        public Definition Definition => new Definition(Name);
+        public Definition Definition => new Definition(Name) { ParameterType = Definition.ParameterTypeOf(StorageType) };
 
         [JsonIgnore]
         public Element Element { get; internal set; }

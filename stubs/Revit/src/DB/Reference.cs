@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.Revit.DB
 {
-    public class Reference
+    public partial class Reference
     {
         public Reference(Element element) { ElementId = element.Id; }
 

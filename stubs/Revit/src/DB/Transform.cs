@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.Transform: a linear map with an origin (basis vectors and translation).
 namespace Autodesk.Revit.DB
 {
-    public class Transform
+    public partial class Transform
     {
         private Transform(XYZ origin, XYZ basisX, XYZ basisY, XYZ basisZ) { Origin = origin; BasisX = basisX; BasisY = basisY; BasisZ = basisZ; }
 

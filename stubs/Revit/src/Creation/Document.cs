@@ -1,0 +1,28 @@
+// Stand-in for Revit's Autodesk.Revit.Creation.Document: makes elements of a project document (those called: line-based
+// detail components and detail lines in a view).
+using Autodesk.Revit.DB;
+
+namespace Autodesk.Revit.Creation
+{
+    public class Document
+    {
+        private readonly DB.Document document;
+
+        internal Document(DB.Document document) { this.document = document; }
+
+        /// <summary>Places a type of a line-based detail family along the line in the view; the type must be active.</summary>
+        public FamilyInstance NewFamilyInstance(Line line, FamilySymbol symbol, View specView)
+        {
+            if (line == null || symbol == null || specView == null) throw new Autodesk.Revit.Exceptions.ArgumentNullException(line == null ? "line" : symbol == null ? "symbol" : "specView");
+            if (!symbol.IsActive) throw new Autodesk.Revit.Exceptions.ArgumentException("The symbol is not active.");
+            if (symbol.Family?.FamilyPlacementType != FamilyPlacementType.CurveBasedDetail) throw new Autodesk.Revit.Exceptions.ArgumentException("The symbol is not of a line-based detail family.");
+            return document.Add(new FamilyInstance { Name = symbol.Name, TypeId = symbol.Id, BuiltInCategory = symbol.BuiltInCategory, OwnerViewId = specView.Id, Location = new LocationCurve { Curve = line } });
+        }
+
+        public DetailCurve NewDetailCurve(View view, Curve geometryCurve)
+        {
+            if (view == null || geometryCurve == null) throw new Autodesk.Revit.Exceptions.ArgumentNullException(view == null ? "view" : "geometryCurve");
+            return document.Add(new DetailCurve { Name = "Detail Lines", BuiltInCategory = BuiltInCategory.OST_Lines, OwnerViewId = view.Id, GeometryCurve = geometryCurve });
+        }
+    }
+}

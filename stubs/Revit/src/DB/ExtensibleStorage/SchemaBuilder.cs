@@ -1,0 +1,21 @@
+// Stand-in for Revit's Autodesk.Revit.DB.ExtensibleStorage.SchemaBuilder: builds a schema of simple fields.
+using System;
+using System.Collections.Generic;
+
+namespace Autodesk.Revit.DB.ExtensibleStorage
+{
+    public class SchemaBuilder
+    {
+        private readonly Guid guid;
+        private readonly List<string> fieldNames = new List<string>();
+        private string schemaName = string.Empty;
+
+        public SchemaBuilder(Guid guid) { this.guid = guid; }
+
+        public void SetSchemaName(string name) { schemaName = name; }
+
+        public void AddSimpleField(string fieldName, Type fieldType) { fieldNames.Add(fieldName); }
+
+        public Schema Finish() => Schema.Register(new Schema(guid, schemaName, fieldNames));
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for Revit's Autodesk.Revit.DB.LocationCurve: the curve an element runs along.
+using Newtonsoft.Json;
+
+namespace Autodesk.Revit.DB
+{
+    public class LocationCurve : Location
+    {
+        [JsonConverter(typeof(CurveJsonConverter))]
+        public Curve Curve { get; set; }
+    }
+}
