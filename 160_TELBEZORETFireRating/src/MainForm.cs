@@ -10,13 +10,6 @@ using Autodesk.Revit.ApplicationServices;
 
 using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Authentication;
-using TELBEZO.Client;
-using TELBEZO.Accounts;
-using TELBEZO.Products;
-using TELBEZO.Licensing;
-using TELBEZO.SuiteSettings;
-using TELBEZO.AddInSettings;
-using TELBEZO.Analytics;
 
 namespace TELBEZO.RET.FireRating
 

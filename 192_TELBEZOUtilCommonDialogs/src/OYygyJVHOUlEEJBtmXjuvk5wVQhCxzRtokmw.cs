@@ -29,6 +29,8 @@ namespace TELBEZO.Util.CommonDialogs
         Support = 2,
         SupportForm = 3,
         Question = 4,
-        Feature = 5
+        Feature = 5,
+        // The name older add-ins (160) use for Support (one meaning, two names).
+        General = Support
     }
 }

@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 
 namespace Autodesk.Revit.DB
 {
-    public class ViewPlan : View
+    public partial class ViewPlan : View
     {
         public ElementId AreaSchemeId { get; set; } = ElementId.InvalidElementId;
 
