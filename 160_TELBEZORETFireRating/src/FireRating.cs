@@ -1372,7 +1372,7 @@ namespace TELBEZO.RET.FireRating
                                 FireRatingDataSet.FireRatingRow fireRatingRow = fireRatinginfo.FireRating.FindByFireRating(fireRatingValues[i]);
                                 // With naming match on, a detail curve is deleted only when it
                                 // overlaps a wall whose rating maps to that exact line style.
-                                if (!(fireRatingRow == null || !fireRatingRow.HasMatch() || !string.Equals(fireRatingRow.LineStyleName, dc.LineStyle.Name)) && wallCurves[i].Intersect(dc.GeometryCurve) == Autodesk.Revit.DB.SetComparisonResult.Overlap)
+                                if (!(fireRatingRow == null || !fireRatingRow.HasMatch() || !string.Equals(fireRatingRow.LineStyleName, dc.LineStyle.Name)) && wallCurves[i].Intersect(dc.GeometryCurve) != Autodesk.Revit.DB.SetComparisonResult.Disjoint)
                                 {
                                     matchNaming = true;
                                     break;
@@ -1398,7 +1398,7 @@ namespace TELBEZO.RET.FireRating
                         {
                             for (int i = independentTagsInThisView.Count - 1; i > -1; i--)
                             {
-                                if (FireRatingExtendedData.HasExtendedData(independentTagsInThisView[i], view.Id))
+                                if (!FireRatingExtendedData.HasExtendedData(independentTagsInThisView[i], view.Id))
                                 {
                                     independentTagsInThisView.RemoveAt(i);
                                 }

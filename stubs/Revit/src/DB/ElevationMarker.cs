@@ -8,6 +8,7 @@ namespace Autodesk.Revit.DB
     public class ElevationMarker : Element
     {
         /// <summary>The view in each slot (the invalid id for a free one).</summary>
+        [JsonProperty(ObjectCreationHandling = ObjectCreationHandling.Replace)]
         public List<ElementId> ViewIds { get; set; } = new List<ElementId> { ElementId.InvalidElementId, ElementId.InvalidElementId, ElementId.InvalidElementId, ElementId.InvalidElementId };
 
         [JsonIgnore]
