@@ -62,5 +62,10 @@ public enum LicenseType
 
     // The name 104 uses for a product whose tools are all free.
     AllFree = Free,
+
+    // The names 163 (LengthCalculator) uses for Unknown, Trial and NetworkFloating.
+    unknown = Unknown,
+    trial = Trial,
+    float_license = NetworkFloating,
 }
 }

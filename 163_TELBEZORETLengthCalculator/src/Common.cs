@@ -17,6 +17,7 @@ using System.Windows.Forms;
 
 namespace TELBEZO.RET.LengthCalculator
 {
+  using Resources = TELBEZO.RET.LengthCalculator.Properties.Resources; // not the licensing client's TELBEZO.Resources namespace
   internal static class Common
   {
     internal static bool AreWeLoadedInTheRevitProcess = true;

@@ -2,20 +2,14 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using TELBEZO.Analytics.Client;
 using TELBEZO.Analytics.Shared;
-using TELBEZO.Authentication.Client;
 using TELBEZO.Authentication.Shared;
-using TELBEZO.Authentication.Shared.Extensions;
 using TELBEZO.Client.Shared;
 using TELBEZO.Licensing.Client;
 using TELBEZO.Products.Data;
-using TELBEZO.RET.RoomDataSheets.Forms;
 using TELBEZO.RET.SuiteSettingsDAL;
-using TELBEZO.RET.SuiteSettingsDAL.DTO;
-using TELBEZO.Revit.Shared.Units;
 using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Util.DebugTools;
 using System.Xml.Serialization;
-using UI = TELBEZO.Util.Revit.UI.UIUtils;
 
 namespace TELBEZO.RET.RoomDataSheets
 {
