@@ -240,8 +240,8 @@ namespace TELBEZO.RET.FireRating
             List<RevitParameter> parameters = fireRating.GetWallParametersIncludingLinks(uiDocument.Document);
             using (Form chooser = new Form { Text = "Fire rating parameters", Size = new System.Drawing.Size(350, 160) })
             {
-                ComboBox fireRatingParameter = new ComboBox { Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList };
-                ComboBox formatParameter = new ComboBox { Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList };
+                ComboBox fireRatingParameter = new ComboBox { Name = "fireRatingParameter", Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList };
+                ComboBox formatParameter = new ComboBox { Name = "formatParameter", Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList };
                 fireRatingParameter.Items.AddRange(parameters.ToArray());
                 formatParameter.Items.Add("(none)");
                 formatParameter.Items.AddRange(parameters.ToArray());

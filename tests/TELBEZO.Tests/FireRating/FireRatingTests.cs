@@ -228,6 +228,33 @@ namespace TELBEZO.Tests.FireRating
         }
 
         [Fact]
+        public void ChoosingParametersOffersTheWallsTextParametersAndKeepsTheChoice()
+        {
+            string[] offered = null;
+            using (System.Windows.Forms.Timer chooser = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                chooser.Tick += (sender, e) =>
+                {
+                    foreach (System.Windows.Forms.Form open in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Text == "Fire rating parameters").ToList())
+                    {
+                        System.Windows.Forms.ComboBox parameter = (System.Windows.Forms.ComboBox)open.Controls.Find("fireRatingParameter", false)[0];
+                        offered = parameter.Items.Cast<object>().Select(p => p.ToString()).ToArray();
+                        parameter.SelectedIndex = 0;
+                        open.DialogResult = System.Windows.Forms.DialogResult.OK;
+                    }
+                };
+                chooser.Start();
+                typeof(MainForm).GetMethod("chooseParametersToolStripMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+            }
+
+            Assert.Equal(new[] { "Comments" }, offered);
+            Assert.Equal("Comments", UserSettings.Default.FireRatingParameter.ParameterName);
+            Assert.Contains("<ParameterName>Comments</ParameterName>", File.ReadAllText(Path.Combine(configHome, "TELBEZO Software", "Fire Rating", "UserSettings.xml")));
+            // The walls' types have no Comments parameter: every wall now reads as without a rating.
+            Assert.Equal(new[] { string.Empty }, form.Data.FireRating.Select(r => r.FireRating));
+        }
+
+        [Fact]
         public void OptionsAreSavedOnlyOnOk()
         {
             var windows = RevitTestSupport.WithWindowsClosed(() => form.RunCommand(AddInRevitCommand.ModifyOptions));
