@@ -1,5 +1,6 @@
 // Host example for the AutoCAD stand-in: does AutoCAD's part in starting an add-in and no more.
-// Usage: AcadHost <add-in assembly> <command> <drawing.json> <answers.txt>
+// Usage: AcadHost <add-in assembly> <command> <drawing.json> <answers.txt> [--version 25.0]
+// --version sets the AutoCAD version the host reports to the add-ins (Application.Version, major.minor[.build]).
 // It opens the drawing as the active document, loads the add-in, calls its
 // IExtensionApplication.Initialize, runs the [CommandMethod] of that name (prompts answered from the
 // answers file, dialogs reported and answered by its "dialog:" lines), prints what the Editor wrote
@@ -19,9 +20,16 @@ namespace AcadHost
         [STAThread]
         private static int Main(string[] args)
         {
-            if (args.Length != 4)
+            int option = Array.IndexOf(args, "--version");
+            Version version = null;
+            if (option >= 0 && option + 1 < args.Length && Version.TryParse(args[option + 1], out version))
             {
-                Console.Error.WriteLine("Usage: AcadHost <add-in assembly> <command> <drawing.json> <answers.txt>");
+                Autodesk.AutoCAD.ApplicationServices.Core.Application.Version = version;
+                args = args.Where((arg, i) => i != option && i != option + 1).ToArray();
+            }
+            if (args.Length != 4 || (option >= 0 && version == null))
+            {
+                Console.Error.WriteLine("Usage: AcadHost <add-in assembly> <command> <drawing.json> <answers.txt> [--version 25.0]");
                 return 2;
             }
 
@@ -35,7 +43,7 @@ namespace AcadHost
 
             Session.EchoToConsole = true;
             var document = Session.Open(drawing, script);
-            Console.WriteLine("Drawing: " + document.Name);
+            Console.WriteLine($"AutoCAD {Autodesk.AutoCAD.ApplicationServices.Core.Application.Version}: drawing " + document.Name);
 
             var assembly = Assembly.LoadFrom(addIn);
             var types = LoadableTypes(assembly);

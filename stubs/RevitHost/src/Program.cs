@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
@@ -13,15 +14,23 @@ namespace RevitHost
 {
     /// <summary>
     /// RevitHost.exe DOCUMENT.json SUITEFOLDER [BUTTON] [--version 2026]
-    /// Opens the document as the active document, starts the suite's external application from
-    /// SUITEFOLDER\TELBEZO.RET.SuiteExternalApp.dll, lists the ribbon buttons added and, given a button
-    /// name, runs that button's command. Windows the command opens are written out and closed, as no one
-    /// is at the screen. Then OnShutdown.
+    /// RevitHost.exe DOCUMENT.json MANIFEST.addin [COMMAND] [--version 2026]
+    /// Opens the document as the active document and starts the add-in the way Revit does: either the suite's
+    /// external application from SUITEFOLDER\TELBEZO.RET.SuiteExternalApp.dll, or each application an .addin
+    /// manifest names. Lists the ribbon buttons added and, given a button name (suite) or a command's Text or
+    /// full class name (manifest), runs that command on the open document. Windows the command opens are
+    /// written out and closed, as no one is at the screen. Then OnShutdown.
     /// </summary>
     public static class Program
     {
         private const string SuiteAppAssembly = "TELBEZO.RET.SuiteExternalApp.dll";
         private const string SuiteAppClass = "TELBEZO.RET.SuiteExternalApp.App";
+
+        /// <summary>An &lt;AddIn&gt; of a manifest: Type "Application" or "Command", its assembly, class and Text.</summary>
+        private sealed class AddIn
+        {
+            internal string Type, Assembly, ClassName, Text;
+        }
 
         [STAThread]
         public static int Main(string[] args)
@@ -35,7 +44,7 @@ namespace RevitHost
             }
             if (positional.Count < 2)
             {
-                Console.Error.WriteLine("usage: RevitHost.exe DOCUMENT.json SUITEFOLDER [BUTTON] [--version 2026]");
+                Console.Error.WriteLine("usage: RevitHost.exe DOCUMENT.json SUITEFOLDER|MANIFEST.addin [BUTTON|COMMAND] [--version 2026]");
                 return 2;
             }
 
@@ -43,27 +52,71 @@ namespace RevitHost
             Document document = uiApplication.OpenAndActivateDocument(positional[0]).Document;
             Console.WriteLine($"Revit {version}: active document \"{document.Title}\" ({document.Elements.Count} elements)");
 
+            bool fromManifest = positional[1].EndsWith(".addin", StringComparison.OrdinalIgnoreCase);
+            List<AddIn> addIns = fromManifest
+                ? ReadManifest(positional[1])
+                : new List<AddIn> { new AddIn { Type = "Application", Assembly = Path.Combine(Path.GetFullPath(positional[1]), SuiteAppAssembly), ClassName = SuiteAppClass } };
+
             UIControlledApplication controlledApplication = new UIControlledApplication(uiApplication);
-            string suiteFolder = Path.GetFullPath(positional[1]);
-            IExternalApplication suite = (IExternalApplication)Assembly.LoadFrom(Path.Combine(suiteFolder, SuiteAppAssembly)).CreateInstance(SuiteAppClass);
-            try
+            List<IExternalApplication> applications = new List<IExternalApplication>();
+            foreach (AddIn addIn in addIns.Where(a => a.Type == "Application"))
             {
-                Console.WriteLine("OnStartup: " + suite.OnStartup(controlledApplication));
+                IExternalApplication application = Create<IExternalApplication>(addIn.Assembly, addIn.ClassName);
+                if (application == null) return 1;
+                applications.Add(application);
             }
-            catch (Exception ex)
+            foreach (IExternalApplication application in applications)
             {
-                Console.WriteLine("OnStartup failed: " + ex.Message);
+                try
+                {
+                    Console.WriteLine($"OnStartup {application.GetType().FullName}: " + application.OnStartup(controlledApplication));
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine($"OnStartup {application.GetType().FullName} failed: " + ex.Message);
+                }
             }
 
             List<PushButton> buttons = ListButtons(controlledApplication);
             int exitCode = 0;
             if (positional.Count > 2)
             {
-                exitCode = Push(buttons, positional[2], uiApplication);
+                exitCode = fromManifest ? RunManifestCommand(addIns, positional[2], uiApplication) : Push(buttons, positional[2], uiApplication);
             }
 
-            Console.WriteLine("OnShutdown: " + suite.OnShutdown(controlledApplication));
+            foreach (IExternalApplication application in applications)
+            {
+                Console.WriteLine($"OnShutdown {application.GetType().FullName}: " + application.OnShutdown(controlledApplication));
+            }
             return exitCode;
+        }
+
+        /// <summary>
+        /// The &lt;AddIn&gt; entries of an .addin manifest (&lt;RevitAddIns&gt;); a relative &lt;Assembly&gt; is read
+        /// from the manifest's folder, as Revit does.
+        /// </summary>
+        private static List<AddIn> ReadManifest(string manifest)
+        {
+            string folder = Path.GetDirectoryName(Path.GetFullPath(manifest));
+            return XDocument.Load(manifest).Root.Elements("AddIn").Select(a => new AddIn
+            {
+                Type = (string)a.Attribute("Type"),
+                Assembly = Path.Combine(folder, ((string)a.Element("Assembly") ?? string.Empty).Replace('\\', '/')),
+                ClassName = (string)a.Element("FullClassName"),
+                Text = (string)a.Element("Text")
+            }).ToList();
+        }
+
+        /// <summary>The named class of the assembly, created; null, and said so, when the assembly doesn't hold it.</summary>
+        private static T Create<T>(string assemblyPath, string className) where T : class
+        {
+            Type type = File.Exists(assemblyPath) ? Assembly.LoadFrom(assemblyPath).GetType(className) : null;
+            if (type == null || !typeof(T).IsAssignableFrom(type))
+            {
+                Console.WriteLine($"{assemblyPath} holds no {typeof(T).Name} {className}");
+                return null;
+            }
+            return (T)Activator.CreateInstance(type);
         }
 
         private static List<PushButton> ListButtons(UIControlledApplication application)
@@ -99,7 +152,27 @@ namespace RevitHost
             }
 
             Console.WriteLine($"Pushing {name}: {button.ClassName}");
-            IExternalCommand command = (IExternalCommand)Assembly.LoadFrom(button.AssemblyName).CreateInstance(button.ClassName);
+            return Run(button.AssemblyName, button.ClassName, uiApplication);
+        }
+
+        private static int RunManifestCommand(List<AddIn> addIns, string name, UIApplication uiApplication)
+        {
+            AddIn addIn = addIns.FirstOrDefault(a => a.Type == "Command" && (a.Text == name || a.ClassName == name));
+            if (addIn == null)
+            {
+                Console.WriteLine("The manifest names no command " + name);
+                return 1;
+            }
+
+            Console.WriteLine($"Running {name}: {addIn.ClassName}");
+            return Run(addIn.Assembly, addIn.ClassName, uiApplication);
+        }
+
+        /// <summary>Creates the command class and calls its Execute on the active document.</summary>
+        private static int Run(string assemblyPath, string className, UIApplication uiApplication)
+        {
+            IExternalCommand command = Create<IExternalCommand>(assemblyPath, className);
+            if (command == null) return 1;
             string message = string.Empty;
             Result result;
             using (Timer closer = WatchWindows())

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace TELBEZO.Tests.Acad
 {
-    /// <summary>Runs the AutoCAD host example as the README does: an add-in from its own build folder, one command on
+    /// <summary>Runs the AutoCAD host example as the README does: an add-in from its own build folder, one command (with any host option, such as --version) on
     /// a copy of a drawing of Data/, prompts answered from a file. Gives what the host printed and the saved drawing.</summary>
     internal static class AcadHostRun
     {

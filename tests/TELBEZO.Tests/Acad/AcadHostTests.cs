@@ -20,5 +20,15 @@ namespace TELBEZO.Tests.Acad
             Assert.Contains("\"Handle\": 100", saved);
             Assert.Contains("\"Handle\": 101", saved);
         }
+
+        [Fact]
+        public void TheVersionOptionSetsWhatTheHostReports_WhichSurveyTemplateManagersCheckRefusesBefore25_0()
+        {
+            var (text, _) = AcadHostRun.Run("023_TELBEZOCIMSurveyTemplateManager/bin/Debug/TELBEZO.CIM.SurveyTemplateManager.dll", "DKS --version 24.3",
+                "SurveyTemplateManager/survey.json", "dialog: OK");
+
+            Assert.Contains("AutoCAD 24.3: drawing", text);
+            Assert.Contains("This add-in only works in Civil 3D 2025.  (Internal app version found = 24.3)", text);
+        }
     }
 }

@@ -42,6 +42,33 @@ namespace TELBEZO.Tests.Revit
             typeof(Startup).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(startup, value);
         }
 
+        /// <summary>
+        /// The suite's config file (a user file, in the suite's common files folder) holding the given lines, or
+        /// none, for one test: the folders it lacks are made, and afterwards what was there is put back and the
+        /// folders made are removed (each once empty: other tests may write beside them).
+        /// </summary>
+        private sealed class SuiteConfigFile : IDisposable
+        {
+            private readonly string path;
+            private readonly string[] kept;
+            private readonly List<string> madeFolders = new List<string>();
+
+            internal SuiteConfigFile(string path, string[] lines)
+            {
+                this.path = path;
+                kept = File.Exists(path) ? File.ReadAllLines(path) : null;
+                for (string folder = Path.GetDirectoryName(path); !Directory.Exists(folder); folder = Path.GetDirectoryName(folder)) madeFolders.Add(folder);
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                if (lines == null) File.Delete(path); else File.WriteAllLines(path, lines);
+            }
+
+            public void Dispose()
+            {
+                if (kept != null) File.WriteAllLines(path, kept); else File.Delete(path);
+                foreach (string folder in madeFolders.Where(f => !Directory.EnumerateFileSystemEntries(f).Any())) Directory.Delete(folder);
+            }
+        }
+
         private static Startup StartedOn(UIControlledApplication revit)
         {
             Startup startup = NewStartup();
@@ -76,21 +103,14 @@ namespace TELBEZO.Tests.Revit
         {
             UIControlledApplication revit = new UIControlledApplication(RevitTestSupport.OpenSession("Rooms.json"));
             Startup startup = StartedOn(revit);
-            // The visible buttons are listed in the suite's config file (a user file; put back afterwards).
-            string configFile = (string)Call(startup, "GetSuiteConfigPath");
-            string[] kept = File.Exists(configFile) ? File.ReadAllLines(configFile) : null;
-            File.Delete(configFile);
-            try
+            // The visible buttons are listed in the suite's config file (a user file).
+            using (new SuiteConfigFile((string)Call(startup, "GetSuiteConfigPath"), null))
             {
                 object[] args = { null };
                 Call(startup, "CreateRibbonItems", args);
 
                 Assert.Empty((List<string>)args[0]);
                 Assert.Empty(revit.GetRibbonTabNames().SelectMany(revit.GetRibbonPanels));
-            }
-            finally
-            {
-                if (kept != null) File.WriteAllLines(configFile, kept);
             }
         }
 
@@ -99,28 +119,27 @@ namespace TELBEZO.Tests.Revit
         {
             UIControlledApplication revit = new UIControlledApplication(RevitTestSupport.OpenSession("Rooms.json"));
             Startup startup = StartedOn(revit);
-            string configFile = (string)Call(startup, "GetSuiteConfigPath");
-            string[] kept = File.Exists(configFile) ? File.ReadAllLines(configFile) : null;
             // The support settings live under Windows' common documents, which Mono lacks: they are
             // handed over in memory, as loading them would.
             FieldInfo supportSettings = typeof(TELBEZO.Util.CommonDialogs.TELBEZOSupportSettings).GetField("_defaultInstance", BindingFlags.Static | BindingFlags.NonPublic);
             supportSettings.SetValue(null, new TELBEZO.Util.CommonDialogs.TELBEZOSupportSettings());
-            File.WriteAllLines(configFile, new[] { "Renumbering", "missing" });
             try
             {
-                object[] args = { null };
-                Call(startup, "CreateRibbonItems", args);
+                using (new SuiteConfigFile((string)Call(startup, "GetSuiteConfigPath"), new[] { "Renumbering", "missing" }))
+                {
+                    object[] args = { null };
+                    Call(startup, "CreateRibbonItems", args);
 
-                Assert.Equal(new[] { "Renumbering" }, (List<string>)args[0]);
-                RibbonPanel tools = revit.GetRibbonTabNames().SelectMany(revit.GetRibbonPanels).Single(p => p.Name == "TELBEZO Tools");
-                PushButton renumbering = tools.GetItems().OfType<PushButton>().Single();
-                Assert.Equal(Path.Combine(SuiteFolder, "TELBEZO.RET.Renumbering.dll"), renumbering.AssemblyName);
-                Assert.Equal("TELBEZO.RET.Renumbering.Command", renumbering.ClassName);
+                    Assert.Equal(new[] { "Renumbering" }, (List<string>)args[0]);
+                    RibbonPanel tools = revit.GetRibbonTabNames().SelectMany(revit.GetRibbonPanels).Single(p => p.Name == "TELBEZO Tools");
+                    PushButton renumbering = tools.GetItems().OfType<PushButton>().Single();
+                    Assert.Equal(Path.Combine(SuiteFolder, "TELBEZO.RET.Renumbering.dll"), renumbering.AssemblyName);
+                    Assert.Equal("TELBEZO.RET.Renumbering.Command", renumbering.ClassName);
+                }
             }
             finally
             {
                 supportSettings.SetValue(null, null);
-                if (kept != null) File.WriteAllLines(configFile, kept); else File.Delete(configFile);
             }
         }
 
