@@ -1,10 +1,8 @@
-// Stand-in for Autodesk.Civil.DatabaseServices.Styles.LabelStylesRoot.
+// Stand-in for Autodesk.Civil.DatabaseServices.Styles.LabelStylesRoot: its point label styles.
 namespace Autodesk.Civil.DatabaseServices.Styles
 {
-    public partial class LabelStylesRoot
+    public partial class LabelStylesRoot : StylesRootBase
     {
-        internal LabelStylesRoot(Autodesk.AutoCAD.DatabaseServices.Database db) { PointLabelStyles = new PointLabelStylesRoot(db); }
-
-        public PointLabelStylesRoot PointLabelStyles { get; }
+        public PointLabelStylesRoot PointLabelStyles => Root<PointLabelStylesRoot>();
     }
 }

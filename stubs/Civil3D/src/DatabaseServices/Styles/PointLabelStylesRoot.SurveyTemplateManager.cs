@@ -1,10 +1,8 @@
 // Stand-in for Autodesk.Civil.DatabaseServices.Styles.PointLabelStylesRoot.
 namespace Autodesk.Civil.DatabaseServices.Styles
 {
-    public partial class PointLabelStylesRoot
+    public partial class PointLabelStylesRoot : StylesRootBase
     {
-        internal PointLabelStylesRoot(Autodesk.AutoCAD.DatabaseServices.Database db) { LabelStyles = new LabelStyleCollection { Db = db }; }
-
-        public LabelStyleCollection LabelStyles { get; }
+        public LabelStyleCollection LabelStyles => Collection<LabelStyleCollection>();
     }
 }

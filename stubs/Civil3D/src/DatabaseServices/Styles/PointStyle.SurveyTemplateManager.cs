@@ -1,6 +1,4 @@
 // Stand-in for Autodesk.Civil.DatabaseServices.Styles.PointStyle: its marker and its display styles per view and component.
-using System.Collections.Generic;
-
 namespace Autodesk.Civil.DatabaseServices.Styles
 {
     public partial class PointStyle
@@ -8,18 +6,10 @@ namespace Autodesk.Civil.DatabaseServices.Styles
         public PointMarkerDisplayType MarkerType { get; set; }
         public string MarkerSymbolName { get; set; } = string.Empty;
         public CustomMarkerType CustomMarkerStyle { get; set; }
-        public Dictionary<string, DisplayStyle> DisplayStyles { get; set; } = new Dictionary<string, DisplayStyle>();
 
-        private DisplayStyle Get(string key)
-        {
-            Database?.Touch(this);
-            if (!DisplayStyles.TryGetValue(key, out var style)) DisplayStyles[key] = style = new DisplayStyle();
-            return style;
-        }
-
-        public DisplayStyle GetDisplayStylePlan(PointDisplayStyleType type) => Get("Plan." + type);
-        public DisplayStyle GetDisplayStyleModel(PointDisplayStyleType type) => Get("Model." + type);
-        public DisplayStyle GetDisplayStyleProfile() => Get("Profile");
-        public DisplayStyle GetDisplayStyleSection() => Get("Section");
+        public DisplayStyle GetDisplayStylePlan(PointDisplayStyleType type) => GetDisplayStyle("Plan." + type);
+        public DisplayStyle GetDisplayStyleModel(PointDisplayStyleType type) => GetDisplayStyle("Model." + type);
+        public DisplayStyle GetDisplayStyleProfile() => GetDisplayStyle("Profile");
+        public DisplayStyle GetDisplayStyleSection() => GetDisplayStyle("Section");
     }
 }

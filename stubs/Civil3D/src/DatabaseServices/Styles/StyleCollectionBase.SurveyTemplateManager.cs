@@ -1,4 +1,5 @@
-// Stand-in for Autodesk.Civil.DatabaseServices.Styles.StyleCollectionBase: the top-level styles of one kind in a drawing, by name.
+// Stand-in for Autodesk.Civil.DatabaseServices.Styles.StyleCollectionBase: the top-level styles of a drawing that name
+// this collection (its Key), by name.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,8 +10,9 @@ namespace Autodesk.Civil.DatabaseServices.Styles
     public abstract partial class StyleCollectionBase : IEnumerable<ObjectId>
     {
         internal Database Db;
+        internal string Key;
 
-        internal abstract IEnumerable<StyleBase> Styles { get; }
+        internal IEnumerable<StyleBase> Styles => CivilData.Objects<StyleBase>(Db).Where(s => s.OwnerId.IsNull && s.Collection == Key);
         internal abstract StyleBase NewStyle();
 
         public int Count => Styles.Count();
@@ -27,6 +29,7 @@ namespace Autodesk.Civil.DatabaseServices.Styles
             if (Contains(name)) throw new System.ArgumentException("A style named " + name + " already exists.");
             var style = NewStyle();
             style.Name = name;
+            style.Collection = Key;
             return Db.AddObject(style, ObjectId.Null);
         }
 
@@ -34,10 +37,9 @@ namespace Autodesk.Civil.DatabaseServices.Styles
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    /// <summary>Top-level styles of type T (those no other style owns).</summary>
+    /// <summary>A collection whose new styles are of type T.</summary>
     public abstract partial class StyleCollectionOf<T> : StyleCollectionBase where T : StyleBase, new()
     {
-        internal override IEnumerable<StyleBase> Styles => CivilData.Objects<T>(Db).Where(s => s.OwnerId.IsNull);
         internal override StyleBase NewStyle() => new T();
     }
 }

@@ -1,17 +1,10 @@
-// Stand-in for Autodesk.Civil.DatabaseServices.Styles.StylesRoot: a drawing's Civil styles.
+// Stand-in for Autodesk.Civil.DatabaseServices.Styles.StylesRoot: its point, survey figure and label styles.
 namespace Autodesk.Civil.DatabaseServices.Styles
 {
     public partial class StylesRoot
     {
-        internal StylesRoot(Autodesk.AutoCAD.DatabaseServices.Database db)
-        {
-            PointStyles = new PointStyleCollection { Db = db };
-            SurveyFigureStyles = new SurveyFigureStyleCollection { Db = db };
-            LabelStyles = new LabelStylesRoot(db);
-        }
-
-        public PointStyleCollection PointStyles { get; }
-        public SurveyFigureStyleCollection SurveyFigureStyles { get; }
-        public LabelStylesRoot LabelStyles { get; }
+        public PointStyleCollection PointStyles => Collection<PointStyleCollection>();
+        public SurveyFigureStyleCollection SurveyFigureStyles => Collection<SurveyFigureStyleCollection>();
+        public LabelStylesRoot LabelStyles => Root<LabelStylesRoot>();
     }
 }

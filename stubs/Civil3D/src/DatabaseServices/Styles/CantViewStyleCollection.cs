@@ -1,0 +1,5 @@
+// Stand-in for Autodesk.Civil.DatabaseServices.Styles.CantViewStyleCollection.
+namespace Autodesk.Civil.DatabaseServices.Styles
+{
+    public class CantViewStyleCollection : StyleCollectionOf<CantViewStyle> { }
+}

@@ -1,0 +1,5 @@
+// Stand-in for Autodesk.Civil.DatabaseServices.Styles.ParcelStyleCollection.
+namespace Autodesk.Civil.DatabaseServices.Styles
+{
+    public class ParcelStyleCollection : StyleCollectionOf<ParcelStyle> { }
+}

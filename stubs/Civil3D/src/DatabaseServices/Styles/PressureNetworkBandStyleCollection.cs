@@ -1,0 +1,5 @@
+// Stand-in for Autodesk.Civil.DatabaseServices.Styles.PressureNetworkBandStyleCollection.
+namespace Autodesk.Civil.DatabaseServices.Styles
+{
+    public class PressureNetworkBandStyleCollection : StyleCollectionOf<PressureNetworkBandStyle> { }
+}

@@ -1,0 +1,5 @@
+// Stand-in for Autodesk.Civil.DatabaseServices.Styles.PressurePipeStyleCollection.
+namespace Autodesk.Civil.DatabaseServices.Styles
+{
+    public class PressurePipeStyleCollection : StyleCollectionOf<PressurePipeStyle> { }
+}
