@@ -1,6 +1,5 @@
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
-using TELBEZO.C3D.LayerStyles.TELBEZOLayerStyleManager;
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;

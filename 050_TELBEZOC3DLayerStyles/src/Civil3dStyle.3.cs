@@ -19,30 +19,7 @@ namespace TELBEZO.C3D.LayerStyles { public partial class Civil3DStyle : LayerRes
 			/// styles do not alter the list already returned.
 			/// </summary>
 			internal List<ObjectId> GetPointCloudStyleIds() { return civilDoc.Styles.PointCloudStyles.ToList(); } 
-		} 
-
-		private sealed partial class StyleSourceEnumerator : IEnumerable<Tuple<IEnumerable<ObjectId>, string>>, System.Collections.IEnumerable, IEnumerator<Tuple<IEnumerable<ObjectId>, string>>, IDisposable, System.Collections.IEnumerator { 
-			private int state; 
-			private Tuple<IEnumerable<ObjectId>, string> current; 
-			/// <summary>
-			/// Records the thread that created this instance.
-			/// </summary>
-			private int initialThreadId; 
-			private CivilDocument civilDoc; 
-			public CivilDocument CivilDoc; 
-			private CivilDocumentHolder styleSource; 
-			private LabelStylesSurveyRoot surveyLabelStyles; 
-			private LabelStylesPressurePipeRoot pressurePipeLabelStyles; 
-
-			[System.Diagnostics.DebuggerHidden] 
-			public StyleSourceEnumerator(int state) { this.state = state; initialThreadId = Environment.CurrentManagedThreadId; } 
-
-			/// <summary>
-			/// Dispose releases nothing and leaves state and current unchanged.
-			/// </summary>
-			[System.Diagnostics.DebuggerHidden] 
-			void IDisposable.Dispose() { } 
-		} 
+		}
 	} 
 
 }

@@ -5,7 +5,7 @@ using Autodesk.AutoCAD.ApplicationServices;
 
 namespace TELBEZO.C3D.LayerStyles
 {
-    public sealed class CurrentLayer : LayerResidentObject
+    public sealed partial class CurrentLayer : LayerResidentObject
     {
         public string LayerName;
 

@@ -10,7 +10,7 @@ using System.Linq;
 
 namespace TELBEZO.C3D.LayerStyles
 {
-    public class DescriptionKeySet : LayerResidentObject
+    public partial class DescriptionKeySet : LayerResidentObject
     {
         public string Layer { get; private set; }
         protected override string ReferenceName => "DescriptionKey";

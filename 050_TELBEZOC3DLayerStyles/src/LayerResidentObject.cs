@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using Autodesk.AutoCAD.ApplicationServices;
@@ -38,6 +39,15 @@ namespace TELBEZO.C3D.LayerStyles
         public abstract void SwapLayer(Document acadDocument, string oldLayer, string newLayer);
         public abstract void SwapLineType(Document acadDocument, string oldLineType, string newLineType);
         public abstract void SwapPlotStyle(Document acadDocument, string oldPlotStyle, string newPlotStyle, bool isNamedBasedPlotStyle = true);
+
+        /// <summary>
+        /// The drawing's collections that hold objects of this kind, each with its group name; none unless a kind
+        /// lists them.
+        /// </summary>
+        public virtual IEnumerable<Tuple<IEnumerable<ObjectId>, string>> GetObjectIds(Autodesk.Civil.ApplicationServices.CivilDocument civilDoc)
+        {
+            yield break;
+        }
 
         public override bool Equals(object obj)
         {

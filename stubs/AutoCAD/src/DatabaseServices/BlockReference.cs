@@ -7,7 +7,7 @@ using Newtonsoft.Json;
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     [DxfName("INSERT")]
-    public class BlockReference : Entity
+    public partial class BlockReference : Entity
     {
         public BlockReference() { }
         public BlockReference(Point3d position, ObjectId blockTableRecord) { Position = position; BlockTableRecord = blockTableRecord; }

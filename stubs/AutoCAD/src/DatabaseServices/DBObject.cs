@@ -7,7 +7,7 @@ using Newtonsoft.Json;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public abstract class DBObject : Drawable
+    public abstract partial class DBObject : Drawable
     {
         [JsonProperty("Handle", Order = -10)]
         internal long HandleValue;

@@ -16,6 +16,6 @@ namespace Autodesk.Civil.DatabaseServices
 
         /// <summary>The object's COM counterpart (stand-in: an object carrying its id).</summary>
         [JsonIgnore]
-        public virtual object AcadObject => new Autodesk.AutoCAD.Interop.Common.AcadObject(ObjectId);
+        public override object AcadObject => new Autodesk.AutoCAD.Interop.Common.AcadObject(ObjectId);
     }
 }

@@ -3,7 +3,7 @@ using Autodesk.AutoCAD.DatabaseServices;
 namespace Autodesk.Civil.DatabaseServices
 {
     [Autodesk.AutoCAD.Runtime.DxfName("AECC_GRAPH_PROFILE_VIEW")]
-    public class ProfileView : Entity
+    public partial class ProfileView : Entity
     {
         public ObjectId AlignmentId { get; set; }
     }

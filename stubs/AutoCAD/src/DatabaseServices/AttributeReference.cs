@@ -1,0 +1,11 @@
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.AttributeReference: an attribute of a block reference.
+using Autodesk.AutoCAD.Runtime;
+
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    [DxfName("ATTRIB")]
+    public class AttributeReference : DBText
+    {
+        public string Tag { get; set; } = string.Empty;
+    }
+}

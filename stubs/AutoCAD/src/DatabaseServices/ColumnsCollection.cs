@@ -1,0 +1,8 @@
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.ColumnsCollection: the columns of a table.
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    public class ColumnsCollection
+    {
+        public int Count { get; internal set; }
+    }
+}

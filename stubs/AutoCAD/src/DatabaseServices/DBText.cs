@@ -1,0 +1,12 @@
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.DBText: single-line text with its text style.
+using Autodesk.AutoCAD.Runtime;
+
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    [DxfName("TEXT")]
+    public class DBText : Entity
+    {
+        public string TextString { get; set; } = string.Empty;
+        public ObjectId TextStyleId { get; set; }
+    }
+}

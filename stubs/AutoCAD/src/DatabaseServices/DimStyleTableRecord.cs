@@ -1,0 +1,7 @@
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.DimStyleTableRecord: a dimension style.
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    public class DimStyleTableRecord : SymbolTableRecord
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.MLeaderStyle: a named multileader style.
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    public class MLeaderStyle : DBObject
+    {
+        public string Name { get; set; } = string.Empty;
+    }
+}
