@@ -9,7 +9,7 @@ namespace TELBEZO.C3D.LayerStyles
     /// <summary>
     /// Represents a LayerStyle component that is based on a Civil 3D AutoCAD Block
     /// </summary>
-    public class Civil3DBlock : LayerResidentObject
+    public partial class Civil3DBlock : LayerResidentObject
     {
         /// <summary>
         /// List of <see cref="DimStyle"/>(s) that are in the Civil 3D <see cref="Block"/>(s)

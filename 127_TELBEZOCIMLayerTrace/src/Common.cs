@@ -21,7 +21,7 @@ namespace TELBEZO.CIM.LayerTrace
 	/// analytics client. Fields are filled lazily or by InitializeEnvironment, and are null until
 	/// then.
 	/// </summary>
-	internal static class Common
+	internal static partial class Common
 	{
 		internal static bool IsInitialized = false;
 

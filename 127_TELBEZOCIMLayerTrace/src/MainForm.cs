@@ -69,7 +69,7 @@ namespace TELBEZO.CIM.LayerTrace
             listLayers.ListBox.DisplayMember = nameof(LayerTableRecord.Name);
 			#endregion
 
-            if (Common.AllowUsage())
+            if (Common.IsFreeProduct())
             {
                 toolStripMenuChangeLicense.Visible = false;
             }
@@ -82,7 +82,7 @@ namespace TELBEZO.CIM.LayerTrace
             bool initSuccesful = false;
             // Throwing here aborts construction, so the caller never gets a form when the licence
             // library fails to start.
-            Common.InitializeLicenseLibrary(ref _LicenseManager, ref initSuccesful);
+            Common.AcquireLicense(ref _LicenseManager, ref initSuccesful);
             if ( !initSuccesful )
             {
                 throw new Exception( TELBEZOLayerTraceResources.LicenseInitError );
@@ -275,7 +275,7 @@ namespace TELBEZO.CIM.LayerTrace
             {
                 // Every load failure is reported with the not-licensed title, whatever the real
                 // cause.
-                Common.ExceptionMessageBox( ex, TELBEZOLayerTraceResources.ApplicationNotLicensed, this );
+                Common.ShowException( ex, TELBEZOLayerTraceResources.ApplicationNotLicensed, this );
             }
             finally
             {
@@ -418,12 +418,12 @@ namespace TELBEZO.CIM.LayerTrace
         private void ShowAbout()
         {
             var pdfPath = string.Empty;
-            var vimeoURL = Common.GetLicenseManager().GetBuyNowUrl();
-            pdfPath = Common.GetLicenseManager().GetLatestInstallerDownloadUrl();
+            var vimeoURL = Common.GetDeploymentData().GetBuyNowUrl();
+            pdfPath = Common.GetDeploymentData().GetLatestInstallerDownloadUrl();
 
             var aboutFormData = new AboutFormData(Common.GetApplicationDataFolder(),
-                        Common.GetRegitryKey(),
-                        Common.GetAppName(),
+                        Common.GetRegistryRoot(),
+                        Common.AppName,
                         Common.GetProduceVersion(),
                         Common.GetPackageName(),
                         Common.GetDllPath(),
@@ -454,7 +454,7 @@ namespace TELBEZO.CIM.LayerTrace
             }
             catch ( System.Exception ex )
             {
-                Common.ExceptionMessageBox( ex, TELBEZOLayerTraceResources.MsgBoxTitle, this );
+                Common.ShowException( ex, TELBEZOLayerTraceResources.MsgBoxTitle, this );
             }
 		}
 
@@ -471,7 +471,7 @@ namespace TELBEZO.CIM.LayerTrace
             System.Diagnostics.Process.Start(AboutForm.UpdateReportBugURL(
                                             "/docs/userguide/css/telbezo_help_ContentText.css",
                                             Common.GetApplicationDataFolder(),
-                                            Common.GetAppName(),
+                                            Common.AppName,
                                             Assembly.GetExecutingAssembly()));
         }
 
@@ -498,7 +498,7 @@ namespace TELBEZO.CIM.LayerTrace
             }
             catch (Exception ex)
             {
-                Common.ExceptionMessageBox( ex, TELBEZOLayerTraceResources.SomethingIsWrong, this );
+                Common.ShowException( ex, TELBEZOLayerTraceResources.SomethingIsWrong, this );
             }
         }
 
@@ -510,7 +510,7 @@ namespace TELBEZO.CIM.LayerTrace
             }
             catch (Exception ex)
             {
-                Common.ExceptionMessageBox(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
+                Common.ShowException(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
             }
         }
 
@@ -535,7 +535,7 @@ namespace TELBEZO.CIM.LayerTrace
             }
 			catch ( System.Exception ex )
 			{
-				Common.ExceptionMessageBox( ex, TELBEZOLayerTraceResources.MsgBoxTitle, this );
+				Common.ShowException( ex, TELBEZOLayerTraceResources.MsgBoxTitle, this );
 			}
 		}
 
@@ -547,7 +547,7 @@ namespace TELBEZO.CIM.LayerTrace
             }
             catch (System.Exception ex)
             {
-                Common.ExceptionMessageBox(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
+                Common.ShowException(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
             }
         }
 
@@ -559,7 +559,7 @@ namespace TELBEZO.CIM.LayerTrace
 			}
 			catch ( System.Exception ex )
 			{
-				Common.ExceptionMessageBox( ex, TELBEZOLayerTraceResources.MsgBoxTitle, this );
+				Common.ShowException( ex, TELBEZOLayerTraceResources.MsgBoxTitle, this );
 			}
 		}
 
@@ -571,7 +571,7 @@ namespace TELBEZO.CIM.LayerTrace
             }
             catch (Exception ex)
             {
-                Common.ExceptionMessageBox(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
+                Common.ShowException(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
             }
         }
 
@@ -583,7 +583,7 @@ namespace TELBEZO.CIM.LayerTrace
             }
             catch (System.Exception ex)
             {
-                Common.ExceptionMessageBox(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
+                Common.ShowException(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
             }
         }
 
@@ -595,7 +595,7 @@ namespace TELBEZO.CIM.LayerTrace
             }
             catch (System.Exception ex)
             {
-                Common.ExceptionMessageBox(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
+                Common.ShowException(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
             }
         }
 
@@ -607,7 +607,7 @@ namespace TELBEZO.CIM.LayerTrace
             }
             catch (System.Exception ex)
             {
-                Common.ExceptionMessageBox(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
+                Common.ShowException(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
             }
         }
 
@@ -619,7 +619,7 @@ namespace TELBEZO.CIM.LayerTrace
             }
             catch ( System.Exception ex )
             {
-                Common.ExceptionMessageBox( ex, TELBEZOLayerTraceResources.MsgBoxTitle, this );
+                Common.ShowException( ex, TELBEZOLayerTraceResources.MsgBoxTitle, this );
             }
 		}
 
@@ -631,7 +631,7 @@ namespace TELBEZO.CIM.LayerTrace
             }
             catch (Exception ex)
             {
-                Common.ExceptionMessageBox(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
+                Common.ShowException(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
             }
         }
 
@@ -643,7 +643,7 @@ namespace TELBEZO.CIM.LayerTrace
             }
             catch (Exception ex)
             {
-                Common.ExceptionMessageBox(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
+                Common.ShowException(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
             }
         }
 
@@ -655,7 +655,7 @@ namespace TELBEZO.CIM.LayerTrace
             }
             catch (Exception ex)
             {
-                Common.ExceptionMessageBox(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
+                Common.ShowException(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
             }
 		}
 
@@ -667,7 +667,7 @@ namespace TELBEZO.CIM.LayerTrace
             }
             catch (Exception ex)
             {
-                Common.ExceptionMessageBox(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
+                Common.ShowException(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
             }
         }
 
@@ -677,7 +677,7 @@ namespace TELBEZO.CIM.LayerTrace
             {
                 // Each editing action checks the licence first and returns before the UI is
                 // disabled.
-                if ( Common.IsLicensed( _LicenseManager ) == false )
+                if ( Common.IsLicenseValid( _LicenseManager ) == false )
                 {
                     return;
                 }
@@ -709,7 +709,7 @@ namespace TELBEZO.CIM.LayerTrace
             }
             catch ( System.Exception ex )
             {
-                Common.ExceptionMessageBox( ex, TELBEZOLayerTraceResources.UnexpectedError, this );
+                Common.ShowException( ex, TELBEZOLayerTraceResources.UnexpectedError, this );
                 return;
             }
             finally
@@ -722,7 +722,7 @@ namespace TELBEZO.CIM.LayerTrace
         {
             try
             {
-                if ( Common.IsLicensed( _LicenseManager ) == false )
+                if ( Common.IsLicenseValid( _LicenseManager ) == false )
                 {
                     return;
                 }
@@ -741,7 +741,7 @@ namespace TELBEZO.CIM.LayerTrace
                         frmSelectLayer frm = new frmSelectLayer( _AllLayers, layer.Name );
                         if ( frm.ShowDialog() == DialogResult.OK )
                         {
-                            LayerTableRecord newLayer = frm.GetSelectedLayer();
+                            LayerTableRecord newLayer = frm.SelectedLayer;
                             if ( newLayer != null )
                             {
                                 foreach ( var lro in toBeSwapped )
@@ -761,7 +761,7 @@ namespace TELBEZO.CIM.LayerTrace
             }
             catch ( System.Exception ex )
             {
-                Common.ExceptionMessageBox( ex, TELBEZOLayerTraceResources.UnexpectedError, this );
+                Common.ShowException( ex, TELBEZOLayerTraceResources.UnexpectedError, this );
             }
             finally
             {
@@ -782,7 +782,7 @@ namespace TELBEZO.CIM.LayerTrace
             }
             catch (Exception ex)
             {
-                Common.ExceptionMessageBox(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
+                Common.ShowException(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
             }
         }
 
@@ -790,7 +790,7 @@ namespace TELBEZO.CIM.LayerTrace
         {
             try
             {
-                if ( Common.IsLicensed( _LicenseManager ) == false )
+                if ( Common.IsLicenseValid( _LicenseManager ) == false )
                 {
                     return;
                 }
@@ -809,7 +809,7 @@ namespace TELBEZO.CIM.LayerTrace
             }
             catch ( System.Exception ex )
             {
-                Common.ExceptionMessageBox( ex, TELBEZOLayerTraceResources.UnexpectedError, this );
+                Common.ShowException( ex, TELBEZOLayerTraceResources.UnexpectedError, this );
             }
             finally
             {
@@ -833,7 +833,7 @@ namespace TELBEZO.CIM.LayerTrace
         {
             try
             {
-                if ( Common.IsLicensed( _LicenseManager ) == false )
+                if ( Common.IsLicenseValid( _LicenseManager ) == false )
                 {
                     return;
                 }
@@ -878,7 +878,7 @@ namespace TELBEZO.CIM.LayerTrace
             }
             catch ( System.Exception ex )
             {
-                Common.ExceptionMessageBox( ex, TELBEZOLayerTraceResources.UnexpectedError, this );
+                Common.ShowException( ex, TELBEZOLayerTraceResources.UnexpectedError, this );
             }
             finally
             {
@@ -902,7 +902,7 @@ namespace TELBEZO.CIM.LayerTrace
             }
             catch (Exception ex)
             {
-                Common.ExceptionMessageBox(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
+                Common.ShowException(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
             }
         }
 
@@ -916,7 +916,7 @@ namespace TELBEZO.CIM.LayerTrace
             }
             catch (Exception ex)
             {
-                Common.ExceptionMessageBox(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
+                Common.ShowException(ex, TELBEZOLayerTraceResources.MsgBoxTitle, this);
             }
         }
 
@@ -942,13 +942,13 @@ namespace TELBEZO.CIM.LayerTrace
             }
             catch ( Exception ex )
             {
-                Common.ExceptionMessageBox( ex, TELBEZOLayerTraceResources.SomethingIsWrong, this );
+                Common.ShowException( ex, TELBEZOLayerTraceResources.SomethingIsWrong, this );
             }
         }
 
         private void requestFeatureButton_Click(object sender, EventArgs e)
         {
-            Common.RaiseFeatureRequest(TELBEZOSupportType.RequestFeature, this);
+            Common.ContactSupport(TELBEZOSupportType.RequestFeature, this);
         }
 
         #endregion

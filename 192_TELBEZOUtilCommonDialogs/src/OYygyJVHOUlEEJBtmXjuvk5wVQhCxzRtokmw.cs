@@ -14,6 +14,8 @@ namespace TELBEZO.Util.CommonDialogs
         Civil3D = CIMTools,
         MapperFamily = CIMTools,
         EXPRESSROADS = CIMTools,
+        // Name LayerTrace (127) gives the Civil 3D family.
+        FamilyC = CIMTools,
     }
     public enum DesktopSessionType
     {
@@ -37,6 +39,8 @@ namespace TELBEZO.Util.CommonDialogs
         // Names CorridorMapper's versions give a support request from their product.
         AutoCAD = Support,
         CORRIDORMAPPER = Support,
-        telbezoSupportType_CIM = Support
+        telbezoSupportType_CIM = Support,
+        // Name LayerTrace (127) gives a feature request.
+        RequestFeature = Feature
     }
 }

@@ -9,9 +9,8 @@ using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.Civil;
 using TELBEZO.C3D.LayerStyles;
 using TELBEZO.C3D.LayerStyles.Extensions;
-using Utilities = TELBEZO.C3D.LayerStyles.Extensions.Utilities;
 
-namespace TELBEZO.SELTEVIA.LayerTrace
+namespace TELBEZO.CIM.LayerTrace
 {
 	// Form to modify layer trace settings.
 	public class frmModifyStyleLayers : Form

@@ -8,7 +8,7 @@ using TELBEZO.C3D.LayerStyles;
 
 #endregion
 
-namespace TELBEZO.SELTEVIA.LayerTrace
+namespace TELBEZO.CIM.LayerTrace
 {
     internal class frmPurgeMessage : Form
     {

@@ -11,7 +11,11 @@ namespace TELBEZO.RET.AppLicensing
 		// Names the Civil 3D add-ins use (145 and others): a paid named-user application, and a free
 		// product that asks for a trial licence.
 		NamedUser = Paid,
-		Trial = 3
+		Trial = 3,
+		// Name LayerTrace (127) gives its AutoCAD (ARX) add-in: licensed the AutoCAD way.
+		ARXEntity = AutoCAD,
+		// Name LayerBoss (015) gives a paid application.
+		Commercial = Paid
 	}
 
 	public enum LicenseType
@@ -28,7 +32,11 @@ namespace TELBEZO.RET.AppLicensing
 		Paid = 4,
 		Grace = 5,
 		NetworkAdmin = 6,
-		Invalid = 7
+		Invalid = 7,
+		// Names LayerTrace (127) and LayerBoss (015) give the result of a licence request that got no licence
+		// (CheckLicense's Unknown).
+		Cancelled = Unknown,
+		InvalidLicense = Unknown
 	}
 
 	public delegate void LicenseLostEventHandler(object sender, LicenseLostEventArgs e);
