@@ -16,7 +16,6 @@ namespace TELBEZO.CIM.LayerBoss
     using Autodesk.AutoCAD.GraphicsInterface;
     using Autodesk.AutoCAD.Colors;
     using Autodesk.AutoCAD.Internal;
-    using Autodesk.AutoCAD.Windows;
     using Autodesk.AutoCAD.EditorInput;
 
     using SpreadsheetGear;

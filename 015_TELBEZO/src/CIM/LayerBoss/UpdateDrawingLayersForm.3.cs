@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using CIM.CommonTools;
-using TelbezoAnalyticsV2Library;
 using TELBEZO.Authentication;
 using Infragistics.Win.UltraWinGrid;
 

@@ -12,7 +12,6 @@ using Autodesk.AutoCAD.Interop;
 using Autodesk.AutoCAD.ApplicationServices;
 using SpreadsheetGear;
 using Autodesk.AutoCAD.DatabaseServices;
-using TELBEZO.SELTEVIA.LayerBoss;
 using System.Diagnostics;
 using System.IO;
 using Color = System.Drawing.Color;
@@ -20,7 +19,7 @@ using TELBEZO.RET.AppLicensing;
 using TELBEZO.Util.CommonDialogs;
 using Exception = System.Exception;
 
-namespace TELBEZO.SELTEVIA.LayerBoss
+namespace TELBEZO.CIM.LayerBoss
 {
 	partial class UpdateDrawingLayersForm : Form
 	{

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using Autodesk.AutoCAD.Runtime;
 using System.Data.Common;
 using TELBEZO;
-using TELBEZO.EntitlementUtil;
 
 namespace TELBEZO.CIM.LayerBoss
 {

@@ -8,6 +8,7 @@ using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.Interop;
 using System.Linq;
 using TELBEZO.RET.AppLicensing;
+using LicenseManager = TELBEZO.RET.AppLicensing.LicenseManager;
 using System.IO;
 using System.Diagnostics;
 using TELBEZO.Util.CommonDialogs;

@@ -10,6 +10,7 @@ using Autodesk.AutoCAD.Interop;
 using Autodesk.AutoCAD.Interop.Common;
 using TELBEZO.Util.CommonDialogs;
 using TELBEZO.RET.AppLicensing;
+using LicenseManager = TELBEZO.RET.AppLicensing.LicenseManager;
 using TELBEZO.CIM.AppLicensingUtils;
 using System.Runtime.CompilerServices;
 

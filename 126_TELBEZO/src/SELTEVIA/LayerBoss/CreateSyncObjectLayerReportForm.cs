@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using TELBEZO.RET.AppLicensing;
 using TELBEZO.Util.CommonDialogs;
 
-namespace TELBEZO.SELTEVIA.LayerBoss
+namespace TELBEZO.CIM.LayerBoss
 {
    /// <summary>
    /// Dialog that shows a drawing's layer rows in a grid and colour-codes each cell against the

@@ -10,7 +10,7 @@ using Newtonsoft.Json;
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     [JsonObject]
-    public class BlockTableRecord : SymbolTableRecord, IEnumerable<ObjectId>
+    public partial class BlockTableRecord : SymbolTableRecord, IEnumerable<ObjectId>
     {
         public const string ModelSpace = "*Model_Space";
         public const string PaperSpace = "*Paper_Space";

@@ -1,0 +1,10 @@
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.XrefGraph: a drawing and the drawings it references.
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    public class XrefGraph
+    {
+        internal XrefGraph(XrefGraphNode root) { RootNode = root; }
+
+        public XrefGraphNode RootNode { get; }
+    }
+}
