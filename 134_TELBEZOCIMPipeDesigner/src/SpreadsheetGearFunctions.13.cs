@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using TELBEZO.CIM.AppLicensingUtils;
-using TELBEZO.CIM.GeneralLibrary;
 using TELBEZO.Util.CommonDialogs;
 
 using SpreadsheetGear;
 
-using TelbezoCivil3DLibrary.Ax;
-using TelbezoCivil3DLibrary.Civil3D;
 using Autodesk.Civil.ApplicationServices;
 using Autodesk.Civil.DatabaseServices;
 using Autodesk.Civil.Settings;
@@ -155,7 +152,7 @@ namespace TELBEZO.CIM.PipeDesigner
             }
           }
 
-          if (prm.DisplayName.Trim().ToUpper().Equals((ConstantVariables.LOWERLIMITLENGTH).ToUpper()))
+          if (prm.DisplayName.Trim().ToUpper().Equals((ConstantVariables.UPPERLIMITLENGTH).ToUpper()))
           {
             higherLimitofLength = prm.Value;
             if (RoundHalfAway(pipe.Length2DCenterToCenter, DecimalPlaces) > higherLimitofLength)
@@ -171,7 +168,7 @@ namespace TELBEZO.CIM.PipeDesigner
             }
           }
 
-          if (prm.DisplayName.Trim().ToUpper().Equals((ConstantVariables.UPPERLIMITLENGTH).ToUpper()))
+          if (prm.DisplayName.Trim().ToUpper().Equals((ConstantVariables.LOWERLIMITLENGTH).ToUpper()))
           {
             lowerLimitofLength = prm.Value;
             if (RoundHalfAway(pipe.Length2DCenterToCenter, DecimalPlaces) < lowerLimitofLength)

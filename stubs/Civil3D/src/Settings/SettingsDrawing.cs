@@ -1,25 +1,14 @@
-// Stand-in for Autodesk.Civil.Settings.SettingsDrawing: the drawing settings, its object layers.
-using System.Linq;
+// Stand-in for Autodesk.Civil.Settings.SettingsDrawing: a drawing's own settings.
 using Autodesk.AutoCAD.DatabaseServices;
-using Autodesk.Civil.DatabaseServices;
 
 namespace Autodesk.Civil.Settings
 {
-    public class SettingsDrawing
+    public partial class SettingsDrawing
     {
-        private readonly Database _db;
+        private readonly Database database;
 
-        internal SettingsDrawing(Database db) { _db = db; }
+        internal SettingsDrawing(Database database) { this.database = database; }
 
-        /// <summary>The drawing's object layer settings (kept in the drawing; made on first use).</summary>
-        public SettingsObjectLayers ObjectLayerSettings
-        {
-            get
-            {
-                var settings = CivilData.Objects<SettingsObjectLayers>(_db).FirstOrDefault();
-                if (settings == null) _db.AddObject(settings = new SettingsObjectLayers(), ObjectId.Null);
-                return settings;
-            }
-        }
+        public SettingsUnitZone UnitZoneSettings => new SettingsUnitZone(database);
     }
 }

@@ -5,8 +5,13 @@ namespace Autodesk.Civil.Settings
 {
     public class SettingsRoot
     {
-        internal SettingsRoot(Database db) { DrawingSettings = new SettingsDrawing(db); }
+        private readonly Database database;
 
-        public SettingsDrawing DrawingSettings { get; }
+        internal SettingsRoot(Database database) { this.database = database; }
+
+        public SettingsDrawing DrawingSettings => new SettingsDrawing(database);
+
+        /// <summary>The stand-in keeps each kind of settings at its defaults.</summary>
+        public T GetSettings<T>() where T : new() => new T();
     }
 }

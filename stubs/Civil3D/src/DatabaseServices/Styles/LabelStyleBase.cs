@@ -1,5 +1,7 @@
 // Stand-in for Autodesk.Civil.DatabaseServices.Styles.LabelStyleBase: a label style's property groups (label,
-// leader, dragged-state components), each property a value (Property<T>).
+// leader, dragged-state components), each property a value (Settings.Property<T>).
+using Autodesk.Civil.Settings;
+
 namespace Autodesk.Civil.DatabaseServices.Styles
 {
     public class LabelStyleBase
