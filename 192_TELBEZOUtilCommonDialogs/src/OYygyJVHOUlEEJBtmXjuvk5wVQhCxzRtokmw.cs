@@ -14,6 +14,8 @@ namespace TELBEZO.Util.CommonDialogs
         Civil3D = CIMTools,
         MapperFamily = CIMTools,
         EXPRESSROADS = CIMTools,
+        // Name LayerTrace (127) gives the Civil 3D family.
+        FamilyC = CIMTools,
     }
     public enum DesktopSessionType
     {
@@ -38,6 +40,8 @@ namespace TELBEZO.Util.CommonDialogs
         AutoCAD = Support,
         CORRIDORMAPPER = Support,
         telbezoSupportType_CIM = Support,
+        // Name LayerTrace (127) gives a feature request.
+        RequestFeature = Feature,
         // The name older add-ins (160) use for Support (one meaning, two names).
         General = Support
     }
