@@ -14,6 +14,8 @@ namespace TELBEZO.Util.CommonDialogs
         Civil3D = CIMTools,
         MapperFamily = CIMTools,
         EXPRESSROADS = CIMTools,
+        // Name LayerTrace (127) gives the Civil 3D family.
+        FamilyC = CIMTools,
     }
     public enum DesktopSessionType
     {
@@ -41,6 +43,10 @@ namespace TELBEZO.Util.CommonDialogs
         // Names InvisibilityAdvisor's menus use for asking support (by mail, phone or remote session).
         Email = Support,
         Phone = Support,
-        RemoteSupport = Support
+        RemoteSupport = Support,
+        // Name LayerTrace (127) gives a feature request.
+        RequestFeature = Feature,
+        // The name older add-ins (160) use for Support (one meaning, two names).
+        General = Support
     }
 }

@@ -173,6 +173,9 @@ namespace Autodesk.Revit.DB
         OST_MaskingRegion = -2009004,
         OST_Sections = -2009005,
         OST_SketchLines = -2009006,
-        OST_Viewers = -2009007
+        OST_Viewers = -2009007,
+        // Used by FireRating.
+        OST_Lines = -2010001,
+        OST_MultiCategoryTags = -2010002
     }
 }

@@ -50,6 +50,10 @@ namespace Autodesk.Revit.DB
         VIS_GRAPHICS_FILTERS = -1009019,
         VIS_GRAPHICS_IMPORT = -1009020,
         VIS_GRAPHICS_MODEL = -1009021,
-        VIS_GRAPHICS_RVTLINK = -1009022
+        VIS_GRAPHICS_RVTLINK = -1009022,
+        // Used by FireRating.
+        HOST_ID_PARAM = -1010001,
+        FIRE_RATING = -1010002,
+        DOOR_FIRE_RATING = -1010003
     }
 }

@@ -15,7 +15,7 @@ namespace Autodesk.Revit.DB
         public bool IsTaggingLink => TaggedLinkId.LinkInstanceId != ElementId.InvalidElementId;
 
         /// <summary>The tagged element, as written in the document file.</summary>
-        public LinkElementId TaggedLinkId { get; set; } = new LinkElementId();
+        public LinkElementId TaggedLinkId { get; set; } = new LinkElementId(ElementId.InvalidElementId);
 
         internal Element TaggedElement => Document?.GetElement(TaggedLinkId.HostElementId);
     }

@@ -1,10 +1,8 @@
-// Stand-in for Revit's Autodesk.Revit.DB.Transform (members InvisibilityAdvisor calls): the inverse and a translation.
+// Stand-in for Revit's Autodesk.Revit.DB.Transform (members InvisibilityAdvisor calls): the inverse.
 namespace Autodesk.Revit.DB
 {
     public partial class Transform
     {
-        public static Transform CreateTranslation(XYZ vector) => new Transform(vector, XYZ.BasisX, XYZ.BasisY, XYZ.BasisZ);
-
         /// <summary>The inverse map (bases by the inverse of the 3x3 matrix, origin taken back).</summary>
         public Transform Inverse
         {

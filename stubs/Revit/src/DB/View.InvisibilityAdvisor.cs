@@ -46,9 +46,6 @@ namespace Autodesk.Revit.DB
 
         public bool AreImportCategoriesHidden { get; set; }
 
-        /// <summary>The categories hidden in the view.</summary>
-        public List<ElementId> HiddenCategoryIds { get; set; } = new List<ElementId>();
-
         /// <summary>Graphic overrides of categories, elements and filters, by id.</summary>
         public Dictionary<long, OverrideGraphicSettings> CategoryOverrides { get; set; } = new Dictionary<long, OverrideGraphicSettings>();
 
@@ -74,8 +71,6 @@ namespace Autodesk.Revit.DB
         public bool CanCategoryBeHidden(ElementId categoryId) => true;
 
         public bool IsCategoryOverridable(ElementId categoryId) => true;
-
-        public bool GetCategoryHidden(ElementId categoryId) => HiddenCategoryIds.Contains(categoryId);
 
         public void SetCategoryHidden(ElementId categoryId, bool hide)
         {
