@@ -248,7 +248,7 @@ namespace TELBEZO.RET.FireRating
                 fireRatingParameter.SelectedItem = UserSettings.Default.FireRatingParameter;
                 formatParameter.SelectedItem = (object)UserSettings.Default.FormatParameter ?? "(none)";
                 Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
-                chooser.Controls.AddRange(new Control[] { formatParameter, fireRatingParameter, ok });
+                chooser.Controls.AddRange(new System.Windows.Forms.Control[] { formatParameter, fireRatingParameter, ok });
                 if (chooser.ShowDialog(this) == DialogResult.OK && fireRatingParameter.SelectedItem is RevitParameter chosen)
                 {
                     UserSettings.Default.FireRatingParameter = chosen;
