@@ -47,13 +47,18 @@ namespace TELBEZO.Tests.InvisibilityAdvisor
         [Fact]
         public void CommandStopsAtTheLicenceRefusal()
         {
+            // Started as its manifest starts it: the application, then the command (which then opens the main
+            // form modeless, through the application's external event).
             UIApplication session = Session("Advisor.json");
+            App app = new App();
+            Assert.Equal(Result.Succeeded, app.OnStartup(new UIControlledApplication(session)));
             IExternalCommand command = (IExternalCommand)typeof(Common).Assembly.CreateInstance(CommandClass);
             string message = string.Empty;
             Result result = Result.Succeeded;
             TaskDialog.Shown.Clear();
 
             List<string> windows = RevitTestSupport.WithWindowsClosed(() => result = command.Execute(new ExternalCommandData(session), ref message, new ElementSet()));
+            app.OnShutdown(new UIControlledApplication(session));
 
             // The suite settings library, asked what the user may do with licences, refuses the product's key;
             // the main form then refuses to open and the command reports it.
