@@ -1,16 +1,6 @@
 namespace TELBEZO.CIM.EarthworkProcessor
 {
-    using TELBEZO.CIM.EarthworkProcessor.Classes.BaseAlignmentProcessors;
     using TELBEZO.CIM.EarthworkProcessor.Classes.Bundles;
-    using TELBEZO.CIM.EarthworkProcessor.Classes.DrawIntkExpStream.FinalizedAlignmentDrawing;
-    using TELBEZO.CIM.EarthworkProcessor.Classes.DrawIntkExpStream.InitialAlignmentDrawing;
-    using TELBEZO.CIM.EarthworkProcessor.Classes.DrawIntkExpStream.InitialSectionDrawing;
-    using TELBEZO.CIM.EarthworkProcessor.Classes.PanelProcessor;
-    using TELBEZO.CIM.EarthworkProcessor.Classes.PanelProcessor.Helpers;
-    using TELBEZO.CIM.EarthworkProcessor.Classes.PanelProcessor.SectionProcessing.AbstractSectionProcessors;
-    using TELBEZO.CIM.EarthworkProcessor.Classes.TopsoilProcessor;
-    using TELBEZO.CIM.EarthworkProcessor.Classes.XmlExport;
-    using TELBEZO.CIM.EarthworkProcessor.Common_Files.Interfaces;
     using TELBEZO.CIM.EarthworkProcessor.Enums;
     using TELBEZO.CIM.EarthworkProcessor.Models;
     using TELBEZO.CIM.EarthworkProcessor.Wrappers;

@@ -6,7 +6,6 @@ using Autodesk.Civil;
 using Autodesk.Civil.DatabaseServices;
 using Autodesk.Civil.Settings;
 using TELBEZO.C3D.Shared.Extension;
-using TELBEZO.CIM.EarthworkProcessor.Classes.Utility;
 using TELBEZO.CIM.EarthworkProcessor.Classes.XData;
 using TELBEZO.CIM.EarthworkProcessor.Models;
 using TELBEZO.CIM.EarthworkProcessor.Wrappers;

@@ -10,7 +10,6 @@ namespace TELBEZO.CIM.EarthworkProcessor
     using TELBEZO.CIM.EarthworkProcessor.Classes.XData;
     using TELBEZO.CIM.EarthworkProcessor.Enums;
     using TELBEZO.CIM.EarthworkProcessor.Models;
-    using TELBEZO.CIM.EarthworkProcessor.Reports;
     using TELBEZO.CIM.EarthworkProcessor.Wrappers;
     using TELBEZO.Wpf.Shared;
     using System;

@@ -35,7 +35,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
 		/// CurrentDocument and MdiActiveDocument (used by Editor) are read separately. Each
 		/// property reflects the document active at the moment it is read.
 		/// </summary>
-		internal static AutoCAD.Document CurrentAcDocument => AutodeskAcad.DocumentManager.CurrentDocument;
+		internal static Autodesk.AutoCAD.ApplicationServices.Document CurrentAcDocument => AutodeskAcad.DocumentManager.CurrentDocument;
 		internal static CivilDocument CurrentCDocument => CivilApplication.ActiveDocument;
 
 		/// <summary>
@@ -95,7 +95,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
 			{
 				try
 				{
-					var surfaces = new SurfaceStylesLookupProvider().Data;
+					var surfaces = new SurfaceStylesLookupProvider().GetLookup();
 
 					var list = new[]
 						{
@@ -114,7 +114,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
 					// Reordering the list changes which style is chosen when several exist.
 					foreach (var item in list)
 					{
-						var i = surfaces.FirstOrDefault(e => e.Name == item);
+						var i = surfaces.FirstOrDefault(e => e.DisplayValue == item);
 						if (i != null)
 							return i.Handle;
 					}

@@ -7,7 +7,6 @@ using TELBEZO.CIM.EarthworkProcessor.ViewModels;
 using TELBEZO.Util.LoggingTools;
 using TELBEZO.Wpf.Shared;
 using TELBEZO.C3D;
-using TELBEZO.C3D.Styles;
 using DataGridCell = System.Windows.Controls.DataGridCell;
 using DataGrid = System.Windows.Controls.DataGrid;
 using TELBEZO.CIM.EarthworkProcessor.DataProvider;
@@ -178,17 +177,17 @@ namespace TELBEZO.CIM.EarthworkProcessor
                 // Each stored style name or handle is checked against what the drawing holds now.
                 // A missing entry is replaced by the default style, or by the "none" surface
                 // handle, so later code never refers to a style that no longer exists.
-                var textStyles = new TextStyleLookupProvider().GetLookupItems();
+                var textStyles = new TextStyleLookupProvider().GetLookup();
                 UserSettings.Current.EarthworkProcessorSettings.LabelSettings.TextStyle = textStyles.Any(t => t.DisplayValue.Equals(UserSettings.Current.EarthworkProcessorSettings.LabelSettings.TextStyle)) ?
                     UserSettings.Current.EarthworkProcessorSettings.LabelSettings.TextStyle : EarthworkProcessor.GetDefaultTextStyle();
 
                 var tableStyleLookupProvider = new TableStylesLookupProvider();
-                var tableStyles = tableStyleLookupProvider.GetLookupItems();
+                var tableStyles = tableStyleLookupProvider.GetLookup();
                 UserSettings.Current.EarthworkProcessorSettings.ExcelOrTableExportSettings.TableStyle = tableStyles.Any(t => t.DisplayValue.Equals(UserSettings.Current.EarthworkProcessorSettings.ExcelOrTableExportSettings.TableStyle)) ?
                     UserSettings.Current.EarthworkProcessorSettings.ExcelOrTableExportSettings.TableStyle : EarthworkProcessor.GetDefaultTableStyle();
 
                 var surfacesLookupProvider = new SurfaceStylesLookupProvider();
-                var surfaceStyles = surfacesLookupProvider.GetLookupItems();
+                var surfaceStyles = surfacesLookupProvider.GetLookup();
                 var noneSurface = EarthworkProcessor.GetNoneStyleHandle();
 
                 UserSettings.Current.EarthworkProcessorSettings.SurfacesStyles.SubgradeDepthSurface = surfaceStyles.Any(s => s.Handle.Value.Equals(UserSettings.Current.EarthworkProcessorSettings.SurfacesStyles.SubgradeDepthSurface)) ?

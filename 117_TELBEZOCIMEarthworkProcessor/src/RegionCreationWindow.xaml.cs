@@ -4,11 +4,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Autodesk.AutoCAD.DatabaseServices;
-using TELBEZO.CIM.EarthworkProcessor.Properties;
 using TELBEZO.CIM.EarthworkProcessor.ViewModels;
 using TELBEZO.Wpf.Shared;
 using TELBEZO.Wpf.Shared.ViewModels;
-using TELBEZO.Wpf.Shared.Views.UserControls;
 
 namespace TELBEZO.CIM.EarthworkProcessor
 {

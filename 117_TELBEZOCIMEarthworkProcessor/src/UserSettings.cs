@@ -63,6 +63,17 @@ namespace TELBEZO.CIM.EarthworkProcessor
             }
             return current;
         }
+
+        // The callers read the same shared instance under these names.
+        internal static UserSettings Current => GetCurrent();
+        internal static UserSettings Default => GetCurrent();
+        internal static UserSettings Instance => GetCurrent();
+        internal static UserSettings Settings => GetCurrent();
+        internal static UserSettings Get() => GetCurrent();
+        internal static UserSettings GetInstance() => GetCurrent();
+        internal static UserSettings GetSettings() => GetCurrent();
+        internal static UserSettings LoadTelbezoUserSettings() => GetCurrent();
+        internal static UserSettings SharedInstance() => GetCurrent();
         /// <summary>
         /// Overwrites the whole file with the current state of this instance.
         /// </summary>

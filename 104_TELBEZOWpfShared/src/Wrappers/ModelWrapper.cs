@@ -28,6 +28,8 @@ namespace TELBEZO.CIM
 
         private readonly List<INotifyDataErrorInfo> _complexProperties = new List<INotifyDataErrorInfo>();
 
+        private readonly Dictionary<string, object> _originalValues = new Dictionary<string, object>();
+
         /// <summary>
         /// Wraps the model, then lets the derived wrapper copy its simple, complex and collection properties.
         /// </summary>
@@ -81,14 +83,34 @@ namespace TELBEZO.CIM
         protected void SetValue<TValue>(TValue value, [CallerMemberName] string propertyName = null)
         {
             var property = GetModelProperty(propertyName);
-            if (Equals(property.GetValue(Model), value))
+            var currentValue = property.GetValue(Model);
+            if (Equals(currentValue, value))
             {
                 return;
+            }
+
+            if (!_originalValues.ContainsKey(propertyName))
+            {
+                _originalValues[propertyName] = currentValue;
             }
 
             property.SetValue(Model, value);
             OnPropertyChanged(propertyName);
             ValidateProperty(propertyName, value);
+        }
+
+        /// <summary>
+        /// Puts back the model values that this wrapper's setters changed, and announces every property.
+        /// </summary>
+        public void RejectChanges()
+        {
+            foreach (var original in _originalValues)
+            {
+                GetModelProperty(original.Key).SetValue(Model, original.Value);
+            }
+
+            _originalValues.Clear();
+            OnPropertyChanged(null);
         }
 
         /// <summary>
@@ -192,7 +214,7 @@ namespace TELBEZO.CIM
         /// <summary>
         /// Announces a changed property; null announces every property.
         /// </summary>
-        protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
+        public virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }

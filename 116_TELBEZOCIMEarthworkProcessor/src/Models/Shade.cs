@@ -15,7 +15,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.Models
         /// </summary>
         public double RangeStart { get; set; }
         public double RangeEnd { get; set; }
-        public System.Drawing.Color Color { get; set; }
+        public Color Color { get; set; }
 
         #endregion Properties
 

@@ -152,5 +152,25 @@ namespace TELBEZO.CIM.EarthworkProcessor.Models
         {
             return _surveyFigure.GetBulge(index);
         }
+
+        internal override bool GetPointOnSideOfLine(OffsetDirection side, out Point3d offsetPt)
+        {
+            bool done = false;
+            offsetPt = Point3d.Origin;
+            using (MPolygon mPoly = CreateMPolygon())
+            {
+                for (int i = 0; i <= Point3DCollection.Count - 2 && !done; i++)
+                {
+                    Point3d pt = _surveyFigure.GetPointAtParameter(i);
+                    done = FindPointToSide(mPoly, pt, _surveyFigure.GetFirstDerivative(pt), side, out offsetPt);
+                    if (!done)
+                    {
+                        Point3d halfPt = _surveyFigure.GetPointAtParameter(i + 0.5);
+                        done = FindPointToSide(mPoly, halfPt, _surveyFigure.GetFirstDerivative(halfPt), side, out offsetPt);
+                    }
+                }
+            }
+            return done;
+        }
     }
 }

@@ -1,4 +1,3 @@
-using UserSettings = TELBEZO.Wpf.Shared.User.Settings;
 using System;
 using System.Globalization;
 using System.Windows.Data;

@@ -23,7 +23,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.DataProvider
     {
         #region Public Methods
 
-        public ObservableCollection<EarthworkSetWrapper> ReadFromStorage( bool evaluateSurfaces = true )
+        public ObservableCollection<EarthworkSetWrapper> GetEarthworkSets( bool evaluateSurfaces = true )
         {
             var result = new ObservableCollection<EarthworkSetWrapper>();
 
@@ -36,7 +36,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.DataProvider
                 using ( var trans = currentDatabase.TransactionManager.StartTransaction() )
                 {
                     var items      = new List<EarthworkSet>();
-                    var sessionNod = ReadFromStorage( trans, currentDatabase, EarthworkProcessor.Constants.Nod );
+                    var sessionNod = ReadFromStorage( trans, currentDatabase, Constants.Nod );
 
                     if ( sessionNod != null )
                     {
@@ -45,7 +45,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.DataProvider
                         items.AddRange( (List<EarthworkSet>)sessionNod );
                     }
 
-                    var hiveNod = ReadFromStorage( trans, currentDatabase, EarthworkProcessor.Constants.HiveNod );
+                    var hiveNod = ReadFromStorage( trans, currentDatabase, Constants.HiveNod );
 
                     if ( hiveNod != null )
                     {
@@ -56,7 +56,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.DataProvider
 
                         using ( var storageManager = new StorageManager( Common.GetExtension(), trans, currentDatabase.NamedObjectsDictionaryId ) )
                         {
-                            storageManager.DeleteDBDictionary( currentDatabase.NamedObjectsDictionaryId, EarthworkProcessor.Constants.HiveNod );
+                            storageManager.DeleteDBDictionary( currentDatabase.NamedObjectsDictionaryId, Constants.HiveNod );
                         }
                     }
 
@@ -126,7 +126,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.DataProvider
             {
                 using ( var storageManager = new StorageManager( Common.GetExtension(), trans, currentDatabase.NamedObjectsDictionaryId ) )
                 {
-                    return JsonConvert.DeserializeObject( storageManager.ReadFromDBDictionary( currentDatabase.NamedObjectsDictionaryId, subType, EarthworkProcessor.Constants.Entry ), typeof( List<EarthworkSet> ) );
+                    return JsonConvert.DeserializeObject( storageManager.ReadFromDBDictionary( currentDatabase.NamedObjectsDictionaryId, subType, Constants.Entry ), typeof( List<EarthworkSet> ) );
                 }
             }
             catch ( Exception )
@@ -137,7 +137,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.DataProvider
 
         #endregion EarthworkSetDataProvider
 
-        public void Write( List<EarthworkSet> earthworkSet )
+        public void SaveEarthworkSets( List<EarthworkSet> earthworkSet )
         {
             try
             {
@@ -148,7 +148,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.DataProvider
 
                     using ( var storageManager = new StorageManager( Common.GetExtension(), trans, EarthworkProcessor.GetActiveWrapperDoc().Database.NamedObjectsDictionaryId ) )
                     {
-                        storageManager.WriteToDBDictionary( EarthworkProcessor.GetActiveWrapperDoc().Database.NamedObjectsDictionaryId, EarthworkProcessor.Constants.Nod, EarthworkProcessor.Constants.Entry, earthworkSetDataModel );
+                        storageManager.WriteToDBDictionary( EarthworkProcessor.GetActiveWrapperDoc().Database.NamedObjectsDictionaryId, Constants.Nod, Constants.Entry, earthworkSetDataModel );
                     }
 
                     trans.Commit();

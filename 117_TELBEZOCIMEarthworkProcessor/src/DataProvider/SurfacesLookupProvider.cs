@@ -8,7 +8,6 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.Civil.DatabaseServices;
 
 using TELBEZO.CIM.EarthworkProcessor.Extensions;
-using TELBEZO.Wpf.Shared.WPF.Charting;
 
 #endregion using
 
@@ -20,7 +19,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.DataProvider
     {
         #region Public Methods
 
-        public IEnumerable<LookupItem> GetItems()
+        public IEnumerable<LookupItem> GetLookup()
         {
             // The first item is a "<None>" placeholder with a default Handle, so a selection can
             // mean no surface.

@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using TELBEZO.CIM.PipePlanner.Wrappers;
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;

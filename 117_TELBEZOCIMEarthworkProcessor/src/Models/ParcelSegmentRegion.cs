@@ -119,5 +119,21 @@ namespace TELBEZO.CIM.EarthworkProcessor.Models {
 			// Every segment is treated as straight.
 			return 0.0d;
 		}
+
+		internal override bool GetPointOnSideOfLine(Enums.OffsetDirection side, out Point3d offsetPt) {
+			bool done = false;
+			offsetPt = Point3d.Origin;
+			using(MPolygon mPoly = CreateMPolygon()) {
+				for(int i = 0; i <= Point3DCollection.Count - 2 && !done; i++) {
+					Point3d pt = ps.GetPointAtParameter(i);
+					done = FindPointToSide(mPoly, pt, ps.GetFirstDerivative(pt), side, out offsetPt);
+					if(done == false) {
+						Point3d halfPt = ps.GetPointAtParameter(i + 0.5);
+						done = FindPointToSide(mPoly, halfPt, ps.GetFirstDerivative(halfPt), side, out offsetPt);
+					}
+				}
+			}
+			return done;
+		}
 	}
 }

@@ -63,12 +63,12 @@ namespace TELBEZO.CIM.EarthworkProcessor.Models
 		/// <summary>
 		/// Cut factor for the region overrides the global cut factor from user settings
 		/// </summary>
-		public double CutFactor { get; set; } = UserSettings.EarthworkProcessorSettings.CutFactor;
+		public double CutFactor { get; set; } = UserSettings.Current.EarthworkProcessorSettings.CutFactor;
 
 		/// <summary>
 		/// Fill factor for the region overrides the global fill factor from user settings
 		/// </summary>
-		public double FillFactor { get; set; } = UserSettings.EarthworkProcessorSettings.FillFactor;
+		public double FillFactor { get; set; } = UserSettings.Current.EarthworkProcessorSettings.FillFactor;
 
 		/// <summary>
 		/// Volumes are kept as display text, empty until a result is stored.
@@ -82,7 +82,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.Models
 		/// <summary>
 		/// Depth used for Stripping Analysis.
 		/// </summary>
-		public double StrippingDepth { get; set; } = UserSettings.EarthworkProcessorSettings.StrippingDepth;
+		public double StrippingDepth { get; set; } = UserSettings.Current.EarthworkProcessorSettings.StrippingDepth;
 
 		/// <summary>
 		/// Volume calculated from entered 'Stripping Depth'.

@@ -1,14 +1,8 @@
 using Autodesk.Civil.DatabaseServices;
-using Autodesk.Civil.DataShortcuts;
 using TELBEZO.C3D.Shared;
 using TELBEZO.C3D.Shared.ViewModels;
-using TELBEZO.CIM.EarthworkProcessor.Controllers.Interface;
-using TELBEZO.CIM.EarthworkProcessor.Data;
-using TELBEZO.CIM.EarthworkProcessor.Database;
 using TELBEZO.CIM.EarthworkProcessor.DataProvider;
 using TELBEZO.CIM.EarthworkProcessor.Models;
-using TELBEZO.CIM.EarthworkProcessor.Properties;
-using TELBEZO.CIM.EarthworkProcessor.Util;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Globalization;

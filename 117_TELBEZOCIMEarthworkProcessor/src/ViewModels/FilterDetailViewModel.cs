@@ -1,6 +1,5 @@
 using TELBEZO.C3D.Shared;
 using TELBEZO.C3D.Shared.ViewModels;
-using TELBEZO.CIM.EarthworkProcessor.Data;
 using System.Windows;
 
 namespace TELBEZO.CIM.EarthworkProcessor.ViewModels

@@ -1,13 +1,8 @@
-using Autodesk.Civil.DataShortcuts;
 using Autodesk.Civil.Settings;
 using TELBEZO.C3D.Shared.ViewModels;
-using TELBEZO.CIM.EarthworkProcessor.Controllers;
-using TELBEZO.CIM.EarthworkProcessor.Controllers.ControllerAPI;
-using TELBEZO.CIM.EarthworkProcessor.Database;
 using TELBEZO.CIM.EarthworkProcessor.DataProvider;
 using TELBEZO.CIM.EarthworkProcessor.Enums;
 using TELBEZO.CIM.EarthworkProcessor.Models;
-using TELBEZO.CIM.EarthworkProcessor.Util;
 using TELBEZO.CIM.EarthworkProcessor.Windows;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,7 +1,6 @@
 using TELBEZO.C3D.Shared.ViewModels;
 using TELBEZO.CIM.EarthworkProcessor.Models;
 using TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls;
-using TELBEZO.CIM.EarthworkProcessor.Views;
 using TELBEZO.Wpf.Shared.Commands;
 using System;
 using System.Collections.ObjectModel;

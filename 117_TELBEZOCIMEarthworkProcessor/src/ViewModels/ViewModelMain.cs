@@ -1124,7 +1124,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
                         set.Name = GetEarthworkSetName(set.Name);
 
                         //Validate surface style assigned to label styles are still available.
-                        var collection = new TELBEZO.CIM.EarthworkProcessor.DataProvider.Lookups.SurfaceStylesLookupProvider().GetLookupData();
+                        var collection = new TELBEZO.CIM.EarthworkProcessor.DataProvider.Lookups.SurfaceStylesLookupProvider().GetLookup();
                         // Any style handle not found among the current surface styles is replaced
                         // by this value, so the set does not refer to a style missing from this
                         // drawing.
@@ -1326,7 +1326,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
         /// </summary>
         internal void ReSetColumnsVisibilty()
         {
-            SurfacesLookupProvider = new SurfacesLookupProvider().GetLookupData();
+            SurfacesLookupProvider = new SurfacesLookupProvider().GetLookup();
             RaisePropertyChanged(null);
         }
 
@@ -1460,7 +1460,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
                 {
                     EarthworkProcessor.WriteEarthworkSetsToModelSpaceAndCreateSurfaces(earthworkSets);
                 }
-                _earthworkSetDataProvider.SaveEarthworkSetsToModelSpace(earthworkSets);
+                _earthworkSetDataProvider.SaveEarthworkSets(earthworkSets);
             }
             catch (Exception ex)
             {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using TELBEZO.CIM.EarthworkProcessor.Models;
+using TELBEZO.CIM.PipePlanner.Wrappers;
 
 namespace TELBEZO.CIM.EarthworkProcessor.Wrappers
 {

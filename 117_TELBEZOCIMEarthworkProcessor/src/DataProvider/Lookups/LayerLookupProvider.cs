@@ -14,7 +14,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.DataProvider.Lookups
 {
     class LayerLookupProvider : ILookupProvider<LookupItem>
     {
-        public IEnumerable<LookupItem> GetLookupItems()
+        public IEnumerable<LookupItem> GetLookup()
         {
             var topValues = new List<LookupItem>
             {

@@ -100,7 +100,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
 
         private void CreateTableStylesLookupProvider()
         {
-            TableStylesLookupProvider = new TableStylesLookupProvider().GetLookupData();
+            TableStylesLookupProvider = new TableStylesLookupProvider().GetLookup();
         }
 
         internal void UpdateProperties()

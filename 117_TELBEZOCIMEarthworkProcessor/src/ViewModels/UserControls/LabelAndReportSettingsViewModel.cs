@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using TELBEZO.C3D.Shared.ViewModels;
-using TELBEZO.CIM.EarthworkProcessor.Data;
 using TELBEZO.CIM.EarthworkProcessor.DataProvider;
 using TELBEZO.CIM.EarthworkProcessor.DataProvider.Lookups;
 using TELBEZO.CIM.EarthworkProcessor.Wrappers;
@@ -64,12 +63,12 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
 
         private void LoadTextStyles()
         {
-            TextStylesLookupProvider = new TextStyleLookupProvider().GetLookupItems();
+            TextStylesLookupProvider = new TextStyleLookupProvider().GetLookup();
         }
 
         private void LoadLayers()
         {
-            LayersLookupProvider = new LayerLookupProvider().GetLookupItems();
+            LayersLookupProvider = new LayerLookupProvider().GetLookup();
         }
 
         internal void SaveSettings()

@@ -153,7 +153,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
         #region Private Data Setters and Getters
         private void SurfacesStylesLookupProviderInit()
         {
-            SurfacesStylesLookupProvider = new SurfaceStylesLookupProvider().Provider();
+            SurfacesStylesLookupProvider = new SurfaceStylesLookupProvider().GetLookup();
         }
         #endregion
 

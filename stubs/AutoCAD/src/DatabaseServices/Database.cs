@@ -11,7 +11,7 @@ using Autodesk.AutoCAD.StandIn;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public class Database : DisposableWrapper
+    public partial class Database : DisposableWrapper
     {
         internal readonly Dictionary<long, DBObject> Objects = new Dictionary<long, DBObject>();
         internal long NextHandle = 1;

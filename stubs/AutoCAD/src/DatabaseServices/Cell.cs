@@ -1,0 +1,7 @@
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.Cell.
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    public class Cell
+    {
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.Layout: a layout and the block (space) it shows.
+using Autodesk.AutoCAD.Runtime;
+
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    [DxfName("LAYOUT")]
+    public class Layout : DBObject
+    {
+        public const string ModelLayoutName = "Model";
+
+        public string LayoutName { get; set; } = string.Empty;
+        public ObjectId BlockTableRecordId { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.Row.
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    public class Row
+    {
+    }
+}

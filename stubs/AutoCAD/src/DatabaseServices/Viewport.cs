@@ -1,0 +1,26 @@
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.Viewport: a paper-space window onto model space (its view centre,
+// height and twist).
+using System.Collections.Generic;
+using Autodesk.AutoCAD.Geometry;
+using Autodesk.AutoCAD.Runtime;
+
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    [DxfName("VIEWPORT")]
+    public class Viewport : Entity
+    {
+        public Point3d CenterPoint { get; set; }
+        public double Width { get; set; }
+        public double Height { get; set; }
+        public Point2d ViewCenter { get; set; }
+        public double ViewHeight { get; set; }
+        public double TwistAngle { get; set; }
+        public bool PerspectiveOn { get; set; }
+
+        protected internal override IEnumerable<Point3d> ExtentsPoints() => new[]
+        {
+            new Point3d(CenterPoint.X - Width / 2, CenterPoint.Y - Height / 2, 0),
+            new Point3d(CenterPoint.X + Width / 2, CenterPoint.Y + Height / 2, 0)
+        };
+    }
+}

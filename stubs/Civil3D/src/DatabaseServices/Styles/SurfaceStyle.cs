@@ -1,0 +1,5 @@
+// Stand-in for Autodesk.Civil.DatabaseServices.Styles.SurfaceStyle.
+namespace Autodesk.Civil.DatabaseServices.Styles
+{
+    public class SurfaceStyle : StyleBase { }
+}
