@@ -251,35 +251,35 @@ namespace TELBEZO.CIM.EarthworkProcessor
 
                 switch (areaUnit)
                 {
-                    case AreaUnit.SquareMeter:
+                    case Enums.AreaUnit.SquareMeter:
                         value = GetDrawingUnits() == DrawingUnitType.Feet ? value / 10.7639 : value * 1;
                         symbol = StringResources.Get(2266);
                         break;
-                    case AreaUnit.SquareFoot:
+                    case Enums.AreaUnit.SquareFoot:
                         value = GetDrawingUnits() == DrawingUnitType.Feet ? value * 1 : value * 10.7639;
                         symbol = StringResources.Get(2276);
                         break;
-                    case AreaUnit.Acre:
+                    case Enums.AreaUnit.Acre:
                         // An acre is 43560 ft² or about 4047 m², so 87120 ft² gives 2 acres.
                         value = GetDrawingUnits() == DrawingUnitType.Feet ? value / 43560 : value / 4047;
                         symbol = StringResources.Get(2286);
                         break;
-                    case AreaUnit.Hectare:
+                    case Enums.AreaUnit.Hectare:
                         // A hectare is 10000 m² or about 107639 ft².
                         value = GetDrawingUnits() == DrawingUnitType.Feet ? value / 107639 : value / 10000;
                         symbol = StringResources.Get(2296);
                         break;
-                    case AreaUnit.SquareKilometer:
+                    case Enums.AreaUnit.SquareKilometer:
                         value = GetDrawingUnits() == DrawingUnitType.Feet ? value / 1.076e7 : value / (1000 * 1000);
                         symbol = StringResources.Get(2306);
                         break;
-                    case AreaUnit.SquareMile:
+                    case Enums.AreaUnit.SquareMile:
                         // A square mile is about 2.788e7 ft² or 2.59 km², so 5.18e6 m² gives 2
                         // mi².
                         value = GetDrawingUnits() == DrawingUnitType.Feet ? value / 2.788e7 : value / (1000 * 1000 * 2.59);
                         symbol = StringResources.Get(2318);
                         break;
-                    case AreaUnit.SquareYard:
+                    case Enums.AreaUnit.SquareYard:
                         value = GetDrawingUnits() == DrawingUnitType.Feet ? value / 9 : value * 1.196;
                         symbol = StringResources.Get(2332);
                         break;

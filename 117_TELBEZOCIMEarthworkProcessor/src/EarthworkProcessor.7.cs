@@ -46,13 +46,13 @@ namespace TELBEZO.CIM.EarthworkProcessor
                         // Parsing ignores case, so "squaremeter" and "SquareMeter" both resolve.
                         switch ((AreaUnit)Enum.Parse(typeof(AreaUnit), numericFieldFormattings.Unit, true))
                         {
-                            case AreaUnit.SquareMeter: return Strings._sq__m;
-                            case AreaUnit.SquareFoot: return Strings._sq__ft;
-                            case AreaUnit.Acre: return Strings._ac;
-                            case AreaUnit.Hectare: return Strings._ha;
-                            case AreaUnit.SquareKilometer: return Strings._sq__km;
-                            case AreaUnit.SquareMile: return Strings._sq__mi;
-                            case AreaUnit.SquareYard: return Strings._sq__yd;
+                            case Enums.AreaUnit.SquareMeter: return Strings._sq__m;
+                            case Enums.AreaUnit.SquareFoot: return Strings._sq__ft;
+                            case Enums.AreaUnit.Acre: return Strings._ac;
+                            case Enums.AreaUnit.Hectare: return Strings._ha;
+                            case Enums.AreaUnit.SquareKilometer: return Strings._sq__km;
+                            case Enums.AreaUnit.SquareMile: return Strings._sq__mi;
+                            case Enums.AreaUnit.SquareYard: return Strings._sq__yd;
                             default:
                                 break;
                         }

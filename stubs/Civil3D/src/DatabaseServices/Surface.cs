@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 
 namespace Autodesk.Civil.DatabaseServices
 {
-    public abstract class Surface : Entity
+    public abstract partial class Surface : Entity
     {
         [JsonProperty] public List<Point3d> Points { get; set; } = new List<Point3d>();
 

@@ -8,7 +8,7 @@ using Autodesk.AutoCAD.Geometry;
 namespace Autodesk.Civil.DatabaseServices
 {
     [Autodesk.AutoCAD.Runtime.DxfName("AECC_TIN_SURFACE")]
-    public class TinSurface : Surface
+    public partial class TinSurface : Surface
     {
         /// <summary>Adds an empty TIN surface of that name to model space.</summary>
         public static ObjectId Create(Database database, string surfaceName)
@@ -27,6 +27,8 @@ namespace Autodesk.Civil.DatabaseServices
         {
             var other = (Surface)surfaceId.GetObject(OpenMode.ForRead);
             Database.Touch(this);
+            KeepOwnPoints();
+            Operations.Add(new SurfaceOperation { Kind = SurfaceOperation.Paste, SurfaceId = surfaceId });
             Points.AddRange(other.Points);
         }
 

@@ -1,0 +1,84 @@
+// Stand-in for Autodesk.Civil.DatabaseServices.SurfaceDefinitionBreaklines: a TIN surface's breaklines, each kept as
+// the 3D points taken from its entity when it was added (supplemented and weeded as asked).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
+
+namespace Autodesk.Civil.DatabaseServices
+{
+    public class SurfaceDefinitionBreaklines
+    {
+        public List<List<Point3d>> Breaklines { get; set; } = new List<List<Point3d>>();
+
+        public int Count => Breaklines.Count;
+
+        public void RemoveAt(int index) => Breaklines.RemoveAt(index);
+
+        /// <summary>
+        /// Adds a breakline for each polyline, 3D polyline or feature line: its vertices (a polyline at its elevation),
+        /// with a point every supplementing distance along longer segments (0: none), and without the vertices that
+        /// lie closer than the weeding distance to the last one kept while turning by less than the weeding angle in
+        /// degrees (0: no weeding). Segments are straight here, so the mid-ordinate distance (for arcs) has no effect.
+        /// </summary>
+        public void AddStandardBreaklines(ObjectIdCollection entities, double midOrdinateDistance, double maximumDistance,
+            double weedingDistance, double weedingAngle)
+        {
+            foreach (ObjectId id in entities)
+            {
+                var vertices = Vertices(id.GetObject(OpenMode.ForRead));
+                if (vertices.Count < 2) continue;
+                Breaklines.Add(Supplement(Weed(vertices, weedingDistance, weedingAngle), maximumDistance));
+            }
+        }
+
+        private static List<Point3d> Vertices(DBObject entity)
+        {
+            switch (entity)
+            {
+                case Polyline p:
+                    var points = Enumerable.Range(0, p.NumberOfVertices).Select(p.GetPoint3dAt).ToList();
+                    if (p.Closed && points.Count > 0) points.Add(points[0]);
+                    return points;
+                case Polyline3d p3:
+                    return p3.Cast<ObjectId>().Select(v => ((PolylineVertex3d)v.GetObject(OpenMode.ForRead)).Position).ToList();
+                case FeatureLine f:
+                    return f.GetPoints(FeatureLinePointType.AllPoints).Cast<Point3d>().ToList();
+                default:
+                    return new List<Point3d>();
+            }
+        }
+
+        private static List<Point3d> Weed(List<Point3d> points, double distance, double angle)
+        {
+            if (distance <= 0) return points;
+            var kept = new List<Point3d> { points[0] };
+            for (int i = 1; i < points.Count - 1; i++)
+            {
+                double turn = Math.Abs(Direction(kept[kept.Count - 1], points[i]) - Direction(points[i], points[i + 1])) * 180 / Math.PI;
+                if (turn > 180) turn = 360 - turn;
+                if (points[i].Convert2d().DistanceTo(kept[kept.Count - 1].Convert2d()) >= distance || turn >= angle) kept.Add(points[i]);
+            }
+            kept.Add(points[points.Count - 1]);
+            return kept;
+        }
+
+        private static double Direction(Point3d from, Point3d to) => Math.Atan2(to.Y - from.Y, to.X - from.X);
+
+        private static List<Point3d> Supplement(List<Point3d> points, double distance)
+        {
+            if (distance <= 0) return points;
+            var result = new List<Point3d> { points[0] };
+            for (int i = 1; i < points.Count; i++)
+            {
+                var a = points[i - 1];
+                var b = points[i];
+                int pieces = (int)Math.Ceiling(a.Convert2d().DistanceTo(b.Convert2d()) / distance);
+                for (int k = 1; k < pieces; k++) result.Add(a + (b - a) * ((double)k / pieces));
+                result.Add(b);
+            }
+            return result;
+        }
+    }
+}
