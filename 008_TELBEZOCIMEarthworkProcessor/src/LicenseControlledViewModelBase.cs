@@ -1,3 +1,4 @@
+using TELBEZO.CIM.PipePlanner.Wrappers;
 using TELBEZO.RET.AppLicensing;
 using TELBEZO.Util;
 using System;
@@ -8,7 +9,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
     /// Every derived view model runs the licence check in its constructor, so it cannot be created
     /// without a valid licence.
     /// </summary>
-    internal class LicenseControlledViewModelBase : ViewModelBase
+    internal class LicenseControlledViewModelBase : BindableBase
     {
         internal LicenseManager m_LicenseManager = null;
 

@@ -29,6 +29,11 @@ namespace TELBEZO.CIM.EarthworkProcessor
         private static void SetCommands(Commands value) { instance = value; }
         internal static CivilAddIn GetAddIn() => addIn;
         private static void SetAddIn(CivilAddIn value) { addIn = value; }
+        // The callers read the add-in under these names too.
+        internal static CivilAddIn AddIn => addIn;
+        internal static CivilAddIn Environment => addIn;
+        internal static CivilAddIn Instance => addIn;
+        internal static CivilAddIn GetConfiguration() => addIn;
 
         #region 
         [CommandMethod("EARTHPROC", CommandFlags.UsePickSet | CommandFlags.Redraw)]

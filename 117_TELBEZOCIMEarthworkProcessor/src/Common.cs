@@ -3,7 +3,7 @@ using System.Windows.Interop;
 
 namespace TELBEZO.CIM.EarthworkProcessor
 {
-    internal static class Common
+    internal static partial class Common
     {
         internal static string GetAnalyticsProductId() => "YOUR_ANALYTICS_PRODUCT_ID";
         internal static string GetLicensingProductId() => "YOUR_LICENSING_PRODUCT_ID";

@@ -40,6 +40,16 @@ namespace TELBEZO.CIM.EarthworkProcessor
             }
         }
 
+        // The callers read these fields under these names too.
+        internal string Field => Name;
+        internal string DataColumnName => Name;
+        internal string DisplayedColumnName => DisplayName;
+        internal bool Included => IsDisplayed;
+        internal bool IsChecked => IsDisplayed;
+        internal int Order => DisplayOrder;
+        internal DataColumn Copy() => Clone();
+        internal DataColumn GetClone() => Clone();
+
         internal DataColumn CloneShallow()
         {
             // The copy shares the same NumericFieldFormattings instance with this column.

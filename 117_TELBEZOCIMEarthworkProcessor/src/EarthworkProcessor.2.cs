@@ -168,7 +168,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                             continue;
                         }
 
-                        if (viewport.IsPointOnDCS(location))
+                        if (viewport.ContainedBy(location))
                         {
                             // The first matching viewport's twist is negated so the text reads
                             // level in that paper-space view.

@@ -17,6 +17,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
     using Autodesk.AutoCAD.DatabaseServices;
     using Autodesk.AutoCAD.Geometry;
     using Autodesk.AutoCAD.Runtime;
+    using Autodesk.Civil;
     using Autodesk.Civil.ApplicationServices;
     using Autodesk.Civil.DatabaseServices;
     using Autodesk.Civil.DatabaseServices.Styles;

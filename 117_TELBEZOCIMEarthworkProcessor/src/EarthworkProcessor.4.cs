@@ -15,6 +15,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using Windows = System.Windows;
+using Color = Autodesk.AutoCAD.Colors.Color;
 
 namespace TELBEZO.CIM.EarthworkProcessor
 {

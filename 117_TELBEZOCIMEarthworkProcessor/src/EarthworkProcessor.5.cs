@@ -390,7 +390,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                                 // The command runs synchronously through the editor while the
                                 // outer transaction stays open. Its trailing empty string ends the
                                 // command's prompts.
-                                GetEditor().Command(new object[] { "_SetDraw4BOffset", settings.Offset, objId, pt, 0, "" });
+                                GetEditor().Command(new object[] { "_OFFSET", settings.Offset, objId, pt, 0, "" });
 
                                 var objIds2 = btr.ModelSpace.Cast<ObjectId>()
                                     .Where(x => x.ObjectClass.IsDerivedFrom(rxPolyClass) || x.ObjectClass.IsDerivedFrom(rxFLineClass) || x.ObjectClass.IsDerivedFrom(rxSurFigClass)).ToList();

@@ -358,7 +358,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
 		{
 			// ToList forces the enumeration while model space is still open. A lazy query would
 			// run after it is disposed.
-			using (var modelSpace = trans.GetModelSpace(dwg, DBServices.OpenMode.ForRead, DBServices.OpenMode.ForRead))
+			using (var modelSpace = trans.GetModelSpaceBundle(dwg, DBServices.OpenMode.ForRead, DBServices.OpenMode.ForRead))
 			{
 				// flag the wanted subclasses
 				var rxPolyClass = RXObject.GetClass(typeof(DBServices.Polyline));

@@ -277,7 +277,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
 
         private void ToolStripButton_Click(object sender, EventArgs e)
         {
-            if (sender is TELBEZO.Wpf.Shared.Views.UserControls.ToolStripButton toolStripButton)
+            if (sender is TELBEZO.Util.UserControls.WPF.ToolStripButton toolStripButton)
             {
                 if (toolStripButton.ContextMenu != null)
                 {

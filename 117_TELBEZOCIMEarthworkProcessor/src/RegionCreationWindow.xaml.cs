@@ -8,6 +8,8 @@ using TELBEZO.CIM.EarthworkProcessor.ViewModels;
 using TELBEZO.Wpf.Shared;
 using TELBEZO.Wpf.Shared.ViewModels;
 
+using TELBEZO.Util.UserControls.WPF;
+
 namespace TELBEZO.CIM.EarthworkProcessor
 {
     public partial class RegionCreationWindow : IAutoCADAddinWindow

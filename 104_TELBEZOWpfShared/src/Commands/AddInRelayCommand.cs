@@ -11,8 +11,8 @@ namespace TELBEZO.Wpf.Shared.Commands
 	{
 		public AddInRelayCommand(
 			Action<object> execute,
-			Predicate<object> canExecutePredicate,
-			IAddInViewModelBase viewModel,
+			Predicate<object> canExecutePredicate = null,
+			IAddInViewModelBase viewModel = null,
 			string description = "executing the command",
 			bool cancellable = false,
 			bool canRunInAnotherThread = false) : base(execute, canExecutePredicate, viewModel, description,

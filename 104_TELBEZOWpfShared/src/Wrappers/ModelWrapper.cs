@@ -80,7 +80,7 @@ namespace TELBEZO.CIM
         /// <summary>
         /// Writes the model's property named after the calling property; a new value is announced and validated.
         /// </summary>
-        protected void SetValue<TValue>(TValue value, [CallerMemberName] string propertyName = null)
+        public void SetValue<TValue>(TValue value, [CallerMemberName] string propertyName = null)
         {
             var property = GetModelProperty(propertyName);
             var currentValue = property.GetValue(Model);

@@ -1,3 +1,4 @@
+using TELBEZO.CIM.PipePlanner.Wrappers;
 using TELBEZO.CIM.EarthworkProcessor.Models;
 using TELBEZO.CIM.EarthworkProcessor.UserControls;
 using System.Collections.Generic;
@@ -7,7 +8,7 @@ using System.Linq;
 
 namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
 {
-    internal class AddDeleteDataColumnViewModel : ViewModelBase
+    internal class AddDeleteDataColumnViewModel : BindableBase
     {
         ObservableCollection<CheckedListItem<string>> _dataColumns;
         public ObservableCollection<CheckedListItem<string>> DataColumns

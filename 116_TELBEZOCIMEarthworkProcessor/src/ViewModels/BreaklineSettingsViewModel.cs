@@ -1,3 +1,4 @@
+using TELBEZO.CIM.PipePlanner.Wrappers;
 using TELBEZO.CIM.EarthworkProcessor.Wrappers;
 using System;
 
@@ -7,7 +8,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
     /// <summary>
     /// Holds only the settings wrapper and nothing to release, so Dispose does no work.
     /// </summary>
-    internal class BreaklineSettingsViewModel : ViewModelBase, IDisposable
+    internal class BreaklineSettingsViewModel : BindableBase, IDisposable
     {
         private BreaklineSettingsWrapper _breaklineSettings;
         public BreaklineSettingsWrapper BreaklineSettings

@@ -21,7 +21,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.Windows
         /// Shows the dialog modally and hands back the view model's selected column only when OK
         /// closed it; on cancel or window close the out value is null and the result false.
         /// </summary>
-        internal static bool ShowFieldFormatting(FieldFormattingViewModel fieldFormattingViewModel, Window owner, out DataColumn dataColumn)
+        internal static bool IsFormattingApplied(FieldFormattingViewModel fieldFormattingViewModel, Window owner, out DataColumn dataColumn)
         {
             FieldFormattingWindow fieldFormattingWindow = new FieldFormattingWindow(fieldFormattingViewModel);
             fieldFormattingWindow.Owner = owner;

@@ -27,7 +27,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.Windows
         /// Returns the view model's filter text only when OK closed the window; Cancel is marked
         /// IsCancel, so Escape or Cancel yield a null filter and false.
         /// </summary>
-        internal static bool ShowFilterDetailWindow(FilterDetailViewModel viewModel, out string filter)
+        internal static bool ShowFilterDetailDialog(FilterDetailViewModel viewModel, out string filter)
         {
             FilterDetailWindow window = new FilterDetailWindow(viewModel);
             bool? dialogResult = window.ShowDialog();

@@ -10,11 +10,11 @@ namespace TELBEZO.CIM.EarthworkProcessor.Windows
     /// <summary>
     /// Interaction logic for FilterDialog.xaml
     /// </summary>
-    public partial class FilterDialog : Window
+    public partial class FilterDialogWindow : Window
     {
         private readonly FilterViewModel FieldFilterViewModel;
 
-        private FilterDialog(FilterViewModel viewModel)
+        private FilterDialogWindow(FilterViewModel viewModel)
         {
             InitializeComponent();
             Owner = Common.SettingParentWindow;
@@ -31,7 +31,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.Windows
         /// </summary>
         internal static bool ShowFilterDialog(FilterViewModel viewModel, out FilterSettings settings, out List<Region> regions)
         {
-            FilterDialog window = new FilterDialog(viewModel);
+            FilterDialogWindow window = new FilterDialogWindow(viewModel);
             bool? dialogResult = window.ShowDialog();
             if (dialogResult == true)
             {

@@ -26,7 +26,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.DataProvider
             var items = new List<LookupItem> { new LookupItem { Handle = new Handle(), DisplayValue = "<None>" } };
 
             // Disposing without a commit is enough here, because the surfaces are only read.
-            using ( var trans = EarthworkProcessor.GetCurrentDocument().Document.TransactionManager.StartTransaction() )
+            using ( var trans = EarthworkProcessor.GetCurrentDocument().TransactionManager.StartTransaction() )
             {
                 var objectIds = EarthworkProcessor.GetCivilDocument().GetSurfaceIds();
 

@@ -21,5 +21,8 @@ namespace TELBEZO.CIM.EarthworkProcessor.Enums
 
         [Description("Sign always (+/-)")]
         SignAlways,
+
+        [Description("None")]
+        None,
     }
 }

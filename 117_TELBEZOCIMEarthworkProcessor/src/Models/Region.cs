@@ -116,6 +116,22 @@ namespace TELBEZO.CIM.EarthworkProcessor.Models
 		internal Point3dCollection Point3DCollection { get; set; }
 
 		/// <summary>
+		/// The description of the layer, the name and description of the style, and the centre of the outline's
+		/// extents (survey figure regions read them).
+		/// </summary>
+		[JsonIgnore]
+		public string LayerDescription { get; set; }
+
+		[JsonIgnore]
+		public string StyleName { get; set; }
+
+		[JsonIgnore]
+		public string StyleDescription { get; set; }
+
+		[JsonIgnore]
+		public Point3d Centroid { get; set; }
+
+		/// <summary>
 		/// Store the extents information for the region
 		/// </summary>
 		[JsonIgnore]
@@ -335,7 +351,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.Models
 			}
 
 			//convert the point from the Current UCS to the World UCS
-			pointToSide = pointToSide.TransformBy(EarthworkLicense.Context.GetDocument().Editor.CurrentUserCoordinateSystem.Inverse());
+			pointToSide = pointToSide.TransformBy(EarthworkProcessor.GetDocument().Editor.CurrentUserCoordinateSystem.Inverse());
 
 			return isReversed;
 		}

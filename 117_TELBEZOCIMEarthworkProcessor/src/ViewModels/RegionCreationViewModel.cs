@@ -101,7 +101,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
             // A failed licence acquisition throws, which stops Initialize before analytics start.
             if(!request2.LicenseAcquired)
             {
-                throw new LicenseNotFoundException();
+                throw new TELBEZO.Licensing.Client2.LicenseNotFoundException();
             }
         }
 
@@ -199,7 +199,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
             try
             {
                 var allSelectedRegionReport = GetRegionReportsByRegions(SelectedRegions, Strings.SUCCESS_MESSAGE);
-                var reportResult = RegionReportWindow.ShowWindow(new RegionReportViewModel(allSelectedRegionReport), false, "", true);
+                var reportResult = RegionReportWindow.ShowDialog(new RegionReportViewModel(allSelectedRegionReport), false, "", true);
                 if (reportResult == true)
                 {
                     // After the report window returns true, selected regions whose handle no
@@ -258,7 +258,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
                 // The dialog closes before the report window opens, and the report is modal with
                 // no Show Selected return.
                 DialogResultFunctionHandle.Invoke();
-                RegionReportWindow.ShowWindow(new RegionReportViewModel(allSelectedRegionReport), true, Strings.REGION_REPORT_LABEL, false);
+                RegionReportWindow.ShowDialog(new RegionReportViewModel(allSelectedRegionReport), true, Strings.REGION_REPORT_LABEL, false);
             }
             catch (Exception exception)
             {

@@ -732,7 +732,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
             try
             {
                 // When the signed-in user cannot be read, analytics starts with no user info.
-                var addInAuthentication = new TELBEZO.Authentication.AddIns.AddInAuthentication(Common.MainWindow, TELBEZO.Authentication.Shared.AuthenticationEnvironment.Live);
+                var addInAuthentication = new TELBEZO.Authentication.AddIns.AddInAuthentication(Common.GetProductName(), TELBEZO.Authentication.Shared.AuthenticationEnvironment.Production);
                 var signedInUser = addInAuthentication.GetSignedInUser();
                 var telbezoOrg = new TELBEZO.Analytics.Shared.Models.TelbezoOrganizationInfo(signedInUser.OrganizationId, signedInUser.OrganizationName);
                 telbezoUserInfo = new TELBEZO.Analytics.Shared.Models.TelbezoUserInfo(signedInUser.Id, signedInUser.Email, signedInUser.DisplayName, telbezoOrg);
@@ -773,7 +773,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
             var result = InitializeLicensing(request);
             if (result.LicenseAcquired == false)
             {
-                throw new TELBEZO.Licensing.Client.LicenseNotFoundException();
+                throw new TELBEZO.Licensing.Client2.LicenseNotFoundException();
             }
         }
 
@@ -1494,7 +1494,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
 
         private void ShowRegionReport(List<RegionReport> regionReports)
         {
-            RegionReportWindow.ShowReportDialog(new RegionReportViewModel(regionReports)
+            RegionReportWindow.ShowDialog(new RegionReportViewModel(regionReports)
             {
                 LabelText = "Regions with illegal bounded polygons:"
             });

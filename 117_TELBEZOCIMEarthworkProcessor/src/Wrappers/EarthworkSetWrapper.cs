@@ -41,10 +41,10 @@ namespace TELBEZO.CIM.EarthworkProcessor.Wrappers
             IsExistingSurfaceHasData = true;
             IsExistingSurfaceOverlap = true;
 
-            // The command is made on first use, so MainWindow.Instance() is only called when
+            // The command is made on first use, so MainWindow.GetInstance() is only called when
             // RunEarthworkSetCommand is first read.
             LazyRunEarthworkSetCommand = new Lazy<ICommand>(
-                  () => new LicensedAddInRelayCommand(ExecuteRunCommand, MainWindow.Instance().LicensedViewModel, CanRunCommand, MainWindow.Instance().LicensedViewModel, "Run the selected Earthwork Set, calculate quantities and create Earthworks regions", false, false)
+                  () => new LicensedAddInRelayCommand(ExecuteRunCommand, MainWindow.GetInstance().LicensedViewModel, CanRunCommand, MainWindow.GetInstance().LicensedViewModel, "Run the selected Earthwork Set, calculate quantities and create Earthworks regions", false, false)
             );
         }
 
@@ -472,10 +472,10 @@ namespace TELBEZO.CIM.EarthworkProcessor.Wrappers
             ForceUpdateESCutFillNet = false;
             EarthworkProcessor.PopulateResult(this, silenceMode: true);
 
-            MainWindow.Instance().LicensedViewModel.UpdateEarthworkSetsProvider();
+            MainWindow.GetInstance().LicensedViewModel.UpdateEarthworkSetsProvider();
             // After the provider update, other runnable sets are removed from the drawing, leaving
             // only this set's results drawn; the Id check keeps this set out of the list.
-            var originalEarthworkSets = MainWindow.Instance().LicensedViewModel.EarthworkSets.Where(es => es.CanRun && !es.Id.Equals(this.Id)).ToList();
+            var originalEarthworkSets = MainWindow.GetInstance().LicensedViewModel.EarthworkSets.Where(es => es.CanRun && !es.Id.Equals(this.Id)).ToList();
             if (originalEarthworkSets.Count > 0)
             {
                 EarthworkProcessor.RemoveEarthworkSetsFromAutoCAD(originalEarthworkSets);
@@ -485,8 +485,8 @@ namespace TELBEZO.CIM.EarthworkProcessor.Wrappers
             // closed and this set is refreshed.
             EarthworkProcessor.GetEditor().Regen();
 
-            MainWindow.Instance().LicensedViewModel.FinishProgress();
-            MainWindow.Instance().LicensedViewModel.ExecuteRefreshCommand(new List<EarthworkSetWrapper> { this });
+            MainWindow.GetInstance().LicensedViewModel.FinishProgress();
+            MainWindow.GetInstance().LicensedViewModel.ExecuteRefreshCommand(new List<EarthworkSetWrapper> { this });
         }
 
         /// <summary>
@@ -499,12 +499,12 @@ namespace TELBEZO.CIM.EarthworkProcessor.Wrappers
             {
                 // Without a main window or view model there is nothing to compare against, so the
                 // name counts as unique.
-                if ((MainWindow.Instance() == null) || (MainWindow.Instance().LicensedViewModel == null))
+                if ((MainWindow.GetInstance() == null) || (MainWindow.GetInstance().LicensedViewModel == null))
                 {
                     return isDuplicated;
                 }
 
-                var ESWrapperCollection = MainWindow.Instance().LicensedViewModel.EarthworkSets;
+                var ESWrapperCollection = MainWindow.GetInstance().LicensedViewModel.EarthworkSets;
                 var ESWithDuplicateName = ESWrapperCollection.Where((es) => es.Name.Equals(Name)).ToList();
                 // Count above 1 means another set shares this name; this set is taken out of the
                 // list, and the error is put on each of the others.
@@ -551,7 +551,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.Wrappers
             // Also used by Summarize, so any summary marks the totals as pending until the next
             // run.
             ForceUpdateESCutFillNet = true;
-            MainWindow.Instance().LicensedViewModel.UpdateExistingSurface(affectedEarthworkSet: null);
+            MainWindow.GetInstance().LicensedViewModel.UpdateExistingSurface(affectedEarthworkSet: null);
             // Passing null raises a change for every property, so all bindings on this set read
             // their values again.
             OnPropertyChanged(null);//Refresh all ES affect

@@ -222,7 +222,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
         private void FieldFormatting(object param)
         {
             // The dialog edits a clone, so cancelling leaves the column unchanged.
-            if (FieldFormattingWindow.ShowDialog(new FieldFormattingViewModel(SelectedExcelOrTableExportColumn.GetClone()), _parentViewModel.GetOwnerWindow(), out DataColumn updatedDataColumn))
+            if (FieldFormattingWindow.IsFormattingApplied(new FieldFormattingViewModel(SelectedExcelOrTableExportColumn.GetClone()), _parentViewModel.GetOwnerWindow(), out DataColumn updatedDataColumn))
             {
                 // The selection is looked up in both lists by reference; a selection only in the
                 // display list gives index -1 in the full list.

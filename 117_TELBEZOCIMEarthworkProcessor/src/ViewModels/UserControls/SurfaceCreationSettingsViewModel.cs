@@ -231,7 +231,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
                     // The dialog edits a copy of the model, so cancelling leaves the selected set
                     // unchanged.
                     var vm = new BreaklineSettingsViewModel(new BreaklineSettingsWrapper(this.SelectedSurfaceCreationES.BreaklineSettings.GetModel()));
-                    if (BreaklineSettingsWindow.ShowSettingsDialog(vm, _parentViewModel.GetCivilWindowHandle(), out tmp))
+                    if (BreaklineSettingsWindow.OpenWindow(vm, _parentViewModel.GetCivilWindowHandle(), out tmp))
                     {
                         this.SelectedSurfaceCreationES.BreaklineSettings = new BreaklineSettingsWrapper(tmp.GetModel());
                         this.SelectedSurfaceCreationES.Model.BreaklineSettings = tmp.GetModel();

@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.AutoCAD.ApplicationServices
 {
-    public static class Application
+    public static partial class Application
     {
         public static DocumentCollection DocumentManager => Core.Application.DocumentManager;
         public static Version Version => Core.Application.Version;

@@ -1,9 +1,13 @@
-// Part of the stand-in for Autodesk.AutoCAD.DatabaseServices.Database: the layout and table style dictionaries,
-// kept in the named objects dictionary as AutoCAD keeps them (made on first use, the table styles with "Standard").
+// Part of the stand-in for Autodesk.AutoCAD.DatabaseServices.Database: its linear precision, and the layout and table
+// style dictionaries, kept in the named objects dictionary as AutoCAD keeps them (made on first use, the table styles
+// with "Standard").
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     public partial class Database
     {
+        /// <summary>The drawing's linear precision (LUPREC).</summary>
+        public int Luprec { get; set; } = 4;
+
         public ObjectId LayoutDictionaryId => NamedDictionary("ACAD_LAYOUT", null);
 
         public ObjectId TableStyleDictionaryId => NamedDictionary("ACAD_TABLESTYLE", "Standard");

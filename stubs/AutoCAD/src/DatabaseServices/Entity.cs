@@ -9,7 +9,7 @@ using Newtonsoft.Json;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public abstract class Entity : DBObject
+    public abstract partial class Entity : DBObject
     {
         public string Layer { get; set; } = "0";
         public int ColorIndex { get; set; } = 256;

@@ -10,7 +10,7 @@ using Newtonsoft.Json;
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     [DxfName("LWPOLYLINE")]
-    public class Polyline : Curve
+    public partial class Polyline : Curve
     {
         [JsonProperty] internal List<Point2d> Points = new List<Point2d>();
         [JsonProperty] internal List<double> Bulges = new List<double>();

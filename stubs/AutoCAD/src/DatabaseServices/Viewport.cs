@@ -1,5 +1,5 @@
 // Stand-in for Autodesk.AutoCAD.DatabaseServices.Viewport: a paper-space window onto model space (its view centre,
-// height and twist).
+// height, scale, target and twist).
 using System.Collections.Generic;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
@@ -15,6 +15,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Point2d ViewCenter { get; set; }
         public double ViewHeight { get; set; }
         public double TwistAngle { get; set; }
+        public double CustomScale { get; set; } = 1.0;
+        public Point3d ViewTarget { get; set; }
+        public Vector3d ViewDirection { get; set; } = Vector3d.ZAxis;
         public bool PerspectiveOn { get; set; }
 
         protected internal override IEnumerable<Point3d> ExtentsPoints() => new[]

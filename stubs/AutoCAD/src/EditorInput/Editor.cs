@@ -13,7 +13,7 @@ using Autodesk.AutoCAD.StandIn;
 
 namespace Autodesk.AutoCAD.EditorInput
 {
-    public class Editor
+    public partial class Editor
     {
         private readonly Document _document;
         private ObjectId[] _implied = new ObjectId[0];

@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.AutoCAD.Geometry
 {
-    public struct Matrix3d
+    public partial struct Matrix3d
     {
         private double[] _m;
 

@@ -7,7 +7,7 @@ using Newtonsoft.Json;
 namespace Autodesk.Civil.DatabaseServices
 {
     [Autodesk.AutoCAD.Runtime.DxfName("AECC_FEATURE_LINE")]
-    public class FeatureLine : Feature
+    public partial class FeatureLine : Feature
     {
         [JsonProperty] internal List<Point3d> Points = new List<Point3d>();
 

@@ -3,7 +3,7 @@
 namespace Autodesk.Civil.DatabaseServices
 {
     [Autodesk.AutoCAD.Runtime.DxfName("AECC_PARCEL_SEGMENT")]
-    public class ParcelSegment : Entity
+    public partial class ParcelSegment : Entity
     {
 
     }

@@ -1,5 +1,5 @@
 // Stand-in for Autodesk.Civil.Settings.SettingsAmbient: how the drawing shows volumes, areas and distances
-// (unit and sign of each).
+// (unit, sign and precision of each).
 namespace Autodesk.Civil.Settings
 {
     public class SettingsAmbient
@@ -11,6 +11,7 @@ namespace Autodesk.Civil.Settings
         public class SettingsUnitlessNumber
         {
             public Property<SignType> Sign { get; set; } = new Property<SignType>(SignType.SignNegative);
+            public Property<int> Precision { get; set; } = new Property<int>(2);
         }
 
         public class SettingsUnitNumber<T> : SettingsUnitlessNumber

@@ -6,7 +6,7 @@ using Autodesk.AutoCAD.StandIn;
 
 namespace Autodesk.AutoCAD.ApplicationServices.Core
 {
-    public static class Application
+    public static partial class Application
     {
         private static readonly Dictionary<string, object> Variables = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
         {

@@ -1,0 +1,12 @@
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.RowsCollection: a table's rows by index.
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    public class RowsCollection
+    {
+        private readonly Table _table;
+
+        internal RowsCollection(Table table) { _table = table; }
+
+        public Row this[int index] => new Row(_table, index);
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for Autodesk.Civil.DatabaseServices.Styles.LabelStylesNode: a node of the label styles, with the defaults
+// new labels take (the text style: "Standard").
+namespace Autodesk.Civil.DatabaseServices.Styles
+{
+    public abstract class LabelStylesNode
+    {
+        public LabelStyleDefault DefaultLabelStyle { get; } = new LabelStyleDefault();
+    }
+}
