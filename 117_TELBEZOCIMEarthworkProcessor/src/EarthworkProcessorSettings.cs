@@ -152,6 +152,8 @@ namespace TELBEZO.CIM.EarthworkProcessor
         /// <summary>
         /// Sets the Data Columns and updates the DataColumns on LabelSettings with new properties and removes deprecated properties.
         /// </summary>
+        internal void AddMissingRegionFields() => SetDataColumns();
+
         internal void SetDataColumns()
         {
             var supportedDataColumns = EarthworkProcessor.GetDataColumns();

@@ -116,6 +116,8 @@ namespace TELBEZO.CIM.EarthworkProcessor
             }
             base.OnPreviewMouseLeftButtonUp(e);
         }
+        internal void RestoreLayout() => ApplyColumnInfo();
+
         internal void ApplyColumnInfo()
         {
             // Sorting is reset before reapplying; ColumnInfo.Apply restores only widths.

@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
 {
-    internal class AddDeleteDataColumnViewModel : BindableBase
+    internal partial class AddDeleteDataColumnViewModel : BindableBase
     {
         ObservableCollection<CheckedListItem<string>> _dataColumns;
         public ObservableCollection<CheckedListItem<string>> DataColumns

@@ -11,6 +11,8 @@ namespace TELBEZO.CIM.EarthworkProcessor.Classes
         /// Hides the add-in window while the user works in the drawing, then always brings it back
         /// in the finally block, even when the action fails.
         /// </summary>
+        internal static void RunWithWindowHidden(IAutoCADAddinWindow window, Action actionToDo) => UseWindowButPreventEsc(window, actionToDo);
+
         internal static void UseWindowButPreventEsc(IAutoCADAddinWindow window, Action actionToDo)
         {
             var beforeState = window.WindowState;

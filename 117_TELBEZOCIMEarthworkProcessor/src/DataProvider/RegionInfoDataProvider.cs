@@ -94,6 +94,9 @@ namespace TELBEZO.CIM.EarthworkProcessor.DataProvider
             }
         }
 
+        internal List<Region> GetRegionsInfo(Database db, Transaction trans, List<Region> previouslySelectedRegions, out bool containsWarning)
+            => SelectRegions(db, trans, previouslySelectedRegions, out containsWarning);
+
         internal List<Region> SelectRegions(Database db, Transaction trans, List<Region> previouslySelectedRegions, out bool containsWarning)
         {
             var entityHighlighter = new EntityHighlighter();

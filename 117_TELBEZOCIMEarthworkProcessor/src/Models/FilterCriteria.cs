@@ -33,5 +33,6 @@ namespace TELBEZO.CIM.EarthworkProcessor.Models
             _Layer = e.Name.Split('|').Last();
             _LayerDesc = e.Description;
         }
+        internal bool IsMatch(FilterSettings filterSettings) => filterSettings.Matches(this);
     }
 }

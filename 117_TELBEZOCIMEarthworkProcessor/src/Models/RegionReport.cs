@@ -57,5 +57,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.Models
         }
 
         public ICommand ZoomToRegionCommand { get; private set; }
+
+        internal void SetExtents(Extents3d extents) => BoundingBox = extents;
     }
 }

@@ -14,7 +14,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
     /// Class for field formatting view model.
     /// </summary>
     ///
-    internal class FieldFormattingViewModel : CivilViewModelBase
+    internal partial class FieldFormattingViewModel : CivilViewModelBase
     {
         private DataColumn _selectedDataColumn;
 

@@ -8,7 +8,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
     /// Class for filter detail view model.
     /// </summary>
     ///
-    internal class FilterDetailViewModel : CivilViewModelBase
+    internal partial class FilterDetailViewModel : CivilViewModelBase
     {
         #region Member Variables
 

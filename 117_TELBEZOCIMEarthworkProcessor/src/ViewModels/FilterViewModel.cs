@@ -15,7 +15,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
     /// Class for filter view model.
     /// </summary>
     ///
-    internal class FilterViewModel : CivilViewModelBase
+    internal partial class FilterViewModel : CivilViewModelBase
     {
         #region Member Variables
 

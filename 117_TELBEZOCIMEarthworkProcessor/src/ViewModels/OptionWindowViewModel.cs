@@ -12,7 +12,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
     /// <summary>
     /// View model for the options dialog; it reads and replaces the main view's earthwork sets.
     /// </summary>
-    internal class OptionWindowViewModel : CivilViewModelBase
+    internal partial class OptionWindowViewModel : CivilViewModelBase
     {
         private readonly ViewModelMain viewModelMain;
         public DefaultSettingsViewModel DefaultSettingsViewModel { get; }

@@ -17,7 +17,7 @@ using TELBEZO.Util.DebugTools;
 
 namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
 {
-	internal class RegionCreationViewModel : CivilMainViewModelBase
+	internal partial class RegionCreationViewModel : CivilMainViewModelBase
 	{
 		#region Properties
 

@@ -8,7 +8,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
     /// Backs the report window that lists one row per region. Each row holds its handle, names,
     /// extents and a success or failed result.
     /// </summary>
-    internal class RegionReportViewModel : CivilViewModelBase
+    internal partial class RegionReportViewModel : CivilViewModelBase
     {
         #region Properties
 

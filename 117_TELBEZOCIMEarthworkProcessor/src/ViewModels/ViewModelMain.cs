@@ -17,7 +17,7 @@ using System.Windows.Input;
 
 namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
 {
-    internal class ViewModelMain : TELBEZO.C3D.Shared.ViewModels.CivilMainViewModelBase
+    internal partial class ViewModelMain : TELBEZO.C3D.Shared.ViewModels.CivilMainViewModelBase
     {
         #region Fields
 

@@ -83,7 +83,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.Windows
                     // top of an existing one.
                     if( vm.BreaklineSettings.HasErrors == false )
                     {
-                        vm.BreaklineSettings.AddError(nameof(vm.BreaklineSettings.SearchRadiusMaxValue), "CheckDisplayMateriale.ErrorTextRequired");
+                        vm.BreaklineSettings.AddError(nameof(vm.BreaklineSettings.SuppMidOrdDistance), "CheckDisplayMateriale.ErrorTextRequired");
                     }
                 }
             }
@@ -91,9 +91,9 @@ namespace TELBEZO.CIM.EarthworkProcessor.Windows
             {
                 if( DataContext is BreaklineSettingsViewModel vm )
                 {
-                    // Clearing on Removed drops every error on SearchRadiusMaxValue, including any
+                    // Clearing on Removed drops every error on SuppMidOrdDistance, including any
                     // the wrapper added itself.
-                    vm.BreaklineSettings.ClearError(nameof(vm.BreaklineSettings.SearchRadiusMaxValue));
+                    vm.BreaklineSettings.RemoveError(nameof(vm.BreaklineSettings.SuppMidOrdDistance));
                 }
             }
         }

@@ -7,7 +7,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.Wrappers
     /// Provides a wrapper for the Models.BreaklineSettings object.
     /// </summary>
     /// <seealso cref="TELBEZO.Wpf.Shared.ModelWrapper{TELBEZO.CIM.EarthworkProcessor.Models.BreaklineSettings}" />
-    internal class BreaklineSettingsWrapper : ModelWrapper<BreaklineSettings>
+    internal partial class BreaklineSettingsWrapper : ModelWrapper<BreaklineSettings>
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="BreaklineSettingsWrapper"/> class.

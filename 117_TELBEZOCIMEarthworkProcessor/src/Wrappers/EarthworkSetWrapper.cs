@@ -17,7 +17,7 @@ using System.Windows.Input;
 
 namespace TELBEZO.CIM.EarthworkProcessor.Wrappers
 {
-    class EarthworkSetWrapper : ModelWrapper<EarthworkSet>
+    partial class EarthworkSetWrapper : ModelWrapper<EarthworkSet>
     {
         private bool _IsProposedSurfaceHasData;
         private bool _IsProposedSurfaceOverlap;

@@ -12,7 +12,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.Wrappers
     /// <summary>
     /// Wrapper around <see cref="Region"/> used for our <see cref="RegionListControl"/>
     /// </summary>
-    internal class RegionWrapper : ModelWrapper<Region>
+    internal partial class RegionWrapper : ModelWrapper<Region>
     {
         #region Constructors / Destructors
 

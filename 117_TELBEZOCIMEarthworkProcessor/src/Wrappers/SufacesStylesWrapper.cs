@@ -6,7 +6,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.Wrappers
     /// Holds the style id chosen for each surface kind; ExtractEntity copies them into a new model
     /// rather than returning the wrapped one.
     /// </summary>
-    class SufacesStylesWrapper : ModelWrapper<Models.SurfacesStyles>
+    partial class SufacesStylesWrapper : ModelWrapper<Models.SurfacesStyles>
     {
         #region Constructors
 

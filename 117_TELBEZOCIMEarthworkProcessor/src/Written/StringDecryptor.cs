@@ -7,5 +7,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
     internal static class StringDecryptor
     {
         internal static string Get(int id) => id.ToString();
+
+        internal static string KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(int id) => id.ToString();
     }
 }

@@ -6,7 +6,7 @@ using ClosedXML.Excel;
 
 namespace SpreadsheetGear
 {
-    public static class Factory
+    public static partial class Factory
     {
         public static IWorkbook GetWorkbook()
         {

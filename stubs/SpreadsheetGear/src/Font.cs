@@ -3,7 +3,7 @@ using ClosedXML.Excel;
 
 namespace SpreadsheetGear
 {
-    internal class Font : IFont
+    internal partial class Font : IFont
     {
         private readonly IXLRange range;
 

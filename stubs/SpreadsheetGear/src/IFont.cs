@@ -1,7 +1,7 @@
 // Stands in for SpreadsheetGear.IFont: the font of a range's cells.
 namespace SpreadsheetGear
 {
-    public interface IFont
+    public partial interface IFont
     {
         bool Bold { get; set; }
     }

@@ -6,7 +6,7 @@ using System.Windows.Input;
 
 namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
 {
-    internal class DefaultSettingsViewModel : CivilViewModelBase
+    internal partial class DefaultSettingsViewModel : CivilViewModelBase
     {
         private readonly OptionWindowViewModel _parentViewModel;
         private DefaultSettings _defaultSettings;

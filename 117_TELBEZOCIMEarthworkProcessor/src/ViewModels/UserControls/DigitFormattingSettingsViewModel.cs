@@ -3,7 +3,7 @@ using TELBEZO.CIM.EarthworkProcessor.Models;
 
 namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
 {
-    internal class DigitFormattingSettingsViewModel : CivilViewModelBase
+    internal partial class DigitFormattingSettingsViewModel : CivilViewModelBase
     {
         private DigitFormattings _digitFormattings;
 

@@ -16,7 +16,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
     /// Keeps two column lists: the full set that is saved, and a display list of cloned, shown
     /// columns whose order the user edits.
     /// </summary>
-    internal class ExcelOrTableExportSettingsViewModel : CivilViewModelBase
+    internal partial class ExcelOrTableExportSettingsViewModel : CivilViewModelBase
     {
         private readonly OptionWindowViewModel _parentViewModel;
         private IEnumerable<LookupItem> _tableStylesLookupProvider;

@@ -12,7 +12,7 @@ using TELBEZO.CIM.EarthworkProcessor.Windows;
 
 namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
 {
-    internal class LabelAndReportSettingsViewModel : CivilViewModelBase
+    internal partial class LabelAndReportSettingsViewModel : CivilViewModelBase
     {
         private readonly OptionWindowViewModel _optionWindowViewModel;
         private ObservableCollection<DataColumn> _labelDataColumns;

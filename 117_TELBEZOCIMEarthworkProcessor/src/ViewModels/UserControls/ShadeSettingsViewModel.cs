@@ -11,7 +11,7 @@ using TELBEZO.CIM.EarthworkProcessor.Models;
 using TELBEZO.CIM.EarthworkProcessor.Wrappers;
 
 namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls {
-	internal class ShadeSettingsViewModel : CivilViewModelBase {
+	internal partial class ShadeSettingsViewModel : CivilViewModelBase {
 		ObservableCollection<ShadeWrapper> shadings;
 		public ObservableCollection<ShadeWrapper> Shadings {
 			get => shadings;

@@ -20,7 +20,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
     /// <summary>
     ///  View Model for the Surface Settings user control.
     /// </summary>
-    internal class SurfaceCreationSettingsViewModel : CivilViewModelBase
+    internal partial class SurfaceCreationSettingsViewModel : CivilViewModelBase
     {
         #region Private Data Members
 

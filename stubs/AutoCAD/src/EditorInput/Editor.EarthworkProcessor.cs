@@ -1,7 +1,7 @@
-// Part of the stand-in for Autodesk.AutoCAD.EditorInput.Editor: user interaction from a modeless window, and running
-// a command with its answers. The commands the stand-in knows: OFFSET (distance, object, point on the side to offset
-// to; a closed outline is offset to the inside or the outside of the point's side). Other commands are reported as
-// unknown on the command line and change nothing.
+// Part of the stand-in for Autodesk.AutoCAD.EditorInput.Editor: user interaction from a modeless window, the user
+// coordinate system, asking for a point, and running a command with its answers. The commands the stand-in knows:
+// OFFSET (distance, object, point on the side to offset to; a closed outline is offset to the inside or the outside of
+// the point's side). Other commands are reported as unknown on the command line and change nothing.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,6 +13,20 @@ namespace Autodesk.AutoCAD.EditorInput
     public partial class Editor
     {
         public EditorUserInteraction StartUserInteraction(System.Windows.Window window) => new EditorUserInteraction();
+
+        /// <summary>The user coordinate system: the world's here.</summary>
+        public Matrix3d CurrentUserCoordinateSystem { get; set; } = Matrix3d.Identity;
+
+        /// <summary>Asks for a point, answered "x,y" or "x,y,z"; any other answer cancels.</summary>
+        public PromptPointResult GetPoint(string message)
+        {
+            var parts = (Ask(message) ?? string.Empty).Split(',');
+            var values = new double[3];
+            bool ok = parts.Length >= 2 && parts.Length <= 3;
+            for (int i = 0; ok && i < parts.Length; i++)
+                ok = double.TryParse(parts[i].Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out values[i]);
+            return ok ? new PromptPointResult(PromptStatus.OK, new Point3d(values)) : new PromptPointResult(PromptStatus.Cancel, Point3d.Origin);
+        }
 
         public void Command(params object[] parameters)
         {
