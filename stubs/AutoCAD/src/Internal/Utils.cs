@@ -1,4 +1,4 @@
-// Stand-in for Autodesk.AutoCAD.Internal.Utils: moves the keyboard focus to the drawing (no window here).
+// Stand-in for Autodesk.AutoCAD.Internal.Utils: the host has no drawing window to focus.
 namespace Autodesk.AutoCAD.Internal
 {
     public static class Utils

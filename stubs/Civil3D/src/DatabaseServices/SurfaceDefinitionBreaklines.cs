@@ -1,5 +1,7 @@
-// Stand-in for Autodesk.Civil.DatabaseServices.SurfaceDefinitionBreaklines: a TIN surface's breaklines, each kept as
-// the 3D points taken from its entity when it was added (supplemented and weeded as asked).
+// Stand-in for Autodesk.Civil.DatabaseServices.SurfaceDefinitionBreaklines: a TIN surface's breaklines. Adding
+// breaklines puts the vertices of each curve or feature line into the surface's points at once, supplemented and
+// weeded as asked (the stand-in's curves are straight segments, so the mid-ordinate distance has no effect); the
+// surface keeps each breakline's points, so removing one and rebuilding leaves them out.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,26 +12,35 @@ namespace Autodesk.Civil.DatabaseServices
 {
     public class SurfaceDefinitionBreaklines
     {
-        public List<List<Point3d>> Breaklines { get; set; } = new List<List<Point3d>>();
+        private readonly TinSurface _surface;
 
-        public int Count => Breaklines.Count;
+        internal SurfaceDefinitionBreaklines(TinSurface surface) { _surface = surface; }
 
-        public void RemoveAt(int index) => Breaklines.RemoveAt(index);
+        public int Count => _surface.Breaklines.Count;
+
+        public void RemoveAt(int index)
+        {
+            _surface.Database?.Touch(_surface);
+            _surface.Breaklines.RemoveAt(index);
+        }
 
         /// <summary>
-        /// Adds a breakline for each polyline, 3D polyline or feature line: its vertices (a polyline at its elevation),
-        /// with a point every supplementing distance along longer segments (0: none), and without the vertices that
-        /// lie closer than the weeding distance to the last one kept while turning by less than the weeding angle in
-        /// degrees (0: no weeding). Segments are straight here, so the mid-ordinate distance (for arcs) has no effect.
+        /// Adds a breakline for each entity: its vertices, with a point every maximum distance along longer segments
+        /// (0: none), and without the vertices that lie closer than the weeding distance to the last one kept while
+        /// turning by less than the weeding angle in degrees (0: no weeding).
         /// </summary>
         public void AddStandardBreaklines(ObjectIdCollection entities, double midOrdinateDistance, double maximumDistance,
             double weedingDistance, double weedingAngle)
         {
+            _surface.Database?.Touch(_surface);
+            _surface.KeepOwnPoints();
             foreach (ObjectId id in entities)
             {
                 var vertices = Vertices(id.GetObject(OpenMode.ForRead));
                 if (vertices.Count < 2) continue;
-                Breaklines.Add(Supplement(Weed(vertices, weedingDistance, weedingAngle), maximumDistance));
+                var breakline = Supplement(Weed(vertices, weedingDistance, weedingAngle), maximumDistance);
+                _surface.Breaklines.Add(breakline);
+                _surface.Points.AddRange(breakline);
             }
         }
 
@@ -41,10 +52,10 @@ namespace Autodesk.Civil.DatabaseServices
                     var points = Enumerable.Range(0, p.NumberOfVertices).Select(p.GetPoint3dAt).ToList();
                     if (p.Closed && points.Count > 0) points.Add(points[0]);
                     return points;
-                case Polyline3d p3:
-                    return p3.Cast<ObjectId>().Select(v => ((PolylineVertex3d)v.GetObject(OpenMode.ForRead)).Position).ToList();
                 case FeatureLine f:
                     return f.GetPoints(FeatureLinePointType.AllPoints).Cast<Point3d>().ToList();
+                case Curve c:
+                    return c.PathPoints().ToList();
                 default:
                     return new List<Point3d>();
             }

@@ -13,7 +13,8 @@ namespace Autodesk.Civil.DatabaseServices
         /// <summary>The points the surface had of its own before its first breakline or operation.</summary>
         [JsonProperty] internal List<Point3d> OwnPoints;
 
-        public SurfaceDefinitionBreaklines BreaklinesDefinition { get; set; } = new SurfaceDefinitionBreaklines();
+        /// <summary>The points of each breakline, as they were taken when it was added.</summary>
+        [JsonProperty] internal List<List<Point3d>> Breaklines = new List<List<Point3d>>();
 
         public SurfaceOperationCollection Operations { get; set; } = new SurfaceOperationCollection();
 
@@ -40,7 +41,7 @@ namespace Autodesk.Civil.DatabaseServices
             Database?.Touch(this);
             KeepOwnPoints();
             var points = new List<Point3d>(OwnPoints);
-            foreach (var breakline in BreaklinesDefinition.Breaklines) points.AddRange(breakline);
+            foreach (var breakline in Breaklines) points.AddRange(breakline);
             foreach (var operation in Operations.Items)
             {
                 if (operation.Kind == SurfaceOperation.Paste && operation.SurfaceId.IsValid && !operation.SurfaceId.IsErased)
