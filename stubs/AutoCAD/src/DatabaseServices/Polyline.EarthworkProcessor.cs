@@ -1,5 +1,5 @@
-// Part of the stand-in for Autodesk.AutoCAD.DatabaseServices.Polyline: the direction along it, and its vertices for
-// the stand-in's OFFSET command.
+// Part of the stand-in for Autodesk.AutoCAD.DatabaseServices.Polyline: the direction along it (closing segment
+// included), and its vertices for the stand-in's OFFSET command.
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.AutoCAD.Geometry;
@@ -8,8 +8,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
 {
     public partial class Polyline
     {
-        /// <summary>The direction of the straight segment the point lies on (the first segment whose line is nearest).</summary>
-        public Vector3d GetFirstDerivative(Point3d point)
+        /// <summary>The direction of the segment nearest to the point, the closing segment of a closed polyline included.</summary>
+        public override Vector3d GetFirstDerivative(Point3d point)
         {
             int n = IsClosed ? Points.Count : Points.Count - 1, best = 0;
             double bestDistance = double.MaxValue;
