@@ -42,7 +42,15 @@ namespace AcadHost
             var appType = assembly.GetCustomAttributes<ExtensionApplicationAttribute>().Select(a => a.Type).FirstOrDefault()
                           ?? types.FirstOrDefault(t => typeof(IExtensionApplication).IsAssignableFrom(t) && !t.IsAbstract);
             var app = appType == null ? null : (IExtensionApplication)Activator.CreateInstance(appType);
-            app?.Initialize();
+            try
+            {
+                app?.Initialize();
+            }
+            catch (System.Exception e)
+            {
+                // AutoCAD reports an application whose Initialize throws and carries on.
+                document.Editor.WriteMessage("\nException in " + appType.FullName + ".Initialize: " + e.Message);
+            }
 
             var method = types.SelectMany(t => t.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static))
                               .FirstOrDefault(m => m.GetCustomAttributes<CommandMethodAttribute>()
@@ -78,8 +86,26 @@ namespace AcadHost
 
         private static Type[] LoadableTypes(Assembly assembly)
         {
-            try { return assembly.GetTypes(); }
-            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); }
+            Type[] types;
+            try { types = assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+            return types.Where(Loads).ToArray();
+        }
+
+        // A type that names one Mono can't load (WPF's) fails to load itself; AutoCAD would load it, but no command
+        // or application of it can run here, so it is left out.
+        private static bool Loads(Type type)
+        {
+            try
+            {
+                typeof(IExtensionApplication).IsAssignableFrom(type);
+                type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
+                return true;
+            }
+            catch (System.Exception e) when (e is TypeLoadException || e is FileNotFoundException)
+            {
+                return false;
+            }
         }
     }
 }
