@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using TELBEZO.Analytics;
 using SG = SpreadsheetGear;
 using TELBEZO.Util.CommonDialogs;
 using System.Runtime.CompilerServices;
@@ -26,31 +25,31 @@ namespace TELBEZO.CIM.PipeDesigner
                 string[] defaultOrder;
                 if (PipeSetting == 0)
                 {
-                    defaultOrder = Common.JKMDBNCEKNCIMNHNFHAGJHKFOPAHDIFNKKBO;
+                    defaultOrder = Common.FlowLineColumnOrder;
                 }
                 else if (PipeSetting == PipeMethod.PipeCrown)
                 {
-                    defaultOrder = Common.CCCPKIMKMANCBKMJKCEJCHGBJLFGEONILJOB;
+                    defaultOrder = Common.CrownColumnOrder;
                 }
                 else if (PipeSetting == PipeMethod.PipeTop)
                 {
-                    defaultOrder = Common.JDMCKIHBKIJIENEOKFBIIKJMJGKDGBBJBPJM;
+                    defaultOrder = Common.TopColumnOrder;
                 }
                 else
                 {
-                    defaultOrder = Common.JKMDBNCEKNCIMNHNFHAGJHKFOPAHDIFNKKBO;
+                    defaultOrder = Common.FlowLineColumnOrder;
                 }
-                if (UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().ColumnOrder != null && !UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().ColumnOrder.Contains("") && UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().ColumnOrder.Count == defaultOrder.Length)
+                if (UserSettings.GetInstance().ColumnOrder != null && !UserSettings.GetInstance().ColumnOrder.Contains("") && UserSettings.GetInstance().ColumnOrder.Count == defaultOrder.Length)
                 {
-                    List<string> columnOrder = UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().ColumnOrder;
-                    SpreadsheetGearFunctions.NameColumn = columnOrder.IndexOf("Dim row");
+                    List<string> columnOrder = UserSettings.GetInstance().ColumnOrder;
+                    SpreadsheetGearFunctions.NameColumn = columnOrder.IndexOf(defaultOrder[0]);
                     // This search is bounded by the LabelStartColumn value from before this call,
-                    // because LabelStartColumn is reassigned further down. The names "Thick" and
-                    // "Invert" appear twice in the order, and this loop finds the first
-                    // occurrence.
+                    // because LabelStartColumn is reassigned further down. The names of columns 1
+                    // and 2 appear twice in the order, and this loop finds the first occurrence.
+                    // Each column is found by its name in the default order of the pipe method.
                     for (int index = 0; index < SpreadsheetGearFunctions.LabelStartColumn; index++)
                     {
-                        if (columnOrder[index] == "Thick")
+                        if (columnOrder[index] == defaultOrder[1])
                         {
                             SpreadsheetGearFunctions.DescriptionColumn = index;
                             break;
@@ -58,7 +57,7 @@ namespace TELBEZO.CIM.PipeDesigner
                     }
                     for (int index = 0; index < SpreadsheetGearFunctions.LabelStartColumn; index++)
                     {
-                        if (columnOrder[index] == "Invert")
+                        if (columnOrder[index] == defaultOrder[2])
                         {
                             SpreadsheetGearFunctions.LastDataColumn = index;
                             break;
@@ -66,23 +65,23 @@ namespace TELBEZO.CIM.PipeDesigner
                     }
                     // IndexOf returns -1 for a name that is absent, and that -1 is stored as the
                     // column index.
-                    SpreadsheetGearFunctions.FirstLockedColumn = columnOrder.IndexOf("Length");
-                    SpreadsheetGearFunctions.LengthColumn = columnOrder.IndexOf("Drop");
-                    SpreadsheetGearFunctions.DepthColumn2 = columnOrder.IndexOf("Slope");
-                    SpreadsheetGearFunctions.DepthColumn = columnOrder.IndexOf("Rise");
-                    SpreadsheetGearFunctions.DistanceColumn = columnOrder.IndexOf("Sump");
-                    SpreadsheetGearFunctions.InvertColumn = columnOrder.IndexOf("Slope H1");
-                    SpreadsheetGearFunctions.OffsetColumn = columnOrder.IndexOf("Slope H2");
-                    SpreadsheetGearFunctions.ValueResetColumn = columnOrder.IndexOf("Invert elev.");
-                    SpreadsheetGearFunctions.ReferenceColumn = columnOrder.IndexOf("Inv. H1");
+                    SpreadsheetGearFunctions.FirstLockedColumn = columnOrder.IndexOf(defaultOrder[3]);
+                    SpreadsheetGearFunctions.LengthColumn = columnOrder.IndexOf(defaultOrder[4]);
+                    SpreadsheetGearFunctions.DepthColumn2 = columnOrder.IndexOf(defaultOrder[5]);
+                    SpreadsheetGearFunctions.DepthColumn = columnOrder.IndexOf(defaultOrder[6]);
+                    SpreadsheetGearFunctions.DistanceColumn = columnOrder.IndexOf(defaultOrder[7]);
+                    SpreadsheetGearFunctions.InvertColumn = columnOrder.IndexOf(defaultOrder[8]);
+                    SpreadsheetGearFunctions.OffsetColumn = columnOrder.IndexOf(defaultOrder[9]);
+                    SpreadsheetGearFunctions.ValueResetColumn = columnOrder.IndexOf(defaultOrder[10]);
+                    SpreadsheetGearFunctions.ReferenceColumn = columnOrder.IndexOf(defaultOrder[11]);
                     // LabelStartColumn must be set before the two loops below, which find the
-                    // second "Thick" and "Invert" from here on. Their upper bound is still the
+                    // second copies of the names of columns 1 and 2 from here on. Their upper bound is still the
                     // PipeRangeEndColumn from before this call, because that column is only
                     // reassigned near the end.
-                    SpreadsheetGearFunctions.LabelStartColumn = columnOrder.IndexOf("Inv. H2");
+                    SpreadsheetGearFunctions.LabelStartColumn = columnOrder.IndexOf(defaultOrder[12]);
                     for (int index = SpreadsheetGearFunctions.LabelStartColumn; index < SpreadsheetGearFunctions.PipeRangeEndColumn; index++)
                     {
-                        if (columnOrder[index] == "Thick")
+                        if (columnOrder[index] == defaultOrder[13])
                         {
                             SpreadsheetGearFunctions.LabelEndColumn = index;
                             break;
@@ -90,54 +89,53 @@ namespace TELBEZO.CIM.PipeDesigner
                     }
                     for (int index = SpreadsheetGearFunctions.LabelStartColumn; index < SpreadsheetGearFunctions.PipeRangeEndColumn; index++)
                     {
-                        if (columnOrder[index] == "Invert")
+                        if (columnOrder[index] == defaultOrder[14])
                         {
                             SpreadsheetGearFunctions.ElevationColumn = index;
                             break;
                         }
                     }
-                    // The depth and diameter column names carry an " Above" or " Below" suffix for
-                    // the PipeCrown and PipeTop methods. The unsuffixed name is used when
-                    // PipeSetting is 0 or any other value.
+                    // The depth and diameter column names differ for the PipeCrown and PipeTop
+                    // methods; the default order chosen above for PipeSetting holds the right one.
                     if (PipeSetting == 0)
                     {
-                        SpreadsheetGearFunctions.StartDepthColumn = columnOrder.IndexOf("Dim row last");
+                        SpreadsheetGearFunctions.StartDepthColumn = columnOrder.IndexOf(defaultOrder[15]);
                     }
                     else if (PipeSetting == PipeMethod.PipeCrown)
                     {
-                        SpreadsheetGearFunctions.StartDepthColumn = columnOrder.IndexOf("Dim row last Above");
+                        SpreadsheetGearFunctions.StartDepthColumn = columnOrder.IndexOf(defaultOrder[15]);
                     }
                     else if (PipeSetting == PipeMethod.PipeTop)
                     {
-                        SpreadsheetGearFunctions.StartDepthColumn = columnOrder.IndexOf("Dim row last Below");
+                        SpreadsheetGearFunctions.StartDepthColumn = columnOrder.IndexOf(defaultOrder[15]);
                     }
                     else
                     {
-                        SpreadsheetGearFunctions.StartDepthColumn = columnOrder.IndexOf("Dim row last");
+                        SpreadsheetGearFunctions.StartDepthColumn = columnOrder.IndexOf(defaultOrder[15]);
                     }
-                    SpreadsheetGearFunctions.CoordinateColumn = columnOrder.IndexOf("Hydraulic grade line");
+                    SpreadsheetGearFunctions.CoordinateColumn = columnOrder.IndexOf(defaultOrder[16]);
                     if (PipeSetting == 0)
                     {
-                        SpreadsheetGearFunctions.EndDepthColumn = columnOrder.IndexOf("DIAMETER");
+                        SpreadsheetGearFunctions.EndDepthColumn = columnOrder.IndexOf(defaultOrder[17]);
                     }
                     else if (PipeSetting == PipeMethod.PipeCrown)
                     {
-                        SpreadsheetGearFunctions.EndDepthColumn = columnOrder.IndexOf("DIAMETER Above");
+                        SpreadsheetGearFunctions.EndDepthColumn = columnOrder.IndexOf(defaultOrder[17]);
                     }
                     else if (PipeSetting == PipeMethod.PipeTop)
                     {
-                        SpreadsheetGearFunctions.EndDepthColumn = columnOrder.IndexOf("DIAMETER Below");
+                        SpreadsheetGearFunctions.EndDepthColumn = columnOrder.IndexOf(defaultOrder[17]);
                     }
                     else
                     {
-                        SpreadsheetGearFunctions.EndDepthColumn = columnOrder.IndexOf("DIAMETER");
+                        SpreadsheetGearFunctions.EndDepthColumn = columnOrder.IndexOf(defaultOrder[17]);
                     }
-                    SpreadsheetGearFunctions.ConnectionColumn = columnOrder.IndexOf("Grated");
-                    SpreadsheetGearFunctions.CapacityColumn = columnOrder.IndexOf("CP Dist");
-                    SpreadsheetGearFunctions.StatusColumn = columnOrder.IndexOf("CP Num");
-                    SpreadsheetGearFunctions.RemarksColumn = columnOrder.IndexOf("Max Slope");
-                    SpreadsheetGearFunctions.PipeRangeEndColumn = columnOrder.IndexOf("SEGNAME");
-                    SpreadsheetGearFunctions.AlignmentEndColumn = columnOrder.IndexOf("Invert Elev Original");
+                    SpreadsheetGearFunctions.ConnectionColumn = columnOrder.IndexOf(defaultOrder[18]);
+                    SpreadsheetGearFunctions.CapacityColumn = columnOrder.IndexOf(defaultOrder[19]);
+                    SpreadsheetGearFunctions.StatusColumn = columnOrder.IndexOf(defaultOrder[20]);
+                    SpreadsheetGearFunctions.RemarksColumn = columnOrder.IndexOf(defaultOrder[21]);
+                    SpreadsheetGearFunctions.PipeRangeEndColumn = columnOrder.IndexOf(defaultOrder[22]);
+                    SpreadsheetGearFunctions.AlignmentEndColumn = columnOrder.IndexOf(defaultOrder[23]);
                 }
                 else
                 {
@@ -198,7 +196,7 @@ namespace TELBEZO.CIM.PipeDesigner
                 if (parts.Count > 0)
                 {
                     SpreadsheetGearFunctions.ProcessPipeRows(LockedWorkbookView, CivilParts, parts, false);
-                    SpreadsheetGearFunctions.IEIOOCCPCOFKIDNICFOPMONOJDLJCJHDDNLO(LockedWorkbookView, CivilParts, CurrentPartProperties,
+                    SpreadsheetGearFunctions.ExecuteDesignSheetUpdate(LockedWorkbookView, CivilParts, CurrentPartProperties,
                         CurrentDesignMethod, ConstantSetting, SelectedStructureMethod, 
                         PipeSetting, CheckRuleViolations, DropUpDown.Value, 
                         FactorUpDown.Value, false);
@@ -206,7 +204,7 @@ namespace TELBEZO.CIM.PipeDesigner
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, @"StructureNetCheck.CheckedChanged", this);
+                Common.ShowError(ex, @"StructureNetCheck.CheckedChanged", this);
             }
         }
         /// <summary>
@@ -247,7 +245,7 @@ namespace TELBEZO.CIM.PipeDesigner
 
                     if (WriteComputedValues(selectedParts, row))
                     {
-                        SpreadsheetGearFunctions.IEIOOCCPCOFKIDNICFOPMONOJDLJCJHDDNLO(LockedWorkbookView, CivilParts, CurrentPartProperties, 
+                        SpreadsheetGearFunctions.ExecuteDesignSheetUpdate(LockedWorkbookView, CivilParts, CurrentPartProperties, 
                             CurrentDesignMethod, ConstantSetting, SelectedStructureMethod, 
                             PipeSetting, CheckRuleViolations, DropUpDown.Value, 
                             FactorUpDown.Value, false);
@@ -256,7 +254,7 @@ namespace TELBEZO.CIM.PipeDesigner
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, @"HPNLFGMPLEPKCDCIMLDGKILMNOLKPHKOBKKD_SelectedIndexChanged", this);
+                Common.ShowError(ex, @"HPNLFGMPLEPKCDCIMLDGKILMNOLKPHKOBKKD_SelectedIndexChanged", this);
             }
         }
         /// <summary>
@@ -283,9 +281,9 @@ namespace TELBEZO.CIM.PipeDesigner
                 // When the first part satisfies the predicate, its own Invert is used, or the next
                 // part's Invert1 when the second check is true. A positive Drop at the start is
                 // removed from the total drop.
-                if (parts[0].KCHHOHFJBOFNJDOAJGBNCNIFAPJEHHKLPFJE())
+                if (parts[0].IsStructure())
                 {
-                    if (!parts[0].INKCDFHPBKLMHGMFAFNLFFEGNIKEBECGJFFF())
+                    if (!parts[0].IsSumpPart())
                     {
                         startInvert = parts[0].Invert;
                     }
@@ -307,9 +305,9 @@ namespace TELBEZO.CIM.PipeDesigner
                 
                 // The end is handled like the start, but mirrored. It uses the previous part's
                 // Invert2, and a negative Drop at the end is removed from the total drop.
-                if (parts[lastIndex].KCHHOHFJBOFNJDOAJGBNCNIFAPJEHHKLPFJE())
+                if (parts[lastIndex].IsStructure())
                 {
-                    if (!parts[lastIndex].INKCDFHPBKLMHGMFAFNLFFEGNIKEBECGJFFF())
+                    if (!parts[lastIndex].IsSumpPart())
                     {
                         endInvert = parts[lastIndex].Invert;
                     }
@@ -334,7 +332,7 @@ namespace TELBEZO.CIM.PipeDesigner
                 {
                     // Under the sump method, the end sump is ignored when the last part satisfies
                     // the predicate and its row's DepthColumn2 cell is locked.
-                    if (parts[lastIndex].KCHHOHFJBOFNJDOAJGBNCNIFAPJEHHKLPFJE() && cells[startRow + parts.Count / 2, SpreadsheetGearFunctions.DepthColumn2].Locked)
+                    if (parts[lastIndex].IsStructure() && cells[startRow + parts.Count / 2, SpreadsheetGearFunctions.DepthColumn2].Locked)
                     {
                         endSump = 0;
                     }
@@ -354,7 +352,7 @@ namespace TELBEZO.CIM.PipeDesigner
                 {
                     // Only parts that fail the predicate occupy a sheet row, so startRow advances
                     // only for them.
-                    if (!part.KCHHOHFJBOFNJDOAJGBNCNIFAPJEHHKLPFJE())
+                    if (!part.IsStructure())
                     {
                         // The cell and its previous value are recorded before they are
                         // overwritten.
@@ -370,7 +368,7 @@ namespace TELBEZO.CIM.PipeDesigner
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, @"UpdateSlopeForSelectedData", this);
+                Common.ShowError(ex, @"UpdateSlopeForSelectedData", this);
                 return false;
             }
             finally
@@ -390,7 +388,7 @@ namespace TELBEZO.CIM.PipeDesigner
                 // The table is rechecked only when the elevations were written.
                 if (SpreadsheetGearFunctions.WritePipeElevations(LockedWorkbookView, minCover, CurrentPartProperties, CivilParts))
                 {
-                    SpreadsheetGearFunctions.IEIOOCCPCOFKIDNICFOPMONOJDLJCJHDDNLO(LockedWorkbookView, CivilParts, CurrentPartProperties,
+                    SpreadsheetGearFunctions.ExecuteDesignSheetUpdate(LockedWorkbookView, CivilParts, CurrentPartProperties,
                             CurrentDesignMethod, ConstantSetting, SelectedStructureMethod, 
                             PipeSetting, CheckRuleViolations, DropUpDown.Value, 
                             FactorUpDown.Value, false);
@@ -398,7 +396,7 @@ namespace TELBEZO.CIM.PipeDesigner
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, @"IBLLPDHOKBFHCKMACFCFPLCBEIGKPLBMGPNA_TextChanged", this);
+                Common.ShowError(ex, @"IBLLPDHOKBFHCKMACFCFPLCBEIGKPLBMGPNA_TextChanged", this);
             }
         }
         

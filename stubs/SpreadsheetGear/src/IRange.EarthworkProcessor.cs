@@ -1,11 +1,8 @@
-// Stands in for SpreadsheetGear.IRange (members EarthworkProcessor calls): cell count, clearing, merging.
+// Stands in for SpreadsheetGear.IRange (members EarthworkProcessor calls): merging.
 namespace SpreadsheetGear
 {
     public partial interface IRange
     {
-        int CellCount { get; }
-        void ClearContents();
-        void ClearFormats();
         void Merge();
         void UnMerge();
     }

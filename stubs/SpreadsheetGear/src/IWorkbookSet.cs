@@ -1,8 +1,10 @@
-// Stands in for SpreadsheetGear.IWorkbookSet: workbooks opened together.
+// Stands in for SpreadsheetGear.IWorkbookSet: workbooks opened together, and the lock that guards them.
 namespace SpreadsheetGear
 {
     public interface IWorkbookSet
     {
         IWorkbooks Workbooks { get; }
+        void GetLock();
+        void ReleaseLock();
     }
 }

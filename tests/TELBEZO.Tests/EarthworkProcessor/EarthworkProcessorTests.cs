@@ -60,6 +60,7 @@ namespace TELBEZO.Tests.EarthworkProcessor
             typeof(Commands).GetMethod("SetAddIn", BindingFlags.NonPublic | BindingFlags.Static)
                 .Invoke(null, new object[] { new CivilAddIn(env, new CivilEnvironment(AcadApp.Version), handler, null) });
             typeof(UserSettings).GetField("current", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new UserSettings());
+            Db.Insunits = 2; // The drawing is in feet (the stand-in's files don't keep INSUNITS).
             EP.HandleUnits();
             return session;
         }
@@ -147,7 +148,7 @@ namespace TELBEZO.Tests.EarthworkProcessor
                 Assert.Equal(Sign.SignNegative, EP.SignStatus);
 
                 var ambient = CivilApplication.ActiveDocument.Settings.DrawingSettings.AmbientSettings;
-                CivilApplication.ActiveDocument.Settings.DrawingSettings.UnitZoneSettings.DrawingUnits = DrawingUnitType.Meters;
+                Db.Insunits = 6; // meters
                 ambient.Volume.Unit.Value = VolumeUnitType.CubicYard;
                 ambient.Volume.Sign.Value = SignType.BracketNegative;
                 EP.HandleUnits();

@@ -1,11 +1,12 @@
-// Stand-in for Autodesk.Civil.Settings.SettingsDrawing: the drawing's unit and ambient settings.
+// Stand-in for Autodesk.Civil.Settings.SettingsDrawing: a drawing's own settings, kept in the drawing as an object of
+// its own: its ambient settings (how volumes, areas and distances show), and its units (from the drawing's INSUNITS).
 using Autodesk.AutoCAD.DatabaseServices;
 
 namespace Autodesk.Civil.Settings
 {
     public class SettingsDrawing : DBObject
     {
-        public SettingsUnitZone UnitZoneSettings { get; set; } = new SettingsUnitZone();
+        public SettingsUnitZone UnitZoneSettings => new SettingsUnitZone(Database);
         public SettingsAmbient AmbientSettings { get; set; } = new SettingsAmbient();
     }
 }

@@ -1,6 +1,6 @@
-// Stand-in for Autodesk.Civil.Settings.SettingsRoot (CivilDocument.Settings): the drawing's Civil settings. Each
-// settings object is kept in the drawing as an object of its own (made with the defaults when the drawing has none),
-// so a drawing file sets units and command settings by listing them.
+// Stand-in for Autodesk.Civil.Settings.SettingsRoot (CivilDocument.Settings): the drawing's Civil settings. Settings
+// that are drawing objects are kept in the drawing, each as an object of its own (made with the defaults when the
+// drawing has none), so a drawing file sets them by listing them; other kinds stay at their defaults.
 using System.Linq;
 using Autodesk.AutoCAD.DatabaseServices;
 
@@ -14,13 +14,16 @@ namespace Autodesk.Civil.Settings
 
         public SettingsDrawing DrawingSettings => GetSettings<SettingsDrawing>();
 
-        public T GetSettings<T>() where T : DBObject, new()
+        public T GetSettings<T>() where T : new()
         {
             var settings = _database.AllObjects.OfType<T>().FirstOrDefault();
             if (settings == null)
             {
                 settings = new T();
-                _database.AddObject(settings, ObjectId.Null);
+                if (settings is DBObject stored)
+                {
+                    _database.AddObject(stored, ObjectId.Null);
+                }
             }
             return settings;
         }

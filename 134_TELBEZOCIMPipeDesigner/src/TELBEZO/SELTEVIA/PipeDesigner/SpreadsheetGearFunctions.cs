@@ -1,13 +1,14 @@
 using SpreadsheetGear;
-using TELBEZO.Analytics;
 using Autodesk.Civil.DatabaseServices;
 
-namespace TELBEZO.SELTEVIA.PipeDesigner
+namespace TELBEZO.CIM.PipeDesigner
 {
     partial class SpreadsheetGearFunctions
     {
         private sealed partial class StructureFilter2
         {
+            internal Structure structure;
+
             /// <summary>
             /// Matches only the part whose object id equals this filter's structure id.
             /// </summary>
