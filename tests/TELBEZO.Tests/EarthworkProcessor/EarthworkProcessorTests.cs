@@ -119,7 +119,7 @@ namespace TELBEZO.Tests.EarthworkProcessor
             Assert.Contains("\"Name\": \"FG\"", saved);
         }
 
-        /// <summary>The commands' sign-in check and the licence check of every main view model refuse.</summary>
+        /// <summary>The commands' sign-in check and the view models' licence check refuse.</summary>
         [Fact]
         public void SignInAndLicenceChecks_Refuse()
         {
@@ -130,6 +130,8 @@ namespace TELBEZO.Tests.EarthworkProcessor
                 var refused = Assert.Throws<TargetInvocationException>(() => preExecution.Invoke(new Commands(), null));
                 Assert.Equal("Powered by TELBEZO.", refused.InnerException.Message);
 
+                // The windows' view models ask the licence library through Wpf.Shared's base, which Mono can't load
+                // (it holds a WPF field); 008's base asks it through Common and refuses the same way.
                 Assert.Equal("License not found", Assert.Throws<Exception>(() => new LicenseControlledViewModelBase()).Message);
                 Assert.Contains(handler.Shown, s => s.StartsWith("acquiring a license: The authorization key is not valid."));
             }
