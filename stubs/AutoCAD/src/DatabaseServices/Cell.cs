@@ -1,4 +1,5 @@
-// Stand-in for Autodesk.AutoCAD.DatabaseServices.Cell: one cell of a table, its value, style and contents.
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.Cell: one cell of a table, its value (its text), style, text style
+// (null: the table's) and contents.
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     public class Cell : CellRange
@@ -12,6 +13,22 @@ namespace Autodesk.AutoCAD.DatabaseServices
             {
                 Table.Database?.Touch(Table);
                 Table.Values[TopRow][LeftColumn] = value;
+            }
+        }
+
+        public string TextString
+        {
+            get => Value?.ToString() ?? string.Empty;
+            set => Value = value;
+        }
+
+        public ObjectId? TextStyleId
+        {
+            get => Table.TextStyles[TopRow][LeftColumn];
+            set
+            {
+                Table.Database?.Touch(Table);
+                Table.TextStyles[TopRow][LeftColumn] = value;
             }
         }
 

@@ -1,7 +1,8 @@
-// Stand-in for Autodesk.AutoCAD.DatabaseServices.MText: multiline text at a location.
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.MText: multiline text at a location (its contents kept as plain text).
 using System.Collections.Generic;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
+using Newtonsoft.Json;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
@@ -10,6 +11,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         public Point3d Location { get; set; }
         public string Contents { get; set; } = string.Empty;
+        [JsonIgnore] public string Text => Contents;
         public AttachmentPoint Attachment { get; set; } = AttachmentPoint.TopLeft;
         public double Rotation { get; set; }
         public ObjectId TextStyleId { get; set; }

@@ -1,5 +1,5 @@
-// Stand-in for Autodesk.AutoCAD.DatabaseServices.Table: a grid of cells (value and style each), row styles and merged
-// ranges, at a position.
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.Table: a grid of cells (value, cell style and text style each), row
+// styles and merged ranges, at a position.
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.AutoCAD.Geometry;
@@ -13,6 +13,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         [JsonProperty] internal List<List<object>> Values = new List<List<object>>();
         [JsonProperty] internal List<List<string>> CellStyles = new List<List<string>>();
+        [JsonProperty] internal List<List<ObjectId?>> TextStyles = new List<List<ObjectId?>>();
         [JsonProperty] internal List<string> RowStyles = new List<string>();
         [JsonProperty] internal List<int[]> Merged = new List<int[]>();
 
@@ -24,6 +25,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         [JsonIgnore] public CellRange Cells => new CellRange(this, 0, 0, RowCount - 1, ColumnCount - 1);
         [JsonIgnore] public RowsCollection Rows => new RowsCollection(this);
+        [JsonIgnore] public ColumnsCollection Columns => new ColumnsCollection { Count = ColumnCount };
 
         /// <summary>Resizes the grid; cells that stay keep their values.</summary>
         public void SetSize(int rows, int columns)
@@ -31,6 +33,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             Database?.Touch(this);
             Values = Enumerable.Range(0, rows).Select(r => Enumerable.Range(0, columns).Select(c => r < RowCount && c < ColumnCount ? Values[r][c] : null).ToList()).ToList();
             CellStyles = Enumerable.Range(0, rows).Select(r => Enumerable.Range(0, columns).Select(c => r < CellStyles.Count && c < CellStyles[r].Count ? CellStyles[r][c] : null).ToList()).ToList();
+            TextStyles = Enumerable.Range(0, rows).Select(r => Enumerable.Range(0, columns).Select(c => r < TextStyles.Count && c < TextStyles[r].Count ? TextStyles[r][c] : null).ToList()).ToList();
             RowStyles = Enumerable.Range(0, rows).Select(r => r < RowStyles.Count ? RowStyles[r] : null).ToList();
             Merged.RemoveAll(m => m[2] >= rows || m[3] >= columns);
         }

@@ -4,9 +4,11 @@ using Autodesk.AutoCAD.DatabaseServices;
 
 namespace Autodesk.Civil.Settings
 {
-    public class SettingsDrawing : DBObject
+    public partial class SettingsDrawing : DBObject
     {
-        public SettingsUnitZone UnitZoneSettings => new SettingsUnitZone(Database);
+        private Database database => Database;
+
+        public SettingsUnitZone UnitZoneSettings => new SettingsUnitZone(database);
         public SettingsAmbient AmbientSettings { get; set; } = new SettingsAmbient();
     }
 }
