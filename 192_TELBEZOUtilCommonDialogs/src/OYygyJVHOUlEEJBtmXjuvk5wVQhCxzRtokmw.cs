@@ -41,6 +41,8 @@ namespace TELBEZO.Util.CommonDialogs
         CORRIDORMAPPER = Support,
         telbezoSupportType_CIM = Support,
         // Name LayerTrace (127) gives a feature request.
-        RequestFeature = Feature
+        RequestFeature = Feature,
+        // The name older add-ins (160) use for Support (one meaning, two names).
+        General = Support
     }
 }
