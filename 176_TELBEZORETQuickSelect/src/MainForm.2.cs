@@ -16,13 +16,7 @@ using Infragistics.Win.UltraWinListView;
 
 using TELBEZO.Authentication.AddIns;
 using TELBEZO.Client.Shared;
-using TELBEZO.Revit.Authentication;
-using TELBEZO.Revit.CategoryData.Common;
-using TELBEZO.Revit.Common;
 using TELBEZO.Revit.DashboardData;
-using TELBEZO.Revit.DashboardData.DAL;
-using TELBEZO.Revit.SettingsData.DAL;
-using TELBEZO.Revit.SettingsData.DataSets;
 using TELBEZO.Util.CommonDialogs;
 
 namespace TELBEZO.RET.QuickSelect
@@ -38,7 +32,7 @@ namespace TELBEZO.RET.QuickSelect
                 throw new ArgumentNullException("uIDocument");
             }
 
-            ParameterFilterElement parameterFilterElement = ComboBoxFunctions.GetParameterFilterElementFromName(filterComboBox);
+            ParameterFilterElement parameterFilterElement = ComboBoxFunctions.GetSelectedFilter(filterComboBox);
 
             // When the list is being refreshed, or the combo box has no filter chosen, the filter
             // is looked up by the name saved in the settings row. The saved name is matched
@@ -82,7 +76,7 @@ namespace TELBEZO.RET.QuickSelect
                 if (!this.categoriesUsedArray.ContainsKey(listItem.Text))
                 {
                     this.categoriesUsedArray.Add(listItem.Text, 1);
-                    this.settingsDSList.Add(settingsDS);
+                    this.appliedSettings.Add(settingsDS);
                 }
                 else
                 {
@@ -90,12 +84,12 @@ namespace TELBEZO.RET.QuickSelect
                     return;
                 }
 
-                int index = this.searchListListView.Items.Count;
+                int index = this.settingsListView.Items.Count;
                 // In advanced mode the item being edited is replaced where it sits, not added, so
                 // its place in the list is kept.
-                if (this.advancedMode && this.searchListListView.Items.Count > 1)
+                if (this.advancedMode && this.settingsListView.Items.Count > 1)
                 {
-                    foreach (Infragistics.Win.UltraWinListView.UltraListViewItem item in this.searchListListView.Items)
+                    foreach (Infragistics.Win.UltraWinListView.UltraListViewItem item in this.settingsListView.Items)
                     {
                         if (this.settingsDSToBeEdited == (SettingsDS)item.Tag)
                         {
@@ -106,18 +100,18 @@ namespace TELBEZO.RET.QuickSelect
                     // not inserted at all.
                     if (this.itemToBeEdited != null)
                     {
-                        int indexToEdit = this.searchListListView.Items.IndexOf(this.itemToBeEdited);
-                        this.searchListListView.Items.RemoveAt(indexToEdit);
-                        this.searchListListView.Items.Insert(indexToEdit, listItem);
+                        int indexToEdit = this.settingsListView.Items.IndexOf(this.itemToBeEdited);
+                        this.settingsListView.Items.RemoveAt(indexToEdit);
+                        this.settingsListView.Items.Insert(indexToEdit, listItem);
                     }
                 }
                 else if (index > 1)
                 {
-                    this.searchListListView.Items.Insert(index - 1, listItem);
+                    this.settingsListView.Items.Insert(index - 1, listItem);
                 }
                 else
                 {
-                    this.searchListListView.Items.Insert(0, listItem);
+                    this.settingsListView.Items.Insert(0, listItem);
                 }
             }
 
@@ -200,9 +194,9 @@ namespace TELBEZO.RET.QuickSelect
                     allElements,
                     uiApplication,
                     filterComboBox,
-                    advancedModeCategoriesDataMemory,
+                    categoryComboBox,
 
-                    parameterText, textFilterComboBox, numericalFilterComboBox, dropDownMatchCase, frameFilterDropDownComparisonOperator, dropDownComparisonOperator, ShowMessageIfNoElementsFoundCheckBox);
+                    parameterComboBox, valueComboBox, valueComboBox, matchCaseCheckBox, criteriaGroupBox, operatorComboBox, ShowMessageIfNoElementsFoundCheckBox);
             }
         }
 
@@ -231,7 +225,7 @@ namespace TELBEZO.RET.QuickSelect
                 itemNode.Tag = (object)settingsDS;
                 int category = settingsDS.Settings.Single<SettingsDS.SettingsRow>().Category;
                 string categoryName = "Category: ";
-                foreach (DictionaryEntry dictionaryEntry in this.advancedModeCategoriesDataMemory.Items)
+                foreach (DictionaryEntry dictionaryEntry in this.categoryComboBox.Items)
                 {
                     if (dictionaryEntry.Key is DashboardDS.CategoryRow key && key.ID == category)
                     {
@@ -247,11 +241,11 @@ namespace TELBEZO.RET.QuickSelect
                 {
                     itemNode.Value = (object)(categoryName + "__" + 1.ToString());
                     UltraListViewItemCategory viewItemCategory = new UltraListViewItemCategory();
-                    viewItemCategory.UltraListViewItem = (string)itemNode.Value;
+                    viewItemCategory.Name = (string)itemNode.Value;
                     viewItemCategory.UltraListViewItemVersion = 1;
                     viewItemCategory.CategoryName = categoryName;
                     this.olvListViewItemCategoryArrayList.Add(viewItemCategory);
-                    this.settingsDSList.Add(settingsDS);
+                    this.appliedSettings.Add(settingsDS);
                 }
                 else
                 {
@@ -262,46 +256,46 @@ namespace TELBEZO.RET.QuickSelect
                         num = this.olvListViewItemCategoryArrayList.Where<UltraListViewItemCategory>(x => x.CategoryName == categoryName).Select<UltraListViewItemCategory, int>((Func<UltraListViewItemCategory, int>)(x => x.UltraListViewItemVersion)).ToList<int>().Max() + 1;
                         itemNode.Value = (object)(categoryName + "__" + num.ToString());
                         UltraListViewItemCategory viewItemCategory = new UltraListViewItemCategory();
-                        viewItemCategory.UltraListViewItem = (string)itemNode.Value;
+                        viewItemCategory.Name = (string)itemNode.Value;
                         viewItemCategory.UltraListViewItemVersion = num;
                         viewItemCategory.CategoryName = categoryName;
                         this.olvListViewItemCategoryArrayList.Add(viewItemCategory);
-                        this.settingsDSList.Remove(this.settingsDSToBeEdited);
+                        this.appliedSettings.Remove(this.settingsDSToBeEdited);
                     }
                     else
                     {
                         num = this.olvListViewItemCategoryArrayList.Where<UltraListViewItemCategory>(x => x.CategoryName == categoryName).Select<UltraListViewItemCategory, int>((Func<UltraListViewItemCategory, int>)(x => x.UltraListViewItemVersion)).ToList<int>().Max() + 1;
                         itemNode.Value = (object)(categoryName + "__" + num.ToString());
                         UltraListViewItemCategory viewItemCategory = new UltraListViewItemCategory();
-                        viewItemCategory.UltraListViewItem = (string)itemNode.Value;
+                        viewItemCategory.Name = (string)itemNode.Value;
                         viewItemCategory.UltraListViewItemVersion = num;
                         viewItemCategory.CategoryName = categoryName;
                         this.olvListViewItemCategoryArrayList.Add(viewItemCategory);
-                        this.settingsDSList.Add(settingsDS);
+                        this.appliedSettings.Add(settingsDS);
                     }
                 }
-                int count = this.searchListListView.Items.Count;
+                int count = this.settingsListView.Items.Count;
                 if (this.advancedMode)
                 {
-                    foreach (Infragistics.Win.UltraWinListView.UltraListViewItem listViewItem in this.searchListListView.Items)
+                    foreach (Infragistics.Win.UltraWinListView.UltraListViewItem listViewItem in this.settingsListView.Items)
                     {
                         if (this.settingsDSToBeEdited == (SettingsDS)listViewItem.Tag)
                             this.itemToBeEdited = listViewItem;
                     }
                     // IndexOf and RemoveAt depend on a list item being tagged with the settings
                     // being edited.
-                    int index = this.searchListListView.Items.IndexOf(this.itemToBeEdited);
-                    this.searchListListView.Items.RemoveAt(index);
-                    this.searchListListView.Items.Insert(index, itemNode);
+                    int index = this.settingsListView.Items.IndexOf(this.itemToBeEdited);
+                    this.settingsListView.Items.RemoveAt(index);
+                    this.settingsListView.Items.Insert(index, itemNode);
                 }
                 else if (count > 1)
-                    this.searchListListView.Items.Insert(count - 1, itemNode);
+                    this.settingsListView.Items.Insert(count - 1, itemNode);
                 else
-                    this.searchListListView.Items.Insert(0, itemNode);
+                    this.settingsListView.Items.Insert(0, itemNode);
             }
             // The category is found by casting the stored integer straight to BuiltInCategory. The
             // elements are then gathered in the stored scope.
-            List<Autodesk.Revit.DB.Element> elements = ElementFunctions.GetElements(Common.GetLoggableAction(), (SelectionScope)row.SelectionScope, (BuiltInCategory)row.Category, this.activeUIDocument);
+            List<Autodesk.Revit.DB.Element> elements = ElementFunctions.GetElements(this.activeUIDocument, (SelectionScope)row.SelectionScope, (BuiltInCategory)row.Category, this.selectionCache);
             // If a numeric value is stored, the comparison uses it. If only a parameter is stored,
             // 0 is passed as the numeric value alongside the text value. If neither is stored, no
             // value filtering is done.
@@ -316,9 +310,9 @@ namespace TELBEZO.RET.QuickSelect
                 row.ReplaceSelectionSet,
                 builtInCategory, elements, this.uiApplication,
                 this.filterComboBox,
-                this.advancedModeCategoriesDataMemory,
+                this.categoryComboBox,
 
-                parameterText, textFilterComboBox, numericalFilterComboBox, dropDownMatchCase, frameFilterDropDownComparisonOperator, dropDownComparisonOperator, ShowMessageIfNoElementsFoundCheckBox);
+                parameterComboBox, valueComboBox, valueComboBox, matchCaseCheckBox, criteriaGroupBox, operatorComboBox, ShowMessageIfNoElementsFoundCheckBox);
         }
         #endregion
 
@@ -357,12 +351,12 @@ namespace TELBEZO.RET.QuickSelect
                 SelectionSetSettings selectionSetSettings = new SelectionSetSettings();
                 // Only list items tagged with settings are saved, and the same settings are
                 // written only once.
-                foreach (UltraListViewItem listViewItem in this.searchListListView.Items)
+                foreach (UltraListViewItem listViewItem in this.settingsListView.Items)
                 {
                     if (listViewItem.Tag is SettingsDS tag)
                         selectionSetSettings.AddIfNotAlreadyInTheList(tag);
                 }
-                SelectionSetSettingsDAL.SaveSettings(selectionSetSettings, filePath);
+                SelectionSetSettingsDAL.WriteToFile(selectionSetSettings, filePath);
                 NotifySettingsSaved(filePath, flag);
             }
         }

@@ -151,7 +151,7 @@ namespace TELBEZO.RET.QuickSelect
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void LoadSelectionSetFile(string filePath)
     {
-      List<SettingsDS> settingsDsList = SelectionSetSettingsDAL.LoadSettings(filePath);
+      List<SettingsDS> settingsDsList = SelectionSetSettingsDAL.ReadFromFile(filePath);
       // Validation comes before ResetSelection, so a rejected file keeps the current model
       // selection.
       if (!this.ValidateFilters(settingsDsList))
@@ -161,7 +161,7 @@ namespace TELBEZO.RET.QuickSelect
       // added item.
       this.resultsTree.BeginUpdate();
       foreach (SettingsDS settingsDs in settingsDsList)
-        this.AddSettingsItem(Common.GetUIDocument(), settingsDs, false);
+        this.ApplyFilterSettingsData(Common.GetUIDocument(), settingsDs, false);
       // The last entry in the file is what the controls show afterwards. An empty file leaves the
       // controls unchanged.
       SettingsDS lastSettings = settingsDsList.LastOrDefault<SettingsDS>();
@@ -300,11 +300,11 @@ namespace TELBEZO.RET.QuickSelect
     {
       // The selection is cleared before applying so that only the current criteria and the stored
       // items shape the result.
-      this.selectionEngine.ClearSelection();
-      this.selectionEngine.ApplySelection(this.scopeComboBox, this.filterComboBox, this.categoryComboBox, this.parameterComboBox, this.operatorComboBox, this.valueComboBox, this.matchCaseCheckBox, this.addToSelectionRadioButton, this.removeFromSelectionRadioButton, this.replaceSelectionRadioButton);
+      this.selectionEngine.ClearTree();
+      this.selectionEngine.FromSelectionSet(this.scopeComboBox, this.filterComboBox, this.categoryComboBox, this.parameterComboBox, this.operatorComboBox, this.valueComboBox, this.matchCaseCheckBox, this.addToSelectionRadioButton, this.removeFromSelectionRadioButton, this.replaceSelectionRadioButton);
       // Each previously applied settings entry is added again after the selection is rebuilt.
       foreach (SettingsDS settingsDs in this.appliedSettings)
-        this.AddSettingsItem(Common.GetUIDocument(), settingsDs, true);
+        this.ApplyFilterSettingsData(Common.GetUIDocument(), settingsDs, true);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -314,7 +314,7 @@ namespace TELBEZO.RET.QuickSelect
       {
         // Engine state, caches, the file path and the modified flag are all cleared before the
         // controls return to their defaults.
-        this.selectionEngine.ClearSelection();
+        this.selectionEngine.ClearTree();
         this.selectionEngine.ClearHistory();
         this.currentSelection.Clear();
         this.selectionCache.Clear();
@@ -328,7 +328,7 @@ namespace TELBEZO.RET.QuickSelect
         this.replaceSelectionRadioButton.Enabled = true;
         // The default criteria are applied after the reset so the model selection matches what the
         // form shows.
-        this.selectionEngine.ApplySelection(this.scopeComboBox, this.filterComboBox, this.categoryComboBox, this.parameterComboBox, this.operatorComboBox, this.valueComboBox, this.matchCaseCheckBox, this.addToSelectionRadioButton, this.removeFromSelectionRadioButton, this.replaceSelectionRadioButton);
+        this.selectionEngine.FromSelectionSet(this.scopeComboBox, this.filterComboBox, this.categoryComboBox, this.parameterComboBox, this.operatorComboBox, this.valueComboBox, this.matchCaseCheckBox, this.addToSelectionRadioButton, this.removeFromSelectionRadioButton, this.replaceSelectionRadioButton);
       }
       catch (Exception ex)
       {
@@ -339,7 +339,7 @@ namespace TELBEZO.RET.QuickSelect
     [MethodImpl(MethodImplOptions.NoInlining)]
     private SettingsDS CreateSettingsFromControls()
     {
-      SelectionScope scope = ComboBoxFunctions.GetSelectionScope(this.scopeComboBox);
+      SelectionScope scope = ComboBoxFunctions.GetSelectedScope(this.scopeComboBox);
       ParameterFilterElement filter = ComboBoxFunctions.GetSelectedFilter(this.filterComboBox);
       bool addToSelectionSet = this.addToSelectionRadioButton.Checked;
       bool removeFromSelectionSet = this.removeFromSelectionRadioButton.Checked;
@@ -360,7 +360,7 @@ namespace TELBEZO.RET.QuickSelect
         row1.SetBuiltInParameterIDNull();
         return settingsDs;
       }
-      DashboardDS.CategoryRow category = ComboBoxFunctions.GetSelectedCategory(this.categoryComboBox);
+      DashboardDS.CategoryRow category = ComboBoxFunctions.GetSelectedCategoryRow(this.categoryComboBox);
       bool isInstance = false;
       Autodesk.Revit.DB.Parameter parameter = ComboBoxFunctions.GetSelectedParameter(this.parameterComboBox, out isInstance);
       // When no parameter is chosen, the entry selects by category alone, so the parameter and
@@ -379,7 +379,7 @@ namespace TELBEZO.RET.QuickSelect
       }
       else
       {
-        ComparisonOperator? nullable1 = ComboBoxFunctions.GetComparisonOperator(this.operatorComboBox);
+        ComparisonOperator? nullable1 = ComboBoxFunctions.GetSelectedComparisonOperator(this.operatorComboBox);
         string valueAsString = string.Empty;
         decimal? valueInSystemUnit = new decimal?();
         ComboBoxFunctions.GetValue(this.valueComboBox, out valueAsString, out valueInSystemUnit);

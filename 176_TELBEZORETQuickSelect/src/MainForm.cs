@@ -7,7 +7,6 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.RET.SuiteSettingsDAL;
-using TELBEZO.Revit.DashboardDAL2019;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.ApplicationServices;
@@ -37,7 +36,7 @@ namespace TELBEZO.RET.QuickSelect
             // whatever state was applied before the failure.
             try
             {
-                if (UserSettings.GetInstance().RememberLastWindowSizeAndPosition)
+                if (UserSettings.Settings.RememberLastWindowSizeAndPosition)
                 {
                     // With exactly one screen, a saved position off the left or right edge of the
                     // primary working area falls back to 200,200; with several screens the saved
@@ -48,10 +47,10 @@ namespace TELBEZO.RET.QuickSelect
                         // Example: with a working width of 1920, X of 2000 is off to the right,
                         // and X of -900 with width 800 ends at -100, off to the left; both reset
                         // to 200,200. Y is not checked.
-                        if (UserSettings.GetInstance().MainFormWindowPosition.X >
+                        if (UserSettings.Settings.MainFormWindowPosition.X >
                                 System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width
-                            || UserSettings.GetInstance().MainFormWindowPosition.X +
-                                UserSettings.GetInstance().MainFormWindowSize.Width < 0)
+                            || UserSettings.Settings.MainFormWindowPosition.X +
+                                UserSettings.Settings.MainFormWindowSize.Width < 0)
                         {
                             this.Location = new System.Drawing.Point(200, 200);
                         }
@@ -59,31 +58,31 @@ namespace TELBEZO.RET.QuickSelect
                         {
                             // A stored zero position or zero size is treated as never saved, so
                             // the form keeps its designer defaults for that value.
-                            if (UserSettings.GetInstance().MainFormWindowPosition.X != 0
-                                || UserSettings.GetInstance().MainFormWindowPosition.Y != 0)
+                            if (UserSettings.Settings.MainFormWindowPosition.X != 0
+                                || UserSettings.Settings.MainFormWindowPosition.Y != 0)
                             {
-                                this.Location = UserSettings.GetInstance().MainFormWindowPosition;
+                                this.Location = UserSettings.Settings.MainFormWindowPosition;
                             }
 
-                            if (UserSettings.GetInstance().MainFormWindowSize.Width != 0
-                                || UserSettings.GetInstance().MainFormWindowSize.Height != 0)
+                            if (UserSettings.Settings.MainFormWindowSize.Width != 0
+                                || UserSettings.Settings.MainFormWindowSize.Height != 0)
                             {
-                                this.Size = UserSettings.GetInstance().MainFormWindowSize;
+                                this.Size = UserSettings.Settings.MainFormWindowSize;
                             }
                         }
                     }
                     else
                     {
-                        if (UserSettings.GetInstance().MainFormWindowPosition.X != 0
-                                || UserSettings.GetInstance().MainFormWindowPosition.Y != 0)
+                        if (UserSettings.Settings.MainFormWindowPosition.X != 0
+                                || UserSettings.Settings.MainFormWindowPosition.Y != 0)
                         {
-                            this.Location = UserSettings.GetInstance().MainFormWindowPosition;
+                            this.Location = UserSettings.Settings.MainFormWindowPosition;
                         }
 
-                        if (UserSettings.GetInstance().MainFormWindowSize.Width != 0
-                            || UserSettings.GetInstance().MainFormWindowSize.Height != 0)
+                        if (UserSettings.Settings.MainFormWindowSize.Width != 0
+                            || UserSettings.Settings.MainFormWindowSize.Height != 0)
                         {
-                            this.Size = UserSettings.GetInstance().MainFormWindowSize;
+                            this.Size = UserSettings.Settings.MainFormWindowSize;
                         }
                     }
                 }
@@ -95,13 +94,13 @@ namespace TELBEZO.RET.QuickSelect
                 // The stored list is reversed in place before the menu is filled, so menu order
                 // and queue order follow the reversed list; the queue is cleared first so entries
                 // from an earlier load are not carried over.
-                if(UserSettings.GetInstance().MostRecentFiles.Any())
+                if(UserSettings.Settings.MostRecentFiles.Any())
                 {
-                    this.JKBPHLNKPEAMNICLBDEAPNONIEMBBEBJLNLB.Clear();
+                    this.recentFiles.Clear();
                     // List.Reverse mutates the settings instance itself, so calling LoadSettings
                     // twice flips the order back each time.
-                    UserSettings.GetInstance().MostRecentFiles.Reverse();
-                    PopulateMostRecentFilesMenu(UserSettings.GetInstance().MostRecentFiles);
+                    UserSettings.Settings.MostRecentFiles.Reverse();
+                    PopulateMostRecentFilesMenu(UserSettings.Settings.MostRecentFiles);
                 }
 
                 ApplySelectionBySetting();
@@ -114,13 +113,13 @@ namespace TELBEZO.RET.QuickSelect
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)] private void ApplySelectionBySetting()
         {
-            if (UserSettings.GetInstance().SelectionBy == SelectionBy.Category)
+            if (UserSettings.Settings.SelectionBy == SelectionBy.Category)
             {
-                this.AFNAHAHCEAHOFHPBFCGBOANCKAAFADCGFFAH.Checked = true;
+                this.categoryRadioButton.Checked = true;
             }
             else
             {
-                this.HLMNNCMMCBCHJPAEDNEAHGJIPLNNICLOBOGP.Checked = true;
+                this.filterRadioButton.Checked = true;
             }
 
             this.AddStartScreenItems();
@@ -135,9 +134,9 @@ namespace TELBEZO.RET.QuickSelect
             startScreenItem.Enabled = true;
             startScreenItem.Appearance.Image = Common.GetImage(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(5576));
             startScreenItem.Appearance.BackColor = System.Drawing.Color.LightGray;
-            this.EIODDGDAGKCNHOEBPDMCLPAGBOMEIFPLPBHD.ViewSettingsDetails.AllowColumnSizing = true;
-            this.EIODDGDAGKCNHOEBPDMCLPAGBOMEIFPLPBHD.ViewSettingsDetails.AutoFitColumns = AutoFitColumns.ResizeAllColumns;
-            this.EIODDGDAGKCNHOEBPDMCLPAGBOMEIFPLPBHD.Items.Add(startScreenItem);
+            this.settingsListView.ViewSettingsDetails.AllowColumnSizing = true;
+            this.settingsListView.ViewSettingsDetails.AutoFitColumns = AutoFitColumns.ResizeAllColumns;
+            this.settingsListView.Items.Add(startScreenItem);
         }
 
         /// <summary>
@@ -155,15 +154,15 @@ namespace TELBEZO.RET.QuickSelect
                     var menuItem = new ToolStripMenuItem(filePath);
                     // Removing before adding keeps exactly one handler attached however many files
                     // are listed, so one click raises the handler once.
-                    this.GDNNDMIBKAMHAOEEIHKOJLFPICINHJMFADMH.DropDownItemClicked -= this.MostRecentlyOpenFilesMenuItem_DropDownItemClicked;
-                    this.GDNNDMIBKAMHAOEEIHKOJLFPICINHJMFADMH.DropDownItemClicked += this.MostRecentlyOpenFilesMenuItem_DropDownItemClicked;
-                    this.GDNNDMIBKAMHAOEEIHKOJLFPICINHJMFADMH.DropDownItems.Add(menuItem);
+                    this.recentFilesMenuItem.DropDownItemClicked -= this.RecentFileMenuItem_DropDownItemClicked;
+                    this.recentFilesMenuItem.DropDownItemClicked += this.RecentFileMenuItem_DropDownItemClicked;
+                    this.recentFilesMenuItem.DropDownItems.Add(menuItem);
 
                     // The queue never holds the same path twice even when the saved list repeats
                     // it, though the menu still gets one item per repeated path.
-                    if (!this.JKBPHLNKPEAMNICLBDEAPNONIEMBBEBJLNLB.Contains(filePath))
+                    if (!this.recentFiles.Contains(filePath))
                     {
-                        this.JKBPHLNKPEAMNICLBDEAPNONIEMBBEBJLNLB.Enqueue(filePath);
+                        this.recentFiles.Enqueue(filePath);
                     }
                 }
             }
@@ -180,13 +179,13 @@ namespace TELBEZO.RET.QuickSelect
                 // maximized, so the stored bounds are always normal-state bounds.
                 if (this.WindowState == System.Windows.Forms.FormWindowState.Normal)
                 {
-                    UserSettings.GetInstance().MainFormWindowPosition = this.Location;
-                    UserSettings.GetInstance().MainFormWindowSize = this.Size;
+                    UserSettings.Settings.MainFormWindowPosition = this.Location;
+                    UserSettings.Settings.MainFormWindowSize = this.Size;
                     // Any state other than the parameter option checked is saved as Category,
                     // matching the load side, which checks parameter for every non-Category value.
-                    UserSettings.GetInstance().SelectionBy = this.HLMNNCMMCBCHJPAEDNEAHGJIPLNNICLOBOGP.Checked ? SelectionBy.Parameter : SelectionBy.Category;
-                    UserSettings.GetInstance().MostRecentFiles = this.JKBPHLNKPEAMNICLBDEAPNONIEMBBEBJLNLB.ToList();
-                    UserSettings.GetInstance().Save();
+                    UserSettings.Settings.SelectionBy = this.filterRadioButton.Checked ? SelectionBy.Parameter : SelectionBy.Category;
+                    UserSettings.Settings.MostRecentFiles = this.recentFiles.ToList();
+                    UserSettings.Settings.SaveUserSettingsToXML();
                 }
             }
             catch { }
@@ -248,7 +247,7 @@ namespace TELBEZO.RET.QuickSelect
             }
             catch (Exception ExceptionObject)
             {
-                Common.ShowException(ExceptionObject, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(5768), this);
+                Common.HandleException(ExceptionObject, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(5768), this);
             }
         }
 
@@ -261,26 +260,26 @@ namespace TELBEZO.RET.QuickSelect
             {
                 // The flag is raised while combos are reset and cleared, and lowered in finally
                 // even if a reset throws.
-                this.PALLBBBENNIHOKJLIBLFCLEKDDLGFFGCBHDJ = true;
+                this.isResettingControls = true;
 
                 // SelectedIndex is reset before Items.Clear so selection change handlers fire
                 // while the flag is up.
-                this.HBPCFBCKNIBPNDCBGNEENPOPFCNILOIAJFAF.SelectedIndex = -1;
-                this.HBPCFBCKNIBPNDCBGNEENPOPFCNILOIAJFAF.Items.Clear();
+                this.parameterComboBox.SelectedIndex = -1;
+                this.parameterComboBox.Items.Clear();
 
-                this.ONDMCHCMHCEOGDNKJGCNFFEMGHPDGDLGDDGM.SelectedIndex = -1;
-                this.ONDMCHCMHCEOGDNKJGCNFFEMGHPDGDLGDDGM.Items.Clear();
+                this.operatorComboBox.SelectedIndex = -1;
+                this.operatorComboBox.Items.Clear();
 
-                this.DKNPJJHCINNEGKHMNFLJDKFGNDGEDMINLMFI.SelectedIndex = -1;
-                this.DKNPJJHCINNEGKHMNFLJDKFGNDGEDMINLMFI.Items.Clear();
+                this.valueComboBox.SelectedIndex = -1;
+                this.valueComboBox.Items.Clear();
 
-                this.HBPCFBCKNIBPNDCBGNEENPOPFCNILOIAJFAF.Enabled = false;
-                this.ONDMCHCMHCEOGDNKJGCNFFEMGHPDGDLGDDGM.Enabled = false;
-                this.DKNPJJHCINNEGKHMNFLJDKFGNDGEDMINLMFI.Enabled = false;
+                this.parameterComboBox.Enabled = false;
+                this.operatorComboBox.Enabled = false;
+                this.valueComboBox.Enabled = false;
             }
             finally
             {
-                this.PALLBBBENNIHOKJLIBLFCLEKDDLGFFGCBHDJ = false;
+                this.isResettingControls = false;
             }
         }
 
@@ -289,7 +288,7 @@ namespace TELBEZO.RET.QuickSelect
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)] private List<Element> GetElementsInScope()
         {
-            var selectedCategoryRow = ComboBoxFunctions.GetSelectedCategoryRow(this.HLJHJIKIEEBKLPEAMPKHGDEDCFJBMBMHLFFJ);
+            var selectedCategoryRow = ComboBoxFunctions.GetSelectedCategoryRow(this.categoryComboBox);
 
             // Callers that reach this without a category selected get an exception rather than an
             // empty list.
@@ -299,12 +298,12 @@ namespace TELBEZO.RET.QuickSelect
             }
 
             var builtInCategory = (BuiltInCategory)selectedCategoryRow.ID;
-            var selectionScope = ComboBoxFunctions.GetSelectedScope(this.LJKBHPCFIFCBGOKODJBLECMFBKAJCPNNLFEC);
+            var selectionScope = ComboBoxFunctions.GetSelectedScope(this.scopeComboBox);
             return ElementFunctions.GetElements(
-                Common.GetActiveDocument(), 
+                Common.GetUIDocument(), 
                 selectionScope, 
                 builtInCategory,
-                this.PAMIAIAAFIEKOENLJFFPPCIPIENEHFKHDLGH);
+                this.selectionCache);
         }
 
         /// <summary>
@@ -313,13 +312,13 @@ namespace TELBEZO.RET.QuickSelect
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void PopulateParameterComboBox()
         {
-            DashboardDS.CategoryRow CurrentCategoryRow = ComboBoxFunctions.GetSelectedCategoryRow(this.HLJHJIKIEEBKLPEAMPKHGDEDCFJBMBMHLFFJ);
+            DashboardDS.CategoryRow CurrentCategoryRow = ComboBoxFunctions.GetSelectedCategoryRow(this.categoryComboBox);
 
             if (CurrentCategoryRow != null)
             {
                 BuiltInCategory TheBuiltInCategory = (BuiltInCategory)CurrentCategoryRow.ID;
                 List<Element> TheElements = GetElementsInScope();
-                ComboBoxFunctions.PopulateParameterComboBox(this.HBPCFBCKNIBPNDCBGNEENPOPFCNILOIAJFAF, TheElements, TheBuiltInCategory, true);
+                ComboBoxFunctions.PopulateParameterComboBox(this.parameterComboBox, TheElements, TheBuiltInCategory, true);
             }
         }
 
@@ -329,11 +328,11 @@ namespace TELBEZO.RET.QuickSelect
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void PopulateComparisonOperatorComboBox()
         {
-            Parameter SelectedParameter = ComboBoxFunctions.GetSelectedParameter(this.HBPCFBCKNIBPNDCBGNEENPOPFCNILOIAJFAF);
+            Parameter SelectedParameter = ComboBoxFunctions.GetSelectedParameter(this.parameterComboBox);
 
             if (SelectedParameter != null)
             {
-                ComboBoxFunctions.PopulateComparisonOperatorComboBox(SelectedParameter, this.ONDMCHCMHCEOGDNKJGCNFFEMGHPDGDLGDDGM, true, true);
+                ComboBoxFunctions.PopulateComparisonOperatorComboBox(SelectedParameter, this.operatorComboBox, true, true);
             }
         }
 
@@ -342,17 +341,17 @@ namespace TELBEZO.RET.QuickSelect
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)] private void PopulateValuesComboBox(Document TheDocument)
         {
-            var CurrentCategoryRow = ComboBoxFunctions.GetSelectedCategoryRow(this.HLJHJIKIEEBKLPEAMPKHGDEDCFJBMBMHLFFJ);
+            var CurrentCategoryRow = ComboBoxFunctions.GetSelectedCategoryRow(this.categoryComboBox);
 
             bool IsCurrentParameterSelected;
-            Parameter CurrentParameter = ComboBoxFunctions.GetSelectedParameter(this.HBPCFBCKNIBPNDCBGNEENPOPFCNILOIAJFAF, out IsCurrentParameterSelected);
+            Parameter CurrentParameter = ComboBoxFunctions.GetSelectedParameter(this.parameterComboBox, out IsCurrentParameterSelected);
 
             if (CurrentCategoryRow != null
                 && CurrentParameter != null)
             {
                 var ElementsToUse = GetElementsInScope();
 
-                ComboBoxFunctions.PopulateValuesComboBox(TheDocument, this.DKNPJJHCINNEGKHMNFLJDKFGNDGEDMINLMFI, CurrentParameter, IsCurrentParameterSelected, ElementsToUse);
+                ComboBoxFunctions.PopulateValuesComboBox(TheDocument, this.valueComboBox, CurrentParameter, IsCurrentParameterSelected, ElementsToUse);
             }
         }
 
@@ -364,7 +363,7 @@ namespace TELBEZO.RET.QuickSelect
         {
             this.ClearParameterControls();
 
-            var CurrentSelectionScope = ComboBoxFunctions.GetSelectedScope(this.LJKBHPCFIFCBGOKODJBLECMFBKAJCPNNLFEC);
+            var CurrentSelectionScope = ComboBoxFunctions.GetSelectedScope(this.scopeComboBox);
 
             // An empty current selection is reported and both scope and category go back to index
             // 0 under the flag, and categories are not rebound.
@@ -373,18 +372,18 @@ namespace TELBEZO.RET.QuickSelect
                 if (TheUIDocument.Selection.GetElementIds().Count == 0)
                 {
                     TaskDialog.Show(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(5914), fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(5956));
-                    this.PALLBBBENNIHOKJLIBLFCLEKDDLGFFGCBHDJ = true;
-                    this.LJKBHPCFIFCBGOKODJBLECMFBKAJCPNNLFEC.SelectedIndex = 0;
-                    this.HLJHJIKIEEBKLPEAMPKHGDEDCFJBMBMHLFFJ.SelectedIndex = 0;
-                    this.PALLBBBENNIHOKJLIBLFCLEKDDLGFFGCBHDJ = false;
+                    this.isResettingControls = true;
+                    this.scopeComboBox.SelectedIndex = 0;
+                    this.categoryComboBox.SelectedIndex = 0;
+                    this.isResettingControls = false;
                     return;
                 }
                 
-                ComboBoxFunctions.BindCategoriesComboBox(this.HLJHJIKIEEBKLPEAMPKHGDEDCFJBMBMHLFFJ, CurrentSelectionScope, TheUIDocument);
+                ComboBoxFunctions.BindCategoriesComboBox(this.categoryComboBox, CurrentSelectionScope, TheUIDocument);
             }
             else
             {
-                ComboBoxFunctions.BindCategoriesComboBox(this.HLJHJIKIEEBKLPEAMPKHGDEDCFJBMBMHLFFJ);
+                ComboBoxFunctions.BindCategoriesComboBox(this.categoryComboBox);
             }
         }
 
@@ -395,24 +394,24 @@ namespace TELBEZO.RET.QuickSelect
         {
             this.ClearParameterControls();
 
-            var SelectedCategoryRow = ComboBoxFunctions.GetSelectedCategoryRow(this.HLJHJIKIEEBKLPEAMPKHGDEDCFJBMBMHLFFJ);
+            var SelectedCategoryRow = ComboBoxFunctions.GetSelectedCategoryRow(this.categoryComboBox);
 
             if (SelectedCategoryRow == null)
             {
                 return;
             }
 
-            var ScopeToUse = ComboBoxFunctions.GetSelectedScope(this.LJKBHPCFIFCBGOKODJBLECMFBKAJCPNNLFEC);
+            var ScopeToUse = ComboBoxFunctions.GetSelectedScope(this.scopeComboBox);
             var CategoryToUse = (BuiltInCategory)SelectedCategoryRow.ID;
             var ElementsToUse = this.GetElementsInScope();
             // The map is updated before the count check, so it reflects an empty result as well.
-            ElementFunctions.UpdateValueToElementsMap(ScopeToUse, CategoryToUse, ElementsToUse, this.PAMIAIAAFIEKOENLJFFPPCIPIENEHFKHDLGH);
+            ElementFunctions.UpdateValueToElementsMap(ScopeToUse, CategoryToUse, ElementsToUse, this.selectionCache);
             
             // With no elements, the user is told and the category resets to index 0 under the
             // flag, so the parameter combo stays disabled and empty.
             if (ElementsToUse.Count > 0)
             {
-                this.HBPCFBCKNIBPNDCBGNEENPOPFCNILOIAJFAF.Enabled = true;
+                this.parameterComboBox.Enabled = true;
 
                 this.PopulateParameterComboBox();
             }
@@ -423,9 +422,9 @@ namespace TELBEZO.RET.QuickSelect
 
                 this.ClearParameterControls();
 
-                this.PALLBBBENNIHOKJLIBLFCLEKDDLGFFGCBHDJ = true;
-                this.HLJHJIKIEEBKLPEAMPKHGDEDCFJBMBMHLFFJ.SelectedIndex = 0;
-                this.PALLBBBENNIHOKJLIBLFCLEKDDLGFFGCBHDJ = false;
+                this.isResettingControls = true;
+                this.categoryComboBox.SelectedIndex = 0;
+                this.isResettingControls = false;
             }
         }
 
@@ -434,14 +433,14 @@ namespace TELBEZO.RET.QuickSelect
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)] private void UpdateComparisonOperatorDependentControls()
         {
-            var CurrentParameterComparisonOperator = ComboBoxFunctions.GetSelectedComparisonOperator(this.ONDMCHCMHCEOGDNKJGCNFFEMGHPDGDLGDDGM);
+            var CurrentParameterComparisonOperator = ComboBoxFunctions.GetSelectedComparisonOperator(this.operatorComboBox);
             // The value combo is enabled only for a real operator; the case checkbox is left as it
             // was when nothing is selected.
-            this.DKNPJJHCINNEGKHMNFLJDKFGNDGEDMINLMFI.Enabled = CurrentParameterComparisonOperator != null && CurrentParameterComparisonOperator.Value != ComparisonOperator.Invalid;
+            this.valueComboBox.Enabled = CurrentParameterComparisonOperator != null && CurrentParameterComparisonOperator.Value != ComparisonOperator.Invalid;
 
             if (CurrentParameterComparisonOperator != null)
             {
-                this.FIALBOJNBFFALNDINLKGBOGJLPKJJIGAKDBF.Enabled = ParameterFunctions.GetCaseSensitiveOperators().Contains(CurrentParameterComparisonOperator.Value);
+                this.matchCaseCheckBox.Enabled = ParameterFunctions.GetCaseSensitiveOperators().Contains(CurrentParameterComparisonOperator.Value);
             }
         }
 
@@ -456,11 +455,11 @@ namespace TELBEZO.RET.QuickSelect
 
             if (!HasSetNull)
             {
-                this.Take_ApplySettingsData_Filter_Logic(TheUIDocument, CurrentSettingsDS, NeedUserInteraction);
+                this.BuildMainTree(TheUIDocument, CurrentSettingsDS, NeedUserInteraction);
             }
             else if (HasSetNull)
             {
-                this.Identify_ApplySettingsData_Filter_Logic(TheUIDocument, CurrentSettingsDS, NeedUserInteraction);
+                this.ProgramSpecificBuildTreeBeforeValueFilter(TheUIDocument, CurrentSettingsDS, NeedUserInteraction);
             }
             
             // The tag is created after either branch runs.

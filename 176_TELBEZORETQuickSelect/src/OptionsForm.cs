@@ -22,8 +22,8 @@ internal class OptionsForm : Form
         // zoom-to-fit unchecked.
         try
         {
-            rememberWindowCheckBox.Checked = UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().RememberLastWindowSizeAndPosition;
-            zoomToFitCheckBox.Checked = UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().ZoomToFitSelectedElements;
+            rememberWindowCheckBox.Checked = UserSettings.Settings.RememberLastWindowSizeAndPosition;
+            zoomToFitCheckBox.Checked = UserSettings.Settings.ZoomToFitSelectedElements;
         }
         catch
         {
@@ -41,7 +41,7 @@ internal class OptionsForm : Form
         }
         catch (Exception x)
         {
-            Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(x, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(17288), this);
+            Common.HandleException(x, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(17288), this);
         }
     }
 
@@ -52,16 +52,16 @@ internal class OptionsForm : Form
     {
         try
         {
-            UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().RememberLastWindowSizeAndPosition = rememberWindowCheckBox.Checked;
-            UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().ZoomToFitSelectedElements = zoomToFitCheckBox.Checked;
+            UserSettings.Settings.RememberLastWindowSizeAndPosition = rememberWindowCheckBox.Checked;
+            UserSettings.Settings.ZoomToFitSelectedElements = zoomToFitCheckBox.Checked;
             // Called only after both properties are assigned, so it sees both new values.
-            UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().FCKIFCEPFBIFEKINIIGIEHLEGDKONOFFKELJ();
+            UserSettings.Settings.SaveUserSettingsToXML();
             // If any step above throws, the form stays open and the error is reported.
             Close();
         }
         catch (Exception x)
         {
-            Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(x, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(17348), this);
+            Common.HandleException(x, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(17348), this);
         }
     }
 

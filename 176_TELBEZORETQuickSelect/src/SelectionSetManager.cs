@@ -180,7 +180,7 @@ namespace TELBEZO.RET.QuickSelect
             }
 
             List<UltraTreeNode> nodesToRemove = new List<UltraTreeNode>();
-            SettingsDS settings = SettingsDSFunctions.FromControls(comboBox1, comboBox2, comboBox3, comboBox4, comboBox5, comboBox6, checkBox, radioButton1, radioButton2, radioButton3);
+            SettingsDS settings = SettingsDSFunctions.SettingsDSSelectBasedOnSelectedUIItems(comboBox1, comboBox2, comboBox3, comboBox4, comboBox5, comboBox6, checkBox, radioButton1, radioButton2, radioButton3);
 
             foreach (Element element in elements)
             {

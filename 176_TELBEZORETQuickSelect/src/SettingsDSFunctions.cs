@@ -26,9 +26,9 @@ namespace TELBEZO.RET.QuickSelect
             , System.Windows.Forms.RadioButton intersectionRadioButton
             )
         {
-            SelectionScope scope = ComboBoxFunctions.SelectionScopeFrom(ultraComboBoxScope);
+            SelectionScope scope = ComboBoxFunctions.GetSelectedScope(ultraComboBoxScope);
 
-            Autodesk.Revit.DB.ParameterFilterElement selectedFilterElement = ComboBoxFunctions.SelectedFilterElementFrom(filterComboBox);
+            Autodesk.Revit.DB.ParameterFilterElement selectedFilterElement = ComboBoxFunctions.GetSelectedFilter(filterComboBox);
             bool useUnion = unionRadioButton.Checked;
             bool useExclude = excludeRadioButton.Checked;
             bool useIntersection = intersectionRadioButton.Checked;
@@ -72,9 +72,9 @@ namespace TELBEZO.RET.QuickSelect
             {
                 // The category and parameter branches both read categoryRow.ID, so a category must
                 // be selected whenever no filter is.
-                TELBEZO.Revit.DashboardData.DashboardDS.CategoryRow categoryRow = ComboBoxFunctions.SelectedCategoryRowFrom(categoryComboBox);
+                TELBEZO.Revit.DashboardData.DashboardDS.CategoryRow categoryRow = ComboBoxFunctions.GetSelectedCategoryRow(categoryComboBox);
                 bool isInstanceParameter;
-                Autodesk.Revit.DB.Parameter selectedRevitParameter = ComboBoxFunctions.SelectedRevitParameterFrom(parameterComboBox, out isInstanceParameter);
+                Autodesk.Revit.DB.Parameter selectedRevitParameter = ComboBoxFunctions.GetSelectedParameter(parameterComboBox, out isInstanceParameter);
 
                 if (selectedRevitParameter == null)
                 // Category
@@ -113,10 +113,10 @@ namespace TELBEZO.RET.QuickSelect
                     // Value is read below without a check, so a comparison operator must be
                     // selected whenever a parameter is.
                     ComparisonOperator? comparisonOperator =
-                        ComboBoxFunctions.SelectedComparisonOpperatorFrom(comparisonOperatorComboBox);
+                        ComboBoxFunctions.GetSelectedComparisonOperator(comparisonOperatorComboBox);
                     string valueAsString = string.Empty;
                     decimal? valueInSystemUnit = null;
-                    ComboBoxFunctions.SelectedValueAndValueInSystemUnitsFrom(
+                    ComboBoxFunctions.GetValue(
                         valueAsStringComboBox
                         , out valueAsString
                         , out valueInSystemUnit
