@@ -257,6 +257,9 @@ namespace TELBEZO.RET.QuickSelect
             _tree.EndUpdate();
         }
 
+        /// <summary>Forgets the elements collected from earlier selections.</summary>
+        internal void ClearHistory() => _allElements.Clear();
+
         internal void RefreshUVListView()
         {
             _uvListView.BeginUpdate();

@@ -31,6 +31,9 @@ namespace TELBEZO.RET.QuickSelect
                 UltraListViewItemCategoryCategoryID = value;
             }
         }
+        /// <summary>The "Category: name" text the item's searches share, and the number of this one among them.</summary>
+        public string CategoryName { get; set; }
+        public int UltraListViewItemVersion { get; set; }
         public string ParameterName
         {
             get

@@ -9,7 +9,9 @@ namespace Autodesk.Revit.DB
 
         public void DeactivateMode(TemporaryViewMode mode)
         {
-            if (mode == TemporaryViewMode.TemporaryHideIsolate) view.TemporarilyIsolatedIds.Clear();
+            if (mode != TemporaryViewMode.TemporaryHideIsolate) return;
+            view.TemporarilyIsolatedIds.Clear();
+            view.EndTemporaryHides();
         }
     }
 }
