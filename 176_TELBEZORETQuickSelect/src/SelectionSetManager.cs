@@ -477,15 +477,16 @@ namespace TELBEZO.RET.QuickSelect
 
         /// <summary>
         /// Replaces any existing count suffix rather than adding a second one. "Walls" becomes
-        /// "Walls (Count: 3)". "Walls (Count: 3)" is cut at the last '(' (index 6) to "Walls ",
-        /// which then becomes "Walls (Count: 5)".
+        /// "Walls (Count: 3)". "Walls (Count: 3)" is cut at its count suffix (index 6) to "Walls ",
+        /// which then becomes "Walls (Count: 5)"; other brackets, as in "Not Yet Loaded (Default
+        /// Family)", are part of the name and stay.
         /// </summary>
         private String FormatCountText(String nodeText, int count)
         {
             StringBuilder text = new StringBuilder();
 
-            int parX = nodeText.LastIndexOf('(');
-            // A '(' at index 0 is not treated as a count suffix, so such text keeps its whole
+            int parX = nodeText.LastIndexOf("(Count: ", StringComparison.Ordinal);
+            // A suffix at index 0 is not treated as a count suffix, so such text keeps its whole
             // value and gets a space and a new suffix appended.
             if (parX > 0)
             {

@@ -69,7 +69,7 @@ namespace TELBEZO.RET.QuickSelect
             Fill(comboBox, new[] { new DictionaryEntry(null, NoneText) }.Concat(filters));
         }
 
-        /// <summary>The categories of the active document's placed elements, by name, after a [None] item.</summary>
+        /// <summary>The categories of the active document's placed elements, by name.</summary>
         internal static void BindCategoriesComboBox(ComboBox comboBox)
         {
             BindCategoriesComboBox(comboBox, new FilteredElementCollector(Common.GetUIDocument().Document).WhereElementIsNotElementType());
@@ -88,8 +88,7 @@ namespace TELBEZO.RET.QuickSelect
             {
                 categories.AddCategoryRow((int)category, category.ToString(), ElementFunctions.GetCategoryName(category));
             }
-            Fill(comboBox, new[] { new DictionaryEntry(null, NoneText) }
-                .Concat(categories.OrderBy(c => c.DisplayName).Select(c => new DictionaryEntry(c, c.DisplayName))));
+            Fill(comboBox, categories.OrderBy(c => c.DisplayName).Select(c => new DictionaryEntry(c, c.DisplayName)));
         }
 
         /// <summary>
@@ -159,11 +158,11 @@ namespace TELBEZO.RET.QuickSelect
 
         internal static ComparisonOperator? GetSelectedComparisonOperator(ComboBox comboBox) => SelectedKey(comboBox) as ComparisonOperator?;
 
-        /// <summary>The value's text and, for a number, the number in Revit's own units (the chosen item's, or the typed text's).</summary>
+        /// <summary>The value's text and, for a number, the number in Revit's own units (the listed value's, or the typed text's).</summary>
         internal static void GetValue(ComboBox comboBox, out string valueAsString, out decimal? valueInSystemUnit)
         {
             valueAsString = comboBox.Text;
-            valueInSystemUnit = SelectedKey(comboBox) as decimal?;
+            valueInSystemUnit = comboBox.SelectedItem is DictionaryEntry listed && (string)listed.Value == valueAsString ? listed.Key as decimal? : null;
             if (valueInSystemUnit == null && decimal.TryParse(valueAsString, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal typed)) valueInSystemUnit = typed;
         }
 

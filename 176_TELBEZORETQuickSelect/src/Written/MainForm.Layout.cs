@@ -66,8 +66,8 @@ namespace TELBEZO.RET.QuickSelect
             isResettingControls = true;
             ComboBoxFunctions.BindScopeComboBox(scopeComboBox);
             ComboBoxFunctions.BindFiltersComboBox(filterComboBox, activeUIDocument.Document);
-            ComboBoxFunctions.BindCategoriesComboBox(categoryComboBox);
             isResettingControls = false;
+            ComboBoxFunctions.BindCategoriesComboBox(categoryComboBox);
             selectionEngine = new SelectionSetManager(this, activeUIDocument, resultsTree, selectedElementsListView);
             selectionEngine.FromSelectionSet(scopeComboBox, filterComboBox, categoryComboBox, parameterComboBox, operatorComboBox, valueComboBox, matchCaseCheckBox, addToSelectionRadioButton, removeFromSelectionRadioButton, replaceSelectionRadioButton);
             RefreshFromSelection(activeUIDocument);
