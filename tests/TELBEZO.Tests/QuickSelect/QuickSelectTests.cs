@@ -38,8 +38,8 @@ namespace TELBEZO.Tests.QuickSelect
         private static int[] Selected(UIApplication session) =>
             session.ActiveUIDocument.Selection.GetElementIds().Select(id => id.IntegerValue).OrderBy(id => id).ToArray();
 
-        private static T Control<T>(MainForm form, string name) =>
-            (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        private static T Control<T>(Form form, string name) =>
+            (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 
         private static void Call(MainForm form, string method, params object[] arguments) =>
             typeof(MainForm).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, arguments.Select(a => a.GetType()).ToArray(), null).Invoke(form, arguments);
@@ -203,6 +203,32 @@ namespace TELBEZO.Tests.QuickSelect
 
             Assert.Throws<FileNotFoundException>(() => SelectionSetSettingsDAL.ReadFromFile(damaged + ".missing"));
             Assert.StartsWith("Unable to read from the file " + damaged, Assert.ThrowsAny<Exception>(() => SelectionSetSettingsDAL.ReadFromFile(damaged)).Message);
+        }
+
+        [Fact]
+        public void TheOptionsChosenAreSavedAndTheNextWindowFollowsThem()
+        {
+            string file = Path.Combine(Common.AppDataDirectoryForStartupAssembly(), "TELBEZO.RET.QuickSelect.quickSelectSettings.xml");
+            try
+            {
+                using (OptionsForm options = new OptionsForm())
+                {
+                    options.Show();
+                    Control<CheckBox>(options, "rememberWindowCheckBox").Checked = false;
+                    Control<Button>(options, "okButton").PerformClick();
+                }
+
+                Assert.Contains("<RememberLastWindowSizeAndPosition>false</RememberLastWindowSizeAndPosition>", File.ReadAllText(file));
+                using (MainForm form = OpenForm(Session()))
+                {
+                    Assert.Equal(new System.Drawing.Point(200, 200), form.Location);
+                }
+            }
+            finally
+            {
+                UserSettings.Settings.RememberLastWindowSizeAndPosition = true;
+                UserSettings.Settings.SaveUserSettingsToXML();
+            }
         }
 
         [Fact]
