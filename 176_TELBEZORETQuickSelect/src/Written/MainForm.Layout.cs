@@ -88,6 +88,19 @@ namespace TELBEZO.RET.QuickSelect
             return item;
         }
 
+        /// <summary>A handler that reports a failure of what the user asked for, as the form's other handlers do.</summary>
+        private EventHandler Safely(string whatFailed, Action action) => (s, e) =>
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception ex)
+            {
+                Common.HandleException(ex, whatFailed, this);
+            }
+        };
+
         private static ComboBox List(int x, int y, int width, ComboBoxStyle style = ComboBoxStyle.DropDownList) =>
             Place(new ComboBox { DropDownStyle = style }, x, y, width, 21);
 
@@ -95,12 +108,12 @@ namespace TELBEZO.RET.QuickSelect
         {
             SuspendLayout();
             fileMenuItem = Item("File");
-            openMenuItem = Item("Open selection set...", (s, e) => { string file = OpenSelectionSet(); if (!string.IsNullOrEmpty(file)) AddRecentFile(file, false); });
-            importMenuItem = Item("Import search...", (s, e) => ImportSettings());
-            saveMenuItem = Item("Save selection set...", (s, e) => SaveSettingsToFile());
+            openMenuItem = Item("Open selection set...", Safely("Opening the selection set failed.", () => { string file = OpenSelectionSet(); if (!string.IsNullOrEmpty(file)) AddRecentFile(file, false); }));
+            importMenuItem = Item("Import search...", Safely("Importing the search failed.", () => ImportSettings()));
+            saveMenuItem = Item("Save selection set...", Safely("Saving the selection set failed.", SaveSettingsToFile));
             recentFilesMenuItem = Item("Recent selection sets");
             recentFilesMenuItem.DropDownItemClicked += RecentFileMenuItem_DropDownItemClicked;
-            optionsMenuItem = Item("Options...", (s, e) => ShowOptionsForm());
+            optionsMenuItem = Item("Options...", Safely("Showing the options failed.", ShowOptionsForm));
             closeMenuItem = Item("Close", (s, e) => Close());
             fileMenuItem.DropDownItems.AddRange(new ToolStripItem[] { openMenuItem, importMenuItem, saveMenuItem, recentFilesMenuItem, new ToolStripSeparator(), optionsMenuItem, closeMenuItem });
             viewMenuItem = Item("View");
@@ -114,36 +127,36 @@ namespace TELBEZO.RET.QuickSelect
             viewMenuItem.DropDownItems.AddRange(new ToolStripItem[] { temporaryIsolateMenuItem, temporaryHideMenuItem, isolateCategoryMenuItem, hideCategoryMenuItem,
                 resetTemporaryMenuItem, new ToolStripSeparator(), hideInViewMenuItem, unhideInViewMenuItem });
             helpMenuItem = Item("Help");
-            userGuideMenuItem = Item("User guide", (s, e) => ShowUserGuide());
-            videosMenuItem = Item("Videos", (s, e) => ShowVideos());
-            aboutMenuItem = Item("About...", (s, e) => ShowAboutForm());
+            userGuideMenuItem = Item("User guide", Safely("Showing the user guide failed.", ShowUserGuide));
+            videosMenuItem = Item("Videos", Safely("Showing the videos failed.", ShowVideos));
+            aboutMenuItem = Item("About...", Safely("Showing the About box failed.", ShowAboutForm));
             helpMenuItem.DropDownItems.AddRange(new ToolStripItem[] { userGuideMenuItem, videosMenuItem, aboutMenuItem });
             mainMenuStrip = new MenuStrip();
             mainMenuStrip.Items.AddRange(new ToolStripItem[] { fileMenuItem, viewMenuItem, helpMenuItem });
 
             scopeLabel = Place(new Label(), 12, 34, 60, 20, "Scope");
             scopeComboBox = List(80, 32, 250);
-            scopeComboBox.SelectedIndexChanged += (s, e) => { if (!isResettingControls) ApplySelectedScope(Common.GetUIDocument()); };
+            scopeComboBox.SelectedIndexChanged += Safely("Applying the scope failed.", () => { if (!isResettingControls) ApplySelectedScope(Common.GetUIDocument()); });
             filterRadioButton = Place(new RadioButton(), 12, 62, 68, 20, "Filter");
             filterComboBox = List(80, 62, 250);
             categoryRadioButton = Place(new RadioButton { Checked = true }, 12, 92, 68, 20, "Category");
             categoryComboBox = List(80, 92, 250);
-            categoryComboBox.SelectedIndexChanged += (s, e) => { if (!isResettingControls) ApplySelectedCategory(); };
+            categoryComboBox.SelectedIndexChanged += Safely("Applying the category failed.", () => { if (!isResettingControls) ApplySelectedCategory(); });
             filterRadioButton.CheckedChanged += (s, e) => ApplySearchKind();
             categoryRadioButton.CheckedChanged += (s, e) => ApplySearchKind();
 
             criteriaGroupBox = Place(new GroupBox(), 12, 122, 318, 130, "Parameter value");
             parameterLabel = Place(new Label(), 8, 22, 70, 20, "Parameter");
             parameterComboBox = List(80, 20, 226);
-            parameterComboBox.SelectedIndexChanged += (s, e) => { if (!isResettingControls) PopulateComparisonOperatorComboBox(); };
+            parameterComboBox.SelectedIndexChanged += Safely("Listing the operators failed.", () => { if (!isResettingControls) PopulateComparisonOperatorComboBox(); });
             operatorLabel = Place(new Label(), 8, 50, 70, 20, "Operator");
             operatorComboBox = List(80, 48, 226);
-            operatorComboBox.SelectedIndexChanged += (s, e) =>
+            operatorComboBox.SelectedIndexChanged += Safely("Listing the values failed.", () =>
             {
                 if (isResettingControls) return;
                 UpdateComparisonOperatorDependentControls();
                 PopulateValuesComboBox(Common.GetUIDocument().Document);
-            };
+            });
             valueLabel = Place(new Label(), 8, 78, 70, 20, "Value");
             valueComboBox = List(80, 76, 226, ComboBoxStyle.DropDown);
             matchCaseCheckBox = Place(new CheckBox(), 80, 102, 150, 20, "Match case");
@@ -157,12 +170,12 @@ namespace TELBEZO.RET.QuickSelect
             modeGroupBox.Controls.AddRange(new Control[] { addToSelectionRadioButton, removeFromSelectionRadioButton, replaceSelectionRadioButton });
             ShowMessageIfNoElementsFoundCheckBox = Place(new CheckBox { Checked = true }, 12, 314, 318, 20, "Tell me when no elements are found");
             addButton = Place(new Button(), 12, 340, 100, 25, "Add search");
-            addButton.Click += (s, e) => AddSettingsItem();
+            addButton.Click += Safely("Adding the search failed.", AddSettingsItem);
             resetButton = Place(new Button(), 118, 340, 100, 25, "Reset");
             resetButton.Click += ResetButton_Click;
 
             settingsListView = Place(new UltraListView(), 12, 374, 318, 150);
-            settingsListView.DoubleClick += (s, e) => LoadListItem(GetListItemUnderMouse(), true);
+            settingsListView.DoubleClick += Safely("Applying the search failed.", () => LoadListItem(GetListItemUnderMouse(), true));
             resultsTree = Place(new UltraTree(), 342, 32, 300, 492);
             resultsTree.Override = new Override { NodeStyle = NodeStyle.CheckBoxTriState };
             resultsTree.AfterCheck += ResultsTree_AfterCheck;
@@ -273,9 +286,16 @@ namespace TELBEZO.RET.QuickSelect
         /// <summary>A recent selection set chosen from the menu is opened in place of the current one.</summary>
         private void RecentFileMenuItem_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
-            ResetButton_Click(null, EventArgs.Empty);
-            LoadSelectionSetFile(e.ClickedItem.Text);
-            AddRecentFile(e.ClickedItem.Text, false);
+            try
+            {
+                ResetButton_Click(null, EventArgs.Empty);
+                LoadSelectionSetFile(e.ClickedItem.Text);
+                AddRecentFile(e.ClickedItem.Text, false);
+            }
+            catch (Exception ex)
+            {
+                Common.HandleException(ex, "Opening the selection set failed.", this);
+            }
         }
     }
 }

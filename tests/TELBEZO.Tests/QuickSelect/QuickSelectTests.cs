@@ -9,6 +9,8 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.UltraWinTree;
+using TELBEZO.Products.Data;
+using TELBEZO.Products.Enumerations;
 using TELBEZO.RET.QuickSelect;
 using TELBEZO.Tests.Revit;
 using Xunit;
@@ -41,8 +43,24 @@ namespace TELBEZO.Tests.QuickSelect
         private static T Control<T>(Form form, string name) =>
             (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 
-        private static void Call(MainForm form, string method, params object[] arguments) =>
-            typeof(MainForm).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, arguments.Select(a => a.GetType()).ToArray(), null).Invoke(form, arguments);
+        private static void Call(MainForm form, string method, params object[] arguments) => NoDialog(form, () =>
+            typeof(MainForm).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, arguments.Select(a => a.GetType()).ToArray(), null).Invoke(form, arguments));
+
+        /// <summary>Runs what the user does in the window; a message box it opens (an error report) is closed and fails the test.</summary>
+        private static void NoDialog(Form window, Action action)
+        {
+            List<string> dialogs = new List<string>();
+            using (Timer timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f != window).ToList()) { dialogs.Add(dialog.Text); dialog.Close(); }
+                };
+                timer.Start();
+                action();
+            }
+            Assert.Empty(dialogs);
+        }
 
         /// <summary>Chooses the item whose text starts so, as the user does (its change handlers run).</summary>
         private static void Choose(MainForm form, string comboBox, string text)
@@ -70,7 +88,7 @@ namespace TELBEZO.Tests.QuickSelect
                 Control<CheckBox>(form, "matchCaseCheckBox").Checked = matchCase;
             }
             Control<RadioButton>(form, mode).Checked = true;
-            Control<Button>(form, "addButton").PerformClick();
+            NoDialog(form, Control<Button>(form, "addButton").PerformClick);
         }
 
         private static MainForm OpenForm(UIApplication session)
@@ -87,7 +105,15 @@ namespace TELBEZO.Tests.QuickSelect
             string message = string.Empty;
             Result result = Result.Failed;
 
-            List<string> windows = RevitTestSupport.WithWindowsClosed(() => result = new Command().Execute(new ExternalCommandData(session), ref message, new ElementSet()));
+            // Created from the class the suite's product data names for QuickSelect's tool, as its button does.
+            ToolData tool = new ToolData
+            {
+                Id = Common.ProductGuid, Name = "TELBEZO RET QuickSelect", Description = "QuickSelect", UsageType = UsageType.Paid,
+                Commands = new List<CommandData> { new CommandData { Name = "QuickSelect", ShortName = "QuickSelect", AssemblyName = "TELBEZO.RET.QuickSelect.dll", ClassName = "TELBEZO.RET.QuickSelect.Command" } }
+            };
+            IExternalCommand command = (IExternalCommand)typeof(Common).Assembly.CreateInstance(tool.Commands[0].ClassName);
+
+            List<string> windows = RevitTestSupport.WithWindowsClosed(() => result = command.Execute(new ExternalCommandData(session), ref message, new ElementSet()));
 
             Assert.Equal(Result.Succeeded, result);
             Assert.Contains(windows, w => w.StartsWith("TELBEZO RET QuickSelect: ") && w.EndsWith("| 2 elements selected"));
