@@ -135,12 +135,12 @@ namespace TELBEZO.RET.QuickSelect
             mainMenuStrip.Items.AddRange(new ToolStripItem[] { fileMenuItem, viewMenuItem, helpMenuItem });
 
             scopeLabel = Place(new Label(), 12, 34, 60, 20, "Scope");
-            scopeComboBox = List(80, 32, 250);
+            scopeComboBox = List(90, 32, 240);
             scopeComboBox.SelectedIndexChanged += Safely("Applying the scope failed.", () => { if (!isResettingControls) ApplySelectedScope(Common.GetUIDocument()); });
-            filterRadioButton = Place(new RadioButton(), 12, 62, 68, 20, "Filter");
-            filterComboBox = List(80, 62, 250);
-            categoryRadioButton = Place(new RadioButton { Checked = true }, 12, 92, 68, 20, "Category");
-            categoryComboBox = List(80, 92, 250);
+            filterRadioButton = Place(new RadioButton(), 12, 62, 78, 20, "Filter");
+            filterComboBox = List(90, 62, 240);
+            categoryRadioButton = Place(new RadioButton { Checked = true }, 12, 92, 78, 20, "Category");
+            categoryComboBox = List(90, 92, 240);
             categoryComboBox.SelectedIndexChanged += Safely("Applying the category failed.", () => { if (!isResettingControls) ApplySelectedCategory(); });
             filterRadioButton.CheckedChanged += (s, e) => ApplySearchKind();
             categoryRadioButton.CheckedChanged += (s, e) => ApplySearchKind();
