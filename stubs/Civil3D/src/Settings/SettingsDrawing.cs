@@ -3,7 +3,7 @@ using Autodesk.AutoCAD.DatabaseServices;
 
 namespace Autodesk.Civil.Settings
 {
-    public class SettingsDrawing
+    public partial class SettingsDrawing
     {
         private readonly Database database;
 
