@@ -13,13 +13,14 @@ using Autodesk.Revit.UI;
 namespace RevitHost
 {
     /// <summary>
-    /// RevitHost.exe DOCUMENT.json SUITEFOLDER [BUTTON] [--version 2026]
-    /// RevitHost.exe DOCUMENT.json MANIFEST.addin [COMMAND] [--version 2026]
+    /// RevitHost.exe DOCUMENT.json SUITEFOLDER [BUTTON] [--version 2026] [--select ID,ID]
+    /// RevitHost.exe DOCUMENT.json MANIFEST.addin [COMMAND] [--version 2026] [--select ID,ID]
     /// Opens the document as the active document and starts the add-in the way Revit does: either the suite's
     /// external application from SUITEFOLDER\TELBEZO.RET.SuiteExternalApp.dll, or each application an .addin
     /// manifest names. Lists the ribbon buttons added and, given a button name (suite) or a command's Text or
     /// full class name (manifest), runs that command on the open document. Windows the command opens are
-    /// written out and closed, as no one is at the screen. Then OnShutdown.
+    /// written out and closed, as no one is at the screen. Then OnShutdown. --select: the elements the user has
+    /// selected in the document when the command runs.
     /// </summary>
     public static class Program
     {
@@ -37,19 +38,22 @@ namespace RevitHost
         {
             List<string> positional = new List<string>();
             string version = "2026";
+            List<ElementId> selected = new List<ElementId>();
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--version" && i + 1 < args.Length) version = args[++i];
+                else if (args[i] == "--select" && i + 1 < args.Length) selected.AddRange(args[++i].Split(',').Select(id => new ElementId(long.Parse(id))));
                 else positional.Add(args[i]);
             }
             if (positional.Count < 2)
             {
-                Console.Error.WriteLine("usage: RevitHost.exe DOCUMENT.json SUITEFOLDER|MANIFEST.addin [BUTTON|COMMAND] [--version 2026]");
+                Console.Error.WriteLine("usage: RevitHost.exe DOCUMENT.json SUITEFOLDER|MANIFEST.addin [BUTTON|COMMAND] [--version 2026] [--select ID,ID]");
                 return 2;
             }
 
             UIApplication uiApplication = new UIApplication(new Autodesk.Revit.ApplicationServices.Application(version));
             Document document = uiApplication.OpenAndActivateDocument(positional[0]).Document;
+            uiApplication.ActiveUIDocument.Selection.SetElementIds(selected);
             Console.WriteLine($"Revit {version}: active document \"{document.Title}\" ({document.Elements.Count} elements)");
 
             bool fromManifest = positional[1].EndsWith(".addin", StringComparison.OrdinalIgnoreCase);
