@@ -8,7 +8,6 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.Civil.DatabaseServices;
 
 using TELBEZO.CIM.EarthworkProcessor.Extensions;
-using TELBEZO.Wpf.Shared.WPF.Charting;
 
 #endregion using
 
@@ -20,14 +19,14 @@ namespace TELBEZO.CIM.EarthworkProcessor.DataProvider
     {
         #region Public Methods
 
-        public IEnumerable<LookupItem> GetItems()
+        public IEnumerable<LookupItem> GetLookup()
         {
             // The first item is a "<None>" placeholder with a default Handle, so a selection can
             // mean no surface.
             var items = new List<LookupItem> { new LookupItem { Handle = new Handle(), DisplayValue = "<None>" } };
 
             // Disposing without a commit is enough here, because the surfaces are only read.
-            using ( var trans = EarthworkProcessor.GetCurrentDocument().Document.TransactionManager.StartTransaction() )
+            using ( var trans = EarthworkProcessor.GetCurrentDocument().TransactionManager.StartTransaction() )
             {
                 var objectIds = EarthworkProcessor.GetCivilDocument().GetSurfaceIds();
 

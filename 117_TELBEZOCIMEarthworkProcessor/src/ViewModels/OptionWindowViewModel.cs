@@ -1,7 +1,6 @@
 using TELBEZO.C3D.Shared.ViewModels;
 using TELBEZO.CIM.EarthworkProcessor.Models;
 using TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls;
-using TELBEZO.CIM.EarthworkProcessor.Views;
 using TELBEZO.Wpf.Shared.Commands;
 using System;
 using System.Collections.ObjectModel;
@@ -13,7 +12,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
     /// <summary>
     /// View model for the options dialog; it reads and replaces the main view's earthwork sets.
     /// </summary>
-    internal class OptionWindowViewModel : CivilViewModelBase
+    internal partial class OptionWindowViewModel : CivilViewModelBase
     {
         private readonly ViewModelMain viewModelMain;
         public DefaultSettingsViewModel DefaultSettingsViewModel { get; }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
 {
-    public class ParameterFilterElement : FilterElement
+    public partial class ParameterFilterElement : FilterElement
     {
         public List<ElementId> CategoryIds { get; set; } = new List<ElementId>();
 
