@@ -9,6 +9,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
+using Control = System.Windows.Forms.Control;
 
 namespace TELBEZO.RET.QuickSelect
 {

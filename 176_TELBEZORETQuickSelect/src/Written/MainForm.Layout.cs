@@ -7,6 +7,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.UltraWinTree;
+using Control = System.Windows.Forms.Control;
 
 namespace TELBEZO.RET.QuickSelect
 {

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using Control = System.Windows.Forms.Control;
 
 namespace TELBEZO.RET.QuickSelect
 {
