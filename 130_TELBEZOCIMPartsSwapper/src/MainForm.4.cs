@@ -61,9 +61,9 @@ namespace TELBEZO.CIM.PartsSwapper
 		protected override void Dispose(bool disposing)
 		{
 			// Components are released only on an explicit dispose, never from the finalizer path.
-			if (disposing && OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC != null)
+			if (disposing && components != null)
 			{
-				OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC.Dispose();
+				components.Dispose();
 			}
 			base.Dispose(disposing);
 		}

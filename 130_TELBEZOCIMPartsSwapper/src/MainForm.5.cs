@@ -18,7 +18,6 @@ using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.EditorInput;
 using ErrorStatus = Autodesk.AutoCAD.Runtime.ErrorStatus;
 using Autodesk.AutoCAD.Windows;
-using Autodesk.AutoCAD.PlottingServices;
 using TELBEZO.Util.ExceptionReporting;
 using TELBEZO.Analytics;
 using TELBEZO.Products;
@@ -203,12 +202,11 @@ namespace TELBEZO.CIM.PartsSwapper
 
                                     // always called
                                     if (pdrOld.RecordFields != null && pdrOld.RecordFields.Count > 0)
-                                        pdrOld.RecordFields.SingleOrDefault(delegate (PartDataField p)
+                                        pdrOld.RecordFields.FirstOrDefault(delegate (PartDataField p)
                                         {
-                                            // This selects a field named either shape code or
-                                            // operational shape code, and puts the template's
-                                            // shape code into it. SingleOrDefault throws if both
-                                            // names exist, and a null result throws on assignment.
+                                            // This selects the first field named either shape code
+                                            // or operational shape code, and puts the template's
+                                            // shape code into it. A null result throws on assignment.
                                             return p.Name.Equals("TELBEZO-SHAPE-CODE") || p.Name.Equals("TELBEZO-OPERATIONAL-SHAPE-CODE");
                                         }).FieldValue = pdrNew.RecordFields.SingleOrDefault(t => t.Name == "TELBEZO-SHAPE-CODE").FieldValue;
 

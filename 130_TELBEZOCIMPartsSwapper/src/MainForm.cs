@@ -16,11 +16,11 @@ using System.Drawing;
 using TELBEZO.CIM.PartsSwapper.Forms;
 using Autodesk.Civil.DatabaseServices.Styles;
 using Autodesk.Civil;
-using Autodesk.Civil.Runtime;
 using System.Reflection;
 using Autodesk.AutoCAD.Runtime;
-using TELBEZO.RET.AppLicensing.Common;
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
+using Assembly = System.Reflection.Assembly;
+using Exception = System.Exception;
 using TELBEZO.CIM.PartsSwapper.Properties;
 
 namespace TELBEZO.CIM.PartsSwapper

@@ -16,6 +16,8 @@ namespace TELBEZO.Util.CommonDialogs
         EXPRESSROADS = CIMTools,
         // Name LayerTrace (127) gives the Civil 3D family.
         FamilyC = CIMTools,
+        // Name PartsSwapper (130) gives the Civil 3D family.
+        CivilCAD = CIMTools,
     }
     public enum DesktopSessionType
     {
