@@ -67,7 +67,7 @@ namespace TELBEZO.RET.SheetAssistant
 			// The add-in may run only when a Revit document is available.
 			List<RevitAddInCanRun> addInCanRun = new List<RevitAddInCanRun>
 			{
-				RevitAddInCanRun.RevitDocument
+				RevitAddInCanRun.InProjectDocument
 			};
 
 			AddIn = new RevitAddIn(_addInEnvironment, _revitEnvironment, exceptionHandler, logger, externalHandler, addInCanRun);

@@ -3,7 +3,7 @@ namespace TELBEZO.RET.SheetAssistant
 	/// <summary>
 	/// These values are fixed strings; App parses AddInIdentifierString as a GUID.
 	/// </summary>
-	internal static class AuthKeys
+	internal static partial class AuthKeys
 	{
 		internal static string ProductId => "c481901b-67fd-496e-9f39-51a0b66b2168";
 

@@ -20,7 +20,7 @@ namespace TELBEZO.RET.SheetAssistant
 				App.ExecuteCommand(commandData);
 
 				// Get reference to window
-				MainWindow window = MainWindow.Create(commandData.Application);
+				MainWindow window = MainWindow.GetWindow(commandData.Application);
 
 				// Use ShowDialog() if possible so that this is handled modally
 				if (App.AddIn.Environment.IsModelessApplication)

@@ -5,7 +5,7 @@ using System.Windows;
 
 namespace TELBEZO.RET.SheetAssistant
 {
-	internal static class Common
+	internal static partial class Common
 	{
 		internal static void RaiseException(Exception exception, string description, Window owner)
 		{
@@ -28,12 +28,12 @@ namespace TELBEZO.RET.SheetAssistant
 			// Show exception dialog box
 			ExceptionDialog.ShowDialog
 			(
-				exception: innerException,
-				applicationName: App.AddIn.Environment.ApplicationDisplayName,
-				assembly: Assembly.GetExecutingAssembly(),
-				applicationNumber: App.AddIn.RevitEnvironment.VersionNumber,
-				applicationBuild: App.AddIn.RevitEnvironment.VersionBuild,
-				language: App.AddIn.RevitEnvironment.Language,
+				ex: innerException,
+				applicationDisplayName: App.AddIn.Environment.ApplicationDisplayName,
+				applicationAssembly: Assembly.GetExecutingAssembly(),
+				revitVersionNumber: App.AddIn.RevitEnvironment.VersionNumber,
+				revitVersionBuild: App.AddIn.RevitEnvironment.VersionBuild,
+				revitLanguage: App.AddIn.RevitEnvironment.Language,
 				owner: owner == null ? null : new Wpf.Shared.Handles.Win32WinFormWrapper(owner)
 			);
 		}

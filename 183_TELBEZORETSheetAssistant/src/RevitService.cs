@@ -20,7 +20,7 @@ namespace TELBEZO.RET.SheetAssistant {
     using TELBEZO.Wpf.Shared;
     using Application = Autodesk.Revit.ApplicationServices.Application;
 
-    internal class RevitService : ProgressReporter
+    internal partial class RevitService : ProgressReporter
     {
         internal static SheetViewType CopiedSourceSheetViewType;
         internal static SheetViewType CopiedTargetSheetViewType;
@@ -40,7 +40,7 @@ namespace TELBEZO.RET.SheetAssistant {
         internal static List<SheetType> SearchExistingSheet(object obj)
         {
             List<SheetType> list = new List<SheetType>();
-            var doc = App.CurrentApp().RevitEnvironment.GetActiveDocument(true);
+            var doc = App.AddIn.RevitEnvironment.GetActiveDocument(true);
             if (doc != null)
             {
                 var searchText = (string)obj;
@@ -77,7 +77,7 @@ namespace TELBEZO.RET.SheetAssistant {
         /// </summary>
         internal static Viewport GettingViewport(ElementId eSheetID, ElementId eViewID)
         {
-            var doc = App.CurrentApp().RevitEnvironment.GetActiveDocument(true);
+            var doc = App.AddIn.RevitEnvironment.GetActiveDocument(true);
             ViewSheet view = doc.GetElement(eSheetID) as ViewSheet;
             var viewports = view.GetAllViewports().Select(id => doc.GetElement(id) as Viewport).ToList();
             foreach (var item in viewports)
@@ -98,7 +98,7 @@ namespace TELBEZO.RET.SheetAssistant {
         {
             var sheet = (SheetType)o;
             List<SheetViewType> list = new List<SheetViewType>();
-            var doc = App.CurrentApp().RevitEnvironment.GetActiveDocument(true);
+            var doc = App.AddIn.RevitEnvironment.GetActiveDocument(true);
             var vSheet = doc.GetElement(sheet.eID) as ViewSheet;
             var viewports = vSheet.GetAllViewports().Select(id => doc.GetElement(id) as Viewport).ToList();
             int i = 1;
@@ -117,8 +117,8 @@ namespace TELBEZO.RET.SheetAssistant {
                     ViewType = view.ViewType,
                     ViewScale = view.Scale,
                     ViewParameters = parameter,
-                    Viewport = item,
-                    ScheduleRowTagID = i
+                    ViewportElement = item,
+                    UnplacedViewIndex = i
                 });
                 i = i + 1;
             }
@@ -148,8 +148,8 @@ namespace TELBEZO.RET.SheetAssistant {
                                 ViewType = scheduleView.ViewType,
                                 ViewScale = scheduleView.Scale,
                                 ViewParameters = null,
-                                Viewport = null,
-                                ScheduleRowTagID = i
+                                ViewportElement = null,
+                                UnplacedViewIndex = i
                             });
                             i = i + 1;
                         }
@@ -164,7 +164,7 @@ namespace TELBEZO.RET.SheetAssistant {
         internal static ViewportLoop ViewPortLoopOfScheduleUser(object o)
         {
             var e = (ElementId)o;
-            Document doc = App.CurrentApp().RevitEnvironment.GetActiveDocument(true);
+            Document doc = App.AddIn.RevitEnvironment.GetActiveDocument(true);
             ViewSheet vSheet = doc.GetElement(e) as ViewSheet;
             var scheduleBoundingBoxUV = vSheet.Outline;
             ViewportBoundingBox2dInt BBox = new ViewportBoundingBox2dInt();
@@ -182,7 +182,7 @@ namespace TELBEZO.RET.SheetAssistant {
         {
             SheetType sheet = (SheetType)o;
             if (sheet == null) return null;
-            var doc = App.CurrentApp().RevitEnvironment.GetActiveDocument(true);
+            var doc = App.AddIn.RevitEnvironment.GetActiveDocument(true);
             var view = doc.GetElement(sheet.eID) as ViewSheet;
             Document document = view.Document;
             var viewports = view.GetAllViewports().Select(id => document.GetElement(id) as Viewport).ToList();
@@ -219,7 +219,7 @@ namespace TELBEZO.RET.SheetAssistant {
         {
             var sheet = (SheetType)o;
             if (sheet == null) return null;
-            var doc = App.CurrentApp().RevitEnvironment.GetActiveDocument(true);
+            var doc = App.AddIn.RevitEnvironment.GetActiveDocument(true);
             var view = doc.GetElement(sheet.eID) as ViewSheet;
             Document document = view.Document;
             var scheduleUsersOnSheet = new FilteredElementCollector(document).OwnedByView(view.Id).OfClass(typeof(ScheduleSheetInstance));
@@ -384,7 +384,7 @@ namespace TELBEZO.RET.SheetAssistant {
         internal static List<ViewDropdownType> AllExistingViewType()
         {
             var returnValue = new List<ViewDropdownType>();
-            var doc = App.CurrentApp().RevitEnvironment.GetActiveDocument(true);
+            var doc = App.AddIn.RevitEnvironment.GetActiveDocument(true);
             var existingViews = new FilteredElementCollector(doc).OfClass(typeof(View)).Cast<View>();
             foreach (var v in existingViews)
             {
@@ -427,7 +427,7 @@ namespace TELBEZO.RET.SheetAssistant {
         internal static List<UnPlacedViewType> AllExistingUnPlacedViewTypes()
         {
             var returnValue = new List<UnPlacedViewType>();
-            var doc = App.CurrentApp().RevitEnvironment.GetActiveDocument(true);
+            var doc = App.AddIn.RevitEnvironment.GetActiveDocument(true);
             var collector = new FilteredElementCollector(doc);
 
             List<ElementId> viewIDs = new List<ElementId>();
@@ -522,7 +522,7 @@ namespace TELBEZO.RET.SheetAssistant {
         }
         internal static IList<TitleBlockType> AllExistingTitleBlock()
         {
-            var doc = App.CurrentApp().RevitEnvironment.GetActiveDocument(true);
+            var doc = App.AddIn.RevitEnvironment.GetActiveDocument(true);
             FilteredElementCollector collector = new FilteredElementCollector(doc);
             collector.OfClass(typeof(FamilySymbol));
             collector.OfCategory(BuiltInCategory.OST_TitleBlocks);
@@ -533,7 +533,7 @@ namespace TELBEZO.RET.SheetAssistant {
                 list.Add(new TitleBlockType()
                 {
                     Name = tb.Name,
-                    TitleBlock = tb,
+                    TitleBlockElement = tb,
                 });
             }
             return list;
@@ -544,7 +544,7 @@ namespace TELBEZO.RET.SheetAssistant {
         internal static List<ViewTemplateType> GetAllViewTemplates(string viewTypeString)
         {
             var viewTemplateTypes = new List<ViewTemplateType>();
-            var doc = App.CurrentApp().RevitEnvironment.GetActiveDocument(true);
+            var doc = App.AddIn.RevitEnvironment.GetActiveDocument(true);
             var existingViews = from v in new FilteredElementCollector(doc).OfClass(typeof(View)).Cast<View>()
                                 where v.IsTemplate
                                 where v.ViewType.ToString() == viewTypeString
@@ -569,8 +569,8 @@ namespace TELBEZO.RET.SheetAssistant {
         /// </summary>
         internal static void CreatingSheet()
         {
-            var doc = App.CurrentApp().RevitEnvironment.GetActiveDocument(true);
-            var familyTitleBlockSymbol = SelectedTitleBlockType.TitleBlock as FamilySymbol;
+            var doc = App.AddIn.RevitEnvironment.GetActiveDocument(true);
+            var familyTitleBlockSymbol = SelectedTitleBlockType.TitleBlockElement as FamilySymbol;
             try
             {
                 if (sheetParamTable != null)
@@ -624,7 +624,7 @@ namespace TELBEZO.RET.SheetAssistant {
         /// </summary>
         private static XYZ GettingDimension(ElementId VsheetViewID)
         {
-            var doc = App.CurrentApp().RevitEnvironment.GetActiveDocument(true);
+            var doc = App.AddIn.RevitEnvironment.GetActiveDocument(true);
             FamilyInstance familyInstance = new FilteredElementCollector(doc, VsheetViewID).OfCategory(BuiltInCategory.OST_TitleBlocks).FirstElement() as FamilyInstance;
             double tbWidth = familyInstance.get_Parameter((BuiltInParameter.SHEET_WIDTH)).AsDouble();
             double tbHeight = familyInstance.get_Parameter((BuiltInParameter.SHEET_HEIGHT)).AsDouble();
@@ -637,7 +637,7 @@ namespace TELBEZO.RET.SheetAssistant {
         {
             bool isCreated = false;
             List<SheetViewType> placedViewTypes = new List<SheetViewType>();
-            var doc = App.CurrentApp().RevitEnvironment.GetActiveDocument(true);
+            var doc = App.AddIn.RevitEnvironment.GetActiveDocument(true);
             try
             {
                 ElementId sourceSheetId = null;
@@ -1016,7 +1016,7 @@ namespace TELBEZO.RET.SheetAssistant {
                     if (column.ColumnName != "Row #" && column.ColumnName != "Sheet ID")
                     {
                         Parameter selectedParam = vSheet.LookupParameter(column.ColumnName);
-                        BuiltInParameter name = SheetsHandler.CurrentSheetHandler().RandomBuiltinParameter(column.ColumnName);
+                        BuiltInParameter name = SheetsHandler.Instance.GetBuiltInParameter(column.ColumnName);
                         try
                         {
                             string value = row[columnCount].ToString();
@@ -1036,7 +1036,7 @@ namespace TELBEZO.RET.SheetAssistant {
         /// </summary>
         private static void PastingViewPorts(SheetViewType vSheetType, Viewport viewport, PageType pageType)
         {
-            var doc = App.CurrentApp().RevitEnvironment.GetActiveDocument(true);
+            var doc = App.AddIn.RevitEnvironment.GetActiveDocument(true);
             List<SheetViewType> sourceViewTypes = null;
             // Page_NewSheets uses the target-sheet reference rows, just as Page_TargetSheets does.
             // Any other page type leaves the list null, and the foreach then throws.
@@ -1124,7 +1124,7 @@ namespace TELBEZO.RET.SheetAssistant {
                     double tbWidth = familyInstance.get_Parameter((BuiltInParameter.SHEET_WIDTH)).AsDouble();
                     // Height is converted to inches for the target-sheet pages. For
                     // Page_LoadConfiguration it is taken from the stored row as it is.
-                    tbHeight = Util.FtToIn(tbHeight1);
+                    tbHeight = Utility.Util.feetToMmRounded(tbHeight1);
                 }
                 else if (pageType == PageType.Page_LoadConfiguration)
                 {
@@ -1139,8 +1139,8 @@ namespace TELBEZO.RET.SheetAssistant {
                 Point2dInt BR = loop[3];
                 // width and height are ints, so width / 2 drops the fraction: a width of 7 gives
                 // 3.
-                int width = topRight.XCoordinates() - topLeft.XCoordinates();
-                int height = BL.YCoordinates() - topRight.YCoordinates();
+                int width = topRight.X - topLeft.X;
+                int height = BL.Y - topRight.Y;
                 double x = 0;
                 double y = 0;
                 string horizontalAlignment = vSheetType.HorizontalAlignment;
@@ -1149,15 +1149,15 @@ namespace TELBEZO.RET.SheetAssistant {
                     // The (int) cast drops any fraction before conversion. Example:
                     // LeftRectangleXCoordinates 10 and ViewWidth 15 give 10 + 7.5 = 17.5,
                     // truncated to 17.
-                    x = Util.IntFromFeetToInches((int)(vSheetType.LeftRectangleXCoordinates + (vSheetType.ViewWidth) / 2));
+                    x = Utility.Util.mmToFeet((int)(vSheetType.ViewOriginXInSheet + (vSheetType.ViewWidth) / 2));
                 }
                 else if (horizontalAlignment == "Left")
                 {
-                    x = Util.IntFromFeetToInches((int)(vSheetType.LeftRectangleXCoordinates + width / 2));
+                    x = Utility.Util.mmToFeet((int)(vSheetType.ViewOriginXInSheet + width / 2));
                 }
                 else if (horizontalAlignment == "Right")
                 {
-                    x = Util.IntFromFeetToInches((int)(vSheetType.LeftRectangleXCoordinates + vSheetType.ViewWidth - width / 2));
+                    x = Utility.Util.mmToFeet((int)(vSheetType.ViewOriginXInSheet + vSheetType.ViewWidth - width / 2));
                 }
                 string verticalAlignment = vSheetType.VerticalAlignment;
                 if (verticalAlignment == "Center")
@@ -1165,16 +1165,16 @@ namespace TELBEZO.RET.SheetAssistant {
                     // Zone Y values are measured down from the sheet top, so they are subtracted
                     // from the title block height. Example: tbHeight 30, top 4, ViewHeight 10
                     // gives 30 - 4 - 5 = 21.
-                    y = Util.IntFromFeetToInches((int)((tbHeight) - vSheetType.TopRectangleYCoordinates - vSheetType.ViewHeight / 2));
+                    y = Utility.Util.mmToFeet((int)((tbHeight) - vSheetType.ViewOriginYInSheet - vSheetType.ViewHeight / 2));
                 }
                 else if (verticalAlignment == "Top")
                 {
-                    y = Util.IntFromFeetToInches((int)(tbHeight - vSheetType.TopRectangleYCoordinates - height / 2));
+                    y = Utility.Util.mmToFeet((int)(tbHeight - vSheetType.ViewOriginYInSheet - height / 2));
                 }
                 else if (verticalAlignment == "Bottom")
                 {
                     // Puts the viewport's lower half-height above the zone's bottom edge.
-                    y = Util.IntFromFeetToInches((int)(tbHeight - vSheetType.TopRectangleYCoordinates - vSheetType.ViewHeight + height / 2));
+                    y = Utility.Util.mmToFeet((int)(tbHeight - vSheetType.ViewOriginYInSheet - vSheetType.ViewHeight + height / 2));
                 }
                 // "PlaceAlign" aligns only the Y axis with the matched source view, so the same
                 // model point appears at the same sheet height on both sheets. X is left as it is.
@@ -1227,7 +1227,7 @@ namespace TELBEZO.RET.SheetAssistant {
         /// </summary>
         private static void PastingViewSchedulePorts(SheetViewType vSheetType, ScheduleSheetInstance scheduleSheetInstance, PageType pageType)
         {
-            var doc = App.CurrentApp().RevitEnvironment.GetActiveDocument(true);
+            var doc = App.AddIn.RevitEnvironment.GetActiveDocument(true);
             List<SheetViewType> sourceViewTypes = null;
             if (pageType == PageType.Page_TargetSheets || pageType == PageType.Page_NewSheets)
             {
@@ -1302,7 +1302,7 @@ namespace TELBEZO.RET.SheetAssistant {
                     FamilyInstance familyInstance = new FilteredElementCollector(doc, VsheetViewID).OfCategory(BuiltInCategory.OST_TitleBlocks).FirstElement() as FamilyInstance;
                     double tbHeight1 = familyInstance.get_Parameter((BuiltInParameter.SHEET_HEIGHT)).AsDouble();
                     double tbWidth = familyInstance.get_Parameter((BuiltInParameter.SHEET_WIDTH)).AsDouble();
-                    tbHeight = Util.FtToIn(tbHeight1);
+                    tbHeight = Utility.Util.feetToMmRounded(tbHeight1);
                 }
                 else if (pageType == PageType.Page_LoadConfiguration)
                 {
@@ -1324,8 +1324,8 @@ namespace TELBEZO.RET.SheetAssistant {
                     Point2dInt topRight = viewportLoop[1];
                     Point2dInt BL = viewportLoop[2];
                     Point2dInt BR = viewportLoop[3];
-                    int width = topRight.XCoordinates() - topLeft.XCoordinates();
-                    int height = BL.YCoordinates() - topRight.YCoordinates();
+                    int width = topRight.X - topLeft.X;
+                    int height = BL.Y - topRight.Y;
                     double x = 0;
                     double y = 0;
                     string horizontalAlignment = vSheetType.HorizontalAlignment;
@@ -1333,30 +1333,30 @@ namespace TELBEZO.RET.SheetAssistant {
                     {
                         // Example: left 10, zone width 20 and schedule width 6 give 10 + 10 - 3 =
                         // 17 for the corner X.
-                        x = Util.IntFromFeetToInches((int)(vSheetType.LeftRectangleXCoordinates + vSheetType.ViewWidth / 2 - width / 2));
+                        x = Utility.Util.mmToFeet((int)(vSheetType.ViewOriginXInSheet + vSheetType.ViewWidth / 2 - width / 2));
                     }
                     else if (horizontalAlignment == "Left")
                     {
-                        x = Util.IntFromFeetToInches((int)(vSheetType.LeftRectangleXCoordinates));
+                        x = Utility.Util.mmToFeet((int)(vSheetType.ViewOriginXInSheet));
                     }
                     else if (horizontalAlignment == "Right")
                     {
-                        x = Util.IntFromFeetToInches((int)(vSheetType.LeftRectangleXCoordinates + vSheetType.ViewWidth - width));
+                        x = Utility.Util.mmToFeet((int)(vSheetType.ViewOriginXInSheet + vSheetType.ViewWidth - width));
                     }
                     string verticalAlignment = vSheetType.VerticalAlignment;
                     if (verticalAlignment == "Center")
                     {
-                        y = Util.IntFromFeetToInches((int)((tbHeight) - vSheetType.TopRectangleYCoordinates + vSheetType.ViewHeight / 2 - height / 2));
+                        y = Utility.Util.mmToFeet((int)((tbHeight) - vSheetType.ViewOriginYInSheet + vSheetType.ViewHeight / 2 - height / 2));
                     }
                     else if (verticalAlignment == "Top")
                     {
                         // Top alignment puts the corner on the zone's top edge: tbHeight minus the
                         // zone's top offset.
-                        y = Util.IntFromFeetToInches((int)((tbHeight) - vSheetType.TopRectangleYCoordinates));
+                        y = Utility.Util.mmToFeet((int)((tbHeight) - vSheetType.ViewOriginYInSheet));
                     }
                     else if (verticalAlignment == "Bottom")
                     {
-                        y = Util.IntFromFeetToInches((int)((tbHeight) - vSheetType.TopRectangleYCoordinates - vSheetType.ViewHeight + height));
+                        y = Utility.Util.mmToFeet((int)((tbHeight) - vSheetType.ViewOriginYInSheet - vSheetType.ViewHeight + height));
                     }
                     XYZ point1 = new XYZ(x, y, location.Z);
                     scheduleSheetInstance.Point = point1;
@@ -1369,7 +1369,7 @@ namespace TELBEZO.RET.SheetAssistant {
         /// </summary>
         private static View FindingExistingView(ViewType viewType, View existingView, ElementId vTitleSheetId, ElementId vLevelId)
         {
-            var doc = App.CurrentApp().RevitEnvironment.GetActiveDocument(true);
+            var doc = App.AddIn.RevitEnvironment.GetActiveDocument(true);
             View vTitleSheet = null;
             if (existingView is View3D)
             {
@@ -1497,7 +1497,7 @@ namespace TELBEZO.RET.SheetAssistant {
         internal static bool CreateMultipleSheets_Handler(ObservableCollection<DuplicateSheetType> allSEL_SheetInfo, SheetType o)
         {
             bool ischecked = false;
-            var doc = App.CurrentApp().RevitEnvironment.GetActiveDocument(true);
+            var doc = App.AddIn.RevitEnvironment.GetActiveDocument(true);
             try
             {
 
@@ -1634,8 +1634,8 @@ namespace TELBEZO.RET.SheetAssistant {
         /// </summary>
         internal static void ViewSetViewProperties(SheetViewType source, SheetViewType target)
         {
-            target.LeftRectangleXCoordinates = source.LeftRectangleXCoordinates;
-            target.TopRectangleYCoordinates = source.TopRectangleYCoordinates;
+            target.ViewOriginXInSheet = source.ViewOriginXInSheet;
+            target.ViewOriginYInSheet = source.ViewOriginYInSheet;
             target.ViewWidth = source.ViewWidth;
             target.ViewHeight = source.ViewHeight;
         }
@@ -1658,7 +1658,7 @@ namespace TELBEZO.RET.SheetAssistant {
         internal static bool PasteActionsEqual_Handler(List<SheetViewType> copySourceSheetViews, PageType pageType)
         {
             bool PasteAction = false;
-            var doc = App.CurrentApp().RevitEnvironment.GetActiveDocument(true);
+            var doc = App.AddIn.RevitEnvironment.GetActiveDocument(true);
             try
             {
                 using (Transaction t = new Transaction(doc, "Paste"))
@@ -1703,7 +1703,7 @@ namespace TELBEZO.RET.SheetAssistant {
         internal static bool PasteActionsLoadConfiguration_Handler(List<SheetViewType> copySourceSheetViews, PageType pageType)
         {
             bool PasteAction = false;
-            var doc = App.CurrentApp().RevitEnvironment.GetActiveDocument(true);
+            var doc = App.AddIn.RevitEnvironment.GetActiveDocument(true);
             try
             {
                 using (Transaction t = new Transaction(doc, "Paste"))
@@ -1729,14 +1729,14 @@ namespace TELBEZO.RET.SheetAssistant {
                             Point2dInt topRight = viewportLoop[1];
                             Point2dInt BL = viewportLoop[2];
                             Point2dInt BR = viewportLoop[3];
-                            double width = topRight.XCoordinates() - topLeft.XCoordinates();
-                            double height = BL.YCoordinates() - topRight.YCoordinates();
+                            double width = topRight.X - topLeft.X;
+                            double height = BL.Y - topRight.Y;
                             // w, h and the origin are converted with Util.IntFromFeetToInches,
                             // while width stays unconverted and drives the margins below.
-                            double w = Util.IntFromFeetToInches(topRight.XCoordinates() - topLeft.XCoordinates());
-                            double h = Util.IntFromFeetToInches(BL.YCoordinates() - topRight.YCoordinates());
-                            double originX = Util.IntFromFeetToInches(topLeft.XCoordinates());
-                            double originY = Util.IntFromFeetToInches(topLeft.YCoordinates());
+                            double w = Utility.Util.mmToFeet(topRight.X - topLeft.X);
+                            double h = Utility.Util.mmToFeet(BL.Y - topRight.Y);
+                            double originX = Utility.Util.mmToFeet(topLeft.X);
+                            double originY = Utility.Util.mmToFeet(topLeft.Y);
                             double topLeftXCoordinates = 0.0;
                             double topRightYCoordinates = 0.0;
                             double XPosition = 0.0;
@@ -1756,7 +1756,7 @@ namespace TELBEZO.RET.SheetAssistant {
                                 XPosition = (double)width * 0.32 / 840;
                             }
                             var titleSheet = doc.GetElement(ViewSheetID) as ViewSheet;
-                            var copySourceViewport = copySourceSheetView.Viewport;
+                            var copySourceViewport = copySourceSheetView.ViewportElement;
                             var outline = copySourceViewport.GetBoxOutline();
                             XYZ halfEntityOfViewport = (outline.MaximumPoint - outline.MinimumPoint) / 2;
                             double left = originX + halfEntityOfViewport.X + topLeftXCoordinates;

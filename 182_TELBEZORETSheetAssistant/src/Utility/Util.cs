@@ -296,7 +296,7 @@ namespace TELBEZO.RET.SheetAssistant.Utility
 
     public static void ShowMessage(string s)
     {
-      TaskDialog.Show(App.GetAddIn().Environment.ApplicationDisplayName, s);
+      TaskDialog.Show(App.AddIn.Environment.ApplicationDisplayName, s);
     }
 
     /// <summary>
@@ -308,7 +308,7 @@ namespace TELBEZO.RET.SheetAssistant.Utility
       if (test)
       {
         TaskDialog d = new TaskDialog(
-          App.GetAddIn().Environment.ApplicationDisplayName);
+          App.AddIn.Environment.ApplicationDisplayName);
 
         d.MainInstruction = msg;
         d.MainContent = logMessage;
@@ -322,7 +322,7 @@ namespace TELBEZO.RET.SheetAssistant.Utility
     public static void WarningMsg(string msg)
     {
       TaskDialog d = new TaskDialog(
-        App.GetAddIn().Environment.ApplicationDisplayName);
+        App.AddIn.Environment.ApplicationDisplayName);
 
       d.MainIcon = TaskDialogIcon.TaskDialogIconWarning;
       d.MainInstruction = msg;

@@ -91,9 +91,9 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
             // The shared list is cleared before drawing and then replaced at the end by
             // allSourceViews. On an early return it stays empty rather than holding the previous
             // sheet's views.
-            if (RevitService.sheetViewTypeList != null)
+            if (RevitService.targetSheetViewTypes != null)
             {
-                RevitService.sheetViewTypeList.Clear();
+                RevitService.targetSheetViewTypes.Clear();
             }
             // Every shape from the previous sheet is removed, so the SheetViewType objects in the
             // old list still point at elements no longer on the canvas.
@@ -105,15 +105,15 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
             int canvasMaxWidth = 323;
             int canvasMaxHeight = 202;
             
-            ViewportLoops viewportLoops = RevitService.GetViewportLoopsFromSheet(sheetType);
+            ViewportLoops viewportLoops = RevitService.ViewPortLoopOfPlanViews(sheetType);
 
             // With no loops there is nothing to scale against, and the canvas is left cleared.
             if (viewportLoops == null)
                 return;
 
-            ViewportLoops mrxViewportLoops = RevitService.GetMRXViewportLoopFromSheet(sheetType);
+            ViewportLoops mrxViewportLoops = RevitService.ViewPortLoopOfScheduleUsers(sheetType);
             
-            List<SheetViewType> selectedviewTypelist = RevitService.GetViewportNamesFromSheet(sheetType); 
+            List<SheetViewType> selectedviewTypelist = RevitService.GetSheetViewTypes(sheetType); 
 
             // The first loop is taken as the sheet outline. Corners are read in the order
             // top-left, top-right, bottom-right, bottom-left, and the indexing below depends on
@@ -183,7 +183,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
             sheetViewType.ViewOriginYInSheet = topLeftPoint.Y;
             sheetViewType.ViewWidth = sheetWidth;    //filling source sheet width
             sheetViewType.ViewHeight = sheetHeight;
-            RevitService.sheetRect = sheetViewType;
+            RevitService.CopiedSourceSheetViewType = sheetViewType;
 
             // This name is set on the sheet rectangle so it can be told apart from view boxes,
             // whose names start with "$".
@@ -301,7 +301,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
                     canvas.Children.Add(view1Rectangle);
                     Canvas.SetLeft(view1Rectangle, view1Left);
                     Canvas.SetTop(view1Rectangle, view1Top);
-                    selectedviewTypelist[i - 1].ViewportRectangle = view1Rectangle;
+                    selectedviewTypelist[i - 1].ViewportRectangle1 = view1Rectangle;
                     selectedviewTypelist[i - 1].ViewOriginXInSheet = viewTopLeftPoint.X;
                     // Stores the flipped Y, not the raw loop Y, because the alignment-change
                     // methods rebuild the box as origin times scale and then apply the sheet
@@ -309,9 +309,9 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
                     selectedviewTypelist[i - 1].ViewOriginYInSheet = sheetHeight - viewBottomRightPoint.Y;
                     selectedviewTypelist[i - 1].ViewWidth = viewWidth;
                     selectedviewTypelist[i - 1].ViewHeight = viewHeight;
-                    selectedviewTypelist[i - 1].HorAlignment = horAlign;
-                    selectedviewTypelist[i - 1].VerAlignment = verAlign;
-                    selectedviewTypelist[i - 1].ViewIndex = i;
+                    selectedviewTypelist[i - 1].HorizontalAlignment = horAlign;
+                    selectedviewTypelist[i - 1].VerticalAlignment = verAlign;
+                    selectedviewTypelist[i - 1].UnplacedViewIndex = i;
                     // Records the colour chosen at draw time, orange if out of the sheet,
                     // AliceBlue otherwise.
                     selectedviewTypelist[i - 1].BgColor = currentRect1.Fill;
@@ -350,7 +350,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
 
                     canvas.Children.Add(lineDash);
 
-                    selectedviewTypelist[i - 1].PreviewYAlignLine = lineDash;
+                    selectedviewTypelist[i - 1].ViewportHorizontalBoundary1 = lineDash;
 
 
                     //If Inside then show a small ellipse at right edge of the view rectangle
@@ -366,7 +366,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
                         canvas.Children.Add(ellipse);
                         Canvas.SetLeft(ellipse, view1Left + revisedView1Width - ellipseDia - offSetLine);
                         Canvas.SetTop(ellipse, y1 - ellipseDia / 2);
-                        selectedviewTypelist[i - 1].PreviewEllipse = ellipse;
+                        selectedviewTypelist[i - 1].ViewportCenterPoint1 = ellipse;
 
                     }
 
@@ -396,7 +396,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
 
                     canvas.Children.Add(lineDash1);
 
-                    selectedviewTypelist[i - 1].PreviewXAlignLine = lineDash1;
+                    selectedviewTypelist[i - 1].ViewportVerticalBoundary1 = lineDash1;
 
                     allSourceViews.Add(selectedviewTypelist[i - 1]);
                 }
@@ -486,16 +486,16 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
 
                     Canvas.SetLeft(lineRect, linetLeftOffset);
                     Canvas.SetTop(lineRect, lineTopOffset);
-                    currentSheetViewType.ViewportRectangle = lineRect;
+                    currentSheetViewType.ViewportRectangle1 = lineRect;
                     currentSheetViewType.ViewOriginXInSheet = viewTopLeftPoint.X;
                     currentSheetViewType.ViewOriginYInSheet = sheetHeight - viewBottomRightPoint.Y;
                     currentSheetViewType.ViewWidth = viewWidth;
                     currentSheetViewType.ViewHeight = viewHeight;
-                    currentSheetViewType.HorAlignment = horAlign;
-                    currentSheetViewType.VerAlignment = verAlign;
+                    currentSheetViewType.HorizontalAlignment = horAlign;
+                    currentSheetViewType.VerticalAlignment = verAlign;
                     // The index is 1-based, continuing the regular views' numbering.
                     // IndexBasedRevertHighlightedRectangle searches by this value.
-                    currentSheetViewType.ViewIndex = viewListIndex + 1;
+                    currentSheetViewType.UnplacedViewIndex = viewListIndex + 1;
                     currentSheetViewType.BgColor = lineRect.Fill;
                     AddPreviewText(linetLeftOffset, lineTopOffset + revisedView1Height, string.Format("viewtxt{0}", viewListIndex + 1), canvas, currentSheetViewType);
 
@@ -523,7 +523,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
 
                     canvas.Children.Add(lineDash);
 
-                    currentSheetViewType.PreviewYAlignLine = lineDash;
+                    currentSheetViewType.ViewportHorizontalBoundary1 = lineDash;
 
 
                     //If Inside then show a small ellipse at right edge of the view rectangle
@@ -539,7 +539,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
                         canvas.Children.Add(ellipse);
                         Canvas.SetLeft(ellipse, linetLeftOffset + revisedView1Width - ellipseDia - offSetLine);
                         Canvas.SetTop(ellipse, y1 - ellipseDia / 2);
-                        currentSheetViewType.PreviewEllipse = ellipse;
+                        currentSheetViewType.ViewportCenterPoint1 = ellipse;
                     }
 
                     // vertical line
@@ -565,7 +565,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
 
                     canvas.Children.Add(lineDash1);
 
-                    currentSheetViewType.PreviewXAlignLine = lineDash1;
+                    currentSheetViewType.ViewportVerticalBoundary1 = lineDash1;
 
                     allSourceViews.Add(currentSheetViewType);
                     viewListIndex++;
@@ -573,7 +573,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
             }
 
             // keep all drawn views after finishing drawing
-            RevitService.sheetViewTypeList = allSourceViews;
+            RevitService.targetSheetViewTypes = allSourceViews;
             #endregion Draw Mrx viewport boxes and text
         }
         #endregion Preview Image
@@ -607,9 +607,9 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
             // The selector path changes just its own file-name text.
             if (isLoad)
             {
-                if (RevitService.allLoadedViewportsOnSheet != null)
+                if (RevitService.sourceSheetViewTypes != null)
                 {
-                    RevitService.allLoadedViewportsOnSheet.Clear();
+                    RevitService.sourceSheetViewTypes.Clear();
                 }
 
                 canvas.Children.Clear();
@@ -680,7 +680,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
             // LoadConfig preview.
             if (isLoad)
             {
-                RevitService.loadedSheetViewTypeObject = sheetViewType;
+                RevitService.CopiedTargetSheetViewType = sheetViewType;
             }
 
             sheetRect.SetValue(FrameworkElement.NameProperty, "m_sheetRect");
@@ -723,10 +723,10 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
                 currentSheetViewTypeEx.ViewScale = viewScale;
                 currentSheetViewTypeEx.ViewWidth = viewWidth;
                 currentSheetViewTypeEx.ViewHeight = viewHeight;
-                currentSheetViewTypeEx.HorAlignment = horAlign;
-                currentSheetViewTypeEx.VerAlignment = verAlign;
-                currentSheetViewTypeEx.ViewType = viewType;
-                currentSheetViewTypeEx.ViewIndex = viewIndex + 1;
+                currentSheetViewTypeEx.HorizontalAlignment = horAlign;
+                currentSheetViewTypeEx.VerticalAlignment = verAlign;
+                currentSheetViewTypeEx.ViewTypeString = viewType;
+                currentSheetViewTypeEx.UnplacedViewIndex = viewIndex + 1;
                 currentSheetViewTypeEx.IsSelected = false;
 
 
@@ -793,7 +793,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
 
                 Canvas.SetLeft(viewRect, view1Left);
                 Canvas.SetTop(viewRect, view1Top);
-                currentSheetViewTypeEx.ViewportRectangle = viewRect;
+                currentSheetViewTypeEx.ViewportRectangle1 = viewRect;
                 AddPreviewText(view1Left, view1Top + revisedView1Height, string.Format("viewtxt{0}", viewIndex + 1), canvas, currentSheetViewTypeEx);
 
                 // horizontal line
@@ -819,7 +819,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
                 };
 
                 canvas.Children.Add(lineDash);
-                currentSheetViewTypeEx.PreviewYAlignLine = lineDash;
+                currentSheetViewTypeEx.ViewportHorizontalBoundary1 = lineDash;
 
                 if (verAlign == "Inside")
                 {
@@ -833,7 +833,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
                     canvas.Children.Add(ellipse);
                     Canvas.SetLeft(ellipse, view1Left + revisedView1Width - ellipseDia - offSetLine);
                     Canvas.SetTop(ellipse, y1 - ellipseDia / 2);
-                    currentSheetViewTypeEx.PreviewEllipse = ellipse;
+                    currentSheetViewTypeEx.ViewportCenterPoint1 = ellipse;
 
                 }
 
@@ -860,7 +860,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
 
                 canvas.Children.Add(lineDash1);
 
-                currentSheetViewTypeEx.PreviewXAlignLine = lineDash1;
+                currentSheetViewTypeEx.ViewportVerticalBoundary1 = lineDash1;
                 allLoadedViews.Add(currentSheetViewTypeEx);
                 viewIndex++;
             }
@@ -868,7 +868,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
             // Published only for the load preview, which RevertHighlightedRectangles and
             // IndexBasedRevertHighlightedRectangle then read.
             if (isLoad)
-                RevitService.allLoadedViewportsOnSheet = allLoadedViews;
+                RevitService.sourceSheetViewTypes = allLoadedViews;
         } //method end
         #endregion Load Config Preview
 
@@ -893,7 +893,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
             Canvas.SetTop(textBlock, y - height - padding);
             canvas.Children.Add(textBlock);
 
-            viewType.PreviewTextBlock = textBlock;
+            viewType.ViewportText = textBlock;
         }
 
         /// <summary>
@@ -906,14 +906,14 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
         {
             // The new value is stored before redrawing, so the view keeps its alignment if the
             // preview is rebuilt from this object.
-            viewType.VerAlignment = verAlign;
+            viewType.VerticalAlignment = verAlign;
 
             // The old guide and ellipse are removed before new ones are added. Otherwise each
             // change would stack another line on the canvas.
-            canvas.Children.Remove(viewType.PreviewYAlignLine);    //Old Aligmnet line should be removed first
-            if (viewType.PreviewEllipse != null)
+            canvas.Children.Remove(viewType.ViewportHorizontalBoundary1);    //Old Aligmnet line should be removed first
+            if (viewType.ViewportCenterPoint1 != null)
             {
-                canvas.Children.Remove(viewType.PreviewEllipse);   //Remove the smaller ellipse also if it exists.
+                canvas.Children.Remove(viewType.ViewportCenterPoint1);   //Remove the smaller ellipse also if it exists.
             }
 
             double vpBoxLeft = 0;
@@ -926,7 +926,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
             // replaced since. Any other preview type leaves a zero-size box at (0,0).
             if (pType == PreviewType.Preview_Source)
             {
-                SheetViewType sheetViewType = RevitService.sheetRect;
+                SheetViewType sheetViewType = RevitService.CopiedSourceSheetViewType;
                 double sheetOffsetX = 0;
                 double sheetOffsetY = 0;
                 // With no stored sheet object, the offset is zero and the box is drawn relative to
@@ -947,7 +947,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
             }
             else if (pType == PreviewType.Preview_LoadConfig)
             {
-                SheetViewType sheetViewType = RevitService.loadedSheetViewTypeObject;
+                SheetViewType sheetViewType = RevitService.CopiedTargetSheetViewType;
                 double sheetOffsetX = 0;
                 double sheetOffsetY = 0;
                 if (sheetViewType != null)
@@ -987,7 +987,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
             };
 
             canvas.Children.Add(lineDash);
-            viewType.PreviewYAlignLine = lineDash;
+            viewType.ViewportHorizontalBoundary1 = lineDash;
 
             if (verAlign == "Inside")
             {
@@ -1001,7 +1001,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
                 canvas.Children.Add(ellipse);
                 Canvas.SetLeft(ellipse, vpBoxLeft + vpBoxWidth - ellipseDia - offSetLine);
                 Canvas.SetTop(ellipse, y1 - ellipseDia / 2);
-                viewType.PreviewEllipse = ellipse;
+                viewType.ViewportCenterPoint1 = ellipse;
 
             }
         }
@@ -1013,9 +1013,9 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
         /// <param name="canvas"></param>
         public void ChangeHorizontalAlignment(string horAlign, SheetViewType viewType, Canvas canvas ,PreviewType pType)
         {
-            viewType.HorAlignment = horAlign;
+            viewType.HorizontalAlignment = horAlign;
 
-            canvas.Children.Remove(viewType.PreviewXAlignLine);    //Old Aligmnet line should be removed first
+            canvas.Children.Remove(viewType.ViewportVerticalBoundary1);    //Old Aligmnet line should be removed first
 
             double vpBoxLeft = 0;
             double vpBoxTop = 0;
@@ -1024,7 +1024,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
 
             if(pType== PreviewType.Preview_Source)
             {
-                SheetViewType sheetViewType = RevitService.sheetRect;
+                SheetViewType sheetViewType = RevitService.CopiedSourceSheetViewType;
                 double sheetOffsetX = 0;
                 double sheetOffsetY = 0;
                 if (sheetViewType != null)
@@ -1043,7 +1043,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
             }
             else if(pType == PreviewType.Preview_LoadConfig)
             {
-                SheetViewType sheetViewType = RevitService.loadedSheetViewTypeObject;
+                SheetViewType sheetViewType = RevitService.CopiedTargetSheetViewType;
                 double sheetOffsetX = 0;
                 double sheetOffsetY = 0;
                 if (sheetViewType != null)
@@ -1084,7 +1084,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
             };
 
             canvas.Children.Add(lineDash);
-            viewType.PreviewXAlignLine = lineDash;
+            viewType.ViewportVerticalBoundary1 = lineDash;
 
         }
 
@@ -1098,11 +1098,11 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
 
             if (tag == PreviewType.Preview_Source)
             {
-                viewTypeList = RevitService.sheetViewTypeList;
+                viewTypeList = RevitService.targetSheetViewTypes;
             }
             else if (tag == PreviewType.Preview_LoadConfig)
             {
-                viewTypeList = RevitService.allLoadedViewportsOnSheet;
+                viewTypeList = RevitService.sourceSheetViewTypes;
             }
 
             if(viewTypeList != null)
@@ -1111,7 +1111,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
                 {
                     // Every view goes back to AliceBlue regardless of its out-of-sheet state. This
                     // differs from the orange restored on mouse leave.
-                    viewType.ViewportRectangle.Fill = Brushes.AliceBlue;
+                    viewType.ViewportRectangle1.Fill = Brushes.AliceBlue;
                     viewType.IsSelected = false;
                 }
             }
@@ -1132,7 +1132,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
 
             if (pType == PreviewType.Preview_Source)
             {
-                viewTypeList = RevitService.sheetViewTypeList;
+                viewTypeList = RevitService.targetSheetViewTypes;
             }
 
             // The lookup compares ElementId values, so it depends on ElementId equality matching
@@ -1141,7 +1141,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
             SheetViewType viewType = viewTypeList.Find(r => r.ViewElementID == id);
             // Find returns null when no view has this id, and the next two lines then throw.
             viewType.IsSelected = true;
-            viewType.ViewportRectangle.Fill = Brushes.LightGreen;
+            viewType.ViewportRectangle1.Fill = Brushes.LightGreen;
 
             return viewType;
         }
@@ -1156,11 +1156,11 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
 
             if (pType == PreviewType.Preview_Source)
             {
-                viewTypeList = RevitService.sheetViewTypeList;
+                viewTypeList = RevitService.targetSheetViewTypes;
             }
             else if (pType == PreviewType.Preview_LoadConfig)
             {
-                viewTypeList = RevitService.allLoadedViewportsOnSheet;
+                viewTypeList = RevitService.sourceSheetViewTypes;
             }
 
             // The value must parse as an integer matching a ViewIndex. These are 1-based and
@@ -1169,9 +1169,9 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
 
             // A missing index, or a preview type that leaves the list null, throws on the lines
             // below.
-            SheetViewType viewType = viewTypeList.Find(r => r.ViewIndex == viewIndex);
+            SheetViewType viewType = viewTypeList.Find(r => r.UnplacedViewIndex == viewIndex);
             viewType.IsSelected = true;
-            viewType.ViewportRectangle.Fill = Brushes.LightGreen;
+            viewType.ViewportRectangle1.Fill = Brushes.LightGreen;
 
             return viewType;
         }

@@ -12,7 +12,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
     /// <summary>
     /// Sheets Handler
     /// </summary>
-    internal class SheetsHandler
+    internal partial class SheetsHandler
     {
         #region Variables
 

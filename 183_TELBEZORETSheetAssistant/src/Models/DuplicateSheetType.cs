@@ -7,7 +7,7 @@ namespace TELBEZO.RET.SheetAssistant.Models
 	/// Groups one sheet with its sheet views for duplicate handling. SheetNumber and SheetName are
 	/// stored separately and are not read from Sheet.
 	/// </summary>
-	internal class DuplicateSheetType
+	internal partial class DuplicateSheetType
 	{
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		private SheetType _sheet;

@@ -13,7 +13,7 @@ namespace TELBEZO.RET.SheetAssistant.Models
     /// Plain data holder for one view on, or waiting for, a sheet; it does no work itself, so every
     /// value here is whatever the code that fills it last set.
     /// </summary>
-    internal class SheetViewType
+    internal partial class SheetViewType
     {
         public string SheetID { get; set; }
         public ElementId ViewElementID { get; set; }

@@ -10,7 +10,7 @@ namespace TELBEZO.RET.SheetAssistant.Properties
 	[GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0")]
 	[DebuggerNonUserCode]
 	[CompilerGenerated]
-	internal class Resources
+	internal partial class Resources
 	{
 		private static ResourceManager resourceMan;
 

@@ -79,7 +79,7 @@ namespace TELBEZO.RET.SheetAssistant.Settings {
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static string GetSettingsFilePath() {
-			string xmllocation = Path.Combine(((TELBEZO.Wpf.Shared.AddIn)(App.GetAddIn())).Environment.ApplicationSettingsFolder, ((TELBEZO.Wpf.Shared.AddIn)(App.GetAddIn())).Environment.ApplicationDisplayName + "_AppSettings.xml");
+			string xmllocation = Path.Combine(((TELBEZO.Wpf.Shared.AddIn)(App.AddIn)).Environment.ApplicationSettingsFolder, ((TELBEZO.Wpf.Shared.AddIn)(App.AddIn)).Environment.ApplicationDisplayName + "_AppSettings.xml");
 			return xmllocation;
 		}
 		
@@ -107,7 +107,7 @@ namespace TELBEZO.RET.SheetAssistant.Settings {
 			if ((SuiteSettings._suiteSettingsDal == null))
 			{
 				
-				SuiteSettings._suiteSettingsDal = new SuiteSettingsDAL.SuiteSettingsDAL(((Wpf.Shared.AddIn)(App.GetAddIn())).Environment.ApplicationName, System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location));
+				SuiteSettings._suiteSettingsDal = new SuiteSettingsDAL.SuiteSettingsDAL(((Wpf.Shared.AddIn)(App.AddIn)).Environment.ApplicationName, System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location));
 			}
 			return SuiteSettings._suiteSettingsDal;
 		}

@@ -159,7 +159,7 @@ namespace TELBEZO.RET.SheetAssistant.Settings {
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static string GetSettingsFilePath() {
-			string xmllocation = Path.Combine(((TELBEZO.Wpf.Shared.AddIn)(App.GetAddIn())).Environment.UserSettingsFolder, ((TELBEZO.Wpf.Shared.AddIn)(App.GetAddIn())).Environment.ApplicationDisplayName + "_UserSettings.xml");
+			string xmllocation = Path.Combine(((TELBEZO.Wpf.Shared.AddIn)(App.AddIn)).Environment.UserSettingsFolder, ((TELBEZO.Wpf.Shared.AddIn)(App.AddIn)).Environment.ApplicationDisplayName + "_UserSettings.xml");
 			return xmllocation;
 		}
 		

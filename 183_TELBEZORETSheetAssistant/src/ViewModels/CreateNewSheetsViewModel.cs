@@ -59,7 +59,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels
 
             // Reset on every dialog open so column changes from an earlier dialog are not carried
             // over.
-            RevitService.SelectedSheetParameterTypes = new List<SheetParameterType>();
+            RevitService.userSelectedSheetParameters = new List<SheetParameterType>();
             Data = new DataTable();
 
             // Must run before the window binds, so Data already holds its columns; title blocks
@@ -73,22 +73,22 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels
         {
             // Parameters are read only once while the shared list is null; later dialogs reuse
             // that list and keep its InUse choices.
-            if (RevitService.SheetParameterTypes == null)
+            if (RevitService.parameters == null)
             {
                 // With no selected sheets the list stays null and the dialog opens with no
                 // columns.
-                if (SheetsHandler.GetHandler().SelectedSheetSetItems() != null && SheetsHandler.GetHandler().SelectedSheetSetItems().Count > 0)
+                if (SheetsHandler.Instance.SheetsAsNewSheets != null && SheetsHandler.Instance.SheetsAsNewSheets.Count > 0)
                 {
                     // Grab the first sheet item
-                    SheetType sheet = SheetsHandler.GetHandler().SelectedSheetSetItems()[0];
+                    SheetType sheet = SheetsHandler.Instance.SheetsAsNewSheets[0];
                     // The first selected sheet serves as the template whose parameters, values
                     // included, are offered for the new sheets.
-                    Autodesk.Revit.DB.Document doc = App.GetApplication().RevitEnvironment.GetActiveDocument(true);
+                    Autodesk.Revit.DB.Document doc = App.AddIn.RevitEnvironment.GetActiveDocument(true);
                     Autodesk.Revit.DB.Element element = doc.GetElement(sheet.eID);
                     
                     // Get all the sheet parameters related to this sheet
-                    RevitService.SheetParameterTypes = new List<SheetParameterType>();
-                    List<SheetParameterType> tmpParameters = RevitService.GetSheetParameters(element);
+                    RevitService.parameters = new List<SheetParameterType>();
+                    List<SheetParameterType> tmpParameters = RevitService.GetElementParameterswithbuiltinparam(element);
                     // Make this one come first
                     foreach (SheetParameterType parameter in tmpParameters)
                     {
@@ -96,7 +96,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels
                         // column 0, which AreParametersAssigned checks.
                         if (parameter.Parameter == "Sheet Number")
                         {
-                            RevitService.SheetParameterTypes.Add(new SheetParameterType()
+                            RevitService.parameters.Add(new SheetParameterType()
                             {
                                 InUse = true,
                                 Definition = parameter.Definition,
@@ -114,7 +114,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels
                         // Sheet Name is forced in use and locked, and becomes the second column.
                         if (parameter.Parameter == "Sheet Name")
                         {
-                            RevitService.SheetParameterTypes.Add(new SheetParameterType()
+                            RevitService.parameters.Add(new SheetParameterType()
                             {
                                 InUse = true,
                                 Definition = parameter.Definition,
@@ -131,7 +131,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels
                         // Every other parameter starts unused but selectable in the fields window.
                         if (parameter.Parameter != "Sheet Number" && parameter.Parameter != "Sheet Name")
                         {
-                            RevitService.SheetParameterTypes.Add(new SheetParameterType()
+                            RevitService.parameters.Add(new SheetParameterType()
                             {
                                 InUse = false,
                                 Definition = parameter.Definition,
@@ -146,9 +146,9 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels
             }
             // Keeps the columns of Data in step with the InUse flags: adds missing columns and
             // drops unused ones, recording each changed definition in SelectedSheetParameterTypes.
-            if (RevitService.SheetParameterTypes != null && RevitService.SheetParameterTypes.Count > 0)
+            if (RevitService.parameters != null && RevitService.parameters.Count > 0)
             {
-                foreach (SheetParameterType parameter in RevitService.SheetParameterTypes)
+                foreach (SheetParameterType parameter in RevitService.parameters)
                 {
                     if (parameter.InUse)
                     {
@@ -158,7 +158,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels
                         {
                             DataColumn dataColumn = new DataColumn(parameter.Parameter, typeof(string));
                             AddDataColumn(dataColumn);
-                            RevitService.SelectedSheetParameterTypes.Add(new SheetParameterType() { Definition = parameter.Definition });
+                            RevitService.userSelectedSheetParameters.Add(new SheetParameterType() { Definition = parameter.Definition });
                         }
                     }
                     else
@@ -166,7 +166,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels
                         if (Data.Columns.Contains(parameter.Parameter))
                         {
                             RemoveDataColumn(parameter.Parameter);
-                            RevitService.SelectedSheetParameterTypes.Add(new SheetParameterType() { Definition = parameter.Definition });
+                            RevitService.userSelectedSheetParameters.Add(new SheetParameterType() { Definition = parameter.Definition });
                         }
                     }
                 }
@@ -207,7 +207,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels
         private void TitleblockSetupHandler()
         {
             // Grab the titleblocks from Revit
-            IList<TitleBlockType> tblocks = RevitService.GetTitleBlockTypes();
+            IList<TitleBlockType> tblocks = RevitService.AllExistingTitleBlock();
             // Convert the IList to an ObservableCollection
             TitleBlockDataSource = new ObservableCollection<TitleBlockType>(tblocks as List<TitleBlockType>);
             // Notify anything waiting for this collection
@@ -371,9 +371,9 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels
                 {
                     // The service keeps the live table, not a copy, and reads the rows and the
                     // title block in CreateNewSheets.
-                    RevitService.NewSheetData = Data;
+                    RevitService.sheetParamTable = Data;
                     RevitService.SelectedTitleBlockType = SelectedTitleBlockType;
-                    RevitService.CreateNewSheets();
+                    RevitService.CreatingSheet();
                     // Refresh and Close run only if creation did not throw; on an exception the
                     // dialog stays open with the error shown.
                     Refresh();

@@ -5,7 +5,7 @@ using System.Collections.ObjectModel;
 
 namespace TELBEZO.RET.SheetAssistant.ViewModels
 {
-    public class DuplicateSourceUIViewModel : RevitMainViewModelBase
+    public partial class DuplicateSourceUIViewModel : RevitMainViewModelBase
     {
         private ObservableCollection<ViewTemplateType> viewTemplateDuplicateSourceDataSource;
         private ViewTemplateType selectedViewTemplateDuplicateSource;

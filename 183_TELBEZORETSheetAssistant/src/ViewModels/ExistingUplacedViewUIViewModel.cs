@@ -5,7 +5,7 @@ using System.Collections.ObjectModel;
 
 namespace TELBEZO.RET.SheetAssistant.ViewModels
 {
-    public class ExistingUplacedViewUIViewModel : RevitMainViewModelBase
+    public partial class ExistingUplacedViewUIViewModel : RevitMainViewModelBase
     {
         private ObservableCollection<UnPlacedViewType> unPlacedViewsDataSource;
         private UnPlacedViewType selectedUnPlacedView;

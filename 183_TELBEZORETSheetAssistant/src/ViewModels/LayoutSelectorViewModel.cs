@@ -2,7 +2,7 @@ using TELBEZO.Revit.Shared.ViewModels;
 
 namespace TELBEZO.RET.SheetAssistant.ViewModels
 {
-    internal class LayoutSelectorViewModel : RevitViewModelBase
+    internal partial class LayoutSelectorViewModel : RevitViewModelBase
     {
         private string txtFilePath;
         private string txtFileName;

@@ -29,7 +29,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
     /// <summary>
     /// Main view-model.
     /// </summary>
-    internal class MainViewModel : RevitMainViewModelBase {
+    internal partial class MainViewModel : RevitMainViewModelBase {
 
         public ICommand ApplyCommand {
             get { return _applyCommand; }
@@ -102,7 +102,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
             bool pAllowedBuyNow = true;
             
             try {
-                TELBEZO.RET.SuiteSettingsDAL.SuiteSettingsDAL suiteSettings = Settings.SuiteSettings.SuiteSettingsDAL();
+                TELBEZO.RET.SuiteSettingsDAL.SuiteSettingsDAL suiteSettings = Settings.SuiteSettings.GetSuiteSettingsDal();
                 
                 pAllowedChangeLicenseSettings = suiteSettings.CurrentUserIsAllowedToChangeLicenseSettings();
                 pAllowedBorrow = suiteSettings.CurrentUserIsAllowedToBorrowAFloatingLicense();
@@ -119,7 +119,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
 
             // Without an acquired licence, initialisation stops with LicenseNotFoundException.
             if (!pResult.LicenseAcquired) {
-                throw new LicenseNotFoundException();
+                throw new TELBEZO.Licensing.Client2.LicenseNotFoundException();
             }
         }
 
@@ -155,22 +155,22 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
             }
         }
 
-        private void RefreshViewTypeLists()
+        public void RefreshViewTypeLists()
         {
-            _renameViewTypes = RevitService.RetrieveRenamedViewTypes();
-            unPlacedViewTypesList = RevitService.RetrieveUnplacedViewTypes();
+            _renameViewTypes = RevitService.AllExistingViewType();
+            unPlacedViewTypesList = RevitService.AllExistingUnPlacedViewTypes();
         }
 
         public void SaveSearchTextPublic()
         {
             // Selected new and target sheets are stored as JSON in user settings, and the caller
             // is responsible for calling Save.
-            string searchJsonNewSheets = JsonConvert.SerializeObject(SheetsHandler.Current.SelectedNewSheets);
+            string searchJsonNewSheets = JsonConvert.SerializeObject(SheetsHandler.Instance.SheetsAsNewSheets);
 
             UserSettings.Default.SelectedSheetsNewSheets = searchJsonNewSheets;
 
 
-            string searchJsonTargetSheets = JsonConvert.SerializeObject(SheetsHandler.Current.SelectedTargetSheets);
+            string searchJsonTargetSheets = JsonConvert.SerializeObject(SheetsHandler.Instance.NewSheets);
 
             UserSettings.Default.SelectedSheetsTargetSheets = searchJsonTargetSheets;
 
@@ -190,10 +190,10 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
             ClearControlPri2(PageType.Page_LoadConfiguration);
             ClearControlPri2(PageType.Page_SourceSheets);
 
-            SheetsHandler.Current.SheetsListView.Clear();
-            SheetsHandler.Current.SelectedTargetSheets.Clear();
-            SheetsHandler.Current.SelectedTargetSheetViews.Clear();
-            SheetsHandler.Current.SelectedNewSheets.Clear();
+            SheetsHandler.Instance.TargetSheetViews.Clear();
+            SheetsHandler.Instance.NewSheets.Clear();
+            SheetsHandler.Instance.SheetViewsAsNewSheetViews.Clear();
+            SheetsHandler.Instance.SheetsAsNewSheets.Clear();
 
             // Saved selections are stored as JSON arrays of sheet objects. An empty string means
             // nothing is saved, and only the "SheetName" property is read back as the ID.
@@ -368,8 +368,8 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
                 // The backing field is assigned directly so the property setter does not call
                 // SaveSearchText and HandleSearch again.
                 this._txtSearchSheetsTextBoxTargetSheets = UserSettings.Default.SearchTextTargetSheets;
-                SheetsHandler.Current.PopulateTargetSheetsFilter(RevitService.CreateEntryTemplateFilter(this._txtSearchSheetsTextBoxTargetSheets));
-                SheetsHandler.Current.SheetsFilter(PageType.Page_TargetSheets);
+                SheetsHandler.Instance.PopulateTargetSheetsFilter(RevitService.SearchExistingSheet(this._txtSearchSheetsTextBoxTargetSheets));
+                SheetsHandler.Instance.HighlightSelectedSheets(PageType.Page_TargetSheets);
 
                 RaisePropertyChanged(nameof(TxtSearchSheetsTextBoxTargetSheets));
                 RaisePropertyChanged(nameof(TargetSheetsData));
@@ -377,8 +377,8 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
             else if (pType == SearchSection.Search_NewSheets)
             {
                 this._txtSearchSheetsTextBoxNewSheets = UserSettings.Default.SearchTextNewSheets;
-                SheetsHandler.Current.PopulateNewSheetsFilter(RevitService.CreateEntryTemplateFilter(this._txtSearchSheetsTextBoxNewSheets));
-                SheetsHandler.Current.SheetsFilter(PageType.Page_NewSheets);
+                SheetsHandler.Instance.PopulateNewSheetsFilter(RevitService.SearchExistingSheet(this._txtSearchSheetsTextBoxNewSheets));
+                SheetsHandler.Instance.HighlightSelectedSheets(PageType.Page_NewSheets);
                 RaisePropertyChanged(nameof(TxtSearchSheetsTextBoxNewSheets));
                 RaisePropertyChanged(nameof(NewSheetsData));
 
@@ -387,7 +387,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
             {
                 this._txtSearchSheetViewsTextBox = UserSettings.Default.SearchTextTargetSheetViews;
 
-                SheetsHandler.Current.SheetsViewFilter(this._txtSearchSheetViewsTextBox, PageType.Page_TargetSheets);
+                SheetsHandler.Instance.FilterSheetViews(this._txtSearchSheetViewsTextBox, PageType.Page_TargetSheets);
 
                 RaisePropertyChanged(nameof(TxtSearchSheetViewsTextBoxTargetSheets));
                 RaisePropertyChanged(nameof(TargetSheetsViewData));
@@ -406,7 +406,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
                 // and otherwise calls this method again.
                 this.TxtSearchSheetsTextBoxSourceSheets = UserSettings.Default.SearchTextSourceSheets;
 
-                SheetsHandler.Current.PopulateSourceSheetsFilter(RevitService.CreateEntryTemplateFilter(this.TxtSearchSheetsTextBoxSourceSheets));
+                SheetsHandler.Instance.PopulateSourceSheetsFilter(RevitService.SearchExistingSheet(this.TxtSearchSheetsTextBoxSourceSheets));
 
                 RaisePropertyChanged(nameof(TxtSearchSheetsTextBoxSourceSheets));
                 RaisePropertyChanged(nameof(SourceSheetsData));
@@ -417,7 +417,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
 
             try
             {
-                string searchJson = JsonConvert.SerializeObject(SheetsHandler.Current.SelectedNewSheets);
+                string searchJson = JsonConvert.SerializeObject(SheetsHandler.Instance.SheetsAsNewSheets);
                 UserSettings.Default.SelectedSheetsNewSheets = searchJson;
                 // The new-sheet selection is saved before the dialog opens so the dialog's work
                 // can use it.
@@ -425,7 +425,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
 
                 // The dialog reads the pending new sheets as a snapshot list copied from
                 // NewSheetTypes.
-                RevitService.UnplacedViewInformationList = NewSheetTypes.ToList<NewSheetType>();
+                RevitService.tileSheets = NewSheetTypes.ToList<NewSheetType>();
 
                 var window = commandParameter as MainWindow;
                 CreateNewSheetsWindow dialog = new CreateNewSheetsWindow { Owner = window };
@@ -434,7 +434,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
             }
             catch (Exception ex)
             {
-                base.ExceptionHandler.Show(ex, Resources.MsgBoxDefaultCaption, WindowHandle);
+                base.ExceptionHandler.Show(ex, Properties.Resources.MsgBoxDefaultCaption, WindowHandle);
             }
 
         }
@@ -456,9 +456,9 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
             else {
 
 
-                if (SheetsHandler.Current.HasSelectedItems(PageType.Page_TargetSheets))
+                if (SheetsHandler.Instance.HasSelectedSheetViews(PageType.Page_TargetSheets))
                 {
-                    RevitService.DropDownTargetSheets(SheetsHandler.Current.SelectedTargetSheetViews, PageNumber);
+                    RevitService.PasteActionsEqual_Handler(SheetsHandler.Instance.SheetViewsAsNewSheetViews, PageNumber);
                 }
 
                 // The duplicate sheet list is replaced with a new empty collection only when a
@@ -467,7 +467,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
                 {
                     if (DuplicateSheetTypes.Count > 0)
                     {
-                        RevitService.DropDownDuplicateSheetTypes(DuplicateSheetTypes, SelectedSourceSheetType);
+                        RevitService.CreateMultipleSheets_Handler(DuplicateSheetTypes, SelectedSourceSheetType);
                     }
 
                     _duplicateSheetTypes = new ObservableCollection<DuplicateSheetType>();
@@ -485,11 +485,11 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
                             // config data is used.
                             if (PageNumber == PageType.Page_TargetSheets && SelectedSourceSheetType!=null)
                             {
-                                RevitService.DropDownDuplicateSheet(newSheetTypeItem, newSheetTypeItem.NewViewTypes, SelectedSourceSheetType, PageType.Page_NewSheets);
+                                RevitService.CreateNewSheetViews_Handler(newSheetTypeItem, newSheetTypeItem.NewViewTypes, SelectedSourceSheetType, PageType.Page_NewSheets);
                             }
                             else if (PageNumber == PageType.Page_LoadConfiguration)
                             {
-                                RevitService.DropDownDuplicateSheet(newSheetTypeItem, newSheetTypeItem.NewViewTypes, null, PageType.Page_LoadConfiguration);
+                                RevitService.CreateNewSheetViews_Handler(newSheetTypeItem, newSheetTypeItem.NewViewTypes, null, PageType.Page_LoadConfiguration);
                             }
                         }
                     }
@@ -511,8 +511,8 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
             UserSettings.Default.SelectedSourceSheetID = "";
             Properties.Settings.Default.Save();
 
-            RevitService.SheetViewTypesFromConfigFile = new List<SheetViewType>();
-            RevitService.UnplacedViewTypesListFromConfigFile = new List<SheetViewType>();
+            RevitService.sourceSheetViewTypes = new List<SheetViewType>();
+            RevitService.sourceSheetViewTypes = new List<SheetViewType>();
 
             HAlignmentDataLoadConfig.Clear();
             // "-Select-" is the placeholder every alignment list holds when nothing is loaded, and
@@ -541,31 +541,31 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
 
         public void ClearSheetSelectedStatus(bool clearSearchText)
         {
-            if (SheetsHandler.Current.NewSheetsList != null)
+            if (SheetsHandler.Instance.SheetsAsSource != null)
             {
-                foreach (SheetType sheetType in SheetsHandler.Current.NewSheetsList)
+                foreach (SheetType sheetType in SheetsHandler.Instance.SheetsAsSource)
                 {
                     sheetType.IsSelected = false;
                     sheetType.BgColor = Brushes.White;
                 }
 
-                if (SheetsHandler.Current.SheetsListViewNewSheets != null && SheetsHandler.Current.SheetsListViewNewSheets.Items != null)
+                if (SheetsHandler.Instance.SheetsListViewNewSheets != null && SheetsHandler.Instance.SheetsListViewNewSheets.Items != null)
                 {
-                    SheetsHandler.Current.SheetsListViewNewSheets.Items.Refresh();
+                    SheetsHandler.Instance.SheetsListViewNewSheets.Items.Refresh();
                 }
             }
 
-            if (SheetsHandler.Current.TargetSheetsList != null)
+            if (SheetsHandler.Instance.TargetSheets != null)
             {
-                foreach (SheetType sheetType in SheetsHandler.Current.TargetSheetsList)
+                foreach (SheetType sheetType in SheetsHandler.Instance.TargetSheets)
                 {
                     sheetType.IsSelected = false;
                     sheetType.BgColor = Brushes.White;
                 }
 
-                if (SheetsHandler.Current.SheetsListViewTargetSheets != null && SheetsHandler.Current.SheetsListViewTargetSheets.Items != null)
+                if (SheetsHandler.Instance.SheetsListViewTargetSheets != null && SheetsHandler.Instance.SheetsListViewTargetSheets.Items != null)
                 {
-                    SheetsHandler.Current.SheetsListViewTargetSheets.Items.Refresh();
+                    SheetsHandler.Instance.SheetsListViewTargetSheets.Items.Refresh();
                 }
             }
 
@@ -596,11 +596,11 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
 
             // Lists are replaced with new instances rather than cleared, so anything still holding
             // the old lists keeps its contents.
-            SheetsHandler.Current.SheetsListView = new List<SheetViewType>();
-            SheetsHandler.Current.SelectedTargetSheets = new List<SheetType>();
-            SheetsHandler.Current.SheetsListViewHandleViews = new List<SheetViewType>();
-            SheetsHandler.Current.SelectedTargetSheetViews = new List<SheetViewType>();
-            SheetsHandler.Current.SelectedNewSheets = new List<SheetType>();
+            SheetsHandler.Instance.TargetSheetViews = new List<SheetViewType>();
+            SheetsHandler.Instance.NewSheets = new List<SheetType>();
+            SheetsHandler.Instance.SourceSheetViews = new List<SheetViewType>();
+            SheetsHandler.Instance.SheetViewsAsNewSheetViews = new List<SheetViewType>();
+            SheetsHandler.Instance.SheetsAsNewSheets = new List<SheetType>();
 
             NewSheetTypes.Clear();
 
@@ -626,7 +626,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
         {
             bool hasSelection = false;
 
-            if (SheetsHandler.Current.HasSelectedItems(PageType.Page_TargetSheets))
+            if (SheetsHandler.Instance.HasSelectedSheetViews(PageType.Page_TargetSheets))
             {
                 hasSelection = true;
             }
@@ -643,7 +643,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
 
             // A null result leaves the previously saved view selection unchanged instead of
             // clearing it.
-            List<SheetViewType> selectedSheetViews = SheetsHandler.Current.GetSelectedSheetViews(PageType.Page_TargetSheets);
+            List<SheetViewType> selectedSheetViews = SheetsHandler.Instance.GetSelectedSheetViewIds(PageType.Page_TargetSheets);
             if (selectedSheetViews != null)
             {
                 string searchJson = JsonConvert.SerializeObject(selectedSheetViews);
@@ -680,7 +680,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
 
         public void ClearControlPri(PageType ptype)
         {
-            SheetsHandler.Current.ClearControl(ptype);
+            SheetsHandler.Instance.ClearSheetViewSelection(ptype);
 
 
             if (ptype == PageType.Page_TargetSheets)
@@ -691,7 +691,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
 
         public void ClearViewControlPri(PageType ptype)
         {
-            SheetsHandler.Current.ClearViewControl(ptype);
+            SheetsHandler.Instance.ClearSheetViewSelection(ptype);
 
             if (ptype == PageType.Page_TargetSheets)
             {
@@ -910,7 +910,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
         {
             get
             {
-                return SheetsHandler.Current.NewSheetsList;
+                return SheetsHandler.Instance.SheetsAsSource;
             }
         }
         public void HandleSheetItemCheck(SheetType sheetType, PageType pType)
@@ -918,7 +918,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
 
 
 
-            SheetsHandler.Current.HandleSheetItemCheck(sheetType, pType);
+            SheetsHandler.Instance.SelectSheet(sheetType, pType);
 
 
 
@@ -950,9 +950,9 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
 
             // The first column of each table row is read as a sheet ID. An empty table or a
             // missing one selects nothing.
-            if (RevitService.NewSheetsDataTable != null && RevitService.NewSheetsDataTable.Columns.Count > 0 && RevitService.NewSheetsDataTable.Rows.Count > 0)
+            if (RevitService.sheetParamTable != null && RevitService.sheetParamTable.Columns.Count > 0 && RevitService.sheetParamTable.Rows.Count > 0)
             {
-                foreach (DataRow row in RevitService.NewSheetsDataTable.Rows)
+                foreach (DataRow row in RevitService.sheetParamTable.Rows)
                 {
                     string sheetId = row[0].ToString();
                     sheetIds.Add(sheetId);
@@ -967,7 +967,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
                     {
                         if (sheetType.SheetID == sheetId)
                         {
-                            SheetsHandler.Current.HandleSheetItemCheck(sheetType, PageType.Page_NewSheets);
+                            SheetsHandler.Instance.SelectSheet(sheetType, PageType.Page_NewSheets);
                             sheetType.IsSelected = true;
                             sheetType.BgColor = Brushes.BlanchedAlmond;
                             GetNewSheetTypes(sheetType);
@@ -983,7 +983,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
         {
 
 
-            SheetsHandler.Current.HandleSheetItemUnCheck(sheetType, pType);
+            SheetsHandler.Instance.DeselectSheet(sheetType, pType);
 
             sheetType.IsSelected = false;
             sheetType.BgColor = Brushes.White;
@@ -1009,7 +1009,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
         {
 
 
-            SheetsHandler.Current.HandleSheetViewItemCheck(sheetViewType, pType);
+            SheetsHandler.Instance.SelectSheetView(sheetViewType, pType);
 
             sheetViewType.IsSelected = true;
             sheetViewType.BgColor = Brushes.BlanchedAlmond;
@@ -1023,7 +1023,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
 
         public void HandleSheetViewItemUnCheckPri(SheetViewType sheetViewType, PageType pType)
         {
-            SheetsHandler.Current.HandleSheetViewItemUnCheck(sheetViewType, pType);
+            SheetsHandler.Instance.DeselectSheetView(sheetViewType, pType);
             sheetViewType.IsSelected = false;
             sheetViewType.BgColor = Brushes.White;
             if (pType == PageType.Page_TargetSheets)
@@ -1049,7 +1049,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
 
         public List<SheetType> TargetSheetsData {
             get {
-                return SheetsHandler.Current.TargetSheetsList;
+                return SheetsHandler.Instance.TargetSheets;
             }
         }
 
@@ -1071,7 +1071,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
                 // an already-checked sheet unchecks it and removes its views.
                 if (value.IsSelected) {
 
-                    SheetsHandler.Current.HandleSheetItemUnCheck(value, PageType.Page_TargetSheets);
+                    SheetsHandler.Instance.DeselectSheet(value, PageType.Page_TargetSheets);
 
                     value.IsSelected = false;
 
@@ -1082,7 +1082,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
                     this._selectedTargetSheetType = value;
 
 
-                    SheetsHandler.Current.HandleSheetItemCheck(value, PageType.Page_TargetSheets);
+                    SheetsHandler.Instance.SelectSheet(value, PageType.Page_TargetSheets);
 
                     value.IsSelected = true;
 
@@ -1117,10 +1117,10 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
                 // An empty or null text shows the unfiltered one.
                 if (this._txtSearchSheetViewsTextBox != null && this._txtSearchSheetViewsTextBox.Length > 0) {
 
-                    return SheetsHandler.Current.SheetsListViewHandleViews;
+                    return SheetsHandler.Instance.SourceSheetViews;
                 }
                 else {
-                    return SheetsHandler.Current.SheetsListView;
+                    return SheetsHandler.Instance.TargetSheetViews;
                 }
 
             }
@@ -1138,14 +1138,14 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
                 // Same toggle rule as the sheet combo box: reselecting a checked view unchecks it.
                 if (value.IsSelected) {
 
-                    SheetsHandler.Current.HandleSheetViewItemUnCheck(value, PageType.Page_TargetSheets);
+                    SheetsHandler.Instance.DeselectSheetView(value, PageType.Page_TargetSheets);
 
                     value.IsSelected = false;
 
                 }
                 else {
 
-                    SheetsHandler.Current.HandleSheetViewItemCheck(value, PageType.Page_TargetSheets);
+                    SheetsHandler.Instance.SelectSheetView(value, PageType.Page_TargetSheets);
                     value.IsSelected = true;
 
                 }
@@ -1176,7 +1176,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
         {
             get
             {
-                return SheetsHandler.Current.SheetsListViewSourceSheets;
+                return SheetsHandler.Instance.SourceSheets;
             }
         }
         public SheetType SelectedSourceSheetType
@@ -1246,7 +1246,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
             RaisePropertyChanged(nameof(NewSheetTypes));
         }
 
-        private bool HasDuplicateUnplacedViews()
+        public bool HasDuplicateUnplacedViews()
         {
             bool hasDuplicates = false;
             List<UnPlacedViewType> selectedUnplacedViews = new List<UnPlacedViewType>();
@@ -1313,13 +1313,13 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
             // result is empty.
             if (PageNumber == PageType.Page_TargetSheets && SelectedSourceSheetType != null)
             {
-                existingViewsOnSheets = RevitService.RetrieveAllViewsOnSheet(SelectedSourceSheetType);
+                existingViewsOnSheets = RevitService.GetSheetViewTypes(SelectedSourceSheetType);
             }
             else if (PageNumber == PageType.Page_LoadConfiguration)
             {
-                if (RevitService.UnplacedViewTypesListFromConfigFile != null)
+                if (RevitService.sourceSheetViewTypes != null)
                 {
-                    existingViewsOnSheets = RevitService.UnplacedViewTypesListFromConfigFile;
+                    existingViewsOnSheets = RevitService.sourceSheetViewTypes;
                 }
 
             }
@@ -1360,11 +1360,11 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
                     // RetrieveViewTemplate is matched against.
                     if (PageNumber == PageType.Page_LoadConfiguration)
                     {
-                        viewType = existingViewsOnSheets[i].GetOriginalType();
+                        viewType = existingViewsOnSheets[i].ViewTypeString;
 
                     }
 
-                    List<ViewTemplateType> viewTemplatesType = RevitService.RetrieveViewTemplate(viewType);
+                    List<ViewTemplateType> viewTemplatesType = RevitService.GetAllViewTemplates(viewType);
                     foreach (ViewTemplateType item in viewTemplatesType)
                     {
                         duplicateSourceUIViewItem.ViewTemplateDuplicateSourceDataSource.Add(item);
@@ -1466,7 +1466,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
 
             // Checking a sheet adds all of its views to the target view list, and unchecking
             // removes them. Grouping by sheet is then set up again.
-            SheetsHandler.Current.FilltargetSheetView(RevitService.RetrieveAllViewsOnSheet(selectedType), pType);
+            SheetsHandler.Instance.AddSheetViews(RevitService.GetSheetViewTypes(selectedType), pType);
 
             CollectionView defaultView = (CollectionView)CollectionViewSource.GetDefaultView(TargetSheetsViewData);
             var groupDescription = new PropertyGroupDescription("SheetName");
@@ -1476,7 +1476,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
 
         private void OnTargetSheetListViewItemUnChecked(SheetType selectedType, PageType pType)
         {
-            SheetsHandler.Current.RemovetargeteSheetView(RevitService.RetrieveAllViewsOnSheet(selectedType), pType);
+            SheetsHandler.Instance.RemoveSheetViews(RevitService.GetSheetViewTypes(selectedType), pType);
 
             CollectionView defaultView = (CollectionView)CollectionViewSource.GetDefaultView(TargetSheetsViewData);
             var groupDescription = new PropertyGroupDescription("SheetName");

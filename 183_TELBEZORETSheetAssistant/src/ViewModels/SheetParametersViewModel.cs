@@ -65,11 +65,11 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels
         {
             // When no parameters are stored, the empty collection created by the field initializer
             // is kept.
-            if (RevitService.SheetParameters != null)
+            if (RevitService.parameters != null)
             {
                 // Writes the backing field, so no property change is raised; this is only sound
                 // because it runs before any binding reads the property.
-                _SheetParameterTypes = new ObservableCollection<SheetParameterType>(RevitService.SheetParameters);
+                _SheetParameterTypes = new ObservableCollection<SheetParameterType>(RevitService.parameters);
             }
         }
 
@@ -119,7 +119,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels
                 // Copying into a new list means later edits to the observable collection do not
                 // reach RevitService until Okay is pressed again.
                 IEnumerable<SheetParameterType> sheetparametertypes = SheetParameterTypes as IEnumerable<SheetParameterType>;
-                RevitService.SheetParameters = new List<SheetParameterType>(sheetparametertypes);
+                RevitService.parameters = new List<SheetParameterType>(sheetparametertypes);
                 Close();
             }
             catch (System.Exception ex)

@@ -8,7 +8,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels
 	/// Option group for the sheet-view settings screen. Setters only store the value and raise no
 	/// change notification, so a bound view sees later code-side changes only if it rebinds.
 	/// </summary>
-	public class SubViewTypeUIViewModel : RevitMainViewModelBase
+	public partial class SubViewTypeUIViewModel : RevitMainViewModelBase
 	{
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		private bool _optionA;

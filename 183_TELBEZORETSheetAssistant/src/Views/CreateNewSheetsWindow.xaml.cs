@@ -24,10 +24,10 @@ namespace TELBEZO.RET.SheetAssistant.Views
 
             // The view model closes the window and refreshes the owner through these callbacks, so
             // it needs no reference to the views.
-            ViewModel.CloseWindow = () => { Close(); };
+            ViewModel.CloseAction += () => { Close(); };
             // Assumes Owner is a MainWindow. Settings are reloaded before the new sheets are added
             // to its panel. This callback does not close this window.
-            ViewModel.CloseAndRefreshOwner = () =>
+            ViewModel.RefreshAction += () =>
             {
                 ((MainWindow)Owner).LoadAndApplySheetSettings();
                 ((MainWindow)Owner).AddNewlyCreatedSheetsToNewSheetsPanel();
@@ -39,7 +39,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
         /// </summary>
         public void RefreshDataGrid()
         {
-            ViewModel.RefreshDataGrid();
+            ViewModel.SheetSetupHandler();
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
 
                     // The last argument is false for this local preview and true when drawing on
                     // the main window's canvas.
-                    PreviewHandler.Instance.ParseFile(ofd.FileName, PreviewCanvas, false);
+                    PreviewHandler.Instance.DisplayViewportLoopsFromFile(ofd.FileName, PreviewCanvas, false);
                 }
             }
             catch (Exception)
@@ -59,7 +59,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
 
                 // Select is enabled only after a file is picked, so selectedFile is set here. The
                 // main canvas is drawn before the new sheets panel is loaded from the layout.
-                PreviewHandler.Instance.ParseFile(selectedFile, mainWindow.LoadConfigSheetCanvas, true);
+                PreviewHandler.Instance.DisplayViewportLoopsFromFile(selectedFile, mainWindow.LoadConfigSheetCanvas, true);
                 mainWindow.LoadNewSheetsPanelFromLayoutSelector();
 
                 this.Close();

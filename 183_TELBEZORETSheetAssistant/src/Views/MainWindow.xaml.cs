@@ -15,7 +15,7 @@ using TELBEZO.RET.SheetAssistant.Helpers;
 using TELBEZO.Wpf.Shared;
 using Screen = System.Windows.Forms.Screen;
 using Rectangle = System.Windows.Shapes.Rectangle;
-using ToolStripButton = TELBEZO.Wpf.Shared.Views.UserControls.ToolStripButton;
+using ToolStripButton = TELBEZO.Util.UserControls.WPF.ToolStripButton;
 
 namespace TELBEZO.RET.SheetAssistant.Views
 {
@@ -57,7 +57,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
             InitializeComponent();
             // ViewModel reads DataContext, which the XAML sets inside InitializeComponent; calling
             // Refresh before InitializeComponent would dereference null.
-            ViewModel.Refresh();
+            ViewModel.RefreshViewTypeLists();
             RevitUIApp = uiapp;
 
             sheetsList = new List<SheetType>();
@@ -68,12 +68,12 @@ namespace TELBEZO.RET.SheetAssistant.Views
             // every WPF window in the process runs this view model's HelpCommand, and each new
             // MainWindow adds one more binding.
             CommandManager.RegisterClassCommandBinding(typeof(Window), new CommandBinding(ApplicationCommands.Help, new ExecutedRoutedEventHandler((source, e) => ViewModel.HelpCommand.Execute(null))));
-            ViewModel.CloseAddInAction = new Action(() => { this.Close(); });
-            ViewModel.HideAddInAction = new Action(() => { });
+            ViewModel.RequestClose += new Action(() => { this.Close(); });
+            ViewModel.SendUpdateManagerClose += new Action(() => { });
 
             // The view model calls back through this action to rebuild the list bindings and both
             // preview canvases from the saved settings.
-            ViewModel.RefreshCanvasAction = new Action(() => LoadAndApplySheetSettings());
+            ViewModel.SendResetSettingsClose += new Action(() => LoadAndApplySheetSettings());
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -94,9 +94,9 @@ namespace TELBEZO.RET.SheetAssistant.Views
                 throw new ArgumentNullException("The source UIApplication is null");
 
             //create a new instance of the window
-            var window = new MainWindow(App.AddInInstance.RevitEnvironment.UiApplication);
+            var window = new MainWindow(App.AddIn.RevitEnvironment.UiApplication);
             //set the window title
-            window.Title = App.AddInInstance.Environment.ApplicationDisplayName;
+            window.Title = App.AddIn.Environment.ApplicationDisplayName;
 
             // Setting the Revit main window as owner keeps this window above Revit and minimises
             // it with Revit; the helper needs no reference kept, because Owner is written straight
@@ -179,7 +179,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
             {
                 // The target list is refilled before the handler gets the ListView references and
                 // the lists are refreshed, so the refresh shows the new content.
-                ViewModel.SourceSheetsNewAssemblyViewActionAsTargetSheets();
+                ViewModel.LoadSearchTextPublic2();
                 SheetsHandler.Instance.SheetsListViewTargetSheets = SheetsListViewTargetSheets;
                 this.SheetsListViewTargetSheets.Items.Refresh();
                 this.SheetsViewsListViewTargetSheets.Items.Refresh();
@@ -196,7 +196,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
                     // Clearing the cached title blocks makes RenderNewPreview reload them from the
                     // model instead of drawing stale families.
                     RevitService.AllTitleblocksProperty = null;
-                    PreviewHandler.Instance.RenderNewPreview(selectedTitleblockName, LoadConfigSheetCanvas, true);
+                    PreviewHandler.Instance.DisplayViewportLoopsFromFile(selectedTitleblockName, LoadConfigSheetCanvas, true);
                 }
 
                 if (UserSettings.Default.SelectedSourceSheetID.Length > 0)
@@ -204,7 +204,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
                     // The stored source sheet is looked up again by ID; if it is no longer found,
                     // the selection and preview are left as they are.
                     SheetType sSettings =
-                        ViewModel.FindSheetType(UserSettings.Default.SelectedSourceSheetID, PageType.Page_SourceSheets);
+                        ViewModel.GetSheetType(UserSettings.Default.SelectedSourceSheetID, PageType.Page_SourceSheets);
 
                     if (sSettings != null)
                     {
@@ -216,7 +216,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
                         // The cached family source file name is cleared so the source preview is
                         // drawn for the newly selected sheet.
                         RevitService.SelectedFamilySourceFileName = null;
-                        PreviewHandler.Instance.RenderCustomPreview(ViewModel.SelectedSourceSheetType, SourceSheetCanvas, PreviewType.Preview_Source);
+                        PreviewHandler.Instance.DisplayViewportLoops(ViewModel.SelectedSourceSheetType, SourceSheetCanvas, PreviewType.Preview_Source);
                     }
                 }
             }
@@ -229,7 +229,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
         /// </summary>
         public void AddNewlyCreatedSheetsToNewSheetsPanel()
         {
-            ViewModel.AddNewlyCreatedSheetsToNewSheetsPanel();
+            ViewModel.SelectNewSheetsFromTable();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -274,7 +274,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
             }
             catch (Exception exception)
             {
-                Common.TELBEZOExceptionHandler(exception, Properties.Resources.OPTIONS_WINDOW_ERROR, this);
+                Common.RaiseException(exception, Properties.Resources.OPTIONS_WINDOW_ERROR, this);
             }
         }
 
@@ -291,7 +291,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
             }
             catch (Exception exception)
             {
-                Common.TELBEZOExceptionHandler(exception, Properties.Resources.LAYOUT_SELECTOR_WINDOW_ERROR, this);
+                Common.RaiseException(exception, Properties.Resources.LAYOUT_SELECTOR_WINDOW_ERROR, this);
             }
         }
 
@@ -308,7 +308,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
             }
             catch (Exception exception)
             {
-                Common.TELBEZOExceptionHandler(exception, Properties.Resources.SAVE_CONFIGURATION_ERROR, this);
+                Common.RaiseException(exception, Properties.Resources.SAVE_CONFIGURATION_ERROR, this);
             }
         }
 
@@ -335,7 +335,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
             }
             catch (Exception exception)
             {
-                Common.TELBEZOExceptionHandler(exception, Properties.Resources.MAIN_WINDOW_ERROR, this);
+                Common.RaiseException(exception, Properties.Resources.MAIN_WINDOW_ERROR, this);
             }
         }
 
@@ -362,7 +362,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
             }
             catch (Exception exception)
             {
-                Common.TELBEZOExceptionHandler(exception, Properties.Resources.MAIN_WINDOW_ERROR, this);
+                Common.RaiseException(exception, Properties.Resources.MAIN_WINDOW_ERROR, this);
             }
         }
 
@@ -435,7 +435,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
             }
             catch (Exception exception)
             {
-                Common.TELBEZOExceptionHandler(exception, Properties.Resources.OPTIONS_WINDOW_ERROR, this);
+                Common.RaiseException(exception, Properties.Resources.OPTIONS_WINDOW_ERROR, this);
             }
         }
 
@@ -453,7 +453,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
             }
             catch (Exception exception)
             {
-                Common.TELBEZOExceptionHandler(exception, Properties.Resources.LAYOUT_SELECTOR_WINDOW_ERROR, this);
+                Common.RaiseException(exception, Properties.Resources.LAYOUT_SELECTOR_WINDOW_ERROR, this);
             }
         }
 
@@ -471,7 +471,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
             }
             catch (Exception exception)
             {
-                Common.TELBEZOExceptionHandler(exception, Properties.Resources.SAVE_CONFIGURATION_ERROR, this);
+                Common.RaiseException(exception, Properties.Resources.SAVE_CONFIGURATION_ERROR, this);
             }
         }
 
@@ -485,12 +485,12 @@ namespace TELBEZO.RET.SheetAssistant.Views
         {
             try
             {
-                ViewModel.PackagePlaceSheetsViewsOnSheet();
+                ViewModel.OnApplyDropClick(null);
                 LoadAndApplySheetSettings();
             }
             catch (Exception exception)
             {
-                Common.TELBEZOExceptionHandler(exception, Properties.Resources.MAIN_WINDOW_ERROR, this);
+                Common.RaiseException(exception, Properties.Resources.MAIN_WINDOW_ERROR, this);
             }
         }
 
@@ -513,12 +513,12 @@ namespace TELBEZO.RET.SheetAssistant.Views
                 this.SourceSheetCanvas.Children.Clear();
                 // The view model is reset after the canvases are cleared, and then every sheet is
                 // marked to publish.
-                ViewModel.ResetVariablesAndLoadHomePage();
-                ViewModel.SetAllSheetsToPublishTrue(true);
+                ViewModel.ResetLoadConfiguration();
+                ViewModel.ClearSheetSelectedStatus(true);
             }
             catch (Exception exception)
             {
-                Common.TELBEZOExceptionHandler(exception, Properties.Resources.PACKAGE_SEND_TO_REVIT_ERROR, this);
+                Common.RaiseException(exception, Properties.Resources.PACKAGE_SEND_TO_REVIT_ERROR, this);
             }
         }
 
@@ -536,7 +536,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
             }
             catch (Exception exception)
             {
-                Common.TELBEZOExceptionHandler(exception, Properties.Resources.MAIN_WINDOW_ERROR, this);
+                Common.RaiseException(exception, Properties.Resources.MAIN_WINDOW_ERROR, this);
             }
         }
 
@@ -545,14 +545,14 @@ namespace TELBEZO.RET.SheetAssistant.Views
         {
             try
             {
-                if (ViewModel.HasValidationIssues())
+                if (ViewModel.HasDuplicateUnplacedViews())
                 {
                     TaskDialog.Show("Sheet Assistant", "Some sheets have validation issues.");
                 }
             }
             catch (Exception exception)
             {
-                Common.TELBEZOExceptionHandler(exception, Properties.Resources.MAIN_WINDOW_ERROR, this);
+                Common.RaiseException(exception, Properties.Resources.MAIN_WINDOW_ERROR, this);
             }
         }
 
@@ -561,7 +561,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
         {
             // With sheets still selected the user is asked through a dialog; the window only
             // closes directly when nothing is selected.
-            if (ViewModel.HasSheetsSelected())
+            if (ViewModel.SaveSelection())
             {
                 try
                 {
@@ -570,7 +570,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
                 }
                 catch (Exception exception)
                 {
-                    Common.TELBEZOExceptionHandler(exception, Properties.Resources.PACKAGE_SEND_TO_REVIT_ERROR, this);
+                    Common.RaiseException(exception, Properties.Resources.PACKAGE_SEND_TO_REVIT_ERROR, this);
                 }
             }
             else
@@ -604,11 +604,11 @@ namespace TELBEZO.RET.SheetAssistant.Views
                 // be clicked again.
                 if (!selectedItem.IsSelected)
                 {
-                    ViewModel.SelectToggleAction(selectedItem, PageType.Page_LoadConfiguration);
+                    ViewModel.HandleSheetItemCheck(selectedItem, PageType.Page_LoadConfiguration);
                 }
                 else
                 {
-                    ViewModel.UnselectToggleAction(selectedItem, PageType.Page_LoadConfiguration);
+                    ViewModel.HandleSheetItemUnCheck(selectedItem, PageType.Page_LoadConfiguration);
                 }
             }
 
@@ -635,11 +635,11 @@ namespace TELBEZO.RET.SheetAssistant.Views
             {
                 if (!selectedItem.IsSelected)
                 {
-                    ViewModel.SelectSheetViewToggleAction(selectedItem, PageType.Page_LoadConfiguration);
+                    ViewModel.HandleSheetViewItemCheckPri(selectedItem, PageType.Page_LoadConfiguration);
                 }
                 else
                 {
-                    ViewModel.UnSelectSheetViewToggleAction(selectedItem, PageType.Page_LoadConfiguration);
+                    ViewModel.HandleSheetViewItemUnCheckPri(selectedItem, PageType.Page_LoadConfiguration);
                 }
             }
 
@@ -659,7 +659,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
                 // restart selection.
                 if (selectedSheetName != "SelectedSheetRectangle")
                 {
-                    PreviewHandler.Instance.ClearSheetFromPreviewSelection(PreviewType.Preview_LoadConfig);
+                    PreviewHandler.Instance.RevertHighlightedRectangles(PreviewType.Preview_LoadConfig);
 
                     // Preview rectangle names hold at least one underscore, with the column name
                     // in the second part, e.g. "Sheet_Col1" gives "Col1"; a name with no
@@ -669,16 +669,16 @@ namespace TELBEZO.RET.SheetAssistant.Views
 
                     // The found column is assumed non-null; a missing definition throws on the
                     // alignment calls below.
-                    selectedSheetViewTypeLoadConfig = PreviewHandler.Instance.FindColumnDefinition(preColName, PreviewType.Preview_LoadConfig);
+                    selectedSheetViewTypeLoadConfig = PreviewHandler.Instance.IndexBasedRevertHighlightedRectangle(preColName, PreviewType.Preview_LoadConfig);
 
-                    string horAlign = selectedSheetViewTypeLoadConfig.HorColumnAlignment();
-                    string verAlign = selectedSheetViewTypeLoadConfig.VertColumnAlignment();
+                    string horAlign = selectedSheetViewTypeLoadConfig.HorizontalAlignment;
+                    string verAlign = selectedSheetViewTypeLoadConfig.VerticalAlignment;
 
                     ViewModel.DisableRecentTabsSelectionsOfUnrelatedTabPages(PageType.Page_LoadConfiguration);
 
                     // Only Undefined, CustomSourceSheets and AssemblySourceSheets columns allow
                     // the user to change alignment; other view types get the combo boxes disabled.
-                    if (selectedSheetViewTypeLoadConfig.GetViewTypeName() == "Undefined" || selectedSheetViewTypeLoadConfig.GetViewTypeName() == "CustomSourceSheets" || selectedSheetViewTypeLoadConfig.GetViewTypeName() == "AssemblySourceSheets")
+                    if (selectedSheetViewTypeLoadConfig.ViewTypeString == "Undefined" || selectedSheetViewTypeLoadConfig.ViewTypeString == "CustomSourceSheets" || selectedSheetViewTypeLoadConfig.ViewTypeString == "AssemblySourceSheets")
                     {
                         ViewModel.EnableAlignmentComboBoxes(true, PageType.Page_LoadConfiguration);
                     }
@@ -705,7 +705,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
             {
                 // The horizontal alignment drives SheetsYOffset and the vertical one
                 // SheetsXOffset, the same pairing as in the source sheets handlers.
-                PreviewHandler.Instance.SheetsYOffset(ViewModel.HAlignmentSelectedLoadConfig, selectedSheetViewTypeLoadConfig, this.LoadConfigSheetCanvas, PreviewType.Preview_LoadConfig);
+                PreviewHandler.Instance.ChangeHorizontalAlignment(ViewModel.HAlignmentSelectedLoadConfig, selectedSheetViewTypeLoadConfig, this.LoadConfigSheetCanvas, PreviewType.Preview_LoadConfig);
             }
         }
 
@@ -714,7 +714,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
         {
             if (selectedSheetViewTypeLoadConfig != null)
             {
-                PreviewHandler.Instance.SheetsXOffset(ViewModel.VAlignmentSelectedLoadConfig, selectedSheetViewTypeLoadConfig, this.LoadConfigSheetCanvas, PreviewType.Preview_LoadConfig);
+                PreviewHandler.Instance.ChangeVerticalAlignment(ViewModel.VAlignmentSelectedLoadConfig, selectedSheetViewTypeLoadConfig, this.LoadConfigSheetCanvas, PreviewType.Preview_LoadConfig);
             }
         }
 
@@ -728,8 +728,8 @@ namespace TELBEZO.RET.SheetAssistant.Views
             {
                 // highlight the selected sheet
                 selectedItem.BgColor = System.Windows.Media.Brushes.BlanchedAlmond;
-                PreviewHandler.Instance.RenderCustomPreview(selectedItem, this.SourceSheetCanvas, PreviewType.Preview_Source);
-                ViewModel.DisableRecentTabsSelections(PageType.Page_SourceSheets);
+                PreviewHandler.Instance.DisplayViewportLoops(selectedItem, this.SourceSheetCanvas, PreviewType.Preview_Source);
+                ViewModel.ClearControlPri2(PageType.Page_SourceSheets);
             }
         }
 
@@ -742,15 +742,15 @@ namespace TELBEZO.RET.SheetAssistant.Views
                 var selectedSheetName = (string)rectSender.GetValue(NameProperty);
                 if (selectedSheetName != "SelectedSheetRectangle")
                 {
-                    PreviewHandler.Instance.ClearSheetFromPreviewSelection(PreviewType.Preview_Source);
+                    PreviewHandler.Instance.RevertHighlightedRectangles(PreviewType.Preview_Source);
 
                     string[] nameSplit = selectedSheetName.Split('_');
                     string preColName = nameSplit[1];
 
-                    selectedSheetViewTypeSourceSheets = PreviewHandler.Instance.FindSourceColumnDefinition(preColName, PreviewType.Preview_Source);
+                    selectedSheetViewTypeSourceSheets = PreviewHandler.Instance.ActivateHighlightedByIDView(preColName, PreviewType.Preview_Source);
 
-                    string horAlign = selectedSheetViewTypeSourceSheets.HorColumnAlignment();
-                    string verAlign = selectedSheetViewTypeSourceSheets.VertColumnAlignment();
+                    string horAlign = selectedSheetViewTypeSourceSheets.HorizontalAlignment;
+                    string verAlign = selectedSheetViewTypeSourceSheets.VerticalAlignment;
 
                     ViewModel.DisableRecentTabsSelectionsOfUnrelatedTabPages(PageType.Page_SourceSheets);
 
@@ -774,7 +774,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
         {
             if (selectedSheetViewTypeSourceSheets != null)
             {
-                PreviewHandler.Instance.SheetsYOffset(ViewModel.HAlignmentSelectedSourceSheets, selectedSheetViewTypeSourceSheets, this.SourceSheetCanvas, PreviewType.Preview_Source);
+                PreviewHandler.Instance.ChangeHorizontalAlignment(ViewModel.HAlignmentSelectedSourceSheets, selectedSheetViewTypeSourceSheets, this.SourceSheetCanvas, PreviewType.Preview_Source);
             }
         }
 
@@ -783,7 +783,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
         {
             if (selectedSheetViewTypeSourceSheets != null)
             {
-                PreviewHandler.Instance.SheetsXOffset(ViewModel.VAlignmentSelectedSourceSheets, selectedSheetViewTypeSourceSheets, this.SourceSheetCanvas, PreviewType.Preview_Source);
+                PreviewHandler.Instance.ChangeVerticalAlignment(ViewModel.VAlignmentSelectedSourceSheets, selectedSheetViewTypeSourceSheets, this.SourceSheetCanvas, PreviewType.Preview_Source);
             }
         }
 
@@ -815,11 +815,11 @@ namespace TELBEZO.RET.SheetAssistant.Views
             {
                 if (!selectedItem.IsSelected)
                 {
-                    ViewModel.SelectToggleAction(selectedItem, PageType.Page_NewSheets);
+                    ViewModel.HandleSheetItemCheck(selectedItem, PageType.Page_NewSheets);
                 }
                 else
                 {
-                    ViewModel.UnselectToggleAction(selectedItem, PageType.Page_NewSheets);
+                    ViewModel.HandleSheetItemUnCheck(selectedItem, PageType.Page_NewSheets);
                 }
             }
 
@@ -854,11 +854,11 @@ namespace TELBEZO.RET.SheetAssistant.Views
             {
                 if (!selectedItem.IsSelected)
                 {
-                    ViewModel.SelectToggleAction(selectedItem, PageType.Page_TargetSheets);
+                    ViewModel.HandleSheetItemCheck(selectedItem, PageType.Page_TargetSheets);
                 }
                 else
                 {
-                    ViewModel.UnselectToggleAction(selectedItem, PageType.Page_TargetSheets);
+                    ViewModel.HandleSheetItemUnCheck(selectedItem, PageType.Page_TargetSheets);
                 }
             }
 
@@ -891,11 +891,11 @@ namespace TELBEZO.RET.SheetAssistant.Views
             {
                 if (!selectedItem.IsSelected)
                 {
-                    ViewModel.SelectSheetViewToggleAction(selectedItem, PageType.Page_TargetSheets);
+                    ViewModel.HandleSheetViewItemCheckPri(selectedItem, PageType.Page_TargetSheets);
                 }
                 else
                 {
-                    ViewModel.UnSelectSheetViewToggleAction(selectedItem, PageType.Page_TargetSheets);
+                    ViewModel.HandleSheetViewItemUnCheckPri(selectedItem, PageType.Page_TargetSheets);
                 }
             }
 
@@ -907,7 +907,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void TargetSheetsSelectAll_Click(object sender, RoutedEventArgs e)
         {
-            ViewModel.SelectAllToggleAction(PageType.Page_TargetSheets);
+            SheetsHandler.Instance.SelectAllSheetViews(PageType.Page_TargetSheets);
             // The one-way check box binding does not pick up the changed flags until Items.Refresh
             // below; every item is assumed to be a SheetViewType, and any other item throws.
             foreach (var item in SheetsViewsListViewTargetSheets.Items)
@@ -922,7 +922,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void TargetSheetsDeSelectAll_Click(object sender, RoutedEventArgs e)
         {
-            ViewModel.DeselectAllToggleAction(PageType.Page_TargetSheets);
+            SheetsHandler.Instance.ClearSheetViewSelection(PageType.Page_TargetSheets);
             foreach (var item in SheetsViewsListViewTargetSheets.Items)
             {
                 var castItem = item as SheetViewType;
@@ -935,7 +935,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void LoadNewSheetsPanelFromLayoutSelector()
         {
-            ViewModel.LoadNewSheetsPanelFromLayoutSelector(null);
+            ViewModel.GetNewSheetTypes(null);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -949,17 +949,17 @@ namespace TELBEZO.RET.SheetAssistant.Views
                 {
                     // The tab is matched by its header text, so renaming a header in XAML stops
                     // the reload; the current page check keeps the same tab from reloading twice.
-                    if ((myItem.Header.ToString() == "Source Sheets") && (ViewModel.GetCurrentSourceSheetsPage() != PageType.Page_LoadConfiguration))
+                    if ((myItem.Header.ToString() == "Source Sheets") && (ViewModel.PageNumber != PageType.Page_LoadConfiguration))
                     {
                         // The Source Sheets tab is recorded as the LoadConfiguration page, and the
                         // new sheets panel is rebuilt for it.
-                        ViewModel.SetCurrentSourceSheetsPage(PageType.Page_LoadConfiguration);
-                        ViewModel.LoadNewSheetsPanelFromLayoutSelector(null);
+                        ViewModel.PageNumber = PageType.Page_LoadConfiguration;
+                        ViewModel.GetNewSheetTypes(null);
                     }
-                    else if ((myItem.Header.ToString() == "Target Sheets") && (ViewModel.GetCurrentSourceSheetsPage() != PageType.Page_TargetSheets))
+                    else if ((myItem.Header.ToString() == "Target Sheets") && (ViewModel.PageNumber != PageType.Page_TargetSheets))
                     {
-                        ViewModel.SetCurrentSourceSheetsPage(PageType.Page_TargetSheets);
-                        ViewModel.LoadNewSheetsPanelFromLayoutSelector(null);
+                        ViewModel.PageNumber = PageType.Page_TargetSheets;
+                        ViewModel.GetNewSheetTypes(null);
                     }
                 }
             }             

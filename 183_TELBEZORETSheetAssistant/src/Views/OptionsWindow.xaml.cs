@@ -48,7 +48,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
             }
             catch (Exception ex)
             {
-                Common.ShowException(ex, "OK click", this);
+                Common.RaiseException(ex, "OK click", this);
             }
         }
         
@@ -64,7 +64,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
             }
             catch (Exception ex)
             {
-                Common.ShowException(ex, "Cancel click.", this);
+                Common.RaiseException(ex, "Cancel click.", this);
             }
         }
     }

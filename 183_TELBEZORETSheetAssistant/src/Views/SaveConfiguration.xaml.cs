@@ -44,7 +44,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
       }
       catch(Exception ex)
       {
-        Common.ShowException(ex, "SaveButton_Click", this);
+        Common.RaiseException(ex, "SaveButton_Click", this);
       }
     }
     
@@ -57,26 +57,26 @@ namespace TELBEZO.RET.SheetAssistant.Views
       }
       catch(Exception ex2)
       {
-        Common.ShowException(ex2, "CancelButton_Click", this);
+        Common.RaiseException(ex2, "CancelButton_Click", this);
       }
     }
 
     /// <summary>
     /// Builds the document root, then one title-block element, then an N_Sheets element with one
-    /// N_Sheet per entry in RevitService.SheetViewTypes. The sheets keep the order of that list. An
+    /// N_Sheet per entry in RevitService.targetSheetViewTypes. The sheets keep the order of that list. An
     /// empty list yields an empty N_Sheets element.
     /// </summary>
     private XElement CreateXML()
     {
-      List<SheetViewType> sheetViewTypes = RevitService.SheetViewTypes;
-      SheetViewType titleBlockType = RevitService.TitleBlockType;
+      List<SheetViewType> sheetViewTypes = RevitService.targetSheetViewTypes;
+      SheetViewType titleBlockType = RevitService.CopiedSourceSheetViewType;
 
       XElement root = new XElement("N_Views_And_Sheets", new XAttribute("N_File_Name", this.FileName.Text),
                       new XElement("N_Title_Block",
                       new XAttribute("N_Title_Block_Width", titleBlockType.ViewWidth),
                       new XAttribute("N_Title_Block_Height", titleBlockType.ViewHeight),
-                      new XAttribute("N_Horizontal_Alignment", titleBlockType.Half_Horizontal_Alignment()),
-                      new XAttribute("N_Vertical_Alignment", titleBlockType.Half_Vertical_Alignment())
+                      new XAttribute("N_Horizontal_Alignment", titleBlockType.HorizontalAlignment),
+                      new XAttribute("N_Vertical_Alignment", titleBlockType.VerticalAlignment)
                       ),
                       new XElement("N_Sheets")
                       );
@@ -99,8 +99,8 @@ namespace TELBEZO.RET.SheetAssistant.Views
                       new XElement("N_Sheet_Height", view.ViewHeight),
                       new XElement("N_Sheet_Scale", view.ViewScale),
                       new XElement("N_Sheet_Location",
-                      new XAttribute("N_Horizontal_Alignment", view.Half_Horizontal_Alignment().ToString()??""),
-                      new XAttribute("N_Vertical_Alignment", view.Half_Vertical_Alignment().ToString()??"")
+                      new XAttribute("N_Horizontal_Alignment", view.HorizontalAlignment.ToString()??""),
+                      new XAttribute("N_Vertical_Alignment", view.VerticalAlignment.ToString()??"")
                       )
                       )
                       );

@@ -19,7 +19,7 @@ namespace TELBEZO.RET.SheetAssistant.Views.Windows
     public SheetParametersWindow(DataTable dataTable)
     {
       this.InitializeComponent();
-      this.ViewModel.ExitEvent += ViewModel_ExitEvent;
+      this.ViewModel.RequestClose += ViewModel_ExitEvent;
       this.ViewModel.Data = dataTable;
     }
 
@@ -32,7 +32,7 @@ namespace TELBEZO.RET.SheetAssistant.Views.Windows
 
     private void EditParameterNameValueButton_Click(object sender, RoutedEventArgs e)
     {
-      CreateNewSheetsWindow.CreateNewSheetProperties.RefreshDataGrid();
+      CreateNewSheetsWindow.Instance.RefreshDataGrid();
     }
 
     private void ViewModel_ExitEvent()

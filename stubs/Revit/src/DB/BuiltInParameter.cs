@@ -54,6 +54,12 @@ namespace Autodesk.Revit.DB
         // Used by FireRating.
         HOST_ID_PARAM = -1010001,
         FIRE_RATING = -1010002,
-        DOOR_FIRE_RATING = -1010003
+        DOOR_FIRE_RATING = -1010003,
+        // Used by SheetAssistant.
+        SHEET_WIDTH = -1011001,
+        SHEET_HEIGHT = -1011002,
+        SHEET_SCALE = -1011003,
+        FAMILY_WIDTH_PARAM = -1011004,
+        FAMILY_HEIGHT_PARAM = -1011005
     }
 }

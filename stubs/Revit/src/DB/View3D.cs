@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public class View3D : View
+    public partial class View3D : View
     {
         public View3D() { ViewType = ViewType.ThreeD; }
 

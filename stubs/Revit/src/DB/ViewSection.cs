@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.ViewSection: a section, elevation or detail view.
 namespace Autodesk.Revit.DB
 {
-    public class ViewSection : View
+    public partial class ViewSection : View
     {
     }
 }

@@ -1,0 +1,56 @@
+using System.Collections.ObjectModel;
+using TELBEZO.RET.SheetAssistant.Enums;
+using TELBEZO.RET.SheetAssistant.Helpers;
+using TELBEZO.RET.SheetAssistant.Models;
+using TELBEZO.Wpf.Shared.Commands;
+
+namespace TELBEZO.RET.SheetAssistant.ViewModels
+{
+    /// <summary>
+    /// What the main view model's callers use and the file lacks (written from its callers: the window creates it in its
+    /// XAML and its buttons and lists call these).
+    /// </summary>
+    internal partial class MainViewModel
+    {
+        /// <summary>
+        /// Made on the add-in the command made; the licence is checked first, so without one the window gets no view
+        /// model. Then the lists start empty, the alignment lists with their placeholder, and the preview and the
+        /// commands are handed this view model.
+        /// </summary>
+        public MainViewModel() : base(App.AddIn)
+        {
+            InitializeGlobal();
+
+            _HAlignmentDataLoadConfig = new ObservableCollection<string>();
+            _vAlignmentDataLoadConfig = new ObservableCollection<string>();
+            _HAlignmentDataSourceSheets = new ObservableCollection<string>();
+            _vAlignmentDataSourceSheets = new ObservableCollection<string>();
+            _newSheetTypes = new ObservableCollection<NewSheetType>();
+            _duplicateSheetTypes = new ObservableCollection<DuplicateSheetType>();
+            ClearControlPri2(PageType.Page_LoadConfiguration);
+            ClearControlPri2(PageType.Page_SourceSheets);
+
+            ApplyCommand = new RelayCommand(OnApplyDropClick, null, this, "Apply");
+            NewSheetCommand = new RelayCommand(OnNewSheet, null, this, "New Sheet");
+            PreviewHandler.Instance.MainVM = this;
+        }
+
+        /// <summary>
+        /// A picked view whose type may be aligned (enable) offers every alignment, "As Selected" among them; any other
+        /// offers the fixed ones only.
+        /// </summary>
+        public void EnableAlignmentComboBoxes(bool enable, PageType pageType)
+        {
+            InitializeHAlignmentPage2(pageType);
+            InitializeVAlignmentPage(enable, pageType);
+        }
+
+        /// <summary>
+        /// A view picked on one preview clears what was picked on the other one.
+        /// </summary>
+        public void DisableRecentTabsSelectionsOfUnrelatedTabPages(PageType pageType)
+        {
+            ClearControlPri2(pageType == PageType.Page_LoadConfiguration ? PageType.Page_SourceSheets : PageType.Page_LoadConfiguration);
+        }
+    }
+}
