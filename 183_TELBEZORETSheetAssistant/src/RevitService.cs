@@ -1122,7 +1122,7 @@ namespace TELBEZO.RET.SheetAssistant {
                     FamilyInstance familyInstance = new FilteredElementCollector(doc, VsheetViewID).OfCategory(BuiltInCategory.OST_TitleBlocks).FirstElement() as FamilyInstance;
                     double tbHeight1 = familyInstance.get_Parameter((BuiltInParameter.SHEET_HEIGHT)).AsDouble();
                     double tbWidth = familyInstance.get_Parameter((BuiltInParameter.SHEET_WIDTH)).AsDouble();
-                    // Height is converted to inches for the target-sheet pages. For
+                    // Height is converted to millimetres for the target-sheet pages. For
                     // Page_LoadConfiguration it is taken from the stored row as it is.
                     tbHeight = Utility.Util.feetToMmRounded(tbHeight1);
                 }
@@ -1147,7 +1147,7 @@ namespace TELBEZO.RET.SheetAssistant {
                 if (horizontalAlignment == "Center")
                 {
                     // The (int) cast drops any fraction before conversion. Example:
-                    // LeftRectangleXCoordinates 10 and ViewWidth 15 give 10 + 7.5 = 17.5,
+                    // ViewOriginXInSheet 10 and ViewWidth 15 give 10 + 7.5 = 17.5,
                     // truncated to 17.
                     x = Utility.Util.mmToFeet((int)(vSheetType.ViewOriginXInSheet + (vSheetType.ViewWidth) / 2));
                 }
@@ -1731,7 +1731,7 @@ namespace TELBEZO.RET.SheetAssistant {
                             Point2dInt BR = viewportLoop[3];
                             double width = topRight.X - topLeft.X;
                             double height = BL.Y - topRight.Y;
-                            // w, h and the origin are converted with Util.IntFromFeetToInches,
+                            // w, h and the origin are converted with Util.mmToFeet,
                             // while width stays unconverted and drives the margins below.
                             double w = Utility.Util.mmToFeet(topRight.X - topLeft.X);
                             double h = Utility.Util.mmToFeet(BL.Y - topRight.Y);

@@ -1163,7 +1163,7 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
                 viewTypeList = RevitService.sourceSheetViewTypes;
             }
 
-            // The value must parse as an integer matching a ViewIndex. These are 1-based and
+            // The value must parse as an integer matching an UnplacedViewIndex. These are 1-based and
             // continuous across both groups of source views.
             int viewIndex = int.Parse(view);
 

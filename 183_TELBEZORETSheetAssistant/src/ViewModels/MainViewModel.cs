@@ -1355,9 +1355,9 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
 
                     var viewType = existingViewsOnSheets[i].ViewType.ToString();
 
-                    // Views from a loaded configuration report their type through GetOriginalType
+                    // Views from a loaded configuration report their type through ViewTypeString
                     // instead of the ViewType enum text, and that string is what
-                    // RetrieveViewTemplate is matched against.
+                    // GetAllViewTemplates is matched against.
                     if (PageNumber == PageType.Page_LoadConfiguration)
                     {
                         viewType = existingViewsOnSheets[i].ViewTypeString;

@@ -193,7 +193,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
                 // here and the catch would skip the source sheet step too.
                 if (selectedTitleblockName.Length > 0)
                 {
-                    // Clearing the cached title blocks makes RenderNewPreview reload them from the
+                    // Clearing the cached title blocks makes DisplayViewportLoopsFromFile reload them from the
                     // model instead of drawing stale families.
                     RevitService.AllTitleblocksProperty = null;
                     PreviewHandler.Instance.DisplayViewportLoopsFromFile(selectedTitleblockName, LoadConfigSheetCanvas, true);
@@ -703,8 +703,8 @@ namespace TELBEZO.RET.SheetAssistant.Views
             // the bound value and moves nothing.
             if (selectedSheetViewTypeLoadConfig != null)
             {
-                // The horizontal alignment drives SheetsYOffset and the vertical one
-                // SheetsXOffset, the same pairing as in the source sheets handlers.
+                // The horizontal alignment drives ChangeHorizontalAlignment and the vertical one
+                // ChangeVerticalAlignment, the same pairing as in the source sheets handlers.
                 PreviewHandler.Instance.ChangeHorizontalAlignment(ViewModel.HAlignmentSelectedLoadConfig, selectedSheetViewTypeLoadConfig, this.LoadConfigSheetCanvas, PreviewType.Preview_LoadConfig);
             }
         }
