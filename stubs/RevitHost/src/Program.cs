@@ -90,7 +90,14 @@ namespace RevitHost
 
             foreach (IExternalApplication application in applications)
             {
-                Console.WriteLine($"OnShutdown {application.GetType().FullName}: " + application.OnShutdown(controlledApplication));
+                try
+                {
+                    Console.WriteLine($"OnShutdown {application.GetType().FullName}: " + application.OnShutdown(controlledApplication));
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine($"OnShutdown {application.GetType().FullName} failed: " + ex.Message);
+                }
             }
             return exitCode;
         }
@@ -181,7 +188,16 @@ namespace RevitHost
             Result result;
             using (Timer closer = WatchWindows())
             {
-                result = command.Execute(new ExternalCommandData(uiApplication), ref message, new ElementSet());
+                try
+                {
+                    result = command.Execute(new ExternalCommandData(uiApplication), ref message, new ElementSet());
+                }
+                catch (Exception ex)
+                {
+                    // Revit reports what a command throws and counts the command as failed.
+                    Console.WriteLine($"Command {className} threw {ex.GetType().FullName}: {ex.Message}");
+                    return 1;
+                }
                 uiApplication.DoIdle();
             }
             Console.WriteLine("Command result: " + result + (string.IsNullOrEmpty(message) ? string.Empty : " (" + message + ")"));
