@@ -28,7 +28,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
             }
             catch (Exception ex)
             {
-                Common.LogError(ex, TELBEZO.Strings.SheetAssistantLogging.LogErrorCatchMessage1, this);
+                Common.LogError(ex, Strings.SheetAssistantLogging.LogErrorCatchMessage1, this);
             }
         }
 
@@ -40,7 +40,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
             }
             catch (Exception ex)
             {
-                Common.LogError(ex, TELBEZO.Strings.SheetAssistantLogging.LogErrorCatchMessage2, this);
+                Common.LogError(ex, Strings.SheetAssistantLogging.LogErrorCatchMessage2, this);
             }
         }
     }

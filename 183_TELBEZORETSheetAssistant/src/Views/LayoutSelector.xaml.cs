@@ -23,6 +23,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
         {
             InitializeComponent();
             mainWindow = _mainWindow;
+            PreviewHandler.Instance.LayoutSelectorVM = new ViewModels.LayoutSelectorViewModel();
         }
 
         private void OpenFileDialog(object sender, RoutedEventArgs e)
@@ -66,7 +67,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
             }
             catch (Exception ex)
             {
-                Common.LogError(ex, TELBEZO.Strings.SheetAssistantLogging.LogErrorCatchMessage16, this);
+                Common.LogError(ex, Strings.SheetAssistantLogging.LogErrorCatchMessage16, this);
             }
         }
 
@@ -78,7 +79,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
             }
             catch (Exception ex)
             {
-                Common.LogError(ex, TELBEZO.Strings.SheetAssistantLogging.LogErrorCatchMessage17, this);
+                Common.LogError(ex, Strings.SheetAssistantLogging.LogErrorCatchMessage17, this);
             }
         }
     }

@@ -58,6 +58,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
             // ViewModel reads DataContext, which the XAML sets inside InitializeComponent; calling
             // Refresh before InitializeComponent would dereference null.
             ViewModel.RefreshViewTypeLists();
+            PreviewHandler.Instance.MainVM = ViewModel;
             RevitUIApp = uiapp;
 
             sheetsList = new List<SheetType>();

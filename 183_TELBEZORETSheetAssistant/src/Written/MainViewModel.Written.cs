@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using TELBEZO.RET.SheetAssistant.Enums;
-using TELBEZO.RET.SheetAssistant.Helpers;
 using TELBEZO.RET.SheetAssistant.Models;
 using TELBEZO.Wpf.Shared.Commands;
 
@@ -14,8 +13,8 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels
     {
         /// <summary>
         /// Made on the add-in the command made; the licence is checked first, so without one the window gets no view
-        /// model. Then the lists start empty, the alignment lists with their placeholder, and the preview and the
-        /// commands are handed this view model.
+        /// model. Then the lists start empty, the alignment lists with their placeholder, and the commands run the
+        /// apply and new-sheet actions.
         /// </summary>
         public MainViewModel() : base(App.AddIn)
         {
@@ -32,7 +31,6 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels
 
             ApplyCommand = new RelayCommand(OnApplyDropClick, null, this, "Apply");
             NewSheetCommand = new RelayCommand(OnNewSheet, null, this, "New Sheet");
-            PreviewHandler.Instance.MainVM = this;
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-using TELBEZO.RET.SheetAssistant.Helpers;
 using TELBEZO.RET.SheetAssistant.Models;
 
 namespace TELBEZO.RET.SheetAssistant.ViewModels
@@ -30,12 +29,10 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels
         }
     }
 
-    /// <summary>The layout selector's preview writes the chosen file's name here.</summary>
     internal partial class LayoutSelectorViewModel
     {
         public LayoutSelectorViewModel() : base(App.AddIn)
         {
-            PreviewHandler.Instance.LayoutSelectorVM = this;
         }
     }
 }

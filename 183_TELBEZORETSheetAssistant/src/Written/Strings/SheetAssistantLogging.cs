@@ -1,4 +1,4 @@
-namespace TELBEZO.Strings
+namespace TELBEZO.RET.SheetAssistant.Strings
 {
     /// <summary>
     /// Texts the windows log an error under (written from their callers: each names the handler that failed).

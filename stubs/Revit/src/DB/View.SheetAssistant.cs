@@ -9,7 +9,7 @@ namespace Autodesk.Revit.DB
         private BoundingBoxUV outline;
 
         /// <summary>The view's extent on paper in feet, as written in the document file (empty when absent); a sheet's is its size.</summary>
-        [JsonProperty]
+        [JsonProperty(ObjectCreationHandling = ObjectCreationHandling.Replace)]
         public BoundingBoxUV Outline
         {
             get => outline ?? new BoundingBoxUV(0, 0, 0, 0);
