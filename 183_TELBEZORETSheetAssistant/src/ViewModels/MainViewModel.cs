@@ -155,7 +155,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels {
             }
         }
 
-        public void RefreshViewTypeLists()
+        private void RefreshViewTypeLists()
         {
             _renameViewTypes = RevitService.AllExistingViewType();
             unPlacedViewTypesList = RevitService.AllExistingUnPlacedViewTypes();

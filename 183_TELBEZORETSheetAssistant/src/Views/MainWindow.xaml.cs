@@ -57,7 +57,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
             InitializeComponent();
             // ViewModel reads DataContext, which the XAML sets inside InitializeComponent; calling
             // Refresh before InitializeComponent would dereference null.
-            ViewModel.RefreshViewTypeLists();
+            ViewModel.Refresh();
             PreviewHandler.Instance.MainVM = ViewModel;
             RevitUIApp = uiapp;
 

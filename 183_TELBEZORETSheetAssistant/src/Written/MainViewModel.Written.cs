@@ -12,14 +12,11 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels
     internal partial class MainViewModel
     {
         /// <summary>
-        /// Made on the add-in the command made; the licence is checked first, so without one the window gets no view
-        /// model. Then the lists start empty, the alignment lists with their placeholder, and the commands run the
-        /// apply and new-sheet actions.
+        /// Made by the window's XAML on the add-in the command made: the lists start empty, the alignment lists with
+        /// their placeholder, and the commands run the apply and new-sheet actions.
         /// </summary>
         public MainViewModel() : base(App.AddIn)
         {
-            InitializeGlobal();
-
             _HAlignmentDataLoadConfig = new ObservableCollection<string>();
             _vAlignmentDataLoadConfig = new ObservableCollection<string>();
             _HAlignmentDataSourceSheets = new ObservableCollection<string>();
@@ -31,6 +28,17 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels
 
             ApplyCommand = new RelayCommand(OnApplyDropClick, null, this, "Apply");
             NewSheetCommand = new RelayCommand(OnNewSheet, null, this, "New Sheet");
+        }
+
+        /// <summary>
+        /// The window's start, once its XAML has made this view model: the licence (a refusal throws
+        /// LicenseNotFoundException, which the command catches) and analytics, then the document's view types and
+        /// unplaced views that the new sheets' rows offer.
+        /// </summary>
+        public void Refresh()
+        {
+            InitializeGlobal();
+            RefreshViewTypeLists();
         }
 
         /// <summary>

@@ -82,9 +82,11 @@ namespace TELBEZO.Tests.SheetAssistant
             StartCommand(session);
             Assert.Same(document, App.AddIn.RevitEnvironment.GetActiveDocument(true));
 
+            // The window's XAML makes the view model; the window then starts it, which checks the licence.
+            MainViewModel viewModel = new MainViewModel();
             Exception refused = null;
-            RevitTestSupport.WithWindowsClosed(() => refused = Record.Exception(() => new MainViewModel()));
-            Assert.True(refused is TELBEZO.Licensing.Client2.LicenseNotFoundException, refused.ToString());
+            RevitTestSupport.WithWindowsClosed(() => refused = Record.Exception(() => viewModel.Refresh()));
+            Assert.True(refused is TELBEZO.Licensing.Client2.LicenseNotFoundException, refused?.ToString());
 
             document.IsFamilyDocument = true;
             Assert.Equal("This tool cannot be used in an open family document, please open the project.", Assert.ThrowsAny<Exception>(() => StartCommand(session)).Message);
