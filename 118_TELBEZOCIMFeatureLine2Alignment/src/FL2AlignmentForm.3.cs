@@ -7,7 +7,6 @@ using Autodesk.Civil.DatabaseServices.Styles;
 using Autodesk.Civil.Settings;
 using TELBEZO.RET.AppLicensing;
 using TELBEZO.Authentication;
-using TELBEZO.CIM.Common.Functionality.AppLicensingTools;
 using TELBEZO.Products.Data;
 using TELBEZO.Util.CommonDialogs;
 using System;
@@ -366,7 +365,7 @@ namespace TELBEZO.CIM.FeatureLine2Alignment
 
             // The delimiter sits between the two format pieces, which receive major and minor in
             // that order.
-            string format = string.Concat(StringTable.GetString(3466), delimiter.ToString(), StringTable.GetString(3476));
+            string format = string.Concat(StringTable.StringTable.GetString(3466), delimiter.ToString(), StringTable.StringTable.GetString(3476));
             // Stations outside ±1e22 skip formatting; they raise an alert and get the fallback
             // text below.
             if (station >= -1e+22 && station <= 1e+22)
@@ -379,7 +378,7 @@ namespace TELBEZO.CIM.FeatureLine2Alignment
                 // When major is 0, a negative station would otherwise lose its minus sign, because
                 // minor is printed as an absolute value. With divisor 100, -50 gives major 0 and
                 // minor -50, so the sign string is prefixed and 50 is shown.
-                string sign = major == 0 && minor < 0d ? StringTable.GetString(3498) : "";
+                string sign = major == 0 && minor < 0d ? StringTable.StringTable.GetString(3498) : "";
                 // Only major carries the sign in the output, so minor is always printed
                 // non-negative.
                 if (minor < 0d)
@@ -390,8 +389,8 @@ namespace TELBEZO.CIM.FeatureLine2Alignment
                 return;
             }
 
-            Autodesk.AutoCAD.ApplicationServices.Core.Application.ShowAlertDialog(StringTable.GetString(3504));
-            stationTextBox.Text = string.Concat(StringTable.GetString(3534), delimiter.ToString(), StringTable.GetString(3540));
+            Autodesk.AutoCAD.ApplicationServices.Core.Application.ShowAlertDialog(StringTable.StringTable.GetString(3504));
+            stationTextBox.Text = string.Concat(StringTable.StringTable.GetString(3534), delimiter.ToString(), StringTable.StringTable.GetString(3540));
         }
 
         /// <summary>

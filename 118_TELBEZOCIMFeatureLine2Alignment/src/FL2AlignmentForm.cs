@@ -142,7 +142,7 @@ namespace TELBEZO.CIM.FeatureLine2Alignment
 
         public string GetUniqueAlignmentName()
         {
-            string o = alignmentNameComboBox.SelectedItem as string;
+            string o = newNameTextBox.Text;
             List<string> p = new List<string>();
             // Every alignment in the drawing is opened for read through the form's transaction, so
             // that transaction has to be active whenever this is called.
@@ -153,9 +153,9 @@ namespace TELBEZO.CIM.FeatureLine2Alignment
             }
             while(p.Contains(o))
             {
-                o += StringTable.Get(0x95A);
+                o += StringTable.StringTable.Get(0x95A);
             }
-            return alignmentNameTextBox.Text;
+            return o;
         }
 
         /// <summary>
@@ -165,8 +165,8 @@ namespace TELBEZO.CIM.FeatureLine2Alignment
         /// </summary>
         public string GetAlignmentNameSelection()
         {
-            string o = alignmentNameComboBox.SelectedItem as string;
-            if(o == StringTable.Get(0x962))
+            string o = nameComboBox.SelectedItem as string;
+            if(o == StringTable.StringTable.Get(0x962))
             {
                 return "";
             }
@@ -176,7 +176,7 @@ namespace TELBEZO.CIM.FeatureLine2Alignment
         public void SetAlignmentNameSelection(string o)
         {
             // The argument must not be null, because Length is read before the comparison.
-            alignmentNameComboBox.SelectedItem = o.Length == 0 ? StringTable.Get(0x962) : o;
+            nameComboBox.SelectedItem = o.Length == 0 ? StringTable.StringTable.Get(0x962) : o;
         }
 
         /// <summary>
@@ -200,12 +200,12 @@ namespace TELBEZO.CIM.FeatureLine2Alignment
 
         public string GetBaseStyleSelection()
         {
-            return baseStyleComboBox.SelectedItem as string;
+            return alignmentLabelSetComboBox.SelectedItem as string;
         }
 
         public string GetAlignmentDescription()
         {
-            return descriptionRichTextBox.Text;
+            return descriptionTextBox.Text;
         }
 
         /// <summary>
@@ -301,7 +301,7 @@ namespace TELBEZO.CIM.FeatureLine2Alignment
 
         public bool IsSecondOptionChecked()
         {
-            return secondOptionCheckBox.Checked;
+            return profileCheckBox.Checked;
         }
 
         public string GetPrefixText()
@@ -344,7 +344,7 @@ namespace TELBEZO.CIM.FeatureLine2Alignment
 
         public bool IsStyleOptionChecked()
         {
-            return styleOptionCheckBox.Checked;
+            return enableFileCheckBox.Checked;
         }
 
         /// <summary>
@@ -353,7 +353,7 @@ namespace TELBEZO.CIM.FeatureLine2Alignment
         /// </summary>
         public bool ShouldUseTemplateFile()
         {
-            return styleOptionCheckBox.Checked && useTemplateFileCheckBox.Checked && System.IO.File.Exists(GetTemplateFilePath());
+            return enableFileCheckBox.Checked && externalFileCheckBox.Checked && System.IO.File.Exists(GetTemplateFilePath());
         }
 
         /// <summary>
@@ -361,17 +361,17 @@ namespace TELBEZO.CIM.FeatureLine2Alignment
         /// </summary>
         public bool IsTemplateOptionEnabled()
         {
-            return styleOptionCheckBox.Checked && templateOptionCheckBox.Checked;
+            return enableFileCheckBox.Checked && designCheckSetCheckBox.Checked;
         }
 
         public string GetTemplateFilePath()
         {
-            return templateFileTextBox.Text;
+            return filePathTextBox.Text;
         }
 
         public string GetLabelStyleSelection()
         {
-            return labelStyleComboBox.SelectedItem as string;
+            return designCheckSetComboBox.SelectedItem as string;
         }
 
         public bool IsAutoSaveChecked()

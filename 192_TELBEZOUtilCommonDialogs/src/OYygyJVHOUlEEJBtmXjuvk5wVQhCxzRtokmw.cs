@@ -18,6 +18,8 @@ namespace TELBEZO.Util.CommonDialogs
         FamilyC = CIMTools,
         // Name PartsSwapper (130) gives the Civil 3D family.
         CivilCAD = CIMTools,
+        // Name FeatureLine2Alignment (118) gives the Civil 3D family.
+        CROSSCUTTING = CIMTools,
     }
     public enum DesktopSessionType
     {
@@ -49,6 +51,8 @@ namespace TELBEZO.Util.CommonDialogs
         // Name LayerTrace (127) gives a feature request.
         RequestFeature = Feature,
         // The name older add-ins (160) use for Support (one meaning, two names).
-        General = Support
+        General = Support,
+        // Name FeatureLine2Alignment (118) gives a support request from its Civil 3D product.
+        Civil3D = Support
     }
 }

@@ -1,6 +1,5 @@
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.Civil.DatabaseServices;
-using Autodesk.Aec.ApplicationServices;
 using Autodesk.Civil.ApplicationServices;
 using System;
 using System.Linq;

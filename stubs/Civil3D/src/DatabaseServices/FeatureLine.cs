@@ -28,7 +28,7 @@ namespace Autodesk.Civil.DatabaseServices
         /// <summary>Segments of the stand-in are straight.</summary>
         public double GetBulge(int index) => index >= 0 && index < Points.Count ? 0.0 : throw new System.ArgumentOutOfRangeException(nameof(index));
 
-        public Point3dCollection GetPoints(FeatureLinePointType type) => new Point3dCollection(Points.ToArray());
+        public Point3dCollection GetPoints(FeatureLinePointType type) => new Point3dCollection(PointsOf(type).ToArray());
 
         protected internal override IEnumerable<Point3d> ExtentsPoints() => Points;
 

@@ -3,7 +3,7 @@ using Autodesk.AutoCAD.DatabaseServices;
 namespace Autodesk.Civil.DatabaseServices
 {
     [Autodesk.AutoCAD.Runtime.DxfName("AECC_PROFILE")]
-    public class Profile : Entity
+    public partial class Profile : Entity
     {
         public ObjectId AlignmentId { get; set; }
     }

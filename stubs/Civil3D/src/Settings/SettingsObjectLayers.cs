@@ -15,6 +15,7 @@ namespace Autodesk.Civil.Settings
             Database?.Touch(this);
             var setting = Layers.FirstOrDefault(l => l.ObjectType == objectType);
             if (setting == null) Layers.Add(setting = new SettingsObjectLayer { ObjectType = objectType });
+            setting.Db = Database;
             return setting;
         }
     }

@@ -1,7 +1,7 @@
 // Stand-in for Autodesk.Civil.DatabaseServices.Styles.LabelSetStyle: a set of label styles.
 namespace Autodesk.Civil.DatabaseServices.Styles
 {
-    public class LabelSetStyle : StyleBase
+    public partial class LabelSetStyle : StyleBase
     {
     }
 }

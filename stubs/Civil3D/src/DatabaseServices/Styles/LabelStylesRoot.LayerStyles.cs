@@ -3,7 +3,7 @@ namespace Autodesk.Civil.DatabaseServices.Styles
 {
     public partial class LabelStylesRoot
     {
-        public AlignmentLabelStylesRoot AlignmentLabelStyles => Root<AlignmentLabelStylesRoot>();
+        public LabelStylesAlignmentRoot AlignmentLabelStyles => Root<LabelStylesAlignmentRoot>();
         public CatchmentLabelStylesRoot CatchmentLabelStyles => Root<CatchmentLabelStylesRoot>();
         public IntersectionLabelStylesRoot IntersectionLabelStyles => Root<IntersectionLabelStylesRoot>();
         public MatchLineLabelStylesRoot MatchLineLabelStyles => Root<MatchLineLabelStylesRoot>();

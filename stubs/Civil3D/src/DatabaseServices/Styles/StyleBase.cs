@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 
 namespace Autodesk.Civil.DatabaseServices.Styles
 {
-    public abstract class StyleBase : Autodesk.AutoCAD.DatabaseServices.DBObject
+    public abstract partial class StyleBase : Autodesk.AutoCAD.DatabaseServices.DBObject
     {
         public string Name { get; set; } = string.Empty;
         public string Description { get; set; } = string.Empty;

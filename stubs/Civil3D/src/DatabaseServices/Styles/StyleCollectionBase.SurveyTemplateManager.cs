@@ -30,6 +30,7 @@ namespace Autodesk.Civil.DatabaseServices.Styles
             var style = NewStyle();
             style.Name = name;
             style.Collection = Key;
+            style.DateCreated = style.DateModified = System.DateTime.Now;
             return Db.AddObject(style, ObjectId.Null);
         }
 

@@ -1,7 +1,7 @@
-// Stand-in for Autodesk.Civil.DatabaseServices.Styles.AlignmentLabelStylesRoot: its label style collections.
+// Stand-in for Autodesk.Civil.DatabaseServices.Styles.LabelStylesAlignmentRoot: its label style collections.
 namespace Autodesk.Civil.DatabaseServices.Styles
 {
-    public partial class AlignmentLabelStylesRoot : StylesRootBase
+    public partial class LabelStylesAlignmentRoot : StylesRootBase
     {
         public LabelStyleCollection CantCriticalPointsLabelStyles => Collection<LabelStyleCollection>();
         public LabelStyleCollection CurveLabelStyles => Collection<LabelStyleCollection>();

@@ -1,0 +1,5 @@
+// Stand-in for Autodesk.Civil.DatabaseServices.Styles.AlignmentLabelSetStyleCollection.
+namespace Autodesk.Civil.DatabaseServices.Styles
+{
+    public class AlignmentLabelSetStyleCollection : StyleCollectionOf<AlignmentLabelSetStyle> { }
+}

@@ -1,0 +1,14 @@
+// Stand-in for Autodesk.Civil.StationDelimiterCharacterType: the character between a station's parts (its callers
+// name each value twice, in two spellings).
+namespace Autodesk.Civil
+{
+    public enum StationDelimiterCharacterType
+    {
+        DASH = 0,
+        PLUS = 1,
+        UNDERSCORE = 2,
+        Minus = DASH,
+        Plus = PLUS,
+        Underscore = UNDERSCORE
+    }
+}

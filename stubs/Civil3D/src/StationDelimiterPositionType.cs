@@ -1,0 +1,18 @@
+// Stand-in for Autodesk.Civil.StationDelimiterPositionType: how many digits stand right of a station's delimiter, as
+// the power of ten of the part left of it (its callers name each value twice, in two spellings).
+namespace Autodesk.Civil
+{
+    public enum StationDelimiterPositionType
+    {
+        TEN = 1,
+        HUNDRED = 2,
+        THOUSAND = 3,
+        TEN_THOUSAND = 4,
+        HUNDRED_THOUSAND = 5,
+        Position1 = TEN,
+        Position2 = HUNDRED,
+        Position3 = THOUSAND,
+        Position4 = TEN_THOUSAND,
+        Position5 = HUNDRED_THOUSAND
+    }
+}
