@@ -9,8 +9,6 @@ namespace Autodesk.Civil.DatabaseServices
     {
         [JsonProperty] internal SortedDictionary<double, double> Speeds = new SortedDictionary<double, double>();
 
-        public int Count => Speeds.Count;
-
         public void Add(double station, double designSpeed) => Speeds[station] = designSpeed;
     }
 }
