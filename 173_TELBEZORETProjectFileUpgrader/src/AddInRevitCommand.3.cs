@@ -8,7 +8,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
         /// <summary>
         /// Default value with no command selected, so a command that was never set runs nothing.
         /// </summary>
-        None,
+        Undefined,
         /// <summary>
         /// Command to upgrade a file
         /// </summary>

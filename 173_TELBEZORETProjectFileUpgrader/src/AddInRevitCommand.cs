@@ -45,7 +45,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
             }
 
             // retrieve associated command from info class
-            var command = ParentForm.GetCommandInfo().GetCommand();
+            var command = ParentForm.RevitCommandInfo.GetCommand();
 
             // Execute command associated with notification event
             ParentForm.ExecuteRevitCommand(command);

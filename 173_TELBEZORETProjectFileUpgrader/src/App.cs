@@ -16,7 +16,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
         /// To support main singleton form accessible by AddInRevitCommandHandler class which is not part of Revit API context.
         private MainForm MainForm;
         /// To support a reference to the main Revit window.
-        internal static TELBEZO.Util.CommonDialogs.RevitWindowHandle RevitWindow = null;
+        internal static RevitWindowHandle RevitWindow = null;
         /// To support a Revit External Event Handler as a safe way to run code in Revit API context outside the scope of a Revit command.
         private AddInRevitCommandHandler AddInCommandHandler;
 
@@ -80,7 +80,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
                 // The window handle is created once and shared with the modal path in Command.
                 if (RevitWindow == null)
                 {
-                    RevitWindow = new TELBEZO.Util.CommonDialogs.RevitWindowHandle(e);
+                    RevitWindow = new RevitWindowHandle(e);
                 }
 
                 // Show returns at once, so the form must post requests through the external event

@@ -53,7 +53,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
                     // paths.
                     if (App.RevitWindow == null)
                     {
-                        App.RevitWindow = new TELBEZO.Util.CommonDialogs.RevitWindowHandle(commandData.Application);
+                        App.RevitWindow = new RevitWindowHandle(commandData.Application);
                     }
                     MainForm mainForm = new MainForm();
 

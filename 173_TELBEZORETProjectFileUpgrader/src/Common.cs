@@ -27,7 +27,7 @@ using TELBEZO.Revit.ProjectUtils;
 
 namespace TELBEZO.RET.ProjectFileUpgrader
 {
-    internal static class Common
+    internal static partial class Common
     {
         //Lizensierungsklassen
         internal static Boolean _isInitialized = false;
@@ -53,7 +53,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
         internal static Revit.FamilyUtils.FamilyFunctions _FamilyFunctions = null;
         internal static Revit.ProjectUtils.ProjectDocumentFunctions _ProjectDocumentFunctions = null;
 
-        internal static TELBEZO.Licensing.Client.LicenseType _LicenseType = TELBEZO.Licensing.Client.LicenseType.Uninitialized;
+        internal static TELBEZO.Licensing.Client.LicenseType _LicenseType = TELBEZO.Licensing.Client.LicenseType.Unknown;
 
         //Revit
         private static ExternalCommandData _commandData = null;
@@ -329,8 +329,8 @@ namespace TELBEZO.RET.ProjectFileUpgrader
                     new TELBEZO.Licensing.Client.LicenseManagerParams(
                         _ProductIdentifier,
                         productFolderPath,
-                        TELBEZO.Authentication.Shared.AuthenticationEnvironment.Public,
-                        TELBEZO.Client.Shared.TelbezoEnvironment.ClientAddIns_RETTransfer,
+                        TELBEZO.Authentication.Shared.AuthenticationEnvironment.Production,
+                        TELBEZO.Client.Shared.TelbezoEnvironment.Production,
                         _AddInVariante_,
                         _ActiveUserName_,
                         _ActiveUserEmail_,
@@ -346,10 +346,10 @@ namespace TELBEZO.RET.ProjectFileUpgrader
 
                 TELBEZO.Licensing.Client.LicenseType licenseType = licenseManager.GetProductLicense();
 
-                // Uninitialized means no licence could be obtained: the manager is disposed and
+                // Unknown means no licence could be obtained: the manager is disposed and
                 // the ref set to null so callers never hold a half-built manager, and
                 // licenseIsOkay stays false.
-                if (licenseType == TELBEZO.Licensing.Client.LicenseType.Uninitialized)
+                if (licenseType == TELBEZO.Licensing.Client.LicenseType.Unknown)
                 {
                     licenseManager.Dispose();
                     licenseManager = null;
@@ -380,7 +380,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
             {
                 // The single boolean argument is forwarded unchanged; only IsStillValid from the
                 // review data is used.
-                TELBEZO.Licensing.Client.LicenseManager.LicenseReViewData reViewData = licenseManager.IsLicenseStillValid(true);
+                TELBEZO.Licensing.Client.IsLicenseStillValidResult reViewData = licenseManager.IsLicenseStillValid(true);
                 return reViewData.IsStillValid;
             }
         }
@@ -453,8 +453,12 @@ namespace TELBEZO.RET.ProjectFileUpgrader
                 toBeSent = new Exception(String.Format("{0}\r\n\r\n{1}", personalMessage, ex.Message), ex);
             }
 
+            // The product code comes from the product data; where that can't be read (its key refused,
+            // say), the error is still shown, under the dialog's own default name.
+            string productCode = null;
+            try { productCode = GetProductCode(); } catch { }
             ExceptionDialog.ShowDialog(toBeSent,
-                GetProductCode(),
+                productCode,
                 Assembly.GetExecutingAssembly(),
                 _AddInVariante_, _ActiveUserName_, _ActiveUserEmail_, parent);
         }

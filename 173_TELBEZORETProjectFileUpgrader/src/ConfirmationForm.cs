@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using TELBEZO.RET.SuiteSettings;
 
 namespace TELBEZO.RET.ProjectFileUpgrader
 {
@@ -45,8 +44,8 @@ namespace TELBEZO.RET.ProjectFileUpgrader
                 // A ticked box means "don't show again", so the setting is stored inverted. It is
                 // saved only on OK; Cancel leaves it unchanged. A failed save is swallowed, and
                 // the dialog still returns OK.
-                UserSettings.Instance.DisplayConfirmation = !this.showWindowCheckbox.Checked;
-                UserSettings.Instance.Save();
+                UserSettings.Instance().DisplayConfirmation = !this.showWindowCheckbox.Checked;
+                UserSettings.Instance().Save();
             }
             catch { }
         }

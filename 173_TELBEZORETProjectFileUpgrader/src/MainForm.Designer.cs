@@ -69,7 +69,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
 			if (!global::TELBEZO.RET.ProjectFileUpgrader.UserSettings.GetInstance().DisplayConfirmation || confirmationForm.ShowDialog(this) == global::System.Windows.Forms.DialogResult.OK)
 			{
 				global::TELBEZO.RET.ProjectFileUpgrader.ProjectFileUpgrader projectFileUpgrader = new global::TELBEZO.RET.ProjectFileUpgrader.ProjectFileUpgrader();
-				projectFileUpgrader.AddProgressHandler(new global::TELBEZO.RET.ProjectFileUpgrader.ProgressEventHandler(this.OnUpgradeProgress));
+				projectFileUpgrader.Progress += new global::TELBEZO.RET.ProjectFileUpgrader.ProgressEventHandler(this.ThisProgressChanged);
 				string sourceFolder = this.sourceFolderTextBox.Text;
 				if (!sourceFolder.EndsWith(EncodedStrings.Get(2880)))
 				{
@@ -107,7 +107,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
 			{
 				return;
 			}
-			FamilyFilesDS familyFilesData = FamilyFilesUgrader.CreateDataSet(FamilyFilesUgrader.GetFamilyFiles(path, includeSubfolders));
+			FamilyFilesDS familyFilesData = FamilyFilesUgrader.GetFamilyFilesData(FamilyFilesUgrader.GetRevitFiles(path, includeSubfolders));
 			this.familyFilesGridView.DataSource = familyFilesData.FamilyFile;
 			this.familyFilesGridView.Columns[0].Width = 60;
 			this.familyFilesGridView.Columns[2].Width = 60;
@@ -180,12 +180,12 @@ namespace TELBEZO.RET.ProjectFileUpgrader
 			this.SetControlsEnabled(false);
 			if (global::TELBEZO.RET.ProjectFileUpgrader.Common.IsModeless)
 			{
-				this.GetCommandHandler().RunCommand(command);
+				this.RevitCommandInfo.SetCommand(command);
 				this.commandEvent.Raise();
 			}
 			else
 			{
-				this.RunCommandDirectly(command);
+				this.ExecuteRevitCommand(command);
 			}
 		}
 

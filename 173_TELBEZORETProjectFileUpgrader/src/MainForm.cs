@@ -123,7 +123,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
                 // The progress bar maximum is assumed to be 100; values above it are clamped
                 // because setting Value past Maximum throws. Negative values are not clamped and
                 // would throw, and that is swallowed below.
-                m_progressBar.Value = Math.Min(ea.ProgressPercentage, 100);
+                m_progressBar.Value = Math.Min(ea.Progress, 100);
                 m_progressBar.Visible = true;
                 m_progressToolStripStatusLabel.Text = ea.Message;
                 // Pumps the message queue so the bar and label repaint while the work runs on this
@@ -148,7 +148,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void MainForm_Load(object sender, EventArgs e)
         {
-            LoadSettings();
+            LoadUserSettings();
 
             // Picks the third entry, so the combo box must hold at least three items by the time
             // the form loads, or this throws.
@@ -191,7 +191,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
             {
                 // Any failure while finishing is reported, and the close still goes ahead because
                 // e.Cancel is never set.
-                Finish();
+                SaveUserSettings();
             }
             catch (Exception ex)
             {
@@ -600,7 +600,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
                     return;
                 }
 
-                LoadProducts(m_outputFolderTextBox.Text, m_advancedCheckbox.Checked);
+                LoadFamilyFiles(m_outputFolderTextBox.Text, m_advancedCheckbox.Checked);
             }
             catch (Exception ex)
             {

@@ -11,7 +11,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
     /// One project or family file chosen for upgrading, with its version and collaboration mode
     /// read on construction.
     /// </summary>
-    internal class ProjectFile
+    internal partial class ProjectFile
     {
         private static RevitFileReadingFunctions _fileReaderFunctions = null;
         private RevitFileDS.RevitFileRow _fileInfo;
@@ -41,7 +41,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
                     case WorkSharingMode.Local:
                         str = "Local";
                         break;
-                    case WorkSharingMode.NotWorkshared:
+                    case WorkSharingMode.NotEnabled:
                         str = "NotWorkshared";
                         break;
                 }
@@ -66,7 +66,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
             
             // The reader is created once on first construction and shared by every later instance.
             if (_fileReaderFunctions == null)
-                _fileReaderFunctions = new RevitFileReadingFunctions(Common.GetFileOpenerFunctions());
+                _fileReaderFunctions = new RevitFileReadingFunctions(Common.RevitVersion);
             _fileInfo = _fileReaderFunctions.GetRevitFileInfo(FullName);
         }
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
 using TELBEZO.Util.DebugTools;
-using Autodesk.Revit.DB.ExtensibleStorage;
 using Autodesk.Revit.DB;
 using System.Linq;
 using TELBEZO.Util.CommonDialogs;
@@ -26,7 +25,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
 			}
 		}
 
-		internal bool RetyperLinkedFiles(UIApplication uiapp, List<ProjectFile> selectedProjectFiles, string newFolderName, string filePrefix, string fileSuffix, string oldText, string newText, bool appendNewTextAsPrefix, bool appendNewTextAsSuffix, bool saveRetypedFilesInNewFolder, string targetFolder, bool backupFileToNewFolder, bool replaceExistingBackupFiles, bool revitLocal, bool revitCentral, SimpleWorksetConfiguration defaultWorksetConfiguration, ToolStripSplitButton btnUpgradeFile, bool deleteBackups, string username, out int retypedLinkCount)
+		internal bool UpgradeProjectFiles(UIApplication uiapp, List<ProjectFile> selectedProjectFiles, string newFolderName, string filePrefix, string fileSuffix, string oldText, string newText, bool appendNewTextAsPrefix, bool appendNewTextAsSuffix, bool saveRetypedFilesInNewFolder, string targetFolder, bool backupFileToNewFolder, bool replaceExistingBackupFiles, bool revitLocal, bool revitCentral, SimpleWorksetConfiguration defaultWorksetConfiguration, ToolStripSplitButton btnUpgradeFile, bool deleteBackups, string username, out int retypedLinkCount)
 		{
 			retypedLinkCount = 0;
 
@@ -38,7 +37,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
 
 			List<string> processedFiles = new List<string>();
 
-			EventLoggingDSFunctions elf = new EventLoggingDSFunctions(Common.IsDebugMode(), true, false, false);
+			EventLoggingDSFunctions elf = new EventLoggingDSFunctions(Common.ActivityName, true, false, false);
 
 			string eventMsg;
 
@@ -143,7 +142,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
 										{
 											bool openedDoc = false;
 
-											doc = fileOpener.OpenMovedCentralFileAsNewCentralFile(retypedLinkPath, true, false, UserSettings.Default.Audit, false, ref openedDoc);
+											doc = fileOpener.OpenMovedCentralFileAsNewCentralFile(retypedLinkPath, true, false, UserSettings.Default.Audit, false, out openedDoc);
 
 											WorksharingSaveAsOptions worksetSaveAsOption = new WorksharingSaveAsOptions();
 											worksetSaveAsOption.SaveAsCentral = true;
@@ -219,8 +218,8 @@ namespace TELBEZO.RET.ProjectFileUpgrader
 
 									switch (projectFile.WorkSharingMode)
 									{
-										case TELBEZO.Revit.FileReader.WorkSharingMode.NoWorkSharing:
-										case TELBEZO.Revit.FileReader.WorkSharingMode.NotApplicable:
+										case TELBEZO.Revit.FileReader.WorkSharingMode.NotEnabled:
+										case TELBEZO.Revit.FileReader.WorkSharingMode.Unknown:
 											doc = fileOpener.OpenSingleUserProjectFile(projectFile.FileNamePathMath, UserSettings.Default.SuppressRevitWarnings, false, saveRetypedFilesInNewFolder, UserSettings.Default.Audit, out docOpen);
 											break;
 										case TELBEZO.Revit.FileReader.WorkSharingMode.Central:
@@ -231,11 +230,11 @@ namespace TELBEZO.RET.ProjectFileUpgrader
 
 												if (backupFileToNewFolder)
 												{
-													doc = fileOpener.OpenMovedCentralFileAsNewCentralFile(retypedLinkPath, UserSettings.Default.SuppressRevitWarnings, false, UserSettings.Default.Audit, centralOpen, ref docOpen);
+													doc = fileOpener.OpenMovedCentralFileAsNewCentralFile(retypedLinkPath, UserSettings.Default.SuppressRevitWarnings, false, UserSettings.Default.Audit, centralOpen, out docOpen);
 												}
 												else
 												{
-													doc = fileOpener.OpenMovedCentralFileAsNewSingleUserProject(retypedLinkPath, UserSettings.Default.SuppressRevitWarnings, false, UserSettings.Default.Audit, centralOpen, ref docOpen);
+													doc = fileOpener.OpenMovedCentralFileAsNewSingleUserProject(retypedLinkPath, UserSettings.Default.SuppressRevitWarnings, false, UserSettings.Default.Audit, centralOpen, out docOpen);
 												}
 
 												// centralOpen is never changed after its
@@ -245,7 +244,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
 											}
 											else
 											{
-												doc = fileOpener.OpenCentralFileDirectlyOpeningLastViewedWorksets(projectFile.FileNamePathMath, true, false, false, UserSettings.Default.Audit, ref docOpen, DetachFromCentralOption.DetachAndPreserveWorksets);
+												doc = fileOpener.OpenCentralFileDirectlyOpeningLastViewedWorksets(projectFile.FileNamePathMath, true, false, false, UserSettings.Default.Audit, out docOpen, DetachFromCentralOption.DetachAndPreserveWorksets);
 											}
 
 											break;
@@ -280,7 +279,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
 																	centralDoc.Close(false);
 																}
 
-																doc = fileOpener.CreateNewLocalFileOpeningLastViewedWorksets(localCentral, retypedLinkPath, false, UserSettings.Default.SuppressRevitWarnings, false, saveRetypedFilesInNewFolder, UserSettings.Default.Audit, true, DetachFromCentralOption.DoNotDetach, ref docOpen);
+																doc = fileOpener.CreateNewLocalFileOpeningLastViewedWorksets(localCentral, retypedLinkPath, false, UserSettings.Default.SuppressRevitWarnings, false, saveRetypedFilesInNewFolder, UserSettings.Default.Audit, true, DetachFromCentralOption.DoNotDetach, out docOpen);
 															}
 															else
 															{
@@ -471,7 +470,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
 
 				colsToHide.Add("Source Location");
 
-				frmEventLoggingDSReport frmEvLogRep = new frmEventLoggingDSReport(Common.IsDebugMode(), new ReportViewerSettings()
+				frmEventLoggingDSReport frmEvLogRep = new frmEventLoggingDSReport(Common.ActivityName, new ReportViewerSettings()
 				{
 					AutoHideColumnsWithNoData = true,
 					EventLoggingDS = elf.EventLoggingDS,
@@ -494,7 +493,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
 		{
 			ProgressEventArgs e = new ProgressEventArgs();
 
-			e.Status = Status;
+			e.Message = Status;
 			e.Progress = Percentage;
 
 			OnProgress(e);

@@ -11,7 +11,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
     /// Tracks trial usage against an allowance of five projects and ten families, kept in one
     /// encrypted file shared by every user on the machine.
     /// </summary>
-    class TrialMode
+    partial class TrialMode
     {
         /// <summary>
         /// An unknown license type is treated the same as a trial.

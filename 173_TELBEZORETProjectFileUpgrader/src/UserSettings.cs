@@ -110,6 +110,10 @@ namespace TELBEZO.RET.ProjectFileUpgrader
             }
             return UserSettings.instance;
         }
+        // The same single copy under the names the other files call it by.
+        internal static UserSettings Current => GetInstance();
+        internal static UserSettings Default => GetInstance();
+        internal static UserSettings Instance() => GetInstance();
         /// <summary>
         /// Any existing file is removed first, and then the whole object is written out again as
         /// XML. Every public property is included each time.

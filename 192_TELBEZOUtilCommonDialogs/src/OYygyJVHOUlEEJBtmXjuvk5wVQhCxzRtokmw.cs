@@ -37,6 +37,9 @@ namespace TELBEZO.Util.CommonDialogs
         // Names CorridorMapper's versions give a support request from their product.
         AutoCAD = Support,
         CORRIDORMAPPER = Support,
-        telbezoSupportType_CIM = Support
+        telbezoSupportType_CIM = Support,
+        // Names ProjectFileUpgrader gives a support request and a priority one (both are sent as support).
+        RequestSupport = Support,
+        PrioritySupport = Support
     }
 }

@@ -73,6 +73,7 @@ namespace Autodesk.Revit.DB
         {
             File.WriteAllText(path, ToJson());
             PathName = Path.GetFullPath(path);
+            IsModified = false;
         }
 
         public void Save()

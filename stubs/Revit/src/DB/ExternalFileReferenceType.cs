@@ -7,6 +7,8 @@ namespace Autodesk.Revit.DB
         DWFMarkup,
         Decal,
         RevitLink,
-        KeynoteTable
+        KeynoteTable,
+        // Named by TELBEZO.RET.ProjectFileUpgrader, which handles it as it handles CAD links.
+        NLCModelbase
     }
 }

@@ -60,6 +60,7 @@ namespace Autodesk.Revit.DB
             }
             document.OpenTransaction = null;
             Status = TransactionStatus.Committed;
+            document.IsModified = true;
             document.Application?.OnDocumentChanged(document.TakeChanges(name));
             return Status;
         }

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public class TransmissionData
+    public partial class TransmissionData
     {
         private readonly List<ExternalFileReference> references;
 

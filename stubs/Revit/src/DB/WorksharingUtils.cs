@@ -4,7 +4,7 @@ using System.IO;
 
 namespace Autodesk.Revit.DB
 {
-    public static class WorksharingUtils
+    public static partial class WorksharingUtils
     {
         /// <summary>Makes a local copy of a central model.</summary>
         public static void CreateNewLocal(ModelPath sourcePath, ModelPath targetPath)
