@@ -126,7 +126,7 @@ namespace TELBEZO.RET.ProjectFileUpgrader
             {
                 Location = new Point(10, 40), Size = new Size(850, 230), Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right,
                 AllowUserToAddRows = false, AllowUserToDeleteRows = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect,
-                AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill, DataSource = projectFilesTable
+                AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill
             };
             selectAllButton = new Button { Text = "Select all", Location = new Point(10, 276), Size = new Size(110, 23), Anchor = AnchorStyles.Bottom | AnchorStyles.Left };
             selectAllButton.Click += OIA_SelectAllClick;
@@ -209,6 +209,8 @@ namespace TELBEZO.RET.ProjectFileUpgrader
             Controls.Add(mainStatusStrip);
             Controls.Add(mainMenuStrip);
             MainMenuStrip = mainMenuStrip;
+            // Bound once the grid is on the form, whose binding context makes its columns.
+            projectFilesGridView.DataSource = projectFilesTable;
             Name = "MainForm";
             StartPosition = FormStartPosition.Manual;
             Load += MainForm_Load;

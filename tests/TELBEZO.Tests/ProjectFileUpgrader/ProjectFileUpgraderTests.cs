@@ -4,6 +4,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
@@ -191,6 +192,36 @@ namespace TELBEZO.Tests.ProjectFileUpgrader
             Assert.False(Upgrade("2020", files, target, out log));
             Assert.Contains(log, m => m.StartsWith("Critical: Unable to upgrade") && m.Contains("could not be opened as a Single-User project file"));
             Assert.Empty(Directory.GetFiles(target));
+        }
+
+        [Fact]
+        public void BehindItsLicenceCheckTheFormListsTheSourceFolderAndRefusesItAsTarget()
+        {
+            BehindTheChecks();
+            // The form made without its constructor (which stops at the licence check), then laid out.
+            MainForm form = (MainForm)FormatterServices.GetUninitializedObject(typeof(MainForm));
+            typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(form, null);
+            Func<string, object> field = name => typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            Action<string, object[]> call = (name, arguments) => typeof(MainForm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, arguments);
+            typeof(MainForm).GetField("projectFiles", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, new List<ProjectFile>());
+            call("InitializeComponent", null);
+            Model("Tower.rvt");
+            Model("Base.rvt");
+            ((TextBox)field("sourceFolderTextBox")).Text = folder;
+
+            call("RefreshProjectFileList", null);
+            File.Delete(Path.Combine(folder, "Base.rvt"));
+            call("RefreshProjectFileList", null);
+
+            DataGridViewRow row = ((DataGridView)field("projectFilesGridView")).Rows.Cast<DataGridViewRow>().Single();
+            Assert.Equal(new object[] { false, "Tower.rvt", "2019", folder }, row.Cells.Cast<DataGridViewCell>().Take(4).Select(c => c.FormattedValue));
+            TaskDialog.Shown.Clear();
+            ((RadioButton)field("copyToNewLocationRadioButton")).Checked = true;
+            ((TextBox)field("targetFolderTextBox")).Text = folder;
+            call("UpgradeSelectedProjects", new object[] { null });
+            // The texts are hidden strings: title 3194, "source and target are the same" 10346.
+            Assert.Equal(new[] { "3194: 10346" }, TaskDialog.Shown);
+            form.Dispose();
         }
     }
 }
