@@ -18,13 +18,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         }
 
         string IInvisibilityHelper.Title => title;
-        bool IInvisibilityHelper.SectionOptionNeedsPriorAction => true;
-        bool IInvisibilityHelper.IsEnabled => true;
-        string IInvisibilityHelper.SectionOptionText => Common.GetText(7798/*View Detail Level*/);
-        string IInvisibilityHelper.SectionOptionRevitLink => Properties.Resources.ViewDetailLevel;
-        string IInvisibilityHelper.SectionBoxOptionText => Common.GetText(7798/*View Detail Level*/);
+        bool IInvisibilityHelper.IsApplicable => true;
+        bool IInvisibilityHelper.CanFix => true;
+        string IInvisibilityHelper.Description => Common.GetText(7798/*View Detail Level*/);
+        string IInvisibilityHelper.FixDescription => Properties.Resources.ViewDetailLevel;
+        string IInvisibilityHelper.EvaluationMessage => Common.GetText(7798/*View Detail Level*/);
 
-        VisibilityEvaluationResult IInvisibilityHelper.GetVisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult visibilityEvaluationResult = VisibilityEvaluationResult.Unknown;
             if (Element.IsValid() == false || View.IsValid() == false)
@@ -135,7 +135,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         /// after the user agrees. The transaction is rolled back on failure. If no transaction was
         /// started, the rollback attempt simply fails and the error is ignored.
         /// </summary>
-        bool IInvisibilityHelper.MakeSectionModificationNeeded()
+        bool IInvisibilityHelper.Fix()
         {
             Transaction transaction = null;
             try
@@ -145,7 +145,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                     View itemView = GetControllingView(BuiltInParameter.VIEW_DETAIL_LEVEL);
                     using (transaction = new Transaction(Document))
                     {
-                        transaction.Start(TransactionName);
+                        transaction.Start(TransactionName());
                         itemView.DetailLevel = ViewDetailLevel.Fine;
                         transaction.Commit();
                     }
@@ -158,7 +158,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception exception)
             {
-                Common.ShowOKDialog(exception, Common.GetText(3354/*"Issue in fixing "*/) + title, null);
+                Common.ShowError(exception, Common.GetText(3354/*"Issue in fixing "*/) + title, null);
                 try
                 {
                     transaction.RollBack();
@@ -168,7 +168,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
         }
 
-        bool IInvisibilityHelper.DemonstrateSectionOption(out List<UIAutomationAction> uIAutomationActions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> uIAutomationActions)
         {
             uIAutomationActions = null;
             try
@@ -215,7 +215,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception exception)
             {
-                Common.ShowOKDialog(exception, Common.GetText(2272/*"Issue in demo of "*/) + title, null);
+                Common.ShowError(exception, Common.GetText(2272/*"Issue in demo of "*/) + title, null);
                 return false;
             }
         }

@@ -14,6 +14,10 @@ namespace TELBEZO.Util.CommonDialogs
         Civil3D = CIMTools,
         MapperFamily = CIMTools,
         EXPRESSROADS = CIMTools,
+        // Name LayerTrace (127) gives the Civil 3D family.
+        FamilyC = CIMTools,
+        // Name PartsSwapper (130) gives the Civil 3D family.
+        CivilCAD = CIMTools,
     }
     public enum DesktopSessionType
     {
@@ -38,6 +42,14 @@ namespace TELBEZO.Util.CommonDialogs
         AutoCAD = Support,
         CORRIDORMAPPER = Support,
         telbezoSupportType_CIM = Support,
+        // Names InvisibilityAdvisor's menus use for asking support (by mail, phone or remote session).
+        Email = Support,
+        Phone = Support,
+        RemoteSupport = Support,
+        // Name LayerTrace (127) gives a feature request.
+        RequestFeature = Feature,
+        // The name older add-ins (160) use for Support (one meaning, two names).
+        General = Support,
         // Names ProjectFileUpgrader gives a support request and a priority one (both are sent as support).
         RequestSupport = Support,
         PrioritySupport = Support

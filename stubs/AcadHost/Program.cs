@@ -1,5 +1,6 @@
 // Host example for the AutoCAD stand-in: does AutoCAD's part in starting an add-in and no more.
-// Usage: AcadHost <add-in assembly> <command> <drawing.json> <answers.txt>
+// Usage: AcadHost <add-in assembly> <command> <drawing.json> <answers.txt> [--version 25.0]
+// --version sets the AutoCAD version the host reports to the add-ins (Application.Version, major.minor[.build]).
 // It opens the drawing as the active document, loads the add-in, calls its
 // IExtensionApplication.Initialize, runs the [CommandMethod] of that name (prompts answered from the
 // answers file, dialogs reported and answered by its "dialog:" lines), prints what the Editor wrote
@@ -19,9 +20,16 @@ namespace AcadHost
         [STAThread]
         private static int Main(string[] args)
         {
-            if (args.Length != 4)
+            int option = Array.IndexOf(args, "--version");
+            Version version = null;
+            if (option >= 0 && option + 1 < args.Length && Version.TryParse(args[option + 1], out version))
             {
-                Console.Error.WriteLine("Usage: AcadHost <add-in assembly> <command> <drawing.json> <answers.txt>");
+                Autodesk.AutoCAD.ApplicationServices.Core.Application.Version = version;
+                args = args.Where((arg, i) => i != option && i != option + 1).ToArray();
+            }
+            if (args.Length != 4 || (option >= 0 && version == null))
+            {
+                Console.Error.WriteLine("Usage: AcadHost <add-in assembly> <command> <drawing.json> <answers.txt> [--version 25.0]");
                 return 2;
             }
 
@@ -35,14 +43,22 @@ namespace AcadHost
 
             Session.EchoToConsole = true;
             var document = Session.Open(drawing, script);
-            Console.WriteLine("Drawing: " + document.Name);
+            Console.WriteLine($"AutoCAD {Autodesk.AutoCAD.ApplicationServices.Core.Application.Version}: drawing " + document.Name);
 
             var assembly = Assembly.LoadFrom(addIn);
             var types = LoadableTypes(assembly);
             var appType = assembly.GetCustomAttributes<ExtensionApplicationAttribute>().Select(a => a.Type).FirstOrDefault()
                           ?? types.FirstOrDefault(t => typeof(IExtensionApplication).IsAssignableFrom(t) && !t.IsAbstract);
             var app = appType == null ? null : (IExtensionApplication)Activator.CreateInstance(appType);
-            app?.Initialize();
+            try
+            {
+                app?.Initialize();
+            }
+            catch (System.Exception e)
+            {
+                // AutoCAD reports an application whose Initialize throws and carries on.
+                document.Editor.WriteMessage("\nException in " + appType.FullName + ".Initialize: " + e.Message);
+            }
 
             var method = types.SelectMany(t => t.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static))
                               .FirstOrDefault(m => m.GetCustomAttributes<CommandMethodAttribute>()
@@ -78,8 +94,26 @@ namespace AcadHost
 
         private static Type[] LoadableTypes(Assembly assembly)
         {
-            try { return assembly.GetTypes(); }
-            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); }
+            Type[] types;
+            try { types = assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+            return types.Where(Loads).ToArray();
+        }
+
+        // A type that names one Mono can't load (WPF's) fails to load itself; AutoCAD would load it, but no command
+        // or application of it can run here, so it is left out.
+        private static bool Loads(Type type)
+        {
+            try
+            {
+                typeof(IExtensionApplication).IsAssignableFrom(type);
+                type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
+                return true;
+            }
+            catch (System.Exception e) when (e is TypeLoadException || e is FileNotFoundException)
+            {
+                return false;
+            }
         }
     }
 }

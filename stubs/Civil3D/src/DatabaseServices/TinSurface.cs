@@ -27,6 +27,8 @@ namespace Autodesk.Civil.DatabaseServices
         {
             var other = (Surface)surfaceId.GetObject(OpenMode.ForRead);
             Database.Touch(this);
+            KeepOwnPoints();
+            Operations.Add(new SurfaceOperation { Kind = SurfaceOperation.Paste, SurfaceId = surfaceId });
             Points.AddRange(other.Points);
         }
 
