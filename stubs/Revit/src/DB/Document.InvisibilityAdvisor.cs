@@ -13,7 +13,18 @@ namespace Autodesk.Revit.DB
 
         public MassDisplayTemporaryOverrideType MassDisplayTemporaryOverride { get; set; }
 
-        [JsonIgnore]
-        public bool IsModified => modifiedIds.Count > 0 || addedIds.Count > 0 || deletedIds.Count > 0;
+        /// <summary>
+        /// Whether the document holds unsaved changes: those of an open transaction, those committed since it was read
+        /// or saved, or, where the document file says "IsModified": true, changes made after it was saved (never written).
+        /// </summary>
+        public bool IsModified
+        {
+            get => committedChanges || modifiedIds.Count > 0 || addedIds.Count > 0 || deletedIds.Count > 0;
+            set => committedChanges = value;
+        }
+
+        public bool ShouldSerializeIsModified() => false;
+
+        private bool committedChanges;
     }
 }

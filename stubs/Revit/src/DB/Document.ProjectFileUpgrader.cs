@@ -1,4 +1,4 @@
-// Stand-in for Revit's Autodesk.Revit.DB.Document (members the project file upgrader uses): unsaved changes, the
+// Stand-in for Revit's Autodesk.Revit.DB.Document (members the project file upgrader uses): the
 // transmitted flag of a model file, and the export of views as images.
 using System.Collections.Generic;
 using System.Drawing;
@@ -9,14 +9,6 @@ namespace Autodesk.Revit.DB
 {
     public partial class Document
     {
-        /// <summary>
-        /// Whether the document holds changes that are not saved: set by a committed transaction, cleared by saving.
-        /// A document file may say "IsModified": true (changes made after it was last saved); it is never written.
-        /// </summary>
-        public bool IsModified { get; set; }
-
-        public bool ShouldSerializeIsModified() => false;
-
         /// <summary>(Stand-in) whether the model file was marked as transmitted, as written in the document file.</summary>
         public bool IsTransmitted { get; set; }
 

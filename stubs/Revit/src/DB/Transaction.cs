@@ -60,7 +60,8 @@ namespace Autodesk.Revit.DB
             }
             document.OpenTransaction = null;
             Status = TransactionStatus.Committed;
-            document.IsModified = true;
+            // Committed changes leave the document modified until it is saved.
+            if (document.IsModified) document.IsModified = true;
             document.Application?.OnDocumentChanged(document.TakeChanges(name));
             return Status;
         }
