@@ -76,7 +76,11 @@ namespace TELBEZO.Tests.ProjectFileUpgrader
         [Fact]
         public void OnASavedModelTheCommandStopsAtTheLicenceRefusal()
         {
+            // Started as its manifest starts it: the application first, so the form is to open modeless.
+            App app = new App();
+            app.OnStartup(null);
             Assert.Equal(Result.Failed, RunCommand("{ }", out List<string> windows));
+            app.OnShutdown(null);
 
             Assert.Contains(windows, w => w.Contains("Error while initializing the license manager."));
             Assert.Contains(windows, w => w.Contains("No valid license for this product was found."));
