@@ -8,7 +8,19 @@ namespace Autodesk.AutoCAD.ApplicationServices
     {
         internal readonly List<Document> Documents = new List<Document>();
 
-        public Document MdiActiveDocument { get; set; }
+        private Document _active;
+
+        /// <summary>The active drawing; making another one active raises DocumentBecameCurrent.</summary>
+        public Document MdiActiveDocument
+        {
+            get => _active;
+            set
+            {
+                if (_active == value) return;
+                _active = value;
+                DocumentBecameCurrent?.Invoke(this, new DocumentCollectionEventArgs(value));
+            }
+        }
         public Document CurrentDocument => MdiActiveDocument;
         public int Count => Documents.Count;
 

@@ -1,7 +1,7 @@
 // Stand-in for Autodesk.AutoCAD.Colors.Color: a colour by index (ACI) or by RGB.
 namespace Autodesk.AutoCAD.Colors
 {
-    public sealed class Color
+    public sealed partial class Color
     {
         public ColorMethod ColorMethod { get; set; } = ColorMethod.ByAci;
         public short ColorIndex { get; set; } = 7;

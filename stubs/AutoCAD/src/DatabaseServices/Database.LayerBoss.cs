@@ -1,5 +1,7 @@
 // Part of the stand-in for Autodesk.AutoCAD.DatabaseServices.Database: its external references, each a block
-// whose PathName (absolute, or beside the host drawing) names another drawing file of the stand-in.
+// whose PathName (absolute, or beside the host drawing) names another drawing file of the stand-in; its plot style
+// mode and plot style names; loading a linetype from a .lin file; the lineweight nearest a width.
+using System;
 using System.IO;
 using System.Linq;
 
@@ -34,5 +36,39 @@ namespace Autodesk.AutoCAD.DatabaseServices
             }
             return node;
         }
+
+        /// <summary>True when the drawing's plot styles go by colour (a .ctb), false when layers name their plot styles.</summary>
+        public bool PlotStyleMode { get; set; } = true;
+
+        /// <summary>The plot style names dictionary (ACAD_PLOTSTYLENAME), made with its "Normal" entry when missing.</summary>
+        public ObjectId PlotStyleNameDictionaryId
+        {
+            get
+            {
+                var named = (DBDictionary)Lookup(NamedObjectsDictionaryId.Handle.Value);
+                if (named.Contains("ACAD_PLOTSTYLENAME")) return named.GetAt("ACAD_PLOTSTYLENAME");
+                var id = named.SetAt("ACAD_PLOTSTYLENAME", new DictionaryWithDefaultDictionary());
+                ((DBDictionary)Lookup(id.Handle.Value)).SetAt("Normal", new PlaceHolder());
+                return id;
+            }
+        }
+
+        /// <summary>Adds the linetype of that name from a .lin file ("*NAME,description" followed by its pattern line).</summary>
+        public void LoadLineTypeFile(string ltypeName, string filename)
+        {
+            var header = File.ReadAllLines(filename).Select(l => l.Trim())
+                .FirstOrDefault(l => l.StartsWith("*") && string.Equals(l.Substring(1).Split(',')[0].Trim(), ltypeName, StringComparison.OrdinalIgnoreCase));
+            if (header == null) throw new Runtime.Exception(Runtime.ErrorStatus.KeyNotFound, ltypeName + " is not in " + filename);
+            var comma = header.IndexOf(',');
+            var description = comma < 0 ? string.Empty : header.Substring(comma + 1).Trim();
+            var table = (LinetypeTable)Lookup(LinetypeTableId.Handle.Value);
+            if (!table.Has(ltypeName))
+                table.Add(new LinetypeTableRecord { Name = header.Substring(1, (comma < 0 ? header.Length : comma) - 1).Trim(), AsciiDescription = description, Comments = description });
+        }
+
+        /// <summary>The lineweight closest to a width in hundredths of a millimetre (the thinner one of two as close).</summary>
+        public LineWeight GetNearestLineWeight(int weight) =>
+            Enum.GetValues(typeof(LineWeight)).Cast<LineWeight>().Where(w => (int)w >= 0)
+                .OrderBy(w => Math.Abs((int)w - weight)).ThenBy(w => (int)w).First();
     }
 }

@@ -3,8 +3,10 @@ using Autodesk.AutoCAD.Colors;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public class LayerTableRecord : SymbolTableRecord
+    public partial class LayerTableRecord : SymbolTableRecord
     {
+        private ObjectId _linetype;
+
         public string Description { get; set; } = string.Empty;
         public bool IsFrozen { get; set; }
         public bool IsOff { get; set; }
@@ -12,7 +14,13 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool IsHidden { get; set; }
         public bool IsPlottable { get; set; } = true;
         public Color Color { get; set; } = Color.FromColorIndex(ColorMethod.ByAci, 7);
-        public ObjectId LinetypeObjectId { get; set; }
         public LineWeight LineWeight { get; set; } = LineWeight.ByLineWeightDefault;
+
+        /// <summary>The layer's linetype; a layer given none has the drawing's Continuous.</summary>
+        public ObjectId LinetypeObjectId
+        {
+            get => _linetype.IsNull && Db != null ? Continuous() : _linetype;
+            set => _linetype = value;
+        }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for Autodesk.AutoCAD.Interop.AcadApplication (the AutoCAD COM application object).
 namespace Autodesk.AutoCAD.Interop
 {
-    public class AcadApplication
+    public partial class AcadApplication
     {
         public string Version => Autodesk.AutoCAD.ApplicationServices.Core.Application.Version.ToString(2);
         public string Name => "AutoCAD";

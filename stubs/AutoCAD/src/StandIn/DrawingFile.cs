@@ -1,6 +1,6 @@
 // Part of the AutoCAD stand-in (no AutoCAD counterpart): reads and writes a Database as plain JSON.
-// A drawing made by hand may list only its objects: missing tables are built, entities without an
-// owner go to model space and layers they name are added.
+// A drawing made by hand may list only its objects: missing tables are built, layers and linetypes without an owner
+// join their tables, entities without an owner go to model space and layers they name are added.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -20,6 +20,7 @@ namespace Autodesk.AutoCAD.StandIn
         public ObjectId NamedObjects { get; set; }
         public ObjectId CurrentLayer { get; set; }
         public DatabaseSummaryInfo SummaryInfo { get; set; }
+        public bool? PlotStyleMode { get; set; }
         public LayerManager.LayerFilterTree LayerFilters { get; set; }
         public List<DBObject> Objects { get; set; } = new List<DBObject>();
 
@@ -36,6 +37,7 @@ namespace Autodesk.AutoCAD.StandIn
                 NamedObjects = db.NamedObjectsDictionaryId,
                 CurrentLayer = db.Clayer,
                 SummaryInfo = db.SummaryInfo,
+                PlotStyleMode = db.PlotStyleMode,
                 LayerFilters = db.LayerFilters,
                 Objects = db.Objects.Values.Where(o => !o.IsErased).OrderBy(o => o.HandleValue).ToList()
             };
@@ -59,6 +61,7 @@ namespace Autodesk.AutoCAD.StandIn
             }
 
             db.SummaryInfo = file.SummaryInfo ?? new DatabaseSummaryInfo();
+            db.PlotStyleMode = file.PlotStyleMode ?? true;
             db.LayerFilters = file.LayerFilters ?? new LayerManager.LayerFilterTree();
             if (file.BlockTable.IsNull) db.BuildDefaults();
             else
@@ -75,6 +78,14 @@ namespace Autodesk.AutoCAD.StandIn
             var blockTable = (BlockTable)db.Lookup(db.BlockTableId.Handle.Value);
             var modelSpace = (BlockTableRecord)db.Lookup(blockTable[BlockTableRecord.ModelSpace].Handle.Value);
             var layers = (LayerTable)db.Lookup(db.LayerTableId.Handle.Value);
+            var linetypes = (LinetypeTable)db.Lookup(db.LinetypeTableId.Handle.Value);
+            foreach (var record in file.Objects.OfType<SymbolTableRecord>().Where(r => r.OwnerId.IsNull))
+            {
+                SymbolTable table = record is LayerTableRecord ? layers : record is LinetypeTableRecord ? (SymbolTable)linetypes : null;
+                if (table == null || table.Has(record.Name)) continue;
+                record.OwnerId = table.ObjectId;
+                table.Records.Add(record.ObjectId);
+            }
             foreach (var entity in file.Objects.OfType<Entity>())
             {
                 if (entity.OwnerId.IsNull)

@@ -37,6 +37,8 @@ namespace Infragistics.Win.UltraWinGrid
                     ClickCell?.Invoke(this, new ClickCellEventArgs(_rows[e.RowIndex].Cells[e.ColumnIndex]));
             };
             _view.SelectionChanged += (s, e) => AfterSelectChange?.Invoke(this, new AfterSelectChangeEventArgs(typeof(UltraGridRow)));
+            DisplayLayout.Grid = this;
+            WireCellEvents();
         }
 
         public event ClickCellEventHandler ClickCell;
@@ -56,9 +58,11 @@ namespace Infragistics.Win.UltraWinGrid
                 DataView view = value as DataView ?? (value as DataTable)?.DefaultView;
                 Columns = view == null ? new List<UltraGridColumn>()
                     : view.Table.Columns.Cast<DataColumn>().Select(c => new UltraGridColumn(this, c.ColumnName, c.Ordinal)).ToList();
+                KeepUnboundColumns();
                 _rows = view == null ? new List<UltraGridRow>()
                     : view.Cast<DataRowView>().Select((r, i) => new UltraGridRow(this, r, i)).ToList();
                 _view.DataSource = view;
+                ShowUnboundColumns();
             }
         }
 
@@ -99,7 +103,11 @@ namespace Infragistics.Win.UltraWinGrid
 
         internal SelectedRowsCollection(DataGridView view) { _view = view; }
 
-        public int Count => _view.SelectedRows.Count;
-        public void Clear() => _view.ClearSelection();
+        public int Count => SelectedOf().Count();
+        public void Clear()
+        {
+            foreach (var row in SelectedOf().ToList()) row.Selected = false;
+            _view.ClearSelection();
+        }
     }
 }

@@ -20,7 +20,7 @@ namespace Infragistics.Win.UltraWinGrid
         internal UltraGrid Grid { get; }
         internal DataRowView Data { get; }
 
-        public int Index { get; }
+        public int Index { get; internal set; }
         public CellsCollection Cells { get; }
         public object ListObject => Data;
     }
@@ -49,8 +49,13 @@ namespace Infragistics.Win.UltraWinGrid
 
         public object Value
         {
-            get => Row.Data[Column.Index];
-            set { Row.Data[Column.Index] = value ?? System.DBNull.Value; Row.Grid.Repaint(); }
+            get => Column.IsUnbound ? UnboundValue : Row.Data[Column.Index];
+            set
+            {
+                if (Column.IsUnbound) UnboundValue = value;
+                else Row.Data[Column.Index] = value ?? System.DBNull.Value;
+                Row.Grid.Repaint();
+            }
         }
 
         public string Text => Value == null || Value is System.DBNull ? string.Empty : Value.ToString();
@@ -60,17 +65,18 @@ namespace Infragistics.Win.UltraWinGrid
     {
         internal UltraGridColumn(UltraGrid grid, string key, int index)
         {
+            Grid = grid;
             Key = key;
             Index = index;
             Header = new ColumnHeader(grid, this) { VisiblePosition = index };
         }
 
         public string Key { get; }
-        public int Index { get; }
+        public int Index { get; internal set; }
         public ColumnHeader Header { get; }
     }
 
-    public partial class ColumnHeader
+    public partial class ColumnHeader : HeaderBase
     {
         private readonly UltraGrid _grid;
         private readonly UltraGridColumn _column;
@@ -78,9 +84,9 @@ namespace Infragistics.Win.UltraWinGrid
 
         internal ColumnHeader(UltraGrid grid, UltraGridColumn column) { _grid = grid; _column = column; _caption = column.Key; }
 
-        public int VisiblePosition { get; set; }
+        public override int VisiblePosition { get; set; }
 
-        public string Caption
+        public override string Caption
         {
             get => _caption;
             set { _caption = value; _grid.SetHeaderText(_column.Index, value); }

@@ -1,0 +1,22 @@
+// Part of the replacement for Infragistics.Win.UltraWinGrid.UltraGridLayout: the grid's band (its columns), its rows and
+// its element, which finds the cell under a point.
+namespace Infragistics.Win.UltraWinGrid
+{
+    public partial class UltraGridLayout
+    {
+        internal UltraGrid Grid;
+
+        public BandsCollection Bands => new BandsCollection(new UltraGridBand(Grid));
+        public RowsCollection Rows => Grid.Rows;
+
+        public UIElement UIElement => new UIElement(point =>
+        {
+            var hit = Grid.View.HitTest(point.X, point.Y);
+            if (hit.RowIndex < 0 || hit.RowIndex >= Grid.Rows.Count || hit.ColumnIndex < 0) return null;
+            var key = Grid.View.Columns[hit.ColumnIndex].Name;
+            foreach (var cell in Grid.Rows[hit.RowIndex].Cells)
+                if (cell.Column.Key == key) return cell;
+            return null;
+        }, Grid);
+    }
+}
