@@ -27,7 +27,7 @@ using TELBEZO.Util;
 
 namespace TELBEZO.CIM.LayerBoss
 {
-    public class Commands : IExtensionApplication
+    public partial class Commands : IExtensionApplication
     {
         #region Constants
         private const string CommandExportObjectLayer = "EXOBJLAY";
@@ -153,11 +153,11 @@ namespace TELBEZO.CIM.LayerBoss
             // The export form is refreshed whenever another drawing becomes current.
             if (e.Document != null && e.Document.IsActive)
             {
-                expotDrawingLayerForm.RefreshFromACAD(false);
+                expotDrawingLayerForm.InitializeSelection(false);
             }
             else
             {
-                expotDrawingLayerForm.RefreshForCurrentNullDoc();
+                expotDrawingLayerForm.ResetForNoDrawing();
             }
         }
 
@@ -1957,12 +1957,12 @@ namespace TELBEZO.CIM.LayerBoss
             if (form == null)
             {
                 CreateSyncObjectLayerReportForm reportForm = new CreateSyncObjectLayerReportForm(excelSpreadsheet, objectLayerFilePath, selectedDrawing, createNewLayer);
-                reportForm.InitializeGrid(excelSpreadsheet, existingObjectLayers);
+                reportForm.binddata(excelSpreadsheet, existingObjectLayers);
                 reportForm.ShowDialog();
             }
             else
             {
-                form.InitializeGrid(excelSpreadsheet, existingObjectLayers);
+                form.binddata(excelSpreadsheet, existingObjectLayers);
             }
 
         }

@@ -668,7 +668,7 @@ namespace TELBEZO.CIM.LayerTrace
         private System.Windows.Forms.Button btnClose;
         private System.Windows.Forms.Button btnDeleteLayer;
         private System.Windows.Forms.SplitContainer mainSplitContainer;
-        private TELBEZO.CIM.LayerTrace.UserControls.FilteredListBox listLayers;
+        internal TELBEZO.CIM.LayerTrace.UserControls.FilteredListBox listLayers;
         private System.Windows.Forms.Button btnManageStyle;
         private System.Windows.Forms.Button btnPurge;
         private TELBEZO.CIM.LayerTrace.UserControls.FilteredListBox listObjects;

@@ -16,6 +16,12 @@ namespace TELBEZO.Util.CommonDialogs
         EXPRESSROADS = CIMTools,
         // Name LayerTrace (127) gives the Civil 3D family.
         FamilyC = CIMTools,
+        // Names LayerBoss's forms give the Civil 3D family.
+        C3D_APPS = CIMTools,
+        CADPipeAndPlantFamily = CIMTools,
+        CIM = CIMTools,
+        ProjectMembership = CIMTools,
+        VisionForCivil3D = CIMTools,
     }
     public enum DesktopSessionType
     {
@@ -41,6 +47,11 @@ namespace TELBEZO.Util.CommonDialogs
         CORRIDORMAPPER = Support,
         telbezoSupportType_CIM = Support,
         // Name LayerTrace (127) gives a feature request.
-        RequestFeature = Feature
+        RequestFeature = Feature,
+        // Names LayerBoss's forms give a support request and a feature request.
+        Email = Support,
+        LayerBossArchitecture = Support,
+        ProductPlusEmailAddress = Support,
+        NewFeature = Feature
     }
 }

@@ -33,7 +33,7 @@ namespace TELBEZO.CIM.LayerBoss
 
     #region Common Enums, Classes, and Static Variables
 
-    static class Common
+    static partial class Common
     {
         #region Class-level Variables
         internal static bool IsMainWindowModeless = false;
@@ -189,7 +189,7 @@ namespace TELBEZO.CIM.LayerBoss
             get
             {
                 // Check that the app is Civil 3D
-                if (Utils.IsCommandNameInUse("AeccToolSpace") != 0)
+                if (Autodesk.AutoCAD.Internal.Utils.IsCommandNameInUse("AeccToolSpace") != 0)
                 {
                     return true;
                 }
@@ -297,7 +297,7 @@ namespace TELBEZO.CIM.LayerBoss
         }
 
 
-        internal static void ShowException(System.Exception ex, string actionBeingTaken, System.Windows.Forms.IWin32Window parentWindow)
+        internal static void ShowException(System.Exception ex, string actionBeingTaken, System.Windows.Forms.IWin32Window parentWindow = null)
         {
             System.Exception showEx = null;
             // When no action text is given, the original exception is shown unchanged. Otherwise
@@ -365,7 +365,7 @@ namespace TELBEZO.CIM.LayerBoss
 
 
                 // get product license
-                LicenseType licenseType = licenseManager.GetProductLicense(appType, Common.AutoCADVersionNumber, Common.AutoCADVersionBuild, Common.AutoCADLanguage, System.Reflection.Assembly.GetExecutingAssembly());
+                LicenseType licenseType = licenseManager.GetProductLicense(appType, Common.AutoCADVersionNumber, Common.AutoCADVersionBuild, Common.AutoCADLanguage, System.Reflection.Assembly.GetExecutingAssembly(), null);
                 // An invalid license disposes the manager and nulls the caller's reference, so
                 // callers must check licenseAcquired and must not use the manager afterward.
                 if (licenseType == LicenseType.InvalidLicense)

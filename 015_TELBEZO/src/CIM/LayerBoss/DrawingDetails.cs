@@ -16,7 +16,7 @@ namespace TELBEZO.CIM.LayerBoss
     /// <summary>
     /// Gets details of the drawing design from either the current drawing or selected drawing
     /// </summary>
-    internal class DrawingDetails
+    internal partial class DrawingDetails
     {
         #region Object Categories
 

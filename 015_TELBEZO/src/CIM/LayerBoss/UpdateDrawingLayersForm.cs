@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinGrid;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 using TELBEZO.Analytics;
 
 namespace TELBEZO.CIM.LayerBoss

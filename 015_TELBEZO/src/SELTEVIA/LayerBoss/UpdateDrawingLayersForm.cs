@@ -816,12 +816,12 @@ namespace TELBEZO.CIM.LayerBoss
 				// clicked layer.
 				strLayers.Add("Layers");
 				//Launch Template Tracker using Selected Layers and Layers.
-				LayerTrace.MainForm templateTracker = new LayerTrace.MainForm(strLayers);
+				LayerTrace.MainForm templateTracker = new LayerTrace.MainForm();
 				// The row is taken from the grid by the clicked row's index, which refers to this
 				// grid's top-level rows.
 				string strLayerName = ultraGridCannotDelete.Rows[e.Cell.Row.Index].Cells[Common.LAYER_NAME].Value.ToString();
 
-				templateTracker.filteredListBoxLayers.FilterTextBox.SelectedText = strLayerName;
+				templateTracker.listLayers.FilterText = strLayerName;
 				// Modal, so the reanalysis below sees any changes the user made in the trace form.
 				templateTracker.ShowDialog();
 
@@ -919,10 +919,10 @@ namespace TELBEZO.CIM.LayerBoss
 				List<string> strLayers = new List<string>();
 				strLayers.Add("Layers");
 				//Launch Template Tracker using Selected Layers and Layers.
-				LayerTrace.MainForm templateTracker = new LayerTrace.MainForm(strLayers);
+				LayerTrace.MainForm templateTracker = new LayerTrace.MainForm();
 				string strLayerName = ultraGridDeletedLayersDescriptionKey.Rows[e.Cell.Row.Index].Cells[Common.LAYER_NAME].Value.ToString();
 
-				templateTracker.filteredListBoxLayers.FilterTextBox.SelectedText = strLayerName;
+				templateTracker.listLayers.FilterText = strLayerName;
 				templateTracker.ShowDialog();
 
 				PostMessage("Refreshing.Please Wait...", Color.Black);

@@ -7,7 +7,6 @@ using Autodesk.AutoCAD.EditorInput;
 using System.IO;
 using System.Xml.Serialization;
 using System.Windows.Forms;
-using Autodesk.AutoCAD.Runtime;
 using System.Data.Common;
 using TELBEZO;
 
@@ -20,7 +19,7 @@ namespace TELBEZO.CIM.LayerBoss
 	/// default.
 	/// </summary>
 	[System.Serializable]
-	public class UserSettings
+	public partial class UserSettings
 	{
 		private static UserSettings defaultInstance;
 
@@ -69,6 +68,7 @@ namespace TELBEZO.CIM.LayerBoss
 			updateDwgLayLstSize = new System.Drawing.Size(0, 0);
 
 			drawingPath1 = "";
+			linNames = new System.Collections.Generic.List<string>();
 		}
 
 		/// <summary>
@@ -405,7 +405,7 @@ namespace TELBEZO.CIM.LayerBoss
 
 	}
 
-	class Utils
+	partial class Utils
 	{
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static bool TIRBC(string c)

@@ -486,19 +486,19 @@ namespace TELBEZO.CIM.LayerBoss
             // overloads rather than from the template path.
             if (!projectDrawingTemplateLocation.Equals(Common.PD_TEMPLATE_LOC_USERDEFINED))
             {
-                validScaleTypes = DrawingDetails.GetLayoutScaleTypes(projectDrawingTemplateLocation);
-                validLineTypes = DrawingDetails.GetLayerLineTypes(projectDrawingTemplateLocation);
-                standardsOnly = DrawingDetails.GetUseStandardsOnly(projectDrawingTemplateLocation);
+                validScaleTypes = DrawingDetails.GetPlotStyles(projectDrawingTemplateLocation);
+                validLineTypes = DrawingDetails.GetLineTypes(projectDrawingTemplateLocation);
+                standardsOnly = DrawingDetails.GetPStyleMode(projectDrawingTemplateLocation);
             }
             else
             {
-                standardsOnly = DrawingDetails.GetUseStandardsOnly();
-                validLineTypes = DrawingDetails.GetLayerLineTypes();
-                validScaleTypes = DrawingDetails.GetLayoutScaleTypes(true);
+                standardsOnly = DrawingDetails.GetPStyleMode();
+                validLineTypes = DrawingDetails.GetLineTypes();
+                validScaleTypes = DrawingDetails.GetPlotStyles(true);
             }
 
             // Lineweights come from the same source whatever the template location.
-            validLineWeights = DrawingDetails.GetLayerLineWeights();
+            validLineWeights = DrawingDetails.GetAllLineWeights();
 
             foreach (var telbezoDrawingRow in gridDrawingInfo.Rows)
             {
@@ -713,7 +713,7 @@ namespace TELBEZO.CIM.LayerBoss
             {
                 // The file is written from the tables bound to the grids. The layer linetype grid
                 // is not passed.
-                Commands.CreateLBSFFile(_cadDWGFileDirectoryLocation,
+                Commands.UpdateDrawingLayers(_cadDWGFileDirectoryLocation,
                      gridDrawingInfo.DataSource as System.Data.DataTable,
                      gridTELBEZOLayouts.DataSource as System.Data.DataTable,
                      gridTELBEZOLayerConstraints.DataSource as System.Data.DataTable,

@@ -156,7 +156,7 @@ namespace TELBEZO.CIM.LayerBoss
             }
 
             //initialize checked list box with all drawings in current work space paths saved in preferences.
-            var drawings = Commands.GetWorkspaceDrawings();
+            var drawings = Commands.GetXRefFileName();
 
             this.checkedListBoxExternalReferences.Items.Clear();
             this.checkedListBoxExternalReferences.Items.AddRange(drawings.ToArray());
@@ -494,7 +494,7 @@ namespace TELBEZO.CIM.LayerBoss
 
             // The plot style box is off in the designer and is enabled only here, when plot styles
             // are not disabled; its saved value is restored only in that case.
-            if (!DrawingDetails.IsPlotStylesDisabled())
+            if (!DrawingDetails.GetPStyleMode())
             {
                 this.checkBoxIncludePlotStyles.Enabled = true;
                 this.checkBoxIncludePlotStyles.Checked = UserSettings.Default.IncludePlotStylesCheck;
@@ -510,7 +510,7 @@ namespace TELBEZO.CIM.LayerBoss
             {
                 // The release call runs before WriteSettings, so a failure while saving does not
                 // stop the release.
-                Commands.ReleaseExportForm();
+                Commands.RemoveEvent();
 
                 WriteSettings();
             }
@@ -765,7 +765,7 @@ namespace TELBEZO.CIM.LayerBoss
 
                 // The filter text is passed in lower case, in line with the lower-case matching
                 // used for the on-screen count.
-                Commands.ExportLayers(this.checkBoxCurrentDrawing.Checked, drawingsSelected, linMenuItems, currentFilterName, this.textBoxFilter.Text.ToLower(), this.checkBoxBackgroundColor.Checked, this.checkBoxLinetypes.Checked, this.checkBoxIncludePlotStyles.Checked);
+                Commands.GetDrawingLayers(this.checkBoxCurrentDrawing.Checked, drawingsSelected, linMenuItems, currentFilterName, this.textBoxFilter.Text.ToLower(), this.checkBoxBackgroundColor.Checked, this.checkBoxLinetypes.Checked, this.checkBoxIncludePlotStyles.Checked);
 
             }
             catch (Exception ex)
@@ -796,7 +796,7 @@ namespace TELBEZO.CIM.LayerBoss
                     // SelectedItem is dereferenced without a null check. Clearing the combo box
                     // can raise this event with no selection, and the exception is then passed to
                     // HandleException.
-                    foreach (LayerTableRecord ltr in Commands.GetFilteredLayers(this.comboBoxLayerFilter.SelectedItem.ToString()))
+                    foreach (LayerTableRecord ltr in Commands.CountFilterLayers(this.comboBoxLayerFilter.SelectedItem.ToString()))
                     {
                        layerNames.Add(ltr.Name);
                     }
@@ -821,7 +821,7 @@ namespace TELBEZO.CIM.LayerBoss
                             files.Add(item.ToString());
                         }
                     }
-                    listExternal = Commands.GetExternalLayerNames(this.comboBoxLayerFilter.SelectedItem.ToString(), files);
+                    listExternal = Commands.FilteredListSelectedAndXref(this.comboBoxLayerFilter.SelectedItem.ToString(), files);
                     layerNames.AddRange(listExternal);
                 }
                 var filterText = this.textBoxFilter.Text.ToLower();
@@ -875,7 +875,7 @@ namespace TELBEZO.CIM.LayerBoss
                 }
                 else
                 {
-                    layerList = DrawingDetails.GetLayerNames();
+                    layerList = DrawingDetails.GetAllLayerNamesNoXrefs();
 
                     List<string> listExternal = null;
 
@@ -898,7 +898,7 @@ namespace TELBEZO.CIM.LayerBoss
                                 files.Add(item.ToString());
                             }
                         }
-                        listExternal =  Commands.GetAllExternalLayerNames(files);
+                        listExternal =  Commands.SelectedAndXrefLayers(files);
                         layerList.AddRange(listExternal);
                     }
                     
@@ -958,7 +958,7 @@ namespace TELBEZO.CIM.LayerBoss
 
             if (cv)
             {
-                foreach (LayerTableRecord ltr in Commands.GetFilteredLayers(currentLayerFilter))
+                foreach (LayerTableRecord ltr in Commands.CountFilterLayers(currentLayerFilter))
                 {
                     layerList.Add(ltr.Name);
                 }
@@ -984,7 +984,7 @@ namespace TELBEZO.CIM.LayerBoss
                         selectedDrawings.Add(item.ToString());
                     }
                 }
-                listExternal = Commands.GetExternalLayerNames(currentLayerFilter, selectedDrawings);
+                listExternal = Commands.FilteredListSelectedAndXref(currentLayerFilter, selectedDrawings);
                 layerList.AddRange(listExternal);
             }
 

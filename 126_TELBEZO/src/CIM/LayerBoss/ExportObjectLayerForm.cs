@@ -358,7 +358,7 @@ namespace TELBEZO.CIM.LayerBoss
 				// The combo box always has a selection: index 0 is set in the constructor and a
 				// cancelled browse restores it. Without that, SelectedItem would be null and
 				// ToString would throw.
-				Commands.SetIfcLayersToMeFromDropDown(drawingFileNameComboBox.SelectedItem.ToString());
+				Commands.ExportObjectLayers(drawingFileNameComboBox.SelectedItem.ToString());
 			}
 			catch (Exception _exception)
 			{

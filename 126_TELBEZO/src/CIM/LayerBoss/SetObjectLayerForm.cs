@@ -219,7 +219,7 @@ namespace TELBEZO.CIM.LayerBoss
         {
             // The layer names come from whatever is selected in the template combo, which is
             // either the current drawing or a browsed file path.
-            List<string> layerNames = DrawingDetails.GetLayerNames(this.templateDrawingComboBox.SelectedItem.ToString());
+            List<string> layerNames = DrawingDetails.GetAllLayerNames(this.templateDrawingComboBox.SelectedItem.ToString());
             List<string> validColors = new List<string>(new string[]
             {
                 "1",
@@ -258,7 +258,7 @@ namespace TELBEZO.CIM.LayerBoss
                         // Looks up the spreadsheet row's old layer name in the drawing's layer
                         // table with a case-sensitive Equals. A name that differs only in case
                         // gets no match and is flagged red as an unknown old layer.
-                        DataRow layerRow = (from candidate in DataTableExtensions.AsEnumerable(layerTable) where candidate.Field<string>("Old Layer Name").Equals(row.Cells[0].Value.ToString()) select candidate).FirstOrDefault<DataRow>();
+                        DataRow layerRow = (from candidate in DataTableExtensions.AsEnumerable(layerTable) where candidate.Field<string>("Object Type").Equals(row.Cells[0].Value.ToString()) select candidate).FirstOrDefault<DataRow>();
                         if (layerRow != null)
                         {
                             string text = row.Cells[1].Value.ToString();
@@ -666,10 +666,10 @@ namespace TELBEZO.CIM.LayerBoss
                 else
                 {
                     this.spreadsheetPanel.Visible = true;
-                    DataTable mappingTable = SpreadsheetFunctions.ReadLayerStandard(this.layerStandardFileTextBox.Text);
+                    DataTable mappingTable = SpreadsheetFunctions.ImportLayerSpreadsheet(this.layerStandardFileTextBox.Text);
                     // Both tables are read again each time this runs, so edits to the spreadsheet
                     // or the drawing show up on the next preview.
-                    DataTable layerTable = Commands.GetDrawingLayers(this.templateDrawingComboBox.SelectedItem.ToString());
+                    DataTable layerTable = Commands.GetObjectLayers(this.templateDrawingComboBox.SelectedItem.ToString());
                     this.ShowLayerMapping(mappingTable, layerTable);
                 }
             }
@@ -744,7 +744,7 @@ namespace TELBEZO.CIM.LayerBoss
                 };
                 try
                 {
-                    openFileDialog.InitialDirectory = Commands.GetLayerStandardFolder();
+                    openFileDialog.InitialDirectory = Commands.GetDrawingPath();
                 }
                 catch
                 {
@@ -776,7 +776,7 @@ namespace TELBEZO.CIM.LayerBoss
                     string text = saveFileDialog.FileName;
                     // The workbook is only written if an existing target file is not locked.
                     // Saving over a file open in Excel would fail.
-                    if (File.Exists(text) && Commands.IsFileLocked(text))
+                    if (File.Exists(text) && Commands.IsFileInUse(text))
                     {
                         MessageBox.Show(string.Format("{0} is locked by another application. Close the file and try again.", text), "Layer Boss", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
@@ -960,7 +960,7 @@ namespace TELBEZO.CIM.LayerBoss
                     // the dialog is gone. A failure in SetObjectLayers is reported with this
                     // closed form as the owner.
                     base.Close();
-                    Commands.SetObjectLayers(this.layerMappingGrid.DataSource as DataTable, this.templateDrawingComboBox.SelectedItem.ToString(), this.isolateCheckBox.Checked);
+                    Commands.UpdateObjectLayers(this.layerMappingGrid.DataSource as DataTable, this.templateDrawingComboBox.SelectedItem.ToString(), this.isolateCheckBox.Checked);
                 }
             }
             catch (Exception ex)
@@ -1005,8 +1005,8 @@ namespace TELBEZO.CIM.LayerBoss
             {
                 // Preview reads the file without the existence checks done by the OK button. A bad
                 // path is reported through the catch below.
-                DataTable mappingTable = SpreadsheetFunctions.ReadLayerStandard(this.layerStandardFileTextBox.Text);
-                DataTable layerTable = Commands.GetDrawingLayers(this.templateDrawingComboBox.SelectedItem.ToString());
+                DataTable mappingTable = SpreadsheetFunctions.ImportLayerSpreadsheet(this.layerStandardFileTextBox.Text);
+                DataTable layerTable = Commands.GetObjectLayers(this.templateDrawingComboBox.SelectedItem.ToString());
                 this.ShowLayerMapping(mappingTable, layerTable);
             }
             catch (Exception ex)

@@ -105,7 +105,7 @@ namespace TELBEZO.CIM.LayerBoss
          int i = 0;
          // These are the drawing's own colour names. A colour that differs from the master but
          // appears here is accepted as green.
-         List<string> colors = TELBEZO.SELTEVIA.LayerBoss.DrawingDetails.GetColorNames(drawingpath);
+         List<string> colors = DrawingDetails.GetAllLayerNames(drawingpath);
          // Values accepted for column 2 when it differs from the master. Matching against this
          // list ignores case.
          string[] lintypes = new List<string>()
@@ -142,7 +142,7 @@ namespace TELBEZO.CIM.LayerBoss
                {
                   // The match is on Display Name with case-sensitive Equals, and the first
                   // matching master row wins if names repeat.
-                  DataRow dr = lesters.AsEnumerable().FirstOrDefault((DataRow r) => r.Field<string>("Display Name").Equals(row.Cells[0].Value.ToString()));
+                  DataRow dr = lesters.AsEnumerable().FirstOrDefault((DataRow r) => r.Field<string>("Object Type").Equals(row.Cells[0].Value.ToString()));
                   if (dr != null)
                   {
                      string dxfcolor = row.Cells[1].Value.ToString();
@@ -579,7 +579,7 @@ namespace TELBEZO.CIM.LayerBoss
       {
          try
          {
-            TELBEZO.SELTEVIA.LayerBoss.Commands.CreateLayerReport(outputpath, drawingpath, isexcelopen, this);
+            Commands.SetObjectLayers(outputpath, drawingpath, isexcelopen, this);
          }
          catch (Exception ex)
          {
@@ -595,7 +595,7 @@ namespace TELBEZO.CIM.LayerBoss
             // and the update uses the table as edited by the comparison, including values filled
             // in from the master.
             Close();
-            Commands.CreateSyncMasterNew(dataGridView1.DataSource as DataTable, drawingpath, isexcelopen);
+            Commands.UpdateObjectLayers(dataGridView1.DataSource as DataTable, drawingpath, isexcelopen);
          }
          catch (Exception ex)
          {
@@ -607,7 +607,7 @@ namespace TELBEZO.CIM.LayerBoss
       {
          // This runs after every rebind with the master read again from drawingpath. Its result is
          // ignored, so the Update Master state and status text only come from binddata.
-         Show_Differences(dataGridView1, Commands.GetMasterdt(drawingpath));
+         Show_Differences(dataGridView1, Commands.GetObjectLayers(drawingpath));
       }
 
       /// <summary>
