@@ -12,6 +12,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool ViewportVisibilityDefault { get; set; }
         public ObjectId PlotStyleNameId { get; set; }
 
+        [Newtonsoft.Json.JsonIgnore]
         public string PlotStyleName
         {
             get => Db == null || PlotStyleNameId.IsNull ? "Normal" : PlotStyles().NameAt(PlotStyleNameId) ?? "Normal";

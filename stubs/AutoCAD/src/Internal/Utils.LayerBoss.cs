@@ -17,10 +17,23 @@ namespace Autodesk.AutoCAD.Internal
             var defined = AppDomain.CurrentDomain.GetAssemblies()
                 .Where(a => a == runtime || a.GetReferencedAssemblies().Any(r => r.Name == runtime.GetName().Name))
                 .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } catch (System.Exception) { return new Type[0]; } })
-                .SelectMany(t => t.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly))
-                .SelectMany(m => m.GetCustomAttributes<CommandMethodAttribute>())
-                .Any(c => string.Equals(c.GlobalName, name, StringComparison.OrdinalIgnoreCase));
+                .SelectMany(CommandsOf)
+                .Any(c => string.Equals(c, name, StringComparison.OrdinalIgnoreCase));
             return defined ? CommandTypeFlags.ArxCmd : CommandTypeFlags.NoneCmd;
+        }
+
+        /// <summary>The command names a type defines (none when its members cannot be loaded here).</summary>
+        private static string[] CommandsOf(Type type)
+        {
+            try
+            {
+                return type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly)
+                    .SelectMany(m => m.GetCustomAttributes<CommandMethodAttribute>()).Select(c => c.GlobalName).ToArray();
+            }
+            catch (System.Exception)
+            {
+                return new string[0];
+            }
         }
     }
 }
