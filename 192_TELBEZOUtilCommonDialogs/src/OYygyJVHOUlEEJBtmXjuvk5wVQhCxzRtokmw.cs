@@ -52,6 +52,8 @@ namespace TELBEZO.Util.CommonDialogs
         Email = Support,
         LayerBossArchitecture = Support,
         ProductPlusEmailAddress = Support,
-        NewFeature = Feature
+        NewFeature = Feature,
+        // The name older add-ins (160) use for Support (one meaning, two names).
+        General = Support
     }
 }

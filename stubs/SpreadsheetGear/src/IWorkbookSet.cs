@@ -1,8 +1,9 @@
-// Stands in for SpreadsheetGear.IWorkbookSet: the lock that guards a set of workbooks.
+// Stands in for SpreadsheetGear.IWorkbookSet: workbooks opened together, and the lock that guards them.
 namespace SpreadsheetGear
 {
     public interface IWorkbookSet
     {
+        IWorkbooks Workbooks { get; }
         void GetLock();
         void ReleaseLock();
     }
