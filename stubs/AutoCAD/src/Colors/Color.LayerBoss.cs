@@ -1,22 +1,12 @@
-// Part of the stand-in for Autodesk.AutoCAD.Colors.Color: a colour from a colour book, and the name a colour is shown
-// under (the seven named index colours by name, other index colours by number, true colours as "R,G,B").
-using Newtonsoft.Json;
-
+// Part of the stand-in for Autodesk.AutoCAD.Colors.Color: the name a colour is shown under (a colour-book colour by its
+// name, the seven named index colours by name, other index colours by number, true colours as "R,G,B").
 namespace Autodesk.AutoCAD.Colors
 {
     public sealed partial class Color
     {
         private static readonly string[] IndexNames = { "red", "yellow", "green", "cyan", "blue", "magenta", "white" };
 
-        [JsonProperty] public string ColorName { get; private set; }
-        [JsonProperty] public string BookName { get; private set; }
-
         public bool HasColorName => !string.IsNullOrEmpty(ColorName);
-        public bool HasBookName => !string.IsNullOrEmpty(BookName);
-
-        /// <summary>A colour of a colour book (the stand-in keeps its name and book).</summary>
-        public static Color FromNames(string colorName, string bookName) =>
-            new Color { ColorMethod = ColorMethod.ByColor, ColorIndex = 256, ColorName = colorName, BookName = bookName };
 
         public string ColorNameForDisplay
         {

@@ -16,9 +16,9 @@ namespace Infragistics.Win
         internal UIElement(Func<Point, object> find, object context) { _find = find; _context = context; }
 
         /// <summary>Whether the point (in the control's client coordinates) lies in the item.</summary>
-        public bool PointInElement(Point point) => bounds().Contains(point);
+        public bool PointInElement(Point point) => bounds != null && bounds().Contains(point);
 
-        public UIElement ElementFromPoint(Point point) => new UIElement(_find, _find(point));
+        public UIElement ElementFromPoint(Point point) => new UIElement(_find, _find?.Invoke(point));
 
         public object GetContext(Type type) => type.IsInstanceOfType(_context) ? _context : null;
     }
