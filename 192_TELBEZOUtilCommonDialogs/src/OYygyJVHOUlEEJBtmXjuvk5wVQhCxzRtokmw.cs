@@ -22,6 +22,8 @@ namespace TELBEZO.Util.CommonDialogs
         CIM = CIMTools,
         ProjectMembership = CIMTools,
         VisionForCivil3D = CIMTools,
+        // Name PartsSwapper (130) gives the Civil 3D family.
+        CivilCAD = CIMTools,
     }
     public enum DesktopSessionType
     {
@@ -46,10 +48,13 @@ namespace TELBEZO.Util.CommonDialogs
         AutoCAD = Support,
         CORRIDORMAPPER = Support,
         telbezoSupportType_CIM = Support,
+        // Names InvisibilityAdvisor's menus use for asking support (by mail, phone or remote session).
+        Email = Support,
+        Phone = Support,
+        RemoteSupport = Support,
         // Name LayerTrace (127) gives a feature request.
         RequestFeature = Feature,
-        // Names LayerBoss's forms give a support request and a feature request.
-        Email = Support,
+        // Names LayerBoss's forms give a support request (and Email, above) and a feature request.
         LayerBossArchitecture = Support,
         ProductPlusEmailAddress = Support,
         NewFeature = Feature,

@@ -3,7 +3,7 @@ using Newtonsoft.Json;
 
 namespace Autodesk.Revit.DB
 {
-    public class CurveElement : Element
+    public partial class CurveElement : Element
     {
         /// <summary>The line style's id, as written in the document file.</summary>
         public ElementId LineStyleId { get; set; } = ElementId.InvalidElementId;

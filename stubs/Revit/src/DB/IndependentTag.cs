@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public class IndependentTag : Element
+    public partial class IndependentTag : Element
     {
         private static readonly Dictionary<BuiltInCategory, BuiltInCategory> TagCategories = new Dictionary<BuiltInCategory, BuiltInCategory>
         {
