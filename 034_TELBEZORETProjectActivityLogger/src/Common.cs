@@ -195,7 +195,7 @@ namespace TELBEZO.RET.ProjectActivityLogger {
         /// text, so a Revit instance with no window title yet is not counted.
         /// </summary>
         internal static int RevitProcessCount(string ver) {
-            var processes = Array.FindAll(Process.GetProcesses(), p => p.ProcessName == "Revit");
+            var processes = Process.GetProcessesByName("Revit");
             var count = 0;
             for (int i = 0; i < processes.Length; ++i) {
                 var process = processes[i];
@@ -662,7 +662,7 @@ namespace TELBEZO.RET.ProjectActivityLogger {
         /// current user; names are compared in lower case.
         /// </summary>
         internal static void Poster_LaunchIfClosed() {
-            Process[] processes = Array.FindAll(Process.GetProcesses(), p => p.ProcessName == "TELBEZO.PAL.Poster");
+            Process[] processes = Process.GetProcessesByName("TELBEZO.PAL.Poster");
             var num = processes.Length;
             if (num < 1)    //Poster is not running at all
             {
