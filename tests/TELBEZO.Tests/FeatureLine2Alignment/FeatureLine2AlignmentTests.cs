@@ -30,7 +30,7 @@ namespace TELBEZO.Tests.FeatureLine2Alignment
 
             Assert.Contains("The serial number for product 118 is not valid.", text);
             Assert.Contains("Feature Line 2 Alignment has no valid license on this computer.", text);
-            Assert.DoesNotContain("\"$type\": \"Alignment\"", saved);
+            Assert.DoesNotContain("\"$type\": \"Profile\"", saved);
         }
 
         /// <summary>
@@ -56,7 +56,8 @@ namespace TELBEZO.Tests.FeatureLine2Alignment
         /// A straight feature line (three PIs and an elevation point on the first leg) gives an alignment of two lines,
         /// the reversed option runs it from its end; a feature line whose elevation point lies off the chord between
         /// its PIs gives an arc through it. The profile takes the feature line's elevations at their distances along it,
-        /// one PVI for each change of grade, on the profile layer with the profile name as its modifier.
+        /// one PVI for each change of grade, on the profile layer with the profile name as its modifier. The drawing
+        /// already has an alignment of the suggested name (3398), so the new one takes it with the suffix (2394) added.
         /// </summary>
         [Theory]
         [InlineData(50, false, 2, 100.0, new[] { 0.0, 50, 100 }, new[] { 100.0, 102, 107 })]
@@ -75,8 +76,8 @@ namespace TELBEZO.Tests.FeatureLine2Alignment
 
                 typeof(Commands).GetMethod("DrawAlignment", Private).Invoke(commands, new object[] { civil, t, FL2AlignmentForm.status.OK });
 
-                var alignment = (Alignment)t.GetObject(civil.GetAlignmentIds()[0], OpenMode.ForRead);
-                Assert.Equal(("C-ROAD", "Road", entities), (alignment.Layer, alignment.StyleName, alignment.Entities.Count));
+                var alignment = (Alignment)t.GetObject(civil.GetAlignmentIds()[1], OpenMode.ForRead);
+                Assert.Equal(("33982394", "C-ROAD", "Road", entities), (alignment.Name, alignment.Layer, alignment.StyleName, alignment.Entities.Count));
                 Assert.Equal(length, alignment.EndingStation - alignment.StartingStation, 2);
                 var modelSpace = (BlockTableRecord)t.GetObject(ModelSpaceId(s), OpenMode.ForRead);
                 var profile = modelSpace.Cast<ObjectId>().Select(id => t.GetObject(id, OpenMode.ForRead)).OfType<Profile>().Single();
