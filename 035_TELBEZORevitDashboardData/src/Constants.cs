@@ -1,5 +1,5 @@
 namespace TELBEZO.Revit.DashboardData {
-    public static class Constants {
+    public static partial class Constants {
 	public static readonly decimal CURRENT_SCHEMA_VERSION = 15.0m;
     }
 }

@@ -65,7 +65,15 @@ namespace TELBEZO.Revit.FamilyUtils
 
         Family = 4,
 
-        Shared = 8
+        Shared = 8,
+
+        // The names ParameterJammer (166) gives the same kinds (one meaning, two names): a query of all of a family's
+        // parameters, a family (project) parameter, a shared and a built-in one.
+        FamilyParameter = All,
+        ProjectParameter = Family,
+        SharedParameter = Shared,
+        SharedParameterParameter = Shared,
+        BuiltInParameter = BuiltIn
     };
 
 

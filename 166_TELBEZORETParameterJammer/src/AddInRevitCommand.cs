@@ -12,6 +12,7 @@ namespace TELBEZO.RET.ParameterJammer
          AutoMapParameters = 1,
          ManualSwapParameters = 2,
          RefreshProjectData = 4,
-         UpdateAvailableFamilies = 8
+         UpdateAvailableFamilies = 8,
+         ExtractHostData = 16
     }
 }

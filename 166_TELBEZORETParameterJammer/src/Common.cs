@@ -12,16 +12,14 @@ using TELBEZO.Authentication.Shared;
 using TELBEZO.Client.Shared;
 using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Revit.FamilyUtils;
-using TELBEZO.Products.Data.Tracking;
 using TELBEZO.Revit.DashboardDataFactory;
-using TELBEZO.Revit.DashboardData.DataSetCleanup;
 using TELBEZO.Products.Data;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Util.LoggingTools;
 
 namespace TELBEZO.RET.ParameterJammer
 {
-    internal static class Common
+    internal static partial class Common
     {
 
         #region Static Fields

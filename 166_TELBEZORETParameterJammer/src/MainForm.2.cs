@@ -14,12 +14,12 @@ using Infragistics.Win.UltraWinGrid;
 using TELBEZO.Authentication.Shared;
 
 using TELBEZO.Revit.DashboardData;
-using TELBEZO.Revit.DashboardDAL2019;
 using TELBEZO.Revit.SharedParametersFileTools;
 using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Util.DebugTools;
 using TELBEZO.Util.LoggingTools;
 using TELBEZO.Analytics.Shared;
+using Color = System.Drawing.Color;
 
 using TELBEZO.RET.ParameterJammer.UserControls;
 

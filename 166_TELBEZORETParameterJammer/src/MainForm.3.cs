@@ -4,15 +4,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit.UI;
-using TELBEZO.Revit.DashboardDAL2019;
 using System.ComponentModel;
 using System.Diagnostics;
 using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.DB;
 using TELBEZO.Util.CommonDialogs;
 using Infragistics.Win.UltraWinGrid;
-using TELBEZO.RET.ParameterJammer.ClassStuffs;
-using Common = TELBEZO.RET.ParameterJammer.ClassStuffs.Common;
 
 namespace TELBEZO.RET.ParameterJammer
 {

@@ -1,5 +1,4 @@
 using Autodesk.Revit.UI;
-using TELBEZO.Revit.FamilyUtilsDataLib;
 using TELBEZO.Revit.SharedParametersFileTools;
 using TELBEZO.Util.DebugTools;
 using Infragistics.Win.UltraWinGrid;
@@ -10,6 +9,7 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using TELBEZO.Util.CommonDialogs;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace TELBEZO.RET.ParameterJammer
 {

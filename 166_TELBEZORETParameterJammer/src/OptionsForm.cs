@@ -30,7 +30,7 @@ namespace TELBEZO.RET.ParameterJammer
 			}
 			catch (Exception ex)
 			{
-				TELBEZO.Common.ShowException(ex, "Failed to close Options Form successfully.", this);
+				Common.ShowException(ex, "Failed to close Options Form successfully.", this);
 			}
 		}
 
@@ -43,7 +43,7 @@ namespace TELBEZO.RET.ParameterJammer
 			}
 			catch (Exception ex)
 			{
-				TELBEZO.Common.ShowException(ex, "Failed to close Options Form successfully.", this);
+				Common.ShowException(ex, "Failed to close Options Form successfully.", this);
 			}
 		}
 	}

@@ -12,7 +12,6 @@ using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.UI.Events;
 using Autodesk.Revit.Creation;
 using Autodesk.Revit.DB.ExtensibleStorage;
-using Autodesk.Revit.DB.Analysis;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Util.LoggingTools;
 using TELBEZO.Revit.DashboardDAL;
@@ -28,7 +27,7 @@ namespace TELBEZO.RET.ParameterJammer
     /// the shared parameters file, keep the entries that the chosen schedules can show, map them
     /// onto a family's parameters, then edit, reload and log that family.
     /// </summary>
-    internal class ParameterJammer
+    internal partial class ParameterJammer
     {
         #region constants
 

@@ -7,7 +7,7 @@ namespace TELBEZO.RET.ParameterJammer
     /// Wraps a Revit family with empty binding lists for its parameters and shared parameter
     /// mappings, ready for UI data binding.
     /// </summary>
-    public class RevitFamily
+    public partial class RevitFamily
     {
         private string mName;
         internal Family mFamily;

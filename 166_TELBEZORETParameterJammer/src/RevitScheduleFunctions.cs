@@ -6,7 +6,7 @@ namespace TELBEZO.RET.ParameterJammer
     using Autodesk.Revit.DB;
     using TELBEZO.Revit.DashboardData;
 
-    internal class RevitScheduleFunctions
+    internal partial class RevitScheduleFunctions
     {
         /// <summary>
         /// Loaded lazily on first use and then shared by all calls for the life of the process.

@@ -8,7 +8,7 @@ namespace TELBEZO.RET.ParameterJammer
     /// <summary>
     /// Pairs a schedule field's parameter name with its element id and Revit parameter type.
     /// </summary>
-    internal class ScheduleFieldParameter
+    internal partial class ScheduleFieldParameter
     {
         internal string ParameterName;
         internal ElementId ID;

@@ -2,7 +2,7 @@ using Autodesk.Revit.DB;
 
 namespace TELBEZO.RET.ParameterJammer
 {
-    public class SharedParameter
+    public partial class SharedParameter
     {
         #region constants
 

@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace TELBEZO.RET.ParameterJammer
 {
-    public class SharedParameterMapping
+    public partial class SharedParameterMapping
     {
         public SharedParameter SharedParameter
         {

@@ -14,7 +14,7 @@ namespace TELBEZO.RET.ParameterJammer
     /// properties define the file format.
     /// </summary>
     [Serializable]
-    public class UserSettings
+    public partial class UserSettings
     {
         #region Private Variables
         private static UserSettings _instance = null;
@@ -161,7 +161,7 @@ namespace TELBEZO.RET.ParameterJammer
             // The file name combines the common prefix with the schedules file name resource
             // inside the add-in data directory.
             string fileName = Path.Combine(directoryPath,
-                                           Common.SafeFileNamePrefix + Resources.DefaltSchedulesFileName);
+                                           Common.SafeFileNamePrefix + Properties.Resources.DefaltSchedulesFileName);
             return fileName;
         }
 

@@ -43,6 +43,10 @@ namespace TELBEZO.Util.CommonDialogs
         // Name LayerTrace (127) gives a feature request.
         RequestFeature = Feature,
         // The name older add-ins (160) use for Support (one meaning, two names).
-        General = Support
+        General = Support,
+        // Names ParameterJammer (166) gives a support request about Revit or the website, and a sales question.
+        Revit = Support,
+        Website = Support,
+        Sales = Question
     }
 }

@@ -8,7 +8,7 @@ namespace TELBEZO.RET.ParameterJammer.Properties
 {
 	[DebuggerNonUserCode]
 	[GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0")]
-	internal class Resources
+	internal partial class Resources
 	{
 		private static ResourceManager resourceMan;
 

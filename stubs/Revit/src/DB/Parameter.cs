@@ -27,7 +27,7 @@ namespace Autodesk.Revit.DB
         public Element Element { get; internal set; }
 
         [JsonIgnore]
-        public ElementId Id => new ElementId(BuiltIn);
+        public ElementId Id => ParameterElementId != 0 ? new ElementId(ParameterElementId) : new ElementId(BuiltIn);
 
         [JsonIgnore]
         public bool HasValue => Value != null && !(Value is string text && text.Length == 0);

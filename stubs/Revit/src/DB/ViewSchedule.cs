@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.Revit.DB
 {
-    public class ViewSchedule : View
+    public partial class ViewSchedule : View
     {
         public ViewSchedule() { ViewType = ViewType.Schedule; }
 

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.UI
 {
-    public class TaskDialog
+    public partial class TaskDialog
     {
         public TaskDialog(string title) { Title = title; }
 

@@ -22,7 +22,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         public int Index { get; }
         public CellsCollection Cells { get; }
-        public object ListObject => Data;
+        public object ListObject => Item ?? Data;
     }
 
     public partial class CellsCollection : IEnumerable<UltraGridCell>
@@ -49,8 +49,8 @@ namespace Infragistics.Win.UltraWinGrid
 
         public object Value
         {
-            get => Row.Data[Column.Index];
-            set { Row.Data[Column.Index] = value ?? System.DBNull.Value; Row.Grid.Repaint(); }
+            get => Row.Item != null ? Column.GetValue(Row.Item) : Row.Data[Column.Index];
+            set { if (Row.Item != null) Column.SetValue(Row.Item, value); else Row.Data[Column.Index] = value ?? System.DBNull.Value; Row.Grid.Repaint(); }
         }
 
         public string Text => Value == null || Value is System.DBNull ? string.Empty : Value.ToString();
