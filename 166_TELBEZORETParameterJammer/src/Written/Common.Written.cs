@@ -63,11 +63,9 @@ namespace TELBEZO.RET.ParameterJammer
         /// <summary>The application name the product's event logs are recorded under.</summary>
         internal static string GetEventLog() => GetSettingsProductName();
 
-        /// <summary>The saved replacement of each shared parameter, beside the product's settings.</summary>
-        internal static string GetParameterMappingFilePath() => Path.Combine(GetCommonSettingsFolder(), "ParameterReplacements.txt");
-
-        /// <summary>The user's folder of the product (its window settings).</summary>
+        /// <summary>The user's folder of the product: the window settings and each shared parameter's saved replacement.</summary>
         internal static string GetTELBEZODataDirectory() => ProductEditableSettingsLocationTopLevel();
+        internal static string GetParameterMappingFilePath() => Path.Combine(GetTELBEZODataDirectory(), "ParameterReplacements.txt");
         internal static string SafeFileNamePrefix => GetSettingsProductName() + "_";
 
         /// <summary>The families offered are read from the document on each command; this version keeps no list of them to clear.</summary>

@@ -10,7 +10,8 @@ set -e
 suite="$1"
 mkdir -p "$suite"
 for product in 028_TELBEZORETSuiteExternalApp 177_TELBEZORETRenumbering 156_TELBEZORETDetailLink \
-  178_TELBEZORETRevisionManager 159_TELBEZORETFamilyLoader 034_TELBEZORETProjectActivityLogger 160_TELBEZORETFireRating; do
+  178_TELBEZORETRevisionManager 159_TELBEZORETFamilyLoader 034_TELBEZORETProjectActivityLogger 160_TELBEZORETFireRating \
+  166_TELBEZORETParameterJammer; do
   cp -r "$product"/bin/Debug/. "$suite/"
 done
 cp stubs/RevitHost/sample/*.addin "$suite/"
