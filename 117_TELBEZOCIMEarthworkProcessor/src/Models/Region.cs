@@ -63,12 +63,12 @@ namespace TELBEZO.CIM.EarthworkProcessor.Models
 		/// <summary>
 		/// Cut factor for the region overrides the global cut factor from user settings
 		/// </summary>
-		public double CutFactor { get; set; } = UserSettings.EarthworkProcessorSettings.CutFactor;
+		public double CutFactor { get; set; } = UserSettings.Current.EarthworkProcessorSettings.CutFactor;
 
 		/// <summary>
 		/// Fill factor for the region overrides the global fill factor from user settings
 		/// </summary>
-		public double FillFactor { get; set; } = UserSettings.EarthworkProcessorSettings.FillFactor;
+		public double FillFactor { get; set; } = UserSettings.Current.EarthworkProcessorSettings.FillFactor;
 
 		/// <summary>
 		/// Volumes are kept as display text, empty until a result is stored.
@@ -82,7 +82,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.Models
 		/// <summary>
 		/// Depth used for Stripping Analysis.
 		/// </summary>
-		public double StrippingDepth { get; set; } = UserSettings.EarthworkProcessorSettings.StrippingDepth;
+		public double StrippingDepth { get; set; } = UserSettings.Current.EarthworkProcessorSettings.StrippingDepth;
 
 		/// <summary>
 		/// Volume calculated from entered 'Stripping Depth'.
@@ -114,6 +114,22 @@ namespace TELBEZO.CIM.EarthworkProcessor.Models
 		/// The corners of the boundary. This does not reliably return the correct order.
 		/// </summary>
 		internal Point3dCollection Point3DCollection { get; set; }
+
+		/// <summary>
+		/// The description of the layer, the name and description of the style, and the centre of the outline's
+		/// extents (survey figure regions read them).
+		/// </summary>
+		[JsonIgnore]
+		public string LayerDescription { get; set; }
+
+		[JsonIgnore]
+		public string StyleName { get; set; }
+
+		[JsonIgnore]
+		public string StyleDescription { get; set; }
+
+		[JsonIgnore]
+		public Point3d Centroid { get; set; }
 
 		/// <summary>
 		/// Store the extents information for the region
@@ -335,7 +351,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.Models
 			}
 
 			//convert the point from the Current UCS to the World UCS
-			pointToSide = pointToSide.TransformBy(EarthworkLicense.Context.GetDocument().Editor.CurrentUserCoordinateSystem.Inverse());
+			pointToSide = pointToSide.TransformBy(EarthworkProcessor.GetDocument().Editor.CurrentUserCoordinateSystem.Inverse());
 
 			return isReversed;
 		}

@@ -1,6 +1,5 @@
 using TELBEZO.C3D.Shared;
 using TELBEZO.C3D.Shared.ViewModels;
-using TELBEZO.CIM.EarthworkProcessor.Data;
 using System.Windows;
 
 namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
@@ -9,7 +8,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
     /// Class for filter detail view model.
     /// </summary>
     ///
-    internal class FilterDetailViewModel : CivilViewModelBase
+    internal partial class FilterDetailViewModel : CivilViewModelBase
     {
         #region Member Variables
 

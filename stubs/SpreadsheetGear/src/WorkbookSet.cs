@@ -1,4 +1,4 @@
-// Stands in for SpreadsheetGear's workbook set: a lock the same thread may take more than once.
+// Stands in for SpreadsheetGear's workbook set: its workbooks, and a lock the same thread may take more than once.
 using System.Threading;
 
 namespace SpreadsheetGear
@@ -6,6 +6,8 @@ namespace SpreadsheetGear
     internal class WorkbookSet : IWorkbookSet
     {
         private int depth;
+
+        public IWorkbooks Workbooks { get; } = new Workbooks();
 
         public void GetLock()
         {

@@ -16,7 +16,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
     /// Keeps two column lists: the full set that is saved, and a display list of cloned, shown
     /// columns whose order the user edits.
     /// </summary>
-    internal class ExcelOrTableExportSettingsViewModel : CivilViewModelBase
+    internal partial class ExcelOrTableExportSettingsViewModel : CivilViewModelBase
     {
         private readonly OptionWindowViewModel _parentViewModel;
         private IEnumerable<LookupItem> _tableStylesLookupProvider;
@@ -100,7 +100,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
 
         private void CreateTableStylesLookupProvider()
         {
-            TableStylesLookupProvider = new TableStylesLookupProvider().GetLookupData();
+            TableStylesLookupProvider = new TableStylesLookupProvider().GetLookup();
         }
 
         internal void UpdateProperties()
@@ -222,7 +222,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
         private void FieldFormatting(object param)
         {
             // The dialog edits a clone, so cancelling leaves the column unchanged.
-            if (FieldFormattingWindow.ShowDialog(new FieldFormattingViewModel(SelectedExcelOrTableExportColumn.GetClone()), _parentViewModel.GetOwnerWindow(), out DataColumn updatedDataColumn))
+            if (FieldFormattingWindow.IsFormattingApplied(new FieldFormattingViewModel(SelectedExcelOrTableExportColumn.GetClone()), _parentViewModel.GetOwnerWindow(), out DataColumn updatedDataColumn))
             {
                 // The selection is looked up in both lists by reference; a selection only in the
                 // display list gives index -1 in the full list.

@@ -166,6 +166,14 @@ namespace Autodesk.Revit.DB
         OST_IOSModelGroups = -2000095,
         OST_Schedules = -2000573,
         OST_DesignOptions = -2000251,
+        // Used by InvisibilityAdvisor.
+        OST_Cameras = -2009001,
+        OST_ElevationMarks = -2009002,
+        OST_InsulationLines = -2009003,
+        OST_MaskingRegion = -2009004,
+        OST_Sections = -2009005,
+        OST_SketchLines = -2009006,
+        OST_Viewers = -2009007,
         // Used by FireRating.
         OST_Lines = -2010001,
         OST_MultiCategoryTags = -2010002

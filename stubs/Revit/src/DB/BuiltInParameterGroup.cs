@@ -1,6 +1,8 @@
-// Stand-in for Revit's Autodesk.Revit.DB.BuiltInParameterGroup: the older enumeration of parameter groups. Its members
-// here are named after the stand-in's GroupTypeId properties, which give each its group id (INVALID is the general group).
+// Stand-in for Revit's Autodesk.Revit.DB.BuiltInParameterGroup: the older enumeration of the group a parameter is
+// listed in. Each member stands for the stand-in's GroupTypeId property of its name (PG_GRAPHICS for Graphics, the
+// others named as the properties are); INVALID is the general group.
 using System;
+using System.Linq;
 using System.Reflection;
 
 namespace Autodesk.Revit.DB
@@ -8,11 +10,11 @@ namespace Autodesk.Revit.DB
     public enum BuiltInParameterGroup
     {
         INVALID = -1,
+        PG_GRAPHICS = -5000125,
         Constraints = 1,
         Construction = 2,
         Data = 3,
         Geometry = 4,
-        Graphics = 5,
         IdentityData = 6,
         Materials = 7,
         Text = 8,
@@ -24,7 +26,9 @@ namespace Autodesk.Revit.DB
     {
         internal static ForgeTypeId ToGroupTypeId(BuiltInParameterGroup group)
         {
-            PropertyInfo property = typeof(GroupTypeId).GetProperty(group.ToString(), BindingFlags.Public | BindingFlags.Static);
+            string name = group.ToString().Replace("PG_", string.Empty).Replace("_", string.Empty);
+            PropertyInfo property = typeof(GroupTypeId).GetProperties(BindingFlags.Public | BindingFlags.Static)
+                .FirstOrDefault(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase));
             return property == null ? GroupTypeId.General : (ForgeTypeId)property.GetValue(null);
         }
 

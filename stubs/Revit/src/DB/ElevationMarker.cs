@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 
 namespace Autodesk.Revit.DB
 {
-    public class ElevationMarker : Element
+    public partial class ElevationMarker : Element
     {
         /// <summary>The view in each slot (the invalid id for a free one).</summary>
         [JsonProperty(ObjectCreationHandling = ObjectCreationHandling.Replace)]

@@ -7,13 +7,13 @@ namespace Autodesk.Revit.DB
 
         public static Transform Identity => new Transform(XYZ.Zero, XYZ.BasisX, XYZ.BasisY, XYZ.BasisZ);
 
-        public XYZ Origin { get; }
+        public XYZ Origin { get; set; }
 
-        public XYZ BasisX { get; }
+        public XYZ BasisX { get; set; }
 
-        public XYZ BasisY { get; }
+        public XYZ BasisY { get; set; }
 
-        public XYZ BasisZ { get; }
+        public XYZ BasisZ { get; set; }
 
         public Transform ScaleBasis(double scale) => new Transform(Origin, BasisX.Multiply(scale), BasisY.Multiply(scale), BasisZ.Multiply(scale));
 

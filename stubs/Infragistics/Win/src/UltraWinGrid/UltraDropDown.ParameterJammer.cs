@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-    public partial class UltraDropDown : Control
+    public partial class UltraDropDown : Control, IValueList
     {
         private IList _list;
 
@@ -15,13 +15,15 @@ namespace Infragistics.Win.UltraWinGrid
         public int DropDownWidth { get; set; }
         public object DataSource => _list;
 
-        internal IEnumerable<object> Items => _list == null ? Enumerable.Empty<object>() : _list.Cast<object>();
+        public int ItemCount => _list?.Count ?? 0;
+
+        public object GetValue(int index) => _list[index];
 
         public void SetDataBinding(object dataSource, string dataMember)
         {
             _list = dataSource as IList;
-            DisplayLayout.Bands.Clear();
-            if (_list != null) DisplayLayout.Bands.Add(new UltraGridBand(null, 0, UltraGridBand.ItemType(_list)));
+            DisplayLayout.ObjectBands.Clear();
+            if (_list != null) DisplayLayout.ObjectBands.Add(new UltraGridBand(null, 0, UltraGridBand.ItemType(_list)));
         }
     }
 }

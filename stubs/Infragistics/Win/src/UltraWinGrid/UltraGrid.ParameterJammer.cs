@@ -22,15 +22,16 @@ namespace Infragistics.Win.UltraWinGrid
         {
             if (dataSource is DataTable || dataSource is DataView || !(dataSource is IList list))
             {
+                DisplayLayout.ObjectBands.Clear();
                 DataSource = dataSource;
                 return;
             }
             _dataSource = dataSource;
             Columns = new List<UltraGridColumn>();
-            DisplayLayout.Bands.Clear();
-            UltraGridBand band = DisplayLayout.Bands.Add(new UltraGridBand(this, 0, UltraGridBand.ItemType(list)));
+            DisplayLayout.ObjectBands.Clear();
+            UltraGridBand band = DisplayLayout.ObjectBands.Add(new UltraGridBand(this, 0, UltraGridBand.ItemType(list)));
             UltraGridBand childBand = band.ChildList == null ? null
-                : DisplayLayout.Bands.Add(new UltraGridBand(this, 1, band.ChildList.PropertyType.IsGenericType ? band.ChildList.PropertyType.GetGenericArguments()[0] : typeof(object)));
+                : DisplayLayout.ObjectBands.Add(new UltraGridBand(this, 1, band.ChildList.PropertyType.IsGenericType ? band.ChildList.PropertyType.GetGenericArguments()[0] : typeof(object)));
             _rows = list.Cast<object>().Select((o, i) => new UltraGridRow(this, band, o, i, childBand)).ToList();
             foreach (UltraGridRow row in _rows) InitializeRows(row, false);
             if (!_editsHooked)
@@ -56,8 +57,8 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>Shows the object rows: the last band's columns, a row per parent and one per child of an expanded parent.</summary>
         internal void Redisplay()
         {
-            if (DisplayLayout.Bands.Count == 0) return;
-            UltraGridBand shown = DisplayLayout.Bands[DisplayLayout.Bands.Count - 1];
+            if (DisplayLayout.ObjectBands.Count == 0) return;
+            UltraGridBand shown = DisplayLayout.ObjectBands[DisplayLayout.ObjectBands.Count - 1];
             _view.DataSource = null;
             _view.Rows.Clear();
             _view.Columns.Clear();
@@ -87,7 +88,7 @@ namespace Infragistics.Win.UltraWinGrid
                 if (cell.Style == ColumnStyle.DropDownList && cell.ValueList is UltraDropDown dropDown)
                 {
                     DataGridViewComboBoxCell combo = new DataGridViewComboBoxCell();
-                    combo.Items.AddRange(dropDown.Items.Select(item => (object)(item?.ToString() ?? string.Empty)).Distinct().ToArray());
+                    combo.Items.AddRange(Enumerable.Range(0, dropDown.ItemCount).Select(i => dropDown.GetValue(i)).Select(item => (object)(item?.ToString() ?? string.Empty)).Distinct().ToArray());
                     viewRow.Cells[i] = combo;
                 }
                 viewRow.Cells[i].Value = cell.Text;

@@ -1,6 +1,6 @@
-// Replacement for Infragistics.Win.UltraWinGrid.UltraGridBand and the band collections: a level of a grid bound to a
-// list of objects (the objects' own properties are its columns; a property holding a list of objects is the next band's
-// rows) and the child rows a row holds.
+// Part of the replacement for Infragistics.Win.UltraWinGrid.UltraGridBand and the band collections (members
+// ParameterJammer calls): a level of a grid bound to a list of objects (the objects' own properties are its columns; a
+// property holding a list of objects gives the next band's rows), its look, and the child rows a row holds.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,20 +15,17 @@ namespace Infragistics.Win.UltraWinGrid
         {
             Index = index;
             bool plain = itemType.IsPrimitive || itemType == typeof(string) || itemType == typeof(object);
-            Properties = plain ? new PropertyDescriptor[0] : TypeDescriptor.GetProperties(itemType).Cast<PropertyDescriptor>().ToArray();
-            ChildList = Properties.FirstOrDefault(p => p.PropertyType != typeof(string) && typeof(IList).IsAssignableFrom(p.PropertyType));
+            PropertyDescriptor[] properties = plain ? new PropertyDescriptor[0] : TypeDescriptor.GetProperties(itemType).Cast<PropertyDescriptor>().ToArray();
+            ChildList = properties.FirstOrDefault(p => p.PropertyType != typeof(string) && typeof(IList).IsAssignableFrom(p.PropertyType));
             Columns = new ColumnsCollection(plain
                 ? new List<UltraGridColumn> { new UltraGridColumn(grid, "Value", 0, null) }
-                : Properties.Where(p => p != ChildList).Select((p, i) => new UltraGridColumn(grid, p.Name, i, p)).ToList());
+                : properties.Where(p => p != ChildList).Select((p, i) => new UltraGridColumn(grid, p.Name, i, p)).ToList());
         }
-
-        internal PropertyDescriptor[] Properties { get; }
 
         /// <summary>The property whose list gives the next band's rows (none on the last band).</summary>
         internal PropertyDescriptor ChildList { get; }
 
         public int Index { get; }
-        public ColumnsCollection Columns { get; }
         public UltraGridOverride Override { get; } = new UltraGridOverride();
         public bool HeaderVisible { get; set; } = true;
         public bool ColHeadersVisible { get; set; } = true;
@@ -42,32 +39,10 @@ namespace Infragistics.Win.UltraWinGrid
         }
     }
 
-    public partial class BandsCollection : IEnumerable<UltraGridBand>
+    public partial class BandsCollection
     {
-        private readonly List<UltraGridBand> _bands = new List<UltraGridBand>();
-
-        public int Count => _bands.Count;
-        public UltraGridBand this[int index] => _bands[index];
-
         internal void Clear() => _bands.Clear();
         internal UltraGridBand Add(UltraGridBand band) { _bands.Add(band); return band; }
-
-        public IEnumerator<UltraGridBand> GetEnumerator() => _bands.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-    }
-
-    public partial class ColumnsCollection : IEnumerable<UltraGridColumn>
-    {
-        private readonly List<UltraGridColumn> _columns;
-
-        internal ColumnsCollection(List<UltraGridColumn> columns) { _columns = columns; }
-
-        public int Count => _columns.Count;
-        public UltraGridColumn this[int index] => _columns[index];
-        public UltraGridColumn this[string key] => _columns.First(c => c.Key == key);
-
-        public IEnumerator<UltraGridColumn> GetEnumerator() => _columns.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
     public partial class ChildBandsCollection
@@ -89,7 +64,9 @@ namespace Infragistics.Win.UltraWinGrid
 
     public partial class UltraGridLayout
     {
-        public BandsCollection Bands { get; } = new BandsCollection();
+        /// <summary>The bands of a bound list of objects (none while the grid shows a data table).</summary>
+        internal BandsCollection ObjectBands { get; } = new BandsCollection();
+
         public AutoFitStyle AutoFitStyle { get; set; }
     }
 }

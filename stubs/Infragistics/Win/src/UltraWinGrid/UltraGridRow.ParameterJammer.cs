@@ -1,6 +1,6 @@
 // Replacement for Infragistics.Win.UltraWinGrid.UltraGridRow, UltraGridCell, UltraGridColumn and RowsCollection (members
 // ParameterJammer calls): a row over an object of a bound list, with its band, its child rows and whether they are
-// shown; a cell's style, activation and value list; a column's activation; expanding and refreshing rows.
+// shown; a cell's own style and value list; expanding and refreshing rows.
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -32,8 +32,7 @@ namespace Infragistics.Win.UltraWinGrid
     public partial class UltraGridCell
     {
         public ColumnStyle Style { get; set; }
-        public Activation Activation { get; set; }
-        public object ValueList { get; set; }
+        public IValueList ValueList { get; set; }
     }
 
     public partial class UltraGridColumn
@@ -44,8 +43,6 @@ namespace Infragistics.Win.UltraWinGrid
         {
             _property = property;
         }
-
-        public Activation CellActivation { get; set; }
 
         /// <summary>The object's property this column shows (the object itself for a list of plain values).</summary>
         internal object GetValue(object item) => _property == null ? item : _property.GetValue(item);
