@@ -63,6 +63,9 @@ namespace TELBEZO.Util.CommonDialogs
         // Names ParameterJammer (166) gives a support request about Revit or the website, and a sales question.
         Revit = Support,
         Website = Support,
-        Sales = Question
+        Sales = Question,
+        // Names ProjectFileUpgrader gives a support request and a priority one (both are sent as support).
+        RequestSupport = Support,
+        PrioritySupport = Support
     }
 }
