@@ -62,6 +62,10 @@ namespace TELBEZO.Util.CommonDialogs
         NewFeature = Feature,
         // The name older add-ins (160) use for Support (one meaning, two names).
         General = Support,
+        // Names ParameterJammer (166) gives a support request about Revit or the website, and a sales question.
+        Revit = Support,
+        Website = Support,
+        Sales = Question,
         // Names ProjectFileUpgrader gives a support request and a priority one (both are sent as support).
         RequestSupport = Support,
         PrioritySupport = Support,

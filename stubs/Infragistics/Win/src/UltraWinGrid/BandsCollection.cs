@@ -1,13 +1,18 @@
-// Replacement for Infragistics.Win.UltraWinGrid.BandsCollection: a grid's bands (the replacement shows one).
+// Replacement for Infragistics.Win.UltraWinGrid.BandsCollection: a grid's bands (one over a data table; a band for each
+// level of a bound list of objects).
+using System.Collections.Generic;
+
 namespace Infragistics.Win.UltraWinGrid
 {
-    public class BandsCollection
+    public partial class BandsCollection
     {
-        private readonly UltraGridBand _band;
+        private readonly List<UltraGridBand> _bands = new List<UltraGridBand>();
 
-        internal BandsCollection(UltraGridBand band) { _band = band; }
+        internal BandsCollection() { }
 
-        public int Count => 1;
-        public UltraGridBand this[int index] => index == 0 ? _band : throw new System.ArgumentOutOfRangeException(nameof(index));
+        internal BandsCollection(UltraGridBand band) { _bands.Add(band); }
+
+        public int Count => _bands.Count;
+        public UltraGridBand this[int index] => _bands[index];
     }
 }

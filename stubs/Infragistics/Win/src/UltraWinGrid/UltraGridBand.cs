@@ -1,7 +1,7 @@
 // Replacement for Infragistics.Win.UltraWinGrid.UltraGridBand: a band of rows and its columns.
 namespace Infragistics.Win.UltraWinGrid
 {
-    public class UltraGridBand
+    public partial class UltraGridBand
     {
         internal UltraGridBand(UltraGrid grid) { Columns = new ColumnsCollection(grid); }
 

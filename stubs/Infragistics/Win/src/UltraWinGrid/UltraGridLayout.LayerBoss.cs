@@ -6,7 +6,7 @@ namespace Infragistics.Win.UltraWinGrid
     {
         internal UltraGrid Grid;
 
-        public BandsCollection Bands => new BandsCollection(new UltraGridBand(Grid));
+        public BandsCollection Bands => ObjectBands.Count > 0 ? ObjectBands : new BandsCollection(new UltraGridBand(Grid));
         public RowsCollection Rows => Grid.Rows;
 
         public UIElement UIElement => new UIElement(point =>
