@@ -4,5 +4,8 @@ namespace Autodesk.Revit.DB
     public class SchedulableField
     {
         public ElementId ParameterId { get; set; } = ElementId.InvalidElementId;
+
+        /// <summary>The parameter's name, the heading of a field made of it.</summary>
+        internal string Name { get; set; } = string.Empty;
     }
 }

@@ -1,33 +1,17 @@
-// Stand-in for Revit's Autodesk.Revit.DB.ScheduleDefinition: what a schedule lists: its category and the parameters of its fields.
+// Stand-in for Revit's Autodesk.Revit.DB.ScheduleDefinition: what a schedule lists: the category of its elements
+// (InvalidElementId for a multi-category schedule) and its fields, as written in the document file.
 using System.Collections.Generic;
-using System.Linq;
-using Newtonsoft.Json;
 
 namespace Autodesk.Revit.DB
 {
-    public class ScheduleDefinition
+    public partial class ScheduleDefinition
     {
         public ElementId CategoryId { get; set; } = ElementId.InvalidElementId;
 
-        /// <summary>The parameter of each field, in order.</summary>
-        public List<ElementId> FieldParameterIds { get; set; } = new List<ElementId>();
+        public List<ScheduleField> Fields { get; set; } = new List<ScheduleField>();
 
-        [JsonIgnore]
-        internal ViewSchedule Schedule { get; set; }
+        public int GetFieldCount() => Fields.Count;
 
-        /// <summary>A field for each parameter that the category's elements or their types carry in the document.</summary>
-        public IList<SchedulableField> GetSchedulableFields()
-        {
-            Document document = Schedule.Document;
-            IEnumerable<Element> elements = document.Elements.Where(e => e.Category != null && e.Category.Id == CategoryId);
-            return elements.SelectMany(e => e.Parameters).Select(p => p.Id).Distinct().Select(id => new SchedulableField { ParameterId = id }).ToList();
-        }
-
-        public void AddField(SchedulableField schedulableField)
-        {
-            Schedule.Document.CheckModifiable();
-            FieldParameterIds.Add(schedulableField.ParameterId);
-            Schedule.Document.MarkModified(Schedule.Id);
-        }
+        public ScheduleField GetField(int index) => Fields[index];
     }
 }
