@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -9,9 +8,7 @@ using System.Runtime.Serialization;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using TELBEZO.RET.SheetAssistant;
-using TELBEZO.RET.SheetAssistant.Enums;
 using TELBEZO.RET.SheetAssistant.Geometry;
-using TELBEZO.RET.SheetAssistant.Helpers;
 using TELBEZO.RET.SheetAssistant.Models;
 using TELBEZO.RET.SheetAssistant.ViewModels;
 using TELBEZO.Tests.Revit;
@@ -28,8 +25,6 @@ namespace TELBEZO.Tests.SheetAssistant
     [Collection("Revit")]
     public class SheetAssistantTests
     {
-        private const double Millimetre = 1 / 304.8;
-
         private readonly UIApplication session;
         private readonly Document document;
 
@@ -72,10 +67,6 @@ namespace TELBEZO.Tests.SheetAssistant
 
         private SheetType Sheet(string number) => RevitService.SearchExistingSheet(number).Single(s => s.SheetID == number);
 
-        private static XYZ Center(Viewport viewport) => viewport.GetBoxCenter();
-
-        private static void Near(double expected, double actual) => Assert.InRange(actual, expected - Millimetre, expected + Millimetre);
-
         [Fact]
         public void TheStartChecksTheEnvironmentAndTheMainViewModelStopsAtTheLicenceRefusal()
         {
@@ -95,6 +86,7 @@ namespace TELBEZO.Tests.SheetAssistant
             older.OpenAndActivateDocument(document.PathName);
             Assert.Equal("This Revit Windows Application was created to work in Revit 2026.", Assert.ThrowsAny<Exception>(() => StartCommand(older)).Message);
         }
+
         [Fact]
         public void NewSheetsAreMadeFromTheRowsOfTheCreateDialogOnItsTitleBlock()
         {
