@@ -33,7 +33,7 @@ namespace TELBEZO.CIM.LinetypeManager
 		void OnStatusCancelClick(object sender, RoutedEventArgs e)
 		{
 			try {
-				((ViewModelBase)DataContext).Cancel = true;
+				((ViewModelBase)DataContext).CancelRequested = true;
 			} catch { }
 		}
 		/// <summary>
@@ -44,7 +44,7 @@ namespace TELBEZO.CIM.LinetypeManager
 			try {
 				DialogResult = true;
 				Close();
-			} catch (Exception ex) { Common.ShowMessage(ex, "Button Cancel Click", this); }
+			} catch (Exception ex) { Common.ShowException(ex, "Button Cancel Click", this); }
 		}
 		void OnCellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
 		{

@@ -4,7 +4,7 @@ using Autodesk.AutoCAD.ApplicationServices;
 
 namespace TELBEZO.CIM.LinetypeManager
 {
-    class ImportedLinetype : Linetype
+    partial class ImportedLinetype : Linetype
     {
         static internal string Entire = "Весь файл";
         static internal string CurrentDrawing = "Текущий файл";
@@ -52,7 +52,7 @@ namespace TELBEZO.CIM.LinetypeManager
 
                 // Each text segment is read through its new properties, so pending changes count
                 // as well as stored values.
-                var rotationTypes = Segments.Where(s => s.IsText()).Select(s => s.GetNewProperties().TextRotationType).ToArray();
+                var rotationTypes = Segments.Where(s => s.IsShapeOrText).Select(s => s.GetSegmentPropertyByName(LinetypeConstants.Color).Value).ToArray();
                 if (0 == rotationTypes.Length)
                 {
                     return null;

@@ -21,7 +21,7 @@ using TELBEZO.Util.WPF;
 
 namespace TELBEZO.CIM.LinetypeManager
 {
-    public class Linetype : ViewModelObject
+    public partial class Linetype : ViewModelObject
     {
         #region Properties
 
@@ -42,13 +42,13 @@ namespace TELBEZO.CIM.LinetypeManager
 
         internal Linetype(string codeLine1, string codeLine2)
         {
-            _Scale = UserSettings.StandardSettings.Scale;
+            _Scale = UserSettings.GetInstance().Scale;
             _Segments = new ObservableCollection<LinetypeSegment>();
             _PreviewImageAspectRatio = 0.1;
 
-            // The first line must start with "LINETYPE " followed by the name. Everything after
+            // The first line must start with "*" followed by the name. Everything after
             // the first comma is the description, even if it holds more commas.
-            string[] definition = codeLine1.Substring("LINETYPE ".Length).Split(new char[] { ',' });
+            string[] definition = codeLine1.Substring("*".Length).Split(new char[] { ',' });
 
             Name = definition[0];
 
@@ -61,20 +61,20 @@ namespace TELBEZO.CIM.LinetypeManager
 
             // The description is cut from the raw line at the name's length. The setter
             // upper-cases the name but never changes its length, so the offset still matches.
-            Description = definition.Length > 1 ? codeLine1.Substring("LINETYPE ".Length + Name.Length + 1) : String.Empty;
+            Description = definition.Length > 1 ? codeLine1.Substring("*".Length + Name.Length + 1) : String.Empty;
 
             UpdateDashes(codeLine2);
         }
 
         internal Linetype(Autodesk.AutoCAD.ApplicationServices.Document document, AcDbg.ObjectId linetypeId)
         {
-            _Scale = UserSettings.StandardSettings.Scale;
+            _Scale = UserSettings.GetInstance().Scale;
             _Segments = new ObservableCollection<LinetypeSegment>();
             _PreviewImageAspectRatio = 0.1;
 
             // Rebuilds the same text form a definition file uses, so both constructors share
             // UpdateDashes.
-            string codeLine2 = ")".Substring(0, 1);
+            string codeLine2 = "A".Substring(0, 1);
 
             using (AcDbg.Transaction transaction = document.TransactionManager.StartTransaction())
             {
@@ -127,10 +127,10 @@ namespace TELBEZO.CIM.LinetypeManager
                             bool isUcsOriented = linetypeInfo.ShapeIsUcsOrientedAt(i);
                             double scale = linetypeInfo.ShapeScaleAt(i);
                             bool isInPaperSpace = linetypeInfo.ShapeNumberAt(i) > 0;
-                            code += string.Format("{0}{1}={2}", LinetypeManager.PropertyCodes["HorizontalOffset"], '=', offset.X);
-                            code += string.Format("{0}{1}={2}", LinetypeManager.PropertyCodes["VerticalOffset"], '=', offset.Y);
-                            code += string.Format("{0}{1}={2}", LinetypeManager.PropertyCodes["Scale"], '=', scale);
-                            code += string.Format("{0}{1}={2}", LinetypeManager.PropertyCodes["Rotation"], '=', rotation);
+                            code += string.Format(",{0}{1}{2}", LinetypeManager.PropertyCodes["HorizontalOffset"], '=', offset.X);
+                            code += string.Format(",{0}{1}{2}", LinetypeManager.PropertyCodes["VerticalOffset"], '=', offset.Y);
+                            code += string.Format(",{0}{1}{2}", LinetypeManager.PropertyCodes["Scale"], '=', scale);
+                            code += string.Format(",{0}{1}{2}", LinetypeManager.PropertyCodes["Rotation"], '=', rotation);
                             code += string.Format("{0}", ']');
                             codeLine2 += string.Format("{0}{1}", ',', code);
                             // Each embedded element marks the whole linetype as having
@@ -160,14 +160,14 @@ namespace TELBEZO.CIM.LinetypeManager
         /// <summary>
         /// Writes the header line in the same form the first constructor reads.
         /// </summary>
-        internal string GetCode() { return "LINETYPE " + Name + ',' + Description; }
+        internal string GetCode() { return "*" + Name + ',' + Description; }
 
         public string CodeLine2
         {
             get
             {
-                // Each segment adds ",code" after ")", giving the definition's second line.
-                string code = ")".Substring(0, 1);
+                // Each segment adds ",code" after "A", giving the definition's second line.
+                string code = "A".Substring(0, 1);
                 foreach (LinetypeSegment segment in this.Segments)
                 {
                     code += string.Format("{0}{1}", ',', segment.Code);
@@ -197,10 +197,10 @@ namespace TELBEZO.CIM.LinetypeManager
                     code += "\"" + key;
                 }
             }
-            // The definition line starts with ")", which is cut off. After splitting on brackets,
+            // The definition line starts with "A", which is cut off. After splitting on brackets,
             // even indexes hold plain dash and gap values and odd indexes hold the contents of one
             // embedded text or shape.
-            string[] linePatterns = code.Substring(")".Length).Split(new char[] { '[', ']' });
+            string[] linePatterns = code.Substring("A".Length).Split(new char[] { '[', ']' });
             for (int i = 0; i < linePatterns.Length; i++)
             {
                 string linePattern = linePatterns[i];
@@ -243,9 +243,9 @@ namespace TELBEZO.CIM.LinetypeManager
         /// <param name="xyRotation"></param>
         internal void UpdateUndeterminedRotation(string xyRotation)
         {
-            foreach (LinetypeSegment segment in Segments.Where(s => s.HasUndeterminedRotation))
+            foreach (LinetypeSegment segment in Segments.Where(s => s.IsShapeOrText))
             {
-                segment.GetProperty("Rotation").Value = xyRotation;
+                segment.GetSegmentPropertyByName("Rotation").Value = xyRotation;
             }
             this.IsUndeterminedRotation = false;
         }
@@ -259,7 +259,7 @@ namespace TELBEZO.CIM.LinetypeManager
             List<string> previousNames = new List<string>();
             foreach (LinetypeSegment segment in this.Segments)
             {
-                string name = segment.GetDuplicateName();
+                string name = segment.GetSegmentShapeName();
                 if (name == null || previousNames.Contains(name, StringComparer.InvariantCultureIgnoreCase))
                 {
                     continue;
@@ -368,13 +368,13 @@ namespace TELBEZO.CIM.LinetypeManager
             foreach (var item in Segments)
             {
                 var segment = item as LinetypeSegment;
-                var prop = segment.GetProperty("Length");
+                var prop = segment.GetSegmentPropertyByName("Length");
                 double value;
                 if (prop != null && double.TryParse(prop.Value, out value) && value > 0)
                 {
                     total += value;
                 }
-                prop = segment.GetProperty("Space");
+                prop = segment.GetSegmentPropertyByName("Distance");
                 if (prop != null && double.TryParse(prop.Value, out value) && value > 0)
                 {
                     total += value;
@@ -403,7 +403,7 @@ namespace TELBEZO.CIM.LinetypeManager
 
         internal bool HasUndeterminedRotation
         {
-            get { return Segments.Any(s => s.HasUndeterminedRotation); }
+            get { return Segments.Any(s => s.IsShapeOrText); }
         }
             
         public bool IsUndeterminedRotation
@@ -433,7 +433,7 @@ namespace TELBEZO.CIM.LinetypeManager
                 _Bitmap = null;
                 try
                 {
-                    _Bitmap = LinetypeManager.CreateBitmap(this);
+                    _Bitmap = LinetypeManager.PreviewLinetype(this);
                 }
                 catch
                 {
@@ -455,7 +455,7 @@ namespace TELBEZO.CIM.LinetypeManager
                     {
                         g.DrawImage(_Bitmap, new Rectangle(0, 0, previewBitmap.Width, previewBitmap.Height), previewRectangle, GraphicsUnit.Pixel);
                     }
-                    _PreviewImage = LinetypeManager.CreateBitmapImage(previewBitmap);
+                    _PreviewImage = LinetypeManager.BitmapToImageSource(previewBitmap);
                 }
                 else
                 {

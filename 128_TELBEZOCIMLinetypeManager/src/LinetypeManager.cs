@@ -15,7 +15,7 @@ using Autodesk.AutoCAD.PlottingServices;
 using TELBEZO.CIM.LinetypeManager.Classes;
 using TELBEZO.CIM.LinetypeManager.Properties;
 using TELBEZO.CIM.LinetypeManager.Windows;
-using TELBEZO.Util;
+using TELBEZO.Wpf.Shared;
 
 namespace TELBEZO.CIM.LinetypeManager
 {
@@ -166,14 +166,14 @@ namespace TELBEZO.CIM.LinetypeManager
 						// or the preview would show the old style.
 						using (var ln = tr.GetObject(_plotLineObjectId, OpenMode.ForWrite) as Line)
 						{
-							ln.LinetypeScale = pLinetype.Scale;
+							ln.LinetypeScale = pLinetype.GetLinetypeScale();
 							ln.LinetypeId = linewLinetypeId;
 						}
 
 						tr.Commit();
 					}
 
-					var tempPreviewFilePath = Path.Combine(dtoWorkingFolder.FolderPath,
+					var tempPreviewFilePath = Path.Combine(dtoWorkingFolder.TemporaryFolder,
 						fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(2574));
 
 					using (var tr = LinetypeManager.GetDatabaseForPreview().TransactionManager.StartTransaction())
@@ -382,7 +382,7 @@ namespace TELBEZO.CIM.LinetypeManager
 			params Linetype[] linetypes)
 		{
 			var linetypeFile =
-				new LinetypeFile(Path.Combine(df.FolderPath,
+				new LinetypeFile(Path.Combine(df.TemporaryFolder,
 					string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(2756),
 						Guid.NewGuid())));
 
@@ -437,7 +437,7 @@ namespace TELBEZO.CIM.LinetypeManager
 
 			using (var disposableFolder = new DisposableFolder())
 			{
-				var dumpshx = Path.Combine(disposableFolder.FolderPath,
+				var dumpshx = Path.Combine(disposableFolder.TemporaryFolder,
 					fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(2814));
 				// The helper executable is written out of the resources into the temporary folder
 				// so that it can be started as a process.
@@ -463,10 +463,10 @@ namespace TELBEZO.CIM.LinetypeManager
 								if (existing != null)
 									return;
 
-								var destPath = Path.Combine(disposableFolder.FolderPath, fileName);
+								var destPath = Path.Combine(disposableFolder.TemporaryFolder, fileName);
 								File.Copy(shapeFilePath, destPath, true);
 
-								var unsshpx = Path.Combine(disposableFolder.FolderPath,
+								var unsshpx = Path.Combine(disposableFolder.TemporaryFolder,
 									Path.GetFileNameWithoutExtension(fileName) +
 									fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9996));
 
@@ -673,7 +673,7 @@ namespace TELBEZO.CIM.LinetypeManager
 							break;
 						}
 
-						if (res.Where(lt => lt.Status != ImportedLinetype.STATUS_CANCELLED).All(lt => !lt.ToImport))
+						if (res.Where(lt => lt.Status != ImportedLinetype.STATUS_CANCELLED).All(lt => !lt.IsChecked))
 						{
 							break;
 						}
@@ -697,7 +697,7 @@ namespace TELBEZO.CIM.LinetypeManager
 						{
 							// Replaces the entry at the same index, so the order of linetypes in
 							// the file is kept.
-							int idx = pLTFile.Linetypes.IndexOf(pLTFile.GetByName(lt.Name));
+							int idx = pLTFile.Linetypes.IndexOf(pLTFile.GetLinetype(lt.Name));
 							pLTFile.Linetypes.RemoveAt(idx);
 							pLTFile.Linetypes.Insert(idx, lt);
 						}
@@ -766,7 +766,7 @@ namespace TELBEZO.CIM.LinetypeManager
 				}
 
 				var linetypeListAll = GetLinetypeImportList(ownerWindow,
-					linetypesToCorrect.Select(lt => new ImportedLinetype(lt.CodeLine1, lt.CodeLine2)).ToList(),
+					linetypesToCorrect.Select(lt => new ImportedLinetype(lt.GetCode(), lt.CodeLine2)).ToList(),
 					existingInTable);
 
 				var linetypeList = linetypeListAll.Where(lt => lt.Status != ImportedLinetype.STATUS_CANCELLED).ToArray();

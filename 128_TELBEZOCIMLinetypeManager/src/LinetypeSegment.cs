@@ -9,7 +9,7 @@ namespace TELBEZO.CIM.LinetypeManager
     /// One segment of a linetype definition: the type is fixed at construction and everything else
     /// lives in the property list, looked up by name.
     /// </summary>
-    internal class LinetypeSegment : ViewModelObject
+    internal partial class LinetypeSegment : ViewModelObject
     {
         internal List<LinetypeSegmentProperty> LinetypeSegmentPropertyList;
 
@@ -18,9 +18,9 @@ namespace TELBEZO.CIM.LinetypeManager
 		internal LinetypeSegment(string l)
         {
             LinetypeSegmentPropertyList = new List<LinetypeSegmentProperty>();
-            // A text segment is recognised by a doubled opening bracket, so this test must run
+            // A text segment is recognised by the quote after its opening bracket, so this test must run
             // before the single-bracket shape test below, which would also match it.
-            if (l.StartsWith(string.Format(CultureInfo.CurrentCulture, ("[{0}"), '[')))
+            if (l.StartsWith(string.Format(CultureInfo.CurrentCulture, ("[{0}"), '"')))
             {
                 linetypeSegmentType = SegmentType.Text;
                 // [TEXT_FORMAT,FONT_TYPE,-0.2]
@@ -73,7 +73,7 @@ namespace TELBEZO.CIM.LinetypeManager
                 switch (SegmentType)
                 {
                     case SegmentType.LineOrDot:
-                        double length = GetSegmentPropertyByName(LinetypeConstants.License).GetDoubleFromValue();
+                        double length = GetSegmentPropertyByName(LinetypeConstants.License).GetNumericValue();
                         return length > 0 ? $"{length:F4} Unit Line" : "Unit Dot";
                     case SegmentType.Space:
                         return $"{GetSegmentPropertyByName(LinetypeConstants.Space).Value} Unit Space";

@@ -1,15 +1,11 @@
 using TELBEZO;
-using TELBEZO.FileAccess;
-using TELBEZO.FileFormat;
 using TELBEZO.Products;
-using TELBEZO.Products.CAD.Display;
 using System;
 using System.Collections.Generic;
 using System.Windows;
 using AcApp = Autodesk.AutoCAD.ApplicationServices.Application;
 using System.Windows.Controls;
 using System.ComponentModel;
-using TELBEZO.CommonDialogs;
 using TELBEZO.CIM;
 
 namespace TELBEZO.CIM.LinetypeManager
@@ -32,7 +28,7 @@ namespace TELBEZO.CIM.LinetypeManager
 
             // The linetype is adjusted to the saved scale before the view model is built, so the
             // grid and preview show values at that scale from the start.
-            tempLinetype.AdjustForAutoCADScale(UserSettings.GetSettings().Scale);
+            tempLinetype.SetLinetypeScale(UserSettings.GetInstance().Scale);
 
             var vm = new ViewModelLinetype(tempLinetype, shapeFiles, reservedNames);
             this.DataContext = vm;
@@ -64,7 +60,7 @@ namespace TELBEZO.CIM.LinetypeManager
         {
             try
             {
-                if (UserSettings.GetSettings().RememberLastWindowSizeAndPosition)
+                if (UserSettings.GetInstance().RememberLastWindowSizeAndPosition)
                 {
                     if (System.Windows.Forms.Screen.AllScreens.Length == 1 && System.Windows.Forms.Screen.PrimaryScreen != null)
                     {
@@ -72,7 +68,7 @@ namespace TELBEZO.CIM.LinetypeManager
                         // a second monitor that has since been unplugged is reset to 200,200. For
                         // example, Left 2500 on a 1920-wide working area is past the right edge,
                         // and Left -900 with Width 800 ends at -100, which is past the left edge.
-                        if (UserSettings.GetSettings().LinetypeWindowLeft > System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width || UserSettings.GetSettings().LinetypeWindowLeft + UserSettings.GetSettings().LinetypeWindowWidth < 0)
+                        if (UserSettings.GetInstance().LinetypeWindowLeft > System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width || UserSettings.GetInstance().LinetypeWindowLeft + UserSettings.GetInstance().LinetypeWindowWidth < 0)
                         {
                             Left = 200;
                             Top = 200;
@@ -83,18 +79,18 @@ namespace TELBEZO.CIM.LinetypeManager
                     // A saved left and top of both zero is treated as "never saved", so the XAML
                     // default placement stays in effect. A window really saved at 0,0 is therefore
                     // not restored.
-                    if (UserSettings.GetSettings().LinetypeWindowLeft != 0 || UserSettings.GetSettings().LinetypeWindowTop != 0)
+                    if (UserSettings.GetInstance().LinetypeWindowLeft != 0 || UserSettings.GetInstance().LinetypeWindowTop != 0)
                     {
-                        Left = UserSettings.GetSettings().LinetypeWindowLeft;
-                        Top = UserSettings.GetSettings().LinetypeWindowTop;
+                        Left = UserSettings.GetInstance().LinetypeWindowLeft;
+                        Top = UserSettings.GetInstance().LinetypeWindowTop;
                     }
 
                     // Size is restored whenever either value is nonzero, so a zero in the other
                     // dimension is still applied as is.
-                    if (UserSettings.GetSettings().LinetypeWindowWidth != 0 || UserSettings.GetSettings().LinetypeWindowHeight != 0)
+                    if (UserSettings.GetInstance().LinetypeWindowWidth != 0 || UserSettings.GetInstance().LinetypeWindowHeight != 0)
                     {
-                        this.Width = UserSettings.GetSettings().LinetypeWindowWidth;
-                        this.Height = UserSettings.GetSettings().LinetypeWindowHeight;
+                        this.Width = UserSettings.GetInstance().LinetypeWindowWidth;
+                        this.Height = UserSettings.GetInstance().LinetypeWindowHeight;
                     }
                 }
                 else
@@ -113,20 +109,20 @@ namespace TELBEZO.CIM.LinetypeManager
         {
             try
             {
-                UserSettings.GetSettings().Scale = VM.Scale;
+                UserSettings.GetInstance().Scale = VM.Scale;
 
                 // Bounds are stored only in the Normal state. A maximized or minimized window
                 // would otherwise save its restore-independent bounds and reopen at full-screen
                 // size or off screen. Scale is saved whatever the state.
                 if (WindowState == WindowState.Normal)
                 {
-                    UserSettings.GetSettings().LinetypeWindowLeft = Left;
-                    UserSettings.GetSettings().LinetypeWindowTop = Top;
-                    UserSettings.GetSettings().LinetypeWindowWidth = Width;
-                    UserSettings.GetSettings().LinetypeWindowHeight = Height;
+                    UserSettings.GetInstance().LinetypeWindowLeft = Left;
+                    UserSettings.GetInstance().LinetypeWindowTop = Top;
+                    UserSettings.GetInstance().LinetypeWindowWidth = Width;
+                    UserSettings.GetInstance().LinetypeWindowHeight = Height;
                 }
 
-                UserSettings.GetSettings().Save();
+                UserSettings.GetInstance().Save();
             }
             catch { }
         }
@@ -182,7 +178,7 @@ namespace TELBEZO.CIM.LinetypeManager
                 txtName.SelectAll();
                 txtName.Focus();
             }
-            catch (System.Exception ex) { Common.ShowErrorDialog(ex, "Error loading linetype manager.", this); }
+            catch (System.Exception ex) { Common.ShowException(ex, "Error loading linetype manager.", this); }
         }
 
         /// <summary>
@@ -202,7 +198,7 @@ namespace TELBEZO.CIM.LinetypeManager
                 else
                     e.Cancel = true;
             }
-            catch (System.Exception ex) { Common.ShowErrorDialog(ex, "Error closing linetype manager.", this); }
+            catch (System.Exception ex) { Common.ShowException(ex, "Error closing linetype manager.", this); }
         }
 
         /// <summary>
@@ -214,7 +210,7 @@ namespace TELBEZO.CIM.LinetypeManager
         {
             try
             {
-                ((ViewModelBase)DataContext).StopOperations = true;
+                ((ViewModelBase)DataContext).CancelRequested = true;
             }
             catch { }
         }
@@ -252,7 +248,7 @@ namespace TELBEZO.CIM.LinetypeManager
                 // appends at the end of the list.
                 VM.Linetype.Segments.Add(new LinetypeSegment("1.0"));
             }
-            catch (System.Exception ex) { Common.ShowErrorDialog(ex, "Error adding a (5).", this); }
+            catch (System.Exception ex) { Common.ShowException(ex, "Error adding a (5).", this); }
         }
 
         /// <summary>
@@ -266,7 +262,7 @@ namespace TELBEZO.CIM.LinetypeManager
             {
                 VM.Linetype.Segments.Add(new LinetypeSegment("10.0"));
             }
-            catch (System.Exception ex) { Common.ShowErrorDialog(ex, "Error adding a (10).", this); }
+            catch (System.Exception ex) { Common.ShowException(ex, "Error adding a (10).", this); }
         }
 
         /// <summary>
@@ -280,7 +276,7 @@ namespace TELBEZO.CIM.LinetypeManager
             {
                 VM.Linetype.Segments.Add(new LinetypeSegment("-0.25"));
             }
-            catch (System.Exception ex) { Common.ShowErrorDialog(ex, "Error adding a -0.25.", this); }
+            catch (System.Exception ex) { Common.ShowException(ex, "Error adding a -0.25.", this); }
         }
 
         /// <summary>
@@ -294,7 +290,7 @@ namespace TELBEZO.CIM.LinetypeManager
             {
                 VM.Linetype.Segments.Add(new LinetypeSegment("-0.1"));
             }
-            catch (System.Exception ex) { Common.ShowErrorDialog(ex, "Error adding a -0.25.", this); }
+            catch (System.Exception ex) { Common.ShowException(ex, "Error adding a -0.25.", this); }
         }
 
         /// <summary>
@@ -318,7 +314,7 @@ namespace TELBEZO.CIM.LinetypeManager
                     }
                 }
             }
-            catch (System.Exception ex) { Common.ShowErrorDialog(ex, "Error moving down.", this); }
+            catch (System.Exception ex) { Common.ShowException(ex, "Error moving down.", this); }
         }
 
         /// <summary>
@@ -361,7 +357,7 @@ namespace TELBEZO.CIM.LinetypeManager
                     }
                 }
             }
-            catch (System.Exception ex) { Common.ShowErrorDialog(ex, "Error deleting segment.", this); }
+            catch (System.Exception ex) { Common.ShowException(ex, "Error deleting segment.", this); }
         }
 
         /// <summary>
@@ -375,7 +371,7 @@ namespace TELBEZO.CIM.LinetypeManager
             {
                 // OK is refused while processing runs, so DialogResult is never set true on a
                 // partly processed linetype.
-                if (VM.IsProcessing())
+                if (!VM.Ready)
                 {
                     MessageBox.Show("Linetype manager must finish processing before you can continue.", "Processing", MessageBoxButton.OK, MessageBoxImage.Stop);
                 }
@@ -388,7 +384,7 @@ namespace TELBEZO.CIM.LinetypeManager
                     this.Close();
                 }
             }
-            catch (System.Exception ex) { Common.ShowErrorDialog(ex, "(4)", this); }
+            catch (System.Exception ex) { Common.ShowException(ex, "(4)", this); }
         }
 
         /// <summary>
@@ -410,7 +406,7 @@ namespace TELBEZO.CIM.LinetypeManager
                     VM.Linetype.Segments.Add(s);
                 }
             }
-            catch (System.Exception ex) { Common.ShowErrorDialog(ex, "Error adding or copying linetype name from template.", this); }
+            catch (System.Exception ex) { Common.ShowException(ex, "Error adding or copying linetype name from template.", this); }
         }
 
         /// <summary>
@@ -425,7 +421,7 @@ namespace TELBEZO.CIM.LinetypeManager
                 // The height-to-width ratio drives the preview size. For example, a 100x400 image
                 // gives 0.25. Before layout, a zero ActualWidth makes this NaN or infinity, and
                 // that is passed on as is.
-                VM.CalulateImageSize(imgPreview.ActualHeight / imgPreview.ActualWidth);
+                VM.PreviewAspectRatio = imgPreview.ActualHeight / imgPreview.ActualWidth;
             }
             catch { }
         }

@@ -9,6 +9,7 @@ namespace TELBEZO.CIM.LinetypeManager
   using System.Windows.Data;
   using System.Windows.Input;
 
+  using TELBEZO.CIM.DataWizard;
   using TELBEZO.Util.CommonDialogs;
   using TELBEZO.Util.UserControls.WPF;
   using TELBEZO.Util.WPF;
@@ -86,7 +87,7 @@ namespace TELBEZO.CIM.LinetypeManager
     {
       try
       {
-        this.ViewModel.SaveSettings();
+        this.ViewModel.StoreUserSettings();
         // Bounds are stored only in the normal state; a maximised or minimised window keeps the
         // last normal bounds on disk, but the settings are still saved.
         if (this.WindowState == WindowState.Normal)
@@ -192,7 +193,7 @@ namespace TELBEZO.CIM.LinetypeManager
         {
         }
 
-        this.ViewModel.Load();
+        this.ViewModel.GetShapesAsync();
       }
       catch (System.Exception t)
       {
@@ -209,9 +210,9 @@ namespace TELBEZO.CIM.LinetypeManager
     {
       // The view model can veto closing. LinetypeManager.OnWindowClosing runs before the save, and
       // it still runs when a disabled window then cancels the close.
-      if (this.ViewModel.CanClose())
+      if (this.ViewModel.FileIsNotSaved())
       {
-        LinetypeManager.OnWindowClosing();
+        LinetypeManager.RestoreEnvironment();
 
         try
         {
@@ -248,10 +249,10 @@ namespace TELBEZO.CIM.LinetypeManager
         // The session ends before the license manager is released; the manager is nulled so a
         // second Closed pass does not dispose it twice.
         Common.EndSession();
-        if (this.ViewModel.LicenseManager != null)
+        if (this.ViewModel.licenseManager != null)
         {
-          this.ViewModel.LicenseManager.Dispose();
-          this.ViewModel.LicenseManager = null;
+          this.ViewModel.licenseManager.Dispose();
+          this.ViewModel.licenseManager = null;
         }
       }
       catch
@@ -385,7 +386,7 @@ namespace TELBEZO.CIM.LinetypeManager
     {
       try
       {
-        ((LicenseControlledViewModelBase)this.DataContext).LicenseManager.ChangeLicensing();
+        ((LicenseControlledViewModelBase)this.DataContext).licenseManager.ChangeLicensing();
       }
       catch (System.Exception s)
       {
@@ -597,7 +598,7 @@ namespace TELBEZO.CIM.LinetypeManager
         // ActualHeight / ActualWidth, so a 200 x 100 preview gives 0.5. Before layout both are 0
         // and the result is NaN; a zero width alone gives positive infinity, and nothing here
         // throws, so the view model gets these values as they are.
-        this.ViewModel.SetPreviewAspectRatio(this.imgPreview.ActualHeight / this.imgPreview.ActualWidth);
+        this.ViewModel.PreviewAspectRatio = this.imgPreview.ActualHeight / this.imgPreview.ActualWidth;
       }
       catch
       {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows;
 using System.Windows.Controls;
-using TELBEZO.Util.CIMProducts;
 using TELBEZO.RET.AppLicensing;
 using TELBEZO.Analytics;
 
@@ -21,7 +20,7 @@ namespace TELBEZO.CIM.LinetypeManager
             {
                 // Failure to read the stored setting is swallowed so the dialog still opens, with
                 // the box left at its default.
-                chkRememberWindowProperties.IsChecked = UserSettings.Instance.RememberLastWindowSizeAndPosition;
+                chkRememberWindowProperties.IsChecked = UserSettings.GetInstance().RememberLastWindowSizeAndPosition;
             }
             catch { }
         }
@@ -31,7 +30,7 @@ namespace TELBEZO.CIM.LinetypeManager
             try
             {
                 // An indeterminate check box state is stored as false.
-                UserSettings.Instance.RememberLastWindowSizeAndPosition = chkRememberWindowProperties.IsChecked.GetValueOrDefault();
+                UserSettings.GetInstance().RememberLastWindowSizeAndPosition = chkRememberWindowProperties.IsChecked.GetValueOrDefault();
                 // Saving here persists the change; closing through Cancel writes nothing, so
                 // earlier edits are not kept.
                 TELBEZO.CIM.LinetypeManager.Properties.Settings.Default.Save();
@@ -41,7 +40,7 @@ namespace TELBEZO.CIM.LinetypeManager
             catch (Exception ex)
             {
                 // Errors keep the dialog open, since Close is skipped when the save throws.
-                Common.HandleException(ex, Common.GetString(9454), this);
+                Common.ShowException(ex, Common.GetString(9454), this);
             }
         }
 
@@ -53,7 +52,7 @@ namespace TELBEZO.CIM.LinetypeManager
             }
             catch (Exception ex)
             {
-                Common.HandleException(ex, Common.GetString(9494), this);
+                Common.ShowException(ex, Common.GetString(9494), this);
             }
         }
 

@@ -7,7 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using System.Windows;
 using TELBEZO.CIM.LinetypeManager;
-using TELBEZO.Util;
+using TELBEZO.Wpf.Shared;
 
 namespace TELBEZO.CIM.LinetypeManager
 {
@@ -60,11 +60,11 @@ namespace TELBEZO.CIM.LinetypeManager
         public List<double> Scales { get { return LinetypeManager.Scales; } }
         public double Scale
         {
-            get { return linetype.Scale; }
+            get { return linetype.GetLinetypeScale(); }
             // Only the preview depends on the scale, so only PreviewImage is raised.
             set
             {
-                linetype.Scale = value;
+                linetype.SetLinetypeScale(value);
                 RaisePropertyChanged(nameof(PreviewImage));
             }
         }
@@ -151,7 +151,7 @@ namespace TELBEZO.CIM.LinetypeManager
         {
             get
             {
-                if (SelectedSegment?.Type == SegmentType.LineOrDot)
+                if (SelectedSegment?.SegmentType == SegmentType.LineOrDot)
                 {
                     return Visibility.Visible;
                 }
@@ -166,7 +166,7 @@ namespace TELBEZO.CIM.LinetypeManager
         {
             get
             {
-                if (SelectedSegment?.Type == SegmentType.Space)
+                if (SelectedSegment?.SegmentType == SegmentType.Space)
                 {
                     return Visibility.Visible;
                 }
@@ -181,7 +181,7 @@ namespace TELBEZO.CIM.LinetypeManager
         {
             get
             {
-                if (SelectedSegment?.Type == SegmentType.Text)
+                if (SelectedSegment?.SegmentType == SegmentType.Text)
                 {
                     return Visibility.Visible;
                 }
@@ -195,7 +195,7 @@ namespace TELBEZO.CIM.LinetypeManager
         {
             get
             {
-                if (SelectedSegment?.Type == SegmentType.Shape)
+                if (SelectedSegment?.SegmentType == SegmentType.Shape)
                 {
                     return Visibility.Visible;
                 }
@@ -213,7 +213,7 @@ namespace TELBEZO.CIM.LinetypeManager
         {
             get
             {
-                if (SelectedSegment?.IsText() == true)
+                if (SelectedSegment?.IsShapeOrText == true)
                 {
                     return Visibility.Visible;
                 }
@@ -239,8 +239,8 @@ namespace TELBEZO.CIM.LinetypeManager
             this.shapefiles = new ObservableCollection<ShapeFile>(shapefiles);
                // Removing the handler before adding it means this instance never has more than one
                // subscription to the progress event, even if this code runs again.
-               ProgressReporter.ProgressEvent -= ProgressReporter_ProgressEvent;
-               ProgressReporter.ProgressEvent += ProgressReporter_ProgressEvent;
+               ProgressReporter.ProgressEvent -= ReportProgress;
+               ProgressReporter.ProgressEvent += ReportProgress;
         }
 
         void Segments_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
@@ -265,7 +265,7 @@ namespace TELBEZO.CIM.LinetypeManager
         /// </summary>
         internal void CommitChanges()
         {
-            linetype?.CommitChanges();
+            linetype?.InitializePreview();
             RaisePropertyChanged(nameof(CanCommit));
             RaisePropertyChanged(nameof(Messages));
             RaisePropertyChanged(nameof(PreviewImage));
@@ -310,7 +310,7 @@ namespace TELBEZO.CIM.LinetypeManager
             get
             {
                 List<string> retval = new List<string>();
-                if (string.IsNullOrWhiteSpace(Name) || !LinetypeManager.LinetypeNameValidation.IsMatch(Name))
+                if (string.IsNullOrWhiteSpace(Name) || !LinetypeManager.LinetypeNameRegex.IsMatch(Name))
                 {
                     retval.Add("Name is not valid.");
                 }
@@ -333,13 +333,13 @@ namespace TELBEZO.CIM.LinetypeManager
         {
             get
             {
-                return SelectedSegment?.GetProperty("Length")?.Value;
+                return SelectedSegment?.GetSegmentPropertyByName("Length")?.Value;
             }
             set
             {
                 // Raising the segment's Name lets bindings that show the segment re-read it after
                 // its value changes.
-                var prop = SelectedSegment?.GetProperty("Length");
+                var prop = SelectedSegment?.GetSegmentPropertyByName("Length");
                 if (prop != null)
                 {
                     prop.Value = value;
@@ -355,11 +355,11 @@ namespace TELBEZO.CIM.LinetypeManager
         {
             get
             {
-                return SelectedSegment?.GetProperty("Distance")?.Value;
+                return SelectedSegment?.GetSegmentPropertyByName("Distance")?.Value;
             }
             set
             {
-                var prop = SelectedSegment?.GetProperty("Distance");
+                var prop = SelectedSegment?.GetSegmentPropertyByName("Distance");
                 if (prop != null)
                 {
                     prop.Value = value;
@@ -374,7 +374,7 @@ namespace TELBEZO.CIM.LinetypeManager
         {
             get
             {
-                return SelectedSegment?.GetProperty("Characters")?.Value;
+                return SelectedSegment?.GetSegmentPropertyByName("Characters")?.Value;
             }
             set
             {
@@ -382,7 +382,7 @@ namespace TELBEZO.CIM.LinetypeManager
                 // through the notification below.
                 if (!string.IsNullOrWhiteSpace(value) && !value.Contains(','))
                 {
-                    var prop = SelectedSegment?.GetProperty("Characters");
+                    var prop = SelectedSegment?.GetSegmentPropertyByName("Characters");
                     if (prop != null)
                     {
                         prop.Value = value;
@@ -399,16 +399,16 @@ namespace TELBEZO.CIM.LinetypeManager
         {
             get
             {
-                return SelectedSegment?.GetProperty("Style")?.Value;
+                return SelectedSegment?.GetSegmentPropertyByName("Style")?.Value;
             }
             // The value is upper-cased before validation and is stored upper-cased. Blank or
             // non-matching input leaves the style unchanged. The property is still raised, so the
             // control falls back to the stored value.
             set
             {
-                if (!string.IsNullOrWhiteSpace(value) && LinetypeManager.LinetypeNameValidation.IsMatch(value.ToUpper()))
+                if (!string.IsNullOrWhiteSpace(value) && LinetypeManager.LinetypeNameRegex.IsMatch(value.ToUpper()))
                 {
-                    var prop = SelectedSegment?.GetProperty("Style");
+                    var prop = SelectedSegment?.GetSegmentPropertyByName("Style");
                     if (prop != null)
                     {
                         prop.Value = value.ToUpper();
@@ -424,7 +424,7 @@ namespace TELBEZO.CIM.LinetypeManager
         {
             get
             {
-                return SelectedSegment?.GetProperty("Shape Name")?.Value;
+                return SelectedSegment?.GetSegmentPropertyByName("Shape Name")?.Value;
             }
             set
             {
@@ -432,7 +432,7 @@ namespace TELBEZO.CIM.LinetypeManager
                 // raised when the value is rejected.
                 if (!string.IsNullOrEmpty(value))
                 {
-                    var prop = SelectedSegment?.GetProperty("Shape Name");
+                    var prop = SelectedSegment?.GetSegmentPropertyByName("Shape Name");
                     if (prop != null)
                     {
                         prop.Value = value;
@@ -450,13 +450,13 @@ namespace TELBEZO.CIM.LinetypeManager
                 // Falls back to the first shape file when the selected segment has no matching
                 // "Shape File" value, or when nothing is selected. This needs ShapeFiles to hold
                 // at least one entry, because First throws on an empty collection.
-                return ShapeFiles.FirstOrDefault(l => l.Name.Equals(SelectedSegment?.GetProperty("Shape File")?.Value))??ShapeFiles.First();
+                return ShapeFiles.FirstOrDefault(l => l.Name.Equals(SelectedSegment?.GetSegmentPropertyByName("Shape File")?.Value))??ShapeFiles.First();
             }
             set
             {
                 // Does nothing when no segment is selected or the segment has no "Shape File"
                 // property.
-                var prop = SelectedSegment?.GetProperty("Shape File");
+                var prop = SelectedSegment?.GetSegmentPropertyByName("Shape File");
                 if (prop != null)
                 {
                     prop.Value = value.Name;
@@ -478,13 +478,13 @@ namespace TELBEZO.CIM.LinetypeManager
         {
             get
             {
-                return SelectedSegment?.GetProperty("X-Offset")?.Value;
+                return SelectedSegment?.GetSegmentPropertyByName("X-Offset")?.Value;
             }
             set
             {
                 // Unlike Length and Distance, this commits even when no segment or property
                 // exists.
-                var prop = SelectedSegment?.GetProperty("X-Offset");
+                var prop = SelectedSegment?.GetSegmentPropertyByName("X-Offset");
                 if (prop != null)
                 {
                     prop.Value = value;
@@ -497,11 +497,11 @@ namespace TELBEZO.CIM.LinetypeManager
         {
             get
             {
-                return SelectedSegment?.GetProperty("Y-Offset")?.Value;
+                return SelectedSegment?.GetSegmentPropertyByName("Y-Offset")?.Value;
             }
             set
             {
-                var prop = SelectedSegment?.GetProperty("Y-Offset");
+                var prop = SelectedSegment?.GetSegmentPropertyByName("Y-Offset");
                 if (prop != null)
                 {
                     prop.Value = value;
@@ -514,11 +514,11 @@ namespace TELBEZO.CIM.LinetypeManager
         {
             get
             {
-                return SelectedSegment?.GetProperty("Size")?.Value;
+                return SelectedSegment?.GetSegmentPropertyByName("Size")?.Value;
             }
             set
             {
-                var prop = SelectedSegment?.GetProperty("Size");
+                var prop = SelectedSegment?.GetSegmentPropertyByName("Size");
                 if (prop != null)
                 {
                     prop.Value = value;
@@ -533,11 +533,11 @@ namespace TELBEZO.CIM.LinetypeManager
         {
             get
             {
-                return SelectedSegment?.GetProperty("Rotation")?.Value;
+                return SelectedSegment?.GetSegmentPropertyByName("Rotation")?.Value;
             }
             set
             {
-                var prop = SelectedSegment?.GetProperty("Rotation");
+                var prop = SelectedSegment?.GetSegmentPropertyByName("Rotation");
                 if (prop != null)
                 {
                     prop.Value = value;
@@ -553,7 +553,7 @@ namespace TELBEZO.CIM.LinetypeManager
             {
                 // True only when the selected segment's format equals the value stored under key
                 // "1". With no selection it is false.
-                return SelectedSegment?.GetProperty("Multiple Format")?.Value == LinetypeManager.MultiplierModes["1"];
+                return SelectedSegment?.GetSegmentPropertyByName("Multiple Format")?.Value == LinetypeManager.MultiplierModes["1"];
             }
             // Setting false is ignored. Only the mode being switched on writes, so clearing the
             // other two options never overwrites the chosen format.
@@ -561,7 +561,7 @@ namespace TELBEZO.CIM.LinetypeManager
             {
                 if (value)
                 {
-                    var prop = SelectedSegment?.GetProperty("Multiple Format");
+                    var prop = SelectedSegment?.GetSegmentPropertyByName("Multiple Format");
                     if (prop != null)
                     {
                         prop.Value = LinetypeManager.MultiplierModes["1"];
@@ -576,14 +576,14 @@ namespace TELBEZO.CIM.LinetypeManager
         {
             get
             {
-                return SelectedSegment?.GetProperty("Multiple Format")?.Value == LinetypeManager.MultiplierModes["2"];
+                return SelectedSegment?.GetSegmentPropertyByName("Multiple Format")?.Value == LinetypeManager.MultiplierModes["2"];
             }
             // Same rule: only a true value writes the mode.
             set
             {
                 if (value)
                 {
-                    var prop = SelectedSegment?.GetProperty("Multiple Format");
+                    var prop = SelectedSegment?.GetSegmentPropertyByName("Multiple Format");
                     if (prop != null)
                     {
                         prop.Value = LinetypeManager.MultiplierModes["2"];
@@ -597,14 +597,14 @@ namespace TELBEZO.CIM.LinetypeManager
         {
             get
             {
-                return SelectedSegment?.GetProperty("Multiple Format")?.Value == LinetypeManager.MultiplierModes["3"];
+                return SelectedSegment?.GetSegmentPropertyByName("Multiple Format")?.Value == LinetypeManager.MultiplierModes["3"];
             }
             // Same rule: only a true value writes the mode.
             set
             {
                 if (value)
                 {
-                    var prop = SelectedSegment?.GetProperty("Multiple Format");
+                    var prop = SelectedSegment?.GetSegmentPropertyByName("Multiple Format");
                     if (prop != null)
                     {
                         prop.Value = LinetypeManager.MultiplierModes["3"];

@@ -9,7 +9,7 @@ using System.Windows;
 namespace TELBEZO.CIM.LinetypeManager.Properties
 {
     [GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0"), DebuggerNonUserCodeAttribute, CompilerGeneratedAttribute]
-    internal class Resources
+    internal partial class Resources
     {
         private static ResourceManager resourceMan;
 

@@ -13,7 +13,7 @@ namespace TELBEZO.CIM.LinetypeManager.ViewModels
         {
             // The list is fixed at construction: linetypes that stop requiring correction later
             // stay listed.
-            linetypesToBeCorrected = new ReadOnlyCollection<ImportedLinetype>(linetypes.Where(l => l.RequiresCorrection()).ToList());
+            linetypesToBeCorrected = new ReadOnlyCollection<ImportedLinetype>(linetypes.Where(l => l.IsUndeterminedRotation).ToList());
             foreach (ImportedLinetype lt in LinetypesToBeCorrected)
             {
                 // Start with nothing selected so the rotation combo box begins disabled and blank.
@@ -21,7 +21,7 @@ namespace TELBEZO.CIM.LinetypeManager.ViewModels
             }
         }
 
-        public bool IsComboboxEnabled => LinetypesToBeCorrected.Count(l => l.IssSelected) > 0;
+        public bool IsComboboxEnabled => LinetypesToBeCorrected.Count(l => l.IsSelected) > 0;
 
         /// <summary>
         /// OK stays disabled while any listed linetype still has an undetermined rotation; an empty
@@ -33,7 +33,7 @@ namespace TELBEZO.CIM.LinetypeManager.ViewModels
         {
             get
             {
-                string[] rotationTypes = LinetypesToBeCorrected.Where(lt => lt.IssSelected).Select(lt => lt.RotationType).ToArray();
+                string[] rotationTypes = LinetypesToBeCorrected.Where(lt => lt.IsSelected).Select(lt => lt.RotationType).ToArray();
                 // No selection gives null, so the combo box shows nothing.
                 if (rotationTypes.Length == 0)
                 {
@@ -47,7 +47,7 @@ namespace TELBEZO.CIM.LinetypeManager.ViewModels
             set
             {
                 // Applies the chosen rotation to every selected row at once.
-                foreach (ImportedLinetype lt in LinetypesToBeCorrected.Where(lt => lt.IssSelected))
+                foreach (ImportedLinetype lt in LinetypesToBeCorrected.Where(lt => lt.IsSelected))
                 {
                     lt.RotationType = value;
                 }
@@ -67,9 +67,9 @@ namespace TELBEZO.CIM.LinetypeManager.ViewModels
         /// </summary>
         private static readonly ReadOnlyCollection<ViewModelItem> rotationTypeOptions = new ReadOnlyCollection<ViewModelItem>(new List<ViewModelItem>
         {
-            new ViewModelItem(Common.GetString(482), LinetypeManager.RotationTypes[Common.GetString(482)]),
-            new ViewModelItem(Common.GetString(3604), LinetypeManager.RotationTypes[Common.GetString(3604)]),
-            new ViewModelItem(Common.GetString(3666), LinetypeManager.RotationTypes[Common.GetString(3666)]),
+            new ViewModelItem(Common.GetString(482), LinetypeManager.paperSizes[Common.GetString(482)]),
+            new ViewModelItem(Common.GetString(3604), LinetypeManager.paperSizes[Common.GetString(3604)]),
+            new ViewModelItem(Common.GetString(3666), LinetypeManager.paperSizes[Common.GetString(3666)]),
         });
 
         /// <summary> Gets item sources containing strings to populate ComboBoxes with source information </summary>

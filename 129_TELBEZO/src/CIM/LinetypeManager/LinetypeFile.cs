@@ -165,7 +165,7 @@ namespace TELBEZO.CIM.LinetypeManager
             // applied to that view.
             foreach (Linetype lt in CollectionViewSource.GetDefaultView(Linetypes))
             {
-                buff.Add(lt.GetStandardLine());
+                buff.Add(lt.GetCode());
                 // Only the written text changes; the stored CodeLine2 keeps "@=ToSeriesNom".
                 buff.Add(renameStandard ? lt.CodeLine2.Replace("@=ToSeriesNom", "@=ToSeriesBeginAdjust") : lt.CodeLine2);
             }
@@ -207,7 +207,7 @@ namespace TELBEZO.CIM.LinetypeManager
 
             foreach (Linetype lt in Linetypes)
             {
-                foreach (string seg in lt.GetSegments())
+                foreach (string seg in lt.GetDuplicateNames())
                 {
                     if (!processedSegments.Contains(seg, StringComparer.InvariantCultureIgnoreCase))
                     {

@@ -1,9 +1,7 @@
 using Autodesk.AutoCAD.ApplicationServices;
-using TELBEZO.SELTEVIA.LinetypeManager.Properties;
-using TELBEZO.Components.Common.Support;
-using TELBEZO.MessageBoxEx;
+using TELBEZO.CIM.LinetypeManager.Properties;
 using TELBEZO.RET.AppLicensing.Usage.Models;
-using TELBEZO.Util;
+using TELBEZO.Wpf.Shared;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -14,9 +12,9 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Media.Imaging;
 
-namespace TELBEZO.SELTEVIA.LinetypeManager
+namespace TELBEZO.CIM.LinetypeManager
 {
-    class ViewModelMain : LicenseControlledViewModelBase
+    partial class ViewModelMain : LicenseControlledViewModelBase
     {
         #region **Properties
 
@@ -130,17 +128,17 @@ namespace TELBEZO.SELTEVIA.LinetypeManager
 
         public double Scale
         {
-            get => UserSettings.Settings.Scale;
+            get => UserSettings.GetInstance().Scale;
             set
             {
-                UserSettings.Settings.Scale = value;
+                UserSettings.GetInstance().Scale = value;
                 // All loaded previews are rescaled whenever the scale changes. The value is also
                 // stored in the user settings.
                 if (_LinetypeFile != null)
                 {
                     foreach (Linetype lt in _LinetypeFile.Linetypes)
                     {
-                        lt.RescalePreviewImage(value);
+                        lt.SetLinetypeScale(value);
                     }
                 }
                 OnPropertyChanged(nameof(Scale));
@@ -189,11 +187,11 @@ namespace TELBEZO.SELTEVIA.LinetypeManager
 
             // A missing or unreadable last file falls back to an empty, unsaved LinetypeFile, so
             // _LinetypeFile is never null after construction.
-            if (!string.IsNullOrWhiteSpace(UserSettings.Settings.LastOpenedFile) && File.Exists(UserSettings.Settings.LastOpenedFile))
+            if (!string.IsNullOrWhiteSpace(UserSettings.GetInstance().LastOpenedFile) && File.Exists(UserSettings.GetInstance().LastOpenedFile))
             {
                 try
                 {
-                    _LinetypeFile = new LinetypeFile(UserSettings.Settings.LastOpenedFile);
+                    _LinetypeFile = new LinetypeFile(UserSettings.GetInstance().LastOpenedFile);
                 }
                 catch
                 {
@@ -223,9 +221,9 @@ namespace TELBEZO.SELTEVIA.LinetypeManager
                     // file was replaced.
                     OnPropertyChanged(null);
 
-                    if (_LinetypeFile.InvalidLinetypes.Count > 0)
+                    if (_LinetypeFile.GetLoadErrors().Count > 0)
                     {
-                        MessageBox.Show(Resources.UserMsg_FoundInvalidLinetypesInFile + Environment.NewLine + Environment.NewLine + string.Join(Environment.NewLine + Environment.NewLine, _LinetypeFile.InvalidLinetypes), Resources.UserMsg_BadLinetypesFound, MessageBoxButton.OK, MessageBoxImage.Warning);
+                        MessageBox.Show(Resources.UserMsg_FoundInvalidLinetypesInFile + Environment.NewLine + Environment.NewLine + string.Join(Environment.NewLine + Environment.NewLine, _LinetypeFile.GetLoadErrors()), Resources.UserMsg_BadLinetypesFound, MessageBoxButton.OK, MessageBoxImage.Warning);
                     }
                 }
             });
@@ -258,7 +256,7 @@ namespace TELBEZO.SELTEVIA.LinetypeManager
                         LoadShapes(90, Resources.UserMsg_LoadingShapes, STAppLicensingConstants.MODULE_NAME, true);
                         // Setting Scale re-renders every preview at the scale chosen in the
                         // dialog, not only the new one.
-                        Scale = lt.SelectedScale;
+                        Scale = lt.GetLinetypeScale();
                     }
                 }
                 finally
@@ -286,13 +284,13 @@ namespace TELBEZO.SELTEVIA.LinetypeManager
         #region **Methods
         private void OpenNewLinetypeWindow(MainWindow window)
         {
-            ControlsHelpers.HideWhile(window, () => LinetypeManager.SelectLinetypes(_LinetypeFile, window));
+            ControlsHelpers.RunCommand(window, () => LinetypeManager.ImportFromDWG(_LinetypeFile, window));
             StopPreviewingImages();
         }
 
         private void OpenInsertLinetypeWindow(Window parentWindow)
         {
-            LinetypeManager.InsertLinetypes(parentWindow, SelectedLinetypes.ToList());
+            LinetypeManager.ImportLinetypes(parentWindow, SelectedLinetypes.ToList());
             StopPreviewingImages();
         }
 
@@ -305,7 +303,7 @@ namespace TELBEZO.SELTEVIA.LinetypeManager
                     List<string> usedNames;
                     // The dialog works on a fresh Linetype built from the code lines, so
                     // cancelling leaves the selected one untouched.
-                    Linetype biased = new Linetype(SelectedLinetype.CodeLine1, SelectedLinetype.CodeLine2);
+                    Linetype biased = new Linetype(SelectedLinetype.GetCode(), SelectedLinetype.CodeLine2);
                     if (isCopy)
                     {
                         biased.Name = "Copy";
@@ -338,7 +336,7 @@ namespace TELBEZO.SELTEVIA.LinetypeManager
                             _LinetypeFile.Linetypes.RemoveAt(index);
                         }
                         LoadShapes(90, Resources.UserMsg_LoadingShapes, STAppLicensingConstants.MODULE_NAME, true);
-                        Scale = lt.SelectedScale;
+                        Scale = lt.GetLinetypeScale();
                     }
                 }
                 finally
@@ -359,8 +357,8 @@ namespace TELBEZO.SELTEVIA.LinetypeManager
             {
                 // The dialog result takes the main window's current aspect ratio. A cancelled or
                 // closed dialog gives null.
-                ltWindow.BiasedLinetype.PreviewAspectRatio = PreviewAspectRatio;
-                return ltWindow.BiasedLinetype;
+                ltWindow.Linetype.PreviewAspectRatio = PreviewAspectRatio;
+                return ltWindow.Linetype;
             }
 
             return null;
@@ -433,7 +431,7 @@ namespace TELBEZO.SELTEVIA.LinetypeManager
                 try
                 {
                     LoadShapes(-1, Resources.UserMsg_CreatingShapeTable, STAppLicensingConstants.MODULE_NAME, true);
-                    ShapeFiles = LinetypeManager.GetShapeTable(paths);
+                    ShapeFiles = LinetypeManager.ReadShapeFiles(paths);
                     LoadShapes(100, "Shape table created.", "", true);
                 }
                 catch (Exception ex)
@@ -478,7 +476,7 @@ namespace TELBEZO.SELTEVIA.LinetypeManager
         internal bool FileIsNotSaved()
         {
             bool cancelled = true;
-            if (_LinetypeFile.IsModified())
+            if (_LinetypeFile.GetMinimalChangesMade())
             {
                 cancelled = false;
                 MessageBoxResult result = MessageBox.Show(Resources.UserMsg_FileHasBeenModified, Resources.UserMsg_PromptToSaveFile, MessageBoxButton.YesNoCancel, MessageBoxImage.Question);
@@ -499,7 +497,7 @@ namespace TELBEZO.SELTEVIA.LinetypeManager
         internal void StoreUserSettings()
         {
             // Stores an empty or null path when no file is open.
-            UserSettings.Settings.LastOpenedFile = _LinetypeFile?.FilePath;
+            UserSettings.GetInstance().LastOpenedFile = _LinetypeFile?.FilePath;
         }
 
         internal void DeleteSelectedLinetypes()
