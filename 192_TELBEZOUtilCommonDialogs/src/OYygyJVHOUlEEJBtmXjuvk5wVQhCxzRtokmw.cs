@@ -59,6 +59,9 @@ namespace TELBEZO.Util.CommonDialogs
         ProductPlusEmailAddress = Support,
         NewFeature = Feature,
         // The name older add-ins (160) use for Support (one meaning, two names).
-        General = Support
+        General = Support,
+        // Names ProjectFileUpgrader gives a support request and a priority one (both are sent as support).
+        RequestSupport = Support,
+        PrioritySupport = Support
     }
 }
