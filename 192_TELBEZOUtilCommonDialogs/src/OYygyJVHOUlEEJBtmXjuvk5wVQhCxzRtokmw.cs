@@ -62,6 +62,8 @@ namespace TELBEZO.Util.CommonDialogs
         General = Support,
         // Names ProjectFileUpgrader gives a support request and a priority one (both are sent as support).
         RequestSupport = Support,
-        PrioritySupport = Support
+        PrioritySupport = Support,
+        // Name LinetypeManager's support button gives a support request.
+        CIMSupportFAQ = Support
     }
 }

@@ -53,17 +53,25 @@ namespace Autodesk.AutoCAD.DatabaseServices
             }
         }
 
-        /// <summary>Adds the linetype of that name from a .lin file ("*NAME,description" followed by its pattern line).</summary>
+        /// <summary>
+        /// Adds the linetype of that name from a .lin file ("*NAME,description" followed by its pattern line, whose
+        /// dashes, texts and shapes the record takes).
+        /// </summary>
         public void LoadLineTypeFile(string ltypeName, string filename)
         {
-            var header = File.ReadAllLines(filename).Select(l => l.Trim())
-                .FirstOrDefault(l => l.StartsWith("*") && string.Equals(l.Substring(1).Split(',')[0].Trim(), ltypeName, StringComparison.OrdinalIgnoreCase));
-            if (header == null) throw new Runtime.Exception(Runtime.ErrorStatus.KeyNotFound, ltypeName + " is not in " + filename);
+            var lines = File.ReadAllLines(filename).Select(l => l.Trim()).ToList();
+            var at = lines.FindIndex(l => l.StartsWith("*") && string.Equals(l.Substring(1).Split(',')[0].Trim(), ltypeName, StringComparison.OrdinalIgnoreCase));
+            if (at < 0) throw new Runtime.Exception(Runtime.ErrorStatus.KeyNotFound, ltypeName + " is not in " + filename);
+            var header = lines[at];
             var comma = header.IndexOf(',');
             var description = comma < 0 ? string.Empty : header.Substring(comma + 1).Trim();
             var table = (LinetypeTable)Lookup(LinetypeTableId.Handle.Value);
             if (!table.Has(ltypeName))
-                table.Add(new LinetypeTableRecord { Name = header.Substring(1, (comma < 0 ? header.Length : comma) - 1).Trim(), AsciiDescription = description, Comments = description });
+            {
+                var record = new LinetypeTableRecord { Name = header.Substring(1, (comma < 0 ? header.Length : comma) - 1).Trim(), AsciiDescription = description, Comments = description };
+                if (at + 1 < lines.Count) AddDashes(record, lines[at + 1], filename);
+                table.Add(record);
+            }
         }
 
         /// <summary>The lineweight closest to a width in hundredths of a millimetre (the thinner one of two as close).</summary>

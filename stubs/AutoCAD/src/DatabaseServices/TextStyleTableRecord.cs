@@ -1,7 +1,7 @@
 // Stand-in for Autodesk.AutoCAD.DatabaseServices.TextStyleTableRecord.
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public class TextStyleTableRecord : SymbolTableRecord
+    public partial class TextStyleTableRecord : SymbolTableRecord
     {
     }
 }
