@@ -61,8 +61,7 @@ namespace AcadHost
             }
 
             var method = types.SelectMany(t => t.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static))
-                              .FirstOrDefault(m => m.GetCustomAttributes<CommandMethodAttribute>()
-                                                    .Any(a => string.Equals(a.GlobalName, command, StringComparison.OrdinalIgnoreCase)));
+                              .FirstOrDefault(m => IsCommand(m, command));
             if (method == null)
             {
                 Console.Error.WriteLine("Unknown command: " + command);
@@ -90,6 +89,21 @@ namespace AcadHost
             Console.WriteLine();
             Console.WriteLine("Saved: " + drawing);
             return 0;
+        }
+
+        // A method whose signature names a type Mono can't load (WPF's) can't be read here; a command takes nothing and
+        // returns nothing, so such a method is none.
+        private static bool IsCommand(MethodInfo method, string command)
+        {
+            try
+            {
+                return method.GetCustomAttributes<CommandMethodAttribute>()
+                             .Any(a => string.Equals(a.GlobalName, command, StringComparison.OrdinalIgnoreCase));
+            }
+            catch (System.Exception e) when (e is TypeLoadException || e is FileNotFoundException)
+            {
+                return false;
+            }
         }
 
         private static Type[] LoadableTypes(Assembly assembly)
