@@ -50,8 +50,7 @@ namespace TELBEZO.CIM.LinetypeManager
                     return null;
                 }
 
-                // Each text segment is read through its new properties, so pending changes count
-                // as well as stored values.
+                // Each text and shape segment gives the key of its rotation's kind.
                 var rotationTypes = Segments.Where(s => s.IsShapeOrText).Select(s => s.GetSegmentPropertyByName(LinetypeConstants.Color).Value).ToArray();
                 if (0 == rotationTypes.Length)
                 {

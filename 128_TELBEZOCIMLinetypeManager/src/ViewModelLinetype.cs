@@ -207,7 +207,7 @@ namespace TELBEZO.CIM.LinetypeManager
         }
 
         /// <summary>
-        /// Depends on the segment's IsText result rather than on its Type.
+        /// Depends on the segment's IsShapeOrText result rather than on its SegmentType.
         /// </summary>
         public Visibility ShapeOrTextControlVisibility
         {

@@ -1,6 +1,6 @@
 // Part of the AutoCAD stand-in (no AutoCAD counterpart): reads and writes a Database as plain JSON.
-// A drawing made by hand may list only its objects: missing tables are built, layers, linetypes and text styles without an owner
-// join their tables, entities without an owner go to model space and layers they name are added.
+// A drawing made by hand may list only its objects: missing tables are built, layers, linetypes and text styles
+// without an owner join their tables, entities without an owner go to model space and layers they name are added.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
