@@ -24,6 +24,8 @@ namespace TELBEZO.Util.CommonDialogs
         VisionForCivil3D = CIMTools,
         // Name PartsSwapper (130) gives the Civil 3D family.
         CivilCAD = CIMTools,
+        // Name FeatureLine2Alignment (118) gives the Civil 3D family.
+        CROSSCUTTING = CIMTools,
     }
     public enum DesktopSessionType
     {
@@ -60,9 +62,15 @@ namespace TELBEZO.Util.CommonDialogs
         NewFeature = Feature,
         // The name older add-ins (160) use for Support (one meaning, two names).
         General = Support,
+        // Names ParameterJammer (166) gives a support request about Revit or the website, and a sales question.
+        Revit = Support,
+        Website = Support,
+        Sales = Question,
         // Names ProjectFileUpgrader gives a support request and a priority one (both are sent as support).
         RequestSupport = Support,
         PrioritySupport = Support,
+        // Name FeatureLine2Alignment (118) gives a support request from its Civil 3D product.
+        Civil3D = Support,
         // Name LinetypeManager's support button gives a support request.
         CIMSupportFAQ = Support
     }
