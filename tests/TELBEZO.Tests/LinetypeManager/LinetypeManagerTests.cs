@@ -6,6 +6,7 @@ using Autodesk.AutoCAD.DatabaseServices;
 using TELBEZO.CIM.LinetypeManager;
 using TELBEZO.Tests.Acad;
 using Xunit;
+using SegmentType = TELBEZO.CIM.LinetypeManager.SegmentType;
 
 namespace TELBEZO.Tests.LinetypeManager
 {
