@@ -7,7 +7,6 @@ using System.Windows.Input;
 using Autodesk.AutoCAD.DatabaseServices;
 using TELBEZO.CIM.AutoGrader.Windows;
 using TELBEZO.Wpf.Shared;
-using TELBEZO.Wpf.Shared.Views.UserControls;
 using LiveCharts.Events;
 using AcadApplication = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 using Screen = System.Windows.Forms.Screen;
@@ -340,6 +339,8 @@ namespace TELBEZO.CIM.AutoGrader
                 ((AddIn)Commands.AddIn).ExceptionHandler.Show(ex, "Error editing cell", null);
             }
         }
+
+        public bool Ready { set { } }
 
         void IAutoCADAddinWindow.Show()
         {

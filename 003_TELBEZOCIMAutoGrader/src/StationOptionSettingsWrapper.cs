@@ -3,7 +3,6 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.Civil;
 using Autodesk.Civil.ApplicationServices;
 using Autodesk.Civil.DatabaseServices;
-using Autodesk.Civil.Runtime;
 using Autodesk.Civil.Settings;
 using TELBEZO.C3D.Shared.Classes;
 using System;

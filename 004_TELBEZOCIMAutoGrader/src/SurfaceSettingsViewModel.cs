@@ -1,9 +1,7 @@
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.Civil.ApplicationServices;
 using Autodesk.Civil.Settings;
-using TELBEZO.C3D.Shared.DataTypes;
 using TELBEZO.C3D.Shared.ViewModels;
-using TELBEZO.CIM.AutoGrader.Classes;
 using TELBEZO.CIM.AutoGrader.Enums;
 using TELBEZO.CIM.AutoGrader.Windows;
 using TELBEZO.Wpf.Shared.Commands;

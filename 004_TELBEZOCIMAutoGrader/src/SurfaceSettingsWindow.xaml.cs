@@ -1,4 +1,3 @@
-using TELBEZO.C3D.Shared.ExceptionHandling;
 using System;
 using System.Text.RegularExpressions;
 using System.Windows;

@@ -7,14 +7,11 @@ using Autodesk.AutoCAD.Runtime;
 using Autodesk.Civil;
 using Autodesk.Civil.DatabaseServices;
 using Autodesk.Civil.DatabaseServices.Styles;
-using Autodesk.Civil.Settings.Applied;
 using TELBEZO.CIM.AutoGrader.Enums;
-using TELBEZO.CIM.AutoGrader.Models;
 using TELBEZO.Wpf.Shared;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static TELBEZO.CIM.AutoGrader.Services.AutoCadServices;
 
 namespace TELBEZO.CIM.AutoGrader
 {
@@ -28,7 +25,6 @@ namespace TELBEZO.CIM.AutoGrader
         /// <summary>
         /// Gets the current AutoCAD Document object.
         /// </summary>
-        internal static Document Document => Application.DocumentManager.MdiActiveDocument;
 
         private static ObjectId CreateTemporaryParentLineByStation(ObjectId parentLineId, double minRange, double maxRange)
         {

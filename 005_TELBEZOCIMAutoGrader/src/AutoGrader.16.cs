@@ -10,7 +10,6 @@ using Autodesk.Civil.DatabaseServices;
 using System.Windows;
 using System.Linq;
 using TELBEZO.CIM.AutoGrader.Enums;
-using TELBEZO.CIM.AutoGrader.Core;
 using System.Windows.Documents;
 using Autodesk.AutoCAD.Windows;
 using Newtonsoft.Json;

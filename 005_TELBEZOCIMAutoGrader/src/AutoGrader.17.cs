@@ -7,19 +7,14 @@ using AcApp = Autodesk.AutoCAD.ApplicationServices.Application;
 
 using AcRx = Autodesk.AutoCAD.Runtime;
 using AcDb = Autodesk.AutoCAD.DatabaseServices;
-using AcCom = Autodesk.AutoCAD.Windows.Data;
+using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.Civil.DatabaseServices;
 using System.Diagnostics.CodeAnalysis;
 using TELBEZO.Wpf.Shared;
 using TELBEZO.CIM.AutoGrader.Enums;
-using TELBEZO.CIM.AutoGrader.Model;
 using Autodesk.Civil;
 using Civil = Autodesk.Civil;
-using TELBEZO.CIM.AutoGrader.Exceptions;
-using TELBEZO.CIM.AutoGrader.Dialogs;
 using System.Windows;
-using DataType = Autodesk.AutoCAD.DatabaseServices.DataType;
-using MillimeterAsInternalConverter = TELBEZO.CIM.AutoGrader.Dialogs.MillimeterAsInternalConverter;
 
 #endregion
 

@@ -7,21 +7,9 @@ using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.Civil.DatabaseServices;
 using Autodesk.Civil.DatabaseServices.Styles;
-using Autodesk.Civil.SettingsMigration;
 using Autodesk.Civil.Settings;
-using Autodesk.Civil.Settings.Styles;
-using Autodesk.Aec.Geometry;
-using TELBEZO.AutoCAD.Storage2025;
-using TELBEZO.AutoCAD.Storage2025.Alignments;
-using TELBEZO.AutoCAD.Storage2025.C3DStyles;
-using TELBEZO.AutoCAD.Storage2025.FeatureLines;
-using TELBEZO.AutoCAD.Storage2025.SliceRanges;
-using TELBEZO.AutoCAD.Storage2025.Surfaces;
 using TELBEZO.C3D.Shared.Extension;
-using TELBEZO.C3D.Shared.VersionInfo;
-using TELBEZO.CIM.AutoGrader.Properties;
 using TELBEZO.Products.Data;
-using TELBEZO.Wpf.Shared.Extension;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -34,13 +22,8 @@ namespace TELBEZO.CIM.AutoGrader
     using System.Data;
     using System.Drawing.Imaging;
     using System.Security.Cryptography;
-    using Automation;
-    using Authentication.Shared.Tokens;
-    using TELBEZO.Products.Data.EndPoints;
-    using TELBEZO.Wpf.Shared.Helpers;
     using Microsoft.Win32;
     using System.Windows;
-    using Util.LoggingTools.Loggers;
 
     internal partial class AutoGrader : TELBEZO.Wpf.Shared.ProgressReporter
     {

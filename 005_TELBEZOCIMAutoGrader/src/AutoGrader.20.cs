@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 
 using TELBEZO.Analytics.Shared;
-using TELBEZO.AutoCAD.Storage2025;
 using TELBEZO.Products.Data;
 using TELBEZO.Util.DebugTools;
 using TELBEZO.Util.LoggingTools;
@@ -12,7 +11,6 @@ using TELBEZO.Wpf.Shared;
 
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
-using Autodesk.AutoCAD.DatabaseServices.Filters;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.GraphicsInterface;
 using Autodesk.AutoCAD.Runtime;
@@ -25,7 +23,7 @@ using Polyline3d = Autodesk.AutoCAD.DatabaseServices.Polyline3d;
 
 namespace TELBEZO.CIM.AutoGrader
 {
-	internal class AutoGrader : ProgressReporter
+	internal partial class AutoGrader : ProgressReporter
 	{
 		/// <summary>
 		/// Returns the nearest point where a 2D ray from the anchor along perpVector crosses any

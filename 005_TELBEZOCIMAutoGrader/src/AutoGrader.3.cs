@@ -6,7 +6,6 @@ using Autodesk.AutoCAD.Runtime;
 using Autodesk.Civil;
 using Autodesk.Civil.DatabaseServices;
 using Autodesk.Civil.DatabaseServices.Styles;
-using TELBEZO.Util.IO;
 using TELBEZO.Wpf.Shared;
 using System;
 using System.Collections.Concurrent;
@@ -21,8 +20,6 @@ using System.Runtime.InteropServices;
 using Autodesk.Aec.DatabaseServices;
 using Autodesk.AutoCAD.Internal;
 using Autodesk.AutoCAD.EditorInput;
-using Autodesk.Aec.Geometry;
-using static Autodesk.Civil.Applications.ColorPalette;
 using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 using Exception = System.Exception;
 

@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using TELBEZO.CIM.AutoGrader.Class_Files;
 
 using Autodesk.AutoCAD.ApplicationServices;
 using AAApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
@@ -16,11 +15,9 @@ using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.EditorInput;
 
 using Autodesk.Civil.DatabaseServices;
-using Autodesk.AutoCAD.PlottingServices;
 
 using Autodesk.Aec.DatabaseServices;
 
-using Autodesk.Civil.DatabaseServices.Selection;
 using Autodesk.Civil.DatabaseServices.Styles;
 
 using Database = Autodesk.AutoCAD.DatabaseServices.Database;
@@ -28,8 +25,6 @@ using Polyline = Autodesk.AutoCAD.DatabaseServices.Polyline;
 using Entity = Autodesk.Aec.DatabaseServices.Entity;
 
 using acApp = Autodesk.AutoCAD.ApplicationServices.Application;
-using TELBEZO.CIM.AutoGrader.Station_and_Offset;
-using Section = Autodesk.AutoCAD.DatabaseServices.Section;
 using CivApp = Autodesk.Civil.ApplicationServices;
 using System.IO;
 

@@ -8,7 +8,6 @@ using Autodesk.Civil.ApplicationServices;
 using Autodesk.Civil.DatabaseServices;
 using Autodesk.Civil.Settings;
 using TELBEZO.CIM.AutoGrader.Enums;
-using TELBEZO.CIM.AutoGrader.Model;
 using TELBEZO.Wpf.Shared;
 using System;
 using System.Collections.Generic;

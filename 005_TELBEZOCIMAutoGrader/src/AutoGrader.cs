@@ -18,10 +18,8 @@ namespace TELBEZO.CIM.AutoGrader
 {
     internal partial class AutoGrader : ProgressReporter
     {
-        internal const string NONE = "<none>";
 
         static public CivilDocument _CivilDoc => CivilApplication.ActiveDocument;
-        internal static Document Document => Application.DocumentManager.CurrentDocument;
         internal static string DrawingPrecision => Document.Database.Luprec.ToString();
 
         public static void MainMethod(object parameter)
@@ -365,11 +363,6 @@ namespace TELBEZO.CIM.AutoGrader
             return dwgLayers;
         }
 
-        /// <summary>
-        /// This cache is static, so it outlives a single call and is not tied to one drawing; once
-        /// it is filled, the database is no longer read.
-        /// </summary>
-        static List<string> _AllSiteNames = new List<string>();
         /// <summary>
         /// this gets all sites in the drawing and returns them as a list as a workaround
         /// </summary>

@@ -1,6 +1,5 @@
 using TELBEZO.C3D.Shared.ViewModels;
 using TELBEZO.CIM.AutoGrader.Enums;
-using TELBEZO.CIM.AutoGrader2025;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

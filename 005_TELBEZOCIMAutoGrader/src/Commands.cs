@@ -3,7 +3,6 @@ using Autodesk.AutoCAD.ApplicationServices.Core;
 using Autodesk.AutoCAD.Runtime;
 using TELBEZO.AutoCAD.Storage;
 using TELBEZO.C3D.Shared;
-using TELBEZO.CIM.AutoGrader.ProfileView.FlowChart;
 using TELBEZO.Wpf.Shared;
 using TELBEZO.Wpf.Shared.Logging;
 using System;

@@ -1,4 +1,3 @@
-using Autodesk.Civil.Runtime;
 using TELBEZO.AutoCAD.Storage;
 
 namespace TELBEZO.CIM.AutoGrader

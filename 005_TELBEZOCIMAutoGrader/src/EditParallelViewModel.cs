@@ -1,10 +1,8 @@
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
-using TELBEZO.AutoCAD.Geometry;
 using TELBEZO.C3D.Shared;
 using TELBEZO.C3D.Shared.Utils;
 using TELBEZO.CIM.AutoGrader.Enums;
-using TELBEZO.CIM.AutoGrader.Utils;
 using TELBEZO.Wpf.Shared;
 using System;
 using System.Collections.Generic;

@@ -3,8 +3,6 @@ using System.Windows.Input;
 using System.Linq;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
-using TELBEZO.C3D.CustomLineGrading.Models;
-using TELBEZO.CIM.AutoGrader.Wrappers2;
 using TELBEZO.CIM.AutoGrader.Windows;
 using TELBEZO.CIM.AutoGrader.Enums;
 using Autodesk.Civil.DatabaseServices;
@@ -14,20 +12,12 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.Civil.Settings;
-using TELBEZO.CIM.AutoGrader.Helpers;
 using TELBEZO.C3D.Shared.ViewModels;
-using TELBEZO.C3D.Shared.Extensions;
-using TELBEZO.CIM.AutoGrader.Windows2;
 using capp = Autodesk.Civil.ApplicationServices.CivilApplication;
 using TELBEZO.C3D.Shared;
 using TELBEZO.C3D.Shared.Classes;
 using TELBEZO.C3D.Shared.ViewModels.Windows;
-using TELBEZO.C3D.Shared.Models;
-using TELBEZO.C3D.Shared.Services;
 using TELBEZO.C3D.Shared.Utils;
-using TELBEZO.CIM.AutoGrader.Helpers2;
-using TELBEZO.CIM.AutoGrader.Helpers.Extensions;
-using TELBEZO.C3D.Shared.Helpers;
 
 namespace TELBEZO.CIM.AutoGrader
 {

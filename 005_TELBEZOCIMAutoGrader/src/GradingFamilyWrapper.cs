@@ -11,7 +11,6 @@ using LiveCharts;
 using LiveCharts.Defaults;
 using LiveCharts.Wpf;
 
-using NetSdkExample;
 
 using System;
 using System.Collections;
@@ -30,7 +29,6 @@ using Autodesk.Civil.Settings;
 using Autodesk.Civil;
 using TELBEZO.Licensing;
 
-using CiviVComponents;
 
 namespace TELBEZO.CIM.AutoGrader
 {

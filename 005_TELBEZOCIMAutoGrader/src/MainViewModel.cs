@@ -15,10 +15,8 @@ using TELBEZO.C3D.Shared;
 using TELBEZO.C3D.Shared.Classes;
 using TELBEZO.C3D.Shared.Utils;
 using TELBEZO.C3D.Shared.ViewModels;
-using TELBEZO.Util.DebugTools.Diagnostics;
 using TELBEZO.Wpf.Shared;
 using TELBEZO.Wpf.Shared.Licensing;
-using TELBEZO.Wpf.Shared.Props;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using System;
@@ -33,12 +31,9 @@ using System.Windows.Input;
 using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 using TELBEZO.CIM.AutoGrader;
 using TELBEZO.CIM.AutoGrader.Windows;
-using TELBEZO.CIM.AutoGrader.Classes;
-using TELBEZO.CIM.AutoGrader.Abstractions;
 using TELBEZO.CIM.AutoGrader.Enums;
 using TELBEZO.Accounts.Shared.Models;
 using TELBEZO.Util.DebugTools;
-using TELBEZO.Wpf.Shared.Enums;
 using TELBEZO.Analytics.Shared;
 #pragma warning disable RCS1087
 #pragma warning disable RCS1213

@@ -6,7 +6,6 @@ using Autodesk.Civil.DatabaseServices;
 using TELBEZO.C3D.Shared.ViewModels;
 using TELBEZO.CIM.AutoGrader.Windows;
 using TELBEZO.Wpf.Shared.Commands;
-using TELBEZO.Wpf.Shared.Contracts;
 using TELBEZO.Wpf.Shared.Handles;
 using TELBEZO.Wpf.Shared.Models;
 using TELBEZO.Wpf.Shared.ViewModels;

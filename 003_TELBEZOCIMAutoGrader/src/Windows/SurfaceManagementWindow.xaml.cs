@@ -1,4 +1,3 @@
-using TELBEZO.CIM.AutoGrader.Core.Plugin.MultiPartEdit;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,6 +1,5 @@
 using TELBEZO.C3D.Shared.ViewModels;
 using TELBEZO.Wpf.Shared.Commands;
-using TELBEZO.Wpf.Shared.DataTypes;
 using TELBEZO.Wpf.Shared.ViewModels;
 using System;
 using System.Linq;

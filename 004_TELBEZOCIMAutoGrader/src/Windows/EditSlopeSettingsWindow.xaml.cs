@@ -1,4 +1,3 @@
-using TELBEZO.C3D.Shared.ExceptionHandling;
 using TELBEZO.CIM.AutoGrader.ViewModels;
 using System;
 using System.Text.RegularExpressions;

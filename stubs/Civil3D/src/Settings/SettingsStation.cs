@@ -3,6 +3,6 @@ namespace Autodesk.Civil.Settings
 {
     public class SettingsStation
     {
-        public Property<int> StationDelimiterPosition { get; } = new Property<int> { Value = 2 };
+        public Property<StationDelimiterPositionType> StationDelimiterPosition { get; } = new Property<StationDelimiterPositionType> { Value = StationDelimiterPositionType.Delimiter_00 };
     }
 }
