@@ -7,6 +7,7 @@ using System.Windows.Input;
 using Autodesk.AutoCAD.DatabaseServices;
 using TELBEZO.CIM.AutoGrader.Windows;
 using TELBEZO.Wpf.Shared;
+using TELBEZO.Util.UserControls.WPF;
 using LiveCharts.Events;
 using AcadApplication = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 using Screen = System.Windows.Forms.Screen;

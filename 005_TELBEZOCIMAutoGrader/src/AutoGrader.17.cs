@@ -15,6 +15,8 @@ using TELBEZO.CIM.AutoGrader.Enums;
 using Autodesk.Civil;
 using Civil = Autodesk.Civil;
 using System.Windows;
+using System;
+using System.Collections.Generic;
 
 #endregion
 

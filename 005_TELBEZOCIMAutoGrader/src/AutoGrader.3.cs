@@ -386,7 +386,7 @@ namespace TELBEZO.CIM.AutoGrader
                                 // that fence is not tested against later parents.
                                 if (lineOneLength <= intersectionFuzzFactor || lineTwoLength <= intersectionFuzzFactor)
                                 {
-                                    if (gradingFamily.SelectedStationingOption == FilterSelectedStationingOption.Include)
+                                    if (gradingFamily.SelectedStationingOption == Enums.StationingSelectionEnum.Full)
                                     {
                                         filteredFeatureLines.Add(featureHandle);
 

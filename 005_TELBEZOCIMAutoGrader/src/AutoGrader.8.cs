@@ -61,7 +61,7 @@ namespace TELBEZO.CIM.AutoGrader
 
                         //Check if grading by sta equation is selected for parent lines
                         bool isGroupingByStationing = false;
-                        if (gradingFamily.SelectedStationingOption == ParentLineStationingOptionEnum.OnLength)
+                        if (gradingFamily.SelectedStationingOption == StationingSelectionEnum.Full)
                         {
                             isGroupingByStationing = true;
                         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.AutoCAD.ApplicationServices.Core;
+using Document = Autodesk.AutoCAD.ApplicationServices.Document;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
@@ -476,7 +477,7 @@ namespace TELBEZO.CIM.AutoGrader
                                             // the child line itself. Otherwise, points are cast
                                             // perpendicular from the parent and projected onto the
                                             // child line.
-                                            if (gradingFamily.GradeExistingSettings.SelectedMeasureOption == MeasureEnum.MeasureFromAlongCurve)
+                                            if (gradingFamily.GradeExistingSettings.SelectedMeasureOption == MeasureSelectionEnum.AlongChild)
                                             {
                                                 Point3d previousCreatedPoint = parentFeatureLinePoint;
                                                 var curveStation = parentLine.GetDistAtPoint(previousCreatedPoint);

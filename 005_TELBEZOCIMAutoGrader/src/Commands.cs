@@ -11,6 +11,7 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Interop;
 using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
+using Exception = System.Exception;
 
 namespace TELBEZO.CIM.AutoGrader
 {
@@ -23,6 +24,13 @@ namespace TELBEZO.CIM.AutoGrader
         static internal Commands Instance { get; private set; }
 
         internal static CivilAddIn CivilAddIn { get; private set; }
+
+        // Other names the windows, view models and data providers use for CivilAddIn.
+        internal static CivilAddIn AddIn => CivilAddIn;
+        internal static CivilAddIn App => CivilAddIn;
+        internal static CivilAddIn CimAddin => CivilAddIn;
+        internal static CivilAddIn ThisAddIn => CivilAddIn;
+        internal static CivilAddIn GetAddIn() => CivilAddIn;
 
         private const string Command1Name = "AUTOGRADER";
 

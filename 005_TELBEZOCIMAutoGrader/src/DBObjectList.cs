@@ -3,6 +3,7 @@ using Autodesk.AutoCAD.Runtime;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using Exception = System.Exception;
 
 namespace TELBEZO.CIM.AutoGrader
 {

@@ -203,7 +203,7 @@ namespace TELBEZO.CIM.AutoGrader
                 // that selection depends on the parents. The range resets to 0 to 0 under the Full
                 // option.
                 if ((GradingFamily.SelectedLinesToGradeOption == LinesToGradeEnum.GradeExisting) &&
-                    (GradingFamily.SelectedPerpChildFilterOption == FilterOptions.Preselection))
+                    (GradingFamily.SelectedPerpChildFilterOption == FilterSelectionEnum.SelectInDrawing))
                 {
                     GradingFamily.SelectedChildFeatureLines.Clear();
                 }
@@ -1485,7 +1485,7 @@ namespace TELBEZO.CIM.AutoGrader
                 }
 
                 // If grading on existing lines - then update the child filter objects
-                if ((GradingFamily.SelectedLinesToGradeOption == LinesToGradeEnum.GradeExisting) && (GradingFamily.SelectedPerpChildFilterOption == FilterOptions.Preselection))
+                if ((GradingFamily.SelectedLinesToGradeOption == LinesToGradeEnum.GradeExisting) && (GradingFamily.SelectedPerpChildFilterOption == FilterSelectionEnum.SelectInDrawing))
                 {
                     GradingFamily.SelectedChildFeatureLines = AutoGrader.GetFilterSelectedFeatureLinesAndNonFeatureLines(GradingFamily.PerpChildFilterOptionSettings);
                     GradingFamily.SelectedChildFeatureLines = AutoGrader.FilterSelectedChildFeatureLines(GradingFamily);

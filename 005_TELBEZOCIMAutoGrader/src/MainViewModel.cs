@@ -29,6 +29,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Input;
 using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
+using Assembly = System.Reflection.Assembly;
 using TELBEZO.CIM.AutoGrader;
 using TELBEZO.CIM.AutoGrader.Windows;
 using TELBEZO.CIM.AutoGrader.Enums;

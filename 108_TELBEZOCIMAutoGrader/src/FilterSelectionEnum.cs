@@ -11,6 +11,8 @@ namespace TELBEZO.CIM.AutoGrader
         [Description("By Filter")]
         ByFilter,
         [Description("Select in Drawing")]
-        SelectInDrawing
+        SelectInDrawing,
+        [Description("No Layer")]
+        NoLayer
     }
 }

@@ -7,6 +7,7 @@ namespace TELBEZO.CIM.AutoGrader
     {
         Parallel,
         Perpendicular,
-        TemplateInsertion
+        TemplateInsertion,
+        None
     }
 }

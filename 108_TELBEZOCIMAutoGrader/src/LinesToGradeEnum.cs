@@ -4,5 +4,10 @@ namespace TELBEZO.CIM.AutoGrader
     {
         CreateAndGradeNew,
         GradeExisting,
+        GradeEnd,
+        // Other names the view models and the engine use for CreateAndGradeNew.
+        Create = CreateAndGradeNew,
+        CreateNew = CreateAndGradeNew,
+        CreateMultiple = CreateAndGradeNew
     }
 }

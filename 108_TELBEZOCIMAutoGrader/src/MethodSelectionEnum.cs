@@ -27,6 +27,17 @@ namespace TELBEZO.CIM.AutoGrader
         [Description("Target feature lines")]
         TargetFeatureLines,
         [Description("Slope to polyline")]
-        SlopeToPolyline
+        SlopeToPolyline,
+        [Description("Terminate at surface")]
+        TerminateAtSurface,
+        [Description("Slope from both end points")]
+        SlopeFromBothEndPoints,
+        [Description("Slope to curb")]
+        SlopeToCurb,
+        [Description("Swale")]
+        Swale,
+        // Other names the engine uses for DistanceAtSlope.
+        DistanceToSlope = DistanceAtSlope,
+        DistanceAndSlope = DistanceAtSlope
     }
 }

@@ -184,6 +184,10 @@ namespace TELBEZO.CIM.AutoGrader
         {
             get { return Value as string; }
         }
+        // The filters read a property's text where they keep it in a string, and hand that string back to ShouldInclude.
+        public static implicit operator string(PropertyData propertyData) => propertyData?.StringValue;
+
+        public static implicit operator PropertyData(string value) => new PropertyData(null, value);
     }
 
 

@@ -16,6 +16,8 @@ namespace TELBEZO.CIM.AutoGrader.Enums
         [Description("Low point of adjacent feature lines")]
         LowPoint,
         [Description("Mean point of adjacent feature lines")]
-        MeanPoint
+        MeanPoint,
+        [Description("None")]
+        None
     }
 }

@@ -14,5 +14,7 @@ namespace TELBEZO.CIM.AutoGrader.Enums
         UseParentLineElevation = 1,
         [Description("Interpolate start elevation")]
         InterpolateStartElevation = 2,
+        // The engine's name for UseCurrentElevation: the child line keeps its existing elevation.
+        UseExistingElevation = UseCurrentElevation,
     }
 }

@@ -12,5 +12,7 @@ namespace TELBEZO.CIM.AutoGrader.Enums
         ComponentName,
         [Description("Custom Name")]
         CustomName,
+        // The engine's name for ComponentName: each line is named after its component, numbered after the first.
+        GroupAndElevation = ComponentName,
     }
 }

@@ -13,5 +13,7 @@ namespace TELBEZO.CIM.AutoGrader.Enums
         PlaceBefore,
         [Description("Place after non-Auto Grader surface operations")]
         PlaceAfter,
+        // The engine's name for PlaceAfter.
+        LoadAfterManual = PlaceAfter,
     }
 }

@@ -24,7 +24,7 @@ namespace TELBEZO.Wpf.Shared.Exceptions
 			_fileLogger = fileLogger ?? throw new ArgumentNullException(nameof(fileLogger));
 		}
 
-		public void Show(Exception ex, string actionBeingTaken, IWin32Window ownerWindow = null)
+		public void Show(Exception ex, string actionBeingTaken = null, IWin32Window ownerWindow = null)
 		{
 			Show(ex, actionBeingTaken, _addInEnvironment.ApplicationDisplayName, ownerWindow);
 		}

@@ -21,7 +21,7 @@ namespace TELBEZO.Wpf.Shared.Exceptions
 			_appName = appName;
 		}
 
-		public void Show(Exception ex, string actionBeingTaken, IWin32Window ownerWindow = null)
+		public void Show(Exception ex, string actionBeingTaken = null, IWin32Window ownerWindow = null)
 		{
 			Show(ex, actionBeingTaken, _appName, ownerWindow);
 		}

@@ -14,7 +14,7 @@ namespace TELBEZO.Wpf.Shared.Exceptions
         /// <param name="ex">The exception returned by <c>catch</c> block.</param>
         /// <param name="actionBeingTaken">The action being taken when the exception occurred.</param>
         /// <param name="ownerWindow">The owner window.</param>
-        void Show(Exception ex, string actionBeingTaken, IWin32Window ownerWindow = null);
+        void Show(Exception ex, string actionBeingTaken = null, IWin32Window ownerWindow = null);
 
         /// <summary>
         /// Shows the exception with the specified title.

@@ -13,6 +13,8 @@ namespace TELBEZO.CIM.AutoGrader.Enums
         /// correcting the spelling breaks them.
         /// </summary>
         [Description("Non-destructive")]
-        NonDesctructive
+        NonDesctructive,
+        // The engine's name for Standard: standard breaklines with the mid-ordinate distance.
+        StandardMidpoint = Standard
     }
 }

@@ -14,6 +14,10 @@ namespace TELBEZO.CIM.AutoGrader.Enums
         [Description("Inwards")]
         Inwards,
         [Description("Outwards")]
-        Outwards
+        Outwards,
+        [Description("Automatic")]
+        Automatic,
+        [Description("Opposite side")]
+        OppositeSide
     }
 }
