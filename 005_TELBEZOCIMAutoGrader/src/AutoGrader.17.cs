@@ -17,6 +17,7 @@ using Civil = Autodesk.Civil;
 using System.Windows;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 #endregion
 

@@ -5,6 +5,9 @@ namespace Autodesk.Civil
     {
         PIPoint = 1,
         ElevationPoint = 2,
-        AllPoints = 3
+        AllPoints = 3,
+        // The names AutoGrader reads the same points by: the elevation points, and every point that shapes a surface.
+        AllElevPoints = ElevationPoint,
+        SurfaceShape = AllPoints
     }
 }

@@ -14,6 +14,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         [JsonIgnore] public double StartParam => 0;
         [JsonIgnore] public double EndParam => Length;
 
-        public double GetDistanceAtParameter(double param) => param;
+        public virtual double GetDistanceAtParameter(double param) => param;
     }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public class DBObjectCollection : List<DBObject>
+    public partial class DBObjectCollection : List<DBObject>
     {
     }
 }

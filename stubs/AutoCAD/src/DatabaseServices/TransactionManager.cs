@@ -33,7 +33,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public void QueueForGraphicsFlush() { }
         public void FlushGraphics() { }
-        public bool EnableGraphicsFlush { get; set; }
+        public void EnableGraphicsFlush(bool doIt) { }
 
         internal void End(Transaction t)
         {

@@ -1,7 +1,7 @@
 // Part of the stand-in for Autodesk.AutoCAD.EditorInput.Editor: user interaction from a modeless window, the user
 // coordinate system, asking for a point, and running a command with its answers. The commands the stand-in knows:
 // OFFSET (distance, object, point on the side to offset to; a closed outline is offset to the inside or the outside of
-// the point's side). Other commands are reported as unknown on the command line and change nothing.
+// the point's side) and OFFSETFEATURE (Editor.AutoGrader.cs). Other commands are reported as unknown on the command line and change nothing.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,9 +18,11 @@ namespace Autodesk.AutoCAD.EditorInput
         public Matrix3d CurrentUserCoordinateSystem { get; set; } = Matrix3d.Identity;
 
         /// <summary>Asks for a point, answered "x,y" or "x,y,z"; any other answer cancels.</summary>
-        public PromptPointResult GetPoint(string message)
+        public PromptPointResult GetPoint(string message) => ParsePoint(Ask(message));
+
+        private static PromptPointResult ParsePoint(string answer)
         {
-            var parts = (Ask(message) ?? string.Empty).Split(',');
+            var parts = (answer ?? string.Empty).Split(',');
             var values = new double[3];
             bool ok = parts.Length >= 2 && parts.Length <= 3;
             for (int i = 0; ok && i < parts.Length; i++)
@@ -38,14 +40,20 @@ namespace Autodesk.AutoCAD.EditorInput
                 return;
             }
 
+            if (name == "OFFSETFEATURE" && parameters.Length >= 4 && parameters[2] is ObjectId && parameters[3] is Point3d)
+            {
+                OffsetFeature(parameters);
+                return;
+            }
+
             WriteMessage("\nUnknown command \"" + name + "\".");
         }
 
-        private void Offset(double distance, ObjectId id, Point3d side)
+        private Entity Offset(double distance, ObjectId id, Point3d side)
         {
             var source = (Entity)id.GetObject(OpenMode.ForRead);
             var vertices = source.OffsetVertices();
-            if (vertices == null || vertices.Count < 2 || distance <= 0) return;
+            if (vertices == null || vertices.Count < 2 || distance <= 0) return null;
 
             bool closed = vertices.Count > 2 && vertices[0].Convert2d().IsEqualTo(vertices[vertices.Count - 1].Convert2d());
             if (closed) vertices.RemoveAt(vertices.Count - 1);
@@ -70,6 +78,7 @@ namespace Autodesk.AutoCAD.EditorInput
             copy.SetOffsetVertices(closed ? offset.Concat(new[] { offset[0] }).ToList() : offset);
             var owner = (BlockTableRecord)source.OwnerId.GetObject(OpenMode.ForWrite);
             owner.AppendEntity(copy);
+            return copy;
         }
 
         private static List<Point3d> OffsetVertices(List<Point3d> v, bool closed, double d)

@@ -6,7 +6,7 @@ using Autodesk.AutoCAD.DatabaseServices;
 
 namespace Autodesk.AutoCAD.EditorInput
 {
-    public class SelectionSet : IEnumerable<SelectedObject>
+    public partial class SelectionSet : IEnumerable<SelectedObject>
     {
         private readonly List<ObjectId> _ids;
 

@@ -1,7 +1,7 @@
 // Stand-in for Autodesk.AutoCAD.Geometry.Plane (AutoCAD geometry library).
 namespace Autodesk.AutoCAD.Geometry
 {
-    public class Plane
+    public partial class Plane
     {
         public Plane() : this(Point3d.Origin, Vector3d.ZAxis) { }
         public Plane(Point3d origin, Vector3d normal) { PointOnPlane = origin; Normal = normal; }

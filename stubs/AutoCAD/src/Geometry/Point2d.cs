@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.AutoCAD.Geometry
 {
-    public struct Point2d : IEquatable<Point2d>
+    public partial struct Point2d : IEquatable<Point2d>
     {
         public Point2d(double x, double y) { X = x; Y = y; }
 

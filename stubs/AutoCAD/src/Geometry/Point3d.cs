@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.AutoCAD.Geometry
 {
-    public struct Point3d : IEquatable<Point3d>
+    public partial struct Point3d : IEquatable<Point3d>
     {
         public Point3d(double x, double y, double z) { X = x; Y = y; Z = z; }
         public Point3d(double[] xyz) : this(xyz[0], xyz[1], xyz.Length > 2 ? xyz[2] : 0) { }

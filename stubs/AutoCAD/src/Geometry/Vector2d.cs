@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.AutoCAD.Geometry
 {
-    public struct Vector2d
+    public partial struct Vector2d
     {
         public Vector2d(double x, double y) { X = x; Y = y; }
 

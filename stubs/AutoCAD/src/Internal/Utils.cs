@@ -1,7 +1,7 @@
 // Stand-in for Autodesk.AutoCAD.Internal.Utils: the host has no drawing window to focus.
 namespace Autodesk.AutoCAD.Internal
 {
-    public static class Utils
+    public static partial class Utils
     {
         public static void SetFocusToDwgView() { }
     }

@@ -12,7 +12,7 @@ namespace Autodesk.Civil.DatabaseServices
         [JsonProperty] internal List<Point3d> Points = new List<Point3d>();
 
         /// <summary>Closed when the last point lies on the first.</summary>
-        [JsonIgnore] public bool Closed => Points.Count > 2 && Points[0].IsEqualTo(Points[Points.Count - 1]);
+        [JsonIgnore] public override bool Closed => Points.Count > 2 && Points[0].IsEqualTo(Points[Points.Count - 1]);
 
         [JsonIgnore]
         public double Length2D
@@ -28,7 +28,7 @@ namespace Autodesk.Civil.DatabaseServices
         /// <summary>Segments of the stand-in are straight.</summary>
         public double GetBulge(int index) => index >= 0 && index < Points.Count ? 0.0 : throw new System.ArgumentOutOfRangeException(nameof(index));
 
-        public Point3dCollection GetPoints(FeatureLinePointType type) => new Point3dCollection(Points.ToArray());
+        public Point3dCollection GetPoints(FeatureLinePointType type) => new Point3dCollection(PointsOfType(type));
 
         protected internal override IEnumerable<Point3d> ExtentsPoints() => Points;
 

@@ -3,7 +3,7 @@
 namespace Autodesk.Civil.DatabaseServices
 {
     [Autodesk.AutoCAD.Runtime.DxfName("AECC_GRID_SURFACE")]
-    public class GridSurface : Surface
+    public partial class GridSurface : Surface
     {
 
     }

@@ -1,7 +1,8 @@
-// Stand-in for Autodesk.Civil.DatabaseServices.SurfaceDefinitionBreaklines: a TIN surface's breaklines. Adding
-// breaklines puts the vertices of each curve or feature line into the surface's points at once, supplemented and
-// weeded as asked (the stand-in's curves are straight segments, so the mid-ordinate distance has no effect); the
-// surface keeps each breakline's points, so removing one and rebuilding leaves them out.
+// Stand-in for Autodesk.Civil.DatabaseServices.SurfaceDefinitionBreaklines: a TIN surface's breakline groups, each an
+// operation of the surface (SurfaceOperationAddBreakline). Adding breaklines puts the vertices of each curve or feature
+// line into the surface's points at once, supplemented and weeded as asked (the stand-in's curves are straight
+// segments, so the mid-ordinate distance has no effect); the group keeps its points, so removing it and rebuilding
+// leaves them out.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,19 +11,21 @@ using Autodesk.AutoCAD.Geometry;
 
 namespace Autodesk.Civil.DatabaseServices
 {
-    public class SurfaceDefinitionBreaklines
+    public partial class SurfaceDefinitionBreaklines
     {
         private readonly TinSurface _surface;
 
         internal SurfaceDefinitionBreaklines(TinSurface surface) { _surface = surface; }
 
-        public int Count => _surface.Breaklines.Count;
+        public int Count => Groups.Count;
 
         public void RemoveAt(int index)
         {
             _surface.Database?.Touch(_surface);
-            _surface.Breaklines.RemoveAt(index);
+            _surface.Operations.Items.Remove(Groups[index]);
         }
+
+        private List<SurfaceOperationAddBreakline> Groups => _surface.Operations.Items.OfType<SurfaceOperationAddBreakline>().ToList();
 
         /// <summary>
         /// Adds a breakline for each entity: its vertices, with a point every maximum distance along longer segments
@@ -32,16 +35,22 @@ namespace Autodesk.Civil.DatabaseServices
         public void AddStandardBreaklines(ObjectIdCollection entities, double midOrdinateDistance, double maximumDistance,
             double weedingDistance, double weedingAngle)
         {
-            _surface.Database?.Touch(_surface);
-            _surface.KeepOwnPoints();
+            var group = new List<Point3d>();
             foreach (ObjectId id in entities)
             {
                 var vertices = Vertices(id.GetObject(OpenMode.ForRead));
                 if (vertices.Count < 2) continue;
-                var breakline = Supplement(Weed(vertices, weedingDistance, weedingAngle), maximumDistance);
-                _surface.Breaklines.Add(breakline);
-                _surface.Points.AddRange(breakline);
+                group.AddRange(Supplement(Weed(vertices, weedingDistance, weedingAngle), maximumDistance));
             }
+            AddGroup(group);
+        }
+
+        private void AddGroup(List<Point3d> points)
+        {
+            _surface.Database?.Touch(_surface);
+            _surface.KeepOwnPoints();
+            _surface.Operations.Add(new SurfaceOperationAddBreakline { Points = points });
+            _surface.Points.AddRange(points);
         }
 
         private static List<Point3d> Vertices(DBObject entity)

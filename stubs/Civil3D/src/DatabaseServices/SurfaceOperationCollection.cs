@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Civil.DatabaseServices
 {
-    public class SurfaceOperationCollection
+    public partial class SurfaceOperationCollection
     {
         public List<SurfaceOperation> Items { get; set; } = new List<SurfaceOperation>();
 

@@ -1,5 +1,6 @@
-// Part of the stand-in for Autodesk.Civil.DatabaseServices.TinSurface: its definition. The surface's own points,
-// its breaklines and its operations (pasted surfaces, raised vertices) make its points when it is rebuilt.
+// Part of the stand-in for Autodesk.Civil.DatabaseServices.TinSurface: its definition. The surface's own points and
+// its operations in order (breakline groups, boundaries, pasted surfaces, raised vertices) make its points when it is
+// rebuilt.
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -12,9 +13,6 @@ namespace Autodesk.Civil.DatabaseServices
     {
         /// <summary>The points the surface had of its own before its first breakline or operation.</summary>
         [JsonProperty] internal List<Point3d> OwnPoints;
-
-        /// <summary>The points of each breakline, as they were taken when it was added.</summary>
-        [JsonProperty] internal List<List<Point3d>> Breaklines = new List<List<Point3d>>();
 
         public SurfaceOperationCollection Operations { get; set; } = new SurfaceOperationCollection();
 
@@ -41,11 +39,16 @@ namespace Autodesk.Civil.DatabaseServices
             Database?.Touch(this);
             KeepOwnPoints();
             var points = new List<Point3d>(OwnPoints);
-            foreach (var breakline in Breaklines) points.AddRange(breakline);
+            var clips = new List<SurfaceOperationAddBoundary>();
+            void Add(IEnumerable<Point3d> added) => points.AddRange(added.Where(p => clips.All(c => SurfaceDefinitionBoundaries.Inside(c.Points, p))));
             foreach (var operation in Operations.Items)
             {
-                if (operation.Kind == SurfaceOperation.Paste && operation.SurfaceId.IsValid && !operation.SurfaceId.IsErased)
-                    points.AddRange(((Surface)operation.SurfaceId.GetObject(OpenMode.ForRead)).Points);
+                if (operation is SurfaceOperationAddBreakline)
+                    Add(operation.Points);
+                else if (operation is SurfaceOperationAddBoundary boundary)
+                    clips.Add(boundary);
+                else if (operation.Kind == SurfaceOperation.Paste && operation.SurfaceId.IsValid && !operation.SurfaceId.IsErased)
+                    Add(((Surface)operation.SurfaceId.GetObject(OpenMode.ForRead)).Points);
                 else if (operation.Kind == SurfaceOperation.Raise)
                     points = points.Select(p => operation.Points.Any(q => q.Convert2d().IsEqualTo(p.Convert2d())) ? new Point3d(p.X, p.Y, p.Z + operation.Amount) : p).ToList();
             }

@@ -2,7 +2,7 @@
 // name modifier and whether it is locked.
 namespace Autodesk.Civil.Settings
 {
-    public class SettingsObjectLayer
+    public partial class SettingsObjectLayer
     {
         public SettingsObjectLayerType ObjectType { get; set; }
         public string LayerName { get; set; } = "0";

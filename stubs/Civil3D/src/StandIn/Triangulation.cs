@@ -7,7 +7,7 @@ using Autodesk.AutoCAD.Geometry;
 
 namespace Autodesk.Civil.StandIn
 {
-    internal sealed class Triangulation
+    internal sealed partial class Triangulation
     {
         private readonly List<Point3d> _points;
         private readonly List<int[]> _triangles = new List<int[]>();

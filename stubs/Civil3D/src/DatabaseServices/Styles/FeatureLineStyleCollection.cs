@@ -5,7 +5,7 @@ using Autodesk.AutoCAD.DatabaseServices;
 
 namespace Autodesk.Civil.DatabaseServices.Styles
 {
-    public class FeatureLineStyleCollection : StyleCollectionOf<FeatureLineStyle>
+    public partial class FeatureLineStyleCollection : StyleCollectionOf<FeatureLineStyle>
     {
         public List<ObjectId> GetFeatureLineStyleIds() => this.ToList();
     }

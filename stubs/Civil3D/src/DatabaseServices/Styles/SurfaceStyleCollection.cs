@@ -5,7 +5,7 @@ using Autodesk.AutoCAD.DatabaseServices;
 
 namespace Autodesk.Civil.DatabaseServices.Styles
 {
-    public class SurfaceStyleCollection : StyleCollectionOf<SurfaceStyle>
+    public partial class SurfaceStyleCollection : StyleCollectionOf<SurfaceStyle>
     {
         public List<ObjectId> GetSurfaceStyleIds() => this.ToList();
     }

@@ -1,0 +1,138 @@
+// Part of the stand-in for Autodesk.Civil.DatabaseServices.FeatureLine (members AutoGrader calls): made from a curve's
+// vertices, moved between sites, its points told apart as PI points (where it bends) and elevation points (kept by their
+// plan position), points inserted and deleted, elevations taken from a surface. As a curve it runs straight through
+// its points; its parameters are point indices (the fraction runs along the next segment), as GetPointAtParameter reads
+// them.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
+using Newtonsoft.Json;
+
+namespace Autodesk.Civil.DatabaseServices
+{
+    public partial class FeatureLine
+    {
+        /// <summary>The plan positions of the points that are elevation points rather than PI points.</summary>
+        [JsonProperty] internal List<Point2d> ElevationPoints = new List<Point2d>();
+
+        [JsonIgnore] public override Point3d StartPoint => Points.Count == 0 ? Point3d.Origin : Points[0];
+
+        [JsonIgnore] public override Point3d EndPoint => Points.Count == 0 ? Point3d.Origin : Points[Points.Count - 1];
+
+        [JsonIgnore] public override double Length => GetDistanceAtParameter(Points.Count - 1);
+
+        [JsonIgnore] public int PointsCount => Points.Count;
+
+        /// <summary>A siteless feature line through the vertices of the curve (a line, arc, polyline or 3D polyline), in the curve's block and layer.</summary>
+        public static ObjectId Create(string name, ObjectId entityId)
+        {
+            var curve = (Curve)entityId.GetObject(OpenMode.ForRead);
+            var vertices = curve is Polyline polyline
+                ? Enumerable.Range(0, polyline.NumberOfVertices).Select(polyline.GetPoint3dAt).Concat(polyline.Closed ? new[] { polyline.GetPoint3dAt(0) } : new Point3d[0])
+                : curve is Arc arc ? ArcPoints(arc) : curve.PathPoints();
+            var featureLine = new FeatureLine { Name = name ?? string.Empty, Layer = curve.Layer, Points = vertices.ToList() };
+            return ((BlockTableRecord)curve.OwnerId.GetObject(OpenMode.ForWrite)).AppendEntity(featureLine);
+        }
+
+        public static void MoveToSite(ObjectId featureLineId, ObjectId siteId) => ((FeatureLine)featureLineId.GetObject(OpenMode.ForWrite)).SiteId = siteId;
+
+        public static void MoveToNoneSite(ObjectId featureLineId) => MoveToSite(featureLineId, ObjectId.Null);
+
+        private Point3d[] PointsOfType(FeatureLinePointType type) =>
+            Points.Where(p => type == FeatureLinePointType.AllPoints || IsElevationPoint(p) == (type == FeatureLinePointType.ElevationPoint)).ToArray();
+
+        /// <summary>Adds an elevation point with the point's elevation where the point lies over the line.</summary>
+        public void InsertElevationPoint(Point3d point)
+        {
+            var inserted = Insert(point);
+            if (!IsElevationPoint(inserted)) ElevationPoints.Add(inserted.Convert2d());
+        }
+
+        /// <summary>Adds a PI point with the point's elevation where the point lies over the line.</summary>
+        public void InsertPIPoint(Point3d point) => Insert(point);
+
+        public void DeleteElevationPoint(Point3d point) => Delete(point, true);
+
+        public void DeletePIPoint(Point3d point) => Delete(point, false);
+
+        /// <summary>Gives each point the elevation of the surface below it (points off the surface keep theirs).</summary>
+        public void AssignElevationsFromSurface(ObjectId surfaceId, bool addIntermediateGradeBreaks)
+        {
+            var surface = (Surface)surfaceId.GetObject(OpenMode.ForRead);
+            Database?.Touch(this);
+            for (int i = 0; i < Points.Count; i++)
+            {
+                double? z = surface.Triangles.ElevationAt(Points[i].X, Points[i].Y);
+                if (z.HasValue) Points[i] = new Point3d(Points[i].X, Points[i].Y, z.Value);
+            }
+        }
+
+        public override double GetParameterAtPoint(Point3d point)
+        {
+            double best = double.MaxValue, result = 0;
+            for (int i = 1; i < Points.Count; i++)
+            {
+                double t = SegmentFraction(Points[i - 1], Points[i], point);
+                double d = (Points[i - 1] + (Points[i] - Points[i - 1]) * t).DistanceTo(point);
+                if (d < best - 1e-12) { best = d; result = i - 1 + t; }
+            }
+            return result;
+        }
+
+        public override double GetDistanceAtParameter(double param)
+        {
+            int i = (int)Math.Floor(param);
+            double distance = 0;
+            for (int k = 1; k <= i && k < Points.Count; k++) distance += Points[k - 1].DistanceTo(Points[k]);
+            if (i >= 0 && i + 1 < Points.Count) distance += Points[i].DistanceTo(Points[i + 1]) * (param - i);
+            return distance;
+        }
+
+        private bool IsElevationPoint(Point3d point) => ElevationPoints.Any(p => p.IsEqualTo(point.Convert2d()));
+
+        private Point3d Insert(Point3d point)
+        {
+            if (Points.Count < 2) throw new Autodesk.AutoCAD.Runtime.Exception(Autodesk.AutoCAD.Runtime.ErrorStatus.InvalidInput);
+            int segment = 0;
+            double best = double.MaxValue, fraction = 0;
+            for (int i = 1; i < Points.Count; i++)
+            {
+                Point2d a = Points[i - 1].Convert2d(), b = Points[i].Convert2d();
+                var ab = b - a;
+                double length = ab.Length * ab.Length;
+                double t = length == 0 ? 0 : Math.Max(0, Math.Min(1, ((point.X - a.X) * ab.X + (point.Y - a.Y) * ab.Y) / length));
+                double d = new Point2d(a.X + ab.X * t, a.Y + ab.Y * t).DistanceTo(point.Convert2d());
+                if (d < best - 1e-12) { best = d; segment = i; fraction = t; }
+            }
+
+            Point3d start = Points[segment - 1], end = Points[segment];
+            var onLine = new Point3d(start.X + (end.X - start.X) * fraction, start.Y + (end.Y - start.Y) * fraction, point.Z);
+            Database?.Touch(this);
+            if (onLine.Convert2d().IsEqualTo(start.Convert2d())) Points[segment - 1] = onLine;
+            else if (onLine.Convert2d().IsEqualTo(end.Convert2d())) Points[segment] = onLine;
+            else Points.Insert(segment, onLine);
+            return onLine;
+        }
+
+        private void Delete(Point3d point, bool elevationPoint)
+        {
+            int index = Points.FindIndex(p => p.Convert2d().IsEqualTo(point.Convert2d()) && IsElevationPoint(p) == elevationPoint);
+            if (index < 0) throw new Autodesk.AutoCAD.Runtime.Exception(Autodesk.AutoCAD.Runtime.ErrorStatus.InvalidInput);
+            Database?.Touch(this);
+            Points.RemoveAt(index);
+            ElevationPoints.RemoveAll(p => p.IsEqualTo(point.Convert2d()));
+        }
+
+        private static IEnumerable<Point3d> ArcPoints(Arc arc)
+        {
+            int pieces = Math.Max(2, (int)Math.Ceiling(arc.TotalAngle / (Math.PI / 18)));
+            for (int i = 0; i <= pieces; i++)
+            {
+                double a = arc.StartAngle + arc.TotalAngle * i / pieces;
+                yield return new Point3d(arc.Center.X + arc.Radius * Math.Cos(a), arc.Center.Y + arc.Radius * Math.Sin(a), arc.Center.Z);
+            }
+        }
+    }
+}
