@@ -24,6 +24,7 @@ namespace TELBEZO.CIM.AutoGrader
 		{
 			try
 			{
+				AutoGrader.CreateNewLayer(txtLayerName.Text);
 				base.DialogResult = true;
 				Close();
 			}

@@ -24,6 +24,7 @@ namespace TELBEZO.CIM.AutoGrader
 		{
 			try
 			{
+				AutoGrader.CreateNewSite(txtSiteName.Text);
 				base.DialogResult = true;
 				Close();
 			}

@@ -479,6 +479,9 @@ namespace TELBEZO.CIM.AutoGrader
         /// Refreshes the ParentLineStationObject information that is saved for the given GradingFamilyWrapper ParentFeatureLines.
         /// </summary>
         /// <param name="model">The GradingFamilyWrapper containing the ParentLineStationObjects to refresh.</param>
+        internal static ObservableCollection<ParentLineStationObject> AddNewParentLineObjects(GradingFamilyWrapper model, ObservableCollection<Handle> parentlineHandlesFound) =>
+            RefreshParentFeatureLines(model, parentlineHandlesFound);
+
         internal static ObservableCollection<ParentLineStationObject> RefreshParentFeatureLines(GradingFamilyWrapper model, ObservableCollection<Handle> parentlineHandlesFound)
         {                        
             // Handles are resolved against the drawing that is active when this runs.

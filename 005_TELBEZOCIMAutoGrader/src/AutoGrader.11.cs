@@ -290,7 +290,7 @@ namespace TELBEZO.CIM.AutoGrader
         /// parent handle, [3] child handle, and optionally [4] a boolean string. With a null
         /// parentLineId, only the app name and the family are checked.
         /// </summary>
-        private static bool GetXDataFromChildLine(string gradingFamilyName, Guid gradingFamilyGuid, ObjectId childLineId, ObjectId parentLineId,bool isGradeExistingMethod=false)
+        private static bool GetXDataFromChildLine(string gradingFamilyName, Guid gradingFamilyGuid, ObjectId childLineId, ObjectId parentLineId = default, bool isGradeExistingMethod=false)
         {
             bool child = false;
             ResultBuffer rb;// definition of AutoGrader XDATA attached to given line;

@@ -26,6 +26,12 @@ namespace TELBEZO.CIM.AutoGrader
         #region add to breakline properties
 
         [JsonProperty, JsonConverter(typeof(StringEnumConverter))]
+        public FamilyDescriptionEnum SelectedFamilyDescription { get; set; }
+
+        [JsonProperty]
+        public string DescriptionText { get; set; } = string.Empty;
+
+        [JsonProperty, JsonConverter(typeof(StringEnumConverter))]
         public SurfaceBuildOrderSelectionEnum SelectedSurfaceBuildOrder { get; set; } = SurfaceBuildOrderSelectionEnum.PlaceAfter;
 
         [JsonProperty]
@@ -65,6 +71,8 @@ namespace TELBEZO.CIM.AutoGrader
             BreaklineSettings clonedObject = new BreaklineSettings
             {
                 SelectedSurfaceBuildOrder = model.SelectedSurfaceBuildOrder,
+                SelectedFamilyDescription = model.SelectedFamilyDescription,
+                DescriptionText = model.DescriptionText,
                 SelectedBreaklineType = model.SelectedBreaklineType,
                 SuppDistanceCheck = model.SuppDistanceCheck,
                 SuppDistanceValue = model.SuppDistanceValue,

@@ -350,6 +350,8 @@ namespace TELBEZO.CIM.AutoGrader
         /// empty. Row 0 is included in the loop if it is marked, and then simply assigns its own
         /// values back to itself.
         /// </summary>
+        public void SyncWithFirstChild() => ChangeMatchDefaultValues();
+
         public void ChangeMatchDefaultValues()
         {
             var topLine = ChildFeatureLines[0];

@@ -21,7 +21,7 @@ namespace TELBEZO.CIM.AutoGrader
     /// place or through a dialog working on a copy, and reports any exception through the add-in's
     /// exception handler instead of throwing into the UI.
     /// </summary>
-    public class EditParallelViewModel : CivilViewModelBase
+    public partial class EditParallelViewModel : CivilViewModelBase
     {
         private ICommand _openFeatureLineFilterCommand;
         public ICommand ParentLineSelectionCommand { get => _openFeatureLineFilterCommand; set => _openFeatureLineFilterCommand = value; }

@@ -42,7 +42,7 @@ using TELBEZO.Util.DebugTools;
 
 namespace TELBEZO.CIM.AutoGrader
 {
-    public class EditPerpendicularViewModel : CivilViewModelBase
+    public partial class EditPerpendicularViewModel : CivilViewModelBase
     {
         #region Commands
 

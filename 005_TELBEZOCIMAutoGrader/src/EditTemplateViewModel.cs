@@ -21,7 +21,7 @@ using TELBEZO.C3D.Shared.Utils;
 
 namespace TELBEZO.CIM.AutoGrader
 {
-    public class EditTemplateViewModel : CivilViewModelBase
+    public partial class EditTemplateViewModel : CivilViewModelBase
     {
         #region Private Variables
 

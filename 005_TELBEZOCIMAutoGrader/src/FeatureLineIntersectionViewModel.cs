@@ -40,5 +40,7 @@ namespace TELBEZO.CIM.AutoGrader
 
 
         public FilterViewModel FilterViewModel { get; private set; }
+
+        public FilterViewModel FilterControlViewModel => FilterViewModel;
     }
 }

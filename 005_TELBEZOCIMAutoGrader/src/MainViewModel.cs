@@ -59,7 +59,7 @@ using TELBEZO.Analytics.Shared;
 
 namespace TELBEZO.CIM.AutoGrader
 {
-    public class MainViewModel : CivilMainViewModelBase
+    public partial class MainViewModel : CivilMainViewModelBase
     {
         private ICommand _runGradingFamilyCommand;        
         private ICommand _zoomToGradingFamilyCommand;

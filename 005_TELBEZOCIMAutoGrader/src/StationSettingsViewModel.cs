@@ -144,6 +144,14 @@ namespace TELBEZO.CIM.AutoGrader
             get { return _selectedStationValues; }
             set { _selectedStationValues = value; }
         }
+        /// <summary>
+        /// Takes the stations the stations window has checked, paired with their parent lines.
+        /// </summary>
+        internal void UpdateSelectedStations(Dictionary<ParentLineStationObject, List<double>> stationPair)
+        {
+            SelectedStationValues = stationPair;
+            SelectedParentLineStationObjects = stationPair.Keys.ToList();
+        }
         private double _selectedStationValue;
         public double SelectedStationValue
         {

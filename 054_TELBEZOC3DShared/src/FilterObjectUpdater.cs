@@ -16,8 +16,10 @@ namespace TELBEZO.C3D.Shared
     public class FilterObjectUpdater
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        /// <param name="includeXrefs">Whether objects of attached drawings count too (the add-ins pass it; the providers
+        /// read the current drawing's own objects).</param>
         public void UpdateFilterObjects(FilterSettings filterSettings, List<Type> filterObjectTypes,
-            bool findOnlySurveyPoints=false, bool findOnlyClosedLines = false, bool popUpMessageWhenOpenLineFound = false)
+            bool findOnlySurveyPoints=false, bool findOnlyClosedLines = false, bool popUpMessageWhenOpenLineFound = false, bool includeXrefs = false)
         {
             // Stays empty when the provider query yields nothing, so the filter then matches no
             // objects.

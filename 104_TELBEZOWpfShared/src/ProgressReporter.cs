@@ -15,4 +15,12 @@ public abstract class ProgressReporter
         // The sender is always null. The same args object is updated and raised for each report.
         ProgressEvent?.Invoke(null, e);
     }
+
+    /// <summary>
+    /// Reports a new message and detail at the progress already reached.
+    /// </summary>
+    protected static void RaiseProgressEvent(ProgressEventArgs e, string progressMessage, string progressDetail)
+    {
+        RaiseProgressEvent(e, progressMessage, progressDetail, e.ProgressPercent);
+    }
 }

@@ -30,6 +30,7 @@ namespace TELBEZO.CIM.AutoGrader
             SelectedFamilyDescription = model.SelectedFamilyDescription;
             DescriptionText = model.DescriptionText;
             SelectedBreaklineType = model.SelectedBreaklineType;
+            SelectedSurfaceBuildOrder = model.SelectedSurfaceBuildOrder;
             // Both check flags and the supplementary distance are assigned before
             // WeedingDistanceValue; until then each distance rule compares with the value that is
             // not yet loaded, and the later setters revalidate both.
@@ -72,6 +73,11 @@ namespace TELBEZO.CIM.AutoGrader
         {
             get { return selectedBreaklineType; }
             set { selectedBreaklineType = value; RaisePropertyChanged("SelectedBreaklineType"); }
+        }
+        public SurfaceBuildOrderSelectionEnum SelectedSurfaceBuildOrder
+        {
+            get { return selectedSurfaceBuildOrder; }
+            set { selectedSurfaceBuildOrder = value; RaisePropertyChanged("SelectedSurfaceBuildOrder"); }
         }
         public bool CreateSurfaceBoundary
         {
@@ -345,6 +351,7 @@ namespace TELBEZO.CIM.AutoGrader
         private Enums.FamilyDescriptionEnum selectedFamilyDescription;
         private string descriptionText;
         private Enums.BreaklineTypeSelectionEnum selectedBreaklineType;
+        private SurfaceBuildOrderSelectionEnum selectedSurfaceBuildOrder;
         private bool createSurfaceBoundary;
         private bool suppDistanceCheck;
         private double suppDistanceValue;

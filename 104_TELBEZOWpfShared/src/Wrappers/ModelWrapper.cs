@@ -206,7 +206,7 @@ namespace TELBEZO.CIM
             OnPropertyChanged(nameof(HasErrors));
         }
 
-        protected void RaisePropertyChanged([CallerMemberName] string propertyName = null)
+        public void RaisePropertyChanged([CallerMemberName] string propertyName = null)
         {
             OnPropertyChanged(propertyName);
         }

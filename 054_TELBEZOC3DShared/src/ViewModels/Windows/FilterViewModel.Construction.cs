@@ -11,8 +11,10 @@ namespace TELBEZO.C3D.Shared.ViewModels.Windows
         /// Picks the provider for the object types, wires the window's commands, keeps only the
         /// manually selected objects of those types and lists the drawing's sites.
         /// </summary>
+        /// <param name="includeXrefs">Whether objects of attached drawings count too (the add-ins pass it; the providers
+        /// read the current drawing's own objects).</param>
         public FilterViewModel(CivilAddIn civilAddIn, FilterSettings settings, List<Type> filterObjectTypes,
-                               bool useSurveyPoints = false, bool addToSelection = false, bool allObjectsInExtent = false)
+                               bool useSurveyPoints = false, bool addToSelection = false, bool allObjectsInExtent = false, bool includeXrefs = false)
             : base(civilAddIn, null)
         {
             CivilAddIn = civilAddIn;

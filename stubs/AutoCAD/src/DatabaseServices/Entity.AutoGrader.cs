@@ -1,5 +1,6 @@
-// Part of the stand-in for Autodesk.AutoCAD.DatabaseServices.Entity (members AutoGrader calls): the points where two
-// curves meet in space, taken on this entity; neither is extended. Entities that are no curves meet nothing.
+// Part of the stand-in for Autodesk.AutoCAD.DatabaseServices.Entity (members AutoGrader calls): its render material,
+// and the points where two curves meet in space, taken on this entity; neither is extended. Entities that are no
+// curves meet nothing.
 using System;
 using System.Collections.Generic;
 using Autodesk.AutoCAD.Geometry;
@@ -8,6 +9,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
 {
     public abstract partial class Entity
     {
+        /// <summary>The name of the entity's render material.</summary>
+        public string Material { get; set; } = "ByLayer";
+
         public void IntersectWith(Entity entityPointer, Intersect intersectType, Point3dCollection points, IntPtr thisGraphicSystemMarker, IntPtr otherGraphicSystemMarker)
         {
             if (!(this is Curve thisCurve) || !(entityPointer is Curve otherCurve)) return;
