@@ -11,11 +11,10 @@ namespace TELBEZO.CIM.AutoGrader
     {
         #region Constructor
         /// <summary>
-        /// The error dictionary is created here rather than in a field initializer, so it exists
-        /// before the base constructor could call back into the initialize methods and the setters
-        /// that validate.
+        /// The error dictionary is created by its field initializer, so it exists before the base
+        /// constructor calls back into the initialize methods and the setters that validate.
         /// </summary>
-        public BreaklineSettingsWrapper(BreaklineSettings model) : base(model) { this.errorsByPropertyName = new Dictionary<string, List<string>>(); }
+        public BreaklineSettingsWrapper(BreaklineSettings model) : base(model) { }
         #endregion
 
         #region InitializeProperties
@@ -364,7 +363,7 @@ namespace TELBEZO.CIM.AutoGrader
         private double wallElevation;
         private double numberOfCheckPoints;
         private double numberToIncrease;
-        private readonly Dictionary<string, List<string>> errorsByPropertyName;
+        private readonly Dictionary<string, List<string>> errorsByPropertyName = new Dictionary<string, List<string>>();
         private EventHandler<System.ComponentModel.DataErrorsChangedEventArgs> errorsChanged;
         #endregion
     }

@@ -1,5 +1,5 @@
 // Stand-in for LiveCharts' SeriesCollection: the series a chart draws; Chart is the chart that shows them, set when a
-// chart takes the collection.
+// chart takes the collection (kept untyped, so that a view model holding series loads where WPF can't).
 using System.Collections.ObjectModel;
 using LiveCharts.Wpf;
 
@@ -7,6 +7,6 @@ namespace LiveCharts
 {
     public class SeriesCollection : ObservableCollection<Series>
     {
-        public CartesianChart Chart { get; internal set; }
+        public object Chart { get; internal set; }
     }
 }

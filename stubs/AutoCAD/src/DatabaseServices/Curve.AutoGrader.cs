@@ -11,7 +11,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public abstract partial class Curve
     {
         /// <summary>The distance along the curve from its start to the point of the curve nearest the given point.</summary>
-        public double GetDistAtPoint(Point3d point)
+        public virtual double GetDistAtPoint(Point3d point)
         {
             var p = PathPoints();
             double along = 0, best = double.MaxValue, result = 0;

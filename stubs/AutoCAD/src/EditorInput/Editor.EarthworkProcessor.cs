@@ -84,7 +84,7 @@ namespace Autodesk.AutoCAD.EditorInput
         private static List<Point3d> OffsetVertices(List<Point3d> v, bool closed, double d)
         {
             int n = v.Count;
-            Vector3d Normal(int i) { var e = (v[(i + 1) % n] - v[i]).GetNormal(); return new Vector3d(-e.Y, e.X, 0); }
+            Vector3d Normal(int i) { var d = v[(i + 1) % n] - v[i]; var e = new Vector3d(d.X, d.Y, 0).GetNormal(); return new Vector3d(-e.Y, e.X, 0); }
             var result = new List<Point3d>();
             for (int i = 0; i < n; i++)
             {

@@ -1,8 +1,9 @@
 // Part of the stand-in for Autodesk.Civil.DatabaseServices.FeatureLine (members AutoGrader calls): made from a curve's
-// vertices, moved between sites, its points told apart as PI points (where it bends) and elevation points (kept by their
-// plan position), points inserted and deleted, elevations taken from a surface. As a curve it runs straight through
-// its points; its parameters are point indices (the fraction runs along the next segment), as GetPointAtParameter reads
-// them.
+// vertices, moved between sites, points inserted as PI points or as elevation points (kept by their plan position) and
+// deleted, elevations taken from a surface. Every point carries an elevation: PI points are the points that are not
+// elevation points only, while elevation points, as AutoGrader reads them, are all of them. As a curve it runs straight
+// through its points; distances along it are stations, measured in plan; its parameters are point indices (the
+// fraction runs along the next segment), as GetPointAtParameter reads them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,7 +22,7 @@ namespace Autodesk.Civil.DatabaseServices
 
         [JsonIgnore] public override Point3d EndPoint => Points.Count == 0 ? Point3d.Origin : Points[Points.Count - 1];
 
-        [JsonIgnore] public override double Length => GetDistanceAtParameter(Points.Count - 1);
+        [JsonIgnore] public override double Length => Length2D;
 
         [JsonIgnore] public int PointsCount => Points.Count;
 
@@ -41,7 +42,7 @@ namespace Autodesk.Civil.DatabaseServices
         public static void MoveToNoneSite(ObjectId featureLineId) => MoveToSite(featureLineId, ObjectId.Null);
 
         private Point3d[] PointsOfType(FeatureLinePointType type) =>
-            Points.Where(p => type == FeatureLinePointType.AllPoints || IsElevationPoint(p) == (type == FeatureLinePointType.ElevationPoint)).ToArray();
+            Points.Where(p => type != FeatureLinePointType.PIPoint || !IsElevationPoint(p)).ToArray();
 
         /// <summary>Adds an elevation point with the point's elevation where the point lies over the line.</summary>
         public void InsertElevationPoint(Point3d point)
@@ -69,13 +70,15 @@ namespace Autodesk.Civil.DatabaseServices
             }
         }
 
+        /// <summary>The index of the segment nearest the point in plan, plus how far along that segment it lies.</summary>
         public override double GetParameterAtPoint(Point3d point)
         {
             double best = double.MaxValue, result = 0;
             for (int i = 1; i < Points.Count; i++)
             {
-                double t = SegmentFraction(Points[i - 1], Points[i], point);
-                double d = (Points[i - 1] + (Points[i] - Points[i - 1]) * t).DistanceTo(point);
+                Point3d a = new Point3d(Points[i - 1].X, Points[i - 1].Y, 0), b = new Point3d(Points[i].X, Points[i].Y, 0), p = new Point3d(point.X, point.Y, 0);
+                double t = SegmentFraction(a, b, p);
+                double d = (a + (b - a) * t).DistanceTo(p);
                 if (d < best - 1e-12) { best = d; result = i - 1 + t; }
             }
             return result;
@@ -85,10 +88,31 @@ namespace Autodesk.Civil.DatabaseServices
         {
             int i = (int)Math.Floor(param);
             double distance = 0;
-            for (int k = 1; k <= i && k < Points.Count; k++) distance += Points[k - 1].DistanceTo(Points[k]);
-            if (i >= 0 && i + 1 < Points.Count) distance += Points[i].DistanceTo(Points[i + 1]) * (param - i);
+            for (int k = 1; k <= i && k < Points.Count; k++) distance += Plan(k);
+            if (i >= 0 && i + 1 < Points.Count) distance += Plan(i + 1) * (param - i);
             return distance;
         }
+
+        /// <summary>The station of the point of the line nearest the given point in plan.</summary>
+        public override double GetDistAtPoint(Point3d point) => GetDistanceAtParameter(GetParameterAtPoint(new Point3d(point.X, point.Y, 0)));
+
+        /// <summary>The point at the station, its elevation taken along the segment.</summary>
+        public override Point3d GetPointAtDist(double value)
+        {
+            if (value < -1e-9 || value > Length2D + 1e-9) throw new Autodesk.AutoCAD.Runtime.Exception(Autodesk.AutoCAD.Runtime.ErrorStatus.InvalidInput);
+            for (int i = 1; i < Points.Count; i++)
+            {
+                double plan = Plan(i);
+                if (value <= plan || i == Points.Count - 1) return plan == 0 ? Points[i - 1] : Points[i - 1] + (Points[i] - Points[i - 1]) * Math.Min(1, value / plan);
+                value -= plan;
+            }
+            return StartPoint;
+        }
+
+        /// <summary>The direction of the segment at the station.</summary>
+        public override Vector3d GetFirstDerivative(double value) => GetFirstDerivative(GetPointAtDist(Math.Max(0, Math.Min(Length2D, value))));
+
+        private double Plan(int i) => Points[i - 1].Convert2d().DistanceTo(Points[i].Convert2d());
 
         private bool IsElevationPoint(Point3d point) => ElevationPoints.Any(p => p.IsEqualTo(point.Convert2d()));
 

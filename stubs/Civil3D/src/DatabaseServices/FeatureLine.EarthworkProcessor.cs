@@ -33,7 +33,7 @@ namespace Autodesk.Civil.DatabaseServices
         }
 
         /// <summary>The direction of the segment nearest to the point.</summary>
-        public Vector3d GetFirstDerivative(Point3d point)
+        public override Vector3d GetFirstDerivative(Point3d point)
         {
             int best = 0;
             double bestDistance = double.MaxValue;

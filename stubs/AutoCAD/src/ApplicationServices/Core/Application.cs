@@ -10,7 +10,9 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
     {
         private static readonly Dictionary<string, object> Variables = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
         {
-            { "CVPORT", 2 }, { "TILEMODE", 1 }, { "PICKFIRST", 1 }, { "CMDECHO", 1 }
+            { "CVPORT", 2 }, { "TILEMODE", 1 }, { "PICKFIRST", 1 }, { "CMDECHO", 1 },
+            // The view direction: looking down on the plan.
+            { "VIEWDIR", new Geometry.Point3d(0, 0, 1) }
         };
 
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
