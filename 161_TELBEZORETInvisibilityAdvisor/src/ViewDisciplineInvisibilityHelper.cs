@@ -29,32 +29,32 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 				return title;
 			}
 		}
-		bool IInvisibilityHelper.IsFixable {
+		bool IInvisibilityHelper.IsApplicable {
 			get {
 				return true;
 			}
 		}
-		bool IInvisibilityHelper.IsFixableFromRelatedView {
+		bool IInvisibilityHelper.CanFix {
 			get {
 				return true;
 			}
 		}
-		string IInvisibilityHelper.FixableFromRelatedViewActionDescription {
+		string IInvisibilityHelper.Description {
 			get {
 				return Resources.FixViewDisciplineInvisibility;
 			}
 		}
-		string IInvisibilityHelper.ReasonName {
+		string IInvisibilityHelper.FixDescription {
 			get {
 				return Resources.ViewDiscipline;
 			}
 		}
-		string IInvisibilityHelper.UnFixableReason {
+		string IInvisibilityHelper.EvaluationMessage {
 			get {
 				return Resources.Ok;
 			}
 		}
-		VisibilityEvaluationResult IInvisibilityHelper.IsVisible() {
+		VisibilityEvaluationResult IInvisibilityHelper.Evaluate() {
 			VisibilityEvaluationResult visibilityEvaluation = VisibilityEvaluationResult.Unknown;
 
 			if( !_iaView.IsAllFilterFlagSet()
@@ -101,16 +101,11 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 					}
 				}
 
-				// The workset default-visibility check runs after the category check, and its
-				// result replaces the one set above.
+				// The workset default-visibility check runs after the category check; a workset
+				// hidden by default also hides the element, otherwise the category result stands.
 				var worksetId = GetWorksetId();
-				if( null == worksetId || WorksetId.InvalidWorksetId == worksetId ) {
-					visibilityEvaluation = VisibilityEvaluationResult.Visible;
-				}
-				else if( GetDocument().GetWorksetTable().GetWorkset( worksetId ).IsVisibleByDefault ) {
-					visibilityEvaluation = VisibilityEvaluationResult.Visible;
-				}
-				else {
+				if( null != worksetId && WorksetId.InvalidWorksetId != worksetId
+				&& !GetDocument().GetWorksetTable().GetWorkset( worksetId ).IsVisibleByDefault ) {
 					visibilityEvaluation = VisibilityEvaluationResult.Invisible;
 				}
 			}
@@ -118,7 +113,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			return visibilityEvaluation;
 		}
 
-		bool IInvisibilityHelper.FixFromUnrelatedView() {
+		bool IInvisibilityHelper.Fix() {
 			Transaction transaction = null;
 
 			try {
@@ -141,7 +136,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			} catch( System.Exception ex ) {
 
 				// to cleanup transaction
-				Common.ReportException( ex, "ViewDisciplineInvisibilityHelper.FixFromUnrelatedView: " + title, null );
+				Common.ShowError( ex, "ViewDisciplineInvisibilityHelper.FixFromUnrelatedView: " + title, null );
 				try {
 					transaction.RollBack();
 				} catch {
@@ -150,7 +145,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 			}
 		}
 
-		bool IInvisibilityHelper.FixFromRelatedView( out List<UIAutomationAction> uiActions ) {
+		bool IInvisibilityHelper.TryGetAutomationActions( out List<UIAutomationAction> uiActions ) {
 			uiActions = null;
 
 			try {
@@ -165,7 +160,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 
 			} catch( System.Exception ex ) {
 
-				Common.ReportException( ex, "ViewDisciplineInvisibilityHelper.FixFromRelatedView: " + title, null );
+				Common.ShowError( ex, "ViewDisciplineInvisibilityHelper.FixFromRelatedView: " + title, null );
 				return false;
 			}
 		}

@@ -1,13 +1,19 @@
-// Stand-in for Autodesk.Civil.StationDelimiterPositionType: where the station delimiter stands, named "Delimiter_" and
-// one "0" for each digit to its right (AutoGrader builds its station format from the characters after those ten), or
-// None.
+// Stand-in for Autodesk.Civil.StationDelimiterPositionType: how many digits stand right of a station's delimiter, as
+// the power of ten of the part left of it (its callers name each value twice, in two spellings), or None.
 namespace Autodesk.Civil
 {
     public enum StationDelimiterPositionType
     {
-        Delimiter_0,
-        Delimiter_00,
-        Delimiter_000,
-        None
+        TEN = 1,
+        HUNDRED = 2,
+        THOUSAND = 3,
+        TEN_THOUSAND = 4,
+        HUNDRED_THOUSAND = 5,
+        Position1 = TEN,
+        Position2 = HUNDRED,
+        Position3 = THOUSAND,
+        Position4 = TEN_THOUSAND,
+        Position5 = HUNDRED_THOUSAND,
+        None = 0
     }
 }

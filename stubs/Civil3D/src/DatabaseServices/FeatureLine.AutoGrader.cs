@@ -1,9 +1,8 @@
 // Part of the stand-in for Autodesk.Civil.DatabaseServices.FeatureLine (members AutoGrader calls): made from a curve's
-// vertices, moved between sites, points inserted as PI points or as elevation points (kept by their plan position) and
-// deleted, elevations taken from a surface. Every point carries an elevation: PI points are the points that are not
-// elevation points only, while elevation points, as AutoGrader reads them, are all of them. As a curve it runs straight
-// through its points; distances along it are stations, measured in plan; its parameters are point indices (the
-// fraction runs along the next segment), as GetPointAtParameter reads them.
+// vertices, moved between sites, points inserted as PI points or as elevation points (ElevationPoints, by index, kept in
+// step) and deleted, elevations taken from a surface. As a curve it runs straight through its points; distances along
+// it are stations, measured in plan; its parameters are point indices (the fraction runs along the next segment), as
+// GetPointAtParameter reads them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,9 +14,6 @@ namespace Autodesk.Civil.DatabaseServices
 {
     public partial class FeatureLine
     {
-        /// <summary>The plan positions of the points that are elevation points rather than PI points.</summary>
-        [JsonProperty] internal List<Point2d> ElevationPoints = new List<Point2d>();
-
         [JsonIgnore] public override Point3d StartPoint => Points.Count == 0 ? Point3d.Origin : Points[0];
 
         [JsonIgnore] public override Point3d EndPoint => Points.Count == 0 ? Point3d.Origin : Points[Points.Count - 1];
@@ -41,14 +37,11 @@ namespace Autodesk.Civil.DatabaseServices
 
         public static void MoveToNoneSite(ObjectId featureLineId) => MoveToSite(featureLineId, ObjectId.Null);
 
-        private Point3d[] PointsOfType(FeatureLinePointType type) =>
-            Points.Where(p => type != FeatureLinePointType.PIPoint || !IsElevationPoint(p)).ToArray();
-
         /// <summary>Adds an elevation point with the point's elevation where the point lies over the line.</summary>
         public void InsertElevationPoint(Point3d point)
         {
-            var inserted = Insert(point);
-            if (!IsElevationPoint(inserted)) ElevationPoints.Add(inserted.Convert2d());
+            int index = Insert(point);
+            if (!ElevationPoints.Contains(index)) ElevationPoints.Add(index);
         }
 
         /// <summary>Adds a PI point with the point's elevation where the point lies over the line.</summary>
@@ -114,9 +107,8 @@ namespace Autodesk.Civil.DatabaseServices
 
         private double Plan(int i) => Points[i - 1].Convert2d().DistanceTo(Points[i].Convert2d());
 
-        private bool IsElevationPoint(Point3d point) => ElevationPoints.Any(p => p.IsEqualTo(point.Convert2d()));
-
-        private Point3d Insert(Point3d point)
+        /// <summary>Puts the point on the line (or on its point at that place) and gives its index.</summary>
+        private int Insert(Point3d point)
         {
             if (Points.Count < 2) throw new Autodesk.AutoCAD.Runtime.Exception(Autodesk.AutoCAD.Runtime.ErrorStatus.InvalidInput);
             int segment = 0;
@@ -134,19 +126,20 @@ namespace Autodesk.Civil.DatabaseServices
             Point3d start = Points[segment - 1], end = Points[segment];
             var onLine = new Point3d(start.X + (end.X - start.X) * fraction, start.Y + (end.Y - start.Y) * fraction, point.Z);
             Database?.Touch(this);
-            if (onLine.Convert2d().IsEqualTo(start.Convert2d())) Points[segment - 1] = onLine;
-            else if (onLine.Convert2d().IsEqualTo(end.Convert2d())) Points[segment] = onLine;
-            else Points.Insert(segment, onLine);
-            return onLine;
+            if (onLine.Convert2d().IsEqualTo(start.Convert2d())) { Points[segment - 1] = onLine; return segment - 1; }
+            if (onLine.Convert2d().IsEqualTo(end.Convert2d())) { Points[segment] = onLine; return segment; }
+            Points.Insert(segment, onLine);
+            ElevationPoints = ElevationPoints.Select(i => i >= segment ? i + 1 : i).ToList();
+            return segment;
         }
 
         private void Delete(Point3d point, bool elevationPoint)
         {
-            int index = Points.FindIndex(p => p.Convert2d().IsEqualTo(point.Convert2d()) && IsElevationPoint(p) == elevationPoint);
+            int index = Enumerable.Range(0, Points.Count).Where(i => Points[i].Convert2d().IsEqualTo(point.Convert2d()) && ElevationPoints.Contains(i) == elevationPoint).DefaultIfEmpty(-1).First();
             if (index < 0) throw new Autodesk.AutoCAD.Runtime.Exception(Autodesk.AutoCAD.Runtime.ErrorStatus.InvalidInput);
             Database?.Touch(this);
             Points.RemoveAt(index);
-            ElevationPoints.RemoveAll(p => p.IsEqualTo(point.Convert2d()));
+            ElevationPoints = ElevationPoints.Where(i => i != index).Select(i => i > index ? i - 1 : i).ToList();
         }
 
         private static IEnumerable<Point3d> ArcPoints(Arc arc)

@@ -1,11 +1,9 @@
-// Stand-in for Autodesk.Civil.Settings.SettingsGrading: the grading settings (their station format and the default
-// feature line style's name).
+// Stand-in for Autodesk.Civil.Settings.SettingsGrading: the grading settings, ambient settings (their station format
+// among them) with the default feature line style's name.
 namespace Autodesk.Civil.Settings
 {
-    public class SettingsGrading
+    public class SettingsGrading : SettingsAmbient
     {
-        public SettingsStation Station { get; } = new SettingsStation();
-
         public SettingsStyle Styles { get; } = new SettingsStyle();
 
         public class SettingsStyle

@@ -3,6 +3,6 @@ namespace Autodesk.Civil.Settings
 {
     public class SettingsStation
     {
-        public Property<StationDelimiterPositionType> StationDelimiterPosition { get; } = new Property<StationDelimiterPositionType> { Value = StationDelimiterPositionType.Delimiter_00 };
+        public Property<int> StationDelimiterPosition { get; } = new Property<int> { Value = 2 };
     }
 }
