@@ -4,7 +4,7 @@ using Autodesk.AutoCAD.ApplicationServices;
 
 namespace TELBEZO.CIM.LinetypeManager
 {
-    class ImportedLinetype : Linetype
+    partial class ImportedLinetype : Linetype
     {
         static internal string Entire = "Весь файл";
         static internal string CurrentDrawing = "Текущий файл";
@@ -50,9 +50,8 @@ namespace TELBEZO.CIM.LinetypeManager
                     return null;
                 }
 
-                // Each text segment is read through its new properties, so pending changes count
-                // as well as stored values.
-                var rotationTypes = Segments.Where(s => s.IsText()).Select(s => s.GetNewProperties().TextRotationType).ToArray();
+                // Each text and shape segment gives the key of its rotation's kind.
+                var rotationTypes = Segments.Where(s => s.IsShapeOrText).Select(s => s.GetSegmentPropertyByName(LinetypeConstants.Color).Value).ToArray();
                 if (0 == rotationTypes.Length)
                 {
                     return null;

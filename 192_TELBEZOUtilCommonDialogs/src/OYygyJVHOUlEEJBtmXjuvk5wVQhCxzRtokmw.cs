@@ -70,6 +70,8 @@ namespace TELBEZO.Util.CommonDialogs
         RequestSupport = Support,
         PrioritySupport = Support,
         // Name FeatureLine2Alignment (118) gives a support request from its Civil 3D product.
-        Civil3D = Support
+        Civil3D = Support,
+        // Name LinetypeManager's support button gives a support request.
+        CIMSupportFAQ = Support
     }
 }
