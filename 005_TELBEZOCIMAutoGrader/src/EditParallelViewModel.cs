@@ -1,10 +1,8 @@
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
-using TELBEZO.AutoCAD.Geometry;
 using TELBEZO.C3D.Shared;
 using TELBEZO.C3D.Shared.Utils;
 using TELBEZO.CIM.AutoGrader.Enums;
-using TELBEZO.CIM.AutoGrader.Utils;
 using TELBEZO.Wpf.Shared;
 using System;
 using System.Collections.Generic;
@@ -23,7 +21,7 @@ namespace TELBEZO.CIM.AutoGrader
     /// place or through a dialog working on a copy, and reports any exception through the add-in's
     /// exception handler instead of throwing into the UI.
     /// </summary>
-    public class EditParallelViewModel : CivilViewModelBase
+    public partial class EditParallelViewModel : CivilViewModelBase
     {
         private ICommand _openFeatureLineFilterCommand;
         public ICommand ParentLineSelectionCommand { get => _openFeatureLineFilterCommand; set => _openFeatureLineFilterCommand = value; }

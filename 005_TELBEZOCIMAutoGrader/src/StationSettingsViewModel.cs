@@ -6,7 +6,6 @@ using Autodesk.Civil.DatabaseServices;
 using TELBEZO.C3D.Shared.ViewModels;
 using TELBEZO.CIM.AutoGrader.Windows;
 using TELBEZO.Wpf.Shared.Commands;
-using TELBEZO.Wpf.Shared.Contracts;
 using TELBEZO.Wpf.Shared.Handles;
 using TELBEZO.Wpf.Shared.Models;
 using TELBEZO.Wpf.Shared.ViewModels;
@@ -144,6 +143,14 @@ namespace TELBEZO.CIM.AutoGrader
         {
             get { return _selectedStationValues; }
             set { _selectedStationValues = value; }
+        }
+        /// <summary>
+        /// Takes the stations the stations window has checked, paired with their parent lines.
+        /// </summary>
+        internal void UpdateSelectedStations(Dictionary<ParentLineStationObject, List<double>> stationPair)
+        {
+            SelectedStationValues = stationPair;
+            SelectedParentLineStationObjects = stationPair.Keys.ToList();
         }
         private double _selectedStationValue;
         public double SelectedStationValue

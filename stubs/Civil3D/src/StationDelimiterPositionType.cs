@@ -1,5 +1,5 @@
 // Stand-in for Autodesk.Civil.StationDelimiterPositionType: how many digits stand right of a station's delimiter, as
-// the power of ten of the part left of it (its callers name each value twice, in two spellings).
+// the power of ten of the part left of it (its callers name each value twice, in two spellings), or None.
 namespace Autodesk.Civil
 {
     public enum StationDelimiterPositionType
@@ -13,6 +13,7 @@ namespace Autodesk.Civil
         Position2 = HUNDRED,
         Position3 = THOUSAND,
         Position4 = TEN_THOUSAND,
-        Position5 = HUNDRED_THOUSAND
+        Position5 = HUNDRED_THOUSAND,
+        None = 0
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for PresentationCore's System.Windows.Media.Brush: what an area is painted with (sheet rows keep their background).
+// Stand-in, under Mono only, for System.Windows.Media.Brush (PresentationCore): what a chart series is painted with.
 namespace System.Windows.Media
 {
     public abstract class Brush

@@ -1,12 +1,11 @@
-// Stand-in for PresentationCore's System.Windows.Media.SolidColorBrush: a brush of one colour, named here by that colour.
+// Stand-in, under Mono only, for System.Windows.Media.SolidColorBrush (PresentationCore): a brush of one colour, kept as
+// its ARGB value.
 namespace System.Windows.Media
 {
     public sealed class SolidColorBrush : Brush
     {
-        internal SolidColorBrush(string colour) { Colour = colour; }
+        internal SolidColorBrush(uint argb) { Argb = argb; }
 
-        internal string Colour { get; }
-
-        public override string ToString() => Colour;
+        internal uint Argb { get; }
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for PresentationCore's System.Windows.Visibility: whether an element is shown (the shared WPF library's view
-// models keep one for their progress bar, cancel button and licensing command).
+// Stand-in, under Mono only, for System.Windows.Visibility (PresentationCore): the visibility the Wpf.Shared view model
+// bases keep for their progress bar, cancel button and licensing controls, so those bases load.
 namespace System.Windows
 {
     public enum Visibility : byte
