@@ -1,5 +1,4 @@
 #region Using Directives
-using TELBEZO.Acad.Storage.Planner;
 using TELBEZO.CIM.PipePlanner.Classes;
 using TELBEZO.CIM.PipePlanner.Enums;
 using TELBEZO.CIM.PipePlanner.Properties;
@@ -10,8 +9,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Windows.Input;
-using Common = TELBEZO.CIM.PipePlanner.Classes.Common;
-using MessageBox = TELBEZO.Wpf.Shared.MessageBox;
+using Common = TELBEZO.CIM.PipePlanner.Common;
 #endregion
 
 namespace TELBEZO.CIM.PipePlanner

@@ -2,7 +2,6 @@ using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.Civil.ApplicationServices;
 using TELBEZO.CIM.PipePlanner.Classes;
 using TELBEZO.CIM.PipePlanner.Enums;
-using TELBEZO.CIM.PipePlanner.Utilities;
 using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Wpf.Shared.Handles;
 using SpreadsheetGear;

@@ -1,6 +1,5 @@
 using TELBEZO.Wpf.Shared;
 using TELBEZO.CIM.PipePlanner.Classes;
-using TELBEZO.Wpf.Shared.Messages;
 using System;
 using System.Windows;
 using System.Windows.Controls.Primitives;
@@ -9,7 +8,6 @@ using System.Windows.Threading;
 using System.Windows.Media;
 using TELBEZO.C3D.Shared;
 using System.Linq;
-using TELBEZO.C3D.Shared.ExtensionMethods;
 
 namespace TELBEZO.CIM.PipePlanner
 {

@@ -5,7 +5,6 @@ using Autodesk.Civil;
 using Autodesk.Civil.ApplicationServices;
 using Autodesk.Civil.DatabaseServices;
 using TELBEZO.CIM.PipePlanner.Enums;
-using TELBEZO.CIM.PipePlanner2019.Classes;
 using System;
 using System.Collections.Generic;
 using System.Data;

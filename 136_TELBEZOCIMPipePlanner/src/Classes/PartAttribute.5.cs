@@ -1,14 +1,10 @@
 using Autodesk.AutoCAD.ApplicationServices;
-using Autodesk.AutoCAD.BoundaryRepresentation;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.Civil;
 using Autodesk.Civil.ApplicationServices;
 using Autodesk.Civil.DatabaseServices;
-using TELBEZO.AutoCAD.ApplicationServices;
-using TELBEZO.AutoCAD.DatabaseServices;
-using TELBEZO.AutoCAD.Geometry;
 using System.ComponentModel.DataAnnotations;
 using AcAp = Autodesk.AutoCAD.ApplicationServices;
 

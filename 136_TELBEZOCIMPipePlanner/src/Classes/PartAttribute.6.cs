@@ -5,8 +5,6 @@ using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.Civil.ApplicationServices;
-using PPCommon;
-using SpreadsheetGear.Collections;
 
 namespace TELBEZO.CIM.PipePlanner.Classes
 {

@@ -1,14 +1,11 @@
 using TELBEZO.Analytics.Shared;
 using TELBEZO.Authentication.AddIns;
 using TELBEZO.Authentication.Shared;
-using TELBEZO.AutoCAD.Shared2019;
 using TELBEZO.AutoCAD.Storage.Classes;
 using TELBEZO.CIM.PipePlanner.Enums;
-using TELBEZO.Licensing.Classes;
 using TELBEZO.Products.Data;
 using TELBEZO.Util.CompressionTools;
 using TELBEZO.Util.LoggingTools;
-using TELBEZO.Wpf.Shared.Classes;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;

@@ -1,14 +1,13 @@
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.Civil;
 using Autodesk.Civil.Settings;
-using TELBEZO.LicenseManagement;
 using Autodesk.Civil.ApplicationServices;
 using Autodesk.Civil.DatabaseServices;
 
 namespace TELBEZO.CIM.PipePlanner.Classes
 {
 	#region Class: PropUnitConverter
-	class PropUnitConverter
+	partial class PropUnitConverter
 	{
 		#region --[Access]--
 

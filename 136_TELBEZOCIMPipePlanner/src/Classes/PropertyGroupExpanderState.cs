@@ -1,5 +1,3 @@
-using TELBEZO.AutoCAD.Shared2019;
-using TELBEZO.AutoCAD.Shared2019.Classes.AecBase;
 using TELBEZO.Util.LoggingTools;
 using System.Runtime.CompilerServices;
 

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
-using Common = TELBEZO.CIM.PipePlanner.Classes.Common;
+using Common = TELBEZO.CIM.PipePlanner.Common;
 
 namespace TELBEZO.CIM.PipePlanner.ViewModels
 {

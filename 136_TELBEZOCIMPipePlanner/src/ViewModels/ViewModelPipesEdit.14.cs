@@ -9,11 +9,7 @@ using System.Windows;
 using Microsoft.Win32;
 using TELBEZO.CIM.PipePlanner.Classes;
 using TELBEZO.CIM.PipePlanner.Enums;
-using TELBEZO.CIM.PipePlanner.Classes.Extensions;
-using TELBEZO.CIM.PipePlanner.Helpers;
-using TELBEZO.C3D.Shared.Models;
 using TELBEZO.Util.DebugTools;
-using TELBEZO.Wpf.Shared.Controls.Messageboxes;
 
 namespace TELBEZO.CIM.PipePlanner.ViewModels
 {

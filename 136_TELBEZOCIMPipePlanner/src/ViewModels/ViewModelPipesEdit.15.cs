@@ -7,7 +7,6 @@ using TELBEZO.CIM.PipePlanner.Classes;
 using TELBEZO.CIM.PipePlanner.Enums;
 using SpreadsheetGear;
 using TELBEZO.Util.LoggingTools;
-using TELBEZO.CIM.PipePlanner.Views;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.ComponentModel;

@@ -6,28 +6,11 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.Windows;
 using Autodesk.Civil.DatabaseServices;
-using Autodesk.Civil.Runtime;
-using TELBEZO.AutoCAD.Classes;
-using TELBEZO.AutoCAD.Extensions;
 using TELBEZO.AutoCAD.Storage;
-using TELBEZO.C3D.Managers;
-using TELBEZO.C3D.Pipe.SubnetworkBoundaryIntersect;
 using TELBEZO.C3D.Shared.ViewModels;
-using TELBEZO.CIM.PipePlanner.Behaviors;
 using TELBEZO.CIM.PipePlanner.Classes;
 using TELBEZO.CIM.PipePlanner.Enums;
-using TELBEZO.CIM.PipePlanner.Helpers;
-using TELBEZO.CIM.PipePlanner.Models;
-using TELBEZO.CIM.PipePlanner.Structures;
-using TELBEZO.CIM.PipePlanner.Views;
-using TELBEZO.CIM.PipePlanner.Views.Analytics;
-using TELBEZO.CIM.PipePlanner.Views.MassExport;
-using TELBEZO.CIM.PipePlanner.Views.ShortCut;
-using TELBEZO.CIM.PipePlanner.Views.Storage;
-using TELBEZO.CIM.PipePlanner.Workspaces.ShortCutCommandPanel;
 using SpreadsheetGear;
-using AeccFittingList = Autodesk.Civil.DatabaseServices.FittingList;
-using ImportTable = TELBEZO.CIM.PipePlanner.Classes.ImportTable;
 using PipeNetwork = TELBEZO.CIM.PipePlanner.Classes.PipeNetwork;
 
 namespace TELBEZO.CIM.PipePlanner.ViewModels

@@ -2,7 +2,6 @@ using TELBEZO.CIM.PipePlanner.Classes;
 using TELBEZO.CIM.PipePlanner.Enums;
 using TELBEZO.C3D.Shared;
 using TELBEZO.C3D.Shared.ViewModels;
-using TELBEZO.Util.CommonDialogs.UserSettings;
 using TELBEZO.Util.DebugTools;
 using SpreadsheetGear;
 using SpreadsheetGear.Windows.Controls;

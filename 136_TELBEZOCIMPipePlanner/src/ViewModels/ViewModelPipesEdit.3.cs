@@ -4,23 +4,16 @@ using System.Data;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows;
-using TELBEZO.AutoCAD.Converters;
-using TELBEZO.C3D.Civil.Shared;
 using TELBEZO.C3D.Shared.ViewModels;
 using TELBEZO.CIM.PipePlanner.Classes;
 using TELBEZO.CIM.PipePlanner.Enums;
-using TELBEZO.CIM.PipePlanner.Views;
 using TELBEZO.Util.DebugTools;
-using TELBEZO.C3D.Shared2019.Helpers;
 using DataRow = System.Data.DataRow;
 using DataTable = System.Data.DataTable;
 using SpreadsheetGear;
 using Document = Autodesk.AutoCAD.ApplicationServices.Document;
 using HAlign = SpreadsheetGear.HAlign;
-using DataManager = TELBEZO.C3D.Civil.Managers.DataManager;
-using TELBEZO.AutoCAD.Storage2019;
 using TELBEZO.Analytics.Shared;
-using TELBEZO.C3D.Shared2019;
 
 namespace TELBEZO.CIM.PipePlanner.ViewModels
 {

@@ -1,7 +1,5 @@
 using TELBEZO.C3D.Shared.ViewModels;
 using TELBEZO.CIM.PipePlanner.Classes;
-using TELBEZO.CIM.PipePlanner.Dialogs;
-using TELBEZO.CIM.PipePlanner.Views;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,27 +7,17 @@ using System.Linq;
 using Microsoft.Win32;
 using System.Xml.Serialization;
 using System.Windows;
-using TELBEZO.C3D.Shared.ViewModels.MainPPViewModels;
 using TELBEZO.C3D.Shared;
-using TELBEZO.Data.ProductData;
-using TELBEZO.Util.Logging.AutoCAD;
 using System.ComponentModel;
-using TELBEZO.Wpf.Shared.Views.ActivationDialogs;
 using TELBEZO.Wpf.Shared.Views;
-using TELBEZO.Wpf.Shared.Toolbox.Windows;
-using TELBEZO.AutoCAD.Storage.Helper;
 using TELBEZO.Wpf.Shared.Commands;
 using System.Linq.Expressions;
 using System.Security.Cryptography;
 using TELBEZO.Wpf.Shared.Extensions;
-using TELBEZO.CIM.PipePlanner.Extensions;
 using System.Windows.Forms;
 
-using static TELBEZO.Util.Logging.AutoCAD.Logger;
-using static TELBEZO.CIM.PipePlanner.Resources.Strings;
 
-using Common = TELBEZO.CIM.PipePlanner.Classes.Common;
-using PipePlanner2019 = TELBEZO.CIM.PipePlanner.Classes.PipePlanner2019;
+using Common = TELBEZO.CIM.PipePlanner.Common;
 
 
 using System.Resources;
@@ -38,11 +26,9 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.ApplicationServices.Core;
 using Autodesk.Civil.ApplicationServices;
 
-using static TELBEZO.CIM.PipePlanner.Enums.LogTypes;
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 using TELBEZO.Util.CommonDialogs;
 using SpreadsheetGear;
-using SpreadsheetGear.Formulas;
 using TELBEZO.CIM.PipePlanner.Enums;
 using SpreadsheetGear.Windows.Controls;
 

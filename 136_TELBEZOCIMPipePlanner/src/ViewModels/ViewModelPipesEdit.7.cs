@@ -4,16 +4,13 @@ using System.Linq;
 using System.Windows;
 using TELBEZO.CIM.PipePlanner.Classes;
 using TELBEZO.CIM.PipePlanner.Enums;
-using TELBEZO.CIM.PipePlanner.Helpers;
 using TELBEZO.C3D.Shared.ViewModels;
 using TELBEZO.Wpf.Shared;
-using TELBEZO.Wpf.Shared.Helpers;
 using SpreadsheetGear;
 using System.Data;
 using TELBEZO.Util.CommonDialogs;
 using File = System.IO.File;
 using MessageBox = System.Windows.Forms.MessageBox;
-using ReadOnlyResourceDictionary = TELBEZO.C3D.Shared.Infrastructure.ReadOnlyResourceDictionary;
 using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 
 namespace TELBEZO.CIM.PipePlanner.ViewModels

@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 using TELBEZO.C3D.Shared.ViewModels;
 using TELBEZO.CIM.PipePlanner.Classes;
 using TELBEZO.CIM.PipePlanner.Enums;
-using TELBEZO.CIM.PipePlanner.SpreadSheetGear;
 using Autodesk.Civil.DatabaseServices;
 using TELBEZO.Wpf.Shared.Commands;
 using SpreadsheetGear;

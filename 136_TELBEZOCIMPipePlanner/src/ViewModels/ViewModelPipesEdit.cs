@@ -248,9 +248,5 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         public void SetCivilDocument(CivilDocument a) => _civilDocument = a;
 
         public CivilDocument GetCivilDocument() => _civilDocument;
-
-        public DataGrid GetDataGrid() => _dataGrid;
-
-        public void SetDataGrid(DataGrid a) => _dataGrid = a;
     }
 }

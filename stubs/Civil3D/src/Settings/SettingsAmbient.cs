@@ -2,7 +2,7 @@
 // (unit, sign and precision of each).
 namespace Autodesk.Civil.Settings
 {
-    public class SettingsAmbient
+    public partial class SettingsAmbient
     {
         public SettingsUnitNumber<VolumeUnitType> Volume { get; set; } = new SettingsUnitNumber<VolumeUnitType>(VolumeUnitType.CubicYard);
         public SettingsUnitNumber<AreaUnitType> Area { get; set; } = new SettingsUnitNumber<AreaUnitType>(AreaUnitType.SquareFoot);

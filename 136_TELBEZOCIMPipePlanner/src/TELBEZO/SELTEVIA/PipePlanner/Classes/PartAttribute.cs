@@ -1,11 +1,10 @@
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.Civil.DatabaseServices;
-using TELBEZO.SELTEVIA.PipePlanner.Enums;
+using TELBEZO.CIM.PipePlanner.Enums;
 using Autodesk.Civil.ApplicationServices;
-using Autodesk.Civil.Runtime;
 
-namespace TELBEZO.SELTEVIA.PipePlanner.Classes
+namespace TELBEZO.CIM.PipePlanner.Classes
 {
     public partial class PartAttribute
     {
