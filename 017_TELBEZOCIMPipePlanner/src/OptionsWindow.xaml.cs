@@ -120,7 +120,7 @@ namespace TELBEZO.CIM.PipePlanner
                     {
                         invokeObjectIdUpdate = true;
                     }
-                    else if ((int)UserSettings.Default.RangeType == (int) RangeType.FixedIncrement)
+                    else if ((int)UserSettings.Default.RangeType == (int) RangeType.Fixed)
                     {
                         invokeObjectIdUpdate = UserSettings.Default.SampleInterval != System.Convert.ToDouble(this.txtSampleInterval.Text) || UserSettings.Default.RangeInterval != System.Convert.ToDouble(this.txtRangeIncrement.Text) || ((int)UserSettings.Default.Measurement != cmbMeasurement.SelectedIndex);
                     }

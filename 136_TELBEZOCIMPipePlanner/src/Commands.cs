@@ -18,7 +18,7 @@ namespace TELBEZO.CIM.PipePlanner
     /// Entry point loaded by the host: Initialize builds the shared add-in services once, and each
     /// command validates, opens its window and clears shared state.
     /// </summary>
-    public class Commands : IExtensionApplication
+    public partial class Commands : IExtensionApplication
     {
         internal static Commands Instance { get; private set; }
         internal static CivilAddIn CivilAddInInstance { get; private set; }

@@ -23,7 +23,7 @@ namespace TELBEZO.CIM.PipePlanner
     /// sorting, and name validation before an import is applied. Holds static state shared by the
     /// edit and import windows.
     /// </summary>
-    internal static class Common
+    internal static partial class Common
     {
         #region Public and Internal Methods
 
@@ -356,7 +356,7 @@ namespace TELBEZO.CIM.PipePlanner
         {
             // Descending order swaps the rows passed to CompareRow instead of negating the result,
             // so the same comparer serves both orders.
-            DataView sortedData = sortOrder == Enums.SortOrder.Ascending
+            DataView sortedData = sortOrder == Enums.SortOrder.Asc
                 ? pipeOrStructureSourceTable.ApplySort(
                     (r1, r2) => CompareRow(r1, r2, sortByProperty, sortByPropertyDataType), sortByProperty,
                     sortByPropertyDataType, sortOrder)

@@ -13,7 +13,7 @@ namespace TELBEZO.CIM.PipePlanner
     /// one changes the XML element name and existing files lose that value.
     /// </summary>
     [Serializable]
-    public class UserSettings
+    public partial class UserSettings
     {
         private static UserSettings defaultInstance;
         private int version;

@@ -571,7 +571,7 @@ namespace TELBEZO.CIM.PipePlanner
 
                                         bool areValuesTheSame = false;
                                         var doubleParse = false;
-                                        if(partAttribute.UnitType != UnitType.None)
+                                        if(partAttribute.UnitType != UnitType.Unknown)
                                         {
                                             var dwgValue = varValueofThisrow?.Value;
                                            
@@ -1024,7 +1024,7 @@ namespace TELBEZO.CIM.PipePlanner
 
                                         // A Pipe object counts as gravity. Any other object is
                                         // treated as pressure.
-                                        var networkType = dbObj.GetType() == typeof(Pipe) ? NetworkType.Gravity : NetworkType.Pressure;
+                                        var networkType = dbObj.GetType() == typeof(Pipe) ? NetworkType.Pipe : NetworkType.Structure;
 
                                         foreach (DataColumn dc in PPImportValues.Columns)
                                         {
@@ -1038,7 +1038,7 @@ namespace TELBEZO.CIM.PipePlanner
                                             if (property != null)
                                             {
                                                 var value = a[dc.ColumnName].ToString();
-                                                if(property.UnitType != UnitType.None)
+                                                if(property.UnitType != UnitType.Unknown)
                                                 {
                                                     // Values with a unit are converted into drawing
                                                     // units before they are set.

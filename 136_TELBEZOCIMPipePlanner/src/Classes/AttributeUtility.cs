@@ -306,7 +306,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                             // 2D centre-to-centre length that the samples did not cover. For
                             // example, a 20.0 pipe whose ranges add up to 18.0 gets +2.0 on its
                             // last range.
-                            if (partAttributes.Count == index++ && UserSettings.Default.RangeType == RangeType.Actual)
+                            if (partAttributes.Count == index++ && UserSettings.Default.RangeType == RangeType.Custom)
                             {
                                 var pipeLength = (pipeNetworkPart.dBObject as Pipe).Length2DCenterToCenter;
                                 value += pipeLength - totalLength;

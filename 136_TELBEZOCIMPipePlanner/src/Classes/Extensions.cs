@@ -610,10 +610,10 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 else
                     notNullTable.Rows.Add(row.ItemArray);
             }
-            if (sortByPropertyDataType == AttributeDataType.Text)
+            if (sortByPropertyDataType == AttributeDataType.StringAttribute)
             {
                 var sortingAlgo = new AlphanumComparator<string>();
-                if (sortOrder == SortOrder.Ascending)
+                if (sortOrder == SortOrder.Asc)
                 {
                     // CopyToDataTable throws on an empty sequence, so an empty schema clone stands
                     // in when every row is blank.
@@ -639,7 +639,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 // Non-text columns use the caller's comparison. It sorts only the non-blank rows,
                 // so the comparison never sees an empty value.
                 isNotNullRows.Sort(comparison);
-                if (sortOrder == SortOrder.Ascending)
+                if (sortOrder == SortOrder.Asc)
                 {
                     foreach (DataRow emptyRow in notNullTable.Rows)
                         nullTable.Rows.Add(emptyRow.ItemArray);

@@ -49,7 +49,7 @@ namespace TELBEZO.CIM.PipePlanner.Converters
                     {
                         return new SolidColorBrush(Common.GetReadOnlyCellColor());
                     }
-                    else if (attribute.DataType == Enums.AttributeDataType.TextAttribute)
+                    else if (attribute.DataType == Enums.AttributeDataType.StringAttribute)
                     {
                         // Text values are compared after GetForMatchValue on both sides, and a
                         // difference is marked through HighlightModifiedCell instead of a returned

@@ -33,7 +33,24 @@ namespace TELBEZO.CIM.PipePlanner.Enums
 		Extended_Data=10,
 		Calculated_Fields=11,
 		Catchment=12,
-		Custom=13
+		Custom=13,
+		Attributes=14,
+		Common=15,
+		Covers=16,
+		HydraulicAndQuantities=17,
+		PipeConstruction=18,
+		PipeHydraulics=19,
+		PipePartSizing=20,
+		PipeProperties=21,
+		PipeWaterQuality=22,
+		ReadOnly=23,
+		Structure=24,
+		StructureConstruction=25,
+		StructureHydraulics=26,
+		StructurePartSizing=27,
+		StructureProperties=28,
+		StructureWaterQuality=29,
+		UserDefined=30
 	}
 
 	public enum AttributeType
@@ -94,7 +111,8 @@ namespace TELBEZO.CIM.PipePlanner.Enums
 	{
 		Pipe,
 		Structure,
-		Both
+		Both,
+		None
 	}
 
 	/// <summary>
@@ -168,6 +186,8 @@ namespace TELBEZO.CIM.PipePlanner.Enums
 	{
 		All,
 		Structure,
-		Pipe
+		Pipe,
+		PipeNetwork,
+		Unknown
 	}
 }

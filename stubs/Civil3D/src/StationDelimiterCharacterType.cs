@@ -1,11 +1,11 @@
 // Stand-in for Autodesk.Civil.StationDelimiterCharacterType: the character between a station's hundreds (or thousands)
-// and the rest; Plus is PlusSign under the other name its callers use.
+// and the rest.
 namespace Autodesk.Civil
 {
     public enum StationDelimiterCharacterType
     {
         PlusSign,
-        Plus = PlusSign,
+        Plus,
         AtSign,
         Dollar,
         None,

@@ -3,7 +3,7 @@ using ClosedXML.Excel;
 
 namespace SpreadsheetGear
 {
-    internal class Borders : IBorders
+    internal partial class Borders : IBorders
     {
         private readonly IXLStyle style;
 

@@ -70,8 +70,8 @@ namespace SpreadsheetGear
 
         public VAlign VerticalAlignment
         {
-            get => Style.Alignment.Vertical == XLAlignmentVerticalValues.Top ? VAlign.Top : VAlign.Bottom;
-            set => Style.Alignment.Vertical = value == VAlign.Top ? XLAlignmentVerticalValues.Top : XLAlignmentVerticalValues.Bottom;
+            get => Style.Alignment.Vertical == XLAlignmentVerticalValues.Top ? VAlign.Top : Style.Alignment.Vertical == XLAlignmentVerticalValues.Center ? VAlign.Center : VAlign.Bottom;
+            set => Style.Alignment.Vertical = value == VAlign.Top ? XLAlignmentVerticalValues.Top : value == VAlign.Center ? XLAlignmentVerticalValues.Center : XLAlignmentVerticalValues.Bottom;
         }
 
         public IBorders Borders => new Borders(Style);

@@ -1,5 +1,5 @@
 // Stands in for SpreadsheetGear.VAlign: the vertical alignment of cells.
 namespace SpreadsheetGear
 {
-    public enum VAlign { Top, Bottom }
+    public enum VAlign { Top, Bottom, Center }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public class ObjectIdCollection : List<ObjectId>
+    public partial class ObjectIdCollection : List<ObjectId>
     {
         public ObjectIdCollection() { }
         public ObjectIdCollection(ObjectId[] ids) : base(ids) { }

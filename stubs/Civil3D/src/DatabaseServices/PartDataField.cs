@@ -1,7 +1,7 @@
 // Stand-in for Autodesk.Civil.DatabaseServices.PartDataField: one field of a part's data.
 namespace Autodesk.Civil.DatabaseServices
 {
-    public class PartDataField
+    public partial class PartDataField
     {
         public PartContextType Context { get; set; }
         public bool IsReadOnly { get; set; }

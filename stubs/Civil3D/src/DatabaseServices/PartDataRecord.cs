@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Autodesk.Civil.DatabaseServices
 {
-    public class PartDataRecord
+    public partial class PartDataRecord
     {
         public List<PartDataField> Fields { get; set; } = new List<PartDataField>();
 

@@ -96,6 +96,22 @@ namespace SpreadsheetGear.Windows.Controls
         /// <summary>Ends the cell edit in progress, entering what was typed.</summary>
         public void EndEdit() => grid.CommitEdit(DataGridEditingUnit.Cell, true);
 
+        /// <summary>Ends the cell edit in progress, dropping what was typed.</summary>
+        public void CancelEdit() => grid.CancelEdit(DataGridEditingUnit.Cell);
+
+        /// <summary>The sheet row and column (from zero) of the cell under a point of the view; -1 where there is none.</summary>
+        public void LocationToRange(double x, double y, out int row, out int column)
+        {
+            row = column = -1;
+            var hit = grid.InputHitTest(new System.Windows.Point(x, y)) as System.Windows.DependencyObject;
+            while (hit != null && !(hit is DataGridCell)) hit = System.Windows.Media.VisualTreeHelper.GetParent(hit);
+            if (hit is DataGridCell cell)
+            {
+                row = grid.Items.IndexOf(cell.DataContext) + 1;
+                column = cell.Column.DisplayIndex;
+            }
+        }
+
         private IRange CellOf(DataGridCellInfo info)
         {
             int row = grid.Items.IndexOf(info.Item) + 1;

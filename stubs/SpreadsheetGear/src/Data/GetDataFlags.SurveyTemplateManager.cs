@@ -7,6 +7,7 @@ namespace SpreadsheetGear.Data
         None = 0,
         NoColumnHeaders = 1,
         FormattedText = 2,
-        DataTableUsedRange = 4
+        DataTableUsedRange = 4,
+        NoColumnTypes = 8
     }
 }

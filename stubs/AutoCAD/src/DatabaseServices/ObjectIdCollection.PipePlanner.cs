@@ -1,0 +1,8 @@
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.ObjectIdCollection: its count under the name PipePlanner reads.
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    public partial class ObjectIdCollection
+    {
+        public int Length => Count;
+    }
+}
