@@ -212,10 +212,9 @@ namespace TELBEZO.CIM.PipePlanner
                     // Refresh the import import form...
                     if (this.CallingWindowViewModel is ViewModelImport viewmodelImport)
                     {
-                        // The import form holds two grids, and both are reformatted so the new
-                        // precision and digit grouping apply.
+                        // The import form's grid is reformatted so the new precision and digit
+                        // grouping apply (this version's import form has no pressure-network grid).
                         viewmodelImport.FormatGrid();
-                        viewmodelImport.PressureNetworkImportUserControlViewModel.FormatGrid();
                     }
                 }
                 else

@@ -248,7 +248,7 @@ Terminate()
         }
     }
 
-    class PipePlanner : TELBEZO.Wpf.Shared.ProgressReporter
+    partial class PipePlanner : TELBEZO.Wpf.Shared.ProgressReporter
 
     {
         internal static TELBEZO.AutoCAD.Storage.Models.StorageBag StorageBag;

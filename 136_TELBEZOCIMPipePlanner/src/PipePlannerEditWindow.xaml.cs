@@ -13,6 +13,7 @@ using TELBEZO.CIM.PipePlanner.ViewModels;
 using TELBEZO.CIM.PipePlanner.Windows;
 using TELBEZO.Wpf.Shared;
 using TELBEZO.Wpf.Shared.ViewModels;
+using Path = TELBEZO.CIM.PipePlanner.PipePlanner.SettingsStorage;
 
 namespace TELBEZO.CIM.PipePlanner
 {
@@ -353,7 +354,7 @@ namespace TELBEZO.CIM.PipePlanner
         {
             try
             {
-                OptionsWindow optWindow = new OptionsWindow((ViewModelPipesEdit)this.DataContext);
+                OptionsWindow optWindow = new OptionsWindow((ViewModelPipesEdit)this.DataContext, UserSettings.Default.RememberLastWindowSizeAndPosition);
                 optWindow.ShowDialog();
             }
             catch (Exception ex)
@@ -545,7 +546,7 @@ namespace TELBEZO.CIM.PipePlanner
         /// <param name="e">The event arguments for the event.</param>
         private void toolStripButton_Checked(object sender, RoutedEventArgs e)
         {
-            TELBEZO.Wpf.Shared.Views.UserControls.ToolStripButton btn = sender as TELBEZO.Wpf.Shared.Views.UserControls.ToolStripButton;
+            TELBEZO.Util.UserControls.WPF.ToolStripButton btn = sender as TELBEZO.Util.UserControls.WPF.ToolStripButton;
 
             // The menu opens only from a ToolStripButton that has a context menu.
             if (btn == null || btn.ContextMenu == null)

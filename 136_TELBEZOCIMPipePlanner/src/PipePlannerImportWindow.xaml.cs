@@ -52,7 +52,7 @@ namespace TELBEZO.CIM.PipePlanner
         {
             try
             {
-                OptionsWindow optionsWindow = new OptionsWindow(ViewModel);
+                OptionsWindow optionsWindow = new OptionsWindow(ViewModel, UserSettings.Default.RememberLastPPImportFormWindowSizeAndPosition);
                 optionsWindow.ShowDialog();
             }
             catch (Exception ex)
@@ -107,7 +107,7 @@ namespace TELBEZO.CIM.PipePlanner
         {
             // The menu opens on a left click, so it is placed under the button by hand rather than
             // at the mouse.
-            if (sender is TELBEZO.Wpf.Shared.Views.UserControls.ToolStripButton tsb && tsb.ContextMenu != null)
+            if (sender is TELBEZO.Util.UserControls.WPF.ToolStripButton tsb && tsb.ContextMenu != null)
             {
                 tsb.ContextMenu.IsEnabled = true;
                 tsb.ContextMenu.PlacementTarget = tsb;

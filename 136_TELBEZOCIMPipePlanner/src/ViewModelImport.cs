@@ -21,7 +21,7 @@ using Pipe = Autodesk.Civil.DatabaseServices.Pipe;
 
 namespace TELBEZO.CIM.PipePlanner
 {
-    internal class ViewModelImport : CivilMainViewModelBase
+    internal partial class ViewModelImport : CivilMainViewModelBase
     {
         private readonly Window _window;
         /// <summary>
@@ -191,16 +191,16 @@ namespace TELBEZO.CIM.PipePlanner
                      this.WindowHandle,
                      this.AddIn.Environment.AddInAssemblyDirectory,
                      this.AddIn.Environment.ToolId,
-                     allowStandaloneAdmin: true,
-                     allowStandaloneFullEnterprise: true,
-                     allowStandaloneTrial: true);
+                     true,
+                     true,
+                     true);
 
             var licensingResult = this.InitializeLicensing(initLicensingRequest);
 
             // Without a license, the view model throws and the window cannot be used.
             if (!licensingResult.LicenseAcquired)
             {
-                throw new Licensing.Client.LicenseNotFoundException();
+                throw new Licensing.Client2.LicenseNotFoundException();
             }
         }
         #endregion

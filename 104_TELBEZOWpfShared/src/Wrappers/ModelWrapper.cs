@@ -200,6 +200,11 @@ namespace TELBEZO.CIM
             }
         }
 
+        /// <summary>
+        /// Removes all error messages of a property (PipePlanner's depth ranges clear theirs before checking again).
+        /// </summary>
+        public void ClearErrors(string propertyName) => RemoveError(propertyName);
+
         protected virtual void OnErrorsChanged(string propertyName)
         {
             ErrorsChanged?.Invoke(this, new DataErrorsChangedEventArgs(propertyName));

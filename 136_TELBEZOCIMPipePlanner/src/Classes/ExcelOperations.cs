@@ -14,7 +14,7 @@ using ValueType = SpreadsheetGear.Advanced.Cells.ValueType;
 
 namespace TELBEZO.CIM.PipePlanner.Classes
 {
-    class ExcelOperations : ProgressReporter
+    partial class ExcelOperations : ProgressReporter
     {
         private const string ColumnNamePrefix = "Column";
 

@@ -271,7 +271,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
         /// <param name="value">The precision setting.</param>
         /// <returns>System.String.</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string GetPrecision(string value)
+        public static string GetPrecision(this string value)
         {
             // The setting string must name a Precision member, or Enum.Parse throws. The member's
             // description text decides how many decimals are used.
@@ -365,7 +365,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
         /// <param name="value">The value.</param>
         /// <returns>System.String.</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string GetDoubleUsculture(string value)
+        public static string GetDoubleUsculture(this string value)
         {
             try
             {

@@ -6,7 +6,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
     /// Both dialogs share one caption from the same lookup call, so changing it alters every
     /// message box here.
     /// </summary>
-    internal static class MessageHandler
+    internal static partial class MessageHandler
     {
         internal static void ShowMessage(string message, MessageBoxIcon messageBoxIcon)
         {

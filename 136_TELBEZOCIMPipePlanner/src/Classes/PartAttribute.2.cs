@@ -492,7 +492,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     {
                         // A part that fails, or has no depths, is skipped and does not affect the
                         // overall range.
-                        List<decimal> lstPipeDepth = GetPipeDepthAtSampleInterval(PipeNetworkUtility.GetDbObjectFromHandleReadMode(partPipe.PipeNetworkPartId, document, transaction), transaction, errorPipes);
+                        List<decimal> lstPipeDepth = GetPipeDepths(PipeNetworkUtility.GetDbObjectFromHandleReadMode(partPipe.PipeNetworkPartId, document, transaction), transaction, errorPipes);
                         if (lstPipeDepth == null)
                             continue;
                         else
@@ -522,7 +522,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 // When no part produced depths, an empty list is returned.
                 if (calcStartRange != decimal.MaxValue && calcEndRange != decimal.MinValue)
                 {
-                    if (UserSettings.Default.RangeType == RangeTypes.RangeInterval)
+                    if (UserSettings.Default.RangeType == RangeType.Fixed)
                     {
                         var attributeOfPipe = partAttributes.Where(x => x.AttributeGroup == AttributeGroup.Attributes && x.NetworkType == Enums.NetworkType.Pipe);
                         if (attributeOfPipe.Count() > 0)

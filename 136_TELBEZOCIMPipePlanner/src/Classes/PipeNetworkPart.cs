@@ -7,7 +7,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
     /// <summary>
     /// Pipe Network Part Row
     /// </summary>
-    public class PipeNetworkPart
+    public partial class PipeNetworkPart
     {
         /// <summary>
         /// Autocad Object

@@ -611,7 +611,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
         /// handle id is taken, a transaction has to be passed
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static AcDb.DBObject GetDbObjectFromHandleReadMode(Int64 handleId, Autodesk.AutoCAD.ApplicationServices.Document dwgDocument, AcDb.Transaction transaction)
+        public static AcDb.DBObject GetDbObjectFromHandleReadMode(this Int64 handleId, Autodesk.AutoCAD.ApplicationServices.Document dwgDocument, AcDb.Transaction transaction)
         {
             try
             {

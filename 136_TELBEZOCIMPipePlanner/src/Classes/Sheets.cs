@@ -3,7 +3,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
     /// <summary>
     /// Sheet entry with an ID, a name and a selection flag.
     /// </summary>
-    class Sheets
+    partial class Sheets
     {
         public int sheetID { get; set; }
         public string SheetName { get; set; }

@@ -16,7 +16,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
     /// Backs the custom pipe depth table. Rows are wrappers around saved DepthRange models, and
     /// edits are checked so no two rows share the same start and end.
     /// </summary>
-    public class CustomPipeDepthSettingsViewModel : CivilViewModelBase
+    public partial class CustomPipeDepthSettingsViewModel : CivilViewModelBase
     {
         public ICommand AddDepthRangeCommand
         {

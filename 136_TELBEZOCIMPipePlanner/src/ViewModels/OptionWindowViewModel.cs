@@ -1,7 +1,7 @@
 using TELBEZO.C3D.Shared.ViewModels;
 namespace TELBEZO.CIM.PipePlanner.ViewModels
 {
-    internal class OptionWindowViewModel : CivilViewModelBase
+    internal partial class OptionWindowViewModel : CivilViewModelBase
     {
         /// <summary>
         /// Gives the options window the depth table's view model, so that section of the window can

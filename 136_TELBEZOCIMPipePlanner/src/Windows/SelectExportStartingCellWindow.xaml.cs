@@ -66,7 +66,7 @@ namespace TELBEZO.CIM.PipePlanner.Windows
         /// <param name="e"></param>
         private void Window_Loaded( object sender, RoutedEventArgs e )
         {
-            ( ( ViewModelSelectStartingCell )this.DataContext ).LoadExcelFile( wbSelectCell, SheetName );
+            ( ( ViewModelSelectStartingCell )this.DataContext ).FillGrid( wbSelectCell, SheetName );
         }
 
         /// <summary>

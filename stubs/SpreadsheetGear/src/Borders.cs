@@ -13,6 +13,11 @@ namespace SpreadsheetGear
 
         public Color Color
         {
+            get
+            {
+                XLColor color = style.Border.TopBorderColor;
+                return color.ColorType == XLColorType.Color ? Color.FromArgb(color.Color.R, color.Color.G, color.Color.B) : Color.FromArgb(0, 0, 0);
+            }
             set
             {
                 XLColor color = XLColor.FromArgb(value.R, value.G, value.B);

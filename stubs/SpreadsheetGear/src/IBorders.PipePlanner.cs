@@ -3,6 +3,6 @@ namespace SpreadsheetGear
 {
     public partial interface IBorders
     {
-        BorderWeight Weight { set; }
+        BorderWeight Weight { get; set; }
     }
 }

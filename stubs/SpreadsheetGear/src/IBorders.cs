@@ -5,6 +5,6 @@ namespace SpreadsheetGear
     {
         IBorder this[BordersIndex index] { get; }
         /// <summary>Draws every border of every cell of the range in this colour.</summary>
-        Color Color { set; }
+        Color Color { get; set; }
     }
 }

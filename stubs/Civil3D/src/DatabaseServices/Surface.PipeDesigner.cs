@@ -23,7 +23,7 @@ namespace Autodesk.Civil.DatabaseServices
                         if (u < -1e-9 || v < -1e-9 || w < -1e-9 || !IsDelaunay(a, b, c, area)) continue;
                         return u * a.Z + v * b.Z + w * c.Z;
                     }
-            throw new CivilException("The point is not on the surface.");
+            throw new PointNotOnEntityException("The point is not on the surface.");
         }
 
         /// <summary>No other point of the surface lies inside the triangle's circumcircle.</summary>

@@ -1,0 +1,23 @@
+using TELBEZO.CIM.PipePlanner.ViewModels;
+
+namespace TELBEZO.CIM.PipePlanner
+{
+    /// <summary>
+    /// The open edit window, under the names its callers use (the commands clear it when they end).
+    /// </summary>
+    public partial class PipePlannerEditWindow
+    {
+        internal static PipePlannerEditWindow s_Instance
+        {
+            get => Instance;
+            set => Instance = value;
+        }
+
+        internal static PipePlannerEditWindow GetInstance() => Instance;
+
+        internal static PipePlannerEditWindow KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD() => Instance;
+
+        /// <summary>The window's view model.</summary>
+        internal ViewModelPipesEdit MPMPIFJGBEAILFFDDOMALGPJDOOFCIOOKLPH() => ViewModel;
+    }
+}
