@@ -6,7 +6,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
     /// Holds one part attribute as text in Value; DataType tells how that text is to be read, and
     /// nothing here checks that they agree.
     /// </summary>
-    public class AttributeValue
+    public partial class AttributeValue
     {
         public long PartId { get; set; }
         public int AttributeId { get; set; }

@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 
 namespace TELBEZO.CIM.PipePlanner.Classes
 {
-	public class ExpandableGroupName : INotifyPropertyChanged
+	public partial class ExpandableGroupName : INotifyPropertyChanged
 	{
 		private object name;
 

@@ -7,7 +7,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 	/// List entry for one network. Changing Name or IsSelected raises PropertyChanged so bound
 	/// views refresh.
 	/// </summary>
-	public class PipeNetwork : INotifyPropertyChanged
+	public partial class PipeNetwork : INotifyPropertyChanged
 	{
 		/// <summary>
 		/// Writing these public fields directly skips the change notification.

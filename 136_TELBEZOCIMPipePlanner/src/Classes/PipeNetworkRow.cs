@@ -6,7 +6,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
     /// <summary>
     /// Meta class to save the pipe network data for excel export
     /// </summary>
-    public class PipeNetworkRow
+    public partial class PipeNetworkRow
     {
         #region Properties
 

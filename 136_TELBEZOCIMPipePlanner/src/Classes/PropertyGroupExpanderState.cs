@@ -6,7 +6,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
     /// <summary>
     /// Represents the expander state of the group
     /// </summary>
-    public class PropertyGroupExpanderState
+    public partial class PropertyGroupExpanderState
     {
         #region Properties
 

@@ -5,7 +5,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
     /// <summary>
     /// Meta class to save the structure / pipe for excel export
     /// </summary>
-    public class WorkSheetRow
+    public partial class WorkSheetRow
     {
         #region Properties
 

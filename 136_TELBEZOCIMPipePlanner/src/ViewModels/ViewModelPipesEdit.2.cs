@@ -375,24 +375,24 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
 
             var applicationData = new TelbezoAppInfo
                 (
-                applicationId: AddIn.Environment.ToolId,
-                applicationName: AddIn.Environment.ApplicationDisplayName,
-                applicationInstalledVersion: installedVersion
+                AddIn.Environment.ToolId,
+                AddIn.Environment.ApplicationDisplayName,
+                installedVersion
             );
 
             var productData = new TelbezoProductInfo
                 (
-                productId: AddIn.Environment.ProductData.Id,
-                productName: AddIn.Environment.ProductData.Name,
-                productInstalledVersion: installedVersion
+                AddIn.Environment.ProductData.Id,
+                AddIn.Environment.ProductData.Name,
+                installedVersion
             );
 
             var autodeskApplicationData = new AutodeskAppInfo
                 (
-                autodeskAppVersion: AddIn.AutodeskEnvironment.VersionNumber,
-                autodeskAppSubVersion: AddIn.AutodeskEnvironment.SubVersionNumber,
-                autodeskAppBuild: AddIn.AutodeskEnvironment.VersionBuild,
-                autodeskAppLanguage: AddIn.AutodeskEnvironment.Language
+                AddIn.AutodeskEnvironment.VersionNumber,
+                AddIn.AutodeskEnvironment.SubVersionNumber,
+                AddIn.AutodeskEnvironment.VersionBuild,
+                AddIn.AutodeskEnvironment.Language
                 );
 
             // When there is no signed-in user, or the lookup fails, the session is still started,
@@ -400,7 +400,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             TelbezoUserInfo userData;
             try
             {
-                var addInAuthentication = new AddInAuthentication(assembly: Common.GetAddInAssembly(), authenticationEnvironment: AuthenticationEnvironment.Production);
+                var addInAuthentication = new AddInAuthentication(Common.GetAddInTypeName(), AuthenticationEnvironment.Production);
                 var signedInUser = addInAuthentication.GetSignedInUser();
 
                 var organizationInfo = new TelbezoOrganizationInfo(organizationId: signedInUser.OrganizationId,
@@ -408,10 +408,10 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
 
                 userData = new TelbezoUserInfo
                     (
-                        userId: signedInUser.Id,
-                        userEmail: signedInUser.Email,
-                        utserFullName: signedInUser.DisplayName,
-                        telbezoOrganization: organizationInfo
+                        signedInUser.Id,
+                        signedInUser.Email,
+                        signedInUser.DisplayName,
+                        organizationInfo
                     );
             }
             catch (Exception)
@@ -437,13 +437,13 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         {
             var initializeLicensingRequest = new InitializeLicensingRequest
                 (
-                cultureCode: AddIn.AutodeskEnvironment.Language,
-                autodeskApplicationBuild: AddIn.AutodeskEnvironment.VersionBuild,
-                autodeskApplicationYearVersion: AddIn.AutodeskEnvironment.VersionNumber,
-                executingAssembly: Assembly.GetExecutingAssembly(),
-                applicationMainWindowHandle: WindowHandle,
-                applicationFolderPath: AddIn.Environment.AddInAssemblyDirectory,
-                toolId: AddIn.Environment.ToolId,
+                AddIn.AutodeskEnvironment.Language,
+                AddIn.AutodeskEnvironment.VersionBuild,
+                AddIn.AutodeskEnvironment.VersionNumber,
+                Assembly.GetExecutingAssembly(),
+                WindowHandle,
+                AddIn.Environment.AddInAssemblyDirectory,
+                AddIn.Environment.ToolId,
                 true,
                 true,
                 true
@@ -451,7 +451,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
 
             if (!InitializeLicensing(initializeLicensingRequest).LicenseAcquired)
             {
-                throw new LicenseNotFoundException();
+                throw new TELBEZO.Licensing.Client2.LicenseNotFoundException();
             }
         }
 

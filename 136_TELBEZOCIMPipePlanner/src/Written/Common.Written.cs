@@ -68,8 +68,6 @@ namespace TELBEZO.CIM.PipePlanner
         internal static Digitgroup WorkbookSepLabel =>
             Enum.TryParse(UserSettings.Default.DigitalGroup, out Digitgroup group) ? group : Digitgroup.Period;
 
-        internal static Assembly GetAddInAssembly() => Assembly.GetExecutingAssembly();
-
         /// <summary>The name the sign-in library knows the add-in by: its assembly's full name.</summary>
         internal static string GetAddInTypeName() => Assembly.GetExecutingAssembly().FullName;
 

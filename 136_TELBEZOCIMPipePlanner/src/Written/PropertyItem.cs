@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using TELBEZO.CIM.PipePlanner.Enums;
@@ -58,6 +60,39 @@ namespace TELBEZO.CIM.PipePlanner.Classes
             get => isSelected;
             set { isSelected = value; OnPropertyChanged(); }
         }
+
+        /// <summary>Where the property comes from: a part's own field or an accessory's attribute.</summary>
+        public string AccessoryAttribute { get; set; }
+
+        /// <summary>The name the drawing knows the property by (its attribute name).</summary>
+        public string MapName => Name;
+
+        /// <summary>The column's position on its sheet.</summary>
+        public int ColOrder { get; set; }
+
+        public FeatureType FeatureType { get; set; } = FeatureType.Part;
+
+        /// <summary>Reads the property's value for the selected parts (set by the view model when it lists the properties).</summary>
+        public Func<string, FeatureType, IList<object>, string> GetValue { get; set; }
+
+        public bool IsPipePropertyItem => Type == NetworkType.Pipe;
+
+        public bool IsStructPropertyItem => Type == NetworkType.Structure;
+
+        /// <summary>The sheet can be sorted by the property (not by a custom column).</summary>
+        public bool IsSortable => !IsCustomProperty;
+
+        public bool ShowInPropertyGrid => IsVisible;
+
+        public string CategoryName => Group?.ToString() ?? string.Empty;
+
+        public bool IsCalculatedField => CategoryName.Contains(AttributeGroup.Calculated_Fields.ReplaceUnderScoreToBlank());
+
+        /// <summary>True for a property added to the sheet that has no column yet.</summary>
+        public bool IsNewPropertyItem { get; set; }
+
+        /// <summary>The handle of the part whose attribute the property is (0 for a property of every part).</summary>
+        public long ParentHandle { get; set; }
 
         protected void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {

@@ -14,6 +14,6 @@ namespace SpreadsheetGear
         void Delete();
 
         /// <summary>Inserts cells the size of the range in its place; entire rows or columns are inserted as such.</summary>
-        void Insert(InsertShiftDirection direction);
+        void Insert(InsertShiftDirection direction = InsertShiftDirection.Down);
     }
 }

@@ -100,7 +100,7 @@ namespace SpreadsheetGear.Windows.Controls
         public void CancelEdit() => grid.CancelEdit(DataGridEditingUnit.Cell);
 
         /// <summary>The sheet row and column (from zero) of the cell under a point of the view; -1 where there is none.</summary>
-        public void LocationToRange(double x, double y, out int row, out int column)
+        public void LocationToRange(double x, double y, out double row, out double column)
         {
             row = column = -1;
             var hit = grid.InputHitTest(new System.Windows.Point(x, y)) as System.Windows.DependencyObject;

@@ -1,0 +1,113 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Windows;
+using TELBEZO.CIM.PipePlanner.Enums;
+using TELBEZO.Wpf.Shared.Commands;
+
+namespace TELBEZO.CIM.PipePlanner.ViewModels
+{
+    /// <summary>
+    /// The fields behind the edit view model's properties that no piece declares (their types from the properties and
+    /// callers that read them).
+    /// </summary>
+    internal partial class ViewModelPipesEdit
+    {
+        private int CJBFMNAFBJJLODMJDFAHCLDMHBLDOPJHOEMG;
+        private int CBFKFDPNHDFGDKIILMBENOPAAENMAMPLHNPC;
+        private int EFNNFMEJFDLCAPBEGOKHNFIJEGPIAMKBAEDK;
+        private int NNGMCEMHBLOCIBPGMCNHLCNEGLFMKFMLBMBB;
+
+        /// <summary>The parts sheet's sort column and direction.</summary>
+        private string KJGGHOFGFCHELGDKMBDHDILBEHOJPPHNFPNI = string.Empty;
+        private ListSortDirection CGOFKCBIPMFINHBJHNDDIIKBLLAALFPHCHNP = ListSortDirection.Ascending;
+
+        /// <summary>The workbook's sort column and order.</summary>
+        private string JHMGHJCAGODCEHCOGKPJEDHEDLNMHAECIJMB = string.Empty;
+        private SortOrder EIGAKPHNCEAFNENOLINJMBGHPDGMGNKGPNCP = SortOrder.None;
+
+        /// <summary>The name of the template last loaded or saved.</summary>
+        private string CKOLGCFHCMPMNOKPJPNLLKFDCFGBICGDHIIB = string.Empty;
+
+        /// <summary>The file name part that marks a template file as not a user template (backups).</summary>
+        private string IFBIPJNOINIHGPJEGLOPOBECDLELKFOHBINE = "~";
+
+        /// <summary>True after an edit in the sheet that the drawing has not taken yet.</summary>
+        private bool HGJLLAIADOIMOEFDKDFFOBMNOGPPCNMNCMKA;
+
+        /// <summary>True after the user asked to merge the sheet's edits before closing.</summary>
+        private bool CMGBAIGFBADCHFHKNIEPOLEFPFGCCBFHMKGE;
+
+        /// <summary>True while a cell of the sheet is being edited.</summary>
+        private bool ICCGEIHGJDFBOIEIDMDGANDCDPEIKPAKBNFA;
+
+        /// <summary>True while the parts grid is being resized by its splitter.</summary>
+        private bool AFBFIEMFNCCIEJLCIDMGONFNEPDCKEEDGHDE;
+
+        /// <summary>The table of the parts shown in the sheet: a row per part (keyed by its id), a column per property.</summary>
+        private readonly DataTable JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE = new DataTable();
+
+        private GridLength ACJOFICGMNNNPHMFDHPEDJBBPMCPNDCFMGLB = new GridLength(25, GridUnitType.Pixel);
+        private GridLength NHKDBJFMAKOKILACHOBOKFOJOGPCKGGIMDAK = new GridLength(250, GridUnitType.Pixel);
+        private GridLength CPELNGFMCNEGDLOCIPMKBJEPBKLHNMGELDFI = new GridLength(300, GridUnitType.Pixel);
+        private bool LNAIBNBBIMBAMONNFMIMHHHAFOLDKMGCIJLJ = true;
+        private bool OIKKDDBIOLACOCKFGDLECBEDOJFGKJGDEHHO = true;
+        private Visibility AFFBOJOJCOOCEEIOGOOLJECNIOBODDKPPBMK = Visibility.Visible;
+        private Visibility GNDCHBIMIOPEAGNOLGGLPLOKBODGJMNGPOGA = Visibility.Visible;
+
+        private AddInRelayCommand DJFCLDJKINKDADPKLNMDAKENJCGABFCECJKD;
+        private AddInRelayCommand NIELKBOIKEJIJFJBDLNCJJLICCMHLPLHEOLI;
+        private LicensedAddInRelayCommand NMJJBEGKDMGGCAGGAKCMGJNBKBODPJFBNPNM;
+        private LicensedAddInRelayCommand HOPDGJDODOFBMOCBJMCNOCGLCOHJGKHKAHEP;
+        private AddInRelayCommand ADFHNHBFEHOKNNFDEMJPCJNAMKEKJCEFJLAC;
+        private AddInRelayCommand PHLAKHOGGOMFKFIAFKAINBHIGBEJEOPFODEK;
+        private AddInRelayCommand KHJMMPNHEDMBNBMBLBEEPHEACCLDCBBNCBMO;
+        private AddInRelayCommand DMCOBEDGAGHNFJFHDPCGHGBKCAICDLEMIEKH;
+        private AddInRelayCommand KCOJHPGMOHPEDOGGNLNFGPENNCFMOPGFLGGN;
+        private AddInRelayCommand HLHDFDCKBOKNOMFFNCGIJLLBDLNOPEHHCFBB;
+        private AddInRelayCommand OBEEGFKPPMBGKKJGOJBJHOOLDDJCGIPNMNOP;
+        private AddInRelayCommand HJNCACCKLJEPKBHGJBCFLIFIDEIONFMNDLEH;
+        private AddInRelayCommand FEMEMNKHJGBMBPBAEKBCBJEFENDCLDNEBCKK;
+        private AddInRelayCommand IALANFLPJICMCJPEOGCFMECGMNINNKMLJIBF;
+        private AddInRelayCommand CMNHPNJNNJJEOPCNIGJAMPGPIBIFEIJAOHCP;
+        private AddInRelayCommand MDOBGOHMPGEGMNCPONAGPCPHGGCLGNACOCHK;
+        private AddInRelayCommand KHJMDPKHPIOEKPIBHGNMHNHNALNFBJGJGNDP;
+        private AddInRelayCommand PLBFPFFIDDPAEDEBINDHNCKABNGCKAEBLONI;
+
+        private string _excelExportFilePath = string.Empty;
+        private string _templateFileName = string.Empty;
+        private string _templateFolderPath;
+        private string _selectedTemplate;
+        private string _oldPath = string.Empty;
+        private string _pipeSheetName = string.Empty;
+        private string _structureSheetName = string.Empty;
+        private string _pipeStartCell = "A1";
+        private string _structureStartCell = "A1";
+        private bool _isApplyButtonEnabled;
+        private bool _isExportButtonEnabled;
+        private bool _isOkButtonEnabled;
+        private bool _isExportHeader = true;
+        private bool _isFormEnable = true;
+        private bool _isPipeControlActive;
+        private bool _isSplitSheetControlActive;
+        private bool _isStructureControlActive;
+        private bool _isStructureOrPipeChecked;
+        private IList _selectedPipeNetworkElements = new ArrayList();
+        private WorkbookSheet _selectedTabIndex = WorkbookSheet.All;
+
+        /// <summary>The parts grid's width while collapsed, and its sort.</summary>
+        private GridLength _partGridLength = new GridLength(250, GridUnitType.Pixel);
+        private string _partsGridSortColumn;
+        private ListSortDirection _partGridSortDirection = ListSortDirection.Ascending;
+
+        /// <summary>The sheet's sort column and order as the template keeps them.</summary>
+        private string _sortColumn;
+
+        /// <summary>The column order of each sheet (property names).</summary>
+        private readonly Dictionary<WorkbookSheet, List<string>> _ColumnsOrders = new Dictionary<WorkbookSheet, List<string>>();
+
+        /// <summary>The property names on each sheet.</summary>
+        private readonly Dictionary<WorkbookSheet, List<string>> Fields = new Dictionary<WorkbookSheet, List<string>>();
+    }
+}
