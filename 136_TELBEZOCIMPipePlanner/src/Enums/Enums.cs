@@ -188,6 +188,7 @@ namespace TELBEZO.CIM.PipePlanner.Enums
 		Structure,
 		Pipe,
 		PipeNetwork,
-		Unknown
+		Unknown,
+		ExcelView
 	}
 }

@@ -352,8 +352,8 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             {
                 // The list from the workbook is assigned, not copied, so the AddRange below also
                 // changes the workbook's entry.
-                if (GetWorkbook().Keys.Contains(Enums.WorkbookSheet.Pipe))
-                    template.ColumnsOrderInPipeTab = GetWorkbook()[Enums.WorkbookSheet.Pipe];
+                if (GetSheetColumns().Keys.Contains(Enums.WorkbookSheet.Pipe))
+                    template.ColumnsOrderInPipeTab = GetSheetColumns()[Enums.WorkbookSheet.Pipe];
 
                 var temp = GetPipeNetworkProperties().Where(c =>
                   c.Group.ToString().Contains(Classes.Extensions.ReplaceUnderScoreToBlank(AttributeGroup.Pipe_Out)) ||
@@ -367,8 +367,8 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             }
             else if (templateTabName == WorkbookSheet.Structure)
             {
-                if (GetWorkbook().Keys.Contains(Enums.WorkbookSheet.Structure))
-                    template.ColumnsOrderInStructureTab = GetWorkbook()[Enums.WorkbookSheet.Structure];
+                if (GetSheetColumns().Keys.Contains(Enums.WorkbookSheet.Structure))
+                    template.ColumnsOrderInStructureTab = GetSheetColumns()[Enums.WorkbookSheet.Structure];
 
                 var temp = GetPipeNetworkProperties().Where(c =>
                   c.Group.ToString().Contains(Classes.Extensions.ReplaceUnderScoreToBlank(AttributeGroup.Structure)) ||
@@ -379,8 +379,8 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             }
             else if (templateTabName == WorkbookSheet.All)
             {
-                if (GetWorkbook().Keys.Contains(Enums.WorkbookSheet.All))
-                    template.ColumnsOrderInAllTab = GetWorkbook()[Enums.WorkbookSheet.All];
+                if (GetSheetColumns().Keys.Contains(Enums.WorkbookSheet.All))
+                    template.ColumnsOrderInAllTab = GetSheetColumns()[Enums.WorkbookSheet.All];
                 // Unlike the other tabs there is no duplicate check here, so names already in the
                 // saved All order are added again.
                 template.ColumnsOrderInAllTab.AddRange(GetPipeNetworkProperties().Where(c => c.IsCustomProperty ? false : true).Select(x => x.Name));
@@ -396,7 +396,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 // The settings object is kept in UserSettings before it is written, so
                 // LoadSettingsFromCurrentDrawing reads this instance.
                 UserSettings.Default.PipePlannerSettings = CreatePipePlannerObjBeforeSerialization(true);
-                PipePlannerTemplate.StoreSettingsInDrawing(UserSettings.Default.PipePlannerSettings, GetModuleName());
+                PipePlannerTemplate.StoreSettingsInDrawing(UserSettings.Default.PipePlannerSettings, GetDocument());
             }
             catch (Exception)
             {

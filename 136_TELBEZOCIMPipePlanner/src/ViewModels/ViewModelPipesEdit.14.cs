@@ -10,6 +10,7 @@ using Microsoft.Win32;
 using TELBEZO.CIM.PipePlanner.Classes;
 using TELBEZO.CIM.PipePlanner.Enums;
 using TELBEZO.Util.DebugTools;
+using static TELBEZO.CIM.PipePlanner.Classes.Extensions;
 
 namespace TELBEZO.CIM.PipePlanner.ViewModels
 {
@@ -116,7 +117,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             // The full part list is loaded only when it is empty, so later binds reuse the parts
             // already held.
             if (AllPipeNetworkParts().Count == 0)
-                AddPartsToCurrentPipeNetwork(PipeNetworkUtility.GetAllNetworkParts(PipeNetworks(), Dependencies()));
+                AddPartsToCurrentPipeNetwork(PipeNetworkUtility.GetAllNetworkParts(GetCivilDocument(), GetDocument()));
 
             // Cleared first so that binding again replaces the data instead of appending to it.
             // Only parts whose TopNetworkId matches one of the given networks are kept.
@@ -132,19 +133,19 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             // duplicate entries.
             PipeAttributes().Clear();
             PropertyItems().Clear();
-            PartAttributes().Where(p => p.AttributeGroup == AttributeGroup.ReadOnly).ToList().ForEach(AddReadOnlyAttribute);
-            PartAttributes().Where(p => p.AttributeGroup == AttributeGroup.StructureProperties).ToList().ForEach(AddStructurePropertiesAttribute);
-            PartAttributes().Where(p => p.AttributeGroup == AttributeGroup.StructureWaterQuality).ToList().ForEach(AddStructureWaterQualityAttribute);
-            PartAttributes().Where(p => p.AttributeGroup == AttributeGroup.StructurePartSizing).ToList().ForEach(AddStructurePartSizingAttribute);
-            PartAttributes().Where(p => p.AttributeGroup == AttributeGroup.StructureConstruction).ToList().ForEach(AddStructureConstructionAttribute);
-            PartAttributes().Where(p => p.AttributeGroup == AttributeGroup.StructureHydraulics).ToList().ForEach(AddStructureHydraulicsAttribute);
-            PartAttributes().Where(p => p.AttributeGroup == AttributeGroup.PipeProperties).ToList().ForEach(AddPipePropertiesAttribute);
-            PartAttributes().Where(p => p.AttributeGroup == AttributeGroup.PipeWaterQuality).ToList().ForEach(AddPipeWaterQualityAttribute);
-            PartAttributes().Where(p => p.AttributeGroup == AttributeGroup.PipePartSizing).ToList().ForEach(AddPipePartSizingAttribute);
-            PartAttributes().Where(p => p.AttributeGroup == AttributeGroup.PipeConstruction).ToList().ForEach(AddPipeConstructionAttribute);
-            PartAttributes().Where(p => p.AttributeGroup == AttributeGroup.PipeHydraulics).ToList().ForEach(AddPipeHydraulicsAttribute);
-            PartAttributes().Where(p => p.AttributeGroup == AttributeGroup.HydraulicAndQuantities).ToList().ForEach(AddHydraulicAndQuantitiesAttribute);
-            PartAttributes().Where(p => p.AttributeGroup == AttributeGroup.UserDefined).ToList().ForEach(AddUserDefinedAttribute);
+            GetPartAttributes().Where(p => p.AttributeGroup == AttributeGroup.ReadOnly).ToList().ForEach(AddReadOnlyAttribute);
+            GetPartAttributes().Where(p => p.AttributeGroup == AttributeGroup.StructureProperties).ToList().ForEach(AddStructurePropertiesAttribute);
+            GetPartAttributes().Where(p => p.AttributeGroup == AttributeGroup.StructureWaterQuality).ToList().ForEach(AddStructureWaterQualityAttribute);
+            GetPartAttributes().Where(p => p.AttributeGroup == AttributeGroup.StructurePartSizing).ToList().ForEach(AddStructurePartSizingAttribute);
+            GetPartAttributes().Where(p => p.AttributeGroup == AttributeGroup.StructureConstruction).ToList().ForEach(AddStructureConstructionAttribute);
+            GetPartAttributes().Where(p => p.AttributeGroup == AttributeGroup.StructureHydraulics).ToList().ForEach(AddStructureHydraulicsAttribute);
+            GetPartAttributes().Where(p => p.AttributeGroup == AttributeGroup.PipeProperties).ToList().ForEach(AddPipePropertiesAttribute);
+            GetPartAttributes().Where(p => p.AttributeGroup == AttributeGroup.PipeWaterQuality).ToList().ForEach(AddPipeWaterQualityAttribute);
+            GetPartAttributes().Where(p => p.AttributeGroup == AttributeGroup.PipePartSizing).ToList().ForEach(AddPipePartSizingAttribute);
+            GetPartAttributes().Where(p => p.AttributeGroup == AttributeGroup.PipeConstruction).ToList().ForEach(AddPipeConstructionAttribute);
+            GetPartAttributes().Where(p => p.AttributeGroup == AttributeGroup.PipeHydraulics).ToList().ForEach(AddPipeHydraulicsAttribute);
+            GetPartAttributes().Where(p => p.AttributeGroup == AttributeGroup.HydraulicAndQuantities).ToList().ForEach(AddHydraulicAndQuantitiesAttribute);
+            GetPartAttributes().Where(p => p.AttributeGroup == AttributeGroup.UserDefined).ToList().ForEach(AddUserDefinedAttribute);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

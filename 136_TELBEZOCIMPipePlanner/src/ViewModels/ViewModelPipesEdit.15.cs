@@ -481,7 +481,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         {
             // The id starts above the highest id among all parts and skips ids held by selected
             // parts. Max throws if there are no parts.
-            long newId = this.GetAllParts().Max((PipeNetworkPart PipeNetworkPartOne) => PipeNetworkPartOne.Id) + 1L;
+            long newId = this.GetAllParts().Max((PipeNetworkPart PipeNetworkPartOne) => PipeNetworkPartOne.Id).GetValueOrDefault() + 1L;
             while (this.GetSelectedParts().Any((PipeNetworkPart pipeNetworkPartOne) => pipeNetworkPartOne.Id == newId))
             {
                 long newId2 = newId;

@@ -83,7 +83,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 {
                     selectedPipeNetworkParts = structureParts;
                 }
-                FillPipeAttributeCollection(selectedPipeNetworkParts, true);
+                FillPipeAttributeCollection(selectedPipeNetworkParts, GetExportAttributes());
                 List<PipeNetworkPart> dupControlStructurePipe = new List<PipeNetworkPart>();
                 if (SelectedTabIndex == Enums.WorkbookSheet.Pipe)
                 {
@@ -420,7 +420,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                                                 // comma in the spreadsheet does not reach the
                                                 // attribute as-is.
                                                 string value = dataRow[dataColumn.ColumnName].ToString().GetDoubleFromCulturalFormat();
-                                                AttributeUtility.SetAttributeValue(dbObj, IsBackgroundMode(), GetActiveDocument(), transaction, partAttribute, value, false);
+                                                AttributeUtility.SetAttributeValue(dbObj, GetCivilDocument(), GetActiveDocument(), transaction, partAttribute, value, false);
                                                 valuesImported = true;
                                             }
                                         }

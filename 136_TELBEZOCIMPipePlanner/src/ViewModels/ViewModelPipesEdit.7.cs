@@ -12,6 +12,8 @@ using TELBEZO.Util.CommonDialogs;
 using File = System.IO.File;
 using MessageBox = System.Windows.Forms.MessageBox;
 using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
+using Pipe = Autodesk.Civil.DatabaseServices.Pipe;
+using Structure = Autodesk.Civil.DatabaseServices.Structure;
 
 namespace TELBEZO.CIM.PipePlanner.ViewModels
 {
@@ -32,7 +34,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 List<int> partIds = GetPartIdsFromDataWorkbook(); //// To get the parts that are already in the Excel Workbook
                 // Parts whose id is already in column 0 of the active sheet are dropped from the
                 // caller's list itself, so the caller sees the reduced list after this returns.
-                partList.RemoveAll(t => partIds.Contains(t.PipeNetworkPartId)); //// If the part of downloaded data already exists in workbook then it should not display
+                partList.RemoveAll(t => partIds.Contains((int)t.PipeNetworkPartId)); //// If the part of downloaded data already exists in workbook then it should not display
                 CreatePartIDSwithData(partList, isInstalledPipes);
                 List<PropertyItem> propertyItems =
                     AddRequiredPropertyItems(partList);
@@ -284,7 +286,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     int row = GetActiveSpreadSheet().UsedRange.RowCount;
                     foreach (PipeNetworkPart part in GetActiveProjectParts())
                     {
-                        if (PartId.Contains(part.PipeNetworkPartId))
+                        if (PartId.Contains((int)part.PipeNetworkPartId))
                         {
                             GetActiveSpreadSheet().Cells[row - 1, 0].ClearContents();
                             ListPart.Add(part);

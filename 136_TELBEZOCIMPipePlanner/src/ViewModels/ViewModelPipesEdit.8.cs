@@ -309,7 +309,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
 
                     // Attribute values are matched on MapName, and the table column is named by
                     // DisplayName.
-                    var attributeValue = attributeValues.FirstOrDefault(attVal => attVal.PartPropertyName == propertyItem.MapName);
+                    var attributeValue = attributeValues.FirstOrDefault(attVal => attVal.Handle == part.PipeNetworkPartId && attVal.PartPropertyName == propertyItem.MapName);
                     if (attributeValue != null)
                     {
                         dtRow[propertyItem.DisplayName] = attributeValue.Value;

@@ -50,7 +50,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     // This uses SelectedNetworkParts, not the selectedPartList parameter, to
                     // choose the pipes. Max throws on an empty DynmcPropaData, so that list must
                     // hold at least one attribute here.
-                    List<PartAttribute> dynamicAttribs = PartAttribute.GetCalculatedAttributes(SelectedNetworkParts.Where(part => part.PartType == (int)NetworkTypeEnum.PartType.Pipe).ToList(), NetworkPartType, DynmcPropaData.Max(item => item.AttributeProtectionMode), DynmcPropaData);
+                    List<PartAttribute> dynamicAttribs = PartAttribute.GetCalculatedAttributes(SelectedNetworkParts.Where(part => part.PartType == (int)NetworkTypeEnum.PartType.Pipe).ToList(), GetAttributeContext(), DynmcPropaData.Max(item => item.AttributeProtectionMode), DynmcPropaData);
                     if (dynamicAttribs != null && dynamicAttribs.Count() > 0)
                     {
                         foreach (var dynamicAttrib in dynamicAttribs)
@@ -219,7 +219,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     // The base name has the pipe-in word, pipe-out word and digits removed. The
                     // group text picks Pipe_Out when it contains that group's name and Pipe_In
                     // otherwise.
-                    List<PartAttribute> extractDynamic = PartAttribute.GetPipeInOutAttributes(selectedPartList.Where(part => part.PartType == (int)NetworkTypeEnum.PartType.Pipe).ToList(), NetworkPartType, DynmcPropaData.Max(item => item.AttributeProtectionMode),
+                    List<PartAttribute> extractDynamic = PartAttribute.GetPipeInOutAttributes(selectedPartList.Where(part => part.PartType == (int)NetworkTypeEnum.PartType.Pipe).ToList(), GetAttributeContext(), DynmcPropaData.Max(item => item.AttributeProtectionMode),
                         propertyData.Name.RemovePipeInWord().RemovePipeOutWord().RemoveDigits(),
                         propertyData.Group.ToString().Contains(AttributeGroup.Pipe_Out.ReplaceUnderScoreToBlank()) ? AttributeGroup.Pipe_Out : AttributeGroup.Pipe_In,
                         matchedAttribute);

@@ -42,8 +42,8 @@ namespace TELBEZO.CIM.PipePlanner
         internal const string PipeOutBase = "Pipe Out";
         internal const string CatchmentBase = "Catchment";
 
-        /// <summary>The header of the part-id column.</summary>
-        internal const string PartIdText = "PartID";
+        /// <summary>The header of the part-id column, and the key column of the parts table.</summary>
+        internal const string PartIdText = "Id";
 
         internal static class Spreadsheetgear
         {

@@ -9,6 +9,6 @@ namespace TELBEZO.CIM.PipePlanner.Classes
     {
         internal static bool ShowMessageResult(string message, MessageBoxIcon messageBoxIcon) => AskYesNo(message, messageBoxIcon);
 
-        internal static bool ShowConfirmation(string message) => AskYesNo(message, MessageBoxIcon.Question);
+        internal static bool ShowConfirmation(string message, MessageBoxIcon messageBoxIcon) => AskYesNo(message, messageBoxIcon);
     }
 }

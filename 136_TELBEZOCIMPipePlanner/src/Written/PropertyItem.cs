@@ -64,8 +64,8 @@ namespace TELBEZO.CIM.PipePlanner.Classes
         /// <summary>Where the property comes from: a part's own field or an accessory's attribute.</summary>
         public string AccessoryAttribute { get; set; }
 
-        /// <summary>The name the drawing knows the property by (its attribute name).</summary>
-        public string MapName => Name;
+        /// <summary>The name the property's values are read under (its attribute's display name).</summary>
+        public string MapName => DisplayName;
 
         /// <summary>The column's position on its sheet.</summary>
         public int ColOrder { get; set; }

@@ -10,6 +10,6 @@ namespace TELBEZO.CIM.PipePlanner
         internal const string PIPE_REMOVE_OBJECT = "Removing parts";
         internal const string PIPE_REMOVE_CUSTOM_PROPERTY = "Removing the custom property";
         internal const string PIPE_ADD_NEW_OBJECT = "Adding a part";
-        internal const string INC_ID_PIPE_ADD = "Adding a custom property";
+        internal const string INC_ID_PIPE_ADD = "Adding a part";
     }
 }

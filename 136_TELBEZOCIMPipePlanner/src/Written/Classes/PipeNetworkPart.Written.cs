@@ -50,5 +50,8 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 
         /// <summary>True while the part has edits the drawing has not taken yet.</summary>
         public bool IsDirty { get; set; }
+
+        /// <summary>The part this row renames (set once the part was numbered, so it is not numbered twice).</summary>
+        public PipeNetworkPart Renaming { get; set; }
     }
 }

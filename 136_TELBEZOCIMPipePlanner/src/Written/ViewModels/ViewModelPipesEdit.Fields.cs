@@ -104,9 +104,6 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         /// <summary>The sheet's sort column and order as the template keeps them.</summary>
         private string _sortColumn;
 
-        /// <summary>The column order of each sheet (property names).</summary>
-        private readonly Dictionary<WorkbookSheet, List<string>> _ColumnsOrders = new Dictionary<WorkbookSheet, List<string>>();
-
         /// <summary>The property names on each sheet.</summary>
         private readonly Dictionary<WorkbookSheet, List<string>> Fields = new Dictionary<WorkbookSheet, List<string>>();
     }

@@ -50,6 +50,9 @@ namespace SpreadsheetGear.Windows.Controls
         }
 
         public IWorksheet ActiveWorksheet => workbook.ActiveWorksheet;
+
+        /// <summary>The active sheet (here always a worksheet).</summary>
+        public IWorksheet ActiveSheet => workbook.ActiveWorksheet;
         public IWorkbookSet ActiveWorkbookSet => workbook.WorkbookSet;
 
         /// <summary>The typed entries of this view, for undo.</summary>
@@ -95,6 +98,12 @@ namespace SpreadsheetGear.Windows.Controls
 
         /// <summary>Ends the cell edit in progress, entering what was typed.</summary>
         public void EndEdit() => grid.CommitEdit(DataGridEditingUnit.Cell, true);
+
+        /// <summary>Starts editing the active cell.</summary>
+        public void BeginEdit()
+        {
+            if (grid.CurrentCell.Column != null) grid.BeginEdit();
+        }
 
         /// <summary>Ends the cell edit in progress, dropping what was typed.</summary>
         public void CancelEdit() => grid.CancelEdit(DataGridEditingUnit.Cell);
