@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -33,7 +34,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 
         /// <summary>
         /// Exports the parts with the pipe sheet's and the structure sheet's columns in the given orders (the values come
-        /// from the table of the parts' attribute values).
+        /// from the table of the parts' attribute values, the custom columns' cells too).
         /// </summary>
         internal static bool ExportToExcel(string path, bool saveFile, List<PipeNetworkPart> parts, List<PropertyItem> properties,
             List<string> pipeColumns, List<string> structureColumns, bool isPipe, string pipeSheetName, string structureSheetName,
@@ -42,7 +43,13 @@ namespace TELBEZO.CIM.PipePlanner.Classes
             var columns = new Dictionary<WorkbookSheet, List<string>>();
             if (pipeColumns != null) columns[WorkbookSheet.Pipe] = pipeColumns.Select(c => c.ToUpper()).ToList();
             if (structureColumns != null) columns[WorkbookSheet.Structure] = structureColumns.Select(c => c.ToUpper()).ToList();
-            return ExportToWorkbook(path, saveFile, parts, properties, columns, new List<CustomCellValue>(), isPipe, pipeSheetName, structureSheetName,
+            // The custom columns' cells, from the table.
+            var customCellValues = properties.Where(p => p.IsCustomProperty && attributeValues.Columns.Contains(p.DisplayName))
+                .SelectMany(p => attributeValues.Rows.Cast<DataRow>()
+                    .Where(r => !string.IsNullOrEmpty(Convert.ToString(r[p.DisplayName])))
+                    .Select(r => new CustomCellValue { RowId = Convert.ToInt64(r[0]), ColumnName = p.Name, Value = Convert.ToString(r[p.DisplayName]) }))
+                .ToList();
+            return ExportToWorkbook(path, saveFile, parts, properties, columns, customCellValues, isPipe, pipeSheetName, structureSheetName,
                 isAppend, startPipeCell, startStructureCell, attributeValues);
         }
     }

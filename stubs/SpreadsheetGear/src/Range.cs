@@ -38,7 +38,7 @@ namespace SpreadsheetGear
             }
             set
             {
-                if (value == null) Cell.Clear();
+                if (value == null || value is DBNull) Cell.Clear();
                 else if (value is string s) Cell.Value = s;
                 else if (value is bool b) Cell.Value = b;
                 else Cell.Value = Convert.ToDouble(value);

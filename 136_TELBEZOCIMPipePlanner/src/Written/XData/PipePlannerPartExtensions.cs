@@ -86,10 +86,11 @@ namespace TELBEZO.CIM.PipePlanner.Classes
             return number.ConvertToAutoCAD();
         }
 
-        /// <summary>A size in the drawing's dimension unit, in millimetres (nullable, as ConvertFromAutoCAD).</summary>
-        public static double? ToMillimeter(this double value) => value * UnitsConverter.GetConversionFactor(PropUnitConverter.DimensionUnit, UnitsValue.Millimeters);
+        /// <summary>A size in drawing units, in millimetres (nullable, as ConvertFromAutoCAD).</summary>
+        public static double? ToMillimeter(this double value) => ((double?)value).ToMillimeter();
 
-        public static double? ToMillimeter(this double? value) => value * UnitsConverter.GetConversionFactor(PropUnitConverter.DimensionUnit, UnitsValue.Millimeters);
+        public static double? ToMillimeter(this double? value) =>
+            value * PropUnitConverter.DimensionUnitToInternalConversion * UnitsConverter.GetConversionFactor(PropUnitConverter.DimensionUnit, UnitsValue.Millimeters);
     }
 }
 
