@@ -5,11 +5,10 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
-using Excepciones = TELBEZO.Util.DebugTools.Util;
 
 namespace TELBEZO.RET.InvisibilityAdvisor
 {
-    class IAView
+    partial class IAView
     {
         internal string Name;
         internal View revitView;
@@ -35,7 +34,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 
         internal string getViewTypeName()
         {
-            return InvisibilityHelper.TranslateViewType(revitView.ViewType);
+            return InvisibilityHelper.GetViewDisplayString(revitView.ViewType);
         }
 
         internal ViewDiscipline getViewDisciplineEnum()
@@ -138,7 +137,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 
                 // The collector query is stored rather than materialised, so each enumeration runs
                 // it against the current document state.
-                visibleElements = collector.WhereElementIsNotElementType().WherePasses(InvisibilityHelper.ElementNotInListOfCategories());
+                visibleElements = collector.WhereElementIsNotElementType().WherePasses(InvisibilityHelper.GetElementClassAndCategoryFilter());
             }
             return visibleElements;
         }
@@ -157,13 +156,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         {
             // Comparison is by element id, since separate lookups of the same element need not be
             // the same instance.
-            return getVisibleElements().Contains(element, InvisibilityHelper.IdComparer);
+            return getVisibleElements().Contains(element, InvisibilityHelper.idEqualityComparer);
 
         }
 
         public override string ToString()
         {
-            UIDocument doc = Common.GetCurrentUIDocument(false);
+            UIDocument doc = Common.GetUIDocument(false);
 
             if (doc != null)
             {

@@ -16,6 +16,14 @@ namespace TELBEZO.Util.CommonDialogs
         EXPRESSROADS = CIMTools,
         // Name LayerTrace (127) gives the Civil 3D family.
         FamilyC = CIMTools,
+        // Names LayerBoss's forms give the Civil 3D family.
+        C3D_APPS = CIMTools,
+        CADPipeAndPlantFamily = CIMTools,
+        CIM = CIMTools,
+        ProjectMembership = CIMTools,
+        VisionForCivil3D = CIMTools,
+        // Name PartsSwapper (130) gives the Civil 3D family.
+        CivilCAD = CIMTools,
     }
     public enum DesktopSessionType
     {
@@ -40,9 +48,24 @@ namespace TELBEZO.Util.CommonDialogs
         AutoCAD = Support,
         CORRIDORMAPPER = Support,
         telbezoSupportType_CIM = Support,
+        // Names InvisibilityAdvisor's menus use for asking support (by mail, phone or remote session).
+        Email = Support,
+        Phone = Support,
+        RemoteSupport = Support,
         // Name LayerTrace (127) gives a feature request.
         RequestFeature = Feature,
+        // Names LayerBoss's forms give a support request (and Email, above) and a feature request.
+        LayerBossArchitecture = Support,
+        ProductPlusEmailAddress = Support,
+        NewFeature = Feature,
         // The name older add-ins (160) use for Support (one meaning, two names).
-        General = Support
+        General = Support,
+        // Names ParameterJammer (166) gives a support request about Revit or the website, and a sales question.
+        Revit = Support,
+        Website = Support,
+        Sales = Question,
+        // Names ProjectFileUpgrader gives a support request and a priority one (both are sent as support).
+        RequestSupport = Support,
+        PrioritySupport = Support
     }
 }

@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 
 namespace Autodesk.Revit.DB
 {
-    public class LinkElementId : IEquatable<LinkElementId>
+    public partial class LinkElementId : IEquatable<LinkElementId>
     {
         [JsonConstructor]
         private LinkElementId() { }

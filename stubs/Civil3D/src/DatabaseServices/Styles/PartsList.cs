@@ -1,5 +1,5 @@
-// Stand-in for Autodesk.Civil.DatabaseServices.Styles.PartsList: a named parts list and its part families, kept in the
-// drawing as an object of its own.
+// Stand-in for Autodesk.Civil.DatabaseServices.Styles.PartsList: a pipe network's parts list, kept in the drawing as an
+// object of its own: its name and part families; the parts it offers are the parts it owns (Part.GetAvailableParts).
 using System.Collections.Generic;
 using Autodesk.AutoCAD.DatabaseServices;
 
