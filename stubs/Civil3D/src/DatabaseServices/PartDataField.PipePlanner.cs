@@ -7,8 +7,5 @@ namespace Autodesk.Civil.DatabaseServices
 
         /// <summary>The unit of a measurement ("mm", "in", ...); empty when it has none.</summary>
         public string Units { get; set; } = string.Empty;
-
-        /// <summary>The field's name, as the parts catalog gives it.</summary>
-        public string Name { get; set; } = string.Empty;
     }
 }
