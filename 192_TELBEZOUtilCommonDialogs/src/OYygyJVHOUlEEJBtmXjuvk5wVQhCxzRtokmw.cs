@@ -24,6 +24,8 @@ namespace TELBEZO.Util.CommonDialogs
         VisionForCivil3D = CIMTools,
         // Name PartsSwapper (130) gives the Civil 3D family.
         CivilCAD = CIMTools,
+        // Name FeatureLine2Alignment (118) gives the Civil 3D family.
+        CROSSCUTTING = CIMTools,
     }
     public enum DesktopSessionType
     {
@@ -66,6 +68,10 @@ namespace TELBEZO.Util.CommonDialogs
         Sales = Question,
         // Names ProjectFileUpgrader gives a support request and a priority one (both are sent as support).
         RequestSupport = Support,
-        PrioritySupport = Support
+        PrioritySupport = Support,
+        // Name FeatureLine2Alignment (118) gives a support request from its Civil 3D product.
+        Civil3D = Support,
+        // Name LinetypeManager's support button gives a support request.
+        CIMSupportFAQ = Support
     }
 }
