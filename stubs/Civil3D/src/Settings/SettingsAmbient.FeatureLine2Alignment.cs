@@ -6,7 +6,7 @@ namespace Autodesk.Civil.Settings
     {
         public SettingsStation Station { get; } = new SettingsStation();
 
-        public class SettingsStation
+        public partial class SettingsStation
         {
             public Property<StationDelimiterCharacterType> StationDelimiterCharacter { get; } = new Property<StationDelimiterCharacterType>(StationDelimiterCharacterType.PLUS);
             public Property<StationDelimiterPositionType> StationDelimiterPosition { get; } = new Property<StationDelimiterPositionType>(StationDelimiterPositionType.HUNDRED);

@@ -9,7 +9,6 @@ namespace Autodesk.Civil.Settings
         public SettingsUnitNumber<LinearUnitType> Coordinate { get; set; } = new SettingsUnitNumber<LinearUnitType>(LinearUnitType.Foot);
         public SettingsUnitFormatNumber<AngleUnitType, AngleFormatType> Angle { get; set; } = new SettingsUnitFormatNumber<AngleUnitType, AngleFormatType>(AngleUnitType.Degrees);
         public SettingsUnitNumber<TimeUnitType> Time { get; set; } = new SettingsUnitNumber<TimeUnitType>(TimeUnitType.Minurtes);
-        public SettingsStationNumber Station { get; set; } = new SettingsStationNumber();
 
         public class SettingsUnitFormatNumber<TUnit, TFormat> : SettingsUnitNumber<TUnit>
         {
@@ -19,13 +18,10 @@ namespace Autodesk.Civil.Settings
             public Property<TFormat> Format { get; set; } = new Property<TFormat>();
         }
 
-        /// <summary>How stations are written: unit, format, precision and the delimiter.</summary>
-        public class SettingsStationNumber : SettingsUnitFormatNumber<LinearUnitType, StationFormatType>
+        /// <summary>How stations are written: also their unit, format and precision.</summary>
+        public partial class SettingsStation : SettingsUnitFormatNumber<LinearUnitType, StationFormatType>
         {
-            public SettingsStationNumber() : base(LinearUnitType.Foot) { }
-
-            public Property<StationDelimiterCharacterType> StationDelimiterCharacter { get; set; } = new Property<StationDelimiterCharacterType>(StationDelimiterCharacterType.PlusSign);
-            public Property<StationDelimiterPositionType> StationDelimiterPosition { get; set; } = new Property<StationDelimiterPositionType>(StationDelimiterPositionType.Behind);
+            public SettingsStation() : base(LinearUnitType.Foot) { }
         }
     }
 }
