@@ -1,5 +1,4 @@
 #region Using Directives
-using TELBEZO.Acad.Storage.Planner;
 using TELBEZO.CIM.PipePlanner.Classes;
 using TELBEZO.CIM.PipePlanner.Enums;
 using TELBEZO.CIM.PipePlanner.Properties;
@@ -10,8 +9,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Windows.Input;
-using Common = TELBEZO.CIM.PipePlanner.Classes.Common;
-using MessageBox = TELBEZO.Wpf.Shared.MessageBox;
+using Common = TELBEZO.CIM.PipePlanner.Common;
 #endregion
 
 namespace TELBEZO.CIM.PipePlanner
@@ -122,7 +120,7 @@ namespace TELBEZO.CIM.PipePlanner
                     {
                         invokeObjectIdUpdate = true;
                     }
-                    else if ((int)UserSettings.Default.RangeType == (int) RangeType.FixedIncrement)
+                    else if ((int)UserSettings.Default.RangeType == (int) RangeType.Fixed)
                     {
                         invokeObjectIdUpdate = UserSettings.Default.SampleInterval != System.Convert.ToDouble(this.txtSampleInterval.Text) || UserSettings.Default.RangeInterval != System.Convert.ToDouble(this.txtRangeIncrement.Text) || ((int)UserSettings.Default.Measurement != cmbMeasurement.SelectedIndex);
                     }
@@ -214,10 +212,9 @@ namespace TELBEZO.CIM.PipePlanner
                     // Refresh the import import form...
                     if (this.CallingWindowViewModel is ViewModelImport viewmodelImport)
                     {
-                        // The import form holds two grids, and both are reformatted so the new
-                        // precision and digit grouping apply.
+                        // The import form's grid is reformatted so the new precision and digit
+                        // grouping apply (this version's import form has no pressure-network grid).
                         viewmodelImport.FormatGrid();
-                        viewmodelImport.PressureNetworkImportUserControlViewModel.FormatGrid();
                     }
                 }
                 else

@@ -21,7 +21,7 @@ using Pipe = Autodesk.Civil.DatabaseServices.Pipe;
 
 namespace TELBEZO.CIM.PipePlanner
 {
-    internal class ViewModelImport : CivilMainViewModelBase
+    internal partial class ViewModelImport : CivilMainViewModelBase
     {
         private readonly Window _window;
         /// <summary>
@@ -191,16 +191,16 @@ namespace TELBEZO.CIM.PipePlanner
                      this.WindowHandle,
                      this.AddIn.Environment.AddInAssemblyDirectory,
                      this.AddIn.Environment.ToolId,
-                     allowStandaloneAdmin: true,
-                     allowStandaloneFullEnterprise: true,
-                     allowStandaloneTrial: true);
+                     true,
+                     true,
+                     true);
 
             var licensingResult = this.InitializeLicensing(initLicensingRequest);
 
             // Without a license, the view model throws and the window cannot be used.
             if (!licensingResult.LicenseAcquired)
             {
-                throw new Licensing.Client.LicenseNotFoundException();
+                throw new Licensing.Client2.LicenseNotFoundException();
             }
         }
         #endregion
@@ -571,7 +571,7 @@ namespace TELBEZO.CIM.PipePlanner
 
                                         bool areValuesTheSame = false;
                                         var doubleParse = false;
-                                        if(partAttribute.UnitType != UnitType.None)
+                                        if(partAttribute.UnitType != UnitType.Unknown)
                                         {
                                             var dwgValue = varValueofThisrow?.Value;
                                            
@@ -1024,7 +1024,7 @@ namespace TELBEZO.CIM.PipePlanner
 
                                         // A Pipe object counts as gravity. Any other object is
                                         // treated as pressure.
-                                        var networkType = dbObj.GetType() == typeof(Pipe) ? NetworkType.Gravity : NetworkType.Pressure;
+                                        var networkType = dbObj.GetType() == typeof(Pipe) ? NetworkType.Pipe : NetworkType.Structure;
 
                                         foreach (DataColumn dc in PPImportValues.Columns)
                                         {
@@ -1038,7 +1038,7 @@ namespace TELBEZO.CIM.PipePlanner
                                             if (property != null)
                                             {
                                                 var value = a[dc.ColumnName].ToString();
-                                                if(property.UnitType != UnitType.None)
+                                                if(property.UnitType != UnitType.Unknown)
                                                 {
                                                     // Values with a unit are converted into drawing
                                                     // units before they are set.

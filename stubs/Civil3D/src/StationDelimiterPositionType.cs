@@ -1,9 +1,10 @@
 // Stand-in for Autodesk.Civil.StationDelimiterPositionType: how many digits stand right of a station's delimiter, as
-// the power of ten of the part left of it (its callers name each value twice, in two spellings), or None.
+// the power of ten of the part left of it (its callers name each value twice, in two spellings), or behind (None).
 namespace Autodesk.Civil
 {
     public enum StationDelimiterPositionType
     {
+        Behind = 0,
         TEN = 1,
         HUNDRED = 2,
         THOUSAND = 3,
