@@ -89,7 +89,7 @@ namespace TELBEZO.Revit.ProjectUtils
         public ForgeTypeId GroupTypeId { get; set; }
     }
 
-    public class NewSharedProjectParameterSettings : ProjectParameterBase
+    public partial class NewSharedProjectParameterSettings : ProjectParameterBase
     {
         /// <summary>
         /// The external definition creation options that describe the parameter.

@@ -6,7 +6,7 @@ using System;
 using System.Collections.Generic;
 namespace TELBEZO.RET.ProjectProcessor
 {
-  internal abstract class FailureHandlerBase
+  internal abstract partial class FailureHandlerBase
   {
     #region Fields
 

@@ -3,6 +3,7 @@ namespace TELBEZO.RET.ProjectProcessor
     using System;
     using System.Collections.Generic;
     using System.IO;
+    using System.Linq;
     using TELBEZO.Wpf.Shared.Models;
 
     /// <summary>
@@ -177,12 +178,11 @@ namespace TELBEZO.RET.ProjectProcessor
             List<string> list = new List<string>();
             if (this.IsASingleFile)
             {
-                // A path with a wildcard is never an existing file, so with ".*" added this finds
-                // a file only if one is literally named that way.
-                string file = Path.Combine(this.Location, this.SearchPattern);
-                if (File.Exists(file))
+                // The file of that name with any extension (its backups, "Name.0001.rvt", have
+                // another name).
+                if (Directory.Exists(this.Location))
                 {
-                    list.Add(file);
+                    list.AddRange(Directory.GetFiles(this.Location, this.SearchPattern).Where(f => string.Equals(Path.GetFileNameWithoutExtension(f), this.FileNameOrSearchPattern, StringComparison.OrdinalIgnoreCase)));
                 }
             }
             else

@@ -305,7 +305,7 @@ namespace TELBEZO.RET.ProjectProcessor
 
         void TsmMain_Click(object sender, RoutedEventArgs e)
         {
-            TELBEZO.Wpf.Shared.Views.UserControls.ToolStripButton button = sender as TELBEZO.Wpf.Shared.Views.UserControls.ToolStripButton;            
+            TELBEZO.Util.UserControls.WPF.ToolStripButton button = sender as TELBEZO.Util.UserControls.WPF.ToolStripButton;            
 
             button.ContextMenu.IsEnabled = true;
 
@@ -468,7 +468,7 @@ namespace TELBEZO.RET.ProjectProcessor
         {
             try
             {
-                TELBEZO.Wpf.Shared.Views.UserControls.ToolStripButton checkAllClicked = sender as TELBEZO.Wpf.Shared.Views.UserControls.ToolStripButton;
+                TELBEZO.Util.UserControls.WPF.ToolStripButton checkAllClicked = sender as TELBEZO.Util.UserControls.WPF.ToolStripButton;
 
                 if (null != checkAllClicked)
                 {
@@ -500,7 +500,7 @@ namespace TELBEZO.RET.ProjectProcessor
         {
             try
             {
-                TELBEZO.Wpf.Shared.Views.UserControls.ToolStripButton clickedScriptButton = sender as TELBEZO.Wpf.Shared.Views.UserControls.ToolStripButton;
+                TELBEZO.Util.UserControls.WPF.ToolStripButton clickedScriptButton = sender as TELBEZO.Util.UserControls.WPF.ToolStripButton;
 
                 if (null != clickedScriptButton)
                 {
@@ -530,7 +530,7 @@ namespace TELBEZO.RET.ProjectProcessor
         {
             try
             {
-                TELBEZO.Wpf.Shared.Views.UserControls.ToolStripButton clickedScriptButton = sender as TELBEZO.Wpf.Shared.Views.UserControls.ToolStripButton;
+                TELBEZO.Util.UserControls.WPF.ToolStripButton clickedScriptButton = sender as TELBEZO.Util.UserControls.WPF.ToolStripButton;
 
                 if (null != clickedScriptButton)
                 {
@@ -546,7 +546,7 @@ namespace TELBEZO.RET.ProjectProcessor
         void Script_MoveUpDown_Click(object sender, RoutedEventArgs e)
         {
             //just abort if any exeption hapens in gui
-            TELBEZO.Wpf.Shared.Views.UserControls.ToolStripButton button = sender as TELBEZO.Wpf.Shared.Views.UserControls.ToolStripButton;
+            TELBEZO.Util.UserControls.WPF.ToolStripButton button = sender as TELBEZO.Util.UserControls.WPF.ToolStripButton;
             if (null != button)
             {
                 var scripts = button == tsbMoveDownInitialScript||button== tsbMoveUpInitialScript  ? Model.InitialScripts : Model.FinalScripts;
@@ -605,7 +605,7 @@ namespace TELBEZO.RET.ProjectProcessor
         {
             try
             {
-                TELBEZO.Wpf.Shared.Views.UserControls.ToolStripButton button = sender as TELBEZO.Wpf.Shared.Views.UserControls.ToolStripButton;
+                TELBEZO.Util.UserControls.WPF.ToolStripButton button = sender as TELBEZO.Util.UserControls.WPF.ToolStripButton;
                 if (null != button)
                 {
                     if (button == tsbAddCleanView)
@@ -642,31 +642,31 @@ namespace TELBEZO.RET.ProjectProcessor
                     }
                     else if (button == tsbAddCleanLinestyle)
                     {
-                        Model.CleanLinestyleFilters.Add(new UnusedElementFilter { Type = FilterType.LineStyle });
+                        Model.CleanLinestyleFilters.Add(new UnusedElementFilter { FilterType = FilterType.LineStyle });
                     }
                     else if (button == tsbAddCleanLinePattern)
                     {
-                        Model.CleanLinePatternFilters.Add(new UnusedElementFilter { Type = FilterType.LinePattern });
+                        Model.CleanLinePatternFilters.Add(new UnusedElementFilter { FilterType = FilterType.LinePattern });
                     }
                     else if (button == tsbAddCleanFillPattern)
                     {
-                        Model.CleanFillPatternFilters.Add(new UnusedElementFilter { Type = FilterType.FillPattern });
+                        Model.CleanFillPatternFilters.Add(new UnusedElementFilter { FilterType = FilterType.FillPattern });
                     }
                     else if (button == tsbAddCleanViewportType)
                     {
-                        Model.CleanViewportTypeFilters.Add(new UnusedElementFilter { Type = FilterType.ViewportType });
+                        Model.CleanViewportTypeFilters.Add(new UnusedElementFilter { FilterType = FilterType.ViewportType });
                     }
                     else if (button == tsbAddCleanDimensionStyle)
                     {
-                        Model.CleanDimensionStyleFilters.Add(new UnusedElementFilter { Type = FilterType.DimensionStyle });
+                        Model.CleanDimensionStyleFilters.Add(new UnusedElementFilter { FilterType = FilterType.DimensionStyle });
                     }
                     else if (button == tsbAddCleanTextType)
                     {
-                        Model.CleanTextTypeFilters.Add(new UnusedElementFilter { Type = FilterType.TextType });
+                        Model.CleanTextTypeFilters.Add(new UnusedElementFilter { FilterType = FilterType.TextType });
                     }
                     else if (button == tsbAddCleanMaterial)
                     {
-                        Model.CleanMaterialFilters.Add(new UnusedElementFilter { Type = FilterType.Material });
+                        Model.CleanMaterialFilters.Add(new UnusedElementFilter { FilterType = FilterType.Material });
                     }
                     else if (button == tsbAddSwapDimensionStyle)
                     {
@@ -723,7 +723,7 @@ namespace TELBEZO.RET.ProjectProcessor
         {
             try
             {
-                TELBEZO.Wpf.Shared.Views.UserControls.ToolStripButton button = sender as TELBEZO.Wpf.Shared.Views.UserControls.ToolStripButton;
+                TELBEZO.Util.UserControls.WPF.ToolStripButton button = sender as TELBEZO.Util.UserControls.WPF.ToolStripButton;
                 if (null != button)
                 {
                     if (button == tsbRemoveCleanView)

@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 
 namespace TELBEZO.RET.ProjectProcessor
 {
-    internal static class StringOperators
+    internal static partial class StringOperators
     {
         /// <summary>
         /// Both null and empty count as empty; two empty values match, but an empty pattern against

@@ -142,7 +142,7 @@ namespace TELBEZO.RET.ProjectProcessor
 			{
 				// The find string and the replacement prefix are checked with different flag sets,
 				// so text accepted by one check may be rejected by the other.
-				return RevitElementFilter.IsValidName(FindString, false, true, true, false, false);
+				return RevitElementFilter.IsStringValid(FindString, false, true, true, false, false);
 			}
 		}
 
@@ -151,7 +151,7 @@ namespace TELBEZO.RET.ProjectProcessor
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return RevitElementFilter.IsValidName(ReplacementName, false, false, false, false, false);
+				return RevitElementFilter.IsStringValid(ReplacementName, false, false, false, false, false);
 			}
 		}
 

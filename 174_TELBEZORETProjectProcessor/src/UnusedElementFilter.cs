@@ -8,7 +8,7 @@ using TELBEZO.Revit.Shared.Extensions;
 
 namespace TELBEZO.RET.ProjectProcessor
 {
-	public class UnusedElementFilter : RevitElementFilter
+	public partial class UnusedElementFilter : RevitElementFilter
 	{
 		internal FilterType FilterKind;
 		private string _type;

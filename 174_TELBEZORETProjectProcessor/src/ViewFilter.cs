@@ -7,7 +7,7 @@ using System.Linq;
 namespace TELBEZO.RET.ProjectProcessor
 {
     [Serializable]
-    public class ViewFilter : ViewOrSheetFilter
+    public partial class ViewFilter : ViewOrSheetFilter
     {
         #region Private Fields
 

@@ -64,7 +64,7 @@ namespace TELBEZO.RET.ProjectProcessor
 			{
 				// View and sheet names are validated with a more permissive flag set than the base
 				// filters.
-				return RevitElementFilter.IsValidName(this.Name, true, true, true, true, false);
+				return RevitElementFilter.IsStringValid(this.Name, true, true, true, true, false);
 			}
 		}
 	}

@@ -24,6 +24,8 @@ namespace TELBEZO.Util.CommonDialogs
         VisionForCivil3D = CIMTools,
         // Name PartsSwapper (130) gives the Civil 3D family.
         CivilCAD = CIMTools,
+        // Name ProjectProcessor (174) gives its Revit family.
+        ProjectProcessor = RevitExpressTools,
     }
     public enum DesktopSessionType
     {
@@ -62,6 +64,9 @@ namespace TELBEZO.Util.CommonDialogs
         General = Support,
         // Names ProjectFileUpgrader gives a support request and a priority one (both are sent as support).
         RequestSupport = Support,
-        PrioritySupport = Support
+        PrioritySupport = Support,
+        // Names ProjectProcessor (174) gives a bug report and a feature request.
+        BugReport = Bug,
+        FeatureRequest = Feature
     }
 }

@@ -11,7 +11,8 @@ suite="$1"
 mkdir -p "$suite"
 for product in 028_TELBEZORETSuiteExternalApp 177_TELBEZORETRenumbering 156_TELBEZORETDetailLink \
   178_TELBEZORETRevisionManager 159_TELBEZORETFamilyLoader 034_TELBEZORETProjectActivityLogger 160_TELBEZORETFireRating \
-  161_TELBEZORETInvisibilityAdvisor 176_TELBEZORETQuickSelect 173_TELBEZORETProjectFileUpgrader; do
+  161_TELBEZORETInvisibilityAdvisor 176_TELBEZORETQuickSelect 173_TELBEZORETProjectFileUpgrader \
+  174_TELBEZORETProjectProcessor; do
   cp -r "$product"/bin/Debug/. "$suite/"
 done
 cp stubs/RevitHost/sample/*.addin "$suite/"

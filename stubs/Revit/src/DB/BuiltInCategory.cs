@@ -176,6 +176,8 @@ namespace Autodesk.Revit.DB
         OST_Viewers = -2009007,
         // Used by FireRating.
         OST_Lines = -2010001,
-        OST_MultiCategoryTags = -2010002
+        OST_MultiCategoryTags = -2010002,
+        // Used by ProjectProcessor.
+        OST_RasterImages = -2010003
     }
 }

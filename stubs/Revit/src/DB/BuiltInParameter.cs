@@ -54,6 +54,9 @@ namespace Autodesk.Revit.DB
         // Used by FireRating.
         HOST_ID_PARAM = -1010001,
         FIRE_RATING = -1010002,
-        DOOR_FIRE_RATING = -1010003
+        DOOR_FIRE_RATING = -1010003,
+        // Used by ProjectProcessor: a sheet's drawn-by, and the sheet a view is placed on as the view reports it.
+        SHEET_DRAWN_BY = -1010004,
+        VIEWER_SHEET_NUMBER = -1010005
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.FillPatternElement: a fill pattern element.
 namespace Autodesk.Revit.DB
 {
-    public class FillPatternElement : Element
+    public partial class FillPatternElement : Element
     {
     }
 }
