@@ -26,6 +26,8 @@ namespace TELBEZO.Util.CommonDialogs
         CivilCAD = CIMTools,
         // Name ProjectProcessor (174) gives its Revit family.
         ProjectProcessor = RevitExpressTools,
+        // Name FeatureLine2Alignment (118) gives the Civil 3D family.
+        CROSSCUTTING = CIMTools,
     }
     public enum DesktopSessionType
     {
@@ -62,11 +64,17 @@ namespace TELBEZO.Util.CommonDialogs
         NewFeature = Feature,
         // The name older add-ins (160) use for Support (one meaning, two names).
         General = Support,
+        // Names ParameterJammer (166) gives a support request about Revit or the website, and a sales question.
+        Revit = Support,
+        Website = Support,
+        Sales = Question,
         // Names ProjectFileUpgrader gives a support request and a priority one (both are sent as support).
         RequestSupport = Support,
         PrioritySupport = Support,
         // Names ProjectProcessor (174) gives a bug report and a feature request.
         BugReport = Bug,
-        FeatureRequest = Feature
+        FeatureRequest = Feature,
+        // Name FeatureLine2Alignment (118) gives a support request from its Civil 3D product.
+        Civil3D = Support
     }
 }

@@ -22,7 +22,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         public int Index { get; internal set; }
         public CellsCollection Cells { get; }
-        public object ListObject => Data;
+        public object ListObject => Item ?? Data;
     }
 
     public partial class CellsCollection : IEnumerable<UltraGridCell>
@@ -49,10 +49,11 @@ namespace Infragistics.Win.UltraWinGrid
 
         public object Value
         {
-            get => Column.IsUnbound ? UnboundValue : Row.Data[Column.Index];
+            get => Column.IsUnbound ? UnboundValue : Row.Item != null ? Column.GetValue(Row.Item) : Row.Data[Column.Index];
             set
             {
                 if (Column.IsUnbound) UnboundValue = value;
+                else if (Row.Item != null) Column.SetValue(Row.Item, value);
                 else Row.Data[Column.Index] = value ?? System.DBNull.Value;
                 Row.Grid.Repaint();
             }
