@@ -118,7 +118,7 @@ namespace TELBEZO.RET.ProjectProcessor
                         // The usage test only applies to templates; non-templates always pass. For
                         // a template, "not assigned" matches when no non-template view uses it,
                         // and any other usage value matches when at least one view uses it.
-                        if ((!view.IsTemplate) || (Usage == Constants.cAny) || (Usage == Constants.cUsageNotAssigned) == viewIdsWithTemplate.Contains(view.Id))
+                        if ((!view.IsTemplate) || (Usage == Constants.cAny) || (Usage == Constants.cUsageNotAssigned) != viewIdsWithTemplate.Contains(view.Id))
                         {
                             string name;
                             if (ProjectProcessor.ViewNotDependent(view, Name, out name) && ProjectProcessor.GetValueByProperty(view, Property).IsLike(name))

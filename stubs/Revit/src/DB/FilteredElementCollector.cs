@@ -16,12 +16,15 @@ namespace Autodesk.Revit.DB
             this.document = document ?? throw new Exceptions.ArgumentNullException(nameof(document));
         }
 
-        /// <summary>Elements owned by the view, or owned by none and on the view's level when it has one, that the view does not hide.</summary>
+        /// <summary>
+        /// Elements owned by the view, or owned by none and on the view's level when it has one, that the view does not hide.
+        /// A sheet shows only what it owns (title blocks, viewports, schedules, annotations), not the model.
+        /// </summary>
         public FilteredElementCollector(Document document, ElementId viewId) : this(document)
         {
             View view = document.GetElement(viewId) as View ?? throw new Exceptions.ArgumentException("The id is not a view of the document.");
             filters.Add(new PredicateFilter(e => (e.OwnerViewId == viewId
-                || (e.OwnerViewId == ElementId.InvalidElementId && !(e is ElementType) && !(e is View)
+                || (!(view is ViewSheet) && e.OwnerViewId == ElementId.InvalidElementId && !(e is ElementType) && !(e is View)
                     && (view.GenLevelId == ElementId.InvalidElementId || e.LevelId == ElementId.InvalidElementId || e.LevelId == view.GenLevelId)))
                 && !view.Hides(e)));
         }
