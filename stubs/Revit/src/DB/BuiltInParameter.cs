@@ -60,6 +60,9 @@ namespace Autodesk.Revit.DB
         SHEET_HEIGHT = -1011002,
         SHEET_SCALE = -1011003,
         FAMILY_WIDTH_PARAM = -1011004,
-        FAMILY_HEIGHT_PARAM = -1011005
+        FAMILY_HEIGHT_PARAM = -1011005,
+        // Used by ProjectProcessor: a sheet's drawn-by, and the sheet a view is placed on as the view reports it.
+        SHEET_DRAWN_BY = -1010004,
+        VIEWER_SHEET_NUMBER = -1010005
     }
 }
