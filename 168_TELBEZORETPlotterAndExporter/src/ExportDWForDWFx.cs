@@ -8,7 +8,6 @@ using TELBEZO.Revit.DashboardData;
 using TELBEZO.Revit.DashboardDataFactory;
 using TELBEZO.RET.PlotterAndExporterData;
 using TELBEZO.RET.PlotterAndExporterDataFactory;
-using TELBEZO.Revit.PrintingTools2019;
 using TELBEZO.Revit.ScheduledProcessorData;
 using TELBEZO.RET.SuiteSettingsDAL;
 using TELBEZO.Util.CommonDialogs;

@@ -13,7 +13,6 @@ using static TELBEZO.Revit.DashboardData.DashboardDS;
 using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Util.DebugTools;
 using TELBEZO.Util.EmailTools;
-using TELBEZO.Util.EmailTools.EmailProviders;
 using TELBEZO.Util.LoggingTools;
 using TELBEZO.Util.ScheduledTaskTools;
 

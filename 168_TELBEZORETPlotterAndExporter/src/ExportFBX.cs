@@ -8,7 +8,6 @@ namespace TELBEZO.RET.PlotterAndExporter
     using System.IO;
     using System.Linq;
     using System.Runtime.CompilerServices;
-    using telbezoRevitPlotterAndExporter.Properties;
     using TELBEZO.Revit.DashboardData;
     using TELBEZO.Util.DebugTools;
     using TELBEZO.Util.LoggingTools;

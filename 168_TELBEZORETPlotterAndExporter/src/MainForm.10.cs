@@ -41,7 +41,6 @@ namespace TELBEZO.RET.PlotterAndExporter
 
 		private TELBEZO.Licensing.Client.LicenseManager licenseManager = null;
 
-		private TELBEZO.Analytics.Shared.IAppAnalyticsClient analyticsClient = null;
 
 		#endregion
 
@@ -57,7 +56,6 @@ namespace TELBEZO.RET.PlotterAndExporter
 		private Infragistics.Win.UltraWinTree.UltraTree myViewsControl;
 		private Infragistics.Win.UltraWinTree.UltraTree outputFormatsControl;
 
-		private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
 		private System.Windows.Forms.ToolStripMenuItem checkUncheckAllInNodeMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem checkUncheckOtherSheetsMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem expandCollapseNodeMenuItem;
@@ -70,7 +68,6 @@ namespace TELBEZO.RET.PlotterAndExporter
 		private System.Windows.Forms.ToolStripMenuItem expandCollapseAllMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem expandCollapseLinkedNodesMenuItem;
 		private System.Windows.Forms.Panel panelContainer;
-		private System.Windows.Forms.OpenFileDialog openFileDialog1;
 		private System.Windows.Forms.Label labelMainHeaderInfo;
         #endregion
 

@@ -2,11 +2,6 @@
 using TELBEZO.Analytics.Shared;
 using TELBEZO.Client.Shared;
 using TELBEZO.Products.Data;
-using TELBEZO.RET.PlotterAndExporter.DataHandler;
-using TELBEZO.Revit.DashboardBLL2019;
-using TELBEZO.Revit.FileOpener2019;
-using TELBEZO.Revit.TaskDialogTools2019;
-using TELBEZO.Revit.UserControls2019;
 using TELBEZO.Util.DebugTools;
 using TELBEZO.Util.EmailTools;
 using Infragistics.Win;

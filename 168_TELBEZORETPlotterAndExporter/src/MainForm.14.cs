@@ -7,20 +7,15 @@ using Infragistics.Win.UltraWinTree;
 using TELBEZO;
 using TELBEZO.Licensing.Client;
 using TELBEZO.Products.Data;
-using TELBEZO.RET.PlotterAndExporter.Utilities;
 using TELBEZO.Revit.ScheduledProcessorData;
-using TELBEZO.RET.PlotterAndExporter.GlobalVars;
-using TELBEZO.RET.PlotterAndExporter.WrapperClasses;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Revit.FileReader;
-using TELBEZO.Revit.TaskDialogTools2019;
 using TELBEZO.RET.PlotterAndExporterData;
 using TELBEZO.RET.PlotterAndExporterDataFactory;
 using TELBEZO.RET.SuiteSettingsDAL;
 using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Util.EmailTools;
 using TELBEZO.Util.ScheduledTaskTools;
-using WinFormsTrackbarTestMDI;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {

@@ -11,8 +11,6 @@ using PdfSharp.Pdf.IO;
 
 using TELBEZO.RET.PlotterAndExporterData;
 using TELBEZO.RET.PlotterAndExporterData.PlotterAndExporterDSTableAdapters;
-using TELBEZO.RET.PlotterAndExporterData.EventArgsClasses;
-using TELBEZO.RET.PlotterAndExporterData.DialogServiceProviders;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {

@@ -7,8 +7,6 @@ using System.Linq;
 using Autodesk.Revit.DB;
 using Infragistics.Win.UltraWinTree;
 using TELBEZO.Revit.ScheduledProcessorData;
-using TELBEZO.RET.SuiteSettingsData;
-using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Revit.FileOpener;
 using TELBEZO.Revit.FileReader;

@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
-using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinTree;
 using TELBEZO.RET.PlotterAndExporter.Properties;

@@ -8,16 +8,12 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Events;
 
-using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinTree;
 
 using TELBEZO;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Revit.ScheduledProcessorData;
-using TELBEZO.Revit.TaskDialogTools2019;
-using TELBEZO.Revit.UserControls2019;
-using TELBEZO.Revit.UserControls2019.SplashScreen;
 using TELBEZO.Util;
 using TELBEZO.Client.Shared;
 using TELBEZO.RET.PlotterAndExporterData;

@@ -9,18 +9,12 @@ using System.Linq;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Util.LoggingTools;
 using TELBEZO.Util.CommonDialogs;
-using TELBEZO.RET.ScheduledProcessorData;
-using TELBEZO.Util.Misc;
 using TELBEZO.Util.ScheduledTaskTools;
-using TELBEZO.RET.PrintingTools;
 using Autodesk.Revit.DB;
 using TELBEZO.Util.DebugTools;
 using Infragistics.Win.UltraWinTree;
-using TELBEZO.Revit.Misc;
-using TELBEZO.Util.Misc2;
 using TELBEZO.RET.PlotterAndExporterData;
 using Color = System.Drawing.Color;
-using TELBEZO.Revit.DashboardView.ProgressIndicatorShared;
 using PdfSharp.Pdf;
 using TELBEZO.RET.PlotterAndExporterData.PlotterAndExporterDSTableAdapters;
 

@@ -22,31 +22,18 @@ using TELBEZO.Revit.DashboardData;
 using TELBEZO.Revit.DashboardDataFactory;
 using TELBEZO.Licensing.Client;
 using System.Data.SqlClient;
-using TELBEZO.Revit.PrintingTools;
-using TELBEZO.Revit.DashboardBLL;
 using TELBEZO.Revit.DashboardDAL;
 using TELBEZO.Util.DebugTools;
 using System.IO;
 using System.Net.NetworkInformation;
-using TELBEZO.Contacts.Shared;
-using TELBEZO.Licenses.Shared;
 using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.TaskDialogTools;
 using TELBEZO.Util.LoggingTools;
-using Infragistics.Win.UltraWinToolbars;
 using TELBEZO.Products.Data;
-using TELBEZO.Revit.DashboardDataDAL;
-using TELBEZO.Authentication.Client;
 using TELBEZO.Authentication.Shared;
-using TELBEZO.Util.WindowsSecurity;
-using TELBEZO.Utilities;
 using TELBEZO.Analytics.Client;
 using TELBEZO.Analytics.Shared;
 using TELBEZO.Authentication;
-using TELBEZO.Client.Shared.Authentication;
-using Utils = TELBEZO.Revit.DashboardDataDAL.Utils;
-using TELBEZO.Revit.DashboardDataDAL.Revit2019;
-using Revit2019BLL = TELBEZO.Revit.DashboardDataDAL.Revit2019.Revit2019BLL;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
@@ -97,7 +84,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         private bool configExpandedHalfwayOrMoreFlag;
 
         // Create our Apps License Manager
-        private LicenseManager packageLicenseManagerVirtualClassInstance;
+        private TELBEZO.Licensing.Client.LicenseManager packageLicenseManagerVirtualClassInstance;
         /// <summary>
         /// No access modifier is given, so this field is private by the language default, like the
         /// others in this region.

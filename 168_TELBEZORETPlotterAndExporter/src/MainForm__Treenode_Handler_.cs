@@ -8,14 +8,10 @@ using TELBEZO.Revit.FileOpener;
 using System.Drawing.Printing;
 using TELBEZO.Util.LoggingTools;
 using TELBEZO.RET.PlotterAndExporterData;
-using DataGrideInformationCollection = System.Collections.Generic.Dictionary<System.Tuple<string, string, string>, TELBEZO.RET.PlotterAndExporter.DataGridInfo>;
 using TELBEZO.Util.CommonDialogs;
-using TELBEZO.Analytics.Client.Core;
 using TELBEZO.Analytics.Shared;
 using Infragistics.Win.UltraWinTree;
 using TELBEZO.Revit.DashboardData;
-using TELBEZO.Revit.DashboardBLL;
-using TELBEZO.RET.PlotterAndExporterDAL;
 using TELBEZO.Util.DebugTools;
 
 namespace TELBEZO.RET.PlotterAndExporter

@@ -9,7 +9,6 @@ using Autodesk.Revit.DB;
 
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Revit.DashboardDAL;
-using TELBEZO.Revit.DashboardBLL;
 using TELBEZO.RET.PlotterAndExporterData;
 using FileNamingParameter = TELBEZO.RET.PlotterAndExporterData.FileNamingParameter;
 

@@ -7,7 +7,6 @@ using Autodesk.Revit.DB;
 using TELBEZO.RET.PlotterAndExporterData;
 
 using TELBEZO.Revit.DashboardData;
-using TELBEZO.Revit.DashboardData.DataSetTableAdapters;
 
 using static fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln;
 namespace TELBEZO.RET.PlotterAndExporter

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
-using TELBEZO.Revit.DashboardBLL;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.RET.PlotterAndExporterData;
 using TELBEZO.RET.PlotterAndExporterDataFactory;

@@ -6,7 +6,6 @@ using System.IO;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using TELBEZO.RET.PlotterAndExporterData;
-using TELBEZO.RET.PlotterAndExporterDataFactory.PlotterAndExporterDSTableAdapters;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {

@@ -10,9 +10,7 @@ using System.IO;
 using System.Data;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using TELBEZO.RET.PlotterAndExporter.ExportFormats;
 using TELBEZO.RET.PlotterAndExporter.UserControls;
-using TELBEZO.RET.PlotterAndExporterData.PortableDataSets;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using TELBEZO.RET.PlotterAndExporterData;
 using TELBEZO.RET.PlotterAndExporter.UserControls;
 using TELBEZO.Util.LoggingTools;
-using TELBEZO.Revit.DashboardBLL2019;
 
 
 

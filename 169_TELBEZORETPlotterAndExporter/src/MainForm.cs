@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinTree;
-using Infragistics.Shared;
 using TELBEZO;
 using TELBEZO.Util;
 using TELBEZO.Util.LoggingTools;
@@ -22,10 +21,6 @@ using TELBEZO.Revit.ScheduledProcessorData;
 using TELBEZO.RET.PlotterAndExporterData;
 using static TELBEZO.RET.PlotterAndExporterData.PlotterAndExporterDS;
 
-using DashboardDataInfo = TELBEZO.Revit.DashboardData.DashboardDataInfo;
-using DashboardSuite = TELBEZO.Revit.DashboardData.DashboardSuite;
-using DashboardUser = TELBEZO.Revit.DashboardData.DashboardUser;
-using GetConfigFile = TELBEZO.Revit.DashboardData.GetConfigFile;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {

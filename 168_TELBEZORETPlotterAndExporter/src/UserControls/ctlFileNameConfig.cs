@@ -6,7 +6,6 @@ using System.Drawing;
 
 using TELBEZO.Revit.FileReader;
 using TELBEZO.Revit.UserControls;
-using TELBEZO.Revit.PrintingTools2019;
 using TELBEZO.Util.DebugTools;
 using TELBEZO.Util.LoggingTools;
 using TELBEZO.RET.PlotterAndExporterData;

@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.Revit.DB
 {
-    public class FailureMessageAccessor
+    public partial class FailureMessageAccessor
     {
         internal FailureMessageAccessor(FailureSeverity severity, string description)
         {

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public class FailuresAccessor
+    public partial class FailuresAccessor
     {
         private readonly List<FailureMessageAccessor> messages = new List<FailureMessageAccessor>();
 

@@ -1,0 +1,9 @@
+// Replacement for Infragistics.Win.UltraWinTree.UltraTree: the members PlotterAndExporter sets.
+namespace Infragistics.Win.UltraWinTree
+{
+    public partial class UltraTree
+    {
+        /// <summary>Hook handed the elements a node is drawn with; the TreeView draws its nodes itself, so it is kept only.</summary>
+        public IUIElementCreationFilter CreationFilter { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for Revit's Autodesk.Revit.DB.BaseExportOptions: what DWG, DXF and DGN exports share.
+namespace Autodesk.Revit.DB
+{
+    public class BaseExportOptions
+    {
+        public bool MergedViews { get; set; }
+        public bool HideScopeBox { get; set; }
+        public bool HideReferencePlane { get; set; }
+        public bool HideUnreferenceViewTags { get; set; }
+        public bool PreserveCoincidentLines { get; set; }
+        public string LayerMapping { get; set; } = string.Empty;
+        public string HatchPatternsFileName { get; set; } = string.Empty;
+        public PropOverrideMode PropOverrides { get; set; }
+    }
+}
