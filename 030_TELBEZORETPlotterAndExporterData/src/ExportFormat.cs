@@ -17,6 +17,8 @@ namespace TELBEZO.RET.PlotterAndExporterData
         TELBEZO_Model_Compare = 64,
         Navisworks = 128,
         IFC = 256,
-        FBX = 512
+        FBX = 512,
+        // Other names PlotterAndExporter reads the same formats by.
+        DWForDWFx = DWF_DWFx
     }
 }

@@ -7,6 +7,7 @@ using TELBEZO.Products.Data;
 using TELBEZO.RET.PlotterAndExporterDataDALFile;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Revit.DashboardDataFactory;
+using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Util.DebugTools;
 using TELBEZO.Util.EmailTools;

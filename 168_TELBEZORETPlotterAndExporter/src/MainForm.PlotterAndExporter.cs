@@ -8,6 +8,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.UserControls;
 using TELBEZO.RET.PlotterAndExporterDataFactory;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Util.CommonDialogs;

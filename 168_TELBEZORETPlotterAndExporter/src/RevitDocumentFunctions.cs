@@ -10,6 +10,7 @@ using Autodesk.Revit.DB;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Revit.DashboardDAL;
 using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.UserControls;
 using FileNamingParameter = TELBEZO.RET.PlotterAndExporterData.FileNamingParameter;
 
 namespace TELBEZO.RET.PlotterAndExporter

@@ -5,6 +5,7 @@ using System.Xml.Serialization;
 using Autodesk.Revit.DB;
 
 using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.UserControls;
 
 using TELBEZO.Revit.DashboardData;
 

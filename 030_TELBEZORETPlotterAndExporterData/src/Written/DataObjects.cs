@@ -38,3 +38,12 @@ namespace TELBEZO.RET.PlotterAndExporterData.Properties
         public static string BatchExportConfigurationStorageFileNotFoundError { get { return "The batch export configuration file \"{0}\" was not found."; } }
     }
 }
+
+namespace TELBEZO.RET.PlotterAndExporterData
+{
+    // The texts of the argument exceptions PlotterAndExporter throws, read by the method and the argument they are about.
+    public static class ExceptionStrings
+    {
+        public static string GetString(string methodName, string argumentName) { return argumentName; }
+    }
+}

@@ -7,9 +7,9 @@ namespace TELBEZO.RET.PlotterAndExporterData
         internal const string GlobalSharedXMLFileName_CrovisDB = "GlobalSharedXMLFileName_CrovisDB";
     }
 
-    internal static class ExportFormatUtils
+    public static class ExportFormatUtils
     {
-        internal static string GetDisplayName(ExportFormat exportFormat)
+        public static string GetDisplayName(ExportFormat exportFormat)
         {
             return exportFormat.ToString().Replace('_', ' ');
         }

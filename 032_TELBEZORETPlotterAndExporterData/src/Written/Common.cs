@@ -12,13 +12,12 @@ namespace TELBEZO.RET.PlotterAndExporterDataFactory
             LanguageResource = languageResource;
         }
     }
+}
 
-    // The default of the date formats the suite's user controls offer (044 DateFormats), which the factory names.
-    internal static class DateFormats
+namespace TELBEZO.RET.PlotterAndExporterData
+{
+    // The date formats the factory and PlotterAndExporter name here: the suite's user controls hold them (044 DateFormats).
+    public class DateFormats : TELBEZO.Revit.UserControls.DateFormats
     {
-        internal static String GetDefaultDateFormat()
-        {
-            return "11-Oct-07";
-        }
     }
 }
