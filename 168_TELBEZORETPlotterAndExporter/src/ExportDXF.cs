@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Globalization;
-using fSxStKlmqHyEdGRUYu = XI7o9RRkw1I6Plj98o.aiaawKLbNOQOxRpMCf;
 
 using TELBEZO.Util.LoggingTools;
 using Autodesk.Revit.DB;
