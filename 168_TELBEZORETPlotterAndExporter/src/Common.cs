@@ -24,7 +24,7 @@ using System.Windows.Forms;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
-    internal static class Common
+    internal static partial class Common
     {
         #region Public Shared Fields
 

@@ -4,7 +4,7 @@ using TELBEZO.Util.LoggingTools;
 using Autodesk.Revit.DB;
 
 namespace TELBEZO.RET.PlotterAndExporter {
-    internal class CommonExportFormatValidation {
+    internal partial class CommonExportFormatValidation {
         /// <summary>
         /// Errors or warnings go to the event log rather than being thrown; validatedPath stays
         /// null only when the value is blank.

@@ -13,7 +13,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// Builds the first-run settings files for the add-in, its scheduled processor and the
     /// scheduler, then the filter parameter lists and work queue folders.
     /// </summary>
-    class ConfigurationTools
+    partial class ConfigurationTools
     {
         /// <summary>
         /// Existing files are loaded and kept; only missing or unreadable ones get defaults. Both

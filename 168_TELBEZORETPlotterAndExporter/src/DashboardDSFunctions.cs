@@ -5,7 +5,7 @@ using System;
 using Autodesk.Revit.DB;
 
 namespace TELBEZO.RET.PlotterAndExporter {
-    internal class DashboardDSFunctions {
+    internal partial class DashboardDSFunctions {
 
         internal static ProjectFamilyInstanceParameterValueRow GetProjectFamilyInstanceParameterValueRow(ProjectViewRow projectView, BuiltInParameter builtInParameter) {
 

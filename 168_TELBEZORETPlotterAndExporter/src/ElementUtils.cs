@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 namespace TELBEZO.RET.PlotterAndExporter
 {
-    internal class ElementUtils
+    internal partial class ElementUtils
     {
         internal static bool ContainsElementId(ElementId e, List<ElementId> elementIds)
         {

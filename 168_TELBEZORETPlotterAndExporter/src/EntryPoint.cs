@@ -24,7 +24,7 @@ namespace TELBEZO.RET.PlotterAndExporter
   /// <summary>
   /// Plotter & Exporter Add-In.
   /// </summary>
-  public class App : IExternalApplication
+  public partial class App : IExternalApplication
   {
     /// <summary>
     /// Singleton instance of this class, used for currently running instance
@@ -440,7 +440,7 @@ namespace TELBEZO.RET.PlotterAndExporter
   /// Entry point class for Plotter and Exporter UI component
   /// </summary>
   [Autodesk.Revit.Attributes.Transaction(Autodesk.Revit.Attributes.TransactionMode.Manual)]
-  public class Command : IExternalCommand
+  public partial class Command : IExternalCommand
   {
     /// <summary>
     /// Block execution point

@@ -5,7 +5,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// <summary>
     /// Reports how an export finished; a default instance reports no cancellation.
     /// </summary>
-    public class ExportCompletedEventArgs : System.EventArgs
+    public partial class ExportCompletedEventArgs : System.EventArgs
     {
         public bool ExportCanceled { get; internal set; }
         internal ExportCompletedEventArgs() { ExportCanceled = false; }

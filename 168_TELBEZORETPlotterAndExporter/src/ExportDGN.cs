@@ -11,7 +11,7 @@ using System.Runtime.CompilerServices;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
-    internal class ExportDGN
+    internal partial class ExportDGN
     {
         #region Constructor
 

@@ -18,7 +18,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// <summary>
     /// Handles exporting Revit DWF and DWFx files.
     /// </summary>
-    internal class ExportDWForDWFx
+    internal partial class ExportDWForDWFx
     {
         #region private constants
 

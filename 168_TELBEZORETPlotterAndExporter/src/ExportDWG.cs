@@ -17,7 +17,7 @@ using TELBEZO.Util.LoggingTools;
 using TELBEZO.Util.ScheduledTaskTools;
 
 namespace TELBEZO.RET.PlotterAndExporter {
-    internal class ExportDWG {
+    internal partial class ExportDWG {
 
         private static ExportFormat exportFormat = ExportFormat.DWG;
 

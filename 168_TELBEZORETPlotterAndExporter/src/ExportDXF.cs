@@ -17,7 +17,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
     ///<summary>
     ///Provides supporting functions for Exporting to DXF.
     ///</summary>
-    internal class ExportDXF {
+    internal partial class ExportDXF {
         ///<summary>
         ///The export format handled by this class.
         ///</summary>

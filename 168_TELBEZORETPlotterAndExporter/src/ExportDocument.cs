@@ -14,7 +14,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 	/// <summary>
 	/// The class for export from documents.
 	/// </summary>
-	internal class ExportDocument
+	internal partial class ExportDocument
 	{
 		#region Public Methods
 

@@ -16,7 +16,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// Gathers the FBX export settings and runs the export. Every outcome is reported through an
     /// event log instead of thrown exceptions, except for null arguments.
     /// </summary>
-    internal class ExportFBX
+    internal partial class ExportFBX
     {
         private static ExportFormat exportFormat;
 

@@ -16,7 +16,7 @@ using TELBEZO.RET.SuiteSettingsDAL;
 
 namespace TELBEZO.RET.PlotterAndExporter
    {
-   internal class ExportIFC
+   internal partial class ExportIFC
       {
       private const ExportFormat ThisExportFormat = ExportFormat.IFC;
 

@@ -11,7 +11,7 @@ using DashboardDALFile = TELBEZO.Revit.DashboardDALFile;
 namespace TELBEZO.RET.PlotterAndExporter
 {
     //************************************************************************************************
-    internal class ExportModelCompare
+    internal partial class ExportModelCompare
     {
         public ExportModelCompare() { }
 

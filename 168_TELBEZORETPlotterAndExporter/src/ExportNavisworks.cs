@@ -9,7 +9,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     using TELBEZO.RET.PlotterAndExporterData;
     using TELBEZO.Revit.DashboardData;
     using TELBEZO.Util.LoggingTools;
-    internal class ExportNavisworks
+    internal partial class ExportNavisworks
     {
         private static readonly ExportFormat s_exportFormat;
         #region Is Export available?

@@ -18,7 +18,7 @@ using View = Autodesk.Revit.DB.View;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
-    class ExportPDF
+    partial class ExportPDF
     {
         private static ExportFormat exportFormat = ExportFormat.PDF;
 

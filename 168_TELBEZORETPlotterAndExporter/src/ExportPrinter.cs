@@ -14,7 +14,7 @@ using ExportFormat = TELBEZO.RET.PlotterAndExporterData.ExportFormat;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
-   internal class ExportPrinter
+   internal partial class ExportPrinter
    {        
       private static readonly ExportFormat exportFormat = ExportFormat.PDF;
       [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2202:Do not dispose objects multiple times")]

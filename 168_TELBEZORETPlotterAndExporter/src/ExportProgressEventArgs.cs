@@ -8,7 +8,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// Carries progress from the exporter to the dialog and carries the cancel request back. The
     /// same instance is read after handlers return, so Cancel and AbortCancel act as return values.
     /// </summary>
-    public class ExportProgressEventArgs : EventArgs
+    public partial class ExportProgressEventArgs : EventArgs
     {
         #region Member Variables
 

@@ -9,7 +9,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// <summary>
     /// Provides various utility methods for the different export settings
     /// </summary>
-    internal class ExportSettingsUtils
+    internal partial class ExportSettingsUtils
     {
         /// <summary>
         /// Helper method for transferring print and export settings between two export formats

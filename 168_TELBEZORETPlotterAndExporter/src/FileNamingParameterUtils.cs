@@ -10,7 +10,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// <summary>
     /// Provides various utility methods for FileNamingParameter
     /// </summary>
-    internal class FileNamingParameterUtils
+    internal partial class FileNamingParameterUtils
     {
         /// <summary>
         /// Builds the editor's data set with one row for each parameter, in list order. For

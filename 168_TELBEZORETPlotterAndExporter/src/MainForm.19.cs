@@ -19,7 +19,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         /// <summary>
         /// Button Creation Filter Class.
         /// </summary>
-        public class ButtonCreationFilter : IUIElementCreationFilter
+        public partial class ButtonCreationFilter : IUIElementCreationFilter
         {
             #region Instance Variables
 

@@ -5,7 +5,7 @@ using TELBEZO.Util.LoggingTools;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
-	internal class OptionsForm : System.Windows.Forms.Form
+	internal partial class OptionsForm : System.Windows.Forms.Form
 	{
 		/// <summary>
 		/// Required designer variable.

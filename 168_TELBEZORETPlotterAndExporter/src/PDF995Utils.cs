@@ -4,7 +4,7 @@ using System.Security.Principal;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
-    internal class PDF995Utils
+    internal partial class PDF995Utils
     {
         internal static bool IsPrinterOfPdf995Type(string printerName)
         {

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
-    internal class PDFAcrobatUtils
+    internal partial class PDFAcrobatUtils
     {
         #region FIELDS
         private static string AcrobatRegKeyUser = @"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths";

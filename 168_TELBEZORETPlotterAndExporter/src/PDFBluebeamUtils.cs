@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
-    internal class PDFBluebeamUtils
+    internal partial class PDFBluebeamUtils
     {
         #region FIELDS
         /// <summary>

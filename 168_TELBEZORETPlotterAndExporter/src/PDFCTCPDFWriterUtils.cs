@@ -7,7 +7,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// Static helpers that point the PDF printer's output through values under HKEY_CURRENT_USER
     /// and reset it afterwards.
     /// </summary>
-    internal class PDFCTCPDFWriterUtils
+    internal partial class PDFCTCPDFWriterUtils
     {
         private static string deviceKeyPath;
         private static string deviceValueName;

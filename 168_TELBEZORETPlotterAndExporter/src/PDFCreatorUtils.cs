@@ -8,7 +8,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// Holds the registry handles and original values from one CreateProfile call so
     /// RestoreSettings can undo it; one instance serves one create/restore pair.
     /// </summary>
-    internal class PDFCreatorUtils
+    internal partial class PDFCreatorUtils
     {
         internal static readonly string PrintersKeyPath;
 

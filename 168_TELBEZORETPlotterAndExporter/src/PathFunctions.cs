@@ -6,7 +6,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// <summary>
     /// Resolves, creates and checks the output folder for plots and exports.
     /// </summary>
-    internal class PathFunctions
+    internal partial class PathFunctions
     {
         internal static string BuildOutputFolderPath(
           string folder,

@@ -12,7 +12,7 @@ using E = TELBEZO.RET.PlotterAndExporterData.ExceptionStrings;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
-    internal class PlotAndExportConfigValidator
+    internal partial class PlotAndExportConfigValidator
     {
         /// <summary>
         /// Checks a saved plot-and-export configuration and returns one event log holding every

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
-    public class PlotterAndExporterDefaultSettings
+    public partial class PlotterAndExporterDefaultSettings
     {
         /// <summary>
         /// The constructor copies this into SettingsVersion. XmlSerializer runs the constructor

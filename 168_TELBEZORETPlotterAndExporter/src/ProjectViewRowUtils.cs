@@ -13,7 +13,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// <summary>
     /// Static helpers that map dashboard view rows onto Revit views for plotting and exporting.
     /// </summary>
-    internal class ProjectViewRowUtils
+    internal partial class ProjectViewRowUtils
     {
         /// <summary>
         /// Matches by element id rather than by reference, so a view fetched separately from the

@@ -6,7 +6,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// <summary>
     /// Looks up a value under HKEY_LOCAL_MACHINE by scanning subkeys for a matching entry.
     /// </summary>
-    internal class RegistryUtils
+    internal partial class RegistryUtils
     {
         static String RegistryKeyPath;
         static String MatchValueName;

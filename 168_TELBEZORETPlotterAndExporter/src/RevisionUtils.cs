@@ -6,7 +6,7 @@ using Autodesk.Revit.DB;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
-    internal class RevisionUtils
+    internal partial class RevisionUtils
     {
         /// <summary>
         /// Takes a string and parses it for revisions, regardless of whether they are

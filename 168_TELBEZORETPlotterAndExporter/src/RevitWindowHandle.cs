@@ -6,7 +6,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// Wraps the host main window handle so Windows Forms dialogs can be shown with the host as
     /// their owner.
     /// </summary>
-    internal class RevitWindowHandle : System.Windows.Forms.IWin32Window
+    internal partial class RevitWindowHandle : System.Windows.Forms.IWin32Window
     {
         private readonly IntPtr handleWindow;
 

@@ -16,7 +16,7 @@ using TELBEZO.RET.PlotterAndExporterData;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
-    internal class ScheduledProcessingTools
+    internal partial class ScheduledProcessingTools
     {
         internal static EventLoggingDS GetWorkToDoFirstFile(int appRevitVersion, out bool workToDoFileFound, out RevitAddInWorkToDoDS workToDoDS, out PlotterAndExporterDS plotterAndExporterDS)
         {

@@ -6,7 +6,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// Splits a sheet number into prefix, decimal and suffix so sheets can be sorted numerically
     /// instead of as plain text.
     /// </summary>
-    internal class SortedSheet
+    internal partial class SortedSheet
     {
         private TELBEZO.Revit.DashboardData.DashboardDS.ProjectViewRow pSheetRow;
         private string pSheetNumber;

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinTree;
 
 namespace TELBEZO.RET.PlotterAndExporter {
-    internal class UltraTreeUtils {
+    internal partial class UltraTreeUtils {
 
         internal static List<UltraTreeNode> LazyGetAllNodes(UltraTree treeArg, bool ignoreRootArg) {
             List<UltraTreeNode> myList = new List<UltraTreeNode>();

@@ -13,7 +13,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     ///     - Static Class can NOT be used as serializer will fail at run-time.
     /// </summary>
     [Serializable]
-    public class UserSettings
+    public partial class UserSettings
     {
         #region Static Member
 

@@ -9,7 +9,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// Supplies the option lists, name/value lookups and validation for the export settings screen.
     /// Display-name lists and value lists are kept parallel by position.
     /// </summary>
-    internal class VectorExportCustomSettingsUtils
+    internal partial class VectorExportCustomSettingsUtils
     {
         /// <summary>
         /// This function validate input string for PaperSizeCustomFilePath and

@@ -8,7 +8,7 @@ using TELBEZO.Revit.DashboardData;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
-    class ViewTypeFunctions
+    partial class ViewTypeFunctions
     {
         #region Convert from ExportFormat To ViewTypes[] 
 

@@ -8,7 +8,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// Derives from Regex only to reach its static Escape helper; no instance state or constructor
     /// is declared here.
     /// </summary>
-    class WildcardComparer : Regex
+    partial class WildcardComparer : Regex
     {
         #region Internal and Private Functions
 

@@ -17,7 +17,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// Saved search settings, round-tripped through XmlSerializer, so it needs the public
     /// parameterless constructor and public read/write properties.
     /// </summary>
-    public class WildcardSearch
+    public partial class WildcardSearch
     {
         private string theSearchText;
         public string SearchText

@@ -9,7 +9,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 	/// Library of wildcard searches that is persisted as XML. The parameterless constructor leaves
 	/// Wildcards null for the serializer to fill.
 	/// </summary>
-	public class WildcardSearchLibrary
+	public partial class WildcardSearchLibrary
 	{
 		/// <summary>
 		/// Default constructor for XML serialization

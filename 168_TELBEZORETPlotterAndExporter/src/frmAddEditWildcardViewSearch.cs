@@ -16,7 +16,7 @@ using TELBEZO.Revit.UserControls;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
-    internal class frmAddEditWildcardViewSearch : System.Windows.Forms.Form
+    internal partial class frmAddEditWildcardViewSearch : System.Windows.Forms.Form
     {
         #region Constructors
 

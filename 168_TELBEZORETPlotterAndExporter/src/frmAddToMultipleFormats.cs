@@ -11,7 +11,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// Dialog listing tree formats that have matching view types; the caller reads back checked
     /// formats as ExportFormat values or as the tree nodes whose text matches.
     /// </summary>
-    class frmAddToMultipleFormats : Form
+    partial class frmAddToMultipleFormats : Form
     {
         #region Variables
         TreeNodesCollection _nodes;

@@ -11,7 +11,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// Modal-style dialog tied to one ExportDocument. It subscribes in the constructor and
     /// unsubscribes when the export completes.
     /// </summary>
-    internal class frmExportProgress : Form
+    internal partial class frmExportProgress : Form
     {
         #region Member Vars
         // Memberforms

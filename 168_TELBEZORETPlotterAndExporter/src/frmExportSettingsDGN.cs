@@ -16,7 +16,7 @@ namespace TELBEZO.RET.PlotterAndExporter
    /// plot-and-export config row. Edits stay in the controls until OK validates them and copies
    /// them into that row.
    /// </summary>
-   internal class frmExportSettingsDGN : System.Windows.Forms.Form
+   internal partial class frmExportSettingsDGN : System.Windows.Forms.Form
    {
       #region Variables and properties
 

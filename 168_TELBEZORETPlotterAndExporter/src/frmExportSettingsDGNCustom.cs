@@ -12,7 +12,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 	/// <summary>
 	/// Form to edit the custom DGN export settings.
 	/// </summary>
-	internal class frmExportSettingsDGNCustom : System.Windows.Forms.Form
+	internal partial class frmExportSettingsDGNCustom : System.Windows.Forms.Form
 	{
         /// <summary>
         /// Export DGN settings

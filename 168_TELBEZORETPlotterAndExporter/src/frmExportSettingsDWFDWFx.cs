@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
-    internal class frmExportSettingsDWFDWFx : Form
+    internal partial class frmExportSettingsDWFDWFx : Form
     {
         PlotterAndExporterDS.PlotAndExportConfigRow SettingsConfig;
         RevitDocumentFunctions RevitDocFunctions;

@@ -16,7 +16,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// <summary>
     /// Form that allows user to specify settings.
     /// </summary>
-    internal class frmExportSettingsDWG : Form
+    internal partial class frmExportSettingsDWG : Form
     {
         //	Private variables.
         private PlotterAndExporterDS.PlotAndExportConfigRow m_PlotAndExportConfigRow;

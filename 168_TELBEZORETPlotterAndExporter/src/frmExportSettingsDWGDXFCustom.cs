@@ -14,7 +14,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// Exactly one of the two row fields is set, by the constructor that was used, and that field
     /// decides which row OK writes to.
     /// </summary>
-    internal class frmExportSettingsDWGDXFCustom : System.Windows.Forms.Form
+    internal partial class frmExportSettingsDWGDXFCustom : System.Windows.Forms.Form
     {
         #region Internal/Private Fields
         /// <summary>

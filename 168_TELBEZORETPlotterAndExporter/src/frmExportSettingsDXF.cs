@@ -16,7 +16,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// selected plot/export configuration row. The stored row changes only when OK passes
     /// validation, or through the Custom... dialog.
     /// </summary>
-    class frmExportSettingsDXF : System.Windows.Forms.Form
+    partial class frmExportSettingsDXF : System.Windows.Forms.Form
     {
 
         private PlotterAndExporterDS.PlotAndExportConfigRow m_PlotAndExportConfigRowSelected;

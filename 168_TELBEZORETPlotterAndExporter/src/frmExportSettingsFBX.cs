@@ -12,7 +12,7 @@ using TELBEZO.Util.CommonDialogs;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
-    internal class frmExportSettingsFBX : Form
+    internal partial class frmExportSettingsFBX : Form
     {
         #region Constructors
 

@@ -19,7 +19,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 	/// filled on Shown. They are written back to the row only after validation passes on OK. Cancel
 	/// and the window close button both leave the row untouched.
 	/// </summary>
-	internal class frmExportSettingsIFC : System.Windows.Forms.Form
+	internal partial class frmExportSettingsIFC : System.Windows.Forms.Form
 	{
 		private PlotterAndExporterDS.PlotAndExportConfigRow OriginalPlotAndExportConfigRow;
 		private RevitDocumentFunctions RevitDocumentFunctions;

@@ -16,7 +16,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
     /// and writes it back only on a validated Save. It can also push its settings to other export
     /// formats.
     /// </summary>
-    class frmExportSettingsModelCompare : Form {
+    partial class frmExportSettingsModelCompare : Form {
         private PlotterAndExporterDS.PlotAndExportConfigRow m_PlotAndExportConfigRow;
         private RevitDocumentFunctions m_RevitDocumentFunctions;
         private string m_DateFormat;

@@ -30,7 +30,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// Implements the Export Settings for Navisworks.
     /// </summary>
     ///------------------------------------------------------------------------------
-    internal class frmExportSettingsNavisworks : Form
+    internal partial class frmExportSettingsNavisworks : Form
     {
         #region Constructors
 

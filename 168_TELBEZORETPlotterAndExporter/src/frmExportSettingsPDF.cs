@@ -17,7 +17,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// Edits one ExportPDFSettingRow, found by its Guid inside the given config row. DialogResult
     /// is OK only when the settings passed validation and were written back.
     /// </summary>
-    internal class frmExportSettingsPDF : Form
+    internal partial class frmExportSettingsPDF : Form
     {
         private PlotterAndExporterDS.PlotAndExportConfigRow CurrentConfigRow;
         private RevitDocumentFunctions CurrentRevitPDM;

@@ -18,7 +18,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// <summary>
     /// A dialog for creating a new Printer or editing an existing one
     /// </summary>
-    internal class frmExportSettingsPrinter : System.Windows.Forms.Form
+    internal partial class frmExportSettingsPrinter : System.Windows.Forms.Form
     {
 
 

@@ -9,7 +9,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// This is a warning dialog. Callers read DialogResult and the "don't show again" check box
     /// after it closes.
     /// </summary>
-    internal class frmWarning : Form
+    internal partial class frmWarning : Form
     {
         // Dispose container components
         private IContainer components;

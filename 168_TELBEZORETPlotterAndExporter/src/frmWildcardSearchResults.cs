@@ -14,7 +14,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// This is a read-only results list for the views matched by a wildcard search. Its columns and
     /// title depend on the sheet-name mode.
     /// </summary>
-    internal class frmWildcardSearchResults : Form
+    internal partial class frmWildcardSearchResults : Form
     {
         // Dispose container components
         private IContainer components;

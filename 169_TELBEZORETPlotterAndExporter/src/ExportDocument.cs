@@ -18,7 +18,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// <summary>
     /// Sends a document to production using every included export setting of a configuration.
     /// </summary>
-    internal class ExportDocument
+    internal partial class ExportDocument
     {
         #region Constructors
 

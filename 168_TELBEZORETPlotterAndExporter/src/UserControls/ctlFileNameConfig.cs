@@ -12,7 +12,7 @@ using TELBEZO.RET.PlotterAndExporterData;
 
 namespace TELBEZO.RET.PlotterAndExporter.UserControls
 {
-    internal class ctlFileNameConfig : System.Windows.Forms.UserControl
+    internal partial class ctlFileNameConfig : System.Windows.Forms.UserControl
     {
         private ctlParameterizedNaming ctlParameterizedNamingWithAutoSuffix;
         private bool _searchForOnlyProjectInformationParameters;

@@ -1,0 +1,294 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Infragistics.Win.UltraWinTree;
+using TELBEZO.Licensing.Client;
+using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.DashboardData;
+using TELBEZO.Revit.ScheduledProcessorData;
+using TELBEZO.Revit.UserControls;
+using TELBEZO.Util.CommonDialogs;
+using TELBEZO.Util.EmailTools;
+using TELBEZO.Util.LoggingTools;
+using TELBEZO.Util.ScheduledTaskTools;
+using View = Autodesk.Revit.DB.View;
+
+namespace TELBEZO.RET.PlotterAndExporter
+{
+    // Members Common's callers use that no piece declares, written from those calls.
+    partial class Common
+    {
+        internal static object APP_SETTINGS_NAME { get; set; }
+        internal static string ActivatedLoggingParametersForDAL { get; set; }
+        internal static string ActivatedLoggingParametersForFileOpener { get; set; }
+        internal static string ActivatedLoggingParametersForFileReader { get; set; }
+        internal static object AdditionalParametersDBFolder() { return default(object); }
+        internal static string ApplicationTitle { get; set; }
+        internal static string BEEMGJBABEEKNPLLACJJBIJPBPOGHEGPDGHE() { return default(string); }
+        internal static bool BlnRunUnderSchedulerMode { get; set; }
+        internal static object BrowseForFolder { get; set; }
+        internal static string BuildExportFilenameWithoutExt(List<FileNamingParameter> combinedFileNamingParameterList, string combinedFileNameSeparator, object s_exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
+        internal static string BuildFileName(List<FileNamingParameter> combinedFileNamingParameters, string combinedFileNameSeparator, object exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
+        internal static object BuildPrintSettingsList(object value0, bool value1, bool isPath, Form dialogParent) { return default(object); }
+        internal static string BuildResultsFileName(List<FileNamingParameter> fileNamingParameters, string combinedFileNameSeparator, object exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
+        internal static string CALLING_APP_SETTINGS_FILE_NAME { get; set; }
+        internal static object CIAMGJPOOMGNAECMIHAAGLGDDNHNLGJOCECI() { return default(object); }
+        internal static string CancelledByUserMessage { get; set; }
+        internal static void ClearStatus() { }
+        internal static object ConstructPrinterInformationList(object value0, bool value1, bool isPath, Form dialogParent) { return default(object); }
+        internal static bool CopyClosestMatchingRTFFileFromRequestorUserOrDesigner { get; set; }
+        internal static string CreateNewEventLoggingDS() { return default(string); }
+        internal static string DEFAULT_ADDITIONAL_PARAMETERS_FILENAME { get; set; }
+        internal static string DEFAULT_EXCLUDED_SHEET_PARAMETERS_FILENAME { get; set; }
+        internal static string DEFAULT_EXCLUDED_VIEW_PARAMETERS_FILENAME { get; set; }
+        internal static int DEFAULT_LOG_FILE_AUTO_DELETE_OLDER_THAN_DAYS { get; set; }
+        internal static string DEFAULT_WORK_TO_DO_FOLDER_NAME() { return default(string); }
+        internal static string DGN_SEED_FILE_NAME_2D { get; set; }
+        internal static string DGN_SEED_FILE_NAME_3D { get; set; }
+        internal static string DMHCGLLKDGCPBFHEKIDBKGOHPLPOJPIJFOJA() { return default(string); }
+        internal static object DashboardFilteringDAL() { return default(object); }
+        internal static object DashboardProjectDAL() { return default(object); }
+        internal static int DefaultRevitStartupTimeoutSeconds { get; set; }
+        internal static object DeploymentName { get; set; }
+        internal static void DisplayErrorMessage(Exception ex, string value1, MainForm mainForm) { }
+        internal static bool DontShowNavigationButtons() { return default(bool); }
+        internal static string EXPORT_CANCELLED_EVENT { get; set; }
+        internal static void Error(Exception ex, string value1, frmAddToMultipleFormats value2) { }
+        internal static string ExportAlgorithmValidation_ValidateStart { get; set; }
+        internal static object ExportAlgorithm_Exporting { get; set; }
+        internal static string ExportCSV_ErrorExportNotAvailable { get; set; }
+        internal static string ExportCancelledMutexNotObtainedMessage { get; set; }
+        internal static string ExportModelCompareCannotSupportAppendVersion { get; set; }
+        internal static string ExportNavisworksAtLeastOneFileNameParameterOrAppendDateTimeMustBeDefined { get; set; }
+        internal static string ExportNavisworksCombinedMissingTextInParameterCustomText { get; set; }
+        internal static string ExportNavisworksErrorCoordinatesOptionsDoesntIncludeValue { get; set; }
+        internal static string ExportNavisworksErrorMissingTextInExportableCustomParameterText { get; set; }
+        internal static string ExportNavisworksMissingTextInParameterCustomText { get; set; }
+        internal static string ExportNavisworksParametersOptionsDoesntIncludeValue { get; set; }
+        internal static string ExportNavisworksViewFileNameAtLeastOneParameterOrAppendDateTimeMustBeDefined { get; set; }
+        internal static string ExportNavisworks_CurrentNavisworksFileExportCriteriaExportZeroViews { get; set; }
+        internal static string ExportNavisworks_DisplayName { get; set; }
+        internal static string ExportNavisworks_ExportToFailed { get; set; }
+        internal static string ExportNavisworks_ExportViewToFailed { get; set; }
+        internal static string ExportNavisworks_Exporting { get; set; }
+        internal static string ExportNavisworks_ExportingSheetOrView { get; set; }
+        internal static string ExportNavisworks_ExportingViewTo { get; set; }
+        internal static string ExportNavisworks_GenericException { get; set; }
+        internal static string ExportNavisworks_MissingParameterRequiredToMakeFormula { get; set; }
+        internal static string ExportNavisworks_MissingProjectInformationParameterRequiredToMakeFormula { get; set; }
+        internal static object ExportNavisworks_Processed { get; set; }
+        internal static string ExportSchedulingAlgorithm_CannotFindViewErrorMessage { get; set; }
+        internal static string ExportSchedulingAlgorithm_DebugMessageMatchedViewsFound { get; set; }
+        internal static string ExportSchedulingAlgorithm_DebugMessageViewAdded { get; set; }
+        internal static string ExportSchedulingAlgorithm_DebugMessageViewSheetAdded { get; set; }
+        internal static string ExportSchedulingAlgorithm_NoMatchingViewsViewSheetSetErrorMessage { get; set; }
+        internal static string ExportSchedulingAlgorithm_SheetNamePlusSheetNumber { get; set; }
+        internal static string ExportSchedulingAlgorithm_Sheet_DebugMessageViewSheetAddedSuccess { get; set; }
+        internal static string ExportSchedulingAlgorithm_ViewSheetErrorMessage { get; set; }
+        internal static string ExportSchedulingAlgorithm_ViewSheetSetCriteria { get; set; }
+        internal static string ExportSchedulingTracking_ErrorViewNameAndTypeNotFound { get; set; }
+        internal static string ExportSchedulingTracking_ErrorViewNameNonMatchesTheViewTypeOrDiscipline { get; set; }
+        internal static string ExportSettings_NameSuffix { get; set; }
+        internal static object Exported { get; set; }
+        internal static object Exporting { get; set; }
+        internal static string ExportingScheduleTracking_DebugFileExists { get; set; }
+        internal static bool FBCJFJDBBHILKPMLFEEJHPHJDCECIODNFNIG(object text) { return default(bool); }
+        internal static object FileExtensionForEventLogXmlFiles { get; set; }
+        internal static List<string> FindPrintSetupsInProjectOrReturnToUser(object currentDoc, bool value1, bool value2, frmExportSettingsPDF value3) { return default(List<string>); }
+        internal static List<string> FindPrintersOnMachineCurrentRevit(object currentDoc, bool value1, bool value2, frmExportSettingsPDF value3) { return default(List<string>); }
+        internal static FolderBrowserDialogEx FolderBrowser { get; set; }
+        internal static object FolderBrowserDialog { get; set; }
+        internal static object FolderBrowserDialogWithNewFolder { get; set; }
+        internal static object FolderSelector { get; set; }
+        internal static string GBKAKFCJFFKFAMMBIAGGLCECIOBAMNABGGOC { get; set; }
+        internal static object GCOBFEKFAOEMJLCJGCMFPCPPPNDHNAJKGDNK() { return default(object); }
+        internal static string GUIInformativeMessageConstant_AutomatedExportUserCanceledMsg { get; set; }
+        internal static string GenerateFilename(List<FileNamingParameter> fileNamingParameters, string separator, object exportFormat, bool appendDateTimeStamp, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
+        internal static void GenericErrorHandler(Exception err, string value1, frmExportSettingsIFC value2) { }
+        internal static object GetAddInSettingsFolder() { return default(object); }
+        internal static string GetAddinName() { return default(string); }
+        internal static object GetAllPrintSettings(object value0, bool value1, bool printerSettingsRequirementsMet, Form parentForm) { return default(object); }
+        internal static object GetAllPrinters(object value0, bool value1, bool printerSettingsRequirementsMet, Form parentForm) { return default(object); }
+        internal static string GetAppLogDirectory() { return default(string); }
+        internal static object GetApplicationDataFolder() { return default(object); }
+        internal static string GetApplicationGeneralSettings() { return default(string); }
+        internal static string GetApplicationName() { return default(string); }
+        internal static string GetAssemblyTitle() { return default(string); }
+        internal static string GetAuthorizationProduct() { return default(string); }
+        internal static List<string> GetAvailablePrintSettings(object value0, bool value1, bool value2, frmExportSettingsPrinter value3) { return default(List<string>); }
+        internal static List<string> GetAvailablePrinters(object value0, bool value1, bool value2, frmExportSettingsPrinter value3) { return default(List<string>); }
+        internal static object GetBaseApplicationName() { return default(object); }
+        internal static string GetCachedEventLoggingDS() { return default(string); }
+        internal static string GetCallingAppSettingsFileFolder() { return default(string); }
+        internal static string GetCombinedFileName(List<FileNamingParameter> combinedFileNaming, string combinedFileNameSeparator, object value2, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
+        internal static object GetCommandData() { return default(object); }
+        internal static object GetCommonApplicationLocalFolder() { return default(object); }
+        internal static string GetCompanyName() { return default(string); }
+        internal static object GetConfigFileFilter() { return default(object); }
+        internal static Application GetControlledApplication() { return default(Application); }
+        internal static string GetCopyright() { return default(string); }
+        internal static object GetCurrentDB(bool value0) { return default(object); }
+        internal static object GetCurrentUserPermissions() { return default(object); }
+        internal static string GetDBConnectionString() { return default(string); }
+        internal static DashboardDS GetDashboardDS() { return default(DashboardDS); }
+        internal static object GetDashboardDSModuleData() { return default(object); }
+        internal static object GetDashboardData() { return default(object); }
+        internal static object GetDashboardDatasetGlobalCache() { return default(object); }
+        internal static string GetDashboardEventLoggingDS() { return default(string); }
+        internal static string GetDashboardFunctions() { return default(string); }
+        internal static string GetDataFilePath() { return default(string); }
+        internal static object GetDebugAppID() { return default(object); }
+        internal static string GetEmailLogSource() { return default(string); }
+        internal static string GetEmailSettings() { return default(string); }
+        internal static object GetEmbeddedResourceText(string value0) { return default(object); }
+        internal static object GetEulaValue() { return default(object); }
+        internal static string GetEventLogSource() { return default(string); }
+        internal static string GetEventLoggingDS() { return default(string); }
+        internal static string GetEventLoggingDSSourceTable() { return default(string); }
+        internal static string GetEventLoggingSettings() { return default(string); }
+        internal static string GetEventSource() { return default(string); }
+        internal static string GetExeFileTypeFilterText() { return default(string); }
+        internal static string GetExportObjectDisplayName(ExportFormat exportFormat, PlotterAndExporterDS.ExportPrinterViewRow sub) { return default(string); }
+        internal static string GetExportSubfolderName() { return default(string); }
+        internal static object GetExternalApplication() { return default(object); }
+        internal static string GetFileName_NotLegalFileNameChars(List<FileNamingParameter> fileNamingParameters, string fileNamingSeparator, object exportFormat, bool fileNamingAddDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
+        internal static object GetFileOpenerLogPath() { return default(object); }
+        internal static string GetFileOpenerSettings() { return default(string); }
+        internal static object GetFilterLibraryInformation(bool value0) { return default(object); }
+        internal static string GetFormCaption() { return default(string); }
+        internal static string GetJournalFileName() { return default(string); }
+        internal static object GetLicensingManager() { return default(object); }
+        internal static object GetLogFileFolderLocationAndName1() { return default(object); }
+        internal static object GetLogFolder() { return default(object); }
+        internal static string GetLogName() { return default(string); }
+        internal static string GetLoggingContext() { return default(string); }
+        internal static string GetLoggingSettings() { return default(string); }
+        internal static object GetMasterRevitAppInstance() { return default(object); }
+        internal static string GetModuleData() { return default(string); }
+        internal static object GetMostRecentlyUsedSuiteSettingsPath() { return default(object); }
+        internal static object GetNoHeaderOptionState(bool value0) { return default(object); }
+        internal static string GetOpenRevitDocsWorkingPath() { return default(string); }
+        internal static object GetPersistedDataPath() { return default(object); }
+        internal static object GetPlatform() { return default(object); }
+        internal static object GetPlotAndExportSettings() { return default(object); }
+        internal static string GetPlotterAndExporterFilterLibraryFolder() { return default(string); }
+        internal static object GetPlotterAndExporterSuiteSettings() { return default(object); }
+        internal static string GetPrintedFileNameHeuristicDescriptionSuffix(ExportFormat exportFormatObject, PlotterAndExporterDS.ExportDWGViewRow exportPrinterViewRow) { return default(string); }
+        internal static object GetPrintingTools(object value0) { return default(object); }
+        internal static string GetProcessorName() { return default(string); }
+        internal static string GetProduct() { return default(string); }
+        internal static object GetProductConfig() { return default(object); }
+        internal static string GetProductDescription() { return default(string); }
+        internal static string GetProductInfo() { return default(string); }
+        internal static object GetProductInfoClient() { return default(object); }
+        internal static string GetProductKey() { return default(string); }
+        internal static string GetProductName() { return default(string); }
+        internal static string GetProductVersion() { return default(string); }
+        internal static string GetProductWebsite() { return default(string); }
+        internal static object GetRevitApplication() { return default(object); }
+        internal static string GetRevitApplicationFunctions() { return default(string); }
+        internal static Document GetRevitDocument(bool value0) { return default(Document); }
+        internal static string GetRevitVersionName() { return default(string); }
+        internal static string GetRevitVersionNumber() { return default(string); }
+        internal static string GetRevitVersionsSupported() { return default(string); }
+        internal static object GetSettings() { return default(object); }
+        internal static object GetSettingsDirectory() { return default(object); }
+        internal static string GetSettingsFolder() { return default(string); }
+        internal static object GetSuiteSettings() { return default(object); }
+        internal static Application GetTaskDialogSettings() { return default(Application); }
+        internal static object GetTaskFolderName() { return default(object); }
+        internal static string GetTaskProcessingOrderFilesFolder() { return default(string); }
+        internal static object GetTheDashboardDataSetDataAccessor() { return default(object); }
+        internal static object GetUIApplication() { return default(object); }
+        internal static object GetUIControlledApplication() { return default(object); }
+        internal static string GetUserSelfDestructToken() { return default(string); }
+        internal static object GetVersionFolderName() { return default(object); }
+        internal static string Get_ApplicationYear() { return default(string); }
+        internal static object Get_CommonDocumentsFolder() { return default(object); }
+        internal static string HNCCLIBKIBELGGCKGGGLKOABIODONIMMENOI(List<FileNamingParameter> namingParameters, string separator, object revitExportFormat, bool appendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
+        internal static object Ha { get; set; }
+        internal static void HandleError(Exception ex, string addtoMultipleCheckedPrintSetsTitle, MainForm value2) { }
+        internal static void HandleException(Exception ex, string value1, MainForm value2) { }
+        internal static void HandleUnexpectedException(Exception ex, object value1, MainForm value2) { }
+        internal static void HandleUnknownException(Exception ex, string value1, frmExportSettingsPrinter value2) { }
+        internal static bool HandlingEventsOrWithinSplashOrAboutScreen { get; set; }
+        internal static object HasurabaTo { get; set; }
+        internal static object HasurabiHa { get; set; }
+        internal static void IHMIJACFIAPFKHABEKFHOCGFMAGDKNHKFEBD(object iSSUE, MainForm value1) { }
+        internal static void InitializeCaches() { }
+        internal static void InitializeSession() { }
+        internal static void InitializeSettings() { }
+        internal static bool IsExportInProgress { get; set; }
+        internal static bool IsFileLocked(FileInfo value0) { return default(bool); }
+        internal static bool IsValidFileNameEnding(string replaceInvalidFileCharsWith) { return default(bool); }
+        internal static void KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(Exception ex, string value1, MainForm value2) { }
+        internal static void LicenseResourceWithDevCheck(ref object firmLocation, ref bool licenseValid, MainForm value2) { }
+        internal static object LoadEventConfigurationNoCheck() { return default(object); }
+        internal static void LogAndShowErrorModal(Exception generatedExceptionName, string value1, frmExportSettingsDWG value2) { }
+        internal static void LogAndShowUnHandledException(Exception ex, string value1, OptionsForm value2) { }
+        internal static void LogExceptionAndShowExceptionDialog(Exception ex, string value1, frmExportSettingsDWFDWFx value2) { }
+        internal static string ModuleName { get; set; }
+        internal static string NameUnknown { get; set; }
+        internal static string NetworkFilePathToken { get; set; }
+        internal static string NoneText { get; set; }
+        internal static string OFFMCOHPLNCLCJPPPNIBNBGIHLJAKFNHJKAB(DashboardDS.ProjectViewRow viewRow) { return default(string); }
+        internal static object OLJJHPLIJFINONDHPABHPEECBPGCDOOKIBBA() { return default(object); }
+        internal static void OpenHelpForm(object plotterAndExporter, MainForm value1) { }
+        internal static object PRIVATE_GetTheVersionNumberYouShouldUse() { return default(object); }
+        internal static string PRODUCT_SHORT_NAME() { return default(string); }
+        internal static string ProjectInformationParameter_MissingParameterRequiredToMakeFormula { get; set; }
+        internal static void RemoveOldFiles(string outputFolder, bool value1) { }
+        internal static void ReportExceptionError(Exception ex, string value1, frmExportSettingsPDF value2) { }
+        internal static void ResetLogFile() { }
+        internal static string SCHEDULED_EXECUTABLE_FILE_SETTINGS_FILE_NAME { get; set; }
+        internal static string SCHEDULED_EXECUTABLE_SETTINGS_FILE_NAME { get; set; }
+        internal static string SCHEDULER_DEFAULT_SETTINGS_FILE_NAME { get; set; }
+        internal static SMTPSettingsDS.SMTPSettingsRow SMTPServerAccount { get; set; }
+        internal static bool SMTPServerPassword { get; set; }
+        internal static object SUITE_NAME { get; set; }
+        internal static void SaveSettings() { }
+        internal static object SelectFolderDialog { get; set; }
+        internal static void SetCommandData(ExternalCommandData commandData) { }
+        internal static void SetRevitLanguage(string value0) { }
+        internal static void SetRevitSubVersionNumber(string subVersionNumber) { }
+        internal static void SetRevitVersionBuild(string versionBuild) { }
+        internal static void SetRevitVersionNumber(string versionNumber) { }
+        internal static void SetUIApplication(UIApplication uiAppFieldValue) { }
+        internal static void SetUIControlledApplication(UIControlledApplication value0) { }
+        internal static object Settings { get; set; }
+        internal static string SheetWildcardDescriptionFormat { get; set; }
+        internal static void ShowError(Exception eX, string value1, frmExportSettingsDGNCustom value2) { }
+        internal static void ShowErrorMessage(Exception ex, string value1, frmExportSettingsDXF value2) { }
+        internal static void ShowExceptionMessageBox(Exception ex, string name, frmExportSettingsFBX value2) { }
+        internal static void ShowUnexpectedErrorMsgBox(Exception exUnknown, object saveNavsiworksSettingsHeading, frmExportSettingsNavisworks value2) { }
+        internal static bool SuppressDialogProcessing { get; set; }
+        internal static Guid? TELBEZOAppID { get; set; }
+        internal static object ToThe { get; set; }
+        internal static string TrapCloudExceptionMessage(Exception ex, string funcName) { return default(string); }
+        internal static string TypeAll { get; set; }
+        internal static string UserCanceledProcessingMessage { get; set; }
+        internal static string UserCanceledTheOperation { get; set; }
+        internal static string UserCancelled { get; set; }
+        internal static string UserCancelledProcessingPlotAndExportConfiguration { get; set; }
+        internal static void ValidateNetworkLicense(ref LicenseManager licenseManager, ref bool isLicensed, object value2) { }
+        internal static string ViewNameWithType_Separator { get; set; }
+        internal static string ViewOrSheet_View { get; set; }
+        internal static string ViewOrSheet_ViewSheetSet { get; set; }
+        internal static string ViewSheetSetNameNotFoundInDocument { get; set; }
+        internal static string ViewWildcardDescriptionFormat { get; set; }
+        internal static string WORK_IN_PROCESS_DIRECTORY_NAME_BASE { get; set; }
+        internal static object _GC { get; set; }
+        internal static object _ShowFormCustomTaskDialogNoForm { get; set; }
+        internal static object commonBrowseFolderDialog { get; set; }
+        internal static string emailSettings { get; set; }
+        internal static object fbd { get; set; }
+        internal static object fbdFolderBrowserDialog { get; set; }
+        internal static object m_folderBrowserDialog { get; set; }
+        internal static object settings { get; set; }
+    }
+}

@@ -1,0 +1,37 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Infragistics.Win.UltraWinTree;
+using TELBEZO.Licensing.Client;
+using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.DashboardData;
+using TELBEZO.Revit.ScheduledProcessorData;
+using TELBEZO.Revit.UserControls;
+using TELBEZO.Util.CommonDialogs;
+using TELBEZO.Util.EmailTools;
+using TELBEZO.Util.LoggingTools;
+using TELBEZO.Util.ScheduledTaskTools;
+using View = Autodesk.Revit.DB.View;
+
+namespace TELBEZO.RET.PlotterAndExporter
+{
+    // Members ExportDWForDWFx's callers use that no piece declares, written from those calls.
+    partial class ExportDWForDWFx
+    {
+        internal object DWFImageFormat { get; set; }
+        internal static string GetExportPaperFormatDisplayName(ExportPaperFormat value0) { return default(string); }
+        internal static ExportPaperFormat? GetExportPaperFormatFromDisplayName(string text) { return default(ExportPaperFormat?); }
+        internal static List<string> GetPaperSizesDisplayNames() { return default(List<string>); }
+        internal static ExportPaperFormat? GetPapersizeFromInt(object paperSizeEnumValue) { return default(ExportPaperFormat?); }
+        internal static List<string> GetRasterImageQualityDisplayNames() { return default(List<string>); }
+        internal static DWFImageQuality? GetRasterImageQualityFromDisplayName(string text) { return default(DWFImageQuality?); }
+        internal static DWFImageQuality? GetRasterImageQualityFromInt(object graphicsCompressedRasterQuality) { return default(DWFImageQuality?); }
+        internal object OptionalFunctionalityUtils { get; set; }
+        internal static EventLoggingDS ValidateSettingsRow(PlotterAndExporterDS.ExportDWFDWFxSettingRow config_DWFDWFx_XML_ID, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions revitDocFunctions, DateTime now, object pathName, bool value5, out string folderChangedToDefault) { folderChangedToDefault = default; return default(EventLoggingDS); }
+    }
+}

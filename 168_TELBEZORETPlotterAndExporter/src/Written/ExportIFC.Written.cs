@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Infragistics.Win.UltraWinTree;
+using TELBEZO.Licensing.Client;
+using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.DashboardData;
+using TELBEZO.Revit.ScheduledProcessorData;
+using TELBEZO.Revit.UserControls;
+using TELBEZO.Util.CommonDialogs;
+using TELBEZO.Util.EmailTools;
+using TELBEZO.Util.LoggingTools;
+using TELBEZO.Util.ScheduledTaskTools;
+using View = Autodesk.Revit.DB.View;
+
+namespace TELBEZO.RET.PlotterAndExporter
+{
+    // Members ExportIFC's callers use that no piece declares, written from those calls.
+    partial class ExportIFC
+    {
+        internal static EventLoggingDS Export(PlotterAndExporterDS.ExportIFCSettingRow exportIFCSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3) { return default(EventLoggingDS); }
+        internal static string GetStringRepresentationOfIncludeSpaceBoundaries(object includeSpaceBoundaries) { return default(string); }
+        internal static IFCVersion? GetValidFileVersionEnumValueForString(string text) { return default(IFCVersion?); }
+        internal static IFCVersion? GetValidFileVersionForStringRepresentation(int fileVersionEnumValue) { return default(IFCVersion?); }
+        internal static string GetValidFileVersionStringForUsersInDropdown(IFCVersion value0) { return default(string); }
+        internal static List<string> GetValidFileVersionStringsForUserDropDown() { return default(List<string>); }
+        internal static object GetValidIncludeSpaceBoundariesForString(string text) { return default(object); }
+        internal static List<string> GetValidIncludeSpaceBoundariesStringsForUserDropDown() { return default(List<string>); }
+        internal static EventLoggingDS VerifyIFCExportConfig(PlotterAndExporterDS.ExportIFCSettingRow exportIFCSettingRowGuid, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions revitDocumentFunctions, DateTime now, object pathName, bool value5, out string theOutputFilePath) { theOutputFilePath = default; return default(EventLoggingDS); }
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Infragistics.Win.UltraWinTree;
+using TELBEZO.Licensing.Client;
+using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.DashboardData;
+using TELBEZO.Revit.ScheduledProcessorData;
+using TELBEZO.Revit.UserControls;
+using TELBEZO.Util.CommonDialogs;
+using TELBEZO.Util.EmailTools;
+using TELBEZO.Util.LoggingTools;
+using TELBEZO.Util.ScheduledTaskTools;
+using View = Autodesk.Revit.DB.View;
+
+namespace TELBEZO.RET.PlotterAndExporter
+{
+    // Members ExportNavisworks's callers use that no piece declares, written from those calls.
+    partial class ExportNavisworks
+    {
+        internal static EventLoggingDS Export(PlotterAndExporterDS.ExportNavisworksSettingRow exportNavisworksSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3) { return default(EventLoggingDS); }
+        internal static List<string> GetAllCoordinatesDisplayText() { return default(List<string>); }
+        internal static List<string> GetAllParametersDisplayText() { return default(List<string>); }
+        internal static string NavisworksCoordinatesEnumToStr(NavisworksCoordinates value0) { return default(string); }
+        internal static NavisworksCoordinates? NavisworksCoordinatesIntToEnum(int coordinatesEnumValue) { return default(NavisworksCoordinates?); }
+        internal static NavisworksCoordinates? NavisworksCoordinatesStrToEnum(string text) { return default(NavisworksCoordinates?); }
+        internal object NavisworksExportScope { get; set; }
+        internal static string NavisworksParametersEnumToStr(NavisworksParameters value0) { return default(string); }
+        internal static NavisworksParameters? NavisworksParametersIntToEnum(int parametersEnumValue) { return default(NavisworksParameters?); }
+        internal static NavisworksParameters? NavisworksParametersStrToEnum(string text) { return default(NavisworksParameters?); }
+        internal object OptionalFunctionalityUtils { get; set; }
+        internal static EventLoggingDS ValidateChildRowSettings(PlotterAndExporterDS.ExportNavisworksSettingRow m_ExportNavisworksSettingID, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions m_RevitDocumentFunctions, DateTime now, object pathName, bool value5, out string sErrorMessageDetails) { sErrorMessageDetails = default; return default(EventLoggingDS); }
+        internal static EventLoggingDS ValidateSettings(PlotterAndExporterDS.ExportNavisworksSettingRow r, SettingsValidationMode settingsValidationMode, RevitDocumentFunctions revitDocumentFunctions, DateTime printTime, string domainInEmailAddress, bool readFromFileOnDisplay, out string errorSubject) { errorSubject = default; return default(EventLoggingDS); }
+    }
+}

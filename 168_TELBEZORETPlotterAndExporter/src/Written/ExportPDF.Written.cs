@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Infragistics.Win.UltraWinTree;
+using TELBEZO.Licensing.Client;
+using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.DashboardData;
+using TELBEZO.Revit.ScheduledProcessorData;
+using TELBEZO.Revit.UserControls;
+using TELBEZO.Util.CommonDialogs;
+using TELBEZO.Util.EmailTools;
+using TELBEZO.Util.LoggingTools;
+using TELBEZO.Util.ScheduledTaskTools;
+using View = Autodesk.Revit.DB.View;
+
+namespace TELBEZO.RET.PlotterAndExporter
+{
+    // Members ExportPDF's callers use that no piece declares, written from those calls.
+    partial class ExportPDF
+    {
+        internal static string BackgroundProcessesAborted { get; set; }
+        internal EventLoggingDS Export(PlotterAndExporterDS.ExportPDFSettingRow exportPDFSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3, bool applyStamps, Form form) { return default(EventLoggingDS); }
+        internal object FileErrorHandlingOption { get; set; }
+        internal static EventLoggingDS ValidateExportToPDFValuesUsingCurrentRevit(PlotterAndExporterDS.ExportPDFSettingRow currentExportPDFSettingRecordGuid, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions currentRevitPDM, DateTime now, object pathName, frmExportSettingsPDF value5, bool value6, out string viewSheetViewSetRangesError) { viewSheetViewSetRangesError = default; return default(EventLoggingDS); }
+        internal static EventLoggingDS ValidateSettings(PlotterAndExporterDS.ExportPDFSettingRow eprows, SettingsValidationMode settingsValidationMode, RevitDocumentFunctions revitDocumentFunctions, DateTime printTime, string domainInEmailAddress, Form form, bool readFromFileOnDisplay, out string errorSubject) { errorSubject = default; return default(EventLoggingDS); }
+    }
+}

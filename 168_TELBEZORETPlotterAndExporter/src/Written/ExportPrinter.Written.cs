@@ -1,0 +1,31 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Infragistics.Win.UltraWinTree;
+using TELBEZO.Licensing.Client;
+using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.DashboardData;
+using TELBEZO.Revit.ScheduledProcessorData;
+using TELBEZO.Revit.UserControls;
+using TELBEZO.Util.CommonDialogs;
+using TELBEZO.Util.EmailTools;
+using TELBEZO.Util.LoggingTools;
+using TELBEZO.Util.ScheduledTaskTools;
+using View = Autodesk.Revit.DB.View;
+
+namespace TELBEZO.RET.PlotterAndExporter
+{
+    // Members ExportPrinter's callers use that no piece declares, written from those calls.
+    partial class ExportPrinter
+    {
+        internal object CommonStrings { get; set; }
+        internal static EventLoggingDS Export(PlotterAndExporterDS.ExportPrinterSettingRow exportPrinterSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3, Form form) { return default(EventLoggingDS); }
+        internal static EventLoggingDS ValidateSettings(PlotterAndExporterDS.ExportPrinterSettingRow epr, SettingsValidationMode settingsValidationMode, RevitDocumentFunctions revitDocumentFunctions, DateTime printTime, string domainInEmailAddress, Form form, bool readFromFileOnDisplay, out string errorSubject) { errorSubject = default; return default(EventLoggingDS); }
+        internal static EventLoggingDS ValidateThePageStructure(PlotterAndExporterDS.ExportPrinterSettingRow m_exportGuid, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions m_docFunctions, DateTime now, object pathName, frmExportSettingsPrinter value5, bool value6, out string exampleFilePath) { exampleFilePath = default; return default(EventLoggingDS); }
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Infragistics.Win.UltraWinTree;
+using TELBEZO.Licensing.Client;
+using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.DashboardData;
+using TELBEZO.Revit.ScheduledProcessorData;
+using TELBEZO.Revit.UserControls;
+using TELBEZO.Util.CommonDialogs;
+using TELBEZO.Util.EmailTools;
+using TELBEZO.Util.LoggingTools;
+using TELBEZO.Util.ScheduledTaskTools;
+using View = Autodesk.Revit.DB.View;
+
+namespace TELBEZO.RET.PlotterAndExporter
+{
+    // Members PDFAcrobatUtils's callers use that no piece declares, written from those calls.
+    partial class PDFAcrobatUtils
+    {
+        internal static bool IsAdobeAcrobatPDFPrinter(object printerName) { return default(bool); }
+        internal void ReleaseBrokerAndPrintingGroup() { }
+        internal void SetOutputFilePath(string autodeskTempExportFilePath) { }
+    }
+}

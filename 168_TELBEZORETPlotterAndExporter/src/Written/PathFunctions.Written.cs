@@ -1,0 +1,29 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Infragistics.Win.UltraWinTree;
+using TELBEZO.Licensing.Client;
+using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.DashboardData;
+using TELBEZO.Revit.ScheduledProcessorData;
+using TELBEZO.Revit.UserControls;
+using TELBEZO.Util.CommonDialogs;
+using TELBEZO.Util.EmailTools;
+using TELBEZO.Util.LoggingTools;
+using TELBEZO.Util.ScheduledTaskTools;
+using View = Autodesk.Revit.DB.View;
+
+namespace TELBEZO.RET.PlotterAndExporter
+{
+    // Members PathFunctions's callers use that no piece declares, written from those calls.
+    partial class PathFunctions
+    {
+        internal static string GetFixedPath(string propertyValue, string filePath, bool isTestRun, bool processingManual, DateTime processStart, string processName) { return default(string); }
+        internal static void GetFixedPathVerified(string propertyValue, string filePath, bool isTestRun, bool processingManual, DateTime processStart, string processName, bool isExportPath, out string validatedPath) { validatedPath = default; }
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Infragistics.Win.UltraWinTree;
+using TELBEZO.Licensing.Client;
+using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.DashboardData;
+using TELBEZO.Revit.ScheduledProcessorData;
+using TELBEZO.Revit.UserControls;
+using TELBEZO.Util.CommonDialogs;
+using TELBEZO.Util.EmailTools;
+using TELBEZO.Util.LoggingTools;
+using TELBEZO.Util.ScheduledTaskTools;
+using View = Autodesk.Revit.DB.View;
+
+namespace TELBEZO.RET.PlotterAndExporter
+{
+    // Members PlotAndExportConfigValidator's callers use that no piece declares, written from those calls.
+    partial class PlotAndExportConfigValidator
+    {
+        internal static EventLoggingDS Validate(PlotterAndExporterDS.PlotAndExportConfigRow config, RevitDocumentFunctions revDocFnct, string toAllExport, SettingsValidationMode exportProcessing, bool value4, DateTime exportStartTime, bool diagnosticsOnly, Form form) { return default(EventLoggingDS); }
+        internal static EventLoggingDS ValidatePlotAndExportConfig(object value0, object value1, object pathName, SettingsValidationMode plotAndExportConfigValidation, bool value4, DateTime now, bool includeWarnings, MainForm value7) { return default(EventLoggingDS); }
+    }
+}

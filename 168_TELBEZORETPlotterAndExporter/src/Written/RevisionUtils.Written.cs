@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Infragistics.Win.UltraWinTree;
+using TELBEZO.Licensing.Client;
+using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.DashboardData;
+using TELBEZO.Revit.ScheduledProcessorData;
+using TELBEZO.Revit.UserControls;
+using TELBEZO.Util.CommonDialogs;
+using TELBEZO.Util.EmailTools;
+using TELBEZO.Util.LoggingTools;
+using TELBEZO.Util.ScheduledTaskTools;
+using View = Autodesk.Revit.DB.View;
+
+namespace TELBEZO.RET.PlotterAndExporter
+{
+    // Members RevisionUtils's callers use that no piece declares, written from those calls.
+    partial class RevisionUtils
+    {
+        internal static IList<Element> GetAllViewSheetsForDocument(Document document) { return default(IList<Element>); }
+        internal static object GetBaseDrawingAndScheduleRevisionIds(Document value0, string productionRevisionDescription, int scheduleSheetInstanceCount) { return default(object); }
+        internal static object GetRevisionClouds(Document value0) { return default(object); }
+        internal static IList<Element> GetRevisionElements(Document aDocument) { return default(IList<Element>); }
+        internal static void GetSheetViewportAndScheduleInstanceInfo(Document value0, out int viewportCount, out ElementId autoCalloutSheetNumberParamID, out int scheduleSheetInstanceCount, out ElementId autoCalloutDetailNumberParamID) { viewportCount = default; autoCalloutSheetNumberParamID = default; scheduleSheetInstanceCount = default; autoCalloutDetailNumberParamID = default; }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Infragistics.Win.UltraWinTree;
+using TELBEZO.Licensing.Client;
+using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.DashboardData;
+using TELBEZO.Revit.ScheduledProcessorData;
+using TELBEZO.Revit.UserControls;
+using TELBEZO.Util.CommonDialogs;
+using TELBEZO.Util.EmailTools;
+using TELBEZO.Util.LoggingTools;
+using TELBEZO.Util.ScheduledTaskTools;
+using View = Autodesk.Revit.DB.View;
+
+namespace TELBEZO.RET.PlotterAndExporter
+{
+    // Members ScheduledProcessingTools's callers use that no piece declares, written from those calls.
+    partial class ScheduledProcessingTools
+    {
+        internal static EventLoggingDS GetWorkToDo(int nRevitFileVersion, out bool toDo, out RevitAddInWorkToDoDS openRevitFilesDS, out PlotterAndExporterDS plotterAndExporterDS) { toDo = default; openRevitFilesDS = default; plotterAndExporterDS = default; return default(EventLoggingDS); }
+        internal static EventLoggingDS OpenRevitDocument(RevitAddInWorkToDoDS.WorkToDoRow workToDoRow, Application rev_app, out Document doc, out bool blnCloseDoc, out string strFile) { doc = default; blnCloseDoc = default; strFile = default; return default(EventLoggingDS); }
+        internal static bool RequestShutdown() { return default(bool); }
+        internal object SimpleWorksetConfiguration { get; set; }
+    }
+}

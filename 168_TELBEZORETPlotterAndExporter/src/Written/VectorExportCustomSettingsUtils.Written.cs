@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Infragistics.Win.UltraWinTree;
+using TELBEZO.Licensing.Client;
+using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.DashboardData;
+using TELBEZO.Revit.ScheduledProcessorData;
+using TELBEZO.Revit.UserControls;
+using TELBEZO.Util.CommonDialogs;
+using TELBEZO.Util.EmailTools;
+using TELBEZO.Util.LoggingTools;
+using TELBEZO.Util.ScheduledTaskTools;
+using View = Autodesk.Revit.DB.View;
+
+namespace TELBEZO.RET.PlotterAndExporter
+{
+    // Members VectorExportCustomSettingsUtils's callers use that no piece declares, written from those calls.
+    partial class VectorExportCustomSettingsUtils
+    {
+        internal static string ConvertEnumExportLineScaleModeToOptionSelection(LineScaling pLineScaleEnumValue) { return default(string); }
+        internal static string ConvertEnumExportPropertiesOverrideModeToOptionSelection(PropOverrideMode enumPropsOverride) { return default(string); }
+        internal static string ConvertEnumExportTextTreatmentModeToOptionSelection(TextTreatment pTextTreatmentEnumValue) { return default(string); }
+        internal static LineScaling? ConvertFromExportLineScale(string text) { return default(LineScaling?); }
+        internal static PropOverrideMode? ConvertToPropOverrideModeFromInt(int pPropOverrideEnumValue) { return default(PropOverrideMode?); }
+        internal static PropOverrideMode? ConvertToPropOverrideModeFromOptionSelection(string text) { return default(PropOverrideMode?); }
+        internal static List<string> DropDownListLayerPropertiesOverrideOptions { get; set; }
+        internal static List<string> DropDownListLineScaleOptions { get; set; }
+        internal static List<string> DropDownListTextTreatmentOptions { get; set; }
+        internal static List<string> GetLayerMappingNames(bool value0) { return default(List<string>); }
+        internal static string GetLayerMappingValue(string layerMappingItem) { return default(string); }
+        internal static object GetLayerMappingValues(bool value0) { return default(object); }
+        internal static PropOverrideMode? GetPropOverrideMode(int propOverrideEnumValue) { return default(PropOverrideMode?); }
+        internal static string GetPropOverrideModeName(PropOverrideMode value0) { return default(string); }
+        internal static List<string> GetPropOverrideModeNames() { return default(List<string>); }
+        internal static string Get_LayerMappingsFileNameFromDropdownListSelection(string strOption) { return default(string); }
+        internal static List<string> Get_LayerNameMappingsFileList(bool value0) { return default(List<string>); }
+        internal static object Get_LayerNameMappingsFileNameList(bool value0) { return default(object); }
+        internal static string IsLayerMappingValid(string customSettingLayerMapping, bool value1) { return default(string); }
+        internal static string PMEMMPPEAAKPEFDDNIIEKOLAILBABLIICCHM(object customSettingLayerMapping, bool value1) { return default(string); }
+        internal object Resource { get; set; }
+        internal static string ValidateLayerMapping(object customSettingLayerMapping, bool value1) { return default(string); }
+    }
+}

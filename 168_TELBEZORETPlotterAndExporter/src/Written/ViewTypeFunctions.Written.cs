@@ -1,0 +1,37 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Infragistics.Win.UltraWinTree;
+using TELBEZO.Licensing.Client;
+using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.DashboardData;
+using TELBEZO.Revit.ScheduledProcessorData;
+using TELBEZO.Revit.UserControls;
+using TELBEZO.Util.CommonDialogs;
+using TELBEZO.Util.EmailTools;
+using TELBEZO.Util.LoggingTools;
+using TELBEZO.Util.ScheduledTaskTools;
+using View = Autodesk.Revit.DB.View;
+
+namespace TELBEZO.RET.PlotterAndExporter
+{
+    // Members ViewTypeFunctions's callers use that no piece declares, written from those calls.
+    partial class ViewTypeFunctions
+    {
+        internal static List<ViewType> GetRevitViewTypes(bool value0, bool value1) { return default(List<ViewType>); }
+        internal static object GetSortedViewTypes(bool value0) { return default(object); }
+        internal static List<ViewType> GetValidViewTypesForExportFormat(ExportFormat exportFormat, bool value1) { return default(List<ViewType>); }
+        internal static object GetViewTypes(ExportFormat format, bool value1) { return default(object); }
+        internal static object GetViewTypes(ExportFormat exportFormat, bool looksForSheets, bool value2) { return default(object); }
+        internal static List<ViewType> GetViewTypesList(ExportFormat thisExportFormat, bool value1) { return default(List<ViewType>); }
+        internal static List<ViewType> GetViewTypesToIncludeInList(ExportFormat m_CurrentFormat, bool value1, bool value2) { return default(List<ViewType>); }
+        internal static object HOPOPPELMALDNIPHDEDCHIPHPGMOFBJKFHJE(bool value0) { return default(object); }
+        internal static List<ViewType> HOPOPPELMALDNIPHDEDCHIPHPGMOFBJKFHJE(ExportFormat exportType, bool value1) { return default(List<ViewType>); }
+        internal static object MFKHMCPOKCDEGLLNLIGGELINFHCEPPEDALLG(object text, bool value1, bool value2) { return default(object); }
+    }
+}

@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Infragistics.Win.UltraWinTree;
+using TELBEZO.Licensing.Client;
+using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.DashboardData;
+using TELBEZO.Revit.ScheduledProcessorData;
+using TELBEZO.Revit.UserControls;
+using TELBEZO.Util.CommonDialogs;
+using TELBEZO.Util.EmailTools;
+using TELBEZO.Util.LoggingTools;
+using TELBEZO.Util.ScheduledTaskTools;
+using View = Autodesk.Revit.DB.View;
+
+namespace TELBEZO.RET.PlotterAndExporter
+{
+    // Members ctlFileNameConfig's callers use that no piece declares, written from those calls.
+    partial class ctlFileNameConfig
+    {
+        internal void CheckAllCheckBoxes(bool value0) { }
+        internal object CombinedAppendDateTime { get; set; }
+        internal object CombinedFileNameCustomText1 { get; set; }
+        internal object CombinedFileNameCustomText2 { get; set; }
+        internal object CombinedFileNameSeparator { get; set; }
+        internal List<FileNamingParameter> GetAllCombinedFileNameParameters() { return default(List<FileNamingParameter>); }
+        internal List<FileNamingParameter> GetAllSheetFileNameParameters() { return default(List<FileNamingParameter>); }
+        internal List<FileNamingParameter> GetAllViewFileNameParameters() { return default(List<FileNamingParameter>); }
+        internal bool GetAppendDateTimeToSheetName() { return default(bool); }
+        internal bool GetAppendDateTimeToViewName() { return default(bool); }
+        internal bool GetCombinedFileConfigAppendDateTime() { return default(bool); }
+        internal string GetCombinedFileConfigCustomText1() { return default(string); }
+        internal string GetCombinedFileConfigCustomText2() { return default(string); }
+        internal List<FileNamingParameter> GetCombinedFileConfigFileParameters() { return default(List<FileNamingParameter>); }
+        internal string GetCombinedFileConfigSeparator() { return default(string); }
+        internal bool GetCombinedFileNameAppendDateTime() { return default(bool); }
+        internal object GetCombinedFileNameAppendDateTimeValue() { return default(object); }
+        internal string GetCombinedFileNameCustomText1() { return default(string); }
+        internal object GetCombinedFileNameCustomText1Value() { return default(object); }
+        internal string GetCombinedFileNameCustomText2() { return default(string); }
+        internal object GetCombinedFileNameCustomText2Value() { return default(object); }
+        internal object GetCombinedFileNameParameterData() { return default(object); }
+        internal string GetCombinedFileNameSeparator() { return default(string); }
+        internal string GetCombinedFileNameSeparatorSelection() { return default(string); }
+        internal object GetCombinedFileNameSeparatorValue() { return default(object); }
+        internal string GetCombinedFileNameUserDefinedText1() { return default(string); }
+        internal string GetCombinedFileNameUserDefinedText2() { return default(string); }
+        internal List<FileNamingParameter> GetCombinedFileNamingParameters() { return default(List<FileNamingParameter>); }
+        internal List<FileNamingParameter> GetCombinedFilenameParameters() { return default(List<FileNamingParameter>); }
+        internal List<FileNamingParameter> GetEnteredCombinedParameters() { return default(List<FileNamingParameter>); }
+        internal object GetEnteredCustomText1() { return default(object); }
+        internal object GetEnteredCustomText1ForCombined() { return default(object); }
+        internal object GetEnteredCustomText2() { return default(object); }
+        internal object GetEnteredCustomText2ForCombined() { return default(object); }
+        internal List<FileNamingParameter> GetEnteredViewsParameters() { return default(List<FileNamingParameter>); }
+        internal object GetSelectedSeparator() { return default(object); }
+        internal object GetSelectedSeparatorForCombined() { return default(object); }
+        internal string GetSelectedSheetCustomText1() { return default(string); }
+        internal string GetSelectedSheetCustomText2() { return default(string); }
+        internal string GetSelectedSheetSeparator() { return default(string); }
+        internal object GetSelectedSubFolderNameDateTimeAppendPosition() { return default(object); }
+        internal object GetSelectedSubFolderNameDateTimeAppendPositionForCombined() { return default(object); }
+        internal string GetSelectedViewCustomText1() { return default(string); }
+        internal string GetSelectedViewCustomText2() { return default(string); }
+        internal string GetSelectedViewSeparator() { return default(string); }
+        internal object GetSheetFileNameAppendDateTime() { return default(object); }
+        internal object GetSheetFileNameAppendDateTimeValue() { return default(object); }
+        internal object GetSheetFileNameCustomText1() { return default(object); }
+        internal object GetSheetFileNameCustomText1Value() { return default(object); }
+        internal object GetSheetFileNameCustomText2() { return default(object); }
+        internal object GetSheetFileNameCustomText2Value() { return default(object); }
+        internal List<FileNamingParameter> GetSheetFileNameNamingParameterSequence() { return default(List<FileNamingParameter>); }
+        internal object GetSheetFileNameParameterData() { return default(object); }
+        internal List<FileNamingParameter> GetSheetFileNameParameters() { return default(List<FileNamingParameter>); }
+        internal object GetSheetFileNameSeparator() { return default(object); }
+        internal object GetSheetFileNameSeparatorValue() { return default(object); }
+        internal object GetSheetFileNamingParameters() { return default(object); }
+        internal bool GetViewFileNameAppendDateTime() { return default(bool); }
+        internal object GetViewFileNameAppendDateTimeValue() { return default(object); }
+        internal string GetViewFileNameCustomText1() { return default(string); }
+        internal object GetViewFileNameCustomText1Value() { return default(object); }
+        internal string GetViewFileNameCustomText2() { return default(string); }
+        internal object GetViewFileNameCustomText2Value() { return default(object); }
+        internal List<FileNamingParameter> GetViewFileNameNamingParameterSequence() { return default(List<FileNamingParameter>); }
+        internal object GetViewFileNameParameterData() { return default(object); }
+        internal List<FileNamingParameter> GetViewFileNameParameters() { return default(List<FileNamingParameter>); }
+        internal string GetViewFileNameSeparator() { return default(string); }
+        internal string GetViewFileNameSeparatorSelection() { return default(string); }
+        internal object GetViewFileNameSeparatorValue() { return default(object); }
+        internal string GetViewFileNameUserDefinedText1() { return default(string); }
+        internal string GetViewFileNameUserDefinedText2() { return default(string); }
+        internal List<FileNamingParameter> GetViewFileNamingParameters() { return default(List<FileNamingParameter>); }
+        internal List<FileNamingParameter> GetViewFilenameParameters() { return default(List<FileNamingParameter>); }
+        internal void InitForExportFormat(object value0, object value1, List<FileNamingParameter> defaultFileNameParameters, List<FileNamingParameter> viewFileNameParameters, List<FileNamingParameter> sheetFileNameParameters, List<FileNamingParameter> customFileNameLabels, bool value6, string viewFileNameSeparator, string viewFileNameCustomText1, string viewFileNameCustomText2, bool viewFileNameAppendDateTime, string sheetFileNameSeparator, string sheetFileNameCustomText1, string sheetFileNameCustomText2, bool sheetFileNameAppendDateTime, object value15, string empty, string empty2, bool value18, string sFileExtensionForControl, string m_sDefaultExportTextFileNameWithoutExtension, string m_sSaveDrawingSettingsFileName, string value22, string value23, string value24, out EventLoggingDS oEventLog) { oEventLog = default; }
+        internal void InitializeAllUserInputsFromSettingsRow(object revitDocDisplayUnits, object revitDocSymbol, object availablePDFFileNamingParameters, object viewFileNamingParameterList, object sheetFileNamingParameterList, object combinedFileNamingParameterList, object exportToSingleFile, object viewFileNameSeparator, object viewFileNameCustomText1, object viewFileNameCustomText2, object viewFileNameAppendDateTime, object sheetFileNameSeparator, object sheetFileNameCustomText1, object sheetFileNameCustomText2, object sheetFileNameAppendDateTime, object combinedFileNameSeparator, object combinedFileNameCustomText1, object combinedFileNameCustomText2, object combinedFileNameAppendDateTime, string fileExtension, string currentDateFormat, string currentTimeFormat, string value22, string value23, string value24, out EventLoggingDS eventLog) { eventLog = default; }
+        internal void LoadConfig(object value0, object value1, List<FileNamingParameter> viewFileNamingParameters, List<FileNamingParameter> viewTipFileNamingParameters, List<FileNamingParameter> combinedFileNamingParameters, List<FileNamingParameter> combinedTipFileNamingParameters, bool makeSureAtLeastOneVisibleViewsOrSheetsIsChecked, object viewFileNameSeparator, object viewFileNameCustomText1, object viewFileNameCustomText2, object viewFileNameAppendDateTime, object nAMING_CONVENTION_EXAMPLE_TEXT_STR_CUSTOM_TEXT1, string empty, string empty2, bool value14, object combinedFileNameSeparator, object combinedFileNameCustomText1, object combinedFileNameCustomText2, object combinedFileNameAppendDateTime, string ifcExtensionWithDot, string dateFormatString, string revitFilePath, string value22, object value23, string value24, out EventLoggingDS theEventLogging) { theEventLogging = default; }
+        internal void LoadFilenameControls(object value0, object value1, List<FileNamingParameter> unsavedFilenameParameters, List<FileNamingParameter> viewFilenameParameters, List<FileNamingParameter> setFilenameParameters, List<FileNamingParameter> combinedFilenameParameters, bool separateJobFiles, string viewFileNameSeparator, string viewFileNameCustomText1, string viewFileNameCustomText2, bool viewFileNameAppendDateTime, string value11, string value12, string value13, bool value14, string combinedFileNameSeparator, string combinedFileNameCustomText1, string combinedFileNameCustomText2, bool combinedFileNameAppendDateTime, string extension, string m_dateFormat, string m_timeFormat, string value22, string value23, string value24, out EventLoggingDS ehContainer) { ehContainer = default; }
+        internal void LoadSettings(object value0, object value1, List<FileNamingParameter> parameterListForAllPossibleFileParameters, List<FileNamingParameter> viewParameterSequenceInFileName, List<FileNamingParameter> sheetNameParameterSequenceInFileName, List<FileNamingParameter> variedNameParameterSequenceInFileName, bool value6, object viewFileNameSeparator, object viewFileNameCustomText1, object viewFileNameCustomText2, object viewFileNameAppendDateTime, object sheetFileNameSeparator, object sheetFileNameCustomText1, object sheetFileNameCustomText2, object sheetFileNameAppendDateTime, object value15, string empty, string empty2, bool value18, string fileExtension, string m_dateTimeFormat, string m_defaultDateFormat, string value22, string value23, string value24, out EventLoggingDS dataSetForLogging) { dataSetForLogging = default; }
+        internal void PopulateControl(object value0, object value1, List<FileNamingParameter> allViewParams, List<FileNamingParameter> relevantViewParams, List<FileNamingParameter> relevantSheetParams, List<FileNamingParameter> relevantCombinedParams, object exportToSingleFile, object viewFileNameSeparator, object viewFileNameCustomText1, object viewFileNameCustomText2, object viewFileNameAppendDateTime, object sheetFileNameSeparator, object sheetFileNameCustomText1, object sheetFileNameCustomText2, object sheetFileNameAppendDateTime, object combinedFileNameSeparator, object combinedFileNameCustomText1, object combinedFileNameCustomText2, object combinedFileNameAppendDateTime, string ext, string m_exampleDateFormat, string m_sampleSheetName, string value22, string value23, string value24, out EventLoggingDS elogs) { elogs = default; }
+        internal void PopulateUserControlForExportFormatFileNames(object value0, object value1, List<FileNamingParameter> exportDWFDWFxSettingsFileNamingParametersConfig, List<FileNamingParameter> exportDWFDWFxSettingsFileNamingParameters_View, List<FileNamingParameter> exportDWFDWFxSettingsFileNamingParameters_Sheet, List<FileNamingParameter> exportDWFDWFxSettingsFileNamingParameters_Combined, bool exportToSingleFile, object viewFileNameSeparator, object viewFileNameCustomText1, object viewFileNameCustomText2, object viewFileNameAppendDateTime, object sheetFileNameSeparator, object sheetFileNameCustomText1, object sheetFileNameCustomText2, object sheetFileNameAppendDateTime, object combinedFileNameSeparator, object combinedFileNameCustomText1, object combinedFileNameCustomText2, object combinedFileNameAppendDateTime, string fileExtension, string dateFormat, string outputFolder, string value22, string value23, string value24, out EventLoggingDS loggedEvents) { loggedEvents = default; }
+        internal void RefreshPreview(bool value0) { }
+        internal void ResetControls(bool value0) { }
+        internal void RestoreDefaultSettings(bool value0) { }
+        internal void SaveValuesAsDefaults(bool value0) { }
+        internal void SelectFileNameParametersOnFirstTabOnly(bool value0) { }
+        internal void SetControls(object value0, object value1, List<FileNamingParameter> alFileNameParams, List<FileNamingParameter> alViewFileNameParams, List<FileNamingParameter> alCombinedFileNameParams, List<FileNamingParameter> alCombinedFileNameParamsForMemory, bool bIsFauxViewNeeded, string viewFileNameSeparator, string viewFileNameCustomText1, string viewFileNameCustomText2, bool viewFileNameAppendDateTime, object defaultSheetFileNameSeparator, string empty, string empty2, bool value14, string combinedFileNameSeparator, string combinedFileNameCustomText1, string combinedFileNameCustomText2, bool combinedFileNameAppendDateTime, string sFileExtension, string m_sLastUsedFileNameDateFormat, string m_sDefaultLocation, object batchMappingCharts, object layerPresentationChartsNative, object propertyMappingChartsNative, out EventLoggingDS dsLog) { dsLog = default; }
+        internal void SetInDutListMode(bool value0) { }
+        internal object SheetAppendDateTime { get; set; }
+        internal object SheetFileNameCustomText1 { get; set; }
+        internal object SheetFileNameCustomText2 { get; set; }
+        internal object SheetFileNameSeparator { get; set; }
+        internal void ShowHelp(bool value0) { }
+        internal void UpdateControlsAfterInitialization(bool value0) { }
+        internal void UpdateFormForNewSettings(bool value0) { }
+        internal object ViewAppendDateTime { get; set; }
+        internal object ViewFileNameCustomText1 { get; set; }
+        internal object ViewFileNameCustomText2 { get; set; }
+        internal object ViewFileNameSeparator { get; set; }
+        internal object tabControl1 { get; set; }
+        internal object tabControlMain { get; set; }
+        internal object tbctlMain { get; set; }
+    }
+}

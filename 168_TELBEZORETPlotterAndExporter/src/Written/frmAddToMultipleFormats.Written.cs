@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Infragistics.Win.UltraWinTree;
+using TELBEZO.Licensing.Client;
+using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.DashboardData;
+using TELBEZO.Revit.ScheduledProcessorData;
+using TELBEZO.Revit.UserControls;
+using TELBEZO.Util.CommonDialogs;
+using TELBEZO.Util.EmailTools;
+using TELBEZO.Util.LoggingTools;
+using TELBEZO.Util.ScheduledTaskTools;
+using View = Autodesk.Revit.DB.View;
+
+namespace TELBEZO.RET.PlotterAndExporter
+{
+    // Members frmAddToMultipleFormats's callers use that no piece declares, written from those calls.
+    partial class frmAddToMultipleFormats
+    {
+        internal object AOEGBEIJJMEIDONONKPLGIIJCLFGDAOPGHMJ { get; set; }
+        internal List<UltraTreeNode> AOKNKMMFNFHEFGDALKBFNHKDMFJMMAAJGFDL() { return default(List<UltraTreeNode>); }
+        internal object BLOPIGLIJBODEHLELBIMDHPMDFNFMCPKDKHP { get; set; }
+        internal void CheckItems_Click(MainForm value0, object value1) { }
+        internal void GDNFJJLCOALBDOAEGDPJDCAEBALMGFILELOD(MainForm value0, object value1) { }
+        internal List<UltraTreeNode> GetCheckedFormatNodes() { return default(List<UltraTreeNode>); }
+        internal List<UltraTreeNode> GetSelectedNodes() { return default(List<UltraTreeNode>); }
+        internal void SetParent(MainForm value0, object value1) { }
+        internal object lblItemsToBeChanged { get; set; }
+        internal object lstbxItemsToBeChanged { get; set; }
+        internal object ultraListBox { get; set; }
+    }
+}

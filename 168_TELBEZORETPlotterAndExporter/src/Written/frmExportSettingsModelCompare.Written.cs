@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Infragistics.Win.UltraWinTree;
+using TELBEZO.Licensing.Client;
+using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.DashboardData;
+using TELBEZO.Revit.ScheduledProcessorData;
+using TELBEZO.Revit.UserControls;
+using TELBEZO.Util.CommonDialogs;
+using TELBEZO.Util.EmailTools;
+using TELBEZO.Util.LoggingTools;
+using TELBEZO.Util.ScheduledTaskTools;
+using View = Autodesk.Revit.DB.View;
+
+namespace TELBEZO.RET.PlotterAndExporter
+{
+    // Members frmExportSettingsModelCompare's callers use that no piece declares, written from those calls.
+    partial class frmExportSettingsModelCompare
+    {
+        internal object currentExportFormat { get; set; }
+        internal object documentNameWithOutXpath { get; set; }
+        internal object endTimeForCalculatingTaskCompletion { get; set; }
+        internal object modelCompareSettingRow { get; set; }
+        internal object modelPathName { get; set; }
+        internal object revitDocumentFunctions { get; set; }
+        internal object settingsValidationMode { get; set; }
+        internal object showAllFiltersRegardlessOfForShortsBeingEnabled { get; set; }
+        internal object sourcePlotAndExportConfigRow { get; set; }
+        internal object targetExportFormat { get; set; }
+        internal object targetPlotAndExportConfigRow { get; set; }
+        internal object verboseLogging { get; set; }
+    }
+}
