@@ -75,6 +75,8 @@ namespace TELBEZO.RET.PlotterAndExporterData {
             public string Name { get { return ((string)(this["Name"])); } set { this["Name"] = value; } }
             public string SheetNumber { get { return ((string)(this["SheetNumber"])); } set { this["SheetNumber"] = value; } }
             public int ViewType { get { return ((int)(this["ViewType"])); } set { this["ViewType"] = value; } }
+            // A view row of view type 6 stands for a sheet (as the IFC and DWG view rows read it).
+            public bool IsSheet() { return ViewType == 6; }
             public int SortOrder { get { return ((int)(this["SortOrder"])); } set { this["SortOrder"] = value; } }
             public bool IncludeInExport { get { return ((bool)(this["IncludeInExport"])); } set { this["IncludeInExport"] = value; } }
             public bool IsNameWildcard { get { return ((bool)(this["IsNameWildcard"])); } set { this["IsNameWildcard"] = value; } }

@@ -31,7 +31,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string ApplicationTitle { get; set; }
         internal static string BEEMGJBABEEKNPLLACJJBIJPBPOGHEGPDGHE() { return default(string); }
         internal static bool BlnRunUnderSchedulerMode { get; set; }
-        internal static object BrowseForFolder { get; set; }
+        internal static FolderBrowserDialogEx BrowseForFolder { get; set; }
         internal static string BuildExportFilenameWithoutExt(List<FileNamingParameter> combinedFileNamingParameterList, string combinedFileNameSeparator, object s_exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
         internal static string BuildFileName(List<FileNamingParameter> combinedFileNamingParameters, string combinedFileNameSeparator, object exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
         internal static object BuildPrintSettingsList(object value0, bool value1, bool isPath, Form dialogParent) { return default(object); }
@@ -102,11 +102,11 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static List<string> FindPrintSetupsInProjectOrReturnToUser(object currentDoc, bool value1, bool value2, frmExportSettingsPDF value3) { return default(List<string>); }
         internal static List<string> FindPrintersOnMachineCurrentRevit(object currentDoc, bool value1, bool value2, frmExportSettingsPDF value3) { return default(List<string>); }
         internal static FolderBrowserDialogEx FolderBrowser { get; set; }
-        internal static object FolderBrowserDialog { get; set; }
-        internal static object FolderBrowserDialogWithNewFolder { get; set; }
-        internal static object FolderSelector { get; set; }
+        internal static FolderBrowserDialogEx FolderBrowserDialog { get; set; }
+        internal static FolderBrowserDialogEx FolderBrowserDialogWithNewFolder { get; set; }
+        internal static FolderBrowserDialogEx FolderSelector { get; set; }
         internal static string GBKAKFCJFFKFAMMBIAGGLCECIOBAMNABGGOC { get; set; }
-        internal static object GCOBFEKFAOEMJLCJGCMFPCPPPNDHNAJKGDNK() { return default(object); }
+        internal static PlotterAndExporterDefaultSettings GCOBFEKFAOEMJLCJGCMFPCPPPNDHNAJKGDNK() { return default(PlotterAndExporterDefaultSettings); }
         internal static string GUIInformativeMessageConstant_AutomatedExportUserCanceledMsg { get; set; }
         internal static string GenerateFilename(List<FileNamingParameter> fileNamingParameters, string separator, object exportFormat, bool appendDateTimeStamp, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
         internal static void GenericErrorHandler(Exception err, string value1, frmExportSettingsIFC value2) { }
@@ -133,11 +133,11 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static Application GetControlledApplication() { return default(Application); }
         internal static string GetCopyright() { return default(string); }
         internal static object GetCurrentDB(bool value0) { return default(object); }
-        internal static object GetCurrentUserPermissions() { return default(object); }
+        internal static SuiteSettingsDAL GetCurrentUserPermissions() { return default(SuiteSettingsDAL); }
         internal static string GetDBConnectionString() { return default(string); }
         internal static DashboardDS GetDashboardDS() { return default(DashboardDS); }
         internal static object GetDashboardDSModuleData() { return default(object); }
-        internal static object GetDashboardData() { return default(object); }
+        internal static PlotterAndExporterDefaultSettings GetDashboardData() { return default(PlotterAndExporterDefaultSettings); }
         internal static object GetDashboardDatasetGlobalCache() { return default(object); }
         internal static string GetDashboardEventLoggingDS() { return default(string); }
         internal static string GetDashboardFunctions() { return default(string); }
@@ -155,7 +155,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetExeFileTypeFilterText() { return default(string); }
         internal static string GetExportObjectDisplayName(ExportFormat exportFormat, PlotterAndExporterDS.ExportPrinterViewRow sub) { return default(string); }
         internal static string GetExportSubfolderName() { return default(string); }
-        internal static object GetExternalApplication() { return default(object); }
+        internal static UIApplication GetExternalApplication() { return default(UIApplication); }
         internal static string GetFileName_NotLegalFileNameChars(List<FileNamingParameter> fileNamingParameters, string fileNamingSeparator, object exportFormat, bool fileNamingAddDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
         internal static object GetFileOpenerLogPath() { return default(object); }
         internal static string GetFileOpenerSettings() { return default(string); }
@@ -175,28 +175,28 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetOpenRevitDocsWorkingPath() { return default(string); }
         internal static object GetPersistedDataPath() { return default(object); }
         internal static object GetPlatform() { return default(object); }
-        internal static object GetPlotAndExportSettings() { return default(object); }
+        internal static PlotterAndExporterDefaultSettings GetPlotAndExportSettings() { return default(PlotterAndExporterDefaultSettings); }
         internal static string GetPlotterAndExporterFilterLibraryFolder() { return default(string); }
-        internal static object GetPlotterAndExporterSuiteSettings() { return default(object); }
+        internal static PlotterAndExporterDefaultSettings GetPlotterAndExporterSuiteSettings() { return default(PlotterAndExporterDefaultSettings); }
         internal static string GetPrintedFileNameHeuristicDescriptionSuffix(ExportFormat exportFormatObject, PlotterAndExporterDS.ExportDWGViewRow exportPrinterViewRow) { return default(string); }
-        internal static object GetPrintingTools(object value0) { return default(object); }
+        internal static PrinterManager GetPrintingTools(object value0) { return default(PrinterManager); }
         internal static string GetProcessorName() { return default(string); }
         internal static string GetProduct() { return default(string); }
         internal static object GetProductConfig() { return default(object); }
         internal static string GetProductDescription() { return default(string); }
         internal static string GetProductInfo() { return default(string); }
-        internal static object GetProductInfoClient() { return default(object); }
+        internal static ProductDeploymentData GetProductInfoClient() { return default(ProductDeploymentData); }
         internal static string GetProductKey() { return default(string); }
         internal static string GetProductName() { return default(string); }
         internal static string GetProductVersion() { return default(string); }
         internal static string GetProductWebsite() { return default(string); }
-        internal static object GetRevitApplication() { return default(object); }
+        internal static UIApplication GetRevitApplication() { return default(UIApplication); }
         internal static string GetRevitApplicationFunctions() { return default(string); }
         internal static Document GetRevitDocument(bool value0) { return default(Document); }
         internal static string GetRevitVersionName() { return default(string); }
         internal static string GetRevitVersionNumber() { return default(string); }
         internal static string GetRevitVersionsSupported() { return default(string); }
-        internal static object GetSettings() { return default(object); }
+        internal static PlotterAndExporterDefaultSettings GetSettings() { return default(PlotterAndExporterDefaultSettings); }
         internal static object GetSettingsDirectory() { return default(object); }
         internal static string GetSettingsFolder() { return default(string); }
         internal static object GetSuiteSettings() { return default(object); }
@@ -204,8 +204,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static object GetTaskFolderName() { return default(object); }
         internal static string GetTaskProcessingOrderFilesFolder() { return default(string); }
         internal static object GetTheDashboardDataSetDataAccessor() { return default(object); }
-        internal static object GetUIApplication() { return default(object); }
-        internal static object GetUIControlledApplication() { return default(object); }
+        internal static UIApplication GetUIApplication() { return default(UIApplication); }
+        internal static UIControlledApplication GetUIControlledApplication() { return default(UIControlledApplication); }
         internal static string GetUserSelfDestructToken() { return default(string); }
         internal static object GetVersionFolderName() { return default(object); }
         internal static string Get_ApplicationYear() { return default(string); }
@@ -228,7 +228,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static bool IsValidFileNameEnding(string replaceInvalidFileCharsWith) { return default(bool); }
         internal static void KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(Exception ex, string value1, MainForm value2) { }
         internal static void LicenseResourceWithDevCheck(ref object firmLocation, ref bool licenseValid, MainForm value2) { }
-        internal static object LoadEventConfigurationNoCheck() { return default(object); }
+        internal static PlotterAndExporterDefaultSettings LoadEventConfigurationNoCheck() { return default(PlotterAndExporterDefaultSettings); }
         internal static void LogAndShowErrorModal(Exception generatedExceptionName, string value1, frmExportSettingsDWG value2) { }
         internal static void LogAndShowUnHandledException(Exception ex, string value1, OptionsForm value2) { }
         internal static void LogExceptionAndShowExceptionDialog(Exception ex, string value1, frmExportSettingsDWFDWFx value2) { }
@@ -252,7 +252,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static bool SMTPServerPassword { get; set; }
         internal static object SUITE_NAME { get; set; }
         internal static void SaveSettings() { }
-        internal static object SelectFolderDialog { get; set; }
+        internal static FolderBrowserDialogEx SelectFolderDialog { get; set; }
         internal static void SetCommandData(ExternalCommandData commandData) { }
         internal static void SetRevitLanguage(string value0) { }
         internal static void SetRevitSubVersionNumber(string subVersionNumber) { }
@@ -284,11 +284,11 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string WORK_IN_PROCESS_DIRECTORY_NAME_BASE { get; set; }
         internal static object _GC { get; set; }
         internal static object _ShowFormCustomTaskDialogNoForm { get; set; }
-        internal static object commonBrowseFolderDialog { get; set; }
+        internal static FolderBrowserDialogEx commonBrowseFolderDialog { get; set; }
         internal static string emailSettings { get; set; }
-        internal static object fbd { get; set; }
-        internal static object fbdFolderBrowserDialog { get; set; }
-        internal static object m_folderBrowserDialog { get; set; }
+        internal static FolderBrowserDialogEx fbd { get; set; }
+        internal static FolderBrowserDialogEx fbdFolderBrowserDialog { get; set; }
+        internal static FolderBrowserDialogEx m_folderBrowserDialog { get; set; }
         internal static object settings { get; set; }
     }
 }

@@ -23,8 +23,8 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members ExportDXF's callers use that no piece declares, written from those calls.
     partial class ExportDXF
     {
-        internal object ExportUnit { get; set; }
-        internal object OptionalFunctionalityUtils { get; set; }
-        internal object SolidGeometry { get; set; }
+        internal static object ExportUnit { get; set; }
+        internal static ExportDXF OptionalFunctionalityUtils { get; set; }
+        internal static object SolidGeometry { get; set; }
     }
 }

@@ -25,6 +25,6 @@ namespace TELBEZO.RET.PlotterAndExporter
     {
         internal static List<FileNamingParameter> ConvertFromNamingParameterDS(NamingParameterDS selectedParameters) { return default(List<FileNamingParameter>); }
         internal static NamingParameterDS ConvertToNamingParameterDS(List<FileNamingParameter> projectInformationParameters, bool value1, string value2, string value3) { return default(NamingParameterDS); }
-        internal string Value { get; set; }
+        internal static string Value { get; set; }
     }
 }

@@ -25,7 +25,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     {
         internal static string GetSettingsFileFilePath() { return default(string); }
         internal static bool IsPDF995Printer(object printerName) { return default(bool); }
-        internal object Resource { get; set; }
+        internal static object Resource { get; set; }
         internal static void ValidatePDF995SettingsFile() { }
     }
 }

@@ -38,7 +38,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal object DashboardDSParameterFiltering { get; set; }
         internal void DetermineCombinedParameterInformation(List<FileNamingParameter> generalParamsCombined, string m_DateFormat) { }
         internal List<FileNamingParameter> DetermineFamilyTreeViewItems() { return default(List<FileNamingParameter>); }
-        internal object Document() { return default(object); }
+        internal Document Document() { return default(Document); }
         internal bool DoesProjectInformationParameterExist(string parameterName) { return default(bool); }
         internal bool DoesSheetParameterExist(string parameterName) { return default(bool); }
         internal bool DoesViewParameterExist(string parameterName) { return default(bool); }

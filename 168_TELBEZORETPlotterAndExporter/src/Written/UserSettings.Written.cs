@@ -23,6 +23,6 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members UserSettings's callers use that no piece declares, written from those calls.
     partial class UserSettings
     {
-        internal object Identification { get; set; }
+        internal static object Identification { get; set; }
     }
 }

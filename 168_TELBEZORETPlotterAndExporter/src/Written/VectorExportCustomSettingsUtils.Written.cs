@@ -43,7 +43,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static object Get_LayerNameMappingsFileNameList(bool value0) { return default(object); }
         internal static string IsLayerMappingValid(string customSettingLayerMapping, bool value1) { return default(string); }
         internal static string PMEMMPPEAAKPEFDDNIIEKOLAILBABLIICCHM(object customSettingLayerMapping, bool value1) { return default(string); }
-        internal object Resource { get; set; }
+        internal static LineScaling Resource { get; set; }
         internal static string ValidateLayerMapping(object customSettingLayerMapping, bool value1) { return default(string); }
     }
 }

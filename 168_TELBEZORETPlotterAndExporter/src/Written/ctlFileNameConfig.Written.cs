@@ -121,8 +121,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal object ViewFileNameCustomText1 { get; set; }
         internal object ViewFileNameCustomText2 { get; set; }
         internal object ViewFileNameSeparator { get; set; }
-        internal object tabControl1 { get; set; }
-        internal object tabControlMain { get; set; }
-        internal object tbctlMain { get; set; }
+        internal TabControl tabControl1 { get; set; }
+        internal TabControl tabControlMain { get; set; }
+        internal TabControl tbctlMain { get; set; }
     }
 }
