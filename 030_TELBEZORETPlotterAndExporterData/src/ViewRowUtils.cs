@@ -4,7 +4,7 @@ namespace TELBEZO.RET.PlotterAndExporterData {
     /// <summary>
     /// Các hàm utilities dạng full.
     /// </summary>
-    public class ViewRowUtils {
+    public partial class ViewRowUtils {
         /// <summary>
         /// Copies the fields of one view row into the out parameters, using the typed row class
         /// that matches exportFormat. Throws if the row is null, if its runtime type does not match

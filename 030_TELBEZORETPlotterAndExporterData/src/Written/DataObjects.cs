@@ -7,6 +7,25 @@ namespace TELBEZO.RET.PlotterAndExporterData
         public const int BATCH_EXPORT_DS_LATEST_SCHEMA_VERSION = 9;
         // The name of the data set's XML inside a saved (compressed) file.
         public const string APPLICATION_CONFIGURATION_DATASET_FILE_NAME = "PlotterAndExporterDS.xml";
+        // The names PlotterAndExporter gives its batch workbooks (after "Revit <version>") and its own export settings.
+        public const string ExcelLogFileName = " Plotter and Exporter Log.xlsx";
+        public const string ExcelLogFileNameWarnings = " Plotter and Exporter Warnings Log.xlsx";
+        public const string CUSTOM_EXPORTSETTINGS_NAME = "<Custom>";
+    }
+
+    public partial class ViewRowUtils
+    {
+        // Between the prefix of a tree node's key and the view name or id it carries.
+        public const char KeySeparator = '|';
+    }
+
+    public partial class PlotterAndExporterDS
+    {
+        public partial class PlotAndExportConfigDataTable
+        {
+            // The example text of a file name's first custom text, shown in the file naming controls.
+            public const string NAMING_CONVENTION_EXAMPLE_TEXT_STR_CUSTOM_TEXT1 = "CustomText1";
+        }
     }
 
     public static class Common

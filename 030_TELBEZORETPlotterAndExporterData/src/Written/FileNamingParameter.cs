@@ -12,6 +12,8 @@ namespace TELBEZO.RET.PlotterAndExporterData
         public bool IsCustomText1 { get; set; }
         public bool IsCustomText2 { get; set; }
         public int SortOrder { get; set; }
+        /// <summary>The text this part puts into a file name, once read from the document or the custom texts.</summary>
+        public string Value { get; set; }
 
         public int CompareTo(FileNamingParameter other)
         {
