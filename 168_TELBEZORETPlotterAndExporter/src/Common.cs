@@ -564,8 +564,8 @@ namespace TELBEZO.RET.PlotterAndExporter
                 LicenseManagerParams licenseParams = new LicenseManagerParams(
                              PRODUCT_GUID,
                              assemblyPath,
-                             AuthenticationEnvironment.PRODUCTION,
-                             TelbezoEnvironment.PLOTTING,
+                             AuthenticationEnvironment.Production,
+                             TelbezoEnvironment.Production,
                              Common.REVIT_SCHEDULING_ASSEMBLY_VERSION,
                              Common.REVIT_EXPORTING_ASSEMBLY_VERSION,
                              Common.REVIT_ADDIN_MANAGER_VERSION,
@@ -580,15 +580,15 @@ namespace TELBEZO.RET.PlotterAndExporter
                 // Every other license type counts as licensed.
                 switch (origManager.GetProductLicense())
                 {
-                    case LicenseType.NONE:
+                    case LicenseType.None:
                         {
                             origManager.Dispose();
                             origManager = null;
                             break;
                         }
 
-                    case LicenseType.PURCHASE:
-                    case LicenseType.TRIAL:
+                    case LicenseType.NodeLocked:
+                    case LicenseType.Trial:
                     default:
                         {
                             wasLicensed = true;

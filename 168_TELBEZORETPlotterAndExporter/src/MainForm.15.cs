@@ -253,11 +253,11 @@ namespace TELBEZO.RET.PlotterAndExporter
     }
     private void btnFilterItem_Click(object sender, EventArgs e)
     {
-      Common.OpenHelpForm(TELBEZO.Util.CommonDialogs.TELBEZOSupportType.PlotterAndExporter, this);
+      Common.OpenHelpForm(TELBEZO.Util.CommonDialogs.TELBEZOSupportType.Support, this);
     }
     private void btnAddParameters_Click(object sender, EventArgs e)
     {
-      Common.OpenHelpForm(TELBEZO.Util.CommonDialogs.TELBEZOSupportType.PlotterAndExporter, this);
+      Common.OpenHelpForm(TELBEZO.Util.CommonDialogs.TELBEZOSupportType.Support, this);
     }
     private void MainForm_Resize(object sender, EventArgs e)
     {

@@ -151,7 +151,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     // null user information.
                     try
                     {
-                        AddInAuthentication auth = new AddInAuthentication("btnLogin", AuthenticationEnvironment.Prod);
+                        AddInAuthentication auth = new AddInAuthentication("btnLogin", AuthenticationEnvironment.Production);
                         User user = auth.GetSignedInUser();
 
                         TelbezoOrganizationInfo telbezoOrganizationInfo = new TelbezoOrganizationInfo(

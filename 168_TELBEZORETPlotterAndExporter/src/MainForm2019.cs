@@ -451,13 +451,13 @@ namespace TELBEZO.RET.PlotterAndExporter
         {
             // There is no try/catch here, unlike most handlers in this file. An exception from the
             // support call reaches the Windows Forms exception handling.
-            Common.IHMIJACFIAPFKHABEKFHOCGFMAGDKNHKFEBD(TELBEZOSupportType.ISSUE, this);
+            Common.IHMIJACFIAPFKHABEKFHOCGFMAGDKNHKFEBD(TELBEZOSupportType.Bug, this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void supportCheckMenuItem_Click(object sender, EventArgs e)
         {
-            Common.IHMIJACFIAPFKHABEKFHOCGFMAGDKNHKFEBD(TELBEZOSupportType.CHECK, this);
+            Common.IHMIJACFIAPFKHABEKFHOCGFMAGDKNHKFEBD(TELBEZOSupportType.Question, this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

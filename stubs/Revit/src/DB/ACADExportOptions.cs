@@ -11,5 +11,7 @@ namespace Autodesk.Revit.DB
         public string NonplotSuffix { get; set; } = "NPLT";
         public string LinetypesFileName { get; set; } = string.Empty;
         public bool ExportingAreas { get; set; }
+        public ExportUnit TargetUnit { get; set; } = ExportUnit.Default;
+        public SolidGeometry ExportOfSolids { get; set; }
     }
 }

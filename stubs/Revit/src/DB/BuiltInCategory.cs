@@ -165,6 +165,8 @@ namespace Autodesk.Revit.DB
         OST_RvtLinks = -2001352,
         OST_IOSModelGroups = -2000095,
         OST_Schedules = -2000573,
-        OST_DesignOptions = -2000251
+        OST_DesignOptions = -2000251,
+        OST_Revisions = -2006003,
+        OST_RevisionClouds = -2006000
     }
 }

@@ -5,5 +5,6 @@ namespace Autodesk.Revit.DB
     {
         public DGNFileFormat FileVersion { get; set; } = DGNFileFormat.V8;
         public string SeedName { get; set; } = string.Empty;
+        public bool MasterUnits { get; set; }
     }
 }

@@ -12,5 +12,6 @@ namespace Autodesk.Revit.DB
         public bool PortraitLayout { get; set; }
         public ExportPaperFormat PaperFormat { get; set; }
         public DWFImageQuality ImageQuality { get; set; }
+        public DWFImageFormat ImageFormat { get; set; }
     }
 }

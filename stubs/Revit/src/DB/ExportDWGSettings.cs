@@ -4,5 +4,7 @@ namespace Autodesk.Revit.DB
     public class ExportDWGSettings : Element
     {
         public DWGExportOptions GetDWGExportOptions() => new DWGExportOptions();
+
+        public DXFExportOptions GetDXFExportOptions() => new DXFExportOptions();
     }
 }

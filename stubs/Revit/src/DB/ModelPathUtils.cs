@@ -6,5 +6,7 @@ namespace Autodesk.Revit.DB
         public static ModelPath ConvertUserVisiblePathToModelPath(string path) => new ModelPath(path);
 
         public static string ConvertModelPathToUserVisiblePath(ModelPath path) => path?.UserVisiblePath;
+        /// <summary>The path of a cloud model: its region's project and model ids.</summary>
+        public static ModelPath ConvertCloudGUIDsToCloudPath(System.Guid projectGuid, System.Guid modelGuid) => new ModelPath("BIM 360://" + projectGuid + "/" + modelGuid);
     }
 }

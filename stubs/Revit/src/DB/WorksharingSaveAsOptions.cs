@@ -6,5 +6,6 @@ namespace Autodesk.Revit.DB
         public bool SaveAsCentral { get; set; }
 
         public bool ClearTransmitted { get; set; }
+        public SimpleWorksetConfiguration OpenWorksetsDefault { get; set; } = SimpleWorksetConfiguration.LastViewed;
     }
 }

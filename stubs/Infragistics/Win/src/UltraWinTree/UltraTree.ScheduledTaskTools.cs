@@ -70,7 +70,7 @@ namespace Infragistics.Win.UltraWinTree
 
         internal void RaiseAfterCheck(UltraTreeNode node) => AfterCheck?.Invoke(this, new NodeEventArgs(node));
 
-        internal void RaiseAfterSelect() => AfterSelect?.Invoke(this, new SelectEventArgs());
+        internal void RaiseAfterSelect() => AfterSelect?.Invoke(this, new SelectEventArgs { NewSelections = SelectedNodes });
 
         // The TreeView's own selection is not used: the selected nodes are kept and shown by SelectedNodes.
         protected override void OnBeforeSelect(TreeViewCancelEventArgs e) => e.Cancel = true;

@@ -22,7 +22,7 @@ namespace Infragistics.Win.UltraWinTree
 
         internal bool ExpandedFlag { get; set; }
 
-        public string Key => ViewNode.Name;
+        public string Key { get => ViewNode.Name; set => ViewNode.Name = value ?? string.Empty; }
 
         public string Text { get => ViewNode.Text; set => ViewNode.Text = value; }
 

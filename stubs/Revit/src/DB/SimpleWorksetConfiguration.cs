@@ -1,0 +1,5 @@
+// Stand-in for Revit's Autodesk.Revit.DB.SimpleWorksetConfiguration: which worksets a saved central model opens.
+namespace Autodesk.Revit.DB
+{
+    public enum SimpleWorksetConfiguration { AllEditable, AllWorksets, LastViewed, AskUserToSpecify }
+}
