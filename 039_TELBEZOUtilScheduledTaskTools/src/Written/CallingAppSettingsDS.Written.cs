@@ -29,6 +29,12 @@ namespace TELBEZO.Util.ScheduledTaskTools
         }
 
         public AppSettingDataTable AppSetting => tableAppSetting;
+
+        public void Save(string fileName)
+        {
+            AcceptChanges();
+            WriteXml(fileName, XmlWriteMode.IgnoreSchema);
+        }
         public ConfigFileExtensionDataTable ConfigFileExtension => tableConfigFileExtension;
         public DataFileExtensionDataTable DataFileExtension => tableDataFileExtension;
 
@@ -105,7 +111,7 @@ namespace TELBEZO.Util.ScheduledTaskTools
 
         public class AppSettingDataTable : TypedTableBase<AppSettingRow>
         {
-            internal static readonly string[] TextColumns = { "AppDisplayName", "AppSettingsFolder", "ScheduledExecutableFileName", "SchedulerDefaultSettingsFileName", "PipeDelimitedRevitVersionsSupported" };
+            internal static readonly string[] TextColumns = { "AppDisplayName", "AppSettingsFolder", "ScheduledExecutableFileName", "SchedulerDefaultSettingsFileName", "PipeDelimitedRevitVersionsSupported", "TaskProcessingOrderFilesFolder", "ScheduledExecutableFileSettingsFile", "UserSettingsFolder" };
             internal static readonly string[] FlagColumns = { "AllowRunNowFromUI", "IsRevitClient", "FolderBrowserShowsSavedUNCPaths" };
 
             public AppSettingDataTable()
@@ -131,6 +137,9 @@ namespace TELBEZO.Util.ScheduledTaskTools
             public string ScheduledExecutableFileName { get => (string)this["ScheduledExecutableFileName"]; set => this["ScheduledExecutableFileName"] = value; }
             public string SchedulerDefaultSettingsFileName { get => (string)this["SchedulerDefaultSettingsFileName"]; set => this["SchedulerDefaultSettingsFileName"] = value; }
             public string PipeDelimitedRevitVersionsSupported { get => (string)this["PipeDelimitedRevitVersionsSupported"]; set => this["PipeDelimitedRevitVersionsSupported"] = value; }
+            public string TaskProcessingOrderFilesFolder { get => (string)this["TaskProcessingOrderFilesFolder"]; set => this["TaskProcessingOrderFilesFolder"] = value; }
+            public string ScheduledExecutableFileSettingsFile { get => (string)this["ScheduledExecutableFileSettingsFile"]; set => this["ScheduledExecutableFileSettingsFile"] = value; }
+            public string UserSettingsFolder { get => (string)this["UserSettingsFolder"]; set => this["UserSettingsFolder"] = value; }
             public bool AllowRunNowFromUI { get => (bool)this["AllowRunNowFromUI"]; set => this["AllowRunNowFromUI"] = value; }
             public bool IsRevitClient { get => (bool)this["IsRevitClient"]; set => this["IsRevitClient"] = value; }
             public bool FolderBrowserShowsSavedUNCPaths { get => (bool)this["FolderBrowserShowsSavedUNCPaths"]; set => this["FolderBrowserShowsSavedUNCPaths"] = value; }

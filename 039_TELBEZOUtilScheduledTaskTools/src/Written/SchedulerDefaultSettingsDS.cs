@@ -24,6 +24,13 @@ namespace TELBEZO.Util.ScheduledTaskTools
             return ds;
         }
 
+        /// <summary>Empties the settings and adds the one Settings record with its defaults.</summary>
+        public void Initialize()
+        {
+            Clear();
+            tableSettings.AddSettingsRow(tableSettings.NewSettingsRow());
+        }
+
         public void Save(string fileName)
         {
             AcceptChanges();

@@ -8,7 +8,7 @@ namespace TELBEZO.Revit.UserControls
     /// ApplicationLevel (one row, set by Initialize), FilterForCategories (the categories filtered) and
     /// ParameterFilter (one row a parameter criterion).
     /// </summary>
-    public class ParameterFilteringSettingsForProjectsDS : DataSet
+    public partial class ParameterFilteringSettingsForProjectsDS : DataSet
     {
         public ParameterFilteringSettingsForProjectsDS()
         {

@@ -1,0 +1,9 @@
+namespace TELBEZO.Revit.DashboardDALFile
+{
+    /// <summary>The file formats a dashboard snapshot is saved in (written from its caller).</summary>
+    public enum ExportFileFormat
+    {
+        XML,
+        XLS
+    }
+}
