@@ -16,6 +16,8 @@ using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Util.EmailTools;
 using TELBEZO.Util.LoggingTools;
 using TELBEZO.Util.ScheduledTaskTools;
+using TELBEZO.Revit.PrintingTools;
+using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
 
 namespace TELBEZO.RET.PlotterAndExporter
@@ -133,7 +135,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static Application GetControlledApplication() { return default(Application); }
         internal static string GetCopyright() { return default(string); }
         internal static object GetCurrentDB(bool value0) { return default(object); }
-        internal static SuiteSettingsDAL GetCurrentUserPermissions() { return default(SuiteSettingsDAL); }
+        internal static TELBEZO.RET.SuiteSettingsDAL.SuiteSettingsDAL GetCurrentUserPermissions() { return default(SuiteSettingsDAL); }
         internal static string GetDBConnectionString() { return default(string); }
         internal static DashboardDS GetDashboardDS() { return default(DashboardDS); }
         internal static object GetDashboardDSModuleData() { return default(object); }

@@ -16,6 +16,8 @@ using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Util.EmailTools;
 using TELBEZO.Util.LoggingTools;
 using TELBEZO.Util.ScheduledTaskTools;
+using TELBEZO.Revit.PrintingTools;
+using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
 
 namespace TELBEZO.RET.PlotterAndExporter
