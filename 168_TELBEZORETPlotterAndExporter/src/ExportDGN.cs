@@ -1,5 +1,6 @@
 using Autodesk.Revit.DB;
 using TELBEZO.RET.PlotterAndExporterData;
+using Constants = TELBEZO.RET.PlotterAndExporterData.Constants;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Util.LoggingTools;
 using System;

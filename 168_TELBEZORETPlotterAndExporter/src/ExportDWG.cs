@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Autodesk.Revit;
 using Autodesk.Revit.DB;
 using TELBEZO.RET.PlotterAndExporterData;
+using Constants = TELBEZO.RET.PlotterAndExporterData.Constants;
 using static TELBEZO.RET.PlotterAndExporterData.PlotterAndExporterDS;
 using TELBEZO.Revit.DashboardData;
 using static TELBEZO.Revit.DashboardData.DashboardDS;

@@ -10,6 +10,7 @@ using Autodesk.Revit.DB;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Revit.ScheduledProcessorData;
 using TELBEZO.RET.PlotterAndExporterData;
+using Constants = TELBEZO.RET.PlotterAndExporterData.Constants;
 using RevitView = global::Autodesk.Revit.DB.View;
 
 namespace TELBEZO.RET.PlotterAndExporter {

@@ -10,7 +10,9 @@ using Autodesk.Revit.DB;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Revit.DashboardDAL;
 using TELBEZO.RET.PlotterAndExporterData;
+using DateFormats = TELBEZO.RET.PlotterAndExporterData.DateFormats;
 using TELBEZO.Revit.UserControls;
+using TELBEZO.Revit.DashboardBLL;
 using FileNamingParameter = TELBEZO.RET.PlotterAndExporterData.FileNamingParameter;
 
 namespace TELBEZO.RET.PlotterAndExporter

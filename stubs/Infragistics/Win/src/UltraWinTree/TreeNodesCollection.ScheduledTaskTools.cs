@@ -72,7 +72,9 @@ namespace Infragistics.Win.UltraWinTree
             node.ParentCollection = null;
         }
 
-        public IEnumerator<UltraTreeNode> GetEnumerator() => nodes.GetEnumerator();
+        public NodeEnumerator GetEnumerator() => new NodeEnumerator(nodes);
+
+        IEnumerator<UltraTreeNode> IEnumerable<UltraTreeNode>.GetEnumerator() => GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }

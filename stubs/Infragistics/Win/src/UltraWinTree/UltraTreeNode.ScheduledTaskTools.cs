@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinTree
 {
-    public partial class UltraTreeNode
+    public partial class UltraTreeNode : Infragistics.Shared.KeyedSubObjectBase
     {
         private CheckState checkedState = CheckState.Unchecked;
 
@@ -22,11 +22,9 @@ namespace Infragistics.Win.UltraWinTree
 
         internal bool ExpandedFlag { get; set; }
 
-        public string Key { get => ViewNode.Name; set => ViewNode.Name = value ?? string.Empty; }
+        public override string Key { get => ViewNode.Name; set => ViewNode.Name = value ?? string.Empty; }
 
         public string Text { get => ViewNode.Text; set => ViewNode.Text = value; }
-
-        public object Tag { get; set; }
 
         public TreeNodesCollection Nodes { get; }
 
