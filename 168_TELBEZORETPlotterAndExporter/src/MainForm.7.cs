@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.RET.PlotterAndExporterData;
 using TELBEZO.Util.LoggingTools;
+using Infragistics.Shared;
 using Infragistics.Win.UltraWinTree;
 
 namespace TELBEZO.RET.PlotterAndExporter

@@ -66,3 +66,18 @@ namespace TELBEZO.RET.PlotterAndExporterData
         public static string GetString(string methodName, string argumentName) { return argumentName; }
     }
 }
+
+namespace TELBEZO.RET.PlotterAndExporterData
+{
+    // The company product names PlotterAndExporter builds folder names from.
+    public static class CTCPRODUCTNAMES
+    {
+        public const string REVIT_INTEROPERABILITY_TOOLS = "Revit Interoperability Tools";
+    }
+
+    public static class DataSetTableNames
+    {
+        // A model-compare snapshot filter saved before export formats could filter starts with this table's XML.
+        public static string GetTableNameRequiringChangeMessageForExportFormatFilter() { return "<ExportFormatFilter"; }
+    }
+}
