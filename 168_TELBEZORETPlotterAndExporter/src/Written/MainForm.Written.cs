@@ -1,0 +1,330 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Infragistics.Win.UltraWinTree;
+using TELBEZO.Licensing.Client;
+using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.DashboardData;
+using TELBEZO.Revit.ScheduledProcessorData;
+using TELBEZO.Revit.UserControls;
+using TELBEZO.Util.CommonDialogs;
+using TELBEZO.Util.EmailTools;
+using TELBEZO.Util.LoggingTools;
+using TELBEZO.Util.ScheduledTaskTools;
+using TELBEZO.Revit.PrintingTools;
+using TELBEZO.Products.Data;
+using View = Autodesk.Revit.DB.View;
+
+using TELBEZO.RET.PlotterAndExporterDataDALFile;
+using TELBEZO.RET.PlotterAndExporterDataFactory;
+using TELBEZO.Revit.TaskDialogTools;
+using TELBEZO.Analytics.Client;
+
+namespace TELBEZO.RET.PlotterAndExporter
+{
+    // Fields and members MainForm's pieces use that no piece declares, written from those uses.
+    partial class MainForm
+    {
+        private object AANIMJHLJABGEMJAEODLCNOBGBELBDMCPDNO;
+        private void ACMEICIHKDHFFJGFCNNDMLGCCNNHLJOMIGOG(WildcardSearch wcard, bool value1) { }
+        private string AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH;
+        private object AIPGBJNEILGAEIOBIOJKBHLEDCAEMMNMJJND;
+        private object AJHLEGJIIJOCLNHEACCLEIAKCIHIDDALAEOJ;
+        private void AM_02_09(List<UltraTreeNode> lstSelectedNodeToBeRemoved, List<UltraTreeNode> selectedNodes, bool value2) { }
+        private void ANLDLMJAHAJGEOBABPPFKOMAFIGNCDFAJFJL(List<UltraTreeNode> chosenNodes, List<UltraTreeNode> chosenFormats, bool value2) { }
+        private void AddChildNodes(List<UltraTreeNode> lstToAdd, UltraTreeNode treeNode, bool value2) { }
+        private void AddFilterNode(WildcardSearch wildcardSeriesFilter, bool value1) { }
+        private ExportFormat AddOrEditDialogTypeFromNodeText(string text) { return default(ExportFormat); }
+        private void AddViewNodes(List<UltraTreeNode> regularNodes, UltraTreeNode targetNode, bool value2, ExportFormat exportFormat) { }
+        private void AddWildcardSearch(WildcardSearch copy) { }
+        private void AddWildcardSearchNodes(List<UltraTreeNode> wildcardNodes, UltraTreeNode targetNode, bool value2) { }
+        private void AddWildcardSearchToMyViews(WildcardSearch newWildcardSearch, bool value1) { }
+        private object BBLGLAEHEFHIGFDEKHEEKFJOFKHKACLPDMFK;
+        private object BDNJKJDEMLEHPNEBFIEFCFEGJNGDAFNFLOMM;
+        private object BGJMMIIGOHJDIMAEMNMEBCKGODJONJKNANEB;
+        private void BHFNCMABJPNIHFHKFIGLMBFPNBIHEBGGNFHA(object sender, EventArgs e) { }
+        // The scheduled-task list's edit and delete handlers: MainForm holds no task editing, so none is set.
+        private EventHandler BHMCPPOAHMGBPHAHNPGCAEGJOLNFDLIKONPL;
+        private object BIDKBGKDHGAKBPJGKLHOEEMCOGNLCIJMBIFL;
+        private object BLBGFMOPAGJAMABPKHCGOKCKFDFNNKPIAPEF;
+        private UltraTreeNode BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC;
+        private object CKBLALJBGCJMFAIIEAJMNPPAFOLIGBFKBNML;
+        private object CKLALDMJOFGILKJEACBDDAPLKLCPAMEEPNBL;
+        private void CLFLHLJAEOHANKBBAGOLOCOFHLNCBLJPBKIH(MainForm value0, object value1) { }
+        private object CNNIOPMPDGPKOPJKBMEGAAGJIKAJADJPIDEE;
+        private void Cleanup() { }
+        private void ConvertToExportFormat(string nodeText) { }
+        private void CopyCheckedNodes(List<UltraTreeNode> exportNodesToCopy, List<UltraTreeNode> formatNodesToUpdate, bool value2) { }
+        private void CopyPlotMenuSettings(object currentPlotAndExportConfigRow, UltraTreeNode originalNode, UltraTreeNode node, ExportFormat format) { }
+        private void CreatePrintSetsForPDFFormat(List<UltraTreeNode> checkedFiles) { }
+        private PlotterAndExporterDS.PlotAndExportConfigRow CurrentPlotAndExportConfigRow;
+        private void DANBJIKGDAIBOMFBFBGOGBIBMADKOPMFLEGC(MainForm value0, object value1) { }
+        private object DDNHLHLFAAJDLMCNDJLJEEJEAKGENAJDBEOC;
+        private object DFLNEEGGJKJMAHHDNHOBCEKJGIBHCEHIBOME;
+        private object DMDLDOGOAELGCKCPIGFPDKIMEIBEAEEIPCAI;
+        private object DOAEOKCPMNAIPBNHINFPBEJEIDIEMEHBOEIN;
+        private object DPMALMCIPPJPLNNJIBNJIMHBJCNMBBDJPHPB;
+        private object EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI;
+        private object EGABJNJFCEMIKLNPKKCHGGAKHHMBHIJAFGJJ;
+        private void EGDJCONLBEMDGMKJDCJIEIFGOBIMMCDFFEGB(MainForm value0, object value1) { }
+        private object EHMDKMCODJHCNGDKEILLJKLDBBBGBAIHHPKL;
+        private void EditSelectedFilter() { }
+        private void EnableOrDisableMainForm() { }
+        private ExportFormat ExportFormatFromString(string text) { return default(ExportFormat); }
+        private object ExportSelectedViewsOnly;
+        private object ExportStrings;
+        private void ExtractIncludedFormatSettings(SelectedNodesCollection sourcenodecollection, UltraTreeNode tn, bool value2) { }
+        private void ExtractWildcardSearch(SelectedNodesCollection sourcenodecollection, UltraTreeNode tn, bool value2) { }
+        private object FAOABDNNEKADPDADJNMLBAIFANFEFKDHGECM;
+        private object FDMNDIKDLMELBCOIBMEEDCGIHBCFJAAEMDMC;
+        private object FFMONOFIKMCBBAILGHPKIDPCIGKHPOMPCNEG;
+        private ExportFormat FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(string text) { return default(ExportFormat); }
+        private object FMLPNBLPMPLLIOEMHOKEOMBHFJCEHOBCDJIJ;
+        private void FNEGGKEIDFCFDLNGHDJHNMGBCFJOHEFDGDFK(out bool success) { success = default; }
+        private void FindNodeByKey(object resetSettings) { }
+        private object FirmLocation;
+        private void GAIAHGIJMFDNBEDBMDIPDCBMPNCKCDNOMAJP(MainForm value0, object value1) { }
+        private object GBIMGGBLOFAHKKPNBELMABGEFABFLJCNDBNB;
+        private object GCDDDKGIDDHFIOJMNOOHMNOHJIDMHBLLDGKN;
+        private object GFGBHKMGLABHNFNAIKMIMGPLPOLAMIOCOEGA;
+        private void GGCGCEEPMFGLBMCNLNMEKFGOBHAINJNDEPKI(MainForm value0, object value1) { }
+        private void GIBAKDOKLCDADGFADEIDCEJLNPMDDKILNCIF(object value0, object value1) { }
+        private object GJBHNNLKHFKOLHDLDOGMKBIDNPDHOBBDNDFK;
+        private object GJCKDLGAHANFPLOIEKIPANFPLHKCNEOMJFJO;
+        private void GPCHGCNCEMPACHDOOBDGECNCMHCBGMKIBKDE(MainForm value0, object value1) { }
+        private ExportFormat GetExportFormat(string text) { return default(ExportFormat); }
+        private object GetExportFormatFromText(string text) { return default(object); }
+        private ExportFormat GetFormatFromFormatNodeName(string text) { return default(ExportFormat); }
+        private int GetPlotAndExportConfigRowCountFor(object auOldServerLastSelectedNodeIndex) { return default(int); }
+        private ExportFormat GetPrintSetupNameForTreeNode(string text) { return default(ExportFormat); }
+        private UltraTreeNode GetViewTypeNode(ViewType viewType) { return default(UltraTreeNode); }
+        private void HBLDLBFCBMEKJMEKNGOHGEJEFEOKPDMFHIDA(List<UltraTreeNode> treeNodes) { }
+        private UltraTreeNode HDHLHOBBIJGFMLPIAELJPMHBKJLBKBLIJJGG;
+        private void HFHDBMIGJJMPCPKPNLGHCIHOMFHIOPKAIJPD(object sender, EventArgs e) { }
+        private void HJGJAFKHPEBDNFFDNAFHGKPAMLBHAAMDGILD(MainForm value0, object value1) { }
+        private EventHandler HNKBEFCKLCAONLBNJNKDKLCLDPJMNPCANLMJ;
+        private bool HNKMIMHOFLFGIAPFMNACJMHKKBOEIEDIDAIH;
+        private WildcardSearchLibrary IBMCOAPLPLFEBIIGIIIEKAJBMNJLBABAGPOG;
+        private void ICAHMKCEMNPDIBMDJMOIJDNLJGAJLHGEGEIG(MainForm value0, object value1) { }
+        private object IDHAINMOENAGCJIHGHOENNOBAENLPCHBIBIJ;
+        private void IDPLIMANAOMBOEECOCIEBBIMKMDEOGLLICJM(MainForm value0, object value1) { }
+        private object IKOEFAKDHPBDEENGOPDCPPEHJEAHNIAKOPAL;
+        private object IMFMHNOAPJLCDCIBAMIHODBCBCGONJMKLFKP;
+        private object IOBBPJJOLPAIOEFDICCHMGNBCKLBCBIKEMGN;
+        private bool IsDesignOptionSelectionValid(bool value0) { return default(bool); }
+        private void IsFormatNode(UltraTreeNode treeNode) { }
+        private bool IsValidNode(UltraTreeNode node, bool value1) { return default(bool); }
+        private void JAAKNECGJAAKMGMKJIAMNFAHDFNAKCEJGIDG() { }
+        private object JHFLIHHHGJJBICEJPPCGFJDOAHMEGFAAMNNL;
+        private PlotterAndExporterDS.PlotAndExportConfigRow JMSSuite;
+        private object JOCHNGJHOKPHLDMBKHAKBJLGIJICJJHALAOM;
+        private void JOFOPPDGGKGDDENIPNDLICMPELCIPIHCPDAO(MainForm value0, object value1) { }
+        private void KAHLDJDDMJAHAAEMIMDJPJGCOAKDGACGDPJC(MainForm value0, object value1) { }
+        private object KDEEJGFDGIOBLPLGOGJNFADLBDEGEKJJDMDF;
+        private RevitDocumentFunctions KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK;
+        private object KGNGJJDIGDPBENBKPCBLHCEDHGLCOILCIMPD;
+        private void KHHKCAAAAMPMMHNGCHKDBAEJLOGMGBBJBGPD() { }
+        private void KHIMIEPFEKPJCJGEGKAEKGECFBCMBIHCLCBO(bool value0, object value1, bool value2, out bool success) { success = default; }
+        private object KLKKICHAGAOODOJKKOGJCOHJPPBHFDBKLLDO;
+        private PlotterAndExporterDS.PlotAndExportConfigRow KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI;
+        private object LCPNGDMKLLIHHCABJBGKHBIIBBLLCDGBNCCK;
+        private PlotterAndExporterDSFactory LLCKGAHPOJKGLLLEIFFOIOPBEENDDAHHBJDO;
+        private void LoadScheduleSelection(out bool loaded) { loaded = default; }
+        private void LoadSettingsFromFiles() { }
+        private EventLoggingDS MAGIFMMDAFEAJOAKDFMOGOFLHJAFNCILDLFM(List<UltraTreeNode> nodes, UltraTreeNode formatNode, bool value2) { return default(EventLoggingDS); }
+        private object MAKFFENIKONGELAHCMBKMLCIHIDJDMPDLMEC;
+        private EventLoggingDS MCCCFJHFJEPPMEFNMAPMALKLOLHGBBJKCLEP(List<UltraTreeNode> draggedNodes, UltraTreeNode targetNode, bool showErrors) { return default(EventLoggingDS); }
+        private void MDPPDNBHOMFBKDAEENACCPPFFMKBFPLOODPJ(bool value0) { }
+        private object MEDNAHPGHGGCBENDDHBFOFPIBINGMHOKMAMA;
+        private object MIFCNBIFCMGGDCLDNJFDLCGEOJDICGECNENJ;
+        private object MMKOJBBBIKMIDBMAMDHFPLKKHEMKKGNPDFEP;
+        private object MNAABJALPACBMAEDBGPEMLCJGLGKGHJEGBLC;
+        private object MPCCNPGPAHDMGDGPJBNBCNFNDBODBMCBAGCE;
+        private void NAIAEPKANFBGILDEPPEDLNDLGPAKKBFLJENL() { }
+        private UltraTree NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL;
+        private object NICLGIGHJKAMEACANBOLHNGPHGGNLLEGGHGC;
+        private object NIHJLCHPFGDKMMDDCCDOLDEKHDGEAIGGJDII;
+        private object NKIIHOPHACNIHIJGNDGHEELNIILPCKMMJHGK;
+        private void NPFADAAPNBFOGBJGDBIEPFPIPAMIEJPEGBDG(MainForm value0, object value1) { }
+        private void NewFilterButton(object value0) { }
+        // Between a node key's prefix and its unique part, as the view rows' keys are split.
+        private const char NodeKeyPrefixDelimiter = ViewRowUtils.KeySeparator;
+        private object OBKFPACOAOJAIJCMBAIJFBKFOAPDONIPJCMF;
+        private void OFLEIIPDHCIKAIJCAGBABLNBFONENFGBCBKK(MainForm value0, object value1) { }
+        private object OHOAOFAIMDBOBLNFNEAAHOPBIMMPLNKBJOND;
+        private object OJHBHCECAADAFILBDBOIBIPJFOFHANJMEOEL;
+        private object OJILPMAOIHJHJKGLNCHDKJKFPKOCMKJBMCHE;
+        private object OKDHADHOIOHPAKNEHGHIJOMLHJDCDPFGDFJI;
+        private object OKEHELBAEFGECDAOPEDBFIDDKPPNKLEPDHJA;
+        private object OLCACEEPFBLONEDNIEHACCJHCAPPPJPOHJFD;
+        private void OLPIGFGGOBCIOKDICPHMJIAABHMDJDAPFOAJ(MainForm value0, object value1) { }
+        private object OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC;
+        private object PADKOHNPOKKJCGADGDFFLCNPNHOKLGJPIGME;
+        private object PAFDFOLKMFJOHPGFLDAMMFEBKHGGOMDJFGMH;
+        private void PBMBNMDDDCFOHLHFGHAEEDPNCMBBPGNHBELJ(List<UltraTreeNode> exportableItems, UltraTreeNode exportSetNode, bool generateSnapshotExportFiles, ExportFormat exportFormat) { }
+        private UltraTree PCNEGEMNAEEMMLMOBMJIGMHOAFPLIKBIIJPP;
+        private PlotterAndExporterDataDALFileFunctions POEIEMMGOFGPPNDLLBFPDAONBLAIDDOPEBCH;
+        private void PPHCOEMKPFEHBGNINIPBKBOGBLKHMBCNBPLH() { }
+        private object PPHKEFLMENNIBJJCPLLPCEHBDNJIMCHDGKFN;
+        private object PPNACIIELHMFLAMKLHIDHNACBKGPFLHDDKPH;
+        private ExportFormat ParseExportFormat(string text) { return default(ExportFormat); }
+        private void PlotNode(UltraTreeNode selectedNode) { }
+        private object PlotterAndExporterConstants;
+        private void Populate(UltraTreeNode value0) { }
+        private void PopulateMyViewsTree() { }
+        private EventLoggingDS PopulateTreeView(object value0) { return default(EventLoggingDS); }
+        private void PopulateWildcardSearches() { }
+        private void Process() { }
+        private void ProcessAllViews(List<UltraTreeNode> allViews, UltraTreeNode parentNode, bool value2, ExportFormat exportFormat) { }
+        private void ProcessInvalidFilenameChars() { }
+        private object ProcessRecordSource;
+        private object ProcessRevitDialog;
+        private void QuickAddSelectedNode(object sender, MouseEventArgs e) { }
+        private void RefreshControls() { }
+        private void RefreshFileCheckboxes() { }
+        private void RefreshPlotTree() { }
+        private void ReloadViewSheetTree(object value0) { }
+        private object RemoveFormatToolStrip;
+        private object ResetCurrentPlotAndExportConfigRow(ExportFormat format, Guid tag) { return default(object); }
+        // The Revit view types the pieces compare view rows' stored types with (Revit's own values).
+        private enum RevitViewType { Undefined = ViewType.Undefined, Schedule = ViewType.Schedule }
+        private object RootProjectNode;
+        private void RunSelectedAction() { }
+        private void RunSelectedSeries() { }
+        private void RunWildcardSearch(List<UltraTreeNode> wildcardList, UltraTreeNode parentNode, bool value2) { }
+        private void SaveChanges(bool value0) { }
+        private void SaveExportFormatSettings(ExportFormat dWG, UltraTreeNode node) { }
+        private void SaveSettingsToFiles() { }
+        private void SelectAllSchedules() { }
+        private void SelectAllSheets() { }
+        private void SelectAllViews(bool value0) { }
+        private void SelectAllWorksheetOfCheckedFiles(MainForm value0, object value1) { }
+        private void SelectCheckedWorkSheetInConnectedFile(object revitProjectSelectedNode, object value1) { }
+        private void SetDataContextOfTreeView() { }
+        private void SetSaveAsDialogState(out bool userCanceled) { userCanceled = default; }
+        private void ShowExportFormatSettings(ExportFormat dWG) { }
+        private object SimpleTree;
+        private void StartSuspendDrawUpdates(object value0) { }
+        private RevitDocumentFunctions SuiteId;
+        private object Symbols;
+        private void UnselectAllWorksheetOfCheckedFiles(MainForm value0, object value1) { }
+        private void UpdateButtons() { }
+        private void UpdateSaveButtonState() { }
+        private void UpdateUIState() { }
+        private bool ViewNodeHasCategoryParent(UltraTreeNode node, bool value1) { return default(bool); }
+        private object ViewTypeCache;
+        // The stored view type of a sheet (a view row of type 6 is a sheet).
+        private enum ViewTypeEnum { Sheet_6 = 6 }
+        private object ViewTypeTableExtensions;
+        private object _PREFIX_WILDCARD_VIEW;
+        private AppAnalyticsClient _analyticsClient;
+        private object _configFileFilter;
+        private object _configurationFile;
+        private object _configurationFolder;
+        private bool _enableApply;
+        private TaskDialogProcessor _instantaneousTaskDialogProcessor;
+        private bool _invalidDataValidation;
+        private string _pendingName;
+        private PlotterAndExporterDataDALFileFunctions _plotterAndExporterDAL;
+        private PlotterAndExporterDS.PlotAndExportConfigRow _plotterAndExporterData;
+        private object _recentViewScheduleSettings;
+        private Document _revitDoc;
+        private RevitDocumentFunctions _revitDocumentFunctions;
+        private void addWildcardsToolStripMenuItem_Click(MainForm value0, object value1) { }
+        private object auOldServerLastSelectedNodeIndex;
+        private object bothSetsOfNodesToolStripSeparator;
+        private object btnCopy;
+        private object btnDelete;
+        private void btnDelete_Click(MainForm value0, object value1) { }
+        private object btnEditNamingOpt;
+        private object btnEditOpt;
+        private object btnRemoveFormat;
+        private object btnRunNow;
+        private object btnRunNowAllDocuments;
+        private object btnRunNowSingleDocument;
+        private object btnScheduler;
+        private object cboDateFormat;
+        private void checkUncheckAllMenuItem_Click(MainForm value0, object value1) { }
+        private bool checkingNodes;
+        private object cmbDateFormat;
+        private object cmsCheckFile;
+        private object cmsCheckUncheckAllToolStripMenuItem;
+        private object cmsFileListView;
+        private object cmsFileSetCheckedToolStripMenuItem;
+        private object cmsFileSetUncheckedToolStripMenuItem;
+        private object cmsFileSetView;
+        private object cmsFileView;
+        private object cmsSelectAllToolStripMenuItem;
+        private object cmsUncheck;
+        private object cmsUncheckFile;
+        private object editExportOptionsToolStrip;
+        private object editNamingOptionsToolStrip;
+        private void editSelectionDocumentToolstripMenuItem_Click(MainForm value0, object value1) { }
+        private void editSelectionToolstripMenuItem_Click(MainForm value0, object value1) { }
+        private object enableErrorLogsOnly;
+        private object enableEventLogs;
+        private object enableMessageLogsOnly;
+        private string getLastConfigPath() { return default(string); }
+        private void graphInit() { }
+        private bool handleCheckEvents;
+        private void loadConfig(bool value0, string lastConfigPath, bool value2, out bool loaded) { loaded = default; }
+        private PlotterAndExporterDS.PlotAndExportConfigRow m_PlotAndExportConfigRow;
+        private bool m_UpdatingExportObjectList;
+        private bool m_bIsPopulating;
+        private UltraTreeNode m_filterAllNode;
+        private UltraTreeNode m_filterLegendsNode;
+        private UltraTreeNode m_filterSheetsNode;
+        private List<UltraTreeNode> m_filterViewTypeNodeList;
+        private UltraTreeNode m_filterViewsRootNode;
+        private UltraTreeNode m_legendsNode;
+        private UltraTreeNode m_otherViewsNode;
+        private UltraTreeNode m_sheetsNode;
+        private object m_uxPDF3DFormatsTree;
+        private object m_uxViewTypeFilterTree;
+        private object m_uxViewTypesTree;
+        private List<UltraTreeNode> m_viewTypeNodeList;
+        private UltraTreeNode m_viewsRootNode;
+        private object mnuRemoveFormat;
+        private void mnuRemoveFormat_Click(MainForm value0, object value1) { }
+        private object navigationHeaderPanel;
+        private void newConfig(bool value0) { }
+        private object openConfigDialog;
+        private object plotThisFileScheduledToolStripMenuItem;
+        private UltraTreeNode printSetTree;
+        private void processingInit() { }
+        private int resetSettings;
+        private object revitApplication_DialogBoxShowing;
+        private object revitProjectSelectedNode;
+        private UltraTreeNode revitProjectTree;
+        private object rightClickNode;
+        private object runNowAllDocumentsSeparator;
+        private object runNowSeparator;
+        private object saveConfigDialog;
+        private object schedulerSeparator;
+        private void selectAllNodesToolStrip_Click(MainForm value0, object value1) { }
+        private object selectAllToolStripMenuItem;
+        private object supportButton;
+        private object supportMenuItem;
+        private object tbxReplaceInvalidFileCharsWith;
+        private object teShareFilePath;
+        private object toolStripMenuItemCopy;
+        private void toolStripMenuItemSelectAll_Click(MainForm value0, object value1) { }
+        private void toolStripStatusNumberChecked() { }
+        private object tvwNavigation;
+        private object txtBackupFilePath;
+        private UltraTree ultraNavigationTabButtons;
+        private UltraTree ultraTreeExport;
+        private object ultraTreeImportCategories;
+        private object ultraTreePopulatedData;
+        private UltraTree ultraTreeSource;
+        private object uncheckAllToolStripMenuItem;
+        private object uncheckedNodesToolStripSeparator;
+        private object userPreferences;
+        private object workingNodes;
+    }
+}
