@@ -36,13 +36,13 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static FolderBrowserDialogEx BrowseForFolder { get; set; }
         internal static string BuildExportFilenameWithoutExt(List<FileNamingParameter> combinedFileNamingParameterList, string combinedFileNameSeparator, object s_exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
         internal static string BuildFileName(List<FileNamingParameter> combinedFileNamingParameters, string combinedFileNameSeparator, object exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
-        internal static object BuildPrintSettingsList(object value0, bool value1, bool isPath, Form dialogParent) { return default(object); }
+        internal static List<string> BuildPrintSettingsList(object value0, bool value1, bool isPath, Form dialogParent) { return default(object); }
         internal static string BuildResultsFileName(List<FileNamingParameter> fileNamingParameters, string combinedFileNameSeparator, object exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
         internal static string CALLING_APP_SETTINGS_FILE_NAME { get; set; }
         internal static object CIAMGJPOOMGNAECMIHAAGLGDDNHNLGJOCECI() { return default(object); }
         internal static string CancelledByUserMessage { get; set; }
         internal static void ClearStatus() { }
-        internal static object ConstructPrinterInformationList(object value0, bool value1, bool isPath, Form dialogParent) { return default(object); }
+        internal static List<string> ConstructPrinterInformationList(object value0, bool value1, bool isPath, Form dialogParent) { return default(object); }
         internal static bool CopyClosestMatchingRTFFileFromRequestorUserOrDesigner { get; set; }
         internal static string CreateNewEventLoggingDS() { return default(string); }
         internal static string DEFAULT_ADDITIONAL_PARAMETERS_FILENAME { get; set; }
@@ -114,8 +114,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static void GenericErrorHandler(Exception err, string value1, frmExportSettingsIFC value2) { }
         internal static object GetAddInSettingsFolder() { return default(object); }
         internal static string GetAddinName() { return default(string); }
-        internal static object GetAllPrintSettings(object value0, bool value1, bool printerSettingsRequirementsMet, Form parentForm) { return default(object); }
-        internal static object GetAllPrinters(object value0, bool value1, bool printerSettingsRequirementsMet, Form parentForm) { return default(object); }
+        internal static List<string> GetAllPrintSettings(object value0, bool value1, bool printerSettingsRequirementsMet, Form parentForm) { return default(object); }
+        internal static List<string> GetAllPrinters(object value0, bool value1, bool printerSettingsRequirementsMet, Form parentForm) { return default(object); }
         internal static string GetAppLogDirectory() { return default(string); }
         internal static object GetApplicationDataFolder() { return default(object); }
         internal static string GetApplicationGeneralSettings() { return default(string); }
@@ -128,26 +128,26 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetCachedEventLoggingDS() { return default(string); }
         internal static string GetCallingAppSettingsFileFolder() { return default(string); }
         internal static string GetCombinedFileName(List<FileNamingParameter> combinedFileNaming, string combinedFileNameSeparator, object value2, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
-        internal static object GetCommandData() { return default(object); }
+        internal static ExternalCommandData GetCommandData() { return default(object); }
         internal static object GetCommonApplicationLocalFolder() { return default(object); }
         internal static string GetCompanyName() { return default(string); }
         internal static object GetConfigFileFilter() { return default(object); }
         internal static Application GetControlledApplication() { return default(Application); }
         internal static string GetCopyright() { return default(string); }
-        internal static object GetCurrentDB(bool value0) { return default(object); }
+        internal static ExternalCommandData GetCurrentDB(bool value0) { return default(object); }
         internal static TELBEZO.RET.SuiteSettingsDAL.SuiteSettingsDAL GetCurrentUserPermissions() { return default(SuiteSettingsDAL); }
         internal static string GetDBConnectionString() { return default(string); }
         internal static DashboardDS GetDashboardDS() { return default(DashboardDS); }
-        internal static object GetDashboardDSModuleData() { return default(object); }
+        internal static DashboardDS GetDashboardDSModuleData() { return default(object); }
         internal static PlotterAndExporterDefaultSettings GetDashboardData() { return default(PlotterAndExporterDefaultSettings); }
-        internal static object GetDashboardDatasetGlobalCache() { return default(object); }
+        internal static DashboardDS GetDashboardDatasetGlobalCache() { return default(object); }
         internal static string GetDashboardEventLoggingDS() { return default(string); }
         internal static string GetDashboardFunctions() { return default(string); }
         internal static string GetDataFilePath() { return default(string); }
         internal static object GetDebugAppID() { return default(object); }
         internal static string GetEmailLogSource() { return default(string); }
         internal static string GetEmailSettings() { return default(string); }
-        internal static object GetEmbeddedResourceText(string value0) { return default(object); }
+        internal static string GetEmbeddedResourceText(string value0) { return default(object); }
         internal static object GetEulaValue() { return default(object); }
         internal static string GetEventLogSource() { return default(string); }
         internal static string GetEventLoggingDS() { return default(string); }
@@ -170,13 +170,13 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetLogName() { return default(string); }
         internal static string GetLoggingContext() { return default(string); }
         internal static string GetLoggingSettings() { return default(string); }
-        internal static object GetMasterRevitAppInstance() { return default(object); }
+        internal static ExternalCommandData GetMasterRevitAppInstance() { return default(object); }
         internal static string GetModuleData() { return default(string); }
         internal static object GetMostRecentlyUsedSuiteSettingsPath() { return default(object); }
         internal static object GetNoHeaderOptionState(bool value0) { return default(object); }
         internal static string GetOpenRevitDocsWorkingPath() { return default(string); }
         internal static object GetPersistedDataPath() { return default(object); }
-        internal static object GetPlatform() { return default(object); }
+        internal static ExternalCommandData GetPlatform() { return default(object); }
         internal static PlotterAndExporterDefaultSettings GetPlotAndExportSettings() { return default(PlotterAndExporterDefaultSettings); }
         internal static string GetPlotterAndExporterFilterLibraryFolder() { return default(string); }
         internal static PlotterAndExporterDefaultSettings GetPlotterAndExporterSuiteSettings() { return default(PlotterAndExporterDefaultSettings); }
@@ -184,7 +184,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static PrinterManager GetPrintingTools(object value0) { return default(PrinterManager); }
         internal static string GetProcessorName() { return default(string); }
         internal static string GetProduct() { return default(string); }
-        internal static object GetProductConfig() { return default(object); }
+        internal static TELBEZO.Products.Data.ProductData GetProductConfig() { return default(object); }
         internal static string GetProductDescription() { return default(string); }
         internal static string GetProductInfo() { return default(string); }
         internal static ProductDeploymentData GetProductInfoClient() { return default(ProductDeploymentData); }
@@ -201,11 +201,11 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static PlotterAndExporterDefaultSettings GetSettings() { return default(PlotterAndExporterDefaultSettings); }
         internal static object GetSettingsDirectory() { return default(object); }
         internal static string GetSettingsFolder() { return default(string); }
-        internal static object GetSuiteSettings() { return default(object); }
+        internal static PlotterAndExporterDefaultSettings GetSuiteSettings() { return default(object); }
         internal static Application GetTaskDialogSettings() { return default(Application); }
         internal static object GetTaskFolderName() { return default(object); }
         internal static string GetTaskProcessingOrderFilesFolder() { return default(string); }
-        internal static object GetTheDashboardDataSetDataAccessor() { return default(object); }
+        internal static DashboardDS GetTheDashboardDataSetDataAccessor() { return default(object); }
         internal static UIApplication GetUIApplication() { return default(UIApplication); }
         internal static UIControlledApplication GetUIControlledApplication() { return default(UIControlledApplication); }
         internal static string GetUserSelfDestructToken() { return default(string); }
@@ -239,7 +239,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string NetworkFilePathToken { get; set; }
         internal static string NoneText { get; set; }
         internal static string OFFMCOHPLNCLCJPPPNIBNBGIHLJAKFNHJKAB(DashboardDS.ProjectViewRow viewRow) { return default(string); }
-        internal static object OLJJHPLIJFINONDHPABHPEECBPGCDOOKIBBA() { return default(object); }
+        internal static DashboardDS OLJJHPLIJFINONDHPABHPEECBPGCDOOKIBBA() { return default(object); }
         internal static void OpenHelpForm(object plotterAndExporter, MainForm value1) { }
         internal static object PRIVATE_GetTheVersionNumberYouShouldUse() { return default(object); }
         internal static string PRODUCT_SHORT_NAME() { return default(string); }

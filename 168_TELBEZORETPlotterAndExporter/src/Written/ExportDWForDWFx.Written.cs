@@ -25,7 +25,6 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members ExportDWForDWFx's callers use that no piece declares, written from those calls.
     partial class ExportDWForDWFx
     {
-        internal static object DWFImageFormat { get; set; }
         internal static string GetExportPaperFormatDisplayName(ExportPaperFormat value0) { return default(string); }
         internal static ExportPaperFormat? GetExportPaperFormatFromDisplayName(string text) { return default(ExportPaperFormat?); }
         internal static List<string> GetPaperSizesDisplayNames() { return default(List<string>); }
@@ -33,7 +32,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static List<string> GetRasterImageQualityDisplayNames() { return default(List<string>); }
         internal static DWFImageQuality? GetRasterImageQualityFromDisplayName(string text) { return default(DWFImageQuality?); }
         internal static DWFImageQuality? GetRasterImageQualityFromInt(object graphicsCompressedRasterQuality) { return default(DWFImageQuality?); }
-        internal static object OptionalFunctionalityUtils { get; set; }
         internal static EventLoggingDS ValidateSettingsRow(PlotterAndExporterDS.ExportDWFDWFxSettingRow config_DWFDWFx_XML_ID, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions revitDocFunctions, DateTime now, object pathName, bool value5, out string folderChangedToDefault) { folderChangedToDefault = default; return default(EventLoggingDS); }
     }
 }

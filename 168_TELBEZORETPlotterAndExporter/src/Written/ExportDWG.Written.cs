@@ -28,16 +28,13 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static EventLoggingDS AssertViewAndSheetCollectorsValidForExporting(PlotterAndExporterDS.ExportDWGSettingRow m_ExportDWGSettingGuid, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions m_RevitAddInDLL, DateTime now, object pathName, bool value5, out string sFirstPDFFileToPlotFullPath) { sFirstPDFFileToPlotFullPath = default; return default(EventLoggingDS); }
         internal static List<string> DropDownListACADFileOptions { get; set; }
         internal static EventLoggingDS Export(PlotterAndExporterDS.ExportDWGSettingRow exportDWGSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3) { return default(EventLoggingDS); }
-        internal static object ExportUnit { get; set; }
         internal static ACADVersion? GetACADFileVersionEnum(string text) { return default(ACADVersion?); }
         internal static List<string> GetAllRevitExportDWGDXFSettingsNames(object value0, bool value1) { return default(List<string>); }
         internal static DWGExportOptions GetExportOptionsForExportSetupNameFromRevitDocOrExternalFile(object currentDocument, string text, object value2) { return default(DWGExportOptions); }
         internal static List<string> GetExportSettingsNames(object value0, bool value1) { return default(List<string>); }
         internal static List<string> GetExportSetupNamesFromRevitDocOrExternalFile(object currentDocument, bool value1) { return default(List<string>); }
         internal static object LMIHOHIAJBDIKMLMCKADPGJDMJHMEENOBMNE(object value0, bool value1) { return default(object); }
-        internal static ExportDWG OptionalFunctionalityUtils { get; set; }
         internal static ACADVersion? PDGIPBCHGMBMKJHNGPKDAIHAGGOJGBNMAFFI(object customSettingAutoCADFileVersionEnumValue) { return default(ACADVersion?); }
-        internal static object SolidGeometry { get; set; }
         internal static EventLoggingDS ValidateSettings(PlotterAndExporterDS.ExportDWGSettingRow r, SettingsValidationMode settingsValidationMode, RevitDocumentFunctions revitDocumentFunctions, DateTime printTime, string domainInEmailAddress, bool readFromFileOnDisplay, out string errorSubject) { errorSubject = default; return default(EventLoggingDS); }
     }
 }

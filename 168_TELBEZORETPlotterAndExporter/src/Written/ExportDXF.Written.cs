@@ -25,8 +25,5 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members ExportDXF's callers use that no piece declares, written from those calls.
     partial class ExportDXF
     {
-        internal static object ExportUnit { get; set; }
-        internal static ExportDXF OptionalFunctionalityUtils { get; set; }
-        internal static object SolidGeometry { get; set; }
     }
 }

@@ -26,6 +26,5 @@ namespace TELBEZO.RET.PlotterAndExporter
     partial class ExportFBX
     {
         internal static EventLoggingDS IsValidSetting(PlotterAndExporterDS.ExportFBXSettingRow value0, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions m_rdf, DateTime now, object pathName, bool value5, out string nullLayName) { nullLayName = default; return default(EventLoggingDS); }
-        internal static ExportFBX OptionalFunctionalityUtils { get; set; }
     }
 }

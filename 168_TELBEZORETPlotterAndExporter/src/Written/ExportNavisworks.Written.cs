@@ -31,11 +31,9 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string NavisworksCoordinatesEnumToStr(NavisworksCoordinates value0) { return default(string); }
         internal static NavisworksCoordinates? NavisworksCoordinatesIntToEnum(int coordinatesEnumValue) { return default(NavisworksCoordinates?); }
         internal static NavisworksCoordinates? NavisworksCoordinatesStrToEnum(string text) { return default(NavisworksCoordinates?); }
-        internal static object NavisworksExportScope { get; set; }
         internal static string NavisworksParametersEnumToStr(NavisworksParameters value0) { return default(string); }
         internal static NavisworksParameters? NavisworksParametersIntToEnum(int parametersEnumValue) { return default(NavisworksParameters?); }
         internal static NavisworksParameters? NavisworksParametersStrToEnum(string text) { return default(NavisworksParameters?); }
-        internal static object OptionalFunctionalityUtils { get; set; }
         internal static EventLoggingDS ValidateChildRowSettings(PlotterAndExporterDS.ExportNavisworksSettingRow m_ExportNavisworksSettingID, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions m_RevitDocumentFunctions, DateTime now, object pathName, bool value5, out string sErrorMessageDetails) { sErrorMessageDetails = default; return default(EventLoggingDS); }
         internal static EventLoggingDS ValidateSettings(PlotterAndExporterDS.ExportNavisworksSettingRow r, SettingsValidationMode settingsValidationMode, RevitDocumentFunctions revitDocumentFunctions, DateTime printTime, string domainInEmailAddress, bool readFromFileOnDisplay, out string errorSubject) { errorSubject = default; return default(EventLoggingDS); }
     }

@@ -211,7 +211,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         private object SimpleTree;
         private void StartSuspendDrawUpdates(object value0) { }
         private RevitDocumentFunctions SuiteId;
-        private object Symbols;
         private void UnselectAllWorksheetOfCheckedFiles(MainForm value0, object value1) { }
         private void UpdateButtons() { }
         private void UpdateSaveButtonState() { }
@@ -220,7 +219,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         private object ViewTypeCache;
         // The stored view type of a sheet (a view row of type 6 is a sheet).
         private enum ViewTypeEnum { Sheet_6 = 6 }
-        private object ViewTypeTableExtensions;
         private object _PREFIX_WILDCARD_VIEW;
         private AppAnalyticsClient _analyticsClient;
         private object _configFileFilter;

@@ -27,7 +27,6 @@ namespace TELBEZO.RET.PlotterAndExporter
     {
         internal static string GetSettingsFileFilePath() { return default(string); }
         internal static bool IsPDF995Printer(object printerName) { return default(bool); }
-        internal static object Resource { get; set; }
         internal static void ValidatePDF995SettingsFile() { }
     }
 }

@@ -76,10 +76,10 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal List<FileNamingParameter> GetAvailableViewFileNamingParameters() { return default(List<FileNamingParameter>); }
         internal DashboardDS GetAvailableViewParameters() { return default(DashboardDS); }
         internal object GetCombinedFileNamingParameters() { return default(object); }
-        internal object GetCurrentDashboardDocumentInfo() { return default(object); }
-        internal object GetCurrentDocument() { return default(object); }
-        internal object GetCurrentModelDocument() { return default(object); }
-        internal object GetCurrentRevitDocument() { return default(object); }
+        internal Document GetCurrentDashboardDocumentInfo() { return default(object); }
+        internal Document GetCurrentDocument() { return default(object); }
+        internal Document GetCurrentModelDocument() { return default(object); }
+        internal Document GetCurrentRevitDocument() { return default(object); }
         internal object GetCurrentRevitDocumentPath() { return default(object); }
         internal object GetCurrentRevitDocumentTitle() { return default(object); }
         internal Document GetDTManagerDocument() { return default(Document); }
@@ -165,7 +165,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal void SetFileNamingParameterValues(List<FileNamingParameter> fileNamingParameters, View currentView, string customText1, string customText2, string dateFormat) { }
         internal void SetModelCompareExportFileNameSettings(List<FileNamingParameter> exportFileNamingParameters, string combinedFileNameCustomText1, string combinedFileNameCustomText2, string dateFormat) { }
         internal bool SheetParameterExists(string parameterName) { return default(bool); }
-        internal object SudRevitDocument() { return default(object); }
+        internal Document SudRevitDocument() { return default(object); }
         internal void TDSUpdateListOfIndividualSourceFileNames(List<FileNamingParameter> viewTipFileNamingParameters, string dateFormatString) { }
         internal void UpdateWithProjectInformationAndRevitLevelAndRevitGridParameterValues(List<FileNamingParameter> exportPdfCombinedParameters, object combinedFileNameCustomText1, object combinedFileNameCustomText2, string dateFormat) { }
         internal void UpdateWithProjectInformationAndRevitLevelAndRevitGridParameterValues(List<FileNamingParameter> exportPdfParameters, View viewToPrint, string exportPdfCustomText1, string exportPdfCustomText2, string dateFormat) { }

@@ -36,16 +36,15 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static List<string> DropDownListTextTreatmentOptions { get; set; }
         internal static List<string> GetLayerMappingNames(bool value0) { return default(List<string>); }
         internal static string GetLayerMappingValue(string layerMappingItem) { return default(string); }
-        internal static object GetLayerMappingValues(bool value0) { return default(object); }
+        internal static List<string> GetLayerMappingValues(bool value0) { return default(object); }
         internal static PropOverrideMode? GetPropOverrideMode(int propOverrideEnumValue) { return default(PropOverrideMode?); }
         internal static string GetPropOverrideModeName(PropOverrideMode value0) { return default(string); }
         internal static List<string> GetPropOverrideModeNames() { return default(List<string>); }
         internal static string Get_LayerMappingsFileNameFromDropdownListSelection(string strOption) { return default(string); }
         internal static List<string> Get_LayerNameMappingsFileList(bool value0) { return default(List<string>); }
-        internal static object Get_LayerNameMappingsFileNameList(bool value0) { return default(object); }
+        internal static List<string> Get_LayerNameMappingsFileNameList(bool value0) { return default(object); }
         internal static string IsLayerMappingValid(string customSettingLayerMapping, bool value1) { return default(string); }
         internal static string PMEMMPPEAAKPEFDDNIIEKOLAILBABLIICCHM(object customSettingLayerMapping, bool value1) { return default(string); }
-        internal static LineScaling Resource { get; set; }
         internal static string ValidateLayerMapping(object customSettingLayerMapping, bool value1) { return default(string); }
     }
 }

@@ -28,8 +28,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static List<ViewType> GetRevitViewTypes(bool value0, bool value1) { return default(List<ViewType>); }
         internal static object GetSortedViewTypes(bool value0) { return default(object); }
         internal static List<ViewType> GetValidViewTypesForExportFormat(ExportFormat exportFormat, bool value1) { return default(List<ViewType>); }
-        internal static object GetViewTypes(ExportFormat format, bool value1) { return default(object); }
-        internal static object GetViewTypes(ExportFormat exportFormat, bool looksForSheets, bool value2) { return default(object); }
+        internal static List<ViewType> GetViewTypes(ExportFormat format, bool value1) { return default(object); }
+        internal static List<ViewType> GetViewTypes(ExportFormat exportFormat, bool looksForSheets, bool value2) { return default(object); }
         internal static List<ViewType> GetViewTypesList(ExportFormat thisExportFormat, bool value1) { return default(List<ViewType>); }
         internal static List<ViewType> GetViewTypesToIncludeInList(ExportFormat m_CurrentFormat, bool value1, bool value2) { return default(List<ViewType>); }
         internal static object HOPOPPELMALDNIPHDEDCHIPHPGMOFBJKFHJE(bool value0) { return default(object); }

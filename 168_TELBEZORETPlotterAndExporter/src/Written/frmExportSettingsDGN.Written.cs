@@ -25,6 +25,5 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members frmExportSettingsDGN's callers use that no piece declares, written from those calls.
     partial class frmExportSettingsDGN
     {
-        internal object StringLocalizer { get; set; }
     }
 }

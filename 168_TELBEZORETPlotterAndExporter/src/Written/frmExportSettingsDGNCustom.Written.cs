@@ -25,6 +25,5 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members frmExportSettingsDGNCustom's callers use that no piece declares, written from those calls.
     partial class frmExportSettingsDGNCustom
     {
-        internal object ExportColorMode { get; set; }
     }
 }

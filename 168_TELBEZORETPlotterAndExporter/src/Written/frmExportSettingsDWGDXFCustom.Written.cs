@@ -25,6 +25,5 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members frmExportSettingsDWGDXFCustom's callers use that no piece declares, written from those calls.
     partial class frmExportSettingsDWGDXFCustom
     {
-        internal object ExportUnit { get; set; }
     }
 }

@@ -25,6 +25,5 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members frmExportSettingsNavisworks's callers use that no piece declares, written from those calls.
     partial class frmExportSettingsNavisworks
     {
-        internal object ExportSettingsText { get; set; }
     }
 }
