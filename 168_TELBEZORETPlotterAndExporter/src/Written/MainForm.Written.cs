@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -324,5 +325,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         private object uncheckedNodesToolStripSeparator;
         private object userPreferences;
         private object workingNodes;
+            private void InitializeComponent() { }
     }
 }

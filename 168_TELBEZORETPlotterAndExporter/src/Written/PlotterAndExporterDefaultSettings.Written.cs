@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -29,5 +30,14 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetDefaultPlotAndExportFolderLocation() { return default(string); }
         internal void LoadPlotterAndExporterDefaultSettingsFromFile() { }
         internal static PlotterAndExporterDefaultSettings LoadSettings(PlotterAndExporterDefaultSettings settings) { return default(PlotterAndExporterDefaultSettings); }
+            internal bool CanSave() { return default(bool); }
+        internal string EmailFromAddress { get; set; }
+        internal string EmailServer { get; set; }
+        internal object EmailServerAuthPassword { get; set; }
+        internal string EmailServerAuthUserName { get; set; }
+        internal int EmailServerPort { get; set; }
+        internal object EmailServerSendUsingSSL { get; set; }
+        internal void Save() { }
+        internal EventLoggingDS ValidateData(bool value0) { return default(EventLoggingDS); }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -172,5 +173,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal bool ValidateParameterName(string parameterName) { return default(bool); }
         internal bool ValidateSheetParameterName(string parameterName) { return default(bool); }
         internal bool ViewParameterExists(string parameterName) { return default(bool); }
+            internal object DANAONGPNCCODMJJFHNGLNLOMCIGCICKLNII() { return default(object); }
+        internal object DHCNKBHJGNCPAOJFDGCGGICHDFJLHGLGFAKB() { return default(object); }
+        internal string FMAJGPJEEAPHNKFFBJNJMBLDAKCMPJDCMBFO(object viewRow) { return default(string); }
     }
 }

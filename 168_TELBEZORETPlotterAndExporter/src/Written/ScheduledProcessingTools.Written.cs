@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -28,6 +29,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static EventLoggingDS GetWorkToDo(int nRevitFileVersion, out bool toDo, out RevitAddInWorkToDoDS openRevitFilesDS, out PlotterAndExporterDS plotterAndExporterDS) { toDo = default; openRevitFilesDS = default; plotterAndExporterDS = default; return default(EventLoggingDS); }
         internal static EventLoggingDS OpenRevitDocument(RevitAddInWorkToDoDS.WorkToDoRow workToDoRow, Application rev_app, out Document doc, out bool blnCloseDoc, out string strFile) { doc = default; blnCloseDoc = default; strFile = default; return default(EventLoggingDS); }
         internal static bool RequestShutdown() { return default(bool); }
-        internal static object SimpleWorksetConfiguration { get; set; }
+        internal static SimpleWorksetConfiguration SimpleWorksetConfiguration { get; set; }
     }
 }

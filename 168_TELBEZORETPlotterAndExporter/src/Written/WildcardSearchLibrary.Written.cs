@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -26,5 +27,6 @@ namespace TELBEZO.RET.PlotterAndExporter
     partial class WildcardSearchLibrary
     {
         internal static string GetDefaultLibraryFilePath() { return default(string); }
+            internal bool KDGEJNIKIDCPIJGABCHHCFLPDMNOJMDECHBL { get; set; }
     }
 }

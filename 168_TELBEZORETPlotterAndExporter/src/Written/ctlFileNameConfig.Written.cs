@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -20,7 +21,7 @@ using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
 
-namespace TELBEZO.RET.PlotterAndExporter
+namespace TELBEZO.RET.PlotterAndExporter.UserControls
 {
     // Members ctlFileNameConfig's callers use that no piece declares, written from those calls.
     partial class ctlFileNameConfig
@@ -126,5 +127,12 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal TabControl tabControl1 { get; set; }
         internal TabControl tabControlMain { get; set; }
         internal TabControl tbctlMain { get; set; }
+            internal AnchorStyles Anchor { get; set; }
+        internal void Initialize(List<FileNamingParameter> value0, List<FileNamingParameter> value1, List<FileNamingParameter> listOfAvailableExtraFileNamingParameters, List<FileNamingParameter> viewFileNamingParameters, List<FileNamingParameter> sheetFileNamingParameters, List<FileNamingParameter> listOfUnavailableExtraFileNamingParameters, bool value6, string viewFileNameSeparator, string viewFileNameCustomText1, string viewFileNameCustomText2, bool viewFileNameAppendDateTime, string sheetFileNameSeparator, string sheetFileNameCustomText1, string sheetFileNameCustomText2, bool sheetFileNameAppendDateTime, ExportFormat? value15, string empty, string empty2, bool value18, string exportFileExtension, string m_DateFormat, string m_EmbedDateFormat, string value22, string value23, string value24, out EventLoggingDS ed) { ed = default; }
+        internal Point Location { get; set; }
+        internal Size MinimumSize { get; set; }
+        internal string Name { get; set; }
+        internal Size Size { get; set; }
+        internal int TabIndex { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -25,6 +26,5 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members frmExportSettingsIFC's callers use that no piece declares, written from those calls.
     partial class frmExportSettingsIFC
     {
-        internal object CTCPRODUCTNAMES { get; set; }
     }
 }
