@@ -263,7 +263,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static void SetRevitVersionNumber(string versionNumber) { }
         internal static void SetUIApplication(UIApplication uiAppFieldValue) { }
         internal static void SetUIControlledApplication(UIControlledApplication value0) { }
-        internal static object Settings { get; set; }
+        internal static PlotterAndExporterDefaultSettings Settings { get; set; }
         internal static string SheetWildcardDescriptionFormat { get; set; }
         internal static void ShowError(Exception eX, string value1, frmExportSettingsDGNCustom value2) { }
         internal static void ShowErrorMessage(Exception ex, string value1, frmExportSettingsDXF value2) { }
@@ -285,13 +285,12 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string ViewSheetSetNameNotFoundInDocument { get; set; }
         internal static string ViewWildcardDescriptionFormat { get; set; }
         internal static string WORK_IN_PROCESS_DIRECTORY_NAME_BASE { get; set; }
-        internal static object _GC { get; set; }
         internal static object _ShowFormCustomTaskDialogNoForm { get; set; }
         internal static FolderBrowserDialogEx commonBrowseFolderDialog { get; set; }
         internal static string emailSettings { get; set; }
         internal static FolderBrowserDialogEx fbd { get; set; }
         internal static FolderBrowserDialogEx fbdFolderBrowserDialog { get; set; }
         internal static FolderBrowserDialogEx m_folderBrowserDialog { get; set; }
-        internal static object settings { get; set; }
+        internal static PlotterAndExporterDefaultSettings settings { get; set; }
     }
 }

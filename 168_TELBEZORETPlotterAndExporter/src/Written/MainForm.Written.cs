@@ -31,11 +31,11 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Fields and members MainForm's pieces use that no piece declares, written from those uses.
     partial class MainForm
     {
-        private object AANIMJHLJABGEMJAEODLCNOBGBELBDMCPDNO;
+        private Label AANIMJHLJABGEMJAEODLCNOBGBELBDMCPDNO;
         private void ACMEICIHKDHFFJGFCNNDMLGCCNNHLJOMIGOG(WildcardSearch wcard, bool value1) { }
         private string AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH;
-        private object AIPGBJNEILGAEIOBIOJKBHLEDCAEMMNMJJND;
-        private object AJHLEGJIIJOCLNHEACCLEIAKCIHIDDALAEOJ;
+        private Label AIPGBJNEILGAEIOBIOJKBHLEDCAEMMNMJJND;
+        private Infragistics.Win.UltraWinTree.UltraTree AJHLEGJIIJOCLNHEACCLEIAKCIHIDDALAEOJ;
         private void AM_02_09(List<UltraTreeNode> lstSelectedNodeToBeRemoved, List<UltraTreeNode> selectedNodes, bool value2) { }
         private void ANLDLMJAHAJGEOBABPPFKOMAFIGNCDFAJFJL(List<UltraTreeNode> chosenNodes, List<UltraTreeNode> chosenFormats, bool value2) { }
         private void AddChildNodes(List<UltraTreeNode> lstToAdd, UltraTreeNode treeNode, bool value2) { }
@@ -45,17 +45,17 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void AddWildcardSearch(WildcardSearch copy) { }
         private void AddWildcardSearchNodes(List<UltraTreeNode> wildcardNodes, UltraTreeNode targetNode, bool value2) { }
         private void AddWildcardSearchToMyViews(WildcardSearch newWildcardSearch, bool value1) { }
-        private object BBLGLAEHEFHIGFDEKHEEKFJOFKHKACLPDMFK;
-        private object BDNJKJDEMLEHPNEBFIEFCFEGJNGDAFNFLOMM;
-        private object BGJMMIIGOHJDIMAEMNMEBCKGODJONJKNANEB;
+        private Label BBLGLAEHEFHIGFDEKHEEKFJOFKHKACLPDMFK;
+        private Label BDNJKJDEMLEHPNEBFIEFCFEGJNGDAFNFLOMM;
+        private CheckBox BGJMMIIGOHJDIMAEMNMEBCKGODJONJKNANEB;
         private void BHFNCMABJPNIHFHKFIGLMBFPNBIHEBGGNFHA(object sender, EventArgs e) { }
         // The scheduled-task list's edit and delete handlers: MainForm holds no task editing, so none is set.
         private EventHandler BHMCPPOAHMGBPHAHNPGCAEGJOLNFDLIKONPL;
         private object BIDKBGKDHGAKBPJGKLHOEEMCOGNLCIJMBIFL;
-        private object BLBGFMOPAGJAMABPKHCGOKCKFDFNNKPIAPEF;
+        private Label BLBGFMOPAGJAMABPKHCGOKCKFDFNNKPIAPEF;
         private UltraTreeNode BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC;
-        private object CKBLALJBGCJMFAIIEAJMNPPAFOLIGBFKBNML;
-        private object CKLALDMJOFGILKJEACBDDAPLKLCPAMEEPNBL;
+        private Label CKBLALJBGCJMFAIIEAJMNPPAFOLIGBFKBNML;
+        private Label CKLALDMJOFGILKJEACBDDAPLKLCPAMEEPNBL;
         private void CLFLHLJAEOHANKBBAGOLOCOFHLNCBLJPBKIH(MainForm value0, object value1) { }
         private object CNNIOPMPDGPKOPJKBMEGAAGJIKAJADJPIDEE;
         private void Cleanup() { }
@@ -65,25 +65,24 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void CreatePrintSetsForPDFFormat(List<UltraTreeNode> checkedFiles) { }
         private PlotterAndExporterDS.PlotAndExportConfigRow CurrentPlotAndExportConfigRow;
         private void DANBJIKGDAIBOMFBFBGOGBIBMADKOPMFLEGC(MainForm value0, object value1) { }
-        private object DDNHLHLFAAJDLMCNDJLJEEJEAKGENAJDBEOC;
-        private object DFLNEEGGJKJMAHHDNHOBCEKJGIBHCEHIBOME;
-        private object DMDLDOGOAELGCKCPIGFPDKIMEIBEAEEIPCAI;
-        private object DOAEOKCPMNAIPBNHINFPBEJEIDIEMEHBOEIN;
-        private object DPMALMCIPPJPLNNJIBNJIMHBJCNMBBDJPHPB;
-        private object EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI;
-        private object EGABJNJFCEMIKLNPKKCHGGAKHHMBHIJAFGJJ;
+        private Label DDNHLHLFAAJDLMCNDJLJEEJEAKGENAJDBEOC;
+        private Label DFLNEEGGJKJMAHHDNHOBCEKJGIBHCEHIBOME;
+        private Label DMDLDOGOAELGCKCPIGFPDKIMEIBEAEEIPCAI;
+        private Infragistics.Win.UltraWinTree.UltraTree DOAEOKCPMNAIPBNHINFPBEJEIDIEMEHBOEIN;
+        private Label DPMALMCIPPJPLNNJIBNJIMHBJCNMBBDJPHPB;
+        private TELBEZO.Licensing.Client.LicenseManager EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI;
+        private Label EGABJNJFCEMIKLNPKKCHGGAKHHMBHIJAFGJJ;
         private void EGDJCONLBEMDGMKJDCJIEIFGOBIMMCDFFEGB(MainForm value0, object value1) { }
-        private object EHMDKMCODJHCNGDKEILLJKLDBBBGBAIHHPKL;
+        private Label EHMDKMCODJHCNGDKEILLJKLDBBBGBAIHHPKL;
         private void EditSelectedFilter() { }
         private void EnableOrDisableMainForm() { }
         private ExportFormat ExportFormatFromString(string text) { return default(ExportFormat); }
         private object ExportSelectedViewsOnly;
-        private object ExportStrings;
         private void ExtractIncludedFormatSettings(SelectedNodesCollection sourcenodecollection, UltraTreeNode tn, bool value2) { }
         private void ExtractWildcardSearch(SelectedNodesCollection sourcenodecollection, UltraTreeNode tn, bool value2) { }
-        private object FAOABDNNEKADPDADJNMLBAIFANFEFKDHGECM;
-        private object FDMNDIKDLMELBCOIBMEEDCGIHBCFJAAEMDMC;
-        private object FFMONOFIKMCBBAILGHPKIDPCIGKHPOMPCNEG;
+        private Label FAOABDNNEKADPDADJNMLBAIFANFEFKDHGECM;
+        private Label FDMNDIKDLMELBCOIBMEEDCGIHBCFJAAEMDMC;
+        private Label FFMONOFIKMCBBAILGHPKIDPCIGKHPOMPCNEG;
         private ExportFormat FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(string text) { return default(ExportFormat); }
         private object FMLPNBLPMPLLIOEMHOKEOMBHFJCEHOBCDJIJ;
         private void FNEGGKEIDFCFDLNGHDJHNMGBCFJOHEFDGDFK(out bool success) { success = default; }
@@ -92,11 +91,11 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void GAIAHGIJMFDNBEDBMDIPDCBMPNCKCDNOMAJP(MainForm value0, object value1) { }
         private object GBIMGGBLOFAHKKPNBELMABGEFABFLJCNDBNB;
         private object GCDDDKGIDDHFIOJMNOOHMNOHJIDMHBLLDGKN;
-        private object GFGBHKMGLABHNFNAIKMIMGPLPOLAMIOCOEGA;
+        private Label GFGBHKMGLABHNFNAIKMIMGPLPOLAMIOCOEGA;
         private void GGCGCEEPMFGLBMCNLNMEKFGOBHAINJNDEPKI(MainForm value0, object value1) { }
         private void GIBAKDOKLCDADGFADEIDCEJLNPMDDKILNCIF(object value0, object value1) { }
-        private object GJBHNNLKHFKOLHDLDOGMKBIDNPDHOBBDNDFK;
-        private object GJCKDLGAHANFPLOIEKIPANFPLHKCNEOMJFJO;
+        private Label GJBHNNLKHFKOLHDLDOGMKBIDNPDHOBBDNDFK;
+        private Label GJCKDLGAHANFPLOIEKIPANFPLHKCNEOMJFJO;
         private void GPCHGCNCEMPACHDOOBDGECNCMHCBGMKIBKDE(MainForm value0, object value1) { }
         private ExportFormat GetExportFormat(string text) { return default(ExportFormat); }
         private object GetExportFormatFromText(string text) { return default(object); }
@@ -112,70 +111,69 @@ namespace TELBEZO.RET.PlotterAndExporter
         private bool HNKMIMHOFLFGIAPFMNACJMHKKBOEIEDIDAIH;
         private WildcardSearchLibrary IBMCOAPLPLFEBIIGIIIEKAJBMNJLBABAGPOG;
         private void ICAHMKCEMNPDIBMDJMOIJDNLJGAJLHGEGEIG(MainForm value0, object value1) { }
-        private object IDHAINMOENAGCJIHGHOENNOBAENLPCHBIBIJ;
+        private Infragistics.Win.UltraWinTree.UltraTree IDHAINMOENAGCJIHGHOENNOBAENLPCHBIBIJ;
         private void IDPLIMANAOMBOEECOCIEBBIMKMDEOGLLICJM(MainForm value0, object value1) { }
-        private object IKOEFAKDHPBDEENGOPDCPPEHJEAHNIAKOPAL;
-        private object IMFMHNOAPJLCDCIBAMIHODBCBCGONJMKLFKP;
-        private object IOBBPJJOLPAIOEFDICCHMGNBCKLBCBIKEMGN;
+        private Label IKOEFAKDHPBDEENGOPDCPPEHJEAHNIAKOPAL;
+        private Label IMFMHNOAPJLCDCIBAMIHODBCBCGONJMKLFKP;
+        private Label IOBBPJJOLPAIOEFDICCHMGNBCKLBCBIKEMGN;
         private bool IsDesignOptionSelectionValid(bool value0) { return default(bool); }
         private void IsFormatNode(UltraTreeNode treeNode) { }
         private bool IsValidNode(UltraTreeNode node, bool value1) { return default(bool); }
         private void JAAKNECGJAAKMGMKJIAMNFAHDFNAKCEJGIDG() { }
-        private object JHFLIHHHGJJBICEJPPCGFJDOAHMEGFAAMNNL;
+        private ListBox JHFLIHHHGJJBICEJPPCGFJDOAHMEGFAAMNNL;
         private PlotterAndExporterDS.PlotAndExportConfigRow JMSSuite;
-        private object JOCHNGJHOKPHLDMBKHAKBJLGIJICJJHALAOM;
+        private Label JOCHNGJHOKPHLDMBKHAKBJLGIJICJJHALAOM;
         private void JOFOPPDGGKGDDENIPNDLICMPELCIPIHCPDAO(MainForm value0, object value1) { }
         private void KAHLDJDDMJAHAAEMIMDJPJGCOAKDGACGDPJC(MainForm value0, object value1) { }
-        private object KDEEJGFDGIOBLPLGOGJNFADLBDEGEKJJDMDF;
+        private OpenFileDialog KDEEJGFDGIOBLPLGOGJNFADLBDEGEKJJDMDF;
         private RevitDocumentFunctions KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK;
-        private object KGNGJJDIGDPBENBKPCBLHCEDHGLCOILCIMPD;
+        private UltraTreeNode KGNGJJDIGDPBENBKPCBLHCEDHGLCOILCIMPD;
         private void KHHKCAAAAMPMMHNGCHKDBAEJLOGMGBBJBGPD() { }
         private void KHIMIEPFEKPJCJGEGKAEKGECFBCMBIHCLCBO(bool value0, object value1, bool value2, out bool success) { success = default; }
-        private object KLKKICHAGAOODOJKKOGJCOHJPPBHFDBKLLDO;
+        private Label KLKKICHAGAOODOJKKOGJCOHJPPBHFDBKLLDO;
         private PlotterAndExporterDS.PlotAndExportConfigRow KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI;
-        private object LCPNGDMKLLIHHCABJBGKHBIIBBLLCDGBNCCK;
+        private UltraTreeNode LCPNGDMKLLIHHCABJBGKHBIIBBLLCDGBNCCK;
         private PlotterAndExporterDSFactory LLCKGAHPOJKGLLLEIFFOIOPBEENDDAHHBJDO;
         private void LoadScheduleSelection(out bool loaded) { loaded = default; }
         private void LoadSettingsFromFiles() { }
         private EventLoggingDS MAGIFMMDAFEAJOAKDFMOGOFLHJAFNCILDLFM(List<UltraTreeNode> nodes, UltraTreeNode formatNode, bool value2) { return default(EventLoggingDS); }
-        private object MAKFFENIKONGELAHCMBKMLCIHIDJDMPDLMEC;
+        private Label MAKFFENIKONGELAHCMBKMLCIHIDJDMPDLMEC;
         private EventLoggingDS MCCCFJHFJEPPMEFNMAPMALKLOLHGBBJKCLEP(List<UltraTreeNode> draggedNodes, UltraTreeNode targetNode, bool showErrors) { return default(EventLoggingDS); }
         private void MDPPDNBHOMFBKDAEENACCPPFFMKBFPLOODPJ(bool value0) { }
-        private object MEDNAHPGHGGCBENDDHBFOFPIBINGMHOKMAMA;
-        private object MIFCNBIFCMGGDCLDNJFDLCGEOJDICGECNENJ;
-        private object MMKOJBBBIKMIDBMAMDHFPLKKHEMKKGNPDFEP;
-        private object MNAABJALPACBMAEDBGPEMLCJGLGKGHJEGBLC;
-        private object MPCCNPGPAHDMGDGPJBNBCNFNDBODBMCBAGCE;
+        private Label MEDNAHPGHGGCBENDDHBFOFPIBINGMHOKMAMA;
+        private Label MIFCNBIFCMGGDCLDNJFDLCGEOJDICGECNENJ;
+        private Label MMKOJBBBIKMIDBMAMDHFPLKKHEMKKGNPDFEP;
+        private Label MNAABJALPACBMAEDBGPEMLCJGLGKGHJEGBLC;
+        private Label MPCCNPGPAHDMGDGPJBNBCNFNDBODBMCBAGCE;
         private void NAIAEPKANFBGILDEPPEDLNDLGPAKKBFLJENL() { }
         private UltraTree NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL;
-        private object NICLGIGHJKAMEACANBOLHNGPHGGNLLEGGHGC;
-        private object NIHJLCHPFGDKMMDDCCDOLDEKHDGEAIGGJDII;
-        private object NKIIHOPHACNIHIJGNDGHEELNIILPCKMMJHGK;
+        private Label NICLGIGHJKAMEACANBOLHNGPHGGNLLEGGHGC;
+        private Label NIHJLCHPFGDKMMDDCCDOLDEKHDGEAIGGJDII;
+        private Label NKIIHOPHACNIHIJGNDGHEELNIILPCKMMJHGK;
         private void NPFADAAPNBFOGBJGDBIEPFPIPAMIEJPEGBDG(MainForm value0, object value1) { }
         private void NewFilterButton(object value0) { }
         // Between a node key's prefix and its unique part, as the view rows' keys are split.
         private const char NodeKeyPrefixDelimiter = ViewRowUtils.KeySeparator;
-        private object OBKFPACOAOJAIJCMBAIJFBKFOAPDONIPJCMF;
+        private Label OBKFPACOAOJAIJCMBAIJFBKFOAPDONIPJCMF;
         private void OFLEIIPDHCIKAIJCAGBABLNBFONENFGBCBKK(MainForm value0, object value1) { }
-        private object OHOAOFAIMDBOBLNFNEAAHOPBIMMPLNKBJOND;
-        private object OJHBHCECAADAFILBDBOIBIPJFOFHANJMEOEL;
-        private object OJILPMAOIHJHJKGLNCHDKJKFPKOCMKJBMCHE;
-        private object OKDHADHOIOHPAKNEHGHIJOMLHJDCDPFGDFJI;
-        private object OKEHELBAEFGECDAOPEDBFIDDKPPNKLEPDHJA;
-        private object OLCACEEPFBLONEDNIEHACCJHCAPPPJPOHJFD;
+        private Label OHOAOFAIMDBOBLNFNEAAHOPBIMMPLNKBJOND;
+        private Label OJHBHCECAADAFILBDBOIBIPJFOFHANJMEOEL;
+        private Infragistics.Win.UltraWinTree.UltraTree OJILPMAOIHJHJKGLNCHDKJKFPKOCMKJBMCHE;
+        private Infragistics.Win.UltraWinTree.UltraTree OKDHADHOIOHPAKNEHGHIJOMLHJDCDPFGDFJI;
+        private Label OKEHELBAEFGECDAOPEDBFIDDKPPNKLEPDHJA;
+        private Label OLCACEEPFBLONEDNIEHACCJHCAPPPJPOHJFD;
         private void OLPIGFGGOBCIOKDICPHMJIAABHMDJDAPFOAJ(MainForm value0, object value1) { }
-        private object OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC;
-        private object PADKOHNPOKKJCGADGDFFLCNPNHOKLGJPIGME;
+        private Label OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC;
+        private Label PADKOHNPOKKJCGADGDFFLCNPNHOKLGJPIGME;
         private object PAFDFOLKMFJOHPGFLDAMMFEBKHGGOMDJFGMH;
         private void PBMBNMDDDCFOHLHFGHAEEDPNCMBBPGNHBELJ(List<UltraTreeNode> exportableItems, UltraTreeNode exportSetNode, bool generateSnapshotExportFiles, ExportFormat exportFormat) { }
         private UltraTree PCNEGEMNAEEMMLMOBMJIGMHOAFPLIKBIIJPP;
         private PlotterAndExporterDataDALFileFunctions POEIEMMGOFGPPNDLLBFPDAONBLAIDDOPEBCH;
         private void PPHCOEMKPFEHBGNINIPBKBOGBLKHMBCNBPLH() { }
-        private object PPHKEFLMENNIBJJCPLLPCEHBDNJIMCHDGKFN;
-        private object PPNACIIELHMFLAMKLHIDHNACBKGPFLHDDKPH;
+        private Label PPHKEFLMENNIBJJCPLLPCEHBDNJIMCHDGKFN;
+        private OpenFileDialog PPNACIIELHMFLAMKLHIDHNACBKGPFLHDDKPH;
         private ExportFormat ParseExportFormat(string text) { return default(ExportFormat); }
         private void PlotNode(UltraTreeNode selectedNode) { }
-        private object PlotterAndExporterConstants;
         private void Populate(UltraTreeNode value0) { }
         private void PopulateMyViewsTree() { }
         private EventLoggingDS PopulateTreeView(object value0) { return default(EventLoggingDS); }
@@ -183,18 +181,17 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void Process() { }
         private void ProcessAllViews(List<UltraTreeNode> allViews, UltraTreeNode parentNode, bool value2, ExportFormat exportFormat) { }
         private void ProcessInvalidFilenameChars() { }
-        private object ProcessRecordSource;
         private object ProcessRevitDialog;
         private void QuickAddSelectedNode(object sender, MouseEventArgs e) { }
         private void RefreshControls() { }
         private void RefreshFileCheckboxes() { }
         private void RefreshPlotTree() { }
         private void ReloadViewSheetTree(object value0) { }
-        private object RemoveFormatToolStrip;
+        private ToolStripMenuItem RemoveFormatToolStrip;
         private object ResetCurrentPlotAndExportConfigRow(ExportFormat format, Guid tag) { return default(object); }
         // The Revit view types the pieces compare view rows' stored types with (Revit's own values).
         private enum RevitViewType { Undefined = ViewType.Undefined, Schedule = ViewType.Schedule }
-        private object RootProjectNode;
+        private UltraTreeNode RootProjectNode;
         private void RunSelectedAction() { }
         private void RunSelectedSeries() { }
         private void RunWildcardSearch(List<UltraTreeNode> wildcardList, UltraTreeNode parentNode, bool value2) { }
@@ -209,7 +206,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void SetDataContextOfTreeView() { }
         private void SetSaveAsDialogState(out bool userCanceled) { userCanceled = default; }
         private void ShowExportFormatSettings(ExportFormat dWG) { }
-        private object SimpleTree;
+        private Infragistics.Win.UltraWinTree.UltraTree SimpleTree;
         private void StartSuspendDrawUpdates(object value0) { }
         private RevitDocumentFunctions SuiteId;
         private void UnselectAllWorksheetOfCheckedFiles(MainForm value0, object value1) { }
@@ -217,7 +214,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void UpdateSaveButtonState() { }
         private void UpdateUIState() { }
         private bool ViewNodeHasCategoryParent(UltraTreeNode node, bool value1) { return default(bool); }
-        private object ViewTypeCache;
+        private Label ViewTypeCache;
         // The stored view type of a sheet (a view row of type 6 is a sheet).
         private enum ViewTypeEnum { Sheet_6 = 6 }
         private object _PREFIX_WILDCARD_VIEW;
@@ -236,33 +233,33 @@ namespace TELBEZO.RET.PlotterAndExporter
         private RevitDocumentFunctions _revitDocumentFunctions;
         private void addWildcardsToolStripMenuItem_Click(MainForm value0, object value1) { }
         private object auOldServerLastSelectedNodeIndex;
-        private object bothSetsOfNodesToolStripSeparator;
-        private object btnCopy;
-        private object btnDelete;
+        private ToolStripSeparator bothSetsOfNodesToolStripSeparator;
+        private ToolStripButton btnCopy;
+        private ToolStripButton btnDelete;
         private void btnDelete_Click(MainForm value0, object value1) { }
-        private object btnEditNamingOpt;
-        private object btnEditOpt;
-        private object btnRemoveFormat;
-        private object btnRunNow;
-        private object btnRunNowAllDocuments;
-        private object btnRunNowSingleDocument;
-        private object btnScheduler;
-        private object cboDateFormat;
+        private ToolStripButton btnEditNamingOpt;
+        private ToolStripButton btnEditOpt;
+        private ToolStripButton btnRemoveFormat;
+        private ToolStripButton btnRunNow;
+        private ToolStripButton btnRunNowAllDocuments;
+        private ToolStripButton btnRunNowSingleDocument;
+        private ToolStripButton btnScheduler;
+        private ComboBox cboDateFormat;
         private void checkUncheckAllMenuItem_Click(MainForm value0, object value1) { }
         private bool checkingNodes;
-        private object cmbDateFormat;
-        private object cmsCheckFile;
-        private object cmsCheckUncheckAllToolStripMenuItem;
+        private ComboBox cmbDateFormat;
+        private ToolStripMenuItem cmsCheckFile;
+        private ToolStripMenuItem cmsCheckUncheckAllToolStripMenuItem;
         private object cmsFileListView;
-        private object cmsFileSetCheckedToolStripMenuItem;
-        private object cmsFileSetUncheckedToolStripMenuItem;
+        private ToolStripMenuItem cmsFileSetCheckedToolStripMenuItem;
+        private ToolStripMenuItem cmsFileSetUncheckedToolStripMenuItem;
         private object cmsFileSetView;
         private object cmsFileView;
-        private object cmsSelectAllToolStripMenuItem;
-        private object cmsUncheck;
-        private object cmsUncheckFile;
-        private object editExportOptionsToolStrip;
-        private object editNamingOptionsToolStrip;
+        private ToolStripMenuItem cmsSelectAllToolStripMenuItem;
+        private ToolStripMenuItem cmsUncheck;
+        private ToolStripMenuItem cmsUncheckFile;
+        private ToolStripMenuItem editExportOptionsToolStrip;
+        private ToolStripMenuItem editNamingOptionsToolStrip;
         private void editSelectionDocumentToolstripMenuItem_Click(MainForm value0, object value1) { }
         private void editSelectionToolstripMenuItem_Click(MainForm value0, object value1) { }
         private object enableErrorLogsOnly;
@@ -283,47 +280,47 @@ namespace TELBEZO.RET.PlotterAndExporter
         private UltraTreeNode m_legendsNode;
         private UltraTreeNode m_otherViewsNode;
         private UltraTreeNode m_sheetsNode;
-        private object m_uxPDF3DFormatsTree;
-        private object m_uxViewTypeFilterTree;
-        private object m_uxViewTypesTree;
+        private Infragistics.Win.UltraWinTree.UltraTree m_uxPDF3DFormatsTree;
+        private Infragistics.Win.UltraWinTree.UltraTree m_uxViewTypeFilterTree;
+        private Infragistics.Win.UltraWinTree.UltraTree m_uxViewTypesTree;
         private List<UltraTreeNode> m_viewTypeNodeList;
         private UltraTreeNode m_viewsRootNode;
-        private object mnuRemoveFormat;
+        private Button mnuRemoveFormat;
         private void mnuRemoveFormat_Click(MainForm value0, object value1) { }
-        private object navigationHeaderPanel;
+        private Panel navigationHeaderPanel;
         private void newConfig(bool value0) { }
-        private object openConfigDialog;
-        private object plotThisFileScheduledToolStripMenuItem;
+        private OpenFileDialog openConfigDialog;
+        private ToolStripMenuItem plotThisFileScheduledToolStripMenuItem;
         private UltraTreeNode printSetTree;
         private void processingInit() { }
         private int resetSettings;
         private object revitApplication_DialogBoxShowing;
         private object revitProjectSelectedNode;
         private UltraTreeNode revitProjectTree;
-        private object rightClickNode;
-        private object runNowAllDocumentsSeparator;
-        private object runNowSeparator;
-        private object saveConfigDialog;
-        private object schedulerSeparator;
+        private UltraTreeNode rightClickNode;
+        private ToolStripSeparator runNowAllDocumentsSeparator;
+        private ToolStripSeparator runNowSeparator;
+        private SaveFileDialog saveConfigDialog;
+        private ToolStripSeparator schedulerSeparator;
         private void selectAllNodesToolStrip_Click(MainForm value0, object value1) { }
-        private object selectAllToolStripMenuItem;
-        private object supportButton;
-        private object supportMenuItem;
-        private object tbxReplaceInvalidFileCharsWith;
-        private object teShareFilePath;
-        private object toolStripMenuItemCopy;
+        private ToolStripMenuItem selectAllToolStripMenuItem;
+        private Label supportButton;
+        private ToolStripMenuItem supportMenuItem;
+        private Label tbxReplaceInvalidFileCharsWith;
+        private TextBox teShareFilePath;
+        private ToolStripMenuItem toolStripMenuItemCopy;
         private void toolStripMenuItemSelectAll_Click(MainForm value0, object value1) { }
         private void toolStripStatusNumberChecked() { }
-        private object tvwNavigation;
-        private object txtBackupFilePath;
+        private Infragistics.Win.UltraWinTree.UltraTree tvwNavigation;
+        private TextBox txtBackupFilePath;
         private UltraTree ultraNavigationTabButtons;
         private UltraTree ultraTreeExport;
-        private object ultraTreeImportCategories;
-        private object ultraTreePopulatedData;
+        private Infragistics.Win.UltraWinTree.UltraTree ultraTreeImportCategories;
+        private Infragistics.Win.UltraWinTree.UltraTree ultraTreePopulatedData;
         private UltraTree ultraTreeSource;
-        private object uncheckAllToolStripMenuItem;
-        private object uncheckedNodesToolStripSeparator;
-        private object userPreferences;
+        private ToolStripMenuItem uncheckAllToolStripMenuItem;
+        private ToolStripSeparator uncheckedNodesToolStripSeparator;
+        private UserSettings userPreferences = UserSettings.Default;
         private object workingNodes;
             private void InitializeComponent() { }
     }

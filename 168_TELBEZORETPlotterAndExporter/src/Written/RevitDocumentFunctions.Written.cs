@@ -35,7 +35,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal DashboardDS.ProjectViewRow BNJKKKIDPDLFLMPEKACFJACHIFOFNIJOLLGN(string name, ViewType viewType) { return default(DashboardDS.ProjectViewRow); }
         internal object BaseDrawingElementIdParamName { get; set; }
         internal void BuildProgrammableFilename(List<FileNamingParameter> combinedFileNamingParameterList, string combinedFileNameCustomText1, string combinedFileNameCustomText2, string dateFormat) { }
-        internal object CurrentDoc { get; set; }
+        internal Document CurrentDoc { get; set; }
         internal object CurrentDocument { get; set; }
         internal List<DashboardDS.ProjectViewRow> DAPBANNCOOCFLHCGCGJENKKOLDHLFLCHFOIP(ExportFormat revitExportFormat, string name, int? wildcardDiscipline, bool isWildcardCaseSensitive, bool value4, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value10) { return default(List<DashboardDS.ProjectViewRow>); }
         internal object DashboardDSParameterFiltering { get; set; }

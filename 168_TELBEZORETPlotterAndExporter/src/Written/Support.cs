@@ -36,3 +36,43 @@ namespace TELBEZO.RET.PlotterAndExporter
         }
     }
 }
+
+namespace TELBEZO.RET.PlotterAndExporter
+{
+    // Descriptions of the searches the view tree adds for a whole document (written from their callers).
+    internal static class ExportStrings
+    {
+        internal const string AllViewsOnly = "All views only";
+        internal const string SheetsOnly = "Sheets only";
+    }
+
+    internal static class PlotterAndExporterConstants
+    {
+        // Between a format's name and its extension in a format node's text ("PDF - .pdf").
+        internal const string FORMAT_SEPARATOR = " - ";
+    }
+
+    // Where a view row of the export log came from.
+    internal enum ProcessRecordSource
+    {
+        INTERACTIVE_VIEWSHEETRECORD = 0,
+        SCHEDULED_VIEWSHEETRECORD = 1
+    }
+
+    internal static partial class Common
+    {
+        // The dashboard element names events are logged under.
+        internal static class _GC
+        {
+            internal const string DashboardElementName_General_General = "General";
+        }
+    }
+
+    partial class UserSettings
+    {
+        internal static class Identification
+        {
+            internal const string XmlFileExtension = ".xml";
+        }
+    }
+}

@@ -26,6 +26,5 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members UserSettings's callers use that no piece declares, written from those calls.
     partial class UserSettings
     {
-        internal static object Identification { get; set; }
     }
 }

@@ -45,7 +45,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal bool MDEPKMKEEBEHDAHKKEOBKIALCFMBKKEOANOI() { return default(bool); }
         internal int? MNIDLCEKLFGEHFLKNGOJKJLNGPAPGHALOKBE() { return default(int?); }
         internal bool NLLMEJDLCONACONLHKIGFEJIBMKKENAJJPLM() { return default(bool); }
-        internal object NameTextBox { get; set; }
+        internal TextBox NameTextBox { get; set; }
         internal string OFDFLNCBFHFIEADOCLIIBOAJNAPMJMNODMGC(bool value0) { return default(string); }
     }
 }

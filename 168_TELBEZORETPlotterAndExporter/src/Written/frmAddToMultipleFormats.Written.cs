@@ -26,16 +26,16 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members frmAddToMultipleFormats's callers use that no piece declares, written from those calls.
     partial class frmAddToMultipleFormats
     {
-        internal object AOEGBEIJJMEIDONONKPLGIIJCLFGDAOPGHMJ { get; set; }
+        internal CheckedListBox AOEGBEIJJMEIDONONKPLGIIJCLFGDAOPGHMJ { get; set; }
         internal List<UltraTreeNode> AOKNKMMFNFHEFGDALKBFNHKDMFJMMAAJGFDL() { return default(List<UltraTreeNode>); }
-        internal object BLOPIGLIJBODEHLELBIMDHPMDFNFMCPKDKHP { get; set; }
+        internal Label BLOPIGLIJBODEHLELBIMDHPMDFNFMCPKDKHP { get; set; }
         internal void CheckItems_Click(MainForm value0, object value1) { }
         internal void GDNFJJLCOALBDOAEGDPJDCAEBALMGFILELOD(MainForm value0, object value1) { }
         internal List<UltraTreeNode> GetCheckedFormatNodes() { return default(List<UltraTreeNode>); }
         internal List<UltraTreeNode> GetSelectedNodes() { return default(List<UltraTreeNode>); }
         internal void SetParent(MainForm value0, object value1) { }
-        internal object lblItemsToBeChanged { get; set; }
-        internal object lstbxItemsToBeChanged { get; set; }
-        internal object ultraListBox { get; set; }
+        internal Label lblItemsToBeChanged { get; set; }
+        internal CheckedListBox lstbxItemsToBeChanged { get; set; }
+        internal CheckedListBox ultraListBox { get; set; }
     }
 }

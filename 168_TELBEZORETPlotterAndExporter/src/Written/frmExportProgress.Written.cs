@@ -26,9 +26,9 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members frmExportProgress's callers use that no piece declares, written from those calls.
     partial class frmExportProgress
     {
-        internal object lblTaskConfigs { get; set; }
-        internal object lblTaskConfigsProgress { get; set; }
-        internal object pbBatchConfigs { get; set; }
-        internal object pbTaskConfigs { get; set; }
+        internal Label lblTaskConfigs { get; set; }
+        internal Label lblTaskConfigsProgress { get; set; }
+        internal ProgressBar pbBatchConfigs { get; set; }
+        internal ProgressBar pbTaskConfigs { get; set; }
     }
 }

@@ -26,10 +26,10 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members frmRunNow's callers use that no piece declares, written from those calls.
     partial class frmRunNow
     {
-        internal object chkCombinePdfs { get; set; }
-        internal object chkIncludeWarnings { get; set; }
-        internal object chkSaveLogToFile { get; set; }
-        internal object chkShowLog { get; set; }
-        internal object txtEmailAddresses { get; set; }
+        internal CheckBox chkCombinePdfs { get; set; }
+        internal CheckBox chkIncludeWarnings { get; set; }
+        internal CheckBox chkSaveLogToFile { get; set; }
+        internal CheckBox chkShowLog { get; set; }
+        internal TextBox txtEmailAddresses { get; set; }
     }
 }

@@ -27,9 +27,9 @@ namespace TELBEZO.RET.PlotterAndExporter
     partial class frmRunNowMultiProjects
     {
         internal List<Document> GetSelectedDocuments() { return default(List<Document>); }
-        internal object chkCombinePdfs { get; set; }
-        internal object chkIncludeWarnings { get; set; }
-        internal object chkSaveLogToFile { get; set; }
-        internal object txtEmailAddresses { get; set; }
+        internal CheckBox chkCombinePdfs { get; set; }
+        internal CheckBox chkIncludeWarnings { get; set; }
+        internal CheckBox chkSaveLogToFile { get; set; }
+        internal TextBox txtEmailAddresses { get; set; }
     }
 }
