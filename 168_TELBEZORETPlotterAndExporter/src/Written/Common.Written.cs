@@ -30,7 +30,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string ActivatedLoggingParametersForDAL { get; set; }
         internal static string ActivatedLoggingParametersForFileOpener { get; set; }
         internal static string ActivatedLoggingParametersForFileReader { get; set; }
-        internal static object AdditionalParametersDBFolder() { return default(object); }
+        internal static string AdditionalParametersDBFolder() { return default(object); }
         internal static string ApplicationTitle { get; set; }
         internal static string BEEMGJBABEEKNPLLACJJBIJPBPOGHEGPDGHE() { return default(string); }
         internal static bool BlnRunUnderSchedulerMode { get; set; }
@@ -63,7 +63,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string EXPORT_CANCELLED_EVENT { get; set; }
         internal static void Error(Exception ex, string value1, frmAddToMultipleFormats value2) { }
         internal static string ExportAlgorithmValidation_ValidateStart { get; set; }
-        internal static object ExportAlgorithm_Exporting { get; set; }
+        internal static string ExportAlgorithm_Exporting { get; set; }
         internal static string ExportCSV_ErrorExportNotAvailable { get; set; }
         internal static string ExportCancelledMutexNotObtainedMessage { get; set; }
         internal static string ExportModelCompareCannotSupportAppendVersion { get; set; }
@@ -84,7 +84,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string ExportNavisworks_GenericException { get; set; }
         internal static string ExportNavisworks_MissingParameterRequiredToMakeFormula { get; set; }
         internal static string ExportNavisworks_MissingProjectInformationParameterRequiredToMakeFormula { get; set; }
-        internal static object ExportNavisworks_Processed { get; set; }
+        internal static string ExportNavisworks_Processed { get; set; }
         internal static string ExportSchedulingAlgorithm_CannotFindViewErrorMessage { get; set; }
         internal static string ExportSchedulingAlgorithm_DebugMessageMatchedViewsFound { get; set; }
         internal static string ExportSchedulingAlgorithm_DebugMessageViewAdded { get; set; }
@@ -97,8 +97,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string ExportSchedulingTracking_ErrorViewNameAndTypeNotFound { get; set; }
         internal static string ExportSchedulingTracking_ErrorViewNameNonMatchesTheViewTypeOrDiscipline { get; set; }
         internal static string ExportSettings_NameSuffix { get; set; }
-        internal static object Exported { get; set; }
-        internal static object Exporting { get; set; }
+        internal static char Exported { get; set; }
+        internal static char Exporting { get; set; }
         internal static string ExportingScheduleTracking_DebugFileExists { get; set; }
         internal static bool FBCJFJDBBHILKPMLFEEJHPHJDCECIODNFNIG(object text) { return default(bool); }
         internal static object FileExtensionForEventLogXmlFiles { get; set; }
@@ -113,12 +113,12 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GUIInformativeMessageConstant_AutomatedExportUserCanceledMsg { get; set; }
         internal static string GenerateFilename(List<FileNamingParameter> fileNamingParameters, string separator, object exportFormat, bool appendDateTimeStamp, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
         internal static void GenericErrorHandler(Exception err, string value1, frmExportSettingsIFC value2) { }
-        internal static object GetAddInSettingsFolder() { return default(object); }
+        internal static string GetAddInSettingsFolder() { return default(object); }
         internal static string GetAddinName() { return default(string); }
         internal static List<string> GetAllPrintSettings(object value0, bool value1, bool printerSettingsRequirementsMet, Form parentForm) { return default(object); }
         internal static List<string> GetAllPrinters(object value0, bool value1, bool printerSettingsRequirementsMet, Form parentForm) { return default(object); }
         internal static string GetAppLogDirectory() { return default(string); }
-        internal static object GetApplicationDataFolder() { return default(object); }
+        internal static string GetApplicationDataFolder() { return default(object); }
         internal static string GetApplicationGeneralSettings() { return default(string); }
         internal static string GetApplicationName() { return default(string); }
         internal static string GetAssemblyTitle() { return default(string); }
@@ -130,7 +130,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetCallingAppSettingsFileFolder() { return default(string); }
         internal static string GetCombinedFileName(List<FileNamingParameter> combinedFileNaming, string combinedFileNameSeparator, object value2, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
         internal static ExternalCommandData GetCommandData() { return default(object); }
-        internal static object GetCommonApplicationLocalFolder() { return default(object); }
+        internal static string GetCommonApplicationLocalFolder() { return default(object); }
         internal static string GetCompanyName() { return default(string); }
         internal static object GetConfigFileFilter() { return default(object); }
         internal static Application GetControlledApplication() { return default(Application); }
@@ -145,7 +145,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetDashboardEventLoggingDS() { return default(string); }
         internal static string GetDashboardFunctions() { return default(string); }
         internal static string GetDataFilePath() { return default(string); }
-        internal static object GetDebugAppID() { return default(object); }
+        internal static string GetDebugAppID() { return default(object); }
         internal static string GetEmailLogSource() { return default(string); }
         internal static string GetEmailSettings() { return default(string); }
         internal static string GetEmbeddedResourceText(string value0) { return default(object); }
@@ -160,23 +160,23 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetExportSubfolderName() { return default(string); }
         internal static UIApplication GetExternalApplication() { return default(UIApplication); }
         internal static string GetFileName_NotLegalFileNameChars(List<FileNamingParameter> fileNamingParameters, string fileNamingSeparator, object exportFormat, bool fileNamingAddDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
-        internal static object GetFileOpenerLogPath() { return default(object); }
+        internal static string GetFileOpenerLogPath() { return default(object); }
         internal static string GetFileOpenerSettings() { return default(string); }
         internal static object GetFilterLibraryInformation(bool value0) { return default(object); }
         internal static string GetFormCaption() { return default(string); }
         internal static string GetJournalFileName() { return default(string); }
         internal static object GetLicensingManager() { return default(object); }
-        internal static object GetLogFileFolderLocationAndName1() { return default(object); }
-        internal static object GetLogFolder() { return default(object); }
+        internal static string GetLogFileFolderLocationAndName1() { return default(object); }
+        internal static string GetLogFolder() { return default(object); }
         internal static string GetLogName() { return default(string); }
         internal static string GetLoggingContext() { return default(string); }
         internal static string GetLoggingSettings() { return default(string); }
         internal static ExternalCommandData GetMasterRevitAppInstance() { return default(object); }
         internal static string GetModuleData() { return default(string); }
-        internal static object GetMostRecentlyUsedSuiteSettingsPath() { return default(object); }
+        internal static string GetMostRecentlyUsedSuiteSettingsPath() { return default(object); }
         internal static object GetNoHeaderOptionState(bool value0) { return default(object); }
         internal static string GetOpenRevitDocsWorkingPath() { return default(string); }
-        internal static object GetPersistedDataPath() { return default(object); }
+        internal static string GetPersistedDataPath() { return default(object); }
         internal static ExternalCommandData GetPlatform() { return default(object); }
         internal static PlotterAndExporterDefaultSettings GetPlotAndExportSettings() { return default(PlotterAndExporterDefaultSettings); }
         internal static string GetPlotterAndExporterFilterLibraryFolder() { return default(string); }
@@ -200,11 +200,11 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetRevitVersionNumber() { return default(string); }
         internal static string GetRevitVersionsSupported() { return default(string); }
         internal static PlotterAndExporterDefaultSettings GetSettings() { return default(PlotterAndExporterDefaultSettings); }
-        internal static object GetSettingsDirectory() { return default(object); }
+        internal static string GetSettingsDirectory() { return default(object); }
         internal static string GetSettingsFolder() { return default(string); }
         internal static PlotterAndExporterDefaultSettings GetSuiteSettings() { return default(object); }
         internal static Application GetTaskDialogSettings() { return default(Application); }
-        internal static object GetTaskFolderName() { return default(object); }
+        internal static string GetTaskFolderName() { return default(object); }
         internal static string GetTaskProcessingOrderFilesFolder() { return default(string); }
         internal static DashboardDS GetTheDashboardDataSetDataAccessor() { return default(object); }
         internal static UIApplication GetUIApplication() { return default(UIApplication); }
@@ -212,16 +212,16 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetUserSelfDestructToken() { return default(string); }
         internal static object GetVersionFolderName() { return default(object); }
         internal static string Get_ApplicationYear() { return default(string); }
-        internal static object Get_CommonDocumentsFolder() { return default(object); }
+        internal static string Get_CommonDocumentsFolder() { return default(object); }
         internal static string HNCCLIBKIBELGGCKGGGLKOABIODONIMMENOI(List<FileNamingParameter> namingParameters, string separator, object revitExportFormat, bool appendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
-        internal static object Ha { get; set; }
+        internal static char Ha { get; set; }
         internal static void HandleError(Exception ex, string addtoMultipleCheckedPrintSetsTitle, MainForm value2) { }
         internal static void HandleException(Exception ex, string value1, MainForm value2) { }
         internal static void HandleUnexpectedException(Exception ex, object value1, MainForm value2) { }
         internal static void HandleUnknownException(Exception ex, string value1, frmExportSettingsPrinter value2) { }
         internal static bool HandlingEventsOrWithinSplashOrAboutScreen { get; set; }
-        internal static object HasurabaTo { get; set; }
-        internal static object HasurabiHa { get; set; }
+        internal static char HasurabaTo { get; set; }
+        internal static char HasurabiHa { get; set; }
         internal static void IHMIJACFIAPFKHABEKFHOCGFMAGDKNHKFEBD(object iSSUE, MainForm value1) { }
         internal static void InitializeCaches() { }
         internal static void InitializeSession() { }
@@ -253,7 +253,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string SCHEDULER_DEFAULT_SETTINGS_FILE_NAME { get; set; }
         internal static SMTPSettingsDS.SMTPSettingsRow SMTPServerAccount { get; set; }
         internal static bool SMTPServerPassword { get; set; }
-        internal static object SUITE_NAME { get; set; }
+        internal static MessageBoxButtons SUITE_NAME { get; set; }
         internal static void SaveSettings() { }
         internal static FolderBrowserDialogEx SelectFolderDialog { get; set; }
         internal static void SetCommandData(ExternalCommandData commandData) { }
@@ -271,7 +271,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static void ShowUnexpectedErrorMsgBox(Exception exUnknown, object saveNavsiworksSettingsHeading, frmExportSettingsNavisworks value2) { }
         internal static bool SuppressDialogProcessing { get; set; }
         internal static Guid? TELBEZOAppID { get; set; }
-        internal static object ToThe { get; set; }
+        internal static char ToThe { get; set; }
         internal static string TrapCloudExceptionMessage(Exception ex, string funcName) { return default(string); }
         internal static string TypeAll { get; set; }
         internal static string UserCanceledProcessingMessage { get; set; }

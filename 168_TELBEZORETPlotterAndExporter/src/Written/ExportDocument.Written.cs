@@ -54,7 +54,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal DateTime ModelSaveTime { get; set; }
         internal void OnTaskProgress(ExportProgressEventArgs args) { }
         internal bool PDFDocumentConstruction_UserCanceled(string progressText, int totalExportsToRun, object value2, object value3) { return default(bool); }
-        internal object ParentForm { get; set; }
+        internal string ParentForm { get; set; }
         internal bool ReturnEarlySuccessfullyNoExport { get; set; }
         internal static void SendLogEmail(EventLoggingDSFunctions accumulatedEvents, object value1, object ellipsesUnicode, object value3, object text) { }
         internal bool SetLongProgressOperation(string progressStatusText, int eventTotal, object value2, object value3) { return default(bool); }

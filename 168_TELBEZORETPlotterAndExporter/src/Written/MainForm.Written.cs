@@ -57,7 +57,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         private Label CKBLALJBGCJMFAIIEAJMNPPAFOLIGBFKBNML;
         private Label CKLALDMJOFGILKJEACBDDAPLKLCPAMEEPNBL;
         private void CLFLHLJAEOHANKBBAGOLOCOFHLNCBLJPBKIH(MainForm value0, object value1) { }
-        private object CNNIOPMPDGPKOPJKBMEGAAGJIKAJADJPIDEE;
+        private ContextMenuStrip CNNIOPMPDGPKOPJKBMEGAAGJIKAJADJPIDEE;
         private void Cleanup() { }
         private void ConvertToExportFormat(string nodeText) { }
         private void CopyCheckedNodes(List<UltraTreeNode> exportNodesToCopy, List<UltraTreeNode> formatNodesToUpdate, bool value2) { }
@@ -165,7 +165,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void OLPIGFGGOBCIOKDICPHMJIAABHMDJDAPFOAJ(MainForm value0, object value1) { }
         private Label OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC;
         private Label PADKOHNPOKKJCGADGDFFLCNPNHOKLGJPIGME;
-        private object PAFDFOLKMFJOHPGFLDAMMFEBKHGGOMDJFGMH;
+        private ContextMenuStrip PAFDFOLKMFJOHPGFLDAMMFEBKHGGOMDJFGMH;
         private void PBMBNMDDDCFOHLHFGHAEEDPNCMBBPGNHBELJ(List<UltraTreeNode> exportableItems, UltraTreeNode exportSetNode, bool generateSnapshotExportFiles, ExportFormat exportFormat) { }
         private UltraTree PCNEGEMNAEEMMLMOBMJIGMHOAFPLIKBIIJPP;
         private PlotterAndExporterDataDALFileFunctions POEIEMMGOFGPPNDLLBFPDAONBLAIDDOPEBCH;
@@ -188,7 +188,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void RefreshPlotTree() { }
         private void ReloadViewSheetTree(object value0) { }
         private ToolStripMenuItem RemoveFormatToolStrip;
-        private object ResetCurrentPlotAndExportConfigRow(ExportFormat format, Guid tag) { return default(object); }
+        private TELBEZO.RET.PlotterAndExporterData.PlotterAndExporterDS.PlotAndExportConfigRow ResetCurrentPlotAndExportConfigRow(ExportFormat format, Guid tag) { return default(object); }
         // The Revit view types the pieces compare view rows' stored types with (Revit's own values).
         private enum RevitViewType { Undefined = ViewType.Undefined, Schedule = ViewType.Schedule }
         private UltraTreeNode RootProjectNode;
@@ -219,7 +219,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         private enum ViewTypeEnum { Sheet_6 = 6 }
         private object _PREFIX_WILDCARD_VIEW;
         private AppAnalyticsClient _analyticsClient;
-        private object _configFileFilter;
+        private string _configFileFilter;
         private object _configurationFile;
         private object _configurationFolder;
         private bool _enableApply;
@@ -228,7 +228,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         private string _pendingName;
         private PlotterAndExporterDataDALFileFunctions _plotterAndExporterDAL;
         private PlotterAndExporterDS.PlotAndExportConfigRow _plotterAndExporterData;
-        private object _recentViewScheduleSettings;
+        private TELBEZO.RET.PlotterAndExporter.RevitDocumentFunctions _recentViewScheduleSettings;
         private Document _revitDoc;
         private RevitDocumentFunctions _revitDocumentFunctions;
         private void addWildcardsToolStripMenuItem_Click(MainForm value0, object value1) { }
@@ -250,11 +250,11 @@ namespace TELBEZO.RET.PlotterAndExporter
         private ComboBox cmbDateFormat;
         private ToolStripMenuItem cmsCheckFile;
         private ToolStripMenuItem cmsCheckUncheckAllToolStripMenuItem;
-        private object cmsFileListView;
+        private ContextMenuStrip cmsFileListView;
         private ToolStripMenuItem cmsFileSetCheckedToolStripMenuItem;
         private ToolStripMenuItem cmsFileSetUncheckedToolStripMenuItem;
-        private object cmsFileSetView;
-        private object cmsFileView;
+        private ContextMenuStrip cmsFileSetView;
+        private ContextMenuStrip cmsFileView;
         private ToolStripMenuItem cmsSelectAllToolStripMenuItem;
         private ToolStripMenuItem cmsUncheck;
         private ToolStripMenuItem cmsUncheckFile;

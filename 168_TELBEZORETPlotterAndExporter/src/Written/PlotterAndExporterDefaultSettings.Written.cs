@@ -39,5 +39,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal object EmailServerSendUsingSSL { get; set; }
         internal void Save() { }
         internal EventLoggingDS ValidateData(bool value0) { return default(EventLoggingDS); }
+            internal bool AnySettingLoaded() { return default(bool); }
     }
 }

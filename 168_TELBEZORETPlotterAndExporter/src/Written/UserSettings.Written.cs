@@ -26,5 +26,6 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members UserSettings's callers use that no piece declares, written from those calls.
     partial class UserSettings
     {
+            internal bool TransposeDashboard { get; set; }
     }
 }

@@ -27,10 +27,10 @@ namespace TELBEZO.RET.PlotterAndExporter.UserControls
     partial class ctlFileNameConfig
     {
         internal void CheckAllCheckBoxes(bool value0) { }
-        internal object CombinedAppendDateTime { get; set; }
-        internal object CombinedFileNameCustomText1 { get; set; }
-        internal object CombinedFileNameCustomText2 { get; set; }
-        internal object CombinedFileNameSeparator { get; set; }
+        internal bool CombinedAppendDateTime { get; set; }
+        internal string CombinedFileNameCustomText1 { get; set; }
+        internal string CombinedFileNameCustomText2 { get; set; }
+        internal string CombinedFileNameSeparator { get; set; }
         internal List<FileNamingParameter> GetAllCombinedFileNameParameters() { return default(List<FileNamingParameter>); }
         internal List<FileNamingParameter> GetAllSheetFileNameParameters() { return default(List<FileNamingParameter>); }
         internal List<FileNamingParameter> GetAllViewFileNameParameters() { return default(List<FileNamingParameter>); }
@@ -42,59 +42,59 @@ namespace TELBEZO.RET.PlotterAndExporter.UserControls
         internal List<FileNamingParameter> GetCombinedFileConfigFileParameters() { return default(List<FileNamingParameter>); }
         internal string GetCombinedFileConfigSeparator() { return default(string); }
         internal bool GetCombinedFileNameAppendDateTime() { return default(bool); }
-        internal object GetCombinedFileNameAppendDateTimeValue() { return default(object); }
+        internal bool GetCombinedFileNameAppendDateTimeValue() { return default(object); }
         internal string GetCombinedFileNameCustomText1() { return default(string); }
-        internal object GetCombinedFileNameCustomText1Value() { return default(object); }
+        internal string GetCombinedFileNameCustomText1Value() { return default(object); }
         internal string GetCombinedFileNameCustomText2() { return default(string); }
-        internal object GetCombinedFileNameCustomText2Value() { return default(object); }
-        internal object GetCombinedFileNameParameterData() { return default(object); }
+        internal string GetCombinedFileNameCustomText2Value() { return default(object); }
+        internal List<TELBEZO.RET.PlotterAndExporterData.FileNamingParameter> GetCombinedFileNameParameterData() { return default(object); }
         internal string GetCombinedFileNameSeparator() { return default(string); }
         internal string GetCombinedFileNameSeparatorSelection() { return default(string); }
-        internal object GetCombinedFileNameSeparatorValue() { return default(object); }
+        internal string GetCombinedFileNameSeparatorValue() { return default(object); }
         internal string GetCombinedFileNameUserDefinedText1() { return default(string); }
         internal string GetCombinedFileNameUserDefinedText2() { return default(string); }
         internal List<FileNamingParameter> GetCombinedFileNamingParameters() { return default(List<FileNamingParameter>); }
         internal List<FileNamingParameter> GetCombinedFilenameParameters() { return default(List<FileNamingParameter>); }
         internal List<FileNamingParameter> GetEnteredCombinedParameters() { return default(List<FileNamingParameter>); }
-        internal object GetEnteredCustomText1() { return default(object); }
-        internal object GetEnteredCustomText1ForCombined() { return default(object); }
-        internal object GetEnteredCustomText2() { return default(object); }
-        internal object GetEnteredCustomText2ForCombined() { return default(object); }
+        internal string GetEnteredCustomText1() { return default(object); }
+        internal string GetEnteredCustomText1ForCombined() { return default(object); }
+        internal string GetEnteredCustomText2() { return default(object); }
+        internal string GetEnteredCustomText2ForCombined() { return default(object); }
         internal List<FileNamingParameter> GetEnteredViewsParameters() { return default(List<FileNamingParameter>); }
-        internal object GetSelectedSeparator() { return default(object); }
-        internal object GetSelectedSeparatorForCombined() { return default(object); }
+        internal string GetSelectedSeparator() { return default(object); }
+        internal string GetSelectedSeparatorForCombined() { return default(object); }
         internal string GetSelectedSheetCustomText1() { return default(string); }
         internal string GetSelectedSheetCustomText2() { return default(string); }
         internal string GetSelectedSheetSeparator() { return default(string); }
-        internal object GetSelectedSubFolderNameDateTimeAppendPosition() { return default(object); }
-        internal object GetSelectedSubFolderNameDateTimeAppendPositionForCombined() { return default(object); }
+        internal bool GetSelectedSubFolderNameDateTimeAppendPosition() { return default(object); }
+        internal bool GetSelectedSubFolderNameDateTimeAppendPositionForCombined() { return default(object); }
         internal string GetSelectedViewCustomText1() { return default(string); }
         internal string GetSelectedViewCustomText2() { return default(string); }
         internal string GetSelectedViewSeparator() { return default(string); }
-        internal object GetSheetFileNameAppendDateTime() { return default(object); }
-        internal object GetSheetFileNameAppendDateTimeValue() { return default(object); }
-        internal object GetSheetFileNameCustomText1() { return default(object); }
-        internal object GetSheetFileNameCustomText1Value() { return default(object); }
-        internal object GetSheetFileNameCustomText2() { return default(object); }
-        internal object GetSheetFileNameCustomText2Value() { return default(object); }
+        internal bool GetSheetFileNameAppendDateTime() { return default(object); }
+        internal bool GetSheetFileNameAppendDateTimeValue() { return default(object); }
+        internal string GetSheetFileNameCustomText1() { return default(object); }
+        internal string GetSheetFileNameCustomText1Value() { return default(object); }
+        internal string GetSheetFileNameCustomText2() { return default(object); }
+        internal string GetSheetFileNameCustomText2Value() { return default(object); }
         internal List<FileNamingParameter> GetSheetFileNameNamingParameterSequence() { return default(List<FileNamingParameter>); }
-        internal object GetSheetFileNameParameterData() { return default(object); }
+        internal List<TELBEZO.RET.PlotterAndExporterData.FileNamingParameter> GetSheetFileNameParameterData() { return default(object); }
         internal List<FileNamingParameter> GetSheetFileNameParameters() { return default(List<FileNamingParameter>); }
-        internal object GetSheetFileNameSeparator() { return default(object); }
-        internal object GetSheetFileNameSeparatorValue() { return default(object); }
-        internal object GetSheetFileNamingParameters() { return default(object); }
+        internal string GetSheetFileNameSeparator() { return default(object); }
+        internal string GetSheetFileNameSeparatorValue() { return default(object); }
+        internal List<TELBEZO.RET.PlotterAndExporterData.FileNamingParameter> GetSheetFileNamingParameters() { return default(object); }
         internal bool GetViewFileNameAppendDateTime() { return default(bool); }
-        internal object GetViewFileNameAppendDateTimeValue() { return default(object); }
+        internal bool GetViewFileNameAppendDateTimeValue() { return default(object); }
         internal string GetViewFileNameCustomText1() { return default(string); }
-        internal object GetViewFileNameCustomText1Value() { return default(object); }
+        internal string GetViewFileNameCustomText1Value() { return default(object); }
         internal string GetViewFileNameCustomText2() { return default(string); }
-        internal object GetViewFileNameCustomText2Value() { return default(object); }
+        internal string GetViewFileNameCustomText2Value() { return default(object); }
         internal List<FileNamingParameter> GetViewFileNameNamingParameterSequence() { return default(List<FileNamingParameter>); }
-        internal object GetViewFileNameParameterData() { return default(object); }
+        internal List<TELBEZO.RET.PlotterAndExporterData.FileNamingParameter> GetViewFileNameParameterData() { return default(object); }
         internal List<FileNamingParameter> GetViewFileNameParameters() { return default(List<FileNamingParameter>); }
         internal string GetViewFileNameSeparator() { return default(string); }
         internal string GetViewFileNameSeparatorSelection() { return default(string); }
-        internal object GetViewFileNameSeparatorValue() { return default(object); }
+        internal string GetViewFileNameSeparatorValue() { return default(object); }
         internal string GetViewFileNameUserDefinedText1() { return default(string); }
         internal string GetViewFileNameUserDefinedText2() { return default(string); }
         internal List<FileNamingParameter> GetViewFileNamingParameters() { return default(List<FileNamingParameter>); }
@@ -113,17 +113,17 @@ namespace TELBEZO.RET.PlotterAndExporter.UserControls
         internal void SelectFileNameParametersOnFirstTabOnly(bool value0) { }
         internal void SetControls(object value0, object value1, List<FileNamingParameter> alFileNameParams, List<FileNamingParameter> alViewFileNameParams, List<FileNamingParameter> alCombinedFileNameParams, List<FileNamingParameter> alCombinedFileNameParamsForMemory, bool bIsFauxViewNeeded, string viewFileNameSeparator, string viewFileNameCustomText1, string viewFileNameCustomText2, bool viewFileNameAppendDateTime, object defaultSheetFileNameSeparator, string empty, string empty2, bool value14, string combinedFileNameSeparator, string combinedFileNameCustomText1, string combinedFileNameCustomText2, bool combinedFileNameAppendDateTime, string sFileExtension, string m_sLastUsedFileNameDateFormat, string m_sDefaultLocation, object batchMappingCharts, object layerPresentationChartsNative, object propertyMappingChartsNative, out EventLoggingDS dsLog) { dsLog = default; }
         internal void SetInDutListMode(bool value0) { }
-        internal object SheetAppendDateTime { get; set; }
-        internal object SheetFileNameCustomText1 { get; set; }
-        internal object SheetFileNameCustomText2 { get; set; }
-        internal object SheetFileNameSeparator { get; set; }
+        internal bool SheetAppendDateTime { get; set; }
+        internal string SheetFileNameCustomText1 { get; set; }
+        internal string SheetFileNameCustomText2 { get; set; }
+        internal string SheetFileNameSeparator { get; set; }
         internal void ShowHelp(bool value0) { }
         internal void UpdateControlsAfterInitialization(bool value0) { }
         internal void UpdateFormForNewSettings(bool value0) { }
-        internal object ViewAppendDateTime { get; set; }
-        internal object ViewFileNameCustomText1 { get; set; }
-        internal object ViewFileNameCustomText2 { get; set; }
-        internal object ViewFileNameSeparator { get; set; }
+        internal bool ViewAppendDateTime { get; set; }
+        internal string ViewFileNameCustomText1 { get; set; }
+        internal string ViewFileNameCustomText2 { get; set; }
+        internal string ViewFileNameSeparator { get; set; }
         internal TabControl tabControl1 { get; set; }
         internal TabControl tabControlMain { get; set; }
         internal TabControl tbctlMain { get; set; }
