@@ -132,7 +132,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static ExternalCommandData GetCommandData() { return default(object); }
         internal static string GetCommonApplicationLocalFolder() { return default(object); }
         internal static string GetCompanyName() { return default(string); }
-        internal static object GetConfigFileFilter() { return default(object); }
+        internal static string GetConfigFileFilter() { return default(object); }
         internal static Application GetControlledApplication() { return default(Application); }
         internal static string GetCopyright() { return default(string); }
         internal static ExternalCommandData GetCurrentDB(bool value0) { return default(object); }
