@@ -56,63 +56,63 @@ namespace TELBEZO.RET.PlotterAndExporter
                     // Only the first view row in sort order is edited. If the setting has no view
                     // rows, FirstOrDefault returns null and the later reads of the row throw
                     // NullReferenceException.
-                    printerViewRow = _plotterAndExporterDAL.GetSingleExportPrinterSettingRowWithID(exportSettingRowID)
+                    printerViewRow = CurrentPlotAndExportConfigRow.GetSingleExportPrinterSettingRowWithID(exportSettingRowID)
                                                              .GetExportPrinterViewRowsBySortOrder()
                                                              .FirstOrDefault();
                     break;
                 }
                 case ExportFormat.PDF:
                 {
-                    pdfViewRow = _plotterAndExporterDAL.GetSingleExportPDFSettingRowWithID(exportSettingRowID)
+                    pdfViewRow = CurrentPlotAndExportConfigRow.GetSingleExportPDFSettingRowWithID(exportSettingRowID)
                                                      .GetExportPDFViewRowsBySortOrder()
                                                      .FirstOrDefault();
                     break;
                 }
                 case ExportFormat.DWG:
                 {
-                    dwgViewRow = _plotterAndExporterDAL.GetSingleExportDWGSettingRowWithID(exportSettingRowID)
+                    dwgViewRow = CurrentPlotAndExportConfigRow.GetSingleExportDWGSettingRowWithID(exportSettingRowID)
                                                      .GetExportDWGViewRowsBySortOrder()
                                                      .FirstOrDefault();
                     break;
                 }
                 case ExportFormat.DXF:
                 {
-                    dxfViewRow = _plotterAndExporterDAL.GetSingleExportDXFSettingRowWithID(exportSettingRowID)
+                    dxfViewRow = CurrentPlotAndExportConfigRow.GetSingleExportDXFSettingRowWithID(exportSettingRowID)
                                                      .GetExportDXFViewRowsBySortOrder()
                                                      .FirstOrDefault();
                     break;
                 }
                 case ExportFormat.DGN:
                 {
-                    dgnViewRow = _plotterAndExporterDAL.GetSingleExportDGNSettingRowWithID(exportSettingRowID)
+                    dgnViewRow = CurrentPlotAndExportConfigRow.GetSingleExportDGNSettingRowWithID(exportSettingRowID)
                                                      .GetExportDGNViewRowsBySortOrder()
                                                      .FirstOrDefault();
                     break;
                 }
                 case ExportFormat.DWF:
                 {
-                    dwfdwfxViewRow = _plotterAndExporterDAL.GetSingleExportDWFDWFxSettingRowWithID(exportSettingRowID)
+                    dwfdwfxViewRow = CurrentPlotAndExportConfigRow.GetSingleExportDWFDWFxSettingRowWithID(exportSettingRowID)
                                                              .GetExportDWFDWFxViewRowsBySortOrder()
                                                              .FirstOrDefault();
                     break;
                 }
                 case ExportFormat.Navisworks:
                 {
-                    navisworksViewRow = _plotterAndExporterDAL.GetSingleExportNavisworksSettingRowWithID(exportSettingRowID)
+                    navisworksViewRow = CurrentPlotAndExportConfigRow.GetSingleExportNavisworksSettingRowWithID(exportSettingRowID)
                                                                    .GetExportNavisworksViewRowsBySortOrder()
                                                                    .FirstOrDefault();
                     break;
                 }
                 case ExportFormat.IFC:
                 {
-                    ifcViewRow = _plotterAndExporterDAL.GetSingleExportIFCSettingRowWithID(exportSettingRowID)
+                    ifcViewRow = CurrentPlotAndExportConfigRow.GetSingleExportIFCSettingRowWithID(exportSettingRowID)
                                                      .GetExportIFCViewRowsBySortOrder()
                                                      .FirstOrDefault();
                     break;
                 }
                 case ExportFormat.FBX:
                 {
-                    fbxViewRow = _plotterAndExporterDAL.GetSingleExportFBXSettingRowWithID(exportSettingRowID)
+                    fbxViewRow = CurrentPlotAndExportConfigRow.GetSingleExportFBXSettingRowWithID(exportSettingRowID)
                                                      .GetExportFBXViewRowsBySortOrder()
                                                      .FirstOrDefault();
                     break;

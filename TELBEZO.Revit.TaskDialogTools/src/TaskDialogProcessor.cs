@@ -35,7 +35,27 @@ namespace TELBEZO.Revit.TaskDialogTools
             this.actions = actions ?? new List<TaskDialogAction>();
         }
 
+        /// <summary>A processor that only logs and answers the dialogs it is handed (no application to monitor).</summary>
+        public TaskDialogProcessor(string processorName, Document document, string logFileName, bool writeLog, List<TaskDialogAction> actions)
+            : this(processorName, document, null, logFileName, writeLog, actions)
+        {
+        }
+
         public bool IsMonitoring { get { return monitoring; } }
+
+        /// <summary>
+        /// Answers one Revit dialog by the actions (the first whose dialog id or text matches), logging it when asked;
+        /// invalid is set when no action answered it.
+        /// </summary>
+        public void ProcessRevitDialog(DialogBoxShowingEventArgs args, bool log, ref bool invalid)
+        {
+            bool saved = writeLogOverride;
+            writeLogOverride = log;
+            try { invalid = !Answer(args); }
+            finally { writeLogOverride = saved; }
+        }
+
+        private bool writeLogOverride = true;
 
         public void StartMonitoring()
         {
@@ -58,6 +78,11 @@ namespace TELBEZO.Revit.TaskDialogTools
 
         private void OnDialogBoxShowing(object sender, DialogBoxShowingEventArgs args)
         {
+            Answer(args);
+        }
+
+        private bool Answer(DialogBoxShowingEventArgs args)
+        {
             string message = (args as TaskDialogShowingEventArgs)?.Message ?? string.Empty;
             TaskDialogResult result = TaskDialogResult.None;
             foreach (TaskDialogAction action in actions)
@@ -71,10 +96,11 @@ namespace TELBEZO.Revit.TaskDialogTools
                 }
                 result = TaskDialogResult.None;
             }
-            if (writeLog && !string.IsNullOrWhiteSpace(logFileName))
+            if (writeLog && writeLogOverride && !string.IsNullOrWhiteSpace(logFileName))
             {
                 File.AppendAllText(logFileName, string.Format("{0}\t{1}\t{2}\t{3}\t{4}{5}", DateTime.Now.ToString("s"), processorName, args.DialogId, message, result == TaskDialogResult.None ? "left to the user" : result.ToString(), Environment.NewLine));
             }
+            return result != TaskDialogResult.None;
         }
     }
 }

@@ -20,6 +20,7 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
@@ -30,36 +31,36 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string ActivatedLoggingParametersForDAL { get; set; }
         internal static string ActivatedLoggingParametersForFileOpener { get; set; }
         internal static string ActivatedLoggingParametersForFileReader { get; set; }
-        internal static string AdditionalParametersDBFolder() { return default(object); }
+        internal static string AdditionalParametersDBFolder() { return default; }
         internal static string ApplicationTitle { get; set; }
-        internal static string BEEMGJBABEEKNPLLACJJBIJPBPOGHEGPDGHE() { return default(string); }
+        internal static string BEEMGJBABEEKNPLLACJJBIJPBPOGHEGPDGHE() { return default; }
         internal static bool BlnRunUnderSchedulerMode { get; set; }
         internal static FolderBrowserDialogEx BrowseForFolder { get; set; }
-        internal static string BuildExportFilenameWithoutExt(List<FileNamingParameter> combinedFileNamingParameterList, string combinedFileNameSeparator, object s_exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
-        internal static string BuildFileName(List<FileNamingParameter> combinedFileNamingParameters, string combinedFileNameSeparator, object exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
-        internal static List<string> BuildPrintSettingsList(object value0, bool value1, bool isPath, Form dialogParent) { return default(object); }
-        internal static string BuildResultsFileName(List<FileNamingParameter> fileNamingParameters, string combinedFileNameSeparator, object exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
+        internal static string BuildExportFilenameWithoutExt(List<FileNamingParameter> combinedFileNamingParameterList, string combinedFileNameSeparator, object s_exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
+        internal static string BuildFileName(List<FileNamingParameter> combinedFileNamingParameters, string combinedFileNameSeparator, object exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
+        internal static List<string> BuildPrintSettingsList(object value0, bool value1, bool isPath, Form dialogParent) { return default; }
+        internal static string BuildResultsFileName(List<FileNamingParameter> fileNamingParameters, string combinedFileNameSeparator, object exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
         internal static string CALLING_APP_SETTINGS_FILE_NAME { get; set; }
-        internal static object CIAMGJPOOMGNAECMIHAAGLGDDNHNLGJOCECI() { return default(object); }
+        internal static object CIAMGJPOOMGNAECMIHAAGLGDDNHNLGJOCECI() { return default; }
         internal static string CancelledByUserMessage { get; set; }
         internal static void ClearStatus() { }
-        internal static List<string> ConstructPrinterInformationList(object value0, bool value1, bool isPath, Form dialogParent) { return default(object); }
+        internal static List<string> ConstructPrinterInformationList(object value0, bool value1, bool isPath, Form dialogParent) { return default; }
         internal static bool CopyClosestMatchingRTFFileFromRequestorUserOrDesigner { get; set; }
-        internal static string CreateNewEventLoggingDS() { return default(string); }
+        internal static string CreateNewEventLoggingDS() { return default; }
         internal static string DEFAULT_ADDITIONAL_PARAMETERS_FILENAME { get; set; }
         internal static string DEFAULT_EXCLUDED_SHEET_PARAMETERS_FILENAME { get; set; }
         internal static string DEFAULT_EXCLUDED_VIEW_PARAMETERS_FILENAME { get; set; }
         internal static int DEFAULT_LOG_FILE_AUTO_DELETE_OLDER_THAN_DAYS { get; set; }
-        internal static string DEFAULT_WORK_TO_DO_FOLDER_NAME() { return default(string); }
+        internal static string DEFAULT_WORK_TO_DO_FOLDER_NAME() { return default; }
         internal static string DGN_SEED_FILE_NAME_2D { get; set; }
         internal static string DGN_SEED_FILE_NAME_3D { get; set; }
-        internal static string DMHCGLLKDGCPBFHEKIDBKGOHPLPOJPIJFOJA() { return default(string); }
-        internal static object DashboardFilteringDAL() { return default(object); }
-        internal static object DashboardProjectDAL() { return default(object); }
+        internal static string DMHCGLLKDGCPBFHEKIDBKGOHPLPOJPIJFOJA() { return default; }
+        internal static object DashboardFilteringDAL() { return default; }
+        internal static object DashboardProjectDAL() { return default; }
         internal static int DefaultRevitStartupTimeoutSeconds { get; set; }
         internal static object DeploymentName { get; set; }
         internal static void DisplayErrorMessage(Exception ex, string value1, MainForm mainForm) { }
-        internal static bool DontShowNavigationButtons() { return default(bool); }
+        internal static bool DontShowNavigationButtons() { return default; }
         internal static string EXPORT_CANCELLED_EVENT { get; set; }
         internal static void Error(Exception ex, string value1, frmAddToMultipleFormats value2) { }
         internal static string ExportAlgorithmValidation_ValidateStart { get; set; }
@@ -100,120 +101,120 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static char Exported { get; set; }
         internal static char Exporting { get; set; }
         internal static string ExportingScheduleTracking_DebugFileExists { get; set; }
-        internal static bool FBCJFJDBBHILKPMLFEEJHPHJDCECIODNFNIG(object text) { return default(bool); }
+        internal static bool FBCJFJDBBHILKPMLFEEJHPHJDCECIODNFNIG(object text) { return default; }
         internal static object FileExtensionForEventLogXmlFiles { get; set; }
-        internal static List<string> FindPrintSetupsInProjectOrReturnToUser(object currentDoc, bool value1, bool value2, frmExportSettingsPDF value3) { return default(List<string>); }
-        internal static List<string> FindPrintersOnMachineCurrentRevit(object currentDoc, bool value1, bool value2, frmExportSettingsPDF value3) { return default(List<string>); }
+        internal static List<string> FindPrintSetupsInProjectOrReturnToUser(object currentDoc, bool value1, bool value2, frmExportSettingsPDF value3) { return default; }
+        internal static List<string> FindPrintersOnMachineCurrentRevit(object currentDoc, bool value1, bool value2, frmExportSettingsPDF value3) { return default; }
         internal static FolderBrowserDialogEx FolderBrowser { get; set; }
         internal static FolderBrowserDialogEx FolderBrowserDialog { get; set; }
         internal static FolderBrowserDialogEx FolderBrowserDialogWithNewFolder { get; set; }
         internal static FolderBrowserDialogEx FolderSelector { get; set; }
         internal static string GBKAKFCJFFKFAMMBIAGGLCECIOBAMNABGGOC { get; set; }
-        internal static PlotterAndExporterDefaultSettings GCOBFEKFAOEMJLCJGCMFPCPPPNDHNAJKGDNK() { return default(PlotterAndExporterDefaultSettings); }
+        internal static PlotterAndExporterDefaultSettings GCOBFEKFAOEMJLCJGCMFPCPPPNDHNAJKGDNK() { return default; }
         internal static string GUIInformativeMessageConstant_AutomatedExportUserCanceledMsg { get; set; }
-        internal static string GenerateFilename(List<FileNamingParameter> fileNamingParameters, string separator, object exportFormat, bool appendDateTimeStamp, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
+        internal static string GenerateFilename(List<FileNamingParameter> fileNamingParameters, string separator, object exportFormat, bool appendDateTimeStamp, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
         internal static void GenericErrorHandler(Exception err, string value1, frmExportSettingsIFC value2) { }
-        internal static string GetAddInSettingsFolder() { return default(object); }
-        internal static string GetAddinName() { return default(string); }
-        internal static List<string> GetAllPrintSettings(object value0, bool value1, bool printerSettingsRequirementsMet, Form parentForm) { return default(object); }
-        internal static List<string> GetAllPrinters(object value0, bool value1, bool printerSettingsRequirementsMet, Form parentForm) { return default(object); }
-        internal static string GetAppLogDirectory() { return default(string); }
-        internal static string GetApplicationDataFolder() { return default(object); }
-        internal static string GetApplicationGeneralSettings() { return default(string); }
-        internal static string GetApplicationName() { return default(string); }
-        internal static string GetAssemblyTitle() { return default(string); }
-        internal static string GetAuthorizationProduct() { return default(string); }
-        internal static List<string> GetAvailablePrintSettings(object value0, bool value1, bool value2, frmExportSettingsPrinter value3) { return default(List<string>); }
-        internal static List<string> GetAvailablePrinters(object value0, bool value1, bool value2, frmExportSettingsPrinter value3) { return default(List<string>); }
-        internal static object GetBaseApplicationName() { return default(object); }
-        internal static string GetCachedEventLoggingDS() { return default(string); }
-        internal static string GetCallingAppSettingsFileFolder() { return default(string); }
-        internal static string GetCombinedFileName(List<FileNamingParameter> combinedFileNaming, string combinedFileNameSeparator, object value2, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
-        internal static ExternalCommandData GetCommandData() { return default(object); }
-        internal static string GetCommonApplicationLocalFolder() { return default(object); }
-        internal static string GetCompanyName() { return default(string); }
-        internal static string GetConfigFileFilter() { return default(object); }
-        internal static Application GetControlledApplication() { return default(Application); }
-        internal static string GetCopyright() { return default(string); }
-        internal static ExternalCommandData GetCurrentDB(bool value0) { return default(object); }
-        internal static TELBEZO.RET.SuiteSettingsDAL.SuiteSettingsDAL GetCurrentUserPermissions() { return default(SuiteSettingsDAL); }
-        internal static string GetDBConnectionString() { return default(string); }
-        internal static DashboardDS GetDashboardDS() { return default(DashboardDS); }
-        internal static DashboardDS GetDashboardDSModuleData() { return default(object); }
-        internal static PlotterAndExporterDefaultSettings GetDashboardData() { return default(PlotterAndExporterDefaultSettings); }
-        internal static DashboardDS GetDashboardDatasetGlobalCache() { return default(object); }
-        internal static string GetDashboardEventLoggingDS() { return default(string); }
-        internal static string GetDashboardFunctions() { return default(string); }
-        internal static string GetDataFilePath() { return default(string); }
-        internal static string GetDebugAppID() { return default(object); }
-        internal static string GetEmailLogSource() { return default(string); }
-        internal static string GetEmailSettings() { return default(string); }
-        internal static string GetEmbeddedResourceText(string value0) { return default(object); }
-        internal static object GetEulaValue() { return default(object); }
-        internal static string GetEventLogSource() { return default(string); }
-        internal static string GetEventLoggingDS() { return default(string); }
-        internal static string GetEventLoggingDSSourceTable() { return default(string); }
-        internal static string GetEventLoggingSettings() { return default(string); }
-        internal static string GetEventSource() { return default(string); }
-        internal static string GetExeFileTypeFilterText() { return default(string); }
-        internal static string GetExportObjectDisplayName(ExportFormat exportFormat, PlotterAndExporterDS.ExportPrinterViewRow sub) { return default(string); }
-        internal static string GetExportSubfolderName() { return default(string); }
-        internal static UIApplication GetExternalApplication() { return default(UIApplication); }
-        internal static string GetFileName_NotLegalFileNameChars(List<FileNamingParameter> fileNamingParameters, string fileNamingSeparator, object exportFormat, bool fileNamingAddDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
-        internal static string GetFileOpenerLogPath() { return default(object); }
-        internal static string GetFileOpenerSettings() { return default(string); }
-        internal static object GetFilterLibraryInformation(bool value0) { return default(object); }
-        internal static string GetFormCaption() { return default(string); }
-        internal static string GetJournalFileName() { return default(string); }
-        internal static object GetLicensingManager() { return default(object); }
-        internal static string GetLogFileFolderLocationAndName1() { return default(object); }
-        internal static string GetLogFolder() { return default(object); }
-        internal static string GetLogName() { return default(string); }
-        internal static string GetLoggingContext() { return default(string); }
-        internal static string GetLoggingSettings() { return default(string); }
-        internal static ExternalCommandData GetMasterRevitAppInstance() { return default(object); }
-        internal static string GetModuleData() { return default(string); }
-        internal static string GetMostRecentlyUsedSuiteSettingsPath() { return default(object); }
-        internal static object GetNoHeaderOptionState(bool value0) { return default(object); }
-        internal static string GetOpenRevitDocsWorkingPath() { return default(string); }
-        internal static string GetPersistedDataPath() { return default(object); }
-        internal static ExternalCommandData GetPlatform() { return default(object); }
-        internal static PlotterAndExporterDefaultSettings GetPlotAndExportSettings() { return default(PlotterAndExporterDefaultSettings); }
-        internal static string GetPlotterAndExporterFilterLibraryFolder() { return default(string); }
-        internal static PlotterAndExporterDefaultSettings GetPlotterAndExporterSuiteSettings() { return default(PlotterAndExporterDefaultSettings); }
-        internal static string GetPrintedFileNameHeuristicDescriptionSuffix(ExportFormat exportFormatObject, PlotterAndExporterDS.ExportDWGViewRow exportPrinterViewRow) { return default(string); }
-        internal static PrinterManager GetPrintingTools(object value0) { return default(PrinterManager); }
-        internal static string GetProcessorName() { return default(string); }
-        internal static string GetProduct() { return default(string); }
-        internal static TELBEZO.Products.Data.ProductData GetProductConfig() { return default(object); }
-        internal static string GetProductDescription() { return default(string); }
-        internal static string GetProductInfo() { return default(string); }
-        internal static ProductDeploymentData GetProductInfoClient() { return default(ProductDeploymentData); }
-        internal static string GetProductKey() { return default(string); }
-        internal static string GetProductName() { return default(string); }
-        internal static string GetProductVersion() { return default(string); }
-        internal static string GetProductWebsite() { return default(string); }
-        internal static UIApplication GetRevitApplication() { return default(UIApplication); }
-        internal static string GetRevitApplicationFunctions() { return default(string); }
-        internal static Document GetRevitDocument(bool value0) { return default(Document); }
-        internal static string GetRevitVersionName() { return default(string); }
-        internal static string GetRevitVersionNumber() { return default(string); }
-        internal static string GetRevitVersionsSupported() { return default(string); }
-        internal static PlotterAndExporterDefaultSettings GetSettings() { return default(PlotterAndExporterDefaultSettings); }
-        internal static string GetSettingsDirectory() { return default(object); }
-        internal static string GetSettingsFolder() { return default(string); }
-        internal static PlotterAndExporterDefaultSettings GetSuiteSettings() { return default(object); }
-        internal static Application GetTaskDialogSettings() { return default(Application); }
-        internal static string GetTaskFolderName() { return default(object); }
-        internal static string GetTaskProcessingOrderFilesFolder() { return default(string); }
-        internal static DashboardDS GetTheDashboardDataSetDataAccessor() { return default(object); }
-        internal static UIApplication GetUIApplication() { return default(UIApplication); }
-        internal static UIControlledApplication GetUIControlledApplication() { return default(UIControlledApplication); }
-        internal static string GetUserSelfDestructToken() { return default(string); }
-        internal static object GetVersionFolderName() { return default(object); }
-        internal static string Get_ApplicationYear() { return default(string); }
-        internal static string Get_CommonDocumentsFolder() { return default(object); }
-        internal static string HNCCLIBKIBELGGCKGGGLKOABIODONIMMENOI(List<FileNamingParameter> namingParameters, string separator, object revitExportFormat, bool appendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default(string); }
+        internal static string GetAddInSettingsFolder() { return default; }
+        internal static string GetAddinName() { return default; }
+        internal static List<string> GetAllPrintSettings(object value0, bool value1, bool printerSettingsRequirementsMet, Form parentForm) { return default; }
+        internal static List<string> GetAllPrinters(object value0, bool value1, bool printerSettingsRequirementsMet, Form parentForm) { return default; }
+        internal static string GetAppLogDirectory() { return default; }
+        internal static string GetApplicationDataFolder() { return default; }
+        internal static string GetApplicationGeneralSettings() { return default; }
+        internal static string GetApplicationName() { return default; }
+        internal static string GetAssemblyTitle() { return default; }
+        internal static string GetAuthorizationProduct() { return default; }
+        internal static List<string> GetAvailablePrintSettings(object value0, bool value1, bool value2, frmExportSettingsPrinter value3) { return default; }
+        internal static List<string> GetAvailablePrinters(object value0, bool value1, bool value2, frmExportSettingsPrinter value3) { return default; }
+        internal static object GetBaseApplicationName() { return default; }
+        internal static string GetCachedEventLoggingDS() { return default; }
+        internal static string GetCallingAppSettingsFileFolder() { return default; }
+        internal static string GetCombinedFileName(List<FileNamingParameter> combinedFileNaming, string combinedFileNameSeparator, object value2, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
+        internal static ExternalCommandData GetCommandData() { return default; }
+        internal static string GetCommonApplicationLocalFolder() { return default; }
+        internal static string GetCompanyName() { return default; }
+        internal static string GetConfigFileFilter() { return default; }
+        internal static Application GetControlledApplication() { return default; }
+        internal static string GetCopyright() { return default; }
+        internal static UIApplication GetCurrentDB(bool value0) { return default; }
+        internal static TELBEZO.RET.SuiteSettingsDAL.SuiteSettingsDAL GetCurrentUserPermissions() { return default; }
+        internal static string GetDBConnectionString() { return default; }
+        internal static DashboardDS GetDashboardDS() { return default; }
+        internal static DashboardDS GetDashboardDSModuleData() { return default; }
+        internal static PlotterAndExporterDefaultSettings GetDashboardData() { return default; }
+        internal static DashboardDS GetDashboardDatasetGlobalCache() { return default; }
+        internal static string GetDashboardEventLoggingDS() { return default; }
+        internal static string GetDashboardFunctions() { return default; }
+        internal static string GetDataFilePath() { return default; }
+        internal static string GetDebugAppID() { return default; }
+        internal static string GetEmailLogSource() { return default; }
+        internal static string GetEmailSettings() { return default; }
+        internal static string GetEmbeddedResourceText(string value0) { return default; }
+        internal static object GetEulaValue() { return default; }
+        internal static string GetEventLogSource() { return default; }
+        internal static string GetEventLoggingDS() { return default; }
+        internal static string GetEventLoggingDSSourceTable() { return default; }
+        internal static string GetEventLoggingSettings() { return default; }
+        internal static string GetEventSource() { return default; }
+        internal static string GetExeFileTypeFilterText() { return default; }
+        internal static string GetExportObjectDisplayName(ExportFormat exportFormat, PlotterAndExporterDS.ExportPrinterViewRow sub) { return default; }
+        internal static string GetExportSubfolderName() { return default; }
+        internal static UIApplication GetExternalApplication() { return default; }
+        internal static string GetFileName_NotLegalFileNameChars(List<FileNamingParameter> fileNamingParameters, string fileNamingSeparator, object exportFormat, bool fileNamingAddDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
+        internal static string GetFileOpenerLogPath() { return default; }
+        internal static string GetFileOpenerSettings() { return default; }
+        internal static object GetFilterLibraryInformation(bool value0) { return default; }
+        internal static string GetFormCaption() { return default; }
+        internal static string GetJournalFileName() { return default; }
+        internal static object GetLicensingManager() { return default; }
+        internal static string GetLogFileFolderLocationAndName1() { return default; }
+        internal static string GetLogFolder() { return default; }
+        internal static string GetLogName() { return default; }
+        internal static string GetLoggingContext() { return default; }
+        internal static string GetLoggingSettings() { return default; }
+        internal static ExternalCommandData GetMasterRevitAppInstance() { return default; }
+        internal static string GetModuleData() { return default; }
+        internal static string GetMostRecentlyUsedSuiteSettingsPath() { return default; }
+        internal static object GetNoHeaderOptionState(bool value0) { return default; }
+        internal static string GetOpenRevitDocsWorkingPath() { return default; }
+        internal static string GetPersistedDataPath() { return default; }
+        internal static ExternalCommandData GetPlatform() { return default; }
+        internal static PlotterAndExporterDefaultSettings GetPlotAndExportSettings() { return default; }
+        internal static string GetPlotterAndExporterFilterLibraryFolder() { return default; }
+        internal static PlotterAndExporterDefaultSettings GetPlotterAndExporterSuiteSettings() { return default; }
+        internal static string GetPrintedFileNameHeuristicDescriptionSuffix(ExportFormat exportFormatObject, PlotterAndExporterDS.ExportDWGViewRow exportPrinterViewRow) { return default; }
+        internal static PrinterManager GetPrintingTools(object value0) { return default; }
+        internal static string GetProcessorName() { return default; }
+        internal static string GetProduct() { return default; }
+        internal static TELBEZO.Products.Data.ProductData GetProductConfig() { return default; }
+        internal static string GetProductDescription() { return default; }
+        internal static string GetProductInfo() { return default; }
+        internal static ProductDeploymentData GetProductInfoClient() { return default; }
+        internal static string GetProductKey() { return default; }
+        internal static string GetProductName() { return default; }
+        internal static string GetProductVersion() { return default; }
+        internal static string GetProductWebsite() { return default; }
+        internal static UIApplication GetRevitApplication() { return default; }
+        internal static string GetRevitApplicationFunctions() { return default; }
+        internal static Document GetRevitDocument(bool value0) { return default; }
+        internal static string GetRevitVersionName() { return default; }
+        internal static string GetRevitVersionNumber() { return default; }
+        internal static string GetRevitVersionsSupported() { return default; }
+        internal static PlotterAndExporterDefaultSettings GetSettings() { return default; }
+        internal static string GetSettingsDirectory() { return default; }
+        internal static string GetSettingsFolder() { return default; }
+        internal static PlotterAndExporterDefaultSettings GetSuiteSettings() { return default; }
+        internal static Application GetTaskDialogSettings() { return default; }
+        internal static string GetTaskFolderName() { return default; }
+        internal static string GetTaskProcessingOrderFilesFolder() { return default; }
+        internal static DashboardDS GetTheDashboardDataSetDataAccessor() { return default; }
+        internal static UIApplication GetUIApplication() { return default; }
+        internal static UIControlledApplication GetUIControlledApplication() { return default; }
+        internal static string GetUserSelfDestructToken() { return default; }
+        internal static object GetVersionFolderName() { return default; }
+        internal static string Get_ApplicationYear() { return default; }
+        internal static string Get_CommonDocumentsFolder() { return default; }
+        internal static string HNCCLIBKIBELGGCKGGGLKOABIODONIMMENOI(List<FileNamingParameter> namingParameters, string separator, object revitExportFormat, bool appendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
         internal static char Ha { get; set; }
         internal static void HandleError(Exception ex, string addtoMultipleCheckedPrintSetsTitle, MainForm value2) { }
         internal static void HandleException(Exception ex, string value1, MainForm value2) { }
@@ -227,11 +228,11 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static void InitializeSession() { }
         internal static void InitializeSettings() { }
         internal static bool IsExportInProgress { get; set; }
-        internal static bool IsFileLocked(FileInfo value0) { return default(bool); }
-        internal static bool IsValidFileNameEnding(string replaceInvalidFileCharsWith) { return default(bool); }
+        internal static bool IsFileLocked(FileInfo value0) { return default; }
+        internal static bool IsValidFileNameEnding(string replaceInvalidFileCharsWith) { return default; }
         internal static void KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(Exception ex, string value1, MainForm value2) { }
         internal static void LicenseResourceWithDevCheck(ref object firmLocation, ref bool licenseValid, MainForm value2) { }
-        internal static PlotterAndExporterDefaultSettings LoadEventConfigurationNoCheck() { return default(PlotterAndExporterDefaultSettings); }
+        internal static PlotterAndExporterDefaultSettings LoadEventConfigurationNoCheck() { return default; }
         internal static void LogAndShowErrorModal(Exception generatedExceptionName, string value1, frmExportSettingsDWG value2) { }
         internal static void LogAndShowUnHandledException(Exception ex, string value1, OptionsForm value2) { }
         internal static void LogExceptionAndShowExceptionDialog(Exception ex, string value1, frmExportSettingsDWFDWFx value2) { }
@@ -239,11 +240,11 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string NameUnknown { get; set; }
         internal static string NetworkFilePathToken { get; set; }
         internal static string NoneText { get; set; }
-        internal static string OFFMCOHPLNCLCJPPPNIBNBGIHLJAKFNHJKAB(DashboardDS.ProjectViewRow viewRow) { return default(string); }
-        internal static DashboardDS OLJJHPLIJFINONDHPABHPEECBPGCDOOKIBBA() { return default(object); }
+        internal static string OFFMCOHPLNCLCJPPPNIBNBGIHLJAKFNHJKAB(DashboardDS.ProjectViewRow viewRow) { return default; }
+        internal static DashboardDS OLJJHPLIJFINONDHPABHPEECBPGCDOOKIBBA() { return default; }
         internal static void OpenHelpForm(object plotterAndExporter, MainForm value1) { }
-        internal static object PRIVATE_GetTheVersionNumberYouShouldUse() { return default(object); }
-        internal static string PRODUCT_SHORT_NAME() { return default(string); }
+        internal static object PRIVATE_GetTheVersionNumberYouShouldUse() { return default; }
+        internal static string PRODUCT_SHORT_NAME() { return default; }
         internal static string ProjectInformationParameter_MissingParameterRequiredToMakeFormula { get; set; }
         internal static void RemoveOldFiles(string outputFolder, bool value1) { }
         internal static void ReportExceptionError(Exception ex, string value1, frmExportSettingsPDF value2) { }
@@ -272,7 +273,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static bool SuppressDialogProcessing { get; set; }
         internal static Guid? TELBEZOAppID { get; set; }
         internal static char ToThe { get; set; }
-        internal static string TrapCloudExceptionMessage(Exception ex, string funcName) { return default(string); }
+        internal static string TrapCloudExceptionMessage(Exception ex, string funcName) { return default; }
         internal static string TypeAll { get; set; }
         internal static string UserCanceledProcessingMessage { get; set; }
         internal static string UserCanceledTheOperation { get; set; }

@@ -20,12 +20,13 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
     // Members DashboardDSFunctions's callers use that no piece declares, written from those calls.
     partial class DashboardDSFunctions
     {
-        internal static DashboardDS.ProjectFamilyInstanceParameterValueRow GetProjectFamilyInstanceParameterValue(DashboardDS.ProjectViewRow projectViewRow, BuiltInParameter value1) { return default(DashboardDS.ProjectFamilyInstanceParameterValueRow); }
+        internal static DashboardDS.ProjectFamilyInstanceParameterValueRow GetProjectFamilyInstanceParameterValue(DashboardDS.ProjectViewRow projectViewRow, BuiltInParameter value1) { return default; }
     }
 }

@@ -20,19 +20,20 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
     // Members ExportDWForDWFx's callers use that no piece declares, written from those calls.
     partial class ExportDWForDWFx
     {
-        internal static string GetExportPaperFormatDisplayName(ExportPaperFormat value0) { return default(string); }
-        internal static ExportPaperFormat? GetExportPaperFormatFromDisplayName(string text) { return default(ExportPaperFormat?); }
-        internal static List<string> GetPaperSizesDisplayNames() { return default(List<string>); }
-        internal static ExportPaperFormat? GetPapersizeFromInt(object paperSizeEnumValue) { return default(ExportPaperFormat?); }
-        internal static List<string> GetRasterImageQualityDisplayNames() { return default(List<string>); }
-        internal static DWFImageQuality? GetRasterImageQualityFromDisplayName(string text) { return default(DWFImageQuality?); }
-        internal static DWFImageQuality? GetRasterImageQualityFromInt(object graphicsCompressedRasterQuality) { return default(DWFImageQuality?); }
-        internal static EventLoggingDS ValidateSettingsRow(PlotterAndExporterDS.ExportDWFDWFxSettingRow config_DWFDWFx_XML_ID, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions revitDocFunctions, DateTime now, object pathName, bool value5, out string folderChangedToDefault) { folderChangedToDefault = default; return default(EventLoggingDS); }
+        internal static string GetExportPaperFormatDisplayName(ExportPaperFormat value0) { return default; }
+        internal static ExportPaperFormat? GetExportPaperFormatFromDisplayName(string text) { return default; }
+        internal static List<string> GetPaperSizesDisplayNames() { return default; }
+        internal static ExportPaperFormat? GetPapersizeFromInt(object paperSizeEnumValue) { return default; }
+        internal static List<string> GetRasterImageQualityDisplayNames() { return default; }
+        internal static DWFImageQuality? GetRasterImageQualityFromDisplayName(string text) { return default; }
+        internal static DWFImageQuality? GetRasterImageQualityFromInt(object graphicsCompressedRasterQuality) { return default; }
+        internal static EventLoggingDS ValidateSettingsRow(PlotterAndExporterDS.ExportDWFDWFxSettingRow config_DWFDWFx_XML_ID, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions revitDocFunctions, DateTime now, object pathName, bool value5, out string folderChangedToDefault) { folderChangedToDefault = default; return default; }
     }
 }

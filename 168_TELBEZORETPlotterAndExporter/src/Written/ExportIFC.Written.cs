@@ -20,20 +20,21 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
     // Members ExportIFC's callers use that no piece declares, written from those calls.
     partial class ExportIFC
     {
-        internal static EventLoggingDS Export(PlotterAndExporterDS.ExportIFCSettingRow exportIFCSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3) { return default(EventLoggingDS); }
-        internal static string GetStringRepresentationOfIncludeSpaceBoundaries(object includeSpaceBoundaries) { return default(string); }
-        internal static IFCVersion? GetValidFileVersionEnumValueForString(string text) { return default(IFCVersion?); }
-        internal static IFCVersion? GetValidFileVersionForStringRepresentation(int fileVersionEnumValue) { return default(IFCVersion?); }
-        internal static string GetValidFileVersionStringForUsersInDropdown(IFCVersion value0) { return default(string); }
-        internal static List<string> GetValidFileVersionStringsForUserDropDown() { return default(List<string>); }
-        internal static object GetValidIncludeSpaceBoundariesForString(string text) { return default(object); }
-        internal static List<string> GetValidIncludeSpaceBoundariesStringsForUserDropDown() { return default(List<string>); }
-        internal static EventLoggingDS VerifyIFCExportConfig(PlotterAndExporterDS.ExportIFCSettingRow exportIFCSettingRowGuid, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions revitDocumentFunctions, DateTime now, object pathName, bool value5, out string theOutputFilePath) { theOutputFilePath = default; return default(EventLoggingDS); }
+        internal static EventLoggingDS Export(PlotterAndExporterDS.ExportIFCSettingRow exportIFCSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3) { return default; }
+        internal static string GetStringRepresentationOfIncludeSpaceBoundaries(object includeSpaceBoundaries) { return default; }
+        internal static IFCVersion? GetValidFileVersionEnumValueForString(string text) { return default; }
+        internal static IFCVersion? GetValidFileVersionForStringRepresentation(int fileVersionEnumValue) { return default; }
+        internal static string GetValidFileVersionStringForUsersInDropdown(IFCVersion value0) { return default; }
+        internal static List<string> GetValidFileVersionStringsForUserDropDown() { return default; }
+        internal static object GetValidIncludeSpaceBoundariesForString(string text) { return default; }
+        internal static List<string> GetValidIncludeSpaceBoundariesStringsForUserDropDown() { return default; }
+        internal static EventLoggingDS VerifyIFCExportConfig(PlotterAndExporterDS.ExportIFCSettingRow exportIFCSettingRowGuid, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions revitDocumentFunctions, DateTime now, object pathName, bool value5, out string theOutputFilePath) { theOutputFilePath = default; return default; }
     }
 }

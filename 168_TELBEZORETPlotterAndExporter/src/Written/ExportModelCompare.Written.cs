@@ -20,13 +20,14 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
     // Members ExportModelCompare's callers use that no piece declares, written from those calls.
     partial class ExportModelCompare
     {
-        internal EventLoggingDS Export(PlotterAndExporterDS.ExportModelCompareSettingRow exportModelCompareSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3) { return default(EventLoggingDS); }
-        internal static EventLoggingDS ValidateSettingsModelCompareCombinedSnapshotCsv(PlotterAndExporterDS.ExportModelCompareSettingRow m_ThisData_ID, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions m_RevitDocumentFunctions, DateTime now, object pathName, bool value5, out string documentNameWithOutXpath) { documentNameWithOutXpath = default; return default(EventLoggingDS); }
+        internal EventLoggingDS Export(PlotterAndExporterDS.ExportModelCompareSettingRow exportModelCompareSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3) { return default; }
+        internal static EventLoggingDS ValidateSettingsModelCompareCombinedSnapshotCsv(PlotterAndExporterDS.ExportModelCompareSettingRow m_ThisData_ID, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions m_RevitDocumentFunctions, DateTime now, object pathName, bool value5, out string documentNameWithOutXpath) { documentNameWithOutXpath = default; return default; }
     }
 }

@@ -20,22 +20,23 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
     // Members ExportNavisworks's callers use that no piece declares, written from those calls.
     partial class ExportNavisworks
     {
-        internal static EventLoggingDS Export(PlotterAndExporterDS.ExportNavisworksSettingRow exportNavisworksSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3) { return default(EventLoggingDS); }
-        internal static List<string> GetAllCoordinatesDisplayText() { return default(List<string>); }
-        internal static List<string> GetAllParametersDisplayText() { return default(List<string>); }
-        internal static string NavisworksCoordinatesEnumToStr(NavisworksCoordinates value0) { return default(string); }
-        internal static NavisworksCoordinates? NavisworksCoordinatesIntToEnum(int coordinatesEnumValue) { return default(NavisworksCoordinates?); }
-        internal static NavisworksCoordinates? NavisworksCoordinatesStrToEnum(string text) { return default(NavisworksCoordinates?); }
-        internal static string NavisworksParametersEnumToStr(NavisworksParameters value0) { return default(string); }
-        internal static NavisworksParameters? NavisworksParametersIntToEnum(int parametersEnumValue) { return default(NavisworksParameters?); }
-        internal static NavisworksParameters? NavisworksParametersStrToEnum(string text) { return default(NavisworksParameters?); }
-        internal static EventLoggingDS ValidateChildRowSettings(PlotterAndExporterDS.ExportNavisworksSettingRow m_ExportNavisworksSettingID, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions m_RevitDocumentFunctions, DateTime now, object pathName, bool value5, out string sErrorMessageDetails) { sErrorMessageDetails = default; return default(EventLoggingDS); }
-        internal static EventLoggingDS ValidateSettings(PlotterAndExporterDS.ExportNavisworksSettingRow r, SettingsValidationMode settingsValidationMode, RevitDocumentFunctions revitDocumentFunctions, DateTime printTime, string domainInEmailAddress, bool readFromFileOnDisplay, out string errorSubject) { errorSubject = default; return default(EventLoggingDS); }
+        internal static EventLoggingDS Export(PlotterAndExporterDS.ExportNavisworksSettingRow exportNavisworksSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3) { return default; }
+        internal static List<string> GetAllCoordinatesDisplayText() { return default; }
+        internal static List<string> GetAllParametersDisplayText() { return default; }
+        internal static string NavisworksCoordinatesEnumToStr(NavisworksCoordinates value0) { return default; }
+        internal static NavisworksCoordinates? NavisworksCoordinatesIntToEnum(int coordinatesEnumValue) { return default; }
+        internal static NavisworksCoordinates? NavisworksCoordinatesStrToEnum(string text) { return default; }
+        internal static string NavisworksParametersEnumToStr(NavisworksParameters value0) { return default; }
+        internal static NavisworksParameters? NavisworksParametersIntToEnum(int parametersEnumValue) { return default; }
+        internal static NavisworksParameters? NavisworksParametersStrToEnum(string text) { return default; }
+        internal static EventLoggingDS ValidateChildRowSettings(PlotterAndExporterDS.ExportNavisworksSettingRow m_ExportNavisworksSettingID, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions m_RevitDocumentFunctions, DateTime now, object pathName, bool value5, out string sErrorMessageDetails) { sErrorMessageDetails = default; return default; }
+        internal static EventLoggingDS ValidateSettings(PlotterAndExporterDS.ExportNavisworksSettingRow r, SettingsValidationMode settingsValidationMode, RevitDocumentFunctions revitDocumentFunctions, DateTime printTime, string domainInEmailAddress, bool readFromFileOnDisplay, out string errorSubject) { errorSubject = default; return default; }
     }
 }

@@ -20,6 +20,7 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
@@ -27,9 +28,9 @@ namespace TELBEZO.RET.PlotterAndExporter
     partial class ExportPDF
     {
         internal static string BackgroundProcessesAborted { get; set; }
-        internal EventLoggingDS Export(PlotterAndExporterDS.ExportPDFSettingRow exportPDFSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3, bool applyStamps, Form form) { return default(EventLoggingDS); }
+        internal EventLoggingDS Export(PlotterAndExporterDS.ExportPDFSettingRow exportPDFSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3, bool applyStamps, Form form) { return default; }
         internal HtmlWindow FileErrorHandlingOption { get; set; }
-        internal static EventLoggingDS ValidateExportToPDFValuesUsingCurrentRevit(PlotterAndExporterDS.ExportPDFSettingRow currentExportPDFSettingRecordGuid, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions currentRevitPDM, DateTime now, object pathName, frmExportSettingsPDF value5, bool value6, out string viewSheetViewSetRangesError) { viewSheetViewSetRangesError = default; return default(EventLoggingDS); }
-        internal static EventLoggingDS ValidateSettings(PlotterAndExporterDS.ExportPDFSettingRow eprows, SettingsValidationMode settingsValidationMode, RevitDocumentFunctions revitDocumentFunctions, DateTime printTime, string domainInEmailAddress, Form form, bool readFromFileOnDisplay, out string errorSubject) { errorSubject = default; return default(EventLoggingDS); }
+        internal static EventLoggingDS ValidateExportToPDFValuesUsingCurrentRevit(PlotterAndExporterDS.ExportPDFSettingRow currentExportPDFSettingRecordGuid, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions currentRevitPDM, DateTime now, object pathName, frmExportSettingsPDF value5, bool value6, out string viewSheetViewSetRangesError) { viewSheetViewSetRangesError = default; return default; }
+        internal static EventLoggingDS ValidateSettings(PlotterAndExporterDS.ExportPDFSettingRow eprows, SettingsValidationMode settingsValidationMode, RevitDocumentFunctions revitDocumentFunctions, DateTime printTime, string domainInEmailAddress, Form form, bool readFromFileOnDisplay, out string errorSubject) { errorSubject = default; return default; }
     }
 }

@@ -20,14 +20,15 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
     // Members ExportPrinter's callers use that no piece declares, written from those calls.
     partial class ExportPrinter
     {
-        internal static EventLoggingDS Export(PlotterAndExporterDS.ExportPrinterSettingRow exportPrinterSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3, Form form) { return default(EventLoggingDS); }
-        internal static EventLoggingDS ValidateSettings(PlotterAndExporterDS.ExportPrinterSettingRow epr, SettingsValidationMode settingsValidationMode, RevitDocumentFunctions revitDocumentFunctions, DateTime printTime, string domainInEmailAddress, Form form, bool readFromFileOnDisplay, out string errorSubject) { errorSubject = default; return default(EventLoggingDS); }
-        internal static EventLoggingDS ValidateThePageStructure(PlotterAndExporterDS.ExportPrinterSettingRow m_exportGuid, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions m_docFunctions, DateTime now, object pathName, frmExportSettingsPrinter value5, bool value6, out string exampleFilePath) { exampleFilePath = default; return default(EventLoggingDS); }
+        internal static EventLoggingDS Export(PlotterAndExporterDS.ExportPrinterSettingRow exportPrinterSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3, Form form) { return default; }
+        internal static EventLoggingDS ValidateSettings(PlotterAndExporterDS.ExportPrinterSettingRow epr, SettingsValidationMode settingsValidationMode, RevitDocumentFunctions revitDocumentFunctions, DateTime printTime, string domainInEmailAddress, Form form, bool readFromFileOnDisplay, out string errorSubject) { errorSubject = default; return default; }
+        internal static EventLoggingDS ValidateThePageStructure(PlotterAndExporterDS.ExportPrinterSettingRow m_exportGuid, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions m_docFunctions, DateTime now, object pathName, frmExportSettingsPrinter value5, bool value6, out string exampleFilePath) { exampleFilePath = default; return default; }
     }
 }

@@ -20,14 +20,15 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
     // Members FileNamingParameterUtils's callers use that no piece declares, written from those calls.
     partial class FileNamingParameterUtils
     {
-        internal static List<FileNamingParameter> ConvertFromNamingParameterDS(NamingParameterDS selectedParameters) { return default(List<FileNamingParameter>); }
-        internal static NamingParameterDS ConvertToNamingParameterDS(List<FileNamingParameter> projectInformationParameters, bool value1, string value2, string value3) { return default(NamingParameterDS); }
+        internal static List<FileNamingParameter> ConvertFromNamingParameterDS(NamingParameterDS selectedParameters) { return default; }
+        internal static NamingParameterDS ConvertToNamingParameterDS(List<FileNamingParameter> projectInformationParameters, bool value1, string value2, string value3) { return default; }
         internal static string Value { get; set; }
     }
 }

@@ -20,6 +20,7 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 using TELBEZO.RET.PlotterAndExporterDataDALFile;
 using TELBEZO.RET.PlotterAndExporterDataFactory;
@@ -40,7 +41,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void ANLDLMJAHAJGEOBABPPFKOMAFIGNCDFAJFJL(List<UltraTreeNode> chosenNodes, List<UltraTreeNode> chosenFormats, bool value2) { }
         private void AddChildNodes(List<UltraTreeNode> lstToAdd, UltraTreeNode treeNode, bool value2) { }
         private void AddFilterNode(WildcardSearch wildcardSeriesFilter, bool value1) { }
-        private ExportFormat AddOrEditDialogTypeFromNodeText(string text) { return default(ExportFormat); }
+        private ExportFormat AddOrEditDialogTypeFromNodeText(string text) { return default; }
         private void AddViewNodes(List<UltraTreeNode> regularNodes, UltraTreeNode targetNode, bool value2, ExportFormat exportFormat) { }
         private void AddWildcardSearch(WildcardSearch copy) { }
         private void AddWildcardSearchNodes(List<UltraTreeNode> wildcardNodes, UltraTreeNode targetNode, bool value2) { }
@@ -76,14 +77,14 @@ namespace TELBEZO.RET.PlotterAndExporter
         private Label EHMDKMCODJHCNGDKEILLJKLDBBBGBAIHHPKL;
         private void EditSelectedFilter() { }
         private void EnableOrDisableMainForm() { }
-        private ExportFormat ExportFormatFromString(string text) { return default(ExportFormat); }
+        private ExportFormat ExportFormatFromString(string text) { return default; }
         private object ExportSelectedViewsOnly;
         private void ExtractIncludedFormatSettings(SelectedNodesCollection sourcenodecollection, UltraTreeNode tn, bool value2) { }
         private void ExtractWildcardSearch(SelectedNodesCollection sourcenodecollection, UltraTreeNode tn, bool value2) { }
         private Label FAOABDNNEKADPDADJNMLBAIFANFEFKDHGECM;
         private Label FDMNDIKDLMELBCOIBMEEDCGIHBCFJAAEMDMC;
         private Label FFMONOFIKMCBBAILGHPKIDPCIGKHPOMPCNEG;
-        private ExportFormat FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(string text) { return default(ExportFormat); }
+        private ExportFormat FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(string text) { return default; }
         private object FMLPNBLPMPLLIOEMHOKEOMBHFJCEHOBCDJIJ;
         private void FNEGGKEIDFCFDLNGHDJHNMGBCFJOHEFDGDFK(out bool success) { success = default; }
         private void FindNodeByKey(object resetSettings) { }
@@ -97,12 +98,12 @@ namespace TELBEZO.RET.PlotterAndExporter
         private Label GJBHNNLKHFKOLHDLDOGMKBIDNPDHOBBDNDFK;
         private Label GJCKDLGAHANFPLOIEKIPANFPLHKCNEOMJFJO;
         private void GPCHGCNCEMPACHDOOBDGECNCMHCBGMKIBKDE(MainForm value0, object value1) { }
-        private ExportFormat GetExportFormat(string text) { return default(ExportFormat); }
-        private object GetExportFormatFromText(string text) { return default(object); }
-        private ExportFormat GetFormatFromFormatNodeName(string text) { return default(ExportFormat); }
-        private int GetPlotAndExportConfigRowCountFor(object auOldServerLastSelectedNodeIndex) { return default(int); }
-        private ExportFormat GetPrintSetupNameForTreeNode(string text) { return default(ExportFormat); }
-        private UltraTreeNode GetViewTypeNode(ViewType viewType) { return default(UltraTreeNode); }
+        private ExportFormat GetExportFormat(string text) { return default; }
+        private object GetExportFormatFromText(string text) { return default; }
+        private ExportFormat GetFormatFromFormatNodeName(string text) { return default; }
+        private int GetPlotAndExportConfigRowCountFor(object auOldServerLastSelectedNodeIndex) { return default; }
+        private ExportFormat GetPrintSetupNameForTreeNode(string text) { return default; }
+        private UltraTreeNode GetViewTypeNode(ViewType viewType) { return default; }
         private void HBLDLBFCBMEKJMEKNGOHGEJEFEOKPDMFHIDA(List<UltraTreeNode> treeNodes) { }
         private UltraTreeNode HDHLHOBBIJGFMLPIAELJPMHBKJLBKBLIJJGG;
         private void HFHDBMIGJJMPCPKPNLGHCIHOMFHIOPKAIJPD(object sender, EventArgs e) { }
@@ -116,9 +117,9 @@ namespace TELBEZO.RET.PlotterAndExporter
         private Label IKOEFAKDHPBDEENGOPDCPPEHJEAHNIAKOPAL;
         private Label IMFMHNOAPJLCDCIBAMIHODBCBCGONJMKLFKP;
         private Label IOBBPJJOLPAIOEFDICCHMGNBCKLBCBIKEMGN;
-        private bool IsDesignOptionSelectionValid(bool value0) { return default(bool); }
+        private bool IsDesignOptionSelectionValid(bool value0) { return default; }
         private void IsFormatNode(UltraTreeNode treeNode) { }
-        private bool IsValidNode(UltraTreeNode node, bool value1) { return default(bool); }
+        private bool IsValidNode(UltraTreeNode node, bool value1) { return default; }
         private void JAAKNECGJAAKMGMKJIAMNFAHDFNAKCEJGIDG() { }
         private ListBox JHFLIHHHGJJBICEJPPCGFJDOAHMEGFAAMNNL;
         private PlotterAndExporterDS.PlotAndExportConfigRow JMSSuite;
@@ -136,9 +137,9 @@ namespace TELBEZO.RET.PlotterAndExporter
         private PlotterAndExporterDSFactory LLCKGAHPOJKGLLLEIFFOIOPBEENDDAHHBJDO;
         private void LoadScheduleSelection(out bool loaded) { loaded = default; }
         private void LoadSettingsFromFiles() { }
-        private EventLoggingDS MAGIFMMDAFEAJOAKDFMOGOFLHJAFNCILDLFM(List<UltraTreeNode> nodes, UltraTreeNode formatNode, bool value2) { return default(EventLoggingDS); }
+        private EventLoggingDS MAGIFMMDAFEAJOAKDFMOGOFLHJAFNCILDLFM(List<UltraTreeNode> nodes, UltraTreeNode formatNode, bool value2) { return default; }
         private Label MAKFFENIKONGELAHCMBKMLCIHIDJDMPDLMEC;
-        private EventLoggingDS MCCCFJHFJEPPMEFNMAPMALKLOLHGBBJKCLEP(List<UltraTreeNode> draggedNodes, UltraTreeNode targetNode, bool showErrors) { return default(EventLoggingDS); }
+        private EventLoggingDS MCCCFJHFJEPPMEFNMAPMALKLOLHGBBJKCLEP(List<UltraTreeNode> draggedNodes, UltraTreeNode targetNode, bool showErrors) { return default; }
         private void MDPPDNBHOMFBKDAEENACCPPFFMKBFPLOODPJ(bool value0) { }
         private Label MEDNAHPGHGGCBENDDHBFOFPIBINGMHOKMAMA;
         private Label MIFCNBIFCMGGDCLDNJFDLCGEOJDICGECNENJ;
@@ -172,11 +173,11 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void PPHCOEMKPFEHBGNINIPBKBOGBLKHMBCNBPLH() { }
         private Label PPHKEFLMENNIBJJCPLLPCEHBDNJIMCHDGKFN;
         private OpenFileDialog PPNACIIELHMFLAMKLHIDHNACBKGPFLHDDKPH;
-        private ExportFormat ParseExportFormat(string text) { return default(ExportFormat); }
+        private ExportFormat ParseExportFormat(string text) { return default; }
         private void PlotNode(UltraTreeNode selectedNode) { }
         private void Populate(UltraTreeNode value0) { }
         private void PopulateMyViewsTree() { }
-        private EventLoggingDS PopulateTreeView(object value0) { return default(EventLoggingDS); }
+        private EventLoggingDS PopulateTreeView(object value0) { return default; }
         private void PopulateWildcardSearches() { }
         private void Process() { }
         private void ProcessAllViews(List<UltraTreeNode> allViews, UltraTreeNode parentNode, bool value2, ExportFormat exportFormat) { }
@@ -188,7 +189,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void RefreshPlotTree() { }
         private void ReloadViewSheetTree(object value0) { }
         private ToolStripMenuItem RemoveFormatToolStrip;
-        private TELBEZO.RET.PlotterAndExporterData.PlotterAndExporterDS.PlotAndExportConfigRow ResetCurrentPlotAndExportConfigRow(ExportFormat format, Guid tag) { return default(object); }
+        private TELBEZO.RET.PlotterAndExporterData.PlotterAndExporterDS.PlotAndExportConfigRow ResetCurrentPlotAndExportConfigRow(ExportFormat format, Guid tag) { return default; }
         // The Revit view types the pieces compare view rows' stored types with (Revit's own values).
         private enum RevitViewType { Undefined = ViewType.Undefined, Schedule = ViewType.Schedule }
         private UltraTreeNode RootProjectNode;
@@ -213,7 +214,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void UpdateButtons() { }
         private void UpdateSaveButtonState() { }
         private void UpdateUIState() { }
-        private bool ViewNodeHasCategoryParent(UltraTreeNode node, bool value1) { return default(bool); }
+        private bool ViewNodeHasCategoryParent(UltraTreeNode node, bool value1) { return default; }
         private Label ViewTypeCache;
         // The stored view type of a sheet (a view row of type 6 is a sheet).
         private enum ViewTypeEnum { Sheet_6 = 6 }
@@ -265,7 +266,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         private object enableErrorLogsOnly;
         private object enableEventLogs;
         private object enableMessageLogsOnly;
-        private string getLastConfigPath() { return default(string); }
+        private string getLastConfigPath() { return default; }
         private void graphInit() { }
         private bool handleCheckEvents;
         private void loadConfig(bool value0, string lastConfigPath, bool value2, out bool loaded) { loaded = default; }
@@ -291,7 +292,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void newConfig(bool value0) { }
         private OpenFileDialog openConfigDialog;
         private ToolStripMenuItem plotThisFileScheduledToolStripMenuItem;
-        private UltraTreeNode printSetTree;
+        private Infragistics.Win.UltraWinTree.UltraTree printSetTree;
         private void processingInit() { }
         private int resetSettings;
         private object revitApplication_DialogBoxShowing;

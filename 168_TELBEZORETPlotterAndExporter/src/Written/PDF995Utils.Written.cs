@@ -20,14 +20,15 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
     // Members PDF995Utils's callers use that no piece declares, written from those calls.
     partial class PDF995Utils
     {
-        internal static string GetSettingsFileFilePath() { return default(string); }
-        internal static bool IsPDF995Printer(object printerName) { return default(bool); }
+        internal static string GetSettingsFileFilePath() { return default; }
+        internal static bool IsPDF995Printer(object printerName) { return default; }
         internal static void ValidatePDF995SettingsFile() { }
     }
 }

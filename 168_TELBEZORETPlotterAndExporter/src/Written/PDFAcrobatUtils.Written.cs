@@ -20,13 +20,14 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
     // Members PDFAcrobatUtils's callers use that no piece declares, written from those calls.
     partial class PDFAcrobatUtils
     {
-        internal static bool IsAdobeAcrobatPDFPrinter(object printerName) { return default(bool); }
+        internal static bool IsAdobeAcrobatPDFPrinter(object printerName) { return default; }
         internal void ReleaseBrokerAndPrintingGroup() { }
         internal void SetOutputFilePath(string autodeskTempExportFilePath) { }
     }

@@ -20,13 +20,14 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
     // Members PDFCTCPDFWriterUtils's callers use that no piece declares, written from those calls.
     partial class PDFCTCPDFWriterUtils
     {
-        internal static bool IsPDFTelbezoPDFWriterPrinter(object printerName) { return default(bool); }
+        internal static bool IsPDFTelbezoPDFWriterPrinter(object printerName) { return default; }
         internal static void SetThePrinterDefaultOutputFolderPathToNotUsedValue() { }
         internal static void SetThePrinterOutputFilePath(string autodeskTempExportFilePath) { }
     }

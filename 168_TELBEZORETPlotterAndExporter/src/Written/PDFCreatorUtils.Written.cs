@@ -20,6 +20,7 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
@@ -27,7 +28,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     partial class PDFCreatorUtils
     {
         internal void ClearPreparedMode(object printerName) { }
-        internal static bool IsPDFCreatorPrinter(object printerName) { return default(bool); }
+        internal static bool IsPDFCreatorPrinter(object printerName) { return default; }
         internal void PreparePortableMode(object printerName, string tempExportDirectory) { }
     }
 }

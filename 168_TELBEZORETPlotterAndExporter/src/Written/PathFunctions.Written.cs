@@ -20,13 +20,14 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
     // Members PathFunctions's callers use that no piece declares, written from those calls.
     partial class PathFunctions
     {
-        internal static string GetFixedPath(string propertyValue, string filePath, bool isTestRun, bool processingManual, DateTime processStart, string processName) { return default(string); }
+        internal static string GetFixedPath(string propertyValue, string filePath, bool isTestRun, bool processingManual, DateTime processStart, string processName) { return default; }
         internal static void GetFixedPathVerified(string propertyValue, string filePath, bool isTestRun, bool processingManual, DateTime processStart, string processName, bool isExportPath, out string validatedPath) { validatedPath = default; }
     }
 }

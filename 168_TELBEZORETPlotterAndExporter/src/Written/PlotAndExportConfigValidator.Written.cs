@@ -20,13 +20,14 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
     // Members PlotAndExportConfigValidator's callers use that no piece declares, written from those calls.
     partial class PlotAndExportConfigValidator
     {
-        internal static EventLoggingDS Validate(PlotterAndExporterDS.PlotAndExportConfigRow config, RevitDocumentFunctions revDocFnct, string toAllExport, SettingsValidationMode exportProcessing, bool value4, DateTime exportStartTime, bool diagnosticsOnly, Form form) { return default(EventLoggingDS); }
-        internal static EventLoggingDS ValidatePlotAndExportConfig(object value0, object value1, object pathName, SettingsValidationMode plotAndExportConfigValidation, bool value4, DateTime now, bool includeWarnings, MainForm value7) { return default(EventLoggingDS); }
+        internal static EventLoggingDS Validate(PlotterAndExporterDS.PlotAndExportConfigRow config, RevitDocumentFunctions revDocFnct, string toAllExport, SettingsValidationMode exportProcessing, bool value4, DateTime exportStartTime, bool diagnosticsOnly, Form form) { return default; }
+        internal static EventLoggingDS ValidatePlotAndExportConfig(object value0, object value1, object pathName, SettingsValidationMode plotAndExportConfigValidation, bool value4, DateTime now, bool includeWarnings, MainForm value7) { return default; }
     }
 }

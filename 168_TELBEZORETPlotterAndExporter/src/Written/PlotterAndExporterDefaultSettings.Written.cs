@@ -20,17 +20,18 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
     // Members PlotterAndExporterDefaultSettings's callers use that no piece declares, written from those calls.
     partial class PlotterAndExporterDefaultSettings
     {
-        internal PlotterAndExporterDefaultSettings CreateDefaultPlotterAndExporterDefaultSettingsInstance() { return default(PlotterAndExporterDefaultSettings); }
-        internal static string GetDefaultPlotAndExportFolderLocation() { return default(string); }
+        internal PlotterAndExporterDefaultSettings CreateDefaultPlotterAndExporterDefaultSettingsInstance() { return default; }
+        internal static string GetDefaultPlotAndExportFolderLocation() { return default; }
         internal void LoadPlotterAndExporterDefaultSettingsFromFile() { }
-        internal static PlotterAndExporterDefaultSettings LoadSettings(PlotterAndExporterDefaultSettings settings) { return default(PlotterAndExporterDefaultSettings); }
-            internal bool CanSave() { return default(bool); }
+        internal static PlotterAndExporterDefaultSettings LoadSettings(PlotterAndExporterDefaultSettings settings) { return default; }
+            internal bool CanSave() { return default; }
         internal string EmailFromAddress { get; set; }
         internal string EmailServer { get; set; }
         internal object EmailServerAuthPassword { get; set; }
@@ -38,7 +39,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal int EmailServerPort { get; set; }
         internal object EmailServerSendUsingSSL { get; set; }
         internal void Save() { }
-        internal EventLoggingDS ValidateData(bool value0) { return default(EventLoggingDS); }
-            internal bool AnySettingLoaded() { return default(bool); }
+        internal EventLoggingDS ValidateData(bool value0) { return default; }
+            internal bool AnySettingLoaded() { return default; }
     }
 }

@@ -20,30 +20,31 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
     // Members ProjectViewRowUtils's callers use that no piece declares, written from those calls.
     partial class ProjectViewRowUtils
     {
-        internal static bool AddToViewSet(DashboardDS.ProjectViewRow projectViewRow, ViewSet viewSet, List<View> views, object value3, bool value4, EventLoggingDSFunctions logFunctions, string moduleName) { return default(bool); }
-        internal static bool AddViewForProjectViewRow(DashboardDS.ProjectViewRow value0, ViewSet pFilterViewSet, List<View> pViews, object value3, bool value4, EventLoggingDSFunctions pEventLoggingDSFunctions, string pPosseCategory) { return default(bool); }
-        internal static bool AddViewToCollections(DashboardDS.ProjectViewRow existingProjectViewRow, ViewSet allViewsCombined, List<View> allViewsSeparate, object value3, bool value4, EventLoggingDSFunctions eventLoggingFunctions, string dashBoardElementName) { return default(bool); }
-        internal static bool AddViewToViewSetAndListIfNotAlreadyPresent(DashboardDS.ProjectViewRow projectViewRow, ViewSet viewSet, List<View> listOfRevitViews, object value3, bool value4, EventLoggingDSFunctions eventLog, string errorSource1) { return default(bool); }
-        internal static bool AreSheetsAndViewsFilteredOut(RevitDocumentFunctions revitDocFunctions, DashboardDS.ProjectViewRow projectViewRow, List<View> viewsCanBeExportedList) { return default(bool); }
-        internal static bool AssociateProjectViewRow(DashboardDS.ProjectViewRow currProjectViewRow, ViewSet viewSheets, List<View> viewSheetList, object value3, bool value4, EventLoggingDSFunctions eventLogger, string processName) { return default(bool); }
-        internal static bool DoesQualifyingViewsAlreadyContainViewDuringRunNow(RevitDocumentFunctions revitDocFuncs, DashboardDS.ProjectViewRow projectViewRow, List<View> qualifyingViews) { return default(bool); }
-        internal static IList<int> GetSheetNumberListForView(DashboardDS.ProjectViewRow projectViewRow, Document document, IList<Element> allSheets) { return default(IList<int>); }
-        internal static bool IMIIOJMJKOALEPBKEFPIIHAAFKEOGAGLMNAC(RevitDocumentFunctions documentFunctions, DashboardDS.ProjectViewRow projectViewRow, List<View> views) { return default(bool); }
-        internal static bool IsInvalidProjectViewRow(RevitDocumentFunctions rObject, DashboardDS.ProjectViewRow projectViewRow, List<View> listOfRevitViews) { return default(bool); }
-        internal static bool IsProjectViewRowAlreadyListed(RevitDocumentFunctions revitDocumentFunctions, DashboardDS.ProjectViewRow currProjectViewRow, List<View> viewSheetList) { return default(bool); }
-        internal static bool IsViewAlreadyInList(RevitDocumentFunctions revitDocumentFunctions, DashboardDS.ProjectViewRow viewRow, List<View> toPrint) { return default(bool); }
-        internal static bool IsViewExportable(DashboardDS.ProjectViewRow projectViewRow, ViewSet viewsCanBeExported, List<View> viewsCanBeExportedList, object value3, bool value4, EventLoggingDSFunctions returnLog, string callbackFileName) { return default(bool); }
-        internal static bool IsViewInCollection(RevitDocumentFunctions revDocFunctions, DashboardDS.ProjectViewRow existingProjectViewRow, List<View> allViewsSeparate) { return default(bool); }
-        internal static bool IsViewInList(RevitDocumentFunctions documentFunctions, DashboardDS.ProjectViewRow projectViewRow, List<View> views) { return default(bool); }
-        internal static bool JBIGKBMKMJNOJOLLHOEHMHLNBCMPENKNNEHN(DashboardDS.ProjectViewRow projectViewRow, ViewSet viewSet, List<View> views, object value3, bool value4, EventLoggingDSFunctions eventLogging, string eventSource) { return default(bool); }
-        internal static bool TryAddViewToPrintIfMeetCriterias(DashboardDS.ProjectViewRow viewRow, ViewSet viewsToSheetPrint, List<View> toPrint, object value3, bool value4, EventLoggingDSFunctions eventLoggingDSFunctions, string logSrc) { return default(bool); }
-        internal static bool TryGetInfoAndAddToViewSetOrQualifyingViewsDuringRunNow(DashboardDS.ProjectViewRow projectViewRow, ViewSet exportViewSet, List<View> qualifyingViews, object value3, bool value4, EventLoggingDSFunctions eventLoggingDSFunctions, string contextKey) { return default(bool); }
-        internal static bool ViewsContainProjectViewRow(RevitDocumentFunctions pOpenDocumentFunctions, DashboardDS.ProjectViewRow value1, List<View> pViews) { return default(bool); }
+        internal static bool AddToViewSet(DashboardDS.ProjectViewRow projectViewRow, ViewSet viewSet, List<View> views, object value3, bool value4, EventLoggingDSFunctions logFunctions, string moduleName) { return default; }
+        internal static bool AddViewForProjectViewRow(DashboardDS.ProjectViewRow value0, ViewSet pFilterViewSet, List<View> pViews, object value3, bool value4, EventLoggingDSFunctions pEventLoggingDSFunctions, string pPosseCategory) { return default; }
+        internal static bool AddViewToCollections(DashboardDS.ProjectViewRow existingProjectViewRow, ViewSet allViewsCombined, List<View> allViewsSeparate, object value3, bool value4, EventLoggingDSFunctions eventLoggingFunctions, string dashBoardElementName) { return default; }
+        internal static bool AddViewToViewSetAndListIfNotAlreadyPresent(DashboardDS.ProjectViewRow projectViewRow, ViewSet viewSet, List<View> listOfRevitViews, object value3, bool value4, EventLoggingDSFunctions eventLog, string errorSource1) { return default; }
+        internal static bool AreSheetsAndViewsFilteredOut(RevitDocumentFunctions revitDocFunctions, DashboardDS.ProjectViewRow projectViewRow, List<View> viewsCanBeExportedList) { return default; }
+        internal static bool AssociateProjectViewRow(DashboardDS.ProjectViewRow currProjectViewRow, ViewSet viewSheets, List<View> viewSheetList, object value3, bool value4, EventLoggingDSFunctions eventLogger, string processName) { return default; }
+        internal static bool DoesQualifyingViewsAlreadyContainViewDuringRunNow(RevitDocumentFunctions revitDocFuncs, DashboardDS.ProjectViewRow projectViewRow, List<View> qualifyingViews) { return default; }
+        internal static IList<int> GetSheetNumberListForView(DashboardDS.ProjectViewRow projectViewRow, Document document, IList<Element> allSheets) { return default; }
+        internal static bool IMIIOJMJKOALEPBKEFPIIHAAFKEOGAGLMNAC(RevitDocumentFunctions documentFunctions, DashboardDS.ProjectViewRow projectViewRow, List<View> views) { return default; }
+        internal static bool IsInvalidProjectViewRow(RevitDocumentFunctions rObject, DashboardDS.ProjectViewRow projectViewRow, List<View> listOfRevitViews) { return default; }
+        internal static bool IsProjectViewRowAlreadyListed(RevitDocumentFunctions revitDocumentFunctions, DashboardDS.ProjectViewRow currProjectViewRow, List<View> viewSheetList) { return default; }
+        internal static bool IsViewAlreadyInList(RevitDocumentFunctions revitDocumentFunctions, DashboardDS.ProjectViewRow viewRow, List<View> toPrint) { return default; }
+        internal static bool IsViewExportable(DashboardDS.ProjectViewRow projectViewRow, ViewSet viewsCanBeExported, List<View> viewsCanBeExportedList, object value3, bool value4, EventLoggingDSFunctions returnLog, string callbackFileName) { return default; }
+        internal static bool IsViewInCollection(RevitDocumentFunctions revDocFunctions, DashboardDS.ProjectViewRow existingProjectViewRow, List<View> allViewsSeparate) { return default; }
+        internal static bool IsViewInList(RevitDocumentFunctions documentFunctions, DashboardDS.ProjectViewRow projectViewRow, List<View> views) { return default; }
+        internal static bool JBIGKBMKMJNOJOLLHOEHMHLNBCMPENKNNEHN(DashboardDS.ProjectViewRow projectViewRow, ViewSet viewSet, List<View> views, object value3, bool value4, EventLoggingDSFunctions eventLogging, string eventSource) { return default; }
+        internal static bool TryAddViewToPrintIfMeetCriterias(DashboardDS.ProjectViewRow viewRow, ViewSet viewsToSheetPrint, List<View> toPrint, object value3, bool value4, EventLoggingDSFunctions eventLoggingDSFunctions, string logSrc) { return default; }
+        internal static bool TryGetInfoAndAddToViewSetOrQualifyingViewsDuringRunNow(DashboardDS.ProjectViewRow projectViewRow, ViewSet exportViewSet, List<View> qualifyingViews, object value3, bool value4, EventLoggingDSFunctions eventLoggingDSFunctions, string contextKey) { return default; }
+        internal static bool ViewsContainProjectViewRow(RevitDocumentFunctions pOpenDocumentFunctions, DashboardDS.ProjectViewRow value1, List<View> pViews) { return default; }
     }
 }

@@ -20,16 +20,17 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
     // Members RegistryUtils's callers use that no piece declares, written from those calls.
     partial class RegistryUtils
     {
-        internal static string Cmn_GetRegString(string fullKeyPath) { return default(string); }
-        internal static string FindRegistryKeyPath(string nameOfExeFile) { return default(string); }
-        internal static object GetDriverName(string printerName) { return default(object); }
-        internal static string GetPrinterDriverVersion(object printerName) { return default(string); }
-        internal static string MKPJFEEGHALIJJIHGANIFMJEDAOMOMCIJAGA(string printerName) { return default(string); }
+        internal static string Cmn_GetRegString(string fullKeyPath) { return default; }
+        internal static string FindRegistryKeyPath(string nameOfExeFile) { return default; }
+        internal static object GetDriverName(string printerName) { return default; }
+        internal static string GetPrinterDriverVersion(object printerName) { return default; }
+        internal static string MKPJFEEGHALIJJIHGANIFMJEDAOMOMCIJAGA(string printerName) { return default; }
     }
 }

@@ -20,16 +20,17 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
     // Members RevisionUtils's callers use that no piece declares, written from those calls.
     partial class RevisionUtils
     {
-        internal static IList<Element> GetAllViewSheetsForDocument(Document document) { return default(IList<Element>); }
-        internal static object GetBaseDrawingAndScheduleRevisionIds(Document value0, string productionRevisionDescription, int scheduleSheetInstanceCount) { return default(object); }
-        internal static object GetRevisionClouds(Document value0) { return default(object); }
-        internal static IList<Element> GetRevisionElements(Document aDocument) { return default(IList<Element>); }
+        internal static IList<Element> GetAllViewSheetsForDocument(Document document) { return default; }
+        internal static object GetBaseDrawingAndScheduleRevisionIds(Document value0, string productionRevisionDescription, int scheduleSheetInstanceCount) { return default; }
+        internal static object GetRevisionClouds(Document value0) { return default; }
+        internal static IList<Element> GetRevisionElements(Document aDocument) { return default; }
         internal static void GetSheetViewportAndScheduleInstanceInfo(Document value0, out int viewportCount, out ElementId autoCalloutSheetNumberParamID, out int scheduleSheetInstanceCount, out ElementId autoCalloutDetailNumberParamID) { viewportCount = default; autoCalloutSheetNumberParamID = default; scheduleSheetInstanceCount = default; autoCalloutDetailNumberParamID = default; }
     }
 }

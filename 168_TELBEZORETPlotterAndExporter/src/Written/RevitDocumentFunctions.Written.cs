@@ -20,141 +20,142 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
     // Members RevitDocumentFunctions's callers use that no piece declares, written from those calls.
     partial class RevitDocumentFunctions
     {
-        internal object ActiveViewOrLeftmostViewOnActiveSheetOfActiveDocument() { return default(object); }
+        internal object ActiveViewOrLeftmostViewOnActiveSheetOfActiveDocument() { return default; }
         internal void AddCustomTextToFileNaming(List<FileNamingParameter> combinedFileNaming, object combinedFileNameCustomText1, object combinedFileNameCustomText2, string dateFormat) { }
         internal void AddCustomTextToFileNaming(List<FileNamingParameter> exportFileNaming, View itemView, string exportFileNameCustomText1, string exportFileNameCustomText2, string dateFormat) { }
         internal void AddInvalidFileNameParametersToListForCommonDisplay(object viewFileNamingParameterList, string currentDateFormat) { }
         internal void AddMissingFileNamingParametersIfNeeded(List<FileNamingParameter> exportDWFDWFxSettingsFileNamingParameters_View, string dateFormat) { }
         internal object AutoCalloutSheetNumberParamName { get; set; }
-        internal DashboardDS.ProjectViewRow BNJKKKIDPDLFLMPEKACFJACHIFOFNIJOLLGN(string name, ViewType viewType) { return default(DashboardDS.ProjectViewRow); }
+        internal DashboardDS.ProjectViewRow BNJKKKIDPDLFLMPEKACFJACHIFOFNIJOLLGN(string name, ViewType viewType) { return default; }
         internal object BaseDrawingElementIdParamName { get; set; }
         internal void BuildProgrammableFilename(List<FileNamingParameter> combinedFileNamingParameterList, string combinedFileNameCustomText1, string combinedFileNameCustomText2, string dateFormat) { }
         internal Document CurrentDoc { get; set; }
         internal object CurrentDocument { get; set; }
-        internal List<DashboardDS.ProjectViewRow> DAPBANNCOOCFLHCGCGJENKKOLDHLFLCHFOIP(ExportFormat revitExportFormat, string name, int? wildcardDiscipline, bool isWildcardCaseSensitive, bool value4, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value10) { return default(List<DashboardDS.ProjectViewRow>); }
+        internal List<DashboardDS.ProjectViewRow> DAPBANNCOOCFLHCGCGJENKKOLDHLFLCHFOIP(ExportFormat revitExportFormat, string name, int? wildcardDiscipline, bool isWildcardCaseSensitive, bool value4, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value10) { return default; }
         internal object DashboardDSParameterFiltering { get; set; }
         internal void DetermineCombinedParameterInformation(List<FileNamingParameter> generalParamsCombined, string m_DateFormat) { }
-        internal List<FileNamingParameter> DetermineFamilyTreeViewItems() { return default(List<FileNamingParameter>); }
-        internal Document Document() { return default(Document); }
-        internal bool DoesProjectInformationParameterExist(string parameterName) { return default(bool); }
-        internal bool DoesSheetParameterExist(string parameterName) { return default(bool); }
-        internal bool DoesViewParameterExist(string parameterName) { return default(bool); }
+        internal List<FileNamingParameter> DetermineFamilyTreeViewItems() { return default; }
+        internal Document Document() { return default; }
+        internal bool DoesProjectInformationParameterExist(string parameterName) { return default; }
+        internal bool DoesSheetParameterExist(string parameterName) { return default; }
+        internal bool DoesViewParameterExist(string parameterName) { return default; }
         internal void EvaluateFileNamingParameterValues(List<FileNamingParameter> value0, object combinedFileNameCustomText1, object combinedFileNameCustomText2, string dateFormat) { }
         internal void EvaluateFileNamingParameterValues(List<FileNamingParameter> value0, View value1, string value2, string value3, string dateFormat) { }
         internal void FillInActualParameterValues(List<FileNamingParameter> fileNamingParameters, object combinedFileNameCustomText1, object combinedFileNameCustomText2, string dateFormat) { }
         internal void FillInActualParameterValues(List<FileNamingParameter> fileNamingParametersForView, View viewToPrint, string viewNameCustomText1, string viewNameCustomText2, string dateFormat) { }
-        internal DashboardDS.ProjectViewRow FindDashboardViewRow(string name, ViewType viewType) { return default(DashboardDS.ProjectViewRow); }
-        internal DashboardDS.ProjectViewRow FindDashboardViewSheetRow(string name, string sheetNumber) { return default(DashboardDS.ProjectViewRow); }
-        internal DashboardDS.ProjectViewRow FindProjectViewRowByName(string name, string sheetNumber) { return default(DashboardDS.ProjectViewRow); }
-        internal List<DashboardDS.ProjectViewRow> FindProjectViewRowBySheetDocumentNameAndViewDisciplineAssociatedParameter(ExportFormat exportFormat, string name, int? wildcardViewDiscipline, bool isWildcardCaseSensitive, bool value4, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value10) { return default(List<DashboardDS.ProjectViewRow>); }
-        internal DashboardDS.ProjectViewRow FindProjectViewRowByViewNameAndViewType(string name, ViewType viewType) { return default(DashboardDS.ProjectViewRow); }
-        internal List<DashboardDS.ProjectViewRow> FindProjectViewRowByViewSetDocumentName(string name, ExportFormat exportFormat, out bool viewSheetSetFound) { viewSheetSetFound = default; return default(List<DashboardDS.ProjectViewRow>); }
-        internal List<DashboardDS.ProjectViewRow> FindProjectViewRowByViewTypeAndViewDisciplineAssociatedParameter(ExportFormat exportFormat, string name, int? wildcardViewType, int? wildcardViewDiscipline, bool isWildcardCaseSensitive, bool value5, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value11) { return default(List<DashboardDS.ProjectViewRow>); }
-        internal List<DashboardDS.ProjectViewRow> FindProjectViewRowsByViewSheetSetExportCriteria(string name, ExportFormat s_exportFormat, out bool viewSheetSetNameFound) { viewSheetSetNameFound = default; return default(List<DashboardDS.ProjectViewRow>); }
-        internal List<DashboardDS.ProjectViewRow> FindProjectViewRowsByWildcardExportCriteria(ExportFormat s_exportFormat, string name, int? viewTypeEnumValueNullable, int? viewDisciplineEnumValueNullable, bool isWildcardCaseSensitive, bool value5, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value11) { return default(List<DashboardDS.ProjectViewRow>); }
-        internal List<DashboardDS.ProjectViewRow> FindProjectViewSheetRowsByWildcardExportCriteria(ExportFormat s_exportFormat, string name, int? viewDisciplineEnumValueNullable, bool isWildcardCaseSensitive, bool value4, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value10) { return default(List<DashboardDS.ProjectViewRow>); }
-        internal DashboardDS.ProjectViewRow FindSheet(string name, string sheetNumber) { return default(DashboardDS.ProjectViewRow); }
-        internal List<DashboardDS.ProjectViewRow> FindSheetsByWildcard(ExportFormat exportFormat, string name, int? wildcardViewDiscipline, bool isWildcardCaseSensitive, bool value4, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value10) { return default(List<DashboardDS.ProjectViewRow>); }
-        internal DashboardDS.ProjectViewRow FindView(string name, ViewType viewType) { return default(DashboardDS.ProjectViewRow); }
-        internal List<DashboardDS.ProjectViewRow> FindViewsByWildcard(ExportFormat exportFormat, string name, int? wildcardViewType, int? wildcardViewDiscipline, bool isWildcardCaseSensitive, bool value5, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value11) { return default(List<DashboardDS.ProjectViewRow>); }
-        internal bool GIPINNADBBMDOKABNHGPBHBFKNPDHCPEILEI(string parameterName) { return default(bool); }
+        internal DashboardDS.ProjectViewRow FindDashboardViewRow(string name, ViewType viewType) { return default; }
+        internal DashboardDS.ProjectViewRow FindDashboardViewSheetRow(string name, string sheetNumber) { return default; }
+        internal DashboardDS.ProjectViewRow FindProjectViewRowByName(string name, string sheetNumber) { return default; }
+        internal List<DashboardDS.ProjectViewRow> FindProjectViewRowBySheetDocumentNameAndViewDisciplineAssociatedParameter(ExportFormat exportFormat, string name, int? wildcardViewDiscipline, bool isWildcardCaseSensitive, bool value4, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value10) { return default; }
+        internal DashboardDS.ProjectViewRow FindProjectViewRowByViewNameAndViewType(string name, ViewType viewType) { return default; }
+        internal List<DashboardDS.ProjectViewRow> FindProjectViewRowByViewSetDocumentName(string name, ExportFormat exportFormat, out bool viewSheetSetFound) { viewSheetSetFound = default; return default; }
+        internal List<DashboardDS.ProjectViewRow> FindProjectViewRowByViewTypeAndViewDisciplineAssociatedParameter(ExportFormat exportFormat, string name, int? wildcardViewType, int? wildcardViewDiscipline, bool isWildcardCaseSensitive, bool value5, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value11) { return default; }
+        internal List<DashboardDS.ProjectViewRow> FindProjectViewRowsByViewSheetSetExportCriteria(string name, ExportFormat s_exportFormat, out bool viewSheetSetNameFound) { viewSheetSetNameFound = default; return default; }
+        internal List<DashboardDS.ProjectViewRow> FindProjectViewRowsByWildcardExportCriteria(ExportFormat s_exportFormat, string name, int? viewTypeEnumValueNullable, int? viewDisciplineEnumValueNullable, bool isWildcardCaseSensitive, bool value5, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value11) { return default; }
+        internal List<DashboardDS.ProjectViewRow> FindProjectViewSheetRowsByWildcardExportCriteria(ExportFormat s_exportFormat, string name, int? viewDisciplineEnumValueNullable, bool isWildcardCaseSensitive, bool value4, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value10) { return default; }
+        internal DashboardDS.ProjectViewRow FindSheet(string name, string sheetNumber) { return default; }
+        internal List<DashboardDS.ProjectViewRow> FindSheetsByWildcard(ExportFormat exportFormat, string name, int? wildcardViewDiscipline, bool isWildcardCaseSensitive, bool value4, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value10) { return default; }
+        internal DashboardDS.ProjectViewRow FindView(string name, ViewType viewType) { return default; }
+        internal List<DashboardDS.ProjectViewRow> FindViewsByWildcard(ExportFormat exportFormat, string name, int? wildcardViewType, int? wildcardViewDiscipline, bool isWildcardCaseSensitive, bool value5, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value11) { return default; }
+        internal bool GIPINNADBBMDOKABNHGPBHBFKNPDHCPEILEI(string parameterName) { return default; }
         internal void GenerateExportViewFilename(List<FileNamingParameter> viewFileNamingParameterList, View viewCanBeExported, string viewFileNameCustomText1, string viewFileNameCustomText2, string dateFormat) { }
         internal void GenerateFileNameExamples(List<FileNamingParameter> alViewFileNameParams, string m_sLastUsedFileNameDateFormat) { }
-        internal Document GetActiveDocument() { return default(Document); }
-        internal List<FileNamingParameter> GetAllFileNameParameters(string m_dateFormat) { return default(List<FileNamingParameter>); }
-        internal List<FileNamingParameter> GetAllValueGenerators(string m_DateFormat) { return default(List<FileNamingParameter>); }
-        internal object GetAllViewSets() { return default(object); }
-        internal object GetAllViews() { return default(object); }
-        internal List<FileNamingParameter> GetAvailableExtraFileNamingParameters(string m_DateFormat) { return default(List<FileNamingParameter>); }
-        internal List<FileNamingParameter> GetAvailableSheetFileNamingParameters() { return default(List<FileNamingParameter>); }
-        internal DashboardDS GetAvailableSheetParameters() { return default(DashboardDS); }
-        internal List<FileNamingParameter> GetAvailableViewFileNamingParameters() { return default(List<FileNamingParameter>); }
-        internal DashboardDS GetAvailableViewParameters() { return default(DashboardDS); }
-        internal object GetCombinedFileNamingParameters() { return default(object); }
-        internal Document GetCurrentDashboardDocumentInfo() { return default(object); }
-        internal Document GetCurrentDocument() { return default(object); }
-        internal Document GetCurrentModelDocument() { return default(object); }
-        internal Document GetCurrentRevitDocument() { return default(object); }
-        internal object GetCurrentRevitDocumentPath() { return default(object); }
-        internal object GetCurrentRevitDocumentTitle() { return default(object); }
-        internal Document GetDTManagerDocument() { return default(Document); }
-        internal List<FileNamingParameter> GetDefaultFileNamingParameters(string m_sLastUsedFileNameDateFormat) { return default(List<FileNamingParameter>); }
-        internal Document GetDocument() { return default(Document); }
-        internal object GetDocumentName() { return default(object); }
-        internal object GetExampleSheetData() { return default(object); }
-        internal object GetExampleViewData() { return default(object); }
-        internal List<FileNamingParameter> GetExportDWFDWFxSettingsFileNamingOptionsDefaultConfig(string dateFormat) { return default(List<FileNamingParameter>); }
-        internal object GetFileNamingParametersForPDF(string currentDateFormat) { return default(object); }
-        internal List<FileNamingParameter> GetFileNamingParametersFromFileName(string m_sDefaultExportTextFileNameWithoutExtension) { return default(List<FileNamingParameter>); }
-        internal object GetFilePath() { return default(object); }
-        internal List<FileNamingParameter> GetIFCViewDefaultFileNameParameters(string dateFormatString) { return default(List<FileNamingParameter>); }
-        internal List<FileNamingParameter> GetListOfFileNamingParameters(string m_dateTimeFormat) { return default(List<FileNamingParameter>); }
-        internal List<DashboardDS.ProjectViewRow> GetMatchingSheetRowsWithinList(ExportFormat m_CurrentFormat, string value1, int? value2, bool value3, bool value4, bool value5, string value6, bool value7, bool value8, ParameterFilteringSettingsForProjectsDS oParaFilt, object value10) { return default(List<DashboardDS.ProjectViewRow>); }
-        internal List<DashboardDS.ProjectViewRow> GetMatchingViewRowsWithinList(ExportFormat m_CurrentFormat, string value1, int? value2, int? value3, bool value4, bool value5, bool value6, string value7, bool value8, bool value9, ParameterFilteringSettingsForProjectsDS oParaFilt, object value11) { return default(List<DashboardDS.ProjectViewRow>); }
-        internal List<FileNamingParameter> GetProject() { return default(List<FileNamingParameter>); }
-        internal Document GetProjectUnits() { return default(Document); }
-        internal DashboardDS.ProjectViewRow GetProjectViewRow(string name, ViewType sheetNumber) { return default(DashboardDS.ProjectViewRow); }
-        internal DashboardDS.ProjectViewRow GetProjectViewRowByNameViewType(string name, ViewType t) { return default(DashboardDS.ProjectViewRow); }
-        internal DashboardDS.ProjectViewRow GetProjectViewRowBySheetNumberAndSheetTitle(string name, string sheetNumber) { return default(DashboardDS.ProjectViewRow); }
-        internal List<DashboardDS.ProjectViewRow> GetProjectViewRowsByWildcard_EffectiveSheetLoadedStatus(ExportFormat exportFormat, string name, int? wcViewDiscipline, bool isWildcardCaseSensitive, bool value4, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value10) { return default(List<DashboardDS.ProjectViewRow>); }
-        internal List<DashboardDS.ProjectViewRow> GetProjectViewRowsByWildcard_EffectiveSheetLoadedStatus(ExportFormat exportFormat, string name, int? wcViewType, int? wcViewDiscipline, bool isWildcardCaseSensitive, bool value5, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value11) { return default(List<DashboardDS.ProjectViewRow>); }
-        internal List<DashboardDS.ProjectViewRow> GetProjectViewRowsFormViewSheetSet(string name, ExportFormat thisExportFormat, out bool value2) { value2 = default; return default(List<DashboardDS.ProjectViewRow>); }
-        internal List<DashboardDS.ProjectViewRow> GetProjectViewRowsUsingWildcardForSheet(ExportFormat thisExportFormat, string name, int? value2, bool isWildcardCaseSensitive, bool value4, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value10) { return default(List<DashboardDS.ProjectViewRow>); }
-        internal List<DashboardDS.ProjectViewRow> GetProjectViewRowsUsingWildcardForViews(ExportFormat thisExportFormat, string name, int? value2, int? value3, bool isWildcardCaseSensitive, bool value5, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value11) { return default(List<DashboardDS.ProjectViewRow>); }
-        internal List<DashboardDS.ProjectViewRow> GetProjectViewRows_EffectiveSheetLoadedStatus_FromViewSheetSetName(string name, ExportFormat exportFormat, out bool viewSheetSetFound) { viewSheetSetFound = default; return default(List<DashboardDS.ProjectViewRow>); }
-        internal Document GetRevitDoc() { return default(Document); }
-        internal Document GetRevitDocument() { return default(Document); }
-        internal object GetSheetDocumentNames() { return default(object); }
-        internal static string GetSheetNumberAndNameForDisplay(DashboardDS.ProjectViewRow projectViewRow) { return default(string); }
-        internal List<DashboardDS.ProjectViewRow> GetSheetsByWildcard(ExportFormat value0, string name, int? viewDisciplineLocal, bool isWildcardCaseSensitive, bool value4, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value10) { return default(List<DashboardDS.ProjectViewRow>); }
-        internal DashboardDS.ProjectViewRow GetSingleSheet(string name, string sheetNumber) { return default(DashboardDS.ProjectViewRow); }
-        internal DashboardDS.ProjectViewRow GetSingleViewByName(string name, ViewType viewType) { return default(DashboardDS.ProjectViewRow); }
-        internal object GetViewDocumentNames() { return default(object); }
-        internal List<FileNamingParameter> GetViewFileNameParameters(string m_exampleDateFormat) { return default(List<FileNamingParameter>); }
-        internal object GetViewFileNamingParameters() { return default(object); }
-        internal DashboardDS.ProjectViewRow GetViewFromDocumentAsDashboardProjectViewRow(string name, ViewType viewTypeValue) { return default(DashboardDS.ProjectViewRow); }
-        internal DashboardDS.ProjectViewRow GetViewRow(string name, ViewType viewType) { return default(DashboardDS.ProjectViewRow); }
-        internal DashboardDS.ProjectViewRow GetViewSheetFromDocumentAsDashboardProjectViewRow(string name, string sheetNumber) { return default(DashboardDS.ProjectViewRow); }
-        internal DashboardDS.ProjectViewRow GetViewSheetRow(string name, string sheetNumber) { return default(DashboardDS.ProjectViewRow); }
-        internal List<DashboardDS.ProjectViewRow> GetViewSheetRowsFilteredByNameWildcardAndSheetDisciplineWithRevisionFiltering(ExportFormat exportFormat, string name, int? filterViewDiscipline, bool isWildcardCaseSensitive, bool value4, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value10) { return default(List<DashboardDS.ProjectViewRow>); }
-        internal List<DashboardDS.ProjectViewRow> GetViewSheetRowsFilteredByNameWildcardWithRevisionFiltering(ExportFormat exportFormat, string name, int? filterViewType, int? filterViewDiscipline, bool isWildcardCaseSensitive, bool value5, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value11) { return default(List<DashboardDS.ProjectViewRow>); }
-        internal List<DashboardDS.ProjectViewRow> GetViewSheetRowsInNamedViewSheetSet(string name, ExportFormat exportFormat, out bool exists) { exists = default; return default(List<DashboardDS.ProjectViewRow>); }
-        internal List<DashboardDS.ProjectViewRow> GetViewSheetSetFromDocumentAsDashboardProjectViewRows(string name, ExportFormat exportDGNExportFormat, out bool qualifiesViaRules) { qualifiesViaRules = default; return default(List<DashboardDS.ProjectViewRow>); }
-        internal List<DashboardDS.ProjectViewRow> GetViewSheetSetViews(string name, ExportFormat? value1, out bool isValidViewSheetSet) { isValidViewSheetSet = default; return default(List<DashboardDS.ProjectViewRow>); }
-        internal List<DashboardDS.ProjectViewRow> GetViewSheetsFromDocumentAsDashboardProjectViewRows(ExportFormat exportDGNExportFormat, string name, int? viewDisciplineRowIDValue, bool isWildcardCaseSensitive, bool value4, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value10) { return default(List<DashboardDS.ProjectViewRow>); }
-        internal List<DashboardDS.ProjectViewRow> GetViewsFromDocumentAsDashboardProjectViewRows(ExportFormat exportDGNExportFormat, string name, int? viewTypeRowIDValue, int? viewDisciplineRowIDValue, bool isWildcardCaseSensitive, bool value5, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value11) { return default(List<DashboardDS.ProjectViewRow>); }
-        internal List<DashboardDS.ProjectViewRow> GetViewsSheetsByViewSheetSet(string name, ExportFormat value1, out bool viewSheetSetExists) { viewSheetSetExists = default; return default(List<DashboardDS.ProjectViewRow>); }
-        internal List<DashboardDS.ProjectViewRow> GetViewsSheetsByWildcard(ExportFormat value0, string name, int? viewTypeLocal, int? viewDisciplineLocal, bool isWildcardCaseSensitive, bool value5, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value11) { return default(List<DashboardDS.ProjectViewRow>); }
-        internal bool IsAvailableParameter(string parameterName) { return default(bool); }
-        internal bool IsAvailableProjectInformationParameter(string parameterName) { return default(bool); }
-        internal bool IsAvailableSheetParameter(string parameterName) { return default(bool); }
-        internal bool IsParameterInRevitDBViewsAndSheetsApplicableforSheets(string parameterName) { return default(bool); }
-        internal bool IsParameterInRevitDBViewsAndSheetsApplicableforViews(string parameterName) { return default(bool); }
-        internal bool IsProjectInformationParameter(string parameterName) { return default(bool); }
-        internal bool IsProjectInformationParameterName(string parameterName) { return default(bool); }
-        internal bool IsThereAnyProjectInformationParameterWithValue(string parameterName) { return default(bool); }
-        internal bool IsViewParameter(string parameterName) { return default(bool); }
-        internal bool JEHIFILBDNBEBKELMEKCHMCHNDEOFHLJBFFG(string parameterName) { return default(bool); }
-        internal List<DashboardDS.ProjectViewRow> KIPDGPHNJLCEMPMMAJKBDKJOCDNPCOJGLDGK(ExportFormat revitExportFormat, string name, int? wildcardViewType, int? wildcardDiscipline, bool isWildcardCaseSensitive, bool value5, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value11) { return default(List<DashboardDS.ProjectViewRow>); }
-        internal Document KMPDGLFNIACLDIAPPPJNIPLMABAOIEBONCKN() { return default(Document); }
+        internal Document GetActiveDocument() { return default; }
+        internal List<FileNamingParameter> GetAllFileNameParameters(string m_dateFormat) { return default; }
+        internal List<FileNamingParameter> GetAllValueGenerators(string m_DateFormat) { return default; }
+        internal object GetAllViewSets() { return default; }
+        internal object GetAllViews() { return default; }
+        internal List<FileNamingParameter> GetAvailableExtraFileNamingParameters(string m_DateFormat) { return default; }
+        internal List<FileNamingParameter> GetAvailableSheetFileNamingParameters() { return default; }
+        internal DashboardDS GetAvailableSheetParameters() { return default; }
+        internal List<FileNamingParameter> GetAvailableViewFileNamingParameters() { return default; }
+        internal DashboardDS GetAvailableViewParameters() { return default; }
+        internal object GetCombinedFileNamingParameters() { return default; }
+        internal Document GetCurrentDashboardDocumentInfo() { return default; }
+        internal Document GetCurrentDocument() { return default; }
+        internal Document GetCurrentModelDocument() { return default; }
+        internal Document GetCurrentRevitDocument() { return default; }
+        internal object GetCurrentRevitDocumentPath() { return default; }
+        internal object GetCurrentRevitDocumentTitle() { return default; }
+        internal Document GetDTManagerDocument() { return default; }
+        internal List<FileNamingParameter> GetDefaultFileNamingParameters(string m_sLastUsedFileNameDateFormat) { return default; }
+        internal Document GetDocument() { return default; }
+        internal object GetDocumentName() { return default; }
+        internal object GetExampleSheetData() { return default; }
+        internal object GetExampleViewData() { return default; }
+        internal List<FileNamingParameter> GetExportDWFDWFxSettingsFileNamingOptionsDefaultConfig(string dateFormat) { return default; }
+        internal object GetFileNamingParametersForPDF(string currentDateFormat) { return default; }
+        internal List<FileNamingParameter> GetFileNamingParametersFromFileName(string m_sDefaultExportTextFileNameWithoutExtension) { return default; }
+        internal object GetFilePath() { return default; }
+        internal List<FileNamingParameter> GetIFCViewDefaultFileNameParameters(string dateFormatString) { return default; }
+        internal List<FileNamingParameter> GetListOfFileNamingParameters(string m_dateTimeFormat) { return default; }
+        internal List<DashboardDS.ProjectViewRow> GetMatchingSheetRowsWithinList(ExportFormat m_CurrentFormat, string value1, int? value2, bool value3, bool value4, bool value5, string value6, bool value7, bool value8, ParameterFilteringSettingsForProjectsDS oParaFilt, object value10) { return default; }
+        internal List<DashboardDS.ProjectViewRow> GetMatchingViewRowsWithinList(ExportFormat m_CurrentFormat, string value1, int? value2, int? value3, bool value4, bool value5, bool value6, string value7, bool value8, bool value9, ParameterFilteringSettingsForProjectsDS oParaFilt, object value11) { return default; }
+        internal List<FileNamingParameter> GetProject() { return default; }
+        internal Document GetProjectUnits() { return default; }
+        internal DashboardDS.ProjectViewRow GetProjectViewRow(string name, ViewType sheetNumber) { return default; }
+        internal DashboardDS.ProjectViewRow GetProjectViewRowByNameViewType(string name, ViewType t) { return default; }
+        internal DashboardDS.ProjectViewRow GetProjectViewRowBySheetNumberAndSheetTitle(string name, string sheetNumber) { return default; }
+        internal List<DashboardDS.ProjectViewRow> GetProjectViewRowsByWildcard_EffectiveSheetLoadedStatus(ExportFormat exportFormat, string name, int? wcViewDiscipline, bool isWildcardCaseSensitive, bool value4, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value10) { return default; }
+        internal List<DashboardDS.ProjectViewRow> GetProjectViewRowsByWildcard_EffectiveSheetLoadedStatus(ExportFormat exportFormat, string name, int? wcViewType, int? wcViewDiscipline, bool isWildcardCaseSensitive, bool value5, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value11) { return default; }
+        internal List<DashboardDS.ProjectViewRow> GetProjectViewRowsFormViewSheetSet(string name, ExportFormat thisExportFormat, out bool value2) { value2 = default; return default; }
+        internal List<DashboardDS.ProjectViewRow> GetProjectViewRowsUsingWildcardForSheet(ExportFormat thisExportFormat, string name, int? value2, bool isWildcardCaseSensitive, bool value4, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value10) { return default; }
+        internal List<DashboardDS.ProjectViewRow> GetProjectViewRowsUsingWildcardForViews(ExportFormat thisExportFormat, string name, int? value2, int? value3, bool isWildcardCaseSensitive, bool value5, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value11) { return default; }
+        internal List<DashboardDS.ProjectViewRow> GetProjectViewRows_EffectiveSheetLoadedStatus_FromViewSheetSetName(string name, ExportFormat exportFormat, out bool viewSheetSetFound) { viewSheetSetFound = default; return default; }
+        internal Document GetRevitDoc() { return default; }
+        internal Document GetRevitDocument() { return default; }
+        internal object GetSheetDocumentNames() { return default; }
+        internal static string GetSheetNumberAndNameForDisplay(DashboardDS.ProjectViewRow projectViewRow) { return default; }
+        internal List<DashboardDS.ProjectViewRow> GetSheetsByWildcard(ExportFormat value0, string name, int? viewDisciplineLocal, bool isWildcardCaseSensitive, bool value4, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value10) { return default; }
+        internal DashboardDS.ProjectViewRow GetSingleSheet(string name, string sheetNumber) { return default; }
+        internal DashboardDS.ProjectViewRow GetSingleViewByName(string name, ViewType viewType) { return default; }
+        internal object GetViewDocumentNames() { return default; }
+        internal List<FileNamingParameter> GetViewFileNameParameters(string m_exampleDateFormat) { return default; }
+        internal object GetViewFileNamingParameters() { return default; }
+        internal DashboardDS.ProjectViewRow GetViewFromDocumentAsDashboardProjectViewRow(string name, ViewType viewTypeValue) { return default; }
+        internal DashboardDS.ProjectViewRow GetViewRow(string name, ViewType viewType) { return default; }
+        internal DashboardDS.ProjectViewRow GetViewSheetFromDocumentAsDashboardProjectViewRow(string name, string sheetNumber) { return default; }
+        internal DashboardDS.ProjectViewRow GetViewSheetRow(string name, string sheetNumber) { return default; }
+        internal List<DashboardDS.ProjectViewRow> GetViewSheetRowsFilteredByNameWildcardAndSheetDisciplineWithRevisionFiltering(ExportFormat exportFormat, string name, int? filterViewDiscipline, bool isWildcardCaseSensitive, bool value4, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value10) { return default; }
+        internal List<DashboardDS.ProjectViewRow> GetViewSheetRowsFilteredByNameWildcardWithRevisionFiltering(ExportFormat exportFormat, string name, int? filterViewType, int? filterViewDiscipline, bool isWildcardCaseSensitive, bool value5, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value11) { return default; }
+        internal List<DashboardDS.ProjectViewRow> GetViewSheetRowsInNamedViewSheetSet(string name, ExportFormat exportFormat, out bool exists) { exists = default; return default; }
+        internal List<DashboardDS.ProjectViewRow> GetViewSheetSetFromDocumentAsDashboardProjectViewRows(string name, ExportFormat exportDGNExportFormat, out bool qualifiesViaRules) { qualifiesViaRules = default; return default; }
+        internal List<DashboardDS.ProjectViewRow> GetViewSheetSetViews(string name, ExportFormat? value1, out bool isValidViewSheetSet) { isValidViewSheetSet = default; return default; }
+        internal List<DashboardDS.ProjectViewRow> GetViewSheetsFromDocumentAsDashboardProjectViewRows(ExportFormat exportDGNExportFormat, string name, int? viewDisciplineRowIDValue, bool isWildcardCaseSensitive, bool value4, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value10) { return default; }
+        internal List<DashboardDS.ProjectViewRow> GetViewsFromDocumentAsDashboardProjectViewRows(ExportFormat exportDGNExportFormat, string name, int? viewTypeRowIDValue, int? viewDisciplineRowIDValue, bool isWildcardCaseSensitive, bool value5, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value11) { return default; }
+        internal List<DashboardDS.ProjectViewRow> GetViewsSheetsByViewSheetSet(string name, ExportFormat value1, out bool viewSheetSetExists) { viewSheetSetExists = default; return default; }
+        internal List<DashboardDS.ProjectViewRow> GetViewsSheetsByWildcard(ExportFormat value0, string name, int? viewTypeLocal, int? viewDisciplineLocal, bool isWildcardCaseSensitive, bool value5, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value11) { return default; }
+        internal bool IsAvailableParameter(string parameterName) { return default; }
+        internal bool IsAvailableProjectInformationParameter(string parameterName) { return default; }
+        internal bool IsAvailableSheetParameter(string parameterName) { return default; }
+        internal bool IsParameterInRevitDBViewsAndSheetsApplicableforSheets(string parameterName) { return default; }
+        internal bool IsParameterInRevitDBViewsAndSheetsApplicableforViews(string parameterName) { return default; }
+        internal bool IsProjectInformationParameter(string parameterName) { return default; }
+        internal bool IsProjectInformationParameterName(string parameterName) { return default; }
+        internal bool IsThereAnyProjectInformationParameterWithValue(string parameterName) { return default; }
+        internal bool IsViewParameter(string parameterName) { return default; }
+        internal bool JEHIFILBDNBEBKELMEKCHMCHNDEOFHLJBFFG(string parameterName) { return default; }
+        internal List<DashboardDS.ProjectViewRow> KIPDGPHNJLCEMPMMAJKBDKJOCDNPCOJGLDGK(ExportFormat revitExportFormat, string name, int? wildcardViewType, int? wildcardDiscipline, bool isWildcardCaseSensitive, bool value5, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value11) { return default; }
+        internal Document KMPDGLFNIACLDIAPPPJNIPLMABAOIEBONCKN() { return default; }
         internal void LFMBDDNOIICMAAKFNEPJNELBAEANBPKHPOPO(List<FileNamingParameter> namingParameters, View view, string customText1, string customText2, string dateFormat) { }
-        internal DashboardDS.ProjectViewRow LGGDAIFJJLMCOKGDCDPEPEMLGBLFJOFADHNM(string name, string sheetNumber) { return default(DashboardDS.ProjectViewRow); }
-        internal static object LPOIIMFBOMFONBGKDGFAIEHLKJBPBBKLKDKJ(DashboardDS.ProjectViewRow viewRowForDraggingView) { return default(object); }
-        internal bool MLIJDEDEPDLBHPDIBGDBPBILBJGFBFCBBHJO(string parameterName) { return default(bool); }
+        internal DashboardDS.ProjectViewRow LGGDAIFJJLMCOKGDCDPEPEMLGBLFJOFADHNM(string name, string sheetNumber) { return default; }
+        internal static object LPOIIMFBOMFONBGKDGFAIEHLKJBPBBKLKDKJ(DashboardDS.ProjectViewRow viewRowForDraggingView) { return default; }
+        internal bool MLIJDEDEPDLBHPDIBGDBPBILBJGFBFCBBHJO(string parameterName) { return default; }
         internal void MergeUnsavedParameterValues(List<FileNamingParameter> viewFilenameParameters, string m_dateFormat) { }
-        internal List<DashboardDS.ProjectViewRow> NMACNDCOMKJGELFGIMNMIMLNDCKMLBJBCIMA(string name, ExportFormat revitExportFormat, out bool viewSheetSetFound) { viewSheetSetFound = default; return default(List<DashboardDS.ProjectViewRow>); }
-        internal bool NamingParameterContainedInParameterList(string parameterName) { return default(bool); }
-        internal bool NamingParameterContainedInProjectInformationParameterList(string parameterName) { return default(bool); }
+        internal List<DashboardDS.ProjectViewRow> NMACNDCOMKJGELFGIMNMIMLNDCKMLBJBCIMA(string name, ExportFormat revitExportFormat, out bool viewSheetSetFound) { viewSheetSetFound = default; return default; }
+        internal bool NamingParameterContainedInParameterList(string parameterName) { return default; }
+        internal bool NamingParameterContainedInProjectInformationParameterList(string parameterName) { return default; }
         internal void PopulateProjectFileNamingParameters(List<FileNamingParameter> combinedFileNamingParameters, string combinedFileNameCustomText1, string combinedFileNameCustomText2, string dateFormat) { }
         internal void PopulateViewFileNamingParameters(List<FileNamingParameter> viewFileNamingParameters, View view, string customText1, string customText2, string dateFormat) { }
-        internal bool ProjectInformationParameterExists(string parameterName) { return default(bool); }
-        internal bool ProjectInformationParameterHasValue(string parameterName) { return default(bool); }
+        internal bool ProjectInformationParameterExists(string parameterName) { return default; }
+        internal bool ProjectInformationParameterHasValue(string parameterName) { return default; }
         internal void RefreshFileNamingParameters(List<FileNamingParameter> viewFileNamingParameters, string m_DateFormat) { }
         internal void RemoveAllParametersWhoColUsedInExportOverride(List<FileNamingParameter> relevantViewParams, string m_exampleDateFormat) { }
         internal void RemoveDisallowedFileNamingParametersFromList(List<FileNamingParameter> viewParameterSequenceInFileName, string m_dateTimeFormat) { }
@@ -165,16 +166,16 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal void SetExportFileNamingParameterValues(List<FileNamingParameter> fileNamingParameters, View myView, string fileNamingTextA, string fileNamingTextB, string dateFormat) { }
         internal void SetFileNamingParameterValues(List<FileNamingParameter> fileNamingParameters, View currentView, string customText1, string customText2, string dateFormat) { }
         internal void SetModelCompareExportFileNameSettings(List<FileNamingParameter> exportFileNamingParameters, string combinedFileNameCustomText1, string combinedFileNameCustomText2, string dateFormat) { }
-        internal bool SheetParameterExists(string parameterName) { return default(bool); }
-        internal Document SudRevitDocument() { return default(object); }
+        internal bool SheetParameterExists(string parameterName) { return default; }
+        internal Document SudRevitDocument() { return default; }
         internal void TDSUpdateListOfIndividualSourceFileNames(List<FileNamingParameter> viewTipFileNamingParameters, string dateFormatString) { }
         internal void UpdateWithProjectInformationAndRevitLevelAndRevitGridParameterValues(List<FileNamingParameter> exportPdfCombinedParameters, object combinedFileNameCustomText1, object combinedFileNameCustomText2, string dateFormat) { }
         internal void UpdateWithProjectInformationAndRevitLevelAndRevitGridParameterValues(List<FileNamingParameter> exportPdfParameters, View viewToPrint, string exportPdfCustomText1, string exportPdfCustomText2, string dateFormat) { }
-        internal bool ValidateParameterName(string parameterName) { return default(bool); }
-        internal bool ValidateSheetParameterName(string parameterName) { return default(bool); }
-        internal bool ViewParameterExists(string parameterName) { return default(bool); }
-            internal object DANAONGPNCCODMJJFHNGLNLOMCIGCICKLNII() { return default(object); }
-        internal object DHCNKBHJGNCPAOJFDGCGGICHDFJLHGLGFAKB() { return default(object); }
-        internal string FMAJGPJEEAPHNKFFBJNJMBLDAKCMPJDCMBFO(object viewRow) { return default(string); }
+        internal bool ValidateParameterName(string parameterName) { return default; }
+        internal bool ValidateSheetParameterName(string parameterName) { return default; }
+        internal bool ViewParameterExists(string parameterName) { return default; }
+            internal object DANAONGPNCCODMJJFHNGLNLOMCIGCICKLNII() { return default; }
+        internal object DHCNKBHJGNCPAOJFDGCGGICHDFJLHGLGFAKB() { return default; }
+        internal string FMAJGPJEEAPHNKFFBJNJMBLDAKCMPJDCMBFO(object viewRow) { return default; }
     }
 }

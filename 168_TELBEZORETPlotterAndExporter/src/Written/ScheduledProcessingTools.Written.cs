@@ -20,15 +20,16 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
     // Members ScheduledProcessingTools's callers use that no piece declares, written from those calls.
     partial class ScheduledProcessingTools
     {
-        internal static EventLoggingDS GetWorkToDo(int nRevitFileVersion, out bool toDo, out RevitAddInWorkToDoDS openRevitFilesDS, out PlotterAndExporterDS plotterAndExporterDS) { toDo = default; openRevitFilesDS = default; plotterAndExporterDS = default; return default(EventLoggingDS); }
-        internal static EventLoggingDS OpenRevitDocument(RevitAddInWorkToDoDS.WorkToDoRow workToDoRow, Application rev_app, out Document doc, out bool blnCloseDoc, out string strFile) { doc = default; blnCloseDoc = default; strFile = default; return default(EventLoggingDS); }
-        internal static bool RequestShutdown() { return default(bool); }
+        internal static EventLoggingDS GetWorkToDo(int nRevitFileVersion, out bool toDo, out RevitAddInWorkToDoDS openRevitFilesDS, out PlotterAndExporterDS plotterAndExporterDS) { toDo = default; openRevitFilesDS = default; plotterAndExporterDS = default; return default; }
+        internal static EventLoggingDS OpenRevitDocument(RevitAddInWorkToDoDS.WorkToDoRow workToDoRow, Application rev_app, out Document doc, out bool blnCloseDoc, out string strFile) { doc = default; blnCloseDoc = default; strFile = default; return default; }
+        internal static bool RequestShutdown() { return default; }
         internal static SimpleWorksetConfiguration SimpleWorksetConfiguration { get; set; }
     }
 }

@@ -26,7 +26,12 @@ namespace TELBEZO.RET.PlotterAndExporter
     internal static class ViewTypeTableExtensions
     {
         /// <summary>The dashboard's row of a Revit view type (the table keys its rows by the view type's value), or null.</summary>
-        internal static DashboardDS.ViewTypeRow FindByViewType(DashboardDS.ViewTypeDataTable table, ViewType viewType)
+        internal static DashboardDS.ViewTypeRow FindByViewType(this DashboardDS.ViewTypeDataTable table, int viewType)
+        {
+            return FindByViewType(table, (ViewType)viewType);
+        }
+
+        internal static DashboardDS.ViewTypeRow FindByViewType(this DashboardDS.ViewTypeDataTable table, ViewType viewType)
         {
             foreach (DashboardDS.ViewTypeRow row in table.Rows)
             {

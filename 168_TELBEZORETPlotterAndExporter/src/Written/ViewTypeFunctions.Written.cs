@@ -20,21 +20,22 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
     // Members ViewTypeFunctions's callers use that no piece declares, written from those calls.
     partial class ViewTypeFunctions
     {
-        internal static List<ViewType> GetRevitViewTypes(bool value0, bool value1) { return default(List<ViewType>); }
-        internal static object GetSortedViewTypes(bool value0) { return default(object); }
-        internal static List<ViewType> GetValidViewTypesForExportFormat(ExportFormat exportFormat, bool value1) { return default(List<ViewType>); }
-        internal static List<ViewType> GetViewTypes(ExportFormat format, bool value1) { return default(object); }
-        internal static List<ViewType> GetViewTypes(ExportFormat exportFormat, bool looksForSheets, bool value2) { return default(object); }
-        internal static List<ViewType> GetViewTypesList(ExportFormat thisExportFormat, bool value1) { return default(List<ViewType>); }
-        internal static List<ViewType> GetViewTypesToIncludeInList(ExportFormat m_CurrentFormat, bool value1, bool value2) { return default(List<ViewType>); }
-        internal static object HOPOPPELMALDNIPHDEDCHIPHPGMOFBJKFHJE(bool value0) { return default(object); }
-        internal static List<ViewType> HOPOPPELMALDNIPHDEDCHIPHPGMOFBJKFHJE(ExportFormat exportType, bool value1) { return default(List<ViewType>); }
-        internal static object MFKHMCPOKCDEGLLNLIGGELINFHCEPPEDALLG(object text, bool value1, bool value2) { return default(object); }
+        internal static List<ViewType> GetRevitViewTypes(bool value0, bool value1) { return default; }
+        internal static object GetSortedViewTypes(bool value0) { return default; }
+        internal static List<ViewType> GetValidViewTypesForExportFormat(ExportFormat exportFormat, bool value1) { return default; }
+        internal static List<ViewType> GetViewTypes(ExportFormat format, bool value1) { return default; }
+        internal static List<ViewType> GetViewTypes(ExportFormat exportFormat, bool looksForSheets, bool value2) { return default; }
+        internal static List<ViewType> GetViewTypesList(ExportFormat thisExportFormat, bool value1) { return default; }
+        internal static List<ViewType> GetViewTypesToIncludeInList(ExportFormat m_CurrentFormat, bool value1, bool value2) { return default; }
+        internal static object HOPOPPELMALDNIPHDEDCHIPHPGMOFBJKFHJE(bool value0) { return default; }
+        internal static List<ViewType> HOPOPPELMALDNIPHDEDCHIPHPGMOFBJKFHJE(ExportFormat exportType, bool value1) { return default; }
+        internal static object MFKHMCPOKCDEGLLNLIGGELINFHCEPPEDALLG(object text, bool value1, bool value2) { return default; }
     }
 }

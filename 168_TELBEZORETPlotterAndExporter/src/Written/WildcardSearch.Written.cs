@@ -20,12 +20,13 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
     // Members WildcardSearch's callers use that no piece declares, written from those calls.
     partial class WildcardSearch
     {
-        internal WildcardSearch CreateCopy() { return default(WildcardSearch); }
+        internal WildcardSearch CreateCopy() { return default; }
     }
 }

@@ -20,13 +20,14 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
     // Members WildcardSearchLibrary's callers use that no piece declares, written from those calls.
     partial class WildcardSearchLibrary
     {
-        internal static string GetDefaultLibraryFilePath() { return default(string); }
+        internal static string GetDefaultLibraryFilePath() { return default; }
             internal bool KDGEJNIKIDCPIJGABCHHCFLPDMNOJMDECHBL { get; set; }
     }
 }

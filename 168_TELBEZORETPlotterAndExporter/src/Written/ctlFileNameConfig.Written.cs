@@ -20,6 +20,7 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter.UserControls
 {
@@ -31,74 +32,74 @@ namespace TELBEZO.RET.PlotterAndExporter.UserControls
         internal string CombinedFileNameCustomText1 { get; set; }
         internal string CombinedFileNameCustomText2 { get; set; }
         internal string CombinedFileNameSeparator { get; set; }
-        internal List<FileNamingParameter> GetAllCombinedFileNameParameters() { return default(List<FileNamingParameter>); }
-        internal List<FileNamingParameter> GetAllSheetFileNameParameters() { return default(List<FileNamingParameter>); }
-        internal List<FileNamingParameter> GetAllViewFileNameParameters() { return default(List<FileNamingParameter>); }
-        internal bool GetAppendDateTimeToSheetName() { return default(bool); }
-        internal bool GetAppendDateTimeToViewName() { return default(bool); }
-        internal bool GetCombinedFileConfigAppendDateTime() { return default(bool); }
-        internal string GetCombinedFileConfigCustomText1() { return default(string); }
-        internal string GetCombinedFileConfigCustomText2() { return default(string); }
-        internal List<FileNamingParameter> GetCombinedFileConfigFileParameters() { return default(List<FileNamingParameter>); }
-        internal string GetCombinedFileConfigSeparator() { return default(string); }
-        internal bool GetCombinedFileNameAppendDateTime() { return default(bool); }
-        internal bool GetCombinedFileNameAppendDateTimeValue() { return default(object); }
-        internal string GetCombinedFileNameCustomText1() { return default(string); }
-        internal string GetCombinedFileNameCustomText1Value() { return default(object); }
-        internal string GetCombinedFileNameCustomText2() { return default(string); }
-        internal string GetCombinedFileNameCustomText2Value() { return default(object); }
-        internal List<TELBEZO.RET.PlotterAndExporterData.FileNamingParameter> GetCombinedFileNameParameterData() { return default(object); }
-        internal string GetCombinedFileNameSeparator() { return default(string); }
-        internal string GetCombinedFileNameSeparatorSelection() { return default(string); }
-        internal string GetCombinedFileNameSeparatorValue() { return default(object); }
-        internal string GetCombinedFileNameUserDefinedText1() { return default(string); }
-        internal string GetCombinedFileNameUserDefinedText2() { return default(string); }
-        internal List<FileNamingParameter> GetCombinedFileNamingParameters() { return default(List<FileNamingParameter>); }
-        internal List<FileNamingParameter> GetCombinedFilenameParameters() { return default(List<FileNamingParameter>); }
-        internal List<FileNamingParameter> GetEnteredCombinedParameters() { return default(List<FileNamingParameter>); }
-        internal string GetEnteredCustomText1() { return default(object); }
-        internal string GetEnteredCustomText1ForCombined() { return default(object); }
-        internal string GetEnteredCustomText2() { return default(object); }
-        internal string GetEnteredCustomText2ForCombined() { return default(object); }
-        internal List<FileNamingParameter> GetEnteredViewsParameters() { return default(List<FileNamingParameter>); }
-        internal string GetSelectedSeparator() { return default(object); }
-        internal string GetSelectedSeparatorForCombined() { return default(object); }
-        internal string GetSelectedSheetCustomText1() { return default(string); }
-        internal string GetSelectedSheetCustomText2() { return default(string); }
-        internal string GetSelectedSheetSeparator() { return default(string); }
-        internal bool GetSelectedSubFolderNameDateTimeAppendPosition() { return default(object); }
-        internal bool GetSelectedSubFolderNameDateTimeAppendPositionForCombined() { return default(object); }
-        internal string GetSelectedViewCustomText1() { return default(string); }
-        internal string GetSelectedViewCustomText2() { return default(string); }
-        internal string GetSelectedViewSeparator() { return default(string); }
-        internal bool GetSheetFileNameAppendDateTime() { return default(object); }
-        internal bool GetSheetFileNameAppendDateTimeValue() { return default(object); }
-        internal string GetSheetFileNameCustomText1() { return default(object); }
-        internal string GetSheetFileNameCustomText1Value() { return default(object); }
-        internal string GetSheetFileNameCustomText2() { return default(object); }
-        internal string GetSheetFileNameCustomText2Value() { return default(object); }
-        internal List<FileNamingParameter> GetSheetFileNameNamingParameterSequence() { return default(List<FileNamingParameter>); }
-        internal List<TELBEZO.RET.PlotterAndExporterData.FileNamingParameter> GetSheetFileNameParameterData() { return default(object); }
-        internal List<FileNamingParameter> GetSheetFileNameParameters() { return default(List<FileNamingParameter>); }
-        internal string GetSheetFileNameSeparator() { return default(object); }
-        internal string GetSheetFileNameSeparatorValue() { return default(object); }
-        internal List<TELBEZO.RET.PlotterAndExporterData.FileNamingParameter> GetSheetFileNamingParameters() { return default(object); }
-        internal bool GetViewFileNameAppendDateTime() { return default(bool); }
-        internal bool GetViewFileNameAppendDateTimeValue() { return default(object); }
-        internal string GetViewFileNameCustomText1() { return default(string); }
-        internal string GetViewFileNameCustomText1Value() { return default(object); }
-        internal string GetViewFileNameCustomText2() { return default(string); }
-        internal string GetViewFileNameCustomText2Value() { return default(object); }
-        internal List<FileNamingParameter> GetViewFileNameNamingParameterSequence() { return default(List<FileNamingParameter>); }
-        internal List<TELBEZO.RET.PlotterAndExporterData.FileNamingParameter> GetViewFileNameParameterData() { return default(object); }
-        internal List<FileNamingParameter> GetViewFileNameParameters() { return default(List<FileNamingParameter>); }
-        internal string GetViewFileNameSeparator() { return default(string); }
-        internal string GetViewFileNameSeparatorSelection() { return default(string); }
-        internal string GetViewFileNameSeparatorValue() { return default(object); }
-        internal string GetViewFileNameUserDefinedText1() { return default(string); }
-        internal string GetViewFileNameUserDefinedText2() { return default(string); }
-        internal List<FileNamingParameter> GetViewFileNamingParameters() { return default(List<FileNamingParameter>); }
-        internal List<FileNamingParameter> GetViewFilenameParameters() { return default(List<FileNamingParameter>); }
+        internal List<FileNamingParameter> GetAllCombinedFileNameParameters() { return default; }
+        internal List<FileNamingParameter> GetAllSheetFileNameParameters() { return default; }
+        internal List<FileNamingParameter> GetAllViewFileNameParameters() { return default; }
+        internal bool GetAppendDateTimeToSheetName() { return default; }
+        internal bool GetAppendDateTimeToViewName() { return default; }
+        internal bool GetCombinedFileConfigAppendDateTime() { return default; }
+        internal string GetCombinedFileConfigCustomText1() { return default; }
+        internal string GetCombinedFileConfigCustomText2() { return default; }
+        internal List<FileNamingParameter> GetCombinedFileConfigFileParameters() { return default; }
+        internal string GetCombinedFileConfigSeparator() { return default; }
+        internal bool GetCombinedFileNameAppendDateTime() { return default; }
+        internal bool GetCombinedFileNameAppendDateTimeValue() { return default; }
+        internal string GetCombinedFileNameCustomText1() { return default; }
+        internal string GetCombinedFileNameCustomText1Value() { return default; }
+        internal string GetCombinedFileNameCustomText2() { return default; }
+        internal string GetCombinedFileNameCustomText2Value() { return default; }
+        internal List<TELBEZO.RET.PlotterAndExporterData.FileNamingParameter> GetCombinedFileNameParameterData() { return default; }
+        internal string GetCombinedFileNameSeparator() { return default; }
+        internal string GetCombinedFileNameSeparatorSelection() { return default; }
+        internal string GetCombinedFileNameSeparatorValue() { return default; }
+        internal string GetCombinedFileNameUserDefinedText1() { return default; }
+        internal string GetCombinedFileNameUserDefinedText2() { return default; }
+        internal List<FileNamingParameter> GetCombinedFileNamingParameters() { return default; }
+        internal List<FileNamingParameter> GetCombinedFilenameParameters() { return default; }
+        internal List<FileNamingParameter> GetEnteredCombinedParameters() { return default; }
+        internal string GetEnteredCustomText1() { return default; }
+        internal string GetEnteredCustomText1ForCombined() { return default; }
+        internal string GetEnteredCustomText2() { return default; }
+        internal string GetEnteredCustomText2ForCombined() { return default; }
+        internal List<FileNamingParameter> GetEnteredViewsParameters() { return default; }
+        internal string GetSelectedSeparator() { return default; }
+        internal string GetSelectedSeparatorForCombined() { return default; }
+        internal string GetSelectedSheetCustomText1() { return default; }
+        internal string GetSelectedSheetCustomText2() { return default; }
+        internal string GetSelectedSheetSeparator() { return default; }
+        internal bool GetSelectedSubFolderNameDateTimeAppendPosition() { return default; }
+        internal bool GetSelectedSubFolderNameDateTimeAppendPositionForCombined() { return default; }
+        internal string GetSelectedViewCustomText1() { return default; }
+        internal string GetSelectedViewCustomText2() { return default; }
+        internal string GetSelectedViewSeparator() { return default; }
+        internal bool GetSheetFileNameAppendDateTime() { return default; }
+        internal bool GetSheetFileNameAppendDateTimeValue() { return default; }
+        internal string GetSheetFileNameCustomText1() { return default; }
+        internal string GetSheetFileNameCustomText1Value() { return default; }
+        internal string GetSheetFileNameCustomText2() { return default; }
+        internal string GetSheetFileNameCustomText2Value() { return default; }
+        internal List<FileNamingParameter> GetSheetFileNameNamingParameterSequence() { return default; }
+        internal List<TELBEZO.RET.PlotterAndExporterData.FileNamingParameter> GetSheetFileNameParameterData() { return default; }
+        internal List<FileNamingParameter> GetSheetFileNameParameters() { return default; }
+        internal string GetSheetFileNameSeparator() { return default; }
+        internal string GetSheetFileNameSeparatorValue() { return default; }
+        internal List<TELBEZO.RET.PlotterAndExporterData.FileNamingParameter> GetSheetFileNamingParameters() { return default; }
+        internal bool GetViewFileNameAppendDateTime() { return default; }
+        internal bool GetViewFileNameAppendDateTimeValue() { return default; }
+        internal string GetViewFileNameCustomText1() { return default; }
+        internal string GetViewFileNameCustomText1Value() { return default; }
+        internal string GetViewFileNameCustomText2() { return default; }
+        internal string GetViewFileNameCustomText2Value() { return default; }
+        internal List<FileNamingParameter> GetViewFileNameNamingParameterSequence() { return default; }
+        internal List<TELBEZO.RET.PlotterAndExporterData.FileNamingParameter> GetViewFileNameParameterData() { return default; }
+        internal List<FileNamingParameter> GetViewFileNameParameters() { return default; }
+        internal string GetViewFileNameSeparator() { return default; }
+        internal string GetViewFileNameSeparatorSelection() { return default; }
+        internal string GetViewFileNameSeparatorValue() { return default; }
+        internal string GetViewFileNameUserDefinedText1() { return default; }
+        internal string GetViewFileNameUserDefinedText2() { return default; }
+        internal List<FileNamingParameter> GetViewFileNamingParameters() { return default; }
+        internal List<FileNamingParameter> GetViewFilenameParameters() { return default; }
         internal void InitForExportFormat(object value0, object value1, List<FileNamingParameter> defaultFileNameParameters, List<FileNamingParameter> viewFileNameParameters, List<FileNamingParameter> sheetFileNameParameters, List<FileNamingParameter> customFileNameLabels, bool value6, string viewFileNameSeparator, string viewFileNameCustomText1, string viewFileNameCustomText2, bool viewFileNameAppendDateTime, string sheetFileNameSeparator, string sheetFileNameCustomText1, string sheetFileNameCustomText2, bool sheetFileNameAppendDateTime, object value15, string empty, string empty2, bool value18, string sFileExtensionForControl, string m_sDefaultExportTextFileNameWithoutExtension, string m_sSaveDrawingSettingsFileName, string value22, string value23, string value24, out EventLoggingDS oEventLog) { oEventLog = default; }
         internal void InitializeAllUserInputsFromSettingsRow(object revitDocDisplayUnits, object revitDocSymbol, object availablePDFFileNamingParameters, object viewFileNamingParameterList, object sheetFileNamingParameterList, object combinedFileNamingParameterList, object exportToSingleFile, object viewFileNameSeparator, object viewFileNameCustomText1, object viewFileNameCustomText2, object viewFileNameAppendDateTime, object sheetFileNameSeparator, object sheetFileNameCustomText1, object sheetFileNameCustomText2, object sheetFileNameAppendDateTime, object combinedFileNameSeparator, object combinedFileNameCustomText1, object combinedFileNameCustomText2, object combinedFileNameAppendDateTime, string fileExtension, string currentDateFormat, string currentTimeFormat, string value22, string value23, string value24, out EventLoggingDS eventLog) { eventLog = default; }
         internal void LoadConfig(object value0, object value1, List<FileNamingParameter> viewFileNamingParameters, List<FileNamingParameter> viewTipFileNamingParameters, List<FileNamingParameter> combinedFileNamingParameters, List<FileNamingParameter> combinedTipFileNamingParameters, bool makeSureAtLeastOneVisibleViewsOrSheetsIsChecked, object viewFileNameSeparator, object viewFileNameCustomText1, object viewFileNameCustomText2, object viewFileNameAppendDateTime, object nAMING_CONVENTION_EXAMPLE_TEXT_STR_CUSTOM_TEXT1, string empty, string empty2, bool value14, object combinedFileNameSeparator, object combinedFileNameCustomText1, object combinedFileNameCustomText2, object combinedFileNameAppendDateTime, string ifcExtensionWithDot, string dateFormatString, string revitFilePath, string value22, object value23, string value24, out EventLoggingDS theEventLogging) { theEventLogging = default; }

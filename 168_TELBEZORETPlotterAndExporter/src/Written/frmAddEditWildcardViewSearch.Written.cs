@@ -20,32 +20,33 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
     // Members frmAddEditWildcardViewSearch's callers use that no piece declares, written from those calls.
     partial class frmAddEditWildcardViewSearch
     {
-        internal bool BAMCIIIMIPFBJODILLLGOFBJHFGGOKKGNCHO() { return default(bool); }
-        internal string DNMJLKFJDKKKBABFHGBGFNAFFIFJBCGFLLFE() { return default(string); }
-        internal string FDBLIOMCOGHGACJAOHNAPLBIGDALHCENJDFL() { return default(string); }
-        internal bool FilterByHighestDefined() { return default(bool); }
-        internal bool FilterByHighestIssued() { return default(bool); }
-        internal bool FilterBySequences() { return default(bool); }
-        internal string GetDescription() { return default(string); }
-        internal int? GetDiscipline() { return default(int?); }
-        internal string GetName() { return default(string); }
-        internal string GetSequencesToFilter() { return default(string); }
-        internal int? HGDBCCKEKEGJPANOBDCHHPEEAMIPPOKECENF() { return default(int?); }
-        internal bool HGDIPKKFHJONEHPOHAFBJKMOLMPHJGGAFGGH() { return default(bool); }
-        internal bool IsElementView() { return default(bool); }
-        internal bool IsSearchCaseSensitive() { return default(bool); }
-        internal bool LBDJKGHLMDHFLIIFGFMJGDPGDBPCKFDAAFFK() { return default(bool); }
-        internal string LCFPNCMMFOEFBDKDJPAIHCAHGHDDGDLCCLJC() { return default(string); }
-        internal bool MDEPKMKEEBEHDAHKKEOBKIALCFMBKKEOANOI() { return default(bool); }
-        internal int? MNIDLCEKLFGEHFLKNGOJKJLNGPAPGHALOKBE() { return default(int?); }
-        internal bool NLLMEJDLCONACONLHKIGFEJIBMKKENAJJPLM() { return default(bool); }
+        internal bool BAMCIIIMIPFBJODILLLGOFBJHFGGOKKGNCHO() { return default; }
+        internal string DNMJLKFJDKKKBABFHGBGFNAFFIFJBCGFLLFE() { return default; }
+        internal string FDBLIOMCOGHGACJAOHNAPLBIGDALHCENJDFL() { return default; }
+        internal bool FilterByHighestDefined() { return default; }
+        internal bool FilterByHighestIssued() { return default; }
+        internal bool FilterBySequences() { return default; }
+        internal string GetDescription() { return default; }
+        internal int? GetDiscipline() { return default; }
+        internal string GetName() { return default; }
+        internal string GetSequencesToFilter() { return default; }
+        internal int? HGDBCCKEKEGJPANOBDCHHPEEAMIPPOKECENF() { return default; }
+        internal bool HGDIPKKFHJONEHPOHAFBJKMOLMPHJGGAFGGH() { return default; }
+        internal bool IsElementView() { return default; }
+        internal bool IsSearchCaseSensitive() { return default; }
+        internal bool LBDJKGHLMDHFLIIFGFMJGDPGDBPCKFDAAFFK() { return default; }
+        internal string LCFPNCMMFOEFBDKDJPAIHCAHGHDDGDLCCLJC() { return default; }
+        internal bool MDEPKMKEEBEHDAHKKEOBKIALCFMBKKEOANOI() { return default; }
+        internal int? MNIDLCEKLFGEHFLKNGOJKJLNGPAPGHALOKBE() { return default; }
+        internal bool NLLMEJDLCONACONLHKIGFEJIBMKKENAJJPLM() { return default; }
         internal TextBox NameTextBox { get; set; }
-        internal string OFDFLNCBFHFIEADOCLIIBOAJNAPMJMNODMGC(bool value0) { return default(string); }
+        internal string OFDFLNCBFHFIEADOCLIIBOAJNAPMJMNODMGC(bool value0) { return default; }
     }
 }

@@ -20,6 +20,7 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
@@ -27,12 +28,12 @@ namespace TELBEZO.RET.PlotterAndExporter
     partial class frmAddToMultipleFormats
     {
         internal CheckedListBox AOEGBEIJJMEIDONONKPLGIIJCLFGDAOPGHMJ { get; set; }
-        internal List<UltraTreeNode> AOKNKMMFNFHEFGDALKBFNHKDMFJMMAAJGFDL() { return default(List<UltraTreeNode>); }
+        internal List<UltraTreeNode> AOKNKMMFNFHEFGDALKBFNHKDMFJMMAAJGFDL() { return default; }
         internal Label BLOPIGLIJBODEHLELBIMDHPMDFNFMCPKDKHP { get; set; }
         internal void CheckItems_Click(MainForm value0, object value1) { }
         internal void GDNFJJLCOALBDOAEGDPJDCAEBALMGFILELOD(MainForm value0, object value1) { }
-        internal List<UltraTreeNode> GetCheckedFormatNodes() { return default(List<UltraTreeNode>); }
-        internal List<UltraTreeNode> GetSelectedNodes() { return default(List<UltraTreeNode>); }
+        internal List<UltraTreeNode> GetCheckedFormatNodes() { return default; }
+        internal List<UltraTreeNode> GetSelectedNodes() { return default; }
         internal void SetParent(MainForm value0, object value1) { }
         internal Label lblItemsToBeChanged { get; set; }
         internal CheckedListBox lstbxItemsToBeChanged { get; set; }

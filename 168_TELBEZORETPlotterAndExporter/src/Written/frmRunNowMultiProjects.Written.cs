@@ -20,13 +20,14 @@ using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Revit.PrintingTools;
 using TELBEZO.Products.Data;
 using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
     // Members frmRunNowMultiProjects's callers use that no piece declares, written from those calls.
     partial class frmRunNowMultiProjects
     {
-        internal List<Document> GetSelectedDocuments() { return default(List<Document>); }
+        internal List<Document> GetSelectedDocuments() { return default; }
         internal CheckBox chkCombinePdfs { get; set; }
         internal CheckBox chkIncludeWarnings { get; set; }
         internal CheckBox chkSaveLogToFile { get; set; }

@@ -41,5 +41,11 @@ namespace TELBEZO.RET.PlotterAndExporter
         {
             get { return formatsList.CheckedIndices.Cast<int>().Select(i => formats[i]).ToList(); }
         }
+
+        // The other names the settings forms read the checked formats by.
+        public List<ExportFormat> GetSelectedFormats() { return SelectedExportFormats; }
+        public List<ExportFormat> GetSelectedExportFormats() { return SelectedExportFormats; }
+        public List<ExportFormat> GetSelectedJobFormats() { return SelectedExportFormats; }
+        public List<ExportFormat> GetSelectedExportFormatsList() { return SelectedExportFormats; }
     }
 }

@@ -10,6 +10,12 @@ namespace Infragistics.Win.UltraWinTree
 
         public void Remove() => ParentCollection?.Remove(this);
 
+        /// <summary>Starts editing the node's text in its tree.</summary>
+        public void BeginEdit()
+        {
+            if (Control != null) { Control.LabelEdit = true; ViewNode.BeginEdit(); }
+        }
+
         /// <summary>A copy of the node and its child nodes, with the same key, text, tag and check state, in no tree.</summary>
         public UltraTreeNode Clone()
         {
