@@ -1111,7 +1111,8 @@ namespace TELBEZO.Revit.DashboardData {
             public int OwnerViewElementID { get { return ColumnValue<int>(this, this.tableProjectFamilyInstance.OwnerViewElementIDColumn); } set { this[this.tableProjectFamilyInstance.OwnerViewElementIDColumn] = value; } }
             public bool IsOwnerViewElementIDNull() { return this.IsNull(this.tableProjectFamilyInstance.OwnerViewElementIDColumn); }
             public void SetOwnerViewElementIDNull() { this[this.tableProjectFamilyInstance.OwnerViewElementIDColumn] = global::System.Convert.DBNull; }
-            public string ProjectFamilyTypeRowParent { get { return ColumnValue<string>(this, this.tableProjectFamilyInstance.ProjectFamilyTypeRowParentColumn); } set { this[this.tableProjectFamilyInstance.ProjectFamilyTypeRowParentColumn] = value; } }
+            // The family type row the instance belongs to (same snapshot), as its callers read it.
+            public ProjectFamilyTypeRow ProjectFamilyTypeRowParent { get { return ((DashboardDS)this.Table.DataSet).ProjectFamilyType.FindByElementIDProjectFileSnapshotID(this.ProjectFamilyTypeElementID, this.ProjectFileSnapshotID); } }
             public bool IsProjectFamilyTypeRowParentNull() { return this.IsNull(this.tableProjectFamilyInstance.ProjectFamilyTypeRowParentColumn); }
             public void SetProjectFamilyTypeRowParentNull() { this[this.tableProjectFamilyInstance.ProjectFamilyTypeRowParentColumn] = global::System.Convert.DBNull; }
             public bool IsDesignOptionPrimary { get { return ColumnValue<bool>(this, this.tableProjectFamilyInstance.IsDesignOptionPrimaryColumn); } set { this[this.tableProjectFamilyInstance.IsDesignOptionPrimaryColumn] = value; } }
@@ -1302,7 +1303,8 @@ namespace TELBEZO.Revit.DashboardData {
             public double ValueInDisplayUnits { get { return ColumnValue<double>(this, this.tableProjectFamilyInstanceParameterValue.ValueInDisplayUnitsColumn); } set { this[this.tableProjectFamilyInstanceParameterValue.ValueInDisplayUnitsColumn] = value; } }
             public bool IsValueInDisplayUnitsNull() { return this.IsNull(this.tableProjectFamilyInstanceParameterValue.ValueInDisplayUnitsColumn); }
             public void SetValueInDisplayUnitsNull() { this[this.tableProjectFamilyInstanceParameterValue.ValueInDisplayUnitsColumn] = global::System.Convert.DBNull; }
-            public string ProjectFamilyParameterDefinitionRowParent { get { return ColumnValue<string>(this, this.tableProjectFamilyInstanceParameterValue.ProjectFamilyParameterDefinitionRowParentColumn); } set { this[this.tableProjectFamilyInstanceParameterValue.ProjectFamilyParameterDefinitionRowParentColumn] = value; } }
+            // The parameter definition row the value belongs to (same snapshot and family), as its callers read it.
+            public ProjectFamilyParameterDefinitionRow ProjectFamilyParameterDefinitionRowParent { get { return ((DashboardDS)this.Table.DataSet).ProjectFamilyParameterDefinition.FindByElementIDProjectFileSnapshotIDProjectFamilyElementID(this.ProjectFamilyParameterDefinitionElementID, this.ProjectFileSnapshotID, this.ProjectFamilyElementID); } }
             public bool IsProjectFamilyParameterDefinitionRowParentNull() { return this.IsNull(this.tableProjectFamilyInstanceParameterValue.ProjectFamilyParameterDefinitionRowParentColumn); }
             public void SetProjectFamilyParameterDefinitionRowParentNull() { this[this.tableProjectFamilyInstanceParameterValue.ProjectFamilyParameterDefinitionRowParentColumn] = global::System.Convert.DBNull; }
             public string ValueAsString { get { return ColumnValue<string>(this, this.tableProjectFamilyInstanceParameterValue.ValueAsStringColumn); } set { this[this.tableProjectFamilyInstanceParameterValue.ValueAsStringColumn] = value; } }
@@ -1715,7 +1717,8 @@ namespace TELBEZO.Revit.DashboardData {
             public double ValueInDisplayUnits { get { return ColumnValue<double>(this, this.tableProjectFamilyParameterValue.ValueInDisplayUnitsColumn); } set { this[this.tableProjectFamilyParameterValue.ValueInDisplayUnitsColumn] = value; } }
             public bool IsValueInDisplayUnitsNull() { return this.IsNull(this.tableProjectFamilyParameterValue.ValueInDisplayUnitsColumn); }
             public void SetValueInDisplayUnitsNull() { this[this.tableProjectFamilyParameterValue.ValueInDisplayUnitsColumn] = global::System.Convert.DBNull; }
-            public string ProjectFamilyParameterDefinitionRowParent { get { return ColumnValue<string>(this, this.tableProjectFamilyParameterValue.ProjectFamilyParameterDefinitionRowParentColumn); } set { this[this.tableProjectFamilyParameterValue.ProjectFamilyParameterDefinitionRowParentColumn] = value; } }
+            // The parameter definition row the value belongs to (same snapshot and family), as its callers read it.
+            public ProjectFamilyParameterDefinitionRow ProjectFamilyParameterDefinitionRowParent { get { return ((DashboardDS)this.Table.DataSet).ProjectFamilyParameterDefinition.FindByElementIDProjectFileSnapshotIDProjectFamilyElementID(this.ProjectFamilyParameterDefinitionElementID, this.ProjectFileSnapshotID, this.ProjectFamilyElementID); } }
             public bool IsProjectFamilyParameterDefinitionRowParentNull() { return this.IsNull(this.tableProjectFamilyParameterValue.ProjectFamilyParameterDefinitionRowParentColumn); }
             public void SetProjectFamilyParameterDefinitionRowParentNull() { this[this.tableProjectFamilyParameterValue.ProjectFamilyParameterDefinitionRowParentColumn] = global::System.Convert.DBNull; }
             public UnitSymbolRow UnitSymbolRow {
@@ -1845,7 +1848,8 @@ namespace TELBEZO.Revit.DashboardData {
             public bool IsVirtualFamilyType { get { return ColumnValue<bool>(this, this.tableProjectFamilyType.IsVirtualFamilyTypeColumn); } set { this[this.tableProjectFamilyType.IsVirtualFamilyTypeColumn] = value; } }
             public bool IsIsVirtualFamilyTypeNull() { return this.IsNull(this.tableProjectFamilyType.IsVirtualFamilyTypeColumn); }
             public void SetIsVirtualFamilyTypeNull() { this[this.tableProjectFamilyType.IsVirtualFamilyTypeColumn] = global::System.Convert.DBNull; }
-            public string ProjectFamilyRowParent { get { return ColumnValue<string>(this, this.tableProjectFamilyType.ProjectFamilyRowParentColumn); } set { this[this.tableProjectFamilyType.ProjectFamilyRowParentColumn] = value; } }
+            // The family row the type belongs to (same snapshot), as its callers read it.
+            public ProjectFamilyRow ProjectFamilyRowParent { get { return ((DashboardDS)this.Table.DataSet).ProjectFamily.FindByElementIDProjectFileSnapshotID(this.ProjectFamilyElementID, this.ProjectFileSnapshotID); } }
             public bool IsProjectFamilyRowParentNull() { return this.IsNull(this.tableProjectFamilyType.ProjectFamilyRowParentColumn); }
             public void SetProjectFamilyRowParentNull() { this[this.tableProjectFamilyType.ProjectFamilyRowParentColumn] = global::System.Convert.DBNull; }
             public ProjectFamilyRow ProjectFamilyRow {
@@ -2014,7 +2018,8 @@ namespace TELBEZO.Revit.DashboardData {
             public string ValueAsString { get { return ColumnValue<string>(this, this.tableProjectFamilyTypeParameterValue.ValueAsStringColumn); } set { this[this.tableProjectFamilyTypeParameterValue.ValueAsStringColumn] = value; } }
             public bool IsValueAsStringNull() { return this.IsNull(this.tableProjectFamilyTypeParameterValue.ValueAsStringColumn); }
             public void SetValueAsStringNull() { this[this.tableProjectFamilyTypeParameterValue.ValueAsStringColumn] = global::System.Convert.DBNull; }
-            public string ProjectFamilyParameterDefinitionRowParent { get { return ColumnValue<string>(this, this.tableProjectFamilyTypeParameterValue.ProjectFamilyParameterDefinitionRowParentColumn); } set { this[this.tableProjectFamilyTypeParameterValue.ProjectFamilyParameterDefinitionRowParentColumn] = value; } }
+            // The parameter definition row the value belongs to (same snapshot and family), as its callers read it.
+            public ProjectFamilyParameterDefinitionRow ProjectFamilyParameterDefinitionRowParent { get { return ((DashboardDS)this.Table.DataSet).ProjectFamilyParameterDefinition.FindByElementIDProjectFileSnapshotIDProjectFamilyElementID(this.ProjectFamilyParameterDefinitionElementID, this.ProjectFileSnapshotID, this.ProjectFamilyElementID); } }
             public bool IsProjectFamilyParameterDefinitionRowParentNull() { return this.IsNull(this.tableProjectFamilyTypeParameterValue.ProjectFamilyParameterDefinitionRowParentColumn); }
             public void SetProjectFamilyParameterDefinitionRowParentNull() { this[this.tableProjectFamilyTypeParameterValue.ProjectFamilyParameterDefinitionRowParentColumn] = global::System.Convert.DBNull; }
             public UnitSymbolRow UnitSymbolRow {
