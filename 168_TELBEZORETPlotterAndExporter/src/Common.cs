@@ -426,7 +426,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 // session finds a file to load.
                 if (File.Exists(GetPlotterAndExporterToolbarSettingsFilePath()))
                 { // Load this instance's main SMTPSettingsDS instance from the file.
-                    sMTPSettingsDS = SMTPSettingsDS.Load(GetEmailSMTPSettingsDSXMLSchemaVersion(), GetPlotterAndExporterToolbarSettingsFilePath(), ref appDataFolderIsReadOnly);
+                    sMTPSettingsDS = SMTPSettingsDS.Load(GetEmailSMTPSettingsDSXMLSchemaVersion(), GetPlotterAndExporterToolbarSettingsFilePath(), out appDataFolderIsReadOnly);
                 }
                 else
                 { // Initialize this instance's main SMTPSettingsDS instance with the appropriate values for this product.

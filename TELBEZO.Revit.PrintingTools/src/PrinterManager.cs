@@ -18,13 +18,13 @@ namespace TELBEZO.Revit.PrintingTools
         private readonly Stack<string> printers = new Stack<string>();
         private readonly Stack<string> printSettings = new Stack<string>();
 
-        public PrinterManager(int suiteSettingsXMLSchemaVersion, Document document)
+        public PrinterManager(string suiteSettingsXMLSchemaVersion, Document document)
         {
             SuiteSettingsXMLSchemaVersion = suiteSettingsXMLSchemaVersion;
             Document = document;
         }
 
-        public int SuiteSettingsXMLSchemaVersion { get; }
+        public string SuiteSettingsXMLSchemaVersion { get; }
 
         public Document Document { get; }
 

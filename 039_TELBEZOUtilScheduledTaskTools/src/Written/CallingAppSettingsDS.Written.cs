@@ -30,6 +30,13 @@ namespace TELBEZO.Util.ScheduledTaskTools
 
         public AppSettingDataTable AppSetting => tableAppSetting;
 
+        public static CallingAppSettingsDS Load(string fileName)
+        {
+            CallingAppSettingsDS ds = new CallingAppSettingsDS();
+            ds.ReadXml(fileName, XmlReadMode.IgnoreSchema);
+            return ds;
+        }
+
         public void Save(string fileName)
         {
             AcceptChanges();
@@ -111,8 +118,8 @@ namespace TELBEZO.Util.ScheduledTaskTools
 
         public class AppSettingDataTable : TypedTableBase<AppSettingRow>
         {
-            internal static readonly string[] TextColumns = { "AppDisplayName", "AppSettingsFolder", "ScheduledExecutableFileName", "SchedulerDefaultSettingsFileName", "PipeDelimitedRevitVersionsSupported", "TaskProcessingOrderFilesFolder", "ScheduledExecutableFileSettingsFile", "UserSettingsFolder" };
-            internal static readonly string[] FlagColumns = { "AllowRunNowFromUI", "IsRevitClient", "FolderBrowserShowsSavedUNCPaths" };
+            internal static readonly string[] TextColumns = { "AppDisplayName", "AppSettingsFolder", "ScheduledExecutableFileName", "SchedulerDefaultSettingsFileName", "PipeDelimitedRevitVersionsSupported", "TaskProcessingOrderFilesFolder", "ScheduledExecutableFileSettingsFile", "UserSettingsFolder", "AppSettingsName", "AppName" };
+            internal static readonly string[] FlagColumns = { "AllowRunNowFromUI", "IsRevitClient", "FolderBrowserShowsSavedUNCPaths", "ConnectViaAPI" };
 
             public AppSettingDataTable()
             {
@@ -124,6 +131,29 @@ namespace TELBEZO.Util.ScheduledTaskTools
             public AppSettingRow this[int index] => (AppSettingRow)Rows[index];
             public AppSettingRow NewAppSettingRow() => (AppSettingRow)NewRow();
             public void AddAppSettingRow(AppSettingRow row) => Rows.Add(row);
+
+            /// <summary>The one setting of a calling application, with every value (PlotterAndExporter's form).</summary>
+            public AppSettingRow AddAppSettingRow(string appDisplayName, string appSettingsName, string appName, string scheduledExecutableFileName,
+                string scheduledExecutableFileSettingsFile, string taskProcessingOrderFilesFolder, bool isRevitClient, string schedulerDefaultSettingsFileName,
+                string pipeDelimitedRevitVersionsSupported, string appSettingsFolder, string userSettingsFolder, bool connectViaAPI, bool folderBrowserShowsSavedUNCPaths)
+            {
+                AppSettingRow row = NewAppSettingRow();
+                row.AppDisplayName = appDisplayName;
+                row["AppSettingsName"] = appSettingsName;
+                row["AppName"] = appName;
+                row.ScheduledExecutableFileName = scheduledExecutableFileName;
+                row.ScheduledExecutableFileSettingsFile = scheduledExecutableFileSettingsFile;
+                row.TaskProcessingOrderFilesFolder = taskProcessingOrderFilesFolder;
+                row.IsRevitClient = isRevitClient;
+                row.SchedulerDefaultSettingsFileName = schedulerDefaultSettingsFileName;
+                row.PipeDelimitedRevitVersionsSupported = pipeDelimitedRevitVersionsSupported;
+                row.AppSettingsFolder = appSettingsFolder;
+                row.UserSettingsFolder = userSettingsFolder;
+                row["ConnectViaAPI"] = connectViaAPI;
+                row.FolderBrowserShowsSavedUNCPaths = folderBrowserShowsSavedUNCPaths;
+                Rows.Add(row);
+                return row;
+            }
             protected override DataTable CreateInstance() => new AppSettingDataTable();
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) => new AppSettingRow(builder);
             protected override Type GetRowType() => typeof(AppSettingRow);

@@ -24,11 +24,10 @@ namespace TELBEZO.Util.ScheduledTaskTools
             return ds;
         }
 
-        /// <summary>Empties the settings and adds the one Settings record with its defaults.</summary>
+        /// <summary>Empties the settings (the caller then adds its one Settings record).</summary>
         public void Initialize()
         {
             Clear();
-            tableSettings.AddSettingsRow(tableSettings.NewSettingsRow());
         }
 
         public void Save(string fileName)
@@ -56,6 +55,16 @@ namespace TELBEZO.Util.ScheduledTaskTools
             public SettingsRow this[int index] => (SettingsRow)Rows[index];
             public SettingsRow NewSettingsRow() => (SettingsRow)NewRow();
             public void AddSettingsRow(SettingsRow row) => Rows.Add(row);
+
+            /// <summary>The Settings record with every value, in column order.</summary>
+            public SettingsRow AddSettingsRow(bool saveLogFiles, string saveLogFilesFolder, bool deleteOldLogFiles, int deleteOldLogFilesOlderThanDays,
+                bool emailLogFiles, string emailLogFilesRecipient, bool autoRunLowestRevitVersion, string specificRevitEXEToRun, bool openRevitFilesWithAudit)
+            {
+                SettingsRow row = NewSettingsRow();
+                row.ItemArray = new object[] { saveLogFiles, saveLogFilesFolder, deleteOldLogFiles, deleteOldLogFilesOlderThanDays, emailLogFiles, emailLogFilesRecipient, autoRunLowestRevitVersion, specificRevitEXEToRun, openRevitFilesWithAudit };
+                Rows.Add(row);
+                return row;
+            }
             protected override DataTable CreateInstance() => new SettingsDataTable();
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) => new SettingsRow(builder);
             protected override Type GetRowType() => typeof(SettingsRow);

@@ -27,7 +27,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members Common's callers use that no piece declares, written from those calls.
     partial class Common
     {
-        internal static object APP_SETTINGS_NAME { get; set; }
+        internal static string APP_SETTINGS_NAME { get; set; }
         internal static string ActivatedLoggingParametersForDAL { get; set; }
         internal static string ActivatedLoggingParametersForFileOpener { get; set; }
         internal static string ActivatedLoggingParametersForFileReader { get; set; }

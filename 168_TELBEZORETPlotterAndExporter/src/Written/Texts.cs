@@ -336,7 +336,24 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string PropOverrideModeByEntity => "Prop override mode by entity";
         internal static string PropOverrideModeByLayer => "Prop override mode by layer";
         internal static string PropOverrideModeNewLayer => "Prop override mode new layer";
-        internal static string Strings => "Strings";
+        internal static class Strings
+        {
+            internal static string DuplicateExportFormat => "Duplicate export format";
+            internal static string DuplicateExportFormatCaption => "Duplicate export format caption";
+            internal static string ErrAddChildNodesBeforeCheck => "Err add child nodes before check";
+            internal static string ErrAddFormatToMultipleFormatsToolStripMenuItemClick => "Err add format to multiple formats tool strip menu item click";
+            internal static string ErrFormMainKeyDown => "Err form main key down";
+            internal static string ErrTreeView1DragDropMouseDown => "Err tree view1 drag drop mouse down";
+            internal static string ErrTreeView1KeyDown => "Err tree view1 key down";
+            internal static string ErrTreeView1MouseDownAtAddWildcardsMenu => "Err tree view1 mouse down at add wildcards menu";
+            internal static string ErrTreeView1MouseDownForContextMenu => "Err tree view1 mouse down for context menu";
+            internal static string ErrTreeView1Select => "Err tree view1 select";
+            internal static string ErrTreeViewSelect => "Err tree view select";
+            internal static string ErrTreeview1SelectAllClick => "Err treeview1 select all click";
+            internal static string ErrTreeview1UnSelectAllClick => "Err treeview1 un select all click";
+            internal static string UncheckSelected => "Uncheck selected";
+            internal static string UncheckThis => "Uncheck this";
+        }
         internal static string TextTreatmentApproximate => "Text treatment approximate";
         internal static string TextTreatmentExact => "Text treatment exact";
         internal static string ViewScale => "View scale";
