@@ -385,7 +385,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             if (frm.chkShowLog.Checked == true)
             {
-                 ShowEventLog(DS);
+                 ShowEventLogReport(DS);
             }
         }
 

@@ -28,7 +28,7 @@ namespace TELBEZO.RET.PlotterAndExporterData
         }
     }
 
-    public static class Common
+    public static partial class Common
     {
         // The file part calls this before anything else; the data objects hold no shared state to set up.
         public static void InitializeCommonDataObjects()
@@ -79,5 +79,23 @@ namespace TELBEZO.RET.PlotterAndExporterData
     {
         // A model-compare snapshot filter saved before export formats could filter starts with this table's XML.
         public static string GetTableNameRequiringChangeMessageForExportFormatFilter() { return "<ExportFormatFilter"; }
+    }
+}
+
+namespace TELBEZO.RET.PlotterAndExporterData
+{
+    // The machine's regional settings PlotterAndExporter reads its default date format from.
+    public class RegionalSettings
+    {
+        public string DateFormat { get { return System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern; } }
+    }
+
+    public static partial class Common
+    {
+        // The regional settings of the machine (obfuscated name; its caller reads the date format).
+        public static RegionalSettings GCOBFEKFAOEMJLCJGCMFPCPPPNDHNAJKGDNK() { return new RegionalSettings(); }
+
+        // The licence key the data objects were authorized with, handed to the data set factory (obfuscated name).
+        public static object CIAMGJPOOMGNAECMIHAAGLGDDNHNLGJOCECI() { return PlotterAndExporterDataObjectFunctions.GetLicenseKey(); }
     }
 }

@@ -27,6 +27,8 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members Common's callers use that no piece declares, written from those calls.
     partial class Common
     {
+        internal static string GetPrintedFileNameHeuristicDescriptionSuffix(ExportFormat exportFormat, System.Data.DataRow viewRow) { return default; }
+        internal static string GetExportObjectDisplayName(ExportFormat exportFormat, System.Data.DataRow viewRow) { return default; }
         internal static string APP_SETTINGS_NAME { get; set; }
         internal static string ActivatedLoggingParametersForDAL { get; set; }
         internal static string ActivatedLoggingParametersForFileOpener { get; set; }
@@ -59,10 +61,10 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static object DashboardProjectDAL() { return default; }
         internal static int DefaultRevitStartupTimeoutSeconds { get; set; }
         internal static object DeploymentName { get; set; }
-        internal static void DisplayErrorMessage(Exception ex, string value1, MainForm mainForm) { }
+        internal static void DisplayErrorMessage(Exception ex, string value1, IWin32Window mainForm) { }
         internal static bool DontShowNavigationButtons() { return default; }
         internal static string EXPORT_CANCELLED_EVENT { get; set; }
-        internal static void Error(Exception ex, string value1, frmAddToMultipleFormats value2) { }
+        internal static void Error(Exception ex, string value1, IWin32Window value2) { }
         internal static string ExportAlgorithmValidation_ValidateStart { get; set; }
         internal static string ExportAlgorithm_Exporting { get; set; }
         internal static string ExportCSV_ErrorExportNotAvailable { get; set; }
@@ -103,8 +105,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string ExportingScheduleTracking_DebugFileExists { get; set; }
         internal static bool FBCJFJDBBHILKPMLFEEJHPHJDCECIODNFNIG(object text) { return default; }
         internal static object FileExtensionForEventLogXmlFiles { get; set; }
-        internal static List<string> FindPrintSetupsInProjectOrReturnToUser(object currentDoc, bool value1, bool value2, frmExportSettingsPDF value3) { return default; }
-        internal static List<string> FindPrintersOnMachineCurrentRevit(object currentDoc, bool value1, bool value2, frmExportSettingsPDF value3) { return default; }
+        internal static List<string> FindPrintSetupsInProjectOrReturnToUser(object currentDoc, bool value1, bool value2, IWin32Window value3) { return default; }
+        internal static List<string> FindPrintersOnMachineCurrentRevit(object currentDoc, bool value1, bool value2, IWin32Window value3) { return default; }
         internal static FolderBrowserDialogEx FolderBrowser { get; set; }
         internal static FolderBrowserDialogEx FolderBrowserDialog { get; set; }
         internal static FolderBrowserDialogEx FolderBrowserDialogWithNewFolder { get; set; }
@@ -113,7 +115,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static PlotterAndExporterDefaultSettings GCOBFEKFAOEMJLCJGCMFPCPPPNDHNAJKGDNK() { return default; }
         internal static string GUIInformativeMessageConstant_AutomatedExportUserCanceledMsg { get; set; }
         internal static string GenerateFilename(List<FileNamingParameter> fileNamingParameters, string separator, object exportFormat, bool appendDateTimeStamp, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
-        internal static void GenericErrorHandler(Exception err, string value1, frmExportSettingsIFC value2) { }
+        internal static void GenericErrorHandler(Exception err, string value1, IWin32Window value2) { }
         internal static string GetAddInSettingsFolder() { return default; }
         internal static string GetAddinName() { return default; }
         internal static List<string> GetAllPrintSettings(object value0, bool value1, bool printerSettingsRequirementsMet, Form parentForm) { return default; }
@@ -124,8 +126,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetApplicationName() { return default; }
         internal static string GetAssemblyTitle() { return default; }
         internal static string GetAuthorizationProduct() { return default; }
-        internal static List<string> GetAvailablePrintSettings(object value0, bool value1, bool value2, frmExportSettingsPrinter value3) { return default; }
-        internal static List<string> GetAvailablePrinters(object value0, bool value1, bool value2, frmExportSettingsPrinter value3) { return default; }
+        internal static List<string> GetAvailablePrintSettings(object value0, bool value1, bool value2, IWin32Window value3) { return default; }
+        internal static List<string> GetAvailablePrinters(object value0, bool value1, bool value2, IWin32Window value3) { return default; }
         internal static object GetBaseApplicationName() { return default; }
         internal static string GetCachedEventLoggingDS() { return default; }
         internal static string GetCallingAppSettingsFileFolder() { return default; }
@@ -157,7 +159,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetEventLoggingSettings() { return default; }
         internal static string GetEventSource() { return default; }
         internal static string GetExeFileTypeFilterText() { return default; }
-        internal static string GetExportObjectDisplayName(ExportFormat exportFormat, PlotterAndExporterDS.ExportPrinterViewRow sub) { return default; }
         internal static string GetExportSubfolderName() { return default; }
         internal static UIApplication GetExternalApplication() { return default; }
         internal static string GetFileName_NotLegalFileNameChars(List<FileNamingParameter> fileNamingParameters, string fileNamingSeparator, object exportFormat, bool fileNamingAddDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
@@ -182,7 +183,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static PlotterAndExporterDefaultSettings GetPlotAndExportSettings() { return default; }
         internal static string GetPlotterAndExporterFilterLibraryFolder() { return default; }
         internal static PlotterAndExporterDefaultSettings GetPlotterAndExporterSuiteSettings() { return default; }
-        internal static string GetPrintedFileNameHeuristicDescriptionSuffix(ExportFormat exportFormatObject, PlotterAndExporterDS.ExportDWGViewRow exportPrinterViewRow) { return default; }
         internal static PrinterManager GetPrintingTools(object value0) { return default; }
         internal static string GetProcessorName() { return default; }
         internal static string GetProduct() { return default; }
@@ -216,38 +216,38 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string Get_CommonDocumentsFolder() { return default; }
         internal static string HNCCLIBKIBELGGCKGGGLKOABIODONIMMENOI(List<FileNamingParameter> namingParameters, string separator, object revitExportFormat, bool appendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
         internal static char Ha { get; set; }
-        internal static void HandleError(Exception ex, string addtoMultipleCheckedPrintSetsTitle, MainForm value2) { }
-        internal static void HandleException(Exception ex, string value1, MainForm value2) { }
-        internal static void HandleUnexpectedException(Exception ex, object value1, MainForm value2) { }
-        internal static void HandleUnknownException(Exception ex, string value1, frmExportSettingsPrinter value2) { }
+        internal static void HandleError(Exception ex, string addtoMultipleCheckedPrintSetsTitle, IWin32Window value2) { }
+        internal static void HandleException(Exception ex, string value1, IWin32Window value2) { }
+        internal static void HandleUnexpectedException(Exception ex, object value1, IWin32Window value2) { }
+        internal static void HandleUnknownException(Exception ex, string value1, IWin32Window value2) { }
         internal static bool HandlingEventsOrWithinSplashOrAboutScreen { get; set; }
         internal static char HasurabaTo { get; set; }
         internal static char HasurabiHa { get; set; }
-        internal static void IHMIJACFIAPFKHABEKFHOCGFMAGDKNHKFEBD(object iSSUE, MainForm value1) { }
+        internal static void IHMIJACFIAPFKHABEKFHOCGFMAGDKNHKFEBD(object iSSUE, IWin32Window value1) { }
         internal static void InitializeCaches() { }
         internal static void InitializeSession() { }
         internal static void InitializeSettings() { }
         internal static bool IsExportInProgress { get; set; }
         internal static bool IsFileLocked(FileInfo value0) { return default; }
         internal static bool IsValidFileNameEnding(string replaceInvalidFileCharsWith) { return default; }
-        internal static void KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(Exception ex, string value1, MainForm value2) { }
-        internal static void LicenseResourceWithDevCheck(ref object firmLocation, ref bool licenseValid, MainForm value2) { }
+        internal static void KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(Exception ex, string value1, IWin32Window value2) { }
+        internal static void LicenseResourceWithDevCheck(ref object firmLocation, ref bool licenseValid, IWin32Window value2) { }
         internal static PlotterAndExporterDefaultSettings LoadEventConfigurationNoCheck() { return default; }
-        internal static void LogAndShowErrorModal(Exception generatedExceptionName, string value1, frmExportSettingsDWG value2) { }
-        internal static void LogAndShowUnHandledException(Exception ex, string value1, OptionsForm value2) { }
-        internal static void LogExceptionAndShowExceptionDialog(Exception ex, string value1, frmExportSettingsDWFDWFx value2) { }
+        internal static void LogAndShowErrorModal(Exception generatedExceptionName, string value1, IWin32Window value2) { }
+        internal static void LogAndShowUnHandledException(Exception ex, string value1, IWin32Window value2) { }
+        internal static void LogExceptionAndShowExceptionDialog(Exception ex, string value1, IWin32Window value2) { }
         internal static string ModuleName { get; set; }
         internal static string NameUnknown { get; set; }
         internal static string NetworkFilePathToken { get; set; }
         internal static string NoneText { get; set; }
         internal static string OFFMCOHPLNCLCJPPPNIBNBGIHLJAKFNHJKAB(DashboardDS.ProjectViewRow viewRow) { return default; }
         internal static DashboardDS OLJJHPLIJFINONDHPABHPEECBPGCDOOKIBBA() { return default; }
-        internal static void OpenHelpForm(object plotterAndExporter, MainForm value1) { }
+        internal static void OpenHelpForm(object plotterAndExporter, IWin32Window value1) { }
         internal static object PRIVATE_GetTheVersionNumberYouShouldUse() { return default; }
         internal static string PRODUCT_SHORT_NAME() { return default; }
         internal static string ProjectInformationParameter_MissingParameterRequiredToMakeFormula { get; set; }
         internal static void RemoveOldFiles(string outputFolder, bool value1) { }
-        internal static void ReportExceptionError(Exception ex, string value1, frmExportSettingsPDF value2) { }
+        internal static void ReportExceptionError(Exception ex, string value1, IWin32Window value2) { }
         internal static void ResetLogFile() { }
         internal static string SCHEDULED_EXECUTABLE_FILE_SETTINGS_FILE_NAME { get; set; }
         internal static string SCHEDULED_EXECUTABLE_SETTINGS_FILE_NAME { get; set; }
@@ -266,10 +266,10 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static void SetUIControlledApplication(UIControlledApplication value0) { }
         internal static PlotterAndExporterDefaultSettings Settings { get; set; }
         internal static string SheetWildcardDescriptionFormat { get; set; }
-        internal static void ShowError(Exception eX, string value1, frmExportSettingsDGNCustom value2) { }
-        internal static void ShowErrorMessage(Exception ex, string value1, frmExportSettingsDXF value2) { }
-        internal static void ShowExceptionMessageBox(Exception ex, string name, frmExportSettingsFBX value2) { }
-        internal static void ShowUnexpectedErrorMsgBox(Exception exUnknown, object saveNavsiworksSettingsHeading, frmExportSettingsNavisworks value2) { }
+        internal static void ShowError(Exception eX, string value1, IWin32Window value2) { }
+        internal static void ShowErrorMessage(Exception ex, string value1, IWin32Window value2) { }
+        internal static void ShowExceptionMessageBox(Exception ex, string name, IWin32Window value2) { }
+        internal static void ShowUnexpectedErrorMsgBox(Exception exUnknown, object saveNavsiworksSettingsHeading, IWin32Window value2) { }
         internal static bool SuppressDialogProcessing { get; set; }
         internal static Guid? TELBEZOAppID { get; set; }
         internal static char ToThe { get; set; }

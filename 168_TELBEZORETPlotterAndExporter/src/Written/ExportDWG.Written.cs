@@ -35,7 +35,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static DWGExportOptions GetExportOptionsForExportSetupNameFromRevitDocOrExternalFile(object currentDocument, string text, object value2) { return default; }
         internal static List<string> GetExportSettingsNames(object value0, bool value1) { return default; }
         internal static List<string> GetExportSetupNamesFromRevitDocOrExternalFile(object currentDocument, bool value1) { return default; }
-        internal static object LMIHOHIAJBDIKMLMCKADPGJDMJHMEENOBMNE(object value0, bool value1) { return default; }
+        internal static List<string> LMIHOHIAJBDIKMLMCKADPGJDMJHMEENOBMNE(object value0, bool value1) { return default; }
         internal static ACADVersion? PDGIPBCHGMBMKJHNGPKDAIHAGGOJGBNMAFFI(object customSettingAutoCADFileVersionEnumValue) { return default; }
         internal static EventLoggingDS ValidateSettings(PlotterAndExporterDS.ExportDWGSettingRow r, SettingsValidationMode settingsValidationMode, RevitDocumentFunctions revitDocumentFunctions, DateTime printTime, string domainInEmailAddress, bool readFromFileOnDisplay, out string errorSubject) { errorSubject = default; return default; }
     }

@@ -30,7 +30,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal bool CKIIDMCCONIHENJCAKINOMGLLPBJFEFKMGCJ { get; set; }
         internal bool CheckingExportPrintingResult { get; set; }
         internal static ExportDocument Create(ExportingMode runNow, object value1) { return default; }
-        internal EventLoggingDS CreateFiles(RevitDocumentFunctions value0, object pathName, object value2, string logFilePath, string emailAddresses, ExportingMode runNow, bool value6, bool value7, MainForm value8, object value9, object value10, out bool cancelledByUser) { cancelledByUser = default; return default; }
+        internal EventLoggingDS CreateFiles(RevitDocumentFunctions value0, object pathName, object value2, string logFilePath, string emailAddresses, ExportingMode runNow, bool value6, bool value7, IWin32Window value8, object value9, object value10, out bool cancelledByUser) { cancelledByUser = default; return default; }
         internal DateTime CurrentTimeStamp { get; set; }
         internal DateTime DateTimeForBatchProcess { get; set; }
         internal bool DateTimeStampedFolder { get; set; }
@@ -44,7 +44,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal object ExportProgressEvent { get; set; }
         internal EventLoggingDS ExportRevitFile(RevitDocumentFunctions revitDocFunctions, string strSourceFileName, PlotterAndExporterDS.PlotAndExportConfigRow plotAndExportConfigRow, string xMLLogFileToCreate, string empty, ExportingMode scheduled, bool value6, bool value7, object value8, bool value9, bool value10, out bool blnShowError) { blnShowError = default; return default; }
         internal DateTime ExportStartTime { get; set; }
-        internal object FileWriteErrorHandling { get; set; }
+        internal FileErrorHandlingOption FileWriteErrorHandling { get; set; }
         internal bool ForceFileCreationOnExportError { get; set; }
         internal bool IsDryRun { get; set; }
         internal bool IsFeatureRestricted(object exportModelCompareAppendVersionKey, int value1, object value2, object value3) { return default; }
@@ -54,8 +54,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal DateTime MNNIGEHDBDBANCHCBHHBLCILPFIOPPFPNCNI { get; set; }
         internal DateTime ModelSaveTime { get; set; }
         internal void OnTaskProgress(ExportProgressEventArgs args) { }
-        internal bool PDFDocumentConstruction_UserCanceled(string progressText, int totalExportsToRun, object value2, object value3) { return default; }
-        internal string ParentForm { get; set; }
+        internal bool PDFDocumentConstruction_UserCanceled(string progressText, int? totalExportsToRun, string value2, int? value3) { return default; }
+        internal IWin32Window ParentForm { get; set; }
         internal bool ReturnEarlySuccessfullyNoExport { get; set; }
         internal static void SendLogEmail(EventLoggingDSFunctions accumulatedEvents, object value1, object ellipsesUnicode, object value3, object text) { }
         internal bool SetLongProgressOperation(string progressStatusText, int eventTotal, object value2, object value3) { return default; }

@@ -29,8 +29,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     {
         internal static string BackgroundProcessesAborted { get; set; }
         internal EventLoggingDS Export(PlotterAndExporterDS.ExportPDFSettingRow exportPDFSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3, bool applyStamps, Form form) { return default; }
-        internal HtmlWindow FileErrorHandlingOption { get; set; }
-        internal static EventLoggingDS ValidateExportToPDFValuesUsingCurrentRevit(PlotterAndExporterDS.ExportPDFSettingRow currentExportPDFSettingRecordGuid, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions currentRevitPDM, DateTime now, object pathName, frmExportSettingsPDF value5, bool value6, out string viewSheetViewSetRangesError) { viewSheetViewSetRangesError = default; return default; }
+        internal static EventLoggingDS ValidateExportToPDFValuesUsingCurrentRevit(PlotterAndExporterDS.ExportPDFSettingRow currentExportPDFSettingRecordGuid, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions currentRevitPDM, DateTime now, object pathName, IWin32Window value5, bool value6, out string viewSheetViewSetRangesError) { viewSheetViewSetRangesError = default; return default; }
         internal static EventLoggingDS ValidateSettings(PlotterAndExporterDS.ExportPDFSettingRow eprows, SettingsValidationMode settingsValidationMode, RevitDocumentFunctions revitDocumentFunctions, DateTime printTime, string domainInEmailAddress, Form form, bool readFromFileOnDisplay, out string errorSubject) { errorSubject = default; return default; }
     }
 }

@@ -36,7 +36,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void ACMEICIHKDHFFJGFCNNDMLGCCNNHLJOMIGOG(WildcardSearch wcard, bool value1) { }
         private string AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH;
         private Label AIPGBJNEILGAEIOBIOJKBHLEDCAEMMNMJJND;
-        private Infragistics.Win.UltraWinTree.UltraTree AJHLEGJIIJOCLNHEACCLEIAKCIHIDDALAEOJ;
+        private UltraTreeNode AJHLEGJIIJOCLNHEACCLEIAKCIHIDDALAEOJ;
         private void AM_02_09(List<UltraTreeNode> lstSelectedNodeToBeRemoved, List<UltraTreeNode> selectedNodes, bool value2) { }
         private void ANLDLMJAHAJGEOBABPPFKOMAFIGNCDFAJFJL(List<UltraTreeNode> chosenNodes, List<UltraTreeNode> chosenFormats, bool value2) { }
         private void AddChildNodes(List<UltraTreeNode> lstToAdd, UltraTreeNode treeNode, bool value2) { }
@@ -52,33 +52,33 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void BHFNCMABJPNIHFHKFIGLMBFPNBIHEBGGNFHA(object sender, EventArgs e) { }
         // The scheduled-task list's edit and delete handlers: MainForm holds no task editing, so none is set.
         private EventHandler BHMCPPOAHMGBPHAHNPGCAEGJOLNFDLIKONPL;
-        private object BIDKBGKDHGAKBPJGKLHOEEMCOGNLCIJMBIFL;
+        private UltraTreeNode BIDKBGKDHGAKBPJGKLHOEEMCOGNLCIJMBIFL;
         private Label BLBGFMOPAGJAMABPKHCGOKCKFDFNNKPIAPEF;
         private UltraTreeNode BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC;
         private Label CKBLALJBGCJMFAIIEAJMNPPAFOLIGBFKBNML;
         private Label CKLALDMJOFGILKJEACBDDAPLKLCPAMEEPNBL;
-        private void CLFLHLJAEOHANKBBAGOLOCOFHLNCBLJPBKIH(MainForm value0, object value1) { }
+        private void CLFLHLJAEOHANKBBAGOLOCOFHLNCBLJPBKIH(IWin32Window value0, object value1) { }
         private ContextMenuStrip CNNIOPMPDGPKOPJKBMEGAAGJIKAJADJPIDEE;
         private void Cleanup() { }
-        private void ConvertToExportFormat(string nodeText) { }
+        private ExportFormat ConvertToExportFormat(string nodeText) { return default; }
         private void CopyCheckedNodes(List<UltraTreeNode> exportNodesToCopy, List<UltraTreeNode> formatNodesToUpdate, bool value2) { }
         private void CopyPlotMenuSettings(object currentPlotAndExportConfigRow, UltraTreeNode originalNode, UltraTreeNode node, ExportFormat format) { }
         private void CreatePrintSetsForPDFFormat(List<UltraTreeNode> checkedFiles) { }
         private PlotterAndExporterDS.PlotAndExportConfigRow CurrentPlotAndExportConfigRow;
-        private void DANBJIKGDAIBOMFBFBGOGBIBMADKOPMFLEGC(MainForm value0, object value1) { }
+        private void DANBJIKGDAIBOMFBFBGOGBIBMADKOPMFLEGC(IWin32Window value0, object value1) { }
         private Label DDNHLHLFAAJDLMCNDJLJEEJEAKGENAJDBEOC;
         private Label DFLNEEGGJKJMAHHDNHOBCEKJGIBHCEHIBOME;
         private Label DMDLDOGOAELGCKCPIGFPDKIMEIBEAEEIPCAI;
-        private Infragistics.Win.UltraWinTree.UltraTree DOAEOKCPMNAIPBNHINFPBEJEIDIEMEHBOEIN;
+        private UltraTreeNode DOAEOKCPMNAIPBNHINFPBEJEIDIEMEHBOEIN;
         private Label DPMALMCIPPJPLNNJIBNJIMHBJCNMBBDJPHPB;
         private TELBEZO.Licensing.Client.LicenseManager EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI;
         private Label EGABJNJFCEMIKLNPKKCHGGAKHHMBHIJAFGJJ;
-        private void EGDJCONLBEMDGMKJDCJIEIFGOBIMMCDFFEGB(MainForm value0, object value1) { }
+        private void EGDJCONLBEMDGMKJDCJIEIFGOBIMMCDFFEGB(IWin32Window value0, object value1) { }
         private Label EHMDKMCODJHCNGDKEILLJKLDBBBGBAIHHPKL;
         private void EditSelectedFilter() { }
         private void EnableOrDisableMainForm() { }
         private ExportFormat ExportFormatFromString(string text) { return default; }
-        private object ExportSelectedViewsOnly;
+        private bool ExportSelectedViewsOnly;
         private void ExtractIncludedFormatSettings(SelectedNodesCollection sourcenodecollection, UltraTreeNode tn, bool value2) { }
         private void ExtractWildcardSearch(SelectedNodesCollection sourcenodecollection, UltraTreeNode tn, bool value2) { }
         private Label FAOABDNNEKADPDADJNMLBAIFANFEFKDHGECM;
@@ -87,17 +87,17 @@ namespace TELBEZO.RET.PlotterAndExporter
         private ExportFormat FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(string text) { return default; }
         private object FMLPNBLPMPLLIOEMHOKEOMBHFJCEHOBCDJIJ;
         private void FNEGGKEIDFCFDLNGHDJHNMGBCFJOHEFDGDFK(out bool success) { success = default; }
-        private void FindNodeByKey(object resetSettings) { }
+        private int FindNodeByKey(object resetSettings) { return default; }
         private object FirmLocation;
-        private void GAIAHGIJMFDNBEDBMDIPDCBMPNCKCDNOMAJP(MainForm value0, object value1) { }
-        private object GBIMGGBLOFAHKKPNBELMABGEFABFLJCNDBNB;
-        private object GCDDDKGIDDHFIOJMNOOHMNOHJIDMHBLLDGKN;
+        private void GAIAHGIJMFDNBEDBMDIPDCBMPNCKCDNOMAJP(IWin32Window value0, object value1) { }
+        private List<UltraTreeNode> GBIMGGBLOFAHKKPNBELMABGEFABFLJCNDBNB;
+        private bool GCDDDKGIDDHFIOJMNOOHMNOHJIDMHBLLDGKN;
         private Label GFGBHKMGLABHNFNAIKMIMGPLPOLAMIOCOEGA;
-        private void GGCGCEEPMFGLBMCNLNMEKFGOBHAINJNDEPKI(MainForm value0, object value1) { }
+        private void GGCGCEEPMFGLBMCNLNMEKFGOBHAINJNDEPKI(IWin32Window value0, object value1) { }
         private void GIBAKDOKLCDADGFADEIDCEJLNPMDDKILNCIF(object value0, object value1) { }
         private Label GJBHNNLKHFKOLHDLDOGMKBIDNPDHOBBDNDFK;
         private Label GJCKDLGAHANFPLOIEKIPANFPLHKCNEOMJFJO;
-        private void GPCHGCNCEMPACHDOOBDGECNCMHCBGMKIBKDE(MainForm value0, object value1) { }
+        private void GPCHGCNCEMPACHDOOBDGECNCMHCBGMKIBKDE(IWin32Window value0, object value1) { }
         private ExportFormat GetExportFormat(string text) { return default; }
         private object GetExportFormatFromText(string text) { return default; }
         private ExportFormat GetFormatFromFormatNodeName(string text) { return default; }
@@ -107,25 +107,25 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void HBLDLBFCBMEKJMEKNGOHGEJEFEOKPDMFHIDA(List<UltraTreeNode> treeNodes) { }
         private UltraTreeNode HDHLHOBBIJGFMLPIAELJPMHBKJLBKBLIJJGG;
         private void HFHDBMIGJJMPCPKPNLGHCIHOMFHIOPKAIJPD(object sender, EventArgs e) { }
-        private void HJGJAFKHPEBDNFFDNAFHGKPAMLBHAAMDGILD(MainForm value0, object value1) { }
+        private void HJGJAFKHPEBDNFFDNAFHGKPAMLBHAAMDGILD(IWin32Window value0, object value1) { }
         private EventHandler HNKBEFCKLCAONLBNJNKDKLCLDPJMNPCANLMJ;
         private bool HNKMIMHOFLFGIAPFMNACJMHKKBOEIEDIDAIH;
         private WildcardSearchLibrary IBMCOAPLPLFEBIIGIIIEKAJBMNJLBABAGPOG;
-        private void ICAHMKCEMNPDIBMDJMOIJDNLJGAJLHGEGEIG(MainForm value0, object value1) { }
-        private Infragistics.Win.UltraWinTree.UltraTree IDHAINMOENAGCJIHGHOENNOBAENLPCHBIBIJ;
-        private void IDPLIMANAOMBOEECOCIEBBIMKMDEOGLLICJM(MainForm value0, object value1) { }
+        private void ICAHMKCEMNPDIBMDJMOIJDNLJGAJLHGEGEIG(IWin32Window value0, object value1) { }
+        private UltraTreeNode IDHAINMOENAGCJIHGHOENNOBAENLPCHBIBIJ;
+        private void IDPLIMANAOMBOEECOCIEBBIMKMDEOGLLICJM(IWin32Window value0, object value1) { }
         private Label IKOEFAKDHPBDEENGOPDCPPEHJEAHNIAKOPAL;
         private Label IMFMHNOAPJLCDCIBAMIHODBCBCGONJMKLFKP;
-        private Label IOBBPJJOLPAIOEFDICCHMGNBCKLBCBIKEMGN;
+        private ToolStripMenuItem IOBBPJJOLPAIOEFDICCHMGNBCKLBCBIKEMGN;
         private bool IsDesignOptionSelectionValid(bool value0) { return default; }
-        private void IsFormatNode(UltraTreeNode treeNode) { }
+        private bool IsFormatNode(UltraTreeNode treeNode) { return default; }
         private bool IsValidNode(UltraTreeNode node, bool value1) { return default; }
         private void JAAKNECGJAAKMGMKJIAMNFAHDFNAKCEJGIDG() { }
-        private ListBox JHFLIHHHGJJBICEJPPCGFJDOAHMEGFAAMNNL;
+        private ContextMenuStrip JHFLIHHHGJJBICEJPPCGFJDOAHMEGFAAMNNL;
         private PlotterAndExporterDS.PlotAndExportConfigRow JMSSuite;
         private Label JOCHNGJHOKPHLDMBKHAKBJLGIJICJJHALAOM;
-        private void JOFOPPDGGKGDDENIPNDLICMPELCIPIHCPDAO(MainForm value0, object value1) { }
-        private void KAHLDJDDMJAHAAEMIMDJPJGCOAKDGACGDPJC(MainForm value0, object value1) { }
+        private void JOFOPPDGGKGDDENIPNDLICMPELCIPIHCPDAO(IWin32Window value0, object value1) { }
+        private void KAHLDJDDMJAHAAEMIMDJPJGCOAKDGACGDPJC(IWin32Window value0, object value1) { }
         private OpenFileDialog KDEEJGFDGIOBLPLGOGJNFADLBDEGEKJJDMDF;
         private RevitDocumentFunctions KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK;
         private UltraTreeNode KGNGJJDIGDPBENBKPCBLHCEDHGLCOILCIMPD;
@@ -142,7 +142,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         private EventLoggingDS MCCCFJHFJEPPMEFNMAPMALKLOLHGBBJKCLEP(List<UltraTreeNode> draggedNodes, UltraTreeNode targetNode, bool showErrors) { return default; }
         private void MDPPDNBHOMFBKDAEENACCPPFFMKBFPLOODPJ(bool value0) { }
         private Label MEDNAHPGHGGCBENDDHBFOFPIBINGMHOKMAMA;
-        private Label MIFCNBIFCMGGDCLDNJFDLCGEOJDICGECNENJ;
+        private Button MIFCNBIFCMGGDCLDNJFDLCGEOJDICGECNENJ;
         private Label MMKOJBBBIKMIDBMAMDHFPLKKHEMKKGNPDFEP;
         private Label MNAABJALPACBMAEDBGPEMLCJGLGKGHJEGBLC;
         private Label MPCCNPGPAHDMGDGPJBNBCNFNDBODBMCBAGCE;
@@ -150,24 +150,24 @@ namespace TELBEZO.RET.PlotterAndExporter
         private UltraTree NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL;
         private Label NICLGIGHJKAMEACANBOLHNGPHGGNLLEGGHGC;
         private Label NIHJLCHPFGDKMMDDCCDOLDEKHDGEAIGGJDII;
-        private Label NKIIHOPHACNIHIJGNDGHEELNIILPCKMMJHGK;
-        private void NPFADAAPNBFOGBJGDBIEPFPIPAMIEJPEGBDG(MainForm value0, object value1) { }
+        private UltraTreeNode NKIIHOPHACNIHIJGNDGHEELNIILPCKMMJHGK;
+        private void NPFADAAPNBFOGBJGDBIEPFPIPAMIEJPEGBDG(IWin32Window value0, object value1) { }
         private void NewFilterButton(object value0) { }
         // Between a node key's prefix and its unique part, as the view rows' keys are split.
         private const char NodeKeyPrefixDelimiter = ViewRowUtils.KeySeparator;
-        private Label OBKFPACOAOJAIJCMBAIJFBKFOAPDONIPJCMF;
-        private void OFLEIIPDHCIKAIJCAGBABLNBFONENFGBCBKK(MainForm value0, object value1) { }
+        private ContextMenuStrip OBKFPACOAOJAIJCMBAIJFBKFOAPDONIPJCMF;
+        private void OFLEIIPDHCIKAIJCAGBABLNBFONENFGBCBKK(IWin32Window value0, object value1) { }
         private Label OHOAOFAIMDBOBLNFNEAAHOPBIMMPLNKBJOND;
         private Label OJHBHCECAADAFILBDBOIBIPJFOFHANJMEOEL;
         private Infragistics.Win.UltraWinTree.UltraTree OJILPMAOIHJHJKGLNCHDKJKFPKOCMKJBMCHE;
-        private Infragistics.Win.UltraWinTree.UltraTree OKDHADHOIOHPAKNEHGHIJOMLHJDCDPFGDFJI;
+        private UltraTreeNode OKDHADHOIOHPAKNEHGHIJOMLHJDCDPFGDFJI;
         private Label OKEHELBAEFGECDAOPEDBFIDDKPPNKLEPDHJA;
         private Label OLCACEEPFBLONEDNIEHACCJHCAPPPJPOHJFD;
-        private void OLPIGFGGOBCIOKDICPHMJIAABHMDJDAPFOAJ(MainForm value0, object value1) { }
+        private void OLPIGFGGOBCIOKDICPHMJIAABHMDJDAPFOAJ(IWin32Window value0, object value1) { }
         private Label OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC;
         private Label PADKOHNPOKKJCGADGDFFLCNPNHOKLGJPIGME;
         private ContextMenuStrip PAFDFOLKMFJOHPGFLDAMMFEBKHGGOMDJFGMH;
-        private void PBMBNMDDDCFOHLHFGHAEEDPNCMBBPGNHBELJ(List<UltraTreeNode> exportableItems, UltraTreeNode exportSetNode, bool generateSnapshotExportFiles, ExportFormat exportFormat) { }
+        private EventLoggingDS PBMBNMDDDCFOHLHFGHAEEDPNCMBBPGNHBELJ(List<UltraTreeNode> exportableItems, UltraTreeNode exportSetNode, bool generateSnapshotExportFiles, ExportFormat exportFormat) { return default; }
         private UltraTree PCNEGEMNAEEMMLMOBMJIGMHOAFPLIKBIIJPP;
         private PlotterAndExporterDataDALFileFunctions POEIEMMGOFGPPNDLLBFPDAONBLAIDDOPEBCH;
         private void PPHCOEMKPFEHBGNINIPBKBOGBLKHMBCNBPLH() { }
@@ -179,7 +179,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void PopulateMyViewsTree() { }
         private EventLoggingDS PopulateTreeView(object value0) { return default; }
         private void PopulateWildcardSearches() { }
-        private void Process() { }
         private void ProcessAllViews(List<UltraTreeNode> allViews, UltraTreeNode parentNode, bool value2, ExportFormat exportFormat) { }
         private void ProcessInvalidFilenameChars() { }
         private object ProcessRevitDialog;
@@ -196,13 +195,13 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void RunSelectedAction() { }
         private void RunSelectedSeries() { }
         private void RunWildcardSearch(List<UltraTreeNode> wildcardList, UltraTreeNode parentNode, bool value2) { }
-        private void SaveChanges(bool value0) { }
+        private bool SaveChanges(bool value0) { return default; }
         private void SaveExportFormatSettings(ExportFormat dWG, UltraTreeNode node) { }
         private void SaveSettingsToFiles() { }
         private void SelectAllSchedules() { }
         private void SelectAllSheets() { }
         private void SelectAllViews(bool value0) { }
-        private void SelectAllWorksheetOfCheckedFiles(MainForm value0, object value1) { }
+        private void SelectAllWorksheetOfCheckedFiles(IWin32Window value0, object value1) { }
         private void SelectCheckedWorkSheetInConnectedFile(object revitProjectSelectedNode, object value1) { }
         private void SetDataContextOfTreeView() { }
         private void SetSaveAsDialogState(out bool userCanceled) { userCanceled = default; }
@@ -210,7 +209,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         private Infragistics.Win.UltraWinTree.UltraTree SimpleTree;
         private void StartSuspendDrawUpdates(object value0) { }
         private RevitDocumentFunctions SuiteId;
-        private void UnselectAllWorksheetOfCheckedFiles(MainForm value0, object value1) { }
+        private void UnselectAllWorksheetOfCheckedFiles(IWin32Window value0, object value1) { }
         private void UpdateButtons() { }
         private void UpdateSaveButtonState() { }
         private void UpdateUIState() { }
@@ -232,12 +231,12 @@ namespace TELBEZO.RET.PlotterAndExporter
         private TELBEZO.RET.PlotterAndExporter.RevitDocumentFunctions _recentViewScheduleSettings;
         private Document _revitDoc;
         private RevitDocumentFunctions _revitDocumentFunctions;
-        private void addWildcardsToolStripMenuItem_Click(MainForm value0, object value1) { }
-        private object auOldServerLastSelectedNodeIndex;
+        private void addWildcardsToolStripMenuItem_Click(IWin32Window value0, object value1) { }
+        private int auOldServerLastSelectedNodeIndex;
         private ToolStripSeparator bothSetsOfNodesToolStripSeparator;
         private ToolStripButton btnCopy;
         private ToolStripButton btnDelete;
-        private void btnDelete_Click(MainForm value0, object value1) { }
+        private void btnDelete_Click(IWin32Window value0, object value1) { }
         private ToolStripButton btnEditNamingOpt;
         private ToolStripButton btnEditOpt;
         private ToolStripButton btnRemoveFormat;
@@ -246,7 +245,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         private ToolStripButton btnRunNowSingleDocument;
         private ToolStripButton btnScheduler;
         private ComboBox cboDateFormat;
-        private void checkUncheckAllMenuItem_Click(MainForm value0, object value1) { }
+        private void checkUncheckAllMenuItem_Click(IWin32Window value0, object value1) { }
         private bool checkingNodes;
         private ComboBox cmbDateFormat;
         private ToolStripMenuItem cmsCheckFile;
@@ -261,8 +260,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         private ToolStripMenuItem cmsUncheckFile;
         private ToolStripMenuItem editExportOptionsToolStrip;
         private ToolStripMenuItem editNamingOptionsToolStrip;
-        private void editSelectionDocumentToolstripMenuItem_Click(MainForm value0, object value1) { }
-        private void editSelectionToolstripMenuItem_Click(MainForm value0, object value1) { }
+        private void editSelectionDocumentToolstripMenuItem_Click(IWin32Window value0, object value1) { }
+        private void editSelectionToolstripMenuItem_Click(IWin32Window value0, object value1) { }
         private object enableErrorLogsOnly;
         private object enableEventLogs;
         private object enableMessageLogsOnly;
@@ -287,7 +286,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         private List<UltraTreeNode> m_viewTypeNodeList;
         private UltraTreeNode m_viewsRootNode;
         private Button mnuRemoveFormat;
-        private void mnuRemoveFormat_Click(MainForm value0, object value1) { }
+        private void mnuRemoveFormat_Click(IWin32Window value0, object value1) { }
         private Panel navigationHeaderPanel;
         private void newConfig(bool value0) { }
         private OpenFileDialog openConfigDialog;
@@ -295,7 +294,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         private Infragistics.Win.UltraWinTree.UltraTree printSetTree;
         private void processingInit() { }
         private int resetSettings;
-        private object revitApplication_DialogBoxShowing;
+        private void revitApplication_DialogBoxShowing(object sender, Autodesk.Revit.UI.Events.DialogBoxShowingEventArgs e) { DialogBoxShowing(sender, e); }
         private object revitProjectSelectedNode;
         private UltraTreeNode revitProjectTree;
         private UltraTreeNode rightClickNode;
@@ -303,14 +302,14 @@ namespace TELBEZO.RET.PlotterAndExporter
         private ToolStripSeparator runNowSeparator;
         private SaveFileDialog saveConfigDialog;
         private ToolStripSeparator schedulerSeparator;
-        private void selectAllNodesToolStrip_Click(MainForm value0, object value1) { }
+        private void selectAllNodesToolStrip_Click(IWin32Window value0, object value1) { }
         private ToolStripMenuItem selectAllToolStripMenuItem;
         private Label supportButton;
         private ToolStripMenuItem supportMenuItem;
         private Label tbxReplaceInvalidFileCharsWith;
         private TextBox teShareFilePath;
         private ToolStripMenuItem toolStripMenuItemCopy;
-        private void toolStripMenuItemSelectAll_Click(MainForm value0, object value1) { }
+        private void toolStripMenuItemSelectAll_Click(IWin32Window value0, object value1) { }
         private void toolStripStatusNumberChecked() { }
         private Infragistics.Win.UltraWinTree.UltraTree tvwNavigation;
         private TextBox txtBackupFilePath;

@@ -28,6 +28,6 @@ namespace TELBEZO.RET.PlotterAndExporter
     partial class PlotAndExportConfigValidator
     {
         internal static EventLoggingDS Validate(PlotterAndExporterDS.PlotAndExportConfigRow config, RevitDocumentFunctions revDocFnct, string toAllExport, SettingsValidationMode exportProcessing, bool value4, DateTime exportStartTime, bool diagnosticsOnly, Form form) { return default; }
-        internal static EventLoggingDS ValidatePlotAndExportConfig(object value0, object value1, object pathName, SettingsValidationMode plotAndExportConfigValidation, bool value4, DateTime now, bool includeWarnings, MainForm value7) { return default; }
+        internal static EventLoggingDS ValidatePlotAndExportConfig(object value0, object value1, object pathName, SettingsValidationMode plotAndExportConfigValidation, bool value4, DateTime now, bool includeWarnings, IWin32Window value7) { return default; }
     }
 }

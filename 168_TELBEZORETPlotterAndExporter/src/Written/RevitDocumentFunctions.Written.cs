@@ -146,7 +146,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal Document KMPDGLFNIACLDIAPPPJNIPLMABAOIEBONCKN() { return default; }
         internal void LFMBDDNOIICMAAKFNEPJNELBAEANBPKHPOPO(List<FileNamingParameter> namingParameters, View view, string customText1, string customText2, string dateFormat) { }
         internal DashboardDS.ProjectViewRow LGGDAIFJJLMCOKGDCDPEPEMLGBLFJOFADHNM(string name, string sheetNumber) { return default; }
-        internal static object LPOIIMFBOMFONBGKDGFAIEHLKJBPBBKLKDKJ(DashboardDS.ProjectViewRow viewRowForDraggingView) { return default; }
+        internal static string LPOIIMFBOMFONBGKDGFAIEHLKJBPBBKLKDKJ(DashboardDS.ProjectViewRow viewRowForDraggingView) { return default; }
         internal bool MLIJDEDEPDLBHPDIBGDBPBILBJGFBFCBBHJO(string parameterName) { return default; }
         internal void MergeUnsavedParameterValues(List<FileNamingParameter> viewFilenameParameters, string m_dateFormat) { }
         internal List<DashboardDS.ProjectViewRow> NMACNDCOMKJGELFGIMNMIMLNDCKMLBJBCIMA(string name, ExportFormat revitExportFormat, out bool viewSheetSetFound) { viewSheetSetFound = default; return default; }

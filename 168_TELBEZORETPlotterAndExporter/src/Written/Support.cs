@@ -81,3 +81,14 @@ namespace TELBEZO.RET.PlotterAndExporter
         }
     }
 }
+
+namespace TELBEZO.RET.PlotterAndExporter
+{
+    // What an export does when a file it writes cannot be written (written from its callers).
+    internal enum FileErrorHandlingOption
+    {
+        Prompt,
+        Skip,
+        Stop
+    }
+}

@@ -36,7 +36,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static List<UltraTreeNode> GetAllTreeNodes(UltraTree outputFormatsControl, bool value1) { return default; }
         internal static List<UltraTreeNode> GetCheckedNodes(UltraTreeNode rightClickNode) { return default; }
         internal static List<UltraTreeNode> GetCheckedNodes(object ultraTreeSource, bool value1) { return default; }
-        internal static object GetChildNodes(object revitProjectSelectedNode) { return default; }
+        internal static List<UltraTreeNode> GetChildNodes(object revitProjectSelectedNode) { return default; }
         internal static List<UltraTreeNode> GetDocumentExportNodes(object value0) { return default; }
         internal static List<UltraTreeNode> GetExportSettingNodes(object value0) { return default; }
         internal static List<UltraTreeNode> GetOnlyCheckedNodes(UltraTreeNode selectedTreeNode) { return default; }

@@ -28,14 +28,14 @@ namespace TELBEZO.RET.PlotterAndExporter
     partial class ViewTypeFunctions
     {
         internal static List<ViewType> GetRevitViewTypes(bool value0, bool value1) { return default; }
-        internal static object GetSortedViewTypes(bool value0) { return default; }
+        internal static List<ViewType> GetSortedViewTypes(bool value0) { return default; }
         internal static List<ViewType> GetValidViewTypesForExportFormat(ExportFormat exportFormat, bool value1) { return default; }
         internal static List<ViewType> GetViewTypes(ExportFormat format, bool value1) { return default; }
         internal static List<ViewType> GetViewTypes(ExportFormat exportFormat, bool looksForSheets, bool value2) { return default; }
         internal static List<ViewType> GetViewTypesList(ExportFormat thisExportFormat, bool value1) { return default; }
         internal static List<ViewType> GetViewTypesToIncludeInList(ExportFormat m_CurrentFormat, bool value1, bool value2) { return default; }
-        internal static object HOPOPPELMALDNIPHDEDCHIPHPGMOFBJKFHJE(bool value0) { return default; }
+        internal static List<ViewType> HOPOPPELMALDNIPHDEDCHIPHPGMOFBJKFHJE(bool value0) { return default; }
         internal static List<ViewType> HOPOPPELMALDNIPHDEDCHIPHPGMOFBJKFHJE(ExportFormat exportType, bool value1) { return default; }
-        internal static object MFKHMCPOKCDEGLLNLIGGELINFHCEPPEDALLG(object text, bool value1, bool value2) { return default; }
+        internal static List<Category> MFKHMCPOKCDEGLLNLIGGELINFHCEPPEDALLG(object text, bool value1, bool value2) { return default; }
     }
 }

@@ -30,11 +30,11 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal CheckedListBox AOEGBEIJJMEIDONONKPLGIIJCLFGDAOPGHMJ { get; set; }
         internal List<UltraTreeNode> AOKNKMMFNFHEFGDALKBFNHKDMFJMMAAJGFDL() { return default; }
         internal Label BLOPIGLIJBODEHLELBIMDHPMDFNFMCPKDKHP { get; set; }
-        internal void CheckItems_Click(MainForm value0, object value1) { }
-        internal void GDNFJJLCOALBDOAEGDPJDCAEBALMGFILELOD(MainForm value0, object value1) { }
+        internal void CheckItems_Click(IWin32Window value0, object value1) { }
+        internal void GDNFJJLCOALBDOAEGDPJDCAEBALMGFILELOD(IWin32Window value0, object value1) { }
         internal List<UltraTreeNode> GetCheckedFormatNodes() { return default; }
         internal List<UltraTreeNode> GetSelectedNodes() { return default; }
-        internal void SetParent(MainForm value0, object value1) { }
+        internal void SetParent(IWin32Window value0, object value1) { }
         internal Label lblItemsToBeChanged { get; set; }
         internal CheckedListBox lstbxItemsToBeChanged { get; set; }
         internal CheckedListBox ultraListBox { get; set; }
