@@ -26,7 +26,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             {
                 throw new ArgumentNullException(nameof(configRow));
             }
-            EventLoggingDSFunctions eventLogging = new EventLoggingDSFunctions(base.GetType().FullName, enableEventLogs: true, enableErrorLogsOnly: false, enableMessageLogsOnly: false);
+            EventLoggingDSFunctions eventLogging = new EventLoggingDSFunctions(base.GetType().FullName, true, false, false);
             try
             {
                 // This flag is set for the whole copy and cleared in the finally block, so it is

@@ -482,7 +482,7 @@ namespace TELBEZO.RET.PlotterAndExporter
          
             if (frm.chkShowLog.Checked == true)
             {
-                ShowEventLog(AccumulatedEvents.EventLoggingDS);
+                ShowEventLogReport(AccumulatedEvents.EventLoggingDS);
             }
         }
     }

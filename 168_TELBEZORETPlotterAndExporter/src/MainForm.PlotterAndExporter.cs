@@ -379,7 +379,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
         private void ShowVideos()
         {
-            Process.Start( AboutForm.GetVideosURL( Common.GetProductDescription() ) );
+            System.Diagnostics.Process.Start( AboutForm.GetVideosURL( Common.GetProductDescription() ) );
         }
 
         private void OpenExistingFilter(bool promptToSaveOriginal)

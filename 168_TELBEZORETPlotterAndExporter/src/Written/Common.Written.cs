@@ -164,7 +164,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetFileName_NotLegalFileNameChars(List<FileNamingParameter> fileNamingParameters, string fileNamingSeparator, object exportFormat, bool fileNamingAddDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
         internal static string GetFileOpenerLogPath() { return default; }
         internal static string GetFileOpenerSettings() { return default; }
-        internal static object GetFilterLibraryInformation(bool value0) { return default; }
+        internal static object GetFilterLibraryInformation(bool showAllFiltersRegardlessOfForShortsBeingEnabled) { return default; }
         internal static string GetFormCaption() { return default; }
         internal static string GetJournalFileName() { return default; }
         internal static object GetLicensingManager() { return default; }
@@ -254,7 +254,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string SCHEDULER_DEFAULT_SETTINGS_FILE_NAME { get; set; }
         internal static SMTPSettingsDS.SMTPSettingsRow SMTPServerAccount { get; set; }
         internal static bool SMTPServerPassword { get; set; }
-        internal static MessageBoxButtons SUITE_NAME { get; set; }
+        internal static string SUITE_NAME { get; set; }
         internal static void SaveSettings() { }
         internal static FolderBrowserDialogEx SelectFolderDialog { get; set; }
         internal static void SetCommandData(ExternalCommandData commandData) { }

@@ -31,6 +31,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static List<string> DropDownListACADFileOptions { get; set; }
         internal static EventLoggingDS Export(PlotterAndExporterDS.ExportDWGSettingRow exportDWGSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3) { return default; }
         internal static ACADVersion? GetACADFileVersionEnum(string text) { return default; }
+        internal static string GetACADFileVersionEnum(ACADVersion version) { return default; }
         internal static List<string> GetAllRevitExportDWGDXFSettingsNames(object value0, bool value1) { return default; }
         internal static DWGExportOptions GetExportOptionsForExportSetupNameFromRevitDocOrExternalFile(object currentDocument, string text, object value2) { return default; }
         internal static List<string> GetExportSettingsNames(object value0, bool value1) { return default; }

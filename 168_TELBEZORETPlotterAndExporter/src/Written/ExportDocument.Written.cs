@@ -37,11 +37,12 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal void Dispose() { }
         internal bool EGKCBLGLBMPNBGNKMNIHHOLKLFOHKAPKCPPO(string progressMessage, int viewCount) { return default; }
         internal bool EmptyProject { get; set; }
-        internal object ExportCompletedEvent { get; set; }
+        // The completion and progress events under the names the progress form subscribes by.
+        internal event ExportCompletedEventHandler ExportCompletedEvent { add { ExportCompleted += value; } remove { ExportCompleted -= value; } }
         internal DateTime ExportDate { get; set; }
         internal DateTime ExportDateTime { get; set; }
         internal DateTime ExportGenerationTime { get; set; }
-        internal object ExportProgressEvent { get; set; }
+        internal event ExportProgressEventHandler ExportProgressEvent { add { ExportProgress += value; } remove { ExportProgress -= value; } }
         internal EventLoggingDS ExportRevitFile(RevitDocumentFunctions revitDocFunctions, string strSourceFileName, PlotterAndExporterDS.PlotAndExportConfigRow plotAndExportConfigRow, string xMLLogFileToCreate, string empty, ExportingMode scheduled, bool value6, bool value7, object value8, bool value9, bool value10, out bool blnShowError) { blnShowError = default; return default; }
         internal DateTime ExportStartTime { get; set; }
         internal FileErrorHandlingOption FileWriteErrorHandling { get; set; }

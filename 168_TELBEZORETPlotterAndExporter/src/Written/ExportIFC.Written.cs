@@ -33,7 +33,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static IFCVersion? GetValidFileVersionForStringRepresentation(int fileVersionEnumValue) { return default; }
         internal static string GetValidFileVersionStringForUsersInDropdown(IFCVersion value0) { return default; }
         internal static List<string> GetValidFileVersionStringsForUserDropDown() { return default; }
-        internal static object GetValidIncludeSpaceBoundariesForString(string text) { return default; }
+        internal static int GetValidIncludeSpaceBoundariesForString(string text) { return default; }
         internal static List<string> GetValidIncludeSpaceBoundariesStringsForUserDropDown() { return default; }
         internal static EventLoggingDS VerifyIFCExportConfig(PlotterAndExporterDS.ExportIFCSettingRow exportIFCSettingRowGuid, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions revitDocumentFunctions, DateTime now, object pathName, bool value5, out string theOutputFilePath) { theOutputFilePath = default; return default; }
     }

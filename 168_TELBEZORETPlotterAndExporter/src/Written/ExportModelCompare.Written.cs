@@ -28,6 +28,6 @@ namespace TELBEZO.RET.PlotterAndExporter
     partial class ExportModelCompare
     {
         internal EventLoggingDS Export(PlotterAndExporterDS.ExportModelCompareSettingRow exportModelCompareSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3) { return default; }
-        internal static EventLoggingDS ValidateSettingsModelCompareCombinedSnapshotCsv(PlotterAndExporterDS.ExportModelCompareSettingRow m_ThisData_ID, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions m_RevitDocumentFunctions, DateTime now, object pathName, bool value5, out string documentNameWithOutXpath) { documentNameWithOutXpath = default; return default; }
+        internal static EventLoggingDS ValidateSettingsModelCompareCombinedSnapshotCsv(PlotterAndExporterDS.ExportModelCompareSettingRow modelCompareSettingRow, SettingsValidationMode settingsValidationMode, RevitDocumentFunctions revitDocumentFunctions, DateTime endTimeForCalculatingTaskCompletion, string modelPathName, bool verboseLogging, out string documentNameWithOutXpath) { documentNameWithOutXpath = default; return default; }
     }
 }

@@ -79,13 +79,13 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void EnableOrDisableMainForm() { }
         private ExportFormat ExportFormatFromString(string text) { return default; }
         private bool ExportSelectedViewsOnly;
-        private void ExtractIncludedFormatSettings(SelectedNodesCollection sourcenodecollection, UltraTreeNode tn, bool value2) { }
-        private void ExtractWildcardSearch(SelectedNodesCollection sourcenodecollection, UltraTreeNode tn, bool value2) { }
+        private void ExtractIncludedFormatSettings(IEnumerable<UltraTreeNode> sourcenodecollection, UltraTreeNode tn, bool value2) { }
+        private void ExtractWildcardSearch(IEnumerable<UltraTreeNode> sourcenodecollection, UltraTreeNode tn, bool value2) { }
         private Label FAOABDNNEKADPDADJNMLBAIFANFEFKDHGECM;
         private Label FDMNDIKDLMELBCOIBMEEDCGIHBCFJAAEMDMC;
         private Label FFMONOFIKMCBBAILGHPKIDPCIGKHPOMPCNEG;
         private ExportFormat FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(string text) { return default; }
-        private object FMLPNBLPMPLLIOEMHOKEOMBHFJCEHOBCDJIJ;
+        private bool FMLPNBLPMPLLIOEMHOKEOMBHFJCEHOBCDJIJ;
         private void FNEGGKEIDFCFDLNGHDJHNMGBCFJOHEFDGDFK(out bool success) { success = default; }
         private int FindNodeByKey(object resetSettings) { return default; }
         private object FirmLocation;
@@ -179,6 +179,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void PopulateMyViewsTree() { }
         private EventLoggingDS PopulateTreeView(object value0) { return default; }
         private void PopulateWildcardSearches() { }
+        // The run button's action: the export run now.
+        private void Process() { RunNow(); }
         private void ProcessAllViews(List<UltraTreeNode> allViews, UltraTreeNode parentNode, bool value2, ExportFormat exportFormat) { }
         private void ProcessInvalidFilenameChars() { }
         private object ProcessRevitDialog;
@@ -216,7 +218,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         private bool ViewNodeHasCategoryParent(UltraTreeNode node, bool value1) { return default; }
         private Label ViewTypeCache;
         // The stored view type of a sheet (a view row of type 6 is a sheet).
-        private enum ViewTypeEnum { Sheet_6 = 6 }
+        private enum ViewTypeEnum { Drafting_4 = 4, Sheet_6 = 6 }
         private object _PREFIX_WILDCARD_VIEW;
         private AppAnalyticsClient _analyticsClient;
         private string _configFileFilter;

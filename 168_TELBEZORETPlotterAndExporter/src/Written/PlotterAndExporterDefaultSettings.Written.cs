@@ -34,10 +34,10 @@ namespace TELBEZO.RET.PlotterAndExporter
             internal bool CanSave() { return default; }
         internal string EmailFromAddress { get; set; }
         internal string EmailServer { get; set; }
-        internal object EmailServerAuthPassword { get; set; }
+        internal string EmailServerAuthPassword { get; set; }
         internal string EmailServerAuthUserName { get; set; }
         internal int EmailServerPort { get; set; }
-        internal object EmailServerSendUsingSSL { get; set; }
+        internal bool EmailServerSendUsingSSL { get; set; }
         internal void Save() { }
         internal EventLoggingDS ValidateData(bool value0) { return default; }
             internal bool AnySettingLoaded() { return default; }

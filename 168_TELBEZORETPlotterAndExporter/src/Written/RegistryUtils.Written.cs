@@ -29,7 +29,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     {
         internal static string Cmn_GetRegString(string fullKeyPath) { return default; }
         internal static string FindRegistryKeyPath(string nameOfExeFile) { return default; }
-        internal static object GetDriverName(string printerName) { return default; }
+        internal static string GetDriverName(string printerName) { return default; }
         internal static string GetPrinterDriverVersion(object printerName) { return default; }
         internal static string MKPJFEEGHALIJJIHGANIFMJEDAOMOMCIJAGA(string printerName) { return default; }
     }

@@ -28,8 +28,8 @@ namespace TELBEZO.RET.PlotterAndExporter
     partial class RevisionUtils
     {
         internal static IList<Element> GetAllViewSheetsForDocument(Document document) { return default; }
-        internal static object GetBaseDrawingAndScheduleRevisionIds(Document value0, string productionRevisionDescription, int scheduleSheetInstanceCount) { return default; }
-        internal static object GetRevisionClouds(Document value0) { return default; }
+        internal static List<ElementId> GetBaseDrawingAndScheduleRevisionIds(Document value0, string productionRevisionDescription, int scheduleSheetInstanceCount) { return default; }
+        internal static List<Element> GetRevisionClouds(Document document) { return default; }
         internal static IList<Element> GetRevisionElements(Document aDocument) { return default; }
         internal static void GetSheetViewportAndScheduleInstanceInfo(Document value0, out int viewportCount, out ElementId autoCalloutSheetNumberParamID, out int scheduleSheetInstanceCount, out ElementId autoCalloutDetailNumberParamID) { viewportCount = default; autoCalloutSheetNumberParamID = default; scheduleSheetInstanceCount = default; autoCalloutDetailNumberParamID = default; }
     }

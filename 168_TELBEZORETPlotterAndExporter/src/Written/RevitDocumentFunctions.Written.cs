@@ -32,9 +32,9 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal void AddCustomTextToFileNaming(List<FileNamingParameter> exportFileNaming, View itemView, string exportFileNameCustomText1, string exportFileNameCustomText2, string dateFormat) { }
         internal void AddInvalidFileNameParametersToListForCommonDisplay(object viewFileNamingParameterList, string currentDateFormat) { }
         internal void AddMissingFileNamingParametersIfNeeded(List<FileNamingParameter> exportDWFDWFxSettingsFileNamingParameters_View, string dateFormat) { }
-        internal object AutoCalloutSheetNumberParamName { get; set; }
+        internal string AutoCalloutSheetNumberParamName { get; set; }
         internal DashboardDS.ProjectViewRow BNJKKKIDPDLFLMPEKACFJACHIFOFNIJOLLGN(string name, ViewType viewType) { return default; }
-        internal object BaseDrawingElementIdParamName { get; set; }
+        internal string BaseDrawingElementIdParamName { get; set; }
         internal void BuildProgrammableFilename(List<FileNamingParameter> combinedFileNamingParameterList, string combinedFileNameCustomText1, string combinedFileNameCustomText2, string dateFormat) { }
         internal Document CurrentDoc { get; set; }
         internal object CurrentDocument { get; set; }
@@ -100,7 +100,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal List<DashboardDS.ProjectViewRow> GetMatchingViewRowsWithinList(ExportFormat m_CurrentFormat, string value1, int? value2, int? value3, bool value4, bool value5, bool value6, string value7, bool value8, bool value9, ParameterFilteringSettingsForProjectsDS oParaFilt, object value11) { return default; }
         internal List<FileNamingParameter> GetProject() { return default; }
         internal Document GetProjectUnits() { return default; }
-        internal DashboardDS.ProjectViewRow GetProjectViewRow(string name, ViewType sheetNumber) { return default; }
+        internal DashboardDS.ProjectViewRow GetProjectViewRow(string name, ViewType viewType) { return default; }
+        internal DashboardDS.ProjectViewRow GetProjectViewRow(string name, string sheetNumber) { return default; }
         internal DashboardDS.ProjectViewRow GetProjectViewRowByNameViewType(string name, ViewType t) { return default; }
         internal DashboardDS.ProjectViewRow GetProjectViewRowBySheetNumberAndSheetTitle(string name, string sheetNumber) { return default; }
         internal List<DashboardDS.ProjectViewRow> GetProjectViewRowsByWildcard_EffectiveSheetLoadedStatus(ExportFormat exportFormat, string name, int? wcViewDiscipline, bool isWildcardCaseSensitive, bool value4, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value10) { return default; }
@@ -174,8 +175,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal bool ValidateParameterName(string parameterName) { return default; }
         internal bool ValidateSheetParameterName(string parameterName) { return default; }
         internal bool ViewParameterExists(string parameterName) { return default; }
-            internal object DANAONGPNCCODMJJFHNGLNLOMCIGCICKLNII() { return default; }
-        internal object DHCNKBHJGNCPAOJFDGCGGICHDFJLHGLGFAKB() { return default; }
+        internal List<DashboardDS.ProjectViewRow> DANAONGPNCCODMJJFHNGLNLOMCIGCICKLNII() { return default; }
+        internal List<DashboardDS.ProjectViewRow> DHCNKBHJGNCPAOJFDGCGGICHDFJLHGLGFAKB() { return default; }
         internal string FMAJGPJEEAPHNKFFBJNJMBLDAKCMPJDCMBFO(object viewRow) { return default; }
     }
 }

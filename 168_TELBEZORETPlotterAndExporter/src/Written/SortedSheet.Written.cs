@@ -27,6 +27,9 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members SortedSheet's callers use that no piece declares, written from those calls.
     partial class SortedSheet
     {
-        internal void GetSortedKey() { }
+        internal string GetSortedKey() { return default; }
+        internal decimal GetNumberAsDecimal() { return default; }
+        internal string GetName() { return default; }
+        internal DashboardDS.ProjectViewRow GetViewRow() { return default; }
     }
 }

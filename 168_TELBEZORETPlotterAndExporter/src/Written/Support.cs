@@ -92,3 +92,14 @@ namespace TELBEZO.RET.PlotterAndExporter
         Stop
     }
 }
+
+namespace TELBEZO.RET.PlotterAndExporter
+{
+    partial class WildcardComparer
+    {
+        // A pattern of '*' and '?' wildcards, matched as the regular expression it stands for.
+        internal WildcardComparer(string pattern) : base(ProcessWildcards(pattern)) { }
+
+        internal WildcardComparer(string pattern, System.Text.RegularExpressions.RegexOptions options) : base(ProcessWildcards(pattern), options) { }
+    }
+}

@@ -40,6 +40,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetLayerMappingValue(string layerMappingItem) { return default; }
         internal static List<string> GetLayerMappingValues(bool value0) { return default; }
         internal static PropOverrideMode? GetPropOverrideMode(int propOverrideEnumValue) { return default; }
+        internal static PropOverrideMode? GetPropOverrideMode(string text) { return default; }
         internal static string GetPropOverrideModeName(PropOverrideMode value0) { return default; }
         internal static List<string> GetPropOverrideModeNames() { return default; }
         internal static string Get_LayerMappingsFileNameFromDropdownListSelection(string strOption) { return default; }

@@ -6,6 +6,13 @@ namespace Autodesk.Revit.DB
         /// <summary>The category's name.</summary>
         public static string GetLabelFor(BuiltInCategory category) => Category.GetCategory(null, category).Name;
 
+        /// <summary>The built-in parameter's name, words split at capitals and underscores (for example "Sheet Number").</summary>
+        public static string GetLabelFor(BuiltInParameter parameter)
+        {
+            string name = System.Enum.IsDefined(typeof(BuiltInParameter), parameter) ? parameter.ToString() : ((int)parameter).ToString();
+            return System.Globalization.CultureInfo.InvariantCulture.TextInfo.ToTitleCase(name.Replace('_', ' ').ToLowerInvariant());
+        }
+
         /// <summary>The id's name between its namespace and its version, e.g. "length" for autodesk.spec.aec:length-2.0.0.</summary>
         public static string GetLabelForSpec(ForgeTypeId specTypeId)
         {
