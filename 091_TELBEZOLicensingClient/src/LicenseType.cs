@@ -67,5 +67,10 @@ public enum LicenseType
     FREE = Free,
     FREE_TIMED_TRIAL = Trial,
     NODE_LOCKED = NodeLocked,
+
+    // The names 163 (LengthCalculator) uses for Unknown, Trial and NetworkFloating.
+    unknown = Unknown,
+    trial = Trial,
+    float_license = NetworkFloating,
 }
 }

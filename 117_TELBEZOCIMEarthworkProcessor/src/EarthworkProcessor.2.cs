@@ -1,21 +1,11 @@
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
-using TELBEZO.CIM.EarthworkProcessor.Attributes;
 using TELBEZO.CIM.EarthworkProcessor.Classes.Bundles;
-using TELBEZO.CIM.EarthworkProcessor.Classes.CSVs;
-using TELBEZO.CIM.EarthworkProcessor.Classes.EventArgs;
-using TELBEZO.CIM.EarthworkProcessor.Classes.Events;
-using TELBEZO.CIM.EarthworkProcessor.Classes.Messages;
-using TELBEZO.CIM.EarthworkProcessor.Classes.Settings;
 using TELBEZO.CIM.EarthworkProcessor.Classes.XData;
-using TELBEZO.CIM.EarthworkProcessor.DomainObjects.Groups;
 using TELBEZO.CIM.EarthworkProcessor.Enums;
 using TELBEZO.CIM.EarthworkProcessor.Extensions;
-using TELBEZO.CIM.EarthworkProcessor.Properties;
-using TELBEZO.CIM.EarthworkProcessor.ViewModels.Forms;
 using TELBEZO.CIM.EarthworkProcessor.Wrappers;
-using TELBEZO.IIM.Products.Shared.ViewModels;
 using TELBEZO.Util.DebugTools;
 using TELBEZO.Wpf.Shared;
 using System;
@@ -178,7 +168,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                             continue;
                         }
 
-                        if (viewport.IsPointOnDCS(location))
+                        if (viewport.ContainedBy(location))
                         {
                             // The first matching viewport's twist is negated so the text reads
                             // level in that paper-space view.

@@ -17,7 +17,7 @@ using System.Windows.Input;
 
 namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
 {
-    internal class ViewModelMain : TELBEZO.C3D.Shared.ViewModels.CivilMainViewModelBase
+    internal partial class ViewModelMain : TELBEZO.C3D.Shared.ViewModels.CivilMainViewModelBase
     {
         #region Fields
 
@@ -732,7 +732,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
             try
             {
                 // When the signed-in user cannot be read, analytics starts with no user info.
-                var addInAuthentication = new TELBEZO.Authentication.AddIns.AddInAuthentication(Common.MainWindow, TELBEZO.Authentication.Shared.AuthenticationEnvironment.Live);
+                var addInAuthentication = new TELBEZO.Authentication.AddIns.AddInAuthentication(Common.GetProductName(), TELBEZO.Authentication.Shared.AuthenticationEnvironment.Production);
                 var signedInUser = addInAuthentication.GetSignedInUser();
                 var telbezoOrg = new TELBEZO.Analytics.Shared.Models.TelbezoOrganizationInfo(signedInUser.OrganizationId, signedInUser.OrganizationName);
                 telbezoUserInfo = new TELBEZO.Analytics.Shared.Models.TelbezoUserInfo(signedInUser.Id, signedInUser.Email, signedInUser.DisplayName, telbezoOrg);
@@ -773,7 +773,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
             var result = InitializeLicensing(request);
             if (result.LicenseAcquired == false)
             {
-                throw new TELBEZO.Licensing.Client.LicenseNotFoundException();
+                throw new TELBEZO.Licensing.Client2.LicenseNotFoundException();
             }
         }
 
@@ -1124,7 +1124,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
                         set.Name = GetEarthworkSetName(set.Name);
 
                         //Validate surface style assigned to label styles are still available.
-                        var collection = new TELBEZO.CIM.EarthworkProcessor.DataProvider.Lookups.SurfaceStylesLookupProvider().GetLookupData();
+                        var collection = new TELBEZO.CIM.EarthworkProcessor.DataProvider.Lookups.SurfaceStylesLookupProvider().GetLookup();
                         // Any style handle not found among the current surface styles is replaced
                         // by this value, so the set does not refer to a style missing from this
                         // drawing.
@@ -1326,7 +1326,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
         /// </summary>
         internal void ReSetColumnsVisibilty()
         {
-            SurfacesLookupProvider = new SurfacesLookupProvider().GetLookupData();
+            SurfacesLookupProvider = new SurfacesLookupProvider().GetLookup();
             RaisePropertyChanged(null);
         }
 
@@ -1460,7 +1460,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
                 {
                     EarthworkProcessor.WriteEarthworkSetsToModelSpaceAndCreateSurfaces(earthworkSets);
                 }
-                _earthworkSetDataProvider.SaveEarthworkSetsToModelSpace(earthworkSets);
+                _earthworkSetDataProvider.SaveEarthworkSets(earthworkSets);
             }
             catch (Exception ex)
             {
@@ -1494,7 +1494,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
 
         private void ShowRegionReport(List<RegionReport> regionReports)
         {
-            RegionReportWindow.ShowReportDialog(new RegionReportViewModel(regionReports)
+            RegionReportWindow.ShowDialog(new RegionReportViewModel(regionReports)
             {
                 LabelText = "Regions with illegal bounded polygons:"
             });

@@ -20,7 +20,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
     /// <summary>
     ///  View Model for the Surface Settings user control.
     /// </summary>
-    internal class SurfaceCreationSettingsViewModel : CivilViewModelBase
+    internal partial class SurfaceCreationSettingsViewModel : CivilViewModelBase
     {
         #region Private Data Members
 
@@ -153,7 +153,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
         #region Private Data Setters and Getters
         private void SurfacesStylesLookupProviderInit()
         {
-            SurfacesStylesLookupProvider = new SurfaceStylesLookupProvider().Provider();
+            SurfacesStylesLookupProvider = new SurfaceStylesLookupProvider().GetLookup();
         }
         #endregion
 
@@ -231,7 +231,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
                     // The dialog edits a copy of the model, so cancelling leaves the selected set
                     // unchanged.
                     var vm = new BreaklineSettingsViewModel(new BreaklineSettingsWrapper(this.SelectedSurfaceCreationES.BreaklineSettings.GetModel()));
-                    if (BreaklineSettingsWindow.ShowSettingsDialog(vm, _parentViewModel.GetCivilWindowHandle(), out tmp))
+                    if (BreaklineSettingsWindow.OpenWindow(vm, _parentViewModel.GetCivilWindowHandle(), out tmp))
                     {
                         this.SelectedSurfaceCreationES.BreaklineSettings = new BreaklineSettingsWrapper(tmp.GetModel());
                         this.SelectedSurfaceCreationES.Model.BreaklineSettings = tmp.GetModel();

@@ -167,6 +167,9 @@ namespace Autodesk.Revit.DB
         OST_Schedules = -2000573,
         OST_DesignOptions = -2000251,
         OST_Revisions = -2006003,
-        OST_RevisionClouds = -2006000
+        OST_RevisionClouds = -2006000,
+        // Used by FireRating.
+        OST_Lines = -2010001,
+        OST_MultiCategoryTags = -2010002
     }
 }
