@@ -57,7 +57,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         /// This stays null until assigned, so any member that reads it before assignment has no
         /// document to work with.
         /// </summary>
-        private Document RevitDocument;
+        private Autodesk.Revit.DB.Document RevitDocument;
 
         private RevitDocumentFunctions RevitDocFuncs;
         /// <summary>

@@ -3,12 +3,6 @@ namespace Infragistics.Win.UltraWinTree
 {
     public partial class TreeNodesCollection
     {
-        public UltraTreeNode Add(UltraTreeNode node)
-        {
-            InsertNode(Count, node);
-            return node;
-        }
-
         public UltraTreeNode Insert(int index, UltraTreeNode node)
         {
             InsertNode(index, node);

@@ -8,8 +8,5 @@ namespace Infragistics.Win.UltraWinTree
 
         /// <summary>The node that has the focus.</summary>
         public UltraTreeNode ActiveNode { get; set; }
-
-        /// <summary>The node of that key anywhere in the tree, or null.</summary>
-        public UltraTreeNode GetNodeByKey(string key) => Nodes.GetNodeByKey(key);
     }
 }

@@ -8,8 +8,6 @@ namespace Infragistics.Win.UltraWinTree
         /// <summary>The node's own settings (made on first use).</summary>
         public Override Override => nodeOverride ?? (nodeOverride = new Override());
 
-        public void Remove() => ParentCollection?.Remove(this);
-
         /// <summary>Starts editing the node's text in its tree.</summary>
         public void BeginEdit()
         {
