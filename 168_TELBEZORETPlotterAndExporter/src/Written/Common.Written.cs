@@ -27,95 +27,101 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members Common's callers use that no piece declares, written from those calls.
     partial class Common
     {
+        // The Revit objects and version the command and application hand over, kept for the calls that follow.
+        private static ExternalCommandData commandData;
+        private static UIApplication uiApplication;
+        private static UIControlledApplication uiControlledApplication;
+        private static string revitVersionBuild, revitVersionNumber, revitLanguage, revitSubVersionNumber;
         internal static string GetPrintedFileNameHeuristicDescriptionSuffix(ExportFormat exportFormat, System.Data.DataRow viewRow) { return default; }
         internal static string GetExportObjectDisplayName(ExportFormat exportFormat, System.Data.DataRow viewRow) { return default; }
-        internal static string APP_SETTINGS_NAME { get; set; }
+        internal static string APP_SETTINGS_NAME => GetProductName();
         internal static string ActivatedLoggingParametersForDAL { get; set; }
         internal static string ActivatedLoggingParametersForFileOpener { get; set; }
         internal static string ActivatedLoggingParametersForFileReader { get; set; }
-        internal static string AdditionalParametersDBFolder() { return default; }
-        internal static string ApplicationTitle { get; set; }
+        internal static string AdditionalParametersDBFolder() { return Path.Combine(Path.GetDirectoryName(PlotterAndExporterDefaultSettings.SideBySideMasterPDFDefaultSettingsFile()), "AdditionalParameters"); }
+        internal static string ApplicationTitle => GetProductName();
         internal static string BEEMGJBABEEKNPLLACJJBIJPBPOGHEGPDGHE() { return default; }
         internal static bool BlnRunUnderSchedulerMode { get; set; }
-        internal static FolderBrowserDialogEx BrowseForFolder { get; set; }
+        internal static FolderBrowserDialogEx BrowseForFolder { get { return FolderBrowser; } set { FolderBrowser = value; } }
         internal static string BuildExportFilenameWithoutExt(List<FileNamingParameter> combinedFileNamingParameterList, string combinedFileNameSeparator, object s_exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
         internal static string BuildFileName(List<FileNamingParameter> combinedFileNamingParameters, string combinedFileNameSeparator, object exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
         internal static List<string> BuildPrintSettingsList(object value0, bool value1, bool isPath, Form dialogParent) { return default; }
         internal static string BuildResultsFileName(List<FileNamingParameter> fileNamingParameters, string combinedFileNameSeparator, object exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
-        internal static string CALLING_APP_SETTINGS_FILE_NAME { get; set; }
+        internal static string CALLING_APP_SETTINGS_FILE_NAME => "CallingAppSettings.xml";
         internal static object CIAMGJPOOMGNAECMIHAAGLGDDNHNLGJOCECI() { return default; }
-        internal static string CancelledByUserMessage { get; set; }
+        internal static string CancelledByUserMessage => "Cancelled by user message";
         internal static void ClearStatus() { }
         internal static List<string> ConstructPrinterInformationList(object value0, bool value1, bool isPath, Form dialogParent) { return default; }
         internal static bool CopyClosestMatchingRTFFileFromRequestorUserOrDesigner { get; set; }
         internal static string CreateNewEventLoggingDS() { return default; }
-        internal static string DEFAULT_ADDITIONAL_PARAMETERS_FILENAME { get; set; }
-        internal static string DEFAULT_EXCLUDED_SHEET_PARAMETERS_FILENAME { get; set; }
-        internal static string DEFAULT_EXCLUDED_VIEW_PARAMETERS_FILENAME { get; set; }
-        internal static int DEFAULT_LOG_FILE_AUTO_DELETE_OLDER_THAN_DAYS { get; set; }
-        internal static string DEFAULT_WORK_TO_DO_FOLDER_NAME() { return default; }
-        internal static string DGN_SEED_FILE_NAME_2D { get; set; }
-        internal static string DGN_SEED_FILE_NAME_3D { get; set; }
+        internal static string DEFAULT_ADDITIONAL_PARAMETERS_FILENAME => "AdditionalParameters.xml";
+        internal static string DEFAULT_EXCLUDED_SHEET_PARAMETERS_FILENAME => "ExcludedSheetParameters.xml";
+        internal static string DEFAULT_EXCLUDED_VIEW_PARAMETERS_FILENAME => "ExcludedViewParameters.xml";
+        internal static int DEFAULT_LOG_FILE_AUTO_DELETE_OLDER_THAN_DAYS { get; } = DEFAULT_LOG_FILE_RETENTION_DAYS;
+        /// <summary>The folder scheduled work is handed over in, beside the shared settings.</summary>
+        internal static string DEFAULT_WORK_TO_DO_FOLDER_NAME() { return Path.Combine(Path.GetDirectoryName(PlotterAndExporterDefaultSettings.SideBySideMasterPDFDefaultSettingsFile()), "WorkToDo"); }
+        internal static string DGN_SEED_FILE_NAME_2D => "Seed2D.dgn";
+        internal static string DGN_SEED_FILE_NAME_3D => "Seed3D.dgn";
         internal static string DMHCGLLKDGCPBFHEKIDBKGOHPLPOJPIJFOJA() { return default; }
         internal static object DashboardFilteringDAL() { return default; }
         internal static object DashboardProjectDAL() { return default; }
         internal static int DefaultRevitStartupTimeoutSeconds { get; set; }
         internal static object DeploymentName { get; set; }
-        internal static void DisplayErrorMessage(Exception ex, string value1, IWin32Window mainForm) { }
+        internal static void DisplayErrorMessage(Exception ex, string value1, IWin32Window mainForm) { HandleUnanticipatedException(ex, value1?.ToString(), mainForm); }
         internal static bool DontShowNavigationButtons() { return default; }
-        internal static string EXPORT_CANCELLED_EVENT { get; set; }
-        internal static void Error(Exception ex, string value1, IWin32Window value2) { }
-        internal static string ExportAlgorithmValidation_ValidateStart { get; set; }
-        internal static string ExportAlgorithm_Exporting { get; set; }
-        internal static string ExportCSV_ErrorExportNotAvailable { get; set; }
-        internal static string ExportCancelledMutexNotObtainedMessage { get; set; }
-        internal static string ExportModelCompareCannotSupportAppendVersion { get; set; }
-        internal static string ExportNavisworksAtLeastOneFileNameParameterOrAppendDateTimeMustBeDefined { get; set; }
-        internal static string ExportNavisworksCombinedMissingTextInParameterCustomText { get; set; }
-        internal static string ExportNavisworksErrorCoordinatesOptionsDoesntIncludeValue { get; set; }
-        internal static string ExportNavisworksErrorMissingTextInExportableCustomParameterText { get; set; }
-        internal static string ExportNavisworksMissingTextInParameterCustomText { get; set; }
-        internal static string ExportNavisworksParametersOptionsDoesntIncludeValue { get; set; }
-        internal static string ExportNavisworksViewFileNameAtLeastOneParameterOrAppendDateTimeMustBeDefined { get; set; }
-        internal static string ExportNavisworks_CurrentNavisworksFileExportCriteriaExportZeroViews { get; set; }
-        internal static string ExportNavisworks_DisplayName { get; set; }
-        internal static string ExportNavisworks_ExportToFailed { get; set; }
-        internal static string ExportNavisworks_ExportViewToFailed { get; set; }
-        internal static string ExportNavisworks_Exporting { get; set; }
-        internal static string ExportNavisworks_ExportingSheetOrView { get; set; }
-        internal static string ExportNavisworks_ExportingViewTo { get; set; }
-        internal static string ExportNavisworks_GenericException { get; set; }
-        internal static string ExportNavisworks_MissingParameterRequiredToMakeFormula { get; set; }
-        internal static string ExportNavisworks_MissingProjectInformationParameterRequiredToMakeFormula { get; set; }
-        internal static string ExportNavisworks_Processed { get; set; }
-        internal static string ExportSchedulingAlgorithm_CannotFindViewErrorMessage { get; set; }
-        internal static string ExportSchedulingAlgorithm_DebugMessageMatchedViewsFound { get; set; }
-        internal static string ExportSchedulingAlgorithm_DebugMessageViewAdded { get; set; }
-        internal static string ExportSchedulingAlgorithm_DebugMessageViewSheetAdded { get; set; }
-        internal static string ExportSchedulingAlgorithm_NoMatchingViewsViewSheetSetErrorMessage { get; set; }
-        internal static string ExportSchedulingAlgorithm_SheetNamePlusSheetNumber { get; set; }
-        internal static string ExportSchedulingAlgorithm_Sheet_DebugMessageViewSheetAddedSuccess { get; set; }
-        internal static string ExportSchedulingAlgorithm_ViewSheetErrorMessage { get; set; }
-        internal static string ExportSchedulingAlgorithm_ViewSheetSetCriteria { get; set; }
-        internal static string ExportSchedulingTracking_ErrorViewNameAndTypeNotFound { get; set; }
-        internal static string ExportSchedulingTracking_ErrorViewNameNonMatchesTheViewTypeOrDiscipline { get; set; }
-        internal static string ExportSettings_NameSuffix { get; set; }
+        internal static string EXPORT_CANCELLED_EVENT => "Export cancelled";
+        internal static void Error(Exception ex, string value1, IWin32Window value2) { HandleUnanticipatedException(ex, value1?.ToString(), value2); }
+        internal static string ExportAlgorithmValidation_ValidateStart => "Export algorithm validation validate start";
+        internal static string ExportAlgorithm_Exporting => "Export algorithm exporting";
+        internal static string ExportCSV_ErrorExportNotAvailable => "Export csv error export not available";
+        internal static string ExportCancelledMutexNotObtainedMessage => "Export cancelled mutex not obtained message";
+        internal static string ExportModelCompareCannotSupportAppendVersion => "Export model compare cannot support append version";
+        internal static string ExportNavisworksAtLeastOneFileNameParameterOrAppendDateTimeMustBeDefined => "Export navisworks at least one file name parameter or append date time must be defined";
+        internal static string ExportNavisworksCombinedMissingTextInParameterCustomText => "Export navisworks combined missing text in parameter custom text {0}";
+        internal static string ExportNavisworksErrorCoordinatesOptionsDoesntIncludeValue => "Export navisworks error coordinates options doesnt include value {0}";
+        internal static string ExportNavisworksErrorMissingTextInExportableCustomParameterText => "Export navisworks error missing text in exportable custom parameter text";
+        internal static string ExportNavisworksMissingTextInParameterCustomText => "Export navisworks missing text in parameter custom text {0}";
+        internal static string ExportNavisworksParametersOptionsDoesntIncludeValue => "Export navisworks parameters options doesnt include value {0}";
+        internal static string ExportNavisworksViewFileNameAtLeastOneParameterOrAppendDateTimeMustBeDefined => "Export navisworks view file name at least one parameter or append date time must be defined";
+        internal static string ExportNavisworks_CurrentNavisworksFileExportCriteriaExportZeroViews => "Export navisworks current navisworks file export criteria export zero views";
+        internal static string ExportNavisworks_DisplayName => "Export navisworks display name";
+        internal static string ExportNavisworks_ExportToFailed => "Export navisworks export to failed {0} {1}";
+        internal static string ExportNavisworks_ExportViewToFailed => "Export navisworks export view to failed {0} {1}";
+        internal static string ExportNavisworks_Exporting => "Export navisworks exporting {0}";
+        internal static string ExportNavisworks_ExportingSheetOrView => "Export navisworks exporting sheet or view {0} {1} {2}";
+        internal static string ExportNavisworks_ExportingViewTo => "Export navisworks exporting view to {0} {1}";
+        internal static string ExportNavisworks_GenericException => "Export navisworks generic exception {0}";
+        internal static string ExportNavisworks_MissingParameterRequiredToMakeFormula => "Export navisworks missing parameter required to make formula {0}";
+        internal static string ExportNavisworks_MissingProjectInformationParameterRequiredToMakeFormula => "Export navisworks missing project information parameter required to make formula {0}";
+        internal static string ExportNavisworks_Processed => "Export navisworks processed";
+        internal static string ExportSchedulingAlgorithm_CannotFindViewErrorMessage => "Export scheduling algorithm cannot find view error message {0} {1}";
+        internal static string ExportSchedulingAlgorithm_DebugMessageMatchedViewsFound => "Export scheduling algorithm debug message matched views found {0} {1}";
+        internal static string ExportSchedulingAlgorithm_DebugMessageViewAdded => "Export scheduling algorithm debug message view added {0} {1}";
+        internal static string ExportSchedulingAlgorithm_DebugMessageViewSheetAdded => "Export scheduling algorithm debug message view sheet added {0}";
+        internal static string ExportSchedulingAlgorithm_NoMatchingViewsViewSheetSetErrorMessage => "Export scheduling algorithm no matching views view sheet set error message {0} {1}";
+        internal static string ExportSchedulingAlgorithm_SheetNamePlusSheetNumber => "Export scheduling algorithm sheet name plus sheet number {0} {1}";
+        internal static string ExportSchedulingAlgorithm_Sheet_DebugMessageViewSheetAddedSuccess => "Export scheduling algorithm sheet debug message view sheet added success {0} {1}";
+        internal static string ExportSchedulingAlgorithm_ViewSheetErrorMessage => "Export scheduling algorithm view sheet error message {0}";
+        internal static string ExportSchedulingAlgorithm_ViewSheetSetCriteria => "Export scheduling algorithm view sheet set criteria {0}";
+        internal static string ExportSchedulingTracking_ErrorViewNameAndTypeNotFound => "Export scheduling tracking error view name and type not found {0} {1}";
+        internal static string ExportSchedulingTracking_ErrorViewNameNonMatchesTheViewTypeOrDiscipline => "Export scheduling tracking error view name non matches the view type or discipline {0} {1} {2}";
+        internal static string ExportSettings_NameSuffix => " Export Settings";
         internal static char Exported { get; set; }
         internal static char Exporting { get; set; }
-        internal static string ExportingScheduleTracking_DebugFileExists { get; set; }
+        internal static string ExportingScheduleTracking_DebugFileExists => "Exporting schedule tracking debug file exists {0}";
         internal static bool FBCJFJDBBHILKPMLFEEJHPHJDCECIODNFNIG(object text) { return default; }
         internal static object FileExtensionForEventLogXmlFiles { get; set; }
         internal static List<string> FindPrintSetupsInProjectOrReturnToUser(object currentDoc, bool value1, bool value2, IWin32Window value3) { return default; }
         internal static List<string> FindPrintersOnMachineCurrentRevit(object currentDoc, bool value1, bool value2, IWin32Window value3) { return default; }
         internal static FolderBrowserDialogEx FolderBrowser { get; set; }
-        internal static FolderBrowserDialogEx FolderBrowserDialog { get; set; }
-        internal static FolderBrowserDialogEx FolderBrowserDialogWithNewFolder { get; set; }
-        internal static FolderBrowserDialogEx FolderSelector { get; set; }
+        internal static FolderBrowserDialogEx FolderBrowserDialog { get { return FolderBrowser; } set { FolderBrowser = value; } }
+        internal static FolderBrowserDialogEx FolderBrowserDialogWithNewFolder { get { return FolderBrowser; } set { FolderBrowser = value; } }
+        internal static FolderBrowserDialogEx FolderSelector { get { return FolderBrowser; } set { FolderBrowser = value; } }
         internal static string GBKAKFCJFFKFAMMBIAGGLCECIOBAMNABGGOC { get; set; }
         internal static PlotterAndExporterDefaultSettings GCOBFEKFAOEMJLCJGCMFPCPPPNDHNAJKGDNK() { return default; }
-        internal static string GUIInformativeMessageConstant_AutomatedExportUserCanceledMsg { get; set; }
+        internal static string GUIInformativeMessageConstant_AutomatedExportUserCanceledMsg => "Guiinformative message constant automated export user canceled msg";
         internal static string GenerateFilename(List<FileNamingParameter> fileNamingParameters, string separator, object exportFormat, bool appendDateTimeStamp, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
-        internal static void GenericErrorHandler(Exception err, string value1, IWin32Window value2) { }
+        internal static void GenericErrorHandler(Exception err, string value1, IWin32Window value2) { HandleUnanticipatedException(err, value1?.ToString(), value2); }
         internal static string GetAddInSettingsFolder() { return default; }
         internal static string GetAddinName() { return default; }
         internal static List<string> GetAllPrintSettings(object value0, bool value1, bool printerSettingsRequirementsMet, Form parentForm) { return default; }
@@ -128,11 +134,11 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetAuthorizationProduct() { return default; }
         internal static List<string> GetAvailablePrintSettings(object value0, bool value1, bool value2, IWin32Window value3) { return default; }
         internal static List<string> GetAvailablePrinters(object value0, bool value1, bool value2, IWin32Window value3) { return default; }
-        internal static object GetBaseApplicationName() { return default; }
+        internal static string GetBaseApplicationName() { return GetProductName(); }
         internal static string GetCachedEventLoggingDS() { return default; }
         internal static string GetCallingAppSettingsFileFolder() { return default; }
         internal static string GetCombinedFileName(List<FileNamingParameter> combinedFileNaming, string combinedFileNameSeparator, object value2, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
-        internal static ExternalCommandData GetCommandData() { return default; }
+        internal static ExternalCommandData GetCommandData() { return commandData; }
         internal static string GetCommonApplicationLocalFolder() { return default; }
         internal static string GetCompanyName() { return default; }
         internal static string GetConfigFileFilter() { return default; }
@@ -160,26 +166,33 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetEventSource() { return default; }
         internal static string GetExeFileTypeFilterText() { return default; }
         internal static string GetExportSubfolderName() { return default; }
-        internal static UIApplication GetExternalApplication() { return default; }
+        internal static UIApplication GetExternalApplication() { return uiApplication; }
         internal static string GetFileName_NotLegalFileNameChars(List<FileNamingParameter> fileNamingParameters, string fileNamingSeparator, object exportFormat, bool fileNamingAddDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
         internal static string GetFileOpenerLogPath() { return default; }
         internal static string GetFileOpenerSettings() { return default; }
         internal static object GetFilterLibraryInformation(bool showAllFiltersRegardlessOfForShortsBeingEnabled) { return default; }
-        internal static string GetFormCaption() { return default; }
+        internal static string GetFormCaption() { return GetProductName(); }
         internal static string GetJournalFileName() { return default; }
         internal static object GetLicensingManager() { return default; }
-        internal static string GetLogFileFolderLocationAndName1() { return default; }
+        /// <summary>The folder the batch logs go to: the settings' log folder (made if missing).</summary>
+        internal static string GetLogFileFolderLocationAndName1()
+        {
+            string folder = PlotterAndExporterDefaultSettings.GetSettings().LogFilesFolder;
+            try { Directory.CreateDirectory(folder); } catch (Exception) { }
+            return folder;
+        }
         internal static string GetLogFolder() { return default; }
         internal static string GetLogName() { return default; }
         internal static string GetLoggingContext() { return default; }
         internal static string GetLoggingSettings() { return default; }
-        internal static ExternalCommandData GetMasterRevitAppInstance() { return default; }
+        internal static ExternalCommandData GetMasterRevitAppInstance() { return commandData; }
         internal static string GetModuleData() { return default; }
         internal static string GetMostRecentlyUsedSuiteSettingsPath() { return default; }
         internal static object GetNoHeaderOptionState(bool value0) { return default; }
         internal static string GetOpenRevitDocsWorkingPath() { return default; }
-        internal static string GetPersistedDataPath() { return default; }
-        internal static ExternalCommandData GetPlatform() { return default; }
+        /// <summary>The folder the user's own settings are kept in: the product's folder in the user's application data.</summary>
+        internal static string GetPersistedDataPath() { return Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), GetProductName())).FullName; }
+        internal static ExternalCommandData GetPlatform() { return commandData; }
         internal static PlotterAndExporterDefaultSettings GetPlotAndExportSettings() { return default; }
         internal static string GetPlotterAndExporterFilterLibraryFolder() { return default; }
         internal static PlotterAndExporterDefaultSettings GetPlotterAndExporterSuiteSettings() { return default; }
@@ -191,14 +204,15 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetProductInfo() { return default; }
         internal static ProductDeploymentData GetProductInfoClient() { return default; }
         internal static string GetProductKey() { return default; }
-        internal static string GetProductName() { return default; }
+        /// <summary>The product's name: the assembly's.</summary>
+        internal static string GetProductName() { return typeof(Common).Assembly.GetName().Name; }
         internal static string GetProductVersion() { return default; }
         internal static string GetProductWebsite() { return default; }
         internal static UIApplication GetRevitApplication() { return default; }
         internal static string GetRevitApplicationFunctions() { return default; }
         internal static Document GetRevitDocument(bool value0) { return default; }
         internal static string GetRevitVersionName() { return default; }
-        internal static string GetRevitVersionNumber() { return default; }
+        internal static string GetRevitVersionNumber() { return revitVersionNumber ?? uiApplication?.Application.VersionNumber; }
         internal static string GetRevitVersionsSupported() { return default; }
         internal static PlotterAndExporterDefaultSettings GetSettings() { return default; }
         internal static string GetSettingsDirectory() { return default; }
@@ -208,90 +222,100 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetTaskFolderName() { return default; }
         internal static string GetTaskProcessingOrderFilesFolder() { return default; }
         internal static DashboardDS GetTheDashboardDataSetDataAccessor() { return default; }
-        internal static UIApplication GetUIApplication() { return default; }
-        internal static UIControlledApplication GetUIControlledApplication() { return default; }
+        internal static UIApplication GetUIApplication() { return uiApplication; }
+        internal static UIControlledApplication GetUIControlledApplication() { return uiControlledApplication; }
         internal static string GetUserSelfDestructToken() { return default; }
         internal static object GetVersionFolderName() { return default; }
         internal static string Get_ApplicationYear() { return default; }
         internal static string Get_CommonDocumentsFolder() { return default; }
         internal static string HNCCLIBKIBELGGCKGGGLKOABIODONIMMENOI(List<FileNamingParameter> namingParameters, string separator, object revitExportFormat, bool appendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
         internal static char Ha { get; set; }
-        internal static void HandleError(Exception ex, string addtoMultipleCheckedPrintSetsTitle, IWin32Window value2) { }
-        internal static void HandleException(Exception ex, string value1, IWin32Window value2) { }
-        internal static void HandleUnexpectedException(Exception ex, object value1, IWin32Window value2) { }
-        internal static void HandleUnknownException(Exception ex, string value1, IWin32Window value2) { }
+        internal static void HandleError(Exception ex, string addtoMultipleCheckedPrintSetsTitle, IWin32Window value2) { HandleUnanticipatedException(ex, addtoMultipleCheckedPrintSetsTitle?.ToString(), value2); }
+        internal static void HandleException(Exception ex, string value1, IWin32Window value2) { HandleUnanticipatedException(ex, value1?.ToString(), value2); }
+        internal static void HandleUnexpectedException(Exception ex, object value1, IWin32Window value2) { HandleUnanticipatedException(ex, value1?.ToString(), value2); }
+        internal static void HandleUnknownException(Exception ex, string value1, IWin32Window value2) { HandleUnanticipatedException(ex, value1?.ToString(), value2); }
         internal static bool HandlingEventsOrWithinSplashOrAboutScreen { get; set; }
         internal static char HasurabaTo { get; set; }
         internal static char HasurabiHa { get; set; }
         internal static void IHMIJACFIAPFKHABEKFHOCGFMAGDKNHKFEBD(object iSSUE, IWin32Window value1) { }
         internal static void InitializeCaches() { }
         internal static void InitializeSession() { }
-        internal static void InitializeSettings() { }
+        /// <summary>Reads the product's default settings (made with their defaults when there is no settings file).</summary>
+        internal static void InitializeSettings() { PlotterAndExporterDefaultSettings = PlotterAndExporterDefaultSettings.GetSettings(); }
         internal static bool IsExportInProgress { get; set; }
         internal static bool IsFileLocked(FileInfo value0) { return default; }
         internal static bool IsValidFileNameEnding(string replaceInvalidFileCharsWith) { return default; }
-        internal static void KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(Exception ex, string value1, IWin32Window value2) { }
-        internal static void LicenseResourceWithDevCheck(ref object firmLocation, ref bool licenseValid, IWin32Window value2) { }
-        internal static PlotterAndExporterDefaultSettings LoadEventConfigurationNoCheck() { return default; }
-        internal static void LogAndShowErrorModal(Exception generatedExceptionName, string value1, IWin32Window value2) { }
-        internal static void LogAndShowUnHandledException(Exception ex, string value1, IWin32Window value2) { }
-        internal static void LogExceptionAndShowExceptionDialog(Exception ex, string value1, IWin32Window value2) { }
-        internal static string ModuleName { get; set; }
-        internal static string NameUnknown { get; set; }
-        internal static string NetworkFilePathToken { get; set; }
-        internal static string NoneText { get; set; }
+        internal static void KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(Exception ex, string value1, IWin32Window value2) { HandleUnanticipatedException(ex, value1?.ToString(), value2); }
+        /// <summary>Asks the licence manager for the product's licence; licenseValid tells whether one was granted.</summary>
+        internal static void LicenseResourceWithDevCheck(ref object firmLocation, ref bool licenseValid, IWin32Window owner)
+        {
+            TELBEZO.Licensing.Client.LicenseManager manager = null;
+            bool licensed = false;
+            GetLicenseManager(ref manager, ref licensed, owner);
+            licenseValid = licensed;
+            firmLocation = manager;
+        }
+        internal static PlotterAndExporterDefaultSettings LoadEventConfigurationNoCheck() { return PlotterAndExporterDefaultSettings.GetSettings(); }
+        internal static void LogAndShowErrorModal(Exception generatedExceptionName, string value1, IWin32Window value2) { HandleUnanticipatedException(generatedExceptionName, value1?.ToString(), value2); }
+        internal static void LogAndShowUnHandledException(Exception ex, string value1, IWin32Window value2) { HandleUnanticipatedException(ex, value1?.ToString(), value2); }
+        internal static void LogExceptionAndShowExceptionDialog(Exception ex, string value1, IWin32Window value2) { HandleUnanticipatedException(ex, value1?.ToString(), value2); }
+        internal static string ModuleName { get { return GetProductName(); } }
+        internal static string NameUnknown => "Name unknown";
+        // A work file names a cloud model by a path starting with this (the first three characters are compared).
+        internal static string NetworkFilePathToken { get; } = "BIM";
+        internal static string NoneText => "None text";
         internal static string OFFMCOHPLNCLCJPPPNIBNBGIHLJAKFNHJKAB(DashboardDS.ProjectViewRow viewRow) { return default; }
         internal static DashboardDS OLJJHPLIJFINONDHPABHPEECBPGCDOOKIBBA() { return default; }
         internal static void OpenHelpForm(object plotterAndExporter, IWin32Window value1) { }
         internal static object PRIVATE_GetTheVersionNumberYouShouldUse() { return default; }
-        internal static string PRODUCT_SHORT_NAME() { return default; }
-        internal static string ProjectInformationParameter_MissingParameterRequiredToMakeFormula { get; set; }
+        internal static string PRODUCT_SHORT_NAME() { return "PlotterAndExporter"; }
+        internal static string ProjectInformationParameter_MissingParameterRequiredToMakeFormula => "Project information parameter missing parameter required to make formula {0}";
         internal static void RemoveOldFiles(string outputFolder, bool value1) { }
-        internal static void ReportExceptionError(Exception ex, string value1, IWin32Window value2) { }
+        internal static void ReportExceptionError(Exception ex, string value1, IWin32Window value2) { HandleUnanticipatedException(ex, value1?.ToString(), value2); }
         internal static void ResetLogFile() { }
-        internal static string SCHEDULED_EXECUTABLE_FILE_SETTINGS_FILE_NAME { get; set; }
-        internal static string SCHEDULED_EXECUTABLE_SETTINGS_FILE_NAME { get; set; }
-        internal static string SCHEDULER_DEFAULT_SETTINGS_FILE_NAME { get; set; }
+        internal static string SCHEDULED_EXECUTABLE_FILE_SETTINGS_FILE_NAME => "ScheduledExecutableFileSettings.xml";
+        internal static string SCHEDULED_EXECUTABLE_SETTINGS_FILE_NAME => "ScheduledExecutableSettings.xml";
+        internal static string SCHEDULER_DEFAULT_SETTINGS_FILE_NAME => "SchedulerDefaultSettings.xml";
         internal static SMTPSettingsDS.SMTPSettingsRow SMTPServerAccount { get; set; }
         internal static bool SMTPServerPassword { get; set; }
-        internal static string SUITE_NAME { get; set; }
+        internal static string SUITE_NAME => GetProductName();
         internal static void SaveSettings() { }
-        internal static FolderBrowserDialogEx SelectFolderDialog { get; set; }
-        internal static void SetCommandData(ExternalCommandData commandData) { }
-        internal static void SetRevitLanguage(string value0) { }
-        internal static void SetRevitSubVersionNumber(string subVersionNumber) { }
-        internal static void SetRevitVersionBuild(string versionBuild) { }
-        internal static void SetRevitVersionNumber(string versionNumber) { }
-        internal static void SetUIApplication(UIApplication uiAppFieldValue) { }
-        internal static void SetUIControlledApplication(UIControlledApplication value0) { }
-        internal static PlotterAndExporterDefaultSettings Settings { get; set; }
-        internal static string SheetWildcardDescriptionFormat { get; set; }
-        internal static void ShowError(Exception eX, string value1, IWin32Window value2) { }
-        internal static void ShowErrorMessage(Exception ex, string value1, IWin32Window value2) { }
-        internal static void ShowExceptionMessageBox(Exception ex, string name, IWin32Window value2) { }
-        internal static void ShowUnexpectedErrorMsgBox(Exception exUnknown, object saveNavsiworksSettingsHeading, IWin32Window value2) { }
+        internal static FolderBrowserDialogEx SelectFolderDialog { get { return FolderBrowser; } set { FolderBrowser = value; } }
+        internal static void SetCommandData(ExternalCommandData data) { commandData = data; if (data != null) uiApplication = data.Application; }
+        internal static void SetRevitLanguage(string language) { revitLanguage = language; }
+        internal static void SetRevitSubVersionNumber(string subVersionNumber) { revitSubVersionNumber = subVersionNumber; }
+        internal static void SetRevitVersionBuild(string versionBuild) { revitVersionBuild = versionBuild; }
+        internal static void SetRevitVersionNumber(string versionNumber) { revitVersionNumber = versionNumber; }
+        internal static void SetUIApplication(UIApplication application) { uiApplication = application; }
+        internal static void SetUIControlledApplication(UIControlledApplication application) { uiControlledApplication = application; }
+        internal static PlotterAndExporterDefaultSettings Settings { get { return PlotterAndExporterDefaultSettings ?? (PlotterAndExporterDefaultSettings = PlotterAndExporterDefaultSettings.GetSettings()); } set { PlotterAndExporterDefaultSettings = value; } }
+        internal static string SheetWildcardDescriptionFormat => "Sheet wildcard description format {0}";
+        internal static void ShowError(Exception eX, string value1, IWin32Window value2) { HandleUnanticipatedException(eX, value1?.ToString(), value2); }
+        internal static void ShowErrorMessage(Exception ex, string value1, IWin32Window value2) { HandleUnanticipatedException(ex, value1?.ToString(), value2); }
+        internal static void ShowExceptionMessageBox(Exception ex, string name, IWin32Window value2) { HandleUnanticipatedException(ex, name?.ToString(), value2); }
+        internal static void ShowUnexpectedErrorMsgBox(Exception exUnknown, object saveNavsiworksSettingsHeading, IWin32Window value2) { HandleUnanticipatedException(exUnknown, saveNavsiworksSettingsHeading?.ToString(), value2); }
         internal static bool SuppressDialogProcessing { get; set; }
         internal static Guid? TELBEZOAppID { get; set; }
         internal static char ToThe { get; set; }
         internal static string TrapCloudExceptionMessage(Exception ex, string funcName) { return default; }
-        internal static string TypeAll { get; set; }
-        internal static string UserCanceledProcessingMessage { get; set; }
-        internal static string UserCanceledTheOperation { get; set; }
-        internal static string UserCancelled { get; set; }
-        internal static string UserCancelledProcessingPlotAndExportConfiguration { get; set; }
+        internal static string TypeAll => "Type all";
+        internal static string UserCanceledProcessingMessage => "User canceled processing message";
+        internal static string UserCanceledTheOperation => "User canceled the operation";
+        internal static string UserCancelled => "User cancelled";
+        internal static string UserCancelledProcessingPlotAndExportConfiguration => "User cancelled processing plot and export configuration";
         internal static void ValidateNetworkLicense(ref LicenseManager licenseManager, ref bool isLicensed, object value2) { }
-        internal static string ViewNameWithType_Separator { get; set; }
-        internal static string ViewOrSheet_View { get; set; }
-        internal static string ViewOrSheet_ViewSheetSet { get; set; }
-        internal static string ViewSheetSetNameNotFoundInDocument { get; set; }
-        internal static string ViewWildcardDescriptionFormat { get; set; }
-        internal static string WORK_IN_PROCESS_DIRECTORY_NAME_BASE { get; set; }
+        internal static string ViewNameWithType_Separator => " - ";
+        internal static string ViewOrSheet_View => "View or sheet view";
+        internal static string ViewOrSheet_ViewSheetSet => "View or sheet view sheet set";
+        internal static string ViewSheetSetNameNotFoundInDocument => "View sheet set name not found in document {0}";
+        internal static string ViewWildcardDescriptionFormat => "View wildcard description format {0}";
+        internal static string WORK_IN_PROCESS_DIRECTORY_NAME_BASE => "WorkInProcess";
         internal static object _ShowFormCustomTaskDialogNoForm { get; set; }
-        internal static FolderBrowserDialogEx commonBrowseFolderDialog { get; set; }
+        internal static FolderBrowserDialogEx commonBrowseFolderDialog { get { return FolderBrowser; } set { FolderBrowser = value; } }
         internal static string emailSettings { get; set; }
-        internal static FolderBrowserDialogEx fbd { get; set; }
-        internal static FolderBrowserDialogEx fbdFolderBrowserDialog { get; set; }
-        internal static FolderBrowserDialogEx m_folderBrowserDialog { get; set; }
-        internal static PlotterAndExporterDefaultSettings settings { get; set; }
+        internal static FolderBrowserDialogEx fbd { get { return FolderBrowser; } set { FolderBrowser = value; } }
+        internal static FolderBrowserDialogEx fbdFolderBrowserDialog { get { return FolderBrowser; } set { FolderBrowser = value; } }
+        internal static FolderBrowserDialogEx m_folderBrowserDialog { get { return FolderBrowser; } set { FolderBrowser = value; } }
+        internal static PlotterAndExporterDefaultSettings settings { get { return PlotterAndExporterDefaultSettings ?? (PlotterAndExporterDefaultSettings = PlotterAndExporterDefaultSettings.GetSettings()); } set { PlotterAndExporterDefaultSettings = value; } }
     }
 }

@@ -322,8 +322,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         private UltraTree ultraTreeSource;
         private ToolStripMenuItem uncheckAllToolStripMenuItem;
         private ToolStripSeparator uncheckedNodesToolStripSeparator;
-        private UserSettings userPreferences = UserSettings.Default;
+        // The user's own settings (read on first use).
+        private UserSettings userPreferences => UserSettings.Default;
         private object workingNodes;
-            private void InitializeComponent() { }
     }
 }

@@ -28,7 +28,8 @@ namespace TELBEZO.RET.PlotterAndExporter
     partial class PlotterAndExporterDefaultSettings
     {
         internal PlotterAndExporterDefaultSettings CreateDefaultPlotterAndExporterDefaultSettingsInstance() { return default; }
-        internal static string GetDefaultPlotAndExportFolderLocation() { return default; }
+        /// <summary>The folder exports go to by default: PlotAndExport in the user's documents.</summary>
+        internal static string GetDefaultPlotAndExportFolderLocation() { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "PlotAndExport"); }
         internal void LoadPlotterAndExporterDefaultSettingsFromFile() { }
         internal static PlotterAndExporterDefaultSettings LoadSettings(PlotterAndExporterDefaultSettings settings) { return default; }
             internal bool CanSave() { return default; }

@@ -11,7 +11,7 @@ suite="$1"
 mkdir -p "$suite"
 for product in 028_TELBEZORETSuiteExternalApp 177_TELBEZORETRenumbering 156_TELBEZORETDetailLink \
   178_TELBEZORETRevisionManager 159_TELBEZORETFamilyLoader 034_TELBEZORETProjectActivityLogger 160_TELBEZORETFireRating \
-  176_TELBEZORETQuickSelect; do
+  176_TELBEZORETQuickSelect 168_TELBEZORETPlotterAndExporter; do
   cp -r "$product"/bin/Debug/. "$suite/"
 done
 cp stubs/RevitHost/sample/*.addin "$suite/"

@@ -81,6 +81,9 @@ namespace RevitHost
                 }
             }
 
+            // Revit has started: the applications' ApplicationInitialized handlers run (the sender is the application).
+            controlledApplication.ControlledApplication.Raise(new Autodesk.Revit.DB.Events.ApplicationInitializedEventArgs());
+
             List<PushButton> buttons = ListButtons(controlledApplication);
             int exitCode = 0;
             if (positional.Count > 2)
@@ -181,7 +184,16 @@ namespace RevitHost
             Result result;
             using (Timer closer = WatchWindows())
             {
-                result = command.Execute(new ExternalCommandData(uiApplication), ref message, new ElementSet());
+                try
+                {
+                    result = command.Execute(new ExternalCommandData(uiApplication), ref message, new ElementSet());
+                }
+                catch (Exception ex)
+                {
+                    // As Revit does, an exception that leaves a command fails it; its message is reported.
+                    Console.WriteLine("Command threw " + ex.GetType().FullName + ": " + ex.Message);
+                    result = Result.Failed;
+                }
                 uiApplication.DoIdle();
             }
             Console.WriteLine("Command result: " + result + (string.IsNullOrEmpty(message) ? string.Empty : " (" + message + ")"));

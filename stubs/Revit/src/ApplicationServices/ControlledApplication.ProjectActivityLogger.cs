@@ -24,7 +24,7 @@ namespace Autodesk.Revit.ApplicationServices
         {
             switch (args)
             {
-                case ApplicationInitializedEventArgs a: ApplicationInitialized?.Invoke(this, a); break;
+                case ApplicationInitializedEventArgs a: ApplicationInitialized?.Invoke(Application, a); break;
                 case DocumentOpeningEventArgs a: DocumentOpening?.Invoke(this, a); break;
                 case DocumentOpenedEventArgs a: DocumentOpened?.Invoke(this, a); break;
                 case DocumentClosingEventArgs a: DocumentClosing?.Invoke(this, a); break;
