@@ -45,9 +45,9 @@ namespace TELBEZO.Tests.WindowsEnvironment
 
                 TELBEZO.Windows.Environment.Data.Products found = new TELBEZOApplicationTools().GetAllInstalledTELBEZOProducts(logger, true);
 
-                Product[] overlay = found.Where(p => p.UninstallRegistrySubKeyName == keys[0] || p.UninstallRegistrySubKeyName == keys[1]).ToArray();
+                TELBEZO.Windows.Environment.Data.Product[] overlay = found.Where(p => p.UninstallRegistrySubKeyName == keys[0] || p.UninstallRegistrySubKeyName == keys[1]).ToArray();
                 Assert.Equal(2, overlay.Length);
-                Product known = Assert.Single(overlay, p => p.IsKnown);
+                TELBEZO.Windows.Environment.Data.Product known = Assert.Single(overlay, p => p.IsKnown);
                 Assert.Equal("PRIVARA - Life Safety Overlay", known.ProductDefinitionDisplayName);
                 Assert.Equal(new Version(24, 1, 5), known.InstalledVersionFound);
                 Assert.Equal("HKEY_CURRENT_USER", known.UninstallRegistryKeyHive);
@@ -67,7 +67,7 @@ namespace TELBEZO.Tests.WindowsEnvironment
         {
             WithEntries(new[,] { { "PRIVARA - Life Safety Overlay", @"C:\p\Setup.exe -i C:\p\{6F1C2A3E-0000-4000-8000-000000000009}\a.ini /q" } }, keys =>
             {
-                Product product = new TELBEZOApplicationTools().GetAllInstalledTELBEZOProducts(null, false).Single(p => p.UninstallRegistrySubKeyName == keys[0]);
+                TELBEZO.Windows.Environment.Data.Product product = new TELBEZOApplicationTools().GetAllInstalledTELBEZOProducts(null, false).Single(p => p.UninstallRegistrySubKeyName == keys[0]);
 
                 Assert.Equal(@"setup -i C:\p\{6F1C2A3E-0000-4000-8000-000000000009}\a.ini", product.UninstallString);
                 Assert.Equal("6F1C2A3E-0000-4000-8000-000000000009", product.InstalledProductCode);

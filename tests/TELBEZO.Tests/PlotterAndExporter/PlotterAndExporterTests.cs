@@ -1,0 +1,123 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Events;
+using Autodesk.Revit.UI;
+using TELBEZO.RET.PlotterAndExporter;
+using TELBEZO.Revit.ScheduledProcessorData;
+using Xunit;
+
+namespace TELBEZO.Tests.PlotterAndExporter
+{
+    /// <summary>
+    /// PlotterAndExporter's two starts: the command up to its licence check, and the batch start that Revit runs once it has
+    /// started (no work; a work file whose configuration the data library refuses). The product's shared settings file is
+    /// kept in the machine's common application data folder: each test writes its own there and removes what it made.
+    /// </summary>
+    [Collection("Revit")]
+    public class PlotterAndExporterTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "pae-" + Guid.NewGuid().ToString("N"));
+        private readonly string settingsFile = PlotterAndExporterDefaultSettings.SideBySideMasterPDFDefaultSettingsFile();
+        private readonly bool settingsFolderExisted;
+        private readonly UIApplication session;
+
+        public PlotterAndExporterTests()
+        {
+            settingsFolderExisted = Directory.Exists(Path.GetDirectoryName(settingsFile)) && File.Exists(settingsFile);
+            Directory.CreateDirectory(folder);
+            string document = Path.Combine(folder, "Rooms.json");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "PlotterAndExporter", "Project.json"), document);
+            session = new UIApplication(new Autodesk.Revit.ApplicationServices.Application("2026"));
+            session.OpenAndActivateDocument(document);
+            // The batch reads its work folder and writes its logs where the shared settings say.
+            PlotterAndExporterDefaultSettings settings = new PlotterAndExporterDefaultSettings { WorkToDoFolder = Path.Combine(folder, "WorkToDo"), LogFilesFolder = Path.Combine(folder, "Logs") };
+            settings.OverwriteFileWithCurrent();
+        }
+
+        public void Dispose()
+        {
+            if (!settingsFolderExisted) Directory.Delete(Path.GetDirectoryName(settingsFile), true);
+            Directory.Delete(folder, true);
+        }
+
+        // Starts the application as Revit does and raises ApplicationInitialized (the batch runs then); the batch log's text.
+        private string RunBatch()
+        {
+            App app = new App();
+            UIControlledApplication controlled = new UIControlledApplication(session);
+            Assert.Equal(Result.Succeeded, app.OnStartup(controlled));
+            controlled.ControlledApplication.Raise(new ApplicationInitializedEventArgs());
+            app.OnShutdown(controlled);
+            string log = Path.Combine(folder, "Logs", "Revit 2026 Plotter and Exporter Log.xlsx");
+            using (ZipArchive workbook = ZipFile.OpenRead(log))
+            {
+                return string.Concat(workbook.Entries.Where(e => e.FullName.StartsWith("xl/")).Select(e => new StreamReader(e.Open()).ReadToEnd()));
+            }
+        }
+
+        [Fact]
+        public void CommandStopsInTheLicenceCheckWhereTheKeysAreRefused()
+        {
+            IExternalCommand command = new Command();
+            string message = string.Empty;
+            string exports = PlotterAndExporterDefaultSettings.GetDefaultPlotAndExportFolderLocation();
+            bool exportsExisted = Directory.Exists(exports);
+
+            // The licence manager is set up with the suite settings, whose library refuses the product's key; the
+            // error report then reads the product deployment data, whose library refuses its key too.
+            UnauthorizedAccessException refusal = Assert.Throws<UnauthorizedAccessException>(() => command.Execute(new ExternalCommandData(session), ref message, new ElementSet()));
+
+            Assert.Equal("The authorization key is invalid.", refusal.Message);
+            Assert.True(Directory.Exists(exports));
+            if (!exportsExisted) Directory.Delete(exports, true);
+        }
+
+        [Fact]
+        public void BatchStartWithNoWorkFolderLogsThatThereIsNoWork()
+        {
+            string log = RunBatch();
+
+            Assert.Contains("WorkToDo folder does not exist: " + Path.Combine(folder, "WorkToDo"), log);
+            Assert.Contains("No Work To Do", log);
+        }
+
+        [Fact]
+        public void BatchStartTakesTheWorkFileAndStopsWhereTheDataLibraryRefusesTheConfiguration()
+        {
+            string work = Directory.CreateDirectory(Path.Combine(folder, "WorkToDo", "RevitAddInWorkToDoAndEventLogging2026")).FullName;
+            string config = Path.Combine(folder, "Sheets.xml");
+            File.WriteAllText(config, "<PlotterAndExporterDS />");
+            RevitAddInWorkToDoDS workToDo = new RevitAddInWorkToDoDS();
+            workToDo.WorkToDo.AddWorkToDoRow(Path.Combine(folder, "Rooms.json"), config, Path.Combine(folder, "Out", "Log.xml"));
+            string workFile = Path.Combine(work, "WorkToDo1.xml");
+            workToDo.Save(workFile);
+
+            string log = RunBatch();
+
+            // The work file is taken (deleted, so it is not done twice); the configuration cannot be read, as the data
+            // library accepts no key, and the model's version cannot be read, as the file reader accepts none either.
+            Assert.False(File.Exists(workFile));
+            Assert.Contains("Found WorkToDo file: " + workFile, log);
+            Assert.Contains("Unable to load configuration XML from WorkToDo file " + config + " with error: Authorization failed.", log);
+            Assert.Contains("Unable to process WorkToDo file", log);
+            Assert.DoesNotContain("No Work To Do", log);
+        }
+
+        [Fact]
+        public void WorkFileOfAnotherRevitVersionIsNotSeen()
+        {
+            string work = Directory.CreateDirectory(Path.Combine(folder, "WorkToDo", "RevitAddInWorkToDoAndEventLogging2025")).FullName;
+            RevitAddInWorkToDoDS workToDo = new RevitAddInWorkToDoDS();
+            workToDo.WorkToDo.AddWorkToDoRow(Path.Combine(folder, "Rooms.json"), Path.Combine(folder, "Sheets.xml"), string.Empty);
+            workToDo.Save(Path.Combine(work, "WorkToDo1.xml"));
+
+            string log = RunBatch();
+
+            Assert.Contains("WorkToDo folder for this add-in does not exist", log);
+            Assert.True(File.Exists(Path.Combine(work, "WorkToDo1.xml")));
+        }
+    }
+}
