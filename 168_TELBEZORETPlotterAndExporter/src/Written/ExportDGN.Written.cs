@@ -27,7 +27,8 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members ExportDGN's callers use that no piece declares, written from those calls.
     partial class ExportDGN
     {
-        internal EventLoggingDS Export(PlotterAndExporterDS.ExportDGNSettingRow exportDGNSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3) { return default; }
+        // The export of this format under the name ExportDocument calls it by.
+        internal EventLoggingDS Export(PlotterAndExporterDS.ExportDGNSettingRow exportDGNSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3) { return Process(exportDGNSettingRow, revDocFnct, toAllExport, value3); }
         internal static List<string> GetAllExportSettingsNames(Document document, bool includeCustom) { return default; }
         internal static DGNFileFormat? GetFileFormat(string text) { return default; }
         internal static string GetFileFormatName(DGNFileFormat exportToFileFormatEnumValue) { return default; }
