@@ -142,7 +142,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetCommonApplicationLocalFolder() { return default; }
         internal static string GetCompanyName() { return default; }
         internal static string GetConfigFileFilter() { return default; }
-        internal static Application GetControlledApplication() { return default; }
+        internal static Application GetControlledApplication() { return uiApplication?.Application; }
         internal static string GetCopyright() { return default; }
         internal static UIApplication GetCurrentDB(bool value0) { return default; }
         internal static TELBEZO.RET.SuiteSettingsDAL.SuiteSettingsDAL GetCurrentUserPermissions() { return default; }
@@ -159,11 +159,12 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetEmailSettings() { return default; }
         internal static string GetEmbeddedResourceText(string value0) { return default; }
         internal static object GetEulaValue() { return default; }
-        internal static string GetEventLogSource() { return default; }
+        // The source the product's events are logged under: its name.
+        internal static string GetEventLogSource() { return GetProductName(); }
         internal static string GetEventLoggingDS() { return default; }
         internal static string GetEventLoggingDSSourceTable() { return default; }
         internal static string GetEventLoggingSettings() { return default; }
-        internal static string GetEventSource() { return default; }
+        internal static string GetEventSource() { return GetProductName(); }
         internal static string GetExeFileTypeFilterText() { return default; }
         internal static string GetExportSubfolderName() { return default; }
         internal static UIApplication GetExternalApplication() { return uiApplication; }
@@ -181,8 +182,8 @@ namespace TELBEZO.RET.PlotterAndExporter
             try { Directory.CreateDirectory(folder); } catch (Exception) { }
             return folder;
         }
-        internal static string GetLogFolder() { return default; }
-        internal static string GetLogName() { return default; }
+        internal static string GetLogFolder() { return GetLogFileFolderLocationAndName1(); }
+        internal static string GetLogName() { return GetProductName(); }
         internal static string GetLoggingContext() { return default; }
         internal static string GetLoggingSettings() { return default; }
         internal static ExternalCommandData GetMasterRevitAppInstance() { return commandData; }
@@ -197,7 +198,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetPlotterAndExporterFilterLibraryFolder() { return default; }
         internal static PlotterAndExporterDefaultSettings GetPlotterAndExporterSuiteSettings() { return default; }
         internal static PrinterManager GetPrintingTools(object value0) { return default; }
-        internal static string GetProcessorName() { return default; }
+        internal static string GetProcessorName() { return GetProductName(); }
         internal static string GetProduct() { return default; }
         internal static TELBEZO.Products.Data.ProductData GetProductConfig() { return default; }
         internal static string GetProductDescription() { return default; }
@@ -244,7 +245,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static void InitializeSettings() { PlotterAndExporterDefaultSettings = PlotterAndExporterDefaultSettings.GetSettings(); }
         internal static bool IsExportInProgress { get; set; }
         internal static bool IsFileLocked(FileInfo value0) { return default; }
-        internal static bool IsValidFileNameEnding(string replaceInvalidFileCharsWith) { return default; }
+        /// <summary>Whether the text can end a Windows file name: no character a file name may not hold, and no trailing period or space.</summary>
+        internal static bool IsValidFileNameEnding(string text) { return text != null && text.IndexOfAny(Path.GetInvalidFileNameChars()) < 0 && text.IndexOfAny("\\/:*?\"<>|".ToCharArray()) < 0 && !text.EndsWith(".") && !text.EndsWith(" "); }
         internal static void KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(Exception ex, string value1, IWin32Window value2) { HandleUnanticipatedException(ex, value1?.ToString(), value2); }
         /// <summary>Asks the licence manager for the product's licence; licenseValid tells whether one was granted.</summary>
         internal static void LicenseResourceWithDevCheck(ref object firmLocation, ref bool licenseValid, IWin32Window owner)

@@ -27,6 +27,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members RevitDocumentFunctions's callers use that no piece declares, written from those calls.
     partial class RevitDocumentFunctions
     {
+        // The document under the other names the exports and forms read it by.
         internal object ActiveViewOrLeftmostViewOnActiveSheetOfActiveDocument() { return default; }
         internal void AddCustomTextToFileNaming(List<FileNamingParameter> combinedFileNaming, object combinedFileNameCustomText1, object combinedFileNameCustomText2, string dateFormat) { }
         internal void AddCustomTextToFileNaming(List<FileNamingParameter> exportFileNaming, View itemView, string exportFileNameCustomText1, string exportFileNameCustomText2, string dateFormat) { }
@@ -42,7 +43,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal object DashboardDSParameterFiltering { get; set; }
         internal void DetermineCombinedParameterInformation(List<FileNamingParameter> generalParamsCombined, string m_DateFormat) { }
         internal List<FileNamingParameter> DetermineFamilyTreeViewItems() { return default; }
-        internal Document Document() { return default; }
+        internal Document Document() { return AccessDocument(); }
         internal bool DoesProjectInformationParameterExist(string parameterName) { return default; }
         internal bool DoesSheetParameterExist(string parameterName) { return default; }
         internal bool DoesViewParameterExist(string parameterName) { return default; }
@@ -67,7 +68,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal bool GIPINNADBBMDOKABNHGPBHBFKNPDHCPEILEI(string parameterName) { return default; }
         internal void GenerateExportViewFilename(List<FileNamingParameter> viewFileNamingParameterList, View viewCanBeExported, string viewFileNameCustomText1, string viewFileNameCustomText2, string dateFormat) { }
         internal void GenerateFileNameExamples(List<FileNamingParameter> alViewFileNameParams, string m_sLastUsedFileNameDateFormat) { }
-        internal Document GetActiveDocument() { return default; }
+        internal Document GetActiveDocument() { return AccessDocument(); }
         internal List<FileNamingParameter> GetAllFileNameParameters(string m_dateFormat) { return default; }
         internal List<FileNamingParameter> GetAllValueGenerators(string m_DateFormat) { return default; }
         internal object GetAllViewSets() { return default; }
@@ -78,15 +79,15 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal List<FileNamingParameter> GetAvailableViewFileNamingParameters() { return default; }
         internal DashboardDS GetAvailableViewParameters() { return default; }
         internal object GetCombinedFileNamingParameters() { return default; }
-        internal Document GetCurrentDashboardDocumentInfo() { return default; }
-        internal Document GetCurrentDocument() { return default; }
-        internal Document GetCurrentModelDocument() { return default; }
-        internal Document GetCurrentRevitDocument() { return default; }
+        internal Document GetCurrentDashboardDocumentInfo() { return AccessDocument(); }
+        internal Document GetCurrentDocument() { return AccessDocument(); }
+        internal Document GetCurrentModelDocument() { return AccessDocument(); }
+        internal Document GetCurrentRevitDocument() { return AccessDocument(); }
         internal object GetCurrentRevitDocumentPath() { return default; }
         internal object GetCurrentRevitDocumentTitle() { return default; }
-        internal Document GetDTManagerDocument() { return default; }
+        internal Document GetDTManagerDocument() { return AccessDocument(); }
         internal List<FileNamingParameter> GetDefaultFileNamingParameters(string m_sLastUsedFileNameDateFormat) { return default; }
-        internal Document GetDocument() { return default; }
+        internal Document GetDocument() { return AccessDocument(); }
         internal object GetDocumentName() { return default; }
         internal object GetExampleSheetData() { return default; }
         internal object GetExampleViewData() { return default; }
@@ -110,8 +111,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal List<DashboardDS.ProjectViewRow> GetProjectViewRowsUsingWildcardForSheet(ExportFormat thisExportFormat, string name, int? value2, bool isWildcardCaseSensitive, bool value4, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value10) { return default; }
         internal List<DashboardDS.ProjectViewRow> GetProjectViewRowsUsingWildcardForViews(ExportFormat thisExportFormat, string name, int? value2, int? value3, bool isWildcardCaseSensitive, bool value5, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value11) { return default; }
         internal List<DashboardDS.ProjectViewRow> GetProjectViewRows_EffectiveSheetLoadedStatus_FromViewSheetSetName(string name, ExportFormat exportFormat, out bool viewSheetSetFound) { viewSheetSetFound = default; return default; }
-        internal Document GetRevitDoc() { return default; }
-        internal Document GetRevitDocument() { return default; }
+        internal Document GetRevitDoc() { return AccessDocument(); }
+        internal Document GetRevitDocument() { return AccessDocument(); }
         internal object GetSheetDocumentNames() { return default; }
         internal static string GetSheetNumberAndNameForDisplay(DashboardDS.ProjectViewRow projectViewRow) { return default; }
         internal List<DashboardDS.ProjectViewRow> GetSheetsByWildcard(ExportFormat value0, string name, int? viewDisciplineLocal, bool isWildcardCaseSensitive, bool value4, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value10) { return default; }
@@ -144,7 +145,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal bool IsViewParameter(string parameterName) { return default; }
         internal bool JEHIFILBDNBEBKELMEKCHMCHNDEOFHLJBFFG(string parameterName) { return default; }
         internal List<DashboardDS.ProjectViewRow> KIPDGPHNJLCEMPMMAJKBDKJOCDNPCOJGLDGK(ExportFormat revitExportFormat, string name, int? wildcardViewType, int? wildcardDiscipline, bool isWildcardCaseSensitive, bool value5, bool wildcardFilterByRevisionSequences, string wildcardRevisionCustomSequences, bool wildcardRevisionHighestIssued, bool wildcardRevisionHighestDefined, string wildcardParameterFilterSettings, object value11) { return default; }
-        internal Document KMPDGLFNIACLDIAPPPJNIPLMABAOIEBONCKN() { return default; }
+        internal Document KMPDGLFNIACLDIAPPPJNIPLMABAOIEBONCKN() { return AccessDocument(); }
         internal void LFMBDDNOIICMAAKFNEPJNELBAEANBPKHPOPO(List<FileNamingParameter> namingParameters, View view, string customText1, string customText2, string dateFormat) { }
         internal DashboardDS.ProjectViewRow LGGDAIFJJLMCOKGDCDPEPEMLGBLFJOFADHNM(string name, string sheetNumber) { return default; }
         internal static string LPOIIMFBOMFONBGKDGFAIEHLKJBPBBKLKDKJ(DashboardDS.ProjectViewRow viewRowForDraggingView) { return default; }
@@ -168,7 +169,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal void SetFileNamingParameterValues(List<FileNamingParameter> fileNamingParameters, View currentView, string customText1, string customText2, string dateFormat) { }
         internal void SetModelCompareExportFileNameSettings(List<FileNamingParameter> exportFileNamingParameters, string combinedFileNameCustomText1, string combinedFileNameCustomText2, string dateFormat) { }
         internal bool SheetParameterExists(string parameterName) { return default; }
-        internal Document SudRevitDocument() { return default; }
+        internal Document SudRevitDocument() { return AccessDocument(); }
         internal void TDSUpdateListOfIndividualSourceFileNames(List<FileNamingParameter> viewTipFileNamingParameters, string dateFormatString) { }
         internal void UpdateWithProjectInformationAndRevitLevelAndRevitGridParameterValues(List<FileNamingParameter> exportPdfCombinedParameters, object combinedFileNameCustomText1, object combinedFileNameCustomText2, string dateFormat) { }
         internal void UpdateWithProjectInformationAndRevitLevelAndRevitGridParameterValues(List<FileNamingParameter> exportPdfParameters, View viewToPrint, string exportPdfCustomText1, string exportPdfCustomText2, string dateFormat) { }
