@@ -446,11 +446,11 @@ namespace TELBEZO.RET.PlotterAndExporterData {
             public PlotAndExportConfigRow PlotAndExportConfigRow {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 get {
-                    return ((PlotAndExportConfigRow)(this.GetParentRow(this.Table.ParentRelations[Resources.Strings.GetString(5220)])));
+                    return ((PlotAndExportConfigRow)(this.GetParentRow(this.Table.ParentRelations["FK_ExportDWGSetting_PlotAndExportConfig"])));
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 set {
-                    this.SetParentRow(value, this.Table.ParentRelations[Resources.Strings.GetString(5220)]);
+                    this.SetParentRow(value, this.Table.ParentRelations["FK_ExportDWGSetting_PlotAndExportConfig"]);
                 }
             }
             
@@ -458,11 +458,11 @@ namespace TELBEZO.RET.PlotterAndExporterData {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public ExportDWGViewRow[] GetExportDWGViewRows() {
-                if ((this.Table.ChildRelations[Resources.Strings.GetString(4612)] == null)) {
+                if ((this.Table.ChildRelations["FK_ExportDWGView_ExportDWGSetting"] == null)) {
                     return new ExportDWGViewRow[0];
                 }
                 else {
-                    return ((ExportDWGViewRow[])(base.GetChildRows(this.Table.ChildRelations[Resources.Strings.GetString(4612)])));
+                    return ((ExportDWGViewRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportDWGView_ExportDWGSetting"])));
                 }
             }
             
@@ -470,11 +470,11 @@ namespace TELBEZO.RET.PlotterAndExporterData {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public ExportDWGSheetFileNameParameterRow[] GetExportDWGSheetFileNameParameterRows() {
-                if ((this.Table.ChildRelations[Resources.Strings.GetString(4296)] == null)) {
+                if ((this.Table.ChildRelations["FK_ExportDWGSheetFileNameParameter_ExportDWGSetting"] == null)) {
                     return new ExportDWGSheetFileNameParameterRow[0];
                 }
                 else {
-                    return ((ExportDWGSheetFileNameParameterRow[])(base.GetChildRows(this.Table.ChildRelations[Resources.Strings.GetString(4296)])));
+                    return ((ExportDWGSheetFileNameParameterRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportDWGSheetFileNameParameter_ExportDWGSetting"])));
                 }
             }
         }

@@ -15,54 +15,54 @@ namespace TELBEZO.RET.PlotterAndExporterData {
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public PlotterAndExporterDS.PlotAndExportConfigRow PlotAndExportConfigRow {
                 get {
-                    return ((PlotterAndExporterDS.PlotAndExportConfigRow)(this.GetParentRow(this.Table.ParentRelations[Resources.Strings.GetString(5648)])));
+                    return ((PlotterAndExporterDS.PlotAndExportConfigRow)(this.GetParentRow(this.Table.ParentRelations["FK_ExportPrinterSetting_PlotAndExportConfig"])));
                 }
                 set {
-                    this.SetParentRow(((System.Data.DataRow)(value)), this.Table.ParentRelations[Resources.Strings.GetString(5648)]);
+                    this.SetParentRow(((System.Data.DataRow)(value)), this.Table.ParentRelations["FK_ExportPrinterSetting_PlotAndExportConfig"]);
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public PlotterAndExporterDS.ExportPrinterViewRow[] GetExportPrinterViewRows() {
-                if ((this.Table.ChildRelations[Resources.Strings.GetString(4906)] == null)) {
+                if ((this.Table.ChildRelations["FK_ExportPrinterView_ExportPrinterSetting"] == null)) {
                     return new ExportPrinterViewRow[0];
                 }
                 else {
-                    return ((PlotterAndExporterDS.ExportPrinterViewRow[])(base.GetChildRows(this.Table.ChildRelations[Resources.Strings.GetString(4906)])));
+                    return ((PlotterAndExporterDS.ExportPrinterViewRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportPrinterView_ExportPrinterSetting"])));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public PlotterAndExporterDS.ExportPrinterViewFileNameParameterRow[] GetExportPrinterViewFileNameParameterRows() {
-                if ((this.Table.ChildRelations[Resources.Strings.GetString(4072)] == null)) {
+                if ((this.Table.ChildRelations["FK_ExportPrinterViewFileNameParameter_ExportPrinterSetting"] == null)) {
                     return new ExportPrinterViewFileNameParameterRow[0];
                 }
                 else {
-                    return ((PlotterAndExporterDS.ExportPrinterViewFileNameParameterRow[])(base.GetChildRows(this.Table.ChildRelations[Resources.Strings.GetString(4072)])));
+                    return ((PlotterAndExporterDS.ExportPrinterViewFileNameParameterRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportPrinterViewFileNameParameter_ExportPrinterSetting"])));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public PlotterAndExporterDS.ExportPrinterSheetFileNameParameterRow[] GetExportPrinterSheetFileNameParameterRows() {
-                if ((this.Table.ChildRelations[Resources.Strings.GetString(3950)] == null)) {
+                if ((this.Table.ChildRelations["FK_ExportPrinterSheetFileNameParameter_ExportPrinterSetting"] == null)) {
                     return new ExportPrinterSheetFileNameParameterRow[0];
                 }
                 else {
-                    return ((PlotterAndExporterDS.ExportPrinterSheetFileNameParameterRow[])(base.GetChildRows(this.Table.ChildRelations[Resources.Strings.GetString(3950)])));
+                    return ((PlotterAndExporterDS.ExportPrinterSheetFileNameParameterRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportPrinterSheetFileNameParameter_ExportPrinterSetting"])));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public PlotterAndExporterDS.ExportPrinterCombinedFileNameParameterRow[] GetExportPrinterCombinedFileNameParameterRows() {
-                if ((this.Table.ChildRelations[Resources.Strings.GetString(3822)] == null)) {
+                if ((this.Table.ChildRelations["FK_ExportPrinterCombinedFileNameParameter_ExportPrinterSetting"] == null)) {
                     return new ExportPrinterCombinedFileNameParameterRow[0];
                 }
                 else {
-                    return ((PlotterAndExporterDS.ExportPrinterCombinedFileNameParameterRow[])(base.GetChildRows(this.Table.ChildRelations[Resources.Strings.GetString(3822)])));
+                    return ((PlotterAndExporterDS.ExportPrinterCombinedFileNameParameterRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportPrinterCombinedFileNameParameter_ExportPrinterSetting"])));
                 }
             }
         }

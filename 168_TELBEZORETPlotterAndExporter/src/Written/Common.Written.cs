@@ -43,10 +43,10 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string BEEMGJBABEEKNPLLACJJBIJPBPOGHEGPDGHE() { return default; }
         internal static bool BlnRunUnderSchedulerMode { get; set; }
         internal static FolderBrowserDialogEx BrowseForFolder { get { return FolderBrowser; } set { FolderBrowser = value; } }
-        internal static string BuildExportFilenameWithoutExt(List<FileNamingParameter> combinedFileNamingParameterList, string combinedFileNameSeparator, object s_exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
-        internal static string BuildFileName(List<FileNamingParameter> combinedFileNamingParameters, string combinedFileNameSeparator, object exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
+        internal static string BuildExportFilenameWithoutExt(List<FileNamingParameter> combinedFileNamingParameterList, string combinedFileNameSeparator, string s_exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return BuildValidFileName(combinedFileNamingParameterList, combinedFileNameSeparator, s_exportFormat, combinedFileNameAppendDateTime, dateFormat, replaceInvalidFileCharsWith, value6); }
+        internal static string BuildFileName(List<FileNamingParameter> combinedFileNamingParameters, string combinedFileNameSeparator, string exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return BuildValidFileName(combinedFileNamingParameters, combinedFileNameSeparator, exportFormat, combinedFileNameAppendDateTime, dateFormat, replaceInvalidFileCharsWith, value6); }
         internal static List<string> BuildPrintSettingsList(object value0, bool value1, bool isPath, Form dialogParent) { return default; }
-        internal static string BuildResultsFileName(List<FileNamingParameter> fileNamingParameters, string combinedFileNameSeparator, object exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
+        internal static string BuildResultsFileName(List<FileNamingParameter> fileNamingParameters, string combinedFileNameSeparator, string exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return BuildValidFileName(fileNamingParameters, combinedFileNameSeparator, exportFormat, combinedFileNameAppendDateTime, dateFormat, replaceInvalidFileCharsWith, value6); }
         internal static string CALLING_APP_SETTINGS_FILE_NAME => "CallingAppSettings.xml";
         internal static object CIAMGJPOOMGNAECMIHAAGLGDDNHNLGJOCECI() { return default; }
         internal static string CancelledByUserMessage => "Cancelled by user message";
@@ -120,7 +120,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GBKAKFCJFFKFAMMBIAGGLCECIOBAMNABGGOC { get; set; }
         internal static PlotterAndExporterDefaultSettings GCOBFEKFAOEMJLCJGCMFPCPPPNDHNAJKGDNK() { return default; }
         internal static string GUIInformativeMessageConstant_AutomatedExportUserCanceledMsg => "Guiinformative message constant automated export user canceled msg";
-        internal static string GenerateFilename(List<FileNamingParameter> fileNamingParameters, string separator, object exportFormat, bool appendDateTimeStamp, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
+        internal static string GenerateFilename(List<FileNamingParameter> fileNamingParameters, string separator, string exportFormat, bool appendDateTimeStamp, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return BuildValidFileName(fileNamingParameters, separator, exportFormat, appendDateTimeStamp, dateFormat, replaceInvalidFileCharsWith, value6); }
         internal static void GenericErrorHandler(Exception err, string value1, IWin32Window value2) { HandleUnanticipatedException(err, value1?.ToString(), value2); }
         internal static string GetAddInSettingsFolder() { return default; }
         internal static string GetAddinName() { return default; }
@@ -137,7 +137,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetBaseApplicationName() { return GetProductName(); }
         internal static string GetCachedEventLoggingDS() { return default; }
         internal static string GetCallingAppSettingsFileFolder() { return default; }
-        internal static string GetCombinedFileName(List<FileNamingParameter> combinedFileNaming, string combinedFileNameSeparator, object value2, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
+        internal static string GetCombinedFileName(List<FileNamingParameter> combinedFileNaming, string combinedFileNameSeparator, string value2, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return BuildValidFileName(combinedFileNaming, combinedFileNameSeparator, value2, combinedFileNameAppendDateTime, dateFormat, replaceInvalidFileCharsWith, value6); }
         internal static ExternalCommandData GetCommandData() { return commandData; }
         internal static string GetCommonApplicationLocalFolder() { return default; }
         internal static string GetCompanyName() { return default; }
@@ -147,8 +147,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static UIApplication GetCurrentDB(bool value0) { return default; }
         internal static TELBEZO.RET.SuiteSettingsDAL.SuiteSettingsDAL GetCurrentUserPermissions() { return default; }
         internal static string GetDBConnectionString() { return default; }
-        internal static DashboardDS GetDashboardDS() { return default; }
-        internal static DashboardDS GetDashboardDSModuleData() { return default; }
+        internal static DashboardDS GetDashboardDS() { return GetRevitPrintSchedulingDashboardDS(); }
+        internal static DashboardDS GetDashboardDSModuleData() { return GetRevitPrintSchedulingDashboardDS(); }
         internal static PlotterAndExporterDefaultSettings GetDashboardData() { return default; }
         internal static DashboardDS GetDashboardDatasetGlobalCache() { return default; }
         internal static string GetDashboardEventLoggingDS() { return default; }
@@ -168,7 +168,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetExeFileTypeFilterText() { return default; }
         internal static string GetExportSubfolderName() { return default; }
         internal static UIApplication GetExternalApplication() { return uiApplication; }
-        internal static string GetFileName_NotLegalFileNameChars(List<FileNamingParameter> fileNamingParameters, string fileNamingSeparator, object exportFormat, bool fileNamingAddDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
+        internal static string GetFileName_NotLegalFileNameChars(List<FileNamingParameter> fileNamingParameters, string fileNamingSeparator, string exportFormat, bool fileNamingAddDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return BuildValidFileName(fileNamingParameters, fileNamingSeparator, exportFormat, fileNamingAddDateTime, dateFormat, replaceInvalidFileCharsWith, value6); }
         internal static string GetFileOpenerLogPath() { return default; }
         internal static string GetFileOpenerSettings() { return default; }
         internal static object GetFilterLibraryInformation(bool showAllFiltersRegardlessOfForShortsBeingEnabled) { return default; }
@@ -199,7 +199,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static PlotterAndExporterDefaultSettings GetPlotterAndExporterSuiteSettings() { return default; }
         internal static PrinterManager GetPrintingTools(object value0) { return default; }
         internal static string GetProcessorName() { return GetProductName(); }
-        internal static string GetProduct() { return default; }
+        internal static string GetProduct() { return GetProductName(); }
         internal static TELBEZO.Products.Data.ProductData GetProductConfig() { return default; }
         internal static string GetProductDescription() { return default; }
         internal static string GetProductInfo() { return default; }
@@ -229,7 +229,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static object GetVersionFolderName() { return default; }
         internal static string Get_ApplicationYear() { return default; }
         internal static string Get_CommonDocumentsFolder() { return default; }
-        internal static string HNCCLIBKIBELGGCKGGGLKOABIODONIMMENOI(List<FileNamingParameter> namingParameters, string separator, object revitExportFormat, bool appendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return default; }
+        internal static string HNCCLIBKIBELGGCKGGGLKOABIODONIMMENOI(List<FileNamingParameter> namingParameters, string separator, string revitExportFormat, bool appendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return BuildValidFileName(namingParameters, separator, revitExportFormat, appendDateTime, dateFormat, replaceInvalidFileCharsWith, value6); }
         internal static char Ha { get; set; }
         internal static void HandleError(Exception ex, string addtoMultipleCheckedPrintSetsTitle, IWin32Window value2) { HandleUnanticipatedException(ex, addtoMultipleCheckedPrintSetsTitle?.ToString(), value2); }
         internal static void HandleException(Exception ex, string value1, IWin32Window value2) { HandleUnanticipatedException(ex, value1?.ToString(), value2); }

@@ -310,6 +310,10 @@ namespace TELBEZO.Revit.DashboardDAL
             row.BuiltInParameterID = isBuiltIn ? (int)parameter.BuiltIn : -1;
             row.IsReadOnly = parameter.IsReadOnly;
             row.IsInstance = isInstance;
+            // The stand-in has no family or phase parameters: readers that ask (PlotterAndExporter's
+            // file naming) take every definition as a plain type or instance one.
+            row.IsFamily = false;
+            row.IsPhaseSpecific = false;
             ds.ProjectFamilyParameterDefinition.Rows.Add(row);
             return row;
         }
