@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using TELBEZO.RET.InvisibilityAdvisor.Properties;
-using TELBEZO.RET.SuiteSettings.DAL.Utilities;
 
 namespace TELBEZO.RET.InvisibilityAdvisor
 {
@@ -23,21 +22,21 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 
         string IInvisibilityHelper.Title => Title;
 
-        bool IInvisibilityHelper.AllowAlwaysHide => true;
+        bool IInvisibilityHelper.IsApplicable => true;
 
-        bool IInvisibilityHelper.AllowCursorHighlight => true;
+        bool IInvisibilityHelper.CanFix => true;
 
         string IInvisibilityHelper.Description => Resources.MassVisibilityTip;
 
-        string IInvisibilityHelper.Issue => Resources.MassOff;
+        string IInvisibilityHelper.FixDescription => Resources.MassOff;
 
-        string IInvisibilityHelper.Tip => Resources.MassVisibilityTip;
+        string IInvisibilityHelper.EvaluationMessage => Resources.MassVisibilityTip;
 
-        VisibilityEvaluationResult IInvisibilityHelper.GetDirectViewVisibility()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             var eval = VisibilityEvaluationResult.Unknown;
 
-            if (View.IsValidObject() == false || Element.IsValidObject() == false)
+            if (View.IsValidObject == false || Element.IsValidObject == false)
             {
                 eval = VisibilityEvaluationResult.NotApplicable;
             }
@@ -61,7 +60,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             return eval;
         }
 
-        bool IInvisibilityHelper.AlwaysHide()
+        bool IInvisibilityHelper.Fix()
         {
             // The transaction is declared outside the try so the catch can reach it. If the
             // failure happens before it is created, RollBack throws on null and the empty catch
@@ -89,7 +88,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             catch (Exception ex)
             {
                 // something went wrong
-                TelbezoRetAPI.Util.Common.TELBEZOExceptionMessageBox(ex, CommonDialogWindows.AlwaysHideProblemText + Title);
+                Common.ShowError(ex, CommonDialogWindows.AlwaysHideProblemText + Title);
 
                 // roll back transaction
                 try
@@ -102,7 +101,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
         }
 
-        bool IInvisibilityHelper.TryFindSolution(out List<UIAutomationAction> solution)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> solution)
         {
             solution = new List<UIAutomationAction>();
 
@@ -138,7 +137,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             catch (Exception ex)
             {
                 // something went wrong
-                TelbezoRetAPI.Util.Common.TELBEZOExceptionMessageBox(ex, CommonDialogWindows.FixabilityProblemText + Title);
+                Common.ShowError(ex, CommonDialogWindows.FixabilityProblemText + Title);
                 return false;
             }
         }

@@ -24,38 +24,33 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             get { return _title; }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        bool IInvisibilityHelper.IsRevitVersionSupported()
-        {
+        bool IInvisibilityHelper.IsApplicable
+        { [MethodImpl(MethodImplOptions.NoInlining)] get {
             return true;
-        }
+        } }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        bool IInvisibilityHelper.CanHelp()
-        {
+        bool IInvisibilityHelper.CanFix
+        { [MethodImpl(MethodImplOptions.NoInlining)] get {
             return true;
-        }
+        } }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        string IInvisibilityHelper.TitleInViewProperties()
-        {
+        string IInvisibilityHelper.FixDescription
+        { [MethodImpl(MethodImplOptions.NoInlining)] get {
             return "Part.PartsVisibility";
-        }
+        } }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        string IInvisibilityHelper.Description()
-        {
+        string IInvisibilityHelper.Description
+        { [MethodImpl(MethodImplOptions.NoInlining)] get {
             return Resources.PartsSettings;
-        }
+        } }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        string IInvisibilityHelper.TooltipTitle()
-        {
+        string IInvisibilityHelper.EvaluationMessage
+        { [MethodImpl(MethodImplOptions.NoInlining)] get {
             return "Part.PartsVisibility";
-        }
+        } }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        VisibilityEvaluationResult IInvisibilityHelper.IsElementVisible()
+        VisibilityEvaluationResult IInvisibilityHelper.Evaluate()
         {
             VisibilityEvaluationResult visibility = VisibilityEvaluationResult.Unknown;
 
@@ -76,7 +71,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        bool IInvisibilityHelper.MakeVisible()
+        bool IInvisibilityHelper.Fix()
         {
             Transaction transaction = null;
             try
@@ -103,7 +98,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception ex)
             {
-                Common.WriteToLog(ex, PERFORM_INVIS_HELP_TITLE + " " + _title, null);
+                Common.ShowError(ex, PERFORM_INVIS_HELP_TITLE + " " + _title, null);
                 try
                 {
                     // The transaction is null if the failure came before it was created; rollback
@@ -116,7 +111,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        bool IInvisibilityHelper.MakeVisibleUIAuto(out List<UIAutomationAction> automationActions)
+        bool IInvisibilityHelper.TryGetAutomationActions(out List<UIAutomationAction> automationActions)
         {
             automationActions = null;
             try
@@ -137,7 +132,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             catch (Exception ex)
             {
-                Common.WriteToLog(ex, PERFORM_INVIS_HELP_TITLE + " " + _title, null);
+                Common.ShowError(ex, PERFORM_INVIS_HELP_TITLE + " " + _title, null);
                 return false;
             }
         }

@@ -19,25 +19,25 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
             }
         }
 
-        bool IInvisibilityHelper.CanFix() {
+        bool IInvisibilityHelper.CanFix { get {
             return true;
-        }
+        } }
 
-        bool IInvisibilityHelper.CanShowMe() {
+        bool IInvisibilityHelper.IsApplicable { get {
             return true;
-        }
+        } }
 
-        string IInvisibilityHelper.GetFixCaption() {
+        string IInvisibilityHelper.Description { get {
             return "Enable Plan Region";
-        }
+        } }
 
-        string IInvisibilityHelper.GetDescription() {
+        string IInvisibilityHelper.FixDescription { get {
             return Properties.Resources.PlanRegion;
-        }
+        } }
 
-        string IInvisibilityHelper.GetFixButtonText() {
+        string IInvisibilityHelper.EvaluationMessage { get {
             return "Enable Plan Region";
-        }
+        } }
 
         VisibilityEvaluationResult IInvisibilityHelper.Evaluate() {
             var result = VisibilityEvaluationResult.Unknown;
@@ -80,7 +80,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
             } catch (System.Exception e) {
                 // The method name and title together tell the helpers apart in the log. A failure
                 // is reported to the caller as false.
-                Common.LogException(e, nameof(IInvisibilityHelper.Fix) + this.strTitle, null);
+                Common.ShowError(e, nameof(IInvisibilityHelper.Fix) + this.strTitle, null);
                 try {
                     // The transaction is still null if the failure came before it was created. The
                     // empty catch absorbs that case and a rollback on a transaction that is
@@ -92,7 +92,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
             return false;
         }
 
-        bool IInvisibilityHelper.ShowMe(out System.Collections.Generic.List<UIAutomationAction> screenActions) {
+        bool IInvisibilityHelper.TryGetAutomationActions(out System.Collections.Generic.List<UIAutomationAction> screenActions) {
             screenActions = new System.Collections.Generic.List<UIAutomationAction>();
 
             try {
@@ -103,7 +103,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor {
                     return true;
                 }
             } catch (System.Exception e) {
-                Common.LogException(e, nameof(IInvisibilityHelper.ShowMe) + this.strTitle, null);
+                Common.ShowError(e, nameof(IInvisibilityHelper.TryGetAutomationActions) + this.strTitle, null);
             }
 
             return false;

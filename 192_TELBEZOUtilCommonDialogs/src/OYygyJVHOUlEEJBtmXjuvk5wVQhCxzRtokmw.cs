@@ -16,6 +16,16 @@ namespace TELBEZO.Util.CommonDialogs
         EXPRESSROADS = CIMTools,
         // Name LayerTrace (127) gives the Civil 3D family.
         FamilyC = CIMTools,
+        // Names LayerBoss's forms give the Civil 3D family.
+        C3D_APPS = CIMTools,
+        CADPipeAndPlantFamily = CIMTools,
+        CIM = CIMTools,
+        ProjectMembership = CIMTools,
+        VisionForCivil3D = CIMTools,
+        // Name PartsSwapper (130) gives the Civil 3D family.
+        CivilCAD = CIMTools,
+        // Name FeatureLine2Alignment (118) gives the Civil 3D family.
+        CROSSCUTTING = CIMTools,
     }
     public enum DesktopSessionType
     {
@@ -40,9 +50,28 @@ namespace TELBEZO.Util.CommonDialogs
         AutoCAD = Support,
         CORRIDORMAPPER = Support,
         telbezoSupportType_CIM = Support,
+        // Names InvisibilityAdvisor's menus use for asking support (by mail, phone or remote session).
+        Email = Support,
+        Phone = Support,
+        RemoteSupport = Support,
         // Name LayerTrace (127) gives a feature request.
         RequestFeature = Feature,
+        // Names LayerBoss's forms give a support request (and Email, above) and a feature request.
+        LayerBossArchitecture = Support,
+        ProductPlusEmailAddress = Support,
+        NewFeature = Feature,
         // The name older add-ins (160) use for Support (one meaning, two names).
-        General = Support
+        General = Support,
+        // Names ParameterJammer (166) gives a support request about Revit or the website, and a sales question.
+        Revit = Support,
+        Website = Support,
+        Sales = Question,
+        // Names ProjectFileUpgrader gives a support request and a priority one (both are sent as support).
+        RequestSupport = Support,
+        PrioritySupport = Support,
+        // Name FeatureLine2Alignment (118) gives a support request from its Civil 3D product.
+        Civil3D = Support,
+        // Name LinetypeManager's support button gives a support request.
+        CIMSupportFAQ = Support
     }
 }

@@ -1,5 +1,5 @@
 // Replacement for Infragistics.Win.UIElement: the area of the screen an item of a control takes, a drawn part of a
-// control with its bounds and child elements.
+// control with its bounds and child elements; the element at a point knows what it shows (a grid's cell).
 using System;
 using System.Drawing;
 
@@ -9,6 +9,8 @@ namespace Infragistics.Win
     {
         private readonly Func<Rectangle> bounds;
         private Rectangle rect;
+        private readonly Func<Point, object> _find;
+        private readonly object _context;
 
         internal UIElement(Func<Rectangle> bounds)
         {
@@ -19,6 +21,13 @@ namespace Infragistics.Win
         public UIElement(UIElement parent)
         {
             Parent = parent;
+            ChildElements = new UIElementsCollection();
+        }
+
+        internal UIElement(Func<Point, object> find, object context)
+        {
+            _find = find;
+            _context = context;
             ChildElements = new UIElementsCollection();
         }
 
@@ -35,9 +44,12 @@ namespace Infragistics.Win
         /// <summary>Whether the point (in the control's client coordinates) lies in the item.</summary>
         public bool PointInElement(Point point) => Rect.Contains(point);
 
-        /// <summary>The object of that type this element or one of its parents draws, or null.</summary>
+        public UIElement ElementFromPoint(Point point) => new UIElement(_find, _find?.Invoke(point));
+
+        /// <summary>The object of that type this element shows, or one its parents draw, or null.</summary>
         public object GetContext(Type type)
         {
+            if (type.IsInstanceOfType(_context)) return _context;
             for (UIElement element = this; element != null; element = element.Parent)
             {
                 if (element.SelectableItem != null && type.IsInstanceOfType(element.SelectableItem)) return element.SelectableItem;

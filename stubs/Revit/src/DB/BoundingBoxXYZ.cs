@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 
 namespace Autodesk.Revit.DB
 {
-    public class BoundingBoxXYZ
+    public partial class BoundingBoxXYZ
     {
         [JsonProperty(ObjectCreationHandling = ObjectCreationHandling.Replace)]
         public XYZ Min { get; set; } = XYZ.Zero;

@@ -3,7 +3,7 @@ using Newtonsoft.Json;
 
 namespace Autodesk.Revit.DB
 {
-    public class LocationCurve : Location
+    public partial class LocationCurve : Location
     {
         [JsonConverter(typeof(CurveJsonConverter))]
         public Curve Curve { get; set; }
