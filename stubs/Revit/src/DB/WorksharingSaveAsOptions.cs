@@ -6,6 +6,5 @@ namespace Autodesk.Revit.DB
         public bool SaveAsCentral { get; set; }
 
         public bool ClearTransmitted { get; set; }
-        public SimpleWorksetConfiguration OpenWorksetsDefault { get; set; } = SimpleWorksetConfiguration.LastViewed;
     }
 }
