@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Globalization;
-using fSxStKlmqHyEdGRUYu = XI7o9RRkw1I6Plj98o.aiaawKLbNOQOxRpMCf;
 
 using TELBEZO.Util.LoggingTools;
 using Autodesk.Revit.DB;
@@ -11,6 +10,7 @@ using Autodesk.Revit.DB;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Revit.ScheduledProcessorData;
 using TELBEZO.RET.PlotterAndExporterData;
+using Constants = TELBEZO.RET.PlotterAndExporterData.Constants;
 using RevitView = global::Autodesk.Revit.DB.View;
 
 namespace TELBEZO.RET.PlotterAndExporter {
@@ -18,7 +18,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
     ///<summary>
     ///Provides supporting functions for Exporting to DXF.
     ///</summary>
-    internal class ExportDXF {
+    internal partial class ExportDXF {
         ///<summary>
         ///The export format handled by this class.
         ///</summary>

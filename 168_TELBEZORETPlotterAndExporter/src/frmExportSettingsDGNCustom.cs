@@ -6,14 +6,13 @@ using System.IO;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using TELBEZO.RET.PlotterAndExporterData;
-using TELBEZO.RET.PlotterAndExporterDataFactory.PlotterAndExporterDSTableAdapters;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
 	/// <summary>
 	/// Form to edit the custom DGN export settings.
 	/// </summary>
-	internal class frmExportSettingsDGNCustom : System.Windows.Forms.Form
+	internal partial class frmExportSettingsDGNCustom : System.Windows.Forms.Form
 	{
         /// <summary>
         /// Export DGN settings

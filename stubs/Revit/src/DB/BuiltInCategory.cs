@@ -166,6 +166,8 @@ namespace Autodesk.Revit.DB
         OST_IOSModelGroups = -2000095,
         OST_Schedules = -2000573,
         OST_DesignOptions = -2000251,
+        OST_Revisions = -2006003,
+        OST_RevisionClouds = -2006000,
         // Used by InvisibilityAdvisor.
         OST_Cameras = -2009001,
         OST_ElevationMarks = -2009002,

@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Infragistics.Win.UltraWinTree;
+using TELBEZO.Licensing.Client;
+using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.DashboardData;
+using TELBEZO.Revit.ScheduledProcessorData;
+using TELBEZO.Revit.UserControls;
+using TELBEZO.Util.CommonDialogs;
+using TELBEZO.Util.EmailTools;
+using TELBEZO.Util.LoggingTools;
+using TELBEZO.Util.ScheduledTaskTools;
+using TELBEZO.Revit.PrintingTools;
+using TELBEZO.Products.Data;
+using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
+
+namespace TELBEZO.RET.PlotterAndExporter
+{
+    // Members ExportIFC's callers use that no piece declares, written from those calls.
+    partial class ExportIFC
+    {
+        // The export of this format under the name ExportDocument calls it by.
+        internal static EventLoggingDS Export(PlotterAndExporterDS.ExportIFCSettingRow exportIFCSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3) { return ExportIFC2(exportIFCSettingRow, revDocFnct, toAllExport, value3); }
+        internal static string GetStringRepresentationOfIncludeSpaceBoundaries(object includeSpaceBoundaries) { return default; }
+        internal static IFCVersion? GetValidFileVersionEnumValueForString(string text) { return default; }
+        internal static IFCVersion? GetValidFileVersionForStringRepresentation(int fileVersionEnumValue) { return default; }
+        internal static string GetValidFileVersionStringForUsersInDropdown(IFCVersion value0) { return default; }
+        internal static List<string> GetValidFileVersionStringsForUserDropDown() { return default; }
+        internal static int GetValidIncludeSpaceBoundariesForString(string text) { return default; }
+        internal static List<string> GetValidIncludeSpaceBoundariesStringsForUserDropDown() { return default; }
+        internal static EventLoggingDS VerifyIFCExportConfig(PlotterAndExporterDS.ExportIFCSettingRow exportIFCSettingRowGuid, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions revitDocumentFunctions, DateTime now, object pathName, bool value5, out string theOutputFilePath) { theOutputFilePath = default; return default; }
+    }
+}
