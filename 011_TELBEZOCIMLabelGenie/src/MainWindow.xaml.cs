@@ -1,6 +1,5 @@
 using TELBEZO.CIM.LabelGenie.Windows;
-using TELBEZO.Wpf.Shared.Helpers;
-using TELBEZO.Wpf.Shared.Views.UserControls;
+using TELBEZO.Util.UserControls.WPF;
 using System;
 using System.ComponentModel;
 using System.Windows;

@@ -1,4 +1,3 @@
-using TELBEZO.CIM.LabelGenie.Properties;
 using System;
 using System.Windows;
 using System.Windows.Forms;

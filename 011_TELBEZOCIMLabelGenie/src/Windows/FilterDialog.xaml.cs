@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using TELBEZO.CIM.LabelGenie.Classes.Settings;
+using TELBEZO.C3D.Shared.Classes;
 using TELBEZO.CIM.LabelGenie.ViewModels;
 
 namespace TELBEZO.CIM.LabelGenie.Windows

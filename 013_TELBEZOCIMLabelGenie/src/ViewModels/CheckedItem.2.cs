@@ -1,4 +1,3 @@
-using TELBEZO.C3D.Shared.Classes.Serialization.JsonConverters;
 using Newtonsoft.Json;
 
 namespace TELBEZO.CIM.LabelGenie.ViewModels

@@ -2,7 +2,6 @@ using TELBEZO.C3D.Shared.ViewModels;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.Core;
 using TELBEZO.CIM.LabelGenie.Classes.Settings;
 using TELBEZO.CIM.LabelGenie.Classes.Settings.OverrideParts;
-using TELBEZO.CIM.LabelGenie.Classes.TagManager;
 using TELBEZO.CIM.LabelGenie.Windows;
 using TELBEZO.Wpf.Shared.Commands;
 using System;

@@ -8,7 +8,6 @@ using TELBEZO.CIM.LabelGenie.Classes.Providers.Core;
 using TELBEZO.CIM.LabelGenie.Classes.Settings;
 using TELBEZO.CIM.LabelGenie.Extensions;
 using TELBEZO.C3D.Shared.ViewModels;
-using TELBEZO.CIM.LabelGenie.Windows.XamlResources;
 using Exception = System.Exception;
 
 namespace TELBEZO.CIM.LabelGenie.ViewModels

@@ -1,6 +1,5 @@
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
-using Autodesk.AutoCAD.Internal.PropertyInspector;
 using TELBEZO.C3D.Shared.Classes;
 using TELBEZO.C3D.Shared.Enums;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.Base;

@@ -5,24 +5,19 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 
-using TELBEZO.CIM.LabelGenie.Classes.ChangeTracking;
 using TELBEZO.CIM.LabelGenie.Classes.Settings;
-using TELBEZO.CIM.LabelGenie.ViewModels.Base;
 
 using TELBEZO.C3D.Shared.ViewModels;
-using TELBEZO.C3D.Shared.ViewModels._Base;
 using TELBEZO.Wpf.Shared;
 using TELBEZO.Wpf.Shared.Commands;
 using TELBEZO.Wpf.Shared.Handles;
 using TELBEZO.Wpf.Shared.Views;
-using TELBEZO.AutoCAD.Storage.Shared.CareFree;
 
 using TELBEZO.CIM.LabelGenie.Classes.Providers.Core;
 using AB = Autodesk.AutoCAD.DatabaseServices;
 using AD = Autodesk.AutoCAD.DatabaseServices;
 using AcDbEnts = Autodesk.AutoCAD.DatabaseServices;
 
-using CB = TELBEZO.AutoCAD.Storage.Shared.Standard;
 
 namespace TELBEZO.CIM.LabelGenie.ViewModels
 {

@@ -1,8 +1,6 @@
 using TELBEZO.C3D.Shared.ViewModels;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.OverridePartDefinitions;
 using TELBEZO.CIM.LabelGenie.Extensions;
-using TELBEZO.Wpf.Shared.Attributes;
-using TELBEZO.CIM.LabelGenie.Windows.XamlResources;
 using TELBEZO.CIM.LabelGenie.Classes.Settings.OverrideParts;
 using TELBEZO.CIM.LabelGenie.ViewModels;
 using TELBEZO.CIM.LabelGenie.Windows;

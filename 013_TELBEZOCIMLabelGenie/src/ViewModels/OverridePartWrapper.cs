@@ -1,12 +1,9 @@
 using System;
 using TELBEZO.C3D.Shared.ViewModels;
-using TELBEZO.C3D.Shared.Native;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.OverridePartDefinitions;
 using TELBEZO.CIM.LabelGenie.Classes.Settings;
 using TELBEZO.CIM.LabelGenie.Extensions;
-using TELBEZO.Wpf.Shared.Attributes;
 using TELBEZO.Wpf.Shared.ViewModels;
-using TELBEZO.CIM.LabelGenie.Windows.XamlResources;
 using TELBEZO.CIM.LabelGenie.Classes.Settings.OverrideParts;
 using TELBEZO.CIM.LabelGenie.Windows;
 

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 
+using TELBEZO.C3D.Shared.Classes;
 namespace TELBEZO.CIM.LabelGenie.Classes.Settings
 {
 	[JsonObject]

@@ -12,6 +12,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using StyleFormattingMethods = TELBEZO.CIM.LabelGenie.Classes.ACadHelpers.StyleFormattingMethods;
 
+using TELBEZO.C3D.Shared.Classes;
 namespace TELBEZO.CIM.LabelGenie.Classes.Settings
 {
     [JsonObject]

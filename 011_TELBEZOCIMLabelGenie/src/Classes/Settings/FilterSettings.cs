@@ -11,7 +11,6 @@ using Autodesk.AutoCAD.Geometry;
 
 using Newtonsoft.Json;
 
-using TELBEZO.CIM.LabelGenie.Classes.Database;
 
 namespace TELBEZO.CIM.LabelGenie.Classes.Settings
 {

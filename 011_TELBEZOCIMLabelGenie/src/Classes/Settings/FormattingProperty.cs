@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 
+using TELBEZO.C3D.Shared.Classes;
 namespace TELBEZO.CIM.LabelGenie.Classes.Settings
 {
     [JsonObject]

@@ -5,6 +5,7 @@ using TELBEZO.CIM.LabelGenie.Enums;
 using Newtonsoft.Json;
 
 
+using TELBEZO.C3D.Shared.Classes;
 namespace TELBEZO.CIM.LabelGenie.Classes.Settings
 {
     [JsonObject]

@@ -1,5 +1,4 @@
 using TELBEZO.C3D.Shared.ViewModels;
-using TELBEZO.C3D.Shared.Commands;
 using Autodesk.AutoCAD.DatabaseServices;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.Base;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.Core;
@@ -7,11 +6,9 @@ using TELBEZO.CIM.LabelGenie.Classes.Providers.DataSources;
 using TELBEZO.CIM.LabelGenie.Classes.Settings;
 using TELBEZO.CIM.LabelGenie.Enums;
 using TELBEZO.CIM.LabelGenie.Extensions;
-using TELBEZO.CIM.LabelGenie.Stuff;
 using TELBEZO.CIM.LabelGenie.Windows;
 using TELBEZO.CIM.LabelGenie.ViewModels.FormattingPropertyViewModels;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.Labels;
-using TELBEZO.CIM.LabelGenie.ViewModels.Base;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

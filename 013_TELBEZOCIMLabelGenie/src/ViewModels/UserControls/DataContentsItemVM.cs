@@ -11,7 +11,6 @@ using TELBEZO.CIM.LabelGenie.Enums;
 using TELBEZO.Wpf.Shared.Handles;
 using Autodesk.AutoCAD.DatabaseServices;
 using WinFormsHandle = System.Windows.Forms.IWin32Window;
-using TELBEZO.C3D.Shared.Extensions;
 
 namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
 {

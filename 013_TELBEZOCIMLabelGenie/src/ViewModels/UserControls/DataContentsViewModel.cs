@@ -10,7 +10,6 @@ using TELBEZO.CIM.LabelGenie.Classes.Settings;
 using TELBEZO.CIM.LabelGenie.Classes.Settings.OverrideParts;
 using TELBEZO.CIM.LabelGenie.ViewModels.UserControls;
 using TELBEZO.Wpf.Shared.Handles;
-using TELBEZO.C3D.Shared.Extensions;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using WinFormsHandle = System.Windows.Forms.IWin32Window;

@@ -8,7 +8,6 @@ using TELBEZO.CIM.LabelGenie.Classes.ACadHelpers;
 using TELBEZO.CIM.LabelGenie.Classes.Settings;
 using TELBEZO.CIM.LabelGenie.Enums;
 using TELBEZO.CIM.LabelGenie.Extensions;
-using TELBEZO.CIM.LabelGenie.Models;
 using TELBEZO.CIM.LabelGenie.ViewModels.FormattingPropertyViewModels;
 using TELBEZO.CIM.LabelGenie.Windows;
 using TELBEZO.Wpf.Shared.Handles;

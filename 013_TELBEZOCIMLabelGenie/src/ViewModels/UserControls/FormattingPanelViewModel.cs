@@ -13,8 +13,6 @@ using TELBEZO.CIM.LabelGenie.Classes.Providers.Core.FormattingDefinitions;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.Labels;
 using TELBEZO.CIM.LabelGenie.Classes.Settings;
 using TELBEZO.CIM.LabelGenie.Extensions;
-using TELBEZO.CIM.LabelGenie.Interfaces;
-using TELBEZO.CIM.LabelGenie.Models;
 using TELBEZO.CIM.LabelGenie.ViewModels.FormattingPropertyViewModels;
 using TELBEZO.CIM.LabelGenie.Windows;
 using TELBEZO.Wpf.Shared.Collections;

@@ -13,6 +13,6 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Base
 		/// Runs inside the caller's transaction; the caller owns the transaction and its commit or
 		/// abort.
 		/// </summary>
-		void AnchorTo(Database database, Transaction transaction, ProcessingInfo processingInfo, LocationsInfo locationsInfo);
+		void CreateLabels(Database database, Transaction transaction, ProcessingInfo processingInfo, LocationsInfo locationsInfo);
 	}
 }

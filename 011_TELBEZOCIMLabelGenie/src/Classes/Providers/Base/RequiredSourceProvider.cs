@@ -3,15 +3,23 @@ using Autodesk.AutoCAD.DatabaseServices;
 namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Base
 {
     /// <summary>
-    /// Provider that must be initialized from a drawing database through Init before its data is
-    /// used.
+    /// Provider of the object each label needs (an alignment, a surface, a view): it matches the
+    /// locations to its objects before the labels are made.
     /// </summary>
     internal abstract class RequiredSourceProvider : DataSourceProvider
     {
         /// <summary>
-        /// Initializes the values in <see cref="ProcessingInfo"/> and <see cref="LocationsInfo"/> based on the data in the argument <see cref="Database"/>
+        /// Matches the locations in <see cref="LocationsInfo"/> to the required objects of the argument <see cref="Database"/>
         /// </summary>
         /// <param name="db">The database to pull the data from</param>
-        public abstract void Init(Autodesk.AutoCAD.DatabaseServices.Database db, Core.ProcessingInfo processingInfo, Core.LocationsInfo locationsInfo);
+        public abstract void MatchExistingLabels(Autodesk.AutoCAD.DatabaseServices.Database db, Core.ProcessingInfo processingInfo, Core.LocationsInfo locationsInfo);
+
+        /// <summary>
+        /// A required source that is no anchor (a profile or section view) gives no locations of its own.
+        /// </summary>
+        internal override Core.LocationsInfo GetLocations(Autodesk.AutoCAD.DatabaseServices.Database db, Core.ProcessingInfo processInfo, C3D.Shared.Classes.FilterSettings filter)
+        {
+            return new Core.LocationsInfo(new Core.LinearLocation[] { });
+        }
     }
 }

@@ -9,12 +9,12 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.OverridePartDefinitions
 	/// </summary>
 	internal interface IOverridePartDefinition
 	{
-		EditBehavior GetEditBehavior();
+		EditBehavior EditBehavior { get; }
 
 		/// <summary>
 		/// Builds a new part from the current label settings each time it is called.
 		/// </summary>
-		OverridePart CreateOverridePart(LabelSettings settings);
+		OverridePart CreatePart(LabelSettings settings);
 
 		string DisplayName { get; }
 	}

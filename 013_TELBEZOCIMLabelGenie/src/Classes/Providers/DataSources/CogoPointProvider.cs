@@ -1,4 +1,3 @@
-using AcadPointBase = Autodesk.AutoCAD.DatabaseServices.Point;
 using CogoPointBase = Autodesk.Civil.DatabaseServices.CogoPoint;
 
 namespace TELBEZO.CIM.LabelGenie.Classes.Providers.DataSources

@@ -11,7 +11,6 @@ using TELBEZO.C3D.Shared.Extension;
 using TELBEZO.CIM.LabelGenie.Classes.ACadHelpers.Bundles;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.Base;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.Core;
-using TELBEZO.CIM.LabelGenie.Classes.Overrides.Providers;
 using TELBEZO.C3D.Shared.Classes.Providers.DataSources;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.OverridePartDefinitions;
 using TELBEZO.CIM.LabelGenie.Enums;

@@ -9,7 +9,6 @@ using TELBEZO.C3D.Shared.Enums;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.Base;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.Core;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.Labels;
-using TELBEZO.CIM.LabelGenie.Classes.Providers.Targets;
 using TELBEZO.CIM.LabelGenie.Enums;
 using TELBEZO.CIM.LabelGenie.Extensions;
 using Polyline = Autodesk.AutoCAD.DatabaseServices.Polyline;

@@ -1,6 +1,4 @@
 using Autodesk.AutoCAD.DatabaseServices;
-using TELBEZO.CIM.LabelGenie.Classes.DataTypes;
-using TELBEZO.CIM.LabelGenie.Classes.Localization;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.Base;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.Core;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.OverridePartDefinitions;

@@ -4,25 +4,27 @@ using Autodesk.AutoCAD.DatabaseServices;
 namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Core.FormattingDefinitions.SelectionTemplates
 {
 	/// <summary>
-	/// A template is looked up against a drawing database by a custom property name.
+	/// A template offers the values of a setting from a drawing database and resolves the one chosen.
 	/// </summary>
 	internal interface ISelectionTemplate
 	{
-		bool GetIsEnabled();
+		/// <summary>
+		/// Whether the value may be typed in, not only chosen from the options.
+		/// </summary>
+		bool AllowTextEditing { get; }
 
-		IEnumerable<string> GetNames();
+		string GetDefault();
 
-		string GetDescription();
+		IEnumerable<string> GetOptions();
 
 		/// <summary>
-		/// Returns a message string; treat its meaning on success according to the implementations,
-		/// since no success value is fixed here.
+		/// Returns null when the value is accepted, else the message shown to the user.
 		/// </summary>
-		string Validate(Database database, string customPropertyName);
+		string Validate(Database db, string value);
 
 		/// <summary>
-		/// Resolves the same database and name pair that Validate checks.
+		/// Resolves the same database and value pair that Validate checks.
 		/// </summary>
-		ObjectId GetObjectId(Database database, string customPropertyName);
+		ObjectId Parse(Database db, string value);
 	}
 }

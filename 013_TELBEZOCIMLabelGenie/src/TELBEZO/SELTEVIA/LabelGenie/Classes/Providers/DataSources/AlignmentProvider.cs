@@ -6,20 +6,19 @@ using Autodesk.Civil.DatabaseServices;
 using TELBEZO.C3D.Shared.Classes;
 using TELBEZO.C3D.Shared.Classes.Providers.DataSources;
 using TELBEZO.C3D.Shared.Enums;
-using TELBEZO.SELTEVIA.LabelGenie.Classes.ACadHelpers.Bundles;
-using TELBEZO.SELTEVIA.LabelGenie.Classes.Providers.Base;
-using TELBEZO.SELTEVIA.LabelGenie.Classes.Providers.Core;
-using TELBEZO.SELTEVIA.LabelGenie.Enums;
-using TELBEZO.SELTEVIA.LabelGenie.Extensions;
-using TELBEZO.SELTEVIA.LabelGenie.Classes.Settings;
-using BaseLabelSettings = TELBEZO.C3D.Shared.Classes.Settings.LabelSettings;
+using TELBEZO.CIM.LabelGenie.Classes.ACadHelpers.Bundles;
+using TELBEZO.CIM.LabelGenie.Classes.Providers.Base;
+using TELBEZO.CIM.LabelGenie.Classes.Providers.Core;
+using TELBEZO.CIM.LabelGenie.Enums;
+using TELBEZO.CIM.LabelGenie.Extensions;
+using TELBEZO.CIM.LabelGenie.Classes.Settings;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TELBEZO.SELTEVIA.LabelGenie.Classes.Providers.OverridePartDefinitions;
+using TELBEZO.CIM.LabelGenie.Classes.Providers.OverridePartDefinitions;
 using TELBEZO.C3D.Shared.Extension;
 
-namespace TELBEZO.SELTEVIA.LabelGenie.Classes.Providers.DataSources;
+namespace TELBEZO.CIM.LabelGenie.Classes.Providers.DataSources;
 
 internal sealed class AlignmentProvider : RequiredSourceProvider
 {

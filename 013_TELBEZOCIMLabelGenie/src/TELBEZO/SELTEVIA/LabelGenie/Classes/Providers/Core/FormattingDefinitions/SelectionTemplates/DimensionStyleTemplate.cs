@@ -1,11 +1,11 @@
 using Autodesk.AutoCAD.DatabaseServices;
-using TELBEZO.SELTEVIA.LabelGenie.Classes.ACadHelpers.Bundles;
-using TELBEZO.SELTEVIA.LabelGenie.Extensions;
+using TELBEZO.CIM.LabelGenie.Classes.ACadHelpers.Bundles;
+using TELBEZO.CIM.LabelGenie.Extensions;
 using System.Collections.Generic;
 using System.Linq;
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 
-namespace TELBEZO.SELTEVIA.LabelGenie.Classes.Providers.Core.FormattingDefinitions.SelectionTemplates;
+namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Core.FormattingDefinitions.SelectionTemplates;
 
 /// <summary>
 /// Supplies dimension style names for a formatting setting; the user picks from the list, since

@@ -1,11 +1,11 @@
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
-using TELBEZO.SELTEVIA.LabelGenie.Classes.ACadHelpers;
+using TELBEZO.CIM.LabelGenie.Classes.ACadHelpers;
 using System.Collections.Generic;
 using Autodesk.AutoCAD.DatabaseServices;
-using TELBEZO.SELTEVIA.LabelGenie.Classes.ACadHelpers.Bundles;
-using TELBEZO.SELTEVIA.LabelGenie.Extensions;
+using TELBEZO.CIM.LabelGenie.Classes.ACadHelpers.Bundles;
+using TELBEZO.CIM.LabelGenie.Extensions;
 
-namespace TELBEZO.SELTEVIA.LabelGenie.Classes.Providers.Core.FormattingDefinitions.SelectionTemplates;
+namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Core.FormattingDefinitions.SelectionTemplates;
 
 // Assume we can always either make the provided text into a valid dwg layer
 // or that we are using a marker style that has a valid layer

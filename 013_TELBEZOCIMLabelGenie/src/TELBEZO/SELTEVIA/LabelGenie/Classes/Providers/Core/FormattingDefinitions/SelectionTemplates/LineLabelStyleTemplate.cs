@@ -2,13 +2,13 @@ using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.Civil.ApplicationServices;
 using Autodesk.Civil.DatabaseServices.Styles;
-using TELBEZO.SELTEVIA.LabelGenie.Classes.ACadHelpers;
-using TELBEZO.SELTEVIA.LabelGenie.Classes.ACadHelpers.Bundles;
-using TELBEZO.SELTEVIA.LabelGenie.Extensions;
+using TELBEZO.CIM.LabelGenie.Classes.ACadHelpers;
+using TELBEZO.CIM.LabelGenie.Classes.ACadHelpers.Bundles;
+using TELBEZO.CIM.LabelGenie.Extensions;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace TELBEZO.SELTEVIA.LabelGenie.Classes.Providers.Core.FormattingDefinitions.SelectionTemplates;
+namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Core.FormattingDefinitions.SelectionTemplates;
 
 /// <summary>
 /// Offers general line label styles. The default comes from the drawing's general settings.

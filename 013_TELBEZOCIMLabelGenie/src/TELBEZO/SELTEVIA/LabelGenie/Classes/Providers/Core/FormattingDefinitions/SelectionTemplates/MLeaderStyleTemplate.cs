@@ -1,11 +1,11 @@
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 using Autodesk.AutoCAD.DatabaseServices;
-using TELBEZO.SELTEVIA.LabelGenie.Classes.ACadHelpers;
-using TELBEZO.SELTEVIA.LabelGenie.Classes.ACadHelpers.Bundles;
-using TELBEZO.SELTEVIA.LabelGenie.Extensions;
+using TELBEZO.CIM.LabelGenie.Classes.ACadHelpers;
+using TELBEZO.CIM.LabelGenie.Classes.ACadHelpers.Bundles;
+using TELBEZO.CIM.LabelGenie.Extensions;
 using System.Collections.Generic;
 
-namespace TELBEZO.SELTEVIA.LabelGenie.Classes.Providers.Core.FormattingDefinitions.SelectionTemplates;
+namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Core.FormattingDefinitions.SelectionTemplates;
 
 /// <summary>
 /// Multileader styles are kept in a named dictionary rather than a symbol table, so entries are

@@ -3,15 +3,15 @@ using Autodesk.Civil;
 using Autodesk.Civil.ApplicationServices;
 using Autodesk.Civil.DatabaseServices.Styles;
 using Autodesk.Civil.Settings;
-using TELBEZO.SELTEVIA.LabelGenie.Classes.ACadHelpers;
-using TELBEZO.SELTEVIA.LabelGenie.Classes.ACadHelpers.Bundles;
-using TELBEZO.SELTEVIA.LabelGenie.Extensions;
+using TELBEZO.CIM.LabelGenie.Classes.ACadHelpers;
+using TELBEZO.CIM.LabelGenie.Classes.ACadHelpers.Bundles;
+using TELBEZO.CIM.LabelGenie.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 
-namespace TELBEZO.SELTEVIA.LabelGenie.Classes.Providers.Core.FormattingDefinitions.SelectionTemplates;
+namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Core.FormattingDefinitions.SelectionTemplates;
 
 /// <summary>
 /// Lists marker styles by plain name. The default is a string setting, not an id, and is returned

@@ -2,14 +2,14 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.Civil.ApplicationServices;
 using Autodesk.Civil.DatabaseServices.Styles;
 using Autodesk.Civil.Settings;
-using TELBEZO.SELTEVIA.LabelGenie.Classes.ACadHelpers;
-using TELBEZO.SELTEVIA.LabelGenie.Classes.ACadHelpers.Bundles;
-using TELBEZO.SELTEVIA.LabelGenie.Extensions;
+using TELBEZO.CIM.LabelGenie.Classes.ACadHelpers;
+using TELBEZO.CIM.LabelGenie.Classes.ACadHelpers.Bundles;
+using TELBEZO.CIM.LabelGenie.Extensions;
 using System.Collections.Generic;
 using System.Linq;
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 
-namespace TELBEZO.SELTEVIA.LabelGenie.Classes.Providers.Core.FormattingDefinitions.SelectionTemplates;
+namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Core.FormattingDefinitions.SelectionTemplates;
 
 /// <summary>
 /// Lists alignment spiral label styles. The default comes from the alignment style settings.
