@@ -26,7 +26,7 @@ namespace TELBEZO.C3D.Shared.Classes.Providers.Base
     /// Base for a data source: subclasses supply the object type, the per-object filter values and
     /// the on-screen pickers, while this class does the filtering, highlighting and handle merging.
     /// </summary>
-    public abstract class DataSourceProvider : INotifyPropertyChanged
+    public abstract partial class DataSourceProvider : INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler PropertyChanged;
         

@@ -12,7 +12,7 @@ namespace TELBEZO.C3D.Shared.Classes.Providers.DataSources
     /// Lists feature lines from model space or the user's picks, supplying layer, name,
     /// description, style and site for filtering.
     /// </summary>
-    public class FeatureLineProvider : DataSourceProvider
+    public partial class FeatureLineProvider : DataSourceProvider
     {
         public override string Name => "Select an AutoCAD\nobject to create a list\nof feature lines from";
 

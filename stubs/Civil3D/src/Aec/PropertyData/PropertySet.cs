@@ -1,0 +1,16 @@
+// Stand-in for Autodesk.Aec.PropertyData.DatabaseServices.PropertySet: the values of one property set definition on
+// the object that owns the set, in the definition's order
+// ({ "$type": "PropertySet", "OwnerId": 100, "PropertySetDefinition": 50, "Values": [ "City" ] }).
+using System.Collections.Generic;
+using Autodesk.AutoCAD.DatabaseServices;
+
+namespace Autodesk.Aec.PropertyData.DatabaseServices
+{
+    public class PropertySet : DBObject
+    {
+        public ObjectId PropertySetDefinition { get; set; }
+        public List<object> Values { get; set; } = new List<object>();
+
+        public object GetAt(int index) => index < Values.Count ? Values[index] : null;
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for Autodesk.Civil.DatabaseServices.GeneralSegmentLabel.
+namespace Autodesk.Civil.DatabaseServices
+{
+    public partial class GeneralSegmentLabel : FeatureLabel
+    {
+    }
+}

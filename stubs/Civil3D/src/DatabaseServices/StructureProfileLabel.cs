@@ -1,0 +1,7 @@
+// Stand-in for Autodesk.Civil.DatabaseServices.StructureProfileLabel.
+namespace Autodesk.Civil.DatabaseServices
+{
+    public partial class StructureProfileLabel : FeatureLabel
+    {
+    }
+}
