@@ -26,6 +26,8 @@ namespace TELBEZO.CIM.LabelGenie {
         private static TELBEZO.C3D.Shared.CivilAddIn addIn;
         internal static TELBEZO.C3D.Shared.CivilAddIn GetAddIn() => addIn;
         private static void SetAddIn(TELBEZO.C3D.Shared.CivilAddIn value) => addIn = value;
+        internal static TELBEZO.C3D.Shared.CivilAddIn AddIn => GetAddIn();
+        internal static TELBEZO.C3D.Shared.CivilAddIn CivilAddIn => GetAddIn();
 
         /// <summary>
         /// Session flag runs the command in application context, so the document must be locked

@@ -91,15 +91,15 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
       {
         new Item<Separator>(Separator.None),
         new Item<Separator>(Separator.Decimal),
-        new Item<Separator>(Separator.DecimalComma)
+        new Item<Separator>(Separator.Comma)
       });
     readonly ReadOnlyCollection<Item<Separator>> _thousandsOptions =
       new System.Collections.ObjectModel.ReadOnlyCollection<Item<Separator>>(new[]
       {
         new Item<Separator>(Separator.None),
-        new Item<Separator>(Separator.ThousandsComma),
-        new Item<Separator>(Separator.ThousandsSpace),
-        new Item<Separator>(Separator.ThousandsPeriod)
+        new Item<Separator>(Separator.Comma),
+        new Item<Separator>(Separator.Space),
+        new Item<Separator>(Separator.Decimal)
       });
 
     AcadFieldCustomizationDefinition.FieldFormattingOption _format;

@@ -17,7 +17,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.ACadHelpers
         /// <summary>
         /// The AutoCAD document manager's current database.
         /// </summary>
-        public static Database database => document.Database;
+        public static Database CurrentDatabase => document.Database;
 
         /// <summary>
         /// Returns a list with the passed style's name and the names of all its descendants, each prefixed with its ancestors' names.
@@ -25,7 +25,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.ACadHelpers
         /// </summary>
         /// <param name="style">Style to get children from.</param>
         /// <returns>Attribute key list.</returns>
-        public static IEnumerable<string> GetAttributeKeys(Transaction transaction, LabelStyle style)
+        public static IEnumerable<string> GetAllLabelStyleNames(Transaction transaction, LabelStyle style)
         {
             // Keys come out depth-first: the style's own name first, then each child's subtree in
             // child order, for example "A", "A/B", "A/B/C", "A/D".
@@ -38,7 +38,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.ACadHelpers
                 // so the disposed objects are never used afterwards.
                 using (LabelStyle child = transaction.GetObject<LabelStyle>(style[i], OpenMode.ForRead))
                 {
-                    foreach (string n in GetAttributeKeys(transaction, child))
+                    foreach (string n in GetAllLabelStyleNames(transaction, child))
                         keys.Add(style.Name + '/' + n);
                 }
             }
@@ -50,28 +50,28 @@ namespace TELBEZO.CIM.LabelGenie.Classes.ACadHelpers
         /// The keys are collected into a list before the style is disposed, so the returned
         /// sequence does not depend on the open style.
         /// </summary>
-        public static IEnumerable<string> GetAttributeKeys(Transaction transaction, ObjectId styleID)
+        public static IEnumerable<string> GetAllLabelStyleNames(Transaction transaction, ObjectId styleID)
         {
             using (LabelStyle style = transaction.GetObject<LabelStyle>(styleID, OpenMode.ForRead))
             {
                 string name = style.Name;
 
-                return GetAttributeKeys(transaction, style);
+                return GetAllLabelStyleNames(transaction, style);
             }
         }
 
         /// <summary>
         /// A null id yields null rather than a name.
         /// </summary>
-        public static string GetFullname(Transaction transaction, ObjectId styleID)
+        public static string GetFullName(Transaction transaction, ObjectId styleID)
         {
             if (styleID.IsNull) return null;
 
             using (LabelStyle style = transaction.GetObject<LabelStyle>(styleID, OpenMode.ForRead))
-                return GetFullname(transaction, style);
+                return GetFullName(transaction, style);
         }
 
-        public static string GetFullname(Transaction transaction, LabelStyle style)
+        public static string GetFullName(Transaction transaction, LabelStyle style)
         {
             // A top-level style throws InvalidOperationException when asked for its parent; that
             // exception ends the recursion and the bare name is returned.
@@ -82,7 +82,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.ACadHelpers
             { return style.Name; }
 
             using (LabelStyle parent = transaction.GetObject<LabelStyle>(parentId, OpenMode.ForRead))
-                return GetFullname(transaction, parent) + '/' + style.Name;
+                return GetFullName(transaction, parent) + '/' + style.Name;
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.ACadHelpers
         /// missing segment yields ObjectId.Null. A name without a slash is looked up directly in
         /// the collection.
         /// </summary>
-        public static ObjectId findStyleByFullname(Transaction trans, LabelStyleCollection styles, string styleName)
+        public static ObjectId ParseLabelStyleName(Transaction trans, LabelStyleCollection styles, string styleName)
         {
             string[] parts = styleName.Split(new char[] { '/' });
             if (parts.Length < 2)
@@ -143,15 +143,15 @@ namespace TELBEZO.CIM.LabelGenie.Classes.ACadHelpers
 
         public static string GetCurrentLayer()
         {
-            using (Transaction trans = database.TransactionManager.StartTransaction())
-            using (LayerTableRecord layer = trans.GetObject<LayerTableRecord>(database.Clayer, OpenMode.ForRead))
+            using (Transaction trans = CurrentDatabase.TransactionManager.StartTransaction())
+            using (LayerTableRecord layer = trans.GetObject<LayerTableRecord>(CurrentDatabase.Clayer, OpenMode.ForRead))
                 return layer.Name;
         }
 
-        public static IEnumerable<string> GetAvailableLayers()
+        public static IEnumerable<string> GetAllLayers()
         {
             using (Transaction trans = Application.DocumentManager.CurrentDocument.Database.TransactionManager.StartTransaction())
-            using (LayerTable layers = trans.GetObject<LayerTable>(database.LayerTableId, OpenMode.ForRead))
+            using (LayerTable layers = trans.GetObject<LayerTable>(CurrentDatabase.LayerTableId, OpenMode.ForRead))
             {
                 List<string> strs = new List<string>();
 
@@ -173,13 +173,12 @@ namespace TELBEZO.CIM.LabelGenie.Classes.ACadHelpers
         }
 
         /// <summary>
-        /// Reads the current layer (Clayer), not a text style, so it returns the same value as
-        /// GetCurrentLayer.
+        /// The layer labels go on unless one is chosen: the current layer (Clayer).
         /// </summary>
-        public static string GetCurrentTextStyle()
+        public static string GetLabelGenieLabelingLayerName()
         {
-            using (Transaction trans = database.TransactionManager.StartTransaction())
-            using (LayerTableRecord layer = trans.GetObject<LayerTableRecord>(database.Clayer, OpenMode.ForRead))
+            using (Transaction trans = CurrentDatabase.TransactionManager.StartTransaction())
+            using (LayerTableRecord layer = trans.GetObject<LayerTableRecord>(CurrentDatabase.Clayer, OpenMode.ForRead))
                 return layer.Name;
         }
     }

@@ -155,7 +155,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.FormattingPropertyViewModels
         /// </summary>
         public override void UpdateEnabled(LabelingType a)
         {
-            if (a == LabelingType.Primary)
+            if (a == LabelingType.ModelSpace)
                 _enabled = false;
             else
                 _enabled = true;

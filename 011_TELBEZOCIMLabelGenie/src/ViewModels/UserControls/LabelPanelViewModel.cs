@@ -119,7 +119,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
         /// Only view types supported by both the label provider and the anchor source are offered;
         /// the flags are combined with bitwise AND.
         /// </summary>
-        public IEnumerable<Item<ViewType>> ViewTypeOptions => (LabelProvider.ViewTypes & AnchorDataSourceProvider.ViewTypes).GetItems();
+        public IEnumerable<Item<ViewType>> ViewTypeOptions => (LabelProvider.ViewTypes & AnchorDataSourceProvider.ViewTypes).Explode();
         public ViewType ViewType
         {
             get => LabelSettings.ViewType;
@@ -179,7 +179,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
         /// Only anchor points supported by both the label provider and the anchor source are
         /// offered.
         /// </summary>
-        public IEnumerable<Item<AnchorPoint>> AnchorPointOptions => (LabelProvider.AnchorPoints & AnchorDataSourceProvider.AnchorPoints).GetItems();
+        public IEnumerable<Item<AnchorPoint>> AnchorPointOptions => (LabelProvider.AnchorPoints & AnchorDataSourceProvider.AnchorPoints).Explode();
         public AnchorPoint AnchorPoint
 
         {
@@ -225,8 +225,8 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
                             if (this.AnchorPoint == AnchorPoint.Segments)
                             {
                                 this.SegmentOptions = CheckboxListWindow.ShowDialog(
-                                    (this.AnchorDataSourceProvider.SegmentOptions & this.LabelProvider.SegmentOptions).GetItems(), 
-                                    this.SegmentOptions.GetFlags(), 
+                                    (this.AnchorDataSourceProvider.SegmentOptions & this.LabelProvider.SegmentOptions).Explode(), 
+                                    this.SegmentOptions.GetSingleFlags(), 
                                     this.ownerVM.ConvertTo3d)
                                     .Aggregate(SegmentOptions.None, (agg, so) => agg | so);
                             }
@@ -237,8 +237,8 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
                                 var defaultInterval = this.LabelSettings.VertexInterval;
 
                                 this.VertexOptions = CheckboxListWindow.ShowDialog(
-                                    (this.AnchorDataSourceProvider.VertexOptions & this.LabelProvider.VertexOptions).GetItems(), 
-                                    this.VertexOptions.GetFlags(), 
+                                    (this.AnchorDataSourceProvider.VertexOptions & this.LabelProvider.VertexOptions).Explode(), 
+                                    this.VertexOptions.GetSingleFlags(), 
                                     this.ownerVM.ConvertTo3d,
                                     ref defaultInterval)
                                     .Aggregate(VertexOptions.None, (agg, vo) => agg | vo);

@@ -18,11 +18,11 @@ namespace TELBEZO.CIM.LabelGenie.Classes.ACadHelpers.Bundles
         public DocLockBundle(Document document)
         {
             DocumentLock = document.LockDocument();
-            ActiveTransaction = document.Database.TransactionManager.StartTransaction();
+            Transaction = document.Database.TransactionManager.StartTransaction();
         }
 
         public DocumentLock DocumentLock { get; }
-        public Transaction ActiveTransaction { get; }
+        public Transaction Transaction { get; }
 
         public void Dispose()
         {
@@ -32,7 +32,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.ACadHelpers.Bundles
 
             try
             {
-                ActiveTransaction.Dispose();
+                Transaction.Dispose();
             }
             catch (Exception ex)
             {

@@ -236,8 +236,8 @@ internal class BlockLabelProvider : LabelProvider,
                 // Set again on reused labels so a changed block setting takes effect.
                 label.BlockTableRecord = styleId;
                 // create unique layout layers if needed
-                if (processInfo.DrawingSettings.LabelingType != LabelingType.SingleLabel &&
-                    uniqueLayoutLayerAffix != LayoutLayerNameAffix.None)
+                if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace &&
+                    uniqueLayoutLayerAffix != LayoutLayerNameAffix.All)
                 {
                     label.LayerId = GetUniqueLayoutLayer(db, layerId, location.LayoutName, uniqueLayoutLayerAffix);
                     // Records each layout that got a label so its unique layer survives the
@@ -301,8 +301,8 @@ internal class BlockLabelProvider : LabelProvider,
 
         // Runs only when unique layers were in use above, and only after every location is done,
         // so layers still holding labels are kept.
-        if (processInfo.DrawingSettings.LabelingType != LabelingType.SingleLabel &&
-            uniqueLayoutLayerAffix != LayoutLayerNameAffix.None)
+        if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace &&
+            uniqueLayoutLayerAffix != LayoutLayerNameAffix.All)
         {
             DeleteUnusedUniqueLayoutLayers(db, layerId, layoutNamesWithLabels, uniqueLayoutLayerAffix);
         }

@@ -211,7 +211,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels {
                             // and an affix is chosen; otherwise every dimension goes on the chosen
                             // layer.
                             if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace &&
-                                uniqueNameAffix != LayoutLayerNameAffix.None) {
+                                uniqueNameAffix != LayoutLayerNameAffix.All) {
                                 dim.LayerId = GetUniqueLayoutLayer(db, dimLayerId, segment.LayoutName, uniqueNameAffix);
                             } else {
                                 dim.LayerId = dimLayerId;
@@ -359,7 +359,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels {
             }
             double rot, textRot;
             Point3d dimP;
-            if (orientation == Orientation.None) {
+            if (orientation == Orientation.WCS) {
                 // With no orientation, the offset is translated by the location itself and the
                 // text starts unrotated.
                 location.GetTranslation(offset.X, offset.Y, orientation, out var translate, out rot);

@@ -259,8 +259,8 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                     note.StyleId = styleId;
                     note.AnchorMarkerStyleId = markerStyleId;
 
-                    if (processInfo.DrawingSettings.LabelingType == LabelingType.Layout
-                        && layerNameAffix != LayoutLayerNameAffix.None)
+                    if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace
+                        && layerNameAffix != LayoutLayerNameAffix.All)
                     {
                         // Each layout gets its own layer derived from the base layer by adding the
                         // layout name with the chosen affix; with affix None the shared layer
@@ -306,8 +306,8 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                     SetTextComponentOverrides(note, processInfo, loc);
                 }
 
-                if (processInfo.DrawingSettings.LabelingType == LabelingType.Layout
-                    && layerNameAffix != LayoutLayerNameAffix.None)
+                if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace
+                    && layerNameAffix != LayoutLayerNameAffix.All)
                 {
                     // This runs once per location, after that location's layout has been added to
                     // usedLayouts, so layers are only cleared against the layouts handled so far.

@@ -209,7 +209,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                                     // Per-layout layers are only used when labeling targets
                                     // layouts and an affix is chosen. Otherwise every label goes
                                     // on the base layer.
-                                    if (processInfo.DrawingSettings.LabelingType != LabelingType.None && namingAffix != LayoutLayerNameAffix.None)
+                                    if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace && namingAffix != LayoutLayerNameAffix.All)
                                     {
                                         glabel.LayerId = GetUniqueLayoutLayer(db, determineLayerAnchor(loc.AnchorId), loc.LayoutName, namingAffix);
                                     }
@@ -267,7 +267,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                             {
                                 SetTextOverrides(glabel, processInfo, loc, new Dictionary<string, ObjectId>() { { "Curve", curveStyle }, { "Line", lineStyle } });
                                 glabel.Ratio = loc.Parameter;
-                                if (processInfo.DrawingSettings.LabelingType != LabelingType.None && namingAffix != LayoutLayerNameAffix.None)
+                                if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace && namingAffix != LayoutLayerNameAffix.All)
                                 {
                                     glabel.LayerId = GetUniqueLayoutLayer(db, determineLayerAnchor(loc.AnchorId), loc.LayoutName, namingAffix);
                                 }
@@ -400,7 +400,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                         // label is reopened as the base Label type.
                         using (var label = trans.Get<Label>(pair.LabelId, OpenMode.ForWrite))
                         {
-                            if (processInfo.DrawingSettings.LabelingType != LabelingType.None && namingAffix != LayoutLayerNameAffix.None)
+                            if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace && namingAffix != LayoutLayerNameAffix.All)
                             {
                                 label.LayerId = GetUniqueLayoutLayer(db, determineLayerAnchor(pair.AnchorId), pair.LayoutName, namingAffix);
                             }
@@ -627,7 +627,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                 using (var label = trans.Get<GeneralSegmentLabel>(pair.LabelId, OpenMode.ForWrite))
                 {
                     label.LineLabelStyleId = lineStyleId;
-                    if (processInfo.DrawingSettings.LabelingType != LabelingType.None && namingAffix != LayoutLayerNameAffix.None)
+                    if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace && namingAffix != LayoutLayerNameAffix.All)
                     {
                         label.LayerId = GetUniqueLayoutLayer(db, determineLayerAnchor(pair.AnchorId), pair.LayoutName, namingAffix);
                     }
@@ -665,7 +665,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                 using (var label = trans.Get<GeneralSegmentLabel>(pair.LabelId, OpenMode.ForWrite))
                 {
                     label.CurveLabelStyleId = curveStyleId;
-                    if (processInfo.DrawingSettings.LabelingType != LabelingType.None && namingAffix != LayoutLayerNameAffix.None)
+                    if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace && namingAffix != LayoutLayerNameAffix.All)
                     {
                         label.LayerId = GetUniqueLayoutLayer(db, determineLayerAnchor(pair.AnchorId), pair.LayoutName, namingAffix);
                     }

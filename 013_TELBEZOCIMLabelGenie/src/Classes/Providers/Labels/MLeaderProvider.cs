@@ -219,7 +219,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
 
                     // Per-layout layers apply only to non-static labelling and only when an affix
                     // is chosen. Otherwise every label goes on the single chosen layer.
-                    if (processInfo.DrawingSettings.LabelingType != LabelingType.Static && layoutLayerNaming != LayoutLayerNameAffix.None)
+                    if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace && layoutLayerNaming != LayoutLayerNameAffix.All)
                         mld.LayerId = GetUniqueLayoutLayer(db, layerId, location.LayoutName, layoutLayerNaming);
                     else
                         mld.LayerId = layerId;

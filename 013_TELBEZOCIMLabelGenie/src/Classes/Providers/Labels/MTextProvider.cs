@@ -386,7 +386,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                         // Layout-specific layers are used only when labeling is not Single and an
                         // affix is chosen. Every other combination puts the text on the one
                         // resolved layer.
-                        if (processInfo.DrawingSettings.LabelingType != LabelingType.Single && affix != LayoutLayerNameAffix.None)
+                        if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace && affix != LayoutLayerNameAffix.All)
                         {
                             mtext.LayerId = GetUniqueLayoutLayer(db, layerId, location.LayoutName, affix);
                         }

@@ -223,8 +223,8 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
 
                     // Per-layout layers are used only when labels are made per layout and an affix
                     // is chosen. Otherwise every layout shares the selected layer.
-                    if (processInfo.DrawingSettings.LabelingType != LabelingType.SingleLabel &&
-                        naming != LayoutLayerNameAffix.None)
+                    if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace &&
+                        naming != LayoutLayerNameAffix.All)
                     {
                         label.LayerId =
                             GetUniqueLayoutLayer(

@@ -206,8 +206,8 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                                     // Per-layout layer naming applies only when labeling is not
                                     // Single and an affix is chosen. In every other case the base
                                     // layer is used as it is.
-                                    if (processInfo.DrawingSettings.LabelingType != LabelingType.Single
-                                        && uniqueLayoutLayerAffix != LayoutLayerNameAffix.Unchanged)
+                                    if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace
+                                        && uniqueLayoutLayerAffix != LayoutLayerNameAffix.All)
                                     {
                                         label.LayerId = GetUniqueLayoutLayer(db,
                                             DefaultLayer(loc.RequiredId),

@@ -221,7 +221,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                             // Per-layout layers are used only when labeling is not Single and an
                             // affix is chosen. Otherwise every label goes on the resolved layer as
                             // is.
-                            if ((processInfo.DrawingSettings.LabelingType != LabelingType.Single) && (unique != LayoutLayerNameAffix.None))
+                            if ((processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace) && (unique != LayoutLayerNameAffix.All))
                                 label.LayerId = GetUniqueLayoutLayer(db, position(location.RequiredId), location.LayoutName, unique);
                             else
                                 label.LayerId = position(location.RequiredId);

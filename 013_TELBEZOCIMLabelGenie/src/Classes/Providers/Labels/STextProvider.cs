@@ -176,7 +176,7 @@ internal class STextProvider : LabelProvider,
                 label.TextStyleId = textStyleId;
                 // Unique per-layout layers apply only for non-normal labeling and a chosen affix;
                 // otherwise the selected layer is used as is.
-                if (processInfo.DrawingSettings.LabelingType != LabelingType.Normal && layoutAffix != LayoutLayerNameAffix.None)
+                if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace && layoutAffix != LayoutLayerNameAffix.All)
                 {
                     label.LayerId = GetUniqueLayoutLayer(db, layer, location.LayoutName, layoutAffix);
                 }
@@ -202,12 +202,12 @@ internal class STextProvider : LabelProvider,
                     // to right instead of upside down.
                     const double quarterCircle = Math.PI / 2;
                     rotate += quarterCircle;
-                    rotate %= Math.Tau;
+                    rotate %= (2 * Math.PI);
                     // The % operator keeps the sign of the dividend, so a negative angle stays
                     // negative after it and must be lifted into [0, 2π) before the threshold
                     // compare.
                     if (rotate < 0)
-                        rotate += Math.Tau;
+                        rotate += (2 * Math.PI);
                     if (rotate >= planReadable)
                         rotate -= Math.PI;
                     rotate -= quarterCircle;

@@ -179,8 +179,8 @@ internal class SectionViewGradeProvider :
 						slope.StyleId = style;
 						// Per-layout layers are used only when labels go to more than one layout
 						// and an affix is chosen; otherwise the base layer is used as is.
-						if (processInfo.DrawingSettings.LabelingType != LabelingType.SingleLabel &&
-							affix != LayoutLayerNameAffix.None)
+						if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace &&
+							affix != LayoutLayerNameAffix.All)
 						{
 							slope.LayerId = GetUniqueLayoutLayer(db, getLayer(locationData.RequiredId),
 								locationData.LayoutName, affix);

@@ -201,8 +201,8 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                         // Layout-unique layers apply only when labels are not created one per
                         // location and an affix is chosen; otherwise the label goes on the plain
                         // selected layer.
-                        if (processInfo.DrawingSettings.LabelingType != Enums.LabelingType.CreateOneForEach
-                            && layerNaming != Enums.LayoutLayerNameAffix.None)
+                        if (processInfo.DrawingSettings.LabelingType != Enums.LabelingType.ModelSpace
+                            && layerNaming != Enums.LayoutLayerNameAffix.All)
                         {
                             lbl.LayerId = GetUniqueLayoutLayer(db, layerSelector(location.RequiredId), location.LayoutName, layerNaming);
                         }

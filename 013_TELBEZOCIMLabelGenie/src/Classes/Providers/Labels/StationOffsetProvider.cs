@@ -206,7 +206,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                 {
                     // Per-layout unique layers only apply when labels can go on layouts.
                     // Model-space-only drawings, or the None affix, use the base layer directly.
-                    if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpaceOnly && prefNewLayoutsLayerAffix != LayoutLayerNameAffix.None)
+                    if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace && prefNewLayoutsLayerAffix != LayoutLayerNameAffix.All)
                     {
                         label.LayerId = GetUniqueLayoutLayer(db, getLayer(location.RequiredId), location.LayoutName, prefNewLayoutsLayerAffix);
                     }

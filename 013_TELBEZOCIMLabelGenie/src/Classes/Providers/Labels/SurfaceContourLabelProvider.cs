@@ -210,7 +210,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
 
                 // Per-layout layer names are used only when labeling is not one point per viewport
                 // and an affix is chosen; otherwise the base layer is applied directly.
-                if (processInfo.DrawingSettings.LabelingType != LabelingType.OnePointPerViewport && uniqueLayerConvention != LayoutLayerNameAffix.None)
+                if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace && uniqueLayerConvention != LayoutLayerNameAffix.All)
                 {
                     newGrid.LayerId = GetUniqueLayoutLayer(db, getLayer(segment.RequiredId), segment.LayoutName, uniqueLayerConvention);
                 }

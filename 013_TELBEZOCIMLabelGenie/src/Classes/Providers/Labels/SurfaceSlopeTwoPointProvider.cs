@@ -194,7 +194,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
 
                         // Layout-unique layers apply only when labeling is not uniform and an
                         // affix is chosen; otherwise every label goes on the same resolved layer.
-                        if (processInfo.DrawingSettings.LabelingType != LabelingType.Uniform && layoutNameAffix != LayoutLayerNameAffix.None)
+                        if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace && layoutNameAffix != LayoutLayerNameAffix.All)
                             label.LayerId = GetUniqueLayoutLayer(db, getLayer(location.RequiredId), location.LayoutName, layoutNameAffix);
                         else
                             label.LayerId = getLayer(location.RequiredId);

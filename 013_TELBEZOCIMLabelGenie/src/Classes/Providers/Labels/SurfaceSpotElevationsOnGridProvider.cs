@@ -198,8 +198,8 @@ internal sealed class SurfaceSpotElevationsOnGridProvider : LabelProvider, IRequ
             {
                 // Layout-unique layers are used only for non-standard labeling types and when an
                 // affix is chosen; otherwise the plain label layer is used.
-                if (processInfo.DrawingSettings.LabelingType != LabelingType.Standard
-                    && layoutNameAffix != LayoutLayerNameAffix.None)
+                if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace
+                    && layoutNameAffix != LayoutLayerNameAffix.All)
                 {
                     spot.LayerId = GetUniqueLayoutLayer(db, labelLayerFunc(location.RequiredId), location.LayoutName, layoutNameAffix);
                 }

@@ -72,7 +72,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Settings.OverrideParts
             // With no reference for this provider the field points at a null object id.
             ObjectId fieldSourceId = references.DataReferences.TryGetValue(DataSourceProvider.Value, out var sourceReference) ? sourceReference.Id : ObjectId.Null;
             // Name goes straight into the field code, followed by the format switch.
-            var fieldText = $"%<\\AcObjProp.16.2 Object(%<\\_ObjId {fieldSourceId.OldIdPtr.ToInt64()} >%).{Name} {Customization.GetFormattingString(DefinitionFactory.Value)}>%"; //There's a space before the end on tag on purpose
+            var fieldText = $"%<\\AcObjProp.16.2 Object(%<\\_ObjId {(long)fieldSourceId.OldIdPtr} >%).{Name} {Customization.GetFormattingString(DefinitionFactory.Value)}>%"; //There's a space before the end on tag on purpose
             // Fields are evaluated to plain text when raw output is requested, the source sits in
             // another database, or the label provider cannot hold fields.
             if (processInfo.LabelSettings.CreateFieldsRaw || !writeDb.Equals(fieldSourceId.Database) || !processInfo.LabelProvider.SupportsFields)

@@ -68,7 +68,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Settings.OverrideParts
                 dataSourceReference.AttributeReferences.TryGetValue(Name, out fieldSourceId);
             }
             // Reads the TextString of the referenced attribute; no format switch is added.
-            string fieldText = $"%<\\AcObjProp.16.2 Object(%<\\_ObjId {fieldSourceId.OldIdPtr.ToInt64()} >%).TextString>%"; //Have a space before the closing tag
+            string fieldText = $"%<\\AcObjProp.16.2 Object(%<\\_ObjId {(long)fieldSourceId.OldIdPtr} >%).TextString>%"; //Have a space before the closing tag
             // Unlike the property field, this does not check whether the label provider supports
             // fields, and the evaluated text is returned without trimming.
             if (processInfo.LabelSettings.CreateFieldsRaw || !writeDb.Equals(fieldSourceId.Database))
