@@ -2,7 +2,7 @@ namespace TELBEZO.CIM.LabelGenie {
     /// <summary>
     /// Identifiers used for the add-in, licence and product name.
     /// </summary>
-    internal static class Common {
+    internal static partial class Common {
         internal static string GetApplicationId() =>
             fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(684);
 

@@ -36,7 +36,7 @@ namespace TELBEZO.CIM.LabelGenie
         {
             try
             {
-                if (UserSettings.Default.RememberLastWindowSizeAndPosition)
+                if (UserSettings.LoadCurrent().RememberLastWindowSizeAndPosition)
                 {
                     // The off-screen check runs only with a single monitor, where the primary
                     // working area bounds the desktop; with several screens a saved position is
@@ -45,7 +45,7 @@ namespace TELBEZO.CIM.LabelGenie
                     {
                         // Example: working area 1920 wide, saved Left 2500, so the window is reset
                         // to 200,200 and the saved size is skipped too.
-                        if ((UserSettings.Default.Left > System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width) || (UserSettings.Default.Left + UserSettings.Default.Width < 0))
+                        if ((UserSettings.LoadCurrent().Left > System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width) || (UserSettings.LoadCurrent().Left + UserSettings.LoadCurrent().Width < 0))
                         {
                             Left = 200;
                             Top = 200;
@@ -54,16 +54,16 @@ namespace TELBEZO.CIM.LabelGenie
                     }
                     // A 0,0 position is treated as never saved and the XAML defaults are kept, so
                     // a window genuinely saved at the top-left corner is not restored.
-                    if (UserSettings.Default.Left != 0 || UserSettings.Default.Top != 0)
+                    if (UserSettings.LoadCurrent().Left != 0 || UserSettings.LoadCurrent().Top != 0)
                     {
-                        Left = UserSettings.Default.Left;
-                        Top = UserSettings.Default.Top;
+                        Left = UserSettings.LoadCurrent().Left;
+                        Top = UserSettings.LoadCurrent().Top;
                     }
                     // Zero size likewise means unsaved; the 800x600 from XAML stays.
-                    if (UserSettings.Default.Width != 0 || UserSettings.Default.Height != 0)
+                    if (UserSettings.LoadCurrent().Width != 0 || UserSettings.LoadCurrent().Height != 0)
                     {
-                        Width = UserSettings.Default.Width;
-                        Height = UserSettings.Default.Height;
+                        Width = UserSettings.LoadCurrent().Width;
+                        Height = UserSettings.LoadCurrent().Height;
                     }
                 }
                 else
@@ -82,13 +82,13 @@ namespace TELBEZO.CIM.LabelGenie
                 // Maximized or Minimized do not describe the restorable window.
                 if (WindowState == WindowState.Normal)
                 {
-                    UserSettings.Default.Left = Left;
-                    UserSettings.Default.Top = Top;
-                    UserSettings.Default.Width = Width;
-                    UserSettings.Default.Height = Height;
+                    UserSettings.LoadCurrent().Left = Left;
+                    UserSettings.LoadCurrent().Top = Top;
+                    UserSettings.LoadCurrent().Width = Width;
+                    UserSettings.LoadCurrent().Height = Height;
                 }
                 // Saved even when bounds were skipped, so other changed settings still persist.
-                UserSettings.Default.Save();
+                UserSettings.LoadCurrent().Save();
             }
             catch { }
         }

@@ -11,8 +11,8 @@ namespace TELBEZO.CIM.LabelGenie
             InitializeComponent();
             try
             {
-                chkRememberWindowProperties.IsChecked = UserSettings.Default.RememberLastWindowSizeAndPosition;
-                LabelSettingsPath.Text = UserSettings.Default.LabelSettingsPath;
+                chkRememberWindowProperties.IsChecked = UserSettings.LoadCurrent().RememberLastWindowSizeAndPosition;
+                LabelSettingsPath.Text = UserSettings.LoadCurrent().LabelSettingsPath;
             }
             catch 
             { }
@@ -22,11 +22,9 @@ namespace TELBEZO.CIM.LabelGenie
             try
             {
                 // An indeterminate checkbox (null) is stored as false.
-                UserSettings.Default.RememberLastWindowSizeAndPosition = chkRememberWindowProperties.IsChecked.GetValueOrDefault();
-                UserSettings.Default.LabelSettingsPath = LabelSettingsPath.Text;
-                // Stores through Settings.Default, not UserSettings.Default, which the values
-                // above were written to.
-                Settings.Default.Save();
+                UserSettings.LoadCurrent().RememberLastWindowSizeAndPosition = chkRememberWindowProperties.IsChecked.GetValueOrDefault();
+                UserSettings.LoadCurrent().LabelSettingsPath = LabelSettingsPath.Text;
+                UserSettings.LoadCurrent().Save();
                 Close();
             }
             catch (System.Exception ex)

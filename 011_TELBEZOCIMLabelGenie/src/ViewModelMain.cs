@@ -119,7 +119,7 @@ namespace TELBEZO.CIM.LabelGenie
             // Throwing here ends InitialLoadRoutines for callers that do not catch
             // LicenseNotFoundException.
             if (!response.LicenseAcquired)
-                throw new LicenseNotFoundException();
+                throw new TELBEZO.Licensing.Client2.LicenseNotFoundException();
         }
 
         private void SaveUserSettings(object sender, EventArgs e)

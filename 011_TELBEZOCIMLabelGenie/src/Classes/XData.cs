@@ -44,9 +44,9 @@ namespace TELBEZO.CIM.LabelGenie.Classes
             }
         }
         /// <summary>
-        /// The marker is stored under this key; Clear and TryGet must use the same string.
+        /// The marker is stored under this key; EraseMark and TryGetMark must use the same string.
         /// </summary>
-        public static void Set(this DBObject o, Transaction acTrans, LabelMarker value)
+        public static void SetMark(this DBObject o, Transaction acTrans, LabelMarker value)
         {
             XData.Set(
                 acTrans: acTrans,
@@ -54,7 +54,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes
                 key: "TELBEZO_LABELGENIE_OBJECT",
                 value: value.ToResultBuffer());
         }
-        public static void Set(this ObjectId o, Transaction acTrans, LabelMarker value)
+        public static void SetMark(this ObjectId o, Transaction acTrans, LabelMarker value)
         {
             XData.Set(
                 acTrans: acTrans,
@@ -66,7 +66,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes
         /// Deletes only the marker record; an extension dictionary is created first if the object
         /// has none.
         /// </summary>
-        public static void Clear(this ObjectId o, Transaction acTrans)
+        public static void EraseMark(this ObjectId o, Transaction acTrans)
         {
             using (var dbo = acTrans.GetObject(o, OpenMode.ForRead) as DBObject)
             {
@@ -117,7 +117,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes
         /// <summary>
         /// False when no marker is stored or it cannot be read back as a LabelMarker.
         /// </summary>
-        public static bool TryGet(this DBObject o, Transaction acTrans, out LabelMarker value)
+        public static bool TryGetMark(this DBObject o, Transaction acTrans, out LabelMarker value)
         {
             var data = Get(acTrans, o, "TELBEZO_LABELGENIE_OBJECT");
             if (data == null)
@@ -128,7 +128,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes
 
             return TryGet(data, out value);
         }
-        public static bool TryGet(this ObjectId o, Transaction acTrans, out LabelMarker value)
+        public static bool TryGetMark(this ObjectId o, Transaction acTrans, out LabelMarker value)
         {
             var data = Get(acTrans, o, "TELBEZO_LABELGENIE_OBJECT");
             if (data == null)
@@ -216,7 +216,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes
 		/// Re-evaluates the object's field so its text reflects current data; failures are ignored
 		/// and the old text stays.
 		/// </summary>
-		public static void UpdateField(this DBObject item, Transaction tr)
+		public static void EvaluateFields(this DBObject item, Transaction tr)
 		{
 			if (item.HasFields)
 			{

@@ -51,7 +51,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
                 // the template file.
                 SettingsFile.LabelSettings.AnchorFilter.ManuallySelectedObjects = new List<Handle>();
                 var dlg = new SaveFileDialog() { AddExtension = true, DefaultExt = ".settings", ValidateNames = true, Filter = "Settings Files (.settings)|*.settings"
-                    , InitialDirectory = UserSettings.Get().LabelSettingsPath, OverwritePrompt = true};
+                    , InitialDirectory = UserSettings.LoadCurrent().LabelSettingsPath, OverwritePrompt = true};
                 // If the user cancels the file dialog nothing is written and the edit state stays
                 // dirty, yet the code below still reports SaveAndProceed.
                 if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)

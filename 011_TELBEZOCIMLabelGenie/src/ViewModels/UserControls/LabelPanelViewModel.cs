@@ -42,7 +42,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
         /// The file name is combined with the settings folder and the ".ctcl" extension; "New..."
         /// is not a real file and is handled apart by the save and load commands.
         /// </summary>
-        string SelectedFilePath { get => Path.Combine(UserSettings.GetInstance().LabelSettingsPath, SelectedFileName + ".ctcl"); }
+        string SelectedFilePath { get => Path.Combine(UserSettings.LoadCurrent().LabelSettingsPath, SelectedFileName + ".ctcl"); }
 
         public string LabelName
         {
@@ -341,7 +341,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
                                 DefaultExt = ".ctcl",
                                 ValidateNames = true,
                                 Filter = "TELBEZO Label Files(.ctcl)|*.ctcl",
-                                InitialDirectory = UserSettings.GetInstance().LabelSettingsPath,
+                                InitialDirectory = UserSettings.LoadCurrent().LabelSettingsPath,
                                 OverwritePrompt = true
                             };
 
@@ -400,7 +400,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
         /// "New..." always comes first, followed by the ".ctcl" files in the settings folder,
         /// matched without regard to case and shown without their extension.
         /// </summary>
-        public IEnumerable<string> FileNames => new string[] { "New..." }.Concat(Directory.EnumerateFiles(UserSettings.GetInstance().LabelSettingsPath).Where(f => Path.GetExtension(f).Equals(".ctcl", StringComparison.InvariantCultureIgnoreCase)).Select(Path.GetFileNameWithoutExtension));
+        public IEnumerable<string> FileNames => new string[] { "New..." }.Concat(Directory.EnumerateFiles(UserSettings.LoadCurrent().LabelSettingsPath).Where(f => Path.GetExtension(f).Equals(".ctcl", StringComparison.InvariantCultureIgnoreCase)).Select(Path.GetFileNameWithoutExtension));
 
 
         private string selectedFileName;
@@ -433,7 +433,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
                         SettingsFile settingsFile;
 
                         string filePath = Path.Combine(
-                            UserSettings.GetInstance().LabelSettingsPath,
+                            UserSettings.LoadCurrent().LabelSettingsPath,
                             SelectedFileName + ".ctcl");
 
                         // CurrentFile and the settings change only when the load succeeds; a

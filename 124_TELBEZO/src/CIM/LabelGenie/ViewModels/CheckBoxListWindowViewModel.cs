@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Input;
-using TELBEZO.CIM.LabelGenie.Classes.Factories;
 
 namespace TELBEZO.CIM.LabelGenie.ViewModels
 {

@@ -12,10 +12,8 @@ using TELBEZO.CIM.LabelGenie.Classes.Providers.Labels;
 using TELBEZO.CIM.LabelGenie.Classes.Settings;
 using TELBEZO.CIM.LabelGenie.Enums;
 using TELBEZO.CIM.LabelGenie.Extensions;
-using TELBEZO.CIM.LabelGenie.Utilities;
 using TELBEZO.CIM.LabelGenie.Windows;
 using static TELBEZO.CIM.LabelGenie.Classes.Providers.Core.ProviderMapper;
-using TELBEZO.Util.WPF.Utility;
 
 namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
 {

@@ -5,11 +5,11 @@ using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using Autodesk.AutoCAD.ApplicationServices.Core;
-using TELBEZO.SELTEVIA.LabelGenie.Classes.Providers.Base;
-using TELBEZO.SELTEVIA.LabelGenie.Classes.Providers.Core.FormattingDefinitions;
-using TELBEZO.SELTEVIA.LabelGenie.Classes.Settings;
+using TELBEZO.CIM.LabelGenie.Classes.Providers.Base;
+using TELBEZO.CIM.LabelGenie.Classes.Providers.Core.FormattingDefinitions;
+using TELBEZO.CIM.LabelGenie.Classes.Settings;
 
-namespace TELBEZO.SELTEVIA.LabelGenie.ViewModels.FormattingPropertyViewModels
+namespace TELBEZO.CIM.LabelGenie.ViewModels.FormattingPropertyViewModels
 {
     internal partial class BlankFormattingVM : FormattingVM<BlankFormattingDefinition>
     {
