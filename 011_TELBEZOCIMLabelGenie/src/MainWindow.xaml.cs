@@ -15,6 +15,8 @@ namespace TELBEZO.CIM.LabelGenie
         /// points at whichever window was built last.
         /// </summary>
         internal static MainWindow AppMainWindow { get; private set; }
+        internal static MainWindow Instance => AppMainWindow;
+        internal static MainWindow GetInstance() => AppMainWindow;
         public MainWindow()
         {
             // Assigned before InitializeComponent so anything created during XAML load or by the

@@ -30,7 +30,7 @@ using Form = System.Windows.Forms.Form;
 
 namespace TELBEZO.CIM.LabelGenie
 {
-    internal class ViewModelMain : CivilMainViewModelBase
+    internal partial class ViewModelMain : CivilMainViewModelBase
     {
         private readonly Window _parentWindow;
         private string _currentFile;
@@ -148,11 +148,11 @@ namespace TELBEZO.CIM.LabelGenie
 
             try
             {
-                using (var providerInfo = ProcessingInfo.CreateProviderInformation(LabelSettings, DrawingSettings, Progress))
+                using (var providerInfo = ProcessingInfo.ParseInfo(LabelSettings, DrawingSettings, Progress))
                 {
-                    if (providerInfo.ProcessProviders())
+                    if (providerInfo.IsValid)
                     {
-                        providerInfo.MergeProviderResults();
+                        providerInfo.UpdateLocations();
                         
                         // The counts only feed the "no changes" check and the confirmation text;
                         // they do not change what ProcessResults applies.
@@ -167,7 +167,7 @@ namespace TELBEZO.CIM.LabelGenie
                             return;
                         }
 
-                        Progress.Increment(1);
+                        Progress.Step();
 
                         var choice = GetUserConfirmation(added, updated, deleted, GetParentWindow());
                         
@@ -177,7 +177,7 @@ namespace TELBEZO.CIM.LabelGenie
                         
                         // Results are applied before the settings are stored, so a failure here is
                         // reported by the catch below and the settings are not written.
-                        ProviderProcessor.ProcessResults(providerInfo);
+                        ProviderProcessor.Run(providerInfo);
 
                         // The document is locked and the write runs inside a committed transaction
                         // so the stored settings persist in the drawing.
@@ -189,7 +189,7 @@ namespace TELBEZO.CIM.LabelGenie
                             {
                                 // Settings are stored under the storage bag key; GetSettings and
                                 // ClearSettings take a key name for the same store.
-                                dbEx.Write(_storageBag.Key, Settings, null);
+                                dbEx.Write(_storageBag.Key, SettingsFile, null);
                             }
 
                             transaction.Commit();
@@ -199,9 +199,9 @@ namespace TELBEZO.CIM.LabelGenie
 
                     // Log events are collected whether or not provider processing succeeded, so
                     // failures still reach the log viewer.
-                    LogViewer.AddLogEntries(providerInfo.CollectLogEvents());
+                    LogViewer.ShowDialog(providerInfo.Log);
 
-                    if (providerInfo.ProcessProviders())
+                    if (providerInfo.IsValid)
                     {
                         GetParentWindow().Close();
                     }
@@ -215,7 +215,7 @@ namespace TELBEZO.CIM.LabelGenie
             {
                 // Runs on every exit path, including the early returns for no changes and for a No
                 // answer.
-                Progress.Increment(1);
+                Progress.Step();
             }
         }
 
@@ -253,17 +253,16 @@ namespace TELBEZO.CIM.LabelGenie
 
             // Aggregate without a seed throws on an empty sequence, so it only runs when at least
             // one database exists.
-            if (processInfo.GetProviderList().GetDatabaseList().Any())
+            if (processInfo.DbManager.AllDrawings.Any())
             {
                 var agg = processInfo
-                         .GetProviderList()
-                         .GetDatabaseList()
-                         .Select(dbInfo => dbInfo.GetActiveDrawingInfo())
+                         .DbManager.AllDrawings
+                         .Select(dbInfo => dbInfo.Locations)
                          .Select(locations => new
                          {
-                             Total = locations.GetAlignmentList().Count + locations.Segments.Count,
-                             Added = locations.GetSegmentList().Count(l => l.GetKeepAnchorHandle().IsNull),
-                             Deleted = locations.GetPipesList().Count
+                             Total = locations.Points.Count + locations.Segments.Count,
+                             Added = locations.AllLocations.Count(l => l.LabelId.IsNull),
+                             Deleted = locations.ToDelete.Count
                          })
                          .Select(c => new
                          {
@@ -283,7 +282,7 @@ namespace TELBEZO.CIM.LabelGenie
             }
         }
 
-        public ICommand CreateAddInRelayCommand(string commandName, Action<object> execute, Predicate<object> canExecute = null)
+        public ICommand CreateLicensedCommand(string commandName, Action<object> execute, Predicate<object> canExecute = null)
         {
             return new LicensedAddInRelayCommand(execute, this, canExecute, this, commandName, false, false);
         }
@@ -377,7 +376,7 @@ namespace TELBEZO.CIM.LabelGenie
 
         public LabelSettings LabelSettings
         {
-            get => Settings.LabelSettings;
+            get => SettingsFile.LabelSettings;
             set
             {
                 // Returning on the same instance avoids attaching the handler twice.
@@ -404,7 +403,7 @@ namespace TELBEZO.CIM.LabelGenie
         }
         public DrawingSettings DrawingSettings
         {
-            get => Settings.DrawingSettings;
+            get => SettingsFile.DrawingSettings;
             set
             {
                 // The same guard applies here: the handler is swapped only when the instance
@@ -433,7 +432,7 @@ namespace TELBEZO.CIM.LabelGenie
                 RaisePropertyChanged(nameof(DrawingSettings));
             }
         }
-        public SettingsFile Settings => _settings;
+        public SettingsFile SettingsFile { get => _settings; set => LoadSettings(value); }
 
         public void LoadSettings(SettingsFile settingsFile)
         {
@@ -447,7 +446,7 @@ namespace TELBEZO.CIM.LabelGenie
 
         public event PropertyChangedEventHandler LabelSettingsPropertyChanged;
         public event PropertyChangedEventHandler DrawingSettingsPropertyChanged;
-        public event PropertyChangedEventHandler FormatPropertyChanged;
+        public event PropertyChangedEventHandler FormattingPropertyChanged;
 
         private void LabelSettings_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
@@ -459,11 +458,11 @@ namespace TELBEZO.CIM.LabelGenie
             DrawingSettingsPropertyChanged?.Invoke(sender, e);
         }
 
-        public void OnFormatPropertyChanged(FormattingProperty property)
+        public void RaiseFormattingPropertyChanged(FormattingProperty property)
         {
             // The sender is the formatting property itself, and its Name becomes the changed
             // property name.
-            FormatPropertyChanged?.Invoke(property, new PropertyChangedEventArgs(property.Name));
+            FormattingPropertyChanged?.Invoke(property, new PropertyChangedEventArgs(property.Name));
         }
 
         #endregion

@@ -13,7 +13,7 @@ namespace TELBEZO.CIM.LabelGenie.Converters
         /// </summary>
         public object Convert(object value, Type targetType, object param, CultureInfo culture)
         {
-            return OverridePartWrapper.OverridePartToWrapper(value as OverridePart);
+            return OverridePartWrapper.Create(value as OverridePart);
         }
 
         /// <summary>
@@ -21,7 +21,7 @@ namespace TELBEZO.CIM.LabelGenie.Converters
         /// </summary>
         public object ConvertBack(object value, Type targetType, object param, CultureInfo culture)
         {
-            return (value as OverridePartWrapper).WrapperToOverridePart();
+            return (value as OverridePartWrapper)?.OverridePart;
         }
     }
 }

@@ -48,10 +48,7 @@ namespace TELBEZO.CIM.LabelGenie.UserControls
             {
                 if (vm.HasCustomization)
                 {
-                    vm.ReplaceLockedValueWithCustom(
-                        GetViewModel().EnumerateProviders(),
-                        GetViewModel().FindEnumSourceDefForOverridePart
-                    );
+                    vm.OpenCustomization(GetViewModel()._LabelSettings, GetViewModel()._DrawingSettings);
                 }
 
                 // Cancelling the edit stops the grid from editing the locked cell even after the

@@ -38,7 +38,7 @@ namespace TELBEZO.CIM.LabelGenie.Windows
         {
             // Applies the edited settings as a template to the part's customization before
             // closing.
-            _part.Customization.CopyFromTemplate(_viewModel.GetTemplate());
+            _part.Customization.CopyFromTemplate(_viewModel.AcadFieldCustomization);
             Close();
         }
     }

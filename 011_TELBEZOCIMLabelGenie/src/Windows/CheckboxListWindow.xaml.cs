@@ -44,7 +44,7 @@ namespace TELBEZO.CIM.LabelGenie.Windows
         {
             IEnumerable<T> initialChecked = checkedItems;
 
-            var checkItems = items.Select(i => CheckedItem.Create<T>(i.Name, i.Value)).ToList();
+            var checkItems = items.Select(i => CheckedItem.Create<T>(i.Name, i.TypedValue)).ToList();
 
             // Values are matched with the default equality comparer, so a checked value with no
             // matching item is ignored and duplicates check the same item once.

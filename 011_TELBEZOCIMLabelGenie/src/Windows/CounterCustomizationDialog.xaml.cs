@@ -30,7 +30,7 @@ namespace TELBEZO.CIM.LabelGenie.Windows
             new CounterCustomizationDialog(labelSettings, drawingSettings, labelPart)
             {
                 WindowStartupLocation = WindowStartupLocation.CenterOwner,
-                Owner = MainWindow.Instance()
+                Owner = MainWindow.GetInstance()
             }.ShowDialog();
         }
 
@@ -40,7 +40,7 @@ namespace TELBEZO.CIM.LabelGenie.Windows
         {
             // The customization is written only on OK; Cancel and closing the window leave the
             // item unchanged.
-            _vm.Item.Customization = _vm.CreatePartCustomization();
+            _vm.Part.Customization = _vm.Customization;
             Close();
         }
     }

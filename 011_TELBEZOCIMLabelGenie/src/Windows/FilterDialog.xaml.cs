@@ -20,7 +20,7 @@ namespace TELBEZO.CIM.LabelGenie.Windows
         FilterDialog(FilterVM vm)
         {
             InitializeComponent();
-            Window w = MainWindow.Instance();
+            Window w = MainWindow.GetInstance();
             // Walks down to the innermost owned window, so this dialog centres over whichever
             // dialog is already open.
             while(w.OwnedWindows.Count > 0)
@@ -52,19 +52,19 @@ namespace TELBEZO.CIM.LabelGenie.Windows
         void EvaluateAllFilters_OnClick(object sender, RoutedEventArgs e)
         {
             var results = new List<string>();
-            _vm.DBInfoObject.ForEachDatabaseInfo(dbInfo =>
+            _vm.DatabaseManager.Do(dbInfo =>
             {
                 var count = 0;
 
                 // With IncludeXrefs set, attached references are counted too, and their entities
                 // are added to the same drawing's total.
-                foreach(var iDBInfo in dbInfo.GetReadableDatabases(_vm.IncludeXrefs))
+                foreach(var iDBInfo in dbInfo.GetReadDatabases(_vm.IncludeXrefs))
                 {
                     // Each database gets its own transaction, since filtering has to read through
                     // one tied to that database.
-                    using (var t = iDBInfo.DWGDatabase.TransactionManager.StartTransaction())
+                    using (var t = iDBInfo.Database.TransactionManager.StartTransaction())
                     {
-                        var a = _vm.FilterManager.GetFiltered(iDBInfo.DWGDatabase, t, _vm.Settings);
+                        var a = _vm.Provider.GetFilteredIds(iDBInfo.Database, t, _vm.Settings);
                         count += a.Count();
                     }
                 }

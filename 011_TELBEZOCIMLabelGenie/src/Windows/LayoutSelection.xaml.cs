@@ -36,7 +36,7 @@ namespace TELBEZO.CIM.LabelGenie.Windows
         {
             // Only OK writes CheckedLayouts back to the settings. Cancel or closing the window
             // leaves the previous selection in place.
-            DrawingSettings.CheckedLayouts = ViewModel.GetCheckedLayouts();
+            DrawingSettings.CheckedLayouts = ViewModel.CreateDictionary();
             Close();
         }
 

@@ -102,7 +102,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
             // manual selection hidden.
             var provider = ProviderMapper.GetDataSourceProvider("Polylines");
 
-            if (FilterDialog.ShowDialog(new FilterVM(Customization.Filter, _DrawingSettings, _LabelSettings, provider, true, false, false, false), out var filterSettings))
+            if (FilterDialog.ModalDisplay(new FilterVM(Customization.Filter, _DrawingSettings, _LabelSettings, provider, true, false, false, false), out var filterSettings))
             {
                 Customization.Filter = filterSettings;
             }

@@ -14,6 +14,7 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Input;
 using Window = System.Windows.Window;
+using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 
 namespace TELBEZO.CIM.LabelGenie.ViewModels
 {
@@ -35,7 +36,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
             bool includeXrefs, 
             bool limitedToSingle,
             bool showManualSelection = false,
-            bool findOnlySurveyPoints = false) : base(Commands.CivilAddIn, filterSettings, provider.ObjectTypes, findOnlySurveyPoints, includeRawDescription: false, supportsOrExpression: false, supportsAttributeExpression: true)
+            bool findOnlySurveyPoints = false) : base(Commands.CivilAddIn, filterSettings, provider.ObjectTypes, findOnlySurveyPoints)
         {
             Settings = filterSettings.Clone();
             Provider = provider;
@@ -316,7 +317,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
             var propertyType = obj.ToString();
             var current = Settings.GetType().GetProperty(propertyType).GetValue(Settings) as FilterSettings.FilterProperty;
             // The editor's result replaces the include text outright, then the filter reruns.
-            current.Include = FilterFieldEditor.ShowDialog(current.Include);
+            current.Include = FilterFieldEditor.Edit(current.Include);
             ByFilterSelectionExecute(new object());
         }
 
@@ -325,7 +326,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
         {
             var propertyType = obj.ToString();
             var current = Settings.GetType().GetProperty(propertyType).GetValue(Settings) as FilterSettings.FilterProperty;
-            current.Exclude = FilterFieldEditor.ShowDialog(current.Exclude);
+            current.Exclude = FilterFieldEditor.Edit(current.Exclude);
             ByFilterSelectionExecute(new object());
         }
 

@@ -59,10 +59,10 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
 			switch (this.OverridePart)
 			{
 				case AcadFieldPart acadFieldPart:
-					AcadFieldCustomizationDialog.ShowDialog(acadFieldPart);
+					AcadFieldCustomizationDialog.GetFormattingOptions(acadFieldPart);
 					break;
 				case CounterPart counterPart:
-					CounterCustomizationDialog.ShowDialog(labelSettings, drawingSettings, counterPart);
+					CounterCustomizationDialog.ModalDisplay(labelSettings, drawingSettings, counterPart);
 					break;
 				default:
 					throw new NotImplementedException();

@@ -11,7 +11,7 @@ namespace TELBEZO.C3D.Shared.Classes
     /// Class containing the settings for Filter feature
     /// </summary>
     [JsonObject]
-    public class FilterSettings : SettingsBase
+    public partial class FilterSettings : SettingsBase
     {
         #region Classes
 

@@ -13,7 +13,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.FormattingPropertyViewModels
         {
             // The enum type is taken from the definition's current EnumValue and used for every
             // later parse and name lookup.
-            return new EnumFormattingVM(a, a.EnumValue.GetType(), b);
+            return new EnumFormattingVM(a, a.DefaultValue.GetType(), b);
         }
 
         #endregion
@@ -34,7 +34,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.FormattingPropertyViewModels
 
         #region Form Binded Properties
 
-        public IEnumerable<Item> Options => FormattingDef.GetDefinedValues();
+        public IEnumerable<Item> Options => FormattingDef.Values;
 
         public Enum Value
         {

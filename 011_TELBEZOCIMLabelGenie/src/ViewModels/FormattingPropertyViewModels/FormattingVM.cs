@@ -14,7 +14,7 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace TELBEZO.CIM.LabelGenie.ViewModels.FormattingPropertyViewModels
 {
-    internal abstract class FormattingVM : CivilViewModelBase, INotifyDataErrorInfo
+    internal abstract partial class FormattingVM : CivilViewModelBase, INotifyDataErrorInfo
     {
         #region Factory
 
@@ -27,7 +27,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.FormattingPropertyViewModels
             var formattingDef = a;
             // When no saved property matches the definition name, prop is null and the constructor
             // falls back to the definition's default property.
-            var prop = b.FormattingProperties.FirstOrDefault(p => p?.Name == formattingDef.Name);
+            var prop = b.FormattingProperties.FirstOrDefault(p => p?.Name == formattingDef.SerializedName);
 
             switch (formattingDef)
             {
@@ -146,7 +146,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.FormattingPropertyViewModels
 
         public override void UpdateVisibility(LabelSettings a)
         {
-            _visibility = FormattingDef.IsVisibleFor(a);
+            _visibility = FormattingDef.IsVisible(a);
             OnPropertyChanged(nameof(Visibility));
         }
 

@@ -34,7 +34,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.FormattingPropertyViewModels
         /// <summary>
         /// Decides whether the user may type a value not in Options as well as picking one.
         /// </summary>
-        public bool AllowTextEdit => FormattingDef.IsTextEditable();
+        public bool AllowTextEdit => FormattingDef.CanTextEdit;
 
         public string Value
         {

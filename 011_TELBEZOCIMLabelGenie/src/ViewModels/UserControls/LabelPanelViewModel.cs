@@ -4,6 +4,7 @@ using TELBEZO.CIM.LabelGenie.Classes.Providers.Base;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.Core;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.DataSources;
 using TELBEZO.CIM.LabelGenie.Classes.Settings;
+using TELBEZO.C3D.Shared.Classes;
 using TELBEZO.CIM.LabelGenie.Enums;
 using TELBEZO.CIM.LabelGenie.Extensions;
 using TELBEZO.CIM.LabelGenie.Windows;
@@ -25,10 +26,10 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
     /// View model behind the label panel. Every property reads and writes the LabelSettings held by
     /// the owning ViewModelMain, so replacing that object there changes what the panel shows.
     /// </summary>
-    class LabelPanelViewModel : CivilViewModelBase
+    partial class LabelPanelViewModel : CivilViewModelBase
     {
         private readonly ViewModelMain ownerVM;
-        public IEnumerable<string> LabelNameOptions => ProviderMapper.LabelProviders.Select(lp => lp.Name).OrderBy(n => n);
+        public IEnumerable<string> LabelNameOptions => ProviderMapper.GetLabelProviders().Select(lp => lp.Name).OrderBy(n => n);
 
         LabelSettings LabelSettings { get => ownerVM.LabelSettings; set => ownerVM.LabelSettings = value; }
         DrawingSettings DrawingSettings { get => ownerVM.DrawingSettings; }
@@ -36,7 +37,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
         /// <summary>
         /// Looked up by name each time it is read, so it always follows the current LabelName.
         /// </summary>
-        LabelProvider LabelProvider { get => ProviderMapper.GetProvider(LabelName); }
+        LabelProvider LabelProvider { get => ProviderMapper.GetLabelProvider(LabelName); }
         DataSourceProvider AnchorDataSourceProvider { get => LabelProvider.GetDataSourceProvider(AnchorName); }
         /// <summary>
         /// The file name is combined with the settings folder and the ".ctcl" extension; "New..."
@@ -93,12 +94,12 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
                         AnchorName = AnchorNameOptions.First();
                     else
                     {
-                        if (AnchorPointOptions.All(item => item.Value != AnchorPoint))
-                            AnchorPoint = AnchorPointOptions.First().Value;
+                        if (AnchorPointOptions.All(item => item.TypedValue != AnchorPoint))
+                            AnchorPoint = AnchorPointOptions.First().TypedValue;
                         else RaisePropertyChanged(nameof(AnchorPoint));
 
-                        if (ViewTypeOptions.All(item => item.Value != ViewType))
-                            ViewType = ViewTypeOptions.First().Value;
+                        if (ViewTypeOptions.All(item => item.TypedValue != ViewType))
+                            ViewType = ViewTypeOptions.First().TypedValue;
                         else RaisePropertyChanged(nameof(ViewType));
                     }
 
@@ -126,7 +127,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
             set { LabelSettings.ViewType = value; RaisePropertyChanged(nameof(ViewType)); }
         }
 
-        public IEnumerable<string> AnchorNameOptions => LabelProvider.DataSourceProviders.Select(ap => ap.Name).OrderBy(n => n);
+        public IEnumerable<string> AnchorNameOptions => LabelProvider.GetDataSourceProviders().Select(ap => ap.Name).OrderBy(n => n);
         public string AnchorName
         {
             get => LabelSettings.AnchorName;
@@ -141,12 +142,12 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
                 // Feature #6334
                 LabelSettings.AnchorFilter = new FilterSettings();
 
-                if (AnchorPointOptions.All(item => item.Value != AnchorPoint))
-                    AnchorPoint = AnchorPointOptions.First().Value;
+                if (AnchorPointOptions.All(item => item.TypedValue != AnchorPoint))
+                    AnchorPoint = AnchorPointOptions.First().TypedValue;
                 else RaisePropertyChanged(nameof(AnchorPoint));
 
-                if (ViewTypeOptions.All(item => item.Value != ViewType))
-                    ViewType = ViewTypeOptions.First().Value;
+                if (ViewTypeOptions.All(item => item.TypedValue != ViewType))
+                    ViewType = ViewTypeOptions.First().TypedValue;
                 else RaisePropertyChanged(nameof(ViewType));
 
                 foreach (var fp in ownerVM.FormattingPanelViewModel.FormattingProperties)
@@ -162,7 +163,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
         }
 
         public bool RequiredNameEnabled => RequiredNameOptions.Any();
-        public IEnumerable<string> RequiredNameOptions => LabelProvider.RequiredSourceProviders.Select(ap => ap.Name).OrderBy(n => n);
+        public IEnumerable<string> RequiredNameOptions => LabelProvider.GetRequiredSourceProviders().Select(ap => ap.Name).OrderBy(n => n);
         public string RequiredName
         {
             get => LabelSettings.RequiredName;
@@ -218,16 +219,16 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
                         // segment or vertex choice.
                         if (LabelProvider is SurfaceContourLabelProvider)
                         {
-                            SurfaceContourSettingsDialog.ShowDialog(LabelSettings);
+                            SurfaceContourSettingsDialog.ShowSettings(LabelSettings);
                         }
                         else
                         {
                             if (this.AnchorPoint == AnchorPoint.Segments)
                             {
-                                this.SegmentOptions = CheckboxListWindow.ShowDialog(
+                                this.SegmentOptions = CheckboxListWindow.ModalDisplay(
                                     (this.AnchorDataSourceProvider.SegmentOptions & this.LabelProvider.SegmentOptions).Explode(), 
                                     this.SegmentOptions.GetSingleFlags(), 
-                                    this.ownerVM.ConvertTo3d)
+                                    this.ownerVM.GetParentWindow())
                                     .Aggregate(SegmentOptions.None, (agg, so) => agg | so);
                             }
                             else
@@ -236,10 +237,10 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
                                 // new value is written back after the dialog closes.
                                 var defaultInterval = this.LabelSettings.VertexInterval;
 
-                                this.VertexOptions = CheckboxListWindow.ShowDialog(
+                                this.VertexOptions = CheckboxListWindow.ModalDisplay(
                                     (this.AnchorDataSourceProvider.VertexOptions & this.LabelProvider.VertexOptions).Explode(), 
                                     this.VertexOptions.GetSingleFlags(), 
-                                    this.ownerVM.ConvertTo3d,
+                                    this.ownerVM.GetParentWindow(),
                                     ref defaultInterval)
                                     .Aggregate(VertexOptions.None, (agg, vo) => agg | vo);
 
@@ -264,7 +265,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
                         var dsp = ProviderMapper.GetDataSourceProvider(LabelSettings.AnchorName);
 
                         FilterSettings filterSettings;
-                        if (FilterDialog.ShowDialog(new FilterVM(LabelSettings.AnchorFilter, DrawingSettings, LabelSettings, dsp, LabelProvider.IncludeEntityHandle, false, true), out filterSettings))
+                        if (FilterDialog.ModalDisplay(new FilterVM(LabelSettings.AnchorFilter, DrawingSettings, LabelSettings, dsp, LabelProvider.SupportsXref, false, true), out filterSettings))
                         {
                             LabelSettings.AnchorFilter = filterSettings;
                         }
@@ -284,7 +285,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
                         var rsp = ProviderMapper.GetRequiredSourceProvider(LabelSettings.RequiredName);
 
                         FilterSettings filterSettings;
-                        if (FilterDialog.ShowDialog(new FilterVM(this.LabelSettings.RequiredFilter, DrawingSettings, LabelSettings, rsp, false, false, false), out filterSettings))
+                        if (FilterDialog.ModalDisplay(new FilterVM(this.LabelSettings.RequiredFilter, DrawingSettings, LabelSettings, rsp, false, false, false), out filterSettings))
                         {
                             LabelSettings.RequiredFilter = filterSettings;
                         }
@@ -304,11 +305,11 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
                         // Any view type other than Profile uses the section view source; the
                         // command is disabled for Plan.
                         var dsp = LabelSettings.ViewType == ViewType.Profile ?
-                                (DataSourceProvider)ProfileViewProvider.GetInstance() :
-                                (DataSourceProvider)SectionViewProvider.GetInstance();
+                                (DataSourceProvider)ProfileViewProvider.Instance :
+                                (DataSourceProvider)SectionViewProvider.Instance;
 
                         FilterSettings filterSettings;
-                        if (FilterDialog.ShowDialog(new FilterVM(this.LabelSettings.ViewFilter, DrawingSettings, LabelSettings, dsp, true, false, false), out filterSettings))
+                        if (FilterDialog.ModalDisplay(new FilterVM(this.LabelSettings.ViewFilter, DrawingSettings, LabelSettings, dsp, true, false, false), out filterSettings))
                         {
                             LabelSettings.ViewFilter = filterSettings;
                         }
@@ -466,18 +467,18 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
 
                             // Xrefs are searched only when the label provider uses entity handles
                             // and the drawing settings also ask for them.
-                            var includeXrefs = ProviderMapper.GetProvider(LabelSettings.LabelName).IncludeEntityHandle && DrawingSettings.IncludeXrefs;
+                            var includeXrefs = ProviderMapper.GetLabelProvider(LabelSettings.LabelName).SupportsXref && DrawingSettings.IncludeXrefs;
 
-                            databaseManager.ForReadDatabaseInfo((dbInfo) =>
+                            databaseManager.Do((dbInfo) =>
                             {
                                 var count = 0;
-                                foreach (var readDbInfo in dbInfo.GetReadDatabaseInfos(includeXrefs))
+                                foreach (var readDbInfo in dbInfo.GetReadDatabases(includeXrefs))
                                 {
                                     using (var tr = readDbInfo.Database.TransactionManager.StartTransaction())
                                     {
-                                        var coreAnchorObjectIds = AnchorDataSourceProvider.GetAnchorObjectIds(readDbInfo.Database, tr, LabelSettings.AnchorFilter);
+                                        var coreAnchorObjectIds = AnchorDataSourceProvider.GetFilteredIds(readDbInfo.Database, tr, LabelSettings.AnchorFilter);
 
-                                        var anchorObjectIds = AnchorDataSourceProvider.GetManualAnchorObjectIds(
+                                        var anchorObjectIds = AnchorDataSourceProvider.AddManualSelectionIds(
                                             readDbInfo.Database,
                                             tr,
                                             coreAnchorObjectIds,
@@ -486,21 +487,21 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
                                         // Plain labelling counts anchor objects directly; other
                                         // labelling types run the provider in counting mode, which
                                         // is the true argument, to count single anchor points.
-                                        if (DrawingSettings.LabelingType == LabelingType.Label)
+                                        if (DrawingSettings.LabelingType == LabelingType.ModelSpace)
                                         {
                                             count += anchorObjectIds.Count();
                                             continue;
                                         }
 
-                                        var processingInfo = ProcessingInfo.Create(LabelSettings, DrawingSettings, ownerVM.Progress);
+                                        var processingInfo = ProcessingInfo.ParseInfo(LabelSettings, DrawingSettings, ownerVM.Progress);
                                         var locationsInfo = AnchorDataSourceProvider.GetLocations(readDbInfo.Database, processingInfo, processingInfo.LabelSettings.AnchorFilter);
 
-                                        count += ProviderProcessor.ApplyProvider(dbInfo, processingInfo, locationsInfo, true);
-                                        processingInfo.Progress.ReportAdditionalProgress(1);
+                                        count += ProviderProcessor.MatchToViewports(dbInfo, processingInfo, locationsInfo, true);
+                                        processingInfo.ProgressNotifier.Step();
                                     }
                                 }
 
-                                // One line is added per database reported by ForReadDatabaseInfo,
+                                // One line is added per database reported by Do,
                                 // with the count summed over that database and, if included, its
                                 // xrefs.
                                 results.Add(string.Format("{0} has {1} single anchor point(s).", dbInfo.DisplayName, count));
@@ -534,7 +535,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
                 if (AnchorPointOptions.Any())
                 {
                     if (!AnchorPointOptions.Select(i => i.Value).Contains(AnchorPoint))
-                        AnchorPoint = AnchorPointOptions.First().Value;
+                        AnchorPoint = AnchorPointOptions.First().TypedValue;
                 }
                 RaisePropertyChanged(nameof(AnchorPoint));
             }

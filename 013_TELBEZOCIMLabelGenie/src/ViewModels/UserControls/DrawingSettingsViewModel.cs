@@ -134,7 +134,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
 
 		private void SelectLayoutsExecute(object a)
 		{
-			LayoutSelection.ShowDialog(_DrawingSettings);
+			LayoutSelection.Select(_DrawingSettings);
 		}
 
 		#endregion

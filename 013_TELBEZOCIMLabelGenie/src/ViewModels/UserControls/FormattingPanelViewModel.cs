@@ -70,7 +70,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
 		{
 			// Selection definitions are invalidated before visibility is recomputed so their
 			// choices reflect the current settings.
-			foreach (var formattingDefinition in _LabelSettings.LabelName.GetLabelProvider().FormattingDefinitions(_LabelSettings).OfType<SelectionFormattingDefinition>())
+			foreach (var formattingDefinition in ProviderMapper.GetLabelProvider(_LabelSettings.LabelName).FormattingDefinitions(_LabelSettings).OfType<SelectionFormattingDefinition>())
 			{
 				formattingDefinition.Invalidate();
 			}
@@ -87,7 +87,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
 		{
 			try
 			{
-				var lp = _LabelSettings.LabelName.GetLabelProvider();
+				var lp = ProviderMapper.GetLabelProvider(_LabelSettings.LabelName);
 				if (reset)
 					_LabelSettings.FormattingProperties.Clear();
 					
@@ -142,13 +142,13 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
 
 		private LabelSettings _LabelSettings => _ViewModelMain.LabelSettings;
 
-		private LabelProvider _LabelProvider => _LabelSettings.LabelName.GetLabelProvider();
+		private LabelProvider _LabelProvider => ProviderMapper.GetLabelProvider(_LabelSettings.LabelName);
 
 		public ICommand PipeMappingCommand { get; }
 
 		private void PipeMappingExecute(object obj)
 		{
-			if (!PipeNetworkDialog.ShowDialog(_LabelSettings.PipeNetworkMappings, out var mappings))
+			if (!PipeNetworkDialog.EditMappings(_LabelSettings.PipeNetworkMappings, out var mappings))
 				return;
 			// Only applied when the dialog is accepted; the mappings are replaced as a whole.
 			_LabelSettings.PipeNetworkMappings.Reset(mappings);

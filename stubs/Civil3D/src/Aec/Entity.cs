@@ -2,7 +2,7 @@
 // as the callers that hand a corridor to a curve parameter need).
 namespace Autodesk.Aec.DatabaseServices
 {
-    public abstract class Entity : Autodesk.AutoCAD.DatabaseServices.Curve
+    public abstract partial class Entity : Autodesk.AutoCAD.DatabaseServices.Curve
     {
     }
 }

@@ -296,7 +296,7 @@ internal abstract class DataSourceProvider : C3D.Shared.Classes.Providers.Base.D
             if (ids.Length == 0)
                 return new ODataPartDefinition[0];
             return ids
-                .SelectCommon(id =>
+                .IntersectMany(id =>
                 {
                     using (var dbObject = trans.GetObject(id, OpenMode.ForRead))
                     {
@@ -332,7 +332,7 @@ internal abstract class DataSourceProvider : C3D.Shared.Classes.Providers.Base.D
         // No ids means no property set definitions to gather.
         if (ids.Length == 0)
             return new IOverridePartDefinition[0];
-        return ids.SelectCommon(id =>
+        return ids.IntersectMany(id =>
             {
                 using (var dbObject = trans.Get<DBObject>(id, OpenMode.ForRead))
                 {

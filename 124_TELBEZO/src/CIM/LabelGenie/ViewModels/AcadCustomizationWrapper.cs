@@ -48,7 +48,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
             // the panel is open.
             customization = part.Customization.DeepClone();
             definition = (AcadFieldDefinition)part.Definition;
-            defCustomization = ((AcadFieldDefinition)part.Definition).GetDefaultCustomizations();
+            defCustomization = ((AcadFieldDefinition)part.Definition).Customization;
 
             //Dummy value useful for previewing purposes only
             randomValue = new Random().NextDouble() * 300.123456789 + 100;
@@ -66,7 +66,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
         public AcadFieldDefinition AcadFieldDefinition => definition;
         public AcadFieldCustomizationDefinition AcadFieldCustomizationDefinition => defCustomization;
 
-        public bool HasAdditional => AcadFieldCustomizationDefinition.HasAdditionalCustomizations();
+        public bool HasAdditional => AcadFieldCustomizationDefinition.AllowAdditionalFormatting;
 
         public string Preview
         {
@@ -123,7 +123,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
             }
         }
 
-        public IEnumerable<AcadFieldCustomizationDefinition.FieldFormattingOption> FormatOptions => AcadFieldCustomizationDefinition.GetNonAdditionalFormatOptions();
+        public IEnumerable<AcadFieldCustomizationDefinition.FieldFormattingOption> FormatOptions => AcadFieldCustomizationDefinition.FieldFormattingOptions;
         public AcadFieldCustomizationDefinition.FieldFormattingOption Format
         {
             get => format;
@@ -131,10 +131,10 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
             {
                 // Additional settings of the previous format are cleared before switching, so they
                 // don't carry over to the new one.
-                if(format?.HasAdditional() ?? false) { format.ResetAdditional(AcadFieldCustomization); }
+                if(format?.HasAdditionalOverrides ?? false) { format.RemoveOverrides(AcadFieldCustomization); }
                 format = value;
                 AcadFieldCustomization.Format = Format.Format;
-                if(Format.HasAdditional()) { Format.SetAdditionalToFields(AcadFieldCustomization); }
+                if(Format.HasAdditionalOverrides) { Format.ApplyOverrides(AcadFieldCustomization); }
                 foreach (var option in PrecisionOptions) { option.AfterFormatUpdate(AcadFieldCustomization.Format); }
 
                 // Bumping the precision up and back down runs the setter twice so the precision
@@ -149,7 +149,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
             }
         }
 
-        public bool EnablePrecision => Format.HasPrecision();
+        public bool EnablePrecision => Format.AllowPrecision;
         public IEnumerable<PrecisionOption> PrecisionOptions => Precisions.Where(p =>
         {
             var noValues = new List<string>() { "Feet", "Inches" };
@@ -276,17 +276,17 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
             }
         }
 
-        public bool AllowLeadingZero => Format.GetNoSuppressions().HasFlag(ZeroSuppression.Leading);
-        public bool AllowTrailingZero => Format.GetNoSuppressions().HasFlag(ZeroSuppression.Trailing);
-        public bool AllowZeroFeet => Format.GetNoSuppressions().HasFlag(ZeroSuppression.ZeroFeet);
-        public bool AllowZeroInches => Format.GetNoSuppressions().HasFlag(ZeroSuppression.ZeroInches);
+        public bool AllowLeadingZero => Format.AllowedZeroSuppression.HasFlag(ZeroSuppression.Leading);
+        public bool AllowTrailingZero => Format.AllowedZeroSuppression.HasFlag(ZeroSuppression.Trailing);
+        public bool AllowZeroFeet => Format.AllowedZeroSuppression.HasFlag(ZeroSuppression.ZeroFeet);
+        public bool AllowZeroInches => Format.AllowedZeroSuppression.HasFlag(ZeroSuppression.ZeroInches);
 
         private void AfterUpdate()
         {
             // Resolution order is the format matching the stored one with no additional settings,
             // then the current selection, then the first offered option. FormatOptions must
             // therefore be non-empty on first call, or First throws.
-            format = FormatOptions.FirstOrDefault(a => a.Format == AcadFieldCustomization.Format && !a.HasAdditional()) ?? format ?? FormatOptions.First();
+            format = FormatOptions.FirstOrDefault(a => a.Format == AcadFieldCustomization.Format && !a.HasAdditionalOverrides) ?? format ?? FormatOptions.First();
             RaisePropertyChanged(nameof(Format));
         }
 

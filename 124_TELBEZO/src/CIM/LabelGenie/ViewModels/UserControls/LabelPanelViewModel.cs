@@ -42,7 +42,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
             {
                 if (LabelProvider is SurfaceContourLabelProvider)
                 {
-                    SurfaceContourSettingsDialog.ShowAsDialog(LabelSettings);
+                    SurfaceContourSettingsDialog.ShowSettings(LabelSettings);
                 }
                 else if (AnchorPoint == AnchorPoint.Segments)
                 {
@@ -65,7 +65,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
             {
                 var anchorProvider = GenerateDataSourceProvider(LabelSettings.AnchorName);
 
-                if (TELBEZO.CIM.LabelGenie.Windows.FilterDialog.ShowAsDialog(new FilterVM(LabelSettings.AnchorFilter, DrawingSettings, LabelSettings, anchorProvider, LabelProvider.HasAnchorView, false), out FilterSettings settings))
+                if (TELBEZO.CIM.LabelGenie.Windows.FilterDialog.ModalDisplay(new FilterVM(LabelSettings.AnchorFilter, DrawingSettings, LabelSettings, anchorProvider, LabelProvider.HasAnchorView, false), out FilterSettings settings))
                 {
                     LabelSettings.AnchorFilter = settings;
                 }
@@ -75,7 +75,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
             {
                 var requiredProvider = GenerateRequiredSourceProvider(LabelSettings.RequiredName);
 
-                if (TELBEZO.CIM.LabelGenie.Windows.FilterDialog.ShowAsDialog(new FilterVM(LabelSettings.RequiredFilter, DrawingSettings, LabelSettings, requiredProvider, false, false), out FilterSettings settings))
+                if (TELBEZO.CIM.LabelGenie.Windows.FilterDialog.ModalDisplay(new FilterVM(LabelSettings.RequiredFilter, DrawingSettings, LabelSettings, requiredProvider, false, false), out FilterSettings settings))
                 {
                     LabelSettings.RequiredFilter = settings;
                 }
@@ -86,7 +86,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
                 var viewProvider =  LabelSettings.ViewType == ViewType.Profile ?
                    ProfileViewProvider.GenerateDataSourceProvider() : SectionViewProvider.GenerateDataSourceProvider();
 
-                if (TELBEZO.CIM.LabelGenie.Windows.FilterDialog.ShowAsDialog(new FilterVM(LabelSettings.ViewFilter, DrawingSettings, LabelSettings, viewProvider, true, false), out FilterSettings settings))
+                if (TELBEZO.CIM.LabelGenie.Windows.FilterDialog.ModalDisplay(new FilterVM(LabelSettings.ViewFilter, DrawingSettings, LabelSettings, viewProvider, true, false), out FilterSettings settings))
                 {
                     LabelSettings.ViewFilter = settings;
                 }
