@@ -36,7 +36,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes
             {
                 // Assigning to the key replaces any record already stored there, so each key holds
                 // one record.
-                acXDict[key] = acXrec;
+                acXDict.SetAt(key, acXrec);
                 // The new Xrecord must be added to the transaction so it is committed with the
                 // dictionary.
                 acTrans.AddNewlyCreatedDBObject(acXrec, true);

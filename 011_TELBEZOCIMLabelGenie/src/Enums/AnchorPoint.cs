@@ -4,6 +4,7 @@ namespace TELBEZO.CIM.LabelGenie.Enums
 {
 	/// <summary>
 	/// StaticLabel is 7, which is Origin, Centroid and Vertices without Segments. All is 15.
+	/// BoundingBox (16) places labels on a grid over an object's bounding box.
 	/// </summary>
 	[FlagsAttribute]
 	internal enum AnchorPoint
@@ -14,6 +15,7 @@ namespace TELBEZO.CIM.LabelGenie.Enums
 		Vertices = 4,
 		Segments = 8,
 		All = 15,
-		StaticLabel = 7
+		StaticLabel = 7,
+		BoundingBox = 16
 	}
 }

@@ -15,7 +15,7 @@ using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
 
 namespace TELBEZO.CIM.LabelGenie.ViewModels
 {
-    internal class SaveTemplateChangesViewModel : CivilViewModelBase
+    internal partial class SaveTemplateChangesViewModel : CivilViewModelBase
     {
         internal Window View;
 

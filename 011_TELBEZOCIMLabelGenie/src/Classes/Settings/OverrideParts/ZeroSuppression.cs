@@ -11,6 +11,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Settings.OverrideParts
 		ZeroInches = 2,
 		Leading = 4,
 		Trailing = 8,
-		All = 15
+		All = 15,
+		Both = Leading | Trailing
 	}
 }

@@ -6,7 +6,6 @@ using System.Linq;
 
 using Autodesk.AutoCAD.DatabaseServices;
 using TELBEZO.C3D.Shared.Classes;
-using TELBEZO.C3D.Shared.Extension;
 
 using TELBEZO.CIM.LabelGenie.Classes.ACadHelpers.Bundles;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.Base;

@@ -173,7 +173,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
         void IAnchorTo<PolylineProvider>.CreateLabels(Database db, Transaction trans, ProcessingInfo processInfo, LocationsInfo locations)
         {
             var settings = processInfo.LabelSettings;
-            using (DatabaseBundle dbBundle = trans.GetModelSpaceBundle(db, OpenMode.ForWrite 
+            using (ModelSpaceBundle dbBundle = trans.GetModelSpaceBundle(db, OpenMode.ForWrite 
                                                                          , OpenMode.ForRead))
             {
                 var lineStyle = LineStyleDef.Parse(db, settings);
@@ -241,7 +241,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                 ? LabelProvider.GetObjectLayerSetting(db, Autodesk.Civil.Settings.SettingsObjectLayerType.LabelGeneralSegment, DefaultDataSourceProvider.Instance)
                 : (_) => layer;
 
-            using (DatabaseBundle dbBundle = trans.GetModelSpaceBundle(db, OpenMode.ForWrite 
+            using (ModelSpaceBundle dbBundle = trans.GetModelSpaceBundle(db, OpenMode.ForWrite 
                                                                          , OpenMode.ForRead))
             {
                 foreach (var depthMap in locations.Segments.GroupBy(ll => ll.AnchorId))

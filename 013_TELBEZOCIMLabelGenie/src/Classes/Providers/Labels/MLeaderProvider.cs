@@ -188,7 +188,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
             {
                 curStyleName = style.Name + ++dupNumber;
             }
-            styleDict[curStyleName] = curStyle;
+            styleDict.SetAt(curStyleName, curStyle);
             trans.AddNewlyCreatedDBObject(curStyle, true);
 
             // Create the MLeaders

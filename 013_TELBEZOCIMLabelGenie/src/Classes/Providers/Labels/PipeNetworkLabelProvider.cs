@@ -30,19 +30,19 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
             NumberFormattingDefinition.Create(
                 "X Offset",
                 "Horizontal Offset",
-                defValue: 0,
-                exclusiveLowerBound: double.MinValue,
-                exclusiveUpperBound: double.MaxValue,
-                inclusiveness: Inclusivity.Exclusive);
+                defaultValue: 0,
+                min: double.MinValue,
+                max: double.MaxValue,
+                inclusivity: Inclusivity.Exclusive);
 
         private static readonly NumberFormattingDefinition VertOffsetDef =
             NumberFormattingDefinition.Create(
                 "Y Offset",
                 "Vertical Offset",
-                defValue: 0,
-                exclusiveLowerBound: double.MinValue,
-                exclusiveUpperBound: double.MaxValue,
-                inclusiveness: Inclusivity.Exclusive);
+                defaultValue: 0,
+                min: double.MinValue,
+                max: double.MaxValue,
+                inclusivity: Inclusivity.Exclusive);
 
         private static readonly SelectionFormattingDefinition PipeLayerDef =
             SelectionFormattingDefinition.Create("Pipe Layer", new LayerTemplate());

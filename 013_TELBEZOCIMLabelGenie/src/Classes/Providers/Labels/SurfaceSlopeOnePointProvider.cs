@@ -206,7 +206,7 @@ internal class SurfaceSlopeOnePointProvider(
 
                 // Per-layout layer names only matter when labelling more than one layout; with the
                 // affix set to None, every label goes on the plain content layer.
-                if (processInfo.DrawingSettings.LabelingType != DrawingSettings.LabelingTypes.SingleLayout &&
+                if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace &&
                     layoutLayerNameAffix != LayoutLayerNameAffix.All)
                     label.LayerId = GetUniqueLayoutLayer(
                         db, contentLayerGetter(location.RequiredId), location.LayoutName, layoutLayerNameAffix);

@@ -15,11 +15,10 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.OverridePartDefinitions
         }
 
         /// <summary>
-        /// When fieldName is given it becomes the field property and prop is only shown. When
-        /// fieldName is omitted, a call with only a provider and prop is ambiguous with the
-        /// overload above, so callers must pass another argument.
+        /// fieldName becomes the field property and prop is only shown. A call with only a provider
+        /// and prop takes the overload above.
         /// </summary>
-        public static AcadFieldDefinition CreateField(DataSourceProvider provider, string prop, string fieldName = null, AcadFieldCustomizationDefinition customization = null, string requiredFormat = null)
+        public static AcadFieldDefinition CreateField(DataSourceProvider provider, string prop, string fieldName, AcadFieldCustomizationDefinition customization = null, string requiredFormat = null)
         {
             return new AcadFieldDefinition(provider, prop, fieldName, customization, requiredFormat);
         }
