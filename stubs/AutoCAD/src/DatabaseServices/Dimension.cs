@@ -4,7 +4,7 @@ using Autodesk.AutoCAD.Runtime;
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     [DxfName("DIMENSION")]
-    public abstract class Dimension : Entity
+    public abstract partial class Dimension : Entity
     {
         public ObjectId DimensionStyle { get; set; }
         public ObjectId TextStyleId { get; set; }

@@ -13,6 +13,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         LinetypeName = 6,
         TextStyleName = 7,
         LayerName = 8,
+        LayoutName = 410,
         XCoordinate = 10,
         Real = 40,
         Int16 = 70,

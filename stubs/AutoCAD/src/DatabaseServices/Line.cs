@@ -7,7 +7,7 @@ using Newtonsoft.Json;
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     [DxfName("LINE")]
-    public class Line : Curve
+    public partial class Line : Curve
     {
         public Line() { }
         public Line(Point3d start, Point3d end) { Start = start; End = end; }

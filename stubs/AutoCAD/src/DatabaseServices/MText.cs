@@ -7,7 +7,7 @@ using Newtonsoft.Json;
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     [DxfName("MTEXT")]
-    public class MText : Entity
+    public partial class MText : Entity
     {
         public Point3d Location { get; set; }
         public string Contents { get; set; } = string.Empty;

@@ -1,7 +1,7 @@
 // Stand-in for Autodesk.AutoCAD.DatabaseServices.XrefGraph: a drawing and the drawings it references.
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public class XrefGraph
+    public partial class XrefGraph
     {
         internal XrefGraph(XrefGraphNode root) { RootNode = root; }
 

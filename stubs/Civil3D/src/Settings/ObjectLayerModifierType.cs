@@ -5,6 +5,7 @@ namespace Autodesk.Civil.Settings
     {
         None = 0,
         Prefix = 1,
-        Suffix = 2
+        Suffix = 2,
+        DoNotModify = None
     }
 }

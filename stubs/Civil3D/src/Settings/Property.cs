@@ -2,7 +2,7 @@
 // one setting's value.
 namespace Autodesk.Civil.Settings
 {
-    public class Property<T>
+    public partial class Property<T>
     {
         public Property() { }
         public Property(T value) { Value = value; }

@@ -3,12 +3,12 @@
 // own (PipePlanner reads their area unit).
 namespace Autodesk.Civil.Settings
 {
-    public class SettingsAlignment : SettingsAmbient
+    public partial class SettingsAlignment : SettingsAmbient
     {
         public SettingsStyle StyleSettings { get; } = new SettingsStyle();
         public SettingsCriteriaBasedDesignOptions CriteriaBasedDesignOptions { get; } = new SettingsCriteriaBasedDesignOptions();
 
-        public class SettingsStyle
+        public partial class SettingsStyle
         {
             public Property<string> AlignmentStyle { get; } = new Property<string>();
             public Property<string> AlignmentLabelSet { get; } = new Property<string>();

@@ -37,6 +37,7 @@ namespace Autodesk.Civil.Settings
         SurfaceBoundary = 31,
         SurfaceContourLabel = 32,
         SurfaceLabeling = 33,
-        TinSurfaceBreakline = 34
+        TinSurfaceBreakline = 34,
+        LABEL_FEATURE_SURF_SPOTELEV = 35
     }
 }

@@ -3,12 +3,12 @@ using Autodesk.AutoCAD.DatabaseServices;
 
 namespace Autodesk.Civil.Settings
 {
-    public class SettingsSurface : DBObject
+    public partial class SettingsSurface : DBObject
     {
         public SurfaceStyles Styles { get; set; } = new SurfaceStyles();
         public SurfaceDefaults Defaults { get; set; } = new SurfaceDefaults();
 
-        public class SurfaceStyles
+        public partial class SurfaceStyles
         {
             public Property<ObjectId> SurfaceStyleId { get; set; } = new Property<ObjectId>();
         }

@@ -10,6 +10,7 @@ using TELBEZO.CIM.LabelGenie.Classes.Settings.OverrideParts;
 using TELBEZO.CIM.LabelGenie.Enums;
 using TELBEZO.CIM.LabelGenie.Extensions;
 using AcApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
+using TypedValue = Autodesk.AutoCAD.DatabaseServices.TypedValue;
 
 namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Core;
 

@@ -186,7 +186,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                     {
                         // Layout-unique layers apply only when labeling is not Full and an affix
                         // is chosen. Otherwise the label goes on the resolved layer as it is.
-                        if (processInfo.DrawingSettings.LabelingType != SettingsLabelingType.Full
+                        if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace
                             && layoutLayerNameAffix != LayoutLayerNameAffix.All)
                             label.LayerId = GetUniqueLayoutLayer(db, layerFunc(location.RequiredId), location.LayoutName,
                                 layoutLayerNameAffix);

@@ -1,0 +1,7 @@
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.DimStyleTable: the drawing's dimension styles.
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    public class DimStyleTable : SymbolTable
+    {
+    }
+}
