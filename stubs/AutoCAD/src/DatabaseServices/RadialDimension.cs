@@ -4,7 +4,7 @@ using Autodesk.AutoCAD.Runtime;
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     [DxfName("DIMENSION")]
-    public class RadialDimension : Dimension
+    public partial class RadialDimension : Dimension
     {
     }
 }

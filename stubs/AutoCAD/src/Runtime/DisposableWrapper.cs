@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.AutoCAD.Runtime
 {
-    public abstract class DisposableWrapper : IDisposable
+    public abstract partial class DisposableWrapper : IDisposable
     {
         [Newtonsoft.Json.JsonIgnore]
         public bool IsDisposed { get; private set; }

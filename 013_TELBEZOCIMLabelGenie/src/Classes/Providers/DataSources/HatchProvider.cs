@@ -6,6 +6,7 @@ using System.Linq;
 
 using Autodesk.AutoCAD.DatabaseServices;
 using TELBEZO.C3D.Shared.Classes;
+using static TELBEZO.C3D.Shared.Extension.EntityExtensions;
 
 using TELBEZO.CIM.LabelGenie.Classes.ACadHelpers.Bundles;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.Base;
