@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 
 namespace Autodesk.Civil.DatabaseServices
 {
-    public class AlignmentEntity
+    public partial class AlignmentEntity
     {
         public int EntityId { get; set; }
 

@@ -8,7 +8,7 @@ using Autodesk.AutoCAD.Geometry;
 
 namespace Autodesk.Civil.DatabaseServices
 {
-    public class AlignmentEntityCollection
+    public partial class AlignmentEntityCollection
     {
         private readonly Alignment _alignment;
 

@@ -3,7 +3,7 @@ using Autodesk.AutoCAD.DatabaseServices;
 namespace Autodesk.Civil.DatabaseServices
 {
     [Autodesk.AutoCAD.Runtime.DxfName("AECC_GRAPH_SECTION_VIEW")]
-    public class SectionView : Entity
+    public partial class SectionView : Entity
     {
         public ObjectId ParentEntityId { get; set; }
     }
