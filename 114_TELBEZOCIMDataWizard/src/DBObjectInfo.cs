@@ -4,7 +4,6 @@ using System.Linq;
 using System.ComponentModel;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
-using Autodesk.AutoCAD.BoundaryRepresentation;
 using acap = Autodesk.AutoCAD.ApplicationServices.Application;
 using Autodesk.Civil.DatabaseServices;
 using Autodesk.AutoCAD.Runtime;

@@ -7,7 +7,6 @@ using Autodesk.Gis.Map;
 using Autodesk.Gis.Map.Project;
 using TELBEZO;
 using TELBEZO.CIM.AppLicensingUtils;
-using TELBEZO.Products.Data.CIM;
 using System;
 using System.Collections.Generic;
 using System.Data;

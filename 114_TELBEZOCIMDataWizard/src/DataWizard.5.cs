@@ -2,12 +2,10 @@ namespace TELBEZO.CIM.DataWizard
 {
     using Autodesk.AutoCAD.ApplicationServices;
     using Autodesk.AutoCAD.DatabaseServices;
-    using Autodesk.AutoCAD.DatabaseServices.Filters;
     using Autodesk.AutoCAD.EditorInput;
     using Autodesk.AutoCAD.Geometry;
     using Autodesk.AutoCAD.Runtime;
     using TELBEZO;
-    using TELBEZO.CIM.DataWizard.Reporting;
     using System;
     using System.Collections.Generic;
     using System.Data;

@@ -9,15 +9,10 @@ using System.Windows.Data;
 using System.Collections.ObjectModel;
 
 using TELBEZO.Util;
-using TELBEZO.Util.CommandLine;
 
-using TELBEZO.CIM.DataWizard.Utilities;
-using TELBEZO.CIM.DataWizard.Dialogs;
-using TELBEZO.CIM.DataWizard.Dialogs.AcquireCAD;
 using System.Windows.Input;
 using TELBEZO.Analytics;
 using System.Xml.Linq;
-using TELBEZO.SampleDatabase.SDBM.AcquireDwgDataDBO;
 
 namespace TELBEZO.CIM.DataWizard
 {

@@ -11,7 +11,6 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 using TELBEZO.Util.CommonDialogs;
-using TELBEZO.Util.Shared;
 using TELBEZO.Util;
 using TELBEZO.Util.UserControls.WPF;
 using Keys = System.Windows.Input.Key;

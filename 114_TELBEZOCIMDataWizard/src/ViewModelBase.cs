@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Threading;
 
-using TELBEZO.CAD;
 using TELBEZO.RET.AppLicensing;
 
 using DBTextLite;

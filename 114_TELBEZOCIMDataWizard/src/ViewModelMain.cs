@@ -5,8 +5,6 @@ using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Runtime;
 using TELBEZO.Analytics;
 using TELBEZO.Analytics.Shared;
-using TELBEZO.CIM.DataWizard.Code;
-using TELBEZO.CIM.DataWizard.UserInterface.Settings;
 using TELBEZO.RET.AppLicensing;
 using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Util.UserControls;

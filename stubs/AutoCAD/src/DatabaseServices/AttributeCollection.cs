@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public class AttributeCollection : List<ObjectId>
+    public partial class AttributeCollection : List<ObjectId>
     {
     }
 }

@@ -4,7 +4,7 @@ using Autodesk.AutoCAD.Runtime;
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     [DxfName("ATTRIB")]
-    public class AttributeReference : DBText
+    public partial class AttributeReference : DBText
     {
         public string Tag { get; set; } = string.Empty;
     }

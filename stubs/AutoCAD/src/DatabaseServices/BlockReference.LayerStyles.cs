@@ -3,6 +3,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
 {
     public partial class BlockReference
     {
-        public AttributeCollection AttributeCollection { get; set; } = new AttributeCollection();
+        private AttributeCollection _attributes = new AttributeCollection();
+
+        public AttributeCollection AttributeCollection
+        {
+            get { _attributes.Owner = this; return _attributes; }
+            set => _attributes = value;
+        }
     }
 }

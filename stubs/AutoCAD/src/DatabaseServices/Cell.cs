@@ -2,7 +2,7 @@
 // (null: the table's) and contents.
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public class Cell : CellRange
+    public partial class Cell : CellRange
     {
         internal Cell(Table table, int row, int column) : base(table, row, column, row, column) { }
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public class CellRange : IEnumerable<CellReference>
+    public partial class CellRange : IEnumerable<CellReference>
     {
         internal readonly Table Table;
 

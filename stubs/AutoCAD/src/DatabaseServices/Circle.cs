@@ -7,7 +7,7 @@ using Autodesk.AutoCAD.Runtime;
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     [DxfName("CIRCLE")]
-    public class Circle : Curve
+    public partial class Circle : Curve
     {
         public Point3d Center { get; set; }
         public double Radius { get; set; }

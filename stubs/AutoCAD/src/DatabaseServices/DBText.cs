@@ -4,7 +4,7 @@ using Autodesk.AutoCAD.Runtime;
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     [DxfName("TEXT")]
-    public class DBText : Entity
+    public partial class DBText : Entity
     {
         public string TextString { get; set; } = string.Empty;
         public ObjectId TextStyleId { get; set; }

@@ -7,7 +7,7 @@ using Newtonsoft.Json;
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     [DxfName("HATCH")]
-    public class Hatch : Entity
+    public partial class Hatch : Entity
     {
         public string PatternName { get; set; } = "SOLID";
         [JsonProperty] internal List<Point3d> Boundary = new List<Point3d>();

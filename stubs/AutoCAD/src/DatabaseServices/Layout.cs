@@ -4,7 +4,7 @@ using Autodesk.AutoCAD.Runtime;
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     [DxfName("LAYOUT")]
-    public class Layout : DBObject
+    public partial class Layout : DBObject
     {
         public const string ModelLayoutName = "Model";
 

@@ -4,7 +4,7 @@ using Autodesk.AutoCAD.Runtime;
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     [DxfName("MULTILEADER")]
-    public class MLeader : Entity
+    public partial class MLeader : Entity
     {
         public ObjectId MLeaderStyle { get; set; }
         public ObjectId TextStyleId { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for Autodesk.AutoCAD.DatabaseServices.Row: a table row and its style.
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public class Row : CellRange
+    public partial class Row : CellRange
     {
         internal Row(Table table, int row) : base(table, row, 0, row, table.ColumnCount - 1) { }
 

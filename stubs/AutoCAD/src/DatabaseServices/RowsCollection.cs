@@ -1,7 +1,7 @@
 // Stand-in for Autodesk.AutoCAD.DatabaseServices.RowsCollection: a table's rows by index, and their count.
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public class RowsCollection
+    public partial class RowsCollection
     {
         private readonly Table _table;
 

@@ -9,7 +9,7 @@ using Newtonsoft.Json;
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     [DxfName("ACAD_TABLE")]
-    public class Table : Entity
+    public partial class Table : Entity
     {
         [JsonProperty] internal List<List<object>> Values = new List<List<object>>();
         [JsonProperty] internal List<List<string>> CellStyles = new List<List<string>>();
@@ -25,7 +25,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         [JsonIgnore] public CellRange Cells => new CellRange(this, 0, 0, RowCount - 1, ColumnCount - 1);
         [JsonIgnore] public RowsCollection Rows => new RowsCollection(this);
-        [JsonIgnore] public ColumnsCollection Columns => new ColumnsCollection { Count = ColumnCount };
+        [JsonIgnore] public ColumnsCollection Columns => new ColumnsCollection { Count = ColumnCount, Owner = this };
 
         /// <summary>Resizes the grid; cells that stay keep their values.</summary>
         public void SetSize(int rows, int columns)

@@ -7,7 +7,7 @@ using Autodesk.AutoCAD.Runtime;
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     [DxfName("VIEWPORT")]
-    public class Viewport : Entity
+    public partial class Viewport : Entity
     {
         public Point3d CenterPoint { get; set; }
         public double Width { get; set; }

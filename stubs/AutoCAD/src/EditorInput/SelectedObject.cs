@@ -3,7 +3,7 @@ using Autodesk.AutoCAD.DatabaseServices;
 
 namespace Autodesk.AutoCAD.EditorInput
 {
-    public class SelectedObject
+    public partial class SelectedObject
     {
         internal SelectedObject(ObjectId id) { ObjectId = id; }
 

@@ -7,7 +7,7 @@ using Newtonsoft.Json;
 namespace Autodesk.Civil.DatabaseServices
 {
     [Autodesk.AutoCAD.Runtime.DxfName("AECC_COGO_POINT")]
-    public class CogoPoint : Entity
+    public partial class CogoPoint : Entity
     {
         public uint PointNumber { get; set; }
         public string PointName { get; set; } = string.Empty;

@@ -7,6 +7,8 @@ namespace Autodesk.Civil.DatabaseServices.Styles
         CustomMarkerNone = 1,
         CustomMarkerPlus = 2,
         CustomMarkerX = 3,
-        CustomMarkerVerticalLine = 4
+        CustomMarkerVerticalLine = 4,
+        // The name DataWizard (114) gives the vertical line marker.
+        CustomMarkerVLine = CustomMarkerVerticalLine
     }
 }

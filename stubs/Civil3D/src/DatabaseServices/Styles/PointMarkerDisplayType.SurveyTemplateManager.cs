@@ -5,6 +5,8 @@ namespace Autodesk.Civil.DatabaseServices.Styles
     {
         UseAutoCADPoint = 0,
         UseCustomMarker = 1,
-        UseSymbolForMarker = 2
+        UseSymbolForMarker = 2,
+        // The name DataWizard (114) gives a marker drawn from a block.
+        UseSymbol = UseSymbolForMarker
     }
 }

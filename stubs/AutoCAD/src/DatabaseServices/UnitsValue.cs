@@ -1,0 +1,15 @@
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.UnitsValue: drawing units.
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    public enum UnitsValue
+    {
+        Undefined = 0,
+        Inches = 1,
+        Feet = 2,
+        Miles = 3,
+        Millimeters = 4,
+        Centimeters = 5,
+        Meters = 6,
+        Kilometers = 7
+    }
+}
