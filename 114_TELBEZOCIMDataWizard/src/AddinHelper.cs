@@ -2,7 +2,7 @@ using System;
 
 namespace TELBEZO.CIM.DataWizard
 {
-    class AddinHelper
+    partial class AddinHelper
     {
         internal static event ProgressEventHandler ProgressEvent;
 

@@ -92,7 +92,7 @@ namespace TELBEZO.CIM.DataWizard
         {
             // The file name starts with the user name, so each user on the machine keeps separate
             // settings.
-            return Path.Combine(Common.GetCacheDirectory(), Common.GetUserName() + Constants.PropertyExtractorSettingsFileName);
+            return Path.Combine(Common.LocalApplicationDataPath(), Common.GetUserName() + Constants.PropertyExtractorSettingsFileName);
         }
     }
 

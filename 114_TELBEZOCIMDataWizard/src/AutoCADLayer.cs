@@ -6,7 +6,7 @@ namespace TELBEZO.CIM.DataWizard
     /// Plain field holder for one drawing layer's settings; nothing here keeps the fields
     /// consistent with the layer in the drawing.
     /// </summary>
-    internal class AutoCADLayer : DWDBObject
+    internal partial class AutoCADLayer : DWDBObject
     {
         internal string
             Name,

@@ -53,7 +53,7 @@ namespace TELBEZO.CIM.DataWizard
 
     ObservableCollection<CheckedListItem<string>> _dataColumns;
 
-    public ObservableCollection<CheckedListItem<string>> DataColumns { get { return _dataColumns; } set { _dataColumns = value; OnPropertyChanged(null); } }
+    public ObservableCollection<CheckedListItem<string>> DataColumns { get { return _dataColumns; } set { _dataColumns = value; NotifyPropertyChanged(null); } }
 
     internal void ApplyDataColumnSettings(List<DataColumn> dataColumns)
     {

@@ -42,7 +42,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.ShowErrorMsg(
+                Common.ShowException(
                     ex,
                     "Error loading Data Wizard. Please make sure that all required .NET and/or Windows components are installed. " +
                     "If you continue to have a problem, please contact TELBEZO for assistance.",
@@ -56,7 +56,7 @@ namespace TELBEZO.CIM.DataWizard
             try
             {
                 // Starts the correct add-in command.
-                Common.HandleAddinCommand(addinCommand);
+                Common.LaunchWindow(addinCommand);
             }
             catch (System.Exception ex)
             {
@@ -64,7 +64,7 @@ namespace TELBEZO.CIM.DataWizard
                 // even if the failure came from WPF.
                 System.Windows.Forms.MessageBox.Show(
                     string.Format("Error while attempting to run the Data Wizard {0}."
-                        + "\r\n\r\nReal Estate Toolkit / {1}\r\n{2}", addinCommand, Common.GetDataWizardName(), ex.Message),
+                        + "\r\n\r\nReal Estate Toolkit / {1}\r\n{2}", addinCommand, Common.AppName, ex.Message),
                     "Data Wizard Error",
                     System.Windows.Forms.MessageBoxButtons.OK,
                     System.Windows.Forms.MessageBoxIcon.Hand

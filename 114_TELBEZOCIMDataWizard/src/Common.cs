@@ -23,7 +23,7 @@ using System.Diagnostics;
 
 namespace TELBEZO.CIM.DataWizard
 {
-    internal static class Common
+    internal static partial class Common
     {
         internal static bool Debug;
 
@@ -258,14 +258,14 @@ namespace TELBEZO.CIM.DataWizard
 
             Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.CurrentDocument;
             
-            if (opt == AddinCommand.CreateTable
+            if (opt == AddinCommand.MainCommand
                 )
             {
                 mMainWindow = new MainWindow(doc);
             }
             else if(opt ==AddinCommand.UpdateTable)
             {
-                mMainWindow = new UpdateTableWindow(doc, DataWizard.GetAllTablesInDrawing(doc, true));
+                mMainWindow = new UpdateTableWindow(doc, DataWizard.GetPreselectedTable(doc, true));
             }
             else if (opt == AddinCommand.FromTemplate)
             {
@@ -327,7 +327,7 @@ namespace TELBEZO.CIM.DataWizard
             if (licenseManager != null)
             {
                 String errorMessage = "";
-                if (!licenseManager.IsLicenseStillValid(out errorMessage, true))
+                if (!licenseManager.IsLicenseStillValid(ref errorMessage, true))
                 {
                     return false;
                 }

@@ -13,7 +13,7 @@ using Autodesk.AutoCAD.Interop.Common;
 
 namespace TELBEZO.CIM.DataWizard
 {
-    public class DBObjectInfo : DWDBObject, TELBEZO.Util.WPF.IViewModelObject, INotifyPropertyChanged, Interfaces.IDataGridDisplayObject
+    public partial class DBObjectInfo : DWDBObject, TELBEZO.Util.WPF.IViewModelObject, INotifyPropertyChanged, Interfaces.IDataGridDisplayObject
     {
         public event PropertyChangedEventHandler PropertyChanged;
         protected void RaisePropertyChanged(string prop)
@@ -45,38 +45,38 @@ namespace TELBEZO.CIM.DataWizard
         internal List<PropertyData> DataProperties;
         internal AutoCADLayer Layer;
 
-        public string LayerName { get { return this.GetProperty("NAME"); } }
-        public string LayerDescription { get { return this.GetProperty("DESC"); } }
-        public string RawDescription { get { return this.GetProperty("RAW_DESC"); } }
-        public string FullDescription { get { return this.GetProperty("FULL_DESC"); } }
-        public string StyleName { get { return this.GetProperty("STYLE_NAME"); } }
-        public string StyleDescription { get { return this.GetProperty("STYLE_DESC"); } }
-        public double? Area { get { return this.GetNumericProperty("AREA"); } }
-        public string LinetypeName { get { return this.GetProperty("LINETYPE/NAME"); } }
-        public double? Length2D { get { return this.GetNumericProperty("LENGTH2D"); } }
-        public double? Length3D { get { return this.GetNumericProperty("LENGTH3D"); } }
-        public string HatchPatternName { get { return this.GetProperty("HATCH_PATTERN_NAME"); } }
-        public string Material { get { return this.GetProperty("MATERIAL"); } }
-        public double? Volume { get { return this.GetNumericProperty("VOLUME"); } }
-        public double? Northing { get { return this.GetNumericProperty("NORTHING"); } }
-        public double? Elevation { get { return this.GetNumericProperty("ELEVATION"); } }
-        public double? Easting { get { return this.GetNumericProperty("EASTING"); } }
+        public string LayerName { get { return this.GetProperty("Layer"); } }
+        public string LayerDescription { get { return this.GetProperty("Layer Description"); } }
+        public string RawDescription { get { return this.GetProperty("Raw Description"); } }
+        public string FullDescription { get { return this.GetProperty("Full Description"); } }
+        public string StyleName { get { return this.GetProperty("Style"); } }
+        public string StyleDescription { get { return this.GetProperty("Style Description"); } }
+        public double? Area { get { return this.GetNumericProperty("Area"); } }
+        public string LinetypeName { get { return this.GetProperty("Linetype"); } }
+        public double? Length2D { get { return this.GetNumericProperty("2D Length"); } }
+        public double? Length3D { get { return this.GetNumericProperty("3D Length"); } }
+        public string HatchPatternName { get { return this.GetProperty("Hatch Pattern"); } }
+        public string Material { get { return this.GetProperty("Material"); } }
+        public double? Volume { get { return this.GetNumericProperty("Volume"); } }
+        public double? Northing { get { return this.GetNumericProperty("Northing"); } }
+        public double? Elevation { get { return this.GetNumericProperty("Elevation"); } }
+        public double? Easting { get { return this.GetNumericProperty("Easting"); } }
         /// <summary>
         /// The value is truncated toward zero rather than rounded, so 12.9 becomes 12; a missing or
         /// non-numeric property gives null instead of 0.
         /// </summary>
-        public int? ParcelNumber { get { var d = this.GetNumericProperty("PARCEL_NUMBER"); if (!d.HasValue) return null; return (int)d.Value; } }
-        public string SiteName { get { return this.GetProperty("SITE_NAME"); } }
-        public double? Perimeter { get { return this.GetNumericProperty("PERIMETER"); } }
-        public double? RotationAngle { get { return this.GetNumericProperty("ROTATION_ANGLE"); } }
-        public string ObjectName { get { return this.GetProperty("OBJECT_NAME"); } }
+        public int? ParcelNumber { get { var d = this.GetNumericProperty("Parcel Number"); if (!d.HasValue) return null; return (int)d.Value; } }
+        public string SiteName { get { return this.GetProperty("Site Name"); } }
+        public double? Perimeter { get { return this.GetNumericProperty("Perimeter"); } }
+        public double? RotationAngle { get { return this.GetNumericProperty("Rotation Angle"); } }
+        public string ObjectName { get { return this.GetProperty("Object Name"); } }
 
         public string this[string propertyName] { get { return this.GetAdditionalProperty(propertyName, PropertyDataType.Additional); } }
         /// <summary>
         /// The index maps into the configuration's top-level property names, so it must be in that
         /// list's range or the lookup throws.
         /// </summary>
-        public string this[int index] { get { return this.GetAdditionalProperty(InfoGroup.Parent.Configuration.ToplevelPropertyNames[index], PropertyDataType.Additional); } }
+        public string this[int index] { get { return this.GetAdditionalProperty(InfoGroup.GetFilter().Settings.GetAllSelectedAttributes()[index], PropertyDataType.Additional); } }
 
         private readonly DBObjectInfo _valueIndexer;
         //The indexer for this datagrid (the datagrid binds to a collection of ViewModel objects, so a ViewModel object for the same is useless, so we're just using the Model object)
@@ -89,7 +89,7 @@ namespace TELBEZO.CIM.DataWizard
             if (prop == null)
                 return defaultValue;
             // A present property with a null string value also falls back to the default.
-            return prop.StringValue() ?? defaultValue;
+            return prop.GetString() ?? defaultValue;
         }
 
         //The Nullable number getter
@@ -98,9 +98,9 @@ namespace TELBEZO.CIM.DataWizard
             var prop = GetPropertyData(propName, type);
             // A property that is present but not numeric gives the default instead of failing on
             // conversion.
-            if (prop == null || !prop.IsNumeric())
+            if (prop == null || !prop.IsDouble())
                 return defaultValue;
-            return prop.DoubleValue();
+            return prop.GetDouble();
         }
 
         internal string GetAdditionalProperty(string propName, PropertyDataType type = PropertyDataType.Property)
@@ -110,17 +110,17 @@ namespace TELBEZO.CIM.DataWizard
             // always gets a string.
             if (prop == null)
                 return "";
-            if (prop.IsNumeric())
+            if (prop.IsDouble())
             {
                 // Only values whose fix flag is set keep three decimals, so 3.14159 shows as
                 // "3.142"; any other number is truncated to a whole value, so 3.9 shows as "3",
                 // never rounded up.
                 if (prop.FlagIsSetFix())
-                    return prop.DoubleValue().ToString("F3"); //F3 == 3 decimal places
+                    return prop.GetDouble().ToString("F3"); //F3 == 3 decimal places
                 else
-                    return ((int)prop.DoubleValue()).ToString();   //convert to int first to trim the rest of the fluff off
+                    return ((int)prop.GetDouble()).ToString();   //convert to int first to trim the rest of the fluff off
             }
-            return prop.StringValue();
+            return prop.GetString();
         }
 
         internal PropertyData GetPropertyData(string propName, PropertyDataType type = PropertyDataType.Property)
@@ -128,14 +128,14 @@ namespace TELBEZO.CIM.DataWizard
             // The type argument may combine several flags; a property matches when its own type is
             // one of them. The first match by exact, case-sensitive name wins, so a duplicate name
             // is never reached.
-            return DataProperties.FirstOrDefault(p => type.HasFlag(p.Type) && p.Name.Equals(propName));
+            return DataProperties.FirstOrDefault(p => type.HasFlag(p.DataType) && p.Name.Equals(propName));
         }
 
         internal List<PropertyData> AdditionalProperties
         {
             // Keeps every property whose type is covered by the Additional flags and returns a new
             // list, so changing it leaves DataProperties as it was.
-            get { return DataProperties.Where(p => PropertyDataType.Additional.HasFlag(p.Type)).ToList(); }
+            get { return DataProperties.Where(p => PropertyDataType.Additional.HasFlag(p.DataType)).ToList(); }
         }
         #endregion
 
@@ -170,7 +170,7 @@ namespace TELBEZO.CIM.DataWizard
                         }
                         // Runs after the selected objects are updated, so the group sees their new
                         // state.
-                        InfoGroup.ChangeChildSelection(value);
+                        InfoGroup.OnObjectCheckedChanged(value);
                     }
 
                     RaisePropertyChanged("IsChecked");
@@ -206,7 +206,7 @@ namespace TELBEZO.CIM.DataWizard
         {
             // A by-layer color is read from the layer, so the result is the color actually shown,
             // written as "R G B", for example "255 0 0".
-            var color = ent.Color.IsByLayer ? Layer.MyColor.ColorValue : ent.Color.ColorValue;
+            var color = ent.Color.IsByLayer ? Layer.Color.ColorValue : ent.Color.ColorValue;
             return String.Format("{0} {1} {2}", color.R, color.G, color.B);
         }
 
@@ -222,8 +222,8 @@ namespace TELBEZO.CIM.DataWizard
         {
             // Both entries are added as Property type, so StyleName and StyleDescription find
             // them; calling this twice adds duplicates and the first one wins.
-            DataProperties.Add(new PropertyData("STYLE_NAME", style.Name, PropertyDataType.Property));
-            DataProperties.Add(new PropertyData("STYLE_DESC", style.Description, PropertyDataType.Property));
+            DataProperties.Add(new PropertyData("Style", style.Name, PropertyDataType.Property));
+            DataProperties.Add(new PropertyData("Style Description", style.Description, PropertyDataType.Property));
         }
     }
 }

@@ -127,7 +127,7 @@ namespace TELBEZO.CIM.DataWizard
             AdditionalData = additionalData;
 
             // Check the box by default.
-            IsChecked = GetFilter()?.PreCheckSetting(Name) ?? true;
+            IsChecked = GetFilter()?.IsObjectSelected(Name) ?? true;
 
             // This is assigned last, although it is only read through the property, so the order
             // does not matter for construction.
@@ -149,7 +149,7 @@ namespace TELBEZO.CIM.DataWizard
         /// </summary>
         public string LayerDescription
         {
-            get { return GetStringProperty("LayerDescription", PropertyDataType.Property); }
+            get { return GetStringProperty("Layer Description", PropertyDataType.Property); }
         }
 
         #endregion
@@ -161,7 +161,7 @@ namespace TELBEZO.CIM.DataWizard
         /// </summary>
         public string RawDescription
         {
-            get { return GetStringProperty("RawDescription", PropertyDataType.Property); }
+            get { return GetStringProperty("Raw Description", PropertyDataType.Property); }
         }
 
         /// <summary>
@@ -169,7 +169,7 @@ namespace TELBEZO.CIM.DataWizard
         /// </summary>
         public string FullDescription
         {
-            get { return GetStringProperty("FullDescription", PropertyDataType.Property); }
+            get { return GetStringProperty("Full Description", PropertyDataType.Property); }
         }
 
         /// <summary>
@@ -177,7 +177,7 @@ namespace TELBEZO.CIM.DataWizard
         /// </summary>
         public string StyleName
         {
-            get { return GetStringProperty("StyleName", PropertyDataType.Property); }
+            get { return GetStringProperty("Style", PropertyDataType.Property); }
         }
 
         /// <summary>
@@ -185,7 +185,7 @@ namespace TELBEZO.CIM.DataWizard
         /// </summary>
         public string StyleDescription
         {
-            get { return GetStringProperty("StyleDescription", PropertyDataType.Property); }
+            get { return GetStringProperty("Style Description", PropertyDataType.Property); }
         }
 
         #endregion
@@ -209,7 +209,7 @@ namespace TELBEZO.CIM.DataWizard
         /// </summary>
         public string LinetypeName
         {
-            get { return GetStringProperty("LinetypeName", PropertyDataType.Property); }
+            get { return GetStringProperty("Linetype", PropertyDataType.Property); }
         }
 
         #endregion
@@ -221,7 +221,7 @@ namespace TELBEZO.CIM.DataWizard
         /// </summary>
         public double? Length2D
         {
-            get { return GetDoubleProperty("2-D Length"); }
+            get { return GetDoubleProperty("2D Length"); }
         }
 
         #endregion
@@ -233,7 +233,7 @@ namespace TELBEZO.CIM.DataWizard
         /// </summary>
         public double? Length3D
         {
-            get { return GetDoubleProperty("3-D Length"); }
+            get { return GetDoubleProperty("3D Length"); }
         }
 
         #endregion
@@ -245,7 +245,7 @@ namespace TELBEZO.CIM.DataWizard
         /// </summary>
         public string HatchPatternName
         {
-            get { return GetDisplayedStringProperty("HatchPattern"); }
+            get { return GetDisplayedStringProperty("Hatch Pattern"); }
         }
 
         #endregion
@@ -319,7 +319,7 @@ namespace TELBEZO.CIM.DataWizard
         {
             get 
             {
-                double? result = GetDoubleProperty("ParcelNumber");
+                double? result = GetDoubleProperty("Parcel Number");
 
                 if (!result.HasValue)
                 {
@@ -340,7 +340,7 @@ namespace TELBEZO.CIM.DataWizard
         /// </summary>
         public string SiteName
         {
-            get { return GetStringProperty("SiteName", PropertyDataType.Property); }
+            get { return GetStringProperty("Site Name", PropertyDataType.Property); }
         }
 
         #endregion
@@ -364,7 +364,7 @@ namespace TELBEZO.CIM.DataWizard
         /// </summary>
         public double? RotationAngle
         {
-            get { return GetDoubleProperty("RotationAngle"); }
+            get { return GetDoubleProperty("Rotation Angle"); }
         }
 
         #endregion
@@ -376,7 +376,7 @@ namespace TELBEZO.CIM.DataWizard
         /// </summary>
         public string ObjectName
         {
-            get { return GetStringProperty("ObjectName", PropertyDataType.Property); }
+            get { return GetStringProperty("Object Name", PropertyDataType.Property); }
         }
 
         #endregion
@@ -400,7 +400,7 @@ namespace TELBEZO.CIM.DataWizard
         {
             // Maps a column index to its property description through the owner filter. This needs
             // a filter and an index within range.
-            get { return GetDisplayedStringProperty(GetFilter().Settings.GetPropertyDescriptions()[index], PropertyDataType.Additional); }
+            get { return GetDisplayedStringProperty(GetFilter().Settings.GetAllSelectedAttributes()[index], PropertyDataType.Additional); }
         }
 
         #endregion
@@ -436,7 +436,7 @@ namespace TELBEZO.CIM.DataWizard
 
             foreach (DBObjectInfo oi in Objects)
             {
-                IEnumerable<PropertyData> tmp = oi.AdditionalProperties.Where(p => p.Type != PropertyDataType.Property);
+                IEnumerable<PropertyData> tmp = oi.AdditionalProperties.Where(p => p.DataType != PropertyDataType.Property);
                 foreach (PropertyData iter in tmp)
                 {
                     if (!result.Contains(iter))
@@ -476,19 +476,19 @@ namespace TELBEZO.CIM.DataWizard
             PropertyData propertyData = GetProperty(propName, type);
 
             // A non-numeric merge gives null rather than 0, so the grid shows an empty cell.
-            if (!propertyData.HasValue())
+            if (!propertyData.IsDouble())
             {
                 return null;
             }
 
-            return propertyData.DoubleValue();
+            return propertyData.GetDouble();
         }
 
         internal string GetStringProperty(string propName, PropertyDataType type = PropertyDataType.Property)
         {
             PropertyData propertyData = GetProperty(propName, type);
 
-            return propertyData.StringValue();
+            return propertyData.GetString();
         }
 
         /// <summary>
@@ -499,17 +499,17 @@ namespace TELBEZO.CIM.DataWizard
         {
             PropertyData propertyData = GetProperty(propName, type);
 
-            if (propertyData.HasValue())
+            if (propertyData.IsDouble())
             {
                 if (propertyData.IsDouble())
                 {
-                    return propertyData.DoubleValue().ToString("F2");
+                    return propertyData.GetDouble().ToString("F2");
                 }
 
-                return ((int) propertyData.DoubleValue()).ToString();
+                return ((int) propertyData.GetDouble()).ToString();
             }
 
-            return propertyData.StringValue();
+            return propertyData.GetString();
         }
 
         /// <summary>
@@ -543,16 +543,16 @@ namespace TELBEZO.CIM.DataWizard
 
             foreach (DBObjectInfo oi in displayedObjects)
             {
-                PropertyData property = oi.GetProperty(propName, type);
+                PropertyData property = oi.GetPropertyData(propName, type);
 
                 if (property == null)
                 {
                     continue;
                 }
 
-                if (property.HasValue())
+                if (property.IsDouble())
                 {
-                    tally += property.DoubleValue();
+                    tally += property.GetDouble();
                     hasNumber = true;
                     isDouble |= property.IsDouble();
                 }
@@ -562,9 +562,9 @@ namespace TELBEZO.CIM.DataWizard
                     // its value is numeric. Later strings are compared against it.
                     if (!isFirstInGroupSet)
                     {
-                        firstInGroup = property.StringValue();
+                        firstInGroup = property.GetString();
                     }
-                    else if (!string.Equals(firstInGroup, property.StringValue(), StringComparison.InvariantCultureIgnoreCase))
+                    else if (!string.Equals(firstInGroup, property.GetString(), StringComparison.InvariantCultureIgnoreCase))
                     {
                         // The loop stops at the first mismatch, so numeric values after this point
                         // are not added to the tally.
@@ -652,7 +652,7 @@ namespace TELBEZO.CIM.DataWizard
 
         private PropertyData BuildOrderByExpression(DBObjectInfo x)
         {
-            return x.GetProperty(_SortExpression, PropertyDataType.Any);
+            return x.GetPropertyData(_SortExpression, PropertyDataType.Any);
         }
 
         /// <summary>

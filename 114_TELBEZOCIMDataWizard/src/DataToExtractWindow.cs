@@ -46,13 +46,13 @@ namespace TELBEZO.CIM.DataWizard
                 ViewModelDataToExtract vmDataToExtract = this.DataContext as ViewModelDataToExtract;
                 // Commit runs before DialogResult is set, so if it throws the dialog stays open
                 // and the error is shown instead.
-                vmDataToExtract.Commit(this.m_dataColumns);
+                vmDataToExtract.ApplyDataColumnSettings(this.m_dataColumns);
                 DialogResult = true;
                 Close();
             }
             catch(System.Exception ex)
             {
-                Common.ShowErrorAndReport(ex, "An error occured while creating new export selection.", this);
+                Common.ShowException(ex, "An error occured while creating new export selection.", this);
             }
         }
 
@@ -67,7 +67,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch(System.Exception ex)
             {
-                Common.ShowErrorAndReport(ex, "An error occured while creating new export selection.", this);
+                Common.ShowException(ex, "An error occured while creating new export selection.", this);
             }
         }
     }

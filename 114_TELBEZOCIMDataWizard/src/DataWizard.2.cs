@@ -10,6 +10,7 @@ using HatchStyle = Autodesk.AutoCAD.DatabaseServices.HatchStyle;
 using Autodesk.Civil.DatabaseServices;
 using Autodesk.Civil.DatabaseServices.Styles;
 using Autodesk.Civil.Settings;
+using Autodesk.Civil;
 
 namespace TELBEZO.CIM.DataWizard
 {
@@ -22,7 +23,7 @@ namespace TELBEZO.CIM.DataWizard
             using (Line line = new Line())
             {
                 line.StartPoint = Point3d.Origin;
-                line.EndPoint = new Point3d(Settings.GetSampleWidth(), 0, 0);
+                line.EndPoint = new Point3d(Settings.ColumnWidth_Double, 0, 0);
                 AddNewEntityToContainer(Trans, Container, line);
                 SetEIPropsFromDBObject(SrcObjInfo, line, Settings);
             }
@@ -30,7 +31,7 @@ namespace TELBEZO.CIM.DataWizard
 
         static void AddHatchSample(Transaction Trans, DBObjectInfo SrcObjInfo, BlockTableRecord Container, DataWizardSettings Settings)
         {
-            string patternTypeName = SrcObjInfo.GetCustomProperty(CustomPropertyNames.HatchPatternType, PropertyDataType.Property).ToStringOrNull();
+            string patternTypeName = SrcObjInfo.GetProperty(CustomPropertyNames.HatchPatternType, PropertyDataType.Property);
             // When the style stores no pattern type, CustomDefined is used. The fallback loop then
             // tries the remaining types.
             if (patternTypeName == null) patternTypeName = HatchPatternType.CustomDefined.ToString();
@@ -38,10 +39,10 @@ namespace TELBEZO.CIM.DataWizard
 
             // With no stored name the sample is solid-filled, and with no stored scale the scale
             // is 1. A missing angle becomes 0.
-            string patternName = SrcObjInfo.GetCustomProperty(CustomPropertyNames.HatchPatternName, PropertyDataType.Property).ToStringOrNull() ?? "Solid";
-            double patternScale = SrcObjInfo.GetCustomPropertyAsDouble(CustomPropertyNames.HatchPatternScale, PropertyDataType.Property, null) ?? 1;
-            double patternAngle = SrcObjInfo.GetCustomPropertyAsDouble(CustomPropertyNames.HatchPatternAngle, PropertyDataType.Property, null).GetValueOrDefault();
-            HatchStyle hatchStyle = (HatchStyle)Enum.Parse(typeof(HatchStyle), SrcObjInfo.GetCustomPropertyAsString(CustomPropertyNames.HatchStyle, PropertyDataType.Property, HatchStyle.Normal.ToString()));
+            string patternName = SrcObjInfo.GetProperty(CustomPropertyNames.HatchPatternName, PropertyDataType.Property) ?? "Solid";
+            double patternScale = SrcObjInfo.GetNumericProperty(CustomPropertyNames.HatchPatternScale, PropertyDataType.Property, null) ?? 1;
+            double patternAngle = SrcObjInfo.GetNumericProperty(CustomPropertyNames.HatchPatternAngle, PropertyDataType.Property, null).GetValueOrDefault();
+            HatchStyle hatchStyle = (HatchStyle)Enum.Parse(typeof(HatchStyle), SrcObjInfo.GetProperty(CustomPropertyNames.HatchStyle, PropertyDataType.Property, HatchStyle.Normal.ToString()));
             // Xref-dependent layer names take the form "xref|layer". Only the last segment is
             // kept, so the local layer name is used.
             string layerName = SrcObjInfo.Layer.Name.Split('|').Last();
@@ -51,8 +52,8 @@ namespace TELBEZO.CIM.DataWizard
 
         static void AddHatchSample(Transaction Trans, BlockTableRecord Container, DataWizardSettings Settings, string LayerName = "0", string PatternName = "Solid", HatchPatternType PatternType = HatchPatternType.CustomDefined, HatchStyle Style = HatchStyle.Normal, double Scale = 1, double Angle = 1)
         {
-            double width = Settings.GetSampleWidth();
-            double height = Settings.GetSampleHeight();
+            double width = Settings.ColumnWidth_Double;
+            double height = Settings.SymbolHeight_Double;
 
             using (Polyline boundary = new Polyline(4))
             {
@@ -105,7 +106,7 @@ namespace TELBEZO.CIM.DataWizard
                     hatch.EvaluateHatch(true);
                     // The style's scale is multiplied by the user factor. For example, 2 with a
                     // factor of 0.5 gives 1.
-                    hatch.PatternScale = Scale * Settings.GetUserDefinedHatchScale();
+                    hatch.PatternScale = Scale * Settings.HatchScale_Double;
                     hatch.HatchStyle = Style;
                     hatch.PatternAngle = Angle;
 
@@ -128,7 +129,7 @@ namespace TELBEZO.CIM.DataWizard
                     // The BlockTable indexer throws when no block has the marker symbol's name.
                     ObjectId srcAttBlkId = srcBTable[srcPointStyle.MarkerSymbolName];
                     Scale3d srcScale = CalculateScaleForPoint(srcPointStyle, srcAttBlkId, SrcDb, Settings);
-                    pointStyleId = BuildBlockBasedPointStyle(SrcTrans, SrcDb, SrcObjInfo, srcAttBlkId, srcScale);
+                    pointStyleId = AddAttributeDefinition(SrcTrans, SrcDb, SrcObjInfo, srcAttBlkId, srcScale);
                 }
                 else
                 {
@@ -223,7 +224,7 @@ namespace TELBEZO.CIM.DataWizard
                         }
                         // A reference to the new marker block is placed at the origin of the
                         // current space. Its id is returned in place of a style id.
-                        using (BlockTableRecord mSpace = GetCurrentSpace(SrcTrans, SrcDb, OpenMode.ForWrite))
+                        using (BlockTableRecord mSpace = GetModelSpace(SrcTrans, SrcDb, OpenMode.ForWrite))
                         {
                             using (BlockReference blockRef = new BlockReference(Point3d.Origin, customMarkerBlock.Id))
                             {
@@ -260,7 +261,7 @@ namespace TELBEZO.CIM.DataWizard
                 Entity.Layer = layerNameComponents[layerNameComponents.Length - 1];
                 // A missing stored scale counts as 1, and missing settings count as 1. A stored 2
                 // with a user factor of 0.5 gives 0.5.
-                Entity.LinetypeScale = (SrcObjInfo.GetCustomPropertyAsDouble(CustomPropertyNames.LinetypeScale, PropertyDataType.Property, null) ?? 1) * (settings?.GetUserDefinedLtScale() ?? 1);
+                Entity.LinetypeScale = (SrcObjInfo.GetNumericProperty(CustomPropertyNames.LinetypeScale, PropertyDataType.Property, null) ?? 1) * (settings?.LinetypeScale_Double ?? 1);
                 SetEILwtAndLtFromDBObject(SrcObjInfo, Entity);
             }
             catch { }
@@ -270,11 +271,11 @@ namespace TELBEZO.CIM.DataWizard
         {
             try
             {
-                Entity.Linetype = SrcObjInfo.GetCustomPropertyAsString(CustomPropertyNames.Linetype, PropertyDataType.Property, "BYLAYER");
+                Entity.Linetype = SrcObjInfo.GetProperty(CustomPropertyNames.Linetype, PropertyDataType.Property, "BYLAYER");
                 // With no stored value the lineweight defaults to LineWeight020. The stored text
                 // must match a LineWeight enum name exactly, or the catch leaves both properties
                 // partly set.
-                Entity.LineWeight = (LineWeight)Enum.Parse(typeof(LineWeight), SrcObjInfo.GetCustomPropertyAsString(CustomPropertyNames.LineWeight, PropertyDataType.Property, LineWeight.LineWeight020.ToString()));
+                Entity.LineWeight = (LineWeight)Enum.Parse(typeof(LineWeight), SrcObjInfo.GetProperty(CustomPropertyNames.LineWeight, PropertyDataType.Property, LineWeight.LineWeight020.ToString()));
             }
             catch { }
         }
@@ -285,7 +286,7 @@ namespace TELBEZO.CIM.DataWizard
             {
                 // The colour is expected as "R-G-B", for example "255-0-0". The default string
                 // cannot be parsed as a byte, so the catch leaves the entity's colour untouched.
-                string[] colorValuesString = sourceDbObjectInfo.GetCustomPropertyAsString(CustomPropertyNames.Color, PropertyDataType.Property, false.ToString()).Split('-');
+                string[] colorValuesString = sourceDbObjectInfo.GetProperty(CustomPropertyNames.Color, PropertyDataType.Property, false.ToString()).Split('-');
 
                 Byte red = Byte.Parse(colorValuesString[0]);
                 Byte green = Byte.Parse(colorValuesString[1]);
@@ -305,7 +306,7 @@ namespace TELBEZO.CIM.DataWizard
             // still be opened here.
             using (BlockReference blockRef = Trans.GetObject(BlockRefId, OpenMode.ForWrite, false, true) as BlockReference)
             {
-                UpdateBlockDefinition(Trans, blockRef.BlockTableRecord, Value);
+                SetLinkedHandle(Trans, blockRef.BlockTableRecord, Value);
             }
         }
 
@@ -363,7 +364,7 @@ namespace TELBEZO.CIM.DataWizard
                 // nothing is written through it.
                 using (Transaction trans = SrcDb.TransactionManager.StartTransaction())
                 {
-                    var vp = settings.SourceSettings.GetDViewportForDocument(trans, SrcDb);
+                    var vp = settings.SourceSettings.GetViewport(trans, SrcDb);
                     // This divides out the current annotation scale applied above and puts the
                     // viewport's scale in its place. With Cannoscale 0.5 and a viewport at 0.25,
                     // the scale is multiplied by 0.5. Without a viewport the Cannoscale-based
@@ -377,7 +378,7 @@ namespace TELBEZO.CIM.DataWizard
 
         static Double DrawingHeightUnits()
         {
-            DrawingUnitType unit = GetActiveCivilDocument().Settings.DrawingSettings.UnitZoneSettings.DrawingUnits;
+            DrawingUnitType unit = ActiveCivilDocument.Settings.DrawingSettings.UnitZoneSettings.DrawingUnits;
             switch (unit)
             {
                 case DrawingUnitType.Meters: return UnitsConverter.GetConversionFactor(UnitsValue.Meters, UnitsValue.Millimeters);

@@ -70,7 +70,7 @@ namespace TELBEZO.CIM.DataWizard
             {
                 using (BlockTableRecord btr = new BlockTableRecord())
                 {
-                    btr.Name = GetExportBlockName();
+                    btr.Name = GetUniqueBlockName();
                     bt.Add(btr);
                     // Registers the new block record with the transaction so it is committed or
                     // rolled back together with the other changes.
@@ -79,7 +79,7 @@ namespace TELBEZO.CIM.DataWizard
                     // Create a block reference to the source block inside the new block.
                     using (BlockReference btrRef = new BlockReference(Point3d.Origin, srcBlockId))
                     {
-                        DuplicateLayerChanges(trans, btr, btrRef);
+                        AddNewEntityToContainer(trans, btr, btrRef);
                         DuplicateVisibilityEqualsZeroForBlockReference(dBObjectInfo, btrRef, null);
 
                         using (BlockTableRecord srcBlock = trans.GetObject(srcBlockId, OpenMode.ForRead) as BlockTableRecord)
@@ -88,7 +88,7 @@ namespace TELBEZO.CIM.DataWizard
                             // only when the source block is not annotative.
                             if (srcBlock.Annotative == AnnotativeStates.False)
                             {
-                                btrRef.AddContext(GetModelSpaceSpaceName(db));
+                                btrRef.AddContext(GetCurrentDbScaleObjectContext(db));
                             }
                         }
 
@@ -138,12 +138,12 @@ namespace TELBEZO.CIM.DataWizard
                     }
                     // The inner reference lives inside the new block, while this outer reference
                     // goes in model space. The returned id always belongs to this outer reference.
-                    using (BlockTableRecord model = GetModelSpaceBlock(trans, db, OpenMode.ForWrite) as BlockTableRecord)
+                    using (BlockTableRecord model = GetModelSpace(trans, db, OpenMode.ForWrite) as BlockTableRecord)
                     {
                         // Create a block reference using the new block.
                         using (BlockReference blockreference = new BlockReference(Point3d.Origin, btr.Id))
                         {
-                            DuplicateLayerChanges(trans, model, blockreference);
+                            AddNewEntityToContainer(trans, model, blockreference);
                             blockRefId = blockreference.Id;
                         }
                     }
@@ -160,9 +160,9 @@ namespace TELBEZO.CIM.DataWizard
             // Opened side databases are cached by their location string, so each file is read at
             // most once per dbList. A failed read returns null and is not cached, so it will be
             // tried again on the next call.
-            if (dbList.ContainsKey(dBObjectInfo.Location.LocationString))
+            if (dbList.ContainsKey(dBObjectInfo.DatabaseInfo.Filename))
             {
-                return dbList[dBObjectInfo.Location.LocationString];
+                return dbList[dBObjectInfo.DatabaseInfo.Filename];
             }
 
             try
@@ -172,8 +172,8 @@ namespace TELBEZO.CIM.DataWizard
                 Database db = new Database(false, true);
                 // The file is opened for reading while sharing it with other readers. The caller
                 // owns the cached databases and is responsible for disposing of them.
-                db.ReadDwgFile(dBObjectInfo.Location.LocationString, FileOpenMode.OpenForReadAndAllShare, true, null);
-                dbList.Add(dBObjectInfo.Location.LocationString, db);
+                db.ReadDwgFile(dBObjectInfo.DatabaseInfo.Filename, FileOpenMode.OpenForReadAndAllShare, true, null);
+                dbList.Add(dBObjectInfo.DatabaseInfo.Filename, db);
                 return db;
             }
             catch
@@ -210,7 +210,7 @@ namespace TELBEZO.CIM.DataWizard
         internal static void SaveSettings(Transaction trans, ObjectId objectId, DataWizardSettings settings)
         {
             // The settings are stored as one text value, and LoadSettings reads only element 0.
-            ResultBuffer data = new ResultBuffer(new TypedValue[] { new TypedValue((int)DxfCode.Text, settings.Serialize()) });
+            ResultBuffer data = new ResultBuffer(new TypedValue[] { new TypedValue((int)DxfCode.Text, settings.Compress()) });
             SetXrecordData(trans, objectId, "UNREADABLE_2424", data);
         }
 
@@ -224,7 +224,7 @@ namespace TELBEZO.CIM.DataWizard
             }
 
             // A null result means the object holds no stored settings.
-            return DataWizardSettings.Deserialize(data.AsArray()[0].Value.ToString());
+            return DataWizardSettings.Decompress(data.AsArray()[0].Value.ToString());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -327,7 +327,7 @@ namespace TELBEZO.CIM.DataWizard
                     }
                 }
 
-                builder.CustomPropertyTable.Add("UNREADABLE_2480", settings.Serialize());
+                builder.CustomPropertyTable.Add("UNREADABLE_2480", settings.Compress());
                 // The builder works on a copy, and nothing changes in the drawing until
                 // SummaryInfo is assigned back here.
                 db.SummaryInfo = builder.ToDatabaseSummaryInfo();
@@ -341,7 +341,7 @@ namespace TELBEZO.CIM.DataWizard
             DataWizardSettings settings = defaultSettings;
             // If the stored text does not deserialize into settings, the given defaults are
             // returned instead.
-            DataWizardSettings storedSettings = DataWizardSettings.Deserialize((string)new DatabaseSummaryInfoBuilder(db.SummaryInfo).CustomPropertyTable["UNREADABLE_2480"]);
+            DataWizardSettings storedSettings = DataWizardSettings.Decompress((string)new DatabaseSummaryInfoBuilder(db.SummaryInfo).CustomPropertyTable["UNREADABLE_2480"]);
             if (storedSettings != null)
             {
                 settings = storedSettings;

@@ -95,7 +95,7 @@ namespace TELBEZO.CIM.DataWizard
       XrefGraphNode rootNode = database.GetHostDwgXrefGraph(false).RootNode as XrefGraphNode;
       List<Tuple<Database, DatabaseInfo>> tupleList = new List<Tuple<Database, DatabaseInfo>>();
       for (int index = 0; index < rootNode.NumOut; ++index)
-        tupleList.AddRange(DataWizard.GetXrefNodeDatabases(Tuple.Create<Database, DatabaseInfo>(database, databaseInfo), rootNode.Out(index) as XrefGraphNode));
+        tupleList.AddRange(DataWizard.GetDescendant(Tuple.Create<Database, DatabaseInfo>(database, databaseInfo), rootNode.Out(index) as XrefGraphNode));
       return tupleList;
     }
 
@@ -176,7 +176,7 @@ namespace TELBEZO.CIM.DataWizard
             foreach (UDP udp in civilDocument.PointUDPs)
             {
               if (udp != null)
-                databaseInfo.PointUDPs.Add(udp);
+                databaseInfo.AlignmentUdpDefinitions.Add(udp);
             }
           }
           catch
@@ -194,7 +194,7 @@ namespace TELBEZO.CIM.DataWizard
             foreach (string tableName in projectModel.ODTables.GetTableNames())
             {
               Autodesk.Gis.Map.ObjectData.Table odTable = projectModel.ODTables[tableName];
-              databaseInfo.ObjectDataTables.Add(odTable);
+              databaseInfo.FDODefinitions.Add(odTable);
             }
           }
         }
@@ -344,9 +344,9 @@ namespace TELBEZO.CIM.DataWizard
     private static Dictionary<string, ObjectId> GetTableStyles()
     {
       Dictionary<string, ObjectId> dictionary = new Dictionary<string, ObjectId>();
-      using (Transaction transaction = DataWizard.GetCurrentDocument().TransactionManager.StartTransaction())
+      using (Transaction transaction = DataWizard.CurrentDocument.TransactionManager.StartTransaction())
       {
-        using (DBDictionary dbDictionary = transaction.GetObject(DataWizard.GetCurrentDocument().Database.TableStyleDictionaryId, OpenMode.ForRead) as DBDictionary)
+        using (DBDictionary dbDictionary = transaction.GetObject(DataWizard.CurrentDocument.Database.TableStyleDictionaryId, OpenMode.ForRead) as DBDictionary)
         {
           // Dictionary keys are unique, so Add does not throw on duplicates here.
           foreach (DBDictionaryEntry entry in dbDictionary)
@@ -361,7 +361,7 @@ namespace TELBEZO.CIM.DataWizard
       DataWizardSettings dataWizardSettings,
       ProgressEventArgs progressEventArgs)
     {
-      List<ObjectType> list = dataWizardSettings.ObjectTypeFilters.Where(filter => filter.IsEnabled()).Select(filter => filter.ObjectType).ToList();
+      List<ObjectType> list = dataWizardSettings.ObjectTypeFilters.Where(filter => filter.IsChecked == true).Select(filter => filter.ObjectType).ToList();
       // Objects lists persist on the shared ObjectType instances, so they are emptied first;
       // otherwise a second run would append duplicates.
       list.ForEach(objectType => objectType.Objects.Clear());
@@ -390,7 +390,7 @@ namespace TELBEZO.CIM.DataWizard
       bool flag)
     {
       foreach (ObjectTypeFilter objectTypeFilter in dataWizardSettings.ObjectTypeFilters)
-        objectTypeFilter.Update(dataWizardSettings, flag);
+        objectTypeFilter.FilterObjects(dataWizardSettings, flag);
     }
   }
 }

@@ -37,7 +37,7 @@ namespace TELBEZO.CIM.DataWizard
             {
                 if (sourceSettings.IncludeCurrentDrawingDirectlyHostedObjects || sourceSettings.IncludeXRefs)
                 {
-                    Database database = TELBEZO.CIM.DataWizard.DataWizard.GetActiveDocument().Database;
+                    Database database = TELBEZO.CIM.DataWizard.DataWizard.CurrentDocument.Database;
                     DatabaseInfo databaseInfo = new DatabaseInfo(database);
                     if (sourceSettings.IncludeCurrentDrawingDirectlyHostedObjects)
                     {
@@ -47,7 +47,7 @@ namespace TELBEZO.CIM.DataWizard
                     {
                         // Only references whose drawing name matches one of the selected xref
                         // names are searched.
-                        IEnumerable<Tuple<Database, DatabaseInfo>> list = GetReferenceDatabases(database, databaseInfo).Where<Tuple<Database, DatabaseInfo>>(t => sourceNames.Contains(t.Item1.Filename.GetDrawingName()));
+                        IEnumerable<Tuple<Database, DatabaseInfo>> list = GetXrefDatabases(database, databaseInfo).Where<Tuple<Database, DatabaseInfo>>(t => sourceNames.Contains(t.Item1.Filename.GetDrawingName()));
                         foreach (Tuple<Database, DatabaseInfo> tuple in list)
                         {
                             Database item = tuple.Item1;
@@ -113,7 +113,7 @@ namespace TELBEZO.CIM.DataWizard
                             num2++;
                             // Progress runs from 10 to 100 across the other drawings, with integer
                             // division; after the second of four it is 10 + 90*2/4 = 55.
-                            AddinHelper.ReportProgress(e, "DataWizard2018", str3, 10 + ((90 * num2) / sourceSettings.IncludedOtherDrawings.Count));
+                            AddinHelper.OnProgressEvent(e, "DataWizard2018", str3, 10 + ((90 * num2) / sourceSettings.IncludedOtherDrawings.Count));
                         }
                     }
                     if (list2.Count > 0)
@@ -150,12 +150,12 @@ namespace TELBEZO.CIM.DataWizard
         {
             List<Tuple<List<Point2d>, Matrix3d>> screenPaths = new List<Tuple<List<Point2d>, Matrix3d>>();
 
-            Transaction transaction = TELBEZO.CIM.DataWizard.DataWizard.GetActiveDocument().TransactionManager.StartTransaction();
+            Transaction transaction = TELBEZO.CIM.DataWizard.DataWizard.CurrentDocument.TransactionManager.StartTransaction();
             try
             {
                 if (settings.IsModelSpace())
                 {
-                    Autodesk.AutoCAD.DatabaseServices.Viewport viewport = settings.GetModelSpaceViewport(transaction, TELBEZO.CIM.DataWizard.DataWizard.GetActiveDocument().Database);
+                    Autodesk.AutoCAD.DatabaseServices.Viewport viewport = settings.GetViewport(transaction, TELBEZO.CIM.DataWizard.DataWizard.CurrentDocument.Database);
                     // With no model space viewport available there is nothing to test against, so
                     // the object lists are left unfiltered.
                     if (viewport == null)
@@ -166,7 +166,7 @@ namespace TELBEZO.CIM.DataWizard
                 }
                 else
                 {
-                    ObjectId id = settings.GetLayoutId(transaction, TELBEZO.CIM.DataWizard.DataWizard.GetActiveDocument().Database);
+                    ObjectId id = settings.GetLayoutObjectId(transaction, TELBEZO.CIM.DataWizard.DataWizard.CurrentDocument.Database);
                     using (Autodesk.AutoCAD.DatabaseServices.Layout layout = transaction.GetObject(id, OpenMode.ForRead) as Autodesk.AutoCAD.DatabaseServices.Layout)
                     {
                         // The first viewport a paper layout returns is the layout's own paper
@@ -218,13 +218,13 @@ namespace TELBEZO.CIM.DataWizard
                                         // transform, so objects read from an attached reference
                                         // land in host world coordinates before being projected
                                         // through a viewport.
-                                        Point3d pointd2 = pointd.TransformBy(dwObject.DatabaseInfo.Transform);
-                                        Point2d item2 = pointd2.TransformBy(matrixd2).ToPoint2d();
+                                        Point3d pointd2 = pointd.TransformBy(dwObject.DatabaseInfo.TransformationMatrix);
+                                        Point2d item2 = pointd2.TransformBy(matrixd2).To2d();
                                         // Across the eight corners, flag2 records whether any
                                         // corner lies inside this viewport and flag3 whether any
                                         // lies outside.
-                                        flag2 = flag2 || PolygonFunctions.PointInPolygon(item, item2);
-                                        flag3 = flag3 || !PolygonFunctions.PointInPolygon(item, item2);
+                                        flag2 = flag2 || PolygonFunctions.IsPointInPolygon(item, item2);
+                                        flag3 = flag3 || !PolygonFunctions.IsPointInPolygon(item, item2);
                                     }
                                     // The object is kept when at least one corner is inside and
                                     // either no corner is outside or partially visible objects are
@@ -292,7 +292,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             else
             {
-                Point2d pointd = viewPort.CenterPoint.ToPoint2d();
+                Point2d pointd = viewPort.CenterPoint.To2d();
                 // Lower-left corner is the centre minus half the size; centre (10,5), width 8 and
                 // height 4 give (6,3), and the other corners follow counter-clockwise.
                 Point2d pointd2 = pointd - new Vector2d(viewPort.Width / 2.0, viewPort.Height / 2.0);
@@ -439,7 +439,7 @@ namespace TELBEZO.CIM.DataWizard
         {
             // Wraps the single entity type in a list so the same multi-type selection routine
             // handles both cases.
-            return SelectObject(document, new List<Type> { typeof(TEntity) }, prompt, rejectMessage, currentObject, allowLockedLayer, out pickedPoint);
+            return GetObject(document, new List<Type> { typeof(TEntity) }, prompt, rejectMessage, currentObject, allowLockedLayer, out pickedPoint);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

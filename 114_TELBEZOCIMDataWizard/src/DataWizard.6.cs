@@ -40,7 +40,7 @@ namespace TELBEZO.CIM.DataWizard
             bool isEntity = filterTypes.Contains(typeof(Entity));
             bool isBlockReference = filterTypes.Contains(typeof(BlockReference));
 
-            PromptEntityOptions entityPromptOptions = GetPromptEntityOptions(promptMessage, wrongObjectMessage, true);
+            PromptEntityOptions entityPromptOptions = CreateEntityOptions(promptMessage, wrongObjectMessage, true);
 
             // When any Entity is allowed no class filter is added, so every entity can be picked
             // and the type checks below decide.
@@ -230,7 +230,7 @@ namespace TELBEZO.CIM.DataWizard
             ObjectId[] containers = pickedEntityInfo.GetContainers();
             // If no container is an xref, this default label is kept and the block table record ID
             // stays null.
-            string label = Strings.EqualizationLabeling[10];
+            string label = Properties.Resources.DATABASE_NAME_THIS_DRAWING;
             // Containers are walked from the outermost block reference inward, so the transform
             // collects the outer placements first and the label ends up as the innermost xref
             // name.
@@ -244,7 +244,7 @@ namespace TELBEZO.CIM.DataWizard
                         {
                             label = table.Name;
 
-                            GetPathRelativeTo(doc.Database.OriginalFileName, table);
+                            GetXrefFullPath(doc.Database.OriginalFileName, table);
 
                             xrefPath = GetDataWizardPath(xrefPath, label, true);
                             xrefBlockTableRecordId = table.ObjectId;
@@ -281,7 +281,7 @@ namespace TELBEZO.CIM.DataWizard
             {
                 Entity entity = transaction.GetObject(dbObject.ObjectId, OpenMode.ForWrite) as Entity;
 
-                if (dbObject.IsXref())
+                if (dbObject.IsAnActiveReference)
                 {
                     Curve curve = entity as Curve;
 
@@ -297,19 +297,19 @@ namespace TELBEZO.CIM.DataWizard
             // The point is in xref space, so it is moved into the host drawing by the stored block
             // transform before being picked again; for non-xref objects the point stays at the
             // origin and is not used for picking.
-            HighlightObject(doc, dbObject, pt.TransformBy(dbObject.DatabaseInfo.BlockTransform), highlight);
+            HighlightObject(doc, dbObject, pt.TransformBy(dbObject.DatabaseInfo.TransformationMatrix), highlight);
         }
 
         private static void HighlightObject(Document doc, DWDBObject dbObject, Point3d pickedPoint, bool highlight = true)
         {
             using (Transaction transaction = doc.TransactionManager.StartTransaction())
             {
-                if (dbObject.IsXref())
+                if (dbObject.IsAnActiveReference)
                 {
                     // Xref entities cannot be highlighted directly in the host drawing, so they
                     // are re-picked as a nested entity at the computed point and the result is
                     // highlighted instead.
-                    OverruleHighlight(doc, GetPromptNestedEntityResult(doc, pickedPoint), highlight);
+                    HighlightNestedEntity(doc, GetPromptNestedEntityResult(doc, pickedPoint), highlight);
                     return;
                 }
 
@@ -449,7 +449,7 @@ namespace TELBEZO.CIM.DataWizard
 
             // The new entry's path is the parent's name extended by this xref's name, and its
             // transform is the parent's transform composed with this placement.
-            return System.Tuple.Create(db, new DatabaseInfo(node.BlockTableRecordId, xrefPath, db, GetDataWizardPath(otherProp.Name, xrefPath, true), otherProp.BlockTransform.PostMultiplyBy(transform)));
+            return System.Tuple.Create(db, new DatabaseInfo(node.BlockTableRecordId, xrefPath, db, GetDataWizardPath(otherProp.Name, xrefPath, true), otherProp.TransformationMatrix.PostMultiplyBy(transform)));
         }
     }
 }

@@ -101,7 +101,7 @@ namespace TELBEZO.CIM.DataWizard
         }
     }
 
-    public class DWDBObject
+    public partial class DWDBObject
     {
         internal DatabaseInfo DatabaseInfo;
         internal ObjectId ObjectId;
@@ -164,7 +164,7 @@ namespace TELBEZO.CIM.DataWizard
             this._fullName = name;
             // Name keeps the broken-down signature and _fullName keeps the name as given, so
             // IsInValidName can compare the two.
-            this.Name = DataWizard.BreakdownSignature(name);
+            this.Name = DataWizard.GetLastSegment(name);
         }
 
         internal bool IsInValidName

@@ -36,7 +36,7 @@ namespace TELBEZO.CIM.DataWizard
     /// <summary>
     /// One matchable object kind; its RXClass is resolved once when it is constructed.
     /// </summary>
-    internal class ObjectType
+    internal partial class ObjectType
     {
         internal ObjectType(string name, Type type, params string[] supportedAdditionalFilterableProperties)
         {

@@ -28,21 +28,21 @@ namespace TELBEZO.CIM.DataWizard
 
                 bool sourceOnly = false;
 
-                if ( objectInfo.SourceDrawing.IsCurrentDrawing () )
+                if ( objectInfo.DatabaseInfo.IsCurrentDatabase )
                 {
-                    originalBlockID = CreateBlockObjects ( transaction, GetDocument ().Database, objectInfo, dataSettings );
+                    originalBlockID = CreateBlockObjects ( transaction, CurrentDocument.Database, objectInfo, dataSettings );
                     if ( !originalBlockID.Equals ( ObjectId.Null ) )
                     {
                         using ( var originalBlock = transaction.GetObject ( originalBlockID, OpenMode.ForRead ) as BlockReference )
                         using ( var originalBlockRecord = transaction.GetObject ( originalBlock.BlockTableRecord, OpenMode.ForWrite ) as BlockTableRecord )
                             originalBlockRecord.Name = Constants.userDefinedBlock;       // Changed name to temporary block for cloning
-                        createBlockCopyWithAttribute ( transaction, dbid, originalBlockID );
+                        UpdateBlockReferenceDefinition ( transaction, dbid, originalBlockID );
                         sourceOnly = true;
                     }
                 }
                 else
                 {
-                    Database originalDatabase = getOriginalBlock ( block_Database, (DBObjectInfo)objectInfo );
+                    Database originalDatabase = LoadLocation ( block_Database, (DBObjectInfo)objectInfo );
                     if ( originalDatabase != null )
                     {
                         using ( Transaction originalTransaction = originalDatabase.TransactionManager.StartTransaction () )
@@ -69,7 +69,7 @@ namespace TELBEZO.CIM.DataWizard
                                 // WblockCloneObjects copies the reference together with the block
                                 // definitions it depends on; MangleName renames any definition
                                 // whose name is already taken instead of overwriting it.
-                                using ( BlockTableRecord currentBlockRecord = CreateBlockInDatabase ( transaction, GetDocument ().Database, OpenMode.ForWrite ) )
+                                using ( BlockTableRecord currentBlockRecord = GetModelSpace ( transaction, CurrentDocument.Database, OpenMode.ForWrite ) )
                                     originalDatabase.WblockCloneObjects ( originalBlockIDs, currentBlockRecord.Id, mapObj, DuplicateRecordCloning.MangleName, false );
 
                                 // From here on originalBlockID refers to the copy in the current
@@ -86,7 +86,7 @@ namespace TELBEZO.CIM.DataWizard
                                         if ( !originalBlockRecord.IsAnonymous )
                                             originalBlockRecord.Name = Constants.userDefinedBlock;      // Changed name to temporary block for cloning
 
-                                createBlockCopyWithAttribute ( transaction, dbid, originalBlockID );
+                                UpdateBlockReferenceDefinition ( transaction, dbid, originalBlockID );
                             }
                             // The source transaction is committed even when nothing was created,
                             // so the temporary objects added to the other drawing are kept.
@@ -128,7 +128,7 @@ namespace TELBEZO.CIM.DataWizard
         {
             ObjectId newBlockId;
 
-            ObjectId objectId = objectInfo.GetObjectId ( textDatabase );
+            ObjectId objectId = objectInfo.GetObjectIdForDatabase ( textDatabase );
 
             using ( DBObject dbo = transaction.GetObject ( objectId, OpenMode.ForRead ) )
             {
@@ -136,11 +136,11 @@ namespace TELBEZO.CIM.DataWizard
                 switch ( dbo )
                 {
                     case CogoPoint cPoint:
-                        newBlockId = createCPTBlockObjects ( transaction, textDatabase, objectInfo, cPoint, dataSettings );
+                        newBlockId = BuildCivilPointStyle ( transaction, textDatabase, objectInfo, cPoint, dataSettings );
                         break;
                     case MLeader mlead:
                         var mleaderScale = getMLeaderScale ( dataSettings, mlead );
-                        newBlockId = createBlockfromExistingBlock ( transaction, textDatabase, objectInfo, mlead.BlockContentId, mleaderScale );
+                        newBlockId = AddAttributeDefinition ( transaction, textDatabase, objectInfo, mlead.BlockContentId, mleaderScale );
                         break;
                     case BlockReference blk:
                         var b_scale = getMLeaderScale ( dataSettings, blk );
@@ -149,7 +149,7 @@ namespace TELBEZO.CIM.DataWizard
                         // reference scaled 2 under a 1:50 scale with a viewport factor of 1
                         // becomes 2/50 = 0.04.
                         b_scale = b_scale * blk.ScaleFactors;
-                        newBlockId = createBlockfromExistingBlock ( transaction, textDatabase, objectInfo, blk.BlockTableRecord, b_scale );
+                        newBlockId = AddAttributeDefinition ( transaction, textDatabase, objectInfo, blk.BlockTableRecord, b_scale );
                         break;
                     case Parcel prcl:
                         newBlockId = createParcelBlockObjects ( transaction, textDatabase, dataSettings, prcl );
@@ -188,37 +188,37 @@ namespace TELBEZO.CIM.DataWizard
                     BlockTable blockTable = textDatabase.BlockTableId.GetObject ( OpenMode.ForWrite ) as BlockTable;
                     try
                     {
-                        using ( var originalBlockRecord = CreateBlockInDatabase ( transaction, textDatabase, OpenMode.ForWrite ) )     // Source Block
+                        using ( var originalBlockRecord = GetModelSpace ( transaction, textDatabase, OpenMode.ForWrite ) )     // Source Block
                         {
                             using ( BlockTableRecord parcelSolidBlockRecord = new BlockTableRecord () )
                             {
-                                parcelSolidBlockRecord.Name = getBlockName ();
+                                parcelSolidBlockRecord.Name = GetUniqueBlockName ();
                                 blockTable.Add ( parcelSolidBlockRecord );
                                 transaction.AddNewlyCreatedDBObject ( parcelSolidBlockRecord, true );
 
                                 // Viewport Scale
                                 double viewPortScale = 1;
-                                using (var xref = dataSettings.SourceSettings.GetViewportFromXref(transaction, textDatabase))
+                                using (var xref = dataSettings.SourceSettings.GetViewport(transaction, textDatabase))
                                     viewPortScale = xref?.CustomScale ?? 1;         // Modify hatch scale to match viewport scale
 
                                 // Different creation methods used depending on the hatchtype required
                                 switch ( fillstyle.HatchType )
                                 {
                                     case HatchType.CustomDefined:
-                                        createBoundaryHatch ( transaction, parcelSolidBlockRecord, dataSettings, displayStyle.Layer, fillstyle.Pattern,
+                                        AddHatchSample ( transaction, parcelSolidBlockRecord, dataSettings, displayStyle.Layer, fillstyle.Pattern,
                                             HatchPatternType.CustomDefined, HatchStyle.Normal, fillstyle.ScaleFactor * viewPortScale, fillstyle.Angle );
                                         break;
                                     case HatchType.PreDefined:
-                                        createBoundaryHatch ( transaction, parcelSolidBlockRecord, dataSettings, displayStyle.Layer, fillstyle.Pattern,
+                                        AddHatchSample ( transaction, parcelSolidBlockRecord, dataSettings, displayStyle.Layer, fillstyle.Pattern,
                                             HatchPatternType.PreDefined, HatchStyle.Normal, fillstyle.ScaleFactor * viewPortScale, fillstyle.Angle );
                                         break;
                                     case HatchType.Solid:
                                         // A solid fill has no pattern scale or angle to carry
                                         // over, so fixed values are passed in.
-                                        createBoundaryHatch ( transaction, parcelSolidBlockRecord, dataSettings, displayStyle.Layer, "SOLID", HatchPatternType.PreDefined, HatchStyle.Normal, 1, 1 );
+                                        AddHatchSample ( transaction, parcelSolidBlockRecord, dataSettings, displayStyle.Layer, "SOLID", HatchPatternType.PreDefined, HatchStyle.Normal, 1, 1 );
                                         break;
                                     case HatchType.UserDefined:
-                                        createBoundaryHatch ( transaction, parcelSolidBlockRecord, dataSettings, displayStyle.Layer, "ANSI31",
+                                        AddHatchSample ( transaction, parcelSolidBlockRecord, dataSettings, displayStyle.Layer, "ANSI31",
                                             HatchPatternType.UserDefined, HatchStyle.Normal, fillstyle.Spacing * viewPortScale, fillstyle.Angle );
                                         if ( fillstyle.IsDoubleHatch )
                                         {
@@ -229,7 +229,7 @@ namespace TELBEZO.CIM.DataWizard
                                                 // degrees. The style angle is in radians, so 90 *
                                                 // PI/180 is added, and an angle of 0.5 rad becomes
                                                 // about 2.07 rad.
-                                                createBoundaryHatch ( transaction, parcelSolidBlockRecord, dataSettings, displayStyle.Layer, "ANSI31", HatchPatternType.UserDefined,
+                                                AddHatchSample ( transaction, parcelSolidBlockRecord, dataSettings, displayStyle.Layer, "ANSI31", HatchPatternType.UserDefined,
                                                     HatchStyle.Normal, fillstyle.Spacing * viewPortScale, fillstyle.Angle + ( 90 * degToRad ) );
                                             }
                                         }
@@ -261,7 +261,7 @@ namespace TELBEZO.CIM.DataWizard
                                 // world coordinates inside the block.
                                 using ( BlockReference br = new BlockReference ( Point3d.Origin, parcelSolidBlockRecord.Id ) )
                                 {
-                                    addToModelSpace ( transaction, originalBlockRecord, br );
+                                    AddNewEntityToContainer ( transaction, originalBlockRecord, br );
                                     newBlockId = br.Id;
                                 }
                             }
@@ -295,7 +295,7 @@ namespace TELBEZO.CIM.DataWizard
             string defaultScale = blockScaleCollection.Cast<AnnotationScale> ().First ( annoScale => annoScale.Scale.Equals ( 1 ) ).Name;
 
             Transaction tr = document.Database.TransactionManager.TopTransaction;
-            var layout = dataSettings.SourceSettings.GetViewportFromXref(tr, document.Database);
+            var layout = dataSettings.SourceSettings.GetViewport(tr, document.Database);
             if (layout != null)
             {
                 using (layout)
@@ -331,11 +331,11 @@ namespace TELBEZO.CIM.DataWizard
         {
             ObjectId dynamicBlockID;
             ObjectId geometryBlockID = createGeometryBlockRecord ( transaction, textDatabase, objectInfo, dbo, dataSettings );
-            using ( BlockTableRecord originalBlockRecord = CreateBlockInDatabase ( transaction, textDatabase, OpenMode.ForWrite ) )     // Source Block
+            using ( BlockTableRecord originalBlockRecord = GetModelSpace ( transaction, textDatabase, OpenMode.ForWrite ) )     // Source Block
             {
                 using ( BlockReference bref = new BlockReference ( Point3d.Origin, geometryBlockID ) )
                 {
-                    addToModelSpace ( transaction, originalBlockRecord, bref );
+                    AddNewEntityToContainer ( transaction, originalBlockRecord, bref );
                     dynamicBlockID = bref.Id;
                 }
             }
@@ -347,7 +347,7 @@ namespace TELBEZO.CIM.DataWizard
             ObjectId geometryBlockID;
             using ( BlockTableRecord geometryBlockRecord = new BlockTableRecord () )
             {
-                geometryBlockRecord.Name = getBlockName ();
+                geometryBlockRecord.Name = GetUniqueBlockName ();
                 BlockTable blockTable = textDatabase.BlockTableId.GetObject ( OpenMode.ForWrite ) as BlockTable;
                 try
                 {
@@ -364,9 +364,9 @@ namespace TELBEZO.CIM.DataWizard
 
                 // Different create block geometry methods used depending on the DB Object geometry available
                 if ( dbo is Hatch || dbo is Parcel )
-                    createbHatchDbObject ( transaction, objectInfo, geometryBlockRecord, dataSettings );
+                    AddHatchSample ( transaction, objectInfo, geometryBlockRecord, dataSettings );
                 else
-                    createBlockDbObjects ( transaction, objectInfo, geometryBlockRecord, dataSettings );
+                    AddLineSample ( transaction, objectInfo, geometryBlockRecord, dataSettings );
             }
             return geometryBlockID;
         }
@@ -388,27 +388,27 @@ namespace TELBEZO.CIM.DataWizard
             // finally open the definitions again rather than reusing them.
             var attrDefs = from ObjectId defId in mleaderBlock where defId.ObjectClass == attrDefClass select defId.GetObject(OpenMode.ForRead) as AttributeDefinition;
 
-            var propData = objectInfo.propertyData.Where ( data => !string.IsNullOrEmpty ( data.Value ) );
+            var propData = objectInfo.DataProperties.Where ( data => !string.IsNullOrEmpty ( data.GetString() ) );
 
             try
             {
                 using (var blockTable = textDatabase.BlockTableId.GetObject(OpenMode.ForWrite) as BlockTable)
-                using ( BlockTableRecord originalBlockRecord = CreateBlockInDatabase ( transaction, textDatabase, OpenMode.ForWrite ) )     // Source Block
+                using ( BlockTableRecord originalBlockRecord = GetModelSpace ( transaction, textDatabase, OpenMode.ForWrite ) )     // Source Block
                 using ( BlockReference originalBlockReference = new BlockReference ( Point3d.Origin, mleaderBlock.Id ) )
                 using (BlockTableRecord transferAttrRecord = new BlockTableRecord())
                 {
-                    transferAttrRecord.Name = getBlockName();
+                    transferAttrRecord.Name = GetUniqueBlockName();
                     blockTable.Add(transferAttrRecord);
                     transaction.AddNewlyCreatedDBObject(transferAttrRecord, true);
 
-                    addToModelSpace(transaction, transferAttrRecord, originalBlockReference);
+                    AddNewEntityToContainer(transaction, transferAttrRecord, originalBlockReference);
 
-                    createProductDataCoordinates ( objectInfo, originalBlockReference, null );
+                    DuplicateVisibilityEqualsZeroForBlockReference ( objectInfo, originalBlockReference, null );
 
                     // Add back the attributes
                     foreach (PropertyData attrData in propData)
                     {
-                        var attribute = attrDefs.FirstOrDefault(def => def.Tag == attrData.Key);
+                        var attribute = attrDefs.FirstOrDefault(def => def.Tag == attrData.Name);
                         if(attribute != null)
                         {
                             using (var attrReference = new AttributeReference())
@@ -417,7 +417,7 @@ namespace TELBEZO.CIM.DataWizard
                                 // through the reference's transform, so it has to be called before
                                 // the text and tag are set.
                                 attrReference.SetAttributeFromBlock(attribute, originalBlockReference.BlockTransform);
-                                attrReference.TextString = attrData.getFormattedValue();
+                                attrReference.TextString = attrData.GetString();
                                 attrReference.Tag = attribute.Tag;
                                 originalBlockReference.AttributeCollection.AppendAttribute(attrReference);
 
@@ -430,7 +430,7 @@ namespace TELBEZO.CIM.DataWizard
 
                     using ( BlockReference br = new BlockReference ( Point3d.Origin, transferAttrRecord.Id ) )
                     {
-                        addToModelSpace ( transaction, originalBlockRecord, br );
+                        AddNewEntityToContainer ( transaction, originalBlockRecord, br );
                         dynamicBlockID = br.Id;
                     }
                 }

@@ -17,7 +17,7 @@ namespace TELBEZO.CIM.DataWizard
     /// references from model space.
     /// </summary>
     [Serializable]
-    public class DataWizardSourcesSettings
+    public partial class DataWizardSourcesSettings
     {
         [DebuggerHidden()]
         public DataWizardSourcesSettings()

@@ -18,19 +18,19 @@ namespace TELBEZO.CIM.DataWizard
         internal static void ExportData(DataWizardSettings dataWizardSettings, Point3d point)
         {
             ProgressEventArgs progressEventArgs = new ProgressEventArgs(true, false);
-            CalculateTableSize(dataWizardSettings, out int totalRows, out int totalColumns, false);
+            RowsAndColumns(dataWizardSettings, out int totalRows, out int totalColumns, false);
             // The product is 0 when either dimension is 0, so a table or sheet with no rows or no
             // columns is reported instead of being created.
             if ((totalRows * totalColumns) > 0)
             {
                 if (dataWizardSettings.ExportTable)
                 {
-                    ExportProgress(progressEventArgs, Strings.PreparingTable, Strings.ExportData, -1);
+                    OnProgressEvent(progressEventArgs, Strings.PreparingTable, Strings.ExportData, -1);
                     CreateAcadTable(dataWizardSettings, point);
                 }
                 if (dataWizardSettings.ExportSpreadsheet)
                 {
-                    ExportProgress(progressEventArgs, Strings.PreparingSpreadsheet, Strings.ExportData, -1);
+                    OnProgressEvent(progressEventArgs, Strings.PreparingSpreadsheet, Strings.ExportData, -1);
                     // The file is opened only after it has been saved successfully, so a failed
                     // save never launches a stale or missing file.
                     if (WriteToSpreadsheet(dataWizardSettings))
@@ -39,13 +39,13 @@ namespace TELBEZO.CIM.DataWizard
             }
             else
             {
-                Common.ReportResultsMessage(Strings.NothingToExport, true);
+                Common.ShowMessage(Strings.NothingToExport, true);
             }
         }
 
         internal static void CreateAcadTable(DataWizardSettings dataWizardSettings, Point3d point)
         {
-            Document curDoc = GetActiveDocument();
+            Document curDoc = CurrentDocument;
             using (curDoc.LockDocument())
             {
                 ObjectId tableId;
@@ -55,7 +55,7 @@ namespace TELBEZO.CIM.DataWizard
                     {
                         using (Table table = new Table())
                         {
-                            CalculateTableSize(dataWizardSettings, out int totalRows, out int totalColumns, false);
+                            RowsAndColumns(dataWizardSettings, out int totalRows, out int totalColumns, false);
                             table.TableStyle = GetTableStyles()[dataWizardSettings.TableStyle];
                             // Inserting after an existing column and row, then deleting at index
                             // totalColumns and totalRows below, leaves exactly totalColumns by
@@ -68,11 +68,11 @@ namespace TELBEZO.CIM.DataWizard
                             table.DeleteRows(totalRows, 1);
 
                             //Populate table content.
-                            PopulateContent(tr, btr, table);
+                            AddNewEntityToContainer(tr, btr, table);
                             // The layout is applied before the table Id is read. PopulateContent
                             // is passed the block record, so the table is expected to be in the
                             // database by that point.
-                            LayoutAcadTable(tr, dataWizardSettings, point, table, true);
+                            UpdateTable(tr, dataWizardSettings, point, table, true);
 
                             using (LayerTableRecord current = tr.GetObject(curDoc.Database.Clayer, OpenMode.ForRead) as LayerTableRecord)
                                 table.Layer = current.Name;
@@ -92,14 +92,14 @@ namespace TELBEZO.CIM.DataWizard
         {
             BackgroundDraw(tableId, dataWizardSettings);
 
-            Document doc = GetActiveDocument();
+            Document doc = CurrentDocument;
             doc.Editor.UpdateScreen();
             doc.Editor.Regen();
         }
 
         private static void FitAndAlignColumnContents(ObjectId tableId)
         {
-            using (Transaction tr = GetActiveDocument().TransactionManager.StartTransaction())
+            using (Transaction tr = CurrentDocument.TransactionManager.StartTransaction())
             using (Table table = tr.GetObject(tableId, OpenMode.ForWrite) as Table)
             {
                 foreach (Cell cell in table.Cells.Select(cr => table.Cells[cr.Row, cr.Column]))
@@ -146,14 +146,14 @@ namespace TELBEZO.CIM.DataWizard
                     workbook.SaveAs(dataWizardSettings.SpreadsheetFilePath, SpreadsheetGear.FileFormat.OpenXMLWorkbook);
                     success = true;
                 }
-                catch (Exception ex)
+                catch (System.Exception ex)
                 {
                     MessageBox.Show(ex.Message, Strings.ExportToSpreadsheetFailureMessage, MessageBoxButton.OK, MessageBoxImage.Error);
                 }
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
-                Common.HandleException(ex, Strings.ExportToSpreadsheetErrorMessage, null);
+                Common.ShowException(ex, Strings.ExportToSpreadsheetErrorMessage, null);
             }
             finally
             {
@@ -166,18 +166,18 @@ namespace TELBEZO.CIM.DataWizard
 
         internal static void RedrawAcadTable(DataWizardSettings dataWizardSettings, ObjectId tableId)
         {
-            CalculateTableSize(dataWizardSettings, out int totalRows, out int totalColumns, false);
-            using (GetActiveDocument().LockDocument())
+            RowsAndColumns(dataWizardSettings, out int totalRows, out int totalColumns, false);
+            using (CurrentDocument.LockDocument())
             {
                 bool success = false;
-                using (Transaction tr = GetActiveDocument().TransactionManager.StartTransaction())
+                using (Transaction tr = CurrentDocument.TransactionManager.StartTransaction())
                 {
                     // Page-number sources must be re-resolved before redrawing. If that fails, the
                     // table is left as it was and the transaction commits with no changes.
-                    if (dataWizardSettings.SourceSettings.RequiresPageNumber() && !dataWizardSettings.SourceSettings.GetTableAndSourceInfo(tr, GetActiveDocument().Database))
-                        Common.ReportResultsMessage(Strings.NoSourceChange, true);
+                    if (dataWizardSettings.SourceSettings.RequiresPageNumber() && !dataWizardSettings.SourceSettings.GetTableAndSourceInfo(tr, CurrentDocument.Database))
+                        Common.ShowMessage(Strings.NoSourceChange, true);
                     else if ((totalRows * totalColumns) == 0)
-                        Common.ReportResultsMessage(Strings.NothingToExport, true);
+                        Common.ShowMessage(Strings.NothingToExport, true);
                     else
                     {
                         using (Table acadTable = tr.GetObject(tableId, OpenMode.ForWrite) as Table)
@@ -185,7 +185,7 @@ namespace TELBEZO.CIM.DataWizard
                             acadTable.TableStyle = GetTableStyles()[dataWizardSettings.TableStyle];
                             // The table keeps its current position and is laid out again, with
                             // false in place of the true used when it is first created.
-                            LayoutAcadTable(tr, dataWizardSettings, acadTable.Position, acadTable, false);
+                            UpdateTable(tr, dataWizardSettings, acadTable.Position, acadTable, false);
                             success = true;
                         }
                     }
@@ -200,7 +200,7 @@ namespace TELBEZO.CIM.DataWizard
 
         private static void BackgroundDraw(ObjectId tableId, DataWizardSettings dataWizardSettings)
         {
-            using (Transaction tr = GetActiveDocument().TransactionManager.StartTransaction())
+            using (Transaction tr = CurrentDocument.TransactionManager.StartTransaction())
             using (Table table = tr.GetObject(tableId, OpenMode.ForWrite) as Table)
             {
                 foreach (Column column in table.Columns)
@@ -208,7 +208,7 @@ namespace TELBEZO.CIM.DataWizard
                     // Each column starts at the tabular label width, so a column only grows to fit
                     // its text and never shrinks below that width. An empty column keeps exactly
                     // this width.
-                    double maxTextWidth = dataWizardSettings.TabularLabelWidth();
+                    double maxTextWidth = dataWizardSettings.ColumnWidth_Double;
                     foreach (Cell cell in column.Select(cr => table.Cells[cr.Row, cr.Column]).Where(cl => cl.Value != null))
                     {
                         string text = cell.TextString;
@@ -237,7 +237,7 @@ namespace TELBEZO.CIM.DataWizard
                     column.Width = maxTextWidth;
                 }
                 foreach (Row row in table.Rows)
-                    row.Height = dataWizardSettings.TabularRowHeight();
+                    row.Height = dataWizardSettings.SymbolHeight_Double;
                 tr.Commit();
             }
         }
@@ -245,7 +245,7 @@ namespace TELBEZO.CIM.DataWizard
         private static void PopulateSpreadsheet(DataWizardSettings dataWizardSettings, SpreadsheetGear.IWorksheet workSheet)
         {
             ProgressEventArgs progressEventArgs = new ProgressEventArgs(true, false);
-            CalculateTableSize(dataWizardSettings, out int totalRows, out int totalColumns, true);
+            RowsAndColumns(dataWizardSettings, out int totalRows, out int totalColumns, true);
             // The spacer column is left out of the spreadsheet. columnCount is reduced here so it
             // stays equal to columns.Count.
             int columnCount = totalColumns;
@@ -272,7 +272,7 @@ namespace TELBEZO.CIM.DataWizard
 
             int rowIndex = 0;
             bool firstGroup = true;
-            foreach (ObjectTypeFilter filter in dataWizardSettings.ObjectTypeFilters.Where(f => f.IsSelected))
+            foreach (ObjectTypeFilter filter in dataWizardSettings.ObjectTypeFilters.Where(f => f.WillShow))
             {
                 List<DBObjectInfoGroup> groups = filter.DisplayedObjectInfoGroups.ToList();
                 if (groups.Count > 0)
@@ -281,7 +281,7 @@ namespace TELBEZO.CIM.DataWizard
                     {
                         if (!dataWizardSettings.MinimizeColumns)
                             workSheet.Cells[rowIndex, 0, rowIndex, columnCount - 1].Merge();
-                        workSheet.Cells[rowIndex, 0].Value = filter.Name.ApplyCapitalization(dataWizardSettings.Capitalization);
+                        workSheet.Cells[rowIndex, 0].Value = filter.Name.ToCapitalizedCase(dataWizardSettings.Capitalization);
                         workSheet.Cells[rowIndex, 0].Font.Bold = true;
                         workSheet.Cells[rowIndex, 0].HorizontalAlignment = SpreadsheetGear.HAlign.Center;
                         workSheet.Cells[rowIndex, 0].Font.Size = workSheet.Cells[rowIndex, 0].Font.Size + 2;
@@ -296,7 +296,7 @@ namespace TELBEZO.CIM.DataWizard
                     {
                         for (int i = 0; i < columnCount; i++)
                         {
-                            workSheet.Cells[rowIndex, i].Value = columns[i].ApplyCapitalization(dataWizardSettings.Capitalization);
+                            workSheet.Cells[rowIndex, i].Value = columns[i].ToCapitalizedCase(dataWizardSettings.Capitalization);
                             workSheet.Cells[rowIndex, i].Font.Bold = true;
                         }
                         rowIndex++;
@@ -315,18 +315,18 @@ namespace TELBEZO.CIM.DataWizard
                                 string columnName = columns[i];
                                 string value = string.Empty;
                                 if (string.Equals(columnName, Strings.ObjectsColumn))
-                                    value = group.Name.ApplyCapitalization(dataWizardSettings.Capitalization);
+                                    value = group.Name.ToCapitalizedCase(dataWizardSettings.Capitalization);
                                 else if (string.Equals(columnName, Strings.SpacerColumn))
                                     value = null;
                                 else
-                                    value = group.GetPropertyValue(columnName, PropertyDataType.Any).ApplyCapitalization(dataWizardSettings.Capitalization);
+                                    value = group.GetDisplayedStringProperty(columnName, PropertyDataType.Any).ToCapitalizedCase(dataWizardSettings.Capitalization);
                                 workSheet.Cells[rowIndex, i].Value = value;
                                 hasValues[i] = hasValues[i] || !string.IsNullOrWhiteSpace(value);
                             }
                             rowIndex++;
                             // The percentage is computed with integer division. For example,
                             // rowIndex 3 of totalRows 8 reports 37.
-                            ExportProgress(progressEventArgs, Strings.WritingSpreadsheet, Strings.ExportToSpreadsheet, rowIndex * 100 / totalRows);
+                            OnProgressEvent(progressEventArgs, Strings.WritingSpreadsheet, Strings.ExportToSpreadsheet, rowIndex * 100 / totalRows);
 
                             if (filter.DisplayStatus.HasFlag(ObjectDisplayStatus.Objects))
                             {
@@ -334,7 +334,7 @@ namespace TELBEZO.CIM.DataWizard
                                 {
                                     PopulateSpreadsheetRow(dataWizardSettings, workSheet, columnCount, columns, rowIndex, hasValues, objectInfo);
                                     rowIndex++;
-                                    ExportProgress(progressEventArgs, Strings.WritingSpreadsheet, Strings.ExportToSpreadsheet, rowIndex * 100 / totalRows);
+                                    OnProgressEvent(progressEventArgs, Strings.WritingSpreadsheet, Strings.ExportToSpreadsheet, rowIndex * 100 / totalRows);
                                 }
                             }
                         }
@@ -345,7 +345,7 @@ namespace TELBEZO.CIM.DataWizard
                         {
                             PopulateSpreadsheetRow(dataWizardSettings, workSheet, columnCount, columns, rowIndex, hasValues, objectInfo);
                             rowIndex++;
-                            ExportProgress(progressEventArgs, Strings.WritingSpreadsheet, Strings.ExportToSpreadsheet, rowIndex * 100 / totalRows);
+                            OnProgressEvent(progressEventArgs, Strings.WritingSpreadsheet, Strings.ExportToSpreadsheet, rowIndex * 100 / totalRows);
                         }
                     }
 
@@ -364,7 +364,7 @@ namespace TELBEZO.CIM.DataWizard
                     }
                     firstGroup = false;
                 }
-                ExportProgress(progressEventArgs, Strings.WritingSpreadsheet, Strings.ExportToSpreadsheet, rowIndex * 100 / totalRows);
+                OnProgressEvent(progressEventArgs, Strings.WritingSpreadsheet, Strings.ExportToSpreadsheet, rowIndex * 100 / totalRows);
             }
 
             for (int i = 0; i < columnCount; i++)
@@ -378,11 +378,11 @@ namespace TELBEZO.CIM.DataWizard
                 string columnName = columns[i];
                 string value;
                 if (string.Equals(columnName, Strings.ObjectsColumn))
-                    value = objectInfo.Name.ApplyCapitalization(dataWizardSettings.Capitalization);
+                    value = objectInfo.Name.ToCapitalizedCase(dataWizardSettings.Capitalization);
                 else if (string.Equals(columnName, Strings.SpacerColumn))
                     value = null;
                 else
-                    value = objectInfo.GetPropertyValue(columnName, PropertyDataType.Any).ApplyCapitalization(dataWizardSettings.Capitalization);
+                    value = objectInfo.GetAdditionalProperty(columnName, PropertyDataType.Any).ToCapitalizedCase(dataWizardSettings.Capitalization);
                 workSheet.Cells[rowIndex, i].Value = value;
                 // Whitespace-only values do not count as content, so a column holding only spaces
                 // can be removed when columns are minimized.

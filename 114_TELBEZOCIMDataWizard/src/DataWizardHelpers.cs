@@ -70,7 +70,7 @@ namespace TELBEZO.CIM.DataWizard
                     }
 
                     // First, ensure that everything is regenerated
-                    JOFGJDPJKEKAAFNONGAGJFKGIKEJECHPBBCC().Editor.Regen();
+                    CurrentDocument.Editor.Regen();
 
 
                     #region Reset table content and cell styles for update
@@ -101,7 +101,7 @@ namespace TELBEZO.CIM.DataWizard
                     }
 
                     // The updates needs to be stored before updating any blocks
-                    JOFGJDPJKEKAAFNONGAGJFKGIKEJECHPBBCC().Editor.UpdateScreen();
+                    CurrentDocument.Editor.UpdateScreen();
 
                     #endregion
 
@@ -111,12 +111,12 @@ namespace TELBEZO.CIM.DataWizard
 
                     // The block table is read through the new transaction `tr`, so the blocks
                     // found here reflect the cleared table.
-                    using (BlockTable blockTable = tr.GetObject(JOFGJDPJKEKAAFNONGAGJFKGIKEJECHPBBCC().Database.BlockTableId, OpenMode.ForRead) as BlockTable)
+                    using (BlockTable blockTable = tr.GetObject(CurrentDocument.Database.BlockTableId, OpenMode.ForRead) as BlockTable)
                     {
                         // Collect the blocks that refer to this table, or to an object that no longer exists or is erased
                         foreach (ObjectId blockId in blockTable)
                         {
-                            long cellstyleHandle = FIKACHKICILCFMKKGNBBFLOMHICMKHKKGKLO(tr, blockId);
+                            long cellstyleHandle = GetLinkedHandle(tr, blockId);
 
                             // Zero is the value of a null handle, so it means the block carries no
                             // back-reference and is never collected for removal.
@@ -128,7 +128,7 @@ namespace TELBEZO.CIM.DataWizard
                                 // handle no longer resolves in the database, or resolves to an
                                 // erased object.
                                 if (dwTable.Id.Handle.Value == cellstyleHandle ||
-                                (!JOFGJDPJKEKAAFNONGAGJFKGIKEJECHPBBCC().Database.TryGetObjectId(new Handle(cellstyleHandle), out cellstyleId) ||
+                                (!CurrentDocument.Database.TryGetObjectId(new Handle(cellstyleHandle), out cellstyleId) ||
                                 (cellstyleId.IsValid && cellstyleId.IsEffectivelyErased)))
                                 {
                                     blocksToRemove.Add(blockId);
@@ -150,7 +150,7 @@ namespace TELBEZO.CIM.DataWizard
                         dwTable.MergeCells(legendRow);
 
                         var legendTitleCell = dwTable.Cells[y, 0];
-                        legendTitleCell.Value = settings.LegendTitle?.LDBFOHLGPDJJCOHAEOEIKKFIDGFBJIJMIHDO(settings.Capitalization) ?? "";
+                        legendTitleCell.Value = settings.LegendTitle?.ToCapitalizedCase(settings.Capitalization) ?? "";
                         legendTitleCell.Style = "Title";
                         ++y;
                     }
@@ -186,7 +186,7 @@ namespace TELBEZO.CIM.DataWizard
                                 // table width.
                                 var mainTitleCellRange = CellRange.Create(dwTable, y, 0, y, columns - 1);
                                 dwTable.MergeCells(mainTitleCellRange);
-                                dwTable.Cells[y, 0].Value = objectInfoFilter.Name.LDBFOHLGPDJJCOHAEOEIKKFIDGFBJIJMIHDO(settings.Capitalization);
+                                dwTable.Cells[y, 0].Value = objectInfoFilter.Name.ToCapitalizedCase(settings.Capitalization);
                                 dwTable.Rows[y].Style = "Title";
                                 ++y;
                             }
@@ -194,7 +194,7 @@ namespace TELBEZO.CIM.DataWizard
                             {
                                 for (int x = 0; x < columns; ++x)
                                 {
-                                    dwTable.Cells[y, x].Value = displayColumns[x].LDBFOHLGPDJJCOHAEOEIKKFIDGFBJIJMIHDO(settings.Capitalization);
+                                    dwTable.Cells[y, x].Value = displayColumns[x].ToCapitalizedCase(settings.Capitalization);
                                 }
                                 dwTable.Rows[y].Style = "Header";
                                 ++y;
@@ -219,7 +219,7 @@ namespace TELBEZO.CIM.DataWizard
 
                                         if (string.Equals(displayColumn, "Objects"))
                                         {
-                                            cell.Value = objectInfoGroup.Name.LDBFOHLGPDJJCOHAEOEIKKFIDGFBJIJMIHDO(settings.Capitalization);
+                                            cell.Value = objectInfoGroup.Name.ToCapitalizedCase(settings.Capitalization);
                                         }
                                         else if (string.Equals(displayColumn, "Symbols"))
                                         {
@@ -238,7 +238,7 @@ namespace TELBEZO.CIM.DataWizard
                                                 cell.Contents[0].IsAutoScale = false;
                                                 if (objectInfoFilter.LOHEEEKLOLIBAOPDHKPMGFCNOPLCNMEGPKEB())
                                                 {
-                                                    cell.Contents[0].Scale = settings.MBMOFCDGBGCONENNJODFAPKOIBOAECLGBGNF();
+                                                    cell.Contents[0].Scale = settings.SymbolScale_Double;
                                                 }
                                             }
                                             else
@@ -251,12 +251,12 @@ namespace TELBEZO.CIM.DataWizard
                                             if (isDrawingObject)
                                             {
                                                 // Yey, reset height
-                                                groupsWorksheetRow.Height = settings.KFNGBGLPMMANHHKKDAOKHNGCPGIKFDHNFCEN();
+                                                groupsWorksheetRow.Height = settings.SymbolHeight_Double;
                                             }
                                         }
                                         else
                                         {
-                                            cell.Value = objectInfoGroup.MPFJHCOCMBLFCIKPAPKDMDCGIHCAGEHBBIBI(displayColumn, PropertyDataType.Any).LDBFOHLGPDJJCOHAEOEIKKFIDGFBJIJMIHDO(settings.Capitalization);
+                                            cell.Value = objectInfoGroup.GetDisplayedStringProperty(displayColumn, PropertyDataType.Any).ToCapitalizedCase(settings.Capitalization);
                                         }
                                     }
                                     ++y;
@@ -264,7 +264,7 @@ namespace TELBEZO.CIM.DataWizard
                                     // row. Example: 15 rows written out of 60 reports 25. If rows
                                     // is zero, the loops never run, so this division is not
                                     // reached.
-                                    MGFNEIFIOEGOPNNADDCDMAPINCJHMDEFNAIB(progressEventArgs, "Updating DataWizard table", "", (y * 100) / rows);
+                                    OnProgressEvent(progressEventArgs, "Updating DataWizard table", "", (y * 100) / rows);
 
                                     if (objectInfoFilter.DisplayStatus.HasFlag(ObjectDisplayStatus.Objects))
                                     {
@@ -273,7 +273,7 @@ namespace TELBEZO.CIM.DataWizard
                                             UpdateObjectInfoRow(tr, settings, dwTable, isDrawingObject,
                                                             xRefDatabases, displayColumns, xRefIds, y, objectInfoFilter, objectInfo);
                                             ++y;
-                                            MGFNEIFIOEGOPNNADDCDMAPINCJHMDEFNAIB(progressEventArgs, "Updating DataWizard table", "", (y * 100) / rows);
+                                            OnProgressEvent(progressEventArgs, "Updating DataWizard table", "", (y * 100) / rows);
                                         }
                                     }
 
@@ -286,7 +286,7 @@ namespace TELBEZO.CIM.DataWizard
                                 {
                                     UpdateObjectInfoRow(tr, settings, dwTable, isDrawingObject, xRefDatabases, displayColumns, xRefIds, y, objectInfoFilter, objectInfo);
                                     ++y;
-                                    MGFNEIFIOEGOPNNADDCDMAPINCJHMDEFNAIB(progressEventArgs, "Updating DataWizard table", "", (y * 100) / rows);
+                                    OnProgressEvent(progressEventArgs, "Updating DataWizard table", "", (y * 100) / rows);
                                 }
                             }
                             // The header flag is cleared only after a filter actually produced
@@ -295,7 +295,7 @@ namespace TELBEZO.CIM.DataWizard
                         }
                         // Update the progress bar
 
-                        MGFNEIFIOEGOPNNADDCDMAPINCJHMDEFNAIB(progressEventArgs, "Updating DataWizard table", "", (y * 100) / rows);
+                        OnProgressEvent(progressEventArgs, "Updating DataWizard table", "", (y * 100) / rows);
                     }
                     // Ensures that the table is at the origin
                     dwTable.Position = origin;
@@ -327,7 +327,7 @@ namespace TELBEZO.CIM.DataWizard
                             EraseBlockTableRecord(transaction, blockTableRecord);
                         }
                     }
-                    JOFGJDPJKEKAAFNONGAGJFKGIKEJECHPBBCC().Editor.Regen();
+                    CurrentDocument.Editor.Regen();
                 }
             }
 
@@ -342,7 +342,7 @@ namespace TELBEZO.CIM.DataWizard
 
             // This runs after the external databases are closed and the outer blocks are erased,
             // with the table id and the same settings.
-            JBOJOOJBBLOPCNOJIMHBNCGOLKJEDLJOJHHB(transaction, dwTable.Id, settings);
+            SaveSettings(transaction, dwTable.Id, settings);
         }
 
 
@@ -412,13 +412,13 @@ namespace TELBEZO.CIM.DataWizard
 
                 if (string.Equals(displayColumn, "Objects"))
                 {
-                    cell.Value = objectInfo.Name.LDBFOHLGPDJJCOHAEOEIKKFIDGFBJIJMIHDO(settings.Capitalization);
+                    cell.Value = objectInfo.Name.ToCapitalizedCase(settings.Capitalization);
                 }
                 else if (string.Equals(displayColumn, "Symbols"))
                 {
                     // Unlike the group path, a found id is recorded before the cell is assigned,
                     // but both paths record every non-null id.
-                    var blockRecordId = HEADCHCFNMPFICKPAEJGIAGLEOGBNJBKDOBD(transaction, objectInfo, dwTable.Id.Handle.Value, xRefDatabases, settings);
+                    var blockRecordId = CreateDynamicBlock(transaction, objectInfo, dwTable.Id.Handle.Value, xRefDatabases, settings);
                     if (!blockRecordId.IsNull)
                         xRefIds.Add(blockRecordId);
 
@@ -430,17 +430,17 @@ namespace TELBEZO.CIM.DataWizard
                         cell.BlockTableRecordId = blockRecordId;
                         cell.Contents[0].IsAutoScale = false;
                         if (objectInfoFilter.LOHEEEKLOLIBAOPDHKPMGFCNOPLCNMEGPKEB())
-                            cell.Contents[0].Scale = settings.MBMOFCDGBGCONENNJODFAPKOIBOAECLGBGNF();
+                            cell.Contents[0].Scale = settings.SymbolScale_Double;
                     }
                     else
                         cell.Value = string.Empty;
 
                     if (isDrawingObject)
-                        dataCellsWorkSheetRow.Height = settings.KFNGBGLPMMANHHKKDAOKHNGCPGIKFDHNFCEN();
+                        dataCellsWorkSheetRow.Height = settings.SymbolHeight_Double;
                 }
                 else
                 {
-                    cell.Value = objectInfo.MPFJHCOCMBLFCIKPAPKDMDCGIHCAGEHBBIBI(displayColumn, PropertyDataType.Any).LDBFOHLGPDJJCOHAEOEIKKFIDGFBJIJMIHDO(settings.Capitalization);
+                    cell.Value = objectInfo.GetAdditionalProperty(displayColumn, PropertyDataType.Any).ToCapitalizedCase(settings.Capitalization);
                 }
             }
         }
@@ -537,7 +537,7 @@ namespace TELBEZO.CIM.DataWizard
                         rows += headerRowCount + objectTypeFilter.DisplayedObjectInfoGroups.Count;
 
                         if (objectTypeFilter.DisplayStatus.HasFlag(ObjectDisplayStatus.Objects))
-                            rows += objectTypeFilter.DisplayedObjectInfoGroups.Sum(groups => groups.Count());
+                            rows += objectTypeFilter.DisplayedObjectInfoGroups.Sum(groups => groups.Count);
                     }
                 }
                 else
@@ -570,8 +570,8 @@ namespace TELBEZO.CIM.DataWizard
         {
             // The group is turned into a single object info against the active database and then
             // resolved through the same symbol lookup as individual objects.
-            var infoGroupObjectInfo = infoGroup.FJABNCIKEMIOFNONBCAFDOGOMLKOLLKAMAFB(JOFGJDPJKEKAAFNONGAGJFKGIKEJECHPBBCC().Database);
-            return HEADCHCFNMPFICKPAEJGIAGLEOGBNJBKDOBD(transaction, infoGroupObjectInfo, localDatabaseHandle, xRefDatabases, settings);
+            var infoGroupObjectInfo = infoGroup.GetRepresentativeObject(CurrentDocument.Database);
+            return CreateDynamicBlock(transaction, infoGroupObjectInfo, localDatabaseHandle, xRefDatabases, settings);
         }
         #endregion
     }

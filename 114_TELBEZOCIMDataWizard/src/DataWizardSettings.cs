@@ -12,7 +12,7 @@ namespace TELBEZO.CIM.DataWizard
     /// This is a convenience class for storing data wizard settings.
     /// </summary>
     [Serializable()]
-    public class DataWizardSettings
+    public partial class DataWizardSettings
     {
         DataWizardSourcesSettings sourceSettings;
         bool excludeFrozenLayers;
@@ -422,16 +422,16 @@ namespace TELBEZO.CIM.DataWizard
         /// </summary>
         internal void InitializeSortedObjectTypes()
         {
-            List<ObjectType> supportedObjectTypes = DataWizard.GetSupportedObjecteTypes();
+            List<ObjectType> supportedObjectTypes = DataWizard.GetObjectTypes();
             // Removes every filter whose object type is no longer supported, comparing types by
             // the string from GetUnsafeString. The outer sequence is copied with ToList, so
             // removing filters inside the loop does not break it.
-            foreach (ObjectType unsafeObjectType in ObjectTypeFilters.Select(filter => filter.ObjectType).Where(ot => !supportedObjectTypes.Any(sot => sot.GetUnsafeString().Equals(ot.GetUnsafeString()))).ToList())
+            foreach (ObjectType unsafeObjectType in ObjectTypeFilters.Select(filter => filter.ObjectType).Where(ot => !supportedObjectTypes.Any(sot => sot.Name.Equals(ot.Name))).ToList())
             {
                 // A filter is matched by its Name against the type's string, so all filters with
                 // that name are removed, duplicates included. ToList takes a copy first because
                 // Remove changes the collection being searched.
-                foreach (ObjectTypeFilter unsafeOTF in ObjectTypeFilters.Where(otf => otf.Name.Equals(unsafeObjectType.GetUnsafeString())).ToList())
+                foreach (ObjectTypeFilter unsafeOTF in ObjectTypeFilters.Where(otf => otf.Name.Equals(unsafeObjectType.Name)).ToList())
                 {
                     this.ObjectTypeFilters.Remove(unsafeOTF);
                 }
@@ -449,7 +449,7 @@ namespace TELBEZO.CIM.DataWizard
                 unsupportedOTF.IsChecked = false;
             }
 
-            List<DataColumn> supportedDataColumns = DataWizard.GetSupportDataColumns();
+            List<DataColumn> supportedDataColumns = DataWizard.GetDataColumns();
             // Keeps only the columns whose Name exactly matches a supported column. string.Equals
             // is ordinal and case-sensitive, so "object" does not match "Object".
             DataColumns = DataColumns.Where(col => supportedDataColumns.Any(innerCol => innerCol.Name.Equals(col.Name))).ToList();
@@ -599,7 +599,7 @@ namespace TELBEZO.CIM.DataWizard
             foreach (ObjectTypeFilter otf in ObjectTypeFilters)
             {
                 // Every filter's columns are refreshed, whether or not sorting ran.
-                otf.UpdateDataColumns();
+                otf.SortFilterObjects();
             }
         }
         /// <summary>

@@ -49,7 +49,7 @@ namespace TELBEZO.CIM.DataWizard
             InitializeComponent();
 
             //initialize licensing controller
-            Common.InitializeApplication();
+            Common.StartAppSession();
 
             this._document = document;
             this._viewModel = new ViewModelMain() { };
@@ -73,7 +73,7 @@ namespace TELBEZO.CIM.DataWizard
             try
             {
                 // get user settings                 
-                _viewModel.InitializeProperties(DataWizard.GetDataWizardSettings(Document.Database, UserSettings.GetInstance().DataWizardSettings));
+                _viewModel.SetSettings(DataWizard.LoadSettingsFromSummaryInfo(Document.Database, UserSettings.GetInstance().DataWizardSettings));
 
                 //set the window properties like position and size
                 if (UserSettings.GetInstance().RememberLastWindowSizeAndPosition == true)
@@ -139,10 +139,10 @@ namespace TELBEZO.CIM.DataWizard
                 // The settings are written to the drawing's database before they go to the user
                 // settings, so each drawing keeps the values last used with it. Any exception here
                 // skips the user-settings save as well, because both writes share one try block.
-                DataWizard.SetDataWizardSettings(Document.Database, _viewModel.GetDataWizardSettings());
+                DataWizard.SaveSettingsToSummaryInfo(Document.Database, _viewModel.GetSettings());
 
                 //Save settings
-                UserSettings.GetInstance().DataWizardSettings = _viewModel.GetDataWizardSettings();
+                UserSettings.GetInstance().DataWizardSettings = _viewModel.GetSettings();
                 //save the window size and position
                 if (this.WindowState == System.Windows.WindowState.Normal)
                 {
@@ -168,7 +168,7 @@ namespace TELBEZO.CIM.DataWizard
         /// </summary>
         private void Help()
         {
-            UserGuideFunctions.ShowUserGuide(Common.GetProductName(), new WindowWrapper(this));
+            UserGuideFunctions.ShowUserGuide(Common.UserGuide(), new WindowWrapper(this));
         }
 
         /// <summary>
@@ -176,10 +176,10 @@ namespace TELBEZO.CIM.DataWizard
         /// </summary>
         private void About()
         {
-            string buyNowUrl = Common.GetProductData().GetBuyNowUrl();
-            string latestInstallerUrl = Common.GetProductData().GetLatestInstallerDownloadUrl();
-            AboutForm aboutForm = new AboutForm(new AboutFormData(Common.GetLocalInstallNumber(), Common.GetLocalActivationNumber(), Common.GetEmailAddress(),
-                                                                  Common.GetLicenseType(), Common.GetLicenseExpiration(), Common.GetProductName(),
+            string buyNowUrl = Common.CurrDeploymentInfo().GetBuyNowUrl();
+            string latestInstallerUrl = Common.CurrDeploymentInfo().GetLatestInstallerDownloadUrl();
+            AboutForm aboutForm = new AboutForm(new AboutFormData(Common.GetAppProcessName(), Common.AppDescription(), Common.ProductInfo(),
+                                                                  Common.AppInfo, Common.AppInformation, Common.UserGuide(),
                                                                   System.Reflection.Assembly.GetExecutingAssembly(), latestInstallerUrl, buyNowUrl,
                                                                   RequestFeaturePage, ReportBugPage) { ProductFamily = ProductFamily.DataExtraction });
             aboutForm.ShowDialog(new WindowWrapper(this));
@@ -196,7 +196,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.DisplayMessage(ex, "Error showing the options dialog.", this);
+                Common.ShowException(ex, "Error showing the options dialog.", this);
             }
         }
 
@@ -205,7 +205,7 @@ namespace TELBEZO.CIM.DataWizard
         /// </summary>
         private void ShowVideos()
         {
-            System.Diagnostics.Process.Start(AboutForm.GetVideosURL(Common.GetLocalInstallNumber()));
+            System.Diagnostics.Process.Start(AboutForm.GetVideosURL(Common.GetAppProcessName()));
         }
 
         /// <summary>
@@ -214,7 +214,7 @@ namespace TELBEZO.CIM.DataWizard
         private void SetTableStyleFromCmdLine()
         {
             //set the table style from the command line, if they did that
-            string tableStyle = DataWizard.GetTableStyleFromCmdLine(Document);
+            string tableStyle = DataWizard.GetSelectedTableStyleName(Document);
             // A blank or whitespace result means the pick at the command line was abandoned, so
             // the current table style is left unchanged.
             if (!string.IsNullOrWhiteSpace(tableStyle) == true)
@@ -246,7 +246,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.DisplayMessage(ex, "Error opening from template dialog box.", this);
+                Common.ShowException(ex, "Error opening from template dialog box.", this);
             }
         }
 
@@ -261,7 +261,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.DisplayMessage(ex, "Error opening closing the dialog box.", this);
+                Common.ShowException(ex, "Error opening closing the dialog box.", this);
             }
         }
 
@@ -277,13 +277,13 @@ namespace TELBEZO.CIM.DataWizard
                 // Common resources are released before the license requester, and the requester is
                 // set to null afterward, so a second Closed call does not dispose it twice. Errors
                 // are ignored because the window is already gone.
-                Common.ReleaseResources();
+                Common.EndAppSession();
 
                 //release any resources
-                if (this._viewModel.AppLicenseRequester != null)
+                if (this._viewModel.m_licenseManager != null)
                 {
-                    this._viewModel.AppLicenseRequester.Dispose();
-                    this._viewModel.AppLicenseRequester = null;
+                    this._viewModel.m_licenseManager.Dispose();
+                    this._viewModel.m_licenseManager = null;
                 }
 
 
@@ -324,7 +324,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.DisplayMessage(ex, "Error opening options dialog box.", this);
+                Common.ShowException(ex, "Error opening options dialog box.", this);
             }
         }
 
@@ -341,7 +341,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.DisplayMessage(ex, "Error closing the dialog box.", this);
+                Common.ShowException(ex, "Error closing the dialog box.", this);
             }
         }
 
@@ -356,7 +356,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.DisplayMessage(ex, "Error opening user guide.", this);
+                Common.ShowException(ex, "Error opening user guide.", this);
             }
         }
 
@@ -368,13 +368,13 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.DisplayMessage(ex, "Error opening videos web page.", this);
+                Common.ShowException(ex, "Error opening videos web page.", this);
             }
         }
 
         private void OnGetSupport(object a, RoutedEventArgs c)
         {
-            Common.ShowTELBEZORequestSupport(TELBEZOSupportType.Email,this);
+            Common.ContactSupportClick(TELBEZOSupportType.Email,this);
         }
 
 
@@ -386,7 +386,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch(Exception ex)
             {
-                Common.DisplayMessage(ex, "Error opening about dialog", this);
+                Common.ShowException(ex, "Error opening about dialog", this);
             }
         }
 
@@ -394,12 +394,12 @@ namespace TELBEZO.CIM.DataWizard
         {
             try
             {
-                System.Diagnostics.Process.Start(AboutForm.UpdateRequestFeatureURL(RequestFeaturePage, Common.GetLocalInstallNumber(), System.Reflection.Assembly.GetExecutingAssembly()));
+                System.Diagnostics.Process.Start(AboutForm.UpdateRequestFeatureURL(RequestFeaturePage, Common.GetAppProcessName(), System.Reflection.Assembly.GetExecutingAssembly()));
 
             }
             catch (Exception ex)
             {
-                Common.DisplayMessage(ex, "Error opening request support web page.", this);
+                Common.ShowException(ex, "Error opening request support web page.", this);
             }
         }
 
@@ -407,12 +407,12 @@ namespace TELBEZO.CIM.DataWizard
         {
             try
             {
-                System.Diagnostics.Process.Start(AboutForm.UpdateReportBugURL(ReportBugPage, Common.GetLocalInstallNumber(), Common.GetEmailAddress(), System.Reflection.Assembly.GetExecutingAssembly()));
+                System.Diagnostics.Process.Start(AboutForm.UpdateReportBugURL(ReportBugPage, Common.GetAppProcessName(), Common.ProductInfo(), System.Reflection.Assembly.GetExecutingAssembly()));
 
             }
             catch (Exception ex)
             {
-                Common.DisplayMessage(ex, "Error opening request support web page.", this);
+                Common.ShowException(ex, "Error opening request support web page.", this);
             }
         }
 
@@ -422,11 +422,11 @@ namespace TELBEZO.CIM.DataWizard
             {
                 // AppLicenseRequester is disposed and nulled only in OnFormClosed. While the
                 // window is open, a null requester ends up in the catch and the message is shown.
-                _viewModel.AppLicenseRequester.ChangeLicensing();
+                _viewModel.m_licenseManager.ChangeLicensing();
             }
             catch (Exception ex)
             {
-                Common.DisplayMessage(ex, "Error opening change licensing dialog.", this);
+                Common.ShowException(ex, "Error opening change licensing dialog.", this);
             }
         }
 
@@ -446,7 +446,7 @@ namespace TELBEZO.CIM.DataWizard
             {
                 // This only raises a flag. Whatever is running has to poll CancelRequested and
                 // stop by itself.
-                _viewModel.CancelRequested = true;
+                _viewModel._cancelling = true;
             }
             catch { }
         }
@@ -463,7 +463,7 @@ namespace TELBEZO.CIM.DataWizard
         {
             try
             {
-                string result = _viewModel.FindTemplateFile();
+                string result = _viewModel.ImportSettings();
                 // An empty result means the file dialog was cancelled, so the existing path is
                 // kept.
                 if (!string.IsNullOrEmpty(result))
@@ -473,7 +473,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.DisplayMessage(ex, "Error finding a template file.", this);
+                Common.ShowException(ex, "Error finding a template file.", this);
             }
         }
 
@@ -486,11 +486,11 @@ namespace TELBEZO.CIM.DataWizard
         {
             try
             {
-                _viewModel.UpdateSpreadsheetFile();
+                _viewModel.BrowseSpreadsheetFile();
             }
             catch (Exception ex)
             {
-                Common.DisplayMessage(ex, "Error updating spreadsheet.", this);
+                Common.ShowException(ex, "Error updating spreadsheet.", this);
             }
         }
 
@@ -509,11 +509,11 @@ namespace TELBEZO.CIM.DataWizard
             {
                 // The dialog is hidden while the command line is in use so the user can interact
                 // with the AutoCAD editor. Showing it again is left to the helper.
-                ControlsHelpers.HideWindowAndRun(this, new Action(SetTableStyleFromCmdLine));
+                ControlsHelpers.toggleAutocadAndExecute(this, new Action(SetTableStyleFromCmdLine));
             }
             catch (Exception ex)
             {
-                Common.DisplayMessage(ex, "Error selecting a table style.", this);
+                Common.ShowException(ex, "Error selecting a table style.", this);
             }
         }
 
@@ -535,7 +535,7 @@ namespace TELBEZO.CIM.DataWizard
                 // counts as selected.
                 if (string.IsNullOrWhiteSpace(this.txtTemplateFile.Text) == true)
                 {
-                    Common.DisplayMessage("Please select a template file.", true);
+                    Common.ShowMessage("Please select a template file.", true);
                     return;
                 }
 
@@ -543,7 +543,7 @@ namespace TELBEZO.CIM.DataWizard
                 {
                     // The dialog closes only when Testing reports success. On failure it stays
                     // open so the user can fix the input.
-                    if (_viewModel.Testing(this, true) == true)
+                    if (_viewModel.Export(this, true) == true)
                     {
                         this.Close();
                     }
@@ -552,12 +552,12 @@ namespace TELBEZO.CIM.DataWizard
                 {
                     // CanCreateTables being false is reported as a licensing problem, so this
                     // message assumes licensing is its only cause.
-                    Common.DisplayMessage("Licensing issue: Please check the licensing settings under the Help/Change Licensing command.", true);
+                    Common.ShowMessage("Licensing issue: Please check the licensing settings under the Help/Change Licensing command.", true);
                 }
             }
             catch (Exception ex)
             {
-                Common.DisplayMessage(ex, "Error doing extraction.", this);
+                Common.ShowException(ex, "Error doing extraction.", this);
             }
         }
 
@@ -574,7 +574,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.DisplayMessage(ex, "Error closing dialog box.", this);
+                Common.ShowException(ex, "Error closing dialog box.", this);
             }
         }
 

@@ -58,7 +58,7 @@ namespace TELBEZO.CIM.DataWizard
         {
             InitializeComponent();
 
-            Common.GOFCLMNCIOIDEEPGHGGMEAANBLOAGADLFPAA();
+            Common.StartAppSession();
 
             _document = document;
             _viewModel = new ViewModelMain();
@@ -84,15 +84,15 @@ namespace TELBEZO.CIM.DataWizard
             {
                 // Per-drawing settings are loaded from the document database, with the user-level
                 // DataWizard settings passed in as well.
-                _viewModel.HEBFBOLEDOMEJKCNGFMLNPCOLHPHCCMJFFJM(DataWizard.MKOJKBKMNBJPAPIAEBJDHHCCCAHCKOGGJDDI(Document.Database, UserSettings.GetSettings().DataWizardSettings));
+                _viewModel.SetSettings(DataWizard.LoadSettingsFromSummaryInfo(Document.Database, UserSettings.GetInstance().DataWizardSettings));
                 // code for remembering location and size
-                if (UserSettings.GetSettings().RememberLastWindowSizeAndPosition)
+                if (UserSettings.GetInstance().RememberLastWindowSizeAndPosition)
                 {
                     // check if loading on different monitor arrangement or if window is too small - if so, reset to reasonable location
                     if (System.Windows.Forms.Screen.AllScreens.Length == 1 &&
                         System.Windows.Forms.Screen.PrimaryScreen != null &&
-                        (UserSettings.GetSettings().MainWindowLeft > System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width ||
-                         (UserSettings.GetSettings().MainWindowLeft + UserSettings.GetSettings().MainWindowWidth) < 0))
+                        (UserSettings.GetInstance().MainWindowLeft > System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width ||
+                         (UserSettings.GetInstance().MainWindowLeft + UserSettings.GetInstance().MainWindowWidth) < 0))
                     {
                         Left = 200;
                         Top = 200;
@@ -100,16 +100,16 @@ namespace TELBEZO.CIM.DataWizard
                     else
                     {
                         // load last size and position
-                        if (UserSettings.GetSettings().MainWindowLeft != 0 || UserSettings.GetSettings().MainWindowTop != 0)
+                        if (UserSettings.GetInstance().MainWindowLeft != 0 || UserSettings.GetInstance().MainWindowTop != 0)
                         {
-                            Left = UserSettings.GetSettings().MainWindowLeft;
-                            Top = UserSettings.GetSettings().MainWindowTop;
+                            Left = UserSettings.GetInstance().MainWindowLeft;
+                            Top = UserSettings.GetInstance().MainWindowTop;
                         }
                         // Same rule for size: 0 by 0 keeps the 950 by 650 XAML size.
-                        if (UserSettings.GetSettings().MainWindowWidth != 0 || UserSettings.GetSettings().MainWindowHeight != 0)
+                        if (UserSettings.GetInstance().MainWindowWidth != 0 || UserSettings.GetInstance().MainWindowHeight != 0)
                         {
-                            Width = UserSettings.GetSettings().MainWindowWidth;
-                            Height = UserSettings.GetSettings().MainWindowHeight;
+                            Width = UserSettings.GetInstance().MainWindowWidth;
+                            Height = UserSettings.GetInstance().MainWindowHeight;
                         }
                     }
                 }
@@ -131,20 +131,20 @@ namespace TELBEZO.CIM.DataWizard
             {
                 // Settings are written both to the drawing database and to the user settings, so
                 // each keeps its own copy.
-                DataWizard.JGLGMDGJKNGCABHADFKFPMBLIHGMNIDHMIIG(Document.Database, _viewModel.GDMMEGDDBCAGLFNJFGELAOKDBPOGKCNGIAKN());
-                UserSettings.GetSettings().DataWizardSettings = _viewModel.GDMMEGDDBCAGLFNJFGELAOKDBPOGKCNGIAKN();
+                DataWizard.SaveSettingsToSummaryInfo(Document.Database, _viewModel.GetSettings());
+                UserSettings.GetInstance().DataWizardSettings = _viewModel.GetSettings();
                 // Placement is stored only from a normal window. Maximized or minimized bounds
                 // would restore a wrong size and position next time.
                 if (WindowState == WindowState.Normal)
                 {
-                    UserSettings.GetSettings().MainWindowLeft = Left;
-                    UserSettings.GetSettings().MainWindowTop = Top;
-                    UserSettings.GetSettings().MainWindowWidth = Width;
-                    UserSettings.GetSettings().MainWindowHeight = Height;
+                    UserSettings.GetInstance().MainWindowLeft = Left;
+                    UserSettings.GetInstance().MainWindowTop = Top;
+                    UserSettings.GetInstance().MainWindowWidth = Width;
+                    UserSettings.GetInstance().MainWindowHeight = Height;
                 }
                 // Any failure during save is swallowed so that closing the window is never
                 // blocked.
-                UserSettings.GetSettings().Save();
+                UserSettings.GetInstance().SaveSettings();
             }
             catch
             {
@@ -157,27 +157,27 @@ namespace TELBEZO.CIM.DataWizard
         private void UpdateSortedColumnsSettings()
         {
             // When new columns are displayed and sorted, store the sorted order in the settings.
-            _viewModel.GDMMEGDDBCAGLFNJFGELAOKDBPOGKCNGIAKN().SortedDisplayedColumns = new List<string>();
+            _viewModel.GetSettings().SortedDisplayedColumns = new List<string>();
             // Stored in on-screen order (DisplayIndex), not collection order. Hidden and
             // header-less columns are left out.
             foreach (var dataGridColumn in dgSort.Columns.Where(c => c.Visibility == Visibility.Visible).OrderBy(c => c.DisplayIndex))
             {
                 if (dataGridColumn.Header != null)
                 {
-                    _viewModel.GDMMEGDDBCAGLFNJFGELAOKDBPOGKCNGIAKN().SortedDisplayedColumns.Add(dataGridColumn.Header.ToString());
+                    _viewModel.GetSettings().SortedDisplayedColumns.Add(dataGridColumn.Header.ToString());
                 }
             }
 
             foreach (var filt in _viewModel.ObjectTypeFilters)
             {
-                filt.HPKDCCCDKBHGFILAKGEDBPDFFOAIDJHNBEJB();
+                filt.CreateSelectedObjecInfoGroupNames();
             }
         }
 
         private void UpdateSortOrderFromSettings()
         {
             // Apply the saved column order
-            List<string> columnsToUpdate = (from column in _viewModel.GDMMEGDDBCAGLFNJFGELAOKDBPOGKCNGIAKN().SortedDisplayedColumns where dgSort.Columns.FirstOrDefault(c => c.Header != null && c.Header.ToString().Equals(column)) != null select column).ToList();
+            List<string> columnsToUpdate = (from column in _viewModel.GetSettings().SortedDisplayedColumns where dgSort.Columns.FirstOrDefault(c => c.Header != null && c.Header.ToString().Equals(column)) != null select column).ToList();
             // Columns named in the saved order come first, in saved order. Every other column is
             // appended after them in its current collection order. For example, with a saved list
             // of [Layer, Name] and columns Expander, Name, Type, Layer: Name becomes 1, Layer
@@ -203,7 +203,7 @@ namespace TELBEZO.CIM.DataWizard
 
         private void UpdateObjectTypeFilterPopups()
         {
-            _viewModel.LCDIIJKMMDKFMJIKMCHPJJBFOGGGCCFCPCEM(null);
+            _viewModel.ActivateViewModel(null);
             ((CollectionViewSource)FindResource("dataGridFilterSource")).View.Refresh();
         }
 
@@ -223,7 +223,7 @@ namespace TELBEZO.CIM.DataWizard
                 dataGrid.Columns.RemoveAt(i);
             }
 
-            foreach (var dataColumn in _viewModel.NKDIAHFPHFGBJDMLDLGPMDBDBOGBBCPBDCFK())
+            foreach (var dataColumn in _viewModel.GetAdditionalInfoList())
             {
                 var binding = new Binding(
                     fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10738)
@@ -375,21 +375,21 @@ namespace TELBEZO.CIM.DataWizard
 
         private void Help()
         {
-            UserGuideFunctions.ShowUserGuide(Common.HFEGEAADEPLBBBODPMNEBLPOCJDHABFIEECH(), new WindowWrapper(this));
+            UserGuideFunctions.ShowUserGuide(Common.UserGuide(), new WindowWrapper(this));
         }
 
         private void About()
         {
             string installerUrl = string.Empty;
 
-            var buyNowUrl = Common.HOINKKAKNEJBBHMDHKPDKJCNCOCEJFAPDJHP().GetBuyNowUrl();
+            var buyNowUrl = Common.CurrDeploymentInfo().GetBuyNowUrl();
 
-            installerUrl = Common.HOINKKAKNEJBBHMDHKPDKJCNCOCEJFAPDJHP().GetLatestInstallerDownloadUrl();
+            installerUrl = Common.CurrDeploymentInfo().GetLatestInstallerDownloadUrl();
             AboutForm aboutForm =
                 new AboutForm(
-                    new AboutFormData(Common.BEEMGJBABEEKNPLLACJJBIJPBPOGHEGPDGHE(), Common.KPGDDHEAPFGNICAIDJEGKKGLFKKENACFPCLA(),
-                        Common.NDKADGDIGOMODIKHIPJCJDKCIKMHJCCLBPID(), Common.IJJHPCBOFCFHOGMJMBHPEIHAACFEMNCAJJOA(),
-                        Common.GKAHAPAKBFLOMCGDMCPJAJEOFDFGPJLCDNHK(), Common.HFEGEAADEPLBBBODPMNEBLPOCJDHABFIEECH(),
+                    new AboutFormData(Common.GetAppProcessName(), Common.AppDescription(),
+                        Common.ProductInfo(), Common.AppInfo,
+                        Common.AppInformation, Common.UserGuide(),
                         Assembly.GetExecutingAssembly(), installerUrl, buyNowUrl, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9380),
                         fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9460))
                     {
@@ -408,21 +408,21 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9542), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9542), this);
             }
         }
 
         private void CheckForUpdates()
         {
-            System.Diagnostics.Process.Start(AboutForm.GetVideosURL(Common.BEEMGJBABEEKNPLLACJJBIJPBPOGHEGPDGHE()));
+            System.Diagnostics.Process.Start(AboutForm.GetVideosURL(Common.GetAppProcessName()));
         }
 
         private void LoadPointGroups()
         {
-            _viewModel.EDLMGHBBDDPPOFFLOAMHCPJOCECFIBFLEIID(
-                DataWizard.FPBBNECHIAPOFHBCKKLFOLOIGNOMPOIDJPBC(
-                    DataWizard.JOFGJDPJKEKAAFNONGAGJFKGIKEJECHPBBCC().Database).Where(d => d.OOBLBMIIJKOAAMILPNGEFDKBPNIMNDCGIJMF()).ToList());
-            _viewModel.Layouts = new ObservableCollection<string>(DataWizard.GOHDLPPHMJMCILOPPLJOHEGOCPOOFKACPMFE(DataWizard.JOFGJDPJKEKAAFNONGAGJFKGIKEJECHPBBCC().Database));
+            _viewModel.SetXrefDrawings(
+                DataWizard.GetDatabaseInfos(
+                    DataWizard.CurrentDocument.Database).Where(d => d.IsAnActiveReference).ToList());
+            _viewModel.Layouts = new ObservableCollection<string>(DataWizard.GetLayoutNames(DataWizard.CurrentDocument.Database));
         }
 
         #region Window Events
@@ -436,7 +436,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10836), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10836), this);
             }
         }
 
@@ -457,7 +457,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9672), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9672), this);
             }
         }
 
@@ -465,13 +465,13 @@ namespace TELBEZO.CIM.DataWizard
         {
             try
             {
-                Common.FGJKEAELLGNMGLGAPOMDPHJPLBHDBMJAPBGE();
+                Common.EndAppSession();
                 // The licensing object is disposed once and set to null, so a repeated close does
                 // not dispose it twice.
-                if (_viewModel.EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI != null)
+                if (_viewModel.m_licenseManager != null)
                 {
-                    _viewModel.EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI.Dispose();
-                    _viewModel.EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI = null;
+                    _viewModel.m_licenseManager.Dispose();
+                    _viewModel.m_licenseManager = null;
                 }
             }
             catch
@@ -487,7 +487,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9734), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9734), this);
             }
         }
 
@@ -499,7 +499,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9822), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9822), this);
             }
         }
 
@@ -511,7 +511,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9892), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9892), this);
             }
         }
 
@@ -523,7 +523,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9924), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9924), this);
             }
         }
 
@@ -531,11 +531,11 @@ namespace TELBEZO.CIM.DataWizard
         {
             try
             {
-                System.Diagnostics.Process.Start(AboutForm.UpdateRequestFeatureURL(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9380), Common.BEEMGJBABEEKNPLLACJJBIJPBPOGHEGPDGHE(), Assembly.GetExecutingAssembly()));
+                System.Diagnostics.Process.Start(AboutForm.UpdateRequestFeatureURL(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9380), Common.GetAppProcessName(), Assembly.GetExecutingAssembly()));
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10012), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10012), this);
             }
         }
 
@@ -543,11 +543,11 @@ namespace TELBEZO.CIM.DataWizard
         {
             try
             {
-                System.Diagnostics.Process.Start(AboutForm.UpdateReportBugURL(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9460), Common.BEEMGJBABEEKNPLLACJJBIJPBPOGHEGPDGHE(), Common.NDKADGDIGOMODIKHIPJCJDKCIKMHJCCLBPID(), Assembly.GetExecutingAssembly()));
+                System.Diagnostics.Process.Start(AboutForm.UpdateReportBugURL(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9460), Common.GetAppProcessName(), Common.ProductInfo(), Assembly.GetExecutingAssembly()));
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10056), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10056), this);
             }
         }
 
@@ -555,11 +555,11 @@ namespace TELBEZO.CIM.DataWizard
         {
             try
             {
-                _viewModel.EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI.ChangeLicensing();
+                _viewModel.m_licenseManager.ChangeLicensing();
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10090), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10090), this);
             }
         }
 
@@ -571,7 +571,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10176), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10176), this);
             }
         }
 
@@ -592,16 +592,16 @@ namespace TELBEZO.CIM.DataWizard
         private void SelectViewport()
         {
             Point3d p;
-            DWDBObject o = DataWizard.EBDEIFKILMOBGFKKMLFCEJEIFGMMCANBGLPA<Viewport>(Document, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(12164), fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(12206), null, false, out p);
+            DWDBObject o = DataWizard.SelectObject<Viewport>(Document, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(12164), fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(12206), null, false, out p);
             if (o != null)
             {
-                _viewModel.ViewportName = (DataWizard.NMAPPIJLJIDPBKHFDBKHBJIOLEJLJELKMCNE(o));
+                _viewModel.ViewportName = (DataWizard.GetViewportName(o));
             }
         }
 
         private void SelectTableStyle()
         {
-            var tableStyle = DataWizard.BGKKIMJJEKOMKLJCPCMMKBGNNKNMIMIKFMEC(Document);
+            var tableStyle = DataWizard.GetSelectedTableStyleName(Document);
             // A blank result, such as a cancelled pick, leaves the current table style unchanged.
             if (!string.IsNullOrWhiteSpace(tableStyle))
             {
@@ -613,11 +613,11 @@ namespace TELBEZO.CIM.DataWizard
         {
             try
             {
-                _viewModel.LNFFJEACAAMKFLBBBBAJMMFDFAOKAJGGOMEE();
+                _viewModel.BrowseSpreadsheetFile();
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10272), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10272), this);
             }
         }
 
@@ -634,7 +634,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10886), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10886), this);
             }
         }
 
@@ -642,7 +642,7 @@ namespace TELBEZO.CIM.DataWizard
         {
             try
             {
-                if (ControlsHelpers.FBKPKGPPHIEHCBPAMLGCDKGKBILFEHFJMDKD(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10922), true, out string[] filenames))
+                if (ControlsHelpers.openFileDialog(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10922), true, out string[] filenames))
                 {
                     foreach (var filename in filenames)
                     {
@@ -657,7 +657,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10986), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10986), this);
             }
         }
 
@@ -671,7 +671,7 @@ namespace TELBEZO.CIM.DataWizard
                 if (tabControl.SelectedIndex == tabControl.Items.Count - 1)
                 {
                     UpdateSortedColumnsSettings();
-                    if (_viewModel.GCGAMKOOBNNEEPOMIDABKEDDGLLFNKLDLCLE(this, false))
+                    if (_viewModel.Export(this, false))
                     {
                         Close();
                     }
@@ -683,7 +683,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11018), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11018), this);
             }
         }
 
@@ -700,7 +700,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11078), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11078), this);
             }
         }
 
@@ -711,12 +711,12 @@ namespace TELBEZO.CIM.DataWizard
                 // Viewport selection runs only after a layout is chosen.
                 if (!string.IsNullOrEmpty(_viewModel.SelectedLayout))
                 {
-                    ControlsHelpers.EBFMOKFCBDADHJONKMLJDFBOKGFHGFHGCHPI(this, SelectViewport);
+                    ControlsHelpers.toggleAutocadAndExecute(this, SelectViewport);
                 }
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11102), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11102), this);
             }
         }
 
@@ -725,11 +725,11 @@ namespace TELBEZO.CIM.DataWizard
             try
             {
                 // Passing null clears the stored viewport name.
-                _viewModel.ViewportName = DataWizard.NMAPPIJLJIDPBKHFDBKHBJIOLEJLJELKMCNE(null);
+                _viewModel.ViewportName = DataWizard.GetViewportName(null);
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11102), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11102), this);
             }
         }
 
@@ -737,7 +737,7 @@ namespace TELBEZO.CIM.DataWizard
         {
             try
             {
-                string excelTemplate = _viewModel.HJHHCEFNCHKICHPHFLMODOCKFIALFHBDPAEG();
+                string excelTemplate = _viewModel.ImportSettings();
                 // An empty result, such as a cancelled dialog, keeps the text already in the box.
                 if (!string.IsNullOrEmpty(excelTemplate))
                 {
@@ -746,7 +746,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10228), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10228), this);
             }
         }
 
@@ -754,7 +754,7 @@ namespace TELBEZO.CIM.DataWizard
         {
             try
             {
-                var fileName = _viewModel.ILAFGMHJHMDJADPKHMONOFMDPLBGCIAOLKBK(txtTemplateFile.Text);
+                var fileName = _viewModel.ExportSettings(txtTemplateFile.Text);
                 if (!string.IsNullOrEmpty(fileName))
                 {
                     txtTemplateFile.Text = fileName;
@@ -762,7 +762,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11138), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11138), this);
             }
         }
 
@@ -770,11 +770,11 @@ namespace TELBEZO.CIM.DataWizard
         {
             try
             {
-                ControlsHelpers.EBFMOKFCBDADHJONKMLJDFBOKGFHGFHGCHPI(this, SelectTableStyle);
+                ControlsHelpers.toggleAutocadAndExecute(this, SelectTableStyle);
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10318), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10318), this);
             }
         }
 
@@ -782,7 +782,7 @@ namespace TELBEZO.CIM.DataWizard
         {
             try
             {
-                var result = new DataToExtractWindow(_viewModel.GDMMEGDDBCAGLFNJFGELAOKDBPOGKCNGIAKN().DataColumns)
+                var result = new DataToExtractWindow(_viewModel.GetSettings().DataColumns)
                 {
                     Owner = this
                 }.ShowDialog();
@@ -791,12 +791,12 @@ namespace TELBEZO.CIM.DataWizard
                 // null are both ignored.
                 if (result == true)
                 {
-                    _viewModel.LBLNNPIBAKFLLBDDOFKKBEMLDJFEMBDDNHJC(null);
+                    _viewModel.NotifyPropertyChanged(null);
                 }
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11180), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11180), this);
             }
         }
 
@@ -807,19 +807,19 @@ namespace TELBEZO.CIM.DataWizard
                 // The current column order is saved before the sorting dialog opens, so the dialog
                 // sees it.
                 UpdateSortedColumnsSettings();
-                var result = new SortingWindow(_viewModel.GDMMEGDDBCAGLFNJFGELAOKDBPOGKCNGIAKN())
+                var result = new SortingWindow(_viewModel.GetSettings())
                 {
                     Owner = this
                 }.ShowDialog();
 
                 if (result == true)
                 {
-                    _viewModel.GDMMEGDDBCAGLFNJFGELAOKDBPOGKCNGIAKN().EJALANAMMFCHGJHBNMFCGAIDIHGMKFIEAMKD();
+                    _viewModel.GetSettings().UpdateDataColumns();
                 }
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11234), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11234), this);
             }
         }
 
@@ -831,7 +831,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(7136), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(7136), this);
             }
         }
 
@@ -875,7 +875,7 @@ namespace TELBEZO.CIM.DataWizard
                         switch (_sequence)
                         {
                             case 0:
-                                _viewModel.MIJENHIJECKEJMKLNEFLPMNPINBLJPEJDNIO();
+                                _viewModel.DeactivateViewModel();
                                 break;
                             case 1:
                                 // Filter popups are rebuilt only when moving forward from step 1
@@ -886,7 +886,7 @@ namespace TELBEZO.CIM.DataWizard
                                 }
                                 break;
                             case 2:
-                                _viewModel.GDMMEGDDBCAGLFNJFGELAOKDBPOGKCNGIAKN().FMPMPIFOJEHEMAGEFBPKKFNIBJBCHFCPADGE();
+                                _viewModel.GetSettings().IntializeObjectAdditionalDataList();
                                 // The dynamic data columns and the saved order are applied only
                                 // when entering the last tab. The columns must exist before
                                 // UpdateSortOrderFromSettings, or their saved positions would be
@@ -916,7 +916,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11290), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11290), this);
             }
         }
 
@@ -933,12 +933,12 @@ namespace TELBEZO.CIM.DataWizard
 
                 if (result == true)
                 {
-                    filter.MLNOLENLGHDBBLMOMJJIDEKPGKDDJGFIDBOC(_viewModel.GDMMEGDDBCAGLFNJFGELAOKDBPOGKCNGIAKN(), true);
+                    filter.FilterObjects(_viewModel.GetSettings(), true);
                 }
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11340), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11340), this);
             }
         }
 
@@ -988,7 +988,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11378), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11378), this);
             }
         }
 
@@ -1038,7 +1038,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11556), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11556), this);
             }
         }
 
@@ -1050,7 +1050,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11634), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11634), this);
             }
         }
 
@@ -1069,7 +1069,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11556), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11556), this);
             }
         }
 
@@ -1112,7 +1112,7 @@ namespace TELBEZO.CIM.DataWizard
         {
             try
             {
-                _viewModel.LBLNNPIBAKFLLBDDOFKKBEMLDJFEMBDDNHJC(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11764));
+                _viewModel.NotifyPropertyChanged(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11764));
             }
             catch
             {
@@ -1281,7 +1281,7 @@ namespace TELBEZO.CIM.DataWizard
 
         private void cmdBuyNow_Click(object sender, RoutedEventArgs e)
         {
-            Common.IHMIJACFIAPFKHABEKFHOCGFMAGDKNHKFEBD(TELBEZOSupportType.ProductPage, this);
+            Common.ContactSupportClick(TELBEZOSupportType.ProductPage, this);
         }
 
         #region IAutoCADAddinWindow

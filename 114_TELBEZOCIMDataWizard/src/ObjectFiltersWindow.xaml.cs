@@ -15,8 +15,8 @@ namespace TELBEZO.CIM.DataWizard
             m_ObjectTypeFilter = objectTypeFilter;
             // The view model edits a clone, so Cancel or closing the window leaves the caller's
             // filter unchanged.
-            ViewModelObjectTypeFilters vm = new ViewModelObjectTypeFilters() { ObjectTypeFilter = objectTypeFilter.Clone() };
-            vm.SetPointGroupsAndSites(pointGroups, sites);
+            ViewModelObjectTypeFilters vm = new ViewModelObjectTypeFilters() { ObjectTypeFilter = objectTypeFilter.Copy() };
+            vm.LoadCalculatedLists(pointGroups, sites);
             this.DataContext = vm;
         }
 
@@ -26,7 +26,7 @@ namespace TELBEZO.CIM.DataWizard
             try
             {
                 // Set the data structure and close the form.
-                ((ViewModelObjectTypeFilters)(this.DataContext)).SaveToObjectTypeFilter(m_ObjectTypeFilter);
+                ((ViewModelObjectTypeFilters)(this.DataContext)).ApplyChangesT(m_ObjectTypeFilter);
                 // Setting DialogResult already closes a window shown with ShowDialog, so the call
                 // to Close after it is redundant but harmless.
                 this.DialogResult = true;
@@ -34,7 +34,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.ShowErrorMsg(ex, "Error attempting to save input form object filters.", this);
+                Common.ShowException(ex, "Error attempting to save input form object filters.", this);
             }
         }
 
@@ -48,7 +48,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.ShowErrorMsg(ex, "Error canceling input form object filters.", this);
+                Common.ShowException(ex, "Error canceling input form object filters.", this);
             }
         }
 
@@ -67,7 +67,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.ShowErrorMsg(ex, "Error resetting input form object filters.", this);
+                Common.ShowException(ex, "Error resetting input form object filters.", this);
             }
         }
     }

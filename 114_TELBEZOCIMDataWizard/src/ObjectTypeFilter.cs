@@ -14,7 +14,7 @@ using Autodesk.AutoCAD.EditorInput;
 namespace TELBEZO.CIM.DataWizard
 {
 	[Serializable]
-	public class ObjectTypeFilter : ViewModelObject
+	public partial class ObjectTypeFilter : ViewModelObject
 	{
 		#region - Fields -
 
@@ -443,7 +443,7 @@ namespace TELBEZO.CIM.DataWizard
 
 				return DisplayedObjectInfoGroups
 					.SelectMany(oig => oig.DisplayedObjects)
-					.OrderBy(o => o.GetProperty(SortOption, PropertyDataType.Any));
+					.OrderBy(o => o.GetPropertyData(SortOption, PropertyDataType.Any));
 			}
 		}
 
@@ -463,7 +463,7 @@ namespace TELBEZO.CIM.DataWizard
 		{
 			get
 			{
-				return ObjectType.ValidFilterOptions.Contains("Name");
+				return ObjectType.SupportedAdditionalFilterableProperties.Contains("Name");
 			}
 		}
 
@@ -481,7 +481,7 @@ namespace TELBEZO.CIM.DataWizard
 		{
 			get
 			{
-				return ObjectType.ValidFilterOptions.Contains("Raw Description");
+				return ObjectType.SupportedAdditionalFilterableProperties.Contains("Raw Description");
 			}
 		}
 
@@ -499,7 +499,7 @@ namespace TELBEZO.CIM.DataWizard
 		{
 			get
 			{
-				return ObjectType.ValidFilterOptions.Contains("Full Description");
+				return ObjectType.SupportedAdditionalFilterableProperties.Contains("Full Description");
 			}
 		}
 
@@ -517,7 +517,7 @@ namespace TELBEZO.CIM.DataWizard
 		{
 			get
 			{
-				return ObjectType.ValidFilterOptions.Contains("Point Group");
+				return ObjectType.SupportedAdditionalFilterableProperties.Contains("Point Group");
 			}
 		}
 
@@ -535,7 +535,7 @@ namespace TELBEZO.CIM.DataWizard
 		{
 			get
 			{
-				return ObjectType.ValidFilterOptions.Contains("Style Name");
+				return ObjectType.SupportedAdditionalFilterableProperties.Contains("Style Name");
 			}
 		}
 
@@ -553,7 +553,7 @@ namespace TELBEZO.CIM.DataWizard
 		{
 			get
 			{
-				return ObjectType.ValidFilterOptions.Contains("Hatch Name");
+				return ObjectType.SupportedAdditionalFilterableProperties.Contains("Hatch Name");
 			}
 		}
 
@@ -571,7 +571,7 @@ namespace TELBEZO.CIM.DataWizard
 		{
 			get
 			{
-				return ObjectType.ValidFilterOptions.Contains("Site");
+				return ObjectType.SupportedAdditionalFilterableProperties.Contains("Site");
 			}
 		}
 
@@ -739,8 +739,8 @@ namespace TELBEZO.CIM.DataWizard
 					// deferred, the query would run after the transaction was disposed.
 					objects =
 						objects
-						.Where(o => !settings.SourceSettings.IsLayerFrozen(
-							o.Layer.LayerId,
+						.Where(o => !settings.SourceSettings.IsViewportFrozenInViewport(
+							o.Layer.ObjectId,
 							transaction,
 							Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.CurrentDocument.Database))
 						.ToList();
@@ -753,7 +753,7 @@ namespace TELBEZO.CIM.DataWizard
 				objects = objects.Where(o => !o.Layer.Off);
 
 			if (settings.ExcludeNoPlotLayers)
-				objects = objects.Where(o => !o.Layer.NoPlot);
+				objects = objects.Where(o => o.Layer.IsPlottable);
 
 			objects = objects.Where(o => ObjectMeetsCriteria(o));
 
@@ -775,9 +775,9 @@ namespace TELBEZO.CIM.DataWizard
 				new List <Tuple<List<DBObjectInfo>, List<DBObjectInfo>>>{
 					CreateDistinct(objects, UniqueRawDescription, "Raw Description"),
 					CreateDistinct(objects, UniqueFullDescription, "Full Description"),
-					CreateDistinct(objects, UniqueName, "Name"),
-					CreateDistinct(objects, UniqueHatchPatternName, "Hatch Name"),
-					CreateDistinct(objects, UniqueStyleName, "Style Name")};
+					CreateDistinct(objects, UniqueName, "Object Name"),
+					CreateDistinct(objects, UniqueHatchPatternName, "Hatch Pattern"),
+					CreateDistinct(objects, UniqueStyleName, "Style")};
 
 			// Item1 holds the objects ranked first for each matched string; Item2 holds the
 			// ranked-lower ones.
@@ -810,11 +810,11 @@ namespace TELBEZO.CIM.DataWizard
 
 			foreach (DBObjectInfo o in objects)
 			{
-				PropertyData prop = o.GetProperty(propName, PropertyDataType.Property);
+				PropertyData prop = o.GetPropertyData(propName, PropertyDataType.Property);
 
 				if (prop != null)
 				{
-					IEnumerable<string> similarStrings = prop.Value.SimilarStrings(values, false);
+					IEnumerable<string> similarStrings = prop.GetString().Contained(values, false);
 					foreach(string str in similarStrings)
 					{
 						List<Tuple<DBObjectInfo, int>> thisList;
@@ -869,7 +869,7 @@ namespace TELBEZO.CIM.DataWizard
 					// This lookup searches the groups in a straight line, so the cost grows with
 					// objects times groups.
 					DBObjectInfoGroup inGrp = 
-						ObjectInfoGroups.FirstOrDefault(g => g.AssetTypeAndSiteName.Equals(filteredObject.GetAssetAndSiteName()));
+						ObjectInfoGroups.FirstOrDefault(g => g.GetKey().Equals(filteredObject.GetAssetAndSiteName()));
 
 					if (inGrp == null)
 					{
@@ -928,7 +928,7 @@ namespace TELBEZO.CIM.DataWizard
 				foreach (DBObjectInfoGroup objInfGrp in orderedObjInfGroups)
 				{
 					ObjectInfoGroups.Add(objInfGrp);
-					objInfGrp.ObjectSorting(SortOption);
+					objInfGrp.SetSortExpression(SortOption);
 				}
 				
 				RaisePropertyChanged(null);
@@ -945,14 +945,14 @@ namespace TELBEZO.CIM.DataWizard
 			// Every condition is joined by &&, so one failing property rejects the object, and the
 			// remaining GetProperty calls are skipped.
 			return FilterConditions(filteredObject.Layer.Name, IncludeLayerName, ExcludeLayerName) &&
-				FilterConditions(filteredObject.Layer.LayerDescription, IncludeLayerDescription, ExcludeLayerDescription) &&
+				FilterConditions(filteredObject.Layer.Description, IncludeLayerDescription, ExcludeLayerDescription) &&
 				FilterConditions(filteredObject.GetProperty("Raw Description", PropertyDataType.Property), IncludeRawDescription, ExcludeRawDescription) &&
 				FilterConditions(filteredObject.GetProperty("Full Description", PropertyDataType.Property), IncludeFullDescription, ExcludeFullDescription) &&
 				FilterConditions(filteredObject.GetProperty("Point Group", PropertyDataType.Property), IncludePointGroupName, ExcludePointGroupName) &&
-				FilterConditions(filteredObject.GetProperty("Name", PropertyDataType.Property), IncludeName, ExcludeName) &&
-				FilterConditions(filteredObject.GetProperty("Style Name", PropertyDataType.Property), IncludeStyleName, ExcludeStyleName) &&
-				FilterConditions(filteredObject.GetProperty("Hatch Name", PropertyDataType.Property), IncludeHatchPatternName, ExcludeHatchPatternName) &&
-				FilterConditions(filteredObject.GetProperty("Site", PropertyDataType.Property), IncludeSiteName, ExcludeSiteName);
+				FilterConditions(filteredObject.GetProperty("Object Name", PropertyDataType.Property), IncludeName, ExcludeName) &&
+				FilterConditions(filteredObject.GetProperty("Style", PropertyDataType.Property), IncludeStyleName, ExcludeStyleName) &&
+				FilterConditions(filteredObject.GetProperty("Hatch Pattern", PropertyDataType.Property), IncludeHatchPatternName, ExcludeHatchPatternName) &&
+				FilterConditions(filteredObject.GetProperty("Site Name", PropertyDataType.Property), IncludeSiteName, ExcludeSiteName);
 
 		}
 
@@ -963,7 +963,7 @@ namespace TELBEZO.CIM.DataWizard
 		private bool FilterConditions(PropertyData prop, string include, string exclude)
 		{
 			return prop == null ||
-				FilterConditions(prop.Value, include, exclude);
+				FilterConditions(prop.GetString(), include, exclude);
 		}
 
 		/// <summary>
@@ -987,7 +987,7 @@ namespace TELBEZO.CIM.DataWizard
 		{
 			if (!(propertyValue.Equals(StringExtensions.EmptyStringSpecialCase) || string.IsNullOrWhiteSpace(condition)))
 			{
-				return isNot == (condition.Equals("Normal") || !propertyValue.NotNullCaseInsensitveContains(condition, false));
+				return isNot == (condition.Equals("Normal") || !propertyValue.ContainsAny(condition, false));
 			}
 			return true;
 		}

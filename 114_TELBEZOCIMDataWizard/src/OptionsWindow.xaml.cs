@@ -17,7 +17,7 @@ namespace TELBEZO.CIM.DataWizard
             try
             {
                 // load the user prefs 
-                chkRememberWindowProperties.IsChecked = UserSettings.Instance.RememberLastWindowSizeAndPosition;
+                chkRememberWindowProperties.IsChecked = UserSettings.GetInstance().RememberLastWindowSizeAndPosition;
             }
             catch { }
         }
@@ -32,7 +32,7 @@ namespace TELBEZO.CIM.DataWizard
             try
             {
                 //save the user prefs 
-                UserSettings.Instance.RememberLastWindowSizeAndPosition = chkRememberWindowProperties.IsChecked.GetValueOrDefault();
+                UserSettings.GetInstance().RememberLastWindowSizeAndPosition = chkRememberWindowProperties.IsChecked.GetValueOrDefault();
 
                 //this commits them to disk
                 TELBEZO.CIM.DataWizard.Properties.Settings.Default.Save();
@@ -42,7 +42,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.ShowAndLogError(ex, "Error on save: ", this);
+                Common.ShowException(ex, "Error on save: ", this);
             }
         }
 
@@ -58,7 +58,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.ShowAndLogError(ex, "Error closing options window", this);
+                Common.ShowException(ex, "Error closing options window", this);
             }
         }
     }

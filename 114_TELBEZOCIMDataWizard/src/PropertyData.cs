@@ -5,7 +5,7 @@ namespace TELBEZO.CIM.DataWizard
     /// <summary>
     /// Data model to hold data loaded from a property in a feature class.
     /// </summary>
-    class PropertyData : IComparable<PropertyData>
+    partial class PropertyData : IComparable<PropertyData>
     {
         /// <summary>
         /// Whether this property should be exported.

@@ -61,10 +61,10 @@ namespace TELBEZO.CIM.DataWizard
 
         internal void Execute(object parameter, bool excecuteAsynchronously)
         {
-            _viewModelBase.OnProgressEvent(-1, _commandName, "Running ...", !excecuteAsynchronously, _useWizardStepControlsLock);
+            _viewModelBase.ReportProgress(-1, _commandName, "Running ...", !excecuteAsynchronously, _useWizardStepControlsLock);
             _viewModelBase.Ready = false;
 
-            if (!Common.IsInExecutionState(_viewModelBase.OperationalState)) { return; }
+            if (!Common.IsInExecutionState(_viewModelBase.m_isBusy)) { return; }
             if (excecuteAsynchronously)
             {
                 RunOnNewThread(parameter);
@@ -87,11 +87,11 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.ShowError(ex, string.Format(Products.Localization.Strings.OperationFailed, _commandName), null);
+                Common.ShowException(ex, string.Format(Products.Localization.Strings.OperationFailed, _commandName), null);
             }
             finally
             {
-                _viewModelBase.ResetProgress();
+                _viewModelBase.ClearProgress();
             }
         }
 
@@ -107,11 +107,11 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.ShowError(ex, string.Format(Products.Localization.Strings.OperationFailed, _commandName), null);
+                Common.ShowException(ex, string.Format(Products.Localization.Strings.OperationFailed, _commandName), null);
             }
             finally
             {
-                _viewModelBase.ResetProgress();
+                _viewModelBase.ClearProgress();
             }
         }
     }

@@ -72,7 +72,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.ShowError(ex, "Error Saving Sorting Preferences", this);
+                Common.ShowException(ex, "Error Saving Sorting Preferences", this);
             }
         }
 
@@ -85,7 +85,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.ShowError(ex, "Error Canceling Sorting Preferences", this);
+                Common.ShowException(ex, "Error Canceling Sorting Preferences", this);
             }
         }
 

@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 
 namespace TELBEZO.CIM.DataWizard
 {
-    internal static class StringExtensions
+    internal static partial class StringExtensions
     {
         /// <summary>
         /// Entries are comma-separated and trimmed; returns true on the first match.

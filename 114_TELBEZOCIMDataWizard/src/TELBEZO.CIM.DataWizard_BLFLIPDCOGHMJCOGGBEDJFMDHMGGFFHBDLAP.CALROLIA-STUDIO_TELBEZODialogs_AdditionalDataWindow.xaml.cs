@@ -25,7 +25,7 @@ namespace TELBEZO.CIM.DataWizard
 			additionalData_ = objectInfoGroup.AdditionalData;
 
 			// Fill the list boxes with the additional data
-			foreach (var p in objectInfoGroup.GetPropertyData().OrderBy(a => a.Name))
+			foreach (var p in objectInfoGroup.GetDescribingProperties().OrderBy(a => a.Name))
 			{
 				// Set the checked text
 				var isChecked = false;
@@ -34,7 +34,7 @@ namespace TELBEZO.CIM.DataWizard
 				ListBox listBox = null;
 				
 				// Check the type
-				switch (p.Type)
+				switch (p.DataType)
 				{
 					// Names are matched against the saved selection with
 					// InvariantCultureIgnoreCase, so "Tag" and "TAG" count as the same saved
@@ -113,7 +113,7 @@ namespace TELBEZO.CIM.DataWizard
 			catch (Exception ex)
 			{
 				// Catch
-				Common.HandleException(ex, "Failed to complete task", this);
+				Common.ShowException(ex, "Failed to complete task", this);
 			}
 		}
 
@@ -157,7 +157,7 @@ namespace TELBEZO.CIM.DataWizard
 			catch (Exception ex)
 			{
 				// Catch
-				Common.HandleException(ex, "Failed to complete task", this);
+				Common.ShowException(ex, "Failed to complete task", this);
 			}
 		}
 

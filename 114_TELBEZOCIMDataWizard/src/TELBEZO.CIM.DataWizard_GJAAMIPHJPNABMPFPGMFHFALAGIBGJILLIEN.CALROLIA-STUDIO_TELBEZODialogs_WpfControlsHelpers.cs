@@ -140,7 +140,7 @@ namespace TELBEZO.CIM.DataWizard
 			catch (System.Exception ex)
 			{
 				// Display message and execution phase
-				Common.HandleException(ex, "Failed to execute command", null);
+				Common.ShowException(ex, "Failed to execute command", null);
 			}
 			finally
 			{

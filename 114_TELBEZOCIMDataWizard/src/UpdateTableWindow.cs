@@ -49,7 +49,7 @@ namespace TELBEZO.CIM.DataWizard
             // id.
             tableId = ObjectId.Null;
             InitializeComponent();
-            Common.InitiateProduct();
+            Common.StartAppSession();
             m_document = document;
             m_viewModel = new ViewModelMain();
             this.DataContext = m_viewModel;
@@ -128,7 +128,7 @@ namespace TELBEZO.CIM.DataWizard
                 // The settings are written into the drawing for the table before being stored as
                 // the user's defaults; if this write throws, the later steps, including window
                 // position and Save, are skipped.
-                DataWizard.UpdateTemplateFileForTable(m_document.Database, m_viewModel.GetSettings());
+                DataWizard.SaveSettingsToSummaryInfo(m_document.Database, m_viewModel.GetSettings());
 
                 UserSettings.GetInstance().DataWizardSettings = m_viewModel.GetSettings();
 
@@ -143,7 +143,7 @@ namespace TELBEZO.CIM.DataWizard
                     UserSettings.GetInstance().UpdateWindowHeight = this.Height;
                 }
 
-                UserSettings.GetInstance().Save();
+                UserSettings.GetInstance().SaveSettings();
             }
             catch
             {
@@ -154,7 +154,7 @@ namespace TELBEZO.CIM.DataWizard
         private void Help()
         {
             // Show the user guide
-            UserGuideFunctions.ShowUserGuide(Common.GetUserGuideName(), new WindowWrapper(this));
+            UserGuideFunctions.ShowUserGuide(Common.UserGuide(), new WindowWrapper(this));
         }
 
         private void About()
@@ -162,22 +162,22 @@ namespace TELBEZO.CIM.DataWizard
             // The name updateCoreVersion actually holds the latest installer download URL, set
             // just below.
             string updateCoreVersion = string.Empty;
-            string buyNowUrl = Common.GetProductData().GetBuyNowUrl();
+            string buyNowUrl = Common.CurrDeploymentInfo().GetBuyNowUrl();
 
-            updateCoreVersion = Common.GetProductData().GetLatestInstallerDownloadUrl();
+            updateCoreVersion = Common.CurrDeploymentInfo().GetLatestInstallerDownloadUrl();
 
             var frm = new AboutForm(new AboutFormData(
-                Common.GetProductVersion(),
-                Common.GetGuidePDFVersion(),
-                Common.GetUpdateToYearVersion(),
-                Common.GetUpdateCoreVersionData(),
-                Common.GetProductNameWithoutRev(),
-                Common.GetUserGuideName(),
+                Common.GetAppProcessName(),
+                Common.AppDescription(),
+                Common.ProductInfo(),
+                Common.AppInfo,
+                Common.AppInformation,
+                Common.UserGuide(),
                 System.Reflection.Assembly.GetExecutingAssembly(),
                 updateCoreVersion,
                 buyNowUrl,
                 "<feature-request-code>",
-                "<bug-report-code>")) { ProductFamily = ProductFamily.AutoCAD };
+                "<bug-report-code>") { ProductFamily = ProductFamily.AutoCAD });
             frm.ShowDialog(new WindowWrapper(this));
         }
 
@@ -191,13 +191,13 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.ReportException(ex, "UpdateTableWindow:ShowOptions", this);
+                Common.ShowException(ex, "UpdateTableWindow:ShowOptions", this);
             }
         }
 
         private void OpenVideosPage()
         {
-            System.Diagnostics.Process.Start(AboutForm.GetVideosURL(Common.GetProductVersion()));
+            System.Diagnostics.Process.Start(AboutForm.GetVideosURL(Common.GetAppProcessName()));
         }
 
         #endregion
@@ -216,7 +216,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.ReportException(ex, "UpdateTableWindow Window_Loaded", this);
+                Common.ShowException(ex, "UpdateTableWindow Window_Loaded", this);
             }
         }
 
@@ -239,7 +239,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.ReportException(ex, "UpdateTableWindow Window_Closing", this);
+                Common.ShowException(ex, "UpdateTableWindow Window_Closing", this);
             }
         }
 
@@ -251,7 +251,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.ReportException(ex, "UpdateTableWindow menuItemOptions_Click", this);
+                Common.ShowException(ex, "UpdateTableWindow menuItemOptions_Click", this);
             }
         }
 
@@ -263,7 +263,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.ReportException(ex, "UpdateTableWindow menuItemUserGuide_Click", this);
+                Common.ShowException(ex, "UpdateTableWindow menuItemUserGuide_Click", this);
             }
         }
 
@@ -275,7 +275,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.ReportException(ex, "UpdateTableWindow menuItemVideos_Click", this);
+                Common.ShowException(ex, "UpdateTableWindow menuItemVideos_Click", this);
             }
         }
 
@@ -287,7 +287,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.ReportException(ex, "UpdateTableWindow menuItemAbout_Click", this);
+                Common.ShowException(ex, "UpdateTableWindow menuItemAbout_Click", this);
             }
         }
 
@@ -295,11 +295,11 @@ namespace TELBEZO.CIM.DataWizard
         {
             try
             {
-                System.Diagnostics.Process.Start(AboutForm.UpdateRequestFeatureURL("<feature-request-code>", Common.GetProductVersion(), System.Reflection.Assembly.GetExecutingAssembly()));
+                System.Diagnostics.Process.Start(AboutForm.UpdateRequestFeatureURL("<feature-request-code>", Common.GetAppProcessName(), System.Reflection.Assembly.GetExecutingAssembly()));
             }
             catch (Exception ex)
             {
-                Common.ReportException(ex, "WireUpWindow menuItemRquestFeature_Click", this);
+                Common.ShowException(ex, "WireUpWindow menuItemRquestFeature_Click", this);
             }
         }
 
@@ -307,11 +307,11 @@ namespace TELBEZO.CIM.DataWizard
         {
             try
             {
-                System.Diagnostics.Process.Start(AboutForm.UpdateReportBugURL("<bug-report-code>", Common.GetProductVersion(), Common.GetUpdateToYearVersion(), System.Reflection.Assembly.GetExecutingAssembly()));
+                System.Diagnostics.Process.Start(AboutForm.UpdateReportBugURL("<bug-report-code>", Common.GetAppProcessName(), Common.ProductInfo(), System.Reflection.Assembly.GetExecutingAssembly()));
             }
             catch (Exception ex)
             {
-                Common.ReportException(ex, "WireUpWindow menuItemReportBug_Click", this);
+                Common.ShowException(ex, "WireUpWindow menuItemReportBug_Click", this);
             }
         }
 
@@ -321,11 +321,11 @@ namespace TELBEZO.CIM.DataWizard
             {
                 // This throws if the handle was already released in Close_Closed; the error is
                 // reported, not fatal.
-                m_viewModel.FMDBInfoForNativeAutoCADObject.ChangeLicensing();
+                m_viewModel.m_licenseManager.ChangeLicensing();
             }
             catch (Exception ex)
             {
-                Common.ReportException(ex, "UpdateTableWindow MenuItemLicensing_Click", this);
+                Common.ShowException(ex, "UpdateTableWindow MenuItemLicensing_Click", this);
             }
         }
 
@@ -337,7 +337,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.ReportException(ex, "UpdateTableWindow MenuItemExit_Click", this);
+                Common.ShowException(ex, "UpdateTableWindow MenuItemExit_Click", this);
             }
         }
 
@@ -347,7 +347,7 @@ namespace TELBEZO.CIM.DataWizard
             {
                 // This only raises a flag on the view model; whatever work is running has to check
                 // Canceled to stop.
-                m_viewModel.Canceled = true;
+                m_viewModel._cancelling = true;
             }
             catch
             {
@@ -358,7 +358,7 @@ namespace TELBEZO.CIM.DataWizard
         {
             try
             {
-                string templateFile = m_viewModel.BrowseTemplateFile();
+                string templateFile = m_viewModel.ImportSettings();
                 // An empty result means the browse dialog was cancelled, so the current template
                 // path is kept.
                 if (!String.IsNullOrEmpty(templateFile))
@@ -368,7 +368,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.ReportException(ex, "UpdateTableWindow BtnBrowseTemplateFile_Click", this);
+                Common.ShowException(ex, "UpdateTableWindow BtnBrowseTemplateFile_Click", this);
             }
         }
 
@@ -381,20 +381,20 @@ namespace TELBEZO.CIM.DataWizard
                 // Saved settings are looked up only while no template file is chosen (blank or the
                 // None marker). A template the user already browsed to is never overwritten by
                 // picking another table.
-                if (string.IsNullOrWhiteSpace(txtTemplateFile.Text) || txtTemplateFile.Text.Equals(MultiLanguageConstants.None))
+                if (string.IsNullOrWhiteSpace(txtTemplateFile.Text) || txtTemplateFile.Text.Equals(DataWizard.None))
                 {
                     using (Transaction tr = Document.TransactionManager.StartTransaction())
                     {
-                        DataWizardSettings autoSaveSettings = DataWizard.GetAutoSaveSettings(table.ObjectId, Document.Database, tr);
+                        DataWizardSettings autoSaveSettings = DataWizard.LoadSettings(table.ObjectId, Document.Database, tr);
                         if (autoSaveSettings != null)
                         {
                             m_viewModel.SetSettings(autoSaveSettings);
                             // The None marker stands in for a template path once saved settings
                             // are loaded, so the Update check in BtnOK_Click sees a non-blank
                             // template field and lets the update run.
-                            txtTemplateFile.Text = MultiLanguageConstants.None;
+                            txtTemplateFile.Text = DataWizard.None;
                         }
-                        else if (String.Equals(txtTemplateFile.Text,MultiLanguageConstants.None))
+                        else if (String.Equals(txtTemplateFile.Text,DataWizard.None))
                         {
                             txtTemplateFile.Text = string.Empty;
                         }
@@ -426,7 +426,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.ReportException(ex, "UpdateTableWindow BtnOK_Click", this);
+                Common.ShowException(ex, "UpdateTableWindow BtnOK_Click", this);
             }
         }
 
@@ -438,7 +438,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (Exception ex)
             {
-                Common.ReportException(ex, "UpdateTableWindow BtnCancel_Click", this);
+                Common.ShowException(ex, "UpdateTableWindow BtnCancel_Click", this);
             }
         }
 
@@ -448,12 +448,12 @@ namespace TELBEZO.CIM.DataWizard
             {
                 // Close_Closed runs after Window_Closing, so SaveSettings can still use the view
                 // model's data before the handle below is released.
-                Common.UnsubscribeCIMFeatureBlockFrozenLayerEvents();
+                Common.EndAppSession();
                 // Close db handle created using filemanagement class only when it is not already closed.
-                if (m_viewModel.FMDBInfoForNativeAutoCADObject != null)
+                if (m_viewModel.m_licenseManager != null)
                 {
-                    m_viewModel.FMDBInfoForNativeAutoCADObject.Dispose();
-                    m_viewModel.FMDBInfoForNativeAutoCADObject = null;
+                    m_viewModel.m_licenseManager.Dispose();
+                    m_viewModel.m_licenseManager = null;
                 }
             }
             catch
@@ -501,22 +501,22 @@ namespace TELBEZO.CIM.DataWizard
             {
                 // Picking a table happens inside ExecuteNoActionUITask; setTableInfo runs right
                 // after the pick so the table name and any saved settings show at once.
-                ControlsHelpers.ExecuteNoActionUITask(this, delegate
+                ControlsHelpers.toggleAutocadAndExecute(this, delegate
                 {
-                    DWDBObject table = DataWizard.GetTableObject(Document);
+                    DWDBObject table = DataWizard.SelectTable(Document);
                     setTableInfo(table);
                 });
             }
             catch (Exception ex)
             {
-                Common.ReportException(ex, "UpdateTableWindow GetTableFromDrawing_Click", this);
+                Common.ShowException(ex, "UpdateTableWindow GetTableFromDrawing_Click", this);
             }
         }
         #endregion
 
         private void RequestSupport_Executed(object sender, RoutedEventArgs e)
         {
-            Common.RequestSupport(TELBEZOSupportType.RemoteHelp, this);
+            Common.ContactSupportClick(TELBEZOSupportType.RemoteHelp, this);
         }
     }
 }

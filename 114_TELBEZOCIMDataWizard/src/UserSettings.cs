@@ -128,7 +128,7 @@ namespace TELBEZO.CIM.DataWizard
 
         private static string GetDataWizardSettingsFilePath()
         {
-            return Path.Combine(Common.GetUserSettingsFolder(), Common.GetDataWizardName() + ".settings.xml");
+            return Path.Combine(Common.UserApplicationDataPath(), Common.AppName + ".settings.xml");
         }
 
         #endregion

@@ -37,7 +37,7 @@ namespace TELBEZO.CIM.DataWizard
         {
             #region m_licenseManager
             bool licenseValid = false;
-            Common.GetLicenseManager(ref m_licenseManager, ref licenseValid);
+            Common.CheckLicense(ref m_licenseManager, ref licenseValid);
             if (!licenseValid)
             {
                 throw new Exception(TextLiteE.LicenseInvalid);
@@ -64,7 +64,7 @@ namespace TELBEZO.CIM.DataWizard
             {
                 // Checked on every read, so it reflects the licence state at the moment the
                 // binding asks.
-                if (Common.IsFullyLicensed())
+                if (Common.IsFree())
                 {
                     return System.Windows.Visibility.Collapsed;
                 }
@@ -126,8 +126,8 @@ namespace TELBEZO.CIM.DataWizard
             ReportProgress(e.ProgressPercent,
                                 e.ProgressMessage,
                                 e.ProgressDetail,
-                                e.DoEventsRequested(),
-                                e.UserCancelAllowed());
+                                e.ShowIndeterminateProgress,
+                                e.CancelationEnabled);
         }
 
         // progress indicator

@@ -62,9 +62,9 @@ namespace TELBEZO.CIM.DataWizard
             // Dependent settings are checked right after assignment, so the bindings never read
             // inconsistent state.
             mSettings = Settings;
-            mSettings.ValidateDependedState();
+            mSettings.InitializeSortedObjectTypes();
             // A null property name tells WPF to re-read every binding on this view model.
-            RaisePropertyChanged(null);
+            NotifyPropertyChanged(null);
         }
 
         public ViewModelMain()
@@ -94,8 +94,8 @@ namespace TELBEZO.CIM.DataWizard
             RefreshSourceDataCommand = new RelayCommand(this, "Refresh Source Data", false, false, RefreshSourceData);
             ExportCommand = new RelayCommand(this, "Create Tables", false, false, CreateTables);
             ZoomHighlightedCommand = new RelayCommand(this, "ZoomHighlighted", false, false, ZoomHighlighted);
-            AddinHelper.AddProgressEventHandler(new ProgressEventHandler(ValidateData));
-            AddinHelper.AddTimeEntryProgressEventHandler(new ProgressEventHandler(ValidateData));
+            AddinHelper.AddProgressEventHandler(new ProgressEventHandler(OnProgress));
+            AddinHelper.AddTimeEntryProgressEventHandler(new ProgressEventHandler(OnProgress));
             // Data starts out stale, so the first activation or action loads the sources.
             mNeedsRefresh = true;
         }
@@ -105,9 +105,9 @@ namespace TELBEZO.CIM.DataWizard
         {
             // The source data is reloaded with the current settings before the stale flag is
             // cleared.
-            DataWizard.RefreshSourceData(GetSettings(), new ProgressEventArgs(true, false));
+            DataWizard.CollectObjectTypes(GetSettings(), new ProgressEventArgs(true, false));
             mNeedsRefresh = false;
-            RaisePropertyChanged(null);
+            NotifyPropertyChanged(null);
         }
 
         private void CreateTables(object Argument)
@@ -116,8 +116,8 @@ namespace TELBEZO.CIM.DataWizard
             if (mNeedsRefresh)
                 RefreshSourceData(null);
             // The command argument must be a Point3d insertion point, or the cast throws.
-            DataWizard.CreateTables(GetSettings(), (Acad.Geometry.Point3d)Argument);
-            RaisePropertyChanged(null);
+            DataWizard.ExportData(GetSettings(), (Acad.Geometry.Point3d)Argument);
+            NotifyPropertyChanged(null);
         }
 
         private void ZoomHighlighted(object Argument)
@@ -131,7 +131,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             // The command argument must be an ObjectId, or the cast throws.
             DataWizard.ZoomHighlighted(GetSettings(), (ObjectId)Argument);
-            RaisePropertyChanged(null);
+            NotifyPropertyChanged(null);
         }
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace TELBEZO.CIM.DataWizard
             // The point prompt runs on the UI thread through the owner window. The canceled flag
             // set there decides whether the export runs.
             if (ExportTable)
-                ControlsHelpers.RunOnUIThread(Owner, () =>
+                ControlsHelpers.toggleAutocadAndExecute(Owner, () =>
                 {
                     var result = Acad.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor.GetPoint("Select insert point:");
                     if (result.Status == PromptStatus.OK)
@@ -178,13 +178,13 @@ namespace TELBEZO.CIM.DataWizard
             // A refresh is needed if something marked the data stale, or if a checked object type
             // has not been loaded yet. The refresh command raises change notification itself, so
             // the method returns right after it.
-            if (mNeedsRefresh || GetSettings().ObjectTypeFilters.Any(x => x.IsChecked == true && !x.IsLoaded()))
+            if (mNeedsRefresh || GetSettings().ObjectTypeFilters.Any(x => x.IsChecked == true && !x.IsFiltered))
             {
                 RefreshSourceDataCommand.Execute(null);
                 return;
             }
             // Nothing is reloaded here; the bindings are only re-read.
-            RaisePropertyChanged(null);
+            NotifyPropertyChanged(null);
         }
 
         internal void DeactivateViewModel()
@@ -198,17 +198,17 @@ namespace TELBEZO.CIM.DataWizard
 
         internal void ApplyLayerFilters()
         {
-            DataWizard.ApplyLayerFilters(GetSettings(), true);
+            DataWizard.UpdateObjectTypeFilters(GetSettings(), true);
         }
 
         internal string ImportSettings()
         {
             string[] files;
-            if (ControlsHelpers.ShowOpenFileDialog("Settings Files|*.*", false, out files))
+            if (ControlsHelpers.openFileDialog("Settings Files|*.*", false, out files))
             {
                 // Multiple selection is turned off, so exactly one file comes back. The returned
                 // name is only the file part of the path.
-                SetSettings(DataWizardSettings.Load(files.Single()));
+                SetSettings(DataWizardSettings.ReadFromFile(files.Single()));
                 return Path.GetFileName(files.Single());
             }
             // An empty string tells the caller that the dialog was canceled.
@@ -224,7 +224,7 @@ namespace TELBEZO.CIM.DataWizard
             };
             if (dialog.ShowDialog() == true)
             {
-                GetSettings().Save(dialog.FileName);
+                GetSettings().WriteToFile(dialog.FileName);
                 return Path.GetFileName(dialog.FileName);
             }
             return string.Empty;
@@ -277,10 +277,10 @@ namespace TELBEZO.CIM.DataWizard
                 // Other properties depend on Step, so each of them is notified whenever it
                 // changes.
                 mStep = value;
-                base.RaisePropertyChanged("CanProceed");
-                base.RaisePropertyChanged("CanCreateTables");
-                base.RaisePropertyChanged("ProceedName");
-                base.RaisePropertyChanged("GoBackVisibility");
+                NotifyPropertyChanged("CanProceed");
+                NotifyPropertyChanged("CanCreateTables");
+                NotifyPropertyChanged("ProceedName");
+                NotifyPropertyChanged("GoBackVisibility");
             }
         }
 
@@ -313,7 +313,7 @@ namespace TELBEZO.CIM.DataWizard
             {
                 mXrefDrawings = value;
                 // XrefNames is derived from this list, so it has to be re-read.
-                base.RaisePropertyChanged("XrefNames");
+                NotifyPropertyChanged("XrefNames");
             }
         }
 
@@ -359,7 +359,7 @@ namespace TELBEZO.CIM.DataWizard
                 // One call fills the table style, site and point group caches together. Reading
                 // any one of these properties loads all three.
                 if (mPointGroups == null)
-                    DataWizard.GetAllTableStylesAndTextStyles(GetSettings(), out mTableStyles, out mSites, out mPointGroups);
+                    DataWizard.GetSourceNames(GetSettings(), out mTableStyles, out mSites, out mPointGroups);
                 return mPointGroups;
             }
         }
@@ -369,7 +369,7 @@ namespace TELBEZO.CIM.DataWizard
             get
             {
                 if (mSites == null)
-                    DataWizard.GetAllTableStylesAndTextStyles(GetSettings(), out mTableStyles, out mSites, out mPointGroups);
+                    DataWizard.GetSourceNames(GetSettings(), out mTableStyles, out mSites, out mPointGroups);
                 return mSites;
             }
         }
@@ -379,7 +379,7 @@ namespace TELBEZO.CIM.DataWizard
             get
             {
                 if (mTableStyles == null)
-                    DataWizard.GetAllTableStylesAndTextStyles(GetSettings(), out mTableStyles, out mSites, out mPointGroups);
+                    DataWizard.GetSourceNames(GetSettings(), out mTableStyles, out mSites, out mPointGroups);
                 // If the stored table style does not exist in the drawing, the first available
                 // style is chosen. This setter also re-evaluates CanCreateTables. When no styles
                 // exist, the stored value is kept.
@@ -397,7 +397,7 @@ namespace TELBEZO.CIM.DataWizard
             set
             {
                 GetSettings().SourceSettings.ViewportName = value;
-                RaisePropertyChanged("ViewportName");
+                NotifyPropertyChanged("ViewportName");
             }
         }
 
@@ -424,7 +424,7 @@ namespace TELBEZO.CIM.DataWizard
             set
             {
                 GetSettings().SourceSettings.LayoutName = value;
-                RaisePropertyChanged("SelectedLayout");
+                NotifyPropertyChanged("SelectedLayout");
             }
         }
 
@@ -441,7 +441,7 @@ namespace TELBEZO.CIM.DataWizard
                 if (value)
                 {
                     GetSettings().SourceSettings.SearchMethod = SearchMethod.LimitToLayout;
-                    RaisePropertyChanged("IncludeOtherDrawings");
+                    NotifyPropertyChanged("IncludeOtherDrawings");
                     return;
                 }
                 GetSettings().SourceSettings.SearchMethod = SearchMethod.Normal;
@@ -461,7 +461,7 @@ namespace TELBEZO.CIM.DataWizard
                 if (value)
                 {
                     GetSettings().SourceSettings.SearchMethod = SearchMethod.IncludeOtherDrawings;
-                    RaisePropertyChanged("LimitToLayout");
+                    NotifyPropertyChanged("LimitToLayout");
                     return;
                 }
                 GetSettings().SourceSettings.SearchMethod = SearchMethod.Normal;
@@ -476,15 +476,15 @@ namespace TELBEZO.CIM.DataWizard
         /// Each layer exclusion toggle re-applies the layer filters right away, so the grid updates
         /// without a full refresh.
         /// </summary>
-        public bool ExcludeLockedLayers { get { return GetSettings().ExcludeLockedLayers; } set { GetSettings().ExcludeLockedLayers = value; ApplyLayerFilters(); RaisePropertyChanged("ExcludeLockedLayers"); } }
-        public bool ExcludeNoPlotLayers { get { return GetSettings().ExcludeNoPlotLayers; } set { GetSettings().ExcludeNoPlotLayers = value; ApplyLayerFilters(); RaisePropertyChanged("ExcludeNoPlotLayers"); } }
-        public bool ExcludeOffLayers { get { return GetSettings().ExcludeOffLayers; } set { GetSettings().ExcludeOffLayers = value; ApplyLayerFilters(); RaisePropertyChanged("ExcludeOffLayers"); } }
-        public bool ExcludeFrozenLayers { get { return GetSettings().ExcludeFrozenLayers; } set { GetSettings().ExcludeFrozenLayers = value; ApplyLayerFilters(); RaisePropertyChanged("ExcludeFrozenLayers"); } }
+        public bool ExcludeLockedLayers { get { return GetSettings().ExcludeLockedLayers; } set { GetSettings().ExcludeLockedLayers = value; ApplyLayerFilters(); NotifyPropertyChanged("ExcludeLockedLayers"); } }
+        public bool ExcludeNoPlotLayers { get { return GetSettings().ExcludeNoPlotLayers; } set { GetSettings().ExcludeNoPlotLayers = value; ApplyLayerFilters(); NotifyPropertyChanged("ExcludeNoPlotLayers"); } }
+        public bool ExcludeOffLayers { get { return GetSettings().ExcludeOffLayers; } set { GetSettings().ExcludeOffLayers = value; ApplyLayerFilters(); NotifyPropertyChanged("ExcludeOffLayers"); } }
+        public bool ExcludeFrozenLayers { get { return GetSettings().ExcludeFrozenLayers; } set { GetSettings().ExcludeFrozenLayers = value; ApplyLayerFilters(); NotifyPropertyChanged("ExcludeFrozenLayers"); } }
 
 
         private Visibility GetColumnVisibility(string property)
         {
-            var column = GetSettings().GetDataColumn(property);
+            var column = GetSettings().GetColumnByName(property);
             // A column that is unknown or not displayed is collapsed.
             if (column?.IsDisplayed != true)
                 return Visibility.Collapsed;
@@ -549,50 +549,50 @@ namespace TELBEZO.CIM.DataWizard
         public string ColumnHeader_RotationAngle { get { return "Rotation Angle"; } }
         public string ColumnHeader_ObjectName { get { return "Object Name"; } }
 
-        public DataGridLength ColumnWidth_Object { get { return StyleColumnWidth; } set { StyleColumnWidth = value; RaisePropertyChanged("ColumnWidth_Object"); } }
+        public DataGridLength ColumnWidth_Object { get { return StyleColumnWidth; } set { StyleColumnWidth = value; NotifyPropertyChanged("ColumnWidth_Object"); } }
         /// <summary>
         /// The nested object column is 30 units narrower than the outer one. With the default width
         /// of 260 it comes out at 230.
         /// </summary>
         public DataGridLength ColumnWidth_Object_Nested { get { return new DataGridLength(StyleColumnWidth.DisplayValue - 30); } }
-        public DataGridLength ColumnWidth_Graphic { get { return mGraphicColumnWidth; } set { mGraphicColumnWidth = value; RaisePropertyChanged("ColumnWidth_Graphic"); } }
+        public DataGridLength ColumnWidth_Graphic { get { return mGraphicColumnWidth; } set { mGraphicColumnWidth = value; NotifyPropertyChanged("ColumnWidth_Graphic"); } }
         /// <summary>
         /// Nested grids get a fixed width equal to the outer column's current rendered width. Star
         /// sizing is not copied into them.
         /// </summary>
         public DataGridLength ColumnWidth_Graphic_Nested { get { return new DataGridLength((double)mGraphicColumnWidth.DisplayValue); } }
-        public DataGridLength ColumnWidth_LayerName { get { return mLayerNameColumnWidth; } set { mLayerNameColumnWidth = value; RaisePropertyChanged("ColumnWidth_LayerName"); } }
+        public DataGridLength ColumnWidth_LayerName { get { return mLayerNameColumnWidth; } set { mLayerNameColumnWidth = value; NotifyPropertyChanged("ColumnWidth_LayerName"); } }
         public DataGridLength ColumnWidth_LayerName_Nested { get { return new DataGridLength((double)mLayerNameColumnWidth.DisplayValue); } }
-        public DataGridLength ColumnWidth_LayerDescription { get { return mLayerDescriptionColumnWidth; } set { mLayerDescriptionColumnWidth = value; RaisePropertyChanged("ColumnWidth_LayerDescription"); } }
+        public DataGridLength ColumnWidth_LayerDescription { get { return mLayerDescriptionColumnWidth; } set { mLayerDescriptionColumnWidth = value; NotifyPropertyChanged("ColumnWidth_LayerDescription"); } }
         public DataGridLength ColumnWidth_LayerDescription_Nested { get { return new DataGridLength((double)mLayerDescriptionColumnWidth.DisplayValue); } }
-        public DataGridLength ColumnWidth_RawDescription { get { return mRawDescriptionColumnWidth; } set { mRawDescriptionColumnWidth = value; RaisePropertyChanged("ColumnWidth_RawDescription"); } }
+        public DataGridLength ColumnWidth_RawDescription { get { return mRawDescriptionColumnWidth; } set { mRawDescriptionColumnWidth = value; NotifyPropertyChanged("ColumnWidth_RawDescription"); } }
         public DataGridLength ColumnWidth_RawDescription_Nested { get { return new DataGridLength((double)mRawDescriptionColumnWidth.DisplayValue); } }
-        public DataGridLength ColumnWidth_FullDescription { get { return mFullDescriptionColumnWidth; } set { mFullDescriptionColumnWidth = value; RaisePropertyChanged("ColumnWidth_FullDescription"); } }
+        public DataGridLength ColumnWidth_FullDescription { get { return mFullDescriptionColumnWidth; } set { mFullDescriptionColumnWidth = value; NotifyPropertyChanged("ColumnWidth_FullDescription"); } }
         public DataGridLength ColumnWidth_FullDescription_Nested { get { return new DataGridLength((double)mFullDescriptionColumnWidth.DisplayValue); } }
-        public DataGridLength ColumnWidth_StyleName { get { return mStyleNameColumnWidth; } set { mStyleNameColumnWidth = value; RaisePropertyChanged("ColumnWidth_StyleName"); } }
+        public DataGridLength ColumnWidth_StyleName { get { return mStyleNameColumnWidth; } set { mStyleNameColumnWidth = value; NotifyPropertyChanged("ColumnWidth_StyleName"); } }
         public DataGridLength ColumnWidth_StyleName_Nested { get { return new DataGridLength((double)mStyleNameColumnWidth.DisplayValue); } }
-        public DataGridLength ColumnWidth_StyleDescription { get { return mStyleDescriptionColumnWidth; } set { mStyleDescriptionColumnWidth = value; RaisePropertyChanged("ColumnWidth_StyleDescription"); } }
+        public DataGridLength ColumnWidth_StyleDescription { get { return mStyleDescriptionColumnWidth; } set { mStyleDescriptionColumnWidth = value; NotifyPropertyChanged("ColumnWidth_StyleDescription"); } }
         public DataGridLength ColumnWidth_StyleDescription_Nested { get { return new DataGridLength((double)mStyleDescriptionColumnWidth.DisplayValue); } }
-        public DataGridLength ColumnWidth_Area { get { return mAreaColumnWidth; } set { mAreaColumnWidth = value; RaisePropertyChanged("ColumnWidth_Area"); } }
+        public DataGridLength ColumnWidth_Area { get { return mAreaColumnWidth; } set { mAreaColumnWidth = value; NotifyPropertyChanged("ColumnWidth_Area"); } }
         public DataGridLength ColumnWidth_Area_Nested { get { return new DataGridLength((double)mAreaColumnWidth.DisplayValue); } }
-        public DataGridLength ColumnWidth_LinetypeName { get { return mLinetypeNameColumnWidth; } set { mLinetypeNameColumnWidth = value; RaisePropertyChanged("ColumnWidth_LinetypeName"); } }
+        public DataGridLength ColumnWidth_LinetypeName { get { return mLinetypeNameColumnWidth; } set { mLinetypeNameColumnWidth = value; NotifyPropertyChanged("ColumnWidth_LinetypeName"); } }
         public DataGridLength ColumnWidth_LinetypeName_Nested { get { return new DataGridLength((double)mLinetypeNameColumnWidth.DisplayValue); } }
-        public DataGridLength ColumnWidth_2DLength { get { return m2DLengthColumnWidth; } set { m2DLengthColumnWidth = value; RaisePropertyChanged("ColumnWidth_2DLength"); } }
+        public DataGridLength ColumnWidth_2DLength { get { return m2DLengthColumnWidth; } set { m2DLengthColumnWidth = value; NotifyPropertyChanged("ColumnWidth_2DLength"); } }
         public DataGridLength ColumnWidth_2DLength_Nested { get { return new DataGridLength((double)m2DLengthColumnWidth.DisplayValue); } }
-        public DataGridLength ColumnWidth_3DLength { get { return m3DLengthColumnWidth; } set { m3DLengthColumnWidth = value; RaisePropertyChanged("ColumnWidth_3DLength"); } }
+        public DataGridLength ColumnWidth_3DLength { get { return m3DLengthColumnWidth; } set { m3DLengthColumnWidth = value; NotifyPropertyChanged("ColumnWidth_3DLength"); } }
         public DataGridLength ColumnWidth_3DLength_Nested { get { return new DataGridLength((double)m3DLengthColumnWidth.DisplayValue); } }
-        public DataGridLength ColumnWidth_HatchPatternName { get { return mHatchPatternNameColumnWidth; } set { mHatchPatternNameColumnWidth = value; RaisePropertyChanged("ColumnWidth_HatchPatternName"); } }
+        public DataGridLength ColumnWidth_HatchPatternName { get { return mHatchPatternNameColumnWidth; } set { mHatchPatternNameColumnWidth = value; NotifyPropertyChanged("ColumnWidth_HatchPatternName"); } }
         public DataGridLength ColumnWidth_HatchPatternName_Nested { get { return new DataGridLength((double)mHatchPatternNameColumnWidth.DisplayValue); } }
-        public DataGridLength ColumnWidth_Count { get { return mCountColumnWidth; } set { mCountColumnWidth = value; RaisePropertyChanged("ColumnWidth_Count"); } }
+        public DataGridLength ColumnWidth_Count { get { return mCountColumnWidth; } set { mCountColumnWidth = value; NotifyPropertyChanged("ColumnWidth_Count"); } }
         public DataGridLength ColumnWidth_Count_Nested { get { return new DataGridLength((double)mCountColumnWidth.DisplayValue); } }
-        public DataGridLength ColumnWidth_CustomDescription { get { return mCustomDescriptionColumnWidth; } set { mCustomDescriptionColumnWidth = value; RaisePropertyChanged("ColumnWidth_CustomDescription"); } }
+        public DataGridLength ColumnWidth_CustomDescription { get { return mCustomDescriptionColumnWidth; } set { mCustomDescriptionColumnWidth = value; NotifyPropertyChanged("ColumnWidth_CustomDescription"); } }
         public DataGridLength ColumnWidth_CustomDescription_Nested { get { return new DataGridLength((double)mCustomDescriptionColumnWidth.DisplayValue); } }
 
         /// <summary>
         /// This is the inverse of MinimizeColumns, but both setters raise "MinimizeColumns".
         /// </summary>
-        public bool PreserveColumns { get { return !GetSettings().MinimizeColumns; } set { GetSettings().MinimizeColumns = !value; base.RaisePropertyChanged("MinimizeColumns"); } }
-        public bool MinimizeColumns { get { return GetSettings().MinimizeColumns; } set { GetSettings().MinimizeColumns = value; base.RaisePropertyChanged("MinimizeColumns"); } }
+        public bool PreserveColumns { get { return !GetSettings().MinimizeColumns; } set { GetSettings().MinimizeColumns = !value; NotifyPropertyChanged("MinimizeColumns"); } }
+        public bool MinimizeColumns { get { return GetSettings().MinimizeColumns; } set { GetSettings().MinimizeColumns = value; NotifyPropertyChanged("MinimizeColumns"); } }
 
         /// <summary>
         /// Only true writes are applied. The false write from the radio button being cleared is
@@ -604,34 +604,34 @@ namespace TELBEZO.CIM.DataWizard
         public bool CapitalizationSentence { get { return GetSettings().Capitalization == Capitalization.Sentence; } set { if (value) GetSettings().Capitalization = Capitalization.Sentence; } }
         public bool CapitalizationTitle { get { return GetSettings().Capitalization == Capitalization.Title; } set { if (value) GetSettings().Capitalization = Capitalization.Title; } }
 
-        public bool ExportSpreadsheet { get { return GetSettings().ExportSpreadsheet; } set { GetSettings().ExportSpreadsheet = value; RaisePropertyChanged("CanCreateTables"); } }
-        public bool ExportTable { get { return GetSettings().ExportTable; } set { GetSettings().ExportTable = value; RaisePropertyChanged("CanCreateTables"); } }
-        public string SpreadsheetFilePath { get { return GetSettings().SpreadsheetFilePath; } set { GetSettings().SpreadsheetFilePath = value; RaisePropertyChanged("SpreadsheetFilePath"); RaisePropertyChanged("CanCreateTables"); } }
-        public string TableStyle { get { return GetSettings().TableStyle; } set { GetSettings().TableStyle = value; RaisePropertyChanged("TableStyle"); RaisePropertyChanged("CanCreateTables"); } }
+        public bool ExportSpreadsheet { get { return GetSettings().ExportSpreadsheet; } set { GetSettings().ExportSpreadsheet = value; NotifyPropertyChanged("CanCreateTables"); } }
+        public bool ExportTable { get { return GetSettings().ExportTable; } set { GetSettings().ExportTable = value; NotifyPropertyChanged("CanCreateTables"); } }
+        public string SpreadsheetFilePath { get { return GetSettings().SpreadsheetFilePath; } set { GetSettings().SpreadsheetFilePath = value; NotifyPropertyChanged("SpreadsheetFilePath"); NotifyPropertyChanged("CanCreateTables"); } }
+        public string TableStyle { get { return GetSettings().TableStyle; } set { GetSettings().TableStyle = value; NotifyPropertyChanged("TableStyle"); NotifyPropertyChanged("CanCreateTables"); } }
         /// <summary>
         /// Positive numbers are stored in their parsed form, so "12.50" is saved as "12.5". Blank
         /// input, or any part of "auto" in any case ("A", "uto"), is stored as "auto". Anything
         /// else, such as "-3", "0" or "abc", leaves the stored value as it was. The change
         /// notification always fires, so the box re-reads the stored value.
         /// </summary>
-        public string ColumnWidth { get { return GetSettings().ColumnWidth; } set { double number; if (double.TryParse(value, out number) && number > 0) GetSettings().ColumnWidth = number.ToString(); else if (string.IsNullOrWhiteSpace(value) || "auto".Contains(value.ToLower())) GetSettings().ColumnWidth = "auto"; RaisePropertyChanged("ColumnWidth"); } }
+        public string ColumnWidth { get { return GetSettings().ColumnWidth; } set { double number; if (double.TryParse(value, out number) && number > 0) GetSettings().ColumnWidth = number.ToString(); else if (string.IsNullOrWhiteSpace(value) || "auto".Contains(value.ToLower())) GetSettings().ColumnWidth = "auto"; NotifyPropertyChanged("ColumnWidth"); } }
         /// <summary>
         /// Uses the same parsing rule as ColumnWidth: a positive number is stored as parsed, blank
         /// or any part of "auto" becomes "auto", and other input leaves the height unchanged.
         /// </summary>
-        public string SymbolHeight { get { return GetSettings().SymbolObjectHeight; }            set { double number; if (double.TryParse(value, out number) && number > 0) GetSettings().SymbolObjectHeight = number.ToString(); else if (string.IsNullOrWhiteSpace(value) || "auto".Contains(value.ToLower())) GetSettings().SymbolObjectHeight = "auto";      RaisePropertyChanged("SymbolHeight"); } }
+        public string SymbolHeight { get { return GetSettings().SymbolObjectHeight; }            set { double number; if (double.TryParse(value, out number) && number > 0) GetSettings().SymbolObjectHeight = number.ToString(); else if (string.IsNullOrWhiteSpace(value) || "auto".Contains(value.ToLower())) GetSettings().SymbolObjectHeight = "auto";      NotifyPropertyChanged("SymbolHeight"); } }
         /// <summary>
         /// Uses the same parsing rule as ColumnWidth, applied to the symbol scale.
         /// </summary>
-        public string SymbolScale { get { return GetSettings().SymbolScale; }                    set { double number; if (double.TryParse(value, out number) && number > 0) GetSettings().SymbolScale = number.ToString(); else if (string.IsNullOrWhiteSpace(value) || "auto".Contains(value.ToLower())) GetSettings().SymbolScale = "auto";                RaisePropertyChanged("SymbolScale"); } }
+        public string SymbolScale { get { return GetSettings().SymbolScale; }                    set { double number; if (double.TryParse(value, out number) && number > 0) GetSettings().SymbolScale = number.ToString(); else if (string.IsNullOrWhiteSpace(value) || "auto".Contains(value.ToLower())) GetSettings().SymbolScale = "auto";                NotifyPropertyChanged("SymbolScale"); } }
         /// <summary>
         /// Uses the same parsing rule as ColumnWidth, applied to the linetype scale.
         /// </summary>
-        public string LinetypeScale { get { return GetSettings().LinetypeScale; }                set { double number; if (double.TryParse(value, out number) && number > 0) GetSettings().LinetypeScale = number.ToString(); else if (string.IsNullOrWhiteSpace(value) || "auto".Contains(value.ToLower())) GetSettings().LinetypeScale = "auto";            RaisePropertyChanged("LinetypeScale"); } }
+        public string LinetypeScale { get { return GetSettings().LinetypeScale; }                set { double number; if (double.TryParse(value, out number) && number > 0) GetSettings().LinetypeScale = number.ToString(); else if (string.IsNullOrWhiteSpace(value) || "auto".Contains(value.ToLower())) GetSettings().LinetypeScale = "auto";            NotifyPropertyChanged("LinetypeScale"); } }
         /// <summary>
         /// Uses the same parsing rule as ColumnWidth, applied to the hatch scale.
         /// </summary>
-        public string HatchScale { get { return GetSettings().HatchScale; }                      set { double number; if (double.TryParse(value, out number) && number > 0) GetSettings().HatchScale = number.ToString(); else if (string.IsNullOrWhiteSpace(value) || "auto".Contains(value.ToLower())) GetSettings().HatchScale = "auto";                  RaisePropertyChanged("HatchScale"); } }
+        public string HatchScale { get { return GetSettings().HatchScale; }                      set { double number; if (double.TryParse(value, out number) && number > 0) GetSettings().HatchScale = number.ToString(); else if (string.IsNullOrWhiteSpace(value) || "auto".Contains(value.ToLower())) GetSettings().HatchScale = "auto";                  NotifyPropertyChanged("HatchScale"); } }
 
         /// <summary>
         /// These setters raise no change notification. The checkbox already holds the value it
@@ -645,7 +645,7 @@ namespace TELBEZO.CIM.DataWizard
 
         internal List<string> GetAdditionalInfoList()
         {
-            return mSettings.GetAdditionalInfoList();
+            return mSettings.GetAllSelectedAttributes();
         }
     }
 }

@@ -26,6 +26,9 @@ namespace TELBEZO.Util.CommonDialogs
         CivilCAD = CIMTools,
         // Name FeatureLine2Alignment (118) gives the Civil 3D family.
         CROSSCUTTING = CIMTools,
+        // Names DataWizard's (114) windows give the Civil 3D family.
+        AutoCAD = CIMTools,
+        DataExtraction = CIMTools,
     }
     public enum DesktopSessionType
     {
@@ -72,6 +75,9 @@ namespace TELBEZO.Util.CommonDialogs
         // Name FeatureLine2Alignment (118) gives a support request from its Civil 3D product.
         Civil3D = Support,
         // Name LinetypeManager's support button gives a support request.
-        CIMSupportFAQ = Support
+        CIMSupportFAQ = Support,
+        // Names DataWizard (114) gives a buy-now request (a sales question) and a remote help request.
+        ProductPage = Question,
+        RemoteHelp = Support
     }
 }

@@ -9,7 +9,7 @@ namespace TELBEZO.CIM.DataWizard.Properties
 {
 	[DebuggerNonUserCode]
 	[GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
-	internal class Resources
+	internal partial class Resources
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal Resources()

@@ -15,7 +15,9 @@ namespace TELBEZO.RET.AppLicensing
 		// Name LayerTrace (127) gives its AutoCAD (ARX) add-in: licensed the AutoCAD way.
 		ARXEntity = AutoCAD,
 		// Name LayerBoss (015) gives a paid application.
-		Commercial = Paid
+		Commercial = Paid,
+		// Name DataWizard (114) gives its free deployment's application.
+		AutoCADCivil3DFree = Free
 	}
 
 	public enum LicenseType
@@ -36,7 +38,9 @@ namespace TELBEZO.RET.AppLicensing
 		// Names LayerTrace (127) and LayerBoss (015) give the result of a licence request that got no licence
 		// (CheckLicense's Unknown).
 		Cancelled = Unknown,
-		InvalidLicense = Unknown
+		InvalidLicense = Unknown,
+		// Name DataWizard (114) gives the same result.
+		NotLicensed = Unknown
 	}
 
 	public delegate void LicenseLostEventHandler(object sender, LicenseLostEventArgs e);

@@ -22,7 +22,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
             return t;
         }
 
-        public Transaction StartOpenCloseTransaction() => StartTransaction();
+        public OpenCloseTransaction StartOpenCloseTransaction()
+        {
+            var t = new OpenCloseTransaction(this, TopTransaction);
+            _stack.Push(t);
+            return t;
+        }
 
         public DBObject GetObject(ObjectId id, OpenMode mode) => GetObject(id, mode, false, false);
         public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased) => GetObject(id, mode, openErased, false);
