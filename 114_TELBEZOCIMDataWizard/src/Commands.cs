@@ -42,7 +42,7 @@ namespace TELBEZO.CIM.DataWizard
             }
             catch (System.Exception ex)
             {
-                Common.ShowException(
+                Common.ShowErrorMsg(
                     ex,
                     "Error loading Data Wizard. Please make sure that all required .NET and/or Windows components are installed. " +
                     "If you continue to have a problem, please contact TELBEZO for assistance.",
