@@ -946,13 +946,13 @@ namespace TELBEZO.CIM.DataWizard
 			// remaining GetProperty calls are skipped.
 			return FilterConditions(filteredObject.Layer.Name, IncludeLayerName, ExcludeLayerName) &&
 				FilterConditions(filteredObject.Layer.Description, IncludeLayerDescription, ExcludeLayerDescription) &&
-				FilterConditions(filteredObject.GetProperty("Raw Description", PropertyDataType.Property), IncludeRawDescription, ExcludeRawDescription) &&
-				FilterConditions(filteredObject.GetProperty("Full Description", PropertyDataType.Property), IncludeFullDescription, ExcludeFullDescription) &&
-				FilterConditions(filteredObject.GetProperty("Point Group", PropertyDataType.Property), IncludePointGroupName, ExcludePointGroupName) &&
-				FilterConditions(filteredObject.GetProperty("Object Name", PropertyDataType.Property), IncludeName, ExcludeName) &&
-				FilterConditions(filteredObject.GetProperty("Style", PropertyDataType.Property), IncludeStyleName, ExcludeStyleName) &&
-				FilterConditions(filteredObject.GetProperty("Hatch Pattern", PropertyDataType.Property), IncludeHatchPatternName, ExcludeHatchPatternName) &&
-				FilterConditions(filteredObject.GetProperty("Site Name", PropertyDataType.Property), IncludeSiteName, ExcludeSiteName);
+				FilterConditions(filteredObject.GetPropertyData("Raw Description", PropertyDataType.Property), IncludeRawDescription, ExcludeRawDescription) &&
+				FilterConditions(filteredObject.GetPropertyData("Full Description", PropertyDataType.Property), IncludeFullDescription, ExcludeFullDescription) &&
+				FilterConditions(filteredObject.GetPropertyData("Point Group", PropertyDataType.Property), IncludePointGroupName, ExcludePointGroupName) &&
+				FilterConditions(filteredObject.GetPropertyData("Object Name", PropertyDataType.Property), IncludeName, ExcludeName) &&
+				FilterConditions(filteredObject.GetPropertyData("Style", PropertyDataType.Property), IncludeStyleName, ExcludeStyleName) &&
+				FilterConditions(filteredObject.GetPropertyData("Hatch Pattern", PropertyDataType.Property), IncludeHatchPatternName, ExcludeHatchPatternName) &&
+				FilterConditions(filteredObject.GetPropertyData("Site Name", PropertyDataType.Property), IncludeSiteName, ExcludeSiteName);
 
 		}
 

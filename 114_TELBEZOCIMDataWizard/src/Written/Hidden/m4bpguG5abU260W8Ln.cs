@@ -1,9 +1,10 @@
 // Accessor of the hidden strings the callers read by id; the real texts are not in the tree.
-// Each id gives a stand-in text made from the id alone.
+// Each id gives a stand-in text made from the id alone: "_" and the id, so that the texts the settings' dictionary
+// writes as XML element names stay names XML can read back ("_12858").
 namespace fSxStKlmqHyEdGRUYu
 {
     internal static class m4bpguG5abU260W8Ln
     {
-        internal static string KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(int id) { return id.ToString(); }
+        internal static string KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(int id) { return "_" + id; }
     }
 }

@@ -1,6 +1,6 @@
 // Part of the AutoCAD stand-in (no AutoCAD counterpart): reads and writes a Database as plain JSON.
-// A drawing made by hand may list only its objects: missing tables are built, layers, linetypes and text styles
-// without an owner join their tables, entities without an owner go to model space and layers they name are added.
+// A drawing made by hand may list only its objects: missing tables are built, layers, linetypes, text styles and
+// block definitions without an owner join their tables, entities without an owner go to model space and layers they name are added.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -82,7 +82,8 @@ namespace Autodesk.AutoCAD.StandIn
             foreach (var record in file.Objects.OfType<SymbolTableRecord>().Where(r => r.OwnerId.IsNull))
             {
                 SymbolTable table = record is LayerTableRecord ? layers : record is LinetypeTableRecord ? (SymbolTable)linetypes
-                    : record is TextStyleTableRecord ? (SymbolTable)db.Lookup(db.TextStyleTableId.Handle.Value) : null;
+                    : record is TextStyleTableRecord ? (SymbolTable)db.Lookup(db.TextStyleTableId.Handle.Value)
+                    : record is BlockTableRecord ? blockTable : null;
                 if (table == null || table.Has(record.Name)) continue;
                 record.OwnerId = table.ObjectId;
                 table.Records.Add(record.ObjectId);
