@@ -46,7 +46,7 @@ namespace TELBEZO.CIM.DataWizard
 
         static string replacePattern(this string str)
         {
-            return @"\b" + Regex.Escape(str).Replace("&", @"\s+\&\s+").Replace("s", @"\s+") + @"\b";
+            return @"\b" + Regex.Escape(str).Replace("&", @"\s+\&\s+").Replace(@"\ ", @"\s+") + @"\b";
         }
 
         internal static string ToSentenceCase(this string source)

@@ -61,8 +61,10 @@ namespace Autodesk.AutoCAD.StandIn
                     var found = Find(n);
                     if (found == null)
                     {
-                        // Civil objects live in the Civil 3D stand-in, loaded here when no one has yet.
-                        try { Assembly.Load("Autodesk.Civil"); } catch (System.IO.IOException) { }
+                        // Civil objects live in the Civil 3D stand-in and object data tables in the Map 3D one, loaded here
+                        // when no one has yet.
+                        foreach (var stub in new[] { "Autodesk.Civil", "Autodesk.Gis.Map" })
+                            try { Assembly.Load(stub); } catch (System.IO.IOException) { }
                         found = Find(n);
                     }
                     return found ?? throw new JsonSerializationException("Unknown drawing object type " + n);
