@@ -3,7 +3,6 @@ using TELBEZO.Authentication.AddIns;
 using TELBEZO.RET.BIMAutomation.Api;
 using TELBEZO.Revit.Shared;
 using TELBEZO.Revit.Shared.Handlers;
-using TELBEZO.Revit.Shared.Logging;
 using TELBEZO.Revit.Shared.Tasks;
 using TELBEZO.Wpf.Shared;
 using TELBEZO.Wpf.Shared.Exceptions;
@@ -139,13 +138,13 @@ namespace TELBEZO.RET.BIMAutomation
 
             string addInLocation = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             _addInEnvironment = new AddInEnvironment(
-                hasColor: true,
-                hasSwitch: true,
-                tabDisplayName: "BIM Automation",
-                tabName: "TELBEZO.RET.BIMAutomation",
-                assembly: Assembly.GetExecutingAssembly(),
-                addInLocation: addInLocation,
-                addInId: new System.Guid("b14340be-744f-4632-94e8-cc6cbc63e309"));
+                isReleaseBuild: true,
+                isModelessApplication: true,
+                applicationDisplayName: "BIM Automation",
+                applicationNameSpace: "TELBEZO.RET.BIMAutomation",
+                executingAssembly: Assembly.GetExecutingAssembly(),
+                productDataDirectory: addInLocation,
+                toolId: new System.Guid("b14340be-744f-4632-94e8-cc6cbc63e309"));
         }
 
         /// <summary>

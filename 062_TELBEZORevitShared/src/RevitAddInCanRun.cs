@@ -9,5 +9,9 @@ namespace TELBEZO.Revit.Shared
         InProjectDocument = 1,
         InFamilyDocument = 2,
         WithoutDocument = 3,
+        // The names 026 (BIM Automation) gives these: a project, a project or the family editor, a project with open views.
+        InProject = InProjectDocument,
+        InProjectOrFamilyEditor = InFamilyDocument,
+        InProjectWithOpenViews = InProjectDocument,
     }
 }

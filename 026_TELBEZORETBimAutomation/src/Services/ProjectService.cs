@@ -30,7 +30,7 @@ namespace TELBEZO.RET.BIMAutomation.Services
         {
             // Unlike GetOrThrowActiveDocument, this may return a family document and yields null
             // when nothing is active, because Map returns null for null.
-            Document doc = RevitAddIn.RevitEnvironment.GetActiveDocument(autoPickDocument: false);
+            Document doc = RevitAddIn.RevitEnvironment.GetActiveDocument(showDialogIfNoActiveDocumentFound: false);
             return Map(doc);
         }
 

@@ -20,7 +20,7 @@ namespace TELBEZO.RET.BIMAutomation.Services
         {
             // Automatic picking is off, so with no active project document the call fails instead
             // of choosing one.
-            Document doc = RevitAddIn.RevitEnvironment.GetActiveProjectDocument(autoPickProjectDocument: false);
+            Document doc = RevitAddIn.RevitEnvironment.GetActiveProjectDocument(showDialogIfNoActiveDocumentFound: false);
 
             if (doc == null)
             {

@@ -1,3 +1,5 @@
+using System;
+
 namespace TELBEZO.Client.Shared.Models
 {
     /// <summary>
@@ -32,6 +34,15 @@ namespace TELBEZO.Client.Shared.Models
         /// Initializes a new instance of the <see cref="TelbezoApiError"/> class.
         /// </summary>
         public TelbezoApiError()
+        {
+        }
+
+        /// <summary>
+        /// The error of an exception (written from its caller, 026's API exception handler): its message, its text
+        /// with the stack trace and its type's name.
+        /// </summary>
+        public TelbezoApiError(Exception exception)
+            : this(exception.Message, exception.ToString(), exception.GetType().FullName)
         {
         }
 

@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.AppearanceAssetElement: an appearance asset element of a document.
 namespace Autodesk.Revit.DB
 {
-    public class AppearanceAssetElement : Element
+    public partial class AppearanceAssetElement : Element
     {
     }
 }

@@ -17,6 +17,7 @@ namespace Autodesk.Revit.DB
         OST_Viewports = -2000510,
         OST_Sheets = -2003100,
         OST_Views = -2000279,
+        OST_VolumeOfInterest = -2006000,
         OST_Phases = -2000590,
         OST_AreaSchemes = -2000507,
         OST_GenericModel = -2000151,

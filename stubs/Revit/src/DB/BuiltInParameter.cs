@@ -19,6 +19,8 @@ namespace Autodesk.Revit.DB
         VIEWPORT_DETAIL_NUMBER = -1150448,
         VIEWPORT_SHEET_NUMBER = -1150447,
         VIEW_NAME = -1005112,
+        VIEW_TEMPLATE = -1005113,
+        LEVEL_ELEV = -1007110,
         SHEET_NUMBER = -1007400,
         SHEET_NAME = -1007401,
         PHASE_CREATED = -1012101,

@@ -1,4 +1,4 @@
-// Stand-in for Revit's Autodesk.Revit.DB.CategoryNameMap: the subcategories of a category.
+// Stand-in for Revit's Autodesk.Revit.DB.CategoryNameMap: a map of categories: the subcategories of a category, or a document's categories (Categories).
 using System.Collections;
 using System.Collections.Generic;
 
@@ -8,10 +8,13 @@ namespace Autodesk.Revit.DB
     {
         private readonly List<Category> categories = new List<Category>();
 
+        /// <summary>The categories of the map: its own list; the document's categories for Categories.</summary>
+        internal virtual IEnumerable<Category> Members => categories;
+
         public int Size => categories.Count;
 
-        public IEnumerator<Category> GetEnumerator() => categories.GetEnumerator();
+        public IEnumerator<Category> GetEnumerator() => Members.GetEnumerator();
 
-        IEnumerator IEnumerable.GetEnumerator() => categories.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => Members.GetEnumerator();
     }
 }

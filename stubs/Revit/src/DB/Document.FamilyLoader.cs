@@ -23,10 +23,13 @@ namespace Autodesk.Revit.DB
 
         public void Regenerate() { CheckModifiable(); }
 
-        /// <summary>The stand-in document is never workshared, so there is no central model to synchronize with.</summary>
+        /// <summary>Writes a workshared document to its central model (its CentralModelPath, or itself).</summary>
         public void SynchronizeWithCentral(TransactWithCentralOptions transactOptions, SynchronizeWithCentralOptions syncOptions)
         {
-            throw new Exceptions.InvalidOperationException("The document is not workshared.");
+            if (!IsWorkshared) throw new Exceptions.InvalidOperationException("The document is not workshared.");
+            if (OpenTransaction != null) throw new Exceptions.InvalidOperationException("A transaction is open.");
+            File.WriteAllText(ModelPathUtils.ConvertModelPathToUserVisiblePath(GetWorksharingCentralModelPath()), ToJson());
+            IsModified = false;
         }
 
         /// <summary>Without options a family already in the document is not loaded again.</summary>

@@ -20,6 +20,7 @@ namespace Autodesk.Revit.DB
         internal static Document Open(ModelPath path, OpenOptions options, ApplicationServices.Application application)
         {
             Document document = Open(ModelPathUtils.ConvertModelPathToUserVisiblePath(path), application);
+            document.IsDetached = document.IsWorkshared && options.DetachFromCentralOption != DetachFromCentralOption.DoNotDetach;
             if (options.DetachFromCentralOption == DetachFromCentralOption.DetachAndDiscardWorksets) document.Worksets.Clear();
             foreach (WorksetPreview workset in document.Worksets)
             {

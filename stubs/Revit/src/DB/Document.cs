@@ -22,6 +22,9 @@ namespace Autodesk.Revit.DB
         private readonly HashSet<ElementId> deletedIds = new HashSet<ElementId>();
         private readonly HashSet<ElementId> addedIds = new HashSet<ElementId>();
 
+        /// <summary>Elements deleted since the transaction started: a rollback brings back these very objects, as Revit does.</summary>
+        private readonly Dictionary<ElementId, Element> removedElements = new Dictionary<ElementId, Element>();
+
         public string Title { get; set; } = string.Empty;
 
         public bool IsFamilyDocument { get; set; }
@@ -46,8 +49,9 @@ namespace Autodesk.Revit.DB
         [JsonIgnore]
         public bool IsModifiable => OpenTransaction != null;
 
+        /// <summary>A document whose file lists worksets is workshared.</summary>
         [JsonIgnore]
-        public bool IsWorkshared => false;
+        public bool IsWorkshared => Worksets.Count > 0;
 
         [JsonIgnore]
         public PhaseArray Phases => new PhaseArray(Elements.OfType<Phase>());
@@ -106,6 +110,7 @@ namespace Autodesk.Revit.DB
                 if (element == null) throw new Exceptions.ArgumentException("The element " + id + " does not exist in the document.");
                 Elements.Remove(element);
                 element.Document = null;
+                removedElements[id] = element;
                 deleted.Add(id);
                 deletedIds.Add(id);
             }
@@ -144,7 +149,7 @@ namespace Autodesk.Revit.DB
             foreach (Element element in copy.Elements)
             {
                 // Objects callers hold stay the document's objects, as they do in Revit.
-                if (current.TryGetValue(element.Id, out Element existing) && existing.GetType() == element.GetType())
+                if ((current.TryGetValue(element.Id, out Element existing) || removedElements.TryGetValue(element.Id, out existing)) && existing.GetType() == element.GetType())
                 {
                     JsonConvert.PopulateObject(JsonConvert.SerializeObject(element, replace), existing, replace);
                     restored.Add(existing);
@@ -158,6 +163,7 @@ namespace Autodesk.Revit.DB
             restoring = false;
             Elements = restored;
             ActiveViewId = copy.ActiveViewId;
+            Worksets = copy.Worksets;
             Attach();
         }
 
@@ -181,6 +187,7 @@ namespace Autodesk.Revit.DB
             modifiedIds.Clear();
             deletedIds.Clear();
             addedIds.Clear();
+            removedElements.Clear();
         }
 
         internal Events.DocumentChangedEventArgs TakeChanges(string transactionName)

@@ -45,7 +45,7 @@ namespace Autodesk.Revit.DB
             {
                 if (parameter.BuiltIn == parameterId) { parameter.Element = this; return parameter; }
             }
-            return null;
+            return IntrinsicParameter(parameterId);
         }
 
         public Parameter LookupParameter(string name)

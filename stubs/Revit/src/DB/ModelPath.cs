@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.ModelPath: the path of a model file.
 namespace Autodesk.Revit.DB
 {
-    public class ModelPath
+    public partial class ModelPath
     {
         internal ModelPath(string path) { UserVisiblePath = path; }
 

@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.ModelPathUtils: conversions between model paths and file paths.
 namespace Autodesk.Revit.DB
 {
-    public static class ModelPathUtils
+    public static partial class ModelPathUtils
     {
         public static ModelPath ConvertUserVisiblePathToModelPath(string path) => new ModelPath(path);
 

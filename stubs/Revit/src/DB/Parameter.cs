@@ -71,6 +71,7 @@ namespace Autodesk.Revit.DB
             if (IsReadOnly || StorageType != storageType) return false;
             Element?.Document?.CheckModifiable();
             Value = value;
+            OnStored();
             Element?.Document?.MarkModified(Element.Id);
             return true;
         }

@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.PropertySetElement: a property set (material asset) element.
 namespace Autodesk.Revit.DB
 {
-    public class PropertySetElement : Element
+    public partial class PropertySetElement : Element
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.SynchronizeWithCentralOptions: options of a synchronization with central.
 namespace Autodesk.Revit.DB
 {
-    public class SynchronizeWithCentralOptions
+    public partial class SynchronizeWithCentralOptions
     {
         private RelinquishOptions relinquishOptions = new RelinquishOptions(false);
 

@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.UV: a point or vector in two dimensions.
 namespace Autodesk.Revit.DB
 {
-    public class UV
+    public partial class UV
     {
         public UV(double u, double v) { U = u; V = v; }
 

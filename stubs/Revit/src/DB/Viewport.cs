@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.Revit.DB
 {
-    public class Viewport : Element
+    public partial class Viewport : Element
     {
         public ElementId SheetId { get; set; } = ElementId.InvalidElementId;
 

@@ -3,7 +3,11 @@ namespace Autodesk.Revit.DB
 {
     public partial class Workset
     {
-        internal Workset(WorksetPreview preview, bool isOpen) { Id = preview.Id; Name = preview.Name; Owner = preview.Owner; IsOpen = isOpen; }
+        internal Workset(WorksetPreview preview, bool isOpen)
+        {
+            Id = preview.Id; Name = preview.Name; Owner = preview.Owner; IsOpen = isOpen;
+            IsDefaultWorkset = preview.IsDefaultWorkset; IsVisibleByDefault = preview.IsVisibleByDefault;
+        }
 
         public WorksetId Id { get; }
 

@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.WorksetDefaultVisibilitySettings: the document's default workset visibility settings element.
 namespace Autodesk.Revit.DB
 {
-    public class WorksetDefaultVisibilitySettings : Element
+    public partial class WorksetDefaultVisibilitySettings : Element
     {
     }
 }

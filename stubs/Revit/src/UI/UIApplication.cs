@@ -22,7 +22,7 @@ namespace Autodesk.Revit.UI
         /// <summary>Reads a document file and makes it the active document.</summary>
         public UIDocument OpenAndActivateDocument(string fileName)
         {
-            ActiveUIDocument = new UIDocument(Document.Open(fileName, Application));
+            ActiveUIDocument = new UIDocument(Application.OpenDocumentFile(fileName));
             return ActiveUIDocument;
         }
 
