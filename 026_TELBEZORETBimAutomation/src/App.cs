@@ -159,7 +159,9 @@ namespace TELBEZO.RET.BIMAutomation
                 RevitAddIn.FileLogger.LogInfo("[Revit " + _revitEnvironment.VersionNumber + "] Checking if the user is logged in...");
 
                 var authenticationEnvironment = TELBEZO.Authentication.Shared.AuthenticationEnvironment.Production;
-                var serviceEnableUrl = "https://api.accounts.example/accounts/v1/organizations/bim-automation/enabled";
+                // The accounts service's address is a setting, TELBEZO_ACCOUNTS_API_URL (as the accounts client reads it).
+                var serviceEnableUrl = (Environment.GetEnvironmentVariable("TELBEZO_ACCOUNTS_API_URL") ?? "https://api.accounts.example/accounts/v1/")
+                                       + "organizations/bim-automation/enabled";
                 var authenticationResult = new AddInAuthentication(AuthKeys.GetAddInAuthenticationKey(), authenticationEnvironment).SignIn(Authentication.Shared.AuthenticationMethod.SilentSignIn);
 
                 if (!(authenticationResult.Succeeded && authenticationResult.LoggedInUser != null))

@@ -2,7 +2,8 @@
 // answering under /api/ every call of TELBEZO.Accounts.Api from the data it was started with and what
 // it was sent since. Requests without a bearer token are refused (403). The calls about the caller answer
 // for the user that the token's user_id claim names (the sign-in stand-in's tokens carry it). Licence
-// types are billing: none is ever purchased (402).
+// types are billing: none is ever purchased (402). An organization's access key (the BIM Automation API's) is
+// validated without a token.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,7 +19,7 @@ namespace TELBEZO.Stubs.Services
         private readonly JObject _data;
 
         /// <param name="data">{"users": [{Id, Email, DisplayName, OrganizationId, Status, RoleIds}], "groups": [{Id, Name, OrganizationId, MemberIds, RoleIds}],
-        /// "roles": [{Id, Name}], "organizations": [{Id, Name, Type, Domains: [...], DefaultGroupId}], "organizationTypes": [{Value, Name}],
+        /// "roles": [{Id, Name}], "organizations": [{Id, Name, Type, Domains: [...], DefaultGroupId, AccessKeys: [...]}], "organizationTypes": [{Value, Name}],
         /// "subscriptions": [{Id, OrganizationId, Name}]}. A user imported from a CSV file gets the fields its header row names.</param>
         public AccountsService(JObject data)
         {
@@ -144,6 +145,14 @@ namespace TELBEZO.Stubs.Services
 
         protected override ServiceReply Handle(ServiceRequest request)
         {
+            if (request.Method == "GET" && request.Path == "organizations/validate-access-key")
+            {
+                lock (_data)
+                {
+                    return Objects("organizations").Any(o => In(o["AccessKeys"], request.Query["accessKey"]))
+                        ? ServiceReply.Ok(true) : ServiceReply.Error(404, "No organization holds this access key.");
+                }
+            }
             if (string.IsNullOrEmpty(request.Authorization) || !request.Authorization.StartsWith("Bearer "))
             {
                 return ServiceReply.Error(403, "No access token.");

@@ -8,7 +8,11 @@ namespace TELBEZO.RET.BIMAutomation.Api
 	public class BimAutomationApiKeyValidator
 	{
 		private readonly IFileLogger _logger;
-		private const string Url = "https://api.torbero.com/accounts/v1/organizations/validate-access-key";
+		/// <summary>
+		/// The accounts service's address is a setting, TELBEZO_ACCOUNTS_API_URL (as the accounts client reads it).
+		/// </summary>
+		private static readonly string Url = ( Environment.GetEnvironmentVariable( "TELBEZO_ACCOUNTS_API_URL" )
+			?? "https://api.torbero.com/accounts/v1/" ) + "organizations/validate-access-key";
 
 		/// <summary>
 		/// One client is shared by every validation call made through this validator instance.

@@ -12,7 +12,7 @@ mkdir -p "$suite"
 for product in 028_TELBEZORETSuiteExternalApp 177_TELBEZORETRenumbering 156_TELBEZORETDetailLink \
   178_TELBEZORETRevisionManager 159_TELBEZORETFamilyLoader 034_TELBEZORETProjectActivityLogger 160_TELBEZORETFireRating \
   161_TELBEZORETInvisibilityAdvisor 176_TELBEZORETQuickSelect 173_TELBEZORETProjectFileUpgrader \
-  166_TELBEZORETParameterJammer; do
+  166_TELBEZORETParameterJammer 026_TELBEZORETBimAutomation; do
   cp -r "$product"/bin/Debug/. "$suite/"
 done
 cp stubs/RevitHost/sample/*.addin "$suite/"
