@@ -28,7 +28,7 @@ namespace Autodesk.Revit.DB
         {
             XYZ direction = new XYZ(1, 1, 1).Normalize();
             XYZ up = new XYZ(-1, -1, 2).Normalize();
-            return document.Add(new View3D { Name = "{3D}", TypeId = viewFamilyTypeId, ViewDirection = direction, UpDirection = up, RightDirection = up.CrossProduct(direction) });
+            return document.Add(new View3D { Name = "{3D}", BuiltInCategory = BuiltInCategory.OST_Views, TypeId = viewFamilyTypeId, ViewDirection = direction, UpDirection = up, RightDirection = up.CrossProduct(direction) });
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Autodesk.Revit.DB
             Level level = document.GetElement(levelId) as Level;
             if (type == null || level == null) throw new Exceptions.ArgumentException("The view family type or the level is not valid.");
             ViewType viewType = type.ViewFamily == ViewFamily.CeilingPlan ? ViewType.CeilingPlan : type.ViewFamily == ViewFamily.FloorPlan ? ViewType.FloorPlan : ViewType.EngineeringPlan;
-            return document.Add(new ViewPlan { Name = level.Name, ViewType = viewType, GenLevelId = levelId, TypeId = viewFamilyTypeId });
+            return document.Add(new ViewPlan { Name = level.Name, BuiltInCategory = BuiltInCategory.OST_Views, ViewType = viewType, GenLevelId = levelId, TypeId = viewFamilyTypeId });
         }
     }
 }
