@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Diagnostics.Eventing.Reader;
-using System.Diagnostics.Metrics;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows;
@@ -29,7 +28,6 @@ using TELBEZO.C3D.Shared.ViewModels;
 using TELBEZO.C3D.Shared.Classes;
 using TELBEZO.C3D.Shared.Utils;
 using TELBEZO.C3D.Shared;
-using Autodesk.Civil.Runtime;
 using TELBEZO.CIM.AutoGrader.ViewModels;
 using TELBEZO.CIM.AutoGrader.Windows;
 using System;
@@ -39,13 +37,12 @@ using System.Windows.Input;
 using Autodesk.Civil;
 using Autodesk.Civil.DatabaseServices;
 using TELBEZO.C3D.Shared.ViewModels;
-using TELBEZO.CIM.AutoGrader.Additional_Helpers;
 using TELBEZO.CIM.AutoGrader.Windows;
 using TELBEZO.Util.DebugTools;
 
 namespace TELBEZO.CIM.AutoGrader
 {
-    public class EditPerpendicularViewModel : CivilViewModelBase
+    public partial class EditPerpendicularViewModel : CivilViewModelBase
     {
         #region Commands
 
@@ -206,7 +203,7 @@ namespace TELBEZO.CIM.AutoGrader
                 // that selection depends on the parents. The range resets to 0 to 0 under the Full
                 // option.
                 if ((GradingFamily.SelectedLinesToGradeOption == LinesToGradeEnum.GradeExisting) &&
-                    (GradingFamily.SelectedPerpChildFilterOption == FilterOptions.Preselection))
+                    (GradingFamily.SelectedPerpChildFilterOption == FilterSelectionEnum.SelectInDrawing))
                 {
                     GradingFamily.SelectedChildFeatureLines.Clear();
                 }
@@ -1488,7 +1485,7 @@ namespace TELBEZO.CIM.AutoGrader
                 }
 
                 // If grading on existing lines - then update the child filter objects
-                if ((GradingFamily.SelectedLinesToGradeOption == LinesToGradeEnum.GradeExisting) && (GradingFamily.SelectedPerpChildFilterOption == FilterOptions.Preselection))
+                if ((GradingFamily.SelectedLinesToGradeOption == LinesToGradeEnum.GradeExisting) && (GradingFamily.SelectedPerpChildFilterOption == FilterSelectionEnum.SelectInDrawing))
                 {
                     GradingFamily.SelectedChildFeatureLines = AutoGrader.GetFilterSelectedFeatureLinesAndNonFeatureLines(GradingFamily.PerpChildFilterOptionSettings);
                     GradingFamily.SelectedChildFeatureLines = AutoGrader.FilterSelectedChildFeatureLines(GradingFamily);

@@ -11,11 +11,10 @@ namespace TELBEZO.CIM.AutoGrader
     {
         #region Constructor
         /// <summary>
-        /// The error dictionary is created here rather than in a field initializer, so it exists
-        /// before the base constructor could call back into the initialize methods and the setters
-        /// that validate.
+        /// The error dictionary is created by its field initializer, so it exists before the base
+        /// constructor calls back into the initialize methods and the setters that validate.
         /// </summary>
-        public BreaklineSettingsWrapper(BreaklineSettings model) : base(model) { this.errorsByPropertyName = new Dictionary<string, List<string>>(); }
+        public BreaklineSettingsWrapper(BreaklineSettings model) : base(model) { }
         #endregion
 
         #region InitializeProperties
@@ -30,6 +29,7 @@ namespace TELBEZO.CIM.AutoGrader
             SelectedFamilyDescription = model.SelectedFamilyDescription;
             DescriptionText = model.DescriptionText;
             SelectedBreaklineType = model.SelectedBreaklineType;
+            SelectedSurfaceBuildOrder = model.SelectedSurfaceBuildOrder;
             // Both check flags and the supplementary distance are assigned before
             // WeedingDistanceValue; until then each distance rule compares with the value that is
             // not yet loaded, and the later setters revalidate both.
@@ -72,6 +72,11 @@ namespace TELBEZO.CIM.AutoGrader
         {
             get { return selectedBreaklineType; }
             set { selectedBreaklineType = value; RaisePropertyChanged("SelectedBreaklineType"); }
+        }
+        public SurfaceBuildOrderSelectionEnum SelectedSurfaceBuildOrder
+        {
+            get { return selectedSurfaceBuildOrder; }
+            set { selectedSurfaceBuildOrder = value; RaisePropertyChanged("SelectedSurfaceBuildOrder"); }
         }
         public bool CreateSurfaceBoundary
         {
@@ -345,6 +350,7 @@ namespace TELBEZO.CIM.AutoGrader
         private Enums.FamilyDescriptionEnum selectedFamilyDescription;
         private string descriptionText;
         private Enums.BreaklineTypeSelectionEnum selectedBreaklineType;
+        private SurfaceBuildOrderSelectionEnum selectedSurfaceBuildOrder;
         private bool createSurfaceBoundary;
         private bool suppDistanceCheck;
         private double suppDistanceValue;
@@ -357,7 +363,7 @@ namespace TELBEZO.CIM.AutoGrader
         private double wallElevation;
         private double numberOfCheckPoints;
         private double numberToIncrease;
-        private readonly Dictionary<string, List<string>> errorsByPropertyName;
+        private readonly Dictionary<string, List<string>> errorsByPropertyName = new Dictionary<string, List<string>>();
         private EventHandler<System.ComponentModel.DataErrorsChangedEventArgs> errorsChanged;
         #endregion
     }

@@ -10,7 +10,6 @@ using Autodesk.Revit;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Events;
-using Autodesk.Revit.DB.ExtensibleStorage;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Events;
 using System.IO;
@@ -25,7 +24,7 @@ namespace TELBEZO.RET.PlotterAndExporter
   /// <summary>
   /// Plotter & Exporter Add-In.
   /// </summary>
-  public class App : IExternalApplication
+  public partial class App : IExternalApplication
   {
     /// <summary>
     /// Singleton instance of this class, used for currently running instance
@@ -441,7 +440,7 @@ namespace TELBEZO.RET.PlotterAndExporter
   /// Entry point class for Plotter and Exporter UI component
   /// </summary>
   [Autodesk.Revit.Attributes.Transaction(Autodesk.Revit.Attributes.TransactionMode.Manual)]
-  public class Command : IExternalCommand
+  public partial class Command : IExternalCommand
   {
     /// <summary>
     /// Block execution point

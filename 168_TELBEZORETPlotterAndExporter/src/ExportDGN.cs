@@ -1,5 +1,6 @@
 using Autodesk.Revit.DB;
 using TELBEZO.RET.PlotterAndExporterData;
+using Constants = TELBEZO.RET.PlotterAndExporterData.Constants;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Util.LoggingTools;
 using System;
@@ -11,7 +12,7 @@ using System.Runtime.CompilerServices;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
-    internal class ExportDGN
+    internal partial class ExportDGN
     {
         #region Constructor
 

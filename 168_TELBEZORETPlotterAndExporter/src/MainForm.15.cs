@@ -6,23 +6,15 @@ using TELBEZO.RET.PlotterAndExporterData;
 using TELBEZO.RET.PlotterAndExporterDataFactory;
 using TELBEZO.RET.PlotterAndExporterDataDALFile;
 using TELBEZO.RET.SuiteSettingsDAL;
-using TELBEZO.Revit.DashboardBLL2019;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Revit.DashboardDataFactory;
-using TELBEZO.Revit.DashboardDAL2019;
 using TELBEZO.Revit.FileReader;
-using TELBEZO.Revit.FileOpener2019;
-using TELBEZO.Revit.PrintingTools2019;
 using TELBEZO.Revit.ScheduledProcessorData;
-using TELBEZO.Revit.TaskDialogTools2019;
-using TELBEZO.Revit.UserControls2019;
-using TELBEZO.Revit.UserControls2019.Tree;
 using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Util.DebugTools;
 using TELBEZO.Util.EmailTools;
 using TELBEZO.Util.LoggingTools;
 using TELBEZO.Util.ScheduledTaskTools;
-using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinTree;
 using Microsoft.Win32;
@@ -261,11 +253,11 @@ namespace TELBEZO.RET.PlotterAndExporter
     }
     private void btnFilterItem_Click(object sender, EventArgs e)
     {
-      Common.OpenHelpForm(TELBEZO.Util.CommonDialogs.TELBEZOSupportType.PlotterAndExporter, this);
+      Common.OpenHelpForm(TELBEZO.Util.CommonDialogs.TELBEZOSupportType.Support, this);
     }
     private void btnAddParameters_Click(object sender, EventArgs e)
     {
-      Common.OpenHelpForm(TELBEZO.Util.CommonDialogs.TELBEZOSupportType.PlotterAndExporter, this);
+      Common.OpenHelpForm(TELBEZO.Util.CommonDialogs.TELBEZOSupportType.Support, this);
     }
     private void MainForm_Resize(object sender, EventArgs e)
     {

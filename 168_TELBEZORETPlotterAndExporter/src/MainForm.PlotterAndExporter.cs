@@ -8,6 +8,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.UserControls;
 using TELBEZO.RET.PlotterAndExporterDataFactory;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Util.CommonDialogs;
@@ -378,7 +379,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
         private void ShowVideos()
         {
-            Process.Start( AboutForm.GetVideosURL( Common.GetProductDescription() ) );
+            System.Diagnostics.Process.Start( AboutForm.GetVideosURL( Common.GetProductDescription() ) );
         }
 
         private void OpenExistingFilter(bool promptToSaveOriginal)

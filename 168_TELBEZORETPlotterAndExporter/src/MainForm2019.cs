@@ -1,13 +1,11 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Events;
-using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinTree;
 using PdfSharp.Pdf.IO;
 using PdfSharp.Pdf;
 using TELBEZO.RET.PlotterAndExporterData;
-using TELBEZO.RET.PlotterAndExporterDataDAL;
 using SWF = System.Windows.Forms;
 using System;
 using System.Collections.Generic;
@@ -16,15 +14,12 @@ using System.Linq;
 using System.Net.Mail;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using TELBEZO.Revit.DashboardBLL;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Revit.DashboardDataFactory;
 using TELBEZO.Revit.DashboardDAL;
 using TELBEZO.Revit.FileOpener;
-using TELBEZO.Revit.PrintingTools;
 using TELBEZO.RET.PlotterAndExporter.Properties;
 using TELBEZO.Licensing.Client;
-using TELBEZO.Authentication.Shared.Arguments;
 using TELBEZO.Revit.FileReader;
 using TELBEZO.Analytics.Shared;
 using TELBEZO.Revit.ScheduledProcessorData;
@@ -456,13 +451,13 @@ namespace TELBEZO.RET.PlotterAndExporter
         {
             // There is no try/catch here, unlike most handlers in this file. An exception from the
             // support call reaches the Windows Forms exception handling.
-            Common.IHMIJACFIAPFKHABEKFHOCGFMAGDKNHKFEBD(TELBEZOSupportType.ISSUE, this);
+            Common.IHMIJACFIAPFKHABEKFHOCGFMAGDKNHKFEBD(TELBEZOSupportType.Bug, this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void supportCheckMenuItem_Click(object sender, EventArgs e)
         {
-            Common.IHMIJACFIAPFKHABEKFHOCGFMAGDKNHKFEBD(TELBEZOSupportType.CHECK, this);
+            Common.IHMIJACFIAPFKHABEKFHOCGFMAGDKNHKFEBD(TELBEZOSupportType.Question, this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -271,7 +271,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
         /// <param name="value">The precision setting.</param>
         /// <returns>System.String.</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string GetPrecision(string value)
+        public static string GetPrecision(this string value)
         {
             // The setting string must name a Precision member, or Enum.Parse throws. The member's
             // description text decides how many decimals are used.
@@ -365,7 +365,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
         /// <param name="value">The value.</param>
         /// <returns>System.String.</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string GetDoubleUsculture(string value)
+        public static string GetDoubleUsculture(this string value)
         {
             try
             {
@@ -610,10 +610,10 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 else
                     notNullTable.Rows.Add(row.ItemArray);
             }
-            if (sortByPropertyDataType == AttributeDataType.Text)
+            if (sortByPropertyDataType == AttributeDataType.StringAttribute)
             {
                 var sortingAlgo = new AlphanumComparator<string>();
-                if (sortOrder == SortOrder.Ascending)
+                if (sortOrder == SortOrder.Asc)
                 {
                     // CopyToDataTable throws on an empty sequence, so an empty schema clone stands
                     // in when every row is blank.
@@ -639,7 +639,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 // Non-text columns use the caller's comparison. It sorts only the non-blank rows,
                 // so the comparison never sees an empty value.
                 isNotNullRows.Sort(comparison);
-                if (sortOrder == SortOrder.Ascending)
+                if (sortOrder == SortOrder.Asc)
                 {
                     foreach (DataRow emptyRow in notNullTable.Rows)
                         nullTable.Rows.Add(emptyRow.ItemArray);

@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 using TELBEZO.C3D.Shared.ViewModels;
 using TELBEZO.CIM.PipePlanner.Classes;
 using TELBEZO.CIM.PipePlanner.Enums;
-using TELBEZO.CIM.PipePlanner.SpreadSheetGear;
 using Autodesk.Civil.DatabaseServices;
 using TELBEZO.Wpf.Shared.Commands;
 using SpreadsheetGear;
@@ -310,7 +309,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
 
                     // Attribute values are matched on MapName, and the table column is named by
                     // DisplayName.
-                    var attributeValue = attributeValues.FirstOrDefault(attVal => attVal.PartPropertyName == propertyItem.MapName);
+                    var attributeValue = attributeValues.FirstOrDefault(attVal => attVal.Handle == part.PipeNetworkPartId && attVal.PartPropertyName == propertyItem.MapName);
                     if (attributeValue != null)
                     {
                         dtRow[propertyItem.DisplayName] = attributeValue.Value;

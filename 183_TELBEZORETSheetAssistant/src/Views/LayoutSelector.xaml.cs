@@ -23,6 +23,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
         {
             InitializeComponent();
             mainWindow = _mainWindow;
+            PreviewHandler.Instance.LayoutSelectorVM = new ViewModels.LayoutSelectorViewModel();
         }
 
         private void OpenFileDialog(object sender, RoutedEventArgs e)
@@ -42,7 +43,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
 
                     // The last argument is false for this local preview and true when drawing on
                     // the main window's canvas.
-                    PreviewHandler.Instance.ParseFile(ofd.FileName, PreviewCanvas, false);
+                    PreviewHandler.Instance.DisplayViewportLoopsFromFile(ofd.FileName, PreviewCanvas, false);
                 }
             }
             catch (Exception)
@@ -59,14 +60,14 @@ namespace TELBEZO.RET.SheetAssistant.Views
 
                 // Select is enabled only after a file is picked, so selectedFile is set here. The
                 // main canvas is drawn before the new sheets panel is loaded from the layout.
-                PreviewHandler.Instance.ParseFile(selectedFile, mainWindow.LoadConfigSheetCanvas, true);
+                PreviewHandler.Instance.DisplayViewportLoopsFromFile(selectedFile, mainWindow.LoadConfigSheetCanvas, true);
                 mainWindow.LoadNewSheetsPanelFromLayoutSelector();
 
                 this.Close();
             }
             catch (Exception ex)
             {
-                Common.LogError(ex, TELBEZO.Strings.SheetAssistantLogging.LogErrorCatchMessage16, this);
+                Common.LogError(ex, Strings.SheetAssistantLogging.LogErrorCatchMessage16, this);
             }
         }
 
@@ -78,7 +79,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
             }
             catch (Exception ex)
             {
-                Common.LogError(ex, TELBEZO.Strings.SheetAssistantLogging.LogErrorCatchMessage17, this);
+                Common.LogError(ex, Strings.SheetAssistantLogging.LogErrorCatchMessage17, this);
             }
         }
     }

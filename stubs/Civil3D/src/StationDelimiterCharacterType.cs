@@ -1,5 +1,5 @@
 // Stand-in for Autodesk.Civil.StationDelimiterCharacterType: the character between a station's parts (its callers
-// name each value twice, in two spellings).
+// name several values twice, in two spellings).
 namespace Autodesk.Civil
 {
     public enum StationDelimiterCharacterType
@@ -9,6 +9,11 @@ namespace Autodesk.Civil
         UNDERSCORE = 2,
         Minus = DASH,
         Plus = PLUS,
-        Underscore = UNDERSCORE
+        Underscore = UNDERSCORE,
+        PlusSign = PLUS,
+        AtSign = 3,
+        Dollar = 4,
+        None = 5,
+        Automatic = 6
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Revit's Autodesk.Revit.DB.BoundingBoxUV: a rectangle given by its two corners.
+// Stand-in for Revit's Autodesk.Revit.DB.BoundingBoxUV: a box in two dimensions, such as a view's outline.
 namespace Autodesk.Revit.DB
 {
     public class BoundingBoxUV

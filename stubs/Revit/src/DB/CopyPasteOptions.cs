@@ -1,11 +1,7 @@
-// Stand-in for Revit's Autodesk.Revit.DB.CopyPasteOptions: how elements are copied between documents: who answers
-// when a copied type's name is already taken in the destination.
+// Stand-in for Revit's Autodesk.Revit.DB.CopyPasteOptions: options of copying elements.
 namespace Autodesk.Revit.DB
 {
-    public class CopyPasteOptions
+    public partial class CopyPasteOptions
     {
-        internal IDuplicateTypeNamesHandler DuplicateTypeNamesHandler { get; private set; }
-
-        public void SetDuplicateTypeNamesHandler(IDuplicateTypeNamesHandler handler) { DuplicateTypeNamesHandler = handler; }
     }
 }

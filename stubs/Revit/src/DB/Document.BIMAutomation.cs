@@ -1,5 +1,5 @@
 // Stand-in for Revit's Autodesk.Revit.DB.Document (members the BIM Automation API calls): cloud models, saving under a
-// model path, detaching, enabling worksharing, loading one family type, and copies of elements for ElementTransformUtils.
+// model path, detaching, enabling worksharing, and loading one family type.
 // The stand-in's cloud is Revit's local cache of cloud models: a cloud model is the file
 // <LocalApplicationData>/Autodesk/Revit/CollaborationCache/<region>/<project guid>/<model guid>.json.
 using System;
@@ -83,9 +83,6 @@ namespace Autodesk.Revit.DB
             symbol = LoadType(family ?? AddFamily(source, filename), source, type, false);
             return true;
         }
-
-        /// <summary>A copy of the element, outside any document.</summary>
-        internal static Element CopyOf(Element element) => (Element)JsonConvert.DeserializeObject(JsonConvert.SerializeObject(element, typeof(Element), FileSettings), typeof(Element), FileSettings);
 
         private void WriteCloudModel()
         {

@@ -1,6 +1,6 @@
 // Stand-in for Revit's Autodesk.Revit.DB.Parameter (members the BIM Automation API calls): setting a value from the
-// text a user types, and what setting some built-in parameters does to their element: a view's, sheet's or level's
-// name, a level's elevation, a view's template and scope box; a sheet number already taken is refused.
+// text a user types, and what setting some built-in parameters does to their element: a view's or level's name, a
+// level's elevation, a view's template and scope box; a sheet number another sheet has is refused.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -30,8 +30,7 @@ namespace Autodesk.Revit.DB
         {
             switch (BuiltIn)
             {
-                case BuiltInParameter.VIEW_NAME:
-                case BuiltInParameter.SHEET_NAME:
+                case BuiltInParameter.VIEW_NAME when Element is View:
                 case BuiltInParameter.DATUM_TEXT when Element is Level:
                     Element.Name = AsString();
                     break;
@@ -47,7 +46,6 @@ namespace Autodesk.Revit.DB
                 case BuiltInParameter.SHEET_NUMBER when Element is ViewSheet sheet:
                     if (Element.Document != null && Element.Document.Elements.OfType<ViewSheet>().Any(s => s != sheet && s.SheetNumber == AsString()))
                         throw new Exceptions.ArgumentException("The sheet number " + AsString() + " is already in use.");
-                    if (!sheet.Parameters.Contains(this)) sheet.Parameters.Add(this);
                     break;
             }
         }

@@ -1,5 +1,5 @@
 // Stand-in for Revit's Autodesk.Revit.DB.View (members the BIM Automation API calls): the scope box that crops it (as
-// written in the document file), its title, and its outline on a sheet: the crop box at the view's scale.
+// written in the document file) and its title.
 using Newtonsoft.Json;
 
 namespace Autodesk.Revit.DB
@@ -13,8 +13,5 @@ namespace Autodesk.Revit.DB
         /// <summary>The kind of view and its name, e.g. "Floor Plan: Level 1".</summary>
         [JsonIgnore]
         public string Title => System.Text.RegularExpressions.Regex.Replace(ViewType.ToString(), "(?<=[a-z])(?=[A-Z])", " ") + ": " + Name;
-
-        [JsonIgnore]
-        public BoundingBoxUV Outline => new BoundingBoxUV(CropBox.Min.X / Scale, CropBox.Min.Y / Scale, CropBox.Max.X / Scale, CropBox.Max.Y / Scale);
     }
 }

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Infragistics.Win.UltraWinTree;
+using TELBEZO.Licensing.Client;
+using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.DashboardData;
+using TELBEZO.Revit.ScheduledProcessorData;
+using TELBEZO.Revit.UserControls;
+using TELBEZO.Util.CommonDialogs;
+using TELBEZO.Util.EmailTools;
+using TELBEZO.Util.LoggingTools;
+using TELBEZO.Util.ScheduledTaskTools;
+using TELBEZO.Revit.PrintingTools;
+using TELBEZO.Products.Data;
+using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
+
+namespace TELBEZO.RET.PlotterAndExporter
+{
+    // Members ExportModelCompare's callers use that no piece declares, written from those calls.
+    partial class ExportModelCompare
+    {
+        // The export of this format under the name ExportDocument calls it by.
+        internal EventLoggingDS Export(PlotterAndExporterDS.ExportModelCompareSettingRow exportModelCompareSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3) { return RunExport(exportModelCompareSettingRow, revDocFnct, toAllExport, value3); }
+        internal static EventLoggingDS ValidateSettingsModelCompareCombinedSnapshotCsv(PlotterAndExporterDS.ExportModelCompareSettingRow modelCompareSettingRow, SettingsValidationMode settingsValidationMode, RevitDocumentFunctions revitDocumentFunctions, DateTime endTimeForCalculatingTaskCompletion, string modelPathName, bool verboseLogging, out string documentNameWithOutXpath) { documentNameWithOutXpath = default; return default; }
+    }
+}
