@@ -5,6 +5,7 @@ using Autodesk.Revit.UI;
 using Newtonsoft.Json.Linq;
 using TELBEZO.RET.BIMAutomation;
 using TELBEZO.RET.BIMAutomation.Api;
+using TELBEZO.Revit.Shared.Tasks;
 using Xunit;
 
 namespace TELBEZO.Tests.BIMAutomation
@@ -26,6 +27,8 @@ namespace TELBEZO.Tests.BIMAutomation
 
             Assert.Equal("Invalid path", refused.Message);
             Assert.Equal(Result.Succeeded, new App().OnShutdown(start));
+            // Behind it, Revit.Shared refuses the key the App hands RevitTask.
+            Assert.Throws<Exception>(() => RevitTask.SetRevitContext(AuthKeys.GetSharedRevitAuthenticationKey(), _api.Revit));
         }
 
         [Fact]
