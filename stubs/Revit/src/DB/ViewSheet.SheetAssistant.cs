@@ -21,25 +21,26 @@ namespace Autodesk.Revit.DB
 
         /// <summary>
         /// Adds a sheet numbered with the lowest whole number no sheet has, named "Unnamed", carrying the parameters the
-        /// document's first sheet carries (empty), with an instance of the title block type at its origin; the sheet's
-        /// outline is the title block's width and height.
+        /// document's first sheet carries (empty), with an instance of the title block type at its origin (none for an
+        /// invalid id); the sheet's outline is the title block's width and height.
         /// </summary>
         public static ViewSheet Create(Document document, ElementId titleBlockTypeId)
         {
             FamilySymbol titleBlock = document.GetElement(titleBlockTypeId) as FamilySymbol;
-            if (titleBlock == null || titleBlock.BuiltInCategory != BuiltInCategory.OST_TitleBlocks) throw new Exceptions.ArgumentException("The id is not a title block type of the document.");
+            if (titleBlockTypeId != ElementId.InvalidElementId && (titleBlock == null || titleBlock.BuiltInCategory != BuiltInCategory.OST_TitleBlocks)) throw new Exceptions.ArgumentException("The id is not a title block type of the document.");
             List<ViewSheet> sheets = document.Elements.OfType<ViewSheet>().ToList();
             ViewSheet sheet = new ViewSheet { BuiltInCategory = BuiltInCategory.OST_Sheets };
             foreach (Parameter parameter in sheets.FirstOrDefault()?.Parameters ?? new ParameterSet())
                 sheet.Parameters.Add(new Parameter { Name = parameter.Name, BuiltIn = parameter.BuiltIn, StorageType = parameter.StorageType, IsReadOnly = parameter.IsReadOnly, GUID = parameter.GUID });
-            double width = titleBlock.get_Parameter(BuiltInParameter.SHEET_WIDTH)?.AsDouble() ?? 0;
-            double height = titleBlock.get_Parameter(BuiltInParameter.SHEET_HEIGHT)?.AsDouble() ?? 0;
+            double width = titleBlock?.get_Parameter(BuiltInParameter.SHEET_WIDTH)?.AsDouble() ?? 0;
+            double height = titleBlock?.get_Parameter(BuiltInParameter.SHEET_HEIGHT)?.AsDouble() ?? 0;
             sheet.Outline = new BoundingBoxUV(0, 0, width, height);
             document.Add(sheet);
             int number = 1;
             while (sheets.Any(s => s.SheetNumber == number.ToString(CultureInfo.InvariantCulture))) number++;
             sheet.SheetNumber = number.ToString(CultureInfo.InvariantCulture);
             sheet.SetText(BuiltInParameter.SHEET_NAME, "Sheet Name", "Unnamed");
+            if (titleBlock == null) return sheet;
             FamilyInstance instance = new FamilyInstance { Name = titleBlock.Name, BuiltInCategory = BuiltInCategory.OST_TitleBlocks, TypeId = titleBlockTypeId, OwnerViewId = sheet.Id, Location = new LocationPoint() };
             instance.Parameters.Add(new Parameter { Name = "Sheet Width", BuiltIn = BuiltInParameter.SHEET_WIDTH, StorageType = StorageType.Double, IsReadOnly = true, Value = width });
             instance.Parameters.Add(new Parameter { Name = "Sheet Height", BuiltIn = BuiltInParameter.SHEET_HEIGHT, StorageType = StorageType.Double, IsReadOnly = true, Value = height });
