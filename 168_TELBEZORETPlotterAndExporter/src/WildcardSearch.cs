@@ -5,9 +5,9 @@ using System.Xml.Serialization;
 using Autodesk.Revit.DB;
 
 using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.UserControls;
 
 using TELBEZO.Revit.DashboardData;
-using TELBEZO.Revit.DashboardData.DataSetTableAdapters;
 
 using static fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln;
 namespace TELBEZO.RET.PlotterAndExporter
@@ -17,7 +17,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// Saved search settings, round-tripped through XmlSerializer, so it needs the public
     /// parameterless constructor and public read/write properties.
     /// </summary>
-    public class WildcardSearch
+    public partial class WildcardSearch
     {
         private string theSearchText;
         public string SearchText

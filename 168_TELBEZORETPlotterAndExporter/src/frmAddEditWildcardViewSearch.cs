@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
-using TELBEZO.Revit.DashboardBLL;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.RET.PlotterAndExporterData;
 using TELBEZO.RET.PlotterAndExporterDataFactory;
@@ -17,7 +16,7 @@ using TELBEZO.Revit.UserControls;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
-    internal class frmAddEditWildcardViewSearch : System.Windows.Forms.Form
+    internal partial class frmAddEditWildcardViewSearch : System.Windows.Forms.Form
     {
         #region Constructors
 

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using TELBEZO.RET.PlotterAndExporterData;
 using TELBEZO.RET.PlotterAndExporter.UserControls;
 using TELBEZO.Util.LoggingTools;
-using TELBEZO.Revit.DashboardBLL2019;
 
 
 
@@ -19,7 +18,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// <summary>
     /// A dialog for creating a new Printer or editing an existing one
     /// </summary>
-    internal class frmExportSettingsPrinter : System.Windows.Forms.Form
+    internal partial class frmExportSettingsPrinter : System.Windows.Forms.Form
     {
 
 

@@ -70,7 +70,7 @@ namespace TELBEZO.RET.BIMAutomation.Api
 				return;
 			// Entries are cleared only when exactly one process named "Revit" is running. That
 			// process is taken to be this one, so every entry left in the file is stale.
-			int revitProcessCount = Process.GetProcesses().Count( p => p.ProcessName == "Revit" );
+			int revitProcessCount = Process.GetProcessesByName( "Revit" ).Length;
 			if ( revitProcessCount != 1 )
 				return;
 			List<BIMAutomationApiInstance> apiInstances = GetApiInstances();

@@ -7,7 +7,6 @@ using TELBEZO.CIM.PipePlanner.Classes;
 using TELBEZO.CIM.PipePlanner.Enums;
 using SpreadsheetGear;
 using TELBEZO.Util.LoggingTools;
-using TELBEZO.CIM.PipePlanner.Views;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.ComponentModel;
@@ -482,7 +481,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         {
             // The id starts above the highest id among all parts and skips ids held by selected
             // parts. Max throws if there are no parts.
-            long newId = this.GetAllParts().Max((PipeNetworkPart PipeNetworkPartOne) => PipeNetworkPartOne.Id) + 1L;
+            long newId = this.GetAllParts().Max((PipeNetworkPart PipeNetworkPartOne) => PipeNetworkPartOne.Id).GetValueOrDefault() + 1L;
             while (this.GetSelectedParts().Any((PipeNetworkPart pipeNetworkPartOne) => pipeNetworkPartOne.Id == newId))
             {
                 long newId2 = newId;

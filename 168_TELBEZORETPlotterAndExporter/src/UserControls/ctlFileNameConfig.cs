@@ -6,14 +6,13 @@ using System.Drawing;
 
 using TELBEZO.Revit.FileReader;
 using TELBEZO.Revit.UserControls;
-using TELBEZO.Revit.PrintingTools2019;
 using TELBEZO.Util.DebugTools;
 using TELBEZO.Util.LoggingTools;
 using TELBEZO.RET.PlotterAndExporterData;
 
 namespace TELBEZO.RET.PlotterAndExporter.UserControls
 {
-    internal class ctlFileNameConfig : System.Windows.Forms.UserControl
+    internal partial class ctlFileNameConfig : System.Windows.Forms.UserControl
     {
         private ctlParameterizedNaming ctlParameterizedNamingWithAutoSuffix;
         private bool _searchForOnlyProjectInformationParameters;

@@ -1,11 +1,12 @@
-// Stand-in for PresentationCore's System.Windows.Visibility: whether an element shows (DataWizard's object type filters
-// name it in properties that its settings' XML serializer looks over).
+// Stand-in, under Mono only, for System.Windows.Visibility (PresentationCore): the visibility the Wpf.Shared view model
+// bases keep for their progress bar, cancel button and licensing controls, so those bases load; DataWizard's object
+// type filters name it in properties that its settings' XML serializer looks over.
 namespace System.Windows
 {
-    public enum Visibility
+    public enum Visibility : byte
     {
-        Visible = 0,
-        Hidden = 1,
-        Collapsed = 2
+        Visible,
+        Hidden,
+        Collapsed
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Autodesk.AutoCAD.DatabaseServices.UnitsValue: drawing units.
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.UnitsValue: the drawing length units (INSUNITS codes).
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     public enum UnitsValue
@@ -10,6 +10,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         Millimeters = 4,
         Centimeters = 5,
         Meters = 6,
-        Kilometers = 7
+        Kilometers = 7,
+        Yards = 10,
+        Decimeters = 14
     }
 }

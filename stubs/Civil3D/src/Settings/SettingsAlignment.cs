@@ -1,5 +1,6 @@
 // Stand-in for Autodesk.Civil.Settings.SettingsAlignment: the styles and label set new alignments take by default
-// and their default design check set (none named until set).
+// and their default design check set (none named until set); the alignment settings carry ambient settings of their
+// own (PipePlanner reads their area unit).
 namespace Autodesk.Civil.Settings
 {
     public class SettingsAlignment : SettingsAmbient
