@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
 {
-    public static class ElementTransformUtils
+    public static partial class ElementTransformUtils
     {
         /// <summary>Moves a viewport's box, a placed schedule's point or the element's location; a pinned element does not move.</summary>
         public static void MoveElement(Document document, ElementId elementId, XYZ translation)
