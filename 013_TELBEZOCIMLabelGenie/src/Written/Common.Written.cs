@@ -45,7 +45,7 @@ namespace TELBEZO.CIM.LabelGenie
             {
                 var productInfo = new ProductInfo(GetApplicationId())
                 {
-                    ToolId = Commands.GetAddIn()?.Environment.ToolId,
+                    ToolId = Commands.GetAddIn()?.Environment.ToolId ?? Guid.Empty,
                     ApplicationDisplayName = GetProductName(),
                     ApplicationInstallationFolder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)
                 };

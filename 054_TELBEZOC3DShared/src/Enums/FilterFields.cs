@@ -24,7 +24,8 @@ namespace TELBEZO.C3D.Shared.Enums
         HatchPattern = 0b1_0000_0000,
         Site = 0b10_0000_0000,
         PipeNetwork = 0b100_0000_0000,
-        PressureNetwork = 0b1000_0000_0000
+        PressureNetwork = 0b1000_0000_0000,
+        All = 0b1111_1111_1111
     }
 
     /// <summary>

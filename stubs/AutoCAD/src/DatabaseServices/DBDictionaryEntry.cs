@@ -1,7 +1,7 @@
 // Stand-in for Autodesk.AutoCAD.DatabaseServices.DBDictionaryEntry.
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public struct DBDictionaryEntry
+    public partial struct DBDictionaryEntry
     {
         public DBDictionaryEntry(string key, ObjectId value) { Key = key; Value = value; }
         public string Key { get; set; }

@@ -26,9 +26,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
             space.AppendEntity(this);
         }
 
-        public void SetDatabaseDefaults(Database db)
+        public override void SetDatabaseDefaults(Database db)
         {
-            Layer = ((SymbolTableRecord)db.Lookup(db.Clayer.Handle.Value)).Name;
+            base.SetDatabaseDefaults(db);
             MLeaderStyle = db.MLeaderstyle;
         }
 

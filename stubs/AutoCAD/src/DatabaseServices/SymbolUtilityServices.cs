@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public static class SymbolUtilityServices
+    public static partial class SymbolUtilityServices
     {
         private const string Invalid = "<>/\\\":;?*|,=`";
 

@@ -15,7 +15,7 @@ namespace Autodesk.Civil.DatabaseServices
             Add(surfaceId.Database, new SurfaceSlopeLabel { FeatureId = surfaceId, Location = point, SlopeLabelType = SurfaceSlopeLabelType.OnePoint }, At(point));
 
         public static ObjectId Create(ObjectId surfaceId, Point2d point1, Point2d point2) =>
-            Add(surfaceId.Database, new SurfaceSlopeLabel { FeatureId = surfaceId, Location = point1, Location2 = point2, SlopeLabelType = SurfaceSlopeLabelType.TwoPoints },
+            Add(surfaceId.Database, new SurfaceSlopeLabel { FeatureId = surfaceId, Location = point1, Location2 = point2, SlopeLabelType = SurfaceSlopeLabelType.TwoPoint },
                 At(new Point2d((point1.X + point2.X) / 2, (point1.Y + point2.Y) / 2)));
 
         public static ObjectIdCollection GetAvailableSurfaceSlopeLabelIds(ObjectId surfaceId) => LabelsOf<SurfaceSlopeLabel>(surfaceId);

@@ -4,6 +4,6 @@ namespace Autodesk.Civil.DatabaseServices
     public enum SurfaceSlopeLabelType
     {
         OnePoint = 0,
-        TwoPoints = 1
+        TwoPoint = 1
     }
 }

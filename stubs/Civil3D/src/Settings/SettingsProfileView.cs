@@ -11,6 +11,7 @@ namespace Autodesk.Civil.Settings
         {
             public PropertyString MarkerStyle { get; set; } = new PropertyString();
             public PropertyObjectId ProfileStationAndElevationLabelStyleId { get; set; } = new PropertyObjectId();
+            public PropertyObjectId ProfileDepthLabelStyleId { get; set; } = new PropertyObjectId();
         }
     }
 }

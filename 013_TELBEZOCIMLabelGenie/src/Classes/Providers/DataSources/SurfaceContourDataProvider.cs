@@ -13,6 +13,7 @@ using TELBEZO.CIM.LabelGenie.Enums;
 using TELBEZO.CIM.LabelGenie.Extensions;
 using Polyline = Autodesk.AutoCAD.DatabaseServices.Polyline;
 using Surface = Autodesk.Civil.DatabaseServices.Surface;
+using Entity = Autodesk.AutoCAD.DatabaseServices.Entity;
 
 namespace TELBEZO.CIM.LabelGenie.Classes.Providers.DataSources;
 

@@ -315,7 +315,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                 {
                     // Assigning by key replaces any earlier entry, so each label holds one offset
                     // record.
-                    extDic["Surface Spot Offset"] = xRec;
+                    extDic.SetAt("Surface Spot Offset", xRec);
                     trans.AddNewlyCreatedDBObject(xRec, true);
                     // Data is set after the record is added to the transaction.
                     xRec.Data = rb;

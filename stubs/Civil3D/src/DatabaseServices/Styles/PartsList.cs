@@ -5,7 +5,7 @@ using Autodesk.AutoCAD.DatabaseServices;
 
 namespace Autodesk.Civil.DatabaseServices.Styles
 {
-    public class PartsList : Autodesk.AutoCAD.DatabaseServices.DBObject
+    public partial class PartsList : Autodesk.AutoCAD.DatabaseServices.DBObject
     {
         public string Name { get; set; } = string.Empty;
 
