@@ -11,6 +11,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
+using Label = System.Windows.Forms.Label;
 
 namespace TELBEZO.CIM.FeatureLine2Alignment
 {
