@@ -12,7 +12,9 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
         {
             { "CVPORT", 2 }, { "TILEMODE", 1 }, { "PICKFIRST", 1 }, { "CMDECHO", 1 },
             // The view direction: looking down on the plan.
-            { "VIEWDIR", new Geometry.Point3d(0, 0, 1) }
+            { "VIEWDIR", new Geometry.Point3d(0, 0, 1) },
+            // The layer new text goes on: "." is the current layer.
+            { "TEXTLAYER", "." }
         };
 
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
