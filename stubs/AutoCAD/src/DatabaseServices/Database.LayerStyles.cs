@@ -30,7 +30,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
                     if (entities.Any(e => string.Equals(e.Linetype, linetype.Name, StringComparison.OrdinalIgnoreCase))) return true;
                     break;
             }
-            return AllObjects.Where(o => o != target).Any(o => o.GetType()
+            return AllObjects.Where(o => o != target).ToList().Any(o => o.GetType()
                 .GetProperties(BindingFlags.Public | BindingFlags.Instance)
                 .Where(p => p.PropertyType == typeof(ObjectId) && p.GetIndexParameters().Length == 0 && p.Name != "ObjectId" && p.Name != "Id" && p.Name != "OwnerId")
                 .Any(p => { try { return (ObjectId)p.GetValue(o) == id; } catch (TargetInvocationException) { return false; } }));

@@ -5,7 +5,6 @@ namespace Autodesk.Civil.Settings
     {
         None = 0,
         Prefix = 1,
-        Suffix = 2,
-        DoNotModify = None
+        Suffix = 2
     }
 }

@@ -235,7 +235,7 @@ internal abstract class LabelProvider
     public IEnumerable<RequiredSourceProvider> GetRequiredSourceProviders() => RequiredSourceProviders.Select(kvp => kvp.Value);
 
     /// <summary>
-    /// This returns a resolver from object id to layer id. With DoNotModify, every object maps to
+    /// This returns a resolver from object id to layer id. With None (no modifier), every object maps to
     /// the configured layer. Otherwise the layer name comes from the modifier template, where "*"
     /// stands for the source object's layer name.
     /// </summary>
@@ -245,7 +245,7 @@ internal abstract class LabelProvider
         using (var doc = CivilDocument.GetCivilDocument(database))
         {
             var layerSettings = doc.Settings.DrawingSettings.ObjectLayerSettings.GetObjectLayerSetting(type);
-            if (layerSettings.Modifier == ObjectLayerModifierType.DoNotModify)
+            if (layerSettings.Modifier == ObjectLayerModifierType.None)
             {
                 var layerId = layerSettings.LayerId;
                 return _ => layerId;
