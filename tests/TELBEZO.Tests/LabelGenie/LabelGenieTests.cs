@@ -241,5 +241,32 @@ namespace TELBEZO.Tests.LabelGenie
                 Assert.Equal("MH ###### ", info.GetText(db, At(info, 101).PartReferences));
             }
         }
+    
+        [Fact]
+        public void AnAttributePart_GivesTheAnchorBlocksAttribute_AsAFieldOrItsText()
+        {
+            var blocks = new BlockDataProvider();
+            var species = new AttributePart(new TELBEZO.CIM.LabelGenie.Classes.Providers.OverridePartDefinitions.AttributePartDefinition(blocks, "SPECIES"));
+            InitializeAddIn();
+            var label = new MTextProvider(new List<DataSourceProvider> { blocks }, new List<DataSourceProvider> { blocks }, new List<RequiredSourceProvider>());
+            var settings = new LabelSettings { LabelName = label.Name, AnchorName = blocks.Name };
+            settings.DataContents[LabelSettings.DefaultDataContentsKey] = new DataContentsItem();
+            settings.DefaultDataContents.OverrideParts.Add(species);
+            using (var s = new AcadSession(Drawing))
+            using (var info = Info(label, blocks, settings, new DrawingSettings()))
+            {
+                Assert.Equal(PreprocessOverrideParts.Attribute, info.AnchorProcessTypes);
+                var db = s.Document.Database;
+                using (var t = db.TransactionManager.StartTransaction())
+                {
+                    var references = new PartReferences(db, t, info, new Location(db.GetObjectId(false, new Handle(60), 0), Autodesk.AutoCAD.Geometry.Point3d.Origin, 0, AnchorPoint.Origin));
+
+                    // In the label's own drawing the text is a field that reads the attribute; made raw, its value.
+                    Assert.Equal("%<\\AcObjProp.16.2 Object(%<\\_ObjId 61 >%).TextString>%", info.GetText(db, references));
+                    settings.CreateFieldsRaw = true;
+                    Assert.Equal("Oak", info.GetText(db, references));
+                }
+            }
+        }
     }
 }
