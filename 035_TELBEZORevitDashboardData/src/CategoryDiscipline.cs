@@ -115,7 +115,7 @@ namespace TELBEZO.Revit.DashboardData
     /// +1100 to +1129, families at +1200 to +1212 and family types at +1300. Materials use +1400 to
     /// +1410, levels +1500 to +1507 and group instances +2000 to +2011. Text notes use +2100 to
     /// +2106, CAD imports +2150 to +2152, link types +2300 and +2301, viewports +2400, areas +2500,
-    /// schedules +2600 to +2610 and import and link properties +2700 to +2717. New members must
+    /// schedules +2600 to +2610 and import and link properties +2700 to +2718. New members must
     /// stay inside their group's band without overlapping another, because the compiler accepts
     /// duplicate enum values silently.
     /// </summary>
@@ -403,6 +403,7 @@ namespace TELBEZO.Revit.DashboardData
         ImportAndLink_Workset_Name = -2147480933,
         ImportAndLink_Is_Pinned = -2147480932,
         ImportAndLink_Link_Type_Display_Name = -2147480931,
+        ImportAndLink_Is_Import_Instance = -2147480930,
 
     } // enum ProjectVirtualParameter
 
@@ -457,5 +458,10 @@ namespace TELBEZO.Revit.DashboardData
         /// Virtual category assigned to Revit selected categories of type "Other".
         /// </summary>
         ImportOrLink = 2147483645,
+
+        /// <summary>
+        /// Virtual category of keynote tables (schedules of keynotes).
+        /// </summary>
+        KeynoteTables = 2147483644,
     }
 }

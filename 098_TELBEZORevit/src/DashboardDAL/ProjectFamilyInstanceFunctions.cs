@@ -304,9 +304,9 @@ namespace TELBEZO.Revit.DashboardDAL
             {
                 // File links and keynote tables always return an empty list here; only DWG imports
                 // are collected.
-                case (int)VirtualCategory.RevitFileLink:
+                case (int)VirtualCategory.ImportOrLink:
                     return list;
-                case (int)VirtualCategory.DWG:
+                case (int)VirtualCategory.CADImportOrLink:
                     collector.OfClass(typeof(ImportInstance));
                     break;
                 case (int)VirtualCategory.KeynoteTables:

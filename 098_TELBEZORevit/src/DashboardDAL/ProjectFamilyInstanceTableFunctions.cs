@@ -882,7 +882,7 @@ namespace TELBEZO.Revit.DashboardDAL
             }
             try
             {
-                vpParameter = ProjectVirtualParameter.FamilyName;
+                vpParameter = ProjectVirtualParameter.FamProp_Family_Name;
                 vpGuidName = ProjectVirtualParameterFunctions.GetVirtualParameterGuidName(vpParameter);
                 if (filters.PassesVirtualParameterFilters(vpGuidName))
                 {

@@ -56,7 +56,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 //Red
                 try
                 {
-                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.MaterialColorRed;
+                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.MaterialProp_Red;
                     displayUnitType = new Nullable<DisplayUnitType>();
                     numericValue = material.Color.Red;
                     stringValue = string.Empty;
@@ -77,7 +77,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 //Green
                 try
                 {
-                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.MaterialColorGreen;
+                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.MaterialProp_Green;
                     displayUnitType = new Nullable<DisplayUnitType>();
                     numericValue = material.Color.Green;
                     stringValue = string.Empty;
@@ -96,7 +96,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 //Blue
                 try
                 {
-                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.MaterialColorBlue;
+                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.MaterialProp_Blue;
                     displayUnitType = new Nullable<DisplayUnitType>();
                     numericValue = material.Color.Blue;
                     stringValue = string.Empty;
@@ -201,7 +201,7 @@ namespace TELBEZO.Revit.DashboardDAL
             //Name
             try
             {
-                virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.MaterialName;
+                virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.MaterialProp_Material_Name;
                 displayUnitType = new Nullable<DisplayUnitType>();
                 numericValue = double.MinValue;
                 stringValue = material.Name;

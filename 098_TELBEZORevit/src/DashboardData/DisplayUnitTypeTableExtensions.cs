@@ -32,7 +32,7 @@ namespace TELBEZO.Revit.DashboardData
             Autodesk.Revit.DB.DisplayUnitType displayUnitType
             )
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.EnsureAuthorized();
+            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
             // The table is keyed by the integer value of DisplayUnitType, and the false argument
             // follows the same lookup convention as the other tables.
             return DisplayUnitTypeDataTable.FindByID((int)displayUnitType, false);
@@ -50,7 +50,7 @@ namespace TELBEZO.Revit.DashboardData
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DisplayUnitType GetDisplayUnitType(this DashboardDS.DisplayUnitTypeRow displayUnitTypeRow)
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.EnsureAuthorized();
+            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
             // This is a plain cast of the stored ID; an ID with no matching DisplayUnitType member
             // gives an unnamed enum value instead of an error.
             return (DisplayUnitType)displayUnitTypeRow.ID;

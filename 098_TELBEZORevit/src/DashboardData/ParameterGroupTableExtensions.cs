@@ -32,7 +32,7 @@ namespace TELBEZO.Revit.DashboardData
             BuiltInParameterGroup builtInParameterGroup
             )
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.EnsureAuthorized();
+            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
             // The table is keyed by the integer value of BuiltInParameterGroup, so a row is found
             // only if its ID was stored from that enum.
             return parameterGroupDataTable.FindByID((int)builtInParameterGroup, false);
@@ -50,7 +50,7 @@ namespace TELBEZO.Revit.DashboardData
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static BuiltInParameterGroup GetBuiltInParameterGroup(this DashboardDS.ParameterGroupRow parameterGroupRow)
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.EnsureAuthorized();
+            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
             // This is a plain cast; an ID with no matching member yields an unnamed
             // BuiltInParameterGroup value and does not throw.
             return (BuiltInParameterGroup)parameterGroupRow.ID;

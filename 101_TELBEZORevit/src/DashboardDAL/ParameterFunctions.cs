@@ -14,7 +14,7 @@ namespace TELBEZO.Revit.DashboardDAL
         public ParameterFunctions()
         {
             VersionParser version = new VersionParser();
-            Authorization authorization = new Authorization();
+            Authorization.ValidateAuthorization();
         }
 
         public Parameter GetParameter(Element element, string parameterName)

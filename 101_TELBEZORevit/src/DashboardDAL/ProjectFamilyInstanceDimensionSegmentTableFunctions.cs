@@ -70,7 +70,7 @@ namespace TELBEZO.Revit.DashboardDAL
             }
             // Throws if the project format options yield no unit type id, because the null catch
             // above leaves DisplayUnitTypeID unset.
-            string DisplayUnitsTypeIDString = ForgeTypeIdUtils.GetTypeIDWithoutVersionNumber(DisplayUnitTypeID.TypeId);
+            string DisplayUnitsTypeIDString = ForgeUtils.GetForgeTypeIDWithoutVersionNumber(DisplayUnitTypeID.TypeId);
             DashboardDS.UnitTypeIdRow UnitTypeIdRow = Common.GetUnitsOfMeasureDS()
               .UnitTypeId.FindByTypeId(DisplayUnitsTypeIDString);
             // Of the symbols listed for the unit, only the first is kept.
@@ -92,7 +92,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 catch
                 {
                 }
-                DisplayUnitsTypeIDString = ForgeTypeIdUtils.GetTypeIDWithoutVersionNumber(TypeLevelDisplayUnitTypeID.TypeId);
+                DisplayUnitsTypeIDString = ForgeUtils.GetForgeTypeIDWithoutVersionNumber(TypeLevelDisplayUnitTypeID.TypeId);
                 UnitTypeIdRow = Common.GetUnitsOfMeasureDS()
                   .UnitTypeId.FindByTypeId(DisplayUnitsTypeIDString);
                 if (UnitTypeIdRow != null && UnitTypeIdRow.GetSymbolTypeIdRows().Count > 0)

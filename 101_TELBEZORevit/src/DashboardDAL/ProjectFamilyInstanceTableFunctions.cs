@@ -122,7 +122,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 {
                     // isTypeNew stays false on every path shown.
                     isTypeNew = false;
-                    projectFamilyRow = ProjectFamilyTableFunctions.Fill_ProjectFamilyTable(
+                    projectFamilyRow = ProjectFamilyTableFunctions.GetOrAddProjectFamilyRow(
                         parentProjectFileSnapshotRow
                         , family
                         , isTypeNew
@@ -133,13 +133,13 @@ namespace TELBEZO.Revit.DashboardDAL
                     //  assume that this element can be used as if it were a type for a FamilyInstance that doesn't
                     //  really exist now because it was deleted from the model - example Ceiling
                     //  CT-5071
-                    projectFamilyRow = ProjectFamilyTableFunctions.GetFauxProjectFamilyRow(o, parentProjectFileSnapshotRow);
+                    projectFamilyRow = ProjectFamilyTableFunctions.GetOrAddSystemProjectFamilyRow(o, parentProjectFileSnapshotRow);
                 }
                 if (projectFamilyRow != null)
                 {
                     // The element itself is passed as the type here, so a non-instance element
                     // such as a ceiling gets a type row keyed on its own id.
-                    projectFamilyTypeRow = ProjectFamilyTypeTableFunctions.Fill_ProjectFamilyTypeTable(o, projectFamilyRow, o.Document, filters);
+                    projectFamilyTypeRow = ProjectFamilyTypeTableFunctions.AddFamilyTypesForPhases(o, projectFamilyRow, o.Document, filters);
                 }
             }
 
@@ -181,17 +181,17 @@ namespace TELBEZO.Revit.DashboardDAL
                 // gives a null phase id.
                 if (o.HasPhases())
                 {
-                    if (ProjectPhaseFunctions.HasValidPhaseCreated(o))
+                    if (ProjectPhaseFunctions.IsPhaseCreatedValid(o))
                     {
-                        var element_id_created = ProjectPhaseFunctions.GetCreatedPhaseID(o);
+                        var element_id_created = ProjectPhaseFunctions.GetPhaseCreatedId(o);
                         createdProjectPhaseRow = ds.ProjectPhase
                             .FindByElementIDProjectFileSnapshotID(
                                 Common.ToDBentityID(element_id_created)
                                 , parentProjectFamilyTypeRow.ProjectFileSnapshotID);
                     }
-                    if (ProjectPhaseFunctions.HasValidPhaseDemolished(o))
+                    if (ProjectPhaseFunctions.IsPhaseDemolishedValid(o))
                     {
-                        var element_id_demolished = ProjectPhaseFunctions.GetDemolishedPhaseID(o);
+                        var element_id_demolished = ProjectPhaseFunctions.GetPhaseDemolishedId(o);
                         demolishedProjectPhaseRow = ds.ProjectPhase
                             .FindByElementIDProjectFileSnapshotID(
                                 Common.ToDBentityID(element_id_demolished)
@@ -311,35 +311,35 @@ namespace TELBEZO.Revit.DashboardDAL
                         var view = o as Autodesk.Revit.DB.View;
                         if (view != null)
                         {
-                            ProjectViewTableFunctions.Fill_VirtualParameterValueProjectViewDetails(view, projectFamilyInstanceRow);
+                            ProjectViewTableFunctions.ImportProjectViewParameters(view, projectFamilyInstanceRow);
                         }
                     }
                     {
                         var material = o as Autodesk.Revit.DB.Material;
                         if (material != null)
                         {
-                            ProjectMaterialFunctions.FillProjectMaterialProjectValuesVirtualParameterValues(material, projectFamilyInstanceRow);
+                            ProjectMaterialFunctions.Repeat(material, projectFamilyInstanceRow);
                         }
                     }
                     {
                         var level = o as Autodesk.Revit.DB.Level;
                         if (level != null)
                         {
-                            ProjectLevelTableFunctions.Fill_VirtualParameterValueProjectLevelDetails(level, projectFamilyInstanceRow);
+                            ProjectLevelTableFunctions.LoadFamilyInstanceLevel(level, projectFamilyInstanceRow);
                         }
                     }
                     // The category is checked with the type because a text note category alone
                     // does not prove the cast.
                     if ((bic == Autodesk.Revit.DB.BuiltInCategory.OST_TextNotes) && (o is Autodesk.Revit.DB.TextNote))
                     {
-                        ProjectTextNoteFunctions.Fill_VirtualParameterValueProjectTextNote(o as Autodesk.Revit.DB.TextNote, projectFamilyInstanceRow);
+                        ProjectTextNoteFunctions.AddTextNoteParameters(o as Autodesk.Revit.DB.TextNote, projectFamilyInstanceRow);
                     }
                 }
 
                 // a specific special category of virtual parameter values
                 if (bic == BuiltInCategory.OST_Dimensions)
                 {
-                    ProjectFamilyInstanceDimensionSegmentTableFunctions.Fill_ProjectFamilyInstanceDimensionSegmentTable(o, parentProjectFamilyTypeRow.ProjectFileSnapshotID, projectFamilyInstanceRow);
+                    ProjectFamilyInstanceDimensionSegmentTableFunctions.AddDimensionSegmentRows(o, parentProjectFamilyTypeRow.ProjectFileSnapshotID, projectFamilyInstanceRow);
                 }
 
             }
@@ -368,7 +368,7 @@ namespace TELBEZO.Revit.DashboardDAL
 
             bool userModifiable = false;
             bool isInstance = true;
-            ProjectVirtualParameter parameter = ProjectVirtualParameter.INVALID_ProjectVirtualParameter;
+            ProjectVirtualParameter parameter = ProjectVirtualParameter.Invalid;
             string parameterName = string.Empty;
             double valueAsDouble = double.MinValue;
             string valueAsString = string.Empty;
@@ -384,8 +384,8 @@ namespace TELBEZO.Revit.DashboardDAL
 
             try
             {
-                parameter = ProjectVirtualParameter.UNIQUE_ID_ProjectVirtualParameter;
-                parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                parameter = ProjectVirtualParameter.FamInstProp_Family_Instance_Unique_ID;
+                parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                 // An empty or whitespace unique id writes no row.
                 if (filters.IsIncludedParameterInResults(parameterName) && (!string.IsNullOrEmpty(o.UniqueId)) && (!string.IsNullOrEmpty(o.UniqueId.Trim())))
                 {
@@ -419,7 +419,7 @@ namespace TELBEZO.Revit.DashboardDAL
             }
             catch (Exception ex)
             {
-                CommonExceptionProcessingRoutine(o, ProjectVirtualParameter.BOUNDING_BOX_MIN_X_ProjectVirtualParameter, ex);
+                CommonExceptionProcessingRoutine(o, ProjectVirtualParameter.FamInstProp_Bounding_Box_Min_X, ex);
             }
             // Bounding box values come first, and the grid start, end and direction values are
             // written only when there is no bounding box.
@@ -427,13 +427,13 @@ namespace TELBEZO.Revit.DashboardDAL
             {
                 try
                 {
-                    parameter = ProjectVirtualParameter.BOUNDING_BOX_MIN_X_ProjectVirtualParameter;
-                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                    parameter = ProjectVirtualParameter.FamInstProp_Bounding_Box_Min_X;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                     if (filters.IsIncludedParameterInResults(parameterName))
                     {
                         unitTypeId = UnitTypeId.Feet;
                         valueAsDouble = o_boundingbox.Min.X;
-                        valueAsString = UnitsOfMeasureFunctions.FormatValueAsString(valueAsDouble, Common.FeetSymbol);
+                        valueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons(valueAsDouble, Common.FeetSymbol);
                         valueAsElementID = int.MinValue;
                         specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId(SpecTypeId.Length);
                         groupTypeIdRow = ds.GroupTypeId.FindByGroupTypeId(GroupTypeId.Geometry);
@@ -449,13 +449,13 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    parameter = ProjectVirtualParameter.BOUNDING_BOX_MIN_Y_ProjectVirtualParameter;
-                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                    parameter = ProjectVirtualParameter.FamInstProp_Bounding_Box_Min_Y;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                     if (filters.IsIncludedParameterInResults(parameterName))
                     {
                         unitTypeId = UnitTypeId.Feet;
                         valueAsDouble = o_boundingbox.Min.Y;
-                        valueAsString = UnitsOfMeasureFunctions.FormatValueAsString(valueAsDouble, Common.FeetSymbol);
+                        valueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons(valueAsDouble, Common.FeetSymbol);
                         valueAsElementID = int.MinValue;
                         specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId(SpecTypeId.Length);
                         groupTypeIdRow = ds.GroupTypeId.FindByGroupTypeId(GroupTypeId.Geometry);
@@ -471,13 +471,13 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    parameter = ProjectVirtualParameter.BOUNDING_BOX_MIN_Z_ProjectVirtualParameter;
-                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                    parameter = ProjectVirtualParameter.FamInstProp_Bounding_Box_Min_Z;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                     if (filters.IsIncludedParameterInResults(parameterName))
                     {
                         unitTypeId = UnitTypeId.Feet;
                         valueAsDouble = o_boundingbox.Min.Z;
-                        valueAsString = UnitsOfMeasureFunctions.FormatValueAsString(valueAsDouble, Common.FeetSymbol);
+                        valueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons(valueAsDouble, Common.FeetSymbol);
                         valueAsElementID = int.MinValue;
                         specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId(SpecTypeId.Length);
                         groupTypeIdRow = ds.GroupTypeId.FindByGroupTypeId(GroupTypeId.Geometry);
@@ -493,13 +493,13 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    parameter = ProjectVirtualParameter.BOUNDING_BOX_MAX_X_ProjectVirtualParameter;
-                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                    parameter = ProjectVirtualParameter.FamInstProp_Bounding_Box_Max_X;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                     if (filters.IsIncludedParameterInResults(parameterName))
                     {
                         unitTypeId = UnitTypeId.Feet;
                         valueAsDouble = o_boundingbox.Max.X;
-                        valueAsString = UnitsOfMeasureFunctions.FormatValueAsString(valueAsDouble, Common.FeetSymbol);
+                        valueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons(valueAsDouble, Common.FeetSymbol);
                         valueAsElementID = int.MinValue;
                         specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId(SpecTypeId.Length);
                         groupTypeIdRow = ds.GroupTypeId.FindByGroupTypeId(GroupTypeId.Geometry);
@@ -515,13 +515,13 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    parameter = ProjectVirtualParameter.BOUNDING_BOX_MAX_Y_ProjectVirtualParameter;
-                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                    parameter = ProjectVirtualParameter.FamInstProp_Bounding_Box_Max_Y;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                     if (filters.IsIncludedParameterInResults(parameterName))
                     {
                         unitTypeId = UnitTypeId.Feet;
                         valueAsDouble = o_boundingbox.Max.Y;
-                        valueAsString = UnitsOfMeasureFunctions.FormatValueAsString(valueAsDouble, Common.FeetSymbol);
+                        valueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons(valueAsDouble, Common.FeetSymbol);
                         valueAsElementID = int.MinValue;
                         specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId(SpecTypeId.Length);
                         groupTypeIdRow = ds.GroupTypeId.FindByGroupTypeId(GroupTypeId.Geometry);
@@ -537,13 +537,13 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    parameter = ProjectVirtualParameter.BOUNDING_BOX_MAX_Z_ProjectVirtualParameter;
-                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                    parameter = ProjectVirtualParameter.FamInstProp_Bounding_Box_Max_Z;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                     if (filters.IsIncludedParameterInResults(parameterName))
                     {
                         unitTypeId = UnitTypeId.Feet;
                         valueAsDouble = o_boundingbox.Max.Z;
-                        valueAsString = UnitsOfMeasureFunctions.FormatValueAsString(valueAsDouble, Common.FeetSymbol);
+                        valueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons(valueAsDouble, Common.FeetSymbol);
                         valueAsElementID = int.MinValue;
                         specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId(SpecTypeId.Length);
                         groupTypeIdRow = ds.GroupTypeId.FindByGroupTypeId(GroupTypeId.Geometry);
@@ -577,13 +577,13 @@ namespace TELBEZO.Revit.DashboardDAL
                         {
                             try
                             {
-                                parameter = ProjectVirtualParameter.GRID_START_POINT_X_ProjectVirtualParameter;
-                                parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                                parameter = ProjectVirtualParameter.FamInstProp_Start_Point_X;
+                                parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                                 if (filters.IsIncludedParameterInResults(parameterName))
                                 {
                                     unitTypeId = UnitTypeId.Feet;
                                     valueAsDouble = start_point.X;
-                                    valueAsString = UnitsOfMeasureFunctions.FormatValueAsString(valueAsDouble, Common.FeetSymbol);
+                                    valueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons(valueAsDouble, Common.FeetSymbol);
                                     valueAsElementID = int.MinValue;
                                     specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId(SpecTypeId.Length);
                                     groupTypeIdRow = ds.GroupTypeId.FindByGroupTypeId(GroupTypeId.Geometry);
@@ -599,13 +599,13 @@ namespace TELBEZO.Revit.DashboardDAL
                             }
                             try
                             {
-                                parameter = ProjectVirtualParameter.GRID_START_POINT_Y_ProjectVirtualParameter;
-                                parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                                parameter = ProjectVirtualParameter.FamInstProp_Start_Point_Y;
+                                parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                                 if (filters.IsIncludedParameterInResults(parameterName))
                                 {
                                     unitTypeId = UnitTypeId.Feet;
                                     valueAsDouble = start_point.Y;
-                                    valueAsString = UnitsOfMeasureFunctions.FormatValueAsString(valueAsDouble, Common.FeetSymbol);
+                                    valueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons(valueAsDouble, Common.FeetSymbol);
                                     valueAsElementID = int.MinValue;
                                     specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId(SpecTypeId.Length);
                                     groupTypeIdRow = ds.GroupTypeId.FindByGroupTypeId(GroupTypeId.Geometry);
@@ -621,13 +621,13 @@ namespace TELBEZO.Revit.DashboardDAL
                             }
                             try
                             {
-                                parameter = ProjectVirtualParameter.GRID_START_POINT_Z_ProjectVirtualParameter;
-                                parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                                parameter = ProjectVirtualParameter.FamInstProp_Start_Point_Z;
+                                parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                                 if (filters.IsIncludedParameterInResults(parameterName))
                                 {
                                     unitTypeId = UnitTypeId.Feet;
                                     valueAsDouble = start_point.Z;
-                                    valueAsString = UnitsOfMeasureFunctions.FormatValueAsString(valueAsDouble, Common.FeetSymbol);
+                                    valueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons(valueAsDouble, Common.FeetSymbol);
                                     valueAsElementID = int.MinValue;
                                     specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId(SpecTypeId.Length);
                                     groupTypeIdRow = ds.GroupTypeId.FindByGroupTypeId(GroupTypeId.Geometry);
@@ -652,13 +652,13 @@ namespace TELBEZO.Revit.DashboardDAL
                         {
                             try
                             {
-                                parameter = ProjectVirtualParameter.GRID_END_POINT_X_ProjectVirtualParameter;
-                                parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                                parameter = ProjectVirtualParameter.FamInstProp_End_Point_X;
+                                parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                                 if (filters.IsIncludedParameterInResults(parameterName))
                                 {
                                     unitTypeId = UnitTypeId.Feet;
                                     valueAsDouble = end_point.X;
-                                    valueAsString = UnitsOfMeasureFunctions.FormatValueAsString(valueAsDouble, Common.FeetSymbol);
+                                    valueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons(valueAsDouble, Common.FeetSymbol);
                                     valueAsElementID = int.MinValue;
                                     specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId(SpecTypeId.Length);
                                     groupTypeIdRow = ds.GroupTypeId.FindByGroupTypeId(GroupTypeId.Geometry);
@@ -674,13 +674,13 @@ namespace TELBEZO.Revit.DashboardDAL
                             }
                             try
                             {
-                                parameter = ProjectVirtualParameter.GRID_END_POINT_Y_ProjectVirtualParameter;
-                                parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                                parameter = ProjectVirtualParameter.FamInstProp_End_Point_Y;
+                                parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                                 if (filters.IsIncludedParameterInResults(parameterName))
                                 {
                                     unitTypeId = UnitTypeId.Feet;
                                     valueAsDouble = end_point.Y;
-                                    valueAsString = UnitsOfMeasureFunctions.FormatValueAsString(valueAsDouble, Common.FeetSymbol);
+                                    valueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons(valueAsDouble, Common.FeetSymbol);
                                     valueAsElementID = int.MinValue;
                                     specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId(SpecTypeId.Length);
                                     groupTypeIdRow = ds.GroupTypeId.FindByGroupTypeId(GroupTypeId.Geometry);
@@ -696,13 +696,13 @@ namespace TELBEZO.Revit.DashboardDAL
                             }
                             try
                             {
-                                parameter = ProjectVirtualParameter.GRID_END_POINT_Z_ProjectVirtualParameter;
-                                parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                                parameter = ProjectVirtualParameter.FamInstProp_End_Point_Z;
+                                parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                                 if (filters.IsIncludedParameterInResults(parameterName))
                                 {
                                     unitTypeId = UnitTypeId.Feet;
                                     valueAsDouble = end_point.Z;
-                                    valueAsString = UnitsOfMeasureFunctions.FormatValueAsString(valueAsDouble, Common.FeetSymbol);
+                                    valueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons(valueAsDouble, Common.FeetSymbol);
                                     valueAsElementID = int.MinValue;
                                     specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId(SpecTypeId.Length);
                                     groupTypeIdRow = ds.GroupTypeId.FindByGroupTypeId(GroupTypeId.Geometry);
@@ -727,15 +727,15 @@ namespace TELBEZO.Revit.DashboardDAL
                         {
                             try
                             {
-                                parameter = ProjectVirtualParameter.GRID_DIRECTION_X_ProjectVirtualParameter;
-                                parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                                parameter = ProjectVirtualParameter.FamInstProp_Direction_X;
+                                parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                                 if (filters.IsIncludedParameterInResults(parameterName))
                                 {
                                     unitTypeId = UnitTypeId.Feet;
                                     valueAsDouble = direction.X;
                                     // Direction parts are unit vector values, so no feet symbol is
                                     // shown even though the unit is feet.
-                                    valueAsString = UnitsOfMeasureFunctions.FormatValueAsString(valueAsDouble, null);
+                                    valueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons(valueAsDouble, null);
                                     valueAsElementID = int.MinValue;
                                     specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId(SpecTypeId.Length);
                                     groupTypeIdRow = ds.GroupTypeId.FindByGroupTypeId(GroupTypeId.Geometry);
@@ -751,13 +751,13 @@ namespace TELBEZO.Revit.DashboardDAL
                             }
                             try
                             {
-                                parameter = ProjectVirtualParameter.GRID_DIRECTION_Y_ProjectVirtualParameter;
-                                parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                                parameter = ProjectVirtualParameter.FamInstProp_Direction_Y;
+                                parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                                 if (filters.IsIncludedParameterInResults(parameterName))
                                 {
                                     unitTypeId = UnitTypeId.Feet;
                                     valueAsDouble = direction.Y;
-                                    valueAsString = UnitsOfMeasureFunctions.FormatValueAsString(valueAsDouble, null);
+                                    valueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons(valueAsDouble, null);
                                     valueAsElementID = int.MinValue;
                                     specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId(SpecTypeId.Length);
                                     groupTypeIdRow = ds.GroupTypeId.FindByGroupTypeId(GroupTypeId.Geometry);
@@ -773,13 +773,13 @@ namespace TELBEZO.Revit.DashboardDAL
                             }
                             try
                             {
-                                parameter = ProjectVirtualParameter.GRID_DIRECTION_Z_ProjectVirtualParameter;
-                                parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                                parameter = ProjectVirtualParameter.FamInstProp_Direction_Z;
+                                parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                                 if (filters.IsIncludedParameterInResults(parameterName))
                                 {
                                     unitTypeId = UnitTypeId.Feet;
                                     valueAsDouble = direction.Z;
-                                    valueAsString = UnitsOfMeasureFunctions.FormatValueAsString(valueAsDouble, null);
+                                    valueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons(valueAsDouble, null);
                                     valueAsElementID = int.MinValue;
                                     specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId(SpecTypeId.Length);
                                     groupTypeIdRow = ds.GroupTypeId.FindByGroupTypeId(GroupTypeId.Geometry);
@@ -799,13 +799,13 @@ namespace TELBEZO.Revit.DashboardDAL
                             {
                                 try
                                 {
-                                    parameter = ProjectVirtualParameter.GRID_DIRECTION_DEGREES_EAST_NORTH_ProjectVirtualParameter;
-                                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                                    parameter = ProjectVirtualParameter.FamInstProp_Direction_Angle;
+                                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                                     if (filters.IsIncludedParameterInResults(parameterName))
                                     {
                                         unitTypeId = UnitTypeId.Degrees;
                                         valueAsDouble = (double)Common.GetAngleInDegrees(new XYZ(0, 0, 0), direction);
-                                        valueAsString = UnitsOfMeasureFunctions.FormatValueAsString(valueAsDouble, UnitDefinitions.Degrees);
+                                        valueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons(valueAsDouble, UnitDefinitions.Degrees);
                                         valueAsElementID = int.MinValue;
                                         specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId(SpecTypeId.Angle);
                                         groupTypeIdRow = ds.GroupTypeId.FindByGroupTypeId(GroupTypeId.Geometry);
@@ -829,8 +829,8 @@ namespace TELBEZO.Revit.DashboardDAL
             {
                 if (o.DesignOption != null)
                 {
-                    parameter = ProjectVirtualParameter.DESIGN_OPTION_VIRTUAL_PARAMETER_ELEMENT_NAME;
-                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                    parameter = ProjectVirtualParameter.FamInstProp_Design_Option;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                     if (filters.IsIncludedParameterInResults(parameterName))
                     {
                         unitTypeId = null;
@@ -854,8 +854,8 @@ namespace TELBEZO.Revit.DashboardDAL
             {
                 if (o.DesignOption != null)
                 {
-                    parameter = ProjectVirtualParameter.DESIGN_OPTION_VIRTUAL_PARAMETER_IS_PRIMARY;
-                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                    parameter = ProjectVirtualParameter.FamInstProp_Is_Design_Option_Primary;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                     if (filters.IsIncludedParameterInResults(parameterName))
                     {
                         unitTypeId = null;
@@ -878,8 +878,8 @@ namespace TELBEZO.Revit.DashboardDAL
             }
             try
             {
-                parameter = ProjectVirtualParameter.PARAMETER_DEFINITION_GROUP_NAME_ProjectVirtualParameter;
-                parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                parameter = ProjectVirtualParameter.FamInstProp_Instance_Name;
+                parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                 if (filters.IsIncludedParameterInResults(parameterName))
                 {
                     unitTypeId = null;
@@ -900,8 +900,8 @@ namespace TELBEZO.Revit.DashboardDAL
             }
             try
             {
-                parameter = ProjectVirtualParameter.PARAMETER_DEFINITION_TYPE_NAME_ELEMENT_ID_ProjectVirtualParameter;
-                parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                parameter = ProjectVirtualParameter.FamInstProp_Family_Name_Type_Name;
+                parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                 if (filters.IsIncludedParameterInResults(parameterName))
                 {
                     unitTypeId = null;
@@ -931,8 +931,8 @@ namespace TELBEZO.Revit.DashboardDAL
                     Autodesk.Revit.DB.Element owner_view = Common.GetRevitTools().GetElementByID(o.Document, o.OwnerViewId);
                     if (owner_view != null)
                     {
-                        parameter = ProjectVirtualParameter.OWNER_VIEW_ELEMENT_NAME;
-                        parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                        parameter = ProjectVirtualParameter.FamInstProp_Owner_View;
+                        parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                         if (filters.IsIncludedParameterInResults(parameterName))
                         {
                             unitTypeId = null;
@@ -966,8 +966,8 @@ namespace TELBEZO.Revit.DashboardDAL
 
                         try
                         {
-                            parameter = ProjectVirtualParameter.LOCATION_POINT_X_ProjectVirtualParameter;
-                            parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                            parameter = ProjectVirtualParameter.FamInstProp_Position_X;
+                            parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                             if (filters.IsIncludedParameterInResults(parameterName))
                             {
                                 unitTypeId = UnitTypeId.Feet;
@@ -990,8 +990,8 @@ namespace TELBEZO.Revit.DashboardDAL
                         }
                         try
                         {
-                            parameter = ProjectVirtualParameter.LOCATION_POINT_Y_ProjectVirtualParameter;
-                            parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                            parameter = ProjectVirtualParameter.FamInstProp_Position_Y;
+                            parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                             if (filters.IsIncludedParameterInResults(parameterName))
                             {
                                 unitTypeId = UnitTypeId.Feet;
@@ -1012,8 +1012,8 @@ namespace TELBEZO.Revit.DashboardDAL
                         }
                         try
                         {
-                            parameter = ProjectVirtualParameter.LOCATION_POINT_Z_ProjectVirtualParameter;
-                            parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                            parameter = ProjectVirtualParameter.FamInstProp_Position_Z;
+                            parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                             if (filters.IsIncludedParameterInResults(parameterName))
                             {
                                 unitTypeId = UnitTypeId.Feet;
@@ -1038,8 +1038,8 @@ namespace TELBEZO.Revit.DashboardDAL
                         projectPosition = o.Document.ActiveProjectLocation.GetProjectPosition(o_location_point.Point);
                         try
                         {
-                            parameter = ProjectVirtualParameter.PROJECT_POSITION_ELEVATION_ProjectVirtualParameter;
-                            parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                            parameter = ProjectVirtualParameter.FamInstProp_Coordinates_Project_X;
+                            parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                             if (filters.IsIncludedParameterInResults(parameterName) && (projectPosition != null))
                             {
                                 unitTypeId = UnitTypeId.Feet;
@@ -1062,8 +1062,8 @@ namespace TELBEZO.Revit.DashboardDAL
                         }
                         try
                         {
-                            parameter = ProjectVirtualParameter.PROJECT_POSITION_ANGLE_NORTH_EAST_ProjectVirtualParameter;
-                            parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                            parameter = ProjectVirtualParameter.FamInstProp_Coordinates_Project_Y;
+                            parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                             if (filters.IsIncludedParameterInResults(parameterName) && (projectPosition != null))
                             {
                                 unitTypeId = UnitTypeId.Feet;
@@ -1084,8 +1084,8 @@ namespace TELBEZO.Revit.DashboardDAL
                         }
                         try
                         {
-                            parameter = ProjectVirtualParameter.PROJECT_POSITION_NORTH_SOUTH_ProjectVirtualParameter;
-                            parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                            parameter = ProjectVirtualParameter.FamInstProp_Coordinates_Project_Z;
+                            parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                             if (filters.IsIncludedParameterInResults(parameterName) && (projectPosition != null))
                             {
                                 unitTypeId = UnitTypeId.Feet;
@@ -1113,15 +1113,15 @@ namespace TELBEZO.Revit.DashboardDAL
                             (bic != BuiltInCategory.OST_GenericAnnotation) &&
                             (bic != BuiltInCategory.OST_Rooms))
                         {
-                            parameter = ProjectVirtualParameter.LOCATION_POINT_ROTATION_ProjectVirtualParameter;
-                            parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                            parameter = ProjectVirtualParameter.FamInstProp_Rotation;
+                            parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                             if (filters.IsIncludedParameterInResults(parameterName))
                             {
                                 // Rotation is in radians, but the text is formatted with the
                                 // angle-degrees definition.
                                 valueAsDouble = o_location_point.Rotation;
                                 unitTypeId = UnitTypeId.Radians;
-                                valueAsString = UnitsOfMeasureFunctions.FormatValueAsString(valueAsDouble, UnitDefinitions.AngleDegrees);
+                                valueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons(valueAsDouble, UnitDefinitions.AngleDegrees);
                                 valueAsElementID = int.MinValue;
                                 specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId(SpecTypeId.Length);
                                 groupTypeIdRow = ds.GroupTypeId.FindByGroupTypeId(GroupTypeId.Geometry);
@@ -1141,7 +1141,7 @@ namespace TELBEZO.Revit.DashboardDAL
             }
             catch (Exception ex)
             {
-                CommonExceptionProcessingRoutine(o, ProjectVirtualParameter.LOCATION_POINT_X_ProjectVirtualParameter, ex);
+                CommonExceptionProcessingRoutine(o, ProjectVirtualParameter.FamInstProp_Position_X, ex);
             }
             try
             {
@@ -1155,8 +1155,8 @@ namespace TELBEZO.Revit.DashboardDAL
                         var projectPosition = o.Document.ActiveProjectLocation.GetProjectPosition(o_location_curve.Curve.GetEndPoint(0));
                         try
                         {
-                            parameter = ProjectVirtualParameter.PROJECT_POSITION_ELEVATION_ProjectVirtualParameter;
-                            parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                            parameter = ProjectVirtualParameter.FamInstProp_Coordinates_Project_X;
+                            parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                             if (filters.IsIncludedParameterInResults(parameterName) && (projectPosition != null))
                             {
                                 unitTypeId = UnitTypeId.Feet;
@@ -1177,8 +1177,8 @@ namespace TELBEZO.Revit.DashboardDAL
                         }
                         try
                         {
-                            parameter = ProjectVirtualParameter.PROJECT_POSITION_ANGLE_NORTH_EAST_ProjectVirtualParameter;
-                            parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                            parameter = ProjectVirtualParameter.FamInstProp_Coordinates_Project_Y;
+                            parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                             if (filters.IsIncludedParameterInResults(parameterName) && (projectPosition != null))
                             {
                                 unitTypeId = UnitTypeId.Feet;
@@ -1199,8 +1199,8 @@ namespace TELBEZO.Revit.DashboardDAL
                         }
                         try
                         {
-                            parameter = ProjectVirtualParameter.PROJECT_POSITION_NORTH_SOUTH_ProjectVirtualParameter;
-                            parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                            parameter = ProjectVirtualParameter.FamInstProp_Coordinates_Project_Z;
+                            parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                             if (filters.IsIncludedParameterInResults(parameterName) && (projectPosition != null))
                             {
                                 unitTypeId = UnitTypeId.Feet;
@@ -1221,8 +1221,8 @@ namespace TELBEZO.Revit.DashboardDAL
                         }
                         try
                         {
-                            parameter = ProjectVirtualParameter.LOCATION_CURVE_ORIGIN_X_ProjectVirtualParameter;
-                            parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                            parameter = ProjectVirtualParameter.FamInstProp_Coordinates_Project_Start_X;
+                            parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                             if (filters.IsIncludedParameterInResults(parameterName) && (projectPosition != null))
                             {
                                 unitTypeId = UnitTypeId.Feet;
@@ -1243,8 +1243,8 @@ namespace TELBEZO.Revit.DashboardDAL
                         }
                         try
                         {
-                            parameter = ProjectVirtualParameter.LOCATION_CURVE_ORIGIN_Y_ProjectVirtualParameter;
-                            parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                            parameter = ProjectVirtualParameter.FamInstProp_Coordinates_Project_Start_Y;
+                            parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                             if (filters.IsIncludedParameterInResults(parameterName) && (projectPosition != null))
                             {
                                 unitTypeId = UnitTypeId.Feet;
@@ -1265,8 +1265,8 @@ namespace TELBEZO.Revit.DashboardDAL
                         }
                         try
                         {
-                            parameter = ProjectVirtualParameter.LOCATION_CURVE_ORIGIN_Z_ProjectVirtualParameter;
-                            parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                            parameter = ProjectVirtualParameter.FamInstProp_Coordinates_Project_Start_Z;
+                            parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                             if (filters.IsIncludedParameterInResults(parameterName) && (projectPosition != null))
                             {
                                 unitTypeId = UnitTypeId.Feet;
@@ -1289,8 +1289,8 @@ namespace TELBEZO.Revit.DashboardDAL
                         projectPosition = o.Document.ActiveProjectLocation.GetProjectPosition(o_location_curve.Curve.GetEndPoint(1));
                         try
                         {
-                            parameter = ProjectVirtualParameter.LOCATION_CURVE_END_X_ProjectVirtualParameter;
-                            parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                            parameter = ProjectVirtualParameter.FamInstProp_Coordinates_Project_End_X;
+                            parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                             if (filters.IsIncludedParameterInResults(parameterName) && (projectPosition != null))
                             {
                                 unitTypeId = UnitTypeId.Feet;
@@ -1311,8 +1311,8 @@ namespace TELBEZO.Revit.DashboardDAL
                         }
                         try
                         {
-                            parameter = ProjectVirtualParameter.LOCATION_CURVE_END_Y_ProjectVirtualParameter;
-                            parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                            parameter = ProjectVirtualParameter.FamInstProp_Coordinates_Project_End_Y;
+                            parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                             if (filters.IsIncludedParameterInResults(parameterName) && (projectPosition != null))
                             {
                                 unitTypeId = UnitTypeId.Feet;
@@ -1333,8 +1333,8 @@ namespace TELBEZO.Revit.DashboardDAL
                         }
                         try
                         {
-                            parameter = ProjectVirtualParameter.LOCATION_CURVE_END_Z_ProjectVirtualParameter;
-                            parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                            parameter = ProjectVirtualParameter.FamInstProp_Coordinates_Project_End_Z;
+                            parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                             if (filters.IsIncludedParameterInResults(parameterName) && (projectPosition != null))
                             {
                                 unitTypeId = UnitTypeId.Feet;
@@ -1358,7 +1358,7 @@ namespace TELBEZO.Revit.DashboardDAL
             }
             catch (Exception ex)
             {
-                CommonExceptionProcessingRoutine(o, ProjectVirtualParameter.LOCATION_CURVE_ORIGIN_X_ProjectVirtualParameter, ex);
+                CommonExceptionProcessingRoutine(o, ProjectVirtualParameter.FamInstProp_Coordinates_Project_Start_X, ex);
             }
 
             // The values below are read only from FamilyInstance properties.
@@ -1366,8 +1366,8 @@ namespace TELBEZO.Revit.DashboardDAL
             {
                 try
                 {
-                    parameter = ProjectVirtualParameter.CAN_FLIP_FACING_ProjectVirtualParameter;
-                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                    parameter = ProjectVirtualParameter.FamInstProp_Can_Flip_Facing;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                     if (filters.IsIncludedParameterInResults(parameterName))
                     {
                         unitTypeId = null;
@@ -1387,8 +1387,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    parameter = ProjectVirtualParameter.CAN_FLIP_HAND_ProjectVirtualParameter;
-                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                    parameter = ProjectVirtualParameter.FamInstProp_Can_Flip_Hand;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                     if (filters.IsIncludedParameterInResults(parameterName))
                     {
                         unitTypeId = null;
@@ -1408,8 +1408,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    parameter = ProjectVirtualParameter.CAN_FLIP_WORK_PLANE_ProjectVirtualParameter;
-                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                    parameter = ProjectVirtualParameter.FamInstProp_Can_Flip_WorkPlane;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                     if (filters.IsIncludedParameterInResults(parameterName))
                     {
                         unitTypeId = null;
@@ -1429,8 +1429,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    parameter = ProjectVirtualParameter.CAN_ROTATE_ProjectVirtualParameter;
-                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                    parameter = ProjectVirtualParameter.FamInstProp_Can_Rotate;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                     if (filters.IsIncludedParameterInResults(parameterName))
                     {
                         unitTypeId = null;
@@ -1450,8 +1450,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    parameter = ProjectVirtualParameter.FACING_FLIPPED_ProjectVirtualParameter;
-                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                    parameter = ProjectVirtualParameter.FamInstProp_Facing_Flipped;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                     if (filters.IsIncludedParameterInResults(parameterName))
                     {
                         unitTypeId = null;
@@ -1475,13 +1475,13 @@ namespace TELBEZO.Revit.DashboardDAL
                     {
                         try
                         {
-                            parameter = ProjectVirtualParameter.FACING_ORIENTATION_X_ProjectVirtualParameter;
-                            parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                            parameter = ProjectVirtualParameter.FamInstProp_Facing_Orientation_X;
+                            parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                             if (filters.IsIncludedParameterInResults(parameterName))
                             {
                                 unitTypeId = null;
                                 valueAsDouble = element_as_family_instance.FacingOrientation.X;
-                                valueAsString = UnitsOfMeasureFunctions.FormatValueAsString(valueAsDouble, string.Empty);
+                                valueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons(valueAsDouble, string.Empty);
                                 valueAsElementID = int.MinValue;
                                 specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId(SpecTypeId.Number);
                                 groupTypeIdRow = ds.GroupTypeId.GetVirtualInvalidGroupTypeIdRow();
@@ -1497,13 +1497,13 @@ namespace TELBEZO.Revit.DashboardDAL
                         }
                         try
                         {
-                            parameter = ProjectVirtualParameter.FACING_ORIENTATION_Y_ProjectVirtualParameter;
-                            parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                            parameter = ProjectVirtualParameter.FamInstProp_Facing_Orientation_Y;
+                            parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                             if (filters.IsIncludedParameterInResults(parameterName))
                             {
                                 unitTypeId = null;
                                 valueAsDouble = element_as_family_instance.FacingOrientation.Y;
-                                valueAsString = UnitsOfMeasureFunctions.FormatValueAsString(valueAsDouble, string.Empty);
+                                valueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons(valueAsDouble, string.Empty);
                                 valueAsElementID = int.MinValue;
                                 specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId(SpecTypeId.Number);
                                 groupTypeIdRow = ds.GroupTypeId.GetVirtualInvalidGroupTypeIdRow();
@@ -1519,13 +1519,13 @@ namespace TELBEZO.Revit.DashboardDAL
                         }
                         try
                         {
-                            parameter = ProjectVirtualParameter.FACING_ORIENTATION_Z_ProjectVirtualParameter;
-                            parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                            parameter = ProjectVirtualParameter.FamInstProp_Facing_Orientation_Z;
+                            parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                             if (filters.IsIncludedParameterInResults(parameterName))
                             {
                                 unitTypeId = null;
                                 valueAsDouble = element_as_family_instance.FacingOrientation.Z;
-                                valueAsString = UnitsOfMeasureFunctions.FormatValueAsString(valueAsDouble, string.Empty);
+                                valueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons(valueAsDouble, string.Empty);
                                 valueAsElementID = int.MinValue;
                                 specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId(SpecTypeId.Number);
                                 groupTypeIdRow = ds.GroupTypeId.GetVirtualInvalidGroupTypeIdRow();
@@ -1547,8 +1547,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    parameter = ProjectVirtualParameter.FROM_ROOM_NAME_ProjectVirtualParameter;
-                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                    parameter = ProjectVirtualParameter.FamInstProp_From_Room;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                     if (filters.IsIncludedParameterInResults(parameterName))
                     {
                         unitTypeId = null;
@@ -1583,8 +1583,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    parameter = ProjectVirtualParameter.HAND_FLIPPED_ProjectVirtualParameter;
-                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                    parameter = ProjectVirtualParameter.FamInstProp_Hand_Flipped;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                     if (filters.IsIncludedParameterInResults(parameterName))
                     {
                         unitTypeId = null;
@@ -1608,13 +1608,13 @@ namespace TELBEZO.Revit.DashboardDAL
                     {
                         try
                         {
-                            parameter = ProjectVirtualParameter.HAND_ORIENTATION_X_ProjectVirtualParameter;
-                            parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                            parameter = ProjectVirtualParameter.FamInstProp_Hand_Orientation_X;
+                            parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                             if (filters.IsIncludedParameterInResults(parameterName))
                             {
                                 unitTypeId = null;
                                 valueAsDouble = element_as_family_instance.HandOrientation.X;
-                                valueAsString = UnitsOfMeasureFunctions.FormatValueAsString(valueAsDouble, string.Empty);
+                                valueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons(valueAsDouble, string.Empty);
                                 valueAsElementID = int.MinValue;
                                 specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId(SpecTypeId.Number);
                                 groupTypeIdRow = ds.GroupTypeId.GetVirtualInvalidGroupTypeIdRow();
@@ -1630,13 +1630,13 @@ namespace TELBEZO.Revit.DashboardDAL
                         }
                         try
                         {
-                            parameter = ProjectVirtualParameter.HAND_ORIENTATION_Y_ProjectVirtualParameter;
-                            parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                            parameter = ProjectVirtualParameter.FamInstProp_Hand_Orientation_Y;
+                            parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                             if (filters.IsIncludedParameterInResults(parameterName))
                             {
                                 unitTypeId = null;
                                 valueAsDouble = element_as_family_instance.HandOrientation.Y;
-                                valueAsString = UnitsOfMeasureFunctions.FormatValueAsString(valueAsDouble, string.Empty);
+                                valueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons(valueAsDouble, string.Empty);
                                 valueAsElementID = int.MinValue;
                                 specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId(SpecTypeId.Number);
                                 groupTypeIdRow = ds.GroupTypeId.GetVirtualInvalidGroupTypeIdRow();
@@ -1652,13 +1652,13 @@ namespace TELBEZO.Revit.DashboardDAL
                         }
                         try
                         {
-                            parameter = ProjectVirtualParameter.HAND_ORIENTATION_Z_ProjectVirtualParameter;
-                            parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                            parameter = ProjectVirtualParameter.FamInstProp_Hand_Orientation_Z;
+                            parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                             if (filters.IsIncludedParameterInResults(parameterName))
                             {
                                 unitTypeId = null;
                                 valueAsDouble = element_as_family_instance.HandOrientation.Z;
-                                valueAsString = UnitsOfMeasureFunctions.FormatValueAsString(valueAsDouble, string.Empty);
+                                valueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons(valueAsDouble, string.Empty);
                                 valueAsElementID = int.MinValue;
                                 specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId(SpecTypeId.Number);
                                 groupTypeIdRow = ds.GroupTypeId.GetVirtualInvalidGroupTypeIdRow();
@@ -1676,14 +1676,14 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 catch (Exception ex)
                 {
-                    CommonExceptionProcessingRoutine(o, ProjectVirtualParameter.HAND_ORIENTATION_X_ProjectVirtualParameter, ex);
+                    CommonExceptionProcessingRoutine(o, ProjectVirtualParameter.FamInstProp_Hand_Orientation_X, ex);
                 }
                 try
                 {
                     if (element_as_family_instance.Host != null)
                     {
-                        parameter = ProjectVirtualParameter.HOST_ELEMENT_NAME_ProjectVirtualParameter;
-                        parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                        parameter = ProjectVirtualParameter.FamInstProp_Host;
+                        parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                         if (filters.IsIncludedParameterInResults(parameterName))
                         {
                             unitTypeId = null;
@@ -1705,8 +1705,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    parameter = ProjectVirtualParameter.INVISIBLE_PARAMETER_VALUE_ProjectVirtualParameter;
-                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                    parameter = ProjectVirtualParameter.FamInstProp_Invisible;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                     if (filters.IsIncludedParameterInResults(parameterName))
                     {
                         unitTypeId = null;
@@ -1726,8 +1726,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    parameter = ProjectVirtualParameter.IS_SLANTED_COLUMN_ProjectVirtualParameter;
-                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                    parameter = ProjectVirtualParameter.FamInstProp_Is_Slanted_Column;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                     if (filters.IsIncludedParameterInResults(parameterName))
                     {
                         unitTypeId = null;
@@ -1750,8 +1750,8 @@ namespace TELBEZO.Revit.DashboardDAL
                     // Work plane flipped is read only where the work plane can flip.
                     if (element_as_family_instance.CanFlipWorkPlane)
                     {
-                        parameter = ProjectVirtualParameter.IS_WORK_PLANE_FLIPPED_ProjectVirtualParameter;
-                        parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                        parameter = ProjectVirtualParameter.FamInstProp_Is_WorkPlane_Flipped;
+                        parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                         if (filters.IsIncludedParameterInResults(parameterName))
                         {
                             unitTypeId = null;
@@ -1772,8 +1772,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    parameter = ProjectVirtualParameter.MIRRORED_PARAMETER_VALUE_ProjectVirtualParameter;
-                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                    parameter = ProjectVirtualParameter.FamInstProp_Mirrored;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                     if (filters.IsIncludedParameterInResults(parameterName))
                     {
                         unitTypeId = null;
@@ -1793,8 +1793,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    parameter = ProjectVirtualParameter.PINNED_PARAMETER_VALUE_ProjectVirtualParameter;
-                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                    parameter = ProjectVirtualParameter.FamInstProp_Pinned;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                     if (filters.IsIncludedParameterInResults(parameterName))
                     {
                         unitTypeId = null;
@@ -1814,8 +1814,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    parameter = ProjectVirtualParameter.ROOM_NAME_ProjectVirtualParameter;
-                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                    parameter = ProjectVirtualParameter.FamInstProp_Room;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                     if (filters.IsIncludedParameterInResults(parameterName))
                     {
                         unitTypeId = null;
@@ -1852,8 +1852,8 @@ namespace TELBEZO.Revit.DashboardDAL
                     // The space value is written only when Space is not null for the instance.
                     if (element_as_family_instance.Space != null)
                     {
-                        parameter = ProjectVirtualParameter.SPACE_NAME_ProjectVirtualParameter;
-                        parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                        parameter = ProjectVirtualParameter.FamInstProp_Space;
+                        parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                         if (filters.IsIncludedParameterInResults(parameterName))
                         {
                             unitTypeId = null;
@@ -1893,8 +1893,8 @@ namespace TELBEZO.Revit.DashboardDAL
                         var material_element = Common.GetRevitTools().GetElementByID(o.Document, element_as_family_instance.StructuralMaterialId);
                         if (material_element != null)
                         {
-                            parameter = ProjectVirtualParameter.STRUCTURAL_MATERIAL_NAME_ProjectVirtualParameter;
-                            parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                            parameter = ProjectVirtualParameter.FamInstProp_Structural_Material;
+                            parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                             if (filters.IsIncludedParameterInResults(parameterName))
                             {
                                 unitTypeId = null;
@@ -1913,12 +1913,12 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 catch (Exception ex)
                 {
-                    CommonExceptionProcessingRoutine(o, ProjectVirtualParameter.STRUCTURAL_MATERIAL_NAME_ProjectVirtualParameter, ex);
+                    CommonExceptionProcessingRoutine(o, ProjectVirtualParameter.FamInstProp_Structural_Material, ex);
                 }
                 try
                 {
-                    parameter = ProjectVirtualParameter.STRUCTURAL_MATERIAL_TYPE_VALUE_ProjectVirtualParameter;
-                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                    parameter = ProjectVirtualParameter.FamInstProp_Structural_Material_Type;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                     if (filters.IsIncludedParameterInResults(parameterName))
                     {
                         unitTypeId = null;
@@ -1940,8 +1940,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    parameter = ProjectVirtualParameter.STRUCTURAL_TYPE_VALUE_ProjectVirtualParameter;
-                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                    parameter = ProjectVirtualParameter.FamInstProp_Structural_Type;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                     if (filters.IsIncludedParameterInResults(parameterName))
                     {
                         unitTypeId = null;
@@ -1962,8 +1962,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    parameter = ProjectVirtualParameter.STRUCTURAL_USAGE_VALUE_ProjectVirtualParameter;
-                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                    parameter = ProjectVirtualParameter.FamInstProp_Structural_Usage;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                     if (filters.IsIncludedParameterInResults(parameterName))
                     {
                         unitTypeId = null;
@@ -1988,8 +1988,8 @@ namespace TELBEZO.Revit.DashboardDAL
                     // check and relies on the door and window test in the phase method.
                     if (element_as_family_instance.ToRoom != null)
                     {
-                        parameter = ProjectVirtualParameter.TO_ROOM_NAME_ProjectVirtualParameter;
-                        parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                        parameter = ProjectVirtualParameter.FamInstProp_To_Room;
+                        parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                         if (filters.IsIncludedParameterInResults(parameterName))
                         {
                             unitTypeId = null;
@@ -2024,8 +2024,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    parameter = ProjectVirtualParameter.VIEW_SPECIFIC_PARAMETER_VALUE_ProjectVirtualParameter;
-                    parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                    parameter = ProjectVirtualParameter.FamInstProp_View_Specific;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                     if (filters.IsIncludedParameterInResults(parameterName))
                     {
                         unitTypeId = null;
@@ -2052,8 +2052,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 {
                     try
                     {
-                        parameter = ProjectVirtualParameter.LINK_INSTANCE_IS_LINKED_ProjectVirtualParameter;
-                        parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                        parameter = ProjectVirtualParameter.CADImportLink_Is_Linked;
+                        parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                         if (filters.IsIncludedParameterInResults(parameterName))
                         {
                             unitTypeId = null;
@@ -2080,8 +2080,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 {
                     try
                     {
-                        parameter = ProjectVirtualParameter.VP_VIEW_NAME_ProjectVirtualParameter;
-                        parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                        parameter = ProjectVirtualParameter.Viewport_View_Id;
+                        parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                         if (filters.IsIncludedParameterInResults(parameterName))
                         {
                             unitTypeId = null;
@@ -2120,8 +2120,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 {
                     try
                     {
-                        parameter = ProjectVirtualParameter.AREA_SCHEME_NAME_ProjectVirtualParameter;
-                        parameterName = ProjectVirtualParameterFunctions.GetName(parameter);
+                        parameter = ProjectVirtualParameter.Area_Area_Scheme_Name;
+                        parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(parameter);
                         if (filters.IsIncludedParameterInResults(parameterName))
                         {
                             unitTypeId = null;
@@ -2201,7 +2201,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 {
                     parameterGroupRow = ds.ParameterGroup.FindByID(-1);
                 }
-                String loc_strDefinitionName = ProjectVirtualParameterFunctions.GetName(projectVirtualParameter);
+                String loc_strDefinitionName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(projectVirtualParameter);
                 String loc_strGroupTypeId = string.Empty;
                 bool blnInstanceParameterSetForExport = true;
                 if (specTypeIdRow != null)
@@ -2285,7 +2285,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 if ((projectFamilyParameterDefinitionRow.StorageTypeID == (int)StorageType.Double) || (projectFamilyParameterDefinitionRow.StorageTypeID == (int)StorageType.Integer))
                 {
                     symbolTypeIdRow =
-                        UnitsOfMeasureFunctions.GetUnitSymbolRow
+                        UnitsOfMeasureFunctions.GetSymbolTypeIdRowForParameter
                         (
                         projectFamilyParameterDefinitionRow.Name
                         , (Autodesk.Revit.DB.StorageType)projectFamilyParameterDefinitionRow.StorageTypeID
@@ -2435,7 +2435,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     parameterTypeRow = ds.ParameterType.FindByID(0);
                 }
 
-                String loc_strDefinitionName = ProjectVirtualParameterFunctions.GetName(projectVirtualParameter);
+                String loc_strDefinitionName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(projectVirtualParameter);
                 String loc_strGroupTypeId = string.Empty;
                 bool blnInstanceParameterSetForExport = true;
                 projectFamilyParameterDefinitionRow = ds.ProjectFamilyParameterDefinition
@@ -2499,7 +2499,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 valueAsElementID = int.MinValue;
                 switch (projectVirtualParameter)
                 {
-                    case ProjectVirtualParameter.FROM_ROOM_NAME_ProjectVirtualParameter:
+                    case ProjectVirtualParameter.FamInstProp_From_Room:
                         {
                             try
                             {
@@ -2524,7 +2524,7 @@ namespace TELBEZO.Revit.DashboardDAL
                             }
                             break;
                         }
-                    case ProjectVirtualParameter.TO_ROOM_NAME_ProjectVirtualParameter:
+                    case ProjectVirtualParameter.FamInstProp_To_Room:
                         {
                             try
                             {
@@ -2544,7 +2544,7 @@ namespace TELBEZO.Revit.DashboardDAL
                             }
                             break;
                         }
-                    case ProjectVirtualParameter.ROOM_NAME_ProjectVirtualParameter:
+                    case ProjectVirtualParameter.FamInstProp_Room:
                         {
                             try
                             {
@@ -2561,7 +2561,7 @@ namespace TELBEZO.Revit.DashboardDAL
                             }
                             break;
                         }
-                    case ProjectVirtualParameter.SPACE_NAME_ProjectVirtualParameter:
+                    case ProjectVirtualParameter.FamInstProp_Space:
                         {
                             try
                             {

@@ -204,7 +204,7 @@ namespace TELBEZO.Revit.DashboardDAL
             if ((filters == null)) { throw new System.ArgumentNullException("filters"); }
             if ((filters.IncludeProjectFamilyTypes))
             {
-                ProjectFamilyTypeTableFunctions.GetOrAddProjectFamilyTypeRow(elementType, projFam, filters);
+                ProjectFamilyTypeTableFunctions.AddFamilyTypesForPhases(elementType, projFam, filters);
             }
             TELBEZO.Revit.DashboardData.DashboardDS dashboardDS = (TELBEZO.Revit.DashboardData.DashboardDS)projFam.Table.DataSet;
             // The snapshot row is looked up again from the family row's key, because this overload
@@ -212,9 +212,9 @@ namespace TELBEZO.Revit.DashboardDAL
             TELBEZO.Revit.DashboardData.DashboardDS.ProjectFileSnapshotRow projFileSnapshot = dashboardDS.ProjectFileSnapshot.FindByID(projFam.ProjectFileSnapshotID);
             if ((filters.IncludeProjectFamilyParameterDefinitions))
             {
-                ProjectFamilyParameterDefinitionTableFunctions.AddProjectFamilyParameterDefinitions(elementType, projFam, filters);
+                ProjectFamilyParameterDefinitionTableFunctions.GatherProjectFamilyParameterDefinitions(elementType, projFam, filters);
             }
-            ProjectFamilyTypeParameterValueTableFunctions.AddProjectFamilyTypeParameterValues(elementType, projFileSnapshot, filters);
+            ProjectFamilyTypeParameterValueTableFunctions.PopulateParameterValuesForType(elementType, projFileSnapshot, filters);
         }
 
         /// <summary>
@@ -232,15 +232,15 @@ namespace TELBEZO.Revit.DashboardDAL
                 // built from the element itself, then one built from the virtual category.
                 if ((familySymbol != null))
                 {
-                    projFamType = ProjectFamilyTypeTableFunctions.GetOrAddProjectFamilyTypeRow(familySymbol, projFam, filters);
+                    projFamType = ProjectFamilyTypeTableFunctions.AddFamilyTypesForPhases(familySymbol, projFam, filters);
                 }
                 else if ((virtualCategory == null))
                 {
-                    projFamType = ProjectFamilyTypeTableFunctions.GetOrAddSystemProjectFamilyTypeRow(revitFamily, projFam, revitFamily.Document, filters);
+                    projFamType = ProjectFamilyTypeTableFunctions.AddFamilyTypesForPhases(revitFamily, projFam, revitFamily.Document, filters);
                 }
                 else
                 {
-                    projFamType = ProjectFamilyTypeTableFunctions.GetOrAddSystemProjectFamilyTypeRow(virtualCategory.Value, projFam, revitFamily.Document, filters);
+                    projFamType = ProjectFamilyTypeTableFunctions.AddFamilyTypesForPhases(virtualCategory.Value, projFam, revitFamily.Document, filters);
                 }
             }
             // Every instance row needs a parent type row, so a missing type row is treated as a
@@ -251,18 +251,18 @@ namespace TELBEZO.Revit.DashboardDAL
             {
                 if (filters.IncludeProjectFamilyParameterDefinitions)
                 {
-                    ProjectFamilyParameterDefinitionTableFunctions.AddProjectFamilyParameterDefinitions(familySymbol, revitFamily, projFam, filters);
+                    ProjectFamilyParameterDefinitionTableFunctions.GatherProjectFamilyParameterDefinitions(familySymbol, revitFamily, projFam, filters);
                 }
                 if ((familySymbol != null))
                 {
                     // Type parameter values exist only for a real symbol. System and virtual types
                     // have none to read.
                     TELBEZO.Revit.DashboardData.DashboardDS.ProjectFileSnapshotRow projFileSnapshot = dashboardDS.ProjectFileSnapshot.FindByID(projFam.ProjectFileSnapshotID);
-                    ProjectFamilyTypeParameterValueTableFunctions.AddProjectFamilyTypeParameterValues(familySymbol, projFileSnapshot, filters);
+                    ProjectFamilyTypeParameterValueTableFunctions.PopulateParameterValuesForType(familySymbol, projFileSnapshot, filters);
                 }
                 if (filters.IncludeProjectFamilyInstances)
                 {
-                    TELBEZO.Revit.DashboardData.DashboardDS.ProjectFamilyInstanceRow projFamInstance = ProjectFamilyInstanceTableFunctions.GetOrAddProjectFamilyInstanceRow(revitFamily, projFamType, filters);
+                    TELBEZO.Revit.DashboardData.DashboardDS.ProjectFamilyInstanceRow projFamInstance = ProjectFamilyInstanceTableFunctions.Fill_ProjectFamilyInstanceTable(revitFamily, projFamType, filters);
                     if ((filters.IncludeProjectFamilyInstanceParameterValues))
                     {
                         // The true argument here and the false argument used for family
@@ -272,7 +272,7 @@ namespace TELBEZO.Revit.DashboardDAL
                         {
                             if ((filters.IncludesParameter(parameter)))
                             {
-                                ProjectFamilyInstanceParameterValueTableFunctions.AddProjectFamilyInstanceParameterValue(parameter, projFamInstance, revitFamily.Document);
+                                ProjectFamilyInstanceParameterValueTableFunctions.AddParameterValueRow(parameter, projFamInstance, revitFamily.Document);
                             }
                         }
                     }
@@ -304,13 +304,13 @@ namespace TELBEZO.Revit.DashboardDAL
                     {
                         if ((filters.IncludesParameter(parameter)))
                         {
-                            ProjectFamilyParameterDefinitionTableFunctions.AddProjectFamilyParameterDefinition(parameter, false, projFam);
+                            ProjectFamilyParameterDefinitionTableFunctions.GetProjectFamilyParameterDefinitionRow(parameter, false, projFam);
                         }
                     }
                 }
                 if ((filters.IncludeProjectFamilyParameterValues))
                 {
-                    ProjectFamilyParameterValueTableFunctions.AddProjectFamilyParameterValues(family, projFileSnapshot, filters);
+                    ProjectFamilyParameterValueTableFunctions.GatherProjectFamilyParameterValues(family, projFileSnapshot, filters);
                     // CategoryID is cast to BuiltInCategory even when it holds a virtual category
                     // id. It is used only as a key for the exclusion list.
                     Autodesk.Revit.DB.BuiltInCategory builtInCategory = ((Autodesk.Revit.DB.BuiltInCategory)(projFam.CategoryID));
@@ -402,13 +402,13 @@ namespace TELBEZO.Revit.DashboardDAL
             TELBEZO.Revit.DashboardData.DashboardDS.ProjectFamilyRow projFam = GetOrAddSystemProjectFamilyRow(element, projFileSnapshot);
             if ((filters.IncludeProjectFamilyTypes))
             {
-                TELBEZO.Revit.DashboardData.DashboardDS.ProjectFamilyTypeRow projFamType = ProjectFamilyTypeTableFunctions.GetOrAddSystemProjectFamilyTypeRow(element, projFam, element.Document, filters);
+                TELBEZO.Revit.DashboardData.DashboardDS.ProjectFamilyTypeRow projFamType = ProjectFamilyTypeTableFunctions.AddFamilyTypesForPhases(element, projFam, element.Document, filters);
                 if ((filters.IncludeProjectFamilyInstances))
                 {
-                    ProjectFamilyInstanceTableFunctions.GetOrAddProjectFamilyInstanceRow(element, projFamType, filters);
+                    ProjectFamilyInstanceTableFunctions.Fill_ProjectFamilyInstanceTable(element, projFamType, filters);
                     if ((filters.IncludeProjectFamilyInstanceParameterValues))
                     {
-                        ProjectFamilyInstanceParameterValueTableFunctions.AddProjectFamilyInstanceParameterValues(element, projFileSnapshot, filters);
+                        ProjectFamilyInstanceParameterValueTableFunctions.AddParameterValueRows(element, projFileSnapshot, filters);
                     }
                 }
             }
@@ -442,8 +442,8 @@ namespace TELBEZO.Revit.DashboardDAL
             Autodesk.Revit.DB.Family family;
             try
             {
-                virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamilyUniqueId;
-                parameterName = ProjectVirtualParameterFunctions.GetParameterName(virtualParameter);
+                virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamProp_Family_Unique_ID;
+                parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(virtualParameter);
                 // A blank or whitespace-only unique id is not recorded.
                 if ((filters.IncludesVirtualParameter(parameterName) 
                             && !string.IsNullOrEmpty(element.UniqueId) 
@@ -466,8 +466,8 @@ namespace TELBEZO.Revit.DashboardDAL
             }
             try
             {
-                virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamilyName;
-                parameterName = ProjectVirtualParameterFunctions.GetParameterName(virtualParameter);
+                virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamProp_Family_Name;
+                parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(virtualParameter);
                 // A blank or whitespace-only name is not recorded.
                 if ((filters.IncludesVirtualParameter(parameterName) 
                             && !string.IsNullOrEmpty(element.Name) 
@@ -522,8 +522,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 {
                     try
                     {
-                        virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamilyCurtainPanelHorizontalSpacing;
-                        parameterName = ProjectVirtualParameterFunctions.GetParameterName(virtualParameter);
+                        virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamProp_Curtain_Panel_Horizontal_Spacing;
+                        parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(virtualParameter);
                         if ((filters.IncludesVirtualParameter(parameterName)))
                         {
                             // Spacing is stored in feet, the internal length unit, and its text
@@ -546,8 +546,8 @@ namespace TELBEZO.Revit.DashboardDAL
                     }
                     try
                     {
-                        virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamilyCurtainPanelTilePattern;
-                        parameterName = ProjectVirtualParameterFunctions.GetParameterName(virtualParameter);
+                        virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamProp_Curtain_Panel_Tile_Pattern;
+                        parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(virtualParameter);
                         if ((filters.IncludesVirtualParameter(parameterName)))
                         {
                             unitTypeId = null;
@@ -569,8 +569,8 @@ namespace TELBEZO.Revit.DashboardDAL
                     }
                     try
                     {
-                        virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamilyCurtainPanelVerticalSpacing;
-                        parameterName = ProjectVirtualParameterFunctions.GetParameterName(virtualParameter);
+                        virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamProp_Curtain_Panel_Vertical_Spacing;
+                        parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(virtualParameter);
                         if ((filters.IncludesVirtualParameter(parameterName)))
                         {
                             unitTypeId = Autodesk.Revit.DB.UnitTypeId.Feet;
@@ -590,8 +590,8 @@ namespace TELBEZO.Revit.DashboardDAL
                     }
                     try
                     {
-                        virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamilyPlacementType;
-                        parameterName = ProjectVirtualParameterFunctions.GetParameterName(virtualParameter);
+                        virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamProp_Family_Placement_Type;
+                        parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(virtualParameter);
                         if ((filters.IncludesVirtualParameter(parameterName)))
                         {
                             unitTypeId = null;
@@ -612,8 +612,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamilyIsConceptualMassFamily;
-                    parameterName = ProjectVirtualParameterFunctions.GetParameterName(virtualParameter);
+                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamProp_Is_Conceptual_Mass_Family;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(virtualParameter);
                     if ((filters.IncludesVirtualParameter(parameterName)))
                     {
                         unitTypeId = null;
@@ -643,8 +643,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamilyIsCurtainPanelFamily;
-                    parameterName = ProjectVirtualParameterFunctions.GetParameterName(virtualParameter);
+                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamProp_Is_Curtain_Panel_Family;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(virtualParameter);
                     if ((filters.IncludesVirtualParameter(parameterName)))
                     {
                         unitTypeId = null;
@@ -672,8 +672,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamilyIsEditable;
-                    parameterName = ProjectVirtualParameterFunctions.GetParameterName(virtualParameter);
+                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamProp_Is_Editable;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(virtualParameter);
                     if ((filters.IncludesVirtualParameter(parameterName)))
                     {
                         if (family.IsEditable)
@@ -700,8 +700,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamilyIsInPlace;
-                    parameterName = ProjectVirtualParameterFunctions.GetParameterName(virtualParameter);
+                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamProp_Is_InPlace;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(virtualParameter);
                     if ((filters.IncludesVirtualParameter(parameterName)))
                     {
                         unitTypeId = null;
@@ -729,8 +729,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamilyIsSystemFamily;
-                    parameterName = ProjectVirtualParameterFunctions.GetParameterName(virtualParameter);
+                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamProp_Is_System_Family;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(virtualParameter);
                     if ((filters.IncludesVirtualParameter(parameterName)))
                     {
                         unitTypeId = null;
@@ -760,8 +760,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamilyShowSpatialElementCalculationPoint;
-                    parameterName = ProjectVirtualParameterFunctions.GetParameterName(virtualParameter);
+                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamProp_Show_Spatial_Element_Calculation_Point;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(virtualParameter);
                     if ((filters.IncludesVirtualParameter(parameterName)))
                     {
                         unitTypeId = null;
@@ -789,8 +789,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamilyStructuralMaterialType;
-                    parameterName = ProjectVirtualParameterFunctions.GetParameterName(virtualParameter);
+                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamProp_Structural_Material_Type;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(virtualParameter);
                     if ((filters.IncludesVirtualParameter(parameterName)))
                     {
                         unitTypeId = null;
@@ -810,8 +810,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 try
                 {
-                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamilyViewSpecific;
-                    parameterName = ProjectVirtualParameterFunctions.GetParameterName(virtualParameter);
+                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.FamProp_View_Specific;
+                    parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(virtualParameter);
                     if ((filters.IncludesVirtualParameter(parameterName)))
                     {
                         unitTypeId = null;
@@ -883,7 +883,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 {
                     parameterGroupRow = dashboardDS.ParameterGroup.FindByID(-1);
                 }
-                string parameterName = ProjectVirtualParameterFunctions.GetParameterName(virtualParameter);
+                string parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(virtualParameter);
                 string formula = string.Empty;
                 bool isVirtual = true;
                 // int.MinValue and null arguments stand for no value. The matching columns are
@@ -918,7 +918,7 @@ namespace TELBEZO.Revit.DashboardDAL
             if (((paramDef.StorageTypeID == ((int)(Autodesk.Revit.DB.StorageType.Double))) 
                         || (paramDef.StorageTypeID == ((int)(Autodesk.Revit.DB.StorageType.Integer)))))
             {
-                symbolRow = UnitsOfMeasureFunctions.GetDisplayUnitsSymbol(paramDef.Name, ((Autodesk.Revit.DB.StorageType)(paramDef.StorageTypeID)), unitTypeId, paramDef.SpecTypeIdRow, hasValue, doubleValue, intValue, valueAsString, dashboardDS, out valueInDisplayUnits, out intValueInDisplayUnits);
+                symbolRow = UnitsOfMeasureFunctions.GetSymbolTypeIdRowForParameter(paramDef.Name, ((Autodesk.Revit.DB.StorageType)(paramDef.StorageTypeID)), unitTypeId, paramDef.SpecTypeIdRow, hasValue, doubleValue, intValue, valueAsString, dashboardDS, out valueInDisplayUnits, out intValueInDisplayUnits);
                 // For Integer storage the display value comes from the int result. When that
                 // result is absent, the display value is null.
                 if ((storageType == Autodesk.Revit.DB.StorageType.Integer))

@@ -42,7 +42,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 // Virtual values are skipped when filters are null or the family's category is
                 // excluded; the category comes from the family row, not the type.
                 if (v != null && v.IncludeAllVirtualParameterValues && !v.ExcludeVirtualParametersByBuiltInCategories.Contains(p1)) { AddProjectFamilyTypeParameterValuesVirtualStandard(p, e.Document, e.UniqueId, e.Name, v); }
-                ProjectFamilyTypeConstructionLayerTableFunctions.AddProjectFamilyTypeConstructionLayers(e, o.ProjectFileSnapshotID, p);
+                ProjectFamilyTypeConstructionLayerTableFunctions.CreateProjectFamilyTypeConstructionLayerRows(e, o.ProjectFileSnapshotID, p);
             }
             return p;
         }
@@ -121,8 +121,8 @@ namespace TELBEZO.Revit.DashboardDAL
             ForgeTypeId p4 = null;
             try
             {
-                q = (ProjectVirtualParameter)ProjectVirtualParameter.CategoryMask;
-                k = ProjectVirtualParameterFunctions.GetParameterDefinitionName(q);
+                q = (ProjectVirtualParameter)ProjectVirtualParameter.FamTypeProp_Family_Type_Unique_ID;
+                k = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(q);
                 bool n3 = y.IsParameterNameForDisplay(k);
                 // Category and name values are written only when non-blank, unlike the link path
                 // values, which are written even when empty.
@@ -142,8 +142,8 @@ namespace TELBEZO.Revit.DashboardDAL
             catch { }
             try
             {
-                q = (ProjectVirtualParameter)ProjectVirtualParameter.Model;
-                k = ProjectVirtualParameterFunctions.GetParameterDefinitionName(q);
+                q = (ProjectVirtualParameter)ProjectVirtualParameter.FamTypeProp_Type_Name;
+                k = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(q);
                 bool n4 = y.IsParameterNameForDisplay(k);
                 if (n4 && !String.IsNullOrEmpty(x) && !String.IsNullOrEmpty(x.Trim()))
                 {
@@ -171,8 +171,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 // the remaining parameters are still attempted.
                 try
                 {
-                    q = (ProjectVirtualParameter)ProjectVirtualParameter.Document;
-                    k = ProjectVirtualParameterFunctions.GetParameterDefinitionName(q);
+                    q = (ProjectVirtualParameter)ProjectVirtualParameter.RevitLinkType_Path;
+                    k = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(q);
                     bool n4 = y.IsParameterNameForDisplay(k);
                     if (n4)
                     {
@@ -199,8 +199,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 catch { }
                 try
                 {
-                    q = (ProjectVirtualParameter)ProjectVirtualParameter.FullFilePath;
-                    k = ProjectVirtualParameterFunctions.GetParameterDefinitionName(q);
+                    q = (ProjectVirtualParameter)ProjectVirtualParameter.RevitLinkType_Absolute_Path;
+                    k = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(q);
                     bool n4 = y.IsParameterNameForDisplay(k);
                     if (n4)
                     {
@@ -226,8 +226,8 @@ namespace TELBEZO.Revit.DashboardDAL
             {
                 try
                 {
-                    q = (ProjectVirtualParameter)ProjectVirtualParameter.CADLinkFilePath;
-                    k = ProjectVirtualParameterFunctions.GetParameterDefinitionName(q);
+                    q = (ProjectVirtualParameter)ProjectVirtualParameter.CADImportLink_Path;
+                    k = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(q);
                     bool n5 = y.IsParameterNameForDisplay(k);
                     if (n5)
                     {
@@ -250,8 +250,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 catch { }
                 try
                 {
-                    q = (ProjectVirtualParameter)ProjectVirtualParameter.CADLinkAbsPath;
-                    k = ProjectVirtualParameterFunctions.GetParameterDefinitionName(q);
+                    q = (ProjectVirtualParameter)ProjectVirtualParameter.CADImportLink_Absolute_Path;
+                    k = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(q);
                     bool n6 = y.IsParameterNameForDisplay(k);
                     if (n6)
                     {
@@ -309,7 +309,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 // Falls back to parameter type 0 when no spec row is supplied or it has no linked
                 // type row.
                 if (bd == null) { bd = j.ParameterType.FindByID(0); }
-                string bf = ProjectVirtualParameterFunctions.GetParameterDefinitionName(e);
+                string bf = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(e);
                 string bg = String.Empty;
                 bool bh = true;
                 // The virtual parameter's enum value is used both as the definition's element id
@@ -343,7 +343,7 @@ namespace TELBEZO.Revit.DashboardDAL
             // row null, which also nulls the prefix flag below.
             if ((at.StorageTypeID == (int)StorageType.Double) || (at.StorageTypeID == (int)StorageType.Integer))
             {
-                bl = UnitsOfMeasureFunctions.GetDisplayUnitsSymbolRow(at.Name,
+                bl = UnitsOfMeasureFunctions.GetSymbolTypeIdRowForParameter(at.Name,
                     (StorageType)at.StorageTypeID, ap, at.SpecTypeIdRow, bi, bm, bn, y, j, out bj, out bk);
                 // Integer storage reports its display value through the integer out parameter, so
                 // it is widened to double; with no integer result the display value stays null.

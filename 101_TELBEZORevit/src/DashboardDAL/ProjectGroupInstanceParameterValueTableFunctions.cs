@@ -102,15 +102,15 @@ namespace TELBEZO.Revit.DashboardDAL
                     parameterTypeIdRow = dashboardDS.ParameterTypeId.FindByParameterTypeId(parameterDefinitionForgeTypeId);
                 }
                 // get/create the project parameter definition row
-                DashboardDS.ProjectGroupParameterDefinitionRow projectGroupParameterDefinitionRow = ProjectGroupParameterDefinitionTableFunctions.GetCreateProjectGroupParameterDefinitionRow(
-                    groupInstance: groupInstance,
-                    groupInstanceParameter: parameter,
-                    hasLocalFile: true,
-                    isLocalParameter: true,
-                    isLocalTypeParameter: false,
-                    parameterTypeIdRow: parameterTypeIdRow,
-                    parameterTypeIDTypeID: int.MinValue,
-                    projectFileSnapshotRow: projectFileSnapshotRow);
+                DashboardDS.ProjectGroupParameterDefinitionRow projectGroupParameterDefinitionRow = ProjectGroupParameterDefinitionTableFunctions.AddProjectGroupParameterDefinition(
+                    groupInstance,
+                    parameter,
+                    true,
+                    true,
+                    false,
+                    parameterTypeIdRow,
+                    int.MinValue,
+                    projectFileSnapshotRow);
                 // A real parameter has no virtual-parameter id, so that column is cleared.
                 projectGroupParameterDefinitionRow.SetVirtualParameterIDNull();
                 // get the values
@@ -340,7 +340,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 // specTypeIdRow must not be null here, because its parameter type row is read
                 // directly.
                 parameterTypeRow = specTypeIdRow.ParameterTypeRow;
-                string name = ProjectVirtualParameterFunctions.GetVirtualParameterName(virtualParameter);
+                string name = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(virtualParameter);
                 projectGroupParameterDefinitionRow = dashboardDS.ProjectGroupParameterDefinition.AddProjectGroupParameterDefinitionRow(
                     ElementID: (int)virtualParameter,
                     ProjectGroupTypeElementID: projectGroupInstanceRow.ProjectGroupTypeElementID,

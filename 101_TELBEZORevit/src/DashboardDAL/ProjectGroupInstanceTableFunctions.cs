@@ -56,14 +56,14 @@ namespace TELBEZO.Revit.DashboardDAL
 					// The group row is fetched or created first because the family instance and
 					// parameter value rows that follow are tied to it.
 					DashboardDS.ProjectGroupInstanceRow groupRow = GetOrAddProjectGroupInstanceRow(group, projectFileSnapshotRow);
-					ProjectGroupInstanceFamilyInstanceTableFunctions.PopulateProjectGroupInstanceFamilyInstances(group, groupRow, projectFileSnapshotRow, filters);
+					ProjectGroupInstanceFamilyInstanceTableFunctions.GetGroupInstanceFamilyInstances(group, groupRow, projectFileSnapshotRow, filters);
 
 					// Computed location values are added only when both parameter flags are set,
 					// since they go into the same parameter value table as the group's own
 					// parameters.
 					if (filters.IncludeProjectGroupParameterDefinitions && filters.IncludeProjectGroupInstanceParameterValues)
 					{
-						ProjectGroupInstanceParameterValueTableFunctions.PopulateProjectGroupInstanceParameterValues(group, projectFileSnapshotRow, filters);
+						ProjectGroupInstanceParameterValueTableFunctions.GetGroupInstanceParameterValues(group, projectFileSnapshotRow, filters);
 						// This runs after the group's own parameter values so that the computed
 						// values are added on top of them rather than ahead of them.
 						AddVirtualParameterValues(group, groupRow);
@@ -177,7 +177,7 @@ namespace TELBEZO.Revit.DashboardDAL
 		{
 			// The current parameter is tracked so that any catch block below can report which
 			// value was being written when it failed.
-			ProjectVirtualParameter virtualParameter = ProjectVirtualParameter.PVPInvalidParameter;
+			ProjectVirtualParameter virtualParameter = ProjectVirtualParameter.Invalid;
 			string displayValue = string.Empty;
 			DashboardDS dataset = (DashboardDS)groupInstanceRow.Table.DataSet;
 			DashboardDS.GroupTypeIdRow groupTypeIdRow = null;
@@ -202,7 +202,7 @@ namespace TELBEZO.Revit.DashboardDAL
 
 					try
 					{
-						virtualParameter = ProjectVirtualParameter.PVPGroupInstanceLocationPointXValue;
+						virtualParameter = ProjectVirtualParameter.GroupInstProp_Position_X;
 						unitTypeId = UnitTypeId.Feet;
 						paramDoubleVal = locationPoint.Point.X;
 						// Invariant culture keeps the decimal point fixed whatever the user's
@@ -214,7 +214,7 @@ namespace TELBEZO.Revit.DashboardDAL
 						paramStorageType = StorageType.Double;
 						successful = true;
 
-						ProjectGroupInstanceParameterValueTableFunctions.AddVirtualParameterValue(
+						ProjectGroupInstanceParameterValueTableFunctions.GetCreateProjectGroupInstanceParameterValueRow(
 							virtualParameter,
 							groupInstanceRow,
 							successful,
@@ -228,12 +228,12 @@ namespace TELBEZO.Revit.DashboardDAL
 					}
 					catch (Exception ex)
 					{
-						ProjectGroupInstanceParameterValueTableFunctions.HandleVirtualParameterException(group, virtualParameter, ex);
+						ProjectGroupInstanceParameterValueTableFunctions.HandleProvisionalParameterException(group, virtualParameter, ex);
 					}
 
 					try
 					{
-						virtualParameter = ProjectVirtualParameter.PVPGroupInstanceLocationPointYValue;
+						virtualParameter = ProjectVirtualParameter.GroupInstProp_Position_Y;
 						unitTypeId = UnitTypeId.Feet;
 						paramDoubleVal = locationPoint.Point.Y;
 						displayValue = paramDoubleVal.ToString(System.Globalization.CultureInfo.InvariantCulture) + Common.Instance.Constant.FeetAbbreviation;
@@ -243,7 +243,7 @@ namespace TELBEZO.Revit.DashboardDAL
 						paramStorageType = StorageType.Double;
 						successful = true;
 
-						ProjectGroupInstanceParameterValueTableFunctions.AddVirtualParameterValue(
+						ProjectGroupInstanceParameterValueTableFunctions.GetCreateProjectGroupInstanceParameterValueRow(
 							virtualParameter,
 							groupInstanceRow,
 							successful,
@@ -257,12 +257,12 @@ namespace TELBEZO.Revit.DashboardDAL
 					}
 					catch (Exception ex)
 					{
-						ProjectGroupInstanceParameterValueTableFunctions.HandleVirtualParameterException(group, virtualParameter, ex);
+						ProjectGroupInstanceParameterValueTableFunctions.HandleProvisionalParameterException(group, virtualParameter, ex);
 					}
 
 					try
 					{
-						virtualParameter = ProjectVirtualParameter.PVPGroupInstanceLocationPointZValue;
+						virtualParameter = ProjectVirtualParameter.GroupInstProp_Position_Z;
 						unitTypeId = UnitTypeId.Feet;
 						paramDoubleVal = locationPoint.Point.Z;
 						displayValue = paramDoubleVal.ToString(System.Globalization.CultureInfo.InvariantCulture) + Common.Instance.Constant.FeetAbbreviation;
@@ -272,7 +272,7 @@ namespace TELBEZO.Revit.DashboardDAL
 						paramStorageType = StorageType.Double;
 						successful = true;
 
-						ProjectGroupInstanceParameterValueTableFunctions.AddVirtualParameterValue(
+						ProjectGroupInstanceParameterValueTableFunctions.GetCreateProjectGroupInstanceParameterValueRow(
 							virtualParameter,
 							groupInstanceRow,
 							successful,
@@ -286,7 +286,7 @@ namespace TELBEZO.Revit.DashboardDAL
 					}
 					catch (Exception ex)
 					{
-						ProjectGroupInstanceParameterValueTableFunctions.HandleVirtualParameterException(group, virtualParameter, ex);
+						ProjectGroupInstanceParameterValueTableFunctions.HandleProvisionalParameterException(group, virtualParameter, ex);
 					}
 
 					// The internal coordinates are converted through the active project location,
@@ -300,7 +300,7 @@ namespace TELBEZO.Revit.DashboardDAL
 					{
 						try
 						{
-							virtualParameter = ProjectVirtualParameter.PVPGroupInstanceProjectPositionXPoint;
+							virtualParameter = ProjectVirtualParameter.GroupInstProp_Coordinate_Project_X;
 							unitTypeId = UnitTypeId.Feet;
 							paramDoubleVal = projectPosition.EastWest;
 							displayValue = paramDoubleVal.ToString(System.Globalization.CultureInfo.InvariantCulture) + Common.Instance.Constant.FeetAbbreviation;
@@ -310,7 +310,7 @@ namespace TELBEZO.Revit.DashboardDAL
 							paramStorageType = StorageType.Double;
 							successful = true;
 
-							ProjectGroupInstanceParameterValueTableFunctions.AddVirtualParameterValue(
+							ProjectGroupInstanceParameterValueTableFunctions.GetCreateProjectGroupInstanceParameterValueRow(
 								virtualParameter,
 								groupInstanceRow,
 								successful,
@@ -324,12 +324,12 @@ namespace TELBEZO.Revit.DashboardDAL
 						}
 						catch (Exception ex)
 						{
-							ProjectGroupInstanceParameterValueTableFunctions.HandleVirtualParameterException(group, virtualParameter, ex);
+							ProjectGroupInstanceParameterValueTableFunctions.HandleProvisionalParameterException(group, virtualParameter, ex);
 						}
 
 						try
 						{
-							virtualParameter = ProjectVirtualParameter.PVPGroupInstanceProjectPositionYPoint;
+							virtualParameter = ProjectVirtualParameter.GroupInstProp_Coordinate_Project_Y;
 							unitTypeId = UnitTypeId.Feet;
 							paramDoubleVal = projectPosition.NorthSouth;
 							displayValue = paramDoubleVal.ToString(System.Globalization.CultureInfo.InvariantCulture) + Common.Instance.Constant.FeetAbbreviation;
@@ -339,7 +339,7 @@ namespace TELBEZO.Revit.DashboardDAL
 							paramStorageType = StorageType.Double;
 							successful = true;
 
-							ProjectGroupInstanceParameterValueTableFunctions.AddVirtualParameterValue(
+							ProjectGroupInstanceParameterValueTableFunctions.GetCreateProjectGroupInstanceParameterValueRow(
 								virtualParameter,
 								groupInstanceRow,
 								successful,
@@ -353,12 +353,12 @@ namespace TELBEZO.Revit.DashboardDAL
 						}
 						catch (Exception ex)
 						{
-							ProjectGroupInstanceParameterValueTableFunctions.HandleVirtualParameterException(group, virtualParameter, ex);
+							ProjectGroupInstanceParameterValueTableFunctions.HandleProvisionalParameterException(group, virtualParameter, ex);
 						}
 
 						try
 						{
-							virtualParameter = ProjectVirtualParameter.PVPGroupInstanceProjectPositionZPoint;
+							virtualParameter = ProjectVirtualParameter.GroupInstProp_Coordinate_Project_Z;
 							unitTypeId = UnitTypeId.Feet;
 							paramDoubleVal = projectPosition.Elevation;
 							displayValue = paramDoubleVal.ToString(System.Globalization.CultureInfo.InvariantCulture) + Common.Instance.Constant.FeetAbbreviation;
@@ -368,7 +368,7 @@ namespace TELBEZO.Revit.DashboardDAL
 							paramStorageType = StorageType.Double;
 							successful = true;
 
-							ProjectGroupInstanceParameterValueTableFunctions.AddVirtualParameterValue(
+							ProjectGroupInstanceParameterValueTableFunctions.GetCreateProjectGroupInstanceParameterValueRow(
 								virtualParameter,
 								groupInstanceRow,
 								successful,
@@ -382,7 +382,7 @@ namespace TELBEZO.Revit.DashboardDAL
 						}
 						catch (Exception ex)
 						{
-							ProjectGroupInstanceParameterValueTableFunctions.HandleVirtualParameterException(group, virtualParameter, ex);
+							ProjectGroupInstanceParameterValueTableFunctions.HandleProvisionalParameterException(group, virtualParameter, ex);
 						}
 					}
 
@@ -390,10 +390,10 @@ namespace TELBEZO.Revit.DashboardDAL
 					{
 						// Rotation is stored in radians and formatted by the unit helper instead
 						// of with the feet suffix, so a quarter turn is stored as about 1.5708.
-						virtualParameter = ProjectVirtualParameter.PVPGroupInstanceLocationPointRotation;
+						virtualParameter = ProjectVirtualParameter.FamInstProp_Rotation;
 						unitTypeId = UnitTypeId.Radians;
 						paramDoubleVal = locationPoint.Rotation;
-						displayValue = UnitsOfMeasureFunctions.FormatUnitsView(
+						displayValue = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons(
 							paramDoubleVal,
 							DashboardDS.UnitTypeIdRow.ToDataRowUnitTypeID(unitTypeId));
 						paramLongVal = (long)int.MinValue;
@@ -402,7 +402,7 @@ namespace TELBEZO.Revit.DashboardDAL
 						paramStorageType = StorageType.Double;
 						successful = true;
 
-						ProjectGroupInstanceParameterValueTableFunctions.AddVirtualParameterValue(
+						ProjectGroupInstanceParameterValueTableFunctions.GetCreateProjectGroupInstanceParameterValueRow(
 							virtualParameter,
 							groupInstanceRow,
 							successful,
@@ -416,7 +416,7 @@ namespace TELBEZO.Revit.DashboardDAL
 					}
 					catch (Exception ex)
 					{
-						ProjectGroupInstanceParameterValueTableFunctions.HandleVirtualParameterException(group, virtualParameter, ex);
+						ProjectGroupInstanceParameterValueTableFunctions.HandleProvisionalParameterException(group, virtualParameter, ex);
 					}
 				}
 			}
@@ -425,7 +425,7 @@ namespace TELBEZO.Revit.DashboardDAL
 				// This catch handles failures outside the per-value blocks, such as reading the
 				// location or converting it to survey coordinates, and reports the last parameter
 				// that was set.
-				ProjectGroupInstanceParameterValueTableFunctions.HandleVirtualParameterException(group, virtualParameter, ex);
+				ProjectGroupInstanceParameterValueTableFunctions.HandleProvisionalParameterException(group, virtualParameter, ex);
 			}
 
 			try
@@ -455,7 +455,7 @@ namespace TELBEZO.Revit.DashboardDAL
 					{
 						try
 						{
-							virtualParameter = ProjectVirtualParameter.PVPGroupInstanceProjectPositionXPoint;
+							virtualParameter = ProjectVirtualParameter.GroupInstProp_Coordinate_Project_X;
 							unitTypeId = UnitTypeId.Feet;
 							paramDoubleVal = projectPosition.EastWest;
 							displayValue = paramDoubleVal.ToString(System.Globalization.CultureInfo.InvariantCulture) + Common.Instance.Constant.FeetAbbreviation;
@@ -465,7 +465,7 @@ namespace TELBEZO.Revit.DashboardDAL
 							paramStorageType = StorageType.Double;
 							successful = true;
 
-							ProjectGroupInstanceParameterValueTableFunctions.AddVirtualParameterValue(
+							ProjectGroupInstanceParameterValueTableFunctions.GetCreateProjectGroupInstanceParameterValueRow(
 								virtualParameter,
 								groupInstanceRow,
 								successful,
@@ -479,12 +479,12 @@ namespace TELBEZO.Revit.DashboardDAL
 						}
 						catch (Exception ex)
 						{
-							ProjectGroupInstanceParameterValueTableFunctions.HandleVirtualParameterException(group, virtualParameter, ex);
+							ProjectGroupInstanceParameterValueTableFunctions.HandleProvisionalParameterException(group, virtualParameter, ex);
 						}
 
 						try
 						{
-							virtualParameter = ProjectVirtualParameter.PVPGroupInstanceProjectPositionYPoint;
+							virtualParameter = ProjectVirtualParameter.GroupInstProp_Coordinate_Project_Y;
 							unitTypeId = UnitTypeId.Feet;
 							paramDoubleVal = projectPosition.NorthSouth;
 							displayValue = paramDoubleVal.ToString(System.Globalization.CultureInfo.InvariantCulture) + Common.Instance.Constant.FeetAbbreviation;
@@ -494,7 +494,7 @@ namespace TELBEZO.Revit.DashboardDAL
 							paramStorageType = StorageType.Double;
 							successful = true;
 
-							ProjectGroupInstanceParameterValueTableFunctions.AddVirtualParameterValue(
+							ProjectGroupInstanceParameterValueTableFunctions.GetCreateProjectGroupInstanceParameterValueRow(
 								virtualParameter,
 								groupInstanceRow,
 								successful,
@@ -508,12 +508,12 @@ namespace TELBEZO.Revit.DashboardDAL
 						}
 						catch (Exception ex)
 						{
-							ProjectGroupInstanceParameterValueTableFunctions.HandleVirtualParameterException(group, virtualParameter, ex);
+							ProjectGroupInstanceParameterValueTableFunctions.HandleProvisionalParameterException(group, virtualParameter, ex);
 						}
 
 						try
 						{
-							virtualParameter = ProjectVirtualParameter.PVPGroupInstanceProjectPositionZPoint;
+							virtualParameter = ProjectVirtualParameter.GroupInstProp_Coordinate_Project_Z;
 							unitTypeId = UnitTypeId.Feet;
 							paramDoubleVal = projectPosition.Elevation;
 							displayValue = paramDoubleVal.ToString(System.Globalization.CultureInfo.InvariantCulture) + Common.Instance.Constant.FeetAbbreviation;
@@ -523,7 +523,7 @@ namespace TELBEZO.Revit.DashboardDAL
 							paramStorageType = StorageType.Double;
 							successful = true;
 
-							ProjectGroupInstanceParameterValueTableFunctions.AddVirtualParameterValue(
+							ProjectGroupInstanceParameterValueTableFunctions.GetCreateProjectGroupInstanceParameterValueRow(
 								virtualParameter,
 								groupInstanceRow,
 								successful,
@@ -537,12 +537,12 @@ namespace TELBEZO.Revit.DashboardDAL
 						}
 						catch (Exception ex)
 						{
-							ProjectGroupInstanceParameterValueTableFunctions.HandleVirtualParameterException(group, virtualParameter, ex);
+							ProjectGroupInstanceParameterValueTableFunctions.HandleProvisionalParameterException(group, virtualParameter, ex);
 						}
 
 						try
 						{
-							virtualParameter = ProjectVirtualParameter.PVPGroupInstanceProjectPositionXPoint1;
+							virtualParameter = ProjectVirtualParameter.GroupInstProp_Coordinate_Project_Start_X;
 							unitTypeId = UnitTypeId.Feet;
 							paramDoubleVal = projectPosition.EastWest;
 							displayValue = paramDoubleVal.ToString(System.Globalization.CultureInfo.InvariantCulture) + Common.Instance.Constant.FeetAbbreviation;
@@ -552,7 +552,7 @@ namespace TELBEZO.Revit.DashboardDAL
 							paramStorageType = StorageType.Double;
 							successful = true;
 
-							ProjectGroupInstanceParameterValueTableFunctions.AddVirtualParameterValue(
+							ProjectGroupInstanceParameterValueTableFunctions.GetCreateProjectGroupInstanceParameterValueRow(
 								virtualParameter,
 								groupInstanceRow,
 								successful,
@@ -566,12 +566,12 @@ namespace TELBEZO.Revit.DashboardDAL
 						}
 						catch (Exception ex)
 						{
-							ProjectGroupInstanceParameterValueTableFunctions.HandleVirtualParameterException(group, virtualParameter, ex);
+							ProjectGroupInstanceParameterValueTableFunctions.HandleProvisionalParameterException(group, virtualParameter, ex);
 						}
 
 						try
 						{
-							virtualParameter = ProjectVirtualParameter.PVPGroupInstanceProjectPositionYPoint1;
+							virtualParameter = ProjectVirtualParameter.GroupInstProp_Coordinate_Project_Start_Y;
 							unitTypeId = UnitTypeId.Feet;
 							paramDoubleVal = projectPosition.NorthSouth;
 							displayValue = paramDoubleVal.ToString(System.Globalization.CultureInfo.InvariantCulture) + Common.Instance.Constant.FeetAbbreviation;
@@ -581,7 +581,7 @@ namespace TELBEZO.Revit.DashboardDAL
 							paramStorageType = StorageType.Double;
 							successful = true;
 
-							ProjectGroupInstanceParameterValueTableFunctions.AddVirtualParameterValue(
+							ProjectGroupInstanceParameterValueTableFunctions.GetCreateProjectGroupInstanceParameterValueRow(
 								virtualParameter,
 								groupInstanceRow,
 								successful,
@@ -595,12 +595,12 @@ namespace TELBEZO.Revit.DashboardDAL
 						}
 						catch (Exception ex)
 						{
-							ProjectGroupInstanceParameterValueTableFunctions.HandleVirtualParameterException(group, virtualParameter, ex);
+							ProjectGroupInstanceParameterValueTableFunctions.HandleProvisionalParameterException(group, virtualParameter, ex);
 						}
 
 						try
 						{
-							virtualParameter = ProjectVirtualParameter.PVPGroupInstanceProjectPositionZPoint1;
+							virtualParameter = ProjectVirtualParameter.GroupInstProp_Coordinate_Project_Start_Z;
 							unitTypeId = UnitTypeId.Feet;
 							paramDoubleVal = projectPosition.Elevation;
 							displayValue = paramDoubleVal.ToString(System.Globalization.CultureInfo.InvariantCulture) + Common.Instance.Constant.FeetAbbreviation;
@@ -610,7 +610,7 @@ namespace TELBEZO.Revit.DashboardDAL
 							paramStorageType = StorageType.Double;
 							successful = true;
 
-							ProjectGroupInstanceParameterValueTableFunctions.AddVirtualParameterValue(
+							ProjectGroupInstanceParameterValueTableFunctions.GetCreateProjectGroupInstanceParameterValueRow(
 								virtualParameter,
 								groupInstanceRow,
 								successful,
@@ -624,7 +624,7 @@ namespace TELBEZO.Revit.DashboardDAL
 						}
 						catch (Exception ex)
 						{
-							ProjectGroupInstanceParameterValueTableFunctions.HandleVirtualParameterException(group, virtualParameter, ex);
+							ProjectGroupInstanceParameterValueTableFunctions.HandleProvisionalParameterException(group, virtualParameter, ex);
 						}
 					}
 
@@ -636,7 +636,7 @@ namespace TELBEZO.Revit.DashboardDAL
 					{
 						try
 						{
-							virtualParameter = ProjectVirtualParameter.PVPGroupInstanceProjectPositionXPoint2;
+							virtualParameter = ProjectVirtualParameter.GroupInstProp_Coordinate_Project_End_X;
 							unitTypeId = UnitTypeId.Feet;
 							paramDoubleVal = projectPosition.EastWest;
 							displayValue = paramDoubleVal.ToString(System.Globalization.CultureInfo.InvariantCulture) + Common.Instance.Constant.FeetAbbreviation;
@@ -646,7 +646,7 @@ namespace TELBEZO.Revit.DashboardDAL
 							paramStorageType = StorageType.Double;
 							successful = true;
 
-							ProjectGroupInstanceParameterValueTableFunctions.AddVirtualParameterValue(
+							ProjectGroupInstanceParameterValueTableFunctions.GetCreateProjectGroupInstanceParameterValueRow(
 								virtualParameter,
 								groupInstanceRow,
 								successful,
@@ -660,12 +660,12 @@ namespace TELBEZO.Revit.DashboardDAL
 						}
 						catch (Exception ex)
 						{
-							ProjectGroupInstanceParameterValueTableFunctions.HandleVirtualParameterException(group, virtualParameter, ex);
+							ProjectGroupInstanceParameterValueTableFunctions.HandleProvisionalParameterException(group, virtualParameter, ex);
 						}
 
 						try
 						{
-							virtualParameter = ProjectVirtualParameter.PVPGroupInstanceProjectPositionYPoint2;
+							virtualParameter = ProjectVirtualParameter.GroupInstProp_Coordinate_Project_End_Y;
 							unitTypeId = UnitTypeId.Feet;
 							paramDoubleVal = projectPosition.NorthSouth;
 							displayValue = paramDoubleVal.ToString(System.Globalization.CultureInfo.InvariantCulture) + Common.Instance.Constant.FeetAbbreviation;
@@ -675,7 +675,7 @@ namespace TELBEZO.Revit.DashboardDAL
 							paramStorageType = StorageType.Double;
 							successful = true;
 
-							ProjectGroupInstanceParameterValueTableFunctions.AddVirtualParameterValue(
+							ProjectGroupInstanceParameterValueTableFunctions.GetCreateProjectGroupInstanceParameterValueRow(
 								virtualParameter,
 								groupInstanceRow,
 								successful,
@@ -689,12 +689,12 @@ namespace TELBEZO.Revit.DashboardDAL
 						}
 						catch (Exception ex)
 						{
-							ProjectGroupInstanceParameterValueTableFunctions.HandleVirtualParameterException(group,virtualParameter, ex);
+							ProjectGroupInstanceParameterValueTableFunctions.HandleProvisionalParameterException(group,virtualParameter, ex);
 						}
 
 						try
 						{
-							virtualParameter = ProjectVirtualParameter.PVPGroupInstanceProjectPositionZPoint2;
+							virtualParameter = ProjectVirtualParameter.GroupInstProp_Coordinate_Project_End_Z;
 							unitTypeId = UnitTypeId.Feet;
 							paramDoubleVal = projectPosition.Elevation;
 							displayValue = paramDoubleVal.ToString(System.Globalization.CultureInfo.InvariantCulture) + Common.Instance.Constant.FeetAbbreviation;
@@ -704,7 +704,7 @@ namespace TELBEZO.Revit.DashboardDAL
 							paramStorageType = StorageType.Double;
 							successful = true;
 
-							ProjectGroupInstanceParameterValueTableFunctions.AddVirtualParameterValue(
+							ProjectGroupInstanceParameterValueTableFunctions.GetCreateProjectGroupInstanceParameterValueRow(
 								virtualParameter,
 								groupInstanceRow,
 								successful,
@@ -718,7 +718,7 @@ namespace TELBEZO.Revit.DashboardDAL
 						}
 						catch (Exception ex)
 						{
-							ProjectGroupInstanceParameterValueTableFunctions.HandleVirtualParameterException(group, virtualParameter, ex);
+							ProjectGroupInstanceParameterValueTableFunctions.HandleProvisionalParameterException(group, virtualParameter, ex);
 						}
 					}
 				}
@@ -727,7 +727,7 @@ namespace TELBEZO.Revit.DashboardDAL
 			{
 				// A failure here, such as a curve with no end points, is reported and stops only
 				// the curve values; the point values above are already written.
-				ProjectGroupInstanceParameterValueTableFunctions.HandleVirtualParameterException(group, virtualParameter, ex);
+				ProjectGroupInstanceParameterValueTableFunctions.HandleProvisionalParameterException(group, virtualParameter, ex);
 			}
 		}
 	}

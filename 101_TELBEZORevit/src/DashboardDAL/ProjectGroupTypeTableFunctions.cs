@@ -28,7 +28,7 @@ namespace TELBEZO.Revit.DashboardDAL
 				foreach (GroupType component in collector.OfClass(typeof(GroupType)).ToElements())
 				{
 					AddProjectGroupType(component, projectFileSnapshot);
-					ProjectGroupInstanceTableFunctions.AddProjectGroupInstances(component, document, projectFileSnapshot, getProjectDataFilters);
+					ProjectGroupInstanceTableFunctions.PopulateProjectGroupInstances(component, document, projectFileSnapshot, getProjectDataFilters);
 				}
 			}
 		}

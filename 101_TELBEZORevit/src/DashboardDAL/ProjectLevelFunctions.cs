@@ -13,7 +13,7 @@ namespace TELBEZO.Revit.DashboardDAL
         public ProjectLevelFunctions()
         {
             VersionParser version = new VersionParser();
-            Authorization authorization = new Authorization();
+            Authorization.ValidateAuthorization();
         }
 
         public List<Level> GetAllLevels(Document projectDocument)

@@ -78,7 +78,7 @@ namespace TELBEZO.Revit.DashboardDAL
                         if (getProjectDataFilters.IncludeProjectLinePatternSegments)
                         {
                             // Project Line Pattern Segment Rows
-                            ProjectLinePatternSegmentTableFunctions.GetProjectLinePatternSegments
+                            ProjectLinePatternSegmentTableFunctions.LoadProjectLinePatternSegments
                                 (
                                 linePattern,
                                 projectLinePatternRow,

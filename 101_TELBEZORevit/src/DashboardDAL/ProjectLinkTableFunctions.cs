@@ -565,116 +565,116 @@ namespace TELBEZO.Revit.DashboardDAL {
                 // parameters below are each added once per instance, and reruns find the existing
                 // rows.
                 if (elem != null) {
-                    projectFamilyInstanceRow_ = ProjectFamilyInstanceTableFunctions.FillByElementIDProjectFileSnapshotIDAndProjectFamilyTypeElementID(elem, projectFamilyTypeRow_0, getProjectDataFilters);
+                    projectFamilyInstanceRow_ = ProjectFamilyInstanceTableFunctions.Fill_ProjectFamilyInstanceTable(elem, projectFamilyTypeRow_0, getProjectDataFilters);
                     ProjectLinkTableFunctions.FillVirtualParametersForImportAndLinkRow(
                         projectImportAndLinkRow_,
                         dashboardDS,
-                        ProjectVirtualParameter.IMPORT_ExternalFileReference_AbsolutePath,
+                        ProjectVirtualParameter.ImportAndLink_Absolute_Path,
                         projectFileSnapshotRow,
                         projectFamilyInstanceRow_);
                     ProjectLinkTableFunctions.FillVirtualParametersForImportAndLinkRow(
                         projectImportAndLinkRow_,
                         dashboardDS,
-                        ProjectVirtualParameter.IMPORT_ExternalFileReference_RelativePath,
+                        ProjectVirtualParameter.ImportAndLink_Relative_Path,
                         projectFileSnapshotRow,
                         projectFamilyInstanceRow_);
                     ProjectLinkTableFunctions.FillVirtualParametersForImportAndLinkRow(
                         projectImportAndLinkRow_,
                         dashboardDS,
-                        ProjectVirtualParameter.IMPORT_ExternalFileReference_PathType,
+                        ProjectVirtualParameter.ImportAndLink_Path_Type,
                         projectFileSnapshotRow,
                         projectFamilyInstanceRow_);
                     ProjectLinkTableFunctions.FillVirtualParametersForImportAndLinkRow(
                         projectImportAndLinkRow_,
                         dashboardDS,
-                        ProjectVirtualParameter.IMPORT_ExternalFileReference_FileSizeInBytes,
+                        ProjectVirtualParameter.ImportAndLink_File_Size_in_Bytes,
                         projectFileSnapshotRow,
                         projectFamilyInstanceRow_);
                     ProjectLinkTableFunctions.FillVirtualParametersForImportAndLinkRow(
                         projectImportAndLinkRow_,
                         dashboardDS,
-                        ProjectVirtualParameter.IMPORT_ExternalFileReference_LinkedFileStatus,
+                        ProjectVirtualParameter.ImportAndLink_Linked_File_Status,
                         projectFileSnapshotRow,
                         projectFamilyInstanceRow_);
                     ProjectLinkTableFunctions.FillVirtualParametersForImportAndLinkRow(
                         projectImportAndLinkRow_,
                         dashboardDS,
-                        ProjectVirtualParameter.IMPORT_ExternalFileReference_ExternalFileReferenceType,
+                        ProjectVirtualParameter.ImportAndLink_External_File_Reference_Type,
                         projectFileSnapshotRow,
                         projectFamilyInstanceRow_);
                     ProjectLinkTableFunctions.FillVirtualParametersForImportAndLinkRow(
                         projectImportAndLinkRow_,
                         dashboardDS,
-                        ProjectVirtualParameter.IMPORT_ExternalFileReference_LocalAlias,
+                        ProjectVirtualParameter.ImportAndLink_Local_Alias,
                         projectFileSnapshotRow,
                         projectFamilyInstanceRow_);
                     ProjectLinkTableFunctions.FillVirtualParametersForImportAndLinkRow(
                         projectImportAndLinkRow_,
                         dashboardDS,
-                        ProjectVirtualParameter.IMPORT_ExternalFileReference_LastModifiedTime,
+                        ProjectVirtualParameter.ImportAndLink_External_File_Last_Modified_Time,
                         projectFileSnapshotRow,
                         projectFamilyInstanceRow_);
                     ProjectLinkTableFunctions.FillVirtualParametersForImportAndLinkRow(
                         projectImportAndLinkRow_,
                         dashboardDS,
-                        ProjectVirtualParameter.IMPORT_IsLinked,
+                        ProjectVirtualParameter.ImportAndLink_Is_Linked,
                         projectFileSnapshotRow,
                         projectFamilyInstanceRow_);
                     ProjectLinkTableFunctions.FillVirtualParametersForImportAndLinkRow(
                         projectImportAndLinkRow_,
                         dashboardDS,
-                        ProjectVirtualParameter.IMPORT_IsImportInstance,
+                        ProjectVirtualParameter.ImportAndLink_Is_Import_Instance,
                         projectFileSnapshotRow,
                         projectFamilyInstanceRow_);
                     ProjectLinkTableFunctions.FillVirtualParametersForImportAndLinkRow(
                         projectImportAndLinkRow_,
                         dashboardDS,
-                        ProjectVirtualParameter.IMPORT_AttachmentType,
+                        ProjectVirtualParameter.ImportAndLink_Attachment_Type,
                         projectFileSnapshotRow,
                         projectFamilyInstanceRow_);
                     ProjectLinkTableFunctions.FillVirtualParametersForImportAndLinkRow(
                         projectImportAndLinkRow_,
                         dashboardDS,
-                        ProjectVirtualParameter.IMPORT_IsViewSpecific,
+                        ProjectVirtualParameter.ImportAndLink_Is_View_Specific,
                         projectFileSnapshotRow,
                         projectFamilyInstanceRow_);
                     ProjectLinkTableFunctions.FillVirtualParametersForImportAndLinkRow(
                         projectImportAndLinkRow_,
                         dashboardDS,
-                        ProjectVirtualParameter.IMPORT_HostViewName,
+                        ProjectVirtualParameter.ImportAndLink_Host_View_Name,
                         projectFileSnapshotRow,
                         projectFamilyInstanceRow_);
                     ProjectLinkTableFunctions.FillVirtualParametersForImportAndLinkRow(
                         projectImportAndLinkRow_,
                         dashboardDS,
-                        ProjectVirtualParameter.IMPORT_HostViewElementID,
+                        ProjectVirtualParameter.ImportAndLink_Single_Host_View_ElementID,
                         projectFileSnapshotRow,
                         projectFamilyInstanceRow_);
                     ProjectLinkTableFunctions.FillVirtualParametersForImportAndLinkRow(
                         projectImportAndLinkRow_,
                         dashboardDS,
-                        ProjectVirtualParameter.IMPORT_ReferencingSheetName,
+                        ProjectVirtualParameter.ImportAndLink_Referencing_Sheet_Name,
                         projectFileSnapshotRow,
                         projectFamilyInstanceRow_);
                     ProjectLinkTableFunctions.FillVirtualParametersForImportAndLinkRow(
                         projectImportAndLinkRow_,
                         dashboardDS,
-                        ProjectVirtualParameter.IMPORT_ReferencingSheetNumber,
+                        ProjectVirtualParameter.ImportAndLink_Referencing_Sheet_Number,
                         projectFileSnapshotRow,
                         projectFamilyInstanceRow_);
                     ProjectLinkTableFunctions.FillVirtualParametersForImportAndLinkRow(
                         projectImportAndLinkRow_,
                         dashboardDS,
-                        ProjectVirtualParameter.IMPORT_ProjectWorkset,
+                        ProjectVirtualParameter.ImportAndLink_Workset_Name,
                         projectFileSnapshotRow,
                         projectFamilyInstanceRow_);
                     ProjectLinkTableFunctions.FillVirtualParametersForImportAndLinkRow(
                         projectImportAndLinkRow_,
                         dashboardDS,
-                        ProjectVirtualParameter.IMPORT_Pinned,
+                        ProjectVirtualParameter.ImportAndLink_Is_Pinned,
                         projectFileSnapshotRow,
                         projectFamilyInstanceRow_);
-                    ProjectFamilyInstanceParameterValueTableFunctions.FillMoreRows6(elem, projectFileSnapshotRow, getProjectDataFilters);
+                    ProjectFamilyInstanceParameterValueTableFunctions.AddParameterValueRows(elem, projectFileSnapshotRow, getProjectDataFilters);
                 }
             }
         }
@@ -691,7 +691,7 @@ namespace TELBEZO.Revit.DashboardDAL {
             TELBEZO.Revit.DashboardData.ProjectVirtualParameter projectVirtualParameter,
             TELBEZO.Revit.DashboardData.DashboardDS.ProjectFileSnapshotRow projectFileSnapshotRow,
             TELBEZO.Revit.DashboardData.DashboardDS.ProjectFamilyInstanceRow projectFamilyInstanceRow) {
-            string parameterName_0 = ProjectVirtualParameterFunctions.GetEnglishNameOnly(projectVirtualParameter);
+            string parameterName_0 = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(projectVirtualParameter);
             TELBEZO.Revit.DashboardData.DashboardDS.ParameterGroupRow parameterGroupRow_0 = dashboardDS.ParameterGroup.FindByID(-5000100);
             TELBEZO.Revit.DashboardData.DashboardDS.GroupTypeIdRow groupTypeIdRow_07 = dashboardDS.GroupTypeId.FindByTypeId(GroupTypeId.Data.TypeId);
             TELBEZO.Revit.DashboardData.DashboardDS.SpecTypeIdRow specTypeIdRow_ = null;
@@ -718,7 +718,7 @@ namespace TELBEZO.Revit.DashboardDAL {
             double valueInDisplayUnits_0 = double.MinValue;
             TELBEZO.Revit.DashboardData.DashboardDS.SymbolTypeIdRow symbolTypeIdRow_90 = dashboardDS.SymbolTypeId.FindByTypeId(SymbolTypeId.Empty.TypeId);
             switch (projectVirtualParameter) {
-                case ProjectVirtualParameter.IMPORT_ExternalFileReference_AbsolutePath: {
+                case ProjectVirtualParameter.ImportAndLink_Absolute_Path: {
                     if (projectImportAndLinkRow.ProjectExternalFileReferenceRowParent == null) {
                         return null;
                     }
@@ -727,7 +727,7 @@ namespace TELBEZO.Revit.DashboardDAL {
                     storageTypeRow_ = TELBEZO.Revit.DashboardData.StorageTypeTableExtensions.FindByStorageType(dashboardDS.StorageType, StorageType.String);
                     break;
                 }
-                case ProjectVirtualParameter.IMPORT_ExternalFileReference_RelativePath: {
+                case ProjectVirtualParameter.ImportAndLink_Relative_Path: {
                     if (projectImportAndLinkRow.ProjectExternalFileReferenceRowParent == null) {
                         return null;
                     }
@@ -736,7 +736,7 @@ namespace TELBEZO.Revit.DashboardDAL {
                     storageTypeRow_ = TELBEZO.Revit.DashboardData.StorageTypeTableExtensions.FindByStorageType(dashboardDS.StorageType, StorageType.String);
                     break;
                 }
-                case ProjectVirtualParameter.IMPORT_ExternalFileReference_PathType: {
+                case ProjectVirtualParameter.ImportAndLink_Path_Type: {
                     if (projectImportAndLinkRow.ProjectExternalFileReferenceRowParent == null) {
                         return null;
                     }
@@ -745,7 +745,7 @@ namespace TELBEZO.Revit.DashboardDAL {
                     storageTypeRow_ = TELBEZO.Revit.DashboardData.StorageTypeTableExtensions.FindByStorageType(dashboardDS.StorageType, StorageType.String);
                     break;
                 }
-                case ProjectVirtualParameter.IMPORT_ExternalFileReference_FileSizeInBytes: {
+                case ProjectVirtualParameter.ImportAndLink_File_Size_in_Bytes: {
                     if (projectImportAndLinkRow.ProjectExternalFileReferenceRowParent == null) {
                         return null;
                     }
@@ -758,7 +758,7 @@ namespace TELBEZO.Revit.DashboardDAL {
                     valueInDisplayUnits_0 = projectImportAndLinkRow.ProjectExternalFileReferenceRowParent.FileSizeInBytes;
                     break;
                 }
-                case ProjectVirtualParameter.IMPORT_ExternalFileReference_LinkedFileStatus: {
+                case ProjectVirtualParameter.ImportAndLink_Linked_File_Status: {
                     if (projectImportAndLinkRow.ProjectExternalFileReferenceRowParent == null) {
                         return null;
                     }
@@ -767,7 +767,7 @@ namespace TELBEZO.Revit.DashboardDAL {
                     storageTypeRow_ = TELBEZO.Revit.DashboardData.StorageTypeTableExtensions.FindByStorageType(dashboardDS.StorageType, StorageType.String);
                     break;
                 }
-                case ProjectVirtualParameter.IMPORT_ExternalFileReference_ExternalFileReferenceType: {
+                case ProjectVirtualParameter.ImportAndLink_External_File_Reference_Type: {
                     if (projectImportAndLinkRow.ProjectExternalFileReferenceRowParent == null) {
                         return null;
                     }
@@ -776,7 +776,7 @@ namespace TELBEZO.Revit.DashboardDAL {
                     storageTypeRow_ = TELBEZO.Revit.DashboardData.StorageTypeTableExtensions.FindByStorageType(dashboardDS.StorageType, StorageType.String);
                     break;
                 }
-                case ProjectVirtualParameter.IMPORT_ExternalFileReference_LocalAlias: {
+                case ProjectVirtualParameter.ImportAndLink_Local_Alias: {
                     if (projectImportAndLinkRow.ProjectExternalFileReferenceRowParent == null) {
                         return null;
                     }
@@ -785,7 +785,7 @@ namespace TELBEZO.Revit.DashboardDAL {
                     storageTypeRow_ = TELBEZO.Revit.DashboardData.StorageTypeTableExtensions.FindByStorageType(dashboardDS.StorageType, StorageType.String);
                     break;
                 }
-                case ProjectVirtualParameter.IMPORT_ExternalFileReference_LastModifiedTime: {
+                case ProjectVirtualParameter.ImportAndLink_External_File_Last_Modified_Time: {
                     if (projectImportAndLinkRow.ProjectExternalFileReferenceRowParent == null) {
                         return null;
                     }
@@ -803,7 +803,7 @@ namespace TELBEZO.Revit.DashboardDAL {
                     storageTypeRow_ = TELBEZO.Revit.DashboardData.StorageTypeTableExtensions.FindByStorageType(dashboardDS.StorageType, StorageType.String);
                     break;
                 }
-                case ProjectVirtualParameter.IMPORT_IsLinked: {
+                case ProjectVirtualParameter.ImportAndLink_Is_Linked: {
                     if (projectImportAndLinkRow.IsLinked) {
                         valueAsRevitSpecDataTypeID_0 = "Yes";
                         valueInSystemUnits_0 = 1;
@@ -818,7 +818,7 @@ namespace TELBEZO.Revit.DashboardDAL {
                     storageTypeRow_ = TELBEZO.Revit.DashboardData.StorageTypeTableExtensions.FindByStorageType(dashboardDS.StorageType, StorageType.Integer);
                     break;
                 }
-                case ProjectVirtualParameter.IMPORT_IsImportInstance: {
+                case ProjectVirtualParameter.ImportAndLink_Is_Import_Instance: {
                     if (projectImportAndLinkRow.IsLinked) {
                         valueAsRevitSpecDataTypeID_0 = "No";
                         // This parameter is stored as text only. Its numeric values stay at the
@@ -835,13 +835,13 @@ namespace TELBEZO.Revit.DashboardDAL {
                     storageTypeRow_ = TELBEZO.Revit.DashboardData.StorageTypeTableExtensions.FindByStorageType(dashboardDS.StorageType, StorageType.String);
                     break;
                 }
-                case ProjectVirtualParameter.IMPORT_AttachmentType: {
+                case ProjectVirtualParameter.ImportAndLink_Attachment_Type: {
                     valueAsRevitSpecDataTypeID_0 = projectImportAndLinkRow.AttachmentTypeRow.DisplayName;
                     specTypeIdRow_ = TELBEZO.Revit.DashboardData.SpecTypeIdTableExtensions.FindBySpecTypeId(dashboardDS.SpecTypeId, SpecTypeId.String.Text);
                     storageTypeRow_ = TELBEZO.Revit.DashboardData.StorageTypeTableExtensions.FindByStorageType(dashboardDS.StorageType, StorageType.String);
                     break;
                 }
-                case ProjectVirtualParameter.IMPORT_IsViewSpecific: {
+                case ProjectVirtualParameter.ImportAndLink_Is_View_Specific: {
                     if (projectImportAndLinkRow.IsViewSpecific) {
                         valueAsRevitSpecDataTypeID_0 = "Yes";
                         valueInSystemUnits_0 = 1;
@@ -856,13 +856,13 @@ namespace TELBEZO.Revit.DashboardDAL {
                     storageTypeRow_ = TELBEZO.Revit.DashboardData.StorageTypeTableExtensions.FindByStorageType(dashboardDS.StorageType, StorageType.Integer);
                     break;
                 }
-                case ProjectVirtualParameter.IMPORT_HostViewName: {
+                case ProjectVirtualParameter.ImportAndLink_Host_View_Name: {
                     valueAsRevitSpecDataTypeID_0 = projectImportAndLinkRow.HostViewName;
                     specTypeIdRow_ = TELBEZO.Revit.DashboardData.SpecTypeIdTableExtensions.FindBySpecTypeId(dashboardDS.SpecTypeId, SpecTypeId.String.Text);
                     storageTypeRow_ = TELBEZO.Revit.DashboardData.StorageTypeTableExtensions.FindByStorageType(dashboardDS.StorageType, StorageType.String);
                     break;
                 }
-                case ProjectVirtualParameter.IMPORT_HostViewElementID: {
+                case ProjectVirtualParameter.ImportAndLink_Single_Host_View_ElementID: {
                     if (projectImportAndLinkRow.IsSingleHostViewElementIDNull()) {
                         hasRowValue_ = false;
                     }
@@ -875,19 +875,19 @@ namespace TELBEZO.Revit.DashboardDAL {
                     storageTypeRow_ = TELBEZO.Revit.DashboardData.StorageTypeTableExtensions.FindByStorageType(dashboardDS.StorageType, StorageType.Integer);
                     break;
                 }
-                case ProjectVirtualParameter.IMPORT_ReferencingSheetName: {
+                case ProjectVirtualParameter.ImportAndLink_Referencing_Sheet_Name: {
                     valueAsRevitSpecDataTypeID_0 = projectImportAndLinkRow.ReferencingSheetName;
                     specTypeIdRow_ = TELBEZO.Revit.DashboardData.SpecTypeIdTableExtensions.FindBySpecTypeId(dashboardDS.SpecTypeId, SpecTypeId.String.Text);
                     storageTypeRow_ = TELBEZO.Revit.DashboardData.StorageTypeTableExtensions.FindByStorageType(dashboardDS.StorageType, StorageType.String);
                     break;
                 }
-                case ProjectVirtualParameter.IMPORT_ReferencingSheetNumber: {
+                case ProjectVirtualParameter.ImportAndLink_Referencing_Sheet_Number: {
                     valueAsRevitSpecDataTypeID_0 = projectImportAndLinkRow.ReferencingSheetNumber;
                     specTypeIdRow_ = TELBEZO.Revit.DashboardData.SpecTypeIdTableExtensions.FindBySpecTypeId(dashboardDS.SpecTypeId, SpecTypeId.String.Text);
                     storageTypeRow_ = TELBEZO.Revit.DashboardData.StorageTypeTableExtensions.FindByStorageType(dashboardDS.StorageType, StorageType.String);
                     break;
                 }
-                case ProjectVirtualParameter.IMPORT_ProjectWorkset: {
+                case ProjectVirtualParameter.ImportAndLink_Workset_Name: {
                     if (projectImportAndLinkRow.ProjectWorksetRowParent == null) {
                         hasRowValue_ = false;
                     }
@@ -898,7 +898,7 @@ namespace TELBEZO.Revit.DashboardDAL {
                     storageTypeRow_ = TELBEZO.Revit.DashboardData.StorageTypeTableExtensions.FindByStorageType(dashboardDS.StorageType, StorageType.String);
                     break;
                 }
-                case ProjectVirtualParameter.IMPORT_Pinned: {
+                case ProjectVirtualParameter.ImportAndLink_Is_Pinned: {
                     if (projectImportAndLinkRow.Pinned) {
                         valueAsRevitSpecDataTypeID_0 = "Yes";
                         valueInSystemUnits_0 = 1;

@@ -66,7 +66,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 // appear for it.
                 try
                 {
-                    projectParameter = ProjectVirtualParameter.MaterialColorRed;
+                    projectParameter = ProjectVirtualParameter.MaterialProp_Red;
                     potentialUnitSymbolTypeId = null;
                     valueAsDouble = material.Color.Red;
                     valueAsString = string.Empty;
@@ -81,7 +81,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isShared = false;
                     isInstance = true;
 
-                    ProjectFamilyInstanceTableFunctions.DoProjectFileSnapshotScopeRepeatByVirtualProjectParameter
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow
                         (
                         projectParameter,
                         projectFamilyInstanceRow,
@@ -105,7 +105,7 @@ namespace TELBEZO.Revit.DashboardDAL
 
                 try
                 {
-                    projectParameter = ProjectVirtualParameter.MaterialColorGreen;
+                    projectParameter = ProjectVirtualParameter.MaterialProp_Green;
                     potentialUnitSymbolTypeId = null;
                     valueAsDouble = material.Color.Green;
                     valueAsString = string.Empty;
@@ -116,7 +116,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isShared = false;
                     isInstance = true;
 
-                    ProjectFamilyInstanceTableFunctions.DoProjectFileSnapshotScopeRepeatByVirtualProjectParameter
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow
                         (
                         projectParameter,
                         projectFamilyInstanceRow,
@@ -138,7 +138,7 @@ namespace TELBEZO.Revit.DashboardDAL
 
                 try
                 {
-                    projectParameter = ProjectVirtualParameter.MaterialColorBlue;
+                    projectParameter = ProjectVirtualParameter.MaterialProp_Blue;
                     potentialUnitSymbolTypeId = null;
                     valueAsDouble = material.Color.Blue;
                     valueAsString = string.Empty;
@@ -149,7 +149,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isShared = false;
                     isInstance = true;
 
-                    ProjectFamilyInstanceTableFunctions.DoProjectFileSnapshotScopeRepeatByVirtualProjectParameter
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow
                         (
                         projectParameter,
                         projectFamilyInstanceRow,
@@ -176,7 +176,7 @@ namespace TELBEZO.Revit.DashboardDAL
             {
                 // MaterialClass is written even when it is null or empty, because no guard
                 // surrounds this block.
-                projectParameter = ProjectVirtualParameter.MaterialMaterialClass;
+                projectParameter = ProjectVirtualParameter.MaterialProp_Class;
                 potentialUnitSymbolTypeId = null;
                 valueAsDouble = double.MinValue;
                 // A string parameter carries its data in valueAsString; the numeric fields hold
@@ -189,7 +189,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 isShared = false;
                 isInstance = true;
 
-                ProjectFamilyInstanceTableFunctions.DoProjectFileSnapshotScopeRepeatByVirtualProjectParameter
+                ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow
                     (
                     projectParameter,
                     projectFamilyInstanceRow,
@@ -215,7 +215,7 @@ namespace TELBEZO.Revit.DashboardDAL
             {
                 try
                 {
-                    projectParameter = ProjectVirtualParameter.MaterialCutForegroundPatternColorRed;
+                    projectParameter = ProjectVirtualParameter.MaterialProp_Cut_Pattern_Color_Red;
                     potentialUnitSymbolTypeId = null;
                     valueAsDouble = material.CutForegroundPatternColor.Red;
                     valueAsString = string.Empty;
@@ -226,7 +226,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isShared = false;
                     isInstance = true;
 
-                    ProjectFamilyInstanceTableFunctions.DoProjectFileSnapshotScopeRepeatByVirtualProjectParameter
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow
                         (
                         projectParameter,
                         projectFamilyInstanceRow,
@@ -248,7 +248,7 @@ namespace TELBEZO.Revit.DashboardDAL
 
                 try
                 {
-                    projectParameter = ProjectVirtualParameter.MaterialCutForegroundPatternColorGreen;
+                    projectParameter = ProjectVirtualParameter.MaterialProp_Cut_Pattern_Color_Green;
                     potentialUnitSymbolTypeId = null;
                     valueAsDouble = material.CutForegroundPatternColor.Green;
                     valueAsString = string.Empty;
@@ -259,7 +259,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isShared = false;
                     isInstance = true;
 
-                    ProjectFamilyInstanceTableFunctions.DoProjectFileSnapshotScopeRepeatByVirtualProjectParameter
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow
                         (
                         projectParameter,
                         projectFamilyInstanceRow,
@@ -281,7 +281,7 @@ namespace TELBEZO.Revit.DashboardDAL
 
                 try
                 {
-                    projectParameter = ProjectVirtualParameter.MaterialCutForegroundPatternColorBlue;
+                    projectParameter = ProjectVirtualParameter.MaterialProp_Cut_Pattern_Color_Blue;
                     potentialUnitSymbolTypeId = null;
                     valueAsDouble = material.CutForegroundPatternColor.Blue;
                     valueAsString = string.Empty;
@@ -292,7 +292,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isShared = false;
                     isInstance = true;
 
-                    ProjectFamilyInstanceTableFunctions.DoProjectFileSnapshotScopeRepeatByVirtualProjectParameter
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow
                         (
                         projectParameter,
                         projectFamilyInstanceRow,
@@ -318,7 +318,7 @@ namespace TELBEZO.Revit.DashboardDAL
             try
             {
                 // The material name is written whatever the state of the colour properties.
-                projectParameter = ProjectVirtualParameter.MaterialName;
+                projectParameter = ProjectVirtualParameter.MaterialProp_Material_Name;
                 potentialUnitSymbolTypeId = null;
                 valueAsDouble = double.MinValue;
                 valueAsString = material.Name;
@@ -329,7 +329,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 isShared = false;
                 isInstance = true;
 
-                ProjectFamilyInstanceTableFunctions.DoProjectFileSnapshotScopeRepeatByVirtualProjectParameter
+                ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow
                     (
                     projectParameter,
                     projectFamilyInstanceRow,
@@ -355,7 +355,7 @@ namespace TELBEZO.Revit.DashboardDAL
             {
                 try
                 {
-                    projectParameter = ProjectVirtualParameter.MaterialSurfaceForegroundPatternColorRed;
+                    projectParameter = ProjectVirtualParameter.MaterialProp_Surface_Pattern_Color_Red;
                     potentialUnitSymbolTypeId = null;
                     valueAsDouble = material.SurfaceForegroundPatternColor.Red;
                     valueAsString = string.Empty;
@@ -366,7 +366,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isShared = false;
                     isInstance = true;
 
-                    ProjectFamilyInstanceTableFunctions.DoProjectFileSnapshotScopeRepeatByVirtualProjectParameter
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow
                         (
                         projectParameter,
                         projectFamilyInstanceRow,
@@ -388,7 +388,7 @@ namespace TELBEZO.Revit.DashboardDAL
 
                 try
                 {
-                    projectParameter = ProjectVirtualParameter.MaterialSurfaceForegroundPatternColorGreen;
+                    projectParameter = ProjectVirtualParameter.MaterialProp_Surface_Pattern_Color_Green;
                     potentialUnitSymbolTypeId = null;
                     valueAsDouble = material.SurfaceForegroundPatternColor.Green;
                     valueAsString = string.Empty;
@@ -399,7 +399,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isShared = false;
                     isInstance = true;
 
-                    ProjectFamilyInstanceTableFunctions.DoProjectFileSnapshotScopeRepeatByVirtualProjectParameter
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow
                         (
                         projectParameter,
                         projectFamilyInstanceRow,
@@ -421,7 +421,7 @@ namespace TELBEZO.Revit.DashboardDAL
 
                 try
                 {
-                    projectParameter = ProjectVirtualParameter.MaterialSurfaceForegroundPatternColorBlue;
+                    projectParameter = ProjectVirtualParameter.MaterialProp_Surface_Pattern_Color_Blue;
                     potentialUnitSymbolTypeId = null;
                     valueAsDouble = material.SurfaceForegroundPatternColor.Blue;
                     valueAsString = string.Empty;
@@ -432,7 +432,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isShared = false;
                     isInstance = true;
 
-                    ProjectFamilyInstanceTableFunctions.DoProjectFileSnapshotScopeRepeatByVirtualProjectParameter
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow
                         (
                         projectParameter,
                         projectFamilyInstanceRow,

@@ -13,7 +13,7 @@ namespace TELBEZO.Revit.DashboardDAL
         public ProjectPhaseFunctions()
         {
             VersionParser version = new VersionParser();
-            Authorization authorization = new Authorization();
+            Authorization.ValidateAuthorization();
         }
 
         public Phase GetPhase(Document projectDocument, ElementId phaseId)

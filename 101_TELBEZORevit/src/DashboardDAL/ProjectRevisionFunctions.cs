@@ -83,7 +83,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     if (r != null)
                     {
                         ds.ProjectUnusedItem.AddProjectUnusedItemRow(
-                            IdentifierUtils.GetUniqueIdKey(r.UniqueId),
+                            IdentifierUtils.ParseEncodedGuid(r.UniqueId),
                             snapshot,
                             Common.GetElementIdValue(r.Id),
                             (int)BuiltInCategory.OST_Revisions,

@@ -109,49 +109,49 @@ namespace TELBEZO.Revit.DashboardDAL
                             bool includeAllVirtualParameterValues = getProjectDataFilters.IncludeAllVirtualParameterValues;
                             getProjectDataFilters.IncludeAllVirtualParameterValues = false;
 
-                            projectFamilyInstanceRow = ProjectFamilyInstanceTableFunctions.AddProjectFamilyInstanceRow(viewSchedule, projectFamilyTypeRow,
+                            projectFamilyInstanceRow = ProjectFamilyInstanceTableFunctions.Fill_ProjectFamilyInstanceTable(viewSchedule, projectFamilyTypeRow,
                                 getProjectDataFilters);
 
                             getProjectDataFilters.IncludeAllVirtualParameterValues = includeAllVirtualParameterValues;
 
                             // Each call writes one virtual parameter value row; the definition row
                             // for that parameter is created once per family and then reused.
-                            CreateProjectFamilyInstanceParameterValueRow(projectScheduleDefinitionRow, dashboardDS, ProjectVirtualParameter.KeyScheduleQualifiedCategoryName, projectFileSnapshotRow,
+                            CreateProjectFamilyInstanceParameterValueRow(projectScheduleDefinitionRow, dashboardDS, ProjectVirtualParameter.Schedule_Schedule_Category, projectFileSnapshotRow,
                                 projectFamilyInstanceRow);
 
-                            CreateProjectFamilyInstanceParameterValueRow(projectScheduleDefinitionRow, dashboardDS, ProjectVirtualParameter.HasEmbeddedSchedule, projectFileSnapshotRow,
+                            CreateProjectFamilyInstanceParameterValueRow(projectScheduleDefinitionRow, dashboardDS, ProjectVirtualParameter.Schedule_Has_Embedded_Schedule, projectFileSnapshotRow,
                                 projectFamilyInstanceRow);
 
-                            CreateProjectFamilyInstanceParameterValueRow(projectScheduleDefinitionRow, dashboardDS, ProjectVirtualParameter.IncludeLinkedFiles, projectFileSnapshotRow,
+                            CreateProjectFamilyInstanceParameterValueRow(projectScheduleDefinitionRow, dashboardDS, ProjectVirtualParameter.Schedule_Include_Linked_Files, projectFileSnapshotRow,
                                 projectFamilyInstanceRow);
 
-                            CreateProjectFamilyInstanceParameterValueRow(projectScheduleDefinitionRow, dashboardDS, ProjectVirtualParameter.IsEmbedded, projectFileSnapshotRow,
+                            CreateProjectFamilyInstanceParameterValueRow(projectScheduleDefinitionRow, dashboardDS, ProjectVirtualParameter.Schedule_Is_Embedded, projectFileSnapshotRow,
                                 projectFamilyInstanceRow);
 
-                            CreateProjectFamilyInstanceParameterValueRow(projectScheduleDefinitionRow, dashboardDS, ProjectVirtualParameter.IsInternalKeynoteSchedule, projectFileSnapshotRow,
+                            CreateProjectFamilyInstanceParameterValueRow(projectScheduleDefinitionRow, dashboardDS, ProjectVirtualParameter.Schedule_Is_Internal_Keynote_Schedule, projectFileSnapshotRow,
                                 projectFamilyInstanceRow);
 
-                            CreateProjectFamilyInstanceParameterValueRow(projectScheduleDefinitionRow, dashboardDS, ProjectVirtualParameter.IsItemized, projectFileSnapshotRow,
+                            CreateProjectFamilyInstanceParameterValueRow(projectScheduleDefinitionRow, dashboardDS, ProjectVirtualParameter.Schedule_Is_Itemized, projectFileSnapshotRow,
                                 projectFamilyInstanceRow);
 
-                            CreateProjectFamilyInstanceParameterValueRow(projectScheduleDefinitionRow, dashboardDS, ProjectVirtualParameter.IsKeySchedule, projectFileSnapshotRow,
+                            CreateProjectFamilyInstanceParameterValueRow(projectScheduleDefinitionRow, dashboardDS, ProjectVirtualParameter.Schedule_Is_Key_Schedule, projectFileSnapshotRow,
                                 projectFamilyInstanceRow);
 
-                            CreateProjectFamilyInstanceParameterValueRow(projectScheduleDefinitionRow, dashboardDS, ProjectVirtualParameter.IsMaterialsTakeoff, projectFileSnapshotRow,
+                            CreateProjectFamilyInstanceParameterValueRow(projectScheduleDefinitionRow, dashboardDS, ProjectVirtualParameter.Schedule_Is_Material_TakeOff, projectFileSnapshotRow,
                                 projectFamilyInstanceRow);
 
-                            CreateProjectFamilyInstanceParameterValueRow(projectScheduleDefinitionRow, dashboardDS, ProjectVirtualParameter.IsTitleblockRevisionSchedule, projectFileSnapshotRow,
+                            CreateProjectFamilyInstanceParameterValueRow(projectScheduleDefinitionRow, dashboardDS, ProjectVirtualParameter.Schedule_Is_Title_Block_Revision_Schedule, projectFileSnapshotRow,
                                 projectFamilyInstanceRow);
 
-                            CreateProjectFamilyInstanceParameterValueRow(projectScheduleDefinitionRow, dashboardDS, ProjectVirtualParameter.KeyScheduleParameterName, projectFileSnapshotRow,
+                            CreateProjectFamilyInstanceParameterValueRow(projectScheduleDefinitionRow, dashboardDS, ProjectVirtualParameter.Schedule_Key_Schedule_Parameter_Name, projectFileSnapshotRow,
                                 projectFamilyInstanceRow);
 
-                            CreateProjectFamilyInstanceParameterValueRow(projectScheduleDefinitionRow, dashboardDS, ProjectVirtualParameter.NumberOfFields, projectFileSnapshotRow,
+                            CreateProjectFamilyInstanceParameterValueRow(projectScheduleDefinitionRow, dashboardDS, ProjectVirtualParameter.Schedule_Field_Count, projectFileSnapshotRow,
                                 projectFamilyInstanceRow);
 
                             // Runs after the virtual values, which were added while virtual values
                             // were switched off for the instance row.
-                            ProjectFamilyInstanceParameterValueTableFunctions.PopulateProjectFamilyInstanceParameterValueTable(viewSchedule, projectFileSnapshotRow, getProjectDataFilters);
+                            ProjectFamilyInstanceParameterValueTableFunctions.AddParameterValueRows(viewSchedule, projectFileSnapshotRow, getProjectDataFilters);
 
                         }
                     }
@@ -170,7 +170,7 @@ namespace TELBEZO.Revit.DashboardDAL
             DashboardDS dashboardDS, ProjectVirtualParameter projectVirtualParameter, DashboardDS.ProjectFileSnapshotRow projectFileSnapshotRow,
             DashboardDS.ProjectFamilyInstanceRow projectFamilyInstanceRow)
         {
-            string projectVirtualParameterName = projectVirtualParameter.GetParameterName();
+            string projectVirtualParameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(projectVirtualParameter);
             DashboardDS.ParameterGroupRow parameterGroupRow = dashboardDS.ParameterGroup.FindByID(-5000100);
             DashboardDS.GroupTypeIdRow groupTypeIdRow = dashboardDS.GroupTypeId.FindByTypeId(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(4240));
 
@@ -208,7 +208,7 @@ namespace TELBEZO.Revit.DashboardDAL
             // writing a row with no type.
             switch (projectVirtualParameter)
             {
-                case ProjectVirtualParameter.KeyScheduleQualifiedCategoryName:
+                case ProjectVirtualParameter.Schedule_Schedule_Category:
                     {
                         // The stored category id is a long and is narrowed with Convert.ToInt32,
                         // which throws OverflowException if the value does not fit in an int.
@@ -227,7 +227,7 @@ namespace TELBEZO.Revit.DashboardDAL
                         break;
                     }
 
-                case ProjectVirtualParameter.HasEmbeddedSchedule:
+                case ProjectVirtualParameter.Schedule_Has_Embedded_Schedule:
                     {
                         specTypeIdRow = dashboardDS.SpecTypeId.FindBySpecTypeId(SpecTypeId.Boolean.YesNo);
                         storageTypeRow = dashboardDS.StorageType.FindByStorageType(StorageType.Integer);
@@ -236,7 +236,7 @@ namespace TELBEZO.Revit.DashboardDAL
                         break;
                     }
 
-                case ProjectVirtualParameter.IncludeLinkedFiles:
+                case ProjectVirtualParameter.Schedule_Include_Linked_Files:
                     {
                         specTypeIdRow = dashboardDS.SpecTypeId.FindBySpecTypeId(SpecTypeId.Boolean.YesNo);
                         storageTypeRow = dashboardDS.StorageType.FindByStorageType(StorageType.Integer);
@@ -245,7 +245,7 @@ namespace TELBEZO.Revit.DashboardDAL
                         break;
                     }
 
-                case ProjectVirtualParameter.IsEmbedded:
+                case ProjectVirtualParameter.Schedule_Is_Embedded:
                     {
                         specTypeIdRow = dashboardDS.SpecTypeId.FindBySpecTypeId(SpecTypeId.Boolean.YesNo);
                         storageTypeRow = dashboardDS.StorageType.FindByStorageType(StorageType.Integer);
@@ -254,7 +254,7 @@ namespace TELBEZO.Revit.DashboardDAL
                         break;
                     }
 
-                case ProjectVirtualParameter.IsInternalKeynoteSchedule:
+                case ProjectVirtualParameter.Schedule_Is_Internal_Keynote_Schedule:
                     {
                         specTypeIdRow = dashboardDS.SpecTypeId.FindBySpecTypeId(SpecTypeId.Boolean.YesNo);
                         storageTypeRow = dashboardDS.StorageType.FindByStorageType(StorageType.Integer);
@@ -263,7 +263,7 @@ namespace TELBEZO.Revit.DashboardDAL
                         break;
                     }
 
-                case ProjectVirtualParameter.IsItemized:
+                case ProjectVirtualParameter.Schedule_Is_Itemized:
                     {
                         specTypeIdRow = dashboardDS.SpecTypeId.FindBySpecTypeId(SpecTypeId.Boolean.YesNo);
                         storageTypeRow = dashboardDS.StorageType.FindByStorageType(StorageType.Integer);
@@ -272,7 +272,7 @@ namespace TELBEZO.Revit.DashboardDAL
                         break;
                     }
 
-                case ProjectVirtualParameter.IsKeySchedule:
+                case ProjectVirtualParameter.Schedule_Is_Key_Schedule:
                     {
                         specTypeIdRow = dashboardDS.SpecTypeId.FindBySpecTypeId(SpecTypeId.Boolean.YesNo);
                         storageTypeRow = dashboardDS.StorageType.FindByStorageType(StorageType.Integer);
@@ -281,7 +281,7 @@ namespace TELBEZO.Revit.DashboardDAL
                         break;
                     }
 
-                case ProjectVirtualParameter.IsMaterialsTakeoff:
+                case ProjectVirtualParameter.Schedule_Is_Material_TakeOff:
                     {
                         specTypeIdRow = dashboardDS.SpecTypeId.FindBySpecTypeId(SpecTypeId.Boolean.YesNo);
                         storageTypeRow = dashboardDS.StorageType.FindByStorageType(StorageType.Integer);
@@ -290,7 +290,7 @@ namespace TELBEZO.Revit.DashboardDAL
                         break;
                     }
 
-                case ProjectVirtualParameter.IsTitleblockRevisionSchedule:
+                case ProjectVirtualParameter.Schedule_Is_Title_Block_Revision_Schedule:
                     {
                         specTypeIdRow = dashboardDS.SpecTypeId.FindBySpecTypeId(SpecTypeId.Boolean.YesNo);
                         storageTypeRow = dashboardDS.StorageType.FindByStorageType(StorageType.Integer);
@@ -299,7 +299,7 @@ namespace TELBEZO.Revit.DashboardDAL
                         break;
                     }
 
-                case ProjectVirtualParameter.KeyScheduleParameterName:
+                case ProjectVirtualParameter.Schedule_Key_Schedule_Parameter_Name:
                     {
                         specTypeIdRow = dashboardDS.SpecTypeId.FindBySpecTypeId(SpecTypeId.String.Text);
                         storageTypeRow = dashboardDS.StorageType.FindByStorageType(StorageType.String);
@@ -318,7 +318,7 @@ namespace TELBEZO.Revit.DashboardDAL
                         break;
                     }
 
-                case ProjectVirtualParameter.NumberOfFields:
+                case ProjectVirtualParameter.Schedule_Field_Count:
                     {
                         specTypeIdRow = dashboardDS.SpecTypeId.FindBySpecTypeId(SpecTypeId.Int.Integer);
                         storageTypeRow = dashboardDS.StorageType.FindByStorageType(StorageType.Integer);

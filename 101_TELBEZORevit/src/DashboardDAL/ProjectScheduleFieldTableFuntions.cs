@@ -71,7 +71,7 @@ namespace TELBEZO.Revit.DashboardDAL
 
                 if(viewSchedule.Definition.IsKeySchedule)
                 {
-                    ProjectKeyScheduleParameterValueTableFunctions.PopulateProjectKeyScheduleParameterValuesTable(viewSchedule, projectScheduleFieldRows, document, projectFileSnapshotRow,
+                    ProjectKeyScheduleParameterValueTableFunctions.LoadProjectKeyScheduleParameterValues(viewSchedule, projectScheduleFieldRows, document, projectFileSnapshotRow,
                         getProjectDataFilters, false);
                 }
                 

@@ -44,7 +44,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     // row can lack TextNoteText while still getting the geometry values.
                     if (!string.IsNullOrWhiteSpace(e.Text))
                     {
-                        virtualParameter = ProjectVirtualParameter.TextNoteText;
+                        virtualParameter = ProjectVirtualParameter.TextNoteProp_Text;
                         // A string parameter has no unit, so null is passed in place of a unit id.
                         unitTypeIdValue = null;
                         doubleValue = double.MinValue;
@@ -55,7 +55,7 @@ namespace TELBEZO.Revit.DashboardDAL
                         storageType = StorageType.String;
                         binaryValue = false;
                         visible = true;
-                        ProjectFamilyInstanceTableFunctions.AddVirtualParameter(virtualParameter, o, binaryValue, visible, doubleValue, stringValue, integerValue, unitTypeIdValue, groupTypeIdRow, specTypeIdRow, storageType);
+                        ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(virtualParameter, o, binaryValue, visible, doubleValue, stringValue, integerValue, unitTypeIdValue, groupTypeIdRow, specTypeIdRow, storageType);
                     }
                 }
                 catch (Exception exception)
@@ -74,7 +74,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 {
                     // virtualParameter is assigned first so that any exception in the following
                     // lines is reported against this parameter and not against the previous one.
-                    virtualParameter = ProjectVirtualParameter.TextNoteHeight;
+                    virtualParameter = ProjectVirtualParameter.TextNoteProp_Height;
                     // Revit reports lengths in internal units, which are feet, so the value is
                     // stored as-is without conversion.
                     unitTypeIdValue = UnitTypeId.Feet;
@@ -91,7 +91,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     storageType = StorageType.Double;
                     binaryValue = false;
                     visible = true;
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(virtualParameter, o, binaryValue, visible, doubleValue, stringValue, integerValue, unitTypeIdValue, groupTypeIdRow, specTypeIdRow, storageType);
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(virtualParameter, o, binaryValue, visible, doubleValue, stringValue, integerValue, unitTypeIdValue, groupTypeIdRow, specTypeIdRow, storageType);
                 }
                 catch (Exception exception)
                 {
@@ -105,7 +105,7 @@ namespace TELBEZO.Revit.DashboardDAL
             {
                 try
                 {
-                    virtualParameter = ProjectVirtualParameter.TextNoteWidth;
+                    virtualParameter = ProjectVirtualParameter.TextNoteProp_Width;
                     unitTypeIdValue = UnitTypeId.Feet;
                     doubleValue = e.Width;
                     stringValue = doubleValue.ToString(CultureInfo.InvariantCulture) + Common.LengthUnitSuffix;
@@ -115,7 +115,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     storageType = StorageType.Double;
                     binaryValue = false;
                     visible = true;
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(virtualParameter, o, binaryValue, visible, doubleValue, stringValue, integerValue, unitTypeIdValue, groupTypeIdRow, specTypeIdRow, storageType);
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(virtualParameter, o, binaryValue, visible, doubleValue, stringValue, integerValue, unitTypeIdValue, groupTypeIdRow, specTypeIdRow, storageType);
                 }
                 catch (Exception exception)
                 {
@@ -129,7 +129,7 @@ namespace TELBEZO.Revit.DashboardDAL
             {
                 try
                 {
-                    virtualParameter = ProjectVirtualParameter.TextNoteLocationX;
+                    virtualParameter = ProjectVirtualParameter.TextNoteProp_Position_X;
                     unitTypeIdValue = UnitTypeId.Feet;
                     // Coord is read again in each location block. An exception from one read
                     // affects only the axis being recorded.
@@ -141,7 +141,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     storageType = StorageType.Double;
                     binaryValue = false;
                     visible = true;
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(virtualParameter, o, binaryValue, visible, doubleValue, stringValue, integerValue, unitTypeIdValue, groupTypeIdRow, specTypeIdRow, storageType);
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(virtualParameter, o, binaryValue, visible, doubleValue, stringValue, integerValue, unitTypeIdValue, groupTypeIdRow, specTypeIdRow, storageType);
                 }
                 catch (Exception exception)
                 {
@@ -155,7 +155,7 @@ namespace TELBEZO.Revit.DashboardDAL
             {
                 try
                 {
-                    virtualParameter = ProjectVirtualParameter.TextNoteLocationY;
+                    virtualParameter = ProjectVirtualParameter.TextNoteProp_Position_Y;
                     unitTypeIdValue = UnitTypeId.Feet;
                     doubleValue = e.Coord.Y;
                     stringValue = doubleValue.ToString(CultureInfo.InvariantCulture) + Common.LengthUnitSuffix;
@@ -165,7 +165,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     storageType = StorageType.Double;
                     binaryValue = false;
                     visible = true;
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(virtualParameter, o, binaryValue, visible, doubleValue, stringValue, integerValue, unitTypeIdValue, groupTypeIdRow, specTypeIdRow, storageType);
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(virtualParameter, o, binaryValue, visible, doubleValue, stringValue, integerValue, unitTypeIdValue, groupTypeIdRow, specTypeIdRow, storageType);
                 }
                 catch (Exception exception)
                 {
@@ -179,7 +179,7 @@ namespace TELBEZO.Revit.DashboardDAL
             {
                 try
                 {
-                    virtualParameter = ProjectVirtualParameter.TextNoteLocationZ;
+                    virtualParameter = ProjectVirtualParameter.TextNoteProp_Position_Z;
                     unitTypeIdValue = UnitTypeId.Feet;
                     doubleValue = e.Coord.Z;
                     stringValue = doubleValue.ToString(CultureInfo.InvariantCulture) + Common.LengthUnitSuffix;
@@ -189,7 +189,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     storageType = StorageType.Double;
                     binaryValue = false;
                     visible = true;
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(virtualParameter, o, binaryValue, visible, doubleValue, stringValue, integerValue, unitTypeIdValue, groupTypeIdRow, specTypeIdRow, storageType);
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(virtualParameter, o, binaryValue, visible, doubleValue, stringValue, integerValue, unitTypeIdValue, groupTypeIdRow, specTypeIdRow, storageType);
                 }
                 catch (Exception exception)
                 {

@@ -702,10 +702,8 @@ namespace TELBEZO.Revit.DashboardDAL
             // field it needs, or a value from the block before it carries over.
             bool unconstrainedParameterValue = true;
             bool isElementTypeParameter = false;
-            // Each virtual parameter has a fixed offset from this base, running from -26 up to +3.
-            // Changing an offset changes which parameter a stored value is read back as.
             ProjectVirtualParameter projectVirtualParameterType =
-                ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET;
+                ProjectVirtualParameter.Invalid;
             // The minimum values mark "no value" for the numeric and element-id fields in
             // parameters that do not use them.
             double parameterValueDoubleValue = double.MinValue;
@@ -722,7 +720,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 // Every block sits in its own try, so one failing property only skips that
                 // parameter. HandleVirtualParameterError does nothing, so errors are dropped
                 // without a trace.
-                projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 26;
+                projectVirtualParameterType = ProjectVirtualParameter.ViewProp_Can_Be_Printed;
                 displayUnitType = null;
 
                 if (projectViewObj.CanBePrinted)
@@ -744,7 +742,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 storageType = StorageType.Integer;
                 unconstrainedParameterValue = true;
 
-                ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                     projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                     unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                     parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -762,7 +760,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 // Crop Box Active
                 try
                 {
-                    projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 25;
+                    projectVirtualParameterType = ProjectVirtualParameter.ViewProp_CropBox_Active;
                     displayUnitType = null;
 
                     if (projectViewObj.CropBoxActive)
@@ -783,7 +781,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isElementTypeParameter = false;
                     unconstrainedParameterValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                         projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                         unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                         parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -798,7 +796,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 // Crop Box Enabled
                 try
                 {
-                    projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 24;
+                    projectVirtualParameterType = ProjectVirtualParameter.ViewProp_CropBox_Enabled;
                     displayUnitType = null;
 
                     if (projectViewObj.CropBox.Enabled)
@@ -819,7 +817,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isElementTypeParameter = false;
                     unconstrainedParameterValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                         projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                         unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                         parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -834,7 +832,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 // Crop Box Read Only
                 try
                 {
-                    projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 23;
+                    projectVirtualParameterType = ProjectVirtualParameter.ViewProp_CropBox_Is_ReadOnly;
                     displayUnitType = null;
 
                     if (projectViewObj.CropBox.IsReadOnly)
@@ -855,7 +853,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isElementTypeParameter = false;
                     unconstrainedParameterValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                         projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                         unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                         parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -870,7 +868,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 // Crop Box - Minimum X
                 try
                 {
-                    projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 22;
+                    projectVirtualParameterType = ProjectVirtualParameter.ViewProp_CropBox_Min_X;
                     // Crop box coordinates are in Revit internal feet. The string is the raw
                     // double followed by the Common.DecimalFeetAndInches suffix, for example 12.5
                     // plus that suffix.
@@ -885,7 +883,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isElementTypeParameter = false;
                     unconstrainedParameterValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                         projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                         unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                         parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -900,7 +898,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 // Crop Box - Minimum Y
                 try
                 {
-                    projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 21;
+                    projectVirtualParameterType = ProjectVirtualParameter.ViewProp_CropBox_Min_Y;
                     displayUnitType = UnitTypeId.Feet;
                     parameterValueDoubleValue = projectViewObj.CropBox.Min.Y;
                     parameterValueAsString = parameterValueDoubleValue.ToString() +
@@ -912,7 +910,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isElementTypeParameter = false;
                     unconstrainedParameterValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                         projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                         unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                         parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -927,7 +925,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 // Crop Box - Minimum Z
                 try
                 {
-                    projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 20;
+                    projectVirtualParameterType = ProjectVirtualParameter.ViewProp_CropBox_Min_Z;
                     displayUnitType = UnitTypeId.Feet;
                     parameterValueDoubleValue = projectViewObj.CropBox.Min.Z;
                     parameterValueAsString = parameterValueDoubleValue.ToString() +
@@ -939,7 +937,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isElementTypeParameter = false;
                     unconstrainedParameterValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                         projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                         unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                         parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -954,7 +952,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 // Crop Box - Maximum X
                 try
                 {
-                    projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 19;
+                    projectVirtualParameterType = ProjectVirtualParameter.ViewProp_CropBox_Max_X;
                     displayUnitType = UnitTypeId.Feet;
                     parameterValueDoubleValue = projectViewObj.CropBox.Max.X;
                     parameterValueAsString = parameterValueDoubleValue.ToString() +
@@ -966,7 +964,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isElementTypeParameter = false;
                     unconstrainedParameterValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                         projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                         unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                         parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -981,7 +979,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 // Crop Box - Maximum Y
                 try
                 {
-                    projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 18;
+                    projectVirtualParameterType = ProjectVirtualParameter.ViewProp_CropBox_Max_Y;
                     displayUnitType = UnitTypeId.Feet;
                     parameterValueDoubleValue = projectViewObj.CropBox.Max.Y;
                     parameterValueAsString = parameterValueDoubleValue.ToString() +
@@ -993,7 +991,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isElementTypeParameter = false;
                     unconstrainedParameterValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                         projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                         unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                         parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -1008,7 +1006,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 // Crop Box - Maximum Z
                 try
                 {
-                    projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 17;
+                    projectVirtualParameterType = ProjectVirtualParameter.ViewProp_CropBox_Max_Z;
                     displayUnitType = UnitTypeId.Feet;
                     parameterValueDoubleValue = projectViewObj.CropBox.Max.Z;
                     parameterValueAsString = parameterValueDoubleValue.ToString() +
@@ -1020,7 +1018,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isElementTypeParameter = false;
                     unconstrainedParameterValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                         projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                         unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                         parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -1035,7 +1033,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 // Crop Box Visible
                 try
                 {
-                    projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 16;
+                    projectVirtualParameterType = ProjectVirtualParameter.ViewProp_CropBox_Visible;
                     displayUnitType = null;
 
                     if (projectViewObj.CropBoxVisible)
@@ -1056,7 +1054,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isElementTypeParameter = false;
                     unconstrainedParameterValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                         projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                         unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                         parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -1072,7 +1070,7 @@ namespace TELBEZO.Revit.DashboardDAL
             // Display Style
             try
             {
-                projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 15;
+                projectVirtualParameterType = ProjectVirtualParameter.ViewProp_Display_Style;
                 displayUnitType = null;
                 // Both the enum value and its enum name are stored, for example the integer value
                 // together with its ToString text.
@@ -1085,7 +1083,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 isElementTypeParameter = false;
                 unconstrainedParameterValue = true;
 
-                ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                     projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                     unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                     parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -1106,7 +1104,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 {
                     // The level is stored as an ElementId parameter holding the level's id value
                     // and name, with no numeric value.
-                    projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 14;
+                    projectVirtualParameterType = ProjectVirtualParameter.ViewProp_Generated_From_Level;
                     displayUnitType = null;
                     parameterValueDoubleValue = double.MinValue;
                     parameterValueAsString = projectViewObj.GenLevel.Name;
@@ -1117,7 +1115,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isElementTypeParameter = false;
                     unconstrainedParameterValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                         projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                         unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                         parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -1133,7 +1131,7 @@ namespace TELBEZO.Revit.DashboardDAL
             // Is Template
             try
             {
-                projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 13;
+                projectVirtualParameterType = ProjectVirtualParameter.ViewProp_Is_Template;
                 displayUnitType = null;
 
                 if (projectViewObj.IsTemplate)
@@ -1154,7 +1152,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 isElementTypeParameter = false;
                 unconstrainedParameterValue = true;
 
-                ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                     projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                     unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                     parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -1173,7 +1171,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 // Outline - Minimum U
                 try
                 {
-                    projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 12;
+                    projectVirtualParameterType = ProjectVirtualParameter.ViewProp_Outline_Min_U;
                     displayUnitType = UnitTypeId.Feet;
                     // Outline values are two-dimensional U and V coordinates in feet, with the
                     // same formatting as the crop box values.
@@ -1187,7 +1185,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isElementTypeParameter = false;
                     unconstrainedParameterValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                         projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                         unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                         parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -1202,7 +1200,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 // Outline - Minimum V
                 try
                 {
-                    projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 11;
+                    projectVirtualParameterType = ProjectVirtualParameter.ViewProp_Outline_Min_V;
                     displayUnitType = UnitTypeId.Feet;
                     parameterValueDoubleValue = projectViewObj.Outline.Min.V;
                     parameterValueAsString = parameterValueDoubleValue.ToString() +
@@ -1214,7 +1212,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isElementTypeParameter = false;
                     unconstrainedParameterValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                         projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                         unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                         parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -1229,7 +1227,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 // Outline - Maximum U
                 try
                 {
-                    projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 10;
+                    projectVirtualParameterType = ProjectVirtualParameter.ViewProp_Outline_Max_U;
                     displayUnitType = UnitTypeId.Feet;
                     parameterValueDoubleValue = projectViewObj.Outline.Max.U;
                     parameterValueAsString = parameterValueDoubleValue.ToString() +
@@ -1241,7 +1239,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isElementTypeParameter = false;
                     unconstrainedParameterValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                         projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                         unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                         parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -1256,7 +1254,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 // Outline - Maximum V
                 try
                 {
-                    projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 9;
+                    projectVirtualParameterType = ProjectVirtualParameter.ViewProp_Outline_Max_V;
                     displayUnitType = UnitTypeId.Feet;
                     parameterValueDoubleValue = projectViewObj.Outline.Max.V;
                     parameterValueAsString = parameterValueDoubleValue.ToString() +
@@ -1268,7 +1266,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isElementTypeParameter = false;
                     unconstrainedParameterValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                         projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                         unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                         parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -1284,7 +1282,7 @@ namespace TELBEZO.Revit.DashboardDAL
             // Pinned
             try
             {
-                projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 8;
+                projectVirtualParameterType = ProjectVirtualParameter.ViewProp_Pinned;
                 displayUnitType = null;
 
                 if (projectViewObj.Pinned)
@@ -1305,7 +1303,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 isElementTypeParameter = false;
                 unconstrainedParameterValue = true;
 
-                ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                     projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                     unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                     parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -1324,10 +1322,10 @@ namespace TELBEZO.Revit.DashboardDAL
                 // Right Direction - X
                 try
                 {
-                    projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 7;
+                    projectVirtualParameterType = ProjectVirtualParameter.ViewProp_Right_Direction_X;
                     displayUnitType = null;
                     parameterValueDoubleValue = projectViewObj.RightDirection.X;
-                    parameterValueAsString = UnitsOfMeasureFunctions.FormatValueAsString( parameterValueDoubleValue,
+                    parameterValueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons( parameterValueDoubleValue,
                         string.Empty );
                     parameterValueAsElementID = int.MinValue;
                     specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId( SpecTypeId.Number );
@@ -1336,7 +1334,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isElementTypeParameter = false;
                     unconstrainedParameterValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                         projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                         unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                         parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -1351,10 +1349,10 @@ namespace TELBEZO.Revit.DashboardDAL
                 // Right Direction - Y
                 try
                 {
-                    projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 6;
+                    projectVirtualParameterType = ProjectVirtualParameter.ViewProp_Right_Direction_Y;
                     displayUnitType = null;
                     parameterValueDoubleValue = projectViewObj.RightDirection.Y;
-                    parameterValueAsString = UnitsOfMeasureFunctions.FormatValueAsString( parameterValueDoubleValue,
+                    parameterValueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons( parameterValueDoubleValue,
                         string.Empty );
                     parameterValueAsElementID = int.MinValue;
                     specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId( SpecTypeId.Number );
@@ -1363,7 +1361,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isElementTypeParameter = false;
                     unconstrainedParameterValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                         projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                         unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                         parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -1378,10 +1376,10 @@ namespace TELBEZO.Revit.DashboardDAL
                 // Right Direction - Z
                 try
                 {
-                    projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 5;
+                    projectVirtualParameterType = ProjectVirtualParameter.ViewProp_Right_Direction_Z;
                     displayUnitType = null;
                     parameterValueDoubleValue = projectViewObj.RightDirection.Z;
-                    parameterValueAsString = UnitsOfMeasureFunctions.FormatValueAsString( parameterValueDoubleValue,
+                    parameterValueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons( parameterValueDoubleValue,
                         string.Empty );
                     parameterValueAsElementID = int.MinValue;
                     specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId( SpecTypeId.Number );
@@ -1390,7 +1388,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isElementTypeParameter = false;
                     unconstrainedParameterValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                         projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                         unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                         parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -1408,10 +1406,10 @@ namespace TELBEZO.Revit.DashboardDAL
                 // Up Direction - X
                 try
                 {
-                    projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 4;
+                    projectVirtualParameterType = ProjectVirtualParameter.ViewProp_Up_Direction_X;
                     displayUnitType = null;
                     parameterValueDoubleValue = projectViewObj.UpDirection.X;
-                    parameterValueAsString = UnitsOfMeasureFunctions.FormatValueAsString( parameterValueDoubleValue,
+                    parameterValueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons( parameterValueDoubleValue,
                         string.Empty );
                     parameterValueAsElementID = int.MinValue;
                     specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId( SpecTypeId.Number );
@@ -1420,7 +1418,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isElementTypeParameter = false;
                     unconstrainedParameterValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                         projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                         unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                         parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -1435,10 +1433,10 @@ namespace TELBEZO.Revit.DashboardDAL
                 // Up Direction - Y
                 try
                 {
-                    projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 3;
+                    projectVirtualParameterType = ProjectVirtualParameter.ViewProp_Up_Direction_Y;
                     displayUnitType = null;
                     parameterValueDoubleValue = projectViewObj.UpDirection.Y;
-                    parameterValueAsString = UnitsOfMeasureFunctions.FormatValueAsString( parameterValueDoubleValue,
+                    parameterValueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons( parameterValueDoubleValue,
                         string.Empty );
                     parameterValueAsElementID = int.MinValue;
                     specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId( SpecTypeId.Number );
@@ -1447,7 +1445,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isElementTypeParameter = false;
                     unconstrainedParameterValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                         projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                         unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                         parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -1462,10 +1460,10 @@ namespace TELBEZO.Revit.DashboardDAL
                 // Up Direction - Z
                 try
                 {
-                    projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 2;
+                    projectVirtualParameterType = ProjectVirtualParameter.ViewProp_Up_Direction_Z;
                     displayUnitType = null;
                     parameterValueDoubleValue = projectViewObj.UpDirection.Z;
-                    parameterValueAsString = UnitsOfMeasureFunctions.FormatValueAsString( parameterValueDoubleValue,
+                    parameterValueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons( parameterValueDoubleValue,
                         string.Empty );
                     parameterValueAsElementID = int.MinValue;
                     specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId( SpecTypeId.Number );
@@ -1474,7 +1472,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isElementTypeParameter = false;
                     unconstrainedParameterValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                         projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                         unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                         parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -1492,10 +1490,10 @@ namespace TELBEZO.Revit.DashboardDAL
                 // View Direction - X
                 try
                 {
-                    projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 1;
+                    projectVirtualParameterType = ProjectVirtualParameter.ViewProp_View_Direction_X;
                     displayUnitType = null;
                     parameterValueDoubleValue = projectViewObj.ViewDirection.X;
-                    parameterValueAsString = UnitsOfMeasureFunctions.FormatValueAsString( parameterValueDoubleValue,
+                    parameterValueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons( parameterValueDoubleValue,
                         string.Empty );
                     parameterValueAsElementID = int.MinValue;
                     specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId( SpecTypeId.Number );
@@ -1504,7 +1502,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isElementTypeParameter = false;
                     unconstrainedParameterValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                         projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                         unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                         parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -1519,12 +1517,10 @@ namespace TELBEZO.Revit.DashboardDAL
                 // View Direction - Y
                 try
                 {
-                    // Subtracting 0 keeps this offset in the same sequence as the others, between
-                    // -1 and +1.
-                    projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET - 0;
+                    projectVirtualParameterType = ProjectVirtualParameter.ViewProp_View_Direction_Y;
                     displayUnitType = null;
                     parameterValueDoubleValue = projectViewObj.ViewDirection.Y;
-                    parameterValueAsString = UnitsOfMeasureFunctions.FormatValueAsString( parameterValueDoubleValue,
+                    parameterValueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons( parameterValueDoubleValue,
                         string.Empty );
                     parameterValueAsElementID = int.MinValue;
                     specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId( SpecTypeId.Number );
@@ -1533,7 +1529,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isElementTypeParameter = false;
                     unconstrainedParameterValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                         projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                         unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                         parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -1548,10 +1544,10 @@ namespace TELBEZO.Revit.DashboardDAL
                 // View Direction - Z
                 try
                 {
-                    projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET + 1;
+                    projectVirtualParameterType = ProjectVirtualParameter.ViewProp_View_Direction_Z;
                     displayUnitType = null;
                     parameterValueDoubleValue = projectViewObj.ViewDirection.Z;
-                    parameterValueAsString = UnitsOfMeasureFunctions.FormatValueAsString( parameterValueDoubleValue,
+                    parameterValueAsString = UnitsOfMeasureFunctions.GetDoubleValueAsStringTextForBalloons( parameterValueDoubleValue,
                         string.Empty );
                     parameterValueAsElementID = int.MinValue;
                     specTypeIdRow = ds.SpecTypeId.FindBySpecTypeId( SpecTypeId.Number );
@@ -1560,7 +1556,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     isElementTypeParameter = false;
                     unconstrainedParameterValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                         projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                         unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                         parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -1576,7 +1572,7 @@ namespace TELBEZO.Revit.DashboardDAL
             // View Type
             try
             {
-                projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET + 2;
+                projectVirtualParameterType = ProjectVirtualParameter.ViewProp_View_Type;
                 displayUnitType = null;
                 parameterValueDoubleValue = (int)projectViewObj.ViewType;
                 parameterValueAsString = projectViewObj.ViewType.ToString();
@@ -1589,7 +1585,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 isElementTypeParameter = false;
                 unconstrainedParameterValue = true;
 
-                ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                     projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                     unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                     parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,
@@ -1604,7 +1600,7 @@ namespace TELBEZO.Revit.DashboardDAL
             // Title
             try
             {
-                projectVirtualParameterType = ProjectVirtualParameter.BUILTIN_PARAMETER_NOT_DEFINED_OFFSET + 3;
+                projectVirtualParameterType = ProjectVirtualParameter.ViewProp_View_Title;
                 displayUnitType = null;
                 // Text parameters put zeros in the numeric fields rather than the minimum values
                 // used elsewhere.
@@ -1617,7 +1613,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 isElementTypeParameter = false;
                 unconstrainedParameterValue = true;
 
-                ProjectFamilyInstanceTableFunctions.AddVirtualParameter(
+                ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(
                     projectVirtualParameterType, projectViewRow, isElementTypeParameter,
                     unconstrainedParameterValue, parameterValueDoubleValue, parameterValueAsString,
                     parameterValueAsElementID, displayUnitType, groupTypeIdRow, specTypeIdRow,

@@ -30,7 +30,7 @@ namespace TELBEZO.Revit.DashboardDAL
         {
             try
             {
-                Authorization.IsLicensedToRunThisCode();
+                Authorization.ValidateAuthorization();
 
                 DashboardData.DashboardDS.SymbolTypeIdRow symbolTypeIdRow = null;
                 valueInDisplayUnitsDouble = null;
@@ -293,7 +293,7 @@ namespace TELBEZO.Revit.DashboardDAL
         {
             try
             {
-                Authorization.IsLicensedToRunThisCode();
+                Authorization.ValidateAuthorization();
 
                 DashboardData.DashboardDS.SymbolTypeIdRow symbolTypeIdRow = null;
                 valueInDisplayUnitsDouble = null;

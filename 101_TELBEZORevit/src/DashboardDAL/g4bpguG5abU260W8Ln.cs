@@ -366,7 +366,7 @@ namespace TELBEZO.Revit.DashboardDAL
             // fully before each call.
             try
             {
-                projectVirtualParameter = ProjectVirtualParameter.LevelPinned;
+                projectVirtualParameter = ProjectVirtualParameter.LevelProp_Pinned;
                 unitTypeId = null;
                 if (level.Pinned)
                 {
@@ -386,7 +386,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 excludeParameterIfParameterIdNotAvailable = false;
                 allowNullFieldValue = true;
 
-                ProjectFamilyInstanceTableFunctions.AddVirtualParameterValue(projectVirtualParameter, familyInstanceRow, excludeParameterIfParameterIdNotAvailable, allowNullFieldValue, value, valueAsString, valueAsElementID, unitTypeId, groupTypeIdRow, specTypeIdRow, storageType);
+                ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(projectVirtualParameter, familyInstanceRow, excludeParameterIfParameterIdNotAvailable, allowNullFieldValue, value, valueAsString, valueAsElementID, unitTypeId, groupTypeIdRow, specTypeIdRow, storageType);
             }
             catch (Exception ex)
             {
@@ -404,7 +404,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 {
                     try
                     {
-                        projectVirtualParameter = ProjectVirtualParameter.LevelPlaneReferenceX;
+                        projectVirtualParameter = ProjectVirtualParameter.LevelProp_Plane_Reference_Global_Point_X;
                         unitTypeId = UnitTypeId.Feet;
                         value = planeReference.GlobalPoint.X;
                         // The coordinates stay in internal feet, so the text is the raw double
@@ -418,7 +418,7 @@ namespace TELBEZO.Revit.DashboardDAL
                         excludeParameterIfParameterIdNotAvailable = false;
                         allowNullFieldValue = true;
 
-                        ProjectFamilyInstanceTableFunctions.AddVirtualParameterValue(projectVirtualParameter, familyInstanceRow, excludeParameterIfParameterIdNotAvailable, allowNullFieldValue, value, valueAsString, valueAsElementID, unitTypeId, groupTypeIdRow, specTypeIdRow, storageType);
+                        ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(projectVirtualParameter, familyInstanceRow, excludeParameterIfParameterIdNotAvailable, allowNullFieldValue, value, valueAsString, valueAsElementID, unitTypeId, groupTypeIdRow, specTypeIdRow, storageType);
                     }
                     catch (Exception ex)
                     {
@@ -427,7 +427,7 @@ namespace TELBEZO.Revit.DashboardDAL
 
                     try
                     {
-                        projectVirtualParameter = ProjectVirtualParameter.LevelPlaneReferenceY;
+                        projectVirtualParameter = ProjectVirtualParameter.LevelProp_Plane_Reference_Global_Point_Y;
                         unitTypeId = UnitTypeId.Feet;
                         value = planeReference.GlobalPoint.Y;
                         valueAsString = value.ToString() + Common.FeetSuffix;
@@ -439,7 +439,7 @@ namespace TELBEZO.Revit.DashboardDAL
                         excludeParameterIfParameterIdNotAvailable = false;
                         allowNullFieldValue = true;
 
-                        ProjectFamilyInstanceTableFunctions.AddVirtualParameterValue(projectVirtualParameter, familyInstanceRow, excludeParameterIfParameterIdNotAvailable, allowNullFieldValue, value, valueAsString, valueAsElementID, unitTypeId, groupTypeIdRow, specTypeIdRow, storageType);
+                        ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(projectVirtualParameter, familyInstanceRow, excludeParameterIfParameterIdNotAvailable, allowNullFieldValue, value, valueAsString, valueAsElementID, unitTypeId, groupTypeIdRow, specTypeIdRow, storageType);
                     }
                     catch (Exception ex)
                     {
@@ -448,7 +448,7 @@ namespace TELBEZO.Revit.DashboardDAL
 
                     try
                     {
-                        projectVirtualParameter = ProjectVirtualParameter.LevelPlaneReferenceZ;
+                        projectVirtualParameter = ProjectVirtualParameter.LevelProp_Plane_Reference_Global_Point_Z;
                         unitTypeId = UnitTypeId.Feet;
                         value = planeReference.GlobalPoint.Z;
                         valueAsString = value.ToString() + Common.FeetSuffix;
@@ -460,7 +460,7 @@ namespace TELBEZO.Revit.DashboardDAL
                         excludeParameterIfParameterIdNotAvailable = false;
                         allowNullFieldValue = true;
 
-                        ProjectFamilyInstanceTableFunctions.AddVirtualParameterValue(projectVirtualParameter, familyInstanceRow, excludeParameterIfParameterIdNotAvailable, allowNullFieldValue, value, valueAsString, valueAsElementID, unitTypeId, groupTypeIdRow, specTypeIdRow, storageType);
+                        ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(projectVirtualParameter, familyInstanceRow, excludeParameterIfParameterIdNotAvailable, allowNullFieldValue, value, valueAsString, valueAsElementID, unitTypeId, groupTypeIdRow, specTypeIdRow, storageType);
                     }
                     catch (Exception ex)
                     {
@@ -470,7 +470,7 @@ namespace TELBEZO.Revit.DashboardDAL
 
                 try
                 {
-                    projectVirtualParameter = ProjectVirtualParameter.LevelPlaneReferenceElementReferenceType;
+                    projectVirtualParameter = ProjectVirtualParameter.LevelProp_Plane_Reference_Type;
                     unitTypeId = null;
                     // The enum is stored both as its integer value and as its name, and both are
                     // tagged with the virtual invalid spec and group.
@@ -484,7 +484,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     excludeParameterIfParameterIdNotAvailable = false;
                     allowNullFieldValue = true;
 
-                    ProjectFamilyInstanceTableFunctions.AddVirtualParameterValue(projectVirtualParameter, familyInstanceRow, excludeParameterIfParameterIdNotAvailable, allowNullFieldValue, value, valueAsString, valueAsElementID, unitTypeId, groupTypeIdRow, specTypeIdRow, storageType);
+                    ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(projectVirtualParameter, familyInstanceRow, excludeParameterIfParameterIdNotAvailable, allowNullFieldValue, value, valueAsString, valueAsElementID, unitTypeId, groupTypeIdRow, specTypeIdRow, storageType);
                 }
                 catch (Exception ex)
                 {
@@ -495,7 +495,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 {
                     try
                     {
-                        projectVirtualParameter = ProjectVirtualParameter.LevelPlaneReferenceUVPointU;
+                        projectVirtualParameter = ProjectVirtualParameter.LevelProp_Plane_Reference_UV_Point_U;
                         unitTypeId = UnitTypeId.Feet;
                         value = planeReference.UVPoint.U;
                         valueAsString = value.ToString() + Common.FeetSuffix;
@@ -507,7 +507,7 @@ namespace TELBEZO.Revit.DashboardDAL
                         excludeParameterIfParameterIdNotAvailable = false;
                         allowNullFieldValue = true;
 
-                        ProjectFamilyInstanceTableFunctions.AddVirtualParameterValue(projectVirtualParameter, familyInstanceRow, excludeParameterIfParameterIdNotAvailable, allowNullFieldValue, value, valueAsString, valueAsElementID, unitTypeId, groupTypeIdRow, specTypeIdRow, storageType);
+                        ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(projectVirtualParameter, familyInstanceRow, excludeParameterIfParameterIdNotAvailable, allowNullFieldValue, value, valueAsString, valueAsElementID, unitTypeId, groupTypeIdRow, specTypeIdRow, storageType);
                     }
                     catch (Exception ex)
                     {
@@ -516,7 +516,7 @@ namespace TELBEZO.Revit.DashboardDAL
 
                     try
                     {
-                        projectVirtualParameter = ProjectVirtualParameter.LevelPlaneReferenceUVPointV;
+                        projectVirtualParameter = ProjectVirtualParameter.LevelProp_Plane_Reference_UV_Point_V;
                         unitTypeId = UnitTypeId.Feet;
                         value = planeReference.UVPoint.V;
                         valueAsString = value.ToString() + Common.FeetSuffix;
@@ -528,7 +528,7 @@ namespace TELBEZO.Revit.DashboardDAL
                         excludeParameterIfParameterIdNotAvailable = false;
                         allowNullFieldValue = true;
 
-                        ProjectFamilyInstanceTableFunctions.AddVirtualParameterValue(projectVirtualParameter, familyInstanceRow, excludeParameterIfParameterIdNotAvailable, allowNullFieldValue, value, valueAsString, valueAsElementID, unitTypeId, groupTypeIdRow, specTypeIdRow, storageType);
+                        ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(projectVirtualParameter, familyInstanceRow, excludeParameterIfParameterIdNotAvailable, allowNullFieldValue, value, valueAsString, valueAsElementID, unitTypeId, groupTypeIdRow, specTypeIdRow, storageType);
                     }
                     catch (Exception ex)
                     {
@@ -539,7 +539,7 @@ namespace TELBEZO.Revit.DashboardDAL
 
             try
             {
-                projectVirtualParameter = ProjectVirtualParameter.LevelProjectElevation;
+                projectVirtualParameter = ProjectVirtualParameter.LevelProp_Project_Elevation;
                 // Unlike the other values, this text follows the document's length display unit.
                 // For example, 10 internal feet shown in millimetres gives 3048 plus the first
                 // symbol. The numeric value is still stored in internal units.
@@ -569,7 +569,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 excludeParameterIfParameterIdNotAvailable = false;
                 allowNullFieldValue = true;
 
-                ProjectFamilyInstanceTableFunctions.AddVirtualParameterValue(projectVirtualParameter, familyInstanceRow, excludeParameterIfParameterIdNotAvailable, allowNullFieldValue, value, valueAsString, valueAsElementID, unitTypeId, groupTypeIdRow, specTypeIdRow, storageType);
+                ProjectFamilyInstanceTableFunctions.FillProjectFamilyInstanceParameterValueRow(projectVirtualParameter, familyInstanceRow, excludeParameterIfParameterIdNotAvailable, allowNullFieldValue, value, valueAsString, valueAsElementID, unitTypeId, groupTypeIdRow, specTypeIdRow, storageType);
             }
             catch (Exception ex)
             {

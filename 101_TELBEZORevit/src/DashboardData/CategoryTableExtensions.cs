@@ -13,7 +13,7 @@ namespace TELBEZO.Revit.DashboardData
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DashboardDS.CategoryRow FindByCategoryClass(this DashboardDS.CategoryDataTable categoryDataTable, Autodesk.Revit.DB.Category category)
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.IsLicensedToRunThisCode();
+            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
 
             if (category == null)
             {
@@ -77,14 +77,14 @@ namespace TELBEZO.Revit.DashboardData
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DashboardDS.CategoryRow FindByBuiltInCategory(this DashboardDS.CategoryDataTable categoryDataTable, Autodesk.Revit.DB.BuiltInCategory category)
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.IsLicensedToRunThisCode();
+            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
             return categoryDataTable.FindByID((int)category, false);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Autodesk.Revit.DB.BuiltInCategory GetBuiltInCategory(this DashboardDS.CategoryRow categoryRow)
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.IsLicensedToRunThisCode();
+            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
             // Valid only because the row ID stores the BuiltInCategory integer. Rows added for
             // other categories cast to values that have no matching enum member.
             return (Autodesk.Revit.DB.BuiltInCategory)categoryRow.ID;

@@ -18,7 +18,7 @@ namespace TELBEZO.Revit.DashboardData
 
 			// Rows are keyed by the type id with its version suffix removed, so the lookup key has
 			// to be stripped the same way.
-			var findTypeIDNoVersion = specTypeIdToFind.TypeId.GetTypeIDWithoutVersionNumber();
+			var findTypeIDNoVersion = ForgeUtils.GetForgeTypeIDWithoutVersionNumber(specTypeIdToFind.TypeId);
 			var specTypeRow = specTypeIdDataTable.FindByTypeId(findTypeIDNoVersion);
 
 			// Fallback virtual rows apply only when no stored row matches. A stored match always
@@ -55,7 +55,7 @@ namespace TELBEZO.Revit.DashboardData
 			// stripped. The comparison is ordinal and case-sensitive.
 			foreach (ForgeTypeId specTypeId in listOfSpecTypeIds)
 			{
-				if (specTypeId.TypeId.GetTypeIDWithoutVersionNumber().Equals(specTypeIdRow.TypeId))
+				if (ForgeUtils.GetForgeTypeIDWithoutVersionNumber(specTypeId.TypeId).Equals(specTypeIdRow.TypeId))
 				{
 					return specTypeId;
 				}
@@ -70,7 +70,7 @@ namespace TELBEZO.Revit.DashboardData
 		[System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
 		public static DashboardDS.StorageTypeRow FindByStorageType(this DashboardDS.StorageTypeDataTable storageTypeDataTable, StorageType storageType)
 		{
-			Authorization.ONBNEHECBCMKMMLAAMKOCFKBEIMNGHFFDCAN();
+			Authorization.ValidateAuthorization();
 			// The storage row ID is the integer value of the StorageType enum, so the cast in
 			// GetStorageType round-trips.
 			return storageTypeDataTable.FindByID((int)storageType, false);
@@ -79,7 +79,7 @@ namespace TELBEZO.Revit.DashboardData
 		[System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
 		public static StorageType GetStorageType(this DashboardDS.StorageTypeRow StorageTypeRow)
 		{
-			Authorization.ONBNEHECBCMKMMLAAMKOCFKBEIMNGHFFDCAN();
+			Authorization.ValidateAuthorization();
 			return (StorageType)StorageTypeRow.ID;
 		}
 	}
@@ -96,7 +96,7 @@ namespace TELBEZO.Revit.DashboardData
 
 			// A null return means no stored row. Unlike spec lookup, there is no virtual fallback
 			// here.
-			var findTypeIDNoVersion = SymbolTypeIdToFind.TypeId.GetTypeIDWithoutVersionNumber();
+			var findTypeIDNoVersion = ForgeUtils.GetForgeTypeIDWithoutVersionNumber(SymbolTypeIdToFind.TypeId);
 			var symbolTypeRow = SymbolTypeIdDataTable.FindByTypeId(findTypeIDNoVersion);
 
 			return symbolTypeRow;
@@ -116,7 +116,7 @@ namespace TELBEZO.Revit.DashboardData
 				foreach (ForgeTypeId symbolId in FormatOptions.GetValidSymbols(unitTypeId))
 				{
 					// Unlike the spec and unit lookups, this match ignores case.
-					if (symbolId.TypeId.GetTypeIDWithoutVersionNumber().Equals(SymbolTypeIdRow.TypeId, StringComparison.InvariantCultureIgnoreCase))
+					if (ForgeUtils.GetForgeTypeIDWithoutVersionNumber(symbolId.TypeId).Equals(SymbolTypeIdRow.TypeId, StringComparison.InvariantCultureIgnoreCase))
 					{
 						return symbolId;
 					}
@@ -132,7 +132,7 @@ namespace TELBEZO.Revit.DashboardData
 		[System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
 		public static DashboardDS.ViewTypeRow FindByViewType(this DashboardDS.ViewTypeDataTable ViewTypeDataTable, ViewType viewType)
 		{
-			Authorization.ONBNEHECBCMKMMLAAMKOCFKBEIMNGHFFDCAN();
+			Authorization.ValidateAuthorization();
 			// The view row ID is the integer value of the ViewType enum.
 			return ViewTypeDataTable.FindByID((int)viewType);
 		}
@@ -140,7 +140,7 @@ namespace TELBEZO.Revit.DashboardData
 		[System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
 		public static ViewType GetViewType(this DashboardDS.ViewTypeRow ViewTypeRow)
 		{
-			Authorization.ONBNEHECBCMKMMLAAMKOCFKBEIMNGHFFDCAN();
+			Authorization.ValidateAuthorization();
 			return (ViewType)ViewTypeRow.ID;
 		}
 	}
@@ -155,7 +155,7 @@ namespace TELBEZO.Revit.DashboardData
 				return null;
 			}
 
-			var findTypeIDNoVersion = UnitTypeIdToFind.TypeId.GetTypeIDWithoutVersionNumber();
+			var findTypeIDNoVersion = ForgeUtils.GetForgeTypeIDWithoutVersionNumber(UnitTypeIdToFind.TypeId);
 			var unitTypeRow = UnitTypeIdDataTable.FindByTypeId(findTypeIDNoVersion);
 
 			return unitTypeRow;
@@ -172,7 +172,7 @@ namespace TELBEZO.Revit.DashboardData
 			{
 				// This is an ordinal, case-sensitive match against a version-free row TypeId. It
 				// returns null when no installed unit matches.
-				if (unitTypeId.TypeId.GetTypeIDWithoutVersionNumber().Equals(unitTypeIdRow.TypeId))
+				if (ForgeUtils.GetForgeTypeIDWithoutVersionNumber(unitTypeId.TypeId).Equals(unitTypeIdRow.TypeId))
 				{
 					return unitTypeId;
 				}

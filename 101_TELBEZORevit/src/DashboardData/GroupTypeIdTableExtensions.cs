@@ -17,7 +17,7 @@ namespace TELBEZO.Revit.DashboardData
         {
             // A null id finds no row rather than throwing.
             if (GroupTypeIdToFind == null) { return null; }
-            string typeIdString = ForgeTypeIdUtils.GetTypeIDWithoutVersionNumber(GroupTypeIdToFind.TypeId);
+            string typeIdString = ForgeUtils.GetForgeTypeIDWithoutVersionNumber(GroupTypeIdToFind.TypeId);
             return GroupTypeIdDataTable.FindByTypeId(typeIdString);
         }
 
@@ -28,7 +28,7 @@ namespace TELBEZO.Revit.DashboardData
             // gives null.
             foreach (ForgeTypeId forgeTypeId in ParameterUtils.GetAllBuiltInGroups())
             {
-                if (ForgeTypeIdUtils.GetTypeIDWithoutVersionNumber(forgeTypeId.TypeId).Equals(GroupTypeIdRow.TypeId))
+                if (ForgeUtils.GetForgeTypeIDWithoutVersionNumber(forgeTypeId.TypeId).Equals(GroupTypeIdRow.TypeId))
                 {
                     return forgeTypeId;
                 }

@@ -19,7 +19,7 @@ namespace TELBEZO.Revit.DashboardData
             if (ParameterTypeIdToFind == null) { return null; }
             // The version suffix is stripped so ids stored under another schema version still
             // match the row.
-            string typeIdString = ForgeTypeIdUtils.GetTypeIDWithoutVersionNumber(ParameterTypeIdToFind.TypeId);
+            string typeIdString = ForgeUtils.GetForgeTypeIDWithoutVersionNumber(ParameterTypeIdToFind.TypeId);
             return ParameterTypeIdDataTable.FindByTypeId(typeIdString);
         }
 
@@ -30,7 +30,7 @@ namespace TELBEZO.Revit.DashboardData
             // yields null.
             foreach (ForgeTypeId forgeTypeId in ParameterUtils.GetAllBuiltInParameters())
             {
-                if (ForgeTypeIdUtils.GetTypeIDWithoutVersionNumber(forgeTypeId.TypeId).Equals(ParameterTypeIdRow.TypeId))
+                if (ForgeUtils.GetForgeTypeIDWithoutVersionNumber(forgeTypeId.TypeId).Equals(ParameterTypeIdRow.TypeId))
                 {
                     return forgeTypeId;
                 }

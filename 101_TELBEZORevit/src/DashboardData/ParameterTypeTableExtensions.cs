@@ -8,7 +8,7 @@ namespace TELBEZO.Revit.DashboardData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static DashboardDS.ParameterTypeRow FindByParameterType(this DashboardDS.ParameterTypeDataTable parameterTypeDataTable, int parameterTypeEnumValue)
         {
-            DashboardDAL.Authorization.PrepareToken();
+            DashboardDAL.Authorization.ValidateAuthorization();
             // The second argument is passed as false on every lookup here.
             return parameterTypeDataTable.FindByID(parameterTypeEnumValue, false);
         }
@@ -16,7 +16,7 @@ namespace TELBEZO.Revit.DashboardData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static int GetParameterTypeEnumValue(this DashboardDS.ParameterTypeRow parameterTypeRow)
         {
-            DashboardDAL.Authorization.PrepareToken();
+            DashboardDAL.Authorization.ValidateAuthorization();
             return parameterTypeRow.ID;
         }
     }

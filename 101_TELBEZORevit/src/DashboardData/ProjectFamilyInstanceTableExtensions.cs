@@ -32,7 +32,7 @@ namespace TELBEZO.Revit.DashboardData
             // With no active filter, all valid rows for the snapshot come back unchanged. Filters
             // that are set combine with AND across kinds, while phase created, demolished and
             // existed combine with OR.
-            DashboardDAL.Authorization.PrepareToken();
+            DashboardDAL.Authorization.ValidateAuthorization();
             DashboardDS projectDS = (DashboardDS)familyInstanceTable.DataSet;
             bool filterPhase = false;
             bool filterDemolished = false;
@@ -314,7 +314,7 @@ namespace TELBEZO.Revit.DashboardData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static DashboardDS.ProjectFamilyInstanceParameterValueRow GetParameterValueRow(this DashboardDS.ProjectFamilyInstanceRow familyInstanceRow, ProjectVirtualParameter virtualParameter)
         {
-            DashboardDAL.Authorization.PrepareToken();
+            DashboardDAL.Authorization.ValidateAuthorization();
             // Reading a deleted row's columns would throw, so the deleted state is caught up front
             // with a clearer message.
             if (familyInstanceRow.RowState == DataRowState.Deleted)
@@ -337,7 +337,7 @@ namespace TELBEZO.Revit.DashboardData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static DashboardDS.ProjectFamilyInstanceParameterValueRow GetParameterValueRow(this DashboardDS.ProjectFamilyInstanceRow familyInstanceRow, ForgeTypeId parameterTypeId, Document projectDocument)
         {
-            DashboardDAL.Authorization.PrepareToken();
+            DashboardDAL.Authorization.ValidateAuthorization();
             // Validates the document before the null check, so a null document reaches the
             // validator first.
             Common.ValidatorFactory().ValidateProjectDocument(projectDocument);
@@ -351,7 +351,7 @@ namespace TELBEZO.Revit.DashboardData
                     .ProjectFileSnapshotRow);
             }
             // Dereferences parameterTypeId without a null check.
-            string parameterTypeIdTypeId = ForgeTypeIdUtils.GetTypeIDWithoutVersionNumber(parameterTypeId.TypeId);
+            string parameterTypeIdTypeId = ForgeUtils.GetForgeTypeIDWithoutVersionNumber(parameterTypeId.TypeId);
             DashboardDS projectDS = (DashboardDS)familyInstanceRow.Table.DataSet;
             DashboardDS.ParameterTypeIdRow parameterTypeIdRow = projectDS.ParameterTypeId.FindByParameterTypeId(parameterTypeId);
             // When no id row exists, the name stays empty and the name fallback below only matches
@@ -388,7 +388,7 @@ namespace TELBEZO.Revit.DashboardData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static DashboardDS.ProjectPhaseRow GetCreatedPhaseRow(this DashboardDS.ProjectFamilyInstanceRow projectFamilyInstanceRow)
         {
-            DashboardDAL.Authorization.PrepareToken();
+            DashboardDAL.Authorization.ValidateAuthorization();
             // A null phase id gives null; an id with no phase row in this snapshot also gives
             // null.
             if (projectFamilyInstanceRow.IsCreatedPhaseIDNull())
@@ -405,7 +405,7 @@ namespace TELBEZO.Revit.DashboardData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static DashboardDS.ProjectPhaseRow GetDemolishedPhaseRow(this DashboardDS.ProjectFamilyInstanceRow projectFamilyInstanceRow)
         {
-            DashboardDAL.Authorization.PrepareToken();
+            DashboardDAL.Authorization.ValidateAuthorization();
             if (projectFamilyInstanceRow.IsDemolishedPhaseIDNull())
             {
                 return null;
@@ -420,7 +420,7 @@ namespace TELBEZO.Revit.DashboardData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static string GetLevelName(this DashboardDS.ProjectFamilyInstanceRow projectFamilyInstanceRow, Document projectDocument)
         {
-            DashboardDAL.Authorization.PrepareToken();
+            DashboardDAL.Authorization.ValidateAuthorization();
             // The level comes from the Level parameter's string value, trimmed, and is read only
             // when a level element id is stored.
             if (!projectFamilyInstanceRow.IsLevelElementIDNull())
@@ -440,7 +440,7 @@ namespace TELBEZO.Revit.DashboardData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static bool MatchesLevelName(this DashboardDS.ProjectFamilyInstanceRow projectFamilyInstanceRow, string levelName, Document projectDocument)
         {
-            DashboardDAL.Authorization.PrepareToken();
+            DashboardDAL.Authorization.ValidateAuthorization();
             // A blank level name throws ArgumentNullException, so callers must leave out blank
             // names before calling.
             if (string.IsNullOrEmpty(levelName) || string.IsNullOrEmpty(levelName.Trim()))
@@ -465,7 +465,7 @@ namespace TELBEZO.Revit.DashboardData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static bool IsCategorySpatial(this DashboardDS.ProjectFamilyInstanceRow projectFamilyInstanceRow)
         {
-            DashboardDAL.Authorization.PrepareToken();
+            DashboardDAL.Authorization.ValidateAuthorization();
             bool spatial = false;
             // A family with no category row counts as not spatial.
             DashboardDS.CategoryRow catRow = projectFamilyInstanceRow.ProjectFamilyTypeRowParent.ProjectFamilyRowParent.CategoryRow;

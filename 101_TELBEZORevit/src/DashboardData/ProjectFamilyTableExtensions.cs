@@ -13,7 +13,7 @@ namespace TELBEZO.Revit.DashboardData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static BuiltInCategory? GetBuiltInCategory(this DashboardDS.ProjectFamilyRow familyRow)
         {
-            DashboardDAL.Authorization.PrepareToken();
+            DashboardDAL.Authorization.ValidateAuthorization();
             BuiltInCategory? foundCategory = null;
             try
             {
@@ -29,7 +29,7 @@ namespace TELBEZO.Revit.DashboardData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static DashboardDS.ProjectFamilyParameterValueRow GetParameterValueRow(this DashboardDS.ProjectFamilyRow familyRow, ProjectVirtualParameter virtualParameter)
         {
-            DashboardDAL.Authorization.PrepareToken();
+            DashboardDAL.Authorization.ValidateAuthorization();
             foreach (DashboardDS.ProjectFamilyParameterValueRow ProjectFamilyParameterValueRow in familyRow.GetProjectFamilyParameterValueRows())
             {
                 if (ProjectFamilyParameterValueRow.RowState != DataRowState.Deleted && ProjectFamilyParameterValueRow.RowState != DataRowState.Detached && ProjectFamilyParameterValueRow.ProjectFamilyParameterDefinitionRowParent.IsVirtual && ProjectFamilyParameterValueRow.ProjectFamilyParameterDefinitionElementID == (int)virtualParameter)
@@ -43,7 +43,7 @@ namespace TELBEZO.Revit.DashboardData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static DashboardDS.ProjectFamilyParameterValueRow GetParameterValueRow(this DashboardDS.ProjectFamilyRow familyRow, BuiltInParameter builtinParameter, Document projectDocument)
         {
-            DashboardDAL.Authorization.PrepareToken();
+            DashboardDAL.Authorization.ValidateAuthorization();
             Common.ValidatorFactory().ValidateProjectDocument(projectDocument);
             if (familyRow == null)
             {

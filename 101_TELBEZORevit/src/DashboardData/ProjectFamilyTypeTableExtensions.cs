@@ -13,7 +13,7 @@ namespace TELBEZO.Revit.DashboardData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static DashboardDS.ProjectFamilyTypeParameterValueRow GetParameterValueRow(this DashboardDS.ProjectFamilyTypeRow familyTypeRow, ProjectVirtualParameter virtualParameter)
         {
-            DashboardDAL.Authorization.PrepareToken();
+            DashboardDAL.Authorization.ValidateAuthorization();
             // Only virtual definitions whose element id equals the enum value match; deleted and
             // detached rows are skipped.
             foreach (DashboardDS.ProjectFamilyTypeParameterValueRow ProjectFamilyTypeParameterValueRow in familyTypeRow.GetProjectFamilyTypeParameterValueRows())
@@ -29,7 +29,7 @@ namespace TELBEZO.Revit.DashboardData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static DashboardDS.ProjectFamilyTypeParameterValueRow GetParameterValueRow(this DashboardDS.ProjectFamilyTypeRow familyTypeRow, BuiltInParameter builtinParameter, Document projectDocument)
         {
-            DashboardDAL.Authorization.PrepareToken();
+            DashboardDAL.Authorization.ValidateAuthorization();
             Common.ValidatorFactory().ValidateProjectDocument(projectDocument);
             if (familyTypeRow == null)
             {

@@ -11,7 +11,7 @@ namespace TELBEZO.Revit.DashboardData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static BuiltInCategory GetBuiltInCategory(this DashboardDS.ProjectSubCategoryRow subCategoryRow)
         {
-            DashboardDAL.Authorization.PrepareToken();
+            DashboardDAL.Authorization.ValidateAuthorization();
             // An unchecked cast, so an id outside the enum comes back as an undefined value rather
             // than throwing.
             return (BuiltInCategory)subCategoryRow.CategoryID;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
 using Autodesk.Revit.DB;
+using TELBEZO.Revit.DashboardData;
 
 namespace TELBEZO.Revit.DashboardDAL
 {
@@ -41,11 +42,33 @@ namespace TELBEZO.Revit.DashboardDAL
         public bool IncludeProjectGroupInstanceParameterValues { get; set; } = true;
         public bool IncludeProjectImportsAndLinks { get; set; } = true;
         public bool IncludeProjectWarnings { get; set; } = true;
+        public bool IncludeProjectScheduleFilter { get; set; } = true;
+        public bool IncludeProjectScheduleGroup { get; set; } = true;
         public bool FindElementsForBuiltInCategories { get; set; } = true;
         public bool FindElementsForVirtualCategories { get; set; } = true;
 
+        /// <summary>Only instances in the project's primary design options are read.</summary>
+        public bool FilterProjectFamiliesByDesignOptionIsPrimary { get; set; }
+
+        /// <summary>Only instances of the main model (in no design option) are read.</summary>
+        public bool FilterProjectFamiliesByDesignOptionIsMainModel { get; set; }
+
+        /// <summary>Phase names: only instances created in, demolished in, or existing in the named phase are read; empty reads all.</summary>
+        public string FilterProjectFamiliesByPhaseCreatedName { get; set; } = string.Empty;
+        public string FilterProjectFamiliesByPhaseDemolishedName { get; set; } = string.Empty;
+        public string FilterProjectFamiliesByPhaseExistedName { get; set; } = string.Empty;
+
         /// <summary>Categories whose families are read; empty reads every category.</summary>
         public List<BuiltInCategory> FilterProjectFamiliesByBuiltInCategories { get; set; } = new List<BuiltInCategory>();
+
+        /// <summary>Virtual categories (imports and links, keynote tables) whose families are read; empty reads every one.</summary>
+        public List<VirtualCategory> FilterProjectFamiliesByVirtualCategories { get; set; } = new List<VirtualCategory>();
+
+        /// <summary>Categories whose elements' built-in parameters are not read.</summary>
+        public List<BuiltInCategory> ExcludeBuiltInParametersByBuiltInCategories { get; set; } = new List<BuiltInCategory>();
+
+        /// <summary>Categories whose elements get no virtual parameter values.</summary>
+        public List<BuiltInCategory> ExcludeVirtualParametersByBuiltInCategories { get; set; } = new List<BuiltInCategory>();
 
         /// <summary>Level names whose instances are read; empty reads every level.</summary>
         public List<string> FilterProjectFamiliesByLevelNames { get; set; } = new List<string>();
@@ -68,6 +91,16 @@ namespace TELBEZO.Revit.DashboardDAL
             return FilterProjectFamiliesByBuiltInCategories.Contains(builtInCategory);
         }
 
+        public bool IncludesCategory(BuiltInCategory builtInCategory)
+        {
+            return IsCategoryIncluded(builtInCategory);
+        }
+
+        public bool IncludesCategory(VirtualCategory virtualCategory)
+        {
+            return FilterProjectFamiliesByVirtualCategories.Contains(virtualCategory);
+        }
+
         public bool IncludeElementLevel(Level level)
         {
             return FilterProjectFamiliesByLevelNames.Count == 0 || (level != null && FilterProjectFamiliesByLevelNames.Contains(level.Name));
@@ -82,6 +115,19 @@ namespace TELBEZO.Revit.DashboardDAL
         {
             return IsParameterIncluded(parameter);
         }
+
+        public bool IncludeParameter(Parameter parameter) { return IsParameterIncluded(parameter); }
+        public bool PerformAdditionalParameterFiltering(Parameter parameter) { return IsParameterIncluded(parameter); }
+        public bool ShouldParameterBeCollected(Parameter parameter) { return IsParameterIncluded(parameter); }
+
+        /// <summary>Whether a parameter of this name (a virtual parameter's, say) is read.</summary>
+        public bool IsIncludedParameterInResults(string parameterName)
+        {
+            return FilterParametersByName.Count == 0 || FilterParametersByName.Contains(parameterName);
+        }
+
+        public bool IncludesVirtualParameter(string parameterName) { return IsIncludedParameterInResults(parameterName); }
+        public bool IsParameterNameForDisplay(string parameterName) { return IsIncludedParameterInResults(parameterName); }
 
         public string ToXML()
         {

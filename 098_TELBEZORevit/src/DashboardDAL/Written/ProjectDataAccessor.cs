@@ -58,16 +58,16 @@ namespace TELBEZO.Revit.DashboardDAL
                 if (document.ActiveView != null)
                     snapshot.ActiveViewName = document.ActiveView.Name;
 
-                canceled = UpdateGetProjectDataProgressInfo("Reading Project Levels", 5)
+                canceled = ReportProgress("Reading Project Levels", 5)
                     || !AddLevels(document, snapshot, filters)
-                    || UpdateGetProjectDataProgressInfo("Reading Project Views", 15)
+                    || ReportProgress("Reading Project Views", 15)
                     || !AddViews(document, snapshot, filters)
-                    || UpdateGetProjectDataProgressInfo("Reading Project Family Definitions", 25)
+                    || ReportProgress("Reading Project Family Definitions", 25)
                     || !AddFamilies(document, snapshot, filters);
                 if (canceled)
                     ds = null;
                 else
-                    UpdateGetProjectDataProgressInfo(null, 100);
+                    ReportProgress(null, 100);
             }
             catch (Exception ex)
             {
@@ -88,7 +88,7 @@ namespace TELBEZO.Revit.DashboardDAL
         }
 
         /// <summary>Raises the progress event; returns true when a handler asked to cancel.</summary>
-        internal bool UpdateGetProjectDataProgressInfo(string progressMessage, int progressPercent)
+        internal bool ReportProgress(string progressMessage, int progressPercent)
         {
             GetProjectDataProgressEventArgs e = new GetProjectDataProgressEventArgs(progressMessage, progressPercent);
             GetProjectDataProgressEvent?.Invoke(this, e);
@@ -176,7 +176,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 if (filters.FindElementsForBuiltInCategories && filters.FilterProjectFamiliesByBuiltInCategories.Count > 0
                     && !filters.IsCategoryIncluded(type.BuiltInCategory))
                     continue;
-                if (UpdateGetProjectDataProgressInfo(null, 25 + (75 * done++) / Math.Max(1, types.Count)))
+                if (ReportProgress(null, 25 + (75 * done++) / Math.Max(1, types.Count)))
                     return false;
 
                 // A type without a loadable family belongs to its category's system family, kept
