@@ -557,12 +557,12 @@ namespace TELBEZO.Revit.DashboardDAL
 
                             // The created, demolished and existed checks are alternatives: the
                             // first one that matches sets pass and the rest are skipped.
-                            if (phaseCreated != null && current.HasPhaseCreated() && Common.LongFromElementId(current.PhaseCreatedId()) == Common.LongFromElementId(phaseCreated.Id))
+                            if (phaseCreated != null && ProjectPhaseFunctions.IsPhaseCreatedValid(current) && Common.LongFromElementId(ProjectPhaseFunctions.GetPhaseCreatedId(current)) == Common.LongFromElementId(phaseCreated.Id))
                             {
                                 pass = true;
                             }
 
-                            if (!pass && phaseDemolished != null && current.HasPhaseDemolished() && Common.LongFromElementId(current.PhaseDemolishedId()) == Common.LongFromElementId(phaseDemolished.Id))
+                            if (!pass && phaseDemolished != null && ProjectPhaseFunctions.IsPhaseDemolishedValid(current) && Common.LongFromElementId(ProjectPhaseFunctions.GetPhaseDemolishedId(current)) == Common.LongFromElementId(phaseDemolished.Id))
                             {
                                 pass = true;
                             }
@@ -593,18 +593,18 @@ namespace TELBEZO.Revit.DashboardDAL
                                     int? indexCreated = null;
                                     int? indexDemolished = null;
 
-                                    if (current.HasPhaseCreated())
+                                    if (ProjectPhaseFunctions.IsPhaseCreatedValid(current))
                                     {
-                                        var phaseId = current.PhaseCreatedId();
+                                        var phaseId = ProjectPhaseFunctions.GetPhaseCreatedId(current);
                                         Phase foundPhaseCreated = Common.ProjectPhaseFunctions().GetPhase(document, phaseId);
                                         if (foundPhaseCreated != null)
                                         {
                                             indexCreated = Common.ProjectPhaseFunctions().GetPhaseIndex(allPhases, foundPhaseCreated);
                                         }
                                     }
-                                    if (current.HasPhaseDemolished())
+                                    if (ProjectPhaseFunctions.IsPhaseDemolishedValid(current))
                                     {
-                                        var phaseId = current.PhaseDemolishedId();
+                                        var phaseId = ProjectPhaseFunctions.GetPhaseDemolishedId(current);
                                         Phase foundPhaseDemolished = Common.ProjectPhaseFunctions().GetPhase(document, phaseId);
                                         if (foundPhaseDemolished != null)
                                         {

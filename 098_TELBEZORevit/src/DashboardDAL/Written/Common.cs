@@ -159,6 +159,9 @@ namespace TELBEZO.Revit.DashboardDAL
             return LongFromElementId(id);
         }
 
+        internal static int GetElementId(this ElementId id) { return GetElementIdValue(id); }
+        internal static int GetElementIdValueFromElementId(this ElementId id) { return GetElementIdValue(id); }
+
         internal static string GetUniqueIdText(Element element)
         {
             return element == null ? string.Empty : element.UniqueId;

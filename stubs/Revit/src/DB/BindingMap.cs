@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public class BindingMap
+    public partial class BindingMap
     {
         private readonly Document document;
 

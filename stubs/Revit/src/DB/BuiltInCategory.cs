@@ -176,6 +176,25 @@ namespace Autodesk.Revit.DB
         OST_Viewers = -2009007,
         // Used by FireRating.
         OST_Lines = -2010001,
-        OST_MultiCategoryTags = -2010002
+        OST_MultiCategoryTags = -2010002,
+        // Used by the dashboard DAL; values are the stand-in's own.
+        OST_AreaLoads = -2011001,
+        OST_CostGroups = -2011002,
+        OST_Dimensions = -2011003,
+        OST_IFCLinks = -2011004,
+        OST_IOSAttachedDetailGroups = -2011005,
+        OST_ImportObjectStyles = -2011006,
+        OST_LineLoads = -2011007,
+        OST_MEPSpaceSeparationLines = -2011008,
+        OST_MEPSpaceTags = -2011009,
+        OST_NWImports = -2011010,
+        OST_PointLoads = -2011011,
+        OST_RepeatingDetailLines = -2011012,
+        OST_RevisionClouds = -2011013,
+        OST_Revisions = -2011014,
+        OST_SharedParameters = -2011015,
+        OST_Sun = -2011016,
+        OST_TextNotes = -2011017,
+        OST_ViewportLabel = -2011018
     }
 }

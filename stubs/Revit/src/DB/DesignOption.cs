@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.DesignOption: a design option of the document.
 namespace Autodesk.Revit.DB
 {
-    public class DesignOption : Element
+    public partial class DesignOption : Element
     {
     }
 }

@@ -3,7 +3,7 @@ using Newtonsoft.Json;
 
 namespace Autodesk.Revit.DB
 {
-    public class Dimension : Element
+    public partial class Dimension : Element
     {
         /// <summary>The ids of the elements the dimension refers to, as written in the document file.</summary>
         public System.Collections.Generic.List<ElementId> ReferenceIds { get; set; } = new System.Collections.Generic.List<ElementId>();

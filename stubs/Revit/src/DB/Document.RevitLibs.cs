@@ -46,7 +46,7 @@ namespace Autodesk.Revit.DB
         public FamilyManager FamilyManager => IsFamilyDocument ? new FamilyManager(this) : null;
 
         [JsonIgnore]
-        public BindingMap ParameterBindings => new BindingMap(this);
+        public DefinitionBindingMap ParameterBindings => new DefinitionBindingMap(this);
 
         [JsonIgnore]
         public Settings Settings => new Settings(this);

@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 
 namespace Autodesk.Revit.DB
 {
-    public class FamilyInstance : Element
+    public partial class FamilyInstance : Element
     {
         [JsonIgnore]
         public FamilySymbol Symbol => Document?.GetElement(TypeId) as FamilySymbol;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
 {
-    public class GeometryElement : IEnumerable<GeometryObject>
+    public partial class GeometryElement : IEnumerable<GeometryObject>
     {
         private readonly List<GeometryObject> objects;
 

@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.LocationPoint: the point an element stands at.
 namespace Autodesk.Revit.DB
 {
-    public class LocationPoint : Location
+    public partial class LocationPoint : Location
     {
         public XYZ Point { get; set; } = XYZ.Zero;
 

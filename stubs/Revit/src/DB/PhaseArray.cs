@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public class PhaseArray : IEnumerable<Phase>
+    public partial class PhaseArray : IEnumerable<Phase>
     {
         private readonly List<Phase> phases;
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
 {
-    public class ScheduleDefinition
+    public partial class ScheduleDefinition
     {
         public ElementId CategoryId { get; set; } = ElementId.InvalidElementId;
 

@@ -14,7 +14,7 @@ namespace Autodesk.Revit.DB
         public static ForgeTypeId Angle => new ForgeTypeId("autodesk.spec.aec:angle-2.0.0");
         public static ForgeTypeId Slope => new ForgeTypeId("autodesk.spec.aec:slope-2.0.0");
 
-        public static class Int
+        public static partial class Int
         {
             public static ForgeTypeId Integer => new ForgeTypeId("autodesk.spec:spec.int64-2.0.0");
         }

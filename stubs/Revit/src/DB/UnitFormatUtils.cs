@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 
 namespace Autodesk.Revit.DB
 {
-    public static class UnitFormatUtils
+    public static partial class UnitFormatUtils
     {
         private static readonly Regex valueWithSymbol = new Regex(@"^\s*([-+]?(?:\d+\.?\d*|\.\d+)(?:[eE][-+]?\d+)?)\s*([^\d\s.+-][^\s]*)?\s*$");
 

@@ -11,7 +11,7 @@ namespace Autodesk.Revit.DB
         {
             if (specTypeId == null) throw new System.ArgumentNullException(nameof(specTypeId));
             if (!formatOptions.TryGetValue(specTypeId.TypeId, out FormatOptions options))
-                formatOptions[specTypeId.TypeId] = options = new FormatOptions();
+                formatOptions[specTypeId.TypeId] = options = new FormatOptions(specTypeId, UnitSystem);
             return options;
         }
 

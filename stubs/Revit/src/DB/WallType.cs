@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.WallType: a type of wall.
 namespace Autodesk.Revit.DB
 {
-    public class WallType : ElementType
+    public partial class WallType : HostObjAttributes
     {
     }
 }

@@ -3,7 +3,7 @@ namespace Autodesk.Revit.DB
 {
     public partial class Workset
     {
-        internal Workset(WorksetPreview preview, bool isOpen) { Id = preview.Id; Name = preview.Name; Owner = preview.Owner; IsOpen = isOpen; }
+        internal Workset(WorksetPreview preview, bool isOpen) { this.preview = preview; Id = preview.Id; Name = preview.Name; Owner = preview.Owner; IsOpen = isOpen; }
 
         public WorksetId Id { get; }
 
