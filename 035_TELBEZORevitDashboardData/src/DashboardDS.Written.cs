@@ -982,7 +982,6 @@ namespace TELBEZO.Revit.DashboardData {
             private DataColumn columnDemolishedPhaseID;
             private DataColumn columnLevelElementID;
             private DataColumn columnOwnerViewElementID;
-            private DataColumn columnProjectFamilyTypeRowParent;
             private DataColumn columnIsDesignOptionPrimary;
             private DataColumn columnUniqueID;
             public ProjectFamilyInstanceDataTable() {
@@ -1011,15 +1010,14 @@ namespace TELBEZO.Revit.DashboardData {
             public DataColumn DemolishedPhaseIDColumn { get { return this.columnDemolishedPhaseID; } }
             public DataColumn LevelElementIDColumn { get { return this.columnLevelElementID; } }
             public DataColumn OwnerViewElementIDColumn { get { return this.columnOwnerViewElementID; } }
-            public DataColumn ProjectFamilyTypeRowParentColumn { get { return this.columnProjectFamilyTypeRowParent; } }
             public DataColumn IsDesignOptionPrimaryColumn { get { return this.columnIsDesignOptionPrimary; } }
             public DataColumn UniqueIDColumn { get { return this.columnUniqueID; } }
             public int Count { get { return this.Rows.Count; } }
             public ProjectFamilyInstanceRow this[int index] { get { return ((ProjectFamilyInstanceRow)(this.Rows[index])); } }
             public void AddProjectFamilyInstanceRow(ProjectFamilyInstanceRow row) { this.Rows.Add(row); }
-            public ProjectFamilyInstanceRow AddProjectFamilyInstanceRow(int ProjectWorksetID, global::System.Guid ProjectFileSnapshotID, int ProjectFamilyTypeElementID, int ElementID, int ModelUpdatesStatusID, int CreatedPhaseID, int DemolishedPhaseID, int LevelElementID, int OwnerViewElementID, string ProjectFamilyTypeRowParent, bool IsDesignOptionPrimary) {
+            public ProjectFamilyInstanceRow AddProjectFamilyInstanceRow(int ProjectWorksetID, global::System.Guid ProjectFileSnapshotID, int ProjectFamilyTypeElementID, int ElementID, int ModelUpdatesStatusID, int CreatedPhaseID, int DemolishedPhaseID, int LevelElementID, int OwnerViewElementID, bool IsDesignOptionPrimary) {
                 ProjectFamilyInstanceRow rowProjectFamilyInstanceRow = ((ProjectFamilyInstanceRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] { ProjectWorksetID, ProjectFileSnapshotID, ProjectFamilyTypeElementID, ElementID, ModelUpdatesStatusID, CreatedPhaseID, DemolishedPhaseID, LevelElementID, OwnerViewElementID, ProjectFamilyTypeRowParent, IsDesignOptionPrimary };
+                object[] columnValuesArray = new object[] { ProjectWorksetID, ProjectFileSnapshotID, ProjectFamilyTypeElementID, ElementID, ModelUpdatesStatusID, CreatedPhaseID, DemolishedPhaseID, LevelElementID, OwnerViewElementID, IsDesignOptionPrimary };
                 rowProjectFamilyInstanceRow.ItemArray = columnValuesArray;
                 this.Rows.Add(rowProjectFamilyInstanceRow);
                 return rowProjectFamilyInstanceRow;
@@ -1043,7 +1041,6 @@ namespace TELBEZO.Revit.DashboardData {
                 this.columnDemolishedPhaseID = this.Columns["DemolishedPhaseID"];
                 this.columnLevelElementID = this.Columns["LevelElementID"];
                 this.columnOwnerViewElementID = this.Columns["OwnerViewElementID"];
-                this.columnProjectFamilyTypeRowParent = this.Columns["ProjectFamilyTypeRowParent"];
                 this.columnIsDesignOptionPrimary = this.Columns["IsDesignOptionPrimary"];
                 this.columnUniqueID = this.Columns["UniqueID"];
             }
@@ -1066,8 +1063,6 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnLevelElementID);
                 this.columnOwnerViewElementID = new DataColumn("OwnerViewElementID", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnOwnerViewElementID);
-                this.columnProjectFamilyTypeRowParent = new DataColumn("ProjectFamilyTypeRowParent", typeof(string), null, MappingType.Element);
-                this.Columns.Add(this.columnProjectFamilyTypeRowParent);
                 this.columnIsDesignOptionPrimary = new DataColumn("IsDesignOptionPrimary", typeof(bool), null, MappingType.Element);
                 this.Columns.Add(this.columnIsDesignOptionPrimary);
                 this.columnUniqueID = new DataColumn("UniqueID", typeof(string), null, MappingType.Element);
@@ -1111,9 +1106,10 @@ namespace TELBEZO.Revit.DashboardData {
             public int OwnerViewElementID { get { return ColumnValue<int>(this, this.tableProjectFamilyInstance.OwnerViewElementIDColumn); } set { this[this.tableProjectFamilyInstance.OwnerViewElementIDColumn] = value; } }
             public bool IsOwnerViewElementIDNull() { return this.IsNull(this.tableProjectFamilyInstance.OwnerViewElementIDColumn); }
             public void SetOwnerViewElementIDNull() { this[this.tableProjectFamilyInstance.OwnerViewElementIDColumn] = global::System.Convert.DBNull; }
-            public string ProjectFamilyTypeRowParent { get { return ColumnValue<string>(this, this.tableProjectFamilyInstance.ProjectFamilyTypeRowParentColumn); } set { this[this.tableProjectFamilyInstance.ProjectFamilyTypeRowParentColumn] = value; } }
-            public bool IsProjectFamilyTypeRowParentNull() { return this.IsNull(this.tableProjectFamilyInstance.ProjectFamilyTypeRowParentColumn); }
-            public void SetProjectFamilyTypeRowParentNull() { this[this.tableProjectFamilyInstance.ProjectFamilyTypeRowParentColumn] = global::System.Convert.DBNull; }
+            public ProjectFamilyTypeRow ProjectFamilyTypeRowParent {
+                get { return ((ProjectFamilyTypeRow)(this.GetParentRow(this.Table.ParentRelations["FK_ProjectFamilyInstance_ProjectFamilyType"]))); }
+                set { this.SetParentRow(value, this.Table.ParentRelations["FK_ProjectFamilyInstance_ProjectFamilyType"]); }
+            }
             public bool IsDesignOptionPrimary { get { return ColumnValue<bool>(this, this.tableProjectFamilyInstance.IsDesignOptionPrimaryColumn); } set { this[this.tableProjectFamilyInstance.IsDesignOptionPrimaryColumn] = value; } }
             public bool IsIsDesignOptionPrimaryNull() { return this.IsNull(this.tableProjectFamilyInstance.IsDesignOptionPrimaryColumn); }
             public void SetIsDesignOptionPrimaryNull() { this[this.tableProjectFamilyInstance.IsDesignOptionPrimaryColumn] = global::System.Convert.DBNull; }
@@ -1177,7 +1173,6 @@ namespace TELBEZO.Revit.DashboardData {
             private DataColumn columnValueAsElementID;
             private DataColumn columnValueInSystemUnits;
             private DataColumn columnValueInDisplayUnits;
-            private DataColumn columnProjectFamilyParameterDefinitionRowParent;
             private DataColumn columnValueAsString;
             public ProjectFamilyInstanceParameterValueDataTable() {
                 this.TableName = global::EncodedStrings.StringStore.Get(676);
@@ -1205,14 +1200,13 @@ namespace TELBEZO.Revit.DashboardData {
             public DataColumn ValueAsElementIDColumn { get { return this.columnValueAsElementID; } }
             public DataColumn ValueInSystemUnitsColumn { get { return this.columnValueInSystemUnits; } }
             public DataColumn ValueInDisplayUnitsColumn { get { return this.columnValueInDisplayUnits; } }
-            public DataColumn ProjectFamilyParameterDefinitionRowParentColumn { get { return this.columnProjectFamilyParameterDefinitionRowParent; } }
             public DataColumn ValueAsStringColumn { get { return this.columnValueAsString; } }
             public int Count { get { return this.Rows.Count; } }
             public ProjectFamilyInstanceParameterValueRow this[int index] { get { return ((ProjectFamilyInstanceParameterValueRow)(this.Rows[index])); } }
             public void AddProjectFamilyInstanceParameterValueRow(ProjectFamilyInstanceParameterValueRow row) { this.Rows.Add(row); }
-            public ProjectFamilyInstanceParameterValueRow AddProjectFamilyInstanceParameterValueRow(int ProjectFamilyInstanceElementID, global::System.Guid ProjectFileSnapshotID, int ProjectFamilyParameterDefinitionElementID, int ProjectFamilyElementID, int DisplayUnitsSymbolID, bool DisplayUnitsSymbolIsPrefixed, int ValueAsElementID, double ValueInSystemUnits, double ValueInDisplayUnits, string ProjectFamilyParameterDefinitionRowParent, string ValueAsString) {
+            public ProjectFamilyInstanceParameterValueRow AddProjectFamilyInstanceParameterValueRow(int ProjectFamilyInstanceElementID, global::System.Guid ProjectFileSnapshotID, int ProjectFamilyParameterDefinitionElementID, int ProjectFamilyElementID, int DisplayUnitsSymbolID, bool DisplayUnitsSymbolIsPrefixed, int ValueAsElementID, double ValueInSystemUnits, double ValueInDisplayUnits, string ValueAsString) {
                 ProjectFamilyInstanceParameterValueRow rowProjectFamilyInstanceParameterValueRow = ((ProjectFamilyInstanceParameterValueRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] { ProjectFamilyInstanceElementID, ProjectFileSnapshotID, ProjectFamilyParameterDefinitionElementID, ProjectFamilyElementID, DisplayUnitsSymbolID, DisplayUnitsSymbolIsPrefixed, ValueAsElementID, ValueInSystemUnits, ValueInDisplayUnits, ProjectFamilyParameterDefinitionRowParent, ValueAsString };
+                object[] columnValuesArray = new object[] { ProjectFamilyInstanceElementID, ProjectFileSnapshotID, ProjectFamilyParameterDefinitionElementID, ProjectFamilyElementID, DisplayUnitsSymbolID, DisplayUnitsSymbolIsPrefixed, ValueAsElementID, ValueInSystemUnits, ValueInDisplayUnits, ValueAsString };
                 rowProjectFamilyInstanceParameterValueRow.ItemArray = columnValuesArray;
                 this.Rows.Add(rowProjectFamilyInstanceParameterValueRow);
                 return rowProjectFamilyInstanceParameterValueRow;
@@ -1236,7 +1230,6 @@ namespace TELBEZO.Revit.DashboardData {
                 this.columnValueAsElementID = this.Columns["ValueAsElementID"];
                 this.columnValueInSystemUnits = this.Columns["ValueInSystemUnits"];
                 this.columnValueInDisplayUnits = this.Columns["ValueInDisplayUnits"];
-                this.columnProjectFamilyParameterDefinitionRowParent = this.Columns["ProjectFamilyParameterDefinitionRowParent"];
                 this.columnValueAsString = this.Columns["ValueAsString"];
             }
             private void InitClass() {
@@ -1258,8 +1251,6 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnValueInSystemUnits);
                 this.columnValueInDisplayUnits = new DataColumn("ValueInDisplayUnits", typeof(double), null, MappingType.Element);
                 this.Columns.Add(this.columnValueInDisplayUnits);
-                this.columnProjectFamilyParameterDefinitionRowParent = new DataColumn("ProjectFamilyParameterDefinitionRowParent", typeof(string), null, MappingType.Element);
-                this.Columns.Add(this.columnProjectFamilyParameterDefinitionRowParent);
                 this.columnValueAsString = new DataColumn("ValueAsString", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnValueAsString);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnProjectFamilyParameterDefinitionElementID, this.columnProjectFileSnapshotID, this.columnProjectFamilyInstanceElementID }, true));
@@ -1302,9 +1293,10 @@ namespace TELBEZO.Revit.DashboardData {
             public double ValueInDisplayUnits { get { return ColumnValue<double>(this, this.tableProjectFamilyInstanceParameterValue.ValueInDisplayUnitsColumn); } set { this[this.tableProjectFamilyInstanceParameterValue.ValueInDisplayUnitsColumn] = value; } }
             public bool IsValueInDisplayUnitsNull() { return this.IsNull(this.tableProjectFamilyInstanceParameterValue.ValueInDisplayUnitsColumn); }
             public void SetValueInDisplayUnitsNull() { this[this.tableProjectFamilyInstanceParameterValue.ValueInDisplayUnitsColumn] = global::System.Convert.DBNull; }
-            public string ProjectFamilyParameterDefinitionRowParent { get { return ColumnValue<string>(this, this.tableProjectFamilyInstanceParameterValue.ProjectFamilyParameterDefinitionRowParentColumn); } set { this[this.tableProjectFamilyInstanceParameterValue.ProjectFamilyParameterDefinitionRowParentColumn] = value; } }
-            public bool IsProjectFamilyParameterDefinitionRowParentNull() { return this.IsNull(this.tableProjectFamilyInstanceParameterValue.ProjectFamilyParameterDefinitionRowParentColumn); }
-            public void SetProjectFamilyParameterDefinitionRowParentNull() { this[this.tableProjectFamilyInstanceParameterValue.ProjectFamilyParameterDefinitionRowParentColumn] = global::System.Convert.DBNull; }
+            public ProjectFamilyParameterDefinitionRow ProjectFamilyParameterDefinitionRowParent {
+                get { return ((ProjectFamilyParameterDefinitionRow)(this.GetParentRow(this.Table.ParentRelations["FK_ProjectFamilyInstanceParameterValue_ProjectFamilyParameterDefinition"]))); }
+                set { this.SetParentRow(value, this.Table.ParentRelations["FK_ProjectFamilyInstanceParameterValue_ProjectFamilyParameterDefinition"]); }
+            }
             public string ValueAsString { get { return ColumnValue<string>(this, this.tableProjectFamilyInstanceParameterValue.ValueAsStringColumn); } set { this[this.tableProjectFamilyInstanceParameterValue.ValueAsStringColumn] = value; } }
             public bool IsValueAsStringNull() { return this.IsNull(this.tableProjectFamilyInstanceParameterValue.ValueAsStringColumn); }
             public void SetValueAsStringNull() { this[this.tableProjectFamilyInstanceParameterValue.ValueAsStringColumn] = global::System.Convert.DBNull; }
@@ -1595,7 +1587,6 @@ namespace TELBEZO.Revit.DashboardData {
             private DataColumn columnValueAsElementID;
             private DataColumn columnValueInSystemUnits;
             private DataColumn columnValueInDisplayUnits;
-            private DataColumn columnProjectFamilyParameterDefinitionRowParent;
             public ProjectFamilyParameterValueDataTable() {
                 this.TableName = global::EncodedStrings.StringStore.Get(818);
                 this.BeginInit();
@@ -1622,13 +1613,12 @@ namespace TELBEZO.Revit.DashboardData {
             public DataColumn ValueAsElementIDColumn { get { return this.columnValueAsElementID; } }
             public DataColumn ValueInSystemUnitsColumn { get { return this.columnValueInSystemUnits; } }
             public DataColumn ValueInDisplayUnitsColumn { get { return this.columnValueInDisplayUnits; } }
-            public DataColumn ProjectFamilyParameterDefinitionRowParentColumn { get { return this.columnProjectFamilyParameterDefinitionRowParent; } }
             public int Count { get { return this.Rows.Count; } }
             public ProjectFamilyParameterValueRow this[int index] { get { return ((ProjectFamilyParameterValueRow)(this.Rows[index])); } }
             public void AddProjectFamilyParameterValueRow(ProjectFamilyParameterValueRow row) { this.Rows.Add(row); }
-            public ProjectFamilyParameterValueRow AddProjectFamilyParameterValueRow(int DisplayUnitsSymbolID, int ProjectFamilyParameterDefinitionElementID, global::System.Guid ProjectFileSnapshotID, int ProjectFamilyElementID, bool DisplayUnitsSymbolIsPrefixed, string ValueAsString, int ValueAsElementID, double ValueInSystemUnits, double ValueInDisplayUnits, string ProjectFamilyParameterDefinitionRowParent) {
+            public ProjectFamilyParameterValueRow AddProjectFamilyParameterValueRow(int DisplayUnitsSymbolID, int ProjectFamilyParameterDefinitionElementID, global::System.Guid ProjectFileSnapshotID, int ProjectFamilyElementID, bool DisplayUnitsSymbolIsPrefixed, string ValueAsString, int ValueAsElementID, double ValueInSystemUnits, double ValueInDisplayUnits) {
                 ProjectFamilyParameterValueRow rowProjectFamilyParameterValueRow = ((ProjectFamilyParameterValueRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] { DisplayUnitsSymbolID, ProjectFamilyParameterDefinitionElementID, ProjectFileSnapshotID, ProjectFamilyElementID, DisplayUnitsSymbolIsPrefixed, ValueAsString, ValueAsElementID, ValueInSystemUnits, ValueInDisplayUnits, ProjectFamilyParameterDefinitionRowParent };
+                object[] columnValuesArray = new object[] { DisplayUnitsSymbolID, ProjectFamilyParameterDefinitionElementID, ProjectFileSnapshotID, ProjectFamilyElementID, DisplayUnitsSymbolIsPrefixed, ValueAsString, ValueAsElementID, ValueInSystemUnits, ValueInDisplayUnits };
                 rowProjectFamilyParameterValueRow.ItemArray = columnValuesArray;
                 this.Rows.Add(rowProjectFamilyParameterValueRow);
                 return rowProjectFamilyParameterValueRow;
@@ -1652,7 +1642,6 @@ namespace TELBEZO.Revit.DashboardData {
                 this.columnValueAsElementID = this.Columns["ValueAsElementID"];
                 this.columnValueInSystemUnits = this.Columns["ValueInSystemUnits"];
                 this.columnValueInDisplayUnits = this.Columns["ValueInDisplayUnits"];
-                this.columnProjectFamilyParameterDefinitionRowParent = this.Columns["ProjectFamilyParameterDefinitionRowParent"];
             }
             private void InitClass() {
                 this.columnDisplayUnitsSymbolID = new DataColumn("DisplayUnitsSymbolID", typeof(int), null, MappingType.Element);
@@ -1673,8 +1662,6 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnValueInSystemUnits);
                 this.columnValueInDisplayUnits = new DataColumn("ValueInDisplayUnits", typeof(double), null, MappingType.Element);
                 this.Columns.Add(this.columnValueInDisplayUnits);
-                this.columnProjectFamilyParameterDefinitionRowParent = new DataColumn("ProjectFamilyParameterDefinitionRowParent", typeof(string), null, MappingType.Element);
-                this.Columns.Add(this.columnProjectFamilyParameterDefinitionRowParent);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnProjectFamilyParameterDefinitionElementID, this.columnProjectFileSnapshotID, this.columnProjectFamilyElementID }, true));
                 this.columnProjectFamilyParameterDefinitionElementID.AllowDBNull = false;
                 this.columnProjectFileSnapshotID.AllowDBNull = false;
@@ -1715,9 +1702,10 @@ namespace TELBEZO.Revit.DashboardData {
             public double ValueInDisplayUnits { get { return ColumnValue<double>(this, this.tableProjectFamilyParameterValue.ValueInDisplayUnitsColumn); } set { this[this.tableProjectFamilyParameterValue.ValueInDisplayUnitsColumn] = value; } }
             public bool IsValueInDisplayUnitsNull() { return this.IsNull(this.tableProjectFamilyParameterValue.ValueInDisplayUnitsColumn); }
             public void SetValueInDisplayUnitsNull() { this[this.tableProjectFamilyParameterValue.ValueInDisplayUnitsColumn] = global::System.Convert.DBNull; }
-            public string ProjectFamilyParameterDefinitionRowParent { get { return ColumnValue<string>(this, this.tableProjectFamilyParameterValue.ProjectFamilyParameterDefinitionRowParentColumn); } set { this[this.tableProjectFamilyParameterValue.ProjectFamilyParameterDefinitionRowParentColumn] = value; } }
-            public bool IsProjectFamilyParameterDefinitionRowParentNull() { return this.IsNull(this.tableProjectFamilyParameterValue.ProjectFamilyParameterDefinitionRowParentColumn); }
-            public void SetProjectFamilyParameterDefinitionRowParentNull() { this[this.tableProjectFamilyParameterValue.ProjectFamilyParameterDefinitionRowParentColumn] = global::System.Convert.DBNull; }
+            public ProjectFamilyParameterDefinitionRow ProjectFamilyParameterDefinitionRowParent {
+                get { return ((ProjectFamilyParameterDefinitionRow)(this.GetParentRow(this.Table.ParentRelations["FK_ProjectFamilyParameterValue_ProjectFamilyParameterDefinition"]))); }
+                set { this.SetParentRow(value, this.Table.ParentRelations["FK_ProjectFamilyParameterValue_ProjectFamilyParameterDefinition"]); }
+            }
             public UnitSymbolRow UnitSymbolRow {
                 get { return ((UnitSymbolRow)(this.GetParentRow(this.Table.ParentRelations["FK_ProjectFamilyParameterValue_Units"]))); }
                 set { this.SetParentRow(value, this.Table.ParentRelations["FK_ProjectFamilyParameterValue_Units"]); }
@@ -1744,7 +1732,6 @@ namespace TELBEZO.Revit.DashboardData {
             private DataColumn columnProjectFamilyElementID;
             private DataColumn columnIsSystemFamilyType;
             private DataColumn columnIsVirtualFamilyType;
-            private DataColumn columnProjectFamilyRowParent;
             private DataColumn columnName;
             private DataColumn columnUniqueID;
             public ProjectFamilyTypeDataTable() {
@@ -1769,15 +1756,14 @@ namespace TELBEZO.Revit.DashboardData {
             public DataColumn ProjectFamilyElementIDColumn { get { return this.columnProjectFamilyElementID; } }
             public DataColumn IsSystemFamilyTypeColumn { get { return this.columnIsSystemFamilyType; } }
             public DataColumn IsVirtualFamilyTypeColumn { get { return this.columnIsVirtualFamilyType; } }
-            public DataColumn ProjectFamilyRowParentColumn { get { return this.columnProjectFamilyRowParent; } }
             public DataColumn NameColumn { get { return this.columnName; } }
             public DataColumn UniqueIDColumn { get { return this.columnUniqueID; } }
             public int Count { get { return this.Rows.Count; } }
             public ProjectFamilyTypeRow this[int index] { get { return ((ProjectFamilyTypeRow)(this.Rows[index])); } }
             public void AddProjectFamilyTypeRow(ProjectFamilyTypeRow row) { this.Rows.Add(row); }
-            public ProjectFamilyTypeRow AddProjectFamilyTypeRow(int ElementID, global::System.Guid ProjectFileSnapshotID, int ProjectFamilyElementID, bool IsSystemFamilyType, bool IsVirtualFamilyType, string ProjectFamilyRowParent) {
+            public ProjectFamilyTypeRow AddProjectFamilyTypeRow(int ElementID, global::System.Guid ProjectFileSnapshotID, int ProjectFamilyElementID, bool IsSystemFamilyType, bool IsVirtualFamilyType) {
                 ProjectFamilyTypeRow rowProjectFamilyTypeRow = ((ProjectFamilyTypeRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] { ElementID, ProjectFileSnapshotID, ProjectFamilyElementID, IsSystemFamilyType, IsVirtualFamilyType, ProjectFamilyRowParent };
+                object[] columnValuesArray = new object[] { ElementID, ProjectFileSnapshotID, ProjectFamilyElementID, IsSystemFamilyType, IsVirtualFamilyType };
                 rowProjectFamilyTypeRow.ItemArray = columnValuesArray;
                 this.Rows.Add(rowProjectFamilyTypeRow);
                 return rowProjectFamilyTypeRow;
@@ -1797,7 +1783,6 @@ namespace TELBEZO.Revit.DashboardData {
                 this.columnProjectFamilyElementID = this.Columns["ProjectFamilyElementID"];
                 this.columnIsSystemFamilyType = this.Columns["IsSystemFamilyType"];
                 this.columnIsVirtualFamilyType = this.Columns["IsVirtualFamilyType"];
-                this.columnProjectFamilyRowParent = this.Columns["ProjectFamilyRowParent"];
                 this.columnName = this.Columns["Name"];
                 this.columnUniqueID = this.Columns["UniqueID"];
             }
@@ -1812,8 +1797,6 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnIsSystemFamilyType);
                 this.columnIsVirtualFamilyType = new DataColumn("IsVirtualFamilyType", typeof(bool), null, MappingType.Element);
                 this.Columns.Add(this.columnIsVirtualFamilyType);
-                this.columnProjectFamilyRowParent = new DataColumn("ProjectFamilyRowParent", typeof(string), null, MappingType.Element);
-                this.Columns.Add(this.columnProjectFamilyRowParent);
                 this.columnName = new DataColumn("Name", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnName);
                 this.columnUniqueID = new DataColumn("UniqueID", typeof(string), null, MappingType.Element);
@@ -1845,9 +1828,10 @@ namespace TELBEZO.Revit.DashboardData {
             public bool IsVirtualFamilyType { get { return ColumnValue<bool>(this, this.tableProjectFamilyType.IsVirtualFamilyTypeColumn); } set { this[this.tableProjectFamilyType.IsVirtualFamilyTypeColumn] = value; } }
             public bool IsIsVirtualFamilyTypeNull() { return this.IsNull(this.tableProjectFamilyType.IsVirtualFamilyTypeColumn); }
             public void SetIsVirtualFamilyTypeNull() { this[this.tableProjectFamilyType.IsVirtualFamilyTypeColumn] = global::System.Convert.DBNull; }
-            public string ProjectFamilyRowParent { get { return ColumnValue<string>(this, this.tableProjectFamilyType.ProjectFamilyRowParentColumn); } set { this[this.tableProjectFamilyType.ProjectFamilyRowParentColumn] = value; } }
-            public bool IsProjectFamilyRowParentNull() { return this.IsNull(this.tableProjectFamilyType.ProjectFamilyRowParentColumn); }
-            public void SetProjectFamilyRowParentNull() { this[this.tableProjectFamilyType.ProjectFamilyRowParentColumn] = global::System.Convert.DBNull; }
+            public ProjectFamilyRow ProjectFamilyRowParent {
+                get { return ((ProjectFamilyRow)(this.GetParentRow(this.Table.ParentRelations["FK_ProjectFamilyType_ElementSnapshot"]))); }
+                set { this.SetParentRow(value, this.Table.ParentRelations["FK_ProjectFamilyType_ElementSnapshot"]); }
+            }
             public ProjectFamilyRow ProjectFamilyRow {
                 get { return ((ProjectFamilyRow)(this.GetParentRow(this.Table.ParentRelations["FK_ProjectFamilyType_ElementSnapshot"]))); }
                 set { this.SetParentRow(value, this.Table.ParentRelations["FK_ProjectFamilyType_ElementSnapshot"]); }
@@ -1887,7 +1871,6 @@ namespace TELBEZO.Revit.DashboardData {
             private DataColumn columnValueInSystemUnits;
             private DataColumn columnValueInDisplayUnits;
             private DataColumn columnValueAsString;
-            private DataColumn columnProjectFamilyParameterDefinitionRowParent;
             public ProjectFamilyTypeParameterValueDataTable() {
                 this.TableName = global::EncodedStrings.StringStore.Get(914);
                 this.BeginInit();
@@ -1915,13 +1898,12 @@ namespace TELBEZO.Revit.DashboardData {
             public DataColumn ValueInSystemUnitsColumn { get { return this.columnValueInSystemUnits; } }
             public DataColumn ValueInDisplayUnitsColumn { get { return this.columnValueInDisplayUnits; } }
             public DataColumn ValueAsStringColumn { get { return this.columnValueAsString; } }
-            public DataColumn ProjectFamilyParameterDefinitionRowParentColumn { get { return this.columnProjectFamilyParameterDefinitionRowParent; } }
             public int Count { get { return this.Rows.Count; } }
             public ProjectFamilyTypeParameterValueRow this[int index] { get { return ((ProjectFamilyTypeParameterValueRow)(this.Rows[index])); } }
             public void AddProjectFamilyTypeParameterValueRow(ProjectFamilyTypeParameterValueRow row) { this.Rows.Add(row); }
-            public ProjectFamilyTypeParameterValueRow AddProjectFamilyTypeParameterValueRow(int DisplayUnitsSymbolID, int ProjectFamilyParameterDefinitionElementID, global::System.Guid ProjectFileSnapshotID, int ProjectFamilyElementID, int ProjectFamilyTypeElementID, bool DisplayUnitsSymbolIsPrefixed, int ValueAsElementID, double ValueInSystemUnits, double ValueInDisplayUnits, string ValueAsString, string ProjectFamilyParameterDefinitionRowParent) {
+            public ProjectFamilyTypeParameterValueRow AddProjectFamilyTypeParameterValueRow(int DisplayUnitsSymbolID, int ProjectFamilyParameterDefinitionElementID, global::System.Guid ProjectFileSnapshotID, int ProjectFamilyElementID, int ProjectFamilyTypeElementID, bool DisplayUnitsSymbolIsPrefixed, int ValueAsElementID, double ValueInSystemUnits, double ValueInDisplayUnits, string ValueAsString) {
                 ProjectFamilyTypeParameterValueRow rowProjectFamilyTypeParameterValueRow = ((ProjectFamilyTypeParameterValueRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] { DisplayUnitsSymbolID, ProjectFamilyParameterDefinitionElementID, ProjectFileSnapshotID, ProjectFamilyElementID, ProjectFamilyTypeElementID, DisplayUnitsSymbolIsPrefixed, ValueAsElementID, ValueInSystemUnits, ValueInDisplayUnits, ValueAsString, ProjectFamilyParameterDefinitionRowParent };
+                object[] columnValuesArray = new object[] { DisplayUnitsSymbolID, ProjectFamilyParameterDefinitionElementID, ProjectFileSnapshotID, ProjectFamilyElementID, ProjectFamilyTypeElementID, DisplayUnitsSymbolIsPrefixed, ValueAsElementID, ValueInSystemUnits, ValueInDisplayUnits, ValueAsString };
                 rowProjectFamilyTypeParameterValueRow.ItemArray = columnValuesArray;
                 this.Rows.Add(rowProjectFamilyTypeParameterValueRow);
                 return rowProjectFamilyTypeParameterValueRow;
@@ -1946,7 +1928,6 @@ namespace TELBEZO.Revit.DashboardData {
                 this.columnValueInSystemUnits = this.Columns["ValueInSystemUnits"];
                 this.columnValueInDisplayUnits = this.Columns["ValueInDisplayUnits"];
                 this.columnValueAsString = this.Columns["ValueAsString"];
-                this.columnProjectFamilyParameterDefinitionRowParent = this.Columns["ProjectFamilyParameterDefinitionRowParent"];
             }
             private void InitClass() {
                 this.columnDisplayUnitsSymbolID = new DataColumn("DisplayUnitsSymbolID", typeof(int), null, MappingType.Element);
@@ -1969,8 +1950,6 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnValueInDisplayUnits);
                 this.columnValueAsString = new DataColumn("ValueAsString", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnValueAsString);
-                this.columnProjectFamilyParameterDefinitionRowParent = new DataColumn("ProjectFamilyParameterDefinitionRowParent", typeof(string), null, MappingType.Element);
-                this.Columns.Add(this.columnProjectFamilyParameterDefinitionRowParent);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnProjectFamilyParameterDefinitionElementID, this.columnProjectFileSnapshotID, this.columnProjectFamilyTypeElementID }, true));
                 this.columnProjectFamilyParameterDefinitionElementID.AllowDBNull = false;
                 this.columnProjectFileSnapshotID.AllowDBNull = false;
@@ -2014,9 +1993,10 @@ namespace TELBEZO.Revit.DashboardData {
             public string ValueAsString { get { return ColumnValue<string>(this, this.tableProjectFamilyTypeParameterValue.ValueAsStringColumn); } set { this[this.tableProjectFamilyTypeParameterValue.ValueAsStringColumn] = value; } }
             public bool IsValueAsStringNull() { return this.IsNull(this.tableProjectFamilyTypeParameterValue.ValueAsStringColumn); }
             public void SetValueAsStringNull() { this[this.tableProjectFamilyTypeParameterValue.ValueAsStringColumn] = global::System.Convert.DBNull; }
-            public string ProjectFamilyParameterDefinitionRowParent { get { return ColumnValue<string>(this, this.tableProjectFamilyTypeParameterValue.ProjectFamilyParameterDefinitionRowParentColumn); } set { this[this.tableProjectFamilyTypeParameterValue.ProjectFamilyParameterDefinitionRowParentColumn] = value; } }
-            public bool IsProjectFamilyParameterDefinitionRowParentNull() { return this.IsNull(this.tableProjectFamilyTypeParameterValue.ProjectFamilyParameterDefinitionRowParentColumn); }
-            public void SetProjectFamilyParameterDefinitionRowParentNull() { this[this.tableProjectFamilyTypeParameterValue.ProjectFamilyParameterDefinitionRowParentColumn] = global::System.Convert.DBNull; }
+            public ProjectFamilyParameterDefinitionRow ProjectFamilyParameterDefinitionRowParent {
+                get { return ((ProjectFamilyParameterDefinitionRow)(this.GetParentRow(this.Table.ParentRelations["FK_ProjectFamilyTypeParameterValue_ProjectFamilyParameterDefinition"]))); }
+                set { this.SetParentRow(value, this.Table.ParentRelations["FK_ProjectFamilyTypeParameterValue_ProjectFamilyParameterDefinition"]); }
+            }
             public UnitSymbolRow UnitSymbolRow {
                 get { return ((UnitSymbolRow)(this.GetParentRow(this.Table.ParentRelations["FK_ProjectFamilyTypeParameterValue_Units"]))); }
                 set { this.SetParentRow(value, this.Table.ParentRelations["FK_ProjectFamilyTypeParameterValue_Units"]); }
@@ -7211,13 +7191,11 @@ namespace TELBEZO.Revit.DashboardData {
             private DataColumn columnAttachmentTypeID;
             private DataColumn columnProjectWorksetID;
             private DataColumn columnSingleHostViewElementID;
-            private DataColumn columnProjectExternalFileReferenceRowParent;
             private DataColumn columnIsLinked;
             private DataColumn columnIsViewSpecific;
             private DataColumn columnHostViewName;
             private DataColumn columnReferencingSheetName;
             private DataColumn columnReferencingSheetNumber;
-            private DataColumn columnProjectWorksetRowParent;
             private DataColumn columnPinned;
             private DataColumn columnElementID;
             public ProjectImportAndLinkDataTable() {
@@ -7242,21 +7220,19 @@ namespace TELBEZO.Revit.DashboardData {
             public DataColumn AttachmentTypeIDColumn { get { return this.columnAttachmentTypeID; } }
             public DataColumn ProjectWorksetIDColumn { get { return this.columnProjectWorksetID; } }
             public DataColumn SingleHostViewElementIDColumn { get { return this.columnSingleHostViewElementID; } }
-            public DataColumn ProjectExternalFileReferenceRowParentColumn { get { return this.columnProjectExternalFileReferenceRowParent; } }
             public DataColumn IsLinkedColumn { get { return this.columnIsLinked; } }
             public DataColumn IsViewSpecificColumn { get { return this.columnIsViewSpecific; } }
             public DataColumn HostViewNameColumn { get { return this.columnHostViewName; } }
             public DataColumn ReferencingSheetNameColumn { get { return this.columnReferencingSheetName; } }
             public DataColumn ReferencingSheetNumberColumn { get { return this.columnReferencingSheetNumber; } }
-            public DataColumn ProjectWorksetRowParentColumn { get { return this.columnProjectWorksetRowParent; } }
             public DataColumn PinnedColumn { get { return this.columnPinned; } }
             public DataColumn ElementIDColumn { get { return this.columnElementID; } }
             public int Count { get { return this.Rows.Count; } }
             public ProjectImportAndLinkRow this[int index] { get { return ((ProjectImportAndLinkRow)(this.Rows[index])); } }
             public void AddProjectImportAndLinkRow(ProjectImportAndLinkRow row) { this.Rows.Add(row); }
-            public ProjectImportAndLinkRow AddProjectImportAndLinkRow(int ProjectExternalFileReferenceElementID, global::System.Guid ProjectFileSnapshotID, int AttachmentTypeID, int ProjectWorksetID, int SingleHostViewElementID, string ProjectExternalFileReferenceRowParent, bool IsLinked, bool IsViewSpecific, string HostViewName, string ReferencingSheetName, string ReferencingSheetNumber, string ProjectWorksetRowParent, bool Pinned, int ElementID) {
+            public ProjectImportAndLinkRow AddProjectImportAndLinkRow(int ProjectExternalFileReferenceElementID, global::System.Guid ProjectFileSnapshotID, int AttachmentTypeID, int ProjectWorksetID, int SingleHostViewElementID, bool IsLinked, bool IsViewSpecific, string HostViewName, string ReferencingSheetName, string ReferencingSheetNumber, bool Pinned, int ElementID) {
                 ProjectImportAndLinkRow rowProjectImportAndLinkRow = ((ProjectImportAndLinkRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] { ProjectExternalFileReferenceElementID, ProjectFileSnapshotID, AttachmentTypeID, ProjectWorksetID, SingleHostViewElementID, ProjectExternalFileReferenceRowParent, IsLinked, IsViewSpecific, HostViewName, ReferencingSheetName, ReferencingSheetNumber, ProjectWorksetRowParent, Pinned, ElementID };
+                object[] columnValuesArray = new object[] { ProjectExternalFileReferenceElementID, ProjectFileSnapshotID, AttachmentTypeID, ProjectWorksetID, SingleHostViewElementID, IsLinked, IsViewSpecific, HostViewName, ReferencingSheetName, ReferencingSheetNumber, Pinned, ElementID };
                 rowProjectImportAndLinkRow.ItemArray = columnValuesArray;
                 this.Rows.Add(rowProjectImportAndLinkRow);
                 return rowProjectImportAndLinkRow;
@@ -7276,13 +7252,11 @@ namespace TELBEZO.Revit.DashboardData {
                 this.columnAttachmentTypeID = this.Columns["AttachmentTypeID"];
                 this.columnProjectWorksetID = this.Columns["ProjectWorksetID"];
                 this.columnSingleHostViewElementID = this.Columns["SingleHostViewElementID"];
-                this.columnProjectExternalFileReferenceRowParent = this.Columns["ProjectExternalFileReferenceRowParent"];
                 this.columnIsLinked = this.Columns["IsLinked"];
                 this.columnIsViewSpecific = this.Columns["IsViewSpecific"];
                 this.columnHostViewName = this.Columns["HostViewName"];
                 this.columnReferencingSheetName = this.Columns["ReferencingSheetName"];
                 this.columnReferencingSheetNumber = this.Columns["ReferencingSheetNumber"];
-                this.columnProjectWorksetRowParent = this.Columns["ProjectWorksetRowParent"];
                 this.columnPinned = this.Columns["Pinned"];
                 this.columnElementID = this.Columns["ElementID"];
             }
@@ -7297,8 +7271,6 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnProjectWorksetID);
                 this.columnSingleHostViewElementID = new DataColumn("SingleHostViewElementID", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnSingleHostViewElementID);
-                this.columnProjectExternalFileReferenceRowParent = new DataColumn("ProjectExternalFileReferenceRowParent", typeof(string), null, MappingType.Element);
-                this.Columns.Add(this.columnProjectExternalFileReferenceRowParent);
                 this.columnIsLinked = new DataColumn("IsLinked", typeof(bool), null, MappingType.Element);
                 this.Columns.Add(this.columnIsLinked);
                 this.columnIsViewSpecific = new DataColumn("IsViewSpecific", typeof(bool), null, MappingType.Element);
@@ -7309,8 +7281,6 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnReferencingSheetName);
                 this.columnReferencingSheetNumber = new DataColumn("ReferencingSheetNumber", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnReferencingSheetNumber);
-                this.columnProjectWorksetRowParent = new DataColumn("ProjectWorksetRowParent", typeof(string), null, MappingType.Element);
-                this.Columns.Add(this.columnProjectWorksetRowParent);
                 this.columnPinned = new DataColumn("Pinned", typeof(bool), null, MappingType.Element);
                 this.Columns.Add(this.columnPinned);
                 this.columnElementID = new DataColumn("ElementID", typeof(int), null, MappingType.Element);
@@ -7342,9 +7312,10 @@ namespace TELBEZO.Revit.DashboardData {
             public int SingleHostViewElementID { get { return ColumnValue<int>(this, this.tableProjectImportAndLink.SingleHostViewElementIDColumn); } set { this[this.tableProjectImportAndLink.SingleHostViewElementIDColumn] = value; } }
             public bool IsSingleHostViewElementIDNull() { return this.IsNull(this.tableProjectImportAndLink.SingleHostViewElementIDColumn); }
             public void SetSingleHostViewElementIDNull() { this[this.tableProjectImportAndLink.SingleHostViewElementIDColumn] = global::System.Convert.DBNull; }
-            public string ProjectExternalFileReferenceRowParent { get { return ColumnValue<string>(this, this.tableProjectImportAndLink.ProjectExternalFileReferenceRowParentColumn); } set { this[this.tableProjectImportAndLink.ProjectExternalFileReferenceRowParentColumn] = value; } }
-            public bool IsProjectExternalFileReferenceRowParentNull() { return this.IsNull(this.tableProjectImportAndLink.ProjectExternalFileReferenceRowParentColumn); }
-            public void SetProjectExternalFileReferenceRowParentNull() { this[this.tableProjectImportAndLink.ProjectExternalFileReferenceRowParentColumn] = global::System.Convert.DBNull; }
+            public ProjectExternalFileReferenceRow ProjectExternalFileReferenceRowParent {
+                get { return ((ProjectExternalFileReferenceRow)(this.GetParentRow(this.Table.ParentRelations["FK_ProjectImportAndLink_ElementSnapshot"]))); }
+                set { this.SetParentRow(value, this.Table.ParentRelations["FK_ProjectImportAndLink_ElementSnapshot"]); }
+            }
             public bool IsLinked { get { return ColumnValue<bool>(this, this.tableProjectImportAndLink.IsLinkedColumn); } set { this[this.tableProjectImportAndLink.IsLinkedColumn] = value; } }
             public bool IsIsLinkedNull() { return this.IsNull(this.tableProjectImportAndLink.IsLinkedColumn); }
             public void SetIsLinkedNull() { this[this.tableProjectImportAndLink.IsLinkedColumn] = global::System.Convert.DBNull; }
@@ -7360,9 +7331,10 @@ namespace TELBEZO.Revit.DashboardData {
             public string ReferencingSheetNumber { get { return ColumnValue<string>(this, this.tableProjectImportAndLink.ReferencingSheetNumberColumn); } set { this[this.tableProjectImportAndLink.ReferencingSheetNumberColumn] = value; } }
             public bool IsReferencingSheetNumberNull() { return this.IsNull(this.tableProjectImportAndLink.ReferencingSheetNumberColumn); }
             public void SetReferencingSheetNumberNull() { this[this.tableProjectImportAndLink.ReferencingSheetNumberColumn] = global::System.Convert.DBNull; }
-            public string ProjectWorksetRowParent { get { return ColumnValue<string>(this, this.tableProjectImportAndLink.ProjectWorksetRowParentColumn); } set { this[this.tableProjectImportAndLink.ProjectWorksetRowParentColumn] = value; } }
-            public bool IsProjectWorksetRowParentNull() { return this.IsNull(this.tableProjectImportAndLink.ProjectWorksetRowParentColumn); }
-            public void SetProjectWorksetRowParentNull() { this[this.tableProjectImportAndLink.ProjectWorksetRowParentColumn] = global::System.Convert.DBNull; }
+            public ProjectWorksetRow ProjectWorksetRowParent {
+                get { return ((ProjectWorksetRow)(this.GetParentRow(this.Table.ParentRelations["FK_ProjectImportAndLink_ProjectWorkset"]))); }
+                set { this.SetParentRow(value, this.Table.ParentRelations["FK_ProjectImportAndLink_ProjectWorkset"]); }
+            }
             public bool Pinned { get { return ColumnValue<bool>(this, this.tableProjectImportAndLink.PinnedColumn); } set { this[this.tableProjectImportAndLink.PinnedColumn] = value; } }
             public bool IsPinnedNull() { return this.IsNull(this.tableProjectImportAndLink.PinnedColumn); }
             public void SetPinnedNull() { this[this.tableProjectImportAndLink.PinnedColumn] = global::System.Convert.DBNull; }
