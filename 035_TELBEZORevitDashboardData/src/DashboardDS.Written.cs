@@ -2052,7 +2052,7 @@ namespace TELBEZO.Revit.DashboardData {
             public int Count { get { return this.Rows.Count; } }
             public ProjectFileRow this[int index] { get { return ((ProjectFileRow)(this.Rows[index])); } }
             public void AddProjectFileRow(ProjectFileRow row) { this.Rows.Add(row); }
-            public ProjectFileRow AddProjectFileRow(global::System.Guid ProjectID, global::System.Guid ID, string RevitServerName, string LastPreviewImagePNGBytes, string LastFilePathRoot, string LastSavedWithRevitVersion, string RootlessPathToFile) {
+            public ProjectFileRow AddProjectFileRow(global::System.Guid ProjectID, global::System.Guid ID, string RevitServerName, byte[] LastPreviewImagePNGBytes, string LastFilePathRoot, decimal LastSavedWithRevitVersion, string RootlessPathToFile) {
                 ProjectFileRow rowProjectFileRow = ((ProjectFileRow)(this.NewRow()));
                 object[] columnValuesArray = new object[] { ProjectID, ID, RevitServerName, LastPreviewImagePNGBytes, LastFilePathRoot, LastSavedWithRevitVersion, RootlessPathToFile };
                 rowProjectFileRow.ItemArray = columnValuesArray;
@@ -2084,11 +2084,11 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnID);
                 this.columnRevitServerName = new DataColumn("RevitServerName", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnRevitServerName);
-                this.columnLastPreviewImagePNGBytes = new DataColumn("LastPreviewImagePNGBytes", typeof(string), null, MappingType.Element);
+                this.columnLastPreviewImagePNGBytes = new DataColumn("LastPreviewImagePNGBytes", typeof(byte[]), null, MappingType.Element);
                 this.Columns.Add(this.columnLastPreviewImagePNGBytes);
                 this.columnLastFilePathRoot = new DataColumn("LastFilePathRoot", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnLastFilePathRoot);
-                this.columnLastSavedWithRevitVersion = new DataColumn("LastSavedWithRevitVersion", typeof(string), null, MappingType.Element);
+                this.columnLastSavedWithRevitVersion = new DataColumn("LastSavedWithRevitVersion", typeof(decimal), null, MappingType.Element);
                 this.Columns.Add(this.columnLastSavedWithRevitVersion);
                 this.columnRootlessPathToFile = new DataColumn("RootlessPathToFile", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnRootlessPathToFile);
@@ -2112,13 +2112,13 @@ namespace TELBEZO.Revit.DashboardData {
             public string RevitServerName { get { return ColumnValue<string>(this, this.tableProjectFile.RevitServerNameColumn); } set { this[this.tableProjectFile.RevitServerNameColumn] = value; } }
             public bool IsRevitServerNameNull() { return this.IsNull(this.tableProjectFile.RevitServerNameColumn); }
             public void SetRevitServerNameNull() { this[this.tableProjectFile.RevitServerNameColumn] = global::System.Convert.DBNull; }
-            public string LastPreviewImagePNGBytes { get { return ColumnValue<string>(this, this.tableProjectFile.LastPreviewImagePNGBytesColumn); } set { this[this.tableProjectFile.LastPreviewImagePNGBytesColumn] = value; } }
+            public byte[] LastPreviewImagePNGBytes { get { return ColumnValue<byte[]>(this, this.tableProjectFile.LastPreviewImagePNGBytesColumn); } set { this[this.tableProjectFile.LastPreviewImagePNGBytesColumn] = value; } }
             public bool IsLastPreviewImagePNGBytesNull() { return this.IsNull(this.tableProjectFile.LastPreviewImagePNGBytesColumn); }
             public void SetLastPreviewImagePNGBytesNull() { this[this.tableProjectFile.LastPreviewImagePNGBytesColumn] = global::System.Convert.DBNull; }
             public string LastFilePathRoot { get { return ColumnValue<string>(this, this.tableProjectFile.LastFilePathRootColumn); } set { this[this.tableProjectFile.LastFilePathRootColumn] = value; } }
             public bool IsLastFilePathRootNull() { return this.IsNull(this.tableProjectFile.LastFilePathRootColumn); }
             public void SetLastFilePathRootNull() { this[this.tableProjectFile.LastFilePathRootColumn] = global::System.Convert.DBNull; }
-            public string LastSavedWithRevitVersion { get { return ColumnValue<string>(this, this.tableProjectFile.LastSavedWithRevitVersionColumn); } set { this[this.tableProjectFile.LastSavedWithRevitVersionColumn] = value; } }
+            public decimal LastSavedWithRevitVersion { get { return ColumnValue<decimal>(this, this.tableProjectFile.LastSavedWithRevitVersionColumn); } set { this[this.tableProjectFile.LastSavedWithRevitVersionColumn] = value; } }
             public bool IsLastSavedWithRevitVersionNull() { return this.IsNull(this.tableProjectFile.LastSavedWithRevitVersionColumn); }
             public void SetLastSavedWithRevitVersionNull() { this[this.tableProjectFile.LastSavedWithRevitVersionColumn] = global::System.Convert.DBNull; }
             public string RootlessPathToFile { get { return ColumnValue<string>(this, this.tableProjectFile.RootlessPathToFileColumn); } set { this[this.tableProjectFile.RootlessPathToFileColumn] = value; } }
@@ -3770,7 +3770,7 @@ namespace TELBEZO.Revit.DashboardData {
             public int Count { get { return this.Rows.Count; } }
             public ProjectScheduleDefinitionRow this[int index] { get { return ((ProjectScheduleDefinitionRow)(this.Rows[index])); } }
             public void AddProjectScheduleDefinitionRow(ProjectScheduleDefinitionRow row) { this.Rows.Add(row); }
-            public ProjectScheduleDefinitionRow AddProjectScheduleDefinitionRow(global::System.Guid ProjectFileSnapshotID, int ElementID, int CategoryElementID, bool HasEmbeddedSchedule, string IncludeLinkedFiles, bool IsEmbedded, bool IsInternalKeynoteSchedule, bool IsItemized, bool IsKeySchedule, bool IsMaterialTakeOff, bool IsTitleblockRevisionSchedule, string KeyScheduleParameterName) {
+            public ProjectScheduleDefinitionRow AddProjectScheduleDefinitionRow(global::System.Guid ProjectFileSnapshotID, int ElementID, int CategoryElementID, bool HasEmbeddedSchedule, bool IncludeLinkedFiles, bool IsEmbedded, bool IsInternalKeynoteSchedule, bool IsItemized, bool IsKeySchedule, bool IsMaterialTakeOff, bool IsTitleblockRevisionSchedule, string KeyScheduleParameterName) {
                 ProjectScheduleDefinitionRow rowProjectScheduleDefinitionRow = ((ProjectScheduleDefinitionRow)(this.NewRow()));
                 object[] columnValuesArray = new object[] { ProjectFileSnapshotID, ElementID, CategoryElementID, HasEmbeddedSchedule, IncludeLinkedFiles, IsEmbedded, IsInternalKeynoteSchedule, IsItemized, IsKeySchedule, IsMaterialTakeOff, IsTitleblockRevisionSchedule, KeyScheduleParameterName };
                 rowProjectScheduleDefinitionRow.ItemArray = columnValuesArray;
@@ -3809,7 +3809,7 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnCategoryElementID);
                 this.columnHasEmbeddedSchedule = new DataColumn("HasEmbeddedSchedule", typeof(bool), null, MappingType.Element);
                 this.Columns.Add(this.columnHasEmbeddedSchedule);
-                this.columnIncludeLinkedFiles = new DataColumn("IncludeLinkedFiles", typeof(string), null, MappingType.Element);
+                this.columnIncludeLinkedFiles = new DataColumn("IncludeLinkedFiles", typeof(bool), null, MappingType.Element);
                 this.Columns.Add(this.columnIncludeLinkedFiles);
                 this.columnIsEmbedded = new DataColumn("IsEmbedded", typeof(bool), null, MappingType.Element);
                 this.Columns.Add(this.columnIsEmbedded);
@@ -3849,7 +3849,7 @@ namespace TELBEZO.Revit.DashboardData {
             public bool HasEmbeddedSchedule { get { return ColumnValue<bool>(this, this.tableProjectScheduleDefinition.HasEmbeddedScheduleColumn); } set { this[this.tableProjectScheduleDefinition.HasEmbeddedScheduleColumn] = value; } }
             public bool IsHasEmbeddedScheduleNull() { return this.IsNull(this.tableProjectScheduleDefinition.HasEmbeddedScheduleColumn); }
             public void SetHasEmbeddedScheduleNull() { this[this.tableProjectScheduleDefinition.HasEmbeddedScheduleColumn] = global::System.Convert.DBNull; }
-            public string IncludeLinkedFiles { get { return ColumnValue<string>(this, this.tableProjectScheduleDefinition.IncludeLinkedFilesColumn); } set { this[this.tableProjectScheduleDefinition.IncludeLinkedFilesColumn] = value; } }
+            public bool IncludeLinkedFiles { get { return ColumnValue<bool>(this, this.tableProjectScheduleDefinition.IncludeLinkedFilesColumn); } set { this[this.tableProjectScheduleDefinition.IncludeLinkedFilesColumn] = value; } }
             public bool IsIncludeLinkedFilesNull() { return this.IsNull(this.tableProjectScheduleDefinition.IncludeLinkedFilesColumn); }
             public void SetIncludeLinkedFilesNull() { this[this.tableProjectScheduleDefinition.IncludeLinkedFilesColumn] = global::System.Convert.DBNull; }
             public bool IsEmbedded { get { return ColumnValue<bool>(this, this.tableProjectScheduleDefinition.IsEmbeddedColumn); } set { this[this.tableProjectScheduleDefinition.IsEmbeddedColumn] = value; } }
@@ -5554,7 +5554,7 @@ namespace TELBEZO.Revit.DashboardData {
             public int Count { get { return this.Rows.Count; } }
             public ProjectLineStyleRow this[int index] { get { return ((ProjectLineStyleRow)(this.Rows[index])); } }
             public void AddProjectLineStyleRow(ProjectLineStyleRow row) { this.Rows.Add(row); }
-            public ProjectLineStyleRow AddProjectLineStyleRow(int ProjectSubCategoryElementID, global::System.Guid ProjectFileSnapshotID, string LineWeight, string ColorRed, string ColorGreen, string ColorBlue, bool IsUsed) {
+            public ProjectLineStyleRow AddProjectLineStyleRow(int ProjectSubCategoryElementID, global::System.Guid ProjectFileSnapshotID, int LineWeight, int ColorRed, int ColorGreen, int ColorBlue, bool IsUsed) {
                 ProjectLineStyleRow rowProjectLineStyleRow = ((ProjectLineStyleRow)(this.NewRow()));
                 object[] columnValuesArray = new object[] { ProjectSubCategoryElementID, ProjectFileSnapshotID, LineWeight, ColorRed, ColorGreen, ColorBlue, IsUsed };
                 rowProjectLineStyleRow.ItemArray = columnValuesArray;
@@ -5584,13 +5584,13 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnProjectSubCategoryElementID);
                 this.columnProjectFileSnapshotID = new DataColumn("ProjectFileSnapshotID", typeof(global::System.Guid), null, MappingType.Element);
                 this.Columns.Add(this.columnProjectFileSnapshotID);
-                this.columnLineWeight = new DataColumn("LineWeight", typeof(string), null, MappingType.Element);
+                this.columnLineWeight = new DataColumn("LineWeight", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnLineWeight);
-                this.columnColorRed = new DataColumn("ColorRed", typeof(string), null, MappingType.Element);
+                this.columnColorRed = new DataColumn("ColorRed", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnColorRed);
-                this.columnColorGreen = new DataColumn("ColorGreen", typeof(string), null, MappingType.Element);
+                this.columnColorGreen = new DataColumn("ColorGreen", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnColorGreen);
-                this.columnColorBlue = new DataColumn("ColorBlue", typeof(string), null, MappingType.Element);
+                this.columnColorBlue = new DataColumn("ColorBlue", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnColorBlue);
                 this.columnIsUsed = new DataColumn("IsUsed", typeof(bool), null, MappingType.Element);
                 this.Columns.Add(this.columnIsUsed);
@@ -5612,16 +5612,16 @@ namespace TELBEZO.Revit.DashboardData {
             public global::System.Guid ProjectFileSnapshotID { get { return ColumnValue<global::System.Guid>(this, this.tableProjectLineStyle.ProjectFileSnapshotIDColumn); } set { this[this.tableProjectLineStyle.ProjectFileSnapshotIDColumn] = value; } }
             public bool IsProjectFileSnapshotIDNull() { return this.IsNull(this.tableProjectLineStyle.ProjectFileSnapshotIDColumn); }
             public void SetProjectFileSnapshotIDNull() { this[this.tableProjectLineStyle.ProjectFileSnapshotIDColumn] = global::System.Convert.DBNull; }
-            public string LineWeight { get { return ColumnValue<string>(this, this.tableProjectLineStyle.LineWeightColumn); } set { this[this.tableProjectLineStyle.LineWeightColumn] = value; } }
+            public int LineWeight { get { return ColumnValue<int>(this, this.tableProjectLineStyle.LineWeightColumn); } set { this[this.tableProjectLineStyle.LineWeightColumn] = value; } }
             public bool IsLineWeightNull() { return this.IsNull(this.tableProjectLineStyle.LineWeightColumn); }
             public void SetLineWeightNull() { this[this.tableProjectLineStyle.LineWeightColumn] = global::System.Convert.DBNull; }
-            public string ColorRed { get { return ColumnValue<string>(this, this.tableProjectLineStyle.ColorRedColumn); } set { this[this.tableProjectLineStyle.ColorRedColumn] = value; } }
+            public int ColorRed { get { return ColumnValue<int>(this, this.tableProjectLineStyle.ColorRedColumn); } set { this[this.tableProjectLineStyle.ColorRedColumn] = value; } }
             public bool IsColorRedNull() { return this.IsNull(this.tableProjectLineStyle.ColorRedColumn); }
             public void SetColorRedNull() { this[this.tableProjectLineStyle.ColorRedColumn] = global::System.Convert.DBNull; }
-            public string ColorGreen { get { return ColumnValue<string>(this, this.tableProjectLineStyle.ColorGreenColumn); } set { this[this.tableProjectLineStyle.ColorGreenColumn] = value; } }
+            public int ColorGreen { get { return ColumnValue<int>(this, this.tableProjectLineStyle.ColorGreenColumn); } set { this[this.tableProjectLineStyle.ColorGreenColumn] = value; } }
             public bool IsColorGreenNull() { return this.IsNull(this.tableProjectLineStyle.ColorGreenColumn); }
             public void SetColorGreenNull() { this[this.tableProjectLineStyle.ColorGreenColumn] = global::System.Convert.DBNull; }
-            public string ColorBlue { get { return ColumnValue<string>(this, this.tableProjectLineStyle.ColorBlueColumn); } set { this[this.tableProjectLineStyle.ColorBlueColumn] = value; } }
+            public int ColorBlue { get { return ColumnValue<int>(this, this.tableProjectLineStyle.ColorBlueColumn); } set { this[this.tableProjectLineStyle.ColorBlueColumn] = value; } }
             public bool IsColorBlueNull() { return this.IsNull(this.tableProjectLineStyle.ColorBlueColumn); }
             public void SetColorBlueNull() { this[this.tableProjectLineStyle.ColorBlueColumn] = global::System.Convert.DBNull; }
             public bool IsUsed { get { return ColumnValue<bool>(this, this.tableProjectLineStyle.IsUsedColumn); } set { this[this.tableProjectLineStyle.IsUsedColumn] = value; } }
@@ -7963,7 +7963,7 @@ namespace TELBEZO.Revit.DashboardData {
             public int Count { get { return this.Rows.Count; } }
             public ProjectFamilyTypeConstructionLayerRow this[int index] { get { return ((ProjectFamilyTypeConstructionLayerRow)(this.Rows[index])); } }
             public void AddProjectFamilyTypeConstructionLayerRow(ProjectFamilyTypeConstructionLayerRow row) { this.Rows.Add(row); }
-            public ProjectFamilyTypeConstructionLayerRow AddProjectFamilyTypeConstructionLayerRow(int ProjectFamilyTypeElementID, global::System.Guid ProjectFileSnapshotID, string DeckEmbeddingTypeName, int DeckProfileElementID, string DeckProfileName, string Variable) {
+            public ProjectFamilyTypeConstructionLayerRow AddProjectFamilyTypeConstructionLayerRow(int ProjectFamilyTypeElementID, global::System.Guid ProjectFileSnapshotID, string DeckEmbeddingTypeName, long DeckProfileElementID, string DeckProfileName, bool Variable) {
                 ProjectFamilyTypeConstructionLayerRow rowProjectFamilyTypeConstructionLayerRow = ((ProjectFamilyTypeConstructionLayerRow)(this.NewRow()));
                 object[] columnValuesArray = new object[] { ProjectFamilyTypeElementID, ProjectFileSnapshotID, DeckEmbeddingTypeName, DeckProfileElementID, DeckProfileName, Variable };
                 rowProjectFamilyTypeConstructionLayerRow.ItemArray = columnValuesArray;
@@ -7991,11 +7991,11 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnProjectFileSnapshotID);
                 this.columnDeckEmbeddingTypeName = new DataColumn("DeckEmbeddingTypeName", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnDeckEmbeddingTypeName);
-                this.columnDeckProfileElementID = new DataColumn("DeckProfileElementID", typeof(int), null, MappingType.Element);
+                this.columnDeckProfileElementID = new DataColumn("DeckProfileElementID", typeof(long), null, MappingType.Element);
                 this.Columns.Add(this.columnDeckProfileElementID);
                 this.columnDeckProfileName = new DataColumn("DeckProfileName", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnDeckProfileName);
-                this.columnVariable = new DataColumn("Variable", typeof(string), null, MappingType.Element);
+                this.columnVariable = new DataColumn("Variable", typeof(bool), null, MappingType.Element);
                 this.Columns.Add(this.columnVariable);
             }
             public ProjectFamilyTypeConstructionLayerRow NewProjectFamilyTypeConstructionLayerRow() { return ((ProjectFamilyTypeConstructionLayerRow)(this.NewRow())); }
@@ -8015,13 +8015,13 @@ namespace TELBEZO.Revit.DashboardData {
             public string DeckEmbeddingTypeName { get { return ColumnValue<string>(this, this.tableProjectFamilyTypeConstructionLayer.DeckEmbeddingTypeNameColumn); } set { this[this.tableProjectFamilyTypeConstructionLayer.DeckEmbeddingTypeNameColumn] = value; } }
             public bool IsDeckEmbeddingTypeNameNull() { return this.IsNull(this.tableProjectFamilyTypeConstructionLayer.DeckEmbeddingTypeNameColumn); }
             public void SetDeckEmbeddingTypeNameNull() { this[this.tableProjectFamilyTypeConstructionLayer.DeckEmbeddingTypeNameColumn] = global::System.Convert.DBNull; }
-            public int DeckProfileElementID { get { return ColumnValue<int>(this, this.tableProjectFamilyTypeConstructionLayer.DeckProfileElementIDColumn); } set { this[this.tableProjectFamilyTypeConstructionLayer.DeckProfileElementIDColumn] = value; } }
+            public long DeckProfileElementID { get { return ColumnValue<long>(this, this.tableProjectFamilyTypeConstructionLayer.DeckProfileElementIDColumn); } set { this[this.tableProjectFamilyTypeConstructionLayer.DeckProfileElementIDColumn] = value; } }
             public bool IsDeckProfileElementIDNull() { return this.IsNull(this.tableProjectFamilyTypeConstructionLayer.DeckProfileElementIDColumn); }
             public void SetDeckProfileElementIDNull() { this[this.tableProjectFamilyTypeConstructionLayer.DeckProfileElementIDColumn] = global::System.Convert.DBNull; }
             public string DeckProfileName { get { return ColumnValue<string>(this, this.tableProjectFamilyTypeConstructionLayer.DeckProfileNameColumn); } set { this[this.tableProjectFamilyTypeConstructionLayer.DeckProfileNameColumn] = value; } }
             public bool IsDeckProfileNameNull() { return this.IsNull(this.tableProjectFamilyTypeConstructionLayer.DeckProfileNameColumn); }
             public void SetDeckProfileNameNull() { this[this.tableProjectFamilyTypeConstructionLayer.DeckProfileNameColumn] = global::System.Convert.DBNull; }
-            public string Variable { get { return ColumnValue<string>(this, this.tableProjectFamilyTypeConstructionLayer.VariableColumn); } set { this[this.tableProjectFamilyTypeConstructionLayer.VariableColumn] = value; } }
+            public bool Variable { get { return ColumnValue<bool>(this, this.tableProjectFamilyTypeConstructionLayer.VariableColumn); } set { this[this.tableProjectFamilyTypeConstructionLayer.VariableColumn] = value; } }
             public bool IsVariableNull() { return this.IsNull(this.tableProjectFamilyTypeConstructionLayer.VariableColumn); }
             public void SetVariableNull() { this[this.tableProjectFamilyTypeConstructionLayer.VariableColumn] = global::System.Convert.DBNull; }
             public ProjectFamilyTypeRow ProjectFamilyTypeRow {
@@ -8143,7 +8143,7 @@ namespace TELBEZO.Revit.DashboardData {
             public int Count { get { return this.Rows.Count; } }
             public SpecTypeIdRow this[int index] { get { return ((SpecTypeIdRow)(this.Rows[index])); } }
             public void AddSpecTypeIdRow(SpecTypeIdRow row) { this.Rows.Add(row); }
-            public SpecTypeIdRow AddSpecTypeIdRow(string TypeId, int DisciplineID, int ParameterTypeID, string DisplayName, bool IsMeasurable, double LegacyParameterTypeEnumValue) {
+            public SpecTypeIdRow AddSpecTypeIdRow(string TypeId, int DisciplineID, int ParameterTypeID, string DisplayName, bool IsMeasurable, int LegacyParameterTypeEnumValue) {
                 SpecTypeIdRow rowSpecTypeIdRow = ((SpecTypeIdRow)(this.NewRow()));
                 object[] columnValuesArray = new object[] { TypeId, DisciplineID, ParameterTypeID, DisplayName, IsMeasurable, LegacyParameterTypeEnumValue };
                 rowSpecTypeIdRow.ItemArray = columnValuesArray;
@@ -8178,7 +8178,7 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnDisplayName);
                 this.columnIsMeasurable = new DataColumn("IsMeasurable", typeof(bool), null, MappingType.Element);
                 this.Columns.Add(this.columnIsMeasurable);
-                this.columnLegacyParameterTypeEnumValue = new DataColumn("LegacyParameterTypeEnumValue", typeof(double), null, MappingType.Element);
+                this.columnLegacyParameterTypeEnumValue = new DataColumn("LegacyParameterTypeEnumValue", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnLegacyParameterTypeEnumValue);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnTypeId }, true));
                 this.columnTypeId.AllowDBNull = false;
@@ -8206,7 +8206,7 @@ namespace TELBEZO.Revit.DashboardData {
             public bool IsMeasurable { get { return ColumnValue<bool>(this, this.tableSpecTypeId.IsMeasurableColumn); } set { this[this.tableSpecTypeId.IsMeasurableColumn] = value; } }
             public bool IsIsMeasurableNull() { return this.IsNull(this.tableSpecTypeId.IsMeasurableColumn); }
             public void SetIsMeasurableNull() { this[this.tableSpecTypeId.IsMeasurableColumn] = global::System.Convert.DBNull; }
-            public double LegacyParameterTypeEnumValue { get { return ColumnValue<double>(this, this.tableSpecTypeId.LegacyParameterTypeEnumValueColumn); } set { this[this.tableSpecTypeId.LegacyParameterTypeEnumValueColumn] = value; } }
+            public int LegacyParameterTypeEnumValue { get { return ColumnValue<int>(this, this.tableSpecTypeId.LegacyParameterTypeEnumValueColumn); } set { this[this.tableSpecTypeId.LegacyParameterTypeEnumValueColumn] = value; } }
             public bool IsLegacyParameterTypeEnumValueNull() { return this.IsNull(this.tableSpecTypeId.LegacyParameterTypeEnumValueColumn); }
             public void SetLegacyParameterTypeEnumValueNull() { this[this.tableSpecTypeId.LegacyParameterTypeEnumValueColumn] = global::System.Convert.DBNull; }
             public ParameterTypeDisciplineRow ParameterTypeDisciplineRow {
@@ -8339,7 +8339,6 @@ namespace TELBEZO.Revit.DashboardData {
         }
         public partial class UnitTypeIdDataTable : global::System.Data.TypedTableBase<UnitTypeIdRow> {
             private DataColumn columnTypeId;
-            private DataColumn columnToDataRowUnitTypeID;
             public UnitTypeIdDataTable() {
                 this.TableName = global::EncodedStrings.StringStore.Get(3486);
                 this.BeginInit();
@@ -8358,13 +8357,12 @@ namespace TELBEZO.Revit.DashboardData {
                 this.InitVars();
             }
             public DataColumn TypeIdColumn { get { return this.columnTypeId; } }
-            public DataColumn ToDataRowUnitTypeIDColumn { get { return this.columnToDataRowUnitTypeID; } }
             public int Count { get { return this.Rows.Count; } }
             public UnitTypeIdRow this[int index] { get { return ((UnitTypeIdRow)(this.Rows[index])); } }
             public void AddUnitTypeIdRow(UnitTypeIdRow row) { this.Rows.Add(row); }
-            public UnitTypeIdRow AddUnitTypeIdRow(string TypeId, int ToDataRowUnitTypeID) {
+            public UnitTypeIdRow AddUnitTypeIdRow(string TypeId) {
                 UnitTypeIdRow rowUnitTypeIdRow = ((UnitTypeIdRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] { TypeId, ToDataRowUnitTypeID };
+                object[] columnValuesArray = new object[] { TypeId };
                 rowUnitTypeIdRow.ItemArray = columnValuesArray;
                 this.Rows.Add(rowUnitTypeIdRow);
                 return rowUnitTypeIdRow;
@@ -8380,13 +8378,10 @@ namespace TELBEZO.Revit.DashboardData {
             protected override DataTable CreateInstance() { return new UnitTypeIdDataTable(); }
             internal void InitVars() {
                 this.columnTypeId = this.Columns["TypeId"];
-                this.columnToDataRowUnitTypeID = this.Columns["ToDataRowUnitTypeID"];
             }
             private void InitClass() {
                 this.columnTypeId = new DataColumn("TypeId", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnTypeId);
-                this.columnToDataRowUnitTypeID = new DataColumn("ToDataRowUnitTypeID", typeof(int), null, MappingType.Element);
-                this.Columns.Add(this.columnToDataRowUnitTypeID);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnTypeId }, true));
                 this.columnTypeId.AllowDBNull = false;
             }
@@ -8401,9 +8396,6 @@ namespace TELBEZO.Revit.DashboardData {
             public string TypeId { get { return ColumnValue<string>(this, this.tableUnitTypeId.TypeIdColumn); } set { this[this.tableUnitTypeId.TypeIdColumn] = value; } }
             public bool IsTypeIdNull() { return this.IsNull(this.tableUnitTypeId.TypeIdColumn); }
             public void SetTypeIdNull() { this[this.tableUnitTypeId.TypeIdColumn] = global::System.Convert.DBNull; }
-            public int ToDataRowUnitTypeID { get { return ColumnValue<int>(this, this.tableUnitTypeId.ToDataRowUnitTypeIDColumn); } set { this[this.tableUnitTypeId.ToDataRowUnitTypeIDColumn] = value; } }
-            public bool IsToDataRowUnitTypeIDNull() { return this.IsNull(this.tableUnitTypeId.ToDataRowUnitTypeIDColumn); }
-            public void SetToDataRowUnitTypeIDNull() { this[this.tableUnitTypeId.ToDataRowUnitTypeIDColumn] = global::System.Convert.DBNull; }
             public SpecTypeIdUnitTypeIdRow[] GetSpecTypeIdUnitTypeIdRows() {
                 if ((this.Table.ChildRelations["FK_UnitTypeIdSpecTypeId_UnitTypeId"] == null)) { return new SpecTypeIdUnitTypeIdRow[0]; }
                 return ((SpecTypeIdUnitTypeIdRow[])(this.GetChildRows(this.Table.ChildRelations["FK_UnitTypeIdSpecTypeId_UnitTypeId"])));
@@ -8616,7 +8608,7 @@ namespace TELBEZO.Revit.DashboardData {
             public int Count { get { return this.Rows.Count; } }
             public GroupTypeIdRow this[int index] { get { return ((GroupTypeIdRow)(this.Rows[index])); } }
             public void AddGroupTypeIdRow(GroupTypeIdRow row) { this.Rows.Add(row); }
-            public GroupTypeIdRow AddGroupTypeIdRow(string TypeId, double LegacyBuiltInParameterGroupEnumValue) {
+            public GroupTypeIdRow AddGroupTypeIdRow(string TypeId, int LegacyBuiltInParameterGroupEnumValue) {
                 GroupTypeIdRow rowGroupTypeIdRow = ((GroupTypeIdRow)(this.NewRow()));
                 object[] columnValuesArray = new object[] { TypeId, LegacyBuiltInParameterGroupEnumValue };
                 rowGroupTypeIdRow.ItemArray = columnValuesArray;
@@ -8639,7 +8631,7 @@ namespace TELBEZO.Revit.DashboardData {
             private void InitClass() {
                 this.columnTypeId = new DataColumn("TypeId", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnTypeId);
-                this.columnLegacyBuiltInParameterGroupEnumValue = new DataColumn("LegacyBuiltInParameterGroupEnumValue", typeof(double), null, MappingType.Element);
+                this.columnLegacyBuiltInParameterGroupEnumValue = new DataColumn("LegacyBuiltInParameterGroupEnumValue", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnLegacyBuiltInParameterGroupEnumValue);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnTypeId }, true));
                 this.columnTypeId.AllowDBNull = false;
@@ -8655,7 +8647,7 @@ namespace TELBEZO.Revit.DashboardData {
             public string TypeId { get { return ColumnValue<string>(this, this.tableGroupTypeId.TypeIdColumn); } set { this[this.tableGroupTypeId.TypeIdColumn] = value; } }
             public bool IsTypeIdNull() { return this.IsNull(this.tableGroupTypeId.TypeIdColumn); }
             public void SetTypeIdNull() { this[this.tableGroupTypeId.TypeIdColumn] = global::System.Convert.DBNull; }
-            public double LegacyBuiltInParameterGroupEnumValue { get { return ColumnValue<double>(this, this.tableGroupTypeId.LegacyBuiltInParameterGroupEnumValueColumn); } set { this[this.tableGroupTypeId.LegacyBuiltInParameterGroupEnumValueColumn] = value; } }
+            public int LegacyBuiltInParameterGroupEnumValue { get { return ColumnValue<int>(this, this.tableGroupTypeId.LegacyBuiltInParameterGroupEnumValueColumn); } set { this[this.tableGroupTypeId.LegacyBuiltInParameterGroupEnumValueColumn] = value; } }
             public bool IsLegacyBuiltInParameterGroupEnumValueNull() { return this.IsNull(this.tableGroupTypeId.LegacyBuiltInParameterGroupEnumValueColumn); }
             public void SetLegacyBuiltInParameterGroupEnumValueNull() { this[this.tableGroupTypeId.LegacyBuiltInParameterGroupEnumValueColumn] = global::System.Convert.DBNull; }
             public ProjectFamilyParameterDefinitionRow[] GetProjectFamilyParameterDefinitionRows() {
