@@ -213,6 +213,8 @@ namespace TELBEZO.Revit.DashboardData {
             public override void EndInit() { AddStringColumns(this, "CreatorUserName", "OwnerUserName", "LastChangedByUserName"); base.EndInit(); }
             public ProjectFamilyInstanceRow FindByElementIDProjectFileSnapshotID(long ElementID, Guid ProjectFileSnapshotID) { return FindByElementIDProjectFileSnapshotID(ToInt32(ElementID), ProjectFileSnapshotID); }
             public List<ProjectFamilyInstanceRow> GetValidRows() { return Common.GetValidRows<ProjectFamilyInstanceRow>(this); }
+            /// <summary>The rows of one snapshot that are not deleted.</summary>
+            public List<ProjectFamilyInstanceRow> GetValidRows(ProjectFileSnapshotRow snapshot) { return GetValidRows().Where(r => r.ProjectFileSnapshotID == snapshot.ID).ToList(); }
             public ProjectFamilyInstanceRow AddProjectFamilyInstanceRow(long ElementID, Guid ProjectFileSnapshotID, long ProjectFamilyTypeElementID, int CreatedPhaseID, int DemolishedPhaseID, bool IsDesignOptionPrimary, int LevelElementID, int OwnerViewElementID, int ProjectWorksetID, string UniqueID, ModelUpdatesStatusRow parentModelUpdatesStatusRow, string CreatorUserName, string OwnerUserName, string LastChangedByUserName) {
                 ProjectFamilyInstanceRow row = NewProjectFamilyInstanceRow();
                 row.ElementID = ToInt32(ElementID); row.ProjectFileSnapshotID = ProjectFileSnapshotID; row.ProjectFamilyTypeElementID = ToInt32(ProjectFamilyTypeElementID);
@@ -478,6 +480,10 @@ namespace TELBEZO.Revit.DashboardData {
             }
         }
 
+        public partial class ProjectUnusedItemRow {
+            public void SetCategoryIDNull() { this["CategoryID"] = Convert.DBNull; }
+        }
+
         // ---- project parameters, schedules, line patterns ---------------------------------------------------------
 
         public partial class ProjectParameterDataTable {
@@ -570,6 +576,13 @@ namespace TELBEZO.Revit.DashboardData {
                 Rows.Add(row);
                 return row;
             }
+        }
+
+        public partial class ProjectScheduleFilterDataTable {
+            public override void EndInit() { AddColumns(this, typeof(int), "FilterIndex", "ProjectScheduleFieldID", "FilterType"); AddStringColumns(this, "Value"); base.EndInit(); }
+        }
+        public partial class ProjectScheduleGroupDataTable {
+            public override void EndInit() { AddColumns(this, typeof(int), "GroupIndex", "ProjectScheduleFieldID", "SortOrder"); AddBoolColumns(this, "ShowHeader", "ShowFooter", "ShowBlankLine"); base.EndInit(); }
         }
 
         // ---- external files, imports and links --------------------------------------------------------------------

@@ -110,6 +110,7 @@ namespace TELBEZO.Revit.FileReader
             public bool IsRevitLTFile { get => GetValue<bool>(this, "IsRevitLTFile"); set => this["IsRevitLTFile"] = value; }
             public string FileReadingErrorInformation { get => GetValue<string>(this, "FileReadingErrorInformation"); set => this["FileReadingErrorInformation"] = value; }
             public byte[] PreviewImage { get => GetValue<byte[]>(this, "PreviewImage"); set => this["PreviewImage"] = value; }
+            public bool IsPreviewImageNull() => IsNull("PreviewImage");
             public string CentralModelPath { get => GetValue<string>(this, "CentralModelPath"); set => this["CentralModelPath"] = value; }
             public string CentralModelIdentity { get => GetValue<string>(this, "CentralModelIdentity"); set => this["CentralModelIdentity"] = value; }
             public string UserName { get => GetValue<string>(this, "UserName"); set => this["UserName"] = value; }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Autodesk.Revit.DB;
 using TELBEZO.Revit.DashboardData;
 using System;
@@ -46,7 +47,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     Common.GetElementIdValue(Element.Id),
                     ProjectFileSnapshotRow.ID);
 
-                ParameterSet ParameterSet = Common.GetParameterUtils()
+                List<Parameter> ParameterSet = Common.GetParameterUtils()
                   .GetAllParameters(
                     Element,
                     CachedProperties_DashboardDS,

@@ -178,7 +178,7 @@ namespace TELBEZO.Revit.DashboardDAL
                             }
                         case StorageType.ElementId:
                             {
-                                projectFamilyTypeParameterValueRow.ValueAsElementID = Common.GetLongFromElementId(param.AsElementId());
+                                projectFamilyTypeParameterValueRow.ValueAsElementID = Common.GetElementIdValue(param.AsElementId());
                                 //
                                 string pValue = param.AsValueString();
                                 // When there is no value string, the referenced element's name is

@@ -342,23 +342,23 @@ namespace TELBEZO.Revit.DashboardDAL
                 parameterTypeRow = specTypeIdRow.ParameterTypeRow;
                 string name = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(virtualParameter);
                 projectGroupParameterDefinitionRow = dashboardDS.ProjectGroupParameterDefinition.AddProjectGroupParameterDefinitionRow(
-                    ElementID: (int)virtualParameter,
-                    ProjectGroupTypeElementID: projectGroupInstanceRow.ProjectGroupTypeElementID,
-                    ProjectFileSnapshotID: projectGroupInstanceRow.ProjectFileSnapshotID,
-                    Name: name,
-                    ParameterGroup: parameterGroupRow,
-                    ParameterType: parameterTypeRow,
-                    StorageType: storageTypeRow,
-                    HasValue: isLocalParameter,
-                    IsReadOnly: isReadOnly,
-                    IsAssociatedWithGlobalParameter: isReportingLevelParameter,
-                    IsVisible: isLocalTypeParameter,
-                    VirtualParameterID: int.MinValue,
-                    ElementIDAsInt: (int)virtualParameter,
-                    OwnerFamilyFamilyDefinition: null,
-                    SpecTypeIDRow: specTypeIdRow,
-                    GroupTypeIDRow: groupType,
-                    Description: null);
+                    (int)virtualParameter,
+                    projectGroupInstanceRow.ProjectGroupTypeElementID,
+                    projectGroupInstanceRow.ProjectFileSnapshotID,
+                    name,
+                    parameterGroupRow,
+                    parameterTypeRow,
+                    storageTypeRow,
+                    isLocalParameter,
+                    isReadOnly,
+                    isReportingLevelParameter,
+                    isLocalTypeParameter,
+                    int.MinValue,
+                    (int)virtualParameter,
+                    null,
+                    specTypeIdRow,
+                    groupType,
+                    null);
                 // A virtual definition has no parameter type id, so that column is nulled after
                 // the row is added.
                 projectGroupParameterDefinitionRow.SetParameterTypeIdTypeIDNull();
@@ -398,17 +398,17 @@ namespace TELBEZO.Revit.DashboardDAL
             if (projectGroupParameterDefinitionRow.StorageTypeID == 2 || projectGroupParameterDefinitionRow.StorageTypeID == 1)
             {
                 symbolTypeIdRow = UnitsOfMeasureFunctions.GetSymbolTypeIdRowForParameter(
-                        parameterName: projectGroupParameterDefinitionRow.Name,
-                        storageType: (StorageType)projectGroupParameterDefinitionRow.StorageTypeID,
-                        parameterDefinitionForgeTypeId:provisionalParameterForgeTypeId,
-                        specTypeIdRow: projectGroupParameterDefinitionRow.SpecTypeIdRow,
-                        isVisible: valueHasValue,
-                        asDoubleForDisplayUnits: displayUnitsValue,
-                        asIntForDisplayUnits: valueAsIntForDisplayUnits,
-                        asValueString: valueAsString,
-                        database: dashboardDS,
-                        displayUnitsValue: out displayUnitsValue,
-                        valueAsIntForDisplayUnits: out valueAsIntForDisplayUnits);
+                        projectGroupParameterDefinitionRow.Name,
+                        (StorageType)projectGroupParameterDefinitionRow.StorageTypeID,
+                        provisionalParameterForgeTypeId,
+                        projectGroupParameterDefinitionRow.SpecTypeIdRow,
+                        valueHasValue,
+                        displayUnitsValue,
+                        valueAsIntForDisplayUnits,
+                        valueAsString,
+                        dashboardDS,
+                        out displayUnitsValue,
+                        out valueAsIntForDisplayUnits);
                 // This checks the provisional storage type, not the definition's stored one; the
                 // two can differ when the definition row already existed.
                 if (provisionalParameterStorageType == StorageType.Integer)

@@ -613,7 +613,7 @@ namespace TELBEZO.Revit.DashboardDAL
                         // This number is passed as the category id for view template rows. Filter
                         // rows below pass -1 and then clear the category to null instead.
                         ds.ProjectUnusedItem.AddProjectUnusedItemRow(
-                            viewTemplate.UniqueId.GetCleanUniqueIdFromRevitUniqueId(), dsRow,
+                            IdentifierUtils.ParseEncodedGuid(viewTemplate.UniqueId), dsRow,
                             viewTemplate.Id.GetElementIdValueFromElementId(), -2000279, "View Template",
                             viewTemplateName );
                     }
@@ -626,7 +626,7 @@ namespace TELBEZO.Revit.DashboardDAL
                         // Filters have no category, so the -1 passed to the row constructor is
                         // replaced with DBNull straight away.
                         ds.ProjectUnusedItem.AddProjectUnusedItemRow(
-                                viewFilter.UniqueId.GetCleanUniqueIdFromRevitUniqueId(), dsRow,
+                                IdentifierUtils.ParseEncodedGuid(viewFilter.UniqueId), dsRow,
                                 viewFilter.Id.GetElementIdValueFromElementId(), -1, "View Filter",
                                 viewFilter.Name )
                             .SetCategoryIDNull();

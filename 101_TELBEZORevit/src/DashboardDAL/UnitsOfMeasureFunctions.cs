@@ -7,6 +7,7 @@ namespace TELBEZO.Revit.DashboardDAL
     using Autodesk.Revit.DB;
     using DashboardDAL = TELBEZO.Revit.DashboardDAL;
     using DashboardData = TELBEZO.Revit.DashboardData;
+    using TELBEZO.Revit.DashboardData;
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
 

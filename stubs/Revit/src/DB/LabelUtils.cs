@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.LabelUtils: user-visible labels of ids.
 namespace Autodesk.Revit.DB
 {
-    public static class LabelUtils
+    public static partial class LabelUtils
     {
         /// <summary>The category's name.</summary>
         public static string GetLabelFor(BuiltInCategory category) => Category.GetCategory(null, category).Name;
