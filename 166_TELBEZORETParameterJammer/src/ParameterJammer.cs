@@ -16,6 +16,7 @@ using TELBEZO.Revit.DashboardData;
 using TELBEZO.Util.LoggingTools;
 using TELBEZO.Revit.DashboardDAL;
 using TELBEZO.Revit.FamilyUtils;
+using ParameterFunctions = TELBEZO.Revit.FamilyUtils.ParameterFunctions;
 using TELBEZO.Revit.FamilyUtilsData;
 using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Revit.SharedParametersFileTools;

@@ -9,18 +9,20 @@ using TELBEZO.Revit.DashboardData;
 namespace TELBEZO.Revit.DashboardDAL
 {
     /// <summary>
-    /// Written from its callers (issue 10): reads one Revit project document into a DashboardDS
-    /// snapshot (project, file, snapshot, categories, families, types, instances, parameter
-    /// definitions and values, levels, views), as far as the filters include each data type.
-    /// Progress is reported through GetProjectDataProgressEvent (a handler may cancel) and the end
+    /// Written from its callers (issues 10 and 45): reads one Revit project document into a DashboardDS
+    /// snapshot through the DAL's table functions (project file, worksets, phases, levels, views, project
+    /// and project information parameters, line patterns and styles, revisions, schedules, groups, imports
+    /// and links, warnings, then the families with their types, instances, parameter definitions and
+    /// values), each as far as the filters include it. The data set starts from the dashboard constants
+    /// tables. Progress is reported through GetProjectDataProgressEvent (a handler may cancel) and the end
     /// through GetProjectDataCompletedEvent.
     /// </summary>
     public class ProjectDataAccessor
     {
         private readonly object m_Owner;
         private readonly Document m_Document;
-        private int m_NextParameterDefinitionId = -2;
         private GetProjectDataProgressForm m_ProgressForm;
+        private bool m_Canceled;
 
         public event GetProjectDataProgressEventHandler GetProjectDataProgressEvent;
         public event GetProjectDataCompletedEventHandler GetProjectDataCompletedEvent;
@@ -44,6 +46,7 @@ namespace TELBEZO.Revit.DashboardDAL
 
             DashboardDS ds = null;
             bool canceled = false;
+            m_Canceled = false;
             if (showProgress)
             {
                 m_ProgressForm = new GetProjectDataProgressForm(progressTitle, allowCancel);
@@ -51,19 +54,39 @@ namespace TELBEZO.Revit.DashboardDAL
             }
             try
             {
-                ds = new DashboardDS();
+                ds = (DashboardDS)Common.DS.Copy();
                 DashboardDS.ProjectFileSnapshotRow snapshot = AddSnapshot(ds, document, snapshotName);
                 // The snapshot keeps the filters it was taken with (read back by the model compare).
                 snapshot.Settings = filters.ToXML();
                 if (document.ActiveView != null)
                     snapshot.ActiveViewName = document.ActiveView.Name;
 
-                canceled = ReportProgress("Reading Project Levels", 5)
-                    || !AddLevels(document, snapshot, filters)
-                    || ReportProgress("Reading Project Views", 15)
-                    || !AddViews(document, snapshot, filters)
-                    || ReportProgress("Reading Project Family Definitions", 25)
-                    || !AddFamilies(document, snapshot, filters);
+                canceled = ReportProgress("Reading Project Worksets", 2)
+                    || Read(() => ProjectWorksetTableFunctions.updateProjectWorksetTable(document, snapshot, filters, false))
+                    || ReportProgress("Reading Project Phases", 4)
+                    || Read(() => ProjectPhaseTableFunctions.GetProjectPhases(document, snapshot, filters, false))
+                    || ReportProgress("Reading Project Levels", 6)
+                    || Read(() => ProjectLevelTableFunctions.LoadProjectLevels(document, snapshot, filters, false))
+                    || ReportProgress("Reading Project Views", 8)
+                    || Read(() => ProjectViewTableFunctions.ImportProjectViews(document, snapshot, filters, false))
+                    || ReportProgress("Reading Project Parameters", 10)
+                    || Read(() => ProjectParameterTableFunctions.CacheAll(document, snapshot, filters, false))
+                    || ReportProgress("Reading Project Information", 12)
+                    || Read(() => ProjectInfoParameterTableFunctions.CacheInfoParams(document, snapshot, filters, false))
+                    || ReportProgress("Reading Project Line Patterns and Styles", 14)
+                    || Read(() => ProjectLinePatternTableFunctions.GetProjectLinePatterns(document, snapshot, filters, false))
+                    || Read(() => AddLineStyles(document, snapshot, filters))
+                    || ReportProgress("Reading Project Revisions", 16)
+                    || Read(() => ProjectRevisionFunctions.CacheProjectRevisionData(document, snapshot))
+                    || ReportProgress("Reading Project Schedules", 18)
+                    || Read(() => ProjectScheduleDefinitionTableFunctions.PopulateProjectScheduleDefinitionTable(document, snapshot, filters, false))
+                    || ReportProgress("Reading Project Groups", 20)
+                    || Read(() => ProjectGroupTypeTableFunctions.AddProjectGroupTypes(document, snapshot, filters))
+                    || ReportProgress("Reading Project Imports and Links", 22)
+                    || Read(() => ProjectLinkTableFunctions.FillAll(document, snapshot, filters, false))
+                    || ReportProgress("Reading Project Warnings", 24)
+                    || Read(() => ProjectWarningsTableFunctions.updateProjectWarningsTable(document, snapshot, filters, false))
+                    || !ReadFamilies(document, snapshot, filters);
                 if (canceled)
                     ds = null;
                 else
@@ -93,27 +116,29 @@ namespace TELBEZO.Revit.DashboardDAL
             GetProjectDataProgressEventArgs e = new GetProjectDataProgressEventArgs(progressMessage, progressPercent);
             GetProjectDataProgressEvent?.Invoke(this, e);
             if (m_ProgressForm != null)
-            {
                 m_ProgressForm.UpdateProgress(progressMessage, progressPercent);
-                return e.Cancel || m_ProgressForm.CancelRequested;
-            }
-            return e.Cancel;
+            m_Canceled |= e.Cancel || (m_ProgressForm != null && m_ProgressForm.CancelRequested);
+            return m_Canceled;
         }
 
+        /// <summary>Runs one table function; false, so the chain of steps goes on.</summary>
+        private static bool Read(Action tableFunction)
+        {
+            tableFunction();
+            return false;
+        }
+
+        /// <summary>The families, types and instances; false when a progress handler canceled (the families report from 25 to 100).</summary>
+        private bool ReadFamilies(Document document, DashboardDS.ProjectFileSnapshotRow snapshot, GetProjectDataFilters filters)
+        {
+            ProjectFamilyTableFunctions.ReadProjectFamilies(document, snapshot, filters, this);
+            return !m_Canceled;
+        }
+
+        /// <summary>The project file (through its table function) and a new snapshot of it.</summary>
         private static DashboardDS.ProjectFileSnapshotRow AddSnapshot(DashboardDS ds, Document document, string snapshotName)
         {
-            DashboardDS.ProjectRow project = ds.Project.NewProjectRow();
-            project.ID = Guid.NewGuid();
-            project.Description = document.Title;
-            project.LastSaveTime = DateTime.Now;
-            ds.Project.Rows.Add(project);
-
-            DashboardDS.ProjectFileRow file = ds.ProjectFile.NewProjectFileRow();
-            file.ID = Guid.NewGuid();
-            file.ProjectID = project.ID;
-            file.RootlessPathToFile = string.IsNullOrEmpty(document.PathName) ? (string.IsNullOrEmpty(snapshotName) ? document.Title : snapshotName) : document.PathName;
-            ds.ProjectFile.Rows.Add(file);
-
+            DashboardDS.ProjectFileRow file = ProjectFileTableFunctions.GetCreateProjectFileRow(document, ds, false);
             DashboardDS.ProjectFileSnapshotRow snapshot = ds.ProjectFileSnapshot.NewProjectFileSnapshotRow();
             snapshot.ID = Guid.NewGuid();
             snapshot.ProjectFileID = file.ID;
@@ -121,220 +146,18 @@ namespace TELBEZO.Revit.DashboardDAL
             return snapshot;
         }
 
-        private bool AddLevels(Document document, DashboardDS.ProjectFileSnapshotRow snapshot, GetProjectDataFilters filters)
+        /// <summary>The subcategories of the Lines category, each with its line style.</summary>
+        private static void AddLineStyles(Document document, DashboardDS.ProjectFileSnapshotRow snapshot, GetProjectDataFilters filters)
         {
-            if (!filters.IncludeProjectLevels)
-                return true;
+            if (!filters.IncludeProjectSubCategories || !filters.IncludeProjectLineStyles)
+                return;
             DashboardDS ds = (DashboardDS)snapshot.Table.DataSet;
-            foreach (Level level in new ProjectLevelFunctions().GetAllLevels(document))
+            Category lines = Category.GetCategory(document, BuiltInCategory.OST_Lines);
+            foreach (Category subCategory in lines.SubCategories)
             {
-                ds.ProjectLevel.AddProjectLevelRow(Common.GetElementIdValue(level.Id), snapshot.ID, level.Name, level.Elevation, false, level.Elevation,
-                    new ElementFunctions().GetUniqueID(level));
-            }
-            return true;
-        }
-
-        private bool AddViews(Document document, DashboardDS.ProjectFileSnapshotRow snapshot, GetProjectDataFilters filters)
-        {
-            if (!filters.IncludeProjectViews)
-                return true;
-            DashboardDS ds = (DashboardDS)snapshot.Table.DataSet;
-            ProjectViewFunctions viewFunctions = new ProjectViewFunctions();
-            View activeView = viewFunctions.GetActiveView(document);
-            int standardViews = 0;
-            foreach (View view in viewFunctions.GetAllViews(document))
-            {
-                DashboardDS.ProjectViewRow row = ds.ProjectView.NewProjectViewRow();
-                row.ElementID = Common.GetElementIdValue(view.Id);
-                row.ProjectFileSnapshotID = snapshot.ID;
-                row.Name = view.Name;
-                row.IsActiveView = activeView != null && activeView.Id == view.Id;
-                row.IsTemplate = view.IsTemplate;
-                row.Scale = view.Scale;
-                row.ViewTypeID = (int)view.ViewType;
-                row.GeneratedByLevelElementID = Common.GetElementIdValue(view.GenLevelId);
-                ds.ProjectView.Rows.Add(row);
-                standardViews++;
-            }
-            snapshot.StandardViewsCount = standardViews;
-            return true;
-        }
-
-        private bool AddFamilies(Document document, DashboardDS.ProjectFileSnapshotRow snapshot, GetProjectDataFilters filters)
-        {
-            if (!filters.IncludeProjectFamilyDefinitions)
-                return true;
-            DashboardDS ds = (DashboardDS)snapshot.Table.DataSet;
-            ProjectFamilySymbolFunctions symbolFunctions = new ProjectFamilySymbolFunctions();
-            List<Element> types = new FilteredElementCollector(document).WhereElementIsElementType().ToElements()
-                .Where(t => t.BuiltInCategory != BuiltInCategory.INVALID).ToList();
-            List<Element> instances = new FilteredElementCollector(document).WhereElementIsNotElementType().ToElements()
-                .Where(i => i.TypeId != ElementId.InvalidElementId).ToList();
-            int done = 0;
-            foreach (Element type in types)
-            {
-                if (filters.FindElementsForBuiltInCategories && filters.FilterProjectFamiliesByBuiltInCategories.Count > 0
-                    && !filters.IsCategoryIncluded(type.BuiltInCategory))
-                    continue;
-                if (ReportProgress(null, 25 + (75 * done++) / Math.Max(1, types.Count)))
-                    return false;
-
-                // A type without a loadable family belongs to its category's system family, kept
-                // under the category id (negative, as built-in category ids are).
-                Element family = type is FamilySymbol ? symbolFunctions.GetFamily(type) : null;
-                int familyId = family != null ? Common.GetElementIdValue(family.Id) : (int)type.BuiltInCategory;
-                bool newFamily = ds.ProjectFamily.FindByElementIDProjectFileSnapshotID(familyId, snapshot.ID) == null;
-                DashboardDS.ProjectFamilyRow familyRow = GetOrAddFamilyRow(ds, snapshot, familyId, type, family);
-                if (newFamily && family != null && filters.IncludeProjectFamilyParameterValues)
-                {
-                    foreach (Parameter parameter in family.Parameters)
-                        if (filters.IsParameterIncluded(parameter))
-                            AddFamilyParameterValue(ds, familyRow, parameter, ValueAsString(document, parameter));
-                }
-                if (!filters.IncludeProjectFamilyTypes)
-                    continue;
-
-                DashboardDS.ProjectFamilyTypeRow typeRow = ds.ProjectFamilyType.NewProjectFamilyTypeRow();
-                typeRow.ElementID = Common.GetElementIdValue(type.Id);
-                typeRow.ProjectFileSnapshotID = snapshot.ID;
-                typeRow.ProjectFamilyElementID = familyId;
-                typeRow.IsSystemFamilyType = family == null;
-                typeRow.IsVirtualFamilyType = false;
-                typeRow.Name = type.Name;
-                typeRow.UniqueID = type.UniqueId;
-                ds.ProjectFamilyType.Rows.Add(typeRow);
-                if (filters.IncludeProjectFamilyTypeParameterValues)
-                {
-                    foreach (Parameter parameter in type.Parameters)
-                    {
-                        if (!filters.IsParameterIncluded(parameter))
-                            continue;
-                        DashboardDS.ProjectFamilyTypeParameterValueRow value = ds.ProjectFamilyTypeParameterValue.NewProjectFamilyTypeParameterValueRow();
-                        value.ProjectFamilyParameterDefinitionElementID = GetOrAddParameterDefinition(ds, familyRow, parameter, false).ElementID;
-                        value.ProjectFileSnapshotID = snapshot.ID;
-                        value.ProjectFamilyElementID = familyId;
-                        value.ProjectFamilyTypeElementID = typeRow.ElementID;
-                        value.ValueAsElementID = ValueAsElementId(parameter);
-                        value.ValueInSystemUnits = value.ValueInDisplayUnits = ValueAsDouble(parameter);
-                        value.ValueAsString = ValueAsString(document, parameter);
-                        ds.ProjectFamilyTypeParameterValue.Rows.Add(value);
-                    }
-                }
-                if (!filters.IncludeProjectFamilyInstances)
-                    continue;
-
-                foreach (Element instance in instances.Where(i => i.TypeId == type.Id))
-                {
-                    Level level = document.GetElement(instance.LevelId) as Level;
-                    if (!filters.IncludeElementLevel(level))
-                        continue;
-                    DashboardDS.ProjectFamilyInstanceRow instanceRow = ds.ProjectFamilyInstance.NewProjectFamilyInstanceRow();
-                    instanceRow.ElementID = Common.GetElementIdValue(instance.Id);
-                    instanceRow.ProjectFileSnapshotID = snapshot.ID;
-                    instanceRow.ProjectFamilyTypeElementID = typeRow.ElementID;
-                    instanceRow.LevelElementID = Common.GetElementIdValue(instance.LevelId);
-                    instanceRow.OwnerViewElementID = Common.GetElementIdValue(instance.OwnerViewId);
-                    instanceRow.UniqueID = instance.UniqueId;
-                    ds.ProjectFamilyInstance.Rows.Add(instanceRow);
-                    if (!filters.IncludeProjectFamilyInstanceParameterValues)
-                        continue;
-                    foreach (Parameter parameter in instance.Parameters)
-                    {
-                        if (!filters.IsParameterIncluded(parameter))
-                            continue;
-                        DashboardDS.ProjectFamilyInstanceParameterValueRow value = ds.ProjectFamilyInstanceParameterValue.NewProjectFamilyInstanceParameterValueRow();
-                        value.ProjectFamilyInstanceElementID = instanceRow.ElementID;
-                        value.ProjectFileSnapshotID = snapshot.ID;
-                        value.ProjectFamilyParameterDefinitionElementID = GetOrAddParameterDefinition(ds, familyRow, parameter, true).ElementID;
-                        value.ProjectFamilyElementID = familyId;
-                        value.ValueAsElementID = ValueAsElementId(parameter);
-                        value.ValueInSystemUnits = value.ValueInDisplayUnits = ValueAsDouble(parameter);
-                        value.ValueAsString = ValueAsString(document, parameter);
-                        ds.ProjectFamilyInstanceParameterValue.Rows.Add(value);
-                    }
-                }
-            }
-            return true;
-        }
-
-        private static DashboardDS.ProjectFamilyRow GetOrAddFamilyRow(DashboardDS ds, DashboardDS.ProjectFileSnapshotRow snapshot, int familyId, Element type, Element family)
-        {
-            DashboardDS.ProjectFamilyRow row = ds.ProjectFamily.FindByElementIDProjectFileSnapshotID(familyId, snapshot.ID);
-            if (row != null)
-                return row;
-            int categoryId = (int)type.BuiltInCategory;
-            if (ds.Category.FindByID(categoryId) == null)
-                ds.Category.AddCategoryRow(categoryId, type.BuiltInCategory.ToString(), type.Category != null ? type.Category.Name : type.BuiltInCategory.ToString());
-            row = ds.ProjectFamily.NewProjectFamilyRow();
-            row.ProjectFileSnapshotID = snapshot.ID;
-            row.CategoryID = categoryId;
-            row.ElementID = familyId;
-            row.IsSystemFamily = family == null;
-            // A system family is named after its category.
-            row.Name = family != null ? family.Name : ds.Category.FindByID(categoryId).DisplayName;
-            if (family != null)
-                row.UniqueID = family.UniqueId;
-            ds.ProjectFamily.Rows.Add(row);
-            return row;
-        }
-
-        private void AddFamilyParameterValue(DashboardDS ds, DashboardDS.ProjectFamilyRow familyRow, Parameter parameter, string valueAsString)
-        {
-            DashboardDS.ProjectFamilyParameterDefinitionRow definition = GetOrAddParameterDefinition(ds, familyRow, parameter, false);
-            DashboardDS.ProjectFamilyParameterValueRow row = ds.ProjectFamilyParameterValue.NewProjectFamilyParameterValueRow();
-            row.ProjectFileSnapshotID = familyRow.ProjectFileSnapshotID;
-            row.ProjectFamilyElementID = familyRow.ElementID;
-            row.ProjectFamilyParameterDefinitionElementID = definition.ElementID;
-            row.ValueAsString = valueAsString;
-            ds.ProjectFamilyParameterValue.Rows.Add(row);
-        }
-
-        /// <summary>
-        /// One definition row per family and parameter: built-in parameters are kept under their
-        /// built-in id, others (shared/project parameters) under the next free negative id by name.
-        /// </summary>
-        private DashboardDS.ProjectFamilyParameterDefinitionRow GetOrAddParameterDefinition(DashboardDS ds, DashboardDS.ProjectFamilyRow familyRow, Parameter parameter, bool isInstance)
-        {
-            string name = parameter.Definition.Name;
-            DashboardDS.ProjectFamilyParameterDefinitionRow found = ds.ProjectFamilyParameterDefinition
-                .FirstOrDefault(d => d.ProjectFamilyElementID == familyRow.ElementID && d.ProjectFileSnapshotID == familyRow.ProjectFileSnapshotID && d.Name == name);
-            if (found != null)
-                return found;
-            bool isBuiltIn = parameter.BuiltIn != BuiltInParameter.INVALID;
-            DashboardDS.ProjectFamilyParameterDefinitionRow row = ds.ProjectFamilyParameterDefinition.NewProjectFamilyParameterDefinitionRow();
-            row.ElementID = isBuiltIn ? (int)parameter.BuiltIn : m_NextParameterDefinitionId--;
-            row.ProjectFileSnapshotID = familyRow.ProjectFileSnapshotID;
-            row.ProjectFamilyElementID = familyRow.ElementID;
-            row.Name = name;
-            row.IsBuiltIn = isBuiltIn;
-            row.BuiltInParameterID = isBuiltIn ? (int)parameter.BuiltIn : -1;
-            row.IsReadOnly = parameter.IsReadOnly;
-            row.IsInstance = isInstance;
-            ds.ProjectFamilyParameterDefinition.Rows.Add(row);
-            return row;
-        }
-
-        private static int ValueAsElementId(Parameter parameter)
-        {
-            return parameter.StorageType == StorageType.ElementId ? Common.GetElementIdValue(parameter.AsElementId()) : -1;
-        }
-
-        /// <summary>The value as text; an element id value is shown by the referenced element's name.</summary>
-        private static string ValueAsString(Document document, Parameter parameter)
-        {
-            if (parameter.StorageType != StorageType.ElementId)
-                return parameter.AsValueString();
-            Element target = document.GetElement(parameter.AsElementId());
-            return target == null ? null : target.Name;
-        }
-
-        private static double ValueAsDouble(Parameter parameter)
-        {
-            switch (parameter.StorageType)
-            {
-                case StorageType.Double: return parameter.AsDouble();
-                case StorageType.Integer: return parameter.AsInteger();
-                default: return 0.0;
+                DashboardDS.ProjectSubCategoryRow subCategoryRow = ds.ProjectSubCategory.FindByElementIDProjectFileSnapshotID(Common.GetElementIdValue(subCategory.Id), snapshot.ID)
+                    ?? ds.ProjectSubCategory.AddProjectSubCategoryRow(snapshot.ID, (int)BuiltInCategory.OST_Lines, Common.GetElementIdValue(subCategory.Id));
+                ProjectLineStyleTableFunctions.Add(subCategory, subCategoryRow, snapshot);
             }
         }
     }
