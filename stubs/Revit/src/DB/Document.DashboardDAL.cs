@@ -1,5 +1,6 @@
 // Stand-in for Revit's Autodesk.Revit.DB.Document (members the dashboard DAL calls): the project information element and
-// the line weights of categories, as written in the document file.
+// the line weights of categories, as written in the document file (a document without a project information element
+// gets an empty one, as every Revit project has one).
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
@@ -13,6 +14,6 @@ namespace Autodesk.Revit.DB
         public bool ShouldSerializeCategoryLineWeights() => CategoryLineWeights.Count > 0;
 
         [JsonIgnore]
-        public ProjectInfo ProjectInformation => Elements.OfType<ProjectInfo>().FirstOrDefault();
+        public ProjectInfo ProjectInformation => Elements.OfType<ProjectInfo>().FirstOrDefault() ?? new ProjectInfo { Document = this };
     }
 }
