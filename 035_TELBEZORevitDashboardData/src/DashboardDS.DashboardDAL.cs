@@ -34,9 +34,9 @@ namespace TELBEZO.Revit.DashboardData {
             return ColumnValue<T>(row, row.Table.Columns[column]);
         }
 
-        /// <summary>The ID of a constants row, or null.</summary>
+        /// <summary>The ID (key) of a constants row, or null.</summary>
         internal static object IdOf(DataRow row) {
-            return row == null ? null : row["ID"];
+            return row == null ? null : row[row.Table.PrimaryKey[0]];
         }
 
         internal static int ToInt32(long value) {
@@ -235,7 +235,8 @@ namespace TELBEZO.Revit.DashboardData {
                 return FindByElementIDProjectFileSnapshotIDProjectFamilyElementID(ToInt32(ElementID), ProjectFileSnapshotID, ToInt32(ProjectFamilyElementID));
             }
             /// <summary>
-            /// A parameter definition of a family: its kind (instance, read-only, built-in), shared GUID, built-in and
+            /// A parameter definition of a family: its kind (instance, read-only, built-in; not a family's own nor
+            /// phase-specific, which the DAL sets where it is), shared GUID, built-in and
             /// virtual parameter ids (int.MinValue: none), the category of a family type parameter, tooltip, spec, group
             /// and parameter type id. The other flags the callers pass are not kept.
             /// </summary>
@@ -247,6 +248,7 @@ namespace TELBEZO.Revit.DashboardData {
                 row.ElementID = ToInt32(ElementID); row.ProjectFileSnapshotID = ProjectFileSnapshotID; row.ProjectFamilyElementID = ToInt32(ProjectFamilyElementID); row.Name = Name;
                 Set(row, "ParameterGroupID", IdOf(parentParameterGroupRow)); Set(row, "ParameterTypeID", IdOf(parentParameterTypeRow)); Set(row, "StorageTypeID", IdOf(parentStorageTypeRow));
                 row.IsInstance = IsInstance; row.IsReadOnly = IsReadOnly; row.IsBuiltIn = IsBuiltIn; Set(row, "SharedParameterGUID", SharedParameterGUID);
+                row.IsFamily = false; row.IsPhaseSpecific = false;
                 Set(row, "BuiltInParameterID", BuiltInParameterID == int.MinValue ? null : (object)BuiltInParameterID);
                 Set(row, "VirtualParameterID", VirtualParameterID == int.MinValue ? null : (object)VirtualParameterID);
                 Set(row, "FamilyTypeParameterCategoryID", IdOf(parentFamilyTypeParameterCategoryRow)); Set(row, "Tooltip", Tooltip);

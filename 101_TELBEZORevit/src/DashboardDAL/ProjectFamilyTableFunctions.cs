@@ -348,7 +348,7 @@ namespace TELBEZO.Revit.DashboardDAL
             string familyName = "None";
             if ((element.Category != null))
             {
-                familyName = ("(" + element.Category.Name);
+                familyName = ("(" + element.Category.Name + ")");
             }
             else if ((element is Autodesk.Revit.DB.ImportInstance))
             {
