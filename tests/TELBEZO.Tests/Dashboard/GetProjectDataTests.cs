@@ -4,6 +4,7 @@ using System.Linq;
 using Autodesk.Revit.DB;
 using TELBEZO.Revit.DashboardDAL;
 using TELBEZO.Revit.DashboardData;
+using TELBEZO.Revit.DashboardDataFactory;
 using Xunit;
 
 namespace TELBEZO.Tests.Dashboard
@@ -30,26 +31,37 @@ namespace TELBEZO.Tests.Dashboard
             DashboardDS ds = accessor.GetProjectData(document, new GetProjectDataFilters(), "Snapshot", true, true, "Model Compare", null);
 
             Assert.Equal(1, completed);
-            Guid snapshot = ds.ProjectFileSnapshot.Single().ID;
+            Assert.Equal("Project.json", ds.ProjectFile.Single().FileName);
+            DashboardDS.ProjectFileSnapshotRow snapshot = ds.ProjectFileSnapshot.Single();
+            Assert.Equal("Level 1", snapshot.ActiveViewName);
             Assert.Equal(new[] { "Level 1:0", "Level 2:12.5" }, ds.ProjectLevel.OrderBy(l => l.ElementID).Select(l => l.Name + ":" + l.ElevationInFeet).ToArray());
-            // The view template is no standard view; the active view is marked.
-            Assert.Equal(new[] { "Level 1:True:1", "Level 2:False:2" }, ds.ProjectView.OrderBy(v => v.ElementID).Select(v => v.Name + ":" + v.IsActiveView + ":" + v.GeneratedByLevelElementID).ToArray());
-            Assert.Equal(2, ds.ProjectFileSnapshot.Single().StandardViewsCount);
-            // The door family and the walls' system family (kept under the category id).
-            Assert.Equal(new[] { (int)BuiltInCategory.OST_Walls + ":True:Walls", "100:False:Single Flush" }, ds.ProjectFamily.OrderBy(f => f.ElementID).Select(f => f.ElementID + ":" + f.IsSystemFamily + ":" + f.Name).ToArray());
-            Assert.Equal(new[] { "101:100:0915 x 2134mm", "102:100:0813 x 2134mm", "200:" + (int)BuiltInCategory.OST_Walls + ":Generic - 200mm" }, ds.ProjectFamilyType.OrderBy(t => t.ElementID).Select(t => t.ElementID + ":" + t.ProjectFamilyElementID + ":" + t.Name).ToArray());
-            Assert.Equal(new[] { "1001:101:1", "1002:102:2", "2001:200:1" }, ds.ProjectFamilyInstance.Select(i => i.ElementID + ":" + i.ProjectFamilyTypeElementID + ":" + i.LevelElementID).OrderBy(x => x).ToArray());
-            Assert.True(ds.ProjectFamilyInstance.All(i => i.ProjectFileSnapshotID == snapshot));
+            // Two plan views (the active one marked) and a view template, counted apart and listed as unused.
+            Assert.Equal(new[] { "Level 1:True:False", "Level 2:False:False", "Plan Template:False:True" }, ds.ProjectView.OrderBy(v => v.ElementID).Select(v => v.Name + ":" + v.IsActiveView + ":" + v.IsTemplate).ToArray());
+            Assert.Equal(2, snapshot.StandardViewsCount);
+            Assert.Equal(1, snapshot.ViewTemplatesNotUsedCount);
+            Assert.Equal("Floor Plan - Plan Template", ds.ProjectUnusedItem.Single()["Description"]);
 
-            Func<int, string, string> instanceValue = (id, name) => ds.ProjectFamilyInstanceParameterValue
-                .Single(v => v.ProjectFamilyInstanceElementID == id && ds.ProjectFamilyParameterDefinition.Single(d => d.ElementID == v.ProjectFamilyParameterDefinitionElementID && d.ProjectFamilyElementID == v.ProjectFamilyElementID).Name == name).ValueAsString;
-            Assert.Equal("1", instanceValue(1001, "Mark"));
-            Assert.Equal("Level 2", instanceValue(1002, "Level"));
-            Assert.Equal("W1", instanceValue(2001, "Mark"));
-            Assert.Equal(3.0, ds.ProjectFamilyTypeParameterValue.Single(v => v.ProjectFamilyTypeElementID == 101 && v.ValueAsString == "3").ValueInSystemUnits);
-            Assert.Equal("Acme", ds.ProjectFamilyParameterValue.Single(v => v.ProjectFamilyElementID == 100).ValueAsString);
-            // One definition per family and parameter, shared by types and instances.
-            Assert.Equal(new[] { "Level", "Manufacturer", "Mark", "Type Mark", "Width" }, ds.ProjectFamilyParameterDefinition.Where(d => d.ProjectFamilyElementID == 100).Select(d => d.Name).OrderBy(x => x).ToArray());
+            // The door family, and the system families (walls, levels, views) kept under their category ids.
+            Assert.Equal(new[] { "-2000279:True:(Views)", "-2000240:True:(Levels)", "-2000011:True:(Walls)", "100:False:Single Flush" },
+                ds.ProjectFamily.OrderBy(f => f.ElementID).Select(f => f.ElementID + ":" + f.IsSystemFamily + ":" + f.Name).ToArray());
+            Assert.Equal(new[] { "101:100:0915 x 2134mm", "102:100:0813 x 2134mm", "200:-2000011:Generic - 200mm" },
+                ds.ProjectFamilyType.Where(t => t.ElementID > 0).OrderBy(t => t.ElementID).Select(t => t.ElementID + ":" + t.ProjectFamilyElementID + ":" + t.Name).ToArray());
+            Assert.Equal(new[] { "1001:101:1", "1002:102:2", "2001:200:1" },
+                ds.ProjectFamilyInstance.Where(i => i.ElementID > 1000).Select(i => i.ElementID + ":" + i.ProjectFamilyTypeElementID + ":" + i.LevelElementID).OrderBy(x => x).ToArray());
+            Assert.True(ds.ProjectFamilyInstance.All(i => i.ProjectFileSnapshotID == snapshot.ID));
+
+            // Values of the written parameters and of the virtual ones, each under one definition per family.
+            Func<long, string, DashboardDS.ProjectFamilyInstanceParameterValueRow> instanceValue = (id, name) => ds.ProjectFamilyInstanceParameterValue
+                .Single(v => v.ProjectFamilyInstanceElementID == id && ds.ProjectFamilyParameterDefinition.Single(d => d.ElementID == v.ProjectFamilyParameterDefinitionElementID && d.ProjectFamilyElementID == v.ProjectFamilyElementID).Name == name);
+            Assert.Equal("1", instanceValue(1001, "Mark").ValueAsString);
+            Assert.Equal(2, instanceValue(1002, "Level").ValueAsElementID);
+            Assert.Equal("W1", instanceValue(2001, "Mark").ValueAsString);
+            Assert.Equal("Single Flush.0915 x 2134mm", instanceValue(1001, "Family_Name_Type_Name").ValueAsString);
+            Assert.Equal(new[] { "D1:3", "D2:2.67" }, new[] { 101, 102 }.Select(t => ds.ProjectFamilyTypeParameterValue.Single(v => v.ProjectFamilyTypeElementID == t && v.ProjectFamilyParameterDefinitionElementID == (int)BuiltInParameter.ALL_MODEL_TYPE_MARK).ValueAsString
+                + ":" + ds.ProjectFamilyTypeParameterValue.Single(v => v.ProjectFamilyTypeElementID == t && v.ProjectFamilyParameterDefinitionElementID == 9002).ValueInSystemUnits).ToArray());
+            Assert.Equal("Acme", ds.ProjectFamilyParameterValue.Single(v => v.ProjectFamilyElementID == 100 && v.ProjectFamilyParameterDefinitionElementID == 9001).ValueAsString);
+            Assert.Equal(new[] { "Level", "Manufacturer", "Mark", "Type Mark", "Width" },
+                ds.ProjectFamilyParameterDefinition.Where(d => d.ProjectFamilyElementID == 100 && d.IsVirtualParameterIDNull()).Select(d => d.Name).OrderBy(x => x).ToArray());
         }
 
         [Fact]
@@ -85,7 +97,7 @@ namespace TELBEZO.Tests.Dashboard
             ProjectDataAccessor accessor = new ProjectDataAccessor(null, document);
             GetProjectDataFilters filters = new GetProjectDataFilters { IncludeProjectFamilyInstances = false };
             DashboardDS ds = accessor.GetProjectData(document, filters, string.Empty, false, false, string.Empty, null);
-            Assert.Equal(3, ds.ProjectFamilyType.Count);
+            Assert.Equal(new[] { 101, 102, 200 }, ds.ProjectFamilyType.Where(t => t.ElementID > 0).Select(t => t.ElementID).OrderBy(x => x).ToArray());
             Assert.Equal(0, ds.ProjectFamilyInstance.Count);
             Assert.Equal(0, ds.ProjectFamilyInstanceParameterValue.Count);
 
@@ -103,6 +115,27 @@ namespace TELBEZO.Tests.Dashboard
             Assert.Throws<UnauthorizedAccessException>(() => Authorization.Authorize("WRONG-KEY", document));
             Assert.False(Authorization.IsAuthorized);
             Assert.ThrowsAny<Exception>(() => new ProjectDataAccessor(null, document).GetProjectData(document, new GetProjectDataFilters(), string.Empty, false, false, string.Empty, null));
+        }
+
+        [Fact]
+        public void TheFactoryReadsTheShippedConstantsAndGetProjectDataStartsFromThem()
+        {
+            Assert.True(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, DashboardDSFactory.ConstantsFileName)));
+            DashboardDS constants = new DashboardDSFactory(string.Empty).CreateAndPrePopulateDashboardDS();
+
+            Assert.Equal("OST_Doors", constants.Category.FindByID((int)BuiltInCategory.OST_Doors).EnumName);
+            Assert.True(Enum.GetValues(typeof(StorageType)).Cast<StorageType>().All(t => constants.StorageType.FindByID((int)t) != null));
+            DashboardDS.SpecTypeIdRow length = constants.SpecTypeId.FindByTypeId("autodesk.spec.aec:length");
+            Assert.Equal("LENGTH", length.TypeCatalogString);
+            DashboardDS.UnitTypeIdRow millimeters = constants.UnitTypeId.FindByTypeId("autodesk.unit.unit:millimeters");
+            Assert.Equal("MILLIMETERS", millimeters.TypeCatalogString);
+            Assert.Equal("mm", millimeters.GetSymbolTypeIdRows().Single().Symbol);
+
+            Document document = OpenProject();
+            Authorization.Authorize(Key, document);
+            DashboardDS ds = new ProjectDataAccessor(null, document).GetProjectData(document, new GetProjectDataFilters(), string.Empty, false, false, string.Empty, null);
+            Assert.Equal(constants.Category.Count, ds.Category.Count);
+            Assert.Equal(constants.SpecTypeId.Count, ds.SpecTypeId.Count);
         }
     }
 }

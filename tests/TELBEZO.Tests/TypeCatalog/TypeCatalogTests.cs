@@ -18,15 +18,19 @@ namespace TELBEZO.Tests.TypeCatalog
         private const string Millimeters = "autodesk.unit.unit:millimeters-1.0.0";
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "typecatalog_" + Guid.NewGuid().ToString("N"));
         private readonly string _constants = Path.Combine(Path.GetDirectoryName(typeof(DashboardDSFactory).Assembly.Location), DashboardDSFactory.ConstantsFileName);
+        private readonly string _shipped;
         private readonly string _family;
 
         public TypeCatalogTests()
         {
             Directory.CreateDirectory(_dir);
+            _shipped = Path.Combine(_dir, DashboardDSFactory.ConstantsFileName);
             _family = Path.Combine(_dir, "Door.rfa");
             File.WriteAllText(_family, "family");
 
             // The dashboard constants the factory reads: one spec with its unit and symbol, and a text spec.
+            // They stand in place of the shipped constants file, which is put back afterwards.
+            if (File.Exists(_constants)) { File.Copy(_constants, _shipped, true); }
             DashboardDS constants = new DashboardDS();
             DashboardDS.SpecTypeIdRow length = constants.SpecTypeId.NewSpecTypeIdRow();
             length.TypeId = Length; length.DisplayName = "Length"; length.TypeCatalogString = "LENGTH";
@@ -46,6 +50,7 @@ namespace TELBEZO.Tests.TypeCatalog
         public void Dispose()
         {
             File.Delete(_constants);
+            if (File.Exists(_shipped)) { File.Move(_shipped, _constants); }
             Directory.Delete(_dir, true);
         }
 
