@@ -292,7 +292,6 @@ namespace TELBEZO.Revit.DashboardData {
             }
         }
         public partial class ProjectFamilyInstanceParameterValueDataTable {
-            public override void EndInit() { AddStringColumns(this, "DisplayUnitsSymbol"); AddBoolColumns(this, "IsReadOnly"); base.EndInit(); }
             public ProjectFamilyInstanceParameterValueRow FindByProjectFamilyParameterDefinitionElementIDProjectFileSnapshotIDProjectFamilyInstanceElementID(long ProjectFamilyParameterDefinitionElementID, Guid ProjectFileSnapshotID, long ProjectFamilyInstanceElementID) {
                 return FindByProjectFamilyParameterDefinitionElementIDProjectFileSnapshotIDProjectFamilyInstanceElementID(ToInt32(ProjectFamilyParameterDefinitionElementID), ProjectFileSnapshotID, ToInt32(ProjectFamilyInstanceElementID));
             }
@@ -307,7 +306,6 @@ namespace TELBEZO.Revit.DashboardData {
             }
         }
         public partial class ProjectFamilyInstanceParameterValueRow {
-            public string DisplayUnitsSymbol { get { return Get<string>(this, "DisplayUnitsSymbol"); } set { this["DisplayUnitsSymbol"] = value; } }
             public void SetDisplayUnitsSymbolNull() { this["DisplayUnitsSymbol"] = Convert.DBNull; }
         }
         public partial class ProjectFamilyInstancePhaseParameterValueDataTable {
@@ -384,7 +382,6 @@ namespace TELBEZO.Revit.DashboardData {
             }
         }
         public partial class ProjectViewDataTable {
-            public override void EndInit() { AddStringColumns(this, "Title", "UniqueID"); base.EndInit(); }
             public ProjectViewRow AddProjectViewRow(long ElementID, ProjectFileSnapshotRow parentProjectFileSnapshotRow, string Name, bool IsActiveView, ViewDetailLevelRow parentViewDetailLevelRow, ViewDisciplineRow parentViewDisciplineRow,
                     DisplayStyleRow parentDisplayStyleRow, long GeneratedByLevelElementID, bool IsAssemblyView, bool IsTemplate, double OriginX, double OriginY, double OriginZ, bool Pinned, bool RevealConstraintsMode,
                     double RightDirectionX, double RightDirectionY, double RightDirectionZ, int Scale, string Title, string UniqueID, double UpDirectionX, double UpDirectionY, double UpDirectionZ,

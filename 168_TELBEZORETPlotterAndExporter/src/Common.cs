@@ -24,7 +24,7 @@ using System.Windows.Forms;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
-    internal static class Common
+    internal static partial class Common
     {
         #region Public Shared Fields
 
@@ -426,7 +426,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 // session finds a file to load.
                 if (File.Exists(GetPlotterAndExporterToolbarSettingsFilePath()))
                 { // Load this instance's main SMTPSettingsDS instance from the file.
-                    sMTPSettingsDS = SMTPSettingsDS.Load(GetEmailSMTPSettingsDSXMLSchemaVersion(), GetPlotterAndExporterToolbarSettingsFilePath(), ref appDataFolderIsReadOnly);
+                    sMTPSettingsDS = SMTPSettingsDS.Load(GetEmailSMTPSettingsDSXMLSchemaVersion(), GetPlotterAndExporterToolbarSettingsFilePath(), out appDataFolderIsReadOnly);
                 }
                 else
                 { // Initialize this instance's main SMTPSettingsDS instance with the appropriate values for this product.
@@ -564,8 +564,8 @@ namespace TELBEZO.RET.PlotterAndExporter
                 LicenseManagerParams licenseParams = new LicenseManagerParams(
                              PRODUCT_GUID,
                              assemblyPath,
-                             AuthenticationEnvironment.PRODUCTION,
-                             TelbezoEnvironment.PLOTTING,
+                             AuthenticationEnvironment.Production,
+                             TelbezoEnvironment.Production,
                              Common.REVIT_SCHEDULING_ASSEMBLY_VERSION,
                              Common.REVIT_EXPORTING_ASSEMBLY_VERSION,
                              Common.REVIT_ADDIN_MANAGER_VERSION,
@@ -580,15 +580,15 @@ namespace TELBEZO.RET.PlotterAndExporter
                 // Every other license type counts as licensed.
                 switch (origManager.GetProductLicense())
                 {
-                    case LicenseType.NONE:
+                    case LicenseType.None:
                         {
                             origManager.Dispose();
                             origManager = null;
                             break;
                         }
 
-                    case LicenseType.PURCHASE:
-                    case LicenseType.TRIAL:
+                    case LicenseType.NodeLocked:
+                    case LicenseType.Trial:
                     default:
                         {
                             wasLicensed = true;

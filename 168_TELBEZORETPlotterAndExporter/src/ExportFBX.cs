@@ -8,7 +8,6 @@ namespace TELBEZO.RET.PlotterAndExporter
     using System.IO;
     using System.Linq;
     using System.Runtime.CompilerServices;
-    using telbezoRevitPlotterAndExporter.Properties;
     using TELBEZO.Revit.DashboardData;
     using TELBEZO.Util.DebugTools;
     using TELBEZO.Util.LoggingTools;
@@ -17,7 +16,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// Gathers the FBX export settings and runs the export. Every outcome is reported through an
     /// event log instead of thrown exceptions, except for null arguments.
     /// </summary>
-    internal class ExportFBX
+    internal partial class ExportFBX
     {
         private static ExportFormat exportFormat;
 

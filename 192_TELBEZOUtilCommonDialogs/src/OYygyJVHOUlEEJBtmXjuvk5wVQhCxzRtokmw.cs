@@ -24,6 +24,8 @@ namespace TELBEZO.Util.CommonDialogs
         VisionForCivil3D = CIMTools,
         // Name PartsSwapper (130) gives the Civil 3D family.
         CivilCAD = CIMTools,
+        // Name ProjectProcessor (174) gives its Revit family.
+        ProjectProcessor = RevitExpressTools,
         // Name FeatureLine2Alignment (118) gives the Civil 3D family.
         CROSSCUTTING = CIMTools,
     }
@@ -69,7 +71,12 @@ namespace TELBEZO.Util.CommonDialogs
         // Names ProjectFileUpgrader gives a support request and a priority one (both are sent as support).
         RequestSupport = Support,
         PrioritySupport = Support,
+        // Names ProjectProcessor (174) gives a bug report and a feature request.
+        BugReport = Bug,
+        FeatureRequest = Feature,
         // Name FeatureLine2Alignment (118) gives a support request from its Civil 3D product.
-        Civil3D = Support
+        Civil3D = Support,
+        // Name LinetypeManager's support button gives a support request.
+        CIMSupportFAQ = Support
     }
 }

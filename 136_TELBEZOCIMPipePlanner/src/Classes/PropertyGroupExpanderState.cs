@@ -1,5 +1,3 @@
-using TELBEZO.AutoCAD.Shared2019;
-using TELBEZO.AutoCAD.Shared2019.Classes.AecBase;
 using TELBEZO.Util.LoggingTools;
 using System.Runtime.CompilerServices;
 
@@ -8,7 +6,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
     /// <summary>
     /// Represents the expander state of the group
     /// </summary>
-    public class PropertyGroupExpanderState
+    public partial class PropertyGroupExpanderState
     {
         #region Properties
 

@@ -1,9 +1,10 @@
 // Stand-in for Autodesk.Civil.StationDelimiterPositionType: how many digits stand right of a station's delimiter, as
-// the power of ten of the part left of it (its callers name each value twice, in two spellings).
+// the power of ten of the part left of it (its callers name each value twice, in two spellings), or behind (None).
 namespace Autodesk.Civil
 {
     public enum StationDelimiterPositionType
     {
+        Behind = 0,
         TEN = 1,
         HUNDRED = 2,
         THOUSAND = 3,
@@ -13,6 +14,7 @@ namespace Autodesk.Civil
         Position2 = HUNDRED,
         Position3 = THOUSAND,
         Position4 = TEN_THOUSAND,
-        Position5 = HUNDRED_THOUSAND
+        Position5 = HUNDRED_THOUSAND,
+        None = 0
     }
 }

@@ -81,6 +81,9 @@ namespace RevitHost
                 }
             }
 
+            // Revit has started: the applications' ApplicationInitialized handlers run (the sender is the application).
+            controlledApplication.ControlledApplication.Raise(new Autodesk.Revit.DB.Events.ApplicationInitializedEventArgs());
+
             List<PushButton> buttons = ListButtons(controlledApplication);
             int exitCode = 0;
             if (positional.Count > 2)
@@ -90,7 +93,14 @@ namespace RevitHost
 
             foreach (IExternalApplication application in applications)
             {
-                Console.WriteLine($"OnShutdown {application.GetType().FullName}: " + application.OnShutdown(controlledApplication));
+                try
+                {
+                    Console.WriteLine($"OnShutdown {application.GetType().FullName}: " + application.OnShutdown(controlledApplication));
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine($"OnShutdown {application.GetType().FullName} failed: " + ex.Message);
+                }
             }
             return exitCode;
         }
@@ -181,7 +191,16 @@ namespace RevitHost
             Result result;
             using (Timer closer = WatchWindows())
             {
-                result = command.Execute(new ExternalCommandData(uiApplication), ref message, new ElementSet());
+                try
+                {
+                    result = command.Execute(new ExternalCommandData(uiApplication), ref message, new ElementSet());
+                }
+                catch (Exception ex)
+                {
+                    // Revit reports what a command throws and counts the command as failed.
+                    Console.WriteLine($"Command {className} threw {ex.GetType().FullName}: {ex.Message}");
+                    result = Result.Failed;
+                }
                 uiApplication.DoIdle();
             }
             Console.WriteLine("Command result: " + result + (string.IsNullOrEmpty(message) ? string.Empty : " (" + message + ")"));

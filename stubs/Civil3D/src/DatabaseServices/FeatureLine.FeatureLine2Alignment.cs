@@ -13,8 +13,10 @@ namespace Autodesk.Civil.DatabaseServices
     {
         [JsonProperty] internal List<int> ElevationPoints = new List<int>();
 
+        // PI points are the points that are not elevation points; elevation points, as AutoGrader reads them (it projects
+        // them and leaves them out of new crossings), are every point, each carrying an elevation.
         internal IEnumerable<Point3d> PointsOf(FeatureLinePointType type) =>
-            Points.Where((p, i) => type == FeatureLinePointType.AllPoints || (type == FeatureLinePointType.ElevationPoint) == ElevationPoints.Contains(i));
+            Points.Where((p, i) => type != FeatureLinePointType.PIPoint || !ElevationPoints.Contains(i));
 
         /// <summary>The 3D polyline through its points (not in the drawing).</summary>
         [JsonIgnore]

@@ -1,22 +1,16 @@
-// Stand-in for Revit's Autodesk.Revit.DB.BoundingBoxUV: a rectangle in two dimensions.
-using Newtonsoft.Json;
-
+// Stand-in for Revit's Autodesk.Revit.DB.BoundingBoxUV: a box in two dimensions, such as a view's outline.
 namespace Autodesk.Revit.DB
 {
     public class BoundingBoxUV
     {
-        [JsonConstructor]
-        public BoundingBoxUV(double minU, double minV, double maxU, double maxV) { Min = new UV(minU, minV); Max = new UV(maxU, maxV); }
+        public BoundingBoxUV(double minU, double minV, double maxU, double maxV)
+        {
+            Min = new UV(minU, minV);
+            Max = new UV(maxU, maxV);
+        }
 
-        [JsonIgnore]
-        public UV Min { get; }
+        public UV Min { get; set; }
 
-        [JsonIgnore]
-        public UV Max { get; }
-
-        [JsonProperty] private double MinU => Min.U;
-        [JsonProperty] private double MinV => Min.V;
-        [JsonProperty] private double MaxU => Max.U;
-        [JsonProperty] private double MaxV => Max.V;
+        public UV Max { get; set; }
     }
 }

@@ -166,6 +166,8 @@ namespace Autodesk.Revit.DB
         OST_IOSModelGroups = -2000095,
         OST_Schedules = -2000573,
         OST_DesignOptions = -2000251,
+        OST_Revisions = -2006003,
+        OST_RevisionClouds = -2006000,
         // Used by InvisibilityAdvisor.
         OST_Cameras = -2009001,
         OST_ElevationMarks = -2009002,
@@ -177,6 +179,8 @@ namespace Autodesk.Revit.DB
         // Used by FireRating.
         OST_Lines = -2010001,
         OST_MultiCategoryTags = -2010002,
+        // Used by ProjectProcessor.
+        OST_RasterImages = -2010003,
         // Used by the dashboard DAL; values are the stand-in's own.
         OST_AreaLoads = -2011001,
         OST_CostGroups = -2011002,
@@ -190,8 +194,6 @@ namespace Autodesk.Revit.DB
         OST_NWImports = -2011010,
         OST_PointLoads = -2011011,
         OST_RepeatingDetailLines = -2011012,
-        OST_RevisionClouds = -2011013,
-        OST_Revisions = -2011014,
         OST_SharedParameters = -2011015,
         OST_Sun = -2011016,
         OST_TextNotes = -2011017,

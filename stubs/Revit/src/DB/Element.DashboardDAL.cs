@@ -1,5 +1,5 @@
-// Stand-in for Revit's Autodesk.Revit.DB.Element (members the dashboard DAL calls): pinning, the demolished phase, the
-// phase checks, parameters in order and the types an element may take.
+// Stand-in for Revit's Autodesk.Revit.DB.Element (members the dashboard DAL calls): the demolished phase, the
+// phase checks and the types an element may take.
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
@@ -8,8 +8,6 @@ namespace Autodesk.Revit.DB
 {
     public partial class Element
     {
-        public bool Pinned { get; set; }
-
         /// <summary>The phase the element is demolished in (InvalidElementId for none), as written in the document file.</summary>
         public ElementId DemolishedPhaseId { get; set; } = ElementId.InvalidElementId;
 
@@ -20,13 +18,6 @@ namespace Autodesk.Revit.DB
 
         public bool IsPhaseDemolishedValid(ElementId demolishedPhaseId) => Document?.GetElement(demolishedPhaseId) is Phase;
 
-        public IList<Parameter> GetOrderedParameters()
-        {
-            List<Parameter> parameters = new List<Parameter>();
-            foreach (Parameter parameter in Parameters) { parameter.Element = this; parameters.Add(parameter); }
-            return parameters;
-        }
-
         /// <summary>The types this element may take: a family's types, or the types of the element's category.</summary>
         public ICollection<ElementId> GetValidTypes()
         {
@@ -34,7 +25,5 @@ namespace Autodesk.Revit.DB
             if (this is Family) return Document.Elements.OfType<FamilySymbol>().Where(s => s.FamilyId == Id).Select(s => s.Id).ToList();
             return Document.Elements.OfType<ElementType>().Where(t => t.BuiltInCategory == BuiltInCategory).Select(t => t.Id).ToList();
         }
-
-        public bool IsExternalFileReference() => GetExternalFileReference() != null;
     }
 }

@@ -6,7 +6,8 @@ namespace Autodesk.Revit.DB
 {
     public static class ExternalFileUtils
     {
-        public static ICollection<ElementId> GetAllExternalFileReferences(Document document) => document.ExternalFileReferences.Select(r => r.ElementId).ToList();
+        public static ICollection<ElementId> GetAllExternalFileReferences(Document document) =>
+            document.ExternalFileReferences.Select(r => r.ElementId).Where(id => document.GetElement(id) != null).ToList();
 
         public static ExternalFileReference GetExternalFileReference(Document document, ElementId elementId) => document.ExternalFileReferences.FirstOrDefault(r => r.ElementId == elementId);
 

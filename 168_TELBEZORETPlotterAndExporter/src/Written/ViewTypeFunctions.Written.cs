@@ -1,0 +1,43 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Infragistics.Win.UltraWinTree;
+using TELBEZO.Licensing.Client;
+using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.DashboardData;
+using TELBEZO.Revit.ScheduledProcessorData;
+using TELBEZO.Revit.UserControls;
+using TELBEZO.Util.CommonDialogs;
+using TELBEZO.Util.EmailTools;
+using TELBEZO.Util.LoggingTools;
+using TELBEZO.Util.ScheduledTaskTools;
+using TELBEZO.Revit.PrintingTools;
+using TELBEZO.Products.Data;
+using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
+
+namespace TELBEZO.RET.PlotterAndExporter
+{
+    // Members ViewTypeFunctions's callers use that no piece declares, written from those calls.
+    partial class ViewTypeFunctions
+    {
+        // The valid view types under the name RevitDocumentFunctions calls them by.
+        internal static List<ViewType> GetRevitViewTypes(bool includePlaceholders, bool orderByDisplayName) { return ValidViewTypes(includePlaceholders, orderByDisplayName); }
+        internal static List<ViewType> GetRevitViewTypes(ExportFormat exportFormat, bool orderByDisplayName) { return ValidViewTypes(exportFormat, orderByDisplayName); }
+        internal static List<ViewType> GetSortedViewTypes(bool value0) { return default; }
+        internal static List<ViewType> GetValidViewTypesForExportFormat(ExportFormat exportFormat, bool value1) { return default; }
+        internal static List<ViewType> GetViewTypes(ExportFormat format, bool value1) { return default; }
+        internal static List<ViewType> GetViewTypes(ExportFormat exportFormat, bool looksForSheets, bool value2) { return default; }
+        internal static List<ViewType> GetViewTypesList(ExportFormat thisExportFormat, bool value1) { return default; }
+        internal static List<ViewType> GetViewTypesToIncludeInList(ExportFormat m_CurrentFormat, bool value1, bool value2) { return default; }
+        internal static List<ViewType> HOPOPPELMALDNIPHDEDCHIPHPGMOFBJKFHJE(bool value0) { return default; }
+        internal static List<ViewType> HOPOPPELMALDNIPHDEDCHIPHPGMOFBJKFHJE(ExportFormat exportType, bool value1) { return default; }
+        internal static List<Category> MFKHMCPOKCDEGLLNLIGGELINFHCEPPEDALLG(object text, bool value1, bool value2) { return default; }
+    }
+}
