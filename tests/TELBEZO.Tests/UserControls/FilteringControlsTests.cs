@@ -26,8 +26,8 @@ namespace TELBEZO.Tests.UserControls
             document = Document.Open(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Dashboard", "Project.json"),
                                      new Autodesk.Revit.ApplicationServices.Application("2021"));
             Authorization.Authorize("AUTHORIZATION-KEY-PLACEHOLDER", document);
-            data = new ProjectDataAccessor(null, document).GetProjectData(document, new GetProjectDataFilters(), "Filter", false, false, string.Empty, null);
-            // As in ParameterFilteringControlTests: the parameter types the DAL's left-out functions would set.
+            data = new ProjectDataAccessor(null, document).GetProjectData(document, new GetProjectDataFilters { IncludeAllVirtualParameterValues = false }, "Filter", false, false, string.Empty, null);
+            // As in ParameterFilteringControlTests: the parameter types the stand-in's parameters do not carry.
             foreach (DashboardDS.ProjectFamilyParameterDefinitionRow definition in data.ProjectFamilyParameterDefinition)
             {
                 definition.ParameterTypeID = (int)(definition.Name == "Width" ? ParameterType.Number : ParameterType.Text);
@@ -47,13 +47,13 @@ namespace TELBEZO.Tests.UserControls
             {
                 control.Initialize("Doors", document, data, saved, false, false, string.Empty, null, null, null);
                 Assert.True(control.chParameterFilter1.Checked);
-                Assert.Equal("Width", control.cbParameterNameFilter1.Text);
+                Assert.Equal("Width <Number>", control.cbParameterNameFilter1.Text);
                 Assert.Equal("is greater than", control.cbParameterComparisonOperator1.Text);
                 Assert.Equal("2.8", control.cbParameterValueFilter1.Text);
                 Assert.Equal("All", control.cbLogicalFilter.Text);
 
                 control.chParameterFilter2.Checked = true;
-                control.cbParameterNameFilter2.Text = "Mark";
+                control.cbParameterNameFilter2.Text = "Mark <Text>";
                 Assert.Equal(new[] { "1", "2" }, control.cbParameterValueFilter2.Items.Cast<object>().Select(v => v.ToString()));
                 control.cbParameterComparisonOperator2.Text = "equals";
                 control.cbParameterValueFilter2.Text = "2";
@@ -74,7 +74,7 @@ namespace TELBEZO.Tests.UserControls
             using (var control = new ctlProjectParameterFiltering4Horiz())
             {
                 control.Initialize("Doors", document, data, saved, false, false, string.Empty, null, null, null);
-                Assert.Equal("Width", control.cbParameterNameFilter1.Text);
+                Assert.Equal("Width <Number>", control.cbParameterNameFilter1.Text);
                 control.chParameterFilter1.Checked = false;
                 Assert.NotNull(control.GetSettingsFromUI(out EventLoggingDS log, false));
 

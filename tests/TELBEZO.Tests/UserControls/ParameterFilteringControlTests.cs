@@ -31,9 +31,9 @@ namespace TELBEZO.Tests.UserControls
         {
             document = Document.Open(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Dashboard", "Project.json"), null);
             Authorization.Authorize(Key, document);
-            DashboardDS ds = new ProjectDataAccessor(null, document).GetProjectData(document, new GetProjectDataFilters(), "Filter", false, false, string.Empty, null);
-            // The DAL's core path leaves the legacy parameter type and the family flag of a definition unset;
-            // its parameter functions (left out) would set them.
+            // The parameters written in the project, without the virtual ones the DAL computes.
+            DashboardDS ds = new ProjectDataAccessor(null, document).GetProjectData(document, new GetProjectDataFilters { IncludeAllVirtualParameterValues = false }, "Filter", false, false, string.Empty, null);
+            // The stand-in's parameters carry no spec, so the DAL records no parameter type for them: Width is given a number's, the rest text's.
             foreach (DashboardDS.ProjectFamilyParameterDefinitionRow definition in ds.ProjectFamilyParameterDefinition)
             {
                 definition.ParameterTypeID = (int)(definition.Name == "Width" ? ParameterType.Number : ParameterType.Text);
@@ -58,15 +58,16 @@ namespace TELBEZO.Tests.UserControls
         [Fact]
         public void Control_OffersTheFilteredCategorysParametersWithOperatorsAndValuesByStorageType()
         {
-            // A blank "no parameter" item, then only the door family's parameters (the walls' are in another category).
-            Assert.Equal(new[] { "", "Level", "Manufacturer", "Mark", "Type Mark", "Width" }, Texts(names).OrderBy(x => x).ToArray());
+            // A blank "no parameter" item, then only the door family's parameters (the walls' are in another category), each
+            // with its parameter type's name (the constants shipped with the dashboard data factory).
+            Assert.Equal(new[] { "", "Level <Text>", "Manufacturer <Text>", "Mark <Text>", "Type Mark <Text>", "Width <Number>" }, Texts(names).OrderBy(x => x).ToArray());
 
-            Choose("Mark");
+            Choose("Mark <Text>");
             Assert.Equal(new[] { "equals", "does not equal", "contains", "does not contain", "begins with", "does not begin with", "ends with", "does not end with" }, Texts(operators));
             // The door instances' marks; the wall's "W1" is not offered.
             Assert.Equal(new[] { "1", "2" }, Texts(values));
 
-            Choose("Width");
+            Choose("Width <Number>");
             Assert.Equal(new[] { "equals", "does not equal", "is greater than", "is greater than or equal to", "is less than", "is less than or equal to" }, Texts(operators));
             Assert.Equal(new[] { "2.67", "3" }, Texts(values));
         }
@@ -74,7 +75,7 @@ namespace TELBEZO.Tests.UserControls
         [Fact]
         public void Control_StoresTheChosenFilterInTheSettings()
         {
-            Choose("Width");
+            Choose("Width <Number>");
             use.Checked = true;
             operators.SelectedIndex = Texts(operators).ToList().IndexOf("is greater than");
             values.Text = "2.8";
