@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 
 namespace TELBEZO.CIM.DataWizard
 {
-    internal static class StringExtensions
+    internal static partial class StringExtensions
     {
         /// <summary>
         /// Entries are comma-separated and trimmed; returns true on the first match.
@@ -46,7 +46,7 @@ namespace TELBEZO.CIM.DataWizard
 
         static string replacePattern(this string str)
         {
-            return @"\b" + Regex.Escape(str).Replace("&", @"\s+\&\s+").Replace("s", @"\s+") + @"\b";
+            return @"\b" + Regex.Escape(str).Replace("&", @"\s+\&\s+").Replace(@"\ ", @"\s+") + @"\b";
         }
 
         internal static string ToSentenceCase(this string source)
