@@ -882,7 +882,7 @@ namespace TELBEZO.Revit.DashboardDAL
             }
             try
             {
-                vpParameter = ProjectVirtualParameter.FamProp_Family_Name;
+                vpParameter = ProjectVirtualParameter.FamilyName;
                 vpGuidName = ProjectVirtualParameterFunctions.GetVirtualParameterGuidName(vpParameter);
                 if (filters.PassesVirtualParameterFilters(vpGuidName))
                 {

@@ -506,7 +506,7 @@ namespace TELBEZO.Revit.DashboardDAL
             try
             {
                 iVirtualParameter = ProjectVirtualParameter.virtualId;
-                valueAsString = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(iVirtualParameter);
+                valueAsString = ProjectVirtualParameterFunctions.GetVirtualParameterName(iVirtualParameter);
 
                 // The unique id is stored only when it holds something other than whitespace. The
                 // Trim check catches ids made only of spaces.
@@ -534,7 +534,7 @@ namespace TELBEZO.Revit.DashboardDAL
             try
             {
                 iVirtualParameter = ProjectVirtualParameter.virtualTypeName;
-                valueAsString = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(iVirtualParameter);
+                valueAsString = ProjectVirtualParameterFunctions.GetVirtualParameterName(iVirtualParameter);
 
                 if (filters.IsVirtualParameterIncluded(valueAsString) && !String.IsNullOrEmpty(builtinCategoryFamily.Name) && !String.IsNullOrEmpty(builtinCategoryFamily.Name.Trim()))
                 {
@@ -578,7 +578,7 @@ namespace TELBEZO.Revit.DashboardDAL
                             try
                             {
                                 iVirtualParameter = ProjectVirtualParameter.virtualCuratinPanelVerticalSpacing;
-                                valueAsString = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(iVirtualParameter);
+                                valueAsString = ProjectVirtualParameterFunctions.GetVirtualParameterName(iVirtualParameter);
 
                                 if (filters.IsVirtualParameterIncluded(valueAsString))
                                 {
@@ -609,7 +609,7 @@ namespace TELBEZO.Revit.DashboardDAL
                             try
                             {
                                 iVirtualParameter = ProjectVirtualParameter.virtualCurtainPanelTilePattern;
-                                valueAsString = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(iVirtualParameter);
+                                valueAsString = ProjectVirtualParameterFunctions.GetVirtualParameterName(iVirtualParameter);
 
                                 if (filters.IsVirtualParameterIncluded(valueAsString))
                                 {
@@ -636,7 +636,7 @@ namespace TELBEZO.Revit.DashboardDAL
                             try
                             {
                                 iVirtualParameter = ProjectVirtualParameter.virtualCuratinPanelHorizontalSpacing;
-                                valueAsString = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(iVirtualParameter);
+                                valueAsString = ProjectVirtualParameterFunctions.GetVirtualParameterName(iVirtualParameter);
 
                                 if (filters.IsVirtualParameterIncluded(valueAsString))
                                 {
@@ -661,7 +661,7 @@ namespace TELBEZO.Revit.DashboardDAL
                             try
                             {
                                 iVirtualParameter = ProjectVirtualParameter.virtualCurtainPanelPlacementType;
-                                valueAsString = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(iVirtualParameter);
+                                valueAsString = ProjectVirtualParameterFunctions.GetVirtualParameterName(iVirtualParameter);
 
                                 if (filters.IsVirtualParameterIncluded(valueAsString))
                                 {
@@ -692,7 +692,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 try
                 {
                     iVirtualParameter = ProjectVirtualParameter.virtualIsAdaptive;
-                    valueAsString = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(iVirtualParameter);
+                    valueAsString = ProjectVirtualParameterFunctions.GetVirtualParameterName(iVirtualParameter);
 
                     if (filters.IsVirtualParameterIncluded(valueAsString))
                     {
@@ -726,7 +726,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 try
                 {
                     iVirtualParameter = ProjectVirtualParameter.virtualIsCurtainPanel;
-                    valueAsString = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(iVirtualParameter);
+                    valueAsString = ProjectVirtualParameterFunctions.GetVirtualParameterName(iVirtualParameter);
 
                     if (filters.IsVirtualParameterIncluded(valueAsString))
                     {
@@ -748,7 +748,7 @@ namespace TELBEZO.Revit.DashboardDAL
                         parameterGroupType = BuiltInParameterGroup.INVALID;
                         storageType = StorageType.Integer;
                         isReadOnly = true;
-                        valueAsString = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(iVirtualParameter);
+                        valueAsString = ProjectVirtualParameterFunctions.GetVirtualParameterName(iVirtualParameter);
 
                         AddCategorySpecificProjectFamilyParameterValue(iVirtualParameter, projectFamily, isReadOnly, valueDbl, valueStr, valueAsElementID, displayUnitType, parameterGroupType, parameterType, storageType);
                     }
@@ -762,7 +762,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 try
                 {
                     iVirtualParameter = ProjectVirtualParameter.virtualIsEditable;
-                    valueAsString = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(iVirtualParameter);
+                    valueAsString = ProjectVirtualParameterFunctions.GetVirtualParameterName(iVirtualParameter);
 
                     if (filters.IsVirtualParameterIncluded(valueAsString))
                     {
@@ -796,7 +796,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 try
                 {
                     iVirtualParameter = ProjectVirtualParameter.virtualIsInPlace;
-                    valueAsString = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(iVirtualParameter);
+                    valueAsString = ProjectVirtualParameterFunctions.GetVirtualParameterName(iVirtualParameter);
 
                     if (filters.IsVirtualParameterIncluded(valueAsString))
                     {
@@ -817,7 +817,7 @@ namespace TELBEZO.Revit.DashboardDAL
                         parameterGroupType = BuiltInParameterGroup.INVALID;
                         storageType = StorageType.Integer;
                         isReadOnly = true;
-                        valueAsString = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(iVirtualParameter);
+                        valueAsString = ProjectVirtualParameterFunctions.GetVirtualParameterName(iVirtualParameter);
 
                         AddCategorySpecificProjectFamilyParameterValue(iVirtualParameter, projectFamily, isReadOnly, valueDbl, valueStr, valueAsElementID, displayUnitType, parameterGroupType, parameterType, storageType);
                     }
@@ -831,7 +831,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 try
                 {
                     iVirtualParameter = ProjectVirtualParameter.virtualIsSystemFamily;
-                    valueAsString = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(iVirtualParameter);
+                    valueAsString = ProjectVirtualParameterFunctions.GetVirtualParameterName(iVirtualParameter);
 
                     if (filters.IsVirtualParameterIncluded(valueAsString))
                     {
@@ -865,7 +865,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 try
                 {
                     iVirtualParameter = ProjectVirtualParameter.virtualIsWorkPlaneBased;
-                    valueAsString = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(iVirtualParameter);
+                    valueAsString = ProjectVirtualParameterFunctions.GetVirtualParameterName(iVirtualParameter);
 
                     if (filters.IsVirtualParameterIncluded(valueAsString))
                     {
@@ -901,7 +901,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 try
                 {
                     iVirtualParameter = ProjectVirtualParameter.virtualGetStructuralMaterialType;
-                    valueAsString = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(iVirtualParameter);
+                    valueAsString = ProjectVirtualParameterFunctions.GetVirtualParameterName(iVirtualParameter);
 
                     if (filters.IsVirtualParameterIncluded(valueAsString))
                     {
@@ -926,7 +926,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 try
                 {
                     iVirtualParameter = ProjectVirtualParameter.virtualIsViewSpecific;
-                    valueAsString = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(iVirtualParameter);
+                    valueAsString = ProjectVirtualParameterFunctions.GetVirtualParameterName(iVirtualParameter);
 
                     if (filters.IsVirtualParameterIncluded(valueAsString))
                     {
@@ -1006,7 +1006,7 @@ namespace TELBEZO.Revit.DashboardDAL
 
                 string parameterDropDownSourceString;
 
-                parameterDropDownSourceString = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(projectVirtualParameter);
+                parameterDropDownSourceString = ProjectVirtualParameterFunctions.GetVirtualParameterName(projectVirtualParameter);
 
                 DashboardDS.SpecTypeIdRow specTypeIdRow;
                 DashboardDS.GroupTypeIdRow groupTypeIdRow;

@@ -303,7 +303,7 @@ namespace TELBEZO.Revit.DashboardDAL
             // does not stop the others from being added.
             try
             {
-                projectVirtualParameter = ProjectVirtualParameter.FamProp_Family_Name;
+                projectVirtualParameter = ProjectVirtualParameter.FamilyName;
 
                 projectVirtualParameterIdentifier = ProjectVirtualParameterFunctions.GetIdentifier(
                                                             projectVirtualParameter);

@@ -252,7 +252,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 DashboardDS.ParameterGroupRow curParameterGroup = dashboardDS.ParameterGroup.FindByID((int)parameterGroup, false);
                 DashboardDS.ParameterTypeRow curParameterType = dashboardDS.ParameterType.FindByID((int)parameterType, false);
                 DashboardDS.StorageTypeRow curStorageType = dashboardDS.StorageType.FindByID((int)storageType, false);
-                string virtualParameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(virtualParameter);
+                string virtualParameterName = ProjectVirtualParameterFunctions.GetVirtualParameterName(virtualParameter);
                 DashboardDS.SpecTypeIdRow curSpecTypeId = dashboardDS.SpecTypeId.FindByLegacyParameterTypeEnumValue((int)parameterType);
                 DashboardDS.GroupTypeIdRow curGroupTypeId = dashboardDS.GroupTypeId.FindByLegacyBuiltInParameterGroupEnumValue((int)parameterGroup);
                 string curRuleBasedAPIParameterPath = null;

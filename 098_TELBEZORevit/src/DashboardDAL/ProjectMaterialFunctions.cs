@@ -56,7 +56,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 //Red
                 try
                 {
-                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.MaterialProp_Red;
+                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.MaterialColorRed;
                     displayUnitType = new Nullable<DisplayUnitType>();
                     numericValue = material.Color.Red;
                     stringValue = string.Empty;
@@ -77,7 +77,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 //Green
                 try
                 {
-                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.MaterialProp_Green;
+                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.MaterialColorGreen;
                     displayUnitType = new Nullable<DisplayUnitType>();
                     numericValue = material.Color.Green;
                     stringValue = string.Empty;
@@ -96,7 +96,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 //Blue
                 try
                 {
-                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.MaterialProp_Blue;
+                    virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.MaterialColorBlue;
                     displayUnitType = new Nullable<DisplayUnitType>();
                     numericValue = material.Color.Blue;
                     stringValue = string.Empty;
@@ -201,7 +201,7 @@ namespace TELBEZO.Revit.DashboardDAL
             //Name
             try
             {
-                virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.MaterialProp_Material_Name;
+                virtualParameter = TELBEZO.Revit.DashboardData.ProjectVirtualParameter.MaterialName;
                 displayUnitType = new Nullable<DisplayUnitType>();
                 numericValue = double.MinValue;
                 stringValue = material.Name;

@@ -24,7 +24,7 @@ namespace TELBEZO.Revit.DashboardDAL
         {
             // Every instance checks access on construction, so a failed check stops the object
             // from being created at all.
-            Authorization.ValidateAuthorization();
+            Authorization.ValidateAccess();
         }
         #endregion
         #region Internal static methods

@@ -76,18 +76,18 @@ namespace TELBEZO.Revit.DashboardDAL
             // Every ProjectVirtualParameter passed here must have a case in
             // AddVirtualParameterValueRow, otherwise that method throws and stops the whole loop.
             ProjectScheduleDefinitionTableFunctions.AddVirtualParameterValueRow(definitionRow, dataSet, ProjectVirtualParameter.CategoryId, projectFileSnapshotRow, projectFamilyInstanceRow);
-            ProjectScheduleDefinitionTableFunctions.AddVirtualParameterValueRow(definitionRow, dataSet, ProjectVirtualParameter.Schedule_Has_Embedded_Schedule, projectFileSnapshotRow, projectFamilyInstanceRow);
-            ProjectScheduleDefinitionTableFunctions.AddVirtualParameterValueRow(definitionRow, dataSet, ProjectVirtualParameter.Schedule_Include_Linked_Files, projectFileSnapshotRow, projectFamilyInstanceRow);
-            ProjectScheduleDefinitionTableFunctions.AddVirtualParameterValueRow(definitionRow, dataSet, ProjectVirtualParameter.Schedule_Is_Embedded, projectFileSnapshotRow, projectFamilyInstanceRow);
-            ProjectScheduleDefinitionTableFunctions.AddVirtualParameterValueRow(definitionRow, dataSet, ProjectVirtualParameter.Schedule_Is_Internal_Keynote_Schedule, projectFileSnapshotRow, projectFamilyInstanceRow);
-            ProjectScheduleDefinitionTableFunctions.AddVirtualParameterValueRow(definitionRow, dataSet, ProjectVirtualParameter.Schedule_Is_Itemized, projectFileSnapshotRow, projectFamilyInstanceRow);
-            ProjectScheduleDefinitionTableFunctions.AddVirtualParameterValueRow(definitionRow, dataSet, ProjectVirtualParameter.Schedule_Is_Key_Schedule, projectFileSnapshotRow, projectFamilyInstanceRow);
+            ProjectScheduleDefinitionTableFunctions.AddVirtualParameterValueRow(definitionRow, dataSet, ProjectVirtualParameter.HasEmbeddedSchedule, projectFileSnapshotRow, projectFamilyInstanceRow);
+            ProjectScheduleDefinitionTableFunctions.AddVirtualParameterValueRow(definitionRow, dataSet, ProjectVirtualParameter.IncludeLinkedFiles, projectFileSnapshotRow, projectFamilyInstanceRow);
+            ProjectScheduleDefinitionTableFunctions.AddVirtualParameterValueRow(definitionRow, dataSet, ProjectVirtualParameter.IsEmbedded, projectFileSnapshotRow, projectFamilyInstanceRow);
+            ProjectScheduleDefinitionTableFunctions.AddVirtualParameterValueRow(definitionRow, dataSet, ProjectVirtualParameter.IsInternalKeynoteSchedule, projectFileSnapshotRow, projectFamilyInstanceRow);
+            ProjectScheduleDefinitionTableFunctions.AddVirtualParameterValueRow(definitionRow, dataSet, ProjectVirtualParameter.IsItemized, projectFileSnapshotRow, projectFamilyInstanceRow);
+            ProjectScheduleDefinitionTableFunctions.AddVirtualParameterValueRow(definitionRow, dataSet, ProjectVirtualParameter.IsKeySchedule, projectFileSnapshotRow, projectFamilyInstanceRow);
             ProjectScheduleDefinitionTableFunctions.AddVirtualParameterValueRow(definitionRow, dataSet, ProjectVirtualParameter.IsMaterialTakeOff, projectFileSnapshotRow, projectFamilyInstanceRow);
-            ProjectScheduleDefinitionTableFunctions.AddVirtualParameterValueRow(definitionRow, dataSet, ProjectVirtualParameter.Schedule_Is_Title_Block_Revision_Schedule, projectFileSnapshotRow, projectFamilyInstanceRow);
-            ProjectScheduleDefinitionTableFunctions.AddVirtualParameterValueRow(definitionRow, dataSet, ProjectVirtualParameter.Schedule_Key_Schedule_Parameter_Name, projectFileSnapshotRow, projectFamilyInstanceRow);
+            ProjectScheduleDefinitionTableFunctions.AddVirtualParameterValueRow(definitionRow, dataSet, ProjectVirtualParameter.IsTitleblockRevisionSchedule, projectFileSnapshotRow, projectFamilyInstanceRow);
+            ProjectScheduleDefinitionTableFunctions.AddVirtualParameterValueRow(definitionRow, dataSet, ProjectVirtualParameter.KeyScheduleParameterName, projectFileSnapshotRow, projectFamilyInstanceRow);
             // NumberOfFields counts the field rows attached to the definition row, so it must come
             // after AddProjectScheduleFieldRows; if field rows are filtered out, it records 0.
-            ProjectScheduleDefinitionTableFunctions.AddVirtualParameterValueRow(definitionRow, dataSet, ProjectVirtualParameter.Schedule_Field_Count, projectFileSnapshotRow, projectFamilyInstanceRow);
+            ProjectScheduleDefinitionTableFunctions.AddVirtualParameterValueRow(definitionRow, dataSet, ProjectVirtualParameter.NumberOfFields, projectFileSnapshotRow, projectFamilyInstanceRow);
             ProjectFamilyInstanceParameterValueTableFunctions.AddProjectFamilyInstanceParameterValueRows(current, projectFileSnapshotRow, getProjectDataFilters);
           }
         }
@@ -106,7 +106,7 @@ namespace TELBEZO.Revit.DashboardDAL
       DashboardDS.ProjectFileSnapshotRow projectFileSnapshotRow,
       DashboardDS.ProjectFamilyInstanceRow projectFamilyInstanceRow)
     {
-      string parameterName = ProjectVirtualParameterFunctions.getVirtualProjectParameterName(e);
+      string parameterName = ProjectVirtualParameterFunctions.GetParameterName(e);
       DashboardDS.ParameterGroupRow parameterGroupRow = dashboardDS.ParameterGroup.FindByParameterGroup(Autodesk.Revit.DB.BuiltInParameterGroup.PG_IDENTITY_DATA);
       DashboardDS.GroupTypeIdRow definitionRow = dashboardDS.GroupTypeId.FindByTypeId("autodesk.revit.parameter:schedule-1.0.0");
       DashboardDS.ParameterTypeRow parameterTypeRow1 = (DashboardDS.ParameterTypeRow) null;
@@ -143,34 +143,34 @@ namespace TELBEZO.Revit.DashboardDAL
             break;
           }
           break;
-        case ProjectVirtualParameter.Schedule_Has_Embedded_Schedule:
+        case ProjectVirtualParameter.HasEmbeddedSchedule:
           parameterTypeRow1 = dashboardDS.ParameterType.FindByParameterType(Autodesk.Revit.DB.ParameterType.YesNo);
           storageTypeRow1 = dashboardDS.StorageType.FindByStorageType(Autodesk.Revit.DB.StorageType.Integer);
           // Yes/No values are stored as the text of the bool, "True" or "False", while the storage
           // type row says Integer.
           n = projectScheduleDefinitionRow.HasEmbeddedSchedule.ToString();
           break;
-        case ProjectVirtualParameter.Schedule_Include_Linked_Files:
+        case ProjectVirtualParameter.IncludeLinkedFiles:
           parameterTypeRow1 = dashboardDS.ParameterType.FindByParameterType(Autodesk.Revit.DB.ParameterType.YesNo);
           storageTypeRow1 = dashboardDS.StorageType.FindByStorageType(Autodesk.Revit.DB.StorageType.Integer);
           n = projectScheduleDefinitionRow.IncludeLinkedFiles.ToString();
           break;
-        case ProjectVirtualParameter.Schedule_Is_Embedded:
+        case ProjectVirtualParameter.IsEmbedded:
           parameterTypeRow1 = dashboardDS.ParameterType.FindByParameterType(Autodesk.Revit.DB.ParameterType.YesNo);
           storageTypeRow1 = dashboardDS.StorageType.FindByStorageType(Autodesk.Revit.DB.StorageType.Integer);
           n = projectScheduleDefinitionRow.IsEmbedded.ToString();
           break;
-        case ProjectVirtualParameter.Schedule_Is_Internal_Keynote_Schedule:
+        case ProjectVirtualParameter.IsInternalKeynoteSchedule:
           parameterTypeRow1 = dashboardDS.ParameterType.FindByParameterType(Autodesk.Revit.DB.ParameterType.YesNo);
           storageTypeRow1 = dashboardDS.StorageType.FindByStorageType(Autodesk.Revit.DB.StorageType.Integer);
           n = projectScheduleDefinitionRow.IsInternalKeynoteSchedule.ToString();
           break;
-        case ProjectVirtualParameter.Schedule_Is_Itemized:
+        case ProjectVirtualParameter.IsItemized:
           parameterTypeRow1 = dashboardDS.ParameterType.FindByParameterType(Autodesk.Revit.DB.ParameterType.YesNo);
           storageTypeRow1 = dashboardDS.StorageType.FindByStorageType(Autodesk.Revit.DB.StorageType.Integer);
           n = projectScheduleDefinitionRow.IsItemized.ToString();
           break;
-        case ProjectVirtualParameter.Schedule_Is_Key_Schedule:
+        case ProjectVirtualParameter.IsKeySchedule:
           parameterTypeRow1 = dashboardDS.ParameterType.FindByParameterType(Autodesk.Revit.DB.ParameterType.YesNo);
           storageTypeRow1 = dashboardDS.StorageType.FindByStorageType(Autodesk.Revit.DB.StorageType.Integer);
           n = projectScheduleDefinitionRow.IsKeySchedule.ToString();
@@ -180,12 +180,12 @@ namespace TELBEZO.Revit.DashboardDAL
           storageTypeRow1 = dashboardDS.StorageType.FindByStorageType(Autodesk.Revit.DB.StorageType.Integer);
           n = projectScheduleDefinitionRow.IsMaterialTakeOff.ToString();
           break;
-        case ProjectVirtualParameter.Schedule_Is_Title_Block_Revision_Schedule:
+        case ProjectVirtualParameter.IsTitleblockRevisionSchedule:
           parameterTypeRow1 = dashboardDS.ParameterType.FindByParameterType(Autodesk.Revit.DB.ParameterType.YesNo);
           storageTypeRow1 = dashboardDS.StorageType.FindByStorageType(Autodesk.Revit.DB.StorageType.Integer);
           n = projectScheduleDefinitionRow.IsTitleblockRevisionSchedule.ToString();
           break;
-        case ProjectVirtualParameter.Schedule_Key_Schedule_Parameter_Name:
+        case ProjectVirtualParameter.KeyScheduleParameterName:
           parameterTypeRow1 = dashboardDS.ParameterType.FindByParameterType(Autodesk.Revit.DB.ParameterType.Text);
           storageTypeRow1 = dashboardDS.StorageType.FindByStorageType(Autodesk.Revit.DB.StorageType.String);
           if (!projectScheduleDefinitionRow.IsKeyScheduleParameterNameNull())
@@ -197,7 +197,7 @@ namespace TELBEZO.Revit.DashboardDAL
           // parameter name is missing; every other value keeps it true.
           group = false;
           break;
-        case ProjectVirtualParameter.Schedule_Field_Count:
+        case ProjectVirtualParameter.NumberOfFields:
           parameterTypeRow1 = dashboardDS.ParameterType.FindByParameterType(Autodesk.Revit.DB.ParameterType.Integer);
           storageTypeRow1 = dashboardDS.StorageType.FindByStorageType(Autodesk.Revit.DB.StorageType.Integer);
           n = projectScheduleDefinitionRow.GetProjectScheduleFieldRows().Length.ToString();

@@ -35,7 +35,7 @@ namespace TELBEZO.Revit.DashboardData
             Category category
             )
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
+            TELBEZO.Revit.DashboardDAL.Authorization.EnsureAuthorized();
             if (category == null)
             {
                 throw new ArgumentNullException("category");
@@ -125,7 +125,7 @@ namespace TELBEZO.Revit.DashboardData
             BuiltInCategory category
             )
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
+            TELBEZO.Revit.DashboardDAL.Authorization.EnsureAuthorized();
             // The row ID is the integer value of the BuiltInCategory, so this lookup only finds
             // rows whose IDs were stored from that same enum.
             return categoryDataTable.FindByID((int)category, false); 
@@ -144,7 +144,7 @@ namespace TELBEZO.Revit.DashboardData
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static BuiltInCategory GetBuiltInCategory(this DashboardDS.CategoryRow categoryRow)
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
+            TELBEZO.Revit.DashboardDAL.Authorization.EnsureAuthorized();
             // This is a plain cast, so an ID with no named BuiltInCategory member, such as a row
             // added for a non-built-in category, still yields an unnamed enum value and does not
             // throw.

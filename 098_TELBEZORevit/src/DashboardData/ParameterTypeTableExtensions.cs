@@ -34,7 +34,7 @@ namespace TELBEZO.Revit.DashboardData
             Autodesk.Revit.DB.ParameterType parameterType
             )
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
+            TELBEZO.Revit.DashboardDAL.Authorization.EnsureAuthorized();
             // The table is keyed by the integer value of the ParameterType enum.
             return parameterTypeDataTable.FindByID((int)parameterType, false);
         }
@@ -60,7 +60,7 @@ namespace TELBEZO.Revit.DashboardData
             this DashboardDS.ParameterTypeDataTable parameterTypeDataTable,
             int parameterTypeEnumValue)
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
+            TELBEZO.Revit.DashboardDAL.Authorization.EnsureAuthorized();
             // This overload lets callers look up a row by the raw integer without referencing the
             // ParameterType enum; the result matches the enum-typed overload for the same value.
             return parameterTypeDataTable.FindByID((int)parameterTypeEnumValue, false);
@@ -83,7 +83,7 @@ namespace TELBEZO.Revit.DashboardData
             this DashboardDS.ParameterTypeRow parameterTypeRow
             )
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
+            TELBEZO.Revit.DashboardDAL.Authorization.EnsureAuthorized();
             // This is a plain cast of the stored ID into the ParameterType enum.
             return (Autodesk.Revit.DB.ParameterType)parameterTypeRow.ID;
         }
@@ -105,7 +105,7 @@ namespace TELBEZO.Revit.DashboardData
             this DashboardDS.ParameterTypeRow parameterTypeRow
             )
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
+            TELBEZO.Revit.DashboardDAL.Authorization.EnsureAuthorized();
             // This returns the stored ID unchanged; it is the same integer the enum-based overload
             // of FindByParameterType would use as its key.
             return (int)parameterTypeRow.ID;

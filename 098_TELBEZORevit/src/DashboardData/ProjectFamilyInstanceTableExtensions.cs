@@ -121,7 +121,7 @@ namespace TELBEZO.Revit.DashboardData
             List<BuiltInCategory> categories
             )
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
+            TELBEZO.Revit.DashboardDAL.Authorization.EnsureAuthorized();
             DashboardDS dashboardDS = (DashboardDS)familyInstanceTable.DataSet;
             bool isPhaseCreatedNameValid = false;
             bool isPhaseDemolishedNameValid = false;
@@ -474,7 +474,7 @@ namespace TELBEZO.Revit.DashboardData
             this DashboardDS.ProjectFamilyInstanceRow familyInstanceRow,
             ProjectVirtualParameter virtualParameter)
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
+            TELBEZO.Revit.DashboardDAL.Authorization.EnsureAuthorized();
             // A deleted row cannot have its relations read, so it is rejected up front.
             if (familyInstanceRow.RowState == DataRowState.Deleted)
             {
@@ -535,7 +535,7 @@ namespace TELBEZO.Revit.DashboardData
             Autodesk.Revit.DB.BuiltInParameter builtinParameter,
             Autodesk.Revit.DB.Document projectDocument)
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
+            TELBEZO.Revit.DashboardDAL.Authorization.EnsureAuthorized();
             // The document is validated before the null check on the row, so an invalid document
             // is reported first.
             TELBEZO.Revit.DashboardDAL.Common.GetDocumentValidator().ValidateProjectDocument(projectDocument);
@@ -585,7 +585,7 @@ namespace TELBEZO.Revit.DashboardData
         internal static DashboardDS.ProjectPhaseRow GetCreatedPhaseRow(
             this DashboardDS.ProjectFamilyInstanceRow e)
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
+            TELBEZO.Revit.DashboardDAL.Authorization.EnsureAuthorized();
             if (e.IsCreatedPhaseIDNull())
             {
                 return null;
@@ -611,7 +611,7 @@ namespace TELBEZO.Revit.DashboardData
         internal static DashboardDS.ProjectPhaseRow GetDemolishedPhaseRow(
             this DashboardDS.ProjectFamilyInstanceRow e)
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
+            TELBEZO.Revit.DashboardDAL.Authorization.EnsureAuthorized();
             if (e.IsDemolishedPhaseIDNull())
             {
                 return null;
@@ -639,7 +639,7 @@ namespace TELBEZO.Revit.DashboardData
             this DashboardDS.ProjectFamilyInstanceRow e,
             Document o)
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
+            TELBEZO.Revit.DashboardDAL.Authorization.EnsureAuthorized();
             //See if the instance has a level value
             if (!e.IsLevelElementIDNull())
             {
@@ -679,7 +679,7 @@ namespace TELBEZO.Revit.DashboardData
             string levelName,
             Document o)
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
+            TELBEZO.Revit.DashboardDAL.Authorization.EnsureAuthorized();
             // This method rejects a blank name, which is why callers filter out blank level names
             // first.
             if ((string.IsNullOrEmpty(levelName)) || (string.IsNullOrEmpty(levelName.Trim())))
@@ -720,7 +720,7 @@ namespace TELBEZO.Revit.DashboardData
         internal static bool IsSpatialElement(
             this DashboardDS.ProjectFamilyInstanceRow e)
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
+            TELBEZO.Revit.DashboardDAL.Authorization.EnsureAuthorized();
             bool isSpatialElement = false; 
             // A family whose category row is missing is reported as non-spatial.
             DashboardDS.CategoryRow categoryRow = e.ProjectFamilyTypeRowParent.ProjectFamilyRowParent.CategoryRow; 

@@ -26,7 +26,7 @@ namespace TELBEZO.Revit.DashboardData
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Nullable<BuiltInCategory> GetBuiltInCategory(this DashboardDS.ProjectFamilyRow familyRow)
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
+            TELBEZO.Revit.DashboardDAL.Authorization.EnsureAuthorized();
             Nullable<BuiltInCategory> result = null;
             try
             {
@@ -62,7 +62,7 @@ namespace TELBEZO.Revit.DashboardData
             this DashboardDS.ProjectFamilyRow familyRow,
             ProjectVirtualParameter virtualParameter)
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
+            TELBEZO.Revit.DashboardDAL.Authorization.EnsureAuthorized();
             foreach (DashboardDS.ProjectFamilyParameterValueRow row in familyRow.GetProjectFamilyParameterValueRows())
             {
                 // Matching is the same as in the instance version: a live row, a virtual
@@ -117,7 +117,7 @@ namespace TELBEZO.Revit.DashboardData
             Autodesk.Revit.DB.BuiltInParameter builtinParameter,
             Autodesk.Revit.DB.Document projectDocument)
         {
-            TELBEZO.Revit.DashboardDAL.Authorization.ValidateAuthorization();
+            TELBEZO.Revit.DashboardDAL.Authorization.EnsureAuthorized();
             // Unlike the instance overload, this method always runs the language check, even when
             // projectDocument is null.
             TELBEZO.Revit.DashboardDAL.Common.GetDocumentValidator().ValidateProjectDocument(projectDocument);
