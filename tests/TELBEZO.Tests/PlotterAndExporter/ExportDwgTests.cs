@@ -36,9 +36,6 @@ namespace TELBEZO.Tests.PlotterAndExporter
             // What the main form does before a run: the dashboard library authorized, the command's data kept.
             TELBEZO.Revit.DashboardDAL.Authorization.Authorize("AUTHORIZATION-KEY-PLACEHOLDER", doc);
             Common.SetCommandData(new ExternalCommandData(session));
-            // The dashboard's view types come from its constants file, absent here: the one the tests name is added.
-            var viewTypes = Common.GetDashboardDS().ViewType;
-            if (viewTypes.FindByID((int)ViewType.FloorPlan) == null) viewTypes.AddViewTypeRow((int)ViewType.FloorPlan, "Floor Plan");
 
             PlotterAndExporterDS ds = new PlotterAndExporterDSFactory(null).CreateAndInitializePlotterAndExporterDS("11-Oct-07", "en", ExportFormat.DWG, Guid.NewGuid());
             config = ds.PlotAndExportConfig.Single();
