@@ -65,6 +65,31 @@ namespace TELBEZO.Tests.Dashboard
         }
 
         [Fact]
+        public void GetProjectData_ReadsWorksetsPhasesSchedulesRevisionsWarningsAndLinks()
+        {
+            Document document = Document.Open(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Dashboard", "Workshared.json"), null);
+            Authorization.Authorize(Key, document);
+            DashboardDS ds = new ProjectDataAccessor(null, document).GetProjectData(document, new GetProjectDataFilters(), string.Empty, false, false, string.Empty, null);
+
+            Assert.Equal(new[] { "Shared Levels and Grids:True", "Architecture:False", "Views:False" }, ds.ProjectWorkset.OrderBy(w => w.ID).Select(w => w.Name + ":" + w["IsDefaultWorkset"]).ToArray());
+            Assert.True(new[] { 2001, 2002 }.All(id => ds.ProjectFamilyInstance.Single(i => i.ElementID == id).ProjectWorksetID == 2));
+            Assert.Equal(new[] { "Existing", "New Construction" }, ds.ProjectPhase.OrderBy(p => p.ElementID).Select(p => p.Name).ToArray());
+            DashboardDS.ProjectScheduleDefinitionRow schedule = ds.ProjectScheduleDefinition.Single();
+            Assert.Equal((int)BuiltInCategory.OST_Walls, schedule.CategoryElementID);
+            Assert.Equal("Mark", ds.ProjectScheduleField.Single(f => f.ProjectScheduleDefinitionElementID == schedule.ElementID).FieldName);
+            DashboardDS.ProjectFileSnapshotRow snapshot = ds.ProjectFileSnapshot.Single();
+            Assert.Equal("1:1", snapshot.RevisionsCount + ":" + snapshot.RevisionsNotUsedCount);
+            DashboardDS.ProjectWarningRow warning = ds.ProjectWarning.Single();
+            Assert.Equal("Highlighted walls overlap.:2001:2", warning.Description + ":" + warning.ElementID + ":" + warning.ProjectWorksetID);
+
+            // A link whose file reference the document doesn't give: a reference made from its name, of an unknown path type.
+            DashboardDS.ProjectImportAndLinkRow link = ds.ProjectImportAndLink.Single();
+            Assert.Equal(32, link.ElementID);
+            Assert.Equal("Structure link:Unknown", link.ProjectExternalFileReferenceRowParent.Name + ":" + link.ProjectExternalFileReferenceRowParent.PathTypeRow.DisplayName);
+            Assert.Equal("Unknown", ds.ProjectFamilyInstanceParameterValue.Single(v => v.ProjectFamilyInstanceElementID == 32 && v.ProjectFamilyParameterDefinitionElementID == (long)ProjectVirtualParameter.ImportAndLink_Path_Type).ValueAsString);
+        }
+
+        [Fact]
         public void GetProjectData_FiltersLoadedFromFileLeaveOutViewsAndOtherCategories()
         {
             Document document = OpenProject();
