@@ -6,7 +6,7 @@ namespace TELBEZO.CIM.StyleManager
     /// Fixed product, version and license identifiers for this add-in, returned as constant
     /// strings.
     /// </summary>
-    internal static class AuthKeys
+    internal static partial class AuthKeys
     {
         internal static string GetProductCode()
         {

@@ -20,7 +20,7 @@ using TELBEZO.CIM.StyleManager.Views.Windows;
 
 namespace TELBEZO.CIM.StyleManager
 {
-    public class Commands : IExtensionApplication
+    public partial class Commands : IExtensionApplication
     {
         private static Commands _instance;
         private static CivilAddIn _addIn;

@@ -4,7 +4,7 @@ using TELBEZO.Wpf.Shared;
 
 namespace TELBEZO.CIM.StyleManager
 {
-    internal class StyleManager : ProgressReporter
+    internal partial class StyleManager : ProgressReporter
     {
         /// <summary>
         /// Shows a message box that reports the given id when no message data exists for it.

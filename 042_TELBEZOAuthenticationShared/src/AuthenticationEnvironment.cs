@@ -7,6 +7,8 @@ namespace TELBEZO.Authentication.Shared
     {
         Development,
         Production,
-        Staging
+        Staging,
+        /// <summary>The production service, as the Style Manager names it.</summary>
+        Server = Production
     }
 }

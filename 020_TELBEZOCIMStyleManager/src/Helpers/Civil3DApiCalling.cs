@@ -4,7 +4,6 @@ using Autodesk.Civil;
 using Autodesk.Civil.ApplicationServices;
 using Autodesk.Civil.DatabaseServices;
 using Autodesk.Civil.DatabaseServices.Styles;
-using TELBEZO.CIM.StyleManager.Attributes;
 using TELBEZO.CIM.StyleManager.Enums;
 using TELBEZO.CIM.StyleManager.Helpers;
 using TELBEZO.CIM.StyleManager.Models;
@@ -17,7 +16,6 @@ using System.Windows;
 using System.Windows.Media.Media3D;
 using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 using TableStyle = Autodesk.Civil.DatabaseServices.Styles.TableStyle;
-using TextStyle = Autodesk.Civil.DatabaseServices.Styles.TextStyle;
 
 namespace TELBEZO.CIM.StyleManager.Helpers
 {

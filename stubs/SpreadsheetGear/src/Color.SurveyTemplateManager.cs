@@ -1,7 +1,7 @@
 // Stands in for SpreadsheetGear.Color and SpreadsheetGear.Colors: an RGB colour and the named colours used.
 namespace SpreadsheetGear
 {
-    public struct Color
+    public partial struct Color
     {
         public Color(byte r, byte g, byte b) { R = r; G = g; B = b; }
         public byte R { get; }

@@ -1,7 +1,7 @@
 // Stands in for SpreadsheetGear.IWorkbookSet: workbooks opened together, and the lock that guards them.
 namespace SpreadsheetGear
 {
-    public interface IWorkbookSet
+    public partial interface IWorkbookSet
     {
         IWorkbooks Workbooks { get; }
         void GetLock();

@@ -116,7 +116,7 @@ namespace SpreadsheetGear
         }
     }
 
-    internal class Validation : IValidation
+    internal partial class Validation : IValidation
     {
         private readonly IXLWorksheet sheet;
         private readonly IXLRange range;

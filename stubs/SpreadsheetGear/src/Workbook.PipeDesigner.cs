@@ -3,7 +3,7 @@ namespace SpreadsheetGear
 {
     internal partial class Workbook
     {
-        private readonly WorkbookSet workbookSet = new WorkbookSet();
+        private WorkbookSet workbookSet => SpreadsheetGear.WorkbookSet.Of(book);
         private readonly WorkbookWindowInfo windowInfo = new WorkbookWindowInfo();
 
         public IWorkbookSet WorkbookSet => workbookSet;

@@ -3,7 +3,7 @@ using System.Threading;
 
 namespace SpreadsheetGear
 {
-    internal class WorkbookSet : IWorkbookSet
+    internal partial class WorkbookSet : IWorkbookSet
     {
         private int depth;
 

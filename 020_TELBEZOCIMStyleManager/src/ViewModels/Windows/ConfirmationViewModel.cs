@@ -8,7 +8,7 @@ using Autodesk.AutoCAD.ApplicationServices;
 
 namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
 {
-    class ConfirmationViewModel : TELBEZO.C3D.Shared.ViewModels.CivilViewModelBase
+    partial class ConfirmationViewModel : TELBEZO.C3D.Shared.ViewModels.CivilViewModelBase
     {
 
 

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using TELBEZO.C3D.Shared.ViewModels;
-using TELBEZO.CIM.StyleManager.Commands.Environment;
 using TELBEZO.CIM.StyleManager.Settings;
 using TELBEZO.CIM.StyleManager.Data;
 using TELBEZO.CIM.StyleManager.Helpers;

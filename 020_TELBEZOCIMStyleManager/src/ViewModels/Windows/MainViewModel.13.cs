@@ -1,14 +1,7 @@
 using Autodesk.Civil.DatabaseServices;
 using Autodesk.Civil.DatabaseServices.Styles;        // Civil-3D 2021+ specific.
-using TELBEZO.C3D.Shared.Models;
-using TELBEZO.C3D.Shared.Utilities;
 using TELBEZO.C3D.Shared.ViewModels;
-using TELBEZO.C3D.Shared.ViewModels.Commands;
-using TELBEZO.CIM.C3D.Shared;
-using TELBEZO.CIM.C3D.Shared.Attributes;
-using TELBEZO.CIM.C3D.Shared.Enums;
 using TELBEZO.Products.Data;
-using TELBEZO.Util.Debug;
 using SpreadsheetGear;
 using System;
 using System.Data;

@@ -9,17 +9,13 @@ using System.Windows.Data;
 using System.Windows.Forms;
 using System.Windows.Input;
 using TELBEZO.C3D.Shared.ViewModels;
-using TELBEZO.CIM.StyleManager.Commands;
-using TELBEZO.CIM.StyleManager.FileManipulation;
 using TELBEZO.CIM.StyleManager.Helpers;
 using TELBEZO.CIM.StyleManager.Models;
 using TELBEZO.CIM.StyleManager.Settings;
-using TELBEZO.CIM.StyleManager.StyleManager.FileManipulation;
 using TELBEZO.CIM.StyleManager.Views.Windows;
 using TELBEZO.Licensing.Client2;
 using TELBEZO.Util.DebugTools;
 using SpreadsheetGear;
-using TELBEZO.CIM.StyleManager2021;
 
 namespace TELBEZO.CIM.StyleManager.ViewModels.Windows;
 

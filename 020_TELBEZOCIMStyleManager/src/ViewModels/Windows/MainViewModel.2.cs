@@ -4,7 +4,6 @@ using System.Data;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;
-using TELBEZO.CIM.StyleManager.Commands;
 using System.Linq;
 using System.IO;
 using SpreadsheetGear;
@@ -17,7 +16,6 @@ using TELBEZO.CIM.StyleManager.Views.Windows;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.Civil.ApplicationServices;
 using Autodesk.Civil.DatabaseServices;
-using SpreadsheetGear.Charts;
 
 namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
 {

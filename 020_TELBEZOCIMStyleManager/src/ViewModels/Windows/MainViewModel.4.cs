@@ -20,7 +20,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
         {
             // The imported rows drive the loop. A row present only in the drawing is never
             // visited, and a style with no match in the drawing adds no result.
-            DataTable dataTable = this.CompareStyleListDataTable;
+            DataTable dataTable = CompareStyleListDataTable;
             // Fetched once and reused as the source of a fresh DataView on every pass. Each row
             // gets its own filter without one filter carrying over into the next.
             DataTable dataTable2 = this.GetStyleListDataTable();

@@ -14,8 +14,8 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
       /// </summary>
       public void CompareDataUpdate()
       {
-        System.Data.DataTable table2 = this.CompareStyleListDataTable;
-        System.Data.DataTable table3 = this.AllStyleListDataTable;
+        System.Data.DataTable table2 = CompareStyleListDataTable;
+        System.Data.DataTable table3 = AllStyleListDataTable;
         for (int index1 = 0; index1 < table2.Rows.Count; ++index1)
         {
           // A new view over the full style list is built for each CSV row so that each row's
@@ -229,7 +229,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
         // The style table is copied for undo and redo only once, after every CSV row has been
         // compared. So all the changes from one comparison run form a single step. An early return
         // on a missing column skips this copy.
-        this.CopyDataTableRedoUndo(this.AllStyleListDataTable);
+        this.CopyDataTableRedoUndo(AllStyleListDataTable);
       }
     }
 }

@@ -8,12 +8,8 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows {
     using System.Windows.Threading;
 
     using Autodesk.Civil.ApplicationServices;
-    using Autodesk.Civil.DataShortcuts;
 
     using TELBEZO.C3D.Shared.Utils;
-    using TELBEZO.C3D.Shared.Views.Controls;
-    using TELBEZO.C3D.Shared.Views.Dialogs;
-    using TELBEZO.CIM.StyleManager.StatusFunctions;
     using TELBEZO.CIM.StyleManager.Helpers;
 
     using SpreadsheetGear;
@@ -257,80 +253,6 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows {
                     }
                 }
             }
-        }
-
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal void BindSpreadsheetGearworksheetMV(WorkbookView WbvSheet)
-        {
-            // The grid is rebuilt from a copy of the style table, so the row filtering below does
-            // not change AllStyleListDataTable.
-            DataTable TargetStylesDataTable = this.CopyDataTable();
-            WbvSheet.GetLock();
-            // The end address comes from the table size. With 10 rows and 32 columns, it is the
-            // cell at row 10, column 32.
-            var EndAddress = WbvSheet.ActiveWorksheet.Cells[MyConstants.CellName_1_24].WorkbookSet.GetAddress(TargetStylesDataTable.Rows.Count, TargetStylesDataTable.Columns.Count);
-
-            Trace.WriteLine(EndAddress);
-            IRange UsedRange = WbvSheet.ActiveWorksheet.Cells[MyConstants.CellRange + EndAddress];
-
-            // Data rows run from 1 to RowCount inclusive. Row 0 holds the headers written by
-            // LockSpreadsheetget.
-            for (int Row = 1; Row < UsedRange.RowCount + 1; Row++)
-            {
-                IRange iR= WbvSheet.ActiveWorksheet.Cells[UsedRange.WorkbookSet.GetAddress(Row, Settings.UserSettings.ColumnHandleId)];
-                IRange iCName = WbvSheet.ActiveWorksheet.Cells[UsedRange.WorkbookSet.GetAddress(Row, Settings.UserSettings.ColumnEditName)];
-                IRange iCStyle = WbvSheet.ActiveWorksheet.Cells[UsedRange.WorkbookSet.GetAddress(Row, Settings.UserSettings.ColumnStyleName)];
-                if (iR != null)
-                {
-                    // Each grid row is matched to its table row by the value in the handle column.
-                    string query = MyConstants.MyCivPointStyleColHandleField_30 + iR.Value?.ToString() + MyConstants.RestOfStatement;
-                    DataView dv = new DataView(TargetStylesDataTable) { RowFilter = query };
-                    DataTable dt = dv.ToTable();
-                    if (dt.Rows.Count> 0)
-                    {
-                        for (int Col = 0; Col <= 28; Col++)
-                        {
-                            if (Col != Settings.UserSettings.ColumnReadabilityBias 
-                                || Col != Settings.UserSettings.ColumnTextHeightTitle 
-                                || Col != Settings.UserSettings.ColumnTextHeightHeader 
-                                || Col != Settings.UserSettings.ColumnTextHeightData)
-                                {
-                                this.ProcessValidation(WbvSheet, UsedRange, Row, iCName, dt, Col);
-                                continue;
-                            }
-                            IRange iRa = WbvSheet.ActiveWorksheet.Cells[UsedRange.WorkbookSet.GetAddress(Row, Col)];
-                            IRange iC = WbvSheet.ActiveWorksheet.Cells[UsedRange.WorkbookSet.GetAddress(Row, 29)];
-                            if (iRa == null && iRa.Value == null)
-                            {
-                                this.ShadeGrayEditableCells(iCName, dt, Col, iRa, iC, iCStyle);
-                            }
-                        }
-                    }
-                }
-            }
-            // Headers are written after the row pass, and the gray reset of the header area comes
-            // last, so that header cells do not keep change flags.
-            LockSpreadsheetget(WbvSheet);
-
-            // AutoFit runs before columns are hidden, so widths reflect the filled data.
-            WbvSheet.ActiveWorksheet.UsedRange.Columns.AutoFit();
-            // The settings are loaded again for each column, so changes saved elsewhere take
-            // effect on the next rebind.
-            WbvSheet.ActiveWorksheet.Cells[0, Settings.UserSettings.ColumnType].EntireColumn.Hidden = !Settings.UserSettings.Load().ShowTypeColumnInRightTable;
-            WbvSheet.ActiveWorksheet.Cells[0, Settings.UserSettings.ColumnDateModified].EntireColumn.Hidden = !Settings.UserSettings.Load().ShowDateModifiedColumnInRightTable;
-
-            // The related-style helper columns are always hidden, whatever the user settings.
-            WbvSheet.ActiveWorksheet.Cells[MyConstants.CellRelatedStylesObsolete_32].Columns.Hidden = true;
-            WbvSheet.ActiveWorksheet.Cells[MyConstants.CellRelatedStylesLinearObsolete_33].Columns.Hidden = true;
-            WbvSheet.ActiveWorksheet.Cells[MyConstants.CellRelatedStylesHandleAreaObsolete_34].Columns.Hidden = true;
-            WbvSheet.ActiveWorksheet.Cells[MyConstants.CellRelatedParcelBoundaryLinesObsolete_35].Columns.Hidden = true;
-            WbvSheet.ActiveWorksheet.Cells[MyConstants.CellRelatedParcelLotLinesObsolete_36].Columns.Hidden = true;
-            WbvSheet.ActiveWorksheet.Cells[MyConstants.CellRelatedAnnoLabelStylesObsolete_37].Columns.Hidden = true;
-            WbvSheet.ActiveWorksheet.Cells[MyConstants.CellRelatedParcelAreaLabelStylesObsolete_38].Columns.Hidden = true;
-            WbvSheet.ActiveWorksheet.Cells[MyConstants.CellRelatedParcelBearingLabelStylesObsolete_39].Columns.Hidden = true;
-            WbvSheet.ActiveWorksheet.Cells[MyConstants.CellRelatedParcelPointLabelStylesObsolete_40].Columns.Hidden = true;
-            WbvSheet.ActiveWorksheet.Cells[MyConstants.CellRelatedParcelCurveLabelStylesObsolete_41].Columns.Hidden = true;
-            WbvSheet.ReleaseLock();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

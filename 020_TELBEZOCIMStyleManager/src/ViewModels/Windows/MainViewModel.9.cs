@@ -555,10 +555,10 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
             // Optional columns follow the user's settings on every bind.
             WbvSheet.ActiveWorksheet.Cells[0,
                     UserSettings.ColumnType].EntireColumn.Hidden =
-                !UserSettings.Instance.ShowTypeColumnInRightTable;
+                !UserSettings.Instance().ShowTypeColumnInRightTable;
             WbvSheet.ActiveWorksheet.Cells[0,
                     UserSettings.ColumnDateModified].EntireColumn.Hidden =
-                !UserSettings.Instance.ShowDateModifiedColumnInRightTable;
+                !UserSettings.Instance().ShowDateModifiedColumnInRightTable;
             // Helper columns AA and AH–AP are always hidden from the user.
             WbvSheet.ActiveWorksheet.Cells["AA:AA"].Columns.Hidden = true;
             WbvSheet.ActiveWorksheet.Cells["AH:AH"].Columns.Hidden = true;

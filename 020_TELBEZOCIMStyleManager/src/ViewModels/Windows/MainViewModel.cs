@@ -6,25 +6,20 @@ using System.Windows;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using TELBEZO.CIM.StyleManager.Config;
-using TELBEZO.CIM.StyleManager.Cores;
 using TELBEZO.CIM.StyleManager.Enums;
 using TELBEZO.CIM.StyleManager.Helpers;
-using TELBEZO.CIM.StyleManager.Interfaces;
-using TELBEZO.CIM.StyleManager.Languages;
 using TELBEZO.CIM.StyleManager.Models;
-using TELBEZO.CIM.StyleManager.Models.EntityModels;
 using TELBEZO.CIM.StyleManager.Settings;
 using TELBEZO.CIM.StyleManager.Views.Windows;
 using TELBEZO.C3D.Shared.ViewModels;
-using TELBEZO.CIM.StyleManager.CommonFunction;
-using TELBEZO.CIM.StyleManager.Controls;
 using TELBEZO.Wpf.Shared;
 using SpreadsheetGear;
 using SpreadsheetGear.Data;
 
 namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
 {
+    using Resources = TELBEZO.CIM.StyleManager.Languages.Resources;
+
     public partial class MainViewModel : CivilMainViewModelBase
     {
         #region Commands

@@ -6,14 +6,13 @@ using TELBEZO.CIM.StyleManager.Models;
 using TELBEZO.CIM.StyleManager.Views.Windows;
 using TELBEZO.C3D.Shared;
 using TELBEZO.C3D.Shared.ViewModels;
-using TELBEZO.Shared.ViewModels;
 
 namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
 {
 	/// <summary>
 	/// Holds the options dialog's choices in memory until OK applies them.
 	/// </summary>
-	public class OptionsViewModel : CivilViewModelBase
+	public partial class OptionsViewModel : CivilViewModelBase
 	{
 		private bool _rememberWindowSizeAndPosition = false;
 		private bool _showTypeInRightFolder = false;

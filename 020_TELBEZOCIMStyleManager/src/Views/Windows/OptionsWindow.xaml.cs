@@ -9,9 +9,6 @@ namespace TELBEZO.CIM.StyleManager.Views.Windows
     using ViewModels.Windows;
     using TELBEZO.Products.Data;
     using System.Windows.Threading;
-    using TELBEZO.Products.Data.UserProperties;
-    using TELBEZO.Wpf.Shared.Views.Dialogs;
-    using ViewModels.Dialogs;
 
     public partial class OptionsWindow : Window
     {

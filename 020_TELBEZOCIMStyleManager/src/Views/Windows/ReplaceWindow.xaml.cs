@@ -20,7 +20,7 @@ namespace TELBEZO.CIM.StyleManager.Views.Windows
         {
             InitializeComponent();
             // Restores the add-text mode last chosen, stored as an index into the combo box items.
-            AddTextCombo.SelectedIndex = Settings.UserSettings.Instance.CmbAddTextCombo;
+            AddTextCombo.SelectedIndex = Settings.UserSettings.Instance().CmbAddTextCombo;
             ViewModel.Closed += (a, e) => Close();
         }
 

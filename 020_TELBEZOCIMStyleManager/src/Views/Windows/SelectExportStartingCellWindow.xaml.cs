@@ -6,10 +6,6 @@ using System.Windows.Controls;
 
 namespace TELBEZO.CIM.StyleManager.Views.Windows
 {
-    using TELBEZO.Products.Data.EnumsAndConstants;
-    using FilePath;
-    using SaveRestorePDF;
-    using ViewModels.Dialogs;
 
     /// <summary>
     /// Interaction logic for SelectExportStartingCellWindow.xaml

@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace SpreadsheetGear.Windows.Controls
 {
-    public class CellBeginEditEventArgs : CancelEventArgs
+    public partial class CellBeginEditEventArgs : CancelEventArgs
     {
     }
 

@@ -12,7 +12,7 @@ using SpreadsheetGear.Commands;
 
 namespace SpreadsheetGear.Windows.Controls
 {
-    public class WorkbookView : UserControl
+    public partial class WorkbookView : UserControl
     {
         private readonly DataGrid grid = new DataGrid
         {
@@ -137,7 +137,7 @@ namespace SpreadsheetGear.Windows.Controls
         {
             IRange cell = ActiveWorksheet.Cells[e.Row.GetIndex() + 1, e.Column.DisplayIndex];
             cell.Activate();
-            var args = new CellBeginEditEventArgs();
+            var args = new CellBeginEditEventArgs { Entry = cell.Entry };
             CellBeginEdit?.Invoke(this, args);
             e.Cancel = args.Cancel;
         }
@@ -153,6 +153,7 @@ namespace SpreadsheetGear.Windows.Controls
                 CellEndEdit?.Invoke(this, args);
                 if (args.Cancel) { e.Cancel = true; return; }
                 ActiveCommandManager.Enter(cell, args.Entry);
+                OnRangeChanged(cell);
             }
             finally { ReleaseLock(); }
             Calculate?.Invoke(this, new CalculateEventArgs());
@@ -173,6 +174,7 @@ namespace SpreadsheetGear.Windows.Controls
                 return;
             }
             cells[0].Activate();
+            OnRangeSelectionChanged(BlockOf(cells));
         }
 
         private void RefreshGrid()

@@ -4,13 +4,13 @@ using Autodesk.Civil.Settings;
 
 namespace Autodesk.Civil.DatabaseServices.Styles
 {
-    public class LabelStyleBase
+    public partial class LabelStyleBase
     {
         public BaseLabel Label { get; set; } = new BaseLabel();
         public BaseLeader Leader { get; set; } = new BaseLeader();
         public BaseDraggedStateComponents DraggedStateComponents { get; set; } = new BaseDraggedStateComponents();
 
-        public class BaseLabel
+        public partial class BaseLabel
         {
             public Property<string> Layer { get; set; } = new Property<string> { Value = "0" };
         }
