@@ -144,7 +144,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
             {
                 // Every UserSettings column index gets one added, so the grid table has one extra
                 // leading column ahead of the indexed ones.
-                if (dtStyle.Rows[i][UserSettings.ColumnTypeDataId + 1].ToString() == "Label category")
+                if (dtStyle.Rows[i][UserSettings.ColumnTypeDataId + 1].ToString() == "DATA")
                 {
                     string Guidupdate = dtStyle.Rows[i][UserSettings.ColumnDateModified + 1].ToString();
                     string Stylename = dtStyle.Rows[i][UserSettings.ColumnName + 1].ToString();
@@ -162,7 +162,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                     // the three strings is skipped without a message.
                     continue;
                 }
-                if (dtStyle.Rows[i][UserSettings.ColumnTypeDataId + 1].ToString() == "Label style")
+                if (dtStyle.Rows[i][UserSettings.ColumnTypeDataId + 1].ToString() == "LAB")
                 {
                     string Guidupdate = dtStyle.Rows[i][UserSettings.ColumnDateModified + 1].ToString();
                     string Stylename = dtStyle.Rows[i][UserSettings.ColumnName + 1].ToString();
@@ -184,7 +184,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                     dtStyle.Rows[i][UserSettings.ColumnEditName + 1] = "";
                     continue;
                 }
-                if (dtStyle.Rows[i][UserSettings.ColumnTypeDataId + 1].ToString() == "Table style")
+                if (dtStyle.Rows[i][UserSettings.ColumnTypeDataId + 1].ToString() == "TBL")
                 {
                     string Guidupdate = dtStyle.Rows[i][UserSettings.ColumnDateModified + 1].ToString();
                     string Stylename = dtStyle.Rows[i][UserSettings.ColumnName + 1].ToString();

@@ -211,7 +211,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                     for (int i = 0; i < DataTableRowCount; i++)
                     {
                         if (AllLabelsingStyleListDataTableAfterModifiedData.Rows[i][
-                            UserSettings.ColumnTypeDataId].ToString() == "TextComponentStyle")
+                            UserSettings.ColumnTypeDataId].ToString() == "LAB")
                         {
                             if (customFormatAddress == "")
                             {
@@ -231,7 +231,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                             }
                         }
                         else if (AllLabelsingStyleListDataTableAfterModifiedData.Rows[i][
-                            UserSettings.ColumnTypeDataId].ToString() == "TableStyle")
+                            UserSettings.ColumnTypeDataId].ToString() == "TBL")
                         {
                             if (tableStyleCustomFormatAddress == "")
                             {

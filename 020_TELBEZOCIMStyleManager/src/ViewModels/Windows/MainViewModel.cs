@@ -97,10 +97,6 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                         }
                     }
                    
-                    // OriginalOrder is dropped before pasting so it never reaches the sheet.
-                    // Remove throws if ColumnOrder did not include it.
-                    allStyleListDataTable.Columns.Remove("OriginalOrder");
-
                     IWorkbookSet workbookSet = Factory.GetWorkbookSet();
                     IWorkbook workbook = workbookSet.Workbooks.Open(ExcelExportFilePath);
                     string sheetName = "Sheet1";
@@ -177,7 +173,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                         worksheet.UsedRange.Columns[0, s].EntireColumn.ColumnWidth = worksheet.UsedRange.Columns[0, s].EntireColumn.ColumnWidth + 2.5;
                     }
 
-                    worksheet.Cells["Id"].Columns.Hidden = true;
+                    PasteSheet[0, UserSettings.ColumnId].EntireColumn.Hidden = true;
 
                     // Validation is added only when at least one row of the first kind was found.
                     if (JNDLIEAFJFPILKLAMGDAFLBFIBDLPKIEOKHF != "")
@@ -273,10 +269,6 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                         IRange SortOrder = worksheet.Cells[BJHKEKIDBBDMGALCJNGCCNILMLCHCLJBNHCL.Replace(IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnWrapText], IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnSortOrder])];
                         AddValidation(SortOrder, Resources.MAIN_SORT_ORDER_MESSAGE);
                     }
-
-                    // The time columns stay in the sheet but are hidden from view.
-                    worksheet.Cells["CreatedTime"].Columns.Hidden = true;
-                    worksheet.Cells["ModifiedTime"].Columns.Hidden = true;
 
                     // Saving before closing the workbook set writes every change to the file.
                     workbook.Save();

@@ -1,6 +1,7 @@
 // Part of the AutoCAD stand-in (no AutoCAD counterpart): the JSON settings of the stand-in's drawing
-// file. Objects carry "$type" with their plain class name ("Line", "CogoPoint"); only stored
-// properties (those with a setter, or marked) are written.
+// file. Objects carry "$type" with their plain class name ("Line", "CogoPoint"), or their full name where two drawing
+// object types share the plain one (Civil 3D's TableStyle beside AutoCAD's); only stored properties (those with a
+// setter, or marked) are written.
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
@@ -46,7 +47,7 @@ namespace Autodesk.AutoCAD.StandIn
                 if (typeof(DBObject).IsAssignableFrom(serializedType))
                 {
                     assemblyName = null;
-                    typeName = serializedType.Name;
+                    typeName = BindToType(null, serializedType.Name) == serializedType ? serializedType.Name : serializedType.FullName;
                     return;
                 }
                 assemblyName = serializedType.Assembly.GetName().Name;
@@ -75,7 +76,7 @@ namespace Autodesk.AutoCAD.StandIn
                 return AppDomain.CurrentDomain.GetAssemblies()
                     .Where(a => a == typeof(DBObject).Assembly || a.GetReferencedAssemblies().Any(r => r.Name == typeof(DBObject).Assembly.GetName().Name))
                     .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } catch (Exception) { return new Type[0]; } })
-                    .FirstOrDefault(t => t.Name == name && IsDrawingObject(t));
+                    .FirstOrDefault(t => (t.Name == name || t.FullName == name) && IsDrawingObject(t));
             }
 
             // A type whose base can't be loaded here (WPF under Mono, say) is no drawing object.
