@@ -24,13 +24,21 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
             CompareCommand = new AddInRelayCommand(a => Compare(), viewModel: this);
         }
 
+        private string _workbookPath, _sheetName;
+
         public ICommand CompareCommand { get; }
 
         /// <summary>True to compare with a workbook's sheet, false with a drawing.</summary>
         public bool CompareWithSpreadsheet { get; set; } = true;
-        public string WorkbookPath { get; set; }
+        /// <summary>The workbook to compare with; choosing one lists its sheets.</summary>
+        public string WorkbookPath
+        {
+            get => _workbookPath;
+            set { _workbookPath = value; if (File.Exists(value)) ReadSheetNames(); }
+        }
+
         public ObservableCollection<string> SheetNames { get; } = new ObservableCollection<string>();
-        public string SheetName { get; set; }
+        public string SheetName { get => _sheetName; set { _sheetName = value; RaisePropertyChanged(); } }
         public string DrawingPath { get; set; }
 
         /// <summary>How imported rows find the drawing's: 1 by name, otherwise by layer and description.</summary>
@@ -40,8 +48,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
             set => UserSettings.Default.MatchByCmbBoxIndex = value;
         }
 
-        /// <summary>The sheets of the chosen workbook.</summary>
-        public void ReadSheetNames()
+        private void ReadSheetNames()
         {
             SheetNames.Clear();
             foreach (string name in MainViewModel.GetWorkSheets(WorkbookPath) ?? Enumerable.Empty<string>()) SheetNames.Add(name);
