@@ -7,18 +7,18 @@ using System.Windows.Forms;
 using Autodesk.Revit;
 using Autodesk.Revit.DB;
 using TELBEZO.RET.PlotterAndExporterData;
+using Constants = TELBEZO.RET.PlotterAndExporterData.Constants;
 using static TELBEZO.RET.PlotterAndExporterData.PlotterAndExporterDS;
 using TELBEZO.Revit.DashboardData;
 using static TELBEZO.Revit.DashboardData.DashboardDS;
 using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Util.DebugTools;
 using TELBEZO.Util.EmailTools;
-using TELBEZO.Util.EmailTools.EmailProviders;
 using TELBEZO.Util.LoggingTools;
 using TELBEZO.Util.ScheduledTaskTools;
 
 namespace TELBEZO.RET.PlotterAndExporter {
-    internal class ExportDWG {
+    internal partial class ExportDWG {
 
         private static ExportFormat exportFormat = ExportFormat.DWG;
 

@@ -7,12 +7,10 @@ using TELBEZO.Revit.ScheduledProcessorData;
 using TELBEZO.Revit.DashboardData;
 using System.Windows.Forms;
 using System.IO;
-using TELBEZO.Revit.PrintingTools2019;
 using System.Threading;
 using PdfSharp.Pdf.IO;
 using PdfSharp.Pdf;
 using Autodesk.Revit.DB;
-using TELBEZO.Revit.TaskDialogTools2019;
 using TELBEZO.Util.DebugTools;
 using System.Diagnostics;
 using Form = System.Windows.Forms.Form;
@@ -20,7 +18,7 @@ using View = Autodesk.Revit.DB.View;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
-    class ExportPDF
+    partial class ExportPDF
     {
         private static ExportFormat exportFormat = ExportFormat.PDF;
 

@@ -81,6 +81,9 @@ namespace RevitHost
                 }
             }
 
+            // Revit has started: the applications' ApplicationInitialized handlers run (the sender is the application).
+            controlledApplication.ControlledApplication.Raise(new Autodesk.Revit.DB.Events.ApplicationInitializedEventArgs());
+
             List<PushButton> buttons = ListButtons(controlledApplication);
             int exitCode = 0;
             if (positional.Count > 2)
@@ -196,7 +199,7 @@ namespace RevitHost
                 {
                     // Revit reports what a command throws and counts the command as failed.
                     Console.WriteLine($"Command {className} threw {ex.GetType().FullName}: {ex.Message}");
-                    return 1;
+                    result = Result.Failed;
                 }
                 uiApplication.DoIdle();
             }

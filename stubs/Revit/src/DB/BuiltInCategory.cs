@@ -17,6 +17,7 @@ namespace Autodesk.Revit.DB
         OST_Viewports = -2000510,
         OST_Sheets = -2003100,
         OST_Views = -2000279,
+        OST_VolumeOfInterest = -2006000,
         OST_Phases = -2000590,
         OST_AreaSchemes = -2000507,
         OST_GenericModel = -2000151,
@@ -166,6 +167,8 @@ namespace Autodesk.Revit.DB
         OST_IOSModelGroups = -2000095,
         OST_Schedules = -2000573,
         OST_DesignOptions = -2000251,
+        OST_Revisions = -2006003,
+        OST_RevisionClouds = -2006000,
         // Used by InvisibilityAdvisor.
         OST_Cameras = -2009001,
         OST_ElevationMarks = -2009002,
@@ -176,6 +179,8 @@ namespace Autodesk.Revit.DB
         OST_Viewers = -2009007,
         // Used by FireRating.
         OST_Lines = -2010001,
-        OST_MultiCategoryTags = -2010002
+        OST_MultiCategoryTags = -2010002,
+        // Used by ProjectProcessor.
+        OST_RasterImages = -2010003
     }
 }

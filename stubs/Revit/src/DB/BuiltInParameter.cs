@@ -19,6 +19,8 @@ namespace Autodesk.Revit.DB
         VIEWPORT_DETAIL_NUMBER = -1150448,
         VIEWPORT_SHEET_NUMBER = -1150447,
         VIEW_NAME = -1005112,
+        VIEW_TEMPLATE = -1005113,
+        LEVEL_ELEV = -1007110,
         SHEET_NUMBER = -1007400,
         SHEET_NAME = -1007401,
         PHASE_CREATED = -1012101,
@@ -28,6 +30,10 @@ namespace Autodesk.Revit.DB
         SYMBOL_NAME_PARAM = -1002002,
         SYMBOL_FAMILY_NAME_PARAM = -1002003,
         ALL_MODEL_FAMILY_NAME = -1002001,
+        PROJECT_REVISION_SEQUENCE_NUM = -1006399,
+        PROJECT_REVISION_REVISION_NUM = -1006398,
+        PROJECT_REVISION_ENUMERATION = -1006397,
+        // Used by FireRating.
         // Used by InvisibilityAdvisor.
         DESIGN_OPTIONS_MAKE_OPTION_MAIN_PARAM = -1009001,
         DWG_LINK_VISIBILITY = -1009002,
@@ -60,6 +66,9 @@ namespace Autodesk.Revit.DB
         SHEET_HEIGHT = -1011002,
         SHEET_SCALE = -1011003,
         FAMILY_WIDTH_PARAM = -1011004,
-        FAMILY_HEIGHT_PARAM = -1011005
+        FAMILY_HEIGHT_PARAM = -1011005,
+        // Used by ProjectProcessor: a sheet's drawn-by, and the sheet a view is placed on as the view reports it.
+        SHEET_DRAWN_BY = -1010004,
+        VIEWER_SHEET_NUMBER = -1010005
     }
 }

@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Infragistics.Win.UltraWinTree;
+using TELBEZO.Licensing.Client;
+using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.Revit.DashboardData;
+using TELBEZO.Revit.ScheduledProcessorData;
+using TELBEZO.Revit.UserControls;
+using TELBEZO.Util.CommonDialogs;
+using TELBEZO.Util.EmailTools;
+using TELBEZO.Util.LoggingTools;
+using TELBEZO.Util.ScheduledTaskTools;
+using TELBEZO.Revit.PrintingTools;
+using TELBEZO.Products.Data;
+using View = Autodesk.Revit.DB.View;
+using Application = Autodesk.Revit.ApplicationServices.Application;
+
+namespace TELBEZO.RET.PlotterAndExporter
+{
+    // Members ExportPDF's callers use that no piece declares, written from those calls.
+    partial class ExportPDF
+    {
+        internal static string BackgroundProcessesAborted { get; set; }
+        // The export of this format under the name ExportDocument calls it by.
+        internal EventLoggingDS Export(PlotterAndExporterDS.ExportPDFSettingRow exportPDFSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3, bool applyStamps, Form form) { return ExportPDFFile(exportPDFSettingRow, revDocFnct, toAllExport, value3, applyStamps, form); }
+        internal static EventLoggingDS ValidateExportToPDFValuesUsingCurrentRevit(PlotterAndExporterDS.ExportPDFSettingRow currentExportPDFSettingRecordGuid, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions currentRevitPDM, DateTime now, object pathName, IWin32Window value5, bool value6, out string viewSheetViewSetRangesError) { viewSheetViewSetRangesError = default; return default; }
+        internal static EventLoggingDS ValidateSettings(PlotterAndExporterDS.ExportPDFSettingRow eprows, SettingsValidationMode settingsValidationMode, RevitDocumentFunctions revitDocumentFunctions, DateTime printTime, string domainInEmailAddress, Form form, bool readFromFileOnDisplay, out string errorSubject) { errorSubject = default; return default; }
+    }
+}
