@@ -211,7 +211,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                     for (int i = 0; i < DataTableRowCount; i++)
                     {
                         if (AllLabelsingStyleListDataTableAfterModifiedData.Rows[i][
-                            UserSettings.ColumnTypeDataId].ToString() == "TextComponentStyle")
+                            UserSettings.ColumnTypeDataId].ToString() == "LAB")
                         {
                             if (customFormatAddress == "")
                             {
@@ -231,7 +231,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                             }
                         }
                         else if (AllLabelsingStyleListDataTableAfterModifiedData.Rows[i][
-                            UserSettings.ColumnTypeDataId].ToString() == "TableStyle")
+                            UserSettings.ColumnTypeDataId].ToString() == "TBL")
                         {
                             if (tableStyleCustomFormatAddress == "")
                             {
@@ -555,10 +555,10 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
             // Optional columns follow the user's settings on every bind.
             WbvSheet.ActiveWorksheet.Cells[0,
                     UserSettings.ColumnType].EntireColumn.Hidden =
-                !UserSettings.Instance.ShowTypeColumnInRightTable;
+                !UserSettings.Instance().ShowTypeColumnInRightTable;
             WbvSheet.ActiveWorksheet.Cells[0,
                     UserSettings.ColumnDateModified].EntireColumn.Hidden =
-                !UserSettings.Instance.ShowDateModifiedColumnInRightTable;
+                !UserSettings.Instance().ShowDateModifiedColumnInRightTable;
             // Helper columns AA and AH–AP are always hidden from the user.
             WbvSheet.ActiveWorksheet.Cells["AA:AA"].Columns.Hidden = true;
             WbvSheet.ActiveWorksheet.Cells["AH:AH"].Columns.Hidden = true;
