@@ -4,7 +4,6 @@ using System.Data;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;
-using TELBEZO.CIM.StyleManager.Commands;
 using System.Linq;
 using System.IO;
 using SpreadsheetGear;
@@ -17,7 +16,6 @@ using TELBEZO.CIM.StyleManager.Views.Windows;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.Civil.ApplicationServices;
 using Autodesk.Civil.DatabaseServices;
-using SpreadsheetGear.Charts;
 
 namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
 {
@@ -146,7 +144,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
             {
                 // Every UserSettings column index gets one added, so the grid table has one extra
                 // leading column ahead of the indexed ones.
-                if (dtStyle.Rows[i][UserSettings.ColumnTypeDataId + 1].ToString() == "Label category")
+                if (dtStyle.Rows[i][UserSettings.ColumnTypeDataId + 1].ToString() == "DATA")
                 {
                     string Guidupdate = dtStyle.Rows[i][UserSettings.ColumnDateModified + 1].ToString();
                     string Stylename = dtStyle.Rows[i][UserSettings.ColumnName + 1].ToString();
@@ -164,7 +162,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                     // the three strings is skipped without a message.
                     continue;
                 }
-                if (dtStyle.Rows[i][UserSettings.ColumnTypeDataId + 1].ToString() == "Label style")
+                if (dtStyle.Rows[i][UserSettings.ColumnTypeDataId + 1].ToString() == "LAB")
                 {
                     string Guidupdate = dtStyle.Rows[i][UserSettings.ColumnDateModified + 1].ToString();
                     string Stylename = dtStyle.Rows[i][UserSettings.ColumnName + 1].ToString();
@@ -186,7 +184,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                     dtStyle.Rows[i][UserSettings.ColumnEditName + 1] = "";
                     continue;
                 }
-                if (dtStyle.Rows[i][UserSettings.ColumnTypeDataId + 1].ToString() == "Table style")
+                if (dtStyle.Rows[i][UserSettings.ColumnTypeDataId + 1].ToString() == "TBL")
                 {
                     string Guidupdate = dtStyle.Rows[i][UserSettings.ColumnDateModified + 1].ToString();
                     string Stylename = dtStyle.Rows[i][UserSettings.ColumnName + 1].ToString();
