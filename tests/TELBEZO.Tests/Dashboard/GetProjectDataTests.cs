@@ -65,7 +65,7 @@ namespace TELBEZO.Tests.Dashboard
         }
 
         [Fact]
-        public void GetProjectData_ReadsWorksetsPhasesSchedulesRevisionsWarningsAndLinks()
+        public void GetProjectData_ReadsWorksetsPhasesSchedulesRevisionsWarningsGroupsLinePatternsAndLinks()
         {
             Document document = Document.Open(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Dashboard", "Workshared.json"), null);
             Authorization.Authorize(Key, document);
@@ -82,11 +82,16 @@ namespace TELBEZO.Tests.Dashboard
             DashboardDS.ProjectWarningRow warning = ds.ProjectWarning.Single();
             Assert.Equal("Highlighted walls overlap.:2001:2", warning.Description + ":" + warning.ElementID + ":" + warning.ProjectWorksetID);
 
-            // A link whose file reference the document doesn't give: a reference made from its name, of an unknown path type.
-            DashboardDS.ProjectImportAndLinkRow link = ds.ProjectImportAndLink.Single();
-            Assert.Equal(32, link.ElementID);
-            Assert.Equal("Structure link:Unknown", link.ProjectExternalFileReferenceRowParent.Name + ":" + link.ProjectExternalFileReferenceRowParent.PathTypeRow.DisplayName);
-            Assert.Equal("Unknown", ds.ProjectFamilyInstanceParameterValue.Single(v => v.ProjectFamilyInstanceElementID == 32 && v.ProjectFamilyParameterDefinitionElementID == (long)ProjectVirtualParameter.ImportAndLink_Path_Type).ValueAsString);
+            Assert.Equal("Wall Pair:62", ds.ProjectGroupType.Single()["Name"] + ":" + ds.ProjectGroupInstance.Single().ElementID);
+            Assert.Equal(new[] { 2001, 2002 }, ds.ProjectGroupInstanceFamilyInstance.Where(m => m.ProjectGroupInstanceElementID == 62).Select(m => (int)m.ProjectFamilyInstanceElementID).OrderBy(x => x).ToArray());
+            Assert.Equal(new[] { 0.02, 0.01 }, ds.ProjectLinePatternSegment.OrderBy(g => (int)g["SegmentIndex"]).Select(g => (double)g["Length"]).ToArray());
+
+            // A link and an import whose file references the document doesn't give: references made from their names, of an
+            // unknown path type; the import, no Revit link, has no attachment type.
+            Func<long, ProjectVirtualParameter, string> virtualValue = (id, parameter) => ds.ProjectFamilyInstanceParameterValue.Single(v => v.ProjectFamilyInstanceElementID == id && v.ProjectFamilyParameterDefinitionElementID == (long)parameter).ValueAsString;
+            Assert.Equal(new[] { 32, 34 }, ds.ProjectImportAndLink.Select(l => (int)l.ElementID).OrderBy(x => x).ToArray());
+            Assert.Equal("Structure link:Unknown", ds.ProjectImportAndLink.Single(l => l.ElementID == 32).ProjectExternalFileReferenceRowParent.Name + ":" + virtualValue(32, ProjectVirtualParameter.ImportAndLink_Path_Type));
+            Assert.Equal("Overlay:None", virtualValue(32, ProjectVirtualParameter.ImportAndLink_Attachment_Type) + ":" + virtualValue(34, ProjectVirtualParameter.ImportAndLink_Attachment_Type));
         }
 
         [Fact]
