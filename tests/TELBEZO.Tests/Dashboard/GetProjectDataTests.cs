@@ -95,12 +95,13 @@ namespace TELBEZO.Tests.Dashboard
         }
 
         [Fact]
-        public void GetProjectData_FiltersLoadedFromFileLeaveOutViewsAndOtherCategories()
+        public void GetProjectData_FiltersLoadedFromFileLeaveOutViewsOtherCategoriesAndOtherLevels()
         {
             Document document = OpenProject();
             Authorization.Authorize(Key, document);
             GetProjectDataFilters saved = new GetProjectDataFilters { IncludeProjectViews = false };
             saved.FilterProjectFamiliesByBuiltInCategories.Add(BuiltInCategory.OST_Doors);
+            saved.FilterProjectFamiliesByLevelNames.Add("Level 2");
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
             try
             {
@@ -111,7 +112,7 @@ namespace TELBEZO.Tests.Dashboard
                 Assert.False(GetProjectDataFilters.FromXML(ds.ProjectFileSnapshot.Single().Settings).IncludeProjectViews);
                 Assert.Equal(2, ds.ProjectLevel.Count);
                 Assert.Equal(new[] { 100 }, ds.ProjectFamily.Select(f => f.ElementID).ToArray());
-                Assert.Equal(new[] { 1001, 1002 }, ds.ProjectFamilyInstance.Select(i => i.ElementID).OrderBy(x => x).ToArray());
+                Assert.Equal(new[] { 1002 }, ds.ProjectFamilyInstance.Select(i => i.ElementID).ToArray());
             }
             finally
             {
