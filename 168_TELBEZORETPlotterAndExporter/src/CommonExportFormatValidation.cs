@@ -23,7 +23,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                 try {
                     // A failure here is ignored and validatedPath stays null; the verified call or
                     // the existence check that follows reports the problem.
-                    validatedPath = PathFunctions.GetFixedPath(propertyValue, filePath, isTestRun, processingManual, processStart, processName);                         
+                    validatedPath = PathFunctions.BuildOutputFolderPath(propertyValue, filePath, isTestRun, processingManual, processStart, processName);                         
                 } catch {
                 }
 
@@ -31,7 +31,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                     try {
                         // In export processing the verified call overwrites validatedPath, and any
                         // exception it throws is logged as an error.
-                        PathFunctions.GetFixedPathVerified(propertyValue, filePath, isTestRun, processingManual, processStart, processName, isExportPath, out validatedPath);
+                        PathFunctions.PrepareOutputFolder(propertyValue, filePath, isTestRun, processingManual, processStart, processName, isExportPath, out validatedPath);
                     } catch (Exception ex) {
                         string myMessage = string.Format("The directory {0} is invalid, and an exception was thrown while testing: {1}",
                             validatedPath,  ex.Message);

@@ -207,7 +207,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         bool blnStartBatchProcess = true;
 
         // create the log
-        eventLogging = new Util.LoggingTools.EventLoggingDSFunctions(Common.GetFormCaption(), true, false, false);
+        eventLogging = new Util.LoggingTools.EventLoggingDSFunctions(Common.GetProductName(), true, false, false);
 
         strEventName = "Batch Process Exports";
         eventLogging.AddEvent(Util.LoggingTools.SeverityLevel.Information, strEventName, strTask);
@@ -247,7 +247,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         // need to get the information
         TELBEZO.Revit.ScheduledProcessorData.RevitAddInWorkToDoDS openRevitFilesDS = null;
         TELBEZO.RET.PlotterAndExporterData.PlotterAndExporterDS PlotterAndExporterDS = null;
-        Util.LoggingTools.EventLoggingDS openRevitDocumentEventLoggingDS = ScheduledProcessingTools.GetWorkToDo(nRevitFileVersion, out toDo, out openRevitFilesDS, out PlotterAndExporterDS);
+        Util.LoggingTools.EventLoggingDS openRevitDocumentEventLoggingDS = ScheduledProcessingTools.GetWorkToDoFirstFile(nRevitFileVersion, out toDo, out openRevitFilesDS, out PlotterAndExporterDS);
         eventLogging.EventLoggingDS.Merge(openRevitDocumentEventLoggingDS);
         if (!toDo)
         {
@@ -277,7 +277,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // get the row out of the Open Revit Files DS
             WorkToDoRow = openRevitFilesDS.WorkToDo[0];
 
-            openRevitDocumentEventLoggingDS = ScheduledProcessingTools.OpenRevitDocument(WorkToDoRow, rev_app, out doc, out blnCloseDoc, out strFile);
+            openRevitDocumentEventLoggingDS = ScheduledProcessingTools.OpenRevitFileFromWorkToDo(WorkToDoRow, rev_app, out doc, out blnCloseDoc, out strFile);
             eventLogging.EventLoggingDS.Merge(openRevitDocumentEventLoggingDS);
 
             if (openRevitDocumentEventLoggingDS.GetEventCount(Util.LoggingTools.SeverityLevel.Critical) > 0)
@@ -299,7 +299,7 @@ namespace TELBEZO.RET.PlotterAndExporter
               PlotAndExportConfigRow = PlotterAndExporterDS.PlotAndExportConfig[0];
               string strSourceFileName = WorkToDoRow.RevitFile;
               bool blnShowError = false;
-              EventLoggingDS = processExport.ExportRevitFile(revitDocFunctions, strSourceFileName, PlotAndExportConfigRow, WorkToDoRow.XMLLogFileToCreate, string.Empty, ExportingMode.Scheduled, false, false, null, false, false, out blnShowError);
+              EventLoggingDS = processExport.ExportAll(revitDocFunctions, strSourceFileName, PlotAndExportConfigRow, WorkToDoRow.XMLLogFileToCreate, string.Empty, ExportingMode.Scheduled, false, false, null, false, false, out blnShowError);
               eventLogging.EventLoggingDS.Merge(EventLoggingDS);
             }
           }
@@ -502,7 +502,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       {
         // Errors are reported through Common and returned as Cancelled rather than Failed, so
         // Revit shows no error dialog of its own.
-        Common.HandleException(ex, "Error running the Plotter and Exporter command", null);
+        Common.HandleUnanticipatedException(ex, "Error running the Plotter and Exporter command", null);
         return Result.Cancelled;
       }
     }

@@ -88,8 +88,8 @@ namespace TELBEZO.RET.PlotterAndExporter
             // time-stamped subfolders, which are computed from the TimeStamp passed in so that
             // every file in the run shares one stamp.
             EventLoggingDS elds_Validation = ValidateRowSettingsForGivenFormat(ExportDGNSettingsRow, SettingsValidationMode.ExportProcessing,
-                revitDocFuncs, exportDocument.LastAccessTimeDocument,
-                TimeStamp, exportDocument.ForceFileCreationOnExportError, out DestinationFolder);
+                revitDocFuncs, exportDocument.exportStartTime,
+                TimeStamp, exportDocument.diagnosticsMode, out DestinationFolder);
 
             eventLoggingDSFunctions.EventLoggingDS.Merge(elds_Validation);
 
@@ -113,12 +113,12 @@ namespace TELBEZO.RET.PlotterAndExporter
             bool OriginalExportOptionsMergeViews = false;
             string SeedDgnFileFolder = Common.GetOpenRevitDocsWorkingPath();
 
-            using (Transaction transaction = new Transaction(revitDocFuncs.GetRevitDocument()))
+            using (Transaction transaction = new Transaction(revitDocFuncs.AccessDocument()))
             {
                 transaction.Start("TELBEZO Plotter and Exporter: Export to " + ExportFormatUtils.GetDisplayName(ExportDGNExportFormat));
                 try
                 {
-                    dgnexportOptions = GetDGNExportOptions(revitDocFuncs.GetRevitDocument(), ExportDGNSettingsRow.RevitExportDGNSettingsName, ExportDGNSettingsRow);
+                    dgnexportOptions = GetDGNExportOptions(revitDocFuncs.AccessDocument(), ExportDGNSettingsRow.RevitExportDGNSettingsName, ExportDGNSettingsRow);
 
                     // The saved value is kept so that the finally block can put it back. This
                     // matters because a named setup returns options read from a document element,
@@ -163,7 +163,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         {
                             ViewCounter++;
 
-                            ViewTypeRow = Common.GetDashboardDS().ViewType.FindByViewType(CurrentView.ViewType);
+                            ViewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByViewType(CurrentView.ViewType);
 
                             if (ViewTypeRow != null)
                             {
@@ -188,7 +188,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                             // arithmetic. For example, with 3 views the steps are 10+30=40, then
                             // 70, then 100. A true return means the user cancelled; a warning is
                             // logged and no further view is exported.
-                            if (exportDocument.UpdateProgress(strProgressMessage, 10 + (90 * ViewCounter / TotalQualifiedViews), null, null))
+                            if (exportDocument.ReportProgress(strProgressMessage, 10 + (90 * ViewCounter / TotalQualifiedViews), null, null))
                             {
                                 eventLoggingDSFunctions.AddEvent(SeverityLevel.Warning, Common.EXPORT_CANCELLED_EVENT, ContextKey);
                                 break;
@@ -215,9 +215,9 @@ namespace TELBEZO.RET.PlotterAndExporter
                             }
                             // The naming parameter values are filled in from the current view
                             // before GenerateFilename reads them, so this call has to come first.
-                            revitDocFuncs.SetFileNamingParameterValues(fileNamingParameters, CurrentView, CustomText1, CustomText2, PlotAndExportConfigRow.DateFormat);
+                            revitDocFuncs.AddParameterValuesToCache(fileNamingParameters, CurrentView, CustomText1, CustomText2, PlotAndExportConfigRow.DateFormat);
 
-                            strFileName = Common.GenerateFilename(fileNamingParameters, Separator, ExportFormatUtils.GetFileExtension(ExportDGNExportFormat),
+                            strFileName = Common.BuildValidFileName(fileNamingParameters, Separator, ExportFormatUtils.GetFileExtension(ExportDGNExportFormat),
                                 AppendDateTimeStamp, PlotAndExportConfigRow.DateFormat, PlotAndExportConfigRow.ReplaceInvalidFileCharsWith, true);
 
                             //remove extension from filename for now because DGN export handles that
@@ -266,9 +266,9 @@ namespace TELBEZO.RET.PlotterAndExporter
                             {
                                 // When ForceFileCreationOnExportError is set, no export call is
                                 // made at all. The step is still logged as a success.
-                                if (!exportDocument.ForceFileCreationOnExportError)
+                                if (!exportDocument.diagnosticsMode)
                                 {
-                                    revitDocFuncs.GetRevitDocument().Export(DestinationFolder, strFileName, ExportElementIds, dgnexportOptions);
+                                    revitDocFuncs.AccessDocument().Export(DestinationFolder, strFileName, ExportElementIds, dgnexportOptions);
                                 }
 
                                 // Both replacements are needed because the message may end in "
@@ -304,7 +304,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         dgnexportOptions.MergedViews = OriginalExportOptionsMergeViews;
                     }
 
-                    exportDocument.UpdateProgress(MessagesCentral.Msg_Processing_Complete, 100, null, null);
+                    exportDocument.ReportProgress(MessagesCentral.Msg_Processing_Complete, 100, null, null);
                 }
 
                 // Everything done inside the transaction is rolled back here, after the exports
@@ -362,7 +362,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 if (ExportDGNViewRow.IncludeInExport && !(ExportDGNViewRow.IsNameViewSheetSet))
                 {
                     ViewTypeValue = (ViewType)ExportDGNViewRow.ViewType;
-                    ViewTypeRow = Common.GetDashboardDS().ViewType.FindByViewType(ViewTypeValue);
+                    ViewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByViewType(ViewTypeValue);
                     // An explicit name adds at most one view. Sheets are looked up by both name
                     // and number; other views by name and type.
                     if (!ExportDGNViewRow.IsNameWildcard)
@@ -371,14 +371,14 @@ namespace TELBEZO.RET.PlotterAndExporter
                         strProgressMessage = string.Empty;
                         if (ExportDGNViewRow.ViewType == (int)ViewType.DrawingSheet)
                         {
-                            ProjectViewRow = revitDocFuncs.GetViewSheetFromDocumentAsDashboardProjectViewRow(ExportDGNViewRow.Name, ExportDGNViewRow.SheetNumber);
+                            ProjectViewRow = revitDocFuncs.SheetCalledBy(ExportDGNViewRow.Name, ExportDGNViewRow.SheetNumber);
                             string DocumentObject = string.Format(MessagesCentral.Msg_SheetDocDesc, ExportDGNViewRow.SheetNumber, ExportDGNViewRow.Name);
                             DashboardObject = string.Format(MessagesCentral.Msg_ProjectDashboardDesc, DocumentObject);
                             strProgressMessage = string.Format(MessagesCentral.Msg_SheetNotFoundInProject, DocumentObject);
                         }
                         else
                         {
-                            ProjectViewRow = revitDocFuncs.GetViewFromDocumentAsDashboardProjectViewRow(ExportDGNViewRow.Name, ViewTypeValue);
+                            ProjectViewRow = revitDocFuncs.WorkingViewCalledBy(ExportDGNViewRow.Name, ViewTypeValue);
                             DashboardObject = string.Format(MessagesCentral.Msg_ViewProjectDashboardDesc,
                                 ViewTypeRow.DisplayName,
                                 ExportDGNViewRow.Name);
@@ -398,9 +398,9 @@ namespace TELBEZO.RET.PlotterAndExporter
                         // A view that is already qualified, for example through an earlier row in
                         // sort order, is not added again. The info message is logged only when the
                         // view was actually added.
-                        if ((!ProjectViewRowUtils.DoesQualifyingViewsAlreadyContainViewDuringRunNow(revitDocFuncs, ProjectViewRow, QualifyingViews))
-                            && ProjectViewRowUtils.TryGetInfoAndAddToViewSetOrQualifyingViewsDuringRunNow(ProjectViewRow,
-                            ExportViewSet, QualifyingViews, revitDocFuncs.GetRevitDocument(), true, eventLoggingDSFunctions,
+                        if ((!ProjectViewRowUtils.IsViewInExportList(revitDocFuncs, ProjectViewRow, QualifyingViews))
+                            && ProjectViewRowUtils.AddViewToPrintSet(ProjectViewRow,
+                            ExportViewSet, QualifyingViews, revitDocFuncs.AccessDocument(), true, eventLoggingDSFunctions,
                             ContextKey))
                         {
                             eventLoggingDSFunctions.AddEvent(SeverityLevel.Informational, strProgressMessage, ContextKey);
@@ -443,7 +443,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         {
                             strProgressMessage = string.Format(MessagesCentral.Msg_SearchingProjectDashboardSheetsMatchingX,
                                 ExportDGNViewRow.WildcardDescription);
-                            QualifyingProjectViewRows = revitDocFuncs.GetViewSheetsFromDocumentAsDashboardProjectViewRows(
+                            QualifyingProjectViewRows = revitDocFuncs.SheetsCalledBy(
                                 ExportDGNExportFormat,
                                 ExportDGNViewRow.Name,
                                 ViewDisciplineRowIDValue,
@@ -454,13 +454,13 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 ExportDGNViewRow.WildcardRevisionHighestIssued,
                                 ExportDGNViewRow.WildcardRevisionHighestDefined,
                                 ExportDGNViewRow.WildcardParameterFilterSettings,
-                                revitDocFuncs.GetRevitDocument());
+                                revitDocFuncs.AccessDocument());
                         }
                         else
                         {
                             strProgressMessage = string.Format(MessagesCentral.Msg_SearchingProjectDashboardViewsMatchingX,
                                 ExportDGNViewRow.WildcardDescription);
-                            QualifyingProjectViewRows = revitDocFuncs.GetViewsFromDocumentAsDashboardProjectViewRows(
+                            QualifyingProjectViewRows = revitDocFuncs.WorkingViewsCalledBy(
                                 ExportDGNExportFormat,
                                 ExportDGNViewRow.Name,
                                 ViewTypeRowIDValue,
@@ -472,7 +472,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 ExportDGNViewRow.WildcardRevisionHighestIssued,
                                 ExportDGNViewRow.WildcardRevisionHighestDefined,
                                 ExportDGNViewRow.WildcardParameterFilterSettings,
-                                revitDocFuncs.GetRevitDocument());
+                                revitDocFuncs.AccessDocument());
                         }
                     }
 
@@ -494,7 +494,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         // same view and type, or if the view is already qualified. The explicit
                         // row then owns that view, and duplicates cannot enter QualifyingViews.
                         if (!(ViewRowFoundInWildCards(ProjectViewRow2, ExportDGNSettingsRow.GetExportDGNViewRows()) ||
-                            ProjectViewRowUtils.DoesQualifyingViewsAlreadyContainViewDuringRunNow(revitDocFuncs, ProjectViewRow2, QualifyingViews)))
+                            ProjectViewRowUtils.IsViewInExportList(revitDocFuncs, ProjectViewRow2, QualifyingViews)))
                         {
                             QualifyingProjectViewRows2.Add(ProjectViewRow2);
                         }
@@ -515,8 +515,8 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                         foreach (DashboardDS.ProjectViewRow PVRow in QualifyingProjectViewRows2)
                         {
-                            if (ProjectViewRowUtils.TryGetInfoAndAddToViewSetOrQualifyingViewsDuringRunNow(PVRow,
-                            ExportViewSet, QualifyingViews, revitDocFuncs.GetRevitDocument(), true, eventLoggingDSFunctions,
+                            if (ProjectViewRowUtils.AddViewToPrintSet(PVRow,
+                            ExportViewSet, QualifyingViews, revitDocFuncs.AccessDocument(), true, eventLoggingDSFunctions,
                             ContextKey))
                             {
                                 strProgressMessage = string.Format(MessagesCentral.Msg_DGNViewQualified,
@@ -672,14 +672,14 @@ namespace TELBEZO.RET.PlotterAndExporter
                     {
                         if (!currentRow.IsNameWildcard)
                         {
-                            DashboardDS.ProjectViewRow qualifiedView = revitDocFuncs.GetViewFromDocumentAsDashboardProjectViewRow(currentRow.Name, (ViewType)currentRow.ViewType);
+                            DashboardDS.ProjectViewRow qualifiedView = revitDocFuncs.WorkingViewCalledBy(currentRow.Name, (ViewType)currentRow.ViewType);
 
                             if (qualifiedView == null)
                             {
                                 string ViewTypeDesc = MessagesCentral.Msg_ViewType;
 
                                 DashboardDS.ViewTypeRow qualifyingViewType =
-                                    Common.GetDashboardDS().ViewType.FindByID(currentRow.ViewType);
+                                    Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByID(currentRow.ViewType);
                                 if (qualifyingViewType != null)
                                 {
                                     ViewTypeDesc = qualifyingViewType.DisplayName;
@@ -711,7 +711,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 if (QualifyingViewTypeRowId != 0)
                                 {
                                     DashboardDS.ViewTypeRow qualifyingViewType =
-                                        Common.GetDashboardDS().ViewType.FindByID(QualifyingViewTypeRowId.Value);
+                                        Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByID(QualifyingViewTypeRowId.Value);
                                     if (qualifyingViewType != null)
                                     {
                                         ViewTypeDesc = qualifyingViewType.DisplayName;
@@ -730,14 +730,14 @@ namespace TELBEZO.RET.PlotterAndExporter
                             {
                                 QualifyingDisciplineRowId = currentRow.WildcardViewDiscipline;
                                 DashboardDS.ViewDisciplineRow qualifyingViewDiscipline =
-                                    Common.GetDashboardDS().ViewDiscipline.FindByID(QualifyingDisciplineRowId.Value);
+                                    Common.GetRevitPrintSchedulingDashboardDS().ViewDiscipline.FindByID(QualifyingDisciplineRowId.Value);
                                 if (qualifyingViewDiscipline != null)
                                 {
                                     DisciplineDesc = qualifyingViewDiscipline.DisplayName;
                                 }
                             }
 
-                            QualifyingProjectViewRows = revitDocFuncs.GetViewsFromDocumentAsDashboardProjectViewRows(ExportDGNExportFormat,
+                            QualifyingProjectViewRows = revitDocFuncs.WorkingViewsCalledBy(ExportDGNExportFormat,
                                 currentRow.Name,
                                 QualifyingViewTypeRowId,
                                 QualifyingDisciplineRowId,
@@ -748,7 +748,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 currentRow.WildcardRevisionHighestIssued,
                                 currentRow.WildcardRevisionHighestDefined,
                                 currentRow.WildcardParameterFilterSettings,
-                                revitDocFuncs.GetRevitDocument());
+                                revitDocFuncs.AccessDocument());
 
                             FilteredProjectViews += QualifyingProjectViewRows.Count;
 
@@ -767,7 +767,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     {
                         if (!currentRow.IsNameWildcard)
                         {
-                            DashboardDS.ProjectViewRow projectViewRow = revitDocFuncs.GetViewSheetFromDocumentAsDashboardProjectViewRow(
+                            DashboardDS.ProjectViewRow projectViewRow = revitDocFuncs.SheetCalledBy(
                                 currentRow.Name, currentRow.SheetNumber);
                             
                             if (projectViewRow == null)
@@ -789,7 +789,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         {
                             List<DashboardDS.ProjectViewRow> QualifyingProjectViewRows;
 
-                            QualifyingProjectViewRows = revitDocFuncs.GetViewSheetsFromDocumentAsDashboardProjectViewRows(
+                            QualifyingProjectViewRows = revitDocFuncs.SheetsCalledBy(
                                 ExportDGNExportFormat,
                                 currentRow.Name,
                                 null,
@@ -800,7 +800,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 currentRow.WildcardRevisionHighestIssued,
                                 currentRow.WildcardRevisionHighestDefined,
                                 currentRow.WildcardParameterFilterSettings,
-                                revitDocFuncs.GetRevitDocument());
+                                revitDocFuncs.AccessDocument());
 
                             FilteredProjectSheets += QualifyingProjectViewRows.Count;
 
@@ -818,7 +818,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         ExportDGNSettingsRow.GetExportDGNViewRowsForViewSheetSets(true))
                     {
                         List<DashboardDS.ProjectViewRow> projectViewRows =
-                            revitDocFuncs.GetViewSheetSetFromDocumentAsDashboardProjectViewRows(currentRow.Name, ExportDGNExportFormat, out bool QualifiesViaRules);
+                            revitDocFuncs.WorkingViewsCalledBy(currentRow.Name, ExportDGNExportFormat, out bool QualifiesViaRules);
 
                         // A view/sheet set whose contents do not qualify under the rules gets a
                         // warning, and none of its members are counted.
@@ -879,7 +879,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             else
             {
-                DGNExportOptions dgnexportOptions = GetDGNExportOptions(revitDocFuncs.GetRevitDocument(),
+                DGNExportOptions dgnexportOptions = GetDGNExportOptions(revitDocFuncs.AccessDocument(),
                     ExportDGNSettingsRow.RevitExportDGNSettingsName, ExportDGNSettingsRow);
 
                 if (dgnexportOptions == null)
@@ -1059,7 +1059,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     }
                     else if (!currentParameter.IsProjectInformationParameter)
                     {
-                        if (!revitDocFuncs.DoesViewParameterExist(currentParameter.ParameterName))
+                        if (!revitDocFuncs.ProjectSheetFileNamingProjectParameterNotAvailable(currentParameter.ParameterName))
                         {
                             strProgressMessage = string.Format(MessagesCentral.Msg_ViewInstanceParameterNotFound,
                                 currentParameter.ParameterName);
@@ -1079,7 +1079,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     }
                     else
                     {
-                        if (!revitDocFuncs.DoesProjectInformationParameterExist(currentParameter.ParameterName))
+                        if (!revitDocFuncs.StandardProjectInfoFileNamingParameterNotAvailable(currentParameter.ParameterName))
                         {
                             strProgressMessage = string.Format(MessagesCentral.Msg_ProjectInformationParameterNotFound,
                                 currentParameter.ParameterName);
@@ -1132,7 +1132,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     }
                     else if (!currentParameter.IsProjectInformationParameter)
                     {
-                        if (!revitDocFuncs.DoesSheetParameterExist(currentParameter.ParameterName))
+                        if (!revitDocFuncs.TemplateSheetFileNamingProjectParameterNotAvailable(currentParameter.ParameterName))
                         {
                             strProgressMessage = string.Format(MessagesCentral.Err_DwgSheet_ParameterNameNotFoundInSheetParameters,
                                 currentParameter.ParameterName);
@@ -1152,7 +1152,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     }
                     else
                     {
-                        if (!revitDocFuncs.DoesProjectInformationParameterExist(currentParameter.ParameterName))
+                        if (!revitDocFuncs.StandardProjectInfoFileNamingParameterNotAvailable(currentParameter.ParameterName))
                         {
                             strProgressMessage = string.Format(MessagesCentral.Err_DwgSheet_ParameterNameNotFoundInProjectInformationParameters,
                                 currentParameter.ParameterName);
@@ -1178,7 +1178,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // run that is about to stop gets the plain folder path.
             if (ValidationMode != SettingsValidationMode.ExportProcessing)
             {
-                CommonExportFormatValidation.ValidateExportFormatRow(ExportDGNSettingsRow.ExportToFolder,
+                CommonExportFormatValidation.ValidateOutputDirectory(ExportDGNSettingsRow.ExportToFolder,
                     false,
                     false,
                     DateTimeOfProcessingStart,
@@ -1191,7 +1191,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             {
                 if (eventLoggingDSFunctions.EventLoggingDS.GetEventCount(SeverityLevel.Error) > 0)
                 {
-                    CommonExportFormatValidation.ValidateExportFormatRow(ExportDGNSettingsRow.ExportToFolder,
+                    CommonExportFormatValidation.ValidateOutputDirectory(ExportDGNSettingsRow.ExportToFolder,
                         false,
                         false,
                         DateTimeOfProcessingStart,
@@ -1202,7 +1202,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 }
                 else
                 {
-                    CommonExportFormatValidation.ValidateExportFormatRow(ExportDGNSettingsRow.ExportToFolder,
+                    CommonExportFormatValidation.ValidateOutputDirectory(ExportDGNSettingsRow.ExportToFolder,
                         ExportDGNSettingsRow.CreateDateStampedSubfolder,
                         ExportDGNSettingsRow.CreateTimeStampedSubfolder, DateTimeOfProcessingStart,
                         ExportDGNSettingsRow.PlotAndExportConfigRow.DateFormat,

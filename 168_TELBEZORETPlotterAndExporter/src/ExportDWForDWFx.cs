@@ -78,7 +78,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // Validation in ExportProcessing mode also resolves the export folder, including any
             // date or time stamped subfolder, and returns it through exportFolder.
-            EventLoggingDS cachedEventDS = ValidateSettings(settingsRow, SettingsValidationMode.ExportProcessing, revDocFunctions, scheduledTaskObj.ExportGenerationTime, exportFolderPath, scheduledTaskObj.IsPrevalidation, out exportFolder);
+            EventLoggingDS cachedEventDS = ValidateSettings(settingsRow, SettingsValidationMode.ExportProcessing, revDocFunctions, scheduledTaskObj.exportStartTime, exportFolderPath, scheduledTaskObj.diagnosticsMode, out exportFolder);
 
             eventLoggingFunctionsLocal.EventLoggingDS.Merge(cachedEventDS);
             // Any error from validation stops the export before a transaction is opened, so no
@@ -109,7 +109,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // All export calls run inside this transaction, and it is always rolled back at the
             // end. Nothing the export does to the model is kept.
-            using (Transaction trans = new Transaction(revDocFunctions.GetRevitDoc()))
+            using (Transaction trans = new Transaction(revDocFunctions.AccessDocument()))
             {
                 trans.Start("Exporting " + ExportFormatUtils.GetDisplayName(_ExportFormat));
                 try
@@ -243,7 +243,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                             // A true return from UpdateExportProgress means the export must not
                             // continue. The combined export is then skipped, and it is logged as a
                             // warning, not an error.
-                            if (scheduledTaskObj.UpdateExportProgress("Export DWF/DWFx", 10, null, null))
+                            if (scheduledTaskObj.ReportProgress("Export DWF/DWFx", 10, null, null))
                             {
                                 eventLoggingFunctionsLocal.AddEvent(SeverityLevel.Warning, Common.ExportCancelledMutexNotObtainedMessage, dashBoardElementName);
 
@@ -258,12 +258,12 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 // character.
                                 List<FileNamingParameter> combinedFileNaming = settingsRow.GetExportDWFDWFxCombinedFileNamingParameters(true);
 
-                                revDocFunctions.AddCustomTextToFileNaming(combinedFileNaming, settingsRow.CombinedFileNameCustomText1, settingsRow.CombinedFileNameCustomText2, plotAndExportConfigRow.DateFormat);
+                                revDocFunctions.AddStandardProjectInfoFileNamingParametersToCache(combinedFileNaming, settingsRow.CombinedFileNameCustomText1, settingsRow.CombinedFileNameCustomText2, plotAndExportConfigRow.DateFormat);
 
                                 // The name already ends with the extension from _ExportFormat. The
                                 // DWFx export below appends the DWFx extension to this name rather
                                 // than building a new one.
-                                string exportFileName = Common.GetCombinedFileName(combinedFileNaming, settingsRow.CombinedFileNameSeparator, ExportFormatUtils.GetFileExtension(_ExportFormat), settingsRow.CombinedFileNameAppendDateTime, plotAndExportConfigRow.DateFormat, plotAndExportConfigRow.ReplaceInvalidFileCharsWith, true);
+                                string exportFileName = Common.BuildValidFileName(combinedFileNaming, settingsRow.CombinedFileNameSeparator, ExportFormatUtils.GetFileExtension(_ExportFormat), settingsRow.CombinedFileNameAppendDateTime, plotAndExportConfigRow.DateFormat, plotAndExportConfigRow.ReplaceInvalidFileCharsWith, true);
 
                                 string combinedFullFilePath = Path.Combine(exportFolder, exportFileName);
 
@@ -286,9 +286,9 @@ namespace TELBEZO.RET.PlotterAndExporter
                                         // In prevalidation the Revit export is skipped, but the
                                         // same messages, including "done", are still logged. A dry
                                         // run therefore reports what a real run would produce.
-                                        if (!scheduledTaskObj.IsPrevalidation)
+                                        if (!scheduledTaskObj.diagnosticsMode)
                                         {
-                                            revDocFunctions.GetRevitDoc().Export(exportFolder, exportFileName, viewSetForExport, dwfOptions);
+                                            revDocFunctions.AccessDocument().Export(exportFolder, exportFileName, viewSetForExport, dwfOptions);
                                         }
 
                                         strEventMessage = string.Format("Exporting {0} done.", combinedFullFilePath);
@@ -321,9 +321,9 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                                     try
                                     {
-                                        if (!scheduledTaskObj.IsPrevalidation)
+                                        if (!scheduledTaskObj.diagnosticsMode)
                                         {
-                                            revDocFunctions.GetRevitDoc().Export(exportFolder, exportFileName + ExportFormatUtils.GetFileExtension(ExportFormat.DWFx), viewSetForExport, dwfxOptions);
+                                            revDocFunctions.AccessDocument().Export(exportFolder, exportFileName + ExportFormatUtils.GetFileExtension(ExportFormat.DWFx), viewSetForExport, dwfxOptions);
                                         }
 
                                         strEventMessage = string.Format("Exporting {0} done.", combinedFullFilePath + ExportFormatUtils.GetFileExtension(ExportFormat.DWFx));
@@ -360,7 +360,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                                 // If a view type has no dashboard row, the message shows "<NULL>"
                                 // and the export goes ahead.
-                                viewTypeRow = Common.GetDashboardDSModuleData().ViewType.FindByViewType(itemView.ViewType);
+                                viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByViewType(itemView.ViewType);
                                 if (viewTypeRow != null)
                                 {
                                     strExportedViewType = viewTypeRow.DisplayName;
@@ -385,7 +385,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 // multiplication comes before the integer division, so with 4
                                 // views the third gives 10 + 270 / 4 = 77. A true return ends the
                                 // loop, and the views not yet processed are not exported.
-                                if (scheduledTaskObj.UpdateExportProgress(strEventMessage, 10 + (90 * uCountOfExportedViews / uCountOfPotentialExportedViews), null, null))
+                                if (scheduledTaskObj.ReportProgress(strEventMessage, 10 + (90 * uCountOfExportedViews / uCountOfPotentialExportedViews), null, null))
                                 {
                                     eventLoggingFunctionsLocal.AddEvent(SeverityLevel.Warning, Common.ExportCancelledMutexNotObtainedMessage, dashBoardElementName);
 
@@ -419,9 +419,9 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 // This overload receives the view, so view- or sheet-specific
                                 // parameter values can go into the name. The combined export uses
                                 // an overload without a view.
-                                revDocFunctions.AddCustomTextToFileNaming(exportFileNaming, itemView, exportFileNameCustomText1, exportFileNameCustomText2, plotAndExportConfigRow.DateFormat);
+                                revDocFunctions.AddParameterValuesToCache(exportFileNaming, itemView, exportFileNameCustomText1, exportFileNameCustomText2, plotAndExportConfigRow.DateFormat);
 
-                                string exportFileName = Common.GetCombinedFileName(exportFileNaming, exportFileNameSeparator, ExportFormatUtils.GetFileExtension(_ExportFormat), exportFileNameAppendDateTime, plotAndExportConfigRow.DateFormat, plotAndExportConfigRow.ReplaceInvalidFileCharsWith, true);
+                                string exportFileName = Common.BuildValidFileName(exportFileNaming, exportFileNameSeparator, ExportFormatUtils.GetFileExtension(_ExportFormat), exportFileNameAppendDateTime, plotAndExportConfigRow.DateFormat, plotAndExportConfigRow.ReplaceInvalidFileCharsWith, true);
 
                                 // Two items whose naming parameters give the same value get the
                                 // same path. The later one overwrites the earlier one, with only
@@ -455,9 +455,9 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                                     try
                                     {
-                                        if (!scheduledTaskObj.IsPrevalidation)
+                                        if (!scheduledTaskObj.diagnosticsMode)
                                         {
-                                            revDocFunctions.GetRevitDoc().Export(exportFolder, exportFileName, viewSetForExport, dwfOptions);
+                                            revDocFunctions.AccessDocument().Export(exportFolder, exportFileName, viewSetForExport, dwfOptions);
                                         }
                                         // The message is reworded from "is being exported" to "is
                                         // exported", so the success event matches the information
@@ -500,9 +500,9 @@ namespace TELBEZO.RET.PlotterAndExporter
                                     {
                                         // As with DWF, prevalidation logs success without calling
                                         // Export.
-                                        if (!scheduledTaskObj.IsPrevalidation)
+                                        if (!scheduledTaskObj.diagnosticsMode)
                                         {
-                                            revDocFunctions.GetRevitDoc().Export(exportFolder, exportFileName + ExportFormatUtils.GetFileExtension(ExportFormat.DWFx), viewSetForExport, dwfxOptions);
+                                            revDocFunctions.AccessDocument().Export(exportFolder, exportFileName + ExportFormatUtils.GetFileExtension(ExportFormat.DWFx), viewSetForExport, dwfxOptions);
                                         }
                                         strEventMessage = strEventMessage.Replace("FAILED to export", "Exported");
                                         strEventMessage = strEventMessage.Replace("is being exported", "is exported");
@@ -527,7 +527,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 finally
                 {
                     //Close the progress
-                    scheduledTaskObj.UpdateExportProgress(string.Empty, 100, null, null);
+                    scheduledTaskObj.ReportProgress(string.Empty, 100, null, null);
                 }
 
                 trans.RollBack();
@@ -576,7 +576,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                     // The dashboard type row is looked up for every included row. In the
                     // named-view branch its DisplayName is read without a null check.
-                    viewTypeRow = Common.GetDashboardDSModuleData().ViewType.FindByViewType(viewType);
+                    viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByViewType(viewType);
 
                     // Named rows resolve to one sheet or view. Wildcard rows and view/sheet set
                     // rows resolve to a list and are handled in the else branch.
@@ -590,7 +590,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         // are identified by name together with view type.
                         if (currExportRow.ViewType == (int)ViewType.DrawingSheet)
                         {
-                            existingProjectViewRow = revDocFunctions.GetSingleSheet(currExportRow.Name, currExportRow.SheetNumber);
+                            existingProjectViewRow = revDocFunctions.SheetCalledBy(currExportRow.Name, currExportRow.SheetNumber);
 
                             string viewname = string.Format("{0} | {1}", currExportRow.SheetNumber, currExportRow.Name);
 
@@ -600,7 +600,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         }
                         else
                         {
-                            existingProjectViewRow = revDocFunctions.GetSingleViewByName(currExportRow.Name, viewType);
+                            existingProjectViewRow = revDocFunctions.WorkingViewCalledBy(currExportRow.Name, viewType);
 
                             strEventMessage = string.Format("{0} '{1}' defined in the current row not available for export.", viewTypeRow.DisplayName, currExportRow.Name);
                             strProjectViewsMessage = string.Format("{0} '{1}' in the Project Views.", viewTypeRow.DisplayName, currExportRow.Name);
@@ -618,7 +618,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         // The view is checked against the list first, so a view already added by
                         // an earlier row is not added twice. AddViewToCollections can also refuse
                         // a view, and then nothing is logged as added.
-                        if (!ProjectViewRowUtils.IsViewInCollection(revDocFunctions, existingProjectViewRow, allViewsSeparate) && ProjectViewRowUtils.AddViewToCollections(existingProjectViewRow, allViewsCombined, allViewsSeparate, revDocFunctions.GetRevitDoc(), true, eventLoggingFunctions, dashBoardElementName))
+                        if (!ProjectViewRowUtils.IsViewInExportList(revDocFunctions, existingProjectViewRow, allViewsSeparate) && ProjectViewRowUtils.AddViewToPrintSet(existingProjectViewRow, allViewsCombined, allViewsSeparate, revDocFunctions.AccessDocument(), true, eventLoggingFunctions, dashBoardElementName))
                         {
                             eventLoggingFunctions.AddEvent(SeverityLevel.Information, strProjectViewsMessage, dashBoardElementName);
                         }
@@ -657,14 +657,14 @@ namespace TELBEZO.RET.PlotterAndExporter
                             {
                                 strEventMessage = string.Format("Sheet Wildcard '{0}'", currExportRow.WildcardDescription);
 
-                                existingProjectViewRows = revDocFunctions.GetSheetsByWildcard(_ExportFormat, currExportRow.Name, viewDisciplineLocal, currExportRow.IsWildcardCaseSensitive, true, currExportRow.WildcardFilterByRevisionSequences, currExportRow.WildcardRevisionCustomSequences, currExportRow.WildcardRevisionHighestIssued, currExportRow.WildcardRevisionHighestDefined, currExportRow.WildcardParameterFilterSettings, revDocFunctions.GetRevitDoc());
+                                existingProjectViewRows = revDocFunctions.SheetsCalledBy(_ExportFormat, currExportRow.Name, viewDisciplineLocal, currExportRow.IsWildcardCaseSensitive, true, currExportRow.WildcardFilterByRevisionSequences, currExportRow.WildcardRevisionCustomSequences, currExportRow.WildcardRevisionHighestIssued, currExportRow.WildcardRevisionHighestDefined, currExportRow.WildcardParameterFilterSettings, revDocFunctions.AccessDocument());
 
                             }
                             else
                             {
                                 strEventMessage = string.Format("View Wildcard '{0}'", currExportRow.WildcardDescription);
 
-                                existingProjectViewRows = revDocFunctions.GetViewsSheetsByWildcard(_ExportFormat, currExportRow.Name, viewTypeLocal, viewDisciplineLocal, currExportRow.IsWildcardCaseSensitive, true, currExportRow.WildcardFilterByRevisionSequences, currExportRow.WildcardRevisionCustomSequences, currExportRow.WildcardRevisionHighestIssued, currExportRow.WildcardRevisionHighestDefined, currExportRow.WildcardParameterFilterSettings, revDocFunctions.GetRevitDoc());
+                                existingProjectViewRows = revDocFunctions.WorkingViewsCalledBy(_ExportFormat, currExportRow.Name, viewTypeLocal, viewDisciplineLocal, currExportRow.IsWildcardCaseSensitive, true, currExportRow.WildcardFilterByRevisionSequences, currExportRow.WildcardRevisionCustomSequences, currExportRow.WildcardRevisionHighestIssued, currExportRow.WildcardRevisionHighestDefined, currExportRow.WildcardParameterFilterSettings, revDocFunctions.AccessDocument());
 
                             }
                         }
@@ -678,7 +678,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                             // back as an empty list and takes the warning below.
                             Boolean viewSheetSetExists;
 
-                            existingProjectViewRows = revDocFunctions.GetViewsSheetsByViewSheetSet(currExportRow.Name, _ExportFormat, out viewSheetSetExists);
+                            existingProjectViewRows = revDocFunctions.WorkingViewsCalledBy(currExportRow.Name, _ExportFormat, out viewSheetSetExists);
 
                         }
 
@@ -706,7 +706,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                             // Views already collected from earlier rows are skipped, so
                             // overlapping wildcards never produce duplicates.
-                            if (ProjectViewRowUtils.IsViewInCollection(revDocFunctions, existingProjectViewRow1, allViewsSeparate))
+                            if (ProjectViewRowUtils.IsViewInExportList(revDocFunctions, existingProjectViewRow1, allViewsSeparate))
                             {
                                 continue;
                             }
@@ -732,7 +732,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         foreach (TELBEZO.Revit.DashboardData.DashboardDS.ProjectViewRow potentialExportProjectViewRow in potentialExportProjectViewRows)
                         {
                             // Only views that AddViewToCollections accepts are logged as added.
-                            if (ProjectViewRowUtils.AddViewToCollections(potentialExportProjectViewRow, allViewsCombined, allViewsSeparate, revDocFunctions.GetRevitDoc(), true, eventLoggingFunctions, dashBoardElementName))
+                            if (ProjectViewRowUtils.AddViewToPrintSet(potentialExportProjectViewRow, allViewsCombined, allViewsSeparate, revDocFunctions.AccessDocument(), true, eventLoggingFunctions, dashBoardElementName))
                             {
                                 strEventMessage = string.Format("View '{0} | {1}' added.", potentialExportProjectViewRow.Name, potentialExportProjectViewRow.ViewTypeRow.DisplayName);
 
@@ -877,11 +877,11 @@ namespace TELBEZO.RET.PlotterAndExporter
                     {
                         existingProjectViewRow = null;
 
-                        existingProjectViewRow = revDocFunctions.GetSingleViewByName(currViewRow.Name, (ViewType)currViewRow.ViewType);
+                        existingProjectViewRow = revDocFunctions.WorkingViewCalledBy(currViewRow.Name, (ViewType)currViewRow.ViewType);
 
                         if (existingProjectViewRow == null)
                         {
-                            viewTypeRow = Common.GetDashboardDSModuleData().ViewType.FindByID(currViewRow.ViewType);
+                            viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByID(currViewRow.ViewType);
                             viewTypeName = "<NULL>";
 
                             if (viewTypeRow != null)
@@ -917,7 +917,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         // Schedule, Sheet List" label.
                         if (viewTypeLocal.Value != (int)ViewType.Undefined)
                         {
-                            viewTypeRow = Common.GetDashboardDSModuleData().ViewType.FindByID(viewTypeLocal.Value);
+                            viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByID(viewTypeLocal.Value);
                             if (viewTypeRow != null)
                             {
                                 viewTypeDisplayName = viewTypeRow.DisplayName;
@@ -935,7 +935,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     {
                         viewDisciplineLocal = currViewRow.WildcardViewDiscipline;
 
-                        DashboardDS.ViewDisciplineRow currViewDisciplineRow = Common.GetDashboardDSModuleData().ViewDiscipline.FindByID(viewDisciplineLocal.Value);
+                        DashboardDS.ViewDisciplineRow currViewDisciplineRow = Common.GetRevitPrintSchedulingDashboardDS().ViewDiscipline.FindByID(viewDisciplineLocal.Value);
                         if (currViewDisciplineRow != null)
                         {
                             viewDisciplineDisplayName = currViewDisciplineRow.DisplayName;
@@ -946,7 +946,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     // Every wildcard match is counted, including matches that the export would
                     // later drop as duplicates. The count can therefore be higher than the number
                     // of files produced.
-                    existingProjectViewRows = revDocFunctions.GetViewsSheetsByWildcard(_ExportFormat, currViewRow.Name, viewTypeLocal, viewDisciplineLocal, currViewRow.IsWildcardCaseSensitive, true, currViewRow.WildcardFilterByRevisionSequences, currViewRow.WildcardRevisionCustomSequences, currViewRow.WildcardRevisionHighestIssued, currViewRow.WildcardRevisionHighestDefined, currViewRow.WildcardParameterFilterSettings, revDocFunctions.GetRevitDoc());
+                    existingProjectViewRows = revDocFunctions.WorkingViewsCalledBy(_ExportFormat, currViewRow.Name, viewTypeLocal, viewDisciplineLocal, currViewRow.IsWildcardCaseSensitive, true, currViewRow.WildcardFilterByRevisionSequences, currViewRow.WildcardRevisionCustomSequences, currViewRow.WildcardRevisionHighestIssued, currViewRow.WildcardRevisionHighestDefined, currViewRow.WildcardParameterFilterSettings, revDocFunctions.AccessDocument());
 
                     exportableViewsCount = exportableViewsCount + existingProjectViewRows.Count;
 
@@ -966,7 +966,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     {
                         existingProjectViewRow = null;
 
-                        existingProjectViewRow = revDocFunctions.GetSingleSheet(currViewRow.Name, currViewRow.SheetNumber);
+                        existingProjectViewRow = revDocFunctions.SheetCalledBy(currViewRow.Name, currViewRow.SheetNumber);
 
                         if ((existingProjectViewRow == null))
                         {
@@ -985,7 +985,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     //wildcard sheets
                     viewDisciplineLocal = null;
 
-                    existingProjectViewRows = revDocFunctions.GetSheetsByWildcard(_ExportFormat, currViewRow.Name, viewDisciplineLocal, currViewRow.IsWildcardCaseSensitive, true, currViewRow.WildcardFilterByRevisionSequences, currViewRow.WildcardRevisionCustomSequences, currViewRow.WildcardRevisionHighestIssued, currViewRow.WildcardRevisionHighestDefined, currViewRow.WildcardParameterFilterSettings, revDocFunctions.GetRevitDoc());
+                    existingProjectViewRows = revDocFunctions.SheetsCalledBy(_ExportFormat, currViewRow.Name, viewDisciplineLocal, currViewRow.IsWildcardCaseSensitive, true, currViewRow.WildcardFilterByRevisionSequences, currViewRow.WildcardRevisionCustomSequences, currViewRow.WildcardRevisionHighestIssued, currViewRow.WildcardRevisionHighestDefined, currViewRow.WildcardParameterFilterSettings, revDocFunctions.AccessDocument());
 
                     exportableSheetsCount = exportableSheetsCount + existingProjectViewRows.Count;
 
@@ -1001,7 +1001,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 {
                     // View/sheet set rows add their members to either the sheet count or the view
                     // count, depending on each member's type.
-                    existingProjectViewRows = revDocFunctions.GetViewsSheetsByViewSheetSet(currViewRow.Name, _ExportFormat, out viewSheetSetExists);
+                    existingProjectViewRows = revDocFunctions.WorkingViewsCalledBy(currViewRow.Name, _ExportFormat, out viewSheetSetExists);
 
                     if (!viewSheetSetExists)
                     {
@@ -1233,7 +1233,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         {
                             // View naming parameters are looked up among view parameters, and
                             // sheet naming parameters among sheet parameters.
-                            if (!revDocFunctions.ViewParameterExists(currRow.ParameterName))
+                            if (!revDocFunctions.ProjectSheetFileNamingProjectParameterNotAvailable(currRow.ParameterName))
                             {
                                 strMessage = string.Format("'Unique View/Sheet Id' '{0} ' not found in the project, won't be included in the export filename.", currRow.ParameterName);
                                 if (settingsValidationMode == SettingsValidationMode.ExportProcessing || settingsValidationMode == SettingsValidationMode.RunNowPrevalidation)
@@ -1248,7 +1248,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         }
                         else //ProjectInformationParameter
                         {
-                            if (!revDocFunctions.ProjectInformationParameterExists(currRow.ParameterName))
+                            if (!revDocFunctions.StandardProjectInfoFileNamingParameterNotAvailable(currRow.ParameterName))
                             {
                                 strMessage = string.Format("Project Information Parameter '{0} ' not found in the project, won't be included in the export filename.", currRow.ParameterName);
                                 if (settingsValidationMode == SettingsValidationMode.ExportProcessing || settingsValidationMode == SettingsValidationMode.RunNowPrevalidation)
@@ -1291,7 +1291,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         }
                         else if (currRow.IsProjectInformationParameter == false)
                         {
-                            if (!revDocFunctions.SheetParameterExists(currRow.ParameterName))
+                            if (!revDocFunctions.TemplateSheetFileNamingProjectParameterNotAvailable(currRow.ParameterName))
                             {
                                 strMessage = string.Format("'Unique View/Sheet Id' '{0} ' not found in the project, won't be included in the export filename.", currRow.ParameterName);
                                 if (settingsValidationMode == SettingsValidationMode.ExportProcessing || settingsValidationMode == SettingsValidationMode.RunNowPrevalidation)
@@ -1306,7 +1306,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         }
                         else //ProjectInformationParameter
                         {
-                            if (!revDocFunctions.ProjectInformationParameterExists(currRow.ParameterName))
+                            if (!revDocFunctions.StandardProjectInfoFileNamingParameterNotAvailable(currRow.ParameterName))
                             {
                                 strMessage = string.Format("Project Information Parameter '{0} ' not found in the project, won't be included in the export filename.", currRow.ParameterName);
                                 if (settingsValidationMode == SettingsValidationMode.ExportProcessing || settingsValidationMode == SettingsValidationMode.RunNowPrevalidation)
@@ -1355,7 +1355,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         }
                         else if (currRow.IsProjectInformationParameter)
                         {
-                            if (!revDocFunctions.ProjectInformationParameterExists(currRow.ParameterName))
+                            if (!revDocFunctions.StandardProjectInfoFileNamingParameterNotAvailable(currRow.ParameterName))
                             {
                                 strMessage = string.Format("Project Information Parameter '{0}' not found in the project, won't be included in the export filename.", currRow.ParameterName);
                                 if (settingsValidationMode == SettingsValidationMode.ExportProcessing || settingsValidationMode == SettingsValidationMode.RunNowPrevalidation)
@@ -1377,15 +1377,15 @@ namespace TELBEZO.RET.PlotterAndExporter
             // 5.
             if (settingsValidationMode != SettingsValidationMode.ExportProcessing)
             {
-                CommonExportFormatValidation.ValidateExportFolder(settingsRow.ExportToFolder, false, false, exportGenerationTime, settingsRow.PlotAndExportConfigRow.DateFormat, settingsValidationMode, eventLoggingFunctions, eventDataElementName, exportFolderPath, forPrevalidation, out exportFolderPathOUT);
+                CommonExportFormatValidation.ValidateOutputDirectory(settingsRow.ExportToFolder, false, false, exportGenerationTime, settingsRow.PlotAndExportConfigRow.DateFormat, settingsValidationMode, eventLoggingFunctions, eventDataElementName, exportFolderPath, forPrevalidation, out exportFolderPathOUT);
             }
             else if ((eventLoggingFunctions.EventLoggingDS.GetEventCount(SeverityLevel.Error) > 0))
             {
-                CommonExportFormatValidation.ValidateExportFolder(settingsRow.ExportToFolder, false, false, exportGenerationTime, settingsRow.PlotAndExportConfigRow.DateFormat, settingsValidationMode, eventLoggingFunctions, eventDataElementName, exportFolderPath, forPrevalidation, out exportFolderPathOUT);
+                CommonExportFormatValidation.ValidateOutputDirectory(settingsRow.ExportToFolder, false, false, exportGenerationTime, settingsRow.PlotAndExportConfigRow.DateFormat, settingsValidationMode, eventLoggingFunctions, eventDataElementName, exportFolderPath, forPrevalidation, out exportFolderPathOUT);
             }
             else
             {
-                CommonExportFormatValidation.ValidateExportFolder(settingsRow.ExportToFolder, settingsRow.CreateDateStampedSubfolder, settingsRow.CreateTimeStampedSubfolder, exportGenerationTime, settingsRow.PlotAndExportConfigRow.DateFormat, settingsValidationMode, eventLoggingFunctions, eventDataElementName, exportFolderPath, forPrevalidation, out exportFolderPathOUT);
+                CommonExportFormatValidation.ValidateOutputDirectory(settingsRow.ExportToFolder, settingsRow.CreateDateStampedSubfolder, settingsRow.CreateTimeStampedSubfolder, exportGenerationTime, settingsRow.PlotAndExportConfigRow.DateFormat, settingsValidationMode, eventLoggingFunctions, eventDataElementName, exportFolderPath, forPrevalidation, out exportFolderPathOUT);
             }
 
 

@@ -56,7 +56,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
             // Single() throws unless the settings' DataSet holds exactly one config row. Its date
             // format and replacement text are used for every file name.
             PlotterAndExporterDS.PlotAndExportConfigRow plotAndExportConfigRow = ((PlotterAndExporterDS)settingRow.Table.DataSet).PlotAndExportConfig.Single();
-            EventLoggingDSFunctions eventLog = new EventLoggingDSFunctions(Common.GetProduct(), true, true, true);
+            EventLoggingDSFunctions eventLog = new EventLoggingDSFunctions(Common.GetProductName(), true, true, true);
             string exportDocumentName = "Export DWG";
 
             eventLog.AddEvent(SeverityLevel.Information, "Validating export settings.", exportDocumentName);
@@ -65,7 +65,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
             // The export folder comes back through the out parameter. In export processing with no
             // errors so far, this call may also create the date or time stamped subfolder, so it
             // must run only once per export.
-            EventLoggingDS validationEventLog = ValidateExportDWGSettings(settingRow, SettingsValidationMode.ExportProcessing, rObject, exportDocument.ExportDateTime, fileNameDateTime, exportDocument.IsScheduledProcessing, out exportFolder);
+            EventLoggingDS validationEventLog = ValidateExportDWGSettings(settingRow, SettingsValidationMode.ExportProcessing, rObject, exportDocument.exportStartTime, fileNameDateTime, exportDocument.diagnosticsMode, out exportFolder);
 
             eventLog.EventLoggingDS.Merge(validationEventLog);
 
@@ -90,12 +90,12 @@ namespace TELBEZO.RET.PlotterAndExporter {
             bool exportOptionsMergedViews = false;
 
             // The transaction wraps the whole export and is always rolled back at the end.
-            using (Transaction revitTransaction = new Transaction(rObject.GetRevitDocument(), "Export " + ExportFormatUtils.GetDisplayName(exportFormat))) {
+            using (Transaction revitTransaction = new Transaction(rObject.AccessDocument(), "Export " + ExportFormatUtils.GetDisplayName(exportFormat))) {
                 revitTransaction.Start();
 
                 try {
                     // Get DWG Export options
-                    exportOptions = GetDWGExportSettings(rObject.GetRevitDocument(), settingRow.RevitExportDWGDXFSettingsName, settingRow);
+                    exportOptions = GetDWGExportSettings(rObject.AccessDocument(), settingRow.RevitExportDWGDXFSettingsName, settingRow);
 
                     // Saves the original MergedViews value so the finally block can restore it,
                     // even if gathering views or exporting throws.
@@ -142,7 +142,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
 
                             // A view type with no dashboard mapping is still exported. It is
                             // labelled "None Mapped" in the messages.
-                            viewTypeRow = Common.GetDashboardDS().ViewType.FindByViewType(myView.ViewType);
+                            viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByViewType(myView.ViewType);
 
                             if (viewTypeRow != null) {
                                 viewName = viewTypeRow.DisplayName;
@@ -160,7 +160,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                             }
 
                             // test to see if user pressed cancel button, if so log cancel request and cancel loop
-                            if (exportDocument.UserInterfaceUpdate(progressboarDlg, (10 + (int)(90 * sheets_processed_count / views_processed_count)))) {
+                            if (exportDocument.ReportProgress(progressboarDlg, (10 + (int)(90 * sheets_processed_count / views_processed_count)), null, null)) {
                                 eventLog.AddEvent(SeverityLevel.Warning, Common.UserCanceledProcessingMessage, exportDocumentName);
 
                                 break;
@@ -190,7 +190,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                             }
 
                             // Add the parameter value used for the file
-                            rObject.SetExportFileNamingParameterValues(
+                            rObject.AddParameterValuesToCache(
                                 fileNamingParameters,
                                 myView,
                                 fileNamingTextA,
@@ -198,7 +198,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                                 plotAndExportConfigRow.DateFormat);
 
                             // Generate the file name.
-                            resultFileName = Common.GetFileName_NotLegalFileNameChars(
+                            resultFileName = Common.BuildValidFileName(
                                 fileNamingParameters,
                                 fileNamingSeparator,
                                 ExportFormatUtils.GetFileExtension(exportFormat),
@@ -233,8 +233,8 @@ namespace TELBEZO.RET.PlotterAndExporter {
 
                             // Actually Export the File
                             try {
-                                if (!exportDocument.IsScheduledProcessing) {
-                                    rObject.GetRevitDocument().Export(exportFolder, resultFileName, views, exportOptions); //export
+                                if (!exportDocument.diagnosticsMode) {
+                                    rObject.AccessDocument().Export(exportFolder, resultFileName, views, exportOptions); //export
                                 }
 
                                 // The "Export of ... to ..." text built above is rewritten into
@@ -272,7 +272,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
 
                     eventLog.AddEvent(SeverityLevel.Error, exportText, exportDocumentName);
                 } finally {
-                    exportDocument.UserInterfaceUpdate("Refreshing viewsheets and exports from Revit.", 100);
+                    exportDocument.ReportProgress("Refreshing viewsheets and exports from Revit.", 100, null, null);
 
                     // Restores the caller's MergedViews value. Options read from a named settings
                     // element come from that element, so the value forced above is not kept once
@@ -335,7 +335,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
             foreach (PlotterAndExporterDS.ExportDWGViewRow exportDWGViewRow in settingRow.GetExportDWGViewRowsBySortOrder()) {
                 if (exportDWGViewRow.IncludeInExport) {
                     t = (Autodesk.Revit.DB.ViewType)exportDWGViewRow.ViewType;
-                    viewTypeRow = Common.GetDashboardDS().ViewType.FindByViewType(t);
+                    viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByViewType(t);
 
                     // A plain entry names one view or sheet, and sheets are matched by number and
                     // title. Wildcard and view sheet set entries can each add many views.
@@ -344,7 +344,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                         viewName = string.Empty;
 
                         if (exportDWGViewRow.ViewType == (int)ViewType.DrawingSheet) {
-                            projectViewRow = rObject.GetProjectViewRowBySheetNumberAndSheetTitle(exportDWGViewRow.Name, exportDWGViewRow.SheetNumber);
+                            projectViewRow = rObject.SheetCalledBy(exportDWGViewRow.Name, exportDWGViewRow.SheetNumber);
 
                             string sheetLabel = string.Format("sheet number number '{0}' with title '{1}'", exportDWGViewRow.SheetNumber, exportDWGViewRow.Name);
 
@@ -352,7 +352,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
 
                             viewName = string.Format("The Revit project does not contain {0}.", sheetLabel);
                         } else {
-                            projectViewRow = rObject.GetProjectViewRowByNameViewType(exportDWGViewRow.Name, t);
+                            projectViewRow = rObject.WorkingViewCalledBy(exportDWGViewRow.Name, t);
 
                             logText = string.Format("Added '{0}' view named '{1}' to be exported.", viewTypeRow.DisplayName, exportDWGViewRow.Name);
 
@@ -364,7 +364,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                         // not already in the list.
                         if (projectViewRow == null) {
                             eventLog.AddEvent(SeverityLevel.Warning, viewName, errorSource1);
-                        } else if (!ProjectViewRowUtils.IsInvalidProjectViewRow(rObject, projectViewRow, listOfRevitViews) && ProjectViewRowUtils.AddViewToViewSetAndListIfNotAlreadyPresent(projectViewRow, viewSet, listOfRevitViews, rObject.GetRevitDocument(), true, eventLog, errorSource1)) {
+                        } else if (!ProjectViewRowUtils.IsViewInExportList(rObject, projectViewRow, listOfRevitViews) && ProjectViewRowUtils.AddViewToPrintSet(projectViewRow, viewSet, listOfRevitViews, rObject.AccessDocument(), true, eventLog, errorSource1)) {
                             eventLog.AddEvent(SeverityLevel.Information, logText, errorSource1);
                         }
                     } else {
@@ -390,11 +390,11 @@ namespace TELBEZO.RET.PlotterAndExporter {
                             if (exportDWGViewRow.ViewType == (int)ViewType.DrawingSheet || (wcViewType.HasValue && wcViewType.Value == (int)ViewType.DrawingSheet)) {
                                 logText = string.Format("There are no Revit views or sheets with view names matching the wildcard '{0}'.", exportDWGViewRow.WildcardDescription);
 
-                                wildCardViews = rObject.GetProjectViewRowsByWildcard_EffectiveSheetLoadedStatus(exportFormat, exportDWGViewRow.Name, wcViewDiscipline, exportDWGViewRow.IsWildcardCaseSensitive, true, exportDWGViewRow.WildcardFilterByRevisionSequences, exportDWGViewRow.WildcardRevisionCustomSequences, exportDWGViewRow.WildcardRevisionHighestIssued, exportDWGViewRow.WildcardRevisionHighestDefined, exportDWGViewRow.WildcardParameterFilterSettings, rObject.GetRevitDocument());
+                                wildCardViews = rObject.SheetsCalledBy(exportFormat, exportDWGViewRow.Name, wcViewDiscipline, exportDWGViewRow.IsWildcardCaseSensitive, true, exportDWGViewRow.WildcardFilterByRevisionSequences, exportDWGViewRow.WildcardRevisionCustomSequences, exportDWGViewRow.WildcardRevisionHighestIssued, exportDWGViewRow.WildcardRevisionHighestDefined, exportDWGViewRow.WildcardParameterFilterSettings, rObject.AccessDocument());
                             } else {
                                 logText = string.Format("There are no Revit views with view names matching the wildcard '{0}'.", exportDWGViewRow.WildcardDescription);
 
-                                wildCardViews = rObject.GetProjectViewRowsByWildcard_EffectiveSheetLoadedStatus(exportFormat, exportDWGViewRow.Name, wcViewType, wcViewDiscipline, exportDWGViewRow.IsWildcardCaseSensitive, true, exportDWGViewRow.WildcardFilterByRevisionSequences, exportDWGViewRow.WildcardRevisionCustomSequences, exportDWGViewRow.WildcardRevisionHighestIssued, exportDWGViewRow.WildcardRevisionHighestDefined, exportDWGViewRow.WildcardParameterFilterSettings, rObject.GetRevitDocument());
+                                wildCardViews = rObject.WorkingViewsCalledBy(exportFormat, exportDWGViewRow.Name, wcViewType, wcViewDiscipline, exportDWGViewRow.IsWildcardCaseSensitive, true, exportDWGViewRow.WildcardFilterByRevisionSequences, exportDWGViewRow.WildcardRevisionCustomSequences, exportDWGViewRow.WildcardRevisionHighestIssued, exportDWGViewRow.WildcardRevisionHighestDefined, exportDWGViewRow.WildcardParameterFilterSettings, rObject.AccessDocument());
                             }
                         } else if (exportDWGViewRow.IsNameViewSheetSet) {
                             wildCardViewTypeAsText = "Sheet";
@@ -403,7 +403,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
 
                             bool viewSheetSetFound;
 
-                            wildCardViews = rObject.GetProjectViewRows_EffectiveSheetLoadedStatus_FromViewSheetSetName(
+                            wildCardViews = rObject.WorkingViewsCalledBy(
                                 exportDWGViewRow.Name,
                                 exportFormat,
                                 out viewSheetSetFound);
@@ -421,7 +421,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                                 // settings, then against the views already gathered, before
                                 // anything is added.
                                 if (!ExportDWG.IsProjectViewRowSpecificallyExcluded(wildCardViewRow, settingRow.GetExportDWGViewRows())) {
-                                    if (!ProjectViewRowUtils.IsInvalidProjectViewRow(rObject, wildCardViewRow, listOfRevitViews)) {
+                                    if (!ProjectViewRowUtils.IsViewInExportList(rObject, wildCardViewRow, listOfRevitViews)) {
                                         wildCardViews_validToAdd.Add(wildCardViewRow);
                                     }
                                 }
@@ -439,7 +439,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                                 foreach (ProjectViewRow projViewRow in wildCardViews_validToAdd) {
                                     // An item that is already present is not added twice, and is
                                     // not logged again.
-                                    if (ProjectViewRowUtils.AddViewToViewSetAndListIfNotAlreadyPresent(projViewRow, viewSet, listOfRevitViews, rObject.GetRevitDocument(), true, eventLog, errorSource1)) {
+                                    if (ProjectViewRowUtils.AddViewToPrintSet(projViewRow, viewSet, listOfRevitViews, rObject.AccessDocument(), true, eventLog, errorSource1)) {
                                         logText = string.Format("Added {1} named '{0}' wildcard to be exported.", projViewRow.Name, projViewRow.ViewTypeRow.DisplayName);
 
                                         eventLog.AddEvent(SeverityLevel.Information, logText, errorSource1);
@@ -513,7 +513,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                 appendToLogFile = true;
             }
 
-            EventLoggingDSFunctions eventLog = new EventLoggingDSFunctions(Common.GetProduct(), true, writeToLogFile, appendToLogFile);
+            EventLoggingDSFunctions eventLog = new EventLoggingDSFunctions(Common.GetProductName(), true, writeToLogFile, appendToLogFile);
 
             string errorSource1 = ExportFormatUtils.GetDisplayName(exportFormat) + " Export";
 
@@ -563,12 +563,12 @@ namespace TELBEZO.RET.PlotterAndExporter {
 
                     foreach (ExportDWGViewRow exportDWGViewRow in exportDWGViewRowsViewList) {
                         if (exportDWGViewRow.IsNameWildcard == false) {
-                            ProjectViewRow projectViewRow = rObject.GetProjectViewRowByNameViewType(exportDWGViewRow.Name, (Autodesk.Revit.DB.ViewType)exportDWGViewRow.ViewType);
+                            ProjectViewRow projectViewRow = rObject.WorkingViewCalledBy(exportDWGViewRow.Name, (Autodesk.Revit.DB.ViewType)exportDWGViewRow.ViewType);
 
                             if (projectViewRow == null) {
                                 string viewTypeDisplayName = "None Mapped";
 
-                                ViewTypeRow miscDWGFilteredViewTypeRow = Common.GetDashboardDS().ViewType.FindByID(exportDWGViewRow.ViewType);
+                                ViewTypeRow miscDWGFilteredViewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByID(exportDWGViewRow.ViewType);
 
                                 if (miscDWGFilteredViewTypeRow != null) {
                                     viewTypeDisplayName = miscDWGFilteredViewTypeRow.DisplayName;
@@ -590,7 +590,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                                 wildcardViewType = exportDWGViewRow.WildcardViewType;
 
                                 if (wildcardViewType.Value != 0) {
-                                    ViewTypeRow dashboardViewType = Common.GetDashboardDS().ViewType.FindByID(wildcardViewType.Value);
+                                    ViewTypeRow dashboardViewType = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByID(wildcardViewType.Value);
 
                                     if (dashboardViewType != null) {
                                         wildCardViewTypeAsTextViewName = dashboardViewType.DisplayName;
@@ -603,14 +603,14 @@ namespace TELBEZO.RET.PlotterAndExporter {
                             if (!exportDWGViewRow.IsWildcardViewDisciplineNull()) {
                                 wildcardViewDiscipline = exportDWGViewRow.WildcardViewDiscipline;
 
-                                ViewDisciplineRow viewDisciplineRow = Common.GetDashboardDS().ViewDiscipline.FindByID(wildcardViewDiscipline.Value);
+                                ViewDisciplineRow viewDisciplineRow = Common.GetRevitPrintSchedulingDashboardDS().ViewDiscipline.FindByID(wildcardViewDiscipline.Value);
 
                                 if (viewDisciplineRow != null) {
                                     wildCardViewTypeAsTextViewDiscipline = viewDisciplineRow.DisplayName;
                                 }
                             }
 
-                            List<ProjectViewRow> projectViewRows = rObject.GetProjectViewRowsByWildcard_EffectiveSheetLoadedStatus(exportFormat, exportDWGViewRow.Name, wildcardViewType, wildcardViewDiscipline, exportDWGViewRow.IsWildcardCaseSensitive, true, exportDWGViewRow.WildcardFilterByRevisionSequences, exportDWGViewRow.WildcardRevisionCustomSequences, exportDWGViewRow.WildcardRevisionHighestIssued, exportDWGViewRow.WildcardRevisionHighestDefined, exportDWGViewRow.WildcardParameterFilterSettings, rObject.GetRevitDocument());
+                            List<ProjectViewRow> projectViewRows = rObject.WorkingViewsCalledBy(exportFormat, exportDWGViewRow.Name, wildcardViewType, wildcardViewDiscipline, exportDWGViewRow.IsWildcardCaseSensitive, true, exportDWGViewRow.WildcardFilterByRevisionSequences, exportDWGViewRow.WildcardRevisionCustomSequences, exportDWGViewRow.WildcardRevisionHighestIssued, exportDWGViewRow.WildcardRevisionHighestDefined, exportDWGViewRow.WildcardParameterFilterSettings, rObject.AccessDocument());
 
                             // Wildcard matches are added to the view count, and an empty match
                             // gives only a warning. The total check below decides whether zero
@@ -627,7 +627,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
 
                     foreach (ExportDWGViewRow sheetExportViewRow in exportDWGViewRowsSheetList) {
                         if (sheetExportViewRow.IsNameWildcard == false) {
-                            ProjectViewRow projectViewRow = rObject.GetProjectViewRowBySheetNumberAndSheetTitle(sheetExportViewRow.Name, sheetExportViewRow.SheetNumber);
+                            ProjectViewRow projectViewRow = rObject.SheetCalledBy(sheetExportViewRow.Name, sheetExportViewRow.SheetNumber);
 
                             if (projectViewRow == null) {
                                 description = string.Format("The Revit project does not contain the sheet with sheet number number '{0}' and title '{1}'.", sheetExportViewRow.SheetNumber, sheetExportViewRow.Name);
@@ -641,7 +641,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                             // null here.
                             wildcardViewDiscipline = null;
 
-                            List<ProjectViewRow> projectViewRows = rObject.GetProjectViewRowsByWildcard_EffectiveSheetLoadedStatus(exportFormat, sheetExportViewRow.Name, wildcardViewDiscipline, sheetExportViewRow.IsWildcardCaseSensitive, true, sheetExportViewRow.WildcardFilterByRevisionSequences, sheetExportViewRow.WildcardRevisionCustomSequences, sheetExportViewRow.WildcardRevisionHighestIssued, sheetExportViewRow.WildcardRevisionHighestDefined, sheetExportViewRow.WildcardParameterFilterSettings, rObject.GetRevitDocument());
+                            List<ProjectViewRow> projectViewRows = rObject.SheetsCalledBy(exportFormat, sheetExportViewRow.Name, wildcardViewDiscipline, sheetExportViewRow.IsWildcardCaseSensitive, true, sheetExportViewRow.WildcardFilterByRevisionSequences, sheetExportViewRow.WildcardRevisionCustomSequences, sheetExportViewRow.WildcardRevisionHighestIssued, sheetExportViewRow.WildcardRevisionHighestDefined, sheetExportViewRow.WildcardParameterFilterSettings, rObject.AccessDocument());
 
                             sheets_ValidToProcessCount = sheets_ValidToProcessCount + projectViewRows.Count;
 
@@ -656,7 +656,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                     foreach (ExportDWGViewRow viewSheetSetExportViewRow in exportDWGViewRowsViewSheetSetList) {
                         bool viewSheetSetFound;
 
-                        List<ProjectViewRow> exportSheetRows = rObject.GetProjectViewRows_EffectiveSheetLoadedStatus_FromViewSheetSetName(viewSheetSetExportViewRow.Name, exportFormat, out viewSheetSetFound);
+                        List<ProjectViewRow> exportSheetRows = rObject.WorkingViewsCalledBy(viewSheetSetExportViewRow.Name, exportFormat, out viewSheetSetFound);
 
                         if (viewSheetSetFound == false) {
                             description = string.Format("The Revit project does not contain any a view set named '{0}'.", viewSheetSetExportViewRow.Name);
@@ -696,7 +696,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
 
                 eventLog.AddEvent(SeverityLevel.Error, description, errorSource1);
             } else {
-                if (ExportDWG.GetDWGExportSettings(rObject.GetRevitDocument(), settingRow.RevitExportDWGDXFSettingsName, settingRow) == null) {
+                if (ExportDWG.GetDWGExportSettings(rObject.AccessDocument(), settingRow.RevitExportDWGDXFSettingsName, settingRow) == null) {
                     description = string.Format("The export Revit Export DWG Settings named '{0}' does not exist.  Examine the Revit Export DWG Settings dialog.", settingRow.RevitExportDWGDXFSettingsName);
 
                     if (validationMode == SettingsValidationMode.ExportProcessing || validationMode == SettingsValidationMode.RunNowPrevalidation) {
@@ -832,7 +832,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                         // Project information parameters must exist with a value. Other parameters
                         // are only checked for existence in the project.
                         if (exportDWGViewFileNameParameterRow.IsProjectInformationParameter == false) {
-                            if (rObject.ValidateParameterName(exportDWGViewFileNameParameterRow.ParameterName) == false) {
+                            if (rObject.ProjectSheetFileNamingProjectParameterNotAvailable(exportDWGViewFileNameParameterRow.ParameterName) == false) {
                                 description = string.Format("The Revit project does not contain a parameter '{0}' used in the export view file naming.", exportDWGViewFileNameParameterRow.ParameterName);
 
                                 if (validationMode == SettingsValidationMode.ExportProcessing || validationMode == SettingsValidationMode.RunNowPrevalidation) {
@@ -842,7 +842,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                                 }
                             }
                         } else {
-                            if (rObject.IsThereAnyProjectInformationParameterWithValue(exportDWGViewFileNameParameterRow.ParameterName) == false) {
+                            if (rObject.StandardProjectInfoFileNamingParameterNotAvailable(exportDWGViewFileNameParameterRow.ParameterName) == false) {
                                 description = string.Format("The Revit project does not contain the project information parameter '{0}' used in the export view file naming.", exportDWGViewFileNameParameterRow.ParameterName);
 
                                 if (validationMode == SettingsValidationMode.ExportProcessing || validationMode == SettingsValidationMode.RunNowPrevalidation) {
@@ -876,7 +876,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                         }
                     } else {
                         if (exportDWGSheetFileNameParameterRow.IsProjectInformationParameter == false) {
-                            if (rObject.ValidateSheetParameterName(exportDWGSheetFileNameParameterRow.ParameterName) == false) {
+                            if (rObject.TemplateSheetFileNamingProjectParameterNotAvailable(exportDWGSheetFileNameParameterRow.ParameterName) == false) {
                                 description = string.Format("The Revit project does not contain a parameter '{0}' used in the export sheet file name file naming.", exportDWGSheetFileNameParameterRow.ParameterName);
 
                                 if (validationMode == SettingsValidationMode.ExportProcessing || validationMode == SettingsValidationMode.RunNowPrevalidation) {
@@ -886,7 +886,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                                 }
                             }
                         } else {
-                            if (rObject.IsThereAnyProjectInformationParameterWithValue(exportDWGSheetFileNameParameterRow.ParameterName) == false) {
+                            if (rObject.StandardProjectInfoFileNamingParameterNotAvailable(exportDWGSheetFileNameParameterRow.ParameterName) == false) {
                                 description = string.Format("The Revit project does not contain the project information parameter '{0}' used in the export sheet file name file naming.", exportDWGSheetFileNameParameterRow.ParameterName);
 
                                 if (validationMode == SettingsValidationMode.ExportProcessing || validationMode == SettingsValidationMode.RunNowPrevalidation) {
@@ -903,16 +903,16 @@ namespace TELBEZO.RET.PlotterAndExporter {
             // Outside export processing the stamped subfolder flags are always false, so
             // validating settings never creates folders on disk.
             if (validationMode != SettingsValidationMode.ExportProcessing) {
-                CommonExportFormatValidation.ValidateExportFolder(settingRow.ExportToFolder, false, false, fileNameDateTime, settingRow.PlotAndExportConfigRow.DateFormat, validationMode, eventLog, errorSource1, filenameOverrideDateTime, exportFilenameTimeStampOverride, out exportFolderResult);
+                CommonExportFormatValidation.ValidateOutputDirectory(settingRow.ExportToFolder, false, false, fileNameDateTime, settingRow.PlotAndExportConfigRow.DateFormat, validationMode, eventLog, errorSource1, filenameOverrideDateTime, exportFilenameTimeStampOverride, out exportFolderResult);
             } else {
                 // When errors are already logged, the folder is checked without the date and time
                 // subfolder flags. This keeps a failed validation from creating stamped subfolders
                 // that would never be used.
                 if (eventLog.EventLoggingDS.GetEventCount(SeverityLevel.Error) > 0) {
-                    CommonExportFormatValidation.ValidateExportFolder(settingRow.ExportToFolder, false, false, fileNameDateTime, settingRow.PlotAndExportConfigRow.DateFormat, validationMode, eventLog, errorSource1, filenameOverrideDateTime, exportFilenameTimeStampOverride, out exportFolderResult);
+                    CommonExportFormatValidation.ValidateOutputDirectory(settingRow.ExportToFolder, false, false, fileNameDateTime, settingRow.PlotAndExportConfigRow.DateFormat, validationMode, eventLog, errorSource1, filenameOverrideDateTime, exportFilenameTimeStampOverride, out exportFolderResult);
                 } else {
                     // Can only create the date/time folder once so do it below
-                    CommonExportFormatValidation.ValidateExportFolder(settingRow.ExportToFolder, settingRow.CreateDateStampedSubfolder, settingRow.CreateTimeStampedSubfolder, fileNameDateTime, settingRow.PlotAndExportConfigRow.DateFormat, validationMode, eventLog, errorSource1, filenameOverrideDateTime, exportFilenameTimeStampOverride, out exportFolderResult);
+                    CommonExportFormatValidation.ValidateOutputDirectory(settingRow.ExportToFolder, settingRow.CreateDateStampedSubfolder, settingRow.CreateTimeStampedSubfolder, fileNameDateTime, settingRow.PlotAndExportConfigRow.DateFormat, validationMode, eventLog, errorSource1, filenameOverrideDateTime, exportFilenameTimeStampOverride, out exportFolderResult);
                 }
             }
 

@@ -74,7 +74,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
             String exportFolder = String.Empty;
             // Validation in ExportProcessing mode also resolves the export folder, so exportFolder
             // is only meaningful after this call.
-            EventLoggingDS validationEvents = ValidateSettings(setting, SettingsValidationMode.ExportProcessing, documentFunctions, exportDocument.MNNIGEHDBDBANCHCBHHBLCILPFIOPPFPNCNI, settingsFileInfo, exportDocument.CKIIDMCCONIHENJCAKINOMGLLPBJFEFKMGCJ, out exportFolder);
+            EventLoggingDS validationEvents = ValidateSettings(setting, SettingsValidationMode.ExportProcessing, documentFunctions, exportDocument.exportStartTime, settingsFileInfo, exportDocument.diagnosticsMode, out exportFolder);
             eventLogging.EventLoggingDS.Merge(validationEvents);
             // Any validation error stops the export before a transaction is opened or a file is
             // written; warnings alone let it continue.
@@ -97,13 +97,13 @@ namespace TELBEZO.RET.PlotterAndExporter {
             // The transaction is always rolled back below, so nothing the export does to the
             // document while it is open is kept; it exists only because exporting may need an open
             // transaction context.
-            using (Transaction transaction = new Transaction(documentFunctions.KMPDGLFNIACLDIAPPPJNIPLMABAOIEBONCKN()))
+            using (Transaction transaction = new Transaction(documentFunctions.AccessDocument()))
             {
                 transaction.Start(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(5732) + ExportFormatUtils.GetDisplayName(revitExportFormat));
 
 				try
 				{
-                    exportOptions = GetDXFExportOptions(documentFunctions.KMPDGLFNIACLDIAPPPJNIPLMABAOIEBONCKN(), setting);
+                    exportOptions = GetDXFExportOptions(documentFunctions.AccessDocument(), setting);
                     ViewSet viewSet = null;
                     List<RevitView> views = null;
                     GetViewsToExport(setting, documentFunctions, eventLogging, eventSource, out viewSet, out views);
@@ -146,7 +146,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                             // integer arithmetic: with 4 views the values are 32, 55, 77 and 100.
                             // A true return means the user cancelled, which is logged as a warning
                             // and stops the loop; files already written are kept.
-                            if (exportDocument.EGKCBLGLBMPNBGNKMNIHHOLKLFOHKAPKCPPO(progressMessage, 10 + 90 * viewIndex / viewCount))
+                            if (exportDocument.ReportProgress(progressMessage, 10 + 90 * viewIndex / viewCount, null, null))
 							{
                                 eventLogging.AddEvent(SeverityLevel.Warning, Common.GBKAKFCJFFKFAMMBIAGGLCECIOBAMNABGGOC, eventSource);
 								break;
@@ -172,8 +172,8 @@ namespace TELBEZO.RET.PlotterAndExporter {
                             // This fills in the naming parameter values for the current view
                             // before the file name is built from them, so the two calls must stay
                             // in this order.
-                            documentFunctions.LFMBDDNOIICMAAKFNEPJNELBAEANBPKHPOPO(namingParameters, view, customText1, customText2, config.DateFormat);
-                            fileName = Common.HNCCLIBKIBELGGCKGGGLKOABIODONIMMENOI(namingParameters, separator, ExportFormatUtils.GetFileExtension(revitExportFormat), appendDateTime, config.DateFormat, config.ReplaceInvalidFileCharsWith, true);
+                            documentFunctions.AddParameterValuesToCache(namingParameters, view, customText1, customText2, config.DateFormat);
+                            fileName = Common.BuildValidFileName(namingParameters, separator, ExportFormatUtils.GetFileExtension(revitExportFormat), appendDateTime, config.DateFormat, config.ReplaceInvalidFileCharsWith, true);
                             filePath = Path.Combine(exportFolder, fileName);
                             // Export takes a list of ids; it is cleared and reused so that each
                             // call writes exactly one view to one file.
@@ -200,9 +200,9 @@ namespace TELBEZO.RET.PlotterAndExporter {
 								// In simulate mode no file is written, yet the success event below
 								// is still logged, so a simulated run reports the same sequence of
 								// results as a real one.
-								if (!exportDocument.CKIIDMCCONIHENJCAKINOMGLLPBJFEFKMGCJ)
+								if (!exportDocument.diagnosticsMode)
 								{
-                                    documentFunctions.KMPDGLFNIACLDIAPPPJNIPLMABAOIEBONCKN().Export(exportFolder, fileName, viewIds, exportOptions);
+                                    documentFunctions.AccessDocument().Export(exportFolder, fileName, viewIds, exportOptions);
 								}
 
                                 // The success message is built by rewording the earlier start
@@ -247,7 +247,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
 				{
                     // Runs even after an exception or cancellation, so the progress display always
                     // reaches 100 when the export ends.
-                    exportDocument.EGKCBLGLBMPNBGNKMNIHHOLKLFOHKAPKCPPO(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(6762), 100);
+                    exportDocument.ReportProgress(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(6762), 100, null, null);
                 }
                 // Rolling back rather than committing keeps the export free of side effects on the
                 // model, whatever the loop changed, including after an error or a cancellation.
@@ -314,14 +314,14 @@ namespace TELBEZO.RET.PlotterAndExporter {
                         foundMessage = String.Empty;
 						if (viewRow.ViewType == (int)ViewType.DrawingSheet)
 						{
-							projectViewRow = documentFunctions.LGGDAIFJJLMCOKGDCDPEPEMLGBLFJOFADHNM(viewRow.Name, viewRow.SheetNumber);
+							projectViewRow = documentFunctions.SheetCalledBy(viewRow.Name, viewRow.SheetNumber);
                             String sheetDescription = String.Format(CultureInfo.InvariantCulture, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(6850), viewRow.SheetNumber, viewRow.Name);
                             notFoundMessage = String.Format(CultureInfo.InvariantCulture, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(6872), sheetDescription);
                             foundMessage = String.Format(CultureInfo.InvariantCulture, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(6946), sheetDescription);
 						}
 						else
 						{
-							projectViewRow = documentFunctions.BNJKKKIDPDLFLMPEKACFJACHIFOFNIJOLLGN(viewRow.Name, viewType);
+							projectViewRow = documentFunctions.WorkingViewCalledBy(viewRow.Name, viewType);
                             // This assumes the view type row exists; a view type missing from the
                             // lookup table would throw here.
                             notFoundMessage = String.Format(CultureInfo.InvariantCulture, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(7002), viewTypeRow.DisplayName, viewRow.Name);
@@ -331,7 +331,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
 						{
 							eventLogging.AddEvent(SeverityLevel.Warning, notFoundMessage, eventSource);
 						}
-						else if (!ProjectViewRowUtils.IMIIOJMJKOALEPBKEFPIIHAAFKEOGAGLMNAC(documentFunctions, projectViewRow, views) && ProjectViewRowUtils.JBIGKBMKMJNOJOLLHOEHMHLNBCMPENKNNEHN(projectViewRow, viewSet, views, documentFunctions.KMPDGLFNIACLDIAPPPJNIPLMABAOIEBONCKN(), true, eventLogging, eventSource))
+						else if (!ProjectViewRowUtils.IsViewInExportList(documentFunctions, projectViewRow, views) && ProjectViewRowUtils.AddViewToPrintSet(projectViewRow, viewSet, views, documentFunctions.AccessDocument(), true, eventLogging, eventSource))
 						{
                             eventLogging.AddEvent(SeverityLevel.Info, foundMessage, eventSource);
 						}
@@ -358,12 +358,12 @@ namespace TELBEZO.RET.PlotterAndExporter {
 							if (viewRow.ViewType == (int)ViewType.DrawingSheet || (wildcardViewType.HasValue && wildcardViewType.Value == (int)ViewType.DrawingSheet))
 							{
                                 notFoundMessage = String.Format(CultureInfo.InvariantCulture, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(7202), viewRow.WildcardDescription);
-								matchingRows = documentFunctions.DAPBANNCOOCFLHCGCGJENKKOLDHLFLCHFOIP(revitExportFormat, viewRow.Name, wildcardDiscipline, viewRow.IsWildcardCaseSensitive, true, viewRow.WildcardFilterByRevisionSequences, viewRow.WildcardRevisionCustomSequences, viewRow.WildcardRevisionHighestIssued, viewRow.WildcardRevisionHighestDefined, viewRow.WildcardParameterFilterSettings, documentFunctions.KMPDGLFNIACLDIAPPPJNIPLMABAOIEBONCKN());
+								matchingRows = documentFunctions.SheetsCalledBy(revitExportFormat, viewRow.Name, wildcardDiscipline, viewRow.IsWildcardCaseSensitive, true, viewRow.WildcardFilterByRevisionSequences, viewRow.WildcardRevisionCustomSequences, viewRow.WildcardRevisionHighestIssued, viewRow.WildcardRevisionHighestDefined, viewRow.WildcardParameterFilterSettings, documentFunctions.AccessDocument());
 							}
 							else
 							{
                                 notFoundMessage = String.Format(CultureInfo.InvariantCulture, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(7292), viewRow.WildcardDescription);
-								matchingRows = documentFunctions.KIPDGPHNJLCEMPMMAJKBDKJOCDNPCOJGLDGK(revitExportFormat, viewRow.Name, wildcardViewType, wildcardDiscipline, viewRow.IsWildcardCaseSensitive, true, viewRow.WildcardFilterByRevisionSequences, viewRow.WildcardRevisionCustomSequences, viewRow.WildcardRevisionHighestIssued, viewRow.WildcardRevisionHighestDefined, viewRow.WildcardParameterFilterSettings, documentFunctions.KMPDGLFNIACLDIAPPPJNIPLMABAOIEBONCKN());
+								matchingRows = documentFunctions.WorkingViewsCalledBy(revitExportFormat, viewRow.Name, wildcardViewType, wildcardDiscipline, viewRow.IsWildcardCaseSensitive, true, viewRow.WildcardFilterByRevisionSequences, viewRow.WildcardRevisionCustomSequences, viewRow.WildcardRevisionHighestIssued, viewRow.WildcardRevisionHighestDefined, viewRow.WildcardParameterFilterSettings, documentFunctions.AccessDocument());
 							}
                         }
                         else if (viewRow.IsNameViewSheetSet)
@@ -371,7 +371,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                             selectionKind = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(7380);
                             notFoundMessage = String.Format(CultureInfo.InvariantCulture, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(7412), viewRow.Name);
                             bool viewSheetSetFound;
-                            matchingRows = documentFunctions.NMACNDCOMKJGELFGIMNMIMLNDCKMLBJBCIMA(viewRow.Name, revitExportFormat, out viewSheetSetFound);
+                            matchingRows = documentFunctions.WorkingViewsCalledBy(viewRow.Name, revitExportFormat, out viewSheetSetFound);
                         }
                         // matchingRows is assigned in both branches because this else block is
                         // reached only for wildcard or view/sheet set rows.
@@ -387,7 +387,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                                 // A view that matches a wildcard but is also listed explicitly by
                                 // name is skipped here, so that its own named row decides whether
                                 // and in what order it is exported.
-                                if (!IsViewExplicitlyIncluded(candidate, setting.GetExportDXFViewRows()) && !ProjectViewRowUtils.IMIIOJMJKOALEPBKEFPIIHAAFKEOGAGLMNAC(documentFunctions, candidate, views))
+                                if (!IsViewExplicitlyIncluded(candidate, setting.GetExportDXFViewRows()) && !ProjectViewRowUtils.IsViewInExportList(documentFunctions, candidate, views))
                                 {
                                     rowsToAdd.Add(candidate);
                                 }
@@ -405,7 +405,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                                 eventLogging.AddEvent(SeverityLevel.Info, notFoundMessage, eventSource);
                                 foreach (DashboardDS.ProjectViewRow row in rowsToAdd)
                                 {
-                                    if (ProjectViewRowUtils.JBIGKBMKMJNOJOLLHOEHMHLNBCMPENKNNEHN(row, viewSet, views, documentFunctions.KMPDGLFNIACLDIAPPPJNIPLMABAOIEBONCKN(), true, eventLogging, eventSource))
+                                    if (ProjectViewRowUtils.AddViewToPrintSet(row, viewSet, views, documentFunctions.AccessDocument(), true, eventLogging, eventSource))
                                     {
                                         notFoundMessage = String.Format(CultureInfo.InvariantCulture, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(7860), row.Name, row.ViewTypeRow.DisplayName);
                                         eventLogging.AddEvent(SeverityLevel.Info, notFoundMessage, eventSource);
@@ -543,7 +543,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                         if (!viewRow.IsNameWildcard)
                         {
                             // View/sheet set rows are counted in the separate loop further down.
-                            if(documentFunctions.BNJKKKIDPDLFLMPEKACFJACHIFOFNIJOLLGN(viewRow.Name, (ViewType)viewRow.ViewType) == null)
+                            if(documentFunctions.WorkingViewCalledBy(viewRow.Name, (ViewType)viewRow.ViewType) == null)
                             {
                                 String viewTypeName = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(4228);
                                 DashboardDS.ViewTypeRow viewTypeRow = Common.OLJJHPLIJFINONDHPABHPEECBPGCDOOKIBBA().ViewType.FindByID(viewRow.ViewType);
@@ -590,7 +590,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                                     wildcardDisciplineName = disciplineRow.DisplayName;
                                 }
                             }
-                            List<DashboardDS.ProjectViewRow> matchingViews = documentFunctions.KIPDGPHNJLCEMPMMAJKBDKJOCDNPCOJGLDGK(revitExportFormat, viewRow.Name, wildcardViewType, wildcardDiscipline, viewRow.IsWildcardCaseSensitive, true, viewRow.WildcardFilterByRevisionSequences, viewRow.WildcardRevisionCustomSequences, viewRow.WildcardRevisionHighestIssued, viewRow.WildcardRevisionHighestDefined, viewRow.WildcardParameterFilterSettings, documentFunctions.KMPDGLFNIACLDIAPPPJNIPLMABAOIEBONCKN());
+                            List<DashboardDS.ProjectViewRow> matchingViews = documentFunctions.WorkingViewsCalledBy(revitExportFormat, viewRow.Name, wildcardViewType, wildcardDiscipline, viewRow.IsWildcardCaseSensitive, true, viewRow.WildcardFilterByRevisionSequences, viewRow.WildcardRevisionCustomSequences, viewRow.WildcardRevisionHighestIssued, viewRow.WildcardRevisionHighestDefined, viewRow.WildcardParameterFilterSettings, documentFunctions.AccessDocument());
                             viewCount += matchingViews.Count;
                             if (matchingViews.Count == 0)
                             {
@@ -603,7 +603,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                     {
                         if (!sheetRow.IsNameWildcard)
                         {
-                            if(documentFunctions.LGGDAIFJJLMCOKGDCDPEPEMLGBLFJOFADHNM(sheetRow.Name, sheetRow.SheetNumber) == null)
+                            if(documentFunctions.SheetCalledBy(sheetRow.Name, sheetRow.SheetNumber) == null)
                             {
                                 message = String.Format(CultureInfo.InvariantCulture, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(8676), sheetRow.SheetNumber, sheetRow.Name);
                                 eventLogging.AddEvent(SeverityLevel.Warning, message, eventSource);
@@ -618,7 +618,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                             // Sheets have no discipline filter, so the variable left over from the
                             // views loop is reset to keep it from filtering sheets.
                             wildcardDiscipline = null;
-                            List<DashboardDS.ProjectViewRow> matchingSheets = documentFunctions.DAPBANNCOOCFLHCGCGJENKKOLDHLFLCHFOIP(revitExportFormat, sheetRow.Name, wildcardDiscipline, sheetRow.IsWildcardCaseSensitive, true, sheetRow.WildcardFilterByRevisionSequences, sheetRow.WildcardRevisionCustomSequences, sheetRow.WildcardRevisionHighestIssued, sheetRow.WildcardRevisionHighestDefined, sheetRow.WildcardParameterFilterSettings, documentFunctions.KMPDGLFNIACLDIAPPPJNIPLMABAOIEBONCKN());
+                            List<DashboardDS.ProjectViewRow> matchingSheets = documentFunctions.SheetsCalledBy(revitExportFormat, sheetRow.Name, wildcardDiscipline, sheetRow.IsWildcardCaseSensitive, true, sheetRow.WildcardFilterByRevisionSequences, sheetRow.WildcardRevisionCustomSequences, sheetRow.WildcardRevisionHighestIssued, sheetRow.WildcardRevisionHighestDefined, sheetRow.WildcardParameterFilterSettings, documentFunctions.AccessDocument());
                             sheetCount += matchingSheets.Count;
                             if (matchingSheets.Count == 0)
                             {
@@ -630,7 +630,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                     foreach (PlotterAndExporterDS.ExportDXFViewRow viewSheetSetRow in setting.GetExportDXFViewRowsForViewSheetSets(true))
                     {
                         bool viewSheetSetFound;
-                        List<DashboardDS.ProjectViewRow> viewSheetSetViews = documentFunctions.NMACNDCOMKJGELFGIMNMIMLNDCKMLBJBCIMA(viewSheetSetRow.Name, revitExportFormat, out viewSheetSetFound);
+                        List<DashboardDS.ProjectViewRow> viewSheetSetViews = documentFunctions.WorkingViewsCalledBy(viewSheetSetRow.Name, revitExportFormat, out viewSheetSetFound);
                         if (!viewSheetSetFound)
                         {
                             message = String.Format(CultureInfo.InvariantCulture, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(8992), viewSheetSetRow.Name);
@@ -675,7 +675,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
             {
                 eventLogging.AddEvent(SeverityLevel.Error, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(17752), eventSource);
             }
-            else if (GetDXFExportOptions(documentFunctions.KMPDGLFNIACLDIAPPPJNIPLMABAOIEBONCKN(), setting) == null)
+            else if (GetDXFExportOptions(documentFunctions.AccessDocument(), setting) == null)
             {
                 message = String.Format(CultureInfo.InvariantCulture, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9286), setting.RevitExportDWGDXFSettingsName);
                 if (mode == SettingsValidationMode.ExportProcessing || mode == SettingsValidationMode.RunNowPrevalidation)
@@ -806,7 +806,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
 					}
 					else if (!parameterRow.IsProjectInformationParameter)
 					{
-						if (!documentFunctions.GIPINNADBBMDOKABNHGPBHBFKNPDHCPEILEI(parameterRow.ParameterName))
+						if (!documentFunctions.ProjectSheetFileNamingProjectParameterNotAvailable(parameterRow.ParameterName))
 						{
                             message = String.Format(CultureInfo.InvariantCulture, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10404), parameterRow.ParameterName);
 							if (mode == SettingsValidationMode.ExportProcessing || mode == SettingsValidationMode.RunNowPrevalidation)
@@ -819,7 +819,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
 							}
 						}
 					}
-					else if (!documentFunctions.MLIJDEDEPDLBHPDIBGDBPBILBJGFBFCBBHJO(parameterRow.ParameterName))
+					else if (!documentFunctions.StandardProjectInfoFileNamingParameterNotAvailable(parameterRow.ParameterName))
 					{
                         message = String.Format(CultureInfo.InvariantCulture, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10560), parameterRow.ParameterName);
 						if (mode == SettingsValidationMode.ExportProcessing || mode == SettingsValidationMode.RunNowPrevalidation)
@@ -855,7 +855,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
 					}
 					else if (!parameterRow.IsProjectInformationParameter)
 					{
-						if (!documentFunctions.JEHIFILBDNBEBKELMEKCHMCHNDEOFHLJBFFG(parameterRow.ParameterName))
+						if (!documentFunctions.TemplateSheetFileNamingProjectParameterNotAvailable(parameterRow.ParameterName))
 						{
                             message = String.Format(CultureInfo.InvariantCulture, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10938), parameterRow.ParameterName);
 							if (mode == SettingsValidationMode.ExportProcessing || mode == SettingsValidationMode.RunNowPrevalidation)
@@ -868,7 +868,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
 							}
 						}
 					}
-					else if (!documentFunctions.MLIJDEDEPDLBHPDIBGDBPBILBJGFBFCBBHJO(parameterRow.ParameterName))
+					else if (!documentFunctions.StandardProjectInfoFileNamingParameterNotAvailable(parameterRow.ParameterName))
 					{
                         message = String.Format(CultureInfo.InvariantCulture, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11098), parameterRow.ParameterName);
 						if (mode == SettingsValidationMode.ExportProcessing || mode == SettingsValidationMode.RunNowPrevalidation)
@@ -888,14 +888,14 @@ namespace TELBEZO.RET.PlotterAndExporter {
             // a preview or by a run that is going to stop anyway.
             if (mode != SettingsValidationMode.ExportProcessing)
             {
-                CommonExportFormatValidation.NPCIGHAJLJDCFAJCMMEKILJPLFMFIBHDCEAL(setting.ExportToFolder, false, false, exportDateTime, setting.PlotAndExportConfigRow.DateFormat, mode, eventLogging, eventSource, settingsFileInfo, simulate, out exportFolder);
+                CommonExportFormatValidation.ValidateOutputDirectory(setting.ExportToFolder, false, false, exportDateTime, setting.PlotAndExportConfigRow.DateFormat, mode, eventLogging, eventSource, settingsFileInfo, simulate, out exportFolder);
             }
             else if (eventLogging.EventLoggingDS.GetEventCount(SeverityLevel.Error) > 0)
             {
-                CommonExportFormatValidation.NPCIGHAJLJDCFAJCMMEKILJPLFMFIBHDCEAL(setting.ExportToFolder, false, false, exportDateTime, setting.PlotAndExportConfigRow.DateFormat, mode, eventLogging, eventSource, settingsFileInfo, simulate, out exportFolder);
+                CommonExportFormatValidation.ValidateOutputDirectory(setting.ExportToFolder, false, false, exportDateTime, setting.PlotAndExportConfigRow.DateFormat, mode, eventLogging, eventSource, settingsFileInfo, simulate, out exportFolder);
             }
             else {
-                CommonExportFormatValidation.NPCIGHAJLJDCFAJCMMEKILJPLFMFIBHDCEAL(setting.ExportToFolder, setting.CreateDateStampedSubfolder, setting.CreateTimeStampedSubfolder, exportDateTime, setting.PlotAndExportConfigRow.DateFormat, mode, eventLogging, eventSource, settingsFileInfo, simulate, out exportFolder);
+                CommonExportFormatValidation.ValidateOutputDirectory(setting.ExportToFolder, setting.CreateDateStampedSubfolder, setting.CreateTimeStampedSubfolder, exportDateTime, setting.PlotAndExportConfigRow.DateFormat, mode, eventLogging, eventSource, settingsFileInfo, simulate, out exportFolder);
             }
 			return eventLogging.EventLoggingDS;
 		}

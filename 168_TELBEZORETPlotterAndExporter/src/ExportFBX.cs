@@ -53,7 +53,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // The export folder comes back only through this out parameter. Subfolders are
             // resolved during validation, so the files below are written wherever validation put
             // them.
-            EventLoggingDS validationDS = ValidateSettings(settingRow, SettingsValidationMode.ExportProcessing, documentFunctions, exportDocument.ExportStartTime, documentPath, exportDocument.IsDryRun, out exportFolder);
+            EventLoggingDS validationDS = ValidateSettings(settingRow, SettingsValidationMode.ExportProcessing, documentFunctions, exportDocument.exportStartTime, documentPath, exportDocument.diagnosticsMode, out exportFolder);
             logTableDS.EventLoggingDS.Merge(validationDS);
             // Any error from validation, including errors merged from earlier checks, stops the
             // export before any options are built or views are gathered.
@@ -73,7 +73,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 logTableDS.AddEvent(new SeverityLevel?(SeverityLevel.Information), Resources.String_FBXOptionsTemplate, moduleName);
                 // UpdateProgress returns true when the user has cancelled. Each progress call is
                 // also the point where a cancel is checked.
-                if (exportDocument.UpdateProgress(Resources.String_FilteringViewList, new int?(8), null, null))
+                if (exportDocument.ReportProgress(Resources.String_FilteringViewList, new int?(8), null, null))
                 {
                     logTableDS.AddEvent(new SeverityLevel?(SeverityLevel.Warning), Common.CancelledByUserMessage, moduleName);
                     return logTableDS.EventLoggingDS;
@@ -93,7 +93,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     return logTableDS.EventLoggingDS;
                 }
                 viewCount = views.Count;
-                using (TransactionGroup transactionGroup = new TransactionGroup(documentFunctions.GetDocument()))
+                using (TransactionGroup transactionGroup = new TransactionGroup(documentFunctions.AccessDocument()))
                 {
                     transactionGroup.Start(Resources.String_ExportProcess);
                     try
@@ -104,7 +104,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                             string eventDescription;
                             if (settingRow.ExportToSingleFile)
                             {
-                                if (exportDocument.UpdateProgress(Resources.String_ExportingCombinedFileAll, new int?(10), null, null))
+                                if (exportDocument.ReportProgress(Resources.String_ExportingCombinedFileAll, new int?(10), null, null))
                                 {
                                     logTableDS.AddEvent(new SeverityLevel?(SeverityLevel.Warning), Common.CancelledByUserMessage, moduleName);
                                     return logTableDS.EventLoggingDS;
@@ -112,11 +112,11 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 // The combined name is built from project-level parameters only,
                                 // because there is no single view to read parameters from.
                                 combinedFileNamingParameters = settingRow.GetExportFBXCombinedFileNamingParameters(true);
-                                documentFunctions.PopulateProjectFileNamingParameters(combinedFileNamingParameters, settingRow.CombinedFileNameCustomText1, settingRow.CombinedFileNameCustomText2, row.DateFormat);
-                                fileName = Common.BuildFileName(combinedFileNamingParameters, settingRow.CombinedFileNameSeparator, ExportFormatUtils.GetFileExtension(exportFormat), settingRow.CombinedFileNameAppendDateTime, row.DateFormat, row.ReplaceInvalidFileCharsWith, true);
+                                documentFunctions.AddStandardProjectInfoFileNamingParametersToCache(combinedFileNamingParameters, settingRow.CombinedFileNameCustomText1, settingRow.CombinedFileNameCustomText2, row.DateFormat);
+                                fileName = Common.BuildValidFileName(combinedFileNamingParameters, settingRow.CombinedFileNameSeparator, ExportFormatUtils.GetFileExtension(exportFormat), settingRow.CombinedFileNameAppendDateTime, row.DateFormat, row.ReplaceInvalidFileCharsWith, true);
                                 filePath = Path.Combine(exportFolder, fileName);
 
-                                using (Transaction transaction = new Transaction(documentFunctions.GetDocument()))
+                                using (Transaction transaction = new Transaction(documentFunctions.AccessDocument()))
                                 {
                                     transaction.Start("Temporary Transaction for Export");
                                     try
@@ -138,9 +138,9 @@ namespace TELBEZO.RET.PlotterAndExporter
                                                 // overwrite warnings and the success message are
                                                 // still produced, so the log shows what a real run
                                                 // would do.
-                                                if (!exportDocument.IsDryRun)
+                                                if (!exportDocument.diagnosticsMode)
                                                 {
-                                                    documentFunctions.GetDocument().Export(exportFolder, fileName, viewSet, options);
+                                                    documentFunctions.AccessDocument().Export(exportFolder, fileName, viewSet, options);
                                                 }
                                                 // The success entry reuses the description text,
                                                 // swapping the failed wording for succeeded wording
@@ -189,7 +189,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                     // A view type missing from the dashboard table still gets
                                     // exported, under the unsupported-type label instead of a
                                     // display name.
-                                    viewTypeRow = Common.GetDashboardDS().ViewType.FindByViewType(view.ViewType);
+                                    viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByViewType(view.ViewType);
                                     if (viewTypeRow != null)
                                     {
                                         viewTypeName = viewTypeRow.DisplayName;
@@ -204,7 +204,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                     // before dividing so the integer result does not truncate to
                                     // zero early. With 3 views the steps are 10 + 270/3 = 40, 70
                                     // and 100.
-                                    if (exportDocument.UpdateProgress(displayTotalProgress, new int?(10 + ((90 * viewIndex) / viewCount)), null, null))
+                                    if (exportDocument.ReportProgress(displayTotalProgress, new int?(10 + ((90 * viewIndex) / viewCount)), null, null))
                                     {
                                         logTableDS.AddEvent(new SeverityLevel?(SeverityLevel.Warning), Common.CancelledByUserMessage, moduleName);
                                         // Break rather than return, so the log built so far is
@@ -220,20 +220,20 @@ namespace TELBEZO.RET.PlotterAndExporter
                                     customText2 = settingRow.ViewFileNameCustomText2;
                                     separator = settingRow.ViewFileNameSeparator;
                                     appendDateTime = settingRow.ViewFileNameAppendDateTime;
-                                    documentFunctions.PopulateViewFileNamingParameters(viewFileNamingParameters, view, customText1, customText2, row.DateFormat);
-                                    fileName = Common.BuildFileName(viewFileNamingParameters, separator, ExportFormatUtils.GetFileExtension(exportFormat), appendDateTime, row.DateFormat, row.ReplaceInvalidFileCharsWith, true);
+                                    documentFunctions.AddParameterValuesToCache(viewFileNamingParameters, view, customText1, customText2, row.DateFormat);
+                                    fileName = Common.BuildValidFileName(viewFileNamingParameters, separator, ExportFormatUtils.GetFileExtension(exportFormat), appendDateTime, row.DateFormat, row.ReplaceInvalidFileCharsWith, true);
                                     filePath = Path.Combine(exportFolder, fileName);
 
-                                    using (Transaction viewTransaction = new Transaction(documentFunctions.GetDocument()))
+                                    using (Transaction viewTransaction = new Transaction(documentFunctions.AccessDocument()))
                                     {
                                         viewTransaction.Start(Resources.String_TemporaryTransactionForExport);
                                         try
                                         {
                                             try
                                             {
-                                                if (!exportDocument.IsDryRun)
+                                                if (!exportDocument.diagnosticsMode)
                                                 {
-                                                    documentFunctions.GetDocument().Export(exportFolder, fileName, viewSet, options);
+                                                    documentFunctions.AccessDocument().Export(exportFolder, fileName, viewSet, options);
                                                 }
                                                 eventDescription = displayTotalProgress.Replace(Resources.String_FailedLower, Resources.String_SucceededLower);
                                                 logTableDS.AddEvent(new SeverityLevel?(SeverityLevel.Debug), eventDescription, moduleName);
@@ -280,7 +280,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 // This finally also runs for the early returns inside the try, so the progress
                 // display reaches 100 on cancel, on an empty view list and on errors. The return
                 // after failed validation comes before the try and skips it.
-                exportDocument.UpdateProgress(Resources.String_FinishingUp, new int?(100), null, null);
+                exportDocument.ReportProgress(Resources.String_FinishingUp, new int?(100), null, null);
             }
             return logTableDS.EventLoggingDS;
         }
@@ -317,7 +317,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 if (viewRow.IncludeInExport)
                 {
                     viewType = (Autodesk.Revit.DB.ViewType) viewRow.ViewType;
-                    viewTypeRow = Common.GetDashboardDS().ViewType.FindByViewType(viewType);
+                    viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByViewType(viewType);
                     if (!viewRow.IsNameWildcard && !viewRow.IsNameViewSheetSet)
                     {
                         projectViewRow = null;
@@ -326,14 +326,14 @@ namespace TELBEZO.RET.PlotterAndExporter
                         // name and sheet number; other types are matched by name and type.
                         if (viewRow.ViewType == 6)
                         {
-                            projectViewRow = documentFunctions.FindSheet(viewRow.Name, viewRow.SheetNumber);
+                            projectViewRow = documentFunctions.SheetCalledBy(viewRow.Name, viewRow.SheetNumber);
                             string sheetDescription = string.Format(Resources.String_NameSheetNumberTemplate, (object)viewRow.SheetNumber, (object)viewRow.Name);
                             notFoundMessage = string.Format(Resources.String_ViewWithSheetNumberAndNameNotFoundTemplate, (object)sheetDescription);
                             displayTotalProgress = string.Format(Resources.String_TemplateExcludingMoreInfo, (object)sheetDescription);
                         }
                         else
                         {
-                            projectViewRow = documentFunctions.FindView(viewRow.Name, viewType);
+                            projectViewRow = documentFunctions.WorkingViewCalledBy(viewRow.Name, viewType);
                             // viewTypeRow is dereferenced here without a null check, so a view
                             // type missing from the dashboard table throws at this point.
                             notFoundMessage = string.Format(Resources.String_ViewWithNameOfViewTypeNotFoundTemplate, (object)viewTypeRow.DisplayName, (object)viewRow.Name);
@@ -343,7 +343,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         {
                             logFunctions.AddEvent(new SeverityLevel?(SeverityLevel.Warning), notFoundMessage, moduleName);
                         }
-                        else if (!ProjectViewRowUtils.IsViewInList(documentFunctions, projectViewRow, views) && ProjectViewRowUtils.AddToViewSet(projectViewRow, viewSet, views, documentFunctions.GetDocument(), true, logFunctions, moduleName))
+                        else if (!ProjectViewRowUtils.IsViewInExportList(documentFunctions, projectViewRow, views) && ProjectViewRowUtils.AddViewToPrintSet(projectViewRow, viewSet, views, documentFunctions.AccessDocument(), true, logFunctions, moduleName))
                         {
                             logFunctions.AddEvent(new SeverityLevel?(SeverityLevel.Information), displayTotalProgress, moduleName);
                         }
@@ -373,13 +373,13 @@ namespace TELBEZO.RET.PlotterAndExporter
                             {
                                 displayTotalProgress = string.Format(Resources.String_TemplateExportingNameMatchingSheetWildcard, viewRow.WildcardDescription);
                                 
-                                matchingViews = documentFunctions.FindSheetsByWildcard(exportFormat, viewRow.Name, wildcardViewDiscipline, viewRow.IsWildcardCaseSensitive, true, viewRow.WildcardFilterByRevisionSequences, viewRow.WildcardRevisionCustomSequences, viewRow.WildcardRevisionHighestIssued, viewRow.WildcardRevisionHighestDefined, viewRow.WildcardParameterFilterSettings, documentFunctions.GetDocument());
+                                matchingViews = documentFunctions.SheetsCalledBy(exportFormat, viewRow.Name, wildcardViewDiscipline, viewRow.IsWildcardCaseSensitive, true, viewRow.WildcardFilterByRevisionSequences, viewRow.WildcardRevisionCustomSequences, viewRow.WildcardRevisionHighestIssued, viewRow.WildcardRevisionHighestDefined, viewRow.WildcardParameterFilterSettings, documentFunctions.AccessDocument());
                             }
                             else
                             {
                                 displayTotalProgress = string.Format(Resources.String_TemplateExportingNameMatchingWildcard, viewRow.WildcardDescription);
 
-                                matchingViews = documentFunctions.FindViewsByWildcard(exportFormat, viewRow.Name, wildcardViewType, wildcardViewDiscipline, viewRow.IsWildcardCaseSensitive, true, viewRow.WildcardFilterByRevisionSequences, viewRow.WildcardRevisionCustomSequences, viewRow.WildcardRevisionHighestIssued, viewRow.WildcardRevisionHighestDefined, viewRow.WildcardParameterFilterSettings, documentFunctions.GetDocument());
+                                matchingViews = documentFunctions.WorkingViewsCalledBy(exportFormat, viewRow.Name, wildcardViewType, wildcardViewDiscipline, viewRow.IsWildcardCaseSensitive, true, viewRow.WildcardFilterByRevisionSequences, viewRow.WildcardRevisionCustomSequences, viewRow.WildcardRevisionHighestIssued, viewRow.WildcardRevisionHighestDefined, viewRow.WildcardParameterFilterSettings, documentFunctions.AccessDocument());
                             }
                         }
                         else if (viewRow.IsNameViewSheetSet)
@@ -390,7 +390,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                             // The validity flag is ignored here. An invalid set is expected to
                             // yield no views and is then reported by the empty-match warning
                             // below.
-                            matchingViews = documentFunctions.GetViewSheetSetViews(viewRow.Name, new ExportFormat?(exportFormat), out isValidViewSheetSet);
+                            matchingViews = documentFunctions.WorkingViewsCalledBy(viewRow.Name, new ExportFormat?(exportFormat), out isValidViewSheetSet);
                         }
                         if (matchingViews.Count == 0)
                         {
@@ -405,7 +405,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 // row names explicitly, so the explicit row and its sort position
                                 // decide whether and where that view is added. Views already
                                 // gathered are skipped as well.
-                                if (!IsExplicitlyIncluded(candidate, settingRow.GetExportFBXViewRows()) && !ProjectViewRowUtils.IsViewInList(documentFunctions, candidate, views))
+                                if (!IsExplicitlyIncluded(candidate, settingRow.GetExportFBXViewRows()) && !ProjectViewRowUtils.IsViewInExportList(documentFunctions, candidate, views))
                                 {
                                     viewsToAdd.Add(candidate);
                                 }
@@ -427,7 +427,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 {
                                     // AddToViewSet may refuse a view and does its own logging, so
                                     // the inclusion message is written only when it returns true.
-                                    if (ProjectViewRowUtils.AddToViewSet(viewToAdd, viewSet, views, documentFunctions.GetDocument(), true, logFunctions, moduleName))
+                                    if (ProjectViewRowUtils.AddViewToPrintSet(viewToAdd, viewSet, views, documentFunctions.AccessDocument(), true, logFunctions, moduleName))
                                     {
                                         displayTotalProgress = string.Format(Resources.String_ExcludingNameViewTypeName, viewToAdd.Name, viewToAdd.ViewTypeRow.DisplayName);
 
@@ -537,10 +537,10 @@ namespace TELBEZO.RET.PlotterAndExporter
                     {
                         if (!row.IsNameWildcard)
                         {
-                            if (documentFunctions.FindView(row.Name, (Autodesk.Revit.DB.ViewType) row.ViewType) == null)
+                            if (documentFunctions.WorkingViewCalledBy(row.Name, (Autodesk.Revit.DB.ViewType) row.ViewType) == null)
                             {
                                 string viewTypeName = Resources.String_UnsupportedViewType;
-                                DashboardDS.ViewTypeRow viewTypeRow = Common.GetDashboardDS().ViewType.FindByID(row.ViewType);
+                                DashboardDS.ViewTypeRow viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByID(row.ViewType);
                                 if (viewTypeRow != null)
                                 {
                                     viewTypeName = viewTypeRow.DisplayName;
@@ -563,7 +563,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                             // message.
                             if (wildcardViewType.Value != 0)
                             {
-                                DashboardDS.ViewTypeRow wildcardViewTypeRow = Common.GetDashboardDS().ViewType.FindByID(wildcardViewType.Value);
+                                DashboardDS.ViewTypeRow wildcardViewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByID(wildcardViewType.Value);
                                 if (wildcardViewTypeRow != null)
                                 {
                                     viewTypeText = wildcardViewTypeRow.DisplayName;
@@ -575,13 +575,13 @@ namespace TELBEZO.RET.PlotterAndExporter
                         if (!row.IsWildcardViewDisciplineNull())
                         {
                             wildcardViewDiscipline = new int?(row.WildcardViewDiscipline);
-                            DashboardDS.ViewDisciplineRow viewDisciplineRow = Common.GetDashboardDS().ViewDiscipline.FindByID(wildcardViewDiscipline.Value);
+                            DashboardDS.ViewDisciplineRow viewDisciplineRow = Common.GetRevitPrintSchedulingDashboardDS().ViewDiscipline.FindByID(wildcardViewDiscipline.Value);
                             if (viewDisciplineRow != null)
                             {
                                 viewDisciplineText = viewDisciplineRow.DisplayName;
                             }
                         }
-                        List<DashboardDS.ProjectViewRow> matchingViews = documentFunctions.FindViewsByWildcard(exportFormat, row.Name, wildcardViewType, wildcardViewDiscipline, row.IsWildcardCaseSensitive, true, row.WildcardFilterByRevisionSequences, row.WildcardRevisionCustomSequences, row.WildcardRevisionHighestIssued, row.WildcardRevisionHighestDefined, row.WildcardParameterFilterSettings, documentFunctions.GetDocument());
+                        List<DashboardDS.ProjectViewRow> matchingViews = documentFunctions.WorkingViewsCalledBy(exportFormat, row.Name, wildcardViewType, wildcardViewDiscipline, row.IsWildcardCaseSensitive, true, row.WildcardFilterByRevisionSequences, row.WildcardRevisionCustomSequences, row.WildcardRevisionHighestIssued, row.WildcardRevisionHighestDefined, row.WildcardParameterFilterSettings, documentFunctions.AccessDocument());
                         // Wildcard matches add to the count here without removing duplicates, so
                         // viewCount can be higher than the number of views actually exported.
                         viewCount += matchingViews.Count;
@@ -594,7 +594,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     foreach (PlotterAndExporterDS.ExportFBXViewRow viewSheetSetRow in settingRow.GetExportFBXViewRowsForViewSheetSets(true))
                     {
                         bool isValidViewSheetSet;
-                        List<DashboardDS.ProjectViewRow> viewSheetSetViews = documentFunctions.GetViewSheetSetViews(viewSheetSetRow.Name, new ExportFormat?(exportFormat), out isValidViewSheetSet);
+                        List<DashboardDS.ProjectViewRow> viewSheetSetViews = documentFunctions.WorkingViewsCalledBy(viewSheetSetRow.Name, new ExportFormat?(exportFormat), out isValidViewSheetSet);
                         // Views in a valid sheet set are counted one by one. An invalid set adds
                         // nothing and gives a warning.
                         if (isValidViewSheetSet)
@@ -700,7 +700,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         // names read them from each exported view.
                         if (!parameterRow.IsProjectInformationParameter)
                         {
-                            if (!documentFunctions.ViewParameterExists(parameterRow.ParameterName))
+                            if (!documentFunctions.ProjectSheetFileNamingProjectParameterNotAvailable(parameterRow.ParameterName))
                             {
                                 eventDescription = string.Format(Resources.String_Error_ParamNotFoundOnViewTemplate, parameterRow.ParameterName);
                                 if ((mode == SettingsValidationMode.ExportProcessing) || (mode == SettingsValidationMode.RunNowPrevalidation))
@@ -714,7 +714,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                             }
                             continue;
                         }
-                        if (!documentFunctions.ProjectInformationParameterExists(parameterRow.ParameterName))
+                        if (!documentFunctions.StandardProjectInfoFileNamingParameterNotAvailable(parameterRow.ParameterName))
                         {
                             eventDescription = string.Format(Resources.String_Error_ParamNotFoundProjInfoTempalte, parameterRow.ParameterName);
                             if ((mode == SettingsValidationMode.ExportProcessing) || (mode == SettingsValidationMode.RunNowPrevalidation))
@@ -753,7 +753,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 functions.AddEvent(new SeverityLevel?(SeverityLevel.Error), eventDescription, moduleName);
                             }
                         }
-                        else if (parameterRow.IsProjectInformationParameter && !documentFunctions.ProjectInformationParameterExists(parameterRow.ParameterName))
+                        else if (parameterRow.IsProjectInformationParameter && !documentFunctions.StandardProjectInfoFileNamingParameterNotAvailable(parameterRow.ParameterName))
                         {
                             eventDescription = string.Format(Resources.String_Error_FileNameCombinedParamNameProjInfoTemplate, parameterRow.ParameterName);
                             if ((mode == SettingsValidationMode.ExportProcessing) || (mode == SettingsValidationMode.RunNowPrevalidation))
@@ -774,16 +774,16 @@ namespace TELBEZO.RET.PlotterAndExporter
             {
                 if (functions.EventLoggingDS.GetEventCount(SeverityLevel.Error) > 0)
                 {
-                    CommonExportFormatValidation.ValidateExportFolder(settingRow.ExportToFolder, false, false, exportDateTime, settingRow.PlotAndExportConfigRow.DateFormat, mode, functions, moduleName, documentPath, isDryRun, out exportFolder);
+                    CommonExportFormatValidation.ValidateOutputDirectory(settingRow.ExportToFolder, false, false, exportDateTime, settingRow.PlotAndExportConfigRow.DateFormat, mode, functions, moduleName, documentPath, isDryRun, out exportFolder);
                 }
                 else
                 {
-                    CommonExportFormatValidation.ValidateExportFolder(settingRow.ExportToFolder, settingRow.CreateDateStampedSubfolder, settingRow.CreateTimeStampedSubfolder, exportDateTime, settingRow.PlotAndExportConfigRow.DateFormat, mode, functions, moduleName, documentPath, isDryRun, out exportFolder);
+                    CommonExportFormatValidation.ValidateOutputDirectory(settingRow.ExportToFolder, settingRow.CreateDateStampedSubfolder, settingRow.CreateTimeStampedSubfolder, exportDateTime, settingRow.PlotAndExportConfigRow.DateFormat, mode, functions, moduleName, documentPath, isDryRun, out exportFolder);
                 }
             }
             else
             {
-                CommonExportFormatValidation.ValidateExportFolder(settingRow.ExportToFolder, false, false, exportDateTime, settingRow.PlotAndExportConfigRow.DateFormat, mode, functions, moduleName, documentPath, isDryRun, out exportFolder);
+                CommonExportFormatValidation.ValidateOutputDirectory(settingRow.ExportToFolder, false, false, exportDateTime, settingRow.PlotAndExportConfigRow.DateFormat, mode, functions, moduleName, documentPath, isDryRun, out exportFolder);
             }
             return functions.EventLoggingDS;
         }

@@ -75,7 +75,7 @@ namespace TELBEZO.RET.PlotterAndExporter
          // and resolves the output folder, which comes back through _exportFolder. The folder is
          // only filled in for use when no errors were logged first.
          EventLoggingDS _validationEventLoggingDS = ValidateSettings(pExportIFCSettingRow, SettingsValidationMode.ExportProcessing, pOpenDocumentFunctions,
-            pPlotAndExportProcessor.ModelSaveTime, pSelectedConfigName, pPlotAndExportProcessor.ReturnEarlySuccessfullyNoExport, out _exportFolder);
+            pPlotAndExportProcessor.exportStartTime, pSelectedConfigName, pPlotAndExportProcessor.diagnosticsMode, out _exportFolder);
 
          // Validation events are merged into this run's log, so the error count checked next
          // covers both the validation results and the "begin processing" entry.
@@ -103,7 +103,7 @@ namespace TELBEZO.RET.PlotterAndExporter
          List<ElementId> _TemporaryIncludeViewsInExportActiveViewElementIds = new List<ElementId>();
 
          //use a transaction and rollback so no Revit document changes will be saved
-         using (Transaction _Transaction = new Transaction(pOpenDocumentFunctions.GetRevitDocument()))
+         using (Transaction _Transaction = new Transaction(pOpenDocumentFunctions.AccessDocument()))
             {
             _Transaction.Start("RET Prepare For IFC Export as " + ExportFormatUtils.GetDisplayName(ThisExportFormat));
             try
@@ -140,7 +140,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                   {
                   // A true result means the user asked to stop. In that case the export is skipped
                   // and a warning is logged instead of an error.
-                  if (pPlotAndExportProcessor.UpdateProgressAndCheckForPause(Resources.ExportingIFC, 10, null, null))
+                  if (pPlotAndExportProcessor.ReportProgress(Resources.ExportingIFC, 10, null, null))
                      {
                      _EventLoggingDSFunctions.AddEvent(SeverityLevel.Warning,
                         Common.UserCancelledProcessingPlotAndExportConfiguration, _posseCategory);
@@ -156,7 +156,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                      // Custom text and dates are resolved into the parameter list in place. This
                      // must run before BuildFileName, which reads those evaluated values.
-                     pOpenDocumentFunctions.EvaluateFileNamingParameterValues(_CombinedFileNamingParameters,
+                     pOpenDocumentFunctions.AddStandardProjectInfoFileNamingParametersToCache(_CombinedFileNamingParameters,
                         pExportIFCSettingRow.CombinedFileNameCustomText1, pExportIFCSettingRow.CombinedFileNameCustomText2, _PlotAndExportConfigRow.DateFormat);
 
 
@@ -164,7 +164,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                      // date append give a name like "Project_Level 1" followed by the IFC
                      // extension. Invalid file-name characters are replaced using the config
                      // setting.
-                     string _fileName = Common.BuildFileName(_CombinedFileNamingParameters,
+                     string _fileName = Common.BuildValidFileName(_CombinedFileNamingParameters,
                         pExportIFCSettingRow.CombinedFileNameSeparator,
                         ExportFormatUtils.GetFileExtension(ThisExportFormat),
                         pExportIFCSettingRow.CombinedFileNameAppendDateTime,
@@ -193,10 +193,10 @@ namespace TELBEZO.RET.PlotterAndExporter
                         {
                         // In a dry run the export call is skipped, but the success message is
                         // still logged, so the log looks like that of a real run.
-                        if (!pPlotAndExportProcessor.ReturnEarlySuccessfullyNoExport)
+                        if (!pPlotAndExportProcessor.diagnosticsMode)
                            {
                            //export the model
-                           pOpenDocumentFunctions.GetRevitDocument().Export(_exportFolder, _fileName, _IFCExportOptions);
+                           pOpenDocumentFunctions.AccessDocument().Export(_exportFolder, _fileName, _IFCExportOptions);
                            }
 
 
@@ -297,7 +297,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         // Progress runs from 10 up to 100 over the views. Example: view 3 of 6
                         // gives 10 + 270/6 = 55. The multiplication comes before the integer
                         // division so that the fraction is not truncated to zero.
-                        if (pPlotAndExportProcessor.UpdateProgressAndCheckForPause(_infoMessage,
+                        if (pPlotAndExportProcessor.ReportProgress(_infoMessage,
                            10 + (90 * _currentViewIdx / _viewCount), null, null))
                            {
                            _EventLoggingDSFunctions.AddEvent(SeverityLevel.Warning,
@@ -320,11 +320,11 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                         // This overload takes the view, so view parameters resolve to this view's
                         // values.
-                        pOpenDocumentFunctions.EvaluateFileNamingParameterValues(_ViewFileNamingParameters, _View,
+                        pOpenDocumentFunctions.AddParameterValuesToCache(_ViewFileNamingParameters, _View,
                            _CustomText1, _CustomText2, _PlotAndExportConfigRow.DateFormat);
 
 
-                        string _fileName = Common.BuildFileName(_ViewFileNamingParameters,
+                        string _fileName = Common.BuildValidFileName(_ViewFileNamingParameters,
                            _viewFileNameSeparator,
                            ExportFormatUtils.GetFileExtension(ThisExportFormat),
                            _viewFileNameAppendDateTime,
@@ -360,10 +360,10 @@ namespace TELBEZO.RET.PlotterAndExporter
                         //export
                         try
                            {
-                           if (!pPlotAndExportProcessor.ReturnEarlySuccessfullyNoExport)
+                           if (!pPlotAndExportProcessor.diagnosticsMode)
                               {
                               //export the model
-                              pOpenDocumentFunctions.GetRevitDocument().Export(_exportFolder, _fileName, _IFCExportOptions);
+                              pOpenDocumentFunctions.AccessDocument().Export(_exportFolder, _fileName, _IFCExportOptions);
                               }
 
 
@@ -418,7 +418,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                {
                // Progress is always driven to 100 percent, even after a cancel or an exception.
                // The result of the pause check is ignored here.
-               pPlotAndExportProcessor.UpdateProgressAndCheckForPause(Resources.DoneProcessingThisFormat, 100, null, null);
+               pPlotAndExportProcessor.ReportProgress(Resources.DoneProcessingThisFormat, 100, null, null);
                }
 
             //commit or rollback the transaction does not matter - cancel all changes made within the transaction
@@ -480,7 +480,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                   //sheets are looked up by sheet number and name
                   if (_ExportIFCViewRow.ViewType == (int)ViewType.DrawingSheet)
                      {
-                     _ProjectViewRow = pOpenDocumentFunctions.GetProjectViewRow(_ExportIFCViewRow.Name, 
+                     _ProjectViewRow = pOpenDocumentFunctions.SheetCalledBy(_ExportIFCViewRow.Name, 
                         _ExportIFCViewRow.SheetNumber);
 
                      string _sheetNameSpace = String.Format(Resources.SheetNameSpaceName, 
@@ -491,7 +491,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                      }
                   else
                      {
-                     _ProjectViewRow = pOpenDocumentFunctions.GetProjectViewRow(_ExportIFCViewRow.Name, _ViewType);
+                     _ProjectViewRow = pOpenDocumentFunctions.WorkingViewCalledBy(_ExportIFCViewRow.Name, _ViewType);
                      // _ViewTypeRow is read here without a null test, unlike in ExportIFC2, so the
                      // row's view type must exist in the dashboard cache.
                      _wildcardResultText = String.Format(Resources.IFCExportGettingViewForFilterViewNoWildcard, _ViewTypeRow.DisplayName, _ExportIFCViewRow.Name);
@@ -507,11 +507,11 @@ namespace TELBEZO.RET.PlotterAndExporter
                   else
                      {
                      // Views already added by an earlier row are not added a second time.
-                     if (!ProjectViewRowUtils.ViewsContainProjectViewRow(pOpenDocumentFunctions, _ProjectViewRow, pViews))
+                     if (!ProjectViewRowUtils.IsViewInExportList(pOpenDocumentFunctions, _ProjectViewRow, pViews))
                         {
                         // Only successful additions are logged. AddViewForProjectViewRow logs its
                         // own problems through the event logger passed in.
-                        if (ProjectViewRowUtils.AddViewForProjectViewRow(_ProjectViewRow, pFilterViewSet, pViews, pOpenDocumentFunctions.GetRevitDocument(), 
+                        if (ProjectViewRowUtils.AddViewToPrintSet(_ProjectViewRow, pFilterViewSet, pViews, pOpenDocumentFunctions.AccessDocument(), 
                            true, pEventLoggingDSFunctions, pPosseCategory))
                            pEventLoggingDSFunctions.AddEvent(SeverityLevel.Information, _wildcardResultTextDetail, pPosseCategory);
                         }
@@ -542,21 +542,21 @@ namespace TELBEZO.RET.PlotterAndExporter
                         {
                         _wildcardResultText = String.Format(Resources.WildcardForSheetViewType, _ExportIFCViewRow.WildcardDescription);
 
-                        _ProjectViewRows = pOpenDocumentFunctions.GetProjectViewRowsUsingWildcardForSheet(ThisExportFormat, _ExportIFCViewRow.Name, 
+                        _ProjectViewRows = pOpenDocumentFunctions.SheetsCalledBy(ThisExportFormat, _ExportIFCViewRow.Name, 
                            _wildcardViewDiscipline, _ExportIFCViewRow.IsWildcardCaseSensitive, 
                            true, _ExportIFCViewRow.WildcardFilterByRevisionSequences, _ExportIFCViewRow.WildcardRevisionCustomSequences, 
                            _ExportIFCViewRow.WildcardRevisionHighestIssued, _ExportIFCViewRow.WildcardRevisionHighestDefined,
-                           _ExportIFCViewRow.WildcardParameterFilterSettings, pOpenDocumentFunctions.GetRevitDocument());
+                           _ExportIFCViewRow.WildcardParameterFilterSettings, pOpenDocumentFunctions.AccessDocument());
                         }
                      else
                         {
                         _wildcardResultText = String.Format(Resources.GetViewsForFilterViewWildcard, _ExportIFCViewRow.WildcardDescription);
 
-                        _ProjectViewRows = pOpenDocumentFunctions.GetProjectViewRowsUsingWildcardForViews(ThisExportFormat, _ExportIFCViewRow.Name,
+                        _ProjectViewRows = pOpenDocumentFunctions.WorkingViewsCalledBy(ThisExportFormat, _ExportIFCViewRow.Name,
                            _wildcardViewType, _wildcardViewDiscipline, _ExportIFCViewRow.IsWildcardCaseSensitive, 
                            true, _ExportIFCViewRow.WildcardFilterByRevisionSequences, _ExportIFCViewRow.WildcardRevisionCustomSequences, 
                            _ExportIFCViewRow.WildcardRevisionHighestIssued, _ExportIFCViewRow.WildcardRevisionHighestDefined,
-                           _ExportIFCViewRow.WildcardParameterFilterSettings, pOpenDocumentFunctions.GetRevitDocument());
+                           _ExportIFCViewRow.WildcardParameterFilterSettings, pOpenDocumentFunctions.AccessDocument());
                         }
                      }
                   else if (_ExportIFCViewRow.IsNameViewSheetSet)
@@ -571,7 +571,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                      bool _foundSheetSet = false;
                      // The "found" flag is not checked here. A missing set yields an empty list,
                      // which the count test below handles.
-                     _ProjectViewRows = pOpenDocumentFunctions.GetProjectViewRowsFormViewSheetSet(_ExportIFCViewRow.Name,
+                     _ProjectViewRows = pOpenDocumentFunctions.WorkingViewsCalledBy(_ExportIFCViewRow.Name,
                         ThisExportFormat, out _foundSheetSet);
                      }
 
@@ -592,7 +592,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                      foreach (DashboardDS.ProjectViewRow _CorrespondingProjectViewRow in _ProjectViewRows)
                         {
                         if (!IsListedInExportIFCViewRows(_CorrespondingProjectViewRow, pExportIFCSettingRow.GetExportIFCViewRows()) &&
-                           !ProjectViewRowUtils.ViewsContainProjectViewRow(pOpenDocumentFunctions, _CorrespondingProjectViewRow, pViews))
+                           !ProjectViewRowUtils.IsViewInExportList(pOpenDocumentFunctions, _CorrespondingProjectViewRow, pViews))
                            {
                            _ResultProjectViewRows.Add(_CorrespondingProjectViewRow);
                            }
@@ -617,7 +617,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                            {
                            // Each match is added one at a time. A view that cannot be added is
                            // skipped without a "found" message.
-                           if (ProjectViewRowUtils.AddViewForProjectViewRow(_ResultProjectViewRow, pFilterViewSet, pViews, pOpenDocumentFunctions.GetRevitDocument(),
+                           if (ProjectViewRowUtils.AddViewToPrintSet(_ResultProjectViewRow, pFilterViewSet, pViews, pOpenDocumentFunctions.AccessDocument(),
                               true, pEventLoggingDSFunctions, pPosseCategory))
                               {
                               //this happens when a wildcard finds a name
@@ -753,7 +753,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                      {
                      // Views are looked up by name and view type, and sheets are not looked up by
                      // number here. A missing view is only a warning because the export skips it.
-                     if (pOpenDocumentFunctions.GetProjectViewRow(_ExportIFCViewRow.Name, (ViewType)_ExportIFCViewRow.ViewType) == null)
+                     if (pOpenDocumentFunctions.WorkingViewCalledBy(_ExportIFCViewRow.Name, (ViewType)_ExportIFCViewRow.ViewType) == null)
                         {
                         string _viewTypeDesc = Resources.Unknown; //default value
 
@@ -803,11 +803,11 @@ namespace TELBEZO.RET.PlotterAndExporter
 
 
                      //check to see if any actual views, sheets, and sheet sets would be found using the wildcard
-                     List<DashboardDS.ProjectViewRow> _MatchingProjectViewRows = pOpenDocumentFunctions.GetProjectViewRowsUsingWildcardForViews(ThisExportFormat, _ExportIFCViewRow.Name,
+                     List<DashboardDS.ProjectViewRow> _MatchingProjectViewRows = pOpenDocumentFunctions.WorkingViewsCalledBy(ThisExportFormat, _ExportIFCViewRow.Name,
                         _wildcardViewType, _wildcardViewDiscipline, _ExportIFCViewRow.IsWildcardCaseSensitive, 
                         true, _ExportIFCViewRow.WildcardFilterByRevisionSequences, _ExportIFCViewRow.WildcardRevisionCustomSequences, 
                         _ExportIFCViewRow.WildcardRevisionHighestIssued, _ExportIFCViewRow.WildcardRevisionHighestDefined,
-                        _ExportIFCViewRow.WildcardParameterFilterSettings, pOpenDocumentFunctions.GetRevitDocument());
+                        _ExportIFCViewRow.WildcardParameterFilterSettings, pOpenDocumentFunctions.AccessDocument());
 
 
                      // Each match adds to the count, and a match of zero gives the warning below.
@@ -827,7 +827,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                foreach (PlotterAndExporterDS.ExportIFCViewRow _ExportIFCViewRow in pExportIFCSettingRow.GetExportIFCViewRowsForViewSheetSets(true))
                   {
                   Boolean _foundSheetSet;
-                  List<DashboardDS.ProjectViewRow> _ProjectViewRows = pOpenDocumentFunctions.GetProjectViewRowsFormViewSheetSet(_ExportIFCViewRow.Name,
+                  List<DashboardDS.ProjectViewRow> _ProjectViewRows = pOpenDocumentFunctions.WorkingViewsCalledBy(_ExportIFCViewRow.Name,
                      ThisExportFormat, out _foundSheetSet);
 
                   // A sheet set that cannot be found is a warning. Its views are counted only when
@@ -970,7 +970,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                      {
                      // A view parameter that is not defined in the document gives a blank name
                      // part. That is an error in the processing modes.
-                     if (!pOpenDocumentFunctions.IsViewParameter(_ViewFileNameParameterRow.ParameterName))
+                     if (!pOpenDocumentFunctions.ProjectSheetFileNamingProjectParameterNotAvailable(_ViewFileNameParameterRow.ParameterName))
                         {
                         _displayMessageText = String.Format(Resources.CommonFileNameViewParameterNotAvailableWillBeEmpty, _ViewFileNameParameterRow.ParameterName);
                         if (pSettingsValidationMode == SettingsValidationMode.ExportProcessing || pSettingsValidationMode == SettingsValidationMode.RunNowPrevalidation)
@@ -981,7 +981,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                      }
                   else //project info parameter
                      {
-                     if (!pOpenDocumentFunctions.IsProjectInformationParameter(_ViewFileNameParameterRow.ParameterName))
+                     if (!pOpenDocumentFunctions.StandardProjectInfoFileNamingParameterNotAvailable(_ViewFileNameParameterRow.ParameterName))
                         {
                         _displayMessageText = String.Format(Resources.CommonFileNameProjectInfoParameterNotAvailableWillBeEmpty, 
                            _ViewFileNameParameterRow.ParameterName);
@@ -1021,7 +1021,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                      }
                   else if (_CombinedFileNameParameterRow.IsProjectInformationParameter)
                      {
-                     if (!pOpenDocumentFunctions.IsProjectInformationParameter(_CombinedFileNameParameterRow.ParameterName))
+                     if (!pOpenDocumentFunctions.StandardProjectInfoFileNamingParameterNotAvailable(_CombinedFileNameParameterRow.ParameterName))
                         {
                         _displayMessageText = String.Format(Resources.CombinedFileNameProjectInfoParameterNotAvailableWillBeEmpty,
                            _CombinedFileNameParameterRow.ParameterName);
@@ -1040,7 +1040,7 @@ namespace TELBEZO.RET.PlotterAndExporter
          // subfolders.
          if (pSettingsValidationMode != SettingsValidationMode.ExportProcessing)
             {
-            CommonExportFormatValidation.ValidateSettings(pExportIFCSettingRow.ExportToFolder, false, false,
+            CommonExportFormatValidation.ValidateOutputDirectory(pExportIFCSettingRow.ExportToFolder, false, false,
                pModelSaveTime, pExportIFCSettingRow.PlotAndExportConfigRow.DateFormat, pSettingsValidationMode,
                _EventLoggingDSFunctions, _posseCategory, pSelectedConfigName, pReturnEarlySuccessfullyNoSave, out pExportFolder);
             }
@@ -1049,7 +1049,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             //if there are errors then do not create the date or time stamped subfolders
             if (_EventLoggingDSFunctions.EventLoggingDS.GetEventCount(SeverityLevel.Error) > 0)
                {
-               CommonExportFormatValidation.ValidateSettings(pExportIFCSettingRow.ExportToFolder, false, false,
+               CommonExportFormatValidation.ValidateOutputDirectory(pExportIFCSettingRow.ExportToFolder, false, false,
                   pModelSaveTime, pExportIFCSettingRow.PlotAndExportConfigRow.DateFormat,
                   pSettingsValidationMode, _EventLoggingDSFunctions, _posseCategory,
                   pSelectedConfigName, pReturnEarlySuccessfullyNoSave, out pExportFolder);
@@ -1058,7 +1058,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                {
                // Only a clean export-processing run creates the stamped subfolders, and
                // pExportFolder then points inside them.
-               CommonExportFormatValidation.ValidateSettings(pExportIFCSettingRow.ExportToFolder, pExportIFCSettingRow.CreateDateStampedSubfolder,
+               CommonExportFormatValidation.ValidateOutputDirectory(pExportIFCSettingRow.ExportToFolder, pExportIFCSettingRow.CreateDateStampedSubfolder,
                   pExportIFCSettingRow.CreateTimeStampedSubfolder, pModelSaveTime, pExportIFCSettingRow.PlotAndExportConfigRow.DateFormat,
                   pSettingsValidationMode, _EventLoggingDSFunctions, _posseCategory,
                   pSelectedConfigName, pReturnEarlySuccessfullyNoSave, out pExportFolder);

@@ -48,7 +48,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             this.m_ExportCanceled = false;
 
             EventLoggingDS exportValidationEventLoggingDS = ExportModelCompare.ValidateSettings(settings, SettingsValidationMode.ExportProcessing,
-                                                                                                rdf, exportDocument.ExportDate, planSetName, exportDocument.EmptyProject,
+                                                                                                rdf, exportDocument.exportStartTime, planSetName, exportDocument.diagnosticsMode,
                                                                                                 out exportFolder);
             exportEventsRecorder.EventLoggingDS.Merge(exportValidationEventLoggingDS);
             if (exportEventsRecorder.EventLoggingDS.GetEventCount(SeverityLevel.Error) > 0)
@@ -65,9 +65,9 @@ namespace TELBEZO.RET.PlotterAndExporter
                 if (validateProperties == true)
                 {
                     List<PlotterAndExporterData.FileNamingParameter> exportFileNamingParameters = settings.GetExportModelCompareCombinedFileNamingParameters(true);
-                    rdf.SetModelCompareExportFileNameSettings(exportFileNamingParameters, settings.CombinedFileNameCustomText1, settings.CombinedFileNameCustomText2, plotAndExportConfigRow.DateFormat);
+                    rdf.AddStandardProjectInfoFileNamingParametersToCache(exportFileNamingParameters, settings.CombinedFileNameCustomText1, settings.CombinedFileNameCustomText2, plotAndExportConfigRow.DateFormat);
 
-                    fileName = Common.BuildFileName(exportFileNamingParameters,
+                    fileName = Common.BuildValidFileName(exportFileNamingParameters,
                                                     settings.CombinedFileNameSeparator,
                                                     PlotterAndExporterData.ExportFormatUtils.GetFileExtension(m_ExportFormat),
                                                     settings.CombinedFileNameAppendDateTime, plotAndExportConfigRow.DateFormat, plotAndExportConfigRow.ReplaceInvalidFileCharsWith,
@@ -81,18 +81,18 @@ namespace TELBEZO.RET.PlotterAndExporter
                     }
 
                     // create the ProjectDataAccessor and hook up the event handler
-                    this.m_ProjectDataAccessor = new DashboardDAL.ProjectDataAccessor(Common.GetDashboardEventLoggingDS(), rdf.GetRevitDocument());
+                    this.m_ProjectDataAccessor = new DashboardDAL.ProjectDataAccessor(Common.GetDashboardEventLoggingDS(), rdf.AccessDocument());
                     this.m_ProjectDataAccessor.GetProjectDataProgressEvent += m_ProjectDataAccessor_GetProjectDataProgressEvent;
                     this.m_ProjectDataAccessor.GetProjectDataCompletedEvent += m_ProjectDataAccessor_GetProjectDataCompletedEvent;
-                    DashboardDAL.Authorization.Authorize(Common.GetDashboardEventLoggingDS(), rdf.GetRevitDocument());
+                    DashboardDAL.Authorization.Authorize(Common.GetDashboardEventLoggingDS(), rdf.AccessDocument());
 
                     DashboardDAL.GetProjectDataFilters snapshotFilters = DashboardDAL.GetProjectDataFilters.Load(settings.SnapshotFilterSettings);
                     try
                     {
-                        if (m_ExportDocument.EmptyProject == false)
+                        if (m_ExportDocument.diagnosticsMode == false)
                         {
                             //Only retrieve project data if we are not doing an empty project export
-                            dashboardDS = this.m_ProjectDataAccessor.GetProjectData(rdf.GetRevitDocument(), snapshotFilters, fileName, false, false, string.Empty, null);
+                            dashboardDS = this.m_ProjectDataAccessor.GetProjectData(rdf.AccessDocument(), snapshotFilters, fileName, false, false, string.Empty, null);
                         }
 
                         exportsummary = Strings.ExportModelCompareDataRetrieved;
@@ -111,7 +111,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     }
                     else if (dashboardDS == null)
                     {
-                        if (m_ExportDocument.EmptyProject == true)
+                        if (m_ExportDocument.diagnosticsMode == true)
                         {
                             //Warn users that no data has been exported because we were in Empty project mode
                             exportsummary = string.Format(Strings.ExportModelCompareNoDataInEmptyProjectMode);
@@ -177,7 +177,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 ExportProgressEventArgs args = new ExportProgressEventArgs();
                 args.TaskProgressMessage = e.ProgressMessage;
                 args.TaskProgressPercent = e.ProgressPercent;
-                m_ExportDocument.OnTaskProgress(args);
+                m_ExportDocument.OnExportProgress(args);
 
                 e.Cancel = args.Cancel;
                 if (e.Cancel == true)
@@ -267,7 +267,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             {
                 try
                 {
-                    DashboardDAL.Authorization.Authorize(Common.GetDashboardEventLoggingDS(), rdf.GetRevitDocument());
+                    DashboardDAL.Authorization.Authorize(Common.GetDashboardEventLoggingDS(), rdf.AccessDocument());
                     DashboardDAL.GetProjectDataFilters.Load(settings.SnapshotFilterSettings);
                 }
                 catch (Exception ex)
@@ -306,7 +306,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     }
                     else if (combinedFileNamingParameterRow.IsProjectInformationParameter == true)
                     {
-                        if (rdf.ProjectInformationParameterHasValue(combinedFileNamingParameterRow.ParameterName) == false)
+                        if (rdf.StandardProjectInfoFileNamingParameterNotAvailable(combinedFileNamingParameterRow.ParameterName) == false)
                         {
                             summary = string.Format(Strings.ExportValueFileNameInvalidProjectInformationParameter, combinedFileNamingParameterRow.ParameterName);
                             if ((mode == SettingsValidationMode.ExportProcessing) || (mode == SettingsValidationMode.RunNowPrevalidation))
@@ -319,14 +319,14 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
 
             if (mode != SettingsValidationMode.ExportProcessing)
-            { CommonExportFormatValidation.ValidateExportFolderSettings(settings.ExportToFolder, false, false, exportDate, settings.PlotAndExportConfigRow.DateFormat, mode, settingsValidationEventsRecorder, exportEventType, planSet, emptyProjectParameters, out exportFolder); }
+            { CommonExportFormatValidation.ValidateOutputDirectory(settings.ExportToFolder, false, false, exportDate, settings.PlotAndExportConfigRow.DateFormat, mode, settingsValidationEventsRecorder, exportEventType, planSet, emptyProjectParameters, out exportFolder); }
             else
             {
                 // lets check if there were any events with severity level of error, if so, we need to find the export folder but not create date/call timestamp parameters
                 if (settingsValidationEventsRecorder.EventLoggingDS.GetEventCount(SeverityLevel.Error) > 0)
-                { CommonExportFormatValidation.ValidateExportFolderSettings(settings.ExportToFolder, false, false, exportDate, settings.PlotAndExportConfigRow.DateFormat, mode, settingsValidationEventsRecorder, exportEventType, planSet, emptyProjectParameters, out exportFolder); }
+                { CommonExportFormatValidation.ValidateOutputDirectory(settings.ExportToFolder, false, false, exportDate, settings.PlotAndExportConfigRow.DateFormat, mode, settingsValidationEventsRecorder, exportEventType, planSet, emptyProjectParameters, out exportFolder); }
                 else
-                { CommonExportFormatValidation.ValidateExportFolderSettings(settings.ExportToFolder, settings.CreateDateStampedSubfolder, settings.CreateTimeStampedSubfolder, exportDate, settings.PlotAndExportConfigRow.DateFormat, mode, settingsValidationEventsRecorder, exportEventType, planSet, emptyProjectParameters, out exportFolder); }
+                { CommonExportFormatValidation.ValidateOutputDirectory(settings.ExportToFolder, settings.CreateDateStampedSubfolder, settings.CreateTimeStampedSubfolder, exportDate, settings.PlotAndExportConfigRow.DateFormat, mode, settingsValidationEventsRecorder, exportEventType, planSet, emptyProjectParameters, out exportFolder); }
             }
 
             return settingsValidationEventsRecorder.EventLoggingDS;

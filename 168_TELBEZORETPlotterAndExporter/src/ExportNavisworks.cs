@@ -50,7 +50,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // Export always goes through full validation first; any failure event in the merged
             // log returns before a file is touched, so callers get validation failures in place of
             // an export attempt.
-            EventLoggingDS dateTimeStampedFolderLog = ValidateExportSettings(settingsRow, SettingsValidationMode.ExportProcessing, revitDocFunctions, exportDocument.CurrentTimeStamp, documentPathName, exportDocument.DateTimeStampedFolder, out timeStampFolderName);
+            EventLoggingDS dateTimeStampedFolderLog = ValidateExportSettings(settingsRow, SettingsValidationMode.ExportProcessing, revitDocFunctions, exportDocument.exportStartTime, documentPathName, exportDocument.diagnosticsMode, out timeStampFolderName);
             returnLog.EventLoggingDS.Merge(dateTimeStampedFolderLog);
             if (returnLog.EventLoggingDS.GetEventCount(SeverityLevel.Failure) > 0) {
                 return returnLog.EventLoggingDS;
@@ -94,7 +94,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 // the combined file naming rules rather than the per-view rules.
                 if (exportViewRowList.Count == 0) {
                     // No views are included, so the whole model is exported.
-                    if (exportDocument.UpdateProgressBar(Common.ExportAlgorithm_Exporting, 10)) {
+                    if (exportDocument.ReportProgress(Common.ExportAlgorithm_Exporting, 10, null, null)) {
                         returnLog.AddEvent(SeverityLevel.Warning, Common.UserCancelled, exportTabName);
                         continueExport = false;
                     }
@@ -102,9 +102,9 @@ namespace TELBEZO.RET.PlotterAndExporter
                         navisworksExportOptions.ExportScope = NavisworksExportScope.Model;
 
                         List<FileNamingParameter> combinedFileNamingParameterList = settingsRow.GetExportNavisworksCombinedFileNamingParameters(true);
-                        revitDocFunctions.BuildProgrammableFilename(combinedFileNamingParameterList, settingsRow.CombinedFileNameCustomText1, settingsRow.CombinedFileNameCustomText2, plotAndExportConfigRow.DateFormat);
+                        revitDocFunctions.AddStandardProjectInfoFileNamingParametersToCache(combinedFileNamingParameterList, settingsRow.CombinedFileNameCustomText1, settingsRow.CombinedFileNameCustomText2, plotAndExportConfigRow.DateFormat);
 
-                        temporaryFilenameWithoutExt = Common.BuildExportFilenameWithoutExt(combinedFileNamingParameterList, settingsRow.CombinedFileNameSeparator, ExportFormatUtils.GetFileExtension(s_exportFormat), settingsRow.CombinedFileNameAppendDateTime, plotAndExportConfigRow.DateFormat, plotAndExportConfigRow.ReplaceInvalidFileCharsWith, true);
+                        temporaryFilenameWithoutExt = Common.BuildValidFileName(combinedFileNamingParameterList, settingsRow.CombinedFileNameSeparator, ExportFormatUtils.GetFileExtension(s_exportFormat), settingsRow.CombinedFileNameAppendDateTime, plotAndExportConfigRow.DateFormat, plotAndExportConfigRow.ReplaceInvalidFileCharsWith, true);
                         exportFilename = Path.Combine(timeStampFolderName, temporaryFilenameWithoutExt);
                         // An existing file is only warned about; the export goes ahead and may
                         // overwrite it.
@@ -116,11 +116,11 @@ namespace TELBEZO.RET.PlotterAndExporter
                         callbackString = string.Format(Common.ExportNavisworks_Exporting, exportFilename);
                         returnLog.AddEvent(SeverityLevel.Information, callbackString, exportTabName);
                         try {
-                            if (!exportDocument.DateTimeStampedFolder) {
+                            if (!exportDocument.diagnosticsMode) {
                                 // The file is written only when the export document has no
                                 // date-time stamped folder; otherwise this step is skipped and the
                                 // success event below is still logged.
-                                revitDocFunctions.SudRevitDocument().Export(timeStampFolderName, temporaryFilenameWithoutExt, navisworksExportOptions);
+                                revitDocFunctions.AccessDocument().Export(timeStampFolderName, temporaryFilenameWithoutExt, navisworksExportOptions);
                             }
                             // The success text is built from the "exporting" message by swapping
                             // words, so these replacements depend on the exact wording of the
@@ -151,7 +151,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         bool viewFileNameAppendDateTime = false;
                         foreach (View viewCanBeExported in viewsCanBeExportedList) {
                             currentSheetCallbackProgress++;
-                            viewTypeForCallback = Common.GetDashboardDS().ViewType.FindByViewType(viewCanBeExported.ViewType);
+                            viewTypeForCallback = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByViewType(viewCanBeExported.ViewType);
                             if (viewTypeForCallback != null) {
                                 descriptionTypeForCallback = viewTypeForCallback.DisplayName;
                             } else {
@@ -163,7 +163,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                             // division. With 3 views the steps are 10 + 90*1/3 = 40, 70 and 100.
                             // totalSheetCallbackProgress is never zero here because the empty list
                             // is handled above.
-                            if (exportDocument.UpdateProgressBar(statusString, 10 + ((90 * currentSheetCallbackProgress) / totalSheetCallbackProgress))) {
+                            if (exportDocument.ReportProgress(statusString, 10 + ((90 * currentSheetCallbackProgress) / totalSheetCallbackProgress), null, null)) {
                                 returnLog.AddEvent(SeverityLevel.Warning, Common.UserCancelled, exportTabName);
                                 // Cancelling stops the loop; views already exported stay on disk
                                 // and keep their success events.
@@ -174,8 +174,8 @@ namespace TELBEZO.RET.PlotterAndExporter
                             viewFileNameCustomText2 = settingsRow.ViewFileNameCustomText2;
                             viewFileNameSeparator = settingsRow.ViewFileNameSeparator;
                             viewFileNameAppendDateTime = settingsRow.ViewFileNameAppendDateTime;
-                            revitDocFunctions.GenerateExportViewFilename(viewFileNamingParameterList, viewCanBeExported, viewFileNameCustomText1, viewFileNameCustomText2, plotAndExportConfigRow.DateFormat);
-                            temporaryFilenameWithoutExt = Common.BuildExportFilenameWithoutExt(viewFileNamingParameterList, viewFileNameSeparator, ExportFormatUtils.GetFileExtension(s_exportFormat), viewFileNameAppendDateTime, plotAndExportConfigRow.DateFormat, plotAndExportConfigRow.ReplaceInvalidFileCharsWith, true);
+                            revitDocFunctions.AddParameterValuesToCache(viewFileNamingParameterList, viewCanBeExported, viewFileNameCustomText1, viewFileNameCustomText2, plotAndExportConfigRow.DateFormat);
+                            temporaryFilenameWithoutExt = Common.BuildValidFileName(viewFileNamingParameterList, viewFileNameSeparator, ExportFormatUtils.GetFileExtension(s_exportFormat), viewFileNameAppendDateTime, plotAndExportConfigRow.DateFormat, plotAndExportConfigRow.ReplaceInvalidFileCharsWith, true);
                             exportFilename = Path.Combine(timeStampFolderName, temporaryFilenameWithoutExt);
                             // The list is cleared so it holds only the current view's id.
                             viewExportList.Clear();
@@ -191,8 +191,8 @@ namespace TELBEZO.RET.PlotterAndExporter
                             // scope was set to View once before the loop.
                             navisworksExportOptions.ViewId = viewCanBeExported.Id;
                             try {
-                                if (!exportDocument.DateTimeStampedFolder) {
-                                    revitDocFunctions.SudRevitDocument().Export(timeStampFolderName, temporaryFilenameWithoutExt, navisworksExportOptions);
+                                if (!exportDocument.diagnosticsMode) {
+                                    revitDocFunctions.AccessDocument().Export(timeStampFolderName, temporaryFilenameWithoutExt, navisworksExportOptions);
                                 }
                                 // As in the model branch, the success message is derived by
                                 // swapping words in the "exporting" message.
@@ -215,7 +215,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             } finally {
                 // This runs even after a failure or cancel, so the progress bar always ends at
                 // 100.
-                exportDocument.UpdateProgressBar(Common.ExportNavisworks_Processed, 100);
+                exportDocument.ReportProgress(Common.ExportNavisworks_Processed, 100, null, null);
             }
             return returnLog.EventLoggingDS;
         }
@@ -248,7 +248,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             foreach (PlotterAndExporterDS.ExportNavisworksViewRow exportNavisworksViewRowSorted in settingsRow.GetExportNavisworksViewRowsBySortOrder()) {
                 if (exportNavisworksViewRowSorted.IncludeInExport) {
                     viewType = (ViewType)exportNavisworksViewRowSorted.ViewType;
-                    viewTypeRow = Common.GetDashboardDS().ViewType.FindByViewType(viewType);
+                    viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByViewType(viewType);
                     // A row that is neither a wildcard nor a view sheet set names one sheet or
                     // view directly.
                     if (!exportNavisworksViewRowSorted.IsNameWildcard && !exportNavisworksViewRowSorted.IsNameViewSheetSet) {
@@ -257,12 +257,12 @@ namespace TELBEZO.RET.PlotterAndExporter
                         // Sheets are looked up by name and sheet number; other views are looked up
                         // by name and view type.
                         if (exportNavisworksViewRowSorted.ViewType == (int)ViewType.DrawingSheet) {
-                            projectViewRow = revitDocFunctions.FindDashboardViewSheetRow(exportNavisworksViewRowSorted.Name, exportNavisworksViewRowSorted.SheetNumber);
+                            projectViewRow = revitDocFunctions.SheetCalledBy(exportNavisworksViewRowSorted.Name, exportNavisworksViewRowSorted.SheetNumber);
                             string exportObjectName = string.Format(Common.ExportSchedulingAlgorithm_SheetNamePlusSheetNumber, exportNavisworksViewRowSorted.SheetNumber, exportNavisworksViewRowSorted.Name);
                             exportObjectCriteria = string.Format(Common.ExportSchedulingAlgorithm_ViewSheetErrorMessage, exportObjectName);
                             debugString = string.Format(Common.ExportSchedulingAlgorithm_DebugMessageViewSheetAdded, exportObjectName);
                         } else {
-                            projectViewRow = revitDocFunctions.FindDashboardViewRow(exportNavisworksViewRowSorted.Name, viewType);
+                            projectViewRow = revitDocFunctions.WorkingViewCalledBy(exportNavisworksViewRowSorted.Name, viewType);
                             // viewTypeRow is dereferenced here without a null check, so the view
                             // type stored on the row must exist in the dashboard ViewType table.
                             exportObjectCriteria = string.Format(Common.ExportSchedulingAlgorithm_CannotFindViewErrorMessage, viewTypeRow.DisplayName, exportNavisworksViewRowSorted.Name);
@@ -270,7 +270,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         }
                         if (projectViewRow == null) {
                             returnLog.AddEvent(SeverityLevel.Warning, exportObjectCriteria, callbackFileName);
-                        } else if (!ProjectViewRowUtils.AreSheetsAndViewsFilteredOut(revitDocFunctions, projectViewRow, viewsCanBeExportedList) && ProjectViewRowUtils.IsViewExportable(projectViewRow, viewsCanBeExported, viewsCanBeExportedList, revitDocFunctions.SudRevitDocument(), true, returnLog, callbackFileName)) {
+                        } else if (!ProjectViewRowUtils.IsViewInExportList(revitDocFunctions, projectViewRow, viewsCanBeExportedList) && ProjectViewRowUtils.AddViewToPrintSet(projectViewRow, viewsCanBeExported, viewsCanBeExportedList, revitDocFunctions.AccessDocument(), true, returnLog, callbackFileName)) {
                             returnLog.AddEvent(SeverityLevel.Information, debugString, callbackFileName);
                         }
                     } else {
@@ -294,16 +294,16 @@ namespace TELBEZO.RET.PlotterAndExporter
                             // or its wildcard view type is a drawing sheet.
                             if (exportNavisworksViewRowSorted.ViewType == (int)ViewType.DrawingSheet || (viewTypeEnumValueNullable.HasValue && viewTypeEnumValueNullable.Value == (int)ViewType.DrawingSheet)) {
                                 exportObjectCriteria = string.Format(Common.SheetWildcardDescriptionFormat, exportNavisworksViewRowSorted.WildcardDescription);
-                                projectViewRowList = revitDocFunctions.FindProjectViewSheetRowsByWildcardExportCriteria(s_exportFormat, exportNavisworksViewRowSorted.Name, viewDisciplineEnumValueNullable, exportViewRow.IsWildcardCaseSensitive, true, exportViewRow.WildcardFilterByRevisionSequences, exportViewRow.WildcardRevisionCustomSequences, exportViewRow.WildcardRevisionHighestIssued, exportViewRow.WildcardRevisionHighestDefined, exportViewRow.WildcardParameterFilterSettings, revitDocFunctions.SudRevitDocument());
+                                projectViewRowList = revitDocFunctions.SheetsCalledBy(s_exportFormat, exportNavisworksViewRowSorted.Name, viewDisciplineEnumValueNullable, exportViewRow.IsWildcardCaseSensitive, true, exportViewRow.WildcardFilterByRevisionSequences, exportViewRow.WildcardRevisionCustomSequences, exportViewRow.WildcardRevisionHighestIssued, exportViewRow.WildcardRevisionHighestDefined, exportViewRow.WildcardParameterFilterSettings, revitDocFunctions.AccessDocument());
                             } else {
                                 exportObjectCriteria = string.Format(Common.ViewWildcardDescriptionFormat, exportNavisworksViewRowSorted.WildcardDescription);
-                                projectViewRowList = revitDocFunctions.FindProjectViewRowsByWildcardExportCriteria(s_exportFormat, exportNavisworksViewRowSorted.Name, viewTypeEnumValueNullable, viewDisciplineEnumValueNullable, exportViewRow.IsWildcardCaseSensitive, true, exportViewRow.WildcardFilterByRevisionSequences, exportViewRow.WildcardRevisionCustomSequences, exportViewRow.WildcardRevisionHighestIssued, exportViewRow.WildcardRevisionHighestDefined, exportViewRow.WildcardParameterFilterSettings, revitDocFunctions.SudRevitDocument());
+                                projectViewRowList = revitDocFunctions.WorkingViewsCalledBy(s_exportFormat, exportNavisworksViewRowSorted.Name, viewTypeEnumValueNullable, viewDisciplineEnumValueNullable, exportViewRow.IsWildcardCaseSensitive, true, exportViewRow.WildcardFilterByRevisionSequences, exportViewRow.WildcardRevisionCustomSequences, exportViewRow.WildcardRevisionHighestIssued, exportViewRow.WildcardRevisionHighestDefined, exportViewRow.WildcardParameterFilterSettings, revitDocFunctions.AccessDocument());
                             }
                         } else if (exportNavisworksViewRowSorted.IsNameViewSheetSet) {
                             viewOrSheet = Common.ViewOrSheet_ViewSheetSet;
                             exportObjectCriteria = string.Format(Common.ExportSchedulingAlgorithm_ViewSheetSetCriteria, exportNavisworksViewRowSorted.Name);
                             bool viewSheetSetNameFound = false;
-                            projectViewRowList = revitDocFunctions.FindProjectViewRowsByViewSheetSetExportCriteria(exportNavisworksViewRowSorted.Name, s_exportFormat, out viewSheetSetNameFound);
+                            projectViewRowList = revitDocFunctions.WorkingViewsCalledBy(exportNavisworksViewRowSorted.Name, s_exportFormat, out viewSheetSetNameFound);
                         }
                         // projectViewRowList is set only in the wildcard and view sheet set
                         // branches; this else block is entered only when one of those flags is
@@ -317,7 +317,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                             // Views also named directly by another included row are dropped here,
                             // so an explicit row decides how they are handled rather than the
                             // wildcard or set.
-                            if (!ExportNavisworks.AreThereMatchingNamedProjectViewRowsWithViewType(temporaryProjectViewRow, settingsRow.GetExportNavisworksViewRows()) && !ProjectViewRowUtils.AreSheetsAndViewsFilteredOut(revitDocFunctions, temporaryProjectViewRow, viewsCanBeExportedList)) {
+                            if (!ExportNavisworks.AreThereMatchingNamedProjectViewRowsWithViewType(temporaryProjectViewRow, settingsRow.GetExportNavisworksViewRows()) && !ProjectViewRowUtils.IsViewInExportList(revitDocFunctions, temporaryProjectViewRow, viewsCanBeExportedList)) {
                                 tempProjectViewRowList.Add(temporaryProjectViewRow);
                             }
                         }
@@ -331,7 +331,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         exportObjectCriteria = string.Format(Common.ExportSchedulingAlgorithm_DebugMessageMatchedViewsFound, exportNavisworksViewRowSorted.WildcardDescription, viewOrSheet);
                         returnLog.AddEvent(SeverityLevel.Information, exportObjectCriteria, callbackFileName);
                         foreach (DashboardDS.ProjectViewRow tempProjectViewRow in tempProjectViewRowList) {
-                            if (ProjectViewRowUtils.IsViewExportable(tempProjectViewRow, viewsCanBeExported, viewsCanBeExportedList, revitDocFunctions.SudRevitDocument(), true, returnLog, callbackFileName)) {
+                            if (ProjectViewRowUtils.AddViewToPrintSet(tempProjectViewRow, viewsCanBeExported, viewsCanBeExportedList, revitDocFunctions.AccessDocument(), true, returnLog, callbackFileName)) {
                                 debugString = string.Format(Common.ExportSchedulingAlgorithm_Sheet_DebugMessageViewSheetAddedSuccess, tempProjectViewRow.Name, tempProjectViewRow.ViewTypeRow.DisplayName);
                                 returnLog.AddEvent(SeverityLevel.Information, debugString, callbackFileName);
                             }
@@ -426,9 +426,9 @@ namespace TELBEZO.RET.PlotterAndExporter
                 // Validate that there are valid sheets and views.
                 foreach (PlotterAndExporterDS.ExportNavisworksViewRow exportNavisworksViewRow in settingsRow.GetExportNavisworksViewRowsForViews(true)) {
                     if (!exportNavisworksViewRow.IsNameWildcard) {
-                        if (revitDocFunctions.FindDashboardViewRow(exportNavisworksViewRow.Name, (ViewType)exportNavisworksViewRow.ViewType) == null) {
+                        if (revitDocFunctions.WorkingViewCalledBy(exportNavisworksViewRow.Name, (ViewType)exportNavisworksViewRow.ViewType) == null) {
                             string viewTypeName = Common.NameUnknown;
-                            DashboardDS.ViewTypeRow viewTypeRow = Common.GetDashboardDS().ViewType.FindByID(exportNavisworksViewRow.ViewType);
+                            DashboardDS.ViewTypeRow viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByID(exportNavisworksViewRow.ViewType);
                             if (viewTypeRow != null) {
                                 viewTypeName = viewTypeRow.DisplayName;
                             }
@@ -445,7 +445,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         if (!exportNavisworksViewRow.IsWildcardViewTypeNull()) {
                             viewTypeEnumValueNullable = exportNavisworksViewRow.WildcardViewType;
                             if (viewTypeEnumValueNullable.Value != (int)ViewType.Undefined) {
-                                DashboardDS.ViewTypeRow viewTypeRow = Common.GetDashboardDS().ViewType.FindByID(viewTypeEnumValueNullable.Value);
+                                DashboardDS.ViewTypeRow viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByID(viewTypeEnumValueNullable.Value);
                                 if (viewTypeRow != null) {
                                     viewTypeName = viewTypeRow.DisplayName;
                                 }
@@ -455,12 +455,12 @@ namespace TELBEZO.RET.PlotterAndExporter
                         int? viewDisciplineEnumValueNullable = null;
                         if (!exportNavisworksViewRow.IsWildcardViewDisciplineNull()) {
                             viewDisciplineEnumValueNullable = exportNavisworksViewRow.WildcardViewDiscipline;
-                            DashboardDS.ViewDisciplineRow viewDisciplineRow = Common.GetDashboardDS().ViewDiscipline.FindByID(viewDisciplineEnumValueNullable.Value);
+                            DashboardDS.ViewDisciplineRow viewDisciplineRow = Common.GetRevitPrintSchedulingDashboardDS().ViewDiscipline.FindByID(viewDisciplineEnumValueNullable.Value);
                             if (viewDisciplineRow != null) {
                                 viewDisciplineName = viewDisciplineRow.DisplayName;
                             }
                         }
-                        List<DashboardDS.ProjectViewRow> projectViewRowList = revitDocFunctions.FindProjectViewRowsByWildcardExportCriteria(s_exportFormat, exportNavisworksViewRow.Name, viewTypeEnumValueNullable, viewDisciplineEnumValueNullable, exportNavisworksViewRow.IsWildcardCaseSensitive, true, exportNavisworksViewRow.WildcardFilterByRevisionSequences, exportNavisworksViewRow.WildcardRevisionCustomSequences, exportNavisworksViewRow.WildcardRevisionHighestIssued, exportNavisworksViewRow.WildcardRevisionHighestDefined, exportNavisworksViewRow.WildcardParameterFilterSettings, revitDocFunctions.SudRevitDocument());
+                        List<DashboardDS.ProjectViewRow> projectViewRowList = revitDocFunctions.WorkingViewsCalledBy(s_exportFormat, exportNavisworksViewRow.Name, viewTypeEnumValueNullable, viewDisciplineEnumValueNullable, exportNavisworksViewRow.IsWildcardCaseSensitive, true, exportNavisworksViewRow.WildcardFilterByRevisionSequences, exportNavisworksViewRow.WildcardRevisionCustomSequences, exportNavisworksViewRow.WildcardRevisionHighestIssued, exportNavisworksViewRow.WildcardRevisionHighestDefined, exportNavisworksViewRow.WildcardParameterFilterSettings, revitDocFunctions.AccessDocument());
                         // Counts are kept only for reporting; viewsToExportCount gates nothing in
                         // this method.
                         viewsToExportCount += projectViewRowList.Count;
@@ -472,7 +472,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 }
                 foreach (PlotterAndExporterDS.ExportNavisworksViewRow exportNavisworksViewRow in settingsRow.GetExportNavisworksViewRowsForViewSheetSets(true)) {
                     bool viewSheetSetNameFound = false;
-                    List<DashboardDS.ProjectViewRow> projectViewRowList = revitDocFunctions.FindProjectViewRowsByViewSheetSetExportCriteria(exportNavisworksViewRow.Name, s_exportFormat, out viewSheetSetNameFound);
+                    List<DashboardDS.ProjectViewRow> projectViewRowList = revitDocFunctions.WorkingViewsCalledBy(exportNavisworksViewRow.Name, s_exportFormat, out viewSheetSetNameFound);
                     // A set name not found in the document warns and adds nothing to the count.
                     if (!viewSheetSetNameFound) {
                         debugString = string.Format(Common.ViewSheetSetNameNotFoundInDocument, exportNavisworksViewRow.Name);
@@ -567,7 +567,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 returnLog.AddEvent(SeverityLevel.Failure, debugString, exportFormatName);
                             }
                         } else if (!filenameParameterRow.IsProjectInformationParameter) {
-                            if (!revitDocFunctions.NamingParameterContainedInParameterList(filenameParameterRow.ParameterName)) {
+                            if (!revitDocFunctions.ProjectSheetFileNamingProjectParameterNotAvailable(filenameParameterRow.ParameterName)) {
                                 debugString = string.Format(Common.ExportNavisworks_MissingParameterRequiredToMakeFormula, filenameParameterRow.ParameterName);
                                 if (validationMode == SettingsValidationMode.ExportProcessing || validationMode == SettingsValidationMode.RunNowPrevalidation) {
                                     returnLog.AddEvent(SeverityLevel.Failure, debugString, exportFormatName);
@@ -575,7 +575,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                     returnLog.AddEvent(SeverityLevel.Warning, debugString, exportFormatName);
                                 }
                             }
-                        } else if (!revitDocFunctions.NamingParameterContainedInProjectInformationParameterList(filenameParameterRow.ParameterName)) {
+                        } else if (!revitDocFunctions.StandardProjectInfoFileNamingParameterNotAvailable(filenameParameterRow.ParameterName)) {
                             debugString = string.Format(Common.ProjectInformationParameter_MissingParameterRequiredToMakeFormula, filenameParameterRow.ParameterName);
                             if (validationMode == SettingsValidationMode.ExportProcessing || validationMode == SettingsValidationMode.RunNowPrevalidation) {
                                 returnLog.AddEvent(SeverityLevel.Failure, debugString, exportFormatName);
@@ -601,7 +601,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 returnLog.AddEvent(SeverityLevel.Failure, debugString, exportFormatName);
                             }
                         } else if (filenameParameterRow.IsProjectInformationParameter) {
-                            if (!revitDocFunctions.NamingParameterContainedInProjectInformationParameterList(filenameParameterRow.ParameterName)) {
+                            if (!revitDocFunctions.StandardProjectInfoFileNamingParameterNotAvailable(filenameParameterRow.ParameterName)) {
                                 debugString = string.Format(Common.ExportNavisworks_MissingProjectInformationParameterRequiredToMakeFormula, filenameParameterRow.ParameterName);
                                 if (validationMode == SettingsValidationMode.ExportProcessing || validationMode == SettingsValidationMode.RunNowPrevalidation) {
                                     returnLog.AddEvent(SeverityLevel.Failure, debugString, exportFormatName);
@@ -617,12 +617,12 @@ namespace TELBEZO.RET.PlotterAndExporter
             // no failures so far; otherwise validation never asks for them, so no subfolder is
             // requested for a run that will not export.
             if (validationMode != SettingsValidationMode.ExportProcessing) {
-                CommonExportFormatValidation.ValidateExportToPath(settingsRow.ExportToFolder, false, false, timeStamp, settingsRow.PlotAndExportConfigRow.DateFormat, validationMode, returnLog, exportFormatName, documentPathName, dateTimeStampedFolder, out formula);
+                CommonExportFormatValidation.ValidateOutputDirectory(settingsRow.ExportToFolder, false, false, timeStamp, settingsRow.PlotAndExportConfigRow.DateFormat, validationMode, returnLog, exportFormatName, documentPathName, dateTimeStampedFolder, out formula);
             } else {
                 if (returnLog.EventLoggingDS.GetEventCount(SeverityLevel.Failure) > 0) {
-                    CommonExportFormatValidation.ValidateExportToPath(settingsRow.ExportToFolder, false, false, timeStamp, settingsRow.PlotAndExportConfigRow.DateFormat, validationMode, returnLog, exportFormatName, documentPathName, dateTimeStampedFolder, out formula);
+                    CommonExportFormatValidation.ValidateOutputDirectory(settingsRow.ExportToFolder, false, false, timeStamp, settingsRow.PlotAndExportConfigRow.DateFormat, validationMode, returnLog, exportFormatName, documentPathName, dateTimeStampedFolder, out formula);
                 } else {
-                    CommonExportFormatValidation.ValidateExportToPath(settingsRow.ExportToFolder, settingsRow.CreateDateStampedSubfolder, settingsRow.CreateTimeStampedSubfolder, timeStamp, settingsRow.PlotAndExportConfigRow.DateFormat, validationMode, returnLog, exportFormatName, documentPathName, dateTimeStampedFolder, out formula);
+                    CommonExportFormatValidation.ValidateOutputDirectory(settingsRow.ExportToFolder, settingsRow.CreateDateStampedSubfolder, settingsRow.CreateTimeStampedSubfolder, timeStamp, settingsRow.PlotAndExportConfigRow.DateFormat, validationMode, returnLog, exportFormatName, documentPathName, dateTimeStampedFolder, out formula);
                 }
             }
             return returnLog.EventLoggingDS;

@@ -53,7 +53,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // print, so the folder must not be shared.
             String tempExportDirectory = Path.Combine(tempFolderPath, exportSubFolderName + autodeskExportSubFolderName + Guid.NewGuid().ToString());
 
-            EventLoggingDSFunctions eventLogger = new EventLoggingDSFunctions(Common.GetApplicationGeneralSettings(), true, true, true);
+            EventLoggingDSFunctions eventLogger = new EventLoggingDSFunctions(Common.GetProductName(), true, true, true);
 
             String processName = "PDF Export";
 
@@ -110,13 +110,13 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             exportFolderPath = String.Empty;
 
-            if (exportDocument.PDFDocumentConstruction_UserCanceled("Validating the PDF export settings.", 2, null, null))
+            if (exportDocument.ReportProgress("Validating the PDF export settings.", 2, null, null))
             {
                 eventLogger.AddEvent(SeverityLevel.Warning, Common.GUIInformativeMessageConstant_AutomatedExportUserCanceledMsg, processName);
                 return eventLogger.EventLoggingDS;
             }
 
-            EventLoggingDS validationResult = ExportPDF.ValidatePlotterAndExporterExportPDFSetting(exportPDFSettingRow, SettingsValidationMode.ExportProcessing, revitDocumentFunctions, exportDocument.ExportStartTime, instanceName, parentForm, exportDocument.IsDryRun, out exportFolderPath);
+            EventLoggingDS validationResult = ExportPDF.ValidatePlotterAndExporterExportPDFSetting(exportPDFSettingRow, SettingsValidationMode.ExportProcessing, revitDocumentFunctions, exportDocument.exportStartTime, instanceName, parentForm, exportDocument.diagnosticsMode, out exportFolderPath);
 
             eventLogger.EventLoggingDS.Merge(validationResult);
 
@@ -131,7 +131,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             {
                 eventLogger.AddEvent(SeverityLevel.Informative, "Attempting to export the PDFs.", processName);
 
-                if (exportDocument.PDFDocumentConstruction_UserCanceled("Collecting the views and sheets to export.", 8, null, null))
+                if (exportDocument.ReportProgress("Collecting the views and sheets to export.", 8, null, null))
                 {
                     eventLogger.AddEvent(SeverityLevel.Warning, Common.GUIInformativeMessageConstant_AutomatedExportUserCanceledMsg, processName);
                     return eventLogger.EventLoggingDS;
@@ -153,11 +153,11 @@ namespace TELBEZO.RET.PlotterAndExporter
                 {
                     // Each printer family needs its own output routing. These flags decide which
                     // setup runs before printing and which cleanup runs in the outer finally.
-                    printer995 = PDF995Utils.IsPDF995Printer(exportPDFSettingRow.PrinterName);
-                    printerBluebeam = PDFBluebeamUtils.IsBluebeamPrinter(exportPDFSettingRow.PrinterName);
-                    printerCreator = PDFCreatorUtils.IsPDFCreatorPrinter(exportPDFSettingRow.PrinterName);
-                    printerAcrobat = PDFAcrobatUtils.IsAdobeAcrobatPDFPrinter(exportPDFSettingRow.PrinterName);
-                    printerCPdfWriter = PDFCTCPDFWriterUtils.IsPDFTelbezoPDFWriterPrinter(exportPDFSettingRow.PrinterName);
+                    printer995 = PDF995Utils.IsPrinterOfPdf995Type(exportPDFSettingRow.PrinterName);
+                    printerBluebeam = PDFBluebeamUtils.IsInstalled(exportPDFSettingRow.PrinterName);
+                    printerCreator = PDFCreatorUtils.IsPdfCreatorPrinter(exportPDFSettingRow.PrinterName);
+                    printerAcrobat = PDFAcrobatUtils.IsInstalled(exportPDFSettingRow.PrinterName);
+                    printerCPdfWriter = PDFCTCPDFWriterUtils.IndicatesDefaultPrintDriver(exportPDFSettingRow.PrinterName);
 
                     totalExportsToRun = viewToPrintList.Count;
 
@@ -171,9 +171,9 @@ namespace TELBEZO.RET.PlotterAndExporter
                     {
                         List<FileNamingParameter> exportPdfCombinedParameters = exportPDFSettingRow.GetExportPDFCombinedFileNamingParameters(true);
 
-                        revitDocumentFunctions.UpdateWithProjectInformationAndRevitLevelAndRevitGridParameterValues(exportPdfCombinedParameters, exportPDFSettingRow.CombinedFileNameCustomText1, exportPDFSettingRow.CombinedFileNameCustomText2, plotAndExportConfigRow.DateFormat);
+                        revitDocumentFunctions.AddStandardProjectInfoFileNamingParametersToCache(exportPdfCombinedParameters, exportPDFSettingRow.CombinedFileNameCustomText1, exportPDFSettingRow.CombinedFileNameCustomText2, plotAndExportConfigRow.DateFormat);
 
-                        logicalTempPdfFileName = Common.GenerateFilename(exportPdfCombinedParameters, exportPDFSettingRow.CombinedFileNameSeparator, ExportFormatUtils.GetFileExtension(exportFormat), exportPDFSettingRow.CombinedFileNameAppendDateTime, plotAndExportConfigRow.DateFormat, plotAndExportConfigRow.ReplaceInvalidFileCharsWith, true);
+                        logicalTempPdfFileName = Common.BuildValidFileName(exportPdfCombinedParameters, exportPDFSettingRow.CombinedFileNameSeparator, ExportFormatUtils.GetFileExtension(exportFormat), exportPDFSettingRow.CombinedFileNameAppendDateTime, plotAndExportConfigRow.DateFormat, plotAndExportConfigRow.ReplaceInvalidFileCharsWith, true);
                         finalSingleExportPdfFilePath = Path.Combine(exportFolderPath, logicalTempPdfFileName);
 
                         // Only a warning is logged; the FileStream below or the later move
@@ -241,7 +241,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         // folder has been pointed at this run's temp folder.
                         if (printer995)
                         {
-                            settingsFilePath = PDF995Utils.GetSettingsFileFilePath();
+                            settingsFilePath = PDF995Utils.GetAutoSaveConfigIniFilePath();
                             settingsFileXmlContent = File.ReadAllText(settingsFilePath);
                             String pdf995SettingsContent = Common.GetEmbeddedResourceText("PDF995Settings.ini").Replace("[OutputFolder]", tempExportDirectory);
                             File.WriteAllText(settingsFilePath, pdf995SettingsContent);
@@ -253,13 +253,13 @@ namespace TELBEZO.RET.PlotterAndExporter
                         if (printerBluebeam)
                         {
                             pdfBluebeamUtils = new PDFBluebeamUtils();
-                            pdfBluebeamUtils.PreparePortableMode(tempExportDirectory);
+                            pdfBluebeamUtils.DisableBluebeamDialogueWindow(tempExportDirectory);
                         }
 
                         if (printerCreator)
                         {
                             pdfCreatorUtils = new PDFCreatorUtils();
-                            pdfCreatorUtils.PreparePortableMode(exportPDFSettingRow.PrinterName, tempExportDirectory);
+                            pdfCreatorUtils.CreateProfile(exportPDFSettingRow.PrinterName, tempExportDirectory);
                         }
 
                         if (printerAcrobat)
@@ -270,7 +270,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         // All print-setting changes happen inside this group, and the group is
                         // always rolled back in its finally, so none of them is saved to the
                         // model.
-                        using (TransactionGroup tg = new TransactionGroup(revitDocumentFunctions.GetActiveDocument()))
+                        using (TransactionGroup tg = new TransactionGroup(revitDocumentFunctions.AccessDocument()))
                         {
                             tg.Start("Export PDF File Processing");
 
@@ -287,7 +287,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 // which the log message tells the user.
                                 try
                                 {
-                                    Common.GetPrintingTools(null).PushPrinter(exportPDFSettingRow.PrinterName, revitDocumentFunctions.GetActiveDocument());
+                                    Common.GetPrinterManager(null).PushPrinter(exportPDFSettingRow.PrinterName, revitDocumentFunctions.AccessDocument());
                                 }
                                 catch (Exception ex)
                                 {
@@ -302,19 +302,19 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 // Unlike PushPrinter, a failure here is not caught locally; it
                                 // ends the print block through the catch at the transaction-group
                                 // level.
-                                Common.GetPrintingTools(null).PushPrintSettings(exportPDFSettingRow.RevitPrintSettingsName, revitDocumentFunctions.GetActiveDocument());
+                                Common.GetPrinterManager(null).PushPrintSettings(exportPDFSettingRow.RevitPrintSettingsName, revitDocumentFunctions.AccessDocument());
 
                                 if (pushPrinterFailed)
                                 {
                                     msg = String.Format("Setting the Revit printer to {0} again.", exportPDFSettingRow.PrinterName);
                                     eventLogger.AddEvent(SeverityLevel.Informative, msg, processName);
-                                    Common.GetPrintingTools(null).PushPrinter(exportPDFSettingRow.PrinterName, revitDocumentFunctions.GetActiveDocument());
+                                    Common.GetPrinterManager(null).PushPrinter(exportPDFSettingRow.PrinterName, revitDocumentFunctions.AccessDocument());
                                 }
 
-                                msg = String.Format("Current Revit printer: {0}; current Revit print settings: {1}.", Common.GetPrintingTools(null).GetCurrentPrinterName(revitDocumentFunctions.GetActiveDocument()), Common.GetPrintingTools(null).GetCurrentPrintSettingsName(revitDocumentFunctions.GetActiveDocument()));
+                                msg = String.Format("Current Revit printer: {0}; current Revit print settings: {1}.", Common.GetPrinterManager(null).GetCurrentPrinterName(revitDocumentFunctions.AccessDocument()), Common.GetPrinterManager(null).GetCurrentPrintSettingsName(revitDocumentFunctions.AccessDocument()));
                                 eventLogger.AddEvent(SeverityLevel.Informative, msg, processName);
 
-                                printingManager = revitDocumentFunctions.GetActiveDocument().PrintManager;
+                                printingManager = revitDocumentFunctions.AccessDocument().PrintManager;
                                 // Select prints only the views in the assigned set, not the active
                                 // view or the whole project.
                                 printingManager.PrintRange = PrintRange.Select;
@@ -327,11 +327,11 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                                     if (printerAcrobat)
                                     {
-                                        pdfAcrobatUtils.SetOutputFilePath(autodeskTempExportFilePath);
+                                        pdfAcrobatUtils.EnableAcrobatToUsePaersisentOpenPDF(autodeskTempExportFilePath);
                                     }
                                     if (printerCPdfWriter)
                                     {
-                                        PDFCTCPDFWriterUtils.SetThePrinterOutputFilePath(autodeskTempExportFilePath);
+                                        PDFCTCPDFWriterUtils.SetDefaultPrintDriver(autodeskTempExportFilePath);
                                     }
 
                                     String viewSheetSetGuid = string.Empty;
@@ -339,7 +339,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                     // Each print runs in a transaction that is always rolled back
                                     // in finally, so the printing manager changes and any
                                     // temporary view/sheet set are not kept in the document.
-                                    using (Transaction trans = new Transaction(revitDocumentFunctions.GetActiveDocument()))
+                                    using (Transaction trans = new Transaction(revitDocumentFunctions.AccessDocument()))
                                     {
                                         trans.Start("Export PDF File");
 
@@ -418,7 +418,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                             {
                                                 // In a dry run everything is set up and logged but
                                                 // nothing is printed or moved.
-                                                if (!exportDocument.IsDryRun)
+                                                if (!exportDocument.diagnosticsMode)
                                                 {
                                                     printingManager.SubmitPrint();
                                                     // The final path is passed for both the target and
@@ -492,7 +492,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                     {
                                         // Every print after the first waits 2 seconds first,
                                         // except in a dry run.
-                                        if (textFilesExportedCount > 0 && !exportDocument.IsDryRun)
+                                        if (textFilesExportedCount > 0 && !exportDocument.diagnosticsMode)
                                         {
                                             Thread.Sleep(2000);
                                         }
@@ -501,7 +501,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                                         // The display name only labels log and progress text;
                                         // unknown view types fall back to "View/Sheet".
-                                        viewTypeRow = Common.GetDashboardDS().ViewType.FindByViewType(viewToPrint.ViewType);
+                                        viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByViewType(viewToPrint.ViewType);
                                         if (viewTypeRow != null)
                                         {
                                             projectViewTypeDisplayName = viewTypeRow.DisplayName;
@@ -526,7 +526,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                         // Progress runs from 10 to 100 across the views; the
                                         // multiplication happens before the integer division.
                                         // Example: view 3 of 4 gives 10 + 270/4 = 10 + 67 = 77.
-                                        if (exportDocument.PDFDocumentConstruction_UserCanceled(progressText, 10 + (90 * textFilesExportedCount / totalExportsToRun), null, null))
+                                        if (exportDocument.ReportProgress(progressText, 10 + (90 * textFilesExportedCount / totalExportsToRun), null, null))
                                         {
                                             eventLogger.AddEvent(SeverityLevel.Warning, Common.GUIInformativeMessageConstant_AutomatedExportUserCanceledMsg, processName);
                                             // A cancel leaves the loop; views already printed stay
@@ -555,9 +555,9 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                                         // This overload takes the view, so per-view and per-sheet
                                         // parameter values can go into the file name.
-                                        revitDocumentFunctions.UpdateWithProjectInformationAndRevitLevelAndRevitGridParameterValues(exportPdfParameters, viewToPrint, exportPdfCustomText1, exportPdfCustomText2, plotAndExportConfigRow.DateFormat);
+                                        revitDocumentFunctions.AddParameterValuesToCache(exportPdfParameters, viewToPrint, exportPdfCustomText1, exportPdfCustomText2, plotAndExportConfigRow.DateFormat);
 
-                                        logicalTempPdfFileName = Common.GenerateFilename(exportPdfParameters, exportPdfSeparator, ExportFormatUtils.GetFileExtension(exportFormat), exportPdfAppendDateTime, plotAndExportConfigRow.DateFormat, plotAndExportConfigRow.ReplaceInvalidFileCharsWith, true);
+                                        logicalTempPdfFileName = Common.BuildValidFileName(exportPdfParameters, exportPdfSeparator, ExportFormatUtils.GetFileExtension(exportFormat), exportPdfAppendDateTime, plotAndExportConfigRow.DateFormat, plotAndExportConfigRow.ReplaceInvalidFileCharsWith, true);
 
                                         logicalTempPdfFilePath = Path.Combine(exportFolderPath, logicalTempPdfFileName);
                                         // Revit writes into the temp folder under the same file
@@ -569,11 +569,11 @@ namespace TELBEZO.RET.PlotterAndExporter
                                         // and need their output path set directly for each file.
                                         if (printerAcrobat)
                                         {
-                                            pdfAcrobatUtils.SetOutputFilePath(autodeskTempExportFilePath);
+                                            pdfAcrobatUtils.EnableAcrobatToUsePaersisentOpenPDF(autodeskTempExportFilePath);
                                         }
                                         if (printerCPdfWriter)
                                         {
-                                            PDFCTCPDFWriterUtils.SetThePrinterOutputFilePath(autodeskTempExportFilePath);
+                                            PDFCTCPDFWriterUtils.SetDefaultPrintDriver(autodeskTempExportFilePath);
                                         }
 
                                         Boolean printViewSheetSetSucceeded = true;
@@ -582,7 +582,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                         View documentActiveView = null;
                                         String viewSheetSetGuid = string.Empty;
 
-                                        using (Transaction trans = new Transaction(revitDocumentFunctions.GetActiveDocument()))
+                                        using (Transaction trans = new Transaction(revitDocumentFunctions.AccessDocument()))
                                         {
                                             trans.Start("Export PDF File");
 
@@ -656,15 +656,15 @@ namespace TELBEZO.RET.PlotterAndExporter
                                                     msg = AutomationStoppedDueBadPdfSettingsOrDataExceptionMsg;
                                                     eventLogger.AddEvent(SeverityLevel.Warning, msg, processName);
 
-                                                    if (Common.GetRevitApplication() != null && Common.GetRevitApplication().ActiveUIDocument != null)
+                                                    if (Common.RevitUIApplication != null && Common.RevitUIApplication.ActiveUIDocument != null)
                                                     {
                                                         // The user's active view is remembered so the
                                                         // finally block can restore it.
-                                                        documentActiveView = Common.GetRevitApplication().ActiveUIDocument.ActiveView;
+                                                        documentActiveView = Common.RevitUIApplication.ActiveUIDocument.ActiveView;
 
                                                         try
                                                         {
-                                                            Common.GetRevitApplication().ActiveUIDocument.ActiveView = viewToPrint;
+                                                            Common.RevitUIApplication.ActiveUIDocument.ActiveView = viewToPrint;
                                                             viewSelectedWithActiveView = true;
                                                             printedViaText = " using the active view.";
                                                         }
@@ -724,7 +724,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                                                     try
                                                     {
-                                                        if (!exportDocument.IsDryRun)
+                                                        if (!exportDocument.diagnosticsMode)
                                                         {
                                                             printingManager.SubmitPrint();
                                                             // The final path is passed both as target and
@@ -777,7 +777,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                                 {
                                                     try
                                                     {
-                                                        Common.GetRevitApplication().ActiveUIDocument.ActiveView = documentActiveView;
+                                                        Common.RevitUIApplication.ActiveUIDocument.ActiveView = documentActiveView;
                                                     }
                                                     catch { }
                                                 }
@@ -809,7 +809,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                     msg = "Transaction Rollback: PrintSetup.PopPrintSettings(revitDocumentFunctions.ActiveDocument)";
                                     eventLogger.AddEvent(SeverityLevel.Informative, msg, processName);
 
-                                    Common.GetPrintingTools(null).PopPrintSettings(revitDocumentFunctions.GetActiveDocument());
+                                    Common.GetPrinterManager(null).PopPrintSettings(revitDocumentFunctions.AccessDocument());
                                 }
                                 catch { }
 
@@ -818,7 +818,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                     msg = "Transaction Rollback: PrintManager.PopPrinter(revitDocumentFunctions.ActiveDocument)";
                                     eventLogger.AddEvent(SeverityLevel.Informative, msg, processName);
 
-                                    Common.GetPrintingTools(null).PopPrinter(revitDocumentFunctions.GetActiveDocument());
+                                    Common.GetPrinterManager(null).PopPrinter(revitDocumentFunctions.AccessDocument());
                                 }
                                 catch { }
 
@@ -850,7 +850,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 {
                     try
                     {
-                        PDFCTCPDFWriterUtils.SetThePrinterDefaultOutputFolderPathToNotUsedValue();
+                        PDFCTCPDFWriterUtils.ResetDefaultPrintDriver();
                     }
                     catch { }
                 }
@@ -859,7 +859,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 {
                     try
                     {
-                        pdfBluebeamUtils.ClearPreparedMode();
+                        pdfBluebeamUtils.RevertBlueBeamRegisrtyKeyToOriginalSettings();
                     }
                     catch { }
                     finally
@@ -872,7 +872,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 {
                     try
                     {
-                        pdfCreatorUtils.ClearPreparedMode(exportPDFSettingRow.PrinterName);
+                        pdfCreatorUtils.RestoreSettings(exportPDFSettingRow.PrinterName);
                     }
                     catch { }
                     finally
@@ -887,7 +887,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     {
                         // There is a short pause before the Acrobat broker is released.
                         Thread.Sleep(100);
-                        pdfAcrobatUtils.ReleaseBrokerAndPrintingGroup();
+                        pdfAcrobatUtils.ResetAcrobatRegistryKeys();
                     }
                     catch { }
                     finally
@@ -903,7 +903,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     try
                     {
                         msg = string.Format("Closing PDF writer stream for file {0}.", finalSingleExportPdfFilePath);
-                        exportDocument.PDFDocumentConstruction_UserCanceled(msg, 95, null, null);
+                        exportDocument.ReportProgress(msg, 95, null, null);
                         eventLogger.AddEvent(SeverityLevel.Informative, msg, processName);
                         singleExportPdfDocument.Close();
                         singleExportPdfDocument.Dispose();
@@ -919,7 +919,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                 // Progress is set to 100 even after a cancel or failure. The return value of the
                 // cancel check is not used here.
-                exportDocument.PDFDocumentConstruction_UserCanceled("PDF export finished.", 100, null, null);
+                exportDocument.ReportProgress("PDF export finished.", 100, null, null);
                 if (Directory.Exists(tempExportDirectory))
                 {
                     try
@@ -957,7 +957,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             Boolean promptOnWriteStartTimeout = true;
             Boolean promptOnWriteCompleteTimeout = true;
 
-            Int32 maxRetries = Common.GetSuiteSettings().MaxTimeInSecondsToRetryPDFFileWriteStart;
+            Int32 maxRetries = Common.GetPlotterAndExporterDefaultSettings().MaxTimeInSecondsToRetryPDFFileWriteStart;
             // A setting of -1 means use 15 polls and stop on timeout without showing the
             // Retry/Cancel prompt.
             if (maxRetries == -1)
@@ -990,7 +990,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         // Once writing has started, the counter is reset and the budget switches
                         // to the write-complete setting, so the start wait and the finish wait are
                         // limited separately.
-                        maxRetries = Common.GetSuiteSettings().MaxTimeInSecondsToRetryPDFFileWriteComplete;
+                        maxRetries = Common.GetPlotterAndExporterDefaultSettings().MaxTimeInSecondsToRetryPDFFileWriteComplete;
                         if (maxRetries == -1)
                         {
                             promptOnWriteCompleteTimeout = false;
@@ -1017,7 +1017,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                 // A found file is used only when it is no longer locked, because the printer may
                 // still be writing it after the first bytes appear.
-                if (directWriteSucceeded && !Common.IsFileLocked(new System.IO.FileInfo(directWriteFilePath)))
+                if (directWriteSucceeded && !Common.FileIsLocked(new System.IO.FileInfo(directWriteFilePath)))
                 {
                     // In merge mode the pages are appended to the open combined document and the
                     // temp file is deleted; nothing is moved to a final path.
@@ -1111,7 +1111,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 // Retry/Cancel box. Retry resets the counter for another full budget.
                 if (exportDocument.FileWriteErrorHandling == FileErrorHandlingOption.Prompt)
                 {
-                    if (exportDocument.PDFDocumentConstruction_UserCanceled("Waiting for the PDF file to be written.", null, null, null))
+                    if (exportDocument.ReportProgress("Waiting for the PDF file to be written.", null, null, null))
                     {
                         eventLogger.AddEvent(SeverityLevel.Warning, Common.GUIInformativeMessageConstant_AutomatedExportUserCanceledMsg, processName);
                         this.RecursivelyDeleteFileList(surplusFileList);
@@ -1125,7 +1125,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                             pdfExportFileLoadErrorMsg = String.Format("Waited {1} seconds but PDF file is not starting to write to {0}; unable to process file. Print Manager reports that there are pages to print but it is taking too long to start exporting to PDF. The export may fail due to slow network speed. Close all open PDF viewer programs that block file writing.", autodeskTempExportFilePath, maxRetries);
                             if (promptOnWriteStartTimeout)
                             {
-                                if (System.Windows.Forms.MessageBox.Show(exportDocument.ParentForm, pdfExportFileLoadErrorMsg + Environment.NewLine + Environment.NewLine + "Select Retry to keep waiting or Cancel to stop the export.", "PDF Export", MessageBoxButtons.RetryCancel, MessageBoxIcon.Exclamation) == DialogResult.Retry)
+                                if (System.Windows.Forms.MessageBox.Show(exportDocument.parentWindow, pdfExportFileLoadErrorMsg + Environment.NewLine + Environment.NewLine + "Select Retry to keep waiting or Cancel to stop the export.", "PDF Export", MessageBoxButtons.RetryCancel, MessageBoxIcon.Exclamation) == DialogResult.Retry)
                                 {
                                     directwriteGuardRailCount = 0;
                                     continue;
@@ -1138,12 +1138,12 @@ namespace TELBEZO.RET.PlotterAndExporter
                             return;
                         }
 
-                        if (!String.IsNullOrWhiteSpace(directWriteFilePath) && Common.IsFileLocked(new System.IO.FileInfo(directWriteFilePath)))
+                        if (!String.IsNullOrWhiteSpace(directWriteFilePath) && Common.FileIsLocked(new System.IO.FileInfo(directWriteFilePath)))
                         {
                             pdfExportFileLoadErrorMsg = String.Format("Waited {1} seconds but file {0} is not done writing; unable to process file. Print Manager reported the PDF file present but the file is still in use. The export may fail due to slow network speed and Revit should not be switched between model views or printed again. Close all open PDF viewer programs that block file writing.", autodeskTempExportFilePath, maxRetries);
                             if (promptOnWriteCompleteTimeout)
                             {
-                                if (System.Windows.Forms.MessageBox.Show(exportDocument.ParentForm, pdfExportFileLoadErrorMsg + Environment.NewLine + Environment.NewLine + "Select Retry to keep waiting for the file to finish writing or Cancel to stop the export.", "PDF Export - File Writing", MessageBoxButtons.RetryCancel, MessageBoxIcon.Exclamation) == DialogResult.Retry)
+                                if (System.Windows.Forms.MessageBox.Show(exportDocument.parentWindow, pdfExportFileLoadErrorMsg + Environment.NewLine + Environment.NewLine + "Select Retry to keep waiting for the file to finish writing or Cancel to stop the export.", "PDF Export - File Writing", MessageBoxButtons.RetryCancel, MessageBoxIcon.Exclamation) == DialogResult.Retry)
                                 {
                                     directwriteGuardRailCount = 0;
                                     continue;
@@ -1163,7 +1163,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         this.RecursivelyDeleteFileList(surplusFileList);
                         return;
                     }
-                    if (!String.IsNullOrWhiteSpace(directWriteFilePath) && Common.IsFileLocked(new System.IO.FileInfo(directWriteFilePath)))
+                    if (!String.IsNullOrWhiteSpace(directWriteFilePath) && Common.FileIsLocked(new System.IO.FileInfo(directWriteFilePath)))
                     {
                         stopExportErrorMsg = String.Format("Waited {1} seconds but file {0} is not done writing; unable to process file. Print Manager reported the PDF file present but the file is still in use. The export may fail due to slow network speed and Revit should not be switched between model views or printed again. Close all open PDF viewer programs that block file writing.", autodeskTempExportFilePath, maxRetries);
                         this.RecursivelyDeleteFileList(surplusFileList);
@@ -1270,7 +1270,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 {
                     viewType = (ViewType)exportPDFViewRow.ViewType;
 
-                    currViewTypeRow = Common.GetDashboardDS().ViewType.FindByViewType(viewType);
+                    currViewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByViewType(viewType);
 
                     // Explicit rows look up one item. Sheets are matched by name plus sheet
                     // number, views by name plus view type.
@@ -1281,14 +1281,14 @@ namespace TELBEZO.RET.PlotterAndExporter
                         outputMsg0 = String.Empty;
                         if (exportPDFViewRow.ViewType == (Int32)ViewType.DrawingSheet)
                         {
-                            currProjectViewRow = revitDocumentFunctions.FindProjectViewRowByName(exportPDFViewRow.Name, exportPDFViewRow.SheetNumber);
+                            currProjectViewRow = revitDocumentFunctions.SheetCalledBy(exportPDFViewRow.Name, exportPDFViewRow.SheetNumber);
                             String sheetText = String.Format("Sheet {0} {1}", exportPDFViewRow.SheetNumber, exportPDFViewRow.Name);
                             errMsg0 = String.Format("Unable to locate {0}; the sheet may have been renamed or deleted from the project.", sheetText);
                             outputMsg0 = String.Format("Including {0} in the PDF export.", sheetText);
                         }
                         else
                         {
-                            currProjectViewRow = revitDocumentFunctions.FindProjectViewRowByViewNameAndViewType(exportPDFViewRow.Name, viewType);
+                            currProjectViewRow = revitDocumentFunctions.WorkingViewCalledBy(exportPDFViewRow.Name, viewType);
                             errMsg0 = String.Format("Unable to locate {0} '{1}'; the view may have been renamed or deleted from the project.", currViewTypeRow.DisplayName, exportPDFViewRow.Name);
                             outputMsg0 = String.Format("Including {0} '{1}' in the PDF export.", currViewTypeRow.DisplayName, exportPDFViewRow.Name);
                         }
@@ -1299,7 +1299,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         {
                             eventLogger.AddEvent(SeverityLevel.Warning, errMsg0, processName);
                         }
-                        else if (!ProjectViewRowUtils.IsProjectViewRowAlreadyListed(revitDocumentFunctions, currProjectViewRow, viewSheetList) && ProjectViewRowUtils.AssociateProjectViewRow(currProjectViewRow, viewSheets, viewSheetList, revitDocumentFunctions.GetActiveDocument(), true, eventLogger, processName))
+                        else if (!ProjectViewRowUtils.IsViewInExportList(revitDocumentFunctions, currProjectViewRow, viewSheetList) && ProjectViewRowUtils.AddViewToPrintSet(currProjectViewRow, viewSheets, viewSheetList, revitDocumentFunctions.AccessDocument(), true, eventLogger, processName))
                         {
                             eventLogger.AddEvent(SeverityLevel.Informative, outputMsg0, processName);
                         }
@@ -1327,12 +1327,12 @@ namespace TELBEZO.RET.PlotterAndExporter
                             if (exportPDFViewRow.ViewType == (Int32)ViewType.DrawingSheet || (wildcardViewType.HasValue && wildcardViewType.Value == (Int32)ViewType.DrawingSheet))
                             {
                                 errMsg0 = String.Format("Unable to locate any sheets matching the wildcard '{0}'; ignoring.", exportPDFViewRow.WildcardDescription);
-                                projectViewRows = revitDocumentFunctions.FindProjectViewRowBySheetDocumentNameAndViewDisciplineAssociatedParameter(exportFormat, exportPDFViewRow.Name, wildcardViewDiscipline, exportPDFViewRow.IsWildcardCaseSensitive, true, exportPDFViewRow.WildcardFilterByRevisionSequences, exportPDFViewRow.WildcardRevisionCustomSequences, exportPDFViewRow.WildcardRevisionHighestIssued, exportPDFViewRow.WildcardRevisionHighestDefined, exportPDFViewRow.WildcardParameterFilterSettings, revitDocumentFunctions.GetActiveDocument());
+                                projectViewRows = revitDocumentFunctions.SheetsCalledBy(exportFormat, exportPDFViewRow.Name, wildcardViewDiscipline, exportPDFViewRow.IsWildcardCaseSensitive, true, exportPDFViewRow.WildcardFilterByRevisionSequences, exportPDFViewRow.WildcardRevisionCustomSequences, exportPDFViewRow.WildcardRevisionHighestIssued, exportPDFViewRow.WildcardRevisionHighestDefined, exportPDFViewRow.WildcardParameterFilterSettings, revitDocumentFunctions.AccessDocument());
                             }
                             else
                             {
                                 errMsg0 = String.Format("Unable to locate any views matching the wildcard '{0}'; ignoring.", exportPDFViewRow.WildcardDescription);
-                                projectViewRows = revitDocumentFunctions.FindProjectViewRowByViewTypeAndViewDisciplineAssociatedParameter(exportFormat, exportPDFViewRow.Name, wildcardViewType, wildcardViewDiscipline, exportPDFViewRow.IsWildcardCaseSensitive, true, exportPDFViewRow.WildcardFilterByRevisionSequences, exportPDFViewRow.WildcardRevisionCustomSequences, exportPDFViewRow.WildcardRevisionHighestIssued, exportPDFViewRow.WildcardRevisionHighestDefined, exportPDFViewRow.WildcardParameterFilterSettings, revitDocumentFunctions.GetActiveDocument());
+                                projectViewRows = revitDocumentFunctions.WorkingViewsCalledBy(exportFormat, exportPDFViewRow.Name, wildcardViewType, wildcardViewDiscipline, exportPDFViewRow.IsWildcardCaseSensitive, true, exportPDFViewRow.WildcardFilterByRevisionSequences, exportPDFViewRow.WildcardRevisionCustomSequences, exportPDFViewRow.WildcardRevisionHighestIssued, exportPDFViewRow.WildcardRevisionHighestDefined, exportPDFViewRow.WildcardParameterFilterSettings, revitDocumentFunctions.AccessDocument());
                             }
                         }
                         else if (exportPDFViewRow.IsNameViewSheetSet)
@@ -1340,7 +1340,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                             exportCategoryType = "view/sheet collection";
                             errMsg0 = String.Format("Unable to locate any views or sheets in the view/sheet set '{0}'; ignoring.", exportPDFViewRow.Name);
                             Boolean viewSheetSetFound;
-                            projectViewRows = revitDocumentFunctions.FindProjectViewRowByViewSetDocumentName(exportPDFViewRow.Name, exportFormat, out viewSheetSetFound);
+                            projectViewRows = revitDocumentFunctions.WorkingViewsCalledBy(exportPDFViewRow.Name, exportFormat, out viewSheetSetFound);
                         }
 
                         if (projectViewRows.Count == 0)
@@ -1355,7 +1355,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 // Matches that also appear as explicit included rows are dropped
                                 // here, so they are added at their own row's place in the sort
                                 // order and not in the middle of a wildcard group.
-                                if (!IsItemOnExportedFileItemList(projectViewRow, exportPDFSettingRow.GetExportPDFViewRows()) && !ProjectViewRowUtils.IsProjectViewRowAlreadyListed(revitDocumentFunctions, projectViewRow, viewSheetList))
+                                if (!IsItemOnExportedFileItemList(projectViewRow, exportPDFSettingRow.GetExportPDFViewRows()) && !ProjectViewRowUtils.IsViewInExportList(revitDocumentFunctions, projectViewRow, viewSheetList))
                                 {
                                     sortedProjectViewRows.Add(projectViewRow);
                                 }
@@ -1373,7 +1373,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                                 foreach (DashboardDS.ProjectViewRow projectViewRow in sortedProjectViewRows)
                                 {
-                                    if (ProjectViewRowUtils.AssociateProjectViewRow(projectViewRow, viewSheets, viewSheetList, revitDocumentFunctions.GetActiveDocument(), true, eventLogger, processName))
+                                    if (ProjectViewRowUtils.AddViewToPrintSet(projectViewRow, viewSheets, viewSheetList, revitDocumentFunctions.AccessDocument(), true, eventLogger, processName))
                                     {
                                         outputMsg0 = String.Format("Added to the matching wildcard export {0} {1}", projectViewRow.Name, projectViewRow.ViewTypeRow.DisplayName);
                                         eventLogger.AddEvent(SeverityLevel.Informative, outputMsg0, processName);
@@ -1440,7 +1440,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 hardValidation = true;
             }
 
-            EventLoggingDSFunctions result = new EventLoggingDSFunctions(Common.GetApplicationGeneralSettings(), true, fullValidation, hardValidation);
+            EventLoggingDSFunctions result = new EventLoggingDSFunctions(Common.GetProductName(), true, fullValidation, hardValidation);
 
             String processTypeName = ExportFormatUtils.GetDisplayName(exportFormat) + " Export";
             String eventMessage = null;
@@ -1472,10 +1472,10 @@ namespace TELBEZO.RET.PlotterAndExporter
                 {
                     if (row.IsNameWildcard == false)
                     {
-                        if (revitDocumentFunctions.FindProjectViewRowByViewNameAndViewType(row.Name, (ViewType)row.ViewType) == null)
+                        if (revitDocumentFunctions.WorkingViewCalledBy(row.Name, (ViewType)row.ViewType) == null)
                         {
                             String viewModeldisplayName = "View/Sheet";
-                            TELBEZO.Revit.DashboardData.DashboardDS.ViewTypeRow viewTypeRow = Common.GetDashboardDS().ViewType.FindByID(row.ViewType);
+                            TELBEZO.Revit.DashboardData.DashboardDS.ViewTypeRow viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByID(row.ViewType);
                             if (viewTypeRow != null)
                             {
                                 viewModeldisplayName = viewTypeRow.DisplayName;
@@ -1503,7 +1503,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                             wildcardViewType = row.WildcardViewType;
                             if (wildcardViewType.Value != (Int32)ViewType.Undefined)
                             {
-                                TELBEZO.Revit.DashboardData.DashboardDS.ViewTypeRow currViewTypeRow = Common.GetDashboardDS().ViewType.FindByID(wildcardViewType.Value);
+                                TELBEZO.Revit.DashboardData.DashboardDS.ViewTypeRow currViewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByID(wildcardViewType.Value);
                                 if (currViewTypeRow != null)
                                 {
                                     exportCategoryType = currViewTypeRow.DisplayName;
@@ -1518,14 +1518,14 @@ namespace TELBEZO.RET.PlotterAndExporter
                         else
                         {
                             wildcardViewDiscipline = row.WildcardViewDiscipline;
-                            TELBEZO.Revit.DashboardData.DashboardDS.ViewDisciplineRow currViewDisciplineRow = Common.GetDashboardDS().ViewDiscipline.FindByID(wildcardViewDiscipline.Value);
+                            TELBEZO.Revit.DashboardData.DashboardDS.ViewDisciplineRow currViewDisciplineRow = Common.GetRevitPrintSchedulingDashboardDS().ViewDiscipline.FindByID(wildcardViewDiscipline.Value);
                             if (currViewDisciplineRow != null)
                             {
                                 exportCategoryDiscipline = currViewDisciplineRow.DisplayName;
                             }
                         }
 
-                        projectViewRows = revitDocumentFunctions.FindProjectViewRowByViewTypeAndViewDisciplineAssociatedParameter(exportFormat, row.Name, wildcardViewType, wildcardViewDiscipline, row.IsWildcardCaseSensitive, true, row.WildcardFilterByRevisionSequences, row.WildcardRevisionCustomSequences, row.WildcardRevisionHighestIssued, row.WildcardRevisionHighestDefined, row.WildcardParameterFilterSettings, revitDocumentFunctions.GetActiveDocument());
+                        projectViewRows = revitDocumentFunctions.WorkingViewsCalledBy(exportFormat, row.Name, wildcardViewType, wildcardViewDiscipline, row.IsWildcardCaseSensitive, true, row.WildcardFilterByRevisionSequences, row.WildcardRevisionCustomSequences, row.WildcardRevisionHighestIssued, row.WildcardRevisionHighestDefined, row.WildcardParameterFilterSettings, revitDocumentFunctions.AccessDocument());
 
                         // Wildcard matches add to the count, so a wildcard that finds views
                         // satisfies the "something to print" check by itself.
@@ -1543,7 +1543,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 {
                     if (row.IsNameWildcard == false)
                     {
-                        if (revitDocumentFunctions.FindProjectViewRowByName(row.Name, row.SheetNumber) == null)
+                        if (revitDocumentFunctions.SheetCalledBy(row.Name, row.SheetNumber) == null)
                         {
                             eventMessage = String.Format("Unable to locate the sheet '{0} {1}' in the document.", row.SheetNumber, row.Name);
                             result.AddEvent(SeverityLevel.Warning, eventMessage, processTypeName);
@@ -1559,7 +1559,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         // discipline the row holds.
                         wildcardViewDiscipline = null;
 
-                        List<DashboardDS.ProjectViewRow> projectViewRows = revitDocumentFunctions.FindProjectViewRowBySheetDocumentNameAndViewDisciplineAssociatedParameter(exportFormat, row.Name, wildcardViewDiscipline, row.IsWildcardCaseSensitive, true, row.WildcardFilterByRevisionSequences, row.WildcardRevisionCustomSequences, row.WildcardRevisionHighestIssued, row.WildcardRevisionHighestDefined, row.WildcardParameterFilterSettings, revitDocumentFunctions.GetActiveDocument());
+                        List<DashboardDS.ProjectViewRow> projectViewRows = revitDocumentFunctions.SheetsCalledBy(exportFormat, row.Name, wildcardViewDiscipline, row.IsWildcardCaseSensitive, true, row.WildcardFilterByRevisionSequences, row.WildcardRevisionCustomSequences, row.WildcardRevisionHighestIssued, row.WildcardRevisionHighestDefined, row.WildcardParameterFilterSettings, revitDocumentFunctions.AccessDocument());
 
                         sheetNameCount += projectViewRows.Count;
 
@@ -1574,7 +1574,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 foreach (PlotterAndExporterDS.ExportPDFViewRow row in exportPDFSettingRow.GetExportPDFViewRowsForViewSheetSets(true))
                 {
                     Boolean viewSheetSetFound;
-                    List<DashboardDS.ProjectViewRow> projectViewRows = revitDocumentFunctions.FindProjectViewRowByViewSetDocumentName(row.Name, exportFormat, out viewSheetSetFound);
+                    List<DashboardDS.ProjectViewRow> projectViewRows = revitDocumentFunctions.WorkingViewsCalledBy(row.Name, exportFormat, out viewSheetSetFound);
 
                     if (viewSheetSetFound == false)
                     {
@@ -1627,7 +1627,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             else if (settingsValidationMode != SettingsValidationMode.SavingExportFormatSettingsFromEditor)
             {
-                if (!Common.GetAllPrinters(revitDocumentFunctions.GetActiveDocument(), true, printerSettingsRequirementsMet, parentForm).Contains(exportPDFSettingRow.PrinterName))
+                if (!Common.GetNamesOfAvailableVectorPDFPrintersForRevitApplication(revitDocumentFunctions.AccessDocument(), true, printerSettingsRequirementsMet, parentForm).Contains(exportPDFSettingRow.PrinterName))
                 {
                     eventMessage = String.Format("The printer '{0}' is not installed on this computer.", exportPDFSettingRow.PrinterName);
                     if (settingsValidationMode == SettingsValidationMode.ExportProcessing || settingsValidationMode == SettingsValidationMode.RunNowPrevalidation)
@@ -1643,18 +1643,18 @@ namespace TELBEZO.RET.PlotterAndExporter
                 {
                     // An unrecognised printer is only a warning, because the print may still work;
                     // the driver version is added to the message to help.
-                    if (!(PDFCTCPDFWriterUtils.IsPDFTelbezoPDFWriterPrinter(exportPDFSettingRow.PrinterName) || PDFCreatorUtils.IsPDFCreatorPrinter(exportPDFSettingRow.PrinterName) || PDF995Utils.IsPDF995Printer(exportPDFSettingRow.PrinterName) || PDFBluebeamUtils.IsBluebeamPrinter(exportPDFSettingRow.PrinterName) || PDFAcrobatUtils.IsAdobeAcrobatPDFPrinter(exportPDFSettingRow.PrinterName)))
+                    if (!(PDFCTCPDFWriterUtils.IndicatesDefaultPrintDriver(exportPDFSettingRow.PrinterName) || PDFCreatorUtils.IsPdfCreatorPrinter(exportPDFSettingRow.PrinterName) || PDF995Utils.IsPrinterOfPdf995Type(exportPDFSettingRow.PrinterName) || PDFBluebeamUtils.IsInstalled(exportPDFSettingRow.PrinterName) || PDFAcrobatUtils.IsInstalled(exportPDFSettingRow.PrinterName)))
                     {
-                        String printerDriverInformation = RegistryUtils.GetPrinterDriverVersion(exportPDFSettingRow.PrinterName);
+                        String printerDriverInformation = RegistryUtils.FindRegistryValue(exportPDFSettingRow.PrinterName);
                         eventMessage = String.Format("The printer '{0}' (driver {1}) is not a supported PDF printer.", exportPDFSettingRow.PrinterName, printerDriverInformation);
                         result.AddEvent(SeverityLevel.Warning, eventMessage, processTypeName);
                     }
 
                     if (settingsValidationMode == SettingsValidationMode.ExportProcessing || settingsValidationMode == SettingsValidationMode.RunNowPrevalidation)
                     {
-                        if (PDF995Utils.IsPDF995Printer(exportPDFSettingRow.PrinterName) == true)
+                        if (PDF995Utils.IsPrinterOfPdf995Type(exportPDFSettingRow.PrinterName) == true)
                         {
-                            if (String.IsNullOrWhiteSpace(PDF995Utils.GetSettingsFileFilePath()))
+                            if (String.IsNullOrWhiteSpace(PDF995Utils.GetAutoSaveConfigIniFilePath()))
                             {
                                 eventMessage = "The PDF995 settings file could not be found.";
                                 result.AddEvent(SeverityLevel.Error, eventMessage, processTypeName);
@@ -1663,7 +1663,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                             {
                                 try
                                 {
-                                    PDF995Utils.ValidatePDF995SettingsFile();
+                                    PDF995Utils.FixForFolderSelectIssueWithPDF995();
                                 }
                                 catch (Exception ex)
                                 {
@@ -1673,7 +1673,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         }
                         // Bluebeam is checked by switching it into portable mode and back, so a
                         // setup problem shows up before any view is printed.
-                        if (PDFBluebeamUtils.IsBluebeamPrinter(exportPDFSettingRow.PrinterName) == true)
+                        if (PDFBluebeamUtils.IsInstalled(exportPDFSettingRow.PrinterName) == true)
                         {
                             PDFBluebeamUtils pdfBluebeamUtils = null;
                             try
@@ -1682,7 +1682,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                                 String defaultFolder = Path.GetTempPath();
 
-                                pdfBluebeamUtils.PreparePortableMode(defaultFolder);
+                                pdfBluebeamUtils.DisableBluebeamDialogueWindow(defaultFolder);
                             }
                             catch (Exception ex)
                             {
@@ -1692,7 +1692,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                             {
                                 if (pdfBluebeamUtils != null)
                                 {
-                                    pdfBluebeamUtils.ClearPreparedMode();
+                                    pdfBluebeamUtils.RevertBlueBeamRegisrtyKeyToOriginalSettings();
                                 }
                             }
                         }
@@ -1706,7 +1706,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             else if (settingsValidationMode != SettingsValidationMode.SavingExportFormatSettingsFromEditor)
             {
-                if (Common.GetAllPrintSettings(revitDocumentFunctions.GetActiveDocument(), true, printerSettingsRequirementsMet, parentForm).Contains(exportPDFSettingRow.RevitPrintSettingsName) == false)
+                if (Common.GetAllPrintSettingNamesForRevitApplication(revitDocumentFunctions.AccessDocument(), true, printerSettingsRequirementsMet, parentForm).Contains(exportPDFSettingRow.RevitPrintSettingsName) == false)
                 {
                     eventMessage = String.Format("The Revit print settings '{0}' do not exist in the document.", exportPDFSettingRow.RevitPrintSettingsName);
                     if (settingsValidationMode == SettingsValidationMode.ExportProcessing || settingsValidationMode == SettingsValidationMode.RunNowPrevalidation)
@@ -1819,7 +1819,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                             // Non-project parameters are looked up as document parameters for
                             // views and as sheet parameters for sheets (IsAvailableSheetParameter
                             // below).
-                            if (!revitDocumentFunctions.IsAvailableParameter(viewFileNameParameter.ParameterName))
+                            if (!revitDocumentFunctions.ProjectSheetFileNamingProjectParameterNotAvailable(viewFileNameParameter.ParameterName))
                             {
                                 eventMessage = String.Format("Unable to correlate view file name export setting '[{0}]' against sheet documents, missing custom, level, or grid intersection parameter.", viewFileNameParameter.ParameterName);
                                 if (settingsValidationMode == SettingsValidationMode.ExportProcessing || settingsValidationMode == SettingsValidationMode.RunNowPrevalidation)
@@ -1832,7 +1832,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 }
                             }
                         }
-                        else if (!revitDocumentFunctions.IsAvailableProjectInformationParameter(viewFileNameParameter.ParameterName))
+                        else if (!revitDocumentFunctions.StandardProjectInfoFileNamingParameterNotAvailable(viewFileNameParameter.ParameterName))
                         {
                             eventMessage = String.Format("Unable to access automation process document parameter value for view file name setting '[{0}]'.", viewFileNameParameter.ParameterName);
                             if (settingsValidationMode == SettingsValidationMode.ExportProcessing || settingsValidationMode == SettingsValidationMode.RunNowPrevalidation)
@@ -1871,7 +1871,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         }
                         else if (!sheetFileNameParameter.IsProjectInformationParameter)
                         {
-                            if (!revitDocumentFunctions.IsAvailableSheetParameter(sheetFileNameParameter.ParameterName))
+                            if (!revitDocumentFunctions.TemplateSheetFileNamingProjectParameterNotAvailable(sheetFileNameParameter.ParameterName))
                             {
                                 eventMessage = String.Format("Unable to correlate sheet file name export setting '[{0}]' against sheet documents, missing custom, level, or grid intersection parameter.", sheetFileNameParameter.ParameterName);
                                 if (settingsValidationMode == SettingsValidationMode.ExportProcessing || settingsValidationMode == SettingsValidationMode.RunNowPrevalidation)
@@ -1884,7 +1884,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 }
                             }
                         }
-                        else if (!revitDocumentFunctions.IsAvailableProjectInformationParameter(sheetFileNameParameter.ParameterName))
+                        else if (!revitDocumentFunctions.StandardProjectInfoFileNamingParameterNotAvailable(sheetFileNameParameter.ParameterName))
                         {
                             eventMessage = String.Format("Unable to access automation process document parameter value for sheet file name setting '[{0}]'.", sheetFileNameParameter.ParameterName);
                             if (settingsValidationMode == SettingsValidationMode.ExportProcessing || settingsValidationMode == SettingsValidationMode.RunNowPrevalidation)
@@ -1923,7 +1923,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 result.AddEvent(SeverityLevel.Error, eventMessage, processTypeName);
                             }
                         }
-                        else if (combinedFileNameParameter.IsProjectInformationParameter && !revitDocumentFunctions.IsAvailableProjectInformationParameter(combinedFileNameParameter.ParameterName))
+                        else if (combinedFileNameParameter.IsProjectInformationParameter && !revitDocumentFunctions.StandardProjectInfoFileNamingParameterNotAvailable(combinedFileNameParameter.ParameterName))
                         {
                             eventMessage = String.Format("Unable to access automation process document parameter value for combined file name setting '[{0}]'.", combinedFileNameParameter.ParameterName);
                             if (settingsValidationMode == SettingsValidationMode.ExportProcessing || settingsValidationMode == SettingsValidationMode.RunNowPrevalidation)
@@ -1943,7 +1943,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // subfolder options.
             if (settingsValidationMode != SettingsValidationMode.ExportProcessing)
             {
-                CommonExportFormatValidation.AttemptingToValidateExportFolderPath(exportPDFSettingRow.ExportToFolder, false, false, currentTime, exportPDFSettingRow.PlotAndExportConfigRow.DateFormat, settingsValidationMode, result, processTypeName, instanceName, taskDialogVersionExceedsMinimum, out formattedCustomFolder);
+                CommonExportFormatValidation.ValidateOutputDirectory(exportPDFSettingRow.ExportToFolder, false, false, currentTime, exportPDFSettingRow.PlotAndExportConfigRow.DateFormat, settingsValidationMode, result, processTypeName, instanceName, taskDialogVersionExceedsMinimum, out formattedCustomFolder);
             }
             else
             {
@@ -1951,11 +1951,11 @@ namespace TELBEZO.RET.PlotterAndExporter
                 // subfolder flags; without errors the configured flags are passed.
                 if (result.EventLoggingDS.GetEventCount(SeverityLevel.Error) > 0)
                 {
-                    CommonExportFormatValidation.AttemptingToValidateExportFolderPath(exportPDFSettingRow.ExportToFolder, false, false, currentTime, exportPDFSettingRow.PlotAndExportConfigRow.DateFormat, settingsValidationMode, result, processTypeName, instanceName, taskDialogVersionExceedsMinimum, out formattedCustomFolder);
+                    CommonExportFormatValidation.ValidateOutputDirectory(exportPDFSettingRow.ExportToFolder, false, false, currentTime, exportPDFSettingRow.PlotAndExportConfigRow.DateFormat, settingsValidationMode, result, processTypeName, instanceName, taskDialogVersionExceedsMinimum, out formattedCustomFolder);
                 }
                 else
                 {
-                    CommonExportFormatValidation.AttemptingToValidateExportFolderPath(exportPDFSettingRow.ExportToFolder, exportPDFSettingRow.CreateDateStampedSubfolder, exportPDFSettingRow.CreateTimeStampedSubfolder, currentTime, exportPDFSettingRow.PlotAndExportConfigRow.DateFormat, settingsValidationMode, result, processTypeName, instanceName, taskDialogVersionExceedsMinimum, out formattedCustomFolder);
+                    CommonExportFormatValidation.ValidateOutputDirectory(exportPDFSettingRow.ExportToFolder, exportPDFSettingRow.CreateDateStampedSubfolder, exportPDFSettingRow.CreateTimeStampedSubfolder, currentTime, exportPDFSettingRow.PlotAndExportConfigRow.DateFormat, settingsValidationMode, result, processTypeName, instanceName, taskDialogVersionExceedsMinimum, out formattedCustomFolder);
                 }
             }
             return result.EventLoggingDS;

@@ -54,7 +54,7 @@ namespace TELBEZO.RET.PlotterAndExporter
          string exportTargetDirectory = String.Empty;
          // SetLongProgressOperation returns true when the user has cancelled. Each stage checks it
          // before doing work and returns the log gathered so far.
-         if (exportDocument.SetLongProgressOperation("Determining export target directory", 2, null, null))
+         if (exportDocument.ReportProgress("Determining export target directory", 2, null, null))
          {
             eventMsg = Common.UserCanceledTheOperation;
             eventLoggingDSFunctions.AddEvent(SeverityLevel.Warning, eventMsg, logSrc);
@@ -66,10 +66,10 @@ namespace TELBEZO.RET.PlotterAndExporter
          EventLoggingDS tempEventLoggingDS = ValidateExportPrinterSetting(exportPrinterSettingRow,
                                                                           SettingsValidationMode.ExportProcessing,
                                                                           revitDocumentFunctions,
-                                                                          exportDocument.DateTimeForBatchProcess,
+                                                                          exportDocument.exportStartTime,
                                                                           logDateTimeStamp,
                                                                           dialogParent,
-                                                                          exportDocument.CheckingExportPrintingResult,
+                                                                          exportDocument.diagnosticsMode,
                                                                           out exportTargetDirectory);
          ((DataSet)eventLoggingDSFunctions.EventLoggingDS).Merge(tempEventLoggingDS);
          // The count covers validation errors merged in above, so a bad printer, print settings,
@@ -84,14 +84,14 @@ namespace TELBEZO.RET.PlotterAndExporter
          {
             eventLoggingDSFunctions.AddEvent(SeverityLevel.Information, "In try..", logSrc);
 
-            if (exportDocument.SetLongProgressOperation("Setting print manager to use a custom view/sheet set", 8, null, null))
+            if (exportDocument.ReportProgress("Setting print manager to use a custom view/sheet set", 8, null, null))
             {
                eventMsg = Common.UserCanceledTheOperation;
                eventLoggingDSFunctions.AddEvent(SeverityLevel.Warning, eventMsg, logSrc);
                return eventLoggingDSFunctions.EventLoggingDS;
             }
 
-            PrintManager printManager = revitDocumentFunctions.GetActiveDocument().PrintManager;
+            PrintManager printManager = revitDocumentFunctions.AccessDocument().PrintManager;
             // Select range tells the print manager to print only the views or sheets in the
             // view/sheet set supplied below, rather than the current view or the whole set.
             printManager.PrintRange = PrintRange.Select;
@@ -123,7 +123,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // The group wraps every per-view transaction. Rolling it back in the finally below
             // restores the document whatever happened inside, including a cancel that returns
             // early.
-            using (TransactionGroup autotrans = new TransactionGroup(revitDocumentFunctions.GetActiveDocument()))
+            using (TransactionGroup autotrans = new TransactionGroup(revitDocumentFunctions.AccessDocument()))
             {
                autotrans.Start("RET: Started Printing");
 
@@ -141,7 +141,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         // PushPrinter throws when no installed printer has the name. That case is
                         // logged as a warning and printing continues with the default printer
                         // instead of stopping.
-                        Common.GetPrinterManager(null).PushPrinter(exportPrinterSettingRow.PrinterName, revitDocumentFunctions.GetActiveDocument());
+                        Common.GetPrinterManager(null).PushPrinter(exportPrinterSettingRow.PrinterName, revitDocumentFunctions.AccessDocument());
                      }
                      catch (Exception exc)
                      {
@@ -155,19 +155,19 @@ namespace TELBEZO.RET.PlotterAndExporter
                      eventLoggingDSFunctions.AddEvent(SeverityLevel.Information, eventMsg, logSrc);
                      // The print settings are pushed after the printer. Named print settings apply
                      // to the printer that is current at that moment.
-                     Common.GetPrinterManager(null).PushPrintSettings(exportPrinterSettingRow.RevitPrintSettingsName, revitDocumentFunctions.GetActiveDocument());
+                     Common.GetPrinterManager(null).PushPrintSettings(exportPrinterSettingRow.RevitPrintSettingsName, revitDocumentFunctions.AccessDocument());
                      if (usedTempPrinter)
                      {
                         eventMsg = String.Format("Using default printer, since the printer '{0}' is not installed", exportPrinterSettingRow.PrinterName);
                         eventLoggingDSFunctions.AddEvent(SeverityLevel.Information, eventMsg, logSrc);
-                        Common.GetPrinterManager(null).PushPrinter(exportPrinterSettingRow.PrinterName, revitDocumentFunctions.GetActiveDocument());
+                        Common.GetPrinterManager(null).PushPrinter(exportPrinterSettingRow.PrinterName, revitDocumentFunctions.AccessDocument());
                      }
 
                      // Logs the printer and settings actually in effect after the pushes, which
                      // may differ from the requested ones when the printer fallback was used.
                      eventMsg = string.Format("Using printer name = '{0}' and printSetting2 name = '{1}'",
-                                              Common.GetPrinterManager(null).GetCurrentPrinterName(revitDocumentFunctions.GetActiveDocument()),
-                                              Common.GetPrinterManager(null).GetCurrentPrintSettingsName(revitDocumentFunctions.GetActiveDocument()));
+                                              Common.GetPrinterManager(null).GetCurrentPrinterName(revitDocumentFunctions.AccessDocument()),
+                                              Common.GetPrinterManager(null).GetCurrentPrintSettingsName(revitDocumentFunctions.AccessDocument()));
                      eventLoggingDSFunctions.AddEvent(SeverityLevel.Information, eventMsg, logSrc);
                      #endregion
 
@@ -178,7 +178,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                            //
                            // Printing to a single file
                            //
-                           if (exportDocument.SetLongProgressOperation("Exporting results to a single file", 10, null, null))
+                           if (exportDocument.ReportProgress("Exporting results to a single file", 10, null, null))
                            {
                               eventMsg = Common.UserCanceledTheOperation;
                               eventLoggingDSFunctions.AddEvent(SeverityLevel.Warning, eventMsg, logSrc);
@@ -188,11 +188,11 @@ namespace TELBEZO.RET.PlotterAndExporter
                            // File naming parameters are filled from document-level values; no
                            // single view applies because all views go to one file.
                            List<FileNamingParameter> fileNamingParameters = exportPrinterSettingRow.GetExportPrinterCombinedFileNamingParameters(true);
-                           revitDocumentFunctions.FillInActualParameterValues(fileNamingParameters,
+                           revitDocumentFunctions.AddStandardProjectInfoFileNamingParametersToCache(fileNamingParameters,
                                                                               exportPrinterSettingRow.CombinedFileNameCustomText1,
                                                                               exportPrinterSettingRow.CombinedFileNameCustomText2,
                                                                               plotAndExportConfigRow.DateFormat);
-                           string singleFileNameOnly = Common.BuildResultsFileName(fileNamingParameters,
+                           string singleFileNameOnly = Common.BuildValidFileName(fileNamingParameters,
                                                                                    exportPrinterSettingRow.CombinedFileNameSeparator,
                                                                                    ExportFormatUtils.GetFileExtension(exportFormat),
                                                                                    exportPrinterSettingRow.CombinedFileNameAppendDateTime,
@@ -206,7 +206,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                            string viewSheetSetName = String.Empty;
 
-                           using (Transaction transaction = new Transaction(revitDocumentFunctions.GetActiveDocument()))
+                           using (Transaction transaction = new Transaction(revitDocumentFunctions.AccessDocument()))
                            {
                               transaction.Start("RET: Printing to single file");
 
@@ -293,7 +293,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                     // In checking mode the whole setup runs and success is logged,
                                     // but no job is sent. This lets the configuration be tested
                                     // without producing output.
-                                    if (!exportDocument.CheckingExportPrintingResult)
+                                    if (!exportDocument.diagnosticsMode)
                                     {
                                        // A Revit InvalidOperationException here is reported as a
                                        // cancelled print job. Any other exception is logged as a
@@ -364,7 +364,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                            {
                               eventNum++;
 
-                              viewTypeRow = Common.GetDashboardDS().ViewType.FindByViewType(viewToPrint.ViewType);
+                              viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByViewType(viewToPrint.ViewType);
                               if (viewTypeRow != null)
                               {
                                  viewTypeName = viewTypeRow.DisplayName;
@@ -387,7 +387,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                               // Progress runs from 10 to 100 over the views using integer
                               // arithmetic. Example: with 4 views, the 1st reports 10 + 90*1/4 =
                               // 32 and the 4th reports 100.
-                              if (exportDocument.SetLongProgressOperation(progressStatusText,
+                              if (exportDocument.ReportProgress(progressStatusText,
                                                                           10 + (90 * eventNum / eventTotal),
                                                                           null,
                                                                           null))
@@ -419,14 +419,14 @@ namespace TELBEZO.RET.PlotterAndExporter
                               }
                               // Parameter values are read from this view, so each file name
                               // reflects the view or sheet being printed.
-                              revitDocumentFunctions.FillInActualParameterValues(fileNamingParametersForView,
+                              revitDocumentFunctions.AddParameterValuesToCache(fileNamingParametersForView,
                                                                                  viewToPrint,
                                                                                  viewNameCustomText1,
                                                                                  viewNameCustomText2,
                                                                                  plotAndExportConfigRow.DateFormat);
 
                               // Create a file name to use
-                              string viewFileNameOnly = Common.BuildResultsFileName(fileNamingParametersForView,
+                              string viewFileNameOnly = Common.BuildValidFileName(fileNamingParametersForView,
                                                                                     viewFileNameSeparator,
                                                                                     ExportFormatUtils.GetFileExtension(exportFormat),
                                                                                     viewNameAppendDateTimestamp,
@@ -445,7 +445,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                               View activeViewStored = null;
                               string viewSheetSetNameToDelete = string.Empty;
 
-                              using (Transaction transaction = new Transaction(revitDocumentFunctions.GetActiveDocument()))
+                              using (Transaction transaction = new Transaction(revitDocumentFunctions.AccessDocument()))
                               {
                                  transaction.Start("RET: Printing view or sheet");
 
@@ -599,7 +599,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                                        try
                                        {
-                                          if (!exportDocument.CheckingExportPrintingResult)
+                                          if (!exportDocument.diagnosticsMode)
                                           {
                                              printManager.SubmitPrint();
                                           }
@@ -654,7 +654,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                      }
                      else
                      {
-                        if (exportDocument.SetLongProgressOperation("Exporting results to a printer", 10, null, null))
+                        if (exportDocument.ReportProgress("Exporting results to a printer", 10, null, null))
                         {
                            eventMsg = Common.UserCanceledTheOperation;
                            eventLoggingDSFunctions.AddEvent(SeverityLevel.Warning, eventMsg, logSrc);
@@ -682,7 +682,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                            {
                               eventNum++;
 
-                              viewTypeRow = Common.GetDashboardDS().ViewType.FindByViewType(viewToPrint.ViewType);
+                              viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByViewType(viewToPrint.ViewType);
                               if (viewTypeRow != null)
                               {
                                  viewTypeName = viewTypeRow.DisplayName;
@@ -709,7 +709,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                  progressStatusText = String.Format("Printing {0} #{1} of {2}{3}", viewName, eventNum, eventTotal, copiesMsg);
                               }
 
-                              if (exportDocument.SetLongProgressOperation(progressStatusText,
+                              if (exportDocument.ReportProgress(progressStatusText,
                                                                           10 + (90 * eventNum / eventTotal),
                                                                           null,
                                                                           null))
@@ -727,7 +727,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                               View activeViewStored = null;
                               string viewSheetSetName = string.Empty;
 
-                              using (Transaction transaction = new Transaction(revitDocumentFunctions.GetActiveDocument()))
+                              using (Transaction transaction = new Transaction(revitDocumentFunctions.AccessDocument()))
                               {
                                  transaction.Start("RET: Printing view or sheet");
 
@@ -843,7 +843,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                                        try
                                        {
-                                          if (!exportDocument.CheckingExportPrintingResult)
+                                          if (!exportDocument.diagnosticsMode)
                                           {
                                              printManager.SubmitPrint();
                                           }
@@ -914,14 +914,14 @@ namespace TELBEZO.RET.PlotterAndExporter
                      // Print settings are popped before the printer because they were pushed after
                      // it; the pops mirror the push order. Each pop has its own try so a failure
                      // in one does not skip the other.
-                     Common.GetPrinterManager(null).PopPrintSettings(revitDocumentFunctions.GetActiveDocument());
+                     Common.GetPrinterManager(null).PopPrintSettings(revitDocumentFunctions.AccessDocument());
                   }
                   catch { }
                   try
                   {
                      eventMsg = "Popping printer";
                      eventLoggingDSFunctions.AddEvent(SeverityLevel.Information, eventMsg, logSrc);
-                     Common.GetPrinterManager(null).PopPrinter(revitDocumentFunctions.GetActiveDocument());
+                     Common.GetPrinterManager(null).PopPrinter(revitDocumentFunctions.AccessDocument());
                   }
                   catch { }
 
@@ -940,7 +940,7 @@ namespace TELBEZO.RET.PlotterAndExporter
          finally
          {
             // Progress is set to 100 whatever the outcome, including a cancel or an exception.
-            exportDocument.SetLongProgressOperation("Export printing completed", 100, null, null);
+            exportDocument.ReportProgress("Export printing completed", 100, null, null);
          }
 
          return eventLoggingDSFunctions.EventLoggingDS;
@@ -1014,7 +1014,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             if (exportPrinterItemRow.IncludeInExport)
             {
                viewType = (ViewType)exportPrinterItemRow.ViewType;
-               viewTypeRow = Common.GetDashboardDS().ViewType.FindByViewType(viewType);
+               viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByViewType(viewType);
 
                if (exportPrinterItemRow.IsNameWildcard == false &&
                    exportPrinterItemRow.IsNameViewSheetSet == false)
@@ -1026,14 +1026,14 @@ namespace TELBEZO.RET.PlotterAndExporter
                   // type, because two sheets may share a name.
                   if (exportPrinterItemRow.ViewType == (int)ViewType.DrawingSheet)
                   {
-                     viewRow = revitDocumentFunctions.GetViewSheetRow(exportPrinterItemRow.Name, exportPrinterItemRow.SheetNumber);
+                     viewRow = revitDocumentFunctions.SheetCalledBy(exportPrinterItemRow.Name, exportPrinterItemRow.SheetNumber);
                      string name = string.Format("'{0}' - '{1}'", exportPrinterItemRow.SheetNumber, exportPrinterItemRow.Name);
                      dropEventMessage = string.Format(CommonStrings.ExportPrinterViewDropSheet, name);
                      droppedViewSheetsMessage = string.Format(CommonStrings.ExportPrinterDroppedSheets, name);                     
                   }
                   else
                   {
-                     viewRow = revitDocumentFunctions.GetViewRow(exportPrinterItemRow.Name, viewType);
+                     viewRow = revitDocumentFunctions.WorkingViewCalledBy(exportPrinterItemRow.Name, viewType);
                      dropEventMessage = string.Format(CommonStrings.ExportPrinterViewDropView, viewTypeRow.DisplayName, exportPrinterItemRow.Name);
                      droppedViewSheetsMessage = string.Format(CommonStrings.ExportPrinterDroppedViews, viewTypeRow.DisplayName, exportPrinterItemRow.Name);
                   }
@@ -1044,11 +1044,11 @@ namespace TELBEZO.RET.PlotterAndExporter
                   {
                      eventLoggingDSFunctions.AddEvent(SeverityLevel.Warning, dropEventMessage, logSrc);
                   }
-                  else if (ProjectViewRowUtils.IsViewAlreadyInList(revitDocumentFunctions, viewRow, toPrint) == false &&
-                           ProjectViewRowUtils.TryAddViewToPrintIfMeetCriterias(viewRow,
+                  else if (ProjectViewRowUtils.IsViewInExportList(revitDocumentFunctions, viewRow, toPrint) == false &&
+                           ProjectViewRowUtils.AddViewToPrintSet(viewRow,
                                                                                 viewsToSheetPrint,
                                                                                 toPrint,
-                                                                                revitDocumentFunctions.GetActiveDocument(),
+                                                                                revitDocumentFunctions.AccessDocument(),
                                                                                 true,
                                                                                 eventLoggingDSFunctions,
                                                                                 logSrc) == true)
@@ -1081,7 +1081,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                          filterViewType == (int)ViewType.DrawingSheet)
                      {
                         dropEventMessage = string.Format(CommonStrings.ExportPrinterWildcardDropEvent, exportPrinterItemRow.WildcardDescription);
-                        list = revitDocumentFunctions.GetViewSheetRowsFilteredByNameWildcardAndSheetDisciplineWithRevisionFiltering(exportFormat,
+                        list = revitDocumentFunctions.SheetsCalledBy(exportFormat,
                                                                                                                                     exportPrinterItemRow.Name,
                                                                                                                                     filterViewDiscipline,
                                                                                                                                     exportPrinterItemRow.IsWildcardCaseSensitive,
@@ -1091,12 +1091,12 @@ namespace TELBEZO.RET.PlotterAndExporter
                                                                                                                                     exportPrinterItemRow.WildcardRevisionHighestIssued,
                                                                                                                                     exportPrinterItemRow.WildcardRevisionHighestDefined,
                                                                                                                                     exportPrinterItemRow.WildcardParameterFilterSettings,
-                                                                                                                                    revitDocumentFunctions.GetActiveDocument());
+                                                                                                                                    revitDocumentFunctions.AccessDocument());
                      }
                      else
                      {
                         dropEventMessage = string.Format(CommonStrings.ExportPrinterNameWilcardDropEvent, exportPrinterItemRow.WildcardDescription);
-                        list = revitDocumentFunctions.GetViewSheetRowsFilteredByNameWildcardWithRevisionFiltering(exportFormat,
+                        list = revitDocumentFunctions.WorkingViewsCalledBy(exportFormat,
                                                                                                                   exportPrinterItemRow.Name,
                                                                                                                   filterViewType,
                                                                                                                   filterViewDiscipline,
@@ -1107,7 +1107,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                                                                                                   exportPrinterItemRow.WildcardRevisionHighestIssued,
                                                                                                                   exportPrinterItemRow.WildcardRevisionHighestDefined,
                                                                                                                   exportPrinterItemRow.WildcardParameterFilterSettings,
-                                                                                                                  revitDocumentFunctions.GetActiveDocument());
+                                                                                                                  revitDocumentFunctions.AccessDocument());
                      }
                   }
                   else if (exportPrinterItemRow.IsNameViewSheetSet)
@@ -1117,7 +1117,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                      bool exists;
                      // A missing saved set shows up as an empty list here and is logged through
                      // the drop warning below; the exists flag is not read.
-                     list = revitDocumentFunctions.GetViewSheetRowsInNamedViewSheetSet(exportPrinterItemRow.Name, exportFormat, out exists);
+                     list = revitDocumentFunctions.WorkingViewsCalledBy(exportPrinterItemRow.Name, exportFormat, out exists);
                   }
 
                   if (list.Count == 0)
@@ -1132,7 +1132,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                      {
                         // Skip views/sheets excluded from this export printing or already present in the collection of views/sheets to export
                         if (IsProjectViewRowToIgnore(projectViewRow, exportPrinterSettingRow.GetExportPrinterViewRows()) == false &&
-                            ProjectViewRowUtils.IsViewAlreadyInList(revitDocumentFunctions, projectViewRow, toPrint) == false)
+                            ProjectViewRowUtils.IsViewInExportList(revitDocumentFunctions, projectViewRow, toPrint) == false)
                         {
                            listViewsSheetsToList.Add(projectViewRow);
                         }
@@ -1151,10 +1151,10 @@ namespace TELBEZO.RET.PlotterAndExporter
                         foreach (DashboardDS.ProjectViewRow projectViewRowToList in listViewsSheetsToList)
                         {
                            // Try to add view/sheet to the list of views/sheets to export - this is the actual information to use for doing so
-                           if (ProjectViewRowUtils.TryAddViewToPrintIfMeetCriterias(projectViewRowToList,
+                           if (ProjectViewRowUtils.AddViewToPrintSet(projectViewRowToList,
                                                                                     viewsToSheetPrint,
                                                                                     toPrint,
-                                                                                    revitDocumentFunctions.GetActiveDocument(),
+                                                                                    revitDocumentFunctions.AccessDocument(),
                                                                                     true,
                                                                                     eventLoggingDSFunctions,
                                                                                     logSrc) == true)
@@ -1236,11 +1236,11 @@ namespace TELBEZO.RET.PlotterAndExporter
                {
                   if (exportPrinterItemRow.IsNameWildcard == false)
                   {
-                     DashboardDS.ProjectViewRow projectViewRow = revitDocumentFunctions.GetViewRow(exportPrinterItemRow.Name, (ViewType)exportPrinterItemRow.ViewType);
+                     DashboardDS.ProjectViewRow projectViewRow = revitDocumentFunctions.WorkingViewCalledBy(exportPrinterItemRow.Name, (ViewType)exportPrinterItemRow.ViewType);
                      if (projectViewRow == null)
                      {
                         string viewTypeDisplayName = "Unknown";
-                        DashboardDS.ViewTypeRow viewTypeRow = Common.GetDashboardDS().ViewType.FindByID(exportPrinterItemRow.ViewType);
+                        DashboardDS.ViewTypeRow viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByID(exportPrinterItemRow.ViewType);
                         if (viewTypeRow != null)
                            viewTypeDisplayName = viewTypeRow.DisplayName;
                         eventMsg = String.Format(CommonStrings.ExportPrinterValidationNoViewWithName,
@@ -1266,7 +1266,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         // query.
                         if (wildcardViewType != 0)
                         {
-                           DashboardDS.ViewTypeRow viewTypeRow = Common.GetDashboardDS().ViewType.FindByID((int)wildcardViewType);
+                           DashboardDS.ViewTypeRow viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByID((int)wildcardViewType);
                            if (viewTypeRow != null)
                            {
                               viewTypeDisplayName = viewTypeRow.DisplayName;
@@ -1282,7 +1282,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                      if (exportPrinterItemRow.IsWildcardViewDisciplineNull() == false)
                      {
                         viewDiscipline = exportPrinterItemRow.WildcardViewDiscipline;
-                        DashboardDS.ViewDisciplineRow viewTypeRow = Common.GetDashboardDS().ViewDiscipline.FindByID((int)viewDiscipline);
+                        DashboardDS.ViewDisciplineRow viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewDiscipline.FindByID((int)viewDiscipline);
                         if (viewTypeRow != null)
                         {
                            viewDisciplineDisplayName = viewTypeRow.DisplayName;
@@ -1292,7 +1292,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                      {
                         viewDiscipline = null;
                      }
-                     list = revitDocumentFunctions.GetViewSheetRowsFilteredByNameWildcardWithRevisionFiltering(exportFormat,
+                     list = revitDocumentFunctions.WorkingViewsCalledBy(exportFormat,
                                                                                                                exportPrinterItemRow.Name,
                                                                                                                wildcardViewType,
                                                                                                                viewDiscipline,
@@ -1303,7 +1303,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                                                                                                exportPrinterItemRow.WildcardRevisionHighestIssued,
                                                                                                                exportPrinterItemRow.WildcardRevisionHighestDefined,
                                                                                                                exportPrinterItemRow.WildcardParameterFilterSettings,
-                                                                                                               revitDocumentFunctions.GetActiveDocument());
+                                                                                                               revitDocumentFunctions.AccessDocument());
                      // Counts add up wildcard matches as well. Items found more than once are
                      // counted again, so the totals only mean that at least one item exists.
                      foundViewCount += list.Count;
@@ -1322,7 +1322,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                {
                   if (exportPrinterItemRow.IsNameWildcard == false)
                   {
-                     DashboardDS.ProjectViewRow projectViewRow = revitDocumentFunctions.GetViewSheetRow(exportPrinterItemRow.Name, exportPrinterItemRow.SheetNumber);
+                     DashboardDS.ProjectViewRow projectViewRow = revitDocumentFunctions.SheetCalledBy(exportPrinterItemRow.Name, exportPrinterItemRow.SheetNumber);
                      if (projectViewRow == null)
                      {
                         eventMsg = String.Format(CommonStrings.ExportPrinterValidationNoSheetWithNameAndNumber,
@@ -1339,7 +1339,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                      // Get name of sheets using the wildcard
                      int? viewDiscipline = null;
 
-                     List<DashboardDS.ProjectViewRow> list = revitDocumentFunctions.GetViewSheetRowsFilteredByNameWildcardAndSheetDisciplineWithRevisionFiltering(exportFormat,
+                     List<DashboardDS.ProjectViewRow> list = revitDocumentFunctions.SheetsCalledBy(exportFormat,
                                                                                                                                                                  exportPrinterItemRow.Name,
                                                                                                                                                                  viewDiscipline,
                                                                                                                                                                  exportPrinterItemRow.IsWildcardCaseSensitive,
@@ -1349,7 +1349,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                                                                                                                                                  exportPrinterItemRow.WildcardRevisionHighestIssued,
                                                                                                                                                                  exportPrinterItemRow.WildcardRevisionHighestDefined,
                                                                                                                                                                  exportPrinterItemRow.WildcardParameterFilterSettings,
-                                                                                                                                                                 revitDocumentFunctions.GetActiveDocument());
+                                                                                                                                                                 revitDocumentFunctions.AccessDocument());
                      foundSheetCount += list.Count;
                      if (list.Count == 0)
                      {
@@ -1362,7 +1362,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                foreach (PlotterAndExporterDS.ExportPrinterViewRow exportPrinterItemRow in exportPrinterSettingRow.GetExportPrinterViewRowsForViewSheetSets(true))
                {
                   bool foundViewSheetSet;
-                  List<DashboardDS.ProjectViewRow> list = revitDocumentFunctions.GetViewSheetRowsInNamedViewSheetSet(exportPrinterItemRow.Name,
+                  List<DashboardDS.ProjectViewRow> list = revitDocumentFunctions.WorkingViewsCalledBy(exportPrinterItemRow.Name,
                                                                                                                      exportFormat,
                                                                                                                      out foundViewSheetSet);
                   if (foundViewSheetSet == false)
@@ -1416,7 +1416,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             eventLoggingDSFunctions.AddEvent(SeverityLevel.Error, CommonStrings.ExportPrinterValidationMissingPrinterInformation, logSrc);
          }
          else if (settingsValidationMode != SettingsValidationMode.SavingExportFormatSettingsFromEditor &&
-                  Common.ConstructPrinterInformationList(revitDocumentFunctions.GetActiveDocument(), true, isPath, dialogParent).Contains(exportPrinterSettingRow.PrinterName) == false)
+                  Common.GetNamesOfPhysicalAndVirtualPrintersForRevitApplication(revitDocumentFunctions.AccessDocument(), true, isPath, dialogParent).Contains(exportPrinterSettingRow.PrinterName) == false)
          {
             eventMsg = String.Format(CommonStrings.ExportPrinterValidationMissingPrinterWithName, exportPrinterSettingRow.PrinterName);
             if (settingsValidationMode == SettingsValidationMode.ExportProcessing || settingsValidationMode == SettingsValidationMode.RunNowPrevalidation)
@@ -1434,7 +1434,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             eventLoggingDSFunctions.AddEvent(SeverityLevel.Error, CommonStrings.ExportPrinterValidationMissingPrintSettingInformation, logSrc);
          }
          else if (settingsValidationMode != SettingsValidationMode.SavingExportFormatSettingsFromEditor &&
-                  Common.BuildPrintSettingsList(revitDocumentFunctions.GetActiveDocument(), true, isPath, dialogParent).Contains(exportPrinterSettingRow.RevitPrintSettingsName) == false)
+                  Common.GetAllPrintSettingNamesForRevitApplication(revitDocumentFunctions.AccessDocument(), true, isPath, dialogParent).Contains(exportPrinterSettingRow.RevitPrintSettingsName) == false)
          {
             eventMsg = String.Format(CommonStrings.ExportPrinterValidationMissingPrintSettingWithName, exportPrinterSettingRow.RevitPrintSettingsName);
             if (settingsValidationMode == SettingsValidationMode.ExportProcessing || settingsValidationMode == SettingsValidationMode.RunNowPrevalidation)
@@ -1549,7 +1549,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                      }
                      else if (exportPrinterFileNameParameterRow.IsProjectInformationParameter == false)
                      {
-                        if (revitDocumentFunctions.IsParameterInRevitDBViewsAndSheetsApplicableforViews(exportPrinterFileNameParameterRow.ParameterName) == false)
+                        if (revitDocumentFunctions.TemplateSheetFileNamingProjectParameterNotAvailable(exportPrinterFileNameParameterRow.ParameterName) == false)
                         {
                            eventMsg = String.Format(CommonStrings.ExportPrinterValidationMissingViewSheetParameter, exportPrinterFileNameParameterRow.ParameterName);
                            if (settingsValidationMode == SettingsValidationMode.ExportProcessing || settingsValidationMode == SettingsValidationMode.RunNowPrevalidation)
@@ -1564,7 +1564,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                      }
                      else
                      {
-                        if (revitDocumentFunctions.IsProjectInformationParameterName(exportPrinterFileNameParameterRow.ParameterName) == false)
+                        if (revitDocumentFunctions.StandardProjectInfoFileNamingParameterNotAvailable(exportPrinterFileNameParameterRow.ParameterName) == false)
                         {
                            eventMsg = String.Format(CommonStrings.ExportPrinterValidationMissingViewSheetParameter, exportPrinterFileNameParameterRow.ParameterName);
                            if (settingsValidationMode == SettingsValidationMode.ExportProcessing || settingsValidationMode == SettingsValidationMode.RunNowPrevalidation)
@@ -1603,7 +1603,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                      }
                      else if (exportPrinterFileNameParameterRow.IsProjectInformationParameter == false)
                      {
-                        if (revitDocumentFunctions.IsParameterInRevitDBViewsAndSheetsApplicableforSheets(exportPrinterFileNameParameterRow.ParameterName) == false)
+                        if (revitDocumentFunctions.TemplateSheetFileNamingProjectParameterNotAvailable(exportPrinterFileNameParameterRow.ParameterName) == false)
                         {
                            eventMsg = String.Format(CommonStrings.ExportPrinterValidationMissingViewSheetParameter, exportPrinterFileNameParameterRow.ParameterName);
                            if (settingsValidationMode == SettingsValidationMode.ExportProcessing || settingsValidationMode == SettingsValidationMode.RunNowPrevalidation)
@@ -1618,7 +1618,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                      }
                      else
                      {
-                        if (revitDocumentFunctions.IsProjectInformationParameterName(exportPrinterFileNameParameterRow.ParameterName) == false)
+                        if (revitDocumentFunctions.StandardProjectInfoFileNamingParameterNotAvailable(exportPrinterFileNameParameterRow.ParameterName) == false)
                         {
                            eventMsg = String.Format(CommonStrings.ExportPrinterValidationMissingViewSheetParameter, exportPrinterFileNameParameterRow.ParameterName);
                            if (settingsValidationMode == SettingsValidationMode.ExportProcessing || settingsValidationMode == SettingsValidationMode.RunNowPrevalidation)
@@ -1659,7 +1659,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                      }
                      else if (exportPrinterFileNameParameterRow.IsProjectInformationParameter == true)
                      {
-                        if (revitDocumentFunctions.IsProjectInformationParameterName(exportPrinterFileNameParameterRow.ParameterName) == false)
+                        if (revitDocumentFunctions.StandardProjectInfoFileNamingParameterNotAvailable(exportPrinterFileNameParameterRow.ParameterName) == false)
                         {
                            eventMsg = String.Format(CommonStrings.ExportPrinterValidationMissingCombinedParameter, exportPrinterFileNameParameterRow.ParameterName);
                            if (settingsValidationMode == SettingsValidationMode.ExportProcessing || settingsValidationMode == SettingsValidationMode.RunNowPrevalidation)
@@ -1680,7 +1680,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // so checks in the editor leave no folders behind.
             if (settingsValidationMode != SettingsValidationMode.ExportProcessing)
             {
-               CommonExportFormatValidation.CheckTargetDirectoryAndCreateTimestampedSubfoldersIfNeeded(exportPrinterSettingRow.ExportToFolder,
+               CommonExportFormatValidation.ValidateOutputDirectory(exportPrinterSettingRow.ExportToFolder,
                                                                                                        false,
                                                                                                        false, // If we are not exporting, there is no need to create subfolders when checking the directory
                                                                                                        dateTimeForBatchProcess,
@@ -1699,7 +1699,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                if (eventLoggingDSFunctions.EventLoggingDS.GetEventCount(SeverityLevel.Error) > 0)
                {
                   // Just ask if folder exist without saving test file, since we already have issues that prevent exports
-                  CommonExportFormatValidation.CheckTargetDirectoryAndCreateTimestampedSubfoldersIfNeeded(exportPrinterSettingRow.ExportToFolder,
+                  CommonExportFormatValidation.ValidateOutputDirectory(exportPrinterSettingRow.ExportToFolder,
                                                                                                        false,
                                                                                                        false, // If we are not exporting, there is no need to create subfolders when checking the directory
                                                                                                        dateTimeForBatchProcess,
@@ -1715,7 +1715,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                {
                   // Only a clean export run creates the date and time stamped subfolders. The
                   // resulting path becomes exportTargetDirectory for the file names.
-                  CommonExportFormatValidation.CheckTargetDirectoryAndCreateTimestampedSubfoldersIfNeeded(exportPrinterSettingRow.ExportToFolder,
+                  CommonExportFormatValidation.ValidateOutputDirectory(exportPrinterSettingRow.ExportToFolder,
                                                                                                        exportPrinterSettingRow.CreateDateStampedSubfolder,
                                                                                                        exportPrinterSettingRow.CreateTimeStampedSubfolder,
                                                                                                        dateTimeForBatchProcess,

@@ -263,7 +263,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 					catch (Exception ex)
 					{
 						this.panelContainer.Enabled = false;
-						Common.HandleUnexpectedException(ex, StringTable.Get(81358), this);
+						Common.HandleUnanticipatedException(ex, StringTable.Get(81358), this);
 					}
 
 					Common.ClearStatus();
@@ -272,7 +272,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception ex)
 			{
-				Common.HandleUnexpectedException(ex, StringTable.Get(81436), this);
+				Common.HandleUnanticipatedException(ex, StringTable.Get(81436), this);
 			}
 			finally
 			{
@@ -303,7 +303,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception ex)
 			{
-				Common.HandleUnexpectedException(ex, StringTable.Get(81648), this);
+				Common.HandleUnanticipatedException(ex, StringTable.Get(81648), this);
 			}
 		}
 
@@ -387,7 +387,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception ex)
 			{
-				Common.HandleUnexpectedException(ex, StringTable.Get(81710), this);
+				Common.HandleUnanticipatedException(ex, StringTable.Get(81710), this);
 			}
 			finally
 			{
@@ -501,7 +501,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch( Exception ex )
 			{
-				Common.HandleUnexpectedException( ex, StringTable.Get(81912), this );
+				Common.HandleUnanticipatedException( ex, StringTable.Get(81912), this );
 			}
 		}
 
@@ -547,7 +547,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch( Exception ex )
 			{
-				Common.HandleUnexpectedException( ex, StringTable.Get(82042), this );
+				Common.HandleUnanticipatedException( ex, StringTable.Get(82042), this );
 			}
 		}
 
@@ -572,7 +572,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch( Exception ex )
 			{
-				Common.HandleUnexpectedException( ex, StringTable.Get(82154), this );
+				Common.HandleUnanticipatedException( ex, StringTable.Get(82154), this );
 			}
 		}
 
@@ -591,7 +591,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception ex)
 			{
-				Common.HandleUnexpectedException(ex, StringTable.Get(82284), this);
+				Common.HandleUnanticipatedException(ex, StringTable.Get(82284), this);
 			}
 	   }
 
@@ -613,7 +613,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleUnexpectedException(ex, StringTable.Get(82398), this);
+                Common.HandleUnanticipatedException(ex, StringTable.Get(82398), this);
             }
         }
 

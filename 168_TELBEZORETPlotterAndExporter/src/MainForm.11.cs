@@ -258,7 +258,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       {
         // Any failure while setting up items is shown to the user, and the menu may open with
         // stale visibility.
-        Common.ShowExceptionMessageBox(ex, "Failed to show context menu items.", this);
+        Common.HandleUnanticipatedException(ex, "Failed to show context menu items.", this);
       }
     } // private void exportTree_MouseDown(object e, MouseEventArgs o)
 
@@ -334,7 +334,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       }
       catch ( Exception ex )
       {
-        Common.ShowExceptionMessageBox(ex, "Failed to drop nodes.", this);
+        Common.HandleUnanticipatedException(ex, "Failed to drop nodes.", this);
       }
     } // private void exportTree_DragDrop(object e, DragEventArgs o)
 
@@ -363,7 +363,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       }
       catch ( Exception ex )
       {
-        Common.ShowExceptionMessageBox(ex, "Failed to drop nodes.", this);
+        Common.HandleUnanticipatedException(ex, "Failed to drop nodes.", this);
       }
     } // private void DropSelectedNodes(SelectedNodesCollection sourcenodecollection, UltraTreeNode targetNode)
 
@@ -435,7 +435,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       }
       catch ( Exception ex )
       {
-        Common.ShowExceptionMessageBox(ex, "Failed to drag nodes.", this);
+        Common.HandleUnanticipatedException(ex, "Failed to drag nodes.", this);
       }
     }
 
@@ -631,7 +631,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       } // try
       catch ( Exception ex )
       {
-        Common.ShowExceptionMessageBox(ex, "Failed to update checkstate.", this);
+        Common.HandleUnanticipatedException(ex, "Failed to update checkstate.", this);
       }
     } // private void exportTree_AfterCheck(object e, Infragistics.Win.UltraWinTree.NodeEventArgs o)
 

@@ -82,7 +82,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                 }
             }
             catch (Exception ex) {
-                Common.HandleException(ex, Resource.Strings.ErrAddChildNodesBeforeCheck, this);
+                Common.HandleUnanticipatedException(ex, Resource.Strings.ErrAddChildNodesBeforeCheck, this);
             }
         }
 
@@ -148,7 +148,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                 }
             }
             catch (Exception ex) {
-                Common.HandleException(ex, Resource.Strings.ErrTreeViewSelect, this);
+                Common.HandleUnanticipatedException(ex, Resource.Strings.ErrTreeViewSelect, this);
             }
         }
 
@@ -163,7 +163,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                 }
             }
             catch (Exception ex) {
-                Common.HandleException(ex, Resource.Strings.ErrFormMainKeyDown, this);
+                Common.HandleUnanticipatedException(ex, Resource.Strings.ErrFormMainKeyDown, this);
             }
         }
 
@@ -197,7 +197,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                 }
             }
             catch (Exception ex) {
-                Common.HandleException(ex, Resource.Strings.ErrTreeView1Select, this);
+                Common.HandleUnanticipatedException(ex, Resource.Strings.ErrTreeView1Select, this);
             }
         }
 
@@ -213,7 +213,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                 }
             }
             catch (Exception ex) {
-                Common.HandleException(ex, Resource.Strings.ErrTreeView1MouseDownAtAddWildcardsMenu, this);
+                Common.HandleUnanticipatedException(ex, Resource.Strings.ErrTreeView1MouseDownAtAddWildcardsMenu, this);
             }
         }
 
@@ -300,7 +300,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                 }
             }
             catch (Exception ex) {
-                Common.HandleException(ex, Resource.Strings.ErrTreeView1MouseDownForContextMenu, this);
+                Common.HandleUnanticipatedException(ex, Resource.Strings.ErrTreeView1MouseDownForContextMenu, this);
             }
         }
 
@@ -315,7 +315,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                 }
             }
             catch (Exception ex) {
-                Common.HandleException(ex, Resource.Strings.ErrTreeView1KeyDown, this);
+                Common.HandleUnanticipatedException(ex, Resource.Strings.ErrTreeView1KeyDown, this);
             }
         }
 
@@ -348,7 +348,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                 }
             }
             catch (Exception ex) {
-                Common.HandleException(ex, Resource.Strings.ErrTreeView1DragDropMouseDown, this);
+                Common.HandleUnanticipatedException(ex, Resource.Strings.ErrTreeView1DragDropMouseDown, this);
             }
         }
 
@@ -363,7 +363,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                 ultraTreeSource.SelectedNodes.AddRange(UltraTreeUtils.GetCheckedNodes(ultraTreeSource, true), true);
             }
             catch (Exception ex) {
-                Common.HandleException(ex, Resource.Strings.ErrTreeview1SelectAllClick, this);
+                Common.HandleUnanticipatedException(ex, Resource.Strings.ErrTreeview1SelectAllClick, this);
             }
         }
 
@@ -373,7 +373,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                 ultraTreeSource.SelectedNodes.Clear();
             }
             catch (Exception ex) {
-                Common.HandleException(ex, Resource.Strings.ErrTreeview1UnSelectAllClick, this);
+                Common.HandleUnanticipatedException(ex, Resource.Strings.ErrTreeview1UnSelectAllClick, this);
             }
         }
 
@@ -427,7 +427,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
             	CopyCheckedNodes(exportNodesToCopy, formatNodesToUpdate, true);
             }
             catch (Exception ex) {
-                Common.HandleException(ex, Resource.Strings.ErrAddFormatToMultipleFormatsToolStripMenuItemClick, this);
+                Common.HandleUnanticipatedException(ex, Resource.Strings.ErrAddFormatToMultipleFormatsToolStripMenuItemClick, this);
             }
         }
 

@@ -66,7 +66,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     ANLDLMJAHAJGEOBABPPFKOMAFIGNCDFAJFJL(chosenNodes, chosenFormats, true);
 				}
 			} catch (System.Exception ex) {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(84516), this);
+                Common.HandleUnanticipatedException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(84516), this);
 			}
 		}
 
@@ -96,7 +96,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     }
                 }
 			} catch (System.Exception ex) {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(84644), this);
+                Common.HandleUnanticipatedException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(84644), this);
 			}
 		}
 
@@ -112,7 +112,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     }
                 }
 			} catch (System.Exception ex) {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(84754), this);
+                Common.HandleUnanticipatedException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(84754), this);
 			}
 		}
 
@@ -152,7 +152,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     ANLDLMJAHAJGEOBABPPFKOMAFIGNCDFAJFJL(chosenNodes, chosenFormats, true);
 				}
 			} catch (System.Exception ex) {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(84868), this);
+                Common.HandleUnanticipatedException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(84868), this);
 			}
 		}
 
@@ -192,7 +192,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     ANLDLMJAHAJGEOBABPPFKOMAFIGNCDFAJFJL(chosenNodes, chosenFormats, true);
 				}
 			} catch (System.Exception ex) {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(84972), this);
+                Common.HandleUnanticipatedException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(84972), this);
 			}
 		}
 
@@ -207,7 +207,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     }
                 }
 			} catch (System.Exception ex) {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(85760), this);
+                Common.HandleUnanticipatedException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(85760), this);
 			}
 		}
 
@@ -222,7 +222,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     }
                 }
 			} catch (System.Exception ex) {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(85860), this);
+                Common.HandleUnanticipatedException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(85860), this);
 			}
 		}
 
@@ -271,7 +271,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     ANLDLMJAHAJGEOBABPPFKOMAFIGNCDFAJFJL(chosenNodes, chosenFormats, true);
 				}
 			} catch (System.Exception ex) {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(85058), this);
+                Common.HandleUnanticipatedException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(85058), this);
 			}
 		}
 
@@ -283,7 +283,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			try {
                 PCNEGEMNAEEMMLMOBMJIGMHOAFPLIKBIIJPP.SelectedNodes.AddRange(UltraTreeUtils.EKPNFDMKEPGIIHODJDMDHKAPMLEEPEDJAKFE(PCNEGEMNAEEMMLMOBMJIGMHOAFPLIKBIIJPP, true), true);
 			} catch (System.Exception ex) {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(85132), this);
+                Common.HandleUnanticipatedException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(85132), this);
 			}
 		}
 
@@ -294,7 +294,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			try {
                 PCNEGEMNAEEMMLMOBMJIGMHOAFPLIKBIIJPP.SelectedNodes.Clear();
 			} catch (System.Exception ex) {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(85238), this);
+                Common.HandleUnanticipatedException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(85238), this);
 			}
 		}
 
@@ -337,7 +337,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     ANLDLMJAHAJGEOBABPPFKOMAFIGNCDFAJFJL(chosenNodes, chosenFormats, true);
 				}
 			} catch (System.Exception ex) {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(85534), this);
+                Common.HandleUnanticipatedException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(85534), this);
 			}
 		}
 
@@ -376,7 +376,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     ANLDLMJAHAJGEOBABPPFKOMAFIGNCDFAJFJL(chosenNodes, chosenFormats, true);
 				}
 			} catch (System.Exception ex) {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(85656), this);
+                Common.HandleUnanticipatedException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(85656), this);
 			}
 		}
 

@@ -45,7 +45,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "[Load schedules]", this);
+                Common.HandleUnanticipatedException(ex, "[Load schedules]", this);
             }
         }
 
@@ -117,7 +117,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "[Move to top of group]", this);
+                Common.HandleUnanticipatedException(ex, "[Move to top of group]", this);
                 return;
             }
             finally
@@ -191,7 +191,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "[Move up]", this);
+                Common.HandleUnanticipatedException(ex, "[Move up]", this);
                 return;
             }
             finally
@@ -265,7 +265,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "[Move down]", this);
+                Common.HandleUnanticipatedException(ex, "[Move down]", this);
                 return;
             }
             finally
@@ -330,7 +330,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "[Move to bottom of group]", this);
+                Common.HandleUnanticipatedException(ex, "[Move to bottom of group]", this);
                 return;
             }
             finally
@@ -352,7 +352,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "[Expand all]", this);
+                Common.HandleUnanticipatedException(ex, "[Expand all]", this);
             }
         }
 
@@ -364,7 +364,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "[Collapse all]", this);
+                Common.HandleUnanticipatedException(ex, "[Collapse all]", this);
             }
         }
 
@@ -377,7 +377,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "[Expand all]", this);
+                Common.HandleUnanticipatedException(ex, "[Expand all]", this);
             }
         }
 
@@ -389,7 +389,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "[Collapse all]", this);
+                Common.HandleUnanticipatedException(ex, "[Collapse all]", this);
             }
         }
 
@@ -406,7 +406,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "[Refresh]", this);
+                Common.HandleUnanticipatedException(ex, "[Refresh]", this);
             }
 
         }
@@ -423,7 +423,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "[Select all]", this);
+                Common.HandleUnanticipatedException(ex, "[Select all]", this);
             }
 
         }
@@ -436,7 +436,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "[Select all]", this);
+                Common.HandleUnanticipatedException(ex, "[Select all]", this);
             }
         }
 
@@ -449,7 +449,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "[Select all]", this);
+                Common.HandleUnanticipatedException(ex, "[Select all]", this);
             }
 
         }
@@ -462,7 +462,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "[Select all]", this);
+                Common.HandleUnanticipatedException(ex, "[Select all]", this);
             }
 
         }
@@ -474,7 +474,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "[Select all]", this);
+                Common.HandleUnanticipatedException(ex, "[Select all]", this);
             }
 
         }
@@ -486,7 +486,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "[Select all]", this);
+                Common.HandleUnanticipatedException(ex, "[Select all]", this);
             }
 
         }
@@ -503,7 +503,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "[Plot]", this);
+                Common.HandleUnanticipatedException(ex, "[Plot]", this);
             }
 
         }
@@ -516,7 +516,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "[Expand all]", this);
+                Common.HandleUnanticipatedException(ex, "[Expand all]", this);
             }
         }
         private void PlotTreeCollapseAllMenuItem_Click(object sender, EventArgs e)
@@ -527,7 +527,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "[Collapse all]", this);
+                Common.HandleUnanticipatedException(ex, "[Collapse all]", this);
             }
 
         }
@@ -540,7 +540,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "[Refresh]", this);
+                Common.HandleUnanticipatedException(ex, "[Refresh]", this);
             }
 
         }
@@ -553,7 +553,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "[Refresh]", this);
+                Common.HandleUnanticipatedException(ex, "[Refresh]", this);
             }
 
         }
@@ -566,7 +566,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "[Action]", this);
+                Common.HandleUnanticipatedException(ex, "[Action]", this);
             }
         }
 

@@ -43,7 +43,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       {
         // Each handler catches its own exceptions and reports them with its own message, so one
         // failing action does not close the window.
-        Common.HandleException(ex, STR._70, this);
+        Common.HandleUnanticipatedException(ex, STR._70, this);
       }
     }
     private void txtDateFormat_Leave(object sender, System.EventArgs e)
@@ -59,7 +59,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       }
       catch (Exception ex)
       {
-        Common.HandleException(ex, STR._321, this);
+        Common.HandleUnanticipatedException(ex, STR._321, this);
       }
     }
     private void cmbDateFormat_Leave(object sender, System.EventArgs e)
@@ -80,7 +80,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       }
       catch (Exception ex)
       {
-        Common.HandleException(ex, STR._482, this);
+        Common.HandleUnanticipatedException(ex, STR._482, this);
       }
     }
     private void lblProcessInvalid_Click(object sender, System.EventArgs e)
@@ -91,7 +91,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       }
       catch (Exception ex)
       {
-        Common.HandleException(ex, STR._573, this);
+        Common.HandleUnanticipatedException(ex, STR._573, this);
       }
     }
     private void btnRun_Click(object sender, System.EventArgs e)
@@ -102,7 +102,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       }
       catch (Exception ex)
       {
-        Common.HandleException(ex, STR._620, this);
+        Common.HandleUnanticipatedException(ex, STR._620, this);
       }
     }
     private void btnSave_Click(object sender, System.EventArgs e)
@@ -127,7 +127,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       }
       catch (Exception ex)
       {
-        Common.HandleException(ex, STR._1062, this);
+        Common.HandleUnanticipatedException(ex, STR._1062, this);
       }
     }
     private void treeSeries_AfterSelect(object sender, EventArgs e)
@@ -145,7 +145,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       }
       catch (Exception ex)
       {
-        Common.HandleException(ex, STR._1175, this);
+        Common.HandleUnanticipatedException(ex, STR._1175, this);
       }
     }
     private void treeSeries_MouseDoubleClick(object sender, EventArgs e)
@@ -168,7 +168,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       }
       catch (Exception ex)
       {
-        Common.HandleException(ex, STR._1276, this);
+        Common.HandleUnanticipatedException(ex, STR._1276, this);
       }
     }
     private void treeSeries_OnDoubleClick(object sender, EventArgs e)
@@ -184,7 +184,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       }
       catch (Exception ex)
       {
-        Common.HandleException(ex, STR._1330, this);
+        Common.HandleUnanticipatedException(ex, STR._1330, this);
       }
     }
     private void treeSeries_EnterEditMode(object sender, EventArgs e)
@@ -203,7 +203,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       }
       catch (Exception ex)
       {
-        Common.HandleException(ex, STR._1175, this);
+        Common.HandleUnanticipatedException(ex, STR._1175, this);
       }
     }
     private void EditFilterTreeNode_AfterKeyActionMapped(object sender, EventArgs e)
@@ -216,7 +216,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       }
       catch (Exception ex)
       {
-        Common.HandleException(ex, STR._1378, this);
+        Common.HandleUnanticipatedException(ex, STR._1378, this);
       }
     }
 
@@ -248,7 +248,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       }
       catch (Exception ex)
       {
-        Common.HandleException(ex, STR._1500, this);
+        Common.HandleUnanticipatedException(ex, STR._1500, this);
       }
     }
     private void btnFilterItem_Click(object sender, EventArgs e)
@@ -295,7 +295,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       }
       catch (Exception ex)
       {
-        Common.HandleException(ex, STR._1781, this);
+        Common.HandleUnanticipatedException(ex, STR._1781, this);
       }
     }
     private void exportPDF_Click(object e, EventArgs o)
@@ -313,7 +313,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       }
       catch (Exception ex)
       {
-        Common.HandleException(ex, STR._1818, this);
+        Common.HandleUnanticipatedException(ex, STR._1818, this);
       }
     }
     private void exportDWG_Click(object e, EventArgs o)
@@ -331,7 +331,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       }
       catch (Exception ex)
       {
-        Common.HandleException(ex, STR._1858, this);
+        Common.HandleUnanticipatedException(ex, STR._1858, this);
       }
     }
     private void exportDXF_Click(object e, EventArgs o)
@@ -349,7 +349,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       }
       catch (Exception ex)
       {
-        Common.HandleException(ex, STR._1902, this);
+        Common.HandleUnanticipatedException(ex, STR._1902, this);
       }
     }
     private void exportDGN_Click(object e, EventArgs o)
@@ -367,7 +367,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       }
       catch (Exception ex)
       {
-        Common.HandleException(ex, STR._1946, this);
+        Common.HandleUnanticipatedException(ex, STR._1946, this);
       }
     }
     private void exportDWFDWFx_Click(object e, EventArgs o)
@@ -385,7 +385,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       }
       catch (Exception ex)
       {
-        Common.HandleException(ex, STR._1990, this);
+        Common.HandleUnanticipatedException(ex, STR._1990, this);
       }
     }
     private void exportModelCompare_Click(object e, EventArgs o)
@@ -403,7 +403,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       }
       catch (Exception ex)
       {
-        Common.HandleException(ex, STR._2034, this);
+        Common.HandleUnanticipatedException(ex, STR._2034, this);
       }
     }
     private void exportNavisworks_Click(object e, EventArgs o)
@@ -421,7 +421,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       }
       catch (Exception ex)
       {
-        Common.HandleException(ex, STR._2075, this);
+        Common.HandleUnanticipatedException(ex, STR._2075, this);
       }
     }
     private void exportIFC_Click(object e, EventArgs o)
@@ -439,7 +439,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       }
       catch (Exception ex)
       {
-        Common.HandleException(ex, STR._2125, this);
+        Common.HandleUnanticipatedException(ex, STR._2125, this);
       }
     }
     private void exportFBX_Click(object e, EventArgs o)
@@ -457,7 +457,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       }
       catch (Exception ex)
       {
-        Common.HandleException(ex, STR._2168, this);
+        Common.HandleUnanticipatedException(ex, STR._2168, this);
       }
     }
     private void btnProcess_Click(object e, EventArgs o)

@@ -142,7 +142,7 @@ configuration setup?  This operation cannot be undone?";
 			}
 			catch (System.Exception ex)
 			{
-				Common.HandleException(ex, "Updating button", this);
+				Common.HandleUnanticipatedException(ex, "Updating button", this);
 			}
 		}
 

@@ -172,7 +172,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     {
                         // An exception from the validity check, the form's constructor or the
                         // dialog is shown to the user here instead of leaving the click handler.
-                        Common.DisplayErrorMessage(ex, "Invalid Settings - Print", mainForm);
+                        Common.HandleUnanticipatedException(ex, "Invalid Settings - Print", mainForm);
                     }
                 }
                 else if (t.Text.Contains("PDF Plot"))
@@ -191,7 +191,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     }
                     catch (Exception ex)
                     {
-                        Common.DisplayErrorMessage(ex, "Invalid Settings - PDF", mainForm);
+                        Common.HandleUnanticipatedException(ex, "Invalid Settings - PDF", mainForm);
                     }
                 }
                 else if (t.Text.Contains("DWG Plot"))
@@ -210,7 +210,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     }
                     catch (Exception ex)
                     {
-                        Common.DisplayErrorMessage(ex, "Invalid Settings - DWG", mainForm);
+                        Common.HandleUnanticipatedException(ex, "Invalid Settings - DWG", mainForm);
                     }
                 }
                 else if (t.Text.Contains("DXF Plot"))
@@ -229,7 +229,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     }
                     catch (Exception ex)
                     {
-                        Common.DisplayErrorMessage(ex, "Invalid Settings - DXF", mainForm);
+                        Common.HandleUnanticipatedException(ex, "Invalid Settings - DXF", mainForm);
                     }
                 }
                 else if (t.Text.Contains("DGN Plot"))
@@ -248,7 +248,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     }
                     catch (Exception ex)
                     {
-                        Common.DisplayErrorMessage(ex, "Invalid Settings - DGN", mainForm);
+                        Common.HandleUnanticipatedException(ex, "Invalid Settings - DGN", mainForm);
                     }
                 }
                 else if (t.Text.Contains("DWF/DWFX Plot"))
@@ -267,7 +267,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     }
                     catch (Exception ex)
                     {
-                        Common.DisplayErrorMessage(ex, "Invalid Settings - DWF/DWFX", mainForm);
+                        Common.HandleUnanticipatedException(ex, "Invalid Settings - DWF/DWFX", mainForm);
                     }
                 }
                 else if (t.Text.Contains("Navisworks Plot"))
@@ -286,7 +286,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     }
                     catch (Exception ex)
                     {
-                        Common.DisplayErrorMessage(ex, "Invalid Settings - NAV", mainForm);
+                        Common.HandleUnanticipatedException(ex, "Invalid Settings - NAV", mainForm);
                     }
                 }
                 else if (t.Text.Contains("IFC Plot"))
@@ -305,7 +305,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     }
                     catch (Exception ex)
                     {
-                        Common.DisplayErrorMessage(ex, "Invalid Settings - IFC", mainForm);
+                        Common.HandleUnanticipatedException(ex, "Invalid Settings - IFC", mainForm);
                     }
                 }
                 else if (t.Text.Contains("FBX Plot"))
@@ -324,7 +324,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     }
                     catch (Exception ex)
                     {
-                        Common.DisplayErrorMessage(ex, "Invalid Settings - FBX", mainForm);
+                        Common.HandleUnanticipatedException(ex, "Invalid Settings - FBX", mainForm);
                     }
                 }
                 else if (t.Text.Contains("Model Comparison Plot"))
@@ -343,7 +343,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     }
                     catch (Exception ex)
                     {
-                        Common.DisplayErrorMessage(ex, "Invalid Settings - MOD", mainForm);
+                        Common.HandleUnanticipatedException(ex, "Invalid Settings - MOD", mainForm);
                     }
                 }
             }

@@ -221,7 +221,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             if (Common.FolderBrowser == null)
             {
                 Common.FolderBrowser = new FolderBrowserDialogEx();
-                Common.FolderBrowser.ShowSavedUNCPaths = Common.GetSuiteSettings().FolderBrowserShowsSavedUNCPaths;
+                Common.FolderBrowser.ShowSavedUNCPaths = Common.GetPlotterAndExporterDefaultSettings().FolderBrowserShowsSavedUNCPaths;
                 // An unsaved document's path may be empty, and Path.GetDirectoryName throws on
                 // that. The catch leaves the browser's default folder in place.
                 try
@@ -253,15 +253,15 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             // A blank suite setting leaves the combo box on its own default entry, rather than
             // setting text that is not in the list.
-            if (!string.IsNullOrWhiteSpace(Common.GetSuiteSettings().DateFormat))
+            if (!string.IsNullOrWhiteSpace(Common.GetPlotterAndExporterDefaultSettings().DateFormat))
             {
-                cboDateFormat.Text = Common.GetSuiteSettings().DateFormat;
+                cboDateFormat.Text = Common.GetPlotterAndExporterDefaultSettings().DateFormat;
             }
 
-            btnRunNow.Visible = !Common.GetSuiteSettings().HideRunNowToolbarButton;
-            btnRunNowSingleDocument.Visible = !Common.GetSuiteSettings().HideRunNowToolbarButton;
-            btnRunNowAllDocuments.Visible = !Common.GetSuiteSettings().HideRunNowToolbarButton;
-            runNowSeparator.Visible = !Common.GetSuiteSettings().HideRunNowToolbarButton;
+            btnRunNow.Visible = !Common.GetPlotterAndExporterDefaultSettings().HideRunNowToolbarButton;
+            btnRunNowSingleDocument.Visible = !Common.GetPlotterAndExporterDefaultSettings().HideRunNowToolbarButton;
+            btnRunNowAllDocuments.Visible = !Common.GetPlotterAndExporterDefaultSettings().HideRunNowToolbarButton;
+            runNowSeparator.Visible = !Common.GetPlotterAndExporterDefaultSettings().HideRunNowToolbarButton;
 
             int openDocumentCount = 0;
             // Only non-family documents are counted. The loop stops at two, because the branch
@@ -292,8 +292,8 @@ namespace TELBEZO.RET.PlotterAndExporter
                 btnRunNow.Text = "";
             }
 
-            btnScheduler.Visible = !Common.GetSuiteSettings().HideSchedulerToolbarButton;
-            schedulerSeparator.Visible = !Common.GetSuiteSettings().HideSchedulerToolbarButton;
+            btnScheduler.Visible = !Common.GetPlotterAndExporterDefaultSettings().HideSchedulerToolbarButton;
+            schedulerSeparator.Visible = !Common.GetPlotterAndExporterDefaultSettings().HideSchedulerToolbarButton;
 
             openConfigDialog.Filter = _configFileFilter;
             openConfigDialog.Title = "";
@@ -321,7 +321,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // If the last configuration is missing or fails to load, a new empty configuration is
             // used, so the form always starts with one.
-            if (Common.GetSuiteSettings().RememberLastConfigOnStartup)
+            if (Common.GetPlotterAndExporterDefaultSettings().RememberLastConfigOnStartup)
             {
                 string lastConfigPath = getLastConfigPath();
                 bool loaded = false;

@@ -50,7 +50,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // The log object is created before the try block, so its data can be returned after
             // the finally block has run.
-            TELBEZO.Util.LoggingTools.EventLoggingDSFunctions eventLog = new TELBEZO.Util.LoggingTools.EventLoggingDSFunctions(Common.GetEventLogSource(), true, false, false);
+            TELBEZO.Util.LoggingTools.EventLoggingDSFunctions eventLog = new TELBEZO.Util.LoggingTools.EventLoggingDSFunctions(Common.GetProductName(), true, false, false);
 
             try
             {

@@ -185,7 +185,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
         private void ShowValidationEvents(bool includeWarnings)
         {
-            TELBEZO.Util.LoggingTools.EventLoggingDS ds2 = PlotAndExportConfigValidator.ValidatePlotAndExportConfig(KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI, KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK, KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.GetDocument().PathName, SettingsValidationMode.PlotAndExportConfigValidation,true, DateTime.Now, includeWarnings, this);
+            TELBEZO.Util.LoggingTools.EventLoggingDS ds2 = PlotAndExportConfigValidator.ValidatePlotAndExportConfiguration(KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI, KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK, KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.AccessDocument().PathName, SettingsValidationMode.PlotAndExportConfigValidation,true, DateTime.Now, includeWarnings, this);
             // Changes are accepted so the event rows count as unchanged before counting and
             // showing them.
             ds2.AcceptChanges();
@@ -345,7 +345,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             ds.PlotAndExportConfig[0].DateFormat = GJBHNNLKHFKOLHDLDOGMKBIDNPDHOBBDNDFK.Text;
             ds.PlotAndExportConfig[0].ReplaceInvalidFileCharsWith = BDNJKJDEMLEHPNEBFIEFCFEGJNGDAFNFLOMM.Text;
 
-            TELBEZO.Util.LoggingTools.EventLoggingDS LoggingDS = PlotAndExportConfigValidator.ValidatePlotAndExportConfig(KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI, KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK, KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.GetDocument().PathName, SettingsValidationMode.RunNowPrevalidation, true,DateTime.Now, frm.chkIncludeWarnings.Checked, this);
+            TELBEZO.Util.LoggingTools.EventLoggingDS LoggingDS = PlotAndExportConfigValidator.ValidatePlotAndExportConfiguration(KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI, KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK, KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.AccessDocument().PathName, SettingsValidationMode.RunNowPrevalidation, true,DateTime.Now, frm.chkIncludeWarnings.Checked, this);
             LoggingDS.AcceptChanges();
 
             // Only errors block the run; warnings are shown in the log but never stop it.
@@ -364,7 +364,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             {
                 // For an unsaved document PathName is empty, so the file name part is empty rather
                 // than null and "PREVIEW" is not used.
-                logFilePath = System.IO.Path.GetFileNameWithoutExtension(KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.GetDocument().PathName);
+                logFilePath = System.IO.Path.GetFileNameWithoutExtension(KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.AccessDocument().PathName);
                 logFilePath = GetLogFilePath(logFilePath);
 
                 if (string.IsNullOrWhiteSpace(logFilePath))
@@ -381,7 +381,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             bool CancelledByUser = false;
             ExportDocument ExportDocumentsObj = new ExportDocument();
-            TELBEZO.Util.LoggingTools.EventLoggingDS DS = ExportDocumentsObj.CreateFiles(KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK, KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.GetDocument().PathName, KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI, logFilePath, emailAddresses, ExportingMode.RunNow, true, true, this, frm.chkCombinePdfs.Checked, frm.chkIncludeWarnings.Checked, out CancelledByUser);
+            TELBEZO.Util.LoggingTools.EventLoggingDS DS = ExportDocumentsObj.ExportAll(KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK, KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.AccessDocument().PathName, KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI, logFilePath, emailAddresses, ExportingMode.RunNow, true, true, this, frm.chkCombinePdfs.Checked, frm.chkIncludeWarnings.Checked, out CancelledByUser);
 
             if (frm.chkShowLog.Checked == true)
             {
@@ -453,7 +453,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                     // Empty log path and email here keep each document from writing or mailing its
                     // own log; the merged log is handled once after the loop.
-                    TELBEZO.Util.LoggingTools.EventLoggingDS FilesCreatedEvents = ExportDocumentsObj.CreateFiles(RevitDocFXup, RevitDocFXup.GetDocument().PathName, KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI, string.Empty, string.Empty, ExportingMode.RunNow, true, true, this, frm.chkCombinePdfs.Checked, frm.chkIncludeWarnings.Checked, out CancelledByUser);
+                    TELBEZO.Util.LoggingTools.EventLoggingDS FilesCreatedEvents = ExportDocumentsObj.ExportAll(RevitDocFXup, RevitDocFXup.AccessDocument().PathName, KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI, string.Empty, string.Empty, ExportingMode.RunNow, true, true, this, frm.chkCombinePdfs.Checked, frm.chkIncludeWarnings.Checked, out CancelledByUser);
                     
                     AccumulatedEvents.EventLoggingDS.Merge(FilesCreatedEvents);
 

@@ -710,7 +710,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         {
                             // A model view type with no row in the dashboard ViewType table gets
                             // no node at all.
-                            var viewRow = ViewTypeTableExtensions.FindByViewType(Common.GetDashboardDS().ViewType, viewTypeInModel);
+                            var viewRow = ViewTypeTableExtensions.FindByViewType(Common.GetRevitPrintSchedulingDashboardDS().ViewType, viewTypeInModel);
                             if (viewRow != null)
                             {
                                 // The key is the table row ID, not the enum value, so a lookup by
@@ -790,7 +790,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     default:
                         {
                             // Types that are missing from the dashboard table get no filter entry.
-                            var viewRow = ViewTypeTableExtensions.FindByViewType(Common.GetDashboardDS().ViewType, viewTypeInModel);
+                            var viewRow = ViewTypeTableExtensions.FindByViewType(Common.GetRevitPrintSchedulingDashboardDS().ViewType, viewTypeInModel);
 
                             if (viewRow != null)
                             {

@@ -52,7 +52,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             wildcardSearchParameterFilteringData = paramFilteringSettings.SaveToXMLString();
 
             //Keep a list of any errors/warnings that occur
-            eventLoggingDSFun = new EventLoggingDSFunctions( Common.GetProduct(), true, false, false );
+            eventLoggingDSFun = new EventLoggingDSFunctions( Common.GetProductName(), true, false, false );
             ret = eventLoggingDSFun.EventLoggingDS;
 
             // Stays -1 when a format node itself is the target, so the first new node is inserted
@@ -373,7 +373,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch ( Exception ex )
             {
-                Common.HandleException( ex, "An error occurred while displaying the options.", this );
+                Common.HandleUnanticipatedException( ex, "An error occurred while displaying the options.", this );
             }
         }
 
@@ -415,7 +415,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             this.Text = Common.GetProductDescription();
             AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH = string.Empty;
-            string defaultFileName = Common.GetSuiteSettings().DefaultConfigFile;
+            string defaultFileName = Common.GetPlotterAndExporterDefaultSettings().DefaultConfigFile;
             EventLoggingDS eventsLog = null;
 
             bool settingsLoaded = false;

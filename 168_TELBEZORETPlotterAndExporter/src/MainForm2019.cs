@@ -58,7 +58,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, Resources_Resource.HDFODHDEDHEEIJCBIKJKCNEICLMGKCDMKLGI, this);
+                Common.HandleUnanticipatedException(ex, Resources_Resource.HDFODHDEDHEEIJCBIKJKCNEICLMGKCDMKLGI, this);
             }
         }
 
@@ -88,7 +88,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, Resources_Resource.EKJOKADJDOIJGPGDHACEDNBPDJIKGGBAPJIE, this);
+                Common.HandleUnanticipatedException(ex, Resources_Resource.EKJOKADJDOIJGPGDHACEDNBPDJIKGGBAPJIE, this);
             }
         }
 
@@ -154,7 +154,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, Resources_Resource.EFOLCHHDICAKFEBEDMBLACICJMPBKGLKHEFM, this);
+                Common.HandleUnanticipatedException(ex, Resources_Resource.EFOLCHHDICAKFEBEDMBLACICJMPBKGLKHEFM, this);
             }
         }
 
@@ -209,7 +209,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, Resources_Resource.KALLPBHMABHKEIHABBLPIEOGOELEMBPGDLJD, this);
+                Common.HandleUnanticipatedException(ex, Resources_Resource.KALLPBHMABHKEIHABBLPIEOGOELEMBPGDLJD, this);
             }
         }
 
@@ -278,7 +278,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, Resources_Resource.LFMHAHHMOHCPEKJJIHNOJLOJAFFFLGJJFMHN, this);
+                Common.HandleUnanticipatedException(ex, Resources_Resource.LFMHAHHMOHCPEKJJIHNOJLOJAFFFLGJJFMHN, this);
             }
         }
 
@@ -292,7 +292,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, "An error occurred while opening the item.", this);
+                Common.HandleUnanticipatedException(ex, "An error occurred while opening the item.", this);
             }
         }
 
@@ -332,7 +332,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, Resources_Resource.EEOJFJOFKADFIBEJJBPJCBLLECNIGBFCGIKN, this);
+                Common.HandleUnanticipatedException(ex, Resources_Resource.EEOJFJOFKADFIBEJJBPJCBLLECNIGBFCGIKN, this);
             }
         }
 
@@ -347,7 +347,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception f)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(f, Resources_Resource.IGGBGJNOIHHBCDDOHNNPDBCMFEBOMNHHPLAO, this);
+                Common.HandleUnanticipatedException(f, Resources_Resource.IGGBGJNOIHHBCDDOHNNPDBCMFEBOMNHHPLAO, this);
             }
         }
 
@@ -360,7 +360,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception f)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(f, Resources_Resource.IGGBGJNOIHHBCDDOHNNPDBCMFEBOMNHHPLAO, this);
+                Common.HandleUnanticipatedException(f, Resources_Resource.IGGBGJNOIHHBCDDOHNNPDBCMFEBOMNHHPLAO, this);
             }
         }
 
@@ -375,7 +375,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, Resources_Resource.IAIDHLFEGDGGMFFKFLJBJOEHDPJMEIIGPDEH, this);
+                Common.HandleUnanticipatedException(ex, Resources_Resource.IAIDHLFEGDGGMFFKFLJBJOEHDPJMEIIGPDEH, this);
             }
         }
 
@@ -388,7 +388,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, Resources_Resource.GINODKMGJGIAOFECPOPMBHKKNLFLNGLFPIAC, this);
+                Common.HandleUnanticipatedException(ex, Resources_Resource.GINODKMGJGIAOFECPOPMBHKKNLFLNGLFPIAC, this);
             }
         }
 
@@ -401,7 +401,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, Resources_Resource.GINODKMGJGIAOFECPOPMBHKKNLFLNGLFPIAC, this);
+                Common.HandleUnanticipatedException(ex, Resources_Resource.GINODKMGJGIAOFECPOPMBHKKNLFLNGLFPIAC, this);
             }
         }
 
@@ -414,7 +414,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, Resources_Resource.PLMADBDGDGKBGFHPMBDFCPJDOOPGGFCIDGBD, this);
+                Common.HandleUnanticipatedException(ex, Resources_Resource.PLMADBDGDGKBGFHPMBDFCPJDOOPGGFCIDGBD, this);
             }
         }
 
@@ -427,7 +427,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, Resources_Resource.PLMADBDGDGKBGFHPMBDFCPJDOOPGGFCIDGBD, this);
+                Common.HandleUnanticipatedException(ex, Resources_Resource.PLMADBDGDGKBGFHPMBDFCPJDOOPGGFCIDGBD, this);
             }
         }
 
@@ -442,7 +442,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, "An error occurred while changing the licensing.", this);
+                Common.HandleUnanticipatedException(ex, "An error occurred while changing the licensing.", this);
             }
         }
 
@@ -469,7 +469,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, Resources_Resource.PDGKILDLCCEOCCFHGMJFJMGALNDGNPFBOAFJ, this);
+                Common.HandleUnanticipatedException(ex, Resources_Resource.PDGKILDLCCEOCCFHGMJFJMGALNDGNPFBOAFJ, this);
             }
         }
 
@@ -482,7 +482,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, Resources_Resource.PDGKILDLCCEOCCFHGMJFJMGALNDGNPFBOAFJ, this);
+                Common.HandleUnanticipatedException(ex, Resources_Resource.PDGKILDLCCEOCCFHGMJFJMGALNDGNPFBOAFJ, this);
             }
         }
 
@@ -496,7 +496,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception f)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(f, Resources_Resource.GPIOGAIOOLAKGCENIBDCLPPNODENHOFFBAMK, this);
+                Common.HandleUnanticipatedException(f, Resources_Resource.GPIOGAIOOLAKGCENIBDCLPPNODENHOFFBAMK, this);
             }
         }
 
@@ -509,7 +509,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception f)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(f, Resources_Resource.GPIOGAIOOLAKGCENIBDCLPPNODENHOFFBAMK, this);
+                Common.HandleUnanticipatedException(f, Resources_Resource.GPIOGAIOOLAKGCENIBDCLPPNODENHOFFBAMK, this);
             }
         }
 
@@ -525,7 +525,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, Resources_Resource.OMBCHPGLPLGLKAIDMIJOGPGCODDBAADAPJDB, this);
+                Common.HandleUnanticipatedException(ex, Resources_Resource.OMBCHPGLPLGLKAIDMIJOGPGCODDBAADAPJDB, this);
             }
         }
 
@@ -541,7 +541,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, Resources_Resource.OMBCHPGLPLGLKAIDMIJOGPGCODDBAADAPJDB, this);
+                Common.HandleUnanticipatedException(ex, Resources_Resource.OMBCHPGLPLGLKAIDMIJOGPGCODDBAADAPJDB, this);
             }
         }
 
@@ -565,7 +565,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, Resources_Resource.HLJAGOMFJCMIMDAAPBGHMKDDNKAAJGPHCMFH, this);
+                Common.HandleUnanticipatedException(ex, Resources_Resource.HLJAGOMFJCMIMDAAPBGHMKDDNKAAJGPHCMFH, this);
             }
         }
 
@@ -581,7 +581,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, Resources_Resource.HLJAGOMFJCMIMDAAPBGHMKDDNKAAJGPHCMFH, this);
+                Common.HandleUnanticipatedException(ex, Resources_Resource.HLJAGOMFJCMIMDAAPBGHMKDDNKAAJGPHCMFH, this);
             }
         }
 

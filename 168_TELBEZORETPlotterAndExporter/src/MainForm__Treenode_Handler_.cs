@@ -91,7 +91,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex,CommonStrings.AddtoMultipleCheckedPrintSetsTitle,this);
+                Common.HandleUnanticipatedException(ex,CommonStrings.AddtoMultipleCheckedPrintSetsTitle,this);
             }
         }
 
@@ -154,7 +154,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex,CommonStrings.AddtoMultipleCheckedPrintSetsTitle,this);
+                Common.HandleUnanticipatedException(ex,CommonStrings.AddtoMultipleCheckedPrintSetsTitle,this);
             }
         }
 
@@ -230,7 +230,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, CommonStrings.AddtoMultipleCheckedPrintSetsTitle, this);
+                Common.HandleUnanticipatedException(ex, CommonStrings.AddtoMultipleCheckedPrintSetsTitle, this);
             }
         }
 
@@ -248,7 +248,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             {
                 // The handler name is passed as the error context so the message shows which
                 // command failed.
-                Common.HandleError(ex, "selectAllSheetsToolStripMenuItem1_Click",this);
+                Common.HandleUnanticipatedException(ex, "selectAllSheetsToolStripMenuItem1_Click",this);
             }
         }
 
@@ -260,7 +260,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "unselectAllSheetsToolStripMenuItem1_Click",this);
+                Common.HandleUnanticipatedException(ex, "unselectAllSheetsToolStripMenuItem1_Click",this);
             }
         }
 
@@ -278,7 +278,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "selectAllFilesToolStripMenuItem_Click", this);
+                Common.HandleUnanticipatedException(ex, "selectAllFilesToolStripMenuItem_Click", this);
             }
         }
 
@@ -294,7 +294,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "unselectAllFilesToolStripMenuItem_Click", this);
+                Common.HandleUnanticipatedException(ex, "unselectAllFilesToolStripMenuItem_Click", this);
             }
         }
 
@@ -316,7 +316,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "RootProjectNode_SelectAllFileToolStripMenuItem_Click", this);
+                Common.HandleUnanticipatedException(ex, "RootProjectNode_SelectAllFileToolStripMenuItem_Click", this);
             }
         }
 
@@ -332,7 +332,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "RootProjectNode_UnselectAllFilesToolStripMenuItem_Click", this);
+                Common.HandleUnanticipatedException(ex, "RootProjectNode_UnselectAllFilesToolStripMenuItem_Click", this);
             }
         }
 
@@ -357,7 +357,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "RootProjectNode_createCheckedPrintSetsToolStripMenuItem_Click", this);
+                Common.HandleUnanticipatedException(ex, "RootProjectNode_createCheckedPrintSetsToolStripMenuItem_Click", this);
             }
         }
 
@@ -382,7 +382,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "createSelectedPrintSetsToolStripMenuItem_Click",this);
+                Common.HandleUnanticipatedException(ex, "createSelectedPrintSetsToolStripMenuItem_Click",this);
             }
         }
 
@@ -443,7 +443,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "RootProjectNode_AddToMultipleFormatsToolStripMenuItem_Click", this);
+                Common.HandleUnanticipatedException(ex, "RootProjectNode_AddToMultipleFormatsToolStripMenuItem_Click", this);
             }
         }
 
@@ -468,7 +468,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "selectCheckedWorkSheetInConectedFileToolStripMenuItem_Click", this);
+                Common.HandleUnanticipatedException(ex, "selectCheckedWorkSheetInConectedFileToolStripMenuItem_Click", this);
             }
         }
 
@@ -492,7 +492,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "selectAllWorksheetOfCheckedFilesToolStripMenuItem_MouseDown",this);
+                Common.HandleUnanticipatedException(ex, "selectAllWorksheetOfCheckedFilesToolStripMenuItem_MouseDown",this);
             }
         }
 
@@ -512,7 +512,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "unselectAllWorksheetOfCheckedFilesToolStripMenuItem_MouseDown",this);
+                Common.HandleUnanticipatedException(ex, "unselectAllWorksheetOfCheckedFilesToolStripMenuItem_MouseDown",this);
             }
         }
 
@@ -536,7 +536,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "checkAllWorksheetOfCheckedFilesToolStripMenuItem_MouseDown", this);
+                Common.HandleUnanticipatedException(ex, "checkAllWorksheetOfCheckedFilesToolStripMenuItem_MouseDown", this);
             }
         }
 
@@ -556,7 +556,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "uncheckAllWorksheetOfCheckedFilesToolStripMenuItem_MouseDown", this);
+                Common.HandleUnanticipatedException(ex, "uncheckAllWorksheetOfCheckedFilesToolStripMenuItem_MouseDown", this);
             }
         }
 
@@ -579,7 +579,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             {
                 // The context string names a different handler from this one. It is used only as
                 // the label passed to HandleError.
-                Common.HandleError(ex, "RootProjectNode_SelectAllFileToolStripMenuItem_Click", this);
+                Common.HandleUnanticipatedException(ex, "RootProjectNode_SelectAllFileToolStripMenuItem_Click", this);
             }
             finally
             {
@@ -603,7 +603,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleError(ex, "RootProjectNode_UnselectAllFilesToolStripMenuItem_Click", this);
+                Common.HandleUnanticipatedException(ex, "RootProjectNode_UnselectAllFilesToolStripMenuItem_Click", this);
             }
             finally
             {

@@ -564,7 +564,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.LogAndShowUnHandledException(ex, "Load Options Form", this);
+                Common.HandleUnanticipatedException(ex, "Load Options Form", this);
             }
         }
 
@@ -576,7 +576,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.LogAndShowUnHandledException(ex, "Cancel Options Form", this);
+                Common.HandleUnanticipatedException(ex, "Cancel Options Form", this);
             }
         }
 
@@ -698,7 +698,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.LogAndShowUnHandledException(ex, "Options form ok button", this);
+                Common.HandleUnanticipatedException(ex, "Options form ok button", this);
             }
         }
 
@@ -728,7 +728,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception ex)
 			{
-				Common.LogAndShowUnHandledException(ex, "Browse for default log file button", this);
+				Common.HandleUnanticipatedException(ex, "Browse for default log file button", this);
 			}
 		}
 
@@ -756,7 +756,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.LogAndShowUnHandledException(ex, "Browse for Default Output Folder for Exported data button", this);
+                Common.HandleUnanticipatedException(ex, "Browse for Default Output Folder for Exported data button", this);
             }
         }
 
@@ -786,7 +786,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch ( Exception ex )
 			{
-				Common.LogAndShowUnHandledException( ex , "Browse for default pdf group folder" , this );
+				Common.HandleUnanticipatedException( ex , "Browse for default pdf group folder" , this );
 			}
 		}
 

@@ -11,7 +11,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // The printer is recognised by its driver name, not the printer name. The comparison
             // upper-cases the driver name, so Resource.PDFCreator must be upper case.
-            var driverName = RegistryUtils.GetDriverName(printerName);
+            var driverName = RegistryUtils.FindRegistryValue(printerName);
 
             if (!string.IsNullOrWhiteSpace(driverName)
                 && driverName.ToUpperInvariant().Contains(Resource.PDFCreator))

@@ -16,7 +16,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         #region METHODS
         internal static bool IsInstalled(string nameOfExeFile)
         {
-            string filePath = RegistryUtils.FindRegistryKeyPath(nameOfExeFile);
+            string filePath = RegistryUtils.FindRegistryValue(nameOfExeFile);
             // Both sides are upper-cased, so the match ignores case. Only a path containing
             // AcroRd32.exe counts as installed.
             if (!string.IsNullOrWhiteSpace(filePath) && filePath.ToUpperInvariant().Contains("AcroRd32.exe".ToUpperInvariant()))

@@ -47,7 +47,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         #region METHODS
         internal static bool IsInstalled(string nameOfExeFile)
         {
-            string filePath = RegistryUtils.FindRegistryKeyPath(nameOfExeFile);
+            string filePath = RegistryUtils.FindRegistryValue(nameOfExeFile);
             if (!string.IsNullOrWhiteSpace(filePath) && filePath.ToUpperInvariant().Contains("BluebeamRevu_x64.exe".ToUpperInvariant()))
             {
                 return true;

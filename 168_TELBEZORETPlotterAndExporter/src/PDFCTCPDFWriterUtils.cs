@@ -34,7 +34,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 return false;
 
             // Okay, get the value for the specified regkey to see if it contains our printer name...
-            string keyVal = RegistryUtils.Cmn_GetRegString(fullKeyPath);
+            string keyVal = RegistryUtils.FindRegistryValue(fullKeyPath);
             // The comparison upper-cases the stored value first, so the contained name has to be
             // given in upper case to match.
             if (!string.IsNullOrWhiteSpace(keyVal) && keyVal.ToUpperInvariant().Contains("LGFOHEKBNMDPACJIEKPOFMBGHNDLCAJKOEMB"))

@@ -155,7 +155,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static bool IsPdfCreatorPrinter(string printerName)
         {
-            string driverName = RegistryUtils.MKPJFEEGHALIJJIHGANIFMJEDAOMOMCIJAGA(printerName);
+            string driverName = RegistryUtils.FindRegistryValue(printerName);
             // Case-insensitive containment test on the driver name, so any driver whose name
             // includes the marker qualifies; an empty or missing driver name is never a match.
             if (!string.IsNullOrWhiteSpace(driverName) && driverName.ToUpperInvariant()

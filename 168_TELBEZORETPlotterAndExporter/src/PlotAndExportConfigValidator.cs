@@ -41,7 +41,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
 
             //create EventLogging class and dataset
-            EventLoggingDSFunctions elgFM = new EventLoggingDSFunctions(Common.GetEventSource(), true, reportWarnings, reportInfo);
+            EventLoggingDSFunctions elgFM = new EventLoggingDSFunctions(Common.GetProductName(), true, reportWarnings, reportInfo);
             // This dataset is the one returned at the end. The events the logger adds here and the
             // events merged in from the per-format checks both end up in it.
             EventLoggingDS eventDataTable = elgFM.EventLoggingDS;

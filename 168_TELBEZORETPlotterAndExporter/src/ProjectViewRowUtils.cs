@@ -38,7 +38,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // The row's ElementID is resolved in the document each call; a row whose element is
             // missing or is not a View yields false.
             ElementId viewId = new ElementId(aProjectViewRow.ElementID);
-            View rowView = aDocumentFunctions.Document().GetElement(viewId) as View;
+            View rowView = aDocumentFunctions.AccessDocument().GetElement(viewId) as View;
             if (rowView != null)
             {
                 // The loop does not stop at the first match, so duplicates in the list still give

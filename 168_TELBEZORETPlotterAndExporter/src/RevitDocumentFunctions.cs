@@ -320,7 +320,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             var viewRows = new List<DashboardDS.ProjectViewRow>();
 
             var projectDS = GetProjectData();
-            var allSupportedViewTypes = ViewTypeFunctions.GetRevitViewTypes(false, false);
+            var allSupportedViewTypes = ViewTypeFunctions.ValidViewTypes(false, false);
 
             foreach (var projectViewRow in projectDS.ProjectView)
             {
@@ -367,7 +367,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             List<ViewType> allSupportedRevitViewTypes = null;
             if (exportFormat.HasValue)
             {
-                allSupportedRevitViewTypes = ViewTypeFunctions.GetRevitViewTypes(exportFormat.Value, false);
+                allSupportedRevitViewTypes = ViewTypeFunctions.ValidViewTypes(exportFormat.Value, false);
             }
 
             foreach (Autodesk.Revit.DB.ViewSheetSet viewSheetSet in viewSheetSets)

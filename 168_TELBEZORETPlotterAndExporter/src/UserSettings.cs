@@ -133,7 +133,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         /// <returns>The path to the user settings XML file.</returns>
         static string GetUserSettingsFile()
         {
-            return Path.Combine(Common.GetPersistedDataPath(), Common.GetBaseApplicationName() + Identification.XmlFileExtension);
+            return Path.Combine(Common.GetPersistedDataPath(), Common.GetProductName() + Identification.XmlFileExtension);
         }
 
         #region Public Properties

@@ -228,7 +228,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             string Description, bool WildcardFilterByRevisionSequences, string WildcardRevisionCustomSequences, 
             bool WildcardRevisionHighestIssued, bool WildcardRevisionHighestDefined, string WildcardFilterByParameters_Searching)
         {
-            TELBEZO.Revit.DashboardData.DashboardDS DS = Common.GetDashboardDS();
+            TELBEZO.Revit.DashboardData.DashboardDS DS = Common.GetRevitPrintSchedulingDashboardDS();
 
             cboViewType.Items.Clear();
             int nSelectedIndex = 0;
@@ -504,7 +504,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 return null;
             if (cboViewType.Text != "[Any]")
             {
-                foreach (TELBEZO.Revit.DashboardData.DashboardDS.ViewTypeRow DSRow in Common.GetDashboardDS().ViewType)
+                foreach (TELBEZO.Revit.DashboardData.DashboardDS.ViewTypeRow DSRow in Common.GetRevitPrintSchedulingDashboardDS().ViewType)
                 {
                     if (DSRow.DisplayName == cboViewType.Text)
                     {
@@ -528,7 +528,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 return null;
             if (cboViewDiscipline.SelectedIndex > 0)
             {
-                foreach (TELBEZO.Revit.DashboardData.DashboardDS.ViewDisciplineRow DSRow in Common.GetDashboardDS().ViewDiscipline)
+                foreach (TELBEZO.Revit.DashboardData.DashboardDS.ViewDisciplineRow DSRow in Common.GetRevitPrintSchedulingDashboardDS().ViewDiscipline)
                 {
                     if (DSRow.DisplayName == cboViewDiscipline.Text)
                     {
@@ -651,7 +651,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.ShowErrorMessage(ex, "Error in plugin while handling event.", this);
+                Common.HandleUnanticipatedException(ex, "Error in plugin while handling event.", this);
             }
         }
 
@@ -682,7 +682,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.ShowErrorMessage(ex, "Error in plugin while handling event.", this);
+                Common.HandleUnanticipatedException(ex, "Error in plugin while handling event.", this);
             }
         }
 
@@ -695,7 +695,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.ShowErrorMessage(ex, "Error in plugin while handling event.", this);
+                Common.HandleUnanticipatedException(ex, "Error in plugin while handling event.", this);
             }
         }
 
@@ -741,7 +741,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.ShowErrorMessage(ex, "Error in plugin while handling event.", this);
+                Common.HandleUnanticipatedException(ex, "Error in plugin while handling event.", this);
             }
         }
 
@@ -772,13 +772,13 @@ namespace TELBEZO.RET.PlotterAndExporter
             {
                 oParaFilt.FilterForCategories.Clear();
                 oParaFilt.FilterForCategories.AddFilterForCategoriesRow((int)BuiltInCategory.OST_Sheets);
-                Result = m_oRevitDocumentFunctions.GetMatchingSheetRowsWithinList(m_CurrentFormat, GetSearchText(), GetViewDiscipline(), GetCaseSensitiveSearch(), true, GetWildcardFilterByRevisionSequences(), GetWildcardRevisionCustomSequences(), GetWildcardRevisionHighestIssued(), GetWildcardRevisionHighestDefined(), oParaFilt, m_oRevitDocumentFunctions.GetProjectUnits());
+                Result = m_oRevitDocumentFunctions.SheetsCalledBy(m_CurrentFormat, GetSearchText(), GetViewDiscipline(), GetCaseSensitiveSearch(), true, GetWildcardFilterByRevisionSequences(), GetWildcardRevisionCustomSequences(), GetWildcardRevisionHighestIssued(), GetWildcardRevisionHighestDefined(), oParaFilt, m_oRevitDocumentFunctions.GetProjectUnits());
             }
             else
             {
                 oParaFilt.FilterForCategories.Clear();
                 oParaFilt.FilterForCategories.AddFilterForCategoriesRow((int)BuiltInCategory.OST_Views);
-                Result = m_oRevitDocumentFunctions.GetMatchingViewRowsWithinList(m_CurrentFormat, GetSearchText(), GetViewType(), GetViewDiscipline(), GetCaseSensitiveSearch(), true, GetWildcardFilterByRevisionSequences(), GetWildcardRevisionCustomSequences(), GetWildcardRevisionHighestIssued(), GetWildcardRevisionHighestDefined(), oParaFilt, m_oRevitDocumentFunctions.GetProjectUnits());
+                Result = m_oRevitDocumentFunctions.WorkingViewsCalledBy(m_CurrentFormat, GetSearchText(), GetViewType(), GetViewDiscipline(), GetCaseSensitiveSearch(), true, GetWildcardFilterByRevisionSequences(), GetWildcardRevisionCustomSequences(), GetWildcardRevisionHighestIssued(), GetWildcardRevisionHighestDefined(), oParaFilt, m_oRevitDocumentFunctions.GetProjectUnits());
             }
             if (Result.Count == 0)
             {

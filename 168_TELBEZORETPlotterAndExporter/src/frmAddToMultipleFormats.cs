@@ -173,7 +173,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             catch (Exception ex)
             {
                 // A failure stops the loop, so items before the failing index stay checked.
-                Common.Error(ex, "Error checking all formats.", this);
+                Common.HandleUnanticipatedException(ex, "Error checking all formats.", this);
             }
 
         }
@@ -190,7 +190,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             catch (Exception ex)
             {
                 // As with check-all, items before a failure stay unchecked.
-                Common.Error(ex, "Error unchecking all formats.", this);
+                Common.HandleUnanticipatedException(ex, "Error unchecking all formats.", this);
             }
 
 

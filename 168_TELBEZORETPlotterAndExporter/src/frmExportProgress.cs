@@ -70,8 +70,8 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // Subscribing here means progress can arrive before the form is shown; SetControlSizes
             // runs last so the layout uses the final title and button state.
-            _exportDocument.ExportProgressEvent += ExportProgressEventHandler;
-            _exportDocument.ExportCompletedEvent += ExportCompletedEventHandler;
+            _exportDocument.ExportProgress += ExportProgressEventHandler;
+            _exportDocument.ExportCompleted += ExportCompletedEventHandler;
             SetControlSizes();
         }
 
@@ -120,7 +120,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.ShowErrorMessage(ex, $@"An error occurred while updating export status.", this);
+                Common.HandleUnanticipatedException(ex, $@"An error occurred while updating export status.", this);
             }
         }
 
@@ -134,8 +134,8 @@ namespace TELBEZO.RET.PlotterAndExporter
                 {
                     // Unsubscribing before Close keeps the document from calling into a closed
                     // form, and lets the form be collected.
-                    _exportDocument.ExportProgressEvent -= ExportProgressEventHandler;
-                    _exportDocument.ExportCompletedEvent -= ExportCompletedEventHandler;
+                    _exportDocument.ExportProgress -= ExportProgressEventHandler;
+                    _exportDocument.ExportCompleted -= ExportCompletedEventHandler;
                     _exportDocument = null;
                 }
 
@@ -144,7 +144,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.ShowErrorMessage(ex, $@"An error occurred while closing the progress form.", this);
+                Common.HandleUnanticipatedException(ex, $@"An error occurred while closing the progress form.", this);
             }
         }
 
@@ -190,7 +190,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.ShowErrorMessage(ex, $@"An error occurred while requesting export cancellation.", this);
+                Common.HandleUnanticipatedException(ex, $@"An error occurred while requesting export cancellation.", this);
             }
         }
 

@@ -92,7 +92,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
          // The combo is filled here, before Shown, so that LoadUIFromDataRow can match the saved
          // settings name against the list.
-         var dgnExportSettingsNames = ExportDGN.GetAllExportSettingsNames(revitDocumentFunctions.GetCurrentDocument(), true);
+         var dgnExportSettingsNames = ExportDGN.GetAllExportSettingsNames(revitDocumentFunctions.AccessDocument(), true);
          comboBoxExportSettings.Items.Clear();
          foreach (string name in dgnExportSettingsNames)
          {
@@ -170,7 +170,7 @@ namespace TELBEZO.RET.PlotterAndExporter
          // and flag are passed as null, empty and false.
          List<FileNamingParameter> variedNameParameterSequenceInFileName = new List<FileNamingParameter>();
 
-         ctlFileNameConfig1.LoadSettings(m_revitDocumentFunctions.GetActiveDocument(),
+         ctlFileNameConfig1.LoadSettings(m_revitDocumentFunctions.AccessDocument(),
                                          m_revitDocumentFunctions.ActiveViewOrLeftmostViewOnActiveSheetOfActiveDocument(),
                                          parameterListForAllPossibleFileParameters,
                                          viewParameterSequenceInFileName,
@@ -238,7 +238,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
          string pdfCurrentSheetFileName = null;
 
-         EventLoggingDS events = ExportDGN.ValidateAndCleanUpSettings(copyOfPlotAndExportConfigRow.GetSingleExportDGNSettingRowWithID(m_dGNSettingsUniqueID), SettingsValidationMode.SavingExportFormatSettingsFromEditor, m_revitDocumentFunctions, DateTime.Now, m_revitDocumentFunctions.GetCurrentDocument().PathName, false, out pdfCurrentSheetFileName);
+         EventLoggingDS events = ExportDGN.ValidateAndCleanUpSettings(copyOfPlotAndExportConfigRow.GetSingleExportDGNSettingRowWithID(m_dGNSettingsUniqueID), SettingsValidationMode.SavingExportFormatSettingsFromEditor, m_revitDocumentFunctions, DateTime.Now, m_revitDocumentFunctions.AccessDocument().PathName, false, out pdfCurrentSheetFileName);
 
          // Critical events block saving. The dialog only lists them, and the form stays open so
          // the user can correct the settings.
@@ -275,7 +275,7 @@ namespace TELBEZO.RET.PlotterAndExporter
          }
          catch (Exception ex)
          {
-            Common.HandleException(ex,
+            Common.HandleUnanticipatedException(ex,
                StringLocalizer.Instance.GetLocalizedString("CinemaSuite_Localizable_Messages_UnExpectedErrorOnFormOpen"),
                this);
          }
@@ -309,7 +309,7 @@ namespace TELBEZO.RET.PlotterAndExporter
          }
          catch (Exception ex)
          {
-            Common.HandleException(ex, StringLocalizer.Instance.GetLocalizedString("CinemaSuite_Localizable_Messages_ExportDGNSettings_FailedToRepeatConfigurationInAnotherExportSetting"), this);
+            Common.HandleUnanticipatedException(ex, StringLocalizer.Instance.GetLocalizedString("CinemaSuite_Localizable_Messages_ExportDGNSettings_FailedToRepeatConfigurationInAnotherExportSetting"), this);
          }
       } //end btnExportMultipleFormats_Click()
 
@@ -334,7 +334,7 @@ namespace TELBEZO.RET.PlotterAndExporter
          }
          catch (Exception ex)
          {
-            Common.HandleException(ex, StringLocalizer.Instance.GetLocalizedString("CinemaSuite_Localizable_Messages_ExportDGNSettings_FailedToChangeExportTypeToDGN"), this);
+            Common.HandleUnanticipatedException(ex, StringLocalizer.Instance.GetLocalizedString("CinemaSuite_Localizable_Messages_ExportDGNSettings_FailedToChangeExportTypeToDGN"), this);
          }
       } //end btnOK_Click()
 
@@ -348,7 +348,7 @@ namespace TELBEZO.RET.PlotterAndExporter
          }
          catch (Exception ex)
          {
-            Common.HandleException(ex,
+            Common.HandleUnanticipatedException(ex,
                StringLocalizer.Instance.GetLocalizedString("CinemaSuite_Localizable_Messages_UnExpectedErrorWhenCancelClicked"),
                this);
          }
@@ -370,7 +370,7 @@ namespace TELBEZO.RET.PlotterAndExporter
          }
          catch (Exception ex)
          {
-            Common.HandleException(ex,
+            Common.HandleUnanticipatedException(ex,
                StringLocalizer.Instance.GetLocalizedString("CinemaSuite_Localizable_Messages_UnExpectedErrorWhenBrowseForTailerFolderButtonClicked"),
                    this);
          }
@@ -388,7 +388,7 @@ namespace TELBEZO.RET.PlotterAndExporter
          }
          catch (Exception ex)
          {
-            Common.HandleException(ex, StringLocalizer.Instance.GetLocalizedString("CinemaSuite_Localizable_Messages_ExportDGNSettings_FailedToShowCustomExportDGNSettingsForm"), this);
+            Common.HandleUnanticipatedException(ex, StringLocalizer.Instance.GetLocalizedString("CinemaSuite_Localizable_Messages_ExportDGNSettings_FailedToShowCustomExportDGNSettingsForm"), this);
          }
       }
 
@@ -411,7 +411,7 @@ namespace TELBEZO.RET.PlotterAndExporter
          }
          catch (Exception ex)
          {
-            Common.HandleException(ex, StringLocalizer.Instance.GetLocalizedString("CinemaSuite_Localizable_Messages_ExportDGNSettings_FailedToGetExportSettingsName"), this); return;
+            Common.HandleUnanticipatedException(ex, StringLocalizer.Instance.GetLocalizedString("CinemaSuite_Localizable_Messages_ExportDGNSettings_FailedToGetExportSettingsName"), this); return;
          }
       } //END comboBoxExportSettings_TextChanged()
       #endregion UI event handlers

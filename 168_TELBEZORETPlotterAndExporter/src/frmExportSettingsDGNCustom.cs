@@ -95,7 +95,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // The export layer mapping list works as a one-shot command, not a stored setting. It
             // is never written to the settings row.
-            List<string> VectorExportLayerMappingNameCollection = ExportDGN.SetDGNLayerMappingNameCollection(documentFunctions.GetDTManagerDocument(),
+            List<string> VectorExportLayerMappingNameCollection = ExportDGN.SetDGNLayerMappingNameCollection(documentFunctions.AccessDocument(),
                 false);
             cboExportLayerMapping.Items.Clear();
             // Index 0 is an empty entry meaning "nothing chosen". The selection handler ignores
@@ -417,7 +417,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			{
 				// Errors keep the dialog open. DialogResult stays Cancel unless the OK assignment
 				// already ran.
-				Common.ShowError(EX, "Error saving custom settings", this);
+				Common.HandleUnanticipatedException(EX, "Error saving custom settings", this);
 			}
 		}
 		/// <summary>
@@ -433,7 +433,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (System.Exception EX)
 			{
-				Common.ShowError(EX, "Error closing form", this);
+				Common.HandleUnanticipatedException(EX, "Error closing form", this);
 			}
 		}
 		/// <summary>
@@ -463,7 +463,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (System.Exception EX)
 			{
-				Common.ShowError(EX, "Error fixing seed file name", this);
+				Common.HandleUnanticipatedException(EX, "Error fixing seed file name", this);
 			}
 		}
 		/// <summary>
@@ -492,7 +492,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (System.Exception EX)
 			{
-				Common.ShowError(EX, "Error using Open File Dialog", this);
+				Common.HandleUnanticipatedException(EX, "Error using Open File Dialog", this);
 			}
 		}
 		/// <summary>
@@ -520,7 +520,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (System.Exception EX)
 			{
-				Common.ShowError(EX, "Error setting Layer Mapping Dialog", this);
+				Common.HandleUnanticipatedException(EX, "Error setting Layer Mapping Dialog", this);
 			}
 		}
 		/// <summary>
@@ -564,7 +564,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (System.Exception EX)
 			{
-				Common.ShowError(EX, "Error using Open File Dialog", this);
+				Common.HandleUnanticipatedException(EX, "Error using Open File Dialog", this);
 			}
 		}
 		/// <summary>
@@ -609,7 +609,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (System.Exception EX)
 			{
-				Common.ShowError(EX, "Error using Open File Dialog", this);
+				Common.HandleUnanticipatedException(EX, "Error using Open File Dialog", this);
 			}
 		}
         /// <summary>
@@ -625,7 +625,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     // A null result means no options exist under that name, so the fields are left
                     // untouched.
                     Autodesk.Revit.DB.DGNExportOptions DGNExportOptionsValue = ExportDGN.GetDGNExportOptions(
-                        revitDocumentFunctions.GetDTManagerDocument(), cboExportLayerMapping.Text, null);
+                        revitDocumentFunctions.AccessDocument(), cboExportLayerMapping.Text, null);
                     if (DGNExportOptionsValue != null)
                     {
                         string QueryStr = string.Format("Display the DGN Vector Export Settings for the selected Export Layer Mapping named [{0}]",
@@ -657,7 +657,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (System.Exception EX)
 			{
-				Common.ShowError(EX, "Error applying Export Layer Mapping", this);
+				Common.HandleUnanticipatedException(EX, "Error applying Export Layer Mapping", this);
 			}
 		}
         #endregion

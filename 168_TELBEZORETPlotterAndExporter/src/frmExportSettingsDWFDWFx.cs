@@ -370,7 +370,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // folder and name checks match a save made now. The output folderChangedToDefault is
             // received but not used in this method.
             TELBEZO.Util.LoggingTools.EventLoggingDS loggedEvents = ExportDWForDWFx.ValidateSettingsRow(copyOfSettingsConfig.GetSingleExportDWFDWFxSettingRowWithID(Config_DWFDWFx_XML_ID), SettingsValidationMode.SavingExportFormatSettingsFromEditor,
-                RevitDocFunctions, DateTime.Now, RevitDocFunctions.GetCurrentRevitDocument().PathName, false, out folderChangedToDefault);
+                RevitDocFunctions, DateTime.Now, RevitDocFunctions.AccessDocument().PathName, false, out folderChangedToDefault);
 
             // Errors block the save outright. Warnings let the user go ahead with OK or go back
             // with Cancel. With neither errors nor warnings, the save goes through without any
@@ -428,7 +428,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.LogExceptionAndShowExceptionDialog(ex, "Error in copying settings to other formats.", this);
+                Common.HandleUnanticipatedException(ex, "Error in copying settings to other formats.", this);
             }
         }
 
@@ -442,7 +442,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.LogExceptionAndShowExceptionDialog(ex, "Error in btnCancel_Click.", this);
+                Common.HandleUnanticipatedException(ex, "Error in btnCancel_Click.", this);
             }
         }
 
@@ -468,7 +468,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.LogExceptionAndShowExceptionDialog(ex, "Error in btnOK_Click_1 (select export format).", this);
+                Common.HandleUnanticipatedException(ex, "Error in btnOK_Click_1 (select export format).", this);
             }
         }
 
@@ -484,7 +484,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.LogExceptionAndShowExceptionDialog(ex, "Error in saving file naming options as defaults.", this);
+                Common.HandleUnanticipatedException(ex, "Error in saving file naming options as defaults.", this);
             }
         }
 
@@ -497,7 +497,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.LogExceptionAndShowExceptionDialog(ex, "Error in restoring default file naming values.", this);
+                Common.HandleUnanticipatedException(ex, "Error in restoring default file naming values.", this);
             }
         }
 
@@ -524,7 +524,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.LogExceptionAndShowExceptionDialog(ex, "Error in selecting the export folder.", this);
+                Common.HandleUnanticipatedException(ex, "Error in selecting the export folder.", this);
             }
         }
 
@@ -544,7 +544,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.LogExceptionAndShowExceptionDialog(ex, "Error in changing enable states of other controls.", this);
+                Common.HandleUnanticipatedException(ex, "Error in changing enable states of other controls.", this);
             }
         }
 
@@ -561,7 +561,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.LogExceptionAndShowExceptionDialog(ex, "Error in changing enable state of other controls.", this);
+                Common.HandleUnanticipatedException(ex, "Error in changing enable state of other controls.", this);
             }
         }
 
@@ -578,7 +578,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.LogExceptionAndShowExceptionDialog(ex, "Error in PCPlotter_or_PDFFormat_FormatOptions_FormatOptionsDialogBox_Shown.", this);
+                Common.HandleUnanticipatedException(ex, "Error in PCPlotter_or_PDFFormat_FormatOptions_FormatOptionsDialogBox_Shown.", this);
             }
         }
 

@@ -89,7 +89,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // The combo is filled here, before the Shown handler loads the row. The stored setup
             // name can then be matched against the list.
-            List<string> dwgExportSettingsNames = ExportDWG.GetAllRevitExportDWGDXFSettingsNames(oRevitAddInDLL.GetCurrentModelDocument(), true);
+            List<string> dwgExportSettingsNames = ExportDWG.GetAllRevitExportDWGDXFSettingsNames(oRevitAddInDLL.AccessDocument(), true);
             cmbDWGExportSettings.Items.Clear();
             foreach (string sName in dwgExportSettingsNames)
             {
@@ -268,7 +268,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             EventLoggingDS oEvents = ExportDWG.AssertViewAndSheetCollectorsValidForExporting(
                 oClonedPlotAndExportConfigDR.GetSingleExportDWGSettingRowWithID(m_ExportDWGSettingGuid),
                 SettingsValidationMode.SavingExportFormatSettingsFromEditor,
-                m_RevitAddInDLL, DateTime.Now, m_RevitAddInDLL.GetCurrentModelDocument().PathName, false, out sFirstPDFFileToPlotFullPath);
+                m_RevitAddInDLL, DateTime.Now, m_RevitAddInDLL.AccessDocument().PathName, false, out sFirstPDFFileToPlotFullPath);
             // Any event at ErrorAllowContinue level blocks saving outright, and the dialog offers
             // no way to proceed. Warnings alone let the user choose.
             if (oEvents.GetEventCount(SeverityLevel.ErrorAllowContinue) > 0)
@@ -335,7 +335,7 @@ Click OK to save these settings or Cancel to return to editing them.", false, tr
             catch (Exception generatedExceptionName)
             {
                 //  Log the error.
-                Common.LogAndShowErrorModal(generatedExceptionName, "configuring for selected export formats", this);
+                Common.HandleUnanticipatedException(generatedExceptionName, "configuring for selected export formats", this);
             }
         }        
 
@@ -364,7 +364,7 @@ Click OK to save these settings or Cancel to return to editing them.", false, tr
             catch (Exception generatedExceptionName)
             {
                 //  Log the error.
-                Common.LogAndShowErrorModal(generatedExceptionName, "exporting and printing setup", this);
+                Common.HandleUnanticipatedException(generatedExceptionName, "exporting and printing setup", this);
             }
         }
 
@@ -379,7 +379,7 @@ Click OK to save these settings or Cancel to return to editing them.", false, tr
             catch (Exception generatedExceptionName)
             {
                 //  Log the error.
-                Common.LogAndShowErrorModal(generatedExceptionName, "exporting and printing setup", this);
+                Common.HandleUnanticipatedException(generatedExceptionName, "exporting and printing setup", this);
             }
         }
 
@@ -404,7 +404,7 @@ Click OK to save these settings or Cancel to return to editing them.", false, tr
             catch (Exception generatedExceptionName)
             {
                 //  Log the error.
-                Common.LogAndShowErrorModal(generatedExceptionName, "exporting files", this);
+                Common.HandleUnanticipatedException(generatedExceptionName, "exporting files", this);
             }
         }
 
@@ -437,7 +437,7 @@ Click OK to save these settings or Cancel to return to editing them.", false, tr
             catch (Exception generatedExceptionName)
             {
                 //  Log the error.
-                Common.LogAndShowErrorModal(generatedExceptionName, "exporting and printing setup", this);
+                Common.HandleUnanticipatedException(generatedExceptionName, "exporting and printing setup", this);
             }
         }
         
@@ -705,7 +705,7 @@ Click OK to save these settings or Cancel to return to editing them.", false, tr
             catch (Exception generatedExceptionName)
             {
                 //  Log the error.
-                Common.LogAndShowErrorModal(generatedExceptionName, "exporting and printing setup", this);
+                Common.HandleUnanticipatedException(generatedExceptionName, "exporting and printing setup", this);
             }
         }
 
@@ -724,7 +724,7 @@ Click OK to save these settings or Cancel to return to editing them.", false, tr
             catch (Exception generatedExceptionName)
             {
                 //  Log the error.
-                Common.LogAndShowErrorModal(generatedExceptionName, "configuring AutoCAD settings", this);
+                Common.HandleUnanticipatedException(generatedExceptionName, "configuring AutoCAD settings", this);
             }
         }
 

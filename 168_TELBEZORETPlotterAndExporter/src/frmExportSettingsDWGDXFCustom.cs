@@ -423,7 +423,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 }
             }//try
             catch (System.Exception ex)
-            {TELBEZO.RET.PlotterAndExporter.Common.ShowExceptionMessageBox(ex, System.Reflection.MethodBase.GetCurrentMethod().Name, this);}
+            {TELBEZO.RET.PlotterAndExporter.Common.HandleUnanticipatedException(ex, System.Reflection.MethodBase.GetCurrentMethod().Name, this);}
         }//On_ddlLayerMapping_SelectedIndexChanged(...)
 
         /// <summary>
@@ -461,7 +461,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 this.tbLayerMapFile.Text = odlgOpenLayerMappingFile.FileName;
             }//try 
             catch (System.Exception ex)
-            {TELBEZO.RET.PlotterAndExporter.Common.ShowExceptionMessageBox(ex, System.Reflection.MethodBase.GetCurrentMethod().Name, this);}
+            {TELBEZO.RET.PlotterAndExporter.Common.HandleUnanticipatedException(ex, System.Reflection.MethodBase.GetCurrentMethod().Name, this);}
         }//On_btnBrowseForLayerMappingFile_Click(...)
 
         /// <summary>
@@ -494,7 +494,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 this.tbLineTypesFile.Text = odlgOpenLineTypesFile.FileName;
             }//try
             catch (System.Exception ex)
-            {TELBEZO.RET.PlotterAndExporter.Common.ShowExceptionMessageBox(ex, System.Reflection.MethodBase.GetCurrentMethod().Name, this);}
+            {TELBEZO.RET.PlotterAndExporter.Common.HandleUnanticipatedException(ex, System.Reflection.MethodBase.GetCurrentMethod().Name, this);}
         }//On_btnBrowseForLineTypesFile_Click(...)
 
         /// <summary>
@@ -525,7 +525,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 this.tbPatternsFile.Text = odlgOpenPatternsFile.FileName;
             }//try
             catch (System.Exception ex)
-            {TELBEZO.RET.PlotterAndExporter.Common.ShowExceptionMessageBox(ex, System.Reflection.MethodBase.GetCurrentMethod().Name, this);}
+            {TELBEZO.RET.PlotterAndExporter.Common.HandleUnanticipatedException(ex, System.Reflection.MethodBase.GetCurrentMethod().Name, this);}
         }//On_btnBrowseForPatternsFile_Click(...)
 
         /// <summary>
@@ -709,7 +709,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 this.ddlExportSetupNames.SelectedIndex = 0;
             }
             catch (System.Exception ex)
-            { TELBEZO.RET.PlotterAndExporter.Common.ShowExceptionMessageBox(ex, System.Reflection.MethodBase.GetCurrentMethod().Name, this); }
+            { TELBEZO.RET.PlotterAndExporter.Common.HandleUnanticipatedException(ex, System.Reflection.MethodBase.GetCurrentMethod().Name, this); }
         }//On_ddlExportSetupNames_SelectedIndexChanged(...)
         #endregion Control Event Handlers
         #endregion Private/Internal Functions

@@ -59,7 +59,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // The setup names come from the current Revit document. WithdrawData matches the saved
             // name against this list, so the list must be filled before the dialog is shown.
             List<string> exportSettingsNames =
-                ExportDWG.GetExportSettingsNames(documentFunctions.GetDocument(), true);
+                ExportDWG.GetExportSettingsNames(documentFunctions.AccessDocument(), true);
 
             m_ComboBoxExportSettingsName.Items.Clear();
 
@@ -255,7 +255,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     SettingsValidationMode.SavingExportFormatSettingsFromEditor,
                     m_RevitDocumentFunctions,
                     DateTime.Now,
-                    m_RevitDocumentFunctions.GetDocument().PathName,
+                    m_RevitDocumentFunctions.AccessDocument().PathName,
                     false,
                     out fullFilename);
 
@@ -299,7 +299,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception t)
             {
-                Common.ShowErrorMessage(t, "Unexpected problem while retrieving the export settings. Error message:", this);
+                Common.HandleUnanticipatedException(t, "Unexpected problem while retrieving the export settings. Error message:", this);
             }
         }
 
@@ -348,7 +348,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception t)
             {
-                Common.ShowErrorMessage(
+                Common.HandleUnanticipatedException(
                     t,
                     "Unable to save the current DWG/DXF export settings. Error message:",
                     this);
@@ -380,7 +380,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception t)
             {
-                Common.ShowErrorMessage(
+                Common.HandleUnanticipatedException(
                     t,
                     "Unable to save the current DWG/DXF export settings. Error message:",
                     this);
@@ -396,7 +396,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception t)
             {
-                Common.ShowErrorMessage(
+                Common.HandleUnanticipatedException(
                     t,
                     "Unexpected problem while canceling the export settings. Error message:",
                     this);
@@ -431,7 +431,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception t)
             {
-                Common.ShowErrorMessage(
+                Common.HandleUnanticipatedException(
                     t,
                     "Unable to create the export folder. Error message:",
                     this);
@@ -464,7 +464,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception t)
             {
-                Common.ShowErrorMessage(
+                Common.HandleUnanticipatedException(
                     t,
                     "Unexpected problem while defining export settings. Error message:",
                     this);
@@ -486,7 +486,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception t)
             {
-                Common.ShowErrorMessage(t, "Unexpected problem while using the export settings. Error message:", this);
+                Common.HandleUnanticipatedException(t, "Unexpected problem while using the export settings. Error message:", this);
             }
         }
 

@@ -182,7 +182,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             String nullLayName = null;
             // Validation is given the current time and the open document's path, so date or time
             // subfolders and folder checks are judged as of the moment OK is pressed.
-            EventLoggingDS ehContainer = ExportFBX.IsValidSetting( plotConfig.GetSingleExportFBXSettingRowWithID( m_id ), SettingsValidationMode.SavingExportFormatSettingsFromEditor, m_rdf, DateTime.Now, m_rdf.GetCurrentDocument().PathName, false, out nullLayName );
+            EventLoggingDS ehContainer = ExportFBX.IsValidSetting( plotConfig.GetSingleExportFBXSettingRowWithID( m_id ), SettingsValidationMode.SavingExportFormatSettingsFromEditor, m_rdf, DateTime.Now, m_rdf.AccessDocument().PathName, false, out nullLayName );
             // Any error blocks saving outright; the viewer is shown only for information and its
             // result is ignored.
             if ( ehContainer.GetEventCount( SeverityLevel.Error ) > 0 )
@@ -219,7 +219,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch ( Exception exception )
             {
-                Common.ShowExceptionMessageBox( exception, "Error Displaying " + this.Text, this );
+                Common.HandleUnanticipatedException( exception, "Error Displaying " + this.Text, this );
             }
         }
 
@@ -257,7 +257,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch ( Exception exception )
             {
-                Common.ShowExceptionMessageBox( exception, "Error while saving settings to other formats.", this );
+                Common.HandleUnanticipatedException( exception, "Error while saving settings to other formats.", this );
             }
         }
 
@@ -271,7 +271,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch ( Exception exception )
             {
-                Common.ShowExceptionMessageBox( exception, "Cancel Changes", this );
+                Common.HandleUnanticipatedException( exception, "Cancel Changes", this );
             }
         }
 
@@ -296,7 +296,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch ( Exception exception )
             {
-                Common.ShowExceptionMessageBox( exception, "Accept Changes", this );
+                Common.HandleUnanticipatedException( exception, "Accept Changes", this );
             }
         }
 
@@ -311,7 +311,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch ( Exception exception )
             {
-                Common.ShowExceptionMessageBox( exception, "Reset To Defaults", this );
+                Common.HandleUnanticipatedException( exception, "Reset To Defaults", this );
             }
         }
 
@@ -324,7 +324,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch ( Exception exception )
             {
-                Common.ShowExceptionMessageBox( exception, "Reset To Defaults", this );
+                Common.HandleUnanticipatedException( exception, "Reset To Defaults", this );
             }
         }
 
@@ -350,7 +350,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch ( Exception exception )
             {
-                Common.ShowExceptionMessageBox( exception, "Error with browsing for export to folder.", this );
+                Common.HandleUnanticipatedException( exception, "Error with browsing for export to folder.", this );
             }
         }
 

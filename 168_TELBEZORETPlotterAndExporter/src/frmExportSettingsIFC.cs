@@ -345,7 +345,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception err)
 			{
-				Common.GenericErrorHandler(err, "loading the IFC export settings.", this);
+				Common.HandleUnanticipatedException(err, "loading the IFC export settings.", this);
 			}
 		}
 
@@ -388,7 +388,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception err)
 			{
-				Common.GenericErrorHandler(err, "copying the " + ExportFormatUtils.GetDisplayName(ExportFormat.IFC) + " settings to the other formats.", this);
+				Common.HandleUnanticipatedException(err, "copying the " + ExportFormatUtils.GetDisplayName(ExportFormat.IFC) + " settings to the other formats.", this);
 			}
 		}
 
@@ -406,7 +406,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception err)
 			{
-				Common.GenericErrorHandler(err, "cancelling exporting settings changes to " + ExportFormatUtils.GetDisplayName(ExportFormat.IFC) + ".", this);
+				Common.HandleUnanticipatedException(err, "cancelling exporting settings changes to " + ExportFormatUtils.GetDisplayName(ExportFormat.IFC) + ".", this);
 			}
 		}
 
@@ -429,7 +429,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 					SettingsValidationMode.SavingExportFormatSettingsFromEditor,
 					this.RevitDocumentFunctions,
 					DateTime.Now,
-					this.RevitDocumentFunctions.GetCurrentDocument().PathName,
+					this.RevitDocumentFunctions.AccessDocument().PathName,
 					false,
 					out theOutputFilePath);
 
@@ -493,7 +493,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception err)
 			{
-				Common.GenericErrorHandler(err, "saving " + ExportFormatUtils.GetDisplayName(ExportFormat.IFC) + " export settings changes.", this);
+				Common.HandleUnanticipatedException(err, "saving " + ExportFormatUtils.GetDisplayName(ExportFormat.IFC) + " export settings changes.", this);
 			}
 		}
 
@@ -507,7 +507,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception err)
 			{
-				Common.GenericErrorHandler(err, "selecting all checkboxes.", this);
+				Common.HandleUnanticipatedException(err, "selecting all checkboxes.", this);
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -520,7 +520,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception err)
 			{
-				Common.GenericErrorHandler(err, "deselecting all checkboxes.", this);
+				Common.HandleUnanticipatedException(err, "deselecting all checkboxes.", this);
 			}
 		}
 
@@ -551,7 +551,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception err)
 			{
-				Common.GenericErrorHandler(err, "selecting a export folder.", this);
+				Common.HandleUnanticipatedException(err, "selecting a export folder.", this);
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -606,7 +606,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception err)
 			{
-				Common.GenericErrorHandler(
+				Common.HandleUnanticipatedException(
 					err, "showing the Open File Dialog box or setting the File Name to open.", this);
 			}
 		}

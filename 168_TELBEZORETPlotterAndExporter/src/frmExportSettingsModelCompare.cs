@@ -181,7 +181,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                                                                                                    settingsValidationMode:                SettingsValidationMode.SavingExportFormatSettingsFromEditor,
                                                                                                    revitDocumentFunctions:                m_RevitDocumentFunctions,
                                                                                                  endTimeForCalculatingTaskCompletion:    DateTime.Now,
-                                                                                                 modelPathName:                          m_RevitDocumentFunctions.GetActiveDocument().PathName,
+                                                                                                 modelPathName:                          m_RevitDocumentFunctions.AccessDocument().PathName,
                                                                                                  verboseLogging:                         false,
                                                                                                  documentNameWithOutXpath:               out documentNameWithOutXpath);
             // Any error blocks the save. The dialog stays open so the user can correct the
@@ -233,7 +233,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                 // construct.
                 PopulateControlsFromConfig(m_PlotAndExportConfigRow);
             } catch (Exception ex) {
-                Common.HandleException(ex, "Failed to reset configuration.", this);
+                Common.HandleUnanticipatedException(ex, "Failed to reset configuration.", this);
             }
         }
 
@@ -271,7 +271,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                 // stay changed.
                 MessageBox.Show(this, "Settings Copied.", "Copy Complete.", MessageBoxButtons.OK);
             } catch (Exception ex) {
-                Common.HandleException(ex, "Failed to copy settings.", this);
+                Common.HandleUnanticipatedException(ex, "Failed to copy settings.", this);
             }
         }
 
@@ -281,7 +281,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                 DialogResult = DialogResult.Cancel;
                 Close();
             } catch (Exception ex) {
-                Common.HandleException(ex, "Failed to close dialog.", this);
+                Common.HandleUnanticipatedException(ex, "Failed to close dialog.", this);
             }
         }
 
@@ -299,7 +299,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                 DialogResult = DialogResult.OK;
                 Close();
             } catch (Exception ex) {
-                Common.HandleException(ex, "Failed to save settings.", this);
+                Common.HandleUnanticipatedException(ex, "Failed to save settings.", this);
             }
         }
 
@@ -315,7 +315,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                     TextBox_ExportToFolder.Text = Common.SelectFolderDialog.SelectedPath;
                 }
             } catch (Exception ex) {
-                Common.HandleException(ex, "Failed to show folder selection dialog.", this);
+                Common.HandleUnanticipatedException(ex, "Failed to show folder selection dialog.", this);
             }
         }
 
@@ -330,7 +330,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                 // text box automatically; the user still has to browse for it.
                 form.ShowDialog(this);
             } catch (Exception ex) {
-                Common.HandleException(ex, "Failed to edit filter library.", this);
+                Common.HandleUnanticipatedException(ex, "Failed to edit filter library.", this);
             }
         }
 
@@ -360,7 +360,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                 // value.
                 TextBox_SnapshotFilterSettings.Text = OpenFileDialog.FileName;
             } catch (Exception ex) {
-                Common.HandleException(ex, "Failed to show filter selection dialog.", this);
+                Common.HandleUnanticipatedException(ex, "Failed to show filter selection dialog.", this);
             }
         }
 

@@ -499,7 +499,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     drLocal.GetSingleExportNavisworksSettingRowWithID(m_ExportNavisworksSettingID),
                     SettingsValidationMode.SavingExportFormatSettingsFromEditor,
                     m_RevitDocumentFunctions, DateTime.Now,
-                    m_RevitDocumentFunctions.GetDocument().PathName, false,
+                    m_RevitDocumentFunctions.AccessDocument().PathName, false,
                     out sErrorMessageDetails);
 
             #endregion
@@ -565,7 +565,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.ShowUnexpectedErrorMsgBox(ex,
+                Common.HandleUnanticipatedException(ex,
                     ExportSettingsText.FormLoadException, this);
             }
         }
@@ -624,7 +624,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception exUnknown)
             {
-                Common.ShowUnexpectedErrorMsgBox(exUnknown,
+                Common.HandleUnanticipatedException(exUnknown,
                     ExportSettingsText.CopyExportFormatNavisworksSettingsResultsHeading, this);
             }
         }
@@ -646,7 +646,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception exUnknown)
             {
-                Common.ShowUnexpectedErrorMsgBox(exUnknown,
+                Common.HandleUnanticipatedException(exUnknown,
                     ExportSettingsText.SaveNavsiworksSettingsHeading, this);
             }
         }
@@ -682,7 +682,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception exUnknown)
             {
-                Common.ShowUnexpectedErrorMsgBox(exUnknown,
+                Common.HandleUnanticipatedException(exUnknown,
                     ExportSettingsText.SaveNavsiworksSettingsHeading, this);
             }
         }
@@ -705,7 +705,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception exUnknown)
             {
-                Common.ShowUnexpectedErrorMsgBox(exUnknown,
+                Common.HandleUnanticipatedException(exUnknown,
                     ExportSettingsText.RestorePreferencesSettingsHeading, this);
             }
         }
@@ -729,7 +729,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception exUnknown)
             {
-                Common.ShowUnexpectedErrorMsgBox(exUnknown,
+                Common.HandleUnanticipatedException(exUnknown,
                     ExportSettingsText.RestorePreferencesSettingsHeading, this);
             }
         }
@@ -764,7 +764,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception exUnknown)
             {
-                Common.ShowUnexpectedErrorMsgBox(exUnknown,
+                Common.HandleUnanticipatedException(exUnknown,
                     ExportSettingsText.SelectExportFormatOptionsFolderHeading, this);
             }
         }

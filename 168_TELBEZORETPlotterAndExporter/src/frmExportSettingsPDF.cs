@@ -220,7 +220,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.ReportExceptionError(ex, "Unable to display the export settings due to an unexpected error.", this);
+                Common.HandleUnanticipatedException(ex, "Unable to display the export settings due to an unexpected error.", this);
             }
         }
 
@@ -246,7 +246,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.ReportExceptionError(ex, "Unable to select the export location due to an unexpected error.", this);
+                Common.HandleUnanticipatedException(ex, "Unable to select the export location due to an unexpected error.", this);
             }
         }
 
@@ -259,7 +259,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.ReportExceptionError(ex, "Unable to Cancel due to an unexpected error.", this);
+                Common.HandleUnanticipatedException(ex, "Unable to Cancel due to an unexpected error.", this);
             }
         }
 
@@ -283,7 +283,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.ReportExceptionError(ex, "Unable to Save and Exit due to an unexpected error.", this);
+                Common.HandleUnanticipatedException(ex, "Unable to Save and Exit due to an unexpected error.", this);
             }
         }
 
@@ -298,7 +298,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.ReportExceptionError(ex, "Unable to perform selected checked changed event due to unexpected error.", this);
+                Common.HandleUnanticipatedException(ex, "Unable to perform selected checked changed event due to unexpected error.", this);
             }
         }
 
@@ -314,7 +314,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.ReportExceptionError(ex, "Unable to perform selected checked changed event due to unexpected error.", this);
+                Common.HandleUnanticipatedException(ex, "Unable to perform selected checked changed event due to unexpected error.", this);
             }
         }
 
@@ -353,7 +353,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.ReportExceptionError(ex, "Unable to allow selection of multiple formats due to an unexpected error.", this);
+                Common.HandleUnanticipatedException(ex, "Unable to allow selection of multiple formats due to an unexpected error.", this);
             }
         }
 
@@ -366,7 +366,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 // the next open.
                 if(cboPDFPrinterName.Items.Count == 0)
                 {
-                    foreach (string printerName in Common.FindPrintersOnMachineCurrentRevit(CurrentRevitPDM.CurrentDoc, true, true, this))
+                    foreach (string printerName in Common.GetNamesOfAvailableVectorPDFPrintersForRevitApplication(CurrentRevitPDM.CurrentDoc, true, true, this))
                     {
                         cboPDFPrinterName.Items.Add(printerName);
                     }
@@ -374,7 +374,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch(Exception ex)
             {
-                Common.ReportExceptionError(ex, "Cannot search for printers due to an unexpected error.", this);
+                Common.HandleUnanticipatedException(ex, "Cannot search for printers due to an unexpected error.", this);
             }
         }
 
@@ -386,7 +386,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 // list is rebuilt from the document result alone.
                 if(cboPDFRevitPrintSettings.Items.Count == 0)
                 {
-                    List<string> printSettingsList = Common.FindPrintSetupsInProjectOrReturnToUser(CurrentRevitPDM.CurrentDoc, true, true, this);
+                    List<string> printSettingsList = Common.GetAllPrintSettingNamesForRevitApplication(CurrentRevitPDM.CurrentDoc, true, true, this);
 
                     cboPDFRevitPrintSettings.Items.Clear();
                     foreach(string printSettingsName in printSettingsList)
@@ -397,7 +397,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.ReportExceptionError(ex, "Cannot search for Print Settings due to an unexpected error.", this);
+                Common.HandleUnanticipatedException(ex, "Cannot search for Print Settings due to an unexpected error.", this);
             }
         }
 

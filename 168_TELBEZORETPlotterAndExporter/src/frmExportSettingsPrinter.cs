@@ -283,7 +283,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // The current time and the open document's path are passed so that date-based and
             // path-based parts of the example file name can be checked as they would be at export
             // time.
-            EventLoggingDS elogs = ExportPrinter.ValidateThePageStructure(tempCopy.GetSingleExportPrinterSettingRowWithID(m_exportGuid), SettingsValidationMode.SavingExportFormatSettingsFromEditor, m_docFunctions, DateTime.Now, m_docFunctions.GetCurrentDashboardDocumentInfo().PathName, this, false, out exampleFilePath);
+            EventLoggingDS elogs = ExportPrinter.ValidateThePageStructure(tempCopy.GetSingleExportPrinterSettingRowWithID(m_exportGuid), SettingsValidationMode.SavingExportFormatSettingsFromEditor, m_docFunctions, DateTime.Now, m_docFunctions.AccessDocument().PathName, this, false, out exampleFilePath);
 
             // Errors block saving with no way past. Warnings only block it if the user picks
             // Cancel in the viewer, so any result other than Cancel falls through to the success
@@ -343,7 +343,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleUnknownException(ex, "populating the printer settings dialog", this);
+                Common.HandleUnanticipatedException(ex, "populating the printer settings dialog", this);
             }
         }
       
@@ -372,7 +372,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleUnknownException(ex, "click on the Browse Button to browse to a folder to export to when printing to a PDF", this);
+                Common.HandleUnanticipatedException(ex, "click on the Browse Button to browse to a folder to export to when printing to a PDF", this);
             }
         }
 
@@ -398,7 +398,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             try
             {
                 // Populate the printers combo
-                List<string> printers = Common.GetAvailablePrinters(m_docFunctions.GetCurrentDashboardDocumentInfo(), true, true, this);
+                List<string> printers = Common.GetNamesOfPhysicalAndVirtualPrintersForRevitApplication(m_docFunctions.AccessDocument(), true, true, this);
 
                 cbPrinters.Items.Clear();
                 foreach (var printerName in printers)
@@ -408,7 +408,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleUnknownException(ex, "retrieving the list of printers that are available to print to", this);
+                Common.HandleUnanticipatedException(ex, "retrieving the list of printers that are available to print to", this);
                 // After an error the list may be left empty or partly filled, but the text already
                 // in the combo stays.
                 return;
@@ -424,7 +424,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             try
             {
                 // Populate the printers settings combo
-                List<string> printerSettings = Common.GetAvailablePrintSettings(m_docFunctions.GetCurrentDashboardDocumentInfo(), true, true, this);
+                List<string> printerSettings = Common.GetAllPrintSettingNamesForRevitApplication(m_docFunctions.AccessDocument(), true, true, this);
 
                 cbPrinterSetups.Items.Clear();
                 foreach (var printerSettingName in printerSettings)
@@ -434,7 +434,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleUnknownException(ex, "retrieving the list of printers settings that are available to use during export", this);
+                Common.HandleUnanticipatedException(ex, "retrieving the list of printers settings that are available to use during export", this);
                 return;
             }
         }
@@ -456,7 +456,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleUnknownException(ex, "clicking the cancel button to close the printer settings dialog", this);
+                Common.HandleUnanticipatedException(ex, "clicking the cancel button to close the printer settings dialog", this);
             }
         }
 
@@ -487,7 +487,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleUnknownException(ex, "clicking the ok button to close the printer settings dialog", this);
+                Common.HandleUnanticipatedException(ex, "clicking the ok button to close the printer settings dialog", this);
             }
         }
 
@@ -507,7 +507,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleUnknownException(ex, "showing help with sheet identifiers", this);
+                Common.HandleUnanticipatedException(ex, "showing help with sheet identifiers", this);
             }
         }
 
@@ -526,7 +526,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleUnknownException(ex, "showing help with combined file names", this);
+                Common.HandleUnanticipatedException(ex, "showing help with combined file names", this);
             }
         }
 
@@ -568,7 +568,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleUnknownException(ex, "generation a conversion from the Printer Settings to the other export formats", this);
+                Common.HandleUnanticipatedException(ex, "generation a conversion from the Printer Settings to the other export formats", this);
             }
 
         }

@@ -57,7 +57,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             {
                 // The empty server is checked on its own first, so it gets a specific message
                 // before the fuller validation of the suite settings runs.
-                if( string.IsNullOrWhiteSpace( Common.GetSuiteSettings().EmailServer ) )
+                if( string.IsNullOrWhiteSpace( Common.GetPlotterAndExporterDefaultSettings().EmailServer ) )
                 {
                     MessageBox.Show( this,
                         StringResources.Get(54680), 
@@ -69,7 +69,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 }
 
                 // Only errors block acceptance; warnings from the validation do not.
-                TELBEZO.Util.LoggingTools.EventLoggingDS validationResults = Common.GetSuiteSettings().ValidateData( false );
+                TELBEZO.Util.LoggingTools.EventLoggingDS validationResults = Common.GetPlotterAndExporterDefaultSettings().ValidateData( false );
 
                 if( validationResults.GetEventCount( TELBEZO.Util.LoggingTools.SeverityLevel.Error ) > 0 )
                 {

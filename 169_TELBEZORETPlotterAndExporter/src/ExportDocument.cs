@@ -263,7 +263,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // Every outcome of this method, including license and validation failures, is recorded
             // in this logger and returned as its data set.
-            TELBEZO.Util.LoggingTools.EventLoggingDSFunctions logger = new TELBEZO.Util.LoggingTools.EventLoggingDSFunctions(Common.GetEventLogSource(),
+            TELBEZO.Util.LoggingTools.EventLoggingDSFunctions logger = new TELBEZO.Util.LoggingTools.EventLoggingDSFunctions(Common.GetProductName(),
                 true,
                 true,
                 true);
@@ -353,7 +353,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // Logged before the try block, so even a run that later fails validation names the
             // model file it was working on.
             exceptionMessage = string.Format("Sending Document To Production - {0}",
-                revDocFnct.GetDocument().PathName);
+                revDocFnct.AccessDocument().PathName);
             logger.AddEvent(SeverityLevel.Info,
                 exceptionMessage,
                 elDsSubEvt);
@@ -390,7 +390,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 }
 
                 //// Validate the configuration settings.
-                TELBEZO.Util.LoggingTools.EventLoggingDS exportValidLogger = PlotterAndExporter.PlotAndExportConfigValidator.Validate(
+                TELBEZO.Util.LoggingTools.EventLoggingDS exportValidLogger = PlotterAndExporter.PlotAndExportConfigValidator.ValidatePlotAndExportConfiguration(
                     config,
                     revDocFnct,
                     toAllExport,
@@ -589,7 +589,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 // Created after validation and counting so that a run that stops early never
                 // starts monitoring. Stopping and disposing are done in the finally block.
                 taskDialogProcessor = CreateTaskDialogProcessor(mode,
-                    revDocFnct.GetDocument());
+                    revDocFnct.AccessDocument());
 
                 // From this point Revit task dialogs are handled automatically through the actions
                 // in monitorKeys until StopMonitoring is called in finally.
@@ -618,7 +618,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 // The exporter receives this instance, so it can call
                                 // ReportProgress with its own task percent. That percent is scaled
                                 // into the current task's share of the overall bar.
-                                TELBEZO.Util.LoggingTools.EventLoggingDS printerLog = PlotterAndExporter.ExportPrinter.Export(
+                                TELBEZO.Util.LoggingTools.EventLoggingDS printerLog = PlotterAndExporter.ExportPrinter.PerformExportPrinting(
                                     ExportPrinterSettingRow,
                                     revDocFnct,
                                     toAllExport,
@@ -658,7 +658,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 // while the other types are called through static Export methods.
                                 TELBEZO.RET.PlotterAndExporter.ExportPDF PdfExporter = new TELBEZO.RET.PlotterAndExporter.ExportPDF();
 
-                                TELBEZO.Util.LoggingTools.EventLoggingDS pdfLog = PdfExporter.Export(
+                                TELBEZO.Util.LoggingTools.EventLoggingDS pdfLog = PdfExporter.ExportPDFFile(
                                     ExportPDFSettingRow,
                                     revDocFnct,
                                     toAllExport,
@@ -692,7 +692,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                     "Process DWGs",
                                     (100 * currentTaskNumber) / totalTasks) == false)
                             {
-                                TELBEZO.Util.LoggingTools.EventLoggingDS dwgLog = ExportDWG.Export(
+                                TELBEZO.Util.LoggingTools.EventLoggingDS dwgLog = ExportDWG.ExportExportDWGDocument(
                                     ExportDWGSettingRow,
                                     revDocFnct,
                                     toAllExport,
@@ -824,7 +824,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                             {
                                 TELBEZO.RET.PlotterAndExporter.ExportModelCompare modelCompareExporter = new TELBEZO.RET.PlotterAndExporter.ExportModelCompare();
 
-                                TELBEZO.Util.LoggingTools.EventLoggingDS modelCompareLog = modelCompareExporter.Export(
+                                TELBEZO.Util.LoggingTools.EventLoggingDS modelCompareLog = modelCompareExporter.RunExport(
                                     ExportModelCompareSettingRow,
                                     revDocFnct,
                                     toAllExport,
@@ -856,7 +856,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                     "Process Navisworks",
                                     (100 * currentTaskNumber) / totalTasks) == false)
                             {
-                                TELBEZO.Util.LoggingTools.EventLoggingDS navisworksLog = ExportNavisworks.Export(
+                                TELBEZO.Util.LoggingTools.EventLoggingDS navisworksLog = ExportNavisworks.ValidateExportAlgorithmSettings(
                                     ExportNavisworksSettingRow,
                                     revDocFnct,
                                     toAllExport,
@@ -888,7 +888,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                     "Process IFCs",
                                     (100 * currentTaskNumber) / totalTasks) == false)
                             {
-                                TELBEZO.Util.LoggingTools.EventLoggingDS ifcLog = ExportIFC.Export(
+                                TELBEZO.Util.LoggingTools.EventLoggingDS ifcLog = ExportIFC.ExportIFC2(
                                     ExportIFCSettingRow,
                                     revDocFnct,
                                     toAllExport,
@@ -1075,18 +1075,18 @@ namespace TELBEZO.RET.PlotterAndExporter
             {
                 if (Common.GetControlledApplication() != null)
                 {
-                    taskDialogProcessor = new TaskDialogProcessor(Common.GetProcessorName(), document,
+                    taskDialogProcessor = new TaskDialogProcessor(Common.GetProductName(), document,
                         Common.GetControlledApplication(), (UIApplication)null, fullFilePath, true, monitorKeys);
                 }
                 else
                 {
-                    taskDialogProcessor = new TaskDialogProcessor(Common.GetProcessorName(), document,
+                    taskDialogProcessor = new TaskDialogProcessor(Common.GetProductName(), document,
                         fullFilePath, true, monitorKeys);
                 }
             }
             else
             {
-                taskDialogProcessor = new TaskDialogProcessor(Common.GetProcessorName(), document,
+                taskDialogProcessor = new TaskDialogProcessor(Common.GetProductName(), document,
                     Common.GetControlledApplication(), Common.GetCommandData().Application, fullFilePath, true, monitorKeys);
             }
 
@@ -1141,10 +1141,10 @@ namespace TELBEZO.RET.PlotterAndExporter
             {
                 // With no email server configured nothing is sent, and only a warning names the
                 // address.
-                if (!string.IsNullOrWhiteSpace(Common.GetSuiteSettings().EmailServer))
+                if (!string.IsNullOrWhiteSpace(Common.GetPlotterAndExporterDefaultSettings().EmailServer))
                 {
                     //// Get the email server complete domain name
-                    string fromEmail = Common.GetSuiteSettings().EmailFromAddress;
+                    string fromEmail = Common.GetPlotterAndExporterDefaultSettings().EmailFromAddress;
                     // Falls back to the product name when no sender address is set. That value is
                     // passed as fromEmail, while the configured address, which may be empty, is
                     // passed separately.
@@ -1163,7 +1163,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         {
                             // Without a sheet name, the model file name without its extension is
                             // used in both the attachment name and the subject.
-                            xlSheetName = Path.GetFileNameWithoutExtension(revDocFnct.GetDocument().PathName);
+                            xlSheetName = Path.GetFileNameWithoutExtension(revDocFnct.AccessDocument().PathName);
                         }
                         // The name is made of the date in the configuration's DateFormat, the time
                         // as HHmmss, and the sheet name. A model named Tower saved at 14:05:09
@@ -1194,14 +1194,14 @@ namespace TELBEZO.RET.PlotterAndExporter
                         // 100000 is passed as the third argument, and ASCII is used for both the
                         // sender name and the subject, so characters outside ASCII in the product
                         // or model name are not kept.
-                        emailUtility.SendEmailMessage(Common.GetSuiteSettings().EmailServer,
-                            Common.GetSuiteSettings().EmailServerPort,
+                        emailUtility.SendEmailMessage(Common.GetPlotterAndExporterDefaultSettings().EmailServer,
+                            Common.GetPlotterAndExporterDefaultSettings().EmailServerPort,
                             100000,
-                            Common.GetSuiteSettings().EmailServerAuthUserName, Common.GetSuiteSettings().EmailServerAuthPassword, null,
-                            Common.GetSuiteSettings().EmailServerSendUsingSSL, null,
+                            Common.GetPlotterAndExporterDefaultSettings().EmailServerAuthUserName, Common.GetPlotterAndExporterDefaultSettings().EmailServerAuthPassword, null,
+                            Common.GetPlotterAndExporterDefaultSettings().EmailServerSendUsingSSL, null,
                             null,
                             toEmail, null, null,
-                            Common.GetSuiteSettings().EmailFromAddress, fromEmail, null, null,
+                            Common.GetPlotterAndExporterDefaultSettings().EmailFromAddress, fromEmail, null, null,
                             Common.GetProductName() + " Export Log", Encoding.ASCII,
                             _subject, Encoding.ASCII,
                             false,

@@ -40,7 +40,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // The logger is created before the try block so the finally block can run and the log
             // can still be returned once the flag has been reset.
-            EventLoggingDSFunctions EventLoggingDSFunctions = new EventLoggingDSFunctions(Common.GetLogName(), true, false, false);
+            EventLoggingDSFunctions EventLoggingDSFunctions = new EventLoggingDSFunctions(Common.GetProductName(), true, false, false);
 
             try
             {

@@ -43,15 +43,10 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string BEEMGJBABEEKNPLLACJJBIJPBPOGHEGPDGHE() { return default; }
         internal static bool BlnRunUnderSchedulerMode { get; set; }
         internal static FolderBrowserDialogEx BrowseForFolder { get { return FolderBrowser; } set { FolderBrowser = value; } }
-        internal static string BuildExportFilenameWithoutExt(List<FileNamingParameter> combinedFileNamingParameterList, string combinedFileNameSeparator, string s_exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return BuildValidFileName(combinedFileNamingParameterList, combinedFileNameSeparator, s_exportFormat, combinedFileNameAppendDateTime, dateFormat, replaceInvalidFileCharsWith, value6); }
-        internal static string BuildFileName(List<FileNamingParameter> combinedFileNamingParameters, string combinedFileNameSeparator, string exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return BuildValidFileName(combinedFileNamingParameters, combinedFileNameSeparator, exportFormat, combinedFileNameAppendDateTime, dateFormat, replaceInvalidFileCharsWith, value6); }
-        internal static List<string> BuildPrintSettingsList(object value0, bool value1, bool isPath, Form dialogParent) { return default; }
-        internal static string BuildResultsFileName(List<FileNamingParameter> fileNamingParameters, string combinedFileNameSeparator, string exportFormat, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return BuildValidFileName(fileNamingParameters, combinedFileNameSeparator, exportFormat, combinedFileNameAppendDateTime, dateFormat, replaceInvalidFileCharsWith, value6); }
         internal static string CALLING_APP_SETTINGS_FILE_NAME => "CallingAppSettings.xml";
         internal static object CIAMGJPOOMGNAECMIHAAGLGDDNHNLGJOCECI() { return default; }
         internal static string CancelledByUserMessage => "Cancelled by user message";
         internal static void ClearStatus() { }
-        internal static List<string> ConstructPrinterInformationList(object value0, bool value1, bool isPath, Form dialogParent) { return default; }
         internal static bool CopyClosestMatchingRTFFileFromRequestorUserOrDesigner { get; set; }
         internal static string CreateNewEventLoggingDS() { return default; }
         internal static string DEFAULT_ADDITIONAL_PARAMETERS_FILENAME => "AdditionalParameters.xml";
@@ -67,10 +62,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static object DashboardProjectDAL() { return default; }
         internal static int DefaultRevitStartupTimeoutSeconds { get; set; }
         internal static object DeploymentName { get; set; }
-        internal static void DisplayErrorMessage(Exception ex, string value1, IWin32Window mainForm) { HandleUnanticipatedException(ex, value1?.ToString(), mainForm); }
         internal static bool DontShowNavigationButtons() { return default; }
         internal static string EXPORT_CANCELLED_EVENT => "Export cancelled";
-        internal static void Error(Exception ex, string value1, IWin32Window value2) { HandleUnanticipatedException(ex, value1?.ToString(), value2); }
         internal static string ExportAlgorithmValidation_ValidateStart => "Export algorithm validation validate start";
         internal static string ExportAlgorithm_Exporting => "Export algorithm exporting";
         internal static string ExportCSV_ErrorExportNotAvailable => "Export csv error export not available";
@@ -111,8 +104,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string ExportingScheduleTracking_DebugFileExists => "Exporting schedule tracking debug file exists {0}";
         internal static bool FBCJFJDBBHILKPMLFEEJHPHJDCECIODNFNIG(object text) { return default; }
         internal static object FileExtensionForEventLogXmlFiles { get; set; }
-        internal static List<string> FindPrintSetupsInProjectOrReturnToUser(object currentDoc, bool value1, bool value2, IWin32Window value3) { return default; }
-        internal static List<string> FindPrintersOnMachineCurrentRevit(object currentDoc, bool value1, bool value2, IWin32Window value3) { return default; }
         internal static FolderBrowserDialogEx FolderBrowser { get; set; }
         internal static FolderBrowserDialogEx FolderBrowserDialog { get { return FolderBrowser; } set { FolderBrowser = value; } }
         internal static FolderBrowserDialogEx FolderBrowserDialogWithNewFolder { get { return FolderBrowser; } set { FolderBrowser = value; } }
@@ -120,24 +111,15 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GBKAKFCJFFKFAMMBIAGGLCECIOBAMNABGGOC { get; set; }
         internal static PlotterAndExporterDefaultSettings GCOBFEKFAOEMJLCJGCMFPCPPPNDHNAJKGDNK() { return default; }
         internal static string GUIInformativeMessageConstant_AutomatedExportUserCanceledMsg => "Guiinformative message constant automated export user canceled msg";
-        internal static string GenerateFilename(List<FileNamingParameter> fileNamingParameters, string separator, string exportFormat, bool appendDateTimeStamp, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return BuildValidFileName(fileNamingParameters, separator, exportFormat, appendDateTimeStamp, dateFormat, replaceInvalidFileCharsWith, value6); }
-        internal static void GenericErrorHandler(Exception err, string value1, IWin32Window value2) { HandleUnanticipatedException(err, value1?.ToString(), value2); }
         internal static string GetAddInSettingsFolder() { return default; }
         internal static string GetAddinName() { return default; }
-        internal static List<string> GetAllPrintSettings(object value0, bool value1, bool printerSettingsRequirementsMet, Form parentForm) { return default; }
-        internal static List<string> GetAllPrinters(object value0, bool value1, bool printerSettingsRequirementsMet, Form parentForm) { return default; }
         internal static string GetAppLogDirectory() { return default; }
         internal static string GetApplicationDataFolder() { return default; }
-        internal static string GetApplicationGeneralSettings() { return default; }
         internal static string GetApplicationName() { return default; }
         internal static string GetAssemblyTitle() { return default; }
         internal static string GetAuthorizationProduct() { return default; }
-        internal static List<string> GetAvailablePrintSettings(object value0, bool value1, bool value2, IWin32Window value3) { return default; }
-        internal static List<string> GetAvailablePrinters(object value0, bool value1, bool value2, IWin32Window value3) { return default; }
-        internal static string GetBaseApplicationName() { return GetProductName(); }
         internal static string GetCachedEventLoggingDS() { return default; }
         internal static string GetCallingAppSettingsFileFolder() { return default; }
-        internal static string GetCombinedFileName(List<FileNamingParameter> combinedFileNaming, string combinedFileNameSeparator, string value2, bool combinedFileNameAppendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return BuildValidFileName(combinedFileNaming, combinedFileNameSeparator, value2, combinedFileNameAppendDateTime, dateFormat, replaceInvalidFileCharsWith, value6); }
         internal static ExternalCommandData GetCommandData() { return commandData; }
         internal static string GetCommonApplicationLocalFolder() { return default; }
         internal static string GetCompanyName() { return default; }
@@ -147,8 +129,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static UIApplication GetCurrentDB(bool value0) { return default; }
         internal static TELBEZO.RET.SuiteSettingsDAL.SuiteSettingsDAL GetCurrentUserPermissions() { return default; }
         internal static string GetDBConnectionString() { return default; }
-        internal static DashboardDS GetDashboardDS() { return GetRevitPrintSchedulingDashboardDS(); }
-        internal static DashboardDS GetDashboardDSModuleData() { return GetRevitPrintSchedulingDashboardDS(); }
         internal static PlotterAndExporterDefaultSettings GetDashboardData() { return default; }
         internal static DashboardDS GetDashboardDatasetGlobalCache() { return default; }
         internal static string GetDashboardEventLoggingDS() { return default; }
@@ -159,20 +139,15 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetEmailSettings() { return default; }
         internal static string GetEmbeddedResourceText(string value0) { return default; }
         internal static object GetEulaValue() { return default; }
-        // The source the product's events are logged under: its name.
-        internal static string GetEventLogSource() { return GetProductName(); }
         internal static string GetEventLoggingDS() { return default; }
         internal static string GetEventLoggingDSSourceTable() { return default; }
         internal static string GetEventLoggingSettings() { return default; }
-        internal static string GetEventSource() { return GetProductName(); }
         internal static string GetExeFileTypeFilterText() { return default; }
         internal static string GetExportSubfolderName() { return default; }
         internal static UIApplication GetExternalApplication() { return uiApplication; }
-        internal static string GetFileName_NotLegalFileNameChars(List<FileNamingParameter> fileNamingParameters, string fileNamingSeparator, string exportFormat, bool fileNamingAddDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return BuildValidFileName(fileNamingParameters, fileNamingSeparator, exportFormat, fileNamingAddDateTime, dateFormat, replaceInvalidFileCharsWith, value6); }
         internal static string GetFileOpenerLogPath() { return default; }
         internal static string GetFileOpenerSettings() { return default; }
         internal static object GetFilterLibraryInformation(bool showAllFiltersRegardlessOfForShortsBeingEnabled) { return default; }
-        internal static string GetFormCaption() { return GetProductName(); }
         internal static string GetJournalFileName() { return default; }
         internal static object GetLicensingManager() { return default; }
         /// <summary>The folder the batch logs go to: the settings' log folder (made if missing).</summary>
@@ -183,7 +158,6 @@ namespace TELBEZO.RET.PlotterAndExporter
             return folder;
         }
         internal static string GetLogFolder() { return GetLogFileFolderLocationAndName1(); }
-        internal static string GetLogName() { return GetProductName(); }
         internal static string GetLoggingContext() { return default; }
         internal static string GetLoggingSettings() { return default; }
         internal static ExternalCommandData GetMasterRevitAppInstance() { return commandData; }
@@ -197,9 +171,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static PlotterAndExporterDefaultSettings GetPlotAndExportSettings() { return default; }
         internal static string GetPlotterAndExporterFilterLibraryFolder() { return default; }
         internal static PlotterAndExporterDefaultSettings GetPlotterAndExporterSuiteSettings() { return default; }
-        internal static PrinterManager GetPrintingTools(object value0) { return default; }
-        internal static string GetProcessorName() { return GetProductName(); }
-        internal static string GetProduct() { return GetProductName(); }
         internal static TELBEZO.Products.Data.ProductData GetProductConfig() { return default; }
         internal static string GetProductDescription() { return default; }
         internal static string GetProductInfo() { return default; }
@@ -209,7 +180,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetProductName() { return typeof(Common).Assembly.GetName().Name; }
         internal static string GetProductVersion() { return default; }
         internal static string GetProductWebsite() { return default; }
-        internal static UIApplication GetRevitApplication() { return default; }
         internal static string GetRevitApplicationFunctions() { return default; }
         internal static Document GetRevitDocument(bool value0) { return default; }
         internal static string GetRevitVersionName() { return default; }
@@ -218,7 +188,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static PlotterAndExporterDefaultSettings GetSettings() { return default; }
         internal static string GetSettingsDirectory() { return default; }
         internal static string GetSettingsFolder() { return default; }
-        internal static PlotterAndExporterDefaultSettings GetSuiteSettings() { return default; }
         internal static Application GetTaskDialogSettings() { return default; }
         internal static string GetTaskFolderName() { return default; }
         internal static string GetTaskProcessingOrderFilesFolder() { return default; }
@@ -229,12 +198,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static object GetVersionFolderName() { return default; }
         internal static string Get_ApplicationYear() { return default; }
         internal static string Get_CommonDocumentsFolder() { return default; }
-        internal static string HNCCLIBKIBELGGCKGGGLKOABIODONIMMENOI(List<FileNamingParameter> namingParameters, string separator, string revitExportFormat, bool appendDateTime, string dateFormat, string replaceInvalidFileCharsWith, bool value6) { return BuildValidFileName(namingParameters, separator, revitExportFormat, appendDateTime, dateFormat, replaceInvalidFileCharsWith, value6); }
         internal static char Ha { get; set; }
-        internal static void HandleError(Exception ex, string addtoMultipleCheckedPrintSetsTitle, IWin32Window value2) { HandleUnanticipatedException(ex, addtoMultipleCheckedPrintSetsTitle?.ToString(), value2); }
-        internal static void HandleException(Exception ex, string value1, IWin32Window value2) { HandleUnanticipatedException(ex, value1?.ToString(), value2); }
-        internal static void HandleUnexpectedException(Exception ex, object value1, IWin32Window value2) { HandleUnanticipatedException(ex, value1?.ToString(), value2); }
-        internal static void HandleUnknownException(Exception ex, string value1, IWin32Window value2) { HandleUnanticipatedException(ex, value1?.ToString(), value2); }
         internal static bool HandlingEventsOrWithinSplashOrAboutScreen { get; set; }
         internal static char HasurabaTo { get; set; }
         internal static char HasurabiHa { get; set; }
@@ -244,10 +208,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         /// <summary>Reads the product's default settings (made with their defaults when there is no settings file).</summary>
         internal static void InitializeSettings() { PlotterAndExporterDefaultSettings = PlotterAndExporterDefaultSettings.GetSettings(); }
         internal static bool IsExportInProgress { get; set; }
-        internal static bool IsFileLocked(FileInfo value0) { return default; }
         /// <summary>Whether the text can end a Windows file name: no character a file name may not hold, and no trailing period or space.</summary>
         internal static bool IsValidFileNameEnding(string text) { return text != null && text.IndexOfAny(Path.GetInvalidFileNameChars()) < 0 && text.IndexOfAny("\\/:*?\"<>|".ToCharArray()) < 0 && !text.EndsWith(".") && !text.EndsWith(" "); }
-        internal static void KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(Exception ex, string value1, IWin32Window value2) { HandleUnanticipatedException(ex, value1?.ToString(), value2); }
         /// <summary>Asks the licence manager for the product's licence; licenseValid tells whether one was granted.</summary>
         internal static void LicenseResourceWithDevCheck(ref object firmLocation, ref bool licenseValid, IWin32Window owner)
         {
@@ -258,9 +220,6 @@ namespace TELBEZO.RET.PlotterAndExporter
             firmLocation = manager;
         }
         internal static PlotterAndExporterDefaultSettings LoadEventConfigurationNoCheck() { return PlotterAndExporterDefaultSettings.GetSettings(); }
-        internal static void LogAndShowErrorModal(Exception generatedExceptionName, string value1, IWin32Window value2) { HandleUnanticipatedException(generatedExceptionName, value1?.ToString(), value2); }
-        internal static void LogAndShowUnHandledException(Exception ex, string value1, IWin32Window value2) { HandleUnanticipatedException(ex, value1?.ToString(), value2); }
-        internal static void LogExceptionAndShowExceptionDialog(Exception ex, string value1, IWin32Window value2) { HandleUnanticipatedException(ex, value1?.ToString(), value2); }
         internal static string ModuleName { get { return GetProductName(); } }
         internal static string NameUnknown => "Name unknown";
         // A work file names a cloud model by a path starting with this (the first three characters are compared).
@@ -273,7 +232,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string PRODUCT_SHORT_NAME() { return "PlotterAndExporter"; }
         internal static string ProjectInformationParameter_MissingParameterRequiredToMakeFormula => "Project information parameter missing parameter required to make formula {0}";
         internal static void RemoveOldFiles(string outputFolder, bool value1) { }
-        internal static void ReportExceptionError(Exception ex, string value1, IWin32Window value2) { HandleUnanticipatedException(ex, value1?.ToString(), value2); }
         internal static void ResetLogFile() { }
         internal static string SCHEDULED_EXECUTABLE_FILE_SETTINGS_FILE_NAME => "ScheduledExecutableFileSettings.xml";
         internal static string SCHEDULED_EXECUTABLE_SETTINGS_FILE_NAME => "ScheduledExecutableSettings.xml";
@@ -292,10 +250,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static void SetUIControlledApplication(UIControlledApplication application) { uiControlledApplication = application; }
         internal static PlotterAndExporterDefaultSettings Settings { get { return PlotterAndExporterDefaultSettings ?? (PlotterAndExporterDefaultSettings = PlotterAndExporterDefaultSettings.GetSettings()); } set { PlotterAndExporterDefaultSettings = value; } }
         internal static string SheetWildcardDescriptionFormat => "Sheet wildcard description format {0}";
-        internal static void ShowError(Exception eX, string value1, IWin32Window value2) { HandleUnanticipatedException(eX, value1?.ToString(), value2); }
-        internal static void ShowErrorMessage(Exception ex, string value1, IWin32Window value2) { HandleUnanticipatedException(ex, value1?.ToString(), value2); }
-        internal static void ShowExceptionMessageBox(Exception ex, string name, IWin32Window value2) { HandleUnanticipatedException(ex, name?.ToString(), value2); }
-        internal static void ShowUnexpectedErrorMsgBox(Exception exUnknown, object saveNavsiworksSettingsHeading, IWin32Window value2) { HandleUnanticipatedException(exUnknown, saveNavsiworksSettingsHeading?.ToString(), value2); }
         internal static bool SuppressDialogProcessing { get; set; }
         internal static Guid? TELBEZOAppID { get; set; }
         internal static char ToThe { get; set; }

@@ -29,8 +29,6 @@ namespace TELBEZO.RET.PlotterAndExporter
     {
         internal static EventLoggingDS AssertViewAndSheetCollectorsValidForExporting(PlotterAndExporterDS.ExportDWGSettingRow m_ExportDWGSettingGuid, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions m_RevitAddInDLL, DateTime now, object pathName, bool value5, out string sFirstPDFFileToPlotFullPath) { sFirstPDFFileToPlotFullPath = default; return default; }
         internal static List<string> DropDownListACADFileOptions { get; set; }
-        // The export of this format under the name ExportDocument calls it by.
-        internal static EventLoggingDS Export(PlotterAndExporterDS.ExportDWGSettingRow exportDWGSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3) { return ExportExportDWGDocument(exportDWGSettingRow, revDocFnct, toAllExport, value3); }
         internal static ACADVersion? GetACADFileVersionEnum(string text) { return default; }
         internal static string GetACADFileVersionEnum(ACADVersion version) { return default; }
         internal static List<string> GetAllRevitExportDWGDXFSettingsNames(object value0, bool value1) { return default; }

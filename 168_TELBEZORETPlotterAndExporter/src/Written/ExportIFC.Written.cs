@@ -27,8 +27,6 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members ExportIFC's callers use that no piece declares, written from those calls.
     partial class ExportIFC
     {
-        // The export of this format under the name ExportDocument calls it by.
-        internal static EventLoggingDS Export(PlotterAndExporterDS.ExportIFCSettingRow exportIFCSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3) { return ExportIFC2(exportIFCSettingRow, revDocFnct, toAllExport, value3); }
         internal static string GetStringRepresentationOfIncludeSpaceBoundaries(object includeSpaceBoundaries) { return default; }
         internal static IFCVersion? GetValidFileVersionEnumValueForString(string text) { return default; }
         internal static IFCVersion? GetValidFileVersionForStringRepresentation(int fileVersionEnumValue) { return default; }

@@ -27,8 +27,6 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members ExportModelCompare's callers use that no piece declares, written from those calls.
     partial class ExportModelCompare
     {
-        // The export of this format under the name ExportDocument calls it by.
-        internal EventLoggingDS Export(PlotterAndExporterDS.ExportModelCompareSettingRow exportModelCompareSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3) { return RunExport(exportModelCompareSettingRow, revDocFnct, toAllExport, value3); }
         internal static EventLoggingDS ValidateSettingsModelCompareCombinedSnapshotCsv(PlotterAndExporterDS.ExportModelCompareSettingRow modelCompareSettingRow, SettingsValidationMode settingsValidationMode, RevitDocumentFunctions revitDocumentFunctions, DateTime endTimeForCalculatingTaskCompletion, string modelPathName, bool verboseLogging, out string documentNameWithOutXpath) { documentNameWithOutXpath = default; return default; }
     }
 }

@@ -27,8 +27,6 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members ExportNavisworks's callers use that no piece declares, written from those calls.
     partial class ExportNavisworks
     {
-        // The export of this format under the name ExportDocument calls it by.
-        internal static EventLoggingDS Export(PlotterAndExporterDS.ExportNavisworksSettingRow exportNavisworksSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3) { return ValidateExportAlgorithmSettings(exportNavisworksSettingRow, revDocFnct, toAllExport, value3); }
         internal static List<string> GetAllCoordinatesDisplayText() { return default; }
         internal static List<string> GetAllParametersDisplayText() { return default; }
         internal static string NavisworksCoordinatesEnumToStr(NavisworksCoordinates value0) { return default; }

@@ -28,8 +28,6 @@ namespace TELBEZO.RET.PlotterAndExporter
     partial class ExportPDF
     {
         internal static string BackgroundProcessesAborted { get; set; }
-        // The export of this format under the name ExportDocument calls it by.
-        internal EventLoggingDS Export(PlotterAndExporterDS.ExportPDFSettingRow exportPDFSettingRow, RevitDocumentFunctions revDocFnct, string toAllExport, ExportDocument value3, bool applyStamps, Form form) { return ExportPDFFile(exportPDFSettingRow, revDocFnct, toAllExport, value3, applyStamps, form); }
         internal static EventLoggingDS ValidateExportToPDFValuesUsingCurrentRevit(PlotterAndExporterDS.ExportPDFSettingRow currentExportPDFSettingRecordGuid, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions currentRevitPDM, DateTime now, object pathName, IWin32Window value5, bool value6, out string viewSheetViewSetRangesError) { viewSheetViewSetRangesError = default; return default; }
         internal static EventLoggingDS ValidateSettings(PlotterAndExporterDS.ExportPDFSettingRow eprows, SettingsValidationMode settingsValidationMode, RevitDocumentFunctions revitDocumentFunctions, DateTime printTime, string domainInEmailAddress, Form form, bool readFromFileOnDisplay, out string errorSubject) { errorSubject = default; return default; }
     }

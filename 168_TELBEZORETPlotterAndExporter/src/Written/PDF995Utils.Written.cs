@@ -27,8 +27,5 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members PDF995Utils's callers use that no piece declares, written from those calls.
     partial class PDF995Utils
     {
-        internal static string GetSettingsFileFilePath() { return default; }
-        internal static bool IsPDF995Printer(object printerName) { return default; }
-        internal static void ValidatePDF995SettingsFile() { }
     }
 }

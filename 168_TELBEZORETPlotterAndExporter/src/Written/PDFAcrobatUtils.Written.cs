@@ -27,8 +27,5 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members PDFAcrobatUtils's callers use that no piece declares, written from those calls.
     partial class PDFAcrobatUtils
     {
-        internal static bool IsAdobeAcrobatPDFPrinter(object printerName) { return default; }
-        internal void ReleaseBrokerAndPrintingGroup() { }
-        internal void SetOutputFilePath(string autodeskTempExportFilePath) { }
     }
 }

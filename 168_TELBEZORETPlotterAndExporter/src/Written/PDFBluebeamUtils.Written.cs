@@ -27,8 +27,5 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members PDFBluebeamUtils's callers use that no piece declares, written from those calls.
     partial class PDFBluebeamUtils
     {
-        internal void ClearPreparedMode() { }
-        internal static bool IsBluebeamPrinter(object printerName) { return default; }
-        internal void PreparePortableMode(string tempExportDirectory) { }
     }
 }

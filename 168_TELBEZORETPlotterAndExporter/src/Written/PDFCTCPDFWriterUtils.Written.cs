@@ -27,8 +27,5 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members PDFCTCPDFWriterUtils's callers use that no piece declares, written from those calls.
     partial class PDFCTCPDFWriterUtils
     {
-        internal static bool IsPDFTelbezoPDFWriterPrinter(object printerName) { return default; }
-        internal static void SetThePrinterDefaultOutputFolderPathToNotUsedValue() { }
-        internal static void SetThePrinterOutputFilePath(string autodeskTempExportFilePath) { }
     }
 }

@@ -27,8 +27,5 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members PDFCreatorUtils's callers use that no piece declares, written from those calls.
     partial class PDFCreatorUtils
     {
-        internal void ClearPreparedMode(object printerName) { }
-        internal static bool IsPDFCreatorPrinter(object printerName) { return default; }
-        internal void PreparePortableMode(object printerName, string tempExportDirectory) { }
     }
 }

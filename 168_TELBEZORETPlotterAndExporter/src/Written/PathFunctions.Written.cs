@@ -27,7 +27,5 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members PathFunctions's callers use that no piece declares, written from those calls.
     partial class PathFunctions
     {
-        internal static string GetFixedPath(string propertyValue, string filePath, bool isTestRun, bool processingManual, DateTime processStart, string processName) { return BuildOutputFolderPath(propertyValue, filePath, isTestRun, processingManual, processStart, processName); }
-        internal static void GetFixedPathVerified(string propertyValue, string filePath, bool isTestRun, bool processingManual, DateTime processStart, string processName, bool isExportPath, out string validatedPath) { PrepareOutputFolder(propertyValue, filePath, isTestRun, processingManual, processStart, processName, isExportPath, out validatedPath); }
     }
 }

@@ -27,8 +27,5 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members PlotAndExportConfigValidator's callers use that no piece declares, written from those calls.
     partial class PlotAndExportConfigValidator
     {
-        // The configuration's validation under the names ExportDocument and MainForm call it by.
-        internal static EventLoggingDS Validate(PlotterAndExporterDS.PlotAndExportConfigRow config, RevitDocumentFunctions revDocFnct, string domainInEmailAddress, SettingsValidationMode settingsValidationMode, bool validateExportProcessingSettings, DateTime printTime, bool readFromFileOnDisplay, Form form) { return ValidatePlotAndExportConfiguration(config, revDocFnct, domainInEmailAddress, settingsValidationMode, validateExportProcessingSettings, printTime, readFromFileOnDisplay, form); }
-        internal static EventLoggingDS ValidatePlotAndExportConfig(PlotterAndExporterDS.PlotAndExportConfigRow config, RevitDocumentFunctions revitDocumentFunctions, string pathName, SettingsValidationMode settingsValidationMode, bool validateExportProcessingSettings, DateTime now, bool includeWarnings, IWin32Window owner) { return ValidatePlotAndExportConfiguration(config, revitDocumentFunctions, pathName, settingsValidationMode, validateExportProcessingSettings, now, includeWarnings, owner as Form); }
     }
 }

@@ -27,10 +27,5 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members RegistryUtils's callers use that no piece declares, written from those calls.
     partial class RegistryUtils
     {
-        internal static string Cmn_GetRegString(string fullKeyPath) { return default; }
-        internal static string FindRegistryKeyPath(string nameOfExeFile) { return default; }
-        internal static string GetDriverName(string printerName) { return default; }
-        internal static string GetPrinterDriverVersion(object printerName) { return default; }
-        internal static string MKPJFEEGHALIJJIHGANIFMJEDAOMOMCIJAGA(string printerName) { return default; }
     }
 }

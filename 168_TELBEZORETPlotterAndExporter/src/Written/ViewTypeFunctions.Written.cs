@@ -27,9 +27,6 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members ViewTypeFunctions's callers use that no piece declares, written from those calls.
     partial class ViewTypeFunctions
     {
-        // The valid view types under the name RevitDocumentFunctions calls them by.
-        internal static List<ViewType> GetRevitViewTypes(bool includePlaceholders, bool orderByDisplayName) { return ValidViewTypes(includePlaceholders, orderByDisplayName); }
-        internal static List<ViewType> GetRevitViewTypes(ExportFormat exportFormat, bool orderByDisplayName) { return ValidViewTypes(exportFormat, orderByDisplayName); }
         internal static List<ViewType> GetSortedViewTypes(bool value0) { return default; }
         internal static List<ViewType> GetValidViewTypesForExportFormat(ExportFormat exportFormat, bool value1) { return default; }
         internal static List<ViewType> GetViewTypes(ExportFormat format, bool value1) { return default; }
