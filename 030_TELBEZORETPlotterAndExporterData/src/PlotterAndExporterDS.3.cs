@@ -661,13 +661,13 @@ namespace TELBEZO.RET.PlotterAndExporterData
             [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public ExportIFCSettingRow[] GetExportIFCSettingRows()
             {
-                if ((this.Table.ChildRelations[Resources.Strings.Get(5738)] == null))
+                if ((this.Table.ChildRelations["FK_ExportIFCSetting_PlotAndExportConfig"] == null))
                 {
                     return new ExportIFCSettingRow[0];
                 }
                 else
                 {
-                    return ((ExportIFCSettingRow[])(base.GetChildRows(this.Table.ChildRelations[Resources.Strings.Get(5738)])));
+                    return ((ExportIFCSettingRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportIFCSetting_PlotAndExportConfig"])));
                 }
             }
 
@@ -676,13 +676,13 @@ namespace TELBEZO.RET.PlotterAndExporterData
             [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public ExportPrinterSettingRow[] GetExportPrinterSettingRows()
             {
-                if ((this.Table.ChildRelations[Resources.Strings.Get(5648)] == null))
+                if ((this.Table.ChildRelations["FK_ExportPrinterSetting_PlotAndExportConfig"] == null))
                 {
                     return new ExportPrinterSettingRow[0];
                 }
                 else
                 {
-                    return ((ExportPrinterSettingRow[])(base.GetChildRows(this.Table.ChildRelations[Resources.Strings.Get(5648)])));
+                    return ((ExportPrinterSettingRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportPrinterSetting_PlotAndExportConfig"])));
                 }
             }
 
@@ -691,13 +691,13 @@ namespace TELBEZO.RET.PlotterAndExporterData
             [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public ExportPDFSettingRow[] GetExportPDFSettingRows()
             {
-                if ((this.Table.ChildRelations[Resources.Strings.Get(5568)] == null))
+                if ((this.Table.ChildRelations["FK_ExportPDFSetting_PlotAndExportConfig"] == null))
                 {
                     return new ExportPDFSettingRow[0];
                 }
                 else
                 {
-                    return ((ExportPDFSettingRow[])(base.GetChildRows(this.Table.ChildRelations[Resources.Strings.Get(5568)])));
+                    return ((ExportPDFSettingRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportPDFSetting_PlotAndExportConfig"])));
                 }
             }
 
@@ -706,13 +706,13 @@ namespace TELBEZO.RET.PlotterAndExporterData
             [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public ExportDWFDWFxSettingRow[] GetExportDWFDWFxSettingRows()
             {
-                if ((this.Table.ChildRelations[Resources.Strings.Get(5478)] == null))
+                if ((this.Table.ChildRelations["FK_ExportDWFDWFxSetting_PlotAndExportConfig"] == null))
                 {
                     return new ExportDWFDWFxSettingRow[0];
                 }
                 else
                 {
-                    return ((ExportDWFDWFxSettingRow[])(base.GetChildRows(this.Table.ChildRelations[Resources.Strings.Get(5478)])));
+                    return ((ExportDWFDWFxSettingRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportDWFDWFxSetting_PlotAndExportConfig"])));
                 }
             }
 
@@ -721,13 +721,13 @@ namespace TELBEZO.RET.PlotterAndExporterData
             [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public ExportDGNSettingRow[] GetExportDGNSettingRows()
             {
-                if ((this.Table.ChildRelations[Resources.Strings.Get(5396)] == null))
+                if ((this.Table.ChildRelations["FK_ExportDGNSetting_PlotAndExportConfig"] == null))
                 {
                     return new ExportDGNSettingRow[0];
                 }
                 else
                 {
-                    return ((ExportDGNSettingRow[])(base.GetChildRows(this.Table.ChildRelations[Resources.Strings.Get(5396)])));
+                    return ((ExportDGNSettingRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportDGNSetting_PlotAndExportConfig"])));
                 }
             }
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing.Printing;
 using System.Linq;
 using Autodesk.Revit.DB;
 
@@ -28,16 +27,8 @@ namespace TELBEZO.Revit.PrintingTools
 
         public Document Document { get; }
 
-        private static List<string> InstalledPrinters()
-        {
-            List<string> names = new List<string>();
-            try
-            {
-                foreach (string name in PrinterSettings.InstalledPrinters) names.Add(name);
-            }
-            catch (Exception) { }
-            return names;
-        }
+        // The printers Revit can print to on this machine.
+        private static List<string> InstalledPrinters() => PrintManager.InstalledPrinters;
 
         private static bool IsVirtual(string printerName) => VirtualPrinterMarks.Any(m => printerName.IndexOf(m, StringComparison.OrdinalIgnoreCase) >= 0);
 

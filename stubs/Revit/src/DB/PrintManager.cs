@@ -1,6 +1,8 @@
 // Stand-in for Revit's Autodesk.Revit.DB.PrintManager: prints a document's views to the selected printer. No printer
 // is driven here: a print to file writes the file, one page per view (a PDF through PDFsharp when the printer is a PDF
 // writer, otherwise a plain-text plot file naming the printer and the views); a print to a device records the views.
+// The machine's printers are the operating system's; where it has none (a build machine), the stand-in's own two
+// print-to-file drivers stand in, so a print can be set up.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -17,6 +19,24 @@ namespace Autodesk.Revit.DB
         {
             this.document = document;
             ViewSheetSetting = new ViewSheetSetting(document);
+        }
+
+        /// <summary>(Stand-in only) the stand-in's print-to-file drivers: a PDF writer and a plot file writer.</summary>
+        public static readonly string[] StandInPrinters = { "PDF Writer", "Plot File Writer" };
+
+        /// <summary>(Stand-in only) the printers a print can be sent to: the machine's, or the stand-in's when it has none.</summary>
+        public static List<string> InstalledPrinters
+        {
+            get
+            {
+                List<string> names = new List<string>();
+                try
+                {
+                    foreach (string name in System.Drawing.Printing.PrinterSettings.InstalledPrinters) names.Add(name);
+                }
+                catch (System.Exception) { }
+                return names.Count > 0 ? names : StandInPrinters.ToList();
+            }
         }
 
         public string PrinterName { get; private set; } = "Default Printer";

@@ -1,0 +1,207 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using TELBEZO.RET.PlotterAndExporter;
+using TELBEZO.RET.PlotterAndExporterData;
+using TELBEZO.RET.PlotterAndExporterDataFactory;
+using TELBEZO.Util.LoggingTools;
+using Xunit;
+using Common = TELBEZO.RET.PlotterAndExporter.Common;
+
+namespace TELBEZO.Tests.PlotterAndExporter
+{
+    /// <summary>
+    /// The export of a stand-in document (two floor plans carrying a "Drawing Code") to each format: a configuration made by
+    /// the data factory for the format, its view list and file naming set here, run through ExportDocument.ExportAll as
+    /// the Run Now button does. The stand-in's exports and prints write real files (see stubs/Revit).
+    /// </summary>
+    [Collection("Revit")]
+    public class ExportTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "pae-export-" + Guid.NewGuid().ToString("N"));
+        private readonly string document;
+        private readonly Document doc;
+        private PlotterAndExporterDS.PlotAndExportConfigRow config;
+        private DataRow setting;
+        private string prefix;
+
+        public ExportTests()
+        {
+            Directory.CreateDirectory(folder);
+            document = Path.Combine(folder, "Offices.json");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "PlotterAndExporter", "Export.json"), document);
+            UIApplication session = new UIApplication(new Autodesk.Revit.ApplicationServices.Application("2026"));
+            doc = session.OpenAndActivateDocument(document).Document;
+            // What the main form does before a run: the dashboard library authorized, the command's data kept.
+            TELBEZO.Revit.DashboardDAL.Authorization.Authorize("AUTHORIZATION-KEY-PLACEHOLDER", doc);
+            Common.SetCommandData(new ExternalCommandData(session));
+            // The dashboard's view types come from its constants file, absent here: the one the tests name is added.
+            var viewTypes = Common.GetRevitPrintSchedulingDashboardDS().ViewType;
+            if (viewTypes.FindByID((int)ViewType.FloorPlan) == null) viewTypes.AddViewTypeRow((int)ViewType.FloorPlan, "Floor Plan");
+            Configure(ExportFormat.DWG, "DWG");
+            ((dynamic)setting).RevitExportDWGDXFSettingsName = Constants.CUSTOM_EXPORTSETTINGS_NAME;
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(folder, true);
+        }
+
+        // A configuration of the format (its tables are named Export<prefix>...), its files named "<custom text>_<Drawing
+        // Code>" (the factory's default parameters have hidden names).
+        private void Configure(ExportFormat format, string prefix)
+        {
+            this.prefix = prefix;
+            PlotterAndExporterDS ds = new PlotterAndExporterDSFactory(null).CreateAndInitializePlotterAndExporterDS("11-Oct-07", "en", format, Guid.NewGuid());
+            config = ds.PlotAndExportConfig.Single();
+            setting = ds.Tables["Export" + prefix + "Setting"].Rows.Cast<DataRow>().Single();
+            dynamic s = setting;
+            s.IncludeInExport = true;
+            s.ExportToFolder = Path.Combine(folder, "out");
+            s.CreateDateStampedSubfolder = false;
+            s.CreateTimeStampedSubfolder = false;
+            s.ViewFileNameCustomText1 = "Offices";
+            s.ViewFileNameSeparator = "_";
+            s.ViewFileNameAppendDateTime = false;
+            foreach (DataRelation relation in setting.Table.ChildRelations) if (relation.RelationName.Contains("FileNameParameter")) foreach (DataRow row in setting.GetChildRows(relation)) row.Delete();
+            DataTable naming = ds.Tables["Export" + prefix + "ViewFileNameParameter"];
+            naming.Rows.Add(NamingRow(naming, "Custom Text 1", true, 1));
+            naming.Rows.Add(NamingRow(naming, "Drawing Code", false, 2));
+        }
+
+        private DataRow NamingRow(DataTable naming, string name, bool customText1, int sortOrder)
+        {
+            DataRow row = naming.NewRow();
+            row.SetParentRow(setting, naming.ParentRelations[0]);
+            row["ParameterName"] = name;
+            row["IsProjectInformationParameter"] = false;
+            row["IsCustomText1"] = customText1;
+            row["IsCustomText2"] = false;
+            row["SortOrder"] = sortOrder;
+            return row;
+        }
+
+        private void AddView(string name, int sortOrder, bool wildcard)
+        {
+            DataTable views = setting.Table.DataSet.Tables["Export" + prefix + "View"];
+            DataRow row = views.NewRow();
+            row.SetParentRow(setting, views.ParentRelations[0]);
+            foreach (DataColumn column in views.Columns.Cast<DataColumn>().Where(c => row.IsNull(c))) row[column] = column.DataType == typeof(string) ? (object)string.Empty : Activator.CreateInstance(column.DataType);
+            row["Name"] = name;
+            row["ViewType"] = (int)ViewType.FloorPlan;
+            row["SortOrder"] = sortOrder;
+            row["IncludeInExport"] = true;
+            row["IsNameWildcard"] = wildcard;
+            views.Rows.Add(row);
+        }
+
+        private EventLoggingDS Export()
+        {
+            bool cancelled;
+            EventLoggingDS log = new ExportDocument().ExportAll(new RevitDocumentFunctions(doc, null, false), document, config, null, null, ExportingMode.RunNow, false, false, null, false, false, out cancelled);
+            Assert.False(cancelled);
+            foreach (var e in log.Event) Console.WriteLine("EV " + prefix + " " + e.SeverityID + " " + e.Message);
+            return log;
+        }
+
+        private string[] Exported()
+        {
+            string output = Path.Combine(folder, "out");
+            return Directory.Exists(output) ? Directory.GetFiles(output).Select(Path.GetFileName).OrderBy(n => n).ToArray() : new string[0];
+        }
+
+        [Fact]
+        public void EachNamedViewIsExportedToAFileNamedFromItsParameters()
+        {
+            AddView("Level 1", 1, false);
+            AddView("Level 2", 2, false);
+
+            EventLoggingDS log = Export();
+
+            Assert.Equal(0, log.GetEventCount(SeverityLevel.Error));
+            Assert.Equal(new[] { "Offices_A-101.dwg", "Offices_A-102.dwg" }, Exported());
+            Assert.Contains(log.Event, e => e.Message.Contains("Export succeeded for view 'Floor Plan-Level 2'"));
+        }
+
+        [Fact]
+        public void AViewTheDocumentLacksIsOnlyWarnedAbout()
+        {
+            AddView("Level 2", 1, false);
+            AddView("Roof", 2, false);
+
+            EventLoggingDS log = Export();
+
+            Assert.Equal(new[] { "Offices_A-102.dwg" }, Exported());
+            Assert.Contains(log.Event, e => e.SeverityID == (int)SeverityLevel.Warning && e.Message.Contains("view named 'Roof'"));
+        }
+
+        // The wildcard is turned into a regular expression by hidden strings (its anchors and the '*' and '?' forms), so
+        // under the stand-in texts a pattern matches no view name: the entry is looked up and warned about, and only the
+        // named view is exported.
+        [Fact]
+        public void AWildcardEntryIsLookedUpAmongTheDocumentsViews()
+        {
+            AddView("Level 1", 1, false);
+            AddView("Level*", 2, true);
+
+            EventLoggingDS log = Export();
+
+            Assert.Equal(new[] { "Offices_A-101.dwg" }, Exported());
+            Assert.Contains(log.Event, e => e.Message.Contains("wildcards named 'Level*'"));
+        }
+
+        [Fact]
+        public void NothingIsExportedWhenNoEntryNamesAView()
+        {
+            AddView("Roof", 1, false);
+
+            EventLoggingDS log = Export();
+
+            Assert.Empty(Exported());
+            Assert.Contains(log.Event, e => e.SeverityID == (int)SeverityLevel.Error && e.Message == "The Revit project does not contain any views or sheets to export.");
+        }
+
+        // One export per format: each named view to its own file of the format, named as above. PDF goes through the
+        // print manager to the stand-in's PDF printer, the printer format prints to a file on its plot file printer.
+        [Theory]
+        [InlineData(ExportFormat.PDF, "PDF", ".pdf")]
+        [InlineData(ExportFormat.Printer, "Printer", ".plt")]
+        [InlineData(ExportFormat.DXF, "DXF", ".dxf")]
+        [InlineData(ExportFormat.DGN, "DGN", ".dgn")]
+        [InlineData(ExportFormat.DWF_DWFx, "DWFDWFx", ".dwf")]
+        [InlineData(ExportFormat.IFC, "IFC", ".ifc")]
+        [InlineData(ExportFormat.FBX, "FBX", ".fbx")]
+        [InlineData(ExportFormat.Navisworks, "Navisworks", ".nwc")]
+        public void EachFormatExportsTheNamedViewsToFilesOfItsKind(ExportFormat format, string tables, string extension)
+        {
+            Configure(format, tables);
+            dynamic s = setting;
+            if (format == ExportFormat.PDF || format == ExportFormat.Printer)
+            {
+                s.PrinterName = PrintManager.StandInPrinters[format == ExportFormat.PDF ? 0 : 1];
+                s.RevitPrintSettingsName = doc.PrintManager.PrintSetup.InSession.Name;
+                s.ExportToSingleFile = false;
+            }
+            if (format == ExportFormat.Printer) s.PrintToFile = true;
+            if (format == ExportFormat.IFC)
+            {
+                s.RevitToIFCElementMappingFile = Path.Combine(folder, "IFC mapping.txt");
+                File.WriteAllText(s.RevitToIFCElementMappingFile, "Walls\tIfcWall\n");
+            }
+            if (format == ExportFormat.DGN) s.RevitExportDGNSettingsName = Constants.CUSTOM_EXPORTSETTINGS_NAME;
+            if (format == ExportFormat.DXF) s.RevitExportDWGDXFSettingsName = Constants.CUSTOM_EXPORTSETTINGS_NAME;
+            AddView("Level 1", 1, false);
+            AddView("Level 2", 2, false);
+
+            EventLoggingDS log = Export();
+
+            foreach (var e in log.Event) Console.WriteLine(format + " " + e.SeverityID + " " + e.Message);
+            Console.WriteLine(format + " FILES " + string.Join(",", Exported()));
+            Assert.Equal(0, log.GetEventCount(SeverityLevel.Error));
+            Assert.Equal(new[] { "Offices_A-101" + extension, "Offices_A-102" + extension }, Exported());
+        }
+    }
+}
