@@ -62,7 +62,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         ".secure");
 
                 bool connectViaAPI = false;
-                bool folderBrowserShowsSavedUNCPaths = Common.GetDashboardData().FolderBrowserShowsSavedUNCPaths;
+                bool folderBrowserShowsSavedUNCPaths = Common.GetPlotterAndExporterDefaultSettings().FolderBrowserShowsSavedUNCPaths;
                 // Later code reads this table with Single(), so it must hold exactly one row;
                 // adding a second would make those reads throw.
                 callingAppSettingsDS.AppSetting.AddAppSettingRow(
@@ -90,7 +90,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     callingAppSettingsDS.AppSetting[0].PipeDelimitedRevitVersionsSupported = revitVersionsSupported;
                     callingAppSettingsDS.AppSetting[0].AppSettingsFolder = Common.GetCallingAppSettingsFileFolder();
                     callingAppSettingsDS.AppSetting[0].UserSettingsFolder = Common.GetMostRecentlyUsedSuiteSettingsPath();
-                    callingAppSettingsDS.AppSetting[0].FolderBrowserShowsSavedUNCPaths = Common.GetDashboardData().FolderBrowserShowsSavedUNCPaths;
+                    callingAppSettingsDS.AppSetting[0].FolderBrowserShowsSavedUNCPaths = Common.GetPlotterAndExporterDefaultSettings().FolderBrowserShowsSavedUNCPaths;
                 }
                 catch { }
                 // A failed save is swallowed; the in-memory settings are still used for the rest
@@ -140,7 +140,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 scheduledExecutableSettingsDS.Setting.AddSettingRow(
                         Common.GetProductName(),
                         uncOrSyncPath,
-                        Common.GetDashboardData().WorkToDoFolder,
+                        Common.GetPlotterAndExporterDefaultSettings().WorkToDoFolder,
                         revitVersionsSupported,
                         true,
                         processingFilesFolder,
@@ -193,7 +193,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 schedulerDefaultSettingsDS.Initialize();
                 schedulerDefaultSettingsDS.Settings.AddSettingsRow(
                     true,
-                    Common.GetDashboardData().LogFilesFolder,
+                    Common.GetPlotterAndExporterDefaultSettings().LogFilesFolder,
                     true,
                     Common.DefaultRevitStartupTimeoutSeconds,
                     false,
@@ -216,15 +216,15 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // Each list file is written only when a name is configured and no file exists yet, so
             // user edits are never overwritten.
-            if (!string.IsNullOrWhiteSpace(Common.GetDashboardData().WildcardFilteringAdditionalParametersLibraryFileName) && !File.Exists(Common.GetDashboardData().WildcardFilteringAdditionalParametersLibraryFileName))
+            if (!string.IsNullOrWhiteSpace(Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringAdditionalParametersLibraryFileName) && !File.Exists(Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringAdditionalParametersLibraryFileName))
             {
                 ParameterChoicesDS parameterChoicesDS = new ParameterChoicesDS();
-                try { parameterChoicesDS.SaveToFile(Common.GetDashboardData().WildcardFilteringAdditionalParametersLibraryFileName); } catch { }
+                try { parameterChoicesDS.SaveToFile(Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringAdditionalParametersLibraryFileName); } catch { }
             }
 
             // The view list is saved together with its own set of true/false spellings; it differs
             // from the sheet list's set.
-            if (!string.IsNullOrWhiteSpace(Common.GetDashboardData().WildcardFilteringExcludedViewParametersListFileName) && !File.Exists(Common.GetDashboardData().WildcardFilteringExcludedViewParametersListFileName))
+            if (!string.IsNullOrWhiteSpace(Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringExcludedViewParametersListFileName) && !File.Exists(Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringExcludedViewParametersListFileName))
             {
                 PersistentListOfStrings persistentListOfStrings = new PersistentListOfStrings();
                 List<string> trueFalseChoices = new List<string>();
@@ -280,14 +280,14 @@ namespace TELBEZO.RET.PlotterAndExporter
                     persistentListOfStrings.ListOfStrings.Add("Text 8");
                     persistentListOfStrings.ListOfStrings.Add("Text 9");
                     persistentListOfStrings.ListOfStrings.Add("Text1");
-                    persistentListOfStrings.Save(trueFalseChoices, Common.GetDashboardData().WildcardFilteringExcludedViewParametersListFileName, true);
+                    persistentListOfStrings.Save(trueFalseChoices, Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringExcludedViewParametersListFileName, true);
                 }
                 catch { }
             }
 
             // The sheet list is a smaller, separate set of names and uses a different spellings
             // list from the view list.
-            if (!string.IsNullOrWhiteSpace(Common.GetDashboardData().WildcardFilteringExcludedSheetParametersListFileName) && !File.Exists(Common.GetDashboardData().WildcardFilteringExcludedSheetParametersListFileName))
+            if (!string.IsNullOrWhiteSpace(Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringExcludedSheetParametersListFileName) && !File.Exists(Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringExcludedSheetParametersListFileName))
             {
                 PersistentListOfStrings persistentListOfStrings = new PersistentListOfStrings();
                 List<string> trueFalseChoices = new List<string>();
@@ -321,13 +321,13 @@ namespace TELBEZO.RET.PlotterAndExporter
                     persistentListOfStrings.ListOfStrings.Add("Text 2");
                     persistentListOfStrings.ListOfStrings.Add("Text 7");
                     persistentListOfStrings.ListOfStrings.Add("Text 9");
-                    persistentListOfStrings.Save(trueFalseChoices, Common.GetDashboardData().WildcardFilteringExcludedSheetParametersListFileName, true);
+                    persistentListOfStrings.Save(trueFalseChoices, Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringExcludedSheetParametersListFileName, true);
                 }
                 catch { }
             }
 
             // recreate the toDo folder in any case ... even if the settings were not created
-            string workToDoFolder = Common.GetDashboardData().WorkToDoFolder;
+            string workToDoFolder = Common.GetPlotterAndExporterDefaultSettings().WorkToDoFolder;
             // Folder errors are gathered so every version folder is still attempted before one
             // combined exception is thrown.
             StringBuilder newFolderCreationErrors = new StringBuilder();

@@ -59,7 +59,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
       // Cleared so later calls through Common do not reach the controlled application after
       // shutdown.
-      Common.SetUIControlledApplication(null);
+      Common.RevitUIControlledApplication = null;
 
       return Result.Succeeded;
     }
@@ -73,7 +73,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     {
       _mainForm = null;
       Current = this;
-      Common.SetUIControlledApplication(application);
+      Common.RevitUIControlledApplication = application;
 
       #region Find UIApplication from uiapplication
 
@@ -92,7 +92,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         object uiAppFieldValue = t.InvokeMember("m_uiApplication_entry", bFlags, null, application, null);
         if (uiAppFieldValue != null)
         {
-          Common.SetUIApplication((UIApplication)uiAppFieldValue);
+          Common.RevitUIApplication = (UIApplication)uiAppFieldValue;
         }
       }
       catch
@@ -113,20 +113,20 @@ namespace TELBEZO.RET.PlotterAndExporter
     {
       rev_app = sender as Autodesk.Revit.ApplicationServices.Application;
 
-      if (Common.GetUIControlledApplication() != null)
+      if (Common.RevitUIControlledApplication != null)
       {
         // Subscribed only for the length of RunBatchProcess and removed right after, so
         // interactive sessions keep normal failure handling.
-        Common.GetUIControlledApplication().ControlledApplication.FailuresProcessing += OnFailuresProcessing;
+        Common.RevitUIControlledApplication.ControlledApplication.FailuresProcessing += OnFailuresProcessing;
       }
 
       // Runs synchronously inside ApplicationInitialized, so Revit's startup waits until the batch
       // is finished.
       RunBatchProcess();
 
-      if (Common.GetUIControlledApplication() != null)
+      if (Common.RevitUIControlledApplication != null)
       {
-        Common.GetUIControlledApplication().ControlledApplication.FailuresProcessing -= OnFailuresProcessing;
+        Common.RevitUIControlledApplication.ControlledApplication.FailuresProcessing -= OnFailuresProcessing;
       }
     }
 

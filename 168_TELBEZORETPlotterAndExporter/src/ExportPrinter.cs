@@ -525,11 +525,11 @@ namespace TELBEZO.RET.PlotterAndExporter
                                        eventMsg = ExportPDF.BackgroundProcessesAborted;
                                        eventLoggingDSFunctions.AddEvent(SeverityLevel.Warning, eventMsg, logSrc);
 
-                                       if (Common.GetUIApplication() != null &&
-                                           Common.GetUIApplication().ActiveUIDocument != null)
+                                       if (Common.RevitUIApplication != null &&
+                                           Common.RevitUIApplication.ActiveUIDocument != null)
                                        {
                                           // Save old opened tab (document view)
-                                          activeViewStored = Common.GetUIApplication().ActiveUIDocument.ActiveView;
+                                          activeViewStored = Common.RevitUIApplication.ActiveUIDocument.ActiveView;
 
                                           try
                                           {
@@ -537,7 +537,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                              // that cannot be activated). The failure is logged,
                                              // didSwitchActiveTab stays false, and the view is
                                              // skipped rather than printing the wrong view.
-                                             Common.GetUIApplication().ActiveUIDocument.ActiveView = viewToPrint;
+                                             Common.RevitUIApplication.ActiveUIDocument.ActiveView = viewToPrint;
 
                                              // Make sure this is the one printed
                                              didSwitchActiveTab = true;
@@ -640,7 +640,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                     {
                                        try
                                        {
-                                          Common.GetUIApplication().ActiveUIDocument.ActiveView = activeViewStored;
+                                          Common.RevitUIApplication.ActiveUIDocument.ActiveView = activeViewStored;
                                        }
                                        catch
                                        {
@@ -786,15 +786,15 @@ namespace TELBEZO.RET.PlotterAndExporter
                                        eventMsg = ExportPDF.BackgroundProcessesAborted;
                                        eventLoggingDSFunctions.AddEvent(SeverityLevel.Warning, eventMsg, logSrc);
 
-                                       if (Common.GetUIApplication() != null &&
-                                           Common.GetUIApplication().ActiveUIDocument != null)
+                                       if (Common.RevitUIApplication != null &&
+                                           Common.RevitUIApplication.ActiveUIDocument != null)
                                        {
                                           // Save old opened tab (document view)
-                                          activeViewStored = Common.GetUIApplication().ActiveUIDocument.ActiveView;
+                                          activeViewStored = Common.RevitUIApplication.ActiveUIDocument.ActiveView;
 
                                           try
                                           {
-                                             Common.GetUIApplication().ActiveUIDocument.ActiveView = viewToPrint;
+                                             Common.RevitUIApplication.ActiveUIDocument.ActiveView = viewToPrint;
 
                                              // Make sure this is the one printed
                                              didSwitchActiveTab = true;
@@ -884,7 +884,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                     {
                                        try
                                        {
-                                          Common.GetUIApplication().ActiveUIDocument.ActiveView = activeViewStored;
+                                          Common.RevitUIApplication.ActiveUIDocument.ActiveView = activeViewStored;
                                        }
                                        catch
                                        {

@@ -77,7 +77,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         /// </summary>
         private void ShowEventLog( )
 		{
-            string logPath = Common.GetPlotAndExportSettings().LogFilesFolder;
+            string logPath = Common.GetPlotterAndExporterDefaultSettings().LogFilesFolder;
             if (!Directory.Exists(logPath))
             {
                 string prompt = string.Format(StringTable.Get(80698), logPath);
@@ -256,7 +256,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 					{
 						// A library failure turns off the whole panel but does not stop the load;
 						// the outer handler is kept for errors from the settings and views tree.
-						this.wildcardSearchLibrary = new WildcardSearchLibrary(Common.GetPlotAndExportSettings().WildcardSearchLibraryDatabaseFileName, true);
+						this.wildcardSearchLibrary = new WildcardSearchLibrary(Common.GetPlotterAndExporterDefaultSettings().WildcardSearchLibraryDatabaseFileName, true);
 						PopulateWildcardSearches();
 						this.myWildcardsNode.Expanded = true;
 					}
@@ -341,13 +341,13 @@ namespace TELBEZO.RET.PlotterAndExporter
 					// ignore
 				}
 
-				if (Common.GetPlatform().Application != null)
+				if (Common.RevitExternalCommandData.Application != null)
 				{
 					try
 					{
 						// Removing the handler with a new delegate works because delegate equality
 						// compares the target and the method, not the instance.
-						Common.GetPlatform().Application.DialogBoxShowing -= new EventHandler<Autodesk.Revit.UI.Events.DialogBoxShowingEventArgs>(revitApplication_DialogBoxShowing);
+						Common.RevitExternalCommandData.Application.DialogBoxShowing -= new EventHandler<Autodesk.Revit.UI.Events.DialogBoxShowingEventArgs>(revitApplication_DialogBoxShowing);
 					}
 					catch
 					{

@@ -198,12 +198,12 @@ namespace TELBEZO.RET.PlotterAndExporter
                 List<TaskDialogAction> actions = new List<TaskDialogAction>();
                 actions.Add(new TaskDialogAction(null, "", ""));
                 string dialogLogPath = Path.Combine(Common.GetSettingsDirectory(), "");
-                _instantaneousTaskDialogProcessor = new TaskDialogProcessor(Common.GetAddinName(), Common.GetRevitDocument(false), Common.GetTaskDialogSettings(), Common.GetMasterRevitAppInstance().Application, dialogLogPath, true, actions);
+                _instantaneousTaskDialogProcessor = new TaskDialogProcessor(Common.GetAddinName(), Common.GetActiveRevitDbDocument(false), Common.GetControlledApplication(), Common.RevitExternalCommandData.Application, dialogLogPath, true, actions);
                 // The handler is attached only when a Revit application instance is available.
                 // Without one, dialogs are not routed to the processor.
-                if (Common.GetMasterRevitAppInstance().Application != null)
+                if (Common.RevitExternalCommandData.Application != null)
                 {
-                    Common.GetMasterRevitAppInstance().Application.DialogBoxShowing += new EventHandler<DialogBoxShowingEventArgs>(DialogBoxShowing);
+                    Common.RevitExternalCommandData.Application.DialogBoxShowing += new EventHandler<DialogBoxShowingEventArgs>(DialogBoxShowing);
                 }
             }
 
@@ -213,9 +213,9 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // Authorization runs before the working document is fetched and the document helper is
             // built.
-            TELBEZO.Revit.DashboardDAL.Authorization.Authorize(Common.GetAuthorizationProduct(), Common.GetRevitDocument(false));
+            TELBEZO.Revit.DashboardDAL.Authorization.Authorize(Common.GetAuthorizationProduct(), Common.GetActiveRevitDbDocument(false));
             _configFileFilter = Common.GetConfigFileFilter();
-            _revitDoc = Common.GetRevitDocument(true);
+            _revitDoc = Common.GetActiveRevitDbDocument(true);
             _revitDocumentFunctions = new RevitDocumentFunctions(_revitDoc, this, true);
 
             if (Common.FolderBrowser == null)
@@ -313,7 +313,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // the log path are unusable.
             try
             {
-                new FileOpenerFunctions(Common.GetFileOpenerSettings(), _revitDoc, Common.GetFileOpenerLogPath(), Common.GetMasterRevitAppInstance().Application);
+                new FileOpenerFunctions(Common.GetFileOpenerSettings(), _revitDoc, Common.GetFileOpenerLogPath(), Common.RevitExternalCommandData.Application);
             }
             catch
             {

@@ -39,7 +39,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // factory returns none or more than one.
             var exportSetRow = LLCKGAHPOJKGLLLEIFFOIOPBEENDDAHHBJDO.CreateAndInitializePlotterAndExporterDS(regionalDateFormat, languageCode, exportFormat, exportSetGuid).PlotAndExportConfig.Single();
 
-            var modelCompareFilterSettings = Common.GCOBFEKFAOEMJLCJGCMFPCPPPNDHNAJKGDNK().ModelCompareFilterSettings;
+            var modelCompareFilterSettings = Common.GetPlotterAndExporterDefaultSettings().ModelCompareFilterSettings;
 
             if (exportFormat == ExportFormat.ModelCompare)
             {

@@ -202,13 +202,13 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void ShowScheduledTasks()
         {
             string assemblyFolder = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-            if (Common.GetSettings().ShowSchedulerInstructions)
+            if (Common.GetPlotterAndExporterDefaultSettings().ShowSchedulerInstructions)
             {
                 TELBEZO.Util.ScheduledTaskTools.frmScheduledTaskEditingInstructions instructionsForm = new TELBEZO.Util.ScheduledTaskTools.frmScheduledTaskEditingInstructions(System.IO.Path.Combine(assemblyFolder, @"Readme\SchedulerEditablePlotterAndExporter_EditInstructions.rtf"));
 
                 // When settings cannot be saved, the "don't show again" choice could not be kept,
                 // so the box is disabled.
-                if (Common.GetSettings().CanSave() == false)
+                if (Common.GetPlotterAndExporterDefaultSettings().IsOKToReadDefaultSettingsFile() == false)
                 {
                     instructionsForm.chkDontShowMeThisAgain.Enabled = false;
                 }
@@ -217,8 +217,8 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                 if (instructionsForm.chkDontShowMeThisAgain.Checked == true)
                 {
-                    Common.GetSettings().ShowSchedulerInstructions = false;
-                    Common.GetSettings().Save();
+                    Common.GetPlotterAndExporterDefaultSettings().ShowSchedulerInstructions = false;
+                    Common.GetPlotterAndExporterDefaultSettings().OverwriteFileWithCurrent();
                 }
             }
 
@@ -282,7 +282,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 projectName = "PREVIEW";
             }
 
-            string logFilesFolder = Common.GetSettings().LogFilesFolder;
+            string logFilesFolder = Common.GetPlotterAndExporterDefaultSettings().LogFilesFolder;
             // Checks the folder exists and is writable up front, by writing and deleting a
             // throwaway file, so a run does not start only to fail when the log is written. An
             // empty return tells callers to stop.

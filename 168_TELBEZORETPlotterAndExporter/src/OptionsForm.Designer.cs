@@ -506,7 +506,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             m_fbDialog = new TELBEZO.Util.CommonDialogs.FolderBrowserDialogEx();
 
             // Load persisted application settings using the .Net designer variables
-            m_fbDialog.ShowSavedUNCPaths = Common.settings.FolderBrowserShowsSavedUNCPaths;
+            m_fbDialog.ShowSavedUNCPaths = Common.GetPlotterAndExporterDefaultSettings().FolderBrowserShowsSavedUNCPaths;
 
 			// Assign reference to the passed in plugin functions object to a local variable before any process may consume it
 			this.m_revitFunctions = localRevitFunctions;
@@ -518,9 +518,9 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void OptionsForm_Load(object sender, EventArgs e)
         {
 
-            m_loadedSettings = PlotterAndExporterDefaultSettings.LoadSettings(Common.settings);
+            m_loadedSettings = PlotterAndExporterDefaultSettings.Clone(Common.GetPlotterAndExporterDefaultSettings());
 
-            if (!Common.settings.AnySettingLoaded())
+            if (!Common.GetPlotterAndExporterDefaultSettings().AnySettingLoaded())
             {
                 lblError.Visible = true;
                 panel_GeneralSettings_Main.Enabled = false;
@@ -675,18 +675,18 @@ namespace TELBEZO.RET.PlotterAndExporter
                 m_loadedSettings.AutoDeleteLogFilesOlderThanDays = testAutoDeleteLogFilesValue;
 
                 // Update the global settings object to reflect the newly loaded form values 
-                Common.settings = PlotterAndExporterDefaultSettings.LoadSettings(m_loadedSettings);
+                Common.PlotterAndExporterDefaultSettings = PlotterAndExporterDefaultSettings.Clone(m_loadedSettings);
 
                 try
                 {
-                    Common.settings.Save();
+                    Common.GetPlotterAndExporterDefaultSettings().OverwriteFileWithCurrent();
                 }
                 catch { }
 
                 try
                 {
                     this._smtpEditor.StoreCurrentSettings(true);
-                    Common.SaveSettings();
+                    Common.SaveServerSettingsForGlobalApplicationData();
              
                 }
                 catch { }

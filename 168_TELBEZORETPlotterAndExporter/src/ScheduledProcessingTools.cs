@@ -28,7 +28,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             EventLoggingDSFunctions eventLogging = new EventLoggingDSFunctions(Common.ModuleName, true, false, false);
             try
             {
-                string currentWorkToDoFolder = Common.LoadEventConfigurationNoCheck().WorkToDoFolder;
+                string currentWorkToDoFolder = Common.GetPlotterAndExporterDefaultSettings().WorkToDoFolder;
                 if (Directory.Exists(currentWorkToDoFolder) == false)
                 {
                     info = String.Format("WorkToDo folder does not exist: {0}", currentWorkToDoFolder);
@@ -264,15 +264,15 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                 // When a UI application is available the opener is given it and the active
                 // document; otherwise the plain application is used with no active document.
-                if (Common.GetExternalApplication() != null)
+                if (Common.RevitUIApplication != null)
                 {
                     Document activeDocument = null;
-                    if (Common.GetExternalApplication() != null && Common.GetExternalApplication().ActiveUIDocument != null && Common.GetExternalApplication().ActiveUIDocument.Document != null)
+                    if (Common.RevitUIApplication != null && Common.RevitUIApplication.ActiveUIDocument != null && Common.RevitUIApplication.ActiveUIDocument.Document != null)
                     {
-                        activeDocument = Common.GetExternalApplication().ActiveUIDocument.Document;
+                        activeDocument = Common.RevitUIApplication.ActiveUIDocument.Document;
                     }
 
-                    fileOpener = new FileOpenerFunctions(Common.ActivatedLoggingParametersForFileOpener, activeDocument, UserId, Common.GetExternalApplication());
+                    fileOpener = new FileOpenerFunctions(Common.ActivatedLoggingParametersForFileOpener, activeDocument, UserId, Common.RevitUIApplication);
                     externalApplicationAvailable = true;
                 }
                 else

@@ -361,22 +361,22 @@ namespace TELBEZO.RET.PlotterAndExporter
             // The optional excluded-parameter list files are loaded only when configured and
             // present. Any load failure is swallowed and leaves an empty list, so a missing or
             // unreadable file never blocks the dialog.
-            if (!string.IsNullOrWhiteSpace(Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringExcludedViewParametersListFileName) && System.IO.File.Exists(Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringExcludedViewParametersListFileName))
+            if (!string.IsNullOrWhiteSpace(Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringExcludedViewParametersListFileName) && System.IO.File.Exists(Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringExcludedViewParametersListFileName))
             {
                 try
                 {
-                    m_oMiscFilteringInReviseDialog_Views.Load(Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringExcludedViewParametersListFileName, true, true);
+                    m_oMiscFilteringInReviseDialog_Views.Load(Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringExcludedViewParametersListFileName, true, true);
                 }
                 catch
                 {
                 }
             }
             m_oMiscFilteringInReviseDialog_Sheets = new PersistentListOfStrings();
-            if (!string.IsNullOrWhiteSpace(Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringExcludedSheetParametersListFileName) && System.IO.File.Exists(Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringExcludedSheetParametersListFileName))
+            if (!string.IsNullOrWhiteSpace(Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringExcludedSheetParametersListFileName) && System.IO.File.Exists(Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringExcludedSheetParametersListFileName))
             {
                 try
                 {
-                    m_oMiscFilteringInReviseDialog_Sheets.Load(Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringExcludedSheetParametersListFileName, true, true);
+                    m_oMiscFilteringInReviseDialog_Sheets.Load(Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringExcludedSheetParametersListFileName, true, true);
                 }
                 catch
                 {
@@ -397,17 +397,17 @@ namespace TELBEZO.RET.PlotterAndExporter
                     m_BasicFilterForParametersSettings_Sheets.FilterForCategories.AddFilterForCategoriesRow((int)BuiltInCategory.OST_Sheets);
                     // The suite setting can force additional parameters on even when the saved
                     // filter had them off.
-                    if (Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringIncludeAdditionalParametersByDefault == true)
+                    if (Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringIncludeAdditionalParametersByDefault == true)
                     {
                         m_BasicFilterForParametersSettings_Sheets.ApplicationLevel.Single().IncludeAdditionalParameters = true;
                     }
 
-                    ProjectParameterFiltering4Horiz_Wildcard.Initialize(Common.GetRevitApplicationFunctions(), m_oRevitDocumentFunctions.GetProjectUnits(), m_oRevitDocumentFunctions.GetAvailableSheetParameters(), m_BasicFilterForParametersSettings_Sheets, Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringWarnIfUnitSymbolsMissing, Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringAllowUsingAdditionalParameters, Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringAdditionalParametersLibraryFileName, m_oMiscFilteringInReviseDialog_Sheets, m_ExcludedSheetParameterCategories, m_OptionalIncludedSheetParameterCategories);
+                    ProjectParameterFiltering4Horiz_Wildcard.Initialize(Common.GetRevitApplicationFunctions(), m_oRevitDocumentFunctions.GetProjectUnits(), m_oRevitDocumentFunctions.GetAvailableSheetParameters(), m_BasicFilterForParametersSettings_Sheets, Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringWarnIfUnitSymbolsMissing, Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringAllowUsingAdditionalParameters, Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringAdditionalParametersLibraryFileName, m_oMiscFilteringInReviseDialog_Sheets, m_ExcludedSheetParameterCategories, m_OptionalIncludedSheetParameterCategories);
                 }
                 else
                 {
                     CategoriesToExcludeFromList.Add(BuiltInCategory.OST_Sheets);
-                    ProjectParameterFiltering4Horiz_Wildcard.Initialize(Common.GetRevitApplicationFunctions(), m_oRevitDocumentFunctions.GetProjectUnits(), m_oRevitDocumentFunctions.GetAvailableSheetParameters(), CategoriesToExcludeFromList, IncludeSharedParameters, IncludeDefaultParameters, Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringWarnIfUnitSymbolsMissing, Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringAllowUsingAdditionalParameters, Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringAdditionalParametersLibraryFileName, Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringIncludeAdditionalParametersByDefault, m_oMiscFilteringInReviseDialog_Sheets, m_ExcludedSheetParameterCategories, m_OptionalIncludedSheetParameterCategories);
+                    ProjectParameterFiltering4Horiz_Wildcard.Initialize(Common.GetRevitApplicationFunctions(), m_oRevitDocumentFunctions.GetProjectUnits(), m_oRevitDocumentFunctions.GetAvailableSheetParameters(), CategoriesToExcludeFromList, IncludeSharedParameters, IncludeDefaultParameters, Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringWarnIfUnitSymbolsMissing, Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringAllowUsingAdditionalParameters, Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringAdditionalParametersLibraryFileName, Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringIncludeAdditionalParametersByDefault, m_oMiscFilteringInReviseDialog_Sheets, m_ExcludedSheetParameterCategories, m_OptionalIncludedSheetParameterCategories);
                     m_BasicFilterForParametersSettings_Sheets = ProjectParameterFiltering4Horiz_Wildcard.GetSettingsFromUI(out oEvents, false);
                     m_BasicFilterForParametersSettings_Sheets.FilterForCategories.Clear();
                     m_BasicFilterForParametersSettings_Sheets.FilterForCategories.AddFilterForCategoriesRow((int)BuiltInCategory.OST_Sheets);
@@ -418,18 +418,18 @@ namespace TELBEZO.RET.PlotterAndExporter
                 m_BasicFilterForParametersSettings_Views.LoadFromXMLString(WildcardFilterByParameters_Searching);
                 m_BasicFilterForParametersSettings_Views.FilterForCategories.Clear();
                 m_BasicFilterForParametersSettings_Views.FilterForCategories.AddFilterForCategoriesRow((int)BuiltInCategory.OST_Views);
-                if (Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringIncludeAdditionalParametersByDefault == true)
+                if (Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringIncludeAdditionalParametersByDefault == true)
                 {
                     m_BasicFilterForParametersSettings_Views.ApplicationLevel.Single().IncludeAdditionalParameters = true;
                 }
 
-                ProjectParameterFiltering4Horiz_Wildcard.Initialize(Common.GetRevitApplicationFunctions(), m_oRevitDocumentFunctions.GetProjectUnits(), m_oRevitDocumentFunctions.GetAvailableViewParameters(), m_BasicFilterForParametersSettings_Views, Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringWarnIfUnitSymbolsMissing, Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringAllowUsingAdditionalParameters, Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringAdditionalParametersLibraryFileName, m_oMiscFilteringInReviseDialog_Views, m_ExcludedViewParameterCategories, m_OptionalIncludedViewParameterCategories);
+                ProjectParameterFiltering4Horiz_Wildcard.Initialize(Common.GetRevitApplicationFunctions(), m_oRevitDocumentFunctions.GetProjectUnits(), m_oRevitDocumentFunctions.GetAvailableViewParameters(), m_BasicFilterForParametersSettings_Views, Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringWarnIfUnitSymbolsMissing, Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringAllowUsingAdditionalParameters, Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringAdditionalParametersLibraryFileName, m_oMiscFilteringInReviseDialog_Views, m_ExcludedViewParameterCategories, m_OptionalIncludedViewParameterCategories);
             }
             else
             {
                 CategoriesToExcludeFromList.Clear();
                 CategoriesToExcludeFromList.Add(BuiltInCategory.OST_Views);
-                ProjectParameterFiltering4Horiz_Wildcard.Initialize(Common.GetRevitApplicationFunctions(), m_oRevitDocumentFunctions.GetProjectUnits(), m_oRevitDocumentFunctions.GetAvailableViewParameters(), CategoriesToExcludeFromList, IncludeSharedParameters, IncludeDefaultParameters, Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringWarnIfUnitSymbolsMissing, Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringAllowUsingAdditionalParameters, Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringAdditionalParametersLibraryFileName, Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringIncludeAdditionalParametersByDefault, m_oMiscFilteringInReviseDialog_Views, m_ExcludedViewParameterCategories, m_OptionalIncludedViewParameterCategories);
+                ProjectParameterFiltering4Horiz_Wildcard.Initialize(Common.GetRevitApplicationFunctions(), m_oRevitDocumentFunctions.GetProjectUnits(), m_oRevitDocumentFunctions.GetAvailableViewParameters(), CategoriesToExcludeFromList, IncludeSharedParameters, IncludeDefaultParameters, Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringWarnIfUnitSymbolsMissing, Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringAllowUsingAdditionalParameters, Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringAdditionalParametersLibraryFileName, Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringIncludeAdditionalParametersByDefault, m_oMiscFilteringInReviseDialog_Views, m_ExcludedViewParameterCategories, m_OptionalIncludedViewParameterCategories);
                 m_BasicFilterForParametersSettings_Views = ProjectParameterFiltering4Horiz_Wildcard.GetSettingsFromUI(out oEvents, false);
                 m_BasicFilterForParametersSettings_Views.FilterForCategories.Clear();
                 m_BasicFilterForParametersSettings_Views.FilterForCategories.AddFilterForCategoriesRow((int)BuiltInCategory.OST_Views);
@@ -645,7 +645,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     chkWildcardFilterByRevisionSequences.Text = "Search for Sheets with following Revision Sequences in the Set Sheet List parameters: Description, Revisions and Issues";
                     groupBox1.Text = "Parameter filtering of Views (used when exported by using Criteria)";
 
-                    ProjectParameterFiltering4Horiz_Wildcard.Initialize(Common.GetRevitApplicationFunctions(), m_oRevitDocumentFunctions.GetProjectUnits(), m_oRevitDocumentFunctions.GetAvailableViewParameters(), m_BasicFilterForParametersSettings_Views, Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringWarnIfUnitSymbolsMissing, Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringAllowUsingAdditionalParameters, Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringAdditionalParametersLibraryFileName, m_oMiscFilteringInReviseDialog_Views, m_ExcludedViewParameterCategories, m_OptionalIncludedViewParameterCategories);
+                    ProjectParameterFiltering4Horiz_Wildcard.Initialize(Common.GetRevitApplicationFunctions(), m_oRevitDocumentFunctions.GetProjectUnits(), m_oRevitDocumentFunctions.GetAvailableViewParameters(), m_BasicFilterForParametersSettings_Views, Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringWarnIfUnitSymbolsMissing, Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringAllowUsingAdditionalParameters, Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringAdditionalParametersLibraryFileName, m_oMiscFilteringInReviseDialog_Views, m_ExcludedViewParameterCategories, m_OptionalIncludedViewParameterCategories);
                 }
                 DoVisibilityOrUsabilitySettings();
             }
@@ -676,7 +676,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     chkWildcardFilterByRevisionSequences.Text = "Search for Sheets with following Revision Sequences in the Sheet Information parameters: Current Revision Description and Current Revisions";
                     groupBox1.Text = "Parameter filtering of Sheets (used when exported by using Criteria)";
 
-                    ProjectParameterFiltering4Horiz_Wildcard.Initialize(Common.GetRevitApplicationFunctions(), m_oRevitDocumentFunctions.GetProjectUnits(), m_oRevitDocumentFunctions.GetAvailableSheetParameters(), m_BasicFilterForParametersSettings_Sheets, Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringWarnIfUnitSymbolsMissing, Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringAllowUsingAdditionalParameters, Common.GetPlotterAndExporterSuiteSettings().WildcardFilteringAdditionalParametersLibraryFileName, m_oMiscFilteringInReviseDialog_Sheets, m_ExcludedSheetParameterCategories, m_OptionalIncludedSheetParameterCategories);
+                    ProjectParameterFiltering4Horiz_Wildcard.Initialize(Common.GetRevitApplicationFunctions(), m_oRevitDocumentFunctions.GetProjectUnits(), m_oRevitDocumentFunctions.GetAvailableSheetParameters(), m_BasicFilterForParametersSettings_Sheets, Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringWarnIfUnitSymbolsMissing, Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringAllowUsingAdditionalParameters, Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringAdditionalParametersLibraryFileName, m_oMiscFilteringInReviseDialog_Sheets, m_ExcludedSheetParameterCategories, m_OptionalIncludedSheetParameterCategories);
                 }
                 DoVisibilityOrUsabilitySettings();
             }

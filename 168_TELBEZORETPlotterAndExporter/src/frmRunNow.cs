@@ -21,10 +21,10 @@ namespace TELBEZO.RET.PlotterAndExporter
             // button.
             DialogResult = DialogResult.No;
 
-            chkCreateLogFiles.Checked = Common.GetSettings().CreateLogFiles;
-            chkShowLogWhenDone.Checked = Common.GetSettings().RunNowShowLogWhenDone;
-            chkEmailLog.Checked = Common.GetSettings().RunNowEmailLog;
-            txtEmailTo.Text = Common.GetSettings().RunNowEmailToAddress;
+            chkCreateLogFiles.Checked = Common.GetPlotterAndExporterDefaultSettings().CreateLogFiles;
+            chkShowLogWhenDone.Checked = Common.GetPlotterAndExporterDefaultSettings().RunNowShowLogWhenDone;
+            chkEmailLog.Checked = Common.GetPlotterAndExporterDefaultSettings().RunNowEmailLog;
+            txtEmailTo.Text = Common.GetPlotterAndExporterDefaultSettings().RunNowEmailToAddress;
             
             LayoutControls();
         }

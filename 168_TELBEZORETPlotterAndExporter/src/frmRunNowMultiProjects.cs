@@ -18,14 +18,14 @@ namespace TELBEZO.RET.PlotterAndExporter
       // only btnRunNow_Click sets Yes.
       this.DialogResult = DialogResult.No;
 
-      this.chkLog.Checked = Common.Settings.CreateLogFiles;
-      this.chkShowLog.Checked = Common.Settings.RunNowShowLogWhenDone;
-      this.chkEmailLog.Checked = Common.Settings.RunNowEmailLog;
-      this.txtWhereToSend.Text = Common.Settings.RunNowEmailToAddress;
+      this.chkLog.Checked = Common.GetPlotterAndExporterDefaultSettings().CreateLogFiles;
+      this.chkShowLog.Checked = Common.GetPlotterAndExporterDefaultSettings().RunNowShowLogWhenDone;
+      this.chkEmailLog.Checked = Common.GetPlotterAndExporterDefaultSettings().RunNowEmailLog;
+      this.txtWhereToSend.Text = Common.GetPlotterAndExporterDefaultSettings().RunNowEmailToAddress;
 
 			clbProject.Items.Clear();
 
-			foreach (Document doc in Common.GetCurrentDB(false).Application.Documents )
+			foreach (Document doc in Common.RevitUIApplication.Application.Documents )
 			{
         // skip family docs
         if ( doc.IsFamilyDocument )
@@ -85,7 +85,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			{
 				// The server check and settings validation come before the address checks, so a
 				// missing server is reported even when an address is filled in.
-				if (string.IsNullOrWhiteSpace(Common.Settings.EmailServer))
+				if (string.IsNullOrWhiteSpace(Common.GetPlotterAndExporterDefaultSettings().EmailServer))
 				{
 					MessageBox.Show(this, "No email server is specified. Log file will not be sent." + " Email Server" + " information can be specified in /Settings/Settings.aspx.", "No Email Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return;
@@ -93,7 +93,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
         // Any error-level event in the stored settings blocks the run; warnings alone let it
         // continue.
-        EventLoggingDS ds = Common.Settings.ValidateData(false);
+        EventLoggingDS ds = Common.GetPlotterAndExporterDefaultSettings().ValidateData(false);
         if (ds.GetEventCount(SeverityLevel.Error) > 0)
         {
           frmErrorsOrWarnings view = new frmErrorsOrWarnings(new ErrorsOrWarningsViewerSettings(ds, "Settings", 

@@ -1087,7 +1087,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             else
             {
                 taskDialogProcessor = new TaskDialogProcessor(Common.GetProductName(), document,
-                    Common.GetControlledApplication(), Common.GetCommandData().Application, fullFilePath, true, monitorKeys);
+                    Common.GetControlledApplication(), Common.RevitExternalCommandData.Application, fullFilePath, true, monitorKeys);
             }
 
             return taskDialogProcessor;

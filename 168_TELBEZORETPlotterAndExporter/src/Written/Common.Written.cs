@@ -27,10 +27,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members Common's callers use that no piece declares, written from those calls.
     partial class Common
     {
-        // The Revit objects and version the command and application hand over, kept for the calls that follow.
-        private static ExternalCommandData commandData;
-        private static UIApplication uiApplication;
-        private static UIControlledApplication uiControlledApplication;
+        // The Revit version the command hands over, kept for the calls that follow.
         private static string revitVersionBuild, revitVersionNumber, revitLanguage, revitSubVersionNumber;
         internal static string GetPrintedFileNameHeuristicDescriptionSuffix(ExportFormat exportFormat, System.Data.DataRow viewRow) { return default; }
         internal static string GetExportObjectDisplayName(ExportFormat exportFormat, System.Data.DataRow viewRow) { return default; }
@@ -109,7 +106,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static FolderBrowserDialogEx FolderBrowserDialogWithNewFolder { get { return FolderBrowser; } set { FolderBrowser = value; } }
         internal static FolderBrowserDialogEx FolderSelector { get { return FolderBrowser; } set { FolderBrowser = value; } }
         internal static string GBKAKFCJFFKFAMMBIAGGLCECIOBAMNABGGOC { get; set; }
-        internal static PlotterAndExporterDefaultSettings GCOBFEKFAOEMJLCJGCMFPCPPPNDHNAJKGDNK() { return default; }
         internal static string GUIInformativeMessageConstant_AutomatedExportUserCanceledMsg => "Guiinformative message constant automated export user canceled msg";
         internal static string GetAddInSettingsFolder() { return default; }
         internal static string GetAddinName() { return default; }
@@ -120,16 +116,13 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetAuthorizationProduct() { return default; }
         internal static string GetCachedEventLoggingDS() { return default; }
         internal static string GetCallingAppSettingsFileFolder() { return default; }
-        internal static ExternalCommandData GetCommandData() { return commandData; }
         internal static string GetCommonApplicationLocalFolder() { return default; }
         internal static string GetCompanyName() { return default; }
         internal static string GetConfigFileFilter() { return default; }
-        internal static Application GetControlledApplication() { return uiApplication?.Application; }
+        internal static Application GetControlledApplication() { return RevitUIApplication?.Application; }
         internal static string GetCopyright() { return default; }
-        internal static UIApplication GetCurrentDB(bool value0) { return default; }
         internal static TELBEZO.RET.SuiteSettingsDAL.SuiteSettingsDAL GetCurrentUserPermissions() { return default; }
         internal static string GetDBConnectionString() { return default; }
-        internal static PlotterAndExporterDefaultSettings GetDashboardData() { return default; }
         internal static DashboardDS GetDashboardDatasetGlobalCache() { return default; }
         internal static string GetDashboardEventLoggingDS() { return default; }
         internal static string GetDashboardFunctions() { return default; }
@@ -144,7 +137,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetEventLoggingSettings() { return default; }
         internal static string GetExeFileTypeFilterText() { return default; }
         internal static string GetExportSubfolderName() { return default; }
-        internal static UIApplication GetExternalApplication() { return uiApplication; }
         internal static string GetFileOpenerLogPath() { return default; }
         internal static string GetFileOpenerSettings() { return default; }
         internal static object GetFilterLibraryInformation(bool showAllFiltersRegardlessOfForShortsBeingEnabled) { return default; }
@@ -160,17 +152,13 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetLogFolder() { return GetLogFileFolderLocationAndName1(); }
         internal static string GetLoggingContext() { return default; }
         internal static string GetLoggingSettings() { return default; }
-        internal static ExternalCommandData GetMasterRevitAppInstance() { return commandData; }
         internal static string GetModuleData() { return default; }
         internal static string GetMostRecentlyUsedSuiteSettingsPath() { return default; }
         internal static object GetNoHeaderOptionState(bool value0) { return default; }
         internal static string GetOpenRevitDocsWorkingPath() { return default; }
         /// <summary>The folder the user's own settings are kept in: the product's folder in the user's application data.</summary>
         internal static string GetPersistedDataPath() { return Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), GetProductName())).FullName; }
-        internal static ExternalCommandData GetPlatform() { return commandData; }
-        internal static PlotterAndExporterDefaultSettings GetPlotAndExportSettings() { return default; }
         internal static string GetPlotterAndExporterFilterLibraryFolder() { return default; }
-        internal static PlotterAndExporterDefaultSettings GetPlotterAndExporterSuiteSettings() { return default; }
         internal static TELBEZO.Products.Data.ProductData GetProductConfig() { return default; }
         internal static string GetProductDescription() { return default; }
         internal static string GetProductInfo() { return default; }
@@ -181,19 +169,14 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetProductVersion() { return default; }
         internal static string GetProductWebsite() { return default; }
         internal static string GetRevitApplicationFunctions() { return default; }
-        internal static Document GetRevitDocument(bool value0) { return default; }
         internal static string GetRevitVersionName() { return default; }
-        internal static string GetRevitVersionNumber() { return revitVersionNumber ?? uiApplication?.Application.VersionNumber; }
+        internal static string GetRevitVersionNumber() { return revitVersionNumber ?? RevitUIApplication?.Application.VersionNumber; }
         internal static string GetRevitVersionsSupported() { return default; }
-        internal static PlotterAndExporterDefaultSettings GetSettings() { return default; }
         internal static string GetSettingsDirectory() { return default; }
         internal static string GetSettingsFolder() { return default; }
-        internal static Application GetTaskDialogSettings() { return default; }
         internal static string GetTaskFolderName() { return default; }
         internal static string GetTaskProcessingOrderFilesFolder() { return default; }
         internal static DashboardDS GetTheDashboardDataSetDataAccessor() { return default; }
-        internal static UIApplication GetUIApplication() { return uiApplication; }
-        internal static UIControlledApplication GetUIControlledApplication() { return uiControlledApplication; }
         internal static string GetUserSelfDestructToken() { return default; }
         internal static object GetVersionFolderName() { return default; }
         internal static string Get_ApplicationYear() { return default; }
@@ -219,7 +202,6 @@ namespace TELBEZO.RET.PlotterAndExporter
             licenseValid = licensed;
             firmLocation = manager;
         }
-        internal static PlotterAndExporterDefaultSettings LoadEventConfigurationNoCheck() { return PlotterAndExporterDefaultSettings.GetSettings(); }
         internal static string ModuleName { get { return GetProductName(); } }
         internal static string NameUnknown => "Name unknown";
         // A work file names a cloud model by a path starting with this (the first three characters are compared).
@@ -239,16 +221,12 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static SMTPSettingsDS.SMTPSettingsRow SMTPServerAccount { get; set; }
         internal static bool SMTPServerPassword { get; set; }
         internal static string SUITE_NAME => GetProductName();
-        internal static void SaveSettings() { }
         internal static FolderBrowserDialogEx SelectFolderDialog { get { return FolderBrowser; } set { FolderBrowser = value; } }
-        internal static void SetCommandData(ExternalCommandData data) { commandData = data; if (data != null) uiApplication = data.Application; }
+        internal static void SetCommandData(ExternalCommandData data) { RevitExternalCommandData = data; if (data != null) RevitUIApplication = data.Application; }
         internal static void SetRevitLanguage(string language) { revitLanguage = language; }
         internal static void SetRevitSubVersionNumber(string subVersionNumber) { revitSubVersionNumber = subVersionNumber; }
         internal static void SetRevitVersionBuild(string versionBuild) { revitVersionBuild = versionBuild; }
         internal static void SetRevitVersionNumber(string versionNumber) { revitVersionNumber = versionNumber; }
-        internal static void SetUIApplication(UIApplication application) { uiApplication = application; }
-        internal static void SetUIControlledApplication(UIControlledApplication application) { uiControlledApplication = application; }
-        internal static PlotterAndExporterDefaultSettings Settings { get { return PlotterAndExporterDefaultSettings ?? (PlotterAndExporterDefaultSettings = PlotterAndExporterDefaultSettings.GetSettings()); } set { PlotterAndExporterDefaultSettings = value; } }
         internal static string SheetWildcardDescriptionFormat => "Sheet wildcard description format {0}";
         internal static bool SuppressDialogProcessing { get; set; }
         internal static Guid? TELBEZOAppID { get; set; }
@@ -272,6 +250,5 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static FolderBrowserDialogEx fbd { get { return FolderBrowser; } set { FolderBrowser = value; } }
         internal static FolderBrowserDialogEx fbdFolderBrowserDialog { get { return FolderBrowser; } set { FolderBrowser = value; } }
         internal static FolderBrowserDialogEx m_folderBrowserDialog { get { return FolderBrowser; } set { FolderBrowser = value; } }
-        internal static PlotterAndExporterDefaultSettings settings { get { return PlotterAndExporterDefaultSettings ?? (PlotterAndExporterDefaultSettings = PlotterAndExporterDefaultSettings.GetSettings()); } set { PlotterAndExporterDefaultSettings = value; } }
     }
 }

@@ -27,19 +27,25 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members PlotterAndExporterDefaultSettings's callers use that no piece declares, written from those calls.
     partial class PlotterAndExporterDefaultSettings
     {
-        internal PlotterAndExporterDefaultSettings CreateDefaultPlotterAndExporterDefaultSettingsInstance() { return default; }
+        /// <summary>A new instance holding the defaults.</summary>
+        internal static PlotterAndExporterDefaultSettings CreateDefaultPlotterAndExporterDefaultSettingsInstance() { return new PlotterAndExporterDefaultSettings(); }
         /// <summary>The folder exports go to by default: PlotAndExport in the user's documents.</summary>
         internal static string GetDefaultPlotAndExportFolderLocation() { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "PlotAndExport"); }
-        internal void LoadPlotterAndExporterDefaultSettingsFromFile() { }
-        internal static PlotterAndExporterDefaultSettings LoadSettings(PlotterAndExporterDefaultSettings settings) { return default; }
-            internal bool CanSave() { return default; }
+        /// <summary>Takes the values of the settings file (made with the defaults when there is none).</summary>
+        internal void LoadPlotterAndExporterDefaultSettingsFromFile()
+        {
+            PlotterAndExporterDefaultSettings saved = GetSettings();
+            foreach (System.Reflection.PropertyInfo property in typeof(PlotterAndExporterDefaultSettings).GetProperties())
+            {
+                if (property.CanRead && property.CanWrite) property.SetValue(this, property.GetValue(saved));
+            }
+        }
         internal string EmailFromAddress { get; set; }
         internal string EmailServer { get; set; }
         internal string EmailServerAuthPassword { get; set; }
         internal string EmailServerAuthUserName { get; set; }
         internal int EmailServerPort { get; set; }
         internal bool EmailServerSendUsingSSL { get; set; }
-        internal void Save() { }
         internal EventLoggingDS ValidateData(bool value0) { return default; }
             internal bool AnySettingLoaded() { return default; }
     }
