@@ -73,7 +73,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             PlotterAndExporterDS.PlotAndExportConfigRow PlotAndExportConfigRow = ((PlotterAndExporterDS)ExportDGNSettingsRow.Table.DataSet).PlotAndExportConfig.Single();
 
             EventLoggingDSFunctions eventLoggingDSFunctions = new EventLoggingDSFunctions(
-                Common.GetEventLoggingDSSourceTable(),
+                Common.GetProductName(),
                 true,
                 true,
                 true);
@@ -111,7 +111,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             string DestinationFullPath = string.Empty;
             DGNExportOptions dgnexportOptions = null;
             bool OriginalExportOptionsMergeViews = false;
-            string SeedDgnFileFolder = Common.GetOpenRevitDocsWorkingPath();
+            string SeedDgnFileFolder = Common.GetProductSpecificTempFolderPath();
 
             using (Transaction transaction = new Transaction(revitDocFuncs.AccessDocument()))
             {
@@ -611,7 +611,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
 
             EventLoggingDSFunctions eventLoggingDSFunctions = new EventLoggingDSFunctions(
-                Common.GetEventLoggingDSSourceTable(),
+                Common.GetProductName(),
                 true,
                 KeepWarningsToOurselves,
                 KeepInfoToOurselves);
@@ -922,7 +922,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         }
                     }
 
-                    string LayerMappingMessages = VectorExportCustomSettingsUtils.ValidateLayerMapping(ExportDGNSettingsRow.CustomSettingLayerMapping, false);
+                    string LayerMappingMessages = VectorExportCustomSettingsUtils.ValidateCustomInputFile(ExportDGNSettingsRow.CustomSettingLayerMapping, false);
 
                     if (!string.IsNullOrWhiteSpace(LayerMappingMessages))
                     {
@@ -1359,7 +1359,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static string GetDefaultSeedDgnFilePath()
         {
-            return Path.Combine(Common.GetOpenRevitDocsWorkingPath(), @"telbezo_dgn_target.dgn"); 
+            return Path.Combine(Common.GetProductSpecificTempFolderPath(), @"telbezo_dgn_target.dgn"); 
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -67,7 +67,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // A private log for this run. Validation events are merged into it, and it is the only
             // result handed back to the caller.
-            EventLoggingDSFunctions eventLoggingFunctionsLocal = new EventLoggingDSFunctions(Common.GetModuleData(), true, true, true);
+            EventLoggingDSFunctions eventLoggingFunctionsLocal = new EventLoggingDSFunctions(Common.GetProductName(), true, true, true);
 
             string dashBoardElementName = Common._GC.DashboardElementName_General_General;
 
@@ -812,7 +812,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 createDateStampSubfolderFromConfig = true;
             }
 
-            EventLoggingDSFunctions eventLoggingFunctions = new EventLoggingDSFunctions(Common.GetModuleData(), true, checkOutPutPath, createDateStampSubfolderFromConfig);
+            EventLoggingDSFunctions eventLoggingFunctions = new EventLoggingDSFunctions(Common.GetProductName(), true, checkOutPutPath, createDateStampSubfolderFromConfig);
 
             string eventDataElementName = ExportFormatUtils.GetDisplayName(_ExportFormat) + " Configuration Name";
 

@@ -734,7 +734,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
 
                         // A non-empty message means the layer mapping is invalid. That message is
                         // logged as it is.
-                        string tempMsg = VectorExportCustomSettingsUtils.IsLayerMappingValid(settingRow.CustomSettingLayerMapping, false);
+                        string tempMsg = VectorExportCustomSettingsUtils.ValidateCustomInputFile(settingRow.CustomSettingLayerMapping, false);
                         if (!string.IsNullOrWhiteSpace(tempMsg)) {
                             if (validationMode == SettingsValidationMode.ExportProcessing || validationMode == SettingsValidationMode.RunNowPrevalidation) {
                                 eventLog.AddEvent(SeverityLevel.Error, tempMsg, errorSource1);

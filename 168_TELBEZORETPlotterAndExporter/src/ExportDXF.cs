@@ -68,7 +68,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
             // The setting must belong to a dataset holding exactly one config row; Single throws
             // otherwise, before any logging starts.
             PlotterAndExporterDS.PlotAndExportConfigRow config = ((PlotterAndExporterDS)setting.Table.DataSet).PlotAndExportConfig.Single();
-            EventLoggingDSFunctions eventLogging = new EventLoggingDSFunctions(Common.DMHCGLLKDGCPBFHEKIDBKGOHPLPOJPIJFOJA(), true, true, true);
+            EventLoggingDSFunctions eventLogging = new EventLoggingDSFunctions(Common.GetProductName(), true, true, true);
             String eventSource = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(18242);
             eventLogging.AddEvent(SeverityLevel.Info, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(5670), eventSource);
             String exportFolder = String.Empty;
@@ -126,7 +126,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                         foreach (RevitView view in views)
 						{
                             viewIndex++;
-                            viewTypeRow = Common.OLJJHPLIJFINONDHPABHPEECBPGCDOOKIBBA().ViewType.FindByViewType(view.ViewType);
+                            viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByViewType(view.ViewType);
                             if (viewTypeRow != null) {
                                 viewTypeName = viewTypeRow.DisplayName;
                             }
@@ -148,7 +148,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                             // and stops the loop; files already written are kept.
                             if (exportDocument.ReportProgress(progressMessage, 10 + 90 * viewIndex / viewCount, null, null))
 							{
-                                eventLogging.AddEvent(SeverityLevel.Warning, Common.GBKAKFCJFFKFAMMBIAGGLCECIOBAMNABGGOC, eventSource);
+                                eventLogging.AddEvent(SeverityLevel.Warning, Common.GUIInformativeMessageConstant_AutomatedExportUserCanceledMsg, eventSource);
 								break;
 							}
 							// Sheets and other views have separate file naming settings; these are
@@ -305,7 +305,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                 if (viewRow.IncludeInExport)
                 {
                     viewType = (ViewType)viewRow.ViewType;
-                    viewTypeRow = Common.OLJJHPLIJFINONDHPABHPEECBPGCDOOKIBBA().ViewType.FindByViewType(viewType);
+                    viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByViewType(viewType);
                     // A named row matches one specific view or sheet. Wildcard rows and view/sheet
                     // set rows can each match many, and are handled in the else branch.
                     if (!viewRow.IsNameWildcard && !viewRow.IsNameViewSheetSet)
@@ -498,7 +498,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                 exportProcessingOptionB = true;
             }
 
-            EventLoggingDSFunctions eventLogging = new EventLoggingDSFunctions(Common.DMHCGLLKDGCPBFHEKIDBKGOHPLPOJPIJFOJA(), true, exportProcessingOptionA, exportProcessingOptionB);
+            EventLoggingDSFunctions eventLogging = new EventLoggingDSFunctions(Common.GetProductName(), true, exportProcessingOptionA, exportProcessingOptionB);
             String eventSource = ExportFormatUtils.GetDisplayName(revitExportFormat) + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(7962);
             String message = null;
             int viewCount = 0;
@@ -546,7 +546,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                             if(documentFunctions.WorkingViewCalledBy(viewRow.Name, (ViewType)viewRow.ViewType) == null)
                             {
                                 String viewTypeName = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(4228);
-                                DashboardDS.ViewTypeRow viewTypeRow = Common.OLJJHPLIJFINONDHPABHPEECBPGCDOOKIBBA().ViewType.FindByID(viewRow.ViewType);
+                                DashboardDS.ViewTypeRow viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByID(viewRow.ViewType);
                                 if (viewTypeRow != null)
                                 {
                                     viewTypeName = viewTypeRow.DisplayName;
@@ -572,7 +572,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                                 // shown in messages is kept.
                                 if (wildcardViewType.Value != 0)
                                 {
-                                    DashboardDS.ViewTypeRow wildcardViewTypeRow = Common.OLJJHPLIJFINONDHPABHPEECBPGCDOOKIBBA().ViewType.FindByID(wildcardViewType.Value);
+                                    DashboardDS.ViewTypeRow wildcardViewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByID(wildcardViewType.Value);
                                     if (wildcardViewTypeRow != null) {
                                         wildcardViewTypeName = wildcardViewTypeRow.DisplayName;
                                     }
@@ -585,7 +585,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                             else
                             {
                                 wildcardDiscipline = viewRow.WildcardViewDiscipline;
-                                DashboardDS.ViewDisciplineRow disciplineRow = Common.OLJJHPLIJFINONDHPABHPEECBPGCDOOKIBBA().ViewDiscipline.FindByID(wildcardDiscipline.Value);
+                                DashboardDS.ViewDisciplineRow disciplineRow = Common.GetRevitPrintSchedulingDashboardDS().ViewDiscipline.FindByID(wildcardDiscipline.Value);
                                 if (disciplineRow != null) {
                                     wildcardDisciplineName = disciplineRow.DisplayName;
                                 }
@@ -713,7 +713,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
                         eventLogging.AddEvent(SeverityLevel.Warning, message, eventSource);
                     }
                 }
-                String layerMappingError = VectorExportCustomSettingsUtils.PMEMMPPEAAKPEFDDNIIEKOLAILBABLIICCHM(setting.CustomSettingLayerMapping, false);
+                String layerMappingError = VectorExportCustomSettingsUtils.ValidateCustomInputFile(setting.CustomSettingLayerMapping, false);
                 if (!String.IsNullOrWhiteSpace(layerMappingError))
                 {
                     if (mode == SettingsValidationMode.ExportProcessing || mode == SettingsValidationMode.RunNowPrevalidation)
@@ -943,7 +943,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
 					options.LayerMapping = setting.CustomSettingLayerMapping;
                     // The file version is set only when the stored value maps to an AutoCAD
                     // version; otherwise the DXFExportOptions default is kept.
-                    ACADVersion? fileVersion = ExportDWG.PDGIPBCHGMBMKJHNGPKDAIHAGGOJGBNMAFFI(setting.CustomSettingAutoCADFileVersionEnumValue);
+                    ACADVersion? fileVersion = ExportDWG.ConvertToACADVersion(setting.CustomSettingAutoCADFileVersionEnumValue);
 					if (fileVersion.HasValue)
 					{
 						options.FileVersion = fileVersion.Value;

@@ -46,7 +46,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // Single throws unless the config table holds exactly one row, so a missing or
             // duplicated config row stops the export before anything is logged.
             PlotterAndExporterDS.PlotAndExportConfigRow row = ((PlotterAndExporterDS) settingRow.Table.DataSet).PlotAndExportConfig.Single<PlotterAndExporterDS.PlotAndExportConfigRow>();
-            EventLoggingDSFunctions logTableDS = new EventLoggingDSFunctions(Common.GetEventLoggingSettings(), true, true, true);
+            EventLoggingDSFunctions logTableDS = new EventLoggingDSFunctions(Common.GetProductName(), true, true, true);
             string moduleName = Resources.ModuleName;
             logTableDS.AddEvent(new SeverityLevel?(SeverityLevel.Information), Resources.String_StartingExportProcessing, moduleName);
             string exportFolder = string.Empty;
@@ -492,7 +492,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 logToFile = true;
                 isDisplayed = true;
             }
-            EventLoggingDSFunctions functions = new EventLoggingDSFunctions(Common.GetEventLoggingSettings(), true, logToFile, isDisplayed);
+            EventLoggingDSFunctions functions = new EventLoggingDSFunctions(Common.GetProductName(), true, logToFile, isDisplayed);
             // This module name combines the format's display name with a suffix, unlike the plain
             // resource name used by Export.
             string moduleName = ExportFormatUtils.GetDisplayName(exportFormat) + Resources.String_ModuleName;

@@ -62,7 +62,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             PlotAndExportConfig.Single();
 
 
-         EventLoggingDSFunctions _EventLoggingDSFunctions = new EventLoggingDSFunctions(Common.GetLoggingSettings(), true, true, true);
+         EventLoggingDSFunctions _EventLoggingDSFunctions = new EventLoggingDSFunctions(Common.GetProductName(), true, true, true);
 
          string _posseCategory = Resources.PosseCategoryExport;
 
@@ -282,7 +282,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         _currentViewIdx++;
 
                         //look up the view type description
-                        _ViewTypeRow = Common.GetDashboardDatasetGlobalCache().ViewType.FindByViewType(_View.ViewType);
+                        _ViewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByViewType(_View.ViewType);
 
                         if (_ViewTypeRow != null)
                            _viewTypeName = _ViewTypeRow.DisplayName;
@@ -465,7 +465,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             if (_ExportIFCViewRow.IncludeInExport)
                {
                ViewType _ViewType = (ViewType)_ExportIFCViewRow.ViewType;
-               _ViewTypeRow = Common.GetDashboardDatasetGlobalCache().ViewType.FindByViewType(_ViewType);
+               _ViewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByViewType(_ViewType);
 
 
                // A row that is neither a wildcard nor a sheet set names one specific view or
@@ -707,7 +707,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             _VerboseLoggingParameterDetailEnabled = true;
             }
 
-         EventLoggingDSFunctions _EventLoggingDSFunctions = new EventLoggingDSFunctions(Common.GetLoggingSettings(), true, 
+         EventLoggingDSFunctions _EventLoggingDSFunctions = new EventLoggingDSFunctions(Common.GetProductName(), true, 
             _VerboseLoggingLevelsEnabled, _VerboseLoggingParameterDetailEnabled);
 
          string _posseCategory = ExportFormatUtils.GetDisplayName(ThisExportFormat) + Resources.PosseCategoryOneTimeExports;
@@ -758,7 +758,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         string _viewTypeDesc = Resources.Unknown; //default value
 
                         //look up the view type description
-                        DashboardDS.ViewTypeRow _ViewTypeRow = Common.GetDashboardDatasetGlobalCache().ViewType.FindByID(_ExportIFCViewRow.ViewType);
+                        DashboardDS.ViewTypeRow _ViewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByID(_ExportIFCViewRow.ViewType);
                         if (_ViewTypeRow != null)
                            _viewTypeDesc = _ViewTypeRow.DisplayName;
 
@@ -783,7 +783,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         if (_wildcardViewType.Value != (int)ViewType.Undefined)
                            {
                            //look up the view type description
-                           DashboardDS.ViewTypeRow _ViewTypeRow = Common.GetDashboardDatasetGlobalCache().ViewType.FindByID(_wildcardViewType.Value);
+                           DashboardDS.ViewTypeRow _ViewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByID(_wildcardViewType.Value);
                            if (_ViewTypeRow != null)
                               _wildcardViewTypeDesc = _ViewTypeRow.DisplayName;
                            }
@@ -796,7 +796,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         _wildcardViewDiscipline = _ExportIFCViewRow.WildcardViewDiscipline;
 
                         //look up the discipline type description
-                        DashboardDS.ViewDisciplineRow _ViewDisciplineRow = Common.GetDashboardDatasetGlobalCache().ViewDiscipline.FindByID(_wildcardViewDiscipline.Value);
+                        DashboardDS.ViewDisciplineRow _ViewDisciplineRow = Common.GetRevitPrintSchedulingDashboardDS().ViewDiscipline.FindByID(_wildcardViewDiscipline.Value);
                         if (_ViewDisciplineRow != null)
                            _wildcardViewDisciplineDesc = _ViewDisciplineRow.DisplayName;
                         }

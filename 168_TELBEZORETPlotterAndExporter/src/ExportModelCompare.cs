@@ -35,7 +35,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             PlotterAndExporterDS.PlotAndExportConfigRow plotAndExportConfigRow = ((PlotterAndExporterDS)settings.Table.DataSet).PlotAndExportConfig.Single();
             
-            EventLoggingDSFunctions exportEventsRecorder = new EventLoggingDSFunctions(Common.GetEventLoggingDS(), true, true, true);
+            EventLoggingDSFunctions exportEventsRecorder = new EventLoggingDSFunctions(Common.GetProductName(), true, true, true);
             string exportEventType = PlotterAndExporterData.ExportFormatUtils.GetDisplayName(m_ExportFormat) + Strings.Export;
             exportEventsRecorder.AddEvent(SeverityLevel.Info, Strings.ExportValidateBeginningValidation, exportEventType);
 
@@ -81,10 +81,10 @@ namespace TELBEZO.RET.PlotterAndExporter
                     }
 
                     // create the ProjectDataAccessor and hook up the event handler
-                    this.m_ProjectDataAccessor = new DashboardDAL.ProjectDataAccessor(Common.GetDashboardEventLoggingDS(), rdf.AccessDocument());
+                    this.m_ProjectDataAccessor = new DashboardDAL.ProjectDataAccessor(Common.GetAuthorizationProduct(), rdf.AccessDocument());
                     this.m_ProjectDataAccessor.GetProjectDataProgressEvent += m_ProjectDataAccessor_GetProjectDataProgressEvent;
                     this.m_ProjectDataAccessor.GetProjectDataCompletedEvent += m_ProjectDataAccessor_GetProjectDataCompletedEvent;
-                    DashboardDAL.Authorization.Authorize(Common.GetDashboardEventLoggingDS(), rdf.AccessDocument());
+                    DashboardDAL.Authorization.Authorize(Common.GetAuthorizationProduct(), rdf.AccessDocument());
 
                     DashboardDAL.GetProjectDataFilters snapshotFilters = DashboardDAL.GetProjectDataFilters.Load(settings.SnapshotFilterSettings);
                     try
@@ -130,7 +130,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         exportEventsRecorder.AddEvent(SeverityLevel.Info, exportsummary, exportEventType);
 
                         // no need for a storage lu, just save the data directly to the folder
-                        DashboardDALFile.DashboardDALFileFunctions dashboardDALFileFunctions = new DashboardDALFile.DashboardDALFileFunctions(Common.GetDashboardEventLoggingDS());
+                        DashboardDALFile.DashboardDALFileFunctions dashboardDALFileFunctions = new DashboardDALFile.DashboardDALFileFunctions(Common.GetAuthorizationProduct());
                         try
                         {
                             // remove the extension from the file name before saving
@@ -220,7 +220,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 attachReportToMessages = true;
             }
 
-            EventLoggingDSFunctions settingsValidationEventsRecorder = new EventLoggingDSFunctions(Common.GetEventLoggingDS(), true, summaryLogging, attachReportToMessages);
+            EventLoggingDSFunctions settingsValidationEventsRecorder = new EventLoggingDSFunctions(Common.GetProductName(), true, summaryLogging, attachReportToMessages);
 
             string exportEventType = PlotterAndExporterData.ExportFormatUtils.GetDisplayName(m_ExportFormat) + ' ' + Strings.SettingsValidationSettingsValidation;
             string summary = null;
@@ -267,7 +267,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             {
                 try
                 {
-                    DashboardDAL.Authorization.Authorize(Common.GetDashboardEventLoggingDS(), rdf.AccessDocument());
+                    DashboardDAL.Authorization.Authorize(Common.GetAuthorizationProduct(), rdf.AccessDocument());
                     DashboardDAL.GetProjectDataFilters.Load(settings.SnapshotFilterSettings);
                 }
                 catch (Exception ex)

@@ -42,7 +42,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             PlotterAndExporterDS.PlotAndExportConfigRow plotAndExportConfigRow = ((PlotterAndExporterDS)settingsRow.Table.DataSet).PlotAndExportConfig.Single();
 
-            EventLoggingDSFunctions returnLog = new(Common.GetDebugAppID(), true, true, true);
+            EventLoggingDSFunctions returnLog = new(Common.GetProductName(), true, true, true);
             string exportTabName = Common.ExportNavisworks_DisplayName;
             returnLog.AddEvent(SeverityLevel.Information, Common.ExportAlgorithmValidation_ValidateStart, exportTabName);
 
@@ -390,7 +390,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 displayExportModeErrorsAsInformation = true;
                 displayDebugMessages = true;
             }
-            EventLoggingDSFunctions returnLog = new(Common.GetDebugAppID(), true, displayExportModeErrorsAsInformation, displayDebugMessages);
+            EventLoggingDSFunctions returnLog = new(Common.GetProductName(), true, displayExportModeErrorsAsInformation, displayDebugMessages);
             string exportFormatName = ExportFormatUtils.GetDisplayName(s_exportFormat) + Common.ExportSettings_NameSuffix;
 
             string debugString = null;

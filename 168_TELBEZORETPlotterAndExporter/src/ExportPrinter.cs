@@ -37,7 +37,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
          // The log returned to the caller collects events from this method and the merged
          // validation results.
-         EventLoggingDSFunctions eventLoggingDSFunctions = new EventLoggingDSFunctions(Common.CreateNewEventLoggingDS(), true, true, true);
+         EventLoggingDSFunctions eventLoggingDSFunctions = new EventLoggingDSFunctions(Common.GetProductName(), true, true, true);
 
          string logSrc = "ExportPrinter::PerformExportPrinting";
          string eventMsg = String.Empty;
@@ -307,7 +307,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                  {
                                     eventMsg = String.Format("The print job was cancelled before it completed. While creating the print result file '{0}' got exception {1}", singleFileNameFullPath, e1.Message);
                                     eventLoggingDSFunctions.AddEvent(SeverityLevel.Error, eventMsg, logSrc);
-                                    eventMsg = ExportPDF.BackgroundProcessesAborted;
+                                    eventMsg = ExportPDF.AutomationStoppedDueBadPdfSettingsOrDataExceptionMsg;
                                     eventLoggingDSFunctions.AddEvent(SeverityLevel.Error, eventMsg, logSrc);
                                  }
                                  catch (Exception e2)
@@ -522,7 +522,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                        // As a last resort, try switching the active tab to be the view we want to export before exporting
                                        eventMsg = String.Format("Printer manager did not accept view '{0}'. As a last resort will try to switch to the tab containing this view. This might not work, but there is nothing else we can do..", viewName);
                                        eventLoggingDSFunctions.AddEvent(SeverityLevel.Warning, eventMsg, logSrc);
-                                       eventMsg = ExportPDF.BackgroundProcessesAborted;
+                                       eventMsg = ExportPDF.AutomationStoppedDueBadPdfSettingsOrDataExceptionMsg;
                                        eventLoggingDSFunctions.AddEvent(SeverityLevel.Warning, eventMsg, logSrc);
 
                                        if (Common.RevitUIApplication != null &&
@@ -783,7 +783,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                        // As a last resort, try switching the active tab to be the view we want to print before printing
                                        eventMsg = String.Format("Printer manager did not accept view '{0}'. As a last resort will try to switch to the tab containing this view. This might not work, but there is nothing else we can do..", viewName);
                                        eventLoggingDSFunctions.AddEvent(SeverityLevel.Warning, eventMsg, logSrc);
-                                       eventMsg = ExportPDF.BackgroundProcessesAborted;
+                                       eventMsg = ExportPDF.AutomationStoppedDueBadPdfSettingsOrDataExceptionMsg;
                                        eventLoggingDSFunctions.AddEvent(SeverityLevel.Warning, eventMsg, logSrc);
 
                                        if (Common.RevitUIApplication != null &&
@@ -1204,7 +1204,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             doLogging = true;
          }         
 
-         EventLoggingDSFunctions eventLoggingDSFunctions = new EventLoggingDSFunctions(Common.CreateNewEventLoggingDS(),
+         EventLoggingDSFunctions eventLoggingDSFunctions = new EventLoggingDSFunctions(Common.GetProductName(),
                                                                                        true,
                                                                                        isPreValidationOnly,
                                                                                        doLogging);
@@ -1549,7 +1549,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                      }
                      else if (exportPrinterFileNameParameterRow.IsProjectInformationParameter == false)
                      {
-                        if (revitDocumentFunctions.TemplateSheetFileNamingProjectParameterNotAvailable(exportPrinterFileNameParameterRow.ParameterName) == false)
+                        if (revitDocumentFunctions.ProjectSheetFileNamingProjectParameterNotAvailable(exportPrinterFileNameParameterRow.ParameterName) == false)
                         {
                            eventMsg = String.Format(CommonStrings.ExportPrinterValidationMissingViewSheetParameter, exportPrinterFileNameParameterRow.ParameterName);
                            if (settingsValidationMode == SettingsValidationMode.ExportProcessing || settingsValidationMode == SettingsValidationMode.RunNowPrevalidation)

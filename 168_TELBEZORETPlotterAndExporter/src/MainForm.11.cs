@@ -274,7 +274,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         Point targetPoint = tree.PointToClient(new Point(o.X, o.Y));
         UltraTreeNode tn = tree.GetNodeFromPoint(targetPoint);
 
-        new EventLoggingDSFunctions(Common.GetEventLoggingSettings(), true, false, false);
+        new EventLoggingDSFunctions(Common.GetProductName(), true, false, false);
 
         SelectedNodesCollection sourcenodecollection = null;
         // The drag data may be a SelectedNodesCollection or a List<UltraTreeNode>. Each format is

@@ -52,7 +52,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 // An empty list from this lookup means the document has no saved DWG/DXF export
                 // setups, so the row is pointed at the custom settings name rather than a setup
                 // that cannot be loaded.
-                if (ExportDWG.LMIHOHIAJBDIKMLMCKADPGJDMJHMEENOBMNE(KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.AccessDocument(), false).Count == 0)
+                if (ExportDWG.GetDWGExportSettingsNames(KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.AccessDocument(), false).Count == 0)
                 {
                     // Fallback in case the loaded settings don't exist
                     exportSetRow.GetSingleExportDWGSettingRowWithID(exportSetGuid).RevitExportDWGDXFSettingsName = Constants.CUSTOM_EXPORTSETTINGS_NAME;
@@ -60,7 +60,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             else if (exportFormat == ExportFormat.DXF)
             {
-                if (ExportDWG.LMIHOHIAJBDIKMLMCKADPGJDMJHMEENOBMNE(KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.AccessDocument(), false).Count == 0)
+                if (ExportDWG.GetDWGExportSettingsNames(KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.AccessDocument(), false).Count == 0)
                 {
                     // Fallback in case the loaded settings don't exist
                     exportSetRow.GetSingleExportDXFSettingRowWithID(exportSetGuid).RevitExportDWGDXFSettingsName = Constants.CUSTOM_EXPORTSETTINGS_NAME;
@@ -72,7 +72,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             {
                 // The DGN check works the same way: with no saved DGN setups in the document, the
                 // row falls back to the custom settings name.
-                if (ExportDGN.OHOGMGEGKHIDMJOHLEGCONLBINMPILMMFOCF(KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.AccessDocument(), false).Count == 0)
+                if (ExportDGN.GetAllDGNExportSettingNames(KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.AccessDocument(), false).Count == 0)
                 {
                     // Fallback in case the loaded settings don't exist
                     exportSetRow.GetSingleExportDGNSettingRowWithID(exportSetGuid).RevitExportDGNSettingsName = Constants.CUSTOM_EXPORTSETTINGS_NAME;

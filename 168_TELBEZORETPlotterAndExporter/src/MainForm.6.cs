@@ -53,7 +53,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             var exportOptionFlag = false;
             var mustIncludeChildViewName = false;
             var extraOptionText = string.Empty;
-            logFunctions = new EventLoggingDSFunctions(Common.DMHCGLLKDGCPBFHEKIDBKGOHPLPOJPIJFOJA(), true, false, false);
+            logFunctions = new EventLoggingDSFunctions(Common.GetProductName(), true, false, false);
             log = logFunctions.EventLoggingDS;
             var lastInsertIndex = -1;
             if (targetNode != null)
@@ -246,7 +246,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             var exportOptionFlag = false;
             var mustIncludeChildViewName = false;
             var extraOptionText = string.Empty;
-            logFunctions = new EventLoggingDSFunctions(Common.DMHCGLLKDGCPBFHEKIDBKGOHPLPOJPIJFOJA(), true, false, false);
+            logFunctions = new EventLoggingDSFunctions(Common.GetProductName(), true, false, false);
             log = logFunctions.EventLoggingDS;
             var lastInsertIndex = -1;
 

@@ -57,7 +57,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 		private bool ValidateSettings(bool showMessages)
 		{
 			bool isValid = true;
-			EventLoggingDSFunctions eventLog = new EventLoggingDSFunctions(Common.DMHCGLLKDGCPBFHEKIDBKGOHPLPOJPIJFOJA(), true, false, false);
+			EventLoggingDSFunctions eventLog = new EventLoggingDSFunctions(Common.GetProductName(), true, false, false);
 			if (!Common.FBCJFJDBBHILKPMLFEEJHPHJDCECIODNFNIG(BDNJKJDEMLEHPNEBFIEFCFEGJNGDAFNFLOMM.Text))
 			{
 				string message = string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(36698), BDNJKJDEMLEHPNEBFIEFCFEGJNGDAFNFLOMM.Text);
@@ -256,7 +256,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 		{
 			EventLoggingDSFunctions eventLog = null;
 			bool alreadyExists = false;
-			eventLog = new EventLoggingDSFunctions(Common.DMHCGLLKDGCPBFHEKIDBKGOHPLPOJPIJFOJA(), true, false, false);
+			eventLog = new EventLoggingDSFunctions(Common.GetProductName(), true, false, false);
 			string formatDisplayName = string.Empty;
 			DataRow sourceRow = null;
 			string viewName = null;
@@ -437,7 +437,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			{
 				// The view type's display name comes from the dashboard table; types not listed
 				// there fall back to the enum name.
-				TELBEZO.Revit.DashboardData.DashboardDS.ViewTypeRow viewTypeRow = Common.OLJJHPLIJFINONDHPABHPEECBPGCDOOKIBBA().ViewType.FindByViewType(viewType);
+				TELBEZO.Revit.DashboardData.DashboardDS.ViewTypeRow viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByViewType(viewType);
 				if (viewTypeRow != null)
 				{
 					viewTypeName = viewTypeRow.DisplayName;

@@ -420,7 +420,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             ExportDocument ExportDocumentsObj = new ExportDocument();
             bool CancelledByUser = false;
             string ValidatingProject = string.Empty;
-            TELBEZO.Util.LoggingTools.EventLoggingDSFunctions AccumulatedEvents = new EventLoggingDSFunctions(Common.GetApplicationName(), true, true, true);
+            TELBEZO.Util.LoggingTools.EventLoggingDSFunctions AccumulatedEvents = new EventLoggingDSFunctions(Common.GetProductName(), true, true, true);
             const string SourceOrigin = "PlotterAndExporter.MainForm.RunNowMultipleProjects";
          
             foreach (Document RevitDocument in frm.GetSelectedDocuments())

@@ -40,7 +40,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
 
 
-            var eventLoggingDSFunctions = new EventLoggingDSFunctions(Common.GetLoggingContext(), true, false, false);
+            var eventLoggingDSFunctions = new EventLoggingDSFunctions(Common.GetProductName(), true, false, false);
 
 
 

@@ -587,7 +587,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 // Create a local event logging that does not display messages as they pop up.
                 // The errors are displayed on demand via the error dialog
                 TELBEZO.Util.LoggingTools.EventLoggingDSFunctions eventLogger = 
-                    new TELBEZO.Util.LoggingTools.EventLoggingDSFunctions(Common.GetCachedEventLoggingDS(), true, false, false);
+                    new TELBEZO.Util.LoggingTools.EventLoggingDSFunctions(Common.GetProductName(), true, false, false);
 
 				string programmingSection = "Pluging Options form ok button click";
                 string message = String.Empty;

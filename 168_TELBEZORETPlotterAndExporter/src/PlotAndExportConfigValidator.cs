@@ -135,7 +135,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     {
                         // Only the printer and PDF checks take the form argument. The other
                         // formats are called without it.
-                        eldsExportValidation = ExportPrinter.ValidateSettings(epr, settingsValidationMode, revitDocumentFunctions, printTime, domainInEmailAddress, form, readFromFileOnDisplay, out errorSubject);
+                        eldsExportValidation = ExportPrinter.ValidateExportPrinterSetting(epr, settingsValidationMode, revitDocumentFunctions, printTime, domainInEmailAddress, form, readFromFileOnDisplay, out errorSubject);
                         // Merge copies this format's events into the returned log row by row, so
                         // findings build up across all formats and rows. The per-format result
                         // object is not kept, and the errorSubject out value is overwritten each
@@ -148,7 +148,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 {
                     foreach (ExportPDFSettingRow eprows in config.GetAllExportPDFSettingRows())
                     {
-                        eldsExportValidation = ExportPDF.ValidateSettings(eprows, settingsValidationMode, revitDocumentFunctions, printTime, domainInEmailAddress, form, readFromFileOnDisplay, out errorSubject);
+                        eldsExportValidation = ExportPDF.ValidatePlotterAndExporterExportPDFSetting(eprows, settingsValidationMode, revitDocumentFunctions, printTime, domainInEmailAddress, form, readFromFileOnDisplay, out errorSubject);
                         eventDataTable.Event.Merge(eldsExportValidation.Event);
                     }
                 }
@@ -158,7 +158,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 {
                     foreach (ExportDWGSettingRow r in config.GetAllExportDWGSettingRows())
                     {
-                        eldsExportValidation = ExportDWG.ValidateSettings(r, settingsValidationMode, revitDocumentFunctions, printTime, domainInEmailAddress, readFromFileOnDisplay, out errorSubject);
+                        eldsExportValidation = ExportDWG.ValidateExportDWGSettings(r, settingsValidationMode, revitDocumentFunctions, printTime, domainInEmailAddress, readFromFileOnDisplay, out errorSubject);
                         eventDataTable.Event.Merge(eldsExportValidation.Event);
                     }
                 }
@@ -177,7 +177,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 {
                     foreach (ExportDGNSettingRow r in config.GetAllExportDGNSettingRows())
                     {
-                        eldsExportValidation = ExportDGN.ValidateSettings(r, settingsValidationMode, revitDocumentFunctions, printTime, domainInEmailAddress, readFromFileOnDisplay, out errorSubject);
+                        eldsExportValidation = ExportDGN.ValidateRowSettingsForGivenFormat(r, settingsValidationMode, revitDocumentFunctions, printTime, domainInEmailAddress, readFromFileOnDisplay, out errorSubject);
                         eventDataTable.Event.Merge(eldsExportValidation.Event);
                     }
                 }
@@ -207,7 +207,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 {
                     foreach (ExportNavisworksSettingRow r in config.GetAllExportNavisworksSettingRows())
                     {
-                        eldsExportValidation = ExportNavisworks.ValidateSettings(r, settingsValidationMode, revitDocumentFunctions, printTime, domainInEmailAddress, readFromFileOnDisplay, out errorSubject);
+                        eldsExportValidation = ExportNavisworks.ValidateExportSettings(r, settingsValidationMode, revitDocumentFunctions, printTime, domainInEmailAddress, readFromFileOnDisplay, out errorSubject);
                         eventDataTable.Event.Merge(eldsExportValidation.Event);
                     }
                 }

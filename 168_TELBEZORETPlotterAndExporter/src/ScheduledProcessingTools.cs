@@ -28,7 +28,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             EventLoggingDSFunctions eventLogging = new EventLoggingDSFunctions(Common.ModuleName, true, false, false);
             try
             {
-                string currentWorkToDoFolder = Common.GetPlotterAndExporterDefaultSettings().WorkToDoFolder;
+                string currentWorkToDoFolder = PlotterAndExporterDefaultSettings.GetSettings().WorkToDoFolder;
                 if (Directory.Exists(currentWorkToDoFolder) == false)
                 {
                     info = String.Format("WorkToDo folder does not exist: {0}", currentWorkToDoFolder);

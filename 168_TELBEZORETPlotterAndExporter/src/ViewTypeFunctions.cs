@@ -172,7 +172,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             {
                 // Looks up by the numeric enum value, so the table IDs must match the ViewType
                 // enum values.
-                DashboardDS.ViewTypeRow row = Common.GetTheDashboardDataSetDataAccessor().ViewType.FindByID((int)type);
+                DashboardDS.ViewTypeRow row = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByID((int)type);
                 if (row != null)
                 {
                     if (!result.Contains(type))

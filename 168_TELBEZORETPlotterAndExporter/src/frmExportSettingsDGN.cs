@@ -92,7 +92,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
          // The combo is filled here, before Shown, so that LoadUIFromDataRow can match the saved
          // settings name against the list.
-         var dgnExportSettingsNames = ExportDGN.GetAllExportSettingsNames(revitDocumentFunctions.AccessDocument(), true);
+         var dgnExportSettingsNames = ExportDGN.GetAllDGNExportSettingNames(revitDocumentFunctions.AccessDocument(), true);
          comboBoxExportSettings.Items.Clear();
          foreach (string name in dgnExportSettingsNames)
          {
@@ -238,7 +238,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
          string pdfCurrentSheetFileName = null;
 
-         EventLoggingDS events = ExportDGN.ValidateAndCleanUpSettings(copyOfPlotAndExportConfigRow.GetSingleExportDGNSettingRowWithID(m_dGNSettingsUniqueID), SettingsValidationMode.SavingExportFormatSettingsFromEditor, m_revitDocumentFunctions, DateTime.Now, m_revitDocumentFunctions.AccessDocument().PathName, false, out pdfCurrentSheetFileName);
+         EventLoggingDS events = ExportDGN.ValidateRowSettingsForGivenFormat(copyOfPlotAndExportConfigRow.GetSingleExportDGNSettingRowWithID(m_dGNSettingsUniqueID), SettingsValidationMode.SavingExportFormatSettingsFromEditor, m_revitDocumentFunctions, DateTime.Now, m_revitDocumentFunctions.AccessDocument().PathName, false, out pdfCurrentSheetFileName);
 
          // Critical events block saving. The dialog only lists them, and the form stays open so
          // the user can correct the settings.

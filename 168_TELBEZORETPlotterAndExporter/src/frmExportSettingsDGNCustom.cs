@@ -149,15 +149,15 @@ namespace TELBEZO.RET.PlotterAndExporter
             int selectedIndex = -1;
             string propOverrideName = string.Empty;
             PropOverrideMode? PropOverrideModeValue = VectorExportCustomSettingsUtils.
-                GetPropOverrideMode(propOverrideEnumValue);
+                GetPropOverrideModeFromEnumValue(propOverrideEnumValue);
             if (PropOverrideModeValue.HasValue == true)
             {
-                propOverrideName = VectorExportCustomSettingsUtils.GetPropOverrideModeName(
+                propOverrideName = VectorExportCustomSettingsUtils.GetPropOverrideModeStringFromEnumValue(
                     PropOverrideModeValue.Value);
             }
 
             //Property override combo box items
-            foreach (string propOverrideItem in VectorExportCustomSettingsUtils.GetPropOverrideModeNames())
+            foreach (string propOverrideItem in VectorExportCustomSettingsUtils.CreatePropOverrideModeNamesFromCombinedList())
             {
                 itemIndex++;
                 cboPropOverrides.Items.Add(propOverrideItem);
@@ -176,11 +176,11 @@ namespace TELBEZO.RET.PlotterAndExporter
             cboLayerMapping.Items.Clear();
             itemIndex = -1;
             selectedIndex = -1;
-            foreach (string layerMappingItem in VectorExportCustomSettingsUtils.GetLayerMappingNames(true))
+            foreach (string layerMappingItem in VectorExportCustomSettingsUtils.CreateCustomFileDisplayNameDataSource(true))
             {
                 itemIndex++;
                 cboLayerMapping.Items.Add(layerMappingItem);
-                if (layerMapping == VectorExportCustomSettingsUtils.GetLayerMappingValue(layerMappingItem))
+                if (layerMapping == VectorExportCustomSettingsUtils.GetCustomFileValueFromDisplayName(layerMappingItem))
                 {
                     selectedIndex = itemIndex;
                 }
@@ -193,7 +193,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // A value that is none of the built-in mapping values is treated as a file path. The
             // special item is then selected by its text, which enables the path box and Browse
             // button through the selection handler.
-            if (!VectorExportCustomSettingsUtils.GetLayerMappingValues(true).Contains(layerMapping))
+            if (!VectorExportCustomSettingsUtils.CreateCustomFileValueDataSource(true).Contains(layerMapping))
             {
                 txtLayerMappingFile.Enabled = true;
                 btnBrowseLayerMappingFile.Enabled = true;
@@ -231,10 +231,10 @@ namespace TELBEZO.RET.PlotterAndExporter
             cboExportToFileFormat.Items.Clear();
             // The stored integer is cast without range checks. If it matches no listed format
             // name, nothing is selected and OK rejects the empty choice.
-            string FileFormatName = ExportDGN.GetFileFormatName((DGNFileFormat)exportToFileFormatEnumValue);
+            string FileFormatName = ExportDGN.GetFileVersionDescriptiveText((DGNFileFormat)exportToFileFormatEnumValue);
             selectedIndex = -1;
             itemIndex = -1;
-            foreach (string fileFormatItem in ExportDGN.GetFileFormatNames())
+            foreach (string fileFormatItem in ExportDGN.GetFileVersionDescriptiveTextCollection())
             {
                 itemIndex++;
                 cboExportToFileFormat.Items.Add(fileFormatItem);
@@ -273,7 +273,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 				}
 				// The name is mapped back to the enum, and a name with no enum value is refused
 				// rather than saved.
-				DGNFileFormat? FileFormat = ExportDGN.GetFileFormat(cboExportToFileFormat.Text);
+				DGNFileFormat? FileFormat = ExportDGN.GetDGNFileFormatByDescription(cboExportToFileFormat.Text);
 				if (FileFormat.HasValue == false)
 				{
 					string ErrMsg = string.Format("Invalid File Format [{0}]",
@@ -308,7 +308,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                 // An empty value here means the user chose the special item. The real mapping then
                 // comes from the path box.
-                string VectorExportLayerMappingName = VectorExportCustomSettingsUtils.GetLayerMappingValue(cboLayerMapping.Text);
+                string VectorExportLayerMappingName = VectorExportCustomSettingsUtils.GetCustomFileValueFromDisplayName(cboLayerMapping.Text);
                 //Do not use Layer Mapping name
 				if (string.IsNullOrWhiteSpace(VectorExportLayerMappingName) == true)
 				{
@@ -379,7 +379,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 					exportDGNSetting.CustomSettingColorModeEnumValue = (int)ExportColorMode.TrueColor;
 				}
                 // If the text maps to no mode, the row's existing override value is kept.
-                PropOverrideMode? PropOverrGKMode = VectorExportCustomSettingsUtils.GetPropOverrideMode(cboPropOverrides.Text);
+                PropOverrideMode? PropOverrGKMode = VectorExportCustomSettingsUtils.GetPropOverrideModeFromName(cboPropOverrides.Text);
                 if (PropOverrGKMode.HasValue == true)
                 {
                     exportDGNSetting.CustomSettingPropOverrideEnumValue = (int)PropOverrGKMode.Value;
@@ -477,7 +477,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
 				// The folder is reset on every open, so the dialog always starts in the seed files
 				// folder, not the last one used.
-				dlgOpenSeedFile.InitialDirectory = ExportDGN.GetSeedFilesFolder();
+				dlgOpenSeedFile.InitialDirectory = Common.GetProductSpecificTempFolderPath();
                 dlgOpenSeedFile.Filter = StringTable.Get(65202);
                 dlgOpenSeedFile.Multiselect = false;
                 dlgOpenSeedFile.Title = StringTable.Get(65252);

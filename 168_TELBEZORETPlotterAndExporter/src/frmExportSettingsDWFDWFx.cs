@@ -85,14 +85,14 @@ namespace TELBEZO.RET.PlotterAndExporter
             // The paper size and raster quality lists must be filled before
             // SetPropertiesValuesBasedOnCurrentConfiguration runs. It selects by position in these
             // lists and forces index 0 when nothing matches, which would throw on an empty list.
-            List<string> paperSizes = ExportDWForDWFx.GetPaperSizesDisplayNames();
+            List<string> paperSizes = ExportDWForDWFx.GetPaperFormatDisplayNames();
             cbPaperSize.Items.Clear();
             foreach (string curPaperSize in paperSizes)
             {
                 cbPaperSize.Items.Add(curPaperSize);
             }
 
-            List<string> imageQualities = ExportDWForDWFx.GetRasterImageQualityDisplayNames();
+            List<string> imageQualities = ExportDWForDWFx.GetImageQualityNames();
             cbXRefRasterQuality.Items.Clear();
             foreach (string curImageQuality in imageQualities)
             {
@@ -123,14 +123,14 @@ namespace TELBEZO.RET.PlotterAndExporter
             // The stored int is mapped back to an enum value and then to its display name, and the
             // match is by exact string. A stored value with no enum member, or a display name
             // missing from the list, falls back to index 0, the first paper size.
-            papersizeEnumValue = ExportDWForDWFx.GetPapersizeFromInt(exportSettingRow.PaperSizeEnumValue);
+            papersizeEnumValue = ExportDWForDWFx.GetPaperFormat(exportSettingRow.PaperSizeEnumValue);
 
             if (papersizeEnumValue.HasValue == true)
             {
                 foreach (String tmpStr in cbPaperSize.Items)
                 {
                     listItemNumber = listItemNumber + 1;
-                    if (tmpStr == ExportDWForDWFx.GetExportPaperFormatDisplayName(papersizeEnumValue.Value))
+                    if (tmpStr == ExportDWForDWFx.GetPaperFormatDisplayName(papersizeEnumValue.Value))
                     {
                         listItemNumberToSelect = listItemNumber;
                         break;
@@ -152,7 +152,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             listItemNumber = -1;
 
             Autodesk.Revit.DB.DWFImageQuality? imageQuality;
-            imageQuality = ExportDWForDWFx.GetRasterImageQualityFromInt(exportSettingRow.GraphicsCompressedRasterQuality);
+            imageQuality = ExportDWForDWFx.GetImageQuality(exportSettingRow.GraphicsCompressedRasterQuality);
 
             if (imageQuality.HasValue == true)
             {
@@ -279,7 +279,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             exportSettingRow.ExportToDWFx = chkExportToDWFx.Checked;
 
             //Layout Settings
-            Autodesk.Revit.DB.ExportPaperFormat? selectedPaperSize = ExportDWForDWFx.GetExportPaperFormatFromDisplayName(cbPaperSize.Text);
+            Autodesk.Revit.DB.ExportPaperFormat? selectedPaperSize = ExportDWForDWFx.GetPaperFormatByName(cbPaperSize.Text);
 
             if (selectedPaperSize.HasValue == true)
             {
@@ -307,7 +307,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             //Graphics Settings
             exportSettingRow.GraphicsUseStandardFormat = rbUseStandardWhiteSetting.Checked;
 
-            Autodesk.Revit.DB.DWFImageQuality? selectedXRefRasterQuality = ExportDWForDWFx.GetRasterImageQualityFromDisplayName(cbXRefRasterQuality.Text);
+            Autodesk.Revit.DB.DWFImageQuality? selectedXRefRasterQuality = ExportDWForDWFx.GetImageQualityByName(cbXRefRasterQuality.Text);
 
             if (selectedXRefRasterQuality.HasValue == true)
             {
@@ -369,7 +369,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // Validation is given the current time and the active document's path, so date-stamped
             // folder and name checks match a save made now. The output folderChangedToDefault is
             // received but not used in this method.
-            TELBEZO.Util.LoggingTools.EventLoggingDS loggedEvents = ExportDWForDWFx.ValidateSettingsRow(copyOfSettingsConfig.GetSingleExportDWFDWFxSettingRowWithID(Config_DWFDWFx_XML_ID), SettingsValidationMode.SavingExportFormatSettingsFromEditor,
+            TELBEZO.Util.LoggingTools.EventLoggingDS loggedEvents = ExportDWForDWFx.ValidateSettings(copyOfSettingsConfig.GetSingleExportDWFDWFxSettingRowWithID(Config_DWFDWFx_XML_ID), SettingsValidationMode.SavingExportFormatSettingsFromEditor,
                 RevitDocFunctions, DateTime.Now, RevitDocFunctions.AccessDocument().PathName, false, out folderChangedToDefault);
 
             // Errors block the save outright. Warnings let the user go ahead with OK or go back

@@ -89,7 +89,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // The combo is filled here, before the Shown handler loads the row. The stored setup
             // name can then be matched against the list.
-            List<string> dwgExportSettingsNames = ExportDWG.GetAllRevitExportDWGDXFSettingsNames(oRevitAddInDLL.AccessDocument(), true);
+            List<string> dwgExportSettingsNames = ExportDWG.GetDWGExportSettingsNames(oRevitAddInDLL.AccessDocument(), true);
             cmbDWGExportSettings.Items.Clear();
             foreach (string sName in dwgExportSettingsNames)
             {
@@ -265,7 +265,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             string sFirstPDFFileToPlotFullPath;
             // The clone is validated against the current time and the model's path. Nothing from
             // this validation is written to the live row.
-            EventLoggingDS oEvents = ExportDWG.AssertViewAndSheetCollectorsValidForExporting(
+            EventLoggingDS oEvents = ExportDWG.ValidateExportDWGSettings(
                 oClonedPlotAndExportConfigDR.GetSingleExportDWGSettingRowWithID(m_ExportDWGSettingGuid),
                 SettingsValidationMode.SavingExportFormatSettingsFromEditor,
                 m_RevitAddInDLL, DateTime.Now, m_RevitAddInDLL.AccessDocument().PathName, false, out sFirstPDFFileToPlotFullPath);

@@ -53,7 +53,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // The boolean argument is passed as false here and in the DXF constructor, so both
             // constructors list setups in the same way.
-            System.Collections.Generic.List<string> liExportSetupNames = ExportDWG.GetExportSetupNamesFromRevitDocOrExternalFile(pRevitDocFunctions.CurrentDocument, false);
+            System.Collections.Generic.List<string> liExportSetupNames = ExportDWG.GetDWGExportSettingsNames(pRevitDocFunctions.AccessDocument(), false);
             this.ddlExportSetupNames.Items.Clear();
             if (liExportSetupNames.Count > 0)
             {
@@ -115,7 +115,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // Setup names are read with the DWG helper for the DXF dialog too, and any chosen
             // setup is read as DWGExportOptions.
-            System.Collections.Generic.List<string> liExportSetupNames = ExportDWG.GetExportSetupNamesFromRevitDocOrExternalFile(pRevitDocFunctions.CurrentDocument, false);
+            System.Collections.Generic.List<string> liExportSetupNames = ExportDWG.GetDWGExportSettingsNames(pRevitDocFunctions.AccessDocument(), false);
             this.ddlExportSetupNames.Items.Clear();
             if (liExportSetupNames.Count > 0)
             {
@@ -176,10 +176,10 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // A null result means the stored int is not a known override mode. The match string
             // then stays empty, and no option is selected unless an option is itself empty.
-            PropOverrideMode? enumPropsOverride = VectorExportCustomSettingsUtils.ConvertToPropOverrideModeFromInt(pPropOverrideEnumValue);
+            PropOverrideMode? enumPropsOverride = VectorExportCustomSettingsUtils.GetPropOverrideModeFromEnumValue(pPropOverrideEnumValue);
             if (enumPropsOverride != null)
-            { strLayerPropsOverride = VectorExportCustomSettingsUtils.ConvertEnumExportPropertiesOverrideModeToOptionSelection((PropOverrideMode)enumPropsOverride); }
-            foreach (string strOption in VectorExportCustomSettingsUtils.DropDownListLayerPropertiesOverrideOptions)
+            { strLayerPropsOverride = VectorExportCustomSettingsUtils.GetPropOverrideModeStringFromEnumValue((PropOverrideMode)enumPropsOverride); }
+            foreach (string strOption in VectorExportCustomSettingsUtils.CreatePropOverrideModeNamesFromCombinedList())
             {
                 itemCounter++;
                 this.ddlLayerProperties.Items.Add(strOption);
@@ -194,13 +194,13 @@ namespace TELBEZO.RET.PlotterAndExporter
             this.ddlLayerMapping.Items.Clear();
             itemCounter = -1;
             selIndex = -1;
-            foreach (string strOption in VectorExportCustomSettingsUtils.Get_LayerNameMappingsFileList(false))
+            foreach (string strOption in VectorExportCustomSettingsUtils.CreateCustomFileDisplayNameDataSource(false))
             {
                 itemCounter++;
                 this.ddlLayerMapping.Items.Add(strOption);
                 // Options are display strings. Each one is turned into its file name so it can be
                 // compared with the stored file name.
-                if (pLayerMapping == VectorExportCustomSettingsUtils.Get_LayerMappingsFileNameFromDropdownListSelection(strOption))
+                if (pLayerMapping == VectorExportCustomSettingsUtils.GetCustomFileValueFromDisplayName(strOption))
                 { selIndex = itemCounter; }
             }//foreach (strOption in VectorExportCustomSettingsUtils.Get_LayerNameMappingsFileList(false))
             if (selIndex >= 0)
@@ -209,7 +209,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // A stored mapping that is not one of the built-in file names is treated as a path to
             // the user's own file. The path goes into the text box, and the path controls are
             // enabled.
-            if (!(VectorExportCustomSettingsUtils.Get_LayerNameMappingsFileNameList(true).Contains(pLayerMapping)))
+            if (!(VectorExportCustomSettingsUtils.CreateCustomFileValueDataSource(true).Contains(pLayerMapping)))
             {
                 this.tbLayerMapFile.Enabled = true;
                 this.btnBrowseForLayerMappingFile.Enabled = true;
@@ -225,8 +225,8 @@ namespace TELBEZO.RET.PlotterAndExporter
             itemCounter = -1;
             // The int is cast straight to LineScaling with no range check. A value outside the
             // enum passes to the converter unchanged.
-            string strLineScaleSelection = VectorExportCustomSettingsUtils.ConvertEnumExportLineScaleModeToOptionSelection((LineScaling)pLineScaleEnumValue);
-            foreach (string strOption in VectorExportCustomSettingsUtils.DropDownListLineScaleOptions)
+            string strLineScaleSelection = VectorExportCustomSettingsUtils.GetLineScalingStringFromEnumValue((LineScaling)pLineScaleEnumValue);
+            foreach (string strOption in VectorExportCustomSettingsUtils.CreateLineScalingNamesFromCombinedList())
             {
                 itemCounter++;
                 this.ddlLineScaling.Items.Add(strOption);
@@ -239,8 +239,8 @@ namespace TELBEZO.RET.PlotterAndExporter
             this.ddlTextTreatment.Items.Clear();
             selIndex = -1;
             itemCounter = -1;
-            string strTextTreatSelect = VectorExportCustomSettingsUtils.ConvertEnumExportTextTreatmentModeToOptionSelection((TextTreatment)pTextTreatmentEnumValue);
-            foreach (string strOption in VectorExportCustomSettingsUtils.DropDownListTextTreatmentOptions)
+            string strTextTreatSelect = VectorExportCustomSettingsUtils.GetTextTreatmentStringFromEnumValue((TextTreatment)pTextTreatmentEnumValue);
+            foreach (string strOption in VectorExportCustomSettingsUtils.CreateTextTreatmentNamesFromCombinedList())
             {
                 itemCounter++;
                 this.ddlTextTreatment.Items.Add(strOption);
@@ -255,8 +255,8 @@ namespace TELBEZO.RET.PlotterAndExporter
             itemCounter = -1;
             // This overload turns the enum into its display string. The overload used on OK does
             // the reverse and returns null for unknown text.
-            string strACADFileOption = ExportDWG.GetACADFileVersionEnum((ACADVersion)pFileVersionEnumValue);
-            foreach (string strOption in ExportDWG.DropDownListACADFileOptions)
+            string strACADFileOption = ExportDWG.DWGExportACADVersionToString((ACADVersion)pFileVersionEnumValue);
+            foreach (string strOption in ExportDWG.GetDWGExportACADVersions())
             { itemCounter++; this.ddlFileVersion.Items.Add(strOption); if (strOption == strACADFileOption) { selIndex = itemCounter; } }
             // If the stored version has no matching option, the list keeps no selection and its
             // Text is empty. On_btnOK_Click then refuses to save until a version is picked.
@@ -341,7 +341,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // Converts the chosen text back to the enum. A null result means the text is not a
             // known version.
-            ACADVersion? enumACADVer = ExportDWG.GetACADFileVersionEnum(this.ddlFileVersion.Text);
+            ACADVersion? enumACADVer = ExportDWG.ConvertToACADVersion(this.ddlFileVersion.Text);
             if ((enumACADVer == null))
             {
                 string strMessage = string.Format(@"Error: '{0}' is not a valid AutoCAD File Version.", this.ddlFileVersion.Text); //DNT//
@@ -352,7 +352,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // An empty result means the selection has no built-in file, which is the custom case.
             // The path is then taken from the text box below.
-            string strLayerMapping = VectorExportCustomSettingsUtils.Get_LayerMappingsFileNameFromDropdownListSelection(this.ddlLayerMapping.Text);
+            string strLayerMapping = VectorExportCustomSettingsUtils.GetCustomFileValueFromDisplayName(this.ddlLayerMapping.Text);
             if (string.IsNullOrWhiteSpace(strLayerMapping))
             {
                 // In the custom case a blank path is an error and blocks saving.
@@ -534,7 +534,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         /// </summary>
         private void Save_DXFExportSettings(string pStrLayerMapping)
         {
-            PropOverrideMode? enumOverride = VectorExportCustomSettingsUtils.ConvertToPropOverrideModeFromOptionSelection(this.ddlLayerProperties.Text);
+            PropOverrideMode? enumOverride = VectorExportCustomSettingsUtils.GetPropOverrideModeFromName(this.ddlLayerProperties.Text);
             // A null result, from empty or unknown text, keeps the row's previous override mode.
             if (enumOverride != null)
             { this.m_odrExportDXFSetting.CustomSettingPropOverrideEnumValue = (int)enumOverride; }
@@ -542,11 +542,11 @@ namespace TELBEZO.RET.PlotterAndExporter
             // or the custom path.
             this.m_odrExportDXFSetting.CustomSettingLayerMapping = pStrLayerMapping;
 
-            LineScaling? enumLineScaling = VectorExportCustomSettingsUtils.ConvertFromExportLineScale(this.ddlLineScaling.Text);
+            LineScaling? enumLineScaling = VectorExportCustomSettingsUtils.GetLineScalingFromName(this.ddlLineScaling.Text);
             if (enumLineScaling != null)
             {this.m_odrExportDXFSetting.CustomSettingLineScalingEnumValue = (int)enumLineScaling;}
 
-            ACADVersion? enumACADVer = ExportDWG.GetACADFileVersionEnum(this.ddlFileVersion.Text);
+            ACADVersion? enumACADVer = ExportDWG.ConvertToACADVersion(this.ddlFileVersion.Text);
             if (enumACADVer != null)
             {this.m_odrExportDXFSetting.CustomSettingAutoCADFileVersionEnumValue = (int)enumACADVer;}
 
@@ -604,17 +604,17 @@ namespace TELBEZO.RET.PlotterAndExporter
         /// </summary>
         private void Save_DWGExportSettings(string pStrLayerMapping)
         {
-            PropOverrideMode? enumOverride = VectorExportCustomSettingsUtils.ConvertToPropOverrideModeFromOptionSelection(this.ddlLayerProperties.Text);
+            PropOverrideMode? enumOverride = VectorExportCustomSettingsUtils.GetPropOverrideModeFromName(this.ddlLayerProperties.Text);
             // A null result keeps the row's previous override mode.
             if (enumOverride != null)
             { this.m_odrExportDWGSetting.CustomSettingPropOverrideEnumValue = (int)enumOverride; }
             this.m_odrExportDWGSetting.CustomSettingLayerMapping = pStrLayerMapping;
 
-            LineScaling? enumLineScaling = VectorExportCustomSettingsUtils.ConvertFromExportLineScale(this.ddlLineScaling.Text);
+            LineScaling? enumLineScaling = VectorExportCustomSettingsUtils.GetLineScalingFromName(this.ddlLineScaling.Text);
             if (enumLineScaling != null)
             {this.m_odrExportDWGSetting.CustomSettingLineScalingEnumValue = (int)enumLineScaling;}
 
-            ACADVersion? enumACADVer = ExportDWG.GetACADFileVersionEnum(this.ddlFileVersion.Text);
+            ACADVersion? enumACADVer = ExportDWG.ConvertToACADVersion(this.ddlFileVersion.Text);
             // On_btnOK_Click has already confirmed that this conversion is not null.
             if (enumACADVer != null)
             {this.m_odrExportDWGSetting.CustomSettingAutoCADFileVersionEnumValue = (int)enumACADVer;}
@@ -679,7 +679,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 {
                     // A null result, such as a name the document does not know, skips the prompt
                     // and the load.
-                    DWGExportOptions odwgExportOptions = ExportDWG.GetExportOptionsForExportSetupNameFromRevitDocOrExternalFile(m_odfRevitDocFunctions.CurrentDocument, this.ddlExportSetupNames.Text, null);
+                    DWGExportOptions odwgExportOptions = ExportDWG.GetDWGExportSettings(m_odfRevitDocFunctions.AccessDocument(), this.ddlExportSetupNames.Text, null);
                     if (odwgExportOptions != null)
                     {
                         string strMessage = string.Format(@"Using the layer information and other settings from export setup '{0}' will overwrite all of the current settings in this window.", this.ddlExportSetupNames.Text); //DNT//

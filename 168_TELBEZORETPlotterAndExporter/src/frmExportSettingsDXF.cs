@@ -59,7 +59,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // The setup names come from the current Revit document. WithdrawData matches the saved
             // name against this list, so the list must be filled before the dialog is shown.
             List<string> exportSettingsNames =
-                ExportDWG.GetExportSettingsNames(documentFunctions.AccessDocument(), true);
+                ExportDWG.GetDWGExportSettingsNames(documentFunctions.AccessDocument(), true);
 
             m_ComboBoxExportSettingsName.Items.Clear();
 

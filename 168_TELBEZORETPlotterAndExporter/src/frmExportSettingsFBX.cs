@@ -182,7 +182,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             String nullLayName = null;
             // Validation is given the current time and the open document's path, so date or time
             // subfolders and folder checks are judged as of the moment OK is pressed.
-            EventLoggingDS ehContainer = ExportFBX.IsValidSetting( plotConfig.GetSingleExportFBXSettingRowWithID( m_id ), SettingsValidationMode.SavingExportFormatSettingsFromEditor, m_rdf, DateTime.Now, m_rdf.AccessDocument().PathName, false, out nullLayName );
+            EventLoggingDS ehContainer = ExportFBX.ValidateSettings( plotConfig.GetSingleExportFBXSettingRowWithID( m_id ), SettingsValidationMode.SavingExportFormatSettingsFromEditor, m_rdf, DateTime.Now, m_rdf.AccessDocument().PathName, false, out nullLayName );
             // Any error blocks saving outright; the viewer is shown only for information and its
             // result is ignored.
             if ( ehContainer.GetEventCount( SeverityLevel.Error ) > 0 )

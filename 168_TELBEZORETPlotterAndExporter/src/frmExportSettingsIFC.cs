@@ -99,13 +99,13 @@ namespace TELBEZO.RET.PlotterAndExporter
 			this.ctlFileNameConfig1.tabControlMain.TabPages.RemoveAt(1);
 
 			this.cmbFileVersion.Items.Clear();
-			foreach (string item in ExportIFC.GetValidFileVersionStringsForUserDropDown())
+			foreach (string item in ExportIFC.GetIFCVersions())
 			{
 				this.cmbFileVersion.Items.Add(item);
 			}
 
 			this.cmbIncludeSpaceBoundaries.Items.Clear();
-			foreach (string item in ExportIFC.GetValidIncludeSpaceBoundariesStringsForUserDropDown())
+			foreach (string item in ExportIFC.GetExportSpaceBoundaryLevels())
 			{
 				this.cmbIncludeSpaceBoundaries.Items.Add(item);
 			}
@@ -134,11 +134,11 @@ namespace TELBEZO.RET.PlotterAndExporter
 			i = -1;
 			idx = -1;
 			IFCVersion? version = ExportIFC.
-				GetValidFileVersionForStringRepresentation(theExportIFCSettingRow.FileVersionEnumValue);
+				MapIntToFileVersion(theExportIFCSettingRow.FileVersionEnumValue);
 			if (version != null)
 			{
 				string versionStr = ExportIFC.
-					GetValidFileVersionStringForUsersInDropdown(version.Value);
+					GetIFCVersionAsString(version.Value);
 				foreach (string versionStrInDropDown in this.cmbFileVersion.Items)
 				{
 					i++;
@@ -165,7 +165,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			i = -1;
 			idx = -1;
 			string includeSpaceBoundariesStr = ExportIFC
-				.GetStringRepresentationOfIncludeSpaceBoundaries
+				.GetExportSpaceBoundaryLevelAsString
 				(theExportIFCSettingRow.IncludeSpaceBoundaries);
 			foreach (string configStr in this.cmbIncludeSpaceBoundaries.Items)
 			{
@@ -280,7 +280,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 				(this.ExportIFCSettingRowGuid);
 
 			IFCVersion? version = ExportIFC
-				.GetValidFileVersionEnumValueForString
+				.MapIFCVersionStringToIFCVersion
 				(this.cmbFileVersion.Text);
 			// An unparsable version string leaves the stored FileVersionEnumValue as it was.
 			if (version != null)
@@ -289,7 +289,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 
 			theExportIFCSettingRow.IncludeSpaceBoundaries = ExportIFC
-				.GetValidIncludeSpaceBoundariesForString
+				.MapExportSpaceBoundaryLevelStringToExportSpaceBoundaryLevel
 				(this.cmbIncludeSpaceBoundaries.Text);
 
 			theExportIFCSettingRow.DeleteIFCLogFiles =
@@ -423,7 +423,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
 			// Then call the validation function
 			string theOutputFilePath = null;
-			EventLoggingDS theEventLogging = ExportIFC.VerifyIFCExportConfig
+			EventLoggingDS theEventLogging = ExportIFC.ValidateSettings
 				(aPlotAndExportConfigRow.GetSingleExportIFCSettingRowWithID(
 					this.ExportIFCSettingRowGuid),
 					SettingsValidationMode.SavingExportFormatSettingsFromEditor,

@@ -177,13 +177,13 @@ namespace TELBEZO.RET.PlotterAndExporter {
             string documentNameWithOutXpath; // Not used.
             // DateTime.Now is passed as the task end time, and the active document's path is used
             // as the model path. Validation therefore reflects the moment Save is pressed.
-            EventLoggingDS eventLogging = ExportModelCompare.ValidateSettingsModelCompareCombinedSnapshotCsv(modelCompareSettingRow:                  workingplotAndExportConfigRow.GetSingleExportModelCompareSettingRowWithID(m_ThisData_ID),
-                                                                                                   settingsValidationMode:                SettingsValidationMode.SavingExportFormatSettingsFromEditor,
-                                                                                                   revitDocumentFunctions:                m_RevitDocumentFunctions,
-                                                                                                 endTimeForCalculatingTaskCompletion:    DateTime.Now,
-                                                                                                 modelPathName:                          m_RevitDocumentFunctions.AccessDocument().PathName,
-                                                                                                 verboseLogging:                         false,
-                                                                                                 documentNameWithOutXpath:               out documentNameWithOutXpath);
+            EventLoggingDS eventLogging = ExportModelCompare.ValidateSettings(                                         workingplotAndExportConfigRow.GetSingleExportModelCompareSettingRowWithID(m_ThisData_ID),
+                                                                                                                                          SettingsValidationMode.SavingExportFormatSettingsFromEditor,
+                                                                                                                                          m_RevitDocumentFunctions,
+                                                                                                                                         DateTime.Now,
+                                                                                                                                         m_RevitDocumentFunctions.AccessDocument().PathName,
+                                                                                                                                         false,
+                                                                                                                                         out documentNameWithOutXpath);
             // Any error blocks the save. The dialog stays open so the user can correct the
             // settings.
             if (eventLogging.GetEventCount(SeverityLevel.Error) > 0) {

@@ -111,14 +111,14 @@ namespace TELBEZO.RET.PlotterAndExporter
             // The combo items are the display strings that the load and save steps match against
             // exactly. If these lists ever came back empty, setting SelectedIndex to 0 during load
             // would throw.
-            foreach (string s in ExportNavisworks.GetAllParametersDisplayText())
+            foreach (string s in ExportNavisworks.GetNavisworksParametersReadableNameList())
             {
                 m_cmbNavissworksSelectionSet.Items.Add(s);
             }
 
             m_cmbNavissworksCoordinatesSystem.Items.Clear();
 
-            foreach (string s in ExportNavisworks.GetAllCoordinatesDisplayText())
+            foreach (string s in ExportNavisworks.GetNavisworksCoordinatesReadableNameList())
             {
                 m_cmbNavissworksCoordinatesSystem.Items.Add(s);
             }
@@ -185,11 +185,11 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // If the stored integer has no matching enum value, this returns null. Nothing is
             // found, and the first item is selected.
-            NavisworksParameters? myNavisworksParameters = ExportNavisworks.NavisworksParametersIntToEnum(drExportNavisworksSetting.ParametersEnumValue);
+            NavisworksParameters? myNavisworksParameters = ExportNavisworks.GetNavisworksParametersEnumValue(drExportNavisworksSetting.ParametersEnumValue);
 
             if (myNavisworksParameters != null)
             {              
-                string sItemText = ExportNavisworks.NavisworksParametersEnumToStr(myNavisworksParameters.Value);
+                string sItemText = ExportNavisworks.GetNavisworksParametersReadableName(myNavisworksParameters.Value);
 
                 foreach (string s in this.m_cmbNavissworksSelectionSet.Items)
                 {
@@ -227,11 +227,11 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // Coordinates follow the same rules as parameters: unknown stored values fall back to
             // the first item.
-            NavisworksCoordinates? myNavisworksCoordinates = ExportNavisworks.NavisworksCoordinatesIntToEnum(drExportNavisworksSetting.CoordinatesEnumValue);
+            NavisworksCoordinates? myNavisworksCoordinates = ExportNavisworks.GetNavisworksCoordinatesEnumValue(drExportNavisworksSetting.CoordinatesEnumValue);
 
             if (myNavisworksCoordinates != null)
             {
-                string sItemText = ExportNavisworks.NavisworksCoordinatesEnumToStr(myNavisworksCoordinates.Value);
+                string sItemText = ExportNavisworks.GetNavisworksCoordinatesReadableName(myNavisworksCoordinates.Value);
 
                 foreach (string s in this.m_cmbNavissworksCoordinatesSystem.Items)
                 {
@@ -392,7 +392,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // If the combo text does not map back to an enum value, the stored value is left
             // unchanged rather than cleared.
             NavisworksParameters? navisworksParameters =
-                ExportNavisworks.NavisworksParametersStrToEnum(m_cmbNavissworksSelectionSet.Text);
+                ExportNavisworks.GetNavisworksParametersEnumValue(m_cmbNavissworksSelectionSet.Text);
 
             if (navisworksParameters != null)
             {
@@ -400,7 +400,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
 
             NavisworksCoordinates? navisworksCoordinates =
-             ExportNavisworks.NavisworksCoordinatesStrToEnum(m_cmbNavissworksCoordinatesSystem.Text);
+             ExportNavisworks.GetNavisworksCoordinatesEnumValue(m_cmbNavissworksCoordinatesSystem.Text);
 
             if (navisworksCoordinates != null)
             {
@@ -495,7 +495,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // The validator sees the current time and the document path, so date/time and location
             // checks reflect this moment and this document.
             EventLoggingDS dsLog =
-                ExportNavisworks.ValidateChildRowSettings(
+                ExportNavisworks.ValidateExportSettings(
                     drLocal.GetSingleExportNavisworksSettingRowWithID(m_ExportNavisworksSettingID),
                     SettingsValidationMode.SavingExportFormatSettingsFromEditor,
                     m_RevitDocumentFunctions, DateTime.Now,

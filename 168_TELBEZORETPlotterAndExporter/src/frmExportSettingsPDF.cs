@@ -182,7 +182,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // DateTime.Now and the document path are passed so that date- and time-based naming is
             // checked the way an export started now would resolve it. Any range error text comes
             // back in viewSheetViewSetRangesError and is not used here.
-            EventLoggingDS eventLog = ExportPDF.ValidateExportToPDFValuesUsingCurrentRevit(tempCopyProjectRow.GetSingleExportPDFSettingRowWithID(CurrentExportPDFSettingRecordGuid), SettingsValidationMode.SavingExportFormatSettingsFromEditor, CurrentRevitPDM, DateTime.Now, CurrentRevitPDM.CurrentDoc.PathName, this, false, out viewSheetViewSetRangesError);
+            EventLoggingDS eventLog = ExportPDF.ValidatePlotterAndExporterExportPDFSetting(tempCopyProjectRow.GetSingleExportPDFSettingRowWithID(CurrentExportPDFSettingRecordGuid), SettingsValidationMode.SavingExportFormatSettingsFromEditor, CurrentRevitPDM, DateTime.Now, CurrentRevitPDM.AccessDocument().PathName, this, false, out viewSheetViewSetRangesError);
 
             // Any error blocks the save: the list is shown and Successful stays false, so the
             // caller returns and the live row is untouched.
@@ -366,7 +366,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 // the next open.
                 if(cboPDFPrinterName.Items.Count == 0)
                 {
-                    foreach (string printerName in Common.GetNamesOfAvailableVectorPDFPrintersForRevitApplication(CurrentRevitPDM.CurrentDoc, true, true, this))
+                    foreach (string printerName in Common.GetNamesOfAvailableVectorPDFPrintersForRevitApplication(CurrentRevitPDM.AccessDocument(), true, true, this))
                     {
                         cboPDFPrinterName.Items.Add(printerName);
                     }
@@ -386,7 +386,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 // list is rebuilt from the document result alone.
                 if(cboPDFRevitPrintSettings.Items.Count == 0)
                 {
-                    List<string> printSettingsList = Common.GetAllPrintSettingNamesForRevitApplication(CurrentRevitPDM.CurrentDoc, true, true, this);
+                    List<string> printSettingsList = Common.GetAllPrintSettingNamesForRevitApplication(CurrentRevitPDM.AccessDocument(), true, true, this);
 
                     cboPDFRevitPrintSettings.Items.Clear();
                     foreach(string printSettingsName in printSettingsList)

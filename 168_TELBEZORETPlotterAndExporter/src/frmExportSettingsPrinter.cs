@@ -283,7 +283,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // The current time and the open document's path are passed so that date-based and
             // path-based parts of the example file name can be checked as they would be at export
             // time.
-            EventLoggingDS elogs = ExportPrinter.ValidateThePageStructure(tempCopy.GetSingleExportPrinterSettingRowWithID(m_exportGuid), SettingsValidationMode.SavingExportFormatSettingsFromEditor, m_docFunctions, DateTime.Now, m_docFunctions.AccessDocument().PathName, this, false, out exampleFilePath);
+            EventLoggingDS elogs = ExportPrinter.ValidateExportPrinterSetting(tempCopy.GetSingleExportPrinterSettingRowWithID(m_exportGuid), SettingsValidationMode.SavingExportFormatSettingsFromEditor, m_docFunctions, DateTime.Now, m_docFunctions.AccessDocument().PathName, this, false, out exampleFilePath);
 
             // Errors block saving with no way past. Warnings only block it if the user picks
             // Cancel in the viewer, so any result other than Cancel falls through to the success

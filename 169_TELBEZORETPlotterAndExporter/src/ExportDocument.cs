@@ -758,7 +758,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                             {
                                 TELBEZO.RET.PlotterAndExporter.ExportDGN dgnExporter = new TELBEZO.RET.PlotterAndExporter.ExportDGN();
 
-                                TELBEZO.Util.LoggingTools.EventLoggingDS dgnLog = dgnExporter.Export(
+                                TELBEZO.Util.LoggingTools.EventLoggingDS dgnLog = dgnExporter.Process(
                                     ExportDGNSettingRow,
                                     revDocFnct,
                                     toAllExport,
@@ -1132,7 +1132,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // Problems with the address, the server, or the sending itself only add warnings to
             // this logger and never throw. Only null arguments throw.
-            TELBEZO.Util.EmailTools.EmailFunctions emailUtility = new TELBEZO.Util.EmailTools.EmailFunctions(Common.GetEmailLogSource());
+            TELBEZO.Util.EmailTools.EmailFunctions emailUtility = new TELBEZO.Util.EmailTools.EmailFunctions(Common.GetProductName());
 
             string exceptionMessage = string.Empty;
             string mailSourceHistory = "Email Export Log";

@@ -45,7 +45,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string CancelledByUserMessage => "Cancelled by user message";
         internal static void ClearStatus() { }
         internal static bool CopyClosestMatchingRTFFileFromRequestorUserOrDesigner { get; set; }
-        internal static string CreateNewEventLoggingDS() { return default; }
         internal static string DEFAULT_ADDITIONAL_PARAMETERS_FILENAME => "AdditionalParameters.xml";
         internal static string DEFAULT_EXCLUDED_SHEET_PARAMETERS_FILENAME => "ExcludedSheetParameters.xml";
         internal static string DEFAULT_EXCLUDED_VIEW_PARAMETERS_FILENAME => "ExcludedViewParameters.xml";
@@ -54,7 +53,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string DEFAULT_WORK_TO_DO_FOLDER_NAME() { return Path.Combine(Path.GetDirectoryName(PlotterAndExporterDefaultSettings.SideBySideMasterPDFDefaultSettingsFile()), "WorkToDo"); }
         internal static string DGN_SEED_FILE_NAME_2D => "Seed2D.dgn";
         internal static string DGN_SEED_FILE_NAME_3D => "Seed3D.dgn";
-        internal static string DMHCGLLKDGCPBFHEKIDBKGOHPLPOJPIJFOJA() { return default; }
         internal static object DashboardFilteringDAL() { return default; }
         internal static object DashboardProjectDAL() { return default; }
         internal static int DefaultRevitStartupTimeoutSeconds { get; set; }
@@ -105,16 +103,13 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static FolderBrowserDialogEx FolderBrowserDialog { get { return FolderBrowser; } set { FolderBrowser = value; } }
         internal static FolderBrowserDialogEx FolderBrowserDialogWithNewFolder { get { return FolderBrowser; } set { FolderBrowser = value; } }
         internal static FolderBrowserDialogEx FolderSelector { get { return FolderBrowser; } set { FolderBrowser = value; } }
-        internal static string GBKAKFCJFFKFAMMBIAGGLCECIOBAMNABGGOC { get; set; }
         internal static string GUIInformativeMessageConstant_AutomatedExportUserCanceledMsg => "Guiinformative message constant automated export user canceled msg";
         internal static string GetAddInSettingsFolder() { return default; }
         internal static string GetAddinName() { return default; }
         internal static string GetAppLogDirectory() { return default; }
         internal static string GetApplicationDataFolder() { return default; }
-        internal static string GetApplicationName() { return default; }
         internal static string GetAssemblyTitle() { return default; }
         internal static string GetAuthorizationProduct() { return default; }
-        internal static string GetCachedEventLoggingDS() { return default; }
         internal static string GetCallingAppSettingsFileFolder() { return default; }
         internal static string GetCommonApplicationLocalFolder() { return default; }
         internal static string GetCompanyName() { return default; }
@@ -123,18 +118,11 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetCopyright() { return default; }
         internal static TELBEZO.RET.SuiteSettingsDAL.SuiteSettingsDAL GetCurrentUserPermissions() { return default; }
         internal static string GetDBConnectionString() { return default; }
-        internal static DashboardDS GetDashboardDatasetGlobalCache() { return default; }
-        internal static string GetDashboardEventLoggingDS() { return default; }
         internal static string GetDashboardFunctions() { return default; }
         internal static string GetDataFilePath() { return default; }
-        internal static string GetDebugAppID() { return default; }
-        internal static string GetEmailLogSource() { return default; }
         internal static string GetEmailSettings() { return default; }
         internal static string GetEmbeddedResourceText(string value0) { return default; }
         internal static object GetEulaValue() { return default; }
-        internal static string GetEventLoggingDS() { return default; }
-        internal static string GetEventLoggingDSSourceTable() { return default; }
-        internal static string GetEventLoggingSettings() { return default; }
         internal static string GetExeFileTypeFilterText() { return default; }
         internal static string GetExportSubfolderName() { return default; }
         internal static string GetFileOpenerLogPath() { return default; }
@@ -150,12 +138,8 @@ namespace TELBEZO.RET.PlotterAndExporter
             return folder;
         }
         internal static string GetLogFolder() { return GetLogFileFolderLocationAndName1(); }
-        internal static string GetLoggingContext() { return default; }
-        internal static string GetLoggingSettings() { return default; }
-        internal static string GetModuleData() { return default; }
         internal static string GetMostRecentlyUsedSuiteSettingsPath() { return default; }
         internal static object GetNoHeaderOptionState(bool value0) { return default; }
-        internal static string GetOpenRevitDocsWorkingPath() { return default; }
         /// <summary>The folder the user's own settings are kept in: the product's folder in the user's application data.</summary>
         internal static string GetPersistedDataPath() { return Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), GetProductName())).FullName; }
         internal static string GetPlotterAndExporterFilterLibraryFolder() { return default; }
@@ -176,7 +160,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetSettingsFolder() { return default; }
         internal static string GetTaskFolderName() { return default; }
         internal static string GetTaskProcessingOrderFilesFolder() { return default; }
-        internal static DashboardDS GetTheDashboardDataSetDataAccessor() { return default; }
         internal static string GetUserSelfDestructToken() { return default; }
         internal static object GetVersionFolderName() { return default; }
         internal static string Get_ApplicationYear() { return default; }
@@ -208,7 +191,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string NetworkFilePathToken { get; } = "BIM";
         internal static string NoneText => "None text";
         internal static string OFFMCOHPLNCLCJPPPNIBNBGIHLJAKFNHJKAB(DashboardDS.ProjectViewRow viewRow) { return default; }
-        internal static DashboardDS OLJJHPLIJFINONDHPABHPEECBPGCDOOKIBBA() { return default; }
         internal static void OpenHelpForm(object plotterAndExporter, IWin32Window value1) { }
         internal static object PRIVATE_GetTheVersionNumberYouShouldUse() { return default; }
         internal static string PRODUCT_SHORT_NAME() { return "PlotterAndExporter"; }

@@ -27,13 +27,5 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members ExportDWForDWFx's callers use that no piece declares, written from those calls.
     partial class ExportDWForDWFx
     {
-        internal static string GetExportPaperFormatDisplayName(ExportPaperFormat value0) { return default; }
-        internal static ExportPaperFormat? GetExportPaperFormatFromDisplayName(string text) { return default; }
-        internal static List<string> GetPaperSizesDisplayNames() { return default; }
-        internal static ExportPaperFormat? GetPapersizeFromInt(object paperSizeEnumValue) { return default; }
-        internal static List<string> GetRasterImageQualityDisplayNames() { return default; }
-        internal static DWFImageQuality? GetRasterImageQualityFromDisplayName(string text) { return default; }
-        internal static DWFImageQuality? GetRasterImageQualityFromInt(object graphicsCompressedRasterQuality) { return default; }
-        internal static EventLoggingDS ValidateSettingsRow(PlotterAndExporterDS.ExportDWFDWFxSettingRow config_DWFDWFx_XML_ID, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions revitDocFunctions, DateTime now, object pathName, bool value5, out string folderChangedToDefault) { folderChangedToDefault = default; return default; }
     }
 }

@@ -27,6 +27,5 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members ExportFBX's callers use that no piece declares, written from those calls.
     partial class ExportFBX
     {
-        internal static EventLoggingDS IsValidSetting(PlotterAndExporterDS.ExportFBXSettingRow value0, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions m_rdf, DateTime now, object pathName, bool value5, out string nullLayName) { nullLayName = default; return default; }
     }
 }

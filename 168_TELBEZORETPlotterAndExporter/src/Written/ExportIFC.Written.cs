@@ -27,13 +27,5 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members ExportIFC's callers use that no piece declares, written from those calls.
     partial class ExportIFC
     {
-        internal static string GetStringRepresentationOfIncludeSpaceBoundaries(object includeSpaceBoundaries) { return default; }
-        internal static IFCVersion? GetValidFileVersionEnumValueForString(string text) { return default; }
-        internal static IFCVersion? GetValidFileVersionForStringRepresentation(int fileVersionEnumValue) { return default; }
-        internal static string GetValidFileVersionStringForUsersInDropdown(IFCVersion value0) { return default; }
-        internal static List<string> GetValidFileVersionStringsForUserDropDown() { return default; }
-        internal static int GetValidIncludeSpaceBoundariesForString(string text) { return default; }
-        internal static List<string> GetValidIncludeSpaceBoundariesStringsForUserDropDown() { return default; }
-        internal static EventLoggingDS VerifyIFCExportConfig(PlotterAndExporterDS.ExportIFCSettingRow exportIFCSettingRowGuid, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions revitDocumentFunctions, DateTime now, object pathName, bool value5, out string theOutputFilePath) { theOutputFilePath = default; return default; }
     }
 }

@@ -27,6 +27,5 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members ExportModelCompare's callers use that no piece declares, written from those calls.
     partial class ExportModelCompare
     {
-        internal static EventLoggingDS ValidateSettingsModelCompareCombinedSnapshotCsv(PlotterAndExporterDS.ExportModelCompareSettingRow modelCompareSettingRow, SettingsValidationMode settingsValidationMode, RevitDocumentFunctions revitDocumentFunctions, DateTime endTimeForCalculatingTaskCompletion, string modelPathName, bool verboseLogging, out string documentNameWithOutXpath) { documentNameWithOutXpath = default; return default; }
     }
 }

@@ -27,8 +27,5 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members ExportPDF's callers use that no piece declares, written from those calls.
     partial class ExportPDF
     {
-        internal static string BackgroundProcessesAborted { get; set; }
-        internal static EventLoggingDS ValidateExportToPDFValuesUsingCurrentRevit(PlotterAndExporterDS.ExportPDFSettingRow currentExportPDFSettingRecordGuid, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions currentRevitPDM, DateTime now, object pathName, IWin32Window value5, bool value6, out string viewSheetViewSetRangesError) { viewSheetViewSetRangesError = default; return default; }
-        internal static EventLoggingDS ValidateSettings(PlotterAndExporterDS.ExportPDFSettingRow eprows, SettingsValidationMode settingsValidationMode, RevitDocumentFunctions revitDocumentFunctions, DateTime printTime, string domainInEmailAddress, Form form, bool readFromFileOnDisplay, out string errorSubject) { errorSubject = default; return default; }
     }
 }

@@ -27,7 +27,5 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members ExportPrinter's callers use that no piece declares, written from those calls.
     partial class ExportPrinter
     {
-        internal static EventLoggingDS ValidateSettings(PlotterAndExporterDS.ExportPrinterSettingRow epr, SettingsValidationMode settingsValidationMode, RevitDocumentFunctions revitDocumentFunctions, DateTime printTime, string domainInEmailAddress, Form form, bool readFromFileOnDisplay, out string errorSubject) { errorSubject = default; return default; }
-        internal static EventLoggingDS ValidateThePageStructure(PlotterAndExporterDS.ExportPrinterSettingRow m_exportGuid, SettingsValidationMode savingExportFormatSettingsFromEditor, RevitDocumentFunctions m_docFunctions, DateTime now, object pathName, IWin32Window value5, bool value6, out string exampleFilePath) { exampleFilePath = default; return default; }
     }
 }

@@ -33,8 +33,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal void AddMissingFileNamingParametersIfNeeded(List<FileNamingParameter> exportDWFDWFxSettingsFileNamingParameters_View, string dateFormat) { }
         internal string AutoCalloutSheetNumberParamName { get; set; }
         internal string BaseDrawingElementIdParamName { get; set; }
-        internal Document CurrentDoc { get; set; }
-        internal object CurrentDocument { get; set; }
         internal object DashboardDSParameterFiltering { get; set; }
         internal void DetermineCombinedParameterInformation(List<FileNamingParameter> generalParamsCombined, string m_DateFormat) { }
         internal List<FileNamingParameter> DetermineFamilyTreeViewItems() { return default; }

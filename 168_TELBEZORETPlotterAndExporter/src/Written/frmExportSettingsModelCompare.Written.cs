@@ -27,17 +27,5 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members frmExportSettingsModelCompare's callers use that no piece declares, written from those calls.
     partial class frmExportSettingsModelCompare
     {
-        internal object currentExportFormat { get; set; }
-        internal object documentNameWithOutXpath { get; set; }
-        internal object endTimeForCalculatingTaskCompletion { get; set; }
-        internal object modelCompareSettingRow { get; set; }
-        internal object modelPathName { get; set; }
-        internal object revitDocumentFunctions { get; set; }
-        internal object settingsValidationMode { get; set; }
-        internal object showAllFiltersRegardlessOfForShortsBeingEnabled { get; set; }
-        internal object sourcePlotAndExportConfigRow { get; set; }
-        internal object targetExportFormat { get; set; }
-        internal object targetPlotAndExportConfigRow { get; set; }
-        internal object verboseLogging { get; set; }
     }
 }
