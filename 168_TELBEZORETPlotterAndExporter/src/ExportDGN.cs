@@ -111,7 +111,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             string DestinationFullPath = string.Empty;
             DGNExportOptions dgnexportOptions = null;
             bool OriginalExportOptionsMergeViews = false;
-            string SeedDgnFileFolder = Common.GetProductSpecificTempFolderPath();
+            string SeedDgnFileFolder = Common.GetOpenRevitDocsWorkingPath();
 
             using (Transaction transaction = new Transaction(revitDocFuncs.AccessDocument()))
             {
@@ -1359,7 +1359,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static string GetDefaultSeedDgnFilePath()
         {
-            return Path.Combine(Common.GetProductSpecificTempFolderPath(), @"telbezo_dgn_target.dgn"); 
+            return Path.Combine(Common.GetOpenRevitDocsWorkingPath(), @"telbezo_dgn_target.dgn"); 
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -477,7 +477,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
 				// The folder is reset on every open, so the dialog always starts in the seed files
 				// folder, not the last one used.
-				dlgOpenSeedFile.InitialDirectory = Common.GetProductSpecificTempFolderPath();
+				dlgOpenSeedFile.InitialDirectory = Common.GetOpenRevitDocsWorkingPath();
                 dlgOpenSeedFile.Filter = StringTable.Get(65202);
                 dlgOpenSeedFile.Multiselect = false;
                 dlgOpenSeedFile.Title = StringTable.Get(65252);

@@ -141,6 +141,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetMostRecentlyUsedSuiteSettingsPath() { return default; }
         internal static object GetNoHeaderOptionState(bool value0) { return default; }
         /// <summary>The folder the user's own settings are kept in: the product's folder in the user's application data.</summary>
+        /// <summary>The folder the product works in while it processes documents (its DGN seed files too): the product's folder in the temporary folder (made if missing).</summary>
+        internal static string GetOpenRevitDocsWorkingPath() { return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), GetProductName())).FullName; }
         internal static string GetPersistedDataPath() { return Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), GetProductName())).FullName; }
         internal static string GetPlotterAndExporterFilterLibraryFolder() { return default; }
         internal static TELBEZO.Products.Data.ProductData GetProductConfig() { return default; }

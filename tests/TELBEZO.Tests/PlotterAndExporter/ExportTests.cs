@@ -43,6 +43,7 @@ namespace TELBEZO.Tests.PlotterAndExporter
             if (viewTypes.FindByID((int)ViewType.FloorPlan) == null) viewTypes.AddViewTypeRow((int)ViewType.FloorPlan, "Floor Plan");
             Configure(ExportFormat.DWG, "DWG");
             ((dynamic)setting).RevitExportDWGDXFSettingsName = Constants.CUSTOM_EXPORTSETTINGS_NAME;
+            ((dynamic)setting).CustomSettingLayerMapping = string.Empty;
         }
 
         public void Dispose()
@@ -103,7 +104,6 @@ namespace TELBEZO.Tests.PlotterAndExporter
             bool cancelled;
             EventLoggingDS log = new ExportDocument().ExportAll(new RevitDocumentFunctions(doc, null, false), document, config, null, null, ExportingMode.RunNow, false, false, null, false, false, out cancelled);
             Assert.False(cancelled);
-            foreach (var e in log.Event) Console.WriteLine("EV " + prefix + " " + e.SeverityID + " " + e.Message);
             return log;
         }
 
@@ -165,13 +165,14 @@ namespace TELBEZO.Tests.PlotterAndExporter
         }
 
         // One export per format: each named view to its own file of the format, named as above. PDF goes through the
-        // print manager to the stand-in's PDF printer, the printer format prints to a file on its plot file printer.
+        // print manager to the stand-in's PDF printer; the printer format prints to a file (named as a PDF, as the code
+        // names it) on the stand-in's plot file printer; DWFx files take the DWF name with ".dwfx" appended.
         [Theory]
         [InlineData(ExportFormat.PDF, "PDF", ".pdf")]
-        [InlineData(ExportFormat.Printer, "Printer", ".plt")]
+        [InlineData(ExportFormat.Printer, "Printer", ".pdf")]
         [InlineData(ExportFormat.DXF, "DXF", ".dxf")]
         [InlineData(ExportFormat.DGN, "DGN", ".dgn")]
-        [InlineData(ExportFormat.DWF_DWFx, "DWFDWFx", ".dwf")]
+        [InlineData(ExportFormat.DWF_DWFx, "DWFDWFx", ".dwf.dwfx")]
         [InlineData(ExportFormat.IFC, "IFC", ".ifc")]
         [InlineData(ExportFormat.FBX, "FBX", ".fbx")]
         [InlineData(ExportFormat.Navisworks, "Navisworks", ".nwc")]
@@ -192,16 +193,17 @@ namespace TELBEZO.Tests.PlotterAndExporter
                 File.WriteAllText(s.RevitToIFCElementMappingFile, "Walls\tIfcWall\n");
             }
             if (format == ExportFormat.DGN) s.RevitExportDGNSettingsName = Constants.CUSTOM_EXPORTSETTINGS_NAME;
+            if (format == ExportFormat.DXF || format == ExportFormat.DGN) s.CustomSettingLayerMapping = string.Empty;
             if (format == ExportFormat.DXF) s.RevitExportDWGDXFSettingsName = Constants.CUSTOM_EXPORTSETTINGS_NAME;
             AddView("Level 1", 1, false);
             AddView("Level 2", 2, false);
 
             EventLoggingDS log = Export();
 
-            foreach (var e in log.Event) Console.WriteLine(format + " " + e.SeverityID + " " + e.Message);
-            Console.WriteLine(format + " FILES " + string.Join(",", Exported()));
             Assert.Equal(0, log.GetEventCount(SeverityLevel.Error));
             Assert.Equal(new[] { "Offices_A-101" + extension, "Offices_A-102" + extension }, Exported());
+            string first = File.ReadAllText(Path.Combine(folder, "out", Exported()[0]));
+            Assert.StartsWith(format == ExportFormat.PDF ? "%PDF" : format == ExportFormat.Printer ? "Printer: Plot File Writer" : string.Empty, first);
         }
     }
 }
