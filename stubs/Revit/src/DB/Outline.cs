@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.Outline: a box given by its two corners.
 namespace Autodesk.Revit.DB
 {
-    public class Outline
+    public partial class Outline
     {
         public Outline(XYZ minimumPoint, XYZ maximumPoint)
         {
