@@ -14,7 +14,7 @@ namespace TELBEZO.Tests.PlotterAndExporter
     /// <summary>
     /// PlotterAndExporter's two starts: the command up to its licence check, and the batch start that Revit runs once it has
     /// started (no work; a work file whose configuration the data library refuses). The product's shared settings file is
-    /// kept in the machine's common application data folder: each test writes its own there and removes what it made.
+    /// kept in the machine's common application data folder: each test writes its own there and puts back what was there.
     /// </summary>
     [Collection("Revit")]
     public class PlotterAndExporterTests : IDisposable
@@ -22,11 +22,13 @@ namespace TELBEZO.Tests.PlotterAndExporter
         private readonly string folder = Path.Combine(Path.GetTempPath(), "pae-" + Guid.NewGuid().ToString("N"));
         private readonly string settingsFile = PlotterAndExporterDefaultSettings.SideBySideMasterPDFDefaultSettingsFile();
         private readonly bool settingsFolderExisted;
+        private readonly string settingsBefore;
         private readonly UIApplication session;
 
         public PlotterAndExporterTests()
         {
             settingsFolderExisted = Directory.Exists(Path.GetDirectoryName(settingsFile)) && File.Exists(settingsFile);
+            if (settingsFolderExisted) settingsBefore = File.ReadAllText(settingsFile);
             Directory.CreateDirectory(folder);
             string document = Path.Combine(folder, "Rooms.json");
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "PlotterAndExporter", "Project.json"), document);
@@ -39,7 +41,8 @@ namespace TELBEZO.Tests.PlotterAndExporter
 
         public void Dispose()
         {
-            if (!settingsFolderExisted) Directory.Delete(Path.GetDirectoryName(settingsFile), true);
+            if (settingsFolderExisted) File.WriteAllText(settingsFile, settingsBefore);
+            else Directory.Delete(Path.GetDirectoryName(settingsFile), true);
             Directory.Delete(folder, true);
         }
 
