@@ -53,11 +53,13 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string DEFAULT_WORK_TO_DO_FOLDER_NAME() { return Path.Combine(Path.GetDirectoryName(PlotterAndExporterDefaultSettings.SideBySideMasterPDFDefaultSettingsFile()), "WorkToDo"); }
         internal static string DGN_SEED_FILE_NAME_2D => "Seed2D.dgn";
         internal static string DGN_SEED_FILE_NAME_3D => "Seed3D.dgn";
-        internal static object DashboardFilteringDAL() { return default; }
-        internal static object DashboardProjectDAL() { return default; }
+        /// <summary>The owner the dashboard's data access is made for: this product.</summary>
+        internal static object DashboardFilteringDAL() { return GetProductName(); }
+        internal static object DashboardProjectDAL() { return GetProductName(); }
         internal static int DefaultRevitStartupTimeoutSeconds { get; set; }
         internal static object DeploymentName { get; set; }
-        internal static bool DontShowNavigationButtons() { return default; }
+        /// <summary>No setting hides the navigation header: it is shown.</summary>
+        internal static bool DontShowNavigationButtons() { return false; }
         internal static string EXPORT_CANCELLED_EVENT => "Export cancelled";
         internal static string ExportAlgorithmValidation_ValidateStart => "Export algorithm validation validate start";
         internal static string ExportAlgorithm_Exporting => "Export algorithm exporting";
@@ -111,7 +113,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetAssemblyTitle() { return default; }
         internal static string GetAuthorizationProduct() { return default; }
         internal static string GetCallingAppSettingsFileFolder() { return default; }
-        internal static string GetCommonApplicationLocalFolder() { return default; }
+        /// <summary>The product's folder in the machine's common application data, where the shared settings are kept.</summary>
+        internal static string GetCommonApplicationLocalFolder() { return Path.GetDirectoryName(PlotterAndExporterDefaultSettings.SideBySideMasterPDFDefaultSettingsFile()); }
         internal static string GetCompanyName() { return default; }
         internal static string GetConfigFileFilter() { return default; }
         internal static Application GetControlledApplication() { return RevitUIApplication?.Application; }
@@ -124,7 +127,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetEmbeddedResourceText(string value0) { return default; }
         internal static object GetEulaValue() { return default; }
         internal static string GetExeFileTypeFilterText() { return default; }
-        internal static string GetExportSubfolderName() { return default; }
+        internal static string GetExportSubfolderName() { return PRODUCT_SHORT_NAME(); }
         internal static string GetFileOpenerLogPath() { return default; }
         internal static string GetFileOpenerSettings() { return default; }
         internal static object GetFilterLibraryInformation(bool showAllFiltersRegardlessOfForShortsBeingEnabled) { return default; }
@@ -162,7 +165,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string GetSettingsFolder() { return default; }
         internal static string GetTaskFolderName() { return default; }
         internal static string GetTaskProcessingOrderFilesFolder() { return default; }
-        internal static string GetUserSelfDestructToken() { return default; }
+        /// <summary>The task dialog file the file opener's dialog processor is given: the one the export's processor logs to.</summary>
+        internal static string GetUserSelfDestructToken() { return Path.Combine(GetLogFolder(), "TaskDialogLog.txt"); }
         internal static object GetVersionFolderName() { return default; }
         internal static string Get_ApplicationYear() { return default; }
         internal static string Get_CommonDocumentsFolder() { return default; }
@@ -215,7 +219,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static bool SuppressDialogProcessing { get; set; }
         internal static Guid? TELBEZOAppID { get; set; }
         internal static char ToThe { get; set; }
-        internal static string TrapCloudExceptionMessage(Exception ex, string funcName) { return default; }
+        internal static string TrapCloudExceptionMessage(Exception ex, string funcName) { return ex.Message; }
         internal static string TypeAll => "Type all";
         internal static string UserCanceledProcessingMessage => "User canceled processing message";
         internal static string UserCanceledTheOperation => "User canceled the operation";

@@ -27,14 +27,14 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members ViewTypeFunctions's callers use that no piece declares, written from those calls.
     partial class ViewTypeFunctions
     {
-        internal static List<ViewType> GetSortedViewTypes(bool value0) { return default; }
-        internal static List<ViewType> GetValidViewTypesForExportFormat(ExportFormat exportFormat, bool value1) { return default; }
-        internal static List<ViewType> GetViewTypes(ExportFormat format, bool value1) { return default; }
-        internal static List<ViewType> GetViewTypes(ExportFormat exportFormat, bool looksForSheets, bool value2) { return default; }
-        internal static List<ViewType> GetViewTypesList(ExportFormat thisExportFormat, bool value1) { return default; }
-        internal static List<ViewType> GetViewTypesToIncludeInList(ExportFormat m_CurrentFormat, bool value1, bool value2) { return default; }
-        internal static List<ViewType> HOPOPPELMALDNIPHDEDCHIPHPGMOFBJKFHJE(bool value0) { return default; }
-        internal static List<ViewType> HOPOPPELMALDNIPHDEDCHIPHPGMOFBJKFHJE(ExportFormat exportType, bool value1) { return default; }
+        internal static List<ViewType> GetSortedViewTypes(bool value0) { return ValidViewTypes(value0); }
+        internal static List<ViewType> GetValidViewTypesForExportFormat(ExportFormat exportFormat, bool value1) { return ValidViewTypes(exportFormat, value1); }
+        internal static List<ViewType> GetViewTypes(ExportFormat format, bool value1) { return ValidViewTypes(format, value1); }
+        internal static List<ViewType> GetViewTypes(ExportFormat exportFormat, bool looksForSheets, bool value2) { return ValidViewTypes(exportFormat, looksForSheets, value2); }
+        internal static List<ViewType> GetViewTypesList(ExportFormat thisExportFormat, bool value1) { return ValidViewTypes(thisExportFormat, value1); }
+        internal static List<ViewType> GetViewTypesToIncludeInList(ExportFormat m_CurrentFormat, bool value1, bool value2) { return ValidViewTypes(m_CurrentFormat, value1, value2); }
+        internal static List<ViewType> HOPOPPELMALDNIPHDEDCHIPHPGMOFBJKFHJE(bool value0) { return ValidViewTypes(value0); }
+        internal static List<ViewType> HOPOPPELMALDNIPHDEDCHIPHPGMOFBJKFHJE(ExportFormat exportType, bool value1) { return ValidViewTypes(exportType, value1); }
         internal static List<Category> MFKHMCPOKCDEGLLNLIGGELINFHCEPPEDALLG(object text, bool value1, bool value2) { return default; }
     }
 }

@@ -27,7 +27,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members WildcardSearchLibrary's callers use that no piece declares, written from those calls.
     partial class WildcardSearchLibrary
     {
-        internal static string GetDefaultLibraryFilePath() { return default; }
+        internal static string GetDefaultLibraryFilePath() { return DefaultTableLibraryFileName(); }
             internal bool KDGEJNIKIDCPIJGABCHHCFLPDMNOJMDECHBL { get; set; }
     }
 }
