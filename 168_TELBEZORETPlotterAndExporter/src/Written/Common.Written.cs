@@ -225,7 +225,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string UserCanceledTheOperation => "User canceled the operation";
         internal static string UserCancelled => "User cancelled";
         internal static string UserCancelledProcessingPlotAndExportConfiguration => "User cancelled processing plot and export configuration";
-        internal static void ValidateNetworkLicense(ref LicenseManager licenseManager, ref bool isLicensed, object value2) { }
+        /// <summary>A scheduled export's licence: the licence manager's, as the command asks for it.</summary>
+        internal static void ValidateNetworkLicense(ref LicenseManager licenseManager, ref bool isLicensed, object value2) { GetLicenseManager(ref licenseManager, ref isLicensed, value2 as IWin32Window); }
         internal static string ViewNameWithType_Separator => " - ";
         internal static string ViewOrSheet_View => "View or sheet view";
         internal static string ViewOrSheet_ViewSheetSet => "View or sheet view sheet set";

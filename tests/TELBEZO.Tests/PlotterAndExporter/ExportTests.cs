@@ -99,10 +99,10 @@ namespace TELBEZO.Tests.PlotterAndExporter
             views.Rows.Add(row);
         }
 
-        private EventLoggingDS Export()
+        private EventLoggingDS Export(ExportingMode mode = ExportingMode.RunNow)
         {
             bool cancelled;
-            EventLoggingDS log = new ExportDocument().ExportAll(new RevitDocumentFunctions(doc, null, false), document, config, null, null, ExportingMode.RunNow, false, false, null, false, false, out cancelled);
+            EventLoggingDS log = new ExportDocument().ExportAll(new RevitDocumentFunctions(doc, null, false), document, config, null, null, mode, false, false, null, false, false, out cancelled);
             Assert.False(cancelled);
             return log;
         }
@@ -162,6 +162,19 @@ namespace TELBEZO.Tests.PlotterAndExporter
 
             Assert.Empty(Exported());
             Assert.Contains(log.Event, e => e.SeverityID == (int)SeverityLevel.Error && e.Message == "The Revit project does not contain any views or sheets to export.");
+        }
+
+        // A scheduled export asks for the licence first: the licence manager's setup is refused (see the command's test),
+        // so the run stops there, logged, before any file.
+        [Fact]
+        public void AScheduledExportStopsAtTheLicenceCheck()
+        {
+            AddView("Level 1", 1, false);
+
+            EventLoggingDS log = Export(ExportingMode.Scheduled);
+
+            Assert.Empty(Exported());
+            Assert.Contains(log.Event, e => e.SeverityID == (int)SeverityLevel.Error && e.Message.StartsWith("Unable to validate Scheduled Task as having a network license."));
         }
 
         // One export per format: each named view to its own file of the format, named as above. PDF goes through the
