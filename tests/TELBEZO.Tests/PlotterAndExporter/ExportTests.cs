@@ -177,6 +177,28 @@ namespace TELBEZO.Tests.PlotterAndExporter
             Assert.Contains(log.Event, e => e.SeverityID == (int)SeverityLevel.Error && e.Message.StartsWith("Unable to validate Scheduled Task as having a network license."));
         }
 
+        // The model compare export (a snapshot of the model's data) authorizes the dashboard library with the product's key,
+        // which the product does not hold, so the library refuses; the file naming check that follows asks it for the
+        // project's data, and that refusal leaves the run. No snapshot is written.
+        [Fact]
+        public void TheModelCompareExportStopsWhereTheDashboardLibraryRefusesTheProductsKey()
+        {
+            PlotterAndExporterDS ds = new PlotterAndExporterDSFactory(null).CreateAndInitializePlotterAndExporterDS("11-Oct-07", "en", ExportFormat.ModelCompare, Guid.NewGuid());
+            config = ds.PlotAndExportConfig.Single();
+            PlotterAndExporterDS.ExportModelCompareSettingRow compare = ds.ExportModelCompareSetting.Single();
+            compare.IncludeInExport = true;
+            compare.ExportToFolder = Path.Combine(folder, "out");
+            compare.CreateDateStampedSubfolder = compare.CreateTimeStampedSubfolder = false;
+            compare.CombinedFileNameCustomText1 = "Offices";
+            compare.SnapshotFilterSettings = Path.Combine(folder, "Filters.xml");
+            File.WriteAllText(compare.SnapshotFilterSettings, string.Empty);
+
+            Exception refusal = Assert.ThrowsAny<Exception>(() => Export());
+
+            Assert.StartsWith("Dashboard DAL is not authorized for use.", refusal.Message);
+            Assert.Empty(Exported());
+        }
+
         // One export per format: each named view to its own file of the format, named as above. PDF goes through the
         // print manager to the stand-in's PDF printer; the printer format prints to a file (named as a PDF, as the code
         // names it) on the stand-in's plot file printer; DWFx files take the DWF name with ".dwfx" appended.
