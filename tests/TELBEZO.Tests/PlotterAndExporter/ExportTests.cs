@@ -164,6 +164,46 @@ namespace TELBEZO.Tests.PlotterAndExporter
             Assert.Contains(log.Event, e => e.SeverityID == (int)SeverityLevel.Error && e.Message == "The Revit project does not contain any views or sheets to export.");
         }
 
+        // The rules the file names and folders rest on: a custom text the naming uses must be given (else nothing is
+        // exported); characters a file name cannot hold are replaced by the configuration's replacement; a relative folder
+        // is taken beside the model, with a subfolder named by the date when asked for.
+        [Fact]
+        public void ACustomTextTheNamingUsesMustBeGiven()
+        {
+            AddView("Level 1", 1, false);
+            ((dynamic)setting).ViewFileNameCustomText1 = " ";
+
+            EventLoggingDS log = Export();
+
+            Assert.Empty(Exported());
+            Assert.Contains(log.Event, e => e.SeverityID == (int)SeverityLevel.Error && e.Message.StartsWith("The Custom Text 1 used in the export view file naming is blank."));
+        }
+
+        [Fact]
+        public void CharactersAFileNameCannotHoldAreReplaced()
+        {
+            AddView("Level 1", 1, false);
+            ((dynamic)setting).ViewFileNameCustomText1 = "Offices/East";
+            config.ReplaceInvalidFileCharsWith = "-";
+
+            Export();
+
+            Assert.Equal(new[] { "Offices-East_A-101.dwg" }, Exported());
+        }
+
+        [Fact]
+        public void ARelativeFolderIsTakenBesideTheModelWithADateSubfolderWhenAskedFor()
+        {
+            AddView("Level 1", 1, false);
+            ((dynamic)setting).ExportToFolder = "out";
+            ((dynamic)setting).CreateDateStampedSubfolder = true;
+
+            Export();
+
+            string dated = Path.Combine(folder, "out", DateTime.Now.ToString(config.DateFormat));
+            Assert.Equal(new[] { Path.Combine(dated, "Offices_A-101.dwg") }, Directory.GetFiles(Path.Combine(folder, "out"), "*", SearchOption.AllDirectories));
+        }
+
         // A scheduled export asks for the licence first: the licence manager's setup is refused (see the command's test),
         // so the run stops there, logged, before any file.
         [Fact]
