@@ -446,11 +446,11 @@ namespace TELBEZO.RET.PlotterAndExporterData {
             public PlotAndExportConfigRow PlotAndExportConfigRow {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 get {
-                    return ((PlotAndExportConfigRow)(this.GetParentRow(this.Table.ParentRelations["FK_ExportDWGSetting_PlotAndExportConfig"])));
+                    return ((PlotAndExportConfigRow)(this.GetParentRow((this.Table.ParentRelations[Resources.Strings.GetString(5220)] ?? RelationWith<PlotAndExportConfigDataTable>(this.Table.ParentRelations)))));
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 set {
-                    this.SetParentRow(value, this.Table.ParentRelations["FK_ExportDWGSetting_PlotAndExportConfig"]);
+                    this.SetParentRow(value, (this.Table.ParentRelations[Resources.Strings.GetString(5220)] ?? RelationWith<PlotAndExportConfigDataTable>(this.Table.ParentRelations)));
                 }
             }
             
@@ -458,11 +458,11 @@ namespace TELBEZO.RET.PlotterAndExporterData {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public ExportDWGViewRow[] GetExportDWGViewRows() {
-                if ((this.Table.ChildRelations["FK_ExportDWGView_ExportDWGSetting"] == null)) {
+                if (((this.Table.ChildRelations[Resources.Strings.GetString(4612)] ?? RelationWith<ExportDWGViewDataTable>(this.Table.ChildRelations)) == null)) {
                     return new ExportDWGViewRow[0];
                 }
                 else {
-                    return ((ExportDWGViewRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportDWGView_ExportDWGSetting"])));
+                    return ((ExportDWGViewRow[])(base.GetChildRows((this.Table.ChildRelations[Resources.Strings.GetString(4612)] ?? RelationWith<ExportDWGViewDataTable>(this.Table.ChildRelations)))));
                 }
             }
             
@@ -470,11 +470,11 @@ namespace TELBEZO.RET.PlotterAndExporterData {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public ExportDWGSheetFileNameParameterRow[] GetExportDWGSheetFileNameParameterRows() {
-                if ((this.Table.ChildRelations["FK_ExportDWGSheetFileNameParameter_ExportDWGSetting"] == null)) {
+                if (((this.Table.ChildRelations[Resources.Strings.GetString(4296)] ?? RelationWith<ExportDWGSheetFileNameParameterDataTable>(this.Table.ChildRelations)) == null)) {
                     return new ExportDWGSheetFileNameParameterRow[0];
                 }
                 else {
-                    return ((ExportDWGSheetFileNameParameterRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportDWGSheetFileNameParameter_ExportDWGSetting"])));
+                    return ((ExportDWGSheetFileNameParameterRow[])(base.GetChildRows((this.Table.ChildRelations[Resources.Strings.GetString(4296)] ?? RelationWith<ExportDWGSheetFileNameParameterDataTable>(this.Table.ChildRelations)))));
                 }
             }
         }

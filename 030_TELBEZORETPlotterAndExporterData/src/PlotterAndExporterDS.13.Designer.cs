@@ -15,54 +15,54 @@ namespace TELBEZO.RET.PlotterAndExporterData {
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public PlotterAndExporterDS.PlotAndExportConfigRow PlotAndExportConfigRow {
                 get {
-                    return ((PlotterAndExporterDS.PlotAndExportConfigRow)(this.GetParentRow(this.Table.ParentRelations["FK_ExportPrinterSetting_PlotAndExportConfig"])));
+                    return ((PlotterAndExporterDS.PlotAndExportConfigRow)(this.GetParentRow((this.Table.ParentRelations[Resources.Strings.GetString(5648)] ?? RelationWith<PlotAndExportConfigDataTable>(this.Table.ParentRelations)))));
                 }
                 set {
-                    this.SetParentRow(((System.Data.DataRow)(value)), this.Table.ParentRelations["FK_ExportPrinterSetting_PlotAndExportConfig"]);
+                    this.SetParentRow(((System.Data.DataRow)(value)), (this.Table.ParentRelations[Resources.Strings.GetString(5648)] ?? RelationWith<PlotAndExportConfigDataTable>(this.Table.ParentRelations)));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public PlotterAndExporterDS.ExportPrinterViewRow[] GetExportPrinterViewRows() {
-                if ((this.Table.ChildRelations["FK_ExportPrinterView_ExportPrinterSetting"] == null)) {
+                if (((this.Table.ChildRelations[Resources.Strings.GetString(4906)] ?? RelationWith<ExportPrinterViewDataTable>(this.Table.ChildRelations)) == null)) {
                     return new ExportPrinterViewRow[0];
                 }
                 else {
-                    return ((PlotterAndExporterDS.ExportPrinterViewRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportPrinterView_ExportPrinterSetting"])));
+                    return ((PlotterAndExporterDS.ExportPrinterViewRow[])(base.GetChildRows((this.Table.ChildRelations[Resources.Strings.GetString(4906)] ?? RelationWith<ExportPrinterViewDataTable>(this.Table.ChildRelations)))));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public PlotterAndExporterDS.ExportPrinterViewFileNameParameterRow[] GetExportPrinterViewFileNameParameterRows() {
-                if ((this.Table.ChildRelations["FK_ExportPrinterViewFileNameParameter_ExportPrinterSetting"] == null)) {
+                if (((this.Table.ChildRelations[Resources.Strings.GetString(4072)] ?? RelationWith<ExportPrinterViewFileNameParameterDataTable>(this.Table.ChildRelations)) == null)) {
                     return new ExportPrinterViewFileNameParameterRow[0];
                 }
                 else {
-                    return ((PlotterAndExporterDS.ExportPrinterViewFileNameParameterRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportPrinterViewFileNameParameter_ExportPrinterSetting"])));
+                    return ((PlotterAndExporterDS.ExportPrinterViewFileNameParameterRow[])(base.GetChildRows((this.Table.ChildRelations[Resources.Strings.GetString(4072)] ?? RelationWith<ExportPrinterViewFileNameParameterDataTable>(this.Table.ChildRelations)))));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public PlotterAndExporterDS.ExportPrinterSheetFileNameParameterRow[] GetExportPrinterSheetFileNameParameterRows() {
-                if ((this.Table.ChildRelations["FK_ExportPrinterSheetFileNameParameter_ExportPrinterSetting"] == null)) {
+                if (((this.Table.ChildRelations[Resources.Strings.GetString(3950)] ?? RelationWith<ExportPrinterSheetFileNameParameterDataTable>(this.Table.ChildRelations)) == null)) {
                     return new ExportPrinterSheetFileNameParameterRow[0];
                 }
                 else {
-                    return ((PlotterAndExporterDS.ExportPrinterSheetFileNameParameterRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportPrinterSheetFileNameParameter_ExportPrinterSetting"])));
+                    return ((PlotterAndExporterDS.ExportPrinterSheetFileNameParameterRow[])(base.GetChildRows((this.Table.ChildRelations[Resources.Strings.GetString(3950)] ?? RelationWith<ExportPrinterSheetFileNameParameterDataTable>(this.Table.ChildRelations)))));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public PlotterAndExporterDS.ExportPrinterCombinedFileNameParameterRow[] GetExportPrinterCombinedFileNameParameterRows() {
-                if ((this.Table.ChildRelations["FK_ExportPrinterCombinedFileNameParameter_ExportPrinterSetting"] == null)) {
+                if (((this.Table.ChildRelations[Resources.Strings.GetString(3822)] ?? RelationWith<ExportPrinterCombinedFileNameParameterDataTable>(this.Table.ChildRelations)) == null)) {
                     return new ExportPrinterCombinedFileNameParameterRow[0];
                 }
                 else {
-                    return ((PlotterAndExporterDS.ExportPrinterCombinedFileNameParameterRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportPrinterCombinedFileNameParameter_ExportPrinterSetting"])));
+                    return ((PlotterAndExporterDS.ExportPrinterCombinedFileNameParameterRow[])(base.GetChildRows((this.Table.ChildRelations[Resources.Strings.GetString(3822)] ?? RelationWith<ExportPrinterCombinedFileNameParameterDataTable>(this.Table.ChildRelations)))));
                 }
             }
         }

@@ -661,13 +661,13 @@ namespace TELBEZO.RET.PlotterAndExporterData
             [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public ExportIFCSettingRow[] GetExportIFCSettingRows()
             {
-                if ((this.Table.ChildRelations["FK_ExportIFCSetting_PlotAndExportConfig"] == null))
+                if (((this.Table.ChildRelations[Resources.Strings.Get(5738)] ?? RelationWith<ExportIFCSettingDataTable>(this.Table.ChildRelations)) == null))
                 {
                     return new ExportIFCSettingRow[0];
                 }
                 else
                 {
-                    return ((ExportIFCSettingRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportIFCSetting_PlotAndExportConfig"])));
+                    return ((ExportIFCSettingRow[])(base.GetChildRows((this.Table.ChildRelations[Resources.Strings.Get(5738)] ?? RelationWith<ExportIFCSettingDataTable>(this.Table.ChildRelations)))));
                 }
             }
 
@@ -676,13 +676,13 @@ namespace TELBEZO.RET.PlotterAndExporterData
             [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public ExportPrinterSettingRow[] GetExportPrinterSettingRows()
             {
-                if ((this.Table.ChildRelations["FK_ExportPrinterSetting_PlotAndExportConfig"] == null))
+                if (((this.Table.ChildRelations[Resources.Strings.Get(5648)] ?? RelationWith<ExportPrinterSettingDataTable>(this.Table.ChildRelations)) == null))
                 {
                     return new ExportPrinterSettingRow[0];
                 }
                 else
                 {
-                    return ((ExportPrinterSettingRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportPrinterSetting_PlotAndExportConfig"])));
+                    return ((ExportPrinterSettingRow[])(base.GetChildRows((this.Table.ChildRelations[Resources.Strings.Get(5648)] ?? RelationWith<ExportPrinterSettingDataTable>(this.Table.ChildRelations)))));
                 }
             }
 
@@ -691,13 +691,13 @@ namespace TELBEZO.RET.PlotterAndExporterData
             [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public ExportPDFSettingRow[] GetExportPDFSettingRows()
             {
-                if ((this.Table.ChildRelations["FK_ExportPDFSetting_PlotAndExportConfig"] == null))
+                if (((this.Table.ChildRelations[Resources.Strings.Get(5568)] ?? RelationWith<ExportPDFSettingDataTable>(this.Table.ChildRelations)) == null))
                 {
                     return new ExportPDFSettingRow[0];
                 }
                 else
                 {
-                    return ((ExportPDFSettingRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportPDFSetting_PlotAndExportConfig"])));
+                    return ((ExportPDFSettingRow[])(base.GetChildRows((this.Table.ChildRelations[Resources.Strings.Get(5568)] ?? RelationWith<ExportPDFSettingDataTable>(this.Table.ChildRelations)))));
                 }
             }
 
@@ -706,13 +706,13 @@ namespace TELBEZO.RET.PlotterAndExporterData
             [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public ExportDWFDWFxSettingRow[] GetExportDWFDWFxSettingRows()
             {
-                if ((this.Table.ChildRelations["FK_ExportDWFDWFxSetting_PlotAndExportConfig"] == null))
+                if (((this.Table.ChildRelations[Resources.Strings.Get(5478)] ?? RelationWith<ExportDWFDWFxSettingDataTable>(this.Table.ChildRelations)) == null))
                 {
                     return new ExportDWFDWFxSettingRow[0];
                 }
                 else
                 {
-                    return ((ExportDWFDWFxSettingRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportDWFDWFxSetting_PlotAndExportConfig"])));
+                    return ((ExportDWFDWFxSettingRow[])(base.GetChildRows((this.Table.ChildRelations[Resources.Strings.Get(5478)] ?? RelationWith<ExportDWFDWFxSettingDataTable>(this.Table.ChildRelations)))));
                 }
             }
 
@@ -721,13 +721,13 @@ namespace TELBEZO.RET.PlotterAndExporterData
             [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "17.0.0.0")]
             public ExportDGNSettingRow[] GetExportDGNSettingRows()
             {
-                if ((this.Table.ChildRelations["FK_ExportDGNSetting_PlotAndExportConfig"] == null))
+                if (((this.Table.ChildRelations[Resources.Strings.Get(5396)] ?? RelationWith<ExportDGNSettingDataTable>(this.Table.ChildRelations)) == null))
                 {
                     return new ExportDGNSettingRow[0];
                 }
                 else
                 {
-                    return ((ExportDGNSettingRow[])(base.GetChildRows(this.Table.ChildRelations["FK_ExportDGNSetting_PlotAndExportConfig"])));
+                    return ((ExportDGNSettingRow[])(base.GetChildRows((this.Table.ChildRelations[Resources.Strings.Get(5396)] ?? RelationWith<ExportDGNSettingDataTable>(this.Table.ChildRelations)))));
                 }
             }
         }

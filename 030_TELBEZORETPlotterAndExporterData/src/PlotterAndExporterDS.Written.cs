@@ -5,6 +5,14 @@ namespace TELBEZO.RET.PlotterAndExporterData {
     // Written: the tables BuildSchema adds and no piece holds (file name parameters per format, views per format,
     // schema data), with the rows no piece holds; only the members called. Columns keep their names in the file.
     public partial class PlotterAndExporterDS {
+        // The relation of the collection whose other table is a T: the row accessors that name their relation by a hidden
+        // string find it this way when the stand-in text names none.
+        internal static DataRelation RelationWith<T>(DataRelationCollection relations) where T : DataTable {
+            foreach (DataRelation relation in relations) {
+                if (relation.ParentTable is T || relation.ChildTable is T) return relation;
+            }
+            return null;
+        }
         public abstract class WrittenDataTable<TRow> : TypedTableBase<TRow> where TRow : DataRow {
             protected WrittenDataTable(string tableName, string[] columnNames, Type[] columnTypes) {
                 this.TableName = tableName;
