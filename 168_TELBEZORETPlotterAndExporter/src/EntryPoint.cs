@@ -59,7 +59,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
       // Cleared so later calls through Common do not reach the controlled application after
       // shutdown.
-      Common.SetUIControlledApplication(null);
+      Common.RevitUIControlledApplication = null;
 
       return Result.Succeeded;
     }
@@ -73,7 +73,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     {
       _mainForm = null;
       Current = this;
-      Common.SetUIControlledApplication(application);
+      Common.RevitUIControlledApplication = application;
 
       #region Find UIApplication from uiapplication
 
@@ -92,7 +92,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         object uiAppFieldValue = t.InvokeMember("m_uiApplication_entry", bFlags, null, application, null);
         if (uiAppFieldValue != null)
         {
-          Common.SetUIApplication((UIApplication)uiAppFieldValue);
+          Common.RevitUIApplication = (UIApplication)uiAppFieldValue;
         }
       }
       catch
@@ -113,20 +113,20 @@ namespace TELBEZO.RET.PlotterAndExporter
     {
       rev_app = sender as Autodesk.Revit.ApplicationServices.Application;
 
-      if (Common.GetUIControlledApplication() != null)
+      if (Common.RevitUIControlledApplication != null)
       {
         // Subscribed only for the length of RunBatchProcess and removed right after, so
         // interactive sessions keep normal failure handling.
-        Common.GetUIControlledApplication().ControlledApplication.FailuresProcessing += OnFailuresProcessing;
+        Common.RevitUIControlledApplication.ControlledApplication.FailuresProcessing += OnFailuresProcessing;
       }
 
       // Runs synchronously inside ApplicationInitialized, so Revit's startup waits until the batch
       // is finished.
       RunBatchProcess();
 
-      if (Common.GetUIControlledApplication() != null)
+      if (Common.RevitUIControlledApplication != null)
       {
-        Common.GetUIControlledApplication().ControlledApplication.FailuresProcessing -= OnFailuresProcessing;
+        Common.RevitUIControlledApplication.ControlledApplication.FailuresProcessing -= OnFailuresProcessing;
       }
     }
 
@@ -207,7 +207,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         bool blnStartBatchProcess = true;
 
         // create the log
-        eventLogging = new Util.LoggingTools.EventLoggingDSFunctions(Common.GetFormCaption(), true, false, false);
+        eventLogging = new Util.LoggingTools.EventLoggingDSFunctions(Common.GetProductName(), true, false, false);
 
         strEventName = "Batch Process Exports";
         eventLogging.AddEvent(Util.LoggingTools.SeverityLevel.Information, strEventName, strTask);
@@ -247,7 +247,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         // need to get the information
         TELBEZO.Revit.ScheduledProcessorData.RevitAddInWorkToDoDS openRevitFilesDS = null;
         TELBEZO.RET.PlotterAndExporterData.PlotterAndExporterDS PlotterAndExporterDS = null;
-        Util.LoggingTools.EventLoggingDS openRevitDocumentEventLoggingDS = ScheduledProcessingTools.GetWorkToDo(nRevitFileVersion, out toDo, out openRevitFilesDS, out PlotterAndExporterDS);
+        Util.LoggingTools.EventLoggingDS openRevitDocumentEventLoggingDS = ScheduledProcessingTools.GetWorkToDoFirstFile(nRevitFileVersion, out toDo, out openRevitFilesDS, out PlotterAndExporterDS);
         eventLogging.EventLoggingDS.Merge(openRevitDocumentEventLoggingDS);
         if (!toDo)
         {
@@ -277,7 +277,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // get the row out of the Open Revit Files DS
             WorkToDoRow = openRevitFilesDS.WorkToDo[0];
 
-            openRevitDocumentEventLoggingDS = ScheduledProcessingTools.OpenRevitDocument(WorkToDoRow, rev_app, out doc, out blnCloseDoc, out strFile);
+            openRevitDocumentEventLoggingDS = ScheduledProcessingTools.OpenRevitFileFromWorkToDo(WorkToDoRow, rev_app, out doc, out blnCloseDoc, out strFile);
             eventLogging.EventLoggingDS.Merge(openRevitDocumentEventLoggingDS);
 
             if (openRevitDocumentEventLoggingDS.GetEventCount(Util.LoggingTools.SeverityLevel.Critical) > 0)
@@ -299,7 +299,7 @@ namespace TELBEZO.RET.PlotterAndExporter
               PlotAndExportConfigRow = PlotterAndExporterDS.PlotAndExportConfig[0];
               string strSourceFileName = WorkToDoRow.RevitFile;
               bool blnShowError = false;
-              EventLoggingDS = processExport.ExportRevitFile(revitDocFunctions, strSourceFileName, PlotAndExportConfigRow, WorkToDoRow.XMLLogFileToCreate, string.Empty, ExportingMode.Scheduled, false, false, null, false, false, out blnShowError);
+              EventLoggingDS = processExport.ExportAll(revitDocFunctions, strSourceFileName, PlotAndExportConfigRow, WorkToDoRow.XMLLogFileToCreate, string.Empty, ExportingMode.Scheduled, false, false, null, false, false, out blnShowError);
               eventLogging.EventLoggingDS.Merge(EventLoggingDS);
             }
           }
@@ -502,7 +502,7 @@ namespace TELBEZO.RET.PlotterAndExporter
       {
         // Errors are reported through Common and returned as Cancelled rather than Failed, so
         // Revit shows no error dialog of its own.
-        Common.HandleException(ex, "Error running the Plotter and Exporter command", null);
+        Common.HandleUnanticipatedException(ex, "Error running the Plotter and Exporter command", null);
         return Result.Cancelled;
       }
     }

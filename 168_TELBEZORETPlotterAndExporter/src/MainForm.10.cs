@@ -77,7 +77,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         /// </summary>
         private void ShowEventLog( )
 		{
-            string logPath = Common.GetPlotAndExportSettings().LogFilesFolder;
+            string logPath = Common.GetPlotterAndExporterDefaultSettings().LogFilesFolder;
             if (!Directory.Exists(logPath))
             {
                 string prompt = string.Format(StringTable.Get(80698), logPath);
@@ -256,14 +256,14 @@ namespace TELBEZO.RET.PlotterAndExporter
 					{
 						// A library failure turns off the whole panel but does not stop the load;
 						// the outer handler is kept for errors from the settings and views tree.
-						this.wildcardSearchLibrary = new WildcardSearchLibrary(Common.GetPlotAndExportSettings().WildcardSearchLibraryDatabaseFileName, true);
+						this.wildcardSearchLibrary = new WildcardSearchLibrary(Common.GetPlotterAndExporterDefaultSettings().WildcardSearchLibraryDatabaseFileName, true);
 						PopulateWildcardSearches();
 						this.myWildcardsNode.Expanded = true;
 					}
 					catch (Exception ex)
 					{
 						this.panelContainer.Enabled = false;
-						Common.HandleUnexpectedException(ex, StringTable.Get(81358), this);
+						Common.HandleUnanticipatedException(ex, StringTable.Get(81358), this);
 					}
 
 					Common.ClearStatus();
@@ -272,7 +272,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception ex)
 			{
-				Common.HandleUnexpectedException(ex, StringTable.Get(81436), this);
+				Common.HandleUnanticipatedException(ex, StringTable.Get(81436), this);
 			}
 			finally
 			{
@@ -303,7 +303,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception ex)
 			{
-				Common.HandleUnexpectedException(ex, StringTable.Get(81648), this);
+				Common.HandleUnanticipatedException(ex, StringTable.Get(81648), this);
 			}
 		}
 
@@ -341,13 +341,13 @@ namespace TELBEZO.RET.PlotterAndExporter
 					// ignore
 				}
 
-				if (Common.GetPlatform().Application != null)
+				if (Common.RevitExternalCommandData.Application != null)
 				{
 					try
 					{
 						// Removing the handler with a new delegate works because delegate equality
 						// compares the target and the method, not the instance.
-						Common.GetPlatform().Application.DialogBoxShowing -= new EventHandler<Autodesk.Revit.UI.Events.DialogBoxShowingEventArgs>(revitApplication_DialogBoxShowing);
+						Common.RevitExternalCommandData.Application.DialogBoxShowing -= new EventHandler<Autodesk.Revit.UI.Events.DialogBoxShowingEventArgs>(revitApplication_DialogBoxShowing);
 					}
 					catch
 					{
@@ -387,7 +387,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception ex)
 			{
-				Common.HandleUnexpectedException(ex, StringTable.Get(81710), this);
+				Common.HandleUnanticipatedException(ex, StringTable.Get(81710), this);
 			}
 			finally
 			{
@@ -501,7 +501,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch( Exception ex )
 			{
-				Common.HandleUnexpectedException( ex, StringTable.Get(81912), this );
+				Common.HandleUnanticipatedException( ex, StringTable.Get(81912), this );
 			}
 		}
 
@@ -547,7 +547,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch( Exception ex )
 			{
-				Common.HandleUnexpectedException( ex, StringTable.Get(82042), this );
+				Common.HandleUnanticipatedException( ex, StringTable.Get(82042), this );
 			}
 		}
 
@@ -572,7 +572,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch( Exception ex )
 			{
-				Common.HandleUnexpectedException( ex, StringTable.Get(82154), this );
+				Common.HandleUnanticipatedException( ex, StringTable.Get(82154), this );
 			}
 		}
 
@@ -591,7 +591,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception ex)
 			{
-				Common.HandleUnexpectedException(ex, StringTable.Get(82284), this);
+				Common.HandleUnanticipatedException(ex, StringTable.Get(82284), this);
 			}
 	   }
 
@@ -613,7 +613,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.HandleUnexpectedException(ex, StringTable.Get(82398), this);
+                Common.HandleUnanticipatedException(ex, StringTable.Get(82398), this);
             }
         }
 

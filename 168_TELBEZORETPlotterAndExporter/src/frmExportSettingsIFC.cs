@@ -99,13 +99,13 @@ namespace TELBEZO.RET.PlotterAndExporter
 			this.ctlFileNameConfig1.tabControlMain.TabPages.RemoveAt(1);
 
 			this.cmbFileVersion.Items.Clear();
-			foreach (string item in ExportIFC.GetValidFileVersionStringsForUserDropDown())
+			foreach (string item in ExportIFC.GetIFCVersions())
 			{
 				this.cmbFileVersion.Items.Add(item);
 			}
 
 			this.cmbIncludeSpaceBoundaries.Items.Clear();
-			foreach (string item in ExportIFC.GetValidIncludeSpaceBoundariesStringsForUserDropDown())
+			foreach (string item in ExportIFC.GetExportSpaceBoundaryLevels())
 			{
 				this.cmbIncludeSpaceBoundaries.Items.Add(item);
 			}
@@ -134,11 +134,11 @@ namespace TELBEZO.RET.PlotterAndExporter
 			i = -1;
 			idx = -1;
 			IFCVersion? version = ExportIFC.
-				GetValidFileVersionForStringRepresentation(theExportIFCSettingRow.FileVersionEnumValue);
+				MapIntToFileVersion(theExportIFCSettingRow.FileVersionEnumValue);
 			if (version != null)
 			{
 				string versionStr = ExportIFC.
-					GetValidFileVersionStringForUsersInDropdown(version.Value);
+					GetIFCVersionAsString(version.Value);
 				foreach (string versionStrInDropDown in this.cmbFileVersion.Items)
 				{
 					i++;
@@ -165,7 +165,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			i = -1;
 			idx = -1;
 			string includeSpaceBoundariesStr = ExportIFC
-				.GetStringRepresentationOfIncludeSpaceBoundaries
+				.GetExportSpaceBoundaryLevelAsString
 				(theExportIFCSettingRow.IncludeSpaceBoundaries);
 			foreach (string configStr in this.cmbIncludeSpaceBoundaries.Items)
 			{
@@ -280,7 +280,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 				(this.ExportIFCSettingRowGuid);
 
 			IFCVersion? version = ExportIFC
-				.GetValidFileVersionEnumValueForString
+				.MapIFCVersionStringToIFCVersion
 				(this.cmbFileVersion.Text);
 			// An unparsable version string leaves the stored FileVersionEnumValue as it was.
 			if (version != null)
@@ -289,7 +289,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 
 			theExportIFCSettingRow.IncludeSpaceBoundaries = ExportIFC
-				.GetValidIncludeSpaceBoundariesForString
+				.MapExportSpaceBoundaryLevelStringToExportSpaceBoundaryLevel
 				(this.cmbIncludeSpaceBoundaries.Text);
 
 			theExportIFCSettingRow.DeleteIFCLogFiles =
@@ -345,7 +345,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception err)
 			{
-				Common.GenericErrorHandler(err, "loading the IFC export settings.", this);
+				Common.HandleUnanticipatedException(err, "loading the IFC export settings.", this);
 			}
 		}
 
@@ -388,7 +388,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception err)
 			{
-				Common.GenericErrorHandler(err, "copying the " + ExportFormatUtils.GetDisplayName(ExportFormat.IFC) + " settings to the other formats.", this);
+				Common.HandleUnanticipatedException(err, "copying the " + ExportFormatUtils.GetDisplayName(ExportFormat.IFC) + " settings to the other formats.", this);
 			}
 		}
 
@@ -406,7 +406,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception err)
 			{
-				Common.GenericErrorHandler(err, "cancelling exporting settings changes to " + ExportFormatUtils.GetDisplayName(ExportFormat.IFC) + ".", this);
+				Common.HandleUnanticipatedException(err, "cancelling exporting settings changes to " + ExportFormatUtils.GetDisplayName(ExportFormat.IFC) + ".", this);
 			}
 		}
 
@@ -423,13 +423,13 @@ namespace TELBEZO.RET.PlotterAndExporter
 
 			// Then call the validation function
 			string theOutputFilePath = null;
-			EventLoggingDS theEventLogging = ExportIFC.VerifyIFCExportConfig
+			EventLoggingDS theEventLogging = ExportIFC.ValidateSettings
 				(aPlotAndExportConfigRow.GetSingleExportIFCSettingRowWithID(
 					this.ExportIFCSettingRowGuid),
 					SettingsValidationMode.SavingExportFormatSettingsFromEditor,
 					this.RevitDocumentFunctions,
 					DateTime.Now,
-					this.RevitDocumentFunctions.GetCurrentDocument().PathName,
+					this.RevitDocumentFunctions.AccessDocument().PathName,
 					false,
 					out theOutputFilePath);
 
@@ -493,7 +493,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception err)
 			{
-				Common.GenericErrorHandler(err, "saving " + ExportFormatUtils.GetDisplayName(ExportFormat.IFC) + " export settings changes.", this);
+				Common.HandleUnanticipatedException(err, "saving " + ExportFormatUtils.GetDisplayName(ExportFormat.IFC) + " export settings changes.", this);
 			}
 		}
 
@@ -507,7 +507,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception err)
 			{
-				Common.GenericErrorHandler(err, "selecting all checkboxes.", this);
+				Common.HandleUnanticipatedException(err, "selecting all checkboxes.", this);
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -520,7 +520,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception err)
 			{
-				Common.GenericErrorHandler(err, "deselecting all checkboxes.", this);
+				Common.HandleUnanticipatedException(err, "deselecting all checkboxes.", this);
 			}
 		}
 
@@ -551,7 +551,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception err)
 			{
-				Common.GenericErrorHandler(err, "selecting a export folder.", this);
+				Common.HandleUnanticipatedException(err, "selecting a export folder.", this);
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -606,7 +606,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception err)
 			{
-				Common.GenericErrorHandler(
+				Common.HandleUnanticipatedException(
 					err, "showing the Open File Dialog box or setting the File Name to open.", this);
 			}
 		}
