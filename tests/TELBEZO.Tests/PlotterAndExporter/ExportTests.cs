@@ -38,9 +38,6 @@ namespace TELBEZO.Tests.PlotterAndExporter
             // What the main form does before a run: the dashboard library authorized, the command's data kept.
             TELBEZO.Revit.DashboardDAL.Authorization.Authorize("AUTHORIZATION-KEY-PLACEHOLDER", doc);
             Common.SetCommandData(new ExternalCommandData(session));
-            // The dashboard's view types come from its constants file, absent here: the one the tests name is added.
-            var viewTypes = Common.GetRevitPrintSchedulingDashboardDS().ViewType;
-            if (viewTypes.FindByID((int)ViewType.FloorPlan) == null) viewTypes.AddViewTypeRow((int)ViewType.FloorPlan, "Floor Plan");
             Configure(ExportFormat.DWG, "DWG");
             ((dynamic)setting).RevitExportDWGDXFSettingsName = Constants.CUSTOM_EXPORTSETTINGS_NAME;
             ((dynamic)setting).CustomSettingLayerMapping = string.Empty;
