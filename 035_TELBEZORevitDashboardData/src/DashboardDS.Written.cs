@@ -982,7 +982,6 @@ namespace TELBEZO.Revit.DashboardData {
             private DataColumn columnDemolishedPhaseID;
             private DataColumn columnLevelElementID;
             private DataColumn columnOwnerViewElementID;
-            private DataColumn columnProjectFamilyTypeRowParent;
             private DataColumn columnIsDesignOptionPrimary;
             private DataColumn columnUniqueID;
             public ProjectFamilyInstanceDataTable() {
@@ -1011,15 +1010,14 @@ namespace TELBEZO.Revit.DashboardData {
             public DataColumn DemolishedPhaseIDColumn { get { return this.columnDemolishedPhaseID; } }
             public DataColumn LevelElementIDColumn { get { return this.columnLevelElementID; } }
             public DataColumn OwnerViewElementIDColumn { get { return this.columnOwnerViewElementID; } }
-            public DataColumn ProjectFamilyTypeRowParentColumn { get { return this.columnProjectFamilyTypeRowParent; } }
             public DataColumn IsDesignOptionPrimaryColumn { get { return this.columnIsDesignOptionPrimary; } }
             public DataColumn UniqueIDColumn { get { return this.columnUniqueID; } }
             public int Count { get { return this.Rows.Count; } }
             public ProjectFamilyInstanceRow this[int index] { get { return ((ProjectFamilyInstanceRow)(this.Rows[index])); } }
             public void AddProjectFamilyInstanceRow(ProjectFamilyInstanceRow row) { this.Rows.Add(row); }
-            public ProjectFamilyInstanceRow AddProjectFamilyInstanceRow(int ProjectWorksetID, global::System.Guid ProjectFileSnapshotID, int ProjectFamilyTypeElementID, int ElementID, int ModelUpdatesStatusID, int CreatedPhaseID, int DemolishedPhaseID, int LevelElementID, int OwnerViewElementID, string ProjectFamilyTypeRowParent, bool IsDesignOptionPrimary) {
+            public ProjectFamilyInstanceRow AddProjectFamilyInstanceRow(int ProjectWorksetID, global::System.Guid ProjectFileSnapshotID, int ProjectFamilyTypeElementID, int ElementID, int ModelUpdatesStatusID, int CreatedPhaseID, int DemolishedPhaseID, int LevelElementID, int OwnerViewElementID, bool IsDesignOptionPrimary) {
                 ProjectFamilyInstanceRow rowProjectFamilyInstanceRow = ((ProjectFamilyInstanceRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] { ProjectWorksetID, ProjectFileSnapshotID, ProjectFamilyTypeElementID, ElementID, ModelUpdatesStatusID, CreatedPhaseID, DemolishedPhaseID, LevelElementID, OwnerViewElementID, ProjectFamilyTypeRowParent, IsDesignOptionPrimary };
+                object[] columnValuesArray = new object[] { ProjectWorksetID, ProjectFileSnapshotID, ProjectFamilyTypeElementID, ElementID, ModelUpdatesStatusID, CreatedPhaseID, DemolishedPhaseID, LevelElementID, OwnerViewElementID, IsDesignOptionPrimary };
                 rowProjectFamilyInstanceRow.ItemArray = columnValuesArray;
                 this.Rows.Add(rowProjectFamilyInstanceRow);
                 return rowProjectFamilyInstanceRow;
@@ -1043,7 +1041,6 @@ namespace TELBEZO.Revit.DashboardData {
                 this.columnDemolishedPhaseID = this.Columns["DemolishedPhaseID"];
                 this.columnLevelElementID = this.Columns["LevelElementID"];
                 this.columnOwnerViewElementID = this.Columns["OwnerViewElementID"];
-                this.columnProjectFamilyTypeRowParent = this.Columns["ProjectFamilyTypeRowParent"];
                 this.columnIsDesignOptionPrimary = this.Columns["IsDesignOptionPrimary"];
                 this.columnUniqueID = this.Columns["UniqueID"];
             }
@@ -1066,8 +1063,6 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnLevelElementID);
                 this.columnOwnerViewElementID = new DataColumn("OwnerViewElementID", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnOwnerViewElementID);
-                this.columnProjectFamilyTypeRowParent = new DataColumn("ProjectFamilyTypeRowParent", typeof(string), null, MappingType.Element);
-                this.Columns.Add(this.columnProjectFamilyTypeRowParent);
                 this.columnIsDesignOptionPrimary = new DataColumn("IsDesignOptionPrimary", typeof(bool), null, MappingType.Element);
                 this.Columns.Add(this.columnIsDesignOptionPrimary);
                 this.columnUniqueID = new DataColumn("UniqueID", typeof(string), null, MappingType.Element);
@@ -1111,10 +1106,10 @@ namespace TELBEZO.Revit.DashboardData {
             public int OwnerViewElementID { get { return ColumnValue<int>(this, this.tableProjectFamilyInstance.OwnerViewElementIDColumn); } set { this[this.tableProjectFamilyInstance.OwnerViewElementIDColumn] = value; } }
             public bool IsOwnerViewElementIDNull() { return this.IsNull(this.tableProjectFamilyInstance.OwnerViewElementIDColumn); }
             public void SetOwnerViewElementIDNull() { this[this.tableProjectFamilyInstance.OwnerViewElementIDColumn] = global::System.Convert.DBNull; }
-            // The family type row the instance belongs to (same snapshot), as its callers read it.
-            public ProjectFamilyTypeRow ProjectFamilyTypeRowParent { get { return ((DashboardDS)this.Table.DataSet).ProjectFamilyType.FindByElementIDProjectFileSnapshotID(this.ProjectFamilyTypeElementID, this.ProjectFileSnapshotID); } }
-            public bool IsProjectFamilyTypeRowParentNull() { return this.IsNull(this.tableProjectFamilyInstance.ProjectFamilyTypeRowParentColumn); }
-            public void SetProjectFamilyTypeRowParentNull() { this[this.tableProjectFamilyInstance.ProjectFamilyTypeRowParentColumn] = global::System.Convert.DBNull; }
+            public ProjectFamilyTypeRow ProjectFamilyTypeRowParent {
+                get { return ((ProjectFamilyTypeRow)(this.GetParentRow(this.Table.ParentRelations["FK_ProjectFamilyInstance_ProjectFamilyType"]))); }
+                set { this.SetParentRow(value, this.Table.ParentRelations["FK_ProjectFamilyInstance_ProjectFamilyType"]); }
+            }
             public bool IsDesignOptionPrimary { get { return ColumnValue<bool>(this, this.tableProjectFamilyInstance.IsDesignOptionPrimaryColumn); } set { this[this.tableProjectFamilyInstance.IsDesignOptionPrimaryColumn] = value; } }
             public bool IsIsDesignOptionPrimaryNull() { return this.IsNull(this.tableProjectFamilyInstance.IsDesignOptionPrimaryColumn); }
             public void SetIsDesignOptionPrimaryNull() { this[this.tableProjectFamilyInstance.IsDesignOptionPrimaryColumn] = global::System.Convert.DBNull; }
@@ -1178,7 +1173,6 @@ namespace TELBEZO.Revit.DashboardData {
             private DataColumn columnValueAsElementID;
             private DataColumn columnValueInSystemUnits;
             private DataColumn columnValueInDisplayUnits;
-            private DataColumn columnProjectFamilyParameterDefinitionRowParent;
             private DataColumn columnValueAsString;
             public ProjectFamilyInstanceParameterValueDataTable() {
                 this.TableName = global::EncodedStrings.StringStore.Get(676);
@@ -1206,14 +1200,13 @@ namespace TELBEZO.Revit.DashboardData {
             public DataColumn ValueAsElementIDColumn { get { return this.columnValueAsElementID; } }
             public DataColumn ValueInSystemUnitsColumn { get { return this.columnValueInSystemUnits; } }
             public DataColumn ValueInDisplayUnitsColumn { get { return this.columnValueInDisplayUnits; } }
-            public DataColumn ProjectFamilyParameterDefinitionRowParentColumn { get { return this.columnProjectFamilyParameterDefinitionRowParent; } }
             public DataColumn ValueAsStringColumn { get { return this.columnValueAsString; } }
             public int Count { get { return this.Rows.Count; } }
             public ProjectFamilyInstanceParameterValueRow this[int index] { get { return ((ProjectFamilyInstanceParameterValueRow)(this.Rows[index])); } }
             public void AddProjectFamilyInstanceParameterValueRow(ProjectFamilyInstanceParameterValueRow row) { this.Rows.Add(row); }
-            public ProjectFamilyInstanceParameterValueRow AddProjectFamilyInstanceParameterValueRow(int ProjectFamilyInstanceElementID, global::System.Guid ProjectFileSnapshotID, int ProjectFamilyParameterDefinitionElementID, int ProjectFamilyElementID, int DisplayUnitsSymbolID, bool DisplayUnitsSymbolIsPrefixed, int ValueAsElementID, double ValueInSystemUnits, double ValueInDisplayUnits, string ProjectFamilyParameterDefinitionRowParent, string ValueAsString) {
+            public ProjectFamilyInstanceParameterValueRow AddProjectFamilyInstanceParameterValueRow(int ProjectFamilyInstanceElementID, global::System.Guid ProjectFileSnapshotID, int ProjectFamilyParameterDefinitionElementID, int ProjectFamilyElementID, int DisplayUnitsSymbolID, bool DisplayUnitsSymbolIsPrefixed, int ValueAsElementID, double ValueInSystemUnits, double ValueInDisplayUnits, string ValueAsString) {
                 ProjectFamilyInstanceParameterValueRow rowProjectFamilyInstanceParameterValueRow = ((ProjectFamilyInstanceParameterValueRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] { ProjectFamilyInstanceElementID, ProjectFileSnapshotID, ProjectFamilyParameterDefinitionElementID, ProjectFamilyElementID, DisplayUnitsSymbolID, DisplayUnitsSymbolIsPrefixed, ValueAsElementID, ValueInSystemUnits, ValueInDisplayUnits, ProjectFamilyParameterDefinitionRowParent, ValueAsString };
+                object[] columnValuesArray = new object[] { ProjectFamilyInstanceElementID, ProjectFileSnapshotID, ProjectFamilyParameterDefinitionElementID, ProjectFamilyElementID, DisplayUnitsSymbolID, DisplayUnitsSymbolIsPrefixed, ValueAsElementID, ValueInSystemUnits, ValueInDisplayUnits, ValueAsString };
                 rowProjectFamilyInstanceParameterValueRow.ItemArray = columnValuesArray;
                 this.Rows.Add(rowProjectFamilyInstanceParameterValueRow);
                 return rowProjectFamilyInstanceParameterValueRow;
@@ -1237,7 +1230,6 @@ namespace TELBEZO.Revit.DashboardData {
                 this.columnValueAsElementID = this.Columns["ValueAsElementID"];
                 this.columnValueInSystemUnits = this.Columns["ValueInSystemUnits"];
                 this.columnValueInDisplayUnits = this.Columns["ValueInDisplayUnits"];
-                this.columnProjectFamilyParameterDefinitionRowParent = this.Columns["ProjectFamilyParameterDefinitionRowParent"];
                 this.columnValueAsString = this.Columns["ValueAsString"];
             }
             private void InitClass() {
@@ -1259,8 +1251,6 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnValueInSystemUnits);
                 this.columnValueInDisplayUnits = new DataColumn("ValueInDisplayUnits", typeof(double), null, MappingType.Element);
                 this.Columns.Add(this.columnValueInDisplayUnits);
-                this.columnProjectFamilyParameterDefinitionRowParent = new DataColumn("ProjectFamilyParameterDefinitionRowParent", typeof(string), null, MappingType.Element);
-                this.Columns.Add(this.columnProjectFamilyParameterDefinitionRowParent);
                 this.columnValueAsString = new DataColumn("ValueAsString", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnValueAsString);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnProjectFamilyParameterDefinitionElementID, this.columnProjectFileSnapshotID, this.columnProjectFamilyInstanceElementID }, true));
@@ -1303,10 +1293,10 @@ namespace TELBEZO.Revit.DashboardData {
             public double ValueInDisplayUnits { get { return ColumnValue<double>(this, this.tableProjectFamilyInstanceParameterValue.ValueInDisplayUnitsColumn); } set { this[this.tableProjectFamilyInstanceParameterValue.ValueInDisplayUnitsColumn] = value; } }
             public bool IsValueInDisplayUnitsNull() { return this.IsNull(this.tableProjectFamilyInstanceParameterValue.ValueInDisplayUnitsColumn); }
             public void SetValueInDisplayUnitsNull() { this[this.tableProjectFamilyInstanceParameterValue.ValueInDisplayUnitsColumn] = global::System.Convert.DBNull; }
-            // The parameter definition row the value belongs to (same snapshot and family), as its callers read it.
-            public ProjectFamilyParameterDefinitionRow ProjectFamilyParameterDefinitionRowParent { get { return ((DashboardDS)this.Table.DataSet).ProjectFamilyParameterDefinition.FindByElementIDProjectFileSnapshotIDProjectFamilyElementID(this.ProjectFamilyParameterDefinitionElementID, this.ProjectFileSnapshotID, this.ProjectFamilyElementID); } }
-            public bool IsProjectFamilyParameterDefinitionRowParentNull() { return this.IsNull(this.tableProjectFamilyInstanceParameterValue.ProjectFamilyParameterDefinitionRowParentColumn); }
-            public void SetProjectFamilyParameterDefinitionRowParentNull() { this[this.tableProjectFamilyInstanceParameterValue.ProjectFamilyParameterDefinitionRowParentColumn] = global::System.Convert.DBNull; }
+            public ProjectFamilyParameterDefinitionRow ProjectFamilyParameterDefinitionRowParent {
+                get { return ((ProjectFamilyParameterDefinitionRow)(this.GetParentRow(this.Table.ParentRelations["FK_ProjectFamilyInstanceParameterValue_ProjectFamilyParameterDefinition"]))); }
+                set { this.SetParentRow(value, this.Table.ParentRelations["FK_ProjectFamilyInstanceParameterValue_ProjectFamilyParameterDefinition"]); }
+            }
             public string ValueAsString { get { return ColumnValue<string>(this, this.tableProjectFamilyInstanceParameterValue.ValueAsStringColumn); } set { this[this.tableProjectFamilyInstanceParameterValue.ValueAsStringColumn] = value; } }
             public bool IsValueAsStringNull() { return this.IsNull(this.tableProjectFamilyInstanceParameterValue.ValueAsStringColumn); }
             public void SetValueAsStringNull() { this[this.tableProjectFamilyInstanceParameterValue.ValueAsStringColumn] = global::System.Convert.DBNull; }
@@ -1597,7 +1587,6 @@ namespace TELBEZO.Revit.DashboardData {
             private DataColumn columnValueAsElementID;
             private DataColumn columnValueInSystemUnits;
             private DataColumn columnValueInDisplayUnits;
-            private DataColumn columnProjectFamilyParameterDefinitionRowParent;
             public ProjectFamilyParameterValueDataTable() {
                 this.TableName = global::EncodedStrings.StringStore.Get(818);
                 this.BeginInit();
@@ -1624,13 +1613,12 @@ namespace TELBEZO.Revit.DashboardData {
             public DataColumn ValueAsElementIDColumn { get { return this.columnValueAsElementID; } }
             public DataColumn ValueInSystemUnitsColumn { get { return this.columnValueInSystemUnits; } }
             public DataColumn ValueInDisplayUnitsColumn { get { return this.columnValueInDisplayUnits; } }
-            public DataColumn ProjectFamilyParameterDefinitionRowParentColumn { get { return this.columnProjectFamilyParameterDefinitionRowParent; } }
             public int Count { get { return this.Rows.Count; } }
             public ProjectFamilyParameterValueRow this[int index] { get { return ((ProjectFamilyParameterValueRow)(this.Rows[index])); } }
             public void AddProjectFamilyParameterValueRow(ProjectFamilyParameterValueRow row) { this.Rows.Add(row); }
-            public ProjectFamilyParameterValueRow AddProjectFamilyParameterValueRow(int DisplayUnitsSymbolID, int ProjectFamilyParameterDefinitionElementID, global::System.Guid ProjectFileSnapshotID, int ProjectFamilyElementID, bool DisplayUnitsSymbolIsPrefixed, string ValueAsString, int ValueAsElementID, double ValueInSystemUnits, double ValueInDisplayUnits, string ProjectFamilyParameterDefinitionRowParent) {
+            public ProjectFamilyParameterValueRow AddProjectFamilyParameterValueRow(int DisplayUnitsSymbolID, int ProjectFamilyParameterDefinitionElementID, global::System.Guid ProjectFileSnapshotID, int ProjectFamilyElementID, bool DisplayUnitsSymbolIsPrefixed, string ValueAsString, int ValueAsElementID, double ValueInSystemUnits, double ValueInDisplayUnits) {
                 ProjectFamilyParameterValueRow rowProjectFamilyParameterValueRow = ((ProjectFamilyParameterValueRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] { DisplayUnitsSymbolID, ProjectFamilyParameterDefinitionElementID, ProjectFileSnapshotID, ProjectFamilyElementID, DisplayUnitsSymbolIsPrefixed, ValueAsString, ValueAsElementID, ValueInSystemUnits, ValueInDisplayUnits, ProjectFamilyParameterDefinitionRowParent };
+                object[] columnValuesArray = new object[] { DisplayUnitsSymbolID, ProjectFamilyParameterDefinitionElementID, ProjectFileSnapshotID, ProjectFamilyElementID, DisplayUnitsSymbolIsPrefixed, ValueAsString, ValueAsElementID, ValueInSystemUnits, ValueInDisplayUnits };
                 rowProjectFamilyParameterValueRow.ItemArray = columnValuesArray;
                 this.Rows.Add(rowProjectFamilyParameterValueRow);
                 return rowProjectFamilyParameterValueRow;
@@ -1654,7 +1642,6 @@ namespace TELBEZO.Revit.DashboardData {
                 this.columnValueAsElementID = this.Columns["ValueAsElementID"];
                 this.columnValueInSystemUnits = this.Columns["ValueInSystemUnits"];
                 this.columnValueInDisplayUnits = this.Columns["ValueInDisplayUnits"];
-                this.columnProjectFamilyParameterDefinitionRowParent = this.Columns["ProjectFamilyParameterDefinitionRowParent"];
             }
             private void InitClass() {
                 this.columnDisplayUnitsSymbolID = new DataColumn("DisplayUnitsSymbolID", typeof(int), null, MappingType.Element);
@@ -1675,8 +1662,6 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnValueInSystemUnits);
                 this.columnValueInDisplayUnits = new DataColumn("ValueInDisplayUnits", typeof(double), null, MappingType.Element);
                 this.Columns.Add(this.columnValueInDisplayUnits);
-                this.columnProjectFamilyParameterDefinitionRowParent = new DataColumn("ProjectFamilyParameterDefinitionRowParent", typeof(string), null, MappingType.Element);
-                this.Columns.Add(this.columnProjectFamilyParameterDefinitionRowParent);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnProjectFamilyParameterDefinitionElementID, this.columnProjectFileSnapshotID, this.columnProjectFamilyElementID }, true));
                 this.columnProjectFamilyParameterDefinitionElementID.AllowDBNull = false;
                 this.columnProjectFileSnapshotID.AllowDBNull = false;
@@ -1717,10 +1702,10 @@ namespace TELBEZO.Revit.DashboardData {
             public double ValueInDisplayUnits { get { return ColumnValue<double>(this, this.tableProjectFamilyParameterValue.ValueInDisplayUnitsColumn); } set { this[this.tableProjectFamilyParameterValue.ValueInDisplayUnitsColumn] = value; } }
             public bool IsValueInDisplayUnitsNull() { return this.IsNull(this.tableProjectFamilyParameterValue.ValueInDisplayUnitsColumn); }
             public void SetValueInDisplayUnitsNull() { this[this.tableProjectFamilyParameterValue.ValueInDisplayUnitsColumn] = global::System.Convert.DBNull; }
-            // The parameter definition row the value belongs to (same snapshot and family), as its callers read it.
-            public ProjectFamilyParameterDefinitionRow ProjectFamilyParameterDefinitionRowParent { get { return ((DashboardDS)this.Table.DataSet).ProjectFamilyParameterDefinition.FindByElementIDProjectFileSnapshotIDProjectFamilyElementID(this.ProjectFamilyParameterDefinitionElementID, this.ProjectFileSnapshotID, this.ProjectFamilyElementID); } }
-            public bool IsProjectFamilyParameterDefinitionRowParentNull() { return this.IsNull(this.tableProjectFamilyParameterValue.ProjectFamilyParameterDefinitionRowParentColumn); }
-            public void SetProjectFamilyParameterDefinitionRowParentNull() { this[this.tableProjectFamilyParameterValue.ProjectFamilyParameterDefinitionRowParentColumn] = global::System.Convert.DBNull; }
+            public ProjectFamilyParameterDefinitionRow ProjectFamilyParameterDefinitionRowParent {
+                get { return ((ProjectFamilyParameterDefinitionRow)(this.GetParentRow(this.Table.ParentRelations["FK_ProjectFamilyParameterValue_ProjectFamilyParameterDefinition"]))); }
+                set { this.SetParentRow(value, this.Table.ParentRelations["FK_ProjectFamilyParameterValue_ProjectFamilyParameterDefinition"]); }
+            }
             public UnitSymbolRow UnitSymbolRow {
                 get { return ((UnitSymbolRow)(this.GetParentRow(this.Table.ParentRelations["FK_ProjectFamilyParameterValue_Units"]))); }
                 set { this.SetParentRow(value, this.Table.ParentRelations["FK_ProjectFamilyParameterValue_Units"]); }
@@ -1747,7 +1732,6 @@ namespace TELBEZO.Revit.DashboardData {
             private DataColumn columnProjectFamilyElementID;
             private DataColumn columnIsSystemFamilyType;
             private DataColumn columnIsVirtualFamilyType;
-            private DataColumn columnProjectFamilyRowParent;
             private DataColumn columnName;
             private DataColumn columnUniqueID;
             public ProjectFamilyTypeDataTable() {
@@ -1772,15 +1756,14 @@ namespace TELBEZO.Revit.DashboardData {
             public DataColumn ProjectFamilyElementIDColumn { get { return this.columnProjectFamilyElementID; } }
             public DataColumn IsSystemFamilyTypeColumn { get { return this.columnIsSystemFamilyType; } }
             public DataColumn IsVirtualFamilyTypeColumn { get { return this.columnIsVirtualFamilyType; } }
-            public DataColumn ProjectFamilyRowParentColumn { get { return this.columnProjectFamilyRowParent; } }
             public DataColumn NameColumn { get { return this.columnName; } }
             public DataColumn UniqueIDColumn { get { return this.columnUniqueID; } }
             public int Count { get { return this.Rows.Count; } }
             public ProjectFamilyTypeRow this[int index] { get { return ((ProjectFamilyTypeRow)(this.Rows[index])); } }
             public void AddProjectFamilyTypeRow(ProjectFamilyTypeRow row) { this.Rows.Add(row); }
-            public ProjectFamilyTypeRow AddProjectFamilyTypeRow(int ElementID, global::System.Guid ProjectFileSnapshotID, int ProjectFamilyElementID, bool IsSystemFamilyType, bool IsVirtualFamilyType, string ProjectFamilyRowParent) {
+            public ProjectFamilyTypeRow AddProjectFamilyTypeRow(int ElementID, global::System.Guid ProjectFileSnapshotID, int ProjectFamilyElementID, bool IsSystemFamilyType, bool IsVirtualFamilyType) {
                 ProjectFamilyTypeRow rowProjectFamilyTypeRow = ((ProjectFamilyTypeRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] { ElementID, ProjectFileSnapshotID, ProjectFamilyElementID, IsSystemFamilyType, IsVirtualFamilyType, ProjectFamilyRowParent };
+                object[] columnValuesArray = new object[] { ElementID, ProjectFileSnapshotID, ProjectFamilyElementID, IsSystemFamilyType, IsVirtualFamilyType };
                 rowProjectFamilyTypeRow.ItemArray = columnValuesArray;
                 this.Rows.Add(rowProjectFamilyTypeRow);
                 return rowProjectFamilyTypeRow;
@@ -1800,7 +1783,6 @@ namespace TELBEZO.Revit.DashboardData {
                 this.columnProjectFamilyElementID = this.Columns["ProjectFamilyElementID"];
                 this.columnIsSystemFamilyType = this.Columns["IsSystemFamilyType"];
                 this.columnIsVirtualFamilyType = this.Columns["IsVirtualFamilyType"];
-                this.columnProjectFamilyRowParent = this.Columns["ProjectFamilyRowParent"];
                 this.columnName = this.Columns["Name"];
                 this.columnUniqueID = this.Columns["UniqueID"];
             }
@@ -1815,8 +1797,6 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnIsSystemFamilyType);
                 this.columnIsVirtualFamilyType = new DataColumn("IsVirtualFamilyType", typeof(bool), null, MappingType.Element);
                 this.Columns.Add(this.columnIsVirtualFamilyType);
-                this.columnProjectFamilyRowParent = new DataColumn("ProjectFamilyRowParent", typeof(string), null, MappingType.Element);
-                this.Columns.Add(this.columnProjectFamilyRowParent);
                 this.columnName = new DataColumn("Name", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnName);
                 this.columnUniqueID = new DataColumn("UniqueID", typeof(string), null, MappingType.Element);
@@ -1848,10 +1828,10 @@ namespace TELBEZO.Revit.DashboardData {
             public bool IsVirtualFamilyType { get { return ColumnValue<bool>(this, this.tableProjectFamilyType.IsVirtualFamilyTypeColumn); } set { this[this.tableProjectFamilyType.IsVirtualFamilyTypeColumn] = value; } }
             public bool IsIsVirtualFamilyTypeNull() { return this.IsNull(this.tableProjectFamilyType.IsVirtualFamilyTypeColumn); }
             public void SetIsVirtualFamilyTypeNull() { this[this.tableProjectFamilyType.IsVirtualFamilyTypeColumn] = global::System.Convert.DBNull; }
-            // The family row the type belongs to (same snapshot), as its callers read it.
-            public ProjectFamilyRow ProjectFamilyRowParent { get { return ((DashboardDS)this.Table.DataSet).ProjectFamily.FindByElementIDProjectFileSnapshotID(this.ProjectFamilyElementID, this.ProjectFileSnapshotID); } }
-            public bool IsProjectFamilyRowParentNull() { return this.IsNull(this.tableProjectFamilyType.ProjectFamilyRowParentColumn); }
-            public void SetProjectFamilyRowParentNull() { this[this.tableProjectFamilyType.ProjectFamilyRowParentColumn] = global::System.Convert.DBNull; }
+            public ProjectFamilyRow ProjectFamilyRowParent {
+                get { return ((ProjectFamilyRow)(this.GetParentRow(this.Table.ParentRelations["FK_ProjectFamilyType_ElementSnapshot"]))); }
+                set { this.SetParentRow(value, this.Table.ParentRelations["FK_ProjectFamilyType_ElementSnapshot"]); }
+            }
             public ProjectFamilyRow ProjectFamilyRow {
                 get { return ((ProjectFamilyRow)(this.GetParentRow(this.Table.ParentRelations["FK_ProjectFamilyType_ElementSnapshot"]))); }
                 set { this.SetParentRow(value, this.Table.ParentRelations["FK_ProjectFamilyType_ElementSnapshot"]); }
@@ -1891,7 +1871,6 @@ namespace TELBEZO.Revit.DashboardData {
             private DataColumn columnValueInSystemUnits;
             private DataColumn columnValueInDisplayUnits;
             private DataColumn columnValueAsString;
-            private DataColumn columnProjectFamilyParameterDefinitionRowParent;
             public ProjectFamilyTypeParameterValueDataTable() {
                 this.TableName = global::EncodedStrings.StringStore.Get(914);
                 this.BeginInit();
@@ -1919,13 +1898,12 @@ namespace TELBEZO.Revit.DashboardData {
             public DataColumn ValueInSystemUnitsColumn { get { return this.columnValueInSystemUnits; } }
             public DataColumn ValueInDisplayUnitsColumn { get { return this.columnValueInDisplayUnits; } }
             public DataColumn ValueAsStringColumn { get { return this.columnValueAsString; } }
-            public DataColumn ProjectFamilyParameterDefinitionRowParentColumn { get { return this.columnProjectFamilyParameterDefinitionRowParent; } }
             public int Count { get { return this.Rows.Count; } }
             public ProjectFamilyTypeParameterValueRow this[int index] { get { return ((ProjectFamilyTypeParameterValueRow)(this.Rows[index])); } }
             public void AddProjectFamilyTypeParameterValueRow(ProjectFamilyTypeParameterValueRow row) { this.Rows.Add(row); }
-            public ProjectFamilyTypeParameterValueRow AddProjectFamilyTypeParameterValueRow(int DisplayUnitsSymbolID, int ProjectFamilyParameterDefinitionElementID, global::System.Guid ProjectFileSnapshotID, int ProjectFamilyElementID, int ProjectFamilyTypeElementID, bool DisplayUnitsSymbolIsPrefixed, int ValueAsElementID, double ValueInSystemUnits, double ValueInDisplayUnits, string ValueAsString, string ProjectFamilyParameterDefinitionRowParent) {
+            public ProjectFamilyTypeParameterValueRow AddProjectFamilyTypeParameterValueRow(int DisplayUnitsSymbolID, int ProjectFamilyParameterDefinitionElementID, global::System.Guid ProjectFileSnapshotID, int ProjectFamilyElementID, int ProjectFamilyTypeElementID, bool DisplayUnitsSymbolIsPrefixed, int ValueAsElementID, double ValueInSystemUnits, double ValueInDisplayUnits, string ValueAsString) {
                 ProjectFamilyTypeParameterValueRow rowProjectFamilyTypeParameterValueRow = ((ProjectFamilyTypeParameterValueRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] { DisplayUnitsSymbolID, ProjectFamilyParameterDefinitionElementID, ProjectFileSnapshotID, ProjectFamilyElementID, ProjectFamilyTypeElementID, DisplayUnitsSymbolIsPrefixed, ValueAsElementID, ValueInSystemUnits, ValueInDisplayUnits, ValueAsString, ProjectFamilyParameterDefinitionRowParent };
+                object[] columnValuesArray = new object[] { DisplayUnitsSymbolID, ProjectFamilyParameterDefinitionElementID, ProjectFileSnapshotID, ProjectFamilyElementID, ProjectFamilyTypeElementID, DisplayUnitsSymbolIsPrefixed, ValueAsElementID, ValueInSystemUnits, ValueInDisplayUnits, ValueAsString };
                 rowProjectFamilyTypeParameterValueRow.ItemArray = columnValuesArray;
                 this.Rows.Add(rowProjectFamilyTypeParameterValueRow);
                 return rowProjectFamilyTypeParameterValueRow;
@@ -1950,7 +1928,6 @@ namespace TELBEZO.Revit.DashboardData {
                 this.columnValueInSystemUnits = this.Columns["ValueInSystemUnits"];
                 this.columnValueInDisplayUnits = this.Columns["ValueInDisplayUnits"];
                 this.columnValueAsString = this.Columns["ValueAsString"];
-                this.columnProjectFamilyParameterDefinitionRowParent = this.Columns["ProjectFamilyParameterDefinitionRowParent"];
             }
             private void InitClass() {
                 this.columnDisplayUnitsSymbolID = new DataColumn("DisplayUnitsSymbolID", typeof(int), null, MappingType.Element);
@@ -1973,8 +1950,6 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnValueInDisplayUnits);
                 this.columnValueAsString = new DataColumn("ValueAsString", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnValueAsString);
-                this.columnProjectFamilyParameterDefinitionRowParent = new DataColumn("ProjectFamilyParameterDefinitionRowParent", typeof(string), null, MappingType.Element);
-                this.Columns.Add(this.columnProjectFamilyParameterDefinitionRowParent);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnProjectFamilyParameterDefinitionElementID, this.columnProjectFileSnapshotID, this.columnProjectFamilyTypeElementID }, true));
                 this.columnProjectFamilyParameterDefinitionElementID.AllowDBNull = false;
                 this.columnProjectFileSnapshotID.AllowDBNull = false;
@@ -2018,10 +1993,10 @@ namespace TELBEZO.Revit.DashboardData {
             public string ValueAsString { get { return ColumnValue<string>(this, this.tableProjectFamilyTypeParameterValue.ValueAsStringColumn); } set { this[this.tableProjectFamilyTypeParameterValue.ValueAsStringColumn] = value; } }
             public bool IsValueAsStringNull() { return this.IsNull(this.tableProjectFamilyTypeParameterValue.ValueAsStringColumn); }
             public void SetValueAsStringNull() { this[this.tableProjectFamilyTypeParameterValue.ValueAsStringColumn] = global::System.Convert.DBNull; }
-            // The parameter definition row the value belongs to (same snapshot and family), as its callers read it.
-            public ProjectFamilyParameterDefinitionRow ProjectFamilyParameterDefinitionRowParent { get { return ((DashboardDS)this.Table.DataSet).ProjectFamilyParameterDefinition.FindByElementIDProjectFileSnapshotIDProjectFamilyElementID(this.ProjectFamilyParameterDefinitionElementID, this.ProjectFileSnapshotID, this.ProjectFamilyElementID); } }
-            public bool IsProjectFamilyParameterDefinitionRowParentNull() { return this.IsNull(this.tableProjectFamilyTypeParameterValue.ProjectFamilyParameterDefinitionRowParentColumn); }
-            public void SetProjectFamilyParameterDefinitionRowParentNull() { this[this.tableProjectFamilyTypeParameterValue.ProjectFamilyParameterDefinitionRowParentColumn] = global::System.Convert.DBNull; }
+            public ProjectFamilyParameterDefinitionRow ProjectFamilyParameterDefinitionRowParent {
+                get { return ((ProjectFamilyParameterDefinitionRow)(this.GetParentRow(this.Table.ParentRelations["FK_ProjectFamilyTypeParameterValue_ProjectFamilyParameterDefinition"]))); }
+                set { this.SetParentRow(value, this.Table.ParentRelations["FK_ProjectFamilyTypeParameterValue_ProjectFamilyParameterDefinition"]); }
+            }
             public UnitSymbolRow UnitSymbolRow {
                 get { return ((UnitSymbolRow)(this.GetParentRow(this.Table.ParentRelations["FK_ProjectFamilyTypeParameterValue_Units"]))); }
                 set { this.SetParentRow(value, this.Table.ParentRelations["FK_ProjectFamilyTypeParameterValue_Units"]); }
@@ -2077,7 +2052,7 @@ namespace TELBEZO.Revit.DashboardData {
             public int Count { get { return this.Rows.Count; } }
             public ProjectFileRow this[int index] { get { return ((ProjectFileRow)(this.Rows[index])); } }
             public void AddProjectFileRow(ProjectFileRow row) { this.Rows.Add(row); }
-            public ProjectFileRow AddProjectFileRow(global::System.Guid ProjectID, global::System.Guid ID, string RevitServerName, string LastPreviewImagePNGBytes, string LastFilePathRoot, string LastSavedWithRevitVersion, string RootlessPathToFile) {
+            public ProjectFileRow AddProjectFileRow(global::System.Guid ProjectID, global::System.Guid ID, string RevitServerName, byte[] LastPreviewImagePNGBytes, string LastFilePathRoot, decimal LastSavedWithRevitVersion, string RootlessPathToFile) {
                 ProjectFileRow rowProjectFileRow = ((ProjectFileRow)(this.NewRow()));
                 object[] columnValuesArray = new object[] { ProjectID, ID, RevitServerName, LastPreviewImagePNGBytes, LastFilePathRoot, LastSavedWithRevitVersion, RootlessPathToFile };
                 rowProjectFileRow.ItemArray = columnValuesArray;
@@ -2109,11 +2084,11 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnID);
                 this.columnRevitServerName = new DataColumn("RevitServerName", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnRevitServerName);
-                this.columnLastPreviewImagePNGBytes = new DataColumn("LastPreviewImagePNGBytes", typeof(string), null, MappingType.Element);
+                this.columnLastPreviewImagePNGBytes = new DataColumn("LastPreviewImagePNGBytes", typeof(byte[]), null, MappingType.Element);
                 this.Columns.Add(this.columnLastPreviewImagePNGBytes);
                 this.columnLastFilePathRoot = new DataColumn("LastFilePathRoot", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnLastFilePathRoot);
-                this.columnLastSavedWithRevitVersion = new DataColumn("LastSavedWithRevitVersion", typeof(string), null, MappingType.Element);
+                this.columnLastSavedWithRevitVersion = new DataColumn("LastSavedWithRevitVersion", typeof(decimal), null, MappingType.Element);
                 this.Columns.Add(this.columnLastSavedWithRevitVersion);
                 this.columnRootlessPathToFile = new DataColumn("RootlessPathToFile", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnRootlessPathToFile);
@@ -2137,13 +2112,13 @@ namespace TELBEZO.Revit.DashboardData {
             public string RevitServerName { get { return ColumnValue<string>(this, this.tableProjectFile.RevitServerNameColumn); } set { this[this.tableProjectFile.RevitServerNameColumn] = value; } }
             public bool IsRevitServerNameNull() { return this.IsNull(this.tableProjectFile.RevitServerNameColumn); }
             public void SetRevitServerNameNull() { this[this.tableProjectFile.RevitServerNameColumn] = global::System.Convert.DBNull; }
-            public string LastPreviewImagePNGBytes { get { return ColumnValue<string>(this, this.tableProjectFile.LastPreviewImagePNGBytesColumn); } set { this[this.tableProjectFile.LastPreviewImagePNGBytesColumn] = value; } }
+            public byte[] LastPreviewImagePNGBytes { get { return ColumnValue<byte[]>(this, this.tableProjectFile.LastPreviewImagePNGBytesColumn); } set { this[this.tableProjectFile.LastPreviewImagePNGBytesColumn] = value; } }
             public bool IsLastPreviewImagePNGBytesNull() { return this.IsNull(this.tableProjectFile.LastPreviewImagePNGBytesColumn); }
             public void SetLastPreviewImagePNGBytesNull() { this[this.tableProjectFile.LastPreviewImagePNGBytesColumn] = global::System.Convert.DBNull; }
             public string LastFilePathRoot { get { return ColumnValue<string>(this, this.tableProjectFile.LastFilePathRootColumn); } set { this[this.tableProjectFile.LastFilePathRootColumn] = value; } }
             public bool IsLastFilePathRootNull() { return this.IsNull(this.tableProjectFile.LastFilePathRootColumn); }
             public void SetLastFilePathRootNull() { this[this.tableProjectFile.LastFilePathRootColumn] = global::System.Convert.DBNull; }
-            public string LastSavedWithRevitVersion { get { return ColumnValue<string>(this, this.tableProjectFile.LastSavedWithRevitVersionColumn); } set { this[this.tableProjectFile.LastSavedWithRevitVersionColumn] = value; } }
+            public decimal LastSavedWithRevitVersion { get { return ColumnValue<decimal>(this, this.tableProjectFile.LastSavedWithRevitVersionColumn); } set { this[this.tableProjectFile.LastSavedWithRevitVersionColumn] = value; } }
             public bool IsLastSavedWithRevitVersionNull() { return this.IsNull(this.tableProjectFile.LastSavedWithRevitVersionColumn); }
             public void SetLastSavedWithRevitVersionNull() { this[this.tableProjectFile.LastSavedWithRevitVersionColumn] = global::System.Convert.DBNull; }
             public string RootlessPathToFile { get { return ColumnValue<string>(this, this.tableProjectFile.RootlessPathToFileColumn); } set { this[this.tableProjectFile.RootlessPathToFileColumn] = value; } }
@@ -3795,7 +3770,7 @@ namespace TELBEZO.Revit.DashboardData {
             public int Count { get { return this.Rows.Count; } }
             public ProjectScheduleDefinitionRow this[int index] { get { return ((ProjectScheduleDefinitionRow)(this.Rows[index])); } }
             public void AddProjectScheduleDefinitionRow(ProjectScheduleDefinitionRow row) { this.Rows.Add(row); }
-            public ProjectScheduleDefinitionRow AddProjectScheduleDefinitionRow(global::System.Guid ProjectFileSnapshotID, int ElementID, int CategoryElementID, bool HasEmbeddedSchedule, string IncludeLinkedFiles, bool IsEmbedded, bool IsInternalKeynoteSchedule, bool IsItemized, bool IsKeySchedule, bool IsMaterialTakeOff, bool IsTitleblockRevisionSchedule, string KeyScheduleParameterName) {
+            public ProjectScheduleDefinitionRow AddProjectScheduleDefinitionRow(global::System.Guid ProjectFileSnapshotID, int ElementID, int CategoryElementID, bool HasEmbeddedSchedule, bool IncludeLinkedFiles, bool IsEmbedded, bool IsInternalKeynoteSchedule, bool IsItemized, bool IsKeySchedule, bool IsMaterialTakeOff, bool IsTitleblockRevisionSchedule, string KeyScheduleParameterName) {
                 ProjectScheduleDefinitionRow rowProjectScheduleDefinitionRow = ((ProjectScheduleDefinitionRow)(this.NewRow()));
                 object[] columnValuesArray = new object[] { ProjectFileSnapshotID, ElementID, CategoryElementID, HasEmbeddedSchedule, IncludeLinkedFiles, IsEmbedded, IsInternalKeynoteSchedule, IsItemized, IsKeySchedule, IsMaterialTakeOff, IsTitleblockRevisionSchedule, KeyScheduleParameterName };
                 rowProjectScheduleDefinitionRow.ItemArray = columnValuesArray;
@@ -3834,7 +3809,7 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnCategoryElementID);
                 this.columnHasEmbeddedSchedule = new DataColumn("HasEmbeddedSchedule", typeof(bool), null, MappingType.Element);
                 this.Columns.Add(this.columnHasEmbeddedSchedule);
-                this.columnIncludeLinkedFiles = new DataColumn("IncludeLinkedFiles", typeof(string), null, MappingType.Element);
+                this.columnIncludeLinkedFiles = new DataColumn("IncludeLinkedFiles", typeof(bool), null, MappingType.Element);
                 this.Columns.Add(this.columnIncludeLinkedFiles);
                 this.columnIsEmbedded = new DataColumn("IsEmbedded", typeof(bool), null, MappingType.Element);
                 this.Columns.Add(this.columnIsEmbedded);
@@ -3874,7 +3849,7 @@ namespace TELBEZO.Revit.DashboardData {
             public bool HasEmbeddedSchedule { get { return ColumnValue<bool>(this, this.tableProjectScheduleDefinition.HasEmbeddedScheduleColumn); } set { this[this.tableProjectScheduleDefinition.HasEmbeddedScheduleColumn] = value; } }
             public bool IsHasEmbeddedScheduleNull() { return this.IsNull(this.tableProjectScheduleDefinition.HasEmbeddedScheduleColumn); }
             public void SetHasEmbeddedScheduleNull() { this[this.tableProjectScheduleDefinition.HasEmbeddedScheduleColumn] = global::System.Convert.DBNull; }
-            public string IncludeLinkedFiles { get { return ColumnValue<string>(this, this.tableProjectScheduleDefinition.IncludeLinkedFilesColumn); } set { this[this.tableProjectScheduleDefinition.IncludeLinkedFilesColumn] = value; } }
+            public bool IncludeLinkedFiles { get { return ColumnValue<bool>(this, this.tableProjectScheduleDefinition.IncludeLinkedFilesColumn); } set { this[this.tableProjectScheduleDefinition.IncludeLinkedFilesColumn] = value; } }
             public bool IsIncludeLinkedFilesNull() { return this.IsNull(this.tableProjectScheduleDefinition.IncludeLinkedFilesColumn); }
             public void SetIncludeLinkedFilesNull() { this[this.tableProjectScheduleDefinition.IncludeLinkedFilesColumn] = global::System.Convert.DBNull; }
             public bool IsEmbedded { get { return ColumnValue<bool>(this, this.tableProjectScheduleDefinition.IsEmbeddedColumn); } set { this[this.tableProjectScheduleDefinition.IsEmbeddedColumn] = value; } }
@@ -5579,7 +5554,7 @@ namespace TELBEZO.Revit.DashboardData {
             public int Count { get { return this.Rows.Count; } }
             public ProjectLineStyleRow this[int index] { get { return ((ProjectLineStyleRow)(this.Rows[index])); } }
             public void AddProjectLineStyleRow(ProjectLineStyleRow row) { this.Rows.Add(row); }
-            public ProjectLineStyleRow AddProjectLineStyleRow(int ProjectSubCategoryElementID, global::System.Guid ProjectFileSnapshotID, string LineWeight, string ColorRed, string ColorGreen, string ColorBlue, bool IsUsed) {
+            public ProjectLineStyleRow AddProjectLineStyleRow(int ProjectSubCategoryElementID, global::System.Guid ProjectFileSnapshotID, int LineWeight, int ColorRed, int ColorGreen, int ColorBlue, bool IsUsed) {
                 ProjectLineStyleRow rowProjectLineStyleRow = ((ProjectLineStyleRow)(this.NewRow()));
                 object[] columnValuesArray = new object[] { ProjectSubCategoryElementID, ProjectFileSnapshotID, LineWeight, ColorRed, ColorGreen, ColorBlue, IsUsed };
                 rowProjectLineStyleRow.ItemArray = columnValuesArray;
@@ -5609,13 +5584,13 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnProjectSubCategoryElementID);
                 this.columnProjectFileSnapshotID = new DataColumn("ProjectFileSnapshotID", typeof(global::System.Guid), null, MappingType.Element);
                 this.Columns.Add(this.columnProjectFileSnapshotID);
-                this.columnLineWeight = new DataColumn("LineWeight", typeof(string), null, MappingType.Element);
+                this.columnLineWeight = new DataColumn("LineWeight", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnLineWeight);
-                this.columnColorRed = new DataColumn("ColorRed", typeof(string), null, MappingType.Element);
+                this.columnColorRed = new DataColumn("ColorRed", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnColorRed);
-                this.columnColorGreen = new DataColumn("ColorGreen", typeof(string), null, MappingType.Element);
+                this.columnColorGreen = new DataColumn("ColorGreen", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnColorGreen);
-                this.columnColorBlue = new DataColumn("ColorBlue", typeof(string), null, MappingType.Element);
+                this.columnColorBlue = new DataColumn("ColorBlue", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnColorBlue);
                 this.columnIsUsed = new DataColumn("IsUsed", typeof(bool), null, MappingType.Element);
                 this.Columns.Add(this.columnIsUsed);
@@ -5637,16 +5612,16 @@ namespace TELBEZO.Revit.DashboardData {
             public global::System.Guid ProjectFileSnapshotID { get { return ColumnValue<global::System.Guid>(this, this.tableProjectLineStyle.ProjectFileSnapshotIDColumn); } set { this[this.tableProjectLineStyle.ProjectFileSnapshotIDColumn] = value; } }
             public bool IsProjectFileSnapshotIDNull() { return this.IsNull(this.tableProjectLineStyle.ProjectFileSnapshotIDColumn); }
             public void SetProjectFileSnapshotIDNull() { this[this.tableProjectLineStyle.ProjectFileSnapshotIDColumn] = global::System.Convert.DBNull; }
-            public string LineWeight { get { return ColumnValue<string>(this, this.tableProjectLineStyle.LineWeightColumn); } set { this[this.tableProjectLineStyle.LineWeightColumn] = value; } }
+            public int LineWeight { get { return ColumnValue<int>(this, this.tableProjectLineStyle.LineWeightColumn); } set { this[this.tableProjectLineStyle.LineWeightColumn] = value; } }
             public bool IsLineWeightNull() { return this.IsNull(this.tableProjectLineStyle.LineWeightColumn); }
             public void SetLineWeightNull() { this[this.tableProjectLineStyle.LineWeightColumn] = global::System.Convert.DBNull; }
-            public string ColorRed { get { return ColumnValue<string>(this, this.tableProjectLineStyle.ColorRedColumn); } set { this[this.tableProjectLineStyle.ColorRedColumn] = value; } }
+            public int ColorRed { get { return ColumnValue<int>(this, this.tableProjectLineStyle.ColorRedColumn); } set { this[this.tableProjectLineStyle.ColorRedColumn] = value; } }
             public bool IsColorRedNull() { return this.IsNull(this.tableProjectLineStyle.ColorRedColumn); }
             public void SetColorRedNull() { this[this.tableProjectLineStyle.ColorRedColumn] = global::System.Convert.DBNull; }
-            public string ColorGreen { get { return ColumnValue<string>(this, this.tableProjectLineStyle.ColorGreenColumn); } set { this[this.tableProjectLineStyle.ColorGreenColumn] = value; } }
+            public int ColorGreen { get { return ColumnValue<int>(this, this.tableProjectLineStyle.ColorGreenColumn); } set { this[this.tableProjectLineStyle.ColorGreenColumn] = value; } }
             public bool IsColorGreenNull() { return this.IsNull(this.tableProjectLineStyle.ColorGreenColumn); }
             public void SetColorGreenNull() { this[this.tableProjectLineStyle.ColorGreenColumn] = global::System.Convert.DBNull; }
-            public string ColorBlue { get { return ColumnValue<string>(this, this.tableProjectLineStyle.ColorBlueColumn); } set { this[this.tableProjectLineStyle.ColorBlueColumn] = value; } }
+            public int ColorBlue { get { return ColumnValue<int>(this, this.tableProjectLineStyle.ColorBlueColumn); } set { this[this.tableProjectLineStyle.ColorBlueColumn] = value; } }
             public bool IsColorBlueNull() { return this.IsNull(this.tableProjectLineStyle.ColorBlueColumn); }
             public void SetColorBlueNull() { this[this.tableProjectLineStyle.ColorBlueColumn] = global::System.Convert.DBNull; }
             public bool IsUsed { get { return ColumnValue<bool>(this, this.tableProjectLineStyle.IsUsedColumn); } set { this[this.tableProjectLineStyle.IsUsedColumn] = value; } }
@@ -7216,13 +7191,11 @@ namespace TELBEZO.Revit.DashboardData {
             private DataColumn columnAttachmentTypeID;
             private DataColumn columnProjectWorksetID;
             private DataColumn columnSingleHostViewElementID;
-            private DataColumn columnProjectExternalFileReferenceRowParent;
             private DataColumn columnIsLinked;
             private DataColumn columnIsViewSpecific;
             private DataColumn columnHostViewName;
             private DataColumn columnReferencingSheetName;
             private DataColumn columnReferencingSheetNumber;
-            private DataColumn columnProjectWorksetRowParent;
             private DataColumn columnPinned;
             private DataColumn columnElementID;
             public ProjectImportAndLinkDataTable() {
@@ -7247,21 +7220,19 @@ namespace TELBEZO.Revit.DashboardData {
             public DataColumn AttachmentTypeIDColumn { get { return this.columnAttachmentTypeID; } }
             public DataColumn ProjectWorksetIDColumn { get { return this.columnProjectWorksetID; } }
             public DataColumn SingleHostViewElementIDColumn { get { return this.columnSingleHostViewElementID; } }
-            public DataColumn ProjectExternalFileReferenceRowParentColumn { get { return this.columnProjectExternalFileReferenceRowParent; } }
             public DataColumn IsLinkedColumn { get { return this.columnIsLinked; } }
             public DataColumn IsViewSpecificColumn { get { return this.columnIsViewSpecific; } }
             public DataColumn HostViewNameColumn { get { return this.columnHostViewName; } }
             public DataColumn ReferencingSheetNameColumn { get { return this.columnReferencingSheetName; } }
             public DataColumn ReferencingSheetNumberColumn { get { return this.columnReferencingSheetNumber; } }
-            public DataColumn ProjectWorksetRowParentColumn { get { return this.columnProjectWorksetRowParent; } }
             public DataColumn PinnedColumn { get { return this.columnPinned; } }
             public DataColumn ElementIDColumn { get { return this.columnElementID; } }
             public int Count { get { return this.Rows.Count; } }
             public ProjectImportAndLinkRow this[int index] { get { return ((ProjectImportAndLinkRow)(this.Rows[index])); } }
             public void AddProjectImportAndLinkRow(ProjectImportAndLinkRow row) { this.Rows.Add(row); }
-            public ProjectImportAndLinkRow AddProjectImportAndLinkRow(int ProjectExternalFileReferenceElementID, global::System.Guid ProjectFileSnapshotID, int AttachmentTypeID, int ProjectWorksetID, int SingleHostViewElementID, string ProjectExternalFileReferenceRowParent, bool IsLinked, bool IsViewSpecific, string HostViewName, string ReferencingSheetName, string ReferencingSheetNumber, string ProjectWorksetRowParent, bool Pinned, int ElementID) {
+            public ProjectImportAndLinkRow AddProjectImportAndLinkRow(int ProjectExternalFileReferenceElementID, global::System.Guid ProjectFileSnapshotID, int AttachmentTypeID, int ProjectWorksetID, int SingleHostViewElementID, bool IsLinked, bool IsViewSpecific, string HostViewName, string ReferencingSheetName, string ReferencingSheetNumber, bool Pinned, int ElementID) {
                 ProjectImportAndLinkRow rowProjectImportAndLinkRow = ((ProjectImportAndLinkRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] { ProjectExternalFileReferenceElementID, ProjectFileSnapshotID, AttachmentTypeID, ProjectWorksetID, SingleHostViewElementID, ProjectExternalFileReferenceRowParent, IsLinked, IsViewSpecific, HostViewName, ReferencingSheetName, ReferencingSheetNumber, ProjectWorksetRowParent, Pinned, ElementID };
+                object[] columnValuesArray = new object[] { ProjectExternalFileReferenceElementID, ProjectFileSnapshotID, AttachmentTypeID, ProjectWorksetID, SingleHostViewElementID, IsLinked, IsViewSpecific, HostViewName, ReferencingSheetName, ReferencingSheetNumber, Pinned, ElementID };
                 rowProjectImportAndLinkRow.ItemArray = columnValuesArray;
                 this.Rows.Add(rowProjectImportAndLinkRow);
                 return rowProjectImportAndLinkRow;
@@ -7281,13 +7252,11 @@ namespace TELBEZO.Revit.DashboardData {
                 this.columnAttachmentTypeID = this.Columns["AttachmentTypeID"];
                 this.columnProjectWorksetID = this.Columns["ProjectWorksetID"];
                 this.columnSingleHostViewElementID = this.Columns["SingleHostViewElementID"];
-                this.columnProjectExternalFileReferenceRowParent = this.Columns["ProjectExternalFileReferenceRowParent"];
                 this.columnIsLinked = this.Columns["IsLinked"];
                 this.columnIsViewSpecific = this.Columns["IsViewSpecific"];
                 this.columnHostViewName = this.Columns["HostViewName"];
                 this.columnReferencingSheetName = this.Columns["ReferencingSheetName"];
                 this.columnReferencingSheetNumber = this.Columns["ReferencingSheetNumber"];
-                this.columnProjectWorksetRowParent = this.Columns["ProjectWorksetRowParent"];
                 this.columnPinned = this.Columns["Pinned"];
                 this.columnElementID = this.Columns["ElementID"];
             }
@@ -7302,8 +7271,6 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnProjectWorksetID);
                 this.columnSingleHostViewElementID = new DataColumn("SingleHostViewElementID", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnSingleHostViewElementID);
-                this.columnProjectExternalFileReferenceRowParent = new DataColumn("ProjectExternalFileReferenceRowParent", typeof(string), null, MappingType.Element);
-                this.Columns.Add(this.columnProjectExternalFileReferenceRowParent);
                 this.columnIsLinked = new DataColumn("IsLinked", typeof(bool), null, MappingType.Element);
                 this.Columns.Add(this.columnIsLinked);
                 this.columnIsViewSpecific = new DataColumn("IsViewSpecific", typeof(bool), null, MappingType.Element);
@@ -7314,8 +7281,6 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnReferencingSheetName);
                 this.columnReferencingSheetNumber = new DataColumn("ReferencingSheetNumber", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnReferencingSheetNumber);
-                this.columnProjectWorksetRowParent = new DataColumn("ProjectWorksetRowParent", typeof(string), null, MappingType.Element);
-                this.Columns.Add(this.columnProjectWorksetRowParent);
                 this.columnPinned = new DataColumn("Pinned", typeof(bool), null, MappingType.Element);
                 this.Columns.Add(this.columnPinned);
                 this.columnElementID = new DataColumn("ElementID", typeof(int), null, MappingType.Element);
@@ -7347,9 +7312,10 @@ namespace TELBEZO.Revit.DashboardData {
             public int SingleHostViewElementID { get { return ColumnValue<int>(this, this.tableProjectImportAndLink.SingleHostViewElementIDColumn); } set { this[this.tableProjectImportAndLink.SingleHostViewElementIDColumn] = value; } }
             public bool IsSingleHostViewElementIDNull() { return this.IsNull(this.tableProjectImportAndLink.SingleHostViewElementIDColumn); }
             public void SetSingleHostViewElementIDNull() { this[this.tableProjectImportAndLink.SingleHostViewElementIDColumn] = global::System.Convert.DBNull; }
-            public string ProjectExternalFileReferenceRowParent { get { return ColumnValue<string>(this, this.tableProjectImportAndLink.ProjectExternalFileReferenceRowParentColumn); } set { this[this.tableProjectImportAndLink.ProjectExternalFileReferenceRowParentColumn] = value; } }
-            public bool IsProjectExternalFileReferenceRowParentNull() { return this.IsNull(this.tableProjectImportAndLink.ProjectExternalFileReferenceRowParentColumn); }
-            public void SetProjectExternalFileReferenceRowParentNull() { this[this.tableProjectImportAndLink.ProjectExternalFileReferenceRowParentColumn] = global::System.Convert.DBNull; }
+            public ProjectExternalFileReferenceRow ProjectExternalFileReferenceRowParent {
+                get { return ((ProjectExternalFileReferenceRow)(this.GetParentRow(this.Table.ParentRelations["FK_ProjectImportAndLink_ElementSnapshot"]))); }
+                set { this.SetParentRow(value, this.Table.ParentRelations["FK_ProjectImportAndLink_ElementSnapshot"]); }
+            }
             public bool IsLinked { get { return ColumnValue<bool>(this, this.tableProjectImportAndLink.IsLinkedColumn); } set { this[this.tableProjectImportAndLink.IsLinkedColumn] = value; } }
             public bool IsIsLinkedNull() { return this.IsNull(this.tableProjectImportAndLink.IsLinkedColumn); }
             public void SetIsLinkedNull() { this[this.tableProjectImportAndLink.IsLinkedColumn] = global::System.Convert.DBNull; }
@@ -7365,9 +7331,10 @@ namespace TELBEZO.Revit.DashboardData {
             public string ReferencingSheetNumber { get { return ColumnValue<string>(this, this.tableProjectImportAndLink.ReferencingSheetNumberColumn); } set { this[this.tableProjectImportAndLink.ReferencingSheetNumberColumn] = value; } }
             public bool IsReferencingSheetNumberNull() { return this.IsNull(this.tableProjectImportAndLink.ReferencingSheetNumberColumn); }
             public void SetReferencingSheetNumberNull() { this[this.tableProjectImportAndLink.ReferencingSheetNumberColumn] = global::System.Convert.DBNull; }
-            public string ProjectWorksetRowParent { get { return ColumnValue<string>(this, this.tableProjectImportAndLink.ProjectWorksetRowParentColumn); } set { this[this.tableProjectImportAndLink.ProjectWorksetRowParentColumn] = value; } }
-            public bool IsProjectWorksetRowParentNull() { return this.IsNull(this.tableProjectImportAndLink.ProjectWorksetRowParentColumn); }
-            public void SetProjectWorksetRowParentNull() { this[this.tableProjectImportAndLink.ProjectWorksetRowParentColumn] = global::System.Convert.DBNull; }
+            public ProjectWorksetRow ProjectWorksetRowParent {
+                get { return ((ProjectWorksetRow)(this.GetParentRow(this.Table.ParentRelations["FK_ProjectImportAndLink_ProjectWorkset"]))); }
+                set { this.SetParentRow(value, this.Table.ParentRelations["FK_ProjectImportAndLink_ProjectWorkset"]); }
+            }
             public bool Pinned { get { return ColumnValue<bool>(this, this.tableProjectImportAndLink.PinnedColumn); } set { this[this.tableProjectImportAndLink.PinnedColumn] = value; } }
             public bool IsPinnedNull() { return this.IsNull(this.tableProjectImportAndLink.PinnedColumn); }
             public void SetPinnedNull() { this[this.tableProjectImportAndLink.PinnedColumn] = global::System.Convert.DBNull; }
@@ -7996,7 +7963,7 @@ namespace TELBEZO.Revit.DashboardData {
             public int Count { get { return this.Rows.Count; } }
             public ProjectFamilyTypeConstructionLayerRow this[int index] { get { return ((ProjectFamilyTypeConstructionLayerRow)(this.Rows[index])); } }
             public void AddProjectFamilyTypeConstructionLayerRow(ProjectFamilyTypeConstructionLayerRow row) { this.Rows.Add(row); }
-            public ProjectFamilyTypeConstructionLayerRow AddProjectFamilyTypeConstructionLayerRow(int ProjectFamilyTypeElementID, global::System.Guid ProjectFileSnapshotID, string DeckEmbeddingTypeName, int DeckProfileElementID, string DeckProfileName, string Variable) {
+            public ProjectFamilyTypeConstructionLayerRow AddProjectFamilyTypeConstructionLayerRow(int ProjectFamilyTypeElementID, global::System.Guid ProjectFileSnapshotID, string DeckEmbeddingTypeName, long DeckProfileElementID, string DeckProfileName, bool Variable) {
                 ProjectFamilyTypeConstructionLayerRow rowProjectFamilyTypeConstructionLayerRow = ((ProjectFamilyTypeConstructionLayerRow)(this.NewRow()));
                 object[] columnValuesArray = new object[] { ProjectFamilyTypeElementID, ProjectFileSnapshotID, DeckEmbeddingTypeName, DeckProfileElementID, DeckProfileName, Variable };
                 rowProjectFamilyTypeConstructionLayerRow.ItemArray = columnValuesArray;
@@ -8024,11 +7991,11 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnProjectFileSnapshotID);
                 this.columnDeckEmbeddingTypeName = new DataColumn("DeckEmbeddingTypeName", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnDeckEmbeddingTypeName);
-                this.columnDeckProfileElementID = new DataColumn("DeckProfileElementID", typeof(int), null, MappingType.Element);
+                this.columnDeckProfileElementID = new DataColumn("DeckProfileElementID", typeof(long), null, MappingType.Element);
                 this.Columns.Add(this.columnDeckProfileElementID);
                 this.columnDeckProfileName = new DataColumn("DeckProfileName", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnDeckProfileName);
-                this.columnVariable = new DataColumn("Variable", typeof(string), null, MappingType.Element);
+                this.columnVariable = new DataColumn("Variable", typeof(bool), null, MappingType.Element);
                 this.Columns.Add(this.columnVariable);
             }
             public ProjectFamilyTypeConstructionLayerRow NewProjectFamilyTypeConstructionLayerRow() { return ((ProjectFamilyTypeConstructionLayerRow)(this.NewRow())); }
@@ -8048,13 +8015,13 @@ namespace TELBEZO.Revit.DashboardData {
             public string DeckEmbeddingTypeName { get { return ColumnValue<string>(this, this.tableProjectFamilyTypeConstructionLayer.DeckEmbeddingTypeNameColumn); } set { this[this.tableProjectFamilyTypeConstructionLayer.DeckEmbeddingTypeNameColumn] = value; } }
             public bool IsDeckEmbeddingTypeNameNull() { return this.IsNull(this.tableProjectFamilyTypeConstructionLayer.DeckEmbeddingTypeNameColumn); }
             public void SetDeckEmbeddingTypeNameNull() { this[this.tableProjectFamilyTypeConstructionLayer.DeckEmbeddingTypeNameColumn] = global::System.Convert.DBNull; }
-            public int DeckProfileElementID { get { return ColumnValue<int>(this, this.tableProjectFamilyTypeConstructionLayer.DeckProfileElementIDColumn); } set { this[this.tableProjectFamilyTypeConstructionLayer.DeckProfileElementIDColumn] = value; } }
+            public long DeckProfileElementID { get { return ColumnValue<long>(this, this.tableProjectFamilyTypeConstructionLayer.DeckProfileElementIDColumn); } set { this[this.tableProjectFamilyTypeConstructionLayer.DeckProfileElementIDColumn] = value; } }
             public bool IsDeckProfileElementIDNull() { return this.IsNull(this.tableProjectFamilyTypeConstructionLayer.DeckProfileElementIDColumn); }
             public void SetDeckProfileElementIDNull() { this[this.tableProjectFamilyTypeConstructionLayer.DeckProfileElementIDColumn] = global::System.Convert.DBNull; }
             public string DeckProfileName { get { return ColumnValue<string>(this, this.tableProjectFamilyTypeConstructionLayer.DeckProfileNameColumn); } set { this[this.tableProjectFamilyTypeConstructionLayer.DeckProfileNameColumn] = value; } }
             public bool IsDeckProfileNameNull() { return this.IsNull(this.tableProjectFamilyTypeConstructionLayer.DeckProfileNameColumn); }
             public void SetDeckProfileNameNull() { this[this.tableProjectFamilyTypeConstructionLayer.DeckProfileNameColumn] = global::System.Convert.DBNull; }
-            public string Variable { get { return ColumnValue<string>(this, this.tableProjectFamilyTypeConstructionLayer.VariableColumn); } set { this[this.tableProjectFamilyTypeConstructionLayer.VariableColumn] = value; } }
+            public bool Variable { get { return ColumnValue<bool>(this, this.tableProjectFamilyTypeConstructionLayer.VariableColumn); } set { this[this.tableProjectFamilyTypeConstructionLayer.VariableColumn] = value; } }
             public bool IsVariableNull() { return this.IsNull(this.tableProjectFamilyTypeConstructionLayer.VariableColumn); }
             public void SetVariableNull() { this[this.tableProjectFamilyTypeConstructionLayer.VariableColumn] = global::System.Convert.DBNull; }
             public ProjectFamilyTypeRow ProjectFamilyTypeRow {
@@ -8176,7 +8143,7 @@ namespace TELBEZO.Revit.DashboardData {
             public int Count { get { return this.Rows.Count; } }
             public SpecTypeIdRow this[int index] { get { return ((SpecTypeIdRow)(this.Rows[index])); } }
             public void AddSpecTypeIdRow(SpecTypeIdRow row) { this.Rows.Add(row); }
-            public SpecTypeIdRow AddSpecTypeIdRow(string TypeId, int DisciplineID, int ParameterTypeID, string DisplayName, bool IsMeasurable, double LegacyParameterTypeEnumValue) {
+            public SpecTypeIdRow AddSpecTypeIdRow(string TypeId, int DisciplineID, int ParameterTypeID, string DisplayName, bool IsMeasurable, int LegacyParameterTypeEnumValue) {
                 SpecTypeIdRow rowSpecTypeIdRow = ((SpecTypeIdRow)(this.NewRow()));
                 object[] columnValuesArray = new object[] { TypeId, DisciplineID, ParameterTypeID, DisplayName, IsMeasurable, LegacyParameterTypeEnumValue };
                 rowSpecTypeIdRow.ItemArray = columnValuesArray;
@@ -8211,7 +8178,7 @@ namespace TELBEZO.Revit.DashboardData {
                 this.Columns.Add(this.columnDisplayName);
                 this.columnIsMeasurable = new DataColumn("IsMeasurable", typeof(bool), null, MappingType.Element);
                 this.Columns.Add(this.columnIsMeasurable);
-                this.columnLegacyParameterTypeEnumValue = new DataColumn("LegacyParameterTypeEnumValue", typeof(double), null, MappingType.Element);
+                this.columnLegacyParameterTypeEnumValue = new DataColumn("LegacyParameterTypeEnumValue", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnLegacyParameterTypeEnumValue);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnTypeId }, true));
                 this.columnTypeId.AllowDBNull = false;
@@ -8239,7 +8206,7 @@ namespace TELBEZO.Revit.DashboardData {
             public bool IsMeasurable { get { return ColumnValue<bool>(this, this.tableSpecTypeId.IsMeasurableColumn); } set { this[this.tableSpecTypeId.IsMeasurableColumn] = value; } }
             public bool IsIsMeasurableNull() { return this.IsNull(this.tableSpecTypeId.IsMeasurableColumn); }
             public void SetIsMeasurableNull() { this[this.tableSpecTypeId.IsMeasurableColumn] = global::System.Convert.DBNull; }
-            public double LegacyParameterTypeEnumValue { get { return ColumnValue<double>(this, this.tableSpecTypeId.LegacyParameterTypeEnumValueColumn); } set { this[this.tableSpecTypeId.LegacyParameterTypeEnumValueColumn] = value; } }
+            public int LegacyParameterTypeEnumValue { get { return ColumnValue<int>(this, this.tableSpecTypeId.LegacyParameterTypeEnumValueColumn); } set { this[this.tableSpecTypeId.LegacyParameterTypeEnumValueColumn] = value; } }
             public bool IsLegacyParameterTypeEnumValueNull() { return this.IsNull(this.tableSpecTypeId.LegacyParameterTypeEnumValueColumn); }
             public void SetLegacyParameterTypeEnumValueNull() { this[this.tableSpecTypeId.LegacyParameterTypeEnumValueColumn] = global::System.Convert.DBNull; }
             public ParameterTypeDisciplineRow ParameterTypeDisciplineRow {
@@ -8372,7 +8339,6 @@ namespace TELBEZO.Revit.DashboardData {
         }
         public partial class UnitTypeIdDataTable : global::System.Data.TypedTableBase<UnitTypeIdRow> {
             private DataColumn columnTypeId;
-            private DataColumn columnToDataRowUnitTypeID;
             public UnitTypeIdDataTable() {
                 this.TableName = global::EncodedStrings.StringStore.Get(3486);
                 this.BeginInit();
@@ -8391,13 +8357,12 @@ namespace TELBEZO.Revit.DashboardData {
                 this.InitVars();
             }
             public DataColumn TypeIdColumn { get { return this.columnTypeId; } }
-            public DataColumn ToDataRowUnitTypeIDColumn { get { return this.columnToDataRowUnitTypeID; } }
             public int Count { get { return this.Rows.Count; } }
             public UnitTypeIdRow this[int index] { get { return ((UnitTypeIdRow)(this.Rows[index])); } }
             public void AddUnitTypeIdRow(UnitTypeIdRow row) { this.Rows.Add(row); }
-            public UnitTypeIdRow AddUnitTypeIdRow(string TypeId, int ToDataRowUnitTypeID) {
+            public UnitTypeIdRow AddUnitTypeIdRow(string TypeId) {
                 UnitTypeIdRow rowUnitTypeIdRow = ((UnitTypeIdRow)(this.NewRow()));
-                object[] columnValuesArray = new object[] { TypeId, ToDataRowUnitTypeID };
+                object[] columnValuesArray = new object[] { TypeId };
                 rowUnitTypeIdRow.ItemArray = columnValuesArray;
                 this.Rows.Add(rowUnitTypeIdRow);
                 return rowUnitTypeIdRow;
@@ -8413,13 +8378,10 @@ namespace TELBEZO.Revit.DashboardData {
             protected override DataTable CreateInstance() { return new UnitTypeIdDataTable(); }
             internal void InitVars() {
                 this.columnTypeId = this.Columns["TypeId"];
-                this.columnToDataRowUnitTypeID = this.Columns["ToDataRowUnitTypeID"];
             }
             private void InitClass() {
                 this.columnTypeId = new DataColumn("TypeId", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnTypeId);
-                this.columnToDataRowUnitTypeID = new DataColumn("ToDataRowUnitTypeID", typeof(int), null, MappingType.Element);
-                this.Columns.Add(this.columnToDataRowUnitTypeID);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnTypeId }, true));
                 this.columnTypeId.AllowDBNull = false;
             }
@@ -8434,9 +8396,6 @@ namespace TELBEZO.Revit.DashboardData {
             public string TypeId { get { return ColumnValue<string>(this, this.tableUnitTypeId.TypeIdColumn); } set { this[this.tableUnitTypeId.TypeIdColumn] = value; } }
             public bool IsTypeIdNull() { return this.IsNull(this.tableUnitTypeId.TypeIdColumn); }
             public void SetTypeIdNull() { this[this.tableUnitTypeId.TypeIdColumn] = global::System.Convert.DBNull; }
-            public int ToDataRowUnitTypeID { get { return ColumnValue<int>(this, this.tableUnitTypeId.ToDataRowUnitTypeIDColumn); } set { this[this.tableUnitTypeId.ToDataRowUnitTypeIDColumn] = value; } }
-            public bool IsToDataRowUnitTypeIDNull() { return this.IsNull(this.tableUnitTypeId.ToDataRowUnitTypeIDColumn); }
-            public void SetToDataRowUnitTypeIDNull() { this[this.tableUnitTypeId.ToDataRowUnitTypeIDColumn] = global::System.Convert.DBNull; }
             public SpecTypeIdUnitTypeIdRow[] GetSpecTypeIdUnitTypeIdRows() {
                 if ((this.Table.ChildRelations["FK_UnitTypeIdSpecTypeId_UnitTypeId"] == null)) { return new SpecTypeIdUnitTypeIdRow[0]; }
                 return ((SpecTypeIdUnitTypeIdRow[])(this.GetChildRows(this.Table.ChildRelations["FK_UnitTypeIdSpecTypeId_UnitTypeId"])));
@@ -8649,7 +8608,7 @@ namespace TELBEZO.Revit.DashboardData {
             public int Count { get { return this.Rows.Count; } }
             public GroupTypeIdRow this[int index] { get { return ((GroupTypeIdRow)(this.Rows[index])); } }
             public void AddGroupTypeIdRow(GroupTypeIdRow row) { this.Rows.Add(row); }
-            public GroupTypeIdRow AddGroupTypeIdRow(string TypeId, double LegacyBuiltInParameterGroupEnumValue) {
+            public GroupTypeIdRow AddGroupTypeIdRow(string TypeId, int LegacyBuiltInParameterGroupEnumValue) {
                 GroupTypeIdRow rowGroupTypeIdRow = ((GroupTypeIdRow)(this.NewRow()));
                 object[] columnValuesArray = new object[] { TypeId, LegacyBuiltInParameterGroupEnumValue };
                 rowGroupTypeIdRow.ItemArray = columnValuesArray;
@@ -8672,7 +8631,7 @@ namespace TELBEZO.Revit.DashboardData {
             private void InitClass() {
                 this.columnTypeId = new DataColumn("TypeId", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnTypeId);
-                this.columnLegacyBuiltInParameterGroupEnumValue = new DataColumn("LegacyBuiltInParameterGroupEnumValue", typeof(double), null, MappingType.Element);
+                this.columnLegacyBuiltInParameterGroupEnumValue = new DataColumn("LegacyBuiltInParameterGroupEnumValue", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnLegacyBuiltInParameterGroupEnumValue);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnTypeId }, true));
                 this.columnTypeId.AllowDBNull = false;
@@ -8688,7 +8647,7 @@ namespace TELBEZO.Revit.DashboardData {
             public string TypeId { get { return ColumnValue<string>(this, this.tableGroupTypeId.TypeIdColumn); } set { this[this.tableGroupTypeId.TypeIdColumn] = value; } }
             public bool IsTypeIdNull() { return this.IsNull(this.tableGroupTypeId.TypeIdColumn); }
             public void SetTypeIdNull() { this[this.tableGroupTypeId.TypeIdColumn] = global::System.Convert.DBNull; }
-            public double LegacyBuiltInParameterGroupEnumValue { get { return ColumnValue<double>(this, this.tableGroupTypeId.LegacyBuiltInParameterGroupEnumValueColumn); } set { this[this.tableGroupTypeId.LegacyBuiltInParameterGroupEnumValueColumn] = value; } }
+            public int LegacyBuiltInParameterGroupEnumValue { get { return ColumnValue<int>(this, this.tableGroupTypeId.LegacyBuiltInParameterGroupEnumValueColumn); } set { this[this.tableGroupTypeId.LegacyBuiltInParameterGroupEnumValueColumn] = value; } }
             public bool IsLegacyBuiltInParameterGroupEnumValueNull() { return this.IsNull(this.tableGroupTypeId.LegacyBuiltInParameterGroupEnumValueColumn); }
             public void SetLegacyBuiltInParameterGroupEnumValueNull() { this[this.tableGroupTypeId.LegacyBuiltInParameterGroupEnumValueColumn] = global::System.Convert.DBNull; }
             public ProjectFamilyParameterDefinitionRow[] GetProjectFamilyParameterDefinitionRows() {

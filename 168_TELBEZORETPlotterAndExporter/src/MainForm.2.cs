@@ -198,12 +198,12 @@ namespace TELBEZO.RET.PlotterAndExporter
                 List<TaskDialogAction> actions = new List<TaskDialogAction>();
                 actions.Add(new TaskDialogAction(null, "", ""));
                 string dialogLogPath = Path.Combine(Common.GetSettingsDirectory(), "");
-                _instantaneousTaskDialogProcessor = new TaskDialogProcessor(Common.GetAddinName(), Common.GetRevitDocument(false), Common.GetTaskDialogSettings(), Common.GetMasterRevitAppInstance().Application, dialogLogPath, true, actions);
+                _instantaneousTaskDialogProcessor = new TaskDialogProcessor(Common.GetAddinName(), Common.GetActiveRevitDbDocument(false), Common.GetControlledApplication(), Common.RevitExternalCommandData.Application, dialogLogPath, true, actions);
                 // The handler is attached only when a Revit application instance is available.
                 // Without one, dialogs are not routed to the processor.
-                if (Common.GetMasterRevitAppInstance().Application != null)
+                if (Common.RevitExternalCommandData.Application != null)
                 {
-                    Common.GetMasterRevitAppInstance().Application.DialogBoxShowing += new EventHandler<DialogBoxShowingEventArgs>(DialogBoxShowing);
+                    Common.RevitExternalCommandData.Application.DialogBoxShowing += new EventHandler<DialogBoxShowingEventArgs>(DialogBoxShowing);
                 }
             }
 
@@ -213,15 +213,15 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // Authorization runs before the working document is fetched and the document helper is
             // built.
-            TELBEZO.Revit.DashboardDAL.Authorization.Authorize(Common.GetAuthorizationProduct(), Common.GetRevitDocument(false));
+            TELBEZO.Revit.DashboardDAL.Authorization.Authorize(Common.GetAuthorizationProduct(), Common.GetActiveRevitDbDocument(false));
             _configFileFilter = Common.GetConfigFileFilter();
-            _revitDoc = Common.GetRevitDocument(true);
+            _revitDoc = Common.GetActiveRevitDbDocument(true);
             _revitDocumentFunctions = new RevitDocumentFunctions(_revitDoc, this, true);
 
             if (Common.FolderBrowser == null)
             {
                 Common.FolderBrowser = new FolderBrowserDialogEx();
-                Common.FolderBrowser.ShowSavedUNCPaths = Common.GetSuiteSettings().FolderBrowserShowsSavedUNCPaths;
+                Common.FolderBrowser.ShowSavedUNCPaths = Common.GetPlotterAndExporterDefaultSettings().FolderBrowserShowsSavedUNCPaths;
                 // An unsaved document's path may be empty, and Path.GetDirectoryName throws on
                 // that. The catch leaves the browser's default folder in place.
                 try
@@ -253,15 +253,15 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             // A blank suite setting leaves the combo box on its own default entry, rather than
             // setting text that is not in the list.
-            if (!string.IsNullOrWhiteSpace(Common.GetSuiteSettings().DateFormat))
+            if (!string.IsNullOrWhiteSpace(Common.GetPlotterAndExporterDefaultSettings().DateFormat))
             {
-                cboDateFormat.Text = Common.GetSuiteSettings().DateFormat;
+                cboDateFormat.Text = Common.GetPlotterAndExporterDefaultSettings().DateFormat;
             }
 
-            btnRunNow.Visible = !Common.GetSuiteSettings().HideRunNowToolbarButton;
-            btnRunNowSingleDocument.Visible = !Common.GetSuiteSettings().HideRunNowToolbarButton;
-            btnRunNowAllDocuments.Visible = !Common.GetSuiteSettings().HideRunNowToolbarButton;
-            runNowSeparator.Visible = !Common.GetSuiteSettings().HideRunNowToolbarButton;
+            btnRunNow.Visible = !Common.GetPlotterAndExporterDefaultSettings().HideRunNowToolbarButton;
+            btnRunNowSingleDocument.Visible = !Common.GetPlotterAndExporterDefaultSettings().HideRunNowToolbarButton;
+            btnRunNowAllDocuments.Visible = !Common.GetPlotterAndExporterDefaultSettings().HideRunNowToolbarButton;
+            runNowSeparator.Visible = !Common.GetPlotterAndExporterDefaultSettings().HideRunNowToolbarButton;
 
             int openDocumentCount = 0;
             // Only non-family documents are counted. The loop stops at two, because the branch
@@ -292,8 +292,8 @@ namespace TELBEZO.RET.PlotterAndExporter
                 btnRunNow.Text = "";
             }
 
-            btnScheduler.Visible = !Common.GetSuiteSettings().HideSchedulerToolbarButton;
-            schedulerSeparator.Visible = !Common.GetSuiteSettings().HideSchedulerToolbarButton;
+            btnScheduler.Visible = !Common.GetPlotterAndExporterDefaultSettings().HideSchedulerToolbarButton;
+            schedulerSeparator.Visible = !Common.GetPlotterAndExporterDefaultSettings().HideSchedulerToolbarButton;
 
             openConfigDialog.Filter = _configFileFilter;
             openConfigDialog.Title = "";
@@ -313,7 +313,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // the log path are unusable.
             try
             {
-                new FileOpenerFunctions(Common.GetFileOpenerSettings(), _revitDoc, Common.GetFileOpenerLogPath(), Common.GetMasterRevitAppInstance().Application);
+                new FileOpenerFunctions(Common.GetFileOpenerSettings(), _revitDoc, Common.GetFileOpenerLogPath(), Common.RevitExternalCommandData.Application);
             }
             catch
             {
@@ -321,7 +321,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // If the last configuration is missing or fails to load, a new empty configuration is
             // used, so the form always starts with one.
-            if (Common.GetSuiteSettings().RememberLastConfigOnStartup)
+            if (Common.GetPlotterAndExporterDefaultSettings().RememberLastConfigOnStartup)
             {
                 string lastConfigPath = getLastConfigPath();
                 bool loaded = false;

@@ -506,7 +506,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             m_fbDialog = new TELBEZO.Util.CommonDialogs.FolderBrowserDialogEx();
 
             // Load persisted application settings using the .Net designer variables
-            m_fbDialog.ShowSavedUNCPaths = Common.settings.FolderBrowserShowsSavedUNCPaths;
+            m_fbDialog.ShowSavedUNCPaths = Common.GetPlotterAndExporterDefaultSettings().FolderBrowserShowsSavedUNCPaths;
 
 			// Assign reference to the passed in plugin functions object to a local variable before any process may consume it
 			this.m_revitFunctions = localRevitFunctions;
@@ -518,9 +518,9 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void OptionsForm_Load(object sender, EventArgs e)
         {
 
-            m_loadedSettings = PlotterAndExporterDefaultSettings.LoadSettings(Common.settings);
+            m_loadedSettings = PlotterAndExporterDefaultSettings.Clone(Common.GetPlotterAndExporterDefaultSettings());
 
-            if (!Common.settings.AnySettingLoaded())
+            if (!Common.GetPlotterAndExporterDefaultSettings().AnySettingLoaded())
             {
                 lblError.Visible = true;
                 panel_GeneralSettings_Main.Enabled = false;
@@ -564,7 +564,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.LogAndShowUnHandledException(ex, "Load Options Form", this);
+                Common.HandleUnanticipatedException(ex, "Load Options Form", this);
             }
         }
 
@@ -576,7 +576,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.LogAndShowUnHandledException(ex, "Cancel Options Form", this);
+                Common.HandleUnanticipatedException(ex, "Cancel Options Form", this);
             }
         }
 
@@ -587,7 +587,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 // Create a local event logging that does not display messages as they pop up.
                 // The errors are displayed on demand via the error dialog
                 TELBEZO.Util.LoggingTools.EventLoggingDSFunctions eventLogger = 
-                    new TELBEZO.Util.LoggingTools.EventLoggingDSFunctions(Common.GetCachedEventLoggingDS(), true, false, false);
+                    new TELBEZO.Util.LoggingTools.EventLoggingDSFunctions(Common.GetProductName(), true, false, false);
 
 				string programmingSection = "Pluging Options form ok button click";
                 string message = String.Empty;
@@ -675,18 +675,18 @@ namespace TELBEZO.RET.PlotterAndExporter
                 m_loadedSettings.AutoDeleteLogFilesOlderThanDays = testAutoDeleteLogFilesValue;
 
                 // Update the global settings object to reflect the newly loaded form values 
-                Common.settings = PlotterAndExporterDefaultSettings.LoadSettings(m_loadedSettings);
+                Common.PlotterAndExporterDefaultSettings = PlotterAndExporterDefaultSettings.Clone(m_loadedSettings);
 
                 try
                 {
-                    Common.settings.Save();
+                    Common.GetPlotterAndExporterDefaultSettings().OverwriteFileWithCurrent();
                 }
                 catch { }
 
                 try
                 {
                     this._smtpEditor.StoreCurrentSettings(true);
-                    Common.SaveSettings();
+                    Common.SaveServerSettingsForGlobalApplicationData();
              
                 }
                 catch { }
@@ -698,7 +698,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.LogAndShowUnHandledException(ex, "Options form ok button", this);
+                Common.HandleUnanticipatedException(ex, "Options form ok button", this);
             }
         }
 
@@ -728,7 +728,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch (Exception ex)
 			{
-				Common.LogAndShowUnHandledException(ex, "Browse for default log file button", this);
+				Common.HandleUnanticipatedException(ex, "Browse for default log file button", this);
 			}
 		}
 
@@ -756,7 +756,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             catch (Exception ex)
             {
-                Common.LogAndShowUnHandledException(ex, "Browse for Default Output Folder for Exported data button", this);
+                Common.HandleUnanticipatedException(ex, "Browse for Default Output Folder for Exported data button", this);
             }
         }
 
@@ -786,7 +786,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			}
 			catch ( Exception ex )
 			{
-				Common.LogAndShowUnHandledException( ex , "Browse for default pdf group folder" , this );
+				Common.HandleUnanticipatedException( ex , "Browse for default pdf group folder" , this );
 			}
 		}
 

@@ -7,6 +7,7 @@ namespace TELBEZO.Revit.DashboardDAL
     using Autodesk.Revit.DB;
     using DashboardDAL = TELBEZO.Revit.DashboardDAL;
     using DashboardData = TELBEZO.Revit.DashboardData;
+    using TELBEZO.Revit.DashboardData;
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
 
@@ -30,7 +31,7 @@ namespace TELBEZO.Revit.DashboardDAL
         {
             try
             {
-                Authorization.IsLicensedToRunThisCode();
+                Authorization.ValidateAuthorization();
 
                 DashboardData.DashboardDS.SymbolTypeIdRow symbolTypeIdRow = null;
                 valueInDisplayUnitsDouble = null;
@@ -293,7 +294,7 @@ namespace TELBEZO.Revit.DashboardDAL
         {
             try
             {
-                Authorization.IsLicensedToRunThisCode();
+                Authorization.ValidateAuthorization();
 
                 DashboardData.DashboardDS.SymbolTypeIdRow symbolTypeIdRow = null;
                 valueInDisplayUnitsDouble = null;

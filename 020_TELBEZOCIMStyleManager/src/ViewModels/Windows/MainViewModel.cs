@@ -6,25 +6,20 @@ using System.Windows;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using TELBEZO.CIM.StyleManager.Config;
-using TELBEZO.CIM.StyleManager.Cores;
 using TELBEZO.CIM.StyleManager.Enums;
 using TELBEZO.CIM.StyleManager.Helpers;
-using TELBEZO.CIM.StyleManager.Interfaces;
-using TELBEZO.CIM.StyleManager.Languages;
 using TELBEZO.CIM.StyleManager.Models;
-using TELBEZO.CIM.StyleManager.Models.EntityModels;
 using TELBEZO.CIM.StyleManager.Settings;
 using TELBEZO.CIM.StyleManager.Views.Windows;
 using TELBEZO.C3D.Shared.ViewModels;
-using TELBEZO.CIM.StyleManager.CommonFunction;
-using TELBEZO.CIM.StyleManager.Controls;
 using TELBEZO.Wpf.Shared;
 using SpreadsheetGear;
 using SpreadsheetGear.Data;
 
 namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
 {
+    using Resources = TELBEZO.CIM.StyleManager.Languages.Resources;
+
     public partial class MainViewModel : CivilMainViewModelBase
     {
         #region Commands
@@ -102,10 +97,6 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                         }
                     }
                    
-                    // OriginalOrder is dropped before pasting so it never reaches the sheet.
-                    // Remove throws if ColumnOrder did not include it.
-                    allStyleListDataTable.Columns.Remove("OriginalOrder");
-
                     IWorkbookSet workbookSet = Factory.GetWorkbookSet();
                     IWorkbook workbook = workbookSet.Workbooks.Open(ExcelExportFilePath);
                     string sheetName = "Sheet1";
@@ -182,7 +173,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                         worksheet.UsedRange.Columns[0, s].EntireColumn.ColumnWidth = worksheet.UsedRange.Columns[0, s].EntireColumn.ColumnWidth + 2.5;
                     }
 
-                    worksheet.Cells["Id"].Columns.Hidden = true;
+                    PasteSheet[0, UserSettings.ColumnId].EntireColumn.Hidden = true;
 
                     // Validation is added only when at least one row of the first kind was found.
                     if (JNDLIEAFJFPILKLAMGDAFLBFIBDLPKIEOKHF != "")
@@ -278,10 +269,6 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                         IRange SortOrder = worksheet.Cells[BJHKEKIDBBDMGALCJNGCCNILMLCHCLJBNHCL.Replace(IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnWrapText], IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnSortOrder])];
                         AddValidation(SortOrder, Resources.MAIN_SORT_ORDER_MESSAGE);
                     }
-
-                    // The time columns stay in the sheet but are hidden from view.
-                    worksheet.Cells["CreatedTime"].Columns.Hidden = true;
-                    worksheet.Cells["ModifiedTime"].Columns.Hidden = true;
 
                     // Saving before closing the workbook set writes every change to the file.
                     workbook.Save();

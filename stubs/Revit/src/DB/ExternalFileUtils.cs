@@ -8,5 +8,9 @@ namespace Autodesk.Revit.DB
     {
         public static ICollection<ElementId> GetAllExternalFileReferences(Document document) =>
             document.ExternalFileReferences.Select(r => r.ElementId).Where(id => document.GetElement(id) != null).ToList();
+
+        public static ExternalFileReference GetExternalFileReference(Document document, ElementId elementId) => document.ExternalFileReferences.FirstOrDefault(r => r.ElementId == elementId);
+
+        public static bool IsExternalFileReference(Document document, ElementId elementId) => GetExternalFileReference(document, elementId) != null;
     }
 }
