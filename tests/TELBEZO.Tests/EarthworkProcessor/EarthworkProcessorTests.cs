@@ -20,6 +20,7 @@ using TELBEZO.Tests.Acad;
 using TELBEZO.Wpf.Shared;
 using TELBEZO.Wpf.Shared.Exceptions;
 using Xunit;
+using Handler = TELBEZO.Tests.Acad.ShownExceptions;
 using AcadApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 using EP = TELBEZO.CIM.EarthworkProcessor.EarthworkProcessor;
 using Region = TELBEZO.CIM.EarthworkProcessor.Models.Region;
@@ -35,13 +36,6 @@ namespace TELBEZO.Tests.EarthworkProcessor
     public class EarthworkProcessorTests
     {
         private const string Drawing = "../EarthworkProcessor/earthwork.json";
-
-        private sealed class Handler : IExceptionHandler
-        {
-            internal readonly List<string> Shown = new List<string>();
-            public void Show(Exception ex, string actionBeingTaken, System.Windows.Forms.IWin32Window ownerWindow = null) => Shown.Add(actionBeingTaken + ": " + ex.Message);
-            public void Show(Exception ex, string actionBeingTaken, string title, System.Windows.Forms.IWin32Window ownerWindow = null) => Shown.Add(actionBeingTaken + ": " + ex.Message);
-        }
 
         /// <summary>
         /// Opens the drawing and gives the commands their add-in as Initialize does. AddInEnvironment's constructor makes

@@ -18,6 +18,7 @@ using TELBEZO.Tests.Acad;
 using TELBEZO.Wpf.Shared;
 using TELBEZO.Wpf.Shared.Exceptions;
 using Xunit;
+using Handler = TELBEZO.Tests.Acad.ShownExceptions;
 using AcadApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
 namespace TELBEZO.Tests.StyleManager
@@ -31,13 +32,6 @@ namespace TELBEZO.Tests.StyleManager
     public class StyleManagerTests
     {
         private const string Drawing = "../StyleManager/styles.json";
-
-        private sealed class Handler : IExceptionHandler
-        {
-            internal readonly List<string> Shown = new List<string>();
-            public void Show(Exception ex, string actionBeingTaken = null, System.Windows.Forms.IWin32Window ownerWindow = null) => Shown.Add(actionBeingTaken + ": " + ex.Message);
-            public void Show(Exception ex, string actionBeingTaken, string title, System.Windows.Forms.IWin32Window ownerWindow = null) => Shown.Add(actionBeingTaken + ": " + ex.Message);
-        }
 
         /// <summary>
         /// Opens the drawing and gives the command its add-in as Initialize does. AddInEnvironment's constructor makes
