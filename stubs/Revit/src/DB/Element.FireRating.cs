@@ -44,6 +44,7 @@ namespace Autodesk.Revit.DB
             if (entity == null || !entity.IsValid()) throw new Exceptions.ArgumentException("The entity is not valid.");
             Document?.CheckModifiable();
             Entities[entity.Schema.GUID] = new Dictionary<string, object>(entity.Values);
+            if (Document != null) entity.Schema.Holders.Add(Document);
             Document?.MarkModified(Id);
         }
     }

@@ -25,12 +25,17 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
             Values[fieldName] = value is ElementId id ? (object)id.Value : value;
         }
 
+        public void Set<FieldType>(Field field, FieldType value) => Set(field.FieldName, value);
+
+        public FieldType Get<FieldType>(Field field) => Get<FieldType>(field.FieldName);
+
         /// <summary>A field never set reads as its type's default (an element id as the invalid id).</summary>
         public FieldType Get<FieldType>(string fieldName)
         {
             CheckField(fieldName);
             Values.TryGetValue(fieldName, out object value);
             if (typeof(FieldType) == typeof(ElementId)) return (FieldType)(object)(value == null ? ElementId.InvalidElementId : new ElementId(Convert.ToInt64(value)));
+            if (value is FieldType same) return same;
             return value == null ? default(FieldType) : (FieldType)Convert.ChangeType(value, typeof(FieldType));
         }
 

@@ -1,4 +1,4 @@
-// Stand-in for Revit's Autodesk.Revit.DB.ExtensibleStorage.SchemaBuilder: builds a schema of simple fields.
+// Stand-in for Revit's Autodesk.Revit.DB.ExtensibleStorage.SchemaBuilder: builds a schema of simple and map fields.
 using System;
 using System.Collections.Generic;
 
@@ -9,6 +9,8 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         private readonly Guid guid;
         private readonly List<string> fieldNames = new List<string>();
         private string schemaName = string.Empty;
+        private AccessLevel readAccessLevel = AccessLevel.Public;
+        private AccessLevel writeAccessLevel = AccessLevel.Vendor;
 
         public SchemaBuilder(Guid guid) { this.guid = guid; }
 
@@ -16,6 +18,17 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
 
         public void AddSimpleField(string fieldName, Type fieldType) { fieldNames.Add(fieldName); }
 
-        public Schema Finish() => Schema.Register(new Schema(guid, schemaName, fieldNames));
+        /// <summary>A field holding a dictionary of keys to values.</summary>
+        public FieldBuilder AddMapField(string fieldName, Type keyType, Type valueType)
+        {
+            fieldNames.Add(fieldName);
+            return new FieldBuilder(fieldName);
+        }
+
+        public void SetReadAccessLevel(AccessLevel accessLevel) { readAccessLevel = accessLevel; }
+
+        public void SetWriteAccessLevel(AccessLevel accessLevel) { writeAccessLevel = accessLevel; }
+
+        public Schema Finish() => Schema.Register(new Schema(guid, schemaName, fieldNames) { ReadAccessLevel = readAccessLevel, WriteAccessLevel = writeAccessLevel });
     }
 }
