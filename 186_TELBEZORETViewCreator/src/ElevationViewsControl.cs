@@ -8,8 +8,6 @@ using System.Windows.Forms;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using Infragistics.Win.UltraWinGrid;
-using TELBEZO.RET.ViewCreatorSettingsDAL;
-using TELBEZO.RET.ExtensibleStorageTools;
 
 namespace TELBEZO.RET.ViewCreator
 {

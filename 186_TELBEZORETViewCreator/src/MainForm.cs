@@ -322,7 +322,7 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                if ( addInRevitCommand == AddInRevitCommand.NoCommand )
+                if ( addInRevitCommand == AddInRevitCommand.None )
                 {
                     return;
                 }

@@ -10,7 +10,6 @@ using TELBEZO.Client.Shared;
 using TELBEZO.Licensing.Client;
 using TELBEZO.Products.Data;
 using TELBEZO.RET.SuiteSettingsDAL;
-using TELBEZO.Revit.ExtensibleStorageTools2019;
 using TELBEZO.Util.LoggingTools;
 using Infragistics.Shared;
 using Infragistics.Win;

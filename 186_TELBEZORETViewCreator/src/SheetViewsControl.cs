@@ -9,9 +9,6 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using TELBEZO.UTIL.CommonDialogs;
-using TELBEZO.UTIL.DebugTools;
-using TELBEZO.UTIL.DebugTools.Extensions;
 using TELBEZO.Util.LoggingTools;
 using Point = System.Drawing.Point;
 #endregion

@@ -1,0 +1,6 @@
+namespace TELBEZO.RET.ViewCreator.Properties
+{
+    internal class Resources
+    {
+    }
+}

@@ -1,0 +1,12 @@
+// Replacement for Infragistics.Win.UltraWinListView.ItemDoubleClickEventArgs: the item that was double-clicked.
+using System;
+
+namespace Infragistics.Win.UltraWinListView
+{
+    public class ItemDoubleClickEventArgs : EventArgs
+    {
+        public ItemDoubleClickEventArgs(UltraListViewItem item) { Item = item; }
+
+        public UltraListViewItem Item { get; }
+    }
+}
