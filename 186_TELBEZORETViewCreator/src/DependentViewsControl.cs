@@ -726,11 +726,11 @@ namespace TELBEZO.RET.ViewCreator
                 Phase phase = GetSelectedPhase(PhaseComboBox.ComboBox);
                 this._selectedPhase = phase;
 
-                CreateRows(phase, Common.GetDocument(), this._showOnlyPrimaryViews, this._selectedView);
+                CreateRows(phase, Common.GetRevitDocument(), this._showOnlyPrimaryViews, this._selectedView);
             }
             catch (Exception ex)
             {
-                Common.DisplayAndLogException(ex, Literals.errorSelectingPhase, this);
+                Common.HandleCommonExceptions(ex, Literals.errorSelectingPhase, this);
             }
         }
 
@@ -754,18 +754,18 @@ namespace TELBEZO.RET.ViewCreator
                         // This flag tells a later phase change which filter CreateRows should
                         // apply again.
                         this._showOnlyPrimaryViews = true;
-                        ToggleViewMode(view, Common.GetDocument(), this._selectedPhase, true);
+                        ToggleViewMode(view, Common.GetRevitDocument(), this._selectedPhase, true);
                     }
                 }
                 else
                 {
                     this._showOnlyPrimaryViews = false;
-                    ToggleViewMode(view, Common.GetDocument(), this._selectedPhase, false);
+                    ToggleViewMode(view, Common.GetRevitDocument(), this._selectedPhase, false);
                 }
             }
             catch (Exception ex)
             {
-                Common.DisplayAndLogException(ex, Literals.errorSelectingView, this);
+                Common.HandleCommonExceptions(ex, Literals.errorSelectingView, this);
             }
 
         }
@@ -787,11 +787,11 @@ namespace TELBEZO.RET.ViewCreator
                 // This needs UpdateProgressBar to have been called first, because the progress bar
                 // field starts null.
                 this._progressBar.Visible = true;
-                CreateDependentViews(Common.GetDocument());
+                CreateDependentViews(Common.GetRevitDocument());
             }
             catch (Exception ex)
             {
-                Common.DisplayAndLogException(ex, Literals.errorCreatingViews, this);
+                Common.HandleCommonExceptions(ex, Literals.errorCreatingViews, this);
             }
             finally
             {
@@ -817,7 +817,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayAndLogException(ex, Literals.errorCheckingAllCells, this);
+                Common.HandleCommonExceptions(ex, Literals.errorCheckingAllCells, this);
             }
         }
 
@@ -835,7 +835,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayAndLogException(ex, Literals.errorUncheckingAllCells, this);
+                Common.HandleCommonExceptions(ex, Literals.errorUncheckingAllCells, this);
             }
         }
 
@@ -869,7 +869,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayAndLogException(ex, Literals.errorCheckingSelectedCells, this);
+                Common.HandleCommonExceptions(ex, Literals.errorCheckingSelectedCells, this);
             }
         }
 
@@ -886,7 +886,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayAndLogException(ex, Literals.errorUncheckingSelectedCells, this);
+                Common.HandleCommonExceptions(ex, Literals.errorUncheckingSelectedCells, this);
             }
         }
 

@@ -389,7 +389,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ProcessError(ex, "Error setting all the check boxes to true.", this);
+                Common.HandleCommonExceptions(ex, "Error setting all the check boxes to true.", this);
             }
         }
 
@@ -401,7 +401,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ProcessError(ex, "Error setting all the check boxes to false.", this);
+                Common.HandleCommonExceptions(ex, "Error setting all the check boxes to false.", this);
             }
         }
 
@@ -413,7 +413,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ProcessError(ex, "Error setting all the check boxes to true.", this);
+                Common.HandleCommonExceptions(ex, "Error setting all the check boxes to true.", this);
             }
         }
 
@@ -425,7 +425,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ProcessError(ex, "Error setting all the check boxes to false.", this);
+                Common.HandleCommonExceptions(ex, "Error setting all the check boxes to false.", this);
             }
         }
 
@@ -438,11 +438,11 @@ namespace TELBEZO.RET.ViewCreator
                     return;
                 }
 
-                this.FilterDuplicateView(Common.GetActiveDocument());
+                this.FilterDuplicateView(Common.GetRevitDocument());
             }
             catch (Exception ex)
             {
-                Common.ProcessError(ex, "Error filter the duplicate views.", this);
+                Common.HandleCommonExceptions(ex, "Error filter the duplicate views.", this);
             }
         }
 
@@ -459,12 +459,12 @@ namespace TELBEZO.RET.ViewCreator
                 // filter, so nothing is refiltered.
                 if (!String.IsNullOrWhiteSpace(this.txttDaysSincePlacement.Text))
                 {
-                    this.FilterDuplicateView(Common.GetActiveDocument());
+                    this.FilterDuplicateView(Common.GetRevitDocument());
                 }
             }
             catch (Exception ex)
             {
-                Common.ProcessError(ex, "Error filter the duplicate views.", this);
+                Common.HandleCommonExceptions(ex, "Error filter the duplicate views.", this);
             }
         }
 
@@ -477,11 +477,11 @@ namespace TELBEZO.RET.ViewCreator
                     return;
                 }
 
-                this.FilterDuplicateView(Common.GetActiveDocument());
+                this.FilterDuplicateView(Common.GetRevitDocument());
             }
             catch (Exception ex)
             {
-                Common.ProcessError(ex, "Error filter the duplicate views.", this);
+                Common.HandleCommonExceptions(ex, "Error filter the duplicate views.", this);
             }
         }
 
@@ -494,11 +494,11 @@ namespace TELBEZO.RET.ViewCreator
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
                 Cursor.Show();
                 this._tsProgressBar.Visible = true;
-                DuplicateSelectedViews(Common.GetActiveDocument());
+                DuplicateSelectedViews(Common.GetRevitDocument());
             }
             catch (Exception ex)
             {
-                Common.ProcessError(ex, "Error duplicating the view.", this);
+                Common.HandleCommonExceptions(ex, "Error duplicating the view.", this);
             }
             finally
             {
@@ -547,7 +547,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch(Exception ex)
             {
-                Common.ProcessError(ex, "An error occurred while tring to set value for duplicating views.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while tring to set value for duplicating views.", this);
             }
         }
 
@@ -567,7 +567,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ProcessError(ex, "An error occurred while tring to set value for duplicating views.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while tring to set value for duplicating views.", this);
             }
         }
 
@@ -579,7 +579,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ProcessError(ex, "An error occurred while tring to set value for duplicating views.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while tring to set value for duplicating views.", this);
             }
         }
 
@@ -591,7 +591,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ProcessError(ex, "An error occurred while tring to set value for duplicating views.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while tring to set value for duplicating views.", this);
             }
         }
 

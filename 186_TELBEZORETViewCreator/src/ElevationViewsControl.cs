@@ -155,7 +155,7 @@ namespace TELBEZO.RET.ViewCreator
                     // The confirmation appears only when the setting asks for it and the grid has
                     // more than 50 rows. The answer is saved, and the flag is cleared so the
                     // question is asked once.
-                    if(UserSettings.Instance.AskBeforeRefreshingElevationSectionDetailTab && this.uGrid.Rows.Count > 50)
+                    if(UserSettings.Default.AskBeforeRefreshingElevationSectionDetailTab && this.uGrid.Rows.Count > 50)
                     { 
                         TaskDialog taskD = new TaskDialog("Refresh Tab?")
                         {
@@ -166,15 +166,15 @@ namespace TELBEZO.RET.ViewCreator
                             DefaultButton = TaskDialogResult.Yes
                         }; 
                         if (taskD.Show() == TaskDialogResult.Yes)
-                            UserSettings.Instance.RefreshElevationSectionDetailTab = true;
+                            UserSettings.Default.RefreshElevationSectionDetailTab = true;
                         else
-                            UserSettings.Instance.RefreshElevationSectionDetailTab = false; 
-                        UserSettings.Instance.AskBeforeRefreshingElevationSectionDetailTab = false;
-                        UserSettings.Instance.SaveUserSettings(); 
+                            UserSettings.Default.RefreshElevationSectionDetailTab = false; 
+                        UserSettings.Default.AskBeforeRefreshingElevationSectionDetailTab = false;
+                        UserSettings.Default.SaveUserSettings(); 
                     }
                     // If the user declined, the mapping is not rebuilt, and existing copies are
                     // not marked until the setting is changed.
-                    if (UserSettings.Instance.RefreshElevationSectionDetailTab)
+                    if (UserSettings.Default.RefreshElevationSectionDetailTab)
                         this.RefreshViewNameToPhaseMapping(viewCreatorDS, projectDocument);
                     // This is cleared even when the refresh was declined, so the prompt and the
                     // scan run at most once per Initialize.
@@ -201,7 +201,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             // With the refresh setting off, cell states and row visibility are left exactly as
             // they were.
-            if (!UserSettings.Instance.RefreshElevationSectionDetailTab)
+            if (!UserSettings.Default.RefreshElevationSectionDetailTab)
                 return;
             foreach (UltraGridRow uRow in this.uGrid.Rows)
             {
@@ -523,12 +523,12 @@ namespace TELBEZO.RET.ViewCreator
                 // the operator has no effect on the rows.
                 if (this.txtViewNameContains.Text.Trim() != string.Empty)
                 {
-                    this.FilterGrid(Common.GetActiveProjectDocument());
+                    this.FilterGrid(Common.GetRevitDocument());
                 }
             }
             catch(Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex, "An error occurred while updating the filtered elevation/sections/detils.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while updating the filtered elevation/sections/detils.", this);
             }
         }
 
@@ -546,11 +546,11 @@ namespace TELBEZO.RET.ViewCreator
                     return;
                 }
 
-                this.FilterGrid(Common.GetActiveProjectDocument());
+                this.FilterGrid(Common.GetRevitDocument());
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex, "An error occurred while updating the filtered elevation/sections/detils.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while updating the filtered elevation/sections/detils.", this);
             }
         }
 
@@ -581,7 +581,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch(Exception ex)
             {
-                Common.ShowExceptionMessageBox( ex, "An error occurred when selecting all of the filtered rows.", this );
+                Common.HandleCommonExceptions( ex, "An error occurred when selecting all of the filtered rows.", this );
             }
         }
 
@@ -593,7 +593,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch(Exception ex)
             {
-                Common.ShowExceptionMessageBox( ex, "An error occurred when selecting all of the rows.", this );
+                Common.HandleCommonExceptions( ex, "An error occurred when selecting all of the rows.", this );
             }
         }
 
@@ -605,7 +605,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch(Exception ex)
             {
-                Common.ShowExceptionMessageBox( ex, "An error occurred when clearing the selections of all of the filtered rows.", this );
+                Common.HandleCommonExceptions( ex, "An error occurred when clearing the selections of all of the filtered rows.", this );
             }
         }
 
@@ -617,7 +617,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch(Exception ex)
             {
-                Common.ShowExceptionMessageBox( ex, "An error occurred when clearing the selection of all of the rows.", this );
+                Common.HandleCommonExceptions( ex, "An error occurred when clearing the selection of all of the rows.", this );
             }
         }
 
@@ -631,13 +631,13 @@ namespace TELBEZO.RET.ViewCreator
                 this.tsProgressBar.Visible = true;
                 // Errors per view and phase are reported inside CreateSelectedViewsTo. Only errors
                 // outside that loop reach this catch.
-                this.CreateSelectedViewsTo( Common.ViewCreatorDS, Common.GetActiveProjectDocument());
+                this.CreateSelectedViewsTo( Common.ViewCreatorDS, Common.GetRevitDocument());
 
                 return;
             }
             catch(Exception ex)
             {
-                Common.ShowExceptionMessageBox( ex, "An error occurred while creating new views.", this );
+                Common.HandleCommonExceptions( ex, "An error occurred while creating new views.", this );
                 return;
             }
             finally

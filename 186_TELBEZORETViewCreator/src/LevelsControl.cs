@@ -294,7 +294,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.LogAndShowException(ex, "Error Setting Level", this);
+                Common.HandleCommonExceptions(ex, "Error Setting Level", this);
             }
         }
 
@@ -313,7 +313,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.LogAndShowException(ex, "Error Creating Levels", this);
+                Common.HandleCommonExceptions(ex, "Error Creating Levels", this);
                 return;
             }
             finally
@@ -339,7 +339,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.LogAndShowException(ex, "Error Adding Level Row", this);
+                Common.HandleCommonExceptions(ex, "Error Adding Level Row", this);
             }
         }
 

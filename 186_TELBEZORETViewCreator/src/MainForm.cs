@@ -340,7 +340,7 @@ namespace TELBEZO.RET.ViewCreator
 
                 // When no usable document is returned, no command runs, but the finally block
                 // still re-enables the controls.
-                Document thisDocument = Common.CheckDocument( true );
+                Document thisDocument = Common.GetRevitDocument( true );
 
                 if ( thisDocument != null )
                 {
@@ -376,7 +376,7 @@ namespace TELBEZO.RET.ViewCreator
             catch (Exception ex)
             {
                 string msg = $"Error in MainForm.cs\\DoExternalCommand(AddInRevitCommand e){System.Environment.NewLine}{addInRevitCommand.ToString()}{System.Environment.NewLine}{ex.Message}";
-                Common.DisplayExceptionMessage(ex, msg, this);
+                Common.HandleCommonExceptions(ex, msg, this);
                 return;
             }
             finally
@@ -457,13 +457,13 @@ namespace TELBEZO.RET.ViewCreator
                     {
                         ( thisControl as IBaseTabPanel ).Initialize(
                             Common.ViewCreatorDS,
-                            Common.CheckDocument()
+                            Common.GetRevitDocument()
                             );
                         ( thisControl as IBaseTabPanel ).UpdateProgressBar( toolStripProgressBar1 );
                     }
                     catch ( Exception ex )
                     {
-                        Common.DisplayExceptionMessage( ex, "Invalid Control", this );
+                        Common.HandleCommonExceptions( ex, "Invalid Control", this );
                     }
                 }
             }
@@ -523,7 +523,7 @@ namespace TELBEZO.RET.ViewCreator
                     transaction.RollBack();
                 }
                 string msg = $"There was an issue in External Command {AddInRevitCommand.Command1.ToString()}.";
-                Common.DisplayExceptionMessage(ex, msg, this);
+                Common.HandleCommonExceptions(ex, msg, this);
             }
         }
         #endregion
@@ -556,7 +556,7 @@ namespace TELBEZO.RET.ViewCreator
                     transaction.RollBack();
                 }
                 string msg = $"There was an issue in External Command {AddInRevitCommand.Command2.ToString()}.";
-                Common.DisplayExceptionMessage(ex, msg, this);
+                Common.HandleCommonExceptions(ex, msg, this);
             }
         }
         #endregion
@@ -737,7 +737,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch ( Exception ex )
             {
-                Common.DisplayExceptionMessage( ex, "Error in  MainForm_FormClosing", this );
+                Common.HandleCommonExceptions( ex, "Error in  MainForm_FormClosing", this );
             }
         }
         #endregion
@@ -823,7 +823,7 @@ namespace TELBEZO.RET.ViewCreator
                 // The data set must be filled from the document before Initialize, which hands it
                 // to the panels.
                 ViewCreatorDSFunctions.SetDataSetValue(
-                    Common.CheckDocument()
+                    Common.GetRevitDocument()
                     );
 
                 Initialize();
@@ -840,7 +840,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch ( Exception ex )
             {
-                Common.DisplayExceptionMessage( ex, "Error in  MainForm_Load", this );
+                Common.HandleCommonExceptions( ex, "Error in  MainForm_Load", this );
             }
         }
         #endregion
@@ -899,7 +899,7 @@ namespace TELBEZO.RET.ViewCreator
                             elevationViewsControl1.BringToFront();
 
                             // Have to call this each and every time a new tab loads!  02 Aug 2016
-                            elevationViewsControl1.FirstTabLoadProgramBehaviorInformation( Common.CheckDocument(), Common.ViewCreatorDS );
+                            elevationViewsControl1.FirstTabLoadProgramBehaviorInformation( Common.GetRevitDocument(), Common.ViewCreatorDS );
                             break;
                         }
                     case 3:
@@ -920,7 +920,7 @@ namespace TELBEZO.RET.ViewCreator
                             sheetViewsControl1.BringToFront();
                             // The sheets panel is likewise refreshed from the current document
                             // every time its tab is selected.
-                            sheetViewsControl1.FirstTabLoadProgramBehaviorInformation( Common.CheckDocument() );
+                            sheetViewsControl1.FirstTabLoadProgramBehaviorInformation( Common.GetRevitDocument() );
                             break;
                         }
                     case 6:
@@ -952,7 +952,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage( ex, "Something went wrong here.  02", this );
+                Common.HandleCommonExceptions( ex, "Something went wrong here.  02", this );
             }
         }
         #endregion
@@ -966,7 +966,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage( ex, "Error changing the licensing", this );
+                Common.HandleCommonExceptions( ex, "Error changing the licensing", this );
             }
         }
         #endregion
@@ -980,11 +980,11 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                ViewCreatorDSFunctions.RefreshDataSetValue( Common.CheckDocument() );
+                ViewCreatorDSFunctions.RefreshDataSetValue( Common.GetRevitDocument() );
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage( ex, "Error refreshing the data set", this );
+                Common.HandleCommonExceptions( ex, "Error refreshing the data set", this );
             }
         }
         #endregion
@@ -995,11 +995,11 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 dependentViewsControl1.RefreshDependentViews(
-                    Common.CheckDocument() );
+                    Common.GetRevitDocument() );
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage( ex, "This should not happen.", this );
+                Common.HandleCommonExceptions( ex, "This should not happen.", this );
             }
         }
         #endregion
@@ -1011,12 +1011,12 @@ namespace TELBEZO.RET.ViewCreator
             {
                 UpdateDocumentElevationDatumsAndLevels(
                     Common.ViewCreatorDS,
-                    Common.CheckDocument()
+                    Common.GetRevitDocument()
                     );
             }
             catch ( Exception ex )
             {
-                Common.DisplayExceptionMessage( ex, "Error in  MainForm_Load", this );
+                Common.HandleCommonExceptions( ex, "Error in  MainForm_Load", this );
             }
         }
         #endregion
@@ -1030,7 +1030,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage(ex, "Error in MainForm_Load", this);
+                Common.HandleCommonExceptions(ex, "Error in MainForm_Load", this);
             }
         }
 
@@ -1042,7 +1042,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage(ex, "Error in MainForm_Load", this);
+                Common.HandleCommonExceptions(ex, "Error in MainForm_Load", this);
             }
         }
         #endregion
@@ -1056,7 +1056,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage(ex, "", this);
+                Common.HandleCommonExceptions(ex, "", this);
             }
         }
 
@@ -1068,7 +1068,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage(ex, "", this);
+                Common.HandleCommonExceptions(ex, "", this);
             }
         }
         #endregion
@@ -1082,7 +1082,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage(ex, "Cannot open the user guide", this);
+                Common.HandleCommonExceptions(ex, "Cannot open the user guide", this);
             }
         }
 
@@ -1094,7 +1094,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage(ex, "Cannot open the user guide", this);
+                Common.HandleCommonExceptions(ex, "Cannot open the user guide", this);
             }
         }
         #endregion
@@ -1108,7 +1108,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage(ex, "Cannot open the help website", this);
+                Common.HandleCommonExceptions(ex, "Cannot open the help website", this);
             }
         }
 
@@ -1120,7 +1120,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage(ex, "Cannot open the help website", this);
+                Common.HandleCommonExceptions(ex, "Cannot open the help website", this);
             }
         }
         #endregion
@@ -1156,7 +1156,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage(ex, "Error closing the form", this);
+                Common.HandleCommonExceptions(ex, "Error closing the form", this);
             }
         }
         #endregion
@@ -1170,7 +1170,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage(ex, "Error in  MainForm_Load", this);
+                Common.HandleCommonExceptions(ex, "Error in  MainForm_Load", this);
             }
         }
 
@@ -1182,7 +1182,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage(ex, "Error in  MainForm_Load", this);
+                Common.HandleCommonExceptions(ex, "Error in  MainForm_Load", this);
             }
         }
         #endregion
@@ -1199,7 +1199,7 @@ namespace TELBEZO.RET.ViewCreator
                 if ( thisPhaseAbbreviationForm.ShowDialog( this ) == DialogResult.OK )
                 {
                     ViewCreatorDS ds = thisPhaseAbbreviationForm.ViewCreatorDS;
-                    UpdateDocumentElevationDatumsAndLevels( ds, Common.CheckDocument() );
+                    UpdateDocumentElevationDatumsAndLevels( ds, Common.GetRevitDocument() );
                 }
             }
         }
@@ -1219,16 +1219,16 @@ namespace TELBEZO.RET.ViewCreator
                     {
                         elevationViewsControl1.UpdateCalculatedMassLevelValuesFromDesignOptions(
                             Common.ViewCreatorDS,
-                            Common.CheckDocument() );
+                            Common.GetRevitDocument() );
 
                         dependentViewsControl1.UpdateCalculatedMassLevelValuesFromDependentViews(
-                            Common.CheckDocument() );
+                            Common.GetRevitDocument() );
                     }
                 }
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage(ex, "Error in MainForm_Load", this);
+                Common.HandleCommonExceptions(ex, "Error in MainForm_Load", this);
             }
         }
         #endregion

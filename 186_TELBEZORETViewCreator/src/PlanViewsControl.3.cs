@@ -820,7 +820,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex,
+                Common.HandleCommonExceptions(ex,
                     "Error loading format 1 combo box SelectedItemChanged event.",
                     this);
             }
@@ -853,7 +853,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex,
+                Common.HandleCommonExceptions(ex,
                     "Error loading format 2 combo box SelectedItemChanged event.",
                     this);
             }
@@ -886,7 +886,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex,
+                Common.HandleCommonExceptions(ex,
                     "Error loading format 3 combo box SelectedItemChanged event.",
                     this);
             }
@@ -920,14 +920,14 @@ namespace TELBEZO.RET.ViewCreator
                             .GetCellIntValue(1);
                         if (locElev != null)
                         {
-                            RefreshLevelElevation(Common.CurrentDocument(), e.Cell);
+                            RefreshLevelElevation(Common.GetRevitDocument(), e.Cell);
                         }
                     }
                 }
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex,
+                Common.HandleCommonExceptions(ex,
                     "Error loading Level cell Edit Done event.", this);
             }
         }
@@ -961,13 +961,13 @@ namespace TELBEZO.RET.ViewCreator
                 // The list is cleared only when creation returns without throwing. After a failure
                 // the listed plans stay, so the user can try again.
                 this.CreatePlanViews(
-                    Common.ViewCreatorDS, Common.CurrentDocument());
+                    Common.ViewCreatorDS, Common.GetRevitDocument());
 
                 this.JILAADGMHPDBGEGOHIPOLHNELOAMPDNAOANL.Items.Clear();
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex,
+                Common.HandleCommonExceptions(ex,
                     "Error loading add plans button click event.", this);
             }
             finally
@@ -1005,12 +1005,12 @@ namespace TELBEZO.RET.ViewCreator
                 {
                     // Refresh is ignored while the guard flag is set.
                     this.RefreshViewCreatorData(
-                        Common.ViewCreatorDS, Common.CurrentDocument());
+                        Common.ViewCreatorDS, Common.GetRevitDocument());
                 }
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex,
+                Common.HandleCommonExceptions(ex,
                     "Error loading refresh Button Click Event", this);
             }
         }

@@ -28,11 +28,11 @@ namespace TELBEZO.RET.ViewCreator
       {
         if (this.OPCNJKHGFDJFGDMEEOIOCKAHJGBLBIHLIPMK)
           return;
-        this.DADLCMOPAMLKMOFDOKLODPAMOPKOHFEHBLND(Common.ViewCreatorDS, Common.EECIPCJDJKDHAPOPGIDHNODJOCMBEGIKAOBA());
+        this.DADLCMOPAMLKMOFDOKLODPAMOPKOHFEHBLND(Common.ViewCreatorDS, Common.GetRevitDocument());
       }
       catch (Exception ex)
       {
-        Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, "Problem updating the Row IsChecked property after a cell change.", this);
+        Common.HandleCommonExceptions(ex, "Problem updating the Row IsChecked property after a cell change.", this);
       }
     }
 
@@ -55,11 +55,11 @@ namespace TELBEZO.RET.ViewCreator
       {
         Cursor.Current = Cursors.WaitCursor;
         Cursor.Show();
-        this.LFGGOBKKHCHCGCJNJEJDBOEKHIHAAPIKPAED(Common.ViewCreatorDS, Common.EECIPCJDJKDHAPOPGIDHNODJOCMBEGIKAOBA());
+        this.LFGGOBKKHCHCGCJNJEJDBOEKHIHAAPIKPAED(Common.ViewCreatorDS, Common.GetRevitDocument());
       }
       catch (Exception ex)
       {
-        Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, "Problem updating the Available Views.", this);
+        Common.HandleCommonExceptions(ex, "Problem updating the Available Views.", this);
       }
       finally
       {
@@ -78,11 +78,11 @@ namespace TELBEZO.RET.ViewCreator
         int? nullable = this.LPPPEGBMEMLNIHBDGKCDLCNADJBJBGMCBNGN(o.Cell.Row);
         if (nullable.HasValue && ViewFunctions.GDOPDHNDMGBCKGEDMAKLCOCHLLKDHCMEIMBF().ContainsKey(nullable.Value))
           return;
-        ViewFunctions.OJNLCGJECJFPOCKNLGEFBHBAGOGNMHBINNAG(Common.EECIPCJDJKDHAPOPGIDHNODJOCMBEGIKAOBA(), Common.ViewCreatorDS);
+        ViewFunctions.OJNLCGJECJFPOCKNLGEFBHBAGOGNMHBINNAG(Common.GetRevitDocument(), Common.ViewCreatorDS);
       }
       catch (Exception ex)
       {
-        Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, "Problem updating all default view titles", this);
+        Common.HandleCommonExceptions(ex, "Problem updating all default view titles", this);
       }
     }
 
@@ -97,7 +97,7 @@ namespace TELBEZO.RET.ViewCreator
       }
       catch (Exception ex)
       {
-        Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, "Problem with Default Sheet Type Auto-selecting: Committing on the Grid does not happen unless the user also clicks on another tab, which is needed prior to activating Auto-selecting functionality.", this);
+        Common.HandleCommonExceptions(ex, "Problem with Default Sheet Type Auto-selecting: Committing on the Grid does not happen unless the user also clicks on another tab, which is needed prior to activating Auto-selecting functionality.", this);
       }
     }
 
@@ -110,7 +110,7 @@ namespace TELBEZO.RET.ViewCreator
       }
       catch (Exception ex)
       {
-        Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, "Problem deleting Sheet...", this);
+        Common.HandleCommonExceptions(ex, "Problem deleting Sheet...", this);
       }
     }
 
@@ -125,7 +125,7 @@ namespace TELBEZO.RET.ViewCreator
       }
       catch (Exception ex)
       {
-        Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, "Problem Clearing Selected Items...", this);
+        Common.HandleCommonExceptions(ex, "Problem Clearing Selected Items...", this);
       }
     }
 
@@ -138,7 +138,7 @@ namespace TELBEZO.RET.ViewCreator
       }
       catch (Exception ex)
       {
-        Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, "Problem Showing Selected Sheet Views...", this);
+        Common.HandleCommonExceptions(ex, "Problem Showing Selected Sheet Views...", this);
       }
     }
 
@@ -151,7 +151,7 @@ namespace TELBEZO.RET.ViewCreator
       }
       catch (Exception ex)
       {
-        Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, "Problem Showing Selected Sheet Views...", this);
+        Common.HandleCommonExceptions(ex, "Problem Showing Selected Sheet Views...", this);
       }
     }
 
@@ -215,7 +215,7 @@ namespace TELBEZO.RET.ViewCreator
       }
       catch (Exception ex)
       {
-        Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, "Problem Selecting all Checkboxes...", this);
+        Common.HandleCommonExceptions(ex, "Problem Selecting all Checkboxes...", this);
       }
     }
 
@@ -228,7 +228,7 @@ namespace TELBEZO.RET.ViewCreator
       }
       catch (Exception ex)
       {
-        Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, "Problem setting all Checkboxes...", this);
+        Common.HandleCommonExceptions(ex, "Problem setting all Checkboxes...", this);
       }
     }
 
@@ -241,7 +241,7 @@ namespace TELBEZO.RET.ViewCreator
       }
       catch (Exception ex)
       {
-        Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, "Problem Deselecting all Checkboxes...", this);
+        Common.HandleCommonExceptions(ex, "Problem Deselecting all Checkboxes...", this);
       }
     }
 
@@ -254,7 +254,7 @@ namespace TELBEZO.RET.ViewCreator
       }
       catch (Exception ex)
       {
-        Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, "Problem clearing all Checkboxes...", this);
+        Common.HandleCommonExceptions(ex, "Problem clearing all Checkboxes...", this);
       }
     }
 
@@ -267,7 +267,7 @@ namespace TELBEZO.RET.ViewCreator
       }
       catch (Exception ex)
       {
-        Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, "Problem Selecting all Checkboxes...", this);
+        Common.HandleCommonExceptions(ex, "Problem Selecting all Checkboxes...", this);
       }
     }
 
@@ -280,7 +280,7 @@ namespace TELBEZO.RET.ViewCreator
       }
       catch (Exception ex)
       {
-        Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, "Problem setting all Checkboxes...", this);
+        Common.HandleCommonExceptions(ex, "Problem setting all Checkboxes...", this);
       }
     }
 
@@ -293,7 +293,7 @@ namespace TELBEZO.RET.ViewCreator
       }
       catch (Exception ex)
       {
-        Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, "Problem Deselecting all Checkboxes...", this);
+        Common.HandleCommonExceptions(ex, "Problem Deselecting all Checkboxes...", this);
       }
     }
 
@@ -306,7 +306,7 @@ namespace TELBEZO.RET.ViewCreator
       }
       catch (Exception ex)
       {
-        Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, "Problem clearing all Checkboxes...", this);
+        Common.HandleCommonExceptions(ex, "Problem clearing all Checkboxes...", this);
       }
     }
 
@@ -319,7 +319,7 @@ namespace TELBEZO.RET.ViewCreator
       }
       catch (Exception ex)
       {
-        Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, "Problem Selecting all Checkboxes...", this);
+        Common.HandleCommonExceptions(ex, "Problem Selecting all Checkboxes...", this);
       }
     }
 
@@ -332,7 +332,7 @@ namespace TELBEZO.RET.ViewCreator
       }
       catch (Exception ex)
       {
-        Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, "Problem Selecting all Checkboxes...", this);
+        Common.HandleCommonExceptions(ex, "Problem Selecting all Checkboxes...", this);
       }
     }
 
@@ -345,7 +345,7 @@ namespace TELBEZO.RET.ViewCreator
       }
       catch (Exception ex)
       {
-        Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, "Problem Deselecting all Checkboxes...", this);
+        Common.HandleCommonExceptions(ex, "Problem Deselecting all Checkboxes...", this);
       }
     }
 
@@ -358,7 +358,7 @@ namespace TELBEZO.RET.ViewCreator
       }
       catch (Exception ex)
       {
-        Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, "Problem clearing all Checkboxes...", this);
+        Common.HandleCommonExceptions(ex, "Problem clearing all Checkboxes...", this);
       }
     }
 

@@ -383,7 +383,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.UnexpectedError(ex, Resources.strExceptionCreatingScheduleViews, this);
+                Common.HandleCommonExceptions(ex, Resources.strExceptionCreatingScheduleViews, this);
             }
             finally
             {
@@ -421,7 +421,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.UnexpectedError(ex, Resources.strExceptionSelectingAllScheduleViews, this);
+                Common.HandleCommonExceptions(ex, Resources.strExceptionSelectingAllScheduleViews, this);
             }
         }
 
@@ -434,7 +434,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.UnexpectedError(ex, Resources.strExceptionClearingScheduleViewSelection, this);
+                Common.HandleCommonExceptions(ex, Resources.strExceptionClearingScheduleViewSelection, this);
             }
         }
 
@@ -447,7 +447,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.UnexpectedError(ex, Resources.strExceptionSelectingAllScheduleViewsInLayout, this);
+                Common.HandleCommonExceptions(ex, Resources.strExceptionSelectingAllScheduleViewsInLayout, this);
             }
         }
 
@@ -460,7 +460,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.UnexpectedError(ex, Resources.strExceptionClearingScheduleViewSelectionInLayout, this);
+                Common.HandleCommonExceptions(ex, Resources.strExceptionClearingScheduleViewSelectionInLayout, this);
             }
         }
 
@@ -479,7 +479,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.UnexpectedError(ex, Resources.strExceptionTextChanged, this);
+                Common.HandleCommonExceptions(ex, Resources.strExceptionTextChanged, this);
             }
         }
 
@@ -503,7 +503,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.UnexpectedError(ex, Resources.strExceptionTextChanged, this);
+                Common.HandleCommonExceptions(ex, Resources.strExceptionTextChanged, this);
             }
         }
 

@@ -122,7 +122,7 @@ namespace TELBEZO.RET.ViewCreator
                 Cursor.Show();
 
                 // Ask for permission due to performance hit.
-                if (UserSettings.GetInstance().AskBeforeRefreshingSheetTab && grdMain.Rows.Count > 50)
+                if (UserSettings.Default.AskBeforeRefreshingSheetTab && grdMain.Rows.Count > 50)
                 {
                     var taskDialog = new TaskDialog("Refresh Sheet Tab")
                     {
@@ -133,18 +133,18 @@ namespace TELBEZO.RET.ViewCreator
                     taskDialog.DefaultButton = TaskDialogResult.Yes;
                     if (taskDialog.Show() == TaskDialogResult.Yes)
                     {
-                        UserSettings.GetInstance().RefreshSheetTab = true;
+                        UserSettings.Default.RefreshSheetTab = true;
                     }
                     else
                     {
-                        UserSettings.GetInstance().RefreshSheetTab = false;
+                        UserSettings.Default.RefreshSheetTab = false;
                     }
                     // Prevent this from coming up again.
-                    UserSettings.GetInstance().AskBeforeRefreshingSheetTab = false;
-                    UserSettings.GetInstance().Save();
+                    UserSettings.Default.AskBeforeRefreshingSheetTab = false;
+                    UserSettings.Default.Save();
                 }
 
-                if (UserSettings.GetInstance().RefreshSheetTab)
+                if (UserSettings.Default.RefreshSheetTab)
                 {
                     SaveCheckComboBoxValuesToGrid(doc);
                 }
@@ -306,7 +306,7 @@ namespace TELBEZO.RET.ViewCreator
             {
                 throw new ArgumentNullException(nameof(doc));
             }
-            if (!UserSettings.GetInstance().RefreshSheetTab)
+            if (!UserSettings.Default.RefreshSheetTab)
             {
                 return;
             }
@@ -738,7 +738,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex, "An error occurred when adding a new row to the grid.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred when adding a new row to the grid.", this);
             }
         }
 
@@ -816,7 +816,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex, "An error occurred when changing a cell in the grid.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred when changing a cell in the grid.", this);
             }
             finally
             {
@@ -847,13 +847,13 @@ namespace TELBEZO.RET.ViewCreator
 
                 // Acts on whichever document is active when the button is pressed, not the one
                 // passed to Initialize.
-                CreateSheets(Common.GetActiveDocument());
+                CreateSheets(Common.GetRevitDocument());
 
                 return;
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex, "An error occurred while updating the sheets to the Revit model.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while updating the sheets to the Revit model.", this);
                 return;
             }
             finally
@@ -883,7 +883,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex, "An error occurred when selecting all title blocks.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred when selecting all title blocks.", this);
             }
         }
 
@@ -901,7 +901,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex, "An error occurred when selecting all title blocks.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred when selecting all title blocks.", this);
             }
         }
 
@@ -914,7 +914,7 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                using (var form = new BatchAddSheetsForm(Common.GetActiveDocument()))
+                using (var form = new BatchAddSheetsForm(Common.GetRevitDocument()))
                 {
                     if (form.ShowDialog(this) == DialogResult.OK)
                     {
@@ -946,7 +946,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex, "An error occurred when attempting to add blank sheets to grid.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred when attempting to add blank sheets to grid.", this);
             }
         }
 

@@ -173,7 +173,7 @@ namespace TELBEZO.RET.ViewCreator
 			{
 			_treeViewSearch.BeginUpdate();
 
-			foreach ( View v in ViewFunctions.GetViewTemplates( Common.GetActiveDocument() ) )
+			foreach ( View v in ViewFunctions.GetViewTemplates( Common.GetRevitDocument() ) )
 				{
 				UltraTreeNode typeNode = GetTypeNode( v.ViewType );
 				if ( typeNode != null )
@@ -199,7 +199,7 @@ namespace TELBEZO.RET.ViewCreator
 			{
 			_treeView.BeginUpdate();
 
-			foreach ( View v in ViewFunctions.GetViews( Common.GetActiveDocument() ) )
+			foreach ( View v in ViewFunctions.GetViews( Common.GetRevitDocument() ) )
 				{
 				// CreateLinkedNode already adds the node under its view-type node in the left
 				// tree. AddNodeToSearchTree then moves it under its template node when that node
@@ -454,7 +454,7 @@ namespace TELBEZO.RET.ViewCreator
 						if ( viewWithTemplate.ViewTemplateId != viewTemplate.Id )
 							{
 							// changed the linked node to the parent, so change template
-							using ( Transaction trans = new Transaction( Common.GetActiveDocument(), "Change View Template" ) )
+							using ( Transaction trans = new Transaction( Common.GetRevitDocument(), "Change View Template" ) )
 								{
 								try
 									{
@@ -523,7 +523,7 @@ namespace TELBEZO.RET.ViewCreator
 					if ( viewWithTemplate.ViewTemplateId != ElementId.InvalidElementId )
 						{
 						// transaction to remove the template in the project
-						using ( Transaction trans = new Transaction( Common.GetActiveDocument(), "Change View Template" ) )
+						using ( Transaction trans = new Transaction( Common.GetRevitDocument(), "Change View Template" ) )
 							{
 							try
 								{
@@ -619,7 +619,7 @@ namespace TELBEZO.RET.ViewCreator
 				}
 			catch ( Exception exception )
 				{
-				Common.HandleException( exception, "Unable to link Views together in the UltraTreeControl.", this );
+				Common.HandleCommonExceptions( exception, "Unable to link Views together in the UltraTreeControl.", this );
 				}
 			}
 
@@ -638,7 +638,7 @@ namespace TELBEZO.RET.ViewCreator
 				}
 			catch ( Exception exception )
 				{
-				Common.HandleException( exception, "Unable to start the drag operation.", this );
+				Common.HandleCommonExceptions( exception, "Unable to start the drag operation.", this );
 				}
 
 			}
@@ -659,7 +659,7 @@ namespace TELBEZO.RET.ViewCreator
 				}
 			catch ( Exception exception )
 				{
-				Common.HandleException( exception, "Unable to start the drag operation.", this );
+				Common.HandleCommonExceptions( exception, "Unable to start the drag operation.", this );
 				}
 			}
 
@@ -678,7 +678,7 @@ namespace TELBEZO.RET.ViewCreator
 				}
 			catch ( Exception exception )
 				{
-				Common.HandleException( exception, "Unable to start the drag operation.", this );
+				Common.HandleCommonExceptions( exception, "Unable to start the drag operation.", this );
 				}
 			}
 
@@ -732,7 +732,7 @@ namespace TELBEZO.RET.ViewCreator
 				}
 			catch ( Exception exception )
 				{
-				Common.HandleException( exception, "Unable to remove assigned View Template.", this );
+				Common.HandleCommonExceptions( exception, "Unable to remove assigned View Template.", this );
 				}
 			}
 
@@ -754,7 +754,7 @@ namespace TELBEZO.RET.ViewCreator
 				}
 			catch ( Exception exception )
 				{
-				Common.HandleException( exception, "Unable to filter when the Filter Option changed.", this );
+				Common.HandleCommonExceptions( exception, "Unable to filter when the Filter Option changed.", this );
 				}
 			}
 
@@ -779,7 +779,7 @@ namespace TELBEZO.RET.ViewCreator
 				}
 			catch ( Exception exception )
 				{
-				Common.HandleException( exception, "Unable to filter when the search text changed.", this );
+				Common.HandleCommonExceptions( exception, "Unable to filter when the search text changed.", this );
 				}
 			}
 
@@ -798,7 +798,7 @@ namespace TELBEZO.RET.ViewCreator
 				}
 			catch ( Exception exception )
 				{
-				Common.HandleException( exception, "Unable to assign View Templates.", this );
+				Common.HandleCommonExceptions( exception, "Unable to assign View Templates.", this );
 				}
 			}
 

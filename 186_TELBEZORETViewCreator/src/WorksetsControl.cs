@@ -314,7 +314,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (System.Exception ex)
             {
-                Common.HandleException(ex, "Creation of 3D view(s) from workset(s) failed.", this);
+                Common.HandleCommonExceptions(ex, "Creation of 3D view(s) from workset(s) failed.", this);
             }
             finally
             {
@@ -399,7 +399,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (System.Exception ex)
             {
-                Common.HandleException(ex, "An error occurred while attempting to select / deselect all rows in the grid.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while attempting to select / deselect all rows in the grid.", this);
             }
         }
 
@@ -411,7 +411,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (System.Exception ex)
             {
-                Common.HandleException(ex, "An error occurred while attempting to select / deselect all rows in the grid.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while attempting to select / deselect all rows in the grid.", this);
             }
         }
 
@@ -423,7 +423,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (System.Exception ex)
             {
-                Common.HandleException(ex, "An error occurred while attempting to select / deselect all rows in the grid.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while attempting to select / deselect all rows in the grid.", this);
             }
         }
 
@@ -435,7 +435,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (System.Exception ex)
             {
-                Common.HandleException(ex, "An error occurred while attempting to select / deselect all rows in the grid.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while attempting to select / deselect all rows in the grid.", this);
             }
         }
         #endregion
@@ -455,7 +455,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (System.Exception ex)
             {
-                Common.HandleException(ex, "An error occurred while attempting to filter the worksets.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while attempting to filter the worksets.", this);
             }
         }
 
@@ -473,7 +473,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (System.Exception ex)
             {
-                Common.HandleException(ex, "An error occurred while attempting to filter the worksets.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while attempting to filter the worksets.", this);
             }
         }
         #endregion
