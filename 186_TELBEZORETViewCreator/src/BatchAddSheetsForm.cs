@@ -122,7 +122,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ReportAndShow(ex, "addSheets_Click", this);
+                Common.HandleCommonExceptions(ex, "addSheets_Click", this);
             }
         }
 
@@ -137,7 +137,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ReportAndShow(ex, "cancelButton_Click", this);
+                Common.HandleCommonExceptions(ex, "cancelButton_Click", this);
             }
         }
 

@@ -19,7 +19,7 @@ namespace TELBEZO.RET.ViewCreator
     /// Holds shared session state and helpers as static members, so every value here lasts for the
     /// whole load of the assembly and is shared by all commands that touch it.
     /// </summary>
-    internal static class Common
+    internal static partial class Common
     {
         #region Product Identification Constants         
         private static ViewCreatorDS m_ViewCreatorDS;

@@ -33,7 +33,7 @@ namespace TELBEZO.RET.ViewCreator
                 throw new ArgumentNullException("doc");
             }
 
-            var storage = new DocumentStorageFunctions(DataStorageUtil.ProductName, doc, PhaseAbbreviationSchemaGuid,
+            var storage = new DocumentStorageFunctions(Common.ProductConstant, doc, PhaseAbbreviationSchemaGuid,
                 PhaseAbbreviationFieldGuid, "Phase Abbreviations", AccessLevel.Public, AccessLevel.Public);
 
             // A fresh dataset is filled only when data exists; otherwise the caller gets null
@@ -105,7 +105,7 @@ namespace TELBEZO.RET.ViewCreator
                 }
             }
 
-            var storage = new DocumentStorageFunctions(DataStorageUtil.ProductName, doc, PhaseAbbreviationSchemaGuid,
+            var storage = new DocumentStorageFunctions(Common.ProductConstant, doc, PhaseAbbreviationSchemaGuid,
                 PhaseAbbreviationFieldGuid, "Phase Abbreviations", AccessLevel.Public, AccessLevel.Public);
             // Only the rows are written; IgnoreSchema leaves the XML schema out of the stored
             // data.

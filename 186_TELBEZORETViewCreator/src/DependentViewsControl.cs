@@ -578,7 +578,7 @@ namespace TELBEZO.RET.ViewCreator
                 }
             }
 
-            Common.ShowResults(this, Literals.createViews, counter, dependentViewCreationErrorDT);
+            Common.LogGridView(this, Literals.createViews, counter, dependentViewCreationErrorDT);
         }
 
         /// <summary>

@@ -235,7 +235,7 @@ namespace TELBEZO.RET.ViewCreator
 
             if (_rowSelected)
             {
-                Common.DisplayResults(this, "Duplicate View Results", _count, _dupViewError);
+                Common.LogGridView(this, "Duplicate View Results", _count, _dupViewError);
             }
             else
             {

@@ -448,7 +448,7 @@ namespace TELBEZO.RET.ViewCreator
                     this.tsProgressBar.Increment(1);
                 }
             }
-            Common.ShowViewCreationErrors(this, "New views were created.", nbOfCreatedViews, errors);
+            Common.LogGridView(this, "New views were created.", nbOfCreatedViews, errors);
         }
 
         /// <summary>

@@ -279,7 +279,7 @@ namespace TELBEZO.RET.ViewCreator
                 }
             }
 
-            Common.ShowDone(this, "Levels Created: {0}\nLevels Updated: {1}", levelsCreated, levelsModified, levelCreationErrorDataTable);
+            Common.LogGridView(this, "Levels Created: {0}\nLevels Updated: {1}", levelsCreated, levelsModified, levelCreationErrorDataTable);
         }
         #endregion
 

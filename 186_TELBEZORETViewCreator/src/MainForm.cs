@@ -148,21 +148,21 @@ namespace TELBEZO.RET.ViewCreator
                 //vv Analytics vv
 
                 string productVersion = Util.DebugTools.ProductInformation.GetInstalledTELBEZOProductVersion( System.IO.Path.GetDirectoryName( System.Reflection.Assembly.GetExecutingAssembly().Location ) );
-                Guid? productId = Common.GetInstalledTelbezoProductInfo().Id;
-                Guid? appId = Common.TelbezoViewCreatorAppIdStatic;
+                Guid? productId = Common.ProductDeploymentData().Id;
+                Guid? appId = Common._ProductGuid;
                 // A session is started only when both the product id and the app id are known.
                 // Otherwise no analytics client is created.
                 if ( productId.HasValue && appId.HasValue )
                 {
                     TELBEZO.Analytics.Shared.Models.TelbezoAppInfo telbezoAppInfo = new Analytics.Shared.Models.TelbezoAppInfo(
                         appId.Value,
-                        Common.GetApplicationNameStatic(),
+                        Common.ProductName(),
                         productVersion
                         );
 
                     TELBEZO.Analytics.Shared.Models.TelbezoProductInfo telbezoProductInfo = new Analytics.Shared.Models.TelbezoProductInfo(
                         productId.Value,
-                        Common.GetInstalledTelbezoProductInfo().Name,
+                        Common.ProductDeploymentData().Name,
                         productVersion
                         );
 
@@ -336,7 +336,7 @@ namespace TELBEZO.RET.ViewCreator
 
                 // The UI update cache is cleared before each command so the command starts from
                 // fresh document state.
-                Common.ClearUIUpdateCache();
+                Common.DisposeCommonDataSets();
 
                 // When no usable document is returned, no command runs, but the finally block
                 // still re-enables the controls.
@@ -506,12 +506,12 @@ namespace TELBEZO.RET.ViewCreator
             Transaction transaction = null;
             try
             {
-                string TransactionName = Common.GetApplicationNameStatic() + " - " + AddInRevitCommand.Command1.ToString();
+                string TransactionName = Common.ProductName() + " - " + AddInRevitCommand.Command1.ToString();
                 using ( transaction = new Transaction( thisDocument ) )
                 {
                     transaction.Start( TransactionName );
 
-                    TaskDialog.Show( Common.GetApplicationNameStatic(), "Good to Go!", TaskDialogCommonButtons.Ok );
+                    TaskDialog.Show( Common.ProductName(), "Good to Go!", TaskDialogCommonButtons.Ok );
 
                     transaction.Commit();
                 }
@@ -539,12 +539,12 @@ namespace TELBEZO.RET.ViewCreator
             Transaction transaction = null;
             try
             {
-                string TransactionName = Common.GetApplicationNameStatic() + " - " + AddInRevitCommand.Command2.ToString();
+                string TransactionName = Common.ProductName() + " - " + AddInRevitCommand.Command2.ToString();
                 using ( transaction = new Transaction( thisDocument ) )
                 {
                     transaction.Start( TransactionName );
 
-                    TaskDialog.Show( Common.GetApplicationNameStatic(), "Good to go!", TaskDialogCommonButtons.Ok );
+                    TaskDialog.Show( Common.ProductName(), "Good to go!", TaskDialogCommonButtons.Ok );
 
                     transaction.Commit();
                 }
@@ -668,7 +668,7 @@ namespace TELBEZO.RET.ViewCreator
         #region Function - Videos
         private void ShowVideos()
         {
-            System.Diagnostics.Process.Start( TELBEZO.Util.CommonDialogs.AboutForm.GetVideosURL( Common.GetApplicationNameStatic() ) );
+            System.Diagnostics.Process.Start( TELBEZO.Util.CommonDialogs.AboutForm.GetVideosURL( Common.ProductName() ) );
         }
         #endregion
 
@@ -699,7 +699,7 @@ namespace TELBEZO.RET.ViewCreator
 
                 string tempString;
 
-                tempString = planViewsControl1.txtbPrefix.Text;
+                tempString = planViewsControl1.tbPrefix.Text;
                 // The placeholder text, or blank text, is stored as null, not as a real prefix.
                 if ( !string.IsNullOrWhiteSpace( tempString ) && !tempString.Equals( "Enter plan name prefix" ) )
                 {
@@ -710,7 +710,7 @@ namespace TELBEZO.RET.ViewCreator
                     viewCreatorSettings.SetPrefixNull();
                 }
 
-                tempString = planViewsControl1.txtbSuffix.Text;
+                tempString = planViewsControl1.tbSuffix.Text;
                 if ( !string.IsNullOrWhiteSpace( tempString ) && !tempString.Equals( "Enter plan name suffix" ) )
                 {
                     viewCreatorSettings.Suffix = tempString;
@@ -722,9 +722,9 @@ namespace TELBEZO.RET.ViewCreator
 
                 // The name-format combo indexes are saved as they are. An index of -1 means no
                 // selection.
-                viewCreatorSettings.ViewNameFormatPart1 = planViewsControl1.cboViewNameFormat1.SelectedIndex;
-                viewCreatorSettings.ViewNameFormatPart2 = planViewsControl1.cboViewNameFormat2.SelectedIndex;
-                viewCreatorSettings.ViewNameFormatPart3 = planViewsControl1.cboViewNameFormat3.SelectedIndex;
+                viewCreatorSettings.ViewNameFormatPart1 = planViewsControl1.cbNameFormatPart1.SelectedIndex;
+                viewCreatorSettings.ViewNameFormatPart2 = planViewsControl1.cbNameFormatPart2.SelectedIndex;
+                viewCreatorSettings.ViewNameFormatPart3 = planViewsControl1.cbNameFormatPart3.SelectedIndex;
 
                 SettingsFunctions.SaveDataSettingsValue();
 
@@ -1128,22 +1128,22 @@ namespace TELBEZO.RET.ViewCreator
         #region Event - Contact TELBEZO Support
         private void featureRequestToolStripMenuItem_Click( object sender, EventArgs e )
         {
-            Common.ShowTELBEZOSupport( TELBEZO.Util.CommonDialogs.TELBEZOSupportType.FeatureRequest, this );
+            Common.ContactSupport( TELBEZO.Util.CommonDialogs.TELBEZOSupportType.FeatureRequest, this );
         }
 
         private void feedbackToolStripMenuItem_Click( object sender, EventArgs e )
         {
-            Common.ShowTELBEZOSupport( TELBEZO.Util.CommonDialogs.TELBEZOSupportType.Feedback, this );
+            Common.ContactSupport( TELBEZO.Util.CommonDialogs.TELBEZOSupportType.Feedback, this );
         }
 
         private void btn_Contact_TELBEZO_Support_Click( object sender, EventArgs e )
         {
-            Common.ShowTELBEZOSupport( TELBEZO.Util.CommonDialogs.TELBEZOSupportType.ContactSupport, this );
+            Common.ContactSupport( TELBEZO.Util.CommonDialogs.TELBEZOSupportType.ContactSupport, this );
         }
 
         private void contactSupportToolStripMenuItem_Click( object sender, EventArgs e )
         {
-            Common.ShowTELBEZOSupport( TELBEZO.Util.CommonDialogs.TELBEZOSupportType.ContactSupport, this );
+            Common.ContactSupport( TELBEZO.Util.CommonDialogs.TELBEZOSupportType.ContactSupport, this );
         }
         #endregion
 
@@ -1307,13 +1307,13 @@ namespace TELBEZO.RET.ViewCreator
             {
                 // Each link is filled in only when the current user is allowed to use it. A failed
                 // check leaves that link empty, and the About form still opens.
-                if(Common.GetTELBEZOProductInfo().CurrentUserIsAllowedToDownloadLatestInstaller())
+                if(Common.GetSettingsDAL().CurrentUserIsAllowedToDownloadLatestInstaller())
                 {
-                    InstallerDownloadUrl = Common.GetInstalledTelbezoProductInfo().GetLatestInstallerDownloadUrl();
+                    InstallerDownloadUrl = Common.ProductDeploymentData().GetLatestInstallerDownloadUrl();
                 }
-                if ( Common.GetTELBEZOProductInfo().CurrentUserIsAllowedToBuyNow() )
+                if ( Common.GetSettingsDAL().CurrentUserIsAllowedToBuyNow() )
                 {
-                    BuyNowUrl = Common.GetInstalledTelbezoProductInfo().GetBuyNowUrl();
+                    BuyNowUrl = Common.ProductDeploymentData().GetBuyNowUrl();
                 }
             }
             catch { }
@@ -1321,8 +1321,8 @@ namespace TELBEZO.RET.ViewCreator
             TELBEZO.Util.CommonDialogs.AboutForm telbezoIABAboutBox = 
                 new TELBEZO.Util.CommonDialogs.AboutForm(
                     new TELBEZO.Util.CommonDialogs.AboutFormData(
-                    Common.GetApplicationNameStatic(),
-                    Common.GetApplicationDescription(),
+                    Common.ProductName(),
+                    Common.ProductDescription(),
                     Common.GetRevitProductName(),
                     Common.GetRevitSubVersionNumber(),
                     Common.GetRevitLanguageName(),

@@ -97,7 +97,7 @@ namespace TELBEZO.RET.ViewCreator
 			}
 			catch (Exception ex)
 			{
-				Common.ShowException(ex, "Error during Cancel button click event handler", this);
+				Common.HandleCommonExceptions(ex, "Error during Cancel button click event handler", this);
 			}
 		}
 
@@ -126,7 +126,7 @@ namespace TELBEZO.RET.ViewCreator
 			}
 			catch (Exception ex)
 			{
-				Common.ShowException(ex, "Error during Save button click event handler", this);
+				Common.HandleCommonExceptions(ex, "Error during Save button click event handler", this);
 			}
 		}
 

@@ -208,7 +208,7 @@ namespace TELBEZO.RET.ViewCreator
             {
 
                 //Revit Command - Perform Actions
-                DataStorageFunctions.SavePhaseAbbreviations(CurrentDoc, viewSetSettings.PhaseAbbreviation);
+                DataStorageFunctions.RegisterPhaseAbbreviationDS(CurrentDoc, viewSetSettings.PhaseAbbreviation);
             }
             catch (TELBEZO.Revit.ExtensibleStorageTools.WorksharingException)
             { //The user prevented an EntSchema write to a non-editable workset element. 

@@ -199,7 +199,7 @@ namespace TELBEZO.RET.ViewCreator
                         // Check for duplicate named views
                         if (ViewFunctions.ViewNameAlreadyUsed(pvd.GetPlanName(), pvd.GetTemplateName(), document))
                         {
-                            throw new Exception(Common.DuplicateViewNameMessage(pvd.GetPlanName()));
+                            throw new Exception(Common.GenerateNonUniqueViewNameExceptionMessage(pvd.GetPlanName()));
                         }
 
                         ViewFunctions.DuplicateLevelViewAssignToViewTemplate(
@@ -239,7 +239,7 @@ namespace TELBEZO.RET.ViewCreator
                 }
             }
 
-            Common.ShowCreationResults(this, DecryptString(29384), successCount, errors);
+            Common.LogGridView(this, DecryptString(29384), successCount, errors);
         }
 
         /// <summary>

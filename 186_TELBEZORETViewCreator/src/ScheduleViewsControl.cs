@@ -238,7 +238,7 @@ namespace TELBEZO.RET.ViewCreator
             }
 
             // Report back to the user.
-            Common.ShowCreationError(this, Resources.strScheduleViewsCreated, viewsCreated, viewCreationErrorDataTable);
+            Common.LogGridView(this, Resources.strScheduleViewsCreated, viewsCreated, viewCreationErrorDataTable);
         }
 
         private int CreateScheduleViewsByPhase(ViewCreatorDS viewCreatorDS, ViewSchedule viewSchedule, ViewCreatorDS.ScheduleViewCreationErrorDataTable viewCreationErrorDataTable)
@@ -379,7 +379,7 @@ namespace TELBEZO.RET.ViewCreator
                 _progressBar.Visible = true;
 
                 // Create our schedule views.
-                AutoCreateSelectedViews(Common.ViewCreatorDS, Common.GetProjectDocument());
+                AutoCreateSelectedViews(Common.ViewCreatorDS, Common.GetRevitDocument());
             }
             catch (Exception ex)
             {

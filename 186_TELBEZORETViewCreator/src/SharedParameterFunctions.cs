@@ -54,7 +54,7 @@ namespace TELBEZO.RET.ViewCreator
                         transaction.Commit();
                     }
                     else
-                        throw new Exception( Common.TRANSACTION_ERROR_MESSAGE );
+                        throw new Exception( Common.NewTransactionFailureMessage );
                 }
                 catch
                 {
@@ -132,7 +132,7 @@ namespace TELBEZO.RET.ViewCreator
                         transaction.Commit();
                     }
                     else
-                        throw new Exception( Common.TRANSACTION_ERROR_MESSAGE );
+                        throw new Exception( Common.NewTransactionFailureMessage );
                 }
                 catch
                 {
@@ -191,7 +191,7 @@ namespace TELBEZO.RET.ViewCreator
             if( null == parameter_ )
             {
                 // Add the shared parameter to project information
-                AddToolSetParameter( document_, Common.GetProductLicenseSubscriber().Application.Application );
+                AddToolSetParameter( document_, Common.CommandData.Application.Application );
 
                 // Get the shared parameter
                 parameter_ = projectInfo_.get_Parameter( guid_ );        
@@ -253,7 +253,7 @@ namespace TELBEZO.RET.ViewCreator
                         t.RollBack();
                     }
                     else
-                        throw new Exception( Common.TRANSACTION_ERROR_MESSAGE );
+                        throw new Exception( Common.NewTransactionFailureMessage );
                 }
                 catch
                 {
@@ -351,7 +351,7 @@ namespace TELBEZO.RET.ViewCreator
             // the same element.
             if( null == parameter_ )
             {
-                AddParameterToViews( element_.Document, Common.GetProductLicenseSubscriber().Application.Application );
+                AddParameterToViews( element_.Document, Common.CommandData.Application.Application );
                 parameter_ = element_.get_Parameter( guid_ );
             }
             // May be null when the element's category was not part of the binding that was
@@ -495,7 +495,7 @@ namespace TELBEZO.RET.ViewCreator
                                 transaction.Commit();
                             }
                             else
-                                throw new Exception( Common.TRANSACTION_ERROR_MESSAGE );
+                                throw new Exception( Common.NewTransactionFailureMessage );
                         }
                         catch
                         {

@@ -177,7 +177,7 @@ namespace TELBEZO.RET.ViewCreator
                     }
                     else
                     {
-                        throw new Exception(Common.MESG_FAILED_UPDTTRANS);
+                        throw new Exception(Common.NewTransactionFailureMessage);
                     }
                 }
                 catch
@@ -240,7 +240,7 @@ namespace TELBEZO.RET.ViewCreator
                     }
                     else
                     {
-                        throw new Exception(Common.MESG_FAILED_UPDTTRANS);
+                        throw new Exception(Common.NewTransactionFailureMessage);
                     }
                 }
                 catch

@@ -77,12 +77,12 @@ namespace TELBEZO.RET.ViewCreator
 
             Common.ViewCreatorDS.PhaseAbbreviation.Clear();
 
-            var dataStorage = DataStorageFunctions.GetPhaseAbbreviationStorage(currentDoc);
+            var dataStorage = DataStorageFunctions.LoadExtensibleStoragePhaseAbbreviationDS(currentDoc);
 
             IDictionary<int,string> extensibleStorageDictionary = null;
             if (dataStorage is null)
             {
-                extensibleStorageDictionary = ExtensibleStorageFunctions.GetPhaseAbbreviation(currentDoc);
+                extensibleStorageDictionary = ExtensibleStorageFunctions.RetrievePhaseAbbreviations(currentDoc);
             }
 
             foreach (var phase in currentDoc.GetPhases())
@@ -128,7 +128,7 @@ namespace TELBEZO.RET.ViewCreator
             if (dataStorage is null)
             {
                 PhaseFunctions.CopyPhaseAbbrEtoDS(Common.ViewCreatorDS,currentDoc);
-                ExtensibleStorageFunctions.CleanUpPhaseAbbreviation(currentDoc);
+                ExtensibleStorageFunctions.DeletePhaseAbbreviations(currentDoc);
             }
 
             foreach (var viewPlan in ViewFunctions.FillViewArray(false, ViewFunctions.GetDuplicableViewTypes(), currentDoc))

@@ -291,7 +291,7 @@ namespace TELBEZO.RET.ViewCreator
                     {
                         // A transaction that fails to start is reported as an exception instead of
                         // silently doing nothing.
-                        throw new Exception(Common.ExceptionCannotStartTransaction);
+                        throw new Exception(Common.NewTransactionFailureMessage);
                     }
                 }
                 catch
@@ -345,7 +345,7 @@ namespace TELBEZO.RET.ViewCreator
                     }
                     else
                     {
-                        throw new Exception(Common.ExceptionCannotStartTransaction);
+                        throw new Exception(Common.NewTransactionFailureMessage);
                     }
                 }
                 catch
@@ -428,7 +428,7 @@ namespace TELBEZO.RET.ViewCreator
                     }
                     else
                     {
-                        throw new Exception(Common.ExceptionCannotStartTransaction);
+                        throw new Exception(Common.NewTransactionFailureMessage);
                     }
                 }
                 catch
@@ -502,7 +502,7 @@ namespace TELBEZO.RET.ViewCreator
                     }
                     else
                     {
-                        throw new Exception(Common.ExceptionCannotStartTransaction);
+                        throw new Exception(Common.NewTransactionFailureMessage);
                     }
                 }
                 catch
@@ -581,7 +581,7 @@ namespace TELBEZO.RET.ViewCreator
                     }
                     else
                     {
-                        throw new Exception(Common.ExceptionCannotStartTransaction);
+                        throw new Exception(Common.NewTransactionFailureMessage);
                     }
                 }
                 catch
@@ -672,7 +672,7 @@ namespace TELBEZO.RET.ViewCreator
                     }
                     else
                     {
-                        throw new Exception(Common.ExceptionCannotStartTransaction);
+                        throw new Exception(Common.NewTransactionFailureMessage);
                     }
                 }
                 catch
@@ -926,7 +926,7 @@ namespace TELBEZO.RET.ViewCreator
                     }
                     else
                     {
-                        throw new Exception(Common.ExceptionCannotStartTransaction);
+                        throw new Exception(Common.NewTransactionFailureMessage);
                     }
                 }
                 catch
@@ -984,7 +984,7 @@ namespace TELBEZO.RET.ViewCreator
                     }
                     else
                     {
-                        throw new Exception(Common.ExceptionCannotStartTransaction);
+                        throw new Exception(Common.NewTransactionFailureMessage);
                     }
                 }
                 catch

@@ -310,7 +310,7 @@ namespace TELBEZO.RET.ViewCreator
                 progressBar.Visible = true;
                 // Errors for single rows are handled inside Create3DViews. Only failures outside
                 // the row loop reach this catch.
-                Create3DViews(Common.GetProjectDocument());
+                Create3DViews(Common.GetRevitDocument());
             }
             catch (System.Exception ex)
             {
