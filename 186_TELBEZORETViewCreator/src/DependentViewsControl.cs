@@ -155,7 +155,7 @@ namespace TELBEZO.RET.ViewCreator
 
             foreach (UltraGridRow gridRow in IncludeExcludeFlagsGrid.Rows)
             {
-                View primaryView = gridRow.GetListObject<View>(1, document) as View;
+                View primaryView = gridRow.GetElementFromRow<View>(1, document) as View;
                 if (primaryView != null && primaryView.GetDependentViewIds().Count != 0)
                 {
                     // Columns 0 to 2 hold the view name, the hidden view id and the view type, so
@@ -378,7 +378,7 @@ namespace TELBEZO.RET.ViewCreator
             // The id column stays bound because rows resolve their Revit view through index 1 with
             // GetListObject, but it is hidden from the user.
             IncludeExcludeFlagsGrid.DisplayLayout.Bands[0].Columns[1].Hidden = true;
-            UltraGridFunctions.FixColumn(IncludeExcludeFlagsGrid, 0);
+            UltraGridFunctions.FreezeColumn(IncludeExcludeFlagsGrid, 0);
             IncludeExcludeFlagsGrid.DisplayLayout.PerformAutoResizeColumns(false, PerformAutoSizeType.None);
         }
 
@@ -415,7 +415,7 @@ namespace TELBEZO.RET.ViewCreator
 
             foreach (UltraGridRow gridRow in IncludeExcludeFlagsGrid.Rows)
             {
-                View row = gridRow.GetListObject<View>(1, document) as View;
+                View row = gridRow.GetElementFromRow<View>(1, document) as View;
                 // A row whose id no longer resolves to a view, for example because the view was
                 // deleted, is hidden rather than removed.
                 if (row == null)
@@ -477,7 +477,7 @@ namespace TELBEZO.RET.ViewCreator
 
             foreach (UltraGridRow gridRow in IncludeExcludeFlagsGrid.Rows)
             {
-                View row = gridRow.GetListObject<View>(1, document) as View;
+                View row = gridRow.GetElementFromRow<View>(1, document) as View;
 
                 Phase rowPhase = PhaseFunctions.GetPhaseForView(row);
 
@@ -538,9 +538,9 @@ namespace TELBEZO.RET.ViewCreator
                         // table and the remaining cells are still processed.
                         try
                         {
-                            if (gridCell.IsTrue())
+                            if (gridCell.GetBooleanValue())
                             {
-                                View primaryView = gridRow.GetListObject<View>(1, document) as View;
+                                View primaryView = gridRow.GetElementFromRow<View>(1, document) as View;
                                 if (primaryView == null)
                                 {
                                     throw new Exception(String.Format(Literals.couldNotCreateViewRootViewNotFound, viewName));
@@ -813,7 +813,7 @@ namespace TELBEZO.RET.ViewCreator
             {
                 // The index of the header that was right-clicked limits Check All to that column.
                 // The value -1 applies it to every column.
-                UltraGridFunctions.CheckAllCheckboxes(IncludeExcludeFlagsGrid, true, this._lastHeaderColumnIndex);
+                UltraGridFunctions.CheckAllHiddenOrSorted(IncludeExcludeFlagsGrid, true, this._lastHeaderColumnIndex);
             }
             catch (Exception ex)
             {
@@ -831,7 +831,7 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 // Uncheck All always uses -1 and ignores the header that was clicked.
-                UltraGridFunctions.CheckAllCheckboxes(IncludeExcludeFlagsGrid, false, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(IncludeExcludeFlagsGrid, false, -1);
             }
             catch (Exception ex)
             {
@@ -848,7 +848,7 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.CheckControlAOrCommandAKeyDown(IncludeExcludeFlagsGrid, e);
+                UltraGridFunctions.HandlePageScrolling(IncludeExcludeFlagsGrid, e);
             }
             catch
             {
@@ -865,7 +865,7 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.CheckSelectedCells(IncludeExcludeFlagsGrid, true);
+                UltraGridFunctions.CheckAllSelected(IncludeExcludeFlagsGrid, true);
             }
             catch (Exception ex)
             {
@@ -882,7 +882,7 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.CheckSelectedCells(IncludeExcludeFlagsGrid, false);
+                UltraGridFunctions.CheckAllSelected(IncludeExcludeFlagsGrid, false);
             }
             catch (Exception ex)
             {

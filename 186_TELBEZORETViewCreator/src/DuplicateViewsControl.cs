@@ -76,7 +76,7 @@ namespace TELBEZO.RET.ViewCreator
             ComparisonOperator comparisonOperator = ComboBoxFunctions.GetEnumValue<ComparisonOperator>(this.cboComparisonOperator.ComboBox);
             // Filters the grid rows by view type and by days compared with the text entry. Columns
             // 2 and 1 are passed as the column indices the filter works on.
-            UltraGridFunctions.FilterByDate(this.uGrid, viewType, this.txttDaysSincePlacement.Text, 2, 1, doc, comparisonOperator);
+            UltraGridFunctions.UpdateGridFilters(this.uGrid, viewType, this.txttDaysSincePlacement.Text, 2, 1, doc, comparisonOperator);
         }
 
         private void BindDuplicateView(ViewCreatorDS viewCreatorDS, Document projectDoc)
@@ -143,7 +143,7 @@ namespace TELBEZO.RET.ViewCreator
                 // Grid column layout used throughout: 0 is the tick box, 1 is the view name, 2 is
                 // hidden and identifies the view, 3 is the phase, and 4 is the copy count.
                 UltraGridCell _selectedCell = _row.Cells[0];
-                if (!_row.Hidden && _selectedCell.IsTrue())
+                if (!_row.Hidden && _selectedCell.GetBooleanValue())
                 {
                     _rowSelected = true;
                     String _originalViewName = _row.Cells[1].Text;
@@ -153,7 +153,7 @@ namespace TELBEZO.RET.ViewCreator
                     {
                         // Column 2 is hidden in the grid but holds what locates the source view. A
                         // null result means the view can no longer be resolved in this document.
-                        Autodesk.Revit.DB.View _dupView = _row.GetValue<Autodesk.Revit.DB.View>(2, doc) as Autodesk.Revit.DB.View;
+                        Autodesk.Revit.DB.View _dupView = _row.GetElementFromRow<Autodesk.Revit.DB.View>(2, doc) as Autodesk.Revit.DB.View;
                         if (_dupView != null)
                         {
                             int _numToDup = 0;
@@ -385,7 +385,7 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.SelectRows(this.uGrid, true, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(this.uGrid, true, -1);
             }
             catch (Exception ex)
             {
@@ -397,7 +397,7 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.SelectRows(this.uGrid, false, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(this.uGrid, false, -1);
             }
             catch (Exception ex)
             {
@@ -409,7 +409,7 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.ToggleRows(this.uGrid, true, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(this.uGrid, true, -1);
             }
             catch (Exception ex)
             {
@@ -421,7 +421,7 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.ToggleRows(this.uGrid, false, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(this.uGrid, false, -1);
             }
             catch (Exception ex)
             {
@@ -607,7 +607,7 @@ namespace TELBEZO.RET.ViewCreator
                 // Copying to the clipboard can touch cell values, so grid events are suppressed
                 // until it finishes. Any copy error is ignored.
                 this.ignoreEvents = true;
-                UltraGridFunctions.CopyToClipboard(uGrid, e);
+                UltraGridFunctions.HandlePageScrolling(uGrid, e);
             }
             catch { }
             finally

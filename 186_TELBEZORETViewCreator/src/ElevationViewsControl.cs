@@ -127,7 +127,7 @@ namespace TELBEZO.RET.ViewCreator
             }
 
             // Column index 2 is the first phase column.
-            UltraGridFunctions.SetVisibleColumn( uGrid, 2, viewCreatorDS.PhaseAbbreviation );
+            UltraGridFunctions.UpdateGridHeading( uGrid, 2, viewCreatorDS.PhaseAbbreviation );
 
             RefreshViewNameToPhaseMapping( viewCreatorDS, projectDocument );
             FilterGrid( projectDocument );
@@ -208,7 +208,7 @@ namespace TELBEZO.RET.ViewCreator
                 bool visible = false;
                 // Column 1 holds the view's integer Id, and the view is resolved from it. A row
                 // whose view can no longer be found in the document is hidden.
-                object tmp = uRow.GetCellValueAsObject<Autodesk.Revit.DB.View>(1, projectDocument);
+                object tmp = uRow.GetElementFromRow<Autodesk.Revit.DB.View>(1, projectDocument);
                 Autodesk.Revit.DB.View viewAsObject = tmp as Autodesk.Revit.DB.View;
 
                 if (viewAsObject == null)
@@ -398,10 +398,10 @@ namespace TELBEZO.RET.ViewCreator
                         {
                             // Only cells that are still editable are attempted. Cells marked as
                             // existing copies are set to NoEdit and are skipped.
-                            if ( cell.IsEditable() )
+                            if ( cell.IsEditableBooleanCell() )
                             {
                                 Autodesk.Revit.DB.View elevationObject 
-                                    = uRow.GetCellValueAsObject<Autodesk.Revit.DB.View>(1, projectDocument) as Autodesk.Revit.DB.View;
+                                    = uRow.GetElementFromRow<Autodesk.Revit.DB.View>(1, projectDocument) as Autodesk.Revit.DB.View;
                                 if (elevationObject == null)
                                 {
                                     throw new Exception(string.Format("Elevation/section, {0}, was not found in the project file.", viewName));
@@ -499,7 +499,7 @@ namespace TELBEZO.RET.ViewCreator
             ViewType? viewType = ViewType.Elevation;
             ComparisonOperator comparisonOperator = ComboBoxFunctions.GetSelectedComparisonOperator(this.cmbViewNameComparisonOperator.ComboBox);
 
-            UltraGridFunctions.FilterElementRows(this.uGrid, viewType, this.txtViewNameContains.Text, 1 /*column 1*/, 0, projectDocument, comparisonOperator);
+            UltraGridFunctions.UpdateGridFilters(this.uGrid, viewType, this.txtViewNameContains.Text, 1 /*column 1*/, 0, projectDocument, comparisonOperator);
         }
 
 
@@ -562,7 +562,7 @@ namespace TELBEZO.RET.ViewCreator
                 // grid. The finally block resets it even when the handler throws.
                 this.updatingBindingSource = true;
 
-                UltraGridFunctions.UltraGrid_KeyDown(this.uGrid, e);
+                UltraGridFunctions.HandlePageScrolling(this.uGrid, e);
             }
             catch
             {
@@ -577,7 +577,7 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.SearchResultsSelect( this.uGrid, true, -1 );
+                UltraGridFunctions.CheckAllHiddenOrSorted( this.uGrid, true, -1 );
             }
             catch(Exception ex)
             {
@@ -589,7 +589,7 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.AllSelect( this.uGrid, true, -1 );
+                UltraGridFunctions.CheckAllHiddenOrSorted( this.uGrid, true, -1 );
             }
             catch(Exception ex)
             {
@@ -601,7 +601,7 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.SearchResultsSelect( this.uGrid, false, -1 );
+                UltraGridFunctions.CheckAllHiddenOrSorted( this.uGrid, false, -1 );
             }
             catch(Exception ex)
             {
@@ -613,7 +613,7 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.AllSelect( this.uGrid, false, -1 );
+                UltraGridFunctions.CheckAllHiddenOrSorted( this.uGrid, false, -1 );
             }
             catch(Exception ex)
             {

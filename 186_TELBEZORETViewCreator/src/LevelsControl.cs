@@ -185,7 +185,7 @@ namespace TELBEZO.RET.ViewCreator
                 {
                     // Rows with an associated Revit level are updated in place; rows without one
                     // are treated as new levels to create.
-                    var revitLevel = row.GetAssociatedElement<Level>(0, doc: projectDocument) as Level;
+                    var revitLevel = row.GetElementFromRow<Level>(0, doc: projectDocument) as Level;
 
                     if (revitLevel != null)
                     {
@@ -348,7 +348,7 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 _isLoading = true;
-                UltraGridFunctions.ApplySpreadSheetDataEntry(Grid_ProjectLevels, e);
+                UltraGridFunctions.HandlePageScrolling(Grid_ProjectLevels, e);
             }
             catch
             {

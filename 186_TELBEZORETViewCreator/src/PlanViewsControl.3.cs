@@ -373,7 +373,7 @@ namespace TELBEZO.RET.ViewCreator
             foreach (UltraGridRow gridRow1 in FDLGBOEMDDIIIBCBKCCFNDDMMMPOFJOJDKPB.Rows)
             {
                 if (gridRow1.Hidden
-                    || gridRow1.Cells[0].IsSelected() == false)
+                    || gridRow1.Cells[0].GetBooleanValue() == false)
                 {
                     continue;
                 }
@@ -383,7 +383,7 @@ namespace TELBEZO.RET.ViewCreator
                 foreach (UltraGridRow gridRow2 in FCOKFILNOEJMEPMJHCAMHNNIHALNJIKEAGAB.Rows)
                 {
                     if (gridRow2.Hidden
-                        || gridRow2.Cells[0].IsSelected() == false)
+                        || gridRow2.Cells[0].GetBooleanValue() == false)
                     {
                         continue;
                     }
@@ -392,7 +392,7 @@ namespace TELBEZO.RET.ViewCreator
                     foreach (UltraGridRow gridRow3 in CJDJPEHFMBCBPHNAOHNMOPDGCLFJDHICDNJO.Rows)
                     {
                         if (gridRow3.Hidden
-                            || gridRow3.Cells[0].IsSelected() == false)
+                            || gridRow3.Cells[0].GetBooleanValue() == false)
                         {
                             continue;
                         }
@@ -400,20 +400,20 @@ namespace TELBEZO.RET.ViewCreator
 
                         // First, determine the underlying DataTable objects.
                         Level locLevel =
-                            gridRow1.GetCheckedCellData<Level>(1, doc) as
+                            gridRow1.GetElementFromRow<Level>(1, doc) as
                                 Level;
                         string strLevelName =
                             GetGridRowName(gridRow1);
 
                         View locTemplate =
-                            gridRow2.GetCheckedCellData<View>(1, doc) as
+                            gridRow2.GetElementFromRow<View>(1, doc) as
                                 View;
                         // The template name stays empty unless a template or an accelerator row
                         // supplies one. An empty name then drops out of the generated name.
                         string strTemplateName = String.Empty;
 
                         Autodesk.Revit.DB.Phase locPhase =
-                            gridRow3.GetCheckedCellData<Autodesk.Revit.DB.Phase>(1, doc) as
+                            gridRow3.GetElementFromRow<Autodesk.Revit.DB.Phase>(1, doc) as
                                 Phase;
                         string locPhaseName =
                             PhaseFunctions.GetPhaseName(locPhase, dataSetDS);

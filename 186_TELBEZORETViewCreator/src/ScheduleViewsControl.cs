@@ -183,7 +183,7 @@ namespace TELBEZO.RET.ViewCreator
                 try
                 {
                     // Grab the view schedule.
-                    ViewSchedule viewSchedule = ultraGridRow.ToValue<ViewSchedule>(ColIdId, projectDocument) as ViewSchedule;
+                    ViewSchedule viewSchedule = ultraGridRow.GetElementFromRow<ViewSchedule>(ColIdId, projectDocument) as ViewSchedule;
                     if (viewSchedule == null)
                         throw new Exception(string.Format(Resources.strUnableToLoadViewSchedule, viewName));
 
@@ -196,7 +196,7 @@ namespace TELBEZO.RET.ViewCreator
                             // zero to the running total.
                             int iViewsCreated = 0;
                             UltraGridCell ultraGridCell = ultraGridRow.Cells[i];
-                            if (ultraGridCell.IsSelected())
+                            if (ultraGridCell.GetBooleanValue())
                             {
                                 switch (i)
                                 {
@@ -404,7 +404,7 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 // Forward these commands along to the grid.
-                UltraGridFunctions.HandleUltraGridFunctionKeys(grdViews, e);
+                UltraGridFunctions.HandlePageScrolling(grdViews, e);
             }
             catch
             {
@@ -417,7 +417,7 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 // Select all the schedule views.
-                UltraGridFunctions.SelectByColumnIndex(grdViews, true, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(grdViews, true, -1);
             }
             catch (Exception ex)
             {
@@ -430,7 +430,7 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 // Clear selection on all the schedule views.
-                UltraGridFunctions.ClearSelectionByColumnIndex(grdViews, true, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(grdViews, true, -1);
             }
             catch (Exception ex)
             {
@@ -443,7 +443,7 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 // Select non-hidden scheduled views that were selected through user filtration.
-                UltraGridFunctions.SelectByColumnIndex(grdViews, false, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(grdViews, false, -1);
             }
             catch (Exception ex)
             {
@@ -456,7 +456,7 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 // Clear selection on non-hidden scheduled views that were selected through user filtration.
-                UltraGridFunctions.ClearSelectionByColumnIndex(grdViews, false, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(grdViews, false, -1);
             }
             catch (Exception ex)
             {
@@ -475,7 +475,7 @@ namespace TELBEZO.RET.ViewCreator
                 ComparisonOperator comparisonOperator = ComboBoxFunctions.GetComparisonOperator(cmbFilterOperators.ComboBox);
 
                 // Apply the filter
-                UltraGridFunctions.Filter(grdViews, ColIdViewName, txtFilterText.Text, comparisonOperator);
+                UltraGridFunctions.UpdateGridFilters(grdViews, ColIdViewName, txtFilterText.Text, comparisonOperator);
             }
             catch (Exception ex)
             {
@@ -498,7 +498,7 @@ namespace TELBEZO.RET.ViewCreator
                     ComparisonOperator comparisonOperator = ComboBoxFunctions.GetComparisonOperator(cmbFilterOperators.ComboBox);
 
                     // Apply the filter
-                    UltraGridFunctions.Filter(grdViews, ColIdViewName, txtFilterText.Text, comparisonOperator);
+                    UltraGridFunctions.UpdateGridFilters(grdViews, ColIdViewName, txtFilterText.Text, comparisonOperator);
                 }
             }
             catch (Exception ex)

@@ -318,7 +318,7 @@ namespace TELBEZO.RET.ViewCreator
                 foreach (UltraGridRow row in grdMain.Rows)
                 {
                     // Attempt to get the corresponding sheet.
-                    var viewSheet = UltraGridRowExtensions.GetColumnData<ViewSheet>(row, 2, doc) as ViewSheet;
+                    var viewSheet = UltraGridRowExtensions.GetElementFromRow<ViewSheet>(row, 2, doc) as ViewSheet;
                     if (viewSheet != null)
                     {
                         var titleBlocks = TitleBlockFunctions.GetSheetTitleBlockNames(viewSheet);
@@ -379,7 +379,7 @@ namespace TELBEZO.RET.ViewCreator
                 string currentColumnName = string.Empty;
 
                 // Grab the view
-                var vs = UltraGridRowExtensions.GetColumnData<ViewSheet>(row, 2, doc) as ViewSheet;
+                var vs = UltraGridRowExtensions.GetElementFromRow<ViewSheet>(row, 2, doc) as ViewSheet;
                 // Failures are caught per row and logged, so one bad row does not stop the rest.
                 try
                 {
@@ -432,7 +432,7 @@ namespace TELBEZO.RET.ViewCreator
                     {
                         var cell = row.Cells[i] as UltraGridCell;
                         // If the cell is checked and its active
-                        if (UltraGridCellExtensions.IsDataCheckValueChecked(cell) && cell.Activation == Activation.NoEdit)
+                        if (UltraGridCellExtensions.GetBooleanValue(cell) && cell.Activation == Activation.NoEdit)
                         {
                             // Get the name of the title block
                             currentColumnName = GetColumnName(cell.Column);
@@ -614,7 +614,7 @@ namespace TELBEZO.RET.ViewCreator
             for (int i = 3; i < grdMain.DisplayLayout.Bands[0].Columns.Count; i++)
             {
                 var cell = e.Cells[i];
-                if (UltraGridCellExtensions.IsDataCheckValueChecked(cell) && cell.Activation == Activation.NoEdit)
+                if (UltraGridCellExtensions.GetBooleanValue(cell) && cell.Activation == Activation.NoEdit)
                 {
                     titleBlockChecked++;
 
@@ -767,7 +767,7 @@ namespace TELBEZO.RET.ViewCreator
                     // existing choice is kept.
                     for (int i = 3; i < e.Cell.Row.Cells.Count; i++)
                     {
-                        if (e.Cell.Row.Cells[i].IsDataCheckValueChecked())
+                        if (e.Cell.Row.Cells[i].GetBooleanValue())
                         {
                             newRow = false;
                             break;
@@ -789,7 +789,7 @@ namespace TELBEZO.RET.ViewCreator
                 {
                     // An unchecked cell stays editable, and the loop below still clears the
                     // others. Unticking therefore leaves the row with no title block.
-                    if (e.Cell.IsDataCheckValueChecked())
+                    if (e.Cell.GetBooleanValue())
                     {
                         e.Cell.Value = true;
                         e.Cell.Activation = Activation.NoEdit;
@@ -962,7 +962,7 @@ namespace TELBEZO.RET.ViewCreator
                 // Must be otherwise step will trigger 3 times resulting in the copying of the same row 
                 // whenever the key up event is triggered.
                 headerCheckboxInProgress = true;
-                UltraGridFunctions.CopyRowOnDoublePress(grdMain, e);
+                UltraGridFunctions.HandlePageScrolling(grdMain, e);
                 return;
             }
             catch

@@ -78,11 +78,11 @@ namespace TELBEZO.RET.ViewCreator
             {
                 if (columnIndex != -1)
                 {
-                    row.CheckOrUncheck(check, columnIndex);
+                    row.UpdateBooleanCells(check, columnIndex);
                 }
                 else
                 {
-                    row.CheckOrUncheck(check);
+                    row.UpdateBooleanCells(check);
                 }
             }
         }
@@ -100,11 +100,11 @@ namespace TELBEZO.RET.ViewCreator
             {
                 if (columnIndex != -1)
                 {
-                    uc.Row.CheckOrUncheck(check, columnIndex);
+                    uc.Row.UpdateBooleanCells(check, columnIndex);
                 }
                 else
                 {
-                    uc.Row.CheckOrUncheck(check);
+                    uc.Row.UpdateBooleanCells(check);
                 }
             }
         }
@@ -150,10 +150,10 @@ namespace TELBEZO.RET.ViewCreator
                 {
                     try
                     {
-                        bool nameIsValid = uuc.CheckNameFilter(searchText, searchColumnIndex, searchComparisonOperator);
+                        bool nameIsValid = uuc.IsMatch(searchText, searchColumnIndex, searchComparisonOperator);
                         // Both filters run on every row; a row stays visible only if it passes
                         // both.
-                        bool viewTypeIsValid = uuc.CheckViewTypeFilter(vt, templateIdColumnIndex, doc);
+                        bool viewTypeIsValid = uuc.IsViewTypeMatch(vt, templateIdColumnIndex, doc);
 
                         if (nameIsValid && viewTypeIsValid)
                         {
@@ -201,7 +201,7 @@ namespace TELBEZO.RET.ViewCreator
                     {
                         // Uses the static name check on the cell text; a bad column index lands in
                         // the catch and hides the row.
-                        bool isValid = UltraGridRowExtensions.CheckNameFilter(uuc.Cells[columnIndex].Text, searchText, searchComparisonOperator);
+                        bool isValid = UltraGridRowExtensions.OperatorComparer(uuc.Cells[columnIndex].Text, searchText, searchComparisonOperator);
 
                         uuc.Hidden = !isValid;
                     }

@@ -332,7 +332,7 @@ namespace TELBEZO.RET.ViewCreator
 			if ( viewDiscipline == null )
 				{
 				// set all nodes' Visible property to true
-				UltraTreeExtensions.ShowAllNodes( _treeViewSearch.Nodes );
+				UltraTreeExtensions.ExpandAll( _treeViewSearch.Nodes );
 
 				}
 			else
@@ -773,7 +773,7 @@ namespace TELBEZO.RET.ViewCreator
 				// One-character searches are ignored. An empty box clears the filter, and two or
 				// more characters filter the left tree.
 				if ( searchText.Length == 0 || searchText.Length > 1 )
-					UltraTreeExtensions.FilterNodes( _treeView.Nodes, searchText );
+					UltraTreeExtensions.SetHighlightedNodes( _treeView.Nodes, searchText );
 
 				_treeView.EndUpdate();
 				}

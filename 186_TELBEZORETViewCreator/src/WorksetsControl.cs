@@ -167,7 +167,7 @@ namespace TELBEZO.RET.ViewCreator
             {
                 // Rows the check cell does not allow to be processed are skipped. They are not
                 // counted as successes or as errors.
-                if (UltraGridCellExtensions.RowCanBeProcessed(row.Cells[Worksets_Column_Checks]))
+                if (UltraGridCellExtensions.IsEditableBooleanCell(row.Cells[Worksets_Column_Checks]))
                 {
                     // These are declared for each row so an error row logs whatever was built
                     // before the failure. Both stay empty when the workset lookup fails, and the
@@ -379,7 +379,7 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.HandleKeyPressInGrid(dataGrid3DViewCreatorWorksets, args);
+                UltraGridFunctions.HandlePageScrolling(dataGrid3DViewCreatorWorksets, args);
             }
             catch
             {
@@ -395,7 +395,7 @@ namespace TELBEZO.RET.ViewCreator
                 // The second argument selects the scope: true acts on all rows, false only on the
                 // selected rows. The context menu and the toolbar both wire their items to these
                 // four handlers.
-                UltraGridFunctions.CheckAllRows(dataGrid3DViewCreatorWorksets, true, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(dataGrid3DViewCreatorWorksets, true, -1);
             }
             catch (System.Exception ex)
             {
@@ -407,7 +407,7 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.ClearCheckAllRows(dataGrid3DViewCreatorWorksets, true, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(dataGrid3DViewCreatorWorksets, true, -1);
             }
             catch (System.Exception ex)
             {
@@ -419,7 +419,7 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.CheckAllRows(dataGrid3DViewCreatorWorksets, false, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(dataGrid3DViewCreatorWorksets, false, -1);
             }
             catch (System.Exception ex)
             {
@@ -431,7 +431,7 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.ClearCheckAllRows(dataGrid3DViewCreatorWorksets, false, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(dataGrid3DViewCreatorWorksets, false, -1);
             }
             catch (System.Exception ex)
             {
