@@ -64,7 +64,7 @@ namespace TELBEZO.RET.ViewCreator
             cb.ValueMember = "KEY";
             cb.DisplayMember = "VALUE";
 
-            foreach (FamilySymbol type in TitleBlockFunctions.GetInstalledTitleBlocks(doc))
+            foreach (FamilySymbol type in TitleBlockFunctions.GetAllTitleBlocks(doc))
             {
                 // DisplayMember/ValueMember do not resolve against DictionaryEntry fields, so the
                 // list may show each entry's ToString rather than the type name. The Key is read

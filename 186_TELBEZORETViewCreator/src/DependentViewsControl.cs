@@ -118,7 +118,7 @@ namespace TELBEZO.RET.ViewCreator
             }
 
             // Check if there are Scope Boxes.
-            if (!ScopeBoxFunctions.CheckIfScopeBoxesExist(document))
+            if (!ScopeBoxFunctions.DoesRevitDocHaveScopeBoxUsed(document))
             {
                 ShowNoScopeBoxesExistPanel();
                 return;
@@ -168,9 +168,9 @@ namespace TELBEZO.RET.ViewCreator
                         if (scopeBox != null)
                         {
                             string fullViewName = GetFullViewName(primaryView.Name, scopeBox.Name);
-                            foreach (View dependentView in ViewFunctions.GetDependentViews(primaryView))
+                            foreach (View dependentView in ViewFunctions.GetDependantViews(primaryView))
                             {
-                                Autodesk.Revit.DB.Element dependentScopeBox = ScopeBoxFunctions.GetScopeBoxForView(dependentView);
+                                Autodesk.Revit.DB.Element dependentScopeBox = ScopeBoxFunctions.GetScopeBoxFromView(dependentView);
                                 // A cell counts as existing only when a dependent view has the
                                 // exact composed name and is bound to this column's scope box. A
                                 // view that was renamed, or whose scope box was changed, leaves
@@ -232,7 +232,7 @@ namespace TELBEZO.RET.ViewCreator
             comboBox.ValueMember = Literals.key;
             comboBox.DisplayMember = Literals.value;
 
-            foreach (Phase phase in PhaseFunctions.GetPhases(document))
+            foreach (Phase phase in PhaseFunctions.GetAllPhasesInDocument(document))
             {
                 System.Collections.DictionaryEntry item = new System.Collections.DictionaryEntry(phase, phase.Name);
                 comboBox.Items.Add(item);
@@ -333,7 +333,7 @@ namespace TELBEZO.RET.ViewCreator
                 dataTable.Columns.Add(viewTypeColumn);
 
                 List<string> scopeBoxNames = new List<string>();
-                foreach (Autodesk.Revit.DB.Element scopeBox in ScopeBoxFunctions.GetScopeBoxes(document))
+                foreach (Autodesk.Revit.DB.Element scopeBox in ScopeBoxFunctions.GetAllScopeBoxesInDocument(document))
                 {
                     // Column names are compared in upper case, so scope boxes whose names differ
                     // only by case share one column. The first one found keeps the column and its
@@ -350,11 +350,11 @@ namespace TELBEZO.RET.ViewCreator
                 }
 
                 List<ViewType> viewTypes = new List<ViewType>() { ViewType.FloorPlan, ViewType.CeilingPlan, ViewType.EngineeringPlan };
-                foreach (View view in ViewFunctions.GetViews(false, viewTypes, document))
+                foreach (View view in ViewFunctions.GetViewsOfTypes(false, viewTypes, document))
                 {
                     // Dependent views are never shown as rows; only their primary views are.
                     // PopulateScopeBoxes reflects the dependents through the check boxes.
-                    if (!ViewFunctions.IsDependentView(view))
+                    if (!ViewFunctions.IsViewDependant(view))
                     {
                         // This records the view template id of each primary view, not the view id.
                         // FilterViewComboBox uses these ids to keep only templates that some row
@@ -363,7 +363,7 @@ namespace TELBEZO.RET.ViewCreator
                         DataRow dataRow = dataTable.NewRow();
                         dataRow[0] = view.Name;
                         dataRow[1] = view.Id.IntegerValue;
-                        dataRow[2] = EnumFunctions.GetDescription<ViewType>(view.ViewType);
+                        dataRow[2] = EnumFunctions.HumanizedEnumName<ViewType>(view.ViewType);
                         dataTable.Rows.Add(dataRow);
                     }
                 }
@@ -425,7 +425,7 @@ namespace TELBEZO.RET.ViewCreator
                 }
                 else
                 {
-                    Phase rowPhase = PhaseFunctions.GetPhaseForView(row);
+                    Phase rowPhase = PhaseFunctions.GetViewPhase(row);
 
                     if (!showViewTemplate) //Checked and show View in current Phase
                     {
@@ -479,7 +479,7 @@ namespace TELBEZO.RET.ViewCreator
             {
                 View row = gridRow.GetElementFromRow<View>(1, document) as View;
 
-                Phase rowPhase = PhaseFunctions.GetPhaseForView(row);
+                Phase rowPhase = PhaseFunctions.GetViewPhase(row);
 
                 if (row == null)
                 {
@@ -598,7 +598,7 @@ namespace TELBEZO.RET.ViewCreator
             string fullViewName = string.Empty;
             // Settings are read on every call, so a change to the separator applies to the next
             // name without reloading the grid.
-            ViewCreatorDS.ViewCreatorSettingsRow settingsDR = SettingsFunctions.GetViewCreatorSettings();
+            ViewCreatorDS.ViewCreatorSettingsRow settingsDR = SettingsFunctions.LoadCurrentSettingsFile();
 
             // For example, with view "Level 1", separator "-" and scope box "A", the else branch
             // gives "Level 1-A". The spaced form depends on the format constant.
@@ -669,7 +669,7 @@ namespace TELBEZO.RET.ViewCreator
             string scopeBoxName = GetGridColumnHeaderCaption(gridColumn);
             // The scope box is found by the column caption. A scope box renamed after the grid was
             // built returns null, and that cell is reported as an error.
-            return ScopeBoxFunctions.GetScopeBoxByName(scopeBoxName, document);
+            return ScopeBoxFunctions.CollectScopeBoxByNameFromDocument(scopeBoxName, document);
         }
 
         private Phase GetSelectedPhase(ComboBox comboBox)
@@ -781,7 +781,7 @@ namespace TELBEZO.RET.ViewCreator
             {
                 // Controls are disabled before creation starts and re-enabled in the finally
                 // block, so a failure cannot leave the form locked.
-                MainForm.GetInstance().EnableControls(false);
+                MainForm.GetInstanceReference().SetControlsEnabledStatus(false);
                 Cursor.Current = Cursors.WaitCursor;
                 Cursor.Show();
                 // This needs UpdateProgressBar to have been called first, because the progress bar
@@ -798,7 +798,7 @@ namespace TELBEZO.RET.ViewCreator
                 this._progressBar.Visible = false;
                 Cursor.Current = Cursors.Default;
                 Cursor.Show();
-                MainForm.GetInstance().EnableControls(true);
+                MainForm.GetInstanceReference().SetControlsEnabledStatus(true);
             }
         }
 

@@ -174,7 +174,7 @@ namespace TELBEZO.RET.ViewCreator
                                     String _viewName = String.Format("{0}-{1}", _duplicateViewName, _viewNameSuffix + 1);
                                     // Names are only checked against views of the same view type,
                                     // so one name may be reused across types.
-                                    while (ViewFunctions.ContainsDuplicateViewName(_viewName, _dupView.ViewType, doc))
+                                    while (ViewFunctions.DoesViewExistInTheFile(_viewName, _dupView.ViewType, doc))
                                     {
                                         _viewNameSuffix++;
                                         _viewName = String.Format("{0}-{1}", _duplicateViewName, _viewNameSuffix);
@@ -185,7 +185,7 @@ namespace TELBEZO.RET.ViewCreator
                                         // If one copy fails, the exception leaves this row's loop,
                                         // so the remaining copies for this row are skipped. Copies
                                         // already made are kept and counted.
-                                        ViewFunctions.DuplicateView(_dupView, _viewName, dupOption);
+                                        ViewFunctions.CopyView(_dupView, _viewName, dupOption);
                                         _count++;
                                     }
                                     catch
@@ -264,7 +264,7 @@ namespace TELBEZO.RET.ViewCreator
                 return viewName;
             }
 
-            ViewCreatorDS.ViewCreatorSettingsRow _recordSettingsRow = SettingsFunctions.GetSettings();
+            ViewCreatorDS.ViewCreatorSettingsRow _recordSettingsRow = SettingsFunctions.LoadCurrentSettingsFile();
             // Without a settings row there is no separator, so the plain name is used and the
             // prefix and suffix are dropped.
             if (_recordSettingsRow == null)

@@ -149,7 +149,7 @@ namespace TELBEZO.RET.ViewCreator
             {
                 try
                 {
-                    MainForm.Instance.SetTabEnabled(false);
+                    MainForm.GetInstanceReference().SetControlsEnabledStatus(false);
                     System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
                     System.Windows.Forms.Cursor.Show();
                     // The confirmation appears only when the setting asks for it and the grid has
@@ -184,7 +184,7 @@ namespace TELBEZO.RET.ViewCreator
                 {
                     Cursor.Current = Cursors.Default;
                     System.Windows.Forms.Cursor.Show();
-                    MainForm.Instance.SetTabEnabled(true);
+                    MainForm.GetInstanceReference().SetControlsEnabledStatus(true);
                 }
             }
         }
@@ -225,17 +225,17 @@ namespace TELBEZO.RET.ViewCreator
                     // old values.
                     if( ! visible ) {
                         UltraGridCell cell = uRow.Cells[ colIndex ];
-                        Phase phaseAsObject = PhaseFunctions.GetByName(cell.Column.GetHeaderCaption(), projectDocument);
+                        Phase phaseAsObject = PhaseFunctions.GetPhaseByName(cell.Column.GetHeaderCaption(), projectDocument);
 
                         if (phaseAsObject != null)
                         {
-                            string headerText = PhaseFunctions.GetAbbreviationFromHeaderName(phaseAsObject, viewCreatorDS);
+                            string headerText = PhaseFunctions.GetPhaseAbbreviation(phaseAsObject, viewCreatorDS);
 
                             // The row's own view ends with this phase's suffix and lies in this
                             // phase, so it is a copy made by this tab. It is hidden so that a copy
                             // is never offered as a source for further copies.
                             if ( ! string.IsNullOrWhiteSpace(headerText) && viewAsObject.Name.EndsWith( headerText ) 
-                                && PhaseFunctions.GetPhase(viewAsObject) != null && PhaseFunctions.GetPhase( viewAsObject ).Id.IntegerValue == phaseAsObject.Id.IntegerValue)
+                                && PhaseFunctions.GetViewPhase(viewAsObject) != null && PhaseFunctions.GetViewPhase( viewAsObject ).Id.IntegerValue == phaseAsObject.Id.IntegerValue)
                             {
                                 cell.Row.Hidden = true;
                                 visible = true;
@@ -250,11 +250,11 @@ namespace TELBEZO.RET.ViewCreator
                             // The copy's name is built with the same AddViewNameSeparator rule
                             // that CreateSelectedViewsTo uses. If the separator settings change,
                             // copies made earlier are no longer recognised.
-                            Autodesk.Revit.DB.View complementViewAsObject = ViewFunctions.GetByName( AddViewNameSeparator( viewAsObject.Name, headerText ), viewAsObject.ViewType, projectDocument );
+                            Autodesk.Revit.DB.View complementViewAsObject = ViewFunctions.GetViewByNameAndType( AddViewNameSeparator( viewAsObject.Name, headerText ), viewAsObject.ViewType, projectDocument );
                                    
                             if (complementViewAsObject != null)
                             {
-                                Phase complementPhaseAsObject = PhaseFunctions.GetPhase(complementViewAsObject);
+                                Phase complementPhaseAsObject = PhaseFunctions.GetViewPhase(complementViewAsObject);
 
                                 // Matching the name alone is not enough. The copy must also be
                                 // assigned to this column's phase, so a view with the same name in
@@ -313,7 +313,7 @@ namespace TELBEZO.RET.ViewCreator
                 DataColumn cview = new DataColumn("View Id") { DataType = typeof(int) };
                 tblMain.Columns.Add(cview);
 
-                foreach (Phase engPhase in PhaseFunctions.GetAll(projectDocument) )
+                foreach (Phase engPhase in PhaseFunctions.GetAllPhasesInDocument(projectDocument) )
                 {
                     string colTitle = engPhase.Name;
                     bool engPhaseOrder = false;
@@ -334,7 +334,7 @@ namespace TELBEZO.RET.ViewCreator
                 }
 
                 // Cycle through elevations and sections, and add them to our buffer data grid.
-                foreach( Autodesk.Revit.DB.View view in ViewFunctions.GetAll( projectDocument) )
+                foreach( Autodesk.Revit.DB.View view in ViewFunctions.GetAllViews( projectDocument) )
                 {
                     DataRow row = tblMain.NewRow();
                     row[ 0 ] = view.Name;
@@ -407,13 +407,13 @@ namespace TELBEZO.RET.ViewCreator
                                     throw new Exception(string.Format("Elevation/section, {0}, was not found in the project file.", viewName));
                                 }
 
-                                Phase phase = PhaseFunctions.GetByName(phaseName, projectDocument);
+                                Phase phase = PhaseFunctions.GetPhaseByName(phaseName, projectDocument);
                                 if (phase == null)
                                 {
                                     throw new Exception(string.Format("Phase, {0}, was not found in the project file.", phaseName));
                                 }
 
-                                string phaseSuffix = PhaseFunctions.GetAbbreviationFromHeaderName(phase, viewCreatorDS);
+                                string phaseSuffix = PhaseFunctions.GetPhaseAbbreviation(phase, viewCreatorDS);
 
                                 // The new name follows the same rule that
                                 // RefreshViewNameToPhaseMapping uses to detect copies.
@@ -421,7 +421,7 @@ namespace TELBEZO.RET.ViewCreator
 
                                 // Duplicate the view using "Duplicate" so as to not include any dimensions
                                 // or annotations.
-                                Autodesk.Revit.DB.View duplicateView = ViewFunctions.Duplicate( elevationObject, phase, newViewName, ViewDuplicateOption.Duplicate );
+                                Autodesk.Revit.DB.View duplicateView = ViewFunctions.CopyView( elevationObject, phase, newViewName, ViewDuplicateOption.Duplicate );
 
                                 if (duplicateView == null)
                                 {
@@ -471,7 +471,7 @@ namespace TELBEZO.RET.ViewCreator
                 return viewName;
             }
                         
-            ViewCreatorDS.ViewCreatorSettingsRow settingsRow = SettingsFunctions.GetFirstSettingsRow();
+            ViewCreatorDS.ViewCreatorSettingsRow settingsRow = SettingsFunctions.LoadCurrentSettingsFile();
 
             if (settingsRow.AddSpaceBeforeAndAfterSeparator)
             {
@@ -625,7 +625,7 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                MainForm.Instance.SetTabEnabled(false);
+                MainForm.GetInstanceReference().SetControlsEnabledStatus(false);
                 System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
                 System.Windows.Forms.Cursor.Show();
                 this.tsProgressBar.Visible = true;
@@ -645,7 +645,7 @@ namespace TELBEZO.RET.ViewCreator
                 this.tsProgressBar.Visible = false;
                 Cursor.Current = Cursors.Default;
                 System.Windows.Forms.Cursor.Show();
-                MainForm.Instance.SetTabEnabled(true);
+                MainForm.GetInstanceReference().SetControlsEnabledStatus(true);
             }
         }
 

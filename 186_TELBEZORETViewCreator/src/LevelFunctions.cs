@@ -134,7 +134,7 @@ namespace TELBEZO.RET.ViewCreator
             // Returns an empty string, never null, when the parameter is missing or has no value.
             string levelAbbreviation = string.Empty; //return name
             Parameter abbreviationParam =
-                                SharedParameterFunctions.GetLevelAbbreviationParameter(curLevel); //Load Parameter
+                                SharedParameterFunctions.GetAbbreviationParameter(curLevel); //Load Parameter
             if (null != abbreviationParam)
             {//make sure that the param is not null
                 //use string value from parm

@@ -200,7 +200,7 @@ namespace TELBEZO.RET.ViewCreator
 
                             if (parameter != null)
                             {
-                                SharedParameterFunctions.SetValueAsString(parameter, systemName, false, proposedDocument: projectDocument, sourceMethod: "LevelsControl::ProcessLevels");
+                                SharedParameterFunctions.SetParameterValue(parameter, systemName, false, projectDocument, "LevelsControl::ProcessLevels");
                                 levelWasModified = true;
                             }
                         }
@@ -213,7 +213,7 @@ namespace TELBEZO.RET.ViewCreator
                             // formatted differently is still written and counted as modified.
                             if (parameter != null && !parameter.AsValueString().Equals(systemNumber))
                             {
-                                SharedParameterFunctions.SetValueAsString(parameter, systemNumber, true, proposedDocument: projectDocument, sourceMethod: "LevelsControl::ProcessLevels");
+                                SharedParameterFunctions.SetParameterValue(parameter, systemNumber, true, projectDocument, "LevelsControl::ProcessLevels");
                                 levelWasModified = true;
                             }
                         }
@@ -252,7 +252,7 @@ namespace TELBEZO.RET.ViewCreator
                             if (string.IsNullOrWhiteSpace(row.Cells[0].Text) && !string.IsNullOrWhiteSpace(systemElevation) && double.TryParse(systemElevation, out newElevation))
                             {
                                 var newComments = string.Format("Created by {0}", systemName);
-                                Level newLevel = LevelFunctions.CreateLevel(systemName, newElevation, newComments, projectDocument);
+                                Level newLevel = LevelFunctions.CreateNewLevel(systemName, newElevation, newComments, projectDocument);
                                 // Storing the new element ID marks the row as created, so a second
                                 // run updates this level instead of creating it again.
                                 row.Cells[0].Value = newLevel.Id.IntegerValue;
@@ -304,7 +304,7 @@ namespace TELBEZO.RET.ViewCreator
             {
                 // Actions are disabled before processing and re-enabled in finally, so the main
                 // form is unlocked even when processing throws.
-                MainForm.GetInstance().SelectActionButton(false);
+                MainForm.GetInstanceReference().SelectActionButton(false);
                 Cursor.Current = Cursors.WaitCursor;
                 Cursor.Show();
 
@@ -321,7 +321,7 @@ namespace TELBEZO.RET.ViewCreator
                 _progressBar.Visible = false;
                 Cursor.Current = Cursors.Default;
                 Cursor.Show();
-                MainForm.GetInstance().SelectActionButton(true);
+                MainForm.GetInstanceReference().SelectActionButton(true);
             }
         }
 

@@ -487,7 +487,7 @@ namespace TELBEZO.RET.ViewCreator
                 throw new ArgumentNullException( "Invalid Revit Document found." );
             }
 
-            PhaseFunctions.SetPhaseDataSetValue( ds, thisDocument );
+            ViewCreatorDSFunctions.FillAllTables( thisDocument );
             elevationViewsControl1.RefreshElevationDatumInformation( ds, thisDocument );
         }
         #endregion
@@ -695,7 +695,7 @@ namespace TELBEZO.RET.ViewCreator
 
                 SaveWindowSizeAndPosition();
 
-                ViewCreatorDS.ViewCreatorSettingsRow viewCreatorSettings = SettingsFunctions.GetDataSettingsValue();
+                ViewCreatorDS.ViewCreatorSettingsRow viewCreatorSettings = SettingsFunctions.LoadCurrentSettingsFile();
 
                 string tempString;
 
@@ -726,7 +726,7 @@ namespace TELBEZO.RET.ViewCreator
                 viewCreatorSettings.ViewNameFormatPart2 = planViewsControl1.cbNameFormatPart2.SelectedIndex;
                 viewCreatorSettings.ViewNameFormatPart3 = planViewsControl1.cbNameFormatPart3.SelectedIndex;
 
-                SettingsFunctions.SaveDataSettingsValue();
+                SettingsFunctions.ValidateSettingsFile();
 
                 // Settings are written both to the local data settings and to the document's
                 // extensible storage.
@@ -822,7 +822,7 @@ namespace TELBEZO.RET.ViewCreator
 
                 // The data set must be filled from the document before Initialize, which hands it
                 // to the panels.
-                ViewCreatorDSFunctions.SetDataSetValue(
+                ViewCreatorDSFunctions.FillAllTables(
                     Common.GetRevitDocument()
                     );
 
@@ -980,7 +980,7 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                ViewCreatorDSFunctions.RefreshDataSetValue( Common.GetRevitDocument() );
+                ViewCreatorDSFunctions.FillAllTables( Common.GetRevitDocument() );
             }
             catch (Exception ex)
             {

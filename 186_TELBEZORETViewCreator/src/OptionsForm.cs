@@ -71,14 +71,14 @@ namespace TELBEZO.RET.ViewCreator
 				rememberWindowCheckBox.Checked = Properties.Settings.Default.RememberLastWindowSizeAndPosition;
 				refreshAssignTabCheckBox.Checked = Properties.Settings.Default.RefreshElevationSectionDetailTab;
 				refreshSheetTabCheckBox.Checked = Properties.Settings.Default.RefreshSheetTab;
-				ViewCreatorDS.ViewCreatorSettingsRow viewCreatorSettingsRow = SettingsFunctions.GetViewCreatorSettings();
+				ViewCreatorDS.ViewCreatorSettingsRow viewCreatorSettingsRow = SettingsFunctions.LoadCurrentSettingsFile();
 				separatorTextBox.Text = viewCreatorSettingsRow.ViewNameSeparator;
 				addSpacesCheckBox.Checked = viewCreatorSettingsRow.AddSpaceBeforeAndAfterSeparator;
 				originalSeparator = viewCreatorSettingsRow.ViewNameSeparator;
 				originalAddSpaces = viewCreatorSettingsRow.AddSpaceBeforeAndAfterSeparator;
 				// When the separator is locked, both naming controls are disabled, so Save writes
 				// back the values just loaded and ViewNamingChanged stays false.
-				if (SettingsFunctions.IsSeparatorLocked())
+				if (SettingsFunctions.IsSettingsFileReadOnly())
 				{
 					separatorTextBox.Enabled = false;
 					addSpacesCheckBox.Enabled = false;
@@ -111,7 +111,7 @@ namespace TELBEZO.RET.ViewCreator
 				string text = separatorTextBox.Text;
 				// The row is fetched again and edited in place, so the values read in the
 				// constructor are not reused for the save.
-				ViewCreatorDS.ViewCreatorSettingsRow viewCreatorSettingsRow = SettingsFunctions.GetViewCreatorSettings();
+				ViewCreatorDS.ViewCreatorSettingsRow viewCreatorSettingsRow = SettingsFunctions.LoadCurrentSettingsFile();
 				viewCreatorSettingsRow.ViewNameSeparator = text;
 				viewCreatorSettingsRow.AddSpaceBeforeAndAfterSeparator = addSpacesCheckBox.Checked;
 				// Compares against the values captured when the form opened, so toggling a setting
@@ -121,7 +121,7 @@ namespace TELBEZO.RET.ViewCreator
 				Properties.Settings.Default.Save();
 				// User settings are saved before the view-creator settings; if this call throws,
 				// the user settings are already persisted and the form stays open.
-				SettingsFunctions.SaveViewCreatorSettings();
+				SettingsFunctions.ValidateSettingsFile();
 				Close();
 			}
 			catch (Exception ex)

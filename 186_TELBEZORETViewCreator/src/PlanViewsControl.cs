@@ -107,7 +107,7 @@ namespace TELBEZO.RET.ViewCreator
             {
                 throw new ArgumentNullException(nameof(projectDocument));
             }
-            if (ViewFunctions.GetLevels(projectDocument).Count == 0)
+            if (LevelFunctions.GetAllLevelsInDocument(projectDocument).Count == 0)
             {
                 ShowNoLevelsMessage();
                 return;
@@ -186,7 +186,7 @@ namespace TELBEZO.RET.ViewCreator
             // the selection must check the key's type before casting it.
             DictionaryEntry entry = new DictionaryEntry(AllItemsText, AllItemsText);
             disciplineComboBox.Items.Add(entry);
-            foreach (ViewDiscipline discipline in EnumFunctions.GetValues<ViewDiscipline>())
+            foreach (ViewDiscipline discipline in EnumFunctions.GetListOfEnumFromType<ViewDiscipline>())
             {
                 entry = new DictionaryEntry(discipline, discipline.ToString());
                 disciplineComboBox.Items.Add(entry);
@@ -208,7 +208,7 @@ namespace TELBEZO.RET.ViewCreator
             // Preselects the group that contains FloorPlan. If no group contains it, the selection
             // stays on "<All>" at index 0. If several groups contain it, the last one wins.
             int selectedIndex = 0;
-            foreach (KeyValuePair<List<ViewType>, string> viewTypeGroup in ViewFunctions.GetViewTypeGroups())
+            foreach (KeyValuePair<List<ViewType>, string> viewTypeGroup in ViewFunctions.GetDictionaryOfVisibleViewTemplateFamilyTypes())
             {
                 entry = new DictionaryEntry(viewTypeGroup.Key, viewTypeGroup.Value);
                 // Each key is a whole List<ViewType>, so one entry can stand for several view
@@ -231,13 +231,13 @@ namespace TELBEZO.RET.ViewCreator
             comboBox.Items.Clear();
             comboBox.ValueMember = nameof(DictionaryEntry.Key);
             comboBox.DisplayMember = nameof(DictionaryEntry.Value);
-            foreach (PlanViewNameFormat format in EnumFunctions.GetValues<PlanViewNameFormat>())
+            foreach (PlanViewNameFormat format in EnumFunctions.GetListOfEnumFromType<PlanViewNameFormat>())
             {
                 // Invalid is never offered, which shifts the indexes. For example, if Invalid
                 // comes first among the values, index 0 maps to the second enum value.
                 if (format != PlanViewNameFormat.Invalid)
                 {
-                    string description = EnumFunctions.GetDescription<PlanViewNameFormat>(format);
+                    string description = EnumFunctions.HumanizedEnumName<PlanViewNameFormat>(format);
                     DictionaryEntry entry = new DictionaryEntry(format, description);
                     comboBox.Items.Add(entry);
                 }
@@ -255,7 +255,7 @@ namespace TELBEZO.RET.ViewCreator
 
         private void LoadSettings()
         {
-            ViewCreatorDS.ViewCreatorSettingsRow settings = SettingsFunctions.GetSettings();
+            ViewCreatorDS.ViewCreatorSettingsRow settings = SettingsFunctions.LoadCurrentSettingsFile();
             // A stored value equal to the hint word is treated as empty, so the hint colour keeps
             // showing and the value is not taken as a real prefix.
             if (!settings.IsPrefixNull() && !string.IsNullOrWhiteSpace(settings.Prefix) && !settings.Prefix.Equals(PrefixHintText))
@@ -271,7 +271,7 @@ namespace TELBEZO.RET.ViewCreator
             SelectNameFormat(settings.ViewNameFormatPart1, cbNameFormatPart1);
             SelectNameFormat(settings.ViewNameFormatPart2, cbNameFormatPart2);
             SelectNameFormat(settings.ViewNameFormatPart3, cbNameFormatPart3);
-            if (SettingsFunctions.AreSettingsLocked())
+            if (SettingsFunctions.IsSettingsFileReadOnly())
             {
                 // When settings are locked, a box stays editable only if the administrator left
                 // that value blank. A stored prefix or suffix becomes read-only. All three name

@@ -84,7 +84,7 @@ namespace TELBEZO.RET.ViewCreator
 
             // Without at least one view template the grid is never bound and only the message
             // label stays visible.
-            if (!ViewFunctions.HasViewTemplates(projectDocument))
+            if (ViewFunctions.GetAllViewTemplates(projectDocument).Count == 0)
             {
                 NoViewTemplates();
                 return;
@@ -256,14 +256,14 @@ namespace TELBEZO.RET.ViewCreator
             int viewsCreated = 0;
 
             // Grab the current view's phase.
-            Phase currentPhase = PhaseFunctions.GetPhase(viewSchedule);
+            Phase currentPhase = PhaseFunctions.GetViewPhase(viewSchedule);
             // Without the source view's phase there is no way to skip it, so the whole phase
             // column fails for this row.
             if (currentPhase == null)
                 throw new Exception(string.Format(Resources.strPhaseNotDeterminedForView, viewSchedule.Name));
 
             // Iterate through the list of phases.
-            foreach (Phase phase in PhaseFunctions.GetPhases(viewSchedule.Document))
+            foreach (Phase phase in PhaseFunctions.GetAllPhasesInDocument(viewSchedule.Document))
             {
                 try
                 {
@@ -271,11 +271,11 @@ namespace TELBEZO.RET.ViewCreator
                     if (phase.Id.IntegerValue != currentPhase.Id.IntegerValue)
                     {
                         // Establish the new view name.
-                        string phaseName = PhaseFunctions.GetName(phase, viewCreatorDS);
+                        string phaseName = PhaseFunctions.GetPhaseAbbreviation(phase, viewCreatorDS);
                         string newViewName = GetViewName(phaseName, viewSchedule.Name);
 
                         // Create the duplicate.
-                        if (!(ViewFunctions.CreateDuplicate(viewSchedule, phase, newViewName, ViewDuplicateOption.Duplicate) is ViewSchedule))
+                        if (!(ViewFunctions.CopyView(viewSchedule, phase, newViewName, ViewDuplicateOption.Duplicate) is ViewSchedule))
                             throw new Exception(string.Format(Resources.strUnableToCreateDuplicateView, newViewName));
 
                         // Increment the number of views created.
@@ -305,7 +305,7 @@ namespace TELBEZO.RET.ViewCreator
             int viewsCreated = 0;
 
             // Now iterate through the levels and create our new views.
-            foreach (Level level in LevelFunctions.GetLevels(viewSchedule.Document))
+            foreach (Level level in LevelFunctions.GetAllLevelsInDocument(viewSchedule.Document))
             {
                 try
                 {
@@ -317,7 +317,7 @@ namespace TELBEZO.RET.ViewCreator
                         string newViewName = GetViewName(level.Name, viewSchedule.Name);
 
                         // Create the duplicate.
-                        if (!(ViewFunctions.CreateDuplicate(viewSchedule, newViewName, ViewDuplicateOption.Duplicate) is ViewSchedule))
+                        if (!(ViewFunctions.CopyView(viewSchedule, newViewName, ViewDuplicateOption.Duplicate) is ViewSchedule))
                             throw new Exception(string.Format(Resources.strUnableToCreateDuplicateScheduleView, newViewName));
 
                         // Increment the number of views created.
@@ -353,7 +353,7 @@ namespace TELBEZO.RET.ViewCreator
             string viewName = string.Empty;
 
             // Go grab our settings
-            ViewCreatorDS.ViewCreatorSettingsRow viewCreatorSettings = SettingsFunctions.GetOrCreateSettings();
+            ViewCreatorDS.ViewCreatorSettingsRow viewCreatorSettings = SettingsFunctions.LoadCurrentSettingsFile();
 
             // Create the duplicate name.
             if (viewCreatorSettings.AddSpaceBeforeAndAfterSeparator)
@@ -369,7 +369,7 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 // Hide the inactive event command buttons.
-                MainForm.GetMainForm().SetInactiveCommandButtons(false);
+                MainForm.GetInstanceReference().SetControlsEnabledStatus(false);
 
                 // Show our wait cursor.
                 Cursor.Current = Cursors.WaitCursor;
@@ -395,7 +395,7 @@ namespace TELBEZO.RET.ViewCreator
                 Cursor.Show();
 
                 // Restore our inactive event command buttons.
-                MainForm.GetMainForm().SetInactiveCommandButtons(true);
+                MainForm.GetInstanceReference().SetControlsEnabledStatus(true);
             }
         }
 

@@ -181,7 +181,7 @@ namespace TELBEZO.RET.ViewCreator
                 throw new ArgumentNullException( "The" + " parameter" );
 
             var guid_ = new Guid( "0eb698ac-0bf7-4e84-a73e-713ccc206a5a" );            // BRILALIO Tool Set parameter
-            var projectInfo_ = ProjectInfoFunctions.GetProjectInfo( document_ );
+            var projectInfo_ = ProjectInfoFunctions.GetProjectInfoElement( document_ );
             // Without a project information element, the tool set parameter has nowhere to live.
             if( null == projectInfo_ )
                 throw new Exception( string.Format("There is no Project Information element in the project. Cannot retrieve the value of the shared parameter {0}", Common.BRILALIO_TOOL_SET_PARAMETER ) );

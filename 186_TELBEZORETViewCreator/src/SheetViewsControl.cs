@@ -71,7 +71,7 @@ namespace TELBEZO.RET.ViewCreator
                 throw new ArgumentNullException(nameof(projectDocument));
             }
             // If there are no title blocks
-            if (!TitleBlockFunctions.HasTitleBlocks(projectDocument))
+            if (!TitleBlockFunctions.ShouldSheetBePlacedOnTitleBlock(projectDocument))
             {
                 // The grid is never bound in this case, so nothing else on the panel has a data
                 // source to work with.
@@ -113,7 +113,7 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 // Disable controls
-                MainForm controlManager = MainForm.GetInstance();
+                MainForm controlManager = MainForm.GetInstanceReference();
                 // The matching re-enable is in the finally block, so the form is usable again even
                 // if the refresh throws.
                 controlManager.SetEnabledControls(false);
@@ -158,7 +158,7 @@ namespace TELBEZO.RET.ViewCreator
                 Cursor.Current = Cursors.Default;
                 Cursor.Show();
                 // Enable controls
-                MainForm controlManager = MainForm.GetInstance();
+                MainForm controlManager = MainForm.GetInstanceReference();
                 controlManager.SetEnabledControls(true);
             }
         }
@@ -216,7 +216,7 @@ namespace TELBEZO.RET.ViewCreator
                 var viewIdColumn = new DataColumn("ViewId") { DataType = typeof(int) };
                 dt.Columns.Add(viewIdColumn);
 
-                var titleBlocks = TitleBlockFunctions.GetTitleBlockNames(doc);
+                var titleBlocks = TitleBlockFunctions.GetAllTitleBlocks(doc);
                 foreach (FamilySymbol ft in titleBlocks)
                 {
                     var columnName = $"{ft.Family.Name}:{ft.Name}";
@@ -243,7 +243,7 @@ namespace TELBEZO.RET.ViewCreator
                     }
                 }
 
-                var sheets = ViewFunctions.GetViewSheets(doc);
+                var sheets = ViewFunctions.GetExistingViewSheets(doc);
                 foreach (ViewSheet vs in sheets)
                 {
                     var row = dt.NewRow();
@@ -321,7 +321,7 @@ namespace TELBEZO.RET.ViewCreator
                     var viewSheet = UltraGridRowExtensions.GetElementFromRow<ViewSheet>(row, 2, doc) as ViewSheet;
                     if (viewSheet != null)
                     {
-                        var titleBlocks = TitleBlockFunctions.GetSheetTitleBlockNames(viewSheet);
+                        var titleBlocks = TitleBlockFunctions.GetAllTitleBlocksOnSheet(viewSheet);
                         // Start after sheet number and name
                         for (int i = 3; i < grdMain.DisplayLayout.Bands[0].Columns.Count; i++)
                         {
@@ -388,13 +388,13 @@ namespace TELBEZO.RET.ViewCreator
                     {
                         var changedProperty = false;
                         // Check to see if the name or number changed from what is saved.
-                        if (!string.IsNullOrWhiteSpace(sheetName) && vs.SheetNumber != null)
+                        if (!string.IsNullOrWhiteSpace(sheetNumber) && vs.SheetNumber != null)
                         {
-                            if (!vs.SheetNumber.Equals(sheetName))
+                            if (!vs.SheetNumber.Equals(sheetNumber))
                             {
                                 try
                                 {
-                                    ViewFunctions.SetSheetNumber(sheetName, vs);
+                                    ViewFunctions.RenameViewSheetNumber(sheetNumber, vs);
                                     changedProperty = true;
                                 }
                                 catch (Exception ex)
@@ -404,11 +404,11 @@ namespace TELBEZO.RET.ViewCreator
                             }
                         }
                         Parameter param = vs.get_Parameter(BuiltInParameter.SHEET_NAME);
-                        if (!string.IsNullOrWhiteSpace(sheetNumber) && param != null && param.HasValue && !param.AsString().Equals(sheetNumber))
+                        if (!string.IsNullOrWhiteSpace(sheetName) && param != null && param.HasValue && !param.AsString().Equals(sheetName))
                         {
                             try
                             {
-                                ViewFunctions.SetSheetName(sheetNumber, vs);
+                                ViewFunctions.RenameViewSheetName(sheetName, vs);
                                 changedProperty = true;
                             }
                             catch (Exception ex)
@@ -438,7 +438,7 @@ namespace TELBEZO.RET.ViewCreator
                             currentColumnName = GetColumnName(cell.Column);
 
                             // Attempt to find the family symbol
-                            var fs = TitleBlockFunctions.FindTitleBlockFamilySymbol(currentColumnName, doc);
+                            var fs = TitleBlockFunctions.GetTitleBlockByName(currentColumnName, doc);
 
                             if (vs == null)
                             {
@@ -448,7 +448,7 @@ namespace TELBEZO.RET.ViewCreator
                                     // this row.
                                     throw new Exception("Cannot create a sheet without a sheet number.");
                                 }
-                                var newSheet = ViewFunctions.CreateSheet(sheetNumber, sheetName, fs);
+                                var newSheet = ViewFunctions.CreateNewViewSheet(sheetName, sheetNumber, fs);
                                 // The new id is written back, so a second Update treats this row
                                 // as an existing sheet and does not create it again. The number
                                 // column is then locked from editing.
@@ -468,12 +468,12 @@ namespace TELBEZO.RET.ViewCreator
                                     throw new Exception(resultText);
                                 }
                                 // Grab attached title blocks to sheet
-                                List<FamilyInstance> foundTitleBlocks = TitleBlockFunctions.GetSheetTitleBlockNames(vs);
+                                List<FamilyInstance> foundTitleBlocks = TitleBlockFunctions.GetAllTitleBlocksOnSheet(vs);
 
                                 // If there are no title blocks attached, then attach the new title block
                                 if (foundTitleBlocks.Count == 0)
                                 {
-                                    TitleBlockFunctions.PlaceTitleBlockOntoSheet(vs, fs);
+                                    TitleBlockFunctions.PlaceTitleBlock(vs, fs);
                                     titleBlocksCreatedCount++;
                                 }
                                 // If there is only one title block attached
@@ -486,7 +486,7 @@ namespace TELBEZO.RET.ViewCreator
                                     if (fi.Symbol != null && ((Element)fi.Symbol).Id.IntegerValue != fs.Id.IntegerValue)
                                     {
                                         // Change the existing title block type to the one chosen
-                                        TitleBlockFunctions.ChangeTitleBlockType(vs, fs, fi);
+                                        TitleBlockFunctions.ReplacePlacedTitleBlock(vs, fs, fi);
                                         sheetsModifiedCount++;
                                     }
                                 }
@@ -496,7 +496,7 @@ namespace TELBEZO.RET.ViewCreator
                                     // (possible that multiple title blocks can be inserted manually
 
                                     // If all title block were place with this tool, then don't bother doing unnecessary processing
-                                    if (TitleBlockFunctions.AreSheetsPlacedWithThisTool(foundTitleBlocks))
+                                    if (TitleBlockFunctions.DoTitleBlocksMatch(foundTitleBlocks))
                                     {
                                         FamilyInstance fi = foundTitleBlocks[0];
                                         // This should never be null for something placed with this tool.
@@ -524,7 +524,7 @@ namespace TELBEZO.RET.ViewCreator
                                                         if (fi.Symbol != null && ((Element)fi.Symbol).Id.IntegerValue != fs.Id.IntegerValue)
                                                         {
                                                             // Change the existing title block type to the one chosen
-                                                            TitleBlockFunctions.ChangeTitleBlockType(vs, fs, fi);
+                                                            TitleBlockFunctions.ReplacePlacedTitleBlock(vs, fs, fi);
                                                             sheetsModifiedCount++;
                                                         }
                                                     }
@@ -548,7 +548,7 @@ namespace TELBEZO.RET.ViewCreator
                                                         if (fi.Symbol != null && selectedFamilySymbolTypeId.HasValue && ((Element)fi.Symbol).Id.IntegerValue == selectedFamilySymbolTypeId.Value)
                                                         {
                                                             // Change the existing title block type to the one chosen
-                                                            TitleBlockFunctions.ChangeTitleBlockType(vs, fs, fi);
+                                                            TitleBlockFunctions.ReplacePlacedTitleBlock(vs, fs, fi);
                                                             sheetsModifiedCount++;
                                                         }
                                                     }
@@ -835,7 +835,7 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 // Disable controls
-                MainForm controlManager = MainForm.GetInstance();
+                MainForm controlManager = MainForm.GetInstanceReference();
                 controlManager.SetEnabledControls(false);
 
                 // Set cursor
@@ -864,7 +864,7 @@ namespace TELBEZO.RET.ViewCreator
                 Cursor.Current = Cursors.Default;
                 Cursor.Show();
                 // Reset controls
-                MainForm controlManager = MainForm.GetInstance();
+                MainForm controlManager = MainForm.GetInstanceReference();
                 controlManager.SetEnabledControls(true);
             }
         }

@@ -16,7 +16,7 @@ namespace TELBEZO.RET.ViewCreator
             }
 
             Common.ViewCreatorDS.Level.Clear();
-            foreach (Level level in currentDoc.GetLevels())
+            foreach (Level level in LevelFunctions.GetAllLevelsInDocument(currentDoc))
             {
                 var pElevation = level.get_Parameter(BuiltInParameter.LEVEL_ELEV);
                 // The row starts with an empty elevation and double.MinValue; both are replaced
@@ -35,7 +35,7 @@ namespace TELBEZO.RET.ViewCreator
             }
 
             Common.ViewCreatorDS.ScheduleView.Clear();
-            foreach(ViewSchedule item in currentDoc.GetAllSchedules())
+            foreach(ViewSchedule item in ViewFunctions.GetAllViewSchedules(currentDoc))
             {
                 Common.ViewCreatorDS.ScheduleView.AddScheduleViewRow(item.Id.IntegerValue,item.Name,false,false);
             }
@@ -48,7 +48,7 @@ namespace TELBEZO.RET.ViewCreator
                 Common.ViewCreatorDS.ViewTemplateAbbreviation.AddViewTemplateAbbreviationRow(false, viewType.Key, viewTypeName,string.Empty);
             }
 
-            foreach (View viewTemplate in currentDoc.GetAllDefinedViewTemplates())
+            foreach (View viewTemplate in ViewFunctions.GetAllViewTemplates(currentDoc))
             {
                 var viewTemplateRow = Common.ViewCreatorDS.ViewTemplateAbbreviation.AddViewTemplateAbbreviationRow(false, viewTemplate.Id.IntegerValue, viewTemplate.Name, string.Empty);
 
@@ -85,7 +85,7 @@ namespace TELBEZO.RET.ViewCreator
                 extensibleStorageDictionary = ExtensibleStorageFunctions.RetrievePhaseAbbreviations(currentDoc);
             }
 
-            foreach (var phase in currentDoc.GetPhases())
+            foreach (var phase in PhaseFunctions.GetAllPhasesInDocument(currentDoc))
             {
                 var phaseRow = Common.ViewCreatorDS.PhaseAbbreviation.AddPhaseAbbreviationRow(false, phase.Id.IntegerValue, phase.Name, string.Empty,false);
                 string mark = string.Empty;
@@ -127,18 +127,18 @@ namespace TELBEZO.RET.ViewCreator
             // save initial settings from model
             if (dataStorage is null)
             {
-                PhaseFunctions.CopyPhaseAbbrEtoDS(Common.ViewCreatorDS,currentDoc);
+                PhaseFunctions.SaveAbbreviations(Common.ViewCreatorDS,currentDoc);
                 ExtensibleStorageFunctions.DeletePhaseAbbreviations(currentDoc);
             }
 
-            foreach (var viewPlan in ViewFunctions.FillViewArray(false, ViewFunctions.GetDuplicableViewTypes(), currentDoc))
+            foreach (var viewPlan in ViewFunctions.GetViewsOfTypes(false, ViewFunctions.GetListOfVisibleViewTemplateFamilyTypes(), currentDoc))
             {
                 // Titleblock revision schedules are skipped and never offered for duplication.
                 if (viewPlan is ViewSchedule && (viewPlan as ViewSchedule).IsTitleblockRevisionSchedule)
                 {
                     continue;
                 }
-                var viewType = EnumFunctions.GetDescription(viewPlan.ViewType);
+                var viewType = EnumFunctions.HumanizedEnumName(viewPlan.ViewType);
                 Common.ViewCreatorDS.DuplicateView.AddDuplicateViewRow(false, viewPlan.Name, viewPlan.Id.IntegerValue, viewType, string.Empty);
             }
 
@@ -164,9 +164,9 @@ namespace TELBEZO.RET.ViewCreator
         internal static ViewCreatorDS.LevelAbbreviationDataTable FillLevelAbbreviationTable(Document currentDoc)
         {
             Common.ViewCreatorDS.LevelAbbreviation.Clear();
-            foreach (Level level in currentDoc.GetLevels())
+            foreach (Level level in LevelFunctions.GetAllLevelsInDocument(currentDoc))
             {
-                var levelMark  = level.GetLevelMark();
+                var levelMark  = LevelFunctions.GetLevelAbbreviation(level);
                 var levelRow = Common.ViewCreatorDS.LevelAbbreviation.AddLevelAbbreviationRow(false,level.Id.IntegerValue, level.Name, levelMark);
                 if (string.IsNullOrWhiteSpace(levelMark))
                 {

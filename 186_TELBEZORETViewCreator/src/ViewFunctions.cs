@@ -851,7 +851,7 @@ namespace TELBEZO.RET.ViewCreator
 
                     if (viewPhase != null)
                     {
-                        Phase allViewTemplatePhase = PhaseFunctions.GetViewTemplatePhase(allViewTemplate);
+                        Phase allViewTemplatePhase = PhaseFunctions.GetViewPhase(allViewTemplate);
 
                         // A view with no phase is rejected whenever a phase filter is given. Ids
                         // are compared by integer value rather than by reference.
@@ -965,7 +965,7 @@ namespace TELBEZO.RET.ViewCreator
                     {
                         // Only view worksets are changed. Every one except contributorWorkset is
                         // hidden in this view.
-                        foreach (Workset workset in WorksetFunctions.GetAllWorksetsOfType(WorksetKind.ViewWorkset,
+                        foreach (Workset workset in WorksetFunctions.GetWorkSetsOfKind(WorksetKind.ViewWorkset,
                             uncheckoutView.Document))
                         {
                             // Ids are compared by integer value, because the Workset objects are

@@ -130,7 +130,7 @@ namespace TELBEZO.RET.ViewCreator
 			DictionaryEntry allTemplateDisciplines = new DictionaryEntry( "All", "All" );
 			_tscbViewDiscipline.ComboBox.Items.Add( allTemplateDisciplines );
 
-			foreach ( ViewDiscipline templateDiscipline in EnumFunctions.GetAll<ViewDiscipline>() )
+			foreach ( ViewDiscipline templateDiscipline in EnumFunctions.GetListOfEnumFromType<ViewDiscipline>() )
 				{
 				DictionaryEntry viewDiscipline = new DictionaryEntry( templateDiscipline, templateDiscipline.ToString() );
 				_tscbViewDiscipline.ComboBox.Items.Add( viewDiscipline );
@@ -199,7 +199,7 @@ namespace TELBEZO.RET.ViewCreator
 			{
 			_treeView.BeginUpdate();
 
-			foreach ( View v in ViewFunctions.GetViews( Common.GetRevitDocument() ) )
+			foreach ( View v in ViewFunctions.GetAllViews( Common.GetRevitDocument() ) )
 				{
 				// CreateLinkedNode already adds the node under its view-type node in the left
 				// tree. AddNodeToSearchTree then moves it under its template node when that node
@@ -385,7 +385,7 @@ namespace TELBEZO.RET.ViewCreator
 		/// </summary>
 		void ProcessTemplateNodes()
 			{
-			EventLoggingDSFunctions logFunctions = Logger.CreateLoggingFunctions();
+			EventLoggingDSFunctions logFunctions = Logger.GetNewEventLogger();
 			try
 				{
 				// The control is disabled while DoEvents runs, so clicks and drags cannot change
@@ -412,7 +412,7 @@ namespace TELBEZO.RET.ViewCreator
 				// throws. Each changed or failed view adds one entry, so an empty log means
 				// nothing needed to change.
 				if ( logFunctions.EventLoggingDS.Event.Any() )
-					Logger.ShowFinishedLoggingDlg( logFunctions.EventLoggingDS, "Assign View Templates", this );
+					Logger.ShowEventLoggingDSReport( logFunctions.EventLoggingDS, "Assign View Templates", this );
 				else
 					MessageBox.Show( "There were no entries which needed to be changed.", "Assign View Templates Done", MessageBoxButtons.OK, MessageBoxIcon.Asterisk );
 				}

@@ -159,7 +159,7 @@ namespace TELBEZO.RET.ViewCreator
             // rows, and all failures are reported together in the summary.
             ViewCreatorDS._3DViewCreationErrorDataTable errLogTable = new ViewCreatorDS._3DViewCreationErrorDataTable();
 
-            ViewCreatorDS.ViewCreatorSettingsRow settingsRow = SettingsFunctions.GetViewCreatorSettings(); 
+            ViewCreatorDS.ViewCreatorSettingsRow settingsRow = SettingsFunctions.LoadCurrentSettingsFile(); 
             string viewNameSeparator = settingsRow.ViewNameSeparator;
             bool addSpace = settingsRow.AddSpaceBeforeAndAfterSeparator;
 
@@ -285,7 +285,7 @@ namespace TELBEZO.RET.ViewCreator
             // caller logs that as a missing workset.
             if (int.TryParse(cell.Text, out worksetId))
             {
-                workset = WorksetFunctions.GetWorksetById(worksetId, projectDocument);
+                workset = WorksetFunctions.GetWorsetById(worksetId, projectDocument);
             }
             return workset;
         }
@@ -302,7 +302,7 @@ namespace TELBEZO.RET.ViewCreator
                 // Controls on the main form are disabled for the whole run. The finally block
                 // enables them again and restores the cursor and progress bar, even when
                 // Create3DViews throws.
-                MainForm.GetCurrent().ControlsStateSetEnabled(false);
+                MainForm.GetInstanceReference().SetControlsEnabledStatus(false);
 
                 Cursor.Current = Cursors.WaitCursor;
                 Cursor.Show();
@@ -322,7 +322,7 @@ namespace TELBEZO.RET.ViewCreator
                 Cursor.Current = Cursors.Default;
                 Cursor.Show();
 
-                MainForm.GetCurrent().ControlsStateSetEnabled(true);
+                MainForm.GetInstanceReference().SetControlsEnabledStatus(true);
             }
         }
 
