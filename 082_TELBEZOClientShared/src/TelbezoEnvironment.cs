@@ -25,6 +25,8 @@ namespace TELBEZO.Client.Shared
         RevionAdsk,
         DevLead,
         // The name CorridorMapper (112) gives the production services.
-        DevProd = Production
+        DevProd = Production,
+        // The name ViewCreator (186) gives the production licensing services.
+        MBD_Release_LicenseModel_V2 = Production
     }
 }

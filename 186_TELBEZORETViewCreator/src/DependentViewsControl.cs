@@ -14,6 +14,7 @@ using View = Autodesk.Revit.DB.View;
 using ComboBox = System.Windows.Forms.ComboBox;
 using Point = System.Drawing.Point;
 using ColumnHeader = Infragistics.Win.UltraWinGrid.ColumnHeader;
+using Control = System.Windows.Forms.Control;
 
 namespace TELBEZO.RET.ViewCreator
 {

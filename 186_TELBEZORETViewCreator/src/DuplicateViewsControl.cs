@@ -40,7 +40,7 @@ namespace TELBEZO.RET.ViewCreator
                 // handlers from filtering before the grid is bound, and one filter runs explicitly
                 // after binding.
                 this.ignoreEvents = true;
-                ComboBoxFunctions.AddEnumValues(this.cboViewType.ComboBox, ViewFunctions.GetAllUsedViewTypes());
+                ComboBoxFunctions.AddEnumValues(this.cboViewType.ComboBox, ViewFunctions.GetListOfVisibleViewTemplateFamilyTypes());
                 ComboBoxFunctions.AddEnumValues(this.cboComparisonOperator.ComboBox);
                 this.BindDuplicateView(viewCreatorDS, projectDocument);
                 this.FilterDuplicateView(projectDocument);
@@ -73,7 +73,7 @@ namespace TELBEZO.RET.ViewCreator
         private void FilterDuplicateView(Document doc)
         {
             ViewType? viewType = ComboBoxFunctions.GetEnumValue<ViewType>(this.cboViewType.ComboBox);
-            ComparisonOperator comparisonOperator = ComboBoxFunctions.GetEnumValue<ComparisonOperator>(this.cboComparisonOperator.ComboBox);
+            ComparisonOperator comparisonOperator = ComboBoxFunctions.GetComparisonOperator(this.cboComparisonOperator.ComboBox);
             // Filters the grid rows by view type and by days compared with the text entry. Columns
             // 2 and 1 are passed as the column indices the filter works on.
             UltraGridFunctions.UpdateGridFilters(this.uGrid, viewType, this.txttDaysSincePlacement.Text, 2, 1, doc, comparisonOperator);

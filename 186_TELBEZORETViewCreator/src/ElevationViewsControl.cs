@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using Infragistics.Win.UltraWinGrid;
+using Control = System.Windows.Forms.Control;
 
 namespace TELBEZO.RET.ViewCreator
 {
@@ -76,7 +77,7 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 // Reset elements.
-                ComboBoxFunctions.SetComparisonOperatorComboBox( this.cmbViewNameComparisonOperator.ComboBox );
+                ComboBoxFunctions.AddEnumValues( this.cmbViewNameComparisonOperator.ComboBox );
 
                 // Populate the grid.
                 LoadGrid( viewCreatorDS, projectDocument );
@@ -170,7 +171,7 @@ namespace TELBEZO.RET.ViewCreator
                         else
                             UserSettings.Default.RefreshElevationSectionDetailTab = false; 
                         UserSettings.Default.AskBeforeRefreshingElevationSectionDetailTab = false;
-                        UserSettings.Default.SaveUserSettings(); 
+                        UserSettings.Default.Save(); 
                     }
                     // If the user declined, the mapping is not rebuilt, and existing copies are
                     // not marked until the setting is changed.
@@ -318,7 +319,7 @@ namespace TELBEZO.RET.ViewCreator
                     string colTitle = engPhase.Name;
                     bool engPhaseOrder = false;
                     string engPhaseHeaderName =
-                        PhaseFunctions.GetHeaderNameFromPhaseName(engPhase.Name, viewCreatorDS.PhaseAbbreviation, out engPhaseOrder );
+                        PhaseFunctions.GetPhaseAbbreviation(engPhase.Name, viewCreatorDS.PhaseAbbreviation, out engPhaseOrder );
                     // The abbreviation is added as a second header line only when the lookup
                     // reports no ordering and returns a name. For example, phase "New Build" with
                     // header name "NB" gives the column title "New Build" + newline + "[NB]". The
@@ -497,7 +498,7 @@ namespace TELBEZO.RET.ViewCreator
             // The filter is always called with ViewType.Elevation, with the Id taken from column 1
             // and the name from column 0.
             ViewType? viewType = ViewType.Elevation;
-            ComparisonOperator comparisonOperator = ComboBoxFunctions.GetSelectedComparisonOperator(this.cmbViewNameComparisonOperator.ComboBox);
+            ComparisonOperator comparisonOperator = ComboBoxFunctions.GetComparisonOperator(this.cmbViewNameComparisonOperator.ComboBox);
 
             UltraGridFunctions.UpdateGridFilters(this.uGrid, viewType, this.txtViewNameContains.Text, 1 /*column 1*/, 0, projectDocument, comparisonOperator);
         }

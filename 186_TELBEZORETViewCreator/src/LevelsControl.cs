@@ -9,6 +9,7 @@ using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Util.DebugTools;
 using TELBEZO.Util.LoggingTools;
 using Infragistics.Win.UltraWinGrid;
+using Control = System.Windows.Forms.Control;
 
 namespace TELBEZO.RET.ViewCreator
 {
@@ -304,7 +305,7 @@ namespace TELBEZO.RET.ViewCreator
             {
                 // Actions are disabled before processing and re-enabled in finally, so the main
                 // form is unlocked even when processing throws.
-                MainForm.GetInstanceReference().SelectActionButton(false);
+                MainForm.GetInstanceReference().SetControlsEnabledStatus(false);
                 Cursor.Current = Cursors.WaitCursor;
                 Cursor.Show();
 
@@ -321,7 +322,7 @@ namespace TELBEZO.RET.ViewCreator
                 _progressBar.Visible = false;
                 Cursor.Current = Cursors.Default;
                 Cursor.Show();
-                MainForm.GetInstanceReference().SelectActionButton(true);
+                MainForm.GetInstanceReference().SetControlsEnabledStatus(true);
             }
         }
 

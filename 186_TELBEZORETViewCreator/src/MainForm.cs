@@ -488,7 +488,7 @@ namespace TELBEZO.RET.ViewCreator
             }
 
             ViewCreatorDSFunctions.FillAllTables( thisDocument );
-            elevationViewsControl1.RefreshElevationDatumInformation( ds, thisDocument );
+            elevationViewsControl1.UpdateUI( ds, thisDocument );
         }
         #endregion
 
@@ -830,7 +830,7 @@ namespace TELBEZO.RET.ViewCreator
 
                 // These handlers are attached after Initialize, so panel setup does not trigger
                 // them.
-                elevationDatumsControl1.NewInformation +=
+                elevationDatumsControl1.LevelsModified +=
                     new EventHandler( elevationDatumsControl1_NewInformation );
 
                 planViewsControl1.ChangeFromMassesClick +=
@@ -899,7 +899,7 @@ namespace TELBEZO.RET.ViewCreator
                             elevationViewsControl1.BringToFront();
 
                             // Have to call this each and every time a new tab loads!  02 Aug 2016
-                            elevationViewsControl1.FirstTabLoadProgramBehaviorInformation( Common.GetRevitDocument(), Common.ViewCreatorDS );
+                            elevationViewsControl1.UpdateUI( Common.ViewCreatorDS, Common.GetRevitDocument() );
                             break;
                         }
                     case 3:
@@ -920,7 +920,7 @@ namespace TELBEZO.RET.ViewCreator
                             sheetViewsControl1.BringToFront();
                             // The sheets panel is likewise refreshed from the current document
                             // every time its tab is selected.
-                            sheetViewsControl1.FirstTabLoadProgramBehaviorInformation( Common.GetRevitDocument() );
+                            sheetViewsControl1.RefreshSheetsTab( Common.GetRevitDocument() );
                             break;
                         }
                     case 6:
@@ -994,7 +994,7 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                dependentViewsControl1.RefreshDependentViews(
+                dependentViewsControl1.PopulateGrid(
                     Common.GetRevitDocument() );
             }
             catch (Exception ex)
@@ -1215,13 +1215,13 @@ namespace TELBEZO.RET.ViewCreator
                     thisOptionsForm.ShowDialog( this );
                     // Mass level values are recalculated only when the options actually changed,
                     // because the recalculation reads the document again.
-                    if ( thisOptionsForm.OptionsChanged() )
+                    if ( thisOptionsForm.ViewNamingChanged )
                     {
-                        elevationViewsControl1.UpdateCalculatedMassLevelValuesFromDesignOptions(
+                        elevationViewsControl1.UpdateUI(
                             Common.ViewCreatorDS,
                             Common.GetRevitDocument() );
 
-                        dependentViewsControl1.UpdateCalculatedMassLevelValuesFromDependentViews(
+                        dependentViewsControl1.PopulateGrid(
                             Common.GetRevitDocument() );
                     }
                 }

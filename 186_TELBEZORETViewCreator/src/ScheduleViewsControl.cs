@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Color = System.Drawing.Color;
 using Point = System.Drawing.Point;
 using Size = System.Drawing.Size;
+using Control = System.Windows.Forms.Control;
 
 namespace TELBEZO.RET.ViewCreator
 {

@@ -116,7 +116,7 @@ namespace TELBEZO.RET.ViewCreator
                 MainForm controlManager = MainForm.GetInstanceReference();
                 // The matching re-enable is in the finally block, so the form is usable again even
                 // if the refresh throws.
-                controlManager.SetEnabledControls(false);
+                controlManager.SetControlsEnabledStatus(false);
                 // Set cursor
                 Cursor.Current = Cursors.WaitCursor;
                 Cursor.Show();
@@ -159,7 +159,7 @@ namespace TELBEZO.RET.ViewCreator
                 Cursor.Show();
                 // Enable controls
                 MainForm controlManager = MainForm.GetInstanceReference();
-                controlManager.SetEnabledControls(true);
+                controlManager.SetControlsEnabledStatus(true);
             }
         }
 
@@ -836,7 +836,7 @@ namespace TELBEZO.RET.ViewCreator
             {
                 // Disable controls
                 MainForm controlManager = MainForm.GetInstanceReference();
-                controlManager.SetEnabledControls(false);
+                controlManager.SetControlsEnabledStatus(false);
 
                 // Set cursor
                 Cursor.Current = Cursors.WaitCursor;
@@ -865,7 +865,7 @@ namespace TELBEZO.RET.ViewCreator
                 Cursor.Show();
                 // Reset controls
                 MainForm controlManager = MainForm.GetInstanceReference();
-                controlManager.SetEnabledControls(true);
+                controlManager.SetControlsEnabledStatus(true);
             }
         }
 
@@ -922,14 +922,14 @@ namespace TELBEZO.RET.ViewCreator
                         {
                             // Just to a better user experience
                             grdMain.BeginUpdate();
-                            foreach (string sheetNumber in form.GetSheetNumbersToAdd())
+                            foreach (string sheetNumber in form.SheetNames)
                             {
                                 UltraGridRow row = grdMain.DisplayLayout.Bands[0].AddNew();
                                 row.Cells[0].Value = sheetNumber;
                                 // The cell is found by the chosen symbol's name. If no column has
                                 // that key, the row is added with only a number and no title
                                 // block.
-                                UltraGridCell titleCell = row.Cells[form.GetSelectedTitleBlock().Name];
+                                UltraGridCell titleCell = row.Cells[form.SelectedFamilySymbol.Name];
                                 if (titleCell != null)
                                 {
                                     CellValueChangedAction(titleCell);

@@ -42,7 +42,7 @@ namespace TELBEZO.RET.ViewCreator
 
             Common.ViewCreatorDS.ViewTemplateAbbreviation.Clear();
 
-            foreach (var viewType in ViewFunctions.GetBuiltInViewTypes())
+            foreach (var viewType in ViewFunctions.GetViewTypeEnumDict())
             {
                 var viewTypeName = viewType.Value.ToString();
                 Common.ViewCreatorDS.ViewTemplateAbbreviation.AddViewTemplateAbbreviationRow(false, viewType.Key, viewTypeName,string.Empty);

@@ -12,7 +12,7 @@ namespace TELBEZO.RET.ViewCreator
     /// <summary>
     /// View-related functionality methods.
     /// </summary>
-    internal static class ViewFunctions
+    internal static partial class ViewFunctions
     {
         #region Properties
         /// <summary>

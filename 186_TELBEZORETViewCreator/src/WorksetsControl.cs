@@ -79,7 +79,7 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 IsInitialized = true;
-                ComboBoxFunctions.PopulateComboBoxWithComparisonOperators(comparisonOperatorsComboBox.ComboBox);
+                ComboBoxFunctions.AddEnumValues(comparisonOperatorsComboBox.ComboBox);
                 RefreshInformation(viewCreatorDS, projectDocument);
             }
             finally
@@ -184,10 +184,10 @@ namespace TELBEZO.RET.ViewCreator
                             worksetName = workset.Name;
 
                             viewName = ConstructViewName(titlePrefix.Text, titleSuffix.Text, viewNameSeparator, worksetName, addSpace);
-                            View3D view = ViewFunctions.GetView3DByName(viewName, projectDocument);
+                            View3D view = ViewFunctions.GetViewByNameAndType(viewName, ViewType.ThreeD, projectDocument) as View3D;
                             if (view != null)
                             {
-                                ViewFunctions.SetWorkset(view, workset);
+                                ViewFunctions.SetWorksetVisibility(view, workset);
                             }
                             else
                             {
@@ -212,7 +212,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             // The summary is shown even when nothing was processed, with a zero count and an empty
             // error table.
-            Common.Show3DViewCreationSummary(this, "Creation of 3D view(s) from workset(s) succeeded.", successfullyAdded, errLogTable); 
+            Common.LogGridView(this, "Creation of 3D view(s) from workset(s) succeeded.", successfullyAdded, errLogTable); 
         }
 
         /// <summary>
@@ -449,7 +449,7 @@ namespace TELBEZO.RET.ViewCreator
                 // change with an empty box leaves the current filter in place.
                 if (!IsInitialized && !string.IsNullOrWhiteSpace(filterToolStripTextBox.Text))
                 {
-                    ComparisonOperator op = ComboBoxFunctions.GetSelectedComparsionOperator(comparisonOperatorsComboBox.ComboBox);
+                    ComparisonOperator op = ComboBoxFunctions.GetComparisonOperator(comparisonOperatorsComboBox.ComboBox);
                     UltraGridFunctions.FilterGrid(dataGrid3DViewCreatorWorksets, Worksets_Column_Name, filterToolStripTextBox.Text, op);
                 }
             }
@@ -467,7 +467,7 @@ namespace TELBEZO.RET.ViewCreator
                 // refilters with an empty value.
                 if (!IsInitialized)
                 {
-                    ComparisonOperator op = ComboBoxFunctions.GetSelectedComparsionOperator(comparisonOperatorsComboBox.ComboBox);
+                    ComparisonOperator op = ComboBoxFunctions.GetComparisonOperator(comparisonOperatorsComboBox.ComboBox);
                     UltraGridFunctions.FilterGrid(dataGrid3DViewCreatorWorksets, Worksets_Column_Name, filterToolStripTextBox.Text, op);
                 }
             }

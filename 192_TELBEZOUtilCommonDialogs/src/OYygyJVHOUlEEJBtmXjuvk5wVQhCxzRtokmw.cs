@@ -73,6 +73,9 @@ namespace TELBEZO.Util.CommonDialogs
         Sales = Question,
         // Names ProjectFileUpgrader gives a support request and a priority one (both are sent as support).
         RequestSupport = Support,
+        // Names ViewCreator's (186) menus give a support request and feedback.
+        ContactSupport = Support,
+        Feedback = Question,
         PrioritySupport = Support,
         // Names ProjectProcessor (174) gives a bug report and a feature request.
         BugReport = Bug,
