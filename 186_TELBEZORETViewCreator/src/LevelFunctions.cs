@@ -9,7 +9,7 @@ namespace TELBEZO.RET.ViewCreator
     /// Static helpers for reading and creating levels. Every public entry checks its document or
     /// level for null first and throws ArgumentNullException.
     /// </summary>
-    internal static class LevelFunctions
+    internal static partial class LevelFunctions
     {
         #region Methods
 

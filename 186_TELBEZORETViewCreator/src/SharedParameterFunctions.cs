@@ -12,7 +12,7 @@ namespace TELBEZO.RET.ViewCreator
     /// <summary>
     /// Shared parameter functions
     /// </summary>
-    static class SharedParameterFunctions
+    static partial class SharedParameterFunctions
     {
        
        

@@ -21,6 +21,9 @@ namespace Autodesk.Revit.DB
         VIEW_NAME = -1005112,
         VIEW_TEMPLATE = -1005113,
         LEVEL_ELEV = -1007110,
+        LEVEL_IS_BUILDING_STORY = -1007111,
+        // The name ViewCreator (186) reads whether a level is one its schedules use.
+        LEVEL_IS_SCHEDULE_LEVEL = -1007119,
         SHEET_NUMBER = -1007400,
         SHEET_NAME = -1007401,
         PHASE_CREATED = -1012101,
