@@ -226,7 +226,7 @@ namespace TELBEZO.RET.ViewCreator
                     // old values.
                     if( ! visible ) {
                         UltraGridCell cell = uRow.Cells[ colIndex ];
-                        Phase phaseAsObject = PhaseFunctions.GetPhaseByName(cell.Column.GetHeaderCaption(), projectDocument);
+                        Phase phaseAsObject = PhaseFunctions.GetPhaseByName(cell.Column.GetTextFromHeader(), projectDocument);
 
                         if (phaseAsObject != null)
                         {
@@ -355,7 +355,7 @@ namespace TELBEZO.RET.ViewCreator
             this.uGrid.DisplayLayout.Bands[ 0 ].Columns[1].Hidden = true;
             // The grid is sorted by view name after binding, so the row order differs from the
             // order of ViewFunctions.GetAll.
-            UltraGridFunctions.SortColumn(this.uGrid, 0);
+            UltraGridFunctions.SortByColumnIndex(this.uGrid, 0);
             this.uGrid.DisplayLayout.PerformAutoResizeColumns(false, PerformAutoSizeType.None );
         }
 
@@ -394,7 +394,7 @@ namespace TELBEZO.RET.ViewCreator
                     {
                         UltraGridCell cell = uRow.Cells[ colIndex ];
                         string viewName = uRow.Cells[ 0 ].Text;
-                        string phaseName = cell.Column.GetHeaderCaption();
+                        string phaseName = cell.Column.GetTextFromHeader();
                         try
                         {
                             // Only cells that are still editable are attempted. Cells marked as

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace TELBEZO.RET.ViewCreator
 {
-    internal static class UltraGridFunctions
+    internal static partial class UltraGridFunctions
     {
         internal static void FreezeColumn(this UltraGrid ugrid, int index)
         {

@@ -450,7 +450,7 @@ namespace TELBEZO.RET.ViewCreator
                 if (!IsInitialized && !string.IsNullOrWhiteSpace(filterToolStripTextBox.Text))
                 {
                     ComparisonOperator op = ComboBoxFunctions.GetComparisonOperator(comparisonOperatorsComboBox.ComboBox);
-                    UltraGridFunctions.FilterGrid(dataGrid3DViewCreatorWorksets, Worksets_Column_Name, filterToolStripTextBox.Text, op);
+                    UltraGridFunctions.UpdateGridFilters(dataGrid3DViewCreatorWorksets, Worksets_Column_Name, filterToolStripTextBox.Text, op);
                 }
             }
             catch (System.Exception ex)
@@ -468,7 +468,7 @@ namespace TELBEZO.RET.ViewCreator
                 if (!IsInitialized)
                 {
                     ComparisonOperator op = ComboBoxFunctions.GetComparisonOperator(comparisonOperatorsComboBox.ComboBox);
-                    UltraGridFunctions.FilterGrid(dataGrid3DViewCreatorWorksets, Worksets_Column_Name, filterToolStripTextBox.Text, op);
+                    UltraGridFunctions.UpdateGridFilters(dataGrid3DViewCreatorWorksets, Worksets_Column_Name, filterToolStripTextBox.Text, op);
                 }
             }
             catch (System.Exception ex)

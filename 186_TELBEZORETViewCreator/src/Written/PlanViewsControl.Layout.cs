@@ -69,7 +69,7 @@ namespace TELBEZO.RET.ViewCreator
             panelViews.Controls.Add(naming);
 
             var grids = new TableLayoutPanel { Dock = DockStyle.Left, Width = 600, ColumnCount = 3, RowCount = 1 };
-            for (int i = 0; i < 3; i++) grids.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 33.3f));
+            for (int i = 0; i < 3; i++) grids.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(SizeType.Percent, 33.3f));
             grids.Controls.Add(panelLevels, 0, 0);
             grids.Controls.Add(panelViewTemplates, 1, 0);
             grids.Controls.Add(panelPhases, 2, 0);

@@ -57,6 +57,20 @@ namespace Infragistics.Win
             return null;
         }
 
+        /// <summary>The element under the mouse in the control this element draws, or null.</summary>
+        public UIElement LastElementEntered => _context is System.Windows.Forms.Control control
+            ? ElementFromPoint(control.PointToClient(System.Windows.Forms.Control.MousePosition)) : null;
+
+        /// <summary>This element, a parent, or the element it stands for, of that type; or null.</summary>
+        public UIElement GetAncestor(Type type)
+        {
+            for (UIElement element = this; element != null; element = element.Parent)
+            {
+                if (type.IsInstanceOfType(element)) return element;
+            }
+            return _context is UIElement own && type.IsInstanceOfType(own) ? own : null;
+        }
+
         public void Offset(int deltaX, int deltaY, bool recursive)
         {
             rect = new Rectangle(Rect.X + deltaX, Rect.Y + deltaY, Rect.Width, Rect.Height);

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-    public partial class UltraGrid : UserControl, ISupportInitialize
+    public partial class UltraGrid : UltraGridBase, ISupportInitialize
     {
         private readonly DataGridView _view;
         private object _dataSource;

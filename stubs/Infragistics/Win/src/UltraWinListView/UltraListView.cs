@@ -16,6 +16,10 @@ namespace Infragistics.Win.UltraWinListView
 
         public UltraListViewDetailsSettings ViewSettingsDetails { get; } = new UltraListViewDetailsSettings();
 
+        public UltraListViewListSettings ViewSettingsList => viewSettingsList ?? (viewSettingsList = new UltraListViewListSettings(this));
+
+        private UltraListViewListSettings viewSettingsList;
+
         internal ListView.ListViewItemCollection ViewItems => base.Items;
     }
 }
