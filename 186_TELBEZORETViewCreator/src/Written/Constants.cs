@@ -6,7 +6,7 @@ namespace TELBEZO.RET.ViewCreator
         /// <summary>ViewCreator's tool id in the product data.</summary>
         internal const string PRODUCT_GUID = "7a4c2e91-5b3d-4f86-a0c1-9e2d6b8f4a37";
 
-        /// <summary>The key the product data is loaded with (its check refuses it, as it refuses every product's).</summary>
+        /// <summary>The key the product data is loaded with.</summary>
         internal const string PRODUCT_DEPLOYMENT_FILE_NAME = "AUTHORIZATION-KEY-PLACEHOLDER";
 
         internal const string PRODUCT_NAME_REPLACE_FROM = "TELBEZO RET ";
