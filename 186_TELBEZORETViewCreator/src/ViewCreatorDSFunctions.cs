@@ -109,7 +109,7 @@ namespace TELBEZO.RET.ViewCreator
                 }
 
                 // this happens so now the phases don't all come in with a mark
-                if (mark.Equals("NONE"))
+                if (mark.Equals("-"))
                 {
                     phaseRow.No_Abbreviation = true;
                     phaseRow.SetAbbreviationNull();

@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using TELBEZO.RET.ViewCreator;
+using TELBEZO.Revit.ExtensibleStorageTools;
+using TELBEZO.Tests.Revit;
+using Xunit;
+
+namespace TELBEZO.Tests.ViewCreator
+{
+    /// <summary>
+    /// ViewCreator on a stand-in project: its command up to the licence refusal, then the jobs behind it (levels, plan
+    /// views, sheets) and the phase abbreviations it keeps in the document.
+    /// </summary>
+    [Collection("Revit")]
+    public class ViewCreatorTests
+    {
+        private readonly UIApplication session;
+        private readonly Document document;
+
+        public ViewCreatorTests()
+        {
+            session = new UIApplication(new Autodesk.Revit.ApplicationServices.Application("2026"));
+            document = session.OpenAndActivateDocument(Copy("Project.json")).Document;
+            Common.DisposeCommonDataSets();
+            Common.CommandData = new ExternalCommandData(session);
+        }
+
+        private static string Copy(string file)
+        {
+            string copy = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".json");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "ViewCreator", file), copy);
+            return copy;
+        }
+
+        private T Get<T>(int id) where T : Element => (T)document.GetElement(new ElementId(id));
+
+        [Fact]
+        public void CommandStopsAtTheLicenceRefusal()
+        {
+            App app = new App();
+            Assert.Equal(Result.Succeeded, app.OnStartup(new UIControlledApplication(session)));
+            IExternalCommand command = (IExternalCommand)typeof(Common).Assembly.CreateInstance("TELBEZO.RET.ViewCreator.Command");
+            string message = string.Empty;
+            Result result = Result.Succeeded;
+
+            List<string> windows = RevitTestSupport.WithWindowsClosed(() => result = command.Execute(new ExternalCommandData(session), ref message, new ElementSet()));
+            app.OnShutdown(new UIControlledApplication(session));
+
+            // The suite settings library refuses the product's key, so the licence is invalid and the main form refuses to open.
+            Assert.Equal(Result.Failed, result);
+            Assert.Equal("Invalid license.  You should never see this exception.", message);
+            Assert.Contains(windows, w => w.Contains("Invalid Function invoked."));
+        }
+
+        [Fact]
+        public void ALevelIsCreatedUnderItsNameAndATakenNameIsRefused()
+        {
+            Level level = LevelFunctions.CreateNewLevel("Roof", 24, "Create Level", document);
+
+            Assert.Equal("Roof", level.Name);
+            Assert.Equal(24, level.Elevation);
+            Assert.Throws<Exception>(() => LevelFunctions.CreateNewLevel("Level 2", 36, "Create Level", document));
+        }
+
+        [Fact]
+        public void APlanViewIsCreatedOnItsLevelAndATakenNameIsRefused()
+        {
+            ViewPlan plan = ViewFunctions.CreateNewPlanView("Level 2 - New", Get<Level>(11), Get<Phase>(102), null, ViewType.FloorPlan, document);
+
+            Assert.Equal("Level 2 - New", plan.Name);
+            Assert.Equal(11, plan.GenLevel.Id.IntegerValue);
+            Assert.Throws<DuplicateNameException>(() =>
+                ViewFunctions.CreateNewPlanView("Level 1", Get<Level>(10), Get<Phase>(102), null, ViewType.FloorPlan, document));
+        }
+
+        [Fact]
+        public void ASheetIsCreatedWithItsNumberAndATakenNumberIsRefused()
+        {
+            FamilySymbol titleBlock = TitleBlockFunctions.GetTitleBlockByName("A1", document);
+
+            ViewSheet sheet = ViewFunctions.CreateNewViewSheet("Plans", "A101", titleBlock);
+
+            Assert.Equal("A101", sheet.SheetNumber);
+            int sheets = document.Elements.OfType<ViewSheet>().Count();
+            Assert.Throws<Exception>(() => ViewFunctions.CreateNewViewSheet("Cover 2", "A000", titleBlock));
+            // The refused sheet is rolled back with its transaction.
+            Assert.Equal(sheets, document.Elements.OfType<ViewSheet>().Count());
+        }
+
+        [Fact]
+        public void PhaseAbbreviationsAreKeptInTheDocumentWithPhasesThatHaveNone()
+        {
+            ViewCreatorDSFunctions.FillAllTables(document);
+            ViewCreatorDS.PhaseAbbreviationRow existing = Common.ViewCreatorDS.PhaseAbbreviation.Single(r => r.PhaseId == 101);
+            existing.No_Abbreviation = true;
+            Common.ViewCreatorDS.PhaseAbbreviation.Single(r => r.PhaseId == 102).Abbreviation = "NC";
+
+            PhaseFunctions.SaveAbbreviations(Common.ViewCreatorDS, document);
+            document.Save();
+            Document reopened = new UIApplication(new Autodesk.Revit.ApplicationServices.Application("2026")).OpenAndActivateDocument(document.PathName).Document;
+            Common.DisposeCommonDataSets();
+            ViewCreatorDSFunctions.FillAllTables(reopened);
+
+            // A phase marked as having no abbreviation comes back marked so, not with the stored marker as its text.
+            ViewCreatorDS.PhaseAbbreviationRow none = Common.ViewCreatorDS.PhaseAbbreviation.Single(r => r.PhaseId == 101);
+            Assert.True(none.No_Abbreviation);
+            Assert.True(none.IsAbbreviationNull());
+            Assert.Equal("NC", Common.ViewCreatorDS.PhaseAbbreviation.Single(r => r.PhaseId == 102).Abbreviation);
+        }
+
+        [Fact]
+        public void AbbreviationsAreNotSavedWhenAnotherUserOwnsTheProjectInformation()
+        {
+            document.Worksets.Add(new WorksetPreview { Id = new WorksetId(1), Name = "Project", Owner = "someone else" });
+            Get<ProjectInfo>(1).WorksetId = new WorksetId(1);
+            var storage = new DocumentStorageFunctions("ViewCreator", document, Guid.NewGuid(), Guid.NewGuid(), "Settings",
+                TELBEZO.Revit.ExtensibleStorageTools.AccessLevel.Public, TELBEZO.Revit.ExtensibleStorageTools.AccessLevel.Public);
+            var data = new DataSet();
+            data.Tables.Add("Setting").Columns.Add("Name");
+
+            Assert.Throws<WorksharingException>(() => storage.SaveDataSetToDocument(document, data, XmlWriteMode.IgnoreSchema, null, true));
+            Assert.False(storage.IsDataStoredInDocument(document));
+            // Saving the abbreviations passes over the refusal without a word.
+            ViewCreatorDSFunctions.FillAllTables(document);
+            TaskDialog.Shown.Clear();
+            PhaseFunctions.SaveAbbreviations(Common.ViewCreatorDS, document);
+            Assert.Empty(TaskDialog.Shown);
+        }
+    }
+}
