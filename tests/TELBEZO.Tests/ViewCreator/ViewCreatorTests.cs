@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using TELBEZO.Products.Data;
 using TELBEZO.RET.ViewCreator;
 using TELBEZO.Revit.ExtensibleStorageTools;
 using TELBEZO.Tests.Revit;
@@ -42,6 +44,10 @@ namespace TELBEZO.Tests.ViewCreator
         [Fact]
         public void CommandStopsAtTheLicenceRefusal()
         {
+            // The product data naming ViewCreator, as the suite folder holds it (the tests' folder holds another suite's).
+            var tool = new ToolData { Id = new Guid(Constants.PRODUCT_GUID), Name = "TELBEZO RET ViewCreator", Description = "ViewCreator" };
+            typeof(Common).GetField("_ProductDeploymentData", BindingFlags.NonPublic | BindingFlags.Static)
+                .SetValue(null, new ProductDeploymentData { Name = "TELBEZO RET Suite", Tools = new List<ToolData> { tool } });
             App app = new App();
             Assert.Equal(Result.Succeeded, app.OnStartup(new UIControlledApplication(session)));
             IExternalCommand command = (IExternalCommand)typeof(Common).Assembly.CreateInstance("TELBEZO.RET.ViewCreator.Command");
