@@ -25,6 +25,8 @@ namespace TELBEZO.Client.Shared
         RevionAdsk,
         DevLead,
         // The name CorridorMapper (112) gives the production services.
-        DevProd = Production
+        DevProd = Production,
+        // The name ScheduleXL (180) gives the production services its Revit licence asks.
+        Revit = Production
     }
 }

@@ -58,6 +58,8 @@ public enum LicenseType
     NetworkFloating = 0b_00010000,
 
     // The name add-ins of other versions use for Unknown (one meaning, two names).
+    // The name ScheduleXL (180) gives the result of a product licence that was not found.
+    ThisProductLicenseWasNotFound = Unknown,
     None = Unknown,
 
     // The name 104 uses for a product whose tools are all free.

@@ -10,7 +10,7 @@ using Autodesk.Revit.UI;
 
 namespace TELBEZO.RET.ScheduleXL
 {
-    public class App : IExternalApplication
+    public partial class App : IExternalApplication
     {
         #region Static Fields
         /// <summary>

@@ -2,7 +2,7 @@ using Autodesk.Revit.DB;
 
 namespace TELBEZO.RET.ScheduleXL
 {
-    internal class CellBorderStyle
+    internal partial class CellBorderStyle
     {
         #region Internal Fields
         internal ElementId BottomBorderStyleId;
@@ -47,7 +47,7 @@ namespace TELBEZO.RET.ScheduleXL
         #endregion
     }
 
-    internal class CellInteriorStyle
+    internal partial class CellInteriorStyle
     {
         #region Internal Fields
         internal Autodesk.Revit.DB.Color BackColor;

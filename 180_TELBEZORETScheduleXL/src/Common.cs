@@ -18,7 +18,7 @@ using SpreadsheetGear;
 
 namespace TELBEZO.RET.ScheduleXL
 {
-    internal static class Common
+    internal static partial class Common
     {
         #region Private variables
 

@@ -1,22 +1,14 @@
 using System;
 using Autodesk.Revit.DB;
 using System.Windows.Forms;
-using TELBEZO.Client.BaseClasses;
 using TELBEZO.Authentication.Shared;
-using TELBEZO.Licensing.Shared;
-using TELBEZO.Products;
 using TELBEZO.Revit.Shared;
+using TELBEZO.Util;
 using SpreadsheetGear;
 using SpreadsheetGear.Windows.Forms;
-using XmlDataModel = TELBEZO.RET.DataModel.XmlDataModel;
-using TELBEZO.RET.ScheduleXL.Forms;
 using TELBEZO.Client.Shared;
 using TELBEZO.Util.CommonDialogs;
-using TELBEZO.RET.DataModel;
 using TELBEZO.RET.ScheduleXL.Properties;
-using TELBEZO.RET.SuiteSettings;
-using TELBEZO.Client.BaseClasses.Properties;
-using TELBEZO.RET.DataModel.Properties;
 
 namespace TELBEZO.RET.ScheduleXL
 {

@@ -8,7 +8,7 @@ using TELBEZO.RET.ScheduleXL;
 
 namespace TELBEZO.RET.ScheduleXL
 {
-    internal class RevitFilledRegion
+    internal partial class RevitFilledRegion
     {
         private static List<FilledRegionType> m_filledRegionTypes = null;
         private static FilledRegionType m_defaultFilledRegionType = null;

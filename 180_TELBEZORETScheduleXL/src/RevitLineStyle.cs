@@ -8,7 +8,7 @@ namespace TELBEZO.RET.ScheduleXL
     /// <summary>
     /// Store Revit line styles and give way to obtain them as ElementId paramaters.
     /// </summary>
-    internal class RevitLineStyle
+    internal partial class RevitLineStyle
     {
         /// <summary>
         /// Name is what the lookup methods match; ObjectStyleId and GraphicsStyleId are the two ids

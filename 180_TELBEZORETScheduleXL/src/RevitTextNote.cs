@@ -18,7 +18,7 @@ namespace TELBEZO.RET.ScheduleXL
 	/// Places schedule cells as text notes and keeps the text note types it has found or created,
 	/// so cells with the same format share one type.
 	/// </summary>
-	class RevitTextNote
+	partial class RevitTextNote
 	{
 		static string DefaultName = "~3/32\" A3DE4";
 		static XYZ XDir = new XYZ(0.1, 0, 0);

@@ -4,7 +4,7 @@ using Autodesk.Revit.DB;
 
 namespace TELBEZO.RET.ScheduleXL {
     [System.Reflection.Obfuscation( Feature = "renaming", Exclude = true )]
-    internal class RevitTextNoteType {
+    internal partial class RevitTextNoteType {
         // Summary:
         //      This is a Revit text note type, specifically for our project
         // Store the properties we are interested in

@@ -5,7 +5,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using System.IO;
 using TELBEZO.Client.Shared;
-using TELBEZO.RET.ScheduleXL.Schedules;
 using TELBEZO.Util.CommonDialogs;
 
 namespace TELBEZO.RET.ScheduleXL

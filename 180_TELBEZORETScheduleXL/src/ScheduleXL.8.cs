@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.ExtensibleStorage;
-using TELBEZO.Products.Data.Elements;
 using TELBEZO.Revit.ExtensibleStorageTools;
 using TELBEZO.Revit.Shared;
 
@@ -158,7 +157,7 @@ namespace TELBEZO.RET.ScheduleXL
     /// <summary>
     /// Class for serializing schedule xl data onto a ViewSchedule Element
     /// </summary>     
-    internal class ScheduleXLElementData
+    internal partial class ScheduleXLElementData
     {
         internal static void StoreElementLink(Element element, ElementId viewId)
         {
@@ -243,7 +242,7 @@ namespace TELBEZO.RET.ScheduleXL
     /// Class for serializing a xl views onto a ViewSchedule Element
     /// </summary>  
     [Serializable]
-    public class ScheduleXLView
+    public partial class ScheduleXLView
     {
         public List<string> ViewNames;
         public List<string> ViewUniqueIds;
@@ -481,7 +480,7 @@ namespace TELBEZO.RET.ScheduleXL
     /// Models if the actual data of a view set object.
     /// </summary>
     [Serializable]
-    public class ScheduleXLRevitViewData
+    public partial class ScheduleXLRevitViewData
     {
         #region Members
         int idField;

@@ -4,6 +4,7 @@ using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
+using TELBEZO.Util;
 using TELBEZO.Analytics.Shared;
 using RevitSF = SpreadsheetGear.Shapes;
 using RevitSSGLib = SpreadsheetGear;

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Xml.Serialization;
-using TELBEZO.RET.SuiteSettingsDAL.Deployment;
 
 namespace TELBEZO.RET.ScheduleXL
 {
@@ -10,7 +9,7 @@ namespace TELBEZO.RET.ScheduleXL
     /// one orphans its saved value.
     /// </summary>
     [Serializable]
-    public class ScheduleXLOptions
+    public partial class ScheduleXLOptions
     {
         public bool EnableAutoUpdates;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using TELBEZO.RET.SuiteSettingsDAL.Revit;
 
 namespace TELBEZO.RET.ScheduleXL
 {
@@ -10,7 +9,7 @@ namespace TELBEZO.RET.ScheduleXL
     /// Holds the rows of one table in order; each row carries a RowType that sorts it into custom
     /// titles, titles, headers or data.
     /// </summary>
-    class Spreadsheet
+    partial class Spreadsheet
     {
         List<TableRow> _mTableRow;
 

@@ -1,4 +1,3 @@
-using TELBEZO.RET.SuiteSettingsDAL.Revit;
 using SpreadsheetGear;
 using System;
 using System.Drawing;
@@ -6,7 +5,7 @@ using System.IO;
 
 namespace TELBEZO.RET.ScheduleXL
 {
-    class SheetImage
+    partial class SheetImage
     {
         internal Image mSheetImage;
         internal int Row;
@@ -45,7 +44,7 @@ namespace TELBEZO.RET.ScheduleXL
     /// Identifies a workbook segment by kind and name, ignoring case.
     /// </summary>
     [Serializable]
-    public class SpreadsheetSegmentProperties
+    public partial class SpreadsheetSegmentProperties
     { 
         public string Name;
         public SegmentType SegmentType;

@@ -12,7 +12,7 @@ namespace TELBEZO.RET.ScheduleXL
     /// Builds one schedule cell from a spreadsheet cell or from plain text. A cell inside a merged
     /// range defers its text, interior and processed state to its MergeParent through ThisCell.
     /// </summary>
-    internal class TableCell
+    internal partial class TableCell
     {
         internal TableRow Row
         {

@@ -13,7 +13,7 @@ namespace TELBEZO.RET.ScheduleXL {
     [System.Reflection.Obfuscation( Feature = "renaming", Exclude = true )]
     // Summary:
     //      Custom class for storing cell width and height information
-    internal class TableRow {
+    internal partial class TableRow {
         private readonly Spreadsheet _parent;
         internal RowType _rowType = RowType.Undefined;
         private List<TableCell> _cells;

@@ -8,7 +8,7 @@ using Point = System.Drawing.Point;
 namespace TELBEZO.RET.ScheduleXL {
     [System.Reflection.Obfuscation( Feature = "renaming", Exclude = true )]
     [Serializable]
-    public class UserSettings {
+    public partial class UserSettings {
         private static UserSettings _Settings;
 
         /// <summary>

@@ -29,7 +29,7 @@ namespace TELBEZO.RET.ScheduleXL
     /// the UI thread, pumping messages with DoEvents so labels, the bar and Cancel stay live. The
     /// caller reads the outcome through GetProcessResult after the dialog closes.
     /// </summary>
-    internal class frmProgress : System.Windows.Forms.Form
+    internal partial class frmProgress : System.Windows.Forms.Form
     {
         #region Variable Declarations
 

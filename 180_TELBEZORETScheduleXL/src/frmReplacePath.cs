@@ -5,7 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 
 namespace TELBEZO.RET.ScheduleXL {
-    public class frmReplacePath : Form {
+    public partial class frmReplacePath : Form {
         int ENABLED = 0;
         int SCHEDULE = 1;
         /// <summary>

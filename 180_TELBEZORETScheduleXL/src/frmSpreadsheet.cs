@@ -18,7 +18,6 @@ using Size = System.Drawing.Size;
 using Color = System.Drawing.Color;
 using TELBEZO.Revit.ExtensibleStorageTools;
 
-using RevitCommon;
 
 using TELBEZO;
 #endregion

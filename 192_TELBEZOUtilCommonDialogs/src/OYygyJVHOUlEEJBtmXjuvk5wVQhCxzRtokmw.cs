@@ -55,6 +55,10 @@ namespace TELBEZO.Util.CommonDialogs
         AutoCAD = Support,
         CORRIDORMAPPER = Support,
         telbezoSupportType_CIM = Support,
+        // Where ScheduleXL (180) asks support from: its support menu, its help menu and its main form.
+        SupportMenu = Support,
+        HelpMenu = Question,
+        MainForm = SupportForm,
         // Names InvisibilityAdvisor's menus use for asking support (by mail, phone or remote session).
         Email = Support,
         Phone = Support,

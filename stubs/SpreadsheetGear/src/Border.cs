@@ -10,8 +10,24 @@ namespace SpreadsheetGear
 
         internal Border(IXLBorder border, BordersIndex index) { this.border = border; this.index = index; }
 
+        private XLBorderStyleValues Style =>
+            index == BordersIndex.EdgeLeft ? border.LeftBorder : index == BordersIndex.EdgeTop ? border.TopBorder
+            : index == BordersIndex.EdgeBottom ? border.BottomBorder : border.RightBorder;
+
+        /// <summary>The edge's weight as SpreadsheetGear names it (a dashed or dotted edge is thin, a double one thick).</summary>
         public BorderWeight Weight
         {
+            get
+            {
+                switch (Style)
+                {
+                    case XLBorderStyleValues.Hair: return BorderWeight.Hairline;
+                    case XLBorderStyleValues.Medium: case XLBorderStyleValues.MediumDashed: case XLBorderStyleValues.MediumDashDot:
+                    case XLBorderStyleValues.MediumDashDotDot: case XLBorderStyleValues.SlantDashDot: return BorderWeight.Medium;
+                    case XLBorderStyleValues.Thick: case XLBorderStyleValues.Double: return BorderWeight.Thick;
+                    default: return BorderWeight.Thin;
+                }
+            }
             set
             {
                 XLBorderStyleValues style = value == BorderWeight.Hairline ? XLBorderStyleValues.Hair
@@ -20,6 +36,24 @@ namespace SpreadsheetGear
                 else if (index == BordersIndex.EdgeTop) border.TopBorder = style;
                 else if (index == BordersIndex.EdgeBottom) border.BottomBorder = style;
                 else border.RightBorder = style;
+            }
+        }
+
+        public LineStyle LineStyle
+        {
+            get
+            {
+                switch (Style)
+                {
+                    case XLBorderStyleValues.None: return LineStyle.None;
+                    case XLBorderStyleValues.Dashed: case XLBorderStyleValues.MediumDashed: return LineStyle.Dash;
+                    case XLBorderStyleValues.DashDot: case XLBorderStyleValues.MediumDashDot: return LineStyle.DashDot;
+                    case XLBorderStyleValues.DashDotDot: case XLBorderStyleValues.MediumDashDotDot: return LineStyle.DashDotDot;
+                    case XLBorderStyleValues.Dotted: case XLBorderStyleValues.Hair: return LineStyle.Dot;
+                    case XLBorderStyleValues.Double: return LineStyle.Double;
+                    case XLBorderStyleValues.SlantDashDot: return LineStyle.SlantDashDot;
+                    default: return LineStyle.Continuous;
+                }
             }
         }
 

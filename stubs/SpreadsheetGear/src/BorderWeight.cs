@@ -1,5 +1,5 @@
 // Stands in for SpreadsheetGear.BorderWeight: the thickness of a border line.
 namespace SpreadsheetGear
 {
-    public enum BorderWeight { Hairline, Medium, Thick }
+    public enum BorderWeight { Hairline, Medium, Thick, Thin, ExtraThin }
 }

@@ -26,7 +26,9 @@ namespace SpreadsheetGear
                 return workbook;
             }
             if (extension == ".xls" || extension == ".xlsb") return GetBinaryWorkbook(fileName);
-            return new Workbook(new XLWorkbook(fileName));
+            XLWorkbook book = new XLWorkbook(fileName);
+            Workbook.SetFile(book, fileName);
+            return new Workbook(book);
         }
     }
 }

@@ -7,6 +7,9 @@ namespace SpreadsheetGear
         Excel8 = 3,
         CSV = 1,
         // Tab-delimited text (written by Workbook.SaveAs through Csv.WriteText).
-        Text = 2
+        Text = 2,
+        OpenXMLWorkbookMacroEnabled = 4,
+        OpenXMLTemplate = 5,
+        OpenXMLTemplateMacroEnabled = 6
     }
 }

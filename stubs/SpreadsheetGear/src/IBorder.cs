@@ -3,7 +3,8 @@ namespace SpreadsheetGear
 {
     public interface IBorder
     {
-        BorderWeight Weight { set; }
+        BorderWeight Weight { get; set; }
+        LineStyle LineStyle { get; }
         Color Color { set; }
     }
 }

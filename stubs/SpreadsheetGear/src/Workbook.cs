@@ -17,6 +17,7 @@ namespace SpreadsheetGear
             if (fileFormat == FileFormat.CSV) File.WriteAllText(fileName, Csv.Write(book.Worksheets.Worksheet(1)));
             else if (fileFormat == FileFormat.Text) File.WriteAllText(fileName, Csv.WriteText(book.Worksheets.Worksheet(1)));
             else book.SaveAs(fileName);
+            SetFile(book, fileName);
         }
     }
 }

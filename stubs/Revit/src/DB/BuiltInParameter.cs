@@ -6,6 +6,18 @@ namespace Autodesk.Revit.DB
     public enum BuiltInParameter
     {
         INVALID = -1,
+        TEXT_SIZE = -1005001,
+        TEXT_FONT = -1005002,
+        TEXT_STYLE_BOLD = -1005003,
+        TEXT_STYLE_ITALIC = -1005004,
+        TEXT_STYLE_UNDERLINE = -1005005,
+        TEXT_WIDTH_SCALE = -1005006,
+        TEXT_BACKGROUND = -1005007,
+        TEXT_COLOR = -1005008,
+        TEXT_TAB_SIZE = -1005009,
+        TEXT_BOX_VISIBILITY = -1005010,
+        TEXT_USE_BOX = -1005011,
+        TEXT_LINE_SPACING = -1005012,
         REVISION_CLOUD_REVISION_NUM = -1007014,
         ALL_MODEL_MARK = -1001203,
         ALL_MODEL_TYPE_MARK = -1001204,

@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public class FilledRegion : Element
+    public partial class FilledRegion : Element
     {
         /// <summary>Each boundary loop as its corner points, as written in the document file.</summary>
         public List<List<XYZ>> BoundaryPoints { get; set; } = new List<List<XYZ>>();

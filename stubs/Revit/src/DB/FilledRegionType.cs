@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.FilledRegionType: the type of filled regions.
 namespace Autodesk.Revit.DB
 {
-    public class FilledRegionType : ElementType
+    public partial class FilledRegionType : ElementType
     {
     }
 }

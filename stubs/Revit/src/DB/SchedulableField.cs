@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.SchedulableField: a parameter a schedule can list.
 namespace Autodesk.Revit.DB
 {
-    public class SchedulableField
+    public partial class SchedulableField
     {
         public ElementId ParameterId { get; set; } = ElementId.InvalidElementId;
 

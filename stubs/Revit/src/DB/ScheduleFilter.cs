@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 
 namespace Autodesk.Revit.DB
 {
-    public class ScheduleFilter
+    public partial class ScheduleFilter
     {
         /// <summary>The place of the tested field in the schedule's fields.</summary>
         public int FieldIndex { get; set; }

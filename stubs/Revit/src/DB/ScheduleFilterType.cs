@@ -8,6 +8,8 @@ namespace Autodesk.Revit.DB
         GreaterThan,
         LessThan,
         Contains,
-        NotContains
+        NotContains,
+        GreaterThanOrEqual,
+        LessThanOrEqual
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.TextNoteType: the type of text notes.
 namespace Autodesk.Revit.DB
 {
-    public class TextNoteType : ElementType
+    public partial class TextNoteType : ElementType
     {
     }
 }

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace SpreadsheetGear.Windows.Forms
 {
-    public class WorkbookView : UserControl
+    public partial class WorkbookView : UserControl
     {
         private readonly DataGridView grid = new DataGridView
         {
@@ -36,10 +36,17 @@ namespace SpreadsheetGear.Windows.Forms
         public IWorkbook ActiveWorkbook
         {
             get => workbook;
-            set { workbook = value; RefreshGrid(); }
+            set { workbook = value; activeSheet = null; RefreshGrid(); }
         }
 
-        public IWorksheet ActiveWorksheet => workbook.ActiveWorksheet;
+        private IWorksheet activeSheet;
+
+        /// <summary>The sheet shown: the workbook's active sheet until another is made active here.</summary>
+        public IWorksheet ActiveWorksheet
+        {
+            get => activeSheet ?? workbook.ActiveWorksheet;
+            set { activeSheet = value; RefreshGrid(); }
+        }
         public IWorkbookSet ActiveWorkbookSet => workbook.WorkbookSet;
         public IWorkbookWindowInfo ActiveWorkbookWindowInfo => ((Workbook)workbook).WindowInfo;
         public IWorksheetWindowInfo ActiveWorksheetWindowInfo => ActiveWorksheet.WindowInfo;

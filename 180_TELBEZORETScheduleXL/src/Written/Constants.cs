@@ -1,0 +1,6 @@
+namespace TELBEZO.RET.ScheduleXL
+{
+    internal class Constants
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace TELBEZO.RET.ScheduleXL
+{
+    internal static partial class LanguageStrings
+    {
+    }
+}

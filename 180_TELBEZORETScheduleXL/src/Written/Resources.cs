@@ -1,0 +1,6 @@
+namespace TELBEZO.RET.ScheduleXL.Properties
+{
+    internal static partial class Resources
+    {
+    }
+}

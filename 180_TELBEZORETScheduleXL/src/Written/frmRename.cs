@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace TELBEZO.RET.ScheduleXL
+{
+    internal class frmRename : Form
+    {
+    }
+}
