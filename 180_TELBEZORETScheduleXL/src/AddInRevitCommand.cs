@@ -64,7 +64,7 @@ namespace TELBEZO.RET.ScheduleXL
     /// <summary>
     /// Manage and transport the parameters used by the AddInRevitCommandHandler.Execute method.
     /// </summary>
-    internal class AddInRevitCommandInfo
+    internal partial class AddInRevitCommandInfo
     {
         #region Private Fields
         private int mCommand = 0;

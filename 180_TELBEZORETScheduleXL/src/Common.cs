@@ -600,7 +600,7 @@ namespace TELBEZO.RET.ScheduleXL
                 // Worksheet segments are matched against sheet names, and every other segment type
                 // is matched against workbook-level names. In both cases the first match wins and
                 // the search stops.
-                if (spreadsheetSegmentProperties.SegmentType == SpreadsheetSegmentTypeEnum.WorkSheet)
+                if (spreadsheetSegmentProperties.SegmentType == SegmentType.Worksheet)
                 {
                     // iterate thru each worksheet until we find a matching name
                     foreach (IWorksheet worksheet in workbook.Worksheets)

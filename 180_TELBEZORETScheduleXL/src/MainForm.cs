@@ -19,6 +19,8 @@ using TELBEZO.Authentication.Shared.Models;
 using TELBEZO.Accounts.Shared.Models;
 using TELBEZO.Authentication.AddIns;
 using TELBEZO.Authentication.Shared;
+using Control = System.Windows.Forms.Control;
+using ProductInformation = TELBEZO.Util.DebugTools.ProductInformation;
 
 namespace TELBEZO.RET.ScheduleXL
 {

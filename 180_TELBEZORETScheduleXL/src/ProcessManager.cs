@@ -72,7 +72,8 @@ namespace TELBEZO.RET.ScheduleXL
    public enum SegmentType
     {
         Worksheet,
-        NamedRange
+        NamedRange,
+        Chart
     }
 
    /// <summary>

@@ -1,10 +1,11 @@
 using System;
 using System.Collections.Generic;
-using TELBEZO.RET.ScheduleXL.Properties;
 using Autodesk.Revit.DB;
 
 namespace TELBEZO.RET.ScheduleXL
 {
+    // Inside the namespace: the Licensing client's TELBEZO.Resources namespace would otherwise hide the class.
+    using Resources = TELBEZO.RET.ScheduleXL.Properties.Resources;
     /// <summary>
     /// Store Revit line styles and give way to obtain them as ElementId paramaters.
     /// </summary>

@@ -146,12 +146,12 @@ namespace TELBEZO.RET.ScheduleXL
                     // A merged cell draws its bottom border only where the merge ends: on the last
                     // row, or where the cell below is not part of the same merge. Merge interiors
                     // stay open.
-                    if (index1 == numRows - 1 || !tableCell.IsMerged() || !tableCell.IsMergedWith(rowData[index2 + 1].GetCell(index4)))
+                    if (index1 == numRows - 1 || !tableCell.IsMerged || !tableCell.IsMergedWith(rowData[index2 + 1].GetCell(index4)))
                         CreateLine(view, origin + new XYZ(0.0, -num2, 0.0), columnWidths[index3], 0.0, 0.0, RevitLineStyle.GetLineStyle(revitLineStyles, tableCell.Borders.Bottom));
                     // Same rule for the right border: drawn on the last column or where the next
                     // cell is not merged with this one, so merged spans show no inner vertical
                     // lines.
-                    if (index3 == numColumns - 1 || !tableCell.IsMerged() || !tableCell.IsMergedWith(rowData[index2].GetCell(index4 + 1)))
+                    if (index3 == numColumns - 1 || !tableCell.IsMerged || !tableCell.IsMergedWith(rowData[index2].GetCell(index4 + 1)))
                         CreateLine(view, origin + new XYZ(columnWidths[index3], 0.0, 0.0), 0.0, -num2, 0.0, RevitLineStyle.GetLineStyle(revitLineStyles, tableCell.Borders.Right));
                     num3 += columnWidths[index3];
                 }

@@ -282,8 +282,8 @@ namespace TELBEZO.RET.ScheduleXL
                         TextReader reader = new StringReader(item);
                         ScheduleXLView set = (ScheduleXLView)ser.Deserialize(reader);
                         // Records saved without a view type are treated as schedules.
-                        if (set.ViewType == ViewType.Undefined)
-                            set.ViewType = ViewType.Schedule;
+                        if ((ViewType)set.ViewType == ViewType.Undefined)
+                            set.ViewType = (int)ViewType.Schedule;
                         if (set.SpreadsheetSegmentProperties == null)
                             set.SpreadsheetSegmentProperties = new SpreadsheetSegmentProperties(set.WorksheetName, SegmentType.Worksheet);
                         // Older records have no UniqueIds, so the view names are copied in to keep

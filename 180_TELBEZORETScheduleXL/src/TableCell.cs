@@ -30,7 +30,7 @@ namespace TELBEZO.RET.ScheduleXL
 
         private bool ProcessedFlag;
 
-        private CellBorderStyle Borders;
+        internal CellBorderStyle Borders;
 
         internal TableCell MergeParent;
 

@@ -11,7 +11,7 @@ namespace TELBEZO.Revit.ExtensibleStorageTools
     /// Keeps a DataSet as XML in one field of an extensible storage entity on the document's project information.
     /// The schema is fixed by its GUID and the field by the field GUID, so data saved in one session is found in the next.
     /// </summary>
-    public class DocumentStorageFunctions
+    public partial class DocumentStorageFunctions
     {
         private readonly string productName;
         private readonly Guid schemaGuid;

@@ -7,10 +7,10 @@ using ClosedXML.Excel;
 
 namespace SpreadsheetGear
 {
-    public enum FormatConditionType { CellValue, Expression, ColorScale, Databar, Top, IconSets, UniqueValues, TextString, BlanksCondition, TimePeriod, AboveAverageCondition, NoBlanksCondition, ErrorsCondition, NoErrorsCondition }
+    public enum FormatConditionType { CellValue, Expression, ColorScale, Databar, Top10, IconSets, UniqueValues, TextString, BlanksCondition, TimePeriod, AboveAverageCondition, NoBlanksCondition, ErrorsCondition, NoErrorsCondition }
     public enum FormatConditionOperator { None, Between, NotBetween, Equal, NotEqual, Greater, Less, GreaterEqual, LessEqual }
     public enum ContainsOperator { None, Contains, DoesNotContain, BeginsWith, EndsWith }
-    public enum TimePeriods { None, Today, Yesterday, Tomorrow, Last, ThisWeek, LastWeek, NextWeek, ThisMonth, LastMonth, NextMonth }
+    public enum TimePeriods { None, Today, Yesterday, Tomorrow, Last7Days, ThisWeek, LastWeek, NextWeek, ThisMonth, LastMonth, NextMonth }
     public enum ConditionValueTypes { None, Number, LowestValue, HighestValue, Percent, Formula, Percentile, AutomaticMin, AutomaticMax }
     public enum AboveBelow { AboveAverage, BelowAverage, EqualAboveAverage, EqualBelowAverage, AboveStdDev, BelowStdDev }
     public enum TopBottom { Top, Bottom }
@@ -38,7 +38,7 @@ namespace SpreadsheetGear
         IFormatConditionBorders Borders { get; }
         IAboveAverage AboveAverage { get; }
         IColorScale ColorScale { get; }
-        ITop10 Top { get; }
+        ITop10 Top10 { get; }
         IUniqueValues UniqueValues { get; }
     }
 
@@ -104,7 +104,7 @@ namespace SpreadsheetGear
                     case XLConditionalFormatType.ColorScale: return FormatConditionType.ColorScale;
                     case XLConditionalFormatType.DataBar: return FormatConditionType.Databar;
                     case XLConditionalFormatType.IconSet: return FormatConditionType.IconSets;
-                    case XLConditionalFormatType.Top10: return FormatConditionType.Top;
+                    case XLConditionalFormatType.Top10: return FormatConditionType.Top10;
                     case XLConditionalFormatType.IsUnique: case XLConditionalFormatType.IsDuplicate: return FormatConditionType.UniqueValues;
                     case XLConditionalFormatType.ContainsText: case XLConditionalFormatType.NotContainsText:
                     case XLConditionalFormatType.StartsWith: case XLConditionalFormatType.EndsWith: return FormatConditionType.TextString;
@@ -159,7 +159,7 @@ namespace SpreadsheetGear
         }
 
         public TimePeriods DateOperator => cf.ConditionalFormatType != XLConditionalFormatType.TimePeriod ? TimePeriods.None
-            : (TimePeriods)System.Enum.Parse(typeof(TimePeriods), cf.TimePeriod.ToString().Replace("Last7Days", "Last"));
+            : (TimePeriods)System.Enum.Parse(typeof(TimePeriods), cf.TimePeriod.ToString());
 
         public bool StopIfTrue => cf.StopIfTrue;
 
@@ -177,7 +177,7 @@ namespace SpreadsheetGear
         public IFormatConditionBorders Borders => this;
         public IAboveAverage AboveAverage => this;
         public IColorScale ColorScale => this;
-        public ITop10 Top => this;
+        public ITop10 Top10 => this;
         public IUniqueValues UniqueValues => this;
 
         private static Color ToColor(XLColor c) => c.ColorType == XLColorType.Color ? new Color(c.Color.R, c.Color.G, c.Color.B) : default(Color);

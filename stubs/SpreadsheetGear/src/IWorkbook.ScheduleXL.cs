@@ -1,5 +1,5 @@
 // Stands in for SpreadsheetGear.IWorkbook, INames and IName (members ScheduleXL calls): the workbook's file, its defined
-// names and closing it.
+// names, closing it and reading a date serial number.
 using System.Collections;
 
 namespace SpreadsheetGear
@@ -9,6 +9,7 @@ namespace SpreadsheetGear
         string FullName { get; }
         INames Names { get; }
         void Close();
+        System.DateTime NumberToDateTime(double serialDate);
     }
 
     public interface INames : IEnumerable

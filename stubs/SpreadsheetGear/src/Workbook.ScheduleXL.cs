@@ -25,6 +25,9 @@ namespace SpreadsheetGear
 
         public void Close() => book.Dispose();
 
+        /// <summary>A date serial number of the 1900 date system (the one ClosedXML writes).</summary>
+        public System.DateTime NumberToDateTime(double serialDate) => System.DateTime.FromOADate(serialDate);
+
         private List<IName> NameList =>
             book.DefinedNames.Select(n => (IName)new Name(n)).Concat(book.Worksheets.SelectMany(s => s.DefinedNames.Select(n => (IName)new Name(n)))).ToList();
 

@@ -4,7 +4,7 @@
 
 namespace SpreadsheetGear.Windows.Forms
 {
-    public enum PasteType { All, Formulas, Values, Formats }
+    public enum PasteType { All, Formulas, Values, Formats, ValuesAndNumberFormats }
     public enum PasteOperation { None, Add, Subtract, Multiply, Divide }
 
     public partial class WorkbookView
@@ -47,8 +47,8 @@ namespace SpreadsheetGear.Windows.Forms
 
         public void Paste() => Write(clipboard);
 
-        /// <summary>Values pastes the copied cells' texts, anything else their formulas.</summary>
-        public void PasteSpecial(PasteType type, PasteOperation operation, bool skipBlanks, bool transpose) => Write(type == PasteType.Values ? clipboardTexts : clipboard);
+        /// <summary>Values (with or without number formats) pastes the copied cells' texts, anything else their formulas.</summary>
+        public void PasteSpecial(PasteType type, PasteOperation operation, bool skipBlanks, bool transpose) => Write(type == PasteType.Values || type == PasteType.ValuesAndNumberFormats ? clipboardTexts : clipboard);
 
         private static string[,] Read(IRange range, bool formulas)
         {
