@@ -18,8 +18,8 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 				AddInRevitCommand oRevitCommand;
 				// Takes the pending command and resets the slot to NONE in one atomic step, so
 				// each request posted by the form runs at most once.
-				oRevitCommand = mainForm.AddinCmdInfo.GetCmdStatus();
-				mainForm.SetAddinCmdStatus(oRevitCommand);
+				oRevitCommand = mainForm.commandInfo.GetCmdStatus();
+				mainForm.ExecuteCommand(oRevitCommand);
 			}
 			catch (Exception ex)
 			{

@@ -12,7 +12,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 		/// </summary>
 		public AddInRevitCommand GetCmdStatus()
 		{
-			return ((AddInRevitCommand)(Interlocked.Exchange(ref _eAddinCmdMessage, (int)(AddInRevitCommand.NONE))));
+			return ((AddInRevitCommand)(Interlocked.Exchange(ref _eAddinCmdMessage, (int)(AddInRevitCommand.None))));
 		}
 
 		/// <summary>

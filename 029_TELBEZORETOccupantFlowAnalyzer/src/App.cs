@@ -79,7 +79,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 				// The form raises this event to have the handler run its commands inside the
 				// host's API context.
 				ExternalEvent exEvent = ExternalEvent.Create(_handler);
-				oMyForm.m_ExEvent = exEvent;
+				oMyForm.externalEvent = exEvent;
 				// Popup the form.
 				if (oRevitWindowHandle == null)
 					oRevitWindowHandle = new RevitWindowHandle();

@@ -16,7 +16,7 @@ using TELBEZO.Products.Data;
 
 namespace TELBEZO.RET.OccupantFlowAnalyzer
 {
-    internal static class Common
+    internal static partial class Common
     {
         #region Private Members
         private const string DataFolderPrefix = @"Vendor\";
@@ -219,8 +219,8 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
                 var licenseManagerParams = new LicenseManagerParams(
                     ProductGuid,
                     execAssemblyPath,
-                    AuthenticationEnvironment.release,
-                    TelbezoEnvironment.productsGlobal,
+                    AuthenticationEnvironment.Production,
+                    TelbezoEnvironment.Production,
                     ToolDescription,
                     ToolVersion,
                     SupportFormUrl,

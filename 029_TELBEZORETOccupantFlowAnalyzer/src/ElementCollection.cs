@@ -119,7 +119,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 			{
 				Element element = document.GetElement(new ElementId(elementId));
 				// Explicitly picked elements come first, filtered only by phase.
-				if (element != null && phase.HLOIMAMKFNLEGHDKALABPBFOCMDLECPGDGHA(element))
+				if (element != null && phase.ContainsElementInPhase(element))
 				{
 					yield return new RevitElement(element);
 				}
@@ -134,7 +134,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 			{
 				// Matches on type or category, skips elements already yielded from ElementIds so
 				// none appears twice, then applies the phase test.
-				if ((FamilyTypeIds.Contains(element2.GetTypeId().IntegerValue) || ((element2.Category != null) ? CategoryIds.Contains(element2.Category.Id.IntegerValue) : false)) && !ElementIds.Contains(element2.Id.IntegerValue) && phase.HLOIMAMKFNLEGHDKALABPBFOCMDLECPGDGHA(element2))
+				if ((FamilyTypeIds.Contains(element2.GetTypeId().IntegerValue) || ((element2.Category != null) ? CategoryIds.Contains(element2.Category.Id.IntegerValue) : false)) && !ElementIds.Contains(element2.Id.IntegerValue) && phase.ContainsElementInPhase(element2))
 				{
 					yield return new RevitElement(element2);
 				}

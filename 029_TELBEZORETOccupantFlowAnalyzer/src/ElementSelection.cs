@@ -55,7 +55,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             var elementsFound = new List<RevitElement>();
             // Runs the quick-select command in-process, so its result comes back through the
             // active selection rather than a return value.
-            IExternalCommand quickSelectCommand = new Command();
+            IExternalCommand quickSelectCommand = new TELBEZO.RET.QuickSelect.Command();
 
             var uiDoc = Common.GetRevitUIApplication().ActiveUIDocument;
             var doc = uiDoc.Document;

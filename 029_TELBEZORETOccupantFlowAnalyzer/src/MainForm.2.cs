@@ -4,7 +4,6 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 using TELBEZO.Licensing.Client;
 using TELBEZO.Products.Data;
-using TELBEZO.RET.QuickSelect2021;
 using TELBEZO.RET.SuiteSettingsDAL;
 using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Util.DebugTools;
@@ -34,9 +33,9 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
         {
             try
             {
-                if (command == AddInRevitCommand.Unspecified)
+                if (command == AddInRevitCommand.None)
                     return;
-                if (!Common.CheckLicense(this.product))
+                if (!Common.IsLicenseStillValid(this.licenseManager))
                     return;
                 Common.BeginCommand();
                 Autodesk.Revit.DB.Document document = Common.GetActiveDocument(true);
@@ -212,7 +211,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             // event. Otherwise it runs directly on this call.
             if (Common.IsModeless)
             {
-                this.GetEventHandler().RunCommand(command);
+                this.commandInfo.SetCmdStatus(command);
                 this.externalEvent.Raise();
             }
             else
@@ -363,12 +362,12 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             switch (taskDialog.Show())
             {
                 case TaskDialogResult.CommandLink1:
+                    OFA.DeletePaths(document, null);
                     break;
                 case TaskDialogResult.CommandLink2:
                     OFA.DeletePaths(document, Common.GetCommandData().Application.ActiveUIDocument.ActiveView);
                     break;
                 default:
-                    OFA.DeletePaths(document, null);
                     break;
             }
         }

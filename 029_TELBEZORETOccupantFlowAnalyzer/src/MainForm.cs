@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using TELBEZO.Analytics.Client;
 using TELBEZO.Analytics.Shared;
 using TELBEZO.Analytics.Shared.Models;
-using TELBEZO.RET.QuickSelect2021;
 using TELBEZO.Util.DebugTools;
 
 namespace TELBEZO.RET.OccupantFlowAnalyzer
@@ -22,7 +21,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 			// This option is hidden for every edition, unlike the menu item below, which depends
 			// on the edition check.
 			this.checkBox5.Visible = false;
-			if (Common.JEOBPIBIGKBCMBKIFANMIECJFAPADGBPFCGL())
+			if (Common.IsFree)
 			{
 				this.toolStripMenuItem13.Visible = false;
 			}
@@ -34,7 +33,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 			// The licence check runs after InitializeComponent, so the controls exist when the
 			// helper receives this form. It must set allowAppToRun to true or construction fails
 			// and the form is never shown.
-			Common.NHDOBCLNLBMEODGGMGDOOLICKMOHAJMAJOFK(ref this.licenseManager, ref allowAppToRun, this);
+			Common.CheckLicense(ref this.licenseManager, ref allowAppToRun, this);
 			if (!allowAppToRun)
 			{
 				// Throwing from the constructor means the caller never gets a MainForm instance,
@@ -49,15 +48,15 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 				// The installed version is looked up from the folder holding this assembly, and
 				// the same string is reported for both the app and the product.
 				string telbeZoProductVersion = ProductInformation.GetInstalledTELBEZOProductVersion(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location));
-				Guid? productGuid = new Guid?(Common.HOINKKAKNEJBBHMDHKPDKJCNCOCEJFAPDJHP().Id);
-				Guid? appGuid = new Guid?(Common.IKPGDAACDEAJDMEBCAALKNANLFILABNGBPCE);
+				Guid? productGuid = new Guid?(Common.DeploymentData.Id);
+				Guid? appGuid = new Guid?(Common.ProductGuid);
 				// Both values were just built from non-nullable Guids, so this test always passes
 				// as written.
 				if (productGuid != null && appGuid != null)
 				{
-					TelbezoAppInfo telbezoAppInfo = new TelbezoAppInfo(appGuid.Value, Common.BEEMGJBABEEKNPLLACJJBIJPBPOGHEGPDGHE(), telbeZoProductVersion);
-					TelbezoProductInfo telbezoProductInfo = new TelbezoProductInfo(productGuid.Value, Common.HOINKKAKNEJBBHMDHKPDKJCNCOCEJFAPDJHP().Name, telbeZoProductVersion);
-					AutodeskAppInfo autodeskAppInfo = new AutodeskAppInfo(Common.NDLIOOHDDJFBEPEAOCIPBOGMALAAPNDBOPNF(), Common.IOMIDEMODBKIFJAGJCEIHIDDCBFCJPPFIFFL(), Common.MLNCJNBOADBFGAAGDDOIDLFHPJKGBIENOPKM(), Common.FDKOOJPONIIJONMAKPNMCMPHCCBEKJGJEPKE());
+					TelbezoAppInfo telbezoAppInfo = new TelbezoAppInfo(appGuid.Value, Common.GetToolName(), telbeZoProductVersion);
+					TelbezoProductInfo telbezoProductInfo = new TelbezoProductInfo(productGuid.Value, Common.DeploymentData.Name, telbeZoProductVersion);
+					AutodeskAppInfo autodeskAppInfo = new AutodeskAppInfo(Common.GetVersionNumber(), Common.GetSubVersionNumber(), Common.GetRevitVersion(), Common.GetLanguage());
 					TelbezoUserInfo telbezoUserInfo;
 					// Sign-in lookup has its own catch so a missing or failed sign-in still starts
 					// an anonymous session with a null user instead of skipping analytics
@@ -113,7 +112,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 			{
 				if (this.startPoint != null)
 				{
-					return new LevelPoint(this.startPoint.NJGBBKCHPEGPCEBCOPHDKBCAELNGDDILCDHD, this.startPoint.NODCFHIGPGOPLHKKNAENIILPMLACMHIPCAHL);
+					return new LevelPoint(this.startPoint.Elevation, this.startPoint.PointLocation);
 				}
 				return null;
 			}
@@ -122,7 +121,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 				this.startPoint = value;
 				// A null point shows "ERROR" in the label, and a point is formatted in the units
 				// of the document returned by the helper each time it is set.
-				this.startPointLabel.Text = ((value == null) ? "ERROR" : value.EFMKLPOGIGCJDGPGHDHBDFPCJAICPMIKNENL(Common.EECIPCJDJKDHAPOPGIDHNODJOCMBEGIKAOBA(false).GetUnits()));
+				this.startPointLabel.Text = ((value == null) ? "ERROR" : value.ToDisplayString(Common.GetActiveDocument(false).GetUnits()));
 			}
 		}
 
@@ -135,7 +134,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 			{
 				if (this.endPoint != null)
 				{
-					return new LevelPoint(this.endPoint.NJGBBKCHPEGPCEBCOPHDKBCAELNGDDILCDHD, this.endPoint.NODCFHIGPGOPLHKKNAENIILPMLACMHIPCAHL);
+					return new LevelPoint(this.endPoint.Elevation, this.endPoint.PointLocation);
 				}
 				return null;
 			}
@@ -144,11 +143,11 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 				this.endPoint = value;
 				// Label text follows the same rule as the start point: "ERROR" for null, otherwise
 				// formatted in the current document units.
-				this.endPointLabel.Text = ((value == null) ? "ERROR" : value.EFMKLPOGIGCJDGPGHDHBDFPCJAICPMIKNENL(Common.EECIPCJDJKDHAPOPGIDHNODJOCMBEGIKAOBA(false).GetUnits()));
+				this.endPointLabel.Text = ((value == null) ? "ERROR" : value.ToDisplayString(Common.GetActiveDocument(false).GetUnits()));
 			}
 		}
 
-		private AddInRevitCommandInfo commandInfo;
+		internal AddInRevitCommandInfo commandInfo;
 
 		internal Autodesk.Revit.UI.ExternalEvent externalEvent;
 

@@ -11,22 +11,9 @@ using System.Threading.Tasks;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.UI;
-using SpreadsheetGear.Formatting;
 
-using TELBEZO.RET.Arrows;
-using TELBEZO.RET.BaseClasses;
-using TELBEZO.RET.DetailReports;
-using TELBEZO.RET.Documentation;
-using TELBEZO.RET.Modeling;
 using TELBEZO.RET.OccupantFlowAnalyzer;
-using TELBEZO.RET.Shared.Connectors;
-using TELBEZO.RET.Shared.Exporters;
-using TELBEZO.RET.Shared.AddIns.Connectors;
-using TELBEZO.RET.Shared.LineStyles;
-using TELBEZO.RET.Worksheets;
 
-using Echo = TELBEZO.RET.BaseClasses.Echo;
-using Revit = TELBEZO.RET.BaseClasses.Revit;
 using Severity = TELBEZO.Util.LoggingTools.SeverityLevel;
 
 namespace TELBEZO.RET.OccupantFlowAnalyzer

@@ -8,18 +8,13 @@ using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.ExtensibleStorage;
 using Autodesk.Revit.UI;
-using TELBEZO.Authentication.AddIns.Client;
 using TELBEZO.Authentication.Shared;
 using TELBEZO.Licensing.Client;
-using TELBEZO.Products.Data.RetailPlanner;
-using TELBEZO.Products.Data.Shared;
-using TELBEZO.RET.QuickSelect2021;
 using TELBEZO.RET.SuiteSettingsDAL;
 using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Util.LoggingTools;
 using SpreadsheetGear;
 using TELBEZO.Util.DebugTools;
-using TELBEZO.Analytics.Shared.UsageTracking;
 using TELBEZO.Client.Shared;
 
 namespace TELBEZO.RET.OccupantFlowAnalyzer

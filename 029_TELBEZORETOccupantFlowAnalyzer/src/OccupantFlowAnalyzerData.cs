@@ -205,7 +205,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
         private bool m_roundUpAtElementLevel;
     }
 
-    internal class PointLink
+    internal partial class PointLink
     {
         internal double Distance;
         internal LevelPoint Point1;

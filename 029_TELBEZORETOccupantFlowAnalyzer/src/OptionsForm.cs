@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
-using TELBEZO.Products.Data.Utils;
 using Exception = System.Exception;
 
 namespace TELBEZO.RET.OccupantFlowAnalyzer;

@@ -3,7 +3,7 @@ using System;
 using System.Runtime.CompilerServices;
 namespace TELBEZO.RET.OccupantFlowAnalyzer
 {
-  internal class RevitElement : INamedElement
+  internal partial class RevitElement : INamedElement
   {
     internal Element Element;
     [MethodImpl(MethodImplOptions.NoInlining)]

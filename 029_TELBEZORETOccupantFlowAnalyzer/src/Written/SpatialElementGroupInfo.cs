@@ -1,0 +1,6 @@
+namespace TELBEZO.RET.OccupantFlowAnalyzer
+{
+    public partial class SpatialElementGroupInfo
+    {
+    }
+}

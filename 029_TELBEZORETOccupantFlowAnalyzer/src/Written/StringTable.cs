@@ -1,0 +1,6 @@
+namespace TELBEZO.RET.OccupantFlowAnalyzer
+{
+    internal partial class StringTable
+    {
+    }
+}
