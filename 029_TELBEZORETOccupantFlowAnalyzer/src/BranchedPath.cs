@@ -5,7 +5,7 @@ using System.Security;
 
 namespace TELBEZO.RET.OccupantFlowAnalyzer
 {
-	class BranchedPath
+	partial class BranchedPath
 	{
 		internal LevelPoint StartLevelPoint;
 		internal string LevelPointsConnectionsString;

@@ -37,11 +37,11 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal bool Contains(LevelPoint point)
 		{
-			if (!OFA.CNLGMJICLLKGKGEMOFKJAMFCEPGOKMOKIJPC(Elevation, point.Elevation))
+			if (!OFA.AreAlmostEqual(Elevation, point.Elevation))
 			{
 				return false;
 			}
-			if (!PolygonFunctions.JCEMIMICHCDHGICJFACBHCPEDHJFIENNJEDC(Points, point.PointLocation))
+			if (!PolygonFunctions.IsPointInPolygon(Points, point.PointLocation))
 			{
 				return false;
 			}
@@ -55,7 +55,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 			// only if the list repeats the first point.
 			for (int i = 1; i < Points.Count; i++)
 			{
-				if (OFA.HCAJBAIPPDKNOGPEKNIFPFLNLIAEMFPCPEID(start.PointLocation, end.PointLocation, Points[i - 1], Points[i]))
+				if (OFA.DoLinesCross(start.PointLocation, end.PointLocation, Points[i - 1], Points[i]))
 				{
 					return true;
 				}

@@ -244,7 +244,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             List<RevitElement> systemTargetElements = ofaSettings.TargetElementCollection.GetElements(document,
                 GetPhaseAndPhaseIndex(document, ofaSettings.CurrentPhase)).Where(e => !impassableElements.Contains(e)).ToList();
 
-            List<RevitLevel> levels = GetLevels(document);
+            List<RevitLevel> levels = GetAllLevels(document);
             List<RevitElement> noTargetPoints = new List<RevitElement>();
             List<RevitElement> targetsAsImpassable = new List<RevitElement>();
             List<RevitElement> targetNoLoad = new List<RevitElement>();
@@ -428,7 +428,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             Options geometryOptions = GetGeometryOptions(document);
 
             // Get current Revit document levels.
-            List<RevitLevel> levels = GetLevels(document);
+            List<RevitLevel> levels = GetAllLevels(document);
 
             // Init impassable points
             EchoProgressUpdate(OFAStrings.ProgressCollectingImpassableElements, -1);

@@ -248,7 +248,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
                     // A landing is kept only when it sits at the stair top, meaning its base plus
                     // the stair base equals the top elevation, or when its base offset is zero.
                     // Both comparisons use a 1E-06 tolerance.
-                    if (IsAlmostEqual(landing.BaseElevation + stairs.BaseElevation, stairs.TopElevation, 1E-06) || IsAlmostEqual(landing.BaseElevation, 0.0, 1E-06))
+                    if (AreAlmostEqual(landing.BaseElevation + stairs.BaseElevation, stairs.TopElevation, 1E-06) || AreAlmostEqual(landing.BaseElevation, 0.0, 1E-06))
                     {
                         PlanarFace landingFace = GetFaces(landing, options).FirstOrDefault((Face face) => face is PlanarFace) as PlanarFace;
                         if (landingFace != null)

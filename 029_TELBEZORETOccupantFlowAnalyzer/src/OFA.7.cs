@@ -495,7 +495,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             // Spatial elements with a base offset add pseudo-levels at their real floor height.
             // For example, a room on a level at 3.0 with offset 0.5 produces a level at 3.5,
             // unless a level already sits at 3.5.
-            foreach (SpatialElement se in GetSpatialElements(document, null))
+            foreach (SpatialElement se in CollectSpatialElements(document, null))
             {
                 double offset = se.GetBaseOffset();
                 // Offsets within 1e-6 are treated as zero, so rooms sitting on their level add

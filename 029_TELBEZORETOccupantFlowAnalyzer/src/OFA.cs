@@ -80,7 +80,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 			{
 				// With allowBelowEmptyLevels set, any level whose top lies above the elevation
 				// also matches, so the earliest such level in the list wins even if it lies lower.
-				if (IsAlmostEqual(elevation, level.Elevation) || (allowBelowEmptyLevels && elevation < level.TopElevation))
+				if (AreAlmostEqual(elevation, level.Elevation) || (allowBelowEmptyLevels && elevation < level.TopElevation))
 				{
 					found = level;
 					break;
@@ -352,13 +352,13 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 		internal static IEnumerable<WallOpening> GetDoorOpenings(Autodesk.Revit.DB.Document document, string currentPhaseName)
 		{
 			// Get all of the spatial elements.
-			IEnumerable<RevitSpatialElement> physicalSpatialElements = GetPhysicalSpatialElements(document, null).Select(arg => SelectionHelpers.ConvertSpatialElement(arg));
+			IEnumerable<RevitSpatialElement> physicalSpatialElements = CollectSpatialElements(document, null).Select(arg => SelectionHelpers.ConvertSpatialElement(arg));
 			RevitPhase phase = GetPhase(document, currentPhaseName);
 
 			//
 			//Create our IEnumerable of WallOpenings
 			//
-			IEnumerable<WallOpening> wallOpenings = GetWallOpenings(document, phase, out List<RevitElement> revitElements).Where(arg => arg.IsValid);
+			IEnumerable<WallOpening> wallOpenings = GetWallOpeningDataIntern(document, phase, out List<RevitElement> revitElements).Where(arg => arg.IsValid);
 			return wallOpenings;
 		}
 
@@ -432,7 +432,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 			List<RevitElement> impassableElements = settings.ImpassableElementCollection.GetImpassableElements(doc, GetPhase(doc, settings.CurrentPhase)).ToList();
 
 			// Create an IEnumerable of door objects.
-			List<WallOpening> doorOpenings = GetDoorOpenings(doc, phase, impassableElements);
+			List<WallOpening> doorOpenings = GetWallOpenings(doc, phase, impassableElements);
 			if (doorOpenings != null)
 			{
 				List<List<ElementPolygon>> revitElementPolygons = GetRevitElementPolygons(doc, phase);
@@ -584,7 +584,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 			targetElements = CreateTargetPoints(doc, settings, revitElementPolygons, impassableElements);
 
 			// Create an IEnumerable of door objects.
-			List<WallOpening> doorOpenings = GetDoorOpenings(doc, phase, impassableElements);
+			List<WallOpening> doorOpenings = GetWallOpenings(doc, phase, impassableElements);
 
 			// If either target elements or door openings are null, an empty list is returned.
 			if (targetElements != null && doorOpenings != null)

@@ -401,7 +401,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             {
                 entity = new Entity(schema);
             }
-            entity.Set(schema.GetField("LinkedElementId"), el.Id);
+            entity.Set(schema.GetField(Strings.OFA_DataName), el.Id);
             el.SetEntity(entity);
         }
     }

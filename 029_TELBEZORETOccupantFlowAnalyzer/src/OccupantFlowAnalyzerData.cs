@@ -281,7 +281,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
         }
     }
 
-    internal class PointPenaltyValue
+    internal partial class PointPenaltyValue
     {
         private double mDistance;
         private int mPenalty;

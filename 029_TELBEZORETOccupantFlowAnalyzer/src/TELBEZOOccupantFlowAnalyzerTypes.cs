@@ -18,7 +18,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
     /// <summary>
     /// Level Point Class
     /// </summary>
-    internal class LevelPoint
+    internal partial class LevelPoint
     {
         #region  Fields & Properties
 
@@ -189,7 +189,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
                 {
                     // This returns the point's own Penalty(), not the cumulative value used to
                     // pick it.
-                    return RouteLevelPointPenalties[nearest].Penalty();
+                    return RouteLevelPointPenalties[nearest].Penalty;
                 }
                 // -1 signals that no point has been reached or routing has not started; real
                 // penalties are compared against this.
@@ -288,7 +288,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
     /// <summary>
     /// Is a point that has a known occupant density load
     /// </summary>
-    internal class LoadedLevelPoint
+    internal partial class LoadedLevelPoint
     {
 
         /// <summary>
@@ -333,7 +333,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
     /// <summary>
     /// This is a link between points in the occupant flow.
     /// </summary>
-    internal class LoadedPointLink
+    internal partial class LoadedPointLink
     {
         private readonly PointLink _link;
 
@@ -359,7 +359,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 
     //Our Actual Path between two points of interest in our revit.
 
-    internal class OccupantPath
+    internal partial class OccupantPath
     {
         #region  Fields & Properties
 

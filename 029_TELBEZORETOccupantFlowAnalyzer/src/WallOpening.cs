@@ -66,7 +66,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
                 }
 
                 // Is it outside of the the wall in X or Y?
-                var parameter = Flow.DistanceFromPointToCurve(wallCurve, new UV(point.X, point.Y));
+                var parameter = OFA.GetClosestParameterOnCurve(wallCurve, new UV(point.X, point.Y));
                 if (parameter > positiveMostParameter)
                 {
                     positiveMostParameter = parameter;
@@ -114,12 +114,12 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             // user's impassable offset for family symbol faces, half for host wall faces or the
             // bounding box.
             offset = UserSettings.GetCurrentUser().ImpassableElementOffset / 4;
-            var options = Flow._options(hostWall.Document);
+            var options = OFA.GetGeometryOptions(hostWall.Document);
             var transform = Transform.Identity;
             IEnumerable<PlanarFace> faces = new List<PlanarFace>();
             if (opening is FamilyInstance inst)
             {
-                faces = Flow.GetGeometry(inst.Symbol, options).Where(face => face is PlanarFace).Cast<PlanarFace>();
+                faces = OFA.GetFaces(inst.Symbol, options).Where(face => face is PlanarFace).Cast<PlanarFace>();
                 // Symbol geometry is in family coordinates, so the instance transform is needed to
                 // place its points in the model.
                 transform = inst.GetTransform();
@@ -129,7 +129,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             if (faces.Count() == 0)
             {
                 offset = UserSettings.GetCurrentUser().ImpassableElementOffset / 2;
-                faces = Flow.RelevantGeometry(hostWall, opening.Id, options);
+                faces = OFA.GetRelevantFaces(hostWall, opening.Id, options);
                 transform = Transform.Identity;
             }
             if (faces.Count() > 0)
@@ -204,9 +204,9 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             {
                 // A link is tested only when both its ends lie at an elevation the opening spans;
                 // the first matching level decides the result.
-                if (Flow.MathIsNearer(level.Elevation, link.Origin.Z) && Flow.MathIsNearer(level.Elevation, link.Destination.Z))
+                if (OFA.AreAlmostEqual(level.Elevation, link.Origin.Z) && OFA.AreAlmostEqual(level.Elevation, link.Destination.Z))
                 {
-                    return Flow.ExcludeLink(Flow.Concat(RidgePointA), Flow.Concat(RidgePointB), link.Origin.Point, link.Destination.Point);
+                    return OFA.DoLinesCross(OFA.ToUV(RidgePointA), OFA.ToUV(RidgePointB), link.Origin.Point, link.Destination.Point);
                 }
             }
             return false;
@@ -218,11 +218,11 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             end = -1;
             if (LevelsOfOverlap.Contains(level))
             {
-                start = Flow.DistanceFromPointToCurve(c, Flow.Concat(NegativePoint));
-                end = Flow.DistanceFromPointToCurve(c, Flow.Concat(PositivePoint));
+                start = OFA.GetClosestParameterOnCurve(c, OFA.ToUV(NegativePoint));
+                end = OFA.GetClosestParameterOnCurve(c, OFA.ToUV(PositivePoint));
                 // A link counts only when the two projected positions differ and each projection
                 // lies within the host wall width of its ridge end.
-                return !Flow.IsAlmostEqual(start, end, 1e-6) && c.Evaluate(start, true).DistanceTo(NegativePoint) < ModelWidth && c.Evaluate(end, true).DistanceTo(PositivePoint) < ModelWidth;
+                return !OFA.AreAlmostEqual(start, end, 1e-6) && c.Evaluate(start, true).DistanceTo(NegativePoint) < ModelWidth && c.Evaluate(end, true).DistanceTo(PositivePoint) < ModelWidth;
             }
             return false;
         }
@@ -230,11 +230,11 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
         internal bool OpensOntoRamp(Document doc, RevitPhase phase, IEnumerable<RevitSpatialElement> spatialElements)
         {
             bool rampPresence = false;
-            RevitLevel level = Flow.GetClosestLevel(Flow.GetAllLevels(doc), Start.Z, false, true);
+            RevitLevel level = OFA.GetLevel(OFA.GetAllLevels(doc), Start.Z, false, true);
             if (level != null)
             {
-                RevitSpatialElement reA = Flow.GetInsideRevitSpatial(doc, phase, Flow.Concat(RidgeCenterPoint), level, spatialElements, false);
-                RevitSpatialElement reB = Flow.GetInsideRevitSpatial(doc, phase, Flow.Concat(NegativeRidgeCenterPoint), level, spatialElements, false);
+                RevitSpatialElement reA = OFA.GetSpatialElement(doc, phase, OFA.ToUV(RidgeCenterPoint), level, spatialElements, false);
+                RevitSpatialElement reB = OFA.GetSpatialElement(doc, phase, OFA.ToUV(NegativeRidgeCenterPoint), level, spatialElements, false);
                 // If One Is Found and Not the Other
                 rampPresence = reA is null ^ reB is null;
             }
@@ -244,14 +244,14 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
         internal List<UV> ExtendOverlap(double amount, double shrink)
         {
             var path = new List<UV>();
-            path.Add(Flow.Concat(RidgePointA));
-            path.Add(Flow.Concat(RidgePointB));
+            path.Add(OFA.ToUV(RidgePointA));
+            path.Add(OFA.ToUV(RidgePointB));
             // The extension is subtracted from the B end and added to the A end, so a positive
             // amount shortens the path from both sides before the shrink is applied.
             var extend = (path[1] - path[0]).Normalize().Multiply(amount);
             path[0] += extend;
             path[1] -= extend;
-            Flow.DoorShrink(path, shrink, false);
+            OFA.DoorShrink(path, shrink, false);
             return path;
         }
         #endregion

@@ -3,7 +3,7 @@ using Autodesk.Revit.DB;
 
 namespace Autodesk.Revit.Creation
 {
-    public class Application
+    public partial class Application
     {
         public CategorySet NewCategorySet() => new CategorySet();
 

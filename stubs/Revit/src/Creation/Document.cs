@@ -4,7 +4,7 @@ using Autodesk.Revit.DB;
 
 namespace Autodesk.Revit.Creation
 {
-    public class Document
+    public partial class Document
     {
         private readonly DB.Document document;
 

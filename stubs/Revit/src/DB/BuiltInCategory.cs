@@ -198,6 +198,8 @@ namespace Autodesk.Revit.DB
         OST_SharedParameters = -2011015,
         OST_Sun = -2011016,
         OST_TextNotes = -2011017,
-        OST_ViewportLabel = -2011018
+        OST_ViewportLabel = -2011018,
+        OST_MultistoryStairs = -2000996,
+        OST_RoomSeparationLines = -2000066
     }
 }

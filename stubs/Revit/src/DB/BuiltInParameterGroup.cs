@@ -18,7 +18,9 @@ namespace Autodesk.Revit.DB
         IdentityData = 6,
         Materials = 7,
         Text = 8,
-        Title = 9
+        Title = 9,
+        // The older name of the Data group (OccupantFlowAnalyzer); listed after Data, so a group id reads back as Data.
+        PG_DATA = 100
     }
 
     /// <summary>(Stand-in only) the group id of an older group and back.</summary>

@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.CurveByPoints: a curve drawn through reference points.
 namespace Autodesk.Revit.DB
 {
-    public class CurveByPoints : CurveElement
+    public partial class CurveByPoints : CurveElement
     {
     }
 }

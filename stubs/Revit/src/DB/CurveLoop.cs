@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
 {
-    public class CurveLoop : IEnumerable<Curve>
+    public partial class CurveLoop : IEnumerable<Curve>
     {
         private readonly List<Curve> curves = new List<Curve>();
 

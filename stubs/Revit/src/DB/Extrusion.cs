@@ -2,6 +2,7 @@
 // drawn on a sketch plane, along the plane's normal from StartOffset to EndOffset. Its geometry is one solid whose
 // planar faces are the two end caps and one side per straight profile edge (round sides are not planar faces).
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 
@@ -45,7 +46,7 @@ namespace Autodesk.Revit.DB
                     faces.Append(Referenced(new PlanarFace(line.GetEndPoint(0).Add(normal.Multiply(StartOffset)), side, line.Direction), reference));
                 }
             }
-            objects.Add(new Solid(faces));
+            objects.Add(new Solid(faces) { Volume = Math.Abs(EndOffset - StartOffset) * Math.Abs(Profile.Cast<CurveArray>().Sum(loop => SignedArea(loop, plane))) });
             return new GeometryElement(objects);
         }
 

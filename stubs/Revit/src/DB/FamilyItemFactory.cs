@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.Revit.DB
 {
-    public class FamilyItemFactory
+    public partial class FamilyItemFactory
     {
         private const double Tolerance = 1.0e-6;
         private readonly Document document;

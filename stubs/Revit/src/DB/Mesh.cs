@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
 {
-    public class Mesh
+    public partial class Mesh
     {
         internal Mesh(IList<XYZ> vertices) { Vertices = vertices; }
 

@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.Options: what element geometry is asked for.
 namespace Autodesk.Revit.DB
 {
-    public class Options
+    public partial class Options
     {
         public View View { get; set; }
 

@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.PlanarFace: a flat face: a point on it and its outward unit normal.
 namespace Autodesk.Revit.DB
 {
-    public class PlanarFace : Face
+    public partial class PlanarFace : Face
     {
         internal PlanarFace(XYZ origin, XYZ faceNormal, XYZ xVector) { Origin = origin; FaceNormal = faceNormal; XVector = xVector; }
 

@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.Solid: a closed body given by its faces.
 namespace Autodesk.Revit.DB
 {
-    public class Solid : GeometryObject
+    public partial class Solid : GeometryObject
     {
         internal Solid(FaceArray faces) { Faces = faces; }
 

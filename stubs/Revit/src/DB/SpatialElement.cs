@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 
 namespace Autodesk.Revit.DB
 {
-    public class SpatialElement : Element
+    public partial class SpatialElement : Element
     {
         [JsonIgnore]
         public string Number

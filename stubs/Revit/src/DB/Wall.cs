@@ -3,7 +3,7 @@ using Newtonsoft.Json;
 
 namespace Autodesk.Revit.DB
 {
-    public class Wall : Element
+    public partial class Wall : Element
     {
         [JsonIgnore]
         public WallType WallType

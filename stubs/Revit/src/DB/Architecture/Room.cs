@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.Revit.DB.Architecture
 {
-    public class Room : SpatialElement
+    public partial class Room : SpatialElement
     {
     }
 }

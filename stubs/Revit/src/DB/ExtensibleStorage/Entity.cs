@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB.ExtensibleStorage
 {
-    public class Entity
+    public partial class Entity
     {
         /// <summary>An invalid entity: what an element without one returns.</summary>
         public Entity() { }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB.ExtensibleStorage
 {
-    public class Schema
+    public partial class Schema
     {
         private static readonly Dictionary<Guid, Schema> Registered = new Dictionary<Guid, Schema>();
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB.ExtensibleStorage
 {
-    public class SchemaBuilder
+    public partial class SchemaBuilder
     {
         private readonly Guid guid;
         private readonly List<string> fieldNames = new List<string>();
@@ -14,7 +14,7 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
 
         public void SetSchemaName(string name) { schemaName = name; }
 
-        public void AddSimpleField(string fieldName, Type fieldType) { fieldNames.Add(fieldName); }
+        public FieldBuilder AddSimpleField(string fieldName, Type fieldType) { fieldNames.Add(fieldName); return new FieldBuilder(); }
 
         public Schema Finish() => Schema.Register(new Schema(guid, schemaName, fieldNames));
     }
