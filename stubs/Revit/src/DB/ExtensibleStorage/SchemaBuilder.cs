@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB.ExtensibleStorage
 {
-    public partial class SchemaBuilder
+    public class SchemaBuilder
     {
         private readonly Guid guid;
         private readonly List<string> fieldNames = new List<string>();
@@ -16,7 +16,7 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
 
         public void SetSchemaName(string name) { schemaName = name; }
 
-        public FieldBuilder AddSimpleField(string fieldName, Type fieldType) { fieldNames.Add(fieldName); return new FieldBuilder(); }
+        public FieldBuilder AddSimpleField(string fieldName, Type fieldType) { fieldNames.Add(fieldName); return new FieldBuilder(fieldName); }
 
         /// <summary>A field holding a dictionary of keys to values.</summary>
         public FieldBuilder AddMapField(string fieldName, Type keyType, Type valueType)
