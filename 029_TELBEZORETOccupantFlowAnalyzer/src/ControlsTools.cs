@@ -7,7 +7,7 @@ using SpreadsheetGear;
 
 namespace TELBEZO.RET.OccupantFlowAnalyzer
 {
-    internal class ControlsTools
+    internal partial class ControlsTools
     {
         internal static void SelectComboBoxItem(ComboBox comboBox, string textToBeSelected, bool selectFirstIfNotFound = true)
         {

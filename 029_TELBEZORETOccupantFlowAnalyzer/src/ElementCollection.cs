@@ -10,7 +10,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 	/// resolve in the document are skipped when read, not removed.
 	/// </summary>
 	[System.Serializable]
-	public class ElementCollection
+	public partial class ElementCollection
 	{
 		private List<int> categoryIds;
 

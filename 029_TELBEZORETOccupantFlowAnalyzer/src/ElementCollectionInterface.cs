@@ -13,7 +13,7 @@ using Autodesk.Revit.UI;
 
 namespace TELBEZO.RET.OccupantFlowAnalyzer
 {
-    public class ElementCollectionInterface : UserControl
+    public partial class ElementCollectionInterface : UserControl
     {
         #region Fields
 

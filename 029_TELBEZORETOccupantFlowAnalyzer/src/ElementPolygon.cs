@@ -5,7 +5,7 @@ using Autodesk.Revit.DB;
 
 namespace TELBEZO.RET.OccupantFlowAnalyzer
 {
-	internal class ElementPolygon
+	internal partial class ElementPolygon
 	{
 		internal double Elevation;
 

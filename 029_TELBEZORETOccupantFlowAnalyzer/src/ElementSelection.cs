@@ -6,7 +6,7 @@ using TELBEZO.RET.QuickSelect;
 
 namespace TELBEZO.RET.OccupantFlowAnalyzer
 {
-    class ElementSelection
+    partial class ElementSelection
     {
         /// <summary>
         /// Select elements in Revit by Ids

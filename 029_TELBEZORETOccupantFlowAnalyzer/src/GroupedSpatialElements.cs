@@ -9,7 +9,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
     /// A tree node: RevitElements holds rooms not yet grouped further, GroupedByElements holds
     /// child groups keyed by one parameter value.
     /// </summary>
-    internal class GroupedSpatialElements
+    internal partial class GroupedSpatialElements
     {
         internal SpatialElementGroupInfo SpatialElementGroupInfo { get; set; }
 

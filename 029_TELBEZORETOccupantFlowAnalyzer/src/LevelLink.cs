@@ -6,27 +6,27 @@ using System.Linq;
 
 namespace TELBEZO.RET.OccupantFlowAnalyzer
 {
-    class LevelLink : PointLink
+    partial class LevelLink : PointLink
     {
         internal List<XYZ> levelLinkPoints;
         private readonly bool _isLinear;
         internal bool IsLinear() { return _isLinear; }
         internal LevelLink(GeometryInstance curveEle, double PointDistance) : base(null, null)
         {
-            levelLinkPoints = GetCurvePoints(curveEle, PointDistance, out length);
+            levelLinkPoints = GetCurvePoints(curveEle, PointDistance, out Distance);
             // True only when at least one point was produced. CleanPoints does nothing otherwise.
             _isLinear = levelLinkPoints.Count > 0;
             CleanPoints();
         }
         internal LevelLink(Stairs stairEle, double GuideDistance, double GuideElevation, double OffsetDistance) : base(null, null)
         {
-            levelLinkPoints = GetStairPoints(stairEle, GuideDistance, GuideElevation, OffsetDistance, out length);
+            levelLinkPoints = GetStairPoints(stairEle, GuideDistance, GuideElevation, OffsetDistance, out Distance);
             _isLinear = levelLinkPoints.Count > 0;
             CleanPoints();
         }
         internal LevelLink(Element Ele, double PointDistance) : base(null, null)
         {
-            levelLinkPoints = GetElementPoints(Ele, PointDistance, out length);
+            levelLinkPoints = GetElementPoints(Ele, PointDistance, out Distance);
             _isLinear = levelLinkPoints.Count > 0;
             CleanPoints();
         }
@@ -66,8 +66,8 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 
                 this.levelLinkPoints.RemoveAt(0);
                 this.levelLinkPoints.RemoveAt(this.levelLinkPoints.Count - 1);
-                this.startPoint.parentLink = this;
-                this.endPoint.parentLink = this;
+                this.startPoint.PointLinkedTo = this;
+                this.endPoint.PointLinkedTo = this;
             }
         }
         private static List<XYZ> GetCurvePoints(GeometryInstance curveEle, double PointDistance, out double Length)

@@ -116,7 +116,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             }
             // Only the form's top-level controls are toggled. Each one has its own try block, so a
             // failure on one control does not leave the rest in the wrong state.
-            foreach (Control control in this.Controls)
+            foreach (System.Windows.Forms.Control control in this.Controls)
             {
                 try
                 {
@@ -397,7 +397,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             // Collects the string parameters of the filtered target elements in the selected
             // phase. The query is lazy, so each of the two combo boxes below evaluates it again
             // against the model.
-            IEnumerable<Definition> source = OFA.GetParameters(this.targetElementCollection.GetFiltered(false, true, true, true).GetElements(document, OFA.GetPhase(document, this.phaseComboBox.Text)).Select<RevitElement, Element>(revitElement => revitElement.Element)).Where<Autodesk.Revit.DB.Parameter>(parameter => parameter.StorageType == StorageType.String).Select<Autodesk.Revit.DB.Parameter, Definition>(parameter => parameter.Definition);
+            IEnumerable<Definition> source = OFA.GetParameters(this.targetElementCollection.CreateCollection(false, true, true, true).GetElements(document, OFA.GetPhase(document, this.phaseComboBox.Text)).Select<RevitElement, Element>(revitElement => revitElement.Element)).Where<Autodesk.Revit.DB.Parameter>(parameter => parameter.StorageType == StorageType.String).Select<Autodesk.Revit.DB.Parameter, Definition>(parameter => parameter.Definition);
             ControlsTools.FillComboBox(this.targetLabelParameterComboBox, source);
             ControlsTools.FillComboBox(this.matrixParameterNameComboBox, source);
         }

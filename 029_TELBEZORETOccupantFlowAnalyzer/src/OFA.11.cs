@@ -72,7 +72,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
     /// <summary>
     /// Houses a reference to an element id.
     /// </summary>
-    internal class OFAPathData
+    internal partial class OFAPathData
     {
         internal ElementId Id;
     }

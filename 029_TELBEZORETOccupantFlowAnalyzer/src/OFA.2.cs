@@ -132,7 +132,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
                 // results is shared across the parallel start-point loop, so adds must be
                 // serialized. This lock object differs from the one used for the max-distance
                 // update.
-                lock (criticalPointSyncObj)
+                lock (sharedObject2)
                 {
                     results.Add(path);
                 }
@@ -152,7 +152,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             double distanceFromStartPointToTargetPoint =
                 startPoint.ParentLevelPoint().DistancesToTargets[targetPoint].GetPathDistance();
 
-            lock (resultSynObj)
+            lock (sharedObject3)
             {
                 // The comparison is strictly greater-than, so of two equal distances the first one
                 // recorded is kept. The starting value of double.MinValue means any real distance
@@ -213,14 +213,14 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
                                currentOccupancy, maxOccupancy);
                             // The result list and the failure list are written from parallel
                             // bodies, so each add has to hold the lock.
-                            lock (resultSynObj)
+                            lock (sharedObject3)
                             {
                                 result.Add(loadedPoint);
                             }
                         }
                         else
                         {
-                            lock (resultSynObj)
+                            lock (sharedObject3)
                             {
                                 failingStartSpatialElements.Add(spatialElement);
                             }
@@ -432,7 +432,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 
             // Init impassable points
             EchoProgressUpdate(OFAStrings.ProgressCollectingImpassableElements, -1);
-            ConcurrentBag<ElementPolygon> impassablePolygons = null;
+            List<ElementPolygon> impassablePolygons = null;
             impassablePolygons = GetImpassablePolygons(planPoints, impassableElements, wallOpenings,
                 geometryOptions, levels, out List<RevitElement> impassableWithoutWalls, observingFireDoors, OFAStrings.ProgressCollectingImpassableElements);
             if (impassableWithoutWalls.Count > 0)
@@ -460,7 +460,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             });
             // Points left with a negative Z by the height update above are treated as unusable and
             // are dropped before any further processing.
-            planPoints = planPoints.Where(f => f.LevelPoint.Z >= 0).ToList();
+            planPoints = planPoints.Where(f => f.Coordinate().Z >= 0).ToList();
 
             EchoProgressUpdate(OFAStrings.ProgressProcessingLevelPoints, -1);
 

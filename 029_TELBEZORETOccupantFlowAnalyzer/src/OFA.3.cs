@@ -126,7 +126,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             int current = 0;
             int lastReportedCurrent = 0;
             int numberOfPointsMinus1 = pointsToBeProcessedAndAdditionalTargetPointsInOrder.Count - 1;
-            Parallel.For(0, pointsToBeProcessed.Count, DDKPEBIKDDAKOALLEMPOMCMBIPPGCCANOKOJ, delegate (int i)
+            Parallel.For(0, pointsToBeProcessed.Count, parallelOptions, delegate (int i)
             {
                 ConnectPoints(pointsToBeProcessedAndAdditionalTargetPointsInOrder[i < numberOfPointsMinus1 ? i : 0], pointsToBeProcessedAndAdditionalTargetPointsInOrder, impassablePolygons);
             });
@@ -177,7 +177,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
                         PointLink link = new PointLink(point, target);
                         // The lock is needed because Parallel.For runs several start points at
                         // once, and two of them may add links to the same target.
-                        lock (DELLJHMLJJOHDDPPNJENDDIBEFNPJHKDCDMJ)
+                        lock (sharedObject1)
                         {
                             // The same link object is stored on both ends, so each point sees it.
                             point.Links.Add(link);

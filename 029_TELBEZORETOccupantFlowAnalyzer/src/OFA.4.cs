@@ -53,7 +53,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 						{
 							double openingStart;
 							double openingEnd;
-							if (wallOpening.IntersectsWall(flatCurve, level, out openingStart, out openingEnd))
+							if (wallOpening.ConnectsTwoLevels(flatCurve, level, out openingStart, out openingEnd))
 							{
 								parameters.Add(openingStart);
 								parameters.Add(openingEnd);

@@ -533,7 +533,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 				}
 				else
 				{
-					if (pOccSettings.RedistributionMethod != DistributeOccMethod.None)
+					if (pOccSettings.RedistributionMethod != RedistributionMethod.None)
 					{
 						// The group contains only elements that received a factor, so excluded
 						// elements never take part in redistribution.

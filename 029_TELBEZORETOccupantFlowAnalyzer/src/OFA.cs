@@ -17,16 +17,16 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 	{
 		// ---------- PRIVATE MEMBERS ----------
 
-		private static object sharedObject1;
+		private static object sharedObject1 = new object();
 
-		private static object sharedObject2;
+		private static object sharedObject2 = new object();
 
-		private static object sharedObject3;
+		private static object sharedObject3 = new object();
 
 		/// <summary>
 		/// Parallel options used by the algorithm.
 		/// </summary>
-		private static ParallelOptions parallelOptions;
+		private static ParallelOptions parallelOptions = new ParallelOptions();
 
 		// ---------- INTERNAL MEMBERS ----------
 

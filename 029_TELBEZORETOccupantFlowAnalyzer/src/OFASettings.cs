@@ -12,7 +12,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
     /// so every setting needs both a getter and a setter to survive a save and reload.
     /// </summary>
     [Serializable]
-    public class OFASettings
+    public partial class OFASettings
     {
         private string _currentPhase;
         private ElementCollection _impassableElementCollection;

@@ -10,7 +10,7 @@ using XYZ = Autodesk.Revit.DB.XYZ;
 namespace TELBEZO.RET.OccupantFlowAnalyzer
 {
     [Serializable]
-    public class OLCSettings
+    public partial class OLCSettings
     {
         /// <summary>
         /// This parameterless constructor is what XmlSerializer uses. It leaves GroupingInfo empty,
@@ -154,7 +154,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             }
             // Simple redistribution needs no grouping parameters. Every other method needs a
             // parameter on each group.
-            if (RedistributionMethod != RedistributionMethod.Simple)
+            if (RedistributionMethod != RedistributionMethod.None)
             {
                 foreach (var item in GroupingInfo)
                 {

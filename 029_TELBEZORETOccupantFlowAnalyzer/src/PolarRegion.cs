@@ -7,7 +7,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
   /// A ring sector around Center: points at or beyond MinRadius whose angle lies between StartAngle
   /// and EndAngle, with angles in the range Atan2 returns, -π to π.
   /// </summary>
-  internal class PolarRegion
+  internal partial class PolarRegion
   {
     internal UV Center;
     internal double StartAngle;

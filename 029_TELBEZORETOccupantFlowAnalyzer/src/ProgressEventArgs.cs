@@ -5,7 +5,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
   /// <summary>
   /// Passed to progress handlers during long runs. A handler sets Cancel to ask the run to stop.
   /// </summary>
-  internal class ProgressEventArgs : EventArgs
+  internal partial class ProgressEventArgs : EventArgs
   {
     private int progress;
     private string message;

@@ -2,7 +2,7 @@ using Autodesk.Revit.DB;
 using System.Runtime.CompilerServices;
 namespace TELBEZO.RET.OccupantFlowAnalyzer
 {
-  internal class RevitLevel
+  internal partial class RevitLevel
   {
     internal double Elevation;
     internal double UpperElevation;

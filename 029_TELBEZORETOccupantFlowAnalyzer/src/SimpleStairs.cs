@@ -5,7 +5,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 	/// <summary>
 	/// Pairs a model element with a number; Value defaults to 0 when omitted.
 	/// </summary>
-	class SimpleStairs
+	partial class SimpleStairs
 	{
 		internal double Value;
 

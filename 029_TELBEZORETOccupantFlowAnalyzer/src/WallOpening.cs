@@ -20,7 +20,7 @@ using TELBEZO.RET.SuiteSettingsDAL;
 
 namespace TELBEZO.RET.OccupantFlowAnalyzer
 {
-    class WallOpening : RevitElement
+    partial class WallOpening : RevitElement
     {
         private double m_StartParameter;
 
@@ -129,7 +129,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             if (faces.Count() == 0)
             {
                 offset = UserSettings.GetCurrentUser().ImpassableElementOffset / 2;
-                faces = OFA.GetRelevantFaces(hostWall, opening.Id, options);
+                faces = OFA.GetRelevantFaces(hostWall, options, opening.Id);
                 transform = Transform.Identity;
             }
             if (faces.Count() > 0)

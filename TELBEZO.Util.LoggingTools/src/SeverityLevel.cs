@@ -30,6 +30,7 @@ namespace TELBEZO.Util.LoggingTools
         Important = Warning,
         WarningWithUserNotification = Warning,
         Medium = Warning,
+        Question = Warning,
         Info = Information,
         INFO = Information,
         Informational = Information,

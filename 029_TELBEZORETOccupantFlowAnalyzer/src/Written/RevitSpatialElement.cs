@@ -17,7 +17,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
         internal RevitSpatialElement(SpatialElement spatialElement)
             : this(spatialElement.Id, spatialElement.Level, spatialElement.BaseOffset,
                   spatialElement.GetBoundarySegments(OFA.GetSpatialElementBoundaryOptions()), RevitElement.GetDisplayName(spatialElement), null,
-                  OFA.GetParameterAsDouble(spatialElement, Strings.OccupancyParamNameMaxFlow, true, false))
+                  OFA.GetParameterAsDouble(spatialElement, OFAStrings.OccupancyParamNameMaxFlow, true, false))
         {
             SpatialElement = spatialElement;
             Area = spatialElement.Area;

@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.Revit.DB
 {
-    public class ExternalDefinitionCreationOptions
+    public partial class ExternalDefinitionCreationOptions
     {
         public ExternalDefinitionCreationOptions(string name, ForgeTypeId dataType)
         {

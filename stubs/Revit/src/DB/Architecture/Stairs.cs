@@ -51,6 +51,19 @@ namespace Autodesk.Revit.DB.Architecture
     {
         public List<ElementId> StairsIds { get; set; } = new List<ElementId>();
 
+        /// <summary>The levels the stairs connect, as written in the document file.</summary>
+        public List<ElementId> ConnectedLevelIds { get; set; } = new List<ElementId>();
+
         public ISet<ElementId> GetAllStairsIds() => new HashSet<ElementId>(StairsIds);
+
+        public ISet<ElementId> GetAllConnectedLevels() => new HashSet<ElementId>(ConnectedLevelIds);
+
+        /// <summary>The stairs of the group that start on the level (none when no stair does).</summary>
+        public Stairs GetStairsOnLevel(ElementId levelId)
+        {
+            foreach (ElementId id in StairsIds)
+                if (Document?.GetElement(id) is Stairs stairs && stairs.LevelId == levelId) return stairs;
+            return null;
+        }
     }
 }

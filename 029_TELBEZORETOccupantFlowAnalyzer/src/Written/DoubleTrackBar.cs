@@ -1,6 +1,0 @@
-namespace TELBEZO.RET.OccupantFlowAnalyzer
-{
-    internal partial class DoubleTrackBar : System.Windows.Forms.Control
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace TELBEZO.RET.OccupantFlowAnalyzer
-{
-    internal partial class SelectionTools
-    {
-    }
-}
