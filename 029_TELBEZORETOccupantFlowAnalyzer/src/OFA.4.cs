@@ -2,22 +2,13 @@ using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Analysis;
 using Autodesk.Revit.DB.Architecture;
-using Autodesk.Revit.DB.Lighting;
 using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.DB.Plumbing;
 using Autodesk.Revit.UI;
 using TELBEZO.Client;
-using TELBEZO.Client.Status;
-using TELBEZO.Client.Tasks;
 using TELBEZO.Products.Data;
-using TELBEZO.RET.GraphPlannerDataModel;
-using TELBEZO.RET.GraphPlannerDataModel.GraphPlanner;
 using TELBEZO.RET.QuickSelect;
-using TELBEZO.RET.QuickSelect.Filters;
-using TELBEZO.RET.QuickSelect.Parameters;
-using TELBEZO.RET.RevitShared.Operations;
 using TELBEZO.RET.SuiteSettingsDAL;
-using TELBEZO.RET.SuiteSettingsDAL.SharedParameters;
 using TELBEZO.Util.CommonDialogs;
 using SpreadsheetGear;
 using System;
@@ -62,7 +53,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 						{
 							double openingStart;
 							double openingEnd;
-							if (wallOpening.IntersectsWall(flatCurve, level, out openingStart, out openingEnd))
+							if (wallOpening.ConnectsTwoLevels(flatCurve, level, out openingStart, out openingEnd))
 							{
 								parameters.Add(openingStart);
 								parameters.Add(openingEnd);
