@@ -1,4 +1,5 @@
 using System;
+using TELBEZO.Revit.Shared;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;

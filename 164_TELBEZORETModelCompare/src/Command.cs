@@ -1,4 +1,5 @@
 using System;
+using TELBEZO.Revit.Shared;
 using System.Windows.Forms;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.ApplicationServices;

@@ -2,7 +2,6 @@ using TELBEZO.RET.SuiteSettingsDAL;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Revit.DashboardDAL;
 using TELBEZO.Revit.ScheduledProcessorData;
-using TELBEZO.Revit.ScheduledProcessorData.LaunchProcesors;
 using TELBEZO.Util.ScheduledTaskTools;
 using System.Data.SqlClient;
 

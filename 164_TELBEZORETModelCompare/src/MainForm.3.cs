@@ -22,7 +22,7 @@ using Infragistics.Win.UltraWinGrid;
 
 namespace TELBEZO.RET.ModelCompare
 {
-	public partial class MainForm : Form
+	internal partial class MainForm : Form
 	{
 		private const int SecondaryMaterialCategoryId = -2008104;
 		private const int TertiaryMaterialCategoryId = -2008111;

@@ -1,5 +1,4 @@
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.ExternalService;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Events;
 using TELBEZO.Analytics.Client;
@@ -12,7 +11,6 @@ using TELBEZO.RET.SuiteSettingsDAL;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Revit.DashboardDAL;
 using TELBEZO.Revit.DashboardDALFile;
-using TELBEZO.Revit.UserControls2019;
 using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Util.EmailTools;
 using TELBEZO.Util.LoggingTools;

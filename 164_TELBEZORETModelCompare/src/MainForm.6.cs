@@ -21,7 +21,6 @@ using TELBEZO.Licensing.Client;
 using Brush = System.Drawing.Brush;
 using TELBEZO.Util.EmailTools;
 using Workbook = SpreadsheetGear.IWorkbook;
-using TELBEZO.Revit.AddInData;
 
 using TELBEZO.Util.LoggingTools;
 using TELBEZO.Util.DebugTools;

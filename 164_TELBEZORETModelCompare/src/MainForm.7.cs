@@ -7,22 +7,6 @@ namespace TELBEZO.RET.ModelCompare
     internal partial class MainForm : Form
     {
         /// <summary>
-        /// Errors raised during start-up are caught here and reported against this form, so they do
-        /// not propagate out of the Load event.
-        /// </summary>
-        void MainForm_Load(object sender, EventArgs e)
-        {
-            try
-            {
-                _HandleOnPage_Load();
-            }
-            catch (Exception commonException)
-            {
-                Common.HandleException(commonException, "MainForm Load", this);
-            }
-        }
-
-        /// <summary>
         /// The picture box and the title label both open help, so a double-click anywhere on the
         /// header behaves the same.
         /// </summary>

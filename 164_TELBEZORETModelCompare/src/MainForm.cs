@@ -33,7 +33,7 @@ namespace TELBEZO.RET.ModelCompare
     private CallingAppSettingsDS callingAppSettings;
     private SchedulerDefaultSettingsDS schedulerDefaultSettings;
     internal Autodesk.Revit.UI.ExternalEvent externalEvent;
-    private LicenseManager licenseManager;
+    private TELBEZO.Licensing.Client.LicenseManager licenseManager;
     private IAppAnalyticsClient analyticsClient;
     private IContainer components;
     public ToolStrip mainToolStrip;

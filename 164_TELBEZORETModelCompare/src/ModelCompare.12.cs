@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 using TELBEZO;
 using TELBEZO.Revit;
-using TELBEZO.Revit.UserControls.ComparisonUtilities;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Revit.DashboardDataFactory;
 using TELBEZO.Revit.DashboardDAL;

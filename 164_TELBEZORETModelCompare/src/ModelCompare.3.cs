@@ -11,7 +11,6 @@ using TELBEZO.Util.CommonDialogs;
 using TELBEZO.RET.ModelCompare;
 using TELBEZO.Util.LoggingTools;
 
-using TELBEZO.Revit.DashboardDAL2019;
 using TELBEZO.Revit.ScheduledProcessorData;
 using TELBEZO.Revit.FileReader;
 using TELBEZO.Revit.DashboardData;

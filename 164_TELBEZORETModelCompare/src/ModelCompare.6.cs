@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 
 using TELBEZO;
-using TELBEZO.DataSetTools;
 using TELBEZO.Licensing;
 using TELBEZO.Products;
 using TELBEZO.Util;
@@ -14,9 +13,7 @@ using TELBEZO.Revit.FileOpener;
 using TELBEZO.Revit.FileReader;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Revit.DashboardDAL;
-using TELBEZO.Revit.StandardsSettings;
 using TELBEZO.Revit.UserControls;
-using TELBEZO.Revit.SuiteSettings;
 
 using Autodesk.Revit;
 using Autodesk.Revit.DB;

@@ -10,27 +10,13 @@ using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using TELBEZO.Analytics.Client;
-using TELBEZO.Analytics.Shared.Enums;
-using TELBEZO.Analytics.Shared.Exceptions;
 using TELBEZO.Authentication.AddIns;
-using TELBEZO.Authentication.Shared.Enums;
-using TELBEZO.Authentication.Shared.Exceptions;
-using TELBEZO.Authentication.Shared.Helpers;
-using TELBEZO.Client.Shared.Extensions;
-using TELBEZO.Client.Shared.Helpers;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Revit.DashboardDataFactory;
 using TELBEZO.Revit.FileReader;
-using TELBEZO.Revit.UserControls.Elements;
-using TELBEZO.Revit.UserControls.UltraForms;
-using TELBEZO.Revit.UserControls.UltraForms.CompareHelpers;
-using TELBEZO.RET.ModelCompare.Forms;
-using TELBEZO.Revit.Utilities;
 using TELBEZO.Util.ScheduledTaskTools;
 using TELBEZO.Util.CommonDialogs;
 using Autodesk.Revit.UI.Selection;
-using TELBEZO.Revit.DashboardData.Data;
-using TELBEZO.Analytics.Shared.Misc;
 using TELBEZO.Util.LoggingTools;
 
 #endregion

@@ -7,7 +7,7 @@ namespace Infragistics.Win.UltraWinDataSource
     {
         public UltraDataBand(string key) { Key = key; }
 
-        public string Key { get; }
+        public string Key { get; set; }
         public ItemList<UltraDataColumn> Columns { get; } = new ItemList<UltraDataColumn>();
         public ItemList<UltraDataBand> ChildBands { get; } = new ItemList<UltraDataBand>();
     }
