@@ -20,7 +20,7 @@ using System.Runtime.CompilerServices;
 
 namespace TELBEZO.RET.ModelCompare
 {
-    internal static class Common
+    internal static partial class Common
     {
 
 

@@ -7,7 +7,7 @@ namespace TELBEZO.RET.ModelCompare
 	/// <summary>
 	/// Filter for limiting the query for dashboard datasets
 	/// </summary>
-	class DashboardDSFilter : TELBEZO.Revit.DashboardDAL.GetProjectDataFilters
+	partial class DashboardDSFilter : TELBEZO.Revit.DashboardDAL.GetProjectDataFilters
 	{
 		//special filters due to incompatibilities
 		internal bool doSpecialGetPipingNetworkSystemProperties;

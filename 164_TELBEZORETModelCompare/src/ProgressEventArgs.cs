@@ -6,7 +6,7 @@ namespace TELBEZO.RET.ModelCompare
     /// <summary>
     /// Passed to progress handlers; a handler sets Cancel to ask processing to stop.
     /// </summary>
-    internal class ProgressEventArgs : EventArgs
+    internal partial class ProgressEventArgs : EventArgs
     {
         bool _cancel;
         int _progressPercent = 0;

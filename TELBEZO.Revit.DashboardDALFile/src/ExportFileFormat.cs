@@ -4,6 +4,9 @@ namespace TELBEZO.Revit.DashboardDALFile
     public enum ExportFileFormat
     {
         XML,
-        XLS
+        XLS,
+        // The names ModelCompare gives them, and its comma-separated format.
+        Xml = XML,
+        Csv = 2
     }
 }

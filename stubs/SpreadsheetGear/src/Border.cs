@@ -16,11 +16,28 @@ namespace SpreadsheetGear
             {
                 XLBorderStyleValues style = value == BorderWeight.Hairline ? XLBorderStyleValues.Hair
                     : value == BorderWeight.Medium ? XLBorderStyleValues.Medium : XLBorderStyleValues.Thick;
-                if (index == BordersIndex.EdgeLeft) border.LeftBorder = style;
-                else if (index == BordersIndex.EdgeTop) border.TopBorder = style;
-                else if (index == BordersIndex.EdgeBottom) border.BottomBorder = style;
-                else border.RightBorder = style;
+                SetStyle(style);
             }
+        }
+
+        public LineStyle LineStyle
+        {
+            set
+            {
+                SetStyle(value == LineStyle.None ? XLBorderStyleValues.None
+                    : value == LineStyle.Double ? XLBorderStyleValues.Double
+                    : value == LineStyle.Dash ? XLBorderStyleValues.Dashed
+                    : value == LineStyle.Dot ? XLBorderStyleValues.Dotted : XLBorderStyleValues.Thin);
+            }
+        }
+
+        private void SetStyle(XLBorderStyleValues style)
+        {
+            if (index == BordersIndex.EdgeLeft) border.LeftBorder = style;
+            else if (index == BordersIndex.EdgeTop) border.TopBorder = style;
+            else if (index == BordersIndex.EdgeBottom) border.BottomBorder = style;
+            else if (index == BordersIndex.EdgeRight) border.RightBorder = style;
+            else border.InsideBorder = style;
         }
 
         public Color Color
@@ -31,7 +48,8 @@ namespace SpreadsheetGear
                 if (index == BordersIndex.EdgeLeft) border.LeftBorderColor = color;
                 else if (index == BordersIndex.EdgeTop) border.TopBorderColor = color;
                 else if (index == BordersIndex.EdgeBottom) border.BottomBorderColor = color;
-                else border.RightBorderColor = color;
+                else if (index == BordersIndex.EdgeRight) border.RightBorderColor = color;
+                else border.InsideBorderColor = color;
             }
         }
     }

@@ -1,5 +1,5 @@
 // Stands in for SpreadsheetGear.BordersIndex: which border of a range's cells.
 namespace SpreadsheetGear
 {
-    public enum BordersIndex { EdgeLeft, EdgeTop, EdgeBottom, EdgeRight }
+    public enum BordersIndex { EdgeLeft, EdgeTop, EdgeBottom, EdgeRight, InsideVertical, InsideHorizontal }
 }

@@ -5,5 +5,6 @@ namespace SpreadsheetGear
     {
         BorderWeight Weight { set; }
         Color Color { set; }
+        LineStyle LineStyle { set; }
     }
 }

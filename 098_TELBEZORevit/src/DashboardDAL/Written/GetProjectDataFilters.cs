@@ -76,6 +76,14 @@ namespace TELBEZO.Revit.DashboardDAL
         /// <summary>Parameter names whose definitions and values are read; empty reads every parameter.</summary>
         public List<string> FilterParametersByName { get; set; } = new List<string>();
 
+        // The view filters and virtual-parameter names ModelCompare reads and combines, and the filters' schema
+        // version (2: with the view filters).
+        public bool FilterProjectFamiliesOnlyOnTheActiveView { get; set; }
+        public string FilterProjectFamiliesByViewTitle { get; set; } = string.Empty;
+        public int? FilterProjectFamiliesByViewElementID { get; set; }
+        public List<string> FilterVirtualParametersByName { get; set; } = new List<string>();
+        public int SchemaVersion { get; set; } = 2;
+
         /// <summary>Sets every Include... data type at once.</summary>
         public void IncludeAllValues(bool include)
         {

@@ -9,6 +9,6 @@ namespace SpreadsheetGear.Drawing
         public byte G { get; }
         public byte B { get; }
         public static explicit operator Color(System.Drawing.Color c) => new Color(c.R, c.G, c.B);
-        public static explicit operator SpreadsheetGear.Color(Color c) => new SpreadsheetGear.Color(c.R, c.G, c.B);
+        public static implicit operator SpreadsheetGear.Color(Color c) => new SpreadsheetGear.Color(c.R, c.G, c.B);
     }
 }

@@ -1,0 +1,153 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using TELBEZO.Licensing.Client;
+using TELBEZO.Products.Data;
+using TELBEZO.Revit.DashboardDALFile;
+using TELBEZO.Util.EmailTools;
+using TELBEZO.Util.LoggingTools;
+using TELBEZO.Util.CommonDialogs;
+
+namespace TELBEZO.RET.ModelCompare
+{
+    // The members of Common that the pieces call and Common.cs does not hold (written from their callers). Where
+    // Common.cs holds the member under another name, the caller's name hands on to it.
+    internal static partial class Common
+    {
+        internal static MainForm ActiveMainForm;
+        internal static DashboardDALFileFunctions DashboardFileFunctions;
+        internal static bool UseModelessForm;
+        internal static string DefaultNotificationAddress = string.Empty;
+        internal static string DefaultReportFormat = "xlsx";
+        internal static string ConfigurationFilesDlgDescription = "Scheduler configuration files (*.xml)|*.xml|All files (*.*)|*.*";
+        internal static string PerformanceIndicatorFileExtension = "Performance";
+        internal static string SuiteFolderShortName = "TELBEZO";
+        internal static string SuiteAddinFileShortName = "TELBEZO.RET.SuiteExternalApp.addin";
+        internal static Guid AppGuid => PRODUCT_ID;
+        internal static SnapshotFiles SnapshotFileManager = new SnapshotFiles();
+        internal static SnapshotFiles fileUtil => SnapshotFileManager;
+
+        private static string revitVersionBuild = string.Empty;
+        private static string revitVersionNumber = string.Empty;
+        private static string revitSubVersionNumber = string.Empty;
+        private static string revitLanguage = string.Empty;
+        private static bool differencesFound;
+        private static bool snapshotMode;
+
+        // Licence: the check that Common.cs holds under its obfuscated name.
+        internal static void CheckLicense(ref LicenseManager licenseManager, ref bool licenseValid, IWin32Window owner)
+        {
+            GetDAlL_for_ANALYTICAL_OBJECT(ref licenseManager, ref licenseValid, owner);
+        }
+
+        internal static bool IsLicensed(LicenseManager licenseManager) => licenseManager != null && ThisUtilityHasValidLicense(licenseManager);
+
+        internal static TELBEZO.RET.SuiteSettingsDAL.SuiteSettingsDAL GetLicenseManager() => GetSuiteSettings_STATIC();
+        internal static ProductDeploymentData GetLicenseProcess() => GetPRODUCT_DEPLOYMENT_DATA_STATIC();
+        internal static ToolData GetProduct() => GetPRODUCT_DEPLOYMENT_DATA_STATIC().TryGetToolData(PRODUCT_ID);
+        internal static Guid GetProductId() => PRODUCT_ID;
+
+        // Errors: each form of the report goes to the exception dialog.
+        internal static void ErrorReporter(Exception ex, string message, IWin32Window owner) => HandleException(ex, message, owner);
+        internal static void HandleAppError(Exception ex, string message, IWin32Window owner) => HandleException(ex, message, owner);
+        internal static void ShowError(Exception ex, string message, IWin32Window owner) => HandleException(ex, message, owner);
+        internal static void ShowException(Exception ex, string message, IWin32Window owner) => HandleException(ex, message, owner);
+        internal static void ReportExceptionMessage(Exception ex, string message, IWin32Window owner) => HandleException(ex, message, owner);
+        internal static void ProcessException(Exception ex, string message, IWin32Window owner) => HandleException(ex, message, owner);
+
+        // Revit session.
+        internal static void SetCommandData(ExternalCommandData commandData) => SetExternalCommandData_STATIC(commandData);
+        internal static void InitializeApplication(UIControlledApplication application) => SetUIControlledApplication_STATIC(application);
+        internal static void RegisterCommandEvents(UIApplication uiApplication) => SetUIApplication_STATIC(uiApplication);
+        internal static UIApplication GetUIApplication() => GetExternalCommandData_STATIC()?.Application ?? GetUIApplication_STATIC();
+        internal static Autodesk.Revit.ApplicationServices.Application GetApplication() => GetUIApplication()?.Application;
+        internal static Document GetApplication(bool throwExceptions) => GetCurrentActiveDOCFromRevit(throwExceptions);
+        internal static Document GetActiveDocument(bool throwExceptions)
+        {
+            Document document = GetCurrentActiveDOCFromRevit(false) ?? GetUIApplication()?.ActiveUIDocument?.Document;
+            if (document == null && throwExceptions) GetCurrentActiveDOCFromRevit(true);
+            return document;
+        }
+        internal static Document GetCurrentDocModelLocation(bool throwExceptions) => GetActiveDocument(throwExceptions);
+        internal static Element GetSelectedElement(Document doc, ElementId id) => GetElementFromIdSafely(doc, id);
+        internal static void SetRevitVersionBuild(string value) => revitVersionBuild = value;
+        internal static void SetRevitVersionNumber(string value) => revitVersionNumber = value;
+        internal static void SetRevitSubVersionNumber(string value) => revitSubVersionNumber = value;
+        internal static void SetRevitLanguage(string value) => revitLanguage = value;
+        internal static void SetDifferencesFound(bool value) => differencesFound = value;
+        internal static void SetSnapshotMode(bool value) => snapshotMode = value;
+        internal static string GetHostAppName() => "Autodesk Revit";
+        internal static string GetHostAppVersion() => revitVersionNumber;
+        internal static string GetHostAppBuild() => revitVersionBuild;
+        internal static string GetHostAppLanguage() => revitLanguage;
+        internal static string GetPipeDelimitedRevitVersions() => RELATED_REVIT_VERSIONS.Replace(',', '|');
+        internal static string GetDefaultHostName() => Environment.MachineName;
+        internal static IWin32Window OwnerWindowForAnyForms => ActiveMainForm;
+
+        // Names.
+        internal static string GetApplicationTitle() => GetTargetProductVersionName_STATIC();
+        internal static string GetApplicationName() => GetTargetProductName_STATIC();
+        internal static string GetAppName() => GetTargetProductName_STATIC();
+        internal static string GetCallingAppName() => GetTargetProductName_STATIC();
+        internal static string GetModelCompareRevitAddInName() => GetTargetProductName_STATIC();
+        internal static string GetAssemblyName() => Assembly.GetExecutingAssembly().GetName().Name;
+        internal static string GetLoggingSource() => GetTargetProductName_STATIC();
+        internal static string GetPublishedEventLog() => GetTargetProductName_STATIC();
+        internal static string GetProductCode() => PRODUCT_ID.ToString();
+        internal static string GetApplicationProductNumber() => PRODUCT_ID.ToString();
+        internal static string GetApplicationLicenseBillingInfo() => string.Empty;
+        internal static string GetApplicationLicenseFeatures() => string.Empty;
+        internal static string GetApplicationSupportContactInfo() => string.Empty;
+
+        // Keys the libraries are handed: the dashboard's is the one Common.cs authorizes it with.
+        internal static string GetDashboardContext() => GetDashboardGuiEndptUrl();
+        internal static string GetProductDataDescriptor() => GetDashboardGuiEndptUrl();
+        internal static string GetCommonAssemblyData() => GetSMTPSettingsProductKey();
+        internal static string GetCommonIV() => GetSMTPSettingsProductKey();
+        internal static string GetDataSetFunctionsResultList() => GetDashboardGuiEndptUrl();
+        internal static int GetSchemaLoadingDataTypes() => GetRevitAddInVersionNumber_STATIC();
+
+        // Settings.
+        internal static DeployableModelCompareSettings GetDeployableSettings() => GetDeployableUtilitySettings_STATIC();
+        internal static DeployableModelCompareSettings GetSettings() => GetDeployableUtilitySettings_STATIC();
+        internal static DeployableModelCompareSettings GetSuiteSettings() => GetDeployableUtilitySettings_STATIC();
+        internal static DeployableModelCompareSettings GetExportDataSettings() => GetDeployableUtilitySettings_STATIC();
+        internal static TELBEZO.Revit.DashboardDAL.GetProjectDataFilters GetDefaultFilters() => GetDefaultSnapshotFilters_STATIC();
+        internal static void SetDefaultFilters(TELBEZO.Revit.DashboardDAL.GetProjectDataFilters filters) => SetDefaultSnapshotFilters_STATIC(filters);
+        internal static TELBEZO.Revit.DashboardData.DashboardDS GetDashboardDS() => GetTheDashboardDS();
+        internal static TELBEZO.Revit.DashboardData.DashboardDS GetPrePopulatedDashboardDS() =>
+            new TELBEZO.Revit.DashboardDataFactory.DashboardDSFactory(GetDashboardContext()).CreateAndPrePopulateDashboardDS(GetRevitAddInVersionNumber_STATIC());
+        internal static bool IsRestrictedMode() => false;
+        internal static void DefaultUserPreferences() { }
+        internal static void ReadApplicationSettings() => GetDeployableUtilitySettings_STATIC();
+        internal static SeverityLevel GetShowMessageBoxFromSeverityLevel() => SeverityLevel.Error;
+
+        // Folders.
+        internal static string GetAppSettingsFolder() => GetLocalApplicationDataFolder();
+        internal static string GetUserSettingsFolder() => GetRoamingApplicationDataFolder();
+        internal static string GetUserSettingsDirectoryPath() => GetRoamingApplicationDataFolder();
+        internal static string GetUserFriendlyAppDataFolderPath() => GetRoamingApplicationDataFolder();
+        internal static string GetProductConfigFolder() => GetRoamingApplicationDataFolder();
+        internal static string GetAddInSettingsFile() => Path.Combine(GetRoamingApplicationDataFolder(), GetUserSettingsFilename());
+        internal static string GetPluginsFolder() => Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+        internal static string GetLogFolder() => GetDeployableUtilitySettings_STATIC().ScheduledSnapshotLogFilesFolder;
+        internal static string GetSchedulerConfigFolder() => GetDeployableUtilitySettings_STATIC().SchedulerConfigurationsLibraryFolder;
+        internal static string GetTaskProcessingOrderFilesFolder() => Path.Combine(GetLocalApplicationDataFolder(), "TaskProcessingOrder");
+        internal static string GetDashboardDataFolder() => Path.Combine(GetLocalApplicationDataFolder(), "Snapshots");
+        internal static void InitializeAppSettingsFolder() => Directory.CreateDirectory(GetLocalApplicationDataFolder());
+        internal static void InitializeUserSettingsFolder() => Directory.CreateDirectory(GetRoamingApplicationDataFolder());
+
+        // Mail settings.
+        internal static SMTPSettingsDS.SMTPSettingsRow GetSmtpSettings() => GetTheUsersCurrentSMTPSettings();
+        internal static string GetSmtpSettingsFileName() => Path.Combine(GetSMTPSettingsFilesLocation(), SMTP_SETTINGS_FILE_NAME);
+        internal static bool IsSmtpSettingsReadOnly() => m_SMTPSettings_File_ReadOnly;
+        internal static void SaveSmtpSettings() => SaveTheUsersCurrentSMTPSettings();
+
+        // Support.
+        internal static void LaunchSupportSite(TELBEZOSupportType supportType, IWin32Window owner) => ShowAndLogContactSupport(supportType, owner);
+        internal static void ShowSupportForm(TELBEZOSupportType supportType, IWin32Window owner) => ShowAndLogContactSupport(supportType, owner);
+    }
+}
