@@ -12,7 +12,7 @@ using TELBEZO.Util.DebugTools;
 
 namespace TELBEZO.RET.ModelCompare
 {
-    public class DeployableModelCompareSettings
+    public partial class DeployableModelCompareSettings
     {
         public int SettingsVersion { get; set; }
         public string DefaultSnapshotFilterSettingsFile { get; set; }

@@ -10,7 +10,7 @@ namespace TELBEZO.RET.ModelCompare
     /// <summary>
     /// Class for filtering a couple instructions to easily provide different build queries
     /// </summary>
-    internal class FilterIncompatibility
+    internal partial class FilterIncompatibility
     {
         internal string table;
         internal bool do_not_filter;

@@ -48,7 +48,7 @@ namespace TELBEZO.RET.ModelCompare
         internal static TELBEZO.RET.SuiteSettingsDAL.SuiteSettingsDAL GetLicenseManager() => GetSuiteSettings_STATIC();
         internal static ProductDeploymentData GetLicenseProcess() => GetPRODUCT_DEPLOYMENT_DATA_STATIC();
         internal static ToolData GetProduct() => GetPRODUCT_DEPLOYMENT_DATA_STATIC().TryGetToolData(PRODUCT_ID);
-        internal static Guid GetProductId() => PRODUCT_ID;
+        internal static string GetProductId() => PRODUCT_ID.ToString();
 
         // Errors: each form of the report goes to the exception dialog.
         internal static void ErrorReporter(Exception ex, string message, IWin32Window owner) => HandleException(ex, message, owner);

@@ -79,6 +79,41 @@ namespace TELBEZO.RET.ModelCompare
                 if (!oldSnapshot.ProjectFileSnapshot.Any(s => s.RowState != DataRowState.Deleted && s.ProjectFileID == row.ID)) DeleteChildRowsIteratively(row);
         }
 
+        // The engine as MainForm names it.
+        internal void AddProgressHandler(ProgressEventHandler handler) => Progress += handler;
+
+        internal bool GetFilesAndFilters(Autodesk.Revit.DB.Document document, out DashboardDS newSnapshot, out DashboardDS oldSnapshot, out bool runningInRevit,
+            out List<Autodesk.Revit.DB.BuiltInCategory> familyCategories, out List<Autodesk.Revit.DB.BuiltInCategory> elementCategories, out List<Autodesk.Revit.DB.BuiltInParameterGroup> parameterGroups)
+            => TryCreateNewPair(document, out newSnapshot, out oldSnapshot, out runningInRevit, out familyCategories, out elementCategories, out parameterGroups);
+
+        internal Dictionary<string, object> GetFilters(DashboardDS oldSnapshot, DashboardDS newSnapshot, out List<FilterIncompatibility> incompatibilities)
+            => new Dictionary<string, object> { { "Filter", BuildCombinedFilter(oldSnapshot, newSnapshot, out incompatibilities) } };
+
+        internal bool CompareModels(DashboardDS newSnapshot, DashboardDS oldSnapshot, out DashboardDS comparison) => CalculateDifferences(newSnapshot, oldSnapshot, out comparison);
+
+        internal List<ComparisonNode> GetGeneralComparisonNodes(DashboardDS comparison, List<Autodesk.Revit.DB.BuiltInCategory> familyCategories, List<Autodesk.Revit.DB.BuiltInCategory> elementCategories)
+            => CreateRevitFileTree(comparison, familyCategories, elementCategories);
+
+        internal List<ComparisonNode> GetElementComparisonNodes(DashboardDS comparison, List<Autodesk.Revit.DB.BuiltInCategory> familyCategories, List<Autodesk.Revit.DB.BuiltInCategory> elementCategories)
+            => BuildComparisonNodes(comparison, familyCategories, elementCategories);
+
+        internal List<ComparisonNode> GetComparisonData(List<ComparisonNode> elementNodes) => GetParameterNodes(elementNodes);
+        internal List<ComparisonNode> createCompModelTree(List<ComparisonNode> elementNodes) => CopyNodes(elementNodes);
+
+        internal List<ComparisonNode> FilterNodes(List<ComparisonNode> nodes, bool added, bool deleted, bool modified) => FilterDifferences(nodes, added, deleted, modified);
+        internal List<ComparisonNode> FilterNodes(List<ComparisonNode> nodes, bool addedElements, bool deletedElements, bool modifiedElements, bool addedParameters, bool deletedParameters, bool modifiedParameters)
+            => FilterDifferences(nodes, addedElements, deletedElements, modifiedElements, addedParameters, deletedParameters, modifiedParameters);
+
+        /// <summary>The comparison on a worksheet: the two snapshots' files, the general nodes and the element nodes the filters keep.</summary>
+        internal void WriteComparisonToWorksheet(IWorksheet ws, DashboardDS source, DashboardDS target, List<ComparisonNode> generalNodes, List<ComparisonNode> elementNodes,
+            bool addedElements, bool deletedElements, bool modifiedElements, bool addedParameters, bool deletedParameters, bool modifiedParameters)
+        {
+            string left = source == null || source.ProjectFileSnapshot.Count == 0 ? string.Empty : System.IO.Path.GetFileName(source.ProjectFileSnapshot[0].FullFileName);
+            string right = target == null || target.ProjectFileSnapshot.Count == 0 ? string.Empty : System.IO.Path.GetFileName(target.ProjectFileSnapshot[0].FullFileName);
+            List<ComparisonNode> kept = FilterNodes(elementNodes, addedElements, deletedElements, modifiedElements, addedParameters, deletedParameters, modifiedParameters);
+            WriteResultsToSpreadsheet(ws, left, right, generalNodes, kept, true, true, true, false, false, false);
+        }
+
         /// <summary>Whether each kind of node is built on several threads, and on how many (one less than the processors).</summary>
         internal class CompareMonitor
         {
