@@ -9,6 +9,8 @@ namespace TELBEZO.Authentication.Shared
         Production,
         Staging,
         /// <summary>The production service, as the Style Manager names it.</summary>
-        Server = Production
+        Server = Production,
+        /// <summary>The production service, as ModelCompare names it.</summary>
+        PROD = Production
     }
 }

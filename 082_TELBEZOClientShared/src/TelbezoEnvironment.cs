@@ -25,6 +25,8 @@ namespace TELBEZO.Client.Shared
         RevionAdsk,
         DevLead,
         // The name CorridorMapper (112) gives the production services.
-        DevProd = Production
+        DevProd = Production,
+        // The name ModelCompare (164) gives them.
+        GLOBAL_PRODUCTION = Production
     }
 }

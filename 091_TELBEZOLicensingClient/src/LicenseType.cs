@@ -72,5 +72,9 @@ public enum LicenseType
     unknown = Unknown,
     trial = Trial,
     float_license = NetworkFloating,
+
+    // The names ModelCompare (164) uses for Unknown (no valid licence) and Trial.
+    INVALID = Unknown,
+    DemoValidated = Trial,
 }
 }

@@ -5,7 +5,7 @@ namespace TELBEZO.RET.ModelCompare
 	/// <summary>
 	/// The Info class which is Thread-safe.
 	/// </summary>
-	internal class AddInRevitCommandInfo
+	internal partial class AddInRevitCommandInfo
 	{
 		////////////////////////////////////
 		// Member variable declarations

@@ -10,7 +10,7 @@ namespace TELBEZO.RET.ModelCompare
 	/// This class acts as the main data node to store a single ComparisonNode info
 	///  a single ComparisonNode info can be both a parent and a child node within the entire tree structure
 	/// </summary>
-	public class ComparisonNode
+	public partial class ComparisonNode
 	{
 		#region Node Data
 		private string m_Title;

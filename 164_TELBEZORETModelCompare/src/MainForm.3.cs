@@ -515,7 +515,7 @@ namespace TELBEZO.RET.ModelCompare
 		{
 			SetControlsEnabled(false);
 
-			if (Common.IsLicensed)
+			if (Common.IsLicensed(licenseManager))
 			{
 				GetRevitCommandHandler().SetRevitCommand(revitCommand);
 				revitCommandEvent.Raise();

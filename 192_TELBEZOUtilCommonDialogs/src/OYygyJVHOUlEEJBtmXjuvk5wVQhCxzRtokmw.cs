@@ -51,6 +51,10 @@ namespace TELBEZO.Util.CommonDialogs
         SupportForm = 3,
         Question = 4,
         Feature = 5,
+        // Names ModelCompare's menus give a bug report, a support request and the help on its grid view.
+        REPORT_BUG = Bug,
+        CUSTOMER_SUPPORT = Support,
+        NoCompabilityGridView = Support,
         // Names CorridorMapper's versions give a support request from their product.
         AutoCAD = Support,
         CORRIDORMAPPER = Support,

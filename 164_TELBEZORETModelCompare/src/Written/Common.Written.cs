@@ -15,6 +15,13 @@ namespace TELBEZO.RET.ModelCompare
 {
     // The members of Common that the pieces call and Common.cs does not hold (written from their callers). Where
     // Common.cs holds the member under another name, the caller's name hands on to it.
+    internal sealed class RevitSession
+    {
+        internal RevitSession(UIApplication application) { Application = application; }
+        internal UIApplication Application { get; }
+        public static implicit operator UIApplication(RevitSession session) => session?.Application;
+    }
+
     internal static partial class Common
     {
         internal static MainForm ActiveMainForm;
@@ -43,6 +50,9 @@ namespace TELBEZO.RET.ModelCompare
             GetDAlL_for_ANALYTICAL_OBJECT(ref licenseManager, ref licenseValid, owner);
         }
 
+        /// <summary>The licence is checked again before a job goes on.</summary>
+        internal static bool CheckForLicenseBeforeContinuing(LicenseManager licenseManager) => IsLicensed(licenseManager);
+
         internal static bool IsLicensed(LicenseManager licenseManager) => licenseManager != null && ThisUtilityHasValidLicense(licenseManager);
 
         internal static TELBEZO.RET.SuiteSettingsDAL.SuiteSettingsDAL GetLicenseManager() => GetSuiteSettings_STATIC();
@@ -62,12 +72,16 @@ namespace TELBEZO.RET.ModelCompare
         internal static void SetCommandData(ExternalCommandData commandData) => SetExternalCommandData_STATIC(commandData);
         internal static void InitializeApplication(UIControlledApplication application) => SetUIControlledApplication_STATIC(application);
         internal static void RegisterCommandEvents(UIApplication uiApplication) => SetUIApplication_STATIC(uiApplication);
-        internal static UIApplication GetUIApplication() => GetExternalCommandData_STATIC()?.Application ?? GetUIApplication_STATIC();
-        internal static Autodesk.Revit.ApplicationServices.Application GetApplication() => GetUIApplication()?.Application;
+        internal static UIApplication CurrentUIApplication => GetExternalCommandData_STATIC()?.Application ?? GetUIApplication_STATIC();
+        /// <summary>The session's UI application, as the pieces read it: itself (handed to the file opener) or through
+        /// its Application (as from the command data).</summary>
+        internal static RevitSession GetUIApplication() => CurrentUIApplication == null ? null : new RevitSession(CurrentUIApplication);
+        /// <summary>The key the add-in hands the file opener and the filter library: its add-in id.</summary>
+        internal static string GetApplication() => GetREVIT_ADDIN_GUID_STATIC();
         internal static Document GetApplication(bool throwExceptions) => GetCurrentActiveDOCFromRevit(throwExceptions);
         internal static Document GetActiveDocument(bool throwExceptions)
         {
-            Document document = GetCurrentActiveDOCFromRevit(false) ?? GetUIApplication()?.ActiveUIDocument?.Document;
+            Document document = GetCurrentActiveDOCFromRevit(false) ?? CurrentUIApplication?.ActiveUIDocument?.Document;
             if (document == null && throwExceptions) GetCurrentActiveDOCFromRevit(true);
             return document;
         }

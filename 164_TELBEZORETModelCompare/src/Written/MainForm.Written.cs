@@ -9,6 +9,8 @@ using Autodesk.Revit.UI;
 using Infragistics.Win.UltraWinGrid;
 using TELBEZO.Licensing.Client;
 using TELBEZO.Revit.DashboardData;
+using TELBEZO.Util.ScheduledTaskTools;
+using TELBEZO.Revit.ScheduledProcessorData;
 
 namespace TELBEZO.RET.ModelCompare
 {
@@ -31,7 +33,9 @@ namespace TELBEZO.RET.ModelCompare
         private DashboardDS sourceSnapshot;
         private DashboardDS targetSnapshot;
         private AddInRevitCommandInfo m_runLastCommandInfo;
-        private LicenseManager m_licenseInterface => licenseManager;
+        private LicenseManager m_licenseInterface { get => licenseManager; set => licenseManager = value; }
+        /// <summary>What the licence check before a job is asked about: the form's licence manager.</summary>
+        private LicenseManager Authentication => licenseManager;
         private TELBEZO.Analytics.Shared.IAppAnalyticsClient m_session;
         private ToolTip m_toolTipBalloon;
         private object m_ultraToolTipManager;
@@ -65,6 +69,9 @@ namespace TELBEZO.RET.ModelCompare
             else ExecuteCommand(command);
         }
 
+        private void LoadSchedulerSettings(out CallingAppSettingsDS callingAppSettings, out SchedulerDefaultSettingsDS schedulerDefaultSettings)
+            => InitializeScheduledSettings(out callingAppSettings, out schedulerDefaultSettings);
+
         private void SetPendingCommand(AddInRevitCommand command) => CallCommand(command);
 
         private void ShowLicensingNotification(AddInRevitCommand command) =>
@@ -77,7 +84,7 @@ namespace TELBEZO.RET.ModelCompare
         /// <summary>The comparison's element nodes of the elements selected in Revit.</summary>
         private void UpdateSelection(Document document)
         {
-            UIDocument uiDocument = Common.GetUIApplication()?.ActiveUIDocument;
+            UIDocument uiDocument = Common.CurrentUIApplication?.ActiveUIDocument;
             HashSet<int> selected = new HashSet<int>(uiDocument == null ? Enumerable.Empty<int>() : uiDocument.Selection.GetElementIds().Select(id => id.IntegerValue));
             selectionComparisonNodes = new List<ComparisonNode>();
             foreach (ComparisonNode node in comparisonResult.ElementComparisonNodes ?? new List<ComparisonNode>())

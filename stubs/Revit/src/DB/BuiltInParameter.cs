@@ -6,6 +6,18 @@ namespace Autodesk.Revit.DB
     public enum BuiltInParameter
     {
         INVALID = -1,
+        // Project information (ModelCompare's scheduler naming): ids of this stand-in.
+        PROJECT_ADDRESS = -1990001,
+        PROJECT_BUILDING_NAME = -1990002,
+        PROJECT_IMAGE = -1990003,
+        PROJECT_ISSUE_DATE = -1990004,
+        PROJECT_NAME = -1990005,
+        PROJECT_NUMBER = -1990006,
+        PROJECT_ORGANIZATION_DESCRIPTION = -1990007,
+        PROJECT_ORGANIZATION_NAME = -1990008,
+        PROJECT_STATUS = -1990009,
+        CLIENT_NAME = -1990010,
+        PROJECT_AUTHOR = -1990011,
         REVISION_CLOUD_REVISION_NUM = -1007014,
         ALL_MODEL_MARK = -1001203,
         ALL_MODEL_TYPE_MARK = -1001204,

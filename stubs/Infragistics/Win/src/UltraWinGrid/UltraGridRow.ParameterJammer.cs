@@ -19,7 +19,7 @@ namespace Infragistics.Win.UltraWinGrid
             List<UltraGridRow> children = new List<UltraGridRow>();
             if (childBand != null && band.ChildList?.GetValue(item) is System.Collections.IList list)
                 children.AddRange(list.Cast<object>().Select((o, i) => new UltraGridRow(grid, childBand, o, i, null)));
-            ChildBands = new ChildBandsCollection(childBand == null ? new List<UltraGridChildBand>() : new List<UltraGridChildBand> { new UltraGridChildBand(children) });
+            ChildBands = new ChildBandsCollection(childBand == null ? new List<UltraGridChildBand>() : new List<UltraGridChildBand> { new UltraGridChildBand(children) });            foreach (UltraGridRow child in children) child.ParentRow = this;
         }
 
         internal object Item { get; }
