@@ -191,6 +191,11 @@ namespace TELBEZO.Revit.DashboardData {
             public string Name => (string)this["Name"];
         }
         public partial class ProjectFamilyInstanceRow {
+            /// <summary>The instance's workset: the workset row of its ProjectWorksetID in its snapshot.</summary>
+            public ProjectWorksetRow ProjectWorksetRowParent {
+                get => ((DashboardDS)Table.DataSet).ProjectWorkset.FirstOrDefault(w => w.RowState != DataRowState.Deleted && Equals(w["ID"], this["ProjectWorksetID"]) && Equals(w["ProjectFileSnapshotID"], this["ProjectFileSnapshotID"]));
+                set => this["ProjectWorksetID"] = value == null ? (object)DBNull.Value : value["ID"];
+            }
             public bool IsDesignOptionIdNull() => IsIsDesignOptionPrimaryNull();
             public bool DesignOptionIsPrimary => IsDesignOptionPrimary;
         }

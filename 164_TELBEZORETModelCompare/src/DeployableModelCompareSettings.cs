@@ -9,6 +9,7 @@ using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Util.LoggingTools;
 using TELBEZO.Revit.ScheduledProcessorData;
 using TELBEZO.Util.DebugTools;
+using TELBEZO.Revit.UserControls;
 
 namespace TELBEZO.RET.ModelCompare
 {

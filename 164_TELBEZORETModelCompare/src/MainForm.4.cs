@@ -28,6 +28,7 @@ using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Infragistics.Win;
+using HAlign = Infragistics.Win.HAlign;
 using TELBEZO.Authentication.AddIns;
 
 namespace TELBEZO.RET.ModelCompare

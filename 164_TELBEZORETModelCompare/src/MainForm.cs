@@ -166,7 +166,7 @@ namespace TELBEZO.RET.ModelCompare
       // allow for null.
       try
       {
-        string installedTelbezoProductVersion = ProductInformation.GetInstalledTELBEZOProductVersion(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
+        string installedTelbezoProductVersion = TELBEZO.Util.DebugTools.ProductInformation.GetInstalledTELBEZOProductVersion(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
         Guid? productGuid = new Guid?(Common.GetProduct().Id);
         Guid? telbezoAppGuid = new Guid?(Common.AppGuid);
         // Both values are wrapped from non-nullable sources, so this test always passes; the guard

@@ -23,7 +23,7 @@ namespace TELBEZO.RET.ModelCompare
     /// <summary>
     /// Scheduled processing tools for the Scheduler.
     /// </summary>
-    internal class ScheduledProcessingTools
+    internal partial class ScheduledProcessingTools
     {
         #region Internal static methods to find files and load them
         /// <summary>

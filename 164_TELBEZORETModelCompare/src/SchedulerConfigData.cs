@@ -12,7 +12,7 @@ namespace TELBEZO.RET.ModelCompare
     /// public parameterless constructor and public read/write members for every value that must
     /// persist.
     /// </summary>
-    public class SchedulerConfigData
+    public partial class SchedulerConfigData
     {
         private int _internalSchemaVersion = 1;
         private int _schemaVersion = 0;

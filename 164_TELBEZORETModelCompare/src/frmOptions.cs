@@ -7,6 +7,7 @@ using TELBEZO.Revit.DashboardData;
 using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Util.EmailTools;
 using TELBEZO.Util.LoggingTools;
+using TELBEZO.Revit.UserControls;
 
 namespace TELBEZO.RET.ModelCompare
 {

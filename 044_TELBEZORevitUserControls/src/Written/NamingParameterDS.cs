@@ -19,6 +19,9 @@ namespace TELBEZO.Revit.UserControls
 
         public class NamingParameterDataTable : TypedTableBase<NamingParameterRow>
         {
+            /// <summary>The number of naming parameters (ModelCompare's scheduler settings check there is one).</summary>
+            public int Count => Rows.Count;
+
             public NamingParameterDataTable()
             {
                 TableName = "NamingParameter";

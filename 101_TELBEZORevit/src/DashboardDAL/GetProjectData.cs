@@ -24,6 +24,13 @@ namespace TELBEZO.Revit.DashboardDAL
         ViewData = 15,
         WorksetData = 16,
         LinksData = 17,
-        WarningsData = 18
+        WarningsData = 18,
+        // The kinds ModelCompare's filter panels offer besides (views never printed or unused on sheets; elements,
+        // materials and the categories of project elements).
+        ViewsNeverPrinted = 19,
+        ViewsUnusedOnSheets = 20,
+        FilterElements = 21,
+        FilterMaterials = 22,
+        FilterCategoriesForProjectElements = 23
     }
 }

@@ -27,8 +27,10 @@ namespace TELBEZO.RET.ModelCompare
         internal static MainForm ActiveMainForm;
         internal static DashboardDALFileFunctions DashboardFileFunctions;
         internal static bool UseModelessForm;
-        internal static string DefaultNotificationAddress = string.Empty;
-        internal static string DefaultReportFormat = "xlsx";
+        // The values MainForm hands the scheduled processor's and the scheduler's settings under these names: in the
+        // places its calls give them they are the days (or seconds) to wait, the log age, and a flag that stays off.
+        internal static int DefaultNotificationAddress => GetDeployableUtilitySettings_STATIC().AutoDeleteLogFilesOlderThanDays;
+        internal static bool DefaultReportFormat = false;
         internal static string ConfigurationFilesDlgDescription = "Scheduler configuration files (*.xml)|*.xml|All files (*.*)|*.*";
         internal static string PerformanceIndicatorFileExtension = "Performance";
         internal static string SuiteFolderShortName = "TELBEZO";
@@ -155,10 +157,22 @@ namespace TELBEZO.RET.ModelCompare
         internal static void InitializeUserSettingsFolder() => Directory.CreateDirectory(GetRoamingApplicationDataFolder());
 
         // Mail settings.
-        internal static SMTPSettingsDS.SMTPSettingsRow GetSmtpSettings() => GetTheUsersCurrentSMTPSettings();
-        internal static string GetSmtpSettingsFileName() => Path.Combine(GetSMTPSettingsFilesLocation(), SMTP_SETTINGS_FILE_NAME);
+        // frmOptions hands the mail settings editor these in its order: the key, the user's settings, whether they are locked.
+        internal static string GetSmtpSettings() => GetSMTPSettingsProductKey();
+        internal static SMTPSettingsDS.SMTPSettingsRow GetSmtpSettingsFileName() => GetTheUsersCurrentSMTPSettings();
         internal static bool IsSmtpSettingsReadOnly() => m_SMTPSettings_File_ReadOnly;
         internal static void SaveSmtpSettings() => SaveTheUsersCurrentSMTPSettings();
+
+        // What the scheduled processing reads (ScheduledProcessingTools' names): the log source, the file reader's and the
+        // file opener's keys (the add-in id), the task dialog settings file, the session's UI application and document.
+        internal static string DMHCGLLKDGCPBFHEKIDBKGOHPLPOJPIJFOJA() => GetLoggingSource();
+        internal static string KNPKCGCBJIFOOKGAJLIAFODLIEMDIHNCANJM() => GetApplication();
+        internal static string MNKAOHMFCBJCCDNCEIBNHPEPDGFKPNHECIAB() => GetApplication();
+        internal static string AJICPNCNNABIELAICCCIBJPGKMOIFJHNFNJG() => Path.Combine(GetLocalApplicationDataFolder(), "TaskDialogSettings.xml");
+        internal static UIApplication MECAJLELPCLHANHHDBGHIFHFJCJPADNEMFCI() => CurrentUIApplication;
+        internal static Document EECIPCJDJKDHAPOPGIDHNODJOCMBEGIKAOBA(bool throwExceptions) => GetActiveDocument(throwExceptions);
+        /// <summary>A folder emptied and removed (with its subfolders when recursive).</summary>
+        internal static void HCKKMHGBGBHLCHJPOKCGICEGBDEKFOGKDEJC(string folder, bool recursive) => Directory.Delete(folder, recursive);
 
         // Support.
         internal static void LaunchSupportSite(TELBEZOSupportType supportType, IWin32Window owner) => ShowAndLogContactSupport(supportType, owner);
