@@ -6,5 +6,6 @@ namespace SpreadsheetGear
         BorderWeight Weight { get; set; }
         LineStyle LineStyle { get; }
         Color Color { set; }
+        LineStyle LineStyle { set; }
     }
 }
