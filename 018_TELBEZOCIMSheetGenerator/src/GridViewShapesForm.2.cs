@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
 using TELBEZO.Util.CommonDialogs;
-using static TELBEZO.CIM.SheetGenerator.Constants;
 
 namespace TELBEZO.CIM.SheetGenerator
 { 

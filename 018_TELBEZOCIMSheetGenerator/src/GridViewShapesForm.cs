@@ -16,7 +16,7 @@ namespace TELBEZO.CIM.SheetGenerator
 {
     internal partial class GridViewShapesForm : Form, ISheetGeneratorForm
     {
-        private LicenseManager licenseManager;
+        private TELBEZO.Licensing.Client2.LicenseManager licenseManager;
         private Document document;
         /// <summary>
         /// Shared object for callers that synchronise access to this form's plan group data.

@@ -38,11 +38,11 @@ namespace TELBEZO.CIM.SheetGenerator
         /// <param name="generalSettings">The general settings.</param>
         /// <param name="showMessages">if set to <c>true</c> [show messages].</param>
         /// <returns>Boolean.</returns>
-        internal override bool IsValid(GeneralSettings generalSettings, bool showMessages)
+        internal override bool Validate(GeneralSettings generalSettings, bool showMessages)
         {
             // The base settings are checked first; if they fail, the method returns false without
             // showing any of the messages below.
-            if (base.IsValid(generalSettings, showMessages))
+            if (base.Validate(generalSettings, showMessages))
             {
                 // Checks run in order and stop at the first failure, so at most one message is
                 // shown per call.

@@ -1,4 +1,3 @@
-using TELBEZO.C3D.Shared.Dialogs;
 using Autodesk.AutoCAD.Windows;
 using System;
 using System.Collections.Generic;
@@ -7,7 +6,6 @@ using System.Security.Cryptography;
 using System.Windows.Forms;
 using TELBEZO.C3D.Shared;
 using TELBEZO.C3D.Shared.Classes;
-using TELBEZO.C3D.Shared.Utilities;
 using TELBEZO.Util;
 using static System.Windows.Forms.LinkLabel;
 using System.Windows.Markup;
@@ -16,7 +14,6 @@ using TELBEZO.Authentication.Shared;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using TextBox = System.Windows.Forms.TextBox;
-using TELBEZO.CIM.SheetGenerator.Utilities;
 using TELBEZO.CIM.SheetGenerator.Classes;
 using static TELBEZO.CIM.SheetGenerator.Common;
 

@@ -12,7 +12,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
     internal partial class ViewShapesForm : Form, ISheetGeneratorForm, IWin32Window
     {
-        private LicenseManager licenseManager;
+        private TELBEZO.Licensing.Client2.LicenseManager licenseManager;
         private Autodesk.AutoCAD.ApplicationServices.Document document;
         private MatchlineAvoidObjectType matchlineAvoidObjectType;
         private IContainer components;

@@ -115,14 +115,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
 
 
-    [Flags]
-    internal enum ObjectHandleLocation // This enum is for use by DetailConnector.
-    {
-        Left = 1,
-        Right = 2,
-        Top = 4,
-        Bottom = 8,
-    }
+    // ObjectHandleLocation: ObjectHandle.cs holds the one kept, beside the class that uses it.
 
     /// <summary>
     /// All is Direct | Nested (1 | 2 = 3).

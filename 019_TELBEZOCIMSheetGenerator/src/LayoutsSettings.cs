@@ -1,5 +1,4 @@
 using System;
-using TELBEZO.TELBEZOExceptions;
 using System.ComponentModel.DataAnnotations;
 using System.Xml.Serialization;
 using Autodesk.AutoCAD.Geometry;
@@ -7,7 +6,6 @@ using Autodesk.AutoCAD.DatabaseServices;
 using TELBEZO.CIM.SheetGenerator;
 using Autodesk.Civil.DatabaseServices;
 using System.IO;
-using BlockCountsTableManagement;
 using Autodesk.AutoCAD.EditorInput;
 using Form = System.Windows.Forms.Form;
 using TELBEZO.CIM.SheetGenerator.ENUMS;

@@ -3,7 +3,6 @@ using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
 using System;
 using System.Security.Policy;
-using System.Threading.Tasks.Sources;
 using Document = Autodesk.AutoCAD.ApplicationServices.Document;
 #if PNK || D25
 using Teigha.Geometry;
@@ -11,7 +10,7 @@ using Teigha.Geometry;
 
 namespace TELBEZO.CIM.SheetGenerator
 {
-    enum MessageType { Error, Warning, Info, Debug }
+    // MessageType: Enums.cs holds the one kept (with Success and Information, which the callers use).
     internal class ProcessMessage
     {
         /// <summary>

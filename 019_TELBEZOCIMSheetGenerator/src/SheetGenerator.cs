@@ -7,7 +7,6 @@ using Autodesk.Civil.DatabaseServices;
 using Autodesk.Civil.DatabaseServices.Styles;
 using TELBEZO.CIM.SheetGenerator.Classes;
 using TELBEZO.CIM.SheetGenerator.Forms;
-using TELBEZO.Settings;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

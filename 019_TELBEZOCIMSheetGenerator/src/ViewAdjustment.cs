@@ -3,7 +3,6 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.Civil.DatabaseServices;
-using TELBEZO.CIM.AppUtilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,7 +3,6 @@ using Autodesk.AutoCAD.BoundaryRepresentation;
 using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.Geometry;
 using TELBEZO.CIM.SheetGenerator.Classes.Models;
-using TELBEZO.Professional;
 using System;
 using AcAp = Autodesk.AutoCAD.ApplicationServices.Application;
 using Autodesk.AutoCAD.DatabaseServices;

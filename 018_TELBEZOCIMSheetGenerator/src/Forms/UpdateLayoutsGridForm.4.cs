@@ -1,10 +1,6 @@
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
-using TELBEZO.AnalyticsAddIn.Interfaces;
 using TELBEZO.CIM.SheetGenerator.Classes;
-using TELBEZO.CIM.SheetGenerator.Controls;
-using TELBEZO.CIM.SheetGenerator.Models;
-using TELBEZO.Products.PlanFlavors;
 using System;
 using System.Windows.Forms;
 using System.Xml.Serialization;

@@ -7,18 +7,11 @@ using System.Linq;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.Windows;
-using TELBEZO.Authentication.Client;
 using TELBEZO.CIM.SheetGenerator.Classes;
 using TELBEZO.Licensing.Client2;
 using TELBEZO.Util.CommonDialogs;
-using TELBEZO.Util.CommonDialogs.MultiSelect;
-using TELBEZO.Util.DebugTools.Logging;
-using TELBEZO.CIM.SheetGenerator.Helpers;
 using TELBEZO.CIM.SheetGenerator.Properties;
-using TELBEZO.CIM.SheetGenerator.Errors_and_Messages;
 using System.Xml.Linq;
-using TELBEZO.Wpf.Shared.Dialog;
-using TELBEZO.CIM.SheetGenerator.Extensions;
 
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
@@ -27,7 +20,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 {
     public partial class UpdateLayoutsGridForm : Form, ISheetGeneratorForm
     {
-        private LicenseManager _licenseManager;
+        private TELBEZO.Licensing.Client2.LicenseManager _licenseManager;
         private Document _document;
         public Document Document
         {
