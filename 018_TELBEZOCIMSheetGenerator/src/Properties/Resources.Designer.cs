@@ -11,7 +11,7 @@ namespace TELBEZO.CIM.SheetGenerator.Properties {
     // with the /str option, or rebuild your VS project.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    internal class Resources { 
+    internal partial class Resources { 
         
         private static global::System.Resources.ResourceManager resourceMan;
         

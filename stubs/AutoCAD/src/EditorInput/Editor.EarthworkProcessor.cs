@@ -20,7 +20,7 @@ namespace Autodesk.AutoCAD.EditorInput
         /// <summary>Asks for a point, answered "x,y" or "x,y,z"; any other answer cancels.</summary>
         public PromptPointResult GetPoint(string message) => ParsePoint(Ask(message));
 
-        private static PromptPointResult ParsePoint(string answer)
+        internal static PromptPointResult ParsePoint(string answer)
         {
             var parts = (answer ?? string.Empty).Split(',');
             var values = new double[3];

@@ -1,0 +1,90 @@
+// GridViewShapesForm: the controls its designer creates and no piece declares, declared with the types the designer gives them.
+using System.Windows.Forms;
+using System.Drawing;
+using System.ComponentModel;
+
+namespace TELBEZO.CIM.SheetGenerator
+{
+    partial class GridViewShapesForm
+    {
+        private System.Windows.Forms.Button buttonCancel;
+        private System.Windows.Forms.Button buttonCriteriaEdit;
+        private System.Windows.Forms.Button buttonGenerateSheets;
+        private System.Windows.Forms.Button buttonLayoutProfileFindSheet;
+        private System.Windows.Forms.Button buttonLayoutProfileName;
+        private System.Windows.Forms.Button buttonLayoutSectionFindSheet;
+        private System.Windows.Forms.Button buttonLayoutSectionName;
+        private System.Windows.Forms.Button buttonPickSheet;
+        private System.Windows.Forms.Button buttonSelectStyles;
+        private System.Windows.Forms.Button buttonSetStyleFind;
+        private System.Windows.Forms.Button buttonSetStyleSave;
+        private System.Windows.Forms.Button buttonSetStyleTemplateLoad;
+        private System.Windows.Forms.Button buttonSheetFrameLoad;
+        private System.Windows.Forms.Button buttonTemplateEdit;
+        private System.Windows.Forms.ComboBox comboCriteria;
+        private System.Windows.Forms.ComboBox comboLayoutProfile;
+        private System.Windows.Forms.ComboBox comboLayoutSection;
+        private System.Windows.Forms.ComboBox comboSetStyle;
+        private System.Windows.Forms.ComboBox comboSheetFrame;
+        private System.Windows.Forms.ComboBox comboTemplate;
+        private System.Windows.Forms.GroupBox groupBoxLayouts;
+        private System.Windows.Forms.GroupBox groupBoxSetStyle;
+        private System.Windows.Forms.GroupBox groupBoxSettings;
+        private System.Windows.Forms.GroupBox groupBoxSheetFrame;
+        private System.Windows.Forms.Label labelCriteria;
+        private System.Windows.Forms.Label labelFilterNames;
+        private System.Windows.Forms.Label labelLayoutProfile;
+        private System.Windows.Forms.Label labelLayoutSection;
+        private System.Windows.Forms.Label labelProfileSheetFrame;
+        private System.Windows.Forms.Label labelSectionSheetFrame;
+        private System.Windows.Forms.Label labelSetStyle;
+        private System.Windows.Forms.Label labelSetStyleTemplate;
+        private System.Windows.Forms.Label labelSetStyleType;
+        private System.Windows.Forms.RadioButton radioSetStyleProfile;
+        private System.Windows.Forms.RadioButton radioSetStyleSection;
+        private System.Windows.Forms.StatusStrip statusStrip;
+        private System.Windows.Forms.TabPage tabPageCriteria;
+        private System.Windows.Forms.TabPage tabPageStart;
+        private System.Windows.Forms.TextBox textBoxFilterNames;
+        private System.Windows.Forms.TextBox textBoxProfileSheetFrame;
+        private System.Windows.Forms.TextBox textBoxSectionSheetFrame;
+        private System.Windows.Forms.TextBox textBoxSetStyleTemplate;
+        private System.Windows.Forms.ToolStrip toolStrip;
+        private System.Windows.Forms.ToolStripButton toolStripAutocadTools;
+        private System.Windows.Forms.ToolStripButton toolStripButtonGridViewShapes;
+        private System.Windows.Forms.ToolStripButton toolStripButtonHelp;
+        private System.Windows.Forms.ToolStripButton toolStripButtonMultigrid;
+        private System.Windows.Forms.ToolStripButton toolStripButtonReload;
+        private System.Windows.Forms.ToolStripButton toolStripCurveTable;
+        private System.Windows.Forms.ToolStripDropDownButton toolStripDropDownButton1;
+        private System.Windows.Forms.ToolStripButton toolStripHatching;
+        private System.Windows.Forms.ToolStripButton toolStripMatchLines;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemAutocadTools;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemCanceltheCalculationProgess;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemCurveTable;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemDeleteAlignmentSheetsByLayoutName;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemDeleteAlignmentSheetsWithOutLayout;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemDeleteAllAlignmentSheets;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemExpandandReloadGridViewShapes;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemExpandandReloadMultiGrid;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemGridViewShapes;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemHatching;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemLaunchOtherUtility;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemMatchLines;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemMultiGridAbout;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemMultiGridExitAndOpenHelp;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemMultigrid;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemTextModifier;
+        private System.Windows.Forms.ToolStripButton toolStripProfileViewDefinitions;
+        private System.Windows.Forms.ToolStripButton toolStripRefresh;
+        private System.Windows.Forms.ToolStripButton toolStripRoadwayDesignData;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator8;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator9;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeperatorMatchLines;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeperatorRoadwayDesignData;
+        private System.Windows.Forms.ToolStripButton toolStripTextModifier;
+        private System.Windows.Forms.ToolStripSeparator toolStripTextSeperator;
+        private System.Windows.Forms.ToolTip toolTip;
+        private WizardControl wizardControl;
+    }
+}

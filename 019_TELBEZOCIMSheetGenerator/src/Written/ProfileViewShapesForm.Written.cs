@@ -1,0 +1,18 @@
+// ProfileViewShapesForm (140's .2 pair): the two ISheetGeneratorForm members no piece holds, written as the other
+// forms hold them: the drawing the form works on, and the controls switched off while it works.
+using System.Windows.Forms;
+
+namespace TELBEZO.CIM.SheetGenerator
+{
+    internal partial class ProfileViewShapesForm
+    {
+        public Autodesk.AutoCAD.ApplicationServices.Document Document { get; set; }
+
+        public void EnableControls(bool nowEnabled)
+        {
+            Cursor.Current = nowEnabled ? Cursors.Default : Cursors.WaitCursor;
+            foreach (Control control in Controls)
+                control.Enabled = nowEnabled;
+        }
+    }
+}
