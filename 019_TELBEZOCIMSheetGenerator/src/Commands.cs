@@ -483,10 +483,10 @@ namespace TELBEZO.CIM.SheetGenerator
 
                   try
                   {
-                    Point2d newLocation = targetProfileView.GetPoint(newStation, newElevation).GetPoint2d();
+                    Point2d newLocation = targetProfileView.GetPoint(newStation, newElevation).ToPoint2d();
 
                     // create a matrix to move the depth label
-                    Matrix3d transformationMatrix = Matrix3d.Displacement(depthLabel.StartPoint.GetVectorTo(newLocation).GetVector3D());
+                    Matrix3d transformationMatrix = Matrix3d.Displacement(depthLabel.StartPoint.GetVectorTo(newLocation).ToVector3d());
 
                     // move the depth label
                     if (targetProfileView.Id.Equals(depthLabel.FeatureId))
@@ -498,7 +498,7 @@ namespace TELBEZO.CIM.SheetGenerator
                       // create new label
                       using (ProfileViewDepthLabel newDepthLabel = tr.GetObject(ProfileViewDepthLabel.Create(targetProfileView.Id, depthLabel.StyleId, newLocation, newLocation.Add(depthLabel.StartPoint.GetVectorTo(depthLabel.EndPoint))), OpenMode.ForWrite) as ProfileViewDepthLabel)
                       {
-                        CopyFeatureLabelProperties(depthLabel, depthLabel.StartPoint.GetPoint3D(), newDepthLabel, newLocation.GetPoint3D());
+                        CopyFeatureLabelProperties(depthLabel, depthLabel.StartPoint.ToPoint3d(), newDepthLabel, newLocation.ToPoint3d());
                       }
 
                       depthLabel.UpgradeOpen();

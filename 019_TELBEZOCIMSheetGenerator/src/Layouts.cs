@@ -646,7 +646,7 @@ namespace TELBEZO.CIM.SheetGenerator
 						#region Window select the polygon, erasing any objects found
 						if (polygon != null) {
 							Point3dCollection polygon3D = new Point3dCollection();
-							polygon.ForEach(p2D => polygon3D.Add(p2D.GetPoint3D()));
+							polygon.ForEach(p2D => polygon3D.Add(p2D.ToPoint3d()));
 							PromptSelectionResult psr = duplicatedDocument.Editor.SelectWindowPolygon(polygon3D);
 							if (psr.Status == PromptStatus.OK) {
 								foreach (SelectedObject selectedObject in psr.Value) {
@@ -997,7 +997,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				Point2d printAreaBlockSize = SheetGenerator.GetBlockReferenceExtents(br).MultiplyBy(printAreaInsertScale * viewport.CustomScale);
 				using (Polyline printAreaPolyline = new Polyline()) {
 					Point3d centerPoint = viewport.CenterPoint.Subtract(Vector3d.XAxis.MultiplyBy(printAreaBlockSize.X / 2));
-					Point2d bottomLeft = centerPoint.Subtract(Vector3d.YAxis.MultiplyBy(printAreaBlockSize.Y / 2)).GetPoint2d();
+					Point2d bottomLeft = centerPoint.Subtract(Vector3d.YAxis.MultiplyBy(printAreaBlockSize.Y / 2)).ToPoint2d();
 					printAreaPolyline.AddVertexAt(0, bottomLeft, 0.0, 0.0, 0.0);
 					printAreaPolyline.AddVertexAt(1, bottomLeft.Add(Vector2d.YAxis.MultiplyBy(printAreaBlockSize.Y)), 0.0, 0.0, 0.0);
 					printAreaPolyline.AddVertexAt(2, bottomLeft.Add(Vector2d.YAxis.MultiplyBy(printAreaBlockSize.Y)).Add(Vector2d.XAxis.MultiplyBy(printAreaBlockSize.X)), 0.0, 0.0, 0.0);
@@ -1121,8 +1121,8 @@ namespace TELBEZO.CIM.SheetGenerator
 				// A point one unit to the right is rotated with the block. If it falls outside the
 				// viewport clip, the block is turned 180 degrees so it faces into the sheet. The
 				// result is kept in the range 0 to 2π.
-				Point2d testPointToRightOfMatchlineInsert = insertionPoint.GetPoint2d().Add(Vector2d.XAxis);
-				Point2d testPointForView = testPointToRightOfMatchlineInsert.TransformBy(Matrix2d.Rotation(-angle, insertionPoint.GetPoint2d()));
+				Point2d testPointToRightOfMatchlineInsert = insertionPoint.ToPoint2d().Add(Vector2d.XAxis);
+				Point2d testPointForView = testPointToRightOfMatchlineInsert.TransformBy(Matrix2d.Rotation(-angle, insertionPoint.ToPoint2d()));
 				var polygonVerticesForViewport = PolygonFunctions.GetVertices(polyline, Matrix3d.Identity);
 				if (!(PolygonFunctions.PolygonContains(polygonVerticesForViewport, testPointForView))) {
 						angle -= Math.PI;

@@ -17,7 +17,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
             for (int i = 0; i < polyline.NumberOfVertices; i++)
             {
-                points.Add(polyline.GetPoint3dAt(i).TransformBy(transform).GetPoint2d());
+                points.Add(polyline.GetPoint3dAt(i).TransformBy(transform).ToPoint2d());
             }
 
             return points;
@@ -44,7 +44,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
             foreach (var vertex in SheetGenerator.GetRectangularVertices(Point3d.Origin, Vector3d.XAxis, blockReference.Definition.Extents))
             {
-                points.Add(vertex.GetPoint3D().TransformBy(transformMatrix).GetPoint2d());
+                points.Add(vertex.ToPoint3d().TransformBy(transformMatrix).ToPoint2d());
             }
 
             return points;
@@ -65,7 +65,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
             foreach (var vertex in SheetGenerator.GetRectangularVertices(Point3d.Origin, Vector3d.XAxis, blockReference.Definition.Extents))
             {
-                points.Add(vertex.GetPoint3D().TransformBy(transformMatrix).GetPoint2d());
+                points.Add(vertex.ToPoint3d().TransformBy(transformMatrix).ToPoint2d());
             }
 
             return points;

@@ -348,7 +348,7 @@ namespace TELBEZO.CIM.SheetGenerator
                                                     // inside the new print area outline or inside the
                                                     // previous one is erased. This stops reruns from
                                                     // stacking duplicate masks after a frame has moved.
-                                                    if (PolygonFunctions.PolygonContains(profileViewshape, maskingBlockReference.MinPoint.GetPoint2d()) || existingProfilePrintAreaPolygon != null && PolygonFunctions.PolygonContains(existingProfilePrintAreaPolygon, maskingBlockReference.MinPoint.GetPoint2d()))
+                                                    if (PolygonFunctions.PolygonContains(profileViewshape, maskingBlockReference.MinPoint.ToPoint2d()) || existingProfilePrintAreaPolygon != null && PolygonFunctions.PolygonContains(existingProfilePrintAreaPolygon, maskingBlockReference.MinPoint.ToPoint2d()))
                                                     {
                                                         SheetGenerator.EraseEntityIfExists(Document.Database.CurrentSpaceId, transaction, maskingBlockReference);
                                                     }

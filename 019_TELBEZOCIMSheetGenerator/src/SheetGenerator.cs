@@ -1754,14 +1754,14 @@ namespace TELBEZO.CIM.SheetGenerator
 
         internal static List<Point2d> GetRectangularVertices(Point3d middleLeftInsertionPoint, Vector3d longitudinal3DVector, Point2d blockDimensions)
         {
-            Vector2d longitudinalVector = longitudinal3DVector.GetVector2D();
+            Vector2d longitudinalVector = longitudinal3DVector.ToVector2d();
             // The negated cross product with Z turns the direction 90° counter-clockwise, so
             // "lateral" points left of travel.
-            Vector2d lateralVector = longitudinal3DVector.CrossProduct(Vector3d.ZAxis).Negate().GetVector2D();
+            Vector2d lateralVector = longitudinal3DVector.CrossProduct(Vector3d.ZAxis).Negate().ToVector2d();
 
             List<Point2d> result = new List<Point2d>
                 {
-                    middleLeftInsertionPoint.GetPoint2d().Add(lateralVector.MultiplyBy(-blockDimensions.Y / 2.0))
+                    middleLeftInsertionPoint.ToPoint2d().Add(lateralVector.MultiplyBy(-blockDimensions.Y / 2.0))
                 };
             // The corners run bottom-left, top-left, top-right, bottom-right. Example: an origin
             // insertion with direction +X and dimensions (10, 4) gives (0,-2), (0,2), (10,2),
@@ -1775,12 +1775,12 @@ namespace TELBEZO.CIM.SheetGenerator
 
         internal static List<Point2d> GetRectangularVerticesBottomLeftInsertionPoint(Point3d bottomLeftInsertionPoint, Vector3d longitudinal3DVector, Point2d blockDimensions)
         {
-            Vector2d longitudinalVector = longitudinal3DVector.GetVector2D();
-            Vector2d lateralVector = longitudinal3DVector.CrossProduct(Vector3d.ZAxis).Negate().GetVector2D();
+            Vector2d longitudinalVector = longitudinal3DVector.ToVector2d();
+            Vector2d lateralVector = longitudinal3DVector.CrossProduct(Vector3d.ZAxis).Negate().ToVector2d();
 
             List<Point2d> result = new List<Point2d>
                 {
-                    bottomLeftInsertionPoint.GetPoint2d()
+                    bottomLeftInsertionPoint.ToPoint2d()
                 };
             // Same corner order as above, but starting at the given point with no half-height
             // shift.

@@ -199,7 +199,7 @@ namespace TELBEZO.CIM.SheetGenerator
               Matrix3d matrix3d = profileViewCandidate.DatabaseInfo.Transform.Inverse();
               foreach (Point2d point2d in vertices)
               {
-                Point3d wcs = point2d.GetPoint3D().TransformBy(matrix3d);
+                Point3d wcs = point2d.ToPoint3d().TransformBy(matrix3d);
                 if (wcs.X > xPolygonRangeInPvcs.Max)
                   xPolygonRangeInPvcs.Max = wcs.X;
                 if (wcs.X < xPolygonRangeInPvcs.Min)
@@ -249,7 +249,7 @@ namespace TELBEZO.CIM.SheetGenerator
       centerPoint = centerPoint.DivideBy(2.0);
       Point3d pointPvcs = centerPoint.TransformBy(profileViewTransform);
       rawStationRange = new ClosedRange();
-      if (!PolygonFunctions.PolygonContains(polylinePolygonInWCS, pointPvcs.GetPoint2d()))
+      if (!PolygonFunctions.PolygonContains(polylinePolygonInWCS, pointPvcs.ToPoint2d()))
         return false;
       rawStationRange = new ClosedRange(profileView.StationStart, profileView.StationEnd);
       return true;
@@ -300,7 +300,7 @@ namespace TELBEZO.CIM.SheetGenerator
       using (Polyline polyline = transaction.GetObject(Id, OpenMode.ForRead) as Polyline)
       {
         List<Point2d> vertices = PolygonFunctions.GetVertices(polyline, this.DatabaseInfo.Transform);
-        Point3d point3D = SheetGeneratorPolyline.GetCenterPoint(vertices).GetPoint3D();
+        Point3d point3D = SheetGeneratorPolyline.GetCenterPoint(vertices).ToPoint3d();
         double bestDistanceIndex = double.MaxValue;
         foreach (SheetGeneratorBlockReference blockReferenceCandidate in blockReferenceCandidates)
         {
@@ -336,7 +336,7 @@ namespace TELBEZO.CIM.SheetGenerator
     {
       double total = 0.0;
       foreach (Point2d otherPoint in otherPoints)
-        total += otherPoint.GetPoint3D().DistanceTo(point);
+        total += otherPoint.ToPoint3d().DistanceTo(point);
       return total / (double)otherPoints.Count;
     }
 

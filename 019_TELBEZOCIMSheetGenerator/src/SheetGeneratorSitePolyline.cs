@@ -75,7 +75,7 @@ namespace TELBEZO.CIM.SheetGenerator
             {
                 List<Point2d> viewShapeVertices = PolygonFunctions.GetVertices(viewShape, DatabaseInfo.Transform);
 
-                Point3d viewShapeCenterLocation = GetCenterPoint(viewShapeVertices).GetPoint3D();
+                Point3d viewShapeCenterLocation = GetCenterPoint(viewShapeVertices).ToPoint3d();
 
                 double distanceIndex = double.MaxValue;
 
@@ -121,7 +121,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
             foreach (var p in otherPoints)
             {
-                result += p.GetPoint3D().DistanceTo(point);
+                result += p.ToPoint3d().DistanceTo(point);
             }
 
             result /= otherPoints.Count;

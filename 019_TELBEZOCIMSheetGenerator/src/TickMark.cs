@@ -16,13 +16,13 @@ namespace TELBEZO.CIM.SheetGenerator
 
         internal TickMark(Point3d location, Vector3d inwardTangent)
         {
-            Location = location.GetPoint2d();
-            InwardTangent = inwardTangent.GetVector2D();
+            Location = location.ToPoint2d();
+            InwardTangent = inwardTangent.ToVector2d();
 
             // Z cross tangent rotates the tangent 90 degrees counterclockwise in the XY plane, so
             // (1,0) becomes (0,1).
             var vector = Vector3d.ZAxis.CrossProduct(inwardTangent);
-            ClockwiseNormal = vector.GetVector2D();
+            ClockwiseNormal = vector.ToVector2d();
             BoundingViewShape = true;
         }
 

@@ -412,23 +412,23 @@ namespace TELBEZO.CIM.SheetGenerator
                         var VerticalTickMarkPoint = initialInsertionPoint.Add(ed.CurrentUserCoordinateSystem.CoordinateSystem3d.Xaxis.MultiplyBy(horizontalDistance));
 
                         var horizontalViewshape = new Polyline();
-                        horizontalViewshape.AddVertexAt(0, initialInsertionPoint.GetPoint2d(), 0, 0, 0);
-                        horizontalViewshape.AddVertexAt(1, horizontalTickMarkPoint.GetPoint2d(), 0, 0, 0);
+                        horizontalViewshape.AddVertexAt(0, initialInsertionPoint.ToPoint2d(), 0, 0, 0);
+                        horizontalViewshape.AddVertexAt(1, horizontalTickMarkPoint.ToPoint2d(), 0, 0, 0);
 
                         var VerticalViewshape = new Polyline();
-                        VerticalViewshape.AddVertexAt(0, initialInsertionPoint.GetPoint2d(), 0, 0, 0);
-                        VerticalViewshape.AddVertexAt(1, VerticalTickMarkPoint.GetPoint2d(), 0, 0, 0);
+                        VerticalViewshape.AddVertexAt(0, initialInsertionPoint.ToPoint2d(), 0, 0, 0);
+                        VerticalViewshape.AddVertexAt(1, VerticalTickMarkPoint.ToPoint2d(), 0, 0, 0);
 
                         var posCoordHorOfBoundary = boundaryPoint2.Subtract(ed.CurrentUserCoordinateSystem.CoordinateSystem3d.Yaxis.MultiplyBy(horizontalDistance));
                         var posCoordVertOfBoundary = boundaryPoint2.Subtract(ed.CurrentUserCoordinateSystem.CoordinateSystem3d.Xaxis.MultiplyBy(horizontalDistance));
 
                         var horizontalBoundary = new Polyline();
-                        horizontalBoundary.AddVertexAt(0, boundaryPoint2.GetPoint2d(), 0, 0, 0);
-                        horizontalBoundary.AddVertexAt(1, posCoordHorOfBoundary.GetPoint2d(), 0, 0, 0);
+                        horizontalBoundary.AddVertexAt(0, boundaryPoint2.ToPoint2d(), 0, 0, 0);
+                        horizontalBoundary.AddVertexAt(1, posCoordHorOfBoundary.ToPoint2d(), 0, 0, 0);
 
                         var VerticalBoundary = new Polyline();
-                        VerticalBoundary.AddVertexAt(0, boundaryPoint2.GetPoint2d(), 0, 0, 0);
-                        VerticalBoundary.AddVertexAt(1, posCoordVertOfBoundary.GetPoint2d(), 0, 0, 0);
+                        VerticalBoundary.AddVertexAt(0, boundaryPoint2.ToPoint2d(), 0, 0, 0);
+                        VerticalBoundary.AddVertexAt(1, posCoordVertOfBoundary.ToPoint2d(), 0, 0, 0);
 
                         var verticesOfBoundBox = new Point3dCollection();
 
@@ -1001,7 +1001,7 @@ namespace TELBEZO.CIM.SheetGenerator
             {
                 Point3d testViewshapePoint = SheetGenerator.GetPointAtDistance(alignment, d).TransformBy(civil3DAlignment.DatabaseInfo.Transform);
 
-                if (!PolygonFunctions.PolygonContains(vertices, testViewshapePoint.GetPoint2d()))
+                if (!PolygonFunctions.PolygonContains(vertices, testViewshapePoint.ToPoint2d()))
                 {
                     return false;
                 }

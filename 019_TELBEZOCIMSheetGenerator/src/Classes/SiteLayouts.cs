@@ -825,7 +825,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                         if (points != null)
                         {
                             Point3dCollection polygon3D = new Point3dCollection();
-                            points.ForEach((p2D) => { polygon3D.Add(p2D.GetPoint3D()); });
+                            points.ForEach((p2D) => { polygon3D.Add(p2D.ToPoint3d()); });
                             PromptSelectionResult psr = duplicatedDocument.Editor.SelectWindowPolygon(polygon3D);
 
                             if (psr.Status == PromptStatus.OK)
@@ -1155,7 +1155,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
 
                 using (Polyline viewportPolyline = new Polyline())
                 {
-                    Point2d minPoint = viewport.CenterPoint.Subtract(Vector3d.XAxis.MultiplyBy(extents.X / 2d)).Subtract(Vector3d.YAxis.MultiplyBy(extents.Y / 2d)).GetPoint2d();
+                    Point2d minPoint = viewport.CenterPoint.Subtract(Vector3d.XAxis.MultiplyBy(extents.X / 2d)).Subtract(Vector3d.YAxis.MultiplyBy(extents.Y / 2d)).ToPoint2d();
                     viewportPolyline.AddVertexAt(0, minPoint, 0, 0, 0);
                     viewportPolyline.AddVertexAt(1, minPoint.Add(Vector2d.YAxis.MultiplyBy(extents.Y)), 0, 0, 0);
                     viewportPolyline.AddVertexAt(2, minPoint.Add(Vector2d.YAxis.MultiplyBy(extents.Y)).Add(Vector2d.XAxis.MultiplyBy(extents.X)), 0, 0, 0);

@@ -21,7 +21,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
                 DocumentBecameCurrent?.Invoke(this, new DocumentCollectionEventArgs(value));
             }
         }
-        public Document CurrentDocument => MdiActiveDocument;
+        public Document CurrentDocument { get => MdiActiveDocument; set => MdiActiveDocument = value; }
         public int Count => Documents.Count;
 
         public IEnumerator<Document> GetEnumerator() => Documents.GetEnumerator();

@@ -16,6 +16,11 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             if (!(this is Curve thisCurve) || !(entityPointer is Curve otherCurve)) return;
             IList<Point3d> a = thisCurve.PathPoints(), b = otherCurve.PathPoints();
+            if (intersectType == Intersect.ExtendThis || intersectType == Intersect.ExtendArgument || intersectType == Intersect.ExtendBoth)
+            {
+                ExtendedIntersections(a, b, intersectType != Intersect.ExtendArgument, intersectType != Intersect.ExtendThis, points);
+                return;
+            }
             for (int i = 1; i < a.Count; i++)
             {
                 for (int j = 1; j < b.Count; j++)
@@ -23,6 +28,25 @@ namespace Autodesk.AutoCAD.DatabaseServices
                     if (SegmentsMeet(a[i - 1], a[i], b[j - 1], b[j], out Point3d point) && !Contains(points, point)) points.Add(point);
                 }
             }
+        }
+
+        /// <summary>Where the curves meet in plan when their open ends run on (the first and last segments of a curve that
+        /// is extended are taken as rays beyond its ends), as ExtendThis, ExtendArgument and ExtendBoth ask.</summary>
+        private static void ExtendedIntersections(IList<Point3d> a, IList<Point3d> b, bool extendA, bool extendB, Point3dCollection points)
+        {
+            for (int i = 1; i < a.Count; i++)
+                for (int j = 1; j < b.Count; j++)
+                {
+                    Point3d p = a[i - 1], q = b[j - 1];
+                    double rx = a[i].X - p.X, ry = a[i].Y - p.Y, sx = b[j].X - q.X, sy = b[j].Y - q.Y;
+                    double denom = rx * sy - ry * sx;
+                    if (Math.Abs(denom) < 1e-12) continue;
+                    double t = ((q.X - p.X) * sy - (q.Y - p.Y) * sx) / denom, u = ((q.X - p.X) * ry - (q.Y - p.Y) * rx) / denom;
+                    bool tOk = (t >= -1e-9 || (extendA && i == 1)) && (t <= 1 + 1e-9 || (extendA && i == a.Count - 1));
+                    bool uOk = (u >= -1e-9 || (extendB && j == 1)) && (u <= 1 + 1e-9 || (extendB && j == b.Count - 1));
+                    var point = new Point3d(p.X + rx * t, p.Y + ry * t, p.Z + (a[i].Z - p.Z) * t);
+                    if (tOk && uOk && !Contains(points, point)) points.Add(point);
+                }
         }
 
         private static bool Contains(Point3dCollection points, Point3d point)

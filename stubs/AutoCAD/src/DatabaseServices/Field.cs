@@ -9,7 +9,7 @@ using System.Text.RegularExpressions;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public class Field : DBObject
+    public partial class Field : DBObject
     {
         private static readonly Regex ObjectProperty = new Regex(
             @"%<\\AcObjProp[^ ]* Object\(%<\\_ObjId (?<id>-?\d+) ?>%\)\.(?<prop>[\w.]+)(?<format>[^>]*)>%");

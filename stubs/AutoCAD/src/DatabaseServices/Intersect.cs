@@ -5,6 +5,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public enum Intersect
     {
         OnBothOperands,
-        ExtendNone
+        ExtendNone,
+        ExtendThis,
+        ExtendArgument,
+        ExtendBoth
     }
 }

@@ -5,7 +5,7 @@ using Autodesk.AutoCAD.ApplicationServices.Core;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public class LayoutManager
+    public partial class LayoutManager
     {
         private LayoutManager() { }
 

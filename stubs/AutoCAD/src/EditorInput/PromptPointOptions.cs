@@ -1,7 +1,7 @@
 // Stand-in for Autodesk.AutoCAD.EditorInput.PromptPointOptions: a point prompt; AllowNone lets an empty answer end it.
 namespace Autodesk.AutoCAD.EditorInput
 {
-    public class PromptPointOptions : PromptOptions
+    public partial class PromptPointOptions : PromptOptions
     {
         public PromptPointOptions(string message) : base(message) { }
 

@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.AutoCAD.Geometry
 {
-    public class Line2d : IDisposable
+    public partial class Line2d : IDisposable
     {
         public Line2d(Point2d point, Vector2d direction) { PointOnLine = point; Direction = direction; }
 

@@ -1,0 +1,20 @@
+// Part of the stand-in for Autodesk.AutoCAD.DatabaseServices.Database (members SheetGenerator calls): saving to its
+// own file, and the table of named user coordinate systems (made when first asked).
+using System.Linq;
+
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    public partial class Database
+    {
+        public void Save() => SaveAs(Filename, DwgVersion.Current);
+
+        public ObjectId UcsTableId
+        {
+            get
+            {
+                var table = AllObjects.OfType<UcsTable>().FirstOrDefault();
+                return table != null ? table.ObjectId : AddObject(new UcsTable(), ObjectId.Null);
+            }
+        }
+    }
+}
