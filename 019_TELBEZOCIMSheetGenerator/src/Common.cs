@@ -423,7 +423,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 LicenseManagerParams licenseManagerParams = new LicenseManagerParams(
                     Common.ToolId,
                     productDataFolder,
-                    AuthenticationEnvironment.PRODUCTION,
+                    AuthenticationEnvironment.Production,
                     TelbezoEnvironment.RevionAdsk,
                     Common.AutoCADVersionNumber,
                     Common.AutoCADVersionBuild,
@@ -474,7 +474,7 @@ namespace TELBEZO.CIM.SheetGenerator
                     TelbezoUserInfo telbezoUserInfo = null;
                     try
                     {
-                        var telbezoUser = new AddInAuthentication("YOUR-ADDIN-PRODUCT-ID", AuthenticationEnvironment.PRODUCTION).GetSignedInUser();
+                        var telbezoUser = new AddInAuthentication("YOUR-ADDIN-PRODUCT-ID", AuthenticationEnvironment.Production).GetSignedInUser();
                         var telbezoOrgInfo = new TelbezoOrganizationInfo(telbezoUser.OrganizationId, telbezoUser.OrganizationName);
                         telbezoUserInfo = new TelbezoUserInfo(telbezoUser.Id, telbezoUser.Email, telbezoUser.DisplayName, telbezoOrgInfo);
                     }

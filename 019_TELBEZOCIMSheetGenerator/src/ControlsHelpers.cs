@@ -353,7 +353,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
         internal static void RequestFeature(System.Windows.Forms.Form form)
         {
-            Common.ContactSupport(TELBEZOSupportType.Request_More_Features, form);
+            Common.ContactSupport(TELBEZOSupportType.Feature, form);
         }
 
         internal static void Help(System.Windows.Forms.Form form)
@@ -379,7 +379,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
         internal static void ReportBug(System.Windows.Forms.Form form)
         {
-            Common.ContactSupport(TELBEZOSupportType.Report_Bug, form);
+            Common.ContactSupport(TELBEZOSupportType.Bug, form);
         }
     }
 }

@@ -15,6 +15,12 @@ namespace Autodesk.Civil
         Position3 = THOUSAND,
         Position4 = TEN_THOUSAND,
         Position5 = HUNDRED_THOUSAND,
-        None = 0
+        None = 0,
+        // The names other releases give the same positions.
+        OneDigitBehind = Position1,
+        TwoDigitsBehind = Position2,
+        ThreeDigitsBehind = Position3,
+        FourDigitsBehind = Position4,
+        FiveDigitsBehind = Position5
     }
 }
