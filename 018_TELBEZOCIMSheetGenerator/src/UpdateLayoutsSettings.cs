@@ -48,19 +48,19 @@ namespace TELBEZO.CIM.SheetGenerator
                 // shown per call.
                 if (String.IsNullOrWhiteSpace(StartLayoutName))
                 {
-                    Common.ShowMessage("Provided start layout name is not valid.", showMessages);
+                    Common.ShowError("Provided start layout name is not valid.", showMessages);
                 }
                 else if (String.IsNullOrWhiteSpace(StartStation))
                 {
-                    Common.ShowMessage("Provided start station name is not valid.", showMessages);
+                    Common.ShowError("Provided start station name is not valid.", showMessages);
                 }
                 else if (String.IsNullOrWhiteSpace(EndStation))
                 {
-                    Common.ShowMessage("Provided end station name is not valid.", showMessages);
+                    Common.ShowError("Provided end station name is not valid.", showMessages);
                 }
                 else if (String.IsNullOrWhiteSpace(generalSettings.LayoutNameTemplate))
                 {
-                    Common.ShowMessage("Provided layout name template is not valid.", showMessages);
+                    Common.ShowError("Provided layout name template is not valid.", showMessages);
                 }
                 else
                 {

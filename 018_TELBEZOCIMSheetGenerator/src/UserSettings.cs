@@ -367,7 +367,7 @@ namespace TELBEZO.CIM.SheetGenerator
             // The file name combines the settings directory and prefix from Common with a fixed
             // suffix. Changing any part of it means previously saved files are no longer found,
             // and defaults are used instead.
-            string userFile = Path.Combine(Common.GetSettingsDirectory(), Common.GetSettingsFilePrefix() + "SheetGeneratorSettings.xml");
+            string userFile = Path.Combine(Common.GetUserSettingsFolder(), Common.GetSettingsFilePrefix() + "SheetGeneratorSettings.xml");
             return userFile;
         }
         #endregion

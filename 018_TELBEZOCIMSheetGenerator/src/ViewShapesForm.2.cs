@@ -124,19 +124,19 @@ namespace TELBEZO.CIM.SheetGenerator
                 // together, so both parts reflect the same snapshot of the controls.
                 GeneralSettings generalSettings;
 
-                UserSettings.GetUserSettings().ViewShapesSettings = GetVewShapesSettingsFromControls(out generalSettings);
-                UserSettings.GetUserSettings().GeneralSettings = generalSettings;
+                UserSettings.GetInstance().ViewShapesSettings = GetVewShapesSettingsFromControls(out generalSettings);
+                UserSettings.GetInstance().GeneralSettings = generalSettings;
 
                 // Position and size are recorded only in the Normal state. Saving them while
                 // minimized or maximized would store the shrunk or screen-filling bounds, and the
                 // next opening would restore those instead.
                 if (this.WindowState == FormWindowState.Normal)
                 {
-                    UserSettings.GetUserSettings().ViewShapesFormWindowPosition = this.Location;
-                    UserSettings.GetUserSettings().ViewShapesFormWindowSize = this.Size;
+                    UserSettings.GetInstance().ViewShapesFormWindowPosition = this.Location;
+                    UserSettings.GetInstance().ViewShapesFormWindowSize = this.Size;
                 }
 
-                UserSettings.GetUserSettings().Save();
+                UserSettings.GetInstance().WriteSettings();
 
                 // This runs after Save, so the script environment is built from the general
                 // settings just written. If Save throws, the environment is not updated.
@@ -157,7 +157,7 @@ namespace TELBEZO.CIM.SheetGenerator
             // The general settings object is fetched from the user settings and edited field by
             // field. Values this dialog does not show are carried through unchanged, while the
             // shown fields overwrite whatever was stored before.
-            generalSettings = UserSettings.GetUserSettings().GeneralSettings;
+            generalSettings = UserSettings.GetInstance().GeneralSettings;
 
             viewShapesSettings.AlignmentName = this.comboBoxAlignment.Text;
             generalSettings.PlanPrintAreaBlockName = this.comboBoxPlanPrintAreaBlockName.Text;
@@ -332,11 +332,11 @@ namespace TELBEZO.CIM.SheetGenerator
             {
                 // The options dialog starts from the current remember-window flag. Settings are
                 // saved only when the user confirms with OK, and a cancel leaves them unchanged.
-                OptionsForm form = new OptionsForm(UserSettings.GetUserSettings().RememberLastViewShapesFormWindowSizeAndPosition);
+                OptionsForm form = new OptionsForm(UserSettings.GetInstance().RememberLastViewShapesFormWindowSizeAndPosition);
                 if (form.ShowDialog(this) == DialogResult.OK)
                 {
-                    UserSettings.GetUserSettings().RememberLastViewShapesFormWindowSizeAndPosition = form.GetRememberLastWindowSizeAndPosition();
-                    UserSettings.GetUserSettings().Save();
+                    UserSettings.GetInstance().RememberLastViewShapesFormWindowSizeAndPosition = form.GetRememberLastWindowSizeAndPosition();
+                    UserSettings.GetInstance().WriteSettings();
                 }
             }
             catch (Exception exc)

@@ -249,15 +249,15 @@ namespace TELBEZO.CIM.SheetGenerator
             // defaults; opening the form never fails here.
             try
             {
-                this.ApplySettings(SheetGenerator.GetGeneralSettings(this.Document.Database, UserSettings.GetCurrent().GeneralSettings), UserSettings.GetCurrent().ViewShapesSettings);
+                this.ApplySettings(SheetGenerator.GetGeneralSettings(this.Document.Database, UserSettings.GetInstance().GeneralSettings), UserSettings.GetInstance().ViewShapesSettings);
                 this.scaleTextBox.Text = SheetGenerator.GetDrawingScale(this.Document.Database).ToString();
                 // The alignment list is refreshed only when the saved alignment name differs from
                 // the one shown. The static string.Equals also accepts a null saved name.
-                if (!string.Equals(UserSettings.GetCurrent().ViewShapesSettings.AlignmentName, this.alignmentComboBox.Text))
+                if (!string.Equals(UserSettings.GetInstance().ViewShapesSettings.AlignmentName, this.alignmentComboBox.Text))
                 {
                     this.RefreshAlignment();
                 }
-                if (UserSettings.GetCurrent().RememberLastViewShapesFormWindowSizeAndPosition)
+                if (UserSettings.GetInstance().RememberLastViewShapesFormWindowSizeAndPosition)
                 {
                     if ((Screen.AllScreens.Length == 1) && (Screen.PrimaryScreen != null))
                     {
@@ -266,7 +266,7 @@ namespace TELBEZO.CIM.SheetGenerator
                         // With a 1920-wide working area, X = 2500 is off to the right, and X =
                         // -900 with width 800 ends at -100, off to the left; either falls back to
                         // (200, 200). Y is never checked.
-                        if ((UserSettings.GetCurrent().ViewShapesFormWindowPosition.X > Screen.PrimaryScreen.WorkingArea.Width) || (UserSettings.GetCurrent().ViewShapesFormWindowPosition.X + UserSettings.GetCurrent().ViewShapesFormWindowSize.Width) < 0)
+                        if ((UserSettings.GetInstance().ViewShapesFormWindowPosition.X > Screen.PrimaryScreen.WorkingArea.Width) || (UserSettings.GetInstance().ViewShapesFormWindowPosition.X + UserSettings.GetInstance().ViewShapesFormWindowSize.Width) < 0)
                         {
                             base.Location = new Point(200, 200);
                             // This return also skips restoring the saved size, so a rescued window
@@ -276,15 +276,15 @@ namespace TELBEZO.CIM.SheetGenerator
                     }
                     // A saved position of (0, 0) means nothing was stored, so a window saved
                     // exactly at the top-left corner is not restored there.
-                    if ((UserSettings.GetCurrent().ViewShapesFormWindowPosition.X != 0) || (UserSettings.GetCurrent().ViewShapesFormWindowPosition.Y != 0))
+                    if ((UserSettings.GetInstance().ViewShapesFormWindowPosition.X != 0) || (UserSettings.GetInstance().ViewShapesFormWindowPosition.Y != 0))
                     {
-                        Location = UserSettings.GetCurrent().ViewShapesFormWindowPosition;
+                        Location = UserSettings.GetInstance().ViewShapesFormWindowPosition;
                     }
                     // A 0 x 0 size likewise means nothing was stored and the designer size is
                     // kept.
-                    if ((UserSettings.GetCurrent().ViewShapesFormWindowSize.Width != 0) || (UserSettings.GetCurrent().ViewShapesFormWindowSize.Height != 0))
+                    if ((UserSettings.GetInstance().ViewShapesFormWindowSize.Width != 0) || (UserSettings.GetInstance().ViewShapesFormWindowSize.Height != 0))
                     {
-                        base.Size = UserSettings.GetCurrent().ViewShapesFormWindowSize;
+                        base.Size = UserSettings.GetInstance().ViewShapesFormWindowSize;
                     }
                 }
                 else

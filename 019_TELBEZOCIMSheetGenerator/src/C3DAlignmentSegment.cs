@@ -39,7 +39,7 @@ namespace TELBEZO.CIM.SheetGenerator
         /// </summary>
         internal double GetStationValue(double distance)
         {
-            return DistanceRange.Polate(distance, this.StationRange);
+            return DistanceRange.Map(distance, this.StationRange);
         }
         /// <summary>
         /// Inverse of GetStationValue; it assumes the station already lies in or near this
@@ -47,7 +47,7 @@ namespace TELBEZO.CIM.SheetGenerator
         /// </summary>
         internal double GetDistance(double stationWithEquations)
         {
-            return StationRange.Polate(stationWithEquations, this.DistanceRange);
+            return StationRange.Map(stationWithEquations, this.DistanceRange);
         }
     }
 }

@@ -184,11 +184,11 @@ namespace TELBEZO.CIM.SheetGenerator
                 double bestDeviation = double.MaxValue;
                 foreach (AlignmentStation aStation in stationsToChooseFrom)
                 {
-                    double deviation = Math.Abs(aStation.Distance - distance);
+                    double deviation = Math.Abs(aStation.Station - distance);
                     if (deviation < bestDeviation)
                     {
                         bestDeviation = deviation;
-                        bestStationString = aStation.DisplayString;
+                        bestStationString = aStation.Label;
                     }
                 }
 
@@ -243,12 +243,12 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             // Raw station and distance differ only by the starting station, so the range shift is
             // exact.
-            return distanceRange.GetOffset(_RawStartStation);
+            return distanceRange.Offset(_RawStartStation);
         }
 
         internal ClosedRange GetDistanceRange(ClosedRange rawStationRange)
         {
-            return rawStationRange.GetOffset(-_RawStartStation);
+            return rawStationRange.Offset(-_RawStartStation);
         }
 
         internal ClosedRange GetDistanceRange(ProfileView profileView)

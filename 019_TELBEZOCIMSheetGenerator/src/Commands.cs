@@ -628,7 +628,7 @@ namespace TELBEZO.CIM.SheetGenerator
           double pipeMaximalDistanceToAlignment;
           // The default comes from the last value the user entered. It is written back at the end
           // of a successful run.
-          if (SheetGenerator.GetDistance(activeDoc.Editor, "\nSelect maximum horizontal distance of the parts to the alignment: ", true, false, true, UserSettings.Default.PipeNetworkMaxDistanceToAlignment, out pipeMaximalDistanceToAlignment))
+          if (SheetGenerator.GetDistance(activeDoc.Editor, "\nSelect maximum horizontal distance of the parts to the alignment: ", true, false, true, UserSettings.GetInstance().PipeNetworkMaxDistanceToAlignment, out pipeMaximalDistanceToAlignment))
           {
             using (Transaction tr = activeDoc.TransactionManager.StartTransaction())
             {
@@ -671,7 +671,7 @@ namespace TELBEZO.CIM.SheetGenerator
                               // station range, and its elevation range overlaps the view's
                               // elevation range. Parts failing any test are removed from the view.
                               if (partDistanceToAlignment <= pipeMaximalDistanceToAlignment &&
-                                  partStationsOnAlignment.GetOffset(alignment.StartingStation).Overlaps(pvp.RawStationRange) &&
+                                  partStationsOnAlignment.Offset(alignment.StartingStation).Overlaps(pvp.RawStationRange) &&
                                   SheetGenerator.GetElevationRange(part).Overlaps(pvp.ElevationRange))
                               {
                                 // Checking first avoids adding a part that the view already
@@ -734,7 +734,7 @@ namespace TELBEZO.CIM.SheetGenerator
                             {
                               ClosedRange partStationsOnAlignment = SheetGenerator.GetEntityDistanceRangeAlongCurve(alignment, part, out double partDistanceToAlignment);
                               if (partDistanceToAlignment <= pipeMaximalDistanceToAlignment &&
-                                  partStationsOnAlignment.GetOffset(alignment.StartingStation).Overlaps(pvp.RawStationRange) &&
+                                  partStationsOnAlignment.Offset(alignment.StartingStation).Overlaps(pvp.RawStationRange) &&
                                   SheetGenerator.GetElevationRange(part).Overlaps(pvp.ElevationRange))
                               {
                                 if (!part.GetProfileViewsDisplayingMe().Contains(pvp.Id))
@@ -761,8 +761,8 @@ namespace TELBEZO.CIM.SheetGenerator
               }
 
               // The setting is saved before commit, so it persists even if the commit then throws.
-              UserSettings.Default.PipeNetworkMaxDistanceToAlignment = pipeMaximalDistanceToAlignment;
-              UserSettings.Default.Save();
+              UserSettings.GetInstance().PipeNetworkMaxDistanceToAlignment = pipeMaximalDistanceToAlignment;
+              UserSettings.GetInstance().WriteSettings();
 
               tr.Commit();
             }

@@ -34,7 +34,7 @@ namespace TELBEZO.CIM.SheetGenerator
     /// values such as the detected host version live for the whole session and are shared by all
     /// forms.
     /// </summary>
-    internal static class Common
+    internal static partial class Common
     {
         #region Static Methods
         /* since this entire application is using only a few public static objects, including some of the
@@ -362,7 +362,7 @@ namespace TELBEZO.CIM.SheetGenerator
             ShowMessage(message, "Civil 3D Sheet Generator", MessageBoxIcon.Warning);
         }
 
-        internal static void ShowException(Exception ex, string actionBeingTaken, IWin32Window parentWindow)
+        internal static void ShowException(Exception ex, string actionBeingTaken, IWin32Window parentWindow = null)
         {
             Exception telbezoEx = null;
 
@@ -466,7 +466,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 // StartSession afterwards starts the session again on the same client.
                 if (_appSessionAnalyticsClient == null)
                 {
-                    string telbezoProductVersion = ProductInformation.GetInstalledTELBEZOProductVersion(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
+                    string telbezoProductVersion = TELBEZO.Util.DebugTools.ProductInformation.GetInstalledTELBEZOProductVersion(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
                     var telbezoAppInfo = new TelbezoAppInfo(Common.ToolId, Common.GetApplicationDisplayName(), telbezoProductVersion);
                     var telbezoProdInfo = new TelbezoProductInfo(Common.ProductData.Id, Common.ProductData.Name, telbezoProductVersion);
                     var acadInfo = new AutodeskAppInfo(Common.AutoCADVersionNumber, Common.Version, Common.AutoCADVersionBuild, Common.AutoCADLanguage);

@@ -182,10 +182,10 @@ namespace TELBEZO.CIM.SheetGenerator
 			{
 				// General settings are read from the drawing, with the user-level copy passed in.
 				// Settings specific to this form come only from the user profile.
-				this.SetLayoutsSettings(SheetGenerator.ReadGeneralSettingsFromDrawing(this.Document.Database, UserSettings.Default.GeneralSettings),
-										UserSettings.Default.CreateLayoutsSettings);
+				this.SetLayoutsSettings(SheetGenerator.ReadGeneralSettingsFromDrawing(this.Document.Database, UserSettings.GetInstance().GeneralSettings),
+										UserSettings.GetInstance().CreateLayoutsSettings);
 
-				if (UserSettings.Default.RememberLastCreateLayoutsFormWindowSizeAndPosition)
+				if (UserSettings.GetInstance().RememberLastCreateLayoutsFormWindowSizeAndPosition)
 				{
 					bool positionReset = false;
 
@@ -196,8 +196,8 @@ namespace TELBEZO.CIM.SheetGenerator
 					// In this case, we would want to override the form position setting and center it on the one monitor.
 					if (Screen.AllScreens.Length == 1 && Screen.PrimaryScreen != null)
 					{
-						if (UserSettings.Default.CreateLayoutsFormWindowPosition.X > Screen.PrimaryScreen.WorkingArea.Width ||
-							(UserSettings.Default.CreateLayoutsFormWindowPosition.X + UserSettings.Default.CreateLayoutsFormWindowSize.Width) < 0)
+						if (UserSettings.GetInstance().CreateLayoutsFormWindowPosition.X > Screen.PrimaryScreen.WorkingArea.Width ||
+							(UserSettings.GetInstance().CreateLayoutsFormWindowPosition.X + UserSettings.GetInstance().CreateLayoutsFormWindowSize.Width) < 0)
 						{
 							Location = new System.Drawing.Point(200, 200);
 							positionReset = true;
@@ -209,15 +209,15 @@ namespace TELBEZO.CIM.SheetGenerator
 						// A zero position or size counts as never saved and leaves the designer
 						// defaults. A window saved at exactly 0,0 therefore does not get its
 						// position restored.
-						if (UserSettings.Default.CreateLayoutsFormWindowPosition.X != 0 ||
-							UserSettings.Default.CreateLayoutsFormWindowPosition.Y != 0)
+						if (UserSettings.GetInstance().CreateLayoutsFormWindowPosition.X != 0 ||
+							UserSettings.GetInstance().CreateLayoutsFormWindowPosition.Y != 0)
 						{
-							Location = UserSettings.Default.CreateLayoutsFormWindowPosition;
+							Location = UserSettings.GetInstance().CreateLayoutsFormWindowPosition;
 						}
-						if (UserSettings.Default.CreateLayoutsFormWindowSize.Width != 0 ||
-							UserSettings.Default.CreateLayoutsFormWindowSize.Height != 0)
+						if (UserSettings.GetInstance().CreateLayoutsFormWindowSize.Width != 0 ||
+							UserSettings.GetInstance().CreateLayoutsFormWindowSize.Height != 0)
 						{
-							Size = UserSettings.Default.CreateLayoutsFormWindowSize;
+							Size = UserSettings.GetInstance().CreateLayoutsFormWindowSize;
 						}
 					}
 				}
@@ -291,18 +291,18 @@ namespace TELBEZO.CIM.SheetGenerator
 			{
 				CreateLayoutsSettings settings = GetLayoutsSettings(out GeneralSettings generalSettings);
 
-				UserSettings.Default.CreateLayoutsSettings = settings;
-				UserSettings.Default.GeneralSettings = generalSettings;
+				UserSettings.GetInstance().CreateLayoutsSettings = settings;
+				UserSettings.GetInstance().GeneralSettings = generalSettings;
 
 				// Bounds are stored only in the normal state, so minimized or maximized bounds are
 				// never saved as the size to restore.
 				if (this.WindowState == FormWindowState.Normal)
 				{
-					UserSettings.Default.CreateLayoutsFormWindowPosition = this.Location;
-					UserSettings.Default.CreateLayoutsFormWindowSize = this.Size;
+					UserSettings.GetInstance().CreateLayoutsFormWindowPosition = this.Location;
+					UserSettings.GetInstance().CreateLayoutsFormWindowSize = this.Size;
 				}
 
-				UserSettings.Default.Save();
+				UserSettings.GetInstance().WriteSettings();
 
 				// Writing the general settings into the drawing database from a form event
 				// requires the document lock.
@@ -319,7 +319,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			CreateLayoutsSettings settings = new CreateLayoutsSettings();
 			// This starts from the user-level general settings, so any field not assigned below
 			// keeps its stored value.
-			generalSettings = UserSettings.Default.GeneralSettings;
+			generalSettings = UserSettings.GetInstance().GeneralSettings;
 
 			settings.PlanAndProfile = this.rbtPlanAndProfile.Checked;
 			settings.PlanAndPlan = this.rbtPlanAndPlan.Checked;
@@ -590,12 +590,12 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			try
 			{
-				OptionsForm optionsForm = new OptionsForm(UserSettings.Default.RememberLastCreateLayoutsFormWindowSizeAndPosition);
+				OptionsForm optionsForm = new OptionsForm(UserSettings.GetInstance().RememberLastCreateLayoutsFormWindowSizeAndPosition);
 
 				if (optionsForm.ShowDialog(this) == DialogResult.OK)
 				{
-					UserSettings.Default.RememberLastCreateLayoutsFormWindowSizeAndPosition = optionsForm.RememberLastWindowSizeAndPositiion;
-					UserSettings.Default.Save();
+					UserSettings.GetInstance().RememberLastCreateLayoutsFormWindowSizeAndPosition = optionsForm.RememberLastWindowSizeAndPositiion;
+					UserSettings.GetInstance().WriteSettings();
 				}
 			}
 			catch (System.Exception ex)
@@ -1025,7 +1025,7 @@ namespace TELBEZO.CIM.SheetGenerator
 									// flag, station range, and start-station distance for the
 									// hidden Order column. The Zoom column gets no value and is
 									// drawn in CellPainting.
-									this.dgvViewshapes.Rows.Add(vp, true, vp.RangeDisplayString, vp.StartStation.Distance);
+									this.dgvViewshapes.Rows.Add(vp, true, vp.RangeDisplayString, vp.StartStation.Station);
 								}
 
 								// Sorting on the hidden Order column lists the viewshapes by start

@@ -70,7 +70,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
         private void ShowProgress(int progressPercent)
         {
-            RaiseProgressEvent(new ProgressEventArgs(), "Processing...", "Please wait...", progressPercent);
+            OnProgress(new ProgressEventArgs(), "Processing...", "Please wait...", progressPercent);
         }
 
         /// <summary>
@@ -95,7 +95,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
 			// The layouts, drawing names and auto numbers all follow station order, so the
 			// selection is sorted by start distance first.
-			selectedViewshapes = selectedViewshapes.OrderBy(v => v.StartStation.Distance).ToList();
+			selectedViewshapes = selectedViewshapes.OrderBy(v => v.StartStation.Station).ToList();
 			var createLayoutsSettings = this.LayoutSettings as CreateLayoutsSettings;
 			var drawingsPaths = GetDrawingPaths(selectedViewshapes, createLayoutsSettings);
 			int totalDrawings = drawingsPaths.Count;
@@ -137,7 +137,7 @@ namespace TELBEZO.CIM.SheetGenerator
 							// is the current name with its last four characters dropped, which
 							// assumes a ".dwg" extension, and it must match the path built in
 							// CreateDuplicateDrawing.
-							document = Core.Application.DocumentManager.Open(Document.Name.Substring(0, Document.Name.Length - 4) + " - SheetGenerator Copy.dwg", false);
+							document = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.Open(Document.Name.Substring(0, Document.Name.Length - 4) + " - SheetGenerator Copy.dwg", false);
 							
 							var alignment = SheetGenerator.GetAlignment(document.Database, createLayoutsSettings.AlignmentName);
 							DocumentData data = GetRequiredModelObjectsForLayouts(document, drawingPath, alignment);
@@ -258,7 +258,7 @@ namespace TELBEZO.CIM.SheetGenerator
 								// LayoutManager.Current works on the active document, so each
 								// saved drawing must be made current before its layouts are
 								// switched or deleted.
-								Core.Application.DocumentManager.CurrentDocument = doc;
+								Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.CurrentDocument = doc;
 								var db = doc.Database;
 								using (doc.LockDocument()) {
 									if (result.Success) {
@@ -361,7 +361,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
 			GeneralSettings.SheetSetFileToUse = tempDSTFilePath;
 
-			selectedViewshapes = selectedViewshapes.OrderBy(v => v.StartStation.Distance).ToList();
+			selectedViewshapes = selectedViewshapes.OrderBy(v => v.StartStation.Station).ToList();
 			var createLayoutsSettings = this.LayoutSettings as CreateLayoutsSettings;
 			var drawingsPaths = GetDrawingPaths(selectedViewshapes, createLayoutsSettings, true);
 			int totalDrawings = drawingsPaths.Count;
@@ -483,7 +483,7 @@ namespace TELBEZO.CIM.SheetGenerator
 							try {
 								documentData = documents.First(d => string.Equals(d.FilePath, drawingPath));
 								var doc = documentData.Document;
-								Core.Application.DocumentManager.CurrentDocument = doc;
+								Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.CurrentDocument = doc;
 								var db = doc.Database;
 								using (doc.LockDocument()) {
 									if (result.Success) {
@@ -588,7 +588,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				}
 			}
 
-			document = Core.Application.DocumentManager.Open(path, false);
+			document = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.Open(path, false);
 			this.Document = document;
 		}
 
@@ -825,7 +825,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			var layoutId = GetLayoutId(database, layoutReference.Name);
 			#region Find the named layout's object id and access it
 			using (Layout layout = transaction.GetObject(layoutId, OpenMode.ForWrite) as Layout) {
-				SheetGenerator.WriteSheetGeneratorEntityData(transaction, SheetGeneratorEntityType.Layout, layout.Id, documentData.Civil3DAlignment.Handle.Value, SheetGeneratorEntityData.InvalidHandle, SheetGeneratorEntityData.InvalidHandle);
+				SheetGenerator.WriteSheetGeneratorEntityData(transaction, SheetGeneratorEntityType.Layout, layout.Id, documentData.Civil3DAlignment.Handle.Value, SheetGeneratorEntityData.NullHandle, SheetGeneratorEntityData.NullHandle);
 				// LayoutManager calls below work on the current layout, so the layout being
 				// updated is made current first.
 				if (!layout.TabSelected) {
@@ -886,7 +886,7 @@ namespace TELBEZO.CIM.SheetGenerator
 										// The viewport's box and raw stations are stored so a
 										// later update can restore its position and recover the
 										// station range without the model viewshape.
-										SheetGenerator.WriteSheetGeneratorViewportGeometry(transaction, viewportId, viewport.CenterPoint.X - (viewport.Width / 2), viewport.CenterPoint.X + (viewport.Width / 2), viewport.CenterPoint.Y - (viewport.Height / 2), viewport.CenterPoint.Y + (viewport.Height / 2), viewshapePolyline.StartStation.RawStation, viewshapePolyline.EndStation.RawStation);
+										SheetGenerator.WriteSheetGeneratorViewportGeometry(transaction, viewportId, viewport.CenterPoint.X - (viewport.Width / 2), viewport.CenterPoint.X + (viewport.Width / 2), viewport.CenterPoint.Y - (viewport.Height / 2), viewport.CenterPoint.Y + (viewport.Height / 2), viewshapePolyline.StartStation.ConvertedStation, viewshapePolyline.EndStation.ConvertedStation);
 										#region Set the viewport view settings
 										SetViewportViewSettings(viewport, existingBlockReference, printAreaBlockReference.DatabaseInfo.Transform);
 										#endregion
@@ -1161,7 +1161,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			double rawStationForInsertionPoint = civil3DAlignment.GetRawStation(distanceForInsertionPoint);
 			// An insertion point at or before the middle of the profile view's station range is
 			// treated as the start side and gets angle 0. A point past the middle gets π.
-			var isPreviousSheetWhereLayoutComesBefore = civil3DAlignment.GetRawStation(distanceForInsertionPoint) <= profileViewProperties.RawStationRange.Center;
+			var isPreviousSheetWhereLayoutComesBefore = civil3DAlignment.GetRawStation(distanceForInsertionPoint) <= profileViewProperties.RawStationRange.Mid;
 			if (this.ShouldCreateMatchline(adjacentSheet)) {
 				double angle = isPreviousSheetWhereLayoutComesBefore ? 0.0 : Math.PI;
 				double elevationOffset = GetMatchlineBlockElevationOffset(transaction, database, this.GeneralSettings, civil3DAlignment, profileViewProperties, profiles, pipeNetworks, distanceForInsertionPoint, true);
@@ -1291,7 +1291,7 @@ namespace TELBEZO.CIM.SheetGenerator
 						viewshapePaperSpace.TransformBy(GetPrintAreaBlockToViewportTransform(viewport, printAreaBlockReference, printAreaBlockOwnerDatabaseTransform));
 						layoutBlockTableRecord.AppendEntity(viewshapePaperSpace);
 						transaction.AddNewlyCreatedDBObject(viewshapePaperSpace, true);
-						SheetGenerator.WriteSheetGeneratorEntityData(transaction, isForPlan? SheetGeneratorEntityType.PaperSpacePlanViewshape : SheetGeneratorEntityType.PaperSpaceProfileViewshape, viewshapePaperSpace.Id, viewshapePolyline.AlignmentId, viewshapePolyline.ProfileViewId, viewport.Id);
+						SheetGenerator.WriteSheetGeneratorEntityData(transaction, isForPlan? SheetGeneratorEntityType.LayoutPlanViewshape : SheetGeneratorEntityType.LayoutProfileViewshape, viewshapePaperSpace.Id, viewshapePolyline.AlignmentId, viewshapePolyline.ProfileViewId, viewport.Id);
 						#region Set the viewport clip boundary
 						viewport.NonRectClipEntityId = viewshapePaperSpace.Id;
 						viewport.NonRectClipOn = true;
@@ -1599,11 +1599,11 @@ namespace TELBEZO.CIM.SheetGenerator
 				var alignment = SheetGenerator.GetAlignment(Document.Database, settings.AlignmentName);
 				for (int dwgNumber = 0; dwgNumber < numberOfLayouts; dwgNumber++) {
 					var p1 = viewshapes[dwgNumber * numberViewportsPerDrawing].AlignmentDistanceRange;
-					string name1 = p1.IsMinValid ? alignment.GetStationStringWithEquationsAtDistance(Math.Max(p1.Min, 0.0)) : "[Unknown]";
+					string name1 = p1.HasMin ? alignment.GetStationStringWithEquationsAtDistance(Math.Max(p1.Min, 0.0)) : "[Unknown]";
 					// The last drawing may hold fewer viewshapes, so its end index is limited to
 					// the last selected one.
 					var p2 = viewshapes[Math.Min(viewshapes.Count - 1, (dwgNumber + 1) * numberViewportsPerDrawing - 1)].AlignmentDistanceRange;
-					string name2 = p2.IsMaxValid ? alignment.GetStationStringWithEquationsAtDistance(Math.Min(p2.Max, alignment.Length)) : "[Unknown]";
+					string name2 = p2.HasMax ? alignment.GetStationStringWithEquationsAtDistance(Math.Min(p2.Max, alignment.Length)) : "[Unknown]";
 					string number = (dwgNumber + 1).ToString();
 					string dwgName1 = "";
 					string path = Document.Name;
@@ -1763,7 +1763,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				}
 				transaction.Commit();
 			}
-			return layouts.OrderBy(l => l.DistanceRange.Center).ToList();
+			return layouts.OrderBy(l => l.DistanceRange.Mid).ToList();
 		}
 
 		internal static ObjectId GetLayoutId(Database database, string layoutName)

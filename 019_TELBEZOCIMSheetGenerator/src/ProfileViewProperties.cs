@@ -78,15 +78,15 @@ namespace TELBEZO.CIM.SheetGenerator
         internal Point3d GetPoint(double rawStation, double elevation)
         {
             // Linear mapping; e.g. station 0..1000 over x 0..500 gives station 400 at x 200.
-            return new Point3d(RawStationRange.Polate(rawStation, ExtentsXRangeInWCS), ElevationRange.Polate(elevation, ExtentsYRangeInWCS), 0);
+            return new Point3d(RawStationRange.Map(rawStation, ExtentsXRangeInWCS), ElevationRange.Map(elevation, ExtentsYRangeInWCS), 0);
         }
         internal double GetRawStation(double x)
         {
-            return ExtentsXRangeInWCS.Polate(x, RawStationRange);
+            return ExtentsXRangeInWCS.Map(x, RawStationRange);
         }
         internal double GetElevation(double y)
         {
-            return ExtentsYRangeInWCS.Polate(y, ElevationRange);
+            return ExtentsYRangeInWCS.Map(y, ElevationRange);
         }
         #endregion
         #region Zoom And Translate Methods
@@ -116,7 +116,7 @@ namespace TELBEZO.CIM.SheetGenerator
                     }
                     else
                     {
-                        x = xRange.Center;
+                        x = xRange.Mid;
                         xLoc = ObjectHandleLocation.Left | ObjectHandleLocation.Right;
                     }
 
@@ -135,12 +135,12 @@ namespace TELBEZO.CIM.SheetGenerator
                     }
                     else
                     {
-                        y = yRange.Center;
+                        y = yRange.Mid;
                         yLoc = ObjectHandleLocation.Top | ObjectHandleLocation.Bottom;
                     }
 
-                    double matchedStation = ExtentsXRangeInWCS.Polate(x, RawStationRange);
-                    double matchedElevation = ExtentsYRangeInWCS.Polate(y, ElevationRange);
+                    double matchedStation = ExtentsXRangeInWCS.Map(x, RawStationRange);
+                    double matchedElevation = ExtentsYRangeInWCS.Map(y, ElevationRange);
 
                     return new ObjectHandle(extents, matchedStation, matchedElevation, xLoc | yLoc, this);
                 }
@@ -216,7 +216,7 @@ namespace TELBEZO.CIM.SheetGenerator
         /// </summary>
         internal double GetProximityIndex(double station, double elevation)
         {
-            return Math.Abs(RawStationRange.Center - station) + Math.Abs(ElevationRange.Center - elevation);
+            return Math.Abs(RawStationRange.Mid - station) + Math.Abs(ElevationRange.Mid - elevation);
         }
 
         internal bool Contains(double station, double elevation)

@@ -108,7 +108,7 @@ namespace TELBEZO.CIM.SheetGenerator
                     // The smallest distance index picks the existing viewshape whose station range
                     // is closest to this profile view. A null result means no viewshape could be
                     // tied to this view and alignment.
-                    var distanceRangeIndex = civil3DAlignment.GetRawStationRange(existingProfileViewshape.DistanceRange).GetDistanceIndex(profileView.StationStart, profileView.StationEnd);
+                    var distanceRangeIndex = civil3DAlignment.GetRawStationRange(existingProfileViewshape.DistanceRange).EndpointDistance(profileView.StationStart, profileView.StationEnd);
                     if (distanceRangeIndex < minimumStationDistanceTotal)
                     {
                         minimumStationDistanceTotal = distanceRangeIndex;
@@ -195,7 +195,7 @@ namespace TELBEZO.CIM.SheetGenerator
                                         }
                                         else
                                         {
-                                            processResult.AddMessage(MessageType.Information, $"An existing profile viewshape was found ranging from {existingViewshapePolyline.StartStation.DisplayString} to {existingViewshapePolyline.EndStation.DisplayString} -- updating.", 1);
+                                            processResult.AddMessage(MessageType.Information, $"An existing profile viewshape was found ranging from {existingViewshapePolyline.StartStation.Label} to {existingViewshapePolyline.EndStation.Label} -- updating.", 1);
                                             // The existing print area block is reused only if it
                                             // is an instance of the current print area definition
                                             // and is the entity linked from the viewshape.
@@ -280,7 +280,7 @@ namespace TELBEZO.CIM.SheetGenerator
                                                             var alignPoint = SheetGenerator.GetPointAtDistance(alignment, alignDistance);
                                                             var correctionDistance = test.GetDistanceTo(alignPoint.TransformBy(civil3DAlignmentForRangeMatching.DatabaseInfo.Transform));
                                                             xOffsetCorrection -= correctionDistance;
-                                                            processResult.AddMessage(MessageType.Information, $"The corresponding plan viewshape ranges from {correspondingPlanViewshapePolyline.StartStation.DisplayString} to {correspondingPlanViewshapePolyline.EndStation.DisplayString}; the left offset of plan print area block from the station to align is found to be {SheetGenerator.GetDoubleDisplayString(correctionDistance)}.", 1);
+                                                            processResult.AddMessage(MessageType.Information, $"The corresponding plan viewshape ranges from {correspondingPlanViewshapePolyline.StartStation.Label} to {correspondingPlanViewshapePolyline.EndStation.Label}; the left offset of plan print area block from the station to align is found to be {SheetGenerator.GetDoubleDisplayString(correctionDistance)}.", 1);
                                                         }
                                                         else
                                                         {

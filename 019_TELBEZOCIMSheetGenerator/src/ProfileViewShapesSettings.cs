@@ -27,7 +27,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		/// Checks run in a fixed order and stop at the first failure, so only one error is reported
 		/// per call; returns true only when every check passes.
 		/// </summary>
-		internal bool Validate(GeneralSettings generalSettings, bool showMessages)
+		internal bool Validate(GeneralSettings generalSettings, bool showMessages = true)
 		{
 			// The alignment name and the plan print area block and layer are required only when
 			// matching the plan matchline.

@@ -104,7 +104,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 {
                     // A smaller index means a closer match. The strict comparison below keeps the
                     // first shape on a tie.
-                    double centerDistIndex = testRange.GetCenterDistanceIndex(targetDistanceRange);
+                    double centerDistIndex = testRange.MidDistance(targetDistanceRange);
 
                     if (centerDistIndex < closestCenterMatch)
                     {
@@ -121,11 +121,11 @@ namespace TELBEZO.CIM.SheetGenerator
                 // Keeps the best match only if every requested flag holds. Any flagged test that
                 // fails clears the out polyline and returns an empty range, which callers detect
                 // through IsValid.
-                if (!(!(rangeExactMatchingMethod.HasFlag(RangeMatching.MinExact) && !correspondingRange.ExactlyMatchesMin(targetDistanceRange.Min)) &&
-                    !(rangeExactMatchingMethod.HasFlag(RangeMatching.MaxExact) && !correspondingRange.ExactlyMatchesMax(targetDistanceRange.Max)) &&
-                    !(rangeExactMatchingMethod.HasFlag(RangeMatching.FoundCenterInTargetRange) && !targetDistanceRange.Contains(correspondingRange.Center)) &&
-                    !(rangeExactMatchingMethod.HasFlag(RangeMatching.TargetCenterInFoundRange) && !correspondingRange.Contains(targetDistanceRange.Center)) &&
-                    !(rangeExactMatchingMethod.HasFlag(RangeMatching.CenterExact) && !correspondingRange.CenterMatches(targetDistanceRange))))
+                if (!(!(rangeExactMatchingMethod.HasFlag(RangeMatching.MinExact) && !correspondingRange.MinEquals(targetDistanceRange.Min)) &&
+                    !(rangeExactMatchingMethod.HasFlag(RangeMatching.MaxExact) && !correspondingRange.MaxEquals(targetDistanceRange.Max)) &&
+                    !(rangeExactMatchingMethod.HasFlag(RangeMatching.FoundCenterInTargetRange) && !targetDistanceRange.Contains(correspondingRange.Mid)) &&
+                    !(rangeExactMatchingMethod.HasFlag(RangeMatching.TargetCenterInFoundRange) && !correspondingRange.Contains(targetDistanceRange.Mid)) &&
+                    !(rangeExactMatchingMethod.HasFlag(RangeMatching.CenterExact) && !correspondingRange.MidEquals(targetDistanceRange))))
                 {
                     correspondingViewshapePolyline = null;
                     return new ClosedRange();
@@ -1186,7 +1186,7 @@ namespace TELBEZO.CIM.SheetGenerator
             bool inModelSpace = type.RefersToObjectsInModelSpace();
             // When the setting is on, only entities carrying valid tagged data of the requested
             // type are returned.
-            bool includeAllObjects = !UserSettings.Default.SheetGeneratorObjectsOnly;
+            bool includeAllObjects = !UserSettings.GetInstance().SheetGeneratorObjectsOnly;
             List<AutoCADBlockDefinition> blockDefinitions = GetBlockDefinitions(database, hostingStatus);
 
             using (Transaction transaction = database.TransactionManager.StartTransaction())
@@ -1276,7 +1276,7 @@ namespace TELBEZO.CIM.SheetGenerator
             List<SheetGeneratorBaseDBObject> result = new List<SheetGeneratorBaseDBObject>();
 
             bool inModelSpace = type.RefersToObjectsInModelSpace();
-            bool includeAllObjects = !UserSettings.Default.SheetGeneratorObjectsOnly;
+            bool includeAllObjects = !UserSettings.GetInstance().SheetGeneratorObjectsOnly;
             List<AutoCADBlockDefinition> blockDefinitions = GetBlockDefinitions(database, hostingStatus);
 
             using (Transaction transaction = database.TransactionManager.StartTransaction())
@@ -1362,7 +1362,7 @@ namespace TELBEZO.CIM.SheetGenerator
             return entityData != null && type.HasFlag(entityData.Type);
         }
 
-        internal static List<SheetGeneratorPolyline> GetSheetGeneratorPolylines(Database database, SheetGeneratorEntityType type, ObjectHostStatus hostingStatus)
+        internal static List<SheetGeneratorPolyline> GetSheetGeneratorPolylines(Database database, SheetGeneratorEntityType type, ObjectHostStatus hostingStatus = ObjectHostStatus.All)
         {
             if (type.RefersToObjectsInModelSpace())
             {
@@ -3214,7 +3214,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 return null;
             }
 
-            SheetGeneratorEntityData result = SheetGeneratorEntityData.FromString(resultBuffer.AsArray()[0].Value.ToString());
+            SheetGeneratorEntityData result = SheetGeneratorEntityData.Deserialize(resultBuffer.AsArray()[0].Value.ToString());
 
             // Data is used only when its stored handle equals the entity's own. A record that
             // comes with a copied entity keeps the source handle and is rejected.
@@ -3231,7 +3231,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
             try
             {
-                SheetGeneratorSiteEntityData result = SheetGeneratorSiteEntityData.FromString(resultBuffer.AsArray()[0].Value.ToString());
+                SheetGeneratorSiteEntityData result = SheetGeneratorSiteEntityData.Deserialize(resultBuffer.AsArray()[0].Value.ToString());
 
                 // Unparsable site data is treated as absent.
                 return (result != null && result.EntityHandle == currentObjectId.Handle.Value) ? result : null;

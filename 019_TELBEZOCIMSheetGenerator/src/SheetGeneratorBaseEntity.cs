@@ -21,22 +21,22 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             // Uses the direct-ownership test, which Authorize applies only when no profile view is
             // given.
-            return IsAssociationAllowedToAnyObject || _EntityData.DirectlyOwnedByAlignment(alignmentId);
+            return IsAssociationAllowedToAnyObject || _EntityData.IsXDataForAlignmentWithoutProfileView(alignmentId);
         }
 
         internal bool CanBeAssociatedToAlignment(ObjectId alignmentId)
         {
-            return IsAssociationAllowedToAnyObject || _EntityData.OwnedByAlignment(alignmentId);
+            return IsAssociationAllowedToAnyObject || _EntityData.IsXDataForAlignment(alignmentId);
         }
 
         internal bool CanBeAssociatedToProfileView(ObjectId profileViewId)
         {
-            return IsAssociationAllowedToAnyObject || _EntityData.OwnedByProfileView(profileViewId);
+            return IsAssociationAllowedToAnyObject || _EntityData.IsXDataForProfileView(profileViewId);
         }
 
         internal bool CanBeAssociatedToSiblingObject(ObjectId relatedObjectId)
         {
-            return IsAssociationAllowedToAnyObject || _EntityData.RelatedToObject(relatedObjectId);
+            return IsAssociationAllowedToAnyObject || _EntityData.IsXDataForEntity(relatedObjectId);
         }
 
         /// <summary>
@@ -45,12 +45,12 @@ namespace TELBEZO.CIM.SheetGenerator
         /// </summary>
         internal bool IsAssociatedToAlignment(ObjectId alignmentId)
         {
-            return _EntityData != null && _EntityData.OwnedByAlignment(alignmentId);
+            return _EntityData != null && _EntityData.IsXDataForAlignment(alignmentId);
         }
 
         internal bool IsAssociatedToSiblingObject(ObjectId relatedObjectId)
         {
-            return _EntityData != null && _EntityData.RelatedToObject(relatedObjectId);
+            return _EntityData != null && _EntityData.IsXDataForEntity(relatedObjectId);
         }
 
         private bool IsAssociationAllowedToAnyObject
@@ -59,7 +59,7 @@ namespace TELBEZO.CIM.SheetGenerator
             {
                 // The null check here is what keeps the CanBe methods from dereferencing a null
                 // _EntityData.
-                return !UserSettings.Default.EnforceSheetGeneratorObjectsOwnership || _EntityData == null;
+                return !UserSettings.GetInstance().EnforceSheetGeneratorObjectsOwnership || _EntityData == null;
             }
         }
     }

@@ -89,7 +89,7 @@ namespace TELBEZO.CIM.SheetGenerator
         internal bool Authorize(SheetGeneratorEntityType type, ObjectId alignmentId, ObjectId profileViewId, ObjectId relatedEntityId)
         {
             var success = false;
-            if (type != SheetGeneratorEntityType.None)
+            if (type != SheetGeneratorEntityType.Unknown)
             {
                 // Plan objects with no profile view need direct alignment ownership, while profile
                 // objects only need indirect ownership plus the profile view.

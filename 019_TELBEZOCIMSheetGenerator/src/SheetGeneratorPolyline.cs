@@ -151,7 +151,7 @@ namespace TELBEZO.CIM.SheetGenerator
       // The label is built only after a success, so a failed call leaves the earlier label in
       // place. Example: "Plan:  <start>  -  <end>".
       if (success)
-        this._RangeDisplayString = string.Format("{0}:  {1}  -  {2}", (Type == SheetGeneratorEntityType.PlanViewshape ? "Plan" : "Profile"), _StartStation.DisplayString, _EndStation.DisplayString);
+        this._RangeDisplayString = string.Format("{0}:  {1}  -  {2}", (Type == SheetGeneratorEntityType.PlanViewshape ? "Plan" : "Profile"), _StartStation.Label, _EndStation.Label);
       return success;
     }
 
@@ -222,7 +222,7 @@ namespace TELBEZO.CIM.SheetGenerator
               if (DoProfileViewAndPolygonOverlap(xPolygonRangeInPvcs, yPolygonRangeInPvcs, profileView, leftOffset, rightOffset, out profileViewXRangeInPvcs, out rawStationRange))
               {
                 // Lower index means a closer fit. On a tie the first candidate is kept.
-                double distanceIndex = xPolygonRangeInPvcs.GetDistanceIndex(profileViewXRangeInPvcs);
+                double distanceIndex = xPolygonRangeInPvcs.EndpointDistance(profileViewXRangeInPvcs);
                 if (bestDistanceIndex > distanceIndex)
                 {
                   polylineRawStationRange = rawStationRange;

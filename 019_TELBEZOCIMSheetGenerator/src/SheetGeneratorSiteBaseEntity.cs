@@ -23,13 +23,13 @@ namespace TELBEZO.CIM.SheetGenerator
     /// Allowed when ownership is not enforced or there is no data; otherwise only objects named by
     /// the data qualify.
     /// </summary>
-    internal bool CanBeAssociatedToSiblingObject(ObjectId relatedObjectId) => this.IsAssociationAllowedToAnyObject || this._EntityData.RelatedToObject(relatedObjectId);
+    internal bool CanBeAssociatedToSiblingObject(ObjectId relatedObjectId) => this.IsAssociationAllowedToAnyObject || this._EntityData.IsXDataForEntity(relatedObjectId);
 
     /// <summary>
     /// Unlike CanBeAssociatedToSiblingObject, this needs actual data and ignores the user setting.
     /// </summary>
-    internal bool IsAssociatedToSiblingObject(ObjectId relatedObjectId) => this._EntityData != null && this._EntityData.RelatedToObject(relatedObjectId);
+    internal bool IsAssociatedToSiblingObject(ObjectId relatedObjectId) => this._EntityData != null && this._EntityData.IsXDataForEntity(relatedObjectId);
 
-    private bool IsAssociationAllowedToAnyObject => !UserSettings.Default.EnforceSheetGeneratorObjectsOwnership || this._EntityData == null;
+    private bool IsAssociationAllowedToAnyObject => !UserSettings.GetInstance().EnforceSheetGeneratorObjectsOwnership || this._EntityData == null;
   }
 }

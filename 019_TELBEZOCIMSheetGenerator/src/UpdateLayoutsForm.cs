@@ -122,14 +122,14 @@ namespace TELBEZO.CIM.SheetGenerator {
 		private void LoadAndApplyMainFormUserSettings() {
 			// Any failure stops the restore part-way, and the settings applied so far stay.
 			try {
-				SetLayoutsSettings(SheetGenerator.ReadGeneralSettingsFromDrawing(Document.Database, UserSettings.Default.GeneralSettings), UserSettings.Default.UpdateLayoutsSettings);
+				SetLayoutsSettings(SheetGenerator.ReadGeneralSettingsFromDrawing(Document.Database, UserSettings.GetInstance().GeneralSettings), UserSettings.GetInstance().UpdateLayoutsSettings);
 
-				if (UserSettings.Default.RememberLastUpdateLayoutsFormWindowSizeAndPosition) {
+				if (UserSettings.GetInstance().RememberLastUpdateLayoutsFormWindowSizeAndPosition) {
 					bool movedOnScreen = false;
 					// The off-screen correction is applied only with a single monitor and checks
 					// only X. With several monitors the stored position is used as is.
 					if (Screen.AllScreens.Length == 1 && Screen.PrimaryScreen != null) {
-						if (UserSettings.Default.UpdateLayoutsFormWindowPosition.X > Screen.PrimaryScreen.WorkingArea.Width || UserSettings.Default.UpdateLayoutsFormWindowPosition.X + UserSettings.Default.UpdateLayoutsFormWindowSize.Width < 0) {
+						if (UserSettings.GetInstance().UpdateLayoutsFormWindowPosition.X > Screen.PrimaryScreen.WorkingArea.Width || UserSettings.GetInstance().UpdateLayoutsFormWindowPosition.X + UserSettings.GetInstance().UpdateLayoutsFormWindowSize.Width < 0) {
 							// the stored window position is completely off the primary screen, so move it back onto it
 							Location = new System.Drawing.Point(200, 200);
 							movedOnScreen = true;
@@ -139,12 +139,12 @@ namespace TELBEZO.CIM.SheetGenerator {
 					if (!movedOnScreen) {
 						// A stored 0,0 position or 0×0 size counts as never saved and is not
 						// applied.
-						if (UserSettings.Default.UpdateLayoutsFormWindowPosition.X != 0 || UserSettings.Default.UpdateLayoutsFormWindowPosition.Y != 0) {
-							Location = UserSettings.Default.UpdateLayoutsFormWindowPosition;
+						if (UserSettings.GetInstance().UpdateLayoutsFormWindowPosition.X != 0 || UserSettings.GetInstance().UpdateLayoutsFormWindowPosition.Y != 0) {
+							Location = UserSettings.GetInstance().UpdateLayoutsFormWindowPosition;
 						}
 
-						if (UserSettings.Default.UpdateLayoutsFormWindowSize.Width != 0 || UserSettings.Default.UpdateLayoutsFormWindowSize.Height != 0) {
-							Size = UserSettings.Default.UpdateLayoutsFormWindowSize;
+						if (UserSettings.GetInstance().UpdateLayoutsFormWindowSize.Width != 0 || UserSettings.GetInstance().UpdateLayoutsFormWindowSize.Height != 0) {
+							Size = UserSettings.GetInstance().UpdateLayoutsFormWindowSize;
 						}
 					}
 				} else {
@@ -207,17 +207,17 @@ namespace TELBEZO.CIM.SheetGenerator {
 		private void SaveMainFormUserSettings() {
 			try {
 				GeneralSettings generalSettings;
-				UserSettings.Default.UpdateLayoutsSettings = GetUpdateLayoutsSettings(out generalSettings);
-                UserSettings.Default.GeneralSettings = generalSettings;
+				UserSettings.GetInstance().UpdateLayoutsSettings = GetUpdateLayoutsSettings(out generalSettings);
+                UserSettings.GetInstance().GeneralSettings = generalSettings;
 
                 // Bounds are stored only in the normal state, so minimized or maximized bounds are
                 // never saved.
                 if (WindowState == FormWindowState.Normal) {
-					UserSettings.Default.UpdateLayoutsFormWindowPosition = Location;
-					UserSettings.Default.UpdateLayoutsFormWindowSize = Size;
+					UserSettings.GetInstance().UpdateLayoutsFormWindowPosition = Location;
+					UserSettings.GetInstance().UpdateLayoutsFormWindowSize = Size;
 				}
 
-				UserSettings.Default.Save();
+				UserSettings.GetInstance().WriteSettings();
                 // General settings are also kept in the drawing; 2061 reads them back from it on
                 // load.
                 SheetGenerator.StoreGeneralSettingsInDrawing(Document.Database, generalSettings);
@@ -229,7 +229,7 @@ namespace TELBEZO.CIM.SheetGenerator {
             UpdateLayoutsSettings settings = new UpdateLayoutsSettings();
 			// The result starts from the stored general settings, so fields this form does not set
 			// keep their stored values.
-			generalSettings = UserSettings.Default.GeneralSettings;
+			generalSettings = UserSettings.GetInstance().GeneralSettings;
 
 			settings.PlanAndProfile = rbtPlanAndProfile.Checked;
 			settings.PlanAndPlan = rbtPlanAndPlan.Checked;
@@ -392,11 +392,11 @@ namespace TELBEZO.CIM.SheetGenerator {
 
         private void ShowOptions() {
             try {
-                OptionsForm form = new OptionsForm(UserSettings.Default.RememberLastUpdateLayoutsFormWindowSizeAndPosition);
+                OptionsForm form = new OptionsForm(UserSettings.GetInstance().RememberLastUpdateLayoutsFormWindowSizeAndPosition);
 
                 if (form.ShowDialog(this) == DialogResult.OK) {
-                    UserSettings.Default.RememberLastUpdateLayoutsFormWindowSizeAndPosition = form.RememberLastWindowSizeAndPositiion;
-                    UserSettings.Default.Save();
+                    UserSettings.GetInstance().RememberLastUpdateLayoutsFormWindowSizeAndPosition = form.RememberLastWindowSizeAndPositiion;
+                    UserSettings.GetInstance().WriteSettings();
                 }
             } catch (System.Exception ex) {
                 Common.ShowException(ex, "showing the options for this application", this);
@@ -606,14 +606,14 @@ namespace TELBEZO.CIM.SheetGenerator {
 									// Start and end lists are sorted by distance separately. For
 									// viewshapes 0–500 and 450–950, the default start is 0 and the
 									// default end is 950.
-									List<AlignmentStation> sortedStartStations = startStations.OrderBy(s => s.Distance).ToList();
-									List<AlignmentStation> sortedEndStations = endStations.OrderBy(s => s.Distance).ToList();
+									List<AlignmentStation> sortedStartStations = startStations.OrderBy(s => s.Station).ToList();
+									List<AlignmentStation> sortedEndStations = endStations.OrderBy(s => s.Station).ToList();
 
 									ControlsHelpers.SetComboboxItems(cmbStart, sortedStartStations);
 									ControlsHelpers.SetComboboxItems(cmbEnd, sortedEndStations);
 
-									ControlsHelpers.SetComboboxValue(cmbStart, sortedStartStations.First().DisplayString, false);
-									ControlsHelpers.SetComboboxValue(cmbEnd, sortedEndStations.Last().DisplayString, false);
+									ControlsHelpers.SetComboboxValue(cmbStart, sortedStartStations.First().Label, false);
+									ControlsHelpers.SetComboboxValue(cmbEnd, sortedEndStations.Last().Label, false);
 									btnRefreshTable_Click(null, null);
 								} else {
 									Common.ShowError("No valid stations could be found with the specified properties.", true);
@@ -765,7 +765,7 @@ namespace TELBEZO.CIM.SheetGenerator {
 					// offered. Both casts need cmbStart and cmbEnd to hold AlignmentStation items,
 					// which are filled on entering the final page; otherwise the cast throws and
 					// the catch below reports it.
-					if (viewshape.StartStation.Distance >= ((AlignmentStation)cmbStart.SelectedItem).Distance && viewshape.EndStation.Distance <= ((AlignmentStation)cmbEnd.SelectedItem).Distance) {
+					if (viewshape.StartStation.Station >= ((AlignmentStation)cmbStart.SelectedItem).Station && viewshape.EndStation.Station <= ((AlignmentStation)cmbEnd.SelectedItem).Station) {
 						viewshapes.Add(viewshape);
 						dgvcStationRange.Items.Add(viewshape.RangeDisplayString);
 						// Both range columns offer the same viewshape ranges.

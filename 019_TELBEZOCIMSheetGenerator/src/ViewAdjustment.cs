@@ -313,7 +313,7 @@ namespace TELBEZO.CIM.SheetGenerator
                                                     {
                                                         desiredPVHeight = double.Parse(Settings.AdjustmentCenteredProfileViewHeight);
                                                     }
-                                                    double desiredMidElevation = pvProperties.ElevationRange.Center;
+                                                    double desiredMidElevation = pvProperties.ElevationRange.Mid;
                                                     // Invalid ranges are dropped, for example those from
                                                     // profiles with no sampled elevation. With no ranges
                                                     // left, the view keeps its current centre and
@@ -387,19 +387,19 @@ namespace TELBEZO.CIM.SheetGenerator
                                                     // valid ranges were found, the current view height
                                                     // is kept and the range is rounded outward.
                                                     bool useHeightAutoRounding = Settings.AdjustmentCenteredAutoHeight && objectRanges.Count > 0;
-                                                    var roundingMethod = (Settings.AdjustmentRound) ? useHeightAutoRounding ? (RangeRoundingMethod.Round | RangeRoundingMethod.KeepHeight) : RangeRoundingMethod.Round | RangeRoundingMethod.Outward : RangeRoundingMethod.Exact;
+                                                    var roundingMethod = (Settings.AdjustmentRound) ? useHeightAutoRounding ? (RangeRoundingMethod.Round | RangeRoundingMethod.KeepHeight) : RangeRoundingMethod.Round | RangeRoundingMethod.Outward : RangeRoundingMethod.NoRounding;
                                                     SetProfileViewElevationRange(transaction, profileView, desiredMidElevation - desiredPVHeight / 2, desiredMidElevation + desiredPVHeight / 2, pvProperties.Interval, roundingMethod);
                                                 }
                                                 else if (Settings.AdjustmentFixedHeight)
                                                 {
                                                     var elevationMin = double.Parse(Settings.AdjustmentFixedHeightLowerElevation);
                                                     var elevationMax = double.Parse(Settings.AdjustmentFixedHeightUpperElevation);
-                                                    SetProfileViewElevationRange(transaction, profileView, elevationMin, elevationMax, pvProperties.Interval, Settings.AdjustmentRound ? RangeRoundingMethod.Round : RangeRoundingMethod.Exact);
+                                                    SetProfileViewElevationRange(transaction, profileView, elevationMin, elevationMax, pvProperties.Interval, Settings.AdjustmentRound ? RangeRoundingMethod.Round : RangeRoundingMethod.NoRounding);
                                                 }
                                                 else if (Settings.AdjustmentMoveUpOrDown)
                                                 {
                                                     var elevationAdjustment = double.Parse(Settings.AdjustmentMoveUpOrDownAmount);
-                                                    SetProfileViewElevationRange(transaction, profileView, pvProperties.ElevationRange.Min + elevationAdjustment, pvProperties.ElevationRange.Max + elevationAdjustment, pvProperties.Interval, Settings.AdjustmentRound ? RangeRoundingMethod.Round : RangeRoundingMethod.Exact);
+                                                    SetProfileViewElevationRange(transaction, profileView, pvProperties.ElevationRange.Min + elevationAdjustment, pvProperties.ElevationRange.Max + elevationAdjustment, pvProperties.Interval, Settings.AdjustmentRound ? RangeRoundingMethod.Round : RangeRoundingMethod.NoRounding);
                                                 }
                                                 result.AddMessage(MessageType.Information, $"After height adjustment, the profile view height ranges from {profileView.ElevationMin} to {profileView.ElevationMax}.", 1);
                                             }

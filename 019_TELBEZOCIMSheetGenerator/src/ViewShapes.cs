@@ -948,10 +948,10 @@ namespace TELBEZO.CIM.SheetGenerator
 
                     foreach (ClosedRange rangeToAvoid in rangesToAvoid)
                     {
-                        if (rangeToAvoid.Contains(token) && Math.Abs(rangeToAvoid.Center - token) < distanceFromRangeEnd)
+                        if (rangeToAvoid.Contains(token) && Math.Abs(rangeToAvoid.Mid - token) < distanceFromRangeEnd)
                         {
                             isInRangeToAvoid = true;
-                            distanceFromRangeEnd = Math.Abs(rangeToAvoid.Center - token);
+                            distanceFromRangeEnd = Math.Abs(rangeToAvoid.Mid - token);
                         }
                     }
                     tokens.Add(token, distanceFromRangeEnd);
@@ -1019,7 +1019,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 .GetSheetGeneratorPolylines(Document.Database, SheetGeneratorEntityType.PlanViewshape, ObjectHostStatus.Direct)
                 .Where(vp => vp.IsDisplayLayer(GeneralSettings.PlanViewshapeLayer) &&
                         vp.TrySetAlignmentInPlan(Document.Database, civil3DAlignment, planPrintAreaBlockReferenceCandidates) &&
-                        ClosedRange.Contains(startDistance, endDistance, vp.DistanceRange.Center)).ToList();
+                        ClosedRange.Contains(startDistance, endDistance, vp.DistanceRange.Mid)).ToList();
 
             foreach (var viewshape in planViewshapeCandidates)
             {

@@ -9,9 +9,9 @@ namespace TELBEZO.CIM.SheetGenerator
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected void OnProgress(ProgressEventArgs args, string status, string detail, int progress)
         {
-            args.NBAFCMLHIIIBIEJKGCFMBBKMPMKFLKNNPFHC(status);
-            args.CLIECEKNJFFGHIBLLODIKNJHDCEAIKDHONFI(detail);
-            args.LIGKAONCDCBPDPGNDPFKJDPFFNPFJOFLMIEO(progress);
+            args.ProgressMessage = status;
+            args.ProgressDetail = detail;
+            args.ProgressPercent = progress;
             Progress?.Invoke(null, args);
         }
 

@@ -122,10 +122,10 @@ namespace TELBEZO.CIM.SheetGenerator
                 // layer can differ per drawing. The view adjustment settings come from the
                 // per-user options.
                 ShowCurrentOptions(
-                    SheetGenerator.GetAllCommonSheetGeneratorVariables(Document.Database, UserSettings.GetCurrentUserOptions().GeneralSettings),
-                    UserSettings.GetCurrentUserOptions().ViewAdjustmentSettings);
+                    SheetGenerator.GetAllCommonSheetGeneratorVariables(Document.Database, UserSettings.GetInstance().GeneralSettings),
+                    UserSettings.GetInstance().ViewAdjustmentSettings);
 
-                if (UserSettings.GetCurrentUserOptions().RememberLastAdjustViewsFormWindowSizeAndPosition == true)
+                if (UserSettings.GetInstance().RememberLastAdjustViewsFormWindowSizeAndPosition == true)
                 {
                     // With exactly one monitor, a saved position may lie off the only screen, so
                     // it is range-checked first. With several monitors the saved bounds are
@@ -139,7 +139,7 @@ namespace TELBEZO.CIM.SheetGenerator
                         // 2000 is off to the right. A saved X of -400 with a saved width of 300
                         // ends at -100, which is off to the left. Either case resets the window to
                         // (200, 200).
-                        if ((UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowPosition.X > System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width) || (UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowPosition.X + UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowSize.Width < 0))
+                        if ((UserSettings.GetInstance().AdjustViewsFormWindowPosition.X > System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width) || (UserSettings.GetInstance().AdjustViewsFormWindowPosition.X + UserSettings.GetInstance().AdjustViewsFormWindowSize.Width < 0))
                         {
                             this.Location = new Point(200, 200);
                         }
@@ -148,29 +148,29 @@ namespace TELBEZO.CIM.SheetGenerator
                             // A position of (0, 0) is treated as "never saved", so the form keeps
                             // its default location. A window really placed at the top-left corner
                             // is therefore not restored.
-                            if (UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowPosition.X != 0 || UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowPosition.Y != 0)
+                            if (UserSettings.GetInstance().AdjustViewsFormWindowPosition.X != 0 || UserSettings.GetInstance().AdjustViewsFormWindowPosition.Y != 0)
                             {
-                                this.Location = UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowPosition;
+                                this.Location = UserSettings.GetInstance().AdjustViewsFormWindowPosition;
                             }
 
                             // A size of 0 x 0 likewise means "never saved". Any restored size is
                             // still limited by the form's MinimumSize and MaximumSize.
-                            if (UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowSize.Width != 0 || UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowSize.Height != 0)
+                            if (UserSettings.GetInstance().AdjustViewsFormWindowSize.Width != 0 || UserSettings.GetInstance().AdjustViewsFormWindowSize.Height != 0)
                             {
-                                this.Size = UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowSize;
+                                this.Size = UserSettings.GetInstance().AdjustViewsFormWindowSize;
                             }
                         }
                     }
                     else // Multi-monitor setup
                     {
-                        if (UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowPosition.X != 0 || UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowPosition.Y != 0)
+                        if (UserSettings.GetInstance().AdjustViewsFormWindowPosition.X != 0 || UserSettings.GetInstance().AdjustViewsFormWindowPosition.Y != 0)
                         {
-                            this.Location = UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowPosition;
+                            this.Location = UserSettings.GetInstance().AdjustViewsFormWindowPosition;
                         }
 
-                        if (UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowSize.Width != 0 || UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowSize.Height != 0)
+                        if (UserSettings.GetInstance().AdjustViewsFormWindowSize.Width != 0 || UserSettings.GetInstance().AdjustViewsFormWindowSize.Height != 0)
                         {
-                            this.Size = UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowSize;
+                            this.Size = UserSettings.GetInstance().AdjustViewsFormWindowSize;
                         }
                     }
                 }
@@ -245,19 +245,19 @@ namespace TELBEZO.CIM.SheetGenerator
             try
             {
                 // Builds the new options object and saves.
-                UserSettings.GetCurrentUserOptions().ViewAdjustmentSettings = GetCurrentUserInterfaceSettings(out var general);
-                UserSettings.GetCurrentUserOptions().GeneralSettings = general;
+                UserSettings.GetInstance().ViewAdjustmentSettings = GetCurrentUserInterfaceSettings(out var general);
+                UserSettings.GetInstance().GeneralSettings = general;
 
                 // Bounds are saved only in the Normal state. Location and Size while minimized or
                 // maximized are not the bounds the window should reopen with.
                 if (WindowState == FormWindowState.Normal)
                 {
-                    UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowPosition = Location;
-                    UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowSize = Size;
+                    UserSettings.GetInstance().AdjustViewsFormWindowPosition = Location;
+                    UserSettings.GetInstance().AdjustViewsFormWindowSize = Size;
                 }
 
                 // Save the new options object to file.
-                UserSettings.GetCurrentUserOptions().SaveSettingsToFile();
+                UserSettings.GetInstance().WriteSettings();
                 // After the options file is saved, the general settings are also written back into
                 // the drawing's database. This is the counterpart of the read in LoadSettings.
                 SheetGenerator.SetAllCommonSheetGeneratorVariables(Document.Database, general);
@@ -281,7 +281,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
             // General settings start from the current user options, so only PlanViewshapeLayer is
             // taken from the form. Any other general fields keep their stored values.
-            generalSettings = UserSettings.GetCurrentUserOptions().GeneralSettings;
+            generalSettings = UserSettings.GetInstance().GeneralSettings;
 
             generalSettings.PlanViewshapeLayer = ViewshapeLayerComboBox.Text;
             viewAdjustment.MatchPlanViewStations = MatchPlanViewStationsCheckBox.Checked;
@@ -417,11 +417,11 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             try
             {
-                OptionsForm optionsDialog = new OptionsForm(UserSettings.GetCurrentUserOptions().RememberLastAdjustViewsFormWindowSizeAndPosition);
+                OptionsForm optionsDialog = new OptionsForm(UserSettings.GetInstance().RememberLastAdjustViewsFormWindowSizeAndPosition);
                 if (optionsDialog.ShowDialog(this) == DialogResult.OK)
                 {
-                    UserSettings.GetCurrentUserOptions().RememberLastAdjustViewsFormWindowSizeAndPosition = optionsDialog.RememberLastFormWindowSizeAndPosition();
-                    UserSettings.GetCurrentUserOptions().SaveSettingsToFile();
+                    UserSettings.GetInstance().RememberLastAdjustViewsFormWindowSizeAndPosition = optionsDialog.RememberLastFormWindowSizeAndPosition();
+                    UserSettings.GetInstance().WriteSettings();
                 }
             }
             catch (System.Exception ex)

@@ -29,8 +29,8 @@ namespace TELBEZO.CIM.SheetGenerator
             if (station > double.MinValue && station < double.MaxValue)
             {
                 Station = station;
-                ConvertedStation = civilAlignment.IIABJDEEFEJFALAJCPLMKNEFGNKDJHACKIBF(station);
-                Label = civilAlignment.BFGIIDLKDAPKPFJKDOOBCBPFIPOJAGKCFPEI(station, true, null);
+                ConvertedStation = civilAlignment.GetRawStation(station);
+                Label = civilAlignment.GetStationStringWithEquationsAtDistance(station, true, null);
             }
             else
             {

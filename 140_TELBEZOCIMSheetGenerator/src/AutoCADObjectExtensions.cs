@@ -5,7 +5,7 @@ using Autodesk.Civil.DatabaseServices;
 
 namespace TELBEZO.CIM.SheetGenerator
 {
-    internal static class AutoCADObjectExtensions
+    internal static partial class AutoCADObjectExtensions
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Point2d ToPoint2d(this Point3d point)

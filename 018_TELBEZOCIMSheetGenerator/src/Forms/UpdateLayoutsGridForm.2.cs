@@ -26,15 +26,15 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             {
                 // The dialog receives the current "remember window size and position" value so it
                 // can show it. The value is written back only when the user confirms with OK.
-                OptionsForm optionsForm = new OptionsForm(UserSettings.GetUserSettings().RememberLastUpdateSiteLayoutsFormWindowSizeAndPosition);
+                OptionsForm optionsForm = new OptionsForm(UserSettings.GetInstance().RememberLastUpdateSiteLayoutsFormWindowSizeAndPosition);
 
                 if (optionsForm.ShowDialog(this) == DialogResult.OK)
                 {
-                    UserSettings.GetUserSettings().RememberLastUpdateSiteLayoutsFormWindowSizeAndPosition = optionsForm.GetRememberWindowSizeAndPositionValue();
+                    UserSettings.GetInstance().RememberLastUpdateSiteLayoutsFormWindowSizeAndPosition = optionsForm.GetRememberWindowSizeAndPositionValue();
 
                     // Saved right away, so the option survives even if the main form is later
                     // cancelled.
-                    UserSettings.GetUserSettings().SaveUserSettings();
+                    UserSettings.GetInstance().WriteSettings();
                 }
             }
             catch (Exception ex)
@@ -52,19 +52,19 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 
                 // GetLayoutSettings fills siteSettings as an out parameter, so both settings
                 // objects must be stored from this one call to keep them consistent.
-                UserSettings.GetUserSettings().UpdateSiteLayoutsSettings = GetLayoutSettings(out siteSettings);
+                UserSettings.GetInstance().UpdateSiteLayoutsSettings = GetLayoutSettings(out siteSettings);
 
-                UserSettings.GetUserSettings().SiteSettings = siteSettings;
+                UserSettings.GetInstance().SiteSettings = siteSettings;
 
                 // Size and position are stored only in the normal window state, so a minimised or
                 // maximised form does not overwrite the last restored bounds.
                 if (WindowState == FormWindowState.Normal)
                 {
-                    UserSettings.GetUserSettings().UpdateSiteLayoutsFormWindowPosition = Location;
-                    UserSettings.GetUserSettings().UpdateSiteLayoutsFormWindowSize     = Size;
+                    UserSettings.GetInstance().UpdateSiteLayoutsFormWindowPosition = Location;
+                    UserSettings.GetInstance().UpdateSiteLayoutsFormWindowSize     = Size;
                 }
 
-                UserSettings.GetUserSettings().SaveUserSettings();
+                UserSettings.GetInstance().WriteSettings();
 
                 // Cleanup runs before the document is locked, while matchline block creation and
                 // the layout update run under the lock. The matchline blocks are created before

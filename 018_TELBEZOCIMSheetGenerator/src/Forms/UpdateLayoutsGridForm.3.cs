@@ -413,7 +413,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             // Current selections are kept using the session site settings together with the stored
             // user settings.
-            this.MaintainComboBoxSelectionsAdded(this.GetSessionSheetGeneratorSettings().SiteSettings, UserSettings.GetUserSettings().UpdateSiteLayoutsSettings);
+            this.MaintainComboBoxSelectionsAdded(this.GetSessionSheetGeneratorSettings().SiteSettings, UserSettings.GetInstance().UpdateSiteLayoutsSettings);
         }
 
         // Save session settings on form close

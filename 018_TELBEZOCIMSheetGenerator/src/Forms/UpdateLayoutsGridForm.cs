@@ -278,9 +278,9 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 
                 // This needs selectedPlanGroup to be non-null. A null here throws and is caught
                 // below, which also skips the window placement.
-                SetFormValuesFromPlanGroups(selectedPlanGroup.SiteSettings, UserSettings.Default.UpdateSiteLayoutsSettings); // SITE-168
+                SetFormValuesFromPlanGroups(selectedPlanGroup.SiteSettings, UserSettings.GetInstance().UpdateSiteLayoutsSettings); // SITE-168
 
-                if (UserSettings.Default.RememberLastUpdateSiteLayoutsFormWindowSizeAndPosition == true) //SITE-158
+                if (UserSettings.GetInstance().RememberLastUpdateSiteLayoutsFormWindowSizeAndPosition == true) //SITE-158
                 {
                     // The off-screen check runs only with a single monitor. With several monitors
                     // a negative or large X can be valid.
@@ -291,8 +291,8 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                         // area's width, or when its right edge (X plus saved width) is left of 0.
                         // Example: X=-900 with width 800 gives a right edge of -100, so it is
                         // treated as off-screen.
-                        if (UserSettings.Default.UpdateSiteLayoutsFormWindowPosition.X > Screen.PrimaryScreen.WorkingArea.Width ||
-                            (UserSettings.Default.UpdateSiteLayoutsFormWindowPosition.X + UserSettings.Default.UpdateSiteLayoutsFormWindowSize.Width) < 0)
+                        if (UserSettings.GetInstance().UpdateSiteLayoutsFormWindowPosition.X > Screen.PrimaryScreen.WorkingArea.Width ||
+                            (UserSettings.GetInstance().UpdateSiteLayoutsFormWindowPosition.X + UserSettings.GetInstance().UpdateSiteLayoutsFormWindowSize.Width) < 0)
                         {
                             // AutoCAD window position is off-screen in a single-monitor environment; default to top left of screen
                             this.Location = new System.Drawing.Point(200, 200);
@@ -304,18 +304,18 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                     // A saved position of (0,0) is treated as "never saved" and leaves the
                     // designer location unchanged. A window really saved at the top-left corner
                     // therefore is not restored.
-                    if (UserSettings.Default.UpdateSiteLayoutsFormWindowPosition.X != 0 ||
-                        UserSettings.Default.UpdateSiteLayoutsFormWindowPosition.Y != 0)
+                    if (UserSettings.GetInstance().UpdateSiteLayoutsFormWindowPosition.X != 0 ||
+                        UserSettings.GetInstance().UpdateSiteLayoutsFormWindowPosition.Y != 0)
                     {
-                        this.Location = UserSettings.Default.UpdateSiteLayoutsFormWindowPosition;
+                        this.Location = UserSettings.GetInstance().UpdateSiteLayoutsFormWindowPosition;
                     }
 
                     // A zero size is likewise treated as unset; either dimension being non-zero is
                     // enough to apply it.
-                    if (UserSettings.Default.UpdateSiteLayoutsFormWindowSize.Width != 0 ||
-                        UserSettings.Default.UpdateSiteLayoutsFormWindowSize.Height != 0)
+                    if (UserSettings.GetInstance().UpdateSiteLayoutsFormWindowSize.Width != 0 ||
+                        UserSettings.GetInstance().UpdateSiteLayoutsFormWindowSize.Height != 0)
                     {
-                        this.Size = UserSettings.Default.UpdateSiteLayoutsFormWindowSize;
+                        this.Size = UserSettings.GetInstance().UpdateSiteLayoutsFormWindowSize;
                     }
                 }
                 else

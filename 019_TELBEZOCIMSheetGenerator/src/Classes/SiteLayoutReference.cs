@@ -38,7 +38,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
         /// The primary range key also serves as the print-area block sheet number used in name
         /// templates.
         /// </summary>
-        internal SiteLayoutReference(string drawingPath, string originalLayoutName, string layoutNumber, string planGroupName, string primaryRangeKey, string secondaryRangeKey) : base(originalLayoutName, primaryRangeKey, secondaryRangeKey)
+        internal SiteLayoutReference(string drawingPath, string originalLayoutName, string layoutNumber, string planGroupName, string primaryRangeKey, string secondaryRangeKey = null) : base(originalLayoutName, primaryRangeKey, secondaryRangeKey)
         {
             DrawingPath = drawingPath;
             Number = layoutNumber;

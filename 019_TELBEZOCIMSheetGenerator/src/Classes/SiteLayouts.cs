@@ -73,7 +73,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
         /// </summary>
         private void ShowProgress(int progressPercent)
         {
-            base.RaiseProgressEvent(new ProgressEventArgs(), "Processing...", "Please wait...", progressPercent); // make the progress bar visible
+            base.OnProgress(new ProgressEventArgs(), "Processing...", "Please wait...", progressPercent); // make the progress bar visible
         }
 
         /// <summary>
@@ -967,7 +967,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
             {
                 // Tags the layout with an invalid related handle. This marks it as a generated
                 // site layout without binding it to any one entity.
-                SheetGenerator.WriteSheetGeneratorSiteEntityData(transaction, SheetGeneratorEntityType.Layout, layout.Id, SheetGeneratorEntityData.InvalidHandle, selectedPlanGroup);
+                SheetGenerator.WriteSheetGeneratorSiteEntityData(transaction, SheetGeneratorEntityType.Layout, layout.Id, SheetGeneratorEntityData.NullHandle, selectedPlanGroup);
 
                 #region (method) make sure the layout is selected
                 if (!layout.TabSelected)
@@ -2140,7 +2140,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                 transaction.Commit();
             }
 
-            return result.OrderBy((l) => { return l.DistanceRange.Center; }).ToList();
+            return result.OrderBy((l) => { return l.DistanceRange.Mid; }).ToList();
         }
 
         internal static AutoCADLayout GetSiteLayoutsFromDST(string layoutName, Database database, string planPrintAreaBlockName, string planViewshapeLayer, PlanGroup planGroup)

@@ -17,7 +17,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
         /// Determines whether the current settings are valid.
         /// </summary>
         /// <returns><c>true</c> if the current settings are valid, <c>false</c> otherwise.</returns>
-        internal virtual bool Validate(SiteSettings siteSettings, bool showMessages)
+        internal virtual bool Validate(SiteSettings siteSettings, bool showMessages = true)
         {
             if (string.IsNullOrWhiteSpace(this.PlanGroup))
             {

@@ -219,11 +219,11 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             try
             {
-                OptionsForm optionsForm = new OptionsForm(UserSettings.Default.RememberLastCreateSiteLayoutsFormWindowSizeAndPosition);
+                OptionsForm optionsForm = new OptionsForm(UserSettings.GetInstance().RememberLastCreateSiteLayoutsFormWindowSizeAndPosition);
                 if (optionsForm.ShowDialog(this) == DialogResult.OK)
                 {
-                    UserSettings.Default.RememberLastCreateSiteLayoutsFormWindowSizeAndPosition = optionsForm.RememberLastWindowSizeAndPositiion;
-                    UserSettings.Default.Save();
+                    UserSettings.GetInstance().RememberLastCreateSiteLayoutsFormWindowSizeAndPosition = optionsForm.RememberLastWindowSizeAndPositiion;
+                    UserSettings.GetInstance().WriteSettings();
                 }
             }
             catch (Exception ex)
@@ -456,15 +456,15 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             {
                 // This also writes the current control values into the selected group's site
                 // settings before they are stored.
-                UserSettings.Default.CreateLayoutsSiteSettings = GetLayoutsSettings(out SiteSettings siteSettings);
-                UserSettings.Default.SiteSettings = siteSettings;
+                UserSettings.GetInstance().CreateLayoutsSiteSettings = GetLayoutsSettings(out SiteSettings siteSettings);
+                UserSettings.GetInstance().SiteSettings = siteSettings;
                 // Save the window settings.
                 if (WindowState == FormWindowState.Normal)
                 {
-                    UserSettings.Default.CreateSiteLayoutsFormWindowPosition = Location;
-                    UserSettings.Default.CreateSiteLayoutsFormWindowSize = Size;
+                    UserSettings.GetInstance().CreateSiteLayoutsFormWindowPosition = Location;
+                    UserSettings.GetInstance().CreateSiteLayoutsFormWindowSize = Size;
                 }
-                UserSettings.Default.Save();
+                UserSettings.GetInstance().WriteSettings();
                 // Save the settings to the document as well
                 SheetGenerator.StoreLastSelectedPlanGroupToDrawing(Document.Database, SelectedPlanGroup);
                 // The drawing is written from a modeless form, so the document must be locked.
@@ -484,17 +484,17 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             try
             {
-                SetLayoutsSettings(SelectedPlanGroup.SiteSettings, UserSettings.Default.CreateLayoutsSiteSettings);
+                SetLayoutsSettings(SelectedPlanGroup.SiteSettings, UserSettings.GetInstance().CreateLayoutsSiteSettings);
                 // Ensure the location is in a valid screen
-                if (UserSettings.Default.RememberLastCreateSiteLayoutsFormWindowSizeAndPosition)
+                if (UserSettings.GetInstance().RememberLastCreateSiteLayoutsFormWindowSizeAndPosition)
                 {
                     // On a single monitor, a saved X past the working width, or a window entirely
                     // left of zero, is moved back onto the screen. For example, X 2500 on a
                     // 1920-wide screen is reset. The saved size is then skipped too.
                     if (Screen.AllScreens.Length == 1 && Screen.PrimaryScreen != null)
                     {
-                        if (UserSettings.Default.CreateSiteLayoutsFormWindowPosition.X > Screen.PrimaryScreen.WorkingArea.Width ||
-                            UserSettings.Default.CreateSiteLayoutsFormWindowPosition.X + UserSettings.Default.CreateSiteLayoutsFormWindowSize.Width < 0)
+                        if (UserSettings.GetInstance().CreateSiteLayoutsFormWindowPosition.X > Screen.PrimaryScreen.WorkingArea.Width ||
+                            UserSettings.GetInstance().CreateSiteLayoutsFormWindowPosition.X + UserSettings.GetInstance().CreateSiteLayoutsFormWindowSize.Width < 0)
                         {
                             Location = new Point(200, 200);
                             return;
@@ -502,17 +502,17 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                     }
 
                     // Try applying the window settings.
-                    if (UserSettings.Default.CreateSiteLayoutsFormWindowPosition.X != 0 ||
-                        UserSettings.Default.CreateSiteLayoutsFormWindowPosition.Y != 0)
+                    if (UserSettings.GetInstance().CreateSiteLayoutsFormWindowPosition.X != 0 ||
+                        UserSettings.GetInstance().CreateSiteLayoutsFormWindowPosition.Y != 0)
                     {
-                        Location = UserSettings.Default.CreateSiteLayoutsFormWindowPosition;
+                        Location = UserSettings.GetInstance().CreateSiteLayoutsFormWindowPosition;
                     }
 
                     // The same applies to size: (0,0) means no saved size.
-                    if (UserSettings.Default.CreateSiteLayoutsFormWindowSize.Width != 0 ||
-                        UserSettings.Default.CreateSiteLayoutsFormWindowSize.Height != 0)
+                    if (UserSettings.GetInstance().CreateSiteLayoutsFormWindowSize.Width != 0 ||
+                        UserSettings.GetInstance().CreateSiteLayoutsFormWindowSize.Height != 0)
                     {
-                        Size = UserSettings.Default.CreateSiteLayoutsFormWindowSize;
+                        Size = UserSettings.GetInstance().CreateSiteLayoutsFormWindowSize;
                     }
                 }
                 else
@@ -1421,7 +1421,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             // Reload the controls from the newly chosen group's settings before recording its
             // index.
-            SetLayoutsSettings(SelectedPlanGroup.SiteSettings, UserSettings.Default.CreateLayoutsSiteSettings);
+            SetLayoutsSettings(SelectedPlanGroup.SiteSettings, UserSettings.GetInstance().CreateLayoutsSiteSettings);
             PreviouslySelectedGroupIndex = cmbGroupIdName.SelectedIndex;
         }
 

@@ -69,7 +69,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes.Handlers
                 using (Transaction transaction = SheetGenerator.Document.Database.TransactionManager.StartTransaction())
                 {
                     FilterWindowForm filterWindowForm = new
-                        FilterWindowForm(new FilterViewModel(CivilAddIn, filterSettings, objectTypes, showEntryPoint, false, false, shouldIncludeXrefs),
+                        FilterWindowForm(new FilterViewModel(Commands.CivilAddIn, filterSettings, objectTypes, showEntryPoint, false, false, shouldIncludeXrefs),
                         matchlineAvoidObjectCategory);
                     // The dialog runs modally while the transaction is open. The transaction is
                     // committed whether or not the user confirms.
@@ -187,13 +187,13 @@ namespace TELBEZO.CIM.SheetGenerator.Classes.Handlers
                 catch (Exception ex)
                 {
                     // The add-in is cast to TELBEZO.Wpf.Shared.AddIn to reach its FileLogger.
-                    TELBEZO.Wpf.Shared.AddIn supressAddIn = (TELBEZO.Wpf.Shared.AddIn)CivilAddIn;
+                    TELBEZO.Wpf.Shared.AddIn supressAddIn = (TELBEZO.Wpf.Shared.AddIn)Commands.CivilAddIn;
                     supressAddIn.FileLogger.Log(ex.Message, "Error updating object handles from drawing");
                 }
             }
             catch (Exception ex)
             {
-                TELBEZO.Wpf.Shared.AddIn supressAddIn = (TELBEZO.Wpf.Shared.AddIn)CivilAddIn;
+                TELBEZO.Wpf.Shared.AddIn supressAddIn = (TELBEZO.Wpf.Shared.AddIn)Commands.CivilAddIn;
                 supressAddIn.FileLogger.Log(ex.Message, "Error updating object handles from drawing");
             }
             return filterSettings;

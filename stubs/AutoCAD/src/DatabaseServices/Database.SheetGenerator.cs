@@ -1,5 +1,5 @@
 // Part of the stand-in for Autodesk.AutoCAD.DatabaseServices.Database (members SheetGenerator calls): saving to its
-// own file, and the table of named user coordinate systems (made when first asked).
+// own file or another with its security parameters, and the table of named user coordinate systems (made when first asked).
 using System.Linq;
 
 namespace Autodesk.AutoCAD.DatabaseServices
@@ -7,6 +7,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public partial class Database
     {
         public void Save() => SaveAs(Filename, DwgVersion.Current);
+
+        /// <summary>Saves to a file with the drawing's security parameters (the stand-in keeps none).</summary>
+        public void SaveAs(string fileName, object security) => SaveAs(fileName, DwgVersion.Current);
 
         public ObjectId UcsTableId
         {
