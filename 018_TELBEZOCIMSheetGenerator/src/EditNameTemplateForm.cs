@@ -82,7 +82,7 @@ namespace TELBEZO.CIM.SheetGenerator {
             try {
                 Close();
             } catch (Exception exc) {
-                Common.HandleException(exc, EncryptedStrings.Get(38378), this);
+                Common.ShowException(exc, EncryptedStrings.Get(38378), this);
             }
         }
 
@@ -103,7 +103,7 @@ namespace TELBEZO.CIM.SheetGenerator {
                 DialogResult = DialogResult.OK;
                 Close();
             } catch (Exception exc) {
-                Common.HandleException(exc, EncryptedStrings.Get(38460), this);
+                Common.ShowException(exc, EncryptedStrings.Get(38460), this);
             }
         }
 
@@ -125,7 +125,7 @@ namespace TELBEZO.CIM.SheetGenerator {
                 // is prepended.
                 txtNameTemplate.Text = txtNameTemplate.Text.Insert(_caretPosition, Insert);
             } catch (Exception exc) {
-                Common.HandleException(exc, EncryptedStrings.Get(38544), this);
+                Common.ShowException(exc, EncryptedStrings.Get(38544), this);
             }
         }
 
@@ -136,7 +136,7 @@ namespace TELBEZO.CIM.SheetGenerator {
                 // runs; a selection is replaced only by insertion at its start, never removed.
                 _caretPosition = txtNameTemplate.SelectionStart;
             } catch (Exception exc) {
-                Common.HandleException(exc, EncryptedStrings.Get(38596), this);
+                Common.ShowException(exc, EncryptedStrings.Get(38596), this);
             }
         }
 

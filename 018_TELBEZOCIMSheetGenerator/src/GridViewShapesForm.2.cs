@@ -63,7 +63,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Insert/Replace", this);
+                Common.ShowException(ex, "Insert/Replace", this);
             }
             finally
             {
@@ -97,7 +97,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Options add-ins version:", this);
+                Common.ShowException(ex, "Options add-ins version:", this);
             }
         }
 
@@ -140,7 +140,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "GridViewShapesForm_activated", this);
+                Common.ShowException(ex, "GridViewShapesForm_activated", this);
             }
         }
 
@@ -153,7 +153,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "GridViewShapesForm_closing", this);
+                Common.ShowException(ex, "GridViewShapesForm_closing", this);
             }
         }
 
@@ -179,7 +179,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "un-select when mouse up", this);
+                Common.ShowException(ex, "un-select when mouse up", this);
             }
         }
 
@@ -198,7 +198,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Back button", this);
+                Common.ShowException(ex, "Back button", this);
             }
         }
 
@@ -211,7 +211,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Back button", this);
+                Common.ShowException(ex, "Back button", this);
             }
         }
 
@@ -224,7 +224,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Cancel button", this);
+                Common.ShowException(ex, "Cancel button", this);
             }
         }
 
@@ -237,7 +237,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Clear Selection Button", this);
+                Common.ShowException(ex, "Clear Selection Button", this);
             }
         }
 
@@ -250,7 +250,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Clear Selection Button", this);
+                Common.ShowException(ex, "Clear Selection Button", this);
             }
         }
 
@@ -263,7 +263,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex
+                Common.ShowException(ex
                     , "PopUpForm_OpenOptionsForm", this);
             }
         }
@@ -277,7 +277,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex
+                Common.ShowException(ex
                     , "PopUpForm_OpenOptionsForm", this);
             }
         }
@@ -291,7 +291,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Account", this);
+                Common.ShowException(ex, "Account", this);
             }
         }
 
@@ -304,7 +304,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Select all", this);
+                Common.ShowException(ex, "Select all", this);
             }
         }
 
@@ -317,7 +317,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Clear All", this);
+                Common.ShowException(ex, "Clear All", this);
             }
         }
 
@@ -418,7 +418,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Open_plan", this);
+                Common.ShowException(ex, "Open_plan", this);
             }
         }
 
@@ -436,7 +436,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "FormClose", this);
+                Common.ShowException(ex, "FormClose", this);
             }
         }
 
@@ -451,7 +451,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Plan group change", this);
+                Common.ShowException(ex, "Plan group change", this);
             }
         }
 
@@ -464,7 +464,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Output type change", this);
+                Common.ShowException(ex, "Output type change", this);
             }
         }
 
@@ -489,7 +489,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "UseBuilderPlaneRotationDegree checkbox change", this);
+                Common.ShowException(ex, "UseBuilderPlaneRotationDegree checkbox change", this);
             }
         }
 
@@ -506,7 +506,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "UseDifferentRotationDegreePerSheet checkbox change", this);
+                Common.ShowException(ex, "UseDifferentRotationDegreePerSheet checkbox change", this);
             }
         }
 
@@ -519,7 +519,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Rotation degree change", this);
+                Common.ShowException(ex, "Rotation degree change", this);
             }
         }
 
@@ -536,7 +536,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "UseBuilderPlaneRotationDegree checkbox change", this);
+                Common.ShowException(ex, "UseBuilderPlaneRotationDegree checkbox change", this);
             }
         }
 

@@ -32,7 +32,7 @@ namespace TELBEZO.CIM.SheetGenerator
 						// A name already in the list is rejected with a message and nothing is
 						// added, so group names stay unique.
 						if (AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF() != null && AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().Any(nameMatch.kt)) {
-							Common.PKBCDEGBBDALIKJHFIFEAOFPACMNGOBKPNJE(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40120), true);
+							Common.ShowError(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40120), true);
 						}
 						else {
 							PlanGroup planGroup = new PlanGroup(nameMatch.newPlanGroupName, Document.Database);
@@ -75,7 +75,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				}
 			}
 			catch (Exception ex) {
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40296), this);
+				Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40296), this);
 			}
 		}
 
@@ -85,7 +85,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				// With the sentinel entry still selected in the group list there is no group to
 				// draw shapes for, so the user only gets a message.
 				if ((string)EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem == fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(12522)) {
-					Common.PKBCDEGBBDALIKJHFIFEAOFPACMNGOBKPNJE(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40346));
+					Common.ShowError(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40346));
 				}
 				else {
 					object selectedItem = MNIELHEBJMPOCJHPEEMFBCBKBHIJDDOMBAPD.SelectedItem;
@@ -93,7 +93,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				}
 			}
 			catch (Exception ex) {
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40390), this);
+				Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40390), this);
 			}
 		}
 
@@ -103,7 +103,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				if (MNIELHEBJMPOCJHPEEMFBCBKBHIJDDOMBAPD.SelectedItem != null) DCAAEFLHJPFGIELMBCCPKHJIKHFIACFFILPG();
 			}
 			catch (Exception ex) {
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40434), this);
+				Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40434), this);
 			}
 		}
 
@@ -112,7 +112,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			try {
 				PlanGroup planGroup = AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().Where(LEPADECMFELEANEEONGPFOLGFGDMINEJMMDJ).FirstOrDefault();
 				if (planGroup == null) {
-					Common.PKBCDEGBBDALIKJHFIFEAOFPACMNGOBKPNJE(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40484), true);
+					Common.ShowError(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40484), true);
 				}
 				else {
 					// The index is taken before the dialog opens so the edited copy can replace
@@ -130,7 +130,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				}
 			}
 			catch (Exception ex) {
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40540), this);
+				Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40540), this);
 			}
 		}
 
@@ -177,7 +177,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				}
 			}
 			catch (Exception ex) {
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40606), this);
+				Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40606), this);
 			}
 		}
 
@@ -190,7 +190,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				PGCACFGIDNOKKMLDBMDOGBCONFKMLCLOCEFJ.Text = scale.ToString(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40648));
 			}
 			catch (Exception ex) {
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40660), this);
+				Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40660), this);
 			}
 		}
 

@@ -155,7 +155,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 ViewShapesHelpContentsButton.Visible = true;
             }
             var isLicenseValid = false;
-            Common.CheckLicense(ref licenseManager, ref isLicenseValid, null);
+            Common.InitializeLicensing(ref licenseManager, ref isLicenseValid, null);
             if (!isLicenseValid)
             {
                 throw new Exception("Unexpected error validating license.");

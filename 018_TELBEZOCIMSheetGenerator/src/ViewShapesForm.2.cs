@@ -276,7 +276,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception exc)
             {
-                Common.ShowExceptionMsgBox(exc, MiscHelpers.GetText(787), this);
+                Common.ShowException(exc, MiscHelpers.GetText(787), this);
             }
         }
 
@@ -289,7 +289,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception exc)
             {
-                Common.ShowExceptionMsgBox(exc, MiscHelpers.GetText(788), this);
+                Common.ShowException(exc, MiscHelpers.GetText(788), this);
             }
         }
 
@@ -315,7 +315,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception exc)
             {
-                Common.ShowExceptionMsgBox(exc, MiscHelpers.GetText(789), this);
+                Common.ShowException(exc, MiscHelpers.GetText(789), this);
             }
         }
 
@@ -341,7 +341,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception exc)
             {
-                Common.ShowExceptionMsgBox(exc, MiscHelpers.GetText(790), this);
+                Common.ShowException(exc, MiscHelpers.GetText(790), this);
             }
         }
 
@@ -388,7 +388,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception exc)
             {
-                Common.ShowExceptionMsgBox(exc, MiscHelpers.GetText(791), this);
+                Common.ShowException(exc, MiscHelpers.GetText(791), this);
             }
             finally
             {
@@ -405,7 +405,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception exc)
             {
-                Common.ShowExceptionMsgBox(exc, MiscHelpers.GetText(792), this);
+                Common.ShowException(exc, MiscHelpers.GetText(792), this);
             }
         }
 
@@ -420,7 +420,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception exc)
             {
-                Common.ShowExceptionMsgBox(exc, MiscHelpers.GetText(792), this);
+                Common.ShowException(exc, MiscHelpers.GetText(792), this);
             }
         }
 
@@ -433,7 +433,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception exc)
             {
-                Common.ShowExceptionMsgBox(exc, MiscHelpers.GetText(793), this);
+                Common.ShowException(exc, MiscHelpers.GetText(793), this);
             }
         }
 
@@ -448,7 +448,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception exc)
             {
-                Common.ShowExceptionMsgBox(exc, MiscHelpers.GetText(794), this);
+                Common.ShowException(exc, MiscHelpers.GetText(794), this);
             }
         }
 
@@ -461,7 +461,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception exc)
             {
-                Common.ShowExceptionMsgBox(exc, MiscHelpers.GetText(794), this);
+                Common.ShowException(exc, MiscHelpers.GetText(794), this);
             }
         }
     }

@@ -176,7 +176,7 @@ namespace TELBEZO.CIM.SheetGenerator
             // constructor throws, so no unlicensed form is ever returned, and usage is recorded
             // only after the check passes.
             bool isLicensed = false;
-            Common.CheckLicense(ref this.licenseManager, ref isLicensed, null);
+            Common.InitializeLicensing(ref this.licenseManager, ref isLicensed, null);
             if (!isLicensed)
             {
                 throw new Exception(StringDecoder.Decode(0x40a));

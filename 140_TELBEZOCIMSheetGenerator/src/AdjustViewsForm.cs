@@ -404,7 +404,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Modify Profile Views  Failed", this);
+                Common.ShowException(ex, "Modify Profile Views  Failed", this);
             }
             finally
             {
@@ -426,7 +426,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error displaying advanced options.", this);
+                Common.ShowException(ex, "Error displaying advanced options.", this);
             }
         }
 
@@ -502,7 +502,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error preparing form", this);
+                Common.ShowException(ex, "Error preparing form", this);
             }
         }
 
@@ -516,7 +516,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error closing form", this);
+                Common.ShowException(ex, "Error closing form", this);
             }
         }
 
@@ -540,7 +540,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error displaying news.", this);
+                Common.ShowException(ex, "Error displaying news.", this);
             }
         }
 
@@ -557,7 +557,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error displaying product information.", this);
+                Common.ShowException(ex, "Error displaying product information.", this);
             }
         }
 
@@ -569,7 +569,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error displaying product information.", this);
+                Common.ShowException(ex, "Error displaying product information.", this);
             }
         }
 
@@ -581,7 +581,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error exiting.", this);
+                Common.ShowException(ex, "Error exiting.", this);
             }
         }
 
@@ -593,7 +593,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error displaying options.", this);
+                Common.ShowException(ex, "Error displaying options.", this);
             }
         }
 
@@ -605,7 +605,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error displaying options.", this);
+                Common.ShowException(ex, "Error displaying options.", this);
             }
         }
 
@@ -617,7 +617,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error opening advanced options.", this);
+                Common.ShowException(ex, "Error opening advanced options.", this);
             }
         }
 
@@ -629,7 +629,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error opening advanced options.", this);
+                Common.ShowException(ex, "Error opening advanced options.", this);
             }
         }
 
@@ -641,7 +641,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error changing licensing.", this);
+                Common.ShowException(ex, "Error changing licensing.", this);
             }
         }
 
@@ -653,7 +653,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error opening website.", this);
+                Common.ShowException(ex, "Error opening website.", this);
             }
         }
 
@@ -665,7 +665,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error checking for updates.", this);
+                Common.ShowException(ex, "Error checking for updates.", this);
             }
         }
 
@@ -686,7 +686,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Modify Profile Views  Failed", this);
+                Common.ShowException(ex, "Modify Profile Views  Failed", this);
             }
         }
 
@@ -698,7 +698,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error reading layers from drawing.", this);
+                Common.ShowException(ex, "Error reading layers from drawing.", this);
             }
         }
 
@@ -721,7 +721,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error adjusting views", this);
+                Common.ShowException(ex, "Error adjusting views", this);
             }
         }
 
@@ -734,7 +734,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Get Profile View From Drawing Failed.", null);
+                Common.ShowException(ex, "Get Profile View From Drawing Failed.", null);
             }
         }
 

@@ -55,7 +55,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				// controls.
 				if (FHFLAIJHPOIFGHEHPKGKHNKAFAGDLOOHJNDI().Count == 0)
 				{
-					Common.PKBCDEGBBDALIKJHFIFEAOFPACMNGOBKPNJE(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19550), true);
+					Common.ShowError(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19550), true);
 					return;
 				}
 				ProfileViewShapesSettings result = PAHHPFLEEGGOBGJGIEACOICNLFJHDGAPFIGM(out var settings);
@@ -78,7 +78,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10414), this);
+				Common.ShowException(e, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10414), this);
 			}
 			finally
 			{
@@ -95,7 +95,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				if (FHFLAIJHPOIFGHEHPKGKHNKAFAGDLOOHJNDI().Count == 0)
 				{
 					result = false;
-					Common.PKBCDEGBBDALIKJHFIFEAOFPACMNGOBKPNJE(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19550), true);
+					Common.ShowError(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19550), true);
 				}
 				else
 				{
@@ -109,7 +109,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(17770), this);
+				Common.ShowException(e, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(17770), this);
 				// Any exception during validation counts as failed, so the wizard does not move on
 				// after an error.
 				result = false;
@@ -133,7 +133,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19872), this);
+				Common.ShowException(e, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19872), this);
 			}
 		}
 
@@ -150,7 +150,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19956), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19956), this);
 			}
 		}
 
@@ -165,7 +165,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19992), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19992), this);
 			}
 		}
 
@@ -191,7 +191,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20054), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20054), this);
 			}
 		}
 
@@ -210,7 +210,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20086), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20086), this);
 			}
 		}
 
@@ -223,7 +223,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20086), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20086), this);
 			}
 		}
 
@@ -236,7 +236,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20174), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20174), this);
 			}
 		}
 
@@ -249,7 +249,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20226), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20226), this);
 			}
 		}
 
@@ -262,7 +262,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20226), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20226), this);
 			}
 		}
 
@@ -275,7 +275,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20296), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20296), this);
 			}
 		}
 
@@ -288,7 +288,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20296), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20296), this);
 			}
 		}
 
@@ -303,7 +303,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20384), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20384), this);
 			}
 		}
 
@@ -316,7 +316,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20470), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20470), this);
 			}
 		}
 
@@ -329,7 +329,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20514), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20514), this);
 			}
 		}
 
@@ -366,7 +366,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(27156), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(27156), this);
 			}
 		}
 
@@ -379,7 +379,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(27224), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(27224), this);
 			}
 		}
 
@@ -392,7 +392,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(27268), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(27268), this);
 			}
 		}
 
@@ -413,7 +413,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(28630), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(28630), this);
 			}
 		}
 
@@ -442,7 +442,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20628), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20628), this);
 			}
 		}
 
@@ -455,7 +455,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(27334), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(27334), this);
 			}
 		}
 
@@ -470,7 +470,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(35622), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(35622), this);
 			}
 		}
 
@@ -483,7 +483,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(35694), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(35694), this);
 			}
 		}
 
@@ -496,7 +496,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(35762), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(35762), this);
 			}
 		}
 
@@ -510,7 +510,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(35808), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(35808), this);
 			}
 		}
 
@@ -542,7 +542,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(35840), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(35840), this);
 			}
 		}
 	}

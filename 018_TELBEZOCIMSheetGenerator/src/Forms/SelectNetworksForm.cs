@@ -92,7 +92,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 			}
 			catch (Exception ex)
 			{
-				Common.HandleException(ex, base.Text, this);
+				Common.ShowException(ex, base.Text, this);
 			}
 		}
 
@@ -113,7 +113,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 			}
 			catch (Exception ex)
 			{
-				Common.HandleException(ex, base.Text, this);
+				Common.ShowException(ex, base.Text, this);
 			}
 		}
 

@@ -39,7 +39,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "ShowOptionsForm Failed", this);
+                Common.ShowException(ex, "ShowOptionsForm Failed", this);
             }
         }
 
@@ -161,7 +161,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             // Nothing runs without a valid licence. The controls are never disabled in that case,
             // so no restore is needed.
-            if (!Common.CheckLicense(LicenseManager))
+            if (!Common.LicenseIsStillValid(LicenseManager))
             {
                 return;
             }
@@ -300,7 +300,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "Create sheets from layouts failed", this);
+                Common.ShowException(ex, "Create sheets from layouts failed", this);
             }
             finally
             {
@@ -368,7 +368,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "BtnAboutClick Failed", this);
+                Common.ShowException(ex, "BtnAboutClick Failed", this);
             }
         }
 
@@ -387,7 +387,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "HelpLinkLabelLinkClicked Failed", this);
+                Common.ShowException(ex, "HelpLinkLabelLinkClicked Failed", this);
             }
         }
 
@@ -400,7 +400,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "HelpLinkLabelLinkClicked Failed", this);
+                Common.ShowException(ex, "HelpLinkLabelLinkClicked Failed", this);
             }
         }
 
@@ -413,7 +413,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "BtnCloseClick Failed", this);
+                Common.ShowException(ex, "BtnCloseClick Failed", this);
             }
         }
 
@@ -426,7 +426,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "UIButtonSelectAllClick Failed", this);
+                Common.ShowException(ex, "UIButtonSelectAllClick Failed", this);
             }
         }
 
@@ -440,7 +440,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "UIButtonSelectAllClick Failed", this);
+                Common.ShowException(ex, "UIButtonSelectAllClick Failed", this);
             }
         }
 
@@ -453,7 +453,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "BtnOptionsClick Failed", this);
+                Common.ShowException(ex, "BtnOptionsClick Failed", this);
             }
         }
 
@@ -466,7 +466,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "BtnOptionsClick Failed", this);
+                Common.ShowException(ex, "BtnOptionsClick Failed", this);
             }
         }
 
@@ -479,7 +479,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "UIButtonSelectDeselectNoneClick Failed", this);
+                Common.ShowException(ex, "UIButtonSelectDeselectNoneClick Failed", this);
             }
         }
 
@@ -492,7 +492,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "UIButtonInvertSelectionClick Failed", this);
+                Common.ShowException(ex, "UIButtonInvertSelectionClick Failed", this);
             }
         }
 
@@ -505,7 +505,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "ButtonChangeLicenseClick Failed", this);
+                Common.ShowException(ex, "ButtonChangeLicenseClick Failed", this);
             }
         }
 
@@ -538,7 +538,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "CbMatchlineNumLayerNamesPaletteClick Failed", this);
+                Common.ShowException(ex, "CbMatchlineNumLayerNamesPaletteClick Failed", this);
             }
         }
 
@@ -551,7 +551,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "PrintAreaSelectionChanged Failed", this);
+                Common.ShowException(ex, "PrintAreaSelectionChanged Failed", this);
             }
         }
 
@@ -564,7 +564,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "PrintAreaSelectionChanged Failed", this);
+                Common.ShowException(ex, "PrintAreaSelectionChanged Failed", this);
             }
         }
     }

@@ -23,7 +23,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.DisplayErrorMessage(ex, StaticText.ERR_CH_SHEET_TEMPLATE_BLOCK, this);
+                Common.ShowException(ex, StaticText.ERR_CH_SHEET_TEMPLATE_BLOCK, this);
             }
         }
 
@@ -35,7 +35,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.DisplayErrorMessage(ex, StaticText.ERR_CH_SHEET_TEMPLATE_BLOCK, this);
+                Common.ShowException(ex, StaticText.ERR_CH_SHEET_TEMPLATE_BLOCK, this);
             }
         }
 
@@ -47,7 +47,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.DisplayErrorMessage(ex, StaticText.ERR_CH_SHEET_TEMPLATE_BLOCK, this);
+                Common.ShowException(ex, StaticText.ERR_CH_SHEET_TEMPLATE_BLOCK, this);
             }
         }
 
@@ -66,7 +66,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.DisplayErrorMessage(ex, StaticText.ERR_GET_BLOCKS, this);
+                Common.ShowException(ex, StaticText.ERR_GET_BLOCKS, this);
             }
         }
 
@@ -78,7 +78,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.DisplayErrorMessage(ex, StaticText.ERR_CH_SHEET_TEMPLATE_BLOCK, this);
+                Common.ShowException(ex, StaticText.ERR_CH_SHEET_TEMPLATE_BLOCK, this);
             }
         }
 
@@ -92,7 +92,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.DisplayErrorMessage(ex, StaticText.ERR_CH_SHEET_TEMPLATE_BLOCK, this);
+                Common.ShowException(ex, StaticText.ERR_CH_SHEET_TEMPLATE_BLOCK, this);
             }
         }
 
@@ -104,7 +104,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.DisplayErrorMessage(ex, StaticText.ERR_CH_SHEET_TEMPLATE_BLOCK, this);
+                Common.ShowException(ex, StaticText.ERR_CH_SHEET_TEMPLATE_BLOCK, this);
             }
         }
         
@@ -124,7 +124,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.DisplayErrorMessage(ex, StaticText.ERR_TEMPLATE_EDITOR, this);
+                Common.ShowException(ex, StaticText.ERR_TEMPLATE_EDITOR, this);
             }
         }
 
@@ -148,7 +148,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.DisplayErrorMessage(ex, StaticText.ERR_SELECT_EXCEL, this);
+                Common.ShowException(ex, StaticText.ERR_SELECT_EXCEL, this);
             }
         }
 
@@ -239,12 +239,12 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                                 }
                                 catch (Exception ex)
                                 {
-                                    Common.DisplayErrorMessage(ex, StaticText.ERR_TABLE_SHEETS, this);
+                                    Common.ShowException(ex, StaticText.ERR_TABLE_SHEETS, this);
                                 }
                             }
                             else
                             {
-                                Common.DisplayErrorMessage(StaticText.ERR_NO_MATCH_SHEETS_FOUND, true); //No sheet variants
+                                Common.ShowError(StaticText.ERR_NO_MATCH_SHEETS_FOUND, true); //No sheet variants
                                 e.Cancel = true;
                             }
                         }
@@ -315,19 +315,19 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                                 }
                                 catch (Exception ex)
                                 {
-                                    Common.DisplayErrorMessage(ex, StaticText.ERR_TABLE_SHEETS, this);
+                                    Common.ShowException(ex, StaticText.ERR_TABLE_SHEETS, this);
                                 }
                             }
                             else
                             {
-                                Common.DisplayErrorMessage(StaticText.ERR_NO_MATCH_SHEETS_FOUND, true); //No sheetsets
+                                Common.ShowError(StaticText.ERR_NO_MATCH_SHEETS_FOUND, true); //No sheetsets
                                 e.Cancel = true;
                             }
                         }
                     }
                     else
                     {
-                        Common.DisplayErrorMessage(StaticText.ERR_MISSING_BORDERS_IN_DRAWING, true); //No borders
+                        Common.ShowError(StaticText.ERR_MISSING_BORDERS_IN_DRAWING, true); //No borders
                         e.Cancel = true;
                     }
                 }
@@ -386,7 +386,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.DisplayErrorMessage(ex, StaticText.ERR_STARTING_SHEETSET, this);
+                Common.ShowException(ex, StaticText.ERR_STARTING_SHEETSET, this);
             }
         }
 
@@ -405,7 +405,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex) 
             {
-                Common.DisplayErrorMessage(ex, StaticText.ERR_LOADING_FORM, this); 
+                Common.ShowException(ex, StaticText.ERR_LOADING_FORM, this); 
             }
         }
 
@@ -427,7 +427,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.DisplayErrorMessage(ex, StaticText.ERR_SAVING_SETTINGS, this);
+                Common.ShowException(ex, StaticText.ERR_SAVING_SETTINGS, this);
             }
         }
 

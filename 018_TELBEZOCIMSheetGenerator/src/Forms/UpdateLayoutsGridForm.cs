@@ -217,7 +217,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             var _arenBool = false;
             // CheckLicense reports success through the ref flag. A false result aborts
             // construction with an exception, so no form instance exists without a proper licence.
-            Common.CheckLicense(ref _licenseManager, ref _arenBool, null);
+            Common.InitializeLicensing(ref _licenseManager, ref _arenBool, null);
             if (!_arenBool)
                 throw new Exception(Errors_and_Messages.Strings.NoProperLicense);
             Common.DoGui();
