@@ -70,8 +70,8 @@ namespace TELBEZO.CIM.SheetGenerator {
             ControlsHelpers.FillComboBox(cboInsertValue, sequenceOptions, false);
             ControlsHelpers.FillComboBox(cboNumberStyle, numberingStyles, false);
 
-            ControlsHelpers.SelectComboBoxItem(cboInsertValue, EncryptedStrings.Get(38170), false);
-            ControlsHelpers.SelectComboBoxItem(cboNumberStyle, PlanGroup.NumberStyle, false);
+            ControlsHelpers.SetComboboxValue(cboInsertValue, EncryptedStrings.Get(38170), false);
+            ControlsHelpers.SetComboboxValue(cboNumberStyle, PlanGroup.NumberStyle, false);
             txtNameTemplate.Text = PlanGroup.NameTemplate;
             txtStartingNumber.Text = PlanGroup.StartingNumber;
             txtIncrementValue.Text = PlanGroup.IncrementValue;

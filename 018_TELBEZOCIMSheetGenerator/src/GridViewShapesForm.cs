@@ -208,7 +208,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 }
                 else
                 {
-                    ControlsHelpers.SelectComboBoxItem(PlanGroupComboBox, CurrentPlanGroup.PlanGroupName, false);
+                    ControlsHelpers.SetComboboxValue(PlanGroupComboBox, CurrentPlanGroup.PlanGroupName, false);
                     ClonePlanGroupButton.Enabled = true;
                     LoadPlanGroupSettings(CurrentPlanGroup);
                 }
@@ -259,11 +259,11 @@ namespace TELBEZO.CIM.SheetGenerator
         /// </summary>
         private void LoadPlanGroupSettings(PlanGroup planGroup)
         {
-            ControlsHelpers.SelectComboBoxItem(PlanPrintAreaBlockComboBox, planGroup.SiteSettings.PlanPrintAreaBlockName, true);
-            ControlsHelpers.SelectComboBoxItem(PlanPrintAreaBlockLayerComboBox, planGroup.SiteSettings.PlanPrintAreaBlockLayer, true);
-            ControlsHelpers.SelectComboBoxItem(BlockLayoutTypeComboBox, EnumHelper.GetDescription(planGroup.SiteSettings.BlockLayoutType), false);
-            ControlsHelpers.SelectComboBoxItem(PlanViewShapeLayerComboBox, planGroup.SiteSettings.PlanViewshapeLayer, true);
-            ControlsHelpers.SelectComboBoxItem(PlanGroupScaleFactorComboBox, planGroup.SiteSettings.ViewportScale, false);
+            ControlsHelpers.SetComboboxValue(PlanPrintAreaBlockComboBox, planGroup.SiteSettings.PlanPrintAreaBlockName, true);
+            ControlsHelpers.SetComboboxValue(PlanPrintAreaBlockLayerComboBox, planGroup.SiteSettings.PlanPrintAreaBlockLayer, true);
+            ControlsHelpers.SetComboboxValue(BlockLayoutTypeComboBox, EnumHelper.GetDescription(planGroup.SiteSettings.BlockLayoutType), false);
+            ControlsHelpers.SetComboboxValue(PlanViewShapeLayerComboBox, planGroup.SiteSettings.PlanViewshapeLayer, true);
+            ControlsHelpers.SetComboboxValue(PlanGroupScaleFactorComboBox, planGroup.SiteSettings.ViewportScale, false);
             GridHorizOverlapText.Text = planGroup.SiteSettings.PositioningHorizontalOverlap;
             GridVertOverlapText.Text = planGroup.SiteSettings.PositioningVerticalOverlap;
             GridAngleText.Text = planGroup.SiteSettings.SiteAngle;
@@ -333,17 +333,17 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             List<string> planGroupNames = SheetGenerator.GetPlanGroupNames(Document.Database);
             List<string> blockLayoutTypes = SheetGenerator.GetEnumDescriptions(typeof(BlockLayoutType));
-            ControlsHelpers.PopulateComboBox(BlockLayoutTypeComboBox, blockLayoutTypes, false);
+            ControlsHelpers.SetComboboxItems(BlockLayoutTypeComboBox, blockLayoutTypes, false);
             // Blocks and layers come only from this drawing's own database (Direct host status),
             // and the same layer list fills both layer combo boxes.
             List<string> blockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.Direct).Select(block => block.Name).ToList();
-            ControlsHelpers.PopulateComboBox(PlanPrintAreaBlockComboBox, blockNames, false);
+            ControlsHelpers.SetComboboxItems(PlanPrintAreaBlockComboBox, blockNames, false);
             List<string> layerNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.Direct).Select(layer => layer.Name).ToList();
             List<string> viewportScales = SheetGenerator.GetViewportScales(Document.Database);
-            ControlsHelpers.PopulateComboBox(PlanGroupComboBox, planGroupNames, false);
-            ControlsHelpers.PopulateComboBox(PlanPrintAreaBlockLayerComboBox, layerNames, false);
-            ControlsHelpers.PopulateComboBox(PlanViewShapeLayerComboBox, layerNames, false);
-            ControlsHelpers.PopulateComboBox(PlanGroupScaleFactorComboBox, viewportScales, false);
+            ControlsHelpers.SetComboboxItems(PlanGroupComboBox, planGroupNames, false);
+            ControlsHelpers.SetComboboxItems(PlanPrintAreaBlockLayerComboBox, layerNames, false);
+            ControlsHelpers.SetComboboxItems(PlanViewShapeLayerComboBox, layerNames, false);
+            ControlsHelpers.SetComboboxItems(PlanGroupScaleFactorComboBox, viewportScales, false);
         }
     }
 }

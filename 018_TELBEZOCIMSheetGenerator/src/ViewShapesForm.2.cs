@@ -28,15 +28,15 @@ namespace TELBEZO.CIM.SheetGenerator
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpdateUI(GeneralSettings generalSettings, ViewShapesSettings viewShapesSettings)
         {
-            ControlsHelpers.SetComboContent(this.comboBoxAlignment, viewShapesSettings.AlignmentName, false);
+            ControlsHelpers.SetComboboxValue(this.comboBoxAlignment, viewShapesSettings.AlignmentName, false);
 
-            ControlsHelpers.SetComboContent(this.comboBoxPlanPrintAreaBlockName, generalSettings.PlanPrintAreaBlockName, true);
+            ControlsHelpers.SetComboboxValue(this.comboBoxPlanPrintAreaBlockName, generalSettings.PlanPrintAreaBlockName, true);
 
-            ControlsHelpers.SetComboContent(this.comboBoxPlanPrintAreaBlockLayer, generalSettings.PlanPrintAreaBlockLayer, true);
+            ControlsHelpers.SetComboboxValue(this.comboBoxPlanPrintAreaBlockLayer, generalSettings.PlanPrintAreaBlockLayer, true);
 
-            ControlsHelpers.SetComboContent(this.comboBoxTickMarkLayer, viewShapesSettings.TickMarkLayer, false);
+            ControlsHelpers.SetComboboxValue(this.comboBoxTickMarkLayer, viewShapesSettings.TickMarkLayer, false);
 
-            ControlsHelpers.SetComboContent(this.comboBoxViewshapeLayer, generalSettings.PlanViewshapeLayer, true);
+            ControlsHelpers.SetComboboxValue(this.comboBoxViewshapeLayer, generalSettings.PlanViewshapeLayer, true);
 
             this.txtViewPortScale.Text = generalSettings.ViewportScale;
             this.txtStartSta.Text = viewShapesSettings.StartStation;
@@ -229,17 +229,17 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             // Alignments are listed whatever their host status, but blocks and layers come only
             // from objects hosted directly in this drawing.
-            ControlsHelpers.PopulateComboBox(this.comboBoxAlignment, SheetGenerator.GetAlignments(this.Document.Database, ObjectHostStatus.All).Select(x => x.GetDisplayName()).ToList(), false);
+            ControlsHelpers.SetComboboxItems(this.comboBoxAlignment, SheetGenerator.GetAlignments(this.Document.Database, ObjectHostStatus.All).Select(x => x.GetDisplayName()).ToList(), false);
             List<string> blockNames = SheetGenerator.GetAutoCADBlockDefinitionsInDrawing(this.Document.Database, ObjectHostStatus.Direct).Select(x => x.GetDisplayName()).ToList();
 
-            ControlsHelpers.PopulateComboBox(this.comboBoxPlanPrintAreaBlockName, blockNames, false);
+            ControlsHelpers.SetComboboxItems(this.comboBoxPlanPrintAreaBlockName, blockNames, false);
 
             // One layer list fills all three layer combos, so they always offer the same choices.
             List<string> layerNames = SheetGenerator.GetDocumentLayers(this.Document.Database, ObjectHostStatus.Direct).Select(x => x.GetDisplayName()).ToList();
 
-            ControlsHelpers.PopulateComboBox(this.comboBoxPlanPrintAreaBlockLayer, layerNames, false);
-            ControlsHelpers.PopulateComboBox(this.comboBoxTickMarkLayer, layerNames, false);
-            ControlsHelpers.PopulateComboBox(this.comboBoxViewshapeLayer, layerNames, false);
+            ControlsHelpers.SetComboboxItems(this.comboBoxPlanPrintAreaBlockLayer, layerNames, false);
+            ControlsHelpers.SetComboboxItems(this.comboBoxTickMarkLayer, layerNames, false);
+            ControlsHelpers.SetComboboxItems(this.comboBoxViewshapeLayer, layerNames, false);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

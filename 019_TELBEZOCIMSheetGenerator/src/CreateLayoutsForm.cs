@@ -367,7 +367,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		private void GetAndDisplayDocumentInformation()
 		{
 			// Load all alignments
-			this.cmbAlignment.SetComboboxItems(SheetGenerator.GetAlignments(this.Document.Database, ObjectHostStatus.All).Select(a => a.DisplayName).ToList(), false);
+			ControlsHelpers.SetComboboxItems(this.cmbAlignment, SheetGenerator.GetAlignments(this.Document.Database, ObjectHostStatus.All).Select(a => a.DisplayName).ToList(), false);
 
 			// Load plan / profile print area block names
 			List<ObjectId> printAreaBlockDefinitions = SheetGenerator.GetSheetGeneratorBlockReferences(Document.Database, SheetGeneratorEntityType.ModelPrintAreaBlock, ObjectHostStatus.All)
@@ -380,13 +380,13 @@ namespace TELBEZO.CIM.SheetGenerator
 															.Select(b => b.DisplayName)
 															.ToList();
 
-			this.cmbPlanPrintAreaBlock.SetComboboxItems(sheetStyleNames, false);
-			this.cmbProfilePrintAreaBlock.SetComboboxItems(sheetStyleNames, false);
+			ControlsHelpers.SetComboboxItems(this.cmbPlanPrintAreaBlock, sheetStyleNames, false);
+			ControlsHelpers.SetComboboxItems(this.cmbProfilePrintAreaBlock, sheetStyleNames, false);
 
 			// The matchline list offers every block defined directly in the drawing, while the
 			// print area lists only blocks that are already inserted as print area blocks.
-			this.cmbMatchlineBlock.SetComboboxItems(SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.Direct).Select(b => b.DisplayName).ToList(), false);
-			this.cmbNorthArrowBlock.SetComboboxItems(SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.Direct)
+			ControlsHelpers.SetComboboxItems(this.cmbMatchlineBlock, SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.Direct).Select(b => b.DisplayName).ToList(), false);
+			ControlsHelpers.SetComboboxItems(this.cmbNorthArrowBlock, SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.Direct)
 											.Union(SheetGenerator.GetNorthArrowBlockDefinitions())
 											.Select(b => b.DisplayName).ToList(), true);
 
@@ -398,11 +398,11 @@ namespace TELBEZO.CIM.SheetGenerator
 										.Select(vp => vp.GetDisplayLayer())
 										.Distinct().ToList();
 
-			this.cmbPlanViewshapeLayer.SetComboboxItems(layerNames, false);
-			this.cmbProfileViewshapeLayer.SetComboboxItems(layerNames, false);
+			ControlsHelpers.SetComboboxItems(this.cmbPlanViewshapeLayer, layerNames, false);
+			ControlsHelpers.SetComboboxItems(this.cmbProfileViewshapeLayer, layerNames, false);
 
 			List<string> matchlineBlockLayerNames = SheetGenerator.GetLayers(this.Document.Database, ObjectHostStatus.Direct).Select(l => l.DisplayName).ToList();
-			this.cmbMatchlineBlockLayer.SetComboboxItems(matchlineBlockLayerNames, false);
+			ControlsHelpers.SetComboboxItems(this.cmbMatchlineBlockLayer, matchlineBlockLayerNames, false);
 
 			// Load matchline pipe networks
 			this.clbMatchlineTextPipeNetworks.SetListBoxItems(SheetGenerator.GetPipeNetworks(this.Document.Database, ObjectHostStatus.All).Select(p => p.DisplayName).ToList(), false);
@@ -979,7 +979,7 @@ namespace TELBEZO.CIM.SheetGenerator
 					CreateLayoutsSettings settings = GetLayoutsSettings(out generalSettings);
 
 					Civil3DAlignment myAlignment = SheetGenerator.GetAlignment(this.Document.Database, settings.AlignmentName);
-					this.cmbLayout.SetComboboxItems(Layouts.GetLayouts(this.Document.Database,
+					ControlsHelpers.SetComboboxItems(this.cmbLayout, Layouts.GetLayouts(this.Document.Database,
 																					  generalSettings.PlanPrintAreaBlockName,
 																					  generalSettings.ProfilePrintAreaBlockName)
 																					  .Select(l => l.Name).ToList(), false);
@@ -1172,15 +1172,15 @@ namespace TELBEZO.CIM.SheetGenerator
 				AutoCADBlockDefinition matchlineBlockDef = SheetGenerator.GetBlockDefinition(this.Document.Database, this.cmbMatchlineBlock.Text);
 				List<string> attributes = SheetGenerator.GetAttributePrompts(this.Document, matchlineBlockDef.Id);
 
-				this.cmbStationAttributeName.SetComboboxItems(attributes, true);
-				this.cmbAdjacentSheetNameAttributeName.SetComboboxItems(attributes, true);
-				this.cmbAdjacentSheetNumberAttributeName.SetComboboxItems(attributes, true);
+				ControlsHelpers.SetComboboxItems(this.cmbStationAttributeName, attributes, true);
+				ControlsHelpers.SetComboboxItems(this.cmbAdjacentSheetNameAttributeName, attributes, true);
+				ControlsHelpers.SetComboboxItems(this.cmbAdjacentSheetNumberAttributeName, attributes, true);
 
 				using (this.Document.LockDocument())
 				{
 					// Reading the dynamic-block properties for the flip-state list is done under
 					// the document lock.
-					this.cmbFlipStateAttributeName.SetComboboxItems(SheetGenerator.GetDynamicBiStateAttributes(this.Document, matchlineBlockDef.Id, null), true);
+					ControlsHelpers.SetComboboxItems(this.cmbFlipStateAttributeName, SheetGenerator.GetDynamicBiStateAttributes(this.Document, matchlineBlockDef.Id, null), true);
 				}
 			}
 			catch (System.Exception ex)

@@ -193,7 +193,7 @@ namespace TELBEZO.CIM.SheetGenerator
         void ShowCurrentOptions(GeneralSettings general, ViewAdjustmentSettings viewAdjust)
         {
             // General form controls
-            ControlsHelpers.SelectComboBoxItem(ViewshapeLayerComboBox, general.PlanViewshapeLayer, true);
+            ControlsHelpers.SetComboboxValue(ViewshapeLayerComboBox, general.PlanViewshapeLayer, true);
 
             // Match Plan View Stations
             MatchPlanViewStationsCheckBox.Checked = viewAdjust.MatchPlanViewStations;

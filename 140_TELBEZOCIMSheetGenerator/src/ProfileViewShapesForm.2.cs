@@ -19,20 +19,20 @@ namespace TELBEZO.CIM.SheetGenerator
 			// Alignment and the first block and named-object lists are filled from objects of
 			// every host status. The later lists use only Direct objects, so the direct-pick combo
 			// boxes offer a narrower set.
-			ControlsHelpers.BLOHBNOMEFLJLLPIKJNEPGCAPDEFEOPAKDBJ(MPIBFBKJGJEJEDPNILOOCKDHNHFPGECBADEL, SheetGenerator.CICNFEHFLIFINEIBCBFFFBJOCAGCFLALKDIK(Document.Database, ObjectHostStatus.All).Select((Civil3DAlignment alignment) => alignment.Name).ToList(), false);
+			ControlsHelpers.SetComboboxItems(MPIBFBKJGJEJEDPNILOOCKDHNHFPGECBADEL, SheetGenerator.CICNFEHFLIFINEIBCBFFFBJOCAGCFLALKDIK(Document.Database, ObjectHostStatus.All).Select((Civil3DAlignment alignment) => alignment.Name).ToList(), false);
 			List<string> blockNames = SheetGenerator.FOCGLABMLAMOIMLMLPDJIGKCPMLJFBLHILIO(Document.Database, ObjectHostStatus.All).Select((AutoCADBlockDefinition block) => block.Name).ToList();
-			ControlsHelpers.BLOHBNOMEFLJLLPIKJNEPGCAPDEFEOPAKDBJ(GNLLNEOJMLMFENICNGOGIOIPDEAJKPFJNBJB, blockNames, false);
+			ControlsHelpers.SetComboboxItems(GNLLNEOJMLMFENICNGOGIOIPDEAJKPFJNBJB, blockNames, false);
 			// blockNames is reassigned here and the same Direct-only list fills two combo boxes.
 			blockNames = SheetGenerator.FOCGLABMLAMOIMLMLPDJIGKCPMLJFBLHILIO(Document.Database, ObjectHostStatus.Direct).Select((AutoCADBlockDefinition block) => block.Name).ToList();
-			ControlsHelpers.BLOHBNOMEFLJLLPIKJNEPGCAPDEFEOPAKDBJ(EPJCABHABIKMPKOHFONDJFNAFENNCOCJCFIK, blockNames, false);
-			ControlsHelpers.BLOHBNOMEFLJLLPIKJNEPGCAPDEFEOPAKDBJ(HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, blockNames, false);
+			ControlsHelpers.SetComboboxItems(EPJCABHABIKMPKOHFONDJFNAFENNCOCJCFIK, blockNames, false);
+			ControlsHelpers.SetComboboxItems(HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, blockNames, false);
 			List<string> objectNames = SheetGenerator.MDEICNLDHMPJCJAPKIJIBBKNGGHAOCDLGMMJ(Document.Database, ObjectHostStatus.All).Select((NamedDBObject item) => item.Name).ToList();
-			ControlsHelpers.BLOHBNOMEFLJLLPIKJNEPGCAPDEFEOPAKDBJ(PGHCIFDKGAOAJEBJEOGNFBNOHGIMPIJEMNEK, objectNames, false);
+			ControlsHelpers.SetComboboxItems(PGHCIFDKGAOAJEBJEOGNFBNOHGIMPIJEMNEK, objectNames, false);
 			// The same Direct-only named-object list fills three combo boxes.
 			objectNames = SheetGenerator.MDEICNLDHMPJCJAPKIJIBBKNGGHAOCDLGMMJ(Document.Database, ObjectHostStatus.Direct).Select((NamedDBObject item) => item.Name).ToList();
-			ControlsHelpers.BLOHBNOMEFLJLLPIKJNEPGCAPDEFEOPAKDBJ(KGMNIIGPCFCJCCIAGADMPNAKDICMGLAIJEGO, objectNames, false);
-			ControlsHelpers.BLOHBNOMEFLJLLPIKJNEPGCAPDEFEOPAKDBJ(DIINMJMGKMPEAGCJIPGIGJLOFAPMOOGCEPME, objectNames, false);
-			ControlsHelpers.BLOHBNOMEFLJLLPIKJNEPGCAPDEFEOPAKDBJ(DOBJIICGKFAHGPPEHFCEADHIIMCHKLNCBIHJ, objectNames, false);
+			ControlsHelpers.SetComboboxItems(KGMNIIGPCFCJCCIAGADMPNAKDICMGLAIJEGO, objectNames, false);
+			ControlsHelpers.SetComboboxItems(DIINMJMGKMPEAGCJIPGIGJLOFAPMOOGCEPME, objectNames, false);
+			ControlsHelpers.SetComboboxItems(DOBJIICGKFAHGPPEHFCEADHIIMCHKLNCBIHJ, objectNames, false);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -20,7 +20,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.ShowException(ex, "Error.ConfigHelpHasBeenCalled", this);
+                Common.HandleException(ex, "Error.ConfigHelpHasBeenCalled", this);
             }
         }
 
@@ -32,7 +32,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.ShowException(ex, "Error.ConfigOkHasBeenCalled", this);
+                Common.HandleException(ex, "Error.ConfigOkHasBeenCalled", this);
             }
         }
 
@@ -44,7 +44,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.ShowException(ex, "Error.WebPageHasBeenCalled", this);
+                Common.HandleException(ex, "Error.WebPageHasBeenCalled", this);
             }
         }
 
@@ -56,7 +56,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.ShowException(ex, "Error.WebPageHasBeenCalled", this);
+                Common.HandleException(ex, "Error.WebPageHasBeenCalled", this);
             }
         }
 
@@ -68,7 +68,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.ShowException(ex, "Error.ValidatePageHasBeenCalled", this);
+                Common.HandleException(ex, "Error.ValidatePageHasBeenCalled", this);
             }
         }
 
@@ -80,7 +80,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.ShowException(ex, "Error.ValidatePageHasBeenCalled", this);
+                Common.HandleException(ex, "Error.ValidatePageHasBeenCalled", this);
             }
         }
 
@@ -92,7 +92,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.ShowException(ex, "Error.LicensingHasBeenCalled", this);
+                Common.HandleException(ex, "Error.LicensingHasBeenCalled", this);
             }
         }
 
@@ -104,7 +104,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.ShowException(ex, "Error.ConfigReportHasBeenCalled", this);
+                Common.HandleException(ex, "Error.ConfigReportHasBeenCalled", this);
             }
         }
 
@@ -116,7 +116,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.ShowException(ex, "Error.Config3DReportHasBeenCalled", this);
+                Common.HandleException(ex, "Error.Config3DReportHasBeenCalled", this);
             }
         }
 
@@ -166,7 +166,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.ShowException(ex, "Error.PreviewHasBeenCalled", this);
+                Common.HandleException(ex, "Error.PreviewHasBeenCalled", this);
             }
         }
 
@@ -178,7 +178,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.ShowException(ex, "Error.PDFOutputSizeHasBeenCalled", this);
+                Common.HandleException(ex, "Error.PDFOutputSizeHasBeenCalled", this);
             }
         }
 
@@ -190,7 +190,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.ShowException(ex, "Error.PlanViewPageHasBeenCalled", this);
+                Common.HandleException(ex, "Error.PlanViewPageHasBeenCalled", this);
             }
         }
 
@@ -202,7 +202,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.ShowException(ex, "Error.PDFOutputSizeHasBeenCalled", this);
+                Common.HandleException(ex, "Error.PDFOutputSizeHasBeenCalled", this);
             }
         }
 
@@ -214,7 +214,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.ShowException(ex, "Error.PlanViewPageHasBeenCalled", this);
+                Common.HandleException(ex, "Error.PlanViewPageHasBeenCalled", this);
             }
         }
 
@@ -228,7 +228,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.ShowException(ex, "Error.FDPViewPageHasBeenCalled", this);
+                Common.HandleException(ex, "Error.FDPViewPageHasBeenCalled", this);
             }
         }
 
@@ -240,7 +240,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.ShowException(ex, "Error.FDPViewPageHasBeenCalled", this);
+                Common.HandleException(ex, "Error.FDPViewPageHasBeenCalled", this);
             }
         }
 
@@ -264,7 +264,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.ShowException(ex, "Error.ANBlockChanged", this);
+                Common.HandleException(ex, "Error.ANBlockChanged", this);
             }
         }
 
@@ -276,7 +276,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.ShowException(ex, "Error.PDFOutputSizeHasBeenCalled", this);
+                Common.HandleException(ex, "Error.PDFOutputSizeHasBeenCalled", this);
             }
         }
 
@@ -290,7 +290,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.ShowException(ex, "Error.IndicatorBlockChanged", this);
+                Common.HandleException(ex, "Error.IndicatorBlockChanged", this);
             }
         }
 
@@ -483,7 +483,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.ShowException(ex, "Error.CustTempEdIsShownByUser", this);
+                Common.HandleException(ex, "Error.CustTempEdIsShownByUser", this);
             }
         }
 

@@ -33,7 +33,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.ShowException(ex, UserMessages.CreateLayoutsDialog_Find_ErrorMessage, this);
+                Common.HandleException(ex, UserMessages.CreateLayoutsDialog_Find_ErrorMessage, this);
             }
         }
 
@@ -315,7 +315,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception caught)
             {
-                Common.ShowException(caught, UserMessages.CreateLayoutsDialog_EditParameterNameTemplateButton_ErrorMessage, this);
+                Common.HandleException(caught, UserMessages.CreateLayoutsDialog_EditParameterNameTemplateButton_ErrorMessage, this);
             }
         }
 

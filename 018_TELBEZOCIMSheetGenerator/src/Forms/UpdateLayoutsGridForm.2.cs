@@ -134,20 +134,20 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             // The layout name list comes from the current selection, so it reflects the layouts
             // selected when the form loads.
-            ControlsHelpers.AddItemsToComboBox(cbSiteLayoutName, SelectedLayouts().Select(l => l.LayoutName).ToList(), false);
+            ControlsHelpers.SetComboboxItems(cbSiteLayoutName, SelectedLayouts().Select(l => l.LayoutName).ToList(), false);
 
             List<string> blockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.All).Select(b => b.Name).ToList();
 
-            ControlsHelpers.AddItemsToComboBox(cbNorthArrowBlockName, blockNames, false);
-            ControlsHelpers.AddItemsToComboBox(cbMatchlineBlockName, blockNames, false);
+            ControlsHelpers.SetComboboxItems(cbNorthArrowBlockName, blockNames, false);
+            ControlsHelpers.SetComboboxItems(cbMatchlineBlockName, blockNames, false);
 
             List<string> layerNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.All).Select(l => l.Name).ToList();
 
-            ControlsHelpers.AddItemsToComboBox(cbMatchlineLayerName, layerNames, false);
-            ControlsHelpers.AddItemsToComboBox(cbNorthArrowLayer, layerNames, false);
+            ControlsHelpers.SetComboboxItems(cbMatchlineLayerName, layerNames, false);
+            ControlsHelpers.SetComboboxItems(cbNorthArrowLayer, layerNames, false);
 
             List<string> viewportScales = SheetGenerator.GetStandardScaleNames(Document.Database);
-            ControlsHelpers.AddItemsToComboBox(cbViewportScale, viewportScales, false);
+            ControlsHelpers.SetComboboxItems(cbViewportScale, viewportScales, false);
 
             // Setting the radio button may raise its changed handler, but the print area and
             // viewshape lists are also filled directly so they are populated in any case.
@@ -531,10 +531,10 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                 // The filter relies on SourceName holding this exact text for blocks defined in
                 // the current drawing.
                 List<string> printAreaBlockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.All).Where(b => b.SourceName == sourceName).Select(b => b.Name).ToList();
-                ControlsHelpers.AddItemsToComboBox(cbPrintAreaBlockName, printAreaBlockNames, false);
+                ControlsHelpers.SetComboboxItems(cbPrintAreaBlockName, printAreaBlockNames, false);
 
                 List<string> layerNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.All).Select(l => l.Name).ToList();
-                ControlsHelpers.AddItemsToComboBox(cbViewshapeLayerName, layerNames, false);
+                ControlsHelpers.SetComboboxItems(cbViewshapeLayerName, layerNames, false);
             }
             catch (Exception ex)
             {

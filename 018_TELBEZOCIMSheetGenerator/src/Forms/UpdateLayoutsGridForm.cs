@@ -350,15 +350,15 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             // The last argument differs per combo box; plan layer, print area block and matchline
             // block pass true, while north arrow and attribute entries pass false.
-            ControlsHelpers.SelectCmbBxEntryByText(cmbPlanViewshapeLayer, planViewShapeLayer, true); // SITE-56
-            ControlsHelpers.SelectCmbBxEntryByText(cmbPlanPrintAreaBlockName, siteSettings.PlanPrintAreaBlockName, true); // SITE-56
-            ControlsHelpers.SelectCmbBxEntryByText(cmbNorthArrowBlockName, updateSiteLayoutSettings.NorthArrowBlockName, false); // SITE-56
-            ControlsHelpers.SelectCmbBxEntryByText(cmbNorthArrowBlockLayer, updateSiteLayoutSettings.NorthArrowBlockLayer, false); // SITE-56
+            ControlsHelpers.SetComboboxValue(cmbPlanViewshapeLayer, planViewShapeLayer, true); // SITE-56
+            ControlsHelpers.SetComboboxValue(cmbPlanPrintAreaBlockName, siteSettings.PlanPrintAreaBlockName, true); // SITE-56
+            ControlsHelpers.SetComboboxValue(cmbNorthArrowBlockName, updateSiteLayoutSettings.NorthArrowBlockName, false); // SITE-56
+            ControlsHelpers.SetComboboxValue(cmbNorthArrowBlockLayer, updateSiteLayoutSettings.NorthArrowBlockLayer, false); // SITE-56
             chkCreateMatchlineBlocks.Checked = siteSettings.CreateMatchlineBlocks; // SITE-56
-            ControlsHelpers.SelectCmbBxEntryByText(cmbMatchlineBlockName, siteSettings.MatchlineBlockName, true); // SITE-56
-            ControlsHelpers.SelectCmbBxEntryByText(cmbMatchlineAdjacentSheetNumberAttribute, siteSettings.MatchlineBlockAdjacentSheetNumberAttribute, false); // SITE-56
-            ControlsHelpers.SelectCmbBxEntryByText(cmbMatchlineFlipStateAttribute, siteSettings.MatchlineBlockFlipStateAttribute, false); // SITE-56
-            ControlsHelpers.SelectCmbBxEntryByText(cmbMatchlineBlockLayer, siteSettings.MatchlineBlockLayer, false); // SITE-56
+            ControlsHelpers.SetComboboxValue(cmbMatchlineBlockName, siteSettings.MatchlineBlockName, true); // SITE-56
+            ControlsHelpers.SetComboboxValue(cmbMatchlineAdjacentSheetNumberAttribute, siteSettings.MatchlineBlockAdjacentSheetNumberAttribute, false); // SITE-56
+            ControlsHelpers.SetComboboxValue(cmbMatchlineFlipStateAttribute, siteSettings.MatchlineBlockFlipStateAttribute, false); // SITE-56
+            ControlsHelpers.SetComboboxValue(cmbMatchlineBlockLayer, siteSettings.MatchlineBlockLayer, false); // SITE-56
 
             // Any storage mode other than Female is shown as contractor mode.
             if (siteSettings.LayoutStorageMode == TELBEZOGenLayoutStorageMode.Female)
