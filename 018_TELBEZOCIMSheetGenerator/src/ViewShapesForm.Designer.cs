@@ -586,7 +586,7 @@ namespace TELBEZO.CIM.SheetGenerator
          // 
          this.viewBorderNameButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
          this.viewBorderNameButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-         this.viewBorderNameButton.Image = Resources.Browse;
+         this.viewBorderNameButton.Image = Properties.Resources.Browse;
          this.viewBorderNameButton.Location = new System.Drawing.Point(369, 18);
          this.viewBorderNameButton.Name = "viewBorderNameButton";
          this.viewBorderNameButton.Size = new System.Drawing.Size(28, 23);
@@ -609,7 +609,7 @@ namespace TELBEZO.CIM.SheetGenerator
          this.viewPlansheetPathButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
          this.viewPlansheetPathButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
          this.viewPlansheetPathButton.Enabled = false;
-         this.viewPlansheetPathButton.Image = Resources.Browse;
+         this.viewPlansheetPathButton.Image = Properties.Resources.Browse;
          this.viewPlansheetPathButton.Location = new System.Drawing.Point(369, 51);
          this.viewPlansheetPathButton.Name = "viewPlansheetPathButton";
          this.viewPlansheetPathButton.Size = new System.Drawing.Size(28, 23);
@@ -632,7 +632,7 @@ namespace TELBEZO.CIM.SheetGenerator
          this.browseViewBorderDeviceFileButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
          this.browseViewBorderDeviceFileButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
          this.browseViewBorderDeviceFileButton.Enabled = false;
-         this.browseViewBorderDeviceFileButton.Image = Resources.Browse;
+         this.browseViewBorderDeviceFileButton.Image = Properties.Resources.Browse;
          this.browseViewBorderDeviceFileButton.Location = new System.Drawing.Point(369, 86);
          this.browseViewBorderDeviceFileButton.Name = "browseViewBorderDeviceFileButton";
          this.browseViewBorderDeviceFileButton.Size = new System.Drawing.Size(28, 23);
@@ -745,7 +745,7 @@ namespace TELBEZO.CIM.SheetGenerator
          // 
          this.shapeBrowseButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
          this.shapeBrowseButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-         this.shapeBrowseButton.Image = Resources.Browse;
+         this.shapeBrowseButton.Image = Properties.Resources.Browse;
          this.shapeBrowseButton.Location = new System.Drawing.Point(371, 115);
          this.shapeBrowseButton.Name = "shapeBrowseButton";
          this.shapeBrowseButton.Size = new System.Drawing.Size(28, 23);
@@ -789,7 +789,7 @@ namespace TELBEZO.CIM.SheetGenerator
          // 
          this.shapeCodeButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
          this.shapeCodeButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-         this.shapeCodeButton.Image = Resources.Browse;
+         this.shapeCodeButton.Image = Properties.Resources.Browse;
          this.shapeCodeButton.Location = new System.Drawing.Point(273, 173);
          this.shapeCodeButton.Name = "shapeCodeButton";
          this.shapeCodeButton.Size = new System.Drawing.Size(28, 23);
@@ -1241,7 +1241,7 @@ namespace TELBEZO.CIM.SheetGenerator
          // 
          this.customCodeButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
          this.customCodeButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-         this.customCodeButton.Image = Resources.Browse;
+         this.customCodeButton.Image = Properties.Resources.Browse;
          this.customCodeButton.Location = new System.Drawing.Point(380, 8);
          this.customCodeButton.Name = "customCodeButton";
          this.customCodeButton.Size = new System.Drawing.Size(28, 23);
@@ -1350,7 +1350,7 @@ namespace TELBEZO.CIM.SheetGenerator
          // 
          this.exportBrowseButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
          this.exportBrowseButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-         this.exportBrowseButton.Image = Resources.Browse;
+         this.exportBrowseButton.Image = Properties.Resources.Browse;
          this.exportBrowseButton.Location = new System.Drawing.Point(283, 24);
          this.exportBrowseButton.Name = "exportBrowseButton";
          this.exportBrowseButton.Size = new System.Drawing.Size(28, 23);
@@ -1450,7 +1450,7 @@ namespace TELBEZO.CIM.SheetGenerator
          // 
          this.styleBrowseButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
          this.styleBrowseButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-         this.styleBrowseButton.Image = Resources.Browse;
+         this.styleBrowseButton.Image = Properties.Resources.Browse;
          this.styleBrowseButton.Location = new System.Drawing.Point(286, 81);
          this.styleBrowseButton.Name = "styleBrowseButton";
          this.styleBrowseButton.Size = new System.Drawing.Size(28, 23);

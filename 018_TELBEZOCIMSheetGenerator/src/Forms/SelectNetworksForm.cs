@@ -152,7 +152,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 			okButton.Click += okButton_Click;
 			pickButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			pickButton.BackgroundImageLayout = ImageLayout.Center;
-			pickButton.Image = Resources.GetPickImage();
+			pickButton.Image = Properties.Resources.GetPickImage();
 			pickButton.Location = new Point(12, 12);
 			pickButton.Name = "pickButton";
 			pickButton.Size = new Size(28, 23);

@@ -595,7 +595,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             buttonUpdateDecal.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             buttonUpdateDecal.BackgroundImage = (Image)resources.GetObject("buttonUpdateDecal.BackgroundImage");
             buttonUpdateDecal.BackgroundImageLayout = ImageLayout.Center;
-            buttonUpdateDecal.Image = Resources.SelectIcon();
+            buttonUpdateDecal.Image = Properties.Resources.SelectIcon();
             buttonUpdateDecal.Location = new Point(281, 22);
             buttonUpdateDecal.Name = "buttonUpdateDecal";
             buttonUpdateDecal.Size = new Size(28, 23);
@@ -672,7 +672,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             buttonShowLayoutPoint.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             buttonShowLayoutPoint.BackgroundImage = (Image)resources.GetObject("buttonShowLayoutPoint.BackgroundImage");
             buttonShowLayoutPoint.BackgroundImageLayout = ImageLayout.Center;
-            buttonShowLayoutPoint.Image = Resources.SelectIcon();
+            buttonShowLayoutPoint.Image = Properties.Resources.SelectIcon();
             buttonShowLayoutPoint.Location = new Point(299, 134);
             buttonShowLayoutPoint.Name = "buttonShowLayoutPoint";
             buttonShowLayoutPoint.Size = new Size(28, 23);
@@ -757,7 +757,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             buttonSyncDropdown.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             buttonSyncDropdown.BackgroundImage = (Image)resources.GetObject("buttonSyncDropdown.BackgroundImage");
             buttonSyncDropdown.BackgroundImageLayout = ImageLayout.Center;
-            buttonSyncDropdown.Image = Resources.SelectIcon();
+            buttonSyncDropdown.Image = Properties.Resources.SelectIcon();
             buttonSyncDropdown.Location = new Point(287, 38);
             buttonSyncDropdown.Name = "buttonSyncDropdown";
             buttonSyncDropdown.Size = new Size(28, 23);
@@ -794,7 +794,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             buttonBlockUpdate.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             buttonBlockUpdate.BackgroundImage = (Image)resources.GetObject("buttonBlockUpdate.BackgroundImage");
             buttonBlockUpdate.BackgroundImageLayout = ImageLayout.Center;
-            buttonBlockUpdate.Image = Resources.SelectIcon();
+            buttonBlockUpdate.Image = Properties.Resources.SelectIcon();
             buttonBlockUpdate.Location = new Point(287, 91);
             buttonBlockUpdate.Name = "buttonBlockUpdate";
             buttonBlockUpdate.Size = new Size(28, 23);
@@ -856,7 +856,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             buttonLabelSync.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             buttonLabelSync.BackgroundImage = (Image)resources.GetObject("buttonLabelSync.BackgroundImage");
             buttonLabelSync.BackgroundImageLayout = ImageLayout.Center;
-            buttonLabelSync.Image = Resources.SelectIcon();
+            buttonLabelSync.Image = Properties.Resources.SelectIcon();
             buttonLabelSync.Location = new Point(402, 39);
             buttonLabelSync.Name = "buttonLabelSync";
             buttonLabelSync.Size = new Size(28, 23);
@@ -890,7 +890,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             buttonSyncLabelBlocks.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             buttonSyncLabelBlocks.BackgroundImage = (Image)resources.GetObject("buttonSyncLabelBlocks.BackgroundImage");
             buttonSyncLabelBlocks.BackgroundImageLayout = ImageLayout.Center;
-            buttonSyncLabelBlocks.Image = Resources.SelectIcon();
+            buttonSyncLabelBlocks.Image = Properties.Resources.SelectIcon();
             buttonSyncLabelBlocks.Location = new Point(403, 86);
             buttonSyncLabelBlocks.Name = "buttonSyncLabelBlocks";
             buttonSyncLabelBlocks.Size = new Size(28, 23);

@@ -1225,13 +1225,13 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                 // The cell background and border are painted first, then the zoom icon is drawn
                 // centered on top.
                 e.Paint(e.CellBounds, DataGridViewPaintParts.All);
-                int cellHeight = Resources.Zoom_16x16.Width;
-                int cellWidth = Resources.Zoom_16x16.Height;
+                int cellHeight = Properties.Resources.Zoom_16x16.Width;
+                int cellWidth = Properties.Resources.Zoom_16x16.Height;
                 // This centres the icon using the image's own size. In a cell 75 wide and 22 high,
                 // a 16x16 icon is offset by (29, 3).
                 int x = e.CellBounds.Left + (e.CellBounds.Width - cellHeight) / 2;
                 int y = e.CellBounds.Top + (e.CellBounds.Height - cellWidth) / 2;
-                e.Graphics.DrawImage(Resources.Zoom_16x16, new Rectangle(x, y, cellHeight, cellWidth));
+                e.Graphics.DrawImage(Properties.Resources.Zoom_16x16, new Rectangle(x, y, cellHeight, cellWidth));
                 // The column is widened to 75 whenever a zoom cell is painted, overriding the
                 // designer width.
                 dgvViewshapes.Columns[e.ColumnIndex].Width = 75;
@@ -2233,7 +2233,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             this.btnPickMatchlineBlock.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnPickMatchlineBlock.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("btnPickMatchlineBlock.BackgroundImage")));
             this.btnPickMatchlineBlock.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.btnPickMatchlineBlock.Image = Resources.Select_16x16;
+            this.btnPickMatchlineBlock.Image = Properties.Resources.Select_16x16;
             this.btnPickMatchlineBlock.Location = new System.Drawing.Point(326, 17);
             this.btnPickMatchlineBlock.Name = "btnPickMatchlineBlock";
             this.btnPickMatchlineBlock.Size = new System.Drawing.Size(28, 23);
@@ -2313,7 +2313,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             this.btnPickMatchlineBlockLayer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnPickMatchlineBlockLayer.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("btnPickMatchlineBlockLayer.BackgroundImage")));
             this.btnPickMatchlineBlockLayer.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.btnPickMatchlineBlockLayer.Image = Resources.Select_16x16;
+            this.btnPickMatchlineBlockLayer.Image = Properties.Resources.Select_16x16;
             this.btnPickMatchlineBlockLayer.Location = new System.Drawing.Point(343, 131);
             this.btnPickMatchlineBlockLayer.Name = "btnPickMatchlineBlockLayer";
             this.btnPickMatchlineBlockLayer.Size = new System.Drawing.Size(28, 23);
@@ -2401,7 +2401,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             this.btnPickNorthArrowBlock.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnPickNorthArrowBlock.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("btnPickNorthArrowBlock.BackgroundImage")));
             this.btnPickNorthArrowBlock.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.btnPickNorthArrowBlock.Image = Resources.Select_16x16;
+            this.btnPickNorthArrowBlock.Image = Properties.Resources.Select_16x16;
             this.btnPickNorthArrowBlock.Location = new System.Drawing.Point(321, 39);
             this.btnPickNorthArrowBlock.Name = "btnPickNorthArrowBlock";
             this.btnPickNorthArrowBlock.Size = new System.Drawing.Size(28, 23);
@@ -2439,7 +2439,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             this.btnPickNorthArrowBlockLayer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnPickNorthArrowBlockLayer.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("btnPickNorthArrowBlockLayer.BackgroundImage")));
             this.btnPickNorthArrowBlockLayer.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.btnPickNorthArrowBlockLayer.Image = Resources.Select_16x16;
+            this.btnPickNorthArrowBlockLayer.Image = Properties.Resources.Select_16x16;
             this.btnPickNorthArrowBlockLayer.Location = new System.Drawing.Point(322, 92);
             this.btnPickNorthArrowBlockLayer.Name = "btnPickNorthArrowBlockLayer";
             this.btnPickNorthArrowBlockLayer.Size = new System.Drawing.Size(28, 23);
@@ -2503,7 +2503,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             this.btnPickPlanPrintAreaBlock.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnPickPlanPrintAreaBlock.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("btnPickPlanPrintAreaBlock.BackgroundImage")));
             this.btnPickPlanPrintAreaBlock.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.btnPickPlanPrintAreaBlock.Image = Resources.Select_16x16;
+            this.btnPickPlanPrintAreaBlock.Image = Properties.Resources.Select_16x16;
             this.btnPickPlanPrintAreaBlock.Location = new System.Drawing.Point(436, 39);
             this.btnPickPlanPrintAreaBlock.Name = "btnPickPlanPrintAreaBlock";
             this.btnPickPlanPrintAreaBlock.Size = new System.Drawing.Size(28, 23);
@@ -2538,7 +2538,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             this.btnPickPlanViewshapeLayer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnPickPlanViewshapeLayer.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("btnPickPlanViewshapeLayer.BackgroundImage")));
             this.btnPickPlanViewshapeLayer.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.btnPickPlanViewshapeLayer.Image = Resources.Select_16x16;
+            this.btnPickPlanViewshapeLayer.Image = Properties.Resources.Select_16x16;
             this.btnPickPlanViewshapeLayer.Location = new System.Drawing.Point(437, 86);
             this.btnPickPlanViewshapeLayer.Name = "btnPickPlanViewshapeLayer";
             this.btnPickPlanViewshapeLayer.Size = new System.Drawing.Size(28, 23);
@@ -2593,7 +2593,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             // btnMoveToBottom
             // 
             this.btnMoveToBottom.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnMoveToBottom.Image = Resources.move_to_bottom;
+            this.btnMoveToBottom.Image = Properties.Resources.move_to_bottom;
             this.btnMoveToBottom.Location = new System.Drawing.Point(425, 172);
             this.btnMoveToBottom.Name = "btnMoveToBottom";
             this.btnMoveToBottom.Size = new System.Drawing.Size(36, 36);
@@ -2617,7 +2617,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             // btnDown
             // 
             this.btnDown.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnDown.Image = Resources.move_down;
+            this.btnDown.Image = Properties.Resources.move_down;
             this.btnDown.Location = new System.Drawing.Point(425, 131);
             this.btnDown.Name = "btnDown";
             this.btnDown.Size = new System.Drawing.Size(36, 36);
@@ -2629,7 +2629,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             // btnUp
             // 
             this.btnUp.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnUp.Image = Resources.move_up;
+            this.btnUp.Image = Properties.Resources.move_up;
             this.btnUp.Location = new System.Drawing.Point(425, 90);
             this.btnUp.Name = "btnUp";
             this.btnUp.Size = new System.Drawing.Size(36, 36);
