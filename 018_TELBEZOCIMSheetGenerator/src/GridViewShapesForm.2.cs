@@ -108,7 +108,7 @@ namespace TELBEZO.CIM.SheetGenerator
             {
                 // Plan groups are read again from the drawing database on every activation, so
                 // changes made in the drawing while the dialog was in the background show up here.
-                SetPlanGroups(SheetGenerator.ReadPlanGroups(Document.Database));
+                SetPlanGroups(SheetGenerator.ReadPlanGroupsFromDrawing(Document.Database));
 
                 // A null result is replaced by an empty list so the lookups below can enumerate it
                 // without a null check.

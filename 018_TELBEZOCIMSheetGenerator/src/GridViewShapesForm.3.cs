@@ -201,7 +201,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			// The block list is refilled and the loaded block selected only when loading reports
 			// success. Failure leaves the list as it was.
 			if (AcadBlockLoader.OIHLHPPLPCFKFPDJBILANGHLGNNBNPHFKFMA(Document, blockName, blockFilePath, true, true)) {
-				ControlsHelpers.SetComboboxItems(HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, SheetGenerator.FOCGLABMLAMOIMLMLPDJIGKCPMLJFBLHILIO(Document.Database, ObjectHostStatus.Direct).Select(bw.kl.kr).ToList(), false);
+				ControlsHelpers.SetComboboxItems(HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.Direct).Select(bw.kl.kr).ToList(), false);
 				ControlsHelpers.HMPNNPPFIABPPNCOKMLPHEFLMDAAIGFFNNNB(HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, blockName, true);
 			}
 		}

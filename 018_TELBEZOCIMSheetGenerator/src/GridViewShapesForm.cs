@@ -307,7 +307,7 @@ namespace TELBEZO.CIM.SheetGenerator
                     ViewShapes.RemoveAt(index);
                     ViewShapes.Insert(index, CurrentPlanGroup);
                 }
-                SheetGenerator.SavePlanGroups(Document.Database, ViewShapes);
+                SheetGenerator.StorePlanGroupsToDrawing(Document.Database, ViewShapes);
             }
             catch
             {
@@ -318,7 +318,7 @@ namespace TELBEZO.CIM.SheetGenerator
             // Every combo box read here must have a selection; a null SelectedItem throws on
             // ToString. Free text typed into an editable combo box is ignored because only
             // SelectedItem is read.
-            siteSettings.BlockLayoutType = SheetGenerator.GetEnumValueFromDescription(typeof(BlockLayoutType), BlockLayoutTypeComboBox.SelectedItem.ToString());
+            siteSettings.BlockLayoutType = SheetGenerator.GetBlockLayoutTypeFromDescription(typeof(BlockLayoutType), BlockLayoutTypeComboBox.SelectedItem.ToString());
             siteSettings.ViewportScale = PlanGroupScaleFactorComboBox.SelectedItem.ToString();
             siteSettings.PlanViewshapeLayer = PlanViewShapeLayerComboBox.SelectedItem.ToString();
             siteSettings.PlanPrintAreaBlockName = PlanPrintAreaBlockComboBox.SelectedItem.ToString();
@@ -331,15 +331,15 @@ namespace TELBEZO.CIM.SheetGenerator
         }
         private void PopulateControls()
         {
-            List<string> planGroupNames = SheetGenerator.GetPlanGroupNames(Document.Database);
+            List<string> planGroupNames = SheetGenerator.GetPlanGroupNamesFromDrawing(Document.Database);
             List<string> blockLayoutTypes = SheetGenerator.GetEnumDescriptions(typeof(BlockLayoutType));
             ControlsHelpers.SetComboboxItems(BlockLayoutTypeComboBox, blockLayoutTypes, false);
             // Blocks and layers come only from this drawing's own database (Direct host status),
             // and the same layer list fills both layer combo boxes.
-            List<string> blockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.Direct).Select(block => block.Name).ToList();
+            List<string> blockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.Direct).Select(block => block.DisplayName).ToList();
             ControlsHelpers.SetComboboxItems(PlanPrintAreaBlockComboBox, blockNames, false);
-            List<string> layerNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.Direct).Select(layer => layer.Name).ToList();
-            List<string> viewportScales = SheetGenerator.GetViewportScales(Document.Database);
+            List<string> layerNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.Direct).Select(layer => layer.DisplayName).ToList();
+            List<string> viewportScales = SheetGenerator.GetScales(Document.Database);
             ControlsHelpers.SetComboboxItems(PlanGroupComboBox, planGroupNames, false);
             ControlsHelpers.SetComboboxItems(PlanPrintAreaBlockLayerComboBox, layerNames, false);
             ControlsHelpers.SetComboboxItems(PlanViewShapeLayerComboBox, layerNames, false);

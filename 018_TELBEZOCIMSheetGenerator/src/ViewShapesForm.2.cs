@@ -216,7 +216,7 @@ namespace TELBEZO.CIM.SheetGenerator
             // The offset text is rewritten only when an alignment with the selected name exists
             // and the text parses against it. Otherwise the user's text is left untouched and
             // nothing is reported.
-            Civil3DAlignment alignment = SheetGenerator.GetAlignmentFromName(this.Document.Database, this.comboBoxAlignment.Text);
+            Civil3DAlignment alignment = SheetGenerator.GetAlignment(this.Document.Database, this.comboBoxAlignment.Text);
             if (alignment != null && SheetGenerator.TryParseOffsetAtStation(textBox.Text, alignment.Alignment, out double value))
             {
                 // The parsed value is written back in the alignment's own station format, so
@@ -229,13 +229,13 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             // Alignments are listed whatever their host status, but blocks and layers come only
             // from objects hosted directly in this drawing.
-            ControlsHelpers.SetComboboxItems(this.comboBoxAlignment, SheetGenerator.GetAlignments(this.Document.Database, ObjectHostStatus.All).Select(x => x.GetDisplayName()).ToList(), false);
-            List<string> blockNames = SheetGenerator.GetAutoCADBlockDefinitionsInDrawing(this.Document.Database, ObjectHostStatus.Direct).Select(x => x.GetDisplayName()).ToList();
+            ControlsHelpers.SetComboboxItems(this.comboBoxAlignment, SheetGenerator.GetAlignments(this.Document.Database, ObjectHostStatus.All).Select(x => x.DisplayName).ToList(), false);
+            List<string> blockNames = SheetGenerator.GetBlockDefinitions(this.Document.Database, ObjectHostStatus.Direct).Select(x => x.DisplayName).ToList();
 
             ControlsHelpers.SetComboboxItems(this.comboBoxPlanPrintAreaBlockName, blockNames, false);
 
             // One layer list fills all three layer combos, so they always offer the same choices.
-            List<string> layerNames = SheetGenerator.GetDocumentLayers(this.Document.Database, ObjectHostStatus.Direct).Select(x => x.GetDisplayName()).ToList();
+            List<string> layerNames = SheetGenerator.GetLayers(this.Document.Database, ObjectHostStatus.Direct).Select(x => x.DisplayName).ToList();
 
             ControlsHelpers.SetComboboxItems(this.comboBoxPlanPrintAreaBlockLayer, layerNames, false);
             ControlsHelpers.SetComboboxItems(this.comboBoxTickMarkLayer, layerNames, false);
@@ -248,7 +248,7 @@ namespace TELBEZO.CIM.SheetGenerator
             // Choosing an alignment resets the start and end stations to that alignment's full
             // range and overwrites any stations typed earlier. With no matching alignment the
             // station fields keep their text, and only the two pick buttons are disabled.
-            Civil3DAlignment alignment = SheetGenerator.GetAlignmentFromName(this.Document.Database, this.comboBoxAlignment.Text);
+            Civil3DAlignment alignment = SheetGenerator.GetAlignment(this.Document.Database, this.comboBoxAlignment.Text);
             if (alignment != null)
             {
                 this.txtStartSta.Text = alignment.StartStation;

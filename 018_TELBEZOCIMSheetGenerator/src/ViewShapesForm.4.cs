@@ -41,7 +41,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		void UpdateLongitudinalScale()
 		{
-			var alignment = SheetGenerator.OIAKFBGKLJIAHACMDGDPELLHCOMGEPPHPDJP(Document.Database, MPIBFBKJGJEJEDPNILOOCKDHNHFPGECBADEL.Text);
+			var alignment = SheetGenerator.GetAlignment(Document.Database, MPIBFBKJGJEJEDPNILOOCKDHNHFPGECBADEL.Text);
 
 			// When no alignment matches or the scale cannot be read, the text box keeps its
 			// previous value instead of being cleared.

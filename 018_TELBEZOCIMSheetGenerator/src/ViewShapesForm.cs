@@ -249,7 +249,7 @@ namespace TELBEZO.CIM.SheetGenerator
             // defaults; opening the form never fails here.
             try
             {
-                this.ApplySettings(SheetGenerator.GetGeneralSettings(this.Document.Database, UserSettings.GetInstance().GeneralSettings), UserSettings.GetInstance().ViewShapesSettings);
+                this.ApplySettings(SheetGenerator.ReadGeneralSettingsFromDrawing(this.Document.Database, UserSettings.GetInstance().GeneralSettings), UserSettings.GetInstance().ViewShapesSettings);
                 this.scaleTextBox.Text = SheetGenerator.GetDrawingScale(this.Document.Database).ToString();
                 // The alignment list is refreshed only when the saved alignment name differs from
                 // the one shown. The static string.Equals also accepts a null saved name.

@@ -316,7 +316,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
         void PopulateViewshapeLayerComboBox()
         {
-            List<string> layerNames = SheetGenerator.GetAllLayers(Document.Database, ObjectHostStatus.All).Select(al => al.Name).ToList();
+            List<string> layerNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.All).Select(al => al.Name).ToList();
             ControlsHelpers.PopulateDropdown(ViewshapeLayerComboBox, layerNames, false);
         }
 

@@ -19,17 +19,17 @@ namespace TELBEZO.CIM.SheetGenerator
 			// Alignment and the first block and named-object lists are filled from objects of
 			// every host status. The later lists use only Direct objects, so the direct-pick combo
 			// boxes offer a narrower set.
-			ControlsHelpers.SetComboboxItems(MPIBFBKJGJEJEDPNILOOCKDHNHFPGECBADEL, SheetGenerator.CICNFEHFLIFINEIBCBFFFBJOCAGCFLALKDIK(Document.Database, ObjectHostStatus.All).Select((Civil3DAlignment alignment) => alignment.Name).ToList(), false);
-			List<string> blockNames = SheetGenerator.FOCGLABMLAMOIMLMLPDJIGKCPMLJFBLHILIO(Document.Database, ObjectHostStatus.All).Select((AutoCADBlockDefinition block) => block.Name).ToList();
+			ControlsHelpers.SetComboboxItems(MPIBFBKJGJEJEDPNILOOCKDHNHFPGECBADEL, SheetGenerator.GetAlignments(Document.Database, ObjectHostStatus.All).Select((Civil3DAlignment alignment) => alignment.Name).ToList(), false);
+			List<string> blockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.All).Select((AutoCADBlockDefinition block) => block.DisplayName).ToList();
 			ControlsHelpers.SetComboboxItems(GNLLNEOJMLMFENICNGOGIOIPDEAJKPFJNBJB, blockNames, false);
 			// blockNames is reassigned here and the same Direct-only list fills two combo boxes.
-			blockNames = SheetGenerator.FOCGLABMLAMOIMLMLPDJIGKCPMLJFBLHILIO(Document.Database, ObjectHostStatus.Direct).Select((AutoCADBlockDefinition block) => block.Name).ToList();
+			blockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.Direct).Select((AutoCADBlockDefinition block) => block.DisplayName).ToList();
 			ControlsHelpers.SetComboboxItems(EPJCABHABIKMPKOHFONDJFNAFENNCOCJCFIK, blockNames, false);
 			ControlsHelpers.SetComboboxItems(HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, blockNames, false);
-			List<string> objectNames = SheetGenerator.MDEICNLDHMPJCJAPKIJIBBKNGGHAOCDLGMMJ(Document.Database, ObjectHostStatus.All).Select((NamedDBObject item) => item.Name).ToList();
+			List<string> objectNames = SheetGenerator.GetPipeNetworks(Document.Database, ObjectHostStatus.All).Select((NamedDBObject item) => item.DisplayName).ToList();
 			ControlsHelpers.SetComboboxItems(PGHCIFDKGAOAJEBJEOGNFBNOHGIMPIJEMNEK, objectNames, false);
 			// The same Direct-only named-object list fills three combo boxes.
-			objectNames = SheetGenerator.MDEICNLDHMPJCJAPKIJIBBKNGGHAOCDLGMMJ(Document.Database, ObjectHostStatus.Direct).Select((NamedDBObject item) => item.Name).ToList();
+			objectNames = SheetGenerator.GetPipeNetworks(Document.Database, ObjectHostStatus.Direct).Select((NamedDBObject item) => item.DisplayName).ToList();
 			ControlsHelpers.SetComboboxItems(KGMNIIGPCFCJCCIAGADMPNAKDICMGLAIJEGO, objectNames, false);
 			ControlsHelpers.SetComboboxItems(DIINMJMGKMPEAGCJIPGIGJLOFAPMOOGCEPME, objectNames, false);
 			ControlsHelpers.SetComboboxItems(DOBJIICGKFAHGPPEHFCEADHIIMCHKLNCBIHJ, objectNames, false);

@@ -66,11 +66,11 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 			// Gravity networks are listed first and pressure networks after them, both limited to
 			// directly hosted objects.
 			SetNetworks(SheetGenerator.GetPipeNetworks(GetDocument().Database, ObjectHostStatus.Direct));
-			SetNetworks((from n in GetNetworks().Concat(SheetGenerator.GetPressureNetworks(GetDocument().Database, ObjectHostStatus.Direct))
+			SetNetworks((from n in GetNetworks().Concat(SheetGenerator.GetPressurePipeNetworks(GetDocument().Database, ObjectHostStatus.Direct))
 				select n).ToList());
 			foreach (NamedDBObject item in GetNetworks())
 			{
-				networksListBox.Items.Add(item.GetName());
+				networksListBox.Items.Add(item.DisplayName);
 			}
 		}
 
@@ -84,7 +84,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 				{
 					// Matching is by display name and takes the first hit, so two networks sharing
 					// a name both map to the earlier one; First throws if none matches.
-					GetSelectedNetworks().Add(GetNetworks().Where((NamedDBObject n) => n.GetName().Equals(name)).First());
+					GetSelectedNetworks().Add(GetNetworks().Where((NamedDBObject n) => n.DisplayName.Equals(name)).First());
 				}
 				DialogResult = DialogResult.OK;
 				// Closing here is needed because OK has no DialogResult of its own.
@@ -105,7 +105,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 				{
 					object item = networksListBox.Items[i];
 					// Picking only adds checks by name and never clears ones already set.
-					if (netList.Any((NamedDBObject n) => n.GetName().Equals(item)))
+					if (netList.Any((NamedDBObject n) => n.DisplayName.Equals(item)))
 					{
 						networksListBox.SetItemCheckState(i, CheckState.Checked);
 					}

@@ -136,17 +136,17 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             // selected when the form loads.
             ControlsHelpers.SetComboboxItems(cbSiteLayoutName, SelectedLayouts().Select(l => l.LayoutName).ToList(), false);
 
-            List<string> blockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.All).Select(b => b.Name).ToList();
+            List<string> blockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.All).Select(b => b.DisplayName).ToList();
 
             ControlsHelpers.SetComboboxItems(cbNorthArrowBlockName, blockNames, false);
             ControlsHelpers.SetComboboxItems(cbMatchlineBlockName, blockNames, false);
 
-            List<string> layerNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.All).Select(l => l.Name).ToList();
+            List<string> layerNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.All).Select(l => l.DisplayName).ToList();
 
             ControlsHelpers.SetComboboxItems(cbMatchlineLayerName, layerNames, false);
             ControlsHelpers.SetComboboxItems(cbNorthArrowLayer, layerNames, false);
 
-            List<string> viewportScales = SheetGenerator.GetStandardScaleNames(Document.Database);
+            List<string> viewportScales = SheetGenerator.GetScales(Document.Database);
             ControlsHelpers.SetComboboxItems(cbViewportScale, viewportScales, false);
 
             // Setting the radio button may raise its changed handler, but the print area and
@@ -234,7 +234,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                             // optional: if no definition with that name exists it is skipped, but
                             // if one does exist it must also pass the same check.
                             if (SheetGenerator.CHECK_FOR_BLOCK(Document.Database, siteSettings.PlanPrintAreaBlockName, true) &&
-                                (SheetGenerator.GET_BLOCK_DEFINITION(Document.Database, layoutProperties.NorthArrowBlockName) == null ||
+                                (SheetGenerator.GetBlockDefinition(Document.Database, layoutProperties.NorthArrowBlockName) == null ||
                                  SheetGenerator.CHECK_FOR_BLOCK(Document.Database, layoutProperties.NorthArrowBlockName, true)) )
                             {
                                 ProcessResult thisResult = null;
@@ -533,7 +533,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                 List<string> printAreaBlockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.All).Where(b => b.SourceName == sourceName).Select(b => b.Name).ToList();
                 ControlsHelpers.SetComboboxItems(cbPrintAreaBlockName, printAreaBlockNames, false);
 
-                List<string> layerNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.All).Select(l => l.Name).ToList();
+                List<string> layerNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.All).Select(l => l.DisplayName).ToList();
                 ControlsHelpers.SetComboboxItems(cbViewshapeLayerName, layerNames, false);
             }
             catch (Exception ex)

@@ -58,11 +58,11 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                 // The attribute and instance lists come from the block named in the master border
                 // combo. Any error while reading them is shown to the user and leaves the lists
                 // unchanged.
-                AutoCADBlockDefinition masterBlock = SheetGenerator.GetAcadBlockDefinition(this.Document.Database, this.cbMasterBorderBlockList.Text);
-                List<string> lstAttributeNames = SheetGenerator.GetAcadBlockAttributeNames(this.Document, masterBlock.BlockName);
+                AutoCADBlockDefinition masterBlock = SheetGenerator.GetBlockDefinition(this.Document.Database, this.cbMasterBorderBlockList.Text);
+                List<string> lstAttributeNames = SheetGenerator.GetAcadBlockAttributeNames(this.Document, masterBlock.DisplayName);
 
                 ControlsHelpers.RepopulateComboBox(this.cbAttributeList, lstAttributeNames, true);
-                ControlsHelpers.RepopulateComboBox(this.cbBlockInstanceList, SheetGenerator.GetAcadBlockInstanceBlockNames(this.Document, masterBlock.BlockName, null), true);
+                ControlsHelpers.RepopulateComboBox(this.cbBlockInstanceList, SheetGenerator.GetAcadBlockInstanceBlockNames(this.Document, masterBlock.DisplayName, null), true);
             }
             catch (Exception ex)
             {
@@ -441,7 +441,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             if (AcadBlockLoader.IsMissingBlockDefinition(this.Document, masterBorderBlockName, currentFolderCategory, true, true))
             {
                 ControlsHelpers.RepopulateComboBox(this.cbMasterBorderBlockList, 
-                    SheetGenerator.GetAcadBlockDefinitions(this.Document.Database, ObjectHostStatus.All).Select(s => s.BlockName).ToList(), false);
+                    SheetGenerator.GetBlockDefinitions(this.Document.Database, ObjectHostStatus.All).Select(s => s.BlockName).ToList(), false);
                 ControlsHelpers.AddSelectedItemToComboAndSelect(this.cbMasterBorderBlockList, masterBorderBlockName, true);
             }
         }
@@ -455,7 +455,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                 // This fills the template border combo, not the master one, with the NTA pilot
                 // block as its default.
                 ControlsHelpers.RepopulateComboBox(this.cbTemplateBorderBlockList, 
-                    SheetGenerator.GetAcadBlockDefinitions(this.Document.Database, ObjectHostStatus.All).Select(s => s.BlockName).ToList(), false);
+                    SheetGenerator.GetBlockDefinitions(this.Document.Database, ObjectHostStatus.All).Select(s => s.BlockName).ToList(), false);
 
                 ControlsHelpers.AddSelectedItemToComboAndSelect(this.cbTemplateBorderBlockList, masterBorderBlockName, true);
             }
