@@ -67,8 +67,8 @@ namespace TELBEZO.CIM.SheetGenerator {
             List<string> sequenceOptions = new List<string> { EncryptedStrings.Get(38170), EncryptedStrings.Get(38194) };
             List<string> numberingStyles = new List<string> { EncryptedStrings.Get(5448), EncryptedStrings.Get(38222), EncryptedStrings.Get(38252), EncryptedStrings.Get(38288), EncryptedStrings.Get(38330) };
 
-            ControlsHelpers.FillComboBox(cboInsertValue, sequenceOptions, false);
-            ControlsHelpers.FillComboBox(cboNumberStyle, numberingStyles, false);
+            ControlsHelpers.SetComboboxItems(cboInsertValue, sequenceOptions, false);
+            ControlsHelpers.SetComboboxItems(cboNumberStyle, numberingStyles, false);
 
             ControlsHelpers.SetComboboxValue(cboInsertValue, EncryptedStrings.Get(38170), false);
             ControlsHelpers.SetComboboxValue(cboNumberStyle, PlanGroup.NumberStyle, false);

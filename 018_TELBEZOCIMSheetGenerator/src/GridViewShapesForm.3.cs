@@ -202,7 +202,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			// success. Failure leaves the list as it was.
 			if (AcadBlockLoader.OIHLHPPLPCFKFPDJBILANGHLGNNBNPHFKFMA(Document, blockName, blockFilePath, true, true)) {
 				ControlsHelpers.SetComboboxItems(HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.Direct).Select(bw.kl.kr).ToList(), false);
-				ControlsHelpers.HMPNNPPFIABPPNCOKMLPHEFLMDAAIGFFNNNB(HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, blockName, true);
+				ControlsHelpers.SetComboboxValue(HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, blockName, true);
 			}
 		}
 		#region --- IDisposable ---

@@ -16,7 +16,7 @@ namespace TELBEZO.CIM.SheetGenerator
     /// Form helpers for filling lists and for handing control to the drawing while a form waits for
     /// a pick.
     /// </summary>
-    internal static class ControlsHelpers
+    internal static partial class ControlsHelpers
     {
         internal static void SetComboboxValue(ComboBox comboBox, string desiredValueString, bool acceptLocalNameMatch = false)
         {

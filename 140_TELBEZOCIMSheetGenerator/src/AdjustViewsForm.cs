@@ -317,7 +317,7 @@ namespace TELBEZO.CIM.SheetGenerator
         void PopulateViewshapeLayerComboBox()
         {
             List<string> layerNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.All).Select(al => al.Name).ToList();
-            ControlsHelpers.PopulateDropdown(ViewshapeLayerComboBox, layerNames, false);
+            ControlsHelpers.SetComboboxItems(ViewshapeLayerComboBox, layerNames, false);
         }
 
         void ApplyToViewsNow()
@@ -553,7 +553,7 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             try
             {
-                ControlsHelpers.ShowAboutForm(this);
+                ControlsHelpers.HelpAbout(this);
             }
             catch (System.Exception ex)
             {
@@ -565,7 +565,7 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             try
             {
-                ControlsHelpers.ShowAboutForm(this);
+                ControlsHelpers.HelpAbout(this);
             }
             catch (System.Exception ex)
             {
@@ -694,7 +694,7 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             try
             {
-                ControlsHelpers.PopulateViewshapLayerComboBox(this, ViewshapeLayerComboBox, true);
+                ControlsHelpers.SelectLayer(this, ViewshapeLayerComboBox, true);
             }
             catch (System.Exception ex)
             {

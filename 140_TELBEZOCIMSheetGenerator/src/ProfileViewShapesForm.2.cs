@@ -375,7 +375,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			try
 			{
-				ControlsHelpers.BBPHONDMHPJILHDFPMGCHIBDDFHCHBBHEBBE(this, MPIBFBKJGJEJEDPNILOOCKDHNHFPGECBADEL);
+				ControlsHelpers.SelectAlignment(this, MPIBFBKJGJEJEDPNILOOCKDHNHFPGECBADEL);
 			}
 			catch (System.Exception e2)
 			{
@@ -438,7 +438,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			{
 				// The current selection is handed to the selector, and the selector's result
 				// replaces it.
-				DODLHDLNLELHHNADIOKFBOIILMNBPANFGBIJ(ControlsHelpers.DDJPGHIEGAIEKLACMBHDPJPBJCDCFFKIHGMP(this, FHFLAIJHPOIFGHEHPKGKHNKAFAGDLOOHJNDI(), ObjectHostStatus.All));
+				DODLHDLNLELHHNADIOKFBOIILMNBPANFGBIJ(ControlsHelpers.SelectProfileViews(this, FHFLAIJHPOIFGHEHPKGKHNKAFAGDLOOHJNDI(), ObjectHostStatus.All));
 			}
 			catch (System.Exception e2)
 			{
@@ -451,7 +451,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			try
 			{
-				ControlsHelpers.EDFAPKMMLHBIECGJBPBFOANDAEBNABIONLCJ(this, GNLLNEOJMLMFENICNGOGIOIPDEAJKPFJNBJB, true);
+				ControlsHelpers.SelectBlock(this, GNLLNEOJMLMFENICNGOGIOIPDEAJKPFJNBJB, true);
 			}
 			catch (System.Exception e2)
 			{
@@ -479,7 +479,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			try
 			{
-				ControlsHelpers.EDFAPKMMLHBIECGJBPBFOANDAEBNABIONLCJ(this, HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, false);
+				ControlsHelpers.SelectBlock(this, HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, false);
 			}
 			catch (System.Exception e2)
 			{
@@ -492,7 +492,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			try
 			{
-				ControlsHelpers.EDFAPKMMLHBIECGJBPBFOANDAEBNABIONLCJ(this, EPJCABHABIKMPKOHFONDJFNAFENNCOCJCFIK, false);
+				ControlsHelpers.SelectBlock(this, EPJCABHABIKMPKOHFONDJFNAFENNCOCJCFIK, false);
 			}
 			catch (System.Exception e2)
 			{
@@ -506,7 +506,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			try
 			{
 				// The form is reset through the delegate passed as the Action.
-				ControlsHelpers.EBFMOKFCBDADHJONKMLJDFBOKGFHGFHGCHPI(this, new Action(NJKKDLJKHDCGLJAAGELGAJLNDLKEADCCPNCP));
+				ControlsHelpers.PerformDWGUserInteraction(this, new Action(NJKKDLJKHDCGLJAAGELGAJLNDLKEADCCPNCP));
 			}
 			catch (System.Exception e2)
 			{

@@ -383,7 +383,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             try
             {
-                ControlsHelpers.OpenHelpFile(this);
+                ControlsHelpers.Help(this);
             }
             catch (Exception ex)
             {
@@ -396,7 +396,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             try
             {
-                ControlsHelpers.OpenHelpFile(this);
+                ControlsHelpers.Help(this);
             }
             catch (Exception ex)
             {
@@ -547,7 +547,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             try
             {
-                ControlsHelpers.EnableComboBoxControls(this, cbPrintAreaBlockName, true );
+                ControlsHelpers.SelectBlock(this, cbPrintAreaBlockName, true );
             }
             catch (Exception ex)
             {
@@ -560,7 +560,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             try
             {
-                ControlsHelpers.EnableLayerComboBoxControls(this, cbViewshapeLayerName, true);
+                ControlsHelpers.SelectLayer(this, cbViewshapeLayerName, true);
             }
             catch (Exception ex)
             {

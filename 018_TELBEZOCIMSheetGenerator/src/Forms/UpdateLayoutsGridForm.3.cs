@@ -31,7 +31,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             try
             {
-                ControlsHelpers.AddBlockFromDrawing(this, this.cboEndSheets, true);
+                ControlsHelpers.SelectBlock(this, this.cboEndSheets, true);
             }
             catch (Exception ex)
             {
@@ -61,8 +61,8 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                 AutoCADBlockDefinition masterBlock = SheetGenerator.GetBlockDefinition(this.Document.Database, this.cbMasterBorderBlockList.Text);
                 List<string> lstAttributeNames = SheetGenerator.GetAcadBlockAttributeNames(this.Document, masterBlock.DisplayName);
 
-                ControlsHelpers.RepopulateComboBox(this.cbAttributeList, lstAttributeNames, true);
-                ControlsHelpers.RepopulateComboBox(this.cbBlockInstanceList, SheetGenerator.GetAcadBlockInstanceBlockNames(this.Document, masterBlock.DisplayName, null), true);
+                ControlsHelpers.SetComboboxItems(this.cbAttributeList, lstAttributeNames, true);
+                ControlsHelpers.SetComboboxItems(this.cbBlockInstanceList, SheetGenerator.GetAcadBlockInstanceBlockNames(this.Document, masterBlock.DisplayName, null), true);
             }
             catch (Exception ex)
             {
@@ -74,7 +74,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             try
             {
-                ControlsHelpers.AddBlockFromDrawing(this, this.cboStartSheets, false);
+                ControlsHelpers.SelectBlock(this, this.cboStartSheets, false);
             }
             catch (Exception ex)
             {
@@ -440,9 +440,9 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             // the category folder.
             if (AcadBlockLoader.IsMissingBlockDefinition(this.Document, masterBorderBlockName, currentFolderCategory, true, true))
             {
-                ControlsHelpers.RepopulateComboBox(this.cbMasterBorderBlockList, 
+                ControlsHelpers.SetComboboxItems(this.cbMasterBorderBlockList, 
                     SheetGenerator.GetBlockDefinitions(this.Document.Database, ObjectHostStatus.All).Select(s => s.BlockName).ToList(), false);
-                ControlsHelpers.AddSelectedItemToComboAndSelect(this.cbMasterBorderBlockList, masterBorderBlockName, true);
+                ControlsHelpers.SetComboboxValue(this.cbMasterBorderBlockList, masterBorderBlockName, true);
             }
         }
 
@@ -454,10 +454,10 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             {
                 // This fills the template border combo, not the master one, with the NTA pilot
                 // block as its default.
-                ControlsHelpers.RepopulateComboBox(this.cbTemplateBorderBlockList, 
+                ControlsHelpers.SetComboboxItems(this.cbTemplateBorderBlockList, 
                     SheetGenerator.GetBlockDefinitions(this.Document.Database, ObjectHostStatus.All).Select(s => s.BlockName).ToList(), false);
 
-                ControlsHelpers.AddSelectedItemToComboAndSelect(this.cbTemplateBorderBlockList, masterBorderBlockName, true);
+                ControlsHelpers.SetComboboxValue(this.cbTemplateBorderBlockList, masterBorderBlockName, true);
             }
         }
 

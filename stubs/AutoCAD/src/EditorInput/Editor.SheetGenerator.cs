@@ -59,3 +59,12 @@ namespace Autodesk.AutoCAD.EditorInput
         public bool Only2d { get; set; }
     }
 }
+
+namespace Autodesk.AutoCAD.EditorInput
+{
+    public partial class Editor
+    {
+        /// <summary>User interaction from a modeless WinForms window (the window hides while the user works in the drawing).</summary>
+        public EditorUserInteraction StartUserInteraction(System.Windows.Forms.Control control) => new EditorUserInteraction();
+    }
+}
