@@ -12,7 +12,7 @@ namespace TELBEZO.CIM.SheetGenerator
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void InjectShapes()
         {
-            if (!Common.IsValidExecuteCommand(EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI))
+            if (!Common.LicenseIsStillValid(EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI))
             {
                 return;
             }
@@ -186,7 +186,7 @@ namespace TELBEZO.CIM.SheetGenerator
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void btnHelp_Click(object sender, EventArgs e)
         {
-            Common.ShowHelpPdfForm(TELBEZOSupportType.SheetGenerator, this);
+            Common.ShowHelpPdfForm(TELBEZOSupportType.Support, this);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -287,7 +287,7 @@ namespace TELBEZO.CIM.SheetGenerator
                     UserSettings.GetInstance().ViewShapesFormWindowPosition = Location;
                     UserSettings.GetInstance().ViewShapesFormWindowSize = Size;
                 }
-                UserSettings.GetInstance().SaveSettings();
+                UserSettings.GetInstance().WriteSettings();
                 // SelectedItem is object, so this is a reference comparison with the literal, not
                 // a string equality test; it only matches when the selected item is the same
                 // string instance. When it does not match, CurrentPlanGroup must be non-null and

@@ -322,7 +322,7 @@ namespace TELBEZO.CIM.SheetGenerator
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnHelp_Click(object sender, EventArgs e)
         {
-            Common.ShowHelp(TELBEZO.Util.CommonDialogs.TELBEZOSupportType.GeneralSheetGenerator, this);
+            Common.ShowHelp(TELBEZO.Util.CommonDialogs.TELBEZOSupportType.Support, this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -181,7 +181,7 @@ namespace TELBEZO.CIM.SheetGenerator
             {
                 throw new Exception(StringDecoder.Decode(0x40a));
             }
-            Common.RecordUsage();
+            Common.StartSession();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -249,13 +249,13 @@ namespace TELBEZO.CIM.SheetGenerator
             // defaults; opening the form never fails here.
             try
             {
-                this.ApplySettings(SheetGenerator.ReadGeneralSettingsFromDrawing(this.Document.Database, UserSettings.GetInstance().GeneralSettings), UserSettings.GetInstance().ViewShapesSettings);
+                this.UpdateUI(SheetGenerator.ReadGeneralSettingsFromDrawing(this.Document.Database, UserSettings.GetInstance().GeneralSettings), UserSettings.GetInstance().ViewShapesSettings);
                 this.scaleTextBox.Text = SheetGenerator.GetDrawingScale(this.Document.Database).ToString();
                 // The alignment list is refreshed only when the saved alignment name differs from
                 // the one shown. The static string.Equals also accepts a null saved name.
                 if (!string.Equals(UserSettings.GetInstance().ViewShapesSettings.AlignmentName, this.alignmentComboBox.Text))
                 {
-                    this.RefreshAlignment();
+                    this.PopulateControls();
                 }
                 if (UserSettings.GetInstance().RememberLastViewShapesFormWindowSizeAndPosition)
                 {

@@ -53,7 +53,7 @@ namespace TELBEZO.CIM.SheetGenerator
             // This call fills licenseManager by reference. The license manager is used later by
             // the product check and the change-licensing item, and it is disposed when the form
             // closes.
-            Common.ConfigureTheming(ref licenseManager, ref themePickerIsAvailable, null);
+            Common.InitializeLicensing(ref licenseManager, ref themePickerIsAvailable, null);
 
             //===== Check licensing =====
 
@@ -324,7 +324,7 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             // The license check comes before the try block, so an invalid product returns without
             // changing the controls or the cursor.
-            if (!Common.IsValidProduct(licenseManager)) return;
+            if (!Common.LicenseIsStillValid(licenseManager)) return;
 
             try
             {
@@ -546,7 +546,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
         void HelpToolBarButton_Click(object sender, EventArgs e)
         {
-            Common.ShowHelpForSourceHandle(TELBEZOSupportType.AdjustView, this);
+            Common.ContactSupport(TELBEZOSupportType.Support, this);
         }
 
         void AboutToolStripButton_Click(object sender, EventArgs e)

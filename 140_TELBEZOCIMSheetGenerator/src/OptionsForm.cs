@@ -37,10 +37,10 @@ namespace TELBEZO.CIM.SheetGenerator
 				ehnCheckBox_Autoplace.Checked = Autoplace;
 
 				//--- Sheet metadata -----------------------------------------------------------------------
-				ckbSheetGeneratorObjectsOnly.Checked = UserSettings.CurrentSettings.SheetGeneratorObjectsOnly;
+				ckbSheetGeneratorObjectsOnly.Checked = UserSettings.GetInstance().SheetGeneratorObjectsOnly;
 				// Assigning Checked raises SheetObjectsOnly_CheckedChanged when the value changes,
 				// updating the enabled state.
-				chkEnforceSheetGeneratorObjectsOwnership.Checked = UserSettings.CurrentSettings.EnforceSheetGeneratorObjectsOwnership;
+				chkEnforceSheetGeneratorObjectsOwnership.Checked = UserSettings.GetInstance().EnforceSheetGeneratorObjectsOwnership;
 
 				//--- Project management ----+-------------------------------------------------------+-------
 				grpSheetGeneratorProjects.Visible = false;
@@ -79,7 +79,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (Exception ex)
 			{
-				Common.ProcessException(ex, "Error - Cancel_Button_Click", this);
+				Common.ShowException(ex, "Error - Cancel_Button_Click", this);
 			}
 		}
 
@@ -87,8 +87,8 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			try
 			{
-				UserSettings.CurrentSettings.SheetGeneratorObjectsOnly		   = ckbSheetGeneratorObjectsOnly.Checked;
-				UserSettings.CurrentSettings.EnforceSheetGeneratorObjectsOwnership = chkEnforceSheetGeneratorObjectsOwnership.Checked;
+				UserSettings.GetInstance().SheetGeneratorObjectsOnly		   = ckbSheetGeneratorObjectsOnly.Checked;
+				UserSettings.GetInstance().EnforceSheetGeneratorObjectsOwnership = chkEnforceSheetGeneratorObjectsOwnership.Checked;
 
 				// Cancel returns DialogResult.Cancel through the button's own property; only this
 				// path sets OK, and only after both settings are written.
@@ -97,7 +97,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (Exception ex)
 			{
-				Common.ProcessException(ex, "Error - Ok_Button_Click", this);
+				Common.ShowException(ex, "Error - Ok_Button_Click", this);
 			}
 		}
 

@@ -40,7 +40,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			// This check runs before the try block, so when it fails the controls are never
 			// disabled and EnableControls is not called.
-			if (!Common.HIPEGGAOMLBGOOLLDCHMBBFOCPOPNJNHPCIC(EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI))
+			if (!Common.LicenseIsStillValid(EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI))
 			{
 				return;
 			}
@@ -124,11 +124,11 @@ namespace TELBEZO.CIM.SheetGenerator
 			{
 				// The options dialog starts from the saved value. The setting is only changed and
 				// saved when the dialog returns OK, so cancelling leaves it as it was.
-				OptionsForm optionsForm = new OptionsForm(UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().RememberLastProfileViewShapesFormWindowSizeAndPosition);
+				OptionsForm optionsForm = new OptionsForm(UserSettings.GetInstance().RememberLastProfileViewShapesFormWindowSizeAndPosition);
 				if (optionsForm.ShowDialog(this) == DialogResult.OK)
 				{
-					UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().RememberLastProfileViewShapesFormWindowSizeAndPosition = optionsForm.FPBIANPICCDHIHIJIDLCFKGPLGHLMBCDIBPM();
-					UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().FCKIFCEPFBIFEKINIIGIEHLEGDKONOFFKELJ();
+					UserSettings.GetInstance().RememberLastProfileViewShapesFormWindowSizeAndPosition = optionsForm.FPBIANPICCDHIHIJIDLCFKGPLGHLMBCDIBPM();
+					UserSettings.GetInstance().FCKIFCEPFBIFEKINIIGIEHLEGDKONOFFKELJ();
 				}
 			}
 			catch (System.Exception e)
@@ -174,7 +174,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			// This runs after closing, with no try block around it. The null check and reset make
 			// a second dispose impossible if this handler runs again.
-			Common.FGJKEAELLGNMGLGAPOMDPHJPLBHDBMJAPBGE();
+			Common.EndSession();
 			if (EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI != null)
 			{
 				EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI.Dispose();
@@ -198,7 +198,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SupportMenuItem_Click(object sender, EventArgs e)
 		{
-			Common.IHMIJACFIAPFKHABEKFHOCGFMAGDKNHKFEBD(TELBEZOSupportType.Email, this);
+			Common.ContactSupport(TELBEZOSupportType.Email, this);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -205,11 +205,11 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 
                 if (selectedFiles.Count == 0)
                 {
-                    Common.ToastNotification("Please select the layouts you with to update.", true);
+                    Common.ShowError("Please select the layouts you with to update.", true);
                 }
                 else if (duplicateFileNames)
                 {
-                    Common.ToastNotification("Please select unique file names for all layouts.", true);
+                    Common.ShowError("Please select unique file names for all layouts.", true);
                 }
                 else
                 {
@@ -267,7 +267,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                                     // created and passed on. An empty or blank path means it could
                                     // not be created, so nothing is generated and the user is
                                     // told.
-                                    tempSheetSetFile = Common.CreateSheetSetFileFromMemoryFile();
+                                    tempSheetSetFile = Common.CopyDefaultDSTToTempFolder();
 
                                     if (!string.IsNullOrWhiteSpace(tempSheetSetFile))
                                     {
@@ -275,7 +275,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                                     }
                                     else
                                     {
-                                        Common.ToastNotification("Unable to create sheet set file.  Check that the sheet set file specified in the settings file can be created or written to.", true);
+                                        Common.ShowError("Unable to create sheet set file.  Check that the sheet set file specified in the settings file can be created or written to.", true);
                                     }
                                 }
 
@@ -293,7 +293,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                     {
                         // External drawings as a source are not handled. The choice is refused
                         // before any layouts are changed.
-                        MessageBox.Show("Only sheets based on current drawing with plan print area blocks are currently supported.", Common.GetAppName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show("Only sheets based on current drawing with plan print area blocks are currently supported.", Common.GetApplicationDisplayName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                 }
 
@@ -375,7 +375,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void LicenseLinkLabelLinkClicked(object sender, EventArgs e)
         {
-            Common.OpenHelpFile(TELBEZOSupportType.LICENSE, this);
+            Common.ContactSupport(TELBEZOSupportType.Support, this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -5,5 +5,11 @@ namespace TELBEZO.CIM.SheetGenerator
     {
         /// <summary>The text the user settings file's name starts with (UserSettings: prefix + "SheetGeneratorSettings.xml"); none.</summary>
         internal static string GetSettingsFilePrefix() => string.Empty;
+
+        /// <summary>Whether the window hides its licence menu: a free product has no licence to change.</summary>
+        internal static bool HideLicenseMenu() => AmIFree;
+
+        /// <summary>Whether no earlier run is still going: a run keeps its timer until it ends.</summary>
+        internal static bool EnsureNotRunning(System.Threading.Timer runningTimer) => runningTimer == null;
     }
 }
