@@ -84,15 +84,15 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             try
             {
-                var showOptionsForm = UserSettings.GetXml();
+                var showOptionsForm = UserSettings.GetInstance();
                 // The dialog opens with the stored flag for remembering the window size and
                 // position, and the new value is written to user settings only when the user
                 // confirms with OK.
                 var optionsForm = new OptionsForm(showOptionsForm.RememberLastViewShapesFormWindowSizeAndPosition);
                 if (optionsForm.ShowDialog(this) == DialogResult.OK)
                 {
-                    UserSettings.GetXml().RememberLastViewShapesFormWindowSizeAndPosition = optionsForm.GetCheckboxValue();
-                    UserSettings.GetXml().WriteUserSettings();
+                    UserSettings.GetInstance().RememberLastViewShapesFormWindowSizeAndPosition = optionsForm.Autoplace;
+                    UserSettings.GetInstance().WriteUserSettings();
                 }
             }
             catch (Exception ex)

@@ -335,7 +335,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 OptionsForm form = new OptionsForm(UserSettings.GetInstance().RememberLastViewShapesFormWindowSizeAndPosition);
                 if (form.ShowDialog(this) == DialogResult.OK)
                 {
-                    UserSettings.GetInstance().RememberLastViewShapesFormWindowSizeAndPosition = form.GetRememberLastWindowSizeAndPosition();
+                    UserSettings.GetInstance().RememberLastViewShapesFormWindowSizeAndPosition = form.Autoplace;
                     UserSettings.GetInstance().WriteSettings();
                 }
             }

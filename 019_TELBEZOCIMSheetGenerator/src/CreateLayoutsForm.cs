@@ -594,7 +594,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
 				if (optionsForm.ShowDialog(this) == DialogResult.OK)
 				{
-					UserSettings.GetInstance().RememberLastCreateLayoutsFormWindowSizeAndPosition = optionsForm.RememberLastWindowSizeAndPositiion;
+					UserSettings.GetInstance().RememberLastCreateLayoutsFormWindowSizeAndPosition = optionsForm.Autoplace;
 					UserSettings.GetInstance().WriteSettings();
 				}
 			}

@@ -395,7 +395,7 @@ namespace TELBEZO.CIM.SheetGenerator {
                 OptionsForm form = new OptionsForm(UserSettings.GetInstance().RememberLastUpdateLayoutsFormWindowSizeAndPosition);
 
                 if (form.ShowDialog(this) == DialogResult.OK) {
-                    UserSettings.GetInstance().RememberLastUpdateLayoutsFormWindowSizeAndPosition = form.RememberLastWindowSizeAndPositiion;
+                    UserSettings.GetInstance().RememberLastUpdateLayoutsFormWindowSizeAndPosition = form.Autoplace;
                     UserSettings.GetInstance().WriteSettings();
                 }
             } catch (System.Exception ex) {

@@ -420,7 +420,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 OptionsForm optionsDialog = new OptionsForm(UserSettings.GetInstance().RememberLastAdjustViewsFormWindowSizeAndPosition);
                 if (optionsDialog.ShowDialog(this) == DialogResult.OK)
                 {
-                    UserSettings.GetInstance().RememberLastAdjustViewsFormWindowSizeAndPosition = optionsDialog.RememberLastFormWindowSizeAndPosition();
+                    UserSettings.GetInstance().RememberLastAdjustViewsFormWindowSizeAndPosition = optionsDialog.Autoplace;
                     UserSettings.GetInstance().WriteSettings();
                 }
             }

@@ -127,8 +127,8 @@ namespace TELBEZO.CIM.SheetGenerator
 				OptionsForm optionsForm = new OptionsForm(UserSettings.GetInstance().RememberLastProfileViewShapesFormWindowSizeAndPosition);
 				if (optionsForm.ShowDialog(this) == DialogResult.OK)
 				{
-					UserSettings.GetInstance().RememberLastProfileViewShapesFormWindowSizeAndPosition = optionsForm.FPBIANPICCDHIHIJIDLCFKGPLGHLMBCDIBPM();
-					UserSettings.GetInstance().FCKIFCEPFBIFEKINIIGIEHLEGDKONOFFKELJ();
+					UserSettings.GetInstance().RememberLastProfileViewShapesFormWindowSizeAndPosition = optionsForm.Autoplace;
+					UserSettings.GetInstance().WriteSettings();
 				}
 			}
 			catch (System.Exception e)

@@ -30,7 +30,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 
                 if (optionsForm.ShowDialog(this) == DialogResult.OK)
                 {
-                    UserSettings.GetInstance().RememberLastUpdateSiteLayoutsFormWindowSizeAndPosition = optionsForm.GetRememberWindowSizeAndPositionValue();
+                    UserSettings.GetInstance().RememberLastUpdateSiteLayoutsFormWindowSizeAndPosition = optionsForm.Autoplace;
 
                     // Saved right away, so the option survives even if the main form is later
                     // cancelled.

@@ -222,7 +222,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                 OptionsForm optionsForm = new OptionsForm(UserSettings.GetInstance().RememberLastCreateSiteLayoutsFormWindowSizeAndPosition);
                 if (optionsForm.ShowDialog(this) == DialogResult.OK)
                 {
-                    UserSettings.GetInstance().RememberLastCreateSiteLayoutsFormWindowSizeAndPosition = optionsForm.RememberLastWindowSizeAndPositiion;
+                    UserSettings.GetInstance().RememberLastCreateSiteLayoutsFormWindowSizeAndPosition = optionsForm.Autoplace;
                     UserSettings.GetInstance().WriteSettings();
                 }
             }

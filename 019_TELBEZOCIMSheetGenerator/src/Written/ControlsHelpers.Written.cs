@@ -1,0 +1,65 @@
+// ControlsHelpers (019): the helpers the forms call that no piece holds, written from their calls: the check box
+// columns and selection of a form's grids, the previous page of its tab control, re-applying the option-dependent
+// enabling of its controls, the options dialog, and the menu entries for help, the product site and updates.
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace TELBEZO.CIM.SheetGenerator
+{
+    internal static partial class ControlsHelpers
+    {
+        private static IEnumerable<T> Find<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child is T match) yield return match;
+                foreach (var nested in Find<T>(child)) yield return nested;
+            }
+        }
+
+        private static IEnumerable<DataGridViewCheckBoxCell> CheckBoxCells(Form form) =>
+            Find<DataGridView>(form).SelectMany(g => g.Rows.Cast<DataGridViewRow>()).SelectMany(r => r.Cells.OfType<DataGridViewCheckBoxCell>());
+
+        /// <summary>Checks every check box cell of the form's grids.</summary>
+        internal static void ToggleAllDataGridViewCheckBoxes(Form form)
+        {
+            foreach (var cell in CheckBoxCells(form)) cell.Value = true;
+        }
+
+        internal static void ClearAllDataGridViewCheckBoxes(Form form)
+        {
+            foreach (var cell in CheckBoxCells(form)) cell.Value = false;
+        }
+
+        internal static void InvertDataGridViewCheckBoxes(Form form)
+        {
+            foreach (var cell in CheckBoxCells(form)) cell.Value = !(cell.Value is bool b && b);
+        }
+
+        internal static void SelectAllInDataGrid(Form form)
+        {
+            foreach (var grid in Find<DataGridView>(form)) grid.SelectAll();
+        }
+
+        internal static void ClearGridSelection(Form form)
+        {
+            foreach (var grid in Find<DataGridView>(form)) grid.ClearSelection();
+        }
+
+        internal static void ClearSelectAll(Form form) => ClearAllDataGridViewCheckBoxes(form);
+
+        internal static void GoToPreviousTab(Form form)
+        {
+            var tabs = Find<TabControl>(form).FirstOrDefault();
+            if (tabs != null && tabs.SelectedIndex > 0) tabs.SelectedIndex--;
+        }
+
+        /// <summary>Re-applies which controls the chosen options enable (EnableControls(true) resets them from their options).</summary>
+        internal static void UpdateControls(ISheetGeneratorForm form) => form.EnableControls(true);
+
+        internal static void ShowAboutBox() => HelpAbout(null);
+
+        internal static void ShowNews() => ShowVideos();
+    }
+}
