@@ -92,7 +92,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 if (optionsForm.ShowDialog(this) == DialogResult.OK)
                 {
                     UserSettings.GetInstance().RememberLastViewShapesFormWindowSizeAndPosition = optionsForm.Autoplace;
-                    UserSettings.GetInstance().WriteUserSettings();
+                    UserSettings.GetInstance().WriteSettings();
                 }
             }
             catch (Exception ex)
@@ -186,7 +186,7 @@ namespace TELBEZO.CIM.SheetGenerator
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void btnHelp_Click(object sender, EventArgs e)
         {
-            Common.ShowHelpPdfForm(TELBEZOSupportType.Support, this);
+            Common.ContactSupport(TELBEZOSupportType.Support, this);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

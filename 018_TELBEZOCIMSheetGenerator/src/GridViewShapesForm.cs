@@ -261,7 +261,7 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             ControlsHelpers.SetComboboxValue(PlanPrintAreaBlockComboBox, planGroup.SiteSettings.PlanPrintAreaBlockName, true);
             ControlsHelpers.SetComboboxValue(PlanPrintAreaBlockLayerComboBox, planGroup.SiteSettings.PlanPrintAreaBlockLayer, true);
-            ControlsHelpers.SetComboboxValue(BlockLayoutTypeComboBox, EnumHelper.GetDescription(planGroup.SiteSettings.BlockLayoutType), false);
+            ControlsHelpers.SetComboboxValue(BlockLayoutTypeComboBox, EnumHelper.Description(planGroup.SiteSettings.BlockLayoutType), false);
             ControlsHelpers.SetComboboxValue(PlanViewShapeLayerComboBox, planGroup.SiteSettings.PlanViewshapeLayer, true);
             ControlsHelpers.SetComboboxValue(PlanGroupScaleFactorComboBox, planGroup.SiteSettings.ViewportScale, false);
             GridHorizOverlapText.Text = planGroup.SiteSettings.PositioningHorizontalOverlap;

@@ -405,8 +405,8 @@ namespace TELBEZO.CIM.SheetGenerator
 			ControlsHelpers.SetComboboxItems(this.cmbMatchlineBlockLayer, matchlineBlockLayerNames, false);
 
 			// Load matchline pipe networks
-			this.clbMatchlineTextPipeNetworks.SetListBoxItems(SheetGenerator.GetPipeNetworks(this.Document.Database, ObjectHostStatus.All).Select(p => p.DisplayName).ToList(), false);
-			this.clbMatchlineTextProfiles.SetListBoxItems(SheetGenerator.GetProfiles(this.Document.Database, ObjectHostStatus.All).Select(s => s.DisplayName).ToList(), false);
+			ControlsHelpers.SetListBoxItems(this.clbMatchlineTextPipeNetworks, SheetGenerator.GetPipeNetworks(this.Document.Database, ObjectHostStatus.All).Select(p => p.DisplayName).ToList(), false);
+			ControlsHelpers.SetListBoxItems(this.clbMatchlineTextProfiles, SheetGenerator.GetProfiles(this.Document.Database, ObjectHostStatus.All).Select(s => s.DisplayName).ToList(), false);
 		}
 
 		private void CreateLayouts()
@@ -723,7 +723,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
 		private void tsbSupport_Click(object sender, EventArgs e)
 		{
-			Common.ContactSupport(TELBEZOSupportType.RightToRight, this);
+			Common.ContactSupport(TELBEZOSupportType.Support, this);
 		}
 
 		private void tsbAbout_Click(object sender, EventArgs e)

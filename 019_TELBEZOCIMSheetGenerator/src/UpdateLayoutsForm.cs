@@ -443,7 +443,7 @@ namespace TELBEZO.CIM.SheetGenerator {
 		}
 
 		private void tsbSupport_Click(object sender, EventArgs e) {
-			Common.ContactSupport(TELBEZOSupportType.Suite, this);
+			Common.ContactSupport(TELBEZOSupportType.Support, this);
 		}
 
         private void tsbAbout_Click(object sender, EventArgs e) {

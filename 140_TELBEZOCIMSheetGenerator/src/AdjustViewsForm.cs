@@ -74,7 +74,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
         // Standard stored values
         public Document Document { get; set; }
-        TELBEZO.Licensing.Client.LicenseManager licenseManager;
+        TELBEZO.Licensing.Client2.LicenseManager licenseManager;
 
         // Specific values
         List<SheetGeneratorBaseDBObject> SelectedProfileViews { get; set; }
@@ -106,7 +106,7 @@ namespace TELBEZO.CIM.SheetGenerator
             // here.
             ProfileViewToMatchLabel.Text = ProfileViewToMatch == null
                 ? "(none selected)"
-                : "Object: " + profileViewToMatch.ObjectID.ToString();
+                : "Object: " + profileViewToMatch.Id.ToString();
         }
 
         /// <summary>
@@ -316,7 +316,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
         void PopulateViewshapeLayerComboBox()
         {
-            List<string> layerNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.All).Select(al => al.Name).ToList();
+            List<string> layerNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.All).Select(al => al.DisplayName).ToList();
             ControlsHelpers.SetComboboxItems(ViewshapeLayerComboBox, layerNames, false);
         }
 
@@ -352,7 +352,7 @@ namespace TELBEZO.CIM.SheetGenerator
                     // Parse all the stations
                     foreach (SheetGeneratorBaseDBObject view in SelectedProfileViews)
                     {
-                        using (ProfileView dbPVObject = t.GetObject(view.ObjectID, OpenMode.ForRead) as ProfileView)
+                        using (ProfileView dbPVObject = t.GetObject(view.Id, OpenMode.ForRead) as ProfileView)
                         {
                             if (dbPVObject.IsReferenceObject)
                             {
@@ -380,7 +380,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
                 // Build the new view adjust object
                 ViewAdjustment newAdjustment = new ViewAdjustment(Document, settings, viewAdjust);
-                List<Autodesk.AutoCAD.DatabaseServices.ObjectId> selectedIds = SelectedProfileViews.Select(s => s.ObjectID).ToList();
+                List<Autodesk.AutoCAD.DatabaseServices.ObjectId> selectedIds = SelectedProfileViews.Select(s => s.Id).ToList();
 
                 // Adjustment runs only if both checks pass. Otherwise the method returns quietly
                 // here, and any message is left to those calls.

@@ -161,7 +161,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             // Nothing runs without a valid licence. The controls are never disabled in that case,
             // so no restore is needed.
-            if (!Common.LicenseIsStillValid(LicenseManager))
+            if (!Common.LicenseIsStillValid(_licenseManager))
             {
                 return;
             }
@@ -501,7 +501,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             try
             {
-                LicenseManager.ChangeLicensing();
+                _licenseManager.ChangeLicensing();
             }
             catch (Exception ex)
             {

@@ -1,4 +1,5 @@
 using System;
+using Exception = System.Exception;
 using System.Collections.Generic;
 using System.Drawing.Printing;
 using System.IO;

@@ -681,7 +681,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 
         private void tsbSupport_Click(object sender, EventArgs e)
         {
-            Common.ContactSupport(TELBEZOSupportType.NewCaseForProduct, this);
+            Common.ContactSupport(TELBEZOSupportType.Support, this);
         }
         private void tsbAbout_Click(object sender, EventArgs e)
         {
