@@ -1,0 +1,22 @@
+// GridViewShapesForm (018): the state its callers keep on the form that no piece declares: the print area blocks a
+// grid run inserted (row, column, block) so that a later run can replace them, the first insertion point and the
+// picked boundary corner (ViewShapes sets them), the licence manager its pieces check, the pieces' list of picked
+// rows, and the components container its Dispose piece names.
+using System;
+using System.Collections.Generic;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
+
+namespace TELBEZO.CIM.SheetGenerator
+{
+    partial class GridViewShapesForm
+    {
+        internal List<Tuple<int, int, ObjectId>> BlocksCreatedDuringSession { get; } = new List<Tuple<int, int, ObjectId>>();
+        internal Point3d InitialInsertionPoint { get; set; }
+        internal Point3d BoundingBoxPickPoint { get; set; }
+
+        private TELBEZO.Licensing.Client2.LicenseManager EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI;
+        private readonly List<object> IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ = new List<object>();
+        private System.ComponentModel.IContainer OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC;
+    }
+}

@@ -1,0 +1,8 @@
+// ProfileViewShapesForm (140's .2 pair): the licence manager its pieces check and dispose.
+namespace TELBEZO.CIM.SheetGenerator
+{
+    partial class ProfileViewShapesForm
+    {
+        private TELBEZO.Licensing.Client2.LicenseManager EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI;
+    }
+}
