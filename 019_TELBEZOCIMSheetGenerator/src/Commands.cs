@@ -1202,7 +1202,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
       if (form.ShowDialog() == DialogResult.OK)
       {
-        selectedNetworks = form.SelectedNetworks;
+        selectedNetworks = form.GetSelectedNetworks();
       }
 
       return selectedNetworks;

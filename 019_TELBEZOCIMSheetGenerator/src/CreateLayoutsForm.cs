@@ -451,7 +451,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				CreateLayoutsSettings settings = GetLayoutsSettings(out generalSettings);
 
 				Layouts layouts = new Layouts(this.Document, generalSettings, settings);
-				layouts.ProgressEvent += new ProgressEventHandler(Layouts_ProgressEvent);
+				layouts.Progress += new ProgressEventHandler(Layouts_ProgressEvent);
 
 				if (layouts.IsValid == false)
 					return;

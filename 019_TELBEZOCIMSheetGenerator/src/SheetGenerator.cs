@@ -1124,7 +1124,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
                             if (dialogResult == DialogResult.OK)
                             {
-                                string layerName = layerForm.LayerName;
+                                string layerName = layerForm.NewLayerName;
 
                                 if (layerTable.Has(layerName))
                                 {

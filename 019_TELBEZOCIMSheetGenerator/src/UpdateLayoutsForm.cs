@@ -338,7 +338,7 @@ namespace TELBEZO.CIM.SheetGenerator {
                 UpdateLayoutsSettings layoutsSettings = GetUpdateLayoutsSettings(out generalSettings);
 
 				Layouts layoutGenerator = new Layouts(Document, generalSettings, layoutsSettings);
-				layoutGenerator.ProgressEvent += Layouts_ProgressEvent;
+				layoutGenerator.Progress += Layouts_ProgressEvent;
 
 			    if (layoutGenerator.IsValid) {
 				    // Plan block geometry is checked unless the configuration uses profiles only.

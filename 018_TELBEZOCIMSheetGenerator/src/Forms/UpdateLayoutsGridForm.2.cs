@@ -224,7 +224,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                         // through the handler below.
                         SiteLayouts siteLayouts = new SiteLayouts(Document, siteSettings, layoutProperties);
 
-                        siteLayouts.ProgressEvent += SiteLayoutsProgressEvent;
+                        siteLayouts.Progress += SiteLayoutsProgressEvent;
 
                         // Nothing further runs unless the existing sheets can be gathered. In that
                         // case no message is shown here, and the form stays open.

@@ -274,7 +274,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 
                 // Create an instance of this class with a progress monitor
                 SiteLayouts siteLayouts = new SiteLayouts(Document, siteSettings, settings);
-                siteLayouts.ProgressEvent += Layouts_ProgressEvent;
+                siteLayouts.Progress += Layouts_ProgressEvent;
 
                 // verify rectangle and north arrow block definitions exist and have required entities
 
