@@ -1982,7 +1982,7 @@ namespace TELBEZO.CIM.SheetGenerator
             return result;
         }
 
-        internal static List<string> GetDynamicBiStateAttributes(Document document, ObjectId blockDefinitionId, BlockTableRecord blockTableRecord)
+        internal static List<string> GetDynamicBiStateAttributes(Document document, ObjectId blockDefinitionId, BlockTableRecord blockTableRecord = null)
         {
             List<string> result = new List<string>();
 
