@@ -26,7 +26,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 // block references and no view shapes, or when at least one plan group entry is
                 // active.
                 var result = DialogResult.OK;
-                if (GetGridViewTable().BlockReferences.Count > 0 || GetGridViewTable().ViewShapes.Count > 0)
+                if (CurrentPlanGroup.BlockReferences.Count > 0 || CurrentPlanGroup.ViewShapes.Count > 0)
                 {
                     // With table content but an empty active list, only block references would be
                     // produced, so the user must confirm with OK; Cancel skips generation
@@ -41,22 +41,22 @@ namespace TELBEZO.CIM.SheetGenerator
                     // Settings are read back from the combo boxes before ViewShapes is built, so
                     // the generator sees the values currently shown in the dialog rather than the
                     // ones last stored.
-                    GetGridViewTable().SiteSettings = ReadComboBoxesSiteSettings(GetGridViewTable().SiteSettings);
-                    var viewShape = new ViewShapes(Document, GetGridViewTable());
+                    CurrentPlanGroup.SiteSettings = ReadSiteSettings(CurrentPlanGroup.SiteSettings);
+                    var viewShape = new ViewShapes(Document, CurrentPlanGroup);
                     // Nothing is generated unless the view shapes are valid and the plan print
                     // extents can be found through the configured print area block name; the
                     // second check only runs when the first passes.
-                    if (viewShape.HasValidViewShapes() && SheetGenerator.GetPlanPrintExtents(Document.Database, GetGridViewTable().SiteSettings.PlanPrintAreaBlockName, true))
+                    if (viewShape.IsValid && SheetGenerator.GetPlanPrintExtents(Document.Database, CurrentPlanGroup.SiteSettings.PlanPrintAreaBlockName, true))
                     {
                         // Only the 3D and 2D sheet output types start generation here; any other
                         // selected output type falls through and produces nothing.
                         if (MNIELHEBJMPOCJHPEEMFBCBKBHIJDDOMBAPD.SelectedItem.Equals(CfgOutputTypes.Sheet3D))
                         {
-                            viewShape.GenerateSheetFromGridView(this, GetGridViewTable());
+                            viewShape.CreateOrUpdateGrid(this, CurrentPlanGroup);
                         }
                         else if (MNIELHEBJMPOCJHPEEMFBCBKBHIJDDOMBAPD.SelectedItem.Equals(CfgOutputTypes.Sheet2D))
                         {
-                            viewShape.GenerateSheet2DFromGridView(this, GetGridViewTable());
+                            viewShape.CreateOrUpdateGrid(this, CurrentPlanGroup);
                         }
                     }
                 }
@@ -108,13 +108,13 @@ namespace TELBEZO.CIM.SheetGenerator
             {
                 // Plan groups are read again from the drawing database on every activation, so
                 // changes made in the drawing while the dialog was in the background show up here.
-                SetPlanGroups(SheetGenerator.ReadPlanGroupsFromDrawing(Document.Database));
+                ViewShapes = SheetGenerator.ReadPlanGroupsFromDrawing(Document.Database);
 
                 // A null result is replaced by an empty list so the lookups below can enumerate it
                 // without a null check.
-                if (GetPlanGroups() == null)
+                if (ViewShapes == null)
                 {
-                    SetPlanGroups(new List<PlanGroup>());
+                    ViewShapes = new List<PlanGroup>();
                 }
 
                 string selectedPlanGroupName = SheetGenerator.ReadGridViewMetadata(Document.Database).PlanGroupName;
@@ -122,13 +122,13 @@ namespace TELBEZO.CIM.SheetGenerator
                 {
                     // The saved plan group name is matched ignoring case; if no group matches,
                     // FirstOrDefault yields null and that null becomes the selected plan group.
-                    SetSelectedPlanGroup(GetPlanGroups().FirstOrDefault(pg => string.Compare(pg.PlanGroupName, selectedPlanGroupName, comparisonType: StringComparison.OrdinalIgnoreCase) == 0));
+                    CurrentPlanGroup = ViewShapes.FirstOrDefault(pg => string.Compare(pg.PlanGroupName, selectedPlanGroupName, comparisonType: StringComparison.OrdinalIgnoreCase) == 0);
                 }
 
                 // The filter combo box is filled before its change handler is attached, so loading
                 // it does not raise cmbCfgFilter_SelectedValueChanged.
                 LoadCfgFilterComboBox();
-                PopulateOptDataGridview();
+                PopulateControls();
                 Refresh();
                 // This runs on every activation and nothing shown here removes the handler, so
                 // each activation adds another subscription and one selection change can run the
@@ -149,7 +149,7 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             try
             {
-                GridViewFormClosing();
+                SaveFormSettings();
             }
             catch (Exception ex)
             {
@@ -327,7 +327,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
             try
             {
-                var viewShape = new ViewShapes(Document, GetGridViewTable());
+                var viewShape = new ViewShapes(Document, CurrentPlanGroup);
                 // Clearing the plan analysis data and committing happen in one transaction, so the
                 // database changes are saved together.
                 using (var planDatabaseTransaction = ((TransactionManager)Document.TransactionManager).StartTransaction())
@@ -342,7 +342,7 @@ namespace TELBEZO.CIM.SheetGenerator
                     // database.
                     if (IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ.Count > 0)
                     {
-                        viewShape.ClearPlanAnalysisTablesAndMetadata(db, planDatabaseTransaction, result, GetGridViewTable());
+                        viewShape.CleanUpOldSGObjects(db, planDatabaseTransaction, result, CurrentPlanGroup);
                         IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ.Clear();
                     }
                     // The commit runs even when nothing was cleared, which just ends an empty

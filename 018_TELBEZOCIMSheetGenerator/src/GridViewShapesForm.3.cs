@@ -31,7 +31,7 @@ namespace TELBEZO.CIM.SheetGenerator
 						};
 						// A name already in the list is rejected with a message and nothing is
 						// added, so group names stay unique.
-						if (AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF() != null && AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().Any(nameMatch.kt)) {
+						if (ViewShapes != null && ViewShapes.Any(nameMatch.kt)) {
 							Common.ShowError(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40120), true);
 						}
 						else {
@@ -45,19 +45,19 @@ namespace TELBEZO.CIM.SheetGenerator
 									planGroup.SiteSettings.ViewportScale = blockTable[BlockTableRecord.ModelSpace].Database.Cannoscale.Name;
 								}
 							}
-							AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().Add(planGroup);
+							ViewShapes.Add(planGroup);
 
 							EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.Items.Add(nameMatch.newPlanGroupName);
 							EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem = nameMatch.newPlanGroupName;
 							// The remembered selection is updated here so the SelectedIndexChanged
 							// raised by the line above is not treated as a real change of group.
 							ILBDGGIEMIEHAMKILFEAOLKDCCEEOGNMMFCP = EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem;
-							JOEKDLFIJBANIMDILEKFDHBPNDPBCHLBEAGC(planGroup);
+							CurrentPlanGroup = planGroup;
 							IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ.Clear();
 
 							CBFKHPICGJOEEPDAAPGIADPCIJIKBNBCOOBB.Enabled = true;
 
-							ANFMKAPEGKBHDMJONPFBFLKFAEEOINLJBIJH(planGroup);
+							LoadPlanGroupSettings(planGroup);
 						}
 					}
 					else {
@@ -69,8 +69,8 @@ namespace TELBEZO.CIM.SheetGenerator
 				else if (ILBDGGIEMIEHAMKILFEAOLKDCCEEOGNMMFCP != selectedItem) {
 					ILBDGGIEMIEHAMKILFEAOLKDCCEEOGNMMFCP = selectedItem;
 					IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ.Clear();
-					JOEKDLFIJBANIMDILEKFDHBPNDPBCHLBEAGC(AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().Where(KNLDDLPKEGEPGFDADEHAIBEJHAACHLHFHPCC).FirstOrDefault());
-					ANFMKAPEGKBHDMJONPFBFLKFAEEOINLJBIJH(BIKMNGHGGEDJAHKEAODHCFJJEFPHCLIMNDOF());
+					CurrentPlanGroup = ViewShapes.Where(IsSelectedPlanGroup).FirstOrDefault();
+					LoadPlanGroupSettings(CurrentPlanGroup);
 					CBFKHPICGJOEEPDAAPGIADPCIJIKBNBCOOBB.Enabled = true;
 				}
 			}
@@ -110,22 +110,22 @@ namespace TELBEZO.CIM.SheetGenerator
 		[MethodImpl(MethodImplOptions.NoInlining)] private void EditNameTemplateButton_Click(object sender, EventArgs args)
 		{
 			try {
-				PlanGroup planGroup = AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().Where(LEPADECMFELEANEEONGPFOLGFGDMINEJMMDJ).FirstOrDefault();
+				PlanGroup planGroup = ViewShapes.Where(IsSelectedPlanGroup).FirstOrDefault();
 				if (planGroup == null) {
 					Common.ShowError(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40484), true);
 				}
 				else {
 					// The index is taken before the dialog opens so the edited copy can replace
 					// the original at the same list position.
-					int index = AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().IndexOf(planGroup);
+					int index = ViewShapes.IndexOf(planGroup);
 					// The dialog works on a clone, so cancelling leaves the stored group
 					// unchanged.
 					EditNameTemplateForm templateForm = new EditNameTemplateForm(planGroup.Clone());
 					if (templateForm.ShowDialog(this) == DialogResult.OK) {
-						AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().RemoveAt(index);
-						AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().Insert(index, templateForm.PlanGroup);
-						JOEKDLFIJBANIMDILEKFDHBPNDPBCHLBEAGC(templateForm.PlanGroup);
-						JLFCDMHEOABIPNMFEFECLNABDBLGOMMAFIAA.Text = BIKMNGHGGEDJAHKEAODHCFJJEFPHCLIMNDOF().DisplayName;
+						ViewShapes.RemoveAt(index);
+						ViewShapes.Insert(index, templateForm.PlanGroup);
+						CurrentPlanGroup = templateForm.PlanGroup;
+						JLFCDMHEOABIPNMFEFECLNABDBLGOMMAFIAA.Text = CurrentPlanGroup.DisplayName;
 					}
 				}
 			}
@@ -141,7 +141,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		[MethodImpl(MethodImplOptions.NoInlining)] private void DeletePlanGroupButton_Click(object sender, EventArgs args)
 		{
 			try {
-				PlanGroup planGroup = AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().Where(PNDJKNDNAFCKABJNHNHOCHJDGALMFDEECFAJ).FirstOrDefault();
+				PlanGroup planGroup = ViewShapes.Where(IsSelectedPlanGroup).FirstOrDefault();
 				if (planGroup != null) {
 					TELBEZO.CIM.SheetGenerator.Forms.DeletePlanGroupForm deleteForm = new TELBEZO.CIM.SheetGenerator.Forms.DeletePlanGroupForm() {
 						StartPosition = FormStartPosition.CenterParent
@@ -156,12 +156,12 @@ namespace TELBEZO.CIM.SheetGenerator
 							// The group's drawing objects are removed inside this transaction. If
 							// anything throws before Commit, disposing the transaction rolls the
 							// removal back, and the list changes below are skipped.
-							viewShapes.EMPJFBNMEIKJONPEGLANMPOHEDCBIEJLLAEE(database, transaction, result, planGroup);
+							viewShapes.CleanUpOldSGObjects(database, transaction, result, planGroup);
 							IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ.Clear();
 
 							// The group leaves the list only after its drawing objects are
 							// handled, so a failed removal keeps the group selectable.
-							AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().Remove(planGroup);
+							ViewShapes.Remove(planGroup);
 							EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.Items.Remove(EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem);
 							// Selection moves to the last remaining item. With an empty list this
 							// sets -1, which clears the selection.

@@ -26,8 +26,8 @@ namespace TELBEZO.CIM.SheetGenerator
         /// <summary>
         /// The name is fetched again on every call, once per group tested.
         /// </summary>
-        private bool IsNewPlanGroup(PlanGroup a) => a.PlanGroupName == BIKMNGHGGEDJAHKEAODHCFJJEFPHCLIMNDOF().PlanGroupName;
+        private bool IsNewPlanGroup(PlanGroup a) => a.PlanGroupName == CurrentPlanGroup.PlanGroupName;
 
-        private bool BlockIsANewPlanGroup(PlanGroup a) => a.PlanGroupName == BIKMNGHGGEDJAHKEAODHCFJJEFPHCLIMNDOF().PlanGroupName;
+        private bool BlockIsANewPlanGroup(PlanGroup a) => a.PlanGroupName == CurrentPlanGroup.PlanGroupName;
     }
 }

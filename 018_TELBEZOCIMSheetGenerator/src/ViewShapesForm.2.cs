@@ -373,13 +373,13 @@ namespace TELBEZO.CIM.SheetGenerator
                 // Three gates run in order: the objects must validate, then the print-area block
                 // must exist at the model-space origin, and only then does the run start. A
                 // failure at any gate ends the run quietly.
-                if (viewShapes.ValidateObjects() == true)
+                if (viewShapes.IsValid == true)
                 {
                     if (SheetGenerator.GetBlockExistsAtModelSpaceOrigin(this.Document.Database, generalSettings.PlanPrintAreaBlockName, true) == true)
                     {
                         // The form closes only when the run reports that the created drawing is
                         // being opened. Otherwise the dialog stays open for another run.
-                        if (viewShapes.Run().OpenCreatedDrawing == true)
+                        if (viewShapes.CreateOrUpdate().OpenCreatedDrawing == true)
                         {
                             this.Close();
                         }

@@ -20,3 +20,41 @@ namespace TELBEZO.CIM.SheetGenerator
         private System.ComponentModel.IContainer OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC;
     }
 }
+
+namespace TELBEZO.CIM.SheetGenerator
+{
+    using System.Linq;
+
+    partial class GridViewShapesForm
+    {
+        /// <summary>The plan group filter's entry for "no group": generation then has nothing to inject.</summary>
+        private const string GRIDVIEW_NO_INJECTION = "<None>";
+
+        /// <summary>The filter item selected before the last change (the pieces compare against it).</summary>
+        private object ILBDGGIEMIEHAMKILFEAOLKDCCEEOGNMMFCP;
+
+        /// <summary>Fills the plan group filter with the drawing's plan groups and the entry that starts a new one, and
+        /// selects the current group.</summary>
+        private void LoadCfgFilterComboBox()
+        {
+            var names = (ViewShapes ?? new List<PlanGroup>()).Select(p => p.PlanGroupName).ToList();
+            names.Add(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(12522));
+            ControlsHelpers.SetComboboxItems(EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB, names, false);
+            if (CurrentPlanGroup != null) ControlsHelpers.SetComboboxValue(EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB, CurrentPlanGroup.PlanGroupName, false);
+        }
+
+        /// <summary>The decompiled twin of the compiler's closure for the new plan group's name (GridViewShapesForm.3).</summary>
+        private sealed class bz
+        {
+            public string newPlanGroupName;
+            public bool kt(PlanGroup planGroup) => planGroup.PlanGroupName == newPlanGroupName;
+        }
+
+        /// <summary>The decompiled twin of the compiler's cache of the block-name selector (GridViewShapesForm.3).</summary>
+        private sealed class bw
+        {
+            public static readonly bw kl = new bw();
+            public static readonly System.Func<AutoCADBlockDefinition, string> kr = block => block.DisplayName;
+        }
+    }
+}
