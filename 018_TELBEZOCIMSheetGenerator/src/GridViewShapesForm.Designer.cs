@@ -508,7 +508,7 @@ namespace TELBEZO.CIM.SheetGenerator
             this.wizardControl.CancelButton = this.buttonSelectStyles;
             this.wizardControl.Controls.Add(this.tabPageCriteria);
             this.wizardControl.Controls.Add(this.tabPageStart);
-            this.wizardControl.NextButton = null;
+            this.wizardControl.ForwardButton = null;
             this.wizardControl.Location = new System.Drawing.Point(0, 46);
             this.wizardControl.MinimumSize = new System.Drawing.Size(420, 380);
             this.wizardControl.Name = "tabControl1";

@@ -518,7 +518,7 @@ namespace TELBEZO.CIM.SheetGenerator
          this.viewShapesWizard.BackButton = this.backButton;
          this.viewShapesWizard.Controls.Add(this.projectInformationTabPage);
          this.viewShapesWizard.Controls.Add(this.projectDetailsTabPage);
-         this.viewShapesWizard.NextButton = this.nextButton;
+         this.viewShapesWizard.ForwardButton = this.nextButton;
          this.viewShapesWizard.Location = new System.Drawing.Point(0, 46);
          this.viewShapesWizard.MinimumSize = new System.Drawing.Size(420, 380);
          this.viewShapesWizard.Name = "viewShapesWizard";

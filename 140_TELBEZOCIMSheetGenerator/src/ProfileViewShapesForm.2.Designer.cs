@@ -370,7 +370,7 @@ namespace TELBEZO.CIM.SheetGenerator
             tabControl.BackButton = buttonBack;
             tabControl.Controls.Add(tabSettings);
             tabControl.Controls.Add(tabDrawing);
-            tabControl.NextButton = buttonNext;
+            tabControl.ForwardButton = buttonNext;
             tabControl.Location = new Point(12, 46);
             tabControl.MinimumSize = new Size(420, 380);
             tabControl.Name = "tabControl";

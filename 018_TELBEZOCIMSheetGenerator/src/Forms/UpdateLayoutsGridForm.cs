@@ -186,7 +186,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                         System.Windows.MessageBox.Show("The sheet set folder does not exist.", "Sheet Set", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
                         // Next is disabled only on the last wizard page; on earlier pages the user
                         // can still move forward after the warning.
-                        if (this.wizardControl.IsLastPage)
+                        if (this.wizardControl.IsInFinalStep)
                         {
                             this.btnNext.Enabled = false;
                         }
@@ -400,7 +400,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 
             // In Female mode there is no sheet set to check, so Next is re-enabled on the last
             // page, undoing a disable left over from a missing sheet set folder.
-            if (this.rbFemaleGen.Checked && wizardControl.IsLastPage)
+            if (this.rbFemaleGen.Checked && wizardControl.IsInFinalStep)
             {
                 this.btnNext.Enabled = true;
             }

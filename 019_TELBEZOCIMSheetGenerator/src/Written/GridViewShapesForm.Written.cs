@@ -54,7 +54,7 @@ namespace TELBEZO.CIM.SheetGenerator
         private sealed class bw
         {
             public static readonly bw kl = new bw();
-            public static readonly System.Func<AutoCADBlockDefinition, string> kr = block => block.DisplayName;
+            public readonly System.Func<AutoCADBlockDefinition, string> kr = block => block.DisplayName;
         }
     }
 }
