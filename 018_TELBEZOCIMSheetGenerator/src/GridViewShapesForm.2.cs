@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
 using TELBEZO.Util.CommonDialogs;
-using static TELBEZO.CIM.SheetGenerator.Constants;
 
 namespace TELBEZO.CIM.SheetGenerator
 { 
@@ -13,7 +12,7 @@ namespace TELBEZO.CIM.SheetGenerator
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void InjectShapes()
         {
-            if (!Common.IsValidExecuteCommand(EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI))
+            if (!Common.LicenseIsStillValid(EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI))
             {
                 return;
             }
@@ -27,7 +26,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 // block references and no view shapes, or when at least one plan group entry is
                 // active.
                 var result = DialogResult.OK;
-                if (GetGridViewTable().BlockReferences.Count > 0 || GetGridViewTable().ViewShapes.Count > 0)
+                if (CurrentPlanGroup.BlockReferences.Count > 0 || CurrentPlanGroup.ViewShapes.Count > 0)
                 {
                     // With table content but an empty active list, only block references would be
                     // produced, so the user must confirm with OK; Cancel skips generation
@@ -42,29 +41,29 @@ namespace TELBEZO.CIM.SheetGenerator
                     // Settings are read back from the combo boxes before ViewShapes is built, so
                     // the generator sees the values currently shown in the dialog rather than the
                     // ones last stored.
-                    GetGridViewTable().SiteSettings = ReadComboBoxesSiteSettings(GetGridViewTable().SiteSettings);
-                    var viewShape = new ViewShapes(Document, GetGridViewTable());
+                    CurrentPlanGroup.SiteSettings = ReadSiteSettings(CurrentPlanGroup.SiteSettings);
+                    var viewShape = new ViewShapes(Document, CurrentPlanGroup);
                     // Nothing is generated unless the view shapes are valid and the plan print
                     // extents can be found through the configured print area block name; the
                     // second check only runs when the first passes.
-                    if (viewShape.HasValidViewShapes() && SheetGenerator.GetPlanPrintExtents(Document.Database, GetGridViewTable().SiteSettings.PlanPrintAreaBlockName, true))
+                    if (viewShape.IsValid && SheetGenerator.GetPlanPrintExtents(Document.Database, CurrentPlanGroup.SiteSettings.PlanPrintAreaBlockName, true))
                     {
                         // Only the 3D and 2D sheet output types start generation here; any other
                         // selected output type falls through and produces nothing.
                         if (MNIELHEBJMPOCJHPEEMFBCBKBHIJDDOMBAPD.SelectedItem.Equals(CfgOutputTypes.Sheet3D))
                         {
-                            viewShape.GenerateSheetFromGridView(this, GetGridViewTable());
+                            viewShape.CreateOrUpdateGrid(this, CurrentPlanGroup);
                         }
                         else if (MNIELHEBJMPOCJHPEEMFBCBKBHIJDDOMBAPD.SelectedItem.Equals(CfgOutputTypes.Sheet2D))
                         {
-                            viewShape.GenerateSheet2DFromGridView(this, GetGridViewTable());
+                            viewShape.CreateOrUpdateGrid(this, CurrentPlanGroup);
                         }
                     }
                 }
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Insert/Replace", this);
+                Common.ShowException(ex, "Insert/Replace", this);
             }
             finally
             {
@@ -85,20 +84,20 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             try
             {
-                var showOptionsForm = UserSettings.GetXml();
+                var showOptionsForm = UserSettings.GetInstance();
                 // The dialog opens with the stored flag for remembering the window size and
                 // position, and the new value is written to user settings only when the user
                 // confirms with OK.
                 var optionsForm = new OptionsForm(showOptionsForm.RememberLastViewShapesFormWindowSizeAndPosition);
                 if (optionsForm.ShowDialog(this) == DialogResult.OK)
                 {
-                    UserSettings.GetXml().RememberLastViewShapesFormWindowSizeAndPosition = optionsForm.GetCheckboxValue();
-                    UserSettings.GetXml().WriteUserSettings();
+                    UserSettings.GetInstance().RememberLastViewShapesFormWindowSizeAndPosition = optionsForm.Autoplace;
+                    UserSettings.GetInstance().WriteSettings();
                 }
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Options add-ins version:", this);
+                Common.ShowException(ex, "Options add-ins version:", this);
             }
         }
 
@@ -109,13 +108,13 @@ namespace TELBEZO.CIM.SheetGenerator
             {
                 // Plan groups are read again from the drawing database on every activation, so
                 // changes made in the drawing while the dialog was in the background show up here.
-                SetPlanGroups(SheetGenerator.ReadPlanGroups(Document.Database));
+                ViewShapes = SheetGenerator.ReadPlanGroupsFromDrawing(Document.Database);
 
                 // A null result is replaced by an empty list so the lookups below can enumerate it
                 // without a null check.
-                if (GetPlanGroups() == null)
+                if (ViewShapes == null)
                 {
-                    SetPlanGroups(new List<PlanGroup>());
+                    ViewShapes = new List<PlanGroup>();
                 }
 
                 string selectedPlanGroupName = SheetGenerator.ReadGridViewMetadata(Document.Database).PlanGroupName;
@@ -123,13 +122,13 @@ namespace TELBEZO.CIM.SheetGenerator
                 {
                     // The saved plan group name is matched ignoring case; if no group matches,
                     // FirstOrDefault yields null and that null becomes the selected plan group.
-                    SetSelectedPlanGroup(GetPlanGroups().FirstOrDefault(pg => string.Compare(pg.PlanGroupName, selectedPlanGroupName, comparisonType: StringComparison.OrdinalIgnoreCase) == 0));
+                    CurrentPlanGroup = ViewShapes.FirstOrDefault(pg => string.Compare(pg.PlanGroupName, selectedPlanGroupName, comparisonType: StringComparison.OrdinalIgnoreCase) == 0);
                 }
 
                 // The filter combo box is filled before its change handler is attached, so loading
                 // it does not raise cmbCfgFilter_SelectedValueChanged.
                 LoadCfgFilterComboBox();
-                PopulateOptDataGridview();
+                PopulateControls();
                 Refresh();
                 // This runs on every activation and nothing shown here removes the handler, so
                 // each activation adds another subscription and one selection change can run the
@@ -141,7 +140,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "GridViewShapesForm_activated", this);
+                Common.ShowException(ex, "GridViewShapesForm_activated", this);
             }
         }
 
@@ -150,11 +149,11 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             try
             {
-                GridViewFormClosing();
+                SaveFormSettings();
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "GridViewShapesForm_closing", this);
+                Common.ShowException(ex, "GridViewShapesForm_closing", this);
             }
         }
 
@@ -180,14 +179,14 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "un-select when mouse up", this);
+                Common.ShowException(ex, "un-select when mouse up", this);
             }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void btnHelp_Click(object sender, EventArgs e)
         {
-            Common.ShowHelpPdfForm(TELBEZOSupportType.SheetGenerator, this);
+            Common.ContactSupport(TELBEZOSupportType.Support, this);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -199,7 +198,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Back button", this);
+                Common.ShowException(ex, "Back button", this);
             }
         }
 
@@ -212,7 +211,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Back button", this);
+                Common.ShowException(ex, "Back button", this);
             }
         }
 
@@ -225,7 +224,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Cancel button", this);
+                Common.ShowException(ex, "Cancel button", this);
             }
         }
 
@@ -238,7 +237,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Clear Selection Button", this);
+                Common.ShowException(ex, "Clear Selection Button", this);
             }
         }
 
@@ -251,7 +250,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Clear Selection Button", this);
+                Common.ShowException(ex, "Clear Selection Button", this);
             }
         }
 
@@ -264,7 +263,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex
+                Common.ShowException(ex
                     , "PopUpForm_OpenOptionsForm", this);
             }
         }
@@ -278,7 +277,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex
+                Common.ShowException(ex
                     , "PopUpForm_OpenOptionsForm", this);
             }
         }
@@ -292,7 +291,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Account", this);
+                Common.ShowException(ex, "Account", this);
             }
         }
 
@@ -305,7 +304,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Select all", this);
+                Common.ShowException(ex, "Select all", this);
             }
         }
 
@@ -318,7 +317,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Clear All", this);
+                Common.ShowException(ex, "Clear All", this);
             }
         }
 
@@ -328,7 +327,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
             try
             {
-                var viewShape = new ViewShapes(Document, GetGridViewTable());
+                var viewShape = new ViewShapes(Document, CurrentPlanGroup);
                 // Clearing the plan analysis data and committing happen in one transaction, so the
                 // database changes are saved together.
                 using (var planDatabaseTransaction = ((TransactionManager)Document.TransactionManager).StartTransaction())
@@ -343,7 +342,7 @@ namespace TELBEZO.CIM.SheetGenerator
                     // database.
                     if (IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ.Count > 0)
                     {
-                        viewShape.ClearPlanAnalysisTablesAndMetadata(db, planDatabaseTransaction, result, GetGridViewTable());
+                        viewShape.CleanUpOldSGObjects(db, planDatabaseTransaction, result, CurrentPlanGroup);
                         IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ.Clear();
                     }
                     // The commit runs even when nothing was cleared, which just ends an empty
@@ -419,7 +418,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Open_plan", this);
+                Common.ShowException(ex, "Open_plan", this);
             }
         }
 
@@ -437,7 +436,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "FormClose", this);
+                Common.ShowException(ex, "FormClose", this);
             }
         }
 
@@ -452,7 +451,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Plan group change", this);
+                Common.ShowException(ex, "Plan group change", this);
             }
         }
 
@@ -465,7 +464,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Output type change", this);
+                Common.ShowException(ex, "Output type change", this);
             }
         }
 
@@ -490,7 +489,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "UseBuilderPlaneRotationDegree checkbox change", this);
+                Common.ShowException(ex, "UseBuilderPlaneRotationDegree checkbox change", this);
             }
         }
 
@@ -507,7 +506,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "UseDifferentRotationDegreePerSheet checkbox change", this);
+                Common.ShowException(ex, "UseDifferentRotationDegreePerSheet checkbox change", this);
             }
         }
 
@@ -520,7 +519,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "Rotation degree change", this);
+                Common.ShowException(ex, "Rotation degree change", this);
             }
         }
 
@@ -537,7 +536,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception ex)
             {
-                Common.ProcessExceptionForForms(ex, "UseBuilderPlaneRotationDegree checkbox change", this);
+                Common.ShowException(ex, "UseBuilderPlaneRotationDegree checkbox change", this);
             }
         }
 

@@ -1,4 +1,3 @@
-using TELBEZO.C3D.Shared.Dialogs;
 using Autodesk.AutoCAD.Windows;
 using System;
 using System.Collections.Generic;
@@ -7,7 +6,6 @@ using System.Security.Cryptography;
 using System.Windows.Forms;
 using TELBEZO.C3D.Shared;
 using TELBEZO.C3D.Shared.Classes;
-using TELBEZO.C3D.Shared.Utilities;
 using TELBEZO.Util;
 using static System.Windows.Forms.LinkLabel;
 using System.Windows.Markup;
@@ -16,7 +14,6 @@ using TELBEZO.Authentication.Shared;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using TextBox = System.Windows.Forms.TextBox;
-using TELBEZO.CIM.SheetGenerator.Utilities;
 using TELBEZO.CIM.SheetGenerator.Classes;
 using static TELBEZO.CIM.SheetGenerator.Common;
 
@@ -31,15 +28,15 @@ namespace TELBEZO.CIM.SheetGenerator
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpdateUI(GeneralSettings generalSettings, ViewShapesSettings viewShapesSettings)
         {
-            ControlsHelpers.SetComboContent(this.comboBoxAlignment, viewShapesSettings.AlignmentName, false);
+            ControlsHelpers.SetComboboxValue(this.comboBoxAlignment, viewShapesSettings.AlignmentName, false);
 
-            ControlsHelpers.SetComboContent(this.comboBoxPlanPrintAreaBlockName, generalSettings.PlanPrintAreaBlockName, true);
+            ControlsHelpers.SetComboboxValue(this.comboBoxPlanPrintAreaBlockName, generalSettings.PlanPrintAreaBlockName, true);
 
-            ControlsHelpers.SetComboContent(this.comboBoxPlanPrintAreaBlockLayer, generalSettings.PlanPrintAreaBlockLayer, true);
+            ControlsHelpers.SetComboboxValue(this.comboBoxPlanPrintAreaBlockLayer, generalSettings.PlanPrintAreaBlockLayer, true);
 
-            ControlsHelpers.SetComboContent(this.comboBoxTickMarkLayer, viewShapesSettings.TickMarkLayer, false);
+            ControlsHelpers.SetComboboxValue(this.comboBoxTickMarkLayer, viewShapesSettings.TickMarkLayer, false);
 
-            ControlsHelpers.SetComboContent(this.comboBoxViewshapeLayer, generalSettings.PlanViewshapeLayer, true);
+            ControlsHelpers.SetComboboxValue(this.comboBoxViewshapeLayer, generalSettings.PlanViewshapeLayer, true);
 
             this.txtViewPortScale.Text = generalSettings.ViewportScale;
             this.txtStartSta.Text = viewShapesSettings.StartStation;
@@ -127,19 +124,19 @@ namespace TELBEZO.CIM.SheetGenerator
                 // together, so both parts reflect the same snapshot of the controls.
                 GeneralSettings generalSettings;
 
-                UserSettings.GetUserSettings().ViewShapesSettings = GetVewShapesSettingsFromControls(out generalSettings);
-                UserSettings.GetUserSettings().GeneralSettings = generalSettings;
+                UserSettings.GetInstance().ViewShapesSettings = GetVewShapesSettingsFromControls(out generalSettings);
+                UserSettings.GetInstance().GeneralSettings = generalSettings;
 
                 // Position and size are recorded only in the Normal state. Saving them while
                 // minimized or maximized would store the shrunk or screen-filling bounds, and the
                 // next opening would restore those instead.
                 if (this.WindowState == FormWindowState.Normal)
                 {
-                    UserSettings.GetUserSettings().ViewShapesFormWindowPosition = this.Location;
-                    UserSettings.GetUserSettings().ViewShapesFormWindowSize = this.Size;
+                    UserSettings.GetInstance().ViewShapesFormWindowPosition = this.Location;
+                    UserSettings.GetInstance().ViewShapesFormWindowSize = this.Size;
                 }
 
-                UserSettings.GetUserSettings().Save();
+                UserSettings.GetInstance().WriteSettings();
 
                 // This runs after Save, so the script environment is built from the general
                 // settings just written. If Save throws, the environment is not updated.
@@ -160,7 +157,7 @@ namespace TELBEZO.CIM.SheetGenerator
             // The general settings object is fetched from the user settings and edited field by
             // field. Values this dialog does not show are carried through unchanged, while the
             // shown fields overwrite whatever was stored before.
-            generalSettings = UserSettings.GetUserSettings().GeneralSettings;
+            generalSettings = UserSettings.GetInstance().GeneralSettings;
 
             viewShapesSettings.AlignmentName = this.comboBoxAlignment.Text;
             generalSettings.PlanPrintAreaBlockName = this.comboBoxPlanPrintAreaBlockName.Text;
@@ -219,7 +216,7 @@ namespace TELBEZO.CIM.SheetGenerator
             // The offset text is rewritten only when an alignment with the selected name exists
             // and the text parses against it. Otherwise the user's text is left untouched and
             // nothing is reported.
-            Civil3DAlignment alignment = SheetGenerator.GetAlignmentFromName(this.Document.Database, this.comboBoxAlignment.Text);
+            Civil3DAlignment alignment = SheetGenerator.GetAlignment(this.Document.Database, this.comboBoxAlignment.Text);
             if (alignment != null && SheetGenerator.TryParseOffsetAtStation(textBox.Text, alignment.Alignment, out double value))
             {
                 // The parsed value is written back in the alignment's own station format, so
@@ -232,17 +229,17 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             // Alignments are listed whatever their host status, but blocks and layers come only
             // from objects hosted directly in this drawing.
-            ControlsHelpers.PopulateComboBox(this.comboBoxAlignment, SheetGenerator.GetAlignments(this.Document.Database, ObjectHostStatus.All).Select(x => x.GetDisplayName()).ToList(), false);
-            List<string> blockNames = SheetGenerator.GetAutoCADBlockDefinitionsInDrawing(this.Document.Database, ObjectHostStatus.Direct).Select(x => x.GetDisplayName()).ToList();
+            ControlsHelpers.SetComboboxItems(this.comboBoxAlignment, SheetGenerator.GetAlignments(this.Document.Database, ObjectHostStatus.All).Select(x => x.DisplayName).ToList(), false);
+            List<string> blockNames = SheetGenerator.GetBlockDefinitions(this.Document.Database, ObjectHostStatus.Direct).Select(x => x.DisplayName).ToList();
 
-            ControlsHelpers.PopulateComboBox(this.comboBoxPlanPrintAreaBlockName, blockNames, false);
+            ControlsHelpers.SetComboboxItems(this.comboBoxPlanPrintAreaBlockName, blockNames, false);
 
             // One layer list fills all three layer combos, so they always offer the same choices.
-            List<string> layerNames = SheetGenerator.GetDocumentLayers(this.Document.Database, ObjectHostStatus.Direct).Select(x => x.GetDisplayName()).ToList();
+            List<string> layerNames = SheetGenerator.GetLayers(this.Document.Database, ObjectHostStatus.Direct).Select(x => x.DisplayName).ToList();
 
-            ControlsHelpers.PopulateComboBox(this.comboBoxPlanPrintAreaBlockLayer, layerNames, false);
-            ControlsHelpers.PopulateComboBox(this.comboBoxTickMarkLayer, layerNames, false);
-            ControlsHelpers.PopulateComboBox(this.comboBoxViewshapeLayer, layerNames, false);
+            ControlsHelpers.SetComboboxItems(this.comboBoxPlanPrintAreaBlockLayer, layerNames, false);
+            ControlsHelpers.SetComboboxItems(this.comboBoxTickMarkLayer, layerNames, false);
+            ControlsHelpers.SetComboboxItems(this.comboBoxViewshapeLayer, layerNames, false);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -251,7 +248,7 @@ namespace TELBEZO.CIM.SheetGenerator
             // Choosing an alignment resets the start and end stations to that alignment's full
             // range and overwrites any stations typed earlier. With no matching alignment the
             // station fields keep their text, and only the two pick buttons are disabled.
-            Civil3DAlignment alignment = SheetGenerator.GetAlignmentFromName(this.Document.Database, this.comboBoxAlignment.Text);
+            Civil3DAlignment alignment = SheetGenerator.GetAlignment(this.Document.Database, this.comboBoxAlignment.Text);
             if (alignment != null)
             {
                 this.txtStartSta.Text = alignment.StartStation;
@@ -279,7 +276,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception exc)
             {
-                Common.ShowExceptionMsgBox(exc, MiscHelpers.GetText(787), this);
+                Common.ShowException(exc, MiscHelpers.GetText(787), this);
             }
         }
 
@@ -292,7 +289,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception exc)
             {
-                Common.ShowExceptionMsgBox(exc, MiscHelpers.GetText(788), this);
+                Common.ShowException(exc, MiscHelpers.GetText(788), this);
             }
         }
 
@@ -318,14 +315,14 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception exc)
             {
-                Common.ShowExceptionMsgBox(exc, MiscHelpers.GetText(789), this);
+                Common.ShowException(exc, MiscHelpers.GetText(789), this);
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnHelp_Click(object sender, EventArgs e)
         {
-            Common.ShowHelp(TELBEZO.Util.CommonDialogs.TELBEZOSupportType.GeneralSheetGenerator, this);
+            Common.ShowHelp(TELBEZO.Util.CommonDialogs.TELBEZOSupportType.Support, this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -335,16 +332,16 @@ namespace TELBEZO.CIM.SheetGenerator
             {
                 // The options dialog starts from the current remember-window flag. Settings are
                 // saved only when the user confirms with OK, and a cancel leaves them unchanged.
-                OptionsForm form = new OptionsForm(UserSettings.GetUserSettings().RememberLastViewShapesFormWindowSizeAndPosition);
+                OptionsForm form = new OptionsForm(UserSettings.GetInstance().RememberLastViewShapesFormWindowSizeAndPosition);
                 if (form.ShowDialog(this) == DialogResult.OK)
                 {
-                    UserSettings.GetUserSettings().RememberLastViewShapesFormWindowSizeAndPosition = form.GetRememberLastWindowSizeAndPosition();
-                    UserSettings.GetUserSettings().Save();
+                    UserSettings.GetInstance().RememberLastViewShapesFormWindowSizeAndPosition = form.Autoplace;
+                    UserSettings.GetInstance().WriteSettings();
                 }
             }
             catch (Exception exc)
             {
-                Common.ShowExceptionMsgBox(exc, MiscHelpers.GetText(790), this);
+                Common.ShowException(exc, MiscHelpers.GetText(790), this);
             }
         }
 
@@ -376,13 +373,13 @@ namespace TELBEZO.CIM.SheetGenerator
                 // Three gates run in order: the objects must validate, then the print-area block
                 // must exist at the model-space origin, and only then does the run start. A
                 // failure at any gate ends the run quietly.
-                if (viewShapes.ValidateObjects() == true)
+                if (viewShapes.IsValid == true)
                 {
                     if (SheetGenerator.GetBlockExistsAtModelSpaceOrigin(this.Document.Database, generalSettings.PlanPrintAreaBlockName, true) == true)
                     {
                         // The form closes only when the run reports that the created drawing is
                         // being opened. Otherwise the dialog stays open for another run.
-                        if (viewShapes.Run().OpenCreatedDrawing == true)
+                        if (viewShapes.CreateOrUpdate().OpenCreatedDrawing == true)
                         {
                             this.Close();
                         }
@@ -391,7 +388,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception exc)
             {
-                Common.ShowExceptionMsgBox(exc, MiscHelpers.GetText(791), this);
+                Common.ShowException(exc, MiscHelpers.GetText(791), this);
             }
             finally
             {
@@ -408,7 +405,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception exc)
             {
-                Common.ShowExceptionMsgBox(exc, MiscHelpers.GetText(792), this);
+                Common.ShowException(exc, MiscHelpers.GetText(792), this);
             }
         }
 
@@ -423,7 +420,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception exc)
             {
-                Common.ShowExceptionMsgBox(exc, MiscHelpers.GetText(792), this);
+                Common.ShowException(exc, MiscHelpers.GetText(792), this);
             }
         }
 
@@ -436,7 +433,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception exc)
             {
-                Common.ShowExceptionMsgBox(exc, MiscHelpers.GetText(793), this);
+                Common.ShowException(exc, MiscHelpers.GetText(793), this);
             }
         }
 
@@ -451,7 +448,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception exc)
             {
-                Common.ShowExceptionMsgBox(exc, MiscHelpers.GetText(794), this);
+                Common.ShowException(exc, MiscHelpers.GetText(794), this);
             }
         }
 
@@ -464,7 +461,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (Exception exc)
             {
-                Common.ShowExceptionMsgBox(exc, MiscHelpers.GetText(794), this);
+                Common.ShowException(exc, MiscHelpers.GetText(794), this);
             }
         }
     }

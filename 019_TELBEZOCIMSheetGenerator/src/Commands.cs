@@ -483,10 +483,10 @@ namespace TELBEZO.CIM.SheetGenerator
 
                   try
                   {
-                    Point2d newLocation = targetProfileView.GetPoint(newStation, newElevation).GetPoint2d();
+                    Point2d newLocation = targetProfileView.GetPoint(newStation, newElevation).ToPoint2d();
 
                     // create a matrix to move the depth label
-                    Matrix3d transformationMatrix = Matrix3d.Displacement(depthLabel.StartPoint.GetVectorTo(newLocation).GetVector3D());
+                    Matrix3d transformationMatrix = Matrix3d.Displacement(depthLabel.StartPoint.GetVectorTo(newLocation).ToVector3d());
 
                     // move the depth label
                     if (targetProfileView.Id.Equals(depthLabel.FeatureId))
@@ -498,7 +498,7 @@ namespace TELBEZO.CIM.SheetGenerator
                       // create new label
                       using (ProfileViewDepthLabel newDepthLabel = tr.GetObject(ProfileViewDepthLabel.Create(targetProfileView.Id, depthLabel.StyleId, newLocation, newLocation.Add(depthLabel.StartPoint.GetVectorTo(depthLabel.EndPoint))), OpenMode.ForWrite) as ProfileViewDepthLabel)
                       {
-                        CopyFeatureLabelProperties(depthLabel, depthLabel.StartPoint.GetPoint3D(), newDepthLabel, newLocation.GetPoint3D());
+                        CopyFeatureLabelProperties(depthLabel, depthLabel.StartPoint.ToPoint3d(), newDepthLabel, newLocation.ToPoint3d());
                       }
 
                       depthLabel.UpgradeOpen();
@@ -628,7 +628,7 @@ namespace TELBEZO.CIM.SheetGenerator
           double pipeMaximalDistanceToAlignment;
           // The default comes from the last value the user entered. It is written back at the end
           // of a successful run.
-          if (SheetGenerator.GetDistance(activeDoc.Editor, "\nSelect maximum horizontal distance of the parts to the alignment: ", true, false, true, UserSettings.Default.PipeNetworkMaxDistanceToAlignment, out pipeMaximalDistanceToAlignment))
+          if (SheetGenerator.GetDistance(activeDoc.Editor, "\nSelect maximum horizontal distance of the parts to the alignment: ", true, false, true, UserSettings.GetInstance().PipeNetworkMaxDistanceToAlignment, out pipeMaximalDistanceToAlignment))
           {
             using (Transaction tr = activeDoc.TransactionManager.StartTransaction())
             {
@@ -671,7 +671,7 @@ namespace TELBEZO.CIM.SheetGenerator
                               // station range, and its elevation range overlaps the view's
                               // elevation range. Parts failing any test are removed from the view.
                               if (partDistanceToAlignment <= pipeMaximalDistanceToAlignment &&
-                                  partStationsOnAlignment.GetOffset(alignment.StartingStation).Overlaps(pvp.RawStationRange) &&
+                                  partStationsOnAlignment.Offset(alignment.StartingStation).Overlaps(pvp.RawStationRange) &&
                                   SheetGenerator.GetElevationRange(part).Overlaps(pvp.ElevationRange))
                               {
                                 // Checking first avoids adding a part that the view already
@@ -734,7 +734,7 @@ namespace TELBEZO.CIM.SheetGenerator
                             {
                               ClosedRange partStationsOnAlignment = SheetGenerator.GetEntityDistanceRangeAlongCurve(alignment, part, out double partDistanceToAlignment);
                               if (partDistanceToAlignment <= pipeMaximalDistanceToAlignment &&
-                                  partStationsOnAlignment.GetOffset(alignment.StartingStation).Overlaps(pvp.RawStationRange) &&
+                                  partStationsOnAlignment.Offset(alignment.StartingStation).Overlaps(pvp.RawStationRange) &&
                                   SheetGenerator.GetElevationRange(part).Overlaps(pvp.ElevationRange))
                               {
                                 if (!part.GetProfileViewsDisplayingMe().Contains(pvp.Id))
@@ -761,8 +761,8 @@ namespace TELBEZO.CIM.SheetGenerator
               }
 
               // The setting is saved before commit, so it persists even if the commit then throws.
-              UserSettings.Default.PipeNetworkMaxDistanceToAlignment = pipeMaximalDistanceToAlignment;
-              UserSettings.Default.Save();
+              UserSettings.GetInstance().PipeNetworkMaxDistanceToAlignment = pipeMaximalDistanceToAlignment;
+              UserSettings.GetInstance().WriteSettings();
 
               tr.Commit();
             }
@@ -1202,7 +1202,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
       if (form.ShowDialog() == DialogResult.OK)
       {
-        selectedNetworks = form.SelectedNetworks;
+        selectedNetworks = form.GetSelectedNetworks();
       }
 
       return selectedNetworks;
