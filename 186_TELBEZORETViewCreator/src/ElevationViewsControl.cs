@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using Infragistics.Win.UltraWinGrid;
+using Control = System.Windows.Forms.Control;
 
 namespace TELBEZO.RET.ViewCreator
 {
@@ -76,7 +77,7 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 // Reset elements.
-                ComboBoxFunctions.SetComparisonOperatorComboBox( this.cmbViewNameComparisonOperator.ComboBox );
+                ComboBoxFunctions.AddEnumValues( this.cmbViewNameComparisonOperator.ComboBox );
 
                 // Populate the grid.
                 LoadGrid( viewCreatorDS, projectDocument );
@@ -127,7 +128,7 @@ namespace TELBEZO.RET.ViewCreator
             }
 
             // Column index 2 is the first phase column.
-            UltraGridFunctions.SetVisibleColumn( uGrid, 2, viewCreatorDS.PhaseAbbreviation );
+            UltraGridFunctions.UpdateGridHeading( uGrid, 2, viewCreatorDS.PhaseAbbreviation );
 
             RefreshViewNameToPhaseMapping( viewCreatorDS, projectDocument );
             FilterGrid( projectDocument );
@@ -149,13 +150,13 @@ namespace TELBEZO.RET.ViewCreator
             {
                 try
                 {
-                    MainForm.Instance.SetTabEnabled(false);
+                    MainForm.GetInstanceReference().SetControlsEnabledStatus(false);
                     System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
                     System.Windows.Forms.Cursor.Show();
                     // The confirmation appears only when the setting asks for it and the grid has
                     // more than 50 rows. The answer is saved, and the flag is cleared so the
                     // question is asked once.
-                    if(UserSettings.Instance.AskBeforeRefreshingElevationSectionDetailTab && this.uGrid.Rows.Count > 50)
+                    if(UserSettings.Default.AskBeforeRefreshingElevationSectionDetailTab && this.uGrid.Rows.Count > 50)
                     { 
                         TaskDialog taskD = new TaskDialog("Refresh Tab?")
                         {
@@ -166,15 +167,15 @@ namespace TELBEZO.RET.ViewCreator
                             DefaultButton = TaskDialogResult.Yes
                         }; 
                         if (taskD.Show() == TaskDialogResult.Yes)
-                            UserSettings.Instance.RefreshElevationSectionDetailTab = true;
+                            UserSettings.Default.RefreshElevationSectionDetailTab = true;
                         else
-                            UserSettings.Instance.RefreshElevationSectionDetailTab = false; 
-                        UserSettings.Instance.AskBeforeRefreshingElevationSectionDetailTab = false;
-                        UserSettings.Instance.SaveUserSettings(); 
+                            UserSettings.Default.RefreshElevationSectionDetailTab = false; 
+                        UserSettings.Default.AskBeforeRefreshingElevationSectionDetailTab = false;
+                        UserSettings.Default.Save(); 
                     }
                     // If the user declined, the mapping is not rebuilt, and existing copies are
                     // not marked until the setting is changed.
-                    if (UserSettings.Instance.RefreshElevationSectionDetailTab)
+                    if (UserSettings.Default.RefreshElevationSectionDetailTab)
                         this.RefreshViewNameToPhaseMapping(viewCreatorDS, projectDocument);
                     // This is cleared even when the refresh was declined, so the prompt and the
                     // scan run at most once per Initialize.
@@ -184,7 +185,7 @@ namespace TELBEZO.RET.ViewCreator
                 {
                     Cursor.Current = Cursors.Default;
                     System.Windows.Forms.Cursor.Show();
-                    MainForm.Instance.SetTabEnabled(true);
+                    MainForm.GetInstanceReference().SetControlsEnabledStatus(true);
                 }
             }
         }
@@ -201,14 +202,14 @@ namespace TELBEZO.RET.ViewCreator
             }
             // With the refresh setting off, cell states and row visibility are left exactly as
             // they were.
-            if (!UserSettings.Instance.RefreshElevationSectionDetailTab)
+            if (!UserSettings.Default.RefreshElevationSectionDetailTab)
                 return;
             foreach (UltraGridRow uRow in this.uGrid.Rows)
             {
                 bool visible = false;
                 // Column 1 holds the view's integer Id, and the view is resolved from it. A row
                 // whose view can no longer be found in the document is hidden.
-                object tmp = uRow.GetCellValueAsObject<Autodesk.Revit.DB.View>(1, projectDocument);
+                object tmp = uRow.GetElementFromRow<Autodesk.Revit.DB.View>(1, projectDocument);
                 Autodesk.Revit.DB.View viewAsObject = tmp as Autodesk.Revit.DB.View;
 
                 if (viewAsObject == null)
@@ -225,17 +226,17 @@ namespace TELBEZO.RET.ViewCreator
                     // old values.
                     if( ! visible ) {
                         UltraGridCell cell = uRow.Cells[ colIndex ];
-                        Phase phaseAsObject = PhaseFunctions.GetByName(cell.Column.GetHeaderCaption(), projectDocument);
+                        Phase phaseAsObject = PhaseFunctions.GetPhaseByName(cell.Column.GetTextFromHeader(), projectDocument);
 
                         if (phaseAsObject != null)
                         {
-                            string headerText = PhaseFunctions.GetAbbreviationFromHeaderName(phaseAsObject, viewCreatorDS);
+                            string headerText = PhaseFunctions.GetPhaseAbbreviation(phaseAsObject, viewCreatorDS);
 
                             // The row's own view ends with this phase's suffix and lies in this
                             // phase, so it is a copy made by this tab. It is hidden so that a copy
                             // is never offered as a source for further copies.
                             if ( ! string.IsNullOrWhiteSpace(headerText) && viewAsObject.Name.EndsWith( headerText ) 
-                                && PhaseFunctions.GetPhase(viewAsObject) != null && PhaseFunctions.GetPhase( viewAsObject ).Id.IntegerValue == phaseAsObject.Id.IntegerValue)
+                                && PhaseFunctions.GetViewPhase(viewAsObject) != null && PhaseFunctions.GetViewPhase( viewAsObject ).Id.IntegerValue == phaseAsObject.Id.IntegerValue)
                             {
                                 cell.Row.Hidden = true;
                                 visible = true;
@@ -250,11 +251,11 @@ namespace TELBEZO.RET.ViewCreator
                             // The copy's name is built with the same AddViewNameSeparator rule
                             // that CreateSelectedViewsTo uses. If the separator settings change,
                             // copies made earlier are no longer recognised.
-                            Autodesk.Revit.DB.View complementViewAsObject = ViewFunctions.GetByName( AddViewNameSeparator( viewAsObject.Name, headerText ), viewAsObject.ViewType, projectDocument );
+                            Autodesk.Revit.DB.View complementViewAsObject = ViewFunctions.GetViewByNameAndType( AddViewNameSeparator( viewAsObject.Name, headerText ), viewAsObject.ViewType, projectDocument );
                                    
                             if (complementViewAsObject != null)
                             {
-                                Phase complementPhaseAsObject = PhaseFunctions.GetPhase(complementViewAsObject);
+                                Phase complementPhaseAsObject = PhaseFunctions.GetViewPhase(complementViewAsObject);
 
                                 // Matching the name alone is not enough. The copy must also be
                                 // assigned to this column's phase, so a view with the same name in
@@ -313,12 +314,12 @@ namespace TELBEZO.RET.ViewCreator
                 DataColumn cview = new DataColumn("View Id") { DataType = typeof(int) };
                 tblMain.Columns.Add(cview);
 
-                foreach (Phase engPhase in PhaseFunctions.GetAll(projectDocument) )
+                foreach (Phase engPhase in PhaseFunctions.GetAllPhasesInDocument(projectDocument) )
                 {
                     string colTitle = engPhase.Name;
                     bool engPhaseOrder = false;
                     string engPhaseHeaderName =
-                        PhaseFunctions.GetHeaderNameFromPhaseName(engPhase.Name, viewCreatorDS.PhaseAbbreviation, out engPhaseOrder );
+                        PhaseFunctions.GetPhaseAbbreviation(engPhase.Name, viewCreatorDS.PhaseAbbreviation, out engPhaseOrder );
                     // The abbreviation is added as a second header line only when the lookup
                     // reports no ordering and returns a name. For example, phase "New Build" with
                     // header name "NB" gives the column title "New Build" + newline + "[NB]". The
@@ -334,7 +335,7 @@ namespace TELBEZO.RET.ViewCreator
                 }
 
                 // Cycle through elevations and sections, and add them to our buffer data grid.
-                foreach( Autodesk.Revit.DB.View view in ViewFunctions.GetAll( projectDocument) )
+                foreach( Autodesk.Revit.DB.View view in ViewFunctions.GetAllViews( projectDocument) )
                 {
                     DataRow row = tblMain.NewRow();
                     row[ 0 ] = view.Name;
@@ -354,7 +355,7 @@ namespace TELBEZO.RET.ViewCreator
             this.uGrid.DisplayLayout.Bands[ 0 ].Columns[1].Hidden = true;
             // The grid is sorted by view name after binding, so the row order differs from the
             // order of ViewFunctions.GetAll.
-            UltraGridFunctions.SortColumn(this.uGrid, 0);
+            UltraGridFunctions.SortByColumnIndex(this.uGrid, 0);
             this.uGrid.DisplayLayout.PerformAutoResizeColumns(false, PerformAutoSizeType.None );
         }
 
@@ -393,27 +394,27 @@ namespace TELBEZO.RET.ViewCreator
                     {
                         UltraGridCell cell = uRow.Cells[ colIndex ];
                         string viewName = uRow.Cells[ 0 ].Text;
-                        string phaseName = cell.Column.GetHeaderCaption();
+                        string phaseName = cell.Column.GetTextFromHeader();
                         try
                         {
                             // Only cells that are still editable are attempted. Cells marked as
                             // existing copies are set to NoEdit and are skipped.
-                            if ( cell.IsEditable() )
+                            if ( cell.IsEditableBooleanCell() )
                             {
                                 Autodesk.Revit.DB.View elevationObject 
-                                    = uRow.GetCellValueAsObject<Autodesk.Revit.DB.View>(1, projectDocument) as Autodesk.Revit.DB.View;
+                                    = uRow.GetElementFromRow<Autodesk.Revit.DB.View>(1, projectDocument) as Autodesk.Revit.DB.View;
                                 if (elevationObject == null)
                                 {
                                     throw new Exception(string.Format("Elevation/section, {0}, was not found in the project file.", viewName));
                                 }
 
-                                Phase phase = PhaseFunctions.GetByName(phaseName, projectDocument);
+                                Phase phase = PhaseFunctions.GetPhaseByName(phaseName, projectDocument);
                                 if (phase == null)
                                 {
                                     throw new Exception(string.Format("Phase, {0}, was not found in the project file.", phaseName));
                                 }
 
-                                string phaseSuffix = PhaseFunctions.GetAbbreviationFromHeaderName(phase, viewCreatorDS);
+                                string phaseSuffix = PhaseFunctions.GetPhaseAbbreviation(phase, viewCreatorDS);
 
                                 // The new name follows the same rule that
                                 // RefreshViewNameToPhaseMapping uses to detect copies.
@@ -421,7 +422,7 @@ namespace TELBEZO.RET.ViewCreator
 
                                 // Duplicate the view using "Duplicate" so as to not include any dimensions
                                 // or annotations.
-                                Autodesk.Revit.DB.View duplicateView = ViewFunctions.Duplicate( elevationObject, phase, newViewName, ViewDuplicateOption.Duplicate );
+                                Autodesk.Revit.DB.View duplicateView = ViewFunctions.CopyView( elevationObject, phase, newViewName, ViewDuplicateOption.Duplicate );
 
                                 if (duplicateView == null)
                                 {
@@ -448,7 +449,7 @@ namespace TELBEZO.RET.ViewCreator
                     this.tsProgressBar.Increment(1);
                 }
             }
-            Common.ShowViewCreationErrors(this, "New views were created.", nbOfCreatedViews, errors);
+            Common.LogGridView(this, "New views were created.", nbOfCreatedViews, errors);
         }
 
         /// <summary>
@@ -471,7 +472,7 @@ namespace TELBEZO.RET.ViewCreator
                 return viewName;
             }
                         
-            ViewCreatorDS.ViewCreatorSettingsRow settingsRow = SettingsFunctions.GetFirstSettingsRow();
+            ViewCreatorDS.ViewCreatorSettingsRow settingsRow = SettingsFunctions.LoadCurrentSettingsFile();
 
             if (settingsRow.AddSpaceBeforeAndAfterSeparator)
             {
@@ -497,9 +498,9 @@ namespace TELBEZO.RET.ViewCreator
             // The filter is always called with ViewType.Elevation, with the Id taken from column 1
             // and the name from column 0.
             ViewType? viewType = ViewType.Elevation;
-            ComparisonOperator comparisonOperator = ComboBoxFunctions.GetSelectedComparisonOperator(this.cmbViewNameComparisonOperator.ComboBox);
+            ComparisonOperator comparisonOperator = ComboBoxFunctions.GetComparisonOperator(this.cmbViewNameComparisonOperator.ComboBox);
 
-            UltraGridFunctions.FilterElementRows(this.uGrid, viewType, this.txtViewNameContains.Text, 1 /*column 1*/, 0, projectDocument, comparisonOperator);
+            UltraGridFunctions.UpdateGridFilters(this.uGrid, viewType, this.txtViewNameContains.Text, 1 /*column 1*/, 0, projectDocument, comparisonOperator);
         }
 
 
@@ -523,12 +524,12 @@ namespace TELBEZO.RET.ViewCreator
                 // the operator has no effect on the rows.
                 if (this.txtViewNameContains.Text.Trim() != string.Empty)
                 {
-                    this.FilterGrid(Common.GetActiveProjectDocument());
+                    this.FilterGrid(Common.GetRevitDocument());
                 }
             }
             catch(Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex, "An error occurred while updating the filtered elevation/sections/detils.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while updating the filtered elevation/sections/detils.", this);
             }
         }
 
@@ -546,11 +547,11 @@ namespace TELBEZO.RET.ViewCreator
                     return;
                 }
 
-                this.FilterGrid(Common.GetActiveProjectDocument());
+                this.FilterGrid(Common.GetRevitDocument());
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex, "An error occurred while updating the filtered elevation/sections/detils.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while updating the filtered elevation/sections/detils.", this);
             }
         }
 
@@ -562,7 +563,7 @@ namespace TELBEZO.RET.ViewCreator
                 // grid. The finally block resets it even when the handler throws.
                 this.updatingBindingSource = true;
 
-                UltraGridFunctions.UltraGrid_KeyDown(this.uGrid, e);
+                UltraGridFunctions.HandlePageScrolling(this.uGrid, e);
             }
             catch
             {
@@ -577,11 +578,11 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.SearchResultsSelect( this.uGrid, true, -1 );
+                UltraGridFunctions.CheckAllHiddenOrSorted( this.uGrid, true, -1 );
             }
             catch(Exception ex)
             {
-                Common.ShowExceptionMessageBox( ex, "An error occurred when selecting all of the filtered rows.", this );
+                Common.HandleCommonExceptions( ex, "An error occurred when selecting all of the filtered rows.", this );
             }
         }
 
@@ -589,11 +590,11 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.AllSelect( this.uGrid, true, -1 );
+                UltraGridFunctions.CheckAllHiddenOrSorted( this.uGrid, true, -1 );
             }
             catch(Exception ex)
             {
-                Common.ShowExceptionMessageBox( ex, "An error occurred when selecting all of the rows.", this );
+                Common.HandleCommonExceptions( ex, "An error occurred when selecting all of the rows.", this );
             }
         }
 
@@ -601,11 +602,11 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.SearchResultsSelect( this.uGrid, false, -1 );
+                UltraGridFunctions.CheckAllHiddenOrSorted( this.uGrid, false, -1 );
             }
             catch(Exception ex)
             {
-                Common.ShowExceptionMessageBox( ex, "An error occurred when clearing the selections of all of the filtered rows.", this );
+                Common.HandleCommonExceptions( ex, "An error occurred when clearing the selections of all of the filtered rows.", this );
             }
         }
 
@@ -613,11 +614,11 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.AllSelect( this.uGrid, false, -1 );
+                UltraGridFunctions.CheckAllHiddenOrSorted( this.uGrid, false, -1 );
             }
             catch(Exception ex)
             {
-                Common.ShowExceptionMessageBox( ex, "An error occurred when clearing the selection of all of the rows.", this );
+                Common.HandleCommonExceptions( ex, "An error occurred when clearing the selection of all of the rows.", this );
             }
         }
 
@@ -625,19 +626,19 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                MainForm.Instance.SetTabEnabled(false);
+                MainForm.GetInstanceReference().SetControlsEnabledStatus(false);
                 System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
                 System.Windows.Forms.Cursor.Show();
                 this.tsProgressBar.Visible = true;
                 // Errors per view and phase are reported inside CreateSelectedViewsTo. Only errors
                 // outside that loop reach this catch.
-                this.CreateSelectedViewsTo( Common.ViewCreatorDS, Common.GetActiveProjectDocument());
+                this.CreateSelectedViewsTo( Common.ViewCreatorDS, Common.GetRevitDocument());
 
                 return;
             }
             catch(Exception ex)
             {
-                Common.ShowExceptionMessageBox( ex, "An error occurred while creating new views.", this );
+                Common.HandleCommonExceptions( ex, "An error occurred while creating new views.", this );
                 return;
             }
             finally
@@ -645,7 +646,7 @@ namespace TELBEZO.RET.ViewCreator
                 this.tsProgressBar.Visible = false;
                 Cursor.Current = Cursors.Default;
                 System.Windows.Forms.Cursor.Show();
-                MainForm.Instance.SetTabEnabled(true);
+                MainForm.GetInstanceReference().SetControlsEnabledStatus(true);
             }
         }
 

@@ -148,21 +148,21 @@ namespace TELBEZO.RET.ViewCreator
                 //vv Analytics vv
 
                 string productVersion = Util.DebugTools.ProductInformation.GetInstalledTELBEZOProductVersion( System.IO.Path.GetDirectoryName( System.Reflection.Assembly.GetExecutingAssembly().Location ) );
-                Guid? productId = Common.GetInstalledTelbezoProductInfo().Id;
-                Guid? appId = Common.TelbezoViewCreatorAppIdStatic;
+                Guid? productId = Common.ProductDeploymentData().Id;
+                Guid? appId = Common._ProductGuid;
                 // A session is started only when both the product id and the app id are known.
                 // Otherwise no analytics client is created.
                 if ( productId.HasValue && appId.HasValue )
                 {
                     TELBEZO.Analytics.Shared.Models.TelbezoAppInfo telbezoAppInfo = new Analytics.Shared.Models.TelbezoAppInfo(
                         appId.Value,
-                        Common.GetApplicationNameStatic(),
+                        Common.ProductName(),
                         productVersion
                         );
 
                     TELBEZO.Analytics.Shared.Models.TelbezoProductInfo telbezoProductInfo = new Analytics.Shared.Models.TelbezoProductInfo(
                         productId.Value,
-                        Common.GetInstalledTelbezoProductInfo().Name,
+                        Common.ProductDeploymentData().Name,
                         productVersion
                         );
 
@@ -336,11 +336,11 @@ namespace TELBEZO.RET.ViewCreator
 
                 // The UI update cache is cleared before each command so the command starts from
                 // fresh document state.
-                Common.ClearUIUpdateCache();
+                Common.DisposeCommonDataSets();
 
                 // When no usable document is returned, no command runs, but the finally block
                 // still re-enables the controls.
-                Document thisDocument = Common.CheckDocument( true );
+                Document thisDocument = Common.GetRevitDocument( true );
 
                 if ( thisDocument != null )
                 {
@@ -376,7 +376,7 @@ namespace TELBEZO.RET.ViewCreator
             catch (Exception ex)
             {
                 string msg = $"Error in MainForm.cs\\DoExternalCommand(AddInRevitCommand e){System.Environment.NewLine}{addInRevitCommand.ToString()}{System.Environment.NewLine}{ex.Message}";
-                Common.DisplayExceptionMessage(ex, msg, this);
+                Common.HandleCommonExceptions(ex, msg, this);
                 return;
             }
             finally
@@ -457,13 +457,13 @@ namespace TELBEZO.RET.ViewCreator
                     {
                         ( thisControl as IBaseTabPanel ).Initialize(
                             Common.ViewCreatorDS,
-                            Common.CheckDocument()
+                            Common.GetRevitDocument()
                             );
                         ( thisControl as IBaseTabPanel ).UpdateProgressBar( toolStripProgressBar1 );
                     }
                     catch ( Exception ex )
                     {
-                        Common.DisplayExceptionMessage( ex, "Invalid Control", this );
+                        Common.HandleCommonExceptions( ex, "Invalid Control", this );
                     }
                 }
             }
@@ -487,8 +487,8 @@ namespace TELBEZO.RET.ViewCreator
                 throw new ArgumentNullException( "Invalid Revit Document found." );
             }
 
-            PhaseFunctions.SetPhaseDataSetValue( ds, thisDocument );
-            elevationViewsControl1.RefreshElevationDatumInformation( ds, thisDocument );
+            ViewCreatorDSFunctions.FillAllTables( thisDocument );
+            elevationViewsControl1.UpdateUI( ds, thisDocument );
         }
         #endregion
 
@@ -506,12 +506,12 @@ namespace TELBEZO.RET.ViewCreator
             Transaction transaction = null;
             try
             {
-                string TransactionName = Common.GetApplicationNameStatic() + " - " + AddInRevitCommand.Command1.ToString();
+                string TransactionName = Common.ProductName() + " - " + AddInRevitCommand.Command1.ToString();
                 using ( transaction = new Transaction( thisDocument ) )
                 {
                     transaction.Start( TransactionName );
 
-                    TaskDialog.Show( Common.GetApplicationNameStatic(), "Good to Go!", TaskDialogCommonButtons.Ok );
+                    TaskDialog.Show( Common.ProductName(), "Good to Go!", TaskDialogCommonButtons.Ok );
 
                     transaction.Commit();
                 }
@@ -523,7 +523,7 @@ namespace TELBEZO.RET.ViewCreator
                     transaction.RollBack();
                 }
                 string msg = $"There was an issue in External Command {AddInRevitCommand.Command1.ToString()}.";
-                Common.DisplayExceptionMessage(ex, msg, this);
+                Common.HandleCommonExceptions(ex, msg, this);
             }
         }
         #endregion
@@ -539,12 +539,12 @@ namespace TELBEZO.RET.ViewCreator
             Transaction transaction = null;
             try
             {
-                string TransactionName = Common.GetApplicationNameStatic() + " - " + AddInRevitCommand.Command2.ToString();
+                string TransactionName = Common.ProductName() + " - " + AddInRevitCommand.Command2.ToString();
                 using ( transaction = new Transaction( thisDocument ) )
                 {
                     transaction.Start( TransactionName );
 
-                    TaskDialog.Show( Common.GetApplicationNameStatic(), "Good to go!", TaskDialogCommonButtons.Ok );
+                    TaskDialog.Show( Common.ProductName(), "Good to go!", TaskDialogCommonButtons.Ok );
 
                     transaction.Commit();
                 }
@@ -556,7 +556,7 @@ namespace TELBEZO.RET.ViewCreator
                     transaction.RollBack();
                 }
                 string msg = $"There was an issue in External Command {AddInRevitCommand.Command2.ToString()}.";
-                Common.DisplayExceptionMessage(ex, msg, this);
+                Common.HandleCommonExceptions(ex, msg, this);
             }
         }
         #endregion
@@ -668,7 +668,7 @@ namespace TELBEZO.RET.ViewCreator
         #region Function - Videos
         private void ShowVideos()
         {
-            System.Diagnostics.Process.Start( TELBEZO.Util.CommonDialogs.AboutForm.GetVideosURL( Common.GetApplicationNameStatic() ) );
+            System.Diagnostics.Process.Start( TELBEZO.Util.CommonDialogs.AboutForm.GetVideosURL( Common.ProductName() ) );
         }
         #endregion
 
@@ -695,11 +695,11 @@ namespace TELBEZO.RET.ViewCreator
 
                 SaveWindowSizeAndPosition();
 
-                ViewCreatorDS.ViewCreatorSettingsRow viewCreatorSettings = SettingsFunctions.GetDataSettingsValue();
+                ViewCreatorDS.ViewCreatorSettingsRow viewCreatorSettings = SettingsFunctions.LoadCurrentSettingsFile();
 
                 string tempString;
 
-                tempString = planViewsControl1.txtbPrefix.Text;
+                tempString = planViewsControl1.tbPrefix.Text;
                 // The placeholder text, or blank text, is stored as null, not as a real prefix.
                 if ( !string.IsNullOrWhiteSpace( tempString ) && !tempString.Equals( "Enter plan name prefix" ) )
                 {
@@ -710,7 +710,7 @@ namespace TELBEZO.RET.ViewCreator
                     viewCreatorSettings.SetPrefixNull();
                 }
 
-                tempString = planViewsControl1.txtbSuffix.Text;
+                tempString = planViewsControl1.tbSuffix.Text;
                 if ( !string.IsNullOrWhiteSpace( tempString ) && !tempString.Equals( "Enter plan name suffix" ) )
                 {
                     viewCreatorSettings.Suffix = tempString;
@@ -722,11 +722,11 @@ namespace TELBEZO.RET.ViewCreator
 
                 // The name-format combo indexes are saved as they are. An index of -1 means no
                 // selection.
-                viewCreatorSettings.ViewNameFormatPart1 = planViewsControl1.cboViewNameFormat1.SelectedIndex;
-                viewCreatorSettings.ViewNameFormatPart2 = planViewsControl1.cboViewNameFormat2.SelectedIndex;
-                viewCreatorSettings.ViewNameFormatPart3 = planViewsControl1.cboViewNameFormat3.SelectedIndex;
+                viewCreatorSettings.ViewNameFormatPart1 = planViewsControl1.cbNameFormatPart1.SelectedIndex;
+                viewCreatorSettings.ViewNameFormatPart2 = planViewsControl1.cbNameFormatPart2.SelectedIndex;
+                viewCreatorSettings.ViewNameFormatPart3 = planViewsControl1.cbNameFormatPart3.SelectedIndex;
 
-                SettingsFunctions.SaveDataSettingsValue();
+                SettingsFunctions.ValidateSettingsFile();
 
                 // Settings are written both to the local data settings and to the document's
                 // extensible storage.
@@ -737,7 +737,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch ( Exception ex )
             {
-                Common.DisplayExceptionMessage( ex, "Error in  MainForm_FormClosing", this );
+                Common.HandleCommonExceptions( ex, "Error in  MainForm_FormClosing", this );
             }
         }
         #endregion
@@ -822,15 +822,15 @@ namespace TELBEZO.RET.ViewCreator
 
                 // The data set must be filled from the document before Initialize, which hands it
                 // to the panels.
-                ViewCreatorDSFunctions.SetDataSetValue(
-                    Common.CheckDocument()
+                ViewCreatorDSFunctions.FillAllTables(
+                    Common.GetRevitDocument()
                     );
 
                 Initialize();
 
                 // These handlers are attached after Initialize, so panel setup does not trigger
                 // them.
-                elevationDatumsControl1.NewInformation +=
+                elevationDatumsControl1.LevelsModified +=
                     new EventHandler( elevationDatumsControl1_NewInformation );
 
                 planViewsControl1.ChangeFromMassesClick +=
@@ -840,7 +840,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch ( Exception ex )
             {
-                Common.DisplayExceptionMessage( ex, "Error in  MainForm_Load", this );
+                Common.HandleCommonExceptions( ex, "Error in  MainForm_Load", this );
             }
         }
         #endregion
@@ -899,7 +899,7 @@ namespace TELBEZO.RET.ViewCreator
                             elevationViewsControl1.BringToFront();
 
                             // Have to call this each and every time a new tab loads!  02 Aug 2016
-                            elevationViewsControl1.FirstTabLoadProgramBehaviorInformation( Common.CheckDocument(), Common.ViewCreatorDS );
+                            elevationViewsControl1.UpdateUI( Common.ViewCreatorDS, Common.GetRevitDocument() );
                             break;
                         }
                     case 3:
@@ -920,7 +920,7 @@ namespace TELBEZO.RET.ViewCreator
                             sheetViewsControl1.BringToFront();
                             // The sheets panel is likewise refreshed from the current document
                             // every time its tab is selected.
-                            sheetViewsControl1.FirstTabLoadProgramBehaviorInformation( Common.CheckDocument() );
+                            sheetViewsControl1.RefreshSheetsTab( Common.GetRevitDocument() );
                             break;
                         }
                     case 6:
@@ -952,7 +952,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage( ex, "Something went wrong here.  02", this );
+                Common.HandleCommonExceptions( ex, "Something went wrong here.  02", this );
             }
         }
         #endregion
@@ -966,7 +966,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage( ex, "Error changing the licensing", this );
+                Common.HandleCommonExceptions( ex, "Error changing the licensing", this );
             }
         }
         #endregion
@@ -980,11 +980,11 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                ViewCreatorDSFunctions.RefreshDataSetValue( Common.CheckDocument() );
+                ViewCreatorDSFunctions.FillAllTables( Common.GetRevitDocument() );
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage( ex, "Error refreshing the data set", this );
+                Common.HandleCommonExceptions( ex, "Error refreshing the data set", this );
             }
         }
         #endregion
@@ -994,12 +994,12 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                dependentViewsControl1.RefreshDependentViews(
-                    Common.CheckDocument() );
+                dependentViewsControl1.PopulateGrid(
+                    Common.GetRevitDocument() );
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage( ex, "This should not happen.", this );
+                Common.HandleCommonExceptions( ex, "This should not happen.", this );
             }
         }
         #endregion
@@ -1011,12 +1011,12 @@ namespace TELBEZO.RET.ViewCreator
             {
                 UpdateDocumentElevationDatumsAndLevels(
                     Common.ViewCreatorDS,
-                    Common.CheckDocument()
+                    Common.GetRevitDocument()
                     );
             }
             catch ( Exception ex )
             {
-                Common.DisplayExceptionMessage( ex, "Error in  MainForm_Load", this );
+                Common.HandleCommonExceptions( ex, "Error in  MainForm_Load", this );
             }
         }
         #endregion
@@ -1030,7 +1030,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage(ex, "Error in MainForm_Load", this);
+                Common.HandleCommonExceptions(ex, "Error in MainForm_Load", this);
             }
         }
 
@@ -1042,7 +1042,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage(ex, "Error in MainForm_Load", this);
+                Common.HandleCommonExceptions(ex, "Error in MainForm_Load", this);
             }
         }
         #endregion
@@ -1056,7 +1056,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage(ex, "", this);
+                Common.HandleCommonExceptions(ex, "", this);
             }
         }
 
@@ -1068,7 +1068,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage(ex, "", this);
+                Common.HandleCommonExceptions(ex, "", this);
             }
         }
         #endregion
@@ -1082,7 +1082,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage(ex, "Cannot open the user guide", this);
+                Common.HandleCommonExceptions(ex, "Cannot open the user guide", this);
             }
         }
 
@@ -1094,7 +1094,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage(ex, "Cannot open the user guide", this);
+                Common.HandleCommonExceptions(ex, "Cannot open the user guide", this);
             }
         }
         #endregion
@@ -1108,7 +1108,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage(ex, "Cannot open the help website", this);
+                Common.HandleCommonExceptions(ex, "Cannot open the help website", this);
             }
         }
 
@@ -1120,7 +1120,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage(ex, "Cannot open the help website", this);
+                Common.HandleCommonExceptions(ex, "Cannot open the help website", this);
             }
         }
         #endregion
@@ -1128,22 +1128,22 @@ namespace TELBEZO.RET.ViewCreator
         #region Event - Contact TELBEZO Support
         private void featureRequestToolStripMenuItem_Click( object sender, EventArgs e )
         {
-            Common.ShowTELBEZOSupport( TELBEZO.Util.CommonDialogs.TELBEZOSupportType.FeatureRequest, this );
+            Common.ContactSupport( TELBEZO.Util.CommonDialogs.TELBEZOSupportType.FeatureRequest, this );
         }
 
         private void feedbackToolStripMenuItem_Click( object sender, EventArgs e )
         {
-            Common.ShowTELBEZOSupport( TELBEZO.Util.CommonDialogs.TELBEZOSupportType.Feedback, this );
+            Common.ContactSupport( TELBEZO.Util.CommonDialogs.TELBEZOSupportType.Feedback, this );
         }
 
         private void btn_Contact_TELBEZO_Support_Click( object sender, EventArgs e )
         {
-            Common.ShowTELBEZOSupport( TELBEZO.Util.CommonDialogs.TELBEZOSupportType.ContactSupport, this );
+            Common.ContactSupport( TELBEZO.Util.CommonDialogs.TELBEZOSupportType.ContactSupport, this );
         }
 
         private void contactSupportToolStripMenuItem_Click( object sender, EventArgs e )
         {
-            Common.ShowTELBEZOSupport( TELBEZO.Util.CommonDialogs.TELBEZOSupportType.ContactSupport, this );
+            Common.ContactSupport( TELBEZO.Util.CommonDialogs.TELBEZOSupportType.ContactSupport, this );
         }
         #endregion
 
@@ -1156,7 +1156,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage(ex, "Error closing the form", this);
+                Common.HandleCommonExceptions(ex, "Error closing the form", this);
             }
         }
         #endregion
@@ -1170,7 +1170,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage(ex, "Error in  MainForm_Load", this);
+                Common.HandleCommonExceptions(ex, "Error in  MainForm_Load", this);
             }
         }
 
@@ -1182,7 +1182,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage(ex, "Error in  MainForm_Load", this);
+                Common.HandleCommonExceptions(ex, "Error in  MainForm_Load", this);
             }
         }
         #endregion
@@ -1199,7 +1199,7 @@ namespace TELBEZO.RET.ViewCreator
                 if ( thisPhaseAbbreviationForm.ShowDialog( this ) == DialogResult.OK )
                 {
                     ViewCreatorDS ds = thisPhaseAbbreviationForm.ViewCreatorDS;
-                    UpdateDocumentElevationDatumsAndLevels( ds, Common.CheckDocument() );
+                    UpdateDocumentElevationDatumsAndLevels( ds, Common.GetRevitDocument() );
                 }
             }
         }
@@ -1215,20 +1215,20 @@ namespace TELBEZO.RET.ViewCreator
                     thisOptionsForm.ShowDialog( this );
                     // Mass level values are recalculated only when the options actually changed,
                     // because the recalculation reads the document again.
-                    if ( thisOptionsForm.OptionsChanged() )
+                    if ( thisOptionsForm.ViewNamingChanged )
                     {
-                        elevationViewsControl1.UpdateCalculatedMassLevelValuesFromDesignOptions(
+                        elevationViewsControl1.UpdateUI(
                             Common.ViewCreatorDS,
-                            Common.CheckDocument() );
+                            Common.GetRevitDocument() );
 
-                        dependentViewsControl1.UpdateCalculatedMassLevelValuesFromDependentViews(
-                            Common.CheckDocument() );
+                        dependentViewsControl1.PopulateGrid(
+                            Common.GetRevitDocument() );
                     }
                 }
             }
             catch (Exception ex)
             {
-                Common.DisplayExceptionMessage(ex, "Error in MainForm_Load", this);
+                Common.HandleCommonExceptions(ex, "Error in MainForm_Load", this);
             }
         }
         #endregion
@@ -1307,13 +1307,13 @@ namespace TELBEZO.RET.ViewCreator
             {
                 // Each link is filled in only when the current user is allowed to use it. A failed
                 // check leaves that link empty, and the About form still opens.
-                if(Common.GetTELBEZOProductInfo().CurrentUserIsAllowedToDownloadLatestInstaller())
+                if(Common.GetSettingsDAL().CurrentUserIsAllowedToDownloadLatestInstaller())
                 {
-                    InstallerDownloadUrl = Common.GetInstalledTelbezoProductInfo().GetLatestInstallerDownloadUrl();
+                    InstallerDownloadUrl = Common.ProductDeploymentData().GetLatestInstallerDownloadUrl();
                 }
-                if ( Common.GetTELBEZOProductInfo().CurrentUserIsAllowedToBuyNow() )
+                if ( Common.GetSettingsDAL().CurrentUserIsAllowedToBuyNow() )
                 {
-                    BuyNowUrl = Common.GetInstalledTelbezoProductInfo().GetBuyNowUrl();
+                    BuyNowUrl = Common.ProductDeploymentData().GetBuyNowUrl();
                 }
             }
             catch { }
@@ -1321,8 +1321,8 @@ namespace TELBEZO.RET.ViewCreator
             TELBEZO.Util.CommonDialogs.AboutForm telbezoIABAboutBox = 
                 new TELBEZO.Util.CommonDialogs.AboutForm(
                     new TELBEZO.Util.CommonDialogs.AboutFormData(
-                    Common.GetApplicationNameStatic(),
-                    Common.GetApplicationDescription(),
+                    Common.ProductName(),
+                    Common.ProductDescription(),
                     Common.GetRevitProductName(),
                     Common.GetRevitSubVersionNumber(),
                     Common.GetRevitLanguageName(),

@@ -373,7 +373,7 @@ namespace TELBEZO.RET.ViewCreator
             foreach (UltraGridRow gridRow1 in FDLGBOEMDDIIIBCBKCCFNDDMMMPOFJOJDKPB.Rows)
             {
                 if (gridRow1.Hidden
-                    || gridRow1.Cells[0].IsSelected() == false)
+                    || gridRow1.Cells[0].GetBooleanValue() == false)
                 {
                     continue;
                 }
@@ -383,7 +383,7 @@ namespace TELBEZO.RET.ViewCreator
                 foreach (UltraGridRow gridRow2 in FCOKFILNOEJMEPMJHCAMHNNIHALNJIKEAGAB.Rows)
                 {
                     if (gridRow2.Hidden
-                        || gridRow2.Cells[0].IsSelected() == false)
+                        || gridRow2.Cells[0].GetBooleanValue() == false)
                     {
                         continue;
                     }
@@ -392,7 +392,7 @@ namespace TELBEZO.RET.ViewCreator
                     foreach (UltraGridRow gridRow3 in CJDJPEHFMBCBPHNAOHNMOPDGCLFJDHICDNJO.Rows)
                     {
                         if (gridRow3.Hidden
-                            || gridRow3.Cells[0].IsSelected() == false)
+                            || gridRow3.Cells[0].GetBooleanValue() == false)
                         {
                             continue;
                         }
@@ -400,20 +400,20 @@ namespace TELBEZO.RET.ViewCreator
 
                         // First, determine the underlying DataTable objects.
                         Level locLevel =
-                            gridRow1.GetCheckedCellData<Level>(1, doc) as
+                            gridRow1.GetElementFromRow<Level>(1, doc) as
                                 Level;
                         string strLevelName =
                             GetGridRowName(gridRow1);
 
                         View locTemplate =
-                            gridRow2.GetCheckedCellData<View>(1, doc) as
+                            gridRow2.GetElementFromRow<View>(1, doc) as
                                 View;
                         // The template name stays empty unless a template or an accelerator row
                         // supplies one. An empty name then drops out of the generated name.
                         string strTemplateName = String.Empty;
 
                         Autodesk.Revit.DB.Phase locPhase =
-                            gridRow3.GetCheckedCellData<Autodesk.Revit.DB.Phase>(1, doc) as
+                            gridRow3.GetElementFromRow<Autodesk.Revit.DB.Phase>(1, doc) as
                                 Phase;
                         string locPhaseName =
                             PhaseFunctions.GetPhaseName(locPhase, dataSetDS);
@@ -820,7 +820,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex,
+                Common.HandleCommonExceptions(ex,
                     "Error loading format 1 combo box SelectedItemChanged event.",
                     this);
             }
@@ -853,7 +853,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex,
+                Common.HandleCommonExceptions(ex,
                     "Error loading format 2 combo box SelectedItemChanged event.",
                     this);
             }
@@ -886,7 +886,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex,
+                Common.HandleCommonExceptions(ex,
                     "Error loading format 3 combo box SelectedItemChanged event.",
                     this);
             }
@@ -920,14 +920,14 @@ namespace TELBEZO.RET.ViewCreator
                             .GetCellIntValue(1);
                         if (locElev != null)
                         {
-                            RefreshLevelElevation(Common.CurrentDocument(), e.Cell);
+                            RefreshLevelElevation(Common.GetRevitDocument(), e.Cell);
                         }
                     }
                 }
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex,
+                Common.HandleCommonExceptions(ex,
                     "Error loading Level cell Edit Done event.", this);
             }
         }
@@ -961,13 +961,13 @@ namespace TELBEZO.RET.ViewCreator
                 // The list is cleared only when creation returns without throwing. After a failure
                 // the listed plans stay, so the user can try again.
                 this.CreatePlanViews(
-                    Common.ViewCreatorDS, Common.CurrentDocument());
+                    Common.ViewCreatorDS, Common.GetRevitDocument());
 
                 this.JILAADGMHPDBGEGOHIPOLHNELOAMPDNAOANL.Items.Clear();
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex,
+                Common.HandleCommonExceptions(ex,
                     "Error loading add plans button click event.", this);
             }
             finally
@@ -1005,12 +1005,12 @@ namespace TELBEZO.RET.ViewCreator
                 {
                     // Refresh is ignored while the guard flag is set.
                     this.RefreshViewCreatorData(
-                        Common.ViewCreatorDS, Common.CurrentDocument());
+                        Common.ViewCreatorDS, Common.GetRevitDocument());
                 }
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex,
+                Common.HandleCommonExceptions(ex,
                     "Error loading refresh Button Click Event", this);
             }
         }

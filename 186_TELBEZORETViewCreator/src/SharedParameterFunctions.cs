@@ -12,7 +12,7 @@ namespace TELBEZO.RET.ViewCreator
     /// <summary>
     /// Shared parameter functions
     /// </summary>
-    static class SharedParameterFunctions
+    static partial class SharedParameterFunctions
     {
        
        
@@ -54,7 +54,7 @@ namespace TELBEZO.RET.ViewCreator
                         transaction.Commit();
                     }
                     else
-                        throw new Exception( Common.TRANSACTION_ERROR_MESSAGE );
+                        throw new Exception( Common.NewTransactionFailureMessage );
                 }
                 catch
                 {
@@ -132,7 +132,7 @@ namespace TELBEZO.RET.ViewCreator
                         transaction.Commit();
                     }
                     else
-                        throw new Exception( Common.TRANSACTION_ERROR_MESSAGE );
+                        throw new Exception( Common.NewTransactionFailureMessage );
                 }
                 catch
                 {
@@ -181,7 +181,7 @@ namespace TELBEZO.RET.ViewCreator
                 throw new ArgumentNullException( "The" + " parameter" );
 
             var guid_ = new Guid( "0eb698ac-0bf7-4e84-a73e-713ccc206a5a" );            // BRILALIO Tool Set parameter
-            var projectInfo_ = ProjectInfoFunctions.GetProjectInfo( document_ );
+            var projectInfo_ = ProjectInfoFunctions.GetProjectInfoElement( document_ );
             // Without a project information element, the tool set parameter has nowhere to live.
             if( null == projectInfo_ )
                 throw new Exception( string.Format("There is no Project Information element in the project. Cannot retrieve the value of the shared parameter {0}", Common.BRILALIO_TOOL_SET_PARAMETER ) );
@@ -191,7 +191,7 @@ namespace TELBEZO.RET.ViewCreator
             if( null == parameter_ )
             {
                 // Add the shared parameter to project information
-                AddToolSetParameter( document_, Common.GetProductLicenseSubscriber().Application.Application );
+                AddToolSetParameter( document_, Common.CommandData.Application.Application );
 
                 // Get the shared parameter
                 parameter_ = projectInfo_.get_Parameter( guid_ );        
@@ -253,7 +253,7 @@ namespace TELBEZO.RET.ViewCreator
                         t.RollBack();
                     }
                     else
-                        throw new Exception( Common.TRANSACTION_ERROR_MESSAGE );
+                        throw new Exception( Common.NewTransactionFailureMessage );
                 }
                 catch
                 {
@@ -351,7 +351,7 @@ namespace TELBEZO.RET.ViewCreator
             // the same element.
             if( null == parameter_ )
             {
-                AddParameterToViews( element_.Document, Common.GetProductLicenseSubscriber().Application.Application );
+                AddParameterToViews( element_.Document, Common.CommandData.Application.Application );
                 parameter_ = element_.get_Parameter( guid_ );
             }
             // May be null when the element's category was not part of the binding that was
@@ -495,7 +495,7 @@ namespace TELBEZO.RET.ViewCreator
                                 transaction.Commit();
                             }
                             else
-                                throw new Exception( Common.TRANSACTION_ERROR_MESSAGE );
+                                throw new Exception( Common.NewTransactionFailureMessage );
                         }
                         catch
                         {

@@ -71,7 +71,7 @@ namespace TELBEZO.RET.ViewCreator
                 throw new ArgumentNullException(nameof(projectDocument));
             }
             // If there are no title blocks
-            if (!TitleBlockFunctions.HasTitleBlocks(projectDocument))
+            if (!TitleBlockFunctions.ShouldSheetBePlacedOnTitleBlock(projectDocument))
             {
                 // The grid is never bound in this case, so nothing else on the panel has a data
                 // source to work with.
@@ -113,16 +113,16 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 // Disable controls
-                MainForm controlManager = MainForm.GetInstance();
+                MainForm controlManager = MainForm.GetInstanceReference();
                 // The matching re-enable is in the finally block, so the form is usable again even
                 // if the refresh throws.
-                controlManager.SetEnabledControls(false);
+                controlManager.SetControlsEnabledStatus(false);
                 // Set cursor
                 Cursor.Current = Cursors.WaitCursor;
                 Cursor.Show();
 
                 // Ask for permission due to performance hit.
-                if (UserSettings.GetInstance().AskBeforeRefreshingSheetTab && grdMain.Rows.Count > 50)
+                if (UserSettings.Default.AskBeforeRefreshingSheetTab && grdMain.Rows.Count > 50)
                 {
                     var taskDialog = new TaskDialog("Refresh Sheet Tab")
                     {
@@ -133,18 +133,18 @@ namespace TELBEZO.RET.ViewCreator
                     taskDialog.DefaultButton = TaskDialogResult.Yes;
                     if (taskDialog.Show() == TaskDialogResult.Yes)
                     {
-                        UserSettings.GetInstance().RefreshSheetTab = true;
+                        UserSettings.Default.RefreshSheetTab = true;
                     }
                     else
                     {
-                        UserSettings.GetInstance().RefreshSheetTab = false;
+                        UserSettings.Default.RefreshSheetTab = false;
                     }
                     // Prevent this from coming up again.
-                    UserSettings.GetInstance().AskBeforeRefreshingSheetTab = false;
-                    UserSettings.GetInstance().Save();
+                    UserSettings.Default.AskBeforeRefreshingSheetTab = false;
+                    UserSettings.Default.Save();
                 }
 
-                if (UserSettings.GetInstance().RefreshSheetTab)
+                if (UserSettings.Default.RefreshSheetTab)
                 {
                     SaveCheckComboBoxValuesToGrid(doc);
                 }
@@ -158,8 +158,8 @@ namespace TELBEZO.RET.ViewCreator
                 Cursor.Current = Cursors.Default;
                 Cursor.Show();
                 // Enable controls
-                MainForm controlManager = MainForm.GetInstance();
-                controlManager.SetEnabledControls(true);
+                MainForm controlManager = MainForm.GetInstanceReference();
+                controlManager.SetControlsEnabledStatus(true);
             }
         }
 
@@ -216,7 +216,7 @@ namespace TELBEZO.RET.ViewCreator
                 var viewIdColumn = new DataColumn("ViewId") { DataType = typeof(int) };
                 dt.Columns.Add(viewIdColumn);
 
-                var titleBlocks = TitleBlockFunctions.GetTitleBlockNames(doc);
+                var titleBlocks = TitleBlockFunctions.GetAllTitleBlocks(doc);
                 foreach (FamilySymbol ft in titleBlocks)
                 {
                     var columnName = $"{ft.Family.Name}:{ft.Name}";
@@ -243,7 +243,7 @@ namespace TELBEZO.RET.ViewCreator
                     }
                 }
 
-                var sheets = ViewFunctions.GetViewSheets(doc);
+                var sheets = ViewFunctions.GetExistingViewSheets(doc);
                 foreach (ViewSheet vs in sheets)
                 {
                     var row = dt.NewRow();
@@ -306,7 +306,7 @@ namespace TELBEZO.RET.ViewCreator
             {
                 throw new ArgumentNullException(nameof(doc));
             }
-            if (!UserSettings.GetInstance().RefreshSheetTab)
+            if (!UserSettings.Default.RefreshSheetTab)
             {
                 return;
             }
@@ -318,10 +318,10 @@ namespace TELBEZO.RET.ViewCreator
                 foreach (UltraGridRow row in grdMain.Rows)
                 {
                     // Attempt to get the corresponding sheet.
-                    var viewSheet = UltraGridRowExtensions.GetColumnData<ViewSheet>(row, 2, doc) as ViewSheet;
+                    var viewSheet = UltraGridRowExtensions.GetElementFromRow<ViewSheet>(row, 2, doc) as ViewSheet;
                     if (viewSheet != null)
                     {
-                        var titleBlocks = TitleBlockFunctions.GetSheetTitleBlockNames(viewSheet);
+                        var titleBlocks = TitleBlockFunctions.GetAllTitleBlocksOnSheet(viewSheet);
                         // Start after sheet number and name
                         for (int i = 3; i < grdMain.DisplayLayout.Bands[0].Columns.Count; i++)
                         {
@@ -379,7 +379,7 @@ namespace TELBEZO.RET.ViewCreator
                 string currentColumnName = string.Empty;
 
                 // Grab the view
-                var vs = UltraGridRowExtensions.GetColumnData<ViewSheet>(row, 2, doc) as ViewSheet;
+                var vs = UltraGridRowExtensions.GetElementFromRow<ViewSheet>(row, 2, doc) as ViewSheet;
                 // Failures are caught per row and logged, so one bad row does not stop the rest.
                 try
                 {
@@ -388,13 +388,13 @@ namespace TELBEZO.RET.ViewCreator
                     {
                         var changedProperty = false;
                         // Check to see if the name or number changed from what is saved.
-                        if (!string.IsNullOrWhiteSpace(sheetName) && vs.SheetNumber != null)
+                        if (!string.IsNullOrWhiteSpace(sheetNumber) && vs.SheetNumber != null)
                         {
-                            if (!vs.SheetNumber.Equals(sheetName))
+                            if (!vs.SheetNumber.Equals(sheetNumber))
                             {
                                 try
                                 {
-                                    ViewFunctions.SetSheetNumber(sheetName, vs);
+                                    ViewFunctions.RenameViewSheetNumber(sheetNumber, vs);
                                     changedProperty = true;
                                 }
                                 catch (Exception ex)
@@ -404,11 +404,11 @@ namespace TELBEZO.RET.ViewCreator
                             }
                         }
                         Parameter param = vs.get_Parameter(BuiltInParameter.SHEET_NAME);
-                        if (!string.IsNullOrWhiteSpace(sheetNumber) && param != null && param.HasValue && !param.AsString().Equals(sheetNumber))
+                        if (!string.IsNullOrWhiteSpace(sheetName) && param != null && param.HasValue && !param.AsString().Equals(sheetName))
                         {
                             try
                             {
-                                ViewFunctions.SetSheetName(sheetNumber, vs);
+                                ViewFunctions.RenameViewSheetName(sheetName, vs);
                                 changedProperty = true;
                             }
                             catch (Exception ex)
@@ -432,13 +432,13 @@ namespace TELBEZO.RET.ViewCreator
                     {
                         var cell = row.Cells[i] as UltraGridCell;
                         // If the cell is checked and its active
-                        if (UltraGridCellExtensions.IsDataCheckValueChecked(cell) && cell.Activation == Activation.NoEdit)
+                        if (UltraGridCellExtensions.GetBooleanValue(cell) && cell.Activation == Activation.NoEdit)
                         {
                             // Get the name of the title block
                             currentColumnName = GetColumnName(cell.Column);
 
                             // Attempt to find the family symbol
-                            var fs = TitleBlockFunctions.FindTitleBlockFamilySymbol(currentColumnName, doc);
+                            var fs = TitleBlockFunctions.GetTitleBlockByName(currentColumnName, doc);
 
                             if (vs == null)
                             {
@@ -448,7 +448,7 @@ namespace TELBEZO.RET.ViewCreator
                                     // this row.
                                     throw new Exception("Cannot create a sheet without a sheet number.");
                                 }
-                                var newSheet = ViewFunctions.CreateSheet(sheetNumber, sheetName, fs);
+                                var newSheet = ViewFunctions.CreateNewViewSheet(sheetName, sheetNumber, fs);
                                 // The new id is written back, so a second Update treats this row
                                 // as an existing sheet and does not create it again. The number
                                 // column is then locked from editing.
@@ -468,12 +468,12 @@ namespace TELBEZO.RET.ViewCreator
                                     throw new Exception(resultText);
                                 }
                                 // Grab attached title blocks to sheet
-                                List<FamilyInstance> foundTitleBlocks = TitleBlockFunctions.GetSheetTitleBlockNames(vs);
+                                List<FamilyInstance> foundTitleBlocks = TitleBlockFunctions.GetAllTitleBlocksOnSheet(vs);
 
                                 // If there are no title blocks attached, then attach the new title block
                                 if (foundTitleBlocks.Count == 0)
                                 {
-                                    TitleBlockFunctions.PlaceTitleBlockOntoSheet(vs, fs);
+                                    TitleBlockFunctions.PlaceTitleBlock(vs, fs);
                                     titleBlocksCreatedCount++;
                                 }
                                 // If there is only one title block attached
@@ -486,7 +486,7 @@ namespace TELBEZO.RET.ViewCreator
                                     if (fi.Symbol != null && ((Element)fi.Symbol).Id.IntegerValue != fs.Id.IntegerValue)
                                     {
                                         // Change the existing title block type to the one chosen
-                                        TitleBlockFunctions.ChangeTitleBlockType(vs, fs, fi);
+                                        TitleBlockFunctions.ReplacePlacedTitleBlock(vs, fs, fi);
                                         sheetsModifiedCount++;
                                     }
                                 }
@@ -496,7 +496,7 @@ namespace TELBEZO.RET.ViewCreator
                                     // (possible that multiple title blocks can be inserted manually
 
                                     // If all title block were place with this tool, then don't bother doing unnecessary processing
-                                    if (TitleBlockFunctions.AreSheetsPlacedWithThisTool(foundTitleBlocks))
+                                    if (TitleBlockFunctions.DoTitleBlocksMatch(foundTitleBlocks))
                                     {
                                         FamilyInstance fi = foundTitleBlocks[0];
                                         // This should never be null for something placed with this tool.
@@ -524,7 +524,7 @@ namespace TELBEZO.RET.ViewCreator
                                                         if (fi.Symbol != null && ((Element)fi.Symbol).Id.IntegerValue != fs.Id.IntegerValue)
                                                         {
                                                             // Change the existing title block type to the one chosen
-                                                            TitleBlockFunctions.ChangeTitleBlockType(vs, fs, fi);
+                                                            TitleBlockFunctions.ReplacePlacedTitleBlock(vs, fs, fi);
                                                             sheetsModifiedCount++;
                                                         }
                                                     }
@@ -548,7 +548,7 @@ namespace TELBEZO.RET.ViewCreator
                                                         if (fi.Symbol != null && selectedFamilySymbolTypeId.HasValue && ((Element)fi.Symbol).Id.IntegerValue == selectedFamilySymbolTypeId.Value)
                                                         {
                                                             // Change the existing title block type to the one chosen
-                                                            TitleBlockFunctions.ChangeTitleBlockType(vs, fs, fi);
+                                                            TitleBlockFunctions.ReplacePlacedTitleBlock(vs, fs, fi);
                                                             sheetsModifiedCount++;
                                                         }
                                                     }
@@ -614,7 +614,7 @@ namespace TELBEZO.RET.ViewCreator
             for (int i = 3; i < grdMain.DisplayLayout.Bands[0].Columns.Count; i++)
             {
                 var cell = e.Cells[i];
-                if (UltraGridCellExtensions.IsDataCheckValueChecked(cell) && cell.Activation == Activation.NoEdit)
+                if (UltraGridCellExtensions.GetBooleanValue(cell) && cell.Activation == Activation.NoEdit)
                 {
                     titleBlockChecked++;
 
@@ -738,7 +738,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex, "An error occurred when adding a new row to the grid.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred when adding a new row to the grid.", this);
             }
         }
 
@@ -767,7 +767,7 @@ namespace TELBEZO.RET.ViewCreator
                     // existing choice is kept.
                     for (int i = 3; i < e.Cell.Row.Cells.Count; i++)
                     {
-                        if (e.Cell.Row.Cells[i].IsDataCheckValueChecked())
+                        if (e.Cell.Row.Cells[i].GetBooleanValue())
                         {
                             newRow = false;
                             break;
@@ -789,7 +789,7 @@ namespace TELBEZO.RET.ViewCreator
                 {
                     // An unchecked cell stays editable, and the loop below still clears the
                     // others. Unticking therefore leaves the row with no title block.
-                    if (e.Cell.IsDataCheckValueChecked())
+                    if (e.Cell.GetBooleanValue())
                     {
                         e.Cell.Value = true;
                         e.Cell.Activation = Activation.NoEdit;
@@ -816,7 +816,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex, "An error occurred when changing a cell in the grid.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred when changing a cell in the grid.", this);
             }
             finally
             {
@@ -835,8 +835,8 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 // Disable controls
-                MainForm controlManager = MainForm.GetInstance();
-                controlManager.SetEnabledControls(false);
+                MainForm controlManager = MainForm.GetInstanceReference();
+                controlManager.SetControlsEnabledStatus(false);
 
                 // Set cursor
                 Cursor.Current = Cursors.WaitCursor;
@@ -847,13 +847,13 @@ namespace TELBEZO.RET.ViewCreator
 
                 // Acts on whichever document is active when the button is pressed, not the one
                 // passed to Initialize.
-                CreateSheets(Common.GetActiveDocument());
+                CreateSheets(Common.GetRevitDocument());
 
                 return;
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex, "An error occurred while updating the sheets to the Revit model.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while updating the sheets to the Revit model.", this);
                 return;
             }
             finally
@@ -864,8 +864,8 @@ namespace TELBEZO.RET.ViewCreator
                 Cursor.Current = Cursors.Default;
                 Cursor.Show();
                 // Reset controls
-                MainForm controlManager = MainForm.GetInstance();
-                controlManager.SetEnabledControls(true);
+                MainForm controlManager = MainForm.GetInstanceReference();
+                controlManager.SetControlsEnabledStatus(true);
             }
         }
 
@@ -883,7 +883,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex, "An error occurred when selecting all title blocks.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred when selecting all title blocks.", this);
             }
         }
 
@@ -901,7 +901,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex, "An error occurred when selecting all title blocks.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred when selecting all title blocks.", this);
             }
         }
 
@@ -914,7 +914,7 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                using (var form = new BatchAddSheetsForm(Common.GetActiveDocument()))
+                using (var form = new BatchAddSheetsForm(Common.GetRevitDocument()))
                 {
                     if (form.ShowDialog(this) == DialogResult.OK)
                     {
@@ -922,14 +922,14 @@ namespace TELBEZO.RET.ViewCreator
                         {
                             // Just to a better user experience
                             grdMain.BeginUpdate();
-                            foreach (string sheetNumber in form.GetSheetNumbersToAdd())
+                            foreach (string sheetNumber in form.SheetNames)
                             {
                                 UltraGridRow row = grdMain.DisplayLayout.Bands[0].AddNew();
                                 row.Cells[0].Value = sheetNumber;
                                 // The cell is found by the chosen symbol's name. If no column has
                                 // that key, the row is added with only a number and no title
                                 // block.
-                                UltraGridCell titleCell = row.Cells[form.GetSelectedTitleBlock().Name];
+                                UltraGridCell titleCell = row.Cells[form.SelectedFamilySymbol.Name];
                                 if (titleCell != null)
                                 {
                                     CellValueChangedAction(titleCell);
@@ -946,7 +946,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ShowExceptionMessageBox(ex, "An error occurred when attempting to add blank sheets to grid.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred when attempting to add blank sheets to grid.", this);
             }
         }
 
@@ -962,7 +962,7 @@ namespace TELBEZO.RET.ViewCreator
                 // Must be otherwise step will trigger 3 times resulting in the copying of the same row 
                 // whenever the key up event is triggered.
                 headerCheckboxInProgress = true;
-                UltraGridFunctions.CopyRowOnDoublePress(grdMain, e);
+                UltraGridFunctions.HandlePageScrolling(grdMain, e);
                 return;
             }
             catch

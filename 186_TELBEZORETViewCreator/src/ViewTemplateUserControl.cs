@@ -130,7 +130,7 @@ namespace TELBEZO.RET.ViewCreator
 			DictionaryEntry allTemplateDisciplines = new DictionaryEntry( "All", "All" );
 			_tscbViewDiscipline.ComboBox.Items.Add( allTemplateDisciplines );
 
-			foreach ( ViewDiscipline templateDiscipline in EnumFunctions.GetAll<ViewDiscipline>() )
+			foreach ( ViewDiscipline templateDiscipline in EnumFunctions.GetListOfEnumFromType<ViewDiscipline>() )
 				{
 				DictionaryEntry viewDiscipline = new DictionaryEntry( templateDiscipline, templateDiscipline.ToString() );
 				_tscbViewDiscipline.ComboBox.Items.Add( viewDiscipline );
@@ -173,7 +173,7 @@ namespace TELBEZO.RET.ViewCreator
 			{
 			_treeViewSearch.BeginUpdate();
 
-			foreach ( View v in ViewFunctions.GetViewTemplates( Common.GetActiveDocument() ) )
+			foreach ( View v in ViewFunctions.GetViewTemplates( Common.GetRevitDocument() ) )
 				{
 				UltraTreeNode typeNode = GetTypeNode( v.ViewType );
 				if ( typeNode != null )
@@ -199,7 +199,7 @@ namespace TELBEZO.RET.ViewCreator
 			{
 			_treeView.BeginUpdate();
 
-			foreach ( View v in ViewFunctions.GetViews( Common.GetActiveDocument() ) )
+			foreach ( View v in ViewFunctions.GetAllViews( Common.GetRevitDocument() ) )
 				{
 				// CreateLinkedNode already adds the node under its view-type node in the left
 				// tree. AddNodeToSearchTree then moves it under its template node when that node
@@ -332,7 +332,7 @@ namespace TELBEZO.RET.ViewCreator
 			if ( viewDiscipline == null )
 				{
 				// set all nodes' Visible property to true
-				UltraTreeExtensions.ShowAllNodes( _treeViewSearch.Nodes );
+				UltraTreeExtensions.ExpandAll( _treeViewSearch.Nodes );
 
 				}
 			else
@@ -385,7 +385,7 @@ namespace TELBEZO.RET.ViewCreator
 		/// </summary>
 		void ProcessTemplateNodes()
 			{
-			EventLoggingDSFunctions logFunctions = Logger.CreateLoggingFunctions();
+			EventLoggingDSFunctions logFunctions = Logger.GetNewEventLogger();
 			try
 				{
 				// The control is disabled while DoEvents runs, so clicks and drags cannot change
@@ -412,7 +412,7 @@ namespace TELBEZO.RET.ViewCreator
 				// throws. Each changed or failed view adds one entry, so an empty log means
 				// nothing needed to change.
 				if ( logFunctions.EventLoggingDS.Event.Any() )
-					Logger.ShowFinishedLoggingDlg( logFunctions.EventLoggingDS, "Assign View Templates", this );
+					Logger.ShowEventLoggingDSReport( logFunctions.EventLoggingDS, "Assign View Templates", this );
 				else
 					MessageBox.Show( "There were no entries which needed to be changed.", "Assign View Templates Done", MessageBoxButtons.OK, MessageBoxIcon.Asterisk );
 				}
@@ -454,7 +454,7 @@ namespace TELBEZO.RET.ViewCreator
 						if ( viewWithTemplate.ViewTemplateId != viewTemplate.Id )
 							{
 							// changed the linked node to the parent, so change template
-							using ( Transaction trans = new Transaction( Common.GetActiveDocument(), "Change View Template" ) )
+							using ( Transaction trans = new Transaction( Common.GetRevitDocument(), "Change View Template" ) )
 								{
 								try
 									{
@@ -523,7 +523,7 @@ namespace TELBEZO.RET.ViewCreator
 					if ( viewWithTemplate.ViewTemplateId != ElementId.InvalidElementId )
 						{
 						// transaction to remove the template in the project
-						using ( Transaction trans = new Transaction( Common.GetActiveDocument(), "Change View Template" ) )
+						using ( Transaction trans = new Transaction( Common.GetRevitDocument(), "Change View Template" ) )
 							{
 							try
 								{
@@ -619,7 +619,7 @@ namespace TELBEZO.RET.ViewCreator
 				}
 			catch ( Exception exception )
 				{
-				Common.HandleException( exception, "Unable to link Views together in the UltraTreeControl.", this );
+				Common.HandleCommonExceptions( exception, "Unable to link Views together in the UltraTreeControl.", this );
 				}
 			}
 
@@ -638,7 +638,7 @@ namespace TELBEZO.RET.ViewCreator
 				}
 			catch ( Exception exception )
 				{
-				Common.HandleException( exception, "Unable to start the drag operation.", this );
+				Common.HandleCommonExceptions( exception, "Unable to start the drag operation.", this );
 				}
 
 			}
@@ -659,7 +659,7 @@ namespace TELBEZO.RET.ViewCreator
 				}
 			catch ( Exception exception )
 				{
-				Common.HandleException( exception, "Unable to start the drag operation.", this );
+				Common.HandleCommonExceptions( exception, "Unable to start the drag operation.", this );
 				}
 			}
 
@@ -678,7 +678,7 @@ namespace TELBEZO.RET.ViewCreator
 				}
 			catch ( Exception exception )
 				{
-				Common.HandleException( exception, "Unable to start the drag operation.", this );
+				Common.HandleCommonExceptions( exception, "Unable to start the drag operation.", this );
 				}
 			}
 
@@ -732,7 +732,7 @@ namespace TELBEZO.RET.ViewCreator
 				}
 			catch ( Exception exception )
 				{
-				Common.HandleException( exception, "Unable to remove assigned View Template.", this );
+				Common.HandleCommonExceptions( exception, "Unable to remove assigned View Template.", this );
 				}
 			}
 
@@ -754,7 +754,7 @@ namespace TELBEZO.RET.ViewCreator
 				}
 			catch ( Exception exception )
 				{
-				Common.HandleException( exception, "Unable to filter when the Filter Option changed.", this );
+				Common.HandleCommonExceptions( exception, "Unable to filter when the Filter Option changed.", this );
 				}
 			}
 
@@ -773,13 +773,13 @@ namespace TELBEZO.RET.ViewCreator
 				// One-character searches are ignored. An empty box clears the filter, and two or
 				// more characters filter the left tree.
 				if ( searchText.Length == 0 || searchText.Length > 1 )
-					UltraTreeExtensions.FilterNodes( _treeView.Nodes, searchText );
+					UltraTreeExtensions.SetHighlightedNodes( _treeView.Nodes, searchText );
 
 				_treeView.EndUpdate();
 				}
 			catch ( Exception exception )
 				{
-				Common.HandleException( exception, "Unable to filter when the search text changed.", this );
+				Common.HandleCommonExceptions( exception, "Unable to filter when the search text changed.", this );
 				}
 			}
 
@@ -798,7 +798,7 @@ namespace TELBEZO.RET.ViewCreator
 				}
 			catch ( Exception exception )
 				{
-				Common.HandleException( exception, "Unable to assign View Templates.", this );
+				Common.HandleCommonExceptions( exception, "Unable to assign View Templates.", this );
 				}
 			}
 
