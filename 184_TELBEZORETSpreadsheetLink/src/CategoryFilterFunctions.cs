@@ -1,7 +1,5 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using TELBEZO.RET.SpreadsheetDashboard2020;
-using DashboardDataModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-using TELBEZO.Util.CommonDialogs.ComboBoxItemControl;
 
 namespace TELBEZO.RET.SpreadsheetLink
 {

@@ -5,7 +5,6 @@ namespace TELBEZO.RET.SpreadsheetLink
     using System.Linq;
     using Autodesk.Revit.DB;
     using TELBEZO.Revit.DashboardData;
-    using TELBEZO.Revit.DashboardDAL2020;
 
     /// <summary>
     /// A collection of functions for working with <see cref="ComparisonOperator"/> values.
@@ -35,10 +34,10 @@ namespace TELBEZO.RET.SpreadsheetLink
                     // The localised word plus the bracketed illustrative text must match the
                     // comparison in ComparisonOperatorFromString exactly, or a round trip through
                     // the text form yields Invalid.
-                    result = $"{ProductStrings.StringTable_ContainsString} ({Resources.Strings.AS_Illustrative_Text})";
+                    result = $"{ProductStrings.StringTable_ContainsString} ({Strings.AS_Illustrative_Text})";
                     break;
                 case ComparisonOperator.DoesNotContain:
-                    result = $"{ProductStrings.StringTable_DoesNotContainString} ({Resources.Strings.AS_Illustrative_Text})";
+                    result = $"{ProductStrings.StringTable_DoesNotContainString} ({Strings.AS_Illustrative_Text})";
                     break;
                 case ComparisonOperator.GreaterThan:
                     result = ">";
@@ -58,16 +57,16 @@ namespace TELBEZO.RET.SpreadsheetLink
                     result = $"{ProductStrings.FiltersGridView_IsString}";
                     break;
                 case ComparisonOperator.BeginsWith:
-                    result = $"{ProductStrings.StringTable_BeginsWithString} ({Resources.Strings.AS_Illustrative_Text})";
+                    result = $"{ProductStrings.StringTable_BeginsWithString} ({Strings.AS_Illustrative_Text})";
                     break;
                 case ComparisonOperator.DoesNotBeginsWith:
-                    result = $"{ProductStrings.StringTable_DoesNotBeginWithString} ({Resources.Strings.AS_Illustrative_Text})";
+                    result = $"{ProductStrings.StringTable_DoesNotBeginWithString} ({Strings.AS_Illustrative_Text})";
                     break;
                 case ComparisonOperator.EndsWith:
-                    result = $"{ProductStrings.StringTable_EndsWithString} ({Resources.Strings.AS_Illustrative_Text})";
+                    result = $"{ProductStrings.StringTable_EndsWithString} ({Strings.AS_Illustrative_Text})";
                     break;
                 case ComparisonOperator.DoesNotEndsWith:
-                    result = $"{ProductStrings.StringTable_DoesNotEndWithString} ({Resources.Strings.AS_Illustrative_Text})";
+                    result = $"{ProductStrings.StringTable_DoesNotEndWithString} ({Strings.AS_Illustrative_Text})";
                     break;
                 default:
                     break;
@@ -110,11 +109,11 @@ namespace TELBEZO.RET.SpreadsheetLink
             {
                 result = ComparisonOperator.DoesNotEqual;
             }
-            else if (@string == $"{ProductStrings.StringTable_ContainsString} ({Resources.Strings.AS_Illustrative_Text})")
+            else if (@string == $"{ProductStrings.StringTable_ContainsString} ({Strings.AS_Illustrative_Text})")
             {
                 result = ComparisonOperator.Contains;
             }
-            else if (@string == $"{ProductStrings.StringTable_DoesNotContainString} ({Resources.Strings.AS_Illustrative_Text})")
+            else if (@string == $"{ProductStrings.StringTable_DoesNotContainString} ({Strings.AS_Illustrative_Text})")
             {
                 result = ComparisonOperator.DoesNotContain;
             }
@@ -138,19 +137,19 @@ namespace TELBEZO.RET.SpreadsheetLink
             {
                 result = ComparisonOperator.TrueFalse;
             }
-            else if (@string == $"{ProductStrings.StringTable_BeginsWithString} ({Resources.Strings.AS_Illustrative_Text})")
+            else if (@string == $"{ProductStrings.StringTable_BeginsWithString} ({Strings.AS_Illustrative_Text})")
             {
                 result = ComparisonOperator.BeginsWith;
             }
-            else if (@string == $"{ProductStrings.StringTable_DoesNotBeginWithString} ({Resources.Strings.AS_Illustrative_Text})")
+            else if (@string == $"{ProductStrings.StringTable_DoesNotBeginWithString} ({Strings.AS_Illustrative_Text})")
             {
                 result = ComparisonOperator.DoesNotBeginsWith;
             }
-            else if (@string == $"{ProductStrings.StringTable_EndsWithString} ({Resources.Strings.AS_Illustrative_Text})")
+            else if (@string == $"{ProductStrings.StringTable_EndsWithString} ({Strings.AS_Illustrative_Text})")
             {
                 result = ComparisonOperator.EndsWith;
             }
-            else if (@string == $"{ProductStrings.StringTable_DoesNotEndWithString} ({Resources.Strings.AS_Illustrative_Text})")
+            else if (@string == $"{ProductStrings.StringTable_DoesNotEndWithString} ({Strings.AS_Illustrative_Text})")
             {
                 result = ComparisonOperator.DoesNotEndsWith;
             }

@@ -11,7 +11,6 @@ using TELBEZO;
 using TELBEZO.Revit.ExtensibleStorageTools;
 
 using TELBEZO.Revit.DashboardDataFactory;
-using TELBEZO.Products.Global;
 
 namespace TELBEZO.RET.SpreadsheetLink
 {    

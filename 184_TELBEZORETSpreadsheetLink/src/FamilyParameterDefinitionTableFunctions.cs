@@ -4,9 +4,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     using System.Collections.Generic;
     using System.Linq;
     using Autodesk.Revit.DB;
-    using TELBEZO.Analytics.Shared.Client;
     using TELBEZO.Revit.DashboardData;
-    using TELBEZO.Revit.DashboardDAL2020;
 
     /// <summary>
     /// A collection of functions for working with the <see cref="DashboardDS.ProjectFamilyParameterDefinitionDataTable"/>.

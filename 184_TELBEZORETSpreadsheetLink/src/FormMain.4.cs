@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using System.Diagnostics;
 using TELBEZO.Revit.DashboardData;
-using TELBEZO.Revit.DashboardDAL2020;
 using TELBEZO.Util.LoggingTools;
 using TELBEZO.Revit.DashboardDataFactory;
 using RDS = TELBEZO.Revit.DashboardData.DashboardDS;

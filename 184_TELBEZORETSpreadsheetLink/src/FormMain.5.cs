@@ -5,10 +5,8 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using TELBEZO.Licensing;
-using TELBEZO.Licensing.Entitlements;
 using TELBEZO.Products;
 using TELBEZO.Products.Data;
-using TELBEZO.Products.Shared.Models;
 using TELBEZO.Revit;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Revit.DashboardDataFactory;
@@ -17,14 +15,6 @@ using TELBEZO.RET.SpreadsheetLink;
 using TELBEZO.RET.SuiteSettingsDAL;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
-using TELBEZO.Revit.DashboardDAL2020;
-using TELBEZO.Revit.ExtensibleStorageTools2020;
-using TELBEZO.RET.SpreadsheetLink2020;
-using TELBEZO.RET.SpreadsheetLink2020.Constant;
-using TELBEZO.RET.SpreadsheetLink2020.Exceptions;
-using TELBEZO.RET.SpreadsheetLink2020.Panel;
-using TELBEZO.RET.SpreadsheetLink2020.Properties;
-using TELBEZO.RET.SpreadsheetLink2020.Utilities;
 
 namespace TELBEZO.RET.SpreadsheetLink
 {

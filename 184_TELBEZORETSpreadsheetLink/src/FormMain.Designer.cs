@@ -3,13 +3,6 @@ using System.Runtime.CompilerServices;
 using TELBEZO.RET.SpreadsheetLink.Properties;
 using TELBEZO.RET.SuiteSettingsDAL;
 using SpreadsheetGear;
-using TELBEZO.RET.SpreadsheetLink.Addins.Data;
-using TELBEZO.RET.SpreadsheetLink.Addins.Utilities;
-using TELBEZO.RET.Dal.Exceptions;
-using TELBEZO.RET.Dal.Functions;
-using TELBEZO.RET.Dal.HelperClasses;
-using TELBEZO.RET.Dal.Inputs;
-using TELBEZO.RET.Dal.Outputs;
 using System.Linq;
 using System.Windows.Forms;
 using TELBEZO.Licensing.Client;
@@ -23,7 +16,6 @@ using Autodesk.Revit.DB;
 using Microsoft.Win32;
 using TELBEZO.Authentication.AddIns;
 using TELBEZO.Authentication.Shared;
-using Workset = TELBEZO.RET.SuiteSettingsDAL.Workset;
 using ProjectFamilyParameterDefinitionRow = TELBEZO.Revit.DashboardData.DashboardDS.ProjectFamilyParameterDefinitionRow;
 
 namespace TELBEZO.RET.SpreadsheetLink
@@ -453,7 +445,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         /// </summary>
         /// <param name="userSettings2Ds"></param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void SaveParametersFromListView(Data.UserSettings2DS userSettings2Ds)
+        private void SaveParametersFromListView(UserSettings2DS userSettings2Ds)
         {
             ParameterTableFunctions.BMGCDDHEIKKEGGHCBKFANMGPFPDIBELNCIDB(CategoryTableFuntions.MPJFEFEGAFKEIKEKCBHAPBFCFLKHFMKJFBCO(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD, userSettings2Ds));
 
@@ -562,7 +554,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         /// </summary>
         /// <param name="userSettings2Ds"></param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void SaveFilter(Data.UserSettings2DS userSettings2Ds)
+        private void SaveFilter(UserSettings2DS userSettings2Ds)
         {
             if (!MLADKBKIHIDOMEMJOHMLDIBDCAKOCGNHCHIO())
             {

@@ -13,7 +13,6 @@ using TELBEZO.Analytics.Shared;
 using TELBEZO.Analytics.Shared.Models;
 using TELBEZO.Licensing.Client;
 
-using TELBEZO.Revit.SharedParametersTools;
 
 using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Util.DebugTools;

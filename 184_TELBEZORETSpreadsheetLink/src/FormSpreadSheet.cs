@@ -12,7 +12,6 @@ using TELBEZO.Licensing;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinProgressBar;
-using Infragistics.Win.UltraWinToolTip;
 using SpreadsheetGear;
 using SpreadsheetGear.Data;
 using SpreadsheetGear.Windows.Forms;

@@ -1,7 +1,6 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using TELBEZO.Revit.DashboardData;
-using Infragistics.Win.FileExport;
 using SpreadsheetGear;
 using System;
 using System.Collections.Generic;
@@ -10,11 +9,6 @@ using System.Drawing.Text;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using Applications = SpreadsheetGear.Windows.Forms.Applications;
-using CellFormat = SpreadsheetGear.CellFormat;
-using HorizontalAlign = SpreadsheetGear.HorizontalAlign;
-using Picture = SpreadsheetGear.Shapes.Picture;
-using VerticalAlign = SpreadsheetGear.VerticalAlign;
 using TELBEZO.Licensing;
 using TELBEZO.Licensing.Client;
 

@@ -10,7 +10,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Color = System.Drawing.Color;
-using Keyboard = System.Windows.Input.Keyboard;
 
 namespace TELBEZO.RET.SpreadsheetLink
 {

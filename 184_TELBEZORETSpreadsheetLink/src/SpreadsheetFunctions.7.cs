@@ -14,7 +14,6 @@ using SpreadsheetGear;
 
 using TELBEZO;
 using TELBEZO.RET.SpreadsheetLink;
-using TELBEZO.RET.SpreadsheetLink.Revit;
 #endregion
 
 namespace TELBEZO.RET.SpreadsheetLink {

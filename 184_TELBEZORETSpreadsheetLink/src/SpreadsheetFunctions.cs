@@ -2,7 +2,6 @@ using Autodesk.Revit.DB;
 using TELBEZO.RET.SpreadsheetLink.Properties;
 using TELBEZO.Revit.DashboardData;
 using SpreadsheetGear;
-using SpreadsheetGear.Drawing;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

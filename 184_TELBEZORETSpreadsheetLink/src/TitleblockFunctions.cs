@@ -11,7 +11,6 @@ using Autodesk.Revit.DB.Events;
 using Autodesk.Revit.DB.ExtensibleStorage;
 using Autodesk.Revit.UI;
 
-using TELBEZO.RET.SpreadsheetLink.UserInterface;
 #endregion
 
 namespace TELBEZO.RET.SpreadsheetLink {

@@ -7,7 +7,6 @@ using Autodesk.Revit.DB.Events;
 using Autodesk.Revit.DB.ExtensibleStorage;
 using Autodesk.Revit.UI;
 
-using TELBEZO.RET.SpreadsheetLink.UserInterface;
 #endregion
 
 namespace TELBEZO.RET.SpreadsheetLink {

@@ -2,8 +2,6 @@ using Autodesk.Revit.DB;
 using TELBEZO.Revit.DashboardData;
 using DSLib = TELBEZO.Revit.DashboardData.DashboardDS;
 using SpreadsheetGear;
-using SpreadsheetGear.Formulas;
-using SpreadsheetGear.Functions;
 using SpreadsheetGear.Windows.Forms;
 using System;
 using System.Data.OleDb;

@@ -1,10 +1,7 @@
 using Autodesk.Revit.DB;
-using TELBEZO.RET.SpreadsheetLink.Settings;
 using TELBEZO.Revit.DashboardData;
 using DSLib = TELBEZO.Revit.DashboardData.DashboardDS;
 using SpreadsheetGear;
-using SpreadsheetGear.Formulas;
-using SpreadsheetGear.Functions;
 using SpreadsheetGear.Windows.Forms;
 using System.Collections.Generic;
 using System.Data.OleDb;
