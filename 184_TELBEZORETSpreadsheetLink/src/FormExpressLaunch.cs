@@ -79,7 +79,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             {
                 // The version is looked up from the folder that holds this assembly, not from the
                 // host process.
-                var version = ProductInformation.GetInstalledTELBEZOProductVersion(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
+                var version = TELBEZO.Util.DebugTools.ProductInformation.GetInstalledTELBEZOProductVersion(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
 
                 Guid? telbezoProduct = Common.GetExcelProduct().Id;
                 Guid? telbezoApp = Common.SpreadsheetLinkAllVersionsId;

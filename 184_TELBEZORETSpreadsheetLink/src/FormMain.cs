@@ -244,7 +244,7 @@ namespace TELBEZO.RET.SpreadsheetLink
       try
       {
         //Initialize the Analytics Client
-        var telbezoProductVersion = ProductInformation.GetInstalledTELBEZOProductVersion(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
+        var telbezoProductVersion = TELBEZO.Util.DebugTools.ProductInformation.GetInstalledTELBEZOProductVersion(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
 
         var appId = Common.GetAppConfiguration()?.Id;
         var productId = Common.ProductId;

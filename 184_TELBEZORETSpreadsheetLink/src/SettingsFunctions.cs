@@ -949,8 +949,8 @@ namespace TELBEZO.RET.SpreadsheetLink
             // never share an identity.
             SchemaBuilder schemaBldr = new SchemaBuilder(Guid.NewGuid());
             schemaBldr.SetSchemaName(Constants.SettingsSchemaName);
-            schemaBldr.SetReadAccessLevel(AccessLevel.Public);
-            schemaBldr.SetWriteAccessLevel(AccessLevel.Public);
+            schemaBldr.SetReadAccessLevel(Autodesk.Revit.DB.ExtensibleStorage.AccessLevel.Public);
+            schemaBldr.SetWriteAccessLevel(Autodesk.Revit.DB.ExtensibleStorage.AccessLevel.Public);
             // The field maps setting names to settings XML strings, both keys and values being
             // strings.
             schemaBldr.AddMapField(Constants.PmsParameterName,

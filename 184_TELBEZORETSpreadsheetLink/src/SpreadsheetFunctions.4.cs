@@ -1,6 +1,7 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using SpreadsheetGear;
+using SpreadsheetGear.Sorting;
 using System;
 using System.Collections.Generic;
 using System.Data;

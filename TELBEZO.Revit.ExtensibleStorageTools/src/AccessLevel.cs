@@ -5,6 +5,8 @@ namespace TELBEZO.Revit.ExtensibleStorageTools
     {
         Public = 1,
         Vendor = 2,
-        Application = 3
+        Application = 3,
+        /// <summary>(SpreadsheetLink) settings every user reads and writes: public access.</summary>
+        Write = Public
     }
 }

@@ -31,6 +31,13 @@ namespace TELBEZO.Revit.ExtensibleStorageTools
             this.writeAccess = writeAccess;
         }
 
+        /// <summary>(SpreadsheetLink) the same storage, named by the product's key and name, for any document.</summary>
+        public DocumentStorageFunctions(string productKey, string productName, Guid schemaGuid, Guid fieldGuid, string name,
+            AccessLevel readAccess, AccessLevel writeAccess)
+            : this(productName, (Document)null, schemaGuid, fieldGuid, name, readAccess, writeAccess)
+        {
+        }
+
         /// <summary>True when the document holds data in this schema's field.</summary>
         public bool IsDataStoredInDocument(Document doc)
         {

@@ -15,7 +15,7 @@ namespace Autodesk.Revit.DB
 
         public StorageType StorageType { get; set; } = StorageType.String;
 
-        public bool IsReadOnly { get; set; }
+        public override bool IsReadOnly { get; set; }
 
         /// <summary>The stored value: text, a whole number, a double or an element id number.</summary>
         public object Value { get; set; }

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace SpreadsheetGear.Windows.Forms
 {
-    public class WorkbookView : UserControl
+    public partial class WorkbookView : UserControl
     {
         private readonly DataGridView grid = new DataGridView
         {

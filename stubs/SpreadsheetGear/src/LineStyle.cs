@@ -1,0 +1,5 @@
+// Stands in for SpreadsheetGear.LineStyle: the line style of a border.
+namespace SpreadsheetGear
+{
+    public enum LineStyle { None, Continuous, Dash, DashDot, DashDotDot, Dot, Double, SlantDashDot }
+}

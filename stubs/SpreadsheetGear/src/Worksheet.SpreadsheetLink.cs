@@ -1,0 +1,20 @@
+// Part of the SpreadsheetGear replacement (SpreadsheetLink): a worksheet's workbook and its position among the sheets.
+using ClosedXML.Excel;
+
+namespace SpreadsheetGear
+{
+    internal partial class Worksheet
+    {
+        public IWorkbook Workbook => new Workbook((XLWorkbook)Sheet.Workbook);
+
+        public IWorkbookSet WorkbookSet => SpreadsheetGear.WorkbookSet.Of((XLWorkbook)Sheet.Workbook);
+
+        public void MoveBefore(object sheet) => Sheet.Position = ((Worksheet)sheet).Sheet.Position;
+
+        public void MoveAfter(object sheet)
+        {
+            IXLWorksheet other = ((Worksheet)sheet).Sheet;
+            Sheet.Position = Sheet.Position < other.Position ? other.Position : other.Position + 1;
+        }
+    }
+}
