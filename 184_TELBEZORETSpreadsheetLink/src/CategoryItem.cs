@@ -15,7 +15,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 	/// One selectable list entry is either a Revit category, optionally shown as its types, or a
 	/// schedule definition row.
 	/// </summary>
-	internal class CategoryItem
+	internal partial class CategoryItem
 	{
 		private Autodesk.Revit.DB.Category category;
 

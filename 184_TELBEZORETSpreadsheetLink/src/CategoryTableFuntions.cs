@@ -65,7 +65,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
             }
 
             // Find the specified category.
-            UserSettings2DS.CategoryRow categoryRow = userSettingsDataSet.Category.FindByElementIDIsTypesOnly(categoryItem.getElementIDIntegerValue(), categoryItem.IsTypesOnly);
+            UserSettings2DS.CategoryRow categoryRow = userSettingsDataSet.Category.FindByElementIDIsTypesOnly(categoryItem.getElementIDIntegerValue(), categoryItem.IsTypesOnly());
 
             // A category with no matching row throws instead of returning null, so callers never
             // get null back.
@@ -96,13 +96,13 @@ namespace TELBEZO.RET.SpreadsheetLink {
             }
 
             // Find the specified category.
-            UserSettings2DS.CategoryRow categoryRow = userSettingsDataSet.Category.FindByElementIDIsTypesOnly(categoryItem.getElementIDIntegerValue(), categoryItem.IsTypesOnly);
+            UserSettings2DS.CategoryRow categoryRow = userSettingsDataSet.Category.FindByElementIDIsTypesOnly(categoryItem.getElementIDIntegerValue(), categoryItem.IsTypesOnly());
 
             if (categoryRow == null) {
                 // A row is added only when no row has the same element ID and IsTypesOnly pair.
                 // Calling this twice for one category gives back the same row and never adds a
                 // duplicate.
-                categoryRow = userSettingsDataSet.Category.AddCategoryRow(categoryItem.getElementIDIntegerValue(), categoryItem.IsTypesOnly,
+                categoryRow = userSettingsDataSet.Category.AddCategoryRow(categoryItem.getElementIDIntegerValue(), categoryItem.IsTypesOnly(),
                     categoryItem.Name, categoryItem.IsSchedule, categoryItem.IsKeySchedule, categoryItem.HideUnitSymbol);
             }
 

@@ -5,7 +5,7 @@ using TELBEZO.Revit.DashboardData;
 namespace TELBEZO.RET.SpreadsheetLink
 {
 
-    internal class ParameterItem
+    internal partial class ParameterItem
     {
         DashboardDS.ProjectFamilyParameterDefinitionRow _projectFamilyParameterDefinition;
         DashboardDS.ProjectScheduleFieldRow _projectScheduleFieldRow;

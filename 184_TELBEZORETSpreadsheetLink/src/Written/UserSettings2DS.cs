@@ -170,6 +170,9 @@ namespace TELBEZO.RET.SpreadsheetLink
             public string ValueAsString { get => Get<string>("ValueAsString"); set => Set("ValueAsString", value); }
             public decimal ValueInSystemUnits { get => Get<decimal>("ValueInSystemUnits"); set => Set("ValueInSystemUnits", value); }
             public bool IsFilterEnabled { get => Get<bool>("IsFilterEnabled"); set => Set("IsFilterEnabled", value); }
+            public string ParameterName { get => Name; set => Name = value; }
+            public bool IsInstanceParameter { get => IsInstance; set => IsInstance = value; }
+            public int ComparisonOperatorID { get => ComparisonOperator; set => ComparisonOperator = value; }
             public bool IsValueAsStringNull() => IsNull("ValueAsString");
             public bool IsValueInSystemUnitsNull() => IsNull("ValueInSystemUnits");
             public void SetValueAsStringNull() => Set("ValueAsString", null);
@@ -215,6 +218,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             public bool IsTypesOnlyCategory { get => Get<bool>("IsTypesOnlyCategory"); set => Set("IsTypesOnlyCategory", value); }
             public int SortOrder { get => Get<int>("SortOrder"); set => Set("SortOrder", value); }
             public bool IsAscending { get => Get<bool>("IsAscending"); set => Set("IsAscending", value); }
+            public bool IsInstanceParameter { get => IsInstance; set => IsInstance = value; }
         }
 
         public class TemplateWorkseetDataTable : TypedTable<TemplateWorkseetRow>
