@@ -7,7 +7,6 @@ using Autodesk.Civil.DatabaseServices;
 using Autodesk.Civil.DatabaseServices.Styles;
 using TELBEZO.CIM.SheetGenerator.Classes;
 using TELBEZO.CIM.SheetGenerator.Forms;
-using TELBEZO.Settings;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -105,7 +104,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 {
                     // A smaller index means a closer match. The strict comparison below keeps the
                     // first shape on a tie.
-                    double centerDistIndex = testRange.GetCenterDistanceIndex(targetDistanceRange);
+                    double centerDistIndex = testRange.MidDistance(targetDistanceRange);
 
                     if (centerDistIndex < closestCenterMatch)
                     {
@@ -122,11 +121,11 @@ namespace TELBEZO.CIM.SheetGenerator
                 // Keeps the best match only if every requested flag holds. Any flagged test that
                 // fails clears the out polyline and returns an empty range, which callers detect
                 // through IsValid.
-                if (!(!(rangeExactMatchingMethod.HasFlag(RangeMatching.MinExact) && !correspondingRange.ExactlyMatchesMin(targetDistanceRange.Min)) &&
-                    !(rangeExactMatchingMethod.HasFlag(RangeMatching.MaxExact) && !correspondingRange.ExactlyMatchesMax(targetDistanceRange.Max)) &&
-                    !(rangeExactMatchingMethod.HasFlag(RangeMatching.FoundCenterInTargetRange) && !targetDistanceRange.Contains(correspondingRange.Center)) &&
-                    !(rangeExactMatchingMethod.HasFlag(RangeMatching.TargetCenterInFoundRange) && !correspondingRange.Contains(targetDistanceRange.Center)) &&
-                    !(rangeExactMatchingMethod.HasFlag(RangeMatching.CenterExact) && !correspondingRange.CenterMatches(targetDistanceRange))))
+                if (!(!(rangeExactMatchingMethod.HasFlag(RangeMatching.MinExact) && !correspondingRange.MinEquals(targetDistanceRange.Min)) &&
+                    !(rangeExactMatchingMethod.HasFlag(RangeMatching.MaxExact) && !correspondingRange.MaxEquals(targetDistanceRange.Max)) &&
+                    !(rangeExactMatchingMethod.HasFlag(RangeMatching.FoundCenterInTargetRange) && !targetDistanceRange.Contains(correspondingRange.Mid)) &&
+                    !(rangeExactMatchingMethod.HasFlag(RangeMatching.TargetCenterInFoundRange) && !correspondingRange.Contains(targetDistanceRange.Mid)) &&
+                    !(rangeExactMatchingMethod.HasFlag(RangeMatching.CenterExact) && !correspondingRange.MidEquals(targetDistanceRange))))
                 {
                     correspondingViewshapePolyline = null;
                     return new ClosedRange();
@@ -1125,7 +1124,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
                             if (dialogResult == DialogResult.OK)
                             {
-                                string layerName = layerForm.LayerName;
+                                string layerName = layerForm.NewLayerName;
 
                                 if (layerTable.Has(layerName))
                                 {
@@ -1187,7 +1186,7 @@ namespace TELBEZO.CIM.SheetGenerator
             bool inModelSpace = type.RefersToObjectsInModelSpace();
             // When the setting is on, only entities carrying valid tagged data of the requested
             // type are returned.
-            bool includeAllObjects = !UserSettings.Default.SheetGeneratorObjectsOnly;
+            bool includeAllObjects = !UserSettings.GetInstance().SheetGeneratorObjectsOnly;
             List<AutoCADBlockDefinition> blockDefinitions = GetBlockDefinitions(database, hostingStatus);
 
             using (Transaction transaction = database.TransactionManager.StartTransaction())
@@ -1277,7 +1276,7 @@ namespace TELBEZO.CIM.SheetGenerator
             List<SheetGeneratorBaseDBObject> result = new List<SheetGeneratorBaseDBObject>();
 
             bool inModelSpace = type.RefersToObjectsInModelSpace();
-            bool includeAllObjects = !UserSettings.Default.SheetGeneratorObjectsOnly;
+            bool includeAllObjects = !UserSettings.GetInstance().SheetGeneratorObjectsOnly;
             List<AutoCADBlockDefinition> blockDefinitions = GetBlockDefinitions(database, hostingStatus);
 
             using (Transaction transaction = database.TransactionManager.StartTransaction())
@@ -1363,7 +1362,7 @@ namespace TELBEZO.CIM.SheetGenerator
             return entityData != null && type.HasFlag(entityData.Type);
         }
 
-        internal static List<SheetGeneratorPolyline> GetSheetGeneratorPolylines(Database database, SheetGeneratorEntityType type, ObjectHostStatus hostingStatus)
+        internal static List<SheetGeneratorPolyline> GetSheetGeneratorPolylines(Database database, SheetGeneratorEntityType type, ObjectHostStatus hostingStatus = ObjectHostStatus.All)
         {
             if (type.RefersToObjectsInModelSpace())
             {
@@ -1755,14 +1754,14 @@ namespace TELBEZO.CIM.SheetGenerator
 
         internal static List<Point2d> GetRectangularVertices(Point3d middleLeftInsertionPoint, Vector3d longitudinal3DVector, Point2d blockDimensions)
         {
-            Vector2d longitudinalVector = longitudinal3DVector.GetVector2D();
+            Vector2d longitudinalVector = longitudinal3DVector.ToVector2d();
             // The negated cross product with Z turns the direction 90° counter-clockwise, so
             // "lateral" points left of travel.
-            Vector2d lateralVector = longitudinal3DVector.CrossProduct(Vector3d.ZAxis).Negate().GetVector2D();
+            Vector2d lateralVector = longitudinal3DVector.CrossProduct(Vector3d.ZAxis).Negate().ToVector2d();
 
             List<Point2d> result = new List<Point2d>
                 {
-                    middleLeftInsertionPoint.GetPoint2d().Add(lateralVector.MultiplyBy(-blockDimensions.Y / 2.0))
+                    middleLeftInsertionPoint.ToPoint2d().Add(lateralVector.MultiplyBy(-blockDimensions.Y / 2.0))
                 };
             // The corners run bottom-left, top-left, top-right, bottom-right. Example: an origin
             // insertion with direction +X and dimensions (10, 4) gives (0,-2), (0,2), (10,2),
@@ -1776,12 +1775,12 @@ namespace TELBEZO.CIM.SheetGenerator
 
         internal static List<Point2d> GetRectangularVerticesBottomLeftInsertionPoint(Point3d bottomLeftInsertionPoint, Vector3d longitudinal3DVector, Point2d blockDimensions)
         {
-            Vector2d longitudinalVector = longitudinal3DVector.GetVector2D();
-            Vector2d lateralVector = longitudinal3DVector.CrossProduct(Vector3d.ZAxis).Negate().GetVector2D();
+            Vector2d longitudinalVector = longitudinal3DVector.ToVector2d();
+            Vector2d lateralVector = longitudinal3DVector.CrossProduct(Vector3d.ZAxis).Negate().ToVector2d();
 
             List<Point2d> result = new List<Point2d>
                 {
-                    bottomLeftInsertionPoint.GetPoint2d()
+                    bottomLeftInsertionPoint.ToPoint2d()
                 };
             // Same corner order as above, but starting at the given point with no half-height
             // shift.
@@ -1983,7 +1982,7 @@ namespace TELBEZO.CIM.SheetGenerator
             return result;
         }
 
-        internal static List<string> GetDynamicBiStateAttributes(Document document, ObjectId blockDefinitionId, BlockTableRecord blockTableRecord)
+        internal static List<string> GetDynamicBiStateAttributes(Document document, ObjectId blockDefinitionId, BlockTableRecord blockTableRecord = null)
         {
             List<string> result = new List<string>();
 
@@ -3215,7 +3214,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 return null;
             }
 
-            SheetGeneratorEntityData result = SheetGeneratorEntityData.FromString(resultBuffer.AsArray()[0].Value.ToString());
+            SheetGeneratorEntityData result = SheetGeneratorEntityData.Deserialize(resultBuffer.AsArray()[0].Value.ToString());
 
             // Data is used only when its stored handle equals the entity's own. A record that
             // comes with a copied entity keeps the source handle and is rejected.
@@ -3232,7 +3231,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
             try
             {
-                SheetGeneratorSiteEntityData result = SheetGeneratorSiteEntityData.FromString(resultBuffer.AsArray()[0].Value.ToString());
+                SheetGeneratorSiteEntityData result = SheetGeneratorSiteEntityData.Deserialize(resultBuffer.AsArray()[0].Value.ToString());
 
                 // Unparsable site data is treated as absent.
                 return (result != null && result.EntityHandle == currentObjectId.Handle.Value) ? result : null;

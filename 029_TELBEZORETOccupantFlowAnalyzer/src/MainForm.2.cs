@@ -4,7 +4,6 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 using TELBEZO.Licensing.Client;
 using TELBEZO.Products.Data;
-using TELBEZO.RET.QuickSelect2021;
 using TELBEZO.RET.SuiteSettingsDAL;
 using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Util.DebugTools;
@@ -34,9 +33,9 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
         {
             try
             {
-                if (command == AddInRevitCommand.Unspecified)
+                if (command == AddInRevitCommand.None)
                     return;
-                if (!Common.CheckLicense(this.product))
+                if (!Common.IsLicenseStillValid(this.licenseManager))
                     return;
                 Common.BeginCommand();
                 Autodesk.Revit.DB.Document document = Common.GetActiveDocument(true);
@@ -117,7 +116,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             }
             // Only the form's top-level controls are toggled. Each one has its own try block, so a
             // failure on one control does not leave the rest in the wrong state.
-            foreach (Control control in this.Controls)
+            foreach (System.Windows.Forms.Control control in this.Controls)
             {
                 try
                 {
@@ -212,7 +211,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             // event. Otherwise it runs directly on this call.
             if (Common.IsModeless)
             {
-                this.GetEventHandler().RunCommand(command);
+                this.commandInfo.SetCmdStatus(command);
                 this.externalEvent.Raise();
             }
             else
@@ -363,12 +362,12 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             switch (taskDialog.Show())
             {
                 case TaskDialogResult.CommandLink1:
+                    OFA.DeletePaths(document, null);
                     break;
                 case TaskDialogResult.CommandLink2:
                     OFA.DeletePaths(document, Common.GetCommandData().Application.ActiveUIDocument.ActiveView);
                     break;
                 default:
-                    OFA.DeletePaths(document, null);
                     break;
             }
         }
@@ -398,7 +397,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             // Collects the string parameters of the filtered target elements in the selected
             // phase. The query is lazy, so each of the two combo boxes below evaluates it again
             // against the model.
-            IEnumerable<Definition> source = OFA.GetParameters(this.targetElementCollection.GetFiltered(false, true, true, true).GetElements(document, OFA.GetPhase(document, this.phaseComboBox.Text)).Select<RevitElement, Element>(revitElement => revitElement.Element)).Where<Autodesk.Revit.DB.Parameter>(parameter => parameter.StorageType == StorageType.String).Select<Autodesk.Revit.DB.Parameter, Definition>(parameter => parameter.Definition);
+            IEnumerable<Definition> source = OFA.GetParameters(this.targetElementCollection.CreateCollection(false, true, true, true).GetElements(document, OFA.GetPhase(document, this.phaseComboBox.Text)).Select<RevitElement, Element>(revitElement => revitElement.Element)).Where<Autodesk.Revit.DB.Parameter>(parameter => parameter.StorageType == StorageType.String).Select<Autodesk.Revit.DB.Parameter, Definition>(parameter => parameter.Definition);
             ControlsTools.FillComboBox(this.targetLabelParameterComboBox, source);
             ControlsTools.FillComboBox(this.matrixParameterNameComboBox, source);
         }

@@ -53,7 +53,7 @@ namespace TELBEZO.CIM.SheetGenerator
             // This call fills licenseManager by reference. The license manager is used later by
             // the product check and the change-licensing item, and it is disposed when the form
             // closes.
-            Common.ConfigureTheming(ref licenseManager, ref themePickerIsAvailable, null);
+            Common.InitializeLicensing(ref licenseManager, ref themePickerIsAvailable, null);
 
             //===== Check licensing =====
 
@@ -74,7 +74,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
         // Standard stored values
         public Document Document { get; set; }
-        TELBEZO.Licensing.Client.LicenseManager licenseManager;
+        TELBEZO.Licensing.Client2.LicenseManager licenseManager;
 
         // Specific values
         List<SheetGeneratorBaseDBObject> SelectedProfileViews { get; set; }
@@ -106,7 +106,7 @@ namespace TELBEZO.CIM.SheetGenerator
             // here.
             ProfileViewToMatchLabel.Text = ProfileViewToMatch == null
                 ? "(none selected)"
-                : "Object: " + profileViewToMatch.ObjectID.ToString();
+                : "Object: " + profileViewToMatch.Id.ToString();
         }
 
         /// <summary>
@@ -122,10 +122,10 @@ namespace TELBEZO.CIM.SheetGenerator
                 // layer can differ per drawing. The view adjustment settings come from the
                 // per-user options.
                 ShowCurrentOptions(
-                    SheetGenerator.GetAllCommonSheetGeneratorVariables(Document.Database, UserSettings.GetCurrentUserOptions().GeneralSettings),
-                    UserSettings.GetCurrentUserOptions().ViewAdjustmentSettings);
+                    SheetGenerator.GetAllCommonSheetGeneratorVariables(Document.Database, UserSettings.GetInstance().GeneralSettings),
+                    UserSettings.GetInstance().ViewAdjustmentSettings);
 
-                if (UserSettings.GetCurrentUserOptions().RememberLastAdjustViewsFormWindowSizeAndPosition == true)
+                if (UserSettings.GetInstance().RememberLastAdjustViewsFormWindowSizeAndPosition == true)
                 {
                     // With exactly one monitor, a saved position may lie off the only screen, so
                     // it is range-checked first. With several monitors the saved bounds are
@@ -139,7 +139,7 @@ namespace TELBEZO.CIM.SheetGenerator
                         // 2000 is off to the right. A saved X of -400 with a saved width of 300
                         // ends at -100, which is off to the left. Either case resets the window to
                         // (200, 200).
-                        if ((UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowPosition.X > System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width) || (UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowPosition.X + UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowSize.Width < 0))
+                        if ((UserSettings.GetInstance().AdjustViewsFormWindowPosition.X > System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width) || (UserSettings.GetInstance().AdjustViewsFormWindowPosition.X + UserSettings.GetInstance().AdjustViewsFormWindowSize.Width < 0))
                         {
                             this.Location = new Point(200, 200);
                         }
@@ -148,29 +148,29 @@ namespace TELBEZO.CIM.SheetGenerator
                             // A position of (0, 0) is treated as "never saved", so the form keeps
                             // its default location. A window really placed at the top-left corner
                             // is therefore not restored.
-                            if (UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowPosition.X != 0 || UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowPosition.Y != 0)
+                            if (UserSettings.GetInstance().AdjustViewsFormWindowPosition.X != 0 || UserSettings.GetInstance().AdjustViewsFormWindowPosition.Y != 0)
                             {
-                                this.Location = UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowPosition;
+                                this.Location = UserSettings.GetInstance().AdjustViewsFormWindowPosition;
                             }
 
                             // A size of 0 x 0 likewise means "never saved". Any restored size is
                             // still limited by the form's MinimumSize and MaximumSize.
-                            if (UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowSize.Width != 0 || UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowSize.Height != 0)
+                            if (UserSettings.GetInstance().AdjustViewsFormWindowSize.Width != 0 || UserSettings.GetInstance().AdjustViewsFormWindowSize.Height != 0)
                             {
-                                this.Size = UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowSize;
+                                this.Size = UserSettings.GetInstance().AdjustViewsFormWindowSize;
                             }
                         }
                     }
                     else // Multi-monitor setup
                     {
-                        if (UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowPosition.X != 0 || UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowPosition.Y != 0)
+                        if (UserSettings.GetInstance().AdjustViewsFormWindowPosition.X != 0 || UserSettings.GetInstance().AdjustViewsFormWindowPosition.Y != 0)
                         {
-                            this.Location = UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowPosition;
+                            this.Location = UserSettings.GetInstance().AdjustViewsFormWindowPosition;
                         }
 
-                        if (UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowSize.Width != 0 || UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowSize.Height != 0)
+                        if (UserSettings.GetInstance().AdjustViewsFormWindowSize.Width != 0 || UserSettings.GetInstance().AdjustViewsFormWindowSize.Height != 0)
                         {
-                            this.Size = UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowSize;
+                            this.Size = UserSettings.GetInstance().AdjustViewsFormWindowSize;
                         }
                     }
                 }
@@ -193,7 +193,7 @@ namespace TELBEZO.CIM.SheetGenerator
         void ShowCurrentOptions(GeneralSettings general, ViewAdjustmentSettings viewAdjust)
         {
             // General form controls
-            ControlsHelpers.SelectComboBoxItem(ViewshapeLayerComboBox, general.PlanViewshapeLayer, true);
+            ControlsHelpers.SetComboboxValue(ViewshapeLayerComboBox, general.PlanViewshapeLayer, true);
 
             // Match Plan View Stations
             MatchPlanViewStationsCheckBox.Checked = viewAdjust.MatchPlanViewStations;
@@ -245,19 +245,19 @@ namespace TELBEZO.CIM.SheetGenerator
             try
             {
                 // Builds the new options object and saves.
-                UserSettings.GetCurrentUserOptions().ViewAdjustmentSettings = GetCurrentUserInterfaceSettings(out var general);
-                UserSettings.GetCurrentUserOptions().GeneralSettings = general;
+                UserSettings.GetInstance().ViewAdjustmentSettings = GetCurrentUserInterfaceSettings(out var general);
+                UserSettings.GetInstance().GeneralSettings = general;
 
                 // Bounds are saved only in the Normal state. Location and Size while minimized or
                 // maximized are not the bounds the window should reopen with.
                 if (WindowState == FormWindowState.Normal)
                 {
-                    UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowPosition = Location;
-                    UserSettings.GetCurrentUserOptions().AdjustViewsFormWindowSize = Size;
+                    UserSettings.GetInstance().AdjustViewsFormWindowPosition = Location;
+                    UserSettings.GetInstance().AdjustViewsFormWindowSize = Size;
                 }
 
                 // Save the new options object to file.
-                UserSettings.GetCurrentUserOptions().SaveSettingsToFile();
+                UserSettings.GetInstance().WriteSettings();
                 // After the options file is saved, the general settings are also written back into
                 // the drawing's database. This is the counterpart of the read in LoadSettings.
                 SheetGenerator.SetAllCommonSheetGeneratorVariables(Document.Database, general);
@@ -281,7 +281,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
             // General settings start from the current user options, so only PlanViewshapeLayer is
             // taken from the form. Any other general fields keep their stored values.
-            generalSettings = UserSettings.GetCurrentUserOptions().GeneralSettings;
+            generalSettings = UserSettings.GetInstance().GeneralSettings;
 
             generalSettings.PlanViewshapeLayer = ViewshapeLayerComboBox.Text;
             viewAdjustment.MatchPlanViewStations = MatchPlanViewStationsCheckBox.Checked;
@@ -316,15 +316,15 @@ namespace TELBEZO.CIM.SheetGenerator
 
         void PopulateViewshapeLayerComboBox()
         {
-            List<string> layerNames = SheetGenerator.GetAllLayers(Document.Database, ObjectHostStatus.All).Select(al => al.Name).ToList();
-            ControlsHelpers.PopulateDropdown(ViewshapeLayerComboBox, layerNames, false);
+            List<string> layerNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.All).Select(al => al.DisplayName).ToList();
+            ControlsHelpers.SetComboboxItems(ViewshapeLayerComboBox, layerNames, false);
         }
 
         void ApplyToViewsNow()
         {
             // The license check comes before the try block, so an invalid product returns without
             // changing the controls or the cursor.
-            if (!Common.IsValidProduct(licenseManager)) return;
+            if (!Common.LicenseIsStillValid(licenseManager)) return;
 
             try
             {
@@ -352,7 +352,7 @@ namespace TELBEZO.CIM.SheetGenerator
                     // Parse all the stations
                     foreach (SheetGeneratorBaseDBObject view in SelectedProfileViews)
                     {
-                        using (ProfileView dbPVObject = t.GetObject(view.ObjectID, OpenMode.ForRead) as ProfileView)
+                        using (ProfileView dbPVObject = t.GetObject(view.Id, OpenMode.ForRead) as ProfileView)
                         {
                             if (dbPVObject.IsReferenceObject)
                             {
@@ -380,7 +380,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
                 // Build the new view adjust object
                 ViewAdjustment newAdjustment = new ViewAdjustment(Document, settings, viewAdjust);
-                List<Autodesk.AutoCAD.DatabaseServices.ObjectId> selectedIds = SelectedProfileViews.Select(s => s.ObjectID).ToList();
+                List<Autodesk.AutoCAD.DatabaseServices.ObjectId> selectedIds = SelectedProfileViews.Select(s => s.Id).ToList();
 
                 // Adjustment runs only if both checks pass. Otherwise the method returns quietly
                 // here, and any message is left to those calls.
@@ -404,7 +404,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Modify Profile Views  Failed", this);
+                Common.ShowException(ex, "Modify Profile Views  Failed", this);
             }
             finally
             {
@@ -417,16 +417,16 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             try
             {
-                OptionsForm optionsDialog = new OptionsForm(UserSettings.GetCurrentUserOptions().RememberLastAdjustViewsFormWindowSizeAndPosition);
+                OptionsForm optionsDialog = new OptionsForm(UserSettings.GetInstance().RememberLastAdjustViewsFormWindowSizeAndPosition);
                 if (optionsDialog.ShowDialog(this) == DialogResult.OK)
                 {
-                    UserSettings.GetCurrentUserOptions().RememberLastAdjustViewsFormWindowSizeAndPosition = optionsDialog.RememberLastFormWindowSizeAndPosition();
-                    UserSettings.GetCurrentUserOptions().SaveSettingsToFile();
+                    UserSettings.GetInstance().RememberLastAdjustViewsFormWindowSizeAndPosition = optionsDialog.Autoplace;
+                    UserSettings.GetInstance().WriteSettings();
                 }
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error displaying advanced options.", this);
+                Common.ShowException(ex, "Error displaying advanced options.", this);
             }
         }
 
@@ -502,7 +502,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error preparing form", this);
+                Common.ShowException(ex, "Error preparing form", this);
             }
         }
 
@@ -516,7 +516,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error closing form", this);
+                Common.ShowException(ex, "Error closing form", this);
             }
         }
 
@@ -540,24 +540,24 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error displaying news.", this);
+                Common.ShowException(ex, "Error displaying news.", this);
             }
         }
 
         void HelpToolBarButton_Click(object sender, EventArgs e)
         {
-            Common.ShowHelpForSourceHandle(TELBEZOSupportType.AdjustView, this);
+            Common.ContactSupport(TELBEZOSupportType.Support, this);
         }
 
         void AboutToolStripButton_Click(object sender, EventArgs e)
         {
             try
             {
-                ControlsHelpers.ShowAboutForm(this);
+                ControlsHelpers.HelpAbout(this);
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error displaying product information.", this);
+                Common.ShowException(ex, "Error displaying product information.", this);
             }
         }
 
@@ -565,11 +565,11 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             try
             {
-                ControlsHelpers.ShowAboutForm(this);
+                ControlsHelpers.HelpAbout(this);
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error displaying product information.", this);
+                Common.ShowException(ex, "Error displaying product information.", this);
             }
         }
 
@@ -581,7 +581,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error exiting.", this);
+                Common.ShowException(ex, "Error exiting.", this);
             }
         }
 
@@ -593,7 +593,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error displaying options.", this);
+                Common.ShowException(ex, "Error displaying options.", this);
             }
         }
 
@@ -605,7 +605,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error displaying options.", this);
+                Common.ShowException(ex, "Error displaying options.", this);
             }
         }
 
@@ -617,7 +617,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error opening advanced options.", this);
+                Common.ShowException(ex, "Error opening advanced options.", this);
             }
         }
 
@@ -629,7 +629,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error opening advanced options.", this);
+                Common.ShowException(ex, "Error opening advanced options.", this);
             }
         }
 
@@ -641,7 +641,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error changing licensing.", this);
+                Common.ShowException(ex, "Error changing licensing.", this);
             }
         }
 
@@ -653,7 +653,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error opening website.", this);
+                Common.ShowException(ex, "Error opening website.", this);
             }
         }
 
@@ -665,7 +665,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error checking for updates.", this);
+                Common.ShowException(ex, "Error checking for updates.", this);
             }
         }
 
@@ -686,7 +686,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Modify Profile Views  Failed", this);
+                Common.ShowException(ex, "Modify Profile Views  Failed", this);
             }
         }
 
@@ -694,11 +694,11 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             try
             {
-                ControlsHelpers.PopulateViewshapLayerComboBox(this, ViewshapeLayerComboBox, true);
+                ControlsHelpers.SelectLayer(this, ViewshapeLayerComboBox, true);
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error reading layers from drawing.", this);
+                Common.ShowException(ex, "Error reading layers from drawing.", this);
             }
         }
 
@@ -721,7 +721,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Error adjusting views", this);
+                Common.ShowException(ex, "Error adjusting views", this);
             }
         }
 
@@ -734,7 +734,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
             catch (System.Exception ex)
             {
-                Common.LogAndShowError(ex, "Get Profile View From Drawing Failed.", null);
+                Common.ShowException(ex, "Get Profile View From Drawing Failed.", null);
             }
         }
 

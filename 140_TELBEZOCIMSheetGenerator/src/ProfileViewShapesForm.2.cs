@@ -19,20 +19,20 @@ namespace TELBEZO.CIM.SheetGenerator
 			// Alignment and the first block and named-object lists are filled from objects of
 			// every host status. The later lists use only Direct objects, so the direct-pick combo
 			// boxes offer a narrower set.
-			ControlsHelpers.BLOHBNOMEFLJLLPIKJNEPGCAPDEFEOPAKDBJ(MPIBFBKJGJEJEDPNILOOCKDHNHFPGECBADEL, SheetGenerator.CICNFEHFLIFINEIBCBFFFBJOCAGCFLALKDIK(Document.Database, ObjectHostStatus.All).Select((Civil3DAlignment alignment) => alignment.Name).ToList(), false);
-			List<string> blockNames = SheetGenerator.FOCGLABMLAMOIMLMLPDJIGKCPMLJFBLHILIO(Document.Database, ObjectHostStatus.All).Select((AutoCADBlockDefinition block) => block.Name).ToList();
-			ControlsHelpers.BLOHBNOMEFLJLLPIKJNEPGCAPDEFEOPAKDBJ(GNLLNEOJMLMFENICNGOGIOIPDEAJKPFJNBJB, blockNames, false);
+			ControlsHelpers.SetComboboxItems(MPIBFBKJGJEJEDPNILOOCKDHNHFPGECBADEL, SheetGenerator.GetAlignments(Document.Database, ObjectHostStatus.All).Select((Civil3DAlignment alignment) => alignment.Name).ToList(), false);
+			List<string> blockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.All).Select((AutoCADBlockDefinition block) => block.DisplayName).ToList();
+			ControlsHelpers.SetComboboxItems(GNLLNEOJMLMFENICNGOGIOIPDEAJKPFJNBJB, blockNames, false);
 			// blockNames is reassigned here and the same Direct-only list fills two combo boxes.
-			blockNames = SheetGenerator.FOCGLABMLAMOIMLMLPDJIGKCPMLJFBLHILIO(Document.Database, ObjectHostStatus.Direct).Select((AutoCADBlockDefinition block) => block.Name).ToList();
-			ControlsHelpers.BLOHBNOMEFLJLLPIKJNEPGCAPDEFEOPAKDBJ(EPJCABHABIKMPKOHFONDJFNAFENNCOCJCFIK, blockNames, false);
-			ControlsHelpers.BLOHBNOMEFLJLLPIKJNEPGCAPDEFEOPAKDBJ(HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, blockNames, false);
-			List<string> objectNames = SheetGenerator.MDEICNLDHMPJCJAPKIJIBBKNGGHAOCDLGMMJ(Document.Database, ObjectHostStatus.All).Select((NamedDBObject item) => item.Name).ToList();
-			ControlsHelpers.BLOHBNOMEFLJLLPIKJNEPGCAPDEFEOPAKDBJ(PGHCIFDKGAOAJEBJEOGNFBNOHGIMPIJEMNEK, objectNames, false);
+			blockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.Direct).Select((AutoCADBlockDefinition block) => block.DisplayName).ToList();
+			ControlsHelpers.SetComboboxItems(EPJCABHABIKMPKOHFONDJFNAFENNCOCJCFIK, blockNames, false);
+			ControlsHelpers.SetComboboxItems(HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, blockNames, false);
+			List<string> objectNames = SheetGenerator.GetPipeNetworks(Document.Database, ObjectHostStatus.All).Select((NamedDBObject item) => item.DisplayName).ToList();
+			ControlsHelpers.SetComboboxItems(PGHCIFDKGAOAJEBJEOGNFBNOHGIMPIJEMNEK, objectNames, false);
 			// The same Direct-only named-object list fills three combo boxes.
-			objectNames = SheetGenerator.MDEICNLDHMPJCJAPKIJIBBKNGGHAOCDLGMMJ(Document.Database, ObjectHostStatus.Direct).Select((NamedDBObject item) => item.Name).ToList();
-			ControlsHelpers.BLOHBNOMEFLJLLPIKJNEPGCAPDEFEOPAKDBJ(KGMNIIGPCFCJCCIAGADMPNAKDICMGLAIJEGO, objectNames, false);
-			ControlsHelpers.BLOHBNOMEFLJLLPIKJNEPGCAPDEFEOPAKDBJ(DIINMJMGKMPEAGCJIPGIGJLOFAPMOOGCEPME, objectNames, false);
-			ControlsHelpers.BLOHBNOMEFLJLLPIKJNEPGCAPDEFEOPAKDBJ(DOBJIICGKFAHGPPEHFCEADHIIMCHKLNCBIHJ, objectNames, false);
+			objectNames = SheetGenerator.GetPipeNetworks(Document.Database, ObjectHostStatus.Direct).Select((NamedDBObject item) => item.DisplayName).ToList();
+			ControlsHelpers.SetComboboxItems(KGMNIIGPCFCJCCIAGADMPNAKDICMGLAIJEGO, objectNames, false);
+			ControlsHelpers.SetComboboxItems(DIINMJMGKMPEAGCJIPGIGJLOFAPMOOGCEPME, objectNames, false);
+			ControlsHelpers.SetComboboxItems(DOBJIICGKFAHGPPEHFCEADHIIMCHKLNCBIHJ, objectNames, false);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -40,7 +40,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			// This check runs before the try block, so when it fails the controls are never
 			// disabled and EnableControls is not called.
-			if (!Common.HIPEGGAOMLBGOOLLDCHMBBFOCPOPNJNHPCIC(EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI))
+			if (!Common.LicenseIsStillValid(EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI))
 			{
 				return;
 			}
@@ -55,7 +55,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				// controls.
 				if (FHFLAIJHPOIFGHEHPKGKHNKAFAGDLOOHJNDI().Count == 0)
 				{
-					Common.PKBCDEGBBDALIKJHFIFEAOFPACMNGOBKPNJE(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19550), true);
+					Common.ShowError(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19550), true);
 					return;
 				}
 				ProfileViewShapesSettings result = PAHHPFLEEGGOBGJGIEACOICNLFJHDGAPFIGM(out var settings);
@@ -78,7 +78,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10414), this);
+				Common.ShowException(e, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10414), this);
 			}
 			finally
 			{
@@ -95,7 +95,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				if (FHFLAIJHPOIFGHEHPKGKHNKAFAGDLOOHJNDI().Count == 0)
 				{
 					result = false;
-					Common.PKBCDEGBBDALIKJHFIFEAOFPACMNGOBKPNJE(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19550), true);
+					Common.ShowError(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19550), true);
 				}
 				else
 				{
@@ -109,7 +109,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(17770), this);
+				Common.ShowException(e, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(17770), this);
 				// Any exception during validation counts as failed, so the wizard does not move on
 				// after an error.
 				result = false;
@@ -124,16 +124,16 @@ namespace TELBEZO.CIM.SheetGenerator
 			{
 				// The options dialog starts from the saved value. The setting is only changed and
 				// saved when the dialog returns OK, so cancelling leaves it as it was.
-				OptionsForm optionsForm = new OptionsForm(UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().RememberLastProfileViewShapesFormWindowSizeAndPosition);
+				OptionsForm optionsForm = new OptionsForm(UserSettings.GetInstance().RememberLastProfileViewShapesFormWindowSizeAndPosition);
 				if (optionsForm.ShowDialog(this) == DialogResult.OK)
 				{
-					UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().RememberLastProfileViewShapesFormWindowSizeAndPosition = optionsForm.FPBIANPICCDHIHIJIDLCFKGPLGHLMBCDIBPM();
-					UserSettings.LGPCPHALPAJNOKNCJDJCJIMCKKBHOBOKIGCO().FCKIFCEPFBIFEKINIIGIEHLEGDKONOFFKELJ();
+					UserSettings.GetInstance().RememberLastProfileViewShapesFormWindowSizeAndPosition = optionsForm.Autoplace;
+					UserSettings.GetInstance().WriteSettings();
 				}
 			}
 			catch (System.Exception e)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19872), this);
+				Common.ShowException(e, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19872), this);
 			}
 		}
 
@@ -150,7 +150,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19956), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19956), this);
 			}
 		}
 
@@ -165,7 +165,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19992), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19992), this);
 			}
 		}
 
@@ -174,7 +174,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			// This runs after closing, with no try block around it. The null check and reset make
 			// a second dispose impossible if this handler runs again.
-			Common.FGJKEAELLGNMGLGAPOMDPHJPLBHDBMJAPBGE();
+			Common.EndSession();
 			if (EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI != null)
 			{
 				EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI.Dispose();
@@ -191,14 +191,14 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20054), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20054), this);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SupportMenuItem_Click(object sender, EventArgs e)
 		{
-			Common.IHMIJACFIAPFKHABEKFHOCGFMAGDKNHKFEBD(TELBEZOSupportType.Email, this);
+			Common.ContactSupport(TELBEZOSupportType.Email, this);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -210,7 +210,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20086), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20086), this);
 			}
 		}
 
@@ -223,7 +223,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20086), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20086), this);
 			}
 		}
 
@@ -236,7 +236,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20174), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20174), this);
 			}
 		}
 
@@ -249,7 +249,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20226), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20226), this);
 			}
 		}
 
@@ -262,7 +262,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20226), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20226), this);
 			}
 		}
 
@@ -275,7 +275,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20296), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20296), this);
 			}
 		}
 
@@ -288,7 +288,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20296), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20296), this);
 			}
 		}
 
@@ -303,7 +303,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20384), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20384), this);
 			}
 		}
 
@@ -316,7 +316,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20470), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20470), this);
 			}
 		}
 
@@ -329,7 +329,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20514), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20514), this);
 			}
 		}
 
@@ -366,7 +366,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(27156), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(27156), this);
 			}
 		}
 
@@ -375,11 +375,11 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			try
 			{
-				ControlsHelpers.BBPHONDMHPJILHDFPMGCHIBDDFHCHBBHEBBE(this, MPIBFBKJGJEJEDPNILOOCKDHNHFPGECBADEL);
+				ControlsHelpers.SelectAlignment(this, MPIBFBKJGJEJEDPNILOOCKDHNHFPGECBADEL);
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(27224), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(27224), this);
 			}
 		}
 
@@ -392,7 +392,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(27268), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(27268), this);
 			}
 		}
 
@@ -413,7 +413,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(28630), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(28630), this);
 			}
 		}
 
@@ -438,11 +438,11 @@ namespace TELBEZO.CIM.SheetGenerator
 			{
 				// The current selection is handed to the selector, and the selector's result
 				// replaces it.
-				DODLHDLNLELHHNADIOKFBOIILMNBPANFGBIJ(ControlsHelpers.DDJPGHIEGAIEKLACMBHDPJPBJCDCFFKIHGMP(this, FHFLAIJHPOIFGHEHPKGKHNKAFAGDLOOHJNDI(), ObjectHostStatus.All));
+				DODLHDLNLELHHNADIOKFBOIILMNBPANFGBIJ(ControlsHelpers.SelectProfileViews(this, FHFLAIJHPOIFGHEHPKGKHNKAFAGDLOOHJNDI(), ObjectHostStatus.All));
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20628), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(20628), this);
 			}
 		}
 
@@ -451,11 +451,11 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			try
 			{
-				ControlsHelpers.EDFAPKMMLHBIECGJBPBFOANDAEBNABIONLCJ(this, GNLLNEOJMLMFENICNGOGIOIPDEAJKPFJNBJB, true);
+				ControlsHelpers.SelectBlock(this, GNLLNEOJMLMFENICNGOGIOIPDEAJKPFJNBJB, true);
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(27334), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(27334), this);
 			}
 		}
 
@@ -470,7 +470,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(35622), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(35622), this);
 			}
 		}
 
@@ -479,11 +479,11 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			try
 			{
-				ControlsHelpers.EDFAPKMMLHBIECGJBPBFOANDAEBNABIONLCJ(this, HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, false);
+				ControlsHelpers.SelectBlock(this, HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, false);
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(35694), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(35694), this);
 			}
 		}
 
@@ -492,11 +492,11 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			try
 			{
-				ControlsHelpers.EDFAPKMMLHBIECGJBPBFOANDAEBNABIONLCJ(this, EPJCABHABIKMPKOHFONDJFNAFENNCOCJCFIK, false);
+				ControlsHelpers.SelectBlock(this, EPJCABHABIKMPKOHFONDJFNAFENNCOCJCFIK, false);
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(35762), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(35762), this);
 			}
 		}
 
@@ -506,11 +506,11 @@ namespace TELBEZO.CIM.SheetGenerator
 			try
 			{
 				// The form is reset through the delegate passed as the Action.
-				ControlsHelpers.EBFMOKFCBDADHJONKMLJDFBOKGFHGFHGCHPI(this, new Action(NJKKDLJKHDCGLJAAGELGAJLNDLKEADCCPNCP));
+				ControlsHelpers.PerformDWGUserInteraction(this, new Action(NJKKDLJKHDCGLJAAGELGAJLNDLKEADCCPNCP));
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(35808), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(35808), this);
 			}
 		}
 
@@ -542,7 +542,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 			catch (System.Exception e2)
 			{
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(35840), this);
+				Common.ShowException(e2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(35840), this);
 			}
 		}
 	}

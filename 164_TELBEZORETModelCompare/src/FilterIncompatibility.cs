@@ -2,7 +2,6 @@ using TELBEZO.RET.SuiteSettingsDAL;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Revit.DashboardDAL;
 using TELBEZO.Revit.ScheduledProcessorData;
-using TELBEZO.Revit.ScheduledProcessorData.LaunchProcesors;
 using TELBEZO.Util.ScheduledTaskTools;
 using System.Data.SqlClient;
 
@@ -11,7 +10,7 @@ namespace TELBEZO.RET.ModelCompare
     /// <summary>
     /// Class for filtering a couple instructions to easily provide different build queries
     /// </summary>
-    internal class FilterIncompatibility
+    internal partial class FilterIncompatibility
     {
         internal string table;
         internal bool do_not_filter;

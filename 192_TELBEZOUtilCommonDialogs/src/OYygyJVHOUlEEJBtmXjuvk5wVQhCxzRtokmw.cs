@@ -51,10 +51,18 @@ namespace TELBEZO.Util.CommonDialogs
         SupportForm = 3,
         Question = 4,
         Feature = 5,
+        // Names ModelCompare's menus give a bug report, a support request and the help on its grid view.
+        REPORT_BUG = Bug,
+        CUSTOMER_SUPPORT = Support,
+        NoCompabilityGridView = Support,
         // Names CorridorMapper's versions give a support request from their product.
         AutoCAD = Support,
         CORRIDORMAPPER = Support,
         telbezoSupportType_CIM = Support,
+        // Where ScheduleXL (180) asks support from: its support menu, its help menu and its main form.
+        SupportMenu = Support,
+        HelpMenu = Question,
+        MainForm = SupportForm,
         // Names InvisibilityAdvisor's menus use for asking support (by mail, phone or remote session).
         Email = Support,
         Phone = Support,

@@ -11,7 +11,7 @@ namespace TELBEZO.Revit.ExtensibleStorageTools
     /// Keeps a DataSet as XML in one field of an extensible storage entity on the document's project information.
     /// The schema is fixed by its GUID and the field by the field GUID, so data saved in one session is found in the next.
     /// </summary>
-    public class DocumentStorageFunctions
+    public partial class DocumentStorageFunctions
     {
         private readonly string productName;
         private readonly Guid schemaGuid;
@@ -29,6 +29,13 @@ namespace TELBEZO.Revit.ExtensibleStorageTools
             this.name = name ?? string.Empty;
             this.readAccess = readAccess;
             this.writeAccess = writeAccess;
+        }
+
+        /// <summary>(SpreadsheetLink) the same storage, named by the product's key and name, for any document.</summary>
+        public DocumentStorageFunctions(string productKey, string productName, Guid schemaGuid, Guid fieldGuid, string name,
+            AccessLevel readAccess, AccessLevel writeAccess)
+            : this(productName, (Document)null, schemaGuid, fieldGuid, name, readAccess, writeAccess)
+        {
         }
 
         /// <summary>True when the document holds data in this schema's field.</summary>

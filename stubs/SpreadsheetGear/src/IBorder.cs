@@ -3,7 +3,9 @@ namespace SpreadsheetGear
 {
     public interface IBorder
     {
-        BorderWeight Weight { set; }
+        BorderWeight Weight { get; set; }
+        LineStyle LineStyle { get; }
         Color Color { set; }
+        LineStyle LineStyle { set; }
     }
 }

@@ -1,0 +1,60 @@
+// GridViewShapesForm (018): the state its callers keep on the form that no piece declares: the print area blocks a
+// grid run inserted (row, column, block) so that a later run can replace them, the first insertion point and the
+// picked boundary corner (ViewShapes sets them), the licence manager its pieces check, the pieces' list of picked
+// rows, and the components container its Dispose piece names.
+using System;
+using System.Collections.Generic;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
+
+namespace TELBEZO.CIM.SheetGenerator
+{
+    partial class GridViewShapesForm
+    {
+        internal List<Tuple<int, int, ObjectId>> BlocksCreatedDuringSession { get; } = new List<Tuple<int, int, ObjectId>>();
+        internal Point3d InitialInsertionPoint { get; set; }
+        internal Point3d BoundingBoxPickPoint { get; set; }
+
+        private TELBEZO.Licensing.Client2.LicenseManager EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI;
+        private readonly List<object> IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ = new List<object>();
+        private System.ComponentModel.IContainer OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC;
+    }
+}
+
+namespace TELBEZO.CIM.SheetGenerator
+{
+    using System.Linq;
+
+    partial class GridViewShapesForm
+    {
+        /// <summary>The plan group filter's entry for "no group": generation then has nothing to inject.</summary>
+        private const string GRIDVIEW_NO_INJECTION = "<None>";
+
+        /// <summary>The filter item selected before the last change (the pieces compare against it).</summary>
+        private object ILBDGGIEMIEHAMKILFEAOLKDCCEEOGNMMFCP;
+
+        /// <summary>Fills the plan group filter with the drawing's plan groups and the entry that starts a new one, and
+        /// selects the current group.</summary>
+        private void LoadCfgFilterComboBox()
+        {
+            var names = (ViewShapes ?? new List<PlanGroup>()).Select(p => p.PlanGroupName).ToList();
+            names.Add(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(12522));
+            ControlsHelpers.SetComboboxItems(EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB, names, false);
+            if (CurrentPlanGroup != null) ControlsHelpers.SetComboboxValue(EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB, CurrentPlanGroup.PlanGroupName, false);
+        }
+
+        /// <summary>The decompiled twin of the compiler's closure for the new plan group's name (GridViewShapesForm.3).</summary>
+        private sealed class bz
+        {
+            public string newPlanGroupName;
+            public bool kt(PlanGroup planGroup) => planGroup.PlanGroupName == newPlanGroupName;
+        }
+
+        /// <summary>The decompiled twin of the compiler's cache of the block-name selector (GridViewShapesForm.3).</summary>
+        private sealed class bw
+        {
+            public static readonly bw kl = new bw();
+            public readonly System.Func<AutoCADBlockDefinition, string> kr = block => block.DisplayName;
+        }
+    }
+}
