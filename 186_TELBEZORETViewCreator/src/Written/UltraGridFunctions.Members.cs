@@ -8,7 +8,8 @@ namespace TELBEZO.RET.ViewCreator
         /// <summary>Sorts the grid's rows by the column, ascending.</summary>
         internal static void SortByColumnIndex(UltraGrid ugrid, int columnIndex)
         {
-            ugrid.DisplayLayout.Bands[0].Columns[columnIndex].SortIndicator = SortIndicator.Ascending;
+            UltraGridBand band = ugrid.DisplayLayout.Bands[0];
+            band.SortedColumns.Add(band.Columns[columnIndex], false);
         }
 
         /// <summary>Fits the column's width to its contents.</summary>

@@ -1,13 +1,11 @@
 // Part of the replacement for Infragistics.Win.UltraWinTree (members ViewCreator calls): a drag of the selection starting,
 // whether a node has children, the images left of its text, moving it to the end of other nodes, a copy of the selected
-// nodes, and a node's appearance and sort order.
+// nodes, and a node's appearance.
 using System;
 using System.Collections.Generic;
 
 namespace Infragistics.Win.UltraWinTree
 {
-    public enum SortType { Default, None, Ascending, Descending }
-
     public partial class UltraTree
     {
         private EventHandler _selectionDragStart;
@@ -49,7 +47,5 @@ namespace Infragistics.Win.UltraWinTree
     public partial class Override
     {
         public Appearance NodeAppearance { get; set; } = new Appearance();
-
-        public SortType Sort { get; set; }
     }
 }
