@@ -248,13 +248,13 @@ namespace TELBEZO.RET.ViewCreator
                 {
                     var row = dt.NewRow();
 
-                    row[0] = vs.Name;
+                    row[1] = vs.Name;
                     row[2] = vs.Id.IntegerValue;
                     // If reading the number throws, the row is still added and this cell is left
                     // empty.
                     try
                     {
-                        row[1] = vs.SheetNumber;
+                        row[0] = vs.SheetNumber;
                     }
                     catch { }
 

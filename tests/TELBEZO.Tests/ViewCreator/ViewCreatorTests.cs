@@ -99,6 +99,26 @@ namespace TELBEZO.Tests.ViewCreator
         }
 
         [Fact]
+        public void TheSheetsTabListsEachSheetUnderItsNumberAndRenumbersIt()
+        {
+            using (var sheets = new SheetViewsControl())
+            {
+                sheets.UpdateProgressBar(new System.Windows.Forms.ToolStripProgressBar());
+                sheets.Initialize(Common.ViewCreatorDS, document);
+                var grid = (Infragistics.Win.UltraWinGrid.UltraGrid)typeof(SheetViewsControl)
+                    .GetField("grdMain", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sheets);
+                Infragistics.Win.UltraWinGrid.UltraGridRow cover = grid.Rows.Single(r => r.Cells[2].Value.Equals(40));
+                Assert.Equal("A000", cover.Cells[0].Text);
+                Assert.Equal("Cover", cover.Cells[1].Text);
+
+                cover.Cells[0].Value = "A001";
+                typeof(SheetViewsControl).GetMethod("CreateSheets", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sheets, new object[] { document });
+            }
+
+            Assert.Equal("A001", Get<ViewSheet>(40).SheetNumber);
+        }
+
+        [Fact]
         public void PhaseAbbreviationsAreKeptInTheDocumentWithPhasesThatHaveNone()
         {
             ViewCreatorDSFunctions.FillAllTables(document);
