@@ -12,8 +12,7 @@ namespace SpreadsheetGear
 
         private XLBorderStyleValues Style =>
             index == BordersIndex.EdgeLeft ? border.LeftBorder : index == BordersIndex.EdgeTop ? border.TopBorder
-            : index == BordersIndex.EdgeBottom ? border.BottomBorder
-            : index == BordersIndex.EdgeRight ? border.RightBorder : border.InsideBorder;
+            : index == BordersIndex.EdgeBottom ? border.BottomBorder : border.RightBorder;
 
         /// <summary>The edge's weight as SpreadsheetGear names it (a dashed or dotted edge is thin, a double one thick).</summary>
         public BorderWeight Weight

@@ -4,8 +4,7 @@ namespace SpreadsheetGear
     public interface IBorder
     {
         BorderWeight Weight { get; set; }
-        LineStyle LineStyle { get; }
+        LineStyle LineStyle { get; set; }
         Color Color { set; }
-        LineStyle LineStyle { set; }
     }
 }

@@ -1,4 +1,4 @@
-// Part of the SpreadsheetGear replacement (SpreadsheetLink): whole rows or columns, and sorting the range's rows by
+// Part of the SpreadsheetGear replacement (SpreadsheetLink): sorting the range's rows by
 // keys (each a column of the range): the rows' values are read, ordered and written back. A key compares numbers as
 // numbers, and with TextAsNumbers also text that reads as a number; other text compares as text.
 using System;
@@ -11,10 +11,6 @@ namespace SpreadsheetGear
 {
     internal partial class Range
     {
-        public bool IsEntireRows => columnCount >= 16384;
-
-        public bool IsEntireColumns => rowCount >= 1048576;
-
         public void Sort(SortOrientation orientation, bool ignoreCase, params SortKey[] keys)
         {
             if (orientation != SortOrientation.Rows) throw new NotSupportedException("Only rows are sorted.");

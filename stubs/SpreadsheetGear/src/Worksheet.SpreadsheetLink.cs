@@ -1,12 +1,10 @@
-// Part of the SpreadsheetGear replacement (SpreadsheetLink): a worksheet's workbook and its position among the sheets.
+// Part of the SpreadsheetGear replacement (SpreadsheetLink): a worksheet's workbook set and its position among the sheets.
 using ClosedXML.Excel;
 
 namespace SpreadsheetGear
 {
     internal partial class Worksheet
     {
-        public IWorkbook Workbook => new Workbook((XLWorkbook)Sheet.Workbook);
-
         public IWorkbookSet WorkbookSet => SpreadsheetGear.WorkbookSet.Of((XLWorkbook)Sheet.Workbook);
 
         public void MoveBefore(object sheet) => Sheet.Position = ((Worksheet)sheet).Sheet.Position;

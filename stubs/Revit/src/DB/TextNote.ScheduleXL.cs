@@ -1,4 +1,4 @@
-// Stand-in for Revit's Autodesk.Revit.DB.TextNote (members ScheduleXL calls): creating a note of a type in a view, its
+// Stand-in for Revit's Autodesk.Revit.DB.TextNote (members ScheduleXL and OccupantFlowAnalyzer call): creating a note of a type in a view, its
 // alignment, its formatted text (superscript and subscript characters) and its rotation.
 using System.Collections.Generic;
 
@@ -15,7 +15,8 @@ namespace Autodesk.Revit.DB
 
         public static TextNote Create(Document document, ElementId viewId, XYZ position, string text, ElementId typeId)
         {
-            TextNote note = new TextNote { Text = text ?? string.Empty, Coord = position, OwnerViewId = viewId, TypeId = typeId };
+            document.CheckModifiable();
+            TextNote note = new TextNote { Name = "Text Note", BuiltInCategory = BuiltInCategory.OST_TextNotes, Text = text ?? string.Empty, Coord = position, OwnerViewId = viewId, TypeId = typeId };
             if (document.GetElement(typeId) is TextNoteType type) note.Height = type.TextSize;
             return document.Add(note);
         }

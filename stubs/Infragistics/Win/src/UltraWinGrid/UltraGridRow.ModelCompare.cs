@@ -1,10 +1,9 @@
 // Replacement for Infragistics.Win.UltraWinGrid members ModelCompare calls: a row's parent row and appearances, a column's
-// cell appearance and sort indicator, collapsing rows, the layout's scroll bars and the override's expansion indicator.
+// cell appearance, collapsing rows, the layout's scroll bars and the override's expansion indicator.
 using System.Linq;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-    public enum SortIndicator { None, Ascending, Descending, Disabled }
     public enum Scrollbars { Default, None, Horizontal, Vertical, Both, Automatic }
     public enum ShowExpansionIndicator { Default, Always, Never, CheckOnExpand, CheckOnDisplay }
 
@@ -19,7 +18,6 @@ namespace Infragistics.Win.UltraWinGrid
     public partial class UltraGridColumn
     {
         public Appearance CellAppearance { get; set; } = new Appearance();
-        public SortIndicator SortIndicator { get; set; }
     }
 
     public partial class RowsCollection
@@ -44,16 +42,5 @@ namespace Infragistics.Win.UltraWinGrid
     public partial class UltraGridOverride
     {
         public ShowExpansionIndicator ExpansionIndicator { get; set; }
-    }
-}
-
-namespace Infragistics.Win.UltraWinTree
-{
-    public enum SortType { None, Ascending, Descending, Default }
-
-    public partial class Override
-    {
-        /// <summary>How the nodes are sorted.</summary>
-        public SortType Sort { get; set; }
     }
 }
