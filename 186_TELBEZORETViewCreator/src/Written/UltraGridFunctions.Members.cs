@@ -8,8 +8,7 @@ namespace TELBEZO.RET.ViewCreator
         /// <summary>Sorts the grid's rows by the column, ascending.</summary>
         internal static void SortByColumnIndex(UltraGrid ugrid, int columnIndex)
         {
-            UltraGridBand band = ugrid.DisplayLayout.Bands[0];
-            band.SortedColumns.Add(band.Columns[columnIndex], false);
+            ugrid.DisplayLayout.Bands[0].Columns[columnIndex].SortIndicator = SortIndicator.Ascending;
         }
 
         /// <summary>Fits the column's width to its contents.</summary>

@@ -1,8 +1,10 @@
-// Part of the replacement for Infragistics.Win.UltraWinGrid (enums ViewCreator uses): grid actions, fixed headers,
-//, column moving, adding rows, row sizing and column auto-sizing.
+// Part of the replacement for Infragistics.Win.UltraWinGrid (enums ViewCreator uses): grid actions, sort indicators,
+// fixed headers, column moving, adding rows, row sizing and column auto-sizing.
 namespace Infragistics.Win.UltraWinGrid
 {
     public enum UltraGridAction { EnterEditMode, ExitEditMode, PageDownCell, PageUpCell }
+
+    public enum SortIndicator { None, Ascending, Descending, Disabled }
 
     public enum FixedHeaderIndicator { Default, Button, None }
 

@@ -1,5 +1,5 @@
 // Part of the replacement for Infragistics.Win.UltraWinGrid's rows, cells, columns, headers and bands (members ViewCreator
-// calls): hiding a row, a cell by its column, auto-sizing and sorting by a column (with its comparer), fixing a header, a
+// calls): hiding a row, a cell by its column, auto-sizing and sorting a column (with its comparer), fixing a header, a
 // band made in a designer and a row added to a band's table.
 using System.Collections;
 using System.Data;
@@ -34,10 +34,19 @@ namespace Infragistics.Win.UltraWinGrid
 
     public partial class UltraGridColumn
     {
+        private SortIndicator _sortIndicator;
+
+        /// <summary>Sorts the rows by this column (with the comparer, when one is set) as the indicator says.</summary>
+        public SortIndicator SortIndicator
+        {
+            get => _sortIndicator;
+            set { _sortIndicator = value; Grid?.SortBy(this); }
+        }
+
         /// <summary>Compares the column's cells (UltraGridCell values) when the rows are sorted by it.</summary>
         public IComparer SortComparer { get; set; }
 
-        public void ResetSortIndicator() { SortIndicator = SortIndicator.None; }
+        public void ResetSortIndicator() { _sortIndicator = SortIndicator.None; }
 
         /// <summary>Fits the column's width to its contents.</summary>
         public void PerformAutoResize()
@@ -72,9 +81,6 @@ namespace Infragistics.Win.UltraWinGrid
 
         public int ColHeaderLines { get; set; } = 1;
 
-        /// <summary>The columns the rows are sorted by.</summary>
-        public SortedColumnsCollection SortedColumns => new SortedColumnsCollection(Columns.Grid);
-
         /// <summary>Adds a row to the grid's table and returns it.</summary>
         public UltraGridRow AddNew()
         {
@@ -84,20 +90,6 @@ namespace Infragistics.Win.UltraWinGrid
             table.Rows.Add(table.NewRow());
             grid.DataBind();
             return grid.Rows[grid.Rows.Count - 1];
-        }
-    }
-
-    /// <summary>The columns a band's rows are sorted by; adding one sorts the rows by it.</summary>
-    public class SortedColumnsCollection
-    {
-        private readonly UltraGrid _grid;
-
-        internal SortedColumnsCollection(UltraGrid grid) { _grid = grid; }
-
-        public void Add(UltraGridColumn column, bool descending)
-        {
-            column.SortIndicator = descending ? SortIndicator.Descending : SortIndicator.Ascending;
-            _grid?.SortBy(column);
         }
     }
 

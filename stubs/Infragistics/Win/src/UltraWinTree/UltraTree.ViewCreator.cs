@@ -1,11 +1,13 @@
 // Part of the replacement for Infragistics.Win.UltraWinTree (members ViewCreator calls): a drag of the selection starting,
 // whether a node has children, the images left of its text, moving it to the end of other nodes, a copy of the selected
-// nodes, and a node's appearance.
+// nodes, and a node's appearance and sort order.
 using System;
 using System.Collections.Generic;
 
 namespace Infragistics.Win.UltraWinTree
 {
+    public enum SortType { Default, None, Ascending, Descending }
+
     public partial class UltraTree
     {
         private EventHandler _selectionDragStart;
@@ -47,5 +49,7 @@ namespace Infragistics.Win.UltraWinTree
     public partial class Override
     {
         public Appearance NodeAppearance { get; set; } = new Appearance();
+
+        public SortType Sort { get; set; }
     }
 }
