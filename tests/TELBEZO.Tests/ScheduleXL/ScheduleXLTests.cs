@@ -117,6 +117,33 @@ namespace TELBEZO.Tests.ScheduleXL
         }
 
         [Fact]
+        public void TitleAndHeaderRowsMustLeaveDataRowsInTheRange()
+        {
+            SpreadsheetGear.IRange range = SpreadsheetGear.Factory.GetWorkbook(Workbook()).Worksheets[0].UsedRange;
+            var options = new GraphicsOptions { UseSpreadsheetRowsForTitleText = true, TitleRowNumbers = "1", UseSpreadsheetRowsForColumnHeaderText = true, HeaderRowNumbers = "2" };
+
+            Assert.True(TELBEZO.RET.ScheduleXL.ScheduleXL.ValidateWorkbook(range, options, false));
+            // A row beyond the range's four, or title and header rows taking every row, are refused.
+            options.HeaderRowNumbers = "5";
+            Assert.False(TELBEZO.RET.ScheduleXL.ScheduleXL.ValidateWorkbook(range, options, false));
+            options.HeaderRowNumbers = "2, 3, 4";
+            Assert.False(TELBEZO.RET.ScheduleXL.ScheduleXL.ValidateWorkbook(range, options, false));
+        }
+
+        [Fact]
+        public void ALinkedRangesViewsAreKeptInTheOrderOfTheirNumbers()
+        {
+            var view = new ScheduleXLView("Rooms", new GraphicsOptions());
+
+            view.AddViewSorted("Rooms - 10", "u10", 10);
+            view.AddViewSorted("Rooms - 2", "u2", 2);
+            view.AddViewSorted("Rooms - 1", "u1", 1);
+
+            // Numbered alike, the views sort by their numbers (2 before 10), not as text.
+            Assert.Equal(new[] { "Rooms - 1", "Rooms - 2", "Rooms - 10" }, view.Views.Select(v => v.Name));
+        }
+
+        [Fact]
         public void ANewViewNameIsRefusedWhenADraftingViewAlreadyCarriesIt()
         {
             // View 1 is "Pre-Rooms - 1-Suf": prefix, name, section number and suffix as GetSectionTitle writes them.
