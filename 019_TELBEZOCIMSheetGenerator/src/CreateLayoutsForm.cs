@@ -182,10 +182,10 @@ namespace TELBEZO.CIM.SheetGenerator
 			{
 				// General settings are read from the drawing, with the user-level copy passed in.
 				// Settings specific to this form come only from the user profile.
-				this.SetLayoutsSettings(SheetGenerator.ReadGeneralSettingsFromDrawing(this.Document.Database, UserSettings.Default.GeneralSettings),
-										UserSettings.Default.CreateLayoutsSettings);
+				this.SetLayoutsSettings(SheetGenerator.ReadGeneralSettingsFromDrawing(this.Document.Database, UserSettings.GetInstance().GeneralSettings),
+										UserSettings.GetInstance().CreateLayoutsSettings);
 
-				if (UserSettings.Default.RememberLastCreateLayoutsFormWindowSizeAndPosition)
+				if (UserSettings.GetInstance().RememberLastCreateLayoutsFormWindowSizeAndPosition)
 				{
 					bool positionReset = false;
 
@@ -196,8 +196,8 @@ namespace TELBEZO.CIM.SheetGenerator
 					// In this case, we would want to override the form position setting and center it on the one monitor.
 					if (Screen.AllScreens.Length == 1 && Screen.PrimaryScreen != null)
 					{
-						if (UserSettings.Default.CreateLayoutsFormWindowPosition.X > Screen.PrimaryScreen.WorkingArea.Width ||
-							(UserSettings.Default.CreateLayoutsFormWindowPosition.X + UserSettings.Default.CreateLayoutsFormWindowSize.Width) < 0)
+						if (UserSettings.GetInstance().CreateLayoutsFormWindowPosition.X > Screen.PrimaryScreen.WorkingArea.Width ||
+							(UserSettings.GetInstance().CreateLayoutsFormWindowPosition.X + UserSettings.GetInstance().CreateLayoutsFormWindowSize.Width) < 0)
 						{
 							Location = new System.Drawing.Point(200, 200);
 							positionReset = true;
@@ -209,15 +209,15 @@ namespace TELBEZO.CIM.SheetGenerator
 						// A zero position or size counts as never saved and leaves the designer
 						// defaults. A window saved at exactly 0,0 therefore does not get its
 						// position restored.
-						if (UserSettings.Default.CreateLayoutsFormWindowPosition.X != 0 ||
-							UserSettings.Default.CreateLayoutsFormWindowPosition.Y != 0)
+						if (UserSettings.GetInstance().CreateLayoutsFormWindowPosition.X != 0 ||
+							UserSettings.GetInstance().CreateLayoutsFormWindowPosition.Y != 0)
 						{
-							Location = UserSettings.Default.CreateLayoutsFormWindowPosition;
+							Location = UserSettings.GetInstance().CreateLayoutsFormWindowPosition;
 						}
-						if (UserSettings.Default.CreateLayoutsFormWindowSize.Width != 0 ||
-							UserSettings.Default.CreateLayoutsFormWindowSize.Height != 0)
+						if (UserSettings.GetInstance().CreateLayoutsFormWindowSize.Width != 0 ||
+							UserSettings.GetInstance().CreateLayoutsFormWindowSize.Height != 0)
 						{
-							Size = UserSettings.Default.CreateLayoutsFormWindowSize;
+							Size = UserSettings.GetInstance().CreateLayoutsFormWindowSize;
 						}
 					}
 				}
@@ -291,18 +291,18 @@ namespace TELBEZO.CIM.SheetGenerator
 			{
 				CreateLayoutsSettings settings = GetLayoutsSettings(out GeneralSettings generalSettings);
 
-				UserSettings.Default.CreateLayoutsSettings = settings;
-				UserSettings.Default.GeneralSettings = generalSettings;
+				UserSettings.GetInstance().CreateLayoutsSettings = settings;
+				UserSettings.GetInstance().GeneralSettings = generalSettings;
 
 				// Bounds are stored only in the normal state, so minimized or maximized bounds are
 				// never saved as the size to restore.
 				if (this.WindowState == FormWindowState.Normal)
 				{
-					UserSettings.Default.CreateLayoutsFormWindowPosition = this.Location;
-					UserSettings.Default.CreateLayoutsFormWindowSize = this.Size;
+					UserSettings.GetInstance().CreateLayoutsFormWindowPosition = this.Location;
+					UserSettings.GetInstance().CreateLayoutsFormWindowSize = this.Size;
 				}
 
-				UserSettings.Default.Save();
+				UserSettings.GetInstance().WriteSettings();
 
 				// Writing the general settings into the drawing database from a form event
 				// requires the document lock.
@@ -319,7 +319,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			CreateLayoutsSettings settings = new CreateLayoutsSettings();
 			// This starts from the user-level general settings, so any field not assigned below
 			// keeps its stored value.
-			generalSettings = UserSettings.Default.GeneralSettings;
+			generalSettings = UserSettings.GetInstance().GeneralSettings;
 
 			settings.PlanAndProfile = this.rbtPlanAndProfile.Checked;
 			settings.PlanAndPlan = this.rbtPlanAndPlan.Checked;
@@ -367,7 +367,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		private void GetAndDisplayDocumentInformation()
 		{
 			// Load all alignments
-			this.cmbAlignment.SetComboboxItems(SheetGenerator.GetAlignments(this.Document.Database, ObjectHostStatus.All).Select(a => a.DisplayName).ToList(), false);
+			ControlsHelpers.SetComboboxItems(this.cmbAlignment, SheetGenerator.GetAlignments(this.Document.Database, ObjectHostStatus.All).Select(a => a.DisplayName).ToList(), false);
 
 			// Load plan / profile print area block names
 			List<ObjectId> printAreaBlockDefinitions = SheetGenerator.GetSheetGeneratorBlockReferences(Document.Database, SheetGeneratorEntityType.ModelPrintAreaBlock, ObjectHostStatus.All)
@@ -380,13 +380,13 @@ namespace TELBEZO.CIM.SheetGenerator
 															.Select(b => b.DisplayName)
 															.ToList();
 
-			this.cmbPlanPrintAreaBlock.SetComboboxItems(sheetStyleNames, false);
-			this.cmbProfilePrintAreaBlock.SetComboboxItems(sheetStyleNames, false);
+			ControlsHelpers.SetComboboxItems(this.cmbPlanPrintAreaBlock, sheetStyleNames, false);
+			ControlsHelpers.SetComboboxItems(this.cmbProfilePrintAreaBlock, sheetStyleNames, false);
 
 			// The matchline list offers every block defined directly in the drawing, while the
 			// print area lists only blocks that are already inserted as print area blocks.
-			this.cmbMatchlineBlock.SetComboboxItems(SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.Direct).Select(b => b.DisplayName).ToList(), false);
-			this.cmbNorthArrowBlock.SetComboboxItems(SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.Direct)
+			ControlsHelpers.SetComboboxItems(this.cmbMatchlineBlock, SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.Direct).Select(b => b.DisplayName).ToList(), false);
+			ControlsHelpers.SetComboboxItems(this.cmbNorthArrowBlock, SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.Direct)
 											.Union(SheetGenerator.GetNorthArrowBlockDefinitions())
 											.Select(b => b.DisplayName).ToList(), true);
 
@@ -398,15 +398,15 @@ namespace TELBEZO.CIM.SheetGenerator
 										.Select(vp => vp.GetDisplayLayer())
 										.Distinct().ToList();
 
-			this.cmbPlanViewshapeLayer.SetComboboxItems(layerNames, false);
-			this.cmbProfileViewshapeLayer.SetComboboxItems(layerNames, false);
+			ControlsHelpers.SetComboboxItems(this.cmbPlanViewshapeLayer, layerNames, false);
+			ControlsHelpers.SetComboboxItems(this.cmbProfileViewshapeLayer, layerNames, false);
 
 			List<string> matchlineBlockLayerNames = SheetGenerator.GetLayers(this.Document.Database, ObjectHostStatus.Direct).Select(l => l.DisplayName).ToList();
-			this.cmbMatchlineBlockLayer.SetComboboxItems(matchlineBlockLayerNames, false);
+			ControlsHelpers.SetComboboxItems(this.cmbMatchlineBlockLayer, matchlineBlockLayerNames, false);
 
 			// Load matchline pipe networks
-			this.clbMatchlineTextPipeNetworks.SetListBoxItems(SheetGenerator.GetPipeNetworks(this.Document.Database, ObjectHostStatus.All).Select(p => p.DisplayName).ToList(), false);
-			this.clbMatchlineTextProfiles.SetListBoxItems(SheetGenerator.GetProfiles(this.Document.Database, ObjectHostStatus.All).Select(s => s.DisplayName).ToList(), false);
+			ControlsHelpers.SetListBoxItems(this.clbMatchlineTextPipeNetworks, SheetGenerator.GetPipeNetworks(this.Document.Database, ObjectHostStatus.All).Select(p => p.DisplayName).ToList(), false);
+			ControlsHelpers.SetListBoxItems(this.clbMatchlineTextProfiles, SheetGenerator.GetProfiles(this.Document.Database, ObjectHostStatus.All).Select(s => s.DisplayName).ToList(), false);
 		}
 
 		private void CreateLayouts()
@@ -451,7 +451,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				CreateLayoutsSettings settings = GetLayoutsSettings(out generalSettings);
 
 				Layouts layouts = new Layouts(this.Document, generalSettings, settings);
-				layouts.ProgressEvent += new ProgressEventHandler(Layouts_ProgressEvent);
+				layouts.Progress += new ProgressEventHandler(Layouts_ProgressEvent);
 
 				if (layouts.IsValid == false)
 					return;
@@ -590,12 +590,12 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			try
 			{
-				OptionsForm optionsForm = new OptionsForm(UserSettings.Default.RememberLastCreateLayoutsFormWindowSizeAndPosition);
+				OptionsForm optionsForm = new OptionsForm(UserSettings.GetInstance().RememberLastCreateLayoutsFormWindowSizeAndPosition);
 
 				if (optionsForm.ShowDialog(this) == DialogResult.OK)
 				{
-					UserSettings.Default.RememberLastCreateLayoutsFormWindowSizeAndPosition = optionsForm.RememberLastWindowSizeAndPositiion;
-					UserSettings.Default.Save();
+					UserSettings.GetInstance().RememberLastCreateLayoutsFormWindowSizeAndPosition = optionsForm.Autoplace;
+					UserSettings.GetInstance().WriteSettings();
 				}
 			}
 			catch (System.Exception ex)
@@ -723,7 +723,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
 		private void tsbSupport_Click(object sender, EventArgs e)
 		{
-			Common.ContactSupport(TELBEZOSupportType.RightToRight, this);
+			Common.ContactSupport(TELBEZOSupportType.Support, this);
 		}
 
 		private void tsbAbout_Click(object sender, EventArgs e)
@@ -979,7 +979,7 @@ namespace TELBEZO.CIM.SheetGenerator
 					CreateLayoutsSettings settings = GetLayoutsSettings(out generalSettings);
 
 					Civil3DAlignment myAlignment = SheetGenerator.GetAlignment(this.Document.Database, settings.AlignmentName);
-					this.cmbLayout.SetComboboxItems(Layouts.GetLayouts(this.Document.Database,
+					ControlsHelpers.SetComboboxItems(this.cmbLayout, Layouts.GetLayouts(this.Document.Database,
 																					  generalSettings.PlanPrintAreaBlockName,
 																					  generalSettings.ProfilePrintAreaBlockName)
 																					  .Select(l => l.Name).ToList(), false);
@@ -1025,7 +1025,7 @@ namespace TELBEZO.CIM.SheetGenerator
 									// flag, station range, and start-station distance for the
 									// hidden Order column. The Zoom column gets no value and is
 									// drawn in CellPainting.
-									this.dgvViewshapes.Rows.Add(vp, true, vp.RangeDisplayString, vp.StartStation.Distance);
+									this.dgvViewshapes.Rows.Add(vp, true, vp.RangeDisplayString, vp.StartStation.Station);
 								}
 
 								// Sorting on the hidden Order column lists the viewshapes by start
@@ -1172,15 +1172,15 @@ namespace TELBEZO.CIM.SheetGenerator
 				AutoCADBlockDefinition matchlineBlockDef = SheetGenerator.GetBlockDefinition(this.Document.Database, this.cmbMatchlineBlock.Text);
 				List<string> attributes = SheetGenerator.GetAttributePrompts(this.Document, matchlineBlockDef.Id);
 
-				this.cmbStationAttributeName.SetComboboxItems(attributes, true);
-				this.cmbAdjacentSheetNameAttributeName.SetComboboxItems(attributes, true);
-				this.cmbAdjacentSheetNumberAttributeName.SetComboboxItems(attributes, true);
+				ControlsHelpers.SetComboboxItems(this.cmbStationAttributeName, attributes, true);
+				ControlsHelpers.SetComboboxItems(this.cmbAdjacentSheetNameAttributeName, attributes, true);
+				ControlsHelpers.SetComboboxItems(this.cmbAdjacentSheetNumberAttributeName, attributes, true);
 
 				using (this.Document.LockDocument())
 				{
 					// Reading the dynamic-block properties for the flip-state list is done under
 					// the document lock.
-					this.cmbFlipStateAttributeName.SetComboboxItems(SheetGenerator.GetDynamicBiStateAttributes(this.Document, matchlineBlockDef.Id, null), true);
+					ControlsHelpers.SetComboboxItems(this.cmbFlipStateAttributeName, SheetGenerator.GetDynamicBiStateAttributes(this.Document, matchlineBlockDef.Id, null), true);
 				}
 			}
 			catch (System.Exception ex)

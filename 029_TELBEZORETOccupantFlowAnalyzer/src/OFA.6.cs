@@ -6,12 +6,8 @@ using Autodesk.Revit.UI.Selection;
 using TELBEZO;
 using TELBEZO.Licensing.Client;
 using TELBEZO.Products.Data;
-using TELBEZO.Products.Data.Settings;
 using TELBEZO.RET.OccupantFlowAnalyzer;
 using TELBEZO.RET.QuickSelect;
-using TELBEZO.RET.SuiteSettings;
-using TELBEZO.RET.SuiteSettings.Catalog;
-using TELBEZO.RET.SuiteSettings.Catalog.OccupantLoadCalculator;
 using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Util.LoggingTools;
 using SpreadsheetGear;
@@ -537,7 +533,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 				}
 				else
 				{
-					if (pOccSettings.RedistributionMethod != DistributeOccMethod.None)
+					if (pOccSettings.RedistributionMethod != RedistributionMethod.None)
 					{
 						// The group contains only elements that received a factor, so excluded
 						// elements never take part in redistribution.

@@ -11,6 +11,8 @@ namespace TELBEZO.Authentication.Shared
         /// <summary>The production service, as the Style Manager names it.</summary>
         Server = Production,
         /// <summary>The production service, as ScheduleXL (180) names it.</summary>
-        Live = Production
+        Live = Production,
+        /// <summary>The production service, as ModelCompare names it.</summary>
+        PROD = Production
     }
 }

@@ -27,6 +27,10 @@ namespace TELBEZO.Client.Shared
         // The name CorridorMapper (112) gives the production services.
         DevProd = Production,
         // The name ScheduleXL (180) gives the production services its Revit licence asks.
-        Revit = Production
+        Revit = Production,
+        // The name ModelCompare (164) gives them.
+        GLOBAL_PRODUCTION = Production,
+        // The name ViewCreator (186) gives the production licensing services.
+        MBD_Release_LicenseModel_V2 = Production
     }
 }

@@ -9,10 +9,11 @@ using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Util.LoggingTools;
 using TELBEZO.Revit.ScheduledProcessorData;
 using TELBEZO.Util.DebugTools;
+using TELBEZO.Revit.UserControls;
 
 namespace TELBEZO.RET.ModelCompare
 {
-    public class DeployableModelCompareSettings
+    public partial class DeployableModelCompareSettings
     {
         public int SettingsVersion { get; set; }
         public string DefaultSnapshotFilterSettingsFile { get; set; }

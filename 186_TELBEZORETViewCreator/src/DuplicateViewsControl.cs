@@ -40,7 +40,7 @@ namespace TELBEZO.RET.ViewCreator
                 // handlers from filtering before the grid is bound, and one filter runs explicitly
                 // after binding.
                 this.ignoreEvents = true;
-                ComboBoxFunctions.AddEnumValues(this.cboViewType.ComboBox, ViewFunctions.GetAllUsedViewTypes());
+                ComboBoxFunctions.AddEnumValues(this.cboViewType.ComboBox, ViewFunctions.GetListOfVisibleViewTemplateFamilyTypes());
                 ComboBoxFunctions.AddEnumValues(this.cboComparisonOperator.ComboBox);
                 this.BindDuplicateView(viewCreatorDS, projectDocument);
                 this.FilterDuplicateView(projectDocument);
@@ -73,10 +73,10 @@ namespace TELBEZO.RET.ViewCreator
         private void FilterDuplicateView(Document doc)
         {
             ViewType? viewType = ComboBoxFunctions.GetEnumValue<ViewType>(this.cboViewType.ComboBox);
-            ComparisonOperator comparisonOperator = ComboBoxFunctions.GetEnumValue<ComparisonOperator>(this.cboComparisonOperator.ComboBox);
+            ComparisonOperator comparisonOperator = ComboBoxFunctions.GetComparisonOperator(this.cboComparisonOperator.ComboBox);
             // Filters the grid rows by view type and by days compared with the text entry. Columns
             // 2 and 1 are passed as the column indices the filter works on.
-            UltraGridFunctions.FilterByDate(this.uGrid, viewType, this.txttDaysSincePlacement.Text, 2, 1, doc, comparisonOperator);
+            UltraGridFunctions.UpdateGridFilters(this.uGrid, viewType, this.txttDaysSincePlacement.Text, 2, 1, doc, comparisonOperator);
         }
 
         private void BindDuplicateView(ViewCreatorDS viewCreatorDS, Document projectDoc)
@@ -143,7 +143,7 @@ namespace TELBEZO.RET.ViewCreator
                 // Grid column layout used throughout: 0 is the tick box, 1 is the view name, 2 is
                 // hidden and identifies the view, 3 is the phase, and 4 is the copy count.
                 UltraGridCell _selectedCell = _row.Cells[0];
-                if (!_row.Hidden && _selectedCell.IsTrue())
+                if (!_row.Hidden && _selectedCell.GetBooleanValue())
                 {
                     _rowSelected = true;
                     String _originalViewName = _row.Cells[1].Text;
@@ -153,7 +153,7 @@ namespace TELBEZO.RET.ViewCreator
                     {
                         // Column 2 is hidden in the grid but holds what locates the source view. A
                         // null result means the view can no longer be resolved in this document.
-                        Autodesk.Revit.DB.View _dupView = _row.GetValue<Autodesk.Revit.DB.View>(2, doc) as Autodesk.Revit.DB.View;
+                        Autodesk.Revit.DB.View _dupView = _row.GetElementFromRow<Autodesk.Revit.DB.View>(2, doc) as Autodesk.Revit.DB.View;
                         if (_dupView != null)
                         {
                             int _numToDup = 0;
@@ -174,7 +174,7 @@ namespace TELBEZO.RET.ViewCreator
                                     String _viewName = String.Format("{0}-{1}", _duplicateViewName, _viewNameSuffix + 1);
                                     // Names are only checked against views of the same view type,
                                     // so one name may be reused across types.
-                                    while (ViewFunctions.ContainsDuplicateViewName(_viewName, _dupView.ViewType, doc))
+                                    while (ViewFunctions.DoesViewExistInTheFile(_viewName, _dupView.ViewType, doc))
                                     {
                                         _viewNameSuffix++;
                                         _viewName = String.Format("{0}-{1}", _duplicateViewName, _viewNameSuffix);
@@ -185,7 +185,7 @@ namespace TELBEZO.RET.ViewCreator
                                         // If one copy fails, the exception leaves this row's loop,
                                         // so the remaining copies for this row are skipped. Copies
                                         // already made are kept and counted.
-                                        ViewFunctions.DuplicateView(_dupView, _viewName, dupOption);
+                                        ViewFunctions.CopyView(_dupView, _viewName, dupOption);
                                         _count++;
                                     }
                                     catch
@@ -235,7 +235,7 @@ namespace TELBEZO.RET.ViewCreator
 
             if (_rowSelected)
             {
-                Common.DisplayResults(this, "Duplicate View Results", _count, _dupViewError);
+                Common.LogGridView(this, "Duplicate View Results", _count, _dupViewError);
             }
             else
             {
@@ -264,7 +264,7 @@ namespace TELBEZO.RET.ViewCreator
                 return viewName;
             }
 
-            ViewCreatorDS.ViewCreatorSettingsRow _recordSettingsRow = SettingsFunctions.GetSettings();
+            ViewCreatorDS.ViewCreatorSettingsRow _recordSettingsRow = SettingsFunctions.LoadCurrentSettingsFile();
             // Without a settings row there is no separator, so the plain name is used and the
             // prefix and suffix are dropped.
             if (_recordSettingsRow == null)
@@ -385,11 +385,11 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.SelectRows(this.uGrid, true, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(this.uGrid, true, -1);
             }
             catch (Exception ex)
             {
-                Common.ProcessError(ex, "Error setting all the check boxes to true.", this);
+                Common.HandleCommonExceptions(ex, "Error setting all the check boxes to true.", this);
             }
         }
 
@@ -397,11 +397,11 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.SelectRows(this.uGrid, false, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(this.uGrid, false, -1);
             }
             catch (Exception ex)
             {
-                Common.ProcessError(ex, "Error setting all the check boxes to false.", this);
+                Common.HandleCommonExceptions(ex, "Error setting all the check boxes to false.", this);
             }
         }
 
@@ -409,11 +409,11 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.ToggleRows(this.uGrid, true, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(this.uGrid, true, -1);
             }
             catch (Exception ex)
             {
-                Common.ProcessError(ex, "Error setting all the check boxes to true.", this);
+                Common.HandleCommonExceptions(ex, "Error setting all the check boxes to true.", this);
             }
         }
 
@@ -421,11 +421,11 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.ToggleRows(this.uGrid, false, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(this.uGrid, false, -1);
             }
             catch (Exception ex)
             {
-                Common.ProcessError(ex, "Error setting all the check boxes to false.", this);
+                Common.HandleCommonExceptions(ex, "Error setting all the check boxes to false.", this);
             }
         }
 
@@ -438,11 +438,11 @@ namespace TELBEZO.RET.ViewCreator
                     return;
                 }
 
-                this.FilterDuplicateView(Common.GetActiveDocument());
+                this.FilterDuplicateView(Common.GetRevitDocument());
             }
             catch (Exception ex)
             {
-                Common.ProcessError(ex, "Error filter the duplicate views.", this);
+                Common.HandleCommonExceptions(ex, "Error filter the duplicate views.", this);
             }
         }
 
@@ -459,12 +459,12 @@ namespace TELBEZO.RET.ViewCreator
                 // filter, so nothing is refiltered.
                 if (!String.IsNullOrWhiteSpace(this.txttDaysSincePlacement.Text))
                 {
-                    this.FilterDuplicateView(Common.GetActiveDocument());
+                    this.FilterDuplicateView(Common.GetRevitDocument());
                 }
             }
             catch (Exception ex)
             {
-                Common.ProcessError(ex, "Error filter the duplicate views.", this);
+                Common.HandleCommonExceptions(ex, "Error filter the duplicate views.", this);
             }
         }
 
@@ -477,11 +477,11 @@ namespace TELBEZO.RET.ViewCreator
                     return;
                 }
 
-                this.FilterDuplicateView(Common.GetActiveDocument());
+                this.FilterDuplicateView(Common.GetRevitDocument());
             }
             catch (Exception ex)
             {
-                Common.ProcessError(ex, "Error filter the duplicate views.", this);
+                Common.HandleCommonExceptions(ex, "Error filter the duplicate views.", this);
             }
         }
 
@@ -494,11 +494,11 @@ namespace TELBEZO.RET.ViewCreator
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
                 Cursor.Show();
                 this._tsProgressBar.Visible = true;
-                DuplicateSelectedViews(Common.GetActiveDocument());
+                DuplicateSelectedViews(Common.GetRevitDocument());
             }
             catch (Exception ex)
             {
-                Common.ProcessError(ex, "Error duplicating the view.", this);
+                Common.HandleCommonExceptions(ex, "Error duplicating the view.", this);
             }
             finally
             {
@@ -547,7 +547,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch(Exception ex)
             {
-                Common.ProcessError(ex, "An error occurred while tring to set value for duplicating views.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while tring to set value for duplicating views.", this);
             }
         }
 
@@ -567,7 +567,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ProcessError(ex, "An error occurred while tring to set value for duplicating views.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while tring to set value for duplicating views.", this);
             }
         }
 
@@ -579,7 +579,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ProcessError(ex, "An error occurred while tring to set value for duplicating views.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while tring to set value for duplicating views.", this);
             }
         }
 
@@ -591,7 +591,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ProcessError(ex, "An error occurred while tring to set value for duplicating views.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while tring to set value for duplicating views.", this);
             }
         }
 
@@ -607,7 +607,7 @@ namespace TELBEZO.RET.ViewCreator
                 // Copying to the clipboard can touch cell values, so grid events are suppressed
                 // until it finishes. Any copy error is ignored.
                 this.ignoreEvents = true;
-                UltraGridFunctions.CopyToClipboard(uGrid, e);
+                UltraGridFunctions.HandlePageScrolling(uGrid, e);
             }
             catch { }
             finally

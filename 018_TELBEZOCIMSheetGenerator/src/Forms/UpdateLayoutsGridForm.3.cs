@@ -1,4 +1,5 @@
 using System;
+using Exception = System.Exception;
 using System.Collections.Generic;
 using System.Drawing.Printing;
 using System.IO;
@@ -23,7 +24,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.DisplayErrorMessage(ex, StaticText.ERR_CH_SHEET_TEMPLATE_BLOCK, this);
+                Common.ShowException(ex, StaticText.ERR_CH_SHEET_TEMPLATE_BLOCK, this);
             }
         }
 
@@ -31,11 +32,11 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             try
             {
-                ControlsHelpers.AddBlockFromDrawing(this, this.cboEndSheets, true);
+                ControlsHelpers.SelectBlock(this, this.cboEndSheets, true);
             }
             catch (Exception ex)
             {
-                Common.DisplayErrorMessage(ex, StaticText.ERR_CH_SHEET_TEMPLATE_BLOCK, this);
+                Common.ShowException(ex, StaticText.ERR_CH_SHEET_TEMPLATE_BLOCK, this);
             }
         }
 
@@ -47,7 +48,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.DisplayErrorMessage(ex, StaticText.ERR_CH_SHEET_TEMPLATE_BLOCK, this);
+                Common.ShowException(ex, StaticText.ERR_CH_SHEET_TEMPLATE_BLOCK, this);
             }
         }
 
@@ -58,15 +59,15 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                 // The attribute and instance lists come from the block named in the master border
                 // combo. Any error while reading them is shown to the user and leaves the lists
                 // unchanged.
-                AutoCADBlockDefinition masterBlock = SheetGenerator.GetAcadBlockDefinition(this.Document.Database, this.cbMasterBorderBlockList.Text);
-                List<string> lstAttributeNames = SheetGenerator.GetAcadBlockAttributeNames(this.Document, masterBlock.BlockName);
+                AutoCADBlockDefinition masterBlock = SheetGenerator.GetBlockDefinition(this.Document.Database, this.cbMasterBorderBlockList.Text);
+                List<string> lstAttributeNames = SheetGenerator.GetAcadBlockAttributeNames(this.Document, masterBlock.DisplayName);
 
-                ControlsHelpers.RepopulateComboBox(this.cbAttributeList, lstAttributeNames, true);
-                ControlsHelpers.RepopulateComboBox(this.cbBlockInstanceList, SheetGenerator.GetAcadBlockInstanceBlockNames(this.Document, masterBlock.BlockName, null), true);
+                ControlsHelpers.SetComboboxItems(this.cbAttributeList, lstAttributeNames, true);
+                ControlsHelpers.SetComboboxItems(this.cbBlockInstanceList, SheetGenerator.GetAcadBlockInstanceBlockNames(this.Document, masterBlock.DisplayName, null), true);
             }
             catch (Exception ex)
             {
-                Common.DisplayErrorMessage(ex, StaticText.ERR_GET_BLOCKS, this);
+                Common.ShowException(ex, StaticText.ERR_GET_BLOCKS, this);
             }
         }
 
@@ -74,11 +75,11 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             try
             {
-                ControlsHelpers.AddBlockFromDrawing(this, this.cboStartSheets, false);
+                ControlsHelpers.SelectBlock(this, this.cboStartSheets, false);
             }
             catch (Exception ex)
             {
-                Common.DisplayErrorMessage(ex, StaticText.ERR_CH_SHEET_TEMPLATE_BLOCK, this);
+                Common.ShowException(ex, StaticText.ERR_CH_SHEET_TEMPLATE_BLOCK, this);
             }
         }
 
@@ -92,7 +93,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.DisplayErrorMessage(ex, StaticText.ERR_CH_SHEET_TEMPLATE_BLOCK, this);
+                Common.ShowException(ex, StaticText.ERR_CH_SHEET_TEMPLATE_BLOCK, this);
             }
         }
 
@@ -104,7 +105,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.DisplayErrorMessage(ex, StaticText.ERR_CH_SHEET_TEMPLATE_BLOCK, this);
+                Common.ShowException(ex, StaticText.ERR_CH_SHEET_TEMPLATE_BLOCK, this);
             }
         }
         
@@ -124,7 +125,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.DisplayErrorMessage(ex, StaticText.ERR_TEMPLATE_EDITOR, this);
+                Common.ShowException(ex, StaticText.ERR_TEMPLATE_EDITOR, this);
             }
         }
 
@@ -148,7 +149,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.DisplayErrorMessage(ex, StaticText.ERR_SELECT_EXCEL, this);
+                Common.ShowException(ex, StaticText.ERR_SELECT_EXCEL, this);
             }
         }
 
@@ -239,12 +240,12 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                                 }
                                 catch (Exception ex)
                                 {
-                                    Common.DisplayErrorMessage(ex, StaticText.ERR_TABLE_SHEETS, this);
+                                    Common.ShowException(ex, StaticText.ERR_TABLE_SHEETS, this);
                                 }
                             }
                             else
                             {
-                                Common.DisplayErrorMessage(StaticText.ERR_NO_MATCH_SHEETS_FOUND, true); //No sheet variants
+                                Common.ShowError(StaticText.ERR_NO_MATCH_SHEETS_FOUND, true); //No sheet variants
                                 e.Cancel = true;
                             }
                         }
@@ -315,19 +316,19 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                                 }
                                 catch (Exception ex)
                                 {
-                                    Common.DisplayErrorMessage(ex, StaticText.ERR_TABLE_SHEETS, this);
+                                    Common.ShowException(ex, StaticText.ERR_TABLE_SHEETS, this);
                                 }
                             }
                             else
                             {
-                                Common.DisplayErrorMessage(StaticText.ERR_NO_MATCH_SHEETS_FOUND, true); //No sheetsets
+                                Common.ShowError(StaticText.ERR_NO_MATCH_SHEETS_FOUND, true); //No sheetsets
                                 e.Cancel = true;
                             }
                         }
                     }
                     else
                     {
-                        Common.DisplayErrorMessage(StaticText.ERR_MISSING_BORDERS_IN_DRAWING, true); //No borders
+                        Common.ShowError(StaticText.ERR_MISSING_BORDERS_IN_DRAWING, true); //No borders
                         e.Cancel = true;
                     }
                 }
@@ -386,7 +387,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.DisplayErrorMessage(ex, StaticText.ERR_STARTING_SHEETSET, this);
+                Common.ShowException(ex, StaticText.ERR_STARTING_SHEETSET, this);
             }
         }
 
@@ -405,7 +406,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex) 
             {
-                Common.DisplayErrorMessage(ex, StaticText.ERR_LOADING_FORM, this); 
+                Common.ShowException(ex, StaticText.ERR_LOADING_FORM, this); 
             }
         }
 
@@ -413,7 +414,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             // Current selections are kept using the session site settings together with the stored
             // user settings.
-            this.MaintainComboBoxSelectionsAdded(this.GetSessionSheetGeneratorSettings().SiteSettings, UserSettings.GetUserSettings().UpdateSiteLayoutsSettings);
+            this.MaintainComboBoxSelectionsAdded(this.GetSessionSheetGeneratorSettings().SiteSettings, UserSettings.GetInstance().UpdateSiteLayoutsSettings);
         }
 
         // Save session settings on form close
@@ -427,7 +428,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.DisplayErrorMessage(ex, StaticText.ERR_SAVING_SETTINGS, this);
+                Common.ShowException(ex, StaticText.ERR_SAVING_SETTINGS, this);
             }
         }
 
@@ -440,9 +441,9 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             // the category folder.
             if (AcadBlockLoader.IsMissingBlockDefinition(this.Document, masterBorderBlockName, currentFolderCategory, true, true))
             {
-                ControlsHelpers.RepopulateComboBox(this.cbMasterBorderBlockList, 
-                    SheetGenerator.GetAcadBlockDefinitions(this.Document.Database, ObjectHostStatus.All).Select(s => s.BlockName).ToList(), false);
-                ControlsHelpers.AddSelectedItemToComboAndSelect(this.cbMasterBorderBlockList, masterBorderBlockName, true);
+                ControlsHelpers.SetComboboxItems(this.cbMasterBorderBlockList, 
+                    SheetGenerator.GetBlockDefinitions(this.Document.Database, ObjectHostStatus.All).Select(s => s.BlockName).ToList(), false);
+                ControlsHelpers.SetComboboxValue(this.cbMasterBorderBlockList, masterBorderBlockName, true);
             }
         }
 
@@ -454,10 +455,10 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             {
                 // This fills the template border combo, not the master one, with the NTA pilot
                 // block as its default.
-                ControlsHelpers.RepopulateComboBox(this.cbTemplateBorderBlockList, 
-                    SheetGenerator.GetAcadBlockDefinitions(this.Document.Database, ObjectHostStatus.All).Select(s => s.BlockName).ToList(), false);
+                ControlsHelpers.SetComboboxItems(this.cbTemplateBorderBlockList, 
+                    SheetGenerator.GetBlockDefinitions(this.Document.Database, ObjectHostStatus.All).Select(s => s.BlockName).ToList(), false);
 
-                ControlsHelpers.AddSelectedItemToComboAndSelect(this.cbTemplateBorderBlockList, masterBorderBlockName, true);
+                ControlsHelpers.SetComboboxValue(this.cbTemplateBorderBlockList, masterBorderBlockName, true);
             }
         }
 

@@ -12,7 +12,8 @@ namespace SpreadsheetGear
 
         private XLBorderStyleValues Style =>
             index == BordersIndex.EdgeLeft ? border.LeftBorder : index == BordersIndex.EdgeTop ? border.TopBorder
-            : index == BordersIndex.EdgeBottom ? border.BottomBorder : border.RightBorder;
+            : index == BordersIndex.EdgeBottom ? border.BottomBorder
+            : index == BordersIndex.EdgeRight ? border.RightBorder : border.InsideBorder;
 
         /// <summary>The edge's weight as SpreadsheetGear names it (a dashed or dotted edge is thin, a double one thick).</summary>
         public BorderWeight Weight
@@ -30,12 +31,8 @@ namespace SpreadsheetGear
             }
             set
             {
-                XLBorderStyleValues style = value == BorderWeight.Hairline ? XLBorderStyleValues.Hair
-                    : value == BorderWeight.Medium ? XLBorderStyleValues.Medium : XLBorderStyleValues.Thick;
-                if (index == BordersIndex.EdgeLeft) border.LeftBorder = style;
-                else if (index == BordersIndex.EdgeTop) border.TopBorder = style;
-                else if (index == BordersIndex.EdgeBottom) border.BottomBorder = style;
-                else border.RightBorder = style;
+                SetStyle(value == BorderWeight.Hairline ? XLBorderStyleValues.Hair
+                    : value == BorderWeight.Medium ? XLBorderStyleValues.Medium : XLBorderStyleValues.Thick);
             }
         }
 
@@ -55,6 +52,22 @@ namespace SpreadsheetGear
                     default: return LineStyle.Continuous;
                 }
             }
+            set
+            {
+                SetStyle(value == LineStyle.None ? XLBorderStyleValues.None
+                    : value == LineStyle.Double ? XLBorderStyleValues.Double
+                    : value == LineStyle.Dash ? XLBorderStyleValues.Dashed
+                    : value == LineStyle.Dot ? XLBorderStyleValues.Dotted : XLBorderStyleValues.Thin);
+            }
+        }
+
+        private void SetStyle(XLBorderStyleValues style)
+        {
+            if (index == BordersIndex.EdgeLeft) border.LeftBorder = style;
+            else if (index == BordersIndex.EdgeTop) border.TopBorder = style;
+            else if (index == BordersIndex.EdgeBottom) border.BottomBorder = style;
+            else if (index == BordersIndex.EdgeRight) border.RightBorder = style;
+            else border.InsideBorder = style;
         }
 
         public Color Color
@@ -65,7 +78,8 @@ namespace SpreadsheetGear
                 if (index == BordersIndex.EdgeLeft) border.LeftBorderColor = color;
                 else if (index == BordersIndex.EdgeTop) border.TopBorderColor = color;
                 else if (index == BordersIndex.EdgeBottom) border.BottomBorderColor = color;
-                else border.RightBorderColor = color;
+                else if (index == BordersIndex.EdgeRight) border.RightBorderColor = color;
+                else border.InsideBorderColor = color;
             }
         }
     }

@@ -10,6 +10,10 @@ namespace SpreadsheetGear
         Text = 2,
         OpenXMLWorkbookMacroEnabled = 4,
         OpenXMLTemplate = 5,
-        OpenXMLTemplateMacroEnabled = 6
+        OpenXMLTemplateMacroEnabled = 6,
+        // (SpreadsheetLink) other names of the formats above: a workbook, and tab-delimited text.
+        ExcelWorkbook = OpenXMLWorkbook,
+        UnicodeText = Text,
+        TextWindows = Text
     }
 }

@@ -16,7 +16,7 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
 
         public void SetSchemaName(string name) { schemaName = name; }
 
-        public void AddSimpleField(string fieldName, Type fieldType) { fieldNames.Add(fieldName); }
+        public FieldBuilder AddSimpleField(string fieldName, Type fieldType) { fieldNames.Add(fieldName); return new FieldBuilder(fieldName); }
 
         /// <summary>A field holding a dictionary of keys to values.</summary>
         public FieldBuilder AddMapField(string fieldName, Type keyType, Type valueType)
