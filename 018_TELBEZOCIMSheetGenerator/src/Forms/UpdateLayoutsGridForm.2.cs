@@ -69,7 +69,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                 // Cleanup runs before the document is locked, while matchline block creation and
                 // the layout update run under the lock. The matchline blocks are created before
                 // the layouts that use them are updated.
-                SheetGenerator.CLEANUP_ALL_LAYOUTS(Document.Database, GetUserSettings());
+                SheetGenerator.CLEANUP_ALL_LAYOUTS(Document.Database, UserSettings.GetInstance());
             
                 using (Document.LockDocument())
                 {
@@ -87,7 +87,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             
             // This changes the SiteSettings object held by the user settings in place. It is not a
             // copy, so the form values reach the stored settings even before they are saved.
-            siteSettings = GetUserSettings().SiteSettings;
+            siteSettings = UserSettings.GetInstance().SiteSettings;
         
             if (uiRadioButtonViewportCurrentDrawing.Checked)
             {
@@ -259,7 +259,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                                         }
                                     }
 
-                                    thisResult = siteLayouts.CreateAutoCADSheetsInSheetSet(autoCadFiles, GetUserSettings(), false, "");
+                                    thisResult = siteLayouts.CreateAutoCADSheetsInSheetSet(autoCadFiles, UserSettings.GetInstance(), false, "");
                                 }
                                 else
                                 {
@@ -271,7 +271,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 
                                     if (!string.IsNullOrWhiteSpace(tempSheetSetFile))
                                     {
-                                        thisResult = siteLayouts.CreateAutoCADSheetsFromLayouts(selectedFiles, GetUserSettings(), true, tempSheetSetFile);
+                                        thisResult = siteLayouts.CreateAutoCADSheetsFromLayouts(selectedFiles, UserSettings.GetInstance(), true, tempSheetSetFile);
                                     }
                                     else
                                     {

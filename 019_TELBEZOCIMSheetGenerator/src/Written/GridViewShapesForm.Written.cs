@@ -42,19 +42,5 @@ namespace TELBEZO.CIM.SheetGenerator
             ControlsHelpers.SetComboboxItems(EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB, names, false);
             if (CurrentPlanGroup != null) ControlsHelpers.SetComboboxValue(EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB, CurrentPlanGroup.PlanGroupName, false);
         }
-
-        /// <summary>The decompiled twin of the compiler's closure for the new plan group's name (GridViewShapesForm.3).</summary>
-        private sealed class bz
-        {
-            public string newPlanGroupName;
-            public bool kt(PlanGroup planGroup) => planGroup.PlanGroupName == newPlanGroupName;
-        }
-
-        /// <summary>The decompiled twin of the compiler's cache of the block-name selector (GridViewShapesForm.3).</summary>
-        private sealed class bw
-        {
-            public static readonly bw kl = new bw();
-            public readonly System.Func<AutoCADBlockDefinition, string> kr = block => block.DisplayName;
-        }
     }
 }
