@@ -25,6 +25,12 @@ namespace TELBEZO.Client.Shared
         RevionAdsk,
         DevLead,
         // The name CorridorMapper (112) gives the production services.
-        DevProd = Production
+        DevProd = Production,
+        // The name ScheduleXL (180) gives the production services its Revit licence asks.
+        Revit = Production,
+        // The name ModelCompare (164) gives them.
+        GLOBAL_PRODUCTION = Production,
+        // The name ViewCreator (186) gives the production licensing services.
+        MBD_Release_LicenseModel_V2 = Production
     }
 }

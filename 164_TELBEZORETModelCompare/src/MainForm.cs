@@ -33,7 +33,7 @@ namespace TELBEZO.RET.ModelCompare
     private CallingAppSettingsDS callingAppSettings;
     private SchedulerDefaultSettingsDS schedulerDefaultSettings;
     internal Autodesk.Revit.UI.ExternalEvent externalEvent;
-    private LicenseManager licenseManager;
+    private TELBEZO.Licensing.Client.LicenseManager licenseManager;
     private IAppAnalyticsClient analyticsClient;
     private IContainer components;
     public ToolStrip mainToolStrip;
@@ -166,7 +166,7 @@ namespace TELBEZO.RET.ModelCompare
       // allow for null.
       try
       {
-        string installedTelbezoProductVersion = ProductInformation.GetInstalledTELBEZOProductVersion(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
+        string installedTelbezoProductVersion = TELBEZO.Util.DebugTools.ProductInformation.GetInstalledTELBEZOProductVersion(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
         Guid? productGuid = new Guid?(Common.GetProduct().Id);
         Guid? telbezoAppGuid = new Guid?(Common.AppGuid);
         // Both values are wrapped from non-nullable sources, so this test always passes; the guard

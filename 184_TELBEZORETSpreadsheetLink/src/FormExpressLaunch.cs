@@ -12,11 +12,8 @@ using TELBEZO.Analytics.Shared.Models;
 using TELBEZO.Authentication.AddIns;
 using TELBEZO.Authentication.Shared;
 using TELBEZO.Authentication.Shared.Models;
-using TELBEZO.RET.SpreadsheetLink.Shared;
-using TELBEZO.RET.SpreadsheetLink.Shared.RevitFunctions;
 using TELBEZO.Revit.DashboardDAL;
 using TELBEZO.Util.DebugTools;
-using TELBEZO.Util.LoggingTools.Logging;
 using static System.String;
 using Object = System.Object;
 using TelbezoProductInfo = TELBEZO.Analytics.Shared.Models.TelbezoProductInfo;
@@ -82,7 +79,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             {
                 // The version is looked up from the folder that holds this assembly, not from the
                 // host process.
-                var version = ProductInformation.GetInstalledTELBEZOProductVersion(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
+                var version = TELBEZO.Util.DebugTools.ProductInformation.GetInstalledTELBEZOProductVersion(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
 
                 Guid? telbezoProduct = Common.GetExcelProduct().Id;
                 Guid? telbezoApp = Common.SpreadsheetLinkAllVersionsId;

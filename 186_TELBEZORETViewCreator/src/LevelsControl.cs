@@ -9,6 +9,7 @@ using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Util.DebugTools;
 using TELBEZO.Util.LoggingTools;
 using Infragistics.Win.UltraWinGrid;
+using Control = System.Windows.Forms.Control;
 
 namespace TELBEZO.RET.ViewCreator
 {
@@ -185,7 +186,7 @@ namespace TELBEZO.RET.ViewCreator
                 {
                     // Rows with an associated Revit level are updated in place; rows without one
                     // are treated as new levels to create.
-                    var revitLevel = row.GetAssociatedElement<Level>(0, doc: projectDocument) as Level;
+                    var revitLevel = row.GetElementFromRow<Level>(0, doc: projectDocument) as Level;
 
                     if (revitLevel != null)
                     {
@@ -200,7 +201,7 @@ namespace TELBEZO.RET.ViewCreator
 
                             if (parameter != null)
                             {
-                                SharedParameterFunctions.SetValueAsString(parameter, systemName, false, proposedDocument: projectDocument, sourceMethod: "LevelsControl::ProcessLevels");
+                                SharedParameterFunctions.SetParameterValue(parameter, systemName, false, projectDocument, "LevelsControl::ProcessLevels");
                                 levelWasModified = true;
                             }
                         }
@@ -213,7 +214,7 @@ namespace TELBEZO.RET.ViewCreator
                             // formatted differently is still written and counted as modified.
                             if (parameter != null && !parameter.AsValueString().Equals(systemNumber))
                             {
-                                SharedParameterFunctions.SetValueAsString(parameter, systemNumber, true, proposedDocument: projectDocument, sourceMethod: "LevelsControl::ProcessLevels");
+                                SharedParameterFunctions.SetParameterValue(parameter, systemNumber, true, projectDocument, "LevelsControl::ProcessLevels");
                                 levelWasModified = true;
                             }
                         }
@@ -252,7 +253,7 @@ namespace TELBEZO.RET.ViewCreator
                             if (string.IsNullOrWhiteSpace(row.Cells[0].Text) && !string.IsNullOrWhiteSpace(systemElevation) && double.TryParse(systemElevation, out newElevation))
                             {
                                 var newComments = string.Format("Created by {0}", systemName);
-                                Level newLevel = LevelFunctions.CreateLevel(systemName, newElevation, newComments, projectDocument);
+                                Level newLevel = LevelFunctions.CreateNewLevel(systemName, newElevation, newComments, projectDocument);
                                 // Storing the new element ID marks the row as created, so a second
                                 // run updates this level instead of creating it again.
                                 row.Cells[0].Value = newLevel.Id.IntegerValue;
@@ -279,7 +280,7 @@ namespace TELBEZO.RET.ViewCreator
                 }
             }
 
-            Common.ShowDone(this, "Levels Created: {0}\nLevels Updated: {1}", levelsCreated, levelsModified, levelCreationErrorDataTable);
+            Common.LogGridView(this, "Levels Created: {0}\nLevels Updated: {1}", levelsCreated, levelsModified, levelCreationErrorDataTable);
         }
         #endregion
 
@@ -294,7 +295,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.LogAndShowException(ex, "Error Setting Level", this);
+                Common.HandleCommonExceptions(ex, "Error Setting Level", this);
             }
         }
 
@@ -304,7 +305,7 @@ namespace TELBEZO.RET.ViewCreator
             {
                 // Actions are disabled before processing and re-enabled in finally, so the main
                 // form is unlocked even when processing throws.
-                MainForm.GetInstance().SelectActionButton(false);
+                MainForm.GetInstanceReference().SetControlsEnabledStatus(false);
                 Cursor.Current = Cursors.WaitCursor;
                 Cursor.Show();
 
@@ -313,7 +314,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.LogAndShowException(ex, "Error Creating Levels", this);
+                Common.HandleCommonExceptions(ex, "Error Creating Levels", this);
                 return;
             }
             finally
@@ -321,7 +322,7 @@ namespace TELBEZO.RET.ViewCreator
                 _progressBar.Visible = false;
                 Cursor.Current = Cursors.Default;
                 Cursor.Show();
-                MainForm.GetInstance().SelectActionButton(true);
+                MainForm.GetInstanceReference().SetControlsEnabledStatus(true);
             }
         }
 
@@ -339,7 +340,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.LogAndShowException(ex, "Error Adding Level Row", this);
+                Common.HandleCommonExceptions(ex, "Error Adding Level Row", this);
             }
         }
 
@@ -348,7 +349,7 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 _isLoading = true;
-                UltraGridFunctions.ApplySpreadSheetDataEntry(Grid_ProjectLevels, e);
+                UltraGridFunctions.HandlePageScrolling(Grid_ProjectLevels, e);
             }
             catch
             {

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Color = System.Drawing.Color;
 using Point = System.Drawing.Point;
 using Size = System.Drawing.Size;
+using Control = System.Windows.Forms.Control;
 
 namespace TELBEZO.RET.ViewCreator
 {
@@ -84,7 +85,7 @@ namespace TELBEZO.RET.ViewCreator
 
             // Without at least one view template the grid is never bound and only the message
             // label stays visible.
-            if (!ViewFunctions.HasViewTemplates(projectDocument))
+            if (ViewFunctions.GetAllViewTemplates(projectDocument).Count == 0)
             {
                 NoViewTemplates();
                 return;
@@ -183,7 +184,7 @@ namespace TELBEZO.RET.ViewCreator
                 try
                 {
                     // Grab the view schedule.
-                    ViewSchedule viewSchedule = ultraGridRow.ToValue<ViewSchedule>(ColIdId, projectDocument) as ViewSchedule;
+                    ViewSchedule viewSchedule = ultraGridRow.GetElementFromRow<ViewSchedule>(ColIdId, projectDocument) as ViewSchedule;
                     if (viewSchedule == null)
                         throw new Exception(string.Format(Resources.strUnableToLoadViewSchedule, viewName));
 
@@ -196,7 +197,7 @@ namespace TELBEZO.RET.ViewCreator
                             // zero to the running total.
                             int iViewsCreated = 0;
                             UltraGridCell ultraGridCell = ultraGridRow.Cells[i];
-                            if (ultraGridCell.IsSelected())
+                            if (ultraGridCell.GetBooleanValue())
                             {
                                 switch (i)
                                 {
@@ -238,7 +239,7 @@ namespace TELBEZO.RET.ViewCreator
             }
 
             // Report back to the user.
-            Common.ShowCreationError(this, Resources.strScheduleViewsCreated, viewsCreated, viewCreationErrorDataTable);
+            Common.LogGridView(this, Resources.strScheduleViewsCreated, viewsCreated, viewCreationErrorDataTable);
         }
 
         private int CreateScheduleViewsByPhase(ViewCreatorDS viewCreatorDS, ViewSchedule viewSchedule, ViewCreatorDS.ScheduleViewCreationErrorDataTable viewCreationErrorDataTable)
@@ -256,14 +257,14 @@ namespace TELBEZO.RET.ViewCreator
             int viewsCreated = 0;
 
             // Grab the current view's phase.
-            Phase currentPhase = PhaseFunctions.GetPhase(viewSchedule);
+            Phase currentPhase = PhaseFunctions.GetViewPhase(viewSchedule);
             // Without the source view's phase there is no way to skip it, so the whole phase
             // column fails for this row.
             if (currentPhase == null)
                 throw new Exception(string.Format(Resources.strPhaseNotDeterminedForView, viewSchedule.Name));
 
             // Iterate through the list of phases.
-            foreach (Phase phase in PhaseFunctions.GetPhases(viewSchedule.Document))
+            foreach (Phase phase in PhaseFunctions.GetAllPhasesInDocument(viewSchedule.Document))
             {
                 try
                 {
@@ -271,11 +272,11 @@ namespace TELBEZO.RET.ViewCreator
                     if (phase.Id.IntegerValue != currentPhase.Id.IntegerValue)
                     {
                         // Establish the new view name.
-                        string phaseName = PhaseFunctions.GetName(phase, viewCreatorDS);
+                        string phaseName = PhaseFunctions.GetPhaseAbbreviation(phase, viewCreatorDS);
                         string newViewName = GetViewName(phaseName, viewSchedule.Name);
 
                         // Create the duplicate.
-                        if (!(ViewFunctions.CreateDuplicate(viewSchedule, phase, newViewName, ViewDuplicateOption.Duplicate) is ViewSchedule))
+                        if (!(ViewFunctions.CopyView(viewSchedule, phase, newViewName, ViewDuplicateOption.Duplicate) is ViewSchedule))
                             throw new Exception(string.Format(Resources.strUnableToCreateDuplicateView, newViewName));
 
                         // Increment the number of views created.
@@ -305,7 +306,7 @@ namespace TELBEZO.RET.ViewCreator
             int viewsCreated = 0;
 
             // Now iterate through the levels and create our new views.
-            foreach (Level level in LevelFunctions.GetLevels(viewSchedule.Document))
+            foreach (Level level in LevelFunctions.GetAllLevelsInDocument(viewSchedule.Document))
             {
                 try
                 {
@@ -317,7 +318,7 @@ namespace TELBEZO.RET.ViewCreator
                         string newViewName = GetViewName(level.Name, viewSchedule.Name);
 
                         // Create the duplicate.
-                        if (!(ViewFunctions.CreateDuplicate(viewSchedule, newViewName, ViewDuplicateOption.Duplicate) is ViewSchedule))
+                        if (!(ViewFunctions.CopyView(viewSchedule, newViewName, ViewDuplicateOption.Duplicate) is ViewSchedule))
                             throw new Exception(string.Format(Resources.strUnableToCreateDuplicateScheduleView, newViewName));
 
                         // Increment the number of views created.
@@ -353,7 +354,7 @@ namespace TELBEZO.RET.ViewCreator
             string viewName = string.Empty;
 
             // Go grab our settings
-            ViewCreatorDS.ViewCreatorSettingsRow viewCreatorSettings = SettingsFunctions.GetOrCreateSettings();
+            ViewCreatorDS.ViewCreatorSettingsRow viewCreatorSettings = SettingsFunctions.LoadCurrentSettingsFile();
 
             // Create the duplicate name.
             if (viewCreatorSettings.AddSpaceBeforeAndAfterSeparator)
@@ -369,7 +370,7 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 // Hide the inactive event command buttons.
-                MainForm.GetMainForm().SetInactiveCommandButtons(false);
+                MainForm.GetInstanceReference().SetControlsEnabledStatus(false);
 
                 // Show our wait cursor.
                 Cursor.Current = Cursors.WaitCursor;
@@ -379,11 +380,11 @@ namespace TELBEZO.RET.ViewCreator
                 _progressBar.Visible = true;
 
                 // Create our schedule views.
-                AutoCreateSelectedViews(Common.ViewCreatorDS, Common.GetProjectDocument());
+                AutoCreateSelectedViews(Common.ViewCreatorDS, Common.GetRevitDocument());
             }
             catch (Exception ex)
             {
-                Common.UnexpectedError(ex, Resources.strExceptionCreatingScheduleViews, this);
+                Common.HandleCommonExceptions(ex, Resources.strExceptionCreatingScheduleViews, this);
             }
             finally
             {
@@ -395,7 +396,7 @@ namespace TELBEZO.RET.ViewCreator
                 Cursor.Show();
 
                 // Restore our inactive event command buttons.
-                MainForm.GetMainForm().SetInactiveCommandButtons(true);
+                MainForm.GetInstanceReference().SetControlsEnabledStatus(true);
             }
         }
 
@@ -404,7 +405,7 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 // Forward these commands along to the grid.
-                UltraGridFunctions.HandleUltraGridFunctionKeys(grdViews, e);
+                UltraGridFunctions.HandlePageScrolling(grdViews, e);
             }
             catch
             {
@@ -417,11 +418,11 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 // Select all the schedule views.
-                UltraGridFunctions.SelectByColumnIndex(grdViews, true, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(grdViews, true, -1);
             }
             catch (Exception ex)
             {
-                Common.UnexpectedError(ex, Resources.strExceptionSelectingAllScheduleViews, this);
+                Common.HandleCommonExceptions(ex, Resources.strExceptionSelectingAllScheduleViews, this);
             }
         }
 
@@ -430,11 +431,11 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 // Clear selection on all the schedule views.
-                UltraGridFunctions.ClearSelectionByColumnIndex(grdViews, true, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(grdViews, true, -1);
             }
             catch (Exception ex)
             {
-                Common.UnexpectedError(ex, Resources.strExceptionClearingScheduleViewSelection, this);
+                Common.HandleCommonExceptions(ex, Resources.strExceptionClearingScheduleViewSelection, this);
             }
         }
 
@@ -443,11 +444,11 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 // Select non-hidden scheduled views that were selected through user filtration.
-                UltraGridFunctions.SelectByColumnIndex(grdViews, false, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(grdViews, false, -1);
             }
             catch (Exception ex)
             {
-                Common.UnexpectedError(ex, Resources.strExceptionSelectingAllScheduleViewsInLayout, this);
+                Common.HandleCommonExceptions(ex, Resources.strExceptionSelectingAllScheduleViewsInLayout, this);
             }
         }
 
@@ -456,11 +457,11 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 // Clear selection on non-hidden scheduled views that were selected through user filtration.
-                UltraGridFunctions.ClearSelectionByColumnIndex(grdViews, false, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(grdViews, false, -1);
             }
             catch (Exception ex)
             {
-                Common.UnexpectedError(ex, Resources.strExceptionClearingScheduleViewSelectionInLayout, this);
+                Common.HandleCommonExceptions(ex, Resources.strExceptionClearingScheduleViewSelectionInLayout, this);
             }
         }
 
@@ -475,11 +476,11 @@ namespace TELBEZO.RET.ViewCreator
                 ComparisonOperator comparisonOperator = ComboBoxFunctions.GetComparisonOperator(cmbFilterOperators.ComboBox);
 
                 // Apply the filter
-                UltraGridFunctions.Filter(grdViews, ColIdViewName, txtFilterText.Text, comparisonOperator);
+                UltraGridFunctions.UpdateGridFilters(grdViews, ColIdViewName, txtFilterText.Text, comparisonOperator);
             }
             catch (Exception ex)
             {
-                Common.UnexpectedError(ex, Resources.strExceptionTextChanged, this);
+                Common.HandleCommonExceptions(ex, Resources.strExceptionTextChanged, this);
             }
         }
 
@@ -498,12 +499,12 @@ namespace TELBEZO.RET.ViewCreator
                     ComparisonOperator comparisonOperator = ComboBoxFunctions.GetComparisonOperator(cmbFilterOperators.ComboBox);
 
                     // Apply the filter
-                    UltraGridFunctions.Filter(grdViews, ColIdViewName, txtFilterText.Text, comparisonOperator);
+                    UltraGridFunctions.UpdateGridFilters(grdViews, ColIdViewName, txtFilterText.Text, comparisonOperator);
                 }
             }
             catch (Exception ex)
             {
-                Common.UnexpectedError(ex, Resources.strExceptionTextChanged, this);
+                Common.HandleCommonExceptions(ex, Resources.strExceptionTextChanged, this);
             }
         }
 

@@ -12,7 +12,7 @@ namespace TELBEZO.RET.ViewCreator
     /// <summary>
     /// View-related functionality methods.
     /// </summary>
-    internal static class ViewFunctions
+    internal static partial class ViewFunctions
     {
         #region Properties
         /// <summary>
@@ -291,7 +291,7 @@ namespace TELBEZO.RET.ViewCreator
                     {
                         // A transaction that fails to start is reported as an exception instead of
                         // silently doing nothing.
-                        throw new Exception(Common.ExceptionCannotStartTransaction);
+                        throw new Exception(Common.NewTransactionFailureMessage);
                     }
                 }
                 catch
@@ -345,7 +345,7 @@ namespace TELBEZO.RET.ViewCreator
                     }
                     else
                     {
-                        throw new Exception(Common.ExceptionCannotStartTransaction);
+                        throw new Exception(Common.NewTransactionFailureMessage);
                     }
                 }
                 catch
@@ -428,7 +428,7 @@ namespace TELBEZO.RET.ViewCreator
                     }
                     else
                     {
-                        throw new Exception(Common.ExceptionCannotStartTransaction);
+                        throw new Exception(Common.NewTransactionFailureMessage);
                     }
                 }
                 catch
@@ -502,7 +502,7 @@ namespace TELBEZO.RET.ViewCreator
                     }
                     else
                     {
-                        throw new Exception(Common.ExceptionCannotStartTransaction);
+                        throw new Exception(Common.NewTransactionFailureMessage);
                     }
                 }
                 catch
@@ -581,7 +581,7 @@ namespace TELBEZO.RET.ViewCreator
                     }
                     else
                     {
-                        throw new Exception(Common.ExceptionCannotStartTransaction);
+                        throw new Exception(Common.NewTransactionFailureMessage);
                     }
                 }
                 catch
@@ -672,7 +672,7 @@ namespace TELBEZO.RET.ViewCreator
                     }
                     else
                     {
-                        throw new Exception(Common.ExceptionCannotStartTransaction);
+                        throw new Exception(Common.NewTransactionFailureMessage);
                     }
                 }
                 catch
@@ -851,7 +851,7 @@ namespace TELBEZO.RET.ViewCreator
 
                     if (viewPhase != null)
                     {
-                        Phase allViewTemplatePhase = PhaseFunctions.GetViewTemplatePhase(allViewTemplate);
+                        Phase allViewTemplatePhase = PhaseFunctions.GetViewPhase(allViewTemplate);
 
                         // A view with no phase is rejected whenever a phase filter is given. Ids
                         // are compared by integer value rather than by reference.
@@ -926,7 +926,7 @@ namespace TELBEZO.RET.ViewCreator
                     }
                     else
                     {
-                        throw new Exception(Common.ExceptionCannotStartTransaction);
+                        throw new Exception(Common.NewTransactionFailureMessage);
                     }
                 }
                 catch
@@ -965,7 +965,7 @@ namespace TELBEZO.RET.ViewCreator
                     {
                         // Only view worksets are changed. Every one except contributorWorkset is
                         // hidden in this view.
-                        foreach (Workset workset in WorksetFunctions.GetAllWorksetsOfType(WorksetKind.ViewWorkset,
+                        foreach (Workset workset in WorksetFunctions.GetWorkSetsOfKind(WorksetKind.ViewWorkset,
                             uncheckoutView.Document))
                         {
                             // Ids are compared by integer value, because the Workset objects are
@@ -984,7 +984,7 @@ namespace TELBEZO.RET.ViewCreator
                     }
                     else
                     {
-                        throw new Exception(Common.ExceptionCannotStartTransaction);
+                        throw new Exception(Common.NewTransactionFailureMessage);
                     }
                 }
                 catch

@@ -51,10 +51,18 @@ namespace TELBEZO.Util.CommonDialogs
         SupportForm = 3,
         Question = 4,
         Feature = 5,
+        // Names ModelCompare's menus give a bug report, a support request and the help on its grid view.
+        REPORT_BUG = Bug,
+        CUSTOMER_SUPPORT = Support,
+        NoCompabilityGridView = Support,
         // Names CorridorMapper's versions give a support request from their product.
         AutoCAD = Support,
         CORRIDORMAPPER = Support,
         telbezoSupportType_CIM = Support,
+        // Where ScheduleXL (180) asks support from: its support menu, its help menu and its main form.
+        SupportMenu = Support,
+        HelpMenu = Question,
+        MainForm = SupportForm,
         // Names InvisibilityAdvisor's menus use for asking support (by mail, phone or remote session).
         Email = Support,
         Phone = Support,
@@ -73,6 +81,9 @@ namespace TELBEZO.Util.CommonDialogs
         Sales = Question,
         // Names ProjectFileUpgrader gives a support request and a priority one (both are sent as support).
         RequestSupport = Support,
+        // Names ViewCreator's (186) menus give a support request and feedback.
+        ContactSupport = Support,
+        Feedback = Question,
         PrioritySupport = Support,
         // Names ProjectProcessor (174) gives a bug report and a feature request.
         BugReport = Bug,
