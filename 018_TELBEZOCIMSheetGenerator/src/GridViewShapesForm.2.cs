@@ -162,7 +162,7 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             // Shared cleanup runs first; the object then gets disposed and nulled so a second
             // close, or any later use, does not touch a disposed instance.
-            Common.Cleanup();
+            Common.EndSession();
             if (EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI != null)
             {
                 EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI.Dispose();

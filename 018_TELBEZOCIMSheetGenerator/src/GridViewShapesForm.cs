@@ -160,7 +160,7 @@ namespace TELBEZO.CIM.SheetGenerator
             {
                 throw new Exception("Unexpected error validating license.");
             }
-            Common.RecordFormUsage();
+            Common.StartSession();
         }
         /// <summary>
         /// Toggles every top-level control and the wait cursor, for use around long operations.
@@ -214,7 +214,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 }
                 // This runs after LoadPlanGroupSettings, so the drawing's current viewport scale
                 // overwrites the scale just loaded from the plan group.
-                PlanGroupScaleFactorComboBox.Text = SheetGenerator.GetCurrentViewportScale(Document.Database).ToString();
+                PlanGroupScaleFactorComboBox.Text = SheetGenerator.GetCurrentAnnotationScale(Document.Database).ToString();
                 if (UserSettings.GetInstance().RememberLastViewShapesFormWindowSizeAndPosition)
                 {
                     // With a single screen, a saved X beyond the working-area width, or a window

@@ -251,8 +251,8 @@ namespace TELBEZO.CIM.SheetGenerator
             Civil3DAlignment alignment = SheetGenerator.GetAlignment(this.Document.Database, this.comboBoxAlignment.Text);
             if (alignment != null)
             {
-                this.txtStartSta.Text = alignment.StartStation;
-                this.txtEndSta.Text = alignment.EndStation;
+                this.txtStartSta.Text = alignment.StartStationString;
+                this.txtEndSta.Text = alignment.EndStationString;
                 this.btnGetStation.Enabled = true;
                 this.btnPickFromMap.Enabled = true;
             }
@@ -271,7 +271,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 // Controls are filled before the settings are applied. The saved names can only
                 // select entries that already exist in the combo lists.
                 this.PopulateControls();
-                this.UpdateUI();
+                this.RestoreSettings();
                 this.Refresh();
             }
             catch (Exception exc)
@@ -298,7 +298,7 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             // Event handlers are removed when the form closes. The running timer is disposed and
             // cleared so a later check sees no run in progress.
-            Common.UnregisterEvents();
+            Common.EndSession();
             if (this.RunningTimer != null)
             {
                 this.RunningTimer.Dispose();
@@ -322,7 +322,7 @@ namespace TELBEZO.CIM.SheetGenerator
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnHelp_Click(object sender, EventArgs e)
         {
-            Common.ShowHelp(TELBEZO.Util.CommonDialogs.TELBEZOSupportType.Support, this);
+            Common.ContactSupport(TELBEZO.Util.CommonDialogs.TELBEZOSupportType.Support, this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

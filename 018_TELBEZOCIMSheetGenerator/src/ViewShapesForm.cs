@@ -250,7 +250,7 @@ namespace TELBEZO.CIM.SheetGenerator
             try
             {
                 this.UpdateUI(SheetGenerator.ReadGeneralSettingsFromDrawing(this.Document.Database, UserSettings.GetInstance().GeneralSettings), UserSettings.GetInstance().ViewShapesSettings);
-                this.scaleTextBox.Text = SheetGenerator.GetDrawingScale(this.Document.Database).ToString();
+                this.scaleTextBox.Text = SheetGenerator.GetCurrentAnnotationScale(this.Document.Database).ToString();
                 // The alignment list is refreshed only when the saved alignment name differs from
                 // the one shown. The static string.Equals also accepts a null saved name.
                 if (!string.Equals(UserSettings.GetInstance().ViewShapesSettings.AlignmentName, this.alignmentComboBox.Text))
