@@ -117,7 +117,7 @@ namespace TELBEZO.CIM.SheetGenerator
                     ViewShapes = new List<PlanGroup>();
                 }
 
-                string selectedPlanGroupName = SheetGenerator.ReadGridViewMetadata(Document.Database).PlanGroupName;
+                string selectedPlanGroupName = SheetGenerator.ReadLastSelectedPlanGroupFromDrawing(Document.Database).PlanGroupName;
                 if (!string.IsNullOrEmpty(selectedPlanGroupName))
                 {
                     // The saved plan group name is matched ignoring case; if no group matches,

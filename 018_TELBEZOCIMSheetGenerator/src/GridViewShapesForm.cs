@@ -299,7 +299,7 @@ namespace TELBEZO.CIM.SheetGenerator
                     // it, so the plan group's settings are changed in place before being saved to
                     // the drawing.
                     CurrentPlanGroup.SiteSettings = ReadSiteSettings(CurrentPlanGroup.SiteSettings);
-                    SheetGenerator.SavePlanGroup(Document.Database, CurrentPlanGroup);
+                    SheetGenerator.StoreLastSelectedPlanGroupToDrawing(Document.Database, CurrentPlanGroup);
                     // If CurrentPlanGroup is not in ViewShapes, IndexOf returns -1 and RemoveAt
                     // throws; the surrounding catch then swallows it and SavePlanGroups below
                     // never runs.

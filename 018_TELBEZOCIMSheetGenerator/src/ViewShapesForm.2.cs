@@ -140,7 +140,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
                 // This runs after Save, so the script environment is built from the general
                 // settings just written. If Save throws, the environment is not updated.
-                SheetGenerator.EstablishScriptExecutionEnvironment(this.Document.Database, generalSettings);
+                SheetGenerator.StoreGeneralSettingsInDrawing(this.Document.Database, generalSettings);
             }
             catch
             {
@@ -375,7 +375,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 // failure at any gate ends the run quietly.
                 if (viewShapes.IsValid == true)
                 {
-                    if (SheetGenerator.GetBlockExistsAtModelSpaceOrigin(this.Document.Database, generalSettings.PlanPrintAreaBlockName, true) == true)
+                    if (SheetGenerator.IsBlockGeometryValid(this.Document.Database, generalSettings.PlanPrintAreaBlockName, true) == true)
                     {
                         // The form closes only when the run reports that the created drawing is
                         // being opened. Otherwise the dialog stays open for another run.

@@ -122,7 +122,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 // layer can differ per drawing. The view adjustment settings come from the
                 // per-user options.
                 ShowCurrentOptions(
-                    SheetGenerator.GetAllCommonSheetGeneratorVariables(Document.Database, UserSettings.GetInstance().GeneralSettings),
+                    SheetGenerator.ReadGeneralSettingsFromDrawing(Document.Database, UserSettings.GetInstance().GeneralSettings),
                     UserSettings.GetInstance().ViewAdjustmentSettings);
 
                 if (UserSettings.GetInstance().RememberLastAdjustViewsFormWindowSizeAndPosition == true)
@@ -260,7 +260,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 UserSettings.GetInstance().WriteSettings();
                 // After the options file is saved, the general settings are also written back into
                 // the drawing's database. This is the counterpart of the read in LoadSettings.
-                SheetGenerator.SetAllCommonSheetGeneratorVariables(Document.Database, general);
+                SheetGenerator.StoreGeneralSettingsInDrawing(Document.Database, general);
             }
             catch
             {
@@ -589,7 +589,7 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             try
             {
-                ControlsHelpers.ShowOptionsForm(this);
+                ShowAdvancedOptions();
             }
             catch (System.Exception ex)
             {
@@ -601,7 +601,7 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             try
             {
-                ControlsHelpers.ShowOptionsForm(this);
+                ShowAdvancedOptions();
             }
             catch (System.Exception ex)
             {

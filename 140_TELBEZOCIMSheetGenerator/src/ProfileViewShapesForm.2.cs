@@ -65,7 +65,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				// only when masking over the buffer area is on. The profile print area block is
 				// always checked. Any failed check returns without drawing, and the finally block
 				// still re-enables the controls.
-				if (!profileViewShapes.FKBJLHKPADCFANKEALOMFHHEHFOOHCDLIMDP() || (result.PositioningAlignWithPlanMatchline && !SheetGenerator.HAOPHNDLNAGGLMBPBIBEBDCEDFIAFMDDLGFP(Document.Database, settings.PlanPrintAreaBlockName, true)) || !SheetGenerator.HAOPHNDLNAGGLMBPBIBEBDCEDFIAFMDDLGFP(Document.Database, settings.ProfilePrintAreaBlockName, true) || (result.MaskingOverBufferArea && !SheetGenerator.HAOPHNDLNAGGLMBPBIBEBDCEDFIAFMDDLGFP(Document.Database, result.MaskingBlockName, true)))
+				if (!profileViewShapes.FKBJLHKPADCFANKEALOMFHHEHFOOHCDLIMDP() || (result.PositioningAlignWithPlanMatchline && !SheetGenerator.IsBlockGeometryValid(Document.Database, settings.PlanPrintAreaBlockName, true)) || !SheetGenerator.IsBlockGeometryValid(Document.Database, settings.ProfilePrintAreaBlockName, true) || (result.MaskingOverBufferArea && !SheetGenerator.IsBlockGeometryValid(Document.Database, result.MaskingBlockName, true)))
 				{
 					return;
 				}
@@ -359,7 +359,7 @@ namespace TELBEZO.CIM.SheetGenerator
 					CreateProfileViewShapes();
 					return;
 				}
-				HMOEJLHMJJOHFNBBNCEAMEIJHCNBIJLDIIOM.Text = SheetGenerator.ILEAFDPKGFIBDKGGALOKKMMBPLDHNBFFCOKF(Document.Database).ToString();
+				HMOEJLHMJJOHFNBBNCEAMEIJHCNBIJLDIIOM.Text = SheetGenerator.GetCurrentAnnotationScale(Document.Database).ToString();
 				// The second text box is copied from the first, so both always show the same
 				// value.
 				DJKFEDINPBPJOMCBGAOGLLMJFNOFANFFMBIA.Text = HMOEJLHMJJOHFNBBNCEAMEIJHCNBIJLDIIOM.Text;

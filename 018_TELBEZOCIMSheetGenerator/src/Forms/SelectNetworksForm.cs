@@ -100,7 +100,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 		{
 			try
 			{
-				List<NamedDBObject> netList = SheetGenerator.PickNetworks(GetDocument());
+				List<NamedDBObject> netList = SheetGenerator.GetNetworksSelection(GetDocument());
 				for (int i = 0; i < networksListBox.Items.Count; i++)
 				{
 					object item = networksListBox.Items[i];

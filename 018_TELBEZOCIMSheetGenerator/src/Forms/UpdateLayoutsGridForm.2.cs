@@ -233,9 +233,9 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                             // The print area block must pass the check. The north arrow block is
                             // optional: if no definition with that name exists it is skipped, but
                             // if one does exist it must also pass the same check.
-                            if (SheetGenerator.CHECK_FOR_BLOCK(Document.Database, siteSettings.PlanPrintAreaBlockName, true) &&
+                            if (SheetGenerator.IsBlockGeometryValid(Document.Database, siteSettings.PlanPrintAreaBlockName, true) &&
                                 (SheetGenerator.GetBlockDefinition(Document.Database, layoutProperties.NorthArrowBlockName) == null ||
-                                 SheetGenerator.CHECK_FOR_BLOCK(Document.Database, layoutProperties.NorthArrowBlockName, true)) )
+                                 SheetGenerator.IsBlockGeometryValid(Document.Database, layoutProperties.NorthArrowBlockName, true)) )
                             {
                                 ProcessResult thisResult = null;
 
@@ -328,7 +328,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SiteLayoutsProgressEvent(object sender, ProgressEventArgs e)
         {
-            ShowProgressBar(e.PercentComplete());
+            ShowProgressBar(e.ProgressPercent);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -155,7 +155,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                 // Looks up the plan group whose name matches the one stored in the current
                 // drawing's sheet settings. Returns null when no group has that name, so callers
                 // that dereference it need a match to exist.
-                return PlanGroups.Where(a => a.PlanGroupName == SheetGenerator.GetSheetSettings(_document.Database).PlanGroupName).FirstOrDefault();
+                return PlanGroups.Where(a => a.PlanGroupName == SheetGenerator.ReadLastSelectedPlanGroupFromDrawing(_document.Database).PlanGroupName).FirstOrDefault();
             }
         }
 
@@ -273,7 +273,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             try
             {
-                string planGroupName = SheetGenerator.GetSheetSettings(Document.Database).PlanGroupName;
+                string planGroupName = SheetGenerator.ReadLastSelectedPlanGroupFromDrawing(Document.Database).PlanGroupName;
                 this.planGroupNameCmbBx.SelectedItem = planGroupName; // SITE-56
 
                 // This needs selectedPlanGroup to be non-null. A null here throws and is caught

@@ -44,3 +44,15 @@ namespace TELBEZO.CIM.SheetGenerator
         }
     }
 }
+
+namespace TELBEZO.CIM.SheetGenerator
+{
+    using System.Windows.Forms;
+
+    partial class GridViewShapesForm
+    {
+        // The two option combo boxes its option handlers name (GridViewShapesForm.2) that no piece declares.
+        private ComboBox KGMNIIGPCFCJCCIAGADMPNAKDICMGLAIJEGO;
+        private ComboBox DIINMJMGKMPEAGCJIPGIGJLOFAPMOOGCEPME;
+    }
+}
