@@ -217,11 +217,11 @@ namespace TELBEZO.CIM.SheetGenerator
             // and the text parses against it. Otherwise the user's text is left untouched and
             // nothing is reported.
             Civil3DAlignment alignment = SheetGenerator.GetAlignment(this.Document.Database, this.comboBoxAlignment.Text);
-            if (alignment != null && SheetGenerator.TryParseOffsetAtStation(textBox.Text, alignment.Alignment, out double value))
+            if (alignment != null && alignment.TryGetDistanceAtStation(textBox.Text, out double value))
             {
                 // The parsed value is written back in the alignment's own station format, so
                 // equivalent entries end up as one canonical text.
-                textBox.Text = SheetGenerator.GetStringOffsetAtStation(value, alignment.Alignment, false);
+                textBox.Text = alignment.GetStationStringWithEquationsAtDistance(value, false);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]

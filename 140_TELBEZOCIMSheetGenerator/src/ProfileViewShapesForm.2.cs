@@ -65,13 +65,13 @@ namespace TELBEZO.CIM.SheetGenerator
 				// only when masking over the buffer area is on. The profile print area block is
 				// always checked. Any failed check returns without drawing, and the finally block
 				// still re-enables the controls.
-				if (!profileViewShapes.FKBJLHKPADCFANKEALOMFHHEHFOOHCDLIMDP() || (result.PositioningAlignWithPlanMatchline && !SheetGenerator.IsBlockGeometryValid(Document.Database, settings.PlanPrintAreaBlockName, true)) || !SheetGenerator.IsBlockGeometryValid(Document.Database, settings.ProfilePrintAreaBlockName, true) || (result.MaskingOverBufferArea && !SheetGenerator.IsBlockGeometryValid(Document.Database, result.MaskingBlockName, true)))
+				if (!profileViewShapes.IsValid || (result.PositioningAlignWithPlanMatchline && !SheetGenerator.IsBlockGeometryValid(Document.Database, settings.PlanPrintAreaBlockName, true)) || !SheetGenerator.IsBlockGeometryValid(Document.Database, settings.ProfilePrintAreaBlockName, true) || (result.MaskingOverBufferArea && !SheetGenerator.IsBlockGeometryValid(Document.Database, result.MaskingBlockName, true)))
 				{
 					return;
 				}
 				// The form closes only when the result reports success. Otherwise it stays open
 				// with the user's choices intact so they can adjust and retry.
-				if (profileViewShapes.LDKKONNPECFLFEGOANAKMKALHDMBKAMHMIPO(FHFLAIJHPOIFGHEHPKGKHNKAFAGDLOOHJNDI()).KDMJIBNGFHNDCIKGCBMCJCEJKKPLAHPLDPGE)
+				if (profileViewShapes.Create(FHFLAIJHPOIFGHEHPKGKHNKAFAGDLOOHJNDI()).Success)
 				{
 					Close();
 				}
@@ -104,7 +104,7 @@ namespace TELBEZO.CIM.SheetGenerator
 					// Validation builds the same settings and ProfileViewShapes object as creation
 					// but never draws. Both checks must pass, and the second one only runs if the
 					// first succeeds.
-					result = profileViewShapes.FKBJLHKPADCFANKEALOMFHHEHFOOHCDLIMDP() && profileViewShapes.GCBELNEDDNAHFGGBDPKAAFLEMLMNFFCMKOAN(FHFLAIJHPOIFGHEHPKGKHNKAFAGDLOOHJNDI());
+					result = profileViewShapes.IsValid && profileViewShapes.CheckSettings(FHFLAIJHPOIFGHEHPKGKHNKAFAGDLOOHJNDI());
 				}
 			}
 			catch (System.Exception e)

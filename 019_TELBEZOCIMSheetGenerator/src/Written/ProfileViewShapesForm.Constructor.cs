@@ -31,3 +31,40 @@ namespace TELBEZO.CIM.SheetGenerator
             _selectedProfileViews = selectedProfileViews ?? new List<SheetGeneratorBaseDBObject>();
     }
 }
+
+namespace TELBEZO.CIM.SheetGenerator
+{
+    using System.Windows.Forms;
+
+    partial class ProfileViewShapesForm
+    {
+        /// <summary>On load: the window takes its last size and place when the user asked to remember them.</summary>
+        private void MMBOEICBGPKAHNOEBODKJEFPMBEBEIEAJIJO()
+        {
+            var userSettings = UserSettings.GetInstance();
+            if (userSettings.RememberLastProfileViewShapesFormWindowSizeAndPosition && !userSettings.ProfileViewShapesFormWindowSize.IsEmpty)
+            {
+                StartPosition = FormStartPosition.Manual;
+                Location = userSettings.ProfileViewShapesFormWindowPosition;
+                Size = userSettings.ProfileViewShapesFormWindowSize;
+            }
+        }
+
+        /// <summary>On closing: the window's size and place are kept for the next time.</summary>
+        private void FMOBOCJIPGHLAHPPOPDEFNODKOODLLMPKKPF()
+        {
+            var userSettings = UserSettings.GetInstance();
+            userSettings.ProfileViewShapesFormWindowPosition = Location;
+            userSettings.ProfileViewShapesFormWindowSize = Size;
+            userSettings.WriteSettings();
+        }
+
+        /// <summary>The settings a run uses: the drawing's general settings (the user's as defaults) and the user's
+        /// profile view shape settings.</summary>
+        private ProfileViewShapesSettings PAHHPFLEEGGOBGJGIEACOICNLFJHDGAPFIGM(out GeneralSettings generalSettings)
+        {
+            generalSettings = SheetGenerator.ReadGeneralSettingsFromDrawing(Document.Database, UserSettings.GetInstance().GeneralSettings);
+            return UserSettings.GetInstance().ProfileViewShapesSettings;
+        }
+    }
+}
