@@ -61,5 +61,35 @@ namespace TELBEZO.CIM.SheetGenerator
         internal static void ShowAboutBox() => HelpAbout(null);
 
         internal static void ShowNews() => ShowVideos();
+
+        /// <summary>Opens a page of the product's site in the browser (nothing happens when no browser can be started).</summary>
+        private static void OpenUrl(string url)
+        {
+            if (string.IsNullOrWhiteSpace(url)) return;
+            try { System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(url) { UseShellExecute = true }); }
+            catch (System.Exception) { }
+        }
+
+        /// <summary>The product's page (where it is bought).</summary>
+        internal static void OpenProductWebsite() => OpenUrl(Common.ProductData.GetBuyNowUrl());
+
+        /// <summary>Updates: the download of the latest installer.</summary>
+        internal static void CheckForUpdates() => OpenUrl(Common.ProductData.GetLatestInstallerDownloadUrl());
+
+        // The menu entries of ProfileViewShapesForm (140), under the names its pieces call: help, the product site,
+        // about, the user's settings saved.
+        internal static void KHHKCAAAAMPMMHNGCHKDBAEJLOGMGBBJBGPD() => Help(null);
+        internal static void HFDEIIIABGGIPOPNEIBFIMBPOHJNLACHBNCO() => OpenProductWebsite();
+        internal static void IAGDAILGFONLEKKFBMKFLICIPGFNGPNJHBLN() => HelpAbout(null);
+        internal static void JAAKNECGJAAKMGMKJIAMNFAHDFNAKCEJGIDG(Form form) => UserSettings.GetInstance().WriteSettings();
+
+        /// <summary>Picks a pipe or pressure network in the drawing and shows it in the combo box.</summary>
+        internal static void CECEBMGLGECOAFFMMHOFAGEJBPONIGOAFMEP(ISheetGeneratorForm form, ComboBox networkCombobox, bool getNested)
+        {
+            PerformDWGUserInteraction(form, () => ChangeComboboxValue(networkCombobox, SheetGenerator.GetNetworksSelection(form.Document).FirstOrDefault()));
+        }
+
+        /// <summary>Makes a new layer and offers it in the combo boxes (as SelectNewLayer).</summary>
+        internal static void PMINEGGEDFEMNMNJBLMGDFBODBAIHBBAEAPD(ISheetGeneratorForm form, List<ComboBox> comboboxes) => SelectNewLayer(form, comboboxes);
     }
 }
