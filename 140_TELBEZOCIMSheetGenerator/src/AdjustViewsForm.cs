@@ -384,18 +384,18 @@ namespace TELBEZO.CIM.SheetGenerator
 
                 // Adjustment runs only if both checks pass. Otherwise the method returns quietly
                 // here, and any message is left to those calls.
-                if (newAdjustment.CanAdjustProfileViews() &&
-                    newAdjustment.GetCLAlignmentForProfileViews(selectedIds, ProfileViewToMatch, out var sharedCLAlignment))
+                if (newAdjustment.IsValid &&
+                    newAdjustment.CanAdjustStations(selectedIds, ProfileViewToMatch, out var sharedCLAlignment))
                 {
-                    ViewAdjustment.AdjustProfileViewResult adjustmentResult =
-                        newAdjustment.AdjustViewsToMatchAlignmentAndBegin(
+                    ProcessResult adjustmentResult =
+                        newAdjustment.Adjust(
                         selectedIds,
                         sharedCLAlignment,
                         viewAdjust.AutoMatchFirstViewshape ? null : ProfileViewToMatch);
 
                     // The form closes only after a successful adjustment. Otherwise it stays open
                     // so the user can change options and try again.
-                    if (adjustmentResult.ProfileViewAdjusted)
+                    if (adjustmentResult.Success)
                     {
                         // All done
                         Close();

@@ -90,6 +90,6 @@ namespace TELBEZO.CIM.SheetGenerator
         }
 
         /// <summary>Makes a new layer and offers it in the combo boxes (as SelectNewLayer).</summary>
-        internal static void PMINEGGEDFEMNMNJBLMGDFBODBAIHBBAEAPD(ISheetGeneratorForm form, List<ComboBox> comboboxes) => SelectNewLayer(form, comboboxes);
+        internal static void PMINEGGEDFEMNMNJBLMGDFBODBAIHBBAEAPD(ISheetGeneratorForm form, List<ComboBox> comboboxes, bool saveDocument) => SelectNewLayer(form, comboboxes, saveDocument);
     }
 }
