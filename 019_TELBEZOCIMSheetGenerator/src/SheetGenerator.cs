@@ -22,7 +22,7 @@ using Exception = System.Exception;
 
 namespace TELBEZO.CIM.SheetGenerator
 {
-    static class SheetGenerator
+    static partial class SheetGenerator
     {
         #region Constants
 

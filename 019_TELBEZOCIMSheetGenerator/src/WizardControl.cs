@@ -8,7 +8,7 @@ namespace TELBEZO.CIM.SheetGenerator;
 /// This control is meant to be dragged on a form to provide a visual for
 /// navigating between multiple pages.
 /// </summary>
-class WizardControl : TabControl
+partial class WizardControl : TabControl
 {
     #region Properties
 
