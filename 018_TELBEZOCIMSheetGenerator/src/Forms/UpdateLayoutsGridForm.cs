@@ -11,6 +11,7 @@ using TELBEZO.CIM.SheetGenerator.Classes;
 using TELBEZO.Licensing.Client2;
 using TELBEZO.Util.CommonDialogs;
 using TELBEZO.CIM.SheetGenerator.Properties;
+using TELBEZO.CIM.SheetGenerator.Errors_and_Messages;
 using System.Xml.Linq;
 
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
