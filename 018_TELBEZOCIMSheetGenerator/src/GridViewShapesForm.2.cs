@@ -117,7 +117,7 @@ namespace TELBEZO.CIM.SheetGenerator
                     ViewShapes = new List<PlanGroup>();
                 }
 
-                string selectedPlanGroupName = SheetGenerator.ReadGridViewMetadata(Document.Database).PlanGroupName;
+                string selectedPlanGroupName = SheetGenerator.ReadLastSelectedPlanGroupFromDrawing(Document.Database).PlanGroupName;
                 if (!string.IsNullOrEmpty(selectedPlanGroupName))
                 {
                     // The saved plan group name is matched ignoring case; if no group matches,
@@ -162,7 +162,7 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             // Shared cleanup runs first; the object then gets disposed and nulled so a second
             // close, or any later use, does not touch a disposed instance.
-            Common.Cleanup();
+            Common.EndSession();
             if (EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI != null)
             {
                 EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI.Dispose();

@@ -69,7 +69,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                 // Cleanup runs before the document is locked, while matchline block creation and
                 // the layout update run under the lock. The matchline blocks are created before
                 // the layouts that use them are updated.
-                SheetGenerator.CLEANUP_ALL_LAYOUTS(Document.Database, GetUserSettings());
+                SheetGenerator.CLEANUP_ALL_LAYOUTS(Document.Database, UserSettings.GetInstance());
             
                 using (Document.LockDocument())
                 {
@@ -87,7 +87,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             
             // This changes the SiteSettings object held by the user settings in place. It is not a
             // copy, so the form values reach the stored settings even before they are saved.
-            siteSettings = GetUserSettings().SiteSettings;
+            siteSettings = UserSettings.GetInstance().SiteSettings;
         
             if (uiRadioButtonViewportCurrentDrawing.Checked)
             {
@@ -233,9 +233,9 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                             // The print area block must pass the check. The north arrow block is
                             // optional: if no definition with that name exists it is skipped, but
                             // if one does exist it must also pass the same check.
-                            if (SheetGenerator.CHECK_FOR_BLOCK(Document.Database, siteSettings.PlanPrintAreaBlockName, true) &&
+                            if (SheetGenerator.IsBlockGeometryValid(Document.Database, siteSettings.PlanPrintAreaBlockName, true) &&
                                 (SheetGenerator.GetBlockDefinition(Document.Database, layoutProperties.NorthArrowBlockName) == null ||
-                                 SheetGenerator.CHECK_FOR_BLOCK(Document.Database, layoutProperties.NorthArrowBlockName, true)) )
+                                 SheetGenerator.IsBlockGeometryValid(Document.Database, layoutProperties.NorthArrowBlockName, true)) )
                             {
                                 ProcessResult thisResult = null;
 
@@ -259,7 +259,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                                         }
                                     }
 
-                                    thisResult = siteLayouts.CreateAutoCADSheetsInSheetSet(autoCadFiles, GetUserSettings(), false, "");
+                                    thisResult = siteLayouts.CreateAutoCADSheetsInSheetSet(autoCadFiles, UserSettings.GetInstance(), false, "");
                                 }
                                 else
                                 {
@@ -271,7 +271,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 
                                     if (!string.IsNullOrWhiteSpace(tempSheetSetFile))
                                     {
-                                        thisResult = siteLayouts.CreateAutoCADSheetsFromLayouts(selectedFiles, GetUserSettings(), true, tempSheetSetFile);
+                                        thisResult = siteLayouts.CreateAutoCADSheetsFromLayouts(selectedFiles, UserSettings.GetInstance(), true, tempSheetSetFile);
                                     }
                                     else
                                     {
@@ -328,7 +328,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SiteLayoutsProgressEvent(object sender, ProgressEventArgs e)
         {
-            ShowProgressBar(e.PercentComplete());
+            ShowProgressBar(e.ProgressPercent);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
