@@ -85,6 +85,18 @@ namespace TELBEZO.Tests.ViewCreator
         }
 
         [Fact]
+        public void ADependentViewIsCreatedOnItsScopeBoxAndATakenNameIsRefused()
+        {
+            View dependent = ViewFunctions.CreateDependentView(Get<View>(20), "Level 1 - Zone A", Get<Element>(50));
+
+            Assert.Equal("Level 1 - Zone A", dependent.Name);
+            Assert.True(ViewFunctions.IsViewDependant(dependent));
+            Assert.Equal(20, dependent.GetPrimaryViewId().IntegerValue);
+            Assert.Equal(50, dependent.get_Parameter(BuiltInParameter.VIEWER_VOLUME_OF_INTEREST_CROP).AsElementId().IntegerValue);
+            Assert.Throws<Exception>(() => ViewFunctions.CreateDependentView(Get<View>(20), "Level 1 - Zone A", Get<Element>(50)));
+        }
+
+        [Fact]
         public void ASheetIsCreatedWithItsNumberAndATakenNumberIsRefused()
         {
             FamilySymbol titleBlock = TitleBlockFunctions.GetTitleBlockByName("A1", document);

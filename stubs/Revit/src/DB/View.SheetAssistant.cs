@@ -20,7 +20,7 @@ namespace Autodesk.Revit.DB
 
         /// <summary>
         /// Adds a copy of the view, not placed on any sheet, named "NAME Copy N" with the first N no view has; with
-        /// detailing, each element the view owns is copied into it too.
+        /// detailing, each element the view owns is copied into it too; as dependent, it depends on this view.
         /// </summary>
         public ElementId Duplicate(ViewDuplicateOption duplicateOption)
         {
@@ -29,6 +29,7 @@ namespace Autodesk.Revit.DB
             int number = 1;
             while (Document.Elements.OfType<View>().Any(v => v.Name == Name + " Copy " + number)) number++;
             copy.Name = Name + " Copy " + number;
+            if (duplicateOption == ViewDuplicateOption.AsDependent) copy.PrimaryViewId = Id;
             if (duplicateOption == ViewDuplicateOption.WithDetailing)
             {
                 foreach (Element owned in Document.Elements.Where(e => e.OwnerViewId == Id).ToList())
