@@ -963,9 +963,9 @@ namespace TELBEZO.RET.ViewCreator
                 {
                     if (trans.Start() == TransactionStatus.Started)
                     {
-                        // Only view worksets are changed. Every one except contributorWorkset is
+                        // Only user worksets are changed. Every one except contributorWorkset is
                         // hidden in this view.
-                        foreach (Workset workset in WorksetFunctions.GetWorkSetsOfKind(WorksetKind.ViewWorkset,
+                        foreach (Workset workset in WorksetFunctions.GetWorkSetsOfKind(WorksetKind.UserWorkset,
                             uncheckoutView.Document))
                         {
                             // Ids are compared by integer value, because the Workset objects are

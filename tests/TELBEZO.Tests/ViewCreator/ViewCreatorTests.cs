@@ -97,6 +97,21 @@ namespace TELBEZO.Tests.ViewCreator
         }
 
         [Fact]
+        public void AWorksetsThreeDViewShowsOnlyItsWorkset()
+        {
+            document.Worksets.Add(new WorksetPreview { Id = new WorksetId(1), Name = "Shell" });
+            document.Worksets.Add(new WorksetPreview { Id = new WorksetId(2), Name = "Interiors" });
+            Workset interiors = WorksetFunctions.GetWorsetById(2, document);
+
+            View3D view = ViewFunctions.CreateNew3DView("3D - Interiors", document);
+            ViewFunctions.SetWorksetVisibility(view, interiors);
+
+            Assert.Equal("3D - Interiors", view.Name);
+            Assert.Equal(WorksetVisibility.Visible, view.GetWorksetVisibility(new WorksetId(2)));
+            Assert.Equal(WorksetVisibility.Hidden, view.GetWorksetVisibility(new WorksetId(1)));
+        }
+
+        [Fact]
         public void ASheetIsCreatedWithItsNumberAndATakenNumberIsRefused()
         {
             FamilySymbol titleBlock = TitleBlockFunctions.GetTitleBlockByName("A1", document);
