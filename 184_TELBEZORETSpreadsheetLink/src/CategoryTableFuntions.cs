@@ -4,7 +4,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
         These functions are used for fill the in-memory user settings dataset from the ListView with categories and parameters.
         These methods throw an exception if the passed Revit ElementID is invalid or the category cannot be found.
     */
-    internal class CategoryTableFuntions {
+    internal partial class CategoryTableFuntions {
         internal static UserSettings2DS.CategoryRow getCategoryRow(System.Windows.Forms.ListView ParameterListView, UserSettings2DS userSettingsDataSet) {
 
             if (ParameterListView == null) {

@@ -219,7 +219,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 bool isInstance = sf.FieldType == ScheduleFieldType.Instance;
                 if (isInstance)
                 {
-                    Element sFE = Common.Element(Common.Document(), sf.ParameterId);
+                    Element sFE = Common.Element(Common.Document, sf.ParameterId);
                     if (sFE is ParameterElement)
                     {
                         ParameterElement pe = (ParameterElement)sFE;
@@ -279,7 +279,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 
                 NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.Items.Add(lvi);
                 parameterItems.Add(pi);
-                mcsParameterNames.Add(pid, sf.GetName(Common.Document()));
+                mcsParameterNames.Add(pid, sf.GetName(Common.Document));
             }
             sw.Stop();
             // Only the first collection for a schedule is stored. Parameters gathered on a later

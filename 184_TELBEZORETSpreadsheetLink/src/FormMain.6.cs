@@ -303,7 +303,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             // A null or empty saved list adds nothing. The call after the if still runs.
             if (UserSettings.Default.LastSavedSettingsFilePath != null && UserSettings.Default.LastSavedSettingsFilePath.Count > 0)
             {
-                using (IEnumerator<string> enumerator = UserSettings.Default.LastSavedSettingsFilePath.GetEnumerator())
+                using (IEnumerator<string> enumerator = UserSettings.Default.LastSavedSettingsFilePath.Cast<string>().GetEnumerator())
                     while (enumerator.MoveNext())
                     {
                         // Items are appended (insertFirst is false), so the menu keeps the order

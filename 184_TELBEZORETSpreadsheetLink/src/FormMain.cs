@@ -226,7 +226,7 @@ namespace TELBEZO.RET.SpreadsheetLink
       Boolean initializationOK = false;
       // The License Manager is filled in through ref parameters; if initialization does not report
       // success, the form cannot be constructed.
-      Common.InitializeLicenseManager
+      Common.CheckIfUserHasLicenseForProduct
       (
         ref LicenseManager
       , ref initializationOK

@@ -11,7 +11,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     /// Helpers that keep the Parameter table, one row per chosen parameter and its formula, in step
     /// with list items and worksheet columns.
     /// </summary>
-    internal class ParameterTableFunctions
+    internal partial class ParameterTableFunctions
     {
 
         /// <summary>

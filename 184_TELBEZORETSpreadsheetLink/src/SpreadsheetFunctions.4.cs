@@ -2,6 +2,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using SpreadsheetGear;
 using SpreadsheetGear.Sorting;
+using SortKey = SpreadsheetGear.SortKey;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -10,7 +10,7 @@ using Autodesk.Revit.UI;
 #endregion
 
 namespace TELBEZO.RET.SpreadsheetLink {
-    internal class TransactionFunctions {
+    internal partial class TransactionFunctions {
 
         internal static void StartTransaction(Document document, string name, ref Transaction transaction, ref SubTransaction subTransaction) {
             // An open outer transaction means the change must be nested, because Revit allows only

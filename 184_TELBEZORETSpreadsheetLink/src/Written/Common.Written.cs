@@ -28,11 +28,12 @@ namespace TELBEZO.RET.SpreadsheetLink
         internal static Element GetElementFromRevitDocument(Document doc, ElementId elementId) => GetElement(doc, elementId);
         internal static Element KLAMOCMAHHMFNKMHNBHJOHMGHNDJENNNALLJ(Document doc, ElementId elementId) => GetElement(doc, elementId);
         internal static Element RetrieveElement(Document doc, int elementId) => GetElement(doc, elementId);
+        internal static Element Element(Document doc, ElementId elementId) => GetElement(doc, elementId);
 
         // The error report (LogAndNotifyException) under the names the pieces give it.
-        internal static void HandleException(Exception ex, string message, IWin32Window owner) => LogAndNotifyException(ex, message, owner);
+        internal static void HandleException(Exception ex, string message, IWin32Window owner = null) => LogAndNotifyException(ex, message, owner);
         internal static void HandleError(Exception ex, string message, IWin32Window owner) => LogAndNotifyException(ex, message, owner);
-        internal static void ShowError(Exception ex, string message, IWin32Window owner) => LogAndNotifyException(ex, message, owner);
+        internal static void ShowError(Exception ex, string message, IWin32Window owner = null) => LogAndNotifyException(ex, message, owner);
         internal static void ShowErrorMessage(Exception ex, string message, IWin32Window owner) => LogAndNotifyException(ex, message, owner);
         internal static void ShowException(Exception ex, string message, IWin32Window owner) => LogAndNotifyException(ex, message, owner);
         internal static void ShowException(Exception ex, IWin32Window owner) => LogAndNotifyException(ex, owner);
@@ -77,9 +78,53 @@ namespace TELBEZO.RET.SpreadsheetLink
         internal static FormSpreadSheet GetSpreadsheetPane() => FormSpreadsheet;
         internal static FormSpreadSheet ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD() => FormSpreadsheet;
 
+        /// <summary>The password the add-in protects its worksheets with (the same for protecting and unprotecting).</summary>
+        internal static string GetProtectionPassword() => "SpreadsheetLink";
+        internal static string UnprotectSheetPassword() => GetProtectionPassword();
+
         // Whether the main window's list handlers react to a change (off while many items are added at once).
         private static bool _listEventsEnabled = true;
         internal static void ENMJOICNGFKMPHJNELLAKFDIOACIBJGMFHJB(bool enabled) => _listEventsEnabled = enabled;
         internal static bool HIPJPJDDMKJIOIMFGJCGMMGCEHBMBJJHKBDI() => _listEventsEnabled;
+        internal static void SetItemChecked(bool enabled) => _listEventsEnabled = enabled;
+
+        // The licence check under the names the pieces give it.
+        internal static void CheckLicenseAndLaunchLicenseRequest(ref TELBEZO.Licensing.Client.LicenseManager licenseManager, ref bool licenseValid, IWin32Window owner)
+            => CheckIfUserHasLicenseForProduct(ref licenseManager, ref licenseValid, owner);
+        internal static bool IsLicenseValid(TELBEZO.Licensing.Client.LicenseManager licenseManager) => LicenseIsValidForRevitSession(licenseManager);
+
+        // Schedules and their fields, by element id.
+        internal static System.Collections.Generic.List<ScheduleField> ScheduleFields(int scheduleId) => GetScheduleFields(scheduleId);
+        internal static System.Collections.Generic.List<ScheduleField> KFONPEJIOGLCENEKBECBJNLAHCAOIDHJFMOE(int scheduleId) => GetScheduleFields(scheduleId);
+        internal static ViewSchedule GetSchedule(int scheduleId) => GetViewSchedule(scheduleId);
+        internal static ViewSchedule GAKNBOGKOMCGBELLBIPINMIHCONGEFHEJAMH(int scheduleId) => GetViewSchedule(scheduleId);
+        internal static bool IsViewSchedule(int elementId) => GetViewSchedule(elementId) != null;
+        internal static bool IsMultiCategoryElementId(int scheduleId) => IsMultiCategorySchedule(scheduleId);
+
+        // The model's family instances, under the names the pieces give the list.
+        internal static System.Collections.Generic.List<FamilyInstance> GetFamilyInstances() => AllFamilyInstances;
+        internal static System.Collections.Generic.List<FamilyInstance> GetFilteredFamilyInstances() => AllFamilyInstances;
+        internal static System.Collections.Generic.List<FamilyInstance> GetCollectedFamilyInstances() => AllFamilyInstances;
+        internal static System.Collections.Generic.List<FamilyInstance> ModelFamilyInstances() => AllFamilyInstances;
+        internal static System.Collections.Generic.List<FamilyInstance> JLOAIADFDNLDEKNOEKKBFFMFHEMHBMDHIDJE() => AllFamilyInstances;
+
+        // The command's data: the Revit application the command runs in.
+        internal static Autodesk.Revit.UI.ExternalCommandData GetTELBEZORevitApplication() => CommandData;
+        internal static Autodesk.Revit.UI.ExternalCommandData CMLPILONPLOBEIFLOMFHFDJGLNGMCFMHJHOM() => CommandData;
+
+        // The product.
+        internal static string GetProductVersion() => ProductVersion;
+        internal static string GetProductDescription() => CurrentProductDescription;
+
+        /// <summary>Whether a modal dialog of the add-in is open.</summary>
+        internal static bool IsSomeDialogVisible()
+        {
+            foreach (Form form in Application.OpenForms)
+                if (form.Modal && form.Visible) return true;
+            return false;
+        }
+
+        /// <summary>The extension of the add-in's compressed spreadsheet files.</summary>
+        internal static string GetTELBEZOCompressedSpreadsheetLinkFileExtension() => ".rslz";
     }
 }

@@ -16,9 +16,9 @@ namespace TELBEZO.RET.SpreadsheetLink
         private ListView AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ;
         private ListView NJJKNGCDFKLDBPMCKNKJEIMGFIJNOEMALNIG;
         private ListView NonPopulatedListView;
-        private ListView MJBLDNHANLCHHPAGLMKPKHNMPCJDKIOONHOB;
+        private Infragistics.Win.UltraWinEditors.UltraComboEditor MJBLDNHANLCHHPAGLMKPKHNMPCJDKIOONHOB;
         private ListView MainProjectListView;
-        private ListView comboEditorLevels;
+        private Infragistics.Win.UltraWinEditors.UltraComboEditor comboEditorLevels;
         private ListView PopulatedListView;
         private ComboBox ALCLPMLMACNCMILHGJMCJJFMLBBOPOIPFDGF;
         private ComboBox JMAGPCKIFELOICDLOBJOHLFMGBCLKBJPLOPN;
@@ -320,9 +320,9 @@ namespace TELBEZO.RET.SpreadsheetLink
             AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ = new ListView { Name = "AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ" };
             NJJKNGCDFKLDBPMCKNKJEIMGFIJNOEMALNIG = new ListView { Name = "NJJKNGCDFKLDBPMCKNKJEIMGFIJNOEMALNIG" };
             NonPopulatedListView = new ListView { Name = "NonPopulatedListView" };
-            MJBLDNHANLCHHPAGLMKPKHNMPCJDKIOONHOB = new ListView { Name = "MJBLDNHANLCHHPAGLMKPKHNMPCJDKIOONHOB" };
+            MJBLDNHANLCHHPAGLMKPKHNMPCJDKIOONHOB = new Infragistics.Win.UltraWinEditors.UltraComboEditor { Name = "MJBLDNHANLCHHPAGLMKPKHNMPCJDKIOONHOB" };
             MainProjectListView = new ListView { Name = "MainProjectListView" };
-            comboEditorLevels = new ListView { Name = "comboEditorLevels" };
+            comboEditorLevels = new Infragistics.Win.UltraWinEditors.UltraComboEditor { Name = "comboEditorLevels" };
             PopulatedListView = new ListView { Name = "PopulatedListView" };
             ALCLPMLMACNCMILHGJMCJJFMLBBOPOIPFDGF = new ComboBox { Name = "ALCLPMLMACNCMILHGJMCJJFMLBBOPOIPFDGF" };
             JMAGPCKIFELOICDLOBJOHLFMGBCLKBJPLOPN = new ComboBox { Name = "JMAGPCKIFELOICDLOBJOHLFMGBCLKBJPLOPN" };
@@ -536,6 +536,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 _toolStrip.Items.Add(item);
             foreach (TabPage page in new TabPage[] { tabPage1, tabPage2, tabPage3 })
                 tabControl1.TabPages.Add(page);
+            InitializeFurtherFields();
             Controls.Add(_layoutPanel);
             Controls.Add(_toolStrip);
             Text = "Spreadsheet Link";

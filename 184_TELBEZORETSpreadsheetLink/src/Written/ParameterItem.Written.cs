@@ -13,6 +13,8 @@ namespace TELBEZO.RET.SpreadsheetLink
         internal CategoryItem ParameterCategoryItemParentCategory() => CategoryItem;
         internal string GetCategoryName() => CategoryItem.Name;
         internal int ID => RevitParameterElementId;
+        internal CategoryItem ParentCategoryItem => CategoryItem;
+        internal bool IsCalculatedParameter => IsCalculated;
         internal DashboardDS.ProjectFamilyParameterDefinitionRow GetDefinitionRow() => ProjectFamilyParameterDefinition;
         internal DashboardDS.ProjectScheduleFieldRow GetProjectScheduleFieldRow() => ProjectScheduleFieldRow;
         internal DashboardDS.ProjectScheduleFieldRow GetProjectScheduleField() => ProjectScheduleFieldRow;
