@@ -11,6 +11,7 @@ using TELBEZO.CIM.SheetGenerator.Classes;
 using TELBEZO.Licensing.Client2;
 using TELBEZO.Util.CommonDialogs;
 using TELBEZO.CIM.SheetGenerator.Properties;
+using TELBEZO.CIM.SheetGenerator.Errors_and_Messages;
 using System.Xml.Linq;
 
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
@@ -155,7 +156,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                 // Looks up the plan group whose name matches the one stored in the current
                 // drawing's sheet settings. Returns null when no group has that name, so callers
                 // that dereference it need a match to exist.
-                return PlanGroups.Where(a => a.PlanGroupName == SheetGenerator.GetSheetSettings(_document.Database).PlanGroupName).FirstOrDefault();
+                return PlanGroups.Where(a => a.PlanGroupName == SheetGenerator.ReadLastSelectedPlanGroupFromDrawing(_document.Database).PlanGroupName).FirstOrDefault();
             }
         }
 
@@ -273,7 +274,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             try
             {
-                string planGroupName = SheetGenerator.GetSheetSettings(Document.Database).PlanGroupName;
+                string planGroupName = SheetGenerator.ReadLastSelectedPlanGroupFromDrawing(Document.Database).PlanGroupName;
                 this.planGroupNameCmbBx.SelectedItem = planGroupName; // SITE-56
 
                 // This needs selectedPlanGroup to be non-null. A null here throws and is caught
