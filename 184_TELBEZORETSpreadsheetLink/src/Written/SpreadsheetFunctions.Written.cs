@@ -18,5 +18,22 @@ namespace TELBEZO.RET.SpreadsheetLink
         internal static void RelockSheet(IWorksheet worksheet) => Protect(worksheet, true);
 
         internal static string GetExcelColumnName(int columnIndex) => GetExcelCharForColumnAtXCoord(columnIndex);
+
+        /// <summary>
+        /// Writes a text into a cell of the export sheet and formats it by its kind: header texts bold, references,
+        /// instance and type values each on their own fill; a locked cell can't be edited while the sheet is protected.
+        /// </summary>
+        internal static void FormatCell(IWorksheet worksheet, int row, int column, string text, bool locked, CellType cellType, bool wrapText)
+        {
+            IRange cell = worksheet.Cells[row, column];
+            cell.Value = text;
+            cell.Locked = locked;
+            switch (cellType)
+            {
+                case CellType.Header: cell.Font.Bold = true; cell.Interior.Color = SpreadsheetGear.Color.FromArgb(217, 217, 217); break;
+                case CellType.Reference: cell.Interior.Color = SpreadsheetGear.Color.FromArgb(221, 235, 247); break;
+                case CellType.Type: cell.Interior.Color = SpreadsheetGear.Color.FromArgb(255, 242, 204); break;
+            }
+        }
     }
 }
