@@ -116,6 +116,21 @@ namespace TELBEZO.RET.SpreadsheetLink
         internal static string GetProductVersion() => ProductVersion;
         internal static string GetProductDescription() => CurrentProductDescription;
 
+        // Cached data, instances and parameters under the names the pieces give them.
+        internal static bool HasCachedData(int projectNumber, bool isPMMode) => DoesCachedDashboardDSObjectExist(projectNumber, isPMMode);
+        internal static DashboardDS GetCachedData(int projectNumber, bool isPMMode) => GetCachedDashboardDSObject(projectNumber, isPMMode);
+        internal static FamilyInstance GetElementInstanceFromFile(int elementId) => GetFamilyInstance(elementId);
+        internal static System.Collections.Generic.List<FamilyInstance> GetInstancesDisplayedInAView(ElementId viewId) => GetFamilyInstancesInView(viewId);
+        internal static System.Collections.Generic.IList<Element> GetMainModelFamilyInstances() => GetAllNonElementTypes();
+        internal static Parameter GetParameter(string parameterName, int parameterType, FamilyInstance familyInstance)
+            => GetFamilyInstanceParameter(parameterName, parameterType, familyInstance);
+        internal static RevitWindowHandle GetRevitWindow(Autodesk.Revit.UI.UIApplication uiApplication) => GetRevitWindowHandle(uiApplication);
+        internal static void Reset() => ResetCachedObjects();
+
+        // Where the user's options file is kept: the product's settings folder, named after the add-in's class.
+        internal static string GetAddinUserFolder() => GetProductSettingsFolder();
+        internal static string GetAddinClassName() => typeof(App).Name;
+
         /// <summary>Whether a modal dialog of the add-in is open.</summary>
         internal static bool IsSomeDialogVisible()
         {

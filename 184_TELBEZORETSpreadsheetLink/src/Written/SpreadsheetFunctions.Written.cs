@@ -19,6 +19,19 @@ namespace TELBEZO.RET.SpreadsheetLink
 
         internal static string GetExcelColumnName(int columnIndex) => GetExcelCharForColumnAtXCoord(columnIndex);
 
+        // A row of the export sheet (as the import reads it): its element id in column A, its type's id in column B; a
+        // column's built-in parameter is named in its header.
+        internal static string GetExcelCellStringValue(IWorksheet worksheet, int row) => worksheet.Cells[row, 0].Text;
+
+        internal static int? GetExcelCellIntValue(IWorksheet worksheet, int row) => IntOf(worksheet.Cells[row, 0].Text);
+
+        internal static int? GetSelectedCategoryID(IWorksheet worksheet, int row) => IntOf(worksheet.Cells[row, 1].Text);
+
+        internal static Autodesk.Revit.DB.BuiltInParameter? GetExcelColumnBuiltInParamId(IWorksheet worksheet, int column) => GetBuiltInParameter(worksheet, column);
+
+        private static int? IntOf(string text)
+            => int.TryParse(text, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out int value) ? value : (int?)null;
+
         /// <summary>
         /// Writes a text into a cell of the export sheet and formats it by its kind: header texts bold, references,
         /// instance and type values each on their own fill; a locked cell can't be edited while the sheet is protected.
