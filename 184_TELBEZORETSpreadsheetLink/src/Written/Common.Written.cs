@@ -3,6 +3,7 @@
 // rest the flags and tokens the callers read.
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using TELBEZO.Revit.DashboardData;
@@ -130,6 +131,28 @@ namespace TELBEZO.RET.SpreadsheetLink
         // Where the user's options file is kept: the product's settings folder, named after the add-in's class.
         internal static string GetAddinUserFolder() => GetProductSettingsFolder();
         internal static string GetAddinClassName() => typeof(App).Name;
+
+        // The command's first steps (CommandExpress): keep the command's data, read the last import's log, collect the
+        // model's family instances, and keep the main window.
+        internal static void SetStaticVariablesFromRevit(Autodesk.Revit.UI.ExternalCommandData commandData) => CommandData = commandData;
+
+        /// <summary>Reads the last import's change and error logs from the import log file, when there is one.</summary>
+        internal static void UpdateErrorDataSetFromLogFile()
+        {
+            string path = System.IO.Path.Combine(GetProductSettingsFolder(), ImportLogFilename());
+            ImportResultDS.Clear();
+            if (System.IO.File.Exists(path)) ImportResultDS.ReadXml(path);
+        }
+
+        /// <summary>Collects the model's family instances (all of them when asked to, else only when none are held).</summary>
+        internal static void PrepareModelData(bool collectAll)
+        {
+            if (!collectAll && AllFamilyInstances.Count > 0) return;
+            AllFamilyInstances = new FilteredElementCollector(Document).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>().ToList();
+        }
+
+        internal static void SetDashboardForm(FormMain form) => HostForm = form;
+        internal static FormMain GetDashboardForm() => HostForm;
 
         /// <summary>Whether a modal dialog of the add-in is open.</summary>
         internal static bool IsSomeDialogVisible()

@@ -8,5 +8,8 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         public Schema Schema { get; }
 
         public string FieldName { get; }
+
+        /// <summary>A map field's values are a dictionary; any other field holds one value.</summary>
+        public ContainerType ContainerType => Schema.MapFieldNames.Contains(FieldName) ? ContainerType.Map : ContainerType.Simple;
     }
 }

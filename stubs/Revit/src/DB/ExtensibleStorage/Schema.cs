@@ -21,6 +21,9 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
 
         internal IList<string> FieldNames { get; }
 
+        /// <summary>The fields added as maps (SpreadsheetLink reads a field's container type).</summary>
+        internal HashSet<string> MapFieldNames { get; set; } = new HashSet<string>();
+
         public AccessLevel ReadAccessLevel { get; internal set; } = AccessLevel.Public;
 
         public AccessLevel WriteAccessLevel { get; internal set; } = AccessLevel.Vendor;

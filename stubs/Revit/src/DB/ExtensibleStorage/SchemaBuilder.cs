@@ -8,6 +8,7 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
     {
         private readonly Guid guid;
         private readonly List<string> fieldNames = new List<string>();
+        private readonly HashSet<string> mapFieldNames = new HashSet<string>();
         private string schemaName = string.Empty;
         private AccessLevel readAccessLevel = AccessLevel.Public;
         private AccessLevel writeAccessLevel = AccessLevel.Vendor;
@@ -22,6 +23,7 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         public FieldBuilder AddMapField(string fieldName, Type keyType, Type valueType)
         {
             fieldNames.Add(fieldName);
+            mapFieldNames.Add(fieldName);
             return new FieldBuilder(fieldName);
         }
 
@@ -29,6 +31,6 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
 
         public void SetWriteAccessLevel(AccessLevel accessLevel) { writeAccessLevel = accessLevel; }
 
-        public Schema Finish() => Schema.Register(new Schema(guid, schemaName, fieldNames) { ReadAccessLevel = readAccessLevel, WriteAccessLevel = writeAccessLevel });
+        public Schema Finish() => Schema.Register(new Schema(guid, schemaName, fieldNames) { ReadAccessLevel = readAccessLevel, WriteAccessLevel = writeAccessLevel, MapFieldNames = mapFieldNames });
     }
 }
