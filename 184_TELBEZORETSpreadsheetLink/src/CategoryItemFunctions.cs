@@ -10,7 +10,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 	/// <summary>
 	/// Maps a ListView selection back to the CategoryItem stored in each entry's Tag.
 	/// </summary>
-	internal class CategoryItemFunctions
+	internal partial class CategoryItemFunctions
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static CategoryItem GetCategoryItem(ListView listView)

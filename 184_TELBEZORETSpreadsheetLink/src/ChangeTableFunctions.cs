@@ -2,7 +2,7 @@ using System;
 
 namespace TELBEZO.RET.SpreadsheetLink
 {
-    internal class ChangeTableFunctions
+    internal partial class ChangeTableFunctions
     {
         /// <summary>
         /// Adds one change row to the shared import result. Kind and parameter are required; the

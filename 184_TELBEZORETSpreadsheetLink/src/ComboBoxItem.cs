@@ -4,7 +4,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     /// <summary>
     /// The combo box item class
     /// </summary>
-    internal class ComboBoxItem 
+    internal partial class ComboBoxItem 
     {
         /// <summary>
         /// The m text

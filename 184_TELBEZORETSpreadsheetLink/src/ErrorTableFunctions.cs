@@ -2,7 +2,7 @@ using System;
 
 namespace TELBEZO.RET.SpreadsheetLink
 {
-    internal class ErrorTableFunctions
+    internal partial class ErrorTableFunctions
     {
         /// <summary>
         /// Adds one error row to the shared import result. Description and parameter are required;

@@ -1,5 +1,6 @@
-// The add-in's older user settings (Properties.Settings), read once to carry them into UserSettings; no folder holds
-// them, so they are written here in their plainest form, with the defaults UserSettings gives.
+// The add-in's older user settings (Properties.Settings), read once to carry them into UserSettings, and the
+// shared-parameter dialog's texts; no folder holds them, so they are written here in their plainest form, with the
+// defaults UserSettings gives.
 using System.Collections.Specialized;
 using System.Configuration;
 using System.Drawing;
@@ -36,5 +37,25 @@ namespace TELBEZO.RET.SpreadsheetLink.Properties
         public bool DisplayHideShowUnitSymbolWarning { get => (bool)this[nameof(DisplayHideShowUnitSymbolWarning)]; set => this[nameof(DisplayHideShowUnitSymbolWarning)] = value; }
         [UserScopedSetting, DefaultSettingValue("True")]
         public bool AutoSaveProject { get => (bool)this[nameof(AutoSaveProject)]; set => this[nameof(AutoSaveProject)] = value; }
+
+        // The shared-parameter dialog's texts.
+        [ApplicationScopedSetting, DefaultSettingValue("Shared parameter")]
+        public string SPLinkSharedParameterAbortTitle => (string)this[nameof(SPLinkSharedParameterAbortTitle)];
+        [ApplicationScopedSetting, DefaultSettingValue("The shared parameter was not created.")]
+        public string SPLinkSharedParameterAbortMessage => (string)this[nameof(SPLinkSharedParameterAbortMessage)];
+        [ApplicationScopedSetting, DefaultSettingValue("Enter a name, a group and a type for the new shared parameter.")]
+        public string SPLinkValidateNewSharedParameterMessage => (string)this[nameof(SPLinkValidateNewSharedParameterMessage)];
+        [ApplicationScopedSetting, DefaultSettingValue("No shared parameter group is selected.")]
+        public string SharedParameterSelectedGroupIsNull => (string)this[nameof(SharedParameterSelectedGroupIsNull)];
+        [ApplicationScopedSetting, DefaultSettingValue("Selecting the parameter failed.")]
+        public string NewSPParameterSelectionFailing => (string)this[nameof(NewSPParameterSelectionFailing)];
+        [ApplicationScopedSetting, DefaultSettingValue("Selecting the group failed.")]
+        public string NewSPGroupSelectionFailing => (string)this[nameof(NewSPGroupSelectionFailing)];
+        [ApplicationScopedSetting, DefaultSettingValue("Cancelling failed.")]
+        public string NewSPCancelButtonPressFailing => (string)this[nameof(NewSPCancelButtonPressFailing)];
+        [ApplicationScopedSetting, DefaultSettingValue("Creating the shared parameter failed.")]
+        public string NewSPButtonPressFailing => (string)this[nameof(NewSPButtonPressFailing)];
+        [ApplicationScopedSetting, DefaultSettingValue("The shared parameter file is not valid.")]
+        public string ExceptionInvalidSharedParameterFile => (string)this[nameof(ExceptionInvalidSharedParameterFile)];
     }
 }

@@ -35,6 +35,8 @@ namespace TELBEZO.RET.SpreadsheetLink
         private Queue<IRange> LKIGHBAEAELHAPKKCGIJBFJOLLLHHJLOONMK => formulaQueue;
         private System.Windows.Forms.Timer OOFONOBIKJHINMNCBFBPNFFGJOIMACEIIDHO => timer1;
         private UltraProgressBar NMGFINOPEILNPIECDNDJCFMONHJKPDEPKIIE => ultraProgressBar1;
+        internal WorkbookView WorkbookView => workbookView1;
+        internal IWorkbook LFBEFBMJEECACGHJELNCLKHAPCGMLHDGPAHE() => workbookView1.ActiveWorkbook;
 
         private void InitializeComponent()
         {
