@@ -17,7 +17,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     /// <summary>
     /// This class provides functions for manipulating Parameters.
     /// </summary>
-    internal class ParameterFunctions
+    internal partial class ParameterFunctions
     {
         /// <summary>
         /// Returns true if the string reference partially contains <see cref="RuleEvaluationDefinition.RawValuePrefix"/>.
