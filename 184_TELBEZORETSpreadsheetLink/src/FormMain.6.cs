@@ -235,7 +235,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal void ImportWorksheet(IWorksheet worksheet, UltraProgressBar progressBar, ref int firstCount, ref int secondCount, ref int thirdCount, ref int fourthCount, ref int fifthCount)
         {
-            ImportFunctions.FJCCCBKNPCDPKFMDJJEDGKEFODHBOMBOIPPI(worksheet, Common.CDKABBOOPFGJLJBLLIGJHOCIBNMOPDINJOKC(), progressBar, ref firstCount, ref secondCount, ref thirdCount, ref fourthCount, ref fifthCount);
+            ImportFunctions.ImportFromExcel(worksheet, Common.CDKABBOOPFGJLJBLLIGJHOCIBNMOPDINJOKC(), progressBar, ref firstCount, ref secondCount, ref thirdCount, ref fourthCount, ref fifthCount);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

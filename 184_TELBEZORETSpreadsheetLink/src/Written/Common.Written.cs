@@ -15,6 +15,8 @@ namespace TELBEZO.RET.SpreadsheetLink
     {
         // The active document under the names the pieces give it.
         internal static Document Doc => Document;
+        /// <summary>A document is valid while it is open (the form keeps the one it was opened on).</summary>
+        internal static bool IsDocumentValid(Document document) => document != null && document.IsValidObject;
         internal static Document GetActiveDocument() => Document;
         internal static Document getActiveDocument() => Document;
         internal static Document GetDocument() => Document;

@@ -71,10 +71,10 @@ namespace TELBEZO.RET.SpreadsheetLink
         private UserSettings2DS currentSettings;
         private TextBox editorNameFilter;
         private List<ParameterItem> loadedParameters;
-        private TextBox textBoxFilterValue1;
-        private TextBox textBoxFilterValue2;
-        private TextBox textBoxFilterValue3;
-        private TextBox textBoxFilterValue4;
+        private ComboBox textBoxFilterValue1;
+        private ComboBox textBoxFilterValue2;
+        private ComboBox textBoxFilterValue3;
+        private ComboBox textBoxFilterValue4;
 
         private void InitializeFurtherFields()
         {
@@ -140,10 +140,10 @@ namespace TELBEZO.RET.SpreadsheetLink
             comboBoxSortBy3 = new ComboBox { Name = "comboBoxSortBy3" };
             editorNameFilter = new TextBox { Name = "editorNameFilter" };
             loadedParameters = new List<ParameterItem>();
-            textBoxFilterValue1 = new TextBox { Name = "textBoxFilterValue1" };
-            textBoxFilterValue2 = new TextBox { Name = "textBoxFilterValue2" };
-            textBoxFilterValue3 = new TextBox { Name = "textBoxFilterValue3" };
-            textBoxFilterValue4 = new TextBox { Name = "textBoxFilterValue4" };
+            textBoxFilterValue1 = new ComboBox { Name = "textBoxFilterValue1" };
+            textBoxFilterValue2 = new ComboBox { Name = "textBoxFilterValue2" };
+            textBoxFilterValue3 = new ComboBox { Name = "textBoxFilterValue3" };
+            textBoxFilterValue4 = new ComboBox { Name = "textBoxFilterValue4" };
             foreach (Control control in new Control[] { BLJFPBMMBIAMEKKDMBKGEHLBGFIBIGHGPCJC, CBPIFDOIDHHLENBLGBIMCFKKEJOLEIMBGKGP, CheckUncheckedPhasesCheckBox, CoreSettingsGroupBox,
                 DANPCAOPHFILOKMFKDBOANMBABNPNEPIMPKJ, EGECANMIAEHNMIHGPINJFCPEHLNPGFDMBAEE, EnableCompositingCheckBox, FEEFJMAEMGDMAPAHILDFOKCICNGNACBLFHND,
                 FilterCategoryCheckBox, FilterFamilyCheckBox, FilterLevelComboBox, FilterXLCheckBox,

@@ -1,6 +1,7 @@
 // FormMain's members the pieces call and no piece holds, written from their callers.
 using System.Diagnostics;
 using System.IO;
+using System.Windows.Forms;
 
 namespace TELBEZO.RET.SpreadsheetLink
 {
@@ -13,5 +14,25 @@ namespace TELBEZO.RET.SpreadsheetLink
             if (!string.IsNullOrEmpty(folder) && Directory.Exists(folder))
                 Process.Start(new ProcessStartInfo(folder) { UseShellExecute = true });
         }
+
+        /// <summary>The loading flag the pieces read while filling the controls (the same flag as _initializingValues).</summary>
+        private bool IsLoading() => _initializingValues;
+        private void SetLoading(bool loading) => _initializingValues = loading;
+
+        /// <summary>One category picked in the categories list (the category item functions need exactly one).</summary>
+        private bool HasSelectedCategory() => SpreadsheetCategoriesListView.SelectedItems.Count == 1;
+        private ListViewItem GetSelectedCategoryListViewItem() => SpreadsheetCategoriesListView.SelectedItems[0];
+
+        /// <summary>The category's settings after a filter control changed: UpdateFilterSettings.</summary>
+        private void UpdateCategorySettings(UserSettings2DS settings) => UpdateFilterSettings(settings);
+
+        /// <summary>A filter row's check box: EnableFilterBox; its other controls: HandlePOpChange.</summary>
+        private void EnableFilterRow(bool isEnabled, ComboBox parameterCombo, ComboBox conditionCombo, ComboBox valueCombo, int index, UserSettings2DS settings)
+            => EnableFilterBox(isEnabled, parameterCombo, conditionCombo, valueCombo, index, settings);
+        private void UpdateFilterRow(CheckBox checkBox, ComboBox parameterCombo, ComboBox conditionCombo, ComboBox valueCombo, int index, UserSettings2DS settings)
+            => HandlePOpChange(checkBox, parameterCombo, conditionCombo, valueCombo, index, settings);
+
+        /// <summary>The form's document is still open.</summary>
+        private bool CheckDocumentValid() => Common.IsDocumentValid(m_document);
     }
 }
