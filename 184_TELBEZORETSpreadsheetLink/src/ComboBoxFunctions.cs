@@ -12,7 +12,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     /// Static helpers that fill and read the filter combo boxes on the dashboard; every item added
     /// is a ComboBoxItem pairing display text with a value.
     /// </summary>
-    internal class ComboBoxFunctions
+    internal partial class ComboBoxFunctions
     {
         #region ComboBoxFunctions
         #region ComboBoxReturnValues

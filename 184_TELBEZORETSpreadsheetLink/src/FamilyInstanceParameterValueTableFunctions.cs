@@ -6,7 +6,7 @@ using System.Globalization;
 
 namespace TELBEZO.RET.SpreadsheetLink
 {
-    class FamilyInstanceParameterValueTableFunctions
+    partial class FamilyInstanceParameterValueTableFunctions
     {
         /// <summary>
         /// Returns the Converted Cell String Value

@@ -6,7 +6,7 @@ using System.Globalization;
 
 namespace TELBEZO.RET.SpreadsheetLink
 {
-    class FamilyParameterValueTableFunctions
+    partial class FamilyParameterValueTableFunctions
     {
         /// <summary>
         /// Returns the Converted Cell String Value

@@ -6,7 +6,7 @@ using System.Globalization;
 
 namespace TELBEZO.RET.SpreadsheetLink
 {
-    class FamilyTypeParameterValueTableFunctions
+    partial class FamilyTypeParameterValueTableFunctions
     {
         /// <summary>
         /// Returns the Converted Cell String Value

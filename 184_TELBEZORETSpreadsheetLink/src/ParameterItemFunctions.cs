@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace TELBEZO.RET.SpreadsheetLink
 {
-    class ParameterItemFunctions
+    partial class ParameterItemFunctions
     {
         /// <summary>
         /// Returns the first selected item's ParameterItem, or null when nothing is selected.
