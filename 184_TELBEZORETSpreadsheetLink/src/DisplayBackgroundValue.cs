@@ -8,7 +8,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     /// <summary>
     /// Pairs a display label with an optional numeric background value; a null value is allowed.
     /// </summary>
-    internal class DisplayBackgroundValue
+    internal partial class DisplayBackgroundValue
     {
         public string Description { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] private set; }
         public decimal? BackgroundValue { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] private set; }

@@ -3,7 +3,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     /// <summary>
     /// Immutable sort key: a parameter, its priority among the sort keys, and its direction.
     /// </summary>
-    internal class ParameterSortItem
+    internal partial class ParameterSortItem
     {
         readonly ParameterItem _parameterItem;
         readonly bool _isAscending;

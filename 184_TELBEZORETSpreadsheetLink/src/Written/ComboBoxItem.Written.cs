@@ -1,10 +1,11 @@
-// ComboBoxItem's value under the other names the pieces read it by (Tag, GetTag and an obfuscated name).
+// ComboBoxItem's value under the other names the pieces read it by (Tag, GetTag, context and an obfuscated name).
 namespace TELBEZO.RET.SpreadsheetLink
 {
     partial class ComboBoxItem
     {
         internal object Tag { get => Value; set => Value = value; }
         internal object GetTag() => Value;
+        internal object context => Value;
         internal object GNIOHOMHBCPHEGPGCLDOLFGOAONEAGHIGJCM() => Value;
     }
 }

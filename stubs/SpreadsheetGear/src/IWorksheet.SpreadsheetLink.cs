@@ -1,5 +1,5 @@
 // Stands in for SpreadsheetGear.IWorksheet (members SpreadsheetLink calls): its workbook set, and moving
-// the sheet before or after another sheet of the workbook.
+// the sheet before or after another sheet of the workbook, whether its auto filter is on.
 namespace SpreadsheetGear
 {
     public partial interface IWorksheet
@@ -7,5 +7,6 @@ namespace SpreadsheetGear
         IWorkbookSet WorkbookSet { get; }
         void MoveBefore(object sheet);
         void MoveAfter(object sheet);
+        bool AutoFilterMode { get; set; }
     }
 }

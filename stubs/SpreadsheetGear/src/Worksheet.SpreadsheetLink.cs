@@ -1,4 +1,4 @@
-// Part of the SpreadsheetGear replacement (SpreadsheetLink): a worksheet's workbook set and its position among the sheets.
+// Part of the SpreadsheetGear replacement (SpreadsheetLink): a worksheet's workbook set and its position among the sheets, its auto filter.
 using ClosedXML.Excel;
 
 namespace SpreadsheetGear
@@ -8,6 +8,12 @@ namespace SpreadsheetGear
         public IWorkbookSet WorkbookSet => SpreadsheetGear.WorkbookSet.Of((XLWorkbook)Sheet.Workbook);
 
         public void MoveBefore(object sheet) => Sheet.Position = ((Worksheet)sheet).Sheet.Position;
+
+        public bool AutoFilterMode
+        {
+            get => Sheet.AutoFilter.IsEnabled;
+            set { if (!value) Sheet.AutoFilter.Clear(); else if (!Sheet.AutoFilter.IsEnabled) Sheet.RangeUsed()?.SetAutoFilter(); }
+        }
 
         public void MoveAfter(object sheet)
         {

@@ -30,6 +30,9 @@ namespace Autodesk.Revit.DB
             return TransactionStatus.RolledBack;
         }
 
+        /// <summary>Started and not yet committed or rolled back.</summary>
+        public bool HasStarted() => snapshot != null;
+
         public void Dispose()
         {
             if (snapshot != null) RollBack();
