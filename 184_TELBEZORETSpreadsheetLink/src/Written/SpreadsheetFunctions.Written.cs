@@ -7,6 +7,13 @@ namespace TELBEZO.RET.SpreadsheetLink
 {
     partial class SpreadsheetFunctions
     {
+        // A category's sheet, its removal, the column sort and the overwrite question under the names the pieces give them.
+        internal static IWorksheet MPPHGMLNKNLCAIKEKIMKONDHDDEGPPGGMOGK(CategoryItem category, IWorkbook workbook) => GetWorksheetForCategoryItem(category, workbook);
+        internal static IWorksheet FindProjectWorksheet(CategoryItem category, IWorkbook workbook) => GetWorksheetForCategoryItem(category, workbook);
+        internal static void LBACNDOBABKNFDFEFFHDLMEIOGLPIDDAHKKO(CategoryItem category, IWorkbook workbook) => RemoveSheetFromWorkbook(category, workbook);
+        internal static void DCJPCMODPHFBNKPKGOIIEMGBFDIJIMPIKEFL(IWorksheet worksheet, System.Collections.Generic.List<ParameterSortItem> sortItems, UserSettings2DS settings) => SortColumns(worksheet, sortItems, settings);
+        internal static bool OLIIGIKMLNCIEEPFDLAHIDCPAFJCGOOKKAPH(System.Windows.Forms.ListView categories) => ContinueBulkExport(categories);
+
         internal static void ToggleOffEventTracking(IWorksheet worksheet, out bool wasProtected) => Unprotect(worksheet, out wasProtected);
 
         internal static void ToggleOnEventTracking(IWorksheet worksheet, bool wasProtected) => Protect(worksheet, wasProtected);
