@@ -34,5 +34,16 @@ namespace TELBEZO.RET.SpreadsheetLink
 
         /// <summary>The form's document is still open.</summary>
         private bool CheckDocumentValid() => Common.IsDocumentValid(m_document);
+
+        // The same members under the obfuscated names the pieces call them by.
+        private bool MLADKBKIHIDOMEMJOHMLDIBDCAKOCGNHCHIO() => IsLoading();
+        private bool ECENBHPGBKLCEGNEDHHEOACBBJDBKIDFGKCK() => CheckDocumentValid();
+        private void PLLECBAOOGNMBEFNPGHDDCNBBHLFKPPKHPBB(ListView listView) => UpdateColumnWidth(listView);
+        private SpreadsheetGear.IWorksheet PBFNMMAAOMOJDOOCMPGPLBJGFKOBHIOKANGL(CategoryItem category, UserSettings2DS settings) => SpecifyProjectParameterNames(category, settings);
+        private void PBFNMMAAOMOJDOOCMPGPLBJGFKOBHIOKANGL(UserSettings2DS settings) => SpecifyProjectParameterNames(settings);
+        private void NABENPIEPJGPCFCPDKBJPBCCHBDGLGGCFMNC(UserSettings2DS settings) => CheckAllEnables(settings);
+
+        /// <summary>The ids of the categories moved to the loaded list because their data were cached.</summary>
+        private readonly System.Collections.Generic.HashSet<int> POBFGLHHMBEBAOJACMNNFCDPGHJEDGFBGFLM = new System.Collections.Generic.HashSet<int>();
     }
 }
