@@ -140,7 +140,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     }
                     // The old row is removed first and then added again, so a re-applied parameter
                     // gets its new order and direction and is never stored twice.
-                    settings.ParameterSorting.AddParameterSortingRow(sortItem.Value.Name, sortItem.Value.IsInstanceParameter, category.Id.IntegerValue, category.IsTypeCategory, sortItem.Order, sortItem.IsAscending);
+                    settings.ParameterSorting.AddParameterSortingRow(sortItem.Value.Name, sortItem.Value.IsInstanceParameter, category.Id, category.IsTypeCategory(), sortItem.Order, sortItem.IsAscending);
                 }
             }
         }
@@ -405,7 +405,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 {
                     CategoryItem category = CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(listItem);
                     // Matching uses the element id only. The first list item with that id wins.
-                    if (category.Id.IntegerValue == categoryRow.ElementID)
+                    if (category.Id == categoryRow.ElementID)
                     {
                         listItem.Selected = true;
                         category.HideUnitSymbol = categoryRow.HideUnitSymbol;
@@ -431,11 +431,11 @@ namespace TELBEZO.RET.SpreadsheetLink
                     CategoryItem listCategory = CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(listItem);
                     // Id and type flag must both match, since the same id can appear once as a
                     // type category and once as an instance category.
-                    if (savedCategory.Id.IntegerValue == listCategory.Id.IntegerValue && savedCategory.IsTypeCategory == listCategory.IsTypeCategory)
+                    if (savedCategory.Id == listCategory.Id && savedCategory.IsTypeCategory() == listCategory.IsTypeCategory())
                     {
                         listItem.Selected = true;
                         MEENIMPCHILHNMDELGIOKLEOCNKJEJOOIDJB(settings);
-                        Common.CFEOFICOJLOPAGIDMDLDBNCMANJOODJJCBIA(savedCategory.Id.IntegerValue, savedCategory.IsTypeCategory);
+                        Common.CFEOFICOJLOPAGIDMDLDBNCMANJOODJJCBIA(savedCategory.Id, savedCategory.IsTypeCategory());
                         break;
                     }
                 }
