@@ -20,7 +20,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 	/// Resolves a Revit Category from a worksheet, a category id or a list entry, and loads the
 	/// dashboard data behind a category item.
 	/// </summary>
-	internal class CategoryFunctions
+	internal partial class CategoryFunctions
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static Category GetCategoryFromElements(Document document, BuiltInCategory builtInCategory)
