@@ -16,6 +16,8 @@ namespace TELBEZO.RET.SpreadsheetLink
 
         internal static void ToggleOffEventTracking(IWorksheet worksheet, out bool wasProtected) => Unprotect(worksheet, out wasProtected);
 
+        internal static void SetProtected(IWorksheet worksheet, bool isProtected) => Protect(worksheet, isProtected);
+
         internal static void ToggleOnEventTracking(IWorksheet worksheet, bool wasProtected) => Protect(worksheet, wasProtected);
 
         internal static void UnlockSheet(IWorksheet worksheet) => Unprotect(worksheet, out _);
