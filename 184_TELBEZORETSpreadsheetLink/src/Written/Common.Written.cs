@@ -37,6 +37,8 @@ namespace TELBEZO.RET.SpreadsheetLink
         internal static void HandleException(Exception ex, string message, IWin32Window owner = null) => LogAndNotifyException(ex, message, owner);
         internal static void HandleError(Exception ex, string message, IWin32Window owner) => LogAndNotifyException(ex, message, owner);
         internal static void ShowError(Exception ex, string message, IWin32Window owner = null) => LogAndNotifyException(ex, message, owner);
+        internal static void ShowError(Exception ex, IWin32Window owner) => LogAndNotifyException(ex, owner);
+        internal static void HandleException(Exception ex, IWin32Window owner) => LogAndNotifyException(ex, owner);
         internal static void ShowErrorMessage(Exception ex, string message, IWin32Window owner) => LogAndNotifyException(ex, message, owner);
         internal static void ShowException(Exception ex, string message, IWin32Window owner) => LogAndNotifyException(ex, message, owner);
         internal static void ShowException(Exception ex, IWin32Window owner) => LogAndNotifyException(ex, owner);
