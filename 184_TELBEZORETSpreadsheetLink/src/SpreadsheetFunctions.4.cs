@@ -319,7 +319,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                             else
                             {
                                 // find our parameter on the instance
-                                FamilyInstance instance = (from x in Common.GetFamilyInstances() where x.Id.IntValue() == familyInstanceParameter select x).FirstOrDefault();
+                                FamilyInstance instance = (from x in Common.GetFamilyInstances() where x.Id.IntegerValue == familyInstanceParameter select x).FirstOrDefault();
 
                                 // get our columns query text
                                 string queryText = GetQueryTextFromColumn(worksheet, ColumnIndex);

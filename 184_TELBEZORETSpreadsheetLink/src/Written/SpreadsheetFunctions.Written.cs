@@ -16,6 +16,10 @@ namespace TELBEZO.RET.SpreadsheetLink
 
         internal static void ToggleOffEventTracking(IWorksheet worksheet, out bool wasProtected) => Unprotect(worksheet, out wasProtected);
 
+        internal static void DisableEvents(IWorksheet worksheet, out bool wasProtected) => Unprotect(worksheet, out wasProtected);
+        internal static void EnableEvents(IWorksheet worksheet, bool wasProtected) => Protect(worksheet, wasProtected);
+        internal static int? GetColumnIndexFromParameter(IWorksheet worksheet, ParameterItem parameter) => GetColumnIndexForParameter(worksheet, parameter);
+        internal static Autodesk.Revit.DB.BuiltInParameter? GetBuiltInParameterFromColumn(IWorksheet worksheet, int column) => GetBuiltInParameter(worksheet, column);
         internal static void SetProtected(IWorksheet worksheet, bool isProtected) => Protect(worksheet, isProtected);
 
         internal static void ToggleOnEventTracking(IWorksheet worksheet, bool wasProtected) => Protect(worksheet, wasProtected);
