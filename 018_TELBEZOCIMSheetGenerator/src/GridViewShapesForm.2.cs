@@ -46,7 +46,7 @@ namespace TELBEZO.CIM.SheetGenerator
                     // Nothing is generated unless the view shapes are valid and the plan print
                     // extents can be found through the configured print area block name; the
                     // second check only runs when the first passes.
-                    if (viewShape.IsValid && SheetGenerator.GetPlanPrintExtents(Document.Database, CurrentPlanGroup.SiteSettings.PlanPrintAreaBlockName, true))
+                    if (viewShape.IsValid && SheetGenerator.IsBlockGeometryValid(Document.Database, CurrentPlanGroup.SiteSettings.PlanPrintAreaBlockName, true))
                     {
                         // Only the 3D and 2D sheet output types start generation here; any other
                         // selected output type falls through and produces nothing.

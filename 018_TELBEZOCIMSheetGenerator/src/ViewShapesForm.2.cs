@@ -379,7 +379,7 @@ namespace TELBEZO.CIM.SheetGenerator
                     {
                         // The form closes only when the run reports that the created drawing is
                         // being opened. Otherwise the dialog stays open for another run.
-                        if (viewShapes.CreateOrUpdate().OpenCreatedDrawing == true)
+                        if (viewShapes.CreateOrUpdate().Success == true)
                         {
                             this.Close();
                         }

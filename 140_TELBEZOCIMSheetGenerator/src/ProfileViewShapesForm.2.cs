@@ -354,7 +354,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				// The result of this call decides the action. When it returns true, the button
 				// creates the shapes. Otherwise it fills the two text boxes with a value read from
 				// the drawing.
-				if (FJINHDOGFKOHCCFPAPABEKHAEGPGHONLKODG.NEADGHCDOFADJJMPELMIGHHGHLPKALJJFIKP())
+				if (tabControl.IsInFinalStep)
 				{
 					CreateProfileViewShapes();
 					return;

@@ -112,7 +112,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             siteSettings.ViewportScale                    = cbViewportScale.SelectedItem.ToString();
             siteSettings.LayoutNameTemplate               = uiTextLayoutNaming.Text;
             siteSettings.LayoutStorageMode                = GetStorageMode();
-            siteSettings.SheetSetFile                     = GetSheetSetFileName();
+            siteSettings.SheetSetFile                     = _sheetSetPath;
             return siteLayoutsSettings;
 
         }
@@ -134,7 +134,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             // The layout name list comes from the current selection, so it reflects the layouts
             // selected when the form loads.
-            ControlsHelpers.SetComboboxItems(cbSiteLayoutName, SelectedLayouts().Select(l => l.LayoutName).ToList(), false);
+            ControlsHelpers.SetComboboxItems(cbSiteLayoutName, SelectedLayouts().Select(l => l.Name).ToList(), false);
 
             List<string> blockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.All).Select(b => b.DisplayName).ToList();
 
@@ -259,7 +259,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                                         }
                                     }
 
-                                    thisResult = siteLayouts.CreateAutoCADSheetsInSheetSet(autoCadFiles, UserSettings.GetInstance(), false, "");
+                                    thisResult = siteLayouts.UpdateSiteLayoutsInDST(autoCadFiles, selectedPlanGroup, false, "");
                                 }
                                 else
                                 {
@@ -271,7 +271,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 
                                     if (!string.IsNullOrWhiteSpace(tempSheetSetFile))
                                     {
-                                        thisResult = siteLayouts.CreateAutoCADSheetsFromLayouts(selectedFiles, UserSettings.GetInstance(), true, tempSheetSetFile);
+                                        thisResult = siteLayouts.UpdateSiteLayouts(selectedFiles, selectedPlanGroup, true, tempSheetSetFile);
                                     }
                                     else
                                     {
@@ -284,7 +284,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                                     // The result decides whether the form closes. When no result
                                     // was produced, the form stays open so the user can adjust the
                                     // settings.
-                                    doClose = thisResult.CancelOperation;
+                                    doClose = thisResult.Success;
                                 }
                             }
                         }
@@ -526,11 +526,11 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             {
                 // The block list is always filtered to definitions from the current drawing,
                 // whichever source radio button is checked.
-                string sourceName = "CurrentDrawing";
+                string sourceName = "<Current Drawing>";
 
                 // The filter relies on SourceName holding this exact text for blocks defined in
                 // the current drawing.
-                List<string> printAreaBlockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.All).Where(b => b.SourceName == sourceName).Select(b => b.Name).ToList();
+                List<string> printAreaBlockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.All).Where(b => b.DatabaseInfo.SourceNameIncludesThisDatabase(sourceName)).Select(b => b.DisplayName).ToList();
                 ControlsHelpers.SetComboboxItems(cbPrintAreaBlockName, printAreaBlockNames, false);
 
                 List<string> layerNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.All).Select(l => l.DisplayName).ToList();

@@ -181,7 +181,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                 {
                     this.lblSheetSetFile.Text = Path.GetFileName(value);
                     this.lblSheetSetFile.Tag = value;
-                    this.lblSheetSetFolder.Text = Layouts.GetSheetSetFolder(value);
+                    this.lblSheetSetFolder.Text = SiteLayouts.GetSheetSetStorageLocation(value);
                     if (!Directory.Exists(this.lblSheetSetFolder.Text))
                     {
                         System.Windows.MessageBox.Show("The sheet set folder does not exist.", "Sheet Set", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
@@ -362,7 +362,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             ControlsHelpers.SetComboboxValue(cmbMatchlineBlockLayer, siteSettings.MatchlineBlockLayer, false); // SITE-56
 
             // Any storage mode other than Female is shown as contractor mode.
-            if (siteSettings.LayoutStorageMode == TELBEZOGenLayoutStorageMode.Female)
+            if (siteSettings.LayoutStorageMode == ENUMS.LayoutStorageType.CurrentDrawing)
             {
                 this.rbFemaleGen.Checked = true; // SITE-56
                 this.rbContractorGen.Checked = false;

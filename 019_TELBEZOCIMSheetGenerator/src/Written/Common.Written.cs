@@ -11,5 +11,14 @@ namespace TELBEZO.CIM.SheetGenerator
 
         /// <summary>Whether no earlier run is still going: a run keeps its timer until it ends.</summary>
         internal static bool EnsureNotRunning(System.Threading.Timer runningTimer) => runningTimer == null;
-    }
+    
+        // The form pieces' checks of other versions' modes: this version has no restricted mode, offers its help
+        // everywhere (Help opens it) and keeps no floating toolbar or per-user resources; DoGui lets the window paint.
+        internal static bool IsHelpUnavailable() => false;
+        internal static bool IsRestrictedMode() => false;
+        internal static bool UserNotLicensedForAnyAutoCAD() => false;
+        internal static void DoGui() => System.Windows.Forms.Application.DoEvents();
+        internal static void UpdateUIWithResource() { }
+        internal static void HideFloatingToolbar() { }
+}
 }

@@ -54,5 +54,16 @@ namespace TELBEZO.CIM.SheetGenerator
         // The two option combo boxes its option handlers name (GridViewShapesForm.2) that no piece declares.
         private ComboBox KGMNIIGPCFCJCCIAGADMPNAKDICMGLAIJEGO;
         private ComboBox DIINMJMGKMPEAGCJIPGIGJLOFAPMOOGCEPME;
-    }
+    
+        // The output types and commands 018's GridViewShapesForm.2 names (other products' configuration classes no
+        // folder holds): the output type combo's two sheet kinds, and the command string its unwired current-plan
+        // handler sends.
+        internal static class CfgOutputTypes
+        {
+            internal const string Sheet3D = "3D Sheet";
+            internal const string Sheet2D = "2D Sheet";
+        }
+        internal static class CfgCommands { internal const string BookMark = "BOOKMARK "; }
+        internal static class CfgGBSCommands { internal const string ClearBookMarks = "CLEAR\n"; }
+}
 }

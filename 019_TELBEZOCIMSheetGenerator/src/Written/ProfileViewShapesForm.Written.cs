@@ -14,5 +14,8 @@ namespace TELBEZO.CIM.SheetGenerator
             foreach (Control control in Controls)
                 control.Enabled = nowEnabled;
         }
-    }
+    
+        /// <summary>The reset its unwired Reset Settings handler hands to PerformDWGUserInteraction: no piece holds it.</summary>
+        private void NJKKDLJKHDCGLJAAGELGAJLNDLKEADCCPNCP() { }
+}
 }

@@ -10,5 +10,11 @@ namespace TELBEZO.CIM.SheetGenerator
     {
         internal static SheetGeneratorBaseDBObject PickSingleProfileViewFromAutoCADDrawing(Document document) =>
             GetProfileViewSelection(document, new List<SheetGeneratorBaseDBObject>(), ObjectHostStatus.All).FirstOrDefault();
-    }
+    
+        // Called only by UpdateLayoutsGridForm's SaveSettingsAndUpdateLayouts (another version's update path: the
+        // Finish button runs CLEANUP_ALL_LAYOUTS_ClickEvent, which updates through SiteLayouts); no piece holds them.
+        internal static void CLEANUP_ALL_LAYOUTS(Autodesk.AutoCAD.DatabaseServices.Database database, UserSettings userSettings) { }
+        internal static void CREATE_MATCHLINE_BLOCKS(Autodesk.AutoCAD.DatabaseServices.Database database, Classes.SiteSettings siteSettings) { }
+        internal static void UPDATE_ALL_LAYOUTS(Autodesk.AutoCAD.DatabaseServices.Database database, List<AutoCADLayoutBase> layouts) { }
+}
 }

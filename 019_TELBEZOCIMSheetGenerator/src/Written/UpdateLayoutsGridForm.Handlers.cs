@@ -61,7 +61,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         private void buttonAssign_Click(object sender, EventArgs e) { }
         private void buttonBlockUpdate_Click(object sender, EventArgs e) { }
         private void buttonCancel_Click(object sender, EventArgs e) => Close();
-        private void buttonFinish_Click(object sender, EventArgs e) => SaveSettingsAndUpdateLayouts();
+        private void buttonFinish_Click(object sender, EventArgs e) => CLEANUP_ALL_LAYOUTS_ClickEvent();
         private void buttonLabelSync_Click(object sender, EventArgs e) { }
         private void buttonLoad_Click(object sender, EventArgs e) { }
         private void buttonManageLabels_Click(object sender, EventArgs e) { }

@@ -34,3 +34,33 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         }
     }
 }
+
+namespace TELBEZO.CIM.SheetGenerator.Forms
+{
+    using System.Collections.Generic;
+    using System.Windows.Forms;
+
+    partial class UpdateLayoutsGridForm
+    {
+        /// <summary>The layouts of the grid's ticked rows (name, saved file name), as the update run reads them.</summary>
+        private List<AutoCADLayoutBase> SelectedLayouts()
+        {
+            var layouts = new List<AutoCADLayoutBase>();
+            foreach (DataGridViewRow row in uiDataGridViewSheets.Rows)
+                if (row.Cells[columnSelect.Name].Value is bool selected && selected)
+                    layouts.Add(new AutoCADLayoutBase(row.Cells[columnLayoutName.Name].Value?.ToString(), row.Cells[columnSavedFileName.Name].Value?.ToString(), string.Empty));
+            return layouts;
+        }
+
+    }
+}
+
+namespace TELBEZO.CIM.SheetGenerator.Classes
+{
+    internal static class SiteLayoutsWritten
+    {
+        /// <summary>The update form's gate before an update run. No piece gathers sheets ahead: 019's
+        /// UpdateSiteLayouts(InDST) find the layouts themselves, so the run always goes on.</summary>
+        internal static bool GetAllExistingSheets(this SiteLayouts siteLayouts) => true;
+    }
+}
