@@ -1232,7 +1232,7 @@ namespace TELBEZO.CIM.SheetGenerator
         "TELBEZO.CIM.SheetGenerator",
         System.Reflection.Assembly.GetExecutingAssembly(),
         commonAppDataFolder,
-        new Guid("00000000-0000-0000-0000-000000000000"));
+        Common.ToolId);
 
       Wpf.Shared.Logging.AddInFileLogger fileLogger = new Wpf.Shared.Logging.AddInFileLogger(addInEnvironment);
 

@@ -1,0 +1,76 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using Autodesk.AutoCAD.DatabaseServices;
+using TELBEZO.CIM.SheetGenerator;
+using TELBEZO.Tests.Acad;
+using Xunit;
+
+namespace TELBEZO.Tests.SheetGenerator
+{
+    /// <summary>
+    /// The commands through the host example, which end at the product key's refusal; the licence check the forms start
+    /// with; then the jobs behind them on a stand-in drawing (a 1000-unit alignment "Alignment 1", a 30 x 20 print area
+    /// block and a matchline block).
+    /// </summary>
+    [Collection("Acad")]
+    public class SheetGeneratorTests
+    {
+        private const string AddIn = "019_TELBEZOCIMSheetGenerator/bin/Debug/TELBEZO.CIM.SheetGenerator.dll";
+        private const string Drawing = "../SheetGenerator/road.json";
+        private static readonly Assembly Product = typeof(GeneralSettings).Assembly;
+
+        private static Type T(string name) => Product.GetType("TELBEZO.CIM.SheetGenerator." + name, true);
+
+        private static object Call(Type type, object target, string method, params object[] args)
+        {
+            try { return type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static).Invoke(target, args); }
+            catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+        }
+
+        private static object New(string type, params object[] args) =>
+            Activator.CreateInstance(T(type), BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null, args, null);
+
+        [Fact]
+        public void HostRunsViewShapes_WhichEndsAtTheProductKeysRefusal()
+        {
+            var (text, _) = AcadHostRun.Run(AddIn, "VIEWSHAPES", "SheetGenerator/road.json", "dialog: OK");
+
+            Assert.Contains("Command: VIEWSHAPES", text);
+            Assert.Contains("An error occurred when validating the environment", text);
+            Assert.Contains("at TELBEZO.C3D.Shared.Authenticator.Authentication", text);
+        }
+
+        [Fact]
+        public void InitializeLicensing_RefusesWithoutALicence()
+        {
+            using (new AcadSession(Drawing, "dialog: OK", "dialog: OK", "dialog: OK"))
+            {
+                var args = new object[] { null, true, null };
+                Call(T("Common"), null, "InitializeLicensing", args);
+                Assert.False((bool)args[1]);
+            }
+        }
+
+        /// <summary>View shapes from station 0+00 to 10+00: print area blocks along the alignment, one after another.</summary>
+        [Fact]
+        public void ViewShapes_PlacesPrintAreaBlocksAlongTheAlignment()
+        {
+            using (var s = new AcadSession(Drawing, "dialog: OK"))
+            {
+                var settings = new ViewShapesSettings { StartStation = "0+00", EndStation = "10+00" };
+                var viewShapes = New("ViewShapes", s.Document, new GeneralSettings(), settings);
+                var result = Call(T("ViewShapes"), viewShapes, "CreateOrUpdate");
+
+                Assert.True((bool)T("ProcessResult").GetField("Success", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(result), string.Join("\n", s.Dialogs));
+                using (var tr = s.Document.Database.TransactionManager.StartTransaction())
+                {
+                    var ms = (BlockTableRecord)tr.GetObject(s.Document.Database.CurrentSpaceId, OpenMode.ForRead);
+                    var names = ms.Cast<ObjectId>().Select(id => tr.GetObject(id, OpenMode.ForRead)).OfType<BlockReference>().Select(b => b.Name).ToList();
+                    Assert.Contains("PrintAreaBlock", names);
+                }
+            }
+        }
+    }
+}
