@@ -25,7 +25,11 @@ namespace TELBEZO.Tests.SheetGenerator
 
         private static object Call(Type type, object target, string method, params object[] args)
         {
-            try { return type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static).Invoke(target, args); }
+            try
+            {
+                return type.GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
+                    .Single(m => m.Name == method && m.IsStatic == (target == null) && m.GetParameters().Length == args.Length).Invoke(target, args);
+            }
             catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
         }
 
@@ -72,5 +76,29 @@ namespace TELBEZO.Tests.SheetGenerator
                 }
             }
         }
-    }
+    
+        /// <summary>Layout and drawing names: the auto fields are filled in; a template that leaves a name blank or with a
+        /// character a file name can't hold is refused, and the layout name field only where it is allowed.</summary>
+        [Fact]
+        public void NameTemplates_FillTheAutoFields_AndRefuseWhatCantNameAFile()
+        {
+            var layouts = T("Layouts");
+            Assert.Equal("CL 2 (0+00 - 3+00)", Call(layouts, null, "GetNameFromTemplate", "<AlignmentName> <Number> (<StartStation> - <EndStation>)", "CL", "L", "D", "0+00", "3+00", "2"));
+            Assert.True((bool)Call(layouts, null, "IsFileNameTemplateValid", "<DrawingName> <Number>", false));
+            Assert.False((bool)Call(layouts, null, "IsFileNameTemplateValid", "<StartStation>", false));
+            Assert.False((bool)Call(layouts, null, "IsFileNameTemplateValid", "<DrawingName>/<Number>", false));
+            Assert.True((bool)Call(layouts, null, "IsFileNameTemplateValid", "<LayoutName>", true));
+        }
+
+        /// <summary>ClosedRange, the stations' ranges the view shapes are cut by: a value maps by its place between the ends.</summary>
+        [Fact]
+        public void ClosedRange_MapsAValueByItsPlaceBetweenTheEnds()
+        {
+            var source = New("ClosedRange", 0.0, 100.0);
+            var target = New("ClosedRange", 1000.0, 1200.0);
+            Assert.Equal(1050.0, (double)Call(T("ClosedRange"), source, "Map", 25.0, target));
+            Assert.True((bool)Call(T("ClosedRange"), source, "Contains", 100.0));
+            Assert.False((bool)Call(T("ClosedRange"), source, "Contains", 100.5));
+        }
+}
 }
