@@ -1,0 +1,52 @@
+// SpreadsheetFunctions' members under the other names the pieces call them by: a sheet's protection is lifted and put
+// back (ToggleOff/ToggleOn, Unlock/Lock/Relock) by Unprotect and Protect, and a column's letters are
+// GetExcelCharForColumnAtXCoord's.
+using SpreadsheetGear;
+
+namespace TELBEZO.RET.SpreadsheetLink
+{
+    partial class SpreadsheetFunctions
+    {
+        internal static void ToggleOffEventTracking(IWorksheet worksheet, out bool wasProtected) => Unprotect(worksheet, out wasProtected);
+
+        internal static void ToggleOnEventTracking(IWorksheet worksheet, bool wasProtected) => Protect(worksheet, wasProtected);
+
+        internal static void UnlockSheet(IWorksheet worksheet) => Unprotect(worksheet, out _);
+
+        internal static void LockSheet(IWorksheet worksheet) => Protect(worksheet, true);
+
+        internal static void RelockSheet(IWorksheet worksheet) => Protect(worksheet, true);
+
+        internal static string GetExcelColumnName(int columnIndex) => GetExcelCharForColumnAtXCoord(columnIndex);
+
+        // A row of the export sheet (as the import reads it): its element id in column A, its type's id in column B; a
+        // column's built-in parameter is named in its header.
+        internal static string GetExcelCellStringValue(IWorksheet worksheet, int row) => worksheet.Cells[row, 0].Text;
+
+        internal static int? GetExcelCellIntValue(IWorksheet worksheet, int row) => IntOf(worksheet.Cells[row, 0].Text);
+
+        internal static int? GetSelectedCategoryID(IWorksheet worksheet, int row) => IntOf(worksheet.Cells[row, 1].Text);
+
+        internal static Autodesk.Revit.DB.BuiltInParameter? GetExcelColumnBuiltInParamId(IWorksheet worksheet, int column) => GetBuiltInParameter(worksheet, column);
+
+        private static int? IntOf(string text)
+            => int.TryParse(text, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out int value) ? value : (int?)null;
+
+        /// <summary>
+        /// Writes a text into a cell of the export sheet and formats it by its kind: header texts bold, references,
+        /// instance and type values each on their own fill; a locked cell can't be edited while the sheet is protected.
+        /// </summary>
+        internal static void FormatCell(IWorksheet worksheet, int row, int column, string text, bool locked, CellType cellType, bool wrapText)
+        {
+            IRange cell = worksheet.Cells[row, column];
+            cell.Value = text;
+            cell.Locked = locked;
+            switch (cellType)
+            {
+                case CellType.Header: cell.Font.Bold = true; cell.Interior.Color = SpreadsheetGear.Color.FromArgb(217, 217, 217); break;
+                case CellType.Reference: cell.Interior.Color = SpreadsheetGear.Color.FromArgb(221, 235, 247); break;
+                case CellType.Type: cell.Interior.Color = SpreadsheetGear.Color.FromArgb(255, 242, 204); break;
+            }
+        }
+    }
+}
