@@ -14,6 +14,8 @@ namespace Autodesk.Revit.DB
             { "autodesk.unit.unit:inches-1.0.1", 1.0 / 12.0 },
             { "autodesk.unit.unit:meters-1.0.1", 1.0 / 0.3048 },
             { "autodesk.unit.unit:millimeters-1.0.1", 1.0 / 304.8 },
+            { "autodesk.unit.unit:squareFeet-1.0.1", 1.0 },
+            { "autodesk.unit.unit:squareMeters-1.0.1", 1.0 / (0.3048 * 0.3048) },
             { "autodesk.unit.unit:cubicFeetPerMinute-1.0.1", 1.0 / 60.0 },
             { "autodesk.unit.unit:usGallonsPerMinute-1.0.1", 0.133680556 / 60.0 },
             { "autodesk.unit.unit:poundsForcePerSquareInch-1.0.1", 6894.757 * 0.3048 },

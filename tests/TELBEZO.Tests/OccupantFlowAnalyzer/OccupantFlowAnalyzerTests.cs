@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using TELBEZO.RET.OccupantFlowAnalyzer;
+using Xunit;
+
+namespace TELBEZO.Tests.OccupantFlowAnalyzer
+{
+    /// <summary>
+    /// OccupantFlowAnalyzer on a stand-in building (three rooms, three doors): its command up to the product data's
+    /// key check, then behind it path finding, occupant loads, exits and deleting the drawn paths.
+    /// </summary>
+    [Collection("Revit")]
+    public class OccupantFlowAnalyzerTests
+    {
+        private static UIApplication Session()
+        {
+            UIApplication session = new UIApplication(new Autodesk.Revit.ApplicationServices.Application("2026"));
+            string copy = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".json");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "OccupantFlowAnalyzer", "Building.json"), copy);
+            session.OpenAndActivateDocument(copy);
+            return session;
+        }
+
+        [Fact]
+        public void CommandStopsAtTheProductDataKeyCheck()
+        {
+            UIApplication session = Session();
+            App app = new App();
+            Assert.Equal(Result.Succeeded, app.OnStartup(new UIControlledApplication(session)));
+            IExternalCommand command = new Command();
+            string message = string.Empty;
+
+            // The main form asks the product data (read with the product's own key) whether the product is free; the
+            // key is refused, and so is the report of it, which names the tool from the same data.
+            UnauthorizedAccessException refusal = Assert.Throws<UnauthorizedAccessException>(() => command.Execute(new ExternalCommandData(session), ref message, new ElementSet()));
+            app.OnShutdown(new UIControlledApplication(session));
+
+            Assert.Equal("The authorization key is invalid.", refusal.Message);
+        }
+
+        [Fact]
+        public void APathGoesAroundAWallToTheExit()
+        {
+            LevelPoint start = new LevelPoint(0.0, new UV(0, 0));
+            LevelPoint corner = new LevelPoint(0.0, new UV(5, 5));
+            LevelPoint exit = new LevelPoint(0.0, new UV(10, 0)) { IsTargetPoint = true };
+            List<LevelPoint> points = new List<LevelPoint> { start, corner, exit };
+            List<ElementPolygon> walls = new List<ElementPolygon> { new ElementPolygon(0.0, new List<UV> { new UV(4.9, -3), new UV(5.1, -3), new UV(5.1, 3), new UV(4.9, 3) }) };
+
+            OFA.PopulateVisibilityMap(points, points, walls, string.Empty);
+            foreach (LevelPoint point in points) point.PopulateDistanceToTargets(new List<LevelPoint> { exit }, 0.0);
+            exit.UpdateDistanceToTargets(points, walls);
+            OccupantPath path = OFA.CreateOccupantPath(new LoadedLevelPoint(start, 1.0), exit);
+
+            // The straight way is behind the wall, so the path turns at the corner.
+            Assert.Equal(new[] { start, corner, exit }, path.GetPath(false));
+            Assert.Equal(2 * Math.Sqrt(50), path.GetLength(), 6);
+        }
+
+        [Fact]
+        public void OccupantLoadsAreTheAreaOverTheFactorAndRoomsWithoutAFactorAreLeftOut()
+        {
+            Document document = Session().ActiveUIDocument.Document;
+            OLCSettings settings = new OLCSettings(true) { FromSpreadsheet = false, FactorParameter = "Occupant Load Factor" };
+            TaskDialog.Shown.Clear();
+
+            Dictionary<ElementId, double> loads = OFA.CalculateOccupantLoads(document, settings);
+
+            Assert.Equal(new[] { "10=10", "11=20" }, loads.OrderBy(l => l.Key.IntegerValue).Select(l => l.Key.IntegerValue + "=" + l.Value));
+            Assert.Contains(TaskDialog.Shown, shown => shown.Contains("Check your factor or spreadsheet."));
+        }
+
+        [Fact]
+        public void ExitsAreTheDoorsWithARoomOnOneSideOnly()
+        {
+            Document document = Session().ActiveUIDocument.Document;
+
+            List<RevitElement> exits = OFA.FindExitElements(document, string.Empty);
+
+            Assert.Equal(new[] { 31, 32 }, exits.Select(e => e.GetId().IntegerValue).OrderBy(id => id));
+        }
+
+        [Fact]
+        public void DeletingPathsRemovesTheLinesTheAddInDrewAndNothingElse()
+        {
+            Document document = Session().ActiveUIDocument.Document;
+            LevelPoint start = new LevelPoint(0.0, new UV(2, 2));
+            LevelPoint exit = new LevelPoint(0.0, new UV(5, 0));
+            OccupantPath path = new OccupantPath(start, exit, 1.0);
+            path.PathLinks.Add(new PointLink(start, exit));
+            int before = document.Elements.Count;
+
+            OFA.DrawPaths(document, new List<OccupantPath> { path }, 3.0);
+            List<ModelCurve> drawn = document.Elements.OfType<ModelCurve>().ToList();
+            OFA.DeletePaths(document, null);
+
+            ModelCurve line = Assert.Single(drawn);
+            Assert.Equal(3.0, line.GeometryCurve.GetEndPoint(0).Z);
+            Assert.Equal(before, document.Elements.Count);
+        }
+
+        [Fact]
+        public void APolygonHoldsOnlyPointsOnItsOwnLevel()
+        {
+            ElementPolygon floor = new ElementPolygon(10.0, new List<UV> { new UV(0, 0), new UV(4, 0), new UV(4, 4), new UV(0, 4) });
+
+            Assert.True(floor.Contains(new LevelPoint(10.0, new UV(2, 2))));
+            Assert.False(floor.Contains(new LevelPoint(0.0, new UV(2, 2))));
+            Assert.False(floor.Contains(new LevelPoint(10.0, new UV(5, 2))));
+        }
+    }
+}
