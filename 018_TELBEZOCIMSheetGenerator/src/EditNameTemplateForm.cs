@@ -67,11 +67,11 @@ namespace TELBEZO.CIM.SheetGenerator {
             List<string> sequenceOptions = new List<string> { EncryptedStrings.Get(38170), EncryptedStrings.Get(38194) };
             List<string> numberingStyles = new List<string> { EncryptedStrings.Get(5448), EncryptedStrings.Get(38222), EncryptedStrings.Get(38252), EncryptedStrings.Get(38288), EncryptedStrings.Get(38330) };
 
-            ControlsHelpers.FillComboBox(cboInsertValue, sequenceOptions, false);
-            ControlsHelpers.FillComboBox(cboNumberStyle, numberingStyles, false);
+            ControlsHelpers.SetComboboxItems(cboInsertValue, sequenceOptions, false);
+            ControlsHelpers.SetComboboxItems(cboNumberStyle, numberingStyles, false);
 
-            ControlsHelpers.SelectComboBoxItem(cboInsertValue, EncryptedStrings.Get(38170), false);
-            ControlsHelpers.SelectComboBoxItem(cboNumberStyle, PlanGroup.NumberStyle, false);
+            ControlsHelpers.SetComboboxValue(cboInsertValue, EncryptedStrings.Get(38170), false);
+            ControlsHelpers.SetComboboxValue(cboNumberStyle, PlanGroup.NumberStyle, false);
             txtNameTemplate.Text = PlanGroup.NameTemplate;
             txtStartingNumber.Text = PlanGroup.StartingNumber;
             txtIncrementValue.Text = PlanGroup.IncrementValue;
@@ -82,7 +82,7 @@ namespace TELBEZO.CIM.SheetGenerator {
             try {
                 Close();
             } catch (Exception exc) {
-                Common.HandleException(exc, EncryptedStrings.Get(38378), this);
+                Common.ShowException(exc, EncryptedStrings.Get(38378), this);
             }
         }
 
@@ -103,7 +103,7 @@ namespace TELBEZO.CIM.SheetGenerator {
                 DialogResult = DialogResult.OK;
                 Close();
             } catch (Exception exc) {
-                Common.HandleException(exc, EncryptedStrings.Get(38460), this);
+                Common.ShowException(exc, EncryptedStrings.Get(38460), this);
             }
         }
 
@@ -125,7 +125,7 @@ namespace TELBEZO.CIM.SheetGenerator {
                 // is prepended.
                 txtNameTemplate.Text = txtNameTemplate.Text.Insert(_caretPosition, Insert);
             } catch (Exception exc) {
-                Common.HandleException(exc, EncryptedStrings.Get(38544), this);
+                Common.ShowException(exc, EncryptedStrings.Get(38544), this);
             }
         }
 
@@ -136,7 +136,7 @@ namespace TELBEZO.CIM.SheetGenerator {
                 // runs; a selection is replaced only by insertion at its start, never removed.
                 _caretPosition = txtNameTemplate.SelectionStart;
             } catch (Exception exc) {
-                Common.HandleException(exc, EncryptedStrings.Get(38596), this);
+                Common.ShowException(exc, EncryptedStrings.Get(38596), this);
             }
         }
 

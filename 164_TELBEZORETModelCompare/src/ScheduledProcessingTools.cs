@@ -6,15 +6,12 @@ using System.Diagnostics;
 using TELBEZO;
 using TELBEZO.Revit;
 using TELBEZO.Revit.UserControls;
-using TELBEZO.Revit.UserControls.ComparisonUtilities;
 using TELBEZO.Revit.ScheduledProcessorData;
 using TELBEZO.Revit.FileOpener;
 using TELBEZO.Revit.FileReader;
 using TELBEZO.Revit.DashboardData;
 using TELBEZO.Revit.DashboardDataFactory;
 using TELBEZO.Revit.DashboardDAL;
-using TELBEZO.RET.SuiteSettingsDataFactory;
-using TELBEZO.RET.SuiteSettings;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Visual;
 using Autodesk.Revit.DB.ExtensibleStorage;
@@ -26,7 +23,7 @@ namespace TELBEZO.RET.ModelCompare
     /// <summary>
     /// Scheduled processing tools for the Scheduler.
     /// </summary>
-    internal class ScheduledProcessingTools
+    internal partial class ScheduledProcessingTools
     {
         #region Internal static methods to find files and load them
         /// <summary>

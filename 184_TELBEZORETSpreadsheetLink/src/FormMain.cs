@@ -13,7 +13,6 @@ using TELBEZO.Analytics.Shared;
 using TELBEZO.Analytics.Shared.Models;
 using TELBEZO.Licensing.Client;
 
-using TELBEZO.Revit.SharedParametersTools;
 
 using TELBEZO.Util.CommonDialogs;
 using TELBEZO.Util.DebugTools;
@@ -245,7 +244,7 @@ namespace TELBEZO.RET.SpreadsheetLink
       try
       {
         //Initialize the Analytics Client
-        var telbezoProductVersion = ProductInformation.GetInstalledTELBEZOProductVersion(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
+        var telbezoProductVersion = TELBEZO.Util.DebugTools.ProductInformation.GetInstalledTELBEZOProductVersion(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
 
         var appId = Common.GetAppConfiguration()?.Id;
         var productId = Common.ProductId;

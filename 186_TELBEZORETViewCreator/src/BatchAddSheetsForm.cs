@@ -64,7 +64,7 @@ namespace TELBEZO.RET.ViewCreator
             cb.ValueMember = "KEY";
             cb.DisplayMember = "VALUE";
 
-            foreach (FamilySymbol type in TitleBlockFunctions.GetInstalledTitleBlocks(doc))
+            foreach (FamilySymbol type in TitleBlockFunctions.GetAllTitleBlocks(doc))
             {
                 // DisplayMember/ValueMember do not resolve against DictionaryEntry fields, so the
                 // list may show each entry's ToString rather than the type name. The Key is read
@@ -122,7 +122,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ReportAndShow(ex, "addSheets_Click", this);
+                Common.HandleCommonExceptions(ex, "addSheets_Click", this);
             }
         }
 
@@ -137,7 +137,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             catch (Exception ex)
             {
-                Common.ReportAndShow(ex, "cancelButton_Click", this);
+                Common.HandleCommonExceptions(ex, "cancelButton_Click", this);
             }
         }
 

@@ -14,6 +14,7 @@ using View = Autodesk.Revit.DB.View;
 using ComboBox = System.Windows.Forms.ComboBox;
 using Point = System.Drawing.Point;
 using ColumnHeader = Infragistics.Win.UltraWinGrid.ColumnHeader;
+using Control = System.Windows.Forms.Control;
 
 namespace TELBEZO.RET.ViewCreator
 {
@@ -118,7 +119,7 @@ namespace TELBEZO.RET.ViewCreator
             }
 
             // Check if there are Scope Boxes.
-            if (!ScopeBoxFunctions.CheckIfScopeBoxesExist(document))
+            if (!ScopeBoxFunctions.DoesRevitDocHaveScopeBoxUsed(document))
             {
                 ShowNoScopeBoxesExistPanel();
                 return;
@@ -155,7 +156,7 @@ namespace TELBEZO.RET.ViewCreator
 
             foreach (UltraGridRow gridRow in IncludeExcludeFlagsGrid.Rows)
             {
-                View primaryView = gridRow.GetListObject<View>(1, document) as View;
+                View primaryView = gridRow.GetElementFromRow<View>(1, document) as View;
                 if (primaryView != null && primaryView.GetDependentViewIds().Count != 0)
                 {
                     // Columns 0 to 2 hold the view name, the hidden view id and the view type, so
@@ -168,9 +169,9 @@ namespace TELBEZO.RET.ViewCreator
                         if (scopeBox != null)
                         {
                             string fullViewName = GetFullViewName(primaryView.Name, scopeBox.Name);
-                            foreach (View dependentView in ViewFunctions.GetDependentViews(primaryView))
+                            foreach (View dependentView in ViewFunctions.GetDependantViews(primaryView))
                             {
-                                Autodesk.Revit.DB.Element dependentScopeBox = ScopeBoxFunctions.GetScopeBoxForView(dependentView);
+                                Autodesk.Revit.DB.Element dependentScopeBox = ScopeBoxFunctions.GetScopeBoxFromView(dependentView);
                                 // A cell counts as existing only when a dependent view has the
                                 // exact composed name and is bound to this column's scope box. A
                                 // view that was renamed, or whose scope box was changed, leaves
@@ -232,7 +233,7 @@ namespace TELBEZO.RET.ViewCreator
             comboBox.ValueMember = Literals.key;
             comboBox.DisplayMember = Literals.value;
 
-            foreach (Phase phase in PhaseFunctions.GetPhases(document))
+            foreach (Phase phase in PhaseFunctions.GetAllPhasesInDocument(document))
             {
                 System.Collections.DictionaryEntry item = new System.Collections.DictionaryEntry(phase, phase.Name);
                 comboBox.Items.Add(item);
@@ -333,7 +334,7 @@ namespace TELBEZO.RET.ViewCreator
                 dataTable.Columns.Add(viewTypeColumn);
 
                 List<string> scopeBoxNames = new List<string>();
-                foreach (Autodesk.Revit.DB.Element scopeBox in ScopeBoxFunctions.GetScopeBoxes(document))
+                foreach (Autodesk.Revit.DB.Element scopeBox in ScopeBoxFunctions.GetAllScopeBoxesInDocument(document))
                 {
                     // Column names are compared in upper case, so scope boxes whose names differ
                     // only by case share one column. The first one found keeps the column and its
@@ -350,11 +351,11 @@ namespace TELBEZO.RET.ViewCreator
                 }
 
                 List<ViewType> viewTypes = new List<ViewType>() { ViewType.FloorPlan, ViewType.CeilingPlan, ViewType.EngineeringPlan };
-                foreach (View view in ViewFunctions.GetViews(false, viewTypes, document))
+                foreach (View view in ViewFunctions.GetViewsOfTypes(false, viewTypes, document))
                 {
                     // Dependent views are never shown as rows; only their primary views are.
                     // PopulateScopeBoxes reflects the dependents through the check boxes.
-                    if (!ViewFunctions.IsDependentView(view))
+                    if (!ViewFunctions.IsViewDependant(view))
                     {
                         // This records the view template id of each primary view, not the view id.
                         // FilterViewComboBox uses these ids to keep only templates that some row
@@ -363,7 +364,7 @@ namespace TELBEZO.RET.ViewCreator
                         DataRow dataRow = dataTable.NewRow();
                         dataRow[0] = view.Name;
                         dataRow[1] = view.Id.IntegerValue;
-                        dataRow[2] = EnumFunctions.GetDescription<ViewType>(view.ViewType);
+                        dataRow[2] = EnumFunctions.HumanizedEnumName<ViewType>(view.ViewType);
                         dataTable.Rows.Add(dataRow);
                     }
                 }
@@ -378,7 +379,7 @@ namespace TELBEZO.RET.ViewCreator
             // The id column stays bound because rows resolve their Revit view through index 1 with
             // GetListObject, but it is hidden from the user.
             IncludeExcludeFlagsGrid.DisplayLayout.Bands[0].Columns[1].Hidden = true;
-            UltraGridFunctions.FixColumn(IncludeExcludeFlagsGrid, 0);
+            UltraGridFunctions.FreezeColumn(IncludeExcludeFlagsGrid, 0);
             IncludeExcludeFlagsGrid.DisplayLayout.PerformAutoResizeColumns(false, PerformAutoSizeType.None);
         }
 
@@ -415,7 +416,7 @@ namespace TELBEZO.RET.ViewCreator
 
             foreach (UltraGridRow gridRow in IncludeExcludeFlagsGrid.Rows)
             {
-                View row = gridRow.GetListObject<View>(1, document) as View;
+                View row = gridRow.GetElementFromRow<View>(1, document) as View;
                 // A row whose id no longer resolves to a view, for example because the view was
                 // deleted, is hidden rather than removed.
                 if (row == null)
@@ -425,7 +426,7 @@ namespace TELBEZO.RET.ViewCreator
                 }
                 else
                 {
-                    Phase rowPhase = PhaseFunctions.GetPhaseForView(row);
+                    Phase rowPhase = PhaseFunctions.GetViewPhase(row);
 
                     if (!showViewTemplate) //Checked and show View in current Phase
                     {
@@ -477,9 +478,9 @@ namespace TELBEZO.RET.ViewCreator
 
             foreach (UltraGridRow gridRow in IncludeExcludeFlagsGrid.Rows)
             {
-                View row = gridRow.GetListObject<View>(1, document) as View;
+                View row = gridRow.GetElementFromRow<View>(1, document) as View;
 
-                Phase rowPhase = PhaseFunctions.GetPhaseForView(row);
+                Phase rowPhase = PhaseFunctions.GetViewPhase(row);
 
                 if (row == null)
                 {
@@ -538,9 +539,9 @@ namespace TELBEZO.RET.ViewCreator
                         // table and the remaining cells are still processed.
                         try
                         {
-                            if (gridCell.IsTrue())
+                            if (gridCell.GetBooleanValue())
                             {
-                                View primaryView = gridRow.GetListObject<View>(1, document) as View;
+                                View primaryView = gridRow.GetElementFromRow<View>(1, document) as View;
                                 if (primaryView == null)
                                 {
                                     throw new Exception(String.Format(Literals.couldNotCreateViewRootViewNotFound, viewName));
@@ -578,7 +579,7 @@ namespace TELBEZO.RET.ViewCreator
                 }
             }
 
-            Common.ShowResults(this, Literals.createViews, counter, dependentViewCreationErrorDT);
+            Common.LogGridView(this, Literals.createViews, counter, dependentViewCreationErrorDT);
         }
 
         /// <summary>
@@ -598,7 +599,7 @@ namespace TELBEZO.RET.ViewCreator
             string fullViewName = string.Empty;
             // Settings are read on every call, so a change to the separator applies to the next
             // name without reloading the grid.
-            ViewCreatorDS.ViewCreatorSettingsRow settingsDR = SettingsFunctions.GetViewCreatorSettings();
+            ViewCreatorDS.ViewCreatorSettingsRow settingsDR = SettingsFunctions.LoadCurrentSettingsFile();
 
             // For example, with view "Level 1", separator "-" and scope box "A", the else branch
             // gives "Level 1-A". The spaced form depends on the format constant.
@@ -669,7 +670,7 @@ namespace TELBEZO.RET.ViewCreator
             string scopeBoxName = GetGridColumnHeaderCaption(gridColumn);
             // The scope box is found by the column caption. A scope box renamed after the grid was
             // built returns null, and that cell is reported as an error.
-            return ScopeBoxFunctions.GetScopeBoxByName(scopeBoxName, document);
+            return ScopeBoxFunctions.CollectScopeBoxByNameFromDocument(scopeBoxName, document);
         }
 
         private Phase GetSelectedPhase(ComboBox comboBox)
@@ -726,11 +727,11 @@ namespace TELBEZO.RET.ViewCreator
                 Phase phase = GetSelectedPhase(PhaseComboBox.ComboBox);
                 this._selectedPhase = phase;
 
-                CreateRows(phase, Common.GetDocument(), this._showOnlyPrimaryViews, this._selectedView);
+                CreateRows(phase, Common.GetRevitDocument(), this._showOnlyPrimaryViews, this._selectedView);
             }
             catch (Exception ex)
             {
-                Common.DisplayAndLogException(ex, Literals.errorSelectingPhase, this);
+                Common.HandleCommonExceptions(ex, Literals.errorSelectingPhase, this);
             }
         }
 
@@ -754,18 +755,18 @@ namespace TELBEZO.RET.ViewCreator
                         // This flag tells a later phase change which filter CreateRows should
                         // apply again.
                         this._showOnlyPrimaryViews = true;
-                        ToggleViewMode(view, Common.GetDocument(), this._selectedPhase, true);
+                        ToggleViewMode(view, Common.GetRevitDocument(), this._selectedPhase, true);
                     }
                 }
                 else
                 {
                     this._showOnlyPrimaryViews = false;
-                    ToggleViewMode(view, Common.GetDocument(), this._selectedPhase, false);
+                    ToggleViewMode(view, Common.GetRevitDocument(), this._selectedPhase, false);
                 }
             }
             catch (Exception ex)
             {
-                Common.DisplayAndLogException(ex, Literals.errorSelectingView, this);
+                Common.HandleCommonExceptions(ex, Literals.errorSelectingView, this);
             }
 
         }
@@ -781,24 +782,24 @@ namespace TELBEZO.RET.ViewCreator
             {
                 // Controls are disabled before creation starts and re-enabled in the finally
                 // block, so a failure cannot leave the form locked.
-                MainForm.GetInstance().EnableControls(false);
+                MainForm.GetInstanceReference().SetControlsEnabledStatus(false);
                 Cursor.Current = Cursors.WaitCursor;
                 Cursor.Show();
                 // This needs UpdateProgressBar to have been called first, because the progress bar
                 // field starts null.
                 this._progressBar.Visible = true;
-                CreateDependentViews(Common.GetDocument());
+                CreateDependentViews(Common.GetRevitDocument());
             }
             catch (Exception ex)
             {
-                Common.DisplayAndLogException(ex, Literals.errorCreatingViews, this);
+                Common.HandleCommonExceptions(ex, Literals.errorCreatingViews, this);
             }
             finally
             {
                 this._progressBar.Visible = false;
                 Cursor.Current = Cursors.Default;
                 Cursor.Show();
-                MainForm.GetInstance().EnableControls(true);
+                MainForm.GetInstanceReference().SetControlsEnabledStatus(true);
             }
         }
 
@@ -813,11 +814,11 @@ namespace TELBEZO.RET.ViewCreator
             {
                 // The index of the header that was right-clicked limits Check All to that column.
                 // The value -1 applies it to every column.
-                UltraGridFunctions.CheckAllCheckboxes(IncludeExcludeFlagsGrid, true, this._lastHeaderColumnIndex);
+                UltraGridFunctions.CheckAllHiddenOrSorted(IncludeExcludeFlagsGrid, true, this._lastHeaderColumnIndex);
             }
             catch (Exception ex)
             {
-                Common.DisplayAndLogException(ex, Literals.errorCheckingAllCells, this);
+                Common.HandleCommonExceptions(ex, Literals.errorCheckingAllCells, this);
             }
         }
 
@@ -831,11 +832,11 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 // Uncheck All always uses -1 and ignores the header that was clicked.
-                UltraGridFunctions.CheckAllCheckboxes(IncludeExcludeFlagsGrid, false, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(IncludeExcludeFlagsGrid, false, -1);
             }
             catch (Exception ex)
             {
-                Common.DisplayAndLogException(ex, Literals.errorUncheckingAllCells, this);
+                Common.HandleCommonExceptions(ex, Literals.errorUncheckingAllCells, this);
             }
         }
 
@@ -848,7 +849,7 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.CheckControlAOrCommandAKeyDown(IncludeExcludeFlagsGrid, e);
+                UltraGridFunctions.HandlePageScrolling(IncludeExcludeFlagsGrid, e);
             }
             catch
             {
@@ -865,11 +866,11 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.CheckSelectedCells(IncludeExcludeFlagsGrid, true);
+                UltraGridFunctions.CheckAllSelected(IncludeExcludeFlagsGrid, true);
             }
             catch (Exception ex)
             {
-                Common.DisplayAndLogException(ex, Literals.errorCheckingSelectedCells, this);
+                Common.HandleCommonExceptions(ex, Literals.errorCheckingSelectedCells, this);
             }
         }
 
@@ -882,11 +883,11 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.CheckSelectedCells(IncludeExcludeFlagsGrid, false);
+                UltraGridFunctions.CheckAllSelected(IncludeExcludeFlagsGrid, false);
             }
             catch (Exception ex)
             {
-                Common.DisplayAndLogException(ex, Literals.errorUncheckingSelectedCells, this);
+                Common.HandleCommonExceptions(ex, Literals.errorUncheckingSelectedCells, this);
             }
         }
 

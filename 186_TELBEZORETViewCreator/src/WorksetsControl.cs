@@ -79,7 +79,7 @@ namespace TELBEZO.RET.ViewCreator
             try
             {
                 IsInitialized = true;
-                ComboBoxFunctions.PopulateComboBoxWithComparisonOperators(comparisonOperatorsComboBox.ComboBox);
+                ComboBoxFunctions.AddEnumValues(comparisonOperatorsComboBox.ComboBox);
                 RefreshInformation(viewCreatorDS, projectDocument);
             }
             finally
@@ -159,7 +159,7 @@ namespace TELBEZO.RET.ViewCreator
             // rows, and all failures are reported together in the summary.
             ViewCreatorDS._3DViewCreationErrorDataTable errLogTable = new ViewCreatorDS._3DViewCreationErrorDataTable();
 
-            ViewCreatorDS.ViewCreatorSettingsRow settingsRow = SettingsFunctions.GetViewCreatorSettings(); 
+            ViewCreatorDS.ViewCreatorSettingsRow settingsRow = SettingsFunctions.LoadCurrentSettingsFile(); 
             string viewNameSeparator = settingsRow.ViewNameSeparator;
             bool addSpace = settingsRow.AddSpaceBeforeAndAfterSeparator;
 
@@ -167,7 +167,7 @@ namespace TELBEZO.RET.ViewCreator
             {
                 // Rows the check cell does not allow to be processed are skipped. They are not
                 // counted as successes or as errors.
-                if (UltraGridCellExtensions.RowCanBeProcessed(row.Cells[Worksets_Column_Checks]))
+                if (UltraGridCellExtensions.IsEditableBooleanCell(row.Cells[Worksets_Column_Checks]))
                 {
                     // These are declared for each row so an error row logs whatever was built
                     // before the failure. Both stay empty when the workset lookup fails, and the
@@ -184,10 +184,10 @@ namespace TELBEZO.RET.ViewCreator
                             worksetName = workset.Name;
 
                             viewName = ConstructViewName(titlePrefix.Text, titleSuffix.Text, viewNameSeparator, worksetName, addSpace);
-                            View3D view = ViewFunctions.GetView3DByName(viewName, projectDocument);
+                            View3D view = ViewFunctions.GetViewByNameAndType(viewName, ViewType.ThreeD, projectDocument) as View3D;
                             if (view != null)
                             {
-                                ViewFunctions.SetWorkset(view, workset);
+                                ViewFunctions.SetWorksetVisibility(view, workset);
                             }
                             else
                             {
@@ -212,7 +212,7 @@ namespace TELBEZO.RET.ViewCreator
             }
             // The summary is shown even when nothing was processed, with a zero count and an empty
             // error table.
-            Common.Show3DViewCreationSummary(this, "Creation of 3D view(s) from workset(s) succeeded.", successfullyAdded, errLogTable); 
+            Common.LogGridView(this, "Creation of 3D view(s) from workset(s) succeeded.", successfullyAdded, errLogTable); 
         }
 
         /// <summary>
@@ -285,7 +285,7 @@ namespace TELBEZO.RET.ViewCreator
             // caller logs that as a missing workset.
             if (int.TryParse(cell.Text, out worksetId))
             {
-                workset = WorksetFunctions.GetWorksetById(worksetId, projectDocument);
+                workset = WorksetFunctions.GetWorsetById(worksetId, projectDocument);
             }
             return workset;
         }
@@ -302,7 +302,7 @@ namespace TELBEZO.RET.ViewCreator
                 // Controls on the main form are disabled for the whole run. The finally block
                 // enables them again and restores the cursor and progress bar, even when
                 // Create3DViews throws.
-                MainForm.GetCurrent().ControlsStateSetEnabled(false);
+                MainForm.GetInstanceReference().SetControlsEnabledStatus(false);
 
                 Cursor.Current = Cursors.WaitCursor;
                 Cursor.Show();
@@ -310,11 +310,11 @@ namespace TELBEZO.RET.ViewCreator
                 progressBar.Visible = true;
                 // Errors for single rows are handled inside Create3DViews. Only failures outside
                 // the row loop reach this catch.
-                Create3DViews(Common.GetProjectDocument());
+                Create3DViews(Common.GetRevitDocument());
             }
             catch (System.Exception ex)
             {
-                Common.HandleException(ex, "Creation of 3D view(s) from workset(s) failed.", this);
+                Common.HandleCommonExceptions(ex, "Creation of 3D view(s) from workset(s) failed.", this);
             }
             finally
             {
@@ -322,7 +322,7 @@ namespace TELBEZO.RET.ViewCreator
                 Cursor.Current = Cursors.Default;
                 Cursor.Show();
 
-                MainForm.GetCurrent().ControlsStateSetEnabled(true);
+                MainForm.GetInstanceReference().SetControlsEnabledStatus(true);
             }
         }
 
@@ -379,7 +379,7 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.HandleKeyPressInGrid(dataGrid3DViewCreatorWorksets, args);
+                UltraGridFunctions.HandlePageScrolling(dataGrid3DViewCreatorWorksets, args);
             }
             catch
             {
@@ -395,11 +395,11 @@ namespace TELBEZO.RET.ViewCreator
                 // The second argument selects the scope: true acts on all rows, false only on the
                 // selected rows. The context menu and the toolbar both wire their items to these
                 // four handlers.
-                UltraGridFunctions.CheckAllRows(dataGrid3DViewCreatorWorksets, true, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(dataGrid3DViewCreatorWorksets, true, -1);
             }
             catch (System.Exception ex)
             {
-                Common.HandleException(ex, "An error occurred while attempting to select / deselect all rows in the grid.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while attempting to select / deselect all rows in the grid.", this);
             }
         }
 
@@ -407,11 +407,11 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.ClearCheckAllRows(dataGrid3DViewCreatorWorksets, true, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(dataGrid3DViewCreatorWorksets, true, -1);
             }
             catch (System.Exception ex)
             {
-                Common.HandleException(ex, "An error occurred while attempting to select / deselect all rows in the grid.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while attempting to select / deselect all rows in the grid.", this);
             }
         }
 
@@ -419,11 +419,11 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.CheckAllRows(dataGrid3DViewCreatorWorksets, false, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(dataGrid3DViewCreatorWorksets, false, -1);
             }
             catch (System.Exception ex)
             {
-                Common.HandleException(ex, "An error occurred while attempting to select / deselect all rows in the grid.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while attempting to select / deselect all rows in the grid.", this);
             }
         }
 
@@ -431,11 +431,11 @@ namespace TELBEZO.RET.ViewCreator
         {
             try
             {
-                UltraGridFunctions.ClearCheckAllRows(dataGrid3DViewCreatorWorksets, false, -1);
+                UltraGridFunctions.CheckAllHiddenOrSorted(dataGrid3DViewCreatorWorksets, false, -1);
             }
             catch (System.Exception ex)
             {
-                Common.HandleException(ex, "An error occurred while attempting to select / deselect all rows in the grid.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while attempting to select / deselect all rows in the grid.", this);
             }
         }
         #endregion
@@ -449,13 +449,13 @@ namespace TELBEZO.RET.ViewCreator
                 // change with an empty box leaves the current filter in place.
                 if (!IsInitialized && !string.IsNullOrWhiteSpace(filterToolStripTextBox.Text))
                 {
-                    ComparisonOperator op = ComboBoxFunctions.GetSelectedComparsionOperator(comparisonOperatorsComboBox.ComboBox);
-                    UltraGridFunctions.FilterGrid(dataGrid3DViewCreatorWorksets, Worksets_Column_Name, filterToolStripTextBox.Text, op);
+                    ComparisonOperator op = ComboBoxFunctions.GetComparisonOperator(comparisonOperatorsComboBox.ComboBox);
+                    UltraGridFunctions.UpdateGridFilters(dataGrid3DViewCreatorWorksets, Worksets_Column_Name, filterToolStripTextBox.Text, op);
                 }
             }
             catch (System.Exception ex)
             {
-                Common.HandleException(ex, "An error occurred while attempting to filter the worksets.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while attempting to filter the worksets.", this);
             }
         }
 
@@ -467,13 +467,13 @@ namespace TELBEZO.RET.ViewCreator
                 // refilters with an empty value.
                 if (!IsInitialized)
                 {
-                    ComparisonOperator op = ComboBoxFunctions.GetSelectedComparsionOperator(comparisonOperatorsComboBox.ComboBox);
-                    UltraGridFunctions.FilterGrid(dataGrid3DViewCreatorWorksets, Worksets_Column_Name, filterToolStripTextBox.Text, op);
+                    ComparisonOperator op = ComboBoxFunctions.GetComparisonOperator(comparisonOperatorsComboBox.ComboBox);
+                    UltraGridFunctions.UpdateGridFilters(dataGrid3DViewCreatorWorksets, Worksets_Column_Name, filterToolStripTextBox.Text, op);
                 }
             }
             catch (System.Exception ex)
             {
-                Common.HandleException(ex, "An error occurred while attempting to filter the worksets.", this);
+                Common.HandleCommonExceptions(ex, "An error occurred while attempting to filter the worksets.", this);
             }
         }
         #endregion

@@ -26,20 +26,20 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             {
                 // The dialog receives the current "remember window size and position" value so it
                 // can show it. The value is written back only when the user confirms with OK.
-                OptionsForm optionsForm = new OptionsForm(UserSettings.GetUserSettings().RememberLastUpdateSiteLayoutsFormWindowSizeAndPosition);
+                OptionsForm optionsForm = new OptionsForm(UserSettings.GetInstance().RememberLastUpdateSiteLayoutsFormWindowSizeAndPosition);
 
                 if (optionsForm.ShowDialog(this) == DialogResult.OK)
                 {
-                    UserSettings.GetUserSettings().RememberLastUpdateSiteLayoutsFormWindowSizeAndPosition = optionsForm.GetRememberWindowSizeAndPositionValue();
+                    UserSettings.GetInstance().RememberLastUpdateSiteLayoutsFormWindowSizeAndPosition = optionsForm.Autoplace;
 
                     // Saved right away, so the option survives even if the main form is later
                     // cancelled.
-                    UserSettings.GetUserSettings().SaveUserSettings();
+                    UserSettings.GetInstance().WriteSettings();
                 }
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "ShowOptionsForm Failed", this);
+                Common.ShowException(ex, "ShowOptionsForm Failed", this);
             }
         }
 
@@ -52,19 +52,19 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 
                 // GetLayoutSettings fills siteSettings as an out parameter, so both settings
                 // objects must be stored from this one call to keep them consistent.
-                UserSettings.GetUserSettings().UpdateSiteLayoutsSettings = GetLayoutSettings(out siteSettings);
+                UserSettings.GetInstance().UpdateSiteLayoutsSettings = GetLayoutSettings(out siteSettings);
 
-                UserSettings.GetUserSettings().SiteSettings = siteSettings;
+                UserSettings.GetInstance().SiteSettings = siteSettings;
 
                 // Size and position are stored only in the normal window state, so a minimised or
                 // maximised form does not overwrite the last restored bounds.
                 if (WindowState == FormWindowState.Normal)
                 {
-                    UserSettings.GetUserSettings().UpdateSiteLayoutsFormWindowPosition = Location;
-                    UserSettings.GetUserSettings().UpdateSiteLayoutsFormWindowSize     = Size;
+                    UserSettings.GetInstance().UpdateSiteLayoutsFormWindowPosition = Location;
+                    UserSettings.GetInstance().UpdateSiteLayoutsFormWindowSize     = Size;
                 }
 
-                UserSettings.GetUserSettings().SaveUserSettings();
+                UserSettings.GetInstance().WriteSettings();
 
                 // Cleanup runs before the document is locked, while matchline block creation and
                 // the layout update run under the lock. The matchline blocks are created before
@@ -134,20 +134,20 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             // The layout name list comes from the current selection, so it reflects the layouts
             // selected when the form loads.
-            ControlsHelpers.AddItemsToComboBox(cbSiteLayoutName, SelectedLayouts().Select(l => l.LayoutName).ToList(), false);
+            ControlsHelpers.SetComboboxItems(cbSiteLayoutName, SelectedLayouts().Select(l => l.LayoutName).ToList(), false);
 
-            List<string> blockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.All).Select(b => b.Name).ToList();
+            List<string> blockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.All).Select(b => b.DisplayName).ToList();
 
-            ControlsHelpers.AddItemsToComboBox(cbNorthArrowBlockName, blockNames, false);
-            ControlsHelpers.AddItemsToComboBox(cbMatchlineBlockName, blockNames, false);
+            ControlsHelpers.SetComboboxItems(cbNorthArrowBlockName, blockNames, false);
+            ControlsHelpers.SetComboboxItems(cbMatchlineBlockName, blockNames, false);
 
-            List<string> layerNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.All).Select(l => l.Name).ToList();
+            List<string> layerNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.All).Select(l => l.DisplayName).ToList();
 
-            ControlsHelpers.AddItemsToComboBox(cbMatchlineLayerName, layerNames, false);
-            ControlsHelpers.AddItemsToComboBox(cbNorthArrowLayer, layerNames, false);
+            ControlsHelpers.SetComboboxItems(cbMatchlineLayerName, layerNames, false);
+            ControlsHelpers.SetComboboxItems(cbNorthArrowLayer, layerNames, false);
 
-            List<string> viewportScales = SheetGenerator.GetStandardScaleNames(Document.Database);
-            ControlsHelpers.AddItemsToComboBox(cbViewportScale, viewportScales, false);
+            List<string> viewportScales = SheetGenerator.GetScales(Document.Database);
+            ControlsHelpers.SetComboboxItems(cbViewportScale, viewportScales, false);
 
             // Setting the radio button may raise its changed handler, but the print area and
             // viewshape lists are also filled directly so they are populated in any case.
@@ -161,7 +161,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             // Nothing runs without a valid licence. The controls are never disabled in that case,
             // so no restore is needed.
-            if (!Common.CheckLicense(LicenseManager))
+            if (!Common.LicenseIsStillValid(_licenseManager))
             {
                 return;
             }
@@ -205,11 +205,11 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 
                 if (selectedFiles.Count == 0)
                 {
-                    Common.ToastNotification("Please select the layouts you with to update.", true);
+                    Common.ShowError("Please select the layouts you with to update.", true);
                 }
                 else if (duplicateFileNames)
                 {
-                    Common.ToastNotification("Please select unique file names for all layouts.", true);
+                    Common.ShowError("Please select unique file names for all layouts.", true);
                 }
                 else
                 {
@@ -224,7 +224,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                         // through the handler below.
                         SiteLayouts siteLayouts = new SiteLayouts(Document, siteSettings, layoutProperties);
 
-                        siteLayouts.ProgressEvent += SiteLayoutsProgressEvent;
+                        siteLayouts.Progress += SiteLayoutsProgressEvent;
 
                         // Nothing further runs unless the existing sheets can be gathered. In that
                         // case no message is shown here, and the form stays open.
@@ -234,7 +234,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                             // optional: if no definition with that name exists it is skipped, but
                             // if one does exist it must also pass the same check.
                             if (SheetGenerator.CHECK_FOR_BLOCK(Document.Database, siteSettings.PlanPrintAreaBlockName, true) &&
-                                (SheetGenerator.GET_BLOCK_DEFINITION(Document.Database, layoutProperties.NorthArrowBlockName) == null ||
+                                (SheetGenerator.GetBlockDefinition(Document.Database, layoutProperties.NorthArrowBlockName) == null ||
                                  SheetGenerator.CHECK_FOR_BLOCK(Document.Database, layoutProperties.NorthArrowBlockName, true)) )
                             {
                                 ProcessResult thisResult = null;
@@ -267,7 +267,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                                     // created and passed on. An empty or blank path means it could
                                     // not be created, so nothing is generated and the user is
                                     // told.
-                                    tempSheetSetFile = Common.CreateSheetSetFileFromMemoryFile();
+                                    tempSheetSetFile = Common.CopyDefaultDSTToTempFolder();
 
                                     if (!string.IsNullOrWhiteSpace(tempSheetSetFile))
                                     {
@@ -275,7 +275,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                                     }
                                     else
                                     {
-                                        Common.ToastNotification("Unable to create sheet set file.  Check that the sheet set file specified in the settings file can be created or written to.", true);
+                                        Common.ShowError("Unable to create sheet set file.  Check that the sheet set file specified in the settings file can be created or written to.", true);
                                     }
                                 }
 
@@ -293,14 +293,14 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                     {
                         // External drawings as a source are not handled. The choice is refused
                         // before any layouts are changed.
-                        MessageBox.Show("Only sheets based on current drawing with plan print area blocks are currently supported.", Common.GetAppName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show("Only sheets based on current drawing with plan print area blocks are currently supported.", Common.GetApplicationDisplayName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                 }
 
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "Create sheets from layouts failed", this);
+                Common.ShowException(ex, "Create sheets from layouts failed", this);
             }
             finally
             {
@@ -368,14 +368,14 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "BtnAboutClick Failed", this);
+                Common.ShowException(ex, "BtnAboutClick Failed", this);
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void LicenseLinkLabelLinkClicked(object sender, EventArgs e)
         {
-            Common.OpenHelpFile(TELBEZOSupportType.LICENSE, this);
+            Common.ContactSupport(TELBEZOSupportType.Support, this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -383,11 +383,11 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             try
             {
-                ControlsHelpers.OpenHelpFile(this);
+                ControlsHelpers.Help(this);
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "HelpLinkLabelLinkClicked Failed", this);
+                Common.ShowException(ex, "HelpLinkLabelLinkClicked Failed", this);
             }
         }
 
@@ -396,11 +396,11 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             try
             {
-                ControlsHelpers.OpenHelpFile(this);
+                ControlsHelpers.Help(this);
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "HelpLinkLabelLinkClicked Failed", this);
+                Common.ShowException(ex, "HelpLinkLabelLinkClicked Failed", this);
             }
         }
 
@@ -413,7 +413,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "BtnCloseClick Failed", this);
+                Common.ShowException(ex, "BtnCloseClick Failed", this);
             }
         }
 
@@ -426,7 +426,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "UIButtonSelectAllClick Failed", this);
+                Common.ShowException(ex, "UIButtonSelectAllClick Failed", this);
             }
         }
 
@@ -440,7 +440,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "UIButtonSelectAllClick Failed", this);
+                Common.ShowException(ex, "UIButtonSelectAllClick Failed", this);
             }
         }
 
@@ -453,7 +453,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "BtnOptionsClick Failed", this);
+                Common.ShowException(ex, "BtnOptionsClick Failed", this);
             }
         }
 
@@ -466,7 +466,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "BtnOptionsClick Failed", this);
+                Common.ShowException(ex, "BtnOptionsClick Failed", this);
             }
         }
 
@@ -479,7 +479,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "UIButtonSelectDeselectNoneClick Failed", this);
+                Common.ShowException(ex, "UIButtonSelectDeselectNoneClick Failed", this);
             }
         }
 
@@ -492,7 +492,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "UIButtonInvertSelectionClick Failed", this);
+                Common.ShowException(ex, "UIButtonInvertSelectionClick Failed", this);
             }
         }
 
@@ -501,11 +501,11 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             try
             {
-                LicenseManager.ChangeLicensing();
+                _licenseManager.ChangeLicensing();
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "ButtonChangeLicenseClick Failed", this);
+                Common.ShowException(ex, "ButtonChangeLicenseClick Failed", this);
             }
         }
 
@@ -531,14 +531,14 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                 // The filter relies on SourceName holding this exact text for blocks defined in
                 // the current drawing.
                 List<string> printAreaBlockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.All).Where(b => b.SourceName == sourceName).Select(b => b.Name).ToList();
-                ControlsHelpers.AddItemsToComboBox(cbPrintAreaBlockName, printAreaBlockNames, false);
+                ControlsHelpers.SetComboboxItems(cbPrintAreaBlockName, printAreaBlockNames, false);
 
-                List<string> layerNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.All).Select(l => l.Name).ToList();
-                ControlsHelpers.AddItemsToComboBox(cbViewshapeLayerName, layerNames, false);
+                List<string> layerNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.All).Select(l => l.DisplayName).ToList();
+                ControlsHelpers.SetComboboxItems(cbViewshapeLayerName, layerNames, false);
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "CbMatchlineNumLayerNamesPaletteClick Failed", this);
+                Common.ShowException(ex, "CbMatchlineNumLayerNamesPaletteClick Failed", this);
             }
         }
 
@@ -547,11 +547,11 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             try
             {
-                ControlsHelpers.EnableComboBoxControls(this, cbPrintAreaBlockName, true );
+                ControlsHelpers.SelectBlock(this, cbPrintAreaBlockName, true );
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "PrintAreaSelectionChanged Failed", this);
+                Common.ShowException(ex, "PrintAreaSelectionChanged Failed", this);
             }
         }
 
@@ -560,11 +560,11 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             try
             {
-                ControlsHelpers.EnableLayerComboBoxControls(this, cbViewshapeLayerName, true);
+                ControlsHelpers.SelectLayer(this, cbViewshapeLayerName, true);
             }
             catch (Exception ex)
             {
-                Common.LOG_EXCEPTIONS(ex, "PrintAreaSelectionChanged Failed", this);
+                Common.ShowException(ex, "PrintAreaSelectionChanged Failed", this);
             }
         }
     }

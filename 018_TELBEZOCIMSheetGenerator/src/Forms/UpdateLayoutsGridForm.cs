@@ -7,18 +7,11 @@ using System.Linq;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.Windows;
-using TELBEZO.Authentication.Client;
 using TELBEZO.CIM.SheetGenerator.Classes;
 using TELBEZO.Licensing.Client2;
 using TELBEZO.Util.CommonDialogs;
-using TELBEZO.Util.CommonDialogs.MultiSelect;
-using TELBEZO.Util.DebugTools.Logging;
-using TELBEZO.CIM.SheetGenerator.Helpers;
 using TELBEZO.CIM.SheetGenerator.Properties;
-using TELBEZO.CIM.SheetGenerator.Errors_and_Messages;
 using System.Xml.Linq;
-using TELBEZO.Wpf.Shared.Dialog;
-using TELBEZO.CIM.SheetGenerator.Extensions;
 
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
@@ -27,7 +20,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 {
     public partial class UpdateLayoutsGridForm : Form, ISheetGeneratorForm
     {
-        private LicenseManager _licenseManager;
+        private TELBEZO.Licensing.Client2.LicenseManager _licenseManager;
         private Document _document;
         public Document Document
         {
@@ -193,7 +186,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                         System.Windows.MessageBox.Show("The sheet set folder does not exist.", "Sheet Set", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
                         // Next is disabled only on the last wizard page; on earlier pages the user
                         // can still move forward after the warning.
-                        if (this.wizardControl.IsLastPage)
+                        if (this.wizardControl.IsInFinalStep)
                         {
                             this.btnNext.Enabled = false;
                         }
@@ -224,7 +217,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             var _arenBool = false;
             // CheckLicense reports success through the ref flag. A false result aborts
             // construction with an exception, so no form instance exists without a proper licence.
-            Common.CheckLicense(ref _licenseManager, ref _arenBool, null);
+            Common.InitializeLicensing(ref _licenseManager, ref _arenBool, null);
             if (!_arenBool)
                 throw new Exception(Errors_and_Messages.Strings.NoProperLicense);
             Common.DoGui();
@@ -285,9 +278,9 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 
                 // This needs selectedPlanGroup to be non-null. A null here throws and is caught
                 // below, which also skips the window placement.
-                SetFormValuesFromPlanGroups(selectedPlanGroup.SiteSettings, UserSettings.Default.UpdateSiteLayoutsSettings); // SITE-168
+                SetFormValuesFromPlanGroups(selectedPlanGroup.SiteSettings, UserSettings.GetInstance().UpdateSiteLayoutsSettings); // SITE-168
 
-                if (UserSettings.Default.RememberLastUpdateSiteLayoutsFormWindowSizeAndPosition == true) //SITE-158
+                if (UserSettings.GetInstance().RememberLastUpdateSiteLayoutsFormWindowSizeAndPosition == true) //SITE-158
                 {
                     // The off-screen check runs only with a single monitor. With several monitors
                     // a negative or large X can be valid.
@@ -298,8 +291,8 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                         // area's width, or when its right edge (X plus saved width) is left of 0.
                         // Example: X=-900 with width 800 gives a right edge of -100, so it is
                         // treated as off-screen.
-                        if (UserSettings.Default.UpdateSiteLayoutsFormWindowPosition.X > Screen.PrimaryScreen.WorkingArea.Width ||
-                            (UserSettings.Default.UpdateSiteLayoutsFormWindowPosition.X + UserSettings.Default.UpdateSiteLayoutsFormWindowSize.Width) < 0)
+                        if (UserSettings.GetInstance().UpdateSiteLayoutsFormWindowPosition.X > Screen.PrimaryScreen.WorkingArea.Width ||
+                            (UserSettings.GetInstance().UpdateSiteLayoutsFormWindowPosition.X + UserSettings.GetInstance().UpdateSiteLayoutsFormWindowSize.Width) < 0)
                         {
                             // AutoCAD window position is off-screen in a single-monitor environment; default to top left of screen
                             this.Location = new System.Drawing.Point(200, 200);
@@ -311,18 +304,18 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                     // A saved position of (0,0) is treated as "never saved" and leaves the
                     // designer location unchanged. A window really saved at the top-left corner
                     // therefore is not restored.
-                    if (UserSettings.Default.UpdateSiteLayoutsFormWindowPosition.X != 0 ||
-                        UserSettings.Default.UpdateSiteLayoutsFormWindowPosition.Y != 0)
+                    if (UserSettings.GetInstance().UpdateSiteLayoutsFormWindowPosition.X != 0 ||
+                        UserSettings.GetInstance().UpdateSiteLayoutsFormWindowPosition.Y != 0)
                     {
-                        this.Location = UserSettings.Default.UpdateSiteLayoutsFormWindowPosition;
+                        this.Location = UserSettings.GetInstance().UpdateSiteLayoutsFormWindowPosition;
                     }
 
                     // A zero size is likewise treated as unset; either dimension being non-zero is
                     // enough to apply it.
-                    if (UserSettings.Default.UpdateSiteLayoutsFormWindowSize.Width != 0 ||
-                        UserSettings.Default.UpdateSiteLayoutsFormWindowSize.Height != 0)
+                    if (UserSettings.GetInstance().UpdateSiteLayoutsFormWindowSize.Width != 0 ||
+                        UserSettings.GetInstance().UpdateSiteLayoutsFormWindowSize.Height != 0)
                     {
-                        this.Size = UserSettings.Default.UpdateSiteLayoutsFormWindowSize;
+                        this.Size = UserSettings.GetInstance().UpdateSiteLayoutsFormWindowSize;
                     }
                 }
                 else
@@ -357,15 +350,15 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             // The last argument differs per combo box; plan layer, print area block and matchline
             // block pass true, while north arrow and attribute entries pass false.
-            ControlsHelpers.SelectCmbBxEntryByText(cmbPlanViewshapeLayer, planViewShapeLayer, true); // SITE-56
-            ControlsHelpers.SelectCmbBxEntryByText(cmbPlanPrintAreaBlockName, siteSettings.PlanPrintAreaBlockName, true); // SITE-56
-            ControlsHelpers.SelectCmbBxEntryByText(cmbNorthArrowBlockName, updateSiteLayoutSettings.NorthArrowBlockName, false); // SITE-56
-            ControlsHelpers.SelectCmbBxEntryByText(cmbNorthArrowBlockLayer, updateSiteLayoutSettings.NorthArrowBlockLayer, false); // SITE-56
+            ControlsHelpers.SetComboboxValue(cmbPlanViewshapeLayer, planViewShapeLayer, true); // SITE-56
+            ControlsHelpers.SetComboboxValue(cmbPlanPrintAreaBlockName, siteSettings.PlanPrintAreaBlockName, true); // SITE-56
+            ControlsHelpers.SetComboboxValue(cmbNorthArrowBlockName, updateSiteLayoutSettings.NorthArrowBlockName, false); // SITE-56
+            ControlsHelpers.SetComboboxValue(cmbNorthArrowBlockLayer, updateSiteLayoutSettings.NorthArrowBlockLayer, false); // SITE-56
             chkCreateMatchlineBlocks.Checked = siteSettings.CreateMatchlineBlocks; // SITE-56
-            ControlsHelpers.SelectCmbBxEntryByText(cmbMatchlineBlockName, siteSettings.MatchlineBlockName, true); // SITE-56
-            ControlsHelpers.SelectCmbBxEntryByText(cmbMatchlineAdjacentSheetNumberAttribute, siteSettings.MatchlineBlockAdjacentSheetNumberAttribute, false); // SITE-56
-            ControlsHelpers.SelectCmbBxEntryByText(cmbMatchlineFlipStateAttribute, siteSettings.MatchlineBlockFlipStateAttribute, false); // SITE-56
-            ControlsHelpers.SelectCmbBxEntryByText(cmbMatchlineBlockLayer, siteSettings.MatchlineBlockLayer, false); // SITE-56
+            ControlsHelpers.SetComboboxValue(cmbMatchlineBlockName, siteSettings.MatchlineBlockName, true); // SITE-56
+            ControlsHelpers.SetComboboxValue(cmbMatchlineAdjacentSheetNumberAttribute, siteSettings.MatchlineBlockAdjacentSheetNumberAttribute, false); // SITE-56
+            ControlsHelpers.SetComboboxValue(cmbMatchlineFlipStateAttribute, siteSettings.MatchlineBlockFlipStateAttribute, false); // SITE-56
+            ControlsHelpers.SetComboboxValue(cmbMatchlineBlockLayer, siteSettings.MatchlineBlockLayer, false); // SITE-56
 
             // Any storage mode other than Female is shown as contractor mode.
             if (siteSettings.LayoutStorageMode == TELBEZOGenLayoutStorageMode.Female)
@@ -407,7 +400,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 
             // In Female mode there is no sheet set to check, so Next is re-enabled on the last
             // page, undoing a disable left over from a missing sheet set folder.
-            if (this.rbFemaleGen.Checked && wizardControl.IsLastPage)
+            if (this.rbFemaleGen.Checked && wizardControl.IsInFinalStep)
             {
                 this.btnNext.Enabled = true;
             }

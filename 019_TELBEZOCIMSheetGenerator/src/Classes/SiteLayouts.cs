@@ -73,7 +73,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
         /// </summary>
         private void ShowProgress(int progressPercent)
         {
-            base.RaiseProgressEvent(new ProgressEventArgs(), "Processing...", "Please wait...", progressPercent); // make the progress bar visible
+            base.OnProgress(new ProgressEventArgs(), "Processing...", "Please wait...", progressPercent); // make the progress bar visible
         }
 
         /// <summary>
@@ -825,7 +825,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                         if (points != null)
                         {
                             Point3dCollection polygon3D = new Point3dCollection();
-                            points.ForEach((p2D) => { polygon3D.Add(p2D.GetPoint3D()); });
+                            points.ForEach((p2D) => { polygon3D.Add(p2D.ToPoint3d()); });
                             PromptSelectionResult psr = duplicatedDocument.Editor.SelectWindowPolygon(polygon3D);
 
                             if (psr.Status == PromptStatus.OK)
@@ -967,7 +967,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
             {
                 // Tags the layout with an invalid related handle. This marks it as a generated
                 // site layout without binding it to any one entity.
-                SheetGenerator.WriteSheetGeneratorSiteEntityData(transaction, SheetGeneratorEntityType.Layout, layout.Id, SheetGeneratorEntityData.InvalidHandle, selectedPlanGroup);
+                SheetGenerator.WriteSheetGeneratorSiteEntityData(transaction, SheetGeneratorEntityType.Layout, layout.Id, SheetGeneratorEntityData.NullHandle, selectedPlanGroup);
 
                 #region (method) make sure the layout is selected
                 if (!layout.TabSelected)
@@ -1155,7 +1155,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
 
                 using (Polyline viewportPolyline = new Polyline())
                 {
-                    Point2d minPoint = viewport.CenterPoint.Subtract(Vector3d.XAxis.MultiplyBy(extents.X / 2d)).Subtract(Vector3d.YAxis.MultiplyBy(extents.Y / 2d)).GetPoint2d();
+                    Point2d minPoint = viewport.CenterPoint.Subtract(Vector3d.XAxis.MultiplyBy(extents.X / 2d)).Subtract(Vector3d.YAxis.MultiplyBy(extents.Y / 2d)).ToPoint2d();
                     viewportPolyline.AddVertexAt(0, minPoint, 0, 0, 0);
                     viewportPolyline.AddVertexAt(1, minPoint.Add(Vector2d.YAxis.MultiplyBy(extents.Y)), 0, 0, 0);
                     viewportPolyline.AddVertexAt(2, minPoint.Add(Vector2d.YAxis.MultiplyBy(extents.Y)).Add(Vector2d.XAxis.MultiplyBy(extents.X)), 0, 0, 0);
@@ -2140,7 +2140,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                 transaction.Commit();
             }
 
-            return result.OrderBy((l) => { return l.DistanceRange.Center; }).ToList();
+            return result.OrderBy((l) => { return l.DistanceRange.Mid; }).ToList();
         }
 
         internal static AutoCADLayout GetSiteLayoutsFromDST(string layoutName, Database database, string planPrintAreaBlockName, string planViewshapeLayer, PlanGroup planGroup)

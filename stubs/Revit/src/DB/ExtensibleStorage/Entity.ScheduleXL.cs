@@ -1,4 +1,5 @@
-// Stand-in for Revit's Autodesk.Revit.DB.ExtensibleStorage.Entity (member OccupantFlowAnalyzer calls): its schema's GUID.
+// Stand-in for Revit's Autodesk.Revit.DB.ExtensibleStorage.Entity (members ScheduleXL calls): the GUID of its schema
+// (the empty GUID for an entity of no schema).
 using System;
 
 namespace Autodesk.Revit.DB.ExtensibleStorage
