@@ -140,7 +140,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
                 // This runs after Save, so the script environment is built from the general
                 // settings just written. If Save throws, the environment is not updated.
-                SheetGenerator.EstablishScriptExecutionEnvironment(this.Document.Database, generalSettings);
+                SheetGenerator.StoreGeneralSettingsInDrawing(this.Document.Database, generalSettings);
             }
             catch
             {
@@ -217,11 +217,11 @@ namespace TELBEZO.CIM.SheetGenerator
             // and the text parses against it. Otherwise the user's text is left untouched and
             // nothing is reported.
             Civil3DAlignment alignment = SheetGenerator.GetAlignment(this.Document.Database, this.comboBoxAlignment.Text);
-            if (alignment != null && SheetGenerator.TryParseOffsetAtStation(textBox.Text, alignment.Alignment, out double value))
+            if (alignment != null && alignment.TryGetDistanceAtStation(textBox.Text, out double value))
             {
                 // The parsed value is written back in the alignment's own station format, so
                 // equivalent entries end up as one canonical text.
-                textBox.Text = SheetGenerator.GetStringOffsetAtStation(value, alignment.Alignment, false);
+                textBox.Text = alignment.GetStationStringWithEquationsAtDistance(value, false);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -251,8 +251,8 @@ namespace TELBEZO.CIM.SheetGenerator
             Civil3DAlignment alignment = SheetGenerator.GetAlignment(this.Document.Database, this.comboBoxAlignment.Text);
             if (alignment != null)
             {
-                this.txtStartSta.Text = alignment.StartStation;
-                this.txtEndSta.Text = alignment.EndStation;
+                this.txtStartSta.Text = alignment.StartStationString;
+                this.txtEndSta.Text = alignment.EndStationString;
                 this.btnGetStation.Enabled = true;
                 this.btnPickFromMap.Enabled = true;
             }
@@ -271,7 +271,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 // Controls are filled before the settings are applied. The saved names can only
                 // select entries that already exist in the combo lists.
                 this.PopulateControls();
-                this.UpdateUI();
+                this.RestoreSettings();
                 this.Refresh();
             }
             catch (Exception exc)
@@ -298,7 +298,7 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             // Event handlers are removed when the form closes. The running timer is disposed and
             // cleared so a later check sees no run in progress.
-            Common.UnregisterEvents();
+            Common.EndSession();
             if (this.RunningTimer != null)
             {
                 this.RunningTimer.Dispose();
@@ -322,7 +322,7 @@ namespace TELBEZO.CIM.SheetGenerator
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnHelp_Click(object sender, EventArgs e)
         {
-            Common.ShowHelp(TELBEZO.Util.CommonDialogs.TELBEZOSupportType.Support, this);
+            Common.ContactSupport(TELBEZO.Util.CommonDialogs.TELBEZOSupportType.Support, this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -375,7 +375,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 // failure at any gate ends the run quietly.
                 if (viewShapes.IsValid == true)
                 {
-                    if (SheetGenerator.GetBlockExistsAtModelSpaceOrigin(this.Document.Database, generalSettings.PlanPrintAreaBlockName, true) == true)
+                    if (SheetGenerator.IsBlockGeometryValid(this.Document.Database, generalSettings.PlanPrintAreaBlockName, true) == true)
                     {
                         // The form closes only when the run reports that the created drawing is
                         // being opened. Otherwise the dialog stays open for another run.

@@ -122,7 +122,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 // layer can differ per drawing. The view adjustment settings come from the
                 // per-user options.
                 ShowCurrentOptions(
-                    SheetGenerator.GetAllCommonSheetGeneratorVariables(Document.Database, UserSettings.GetInstance().GeneralSettings),
+                    SheetGenerator.ReadGeneralSettingsFromDrawing(Document.Database, UserSettings.GetInstance().GeneralSettings),
                     UserSettings.GetInstance().ViewAdjustmentSettings);
 
                 if (UserSettings.GetInstance().RememberLastAdjustViewsFormWindowSizeAndPosition == true)
@@ -260,7 +260,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 UserSettings.GetInstance().WriteSettings();
                 // After the options file is saved, the general settings are also written back into
                 // the drawing's database. This is the counterpart of the read in LoadSettings.
-                SheetGenerator.SetAllCommonSheetGeneratorVariables(Document.Database, general);
+                SheetGenerator.StoreGeneralSettingsInDrawing(Document.Database, general);
             }
             catch
             {
@@ -384,18 +384,18 @@ namespace TELBEZO.CIM.SheetGenerator
 
                 // Adjustment runs only if both checks pass. Otherwise the method returns quietly
                 // here, and any message is left to those calls.
-                if (newAdjustment.CanAdjustProfileViews() &&
-                    newAdjustment.GetCLAlignmentForProfileViews(selectedIds, ProfileViewToMatch, out var sharedCLAlignment))
+                if (newAdjustment.IsValid &&
+                    newAdjustment.CanAdjustStations(selectedIds, ProfileViewToMatch, out var sharedCLAlignment))
                 {
-                    ViewAdjustment.AdjustProfileViewResult adjustmentResult =
-                        newAdjustment.AdjustViewsToMatchAlignmentAndBegin(
+                    ProcessResult adjustmentResult =
+                        newAdjustment.Adjust(
                         selectedIds,
                         sharedCLAlignment,
                         viewAdjust.AutoMatchFirstViewshape ? null : ProfileViewToMatch);
 
                     // The form closes only after a successful adjustment. Otherwise it stays open
                     // so the user can change options and try again.
-                    if (adjustmentResult.ProfileViewAdjusted)
+                    if (adjustmentResult.Success)
                     {
                         // All done
                         Close();
@@ -589,7 +589,7 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             try
             {
-                ControlsHelpers.ShowOptionsForm(this);
+                ShowAdvancedOptions();
             }
             catch (System.Exception ex)
             {
@@ -601,7 +601,7 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             try
             {
-                ControlsHelpers.ShowOptionsForm(this);
+                ShowAdvancedOptions();
             }
             catch (System.Exception ex)
             {
