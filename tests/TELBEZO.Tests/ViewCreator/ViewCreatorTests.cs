@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using TELBEZO.Products.Data;
 using TELBEZO.RET.ViewCreator;
 using TELBEZO.Revit.ExtensibleStorageTools;
 using TELBEZO.Tests.Revit;
@@ -42,6 +44,10 @@ namespace TELBEZO.Tests.ViewCreator
         [Fact]
         public void CommandStopsAtTheLicenceRefusal()
         {
+            // The product data naming ViewCreator, as the suite folder holds it (the tests' folder holds another suite's).
+            var tool = new ToolData { Id = new Guid(Constants.PRODUCT_GUID), Name = "TELBEZO RET ViewCreator", Description = "ViewCreator" };
+            typeof(Common).GetField("_ProductDeploymentData", BindingFlags.NonPublic | BindingFlags.Static)
+                .SetValue(null, new ProductDeploymentData { Name = "TELBEZO RET Suite", Tools = new List<ToolData> { tool } });
             App app = new App();
             Assert.Equal(Result.Succeeded, app.OnStartup(new UIControlledApplication(session)));
             IExternalCommand command = (IExternalCommand)typeof(Common).Assembly.CreateInstance("TELBEZO.RET.ViewCreator.Command");
@@ -79,6 +85,33 @@ namespace TELBEZO.Tests.ViewCreator
         }
 
         [Fact]
+        public void ADependentViewIsCreatedOnItsScopeBoxAndATakenNameIsRefused()
+        {
+            View dependent = ViewFunctions.CreateDependentView(Get<View>(20), "Level 1 - Zone A", Get<Element>(50));
+
+            Assert.Equal("Level 1 - Zone A", dependent.Name);
+            Assert.True(ViewFunctions.IsViewDependant(dependent));
+            Assert.Equal(20, dependent.GetPrimaryViewId().IntegerValue);
+            Assert.Equal(50, dependent.get_Parameter(BuiltInParameter.VIEWER_VOLUME_OF_INTEREST_CROP).AsElementId().IntegerValue);
+            Assert.Throws<Exception>(() => ViewFunctions.CreateDependentView(Get<View>(20), "Level 1 - Zone A", Get<Element>(50)));
+        }
+
+        [Fact]
+        public void AWorksetsThreeDViewShowsOnlyItsWorkset()
+        {
+            document.Worksets.Add(new WorksetPreview { Id = new WorksetId(1), Name = "Shell" });
+            document.Worksets.Add(new WorksetPreview { Id = new WorksetId(2), Name = "Interiors" });
+            Workset interiors = WorksetFunctions.GetWorsetById(2, document);
+
+            View3D view = ViewFunctions.CreateNew3DView("3D - Interiors", document);
+            ViewFunctions.SetWorksetVisibility(view, interiors);
+
+            Assert.Equal("3D - Interiors", view.Name);
+            Assert.Equal(WorksetVisibility.Visible, view.GetWorksetVisibility(new WorksetId(2)));
+            Assert.Equal(WorksetVisibility.Hidden, view.GetWorksetVisibility(new WorksetId(1)));
+        }
+
+        [Fact]
         public void ASheetIsCreatedWithItsNumberAndATakenNumberIsRefused()
         {
             FamilySymbol titleBlock = TitleBlockFunctions.GetTitleBlockByName("A1", document);
@@ -90,6 +123,26 @@ namespace TELBEZO.Tests.ViewCreator
             Assert.Throws<Exception>(() => ViewFunctions.CreateNewViewSheet("Cover 2", "A000", titleBlock));
             // The refused sheet is rolled back with its transaction.
             Assert.Equal(sheets, document.Elements.OfType<ViewSheet>().Count());
+        }
+
+        [Fact]
+        public void TheSheetsTabListsEachSheetUnderItsNumberAndRenumbersIt()
+        {
+            using (var sheets = new SheetViewsControl())
+            {
+                sheets.UpdateProgressBar(new System.Windows.Forms.ToolStripProgressBar());
+                sheets.Initialize(Common.ViewCreatorDS, document);
+                var grid = (Infragistics.Win.UltraWinGrid.UltraGrid)typeof(SheetViewsControl)
+                    .GetField("grdMain", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sheets);
+                Infragistics.Win.UltraWinGrid.UltraGridRow cover = grid.Rows.Single(r => r.Cells[2].Value.Equals(40));
+                Assert.Equal("A000", cover.Cells[0].Text);
+                Assert.Equal("Cover", cover.Cells[1].Text);
+
+                cover.Cells[0].Value = "A001";
+                typeof(SheetViewsControl).GetMethod("CreateSheets", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sheets, new object[] { document });
+            }
+
+            Assert.Equal("A001", Get<ViewSheet>(40).SheetNumber);
         }
 
         [Fact]
