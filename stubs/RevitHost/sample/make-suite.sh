@@ -15,7 +15,7 @@ for product in 028_TELBEZORETSuiteExternalApp 177_TELBEZORETRenumbering 156_TELB
   166_TELBEZORETParameterJammer 183_TELBEZORETSheetAssistant 174_TELBEZORETProjectProcessor \
   168_TELBEZORETPlotterAndExporter 026_TELBEZORETBimAutomation \
   180_TELBEZORETScheduleXL \
-  186_TELBEZORETViewCreator; do
+  186_TELBEZORETViewCreator 029_TELBEZORETOccupantFlowAnalyzer; do
   cp -r "$product"/bin/Debug/. "$suite/"
 done
 cp stubs/RevitHost/sample/*.addin "$suite/"
