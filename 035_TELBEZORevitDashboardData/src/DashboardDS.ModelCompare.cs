@@ -45,7 +45,19 @@ namespace TELBEZO.Revit.DashboardData {
             public DataColumn NameColumn => EnsureColumn(this, "Name", typeof(string));
         }
         public partial class CategoryDataTable {
-            public DataColumn IsAnnotationColumn => EnsureColumn(this, "IsAnnotationCategory", typeof(bool));
+            /// <summary>Whether the category is an annotation one; the constants hold no such flag, so when the column is put
+            /// on each category takes it from its enum name (tag categories are annotation ones).</summary>
+            public DataColumn IsAnnotationColumn {
+                get {
+                    if (Columns.Contains("IsAnnotationCategory")) { return Columns["IsAnnotationCategory"]; }
+                    DataColumn column = new DataColumn("IsAnnotationCategory", typeof(bool)) { DefaultValue = false };
+                    Columns.Add(column);
+                    foreach (CategoryRow row in this) {
+                        if (row.RowState != DataRowState.Deleted && row["EnumName"] is string name && name.EndsWith("Tags", StringComparison.Ordinal)) { row["IsAnnotationCategory"] = true; }
+                    }
+                    return column;
+                }
+            }
         }
         public partial class ProjectFamilyInstanceParameterValueDataTable {
             public DataColumn HasValueColumn => EnsureColumn(this, "HasValue", typeof(bool));

@@ -34,6 +34,9 @@ namespace TELBEZO.Revit.DashboardDataFactory
                 new ConstantsTablesFunctions().SynchronizeConstantsTables(constants, dashboardDS, true);
                 dashboardDS.AcceptChanges();
             }
+            // A new data set is of the current schema (ModelCompare compares only snapshots of one schema version).
+            dashboardDS.SchemaData.AddSchemaDataRow(Constants.CURRENT_SCHEMA_VERSION, 0);
+            dashboardDS.AcceptChanges();
             return dashboardDS;
         }
 

@@ -26,7 +26,8 @@ namespace TELBEZO.RET.ModelCompare
     {
         internal static MainForm ActiveMainForm;
         internal static DashboardDALFileFunctions DashboardFileFunctions;
-        internal static bool UseModelessForm;
+        /// <summary>The window opens modeless (through the application's external event) once the application has started.</summary>
+        internal static bool UseModelessForm => App.Instance != null;
         // The values MainForm hands the scheduled processor's and the scheduler's settings under these names: in the
         // places its calls give them they are the days (or seconds) to wait, the log age, and a flag that stays off.
         internal static int DefaultNotificationAddress => GetDeployableUtilitySettings_STATIC().AutoDeleteLogFilesOlderThanDays;
@@ -108,10 +109,11 @@ namespace TELBEZO.RET.ModelCompare
         internal static string GetApplicationName() => GetTargetProductName_STATIC();
         internal static string GetAppName() => GetTargetProductName_STATIC();
         internal static string GetCallingAppName() => GetTargetProductName_STATIC();
-        internal static string GetModelCompareRevitAddInName() => GetTargetProductName_STATIC();
+        // The add-in's own name (its assembly's): the event logs' source and the name of its settings' ini file.
+        internal static string GetModelCompareRevitAddInName() => GetAssemblyName();
         internal static string GetAssemblyName() => Assembly.GetExecutingAssembly().GetName().Name;
-        internal static string GetLoggingSource() => GetTargetProductName_STATIC();
-        internal static string GetPublishedEventLog() => GetTargetProductName_STATIC();
+        internal static string GetLoggingSource() => GetAssemblyName();
+        internal static string GetPublishedEventLog() => GetAssemblyName();
         internal static string GetProductCode() => PRODUCT_ID.ToString();
         internal static string GetApplicationProductNumber() => PRODUCT_ID.ToString();
         internal static string GetApplicationLicenseBillingInfo() => string.Empty;

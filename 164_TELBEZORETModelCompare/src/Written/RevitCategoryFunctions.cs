@@ -20,7 +20,7 @@ namespace TELBEZO.RET.ModelCompare
         private static bool IsAnnotation(DashboardDS.CategoryRow row)
         {
             if (row.Table.Columns.Contains("IsAnnotationCategory") && !row.IsNull("IsAnnotationCategory")) return (bool)row["IsAnnotationCategory"];
-            return !row.IsNull(row.Table.Columns["EnumName"]) && row.EnumName.EndsWith("Tags", StringComparison.Ordinal);
+            return row.Table.Columns.Contains("EnumName") && !row.IsNull("EnumName") && row.EnumName.EndsWith("Tags", StringComparison.Ordinal);
         }
 
         internal static List<BuiltInCategory> GetAllModelCategoriesFromDashboardDB(DashboardDS dataSet) =>
@@ -34,7 +34,7 @@ namespace TELBEZO.RET.ModelCompare
         internal static string GetCategoryNameOrReturnStringIfNotFound(BuiltInCategory category, DashboardDS dataSet)
         {
             DashboardDS.CategoryRow row = dataSet.Category.FindByID((int)category);
-            return row == null || row.IsNull(row.Table.Columns["DisplayName"]) ? category.ToString() : row.DisplayName;
+            return row == null || !row.Table.Columns.Contains("DisplayName") || row.IsNull("DisplayName") ? category.ToString() : row.DisplayName;
         }
     }
 
@@ -47,7 +47,7 @@ namespace TELBEZO.RET.ModelCompare
         internal static string GetDashboardParameterGroupName(BuiltInParameterGroup group, DashboardDS dataSet)
         {
             DashboardDS.ParameterGroupRow row = dataSet.ParameterGroup.FindByID((int)group);
-            return row == null || row.IsNull(row.Table.Columns["DisplayName"]) ? group.ToString() : row.DisplayName;
+            return row == null || !row.Table.Columns.Contains("DisplayName") || row.IsNull("DisplayName") ? group.ToString() : row.DisplayName;
         }
 
         internal static string GetGroupName(BuiltInParameterGroup group, DashboardDS dataSet) => GetDashboardParameterGroupName(group, dataSet);

@@ -38,6 +38,8 @@ namespace TELBEZO.RET.ModelCompare
         internal DashboardDS Load(string fileName, ref string settingsXml)
         {
             DashboardDS snapshot = new DashboardDS();
+            // The snapshot row's columns the DAL adds when it takes the snapshot are put on before the file is read.
+            foreach (System.Data.DataColumn column in new[] { snapshot.ProjectFileSnapshot.FullFileNameColumn, snapshot.ProjectFileSnapshot.LastSaveTimeColumn, snapshot.ProjectFileSnapshot.SnapshotTimeColumn }) { }
             using (Stream file = File.OpenRead(fileName))
             using (Stream input = fileName.EndsWith(".gz", StringComparison.OrdinalIgnoreCase) ? (Stream)new GZipStream(file, CompressionMode.Decompress) : file)
             {

@@ -13,7 +13,7 @@ for product in 028_TELBEZORETSuiteExternalApp 177_TELBEZORETRenumbering 156_TELB
   178_TELBEZORETRevisionManager 159_TELBEZORETFamilyLoader 034_TELBEZORETProjectActivityLogger 160_TELBEZORETFireRating \
   161_TELBEZORETInvisibilityAdvisor 176_TELBEZORETQuickSelect 173_TELBEZORETProjectFileUpgrader \
   166_TELBEZORETParameterJammer 183_TELBEZORETSheetAssistant 174_TELBEZORETProjectProcessor \
-  168_TELBEZORETPlotterAndExporter 026_TELBEZORETBimAutomation; do
+  168_TELBEZORETPlotterAndExporter 026_TELBEZORETBimAutomation 164_TELBEZORETModelCompare; do
   cp -r "$product"/bin/Debug/. "$suite/"
 done
 cp stubs/RevitHost/sample/*.addin "$suite/"

@@ -60,6 +60,10 @@ namespace TELBEZO.Revit.DashboardDAL
                 snapshot.Settings = filters.ToXML();
                 if (document.ActiveView != null)
                     snapshot.ActiveViewName = document.ActiveView.Name;
+                // The model's file and the times of its last save and of the snapshot (read by the model compare).
+                snapshot.FullFileName = document.PathName ?? string.Empty;
+                snapshot.SnapshotTime = DateTime.Now;
+                snapshot.LastSaveTime = System.IO.File.Exists(document.PathName ?? string.Empty) ? System.IO.File.GetLastWriteTime(document.PathName) : snapshot.SnapshotTime;
 
                 canceled = ReportProgress("Reading Project Worksets", 2)
                     || Read(() => ProjectWorksetTableFunctions.updateProjectWorksetTable(document, snapshot, filters, false))
@@ -90,7 +94,10 @@ namespace TELBEZO.Revit.DashboardDAL
                 if (canceled)
                     ds = null;
                 else
+                {
+                    if (!document.IsWorkshared) PutElementsOutsideWorksetsOnTheDefaultWorkset(ds, snapshot);
                     ReportProgress(null, 100);
+                }
             }
             catch (Exception ex)
             {
@@ -108,6 +115,26 @@ namespace TELBEZO.Revit.DashboardDAL
             }
             GetProjectDataCompletedEvent?.Invoke(this, new GetProjectDataCompletedEventArgs(ds, canceled, null));
             return ds;
+        }
+
+        /// <summary>
+        /// Elements of a document that is not workshared carry the invalid workset id (-1), which no workset row has: they are
+        /// put on the snapshot's default workset (made when first needed), so the snapshot keeps its own relations (the
+        /// model compare turns them on).
+        /// </summary>
+        private static void PutElementsOutsideWorksetsOnTheDefaultWorkset(DashboardDS ds, DashboardDS.ProjectFileSnapshotRow snapshot)
+        {
+            foreach (System.Data.DataTable table in ds.Tables)
+            {
+                if (table == ds.ProjectWorkset || !table.Columns.Contains("ProjectWorksetID") || !table.Columns.Contains("ProjectFileSnapshotID")) continue;
+                foreach (System.Data.DataRow row in table.Rows)
+                {
+                    if (row.RowState == System.Data.DataRowState.Deleted || !Equals(row["ProjectFileSnapshotID"], snapshot.ID) || row.IsNull("ProjectWorksetID")) continue;
+                    int worksetId = Convert.ToInt32(row["ProjectWorksetID"]);
+                    if (ds.ProjectWorkset.FindByIDProjectFileSnapshotID(worksetId, snapshot.ID) == null)
+                        row["ProjectWorksetID"] = ProjectWorksetTableFunctions.getProjectWorksetForDefaultWorkset(snapshot).ID;
+                }
+            }
         }
 
         /// <summary>Raises the progress event; returns true when a handler asked to cancel.</summary>

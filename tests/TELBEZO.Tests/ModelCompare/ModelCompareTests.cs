@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Events;
+using Autodesk.Revit.UI;
+using TELBEZO.RET.ModelCompare;
+using TELBEZO.Revit.DashboardDAL;
+using TELBEZO.Revit.DashboardDALFile;
+using TELBEZO.Revit.DashboardData;
+using Xunit;
+
+namespace TELBEZO.Tests.ModelCompare
+{
+    /// <summary>
+    /// ModelCompare's starts (the command up to its licence check, the scheduled start with no work) and, behind the
+    /// check, its jobs on two stand-in documents: the snapshot of each (the dashboard DAL, saved and read back as
+    /// MainForm's TakeSnapshot and NewPairForm do), their comparison by the engine, and its export to a workbook.
+    /// </summary>
+    [Collection("Revit")]
+    public class ModelCompareTests : IDisposable
+    {
+        private const string DalKey = "AUTHORIZATION-KEY-PLACEHOLDER";
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "mc-" + Guid.NewGuid().ToString("N"));
+
+        public ModelCompareTests()
+        {
+            Directory.CreateDirectory(folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(folder, true);
+        }
+
+        // The dashboard project, and a copy whose wall carries another mark and whose second door is gone.
+        private string Model(string name, bool changed)
+        {
+            string text = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Dashboard", "Project.json"));
+            if (changed) text = text.Replace("\"Value\": \"W1\"", "\"Value\": \"W2\"");
+            string file = Path.Combine(folder, name + ".json");
+            File.WriteAllText(file, text);
+            return file;
+        }
+
+        private static DashboardDS Snapshot(string model, string name, GetProjectDataFilters filters = null)
+        {
+            Document document = Document.Open(model, null);
+            Authorization.Authorize(DalKey, document);
+            return new ProjectDataAccessor(null, document).GetProjectData(document, filters ?? new GetProjectDataFilters(), name, false, false, "Model Compare", null);
+        }
+
+        [Fact]
+        public void CommandStopsAtTheLicenceRefusal()
+        {
+            UIApplication session = new UIApplication(new Autodesk.Revit.ApplicationServices.Application("2026"));
+            session.OpenAndActivateDocument(Model("A", false));
+            string message = string.Empty;
+
+            // MainForm's licence check sets up the licence manager with the suite settings, whose library refuses the
+            // product's key; the error report that follows reads the product deployment data, which refuses its key too.
+            UnauthorizedAccessException refusal = Assert.Throws<UnauthorizedAccessException>(() => new Command().Execute(new ExternalCommandData(session), ref message, new ElementSet()));
+
+            Assert.Equal("The authorization key is invalid.", refusal.Message);
+        }
+
+        [Fact]
+        public void SnapshotIsSavedWithItsFiltersAndReadBack()
+        {
+            GetProjectDataFilters filters = new GetProjectDataFilters { FilterProjectFamiliesByLevelNames = new List<string> { "Level 1" } };
+            DashboardDS snapshot = Snapshot(Model("A", false), "A", filters);
+            string saved = string.Empty;
+            new DashboardDALFileFunctions(Common.GetProductId()).Save(snapshot, Path.Combine(folder, "A"), ExportFileFormat.Xml, true, true, true, true, null,
+                System.Data.XmlWriteMode.IgnoreSchema, filters.ToXML(), ref saved);
+
+            string settings = string.Empty;
+            DashboardDS read = Common.SnapshotFileManager.Load(saved, ref settings);
+
+            Assert.EndsWith("A.xml.gz", saved);
+            Assert.Equal(snapshot.ProjectFamilyInstance.Count, read.ProjectFamilyInstance.Count);
+            Assert.Equal(Path.Combine(folder, "A.json"), read.ProjectFileSnapshot.Single().FullFileName);
+            // The filters the snapshot was taken with travel in its snapshot row.
+            Assert.Equal(new[] { "Level 1" }, GetProjectDataFilters.FromXML(settings).FilterProjectFamiliesByLevelNames);
+        }
+
+        [Fact]
+        public void ComparisonFindsTheChangedParameterAndExportsIt()
+        {
+            DashboardDS oldSnapshot = Snapshot(Model("A", false), "A");
+            DashboardDS newSnapshot = Snapshot(Model("B", true), "B");
+            TELBEZO.RET.ModelCompare.ModelCompare engine = new TELBEZO.RET.ModelCompare.ModelCompare();
+
+            Assert.True(engine.CompareModels(newSnapshot, oldSnapshot, out DashboardDS differences));
+            List<BuiltInCategory> categories = new List<BuiltInCategory> { BuiltInCategory.OST_Walls, BuiltInCategory.OST_Doors };
+            List<ComparisonNode> nodes = engine.GetElementComparisonNodes(differences, categories, categories);
+
+            // The wall's mark changed from W1 to W2: the difference holds the old value as gone ("++").
+            Assert.Contains(Flatten(nodes), n => n.LeftValue == "W1" && n.ComparisonResult == "++");
+
+            SpreadsheetGear.IWorkbook workbook = SpreadsheetGear.Factory.GetWorkbook();
+            engine.WriteComparisonToWorksheet(workbook.Worksheets[0], oldSnapshot, newSnapshot, new List<ComparisonNode>(), nodes, true, true, true, true, true, true);
+            string file = Path.Combine(folder, "Comparison.xlsx");
+            workbook.SaveAs(file, SpreadsheetGear.FileFormat.OpenXMLWorkbook);
+            Assert.True(new FileInfo(file).Length > 0);
+        }
+
+        [Fact]
+        public void SnapshotsTakenWithDifferentLevelFiltersAreReportedIncompatible()
+        {
+            DashboardDS first = Snapshot(Model("A", false), "A");
+            DashboardDS second = Snapshot(Model("B", false), "B");
+            first.ProjectFileSnapshot.Single().Settings = new GetProjectDataFilters { FilterProjectFamiliesByLevelNames = new List<string> { "Level 1" } }.ToXML();
+
+            new TELBEZO.RET.ModelCompare.ModelCompare().GetFilters(first, second, out List<FilterIncompatibility> incompatibilities);
+
+            // One side filters its instances by level and the other does not: reported, and not critical.
+            Assert.Single(incompatibilities);
+            Assert.False(incompatibilities[0].IsCriticalError);
+        }
+
+        private static IEnumerable<ComparisonNode> Flatten(IEnumerable<ComparisonNode> nodes) => nodes.SelectMany(n => new[] { n }.Concat(Flatten(n.Nodes)));
+    }
+}
