@@ -31,8 +31,8 @@ namespace TELBEZO.CIM.SheetGenerator
 						};
 						// A name already in the list is rejected with a message and nothing is
 						// added, so group names stay unique.
-						if (AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF() != null && AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().Any(nameMatch.kt)) {
-							Common.PKBCDEGBBDALIKJHFIFEAOFPACMNGOBKPNJE(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40120), true);
+						if (ViewShapes != null && ViewShapes.Any(nameMatch.kt)) {
+							Common.ShowError(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40120), true);
 						}
 						else {
 							PlanGroup planGroup = new PlanGroup(nameMatch.newPlanGroupName, Document.Database);
@@ -45,19 +45,19 @@ namespace TELBEZO.CIM.SheetGenerator
 									planGroup.SiteSettings.ViewportScale = blockTable[BlockTableRecord.ModelSpace].Database.Cannoscale.Name;
 								}
 							}
-							AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().Add(planGroup);
+							ViewShapes.Add(planGroup);
 
 							EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.Items.Add(nameMatch.newPlanGroupName);
 							EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem = nameMatch.newPlanGroupName;
 							// The remembered selection is updated here so the SelectedIndexChanged
 							// raised by the line above is not treated as a real change of group.
 							ILBDGGIEMIEHAMKILFEAOLKDCCEEOGNMMFCP = EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem;
-							JOEKDLFIJBANIMDILEKFDHBPNDPBCHLBEAGC(planGroup);
+							CurrentPlanGroup = planGroup;
 							IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ.Clear();
 
 							CBFKHPICGJOEEPDAAPGIADPCIJIKBNBCOOBB.Enabled = true;
 
-							ANFMKAPEGKBHDMJONPFBFLKFAEEOINLJBIJH(planGroup);
+							LoadPlanGroupSettings(planGroup);
 						}
 					}
 					else {
@@ -69,13 +69,13 @@ namespace TELBEZO.CIM.SheetGenerator
 				else if (ILBDGGIEMIEHAMKILFEAOLKDCCEEOGNMMFCP != selectedItem) {
 					ILBDGGIEMIEHAMKILFEAOLKDCCEEOGNMMFCP = selectedItem;
 					IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ.Clear();
-					JOEKDLFIJBANIMDILEKFDHBPNDPBCHLBEAGC(AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().Where(KNLDDLPKEGEPGFDADEHAIBEJHAACHLHFHPCC).FirstOrDefault());
-					ANFMKAPEGKBHDMJONPFBFLKFAEEOINLJBIJH(BIKMNGHGGEDJAHKEAODHCFJJEFPHCLIMNDOF());
+					CurrentPlanGroup = ViewShapes.Where(IsSelectedPlanGroup).FirstOrDefault();
+					LoadPlanGroupSettings(CurrentPlanGroup);
 					CBFKHPICGJOEEPDAAPGIADPCIJIKBNBCOOBB.Enabled = true;
 				}
 			}
 			catch (Exception ex) {
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40296), this);
+				Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40296), this);
 			}
 		}
 
@@ -85,7 +85,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				// With the sentinel entry still selected in the group list there is no group to
 				// draw shapes for, so the user only gets a message.
 				if ((string)EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem == fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(12522)) {
-					Common.PKBCDEGBBDALIKJHFIFEAOFPACMNGOBKPNJE(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40346));
+					Common.ShowError(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40346));
 				}
 				else {
 					object selectedItem = MNIELHEBJMPOCJHPEEMFBCBKBHIJDDOMBAPD.SelectedItem;
@@ -93,7 +93,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				}
 			}
 			catch (Exception ex) {
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40390), this);
+				Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40390), this);
 			}
 		}
 
@@ -103,34 +103,34 @@ namespace TELBEZO.CIM.SheetGenerator
 				if (MNIELHEBJMPOCJHPEEMFBCBKBHIJDDOMBAPD.SelectedItem != null) DCAAEFLHJPFGIELMBCCPKHJIKHFIACFFILPG();
 			}
 			catch (Exception ex) {
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40434), this);
+				Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40434), this);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)] private void EditNameTemplateButton_Click(object sender, EventArgs args)
 		{
 			try {
-				PlanGroup planGroup = AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().Where(LEPADECMFELEANEEONGPFOLGFGDMINEJMMDJ).FirstOrDefault();
+				PlanGroup planGroup = ViewShapes.Where(IsSelectedPlanGroup).FirstOrDefault();
 				if (planGroup == null) {
-					Common.PKBCDEGBBDALIKJHFIFEAOFPACMNGOBKPNJE(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40484), true);
+					Common.ShowError(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40484), true);
 				}
 				else {
 					// The index is taken before the dialog opens so the edited copy can replace
 					// the original at the same list position.
-					int index = AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().IndexOf(planGroup);
+					int index = ViewShapes.IndexOf(planGroup);
 					// The dialog works on a clone, so cancelling leaves the stored group
 					// unchanged.
 					EditNameTemplateForm templateForm = new EditNameTemplateForm(planGroup.Clone());
 					if (templateForm.ShowDialog(this) == DialogResult.OK) {
-						AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().RemoveAt(index);
-						AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().Insert(index, templateForm.PlanGroup);
-						JOEKDLFIJBANIMDILEKFDHBPNDPBCHLBEAGC(templateForm.PlanGroup);
-						JLFCDMHEOABIPNMFEFECLNABDBLGOMMAFIAA.Text = BIKMNGHGGEDJAHKEAODHCFJJEFPHCLIMNDOF().DisplayName;
+						ViewShapes.RemoveAt(index);
+						ViewShapes.Insert(index, templateForm.PlanGroup);
+						CurrentPlanGroup = templateForm.PlanGroup;
+						JLFCDMHEOABIPNMFEFECLNABDBLGOMMAFIAA.Text = CurrentPlanGroup.DisplayName;
 					}
 				}
 			}
 			catch (Exception ex) {
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40540), this);
+				Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40540), this);
 			}
 		}
 
@@ -141,7 +141,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		[MethodImpl(MethodImplOptions.NoInlining)] private void DeletePlanGroupButton_Click(object sender, EventArgs args)
 		{
 			try {
-				PlanGroup planGroup = AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().Where(PNDJKNDNAFCKABJNHNHOCHJDGALMFDEECFAJ).FirstOrDefault();
+				PlanGroup planGroup = ViewShapes.Where(IsSelectedPlanGroup).FirstOrDefault();
 				if (planGroup != null) {
 					TELBEZO.CIM.SheetGenerator.Forms.DeletePlanGroupForm deleteForm = new TELBEZO.CIM.SheetGenerator.Forms.DeletePlanGroupForm() {
 						StartPosition = FormStartPosition.CenterParent
@@ -156,12 +156,12 @@ namespace TELBEZO.CIM.SheetGenerator
 							// The group's drawing objects are removed inside this transaction. If
 							// anything throws before Commit, disposing the transaction rolls the
 							// removal back, and the list changes below are skipped.
-							viewShapes.EMPJFBNMEIKJONPEGLANMPOHEDCBIEJLLAEE(database, transaction, result, planGroup);
+							viewShapes.CleanUpOldSGObjects(database, transaction, result, planGroup);
 							IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ.Clear();
 
 							// The group leaves the list only after its drawing objects are
 							// handled, so a failed removal keeps the group selectable.
-							AJEIOOFIHEFLHDGPPDOJOHJFFNEALPOFEMBF().Remove(planGroup);
+							ViewShapes.Remove(planGroup);
 							EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.Items.Remove(EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem);
 							// Selection moves to the last remaining item. With an empty list this
 							// sets -1, which clears the selection.
@@ -177,7 +177,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				}
 			}
 			catch (Exception ex) {
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40606), this);
+				Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40606), this);
 			}
 		}
 
@@ -190,7 +190,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				PGCACFGIDNOKKMLDBMDOGBCONFKMLCLOCEFJ.Text = scale.ToString(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40648));
 			}
 			catch (Exception ex) {
-				Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40660), this);
+				Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40660), this);
 			}
 		}
 
@@ -201,8 +201,8 @@ namespace TELBEZO.CIM.SheetGenerator
 			// The block list is refilled and the loaded block selected only when loading reports
 			// success. Failure leaves the list as it was.
 			if (AcadBlockLoader.OIHLHPPLPCFKFPDJBILANGHLGNNBNPHFKFMA(Document, blockName, blockFilePath, true, true)) {
-				ControlsHelpers.BLOHBNOMEFLJLLPIKJNEPGCAPDEFEOPAKDBJ(HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, SheetGenerator.FOCGLABMLAMOIMLMLPDJIGKCPMLJFBLHILIO(Document.Database, ObjectHostStatus.Direct).Select(bw.kl.kr).ToList(), false);
-				ControlsHelpers.HMPNNPPFIABPPNCOKMLPHEFLMDAAIGFFNNNB(HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, blockName, true);
+				ControlsHelpers.SetComboboxItems(HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.Direct).Select(bw.kl.kr).ToList(), false);
+				ControlsHelpers.SetComboboxValue(HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, blockName, true);
 			}
 		}
 		#region --- IDisposable ---

@@ -16,7 +16,7 @@ namespace TELBEZO.CIM.SheetGenerator
 {
     internal partial class GridViewShapesForm : Form, ISheetGeneratorForm
     {
-        private LicenseManager licenseManager;
+        private TELBEZO.Licensing.Client2.LicenseManager licenseManager;
         private Document document;
         /// <summary>
         /// Shared object for callers that synchronise access to this form's plan group data.
@@ -155,12 +155,12 @@ namespace TELBEZO.CIM.SheetGenerator
                 ViewShapesHelpContentsButton.Visible = true;
             }
             var isLicenseValid = false;
-            Common.CheckLicense(ref licenseManager, ref isLicenseValid, null);
+            Common.InitializeLicensing(ref licenseManager, ref isLicenseValid, null);
             if (!isLicenseValid)
             {
                 throw new Exception("Unexpected error validating license.");
             }
-            Common.RecordFormUsage();
+            Common.StartSession();
         }
         /// <summary>
         /// Toggles every top-level control and the wait cursor, for use around long operations.
@@ -208,13 +208,13 @@ namespace TELBEZO.CIM.SheetGenerator
                 }
                 else
                 {
-                    ControlsHelpers.SelectComboBoxItem(PlanGroupComboBox, CurrentPlanGroup.PlanGroupName, false);
+                    ControlsHelpers.SetComboboxValue(PlanGroupComboBox, CurrentPlanGroup.PlanGroupName, false);
                     ClonePlanGroupButton.Enabled = true;
                     LoadPlanGroupSettings(CurrentPlanGroup);
                 }
                 // This runs after LoadPlanGroupSettings, so the drawing's current viewport scale
                 // overwrites the scale just loaded from the plan group.
-                PlanGroupScaleFactorComboBox.Text = SheetGenerator.GetCurrentViewportScale(Document.Database).ToString();
+                PlanGroupScaleFactorComboBox.Text = SheetGenerator.GetCurrentAnnotationScale(Document.Database).ToString();
                 if (UserSettings.GetInstance().RememberLastViewShapesFormWindowSizeAndPosition)
                 {
                     // With a single screen, a saved X beyond the working-area width, or a window
@@ -259,11 +259,11 @@ namespace TELBEZO.CIM.SheetGenerator
         /// </summary>
         private void LoadPlanGroupSettings(PlanGroup planGroup)
         {
-            ControlsHelpers.SelectComboBoxItem(PlanPrintAreaBlockComboBox, planGroup.SiteSettings.PlanPrintAreaBlockName, true);
-            ControlsHelpers.SelectComboBoxItem(PlanPrintAreaBlockLayerComboBox, planGroup.SiteSettings.PlanPrintAreaBlockLayer, true);
-            ControlsHelpers.SelectComboBoxItem(BlockLayoutTypeComboBox, EnumHelper.GetDescription(planGroup.SiteSettings.BlockLayoutType), false);
-            ControlsHelpers.SelectComboBoxItem(PlanViewShapeLayerComboBox, planGroup.SiteSettings.PlanViewshapeLayer, true);
-            ControlsHelpers.SelectComboBoxItem(PlanGroupScaleFactorComboBox, planGroup.SiteSettings.ViewportScale, false);
+            ControlsHelpers.SetComboboxValue(PlanPrintAreaBlockComboBox, planGroup.SiteSettings.PlanPrintAreaBlockName, true);
+            ControlsHelpers.SetComboboxValue(PlanPrintAreaBlockLayerComboBox, planGroup.SiteSettings.PlanPrintAreaBlockLayer, true);
+            ControlsHelpers.SetComboboxValue(BlockLayoutTypeComboBox, EnumHelper.Description(planGroup.SiteSettings.BlockLayoutType), false);
+            ControlsHelpers.SetComboboxValue(PlanViewShapeLayerComboBox, planGroup.SiteSettings.PlanViewshapeLayer, true);
+            ControlsHelpers.SetComboboxValue(PlanGroupScaleFactorComboBox, planGroup.SiteSettings.ViewportScale, false);
             GridHorizOverlapText.Text = planGroup.SiteSettings.PositioningHorizontalOverlap;
             GridVertOverlapText.Text = planGroup.SiteSettings.PositioningVerticalOverlap;
             GridAngleText.Text = planGroup.SiteSettings.SiteAngle;
@@ -287,7 +287,7 @@ namespace TELBEZO.CIM.SheetGenerator
                     UserSettings.GetInstance().ViewShapesFormWindowPosition = Location;
                     UserSettings.GetInstance().ViewShapesFormWindowSize = Size;
                 }
-                UserSettings.GetInstance().SaveSettings();
+                UserSettings.GetInstance().WriteSettings();
                 // SelectedItem is object, so this is a reference comparison with the literal, not
                 // a string equality test; it only matches when the selected item is the same
                 // string instance. When it does not match, CurrentPlanGroup must be non-null and
@@ -299,7 +299,7 @@ namespace TELBEZO.CIM.SheetGenerator
                     // it, so the plan group's settings are changed in place before being saved to
                     // the drawing.
                     CurrentPlanGroup.SiteSettings = ReadSiteSettings(CurrentPlanGroup.SiteSettings);
-                    SheetGenerator.SavePlanGroup(Document.Database, CurrentPlanGroup);
+                    SheetGenerator.StoreLastSelectedPlanGroupToDrawing(Document.Database, CurrentPlanGroup);
                     // If CurrentPlanGroup is not in ViewShapes, IndexOf returns -1 and RemoveAt
                     // throws; the surrounding catch then swallows it and SavePlanGroups below
                     // never runs.
@@ -307,7 +307,7 @@ namespace TELBEZO.CIM.SheetGenerator
                     ViewShapes.RemoveAt(index);
                     ViewShapes.Insert(index, CurrentPlanGroup);
                 }
-                SheetGenerator.SavePlanGroups(Document.Database, ViewShapes);
+                SheetGenerator.StorePlanGroupsToDrawing(Document.Database, ViewShapes);
             }
             catch
             {
@@ -318,7 +318,7 @@ namespace TELBEZO.CIM.SheetGenerator
             // Every combo box read here must have a selection; a null SelectedItem throws on
             // ToString. Free text typed into an editable combo box is ignored because only
             // SelectedItem is read.
-            siteSettings.BlockLayoutType = SheetGenerator.GetEnumValueFromDescription(typeof(BlockLayoutType), BlockLayoutTypeComboBox.SelectedItem.ToString());
+            siteSettings.BlockLayoutType = SheetGenerator.GetBlockLayoutTypeFromDescription(typeof(BlockLayoutType), BlockLayoutTypeComboBox.SelectedItem.ToString());
             siteSettings.ViewportScale = PlanGroupScaleFactorComboBox.SelectedItem.ToString();
             siteSettings.PlanViewshapeLayer = PlanViewShapeLayerComboBox.SelectedItem.ToString();
             siteSettings.PlanPrintAreaBlockName = PlanPrintAreaBlockComboBox.SelectedItem.ToString();
@@ -331,19 +331,19 @@ namespace TELBEZO.CIM.SheetGenerator
         }
         private void PopulateControls()
         {
-            List<string> planGroupNames = SheetGenerator.GetPlanGroupNames(Document.Database);
+            List<string> planGroupNames = SheetGenerator.GetPlanGroupNamesFromDrawing(Document.Database);
             List<string> blockLayoutTypes = SheetGenerator.GetEnumDescriptions(typeof(BlockLayoutType));
-            ControlsHelpers.PopulateComboBox(BlockLayoutTypeComboBox, blockLayoutTypes, false);
+            ControlsHelpers.SetComboboxItems(BlockLayoutTypeComboBox, blockLayoutTypes, false);
             // Blocks and layers come only from this drawing's own database (Direct host status),
             // and the same layer list fills both layer combo boxes.
-            List<string> blockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.Direct).Select(block => block.Name).ToList();
-            ControlsHelpers.PopulateComboBox(PlanPrintAreaBlockComboBox, blockNames, false);
-            List<string> layerNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.Direct).Select(layer => layer.Name).ToList();
-            List<string> viewportScales = SheetGenerator.GetViewportScales(Document.Database);
-            ControlsHelpers.PopulateComboBox(PlanGroupComboBox, planGroupNames, false);
-            ControlsHelpers.PopulateComboBox(PlanPrintAreaBlockLayerComboBox, layerNames, false);
-            ControlsHelpers.PopulateComboBox(PlanViewShapeLayerComboBox, layerNames, false);
-            ControlsHelpers.PopulateComboBox(PlanGroupScaleFactorComboBox, viewportScales, false);
+            List<string> blockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.Direct).Select(block => block.DisplayName).ToList();
+            ControlsHelpers.SetComboboxItems(PlanPrintAreaBlockComboBox, blockNames, false);
+            List<string> layerNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.Direct).Select(layer => layer.DisplayName).ToList();
+            List<string> viewportScales = SheetGenerator.GetScales(Document.Database);
+            ControlsHelpers.SetComboboxItems(PlanGroupComboBox, planGroupNames, false);
+            ControlsHelpers.SetComboboxItems(PlanPrintAreaBlockLayerComboBox, layerNames, false);
+            ControlsHelpers.SetComboboxItems(PlanViewShapeLayerComboBox, layerNames, false);
+            ControlsHelpers.SetComboboxItems(PlanGroupScaleFactorComboBox, viewportScales, false);
         }
     }
 }

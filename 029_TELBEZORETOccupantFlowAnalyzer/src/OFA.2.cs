@@ -11,22 +11,9 @@ using System.Threading.Tasks;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.UI;
-using SpreadsheetGear.Formatting;
 
-using TELBEZO.RET.Arrows;
-using TELBEZO.RET.BaseClasses;
-using TELBEZO.RET.DetailReports;
-using TELBEZO.RET.Documentation;
-using TELBEZO.RET.Modeling;
 using TELBEZO.RET.OccupantFlowAnalyzer;
-using TELBEZO.RET.Shared.Connectors;
-using TELBEZO.RET.Shared.Exporters;
-using TELBEZO.RET.Shared.AddIns.Connectors;
-using TELBEZO.RET.Shared.LineStyles;
-using TELBEZO.RET.Worksheets;
 
-using Echo = TELBEZO.RET.BaseClasses.Echo;
-using Revit = TELBEZO.RET.BaseClasses.Revit;
 using Severity = TELBEZO.Util.LoggingTools.SeverityLevel;
 
 namespace TELBEZO.RET.OccupantFlowAnalyzer
@@ -145,7 +132,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
                 // results is shared across the parallel start-point loop, so adds must be
                 // serialized. This lock object differs from the one used for the max-distance
                 // update.
-                lock (criticalPointSyncObj)
+                lock (sharedObject2)
                 {
                     results.Add(path);
                 }
@@ -165,7 +152,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             double distanceFromStartPointToTargetPoint =
                 startPoint.ParentLevelPoint().DistancesToTargets[targetPoint].GetPathDistance();
 
-            lock (resultSynObj)
+            lock (sharedObject3)
             {
                 // The comparison is strictly greater-than, so of two equal distances the first one
                 // recorded is kept. The starting value of double.MinValue means any real distance
@@ -226,14 +213,14 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
                                currentOccupancy, maxOccupancy);
                             // The result list and the failure list are written from parallel
                             // bodies, so each add has to hold the lock.
-                            lock (resultSynObj)
+                            lock (sharedObject3)
                             {
                                 result.Add(loadedPoint);
                             }
                         }
                         else
                         {
-                            lock (resultSynObj)
+                            lock (sharedObject3)
                             {
                                 failingStartSpatialElements.Add(spatialElement);
                             }
@@ -257,7 +244,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             List<RevitElement> systemTargetElements = ofaSettings.TargetElementCollection.GetElements(document,
                 GetPhaseAndPhaseIndex(document, ofaSettings.CurrentPhase)).Where(e => !impassableElements.Contains(e)).ToList();
 
-            List<RevitLevel> levels = GetLevels(document);
+            List<RevitLevel> levels = GetAllLevels(document);
             List<RevitElement> noTargetPoints = new List<RevitElement>();
             List<RevitElement> targetsAsImpassable = new List<RevitElement>();
             List<RevitElement> targetNoLoad = new List<RevitElement>();
@@ -441,11 +428,11 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             Options geometryOptions = GetGeometryOptions(document);
 
             // Get current Revit document levels.
-            List<RevitLevel> levels = GetLevels(document);
+            List<RevitLevel> levels = GetAllLevels(document);
 
             // Init impassable points
             EchoProgressUpdate(OFAStrings.ProgressCollectingImpassableElements, -1);
-            ConcurrentBag<ElementPolygon> impassablePolygons = null;
+            List<ElementPolygon> impassablePolygons = null;
             impassablePolygons = GetImpassablePolygons(planPoints, impassableElements, wallOpenings,
                 geometryOptions, levels, out List<RevitElement> impassableWithoutWalls, observingFireDoors, OFAStrings.ProgressCollectingImpassableElements);
             if (impassableWithoutWalls.Count > 0)
@@ -473,7 +460,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             });
             // Points left with a negative Z by the height update above are treated as unusable and
             // are dropped before any further processing.
-            planPoints = planPoints.Where(f => f.LevelPoint.Z >= 0).ToList();
+            planPoints = planPoints.Where(f => f.Coordinate().Z >= 0).ToList();
 
             EchoProgressUpdate(OFAStrings.ProgressProcessingLevelPoints, -1);
 

@@ -10,6 +10,8 @@ namespace TELBEZO.Authentication.Shared
         Staging,
         /// <summary>The production service, as the Style Manager names it.</summary>
         Server = Production,
+        /// <summary>The production service, as ScheduleXL (180) names it.</summary>
+        Live = Production,
         /// <summary>The production service, as ModelCompare names it.</summary>
         PROD = Production
     }

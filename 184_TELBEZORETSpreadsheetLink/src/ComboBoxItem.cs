@@ -1,11 +1,10 @@
-using TELBEZO.Util.CommonDialogs.ComboBoxItemControl;
 
 namespace TELBEZO.RET.SpreadsheetLink
 {
     /// <summary>
     /// The combo box item class
     /// </summary>
-    internal class ComboBoxItem 
+    internal partial class ComboBoxItem 
     {
         /// <summary>
         /// The m text

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using System.Diagnostics;
 using TELBEZO.Revit.DashboardData;
-using TELBEZO.Revit.DashboardDAL2020;
 using TELBEZO.Util.LoggingTools;
 using TELBEZO.Revit.DashboardDataFactory;
 using RDS = TELBEZO.Revit.DashboardData.DashboardDS;
@@ -220,7 +219,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 bool isInstance = sf.FieldType == ScheduleFieldType.Instance;
                 if (isInstance)
                 {
-                    Element sFE = Common.Element(Common.Document(), sf.ParameterId);
+                    Element sFE = Common.Element(Common.Document, sf.ParameterId);
                     if (sFE is ParameterElement)
                     {
                         ParameterElement pe = (ParameterElement)sFE;
@@ -280,7 +279,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 
                 NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.Items.Add(lvi);
                 parameterItems.Add(pi);
-                mcsParameterNames.Add(pid, sf.GetName(Common.Document()));
+                mcsParameterNames.Add(pid, sf.GetName(Common.Document));
             }
             sw.Stop();
             // Only the first collection for a schedule is stored. Parameters gathered on a later

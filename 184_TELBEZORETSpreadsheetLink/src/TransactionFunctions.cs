@@ -7,11 +7,10 @@ using Autodesk.Revit.DB.Events;
 using Autodesk.Revit.DB.ExtensibleStorage;
 using Autodesk.Revit.UI;
 
-using TELBEZO.RET.SpreadsheetLink.UserInterface;
 #endregion
 
 namespace TELBEZO.RET.SpreadsheetLink {
-    internal class TransactionFunctions {
+    internal partial class TransactionFunctions {
 
         internal static void StartTransaction(Document document, string name, ref Transaction transaction, ref SubTransaction subTransaction) {
             // An open outer transaction means the change must be nested, because Revit allows only

@@ -59,6 +59,10 @@ namespace TELBEZO.Util.CommonDialogs
         AutoCAD = Support,
         CORRIDORMAPPER = Support,
         telbezoSupportType_CIM = Support,
+        // Where ScheduleXL (180) asks support from: its support menu, its help menu and its main form.
+        SupportMenu = Support,
+        HelpMenu = Question,
+        MainForm = SupportForm,
         // Names InvisibilityAdvisor's menus use for asking support (by mail, phone or remote session).
         Email = Support,
         Phone = Support,
@@ -77,6 +81,9 @@ namespace TELBEZO.Util.CommonDialogs
         Sales = Question,
         // Names ProjectFileUpgrader gives a support request and a priority one (both are sent as support).
         RequestSupport = Support,
+        // Names ViewCreator's (186) menus give a support request and feedback.
+        ContactSupport = Support,
+        Feedback = Question,
         PrioritySupport = Support,
         // Names ProjectProcessor (174) gives a bug report and a feature request.
         BugReport = Bug,

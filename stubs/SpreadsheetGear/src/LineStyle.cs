@@ -1,5 +1,5 @@
-// Stands in for SpreadsheetGear.LineStyle: the line a border is drawn with.
+// Stands in for SpreadsheetGear.LineStyle: the line style of a cell border.
 namespace SpreadsheetGear
 {
-    public enum LineStyle { None, Continuous, Dash, Dot, Double }
+    public enum LineStyle { None, Continuous, Dash, DashDot, DashDotDot, Dot, Double, SlantDashDot }
 }

@@ -6,6 +6,18 @@ namespace Autodesk.Revit.DB
     public enum BuiltInParameter
     {
         INVALID = -1,
+        TEXT_SIZE = -1005001,
+        TEXT_FONT = -1005002,
+        TEXT_STYLE_BOLD = -1005003,
+        TEXT_STYLE_ITALIC = -1005004,
+        TEXT_STYLE_UNDERLINE = -1005005,
+        TEXT_WIDTH_SCALE = -1005006,
+        TEXT_BACKGROUND = -1005007,
+        TEXT_COLOR = -1005008,
+        TEXT_TAB_SIZE = -1005009,
+        TEXT_BOX_VISIBILITY = -1005010,
+        TEXT_USE_BOX = -1005011,
+        TEXT_LINE_SPACING = -1005012,
         // Project information (ModelCompare's scheduler naming): ids of this stand-in.
         PROJECT_ADDRESS = -1990001,
         PROJECT_BUILDING_NAME = -1990002,
@@ -33,6 +45,9 @@ namespace Autodesk.Revit.DB
         VIEW_NAME = -1005112,
         VIEW_TEMPLATE = -1005113,
         LEVEL_ELEV = -1007110,
+        LEVEL_IS_BUILDING_STORY = -1007111,
+        // The name ViewCreator (186) reads whether a level is one its schedules use.
+        LEVEL_IS_SCHEDULE_LEVEL = -1007119,
         SHEET_NUMBER = -1007400,
         SHEET_NAME = -1007401,
         PHASE_CREATED = -1012101,

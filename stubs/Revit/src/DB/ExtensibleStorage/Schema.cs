@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB.ExtensibleStorage
 {
-    public class Schema
+    public partial class Schema
     {
         private static readonly Dictionary<Guid, Schema> Registered = new Dictionary<Guid, Schema>();
 
@@ -20,6 +20,9 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         public string SchemaName { get; }
 
         internal IList<string> FieldNames { get; }
+
+        /// <summary>The fields added as maps (SpreadsheetLink reads a field's container type).</summary>
+        internal HashSet<string> MapFieldNames { get; set; } = new HashSet<string>();
 
         public AccessLevel ReadAccessLevel { get; internal set; } = AccessLevel.Public;
 

@@ -1,0 +1,11 @@
+// Stands in for SpreadsheetGear.IWorksheet (members SpreadsheetLink calls): its workbook set, and moving
+// the sheet before or after another sheet of the workbook.
+namespace SpreadsheetGear
+{
+    public partial interface IWorksheet
+    {
+        IWorkbookSet WorkbookSet { get; }
+        void MoveBefore(object sheet);
+        void MoveAfter(object sheet);
+    }
+}

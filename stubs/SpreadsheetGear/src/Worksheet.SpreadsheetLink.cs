@@ -1,0 +1,18 @@
+// Part of the SpreadsheetGear replacement (SpreadsheetLink): a worksheet's workbook set and its position among the sheets.
+using ClosedXML.Excel;
+
+namespace SpreadsheetGear
+{
+    internal partial class Worksheet
+    {
+        public IWorkbookSet WorkbookSet => SpreadsheetGear.WorkbookSet.Of((XLWorkbook)Sheet.Workbook);
+
+        public void MoveBefore(object sheet) => Sheet.Position = ((Worksheet)sheet).Sheet.Position;
+
+        public void MoveAfter(object sheet)
+        {
+            IXLWorksheet other = ((Worksheet)sheet).Sheet;
+            Sheet.Position = Sheet.Position < other.Position ? other.Position : other.Position + 1;
+        }
+    }
+}
