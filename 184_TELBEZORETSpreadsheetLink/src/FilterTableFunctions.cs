@@ -4,7 +4,7 @@ using TELBEZO.RET.SpreadsheetLink.Properties;
 
 namespace TELBEZO.RET.SpreadsheetLink
 {
-    internal class FilterTableFunctions
+    internal partial class FilterTableFunctions
     {
 
         /// <summary>

@@ -8,7 +8,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     /// <summary>
     /// Stores the levels a category is allowed to show, one row per level name.
     /// </summary>
-    internal class LevelFilterTableFunctions
+    internal partial class LevelFilterTableFunctions
     {
 
 
