@@ -14,7 +14,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public Point3d Position { get; set; }
         public ObjectId BlockTableRecord { get; set; }
-        public ObjectId DynamicBlockTableRecord { get; set; }
+        [JsonProperty("DynamicBlockTableRecord")] private ObjectId _dynamicBlockTableRecord;
+        /// <summary>A block that isn't dynamic answers its own record, as AutoCAD does.</summary>
+        [JsonIgnore] public ObjectId DynamicBlockTableRecord { get => _dynamicBlockTableRecord.IsNull ? BlockTableRecord : _dynamicBlockTableRecord; set => _dynamicBlockTableRecord = value; }
         public double Rotation { get; set; }
         [JsonIgnore] public bool IsDynamicBlock => !DynamicBlockTableRecord.IsNull && DynamicBlockTableRecord != BlockTableRecord;
 
