@@ -76,6 +76,22 @@ namespace TELBEZO.Tests.SheetGenerator
                 }
             }
         }
+
+        /// <summary>CREATELAYOUTS' choice of view shapes: each plan view shape ViewShapes made binds to the alignment and to
+        /// the print area block around it (the layouts are made from these).</summary>
+        [Fact]
+        public void LayoutCreation_FindsTheViewShapesBoundToTheAlignment()
+        {
+            using (var s = new AcadSession(Drawing, "dialog: OK"))
+            {
+                var general = new GeneralSettings();
+                var viewShapes = New("ViewShapes", s.Document, general, new ViewShapesSettings { StartStation = "0+00", EndStation = "10+00" });
+                Call(T("ViewShapes"), viewShapes, "CreateOrUpdate");
+
+                var found = (System.Collections.IList)Call(T("SheetGenerator"), null, "GetLayoutCreateableViewshapePolylines", s.Document.Database, general, new CreateLayoutsSettings { PlanAndProfile = false, PlanOnly = true });
+                Assert.Equal(10, found.Count);
+            }
+        }
     
         /// <summary>Layout and drawing names: the auto fields are filled in; a template that leaves a name blank or with a
         /// character a file name can't hold is refused, and the layout name field only where it is allowed.</summary>

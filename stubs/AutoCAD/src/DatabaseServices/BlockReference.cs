@@ -23,7 +23,14 @@ namespace Autodesk.AutoCAD.DatabaseServices
         [JsonIgnore]
         public string Name => BlockTableRecord.IsValid ? ((SymbolTableRecord)Db.Lookup(BlockTableRecord.Handle.Value)).Name : string.Empty;
 
-        public override void TransformBy(Matrix3d m) => Position = Position.TransformBy(m);
+        /// <summary>As AutoCAD: the matrix moves the insertion point and turns and scales the insert (uniform scaling).</summary>
+        public override void TransformBy(Matrix3d m)
+        {
+            var x = Vector3d.XAxis.TransformBy(m);
+            Position = Position.TransformBy(m);
+            Rotation += System.Math.Atan2(x.Y, x.X);
+            if (System.Math.Abs(x.Length - 1.0) > 1e-12) ScaleFactors = new Scale3d(ScaleFactors.X * x.Length, ScaleFactors.Y * x.Length, ScaleFactors.Z * x.Length);
+        }
         protected internal override IEnumerable<Point3d> ExtentsPoints() => new[] { Position };
     }
 }
