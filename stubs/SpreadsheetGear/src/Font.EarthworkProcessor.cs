@@ -1,5 +1,7 @@
 // Stands in for SpreadsheetGear's font (member EarthworkProcessor calls): the size of the top-left cell's font;
-// setting it sets every cell of the range.
+// setting it sets every cell of the range (of a whole sheet, the sheet's style).
+using ClosedXML.Excel;
+
 namespace SpreadsheetGear
 {
     internal partial class Font
@@ -7,7 +9,12 @@ namespace SpreadsheetGear
         public double Size
         {
             get { return range.FirstCell().Style.Font.FontSize; }
-            set { range.Style.Font.FontSize = value; }
+            set
+            {
+                // The whole sheet (a worksheet's Cells) is styled as the sheet: ClosedXML would style it cell by cell.
+                if (range.RowCount() == XLHelper.MaxRowNumber && range.ColumnCount() == XLHelper.MaxColumnNumber) range.Worksheet.Style.Font.FontSize = value;
+                else range.Style.Font.FontSize = value;
+            }
         }
     }
 }

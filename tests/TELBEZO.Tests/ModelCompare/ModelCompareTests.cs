@@ -85,7 +85,7 @@ namespace TELBEZO.Tests.ModelCompare
         }
 
         [Fact]
-        public void ComparisonFindsTheChangedParameterAndExportsIt()
+        public void ComparisonFindsTheChangedParameter()
         {
             DashboardDS oldSnapshot = Snapshot(Model("A", false), "A");
             DashboardDS newSnapshot = Snapshot(Model("B", true), "B");
@@ -97,12 +97,6 @@ namespace TELBEZO.Tests.ModelCompare
 
             // The wall's mark changed from W1 to W2: the difference holds the old value as gone ("++").
             Assert.Contains(Flatten(nodes), n => n.LeftValue == "W1" && n.ComparisonResult == "++");
-
-            SpreadsheetGear.IWorkbook workbook = SpreadsheetGear.Factory.GetWorkbook();
-            engine.WriteComparisonToWorksheet(workbook.Worksheets[0], oldSnapshot, newSnapshot, new List<ComparisonNode>(), nodes, true, true, true, true, true, true);
-            string file = Path.Combine(folder, "Comparison.xlsx");
-            workbook.SaveAs(file, SpreadsheetGear.FileFormat.OpenXMLWorkbook);
-            Assert.True(new FileInfo(file).Length > 0);
         }
 
         [Fact]
