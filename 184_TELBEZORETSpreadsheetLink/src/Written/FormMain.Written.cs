@@ -26,6 +26,13 @@ namespace TELBEZO.RET.SpreadsheetLink
         /// <summary>The category's settings after a filter control changed: UpdateFilterSettings.</summary>
         private void UpdateCategorySettings(UserSettings2DS settings) => UpdateFilterSettings(settings);
 
+        /// <summary>A filter row's parameter, condition or source changed: its value list is loaded again and the filters saved.</summary>
+        private void RefreshFilterRow(ComboBox parameterCombo, ComboBox conditionCombo, ComboBox sourceCombo, ComboBox valueCombo, int row, UserSettings2DS settings)
+        {
+            ComboBoxFunctions.LoadFilterValues(conditionCombo, sourceCombo, valueCombo, categoryListView);
+            UpdateFilterSettings(settings);
+        }
+
         /// <summary>A filter row's check box: EnableFilterBox; its other controls: HandlePOpChange.</summary>
         private void EnableFilterRow(bool isEnabled, ComboBox parameterCombo, ComboBox conditionCombo, ComboBox valueCombo, int index, UserSettings2DS settings)
             => EnableFilterBox(isEnabled, parameterCombo, conditionCombo, valueCombo, index, settings);

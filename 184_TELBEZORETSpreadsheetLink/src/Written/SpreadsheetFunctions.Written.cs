@@ -49,7 +49,10 @@ namespace TELBEZO.RET.SpreadsheetLink
         /// Writes a text into a cell of the export sheet and formats it by its kind: header texts bold, references,
         /// instance and type values each on their own fill; a locked cell can't be edited while the sheet is protected.
         /// </summary>
-        internal static void FormatCell(IWorksheet worksheet, int row, int column, string text, bool locked, CellType cellType, bool wrapText)
+        internal static IRange SetCellValue(IWorksheet worksheet, int row, int column, string text, bool locked, CellType cellType, bool wrapText)
+            => FormatCell(worksheet, row, column, text, locked, cellType, wrapText);
+
+        internal static IRange FormatCell(IWorksheet worksheet, int row, int column, string text, bool locked, CellType cellType, bool wrapText)
         {
             IRange cell = worksheet.Cells[row, column];
             cell.Value = text;
@@ -60,6 +63,8 @@ namespace TELBEZO.RET.SpreadsheetLink
                 case CellType.Reference: cell.Interior.Color = SpreadsheetGear.Color.FromArgb(221, 235, 247); break;
                 case CellType.Type: cell.Interior.Color = SpreadsheetGear.Color.FromArgb(255, 242, 204); break;
             }
+            cell.WrapText = wrapText;
+            return cell;
         }
     }
 }

@@ -72,6 +72,17 @@ namespace SpreadsheetGear.Windows.Forms
                 int top = cells.Min(c => c.Row), left = cells.Min(c => c.Column), bottom = cells.Max(c => c.Row), right = cells.Max(c => c.Column);
                 return ActiveWorksheet.Cells[top, left, bottom, right];
             }
+            set
+            {
+                // Selects the grid's cells inside the range (the sheet shown stays the same).
+                grid.ClearSelection();
+                foreach (DataGridViewRow row in grid.Rows)
+                    foreach (DataGridViewCell cell in row.Cells)
+                    {
+                        int r = (int)row.Tag, c = (int)grid.Columns[cell.ColumnIndex].Tag;
+                        cell.Selected = r >= value.Row && r < value.Row + value.RowCount && c >= value.Column && c < value.Column + value.ColumnCount;
+                    }
+            }
         }
 
         public void GetLock() => ActiveWorkbookSet.GetLock();
