@@ -12,7 +12,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
     /// Modal dialog that edits the UserSettings2DS passed in. The set is changed in place only when
     /// OK passes validation; Cancel leaves it as it was.
     /// </summary>
-    internal class FormAdvancedSaveSettings : Form {
+    internal partial class FormAdvancedSaveSettings : Form {
         UserSettings2DS _userSettingDS;
         internal UserSettings2DS UserSettingsDS {
             get { return _userSettingDS; }

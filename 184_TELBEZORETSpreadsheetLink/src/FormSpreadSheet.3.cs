@@ -90,7 +90,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 				{
 					UserSettings.Default.SpreadsheetFormWindowPosition = base.Location;
 					UserSettings.Default.SpreadsheetFormWindowSize = base.Size;
-					UserSettings.Default.SaveSettings();
+					UserSettings.Default.Save();
 				}
 			}
 			catch

@@ -159,7 +159,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             var settingsSavedInProject = new ProjectSettingsDS();
             // If the project holds no stored settings, an empty ProjectSettingsDS is passed to the
             // form, so it lists no names.
-            if (DataStorageFunctions.DataStoreObject.IsDataStoredInDocument(doc))
+            if (DataStorageFunctions.DocumentStorageTools.IsDataStoredInDocument(doc))
             {
                 settingsSavedInProject = DataStorageFunctions.RetrieveDataStoredInDocument(doc);
             }
@@ -231,7 +231,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             // memory, so those are not kept.
             if (bDeleteSettingsAndCeaseToSaveSettingsInRevit) // Delete all data stored in Revit.
             {
-                DataStorageFunctions.DataStoreObject.DeleteStoredDataFromDocument(doc);
+                DataStorageFunctions.DocumentStorageTools.DeleteStoredDataFromDocument(doc);
             }
             else // Update Revit project data.
             {
@@ -438,13 +438,13 @@ namespace TELBEZO.RET.SpreadsheetLink
                 return currUserSettingsDS;
             }
 
-            if (!DataStorageFunctions.DataStoreObject.IsDataStoredInDocument(doc))
+            if (!DataStorageFunctions.DocumentStorageTools.IsDataStoredInDocument(doc))
             {
                 // Settings in the older schema-map format are moved into the current storage
                 // first, so the check below can find them.
                 RetrieveOldProjectSettingsSaveFormatForDocumentAndAddToCurrentSavingMechanism(doc);
             }
-            if (DataStorageFunctions.DataStoreObject.IsDataStoredInDocument(doc))
+            if (DataStorageFunctions.DocumentStorageTools.IsDataStoredInDocument(doc))
             {
                 string settingsAsXmlStr = SettingsFunctions.GetSettingsAsXmlStrFromProjectSettings(DataStorageFunctions.RetrieveDataStoredInDocument(doc));
                 // An empty string means the user cancelled the selection form or no matching row
@@ -745,7 +745,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 throw new ArgumentNullException(Common.RevitDocumentStr);
             }
 
-            if (DataStorageFunctions.DataStoreObject.IsDataStoredInDocument(doc))
+            if (DataStorageFunctions.DocumentStorageTools.IsDataStoredInDocument(doc))
             {
                 // Once data exists in the current storage, the older map field is never read
                 // again, so migration happens once per document.

@@ -32,6 +32,13 @@ namespace TELBEZO.RET.SpreadsheetLink
 
         internal static string GetExcelColumnName(int columnIndex) => GetExcelCharForColumnAtXCoord(columnIndex);
 
+        // A column's header (row 0) holds its parameter's name; row 1 says instance ("YES") or reference ("IS-REFERENCE").
+        internal static string GetParameterNameFromWorksheet(IWorksheet worksheet, int column) => GetQuantityDescription(worksheet, column);
+        internal static string GetQueryTextFromColumn(IWorksheet worksheet, int column) => GetQuantityDescription(worksheet, column);
+        internal static bool GetParameterTypeFromWorksheet(IWorksheet worksheet, int column) => IsInstanceRow(worksheet, column);
+        internal static bool IsInstanceParameterColumn(IWorksheet worksheet, int column) => IsInstanceRow(worksheet, column);
+        internal static bool IsCategoryColumn(IWorksheet worksheet, int column) => IsReferenceRow(worksheet, column);
+
         // A row of the export sheet (as the import reads it): its element id in column A, its type's id in column B; a
         // column's built-in parameter is named in its header.
         internal static string GetExcelCellStringValue(IWorksheet worksheet, int row) => worksheet.Cells[row, 0].Text;
