@@ -9,7 +9,7 @@ namespace TELBEZO.RET.SpreadsheetLink
   /// Collects creation options for one category. The properties are set only by a successful OK, so
   /// read them only after DialogResult.OK.
   /// </summary>
-  internal class FormCreateElement : Form
+  internal partial class FormCreateElement : Form
   {
     private readonly BuiltInCategory myCategory = BuiltInCategory.INVALID;
     private int count;

@@ -5,6 +5,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     {
         internal object Tag { get => Value; set => Value = value; }
         internal object GetTag() => Value;
+        internal object GetValue() => Value;
         internal object context => Value;
         internal object GNIOHOMHBCPHEGPGCLDOLFGOAONEAGHIGJCM() => Value;
     }

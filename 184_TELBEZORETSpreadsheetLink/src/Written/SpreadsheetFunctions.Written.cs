@@ -10,6 +10,8 @@ namespace TELBEZO.RET.SpreadsheetLink
         // A category's sheet, its removal, the column sort and the overwrite question under the names the pieces give them.
         internal static IWorksheet MPPHGMLNKNLCAIKEKIMKONDHDDEGPPGGMOGK(CategoryItem category, IWorkbook workbook) => GetWorksheetForCategoryItem(category, workbook);
         internal static IWorksheet FindProjectWorksheet(CategoryItem category, IWorkbook workbook) => GetWorksheetForCategoryItem(category, workbook);
+        internal static IWorksheet GetSheetForCategorySetting(CategoryItem category, IWorkbook workbook) => GetWorksheetForCategoryItem(category, workbook);
+        internal static IWorksheet GetSheetForCategorySetting(UserSettings2DS.CategoryRow category, IWorkbook workbook, bool isCaseSensitive) => GetWorksheetForCategoryItem(category, workbook, isCaseSensitive);
         internal static void LBACNDOBABKNFDFEFFHDLMEIOGLPIDDAHKKO(CategoryItem category, IWorkbook workbook) => RemoveSheetFromWorkbook(category, workbook);
         internal static void DCJPCMODPHFBNKPKGOIIEMGBFDIJIMPIKEFL(IWorksheet worksheet, System.Collections.Generic.List<ParameterSortItem> sortItems, UserSettings2DS settings) => SortColumns(worksheet, sortItems, settings);
         internal static bool OLIIGIKMLNCIEEPFDLAHIDCPAFJCGOOKKAPH(System.Windows.Forms.ListView categories) => ContinueBulkExport(categories);
