@@ -11,6 +11,8 @@ namespace TELBEZO.RET.SpreadsheetLink
         internal int CategoryID() => Id;
         internal int PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG() => Id;
         internal bool IsTypesOnly() => IsTypes;
+        internal int GetElementIDWithUniqueToken() => Id;
+        internal bool GetIsTypesOnlyWithUniqueToken() => IsTypes;
         internal bool IsViewTypesCategory => IsTypes;
         internal bool IsTypeCategory() => IsTypes;
         internal bool BIJHJNEHGNFIBKPPPAHCLFJCLDIKODIDEMDM() => IsSchedule;

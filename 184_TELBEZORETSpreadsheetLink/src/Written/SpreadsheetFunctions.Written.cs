@@ -40,6 +40,12 @@ namespace TELBEZO.RET.SpreadsheetLink
         internal static bool GetParameterTypeFromWorksheet(IWorksheet worksheet, int column) => IsInstanceRow(worksheet, column);
         internal static bool IsInstanceParameterColumn(IWorksheet worksheet, int column) => IsInstanceRow(worksheet, column);
         internal static bool IsCategoryColumn(IWorksheet worksheet, int column) => IsReferenceRow(worksheet, column);
+        internal static bool IsColumnInstanceParameter(IWorksheet worksheet, int column) => IsInstanceRow(worksheet, column);
+        internal static string GetHeaderValueFromCellWithOrder(IWorksheet worksheet, int column) => GetQuantityDescription(worksheet, column);
+        internal static string GetExcelParameterValueFromID(IWorksheet worksheet, int column) => GetQuantityDescription(worksheet, column);
+        internal static int? FindParameterColumn(IWorksheet worksheet, ParameterItem parameter) => GetColumnIndexForParameter(worksheet, parameter);
+
+        internal static void ShowColumn(IWorksheet worksheet, int column) => worksheet.Cells[0, column].EntireColumn.Hidden = false;
 
         // A row of the export sheet (as the import reads it): its element id in column A, its type's id in column B; a
         // column's built-in parameter is named in its header.
