@@ -9,6 +9,12 @@ namespace TELBEZO.RET.SpreadsheetLink
     {
         internal static bool ParameterExistsForCategory(Category category, string parameterName) => IsParameterOverridable(category, parameterName);
 
+        internal static string GetParameterAsString(Parameter parameter, TELBEZO.Revit.DashboardData.DashboardDS unitTypeValues, bool useUnitTypeValues, out bool isLinkedUnitTypeValue)
+            => GetParameterValueAsString(parameter, unitTypeValues, useUnitTypeValues, out isLinkedUnitTypeValue);
+
+        // A column's row-1 text marks an instance parameter with "YES" (as SpreadsheetFunctions.IsInstanceRow reads it).
+        internal static bool IsInstanceParameter(string instanceRowText) => instanceRowText.Contains("YES");
+
         internal static bool IsBuiltInParameter(BuiltInParameter parameter)
             => parameter != BuiltInParameter.INVALID && Enum.IsDefined(typeof(BuiltInParameter), parameter);
     }

@@ -25,6 +25,7 @@ namespace SpreadsheetGear.Windows.Forms
             remove { _cellEndEdit -= value; }
         }
 
-        private void RaiseCellEndEdit(object sender, DataGridViewCellEventArgs e) => _cellEndEdit?.Invoke(this, new CellEndEditEventArgs());
+        private void RaiseCellEndEdit(object sender, DataGridViewCellEventArgs e)
+            => _cellEndEdit?.Invoke(this, new CellEndEditEventArgs(CellOf(grid[e.ColumnIndex, e.RowIndex]), System.Convert.ToString(grid[e.ColumnIndex, e.RowIndex].Value)));
     }
 }
