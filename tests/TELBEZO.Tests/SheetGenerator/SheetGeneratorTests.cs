@@ -93,6 +93,30 @@ namespace TELBEZO.Tests.SheetGenerator
             }
         }
     
+        /// <summary>ADJUSTVIEWS' station matching: a profile view over stations 1+20..2+30 takes the range of the plan view
+        /// shape it overlaps most (1+00..2+00), the view shapes being cut every 100 along the alignment.</summary>
+        [Fact]
+        public void AdjustViews_SetsAProfileViewToItsPlanViewShapesStations()
+        {
+            using (var s = new AcadSession(Drawing, "dialog: OK"))
+            {
+                var general = new GeneralSettings();
+                Call(T("ViewShapes"), New("ViewShapes", s.Document, general, new ViewShapesSettings { StartStation = "0+00", EndStation = "10+00" }), "CreateOrUpdate");
+                var db = s.Document.Database;
+                var pv = db.GetObjectId(false, new Handle(70), 0);
+                var adjustment = New("ViewAdjustment", s.Document, general, new ViewAdjustmentSettings { MatchPlanViewStations = true, AutoMatchFirstViewshape = true });
+                var result = Call(T("ViewAdjustment"), adjustment, "Adjust", new System.Collections.Generic.List<ObjectId> { pv }, T("SheetGenerator").GetMethod("GetAlignment", BindingFlags.NonPublic | BindingFlags.Static, null, new[] { typeof(Database), typeof(string) }, null).Invoke(null, new object[] { db, "Alignment 1" }), null);
+
+                Assert.True((bool)T("ProcessResult").GetField("Success", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(result), string.Join("\n", s.Dialogs));
+                using (var tr = db.TransactionManager.StartTransaction())
+                {
+                    var view = (Autodesk.Civil.DatabaseServices.ProfileView)tr.GetObject(pv, OpenMode.ForRead);
+                    Assert.Equal(100.0, view.StationStart, 6);
+                    Assert.Equal(200.0, view.StationEnd, 6);
+                }
+            }
+        }
+
         /// <summary>Layout and drawing names: the auto fields are filled in; a template that leaves a name blank or with a
         /// character a file name can't hold is refused, and the layout name field only where it is allowed.</summary>
         [Fact]
