@@ -10,6 +10,8 @@ namespace TELBEZO.RET.SpreadsheetLink
         // A category's sheet, its removal, the column sort and the overwrite question under the names the pieces give them.
         internal static IWorksheet MPPHGMLNKNLCAIKEKIMKONDHDDEGPPGGMOGK(CategoryItem category, IWorkbook workbook) => GetWorksheetForCategoryItem(category, workbook);
         internal static IWorksheet FindProjectWorksheet(CategoryItem category, IWorkbook workbook) => GetWorksheetForCategoryItem(category, workbook);
+        internal static IWorksheet GetSheetForCategorySetting(CategoryItem category, IWorkbook workbook) => GetWorksheetForCategoryItem(category, workbook);
+        internal static IWorksheet GetSheetForCategorySetting(UserSettings2DS.CategoryRow category, IWorkbook workbook, bool isCaseSensitive) => GetWorksheetForCategoryItem(category, workbook, isCaseSensitive);
         internal static void LBACNDOBABKNFDFEFFHDLMEIOGLPIDDAHKKO(CategoryItem category, IWorkbook workbook) => RemoveSheetFromWorkbook(category, workbook);
         internal static void DCJPCMODPHFBNKPKGOIIEMGBFDIJIMPIKEFL(IWorksheet worksheet, System.Collections.Generic.List<ParameterSortItem> sortItems, UserSettings2DS settings) => SortColumns(worksheet, sortItems, settings);
         internal static bool OLIIGIKMLNCIEEPFDLAHIDCPAFJCGOOKKAPH(System.Windows.Forms.ListView categories) => ContinueBulkExport(categories);
@@ -32,6 +34,19 @@ namespace TELBEZO.RET.SpreadsheetLink
 
         internal static string GetExcelColumnName(int columnIndex) => GetExcelCharForColumnAtXCoord(columnIndex);
 
+        // A column's header (row 0) holds its parameter's name; row 1 says instance ("YES") or reference ("IS-REFERENCE").
+        internal static string GetParameterNameFromWorksheet(IWorksheet worksheet, int column) => GetQuantityDescription(worksheet, column);
+        internal static string GetQueryTextFromColumn(IWorksheet worksheet, int column) => GetQuantityDescription(worksheet, column);
+        internal static bool GetParameterTypeFromWorksheet(IWorksheet worksheet, int column) => IsInstanceRow(worksheet, column);
+        internal static bool IsInstanceParameterColumn(IWorksheet worksheet, int column) => IsInstanceRow(worksheet, column);
+        internal static bool IsCategoryColumn(IWorksheet worksheet, int column) => IsReferenceRow(worksheet, column);
+        internal static bool IsColumnInstanceParameter(IWorksheet worksheet, int column) => IsInstanceRow(worksheet, column);
+        internal static string GetHeaderValueFromCellWithOrder(IWorksheet worksheet, int column) => GetQuantityDescription(worksheet, column);
+        internal static string GetExcelParameterValueFromID(IWorksheet worksheet, int column) => GetQuantityDescription(worksheet, column);
+        internal static int? FindParameterColumn(IWorksheet worksheet, ParameterItem parameter) => GetColumnIndexForParameter(worksheet, parameter);
+
+        internal static void ShowColumn(IWorksheet worksheet, int column) => worksheet.Cells[0, column].EntireColumn.Hidden = false;
+
         // A row of the export sheet (as the import reads it): its element id in column A, its type's id in column B; a
         // column's built-in parameter is named in its header.
         internal static string GetExcelCellStringValue(IWorksheet worksheet, int row) => worksheet.Cells[row, 0].Text;
@@ -49,7 +64,10 @@ namespace TELBEZO.RET.SpreadsheetLink
         /// Writes a text into a cell of the export sheet and formats it by its kind: header texts bold, references,
         /// instance and type values each on their own fill; a locked cell can't be edited while the sheet is protected.
         /// </summary>
-        internal static void FormatCell(IWorksheet worksheet, int row, int column, string text, bool locked, CellType cellType, bool wrapText)
+        internal static IRange SetCellValue(IWorksheet worksheet, int row, int column, string text, bool locked, CellType cellType, bool wrapText)
+            => FormatCell(worksheet, row, column, text, locked, cellType, wrapText);
+
+        internal static IRange FormatCell(IWorksheet worksheet, int row, int column, string text, bool locked, CellType cellType, bool wrapText)
         {
             IRange cell = worksheet.Cells[row, column];
             cell.Value = text;
@@ -60,6 +78,8 @@ namespace TELBEZO.RET.SpreadsheetLink
                 case CellType.Reference: cell.Interior.Color = SpreadsheetGear.Color.FromArgb(221, 235, 247); break;
                 case CellType.Type: cell.Interior.Color = SpreadsheetGear.Color.FromArgb(255, 242, 204); break;
             }
+            cell.WrapText = wrapText;
+            return cell;
         }
     }
 }
