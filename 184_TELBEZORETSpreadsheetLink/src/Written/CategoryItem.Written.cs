@@ -18,5 +18,6 @@ namespace TELBEZO.RET.SpreadsheetLink
         internal bool BIJHJNEHGNFIBKPPPAHCLFJCLDIKODIDEMDM() => IsSchedule;
         internal bool IsMultiCategorySchedule() => IsMultiCategory;
         internal DashboardDS.ProjectScheduleDefinitionRow KeySchedule() => ScheduleDefinition;
+        internal DashboardDS.ProjectScheduleDefinitionRow GetScheduleDefinitionRow() => ScheduleDefinition;
     }
 }
