@@ -31,6 +31,8 @@ namespace TELBEZO.Client.Shared
         // The name ModelCompare (164) gives them.
         GLOBAL_PRODUCTION = Production,
         // The name ViewCreator (186) gives the production licensing services.
-        MBD_Release_LicenseModel_V2 = Production
+        MBD_Release_LicenseModel_V2 = Production,
+        // The name SpreadsheetLink (184) gives the integration services.
+        Integrations2020 = Integration
     }
 }

@@ -78,5 +78,9 @@ public enum LicenseType
     // The names ModelCompare (164) uses for Unknown (no valid licence) and Trial.
     INVALID = Unknown,
     DemoValidated = Trial,
+
+    // The names SpreadsheetLink (184) uses for a time-limited licence and a licence bought through a purchasing system.
+    TemporaryLicense = Trial,
+    PunchoutCustom = CloudShared,
 }
 }

@@ -7,7 +7,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     /// Builds the parameter-group list that the user interface shows, keyed by each group's display
     /// label rather than by its enum name.
     /// </summary>
-    class BuiltInParameterGroupFunctions
+    partial class BuiltInParameterGroupFunctions
     {
         /// <summary>
         /// Keys are the localized labels, so the list sorts alphabetically in the running language.

@@ -9,7 +9,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     /// <summary>
     /// A collection of functions for working with <see cref="ComparisonOperator"/> values.
     /// </summary>
-    internal class ComparisonOperatorFunctions
+    internal partial class ComparisonOperatorFunctions
     {
         /// <summary>
         /// Generates a <see cref="string"/> representation of the supplied <see cref="ComparisonOperator"/>.

@@ -82,7 +82,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     sPhaseExistedFilterName,
                     unchangedOption,
                     linkedfile,
-                    levelFilterStringList);
+                    levelFilterStringList, null);
             }
             else
             {

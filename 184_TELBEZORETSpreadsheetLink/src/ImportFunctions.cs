@@ -213,7 +213,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                                 // searches only this list.
                                 List<View> allViewsInTheFile = (from myInstance in (new FilteredElementCollector(revitDoc).OfClass(typeof(View)).WhereElementIsNotElementType()).ToElements().Cast<View>() where myInstance.IsTemplate select myInstance).ToList();
 
-                                bool categoryIsModelCategory = ElementFunctions.CanItemsOfThisCategoryBePlacedInAModel(scheduleInstance.Category);
+                                bool rowCategoryIsModelCategory = ElementFunctions.CanItemsOfThisCategoryBePlacedInAModel(scheduleInstance.Category);
 
                                 // The address of the row's element-id cell, which is column 0. It
                                 // is used for every row-level log entry.
@@ -239,7 +239,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                                 // Creation is refused for categories whose items cannot be placed
                                 // in a model, because CreateNewElementFromExcelInsert would have
                                 // nothing to place.
-                                if (createNewElements && !categoryIsModelCategory)
+                                if (createNewElements && !rowCategoryIsModelCategory)
                                 {
                                     ErrorTableFunctions.LogRevitError(
                                         string.Format(@"Create New Elements selected for Non-Model Category ({0})",
@@ -264,7 +264,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 
                                 // New elements are created only on sheets that are not mapped to a
                                 // schedule. A failed create logs its error and skips the row.
-                                if (createNewElements && categoryIsModelCategory && !scheduleIsMapped && !currentSheetIsMappedToSchedule)
+                                if (createNewElements && rowCategoryIsModelCategory && !scheduleIsMapped && !currentSheetIsMappedToSchedule)
                                 {
                                     string newElementSourceSyncData = string.Empty;
 

@@ -731,7 +731,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                         {
                             Nullable<int> unitTypeID = null;
                             Nullable<double> unitConversionFactor = null;
-                            UnitsOfMeasureFunctions.GetUnitSymbolRowForParameter(parameter, givenUnitTypeValuesDD, ref unitConversionFactor, ref unitTypeID);
+                            UnitsOfMeasureFunctions.GetSymbolTypeIdRowForParameter(parameter, givenUnitTypeValuesDD, out unitConversionFactor, out unitTypeID);
                             if (unitConversionFactor != null)
                             {
                                 parameterValueAsString = unitConversionFactor.Value.ToString(CultureInfo.InvariantCulture);

@@ -49,7 +49,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 
             // Keys on the name, category type and ID and the instance flag, so instance and type
             // parameters with the same name are kept apart.
-            var deleteRow = userSettingsDS.Parameter.FindByNameIsTypesOnlyCategoryCategoryElementIDIsInstance(item.Name, item.ParentCategoryItem.Category.CategoryType, item.ParentCategoryItem.Category.Id, item.IsInstanceParameter);
+            var deleteRow = userSettingsDS.Parameter.FindByNameIsTypesOnlyCategoryCategoryElementIDIsInstance(item.Name, item.ParentCategoryItem.IsTypes, item.ParentCategoryItem.Id, item.IsInstanceParameter);
 
             if (deleteRow != null)
             {
@@ -99,7 +99,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 
             UserSettings2DS.CategoryRow categoryRow = CategoryTableFuntions.FindCategoryRow(item, userSettingsDS);
 
-            UserSettings2DS.ParameterRow parameterRow = userSettingsDS.Parameter.FindByNameIsTypesOnlyCategoryCategoryElementIDIsInstance(item.Name, item.ParentCategoryItem.Category.CategoryType, categoryRow.ElementID,item.IsInstanceParameter);
+            UserSettings2DS.ParameterRow parameterRow = userSettingsDS.Parameter.FindByNameIsTypesOnlyCategoryCategoryElementIDIsInstance(item.Name, item.ParentCategoryItem.IsTypes, categoryRow.ElementID,item.IsInstanceParameter);
 
             if (parameterRow == null)
             {

@@ -8,7 +8,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     /// <summary>
     /// Container for a parameter from the model along with its schedulable field in the schedule
     /// </summary>
-    class ParameterValue
+    partial class ParameterValue
     {
         /// <summary>
         /// Parameter corresponding to a column in an exported schedule.

@@ -3,7 +3,7 @@ using System;
 
 namespace TELBEZO.RET.SpreadsheetLink
 {
-    class PhaseFunctions
+    partial class PhaseFunctions
     {
         internal static Autodesk.Revit.DB.Phase getPhaseByElementID(Autodesk.Revit.DB.Document doc, int iPhaseID)
 

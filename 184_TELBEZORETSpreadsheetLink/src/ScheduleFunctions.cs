@@ -7,7 +7,7 @@ using TELBEZO.Revit.DashboardDAL;
 
 namespace TELBEZO.RET.SpreadsheetLink
 {
-	internal class ScheduleFunctions
+	internal partial class ScheduleFunctions
 	{
         internal static DashboardDS GetScheduleData(Document revitDocument)
         {

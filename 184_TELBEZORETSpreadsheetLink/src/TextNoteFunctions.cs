@@ -12,7 +12,7 @@ using Autodesk.Revit.UI;
 #endregion
 
 namespace TELBEZO.RET.SpreadsheetLink {
-    internal class TextNoteFunctions {
+    internal partial class TextNoteFunctions {
 
         /// <exception cref="ArgumentNullException"></exception>
         internal static void UpdateText(Document document, Transaction transaction, TextNote textNote, string text, out bool updated) {

@@ -168,5 +168,32 @@ namespace TELBEZO.RET.SpreadsheetLink
 
         /// <summary>The extension of the add-in's compressed spreadsheet files.</summary>
         internal static string GetTELBEZOCompressedSpreadsheetLinkFileExtension() => ".rslz";
+            // The data the import, the filters and the categories read, under the names those pieces give it: the key
+        // schedules' data, the model's instances the parameter lookup walks, the DashboardDS factory and the revision it
+        // fills for, the project data reader, and the category data cache.
+        internal static DashboardDS GetKeyScheduleData() => ScheduleFunctions.GetScheduleData(Document);
+        private static System.Collections.Generic.List<FamilyInstance> GetRevitTags() => CachedRevitTags ?? (CachedRevitTags = AllFamilyInstances);
+        internal static bool IsValidMappedScheduleCategory(int? scheduleId) => scheduleId.HasValue && GetViewSchedule(scheduleId.Value) != null;
+        internal static TELBEZO.Revit.DashboardDataFactory.DashboardDSFactory GetDashboardDataManager() => DashboardDSFactory;
+        internal static TELBEZO.Revit.DashboardDataFactory.DashboardDSFactory GetRuleEvaluationService() => DashboardDSFactory;
+        internal static int GetDBTypeDef() => GetRevitVersion();
+        internal static int GetDashboardNodeGUIDOfDefaultDatabase() => GetRevitVersion();
+        internal static TELBEZO.Revit.DashboardDAL.ProjectDataAccessor AddInFunctions() => ProjectDataAccessor;
+        /// <summary>No command runs (the data is then read without a progress window).</summary>
+        internal static bool CurrentCommandInterrupted() => CommandData == null;
+        internal static System.Collections.Generic.Dictionary<string, DashboardDS> CategoryItems() => DashboardDSCache;
+        internal static bool DashboardDSHasProjectCategoryID(int categoryId, bool isTypes) => DoesCachedDashboardDSObjectExist(categoryId, isTypes);
+        internal static DashboardDS GetProjectCategoryData(int categoryId, bool isTypes) => GetCachedDashboardDSObject(categoryId, isTypes);
+        internal static void UpdateProjectCategoryData(int categoryId, bool isTypes, DashboardDS data) => AddDashboardDSObjectToCache(categoryId, isTypes, data);
+        internal static bool IsBuiltInCategoryStructural(BuiltInCategory category) => category.ToString().StartsWith("OST_Structural", StringComparison.Ordinal);
+
+        /// <summary>The licence of the session allows the category's parameters: a licence manager is held and valid.</summary>
+        internal static bool SpreadsheetLinkLicense(TELBEZO.Licensing.Client.LicenseManager licenseManager, bool isTypesCategory)
+            => licenseManager != null && LicenseIsValidForRevitSession(licenseManager);
+
+        internal static CategoryItem GetCurrentCategoryItem() => HostForm?.GetCurrentCategoryItem();
+        internal static ExcelWorkbookManager GetExcelWorkbookManager() => new ExcelWorkbookManager();
+        /// <summary>Loading settings asks before overwriting only while the main window is shown.</summary>
+        internal static bool AreLoadSettingsConfirmationMessagesSuppressed() => HostForm == null || !HostForm.Visible;
     }
 }

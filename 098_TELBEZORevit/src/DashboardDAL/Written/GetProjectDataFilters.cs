@@ -94,6 +94,25 @@ namespace TELBEZO.Revit.DashboardDAL
             }
         }
 
+        /// <summary>Clears every filter (design options, phases, categories, levels, parameter names, views), so all
+        /// elements of the data types included are read.</summary>
+        public void ClearFilters()
+        {
+            FilterProjectFamiliesByDesignOptionIsPrimary = false;
+            FilterProjectFamiliesByDesignOptionIsMainModel = false;
+            FilterProjectFamiliesByPhaseCreatedName = FilterProjectFamiliesByPhaseDemolishedName = FilterProjectFamiliesByPhaseExistedName = string.Empty;
+            FilterProjectFamiliesByBuiltInCategories.Clear();
+            FilterProjectFamiliesByVirtualCategories.Clear();
+            ExcludeBuiltInParametersByBuiltInCategories.Clear();
+            ExcludeVirtualParametersByBuiltInCategories.Clear();
+            FilterProjectFamiliesByLevelNames.Clear();
+            FilterParametersByName.Clear();
+            FilterProjectFamiliesOnlyOnTheActiveView = false;
+            FilterProjectFamiliesByViewTitle = string.Empty;
+            FilterProjectFamiliesByViewElementID = null;
+            FilterVirtualParametersByName.Clear();
+        }
+
         public bool IsCategoryIncluded(BuiltInCategory builtInCategory)
         {
             return FilterProjectFamiliesByBuiltInCategories.Contains(builtInCategory);

@@ -200,6 +200,8 @@ namespace Autodesk.Revit.DB
         OST_TextNotes = -2011017,
         OST_ViewportLabel = -2011018,
         OST_MultistoryStairs = -2000996,
-        OST_RoomSeparationLines = -2000066
+        OST_RoomSeparationLines = -2000066,
+        // SpreadsheetLink's electrical switch systems.
+        OST_SwitchSystem = -2011019
     }
 }
