@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace TELBEZO.RET.SpreadsheetLink
 {
-    class FamilyInstanceTableFunctions
+    partial class FamilyInstanceTableFunctions
     {
         /// <summary>
         /// Gets a List of ProjectFamilyInstance Rows filtered by the given UserSettings2Filter Rows

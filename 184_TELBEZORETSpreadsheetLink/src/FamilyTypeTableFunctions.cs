@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace TELBEZO.RET.SpreadsheetLink
 {
-    class FamilyTypeTableFunctions
+    partial class FamilyTypeTableFunctions
     {
         /// <summary>
         /// Gets a List of ProjectFamilyType Rows filtered by the given UserSettings2Filter Rows

@@ -9,7 +9,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     /// Static helpers that narrow a category's component instances to those passing the user's
     /// saved filters; every check is applied per instance and any failure drops it.
     /// </summary>
-    internal class FilterFunctions
+    internal partial class FilterFunctions
     {
         /// <summary>
         /// Built-in parameter id read straight from instance parameters, so matching does not

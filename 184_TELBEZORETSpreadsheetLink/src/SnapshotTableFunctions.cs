@@ -2,7 +2,7 @@ using System;
 
 namespace TELBEZO.RET.SpreadsheetLink
 {
-	internal class SnapshotTableFunctions
+	internal partial class SnapshotTableFunctions
 	{
 		internal static TELBEZO.Revit.DashboardData.DashboardDS.ProjectFileSnapshotRow GetSnapshot(TELBEZO.Revit.DashboardData.DashboardDS ds)
 		{

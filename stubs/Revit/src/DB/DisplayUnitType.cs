@@ -10,6 +10,7 @@ namespace Autodesk.Revit.DB
         DUT_MILLIMETERS = 2,
         DUT_DECIMAL_FEET = 3,
         DUT_FEET_FRACTIONAL_INCHES = 4,
+        DUT_FRACTIONAL_INCHES = 5,
         DUT_DECIMAL_INCHES = 6,
         DUT_SQUARE_FEET = 12,
         DUT_SQUARE_METERS = 13

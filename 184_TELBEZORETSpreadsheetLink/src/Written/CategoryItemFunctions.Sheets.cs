@@ -1,0 +1,8 @@
+// CategoryItemFunctions' look-up of a list item's category item under the name SpreadsheetFunctions calls it by (helper 21b).
+namespace TELBEZO.RET.SpreadsheetLink
+{
+    partial class CategoryItemFunctions
+    {
+        internal static CategoryItem GetCategoryItemFromListView(System.Windows.Forms.ListViewItem item) => GetCategoryItem(item);
+    }
+}

@@ -1,0 +1,13 @@
+// FamilyInstanceTableFunctions' filtered rows under the name SpreadsheetFunctions calls them by (written by helper 21b).
+using System.Collections.Generic;
+using Autodesk.Revit.DB;
+using TELBEZO.Revit.DashboardData;
+
+namespace TELBEZO.RET.SpreadsheetLink
+{
+    partial class FamilyInstanceTableFunctions
+    {
+        internal static List<DashboardDS.ProjectFamilyInstanceRow> GetFilteredProjectFamilyInstances(DashboardDS data, UserSettings2DS.CategoryRow category, Document document)
+            => getFilteredList(data, category, document);
+    }
+}

@@ -1,0 +1,13 @@
+// FamilyTypeTableFunctions' filtered rows under the name SpreadsheetFunctions calls them by (written by helper 21b).
+using System.Collections.Generic;
+using Autodesk.Revit.DB;
+using TELBEZO.Revit.DashboardData;
+
+namespace TELBEZO.RET.SpreadsheetLink
+{
+    partial class FamilyTypeTableFunctions
+    {
+        internal static List<DashboardDS.ProjectFamilyTypeRow> GetFilteredProjectFamilyTypes(DashboardDS data, UserSettings2DS.CategoryRow category, Document document)
+            => getFilteredList(data, category, document);
+    }
+}

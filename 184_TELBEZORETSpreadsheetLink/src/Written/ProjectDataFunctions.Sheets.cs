@@ -1,0 +1,11 @@
+// ProjectDataFunctions' category data under the names SpreadsheetFunctions calls it by (written by helper 21b).
+using TELBEZO.Revit.DashboardData;
+
+namespace TELBEZO.RET.SpreadsheetLink
+{
+    partial class ProjectDataFunctions
+    {
+        internal static DashboardDS GetDashboardData(CategoryItem category) => GetProjectData(category);
+        internal static DashboardDS GetRevitData(CategoryItem category) => GetProjectData(category);
+    }
+}
