@@ -13,6 +13,8 @@ namespace TELBEZO.Authentication.Shared
         /// <summary>The production service, as ScheduleXL (180) names it.</summary>
         Live = Production,
         /// <summary>The production service, as ModelCompare names it.</summary>
-        PROD = Production
+        PROD = Production,
+        /// <summary>The staging service, as SpreadsheetLink names it.</summary>
+        PreProduction = Staging
     }
 }

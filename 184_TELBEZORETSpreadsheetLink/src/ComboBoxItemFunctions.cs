@@ -7,7 +7,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     /// <summary>
     /// Builds combo box items whose Value holds the enum, so a selection maps straight back to it.
     /// </summary>
-    class ComboBoxItemFunctions
+    partial class ComboBoxItemFunctions
     {
 
 

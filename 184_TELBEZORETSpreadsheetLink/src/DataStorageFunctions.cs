@@ -17,7 +17,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     /// <summary>
     /// Reads and writes per-project settings as a dataset stored inside the Revit document.
     /// </summary>
-    internal static class DataStorageFunctions
+    internal static partial class DataStorageFunctions
     {
         /// <summary>
         /// These identifiers locate the stored data in existing model files; changing them leaves

@@ -13,7 +13,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 	/// <summary>
 	/// Contains helper methods for doing things with Elements.
 	/// </summary>
-	class ElementFunctions
+	partial class ElementFunctions
 	{
 		/// <summary>
 		/// These defaults are static, so a choice remembered for one Element applies to every later

@@ -11,7 +11,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     /// exposes the result through read-only properties, which are meaningful only when Validated is
     /// true.
     /// </summary>
-    internal class FormCreateProjectParameter : System.Windows.Forms.Form
+    internal partial class FormCreateProjectParameter : System.Windows.Forms.Form
     {
         private bool _Validated = false;
         internal bool Validated //Read-only property.

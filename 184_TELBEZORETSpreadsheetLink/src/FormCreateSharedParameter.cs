@@ -13,7 +13,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     /// <summary>
     /// This form allows the user to create new shared project parameters.
     /// </summary>
-    internal class FormCreateSharedParameter : System.Windows.Forms.Form
+    internal partial class FormCreateSharedParameter : System.Windows.Forms.Form
     {
         readonly SharedParametersFileDS SharedParameterData;
         bool _allFieldsValid = false;

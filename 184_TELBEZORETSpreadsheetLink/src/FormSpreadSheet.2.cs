@@ -619,7 +619,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     // show dialog as modal from parent
                     drp.ShowDialog(this);
 
-                    if (drp.CreateParameter() == true)
+                    if (drp.IsAccepted() == true)
                     {
                         SpreadsheetFunctions.AddSingleParameterToSheet(HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet,
                             drp.ParameterName, drp.IsInstanceParameter, drp.GetRevitParameterType(), drp.GetRevitParameterGroup());

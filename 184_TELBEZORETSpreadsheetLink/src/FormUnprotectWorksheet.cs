@@ -11,7 +11,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     /// Modal prompt for the password that unprotects a worksheet; callers read IsPasswordCorrect
     /// after it closes, and it stays false unless OK matched.
     /// </summary>
-    internal class FormUnprotectWorksheet : Form
+    internal partial class FormUnprotectWorksheet : Form
     {
         private System.ComponentModel.IContainer components;
         private Label lblPassword;

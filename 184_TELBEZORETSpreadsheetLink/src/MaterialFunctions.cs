@@ -6,7 +6,7 @@ using Autodesk.Revit.DB;
 
 namespace TELBEZO.RET.SpreadsheetLink
 {
-    internal class MaterialFunctions
+    internal partial class MaterialFunctions
     {
         internal static string[] sSpreadsheetLinkMaterialsInProject = new string[] { "", "", "", "", "", "", "", "" };
 

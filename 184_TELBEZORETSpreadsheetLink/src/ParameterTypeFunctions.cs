@@ -5,7 +5,7 @@ using Autodesk.Revit.DB;
 
 namespace TELBEZO.RET.SpreadsheetLink
 {
-    class ParameterTypeFunctions
+    partial class ParameterTypeFunctions
     {
         /// <summary>
         /// Keyed by display name, so types come out alphabetically by readable name. Add throws if

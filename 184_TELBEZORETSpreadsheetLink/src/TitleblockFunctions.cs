@@ -14,7 +14,7 @@ using Autodesk.Revit.UI;
 #endregion
 
 namespace TELBEZO.RET.SpreadsheetLink {
-    internal class TitleblockFunctions {
+    internal partial class TitleblockFunctions {
 
         /// <exception cref="ArgumentException"></exception>
         internal static List<FamilySymbol> GetTitleblockTypes(Document document) {

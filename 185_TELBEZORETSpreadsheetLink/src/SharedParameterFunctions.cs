@@ -17,7 +17,7 @@ using TELBEZO.Authentication.AddIns;
 
 namespace TELBEZO.RET.SpreadsheetLink
 {
-    internal class SharedParameterFunctions
+    internal partial class SharedParameterFunctions
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static string GetSharedParametersFileName()

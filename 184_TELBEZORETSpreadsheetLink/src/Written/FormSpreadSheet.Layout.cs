@@ -1,6 +1,6 @@
 // FormSpreadSheet's layout: FormSpreadSheet.Designer.cs lays out another version's controls, so this lays out, in the
 // plainest way, the fields FormSpreadSheet.cs declares: the workbook view with its formula bar, the tool strip holding the
-// menu items, the status strip with the progress bar. The pieces name some fields otherwise: the workbook view, the
+// menu items, the status strip with the status text and the progress bar. The pieces name some fields otherwise: the workbook view, the
 // formula queue, the progress bar and the timer under those names are the same fields; the menu items the pieces enable
 // that FormSpreadSheet.cs does not declare are declared here.
 using System.Collections.Generic;
@@ -14,6 +14,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 {
     partial class FormSpreadSheet
     {
+        private ToolStripStatusLabel statusLabel;
         private ToolStripMenuItem BPGGLNMHDEOADMGMJBDHAAOKHOFPNFHHENBE;
         private ToolStripMenuItem DPLEPDFIICCOMHGLPKBCPNCAMNHBNEMMFEDN;
         private ToolStripMenuItem EFABOBICOGFGHKJNGBPJIEDNNMGGNDKPCBPD;
@@ -159,6 +160,8 @@ namespace TELBEZO.RET.SpreadsheetLink
                 LLMBFMOAMAMKNHJFGGPNAHCCIOMIGCCMAKOE, MLAAPCJCPOILLALKPHFIGAPCOFHIICGNKMIJ, MNHDMKMCHGABAKAJJPECDNAAJEKCFEEACJGM, NIHKDIAKFFBHBOJKLMAKHIIFAFBCHJHAKGOD,
                 NOIKCCEKBNPPCLLFHEBBPPAAPODMAMLJOFOE, OCKKGANPEOFJCMKAHMKGALBMEKCMPGOGFCKP, ONGHJFMCIOEKACPOMKDGBFDPANBBMPNICHGB })
                 toolStrip1.Items.Add(item);
+            statusLabel = new ToolStripStatusLabel { Name = "statusLabel" };
+            statusStrip1.Items.Add(statusLabel);
             statusStrip1.Items.Add(new ToolStripControlHost(ultraProgressBar1));
             workbookView1.Dock = DockStyle.Fill;
             formulaBar1.Dock = DockStyle.Top;
