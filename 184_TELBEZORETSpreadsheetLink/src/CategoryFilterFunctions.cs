@@ -10,7 +10,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     /// Chooses which categories to offer for the chosen trade disciplines and resolves them to the
     /// categories of one document.
     /// </summary>
-    class CategoryFilterFunctions
+    partial class CategoryFilterFunctions
     {
         /// <summary>
         /// The general categories are always included, even when types is empty. types must not be

@@ -9,7 +9,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     /// <summary>
     /// A collection of functions for working with the <see cref="DashboardDS.ProjectFamilyParameterDefinitionDataTable"/>.
     /// </summary>
-    internal class FamilyParameterDefinitionTableFunctions
+    internal partial class FamilyParameterDefinitionTableFunctions
     {
         /// <summary>
         /// Generates a <see cref="List{DashboardDS.ProjectFamilyParameterDefinitionRow}"/> containing all items in

@@ -26,7 +26,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     /// document. The caller reads LaunchType, FileName and SettingsXml only after a DialogResult of
     /// OK.
     /// </summary>
-    internal class FormExpressLaunch : Form
+    internal partial class FormExpressLaunch : Form
     {
         LaunchType _launchType;
         string _fileName;

@@ -394,7 +394,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                             AFGOCMGOJMMOHIGPOJIHNJFOJAOAKLKJLIPP.SelectedItem = sourceItem;
                             break;
                         }
-                        if (sourceType == SourceType.Elements)
+                        if (sourceType == SourceType.Categories)
                         {
                             AFGOCMGOJMMOHIGPOJIHNJFOJAOAKLKJLIPP.SelectedItem = sourceItem;
                             break;
@@ -468,7 +468,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             // The last call runs only for Elements (false) and Types (true). Any other source type
             // leaves that state as it is.
             SourceType sourceType = ComboBoxFunctions.ICNDOBLAEIPPKNNKBGGHHNAOOOEKEBFOJGAK(AFGOCMGOJMMOHIGPOJIHNJFOJAOAKLKJLIPP);
-            if (sourceType == SourceType.Elements)
+            if (sourceType == SourceType.Categories)
             {
                 MOBHILEOPGMGFJBDFLLNBOPEOJBFDIAHPHOA(false);
             }

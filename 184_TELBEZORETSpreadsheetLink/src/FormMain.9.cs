@@ -271,7 +271,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     // Only the first item is checked, and only against these three exact,
                     // case-sensitive captions. A placeholder at any other position, or with
                     // different wording, stays in the list.
-                    if (categoryCombo.Items[0].DisplayText.Equals("<Select Category>") || categoryCombo.Items[0].DisplayText.Equals("<No levels in model>") || categoryCombo.Items[0].DisplayText.Equals("(Select Category)"))
+                    if (((Infragistics.Win.ValueListItem)categoryCombo.Items[0]).DisplayText.Equals("<Select Category>") || ((Infragistics.Win.ValueListItem)categoryCombo.Items[0]).DisplayText.Equals("<No levels in model>") || ((Infragistics.Win.ValueListItem)categoryCombo.Items[0]).DisplayText.Equals("(Select Category)"))
                     {
                         // At most one item goes on each drop-down opening. Once the placeholder
                         // has been removed, the next item moves to index 0, and the same check
@@ -369,7 +369,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 {
                     // Same rule as the category drop-down: only the first entry is removed, and
                     // only when its caption matches one of these three exact texts.
-                    if (secondaryCombo.Items[0].DisplayText.Equals("<Select Item>") || secondaryCombo.Items[0].DisplayText.Equals("<No items in model>") || secondaryCombo.Items[0].DisplayText.Equals("(Select Category)"))
+                    if (((Infragistics.Win.ValueListItem)secondaryCombo.Items[0]).DisplayText.Equals("<Select Item>") || ((Infragistics.Win.ValueListItem)secondaryCombo.Items[0]).DisplayText.Equals("<No items in model>") || ((Infragistics.Win.ValueListItem)secondaryCombo.Items[0]).DisplayText.Equals("(Select Category)"))
                     {
                         secondaryCombo.Items.Remove(0);
                     }

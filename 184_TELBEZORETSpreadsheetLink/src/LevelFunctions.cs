@@ -8,7 +8,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     /// <summary>
     /// A collection of functions for working with <see cref="Autodesk.Revit.DB.Level"/> objects.
     /// </summary>
-    internal class LevelFunctions
+    internal partial class LevelFunctions
     {
         /// <summary>
         /// Generates a <see cref="List{Autodesk.Revit.DB.Level}"/> containing all <see cref="Autodesk.Revit.DB.Level"/>s

@@ -8,7 +8,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     /// Groups one category's parameter values by parameter element id, so each parameter keeps one
     /// ParameterValue that gathers values across elements.
     /// </summary>
-    internal class MultiCategoryScheduleParameters
+    internal partial class MultiCategoryScheduleParameters
     {
         internal int CategoryId { get; private set; }
         internal Dictionary<int, ParameterValue> Values;

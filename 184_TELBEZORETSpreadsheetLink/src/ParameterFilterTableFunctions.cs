@@ -8,7 +8,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     /// Parameter filters are keyed by filter order, category element ID and types-only flag, with
     /// orders 1 to 4 per category.
     /// </summary>
-    internal class ParameterFilterTableFunctions
+    internal partial class ParameterFilterTableFunctions
     {
 
         internal static void DeleteParameterFilterRowIfExists(int filterOrder, UserSettings2DS.CategoryRow categoryRow, DashboardDS.ProjectFamilyParameterDefinitionRow parameterRow, bool bSkipFilterOrderCheck = false)

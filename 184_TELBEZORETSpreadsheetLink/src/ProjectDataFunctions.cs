@@ -10,7 +10,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 	/// Helpers that fetch a category's parameter data from the open model and cache it in the
 	/// shared dashboard data set for reuse.
 	/// </summary>
-	internal class ProjectDataFunctions
+	internal partial class ProjectDataFunctions
 	{
 
 		internal static DashboardDS GetProjectData(CategoryItem categoryItem)

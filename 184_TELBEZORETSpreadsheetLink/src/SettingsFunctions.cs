@@ -18,7 +18,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     /// <summary>
     /// Class to manage interactions with settings data.
     /// </summary>
-    internal class SettingsFunctions
+    internal partial class SettingsFunctions
     {
         #region Export Settings Methods
         /// <summary>

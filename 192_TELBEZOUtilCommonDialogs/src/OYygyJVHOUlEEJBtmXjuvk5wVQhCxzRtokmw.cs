@@ -88,6 +88,10 @@ namespace TELBEZO.Util.CommonDialogs
         // Names ProjectProcessor (174) gives a bug report and a feature request.
         BugReport = Bug,
         FeatureRequest = Feature,
+        // Names SpreadsheetLink's (184) main form gives a subscription and a general support request and a question on the product.
+        SUBSCRIPTION = Support,
+        GENERAL = Support,
+        PRODUCT = Question,
         // Name FeatureLine2Alignment (118) gives a support request from its Civil 3D product.
         Civil3D = Support,
         // Name LinetypeManager's support button gives a support request.

@@ -10,7 +10,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     {
         private Label BLJFPBMMBIAMEKKDMBKGEHLBGFIBIGHGPCJC;
         private Label CBPIFDOIDHHLENBLGBIMCFKKEJOLEIMBGKGP;
-        private CheckBox CheckUncheckedPhasesCheckBox;
+        private ComboBox CheckUncheckedPhasesCheckBox;
         private GroupBox CoreSettingsGroupBox;
         private Panel DANPCAOPHFILOKMFKDBOANMBABNPNEPIMPKJ;
         private Label EGECANMIAEHNMIHGPINJFCPEHLNPGFDMBAEE;
@@ -80,7 +80,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         {
             BLJFPBMMBIAMEKKDMBKGEHLBGFIBIGHGPCJC = new Label { Name = "BLJFPBMMBIAMEKKDMBKGEHLBGFIBIGHGPCJC" };
             CBPIFDOIDHHLENBLGBIMCFKKEJOLEIMBGKGP = new Label { Name = "CBPIFDOIDHHLENBLGBIMCFKKEJOLEIMBGKGP" };
-            CheckUncheckedPhasesCheckBox = new CheckBox { Name = "CheckUncheckedPhasesCheckBox" };
+            CheckUncheckedPhasesCheckBox = new ComboBox { Name = "CheckUncheckedPhasesCheckBox" };
             CoreSettingsGroupBox = new GroupBox { Name = "CoreSettingsGroupBox" };
             DANPCAOPHFILOKMFKDBOANMBABNPNEPIMPKJ = new Panel { Name = "DANPCAOPHFILOKMFKDBOANMBABNPNEPIMPKJ" };
             EGECANMIAEHNMIHGPINJFCPEHLNPGFDMBAEE = new Label { Name = "EGECANMIAEHNMIHGPINJFCPEHLNPGFDMBAEE" };
