@@ -161,13 +161,6 @@ namespace TELBEZO.RET.SpreadsheetLink
         internal bool DGPIAGIJHHFMCBPLOKKGJBFDAJFKNGHNNCDG() => IsCalculated;
     }
 
-    partial class FormExpressLaunch
-    {
-        internal LaunchType GetLaunchType() => LaunchType;
-        internal string GetExcelSettingsFile() => FileName;
-        internal string GetPrevOpenedProject() => SettingsXml;
-    }
-
     partial class FormMain
     {
         // What FormMain's pieces ask the main form (Common.GetInstance()) for: the spreadsheet window's workbook, a category's worksheet.
