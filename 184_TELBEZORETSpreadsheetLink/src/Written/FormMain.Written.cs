@@ -193,25 +193,32 @@ namespace TELBEZO.RET.SpreadsheetLink
             form.Show();
             form.Activate();
         }
-        private void SaveSettings(UserSettings2DS settings) => SaveSettings(false, settings);
-        private void SaveSettingsAs(UserSettings2DS settings) => SaveSettings(true, settings);
-        private void ExportSettings(UserSettings2DS settings) => SaveSettings(true, settings);
-        /// <summary>The settings written as XML (what SettingsFunctions.ImportSettings reads) to the last saved settings file, or to
-        /// a file the user picks when asked to or when none was saved yet; the file goes first in the recent list.</summary>
-        private void SaveSettings(bool askForFile, UserSettings2DS settings)
+        /// <summary>The settings after an edit: written to the current settings file (the last one saved) when there is one;
+        /// otherwise they stay in memory until saved.</summary>
+        private void SaveSettings(UserSettings2DS settings)
+        {
+            string path = LastSettingsFile();
+            if (path != null) settings.WriteXml(path);
+        }
+        private void SaveSettingsAs(UserSettings2DS settings) => SettingsFunctions.ExportSettings(settings);
+        private void ExportSettings(UserSettings2DS settings) => SettingsFunctions.ExportSettings(settings);
+        /// <summary>The settings saved to the current settings file when asked to and there is one (stamped, as the export
+        /// does), else exported to a file the user picks (SettingsFunctions.ExportSettings).</summary>
+        private void SaveSettings(bool toCurrentFile, UserSettings2DS settings)
+        {
+            string path = toCurrentFile ? LastSettingsFile() : null;
+            if (path == null)
+            {
+                SettingsFunctions.ExportSettings(settings);
+                return;
+            }
+            SettingsInfoTableFunctions.UpdateSettingsInfoInSettingsFile(Common.GetActiveDocument(), settings);
+            settings.WriteXml(path);
+        }
+        private static string LastSettingsFile()
         {
             StringCollection recent = UserSettings.Default.LastSavedSettingsFilePath;
-            string path = !askForFile && recent != null && recent.Count > 0 ? recent[0] : null;
-            if (string.IsNullOrEmpty(path))
-            {
-                using (SaveFileDialog dialog = new SaveFileDialog { Filter = "XML (*.xml)|*.xml", DefaultExt = ".xml" })
-                {
-                    if (dialog.ShowDialog(this) != DialogResult.OK) return;
-                    path = dialog.FileName;
-                }
-            }
-            settings.WriteXml(path);
-            AddRecentSettingsFile(path, true);
+            return recent != null && recent.Count > 0 && !string.IsNullOrWhiteSpace(recent[0]) ? recent[0] : null;
         }
         private void LoadSettings(UserSettings2DS settings) => ImportSettings(settings);
         private void ImportSettings(UserSettings2DS settings)

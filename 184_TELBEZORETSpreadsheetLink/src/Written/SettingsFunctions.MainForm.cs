@@ -12,13 +12,13 @@ namespace TELBEZO.RET.SpreadsheetLink
             if (document != null) RetrieveOldProjectSettingsSaveFormatForDocumentAndAddToCurrentSavingMechanism(document);
         }
 
-        /// <summary>The settings written where they were last saved (the first recent settings file); without one, kept in the
-        /// project (the advanced save's document storage).</summary>
+        /// <summary>The settings written where they were last saved (the first recent settings file); without one, exported to a
+        /// file the user picks.</summary>
         internal static void SaveSettings(UserSettings2DS settings)
         {
             System.Collections.Specialized.StringCollection recent = UserSettings.Default.LastSavedSettingsFilePath;
             if (recent != null && recent.Count > 0 && !string.IsNullOrEmpty(recent[0])) settings.WriteXml(recent[0]);
-            else AdvancedSaveSettingsToDocument(Common.GetActiveDocument(), settings);
+            else ExportSettings(settings);
         }
 
         /// <summary>A recent settings file picked from the menu: imported (ImportSettings checks the path).</summary>
