@@ -21,9 +21,9 @@ namespace TELBEZO.Tests.SheetGenerator
         private const string Drawing = "../SheetGenerator/road.json";
         private static readonly Assembly Product = typeof(GeneralSettings).Assembly;
 
-        private static Type T(string name) => Product.GetType("TELBEZO.CIM.SheetGenerator." + name, true);
+        internal static Type T(string name) => Product.GetType("TELBEZO.CIM.SheetGenerator." + name, true);
 
-        private static object Call(Type type, object target, string method, params object[] args)
+        internal static object Call(Type type, object target, string method, params object[] args)
         {
             try
             {
@@ -33,7 +33,7 @@ namespace TELBEZO.Tests.SheetGenerator
             catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
         }
 
-        private static object New(string type, params object[] args) =>
+        internal static object New(string type, params object[] args) =>
             Activator.CreateInstance(T(type), BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null, args, null);
 
         [Fact]

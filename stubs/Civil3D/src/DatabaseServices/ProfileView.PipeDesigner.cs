@@ -16,12 +16,10 @@ namespace Autodesk.Civil.DatabaseServices
         public ObjectIdCollection GetNetworkPartProfilesDisplayingMe() =>
             new ObjectIdCollection(CivilData.Objects<ProfileViewPart>(Database).Where(p => !p.IsErased && p.ProfileViewId == ObjectId).Select(p => p.ObjectId).ToArray());
 
-        /// <summary>The view spans its alignment's length from its lower left corner.</summary>
-        protected internal override System.Collections.Generic.IEnumerable<Point3d> ExtentsPoints()
-        {
-            double length = AlignmentId.IsValid ? ((Alignment)AlignmentId.GetObject(OpenMode.ForRead)).Length : 0;
-            return new[] { Location, new Point3d(Location.X + length, Location.Y, 0) };
-        }
+        /// <summary>The view spans its station range (its alignment's length until set) from its lower left corner, and
+        /// its elevation range, exaggerated, above it.</summary>
+        protected internal override System.Collections.Generic.IEnumerable<Point3d> ExtentsPoints() =>
+            new[] { Location, new Point3d(Location.X + StationEnd - StationStart, Location.Y + (ElevationMax - ElevationMin) * VerticalExaggeration, 0) };
 
         public void FindXYAtStationAndElevation(double station, double elevation, ref double x, ref double y)
         {

@@ -1,0 +1,164 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
+using Autodesk.Civil.DatabaseServices;
+using TELBEZO.CIM.SheetGenerator;
+using TELBEZO.Tests.Acad;
+using Xunit;
+using static TELBEZO.Tests.SheetGenerator.SheetGeneratorTests;
+
+namespace TELBEZO.Tests.SheetGenerator
+{
+    /// <summary>
+    /// The view jobs behind the licence check (PROFILEVIEWSHAPES, MOVEONPROFILEVIEWS, UPDATEPROFILEVIEWPARTS) on a
+    /// stand-in drawing: a 1000-unit alignment "Alignment 1", two profile views of it (PV A: stations 0..500 at
+    /// (0,-2000); PV B: 500..1000 at (0,-3500); elevations 0..100, exaggerated 10 times), a line drawn in PV A at
+    /// station 450..470, elevation 10, and a pipe network "Storm" with a pipe 5 off the alignment (stations 100..200,
+    /// elevations 20..25) and one 300 off it.
+    /// </summary>
+    [Collection("Acad")]
+    public class ViewJobTests
+    {
+        private const string Drawing = "../SheetGenerator/profiles.json";
+
+        private static object Enum(string type, string value) => System.Enum.Parse(T(type), value);
+
+        private static object Field(object target, string name) =>
+            target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+
+        private static ObjectId Id(Database db, long handle) => db.GetObjectId(false, new Handle(handle), 0);
+
+        /// <summary>The profile views as the commands hand them on, with their station/elevation mapping (as MOVEONPROFILEVIEWS
+        /// and UPDATEPROFILEVIEWPARTS build it).</summary>
+        private static IList ProfileViewProperties(Database db, Transaction tr)
+        {
+            var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(T("ProfileViewProperties")));
+            foreach (var view in (IList)Call(T("SheetGenerator"), null, "GetProfileViews", db, Enum("ObjectHostStatus", "All")))
+                list.Add(New("ProfileViewProperties", tr, db.Cannoscale.Scale, view));
+            return list;
+        }
+
+        private static IList ProfileViewShapes(AcadSession s, ProfileViewShapesSettings settings)
+        {
+            var db = s.Document.Database;
+            var views = Call(T("SheetGenerator"), null, "GetProfileViews", db, Enum("ObjectHostStatus", "Direct"));
+            var result = Call(T("ProfileViewShapes"), New("ProfileViewShapes", s.Document, new GeneralSettings(), settings), "Create", views);
+            Assert.True((bool)Field(result, "Success"), string.Join("\n", s.Dialogs));
+            return ((IEnumerable)Call(T("SheetGenerator"), null, "GetSheetGeneratorBlockReferences", db, Enum("SheetGeneratorEntityType", "ProfilePrintAreaBlock"), Enum("ObjectHostStatus", "Direct"))).Cast<object>().ToList();
+        }
+
+        /// <summary>PROFILEVIEWSHAPES' core (the form hands on its settings and the picked views): each profile view gets a
+        /// print area block at its lower left corner, scaled by the viewport scale (10), with a profile view shape.</summary>
+        [Fact]
+        public void ProfileViewShapes_FramesEachProfileViewWithAScaledPrintAreaBlock()
+        {
+            using (var s = new AcadSession(Drawing, "dialog: OK"))
+            {
+                var blocks = ProfileViewShapes(s, new ProfileViewShapesSettings { PositioningAlignWithPlanMatchline = false, MaskingOverBufferArea = false });
+
+                var db = s.Document.Database;
+                using (var tr = db.TransactionManager.StartTransaction())
+                {
+                    var frames = blocks.Cast<object>().Select(b => (BlockReference)tr.GetObject((ObjectId)Field(b, "Id"), OpenMode.ForRead)).OrderBy(b => -b.Position.Y).ToList();
+                    Assert.Equal(new[] { new Point3d(0, -2000, 0), new Point3d(0, -3500, 0) }, frames.Select(b => b.Position));
+                    Assert.All(frames, b => Assert.Equal(10.0, b.ScaleFactors.X, 9));
+                }
+                Assert.Equal(2, ((IList)Call(T("SheetGenerator"), null, "GetSheetGeneratorPolylines", db, Enum("SheetGeneratorEntityType", "ProfileViewshape"), Enum("ObjectHostStatus", "Direct"))).Count);
+            }
+        }
+
+        /// <summary>A second PROFILEVIEWSHAPES run finds the frame each view already has (through the links the first run
+        /// wrote) and updates it instead of adding another.</summary>
+        [Fact]
+        public void ProfileViewShapes_SecondRunUpdatesTheFramesItMade()
+        {
+            using (var s = new AcadSession(Drawing, "dialog: OK", "dialog: OK"))
+            {
+                var settings = new ProfileViewShapesSettings { PositioningAlignWithPlanMatchline = false, MaskingOverBufferArea = false };
+                var first = ProfileViewShapes(s, settings).Cast<object>().Select(b => (ObjectId)Field(b, "Id")).OrderBy(i => i.Handle.Value);
+
+                var second = ProfileViewShapes(s, settings).Cast<object>().Select(b => (ObjectId)Field(b, "Id")).OrderBy(i => i.Handle.Value);
+
+                Assert.Equal(first, second);
+                Assert.Equal(2, ((IList)Call(T("SheetGenerator"), null, "GetSheetGeneratorPolylines", s.Document.Database, Enum("SheetGeneratorEntityType", "ProfileViewshape"), Enum("ObjectHostStatus", "Direct"))).Count);
+            }
+        }
+
+        /// <summary>MOVEONPROFILEVIEWS' core (after the licence check and the prompts: a line in PV A, station offset 100):
+        /// the line's station 460 plus 100 lies past PV A's end (500), so it is carried into PV B (500..1000) at station
+        /// 560, elevation 10, as the command does it: the first view that holds the object gives its handle, the handle
+        /// is shifted, the target view gives the move.</summary>
+        [Fact]
+        public void MoveOnProfileViews_CarriesAnObjectPastItsViewsEndIntoTheNextView()
+        {
+            using (var s = new AcadSession(Drawing, "dialog: OK"))
+            {
+                var db = s.Document.Database;
+                using (var tr = db.TransactionManager.StartTransaction())
+                {
+                    var views = ProfileViewProperties(db, tr);
+                    var line = (Line)tr.GetObject(Id(db, 80), OpenMode.ForWrite);
+                    var handle = views.Cast<object>().Select(v => Call(T("ProfileViewProperties"), v, "TryGetObjectHandle", line.GeometricExtents)).First(h => h != null);
+                    T("ObjectHandle").GetField("Station", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(handle, (double)Field(handle, "Station") + 100);
+
+                    var args = new object[] { views, handle, Matrix3d.Identity };
+                    var target = T("SheetGenerator").GetMethod("GetTargetProfileView", BindingFlags.NonPublic | BindingFlags.Static, null,
+                        new[] { views.GetType(), T("ObjectHandle"), typeof(Matrix3d).MakeByRefType() }, null).Invoke(null, args);
+                    Assert.NotNull(target);
+                    Assert.Equal(Id(db, 72), (ObjectId)Field(target, "Id"));
+                    line.TransformBy((Matrix3d)args[2]);
+
+                    Assert.Equal(new Point3d(50, -3400, 0), line.StartPoint);
+                    Assert.Equal(new Point3d(70, -3400, 0), line.EndPoint);
+                }
+            }
+        }
+
+        /// <summary>UPDATEPROFILEVIEWPARTS' core (after the licence check, the network dialog (Storm) and the distance
+        /// prompt (50)): a part is shown in a profile view when it lies within the distance of the alignment and its
+        /// stations and elevations overlap the view's; others are taken out of the views that showed them.</summary>
+        [Fact]
+        public void UpdateProfileViewParts_ShowsThePartsNearTheAlignmentInTheViewsOfTheirStations()
+        {
+            using (var s = new AcadSession(Drawing, "dialog: OK"))
+            {
+                var db = s.Document.Database;
+                using (var tr = db.TransactionManager.StartTransaction())
+                {
+                    var far = (Part)tr.GetObject(Id(db, 92), OpenMode.ForWrite);
+                    far.AddToProfileView(Id(db, 72));
+                    var range = T("ClosedRange");
+                    foreach (var view in ProfileViewProperties(db, tr))
+                    {
+                        var profileView = (ProfileView)tr.GetObject((ObjectId)Field(view, "Id"), OpenMode.ForWrite);
+                        var alignment = (Alignment)tr.GetObject(profileView.AlignmentId, OpenMode.ForRead);
+                        foreach (ObjectId partId in ((Network)tr.GetObject(Id(db, 90), OpenMode.ForRead)).GetPipeIds())
+                        {
+                            var part = (Part)tr.GetObject(partId, OpenMode.ForWrite);
+                            var args = new object[] { alignment, part, 0.0 };
+                            var stations = Call(T("SheetGenerator"), null, "GetEntityDistanceRangeAlongCurve", args);
+                            if ((double)args[2] <= 50.0
+                                && (bool)Call(range, Call(range, stations, "Offset", alignment.StartingStation), "Overlaps", Field(view, "RawStationRange"))
+                                && (bool)Call(range, Call(T("SheetGenerator"), null, "GetElevationRange", part), "Overlaps", Field(view, "ElevationRange")))
+                            {
+                                if (!part.GetProfileViewsDisplayingMe().Contains(profileView.Id)) part.AddToProfileView(profileView.Id);
+                            }
+                            else if (part.GetProfileViewsDisplayingMe().Contains(profileView.Id))
+                            {
+                                part.RemoveFromProfileView(profileView.Id);
+                            }
+                        }
+                    }
+
+                    var near = (Part)tr.GetObject(Id(db, 91), OpenMode.ForRead);
+                    Assert.Equal(new[] { Id(db, 70) }, near.GetProfileViewsDisplayingMe().Cast<ObjectId>());
+                    Assert.Empty(far.GetProfileViewsDisplayingMe().Cast<ObjectId>());
+                }
+            }
+        }
+    }
+}
