@@ -171,6 +171,11 @@ namespace TELBEZO.RET.SpreadsheetLink
             Controls.Add(formulaBar1);
             Controls.Add(toolStrip1);
             Controls.Add(statusStrip1);
+            // The form's and the timer's handlers (FormSpreadSheet.3/.4): size and position restored on load, close hides the
+            // window until a real close is allowed, the timer refreshes the queued formula cells.
+            Load += FormSpreadSheet_Load;
+            FormClosing += JDKLIFMNPDJLLLCPNKFFJDLBLMEBINANLNHJ;
+            timer1.Tick += EAEHKPBHCHDCMHDDCBGGBNKOOPFAGIHKJDAC;
             Text = "Spreadsheet Link";
             ClientSize = new System.Drawing.Size(1000, 700);
         }

@@ -2,7 +2,7 @@
 // FormSpreadSheet.4's handlers call the actions of FormSpreadSheet.2/.3 under obfuscated names. Nothing names which is
 // which; they are joined in the order the handlers and the actions stand in their files (the clipboard group, the
 // row/column group, the three prints, the update pair (bool, bool) = RunUpdate, ...). The remaining names are the
-// form's own small state: whether a real close is allowed, the status text, the hooked events.
+// form's own small state: whether a real close is allowed, the status text, the workbook view's hooked events.
 using System;
 using System.Windows.Forms;
 using SpreadsheetGear;
@@ -74,19 +74,14 @@ namespace TELBEZO.RET.SpreadsheetLink
 
         internal void UpdateStatus(string message) => statusLabel.Text = message ?? string.Empty;
 
-        /// <summary>Hooks the form's, the workbook view's and the timer's handlers (once, however often a sheet is opened).</summary>
+        /// <summary>Hooks the workbook view's handlers once the data is written (once, however often a sheet is opened); the
+        /// form's and the timer's are hooked by the layout.</summary>
         internal void EventHandlersInitialized()
         {
             workbookView1.CellEndEdit -= BKDHLKBGEFBAMPHFIBJBGOANHMBCDHFFLLOG;
             workbookView1.CellEndEdit += BKDHLKBGEFBAMPHFIBJBGOANHMBCDHFFLLOG;
             workbookView1.ActiveTabChanged -= WorkbookView_ActiveTabChanged;
             workbookView1.ActiveTabChanged += WorkbookView_ActiveTabChanged;
-            timer1.Tick -= EAEHKPBHCHDCMHDDCBGGBNKOOPFAGIHKJDAC;
-            timer1.Tick += EAEHKPBHCHDCMHDDCBGGBNKOOPFAGIHKJDAC;
-            FormClosing -= JDKLIFMNPDJLLLCPNKFFJDLBLMEBINANLNHJ;
-            FormClosing += JDKLIFMNPDJLLLCPNKFFJDLBLMEBINANLNHJ;
-            Load -= FormSpreadSheet_Load;
-            Load += FormSpreadSheet_Load;
         }
     }
 }
