@@ -139,9 +139,10 @@ namespace TELBEZO.RET.SpreadsheetLink
                 transaction.Commit();
             }
             if (element == null) return;
-            AppendRowToSheetBottom(worksheet);
+            // The new row is the one below the used range (an appended row holds no value, so it is not in it afterwards).
             IRange used = worksheet.UsedRange;
-            int row = Math.Max(used.Row + used.RowCount - 1, FirstDataRow);
+            int row = Math.Max(used.Row + used.RowCount, FirstDataRow);
+            AppendRowToSheetBottom(worksheet);
             worksheet.Cells[row, 0].Value = element.Id.IntegerValue;
             worksheet.Cells[row, 1].Value = element.Name;
         }
