@@ -44,11 +44,13 @@ namespace TELBEZO.RET.SpreadsheetLink
         internal static SheetImport ImportExportFunctions { get; } = new SheetImport();
         internal static TemplateWorksheetLoader TemplateSpreadSheetHandler { get; } = new TemplateWorksheetLoader();
 
-        /// <summary>One sheet's edits written to the model (ImportFunctions.ImportFromExcel), its counts added to the totals.</summary>
+        /// <summary>One sheet's edits written to the model (ImportFunctions.ImportFromExcel), its counts added to the totals: new
+        /// elements, parameters written, system parameters left alone, elements removed (the rows marked for deletion) and
+        /// parameter writes that failed.</summary>
         internal sealed class SheetImport
         {
             internal void UpdateSingleSheet(IWorksheet worksheet, UltraProgressBar progressBar, ref int created, ref int updated,
-                ref int ignored, ref int failed, ref int deleted)
+                ref int ignored, ref int deleted, ref int failed)
                 => ImportFunctions.ImportFromExcel(worksheet, Document, progressBar, ref updated, ref failed, ref created, ref deleted, ref ignored);
         }
 
