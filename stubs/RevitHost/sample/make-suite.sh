@@ -17,7 +17,8 @@ for product in 028_TELBEZORETSuiteExternalApp 177_TELBEZORETRenumbering 156_TELB
   180_TELBEZORETScheduleXL \
   186_TELBEZORETViewCreator \
   029_TELBEZORETOccupantFlowAnalyzer \
-  164_TELBEZORETModelCompare; do
+  164_TELBEZORETModelCompare \
+  184_TELBEZORETSpreadsheetLink; do
   cp -r "$product"/bin/Debug/. "$suite/"
 done
 cp stubs/RevitHost/sample/*.addin "$suite/"
