@@ -17,7 +17,9 @@ namespace TELBEZO.CIM.SheetGenerator
         private ComboBox HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF;
         private Control JLFCDMHEOABIPNMFEFECLNABDBLGOMMAFIAA;
         private Control LPMHGHNAPKBBOJAKALGMPIBMCDEHLJPIINDK;
-        private ComboBox MNIELHEBJMPOCJHPEEMFBCBKBHIJDDOMBAPD;
+        // The output-type combo InjectShapes reads: no piece creates or fills it, so it offers the two sheet kinds
+        // InjectShapes compares with, the first chosen.
+        private ComboBox MNIELHEBJMPOCJHPEEMFBCBKBHIJDDOMBAPD = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Items = { CfgOutputTypes.Sheet3D, CfgOutputTypes.Sheet2D }, SelectedIndex = 0 };
         private Control OCDCFPGGMOMKMNOOPFDDLGBKCFJMFIJGBGOI;
         private Control PGCACFGIDNOKKMLDBMDOGBCONFKMLCLOCEFJ;
 

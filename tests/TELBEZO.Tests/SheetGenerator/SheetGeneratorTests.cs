@@ -18,7 +18,7 @@ namespace TELBEZO.Tests.SheetGenerator
     public class SheetGeneratorTests
     {
         private const string AddIn = "019_TELBEZOCIMSheetGenerator/bin/Debug/TELBEZO.CIM.SheetGenerator.dll";
-        private const string Drawing = "../SheetGenerator/road.json";
+        internal const string Drawing = "../SheetGenerator/road.json";
         private static readonly Assembly Product = typeof(GeneralSettings).Assembly;
 
         internal static Type T(string name) => Product.GetType("TELBEZO.CIM.SheetGenerator." + name, true);

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.Civil.DatabaseServices;
@@ -52,7 +53,8 @@ namespace TELBEZO.Tests.SheetGenerator
         }
 
         /// <summary>PROFILEVIEWSHAPES' core (the form hands on its settings and the picked views): each profile view gets a
-        /// print area block at its lower left corner, scaled by the viewport scale (10), with a profile view shape.</summary>
+        /// print area block (30 x 20 about its middle left insertion point) at its lower left corner, scaled by the
+        /// viewport scale (10: 300 x 200), with a profile view shape.</summary>
         [Fact]
         public void ProfileViewShapes_FramesEachProfileViewWithAScaledPrintAreaBlock()
         {
@@ -63,9 +65,9 @@ namespace TELBEZO.Tests.SheetGenerator
                 var db = s.Document.Database;
                 using (var tr = db.TransactionManager.StartTransaction())
                 {
-                    var frames = blocks.Cast<object>().Select(b => (BlockReference)tr.GetObject((ObjectId)Field(b, "Id"), OpenMode.ForRead)).OrderBy(b => -b.Position.Y).ToList();
-                    Assert.Equal(new[] { new Point3d(0, -2000, 0), new Point3d(0, -3500, 0) }, frames.Select(b => b.Position));
-                    Assert.All(frames, b => Assert.Equal(10.0, b.ScaleFactors.X, 9));
+                    var frames = blocks.Cast<object>().Select(b => ((BlockReference)tr.GetObject((ObjectId)Field(b, "Id"), OpenMode.ForRead)).GeometricExtents).OrderBy(e => -e.MinPoint.Y).ToList();
+                    Assert.Equal(new[] { new Point3d(0, -2000, 0), new Point3d(0, -3500, 0) }, frames.Select(e => e.MinPoint));
+                    Assert.Equal(new[] { new Point3d(300, -1800, 0), new Point3d(300, -3300, 0) }, frames.Select(e => e.MaxPoint));
                 }
                 Assert.Equal(2, ((IList)Call(T("SheetGenerator"), null, "GetSheetGeneratorPolylines", db, Enum("SheetGeneratorEntityType", "ProfileViewshape"), Enum("ObjectHostStatus", "Direct"))).Count);
             }
@@ -158,6 +160,39 @@ namespace TELBEZO.Tests.SheetGenerator
                     Assert.Equal(new[] { Id(db, 70) }, near.GetProfileViewsDisplayingMe().Cast<ObjectId>());
                     Assert.Empty(far.GetProfileViewsDisplayingMe().Cast<ObjectId>());
                 }
+            }
+        }
+        /// <summary>SITEVIEWSHAPES' core (the window hands on its plan group; the user picks the first block's lower left
+        /// corner (100,100) and the box's upper right corner (155,135)): print area blocks (30 x 20 at scale 1:1) fill
+        /// the box from the first one, right then up, each with its view shape, and the plan group and the window's
+        /// session keep them.</summary>
+        [Fact]
+        public void SiteViewShapes_FillsThePickedBoxWithPrintAreaBlocks()
+        {
+            using (var s = new AcadSession(Drawing, "100,100", "155,135", "dialog: OK"))
+            {
+                var db = s.Document.Database;
+                var planGroup = (PlanGroup)New("PlanGroup", "Site 1", db);
+                planGroup.SiteSettings.ViewportScale = "1:1";
+                // The window's state the job keeps its blocks in (the window itself stops at the licence check).
+                var form = FormatterServices.GetUninitializedObject(T("GridViewShapesForm"));
+                GC.SuppressFinalize(form);
+                var session = new List<Tuple<int, int, ObjectId>>();
+                T("GridViewShapesForm").GetField("<BlocksCreatedDuringSession>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, session);
+                // The grid's loop steps by the block's size: with the stand-in's block extents it must be a real size.
+                using (var probe = new BlockReference(Point3d.Origin, Id(db, 50)))
+                    Assert.True(probe.GeometricExtents.MaxPoint.X > 1 && probe.GeometricExtents.MaxPoint.Y > 1);
+
+                var result = Call(T("ViewShapes"), New("ViewShapes", s.Document, planGroup), "CreateOrUpdateGrid", form, planGroup);
+
+                Assert.True((bool)Field(result, "Success"), string.Join("\n", s.Dialogs));
+                using (var tr = db.TransactionManager.StartTransaction())
+                {
+                    var positions = planGroup.BlockReferences.Select(h => ((BlockReference)tr.GetObject(db.GetObjectId(false, h, 0), OpenMode.ForRead)).Position).OrderBy(p => p.Y).ThenBy(p => p.X);
+                    Assert.Equal(new[] { new Point3d(100, 100, 0), new Point3d(130, 100, 0), new Point3d(100, 120, 0), new Point3d(130, 120, 0) }, positions);
+                }
+                Assert.Equal(4, planGroup.ViewShapes.Count);
+                Assert.Equal(4, session.Count);
             }
         }
     }

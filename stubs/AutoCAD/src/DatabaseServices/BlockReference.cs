@@ -1,5 +1,6 @@
 // Stand-in for Autodesk.AutoCAD.DatabaseServices.BlockReference (an insert of a block definition).
 using System.Collections.Generic;
+using System.Linq;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
 using Newtonsoft.Json;
@@ -31,6 +32,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
             Rotation += System.Math.Atan2(x.Y, x.X);
             if (System.Math.Abs(x.Length - 1.0) > 1e-12) ScaleFactors = new Scale3d(ScaleFactors.X * x.Length, ScaleFactors.Y * x.Length, ScaleFactors.Z * x.Length);
         }
-        protected internal override IEnumerable<Point3d> ExtentsPoints() => new[] { Position };
+        /// <summary>As AutoCAD: the block's entities as the insert places them (its insertion point when it has none); an
+        /// insert not yet added to a drawing reads its block from the block's drawing.</summary>
+        protected internal override IEnumerable<Point3d> ExtentsPoints()
+        {
+            var db = Db ?? BlockTableRecord.Database;
+            var block = BlockTableRecord.IsValid ? db?.Lookup(BlockTableRecord.Handle.Value) as BlockTableRecord : null;
+            var points = block == null ? new List<Point3d>() : block.Select(id => db.Lookup(id.Handle.Value)).OfType<Entity>()
+                .Where(e => !(e is AttributeDefinition)).SelectMany(e => e.ExtentsPoints()).Select(p => p.TransformBy(BlockTransform)).ToList();
+            return points.Count > 0 ? points : new List<Point3d> { Position };
+        }
     }
 }
