@@ -49,7 +49,7 @@ namespace TELBEZO.Tests.SheetGenerator
             var views = Call(T("SheetGenerator"), null, "GetProfileViews", db, Enum("ObjectHostStatus", "Direct"));
             var result = Call(T("ProfileViewShapes"), New("ProfileViewShapes", s.Document, new GeneralSettings(), settings), "Create", views);
             Assert.True((bool)Field(result, "Success"), string.Join("\n", s.Dialogs));
-            return ((IEnumerable)Call(T("SheetGenerator"), null, "GetSheetGeneratorBlockReferences", db, Enum("SheetGeneratorEntityType", "ProfilePrintAreaBlock"), Enum("ObjectHostStatus", "Direct"))).Cast<object>().ToList();
+            return ((IEnumerable)Call(T("SheetGenerator"), null, "GetSheetGeneratorBlockReferences", db, Enum("SheetGeneratorEntityType", "ProfilePrintAreaBlock"), Enum("ObjectHostStatus", "Direct"), "PrintAreaBlock", "")).Cast<object>().ToList();
         }
 
         /// <summary>PROFILEVIEWSHAPES' core (the form hands on its settings and the picked views): each profile view gets a
@@ -87,6 +87,25 @@ namespace TELBEZO.Tests.SheetGenerator
 
                 Assert.Equal(first, second);
                 Assert.Equal(2, ((IList)Call(T("SheetGenerator"), null, "GetSheetGeneratorPolylines", s.Document.Database, Enum("SheetGeneratorEntityType", "ProfileViewshape"), Enum("ObjectHostStatus", "Direct"))).Count);
+            }
+        }
+
+        /// <summary>PROFILEVIEWSHAPES' masking over the buffer areas: each view gets a masking block at its left end and
+        /// its mirror image at its right end (PV A: stations 0..500 from x 0, so at x 0 and x 500).</summary>
+        [Fact]
+        public void ProfileViewShapes_MasksBothEndsOfTheView()
+        {
+            using (var s = new AcadSession(Drawing, "dialog: OK"))
+            {
+                ProfileViewShapes(s, new ProfileViewShapesSettings { PositioningAlignWithPlanMatchline = false, MaskingOverBufferArea = true, MaskingBlockName = "MaskingBlock" });
+
+                var db = s.Document.Database;
+                var masks = ((IEnumerable)Call(T("SheetGenerator"), null, "GetSheetGeneratorBlockReferences", db, Enum("SheetGeneratorEntityType", "ProfileMaskingBlock"), Enum("ObjectHostStatus", "Direct"), "MaskingBlock", "")).Cast<object>();
+                using (var tr = db.TransactionManager.StartTransaction())
+                {
+                    var positions = masks.Select(b => ((BlockReference)tr.GetObject((ObjectId)Field(b, "Id"), OpenMode.ForRead)).Position).Where(p => p.Y > -2500).OrderBy(p => p.X);
+                    Assert.Equal(new[] { new Point3d(0, -2000, 0), new Point3d(500, -2000, 0) }, positions);
+                }
             }
         }
 
