@@ -128,9 +128,9 @@ namespace TELBEZO.CIM.SheetGenerator
         internal static SheetGeneratorEntityData Deserialize(string value)
         {
             // Cheap check for this type's root element before parsing, so XDATA written by other
-            // types returns null instead of throwing. A root tag that carries attributes or a
-            // namespace does not match and also yields null.
-            if (value.Contains("<" + nameof(SheetGeneratorEntityData) + ">"))
+            // types returns null instead of throwing. Serialize writes the root with the
+            // serializer's namespace attributes, so a root tag followed by a space matches too.
+            if (value.Contains("<" + nameof(SheetGeneratorEntityData) + ">") || value.Contains("<" + nameof(SheetGeneratorEntityData) + " "))
             {
                 XmlSerializer xmlSerializer = GetXmlSerializer();
                 TextReader textReader = new StringReader(value);

@@ -72,10 +72,10 @@ namespace TELBEZO.CIM.SheetGenerator
         /// <returns>SheetGeneratorSiteEntityData.</returns>
         internal static SheetGeneratorSiteEntityData Deserialize(string value)
         {
-            // The root tag check lets strings written for other XDATA types return null rather
-            // than fail in the serializer. A tag carrying attributes or a namespace will not
-            // match.
-            if (value.Contains("<" + nameof(SheetGeneratorSiteEntityData) + ">"))
+            // Cheap check for this type's root element before parsing, so XDATA written by other
+            // types returns null instead of throwing. Serialize writes the root with the
+            // serializer's namespace attributes, so a root tag followed by a space matches too.
+            if (value.Contains("<" + nameof(SheetGeneratorSiteEntityData) + ">") || value.Contains("<" + nameof(SheetGeneratorSiteEntityData) + " "))
             {
                 XmlSerializer xmlSerializer = GetXmlSerializer();
                 TextReader textReader = new StringReader(value);

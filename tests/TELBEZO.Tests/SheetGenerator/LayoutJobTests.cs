@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using Autodesk.AutoCAD.DatabaseServices;
 using TELBEZO.CIM.SheetGenerator;
+using TELBEZO.CIM.SheetGenerator.Classes;
 using TELBEZO.Tests.Acad;
 using Xunit;
 using AcadApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
@@ -17,7 +18,7 @@ namespace TELBEZO.Tests.SheetGenerator
     /// <summary>
     /// The layout jobs behind the licence check (CREATELAYOUTS, CREATESITELAYOUTS, UPDATELAYOUTS, UPDATESITELAYOUTS), as
     /// their windows hand them on, on the stand-in drawing: view shapes 0+00..10+00 first, then a sheet layout "Layout"
-    /// holding a print area block (the template each new layout is copied from), saved as a drawing file beside an
+    /// holding its own paper viewport and a print area block (the template each new layout is copied from), saved as a drawing file beside an
     /// empty sheet set file whose new sheets go to the same folder.
     /// </summary>
     [Collection("Acad")]
@@ -43,7 +44,7 @@ namespace TELBEZO.Tests.SheetGenerator
         private static string Messages(object result) =>
             string.Join("\n", ((IEnumerable)T("ProcessResult").GetField("Messages", Any).GetValue(result)).Cast<object>().Select(m => m.GetType().GetProperty("Text", Any)?.GetValue(m) ?? m));
 
-        /// <summary>The layouts of a saved drawing (by tab order) and the viewports on each.</summary>
+        /// <summary>The layouts of a saved drawing (by tab order) and the viewports on each (besides the layout's own).</summary>
         private static System.Collections.Generic.Dictionary<string, int> LayoutsIn(string file)
         {
             using (var db = new Database(false, true))
@@ -52,8 +53,16 @@ namespace TELBEZO.Tests.SheetGenerator
                 using (var tr = db.TransactionManager.StartTransaction())
                     return ((DBDictionary)tr.GetObject(db.LayoutDictionaryId, OpenMode.ForRead)).Cast<DBDictionaryEntry>()
                         .Select(e => (Layout)tr.GetObject(e.Value, OpenMode.ForRead)).OrderBy(l => l.TabOrder)
-                        .ToDictionary(l => l.LayoutName, l => ((BlockTableRecord)tr.GetObject(l.BlockTableRecordId, OpenMode.ForRead)).Cast<ObjectId>().Count(id => tr.GetObject(id, OpenMode.ForRead) is Viewport));
+                        .ToDictionary(l => l.LayoutName, l => ((BlockTableRecord)tr.GetObject(l.BlockTableRecordId, OpenMode.ForRead)).Cast<ObjectId>().Count(id => tr.GetObject(id, OpenMode.ForRead) is Viewport) - 1);
             }
+        }
+
+        /// <summary>The viewport on the layout "Layout 1 ..." of a drawing (after the layout's own).</summary>
+        private static Viewport FirstViewport(Transaction tr, Database db, OpenMode mode)
+        {
+            var layout = ((DBDictionary)tr.GetObject(db.LayoutDictionaryId, OpenMode.ForRead)).Cast<DBDictionaryEntry>().First(e => e.Key.StartsWith("Layout 1 ")).Value;
+            var block = (BlockTableRecord)tr.GetObject(((Layout)tr.GetObject(layout, OpenMode.ForRead)).BlockTableRecordId, OpenMode.ForRead);
+            return block.Cast<ObjectId>().Select(id => tr.GetObject(id, mode)).OfType<Viewport>().Skip(1).First();
         }
 
         /// <summary>The drawing the layout jobs start from, saved as "road.dwg" in a folder of its own and opened again
@@ -77,6 +86,9 @@ namespace TELBEZO.Tests.SheetGenerator
                 {
                     var blocks = (BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForRead);
                     var paper = (BlockTableRecord)tr.GetObject(blocks[BlockTableRecord.PaperSpace], OpenMode.ForWrite);
+                    var own = new Viewport { Width = 420, Height = 297, CenterPoint = new Autodesk.AutoCAD.Geometry.Point3d(210, 148.5, 0) };
+                    paper.AppendEntity(own);
+                    tr.AddNewlyCreatedDBObject(own, true);
                     var printArea = new BlockReference(new Autodesk.AutoCAD.Geometry.Point3d(10, 10, 0), blocks["PrintAreaBlock"]);
                     paper.AppendEntity(printArea);
                     tr.AddNewlyCreatedDBObject(printArea, true);
@@ -118,6 +130,98 @@ namespace TELBEZO.Tests.SheetGenerator
                 Assert.All(first.Values, viewports => Assert.Equal(1, viewports));
                 Assert.Equal(2, LayoutsIn(Path.Combine(d.Folder, "road 3 (Alignment 1 [8+00 - 10+00]).dwg")).Count);
                 Assert.Equal(10, Regex.Matches(File.ReadAllText(d.General.SheetSetFile), "AcSmSheet,").Count);
+            }
+        }
+
+        /// <summary>UPDATELAYOUTS' core: in a sheet drawing CREATELAYOUTS made, a viewport panned and zoomed away from its
+        /// view shape is aimed at its print area block again (target and height as created).</summary>
+        [Fact]
+        public void UpdateLayouts_AimsAMovedViewportAtItsViewShapeAgain()
+        {
+            using (var d = new SheetDrawing("dialog: OK"))
+            {
+                var create = new CreateLayoutsSettings { PlanAndProfile = false, PlanOnly = true, DrawingNameTemplate = "<DrawingName> sheets" };
+                var found = Call(T("SheetGenerator"), null, "GetLayoutCreateableViewshapePolylines", d.Document.Database, d.General, create);
+                Assert.True(Succeeded(Guarded(() => Call(T("Layouts"), New("Layouts", d.Document, d.General, create), "CreateLayouts", found))));
+
+                var sheets = AcadApp.DocumentManager.Open(Path.Combine(d.Folder, "road sheets.dwg"), false);
+                var db = sheets.Database;
+                Autodesk.AutoCAD.Geometry.Point3d target; double height;
+                using (var tr = db.TransactionManager.StartTransaction())
+                {
+                    var viewport = FirstViewport(tr, db, OpenMode.ForWrite);
+                    target = viewport.ViewTarget; height = viewport.ViewHeight;
+                    viewport.ViewTarget = new Autodesk.AutoCAD.Geometry.Point3d(-500, 70, 0);
+                    viewport.ViewHeight = 1;
+                    tr.Commit();
+                }
+                var layouts = (IList)Call(T("Layouts"), null, "GetLayouts", db, d.General.PlanPrintAreaBlockName, d.General.ProfilePrintAreaBlockName);
+                var update = new UpdateLayoutsSettings { PlanAndProfile = false, PlanOnly = true };
+                var toUpdate = (IList)Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(T("AutoCADLayoutBase")));
+                foreach (var l in layouts) toUpdate.Add(l);
+                var result = Call(T("Layouts"), New("Layouts", sheets, d.General, update), "UpdateLayouts", toUpdate);
+
+                Assert.True(Succeeded(result), Messages(result) + "\n" + string.Join("\n", d.Session.Dialogs));
+                Assert.Equal(10, layouts.Count);
+                using (var tr = db.TransactionManager.StartTransaction())
+                {
+                    var updated = FirstViewport(tr, db, OpenMode.ForRead);
+                    Assert.True(updated.ViewTarget.IsEqualTo(target), updated.ViewTarget + " " + target);
+                    Assert.Equal(height, updated.ViewHeight, 6);
+                }
+            }
+        }
+
+        /// <summary>A plan group "PG" of two site view shapes, as SITEVIEWSHAPES leaves them: print area blocks (scale 10)
+        /// whose first attribute holds the sheet id, and closed polylines around them, each with its plan group data.</summary>
+        private static object AddSiteViewShapes(Database db)
+        {
+            var group = New("PlanGroup", "PG", db);
+            var write = T("SheetGenerator").GetMethods(BindingFlags.NonPublic | BindingFlags.Static).Single(m => m.Name == "WriteSheetGeneratorSiteEntityData" && m.GetParameters()[3].ParameterType == typeof(ObjectId));
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var blocks = (BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForRead);
+                var model = (BlockTableRecord)tr.GetObject(blocks[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
+                foreach (var (x, id) in new[] { (2000.0, "A-1"), (2300.0, "A-2") })
+                {
+                    var block = new BlockReference(new Autodesk.AutoCAD.Geometry.Point3d(x, 1000, 0), blocks["PrintAreaBlock"]) { ScaleFactors = new Autodesk.AutoCAD.Geometry.Scale3d(10) };
+                    model.AppendEntity(block);
+                    tr.AddNewlyCreatedDBObject(block, true);
+                    var text = new AttributeReference { Tag = "SHEET", TextString = id };
+                    block.AttributeCollection.AppendAttribute(text);
+                    tr.AddNewlyCreatedDBObject(text, true);
+                    var shape = new Polyline { Closed = true, Layer = "0" };
+                    foreach (var (dx, dy) in new[] { (0, 0), (300, 0), (300, 200), (0, 200) })
+                        shape.AddVertexAt(shape.NumberOfVertices, new Autodesk.AutoCAD.Geometry.Point2d(x + dx, 1000 + dy), 0, 0, 0);
+                    model.AppendEntity(shape);
+                    tr.AddNewlyCreatedDBObject(shape, true);
+                    write.Invoke(null, new[] { tr, Enum.Parse(T("SheetGeneratorEntityType"), "PlanPrintAreaBlock"), block.ObjectId, ObjectId.Null, group });
+                    write.Invoke(null, new[] { tr, Enum.Parse(T("SheetGeneratorEntityType"), "PlanViewshape"), shape.ObjectId, block.ObjectId, group });
+                }
+                tr.Commit();
+            }
+            return group;
+        }
+
+        /// <summary>CREATESITELAYOUTS' core: the plan group's two site view shapes give a sheet drawing with a layout per
+        /// sheet id (copied from "Layout", each with a viewport), registered in the sheet set. Matchline blocks are off:
+        /// placing them goes through C3D.Shared's GetTrueCentroid, which stays shut behind the product key's refusal.</summary>
+        [Fact]
+        public void CreateSiteLayouts_MakesALayoutPerSiteViewShape()
+        {
+            using (var d = new SheetDrawing("dialog: OK"))
+            {
+                var group = AddSiteViewShapes(d.Document.Database);
+                var site = new SiteSettings { ViewportScale = "10", CreateMatchlineBlocks = false, LayoutStorageMode = TELBEZO.CIM.SheetGenerator.ENUMS.LayoutStorageType.DrawingSheetSet, SheetSetFile = d.General.SheetSetFile, LayoutNameTemplate = "<PlanGroupName> <PrintAreaBlockSheetNumber>" };
+                var settings = new CreateLayoutsSiteSettings { PlanGroup = "PG", DrawingNameTemplate = "<DrawingName> site" };
+                var found = Call(T("SheetGenerator"), null, "GetSiteLayoutCreateableViewshapePolylines", d.Document.Database, site, settings, group, true);
+                Assert.Equal(2, ((IList)found).Count);
+                var result = Guarded(() => Call(T("Classes.SiteLayouts"), New("Classes.SiteLayouts", d.Document, site, settings), "CreateSiteLayouts", found, group));
+
+                Assert.True(Succeeded(result), Messages(result) + "\n" + string.Join("\n", d.Session.Dialogs));
+                var layouts = LayoutsIn(Path.Combine(d.Folder, "road site.dwg"));
+                Assert.Equal(new[] { "PG A-1", "PG A-2" }, layouts.Keys);
+                Assert.All(layouts.Values, viewports => Assert.Equal(1, viewports));
             }
         }
     }

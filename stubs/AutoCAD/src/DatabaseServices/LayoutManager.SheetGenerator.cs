@@ -1,6 +1,7 @@
 // Part of the stand-in for Autodesk.AutoCAD.DatabaseServices.LayoutManager (members SheetGenerator calls): the
 // layouts of the active drawing are the entries of its ACAD_LAYOUT dictionary (model space's "Model" among them).
-// Copying a layout copies its block with the entities on it and raises LayoutCopied; deleting one erases both.
+// Copying a layout copies its block with the entities on it and raises LayoutCopied; deleting one erases both (the
+// first layout left takes the name *Paper_Space when the deleted one had it).
 using System;
 using System.Linq;
 
@@ -40,6 +41,14 @@ namespace Autodesk.AutoCAD.DatabaseServices
             if (block != null) { foreach (var id in block.ToList()) Db.Lookup(id.Handle.Value)?.Erase(); block.Erase(); }
             Layouts.Remove(layout.LayoutName);
             layout.Erase();
+            // As AutoCAD: the drawing keeps a *Paper_Space block; the first layout left takes the name.
+            var next = Layouts.Select(e => Db.Lookup(e.Value.Handle.Value)).OfType<Layout>().Where(l => !l.IsErased && l.LayoutName != Layout.ModelLayoutName).OrderBy(l => l.TabOrder).FirstOrDefault();
+            if (block != null && block.Name == BlockTableRecord.PaperSpace && next != null)
+            {
+                var paper = (BlockTableRecord)Db.Lookup(next.BlockTableRecordId.Handle.Value);
+                Db.Touch(paper);
+                paper.Name = BlockTableRecord.PaperSpace;
+            }
             if (string.Equals(CurrentLayout, name, StringComparison.OrdinalIgnoreCase)) CurrentLayout = Layout.ModelLayoutName;
         }
 
