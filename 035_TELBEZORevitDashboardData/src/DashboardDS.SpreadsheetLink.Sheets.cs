@@ -1,4 +1,4 @@
-// Written from the callers (SpreadsheetLink's SpreadsheetFunctions, helper 21b): the DashboardDS members it reads that no piece holds: whether a family's,
+// Written from the callers (SpreadsheetLink's SpreadsheetFunctions): the DashboardDS members it reads that no piece holds: whether a family's,
 // a type's or an instance's parameter value is read-only (the IsReadOnly column the dashboard DAL writes) and the
 // family a family's parameter value belongs to.
 namespace TELBEZO.Revit.DashboardData {

@@ -1,4 +1,4 @@
-// CategoryFunctions' readers of a category sheet's header block that SpreadsheetFunctions calls (written by helper 21b):
+// CategoryFunctions' readers of a category sheet's header block that SpreadsheetFunctions calls:
 // the category id in A2 and the " (Types)" marker after the name in B2 (SpreadsheetFunctions.WriteCategoryInfoToSheet).
 using SpreadsheetGear;
 

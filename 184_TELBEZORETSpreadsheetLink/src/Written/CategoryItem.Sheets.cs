@@ -1,4 +1,4 @@
-// CategoryItem's members that SpreadsheetFunctions calls and no piece holds (written by helper 21b).
+// CategoryItem's members that SpreadsheetFunctions calls and no piece holds.
 namespace TELBEZO.RET.SpreadsheetLink
 {
     partial class CategoryItem

@@ -1,4 +1,4 @@
-// CategoryItemFunctions' look-up of a list item's category item under the name SpreadsheetFunctions calls it by (helper 21b).
+// CategoryItemFunctions' look-up of a list item's category item under the name SpreadsheetFunctions calls it by.
 namespace TELBEZO.RET.SpreadsheetLink
 {
     partial class CategoryItemFunctions

@@ -1,4 +1,4 @@
-// CategoryTableFuntions' look-up of a category row by the category's id (written by helper 21b).
+// CategoryTableFuntions' look-up of a category row by the category's id.
 using System.Linq;
 
 namespace TELBEZO.RET.SpreadsheetLink

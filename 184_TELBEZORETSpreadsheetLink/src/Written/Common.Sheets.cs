@@ -1,4 +1,4 @@
-// Common's members that SpreadsheetFunctions' pieces call and no piece holds (written by helper 21b): the spreadsheet
+// Common's members that SpreadsheetFunctions' pieces call and no piece holds: the spreadsheet
 // form that holds the merged workbook, a schedule's fields by the schedule's id or name, the cached category data by a
 // sheet's code (its category id), whether anyone can answer a dialog, and whether an id names a category.
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// FamilyInstanceParameterValueTableFunctions' cell text of a value under the name SpreadsheetFunctions calls it by (helper 21b).
+// FamilyInstanceParameterValueTableFunctions' cell text of a value under the name SpreadsheetFunctions calls it by.
 using TELBEZO.Revit.DashboardData;
 
 namespace TELBEZO.RET.SpreadsheetLink

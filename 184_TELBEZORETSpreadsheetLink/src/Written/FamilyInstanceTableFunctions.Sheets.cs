@@ -1,4 +1,4 @@
-// FamilyInstanceTableFunctions' filtered rows under the name SpreadsheetFunctions calls them by (written by helper 21b).
+// FamilyInstanceTableFunctions' filtered rows under the name SpreadsheetFunctions calls them by.
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
 using TELBEZO.Revit.DashboardData;

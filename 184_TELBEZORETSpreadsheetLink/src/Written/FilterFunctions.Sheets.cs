@@ -1,4 +1,4 @@
-// FilterFunctions' filter of family instances under the name SpreadsheetFunctions calls it by (written by helper 21b).
+// FilterFunctions' filter of family instances under the name SpreadsheetFunctions calls it by.
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
 

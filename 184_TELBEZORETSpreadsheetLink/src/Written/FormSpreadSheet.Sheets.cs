@@ -1,4 +1,4 @@
-// FormSpreadSheet's workbook under the name SpreadsheetFunctions calls it by (written by helper 21b).
+// FormSpreadSheet's workbook under the name SpreadsheetFunctions calls it by.
 namespace TELBEZO.RET.SpreadsheetLink
 {
     partial class FormSpreadSheet

@@ -1,4 +1,4 @@
-// ParameterFunctions' members that SpreadsheetFunctions calls and no piece holds (written by helper 21b).
+// ParameterFunctions' members that SpreadsheetFunctions calls and no piece holds.
 using Autodesk.Revit.DB;
 using TELBEZO.Revit.DashboardData;
 

@@ -1,4 +1,4 @@
-// ParameterItem's members that SpreadsheetFunctions calls and no piece holds (written by helper 21b).
+// ParameterItem's members that SpreadsheetFunctions calls and no piece holds.
 namespace TELBEZO.RET.SpreadsheetLink
 {
     partial class ParameterItem

@@ -1,4 +1,4 @@
-// ParameterTableFunctions' look-up of a parameter row under the name SpreadsheetFunctions calls it by (helper 21b).
+// ParameterTableFunctions' look-up of a parameter row under the name SpreadsheetFunctions calls it by.
 namespace TELBEZO.RET.SpreadsheetLink
 {
     partial class ParameterTableFunctions

@@ -1,4 +1,4 @@
-// ProjectDataFunctions' category data under the names SpreadsheetFunctions calls it by (written by helper 21b).
+// ProjectDataFunctions' category data under the names SpreadsheetFunctions calls it by.
 using TELBEZO.Revit.DashboardData;
 
 namespace TELBEZO.RET.SpreadsheetLink

@@ -1,4 +1,4 @@
-// SnapshotTableFunctions' snapshot row under the names SpreadsheetFunctions calls it by (written by helper 21b).
+// SnapshotTableFunctions' snapshot row under the names SpreadsheetFunctions calls it by.
 using TELBEZO.Revit.DashboardData;
 
 namespace TELBEZO.RET.SpreadsheetLink
