@@ -57,10 +57,10 @@ namespace TELBEZO.Tests.SheetGenerator
             }
         }
 
-        /// <summary>The viewport on the layout "Layout 1 ..." of a drawing (after the layout's own).</summary>
-        private static Viewport FirstViewport(Transaction tr, Database db, OpenMode mode)
+        /// <summary>The viewport on the layout "Layout 1 ..." (or another) of a drawing (after the layout's own).</summary>
+        private static Viewport FirstViewport(Transaction tr, Database db, OpenMode mode, string layoutName = "Layout 1 ")
         {
-            var layout = ((DBDictionary)tr.GetObject(db.LayoutDictionaryId, OpenMode.ForRead)).Cast<DBDictionaryEntry>().First(e => e.Key.StartsWith("Layout 1 ")).Value;
+            var layout = ((DBDictionary)tr.GetObject(db.LayoutDictionaryId, OpenMode.ForRead)).Cast<DBDictionaryEntry>().First(e => e.Key.StartsWith(layoutName)).Value;
             var block = (BlockTableRecord)tr.GetObject(((Layout)tr.GetObject(layout, OpenMode.ForRead)).BlockTableRecordId, OpenMode.ForRead);
             return block.Cast<ObjectId>().Select(id => tr.GetObject(id, mode)).OfType<Viewport>().Skip(1).First();
         }
@@ -203,6 +203,18 @@ namespace TELBEZO.Tests.SheetGenerator
             return group;
         }
 
+        /// <summary>CREATESITELAYOUTS' core as CreateLayoutsGridForm hands it on (sheet set mode, the plan group's site view
+        /// shapes with their sheet ids): one drawing "road site.dwg", layouts named "PG &lt;sheet id&gt;".</summary>
+        private static object CreateSiteSheets(SheetDrawing d, out SiteSettings site, out object group)
+        {
+            var planGroup = group = AddSiteViewShapes(d.Document.Database);
+            var siteSettings = site = new SiteSettings { ViewportScale = "10", CreateMatchlineBlocks = false, LayoutStorageMode = TELBEZO.CIM.SheetGenerator.ENUMS.LayoutStorageType.DrawingSheetSet, SheetSetFile = d.General.SheetSetFile, LayoutNameTemplate = "<PlanGroupName> <PrintAreaBlockSheetNumber>" };
+            var settings = new CreateLayoutsSiteSettings { PlanGroup = "PG", DrawingNameTemplate = "<DrawingName> site" };
+            var found = Call(T("SheetGenerator"), null, "GetSiteLayoutCreateableViewshapePolylines", d.Document.Database, site, settings, group, true);
+            Assert.Equal(2, ((IList)found).Count);
+            return Guarded(() => Call(T("Classes.SiteLayouts"), New("Classes.SiteLayouts", d.Document, siteSettings, settings), "CreateSiteLayouts", found, planGroup));
+        }
+
         /// <summary>CREATESITELAYOUTS' core: the plan group's two site view shapes give a sheet drawing with a layout per
         /// sheet id (copied from "Layout", each with a viewport), registered in the sheet set. Matchline blocks are off:
         /// placing them goes through C3D.Shared's GetTrueCentroid, which stays shut behind the product key's refusal.</summary>
@@ -211,17 +223,56 @@ namespace TELBEZO.Tests.SheetGenerator
         {
             using (var d = new SheetDrawing("dialog: OK"))
             {
-                var group = AddSiteViewShapes(d.Document.Database);
-                var site = new SiteSettings { ViewportScale = "10", CreateMatchlineBlocks = false, LayoutStorageMode = TELBEZO.CIM.SheetGenerator.ENUMS.LayoutStorageType.DrawingSheetSet, SheetSetFile = d.General.SheetSetFile, LayoutNameTemplate = "<PlanGroupName> <PrintAreaBlockSheetNumber>" };
-                var settings = new CreateLayoutsSiteSettings { PlanGroup = "PG", DrawingNameTemplate = "<DrawingName> site" };
-                var found = Call(T("SheetGenerator"), null, "GetSiteLayoutCreateableViewshapePolylines", d.Document.Database, site, settings, group, true);
-                Assert.Equal(2, ((IList)found).Count);
-                var result = Guarded(() => Call(T("Classes.SiteLayouts"), New("Classes.SiteLayouts", d.Document, site, settings), "CreateSiteLayouts", found, group));
+                var result = CreateSiteSheets(d, out _, out _);
 
                 Assert.True(Succeeded(result), Messages(result) + "\n" + string.Join("\n", d.Session.Dialogs));
                 var layouts = LayoutsIn(Path.Combine(d.Folder, "road site.dwg"));
                 Assert.Equal(new[] { "PG A-1", "PG A-2" }, layouts.Keys);
                 Assert.All(layouts.Values, viewports => Assert.Equal(1, viewports));
+            }
+        }
+
+        /// <summary>UPDATESITELAYOUTS' core: the sheets the sheet set lists (`SiteLayouts.GetLayoutsInSheetSet`, file and
+        /// layout, as `UpdateSiteLayoutsInDST` takes them), each drawing opened, updated and saved: a viewport panned and
+        /// zoomed away from its site view shape is aimed at its print area block again.</summary>
+        [Fact]
+        public void UpdateSiteLayouts_AimsAMovedViewportAtItsSiteViewShapeAgain()
+        {
+            using (var d = new SheetDrawing("dialog: OK"))
+            {
+                Assert.True(Succeeded(CreateSiteSheets(d, out var site, out var group)));
+
+                var file = Path.Combine(d.Folder, "road site.dwg");
+                Autodesk.AutoCAD.Geometry.Point3d target; double height;
+                var sheets = AcadApp.DocumentManager.Open(file, false);
+                using (var tr = sheets.Database.TransactionManager.StartTransaction())
+                {
+                    var viewport = FirstViewport(tr, sheets.Database, OpenMode.ForWrite, "PG A-1");
+                    target = viewport.ViewTarget; height = viewport.ViewHeight;
+                    viewport.ViewTarget = new Autodesk.AutoCAD.Geometry.Point3d(-500, 70, 0);
+                    viewport.ViewHeight = 1;
+                    tr.Commit();
+                }
+                sheets.CloseAndSave(file);
+
+                var listed = (IList)Call(T("Classes.SiteLayouts"), null, "GetLayoutsInSheetSet", d.General.SheetSetFile, site.PlanPrintAreaBlockName, site.PlanViewshapeLayer, group);
+                var tuple = typeof(Tuple<,>).MakeGenericType(typeof(string), T("AutoCADLayoutBase"));
+                var tuples = (IList)Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(tuple));
+                foreach (var t in listed) tuples.Add(Activator.CreateInstance(tuple, t.GetType().GetProperty("Item1").GetValue(t), t.GetType().GetProperty("Item2").GetValue(t)));
+                var result = Call(T("Classes.SiteLayouts"), New("Classes.SiteLayouts", d.Document, site, new UpdateSiteLayoutsSettings { PlanGroup = "PG" }), "UpdateSiteLayoutsInDST", tuples, group, false, "");
+
+                Assert.True(Succeeded(result), Messages(result) + "\n" + string.Join("\n", d.Session.Dialogs));
+                Assert.Equal(2, tuples.Count);
+                using (var db = new Database(false, true))
+                {
+                    db.ReadDwgFile(file, FileShare.Read, true, null);
+                    using (var tr = db.TransactionManager.StartTransaction())
+                    {
+                        var updated = FirstViewport(tr, db, OpenMode.ForRead, "PG A-1");
+                        Assert.True(updated.ViewTarget.IsEqualTo(target), updated.ViewTarget + " " + target);
+                        Assert.Equal(height, updated.ViewHeight, 6);
+                    }
+                }
             }
         }
     }
