@@ -90,6 +90,35 @@ namespace TELBEZO.Tests.SheetGenerator
             }
         }
 
+        /// <summary>PROFILEVIEWSHAPES' default positioning, aligned with the plan matchline: after VIEWSHAPES (plan view
+        /// shapes every 100 along the alignment, their 300-wide print area blocks reaching 100 left of each matchline),
+        /// PV A (stations 0..500) matches the plan view shape holding its middle (2+00..3+00), and its frame is put at
+        /// that view shape's start station in the view (x 200) less the plan block's reach left of its matchline (100):
+        /// x 100..400, as the plan block.</summary>
+        [Fact]
+        public void ProfileViewShapes_AlignsTheFrameWithThePlanMatchline()
+        {
+            using (var s = new AcadSession(Drawing, "dialog: OK", "dialog: OK"))
+            {
+                var general = new GeneralSettings();
+                Call(T("ViewShapes"), New("ViewShapes", s.Document, general, new ViewShapesSettings { StartStation = "0+00", EndStation = "10+00" }), "CreateOrUpdate");
+                var db = s.Document.Database;
+                var views = (IList)Call(T("SheetGenerator"), null, "GetProfileViews", db, Enum("ObjectHostStatus", "Direct"));
+                views.RemoveAt(views.Cast<object>().ToList().FindIndex(v => ((ObjectId)Field(v, "Id")).Equals(Id(db, 72))));
+                var settings = new ProfileViewShapesSettings { MaskingOverBufferArea = false };
+                var result = Call(T("ProfileViewShapes"), New("ProfileViewShapes", s.Document, general, settings), "Create", views);
+                Assert.True((bool)Field(result, "Success"), string.Join("\n", s.Dialogs));
+
+                var frames = ((IEnumerable)Call(T("SheetGenerator"), null, "GetSheetGeneratorBlockReferences", db, Enum("SheetGeneratorEntityType", "ProfilePrintAreaBlock"), Enum("ObjectHostStatus", "Direct"), "PrintAreaBlock", "")).Cast<object>();
+                using (var tr = db.TransactionManager.StartTransaction())
+                {
+                    var frame = frames.Select(b => ((BlockReference)tr.GetObject((ObjectId)Field(b, "Id"), OpenMode.ForRead)).GeometricExtents).Single(e => e.MinPoint.Y < -1000);
+                    Assert.Equal(new Point3d(100, -2000, 0), frame.MinPoint);
+                    Assert.Equal(new Point3d(400, -1800, 0), frame.MaxPoint);
+                }
+            }
+        }
+
         /// <summary>PROFILEVIEWSHAPES' masking over the buffer areas: each view gets a masking block at its left end and
         /// its mirror image at its right end (PV A: stations 0..500 from x 0, so at x 0 and x 500).</summary>
         [Fact]
