@@ -168,6 +168,39 @@ namespace TELBEZO.Tests.SheetGenerator
             }
         }
 
+        /// <summary>MOVEONPROFILEVIEWS with a station and elevation label (station 450 in PV A, its text 5 right and 10 up
+        /// of its anchor), station offset 100: the target view of station 550 is PV B, so the label is made anew there
+        /// (station 550, elevation 10), its text kept at the same offset from the new anchor, and the old one erased.</summary>
+        [Fact]
+        public void MoveOnProfileViews_RemakesALabelInTheViewOfItsNewStation()
+        {
+            using (var s = new AcadSession(Drawing, "dialog: OK"))
+            {
+                var db = s.Document.Database;
+                using (var tr = db.TransactionManager.StartTransaction())
+                {
+                    var views = ProfileViewProperties(db, tr);
+                    var label = (StationElevationLabel)tr.GetObject(Id(db, 85), OpenMode.ForRead);
+                    var source = views.Cast<object>().First(v => ((ObjectId)Field(v, "Id")).Equals(label.FeatureId));
+                    var originalLocation = (Point3d)Call(T("ProfileViewProperties"), source, "GetPoint", label.Station, label.Elevation);
+                    var target = T("SheetGenerator").GetMethod("GetTargetProfileView", BindingFlags.NonPublic | BindingFlags.Static, null,
+                        new[] { views.GetType(), typeof(double), typeof(double) }, null).Invoke(null, new object[] { views, label.Station + 100, label.Elevation });
+                    var targetId = (ObjectId)Field(target, "Id");
+                    Assert.Equal(Id(db, 72), targetId);
+
+                    var moved = (StationElevationLabel)tr.GetObject(StationElevationLabel.Create(targetId, label.StyleId, label.AnchorMarkerStyleId, label.Station + 100, label.Elevation), OpenMode.ForWrite);
+                    moved.LeaderAttachment = label.LeaderAttachment;
+                    Call(typeof(Commands), null, "CopyFeatureLabelProperties", label, originalLocation, moved, Call(T("ProfileViewProperties"), target, "GetPoint", label.Station + 100, label.Elevation));
+                    label.UpgradeOpen();
+                    label.Erase();
+
+                    Assert.Equal(new Point3d(55, -3390, 0), moved.LabelLocation);
+                    Assert.Equal(550.0, moved.Station);
+                    Assert.True(label.IsErased);
+                }
+            }
+        }
+
         /// <summary>UPDATEPROFILEVIEWPARTS' core (after the licence check, the network dialog (Storm) and the distance
         /// prompt (50)): a part is shown in a profile view when it lies within the distance of the alignment and its
         /// stations and elevations overlap the view's; others are taken out of the views that showed them.</summary>
