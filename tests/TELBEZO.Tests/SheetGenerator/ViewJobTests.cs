@@ -15,11 +15,12 @@ using static TELBEZO.Tests.SheetGenerator.SheetGeneratorTests;
 namespace TELBEZO.Tests.SheetGenerator
 {
     /// <summary>
-    /// The view jobs behind the licence check (PROFILEVIEWSHAPES, MOVEONPROFILEVIEWS, UPDATEPROFILEVIEWPARTS) on a
-    /// stand-in drawing: a 1000-unit alignment "Alignment 1", two profile views of it (PV A: stations 0..500 at
-    /// (0,-2000); PV B: 500..1000 at (0,-3500); elevations 0..100, exaggerated 10 times), a line drawn in PV A at
-    /// station 450..470, elevation 10, and a pipe network "Storm" with a pipe 5 off the alignment (stations 100..200,
-    /// elevations 20..25) and one 300 off it.
+    /// The view jobs behind the licence check (PROFILEVIEWSHAPES, MOVEONPROFILEVIEWS, UPDATEPROFILEVIEWPARTS,
+    /// SITEVIEWSHAPES) on a stand-in drawing: a 1000-unit alignment "Alignment 1", two profile views of it (PV A:
+    /// stations 0..500 at (0,-2000); PV B: 500..1000 at (0,-3500); elevations 0..100, exaggerated 10 times), a 30 x 20
+    /// print area block drawn about its middle left insertion point, a 20 x 100 masking block, a line and a station and
+    /// elevation label in PV A at station 450, and a pipe network "Storm" with a pipe 5 off the alignment (stations
+    /// 100..200, elevations 20..25) and one 300 off it.
     /// </summary>
     [Collection("Acad")]
     public class ViewJobTests
