@@ -15,11 +15,12 @@ using static TELBEZO.Tests.SheetGenerator.SheetGeneratorTests;
 namespace TELBEZO.Tests.SheetGenerator
 {
     /// <summary>
-    /// The view jobs behind the licence check (PROFILEVIEWSHAPES, MOVEONPROFILEVIEWS, UPDATEPROFILEVIEWPARTS) on a
-    /// stand-in drawing: a 1000-unit alignment "Alignment 1", two profile views of it (PV A: stations 0..500 at
-    /// (0,-2000); PV B: 500..1000 at (0,-3500); elevations 0..100, exaggerated 10 times), a line drawn in PV A at
-    /// station 450..470, elevation 10, and a pipe network "Storm" with a pipe 5 off the alignment (stations 100..200,
-    /// elevations 20..25) and one 300 off it.
+    /// The view jobs behind the licence check (PROFILEVIEWSHAPES, MOVEONPROFILEVIEWS, UPDATEPROFILEVIEWPARTS,
+    /// SITEVIEWSHAPES) on a stand-in drawing: a 1000-unit alignment "Alignment 1", two profile views of it (PV A:
+    /// stations 0..500 at (0,-2000); PV B: 500..1000 at (0,-3500); elevations 0..100, exaggerated 10 times), a 30 x 20
+    /// print area block drawn about its middle left insertion point, a 20 x 100 masking block, a line and a station and
+    /// elevation label in PV A at station 450, and a pipe network "Storm" with a pipe 5 off the alignment (stations
+    /// 100..200, elevations 20..25) and one 300 off it.
     /// </summary>
     [Collection("Acad")]
     public class ViewJobTests
@@ -90,6 +91,35 @@ namespace TELBEZO.Tests.SheetGenerator
             }
         }
 
+        /// <summary>PROFILEVIEWSHAPES' default positioning, aligned with the plan matchline: after VIEWSHAPES (plan view
+        /// shapes every 100 along the alignment, their 300-wide print area blocks reaching 100 left of each matchline),
+        /// PV A (stations 0..500) matches the plan view shape holding its middle (2+00..3+00), and its frame is put at
+        /// that view shape's start station in the view (x 200) less the plan block's reach left of its matchline (100):
+        /// x 100..400, as the plan block.</summary>
+        [Fact]
+        public void ProfileViewShapes_AlignsTheFrameWithThePlanMatchline()
+        {
+            using (var s = new AcadSession(Drawing, "dialog: OK", "dialog: OK"))
+            {
+                var general = new GeneralSettings();
+                Call(T("ViewShapes"), New("ViewShapes", s.Document, general, new ViewShapesSettings { StartStation = "0+00", EndStation = "10+00" }), "CreateOrUpdate");
+                var db = s.Document.Database;
+                var views = (IList)Call(T("SheetGenerator"), null, "GetProfileViews", db, Enum("ObjectHostStatus", "Direct"));
+                views.RemoveAt(views.Cast<object>().ToList().FindIndex(v => ((ObjectId)Field(v, "Id")).Equals(Id(db, 72))));
+                var settings = new ProfileViewShapesSettings { MaskingOverBufferArea = false };
+                var result = Call(T("ProfileViewShapes"), New("ProfileViewShapes", s.Document, general, settings), "Create", views);
+                Assert.True((bool)Field(result, "Success"), string.Join("\n", s.Dialogs));
+
+                var frames = ((IEnumerable)Call(T("SheetGenerator"), null, "GetSheetGeneratorBlockReferences", db, Enum("SheetGeneratorEntityType", "ProfilePrintAreaBlock"), Enum("ObjectHostStatus", "Direct"), "PrintAreaBlock", "")).Cast<object>();
+                using (var tr = db.TransactionManager.StartTransaction())
+                {
+                    var frame = frames.Select(b => ((BlockReference)tr.GetObject((ObjectId)Field(b, "Id"), OpenMode.ForRead)).GeometricExtents).Single(e => e.MinPoint.Y < -1000);
+                    Assert.Equal(new Point3d(100, -2000, 0), frame.MinPoint);
+                    Assert.Equal(new Point3d(400, -1800, 0), frame.MaxPoint);
+                }
+            }
+        }
+
         /// <summary>PROFILEVIEWSHAPES' masking over the buffer areas: each view gets a masking block at its left end and
         /// its mirror image at its right end (PV A: stations 0..500 from x 0, so at x 0 and x 500).</summary>
         [Fact]
@@ -135,6 +165,39 @@ namespace TELBEZO.Tests.SheetGenerator
 
                     Assert.Equal(new Point3d(50, -3400, 0), line.StartPoint);
                     Assert.Equal(new Point3d(70, -3400, 0), line.EndPoint);
+                }
+            }
+        }
+
+        /// <summary>MOVEONPROFILEVIEWS with a station and elevation label (station 450 in PV A, its text 5 right and 10 up
+        /// of its anchor), station offset 100: the target view of station 550 is PV B, so the label is made anew there
+        /// (station 550, elevation 10), its text kept at the same offset from the new anchor, and the old one erased.</summary>
+        [Fact]
+        public void MoveOnProfileViews_RemakesALabelInTheViewOfItsNewStation()
+        {
+            using (var s = new AcadSession(Drawing, "dialog: OK"))
+            {
+                var db = s.Document.Database;
+                using (var tr = db.TransactionManager.StartTransaction())
+                {
+                    var views = ProfileViewProperties(db, tr);
+                    var label = (StationElevationLabel)tr.GetObject(Id(db, 85), OpenMode.ForRead);
+                    var source = views.Cast<object>().First(v => ((ObjectId)Field(v, "Id")).Equals(label.FeatureId));
+                    var originalLocation = (Point3d)Call(T("ProfileViewProperties"), source, "GetPoint", label.Station, label.Elevation);
+                    var target = T("SheetGenerator").GetMethod("GetTargetProfileView", BindingFlags.NonPublic | BindingFlags.Static, null,
+                        new[] { views.GetType(), typeof(double), typeof(double) }, null).Invoke(null, new object[] { views, label.Station + 100, label.Elevation });
+                    var targetId = (ObjectId)Field(target, "Id");
+                    Assert.Equal(Id(db, 72), targetId);
+
+                    var moved = (StationElevationLabel)tr.GetObject(StationElevationLabel.Create(targetId, label.StyleId, label.AnchorMarkerStyleId, label.Station + 100, label.Elevation), OpenMode.ForWrite);
+                    moved.LeaderAttachment = label.LeaderAttachment;
+                    Call(typeof(Commands), null, "CopyFeatureLabelProperties", label, originalLocation, moved, Call(T("ProfileViewProperties"), target, "GetPoint", label.Station + 100, label.Elevation));
+                    label.UpgradeOpen();
+                    label.Erase();
+
+                    Assert.Equal(new Point3d(55, -3390, 0), moved.LabelLocation);
+                    Assert.Equal(550.0, moved.Station);
+                    Assert.True(label.IsErased);
                 }
             }
         }
