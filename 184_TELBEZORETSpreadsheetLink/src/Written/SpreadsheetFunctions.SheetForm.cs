@@ -1,7 +1,8 @@
 // SpreadsheetFunctions' members the spreadsheet window calls and no piece holds (group 21c), written from their callers
 // and the sheet layout FormatCategoryHeaderBlock/FormatParameterDefinition write (row 0 captions and parameter names,
 // row 1 the category id in A2 and each column's Instance/Type source, row 2 the status row, data from row 3). Other
-// names: ConvertDataToSpreadsheet = RenderSchedule; the cell-edit check = IsCalculatedParameter and the queued cell's
+// names: ConvertDataToSpreadsheet = the category's sheet made when the workbook has none (EnsureCategorySheetExists, which
+// nothing else calls), then RenderSchedule (which fills only a sheet that exists); the cell-edit check = IsCalculatedParameter and the queued cell's
 // refresh = UpdateFillFormulaStatus (FormSpreadSheet.4's obfuscated calls).
 using System;
 using Autodesk.Revit.DB;
@@ -15,7 +16,10 @@ namespace TELBEZO.RET.SpreadsheetLink
         private const int FirstDataRow = 3;
 
         internal static IWorksheet ConvertDataToSpreadsheet(IWorkbook workbook, CategoryItem category, Document document, List<ParameterItem> parameters, UserSettings2DS settings)
-            => RenderSchedule(workbook, category, document, parameters, settings);
+        {
+            EnsureCategorySheetExists(category, workbook);
+            return RenderSchedule(workbook, category, document, parameters, settings);
+        }
         internal static bool JGFFDMKBOOEAHHGPCDMBOJDCJECNMFAFJMHL(IRange cell, string text, UserSettings2DS settings) => IsCalculatedParameter(cell, text, settings);
         internal static void DPLBKCPOIPBCKLBDFGODIFKKALNIJHEIKPHM(IRange cell) => UpdateFillFormulaStatus(cell);
 

@@ -52,19 +52,21 @@ namespace TELBEZO.RET.SpreadsheetLink
 
         internal static void ShowColumn(IWorksheet worksheet, int column) => worksheet.Cells[0, column].EntireColumn.Hidden = false;
 
-        // A row of the export sheet (as the import reads it): its element id in column A, its type's id in column B; a
+        // A row of the export sheet (as the import reads it): its element id in column A, its type's id in column B (after
+        // the family's id, "family id|type id", as FormatFamilyInstanceDataBlock/FormatFamilyTypeDataBlock write it); a
         // column's built-in parameter is named in its header.
         internal static string GetExcelCellStringValue(IWorksheet worksheet, int row) => worksheet.Cells[row, 0].Text;
 
         internal static int? GetExcelCellIntValue(IWorksheet worksheet, int row) => IntOf(worksheet.Cells[row, 0].Text);
 
-        internal static int? GetSelectedCategoryID(IWorksheet worksheet, int row) => IntOf(worksheet.Cells[row, 1].Text);
+        internal static int? GetSelectedCategoryID(IWorksheet worksheet, int row) => GetFamilyTypeId(worksheet, row);
 
         internal static Autodesk.Revit.DB.BuiltInParameter? GetExcelColumnBuiltInParamId(IWorksheet worksheet, int column) => GetBuiltInParameter(worksheet, column);
 
         // A category's sheet under the other names the pieces call the look-up by (case-sensitive unless told otherwise).
         internal static IWorksheet GetAssociatedWorksheet(CategoryItem category, IWorkbook workbook) => GetWorksheetForCategoryItem(category, workbook);
-        internal static IWorksheet GetSheetForCategoryItemOrNull(CategoryItem category, IWorkbook workbook) => GetWorksheetForCategoryItem(category, workbook);
+        // A sheet not written yet holds no category id: it is the one named after the category (as EnsureCategorySheetExists names it).
+        internal static IWorksheet GetSheetForCategoryItemOrNull(CategoryItem category, IWorkbook workbook) => GetWorksheetForCategoryItem(category, workbook) ?? workbook.Worksheets[category.Name];
         internal static IWorksheet GetCategoryWorksheetFromCategoryName(CategoryItem category, IWorkbook workbook, bool isCaseSensitive = true)
             => GetWorksheetForCategoryItem(category, workbook, isCaseSensitive);
         internal static int? GetHeaderColumnForParameter(IWorksheet worksheet, UserSettings2DS.ParameterRow parameter) => GetColumnIndexForParameter(worksheet, parameter);

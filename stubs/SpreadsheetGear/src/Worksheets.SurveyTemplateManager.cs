@@ -3,7 +3,8 @@ namespace SpreadsheetGear
 {
     internal partial class Worksheets
     {
-        public IWorksheet this[string name] => new Worksheet(book.Worksheet(name));
+        // A name no sheet carries gives null, as in SpreadsheetGear.
+        public IWorksheet this[string name] => book.TryGetWorksheet(name, out ClosedXML.Excel.IXLWorksheet sheet) ? new Worksheet(sheet) : null;
 
         public int Count => book.Worksheets.Count;
 

@@ -1,0 +1,129 @@
+using System;
+using System.IO;
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using SpreadsheetGear;
+using TELBEZO.RET.SpreadsheetLink;
+using TELBEZO.Revit.DashboardData;
+using Xunit;
+
+namespace TELBEZO.Tests.SpreadsheetLink
+{
+    /// <summary>
+    /// SpreadsheetLink's export and import behind its checks, on a stand-in project of two doors (Data/SpreadsheetLink):
+    /// the doors' data read and kept as FormMain's LoadCategoryData does, their sheet written by the spreadsheet window
+    /// (FormSpreadSheet.OpenSpreadsheetForParamsInThisDocument, as FormMain's SpecifyProjectParameterNames hands it on),
+    /// the workbook saved and opened again, edited, and read back into the model by ImportFunctions.ImportFromExcel,
+    /// with its change and error logs (ImportResultDS).
+    /// </summary>
+    [Collection("Revit")]
+    public class ExportImportTests : IDisposable
+    {
+        private const string DalKey = "AUTHORIZATION-KEY-PLACEHOLDER";
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "ssl-" + Guid.NewGuid().ToString("N"));
+        private readonly Document document;
+        private readonly CategoryItem doors;
+        private readonly UserSettings2DS settings = new UserSettings2DS();
+        private int success, failure, created, deleted, system;
+
+        public ExportImportTests()
+        {
+            Directory.CreateDirectory(folder);
+            string copy = Path.Combine(folder, "Doors.json");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "SpreadsheetLink", "Doors.json"), copy);
+            UIApplication session = new UIApplication(new Autodesk.Revit.ApplicationServices.Application("2026"));
+            document = session.OpenAndActivateDocument(copy).Document;
+            TELBEZO.Revit.DashboardDAL.Authorization.Authorize(DalKey, document);
+            Common.SetStaticVariablesFromRevit(new ExternalCommandData(session));
+            Common.ImportResultDS.Clear();
+
+            // FormMain's LoadCategoryData: the category's model data read, kept under its id, and its settings row made.
+            doors = new CategoryItem(Category.GetCategory(document, BuiltInCategory.OST_Doors), false);
+            DashboardDS data = CategoryFunctions.GetProjectData(doors, null, out bool _);
+            ProjectDataFunctions.SetCategoryData(doors.Id, doors.IsTypes, data);
+            CategoryTableFuntions.findOrAddCategory(doors, settings);
+        }
+
+        public void Dispose()
+        {
+            Common.GetSpreadsheetForm().Dispose();
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>The doors' sheet written with the named parameters (the list FormMain fills below its licence check).</summary>
+        private IWorksheet Export(params string[] names)
+        {
+            DashboardDS data = ProjectDataFunctions.GetProjectData(doors);
+            var parameters = FamilyParameterDefinitionTableFunctions.AvailableParametersViaDashboardDS(data, doors)
+                .Select(r => new ParameterItem(r, doors)).Where(p => names.Contains(p.Name)).ToList();
+            return Common.GetSpreadsheetForm().OpenSpreadsheetForParamsInThisDocument(doors, document, parameters, settings);
+        }
+
+        /// <summary>The exported workbook as the user gets it back: saved, opened again.</summary>
+        private IWorksheet SavedAndOpened(IWorksheet sheet)
+        {
+            string path = Path.Combine(folder, "Doors.xlsx");
+            sheet.Workbook.SaveAs(path, FileFormat.OpenXMLWorkbook);
+            return Factory.GetWorkbook(path).Worksheets[sheet.Name];
+        }
+
+        private void Import(IWorksheet sheet) => ImportFunctions.ImportFromExcel(sheet, document, null, ref success, ref failure, ref created, ref deleted, ref system);
+
+        private static IRange Cell(IWorksheet sheet, string elementId, string parameter)
+        {
+            int row = Enumerable.Range(0, sheet.UsedRange.RowCount).First(r => sheet.Cells[r, 0].Text == elementId);
+            int column = Enumerable.Range(0, sheet.UsedRange.ColumnCount).First(c => sheet.Cells[0, c].Text == parameter);
+            return sheet.Cells[row, column];
+        }
+
+        private Parameter Door(int id, string name) => document.GetElement(new ElementId(id)).LookupParameter(name);
+
+        [Fact]
+        public void ExportWritesTheCategorySheetWithARowForEachDoor()
+        {
+            IWorksheet sheet = Export("Mark", "Leaves", "Type Mark");
+
+            Assert.Equal("Doors", sheet.Name);
+            // Row 0 the captions and parameter names, row 1 the category id (A2) and each column's source.
+            Assert.Equal(new[] { "Category ID", "Category Name", "Type Mark", "Mark", "Leaves" }, Enumerable.Range(0, 5).Select(c => sheet.Cells[0, c].Text));
+            Assert.Equal(new[] { "-2000023", "Doors", "Type", "Instance", "Instance" }, Enumerable.Range(0, 5).Select(c => sheet.Cells[1, c].Text));
+            // From row 3: the door's id, "family id|type id", and its values.
+            Assert.Equal(new[] { "1001", "100|101", "D1", "1", "1" }, Enumerable.Range(0, 5).Select(c => sheet.Cells[3, c].Text));
+            Assert.Equal(new[] { "1002", "100|101", "D1", "2", "2" }, Enumerable.Range(0, 5).Select(c => sheet.Cells[4, c].Text));
+        }
+
+        [Fact]
+        public void ImportWritesAnEditedValueIntoTheModelAndLogsTheChange()
+        {
+            IWorksheet sheet = SavedAndOpened(Export("Mark", "Leaves"));
+            Cell(sheet, "1001", "Mark").Value = "A1";
+
+            Import(sheet);
+
+            Assert.Equal("A1", Door(1001, "Mark").AsString());
+            Assert.Equal("2", Door(1002, "Mark").AsString());
+            ImportResultDS.ChangeRow change = Common.ImportResultDS.Change.Single();
+            Assert.Equal(new object[] { 1001, "Mark", "1", "A1", "C4", "Doors" }, new[] { "ElementId", "ParameterName", "OldValue", "NewValue", "CellAddress", "Parameter" }.Select(c => change[c]));
+            Assert.Empty(Common.ImportResultDS.Error);
+            // One door updated, the other unchanged.
+            Assert.Equal((1, 1), (success, failure));
+        }
+
+        [Fact]
+        public void AValueOfTheWrongKindAndAReadOnlyParameterAreLoggedAsErrorsAndLeftAsTheyWere()
+        {
+            IWorksheet sheet = SavedAndOpened(Export("Leaves", "Fire Rating"));
+            Cell(sheet, "1002", "Leaves").Value = "two";
+            Cell(sheet, "1002", "Fire Rating").Value = "EI60";
+
+            Import(sheet);
+
+            Assert.Equal(2, Door(1002, "Leaves").AsInteger());
+            Assert.Equal("EI30", Door(1002, "Fire Rating").AsString());
+            Assert.Equal(new[] { "C5 Leaves Value for Parameter Leaves must be a intiger for this Category.", "D5 Fire Rating Unable To Write Data To Revit DB." },
+                Common.ImportResultDS.Error.Select(e => e["CellAddress"] + " " + e["ParameterName"] + " " + e["Description"]));
+            Assert.Empty(Common.ImportResultDS.Change);
+        }
+    }
+}
