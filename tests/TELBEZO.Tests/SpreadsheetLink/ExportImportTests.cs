@@ -18,7 +18,7 @@ namespace TELBEZO.Tests.SpreadsheetLink
     /// with its change and error logs (ImportResultDS).
     /// </summary>
     [Collection("Revit")]
-    public class ExportImportTests : IDisposable
+    public partial class ExportImportTests : IDisposable
     {
         private const string DalKey = "AUTHORIZATION-KEY-PLACEHOLDER";
         private readonly string folder = Path.Combine(Path.GetTempPath(), "ssl-" + Guid.NewGuid().ToString("N"));
@@ -123,6 +123,62 @@ namespace TELBEZO.Tests.SpreadsheetLink
             Assert.Equal("EI30", Door(1002, "Fire Rating").AsString());
             Assert.Equal(new[] { "C5 Leaves Value for Parameter Leaves must be a intiger for this Category.", "D5 Fire Rating Unable To Write Data To Revit DB." },
                 Common.ImportResultDS.Error.Select(e => e["CellAddress"] + " " + e["ParameterName"] + " " + e["Description"]));
+            Assert.Empty(Common.ImportResultDS.Change);
+        }
+
+        [Fact]
+        public void ExportingAgainRewritesTheCategorysOwnSheet()
+        {
+            IWorksheet first = Export("Mark", "Leaves");
+
+            // Found again by the category id it carries in A2: written anew, with no column left from before, and no
+            // second sheet added.
+            IWorksheet second = Export("Type Mark");
+
+            Assert.Equal(first.Name, second.Name);
+            Assert.Equal(new[] { "Category ID", "Category Name", "Type Mark" }, Enumerable.Range(0, second.UsedRange.ColumnCount).Select(c => second.Cells[0, c].Text));
+            Assert.Single(second.Workbook.Worksheets.Cast<IWorksheet>(), s => s.Name.StartsWith("Doors"));
+        }
+
+        [Fact]
+        public void DeleteInAnInstanceColumnDeletesTheDoorAndSkipsTheRestOfItsRow()
+        {
+            IWorksheet sheet = SavedAndOpened(Export("Mark", "Leaves"));
+            Cell(sheet, "1002", "Mark").Value = "<delete>";
+            Cell(sheet, "1002", "Leaves").Value = "3";
+
+            Import(sheet);
+
+            Assert.Null(document.GetElement(new ElementId(1002)));
+            Assert.Equal(1, deleted);
+            Assert.Equal("C5", Common.ImportResultDS.Change.Single()["CellAddress"]);
+            Assert.Empty(Common.ImportResultDS.Error);
+        }
+
+        [Fact]
+        public void ARowWithoutAnElementIdIsLoggedAndSkipped()
+        {
+            IWorksheet sheet = SavedAndOpened(Export("Mark"));
+            Cell(sheet, "1001", "Mark").Value = "A1";
+            Cell(sheet, "1001", "Category ID").Value = null;
+
+            Import(sheet);
+
+            Assert.Equal("1", Door(1001, "Mark").AsString());
+            Assert.Equal("A4 No Element ID Specified.", Common.ImportResultDS.Error.Single() is var e ? e["CellAddress"] + " " + e["Description"] : null);
+        }
+
+        [Fact]
+        public void ASheetWithoutACategoryIdIsRefusedWithOneError()
+        {
+            IWorksheet sheet = SavedAndOpened(Export("Mark"));
+            Cell(sheet, "1001", "Mark").Value = "A1";
+            sheet.Cells[1, 0].Value = null;
+
+            Import(sheet);
+
+            Assert.Equal("1", Door(1001, "Mark").AsString());
+            Assert.StartsWith("The Active Sheet (Doors) is not Mapped to a Revit Schedule.", (string)Common.ImportResultDS.Error.Single()["Description"]);
             Assert.Empty(Common.ImportResultDS.Change);
         }
     }
