@@ -319,6 +319,12 @@ namespace TELBEZO.RET.SpreadsheetLink
             NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC = new ListView { Name = "NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC" };
             AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ = new ListView { Name = "AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ" };
             NJJKNGCDFKLDBPMCKNKJEIMGFIJNOEMALNIG = new ListView { Name = "NJJKNGCDFKLDBPMCKNKJEIMGFIJNOEMALNIG" };
+            // The category lists the pieces size by their columns (UpdateColumnWidth): one column each, in details view.
+            foreach (ListView sized in new[] { PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD, NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC, AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ })
+            {
+                sized.View = View.Details;
+                sized.Columns.Add(string.Empty);
+            }
             NonPopulatedListView = new ListView { Name = "NonPopulatedListView" };
             MJBLDNHANLCHHPAGLMKPKHNMPCJDKIOONHOB = new Infragistics.Win.UltraWinEditors.UltraComboEditor { Name = "MJBLDNHANLCHHPAGLMKPKHNMPCJDKIOONHOB" };
             MainProjectListView = new ListView { Name = "MainProjectListView" };
