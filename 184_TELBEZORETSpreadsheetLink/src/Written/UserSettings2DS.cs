@@ -23,6 +23,10 @@ namespace TELBEZO.RET.SpreadsheetLink
             Tables.Add(AutoSaveSpreadsheet = new AutoSaveSpreadsheetDataTable());
             foreach (DataTable child in new DataTable[] { Parameter, Filter, ParameterFilter, LevelFilter, ParameterSorting })
                 this.Relate("Category_" + child.TableName, Category, child, "ElementID", "IsTypesOnly", "CategoryElementID", "IsTypesOnlyCategory");
+            // The types flag came after the older settings layout (UserSettingsDS): a row read without it is a category's.
+            foreach (DataTable table in Tables)
+                foreach (string flag in new[] { "IsTypesOnly", "IsTypesOnlyCategory" })
+                    if (table.Columns.Contains(flag)) table.Columns[flag].DefaultValue = false;
         }
 
         public CategoryDataTable Category { get; }

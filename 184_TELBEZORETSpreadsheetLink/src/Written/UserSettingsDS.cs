@@ -56,7 +56,8 @@ namespace TELBEZO.RET.SpreadsheetLink
             public string Name => Get<string>("Name");
             public bool IsInstance => Get<bool>("IsInstance");
             public bool IsCalculated => Get<bool>("IsCalculated");
-            public string Formula => Get<string>("Formula");
+            // A plain parameter has no formula: read as none, which the current layout keeps as its null formula.
+            public string Formula => IsNull("Formula") ? null : Get<string>("Formula");
         }
 
         public class FilterDataTable : TypedTable<FilterRow>

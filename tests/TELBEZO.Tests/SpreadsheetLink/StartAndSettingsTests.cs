@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.ExtensibleStorage;
 using Autodesk.Revit.UI;
 using TELBEZO.RET.SpreadsheetLink;
 using TELBEZO.Tests.Revit;
@@ -26,7 +27,12 @@ namespace TELBEZO.Tests.SpreadsheetLink
         public StartAndSettingsTests()
         {
             Directory.CreateDirectory(folder);
-            session = RevitTestSupport.OpenSession("Rooms.json");
+            // The rooms of Data/Revit, in a project with its project information (where settings are kept).
+            string document = Path.Combine(folder, "Rooms.json");
+            File.WriteAllText(document, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Revit", "Rooms.json")).Replace("\"Elements\": [",
+                "\"Elements\": [ { \"$type\": \"Autodesk.Revit.DB.ProjectInfo, RevitAPI\", \"Id\": 100, \"Name\": \"Project Information\", \"Category\": \"OST_ProjectInformation\" },"));
+            session = new UIApplication(new Autodesk.Revit.ApplicationServices.Application("2026"));
+            session.OpenAndActivateDocument(document);
             Common.CommandData = new ExternalCommandData(session);
             TaskDialog.Shown.Clear();
         }
@@ -124,5 +130,99 @@ namespace TELBEZO.Tests.SpreadsheetLink
             Assert.Equal("Rooms", imported.Category.Single().Name);
             Assert.Equal(2, imported.SettingsInfo.Single().SchemaVersion);
         }
+
+        [Fact]
+        public void ExportWithNoCategoriesWritesNoFile()
+        {
+            string exported = SettingsFunctions.ExportSettings(new UserSettings2DS());
+
+            // Nothing to export: the user is told and no file dialog opens.
+            Assert.Equal(string.Empty, exported);
+            Assert.Single(TaskDialog.Shown);
+        }
+
+        [Fact]
+        public void SettingsOfANewerVersionAreRefusedNamingTheFile()
+        {
+            MainWindowBehindTheChecks();
+            UserSettings2DS newer = SettingsOfRooms();
+            newer.SettingsInfo.AddSettingsInfoRow(DateTime.Now, 3, 127, "Invariant", 0, "English_USA", "2026", "1");
+            string file = Path.Combine(folder, "Newer.xml");
+            newer.WriteXml(file);
+
+            Exception refusal = Assert.ThrowsAny<Exception>(() => SettingsFunctions.ImportSettings(file, new UserSettings2DS()));
+
+            Assert.Contains("Newer", refusal.Message);
+        }
+
+        [Fact]
+        public void SettingsOfTheOlderLayoutAreConverted()
+        {
+            MainWindowBehindTheChecks();
+            var older = new UserSettingsDS();
+            older.Category.Rows.Add((int)BuiltInCategory.OST_Rooms, "Rooms", false, false);
+            older.Parameter.Rows.Add("Number", true, (int)BuiltInCategory.OST_Rooms, false, null);
+            string file = Path.Combine(folder, "Older.xml");
+            older.WriteXml(file);
+
+            UserSettings2DS imported = SettingsFunctions.ImportSettings(file, new UserSettings2DS());
+
+            // No settings info: the older layout, copied into the current one, which is stamped with its version.
+            Assert.Equal("Rooms", imported.Category.Single().Name);
+            Assert.Equal("Number", imported.Parameter.Single().Name);
+            Assert.Equal(2, imported.SettingsInfo.Single().SchemaVersion);
+        }
+
+        [Fact]
+        public void SettingsKeptInTheProjectAreLoadedFromTheSavedDocument()
+        {
+            MainWindowBehindTheChecks();
+            Document document = session.ActiveUIDocument.Document;
+            var stored = new ProjectSettingsDS();
+            using (var xml = new StringWriter())
+            {
+                SettingsOfRooms().WriteXml(xml);
+                stored.Setting.AddSettingRow("Default", xml.ToString());
+            }
+            DataStorageFunctions.StoreSettingsToDocument(document, stored);
+            DataStorageFunctions.StoreSettingsToDocument(document, new ProjectSettingsDS());
+            document.Save();
+
+            Document reopened = Document.Open(document.PathName, document.Application);
+            UserSettings2DS loaded = SettingsFunctions.SetActiveRevitModelWithUploadToUserFunctionalityDefaultSettings(reopened, new UserSettings2DS());
+
+            // An empty set is never stored over the settings; the one stored setting is loaded without asking.
+            Assert.Equal("Rooms", loaded.Category.Single().Name);
+        }
+
+        [Fact]
+        public void SettingsOfTheOlderProjectStorageAreMovedIntoTheCurrentOne()
+        {
+            Document document = session.ActiveUIDocument.Document;
+            var builder = new SchemaBuilder(Guid.NewGuid());
+            builder.SetSchemaName("SpreadsheetLinkSettings");
+            builder.AddMapField("Settings", typeof(string), typeof(string));
+            Schema older = builder.Finish();
+            try
+            {
+                var entity = new Entity(older);
+                entity.Set<IDictionary<string, string>>(older.GetField("Settings"), new Dictionary<string, string> { { "Office", "<UserSettings2DS />" } });
+                using (var transaction = new Transaction(document, "older"))
+                {
+                    transaction.Start();
+                    document.ProjectInformation.SetEntity(entity);
+                    transaction.Commit();
+                }
+
+                SettingsFunctions.RetrieveOldProjectSettingsSaveFormatForDocumentAndAddToCurrentSavingMechanism(document);
+
+                Assert.Equal("Office", DataStorageFunctions.GetStoredSettingsFromDocument(document).Setting.Single().Name);
+            }
+            finally
+            {
+                Schema.EraseSchemaAndAllEntities(older, true);
+            }
+        }
+
     }
 }
