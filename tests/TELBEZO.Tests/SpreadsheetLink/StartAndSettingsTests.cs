@@ -41,6 +41,7 @@ namespace TELBEZO.Tests.SpreadsheetLink
         {
             Common.HostForm?.Dispose();
             Common.HostForm = null;
+            typeof(UserSettings).GetField("defaultInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             Directory.Delete(folder, true);
         }
 
@@ -48,7 +49,7 @@ namespace TELBEZO.Tests.SpreadsheetLink
         /// The main window as it stands behind its licence check: laid out, with its lists, and the user's options as first
         /// loaded (the command reads them from the product's settings folder, which the product data names: both refused).
         /// </summary>
-        private static FormMain MainWindowBehindTheChecks()
+        private static void MainWindowBehindTheChecks()
         {
             const BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
             var form = (FormMain)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(FormMain));
@@ -58,7 +59,6 @@ namespace TELBEZO.Tests.SpreadsheetLink
             typeof(FormMain).GetMethod("InitializeComponent", own).Invoke(form, null);
             typeof(UserSettings).GetField("defaultInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new UserSettings());
             Common.HostForm = form;
-            return form;
         }
 
         private static IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control control) =>
@@ -74,8 +74,15 @@ namespace TELBEZO.Tests.SpreadsheetLink
                     foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
                     {
                         if (!open.GetType().FullName.EndsWith("DialogForm")) { open.Close(); continue; }
-                        All(open).OfType<ComboBox>().First(c => c.Text.Length == 0).Text = path;
-                        All(open).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+                        try
+                        {
+                            All(open).OfType<ComboBox>().First(c => c.Text.Length == 0).Text = path;
+                            All(open).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+                        }
+                        catch (InvalidOperationException)
+                        {
+                            open.Close(); // not the dialog looked for: cancelled
+                        }
                     }
                 };
                 timer.Start();
@@ -118,7 +125,7 @@ namespace TELBEZO.Tests.SpreadsheetLink
         [Fact]
         public void SettingsExportedToAFileAreImportedBack()
         {
-            FormMain window = MainWindowBehindTheChecks();
+            MainWindowBehindTheChecks();
             string file = Path.Combine(folder, "Rooms.xml");
             string exported = null;
 
