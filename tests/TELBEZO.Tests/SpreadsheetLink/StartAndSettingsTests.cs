@@ -64,8 +64,11 @@ namespace TELBEZO.Tests.SpreadsheetLink
         private static IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control control) =>
             control.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => new[] { c }.Concat(All(c)));
 
-        /// <summary>Runs the action; a file dialog it opens is given the path and confirmed, any other window closed.</summary>
-        private static void AnswerFileDialog(string path, Action action)
+        /// <summary>
+        /// Runs the action; a dialog it opens (the file dialog, or the dialog naming the settings saved in the project) is
+        /// given the text and confirmed, any other window is closed (cancelled).
+        /// </summary>
+        private static void AnswerDialog(string text, Action action)
         {
             using (Timer timer = new Timer { Interval = 200 })
             {
@@ -73,16 +76,13 @@ namespace TELBEZO.Tests.SpreadsheetLink
                 {
                     foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
                     {
-                        if (!open.GetType().FullName.EndsWith("DialogForm")) { open.Close(); continue; }
-                        try
-                        {
-                            All(open).OfType<ComboBox>().First(c => c.Text.Length == 0).Text = path;
-                            All(open).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
-                        }
-                        catch (InvalidOperationException)
-                        {
-                            open.Close(); // not the dialog looked for: cancelled
-                        }
+                        System.Windows.Forms.Control field = open is FormSaveSettings
+                            ? All(open).OfType<TextBox>().FirstOrDefault()
+                            : All(open).OfType<ComboBox>().FirstOrDefault(c => open.GetType().Name == "DialogForm" && c.Text.Length == 0);
+                        Button confirm = All(open).OfType<Button>().FirstOrDefault(b => b.Text == "Save" || b.Text == "Open");
+                        if (field == null || confirm == null) { open.Close(); continue; }
+                        field.Text = text;
+                        confirm.PerformClick();
                     }
                 };
                 timer.Start();
@@ -129,7 +129,7 @@ namespace TELBEZO.Tests.SpreadsheetLink
             string file = Path.Combine(folder, "Rooms.xml");
             string exported = null;
 
-            AnswerFileDialog(file, () => exported = SettingsFunctions.ExportSettings(SettingsOfRooms()));
+            AnswerDialog(file, () => exported = SettingsFunctions.ExportSettings(SettingsOfRooms()));
             UserSettings2DS imported = SettingsFunctions.ImportSettings(file, new UserSettings2DS());
 
             Assert.Equal(file, exported);
@@ -181,24 +181,18 @@ namespace TELBEZO.Tests.SpreadsheetLink
         }
 
         [Fact]
-        public void SettingsKeptInTheProjectAreLoadedFromTheSavedDocument()
+        public void SettingsSavedInTheProjectUnderANameAreLoadedFromTheReopenedProject()
         {
             MainWindowBehindTheChecks();
             Document document = session.ActiveUIDocument.Document;
-            var stored = new ProjectSettingsDS();
-            using (var xml = new StringWriter())
-            {
-                SettingsOfRooms().WriteXml(xml);
-                stored.Setting.AddSettingRow("Default", xml.ToString());
-            }
-            DataStorageFunctions.StoreSettingsToDocument(document, stored);
-            DataStorageFunctions.StoreSettingsToDocument(document, new ProjectSettingsDS());
-            document.Save();
 
+            AnswerDialog("Office", () => SettingsFunctions.AdvancedSaveSettingsToDocument(document, SettingsOfRooms()));
             Document reopened = Document.Open(document.PathName, document.Application);
             UserSettings2DS loaded = SettingsFunctions.SetActiveRevitModelWithUploadToUserFunctionalityDefaultSettings(reopened, new UserSettings2DS());
 
-            // An empty set is never stored over the settings; the one stored setting is loaded without asking.
+            // Kept under its name in the project's storage, the project saved (the auto-save option is on by default); the
+            // one stored setting is loaded without asking.
+            Assert.Equal("Office", DataStorageFunctions.GetStoredSettingsFromDocument(reopened).Setting.Single().Name);
             Assert.Equal("Rooms", loaded.Category.Single().Name);
         }
 
