@@ -181,5 +181,17 @@ namespace TELBEZO.Tests.SpreadsheetLink
             Assert.StartsWith("The Active Sheet (Doors) is not Mapped to a Revit Schedule.", (string)Common.ImportResultDS.Error.Single()["Description"]);
             Assert.Empty(Common.ImportResultDS.Change);
         }
+
+        [Fact]
+        public void OnlyTheDoorsMatchingTheCategorysParameterFilterAreExported()
+        {
+            UserSettings2DS.CategoryRow category = CategoryTableFuntions.findOrAddCategory(doors, settings);
+            int markType = ProjectDataFunctions.GetProjectData(doors).ProjectFamilyParameterDefinition.First(d => d.Name == "Mark").ParameterTypeID;
+            ParameterFilterTableFunctions.UpdateParameterFilterRow(category, "Mark", true, markType, ComparisonOperator.Equal, "2", null, true, 1);
+
+            IWorksheet sheet = Export("Mark");
+
+            Assert.Equal(new[] { "1002" }, Enumerable.Range(3, sheet.UsedRange.RowCount - 3).Select(r => sheet.Cells[r, 0].Text));
+        }
     }
 }
