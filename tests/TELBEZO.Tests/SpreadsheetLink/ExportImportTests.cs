@@ -193,5 +193,18 @@ namespace TELBEZO.Tests.SpreadsheetLink
 
             Assert.Equal(new[] { "1002" }, Enumerable.Range(3, sheet.UsedRange.RowCount - 3).Select(r => sheet.Cells[r, 0].Text));
         }
+
+        [Fact]
+        public void TrueAndFalseAreReadAsYesNoValues()
+        {
+            IWorksheet sheet = SavedAndOpened(Export("Self Closing"));
+            Cell(sheet, "1001", "Self Closing").Value = "false";
+
+            Import(sheet);
+
+            // "FALSE" (or "FAUX") is written as 0, "TRUE" as 1; anything else must be a whole number.
+            Assert.Equal(0, Door(1001, "Self Closing").AsInteger());
+            Assert.Equal("0", Common.ImportResultDS.Change.Single()["NewValue"]);
+        }
     }
 }

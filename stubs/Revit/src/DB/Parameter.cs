@@ -21,7 +21,7 @@ namespace Autodesk.Revit.DB
         public object Value { get; set; }
 
         [JsonIgnore]
-        public Definition Definition => new Definition(Name) { ParameterType = Definition.ParameterTypeOf(StorageType) };
+        public Definition Definition => new Definition(Name) { ParameterType = ParameterType != ParameterType.Invalid ? ParameterType : Definition.ParameterTypeOf(StorageType) };
 
         [JsonIgnore]
         public Element Element { get; internal set; }
