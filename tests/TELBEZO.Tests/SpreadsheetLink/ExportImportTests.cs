@@ -206,5 +206,18 @@ namespace TELBEZO.Tests.SpreadsheetLink
             Assert.Equal(0, Door(1001, "Self Closing").AsInteger());
             Assert.Equal("0", Common.ImportResultDS.Change.Single()["NewValue"]);
         }
+
+        [Fact]
+        public void ExportedSheetIsProtectedWithOnlyEditableValuesUnlocked()
+        {
+            IWorksheet sheet = Export("Mark", "Fire Rating");
+
+            Assert.True(sheet.ProtectContents);
+            // The keys and a read-only parameter's values are locked; an editable parameter's values are open to edits.
+            Assert.True(Cell(sheet, "1001", "Category ID").Locked);
+            Assert.True(Cell(sheet, "1001", "Category Name").Locked);
+            Assert.True(Cell(sheet, "1001", "Fire Rating").Locked);
+            Assert.False(Cell(sheet, "1001", "Mark").Locked);
+        }
     }
 }
