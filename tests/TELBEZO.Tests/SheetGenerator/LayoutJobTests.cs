@@ -133,6 +133,22 @@ namespace TELBEZO.Tests.SheetGenerator
             }
         }
 
+        /// <summary>The check CreateLayoutsForm and UpdateLayoutsForm make before the job: the template layout must hold a
+        /// print area block for each view the sheet kind needs ("Layout" holds one: enough for plan only or plan and
+        /// profile when both use that block, not for two plan views).</summary>
+        [Fact]
+        public void CheckLayoutBlocks_WantsAPrintAreaBlockForEachViewOfTheSheet()
+        {
+            using (var d = new SheetDrawing("dialog: OK"))
+            {
+                bool Check(LayoutsSettings settings) => (bool)Call(T("Layouts"), null, "CheckLayoutBlocks", d.Document, d.General, settings, new[] { "Layout" }, false);
+
+                Assert.True(Check(new CreateLayoutsSettings { PlanAndProfile = false, PlanOnly = true }));
+                Assert.True(Check(new CreateLayoutsSettings()));
+                Assert.False(Check(new CreateLayoutsSettings { PlanAndProfile = false, PlanAndPlan = true }));
+            }
+        }
+
         /// <summary>UPDATELAYOUTS' core: in a sheet drawing CREATELAYOUTS made, a viewport panned and zoomed away from its
         /// view shape is aimed at its print area block again (target and height as created).</summary>
         [Fact]
