@@ -66,7 +66,7 @@ namespace TELBEZO.Tests.SheetGenerator
         }
 
         /// <summary>The drawing the layout jobs start from, saved as "road.dwg" in a folder of its own and opened again
-        /// under its full path (as AutoCAD names an open drawing).</summary>
+        /// under its full path (as AutoCAD names an open drawing); general settings in sheet set mode.</summary>
         private sealed class SheetDrawing : IDisposable
         {
             internal readonly AcadSession Session;
@@ -78,7 +78,7 @@ namespace TELBEZO.Tests.SheetGenerator
             {
                 Session = new AcadSession(Drawing, script);
                 Directory.CreateDirectory(Folder);
-                General = new GeneralSettings { SheetSetFile = Path.Combine(Folder, "sheets.dst") };
+                General = new GeneralSettings { SheetSetFile = Path.Combine(Folder, "sheets.dst"), LayoutStorageMode = TELBEZO.CIM.SheetGenerator.ENUMS.LayoutStorageType.DrawingSheetSet };
                 File.WriteAllText(General.SheetSetFile, "{\"NewSheetLocation\":{\"FileName\":" + Newtonsoft.Json.JsonConvert.ToString(Folder) + "}}");
                 Call(T("ViewShapes"), New("ViewShapes", Session.Document, General, new ViewShapesSettings { StartStation = "0+00", EndStation = "10+00" }), "CreateOrUpdate");
                 var db = Session.Document.Database;
@@ -130,6 +130,30 @@ namespace TELBEZO.Tests.SheetGenerator
                 Assert.All(first.Values, viewports => Assert.Equal(1, viewports));
                 Assert.Equal(2, LayoutsIn(Path.Combine(d.Folder, "road 3 (Alignment 1 [8+00 - 10+00]).dwg")).Count);
                 Assert.Equal(10, Regex.Matches(File.ReadAllText(d.General.SheetSetFile), "AcSmSheet,").Count);
+            }
+        }
+
+        /// <summary>CREATELAYOUTS in the current drawing (the settings' default storage mode): the layouts are made in the
+        /// drawing itself beside the template, numbered through a temporary sheet set (the form copies the default one),
+        /// whose sheets are removed again at the end.</summary>
+        [Fact]
+        public void CreateLayoutsInCurrentDrawing_AddsTheLayoutsToTheDrawingItself()
+        {
+            using (var d = new SheetDrawing("dialog: OK"))
+            {
+                d.General.LayoutStorageMode = TELBEZO.CIM.SheetGenerator.ENUMS.LayoutStorageType.CurrentDrawing;
+                var settings = new CreateLayoutsSettings { PlanAndProfile = false, PlanOnly = true };
+                var found = Call(T("SheetGenerator"), null, "GetLayoutCreateableViewshapePolylines", d.Document.Database, d.General, settings);
+                var temp = Path.Combine(d.Folder, "temp.dst");
+                File.WriteAllText(temp, "{}");
+                var args = new object[] { found, temp, null };
+                var result = Guarded(() => T("Layouts").GetMethod("CreateLayoutsInCurrentDrawing", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(New("Layouts", d.Document, d.General, settings), args));
+
+                Assert.True(Succeeded(result), Messages(result) + "\n" + string.Join("\n", d.Session.Dialogs));
+                var layouts = LayoutsIn(Path.Combine(d.Folder, "road.dwg"));
+                Assert.Equal(11, layouts.Count);
+                Assert.Equal(1, layouts["Layout 10 (Alignment 1 [9+00 - 10+00])"]);
+                Assert.DoesNotContain("AcSmSheet,", File.ReadAllText(temp));
             }
         }
 
