@@ -181,5 +181,43 @@ namespace TELBEZO.Tests.SpreadsheetLink
             Assert.StartsWith("The Active Sheet (Doors) is not Mapped to a Revit Schedule.", (string)Common.ImportResultDS.Error.Single()["Description"]);
             Assert.Empty(Common.ImportResultDS.Change);
         }
+
+        [Fact]
+        public void OnlyTheDoorsMatchingTheCategorysParameterFilterAreExported()
+        {
+            UserSettings2DS.CategoryRow category = CategoryTableFuntions.findOrAddCategory(doors, settings);
+            int markType = ProjectDataFunctions.GetProjectData(doors).ProjectFamilyParameterDefinition.First(d => d.Name == "Mark").ParameterTypeID;
+            ParameterFilterTableFunctions.UpdateParameterFilterRow(category, "Mark", true, markType, ComparisonOperator.Equal, "2", null, true, 1);
+
+            IWorksheet sheet = Export("Mark");
+
+            Assert.Equal(new[] { "1002" }, Enumerable.Range(3, sheet.UsedRange.RowCount - 3).Select(r => sheet.Cells[r, 0].Text));
+        }
+
+        [Fact]
+        public void TrueAndFalseAreReadAsYesNoValues()
+        {
+            IWorksheet sheet = SavedAndOpened(Export("Self Closing"));
+            Cell(sheet, "1001", "Self Closing").Value = "false";
+
+            Import(sheet);
+
+            // "FALSE" (or "FAUX") is written as 0, "TRUE" as 1; anything else must be a whole number.
+            Assert.Equal(0, Door(1001, "Self Closing").AsInteger());
+            Assert.Equal("0", Common.ImportResultDS.Change.Single()["NewValue"]);
+        }
+
+        [Fact]
+        public void ExportedSheetIsProtectedWithOnlyEditableValuesUnlocked()
+        {
+            IWorksheet sheet = Export("Mark", "Fire Rating");
+
+            Assert.True(sheet.ProtectContents);
+            // The keys and a read-only parameter's values are locked; an editable parameter's values are open to edits.
+            Assert.True(Cell(sheet, "1001", "Category ID").Locked);
+            Assert.True(Cell(sheet, "1001", "Category Name").Locked);
+            Assert.True(Cell(sheet, "1001", "Fire Rating").Locked);
+            Assert.False(Cell(sheet, "1001", "Mark").Locked);
+        }
     }
 }
