@@ -11,7 +11,20 @@ namespace TELBEZO.Revit.ExtensibleStorageTools
         {
             if (doc == null) throw new ArgumentNullException(nameof(doc));
             Schema schema = Schema.Lookup(schemaGuid);
-            if (schema != null) doc.ProjectInformation.DeleteEntity(schema);
+            if (schema == null) return;
+            if (doc.IsModifiable)
+            {
+                doc.ProjectInformation.DeleteEntity(schema);
+                return;
+            }
+
+            // Outside a transaction the removal runs in one of its own (as SaveDataSetToDocument's write does).
+            using (var trans = new Transaction(doc, "Delete " + name))
+            {
+                trans.Start();
+                doc.ProjectInformation.DeleteEntity(schema);
+                trans.Commit();
+            }
         }
     }
 }

@@ -68,7 +68,7 @@ namespace TELBEZO.Tests.SpreadsheetLink
         /// Runs the action; a dialog it opens (the file dialog, or the dialog naming the settings saved in the project) is
         /// given the text and confirmed, any other window is closed (cancelled).
         /// </summary>
-        private static void AnswerDialog(string text, Action action)
+        private static void AnswerDialog(string text, Action action, string button = "Save")
         {
             using (Timer timer = new Timer { Interval = 200 })
             {
@@ -79,7 +79,7 @@ namespace TELBEZO.Tests.SpreadsheetLink
                         System.Windows.Forms.Control field = open is FormSaveSettings
                             ? All(open).OfType<TextBox>().FirstOrDefault()
                             : All(open).OfType<ComboBox>().FirstOrDefault(c => open.GetType().Name == "DialogForm" && c.Text.Length == 0);
-                        Button confirm = All(open).OfType<Button>().FirstOrDefault(b => b.Text == "Save" || b.Text == "Open");
+                        Button confirm = All(open).OfType<Button>().FirstOrDefault(b => b.Text == button || b.Text == "Open");
                         if (field == null || confirm == null) { open.Close(); continue; }
                         field.Text = text;
                         confirm.PerformClick();
@@ -194,6 +194,21 @@ namespace TELBEZO.Tests.SpreadsheetLink
             // one stored setting is loaded without asking.
             Assert.Equal("Office", DataStorageFunctions.GetStoredSettingsFromDocument(reopened).Setting.Single().Name);
             Assert.Equal("Rooms", loaded.Category.Single().Name);
+        }
+
+        [Fact]
+        public void DeletingTheProjectsSettingsRemovesThemFromTheSavedProject()
+        {
+            MainWindowBehindTheChecks();
+            Document document = session.ActiveUIDocument.Document;
+            var stored = new ProjectSettingsDS();
+            stored.Setting.AddSettingRow("Office", "<UserSettings2DS />");
+            DataStorageFunctions.StoreSettingsToDocument(document, stored);
+
+            AnswerDialog(string.Empty, () => SettingsFunctions.AdvancedSaveSettingsToDocument(document, SettingsOfRooms()), "Delete");
+            Document reopened = Document.Open(document.PathName, document.Application);
+
+            Assert.False(DataStorageFunctions.DocumentStorageTools.IsDataStoredInDocument(reopened));
         }
 
         [Fact]
