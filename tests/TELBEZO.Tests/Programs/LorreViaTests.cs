@@ -1,13 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace TELBEZO.Tests.Programs
 {
     public class LorreViaTests : IDisposable
     {
-        private readonly string _dir = ProgramRunner.NewTempDir();
+        // No digits in the folder's name: the validator reads the years (20xx) that a path names.
+        private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(),
+            "lorrevia_" + string.Concat(Guid.NewGuid().ToString("N").Select(c => (char)('g' + c % 16))))).FullName;
         private string Exe => Path.Combine(ProgramRunner.BaseDir, "LorreVia.exe");
         private string Log => Path.Combine(_dir, "log.txt");
         private string AddinFile => Path.Combine(_dir, "cfg", "Autodesk", "Revit", "Addins", "2025", "X.addin");
