@@ -47,28 +47,22 @@ namespace TELBEZO.Tests.InvisibilityAdvisor
         [Fact]
         public void CommandStopsAtTheLicenceRefusal()
         {
-            // Started as its manifest starts it: the application, then the command (which then opens the main
-            // form modeless, through the application's external event).
-            UIApplication session = Session("Advisor.json");
-            App app = new App();
-            Assert.Equal(Result.Succeeded, app.OnStartup(new UIControlledApplication(session)));
-            IExternalCommand command = (IExternalCommand)typeof(Common).Assembly.CreateInstance(CommandClass);
-            string message = string.Empty;
-            Result result = Result.Succeeded;
-            TaskDialog.Shown.Clear();
+            // Started from the Revit host on its manifest, as the README starts it: the application, then the
+            // command (which then opens the main form modeless, through the application's external event). In a
+            // process of its own: the main form names the results window, whose UI Automation field Mono can't
+            // load, so the form loads only while nothing has tried to load that window before.
+            string copy = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".json");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "InvisibilityAdvisor", "Advisor.json"), copy);
 
-            List<string> windows = RevitTestSupport.WithWindowsClosed(() => result = command.Execute(new ExternalCommandData(session), ref message, new ElementSet()));
-            app.OnShutdown(new UIControlledApplication(session));
+            var (exitCode, text) = RevitHost.RevitHostTests.Host(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "InvisibilityAdvisor.addin"), "InvisibilityAdvisor", copy);
 
             // The suite settings library, asked what the user may do with licences, refuses the product's key;
             // the main form then refuses to open and the command reports it.
-            Assert.Equal(Result.Cancelled, result);
-            Assert.Empty(windows);
-            Assert.Equal(new[]
-            {
-                "TELBEZO RET InvisibilityAdvisor: Error validating the product licensing. / Specified argument was out of the range of valid values.\nParameter name: Invalid Function invoked.",
-                "TELBEZO RET InvisibilityAdvisor: Error while trying to run Run() / The product licensing could not be validated."
-            }, TaskDialog.Shown.ToArray());
+            Assert.Equal(1, exitCode);
+            Assert.DoesNotContain("[Window]", text);
+            Assert.Contains("OnStartup TELBEZO.RET.InvisibilityAdvisor.App: Succeeded", text);
+            Assert.Contains("[TaskDialog] TELBEZO RET InvisibilityAdvisor: Error validating the product licensing. / Specified argument was out of the range of valid values.\nParameter name: Invalid Function invoked.\n" +
+                "[TaskDialog] TELBEZO RET InvisibilityAdvisor: Error while trying to run Run() / The product licensing could not be validated.\nCommand result: Cancelled", text);
         }
 
         [Fact]

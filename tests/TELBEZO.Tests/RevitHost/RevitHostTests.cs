@@ -11,9 +11,9 @@ namespace TELBEZO.Tests.RevitHost
     {
         private static readonly string Folder = AppDomain.CurrentDomain.BaseDirectory;
 
-        private static (int ExitCode, string Text) Host(string manifest, string command)
+        internal static (int ExitCode, string Text) Host(string manifest, string command, string document = null)
         {
-            string document = Path.Combine(Folder, "Data", "Revit", "Rooms.json");
+            document = document ?? Path.Combine(Folder, "Data", "Revit", "Rooms.json");
             var start = new ProcessStartInfo("mono", $"\"{Path.Combine(Folder, "RevitHost.exe")}\" \"{document}\" \"{manifest}\" {command}")
             {
                 UseShellExecute = false,
