@@ -161,8 +161,10 @@ namespace TELBEZO.Wpf.Shared
                 string commonAppDataFolder = Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), $"TELBEZO/{this.ApplicationDisplayName}");
 
                 // The parent of the common documents folder is used, e.g.
-                // C:\Users\Public\Documents gives C:\Users\Public.
-                var applicationRootDirectory = Path.GetDirectoryName(System.Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments));
+                // C:\Users\Public\Documents gives C:\Users\Public. Where the machine gives no common documents
+                // folder, the shared application data folder is used.
+                var commonDocumentsFolder = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments);
+                var applicationRootDirectory = commonDocumentsFolder.Length > 0 ? Path.GetDirectoryName(commonDocumentsFolder) : System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
                 this.applicationSettingsFolder = Path.Combine(applicationRootDirectory, $"TELBEZO_Tools/{this.ApplicationDisplayName}");
 
                 // The shared folder is copied rather than moved, so the old one is always left

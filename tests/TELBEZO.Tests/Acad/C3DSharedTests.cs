@@ -19,8 +19,8 @@ namespace TELBEZO.Tests.Acad
     {
         private static CivilAddIn AddIn(CivilEnvironment civil)
         {
-            // AddInEnvironment's constructor makes folders under the common documents folder, which
-            // Mono doesn't have (an empty path), so the check runs on an environment left unmade.
+            // A release build's AddInEnvironment reads the product data, whose key check refuses the
+            // add-in's key, so the check runs on an environment left unmade.
             var env = (AddInEnvironment)FormatterServices.GetUninitializedObject(typeof(AddInEnvironment));
             return new CivilAddIn(env, civil, new NoHandler(), null);
         }

@@ -30,7 +30,7 @@ namespace TELBEZO.Tests.BIMAutomation
 
     /// <summary>
     /// The API as App.OnStartup starts it, once the add-in's environment is made and the user signed in: the add-in
-    /// (its environment left unmade: Mono has no common documents folder), Revit's context for its tasks (given Revit
+    /// (its environment left unmade: its product data refuses the key), Revit's context for its tasks (given Revit
     /// Shared's own key) and the API on loopback, its keys checked by the accounts service replacement, which the
     /// setting TELBEZO_ACCOUNTS_API_URL points at. Revit idles while a test waits for an answer.
     /// </summary>

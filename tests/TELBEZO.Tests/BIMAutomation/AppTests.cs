@@ -18,14 +18,14 @@ namespace TELBEZO.Tests.BIMAutomation
         public AppTests(ApiHost api) { _api = api; }
 
         [Fact]
-        public void StartingStopsAtTheAddInEnvironmentUnderMono()
+        public void StartingStopsAtTheProductDataKeyCheck()
         {
-            // AddInEnvironment makes folders under the common documents folder, which Mono doesn't have.
+            // The add-in environment is a release build: its product data refuses the key it is given.
             var start = new UIControlledApplication(new UIApplication(new Autodesk.Revit.ApplicationServices.Application("2026")));
 
             Exception refused = Assert.ThrowsAny<Exception>(() => new App().OnStartup(start));
 
-            Assert.Equal("Invalid path", refused.Message);
+            Assert.Equal("The authorization key is invalid.", refused.Message);
             Assert.Equal(Result.Succeeded, new App().OnShutdown(start));
             // Behind it, Revit.Shared refuses the key the App hands RevitTask.
             Assert.Throws<Exception>(() => RevitTask.SetRevitContext(AuthKeys.GetSharedRevitAuthenticationKey(), _api.Revit));

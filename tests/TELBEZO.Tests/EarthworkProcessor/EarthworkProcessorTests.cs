@@ -38,8 +38,8 @@ namespace TELBEZO.Tests.EarthworkProcessor
         private const string Drawing = "../EarthworkProcessor/earthwork.json";
 
         /// <summary>
-        /// Opens the drawing and gives the commands their add-in as Initialize does. AddInEnvironment's constructor makes
-        /// folders under the common documents folder, which Mono doesn't have, so the environment is left unmade and
+        /// Opens the drawing and gives the commands their add-in as Initialize does. AddInEnvironment's constructor (a release
+        /// build) reads the product data, whose key check refuses the add-in's key, so the environment is left unmade and
         /// given its user settings folder; the user settings start from their defaults (Mono can't write them: they
         /// name a WPF column type).
         /// </summary>
@@ -107,7 +107,7 @@ namespace TELBEZO.Tests.EarthworkProcessor
             var (text, saved) = AcadHostRun.Run("117_TELBEZOCIMEarthworkProcessor/bin/Debug/TELBEZO.CIM.EarthworkProcessor.dll", command,
                 "EarthworkProcessor/earthwork.json", "dialog: OK");
 
-            Assert.Contains("Exception in TELBEZO.CIM.EarthworkProcessor.Commands.Initialize: Invalid path", text);
+            Assert.Contains("Exception in TELBEZO.CIM.EarthworkProcessor.Commands.Initialize: The authorization key is invalid.", text);
             Assert.Contains("Command: " + command, text);
             Assert.Contains("Could not load file or assembly 'PresentationFramework", text);
             Assert.Contains("\"Name\": \"FG\"", saved);

@@ -69,7 +69,7 @@ namespace TELBEZO.Tests.LabelGenie
 
         /// <summary>
         /// The add-in Commands.Initialize makes (Initialize stops under Mono: the add-in's id is a hidden string, and
-        /// AddInEnvironment makes folders under the common documents folder, which Mono lacks), so its environment is
+        /// AddInEnvironment's product data refuses the add-in's key), so its environment is
         /// left unmade with the fields the jobs read.
         /// </summary>
         private static void InitializeAddIn()

@@ -84,7 +84,7 @@ namespace TELBEZO.Tests.PipePlanner
             var (text, saved) = AcadHostRun.Run("136_TELBEZOCIMPipePlanner/bin/Debug/TELBEZO.CIM.PipePlanner.dll", command,
                 "PipeDesigner/network.json", "dialog: OK", "dialog: OK");
 
-            Assert.Contains("Exception in TELBEZO.CIM.PipePlanner.Commands.Initialize: Invalid path", text);
+            Assert.Contains("Exception in TELBEZO.CIM.PipePlanner.Commands.Initialize: The authorization key is invalid.", text);
             Assert.Contains("Command: " + command, text);
             Assert.Contains("Could not load file or assembly 'PresentationFramework", text);
             Assert.Contains("\"Name\": \"P-1\"", saved);

@@ -39,8 +39,8 @@ namespace TELBEZO.Tests.SheetAssistant
         }
 
         /// <summary>
-        /// Runs the command's start (App.ExecuteCommand) on the session. Mono has no common documents folder, which the
-        /// add-in's environment reads when it is made, so the environment a non-release build makes is handed over as
+        /// Runs the command's start (App.ExecuteCommand) on the session. The add-in's environment (a release build) reads
+        /// the product data, whose key check refuses the add-in's key, so the environment a non-release build makes is handed over as
         /// made (no product data) and the start runs from there.
         /// </summary>
         private static void StartCommand(UIApplication application)

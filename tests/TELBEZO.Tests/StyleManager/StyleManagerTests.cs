@@ -34,8 +34,8 @@ namespace TELBEZO.Tests.StyleManager
         private const string Drawing = "../StyleManager/styles.json";
 
         /// <summary>
-        /// Opens the drawing and gives the command its add-in as Initialize does. AddInEnvironment's constructor makes
-        /// folders under the common documents folder, which Mono doesn't have, so the environment is left unmade with
+        /// Opens the drawing and gives the command its add-in as Initialize does. AddInEnvironment's constructor (a release
+        /// build) reads the product data, whose key check refuses the add-in's key, so the environment is left unmade with
         /// the add-in's name, tool id and a user settings folder of its own.
         /// </summary>
         private static AcadSession Open(Handler handler, params string[] script)
@@ -66,7 +66,7 @@ namespace TELBEZO.Tests.StyleManager
             var (text, saved) = AcadHostRun.Run("020_TELBEZOCIMStyleManager/bin/Debug/TELBEZO.CIM.StyleManager.dll", "STYLEMGR",
                 "LayerStyles/styles.json", "dialog: OK");
 
-            Assert.Contains("Exception in TELBEZO.CIM.StyleManager.Commands.Initialize: Invalid path", text);
+            Assert.Contains("Exception in TELBEZO.CIM.StyleManager.Commands.Initialize: The authorization key is invalid.", text);
             Assert.Contains("Command: STYLEMGR", text);
             Assert.Contains("Could not load file or assembly 'PresentationFramework", text);
             Assert.Contains("\"Name\": \"Road\"", saved);
