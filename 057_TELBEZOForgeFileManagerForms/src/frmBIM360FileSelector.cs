@@ -383,8 +383,11 @@ namespace TELBEZO.Forge.FileManager.Forms
                     // constructor.
                     try
                     {
-                        // Get folders and files
-                        var resultNodes = ((List<JsonApiResource>)foldersApi.SearchFolderContents(this.GetRootFolder(dataNode), dataNode.Tag.ToString(), null, null, this.filterExtensions).Data);
+                        // Get folders and files: the search finds versions at every depth, so only those of this folder's
+                        // own items stay here, beside its subfolders; the others come under their subfolders' nodes.
+                        var contents = foldersApi.GetFolderContents(this.GetRootFolder(dataNode), dataNode.Tag.ToString());
+                        var resultNodes = ((List<JsonApiResource>)foldersApi.SearchFolderContents(this.GetRootFolder(dataNode), dataNode.Tag.ToString(), null, null, this.filterExtensions).Data)
+                            .Where(v => contents.OfType<TELBEZO.Forge.Model.DataManagement.Item>().Any(i => i.Id == v.Id.Split('?')[0])).Concat(contents.OfType<Folder>()).ToList();
                         var nodes = this.ToNodes(resultNodes);
 
                         // Add Node; subfolders get the placeholder so they can be expanded in turn.

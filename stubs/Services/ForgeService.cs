@@ -1,5 +1,5 @@
 // Stands in for the cloud document service the Forge clients call: three-legged token exchange and
-// refresh, hubs, projects, top folders and folder contents, from the data it was started with. Data calls
+// refresh, hubs, projects, top folders, folder contents and folder search, from the data it was started with. Data calls
 // need a bearer token it issued or was started with.
 using System;
 using System.Collections.Generic;
@@ -72,12 +72,37 @@ namespace TELBEZO.Stubs.Services
                 if (s.Length == 7 && s[0] == "data" && s[6] == "search")
                 {
                     string[] fileTypes = request.Query["filter[fileType]"]?.Split(',');
-                    // The folder's own contents: its subfolders, and its files of the asked types.
-                    var found = Folder(s[5]).Where(r => (string)r["type"] == "folders" || fileTypes == null
-                        || fileTypes.Any(t => ((string)r["attributes"]?["displayName"] ?? string.Empty).EndsWith("." + t, StringComparison.OrdinalIgnoreCase)));
+                    // The versions of the asked types in the folder and its subfolders at every depth.
+                    var found = Below(s[5]).Where(r => (string)r["type"] != "folders" && (fileTypes == null
+                        || fileTypes.Any(t => ((string)r["attributes"]?["displayName"] ?? string.Empty).EndsWith("." + t, StringComparison.OrdinalIgnoreCase))));
                     return ServiceReply.Ok(new JObject { ["data"] = new JArray(found) });
                 }
+                if (s.Length == 7 && s[0] == "data" && s[6] == "contents")
+                {
+                    // The folder's own subfolders, and an item for each of its files (the version id without its "?version=").
+                    var contents = Folder(s[5]).Select(r => (string)r["type"] == "folders" ? r
+                        : new JObject { ["type"] = "items", ["id"] = ((string)r["id"]).Split('?')[0], ["attributes"] = r["attributes"] });
+                    return ServiceReply.Ok(new JObject { ["data"] = new JArray(contents) });
+                }
                 return null;
+            }
+        }
+
+        /// <summary>
+        /// Every resource in a folder and the folders below it.
+        /// </summary>
+        private IEnumerable<JObject> Below(string folderId)
+        {
+            foreach (JObject r in Folder(folderId))
+            {
+                yield return r;
+                if ((string)r["type"] == "folders")
+                {
+                    foreach (JObject inner in Below((string)r["id"]))
+                    {
+                        yield return inner;
+                    }
+                }
             }
         }
     }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using TELBEZO.Forge.Api.DataManagement;
 using TELBEZO.Forge.AuthenticationManager;
 using TELBEZO.Forge.Client;
 using TELBEZO.Forge.FileManager;
@@ -28,11 +29,12 @@ namespace TELBEZO.Tests.Clients
                 ""hubs"": [ { ""id"": ""h1"", ""attributes"": { ""name"": ""Hub"" }, ""projects"": [
                     { ""id"": ""b.p1"", ""attributes"": { ""name"": ""Project"" }, ""topFolders"": [ { ""id"": ""f1"", ""attributes"": { ""name"": ""Plans"" } } ] } ] } ],
                 ""folders"": { ""f1"": [
-                    { ""type"": ""versions"", ""id"": ""urn:v1?version=3"", ""attributes"": { ""displayName"": ""model.rvt"",
+                    { ""type"": ""versions"", ""id"": ""urn:v2?version=1"", ""attributes"": { ""displayName"": ""site.dwg"" } },
+                    { ""type"": ""folders"", ""id"": ""f2"", ""attributes"": { ""name"": ""Models"" } } ],
+                  ""f2"": [
+                    { ""type"": ""versions"", ""id"": ""urn:v1?version=3"", ""attributes"": { ""displayName"": ""road.rvt"",
                       ""extension"": { ""data"": { ""modelVersion"": 2, ""projectGuid"": ""pg-1"", ""modelGuid"": ""mg-1"", ""mimeType"": ""x"" } } } },
-                    { ""type"": ""versions"", ""id"": ""urn:v2?version=1"", ""attributes"": { ""displayName"": ""notes.pdf"" } },
-                    { ""type"": ""folders"", ""id"": ""f2"", ""attributes"": { ""name"": ""Structure"" } } ],
-                  ""f2"": [ { ""type"": ""versions"", ""id"": ""urn:v3?version=2"", ""attributes"": { ""displayName"": ""bridge.rvt"",
+                    { ""type"": ""versions"", ""id"": ""urn:v3?version=2"", ""attributes"": { ""displayName"": ""bridge.rvt"",
                       ""extension"": { ""data"": { ""projectGuid"": ""pg-2"", ""modelGuid"": ""mg-2"" } } } } ] }
             }")).Start();
             // The client settings that point it at this machine, and the token file it reads.
@@ -82,8 +84,9 @@ namespace TELBEZO.Tests.Clients
         }
 
         /// <summary>
-        /// A subfolder is a node of its own, so a model in it carries the subfolder in its path; guids at either end
-        /// of the extension data come without the data's braces.
+        /// The folder search finds the versions below a folder at every depth; the selector lists each under the node of
+        /// the folder it stands in, so a model carries its subfolder in its path; guids at either end of the extension data
+        /// come without the data's braces.
         /// </summary>
         [Fact]
         public void AModelPickedInTheFileSelectorCarriesItsPathAndGuids()
@@ -101,22 +104,23 @@ namespace TELBEZO.Tests.Clients
                 TreeNode folder = project.Nodes[0];
                 folder.Expand();
 
-                Assert.Equal(new[] { "model.rvt", "Structure" }, folder.Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t));
-                TreeNode model = folder.Nodes.Cast<TreeNode>().Single(n => n.Text == "model.rvt");
-                TreeNode structure = folder.Nodes.Cast<TreeNode>().Single(n => n.Text == "Structure");
-                structure.Expand();
-                folder.Checked = true;
-                model.Checked = true;
-                structure.Nodes.Cast<TreeNode>().Single().Checked = true;
+                // The search the selector makes for the top folder answers with both models of its subfolder.
+                var found = new FoldersApi().SearchFolderContents("b.p1", "f1", null, null, new System.Collections.Generic.List<string> { "rvt" }).Data;
+                Assert.Equal(new[] { "bridge.rvt", "road.rvt" }, found.Cast<TELBEZO.Forge.Model.DataManagement.Version>().Select(v => v.Attributes.DisplayName).OrderBy(t => t));
+                TreeNode models = folder.Nodes.Cast<TreeNode>().Single();
+                Assert.Equal("Models", models.Text);
+                models.Expand();
+                Assert.Equal(new[] { "bridge.rvt", "road.rvt" }, models.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                models.Nodes.Cast<TreeNode>().ToList().ForEach(n => n.Checked = true);
                 form.Controls.OfType<Button>().Single(b => b.Text == "Ok").PerformClick();
 
                 Assert.Equal(DialogResult.OK, form.DialogResult);
                 BIM360FileType bridge = form.GetSelectedFiles().Single(f => f.FileName == "bridge.rvt");
-                Assert.Equal(@"BIM 360://Hub\Project\Plans\Structure\bridge.rvt", bridge.FilePath);
+                Assert.Equal(@"BIM 360://Hub\Project\Plans\Models\bridge.rvt", bridge.FilePath);
                 Assert.Equal("pg-2", bridge.ProjectGuid);
                 Assert.Equal("mg-2", bridge.ModelGuid);
-                BIM360FileType file = form.GetSelectedFiles().Single(f => f.FileName == "model.rvt");
-                Assert.Equal(@"BIM 360://Hub\Project\Plans\model.rvt", file.FilePath);
+                BIM360FileType file = form.GetSelectedFiles().Single(f => f.FileName == "road.rvt");
+                Assert.Equal(@"BIM 360://Hub\Project\Plans\Models\road.rvt", file.FilePath);
                 Assert.Equal("urn:v1", file.ItemID);
                 Assert.Equal("b.p1", file.ProjectID);
                 Assert.Equal("pg-1", file.ProjectGuid);

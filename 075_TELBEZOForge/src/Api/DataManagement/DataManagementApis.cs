@@ -49,7 +49,23 @@ namespace TELBEZO.Forge.Api.DataManagement
         public Configuration Configuration { get; set; } = Configuration.Default;
 
         /// <summary>
-        /// The subfolders, items and versions in a folder whose names and file types match the filters.
+        /// The subfolders and items in a folder.
+        /// </summary>
+        public List<JsonApiResource> GetFolderContents(string projectId, string folderId, List<string> filterType = null, List<string> filterId = null, List<string> filterExtensionType = null, int? pageNumber = null, int? pageLimit = null)
+        {
+            var query = new Dictionary<string, string>
+            {
+                { "filter[type]", ApiClient.Join(filterType) },
+                { "filter[id]", ApiClient.Join(filterId) },
+                { "filter[extension.type]", ApiClient.Join(filterExtensionType) },
+                { "page[number]", pageNumber?.ToString() },
+                { "page[limit]", pageLimit?.ToString() }
+            };
+            return ApiClient.Call<ApiResult<List<JsonApiResource>>>(Configuration, HttpMethod.Get, $"/data/v1/projects/{projectId}/folders/{folderId}/contents", query).Data?.Data;
+        }
+
+        /// <summary>
+        /// The versions in a folder and its subfolders at every depth whose names and file types match the filters.
         /// </summary>
         public ApiResponse<List<JsonApiResource>> SearchFolderContents(string projectId, string folderId, int? pageNumber = null, List<string> filterName = null, List<string> filterFileType = null)
         {
