@@ -115,7 +115,7 @@ namespace TELBEZO.CIM.PartsSwapper
         internal static void HandleException(Exception ex, string message, IWin32Window owner)
         {
             Exception shown = string.IsNullOrWhiteSpace(message) ? ex : new Exception(message + Environment.NewLine + ex.Message, ex);
-            ExceptionDialog.ShowDialog(shown, PluginName, Assembly.GetExecutingAssembly(), GetProductName(), buildNumber, localeName, owner);
+            ExceptionDialog.ShowDialog(shown, PluginName, Assembly.GetExecutingAssembly(), GetProductVersion(), buildNumber, localeName, owner);
         }
 
         internal static void SaveErrLog(Exception ex, string message, IWin32Window owner) => HandleException(ex, message, owner);

@@ -174,7 +174,7 @@ namespace TELBEZO.CIM.PipeDesigner
         internal static void ShowError(Exception ex, string message, IWin32Window owner)
         {
             Exception shown = string.IsNullOrWhiteSpace(message) ? ex : new Exception(message + Environment.NewLine + ex.Message, ex);
-            ExceptionDialog.ShowDialog(shown, PluginName, Assembly.GetExecutingAssembly(), GetProductName(), buildNumber, localeName, owner);
+            ExceptionDialog.ShowDialog(shown, PluginName, Assembly.GetExecutingAssembly(), GetProductVersion(), buildNumber, localeName, owner);
         }
 
         internal static void LogException(Exception ex, string message, IWin32Window owner) => ShowError(ex, message, owner);

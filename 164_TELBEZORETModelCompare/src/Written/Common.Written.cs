@@ -139,7 +139,8 @@ namespace TELBEZO.RET.ModelCompare
         internal static TELBEZO.Revit.DashboardData.DashboardDS GetPrePopulatedDashboardDS() =>
             new TELBEZO.Revit.DashboardDataFactory.DashboardDSFactory(GetDashboardContext()).CreateAndPrePopulateDashboardDS(GetRevitAddInVersionNumber_STATIC());
         internal static bool IsRestrictedMode() => false;
-        internal static void DefaultUserPreferences() { }
+        /// <summary>The user's preferences the form binds: read from the user's settings file, or set to their defaults (and saved) on the first start.</summary>
+        internal static UserSettings DefaultUserPreferences() => UserSettings.Default;
         internal static void ReadApplicationSettings() => GetDeployableUtilitySettings_STATIC();
         internal static SeverityLevel GetShowMessageBoxFromSeverityLevel() => SeverityLevel.Error;
 

@@ -68,7 +68,7 @@ namespace TELBEZO.RET.ParameterJammer
         internal static string GetParameterMappingFilePath() => Path.Combine(GetTELBEZODataDirectory(), "ParameterReplacements.txt");
         internal static string SafeFileNamePrefix => GetSettingsProductName() + "_";
 
-        /// <summary>The families offered are read from the document on each command; this version keeps no list of them to clear.</summary>
+        /// <summary>Each command reads the families it offers afresh from the document (RevitScheduleFunctions.GetCategorizedFamilies); this version keeps no list of them to clear.</summary>
         internal static void ClearSelectableStgFamilies() { }
 
         internal static ExternalCommandData GetParentApplication() => PassedInCommandData;

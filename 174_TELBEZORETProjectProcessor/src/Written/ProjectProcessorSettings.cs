@@ -63,7 +63,7 @@ namespace TELBEZO.RET.ProjectProcessor
 
         public ObservableCollection<SharedParameter> SharedParameters { get; set; } = new ObservableCollection<SharedParameter>();
 
-        /// <summary>The project's tasks are no scripts: the batch's scripts are its initial and final ones.</summary>
+        /// <summary>The project settings hold no scripts (their tasks are the processor's own steps): the batch's scripts are its initial and final ones, which its HasAnyScriptsToRun, the only caller, counts itself.</summary>
         internal bool HasAnyScriptsToRun() => false;
 
         /// <summary>The files the tasks to run name that don't exist (the shared parameter file).</summary>

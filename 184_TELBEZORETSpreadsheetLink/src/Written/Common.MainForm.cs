@@ -56,8 +56,9 @@ namespace TELBEZO.RET.SpreadsheetLink
             return valid && LicenseIsValidForRevitSession(licenseManager);
         }
 
-        // The analytics session's data (FormMain starts the session only when both ids are known).
-        internal static AppConfiguration GetAppConfiguration() => null;
+        // The analytics session's data (FormMain starts the session only when both ids are known); the app configuration
+        // is the product's deployment data, whose id and name the session's product info takes.
+        internal static TELBEZO.Products.Data.ProductDeploymentData GetAppConfiguration() => ProductPathAndDeploymentData;
         internal static Guid? ProductId => ProductIdGuid == Guid.Empty ? (Guid?)null : ProductIdGuid;
         internal static string GetRevitBaseVersion() => Document?.Application?.VersionNumber ?? string.Empty;
         internal static string GetRevitBaseVersionName() => Document?.Application?.VersionName ?? string.Empty;
@@ -66,12 +67,6 @@ namespace TELBEZO.RET.SpreadsheetLink
         internal static string GetAutodeskLanguage() => CultureInfo.CurrentUICulture.Name;
         /// <summary>Revit 2019 and later have the new user interface.</summary>
         internal static bool IsRevitNewUI() => int.TryParse(GetRevitBaseVersion(), out int version) && version >= 2019;
-
-        internal sealed class AppConfiguration
-        {
-            internal Guid Id { get; set; }
-            internal string Name { get; set; }
-        }
     }
 
     /// <summary>The project's workbook name the schedule sort looks its worksheet up by.</summary>

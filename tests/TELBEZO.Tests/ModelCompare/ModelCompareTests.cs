@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Events;
 using Autodesk.Revit.UI;
+using TELBEZO.Products.Data;
 using TELBEZO.RET.ModelCompare;
 using TELBEZO.Revit.DashboardDAL;
 using TELBEZO.Revit.DashboardDALFile;
@@ -63,6 +65,38 @@ namespace TELBEZO.Tests.ModelCompare
             UnauthorizedAccessException refusal = Assert.Throws<UnauthorizedAccessException>(() => new Command().Execute(new ExternalCommandData(session), ref message, new ElementSet()));
 
             Assert.Equal("The authorization key is invalid.", refusal.Message);
+        }
+
+        /// <summary>
+        /// The main window's preferences as its load sets them up: the user's settings file (in a settings folder named by
+        /// the product data) is read, so a choice saved there comes back. (With no file, the first start copies the legacy
+        /// application settings, whose names are hidden strings here: that path is followed through the code.)
+        /// </summary>
+        [Fact]
+        public void UserPreferencesAreReadFromTheUsersSettingsFile()
+        {
+            FieldInfo data = typeof(Common).GetField("m_productDeploymentData", BindingFlags.Static | BindingFlags.NonPublic);
+            FieldInfo loaded = typeof(UserSettings).GetField("_default", BindingFlags.Static | BindingFlags.NonPublic);
+            string name = "mc-" + Guid.NewGuid().ToString("N");
+            string settingsFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TELBEZO" + name);
+            data.SetValue(null, new ProductDeploymentData { Tools = new List<ToolData> { new ToolData { Id = Common.PRODUCT_ID, Name = name } } });
+            try
+            {
+                new UserSettings { AutoZoom = false }.Save();
+                loaded.SetValue(null, null);
+
+                UserSettings preferences = Common.DefaultUserPreferences();
+
+                Assert.False(preferences.AutoZoom);
+                Assert.True(preferences.AutoSelect);
+                Assert.Same(preferences, UserSettings.Default);
+            }
+            finally
+            {
+                data.SetValue(null, null);
+                loaded.SetValue(null, null);
+                if (Directory.Exists(settingsFolder)) Directory.Delete(settingsFolder, true);
+            }
         }
 
         [Fact]

@@ -1,8 +1,12 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.Civil.DatabaseServices;
 using Newtonsoft.Json.Linq;
 using TELBEZO.CIM.PartsSwapper;
+using TELBEZO.Products.Data;
 using TELBEZO.Tests.Acad;
 using Xunit;
 
@@ -40,6 +44,29 @@ namespace TELBEZO.Tests.PartsSwapper
 
             Assert.Contains("The serial number for product 130 is not valid.", text);
             Assert.Contains("Current user doesn't have any license for this product.", text);
+        }
+
+        /// <summary>An error report (the licence check's, say) gives the host's version in its version slot, and the product's name as the command's.</summary>
+        [Fact]
+        public void AnErrorReportGivesTheHostVersion()
+        {
+            FieldInfo data = typeof(Common).GetField("productDeploymentData", BindingFlags.Static | BindingFlags.NonPublic);
+            data.SetValue(null, new ProductDeploymentData { Tools = new List<ToolData> { new ToolData { Id = Common.ProductId, Description = "Parts Swapper" } } });
+            try
+            {
+                using (var s = new AcadSession(Drawing, "dialog: OK"))
+                {
+                    Common.Initialize();
+                    Common.HandleException(new Exception("No licence."), "License Check Error:", null);
+
+                    Assert.Contains("Revit version number: 25.0", s.Dialogs.Single());
+                    Assert.Contains("Command name: Parts Swapper", s.Dialogs.Single());
+                }
+            }
+            finally
+            {
+                data.SetValue(null, null);
+            }
         }
 
         /// <summary>The structure's record has both shape-code fields, which every swap copies.</summary>

@@ -52,6 +52,8 @@ namespace TELBEZO.Tests.PipeDesigner
             Assert.Contains("Command: PIPEDES", text);
             Assert.Contains("The serial number for product 134 is not valid", text);
             Assert.Contains("License error: Pipe Designer can't start without a valid license.", text);
+            // The error report's version slot holds the host's version.
+            Assert.Contains("Revit version number: 25.0", text);
             Assert.Contains("100.3", saved);
         }
 

@@ -110,6 +110,24 @@ namespace TELBEZO.Tests.SpreadsheetLink
             Assert.Equal("The authorization key is invalid.", message);
         }
 
+        /// <summary>The main window's analytics session takes its product's id and name from the product's deployment data.</summary>
+        [Fact]
+        public void TheAnalyticsAppConfigurationIsTheProductsDeploymentData()
+        {
+            FieldInfo data = typeof(Common).GetField("_productPathAndDeploymentData", BindingFlags.Static | BindingFlags.NonPublic);
+            var product = new TELBEZO.Products.Data.ProductDeploymentData { Id = Guid.NewGuid(), Name = "TELBEZO RET Suite" };
+            data.SetValue(null, product);
+            try
+            {
+                Assert.Equal(product.Id, Common.GetAppConfiguration()?.Id);
+                Assert.Equal("TELBEZO RET Suite", Common.GetAppConfiguration()?.Name);
+            }
+            finally
+            {
+                data.SetValue(null, null);
+            }
+        }
+
         [Fact]
         public void MainWindowRefusesToOpenWithoutALicenceManager()
         {
