@@ -16,8 +16,8 @@ using Xunit;
 namespace TELBEZO.Tests.ModelCompare
 {
     /// <summary>
-    /// ModelCompare's starts (the command up to its licence check, the scheduled start with no work) and, behind the
-    /// check, its jobs on two stand-in documents: the snapshot of each (the dashboard DAL, saved and read back as
+    /// ModelCompare's starts (the command up to the product data's key check, the scheduled start with no work) and,
+    /// behind the checks, its jobs on two stand-in documents: the snapshot of each (the dashboard DAL, saved and read back as
     /// MainForm's TakeSnapshot and NewPairForm do), their comparison by the engine, and its export to a workbook.
     /// </summary>
     [Collection("Revit")]
@@ -54,14 +54,14 @@ namespace TELBEZO.Tests.ModelCompare
         }
 
         [Fact]
-        public void CommandStopsAtTheLicenceRefusal()
+        public void CommandStopsAtTheProductDataKeyCheck()
         {
             UIApplication session = new UIApplication(new Autodesk.Revit.ApplicationServices.Application("2026"));
             session.OpenAndActivateDocument(Model("A", false));
             string message = string.Empty;
 
-            // MainForm's licence check sets up the licence manager with the suite settings, whose library refuses the
-            // product's key; the error report that follows reads the product deployment data, which refuses its key too.
+            // Before MainForm, the command names its snapshots folder after the product data, which refuses the product's
+            // key; the error report that follows reads the product data again and is refused too.
             UnauthorizedAccessException refusal = Assert.Throws<UnauthorizedAccessException>(() => new Command().Execute(new ExternalCommandData(session), ref message, new ElementSet()));
 
             Assert.Equal("The authorization key is invalid.", refusal.Message);
