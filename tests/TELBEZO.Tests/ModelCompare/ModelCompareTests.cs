@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Events;
 using Autodesk.Revit.UI;
+using TELBEZO.Products.Data;
 using TELBEZO.RET.ModelCompare;
 using TELBEZO.Revit.DashboardDAL;
 using TELBEZO.Revit.DashboardDALFile;
@@ -14,8 +16,8 @@ using Xunit;
 namespace TELBEZO.Tests.ModelCompare
 {
     /// <summary>
-    /// ModelCompare's starts (the command up to its licence check, the scheduled start with no work) and, behind the
-    /// check, its jobs on two stand-in documents: the snapshot of each (the dashboard DAL, saved and read back as
+    /// ModelCompare's starts (the command up to the product data's key check, the scheduled start with no work) and,
+    /// behind the checks, its jobs on two stand-in documents: the snapshot of each (the dashboard DAL, saved and read back as
     /// MainForm's TakeSnapshot and NewPairForm do), their comparison by the engine, and its export to a workbook.
     /// </summary>
     [Collection("Revit")]
@@ -52,17 +54,49 @@ namespace TELBEZO.Tests.ModelCompare
         }
 
         [Fact]
-        public void CommandStopsAtTheLicenceRefusal()
+        public void CommandStopsAtTheProductDataKeyCheck()
         {
             UIApplication session = new UIApplication(new Autodesk.Revit.ApplicationServices.Application("2026"));
             session.OpenAndActivateDocument(Model("A", false));
             string message = string.Empty;
 
-            // MainForm's licence check sets up the licence manager with the suite settings, whose library refuses the
-            // product's key; the error report that follows reads the product deployment data, which refuses its key too.
+            // Before MainForm, the command names its snapshots folder after the product data, which refuses the product's
+            // key; the error report that follows reads the product data again and is refused too.
             UnauthorizedAccessException refusal = Assert.Throws<UnauthorizedAccessException>(() => new Command().Execute(new ExternalCommandData(session), ref message, new ElementSet()));
 
             Assert.Equal("The authorization key is invalid.", refusal.Message);
+        }
+
+        /// <summary>
+        /// The main window's preferences as its load sets them up: the user's settings file (in a settings folder named by
+        /// the product data) is read, so a choice saved there comes back. (With no file, the first start copies the legacy
+        /// application settings, whose names are hidden strings here: that path is followed through the code.)
+        /// </summary>
+        [Fact]
+        public void UserPreferencesAreReadFromTheUsersSettingsFile()
+        {
+            FieldInfo data = typeof(Common).GetField("m_productDeploymentData", BindingFlags.Static | BindingFlags.NonPublic);
+            FieldInfo loaded = typeof(UserSettings).GetField("_default", BindingFlags.Static | BindingFlags.NonPublic);
+            string name = "mc-" + Guid.NewGuid().ToString("N");
+            string settingsFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TELBEZO" + name);
+            data.SetValue(null, new ProductDeploymentData { Tools = new List<ToolData> { new ToolData { Id = Common.PRODUCT_ID, Name = name } } });
+            try
+            {
+                new UserSettings { AutoZoom = false }.Save();
+                loaded.SetValue(null, null);
+
+                UserSettings preferences = Common.DefaultUserPreferences();
+
+                Assert.False(preferences.AutoZoom);
+                Assert.True(preferences.AutoSelect);
+                Assert.Same(preferences, UserSettings.Default);
+            }
+            finally
+            {
+                data.SetValue(null, null);
+                loaded.SetValue(null, null);
+                if (Directory.Exists(settingsFolder)) Directory.Delete(settingsFolder, true);
+            }
         }
 
         [Fact]
