@@ -30,6 +30,17 @@ namespace TELBEZO.Tests.StructureTagger
             Assert.Throws<TargetInvocationException>(() => ctor.Invoke(form, new object[] { s.Document.Editor }));
             typeof(MainForm).GetField("editor", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, s.Document.Editor);
             form.AddEntities(structures.Select(h => Get<Structure>(s, h)).ToList(), pipes.Select(h => Get<Pipe>(s, h)).ToList(), true, false);
+            // The command offers the drawing's surfaces and alignments in the reference lists, which take only an offered name.
+            using (var t = s.Document.Database.TransactionManager.StartTransaction())
+            {
+                var civil = Autodesk.Civil.ApplicationServices.CivilApplication.ActiveDocument;
+                List<string> surfaces = Commands.GetSurfaces(civil, t).Select(x => x.Name).ToList();
+                List<string> alignments = Commands.GetAlignments(civil, t).Select(x => x.Name).ToList();
+                form.FillComboBox(form.structureRimCombo, surfaces);
+                form.FillComboBox(form.pipeSizeCombo, surfaces);
+                form.FillComboBox(form.structureTypeCombo, alignments);
+                form.FillComboBox(form.pipeTypeCombo, alignments);
+            }
             foreach (var combo in new[] { form.structureNameCombo, form.structureOwnerCombo, form.structureSizeCombo, form.structureShapeCombo, form.structureMaxSizeCombo,
                                           form.structureDepthCombo, form.structureRimCombo, form.structureTypeCombo, form.pipeSizeCombo, form.pipeTypeCombo, form.pipeDiameterCombo })
                 combo.Text = Common.AppDataFolder;

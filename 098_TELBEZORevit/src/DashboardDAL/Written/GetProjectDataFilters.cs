@@ -167,6 +167,8 @@ namespace TELBEZO.Revit.DashboardDAL
 
         public static GetProjectDataFilters FromXML(string xml)
         {
+            // No settings yet (a pair not chosen, a snapshot without them): the default filters, as NewPairForm reads them.
+            if (string.IsNullOrWhiteSpace(xml)) return new GetProjectDataFilters();
             using (StringReader reader = new StringReader(xml))
                 return (GetProjectDataFilters)new XmlSerializer(typeof(GetProjectDataFilters)).Deserialize(reader);
         }

@@ -1685,7 +1685,7 @@ namespace TELBEZO.RET.AppLicensing
 								theCheckOnlyOnceList.Add(i, i);
 						}
 
-						foreach (int i in theCheckOnlyOnceList.Values.ToArray().Reverse())
+						foreach (int i in theCheckOnlyOnceList.Values.ToArray().AsEnumerable().Reverse())
 						{
 							try
 							{
