@@ -26,10 +26,10 @@ namespace TELBEZO.CIM.SheetGenerator
 			blockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.Direct).Select((AutoCADBlockDefinition block) => block.DisplayName).ToList();
 			ControlsHelpers.SetComboboxItems(EPJCABHABIKMPKOHFONDJFNAFENNCOCJCFIK, blockNames, false);
 			ControlsHelpers.SetComboboxItems(HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, blockNames, false);
-			List<string> objectNames = SheetGenerator.GetPipeNetworks(Document.Database, ObjectHostStatus.All).Select((NamedDBObject item) => item.DisplayName).ToList();
+			List<string> objectNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.All).Select((NamedDBObject item) => item.DisplayName).ToList();
 			ControlsHelpers.SetComboboxItems(PGHCIFDKGAOAJEBJEOGNFBNOHGIMPIJEMNEK, objectNames, false);
 			// The same Direct-only named-object list fills three combo boxes.
-			objectNames = SheetGenerator.GetPipeNetworks(Document.Database, ObjectHostStatus.Direct).Select((NamedDBObject item) => item.DisplayName).ToList();
+			objectNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.Direct).Select((NamedDBObject item) => item.DisplayName).ToList();
 			ControlsHelpers.SetComboboxItems(KGMNIIGPCFCJCCIAGADMPNAKDICMGLAIJEGO, objectNames, false);
 			ControlsHelpers.SetComboboxItems(DIINMJMGKMPEAGCJIPGIGJLOFAPMOOGCEPME, objectNames, false);
 			ControlsHelpers.SetComboboxItems(DOBJIICGKFAHGPPEHFCEADHIIMCHKLNCBIHJ, objectNames, false);
@@ -388,7 +388,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			try
 			{
-				ControlsHelpers.CECEBMGLGECOAFFMMHOFAGEJBPONIGOAFMEP(this, PGHCIFDKGAOAJEBJEOGNFBNOHGIMPIJEMNEK, true);
+				ControlsHelpers.SelectLayer(this, PGHCIFDKGAOAJEBJEOGNFBNOHGIMPIJEMNEK, true);
 			}
 			catch (System.Exception e2)
 			{
@@ -466,7 +466,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			{
 				// The Direct-only combo boxes are picked with false. The All-status ones at 354
 				// and 411 pass true.
-				ControlsHelpers.CECEBMGLGECOAFFMMHOFAGEJBPONIGOAFMEP(this, KGMNIIGPCFCJCCIAGADMPNAKDICMGLAIJEGO, false);
+				ControlsHelpers.SelectLayer(this, KGMNIIGPCFCJCCIAGADMPNAKDICMGLAIJEGO, false);
 			}
 			catch (System.Exception e2)
 			{
@@ -538,7 +538,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			try
 			{
-				ControlsHelpers.CECEBMGLGECOAFFMMHOFAGEJBPONIGOAFMEP(this, DIINMJMGKMPEAGCJIPGIGJLOFAPMOOGCEPME, false);
+				ControlsHelpers.SelectLayer(this, DIINMJMGKMPEAGCJIPGIGJLOFAPMOOGCEPME, false);
 			}
 			catch (System.Exception e2)
 			{

@@ -98,19 +98,19 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                 siteLayoutsSettings.ViewshapeAndPrintBlockSource = PrintAreaAndViewShapeSource.ExternalDrawing;
             }
         
-            siteSettings.PlanViewshapeLayer       = cbViewshapeLayerName.Text;
-            siteSettings.PlanPrintAreaBlockName   = cbPrintAreaBlockName.Text;
-            siteLayoutsSettings.NorthArrowBlockName  = cbNorthArrowBlockName.Text;
-            siteLayoutsSettings.NorthArrowBlockLayer = cbNorthArrowLayer.Text;
-            siteSettings.CreateMatchlineBlocks            = chkCreateMatchlines.Checked;
-            siteSettings.MatchlineBlockName               = cbMatchlineBlockName.Text;
-            siteSettings.MatchlineBlockAdjacentSheetNumberAttribute = cbMatchlineNumAttributeName.Text;
-            siteSettings.MatchlineBlockFlipStateAttribute           = cbMatchlineFlipStateBlockAttributeName.Text;
-            siteSettings.MatchlineBlockLayer = cbMatchlineLayerName.Text;
+            siteSettings.PlanViewshapeLayer       = cmbPlanViewshapeLayer.Text;
+            siteSettings.PlanPrintAreaBlockName   = cmbPlanPrintAreaBlockName.Text;
+            siteLayoutsSettings.NorthArrowBlockName  = cmbNorthArrowBlockName.Text;
+            siteLayoutsSettings.NorthArrowBlockLayer = cmbNorthArrowBlockLayer.Text;
+            siteSettings.CreateMatchlineBlocks            = chkCreateMatchlineBlocks.Checked;
+            siteSettings.MatchlineBlockName               = cmbMatchlineBlockName.Text;
+            siteSettings.MatchlineBlockAdjacentSheetNumberAttribute = cmbMatchlineAdjacentSheetNumberAttribute.Text;
+            siteSettings.MatchlineBlockFlipStateAttribute           = cmbMatchlineFlipStateAttribute.Text;
+            siteSettings.MatchlineBlockLayer = cmbMatchlineBlockLayer.Text;
             // SelectedItem is null when no scale is chosen, and ToString then throws. Callers rely
             // on an item being selected.
-            siteSettings.ViewportScale                    = cbViewportScale.SelectedItem.ToString();
-            siteSettings.LayoutNameTemplate               = uiTextLayoutNaming.Text;
+            siteSettings.ViewportScale                    = cmbViewportScale.SelectedItem.ToString();
+            siteSettings.LayoutNameTemplate               = txtLayoutNameTemplate.Text;
             siteSettings.LayoutStorageMode                = GetStorageMode();
             siteSettings.SheetSetFile                     = _sheetSetPath;
             return siteLayoutsSettings;
@@ -120,7 +120,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         [MethodImpl(MethodImplOptions.NoInlining)]
         private LayoutStorageType GetStorageMode()
         {
-            if (radioCurrentDrawing.Checked)
+            if (rbFemaleGen.Checked)
             {
                 return LayoutStorageType.CurrentDrawing;
             }
@@ -138,16 +138,16 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 
             List<string> blockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.All).Select(b => b.DisplayName).ToList();
 
-            ControlsHelpers.SetComboboxItems(cbNorthArrowBlockName, blockNames, false);
-            ControlsHelpers.SetComboboxItems(cbMatchlineBlockName, blockNames, false);
+            ControlsHelpers.SetComboboxItems(cmbNorthArrowBlockName, blockNames, false);
+            ControlsHelpers.SetComboboxItems(cmbMatchlineBlockName, blockNames, false);
 
             List<string> layerNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.All).Select(l => l.DisplayName).ToList();
 
-            ControlsHelpers.SetComboboxItems(cbMatchlineLayerName, layerNames, false);
-            ControlsHelpers.SetComboboxItems(cbNorthArrowLayer, layerNames, false);
+            ControlsHelpers.SetComboboxItems(cmbMatchlineBlockLayer, layerNames, false);
+            ControlsHelpers.SetComboboxItems(cmbNorthArrowBlockLayer, layerNames, false);
 
             List<string> viewportScales = SheetGenerator.GetScales(Document.Database);
-            ControlsHelpers.SetComboboxItems(cbViewportScale, viewportScales, false);
+            ControlsHelpers.SetComboboxItems(cmbViewportScale, viewportScales, false);
 
             // Setting the radio button may raise its changed handler, but the print area and
             // viewshape lists are also filled directly so they are populated in any case.
@@ -339,18 +339,18 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             // lie within the bar's Minimum and Maximum.
             if (percentCompleted < 0)
             {
-                uiProgressBarMain.Style = ProgressBarStyle.Marquee;
-                uiProgressBarMain.Visible = true;
+                toolStripProgressBar1.Style = ProgressBarStyle.Marquee;
+                toolStripProgressBar1.Visible = true;
             }
             else if (percentCompleted >= 100)
             {
-                uiProgressBarMain.Visible = false;
+                toolStripProgressBar1.Visible = false;
             }
             else
             {
-                uiProgressBarMain.Style = ProgressBarStyle.Continuous;
-                uiProgressBarMain.Value = percentCompleted;
-                uiProgressBarMain.Visible = true;
+                toolStripProgressBar1.Style = ProgressBarStyle.Continuous;
+                toolStripProgressBar1.Value = percentCompleted;
+                toolStripProgressBar1.Visible = true;
             }
 
             // Pumps the message queue so the bar repaints while the long operation runs on the UI
@@ -531,10 +531,10 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                 // The filter relies on SourceName holding this exact text for blocks defined in
                 // the current drawing.
                 List<string> printAreaBlockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.All).Where(b => b.DatabaseInfo.SourceNameIncludesThisDatabase(sourceName)).Select(b => b.DisplayName).ToList();
-                ControlsHelpers.SetComboboxItems(cbPrintAreaBlockName, printAreaBlockNames, false);
+                ControlsHelpers.SetComboboxItems(cmbPlanPrintAreaBlockName, printAreaBlockNames, false);
 
                 List<string> layerNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.All).Select(l => l.DisplayName).ToList();
-                ControlsHelpers.SetComboboxItems(cbViewshapeLayerName, layerNames, false);
+                ControlsHelpers.SetComboboxItems(cmbPlanViewshapeLayer, layerNames, false);
             }
             catch (Exception ex)
             {
@@ -547,7 +547,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             try
             {
-                ControlsHelpers.SelectBlock(this, cbPrintAreaBlockName, true );
+                ControlsHelpers.SelectBlock(this, cmbPlanPrintAreaBlockName, true );
             }
             catch (Exception ex)
             {
@@ -560,7 +560,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             try
             {
-                ControlsHelpers.SelectLayer(this, cbViewshapeLayerName, true);
+                ControlsHelpers.SelectLayer(this, cmbPlanViewshapeLayer, true);
             }
             catch (Exception ex)
             {

@@ -50,7 +50,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         /// </summary>
         private Boolean IsSelectedPlanGroup(PlanGroup planGroup)
         {
-            return planGroup.PlanGroupName == EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem.ToString();
+            return planGroup.PlanGroupName == planGroupNameCmbBx.SelectedItem.ToString();
         }
         #endregion Other
     }

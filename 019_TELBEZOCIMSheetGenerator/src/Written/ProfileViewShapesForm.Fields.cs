@@ -1,109 +1,45 @@
-// ProfileViewShapesForm: the controls its designer creates and no piece declares, declared with the types the designer gives them.
+// ProfileViewShapesForm (140's .2 piece): its controls. The piece's own (named by the obfuscator) are typed by how it
+// uses them: the alignment, block and layer lists it fills (PopulateComboBoxes: the alignments; the blocks of every
+// host, then two lists of the drawing's own blocks; the layers of every host, then three lists of the drawing's own
+// layers; the four layer lists are the ones its new-layer button adds a layer to), the viewport scale box and its copy
+// (filled with the drawing's annotation scale when the wizard leaves its first page), and the wizard. Beside them the
+// controls of the settings the window loads and writes back (ProfileViewShapesSettings' positioning and masking),
+// their labels, buttons and menu.
 using System.Windows.Forms;
-using System.Drawing;
-using System.ComponentModel;
 
 namespace TELBEZO.CIM.SheetGenerator
 {
     partial class ProfileViewShapesForm
     {
-        private Button btnAccountRefresh;
-        private Button btnAccountSetting;
-        private Button btnEditBorder;
-        private Button btnEditModel;
-        private Button btnEditSettings;
-        private Button btnModelSelection;
-        private Button btnRefreshAccounts;
-        private Button btnRefreshCadInstances;
-        private Button btnRefreshDomains;
-        private Button btnSelectBorder;
-        private Button btnServerInstance;
-        private Button btnSettingsInfo;
-        private Button btnSettingsOpen;
-        private Button btnTinCopy;
-        private Button buttonBack;
-        private Button buttonCancel;
-        private Button buttonNext;
-        private ComboBox cboAccount;
-        private ComboBox cboCadInstance;
-        private ComboBox cboDomain;
-        private ComboBox cboModel;
-        private ComboBox cboServerInstance;
-        private ComboBox cboSettings;
-        private ComboBox cboSheetBorder;
-        private ComboBox cboViewType;
-        private CheckBox chckCornerOptions;
-        private GroupBox groupBox1;
-        private GroupBox groupBox2;
-        private GroupBox groupBox5;
-        private Label label1;
-        private Label label10;
-        private Label label16;
-        private Label label17;
-        private Label label2;
-        private Label label20;
-        private Label label21;
-        private Label label23;
-        private Label label24;
-        private Label label26;
-        private Label label27;
-        private Label label29;
-        private Label label3;
-        private Label label30;
-        private Label label36;
-        private Label label4;
-        private Label label5;
-        private Label label6;
-        private ToolStripMenuItem mnuAddDown;
-        private ToolStripMenuItem mnuAddDownProfile;
-        private ToolStripMenuItem mnuAddDownText;
-        private ToolStripMenuItem mnuAddEndProfile;
-        private ToolStripMenuItem mnuAddLeft;
-        private ToolStripMenuItem mnuAddLeftProfile;
-        private ToolStripMenuItem mnuAddLeftText;
-        private ToolStripMenuItem mnuAddLinear;
-        private ToolStripMenuItem mnuAddRight;
-        private ToolStripMenuItem mnuAddRightProfile;
-        private ToolStripMenuItem mnuAddStartProfile;
-        private ToolStripMenuItem mnuAddText;
-        private ToolStripMenuItem mnuAddUp;
-        private ToolStripMenuItem mnuAddUpProfile;
-        private ToolStripMenuItem mnuAddUpText;
-        private ToolStripMenuItem mnuLabelTextBelow;
-        private Panel panel4;
-        private Panel pnlAccountSelection;
-        private RadioButton radioAccountLocal;
-        private RadioButton radioAccountOffline;
-        private RadioButton radioAccountServer;
-        private StatusStrip statusStrip1;
+        // The piece's lists and boxes.
+        private ComboBox MPIBFBKJGJEJEDPNILOOCKDHNHFPGECBADEL;   // alignment to match (all hosts)
+        private ComboBox GNLLNEOJMLMFENICNGOGIOIPDEAJKPFJNBJB;   // plan print area block (all hosts)
+        private ComboBox EPJCABHABIKMPKOHFONDJFNAFENNCOCJCFIK;   // profile print area block (this drawing)
+        private ComboBox HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF;   // masking block (this drawing)
+        private ComboBox PGHCIFDKGAOAJEBJEOGNFBNOHGIMPIJEMNEK;   // plan viewshape layer (all hosts)
+        private ComboBox KGMNIIGPCFCJCCIAGADMPNAKDICMGLAIJEGO;   // profile viewshape layer (this drawing)
+        private ComboBox DIINMJMGKMPEAGCJIPGIGJLOFAPMOOGCEPME;   // profile print area block layer (this drawing)
+        private ComboBox DOBJIICGKFAHGPPEHFCEADHIIMCHKLNCBIHJ;   // masking block layer (this drawing)
+        private Control HMOEJLHMJJOHFNBBNCEAMEIJHCNBIJLDIIOM;    // viewport scale
+        private Control DJKFEDINPBPJOMCBGAOGLLMJFNOFANFFMBIA;    // the drawing's annotation scale, shown beside it
         private WizardControl tabControl;
-        private TabPage tabDrawing;
-        private TabPage tabSettings;
+
+        // The settings' other controls.
+        private RadioButton rdiAlignWithPlanMatchline;
+        private RadioButton rdiCentered;
+        private RadioButton rdiOffsetFromInsertionPoint;
+        private TextBox tbxDistanceToAlign;
+        private TextBox tbxXOffset;
+        private TextBox tbxYOffset;
+        private CheckBox cbxMaskingOverBufferArea;
+        private TextBox tbxMaskingHorizontalOffset;
+
         private ToolStrip toolStrip1;
-        private ToolStripButton toolStripButtonDown;
-        private ToolStripButton toolStripButtonDownProfile;
-        private ToolStripButton toolStripButtonDownText;
-        private ToolStripButton toolStripButtonLeft;
-        private ToolStripButton toolStripButtonLeftProfile;
-        private ToolStripButton toolStripButtonLeftText;
-        private ToolStripButton toolStripButtonRight;
-        private ToolStripButton toolStripButtonRightProfile;
-        private ToolStripButton toolStripButtonText;
-        private ToolStripButton toolStripButtonUp;
-        private ToolStripButton toolStripButtonUpProfile;
-        private ToolStripButton toolStripButtonUpText;
-        private ToolStripDropDownButton toolStripDropDownButtonAdd;
-        private ToolStripSeparator toolStripSeparator1;
-        private ToolStripSeparator toolStripSeparator11;
-        private ToolStripSeparator toolStripSeparator12;
-        private ToolStripSeparator toolStripSeparator13;
-        private ToolStripSeparator toolStripSeparator2;
-        private ToolStripSeparator toolStripSeparator3;
-        private ToolStripSeparator toolStripSeparator4;
-        private TextBox txtAccountLocation;
-        private TextBox txtAccountPath;
-        private TextBox txtRefLayer;
-        private TextBox txtSettingsName;
-        private TextBox txtViewPrefix;
+        private ToolStripDropDownButton toolStripDropDownButtonMenu;
+        private TabPage tabSettings;
+        private TabPage tabScale;
+        private Button buttonBack;
+        private Button buttonNext;
+        private Button buttonCancel;
     }
 }

@@ -1,5 +1,6 @@
-// ProfileViewShapesForm (140's .2 pair): the two ISheetGeneratorForm members no piece holds, written as the other
-// forms hold them: the drawing the form works on, and the controls switched off while it works.
+// ProfileViewShapesForm (140's .2 piece): the two ISheetGeneratorForm members no piece holds, written as the other
+// forms hold them: the drawing the form works on, and the controls switched off while it works; and the reset its
+// Reset Settings button runs.
 using System.Windows.Forms;
 
 namespace TELBEZO.CIM.SheetGenerator
@@ -15,7 +16,8 @@ namespace TELBEZO.CIM.SheetGenerator
                 control.Enabled = nowEnabled;
         }
     
-        /// <summary>The reset its unwired Reset Settings handler hands to PerformDWGUserInteraction: no piece holds it.</summary>
-        private void NJKKDLJKHDCGLJAAGELGAJLNDLKEADCCPNCP() { }
+        /// <summary>The reset its Reset Settings button hands to PerformDWGUserInteraction: the controls show the
+        /// default settings.</summary>
+        private void NJKKDLJKHDCGLJAAGELGAJLNDLKEADCCPNCP() => LoadSettings(new GeneralSettings(), new ProfileViewShapesSettings());
 }
 }

@@ -1,103 +1,19 @@
-// UpdateLayoutsGridForm: the controls its designer creates and no piece declares, declared with the types the designer gives them.
+// UpdateLayoutsGridForm (018): the controls its .2 piece uses that no piece declares (the other settings controls the
+// pieces share are the .cs piece's, which the .2 piece names): the source of the view shapes and print area blocks
+// (only the current drawing is offered: the update refuses any other), the layout list it fills, and the sheets grid
+// whose ticked rows the update runs on (select, the drawing holding the sheet, the layout, its sheet label).
 using System.Windows.Forms;
-using System.Drawing;
-using System.ComponentModel;
 
 namespace TELBEZO.CIM.SheetGenerator.Forms
 {
     partial class UpdateLayoutsGridForm
     {
-        private ToolStripButton addLayoutButton;
-        private ToolStripMenuItem addLayoutMenuItem;
-        private ToolStripMenuItem addModelLayoutMenuItem;
-        private ToolStripButton addPaperSpaceLayoutButton;
-        private ToolStripMenuItem addPaperSpaceLayoutMenuItem;
-        private Button buttonAssign;
-        private Button buttonAssignTitle;
-        private Button buttonBlockUpdate;
-        private Button buttonCancel;
-        private Button buttonFinish;
-        private Button buttonLabelSync;
-        private Button buttonLoadCustom;
-        private Button buttonLoadDefault;
-        private Button buttonManageLabels;
-        private Button buttonManageTagLabels;
-        private Button buttonMatchAndUpdate;
-        private Button buttonShowLayoutPoint;
-        private Button buttonSyncDropdown;
-        private Button buttonSyncLabelBlocks;
-        private Button buttonTestUrl;
-        private Button buttonUpdateDecal;
-        private Label cbActiveTitleblock;
-        private Label cbApplicationSweep;
-        private DataGridViewComboBoxColumn colCompact;
-        private DataGridViewComboBoxColumn colDdLabelName;
-        private DataGridViewTextBoxColumn colDelete;
-        private DataGridViewCheckBoxColumn colEnabled;
-        private DataGridViewTextBoxColumn colTbLabelName;
-        private DataGridViewTextBoxColumn colTitle;
-        private DataGridView dataGridViewTagMap;
-        private ComboBox deComboAuthenticationAutodesk;
-        private ComboBox deComboDefaultSweep;
-        private ComboBox deComboLabel;
-        private ComboBox deComboLabelBlocks;
-        private ComboBox deComboLabelSync;
-        private ComboBox deComboLocationLabels;
-        private ComboBox deComboNewLayout;
-        private ComboBox deComboRelativeX;
-        private ComboBox deComboTagNameOnPdfStamp;
-        private ComboBox deComboTagNameOnTitleblock;
-        private CheckBox debCheckboxLabelLayouts;
-        private ToolStripMenuItem deleteSheetsetMenuItem;
-        private ToolStripMenuItem duplicateSheetsetMenuItem;
-        private GroupBox groupBox2;
-        private GroupBox groupBox3;
-        private GroupBox groupBox4;
-        private GroupBox groupBoxLabelLayouts;
-        private GroupBox groupBoxLayoutSelect;
-        private GroupBox groupBoxMatchTags;
-        private GroupBox groupBoxTagLabels;
-        private GroupBox groupBoxTagLocations;
-        private Label label11;
-        private Label labelDropDownLabels;
-        private Label labelLayoutSpace;
-        private Label labelNameLabel;
-        private Label labelPdfStampLayout;
-        private Label labelSweepingPattern;
-        private Label labelTitleblockWithTags;
-        private ToolStripButton layoutButton;
-        private ToolStripMenuItem layoutMenuItem;
-        private Label lblPatteneComboLabel;
-        private Button matchandUpdateLayoutSpaceButton;
-        private ToolStripMenuItem menuItemHidden1;
-        private ToolStripMenuItem menuItemHidden2;
-        private ToolStripMenuItem menuItemHidden3;
-        private ToolStripMenuItem menuItemHidden4;
-        private ToolStripMenuItem menuItemHidden5;
-        private ToolStripMenuItem menuItemHidden6;
-        private ToolStripMenuItem menuItemHidden7;
-        private ToolStripMenuItem menuItemHidden8;
-        private WizardControl myWizardControl1;
-        private Button paddingButton;
-        private Panel panelLabelLayout;
-        private RadioButton radioButtonCustomUrl;
-        private RadioButton radioButtonDefaultUrl;
-        private ToolStripMenuItem reportIssueMenuItem;
-        private ToolStripMenuItem sheetsetMenuItem;
-        private TabPage tabPageLayouts;
-        private TabPage tabPageSettings;
-        private TabPage tabPageTitleBlocks;
-        private ToolStripButton tagsButton;
-        private TextBox tbAssignTitle;
-        private TextBox tbCustomUrl;
-        private ToolStripButton titleBlockButton;
-        private ToolStripButton toolStripButtonHidden1;
-        private ToolStripButton toolStripButtonHidden2;
-        private ToolStripButton toolStripButtonHidden3;
-        private ToolStripButton toolStripButtonHidden4;
-        private ToolStripButton toolStripButtonHidden5;
-        private ToolStripButton toolStripButtonHidden6;
-        private ToolStripButton toolStripButtonHidden7;
-        private ToolStripDropDownButton toolStripDropDownButtonMenu;
+        private RadioButton uiRadioButtonViewportCurrentDrawing;
+        private ComboBox cbSiteLayoutName;
+        private DataGridView uiDataGridViewSheets;
+        private DataGridViewCheckBoxColumn columnSelect;
+        private DataGridViewTextBoxColumn columnGroupName;
+        private DataGridViewTextBoxColumn columnLayoutName;
+        private DataGridViewTextBoxColumn columnSavedFileName;
     }
 }

@@ -1,48 +1,82 @@
-// UpdateLayoutsGridForm (018): the components container its designer's Dispose piece names (the other designer piece
-// holds the form's own).
+// UpdateLayoutsGridForm (018): what its pieces call or leave to the window that no piece holds, written from them and
+// from CreateLayoutsGridForm beside it: on load the sheets grid is filled, then the lists (LoadComboBoxes) and the
+// saved settings (UpdateLayoutsForm_Load); on closing the settings are written back as SaveSettingsAndUpdateLayouts
+// stores them; the layouts of the grid's ticked rows; and the gate the update run passes before it starts.
 namespace TELBEZO.CIM.SheetGenerator.Forms
 {
-    partial class UpdateLayoutsGridForm
-    {
-        private System.ComponentModel.IContainer OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC;
-    }
-}
-
-namespace TELBEZO.CIM.SheetGenerator.Forms
-{
-    using System.Windows.Forms;
-
-    partial class UpdateLayoutsGridForm
-    {
-        // The controls the designer piece's select and cell handlers name: the select-all button, the select column,
-        // and the layout and range columns whose edits re-check a row.
-        private Button EOEDOMPDOMNOACBPJABPKOMKAIEMEHEJILIA;
-        private DataGridViewCheckBoxColumn NFOHNNFHAEHHMOBNCBALNJDLEPMDJCJDHCHI;
-        private DataGridViewColumn NGIOMNFMNMEOFNNBDEDFDJEAOPEMPGGMOCEP;
-        private DataGridViewColumn FAOOMEIEAECICKLIHCLFBBGBHFBGBMBOJOFD;
-
-        /// <summary>Re-checks a row after its layout or range changed (as UpdateLayoutsForm's row check): a row without a
-        /// layout or a range cannot be selected.</summary>
-        private void NPEKENKOCFKHMPIJKAHHLKHBCBLEPOIPOBBF(int rowIndex, bool initializing)
-        {
-            DataGridViewRow row = FIBNCGKIMOKJAPJNHOPJNCIDOAFDFFAKGHBO.Rows[rowIndex];
-            bool valid = !string.IsNullOrEmpty(row.Cells[NGIOMNFMNMEOFNNBDEDFDJEAOPEMPGGMOCEP.Index].Value?.ToString())
-                         && !string.IsNullOrEmpty(row.Cells[FAOOMEIEAECICKLIHCLFBBGBHFBGBMBOJOFD.Index].Value?.ToString());
-            DataGridViewCell select = row.Cells[NFOHNNFHAEHHMOBNCBALNJDLEPMDJCJDHCHI.Index];
-            select.ReadOnly = !valid;
-            if (!valid) select.Value = false;
-        }
-    }
-}
-
-namespace TELBEZO.CIM.SheetGenerator.Forms
-{
+    using System;
     using System.Collections.Generic;
+    using System.IO;
+    using System.Linq;
     using System.Windows.Forms;
+    using TELBEZO.CIM.SheetGenerator.Classes;
+    using TELBEZO.CIM.SheetGenerator.ENUMS;
 
     partial class UpdateLayoutsGridForm
     {
-        /// <summary>The layouts of the grid's ticked rows (name, saved file name), as the update run reads them.</summary>
+        private void UpdateLayoutsGridForm_Load(object sender, EventArgs e)
+        {
+            try
+            {
+                if (selectedPlanGroup != null)
+                {
+                    FillSheets(selectedPlanGroup.SiteSettings);
+                }
+                LoadComboBoxes();
+                UpdateLayoutsForm_Load();
+            }
+            catch (Exception ex)
+            {
+                Common.ShowException(ex, "loading the form", this);
+            }
+        }
+
+        /// <summary>The sheets the update can run on, ticked, as the run hands them on: with sheet set storage the
+        /// layouts of the sheet set's drawings (SiteLayouts.GetLayoutsInSheetSet: the drawing and the layout, as
+        /// UpdateSiteLayoutsInDST takes them), else the site layouts of the current drawing; as there, only layouts
+        /// that show a sheet of the plan group.</summary>
+        private void FillSheets(SiteSettings siteSettings)
+        {
+            uiDataGridViewSheets.Rows.Clear();
+            List<Tuple<string, AutoCADLayout>> sheets;
+            if (siteSettings.LayoutStorageMode == LayoutStorageType.DrawingSheetSet)
+            {
+                sheets = File.Exists(siteSettings.SheetSetFile)
+                    ? SiteLayouts.GetLayoutsInSheetSet(siteSettings.SheetSetFile, siteSettings.PlanPrintAreaBlockName, siteSettings.PlanViewshapeLayer, selectedPlanGroup)
+                    : new List<Tuple<string, AutoCADLayout>>();
+            }
+            else
+            {
+                sheets = SiteLayouts.GetSiteLayouts(Document.Database, siteSettings.PlanPrintAreaBlockName, siteSettings.PlanViewshapeLayer, selectedPlanGroup)
+                    .Where(l => !string.IsNullOrWhiteSpace(l.PrimaryStationRangeDisplay))
+                    .Select(l => new Tuple<string, AutoCADLayout>(Document.Name, l)).ToList();
+            }
+            foreach (var sheet in sheets)
+            {
+                uiDataGridViewSheets.Rows.Add(true, sheet.Item1, sheet.Item2.Name, sheet.Item2.PrimaryStationRangeDisplay);
+            }
+        }
+
+        private void UpdateLayoutsGridForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            try
+            {
+                UserSettings.GetInstance().UpdateSiteLayoutsSettings = GetLayoutSettings(out SiteSettings siteSettings);
+                UserSettings.GetInstance().SiteSettings = siteSettings;
+                if (WindowState == FormWindowState.Normal)
+                {
+                    UserSettings.GetInstance().UpdateSiteLayoutsFormWindowPosition = Location;
+                    UserSettings.GetInstance().UpdateSiteLayoutsFormWindowSize = Size;
+                }
+                UserSettings.GetInstance().WriteSettings();
+            }
+            catch (Exception ex)
+            {
+                Common.ShowException(ex, "shutting down the main window", this);
+            }
+        }
+
+        /// <summary>The layouts of the grid's ticked rows (name, sheet label), as the update run reads them.</summary>
         private List<AutoCADLayoutBase> SelectedLayouts()
         {
             var layouts = new List<AutoCADLayoutBase>();
@@ -51,7 +85,6 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                     layouts.Add(new AutoCADLayoutBase(row.Cells[columnLayoutName.Name].Value?.ToString(), row.Cells[columnSavedFileName.Name].Value?.ToString(), string.Empty));
             return layouts;
         }
-
     }
 }
 
@@ -59,8 +92,9 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
 {
     internal static class SiteLayoutsWritten
     {
-        /// <summary>The update form's gate before an update run. No piece gathers sheets ahead: 019's
-        /// UpdateSiteLayouts(InDST) find the layouts themselves, so the run always goes on.</summary>
-        internal static bool GetAllExistingSheets(this SiteLayouts siteLayouts) => true;
+        /// <summary>The update form's gate before an update run ("nothing further runs unless the existing sheets can be
+        /// gathered", no message shown there): the run goes on when the settings passed SiteLayouts' check (which
+        /// reports what is wrong); UpdateSiteLayouts(InDST) then gather the sheets themselves.</summary>
+        internal static bool GetAllExistingSheets(this SiteLayouts siteLayouts) => siteLayouts.IsValid;
     }
 }

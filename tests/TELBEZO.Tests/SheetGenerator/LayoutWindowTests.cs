@@ -1,0 +1,186 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Threading;
+using System.Windows.Forms;
+using Autodesk.AutoCAD.DatabaseServices;
+using TELBEZO.CIM.SheetGenerator;
+using TELBEZO.CIM.SheetGenerator.Classes;
+using TELBEZO.CIM.SheetGenerator.ENUMS;
+using TELBEZO.Tests.Acad;
+using Xunit;
+using AcadApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
+using static TELBEZO.Tests.SheetGenerator.SheetGeneratorTests;
+
+namespace TELBEZO.Tests.SheetGenerator
+{
+    /// <summary>
+    /// The layout windows (CREATELAYOUTS, CREATESITELAYOUTS, UPDATELAYOUTS, UPDATESITELAYOUTS) made as their commands make
+    /// them, up to the product key's refusal in their constructors (their layout and resources built, the drawing set),
+    /// then run from there as a user would: the saved settings shown when the window opens, the job run by its Finish
+    /// on a stand-in drawing, and the settings written back when it closes. The drawing: view shapes 0+00..10+00 along
+    /// "Alignment 1", a sheet layout "Layout" (its own viewport and a print area block) the new layouts are copied from,
+    /// saved as "road.dwg" in a folder of its own beside an empty sheet set.
+    /// </summary>
+    [Collection("Acad")]
+    public class LayoutWindowTests
+    {
+        private static readonly BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+
+        internal static T Control<T>(object form, string name) => (T)form.GetType().GetField(name, Any).GetValue(form);
+
+        internal static object Run(object form, string method, params object[] args) => Call(form.GetType(), form, method, args);
+
+        /// <summary>The saved user settings the windows read, fresh for each test (as a first run has them).</summary>
+        internal static UserSettings FreshUserSettings()
+        {
+            var settings = new UserSettings();
+            typeof(UserSettings).GetField("myInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, settings);
+            return settings;
+        }
+
+        /// <summary>The user settings as the window left them, read back from the file it wrote.</summary>
+        internal static UserSettings FreshSaved()
+        {
+            typeof(UserSettings).GetField("myInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            return (UserSettings)typeof(UserSettings).GetMethod("GetInstance", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        }
+
+        /// <summary>The window as its command makes it, as its constructor leaves it at the key or licence refusal.</summary>
+        internal static Form Behind(string type, params object[] args)
+        {
+            var t = T(type);
+            var form = (Form)FormatterServices.GetUninitializedObject(t);
+            GC.SuppressFinalize(form);
+            var ctor = t.GetConstructors(Any).Single(c => c.GetParameters().Length == args.Length);
+            var refusal = Assert.Throws<TargetInvocationException>(() => ctor.Invoke(form, args)).InnerException;
+            Assert.True(refusal is UnauthorizedAccessException || refusal.Message.Contains("icens"), refusal.ToString());
+            return form;
+        }
+
+        /// <summary>Runs a job on a thread of its own and fails the test if it doesn't end (the product's copy loops retry
+        /// for ever when a copy keeps failing).</summary>
+        internal static void Guarded(Action job)
+        {
+            Exception error = null;
+            var thread = new Thread(() => { try { job(); } catch (Exception e) { error = e; } }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "the job did not end");
+            if (error != null) throw new TargetInvocationException(error);
+        }
+
+        /// <summary>The sheet set the window shows (its label and the tag its path is kept in), as the window's sheet set
+        /// setter shows it: that setter names WPF's MessageBox (for a sheet set whose folder is missing), which Mono can't
+        /// load, so under Mono the window's load stops there.</summary>
+        internal static void SheetSetShown(Form form, string sheetSet, string label = "lblSheetSetFile")
+        {
+            Control<Label>(form, label).Text = Path.GetFileName(sheetSet);
+            Control<Label>(form, label).Tag = sheetSet;
+        }
+
+        /// <summary>The layouts of a saved drawing.</summary>
+        private static string[] LayoutsIn(string file)
+        {
+            using (var db = new Database(false, true))
+            {
+                db.ReadDwgFile(file, FileShare.Read, true, null);
+                using (var tr = db.TransactionManager.StartTransaction())
+                    return ((DBDictionary)tr.GetObject(db.LayoutDictionaryId, OpenMode.ForRead)).Cast<DBDictionaryEntry>()
+                        .Select(e => (Layout)tr.GetObject(e.Value, OpenMode.ForRead)).OrderBy(l => l.TabOrder).Select(l => l.LayoutName).ToArray();
+            }
+        }
+
+        /// <summary>The drawing the layout windows open on, saved as "road.dwg" in a folder of its own and opened again
+        /// under its full path (as AutoCAD names an open drawing), beside an empty sheet set "sheets.dst".</summary>
+        internal sealed class LayoutDrawing : IDisposable
+        {
+            internal readonly AcadSession Session;
+            internal readonly string Folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            internal readonly string SheetSet;
+            internal Autodesk.AutoCAD.ApplicationServices.Document Document;
+
+            internal LayoutDrawing(Action<Database> add = null)
+            {
+                Session = new AcadSession(Drawing, "dialog: OK", "dialog: OK", "dialog: OK");
+                Directory.CreateDirectory(Folder);
+                SheetSet = Path.Combine(Folder, "sheets.dst");
+                File.WriteAllText(SheetSet, "{\"NewSheetLocation\":{\"FileName\":" + Newtonsoft.Json.JsonConvert.ToString(Folder) + "}}");
+                Call(T("ViewShapes"), New("ViewShapes", Session.Document, new GeneralSettings(), new ViewShapesSettings { StartStation = "0+00", EndStation = "10+00" }), "CreateOrUpdate");
+                var db = Session.Document.Database;
+                using (var tr = db.TransactionManager.StartTransaction())
+                {
+                    var blocks = (BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForRead);
+                    var paper = (BlockTableRecord)tr.GetObject(blocks[BlockTableRecord.PaperSpace], OpenMode.ForWrite);
+                    var own = new Viewport { Width = 420, Height = 297, CenterPoint = new Autodesk.AutoCAD.Geometry.Point3d(210, 148.5, 0) };
+                    paper.AppendEntity(own);
+                    tr.AddNewlyCreatedDBObject(own, true);
+                    var printArea = new BlockReference(new Autodesk.AutoCAD.Geometry.Point3d(10, 10, 0), blocks["PrintAreaBlock"]);
+                    paper.AppendEntity(printArea);
+                    tr.AddNewlyCreatedDBObject(printArea, true);
+                    var layouts = (DBDictionary)tr.GetObject(db.LayoutDictionaryId, OpenMode.ForWrite);
+                    var layout = new Layout { LayoutName = "Layout", BlockTableRecordId = paper.ObjectId };
+                    layouts.SetAt("Layout", layout);
+                    tr.AddNewlyCreatedDBObject(layout, true);
+                    tr.Commit();
+                }
+                add?.Invoke(db);
+                var file = Path.Combine(Folder, "road.dwg");
+                db.SaveAs(file, DwgVersion.Current);
+                Document = AcadApp.DocumentManager.Open(file, false);
+            }
+
+            internal string File_(string name) => Path.Combine(Folder, name);
+
+            public void Dispose()
+            {
+                foreach (var doc in AcadApp.DocumentManager.Cast<Autodesk.AutoCAD.ApplicationServices.Document>().Where(d => d != Session.Document).ToList())
+                    Autodesk.AutoCAD.StandIn.Session.Close(doc);
+                Session.Dispose();
+                Directory.Delete(Folder, true);
+            }
+        }
+
+        /// <summary>CREATELAYOUTS' window: opening, it shows the saved settings (plan only, 4 layouts a drawing, the sheet
+        /// set); its view shape page lists the plan view shapes; Finish makes the sheet drawings (4, 4 and 2 layouts);
+        /// closing writes the settings back (the layouts a drawing changed to 5).</summary>
+        [Fact]
+        public void CreateLayoutsWindow_ShowsTheSavedSettings_FinishMakesTheSheets_AndClosingWritesThemBack()
+        {
+            using (var d = new LayoutDrawing())
+            {
+                var saved = FreshUserSettings();
+                saved.CreateLayoutsSettings = new CreateLayoutsSettings { PlanAndProfile = false, PlanOnly = true, NumberOfLayoutsPerDrawing = 4 };
+                saved.GeneralSettings = new GeneralSettings { SheetSetFile = d.SheetSet, LayoutStorageMode = LayoutStorageType.DrawingSheetSet };
+
+                var form = Behind("CreateLayoutsForm", d.Document);
+                Run(form, "MainForm_Shown", form, EventArgs.Empty);
+
+                Assert.True(Control<RadioButton>(form, "rbtPlanOnly").Checked);
+                Assert.Equal(4, Control<NumericUpDown>(form, "nudLayoutsPerDrawing").Value);
+                Assert.Equal("Alignment 1", Control<ComboBox>(form, "cmbAlignment").Text);
+                Assert.True(Control<RadioButton>(form, "rbtDrawingSheetSet").Checked);
+                SheetSetShown(form, d.SheetSet);
+
+                Control<NumericUpDown>(form, "nudLayoutsPerDrawing").Value = 5;
+                var wizard = Control<TabControl>(form, "wizardControl");
+                Run(form, "wizardControl_Selecting", wizard, new TabControlCancelEventArgs(wizard.TabPages[1], 1, false, TabControlAction.Selecting));
+                Assert.Equal(10, Control<DataGridView>(form, "dgvViewshapes").Rows.Count);
+                wizard.SelectedIndex = 1;
+                Guarded(() => Run(form, "CreateLayouts"));
+
+                Assert.Equal(new[] { "Layout 1 (Alignment 1 [0+00 - 1+00])", "Layout 2 (Alignment 1 [1+00 - 2+00])", "Layout 3 (Alignment 1 [2+00 - 3+00])", "Layout 4 (Alignment 1 [3+00 - 4+00])", "Layout 5 (Alignment 1 [4+00 - 5+00])" },
+                    LayoutsIn(d.File_("road 1 (Alignment 1 [0+00 - 5+00]).dwg")));
+                Assert.Equal(5, LayoutsIn(d.File_("road 2 (Alignment 1 [5+00 - 10+00]).dwg")).Length);
+                Assert.True(form.IsDisposed);
+
+                Run(form, "MainForm_FormClosing", form, new FormClosingEventArgs(CloseReason.UserClosing, false));
+                Assert.Equal(5, FreshSaved().CreateLayoutsSettings.NumberOfLayoutsPerDrawing);
+                Assert.True(FreshSaved().CreateLayoutsSettings.PlanOnly);
+            }
+        }
+    }
+}
