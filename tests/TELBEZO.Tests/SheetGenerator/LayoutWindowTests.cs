@@ -82,6 +82,46 @@ namespace TELBEZO.Tests.SheetGenerator
             Control<Label>(form, label).Tag = sheetSet;
         }
 
+        /// <summary>A north arrow block "NorthArrow" (a 10 x 10 square) in the drawing.</summary>
+        private static void AddNorthArrow(Database db)
+        {
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var blocks = (BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForWrite);
+                var arrow = new BlockTableRecord { Name = "NorthArrow" };
+                blocks.Add(arrow);
+                tr.AddNewlyCreatedDBObject(arrow, true);
+                var square = new Polyline { Closed = true, Layer = "0" };
+                foreach (var (x, y) in new[] { (0, 0), (10, 0), (10, 10), (0, 10) })
+                    square.AddVertexAt(square.NumberOfVertices, new Autodesk.AutoCAD.Geometry.Point2d(x, y), 0, 0, 0);
+                arrow.AppendEntity(square);
+                tr.AddNewlyCreatedDBObject(square, true);
+                tr.Commit();
+            }
+        }
+
+        /// <summary>The viewport on a layout of a drawing (after the layout's own).</summary>
+        internal static Viewport FirstViewport(Transaction tr, Database db, OpenMode mode, string layoutName)
+        {
+            var layout = ((DBDictionary)tr.GetObject(db.LayoutDictionaryId, OpenMode.ForRead)).Cast<DBDictionaryEntry>().First(e => e.Key.StartsWith(layoutName)).Value;
+            var block = (BlockTableRecord)tr.GetObject(((Layout)tr.GetObject(layout, OpenMode.ForRead)).BlockTableRecordId, OpenMode.ForRead);
+            return block.Cast<ObjectId>().Select(id => tr.GetObject(id, mode)).OfType<Viewport>().Skip(1).First();
+        }
+
+        /// <summary>Pans and zooms a layout's viewport away from its view shape; gives where it was aimed.</summary>
+        internal static (Autodesk.AutoCAD.Geometry.Point3d Target, double Height) MoveViewport(Database db, string layoutName)
+        {
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var viewport = FirstViewport(tr, db, OpenMode.ForWrite, layoutName);
+                var aimed = (viewport.ViewTarget, viewport.ViewHeight);
+                viewport.ViewTarget = new Autodesk.AutoCAD.Geometry.Point3d(-500, 70, 0);
+                viewport.ViewHeight = 1;
+                tr.Commit();
+                return aimed;
+            }
+        }
+
         /// <summary>The layouts of a saved drawing.</summary>
         private static string[] LayoutsIn(string file)
         {
@@ -180,6 +220,57 @@ namespace TELBEZO.Tests.SheetGenerator
                 Run(form, "MainForm_FormClosing", form, new FormClosingEventArgs(CloseReason.UserClosing, false));
                 Assert.Equal(5, FreshSaved().CreateLayoutsSettings.NumberOfLayoutsPerDrawing);
                 Assert.True(FreshSaved().CreateLayoutsSettings.PlanOnly);
+            }
+        }
+
+        /// <summary>UPDATELAYOUTS' window, opened in a sheet drawing CREATELAYOUTS made (a layout's viewport since panned
+        /// away): it shows the saved settings (plan only, the north arrow); its last page lists the drawing's ten layouts
+        /// from the first, each with the view shape range it shows, ticked; Finish aims the moved viewport at its view
+        /// shape again; closing writes the settings back.</summary>
+        [Fact]
+        public void UpdateLayoutsWindow_ShowsTheSavedSettings_FinishAimsTheLayoutsAgain_AndClosingWritesThemBack()
+        {
+            using (var d = new LayoutDrawing(AddNorthArrow))
+            {
+                var general = new GeneralSettings { SheetSetFile = d.SheetSet, LayoutStorageMode = LayoutStorageType.DrawingSheetSet };
+                var create = new CreateLayoutsSettings { PlanAndProfile = false, PlanOnly = true, DrawingNameTemplate = "<DrawingName> sheets" };
+                var found = Call(T("SheetGenerator"), null, "GetLayoutCreateableViewshapePolylines", d.Document.Database, general, create);
+                Guarded(() => Call(T("Layouts"), New("Layouts", d.Document, general, create), "CreateLayouts", found));
+                var sheets = AcadApp.DocumentManager.Open(d.File_("road sheets.dwg"), false);
+                var aimed = MoveViewport(sheets.Database, "Layout 1 ");
+
+                var saved = FreshUserSettings();
+                saved.UpdateLayoutsSettings = new UpdateLayoutsSettings { PlanAndProfile = false, PlanOnly = true, AlignmentName = "Alignment 1", NorthArrowBlockName = "NorthArrow" };
+                saved.GeneralSettings = general;
+                var form = Behind("UpdateLayoutsForm", sheets);
+                Run(form, "MainForm_Shown", form, EventArgs.Empty);
+
+                Assert.True(Control<RadioButton>(form, "rbtPlanOnly").Checked);
+                Assert.Equal("NorthArrow", Control<ListBox>(form, "lstNorthArrowBlock").SelectedItem);
+                Assert.Equal("Alignment 1", Control<ComboBox>(form, "cmbAlignment").Text);
+                SheetSetShown(form, d.SheetSet);
+
+                var wizard = Control<TabControl>(form, "wizardControl");
+                Run(form, "wizardControl_Selecting", wizard, new TabControlCancelEventArgs(wizard.TabPages[2], 2, false, TabControlAction.Selecting));
+                var rows = Control<DataGridView>(form, "dgvRangesAndLayouts").Rows.Cast<DataGridViewRow>().ToList();
+                Assert.Equal(10, rows.Count);
+                Assert.Equal(new object[] { "Layout 1 (Alignment 1 [0+00 - 1+00])", "Plan:  0+00  -  1+00" }, new[] { rows[0].Cells["dgvcLayoutName"].Value, rows[0].Cells["dgvcStationRange"].Value });
+                Assert.All(rows, r => Assert.Equal(true, r.Cells["dgvcUpdate"].Value));
+                wizard.SelectedIndex = 2;
+                Guarded(() => Run(form, "UpdateLayouts"));
+
+                Assert.True(form.IsDisposed, string.Join("\n", d.Session.Dialogs));
+                using (var tr = sheets.Database.TransactionManager.StartTransaction())
+                {
+                    var updated = FirstViewport(tr, sheets.Database, OpenMode.ForRead, "Layout 1 ");
+                    Assert.True(updated.ViewTarget.IsEqualTo(aimed.Target), updated.ViewTarget + " " + aimed.Target);
+                    Assert.Equal(aimed.Height, updated.ViewHeight, 6);
+                }
+
+                Control<CheckBox>(form, "chkInsertMatchlineBlocks").Checked = false;
+                Run(form, "MainForm_FormClosing", form, new FormClosingEventArgs(CloseReason.UserClosing, false));
+                Assert.False(FreshSaved().GeneralSettings.CreateMatchlineBlocks);
+                Assert.Equal("NorthArrow", FreshSaved().UpdateLayoutsSettings.NorthArrowBlockName);
             }
         }
     }
