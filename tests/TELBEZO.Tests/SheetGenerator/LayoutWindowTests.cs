@@ -83,7 +83,7 @@ namespace TELBEZO.Tests.SheetGenerator
         }
 
         /// <summary>A north arrow block "NorthArrow" (a 10 x 10 square) in the drawing.</summary>
-        private static void AddNorthArrow(Database db)
+        private static void AddNorthArrow(LayoutDrawing d, Database db)
         {
             using (var tr = db.TransactionManager.StartTransaction())
             {
@@ -122,6 +122,47 @@ namespace TELBEZO.Tests.SheetGenerator
             }
         }
 
+        /// <summary>A plan group "PG" of two site view shapes, as SITEVIEWSHAPES and CREATESITELAYOUTS leave it: print area
+        /// blocks (scale 10) whose first attribute holds the sheet id, closed polylines around them, each with
+        /// its plan group data, and the group (its site settings: sheet set storage, layouts named "PG &lt;sheet id&gt;",
+        /// no matchline blocks) stored in the drawing as its last selected one.</summary>
+        private static void AddSitePlanGroup(LayoutDrawing d, Database db)
+        {
+            var group = new PlanGroup("PG", db)
+            {
+                SiteSettings = new SiteSettings { ViewportScale = "1:1", CreateMatchlineBlocks = false, LayoutStorageMode = LayoutStorageType.DrawingSheetSet, SheetSetFile = d.SheetSet, LayoutNameTemplate = "<PlanGroupName> <PrintAreaBlockSheetNumber>" }
+            };
+            var write = T("SheetGenerator").GetMethods(BindingFlags.NonPublic | BindingFlags.Static).Single(m => m.Name == "WriteSheetGeneratorSiteEntityData" && m.GetParameters()[3].ParameterType == typeof(ObjectId));
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var blocks = (BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForRead);
+                var model = (BlockTableRecord)tr.GetObject(blocks[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
+                foreach (var (x, id) in new[] { (2000.0, "A-1"), (2300.0, "A-2") })
+                {
+                    var block = new BlockReference(new Autodesk.AutoCAD.Geometry.Point3d(x, 1000, 0), blocks["PrintAreaBlock"]) { ScaleFactors = new Autodesk.AutoCAD.Geometry.Scale3d(10) };
+                    model.AppendEntity(block);
+                    tr.AddNewlyCreatedDBObject(block, true);
+                    var text = new AttributeReference { Tag = "SHEET", TextString = id };
+                    block.AttributeCollection.AppendAttribute(text);
+                    tr.AddNewlyCreatedDBObject(text, true);
+                    var shape = new Polyline { Closed = true, Layer = "0" };
+                    foreach (var (dx, dy) in new[] { (0, 0), (300, 0), (300, 200), (0, 200) })
+                        shape.AddVertexAt(shape.NumberOfVertices, new Autodesk.AutoCAD.Geometry.Point2d(x + dx, 1000 + dy), 0, 0, 0);
+                    model.AppendEntity(shape);
+                    tr.AddNewlyCreatedDBObject(shape, true);
+                    write.Invoke(null, new[] { tr, Enum.Parse(T("SheetGeneratorEntityType"), "PlanPrintAreaBlock"), block.ObjectId, ObjectId.Null, group });
+                    write.Invoke(null, new[] { tr, Enum.Parse(T("SheetGeneratorEntityType"), "PlanViewshape"), shape.ObjectId, block.ObjectId, group });
+                }
+                tr.Commit();
+            }
+            Call(T("SheetGenerator"), null, "StorePlanGroupsToDrawing", db, new System.Collections.Generic.List<PlanGroup> { group });
+            Call(T("SheetGenerator"), null, "StoreLastSelectedPlanGroupToDrawing", db, group);
+        }
+
+        /// <summary>The plan groups as the site commands read them before making their window.</summary>
+        private static System.Collections.Generic.List<PlanGroup> PlanGroups(Database db) =>
+            (System.Collections.Generic.List<PlanGroup>)Call(T("SheetGenerator"), null, "ReadPlanGroupsFromDrawingAndXrefs", db);
+
         /// <summary>The layouts of a saved drawing.</summary>
         private static string[] LayoutsIn(string file)
         {
@@ -143,7 +184,7 @@ namespace TELBEZO.Tests.SheetGenerator
             internal readonly string SheetSet;
             internal Autodesk.AutoCAD.ApplicationServices.Document Document;
 
-            internal LayoutDrawing(Action<Database> add = null)
+            internal LayoutDrawing(Action<LayoutDrawing, Database> add = null)
             {
                 Session = new AcadSession(Drawing, "dialog: OK", "dialog: OK", "dialog: OK");
                 Directory.CreateDirectory(Folder);
@@ -167,7 +208,7 @@ namespace TELBEZO.Tests.SheetGenerator
                     tr.AddNewlyCreatedDBObject(layout, true);
                     tr.Commit();
                 }
-                add?.Invoke(db);
+                add?.Invoke(this, db);
                 var file = Path.Combine(Folder, "road.dwg");
                 db.SaveAs(file, DwgVersion.Current);
                 Document = AcadApp.DocumentManager.Open(file, false);
@@ -271,6 +312,43 @@ namespace TELBEZO.Tests.SheetGenerator
                 Run(form, "MainForm_FormClosing", form, new FormClosingEventArgs(CloseReason.UserClosing, false));
                 Assert.False(FreshSaved().GeneralSettings.CreateMatchlineBlocks);
                 Assert.Equal("NorthArrow", FreshSaved().UpdateLayoutsSettings.NorthArrowBlockName);
+            }
+        }
+
+        /// <summary>CREATESITELAYOUTS' window: opening, it shows the drawing's last plan group (PG) with its saved site
+        /// settings and the user's layout settings; its view shape page lists the group's two site view shapes by
+        /// sheet id; Finish makes the sheet drawing with a layout per sheet id; closing writes the settings back.</summary>
+        [Fact]
+        public void CreateSiteLayoutsWindow_ShowsThePlanGroupsSettings_FinishMakesItsSheets_AndClosingWritesThemBack()
+        {
+            using (var d = new LayoutDrawing(AddSitePlanGroup))
+            {
+                var saved = FreshUserSettings();
+                saved.CreateLayoutsSiteSettings = new CreateLayoutsSiteSettings { PlanGroup = "PG", DrawingNameTemplate = "<DrawingName> site" };
+                var form = Behind("Forms.CreateLayoutsGridForm", d.Document, PlanGroups(d.Document.Database));
+                Run(form, "CreateLayoutsGridForm_Shown", form, EventArgs.Empty);
+
+                Assert.Equal("PG", Control<ComboBox>(form, "cmbGroupIdName").Text);
+                Assert.Equal("<PlanGroupName> <PrintAreaBlockSheetNumber>", Control<TextBox>(form, "txtLayoutNameTemplate").Text);
+                Assert.Equal("<DrawingName> site", Control<TextBox>(form, "txtNewDrawingNameTemplate").Text);
+                Assert.Equal("1:1", Control<ComboBox>(form, "cmbViewportScale").SelectedItem);
+                Assert.True(Control<RadioButton>(form, "rbtDrawingSheetSet").Checked);
+                SheetSetShown(form, d.SheetSet);
+
+                var wizard = Control<TabControl>(form, "wizardControl");
+                Run(form, "wizardControl_Selecting", wizard, new TabControlCancelEventArgs(wizard.TabPages[1], 1, false, TabControlAction.Selecting));
+                Assert.Equal(new[] { "A-1", "A-2" }, Control<DataGridView>(form, "dgvViewshapes").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["dgvcViewshapeLayoutId"].Value));
+                Run(form, "wizardControl_Selecting", wizard, new TabControlCancelEventArgs(wizard.TabPages[2], 2, false, TabControlAction.Selecting));
+                wizard.SelectedIndex = 2;
+                Guarded(() => Run(form, "CreateLayouts"));
+
+                Assert.True(form.IsDisposed, string.Join("\n", d.Session.Dialogs));
+                Assert.Equal(new[] { "PG A-1", "PG A-2" }, LayoutsIn(d.File_("road site.dwg")));
+
+                Control<TextBox>(form, "txtNewDrawingNameTemplate").Text = "<DrawingName> sheets";
+                Run(form, "CreateLayoutsGridForm_FormClosing", form, new FormClosingEventArgs(CloseReason.UserClosing, false));
+                Assert.Equal("<DrawingName> sheets", FreshSaved().CreateLayoutsSiteSettings.DrawingNameTemplate);
+                Assert.Equal("1:1", FreshSaved().SiteSettings.ViewportScale);
             }
         }
     }
