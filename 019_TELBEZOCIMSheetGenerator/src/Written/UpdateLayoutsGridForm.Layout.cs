@@ -30,7 +30,8 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             btnNext = new Button { Text = "Next", Anchor = AnchorStyles.Top | AnchorStyles.Right, Location = new Point(334, 6) };
             btnCancel = new Button { Text = "Cancel", Anchor = AnchorStyles.Top | AnchorStyles.Right, Location = new Point(414, 6) };
             var buttons = new Panel { Dock = DockStyle.Bottom, Height = 36 };
-            planGroupNameCmbBx = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
+            // The plan group the window works on: the drawing's last selected one (the .cs piece's selectedPlanGroup).
+            planGroupNameCmbBx = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Enabled = false };
             uiRadioButtonViewportCurrentDrawing = new RadioButton { Text = "View shapes and print area blocks of the current drawing", AutoSize = true };
             cmbPlanPrintAreaBlockName = new ComboBox();
             cmbPlanViewshapeLayer = new ComboBox();
@@ -60,11 +61,16 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             columnSavedFileName = new DataGridViewTextBoxColumn { Name = "columnSavedFileName", HeaderText = "Sheet", ReadOnly = true, Width = 80 };
             var selection = new Panel { Dock = DockStyle.Bottom, Height = 34 };
 
-            // One row: a caption, the field and, where the piece has one, its pick button.
-            int y = 8;
+            groupBox1 = new GroupBox { Text = "Source", Width = 470 };
+            grpLayoutStorage = new GroupBox { Text = "Layout storage", Width = 470 };
+
+            // One row of a container: a caption, the field and, where the piece has one, its pick button; each
+            // container (the page, the matchline panel, the two groups) is filled from its top.
+            var next = new System.Collections.Generic.Dictionary<Control, int>();
+            int Top(Control parent) => next.TryGetValue(parent, out int top) ? top : parent is GroupBox ? 18 : 4;
             void Row(Control parent, string caption, Control field, System.EventHandler pick)
             {
-                int top = parent == pnlMatchline ? (parent.Controls.Count / 2) * 28 + 2 : y;
+                int top = Top(parent);
                 if (caption != null) parent.Controls.Add(new Label { Text = caption, AutoSize = true, Location = new Point(8, top + 4) });
                 field.Location = new Point(200, top);
                 field.Width = 200;
@@ -75,37 +81,42 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                     button.Click += pick;
                     parent.Controls.Add(button);
                 }
-                if (parent != pnlMatchline) y += 28;
+                next[parent] = top + 28;
             }
-            void Place(Control control, int x = 8, int height = 24)
+            void Place(Control parent, Control control, int x = 8)
             {
-                control.Location = new Point(x, y);
-                tabPage1.Controls.Add(control);
-                y += height;
+                int top = Top(parent);
+                control.Location = new Point(x, top);
+                parent.Controls.Add(control);
+                next[parent] = top + (control is GroupBox || control is Panel ? control.Height : control is Button ? 28 : 24) + 4;
             }
 
             Row(tabPage1, "Plan group:", planGroupNameCmbBx, null);
-            Place(uiRadioButtonViewportCurrentDrawing);
+            Place(groupBox1, uiRadioButtonViewportCurrentDrawing);
+            groupBox1.Height = Top(groupBox1) + 4;
+            Place(tabPage1, groupBox1, 0);
             Row(tabPage1, "Plan print area block:", cmbPlanPrintAreaBlockName, RadioButtonViewportCurrentDrawingCheckChanged);
             Row(tabPage1, "Plan viewshape layer:", cmbPlanViewshapeLayer, RadioButtonViewportExternalDrawingPaletteCheckChanged);
             Row(tabPage1, "North arrow block:", cmbNorthArrowBlockName, null);
             Row(tabPage1, "North arrow block layer:", cmbNorthArrowBlockLayer, null);
-            Place(chkCreateMatchlineBlocks);
+            Place(tabPage1, chkCreateMatchlineBlocks);
             Row(pnlMatchline, "Matchline block:", cmbMatchlineBlockName, null);
             Row(pnlMatchline, "Adjacent sheet number attribute:", cmbMatchlineAdjacentSheetNumberAttribute, null);
             Row(pnlMatchline, "Flip state attribute:", cmbMatchlineFlipStateAttribute, null);
             Row(pnlMatchline, "Matchline block layer:", cmbMatchlineBlockLayer, null);
-            Place(pnlMatchline, 0, 118);
+            Place(tabPage1, pnlMatchline, 0);
             Row(tabPage1, "Viewport scale:", cmbViewportScale, null);
             Row(tabPage1, "Layout name template:", txtLayoutNameTemplate, null);
             Row(tabPage1, "Layout:", cbSiteLayoutName, null);
-            Place(rbFemaleGen);
-            Place(rbContractorGen);
-            Row(tabPage1, "Sheet set file:", lblSheetSetFile, null);
-            Place(btnBrowseSheetSet, 200, 28);
-            lblSheetSetFolderCaption.Location = new Point(8, y + 4);
-            tabPage1.Controls.Add(lblSheetSetFolderCaption);
-            Row(tabPage1, null, lblSheetSetFolder, null);
+            Place(grpLayoutStorage, rbFemaleGen);
+            Place(grpLayoutStorage, rbContractorGen);
+            Row(grpLayoutStorage, "Sheet set file:", lblSheetSetFile, null);
+            Place(grpLayoutStorage, btnBrowseSheetSet, 200);
+            lblSheetSetFolderCaption.Location = new Point(8, Top(grpLayoutStorage) + 4);
+            grpLayoutStorage.Controls.Add(lblSheetSetFolderCaption);
+            Row(grpLayoutStorage, null, lblSheetSetFolder, null);
+            grpLayoutStorage.Height = Top(grpLayoutStorage) + 4;
+            Place(tabPage1, grpLayoutStorage, 0);
 
             var all = new Button { Text = "All", Location = new Point(6, 4) };
             var none = new Button { Text = "None", Location = new Point(86, 4) };

@@ -1,7 +1,8 @@
 // UpdateLayoutsGridForm (018): what its pieces call or leave to the window that no piece holds, written from them and
-// from CreateLayoutsGridForm beside it: on load the sheets grid is filled, then the lists (LoadComboBoxes) and the
-// saved settings (UpdateLayoutsForm_Load); on closing the settings are written back as SaveSettingsAndUpdateLayouts
-// stores them; the layouts of the grid's ticked rows; and the gate the update run passes before it starts.
+// from CreateLayoutsGridForm beside it: on load the plan groups are listed and the sheets grid is filled, then the
+// lists (LoadComboBoxes) and the saved settings (UpdateLayoutsForm_Load); on closing the settings are written back as
+// SaveSettingsAndUpdateLayouts stores them; the layouts of the grid's ticked rows; and the gate the update run passes
+// before it starts.
 namespace TELBEZO.CIM.SheetGenerator.Forms
 {
     using System;
@@ -18,6 +19,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         {
             try
             {
+                ControlsHelpers.SetComboboxItems(planGroupNameCmbBx, PlanGroups.Select(p => p.PlanGroupName).ToList(), false);
                 if (selectedPlanGroup != null)
                 {
                     FillSheets(selectedPlanGroup.SiteSettings);

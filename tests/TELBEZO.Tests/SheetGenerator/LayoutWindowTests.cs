@@ -351,5 +351,58 @@ namespace TELBEZO.Tests.SheetGenerator
                 Assert.Equal("1:1", FreshSaved().SiteSettings.ViewportScale);
             }
         }
+
+        /// <summary>UPDATESITELAYOUTS' window, opened in the drawing of plan group PG after CREATESITELAYOUTS made its sheet
+        /// drawing (a layout's viewport since panned away): it shows the group's site settings and the user's north
+        /// arrow, and lists the sheets the sheet set holds, ticked; Finish aims the moved viewport at its site view shape
+        /// again; closing writes the settings back.</summary>
+        [Fact]
+        public void UpdateSiteLayoutsWindow_ListsTheSheetSetsSheets_FinishAimsThemAgain_AndClosingWritesTheSettingsBack()
+        {
+            using (var d = new LayoutDrawing((drawing, db) => { AddSitePlanGroup(drawing, db); AddNorthArrow(drawing, db); }))
+            {
+                var group = PlanGroups(d.Document.Database).Single();
+                var create = new CreateLayoutsSiteSettings { PlanGroup = "PG", DrawingNameTemplate = "<DrawingName> site" };
+                var found = Call(T("SheetGenerator"), null, "GetSiteLayoutCreateableViewshapePolylines", d.Document.Database, group.SiteSettings, create, group, true);
+                Guarded(() => Call(T("Classes.SiteLayouts"), New("Classes.SiteLayouts", d.Document, group.SiteSettings, create), "CreateSiteLayouts", found, group));
+                var file = d.File_("road site.dwg");
+                var sheets = AcadApp.DocumentManager.Open(file, false);
+                var aimed = MoveViewport(sheets.Database, "PG A-1");
+                sheets.CloseAndSave(file);
+
+                var saved = FreshUserSettings();
+                saved.UpdateSiteLayoutsSettings = new UpdateSiteLayoutsSettings { NorthArrowBlockName = "NorthArrow" };
+                var form = Behind("Forms.UpdateLayoutsGridForm", d.Document, PlanGroups(d.Document.Database));
+                Run(form, "UpdateLayoutsGridForm_Load", form, EventArgs.Empty);
+
+                Assert.Equal("PG", Control<ComboBox>(form, "planGroupNameCmbBx").Text);
+                Assert.Equal("<PlanGroupName> <PrintAreaBlockSheetNumber>", Control<TextBox>(form, "txtLayoutNameTemplate").Text);
+                Assert.Equal("1:1", Control<ComboBox>(form, "cmbViewportScale").SelectedItem);
+                Assert.Equal("NorthArrow", Control<ComboBox>(form, "cmbNorthArrowBlockName").Text);
+                Assert.True(Control<RadioButton>(form, "rbContractorGen").Checked);
+                Assert.Equal(new[] { "True " + file + " PG A-1 A-1", "True " + file + " PG A-2 A-2" },
+                    Control<DataGridView>(form, "uiDataGridViewSheets").Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))));
+                SheetSetShown(form, d.SheetSet);
+                Control<TabControl>(form, "wizardControl").SelectedIndex = 1;
+                Guarded(() => Run(form, "CLEANUP_ALL_LAYOUTS_ClickEvent"));
+
+                Assert.True(form.IsDisposed, string.Join("\n", d.Session.Dialogs));
+                using (var db = new Database(false, true))
+                {
+                    db.ReadDwgFile(file, FileShare.Read, true, null);
+                    using (var tr = db.TransactionManager.StartTransaction())
+                    {
+                        var updated = FirstViewport(tr, db, OpenMode.ForRead, "PG A-1");
+                        Assert.True(updated.ViewTarget.IsEqualTo(aimed.Target), updated.ViewTarget + " " + aimed.Target);
+                        Assert.Equal(aimed.Height, updated.ViewHeight, 6);
+                    }
+                }
+
+                Control<TextBox>(form, "txtLayoutNameTemplate").Text = "<PlanGroupName> sheet <PrintAreaBlockSheetNumber>";
+                Run(form, "UpdateLayoutsGridForm_FormClosing", form, new FormClosingEventArgs(CloseReason.UserClosing, false));
+                Assert.Equal("NorthArrow", FreshSaved().UpdateSiteLayoutsSettings.NorthArrowBlockName);
+                Assert.Equal("<PlanGroupName> sheet <PrintAreaBlockSheetNumber>", FreshSaved().SiteSettings.LayoutNameTemplate);
+            }
+        }
     }
 }
