@@ -163,6 +163,17 @@ namespace TELBEZO.Tests.SheetGenerator
         private static System.Collections.Generic.List<PlanGroup> PlanGroups(Database db) =>
             (System.Collections.Generic.List<PlanGroup>)Call(T("SheetGenerator"), null, "ReadPlanGroupsFromDrawingAndXrefs", db);
 
+        /// <summary>The sheet drawing "road site.dwg" CREATESITELAYOUTS' job makes of plan group PG (layouts "PG A-1" and
+        /// "PG A-2"), listed in the sheet set.</summary>
+        private static string SiteSheets(LayoutDrawing d)
+        {
+            var group = PlanGroups(d.Document.Database).Single();
+            var create = new CreateLayoutsSiteSettings { PlanGroup = "PG", DrawingNameTemplate = "<DrawingName> site" };
+            var found = Call(T("SheetGenerator"), null, "GetSiteLayoutCreateableViewshapePolylines", d.Document.Database, group.SiteSettings, create, group, true);
+            Guarded(() => Call(T("Classes.SiteLayouts"), New("Classes.SiteLayouts", d.Document, group.SiteSettings, create), "CreateSiteLayouts", found, group));
+            return d.File_("road site.dwg");
+        }
+
         /// <summary>The layouts of a saved drawing.</summary>
         private static string[] LayoutsIn(string file)
         {
@@ -361,11 +372,7 @@ namespace TELBEZO.Tests.SheetGenerator
         {
             using (var d = new LayoutDrawing((drawing, db) => { AddSitePlanGroup(drawing, db); AddNorthArrow(drawing, db); }))
             {
-                var group = PlanGroups(d.Document.Database).Single();
-                var create = new CreateLayoutsSiteSettings { PlanGroup = "PG", DrawingNameTemplate = "<DrawingName> site" };
-                var found = Call(T("SheetGenerator"), null, "GetSiteLayoutCreateableViewshapePolylines", d.Document.Database, group.SiteSettings, create, group, true);
-                Guarded(() => Call(T("Classes.SiteLayouts"), New("Classes.SiteLayouts", d.Document, group.SiteSettings, create), "CreateSiteLayouts", found, group));
-                var file = d.File_("road site.dwg");
+                var file = SiteSheets(d);
                 var sheets = AcadApp.DocumentManager.Open(file, false);
                 var aimed = MoveViewport(sheets.Database, "PG A-1");
                 sheets.CloseAndSave(file);
@@ -402,6 +409,45 @@ namespace TELBEZO.Tests.SheetGenerator
                 Run(form, "UpdateLayoutsGridForm_FormClosing", form, new FormClosingEventArgs(CloseReason.UserClosing, false));
                 Assert.Equal("NorthArrow", FreshSaved().UpdateSiteLayoutsSettings.NorthArrowBlockName);
                 Assert.Equal("<PlanGroupName> sheet <PrintAreaBlockSheetNumber>", FreshSaved().SiteSettings.LayoutNameTemplate);
+            }
+        }
+
+        /// <summary>The plan group naming dialog, made as its callers make it (its icon read from its resources): OK stays
+        /// off until a name other than blanks is typed, and the name comes back trimmed.</summary>
+        [Fact]
+        public void PlanGroupNameDialog_WantsANameAndGivesItTrimmed()
+        {
+            using (var form = (Form)Activator.CreateInstance(T("Forms.PlanGroupNameForm")))
+            {
+                var ok = Control<Button>(form, "okButton");
+                var name = Control<TextBox>(form, "nameTextBox");
+                name.Text = "   ";
+                Assert.False(ok.Enabled);
+                name.Text = " Site 2 ";
+                Assert.True(ok.Enabled);
+                Assert.Equal("Site 2", Run(form, "GetPlanGroupName"));
+            }
+        }
+
+        /// <summary>UPDATESITELAYOUTS' Finish with settings the update can't take (the layout name template emptied): the
+        /// settings check says so and the run stops there, the window staying open for the user to mend them.</summary>
+        [Fact]
+        public void UpdateSiteLayoutsWindow_StopsAtSettingsItCantTake()
+        {
+            using (var d = new LayoutDrawing(AddSitePlanGroup))
+            {
+                SiteSheets(d);
+                FreshUserSettings();
+                var form = Behind("Forms.UpdateLayoutsGridForm", d.Document, PlanGroups(d.Document.Database));
+                Run(form, "UpdateLayoutsGridForm_Load", form, EventArgs.Empty);
+                SheetSetShown(form, d.SheetSet);
+                Assert.Equal(2, Control<DataGridView>(form, "uiDataGridViewSheets").Rows.Count);
+                Control<TextBox>(form, "txtLayoutNameTemplate").Text = "";
+                Control<TabControl>(form, "wizardControl").SelectedIndex = 1;
+                Run(form, "CLEANUP_ALL_LAYOUTS_ClickEvent");
+
+                Assert.False(form.IsDisposed);
+                Assert.Equal(new[] { "The layout name template is empty." }, d.Session.Dialogs.Where(t => !t.Contains("license")).Select(t => t.Substring(t.IndexOf(": ") + 2, t.LastIndexOf(" ->") - t.IndexOf(": ") - 2)));
             }
         }
     }
