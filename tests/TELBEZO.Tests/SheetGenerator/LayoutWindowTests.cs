@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -19,7 +18,7 @@ namespace TELBEZO.Tests.SheetGenerator
 {
     /// <summary>
     /// The layout windows (CREATELAYOUTS, CREATESITELAYOUTS, UPDATELAYOUTS, UPDATESITELAYOUTS) made as their commands make
-    /// them, up to the product key's refusal in their constructors (their layout and resources built, the drawing set),
+    /// them, up to the key's or the licence's refusal in their constructors (their layout and resources built, the drawing set),
     /// then run from there as a user would: the saved settings shown when the window opens, the job run by its Finish
     /// on a stand-in drawing, and the settings written back when it closes. The drawing: view shapes 0+00..10+00 along
     /// "Alignment 1", a sheet layout "Layout" (its own viewport and a print area block) the new layouts are copied from,
@@ -76,10 +75,10 @@ namespace TELBEZO.Tests.SheetGenerator
         /// <summary>The sheet set the window shows (its label and the tag its path is kept in), as the window's sheet set
         /// setter shows it: that setter names WPF's MessageBox (for a sheet set whose folder is missing), which Mono can't
         /// load, so under Mono the window's load stops there.</summary>
-        internal static void SheetSetShown(Form form, string sheetSet, string label = "lblSheetSetFile")
+        internal static void SheetSetShown(Form form, string sheetSet)
         {
-            Control<Label>(form, label).Text = Path.GetFileName(sheetSet);
-            Control<Label>(form, label).Tag = sheetSet;
+            Control<Label>(form, "lblSheetSetFile").Text = Path.GetFileName(sheetSet);
+            Control<Label>(form, "lblSheetSetFile").Tag = sheetSet;
         }
 
         /// <summary>A north arrow block "NorthArrow" (a 10 x 10 square) in the drawing.</summary>
@@ -171,7 +170,7 @@ namespace TELBEZO.Tests.SheetGenerator
             var create = new CreateLayoutsSiteSettings { PlanGroup = "PG", DrawingNameTemplate = "<DrawingName> site" };
             var found = Call(T("SheetGenerator"), null, "GetSiteLayoutCreateableViewshapePolylines", d.Document.Database, group.SiteSettings, create, group, true);
             Guarded(() => Call(T("Classes.SiteLayouts"), New("Classes.SiteLayouts", d.Document, group.SiteSettings, create), "CreateSiteLayouts", found, group));
-            return d.File_("road site.dwg");
+            return d.InFolder("road site.dwg");
         }
 
         /// <summary>The layouts of a saved drawing.</summary>
@@ -225,7 +224,7 @@ namespace TELBEZO.Tests.SheetGenerator
                 Document = AcadApp.DocumentManager.Open(file, false);
             }
 
-            internal string File_(string name) => Path.Combine(Folder, name);
+            internal string InFolder(string name) => Path.Combine(Folder, name);
 
             public void Dispose()
             {
@@ -265,8 +264,8 @@ namespace TELBEZO.Tests.SheetGenerator
                 Guarded(() => Run(form, "CreateLayouts"));
 
                 Assert.Equal(new[] { "Layout 1 (Alignment 1 [0+00 - 1+00])", "Layout 2 (Alignment 1 [1+00 - 2+00])", "Layout 3 (Alignment 1 [2+00 - 3+00])", "Layout 4 (Alignment 1 [3+00 - 4+00])", "Layout 5 (Alignment 1 [4+00 - 5+00])" },
-                    LayoutsIn(d.File_("road 1 (Alignment 1 [0+00 - 5+00]).dwg")));
-                Assert.Equal(5, LayoutsIn(d.File_("road 2 (Alignment 1 [5+00 - 10+00]).dwg")).Length);
+                    LayoutsIn(d.InFolder("road 1 (Alignment 1 [0+00 - 5+00]).dwg")));
+                Assert.Equal(5, LayoutsIn(d.InFolder("road 2 (Alignment 1 [5+00 - 10+00]).dwg")).Length);
                 Assert.True(form.IsDisposed);
 
                 Run(form, "MainForm_FormClosing", form, new FormClosingEventArgs(CloseReason.UserClosing, false));
@@ -288,7 +287,7 @@ namespace TELBEZO.Tests.SheetGenerator
                 var create = new CreateLayoutsSettings { PlanAndProfile = false, PlanOnly = true, DrawingNameTemplate = "<DrawingName> sheets" };
                 var found = Call(T("SheetGenerator"), null, "GetLayoutCreateableViewshapePolylines", d.Document.Database, general, create);
                 Guarded(() => Call(T("Layouts"), New("Layouts", d.Document, general, create), "CreateLayouts", found));
-                var sheets = AcadApp.DocumentManager.Open(d.File_("road sheets.dwg"), false);
+                var sheets = AcadApp.DocumentManager.Open(d.InFolder("road sheets.dwg"), false);
                 var aimed = MoveViewport(sheets.Database, "Layout 1 ");
 
                 var saved = FreshUserSettings();
@@ -354,7 +353,7 @@ namespace TELBEZO.Tests.SheetGenerator
                 Guarded(() => Run(form, "CreateLayouts"));
 
                 Assert.True(form.IsDisposed, string.Join("\n", d.Session.Dialogs));
-                Assert.Equal(new[] { "PG A-1", "PG A-2" }, LayoutsIn(d.File_("road site.dwg")));
+                Assert.Equal(new[] { "PG A-1", "PG A-2" }, LayoutsIn(d.InFolder("road site.dwg")));
 
                 Control<TextBox>(form, "txtNewDrawingNameTemplate").Text = "<DrawingName> sheets";
                 Run(form, "CreateLayoutsGridForm_FormClosing", form, new FormClosingEventArgs(CloseReason.UserClosing, false));
