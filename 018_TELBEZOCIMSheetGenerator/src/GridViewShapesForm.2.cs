@@ -133,7 +133,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 // This runs on every activation and nothing shown here removes the handler, so
                 // each activation adds another subscription and one selection change can run the
                 // handler several times.
-                this.EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedValueChanged += new System.EventHandler(cmbCfgFilter_SelectedValueChanged);
+                this.EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedValueChanged += new System.EventHandler(PlanGroupComboBox_SelectedIndexChanged);
                 // Stores the current filter selection after loading, giving later change handling
                 // a previous value to compare against.
                 ILBDGGIEMIEHAMKILFEAOLKDCCEEOGNMMFCP = EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem;
@@ -170,6 +170,9 @@ namespace TELBEZO.CIM.SheetGenerator
             }
         }
 
+// dgvOpt_MouseUp is a handler of another version's window (an options grid this one lacks, and a mouse-up clean-up no
+// piece holds): it stays out, as do the other version's combo and rotation handlers further down.
+#if GRIDVIEWSHAPESFORM_OPTIONS_GRID
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void dgvOpt_MouseUp(object sender, EventArgs e)
         {
@@ -182,6 +185,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 Common.ShowException(ex, "un-select when mouse up", this);
             }
         }
+#endif
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void btnHelp_Click(object sender, EventArgs e)
@@ -440,6 +444,9 @@ namespace TELBEZO.CIM.SheetGenerator
             }
         }
 
+// cmbPlanGroup_TextChanged to VertPlaneRotationDegreeInverted_Changed: handlers of another version's window (output type,
+// builder plane rotation and rotation degree controls this one lacks, and dialogs on their change no piece holds).
+#if GRIDVIEWSHAPESFORM_OPTIONS_GRID
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void cmbPlanGroup_TextChanged(object sender, EventArgs e)
         {
@@ -539,6 +546,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 Common.ShowException(ex, "UseBuilderPlaneRotationDegree checkbox change", this);
             }
         }
+#endif
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void ReenableControls(object sender, EventArgs e)

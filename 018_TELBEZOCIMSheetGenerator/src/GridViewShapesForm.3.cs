@@ -27,7 +27,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
 					if (nameForm.ShowDialog(this) == DialogResult.OK) {
 						bz nameMatch = new bz {
-							newPlanGroupName = nameForm.KOLMGIEOEEBFOOLMDCAOFNEOKPGCEPCNENFN()
+							newPlanGroupName = nameForm.GetPlanGroupName()
 						};
 						// A name already in the list is rejected with a message and nothing is
 						// added, so group names stay unique.
@@ -79,6 +79,9 @@ namespace TELBEZO.CIM.SheetGenerator
 			}
 		}
 
+// ShapeComboBox_SelectedIndexChanged and ShapeComboBox_Click: handlers of another version's shape list, whose action (a
+// method of that version) no piece holds; they stay out.
+#if GRIDVIEWSHAPESFORM_SHAPE_LIST
 		[MethodImpl(MethodImplOptions.NoInlining)] private void ShapeComboBox_SelectedIndexChanged(object sender, EventArgs args)
 		{
 			try {
@@ -106,6 +109,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40434), this);
 			}
 		}
+#endif
 
 		[MethodImpl(MethodImplOptions.NoInlining)] private void EditNameTemplateButton_Click(object sender, EventArgs args)
 		{
@@ -184,7 +188,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		[MethodImpl(MethodImplOptions.NoInlining)] private void GetScaleButton_Click(object sender, EventArgs args)
 		{
 			try {
-				double scale = SheetGenerator.DJELFHHOMBBKAAFIGGFFJGJEBKICLBAIGDLB(Document);
+				double scale = SheetGenerator.GetCurrentAnnotationScale(Document.Database);
 				// The format string comes from the resource table, so the displayed precision is
 				// set there and not by the value.
 				PGCACFGIDNOKKMLDBMDOGBCONFKMLCLOCEFJ.Text = scale.ToString(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40648));
@@ -196,12 +200,12 @@ namespace TELBEZO.CIM.SheetGenerator
 
 		[MethodImpl(MethodImplOptions.NoInlining)] private void LoadBlockButton_Click(object sender, EventArgs args)
 		{
-			string blockFilePath = Common.EKMCONNHJIADADPAPFIPJADFANLJILEHMKPE(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40694));
+			string blockFilePath = Common.GetTemplateFilePath(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40694));
 			string blockName = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40752);
 			// The block list is refilled and the loaded block selected only when loading reports
 			// success. Failure leaves the list as it was.
-			if (AcadBlockLoader.OIHLHPPLPCFKFPDJBILANGHLGNNBNPHFKFMA(Document, blockName, blockFilePath, true, true)) {
-				ControlsHelpers.SetComboboxItems(HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.Direct).Select(bw.kl.kr).ToList(), false);
+			if (AcadBlockLoader.LoadBlock(Document, blockName, blockFilePath, true, true)) {
+				ControlsHelpers.SetComboboxItems(HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.Direct).Select(block => block.DisplayName).ToList(), false);
 				ControlsHelpers.SetComboboxValue(HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, blockName, true);
 			}
 		}

@@ -311,7 +311,8 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             try
             {
-                ControlsHelpers.UpdateStationsAndPositioningOffsetFromAlignment();
+                // The stations of the alignment chosen, as choosing it sets them (UI_ControlChanged).
+                this.UI_ControlChanged();
             }
             catch (Exception exc)
             {
@@ -396,6 +397,9 @@ namespace TELBEZO.CIM.SheetGenerator
             }
         }
 
+// comboBoxFormatLine_LostFocus and comboBoxTextStyle_LostFocus are handlers of another version's window (a format-line and a
+// text-style combo that no piece of this one declares, and a format-line check no piece holds): they stay out.
+#if VIEWSHAPESFORM_FORMAT_LINE
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void comboBoxFormatLine_LostFocus(object sender, EventArgs e)
         {
@@ -423,6 +427,7 @@ namespace TELBEZO.CIM.SheetGenerator
                 Common.ShowException(exc, MiscHelpers.GetText(792), this);
             }
         }
+#endif
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnClose_Click(object sender, EventArgs e)

@@ -66,7 +66,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
             //===== Final initialization. =====
 
-            Common.UpdateUIWithResource();
+            Common.StartSession();
         }
         #endregion
 
@@ -522,7 +522,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
         void AdjustViewsForm_FormClosed(object sender, FormClosedEventArgs e)
         {
-            Common.HideFloatingToolbar();
+            Common.EndSession();
             if (licenseManager != null)
             {
                 // The license manager is set to null after disposal, so the check above prevents a

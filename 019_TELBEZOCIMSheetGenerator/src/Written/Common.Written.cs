@@ -11,14 +11,17 @@ namespace TELBEZO.CIM.SheetGenerator
 
         /// <summary>Whether no earlier run is still going: a run keeps its timer until it ends.</summary>
         internal static bool EnsureNotRunning(System.Threading.Timer runningTimer) => runningTimer == null;
-    
-        // The form pieces' checks of other versions' modes: this version has no restricted mode, offers its help
-        // everywhere (Help opens it) and keeps no floating toolbar or per-user resources; DoGui lets the window paint.
-        internal static bool IsHelpUnavailable() => false;
-        internal static bool IsRestrictedMode() => false;
-        internal static bool UserNotLicensedForAnyAutoCAD() => false;
+
+        // The checks the form pieces make right after InitializeComponent to hide an entry of their menus. As in the
+        // other windows (UpdateLayoutsForm, CreateLayoutsForm and CreateLayoutsGridForm hide their licensing entry when
+        // Common.AmIFree), the licensing entry goes where the product is free: there is no licence to change.
+        internal static bool IsRestrictedMode() => AmIFree;
+        internal static bool UserNotLicensedForAnyAutoCAD() => AmIFree;
+
+        /// <summary>Whether the help contents can't be shown: the user guide the product data names is not installed
+        /// (ControlsHelpers.Help opens it, and fails without it).</summary>
+        internal static bool IsHelpUnavailable() => !System.IO.File.Exists(ProductData.GetUserGuideLocation());
+
         internal static void DoGui() => System.Windows.Forms.Application.DoEvents();
-        internal static void UpdateUIWithResource() { }
-        internal static void HideFloatingToolbar() { }
 }
 }

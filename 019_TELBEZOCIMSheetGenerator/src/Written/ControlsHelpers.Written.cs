@@ -93,12 +93,6 @@ namespace TELBEZO.CIM.SheetGenerator
         internal static void PMINEGGEDFEMNMNJBLMGDFBODBAIHBBAEAPD(ISheetGeneratorForm form, List<ComboBox> comboboxes, bool saveDocument) => SelectNewLayer(form, comboboxes, saveDocument);
     
         // Called only from handlers of other versions' windows that no designer wires; their action is in no piece.
-        internal static void ClearSelectionOnMouseUp() { }
-        internal static void ShowDialogOnPlanGroupChanged(Form form, ComboBox comboBox, bool isCellDirty) { }
-        internal static void ShowDialogOnTextChanged(Form form, ComboBox comboBox, bool isCellDirty) { }
-        internal static void ShowDialogOnCheckedChanged(Form form, List<ComboBox> comboBoxes, bool isCellDirty) { }
-        internal static void UpdateStationsAndPositioningOffsetFromAlignment() { }
-        internal static void ValidateFormatLine(Form form) { }
         internal static void NAIAEPKANFBGILDEPPEDLNDLGPAKKBFLJENL(Form form) { }
 
         /// <summary>Whether the wizard may close now: a plain tab control always may.</summary>

@@ -1,7 +1,6 @@
 // GridViewShapesForm (018): the state its callers keep on the form that no piece declares: the print area blocks a
 // grid run inserted (row, column, block) so that a later run can replace them, the first insertion point and the
-// picked boundary corner (ViewShapes sets them), the licence manager its pieces check, the pieces' list of picked
-// rows, and the components container its Dispose piece names.
+// picked boundary corner (ViewShapes sets them), and the pieces' list of picked rows.
 using System;
 using System.Collections.Generic;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -15,31 +14,39 @@ namespace TELBEZO.CIM.SheetGenerator
         internal Point3d InitialInsertionPoint { get; set; }
         internal Point3d BoundingBoxPickPoint { get; set; }
 
-        private TELBEZO.Licensing.Client2.LicenseManager EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI;
         private readonly List<object> IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ = new List<object>();
-        private System.ComponentModel.IContainer OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC;
+
+        // The licence manager and components container the .2/.3 pieces name: the constructor's licenseManager (which
+        // InitializeLicensing fills) and the components container of GridViewShapesForm.cs.
+        private TELBEZO.Licensing.Client2.LicenseManager EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI { get => licenseManager; set => licenseManager = value; }
+        private System.ComponentModel.IContainer OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC => components;
+
+        /// <summary>The new plan group's name .3's PlanGroupComboBox_SelectedIndexChanged checks against the groups (a name
+        /// differing only in case names the same group, as the form's lookup of the last selected group takes it).</summary>
+        private sealed class bz
+        {
+            internal string newPlanGroupName;
+
+            internal bool kt(PlanGroup planGroup) => string.Equals(planGroup.PlanGroupName, newPlanGroupName, StringComparison.OrdinalIgnoreCase);
+        }
     }
 }
 
 namespace TELBEZO.CIM.SheetGenerator
 {
-    using System.Linq;
-
     partial class GridViewShapesForm
     {
-        /// <summary>The plan group filter's entry for "no group": generation then has nothing to inject.</summary>
-        private const string GRIDVIEW_NO_INJECTION = "<None>";
+        /// <summary>The plan group list's entry that is no plan group (it starts a new one): nothing to generate.</summary>
+        private const string GRIDVIEW_NO_INJECTION = SheetGenerator.CreateNew;
 
         /// <summary>The filter item selected before the last change (the pieces compare against it).</summary>
         private object ILBDGGIEMIEHAMKILFEAOLKDCCEEOGNMMFCP;
 
-        /// <summary>Fills the plan group filter with the drawing's plan groups and the entry that starts a new one, and
+        /// <summary>Fills the plan group list with the drawing's plan groups (after the entry that starts a new one) and
         /// selects the current group.</summary>
         private void LoadCfgFilterComboBox()
         {
-            var names = (ViewShapes ?? new List<PlanGroup>()).Select(p => p.PlanGroupName).ToList();
-            names.Add(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(12522));
-            ControlsHelpers.SetComboboxItems(EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB, names, false);
+            ControlsHelpers.SetComboboxItems(EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB, SheetGenerator.GetPlanGroupNamesFromDrawing(Document.Database), false);
             if (CurrentPlanGroup != null) ControlsHelpers.SetComboboxValue(EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB, CurrentPlanGroup.PlanGroupName, false);
         }
     }
@@ -47,17 +54,11 @@ namespace TELBEZO.CIM.SheetGenerator
 
 namespace TELBEZO.CIM.SheetGenerator
 {
-    using System.Windows.Forms;
-
     partial class GridViewShapesForm
     {
-        // The two option combo boxes its option handlers name (GridViewShapesForm.2) that no piece declares.
-        private ComboBox KGMNIIGPCFCJCCIAGADMPNAKDICMGLAIJEGO;
-        private ComboBox DIINMJMGKMPEAGCJIPGIGJLOFAPMOOGCEPME;
-    
         // The output types and commands 018's GridViewShapesForm.2 names (other products' configuration classes no
-        // folder holds): the output type combo's two sheet kinds, and the command string its unwired current-plan
-        // handler sends.
+        // folder holds): the output type combo's two sheet kinds, and the command string its current-plan handler
+        // sends.
         internal static class CfgOutputTypes
         {
             internal const string Sheet3D = "3D Sheet";
