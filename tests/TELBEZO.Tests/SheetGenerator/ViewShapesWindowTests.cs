@@ -122,5 +122,31 @@ namespace TELBEZO.Tests.SheetGenerator
                 }
             }
         }
+
+        /// <summary>The dialogs the windows open, each made as its caller makes it and shown with its resources: the
+        /// options (VIEWSHAPES' File > Options...), a new layer (the windows' new-layer buttons, through
+        /// ControlsHelpers.SelectNewLayer) and the pipe networks (UPDATEPROFILEVIEWPARTS' Commands.GetNetworksSelection).</summary>
+        [Fact]
+        public void TheWindowsDialogs_OpenWithTheirResources()
+        {
+            using (var s = new AcadSession(Drawing, "dialog: OK", "dialog: Cancel", "dialog: OK"))
+            {
+                FreshUserSettings();
+                var form = MakeBehindTheKeyCheck("ViewShapesForm", s.Document);
+                using (new Closing(form))
+                {
+                    form.Show();
+                    Field<ToolStripMenuItem>(form, "toolStripMenuItem1").PerformClick();
+                    var layers = new System.Collections.Generic.List<ComboBox> { Field<ComboBox>(form, "comboBoxTickMarkLayer") };
+                    Call(T("ControlsHelpers"), null, "SelectNewLayer", form, layers, true);
+                    Assert.Empty((System.Collections.IList)Call(typeof(Commands), null, "GetNetworksSelection", s.Document));
+                }
+
+                Assert.Equal(3, s.Dialogs.Count);
+                Assert.StartsWith("[Dialog] Sheet Generator Utility: Default settings", s.Dialogs[0]);
+                Assert.StartsWith("[Dialog] : The document must be saved after successfully creating a new layer.", s.Dialogs[1]);
+                Assert.StartsWith("[Dialog] Select Networks:", s.Dialogs[2]);
+            }
+        }
     }
 }
