@@ -22,6 +22,7 @@ namespace TELBEZO.CIM.SheetGenerator
         /// (ControlsHelpers.Help opens it, and fails without it).</summary>
         internal static bool IsHelpUnavailable() => !System.IO.File.Exists(ProductData.GetUserGuideLocation());
 
+        /// <summary>Lets the window paint (UpdateLayoutsGridForm's constructor ends with it).</summary>
         internal static void DoGui() => System.Windows.Forms.Application.DoEvents();
 }
 }
