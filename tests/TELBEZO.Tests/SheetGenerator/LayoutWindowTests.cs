@@ -428,6 +428,25 @@ namespace TELBEZO.Tests.SheetGenerator
             }
         }
 
+        /// <summary>The name template editor the layout windows open (its icon read from its resources): the field button
+        /// puts the chosen placeholder in place of the selected text, or at the end when none is selected.</summary>
+        [Fact]
+        public void NameTemplateEditor_PutsTheChosenFieldInPlaceOfTheSelection()
+        {
+            using (var form = new TemplateEditorForm(false))
+            {
+                var text = Control<TextBox>(form, "txtTemplate");
+                text.Text = "AB-CD";
+                Control<ComboBox>(form, "cbxAutoFields").SelectedItem = "Number";
+                text.Select(2, 1);
+                Run(form, "btnAddField_Click", null, EventArgs.Empty);
+                Assert.Equal("AB<Number>CD", text.Text);
+                text.Select(0, 0);
+                Run(form, "btnAddField_Click", null, EventArgs.Empty);
+                Assert.Equal("AB<Number>CD<Number>", text.Text);
+            }
+        }
+
         /// <summary>UPDATESITELAYOUTS' Finish with settings the update can't take (the layout name template emptied): the
         /// settings check says so and the run stops there, the window staying open for the user to mend them.</summary>
         [Fact]
