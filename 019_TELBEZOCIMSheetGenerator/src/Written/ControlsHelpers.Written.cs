@@ -96,6 +96,21 @@ namespace TELBEZO.CIM.SheetGenerator
         // (which settings file to load) is in no piece.
         internal static void NAIAEPKANFBGILDEPPEDLNDLGPAKKBFLJENL(Form form) { }
 
+        /// <summary>The written layouts' placing of a control in its parent at (x, y), after a label of labelWidth when one
+        /// is named.</summary>
+        internal static T Place<T>(Control parent, T control, int x, int y, int width, string label = null, int labelWidth = 150) where T : Control
+        {
+            if (label != null)
+            {
+                parent.Controls.Add(new Label { Text = label, AutoSize = true, Location = new System.Drawing.Point(x, y + 3) });
+                x += labelWidth;
+            }
+            control.Location = new System.Drawing.Point(x, y);
+            control.Width = width;
+            parent.Controls.Add(control);
+            return control;
+        }
+
         /// <summary>Whether the wizard may close now: a plain tab control always may.</summary>
         internal static bool CanClose(this TabControl tabControl) => true;
 }

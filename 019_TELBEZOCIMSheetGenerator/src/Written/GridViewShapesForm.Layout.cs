@@ -27,18 +27,8 @@ namespace TELBEZO.CIM.SheetGenerator
         private Button CEINHPBOFKEDEEENPPDADOJBIKGFPGDCCOGD;
 
         /// <summary>Adds a control to its parent at (x, y), with a label before it when one is named.</summary>
-        private static T Place<T>(Control parent, T control, int x, int y, int width, string label = null) where T : Control
-        {
-            if (label != null)
-            {
-                parent.Controls.Add(new Label { Text = label, AutoSize = true, Location = new Point(x, y + 3) });
-                x += 130;
-            }
-            control.Location = new Point(x, y);
-            control.Width = width;
-            parent.Controls.Add(control);
-            return control;
-        }
+        private static T Place<T>(Control parent, T control, int x, int y, int width, string label = null) where T : Control =>
+            ControlsHelpers.Place(parent, control, x, y, width, label, 130);
 
         private void InitializeComponent()
         {

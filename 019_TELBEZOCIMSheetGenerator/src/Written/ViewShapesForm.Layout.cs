@@ -7,6 +7,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using static TELBEZO.CIM.SheetGenerator.ControlsHelpers;
 
 namespace TELBEZO.CIM.SheetGenerator
 {
@@ -45,20 +46,6 @@ namespace TELBEZO.CIM.SheetGenerator
         private CheckBox chkStructAvoid;
         private Button btnGetStation;
         private Button btnPickFromMap;
-
-        /// <summary>Adds a control to its parent at (x, y), with a label before it when one is named.</summary>
-        private static T Place<T>(Control parent, T control, int x, int y, int width, string label = null) where T : Control
-        {
-            if (label != null)
-            {
-                parent.Controls.Add(new Label { Text = label, AutoSize = true, Location = new Point(x, y + 3) });
-                x += 150;
-            }
-            control.Location = new Point(x, y);
-            control.Width = width;
-            parent.Controls.Add(control);
-            return control;
-        }
 
         private void InitializeComponent()
         {

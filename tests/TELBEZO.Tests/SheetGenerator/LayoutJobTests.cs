@@ -213,10 +213,11 @@ namespace TELBEZO.Tests.SheetGenerator
         }
 
         /// <summary>A plan group "PG" of two site view shapes, as SITEVIEWSHAPES leaves them: print area blocks (scale 10)
-        /// whose first attribute holds the sheet id, and closed polylines around them, each with its plan group data.</summary>
-        private static object AddSiteViewShapes(Database db)
+        /// whose first attribute holds the sheet id, and closed polylines around them, each with its plan group data (a new
+        /// group "PG" unless one is given).</summary>
+        internal static object AddSiteViewShapes(Database db, object group = null)
         {
-            var group = New("PlanGroup", "PG", db);
+            group = group ?? New("PlanGroup", "PG", db);
             var write = T("SheetGenerator").GetMethods(BindingFlags.NonPublic | BindingFlags.Static).Single(m => m.Name == "WriteSheetGeneratorSiteEntityData" && m.GetParameters()[3].ParameterType == typeof(ObjectId));
             using (var tr = db.TransactionManager.StartTransaction())
             {

@@ -131,29 +131,7 @@ namespace TELBEZO.Tests.SheetGenerator
             {
                 SiteSettings = new SiteSettings { ViewportScale = "1:1", CreateMatchlineBlocks = false, LayoutStorageMode = LayoutStorageType.DrawingSheetSet, SheetSetFile = d.SheetSet, LayoutNameTemplate = "<PlanGroupName> <PrintAreaBlockSheetNumber>" }
             };
-            var write = T("SheetGenerator").GetMethods(BindingFlags.NonPublic | BindingFlags.Static).Single(m => m.Name == "WriteSheetGeneratorSiteEntityData" && m.GetParameters()[3].ParameterType == typeof(ObjectId));
-            using (var tr = db.TransactionManager.StartTransaction())
-            {
-                var blocks = (BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForRead);
-                var model = (BlockTableRecord)tr.GetObject(blocks[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
-                foreach (var (x, id) in new[] { (2000.0, "A-1"), (2300.0, "A-2") })
-                {
-                    var block = new BlockReference(new Autodesk.AutoCAD.Geometry.Point3d(x, 1000, 0), blocks["PrintAreaBlock"]) { ScaleFactors = new Autodesk.AutoCAD.Geometry.Scale3d(10) };
-                    model.AppendEntity(block);
-                    tr.AddNewlyCreatedDBObject(block, true);
-                    var text = new AttributeReference { Tag = "SHEET", TextString = id };
-                    block.AttributeCollection.AppendAttribute(text);
-                    tr.AddNewlyCreatedDBObject(text, true);
-                    var shape = new Polyline { Closed = true, Layer = "0" };
-                    foreach (var (dx, dy) in new[] { (0, 0), (300, 0), (300, 200), (0, 200) })
-                        shape.AddVertexAt(shape.NumberOfVertices, new Autodesk.AutoCAD.Geometry.Point2d(x + dx, 1000 + dy), 0, 0, 0);
-                    model.AppendEntity(shape);
-                    tr.AddNewlyCreatedDBObject(shape, true);
-                    write.Invoke(null, new[] { tr, Enum.Parse(T("SheetGeneratorEntityType"), "PlanPrintAreaBlock"), block.ObjectId, ObjectId.Null, group });
-                    write.Invoke(null, new[] { tr, Enum.Parse(T("SheetGeneratorEntityType"), "PlanViewshape"), shape.ObjectId, block.ObjectId, group });
-                }
-                tr.Commit();
-            }
+            LayoutJobTests.AddSiteViewShapes(db, group);
             Call(T("SheetGenerator"), null, "StorePlanGroupsToDrawing", db, new System.Collections.Generic.List<PlanGroup> { group });
             Call(T("SheetGenerator"), null, "StoreLastSelectedPlanGroupToDrawing", db, group);
         }
