@@ -201,7 +201,18 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static object PRIVATE_GetTheVersionNumberYouShouldUse() { return default; }
         internal static string PRODUCT_SHORT_NAME() { return "PlotterAndExporter"; }
         internal static string ProjectInformationParameter_MissingParameterRequiredToMakeFormula => "Project information parameter missing parameter required to make formula {0}";
-        internal static void RemoveOldFiles(string outputFolder, bool value1) { }
+        /// <summary>Deletes the files of the folder made longer ago than the shared settings keep logs (when they delete old logs at
+        /// all), as ManageLogFiles does for the log folder; with logFilesOnly only the XML logs the batch writes.</summary>
+        internal static void RemoveOldFiles(string outputFolder, bool logFilesOnly)
+        {
+            PlotterAndExporterDefaultSettings settings = GetPlotterAndExporterDefaultSettings();
+            if (!settings.AutoDeleteOldLogFiles || settings.AutoDeleteLogFilesOlderThanDays <= 0) return;
+            DateTime oldest = DateTime.Now.AddDays(-settings.AutoDeleteLogFilesOlderThanDays);
+            foreach (string file in Directory.GetFiles(outputFolder, logFilesOnly ? "*" + UserSettings.Identification.XmlFileExtension : "*"))
+            {
+                if (File.GetCreationTime(file) < oldest) File.Delete(file);
+            }
+        }
         internal static void ResetLogFile() { }
         internal static string SCHEDULED_EXECUTABLE_FILE_SETTINGS_FILE_NAME => "ScheduledExecutableFileSettings.xml";
         internal static string SCHEDULED_EXECUTABLE_SETTINGS_FILE_NAME => "ScheduledExecutableSettings.xml";

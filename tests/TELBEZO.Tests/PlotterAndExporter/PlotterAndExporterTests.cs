@@ -47,12 +47,13 @@ namespace TELBEZO.Tests.PlotterAndExporter
         }
 
         // Starts the application as Revit does and raises ApplicationInitialized (the batch runs then); the batch log's text.
-        private string RunBatch()
+        private string RunBatch(Action whileStarted = null)
         {
             App app = new App();
             UIControlledApplication controlled = new UIControlledApplication(session);
             Assert.Equal(Result.Succeeded, app.OnStartup(controlled));
             controlled.ControlledApplication.Raise(new ApplicationInitializedEventArgs());
+            whileStarted?.Invoke();
             app.OnShutdown(controlled);
             string log = Path.Combine(folder, "Logs", "Revit 2026 Plotter and Exporter Log.xlsx");
             using (ZipArchive workbook = ZipFile.OpenRead(log))
@@ -121,6 +122,47 @@ namespace TELBEZO.Tests.PlotterAndExporter
 
             Assert.Contains("WorkToDo folder for this add-in does not exist", log);
             Assert.True(File.Exists(Path.Combine(work, "WorkToDo1.xml")));
+        }
+
+        [Fact]
+        public void BatchDeletesTheLogsOfTheWorkFilesFolderOlderThanTheSettingsKeep()
+        {
+            string work = Directory.CreateDirectory(Path.Combine(folder, "WorkToDo", "RevitAddInWorkToDoAndEventLogging2026")).FullName;
+            string output = Directory.CreateDirectory(Path.Combine(folder, "Out")).FullName;
+            string[] files = { "Old.xml", "Recent.xml", "Old.txt" };
+            foreach (string file in files) File.WriteAllText(Path.Combine(output, file), "<Log />");
+            // The shared settings delete logs made more than 14 days ago (their defaults). Mono gives a file's last write
+            // time as its creation time (Linux keeps none it can set), so both are set.
+            Made(Path.Combine(output, "Old.xml"), -20);
+            Made(Path.Combine(output, "Recent.xml"), -3);
+            Made(Path.Combine(output, "Old.txt"), -20);
+            // A model the file reader would read stops the check at the reader's key refusal, before the log folder is
+            // prepared; a missing model is only reported, and the check goes on to the log folder.
+            RevitAddInWorkToDoDS workToDo = new RevitAddInWorkToDoDS();
+            workToDo.WorkToDo.AddWorkToDoRow(Path.Combine(folder, "Missing.rvt"), Path.Combine(folder, "Sheets.xml"), Path.Combine(output, "Log.xml"));
+            workToDo.Save(Path.Combine(work, "WorkToDo1.xml"));
+
+            string log = RunBatch();
+
+            Assert.Contains("WorkToDo Revit file does not exist", log);
+            Assert.Equal(new[] { "Old.txt", "Recent.xml" }, Directory.GetFiles(output).Select(Path.GetFileName).OrderBy(n => n).ToArray());
+        }
+
+        private static void Made(string file, int days)
+        {
+            File.SetCreationTime(file, DateTime.Now.AddDays(days));
+            File.SetLastWriteTime(file, DateTime.Now.AddDays(days));
+        }
+
+        [Fact]
+        public void BatchRunsWithTheSessionTheStartingApplicationHolds()
+        {
+            UIApplication during = null;
+
+            RunBatch(() => during = Common.RevitUIApplication);
+
+            // Read from the controlled application's private field, as the add-in does at start.
+            Assert.Same(session, during);
         }
     }
 }

@@ -15,6 +15,7 @@ namespace Autodesk.Revit.UI
         public UIControlledApplication(UIApplication uiApplication)
         {
             m_uiapplication = uiApplication;
+            m_uiApplication_entry = uiApplication;
             ControlledApplication = new ApplicationServices.ControlledApplication(uiApplication.Application);
         }
 
@@ -22,6 +23,9 @@ namespace Autodesk.Revit.UI
 
         /// <summary>The session, kept in a private field of this name as Revit does.</summary>
         private readonly UIApplication m_uiapplication;
+
+        /// <summary>The session again, under the name other Revit versions keep it by (PlotterAndExporter reads it so).</summary>
+        private readonly UIApplication m_uiApplication_entry;
 
         public string MainWindowHandle => IntPtr.Zero.ToString();
 
