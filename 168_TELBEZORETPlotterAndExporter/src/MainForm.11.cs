@@ -636,12 +636,19 @@ namespace TELBEZO.RET.PlotterAndExporter
     } // private void exportTree_AfterCheck(object e, Infragistics.Win.UltraWinTree.NodeEventArgs o)
 
     /// <summary>
-    /// Maps a node's text to an export format by substring. The checks run in order and the first
-    /// match wins. Text that matches none of them falls back to Printer. For example, "Tower - PDF"
-    /// gives PDF, and text naming no format gives Printer.
+    /// Maps a node's text to an export format: a format's display name gives that format; other text by substring. The
+    /// checks run in order and the first match wins. Text that matches none of them falls back to Printer. For example,
+    /// "Tower - PDF" gives PDF, and text naming no format gives Printer.
     /// </summary>
     private ExportFormat GetSelectedExportFormat(string text)
     {
+      // A format node's text is its format's display name ("DWF DWFx", "TELBEZO Model Compare", ...), which the tests below
+      // do not all find.
+      ExportFormat? named = ExportFormatUtils.GetExportFormat(text);
+      if ( named.HasValue )
+      {
+        return named.Value;
+      }
       ExportFormat exportFormat = ExportFormat.Printer;
 
       if ( text.Contains( ExportFormat.Printer.ToString() ) )

@@ -27,6 +27,11 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members ConfigurationTools's callers use that no piece declares, written from those calls.
     partial class ConfigurationTools
     {
-        internal static void ReadConfiguration(out object value0, out object value1) { value0 = default; value1 = default; }
+        /// <summary>The scheduler's configuration: the calling application's settings and the scheduler's defaults (made and
+        /// saved when missing).</summary>
+        internal static void ReadConfiguration(out CallingAppSettingsDS callingAppSettingsDS, out SchedulerDefaultSettingsDS schedulerDefaultSettingsDS)
+        {
+            CreateConfigurationDefaultsIfMissing(out callingAppSettingsDS, out schedulerDefaultSettingsDS);
+        }
     }
 }

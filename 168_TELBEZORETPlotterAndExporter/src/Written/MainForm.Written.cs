@@ -1,329 +1,414 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.UI;
 using Infragistics.Win.UltraWinTree;
-using TELBEZO.Licensing.Client;
+using TELBEZO.RET.PlotterAndExporter.Properties;
 using TELBEZO.RET.PlotterAndExporterData;
-using TELBEZO.Revit.DashboardData;
-using TELBEZO.Revit.ScheduledProcessorData;
-using TELBEZO.Revit.UserControls;
-using TELBEZO.Util.CommonDialogs;
-using TELBEZO.Util.EmailTools;
-using TELBEZO.Util.LoggingTools;
-using TELBEZO.Util.ScheduledTaskTools;
-using TELBEZO.Revit.PrintingTools;
-using TELBEZO.Products.Data;
-using View = Autodesk.Revit.DB.View;
-using Application = Autodesk.Revit.ApplicationServices.Application;
-
 using TELBEZO.RET.PlotterAndExporterDataDALFile;
 using TELBEZO.RET.PlotterAndExporterDataFactory;
+using TELBEZO.Revit.DashboardData;
+using TELBEZO.Revit.ScheduledProcessorData;
 using TELBEZO.Revit.TaskDialogTools;
 using TELBEZO.Analytics.Client;
+using TELBEZO.Util.LoggingTools;
+using TELBEZO.Util.ScheduledTaskTools;
 
 namespace TELBEZO.RET.PlotterAndExporter
 {
-    // Fields and members MainForm's pieces use that no piece declares, written from those uses.
+    // Fields and members MainForm's pieces use that no piece declares, written from those uses. The pieces name one thing
+    // by several names (the obfuscated pieces by theirs, the others by plain ones): each further name stands for the field
+    // a piece declares.
     partial class MainForm
     {
-        private Label AANIMJHLJABGEMJAEODLCNOBGBELBDMCPDNO;
-        private void ACMEICIHKDHFFJGFCNNDMLGCCNNHLJOMIGOG(WildcardSearch wcard, bool value1) { }
-        private string AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH;
-        private Label AIPGBJNEILGAEIOBIOJKBHLEDCAEMMNMJJND;
+        #region One thing under the pieces' other names
+
+        // The views tree also holds the wildcard searches (under myWildcardsNode); the formats tree holds the export formats.
+        private UltraTree OJILPMAOIHJHJKGLNCHDKJKFPKOCMKJBMCHE => myViewsControl;
+        private UltraTree PCNEGEMNAEEMMLMOBMJIGMHOAFPLIKBIIJPP => myViewsControl;
+        private UltraTree NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL => outputFormatsControl;
+        private UltraTree tvwNavigation => outputFormatsControl;
+        // The views tree's roots: views (one group per view type below it) and wildcard searches.
+        private UltraTreeNode NKIIHOPHACNIHIJGNDGHEELNIILPCKMMJHGK => myViewsNode;
+        private UltraTreeNode IDHAINMOENAGCJIHGHOENNOBAENLPCHBIBIJ => myWildcardsNode;
+        // The sheets root (the pieces name it by both names).
+        private UltraTreeNode OKDHADHOIOHPAKNEHGHIJOMLHJDCDPFGDFJI => AJHLEGJIIJOCLNHEACCLEIAKCIHIDDALAEOJ;
+        // The configuration shown.
+        private PlotterAndExporterDS.PlotAndExportConfigRow KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI { get { return plotAndExportConfigRow; } set { plotAndExportConfigRow = value; } }
+        private PlotterAndExporterDS.PlotAndExportConfigRow _plotterAndExporterData => plotAndExportConfigRow;
+        private PlotterAndExporterDS.PlotAndExportConfigRow m_PlotAndExportConfigRow => plotAndExportConfigRow;
+        private PlotterAndExporterDS.PlotAndExportConfigRow JMSSuite => plotAndExportConfigRow;
+        // The document's functions, its data file functions and the wildcard search library.
+        private RevitDocumentFunctions KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK => revitFunctions;
+        private RevitDocumentFunctions _revitDocumentFunctions { get { return revitFunctions; } set { revitFunctions = value; } }
+        private RevitDocumentFunctions SuiteId => revitFunctions;
+        private PlotterAndExporterDataDALFileFunctions POEIEMMGOFGPPNDLLBFPDAONBLAIDDOPEBCH => plotterAndExporterDataFunctions;
+        private PlotterAndExporterDataDALFileFunctions _plotterAndExporterDAL { get { return plotterAndExporterDataFunctions; } set { plotterAndExporterDataFunctions = value; } }
+        private WildcardSearchLibrary IBMCOAPLPLFEBIIGIIIEKAJBMNJLBABAGPOG => wildcardSearchLibrary;
+        // The file the configuration was read from or saved to (empty for a new one).
+        private string _pendingName { get { return AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH; } set { AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH = value; } }
+        private OpenFileDialog KDEEJGFDGIOBLPLGOGJNFADLBDEGEKJJDMDF => openConfigDialog;
+        private SaveFileDialog PPNACIIELHMFLAMKLHIDHNACBKGPFLHDDKPH => saveConfigDialog;
+        // The date format and the text that replaces characters a file name cannot hold.
+        private ComboBox GJBHNNLKHFKOLHDLDOGMKBIDNPDHOBBDNDFK => cboDateFormat;
+        private ComboBox cmbDateFormat => cboDateFormat;
+        private ComboBox teShareFilePath => cboDateFormat;
+        private TextBox BDNJKJDEMLEHPNEBFIEFCFEGJNGDAFNFLOMM => tbxReplaceInvalidFileCharsWith;
+        private TextBox txtBackupFilePath => tbxReplaceInvalidFileCharsWith;
+        // The form's components, which Dispose releases.
+        private IContainer OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC => components;
+        private AppAnalyticsClient _analyticsClient { get { return analyticsClient as AppAnalyticsClient; } set { analyticsClient = value; } }
+        // Set by the constructor: the Load that follows reads the settings and fills the trees.
+        private bool _enableApply { get { return wizardStarting; } set { wizardStarting = value; } }
+
+        #endregion
+
+        #region Fields and controls
+
         private UltraTreeNode AJHLEGJIIJOCLNHEACCLEIAKCIHIDDALAEOJ;
-        private void AM_02_09(List<UltraTreeNode> lstSelectedNodeToBeRemoved, List<UltraTreeNode> selectedNodes, bool value2) { }
-        private void ANLDLMJAHAJGEOBABPPFKOMAFIGNCDFAJFJL(List<UltraTreeNode> chosenNodes, List<UltraTreeNode> chosenFormats, bool value2) { }
-        private void AddChildNodes(List<UltraTreeNode> lstToAdd, UltraTreeNode treeNode, bool value2) { }
-        private void AddFilterNode(WildcardSearch wildcardSeriesFilter, bool value1) { }
-        private ExportFormat AddOrEditDialogTypeFromNodeText(string text) { return default; }
-        private void AddViewNodes(List<UltraTreeNode> regularNodes, UltraTreeNode targetNode, bool value2, ExportFormat exportFormat) { }
-        private void AddWildcardSearch(WildcardSearch copy) { }
-        private void AddWildcardSearchNodes(List<UltraTreeNode> wildcardNodes, UltraTreeNode targetNode, bool value2) { }
-        private void AddWildcardSearchToMyViews(WildcardSearch newWildcardSearch, bool value1) { }
-        private Label BBLGLAEHEFHIGFDEKHEEKFJOFKHKACLPDMFK;
-        private Label BDNJKJDEMLEHPNEBFIEFCFEGJNGDAFNFLOMM;
-        private CheckBox BGJMMIIGOHJDIMAEMNMEBCKGODJONJKNANEB;
-        private void BHFNCMABJPNIHFHKFIGLMBFPNBIHEBGGNFHA(object sender, EventArgs e) { }
+        private UltraTreeNode DOAEOKCPMNAIPBNHINFPBEJEIDIEMEHBOEIN;
+        // The wildcard searches' groups: sheet searches, searches of any view type; the view type groups follow.
+        private UltraTreeNode HDHLHOBBIJGFMLPIAELJPMHBKJLBKBLIJJGG;
+        private UltraTreeNode BIDKBGKDHGAKBPJGKLHOEEMCOGNLCIJMBIFL;
+        private List<UltraTreeNode> GBIMGGBLOFAHKKPNBELMABGEFABFLJCNDBNB = new List<UltraTreeNode>();
+        private UltraTreeNode BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC;
+        private PlotterAndExporterDSFactory LLCKGAHPOJKGLLLEIFFOIOPBEENDDAHHBJDO;
+        private string AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH = string.Empty;
+        private bool HNKMIMHOFLFGIAPFMNACJMHKKBOEIEDIDAIH;
+        private bool GCDDDKGIDDHFIOJMNOOHMNOHJIDMHBLLDGKN;
+        private bool FMLPNBLPMPLLIOEMHOKEOMBHFJCEHOBCDJIJ;
+        private bool m_UpdatingExportObjectList;
+        private bool _invalidDataValidation;
         // The scheduled-task list's edit and delete handlers: MainForm holds no task editing, so none is set.
         private EventHandler BHMCPPOAHMGBPHAHNPGCAEGJOLNFDLIKONPL;
-        private UltraTreeNode BIDKBGKDHGAKBPJGKLHOEEMCOGNLCIJMBIFL;
-        private Label BLBGFMOPAGJAMABPKHCGOKCKFDFNNKPIAPEF;
-        private UltraTreeNode BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC;
-        private Label CKBLALJBGCJMFAIIEAJMNPPAFOLIGBFKBNML;
-        private Label CKLALDMJOFGILKJEACBDDAPLKLCPAMEEPNBL;
-        private void CLFLHLJAEOHANKBBAGOLOCOFHLNCBLJPBKIH(IWin32Window value0, object value1) { }
-        private ContextMenuStrip CNNIOPMPDGPKOPJKBMEGAAGJIKAJADJPIDEE;
-        private void Cleanup() { }
-        private ExportFormat ConvertToExportFormat(string nodeText) { return default; }
-        private void CopyCheckedNodes(List<UltraTreeNode> exportNodesToCopy, List<UltraTreeNode> formatNodesToUpdate, bool value2) { }
-        private void CopyPlotMenuSettings(object currentPlotAndExportConfigRow, UltraTreeNode originalNode, UltraTreeNode node, ExportFormat format) { }
-        private void CreatePrintSetsForPDFFormat(List<UltraTreeNode> checkedFiles) { }
-        private PlotterAndExporterDS.PlotAndExportConfigRow CurrentPlotAndExportConfigRow;
-        private void DANBJIKGDAIBOMFBFBGOGBIBMADKOPMFLEGC(IWin32Window value0, object value1) { }
-        private Label DDNHLHLFAAJDLMCNDJLJEEJEAKGENAJDBEOC;
-        private Label DFLNEEGGJKJMAHHDNHOBCEKJGIBHCEHIBOME;
-        private Label DMDLDOGOAELGCKCPIGFPDKIMEIBEAEEIPCAI;
-        private UltraTreeNode DOAEOKCPMNAIPBNHINFPBEJEIDIEMEHBOEIN;
-        private Label DPMALMCIPPJPLNNJIBNJIMHBJCNMBBDJPHPB;
-        private TELBEZO.Licensing.Client.LicenseManager EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI;
-        private Label EGABJNJFCEMIKLNPKKCHGGAKHHMBHIJAFGJJ;
-        private void EGDJCONLBEMDGMKJDCJIEIFGOBIMMCDFFEGB(IWin32Window value0, object value1) { }
-        private Label EHMDKMCODJHCNGDKEILLJKLDBBBGBAIHHPKL;
-        private void EditSelectedFilter() { }
-        private void EnableOrDisableMainForm() { }
-        private ExportFormat ExportFormatFromString(string text) { return default; }
-        private bool ExportSelectedViewsOnly;
-        private void ExtractIncludedFormatSettings(IEnumerable<UltraTreeNode> sourcenodecollection, UltraTreeNode tn, bool value2) { }
-        private void ExtractWildcardSearch(IEnumerable<UltraTreeNode> sourcenodecollection, UltraTreeNode tn, bool value2) { }
-        private Label FAOABDNNEKADPDADJNMLBAIFANFEFKDHGECM;
-        private Label FDMNDIKDLMELBCOIBMEEDCGIHBCFJAAEMDMC;
-        private Label FFMONOFIKMCBBAILGHPKIDPCIGKHPOMPCNEG;
-        private ExportFormat FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(string text) { return default; }
-        private bool FMLPNBLPMPLLIOEMHOKEOMBHFJCEHOBCDJIJ;
-        private void FNEGGKEIDFCFDLNGHDJHNMGBCFJOHEFDGDFK(out bool success) { success = default; }
-        private int FindNodeByKey(object resetSettings) { return default; }
-        private object FirmLocation;
-        private void GAIAHGIJMFDNBEDBMDIPDCBMPNCKCDNOMAJP(IWin32Window value0, object value1) { }
-        private List<UltraTreeNode> GBIMGGBLOFAHKKPNBELMABGEFABFLJCNDBNB;
-        private bool GCDDDKGIDDHFIOJMNOOHMNOHJIDMHBLLDGKN;
-        private Label GFGBHKMGLABHNFNAIKMIMGPLPOLAMIOCOEGA;
-        private void GGCGCEEPMFGLBMCNLNMEKFGOBHAINJNDEPKI(IWin32Window value0, object value1) { }
-        private void GIBAKDOKLCDADGFADEIDCEJLNPMDDKILNCIF(object value0, object value1) { }
-        private Label GJBHNNLKHFKOLHDLDOGMKBIDNPDHOBBDNDFK;
-        private Label GJCKDLGAHANFPLOIEKIPANFPLHKCNEOMJFJO;
-        private void GPCHGCNCEMPACHDOOBDGECNCMHCBGMKIBKDE(IWin32Window value0, object value1) { }
-        private ExportFormat GetExportFormat(string text) { return default; }
-        private object GetExportFormatFromText(string text) { return default; }
-        private ExportFormat GetFormatFromFormatNodeName(string text) { return default; }
-        private int GetPlotAndExportConfigRowCountFor(object auOldServerLastSelectedNodeIndex) { return default; }
-        private ExportFormat GetPrintSetupNameForTreeNode(string text) { return default; }
-        private UltraTreeNode GetViewTypeNode(ViewType viewType) { return default; }
-        private void HBLDLBFCBMEKJMEKNGOHGEJEFEOKPDMFHIDA(List<UltraTreeNode> treeNodes) { }
-        private UltraTreeNode HDHLHOBBIJGFMLPIAELJPMHBKJLBKBLIJJGG;
-        private void HFHDBMIGJJMPCPKPNLGHCIHOMFHIOPKAIJPD(object sender, EventArgs e) { }
-        private void HJGJAFKHPEBDNFFDNAFHGKPAMLBHAAMDGILD(IWin32Window value0, object value1) { }
         private EventHandler HNKBEFCKLCAONLBNJNKDKLCLDPJMNPCANLMJ;
-        private bool HNKMIMHOFLFGIAPFMNACJMHKKBOEIEDIDAIH;
-        private WildcardSearchLibrary IBMCOAPLPLFEBIIGIIIEKAJBMNJLBABAGPOG;
-        private void ICAHMKCEMNPDIBMDJMOIJDNLJGAJLHGEGEIG(IWin32Window value0, object value1) { }
-        private UltraTreeNode IDHAINMOENAGCJIHGHOENNOBAENLPCHBIBIJ;
-        private void IDPLIMANAOMBOEECOCIEBBIMKMDEOGLLICJM(IWin32Window value0, object value1) { }
-        private Label IKOEFAKDHPBDEENGOPDCPPEHJEAHNIAKOPAL;
-        private Label IMFMHNOAPJLCDCIBAMIHODBCBCGONJMKLFKP;
-        private ToolStripMenuItem IOBBPJJOLPAIOEFDICCHMGNBCKLBCBIKEMGN;
-        private bool IsDesignOptionSelectionValid(bool value0) { return default; }
-        private bool IsFormatNode(UltraTreeNode treeNode) { return default; }
-        private bool IsValidNode(UltraTreeNode node, bool value1) { return default; }
-        private void JAAKNECGJAAKMGMKJIAMNFAHDFNAKCEJGIDG() { }
-        private ContextMenuStrip JHFLIHHHGJJBICEJPPCGFJDOAHMEGFAAMNNL;
-        private PlotterAndExporterDS.PlotAndExportConfigRow JMSSuite;
-        private Label JOCHNGJHOKPHLDMBKHAKBJLGIJICJJHALAOM;
-        private void JOFOPPDGGKGDDENIPNDLICMPELCIPIHCPDAO(IWin32Window value0, object value1) { }
-        private void KAHLDJDDMJAHAAEMIMDJPJGCOAKDGACGDPJC(IWin32Window value0, object value1) { }
-        private OpenFileDialog KDEEJGFDGIOBLPLGOGJNFADLBDEGEKJJDMDF;
-        private RevitDocumentFunctions KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK;
-        private UltraTreeNode KGNGJJDIGDPBENBKPCBLHCEDHGLCOILCIMPD;
-        private void KHHKCAAAAMPMMHNGCHKDBAEJLOGMGBBJBGPD() { }
-        private void KHIMIEPFEKPJCJGEGKAEKGECFBCMBIHCLCBO(bool value0, object value1, bool value2, out bool success) { success = default; }
-        private Label KLKKICHAGAOODOJKKOGJCOHJPPBHFDBKLLDO;
-        private PlotterAndExporterDS.PlotAndExportConfigRow KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI;
-        private UltraTreeNode LCPNGDMKLLIHHCABJBGKHBIIBBLLCDGBNCCK;
-        private PlotterAndExporterDSFactory LLCKGAHPOJKGLLLEIFFOIOPBEENDDAHHBJDO;
-        private void LoadScheduleSelection(out bool loaded) { loaded = default; }
-        private void LoadSettingsFromFiles() { }
-        private EventLoggingDS MAGIFMMDAFEAJOAKDFMOGOFLHJAFNCILDLFM(List<UltraTreeNode> nodes, UltraTreeNode formatNode, bool value2) { return default; }
-        private Label MAKFFENIKONGELAHCMBKMLCIHIDJDMPDLMEC;
-        private EventLoggingDS MCCCFJHFJEPPMEFNMAPMALKLOLHGBBJKCLEP(List<UltraTreeNode> draggedNodes, UltraTreeNode targetNode, bool showErrors) { return default; }
-        private void MDPPDNBHOMFBKDAEENACCPPFFMKBFPLOODPJ(bool value0) { }
-        private Label MEDNAHPGHGGCBENDDHBFOFPIBINGMHOKMAMA;
-        private Button MIFCNBIFCMGGDCLDNJFDLCGEOJDICGECNENJ;
-        private Label MMKOJBBBIKMIDBMAMDHFPLKKHEMKKGNPDFEP;
-        private Label MNAABJALPACBMAEDBGPEMLCJGLGKGHJEGBLC;
-        private Label MPCCNPGPAHDMGDGPJBNBCNFNDBODBMCBAGCE;
-        private void NAIAEPKANFBGILDEPPEDLNDLGPAKKBFLJENL() { }
-        private UltraTree NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL;
-        private Label NICLGIGHJKAMEACANBOLHNGPHGGNLLEGGHGC;
-        private Label NIHJLCHPFGDKMMDDCCDOLDEKHDGEAIGGJDII;
-        private UltraTreeNode NKIIHOPHACNIHIJGNDGHEELNIILPCKMMJHGK;
-        private void NPFADAAPNBFOGBJGDBIEPFPIPAMIEJPEGBDG(IWin32Window value0, object value1) { }
-        private void NewFilterButton(object value0) { }
-        // Between a node key's prefix and its unique part, as the view rows' keys are split.
-        private const char NodeKeyPrefixDelimiter = ViewRowUtils.KeySeparator;
-        private ContextMenuStrip OBKFPACOAOJAIJCMBAIJFBKFOAPDONIPJCMF;
-        private void OFLEIIPDHCIKAIJCAGBABLNBFONENFGBCBKK(IWin32Window value0, object value1) { }
-        private Label OHOAOFAIMDBOBLNFNEAAHOPBIMMPLNKBJOND;
-        private Label OJHBHCECAADAFILBDBOIBIPJFOFHANJMEOEL;
-        private Infragistics.Win.UltraWinTree.UltraTree OJILPMAOIHJHJKGLNCHDKJKFPKOCMKJBMCHE;
-        private UltraTreeNode OKDHADHOIOHPAKNEHGHIJOMLHJDCDPFGDFJI;
-        private Label OKEHELBAEFGECDAOPEDBFIDDKPPNKLEPDHJA;
-        private Label OLCACEEPFBLONEDNIEHACCJHCAPPPJPOHJFD;
-        private void OLPIGFGGOBCIOKDICPHMJIAABHMDJDAPFOAJ(IWin32Window value0, object value1) { }
-        private Label OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC;
-        private Label PADKOHNPOKKJCGADGDFFLCNPNHOKLGJPIGME;
-        private ContextMenuStrip PAFDFOLKMFJOHPGFLDAMMFEBKHGGOMDJFGMH;
-        private EventLoggingDS PBMBNMDDDCFOHLHFGHAEEDPNCMBBPGNHBELJ(List<UltraTreeNode> exportableItems, UltraTreeNode exportSetNode, bool generateSnapshotExportFiles, ExportFormat exportFormat) { return default; }
-        private UltraTree PCNEGEMNAEEMMLMOBMJIGMHOAFPLIKBIIJPP;
-        private PlotterAndExporterDataDALFileFunctions POEIEMMGOFGPPNDLLBFPDAONBLAIDDOPEBCH;
-        private void PPHCOEMKPFEHBGNINIPBKBOGBLKHMBCNBPLH() { }
-        private Label PPHKEFLMENNIBJJCPLLPCEHBDNJIMCHDGKFN;
-        private OpenFileDialog PPNACIIELHMFLAMKLHIDHNACBKGPFLHDDKPH;
-        private ExportFormat ParseExportFormat(string text) { return default; }
-        private void PlotNode(UltraTreeNode selectedNode) { }
-        private void Populate(UltraTreeNode value0) { }
-        private void PopulateMyViewsTree() { }
-        private EventLoggingDS PopulateTreeView(object value0) { return default; }
-        private void PopulateWildcardSearches() { }
-        // The run button's action: the export run now.
-        private void Process() { RunNow(); }
-        private void ProcessAllViews(List<UltraTreeNode> allViews, UltraTreeNode parentNode, bool value2, ExportFormat exportFormat) { }
-        private void ProcessInvalidFilenameChars() { }
-        private object ProcessRevitDialog;
-        private void QuickAddSelectedNode(object sender, MouseEventArgs e) { }
-        private void RefreshControls() { }
-        private void RefreshFileCheckboxes() { }
-        private void RefreshPlotTree() { }
-        private void ReloadViewSheetTree(object value0) { }
-        private ToolStripMenuItem RemoveFormatToolStrip;
-        private TELBEZO.RET.PlotterAndExporterData.PlotterAndExporterDS.PlotAndExportConfigRow ResetCurrentPlotAndExportConfigRow(ExportFormat format, Guid tag) { return default; }
-        // The Revit view types the pieces compare view rows' stored types with (Revit's own values).
-        private enum RevitViewType { Undefined = ViewType.Undefined, Schedule = ViewType.Schedule }
-        private UltraTreeNode RootProjectNode;
-        private void RunSelectedAction() { }
-        private void RunSelectedSeries() { }
-        private void RunWildcardSearch(List<UltraTreeNode> wildcardList, UltraTreeNode parentNode, bool value2) { }
-        private bool SaveChanges(bool value0) { return default; }
-        private void SaveExportFormatSettings(ExportFormat dWG, UltraTreeNode node) { }
-        private void SaveSettingsToFiles() { }
-        private void SelectAllSchedules() { }
-        private void SelectAllSheets() { }
-        private void SelectAllViews(bool value0) { }
-        private void SelectAllWorksheetOfCheckedFiles(IWin32Window value0, object value1) { }
-        private void SelectCheckedWorkSheetInConnectedFile(object revitProjectSelectedNode, object value1) { }
-        private void SetDataContextOfTreeView() { }
-        private void SetSaveAsDialogState(out bool userCanceled) { userCanceled = default; }
-        private void ShowExportFormatSettings(ExportFormat dWG) { }
-        private Infragistics.Win.UltraWinTree.UltraTree SimpleTree;
-        private void StartSuspendDrawUpdates(object value0) { }
-        private RevitDocumentFunctions SuiteId;
-        private void UnselectAllWorksheetOfCheckedFiles(IWin32Window value0, object value1) { }
-        private void UpdateButtons() { }
-        private void UpdateSaveButtonState() { }
-        private void UpdateUIState() { }
-        private bool ViewNodeHasCategoryParent(UltraTreeNode node, bool value1) { return default; }
-        private Label ViewTypeCache;
-        // The stored view type of a sheet (a view row of type 6 is a sheet).
-        private enum ViewTypeEnum { Drafting_4 = 4, Sheet_6 = 6 }
-        private object _PREFIX_WILDCARD_VIEW;
-        private AppAnalyticsClient _analyticsClient;
-        private string _configFileFilter;
-        private object _configurationFile;
-        private object _configurationFolder;
-        private bool _enableApply;
-        private TaskDialogProcessor _instantaneousTaskDialogProcessor;
-        private bool _invalidDataValidation;
-        private string _pendingName;
-        private PlotterAndExporterDataDALFileFunctions _plotterAndExporterDAL;
-        private PlotterAndExporterDS.PlotAndExportConfigRow _plotterAndExporterData;
-        private TELBEZO.RET.PlotterAndExporter.RevitDocumentFunctions _recentViewScheduleSettings;
-        private Document _revitDoc;
-        private RevitDocumentFunctions _revitDocumentFunctions;
-        private void addWildcardsToolStripMenuItem_Click(IWin32Window value0, object value1) { }
-        private int auOldServerLastSelectedNodeIndex;
-        private ToolStripSeparator bothSetsOfNodesToolStripSeparator;
-        private ToolStripButton btnCopy;
-        private ToolStripButton btnDelete;
-        private void btnDelete_Click(IWin32Window value0, object value1) { }
-        private ToolStripButton btnEditNamingOpt;
-        private ToolStripButton btnEditOpt;
-        private ToolStripButton btnRemoveFormat;
-        private ToolStripButton btnRunNow;
-        private ToolStripButton btnRunNowAllDocuments;
-        private ToolStripButton btnRunNowSingleDocument;
-        private ToolStripButton btnScheduler;
-        private ComboBox cboDateFormat;
-        private void checkUncheckAllMenuItem_Click(IWin32Window value0, object value1) { }
-        private bool checkingNodes;
-        private ComboBox cmbDateFormat;
-        private ToolStripMenuItem cmsCheckFile;
-        private ToolStripMenuItem cmsCheckUncheckAllToolStripMenuItem;
-        private ContextMenuStrip cmsFileListView;
-        private ToolStripMenuItem cmsFileSetCheckedToolStripMenuItem;
-        private ToolStripMenuItem cmsFileSetUncheckedToolStripMenuItem;
-        private ContextMenuStrip cmsFileSetView;
-        private ContextMenuStrip cmsFileView;
-        private ToolStripMenuItem cmsSelectAllToolStripMenuItem;
-        private ToolStripMenuItem cmsUncheck;
-        private ToolStripMenuItem cmsUncheckFile;
-        private ToolStripMenuItem editExportOptionsToolStrip;
-        private ToolStripMenuItem editNamingOptionsToolStrip;
-        private void editSelectionDocumentToolstripMenuItem_Click(IWin32Window value0, object value1) { }
-        private void editSelectionToolstripMenuItem_Click(IWin32Window value0, object value1) { }
-        private object enableErrorLogsOnly;
-        private object enableEventLogs;
-        private object enableMessageLogsOnly;
-        private string getLastConfigPath() { return default; }
-        private void graphInit() { }
-        private bool handleCheckEvents;
-        private void loadConfig(bool value0, string lastConfigPath, bool value2, out bool loaded) { loaded = default; }
-        private PlotterAndExporterDS.PlotAndExportConfigRow m_PlotAndExportConfigRow;
-        private bool m_UpdatingExportObjectList;
-        private bool m_bIsPopulating;
-        private UltraTreeNode m_filterAllNode;
-        private UltraTreeNode m_filterLegendsNode;
-        private UltraTreeNode m_filterSheetsNode;
-        private List<UltraTreeNode> m_filterViewTypeNodeList;
-        private UltraTreeNode m_filterViewsRootNode;
-        private UltraTreeNode m_legendsNode;
-        private UltraTreeNode m_otherViewsNode;
-        private UltraTreeNode m_sheetsNode;
-        private Infragistics.Win.UltraWinTree.UltraTree m_uxPDF3DFormatsTree;
-        private Infragistics.Win.UltraWinTree.UltraTree m_uxViewTypeFilterTree;
-        private Infragistics.Win.UltraWinTree.UltraTree m_uxViewTypesTree;
-        private List<UltraTreeNode> m_viewTypeNodeList;
-        private UltraTreeNode m_viewsRootNode;
-        private Button mnuRemoveFormat;
-        private void mnuRemoveFormat_Click(IWin32Window value0, object value1) { }
-        private Panel navigationHeaderPanel;
-        private void newConfig(bool value0) { }
-        private OpenFileDialog openConfigDialog;
-        private ToolStripMenuItem plotThisFileScheduledToolStripMenuItem;
-        private Infragistics.Win.UltraWinTree.UltraTree printSetTree;
-        private void processingInit() { }
+        private object FirmLocation;
         private int resetSettings;
-        private void revitApplication_DialogBoxShowing(object sender, Autodesk.Revit.UI.Events.DialogBoxShowingEventArgs e) { DialogBoxShowing(sender, e); }
-        private object revitProjectSelectedNode;
-        private UltraTreeNode revitProjectTree;
-        private UltraTreeNode rightClickNode;
-        private ToolStripSeparator runNowAllDocumentsSeparator;
-        private ToolStripSeparator runNowSeparator;
-        private SaveFileDialog saveConfigDialog;
-        private ToolStripSeparator schedulerSeparator;
-        private void selectAllNodesToolStrip_Click(IWin32Window value0, object value1) { }
-        private ToolStripMenuItem selectAllToolStripMenuItem;
+        private string _configFileFilter;
+        private Document _revitDoc;
+        private TaskDialogProcessor _instantaneousTaskDialogProcessor;
+        private CallingAppSettingsDS _configurationFolder;
+        private SchedulerDefaultSettingsDS _configurationFile;
+
+        private CheckBox BGJMMIIGOHJDIMAEMNMEBCKGODJONJKNANEB;
+        // Shown while no wildcard search library is loaded, and the others once one is.
+        private Label GFGBHKMGLABHNFNAIKMIMGPLPOLAMIOCOEGA;
+        private Label AANIMJHLJABGEMJAEODLCNOBGBELBDMCPDNO, CKBLALJBGCJMFAIIEAJMNPPAFOLIGBFKBNML, DDNHLHLFAAJDLMCNDJLJEEJEAKGENAJDBEOC, KLKKICHAGAOODOJKKOGJCOHJPPBHFDBKLLDO,
+            MEDNAHPGHGGCBENDDHBFOFPIBINGMHOKMAMA, MMKOJBBBIKMIDBMAMDHFPLKKHEMKKGNPDFEP, OHOAOFAIMDBOBLNFNEAAHOPBIMMPLNKBJOND, OLCACEEPFBLONEDNIEHACCJHCAPPPJPOHJFD;
+        // The formats tree's menus: on its background, on a format and on an entry of a format.
+        private ContextMenuStrip PAFDFOLKMFJOHPGFLDAMMFEBKHGGOMDJFGMH, JHFLIHHHGJJBICEJPPCGFJDOAHMEGFAAMNNL, CNNIOPMPDGPKOPJKBMEGAAGJIKAJADJPIDEE;
+        private ToolStripMenuItem PADKOHNPOKKJCGADGDFFLCNPNHOKLGJPIGME, NIHJLCHPFGDKMMDDCCDOLDEKHDGEAIGGJDII, FAOABDNNEKADPDADJNMLBAIFANFEFKDHGECM, OJHBHCECAADAFILBDBOIBIPJFOFHANJMEOEL,
+            FFMONOFIKMCBBAILGHPKIDPCIGKHPOMPCNEG, DMDLDOGOAELGCKCPIGFPDKIMEIBEAEEIPCAI, MAKFFENIKONGELAHCMBKMLCIHIDJDMPDLMEC, DFLNEEGGJKJMAHHDNHOBCEKJGIBHCEHIBOME,
+            MNAABJALPACBMAEDBGPEMLCJGLGKGHJEGBLC;
+        private ToolStripMenuItem BLBGFMOPAGJAMABPKHCGOKCKFDFNNKPIAPEF, IOBBPJJOLPAIOEFDICCHMGNBCKLBCBIKEMGN, IMFMHNOAPJLCDCIBAMIHODBCBCGONJMKLFKP, PPHKEFLMENNIBJJCPLLPCEHBDNJIMCHDGKFN,
+            AIPGBJNEILGAEIOBIOJKBHLEDCAEMMNMJJND, OKEHELBAEFGECDAOPEDBFIDDKPPNKLEPDHJA, NICLGIGHJKAMEACANBOLHNGPHGGNLLEGGHGC, GJCKDLGAHANFPLOIEKIPANFPLHKCNEOMJFJO,
+            JOCHNGJHOKPHLDMBKHAKBJLGIJICJJHALAOM, DPMALMCIPPJPLNNJIBNJIMHBJCNMBBDJPHPB, MPCCNPGPAHDMGDGPJBNBCNFNDBODBMCBAGCE;
+        private ToolStripMenuItem CKLALDMJOFGILKJEACBDDAPLKLCPAMEEPNBL, EHMDKMCODJHCNGDKEILLJKLDBBBGBAIHHPKL, FDMNDIKDLMELBCOIBMEEDCGIHBCFJAAEMDMC;
+        private ComboBox cboDateFormat;
+        private TextBox tbxReplaceInvalidFileCharsWith;
+        private ToolStripButton btnRunNow, btnRunNowSingleDocument, btnRunNowAllDocuments, btnScheduler;
+        private ToolStripSeparator runNowSeparator, runNowAllDocumentsSeparator, schedulerSeparator;
         private Label supportButton;
         private ToolStripMenuItem supportMenuItem;
-        private Label tbxReplaceInvalidFileCharsWith;
-        private TextBox teShareFilePath;
-        private ToolStripMenuItem toolStripMenuItemCopy;
-        private void toolStripMenuItemSelectAll_Click(IWin32Window value0, object value1) { }
-        private void toolStripStatusNumberChecked() { }
-        private Infragistics.Win.UltraWinTree.UltraTree tvwNavigation;
-        private TextBox txtBackupFilePath;
+        private Panel navigationHeaderPanel;
         private UltraTree ultraNavigationTabButtons;
-        private UltraTree ultraTreeExport;
-        private Infragistics.Win.UltraWinTree.UltraTree ultraTreeImportCategories;
-        private Infragistics.Win.UltraWinTree.UltraTree ultraTreePopulatedData;
-        private UltraTree ultraTreeSource;
-        private ToolStripMenuItem uncheckAllToolStripMenuItem;
-        private ToolStripSeparator uncheckedNodesToolStripSeparator;
-        // The user's own settings (read on first use).
-        private UserSettings userPreferences => UserSettings.Default;
-        private object workingNodes;
+        private UltraTree ultraTreeImportCategories;
+        private OpenFileDialog openConfigDialog;
+        private SaveFileDialog saveConfigDialog;
+
+        #endregion
+
+        #region The constructor's steps
+
+        /// <summary>A preset's key in use: 1 when a preset node has it, 0 when none has.</summary>
+        private int FindNodeByKey(object key)
+        {
+            return ultraNavigationTabButtons.Nodes.Count(node => node.Key == key.ToString());
+        }
+
+        /// <summary>The views tree's fixed nodes: the views (a group per view type offered; the groups are keyed by the view
+        /// type's value, which is how the views are put under them), the sheets (keyed by the sheet view type), the sheet
+        /// sets, and the wildcard searches (a group for sheet searches, one for searches of any view type and one per view
+        /// type, each tagged with its view type, as FindNodeForViewType finds them).</summary>
+        private void graphInit()
+        {
+            DashboardDS dashboard = Common.GetRevitPrintSchedulingDashboardDS();
+            myViewsControl.Nodes.Clear();
+            GBIMGGBLOFAHKKPNBELMABGEFABFLJCNDBNB.Clear();
+            myViewsNode = myViewsControl.Nodes.Add("Views", Resources.View);
+            AJHLEGJIIJOCLNHEACCLEIAKCIHIDDALAEOJ = myViewsControl.Nodes.Add(((int)ViewType.DrawingSheet).ToString(), Resources.Sheets);
+            DOAEOKCPMNAIPBNHINFPBEJEIDIEMEHBOEIN = myViewsControl.Nodes.Add("ViewSheetSets", Resources.ViewSheetSets);
+            myWildcardsNode = myViewsControl.Nodes.Add("Wildcards", Resources.Wildcard);
+            HDHLHOBBIJGFMLPIAELJPMHBKJLBKBLIJJGG = myWildcardsNode.Nodes.Add("Wildcards" + (int)ViewType.DrawingSheet, Resources.Sheets);
+            HDHLHOBBIJGFMLPIAELJPMHBKJLBKBLIJJGG.Tag = ViewType.DrawingSheet;
+            BIDKBGKDHGAKBPJGKLHOEEMCOGNLCIJMBIFL = myWildcardsNode.Nodes.Add("Wildcards" + (int)ViewType.Undefined, Resources.View);
+            BIDKBGKDHGAKBPJGKLHOEEMCOGNLCIJMBIFL.Tag = ViewType.Undefined;
+            foreach (ViewType viewType in ViewTypeFunctions.ValidViewTypes(true).Where(type => type != ViewType.DrawingSheet))
+            {
+                DashboardDS.ViewTypeRow viewTypeRow = dashboard.ViewType.FindByViewType(viewType);
+                string name = viewTypeRow != null ? viewTypeRow.DisplayName : viewType.ToString();
+                UltraTreeNode group = myViewsNode.Nodes.Add(((int)viewType).ToString(), name);
+                group.Override.SelectionType = SelectType.Single;
+                GBIMGGBLOFAHKKPNBELMABGEFABFLJCNDBNB.Add(group);
+                myWildcardsNode.Nodes.Add("Wildcards" + (int)viewType, name).Tag = viewType;
+            }
+        }
+
+        /// <summary>What the configurations are made with (the data set factory) and the first configuration: the product's
+        /// defaults, one export setting of each format, with the shared settings' date format and export folder.</summary>
+        private void processingInit()
+        {
+            LLCKGAHPOJKGLLLEIFFOIOPBEENDDAHHBJDO = new PlotterAndExporterDSFactory(Common.GetLicensingManager());
+            PlotterAndExporterDS defaults = GetDefaultSettingDS(Common.GetPlotterAndExporterDefaultSettings().DateFormat, PlotterAndExporterDefaultSettings.GetDefaultPlotAndExportFolderLocation());
+            defaults.AcceptChanges();
+            plotAndExportConfigRow = defaults.PlotAndExportConfig[0];
+        }
+
+        /// <summary>The configuration last saved or read (remembered in the user's settings), or empty.</summary>
+        private string getLastConfigPath()
+        {
+            return UserSettings.Default.LastConfigurationFile ?? string.Empty;
+        }
+
+        private void loadConfig(bool promptToSaveOriginal, string fileName, bool mergeWithExistingDS, out bool loaded)
+        {
+            LoadSettingsFromFile(promptToSaveOriginal, fileName, mergeWithExistingDS, out loaded);
+        }
+
+        /// <summary>A new configuration: the default configuration file when the shared settings name one, else the
+        /// configuration processingInit made.</summary>
+        private void newConfig(bool promptToSaveOriginal)
+        {
+            CreateNewFilter(promptToSaveOriginal);
+        }
+
+        #endregion
+
+        #region The trees
+
+        /// <summary>The formats tree from the configuration: a node per export setting (its format's name, its ID as the
+        /// tag), then each setting's views as UpdateExportObjectsList puts them.</summary>
+        private EventLoggingDS PopulateTreeView(PlotterAndExporterDS.PlotAndExportConfigRow configRow)
+        {
+            outputFormatsControl.Nodes.Clear();
+            if (configRow == null) return new EventLoggingDS();
+            PlotterAndExporterDS ds = (PlotterAndExporterDS)configRow.Table.DataSet;
+            foreach (ExportFormat format in new[] { ExportFormat.PDF, ExportFormat.Printer, ExportFormat.DWG, ExportFormat.DXF, ExportFormat.DGN, ExportFormat.DWF_DWFx, ExportFormat.IFC, ExportFormat.FBX, ExportFormat.Navisworks, ExportFormat.TELBEZO_Model_Compare })
+            {
+                foreach (DataRow setting in ds.Tables["Export" + SettingTableName(format) + "Setting"].Rows)
+                {
+                    if (setting.RowState == DataRowState.Deleted) continue;
+                    UltraTreeNode formatNode = outputFormatsControl.Nodes.Add(setting["ID"].ToString(), ExportFormatUtils.GetDisplayName(format));
+                    formatNode.Tag = (Guid)setting["ID"];
+                    formatNode.Override.SelectionType = SelectType.Single;
+                }
+            }
+            return UpdateExportObjectsList(configRow);
+        }
+
+        // The tables of a format's settings are named after it (ExportPDFSetting, ExportDWFDWFxSetting, ...).
+        private static string SettingTableName(ExportFormat format)
+        {
+            switch (format)
+            {
+                case ExportFormat.Printer: return "Printer";
+                case ExportFormat.PDF: return "PDF";
+                case ExportFormat.DWG: return "DWG";
+                case ExportFormat.DXF: return "DXF";
+                case ExportFormat.DGN: return "DGN";
+                case ExportFormat.DWF_DWFx: return "DWFDWFx";
+                case ExportFormat.IFC: return "IFC";
+                case ExportFormat.FBX: return "FBX";
+                case ExportFormat.Navisworks: return "Navisworks";
+                default: return "ModelCompare";
+            }
+        }
+
+        // The data context is the configuration row the tree is built from, which PopulateTreeView is handed: nothing to set.
+        private void SetDataContextOfTreeView() { }
+
+        /// <summary>The format a format node's text names (its display name). Text that names no format throws.</summary>
+        private ExportFormat FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(string text)
+        {
+            ExportFormat? format = ExportFormatUtils.GetExportFormat(text);
+            if (!format.HasValue) throw new ArgumentException(string.Format("'{0}' names no export format.", text));
+            return format.Value;
+        }
+
+        private ExportFormat ExportFormatFromString(string text) { return FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(text); }
+        private ExportFormat GetFormatFromFormatNodeName(string text) { return FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(text); }
+        private ExportFormat ConvertToExportFormat(string text) { return FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(text); }
+        private ExportFormat GetExportFormatFromText(string text) { return FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(text); }
+        private ExportFormat GetPrintSetupNameForTreeNode(string text) { return FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(text); }
+
+        private void PopulateMyViewsTree() { PopulateViewTree(); }
+        private void PopulateWildcardSearches() { ApplyWildcardSearchLibrary(); }
+        private void ACMEICIHKDHFFJGFCNNDMLGCCNNHLJOMIGOG(WildcardSearch search, bool selectNode) { AddWildcardNode(search, selectNode); }
+        private void AddWildcardSearchToMyViews(WildcardSearch search, bool selectNode) { AddWildcardNode(search, selectNode); }
+        private UltraTreeNode GetViewTypeNode(ViewType viewType) { return FindNodeForViewType(viewType); }
+
+        /// <summary>A copy of a search joins the library (saved) and shows in the tree, selected, as a new one does.</summary>
+        private void AddWildcardSearch(WildcardSearch search)
+        {
+            wildcardSearchLibrary.Wildcards.Add(search);
+            wildcardSearchLibrary.Save();
+            AddWildcardNode(search, true);
+        }
+
+        /// <summary>Whether a node of the views tree is a group (a root or a group of views, sheets, sheet sets or searches)
+        /// rather than a view, sheet, sheet set or search; includeTopLevelNode counts the views root itself too.</summary>
+        private bool IsValidNode(UltraTreeNode node, bool includeTopLevelNode)
+        {
+            return node.Parent == null || IsViewsOrSheetsNode(node, includeTopLevelNode) || IsExportSetsNode(node, includeTopLevelNode);
+        }
+
+        /// <summary>Checks every view, sheet, sheet set and search of the views tree, or unchecks them all when all are checked.</summary>
+        private void checkUncheckAllMenuItem_Click(object sender, EventArgs e)
+        {
+            List<UltraTreeNode> entries = UltraTreeUtils.GetAllTreeNodes(myViewsControl, true);
+            CheckState state = entries.All(node => node.CheckedState == CheckState.Checked) ? CheckState.Unchecked : CheckState.Checked;
+            foreach (UltraTreeNode node in entries) node.CheckedState = state;
+        }
+
+        /// <summary>Adds the clicked entry of the views tree (or the selection it is part of) to the format selected in the
+        /// formats tree, as dropping it there does.</summary>
+        private void QuickAddSelectedNode(object sender, MouseEventArgs e)
+        {
+            UltraTreeNode formatNode = outputFormatsControl.SelectedNodes.Count > 0 ? outputFormatsControl.SelectedNodes[0] : outputFormatsControl.ActiveNode;
+            if (selectedTreeNode == null || formatNode == null) return;
+            List<UltraTreeNode> nodes = selectedTreeNode.Selected ? myViewsControl.SelectedNodes.ToList() : new List<UltraTreeNode> { selectedTreeNode };
+            if (nodes[0].Tag is WildcardSearch) ExtractWildcardSearch(nodes, formatNode, true);
+            else ExtractIncludedFormatSettings(nodes, formatNode, true);
+        }
+
+        /// <summary>Searches dropped on a format become its wildcard entries.</summary>
+        private void ExtractWildcardSearch(IEnumerable<UltraTreeNode> nodes, UltraTreeNode targetNode, bool showErrors)
+        {
+            if (targetNode != null) CreateNodesForPlotAndExportRow(nodes.ToList(), targetNode, showErrors);
+        }
+
+        /// <summary>Views, sheets and sheet sets dropped on a format become its entries; entries dragged from another
+        /// format are copied with their settings.</summary>
+        private void ExtractIncludedFormatSettings(IEnumerable<UltraTreeNode> nodes, UltraTreeNode targetNode, bool showErrors)
+        {
+            if (targetNode == null) return;
+            List<UltraTreeNode> list = nodes.ToList();
+            if (list[0].Control == outputFormatsControl)
+            {
+                UltraTreeNode format = list[0].Parent ?? list[0];
+                AddDraggedExportViewsToExportNode(list, targetNode, showErrors, FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(format.Text));
+            }
+            else
+            {
+                AddDraggedViewsToExportNode(list, targetNode, showErrors);
+            }
+        }
+
+        private EventLoggingDS MCCCFJHFJEPPMEFNMAPMALKLOLHGBBJKCLEP(List<UltraTreeNode> draggedNodes, UltraTreeNode targetNode, bool showErrors) { return AddDraggedViewsToExportNode(draggedNodes, targetNode, showErrors); }
+        private EventLoggingDS PBMBNMDDDCFOHLHFGHAEEDPNCMBBPGNHBELJ(List<UltraTreeNode> nodes, UltraTreeNode targetNode, bool showErrors, ExportFormat format) { return AddDraggedExportViewsToExportNode(nodes, targetNode, showErrors, format); }
+        private void AddViewNodes(List<UltraTreeNode> nodes, UltraTreeNode targetNode, bool showErrors, ExportFormat format) { AddDraggedExportViewsToExportNode(nodes, targetNode, showErrors, format); }
+        private void AddWildcardSearchNodes(List<UltraTreeNode> nodes, UltraTreeNode targetNode, bool showErrors) { CreateNodesForPlotAndExportRow(nodes, targetNode, showErrors); }
+
+        /// <summary>Nodes added to a format: searches become wildcard entries, the rest view entries.</summary>
+        private EventLoggingDS MAGIFMMDAFEAJOAKDFMOGOFLHJAFNCILDLFM(List<UltraTreeNode> nodes, UltraTreeNode formatNode, bool showErrors)
+        {
+            if (nodes.Count > 0 && nodes[0].Tag is WildcardSearch) return CreateNodesForPlotAndExportRow(nodes, formatNode, showErrors);
+            return AddDraggedViewsToExportNode(nodes, formatNode, showErrors);
+        }
+
+        /// <summary>Runs an update of the formats tree with its drawing suspended.</summary>
+        private void StartSuspendDrawUpdates(Action update)
+        {
+            outputFormatsControl.BeginUpdate();
+            try { update(); }
+            finally { outputFormatsControl.EndUpdate(); }
+        }
+
+        private void toolStripStatusNumberChecked() { ComputeCheckCountAndUpdateMessagePanel(); }
+        private void RefreshControls() { ComputeCheckCountAndUpdateMessagePanel(); }
+        private void EnableOrDisableMainForm() { ComputeCheckCountAndUpdateMessagePanel(); }
+        private void UpdateButtons() { ComputeCheckCountAndUpdateMessagePanel(); }
+
+        /// <summary>An entry of a format is edited in its format's export settings.</summary>
+        private void editSelectionToolstripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC?.Parent != null) ShowExportFormatSettings(BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC.Parent);
+        }
+
+        // The global edit is the same: the settings are kept per format.
+        private void editSelectionDocumentToolstripMenuItem_Click(object sender, EventArgs e) { editSelectionToolstripMenuItem_Click(sender, e); }
+
+        #endregion
+
+        #region Export settings and checks
+
+        /// <summary>The export settings of the format's (first) node.</summary>
+        private void ShowExportFormatSettings(ExportFormat format)
+        {
+            UltraTreeNode formatNode = FindExportFormatNode(format);
+            if (formatNode != null) ShowExportFormatSettings(formatNode);
+        }
+
+        /// <summary>Opens the export settings form of a format node's setting, with the configuration, the document's
+        /// functions, the date format and the invalid characters' replacement as the form takes them.</summary>
+        private void ShowExportFormatSettings(UltraTreeNode formatNode)
+        {
+            Guid id = (Guid)formatNode.Tag;
+            string dateFormat = cboDateFormat.Text, replacement = tbxReplaceInvalidFileCharsWith.Text;
+            Form form;
+            switch (FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(formatNode.Text))
+            {
+                case ExportFormat.Printer: form = new frmExportSettingsPrinter(plotAndExportConfigRow, revitFunctions, dateFormat, replacement, id); break;
+                case ExportFormat.PDF: form = new frmExportSettingsPDF(plotAndExportConfigRow, revitFunctions, dateFormat, replacement, id); break;
+                case ExportFormat.DWG: form = new frmExportSettingsDWG(plotAndExportConfigRow, revitFunctions, dateFormat, replacement, id); break;
+                case ExportFormat.DXF: form = new frmExportSettingsDXF(plotAndExportConfigRow, revitFunctions, dateFormat, replacement, id); break;
+                case ExportFormat.DGN: form = new frmExportSettingsDGN(plotAndExportConfigRow, revitFunctions, dateFormat, replacement, id); break;
+                case ExportFormat.DWF_DWFx: form = new frmExportSettingsDWFDWFx(plotAndExportConfigRow, revitFunctions, dateFormat, replacement, id); break;
+                case ExportFormat.IFC: form = new frmExportSettingsIFC(plotAndExportConfigRow, revitFunctions, dateFormat, replacement, id); break;
+                case ExportFormat.FBX: form = new frmExportSettingsFBX(plotAndExportConfigRow, revitFunctions, dateFormat, replacement, id); break;
+                case ExportFormat.Navisworks: form = new frmExportSettingsNavisworks(plotAndExportConfigRow, revitFunctions, dateFormat, replacement, id); break;
+                default: form = new frmExportSettingsModelCompare(plotAndExportConfigRow, revitFunctions, dateFormat, replacement, id); break;
+            }
+            using (form) form.ShowDialog(this);
+        }
+
+        /// <summary>A format's node into its setting: whether it is exported (checked or partly checked) and which of its
+        /// entries are.</summary>
+        private void SaveExportFormatSettings(ExportFormat format, UltraTreeNode node)
+        {
+            DataTable settings = plotAndExportConfigRow.Table.DataSet.Tables["Export" + SettingTableName(format) + "Setting"];
+            DataRow setting = settings.Rows.Cast<DataRow>().Single(row => row.RowState != DataRowState.Deleted && (Guid)row["ID"] == (Guid)node.Tag);
+            setting["IncludeInExport"] = node.CheckedState != CheckState.Unchecked;
+            foreach (UltraTreeNode entry in node.Nodes)
+            {
+                if (entry.Tag is DataRow row) row["IncludeInExport"] = entry.CheckedState == CheckState.Checked;
+            }
+        }
+
+        private bool IsDesignOptionSelectionValid(bool showMessages) { return ValidateSettings(showMessages); }
+
+        private void SetSaveAsDialogState(out bool userCanceled) { SaveConfigurationAs(out userCanceled); }
+
+        #endregion
+
+        #region The window's settings
+
+        /// <summary>The window's settings (its size and place) as the user left them.</summary>
+        private void LoadSettingsFromFiles() { RestoreWindowPosition(); }
+
+        /// <summary>The window's settings kept for the next time, with the configuration file last read or saved.</summary>
+        private void SaveSettingsToFiles()
+        {
+            if (!string.IsNullOrWhiteSpace(AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH)) UserSettings.Default.LastConfigurationFile = AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH;
+            SaveWindowPosition();
+        }
+
+        private void revitApplication_DialogBoxShowing(object sender, Autodesk.Revit.UI.Events.DialogBoxShowingEventArgs e) { DialogBoxShowing(sender, e); }
+
+        #endregion
     }
 }

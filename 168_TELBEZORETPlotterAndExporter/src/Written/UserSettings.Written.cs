@@ -27,6 +27,8 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members UserSettings's callers use that no piece declares, written from those calls.
     partial class UserSettings
     {
-            internal bool TransposeDashboard { get; set; }
+        /// <summary>The configuration file last read or saved in the main window (read back at start when the shared settings
+        /// remember it).</summary>
+        public string LastConfigurationFile { get; set; }
     }
 }
