@@ -29,20 +29,30 @@ namespace TELBEZO.RET.PlotterAndExporter
     {
         // The Revit version the command hands over, kept for the calls that follow.
         private static string revitVersionBuild, revitVersionNumber, revitLanguage, revitSubVersionNumber;
-        internal static string GetPrintedFileNameHeuristicDescriptionSuffix(ExportFormat exportFormat, System.Data.DataRow viewRow) { return default; }
-        internal static string GetExportObjectDisplayName(ExportFormat exportFormat, System.Data.DataRow viewRow) { return default; }
+        /// <summary>The text of a format's entry in the formats tree, as the entry is named when it is added: a sheet set by the
+        /// sheet sets' heading and its name, a wildcard search by its description, a sheet by its number and name, a view by
+        /// its name.</summary>
+        internal static string GetExportObjectDisplayName(ExportFormat exportFormat, System.Data.DataRow viewRow)
+        {
+            if ((bool)viewRow["IsNameViewSheetSet"]) return Resources.ViewSheetSets + viewRow["Name"];
+            if ((bool)viewRow["IsNameWildcard"]) return "Wildcard: " + viewRow["WildcardDescription"];
+            string sheetNumber = viewRow["SheetNumber"] as string;
+            if ((int)viewRow["ViewType"] == (int)ViewType.DrawingSheet && !string.IsNullOrWhiteSpace(sheetNumber)) return sheetNumber + " / " + viewRow["Name"];
+            return (string)viewRow["Name"];
+        }
         internal static string APP_SETTINGS_NAME => GetProductName();
         internal static string ActivatedLoggingParametersForDAL { get; set; }
         internal static string ActivatedLoggingParametersForFileOpener { get; set; }
         internal static string ActivatedLoggingParametersForFileReader { get; set; }
         internal static string AdditionalParametersDBFolder() { return Path.Combine(Path.GetDirectoryName(PlotterAndExporterDefaultSettings.SideBySideMasterPDFDefaultSettingsFile()), "AdditionalParameters"); }
         internal static string ApplicationTitle => GetProductName();
-        internal static string BEEMGJBABEEKNPLLACJJBIJPBPOGHEGPDGHE() { return default; }
+        // The window's title before the configuration's name (obfuscated name; the other pieces title it so).
+        internal static string BEEMGJBABEEKNPLLACJJBIJPBPOGHEGPDGHE() { return GetProductDescription(); }
         internal static bool BlnRunUnderSchedulerMode { get; set; }
         internal static FolderBrowserDialogEx BrowseForFolder { get { return FolderBrowser; } set { FolderBrowser = value; } }
         internal static string CALLING_APP_SETTINGS_FILE_NAME => "CallingAppSettings.xml";
-        internal static object CIAMGJPOOMGNAECMIHAAGLGDDNHNLGJOCECI() { return default; }
         internal static string CancelledByUserMessage => "Cancelled by user message";
+        // The status shown while the window loads is the wait cursor, which the caller puts back itself: nothing to clear.
         internal static void ClearStatus() { }
         internal static bool CopyClosestMatchingRTFFileFromRequestorUserOrDesigner { get; set; }
         internal static string DEFAULT_ADDITIONAL_PARAMETERS_FILENAME => "AdditionalParameters.xml";
@@ -99,40 +109,61 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static char Exported { get; set; }
         internal static char Exporting { get; set; }
         internal static string ExportingScheduleTracking_DebugFileExists => "Exporting schedule tracking debug file exists {0}";
-        internal static bool FBCJFJDBBHILKPMLFEEJHPHJDCECIODNFNIG(object text) { return default; }
+        // Whether the invalid characters' replacement can stand in a file name (obfuscated name), as the validator checks it.
+        internal static bool FBCJFJDBBHILKPMLFEEJHPHJDCECIODNFNIG(string text) { return IsValidFileNameEnding(text); }
         internal static object FileExtensionForEventLogXmlFiles { get; set; }
         internal static FolderBrowserDialogEx FolderBrowser { get; set; }
         internal static FolderBrowserDialogEx FolderBrowserDialog { get { return FolderBrowser; } set { FolderBrowser = value; } }
         internal static FolderBrowserDialogEx FolderBrowserDialogWithNewFolder { get { return FolderBrowser; } set { FolderBrowser = value; } }
         internal static FolderBrowserDialogEx FolderSelector { get { return FolderBrowser; } set { FolderBrowser = value; } }
         internal static string GUIInformativeMessageConstant_AutomatedExportUserCanceledMsg => "Guiinformative message constant automated export user canceled msg";
-        internal static string GetAddInSettingsFolder() { return default; }
-        internal static string GetAddinName() { return default; }
-        internal static string GetAppLogDirectory() { return default; }
-        internal static string GetApplicationDataFolder() { return default; }
-        internal static string GetAssemblyTitle() { return default; }
-        internal static string GetAuthorizationProduct() { return default; }
-        internal static string GetCallingAppSettingsFileFolder() { return default; }
+        /// <summary>The user's own settings folder, where the window keeps its backup of the configuration.</summary>
+        internal static string GetAddInSettingsFolder() { return GetPersistedDataPath(); }
+        internal static string GetAddinName() { return GetProductName(); }
+        internal static string GetAppLogDirectory() { return GetLogFolder(); }
+        /// <summary>The machine's common application data, where the product's shared files are kept.</summary>
+        internal static string GetApplicationDataFolder() { return Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData); }
+        internal static string GetAssemblyTitle() { return typeof(Common).Assembly.GetCustomAttributes(typeof(System.Reflection.AssemblyTitleAttribute), false).OfType<System.Reflection.AssemblyTitleAttribute>().Select(a => a.Title).FirstOrDefault() ?? GetProductName(); }
+        /// <summary>The key the product hands the dashboard library (the schema version texts are the keys Common hands its libraries).</summary>
+        internal static string GetAuthorizationProduct() { return GetDashboardDALSchemaVersion(); }
+        /// <summary>The scheduler's settings files are kept with the product's shared settings.</summary>
+        internal static string GetCallingAppSettingsFileFolder() { return GetSettingsDirectory(); }
         /// <summary>The product's folder in the machine's common application data, where the shared settings are kept.</summary>
         internal static string GetCommonApplicationLocalFolder() { return Path.GetDirectoryName(PlotterAndExporterDefaultSettings.SideBySideMasterPDFDefaultSettingsFile()); }
-        internal static string GetCompanyName() { return default; }
-        internal static string GetConfigFileFilter() { return default; }
+        internal static string GetCompanyName() { return typeof(Common).Assembly.GetCustomAttributes(typeof(System.Reflection.AssemblyCompanyAttribute), false).OfType<System.Reflection.AssemblyCompanyAttribute>().Select(a => a.Company).FirstOrDefault() ?? string.Empty; }
+        /// <summary>The configuration files' filter of the open and save dialogs.</summary>
+        internal static string GetConfigFileFilter() { return "Plotter and Exporter configurations (*.xml)|*.xml|All files (*.*)|*.*"; }
         internal static Application GetControlledApplication() { return RevitUIApplication?.Application; }
-        internal static string GetCopyright() { return default; }
-        internal static TELBEZO.RET.SuiteSettingsDAL.SuiteSettingsDAL GetCurrentUserPermissions() { return default; }
-        internal static string GetDBConnectionString() { return default; }
-        internal static string GetDashboardFunctions() { return default; }
-        internal static string GetDataFilePath() { return default; }
-        internal static string GetEmailSettings() { return default; }
-        internal static string GetEmbeddedResourceText(string value0) { return default; }
-        internal static object GetEulaValue() { return default; }
-        internal static string GetExeFileTypeFilterText() { return default; }
+        internal static string GetCopyright() { return typeof(Common).Assembly.GetCustomAttributes(typeof(System.Reflection.AssemblyCopyrightAttribute), false).OfType<System.Reflection.AssemblyCopyrightAttribute>().Select(a => a.Copyright).FirstOrDefault() ?? string.Empty; }
+        internal static TELBEZO.RET.SuiteSettingsDAL.SuiteSettingsDAL GetCurrentUserPermissions() { return GetSuiteSettingsDAL(); }
+        /// <summary>The key the product hands the e-mail library, as ExportDocument does.</summary>
+        internal static string GetDBConnectionString() { return GetProductName(); }
+        /// <summary>The application name the event log report shows.</summary>
+        internal static string GetDashboardFunctions() { return GetProductName(); }
+        /// <summary>The key the product hands its configuration file library, as Common does for the alternate one.</summary>
+        internal static string GetDataFilePath() { return GetPlotterAndExporterDataSchemaVersion(); }
+        internal static string GetEmailSettings() { return GetDBConnectionString(); }
+        /// <summary>The text of a file the assembly carries (found by the end of its resource name).</summary>
+        internal static string GetEmbeddedResourceText(string fileName)
+        {
+            System.Reflection.Assembly assembly = typeof(Common).Assembly;
+            string resource = assembly.GetManifestResourceNames().FirstOrDefault(name => name.EndsWith(fileName, StringComparison.OrdinalIgnoreCase));
+            if (resource == null) throw new FileNotFoundException("The add-in carries no file " + fileName + ".", fileName);
+            using (StreamReader reader = new StreamReader(assembly.GetManifestResourceStream(resource))) return reader.ReadToEnd();
+        }
+        // The filter library editor is given the session's application, as ModelCompare gives it.
+        internal static object GetEulaValue() { return RevitUIApplication?.Application; }
+        internal static string GetExeFileTypeFilterText() { return "Programs (*.exe)|*.exe|All files (*.*)|*.*"; }
         internal static string GetExportSubfolderName() { return PRODUCT_SHORT_NAME(); }
-        internal static string GetFileOpenerLogPath() { return default; }
-        internal static string GetFileOpenerSettings() { return default; }
-        internal static object GetFilterLibraryInformation(bool showAllFiltersRegardlessOfForShortsBeingEnabled) { return default; }
-        internal static string GetJournalFileName() { return default; }
-        internal static object GetLicensingManager() { return default; }
+        /// <summary>The task dialog file the file opener logs to, as the batch gives it.</summary>
+        internal static string GetFileOpenerLogPath() { return GetUserSelfDestructToken(); }
+        /// <summary>The key the product hands the file opener, as the batch gives it.</summary>
+        internal static string GetFileOpenerSettings() { return ActivatedLoggingParametersForFileOpener; }
+        // ... and the document the filters are for.
+        internal static object GetFilterLibraryInformation(bool showAllFiltersRegardlessOfForShortsBeingEnabled) { return GetActiveRevitDbDocument(false); }
+        internal static string GetJournalFileName() { return RevitUIApplication?.Application.RecordingJournalFilename; }
+        /// <summary>What the data set factory is made with: the data library's licence key, as MainForm.5 hands it.</summary>
+        internal static object GetLicensingManager() { return TELBEZO.RET.PlotterAndExporterData.Common.CIAMGJPOOMGNAECMIHAAGLGDDNHNLGJOCECI(); }
         /// <summary>The folder the batch logs go to: the settings' log folder (made if missing).</summary>
         internal static string GetLogFileFolderLocationAndName1()
         {
@@ -141,42 +172,60 @@ namespace TELBEZO.RET.PlotterAndExporter
             return folder;
         }
         internal static string GetLogFolder() { return GetLogFileFolderLocationAndName1(); }
-        internal static string GetMostRecentlyUsedSuiteSettingsPath() { return default; }
-        internal static object GetNoHeaderOptionState(bool value0) { return default; }
+        /// <summary>The user's settings folder the scheduler's settings name.</summary>
+        internal static string GetMostRecentlyUsedSuiteSettingsPath() { return GetPersistedDataPath(); }
+        // The export document's diagnostics (no header, no data) state: none is kept, so the state asked for is the one used.
+        internal static bool GetNoHeaderOptionState(bool state) { return state; }
         /// <summary>The folder the user's own settings are kept in: the product's folder in the user's application data.</summary>
         /// <summary>The folder the product works in while it processes documents (its DGN seed files too): the product's folder in the temporary folder (made if missing).</summary>
         internal static string GetOpenRevitDocsWorkingPath() { return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), GetProductName())).FullName; }
         internal static string GetPersistedDataPath() { return Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), GetProductName())).FullName; }
-        internal static string GetPlotterAndExporterFilterLibraryFolder() { return default; }
-        internal static TELBEZO.Products.Data.ProductData GetProductConfig() { return default; }
-        internal static string GetProductDescription() { return default; }
-        internal static string GetProductInfo() { return default; }
-        internal static ProductDeploymentData GetProductInfoClient() { return default; }
-        internal static string GetProductKey() { return default; }
+        /// <summary>The model compare snapshot filters' library, beside the shared settings.</summary>
+        internal static string GetPlotterAndExporterFilterLibraryFolder() { return Path.Combine(GetSettingsDirectory(), "SnapshotFilters"); }
+        /// <summary>The product as the deployment data describe it.</summary>
+        internal static TELBEZO.Products.Data.ProductData GetProductConfig() { return new TELBEZO.Products.Data.ProductData { Id = ProductDeploymentData.Id, Name = ProductDeploymentData.Name }; }
+        internal static string GetProductDescription() { return ProductDescription; }
+        /// <summary>The key the product hands the user controls library (its name, as it hands the e-mail library).</summary>
+        internal static string GetProductInfo() { return GetProductName(); }
+        internal static ProductDeploymentData GetProductInfoClient() { return ProductDeploymentData; }
+        /// <summary>Where the user guide is (the about form and the guide's opener are given it).</summary>
+        internal static string GetProductKey() { return GetUserGuideLocation(); }
         /// <summary>The product's name: the assembly's.</summary>
         internal static string GetProductName() { return typeof(Common).Assembly.GetName().Name; }
-        internal static string GetProductVersion() { return default; }
-        internal static string GetProductWebsite() { return default; }
-        internal static string GetRevitApplicationFunctions() { return default; }
-        internal static string GetRevitVersionName() { return default; }
+        internal static string GetProductVersion() { return typeof(Common).Assembly.GetName().Version.ToString(); }
+        internal static string GetProductWebsite() { return "https://www.product.example"; }
+        internal static string GetRevitApplicationFunctions() { return GetProductInfo(); }
+        internal static string GetRevitVersionName() { return RevitUIApplication?.Application.VersionName; }
         internal static string GetRevitVersionNumber() { return revitVersionNumber ?? RevitUIApplication?.Application.VersionNumber; }
-        internal static string GetRevitVersionsSupported() { return default; }
-        internal static string GetSettingsDirectory() { return default; }
-        internal static string GetSettingsFolder() { return default; }
-        internal static string GetTaskFolderName() { return default; }
-        internal static string GetTaskProcessingOrderFilesFolder() { return default; }
+        internal static string GetRevitVersionsSupported() { return GetSupportedRevitVersions(); }
+        /// <summary>The product's settings folder: the one its shared settings are kept in.</summary>
+        internal static string GetSettingsDirectory() { return GetCommonApplicationLocalFolder(); }
+        internal static string GetSettingsFolder() { return GetSettingsDirectory(); }
+        /// <summary>The folder of the scheduled work files the task list shows.</summary>
+        internal static string GetTaskFolderName() { return GetTaskProcessingOrderFilesFolder(); }
+        /// <summary>The folder the scheduled work is handed over in: the shared settings' work folder.</summary>
+        internal static string GetTaskProcessingOrderFilesFolder() { return PlotterAndExporterDefaultSettings.GetSettings().WorkToDoFolder; }
         /// <summary>The task dialog file the file opener's dialog processor is given: the one the export's processor logs to.</summary>
         internal static string GetUserSelfDestructToken() { return Path.Combine(GetLogFolder(), "TaskDialogLog.txt"); }
-        internal static object GetVersionFolderName() { return default; }
-        internal static string Get_ApplicationYear() { return default; }
-        internal static string Get_CommonDocumentsFolder() { return default; }
+        // The Revit version names the version's folders of shared files.
+        internal static string GetVersionFolderName() { return GetRevitVersionNumber(); }
+        internal static string Get_ApplicationYear() { return GetRevitVersionNumber(); }
+        internal static string Get_CommonDocumentsFolder() { return Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments); }
         internal static char Ha { get; set; }
         internal static bool HandlingEventsOrWithinSplashOrAboutScreen { get; set; }
         internal static char HasurabaTo { get; set; }
         internal static char HasurabiHa { get; set; }
-        internal static void IHMIJACFIAPFKHABEKFHOCGFMAGDKNHKFEBD(object iSSUE, IWin32Window value1) { }
-        internal static void InitializeCaches() { }
-        internal static void InitializeSession() { }
+        /// <summary>The printers and print settings read for a document are read anew for the window.</summary>
+        internal static void InitializeCaches()
+        {
+            userTempFolderForCurrentRevitDocument = userPrintSettingsFolderForCurrentRevitDocument = userDWFXOptionsFolderForCurrentRevitDocument = MOST_RECENTLY_CHECKED_REVIT_DOCUMENT_NAME = null;
+        }
+        /// <summary>A window's session starts with no export running and Revit's dialogs handled.</summary>
+        internal static void InitializeSession()
+        {
+            IsExportInProgress = false;
+            SuppressDialogProcessing = false;
+        }
         /// <summary>Reads the product's default settings (made with their defaults when there is no settings file).</summary>
         internal static void InitializeSettings() { PlotterAndExporterDefaultSettings = PlotterAndExporterDefaultSettings.GetSettings(); }
         internal static bool IsExportInProgress { get; set; }
@@ -196,9 +245,10 @@ namespace TELBEZO.RET.PlotterAndExporter
         // A work file names a cloud model by a path starting with this (the first three characters are compared).
         internal static string NetworkFilePathToken { get; } = "BIM";
         internal static string NoneText => "None text";
-        internal static string OFFMCOHPLNCLCJPPPNIBNBGIHLJAKFNHJKAB(DashboardDS.ProjectViewRow viewRow) { return default; }
-        internal static void OpenHelpForm(object plotterAndExporter, IWin32Window value1) { }
-        internal static object PRIVATE_GetTheVersionNumberYouShouldUse() { return default; }
+        // A view's name in the views tree (a sheet's with its number): the part of its node's key after the element id
+        // (obfuscated name).
+        internal static string OFFMCOHPLNCLCJPPPNIBNBGIHLJAKFNHJKAB(DashboardDS.ProjectViewRow viewRow) { return RevitDocumentFunctions.GetSheetNumberAndNameForDisplay(viewRow); }
+        internal static string PRIVATE_GetTheVersionNumberYouShouldUse() { return GetRevitVersionNumber(); }
         internal static string PRODUCT_SHORT_NAME() { return "PlotterAndExporter"; }
         internal static string ProjectInformationParameter_MissingParameterRequiredToMakeFormula => "Project information parameter missing parameter required to make formula {0}";
         /// <summary>Deletes the files of the folder made longer ago than the shared settings keep logs (when they delete old logs at
@@ -213,7 +263,8 @@ namespace TELBEZO.RET.PlotterAndExporter
                 if (File.GetCreationTime(file) < oldest) File.Delete(file);
             }
         }
-        internal static void ResetLogFile() { }
+        /// <summary>The log files follow the settings just saved (old ones deleted as they say).</summary>
+        internal static void ResetLogFile() { ManageLogFiles(); }
         internal static string SCHEDULED_EXECUTABLE_FILE_SETTINGS_FILE_NAME => "ScheduledExecutableFileSettings.xml";
         internal static string SCHEDULED_EXECUTABLE_SETTINGS_FILE_NAME => "ScheduledExecutableSettings.xml";
         internal static string SCHEDULER_DEFAULT_SETTINGS_FILE_NAME => "SchedulerDefaultSettings.xml";

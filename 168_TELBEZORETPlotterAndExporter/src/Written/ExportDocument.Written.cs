@@ -27,10 +27,28 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members ExportDocument's callers use that no piece declares, written from those calls.
     partial class ExportDocument
     {
-        internal static ExportDocument Create(ExportingMode runNow, object value1) { return default; }
+        /// <summary>A document of an export run of the mode, in diagnostics mode (no data written) when asked.</summary>
+        internal static ExportDocument Create(ExportingMode mode, bool diagnosticsOnly)
+        {
+            return new ExportDocument { exportMode = mode, diagnosticsMode = diagnosticsOnly };
+        }
+
+        // An export document holds nothing to release: its licence manager is disposed by ExportAll.
         internal void Dispose() { }
+
         internal FileErrorHandlingOption FileWriteErrorHandling { get; set; }
-        internal bool IsFeatureRestricted(object exportModelCompareAppendVersionKey, int value1, object value2, object value3) { return default; }
-        internal static void SendLogEmail(EventLoggingDSFunctions accumulatedEvents, object value1, object ellipsesUnicode, object value3, object text) { }
+
+        /// <summary>Whether a feature is kept from this run: it is unless the run holds a bought licence (only scheduled runs
+        /// hold theirs here).</summary>
+        internal bool IsFeatureRestricted(string featureKey, int level, object value2, object value3)
+        {
+            var license = licenseManager == null ? default(TELBEZO.Licensing.Client.LicenseType) : licenseManager.GetProductLicense();
+            return license != TELBEZO.Licensing.Client.LicenseType.CloudShared && license != TELBEZO.Licensing.Client.LicenseType.NodeLocked && license != TELBEZO.Licensing.Client.LicenseType.NetworkFloating;
+        }
+
+        internal static void SendLogEmail(EventLoggingDSFunctions logger, RevitDocumentFunctions revitDocumentFunctions, string sheetName, PlotterAndExporterDS.PlotAndExportConfigRow config, string toEmail)
+        {
+            EmailExportLog(logger, revitDocumentFunctions, sheetName, config, toEmail);
+        }
     }
 }

@@ -11,7 +11,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         /// left and the export formats tree on the right, the date format, the invalid characters' replacement and the
         /// message line; each tree with its context menus. The handlers the pieces name after a tree and an event are
         /// joined to it (treeViewMyViews.../myViewsControl... to the views tree, exportTree_... to the formats tree), the
-        /// tool strip's run and scheduler buttons to the runs and the task list.
+        /// tool strip's run and scheduler buttons to the runs and the task list, the wildcard searches' commands to the
+        /// views tree's menus.
         /// </summary>
         private void InitializeComponent()
         {
@@ -87,6 +88,11 @@ namespace TELBEZO.RET.PlotterAndExporter
             this.contextMenuWildcards.Items.Add(this.quickAddMenuItem);
             this.checkUncheckAllMenuItem.Click += this.checkUncheckAllMenuItem_Click;
             this.quickAddMenuItem.Click += (sender, e) => QuickAddSelectedNode(sender, null);
+            // The wildcard searches' own commands (MainForm.9, .10): new, edit, copy, remove.
+            this.contextMenuMyViews.Items.Add("New Wildcard Search...", null, (sender, e) => NewWildcardClicked(null));
+            this.contextMenuWildcards.Items.Add("Edit Wildcard Search...", null, (sender, e) => { if (selectedTreeNode?.Tag is WildcardSearch) EditWildcardSearch(selectedTreeNode); });
+            this.contextMenuWildcards.Items.Add("Copy Wildcard Search", null, (sender, e) => { if (selectedTreeNode != null) CopyWildcardSearch(selectedTreeNode); });
+            this.contextMenuWildcards.Items.Add("Remove Selected Wildcard Searches", null, (sender, e) => RemoveSelectedWildcardSearches());
 
             // The formats tree's menus: on its background, on a format, on an entry of a format.
             this.PAFDFOLKMFJOHPGFLDAMMFEBKHGGOMDJFGMH = new ContextMenuStrip(this.components);

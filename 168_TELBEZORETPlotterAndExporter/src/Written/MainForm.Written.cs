@@ -196,36 +196,24 @@ namespace TELBEZO.RET.PlotterAndExporter
         {
             outputFormatsControl.Nodes.Clear();
             if (configRow == null) return new EventLoggingDS();
-            PlotterAndExporterDS ds = (PlotterAndExporterDS)configRow.Table.DataSet;
-            foreach (ExportFormat format in new[] { ExportFormat.PDF, ExportFormat.Printer, ExportFormat.DWG, ExportFormat.DXF, ExportFormat.DGN, ExportFormat.DWF_DWFx, ExportFormat.IFC, ExportFormat.FBX, ExportFormat.Navisworks, ExportFormat.TELBEZO_Model_Compare })
+            List<KeyValuePair<ExportFormat, Guid>> settings = new List<KeyValuePair<ExportFormat, Guid>>();
+            settings.AddRange(configRow.GetAllExportPDFSettingRows().Select(row => new KeyValuePair<ExportFormat, Guid>(ExportFormat.PDF, row.ID)));
+            settings.AddRange(configRow.GetAllExportPrinterSettingRows().Select(row => new KeyValuePair<ExportFormat, Guid>(ExportFormat.Printer, row.ID)));
+            settings.AddRange(configRow.GetAllExportDWGSettingRows().Select(row => new KeyValuePair<ExportFormat, Guid>(ExportFormat.DWG, row.ID)));
+            settings.AddRange(configRow.GetAllExportDXFSettingRows().Select(row => new KeyValuePair<ExportFormat, Guid>(ExportFormat.DXF, row.ID)));
+            settings.AddRange(configRow.GetAllExportDGNSettingRows().Select(row => new KeyValuePair<ExportFormat, Guid>(ExportFormat.DGN, row.ID)));
+            settings.AddRange(configRow.GetAllExportDWFDWFxSettingRows().Select(row => new KeyValuePair<ExportFormat, Guid>(ExportFormat.DWF_DWFx, row.ID)));
+            settings.AddRange(configRow.GetAllExportIFCSettingRows().Select(row => new KeyValuePair<ExportFormat, Guid>(ExportFormat.IFC, row.ID)));
+            settings.AddRange(configRow.GetAllExportFBXSettingRows().Select(row => new KeyValuePair<ExportFormat, Guid>(ExportFormat.FBX, row.ID)));
+            settings.AddRange(configRow.GetAllExportNavisworksSettingRows().Select(row => new KeyValuePair<ExportFormat, Guid>(ExportFormat.Navisworks, row.ID)));
+            settings.AddRange(configRow.GetAllExportModelCompareSettingRows().Select(row => new KeyValuePair<ExportFormat, Guid>(ExportFormat.TELBEZO_Model_Compare, row.ID)));
+            foreach (KeyValuePair<ExportFormat, Guid> setting in settings)
             {
-                foreach (DataRow setting in ds.Tables["Export" + SettingTableName(format) + "Setting"].Rows)
-                {
-                    if (setting.RowState == DataRowState.Deleted) continue;
-                    UltraTreeNode formatNode = outputFormatsControl.Nodes.Add(setting["ID"].ToString(), ExportFormatUtils.GetDisplayName(format));
-                    formatNode.Tag = (Guid)setting["ID"];
-                    formatNode.Override.SelectionType = SelectType.Single;
-                }
+                UltraTreeNode formatNode = outputFormatsControl.Nodes.Add(setting.Value.ToString(), ExportFormatUtils.GetDisplayName(setting.Key));
+                formatNode.Tag = setting.Value;
+                formatNode.Override.SelectionType = SelectType.Single;
             }
             return UpdateExportObjectsList(configRow);
-        }
-
-        // The tables of a format's settings are named after it (ExportPDFSetting, ExportDWFDWFxSetting, ...).
-        private static string SettingTableName(ExportFormat format)
-        {
-            switch (format)
-            {
-                case ExportFormat.Printer: return "Printer";
-                case ExportFormat.PDF: return "PDF";
-                case ExportFormat.DWG: return "DWG";
-                case ExportFormat.DXF: return "DXF";
-                case ExportFormat.DGN: return "DGN";
-                case ExportFormat.DWF_DWFx: return "DWFDWFx";
-                case ExportFormat.IFC: return "IFC";
-                case ExportFormat.FBX: return "FBX";
-                case ExportFormat.Navisworks: return "Navisworks";
-                default: return "ModelCompare";
-            }
         }
 
         // The data context is the configuration row the tree is built from, which PopulateTreeView is handed: nothing to set.
@@ -380,9 +368,21 @@ namespace TELBEZO.RET.PlotterAndExporter
         /// entries are.</summary>
         private void SaveExportFormatSettings(ExportFormat format, UltraTreeNode node)
         {
-            DataTable settings = plotAndExportConfigRow.Table.DataSet.Tables["Export" + SettingTableName(format) + "Setting"];
-            DataRow setting = settings.Rows.Cast<DataRow>().Single(row => row.RowState != DataRowState.Deleted && (Guid)row["ID"] == (Guid)node.Tag);
-            setting["IncludeInExport"] = node.CheckedState != CheckState.Unchecked;
+            Guid id = (Guid)node.Tag;
+            bool included = node.CheckedState != CheckState.Unchecked;
+            switch (format)
+            {
+                case ExportFormat.Printer: plotAndExportConfigRow.GetSingleExportPrinterSettingRowWithID(id).IncludeInExport = included; break;
+                case ExportFormat.PDF: plotAndExportConfigRow.GetSingleExportPDFSettingRowWithID(id).IncludeInExport = included; break;
+                case ExportFormat.DWG: plotAndExportConfigRow.GetSingleExportDWGSettingRowWithID(id).IncludeInExport = included; break;
+                case ExportFormat.DXF: plotAndExportConfigRow.GetSingleExportDXFSettingRowWithID(id).IncludeInExport = included; break;
+                case ExportFormat.DGN: plotAndExportConfigRow.GetSingleExportDGNSettingRowWithID(id).IncludeInExport = included; break;
+                case ExportFormat.DWF_DWFx: plotAndExportConfigRow.GetSingleExportDWFDWFxSettingRowWithID(id).IncludeInExport = included; break;
+                case ExportFormat.IFC: plotAndExportConfigRow.GetSingleExportIFCSettingRowWithID(id).IncludeInExport = included; break;
+                case ExportFormat.FBX: plotAndExportConfigRow.GetSingleExportFBXSettingRowWithID(id).IncludeInExport = included; break;
+                case ExportFormat.Navisworks: plotAndExportConfigRow.GetSingleExportNavisworksSettingRowWithID(id).IncludeInExport = included; break;
+                default: plotAndExportConfigRow.GetSingleExportModelCompareSettingRowWithID(id).IncludeInExport = included; break;
+            }
             foreach (UltraTreeNode entry in node.Nodes)
             {
                 if (entry.Tag is DataRow row) row["IncludeInExport"] = entry.CheckedState == CheckState.Checked;

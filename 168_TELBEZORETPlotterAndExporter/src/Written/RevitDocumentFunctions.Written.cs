@@ -62,11 +62,16 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal List<FileNamingParameter> GetProject() { return default; }
         internal Document GetProjectUnits() { return default; }
         internal object GetSheetDocumentNames() { return default; }
-        internal static string GetSheetNumberAndNameForDisplay(DashboardDS.ProjectViewRow projectViewRow) { return default; }
+        /// <summary>A sheet's number and name ("A101 / Plan"); a view's name alone.</summary>
+        internal static string GetSheetNumberAndNameForDisplay(DashboardDS.ProjectViewRow projectViewRow)
+        {
+            string sheetNumber = GetProjectViewSheetNumber(projectViewRow);
+            return string.IsNullOrWhiteSpace(sheetNumber) ? projectViewRow.Name : sheetNumber + @" / " + projectViewRow.Name;
+        }
         internal object GetViewDocumentNames() { return default; }
         internal List<FileNamingParameter> GetViewFileNameParameters(string m_exampleDateFormat) { return default; }
         internal object GetViewFileNamingParameters() { return default; }
-        internal static string LPOIIMFBOMFONBGKDGFAIEHLKJBPBBKLKDKJ(DashboardDS.ProjectViewRow viewRowForDraggingView) { return default; }
+        internal static string LPOIIMFBOMFONBGKDGFAIEHLKJBPBBKLKDKJ(DashboardDS.ProjectViewRow viewRow) { return GetProjectViewSheetNumber(viewRow); }
         internal void MergeUnsavedParameterValues(List<FileNamingParameter> viewFilenameParameters, string m_dateFormat) { }
         internal void RefreshFileNamingParameters(List<FileNamingParameter> viewFileNamingParameters, string m_DateFormat) { }
         internal void RemoveAllParametersWhoColUsedInExportOverride(List<FileNamingParameter> relevantViewParams, string m_exampleDateFormat) { }
@@ -77,8 +82,9 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal void SetDateFormat(string dateFormat) { DateFormat = dateFormat; }
         internal string DateFormat { get; private set; }
         internal void TDSUpdateListOfIndividualSourceFileNames(List<FileNamingParameter> viewTipFileNamingParameters, string dateFormatString) { }
-        internal List<DashboardDS.ProjectViewRow> DANAONGPNCCODMJJFHNGLNLOMCIGCICKLNII() { return default; }
-        internal List<DashboardDS.ProjectViewRow> DHCNKBHJGNCPAOJFDGCGGICHDFJLHGLGFAKB() { return default; }
-        internal string FMAJGPJEEAPHNKFFBJNJMBLDAKCMPJDCMBFO(object viewRow) { return default; }
+        // The document's views and sheets and a sheet's name as the views tree shows them (obfuscated names).
+        internal List<DashboardDS.ProjectViewRow> DANAONGPNCCODMJJFHNGLNLOMCIGCICKLNII() { return GetSheets(); }
+        internal List<DashboardDS.ProjectViewRow> DHCNKBHJGNCPAOJFDGCGGICHDFJLHGLGFAKB() { return GetWorkingViews(); }
+        internal string FMAJGPJEEAPHNKFFBJNJMBLDAKCMPJDCMBFO(DashboardDS.ProjectViewRow viewRow) { return GetProjectViewFriendlyName(viewRow); }
     }
 }

@@ -27,27 +27,25 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members UltraTreeUtils's callers use that no piece declares, written from those calls.
     partial class UltraTreeUtils
     {
-        internal static List<UltraTreeNode> EKPNFDMKEPGIIHODJDMDHKAPMLEEPEDJAKFE(object value0, bool value1) { return default; }
-        internal static List<UltraTreeNode> FlattenTree(object value0, bool value1) { return default; }
-        internal static List<UltraTreeNode> GBFPDKGLEDAKNCKOOKPCLLEDBCFFIIHIIPEM(object value0, bool value1) { return default; }
-        internal static List<UltraTreeNode> GetAllDescendantNodes(object revitProjectSelectedNode) { return default; }
-        internal static List<UltraTreeNode> GetAllNodes(object printSetTree, bool value1) { return default; }
-        internal static List<UltraTreeNode> GetAllNonContainedNodes(UltraTreeNode selectedTreeNode) { return default; }
-        internal static List<UltraTreeNode> GetAllTreeNodes(UltraTree outputFormatsControl, bool value1) { return default; }
-        internal static List<UltraTreeNode> GetCheckedNodes(UltraTreeNode rightClickNode) { return default; }
-        internal static List<UltraTreeNode> GetCheckedNodes(object ultraTreeSource, bool value1) { return default; }
-        internal static List<UltraTreeNode> GetChildNodes(object revitProjectSelectedNode) { return default; }
-        internal static List<UltraTreeNode> GetDocumentExportNodes(object value0) { return default; }
-        internal static List<UltraTreeNode> GetExportSettingNodes(object value0) { return default; }
-        internal static List<UltraTreeNode> GetOnlyCheckedNodes(UltraTreeNode selectedTreeNode) { return default; }
-        internal static List<UltraTreeNode> GetOnlyCheckedTreeNodes(UltraTree myViewsControl, bool value1) { return default; }
-        internal static List<UltraTreeNode> GetRevitDocumentNodesList(object value0, bool value1) { return default; }
-        internal static List<UltraTreeNode> GetSelectedDocumentExportNodes(object value0) { return default; }
-        internal static List<UltraTreeNode> GetSelectedTopLevelExportNodes(object value0, bool value1) { return default; }
-        internal static List<UltraTreeNode> GetTopLevelExportNodes(object value0, bool value1) { return default; }
-        internal static List<UltraTreeNode> GetUncheckedNodes(object rightClickNode) { return default; }
-        internal static List<UltraTreeNode> GetUncheckedNodes(object ultraTreePopulatedData, bool value1) { return default; }
-        internal static List<UltraTreeNode> NGCKJEJNGPOIAJIDKNOLNAGGLMJBPODHDFOE(object value0) { return default; }
-        internal static List<UltraTreeNode> PCBHBMCGIJGHMHNHGAMBPGKHGDKJJKKFLAPM(object value0) { return default; }
+        // The formats tree: its top nodes are the formats (documents of the export, in the menus' words), their child nodes
+        // the entries exported.
+        /// <summary>Every node of the tree, or only its entries (the nodes with a parent and no children).</summary>
+        internal static List<UltraTreeNode> FlattenTree(UltraTree tree, bool includeChildren) { return includeChildren ? LazyGetAllNodes(tree, false) : tree.Nodes.ToList(); }
+        /// <summary>Every node of the tree (or only its entries, as LazyGetAllNodes gives them).</summary>
+        internal static List<UltraTreeNode> GetAllTreeNodes(UltraTree tree, bool ignoreRoot) { return LazyGetAllNodes(tree, ignoreRoot); }
+        internal static List<UltraTreeNode> GetOnlyCheckedTreeNodes(UltraTree tree, bool ignoreRoot) { return LazyGetCheckedNodes(tree, ignoreRoot); }
+        /// <summary>The nodes below a node (its children and their childless children).</summary>
+        internal static List<UltraTreeNode> GetAllNonContainedNodes(UltraTreeNode node) { return LazyGetDescendentNodes(node); }
+        internal static List<UltraTreeNode> GetOnlyCheckedNodes(UltraTreeNode node) { return LazyGetCheckedDescendentNodes(node); }
+        /// <summary>The formats (the tree's top nodes).</summary>
+        internal static List<UltraTreeNode> GetRevitDocumentNodesList(UltraTree tree, bool ignoreRoot) { return tree.Nodes.ToList(); }
+        /// <summary>The formats that have entries to export.</summary>
+        internal static List<UltraTreeNode> GetTopLevelExportNodes(UltraTree tree, bool ignoreRoot) { return tree.Nodes.Where(node => node.Nodes.Count > 0).ToList(); }
+        internal static List<UltraTreeNode> GetSelectedTopLevelExportNodes(UltraTree tree, bool ignoreRoot) { return GetTopLevelExportNodes(tree, ignoreRoot).Where(node => node.Selected).ToList(); }
+        /// <summary>A format's entries.</summary>
+        internal static List<UltraTreeNode> GetExportSettingNodes(UltraTreeNode formatNode) { return formatNode.Nodes.ToList(); }
+        /// <summary>A format's entries that have entries of their own to export (a sheet set's sheets).</summary>
+        internal static List<UltraTreeNode> GetDocumentExportNodes(UltraTreeNode formatNode) { return formatNode.Nodes.Where(node => node.Nodes.Count > 0).ToList(); }
+        internal static List<UltraTreeNode> GetSelectedDocumentExportNodes(UltraTreeNode formatNode) { return GetDocumentExportNodes(formatNode).Where(node => node.Selected).ToList(); }
     }
 }

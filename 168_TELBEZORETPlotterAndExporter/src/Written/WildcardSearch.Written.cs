@@ -27,6 +27,6 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members WildcardSearch's callers use that no piece declares, written from those calls.
     partial class WildcardSearch
     {
-        internal WildcardSearch CreateCopy() { return default; }
+        internal WildcardSearch CreateCopy() { return Clone(); }
     }
 }

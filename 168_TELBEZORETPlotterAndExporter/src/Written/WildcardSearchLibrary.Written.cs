@@ -28,6 +28,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     partial class WildcardSearchLibrary
     {
         internal static string GetDefaultLibraryFilePath() { return DefaultTableLibraryFileName(); }
-            internal bool KDGEJNIKIDCPIJGABCHHCFLPDMNOJMDECHBL { get; set; }
+        // Whether the library's file was read (obfuscated name).
+        internal bool KDGEJNIKIDCPIJGABCHHCFLPDMNOJMDECHBL => IsWildCardSearchLibraryLoaded;
     }
 }
