@@ -67,7 +67,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static object DashboardFilteringDAL() { return GetProductName(); }
         internal static object DashboardProjectDAL() { return GetProductName(); }
         internal static int DefaultRevitStartupTimeoutSeconds { get; set; }
-        internal static object DeploymentName { get; set; }
+        // The deployment the run's log file names: the product's.
+        internal static string DeploymentName => GetProductName();
         /// <summary>No setting hides the navigation header: it is shown.</summary>
         internal static bool DontShowNavigationButtons() { return false; }
         internal static string EXPORT_CANCELLED_EVENT => "Export cancelled";
@@ -111,7 +112,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string ExportingScheduleTracking_DebugFileExists => "Exporting schedule tracking debug file exists {0}";
         // Whether the invalid characters' replacement can stand in a file name (obfuscated name), as the validator checks it.
         internal static bool FBCJFJDBBHILKPMLFEEJHPHJDCECIODNFNIG(string text) { return IsValidFileNameEnding(text); }
-        internal static object FileExtensionForEventLogXmlFiles { get; set; }
+        // The event logs are XML files (the open dialog's filter names their extension).
+        internal static string FileExtensionForEventLogXmlFiles => "xml";
         internal static FolderBrowserDialogEx FolderBrowser { get; set; }
         internal static FolderBrowserDialogEx FolderBrowserDialog { get { return FolderBrowser; } set { FolderBrowser = value; } }
         internal static FolderBrowserDialogEx FolderBrowserDialogWithNewFolder { get { return FolderBrowser; } set { FolderBrowser = value; } }

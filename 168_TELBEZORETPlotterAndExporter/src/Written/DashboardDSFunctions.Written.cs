@@ -27,6 +27,6 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members DashboardDSFunctions's callers use that no piece declares, written from those calls.
     partial class DashboardDSFunctions
     {
-        internal static DashboardDS.ProjectFamilyInstanceParameterValueRow GetProjectFamilyInstanceParameterValue(DashboardDS.ProjectViewRow projectViewRow, BuiltInParameter value1) { return default; }
+        internal static DashboardDS.ProjectFamilyInstanceParameterValueRow GetProjectFamilyInstanceParameterValue(DashboardDS.ProjectViewRow projectViewRow, BuiltInParameter builtInParameter) { return GetProjectFamilyInstanceParameterValueRow(projectViewRow, builtInParameter); }
     }
 }

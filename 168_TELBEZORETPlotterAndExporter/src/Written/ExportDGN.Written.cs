@@ -27,6 +27,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members ExportDGN's callers use that no piece declares, written from those calls.
     partial class ExportDGN
     {
-        internal static List<string> SetDGNLayerMappingNameCollection(object value0, bool value1) { return default; }
+        // The layer mappings the custom DGN settings can take over: the document's DGN export setups'.
+        internal static List<string> SetDGNLayerMappingNameCollection(Document document, bool includeCustom) { return GetAllDGNExportSettingNames(document, includeCustom); }
     }
 }

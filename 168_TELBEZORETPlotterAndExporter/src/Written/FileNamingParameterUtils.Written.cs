@@ -27,8 +27,8 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members FileNamingParameterUtils's callers use that no piece declares, written from those calls.
     partial class FileNamingParameterUtils
     {
-        internal static List<FileNamingParameter> ConvertFromNamingParameterDS(NamingParameterDS selectedParameters) { return default; }
-        internal static NamingParameterDS ConvertToNamingParameterDS(List<FileNamingParameter> projectInformationParameters, bool value1, string value2, string value3) { return default; }
+        internal static List<FileNamingParameter> ConvertFromNamingParameterDS(NamingParameterDS parameters) { return ToFileNamingParameters(parameters); }
+        internal static NamingParameterDS ConvertToNamingParameterDS(List<FileNamingParameter> parameters, bool projectInformationAvailable, string customText1, string customText2) { return CreateNamingParameterDS(parameters, projectInformationAvailable, customText1, customText2); }
         internal static string Value { get; set; }
     }
 }

@@ -40,13 +40,32 @@ namespace TELBEZO.RET.PlotterAndExporter
                 if (property.CanRead && property.CanWrite) property.SetValue(this, property.GetValue(saved));
             }
         }
-        internal string EmailFromAddress { get; set; }
-        internal string EmailServer { get; set; }
-        internal string EmailServerAuthPassword { get; set; }
-        internal string EmailServerAuthUserName { get; set; }
-        internal int EmailServerPort { get; set; }
-        internal bool EmailServerSendUsingSSL { get; set; }
-        internal EventLoggingDS ValidateData(bool value0) { return default; }
-            internal bool AnySettingLoaded() { return default; }
+        // The e-mail server the logs are sent through: the product's SMTP settings.
+        internal string EmailFromAddress => Common.GetServerSettingsForGlobalApplicationData()?.EmailFromAddress;
+        internal string EmailServer => Common.GetServerSettingsForGlobalApplicationData()?.EmailServer;
+        internal string EmailServerAuthPassword => Common.GetServerSettingsForGlobalApplicationData()?.EmailServerAuthPassword;
+        internal string EmailServerAuthUserName => Common.GetServerSettingsForGlobalApplicationData()?.EmailServerAuthUserName;
+        internal int EmailServerPort => Common.GetServerSettingsForGlobalApplicationData()?.EmailServerPort ?? 0;
+        internal bool EmailServerSendUsingSSL => Common.GetServerSettingsForGlobalApplicationData()?.EmailServerSendUsingSSL ?? false;
+
+        /// <summary>The settings' errors: a log or work folder that is not set or holds characters a path cannot, a log
+        /// retention below a day while old logs are deleted; with the warnings, a date format that is not offered.</summary>
+        internal EventLoggingDS ValidateData(bool includeWarnings)
+        {
+            EventLoggingDSFunctions events = new EventLoggingDSFunctions(Common.GetProductName(), true, false, false);
+            foreach (KeyValuePair<string, string> folder in new Dictionary<string, string> { { "log files folder", LogFilesFolder }, { "work to do folder", WorkToDoFolder } })
+            {
+                if (string.IsNullOrWhiteSpace(folder.Value) || folder.Value.IndexOfAny(Path.GetInvalidPathChars()) >= 0)
+                    events.AddEvent(SeverityLevel.Error, string.Format("The {0} \"{1}\" is not a valid folder.", folder.Key, folder.Value));
+            }
+            if (AutoDeleteOldLogFiles && AutoDeleteLogFilesOlderThanDays < 1)
+                events.AddEvent(SeverityLevel.Error, "Old log files are deleted after less than a day.");
+            if (includeWarnings && !string.IsNullOrWhiteSpace(DateFormat) && !TELBEZO.Revit.UserControls.DateFormats.GetValidDateFormats().Contains(DateFormat))
+                events.AddEvent(SeverityLevel.Warning, string.Format("The date format \"{0}\" is not one of those offered.", DateFormat));
+            return events.EventLoggingDS;
+        }
+
+        /// <summary>Whether the settings came from the settings file (they are only the defaults when it cannot be read).</summary>
+        internal bool AnySettingLoaded() { return File.Exists(SideBySideMasterPDFDefaultSettingsFile()); }
     }
 }

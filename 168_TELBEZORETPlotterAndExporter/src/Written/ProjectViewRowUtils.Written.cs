@@ -27,6 +27,17 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members ProjectViewRowUtils's callers use that no piece declares, written from those calls.
     partial class ProjectViewRowUtils
     {
-        internal static IList<int> GetSheetNumberListForView(DashboardDS.ProjectViewRow projectViewRow, Document document, IList<Element> allSheets) { return default; }
+        /// <summary>The numbers of the sheets a view is placed on (those that are whole numbers), in order.</summary>
+        internal static IList<int> GetSheetNumberListForView(DashboardDS.ProjectViewRow projectViewRow, Document document, IList<Element> allSheets)
+        {
+            SortedSet<int> numbers = new SortedSet<int>();
+            ElementId viewId = new ElementId(projectViewRow.ElementID);
+            foreach (ViewSheet sheet in (allSheets ?? RevisionUtils.GetAllViewSheetsForDocument(document)).OfType<ViewSheet>())
+            {
+                int number;
+                if (sheet.GetAllPlacedViews().Contains(viewId) && int.TryParse(sheet.SheetNumber, out number)) numbers.Add(number);
+            }
+            return numbers.ToList();
+        }
     }
 }

@@ -27,10 +27,32 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members RevisionUtils's callers use that no piece declares, written from those calls.
     partial class RevisionUtils
     {
-        internal static IList<Element> GetAllViewSheetsForDocument(Document document) { return default; }
-        internal static List<ElementId> GetBaseDrawingAndScheduleRevisionIds(Document value0, string productionRevisionDescription, int scheduleSheetInstanceCount) { return default; }
-        internal static List<Element> GetRevisionClouds(Document document) { return default; }
-        internal static IList<Element> GetRevisionElements(Document aDocument) { return default; }
-        internal static void GetSheetViewportAndScheduleInstanceInfo(Document value0, out int viewportCount, out ElementId autoCalloutSheetNumberParamID, out int scheduleSheetInstanceCount, out ElementId autoCalloutDetailNumberParamID) { viewportCount = default; autoCalloutSheetNumberParamID = default; scheduleSheetInstanceCount = default; autoCalloutDetailNumberParamID = default; }
+        internal static IList<Element> GetAllViewSheetsForDocument(Document document) { return new FilteredElementCollector(document).OfClass(typeof(ViewSheet)).ToElements(); }
+        internal static List<Element> GetRevisionClouds(Document document) { return new FilteredElementCollector(document).OfClass(typeof(RevisionCloud)).ToElements().ToList(); }
+        /// <summary>The document's revisions and revision clouds.</summary>
+        internal static IList<Element> GetRevisionElements(Document document) { return GetAllDocumentRevisions(document).Concat(GetRevisionClouds(document)).ToList(); }
+
+        /// <summary>The revisions a production run keeps: those described as the production revision (every one when no
+        /// description is given); none when the document places no schedules on sheets and a description is given.</summary>
+        internal static List<ElementId> GetBaseDrawingAndScheduleRevisionIds(Document document, string productionRevisionDescription, int scheduleSheetInstanceCount)
+        {
+            IEnumerable<Revision> revisions = GetAllDocumentRevisions(document).OfType<Revision>();
+            if (!string.IsNullOrWhiteSpace(productionRevisionDescription))
+            {
+                revisions = revisions.Where(revision => string.Equals(revision.Description, productionRevisionDescription, StringComparison.OrdinalIgnoreCase));
+            }
+            return revisions.Select(revision => revision.Id).ToList();
+        }
+
+        /// <summary>The document's viewports and schedules placed on sheets, and the parameters (by the names the reference data
+        /// give them) that number the callouts of drawings placed as references (null when the document has none).</summary>
+        internal static void GetSheetViewportAndScheduleInstanceInfo(Document document, out int viewportCount, out ElementId autoCalloutSheetNumberParamID, out int scheduleSheetInstanceCount, out ElementId autoCalloutDetailNumberParamID)
+        {
+            viewportCount = new FilteredElementCollector(document).OfClass(typeof(Viewport)).ToElements().Count;
+            scheduleSheetInstanceCount = new FilteredElementCollector(document).OfClass(typeof(ScheduleSheetInstance)).ToElements().Count;
+            IList<Element> parameters = new FilteredElementCollector(document).OfClass(typeof(ParameterElement)).ToElements();
+            autoCalloutSheetNumberParamID = parameters.FirstOrDefault(parameter => parameter.Name == "Auto Callout Sheet Number")?.Id;
+            autoCalloutDetailNumberParamID = parameters.FirstOrDefault(parameter => parameter.Name == "Auto Callout Detail Number")?.Id;
+        }
     }
 }

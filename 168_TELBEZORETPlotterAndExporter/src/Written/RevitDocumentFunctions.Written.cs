@@ -27,61 +27,111 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members RevitDocumentFunctions's callers use that no piece declares, written from those calls.
     partial class RevitDocumentFunctions
     {
-        // The document under the other names the exports and forms read it by.
-        internal object ActiveViewOrLeftmostViewOnActiveSheetOfActiveDocument() { return default; }
-        internal void AddInvalidFileNameParametersToListForCommonDisplay(object viewFileNamingParameterList, string currentDateFormat) { }
-        internal void AddMissingFileNamingParametersIfNeeded(List<FileNamingParameter> exportDWFDWFxSettingsFileNamingParameters_View, string dateFormat) { }
-        internal string AutoCalloutSheetNumberParamName { get; set; }
-        internal string BaseDrawingElementIdParamName { get; set; }
-        internal object DashboardDSParameterFiltering { get; set; }
-        internal void DetermineCombinedParameterInformation(List<FileNamingParameter> generalParamsCombined, string m_DateFormat) { }
-        internal List<FileNamingParameter> DetermineFamilyTreeViewItems() { return default; }
-        internal void GenerateFileNameExamples(List<FileNamingParameter> alViewFileNameParams, string m_sLastUsedFileNameDateFormat) { }
-        internal List<FileNamingParameter> GetAllFileNameParameters(string m_dateFormat) { return default; }
-        internal List<FileNamingParameter> GetAllValueGenerators(string m_DateFormat) { return default; }
-        internal object GetAllViewSets() { return default; }
-        internal object GetAllViews() { return default; }
-        internal List<FileNamingParameter> GetAvailableExtraFileNamingParameters(string m_DateFormat) { return default; }
-        internal List<FileNamingParameter> GetAvailableSheetFileNamingParameters() { return default; }
-        internal DashboardDS GetAvailableSheetParameters() { return default; }
-        internal List<FileNamingParameter> GetAvailableViewFileNamingParameters() { return default; }
-        internal DashboardDS GetAvailableViewParameters() { return default; }
-        internal object GetCombinedFileNamingParameters() { return default; }
-        internal object GetCurrentRevitDocumentPath() { return default; }
-        internal object GetCurrentRevitDocumentTitle() { return default; }
-        internal List<FileNamingParameter> GetDefaultFileNamingParameters(string m_sLastUsedFileNameDateFormat) { return default; }
-        internal object GetDocumentName() { return default; }
-        internal object GetExampleSheetData() { return default; }
-        internal object GetExampleViewData() { return default; }
-        internal List<FileNamingParameter> GetExportDWFDWFxSettingsFileNamingOptionsDefaultConfig(string dateFormat) { return default; }
-        internal object GetFileNamingParametersForPDF(string currentDateFormat) { return default; }
-        internal List<FileNamingParameter> GetFileNamingParametersFromFileName(string m_sDefaultExportTextFileNameWithoutExtension) { return default; }
-        internal object GetFilePath() { return default; }
-        internal List<FileNamingParameter> GetIFCViewDefaultFileNameParameters(string dateFormatString) { return default; }
-        internal List<FileNamingParameter> GetListOfFileNamingParameters(string m_dateTimeFormat) { return default; }
-        internal List<FileNamingParameter> GetProject() { return default; }
-        internal Document GetProjectUnits() { return default; }
-        internal object GetSheetDocumentNames() { return default; }
+        // The names of the two parameters the reference data are given for drawings placed as references.
+        internal string AutoCalloutSheetNumberParamName => "Auto Callout Sheet Number";
+        internal string BaseDrawingElementIdParamName => "Base Drawing Element Id";
+
+        // The document under the other names the export settings forms read it by.
+        internal View ActiveViewOrLeftmostViewOnActiveSheetOfActiveDocument() { return AccessDocument().ActiveView; }
+        internal string GetDocumentName() { return AccessDocument().Title; }
+        internal string GetCurrentRevitDocumentTitle() { return AccessDocument().Title; }
+        internal string GetFilePath() { return AccessDocument().PathName; }
+        internal string GetCurrentRevitDocumentPath() { return AccessDocument().PathName; }
+        internal Document GetProjectUnits() { return AccessDocument(); }
+        internal object RevitDocDisplayUnits => AccessDocument().GetUnits();
+        internal object RevitDocSymbol => AccessDocument().Title;
+        // The data the wildcard searches' parameter filters offer: the sheets' (reference data) and the views'.
+        internal DashboardDS GetAvailableSheetParameters() { return GetProjectReferenceData(); }
+        internal DashboardDS GetAvailableViewParameters() { return GetProjectData(); }
+
+        // The parameters a view's file name can be made of, a sheet's, and every one (the views', the sheets' and the
+        // project information's), under the names the forms ask for them by.
+        internal List<FileNamingParameter> GetViewDocumentNames() { return GetFileNamingProjectFamilyParameters(); }
+        internal List<FileNamingParameter> GetAvailableViewFileNamingParameters() { return GetFileNamingProjectFamilyParameters(); }
+        internal List<FileNamingParameter> GetViewFileNamingParameters() { return GetFileNamingProjectFamilyParameters(); }
+        internal List<FileNamingParameter> GetExampleViewData() { return GetFileNamingProjectFamilyParameters(); }
+        internal List<FileNamingParameter> GetAllViews() { return GetFileNamingProjectFamilyParameters(); }
+        internal List<FileNamingParameter> GetProject() { return GetFileNamingProjectFamilyParameters(); }
+        internal List<FileNamingParameter> GetSheetDocumentNames() { return GetFileNamingTemplateProjectFamilyParameters(); }
+        internal List<FileNamingParameter> GetAvailableSheetFileNamingParameters() { return GetFileNamingTemplateProjectFamilyParameters(); }
+        internal List<FileNamingParameter> GetExampleSheetData() { return GetFileNamingTemplateProjectFamilyParameters(); }
+        internal List<FileNamingParameter> GetAllViewSets() { return GetFileNamingTemplateProjectFamilyParameters(); }
+        internal List<FileNamingParameter> DetermineFamilyTreeViewItems() { return GetFileNamingTemplateProjectFamilyParameters(); }
+        internal List<FileNamingParameter> GetCombinedFileNamingParameters() { return GetFileNamingStandardProjectInfoParameters(DateFormat); }
+
+        /// <summary>Every parameter a file name can be made of (the views', the sheets', the project information's with the
+        /// date format), each name once.</summary>
+        private List<FileNamingParameter> AllFileNamingParameters(string dateFormat)
+        {
+            List<FileNamingParameter> all = new List<FileNamingParameter>();
+            foreach (FileNamingParameter parameter in GetFileNamingProjectFamilyParameters().Concat(GetFileNamingTemplateProjectFamilyParameters()).Concat(GetFileNamingStandardProjectInfoParameters(dateFormat)))
+            {
+                if (!all.Any(known => known.Name == parameter.Name)) all.Add(parameter);
+            }
+            return all;
+        }
+
+        internal List<FileNamingParameter> GetListOfFileNamingParameters(string dateFormat) { return AllFileNamingParameters(dateFormat); }
+        internal List<FileNamingParameter> GetAvailableExtraFileNamingParameters(string dateFormat) { return AllFileNamingParameters(dateFormat); }
+        internal List<FileNamingParameter> GetFileNamingParametersForPDF(string dateFormat) { return AllFileNamingParameters(dateFormat); }
+        internal List<FileNamingParameter> GetViewFileNameParameters(string dateFormat) { return AllFileNamingParameters(dateFormat); }
+        internal List<FileNamingParameter> GetDefaultFileNamingParameters(string dateFormat) { return AllFileNamingParameters(dateFormat); }
+        internal List<FileNamingParameter> GetAllFileNameParameters(string dateFormat) { return AllFileNamingParameters(dateFormat); }
+        internal List<FileNamingParameter> GetIFCViewDefaultFileNameParameters(string dateFormat) { return AllFileNamingParameters(dateFormat); }
+        internal List<FileNamingParameter> GetExportDWFDWFxSettingsFileNamingOptionsDefaultConfig(string dateFormat) { return AllFileNamingParameters(dateFormat); }
+        internal List<FileNamingParameter> GetAllValueGenerators(string dateFormat) { return AllFileNamingParameters(dateFormat); }
+
+        /// <summary>The parameters a default file name stands for: the name itself, as custom text.</summary>
+        internal List<FileNamingParameter> GetFileNamingParametersFromFileName(string fileName)
+        {
+            return new List<FileNamingParameter> { new FileNamingParameter { Name = fileName, Value = fileName, IsCustomText1 = true } };
+        }
+
+        /// <summary>A saved naming's parameters with the document's current values (parameters the document lacks keep
+        /// theirs, so they still show), under the names the forms ask for it by.</summary>
+        private void RefreshValues(List<FileNamingParameter> parameters, string dateFormat)
+        {
+            List<FileNamingParameter> all = AllFileNamingParameters(dateFormat);
+            foreach (FileNamingParameter parameter in parameters.Where(p => !p.IsCustomText1 && !p.IsCustomText2))
+            {
+                FileNamingParameter current = all.FirstOrDefault(known => known.Name == parameter.Name);
+                if (current != null) parameter.Value = current.Value;
+            }
+        }
+
+        internal void AddInvalidFileNameParametersToListForCommonDisplay(List<FileNamingParameter> parameters, string dateFormat) { RefreshValues(parameters, dateFormat); }
+        internal void AddMissingFileNamingParametersIfNeeded(List<FileNamingParameter> parameters, string dateFormat) { RefreshValues(parameters, dateFormat); }
+        internal void DetermineCombinedParameterInformation(List<FileNamingParameter> parameters, string dateFormat) { RefreshValues(parameters, dateFormat); }
+        internal void GenerateFileNameExamples(List<FileNamingParameter> parameters, string dateFormat) { RefreshValues(parameters, dateFormat); }
+        internal void MergeUnsavedParameterValues(List<FileNamingParameter> parameters, string dateFormat) { RefreshValues(parameters, dateFormat); }
+        internal void RefreshFileNamingParameters(List<FileNamingParameter> parameters, string dateFormat) { RefreshValues(parameters, dateFormat); }
+        internal void TDSUpdateListOfIndividualSourceFileNames(List<FileNamingParameter> parameters, string dateFormat) { RefreshValues(parameters, dateFormat); }
+
+        /// <summary>Takes out of a saved naming the parameters the document no longer has (custom texts stay).</summary>
+        internal void RemoveDisallowedFileNamingParametersFromList(List<FileNamingParameter> parameters, string dateFormat)
+        {
+            List<FileNamingParameter> all = AllFileNamingParameters(dateFormat);
+            parameters.RemoveAll(parameter => !parameter.IsCustomText1 && !parameter.IsCustomText2 && !all.Any(known => known.Name == parameter.Name));
+            RefreshValues(parameters, dateFormat);
+        }
+
+        internal void RemoveAllParametersWhoColUsedInExportOverride(List<FileNamingParameter> parameters, string dateFormat) { RemoveDisallowedFileNamingParametersFromList(parameters, dateFormat); }
+
+        /// <summary>The placeholders of a saved naming ("&lt;VIEW NAME&gt;", ...) take the default file name as their value.</summary>
+        internal void ReplaceFileNameParameters(List<FileNamingParameter> parameters, string fileName)
+        {
+            foreach (FileNamingParameter parameter in parameters.Where(p => p.Name != null && p.Name.StartsWith("<") && p.Name.EndsWith(">"))) parameter.Value = fileName;
+        }
+
         /// <summary>A sheet's number and name ("A101 / Plan"); a view's name alone.</summary>
         internal static string GetSheetNumberAndNameForDisplay(DashboardDS.ProjectViewRow projectViewRow)
         {
             string sheetNumber = GetProjectViewSheetNumber(projectViewRow);
             return string.IsNullOrWhiteSpace(sheetNumber) ? projectViewRow.Name : sheetNumber + @" / " + projectViewRow.Name;
         }
-        internal object GetViewDocumentNames() { return default; }
-        internal List<FileNamingParameter> GetViewFileNameParameters(string m_exampleDateFormat) { return default; }
-        internal object GetViewFileNamingParameters() { return default; }
         internal static string LPOIIMFBOMFONBGKDGFAIEHLKJBPBBKLKDKJ(DashboardDS.ProjectViewRow viewRow) { return GetProjectViewSheetNumber(viewRow); }
-        internal void MergeUnsavedParameterValues(List<FileNamingParameter> viewFilenameParameters, string m_dateFormat) { }
-        internal void RefreshFileNamingParameters(List<FileNamingParameter> viewFileNamingParameters, string m_DateFormat) { }
-        internal void RemoveAllParametersWhoColUsedInExportOverride(List<FileNamingParameter> relevantViewParams, string m_exampleDateFormat) { }
-        internal void RemoveDisallowedFileNamingParametersFromList(List<FileNamingParameter> viewParameterSequenceInFileName, string m_dateTimeFormat) { }
-        internal void ReplaceFileNameParameters(List<FileNamingParameter> viewFileNameParameters, string m_sDefaultExportTextFileNameWithoutExtension) { }
-        internal object RevitDocDisplayUnits { get; set; }
-        internal object RevitDocSymbol { get; set; }
         internal void SetDateFormat(string dateFormat) { DateFormat = dateFormat; }
         internal string DateFormat { get; private set; }
-        internal void TDSUpdateListOfIndividualSourceFileNames(List<FileNamingParameter> viewTipFileNamingParameters, string dateFormatString) { }
         // The document's views and sheets and a sheet's name as the views tree shows them (obfuscated names).
         internal List<DashboardDS.ProjectViewRow> DANAONGPNCCODMJJFHNGLNLOMCIGCICKLNII() { return GetSheets(); }
         internal List<DashboardDS.ProjectViewRow> DHCNKBHJGNCPAOJFDGCGGICHDFJLHGLGFAKB() { return GetWorkingViews(); }

@@ -27,9 +27,10 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members SortedSheet's callers use that no piece declares, written from those calls.
     partial class SortedSheet
     {
-        internal string GetSortedKey() { return default; }
-        internal decimal GetNumberAsDecimal() { return default; }
-        internal string GetName() { return default; }
-        internal DashboardDS.ProjectViewRow GetViewRow() { return default; }
+        // The sort's keys: the number's part before its decimal, the decimal (none sorts first), the sheet's name.
+        internal string GetSortedKey() { return SubNum ?? string.Empty; }
+        internal decimal GetNumberAsDecimal() { return Dec ?? decimal.MinValue; }
+        internal string GetName() { return SheetRow.Name; }
+        internal DashboardDS.ProjectViewRow GetViewRow() { return SheetRow; }
     }
 }

@@ -35,6 +35,13 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static List<ViewType> GetViewTypesToIncludeInList(ExportFormat m_CurrentFormat, bool value1, bool value2) { return ValidViewTypes(m_CurrentFormat, value1, value2); }
         internal static List<ViewType> HOPOPPELMALDNIPHDEDCHIPHPGMOFBJKFHJE(bool value0) { return ValidViewTypes(value0); }
         internal static List<ViewType> HOPOPPELMALDNIPHDEDCHIPHPGMOFBJKFHJE(ExportFormat exportType, bool value1) { return ValidViewTypes(exportType, value1); }
-        internal static List<Category> MFKHMCPOKCDEGLLNLIGGELINFHCEPPEDALLG(object text, bool value1, bool value2) { return default; }
+        /// <summary>The categories a format exports the elements of (obfuscated name): the active document's model categories
+        /// for a format that exports 3D views, none for one that prints or exports drawings only.</summary>
+        internal static List<Category> MFKHMCPOKCDEGLLNLIGGELINFHCEPPEDALLG(ExportFormat format, bool includePlaceholders, bool orderByDisplayName)
+        {
+            Document document = Common.GetActiveRevitDbDocument(false);
+            if (document == null || !ValidViewTypes(format, includePlaceholders, orderByDisplayName).Contains(ViewType.ThreeD)) return new List<Category>();
+            return document.Settings.Categories.Cast<Category>().Where(category => category.CategoryType == CategoryType.Model).ToList();
+        }
     }
 }

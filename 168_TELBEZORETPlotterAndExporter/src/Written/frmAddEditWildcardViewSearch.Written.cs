@@ -27,26 +27,19 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members frmAddEditWildcardViewSearch's callers use that no piece declares, written from those calls.
     partial class frmAddEditWildcardViewSearch
     {
-        internal bool BAMCIIIMIPFBJODILLLGOFBJHFGGOKKGNCHO() { return default; }
-        internal string DNMJLKFJDKKKBABFHGBGFNAFFIFJBCGFLLFE() { return default; }
-        internal string FDBLIOMCOGHGACJAOHNAPLBIGDALHCENJDFL() { return default; }
-        internal bool FilterByHighestDefined() { return default; }
-        internal bool FilterByHighestIssued() { return default; }
-        internal bool FilterBySequences() { return default; }
-        internal string GetDescription() { return default; }
-        internal int? GetDiscipline() { return default; }
-        internal string GetName() { return default; }
-        internal string GetSequencesToFilter() { return default; }
-        internal int? HGDBCCKEKEGJPANOBDCHHPEEAMIPPOKECENF() { return default; }
-        internal bool HGDIPKKFHJONEHPOHAFBJKMOLMPHJGGAFGGH() { return default; }
-        internal bool IsElementView() { return default; }
-        internal bool IsSearchCaseSensitive() { return default; }
-        internal bool LBDJKGHLMDHFLIIFGFMJGDPGDBPCKFDAAFFK() { return default; }
-        internal string LCFPNCMMFOEFBDKDJPAIHCAHGHDDGDLCCLJC() { return default; }
-        internal bool MDEPKMKEEBEHDAHKKEOBKIALCFMBKKEOANOI() { return default; }
-        internal int? MNIDLCEKLFGEHFLKNGOJKJLNGPAPGHALOKBE() { return default; }
-        internal bool NLLMEJDLCONACONLHKIGFEJIBMKKENAJJPLM() { return default; }
-        internal TextBox NameTextBox { get; set; }
-        internal string OFDFLNCBFHFIEADOCLIIBOAJNAPMJMNODMGC(bool value0) { return default; }
+        // The dialog's entries under the names MainForm.7 reads them by (obfuscated): the search text, its description,
+        // whether it searches sheets, the view type and discipline, case sensitivity, the revision filters and the
+        // parameter filter.
+        internal string LCFPNCMMFOEFBDKDJPAIHCAHGHDDGDLCCLJC() { return GetSearchText(); }
+        internal string DNMJLKFJDKKKBABFHGBGFNAFFIFJBCGFLLFE() { return GetSearchTextDescription(); }
+        internal bool HGDIPKKFHJONEHPOHAFBJKMOLMPHJGGAFGGH() { return GetSearchForSheets(); }
+        internal int? MNIDLCEKLFGEHFLKNGOJKJLNGPAPGHALOKBE() { return GetViewType(); }
+        internal int? HGDBCCKEKEGJPANOBDCHHPEEAMIPPOKECENF() { return GetViewDiscipline(); }
+        internal bool BAMCIIIMIPFBJODILLLGOFBJHFGGOKKGNCHO() { return GetCaseSensitiveSearch(); }
+        internal bool NLLMEJDLCONACONLHKIGFEJIBMKKENAJJPLM() { return GetWildcardFilterByRevisionSequences(); }
+        internal string FDBLIOMCOGHGACJAOHNAPLBIGDALHCENJDFL() { return GetWildcardRevisionCustomSequences(); }
+        internal bool LBDJKGHLMDHFLIIFGFMJGDPGDBPCKFDAAFFK() { return GetWildcardRevisionHighestIssued(); }
+        internal bool MDEPKMKEEBEHDAHKKEOBKIALCFMBKKEOANOI() { return GetWildcardRevisionHighestDefined(); }
+        internal string OFDFLNCBFHFIEADOCLIIBOAJNAPMJMNODMGC(bool performValidation) { return GetWildcardFilterByParameters_searching(performValidation); }
     }
 }

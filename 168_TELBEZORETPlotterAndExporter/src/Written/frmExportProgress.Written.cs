@@ -27,9 +27,10 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members frmExportProgress's callers use that no piece declares, written from those calls.
     partial class frmExportProgress
     {
-        internal Label lblTaskConfigs { get; set; }
-        internal Label lblTaskConfigsProgress { get; set; }
-        internal ProgressBar pbBatchConfigs { get; set; }
-        internal ProgressBar pbTaskConfigs { get; set; }
+        // The dialog's task and overall (batch) lines under the names the export reads them by.
+        internal Label lblTaskConfigs => lblSingleTask;
+        internal Label lblTaskConfigsProgress => lblCurrent;
+        internal ProgressBar pbBatchConfigs => prgOverallProgress;
+        internal ProgressBar pbTaskConfigs => prgSingleTask;
     }
 }

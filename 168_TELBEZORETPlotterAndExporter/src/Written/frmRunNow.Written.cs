@@ -27,10 +27,12 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members frmRunNow's callers use that no piece declares, written from those calls.
     partial class frmRunNow
     {
-        internal CheckBox chkCombinePdfs { get; set; }
-        internal CheckBox chkIncludeWarnings { get; set; }
-        internal CheckBox chkSaveLogToFile { get; set; }
-        internal CheckBox chkShowLog { get; set; }
-        internal TextBox txtEmailAddresses { get; set; }
+        // The dialog's options under the names the run reads them by: its first option (combining the PDFs), its hidden
+        // one (warnings included, checked), the log file, showing the log and the addresses the log is sent to.
+        internal CheckBox chkCombinePdfs => chkPrimaryOption;
+        internal CheckBox chkIncludeWarnings => chkHiddenOption;
+        internal CheckBox chkSaveLogToFile => chkCreateLogFiles;
+        internal CheckBox chkShowLog => chkShowLogWhenDone;
+        internal TextBox txtEmailAddresses => txtEmailTo;
     }
 }

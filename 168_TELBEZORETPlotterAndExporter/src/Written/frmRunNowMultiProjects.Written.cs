@@ -27,10 +27,21 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members frmRunNowMultiProjects's callers use that no piece declares, written from those calls.
     partial class frmRunNowMultiProjects
     {
-        internal List<Document> GetSelectedDocuments() { return default; }
-        internal CheckBox chkCombinePdfs { get; set; }
-        internal CheckBox chkIncludeWarnings { get; set; }
-        internal CheckBox chkSaveLogToFile { get; set; }
-        internal TextBox txtEmailAddresses { get; set; }
+        internal List<Document> GetSelectedDocuments() { return GetCheckedDocs(); }
+        // The log file and the addresses the log is sent to, under the names the run reads them by.
+        internal CheckBox chkSaveLogToFile => chkLog;
+        internal TextBox txtEmailAddresses => txtWhereToSend;
+        // The two options the run asks for that this dialog's layout lacks (its pause and result file options are other
+        // ones): added below its options when the run first asks for them.
+        private CheckBox combinePdfs, includeWarnings;
+        internal CheckBox chkCombinePdfs => combinePdfs ?? (combinePdfs = AddOption("Combine the PDFs into one file", 184));
+        internal CheckBox chkIncludeWarnings => includeWarnings ?? (includeWarnings = AddOption("Include warnings in the log", 204));
+
+        private CheckBox AddOption(string text, int top)
+        {
+            CheckBox option = new CheckBox { AutoSize = true, Left = 33, Top = top, Text = text };
+            Controls.Add(option);
+            return option;
+        }
     }
 }
