@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinTree;
 
@@ -12,7 +13,8 @@ namespace TELBEZO.RET.PlotterAndExporter
         /// message line; each tree with its context menus. The handlers the pieces name after a tree and an event are
         /// joined to it (treeViewMyViews.../myViewsControl... to the views tree, exportTree_... to the formats tree), the
         /// tool strip's run and scheduler buttons to the runs and the task list, the wildcard searches' commands to the
-        /// views tree's menus.
+        /// views tree's menus, a format's and an entry's commands to the formats tree's menus, the configuration's and the
+        /// window's commands to a File menu.
         /// </summary>
         private void InitializeComponent()
         {
@@ -31,6 +33,18 @@ namespace TELBEZO.RET.PlotterAndExporter
             this.btnRunNowSingleDocument.Click += (sender, e) => RunNow();
             this.btnRunNowAllDocuments.Click += (sender, e) => RunNowMultipleProjects();
             this.btnScheduler.Click += (sender, e) => ShowScheduledTasks();
+            // The configuration's and the window's commands the pieces hold (MainForm.2, .7, .9, .10, .PlotterAndExporter).
+            ToolStripDropDownButton file = new ToolStripDropDownButton("File");
+            file.DropDownItems.Add("New", null, (sender, e) => newConfig(true));
+            file.DropDownItems.Add("Open...", null, (sender, e) => { bool loaded; loadConfig(true, string.Empty, false, out loaded); });
+            file.DropDownItems.Add("Save", null, (sender, e) => { bool cancelled; SaveExistingData(out cancelled); });
+            file.DropDownItems.Add("Save As...", null, (sender, e) => { bool cancelled; SaveConfigurationAs(out cancelled); });
+            file.DropDownItems.Add("Validate", null, (sender, e) => ShowValidationEvents(true));
+            file.DropDownItems.Add("Event Log...", null, (sender, e) => ShowEventLog());
+            file.DropDownItems.Add("Options...", null, (sender, e) => ShowOptions());
+            file.DropDownItems.Add("User Guide", null, (sender, e) => ShowUserGuide());
+            file.DropDownItems.Add("About", null, (sender, e) => ShowAboutForm());
+            this.toolStrip1.Items.Insert(0, file);
 
             this.navigationHeaderPanel = new Panel { Dock = DockStyle.Top, Height = 40 };
             this.ultraNavigationTabButtons = new UltraTree { Dock = DockStyle.Fill };
@@ -130,6 +144,12 @@ namespace TELBEZO.RET.PlotterAndExporter
             this.CNNIOPMPDGPKOPJKBMEGAAGJIKAJADJPIDEE.Items.AddRange(new ToolStripItem[] { this.CKLALDMJOFGILKJEACBDDAPLKLCPAMEEPNBL, this.EHMDKMCODJHCNGDKEILLJKLDBBBGBAIHHPKL, this.FDMNDIKDLMELBCOIBMEEDCGIHBCFJAAEMDMC });
             this.EHMDKMCODJHCNGDKEILLJKLDBBBGBAIHHPKL.Click += this.editSelectionDocumentToolstripMenuItem_Click;
             this.FDMNDIKDLMELBCOIBMEEDCGIHBCFJAAEMDMC.Click += this.editSelectionToolstripMenuItem_Click;
+            // A format's own commands (MainForm.7, .9): its export settings, a wildcard search added to it, under the format
+            // menu's item that stays shown (exportTree_MouseDown hides the others while the format has no entries); an
+            // entry's removal.
+            this.IOBBPJJOLPAIOEFDICCHMGNBCKLBCBIKEMGN.DropDownItems.Add("Export Settings...", null, (sender, e) => ShowExportFormatSettings(BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC));
+            this.IOBBPJJOLPAIOEFDICCHMGNBCKLBCBIKEMGN.DropDownItems.Add("Add Wildcard Search...", null, (sender, e) => AddWildcardViewSearch(BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC, null));
+            this.CNNIOPMPDGPKOPJKBMEGAAGJIKAJADJPIDEE.Items.Add("Remove", null, (sender, e) => RemoveNodes(BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC.Selected ? outputFormatsControl.SelectedNodes.ToList() : new System.Collections.Generic.List<UltraTreeNode> { BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC }));
 
             this.myViewsControl.MouseDown += this.treeViewMouseDown_1;
             this.myViewsControl.MouseDown += this.treeViewMouseDown_2;
