@@ -121,9 +121,17 @@ namespace RevitHost
             }).ToList();
         }
 
-        /// <summary>The named class of the assembly, created; null, and said so, when the assembly doesn't hold it.</summary>
+        /// <summary>
+        /// The named class of the assembly, created; null, and said so, when the assembly doesn't hold it. An assembly
+        /// the add-in asks for that isn't found is then read by its name from the add-in's folder.
+        /// </summary>
         private static T Create<T>(string assemblyPath, string className) where T : class
         {
+            AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
+            {
+                string candidate = Path.Combine(Path.GetDirectoryName(assemblyPath), new AssemblyName(e.Name).Name + ".dll");
+                return File.Exists(candidate) ? Assembly.LoadFrom(candidate) : null;
+            };
             Type type = File.Exists(assemblyPath) ? Assembly.LoadFrom(assemblyPath).GetType(className) : null;
             if (type == null || !typeof(T).IsAssignableFrom(type))
             {

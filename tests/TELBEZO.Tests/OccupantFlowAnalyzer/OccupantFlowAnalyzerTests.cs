@@ -28,18 +28,22 @@ namespace TELBEZO.Tests.OccupantFlowAnalyzer
         [Fact]
         public void CommandStopsAtTheProductDataKeyCheck()
         {
-            UIApplication session = Session();
-            App app = new App();
-            Assert.Equal(Result.Succeeded, app.OnStartup(new UIControlledApplication(session)));
-            IExternalCommand command = new Command();
-            string message = string.Empty;
+            // Started from the Revit host on its manifest, as the README starts it, in a process of its own: the host,
+            // not the tests' binding redirects, finds the resource reader MainForm's layout asks for. Mono writes each
+            // exception thrown, with its stack.
+            string copy = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".json");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "OccupantFlowAnalyzer", "Building.json"), copy);
 
-            // The main form asks the product data (read with the product's own key) whether the product is free; the
-            // key is refused, and so is the report of it, which names the tool from the same data.
-            UnauthorizedAccessException refusal = Assert.Throws<UnauthorizedAccessException>(() => command.Execute(new ExternalCommandData(session), ref message, new ElementSet()));
-            app.OnShutdown(new UIControlledApplication(session));
+            var (exitCode, text) = RevitHost.RevitHostTests.Host(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OccupantFlowAnalyzer.addin"), "OccupantFlowAnalyzer", copy, "--trace=E:all");
 
-            Assert.Equal("The authorization key is invalid.", refusal.Message);
+            // MainForm is laid out, then asks the product data (read with the product's own key) whether the product
+            // is free; the key is refused, and so is the report of it, which names the tool from the same data.
+            string first = text.Split(new[] { "EXCEPTION handling: " }, StringSplitOptions.None).First(e => e.Contains("OccupantFlowAnalyzer.Command.Execute"));
+            Assert.StartsWith("System.UnauthorizedAccessException: The authorization key is invalid.", first);
+            Assert.Contains("OccupantFlowAnalyzer.Common.get_IsFree ()", first);
+            Assert.Contains("OccupantFlowAnalyzer.MainForm..ctor ()", first);
+            Assert.Equal(1, exitCode);
+            Assert.Contains("Command TELBEZO.RET.OccupantFlowAnalyzer.Command threw System.UnauthorizedAccessException: The authorization key is invalid.\nCommand result: Failed", text);
         }
 
         [Fact]

@@ -5,20 +5,26 @@ using Xunit;
 
 namespace TELBEZO.Tests.RevitHost
 {
-    /// <summary>The Revit host started as the README starts it, on an add-in's .addin manifest (the sample manifests, beside the assemblies).</summary>
+    /// <summary>
+    /// The Revit host started as the README starts it, from its own build folder, on an add-in's .addin manifest (the
+    /// sample manifests, beside the assemblies).
+    /// </summary>
     [Collection("Revit")]
     public class RevitHostTests
     {
         private static readonly string Folder = AppDomain.CurrentDomain.BaseDirectory;
 
-        internal static (int ExitCode, string Text) Host(string manifest, string command, string document = null)
+        /// <summary>monoOptions: MONO_ENV_OPTIONS for the host (--trace=E:all writes each exception thrown, with its stack).</summary>
+        internal static (int ExitCode, string Text) Host(string manifest, string command, string document = null, string monoOptions = null)
         {
             document = document ?? Path.Combine(Folder, "Data", "Revit", "Rooms.json");
-            var start = new ProcessStartInfo("mono", $"\"{Path.Combine(Folder, "RevitHost.exe")}\" \"{document}\" \"{manifest}\" {command}")
+            var start = new ProcessStartInfo("mono", $"\"{Path.GetFullPath(Path.Combine(Folder, "../../../../stubs/RevitHost/bin/Debug/RevitHost.exe"))}\" \"{document}\" \"{manifest}\" {command}")
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true
             };
+            if (monoOptions != null)
+                start.EnvironmentVariables["MONO_ENV_OPTIONS"] = monoOptions;
             using (var host = Process.Start(start))
             {
                 var read = host.StandardOutput.ReadToEndAsync();
