@@ -529,7 +529,9 @@ namespace TELBEZO.CIM.SheetGenerator
             var settingsFolder = string.Empty;
             string appName = GetApplicationDisplayName();
 
-            settingsFolder = Path.Combine(Path.Combine(Path.GetDirectoryName(Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments)), "TELBEZO Software"), appName);
+            // Where the machine gives no common documents folder, the shared application data folder is used.
+            string commonDocumentsFolder = Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments);
+            settingsFolder = Path.Combine(Path.Combine(commonDocumentsFolder.Length > 0 ? Path.GetDirectoryName(commonDocumentsFolder) : Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "TELBEZO Software"), appName);
             // Lookup order: shared folder first, then the ProgramData support templates, then the
             // roaming AppData ones; a found template is copied into the shared folder so later
             // calls hit the first branch.

@@ -110,7 +110,9 @@ namespace TELBEZO.Licensing.Client
 		/// </summary>
 		internal static string BaseLogFolder()
 		{
-			string rootFolder = Path.Combine(Path.GetDirectoryName(Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments)), "ROOT_FOLDER_NAME");
+			// Where the machine gives no common documents folder, the shared application data folder is used.
+			string commonDocumentsFolder = Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments);
+			string rootFolder = Path.Combine(commonDocumentsFolder.Length > 0 ? Path.GetDirectoryName(commonDocumentsFolder) : Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "ROOT_FOLDER_NAME");
 			string logFolder = Path.Combine(rootFolder, "LOG_FOLDER_NAME");
 			if (!Directory.Exists(rootFolder))
 			{

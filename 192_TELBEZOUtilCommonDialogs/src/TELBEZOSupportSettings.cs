@@ -129,8 +129,10 @@ namespace TELBEZO.Util.CommonDialogs
         private static string GetAppDataPath()
         {
             // The parent of Common Documents is used, e.g. C:\Users\Public\Documents gives
-            // C:\Users\Public\TELBEZO\WallLegends.
-            string loopsFolder = Path.Combine(Path.Combine(Path.GetDirectoryName(Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments)), "TELBEZO"), "WallLegends");
+            // C:\Users\Public\TELBEZO\WallLegends. Where the machine gives no common documents
+            // folder, the shared application data folder is used.
+            string commonDocumentsFolder = Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments);
+            string loopsFolder = Path.Combine(Path.Combine(commonDocumentsFolder.Length > 0 ? Path.GetDirectoryName(commonDocumentsFolder) : Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "TELBEZO"), "WallLegends");
 
             // Make sure it exists first, since this is where the settings file will be stored:
             if (!Directory.Exists(loopsFolder))

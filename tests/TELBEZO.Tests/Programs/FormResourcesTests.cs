@@ -49,16 +49,6 @@ namespace TELBEZO.Tests.Programs
         private static object AppLicensingForm(string name) =>
             Make(typeof(TELBEZO.RET.AppLicensing.LicenseManager).Assembly, "TELBEZO.RET.AppLicensing." + name, LicenceCore());
 
-        /// <summary>The support settings live under Windows' common documents, which Mono lacks: they are handed over in memory.</summary>
-        private static object WithSupportSettings(Func<object> make)
-        {
-            FieldInfo settings = typeof(TELBEZO.Util.CommonDialogs.TELBEZOSupportSettings).GetField("_defaultInstance", BindingFlags.Static | BindingFlags.NonPublic);
-            object before = settings.GetValue(null);
-            settings.SetValue(null, new TELBEZO.Util.CommonDialogs.TELBEZOSupportSettings());
-            try { return make(); }
-            finally { settings.SetValue(null, before); }
-        }
-
         private const string KeyRefused = "The authorization key is invalid.";
         private const string ScheduleXLCommon = "TELBEZO.RET.ScheduleXL.Common";
         private const string AnyCheck = "";
@@ -111,8 +101,8 @@ namespace TELBEZO.Tests.Programs
                 editor.Show();
                 return editor;
             }, null),
-            ["CommonDialogs.AboutForm"] = (() => WithSupportSettings(() => new TELBEZO.Util.CommonDialogs.AboutForm(new TELBEZO.Util.CommonDialogs.AboutFormData(
-                "PartsSwapper", "TELBEZO Parts Swapper", "2026", "25.0", "ENU", string.Empty, typeof(TELBEZO.CIM.PartsSwapper.OptionsForm).Assembly))), null),
+            ["CommonDialogs.AboutForm"] = (() => new TELBEZO.Util.CommonDialogs.AboutForm(new TELBEZO.Util.CommonDialogs.AboutFormData(
+                "PartsSwapper", "TELBEZO Parts Swapper", "2026", "25.0", "ENU", string.Empty, typeof(TELBEZO.CIM.PartsSwapper.OptionsForm).Assembly)), null),
             ["CommonDialogs.SelectFilesControl"] = (() => new TELBEZO.Util.CommonDialogs.SelectFilesControl(), null),
         };
 

@@ -119,27 +119,16 @@ namespace TELBEZO.Tests.Revit
         {
             UIControlledApplication revit = new UIControlledApplication(RevitTestSupport.OpenSession("Rooms.json"));
             Startup startup = StartedOn(revit);
-            // The support settings live under Windows' common documents, which Mono lacks: they are
-            // handed over in memory, as loading them would.
-            FieldInfo supportSettings = typeof(TELBEZO.Util.CommonDialogs.TELBEZOSupportSettings).GetField("_defaultInstance", BindingFlags.Static | BindingFlags.NonPublic);
-            supportSettings.SetValue(null, new TELBEZO.Util.CommonDialogs.TELBEZOSupportSettings());
-            try
+            using (new SuiteConfigFile((string)Call(startup, "GetSuiteConfigPath"), new[] { "Renumbering", "missing" }))
             {
-                using (new SuiteConfigFile((string)Call(startup, "GetSuiteConfigPath"), new[] { "Renumbering", "missing" }))
-                {
-                    object[] args = { null };
-                    Call(startup, "CreateRibbonItems", args);
+                object[] args = { null };
+                Call(startup, "CreateRibbonItems", args);
 
-                    Assert.Equal(new[] { "Renumbering" }, (List<string>)args[0]);
-                    RibbonPanel tools = revit.GetRibbonTabNames().SelectMany(revit.GetRibbonPanels).Single(p => p.Name == "TELBEZO Tools");
-                    PushButton renumbering = tools.GetItems().OfType<PushButton>().Single();
-                    Assert.Equal(Path.Combine(SuiteFolder, "TELBEZO.RET.Renumbering.dll"), renumbering.AssemblyName);
-                    Assert.Equal("TELBEZO.RET.Renumbering.Command", renumbering.ClassName);
-                }
-            }
-            finally
-            {
-                supportSettings.SetValue(null, null);
+                Assert.Equal(new[] { "Renumbering" }, (List<string>)args[0]);
+                RibbonPanel tools = revit.GetRibbonTabNames().SelectMany(revit.GetRibbonPanels).Single(p => p.Name == "TELBEZO Tools");
+                PushButton renumbering = tools.GetItems().OfType<PushButton>().Single();
+                Assert.Equal(Path.Combine(SuiteFolder, "TELBEZO.RET.Renumbering.dll"), renumbering.AssemblyName);
+                Assert.Equal("TELBEZO.RET.Renumbering.Command", renumbering.ClassName);
             }
         }
 

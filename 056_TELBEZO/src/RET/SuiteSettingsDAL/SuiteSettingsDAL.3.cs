@@ -57,8 +57,10 @@ namespace TELBEZO.RET.SuiteSettingsDAL
         {
             string result = string.Empty;
             // Uses the parent of CommonDocuments, so the folder sits next to the common Documents
-            // folder, not inside it.
-            result = Path.Combine(Path.Combine(Path.GetDirectoryName( Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments)), "TELBEZOSoftware"), "RoamingSettings");
+            // folder, not inside it. Where the machine gives no common documents folder, the shared
+            // application data folder is used.
+            string commonDocumentsFolder = Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments);
+            result = Path.Combine(Path.Combine(commonDocumentsFolder.Length > 0 ? Path.GetDirectoryName(commonDocumentsFolder) : Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "TELBEZOSoftware"), "RoamingSettings");
             if (!Directory.Exists(result))
             {
                 try
