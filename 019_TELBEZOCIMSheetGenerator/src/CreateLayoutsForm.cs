@@ -246,6 +246,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			ControlsHelpers.SetComboboxValue(this.cmbProfileViewshapeLayer, generalSettings.ProfileViewshapeLayer, true);
 			ControlsHelpers.SetComboboxValue(this.cmbPlanPrintAreaBlock, generalSettings.PlanPrintAreaBlockName, true);
 			ControlsHelpers.SetComboboxValue(this.cmbProfilePrintAreaBlock, generalSettings.ProfilePrintAreaBlockName, true);
+			ControlsHelpers.SetComboboxItems(this.cmbLayout, Layouts.GetLayouts(this.Document.Database, generalSettings.PlanPrintAreaBlockName, generalSettings.ProfilePrintAreaBlockName).Select(l => l.Name).ToList(), false);
 			ControlsHelpers.SetComboboxValue(this.cmbLayout, settings.LayoutName, false);
 			ControlsHelpers.SetComboboxValue(this.cmbNorthArrowBlock, settings.NorthArrowBlockName, false);
 

@@ -1650,6 +1650,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				throw new InvalidOperationException("The specified settings are intended for creation only.");
 			}
 			ShowProgress(1);
+			GeneralSettings.SheetSetFileToUse = GeneralSettings.SheetSetFile;
 			ProcessResult result = new ProcessResult(true, this.Document.Editor);
 			var updateLayoutsSettings = this.LayoutSettings as UpdateLayoutsSettings;
 			try {

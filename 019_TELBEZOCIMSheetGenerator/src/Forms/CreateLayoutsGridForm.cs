@@ -333,7 +333,10 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                 }
 
                 // Get the document again in case the instance of the one we were using is invalid now.
+                Database startedIn = Document.Database;
                 Document = Application.DocumentManager.MdiActiveDocument;
+                // The groups of the drawing the window started in stand in the drawing it ends in.
+                PlanGroups.Where(p => p.Database == startedIn).ToList().ForEach(p => p.Database = Document.Database);
 
                 // Let the user know how it all went
                 if (result != null)
@@ -565,6 +568,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             }
             ControlsHelpers.SetComboboxValue(cmbPlanViewshapeLayer, planViewshapeLayer, true);
             ControlsHelpers.SetComboboxValue(cmbPlanPrintAreaBlock, siteSettings.PlanPrintAreaBlockName, true);
+            ControlsHelpers.SetComboboxItems(cmbLayout, SiteLayouts.GetSiteLayouts(Document.Database, siteSettings.PlanPrintAreaBlockName, siteSettings.PlanViewshapeLayer, SelectedPlanGroup).Select(l => l.Name).ToList(), false);
             ControlsHelpers.SetComboboxValue(cmbLayout, settings.LayoutName, false);
             ControlsHelpers.SetComboboxValue(cmbNorthArrowBlock, settings.NorthArrowBlockName, false);
             ControlsHelpers.SetComboboxValue(cmbNorthArrowBlockLayer, settings.NorthArrowBlockLayer, false);

@@ -80,7 +80,7 @@ namespace TELBEZO.CIM.SheetGenerator
             chkAutoDistCalc = Place(groupBox3, new CheckBox { Text = "Calculate the distance between matchlines" }, 8, 20, 300);
             defaultNameLabel = Place(groupBox3, new Label(), 320, 24, 200);
             namePanel = Place(groupBox3, new Panel { Height = 26 }, 4, 44, 320);
-            txtDistBwMatchLines = Place(namePanel, new TextBox(), 4, 2, 120, "Distance between matchlines:");
+            txtDistBwMatchLines = Place(namePanel, new TextBox(), 4, 2, 120, "Distance between matchlines:", 180);
             txtRoundSttNrst = Place(groupBox3, new TextBox(), 8, 74, 120, "Round stations to:");
             var positioning = Place(groupBox3, new Panel { Height = 26 }, 4, 100, 520);
             rbOffsetCntr = Place(positioning, new RadioButton { Text = "Centered" }, 4, 2, 100);

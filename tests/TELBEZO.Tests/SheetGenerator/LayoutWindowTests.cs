@@ -99,6 +99,24 @@ namespace TELBEZO.Tests.SheetGenerator
             }
         }
 
+        /// <summary>A second template layout "Bare Sheet" (listed before "Layout"): its own viewport, no print area block.</summary>
+        private static void AddBareSheet(LayoutDrawing d, Database db)
+        {
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var sheet = new BlockTableRecord { Name = BlockTableRecord.PaperSpace + "1" };
+                ((BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForWrite)).Add(sheet);
+                tr.AddNewlyCreatedDBObject(sheet, true);
+                var own = new Viewport { Width = 420, Height = 297, CenterPoint = new Autodesk.AutoCAD.Geometry.Point3d(210, 148.5, 0) };
+                sheet.AppendEntity(own);
+                tr.AddNewlyCreatedDBObject(own, true);
+                var layout = new Layout { LayoutName = "Bare Sheet", BlockTableRecordId = sheet.ObjectId, TabOrder = 2 };
+                ((DBDictionary)tr.GetObject(db.LayoutDictionaryId, OpenMode.ForWrite)).SetAt("Bare Sheet", layout);
+                tr.AddNewlyCreatedDBObject(layout, true);
+                tr.Commit();
+            }
+        }
+
         /// <summary>The viewport on a layout of a drawing (after the layout's own).</summary>
         internal static Viewport FirstViewport(Transaction tr, Database db, OpenMode mode, string layoutName)
         {
@@ -214,15 +232,16 @@ namespace TELBEZO.Tests.SheetGenerator
         }
 
         /// <summary>CREATELAYOUTS' window: opening, it shows the saved settings (plan only, 4 layouts a drawing, the sheet
-        /// set); its view shape page lists the plan view shapes; Finish makes the sheet drawings (4, 4 and 2 layouts);
-        /// closing writes the settings back (the layouts a drawing changed to 5).</summary>
+        /// set, the template layout "Layout" rather than "Bare Sheet" listed before it); its view shape page lists the plan
+        /// view shapes; Finish makes the sheet drawings (4, 4 and 2 layouts); closing writes the settings back (the layouts
+        /// a drawing changed to 5).</summary>
         [Fact]
         public void CreateLayoutsWindow_ShowsTheSavedSettings_FinishMakesTheSheets_AndClosingWritesThemBack()
         {
-            using (var d = new LayoutDrawing())
+            using (var d = new LayoutDrawing(AddBareSheet))
             {
                 var saved = FreshUserSettings();
-                saved.CreateLayoutsSettings = new CreateLayoutsSettings { PlanAndProfile = false, PlanOnly = true, NumberOfLayoutsPerDrawing = 4 };
+                saved.CreateLayoutsSettings = new CreateLayoutsSettings { PlanAndProfile = false, PlanOnly = true, NumberOfLayoutsPerDrawing = 4, LayoutName = "Layout" };
                 saved.GeneralSettings = new GeneralSettings { SheetSetFile = d.SheetSet, LayoutStorageMode = LayoutStorageType.DrawingSheetSet };
 
                 var form = Behind("CreateLayoutsForm", d.Document);
@@ -238,6 +257,7 @@ namespace TELBEZO.Tests.SheetGenerator
                 var wizard = Control<TabControl>(form, "wizardControl");
                 Run(form, "wizardControl_Selecting", wizard, new TabControlCancelEventArgs(wizard.TabPages[1], 1, false, TabControlAction.Selecting));
                 Assert.Equal(10, Control<DataGridView>(form, "dgvViewshapes").Rows.Count);
+                Assert.Equal("Layout", Control<ComboBox>(form, "cmbLayout").Text);
                 wizard.SelectedIndex = 1;
                 Guarded(() => Run(form, "CreateLayouts"));
 
@@ -252,10 +272,11 @@ namespace TELBEZO.Tests.SheetGenerator
             }
         }
 
-        /// <summary>UPDATELAYOUTS' window, opened in a sheet drawing CREATELAYOUTS made (a layout's viewport since panned
-        /// away): it shows the saved settings (plan only, the north arrow); its last page lists the drawing's ten layouts
-        /// from the first, each with the view shape range it shows, ticked; Finish aims the moved viewport at its view
-        /// shape again; closing writes the settings back.</summary>
+        /// <summary>UPDATELAYOUTS' window, opened in a new session (the settings read from their file) in a sheet drawing
+        /// CREATELAYOUTS made (two layouts' viewports since panned away): it shows the saved settings (plan only, the north
+        /// arrow); its last page lists the drawing's ten layouts from the first, each with the view shape range it shows,
+        /// ticked; with the second unticked, Finish aims the first's viewport at its view shape again and leaves the
+        /// second's; closing writes the settings back.</summary>
         [Fact]
         public void UpdateLayoutsWindow_ShowsTheSavedSettings_FinishAimsTheLayoutsAgain_AndClosingWritesThemBack()
         {
@@ -267,10 +288,13 @@ namespace TELBEZO.Tests.SheetGenerator
                 Guarded(() => Call(T("Layouts"), New("Layouts", d.Document, general, create), "CreateLayouts", found));
                 var sheets = AcadApp.DocumentManager.Open(d.InFolder("road sheets.dwg"), false);
                 var aimed = MoveViewport(sheets.Database, "Layout 1 ");
+                MoveViewport(sheets.Database, "Layout 2 ");
 
                 var saved = FreshUserSettings();
                 saved.UpdateLayoutsSettings = new UpdateLayoutsSettings { PlanAndProfile = false, PlanOnly = true, AlignmentName = "Alignment 1", NorthArrowBlockName = "NorthArrow" };
                 saved.GeneralSettings = general;
+                Run(saved, "WriteSettings");
+                FreshSaved();
                 var form = Behind("UpdateLayoutsForm", sheets);
                 Run(form, "MainForm_Shown", form, EventArgs.Empty);
 
@@ -285,8 +309,9 @@ namespace TELBEZO.Tests.SheetGenerator
                 Assert.Equal(10, rows.Count);
                 Assert.Equal(new object[] { "Layout 1 (Alignment 1 [0+00 - 1+00])", "Plan:  0+00  -  1+00" }, new[] { rows[0].Cells["dgvcLayoutName"].Value, rows[0].Cells["dgvcStationRange"].Value });
                 Assert.All(rows, r => Assert.Equal(true, r.Cells["dgvcUpdate"].Value));
+                rows[1].Cells["dgvcUpdate"].Value = false;
                 wizard.SelectedIndex = 2;
-                Guarded(() => Run(form, "UpdateLayouts"));
+                Run(form, "UpdateLayouts");
 
                 Assert.True(form.IsDisposed, string.Join("\n", d.Session.Dialogs));
                 using (var tr = sheets.Database.TransactionManager.StartTransaction())
@@ -294,6 +319,7 @@ namespace TELBEZO.Tests.SheetGenerator
                     var updated = FirstViewport(tr, sheets.Database, OpenMode.ForRead, "Layout 1 ");
                     Assert.True(updated.ViewTarget.IsEqualTo(aimed.Target), updated.ViewTarget + " " + aimed.Target);
                     Assert.Equal(aimed.Height, updated.ViewHeight, 6);
+                    Assert.Equal(1, FirstViewport(tr, sheets.Database, OpenMode.ForRead, "Layout 2 ").ViewHeight);
                 }
 
                 Control<CheckBox>(form, "chkInsertMatchlineBlocks").Checked = false;
@@ -304,15 +330,16 @@ namespace TELBEZO.Tests.SheetGenerator
         }
 
         /// <summary>CREATESITELAYOUTS' window: opening, it shows the drawing's last plan group (PG) with its saved site
-        /// settings and the user's layout settings; its view shape page lists the group's two site view shapes by
-        /// sheet id; Finish makes the sheet drawing with a layout per sheet id; closing writes the settings back.</summary>
+        /// settings and the user's layout settings (the template layout "Layout", not "Bare Sheet"); its view shape page
+        /// lists the group's two site view shapes by sheet id; Finish makes the sheet drawing with a layout per sheet id;
+        /// closing writes the settings back and leaves the plan group in the drawing the window ends in.</summary>
         [Fact]
         public void CreateSiteLayoutsWindow_ShowsThePlanGroupsSettings_FinishMakesItsSheets_AndClosingWritesThemBack()
         {
-            using (var d = new LayoutDrawing(AddSitePlanGroup))
+            using (var d = new LayoutDrawing((drawing, db) => { AddSitePlanGroup(drawing, db); AddBareSheet(drawing, db); }))
             {
                 var saved = FreshUserSettings();
-                saved.CreateLayoutsSiteSettings = new CreateLayoutsSiteSettings { PlanGroup = "PG", DrawingNameTemplate = "<DrawingName> site" };
+                saved.CreateLayoutsSiteSettings = new CreateLayoutsSiteSettings { PlanGroup = "PG", DrawingNameTemplate = "<DrawingName> site", LayoutName = "Layout" };
                 var form = Behind("Forms.CreateLayoutsGridForm", d.Document, PlanGroups(d.Document.Database));
                 Run(form, "CreateLayoutsGridForm_Shown", form, EventArgs.Empty);
 
@@ -327,6 +354,7 @@ namespace TELBEZO.Tests.SheetGenerator
                 Run(form, "wizardControl_Selecting", wizard, new TabControlCancelEventArgs(wizard.TabPages[1], 1, false, TabControlAction.Selecting));
                 Assert.Equal(new[] { "A-1", "A-2" }, Control<DataGridView>(form, "dgvViewshapes").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["dgvcViewshapeLayoutId"].Value));
                 Run(form, "wizardControl_Selecting", wizard, new TabControlCancelEventArgs(wizard.TabPages[2], 2, false, TabControlAction.Selecting));
+                Assert.Equal("Layout", Control<ComboBox>(form, "cmbLayout").Text);
                 wizard.SelectedIndex = 2;
                 Guarded(() => Run(form, "CreateLayouts"));
 
@@ -337,6 +365,8 @@ namespace TELBEZO.Tests.SheetGenerator
                 Run(form, "CreateLayoutsGridForm_FormClosing", form, new FormClosingEventArgs(CloseReason.UserClosing, false));
                 Assert.Equal("<DrawingName> sheets", FreshSaved().CreateLayoutsSiteSettings.DrawingNameTemplate);
                 Assert.Equal("1:1", FreshSaved().SiteSettings.ViewportScale);
+                var open = (System.Collections.Generic.List<PlanGroup>)Call(T("SheetGenerator"), null, "ReadPlanGroupsFromDrawing", AcadApp.DocumentManager.MdiActiveDocument.Database);
+                Assert.Equal(new[] { "PG" }, open.Select(g => g.PlanGroupName));
             }
         }
 
