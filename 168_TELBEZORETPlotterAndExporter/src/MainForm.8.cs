@@ -53,68 +53,68 @@ namespace TELBEZO.RET.PlotterAndExporter
             {
                 case ExportFormat.Printed:
                 {
-                    // Only the first view row in sort order is edited. If the setting has no view
-                    // rows, FirstOrDefault returns null and the later reads of the row throw
+                    // The row edited is the entry's own (its node's Tag). If the setting holds no
+                    // such row, FirstOrDefault returns null and the later reads of the row throw
                     // NullReferenceException.
                     printerViewRow = CurrentPlotAndExportConfigRow.GetSingleExportPrinterSettingRowWithID(exportSettingRowID)
                                                              .GetExportPrinterViewRowsBySortOrder()
-                                                             .FirstOrDefault();
+                                                             .FirstOrDefault(row => row == e.Tag);
                     break;
                 }
                 case ExportFormat.PDF:
                 {
                     pdfViewRow = CurrentPlotAndExportConfigRow.GetSingleExportPDFSettingRowWithID(exportSettingRowID)
                                                      .GetExportPDFViewRowsBySortOrder()
-                                                     .FirstOrDefault();
+                                                     .FirstOrDefault(row => row == e.Tag);
                     break;
                 }
                 case ExportFormat.DWG:
                 {
                     dwgViewRow = CurrentPlotAndExportConfigRow.GetSingleExportDWGSettingRowWithID(exportSettingRowID)
                                                      .GetExportDWGViewRowsBySortOrder()
-                                                     .FirstOrDefault();
+                                                     .FirstOrDefault(row => row == e.Tag);
                     break;
                 }
                 case ExportFormat.DXF:
                 {
                     dxfViewRow = CurrentPlotAndExportConfigRow.GetSingleExportDXFSettingRowWithID(exportSettingRowID)
                                                      .GetExportDXFViewRowsBySortOrder()
-                                                     .FirstOrDefault();
+                                                     .FirstOrDefault(row => row == e.Tag);
                     break;
                 }
                 case ExportFormat.DGN:
                 {
                     dgnViewRow = CurrentPlotAndExportConfigRow.GetSingleExportDGNSettingRowWithID(exportSettingRowID)
                                                      .GetExportDGNViewRowsBySortOrder()
-                                                     .FirstOrDefault();
+                                                     .FirstOrDefault(row => row == e.Tag);
                     break;
                 }
                 case ExportFormat.DWF:
                 {
                     dwfdwfxViewRow = CurrentPlotAndExportConfigRow.GetSingleExportDWFDWFxSettingRowWithID(exportSettingRowID)
                                                              .GetExportDWFDWFxViewRowsBySortOrder()
-                                                             .FirstOrDefault();
+                                                             .FirstOrDefault(row => row == e.Tag);
                     break;
                 }
                 case ExportFormat.Navisworks:
                 {
                     navisworksViewRow = CurrentPlotAndExportConfigRow.GetSingleExportNavisworksSettingRowWithID(exportSettingRowID)
                                                                    .GetExportNavisworksViewRowsBySortOrder()
-                                                                   .FirstOrDefault();
+                                                                   .FirstOrDefault(row => row == e.Tag);
                     break;
                 }
                 case ExportFormat.IFC:
                 {
                     ifcViewRow = CurrentPlotAndExportConfigRow.GetSingleExportIFCSettingRowWithID(exportSettingRowID)
                                                      .GetExportIFCViewRowsBySortOrder()
-                                                     .FirstOrDefault();
+                                                     .FirstOrDefault(row => row == e.Tag);
                     break;
                 }
                 case ExportFormat.FBX:
                 {
                     fbxViewRow = CurrentPlotAndExportConfigRow.GetSingleExportFBXSettingRowWithID(exportSettingRowID)
                                                      .GetExportFBXViewRowsBySortOrder()
-                                                     .FirstOrDefault();
+                                                     .FirstOrDefault(row => row == e.Tag);
                     break;
                 }
                 // Formats without a row type here stop the edit before any dialog is shown.
@@ -149,9 +149,9 @@ namespace TELBEZO.RET.PlotterAndExporter
                     case ExportFormat.Printed:
                     {
                         nameToLoad = printerViewRow.Name;
-                        // Only a Schedule view type opens the dialog as an element view. Every
-                        // other stored value, including Undefined, opens it as a non-element view.
-                        if (printerViewRow.ViewType == (int)RevitViewType.Schedule)
+                        // Only a sheet search's view type (DrawingSheet) opens the dialog as a sheet
+                        // search. Every other stored value, including Undefined, opens it as a view search.
+                        if (printerViewRow.ViewType == (int)ViewType.DrawingSheet)
                         {
                             loadIsElementView = true;
                         }
@@ -180,7 +180,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     case ExportFormat.PDF:
                     {
                         nameToLoad = pdfViewRow.Name;
-                        if (pdfViewRow.ViewType == (int)RevitViewType.Schedule)
+                        if (pdfViewRow.ViewType == (int)ViewType.DrawingSheet)
                         {
                             loadIsElementView = true;
                         }
@@ -204,7 +204,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     case ExportFormat.DWG:
                     {
                         nameToLoad = dwgViewRow.Name;
-                        if (dwgViewRow.ViewType == (int)RevitViewType.Schedule)
+                        if (dwgViewRow.ViewType == (int)ViewType.DrawingSheet)
                         {
                             loadIsElementView = true;
                         }
@@ -228,7 +228,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     case ExportFormat.DXF:
                     {
                         nameToLoad = dxfViewRow.Name;
-                        if (dxfViewRow.ViewType == (int)RevitViewType.Schedule)
+                        if (dxfViewRow.ViewType == (int)ViewType.DrawingSheet)
                         {
                             loadIsElementView = true;
                         }
@@ -252,7 +252,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     case ExportFormat.DGN:
                     {
                         nameToLoad = dgnViewRow.Name;
-                        if (dgnViewRow.ViewType == (int)RevitViewType.Schedule)
+                        if (dgnViewRow.ViewType == (int)ViewType.DrawingSheet)
                         {
                             loadIsElementView = true;
                         }
@@ -276,7 +276,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     case ExportFormat.DWF:
                     {
                         nameToLoad = dwfdwfxViewRow.Name;
-                        if (dwfdwfxViewRow.ViewType == (int)RevitViewType.Schedule)
+                        if (dwfdwfxViewRow.ViewType == (int)ViewType.DrawingSheet)
                         {
                             loadIsElementView = true;
                         }
@@ -300,7 +300,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     case ExportFormat.Navisworks:
                     {
                         nameToLoad = navisworksViewRow.Name;
-                        if (navisworksViewRow.ViewType == (int)RevitViewType.Schedule)
+                        if (navisworksViewRow.ViewType == (int)ViewType.DrawingSheet)
                         {
                             loadIsElementView = true;
                         }
@@ -324,7 +324,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     case ExportFormat.IFC:
                     {
                         nameToLoad = ifcViewRow.Name;
-                        if (ifcViewRow.ViewType == (int)RevitViewType.Schedule)
+                        if (ifcViewRow.ViewType == (int)ViewType.DrawingSheet)
                         {
                             loadIsElementView = true;
                         }
@@ -348,7 +348,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     case ExportFormat.FBX:
                     {
                         nameToLoad = fbxViewRow.Name;
-                        if (fbxViewRow.ViewType == (int)RevitViewType.Schedule)
+                        if (fbxViewRow.ViewType == (int)ViewType.DrawingSheet)
                         {
                             loadIsElementView = true;
                         }
@@ -370,10 +370,10 @@ namespace TELBEZO.RET.PlotterAndExporter
                         break;
                     }
                 }
-                // The false argument and the recent schedule settings go to the dialog along with
+                // The false argument and the document's functions go to the dialog along with
                 // the loaded row values. The dialog is created here and reused on every retry.
                 insertForm = new frmAddEditWildcardViewSearch(exportFormat,
-                                                              _recentViewScheduleSettings,
+                                                              revitFunctions,
                                                               false, nameToLoad,
                                                               loadIsElementView,
                                                               typeToLoad, disciplineToLoad,
@@ -421,13 +421,13 @@ namespace TELBEZO.RET.PlotterAndExporter
                         if (insertForm.IsElementView())
                         {
                             // The dialog gives a yes/no answer, so only two view types are ever
-                            // stored: Schedule or Undefined. Any other value stored before is
+                            // stored: DrawingSheet or Undefined. Any other value stored before is
                             // replaced on save.
-                            printerViewRow.ViewType = (int)RevitViewType.Schedule;
+                            printerViewRow.ViewType = (int)ViewType.DrawingSheet;
                         }
                         else
                         {
-                            printerViewRow.ViewType = (int)RevitViewType.Undefined;
+                            printerViewRow.ViewType = (int)ViewType.Undefined;
                         }
 
                         // A typed DataRow cannot take a null int, so an empty filter clears the
@@ -483,11 +483,11 @@ namespace TELBEZO.RET.PlotterAndExporter
                         pdfViewRow.Name = insertForm.GetName();
                         if (insertForm.IsElementView())
                         {
-                            pdfViewRow.ViewType = (int)RevitViewType.Schedule;
+                            pdfViewRow.ViewType = (int)ViewType.DrawingSheet;
                         }
                         else
                         {
-                            pdfViewRow.ViewType = (int)RevitViewType.Undefined;
+                            pdfViewRow.ViewType = (int)ViewType.Undefined;
                         }
 
                         if (type.HasValue)
@@ -532,11 +532,11 @@ namespace TELBEZO.RET.PlotterAndExporter
                         dwgViewRow.Name = insertForm.GetName();
                         if (insertForm.IsElementView())
                         {
-                            dwgViewRow.ViewType = (int)RevitViewType.Schedule;
+                            dwgViewRow.ViewType = (int)ViewType.DrawingSheet;
                         }
                         else
                         {
-                            dwgViewRow.ViewType = (int)RevitViewType.Undefined;
+                            dwgViewRow.ViewType = (int)ViewType.Undefined;
                         }
 
                         if (type.HasValue)
@@ -581,11 +581,11 @@ namespace TELBEZO.RET.PlotterAndExporter
                         dxfViewRow.Name = insertForm.GetName();
                         if (insertForm.IsElementView())
                         {
-                            dxfViewRow.ViewType = (int)RevitViewType.Schedule;
+                            dxfViewRow.ViewType = (int)ViewType.DrawingSheet;
                         }
                         else
                         {
-                            dxfViewRow.ViewType = (int)RevitViewType.Undefined;
+                            dxfViewRow.ViewType = (int)ViewType.Undefined;
                         }
 
                         if (type.HasValue)
@@ -630,11 +630,11 @@ namespace TELBEZO.RET.PlotterAndExporter
                         dgnViewRow.Name = insertForm.GetName();
                         if (insertForm.IsElementView())
                         {
-                            dgnViewRow.ViewType = (int)RevitViewType.Schedule;
+                            dgnViewRow.ViewType = (int)ViewType.DrawingSheet;
                         }
                         else
                         {
-                            dgnViewRow.ViewType = (int)RevitViewType.Undefined;
+                            dgnViewRow.ViewType = (int)ViewType.Undefined;
                         }
 
                         if (type.HasValue)
@@ -679,11 +679,11 @@ namespace TELBEZO.RET.PlotterAndExporter
                         dwfdwfxViewRow.Name = insertForm.GetName();
                         if (insertForm.IsElementView())
                         {
-                            dwfdwfxViewRow.ViewType = (int)RevitViewType.Schedule;
+                            dwfdwfxViewRow.ViewType = (int)ViewType.DrawingSheet;
                         }
                         else
                         {
-                            dwfdwfxViewRow.ViewType = (int)RevitViewType.Undefined;
+                            dwfdwfxViewRow.ViewType = (int)ViewType.Undefined;
                         }
 
                         if (type.HasValue)
@@ -728,11 +728,11 @@ namespace TELBEZO.RET.PlotterAndExporter
                         navisworksViewRow.Name = insertForm.GetName();
                         if (insertForm.IsElementView())
                         {
-                            navisworksViewRow.ViewType = (int)RevitViewType.Schedule;
+                            navisworksViewRow.ViewType = (int)ViewType.DrawingSheet;
                         }
                         else
                         {
-                            navisworksViewRow.ViewType = (int)RevitViewType.Undefined;
+                            navisworksViewRow.ViewType = (int)ViewType.Undefined;
                         }
 
                         if (type.HasValue)
@@ -777,11 +777,11 @@ namespace TELBEZO.RET.PlotterAndExporter
                         ifcViewRow.Name = insertForm.GetName();
                         if (insertForm.IsElementView())
                         {
-                            ifcViewRow.ViewType = (int)RevitViewType.Schedule;
+                            ifcViewRow.ViewType = (int)ViewType.DrawingSheet;
                         }
                         else
                         {
-                            ifcViewRow.ViewType = (int)RevitViewType.Undefined;
+                            ifcViewRow.ViewType = (int)ViewType.Undefined;
                         }
 
                         if (type.HasValue)
@@ -826,11 +826,11 @@ namespace TELBEZO.RET.PlotterAndExporter
                         fbxViewRow.Name = insertForm.GetName();
                         if (insertForm.IsElementView())
                         {
-                            fbxViewRow.ViewType = (int)RevitViewType.Schedule;
+                            fbxViewRow.ViewType = (int)ViewType.DrawingSheet;
                         }
                         else
                         {
-                            fbxViewRow.ViewType = (int)RevitViewType.Undefined;
+                            fbxViewRow.ViewType = (int)ViewType.Undefined;
                         }
 
                         if (type.HasValue)

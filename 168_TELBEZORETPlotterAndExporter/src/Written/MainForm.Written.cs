@@ -42,6 +42,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         private PlotterAndExporterDS.PlotAndExportConfigRow _plotterAndExporterData => plotAndExportConfigRow;
         private PlotterAndExporterDS.PlotAndExportConfigRow m_PlotAndExportConfigRow => plotAndExportConfigRow;
         private PlotterAndExporterDS.PlotAndExportConfigRow JMSSuite => plotAndExportConfigRow;
+        private PlotterAndExporterDS.PlotAndExportConfigRow CurrentPlotAndExportConfigRow => plotAndExportConfigRow;
         // The document's functions, its data file functions and the wildcard search library.
         private RevitDocumentFunctions KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK => revitFunctions;
         private RevitDocumentFunctions _revitDocumentFunctions { get { return revitFunctions; } set { revitFunctions = value; } }
@@ -232,6 +233,9 @@ namespace TELBEZO.RET.PlotterAndExporter
         private ExportFormat ConvertToExportFormat(string text) { return FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(text); }
         private ExportFormat GetExportFormatFromText(string text) { return FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(text); }
         private ExportFormat GetPrintSetupNameForTreeNode(string text) { return FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(text); }
+        private ExportFormat ParseExportFormat(string text) { return FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(text); }
+        // A wildcard entry's text in the formats tree before its description (as CreateNodesForPlotAndExportRow names it).
+        private const string _PREFIX_WILDCARD_VIEW = "Wildcard: ";
 
         private void PopulateMyViewsTree() { PopulateViewTree(); }
         private void PopulateWildcardSearches() { ApplyWildcardSearchLibrary(); }
@@ -321,14 +325,21 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void EnableOrDisableMainForm() { ComputeCheckCountAndUpdateMessagePanel(); }
         private void UpdateButtons() { ComputeCheckCountAndUpdateMessagePanel(); }
 
-        /// <summary>An entry of a format is edited in its format's export settings.</summary>
+        /// <summary>An entry of a format is edited: a wildcard entry in the wildcard dialog (EditWildcardView, MainForm.8),
+        /// another in its format's export settings.</summary>
         private void editSelectionToolstripMenuItem_Click(object sender, EventArgs e)
+        {
+            UltraTreeNode entry = BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC;
+            if (entry?.Parent == null) return;
+            if (entry.Tag is DataRow row && (bool)row["IsNameWildcard"]) EditWildcardView(entry);
+            else ShowExportFormatSettings(entry.Parent);
+        }
+
+        // The global edit is of the format's export settings (the settings are kept per format).
+        private void editSelectionDocumentToolstripMenuItem_Click(object sender, EventArgs e)
         {
             if (BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC?.Parent != null) ShowExportFormatSettings(BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC.Parent);
         }
-
-        // The global edit is the same: the settings are kept per format.
-        private void editSelectionDocumentToolstripMenuItem_Click(object sender, EventArgs e) { editSelectionToolstripMenuItem_Click(sender, e); }
 
         #endregion
 

@@ -41,5 +41,19 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal bool LBDJKGHLMDHFLIIFGFMJGDPGDBPCKFDAAFFK() { return GetWildcardRevisionHighestIssued(); }
         internal bool MDEPKMKEEBEHDAHKKEOBKIALCFMBKKEOANOI() { return GetWildcardRevisionHighestDefined(); }
         internal string OFDFLNCBFHFIEADOCLIIBOAJNAPMJMNODMGC(bool performValidation) { return GetWildcardFilterByParameters_searching(performValidation); }
+
+        // The same entries under the names MainForm.8 (the edit of a format's wildcard entry) reads them by: the search
+        // text and its box, whether it searches sheets, the discipline, case sensitivity, the description and the
+        // revision filters.
+        internal string GetName() { return GetSearchText(); }
+        internal TextBox NameTextBox => txtSearchText;
+        internal bool IsElementView() { return GetSearchForSheets(); }
+        internal int? GetDiscipline() { return GetViewDiscipline(); }
+        internal bool IsSearchCaseSensitive() { return GetCaseSensitiveSearch(); }
+        internal string GetDescription() { return GetSearchTextDescription(); }
+        internal bool FilterBySequences() { return GetWildcardFilterByRevisionSequences(); }
+        internal string GetSequencesToFilter() { return GetWildcardRevisionCustomSequences(); }
+        internal bool FilterByHighestIssued() { return GetWildcardRevisionHighestIssued(); }
+        internal bool FilterByHighestDefined() { return GetWildcardRevisionHighestDefined(); }
     }
 }

@@ -72,12 +72,14 @@ namespace TELBEZO.Tests.PlotterAndExporter
                 () => new frmExportSettingsDGNCustom(config.GetAllExportDGNSettingRows().Single(), functions),
                 () => new frmAddEditWildcardViewSearch(new WildcardSearch { SearchForSheets = true }, functions, true, false),
                 () => new frmAddEditWildcardViewSearch(ExportFormat.PDF, functions, true, null, null, null, null, null, null, false, string.Empty, false, false, string.Empty),
-                // A search that found nothing (the stand-in's dashboard data give the views' discipline no display name,
-                // which the results list shows).
+                // A search that found nothing.
                 () => new frmWildcardSearchResults(new List<TELBEZO.Revit.DashboardData.DashboardDS.ProjectViewRow>(), false, "Level*", doc),
                 () => new frmRunNow(),
                 () => new frmRunNowMultiProjects(),
                 () => new OptionsForm(functions),
+                // Built, though the kept window opens neither: a warning, and the formats to add entries to.
+                () => new frmWarning(),
+                () => new frmAddToMultipleFormats(new Infragistics.Win.UltraWinTree.UltraTree().Nodes),
             };
             List<string> failures = new List<string>();
             foreach (Func<Form> make in forms)

@@ -18,8 +18,8 @@ using Common = TELBEZO.RET.PlotterAndExporter.Common;
 namespace TELBEZO.Tests.PlotterAndExporter
 {
     /// <summary>
-    /// The main window on a stand-in document (tests/TELBEZO.Tests/Data/PlotterAndExporter/Export.json: floor plans "Level 1"
-    /// and "Level 2"). The command makes it as Command does; its constructor stops at the licence check, so the tests go on
+    /// The main window on a stand-in document (tests/TELBEZO.Tests/Data/PlotterAndExporter/Window.json: floor plans "Level 1"
+    /// and "Level 2", sheet A101 "Plans" with a title block, sheet set "Issue Set"). The command makes it as Command does; its constructor stops at the licence check, so the tests go on
     /// behind it with the steps the constructor takes there (the dashboard library authorized with the tests' key, as
     /// ExportTests do, the document's functions, the trees' fixed nodes, the first configuration and its formats tree),
     /// then show the window, whose Load fills the views tree.
@@ -41,8 +41,9 @@ namespace TELBEZO.Tests.PlotterAndExporter
             if (File.Exists(userSettingsFile)) userSettingsBefore = File.ReadAllText(userSettingsFile);
             Directory.CreateDirectory(folder);
             string document = Path.Combine(folder, "Offices.json");
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "PlotterAndExporter", "Export.json"), document);
-            UIApplication session = new UIApplication(new Autodesk.Revit.ApplicationServices.Application("2026"));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "PlotterAndExporter", "Window.json"), document);
+            // Revit 2021: the version the wildcard dialog's parameter filtering control (TELBEZO.Revit.UserControls) accepts.
+            UIApplication session = new UIApplication(new Autodesk.Revit.ApplicationServices.Application("2021"));
             doc = session.OpenAndActivateDocument(document).Document;
             new PlotterAndExporterDefaultSettings { WildcardSearchLibraryDatabaseFileName = Path.Combine(folder, "Wildcards.xml"), RememberLastConfigOnStartup = false }.OverwriteFileWithCurrent();
             // What the command does before it makes the window: the shared settings read, the command's data kept.
@@ -125,6 +126,9 @@ namespace TELBEZO.Tests.PlotterAndExporter
             UltraTreeNode floorPlans = ViewsTree(form).GetNodeByKey(((int)ViewType.FloorPlan).ToString());
             Assert.Equal(new[] { "Level 1", "Level 2" }, floorPlans.Nodes.Select(n => n.Text).ToArray());
             Assert.IsType<TELBEZO.Revit.DashboardData.DashboardDS.ProjectViewRow>(floorPlans.Nodes[0].Tag);
+            // The sheet by its number and name, and the sheet set.
+            Assert.Equal("A101 / Plans", Assert.Single(ViewsTree(form).GetNodeByKey(((int)ViewType.DrawingSheet).ToString()).Nodes).Text);
+            Assert.Equal("Issue Set", Assert.Single(ViewsTree(form).GetNodeByKey("ViewSheetSets").Nodes).Text);
             // A format node for each export setting of the new configuration (the product's defaults).
             Assert.Equal(new[] { "PDF", "Printer", "DWG", "DXF", "DGN", "DWF DWFx", "IFC", "FBX", "Navisworks", "TELBEZO Model Compare" },
                 FormatsTree(form).Nodes.Select(n => n.Text).ToArray());
@@ -173,6 +177,103 @@ namespace TELBEZO.Tests.PlotterAndExporter
 
             Assert.Equal(2, UltraTreeUtilsAll(views).Count(n => n.Text == "All levels"));
             Assert.Equal(2, new WildcardSearchLibrary(library, true).Wildcards.Count(w => w.SearchText == "Level*"));
+        }
+
+        private static void ClickOK(frmAddEditWildcardViewSearch dialog) =>
+            ((Button)typeof(frmAddEditWildcardViewSearch).GetField("btnOK", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).PerformClick();
+
+        /// <summary>Runs what opens the wildcard dialog (modal); each time the dialog shows, the next step is done in it. Each
+        /// other window that opens meanwhile (a message box, an error report) is written down by its title and closed.</summary>
+        private static List<string> InWildcardDialog(Action open, params Action<frmAddEditWildcardViewSearch>[] steps)
+        {
+            List<string> others = new List<string>();
+            int next = 0;
+            bool busy = false;
+            using (Timer timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    List<Form> boxes = Application.OpenForms.Cast<Form>().Where(f => !(f is MainForm) && !(f is frmAddEditWildcardViewSearch)).ToList();
+                    foreach (Form box in boxes) { others.Add(box.Text); box.Close(); }
+                    frmAddEditWildcardViewSearch dialog = Application.OpenForms.OfType<frmAddEditWildcardViewSearch>().FirstOrDefault(f => f.Visible);
+                    if (boxes.Count > 0 || busy || dialog == null || next == steps.Length) return;
+                    busy = true;
+                    Action<frmAddEditWildcardViewSearch> step = steps[next++];
+                    dialog.BeginInvoke((Action)(() =>
+                    {
+                        try { step(dialog); }
+                        catch (Exception x) { others.Add(x.GetType().Name + ": " + x.Message); dialog.Close(); }
+                        finally { busy = false; }
+                    }));
+                };
+                timer.Start();
+                open();
+            }
+            return others;
+        }
+
+        [Fact]
+        public void ANewWildcardSearchIsRefusedBlankAndAddedWithItsText()
+        {
+            MainForm form = OpenWindow();
+            UltraTree views = ViewsTree(form);
+            // The views tree's background menu (below its nodes, collapsed).
+            foreach (UltraTreeNode root in views.Nodes) root.Expanded = false;
+            Raise(views, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 2, views.Height - 2, 0));
+            ToolStripItem newSearch = views.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "New Wildcard Search...");
+
+            List<string> others = InWildcardDialog(newSearch.PerformClick,
+                ClickOK,
+                dialog => { dialog.txtSearchText.Text = "Roof*"; ClickOK(dialog); });
+
+            // The blank search text got the dialog's own message, and nothing else opened.
+            Assert.Equal(new[] { "Invalid input" }, others);
+            UltraTreeNode search = Node(views, "Roof*");
+            Assert.Same(Field<UltraTreeNode>(form, "myWildcardsNode"), search.Parent.Parent);
+            Assert.True(new WildcardSearchLibrary(Path.Combine(folder, "Wildcards.xml"), true).Wildcards.Single(w => w.SearchText == "Roof*").SearchForSheets);
+        }
+
+        [Fact]
+        public void AWildcardEntryOfAFormatIsEditedInTheWildcardDialog()
+        {
+            TELBEZO.Revit.UserControls.ParameterFilteringSettingsForProjectsDS filters = new TELBEZO.Revit.UserControls.ParameterFilteringSettingsForProjectsDS();
+            filters.Initialize();
+            WildcardSearchLibrary searches = new WildcardSearchLibrary(Path.Combine(folder, "Wildcards.xml"), false);
+            searches.Wildcards.Add(new WildcardSearch { SearchText = "Level*", Description = "All levels", ViewType = (int)ViewType.FloorPlan, wildcardParameterFilterSettings = filters.SaveToXMLString() });
+            searches.Save();
+            MainForm form = OpenWindow();
+            UltraTree formats = FormatsTree(form);
+            UltraTreeNode pdf = formats.Nodes.Single(n => n.Text == "PDF");
+            // A view on PDF, then the search dropped on the view's entry (so the search's entry comes after it).
+            System.Drawing.Point at = formats.PointToScreen(Inside(formats, pdf));
+            Raise(formats, "OnDragDrop", new DragEventArgs(new DataObject(new List<UltraTreeNode> { Node(ViewsTree(form), "Level 1") }), 0, at.X, at.Y, DragDropEffects.All, DragDropEffects.Copy));
+            pdf.Expanded = true;
+            at = formats.PointToScreen(Inside(formats, pdf.Nodes[0]));
+            Raise(formats, "OnDragDrop", new DragEventArgs(new DataObject(new List<UltraTreeNode> { Node(ViewsTree(form), "All levels") }), 0, at.X, at.Y, DragDropEffects.All, DragDropEffects.Copy));
+            UltraTreeNode entry = pdf.Nodes.Cast<UltraTreeNode>().Single(n => n.Text == "Wildcard: All levels");
+
+            // Right-clicked, then "Edit" from the entry's menu.
+            at = Inside(formats, entry);
+            Raise(formats, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, at.X, at.Y, 0));
+            ToolStripItem edit = formats.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "&Edit");
+            string loaded = null;
+            List<string> others = InWildcardDialog(edit.PerformClick, dialog =>
+            {
+                loaded = dialog.txtSearchText.Text;
+                dialog.txtSearchText.Text = "Level 2*";
+                dialog.txtDescription.Text = "Upper levels";
+                ClickOK(dialog);
+            });
+
+            Assert.Empty(others);
+            Assert.Equal("Level*", loaded);
+            Assert.Equal("Wildcard: Upper levels", entry.Text);
+            PlotterAndExporterDS.ExportPDFViewRow row = Assert.IsType<PlotterAndExporterDS.ExportPDFViewRow>(entry.Tag);
+            Assert.Equal("Level 2*", row.Name);
+            Assert.Equal("Upper levels", row.WildcardDescription);
+            Assert.Equal((int)ViewType.FloorPlan, row.WildcardViewType);
+            // The view's entry before it is untouched.
+            Assert.Equal("Level 1", ((PlotterAndExporterDS.ExportPDFViewRow)pdf.Nodes.Cast<UltraTreeNode>().Single(n => n != entry).Tag).Name);
         }
 
         [Fact]

@@ -155,7 +155,7 @@ namespace Autodesk.Revit.DB
         OST_StructuralTruss = -2900130,
         OST_TelephoneDeviceTags = -2900131,
         OST_TelephoneDevices = -2900132,
-        OST_TitleBlocks = -2900133,
+        OST_TitleBlocks = -2000280, // the number PlotterAndExporter casts for it
         OST_Topography = -2900134,
         OST_TrussTags = -2900135,
         OST_WallTags = -2900136,

@@ -48,8 +48,9 @@ namespace Autodesk.Revit.DB
         LEVEL_IS_BUILDING_STORY = -1007111,
         // The name ViewCreator (186) reads whether a level is one its schedules use.
         LEVEL_IS_SCHEDULE_LEVEL = -1007119,
-        SHEET_NUMBER = -1007400,
-        SHEET_NAME = -1007401,
+        // Sheet number and name, and (below) a title block's width and height: the numbers PlotterAndExporter casts for them.
+        SHEET_NUMBER = -1007401,
+        SHEET_NAME = -1007400,
         PHASE_CREATED = -1012101,
         PHASE_DEMOLISHED = -1012102,
         ELEM_TYPE_PARAM = -1002052,
@@ -89,8 +90,8 @@ namespace Autodesk.Revit.DB
         FIRE_RATING = -1010002,
         DOOR_FIRE_RATING = -1010003,
         // Used by SheetAssistant.
-        SHEET_WIDTH = -1011001,
-        SHEET_HEIGHT = -1011002,
+        SHEET_WIDTH = -1007410,
+        SHEET_HEIGHT = -1007411,
         SHEET_SCALE = -1011003,
         FAMILY_WIDTH_PARAM = -1011004,
         FAMILY_HEIGHT_PARAM = -1011005,
