@@ -5,12 +5,13 @@ namespace TELBEZO.Revit.DashboardData
 {
     /// <summary>
     /// Written from its callers (no folder holds it; callers name it in TELBEZO.Revit.DashboardData): the filter
-    /// operators offered for each kind of stored value, and the text a combo box shows for each.
+    /// operators offered for each kind of stored value, and the text a combo box shows for each (a blank box: Unknown).
     /// </summary>
     public static class ParameterFilterOperatorUtils
     {
         private static readonly Dictionary<ParameterFilterOperator, string> displayTexts = new Dictionary<ParameterFilterOperator, string>
         {
+            { ParameterFilterOperator.Unknown, "" },
             { ParameterFilterOperator.Equals, "equals" },
             { ParameterFilterOperator.DoesNotEqual, "does not equal" },
             { ParameterFilterOperator.Contains, "contains" },

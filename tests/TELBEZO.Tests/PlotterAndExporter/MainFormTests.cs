@@ -234,6 +234,32 @@ namespace TELBEZO.Tests.PlotterAndExporter
         }
 
         [Fact]
+        public void ANewWildcardSearchSwitchedFromSheetsToViewsIsSavedAsAViewsSearch()
+        {
+            MainForm form = OpenWindow();
+            UltraTree views = ViewsTree(form);
+            foreach (UltraTreeNode root in views.Nodes) root.Expanded = false;
+            Raise(views, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 2, views.Height - 2, 0));
+            ToolStripItem newSearch = views.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "New Wildcard Search...");
+            RadioButton Choice(frmAddEditWildcardViewSearch dialog, string name) =>
+                (RadioButton)typeof(frmAddEditWildcardViewSearch).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+
+            // Views, back to Sheets, and Views again: each switch reads the blank filter rows back into the control.
+            List<string> others = InWildcardDialog(newSearch.PerformClick, dialog =>
+            {
+                Choice(dialog, "radSearchInViews").Checked = true;
+                Choice(dialog, "radSearchInSheets").Checked = true;
+                Choice(dialog, "radSearchInViews").Checked = true;
+                dialog.txtSearchText.Text = "Level*";
+                dialog.txtDescription.Text = "All levels";
+                ClickOK(dialog);
+            });
+
+            Assert.Empty(others);
+            Assert.False(new WildcardSearchLibrary(Path.Combine(folder, "Wildcards.xml"), true).Wildcards.Single(w => w.SearchText == "Level*").SearchForSheets);
+        }
+
+        [Fact]
         public void AWildcardEntryOfAFormatIsEditedInTheWildcardDialog()
         {
             TELBEZO.Revit.UserControls.ParameterFilteringSettingsForProjectsDS filters = new TELBEZO.Revit.UserControls.ParameterFilteringSettingsForProjectsDS();
