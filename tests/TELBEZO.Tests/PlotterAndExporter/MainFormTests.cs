@@ -212,17 +212,21 @@ namespace TELBEZO.Tests.PlotterAndExporter
             return others;
         }
 
+        /// <summary>"New Wildcard Search..." of the views tree's background menu (below its nodes, collapsed).</summary>
+        private static ToolStripItem NewWildcardSearch(UltraTree views)
+        {
+            foreach (UltraTreeNode root in views.Nodes) root.Expanded = false;
+            Raise(views, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 2, views.Height - 2, 0));
+            return views.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "New Wildcard Search...");
+        }
+
         [Fact]
         public void ANewWildcardSearchIsRefusedBlankAndAddedWithItsText()
         {
             MainForm form = OpenWindow();
             UltraTree views = ViewsTree(form);
-            // The views tree's background menu (below its nodes, collapsed).
-            foreach (UltraTreeNode root in views.Nodes) root.Expanded = false;
-            Raise(views, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 2, views.Height - 2, 0));
-            ToolStripItem newSearch = views.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "New Wildcard Search...");
 
-            List<string> others = InWildcardDialog(newSearch.PerformClick,
+            List<string> others = InWildcardDialog(NewWildcardSearch(views).PerformClick,
                 ClickOK,
                 dialog => { dialog.txtSearchText.Text = "Roof*"; ClickOK(dialog); });
 
@@ -236,16 +240,11 @@ namespace TELBEZO.Tests.PlotterAndExporter
         [Fact]
         public void ANewWildcardSearchSwitchedFromSheetsToViewsIsSavedAsAViewsSearch()
         {
-            MainForm form = OpenWindow();
-            UltraTree views = ViewsTree(form);
-            foreach (UltraTreeNode root in views.Nodes) root.Expanded = false;
-            Raise(views, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 2, views.Height - 2, 0));
-            ToolStripItem newSearch = views.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "New Wildcard Search...");
             RadioButton Choice(frmAddEditWildcardViewSearch dialog, string name) =>
                 (RadioButton)typeof(frmAddEditWildcardViewSearch).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
 
             // Views, back to Sheets, and Views again: each switch reads the blank filter rows back into the control.
-            List<string> others = InWildcardDialog(newSearch.PerformClick, dialog =>
+            List<string> others = InWildcardDialog(NewWildcardSearch(ViewsTree(OpenWindow())).PerformClick, dialog =>
             {
                 Choice(dialog, "radSearchInViews").Checked = true;
                 Choice(dialog, "radSearchInSheets").Checked = true;
