@@ -83,7 +83,7 @@ namespace TELBEZO.CIM.AutoGrader
             // stops the search there. If no child qualifies, the list stays empty.
             foreach (ChildFeatureLineWrapper child in item.ChildFeatureLines)
             {
-                if (child.SelectedMethod == MethodSelectionEnum.DistanceToSurface || child.SelectedMethod == MethodSelectionEnum.DistanceToRelativeElevation)
+                if (child.SelectedMethod == MethodSelectionEnum.DistanceAtSlope || child.SelectedMethod == MethodSelectionEnum.DistanceToRelativeElevation)
                 {
                     if (child.SelectedCalculateElevationFromEnum != CalculateElevationFromEnum.Native)
                     {
@@ -259,7 +259,7 @@ namespace TELBEZO.CIM.AutoGrader
                             }
 
                             Point3d endPoint;
-                            if (childFeatureLine.SelectedMethod == MethodSelectionEnum.DistanceToSurface)
+                            if (childFeatureLine.SelectedMethod == MethodSelectionEnum.DistanceAtSlope)
                             {
                                 using (Transaction trans = doc.TransactionManager.StartTransaction())
                                 {
