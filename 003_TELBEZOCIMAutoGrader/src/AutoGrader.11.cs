@@ -193,9 +193,10 @@ namespace TELBEZO.CIM.AutoGrader
             //Use possible correct solution for purging Breakline Names
 
             //access breakline from selected surface
-            if (currentFamily.SelectedSurface != default(Handle))
+            if (confirmMessage == DialogResult.Yes && currentFamily.SelectedSurface != default(Handle))
             {
                 ObjectId surfaceId = db.GetObjectId(false, currentFamily.SelectedSurface, 0);
+                using (doc.LockDocument())
                 using (TinSurface surface = surfaceId.GetObject(OpenMode.ForWrite) as TinSurface)
                 {
 
