@@ -113,7 +113,7 @@ namespace TELBEZO.CIM.AutoGrader
 
                             }
 
-                            if (pline.Closed == false)
+                            if (featLine.Closed && pline.Closed == false)
                             {
                                 pline.AddVertexAt(pointsCollection.Count, new Point2d(featLine.StartPoint.X, featLine.StartPoint.Y), 0, 0, 0);
                             }
