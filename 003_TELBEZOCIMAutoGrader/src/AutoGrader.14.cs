@@ -415,10 +415,9 @@ namespace TELBEZO.CIM.AutoGrader
                                 }
                                 catch
                                 {
-                                    // If the surface has no elevation under a vertex, the method
-                                    // returns here. No polyline or feature line is created for any
-                                    // vertex.
-                                    return;
+                                    // If the surface has no elevation under a vertex, that vertex
+                                    // is skipped and leaves no point, like a failed intersection.
+                                    continue;
                                 }
                                 // Slope is a percentage and its sign is ignored, so 33 and -33
                                 // both give a drop or rise of 0.33 over the 1-unit offset. The ray
