@@ -418,7 +418,7 @@ namespace TELBEZO.CIM.AutoGrader
                                     Point3d halfPt = line.GetPointAtDist(line.Length / 2);
 
 
-                                    double halfElev = halfPt.Z;
+                                    double halfElev = System.Math.Round(halfPt.Z, 4);
                                     var line1 = new Line(line.StartPoint, halfPt);
                                     var line2 = new Line(halfPt, line.EndPoint);
 
@@ -428,7 +428,7 @@ namespace TELBEZO.CIM.AutoGrader
 
                                     if (p2.Z > targetElev)
                                     {
-                                        while (halfElev != targetElev)
+                                        while (halfElev != System.Math.Round(targetElev, 4))
                                         {
                                             if (halfElev < targetElev)
                                             {
@@ -449,7 +449,7 @@ namespace TELBEZO.CIM.AutoGrader
                                     }
                                     else
                                     {
-                                        while (halfElev != targetElev)
+                                        while (halfElev != System.Math.Round(targetElev, 4))
                                         {
 
                                             if (halfElev > targetElev)
