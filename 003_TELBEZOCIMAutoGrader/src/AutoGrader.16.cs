@@ -38,10 +38,10 @@ namespace TELBEZO.CIM.AutoGrader
                         Point2d end2d = new Point2d(segmentEnd.X, segmentEnd.Y);
                         double chordLength = start2d.GetDistanceTo(end2d);
                         double segmentLength = featureLine.GetDistanceAtParameter((double)(j + 1)) - featureLine.GetDistanceAtParameter((double)j);
-                        // Exact equality between the plan chord and the arc length along the line
-                        // is how a segment is classed as straight; any arc, even a shallow one,
-                        // fails this test and is left to the curve pass.
-                        if (chordLength == segmentLength)
+                        // Equality, within the global point tolerance, between the plan chord and
+                        // the arc length along the line is how a segment is classed as straight;
+                        // any arc, even a shallow one, fails this test and is left to the curve pass.
+                        if (Math.Abs(chordLength - segmentLength) <= Tolerance.Global.EqualPoint)
                         {
                             // The count is truncated, so a 25-unit segment at spacing 10 gives 2
                             // points, at stations start+10 and start+20; no point lands on the
@@ -115,10 +115,14 @@ namespace TELBEZO.CIM.AutoGrader
                 else if (childLine.SelectedMethod == MethodSelectionEnum.SlopeToSurface)
                 {
                     // keepDirection decides whether the cross-product normal is used as is or
-                    // turned 180 degrees; None keeps it, Left flips it, and Inwards/Outwards
-                    // depend on the line's winding.
+                    // turned 180 degrees; None and Right keep it, Left flips it, and
+                    // Inwards/Outwards depend on the line's winding.
                     bool keepDirection = false;
                     if (childLine.SelectedSide == ChildSideSelectionEnum.None)
+                    {
+                        keepDirection = true;
+                    }
+                    else if (childLine.SelectedSide == ChildSideSelectionEnum.Right)
                     {
                         keepDirection = true;
                     }
@@ -149,7 +153,7 @@ namespace TELBEZO.CIM.AutoGrader
                         double segmentLength = featureLine.GetDistanceAtParameter((double)(j + 1)) - featureLine.GetDistanceAtParameter((double)j);
                         // Same straight-segment test as the distance method, so curved segments
                         // are never handled here.
-                        if (chordLength == segmentLength)
+                        if (Math.Abs(chordLength - segmentLength) <= Tolerance.Global.EqualPoint)
                         {
                             int count = (int)(chordLength / settings.LineDistanceValue);
                             double distance = featureLine.GetDistanceAtParameter((double)j) + settings.LineDistanceValue;
@@ -226,7 +230,7 @@ namespace TELBEZO.CIM.AutoGrader
                     double segmentLength = featureLine.GetDistanceAtParameter((double)(j + 1)) - featureLine.GetDistanceAtParameter((double)j);
                     // Only segments whose arc length differs from their chord, that is curved
                     // ones, are spaced here.
-                    if (chordLength != segmentLength)
+                    if (Math.Abs(chordLength - segmentLength) > Tolerance.Global.EqualPoint)
                     {
                         double segmentStartDistance = featureLine.GetDistanceAtParameter((double)j);
                         double distanceValue = settings.CurveDistanceValue;
