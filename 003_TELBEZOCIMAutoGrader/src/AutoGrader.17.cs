@@ -252,7 +252,7 @@ namespace TELBEZO.CIM.AutoGrader
                             // having added exactly the wanted entity as the newest one.
                             ObjectId offsetLineId = modelSpace.Cast<ObjectId>().Where(r => !r.IsErased).ToList().Except(GetPreviousObjectIds()).ToList().Last();
 
-                            using (FeatureLine v = offsetLineId.GetObject(OpenMode.ForRead) as FeatureLine)
+                            using (FeatureLine v = offsetLineId.GetObject(OpenMode.ForWrite) as FeatureLine)
                             {
                                 DaylightFrequencySettingsWrapper df = childWrapper.DaylightFrequencySettings;
 
@@ -284,11 +284,12 @@ namespace TELBEZO.CIM.AutoGrader
 
                                             double distanceBetweenPoints = v.GetDistAtPoint(point2) - v.GetDistAtPoint(point1);
 
-                                            // A segment whose 2D chord equals its length along the
-                                            // line is treated as straight. Any other segment is
+                                            // A segment whose 2D chord matches its length along the
+                                            // line, within the drawing tolerance, is treated as
+                                            // straight. Any other segment is
                                             // treated as an arc and is handled in the curve pass
                                             // below.
-                                            if (a == distanceBetweenPoints)
+                                            if (Math.Abs(a - distanceBetweenPoints) <= Autodesk.AutoCAD.Geometry.Tolerance.Global.EqualPoint)
                                             {
                                                 // Points are spread evenly, and the gap is never
                                                 // more than the set spacing. For example, a 25 m
@@ -333,7 +334,7 @@ namespace TELBEZO.CIM.AutoGrader
 
                                             double a = point121.GetDistanceTo(point122);
                                             double distanceBetweenPoints = v.GetDistAtPoint(point2) - v.GetDistAtPoint(point1);
-                                            if (a != distanceBetweenPoints)
+                                            if (Math.Abs(a - distanceBetweenPoints) > Autodesk.AutoCAD.Geometry.Tolerance.Global.EqualPoint)
                                             {
                                                 double firstPointDistance = v.GetDistAtPoint(point1);
                                                 double secondPointDistance = v.GetDistAtPoint(point2);
