@@ -328,7 +328,7 @@ namespace TELBEZO.CIM.AutoGrader
                                     offset = offset.GetNormal() * 1; // where 1 is the distance from our first derivative point where we create our normalized?
                                     // Crossing the tangent with the Z axis gives a horizontal
                                     // perpendicular.
-                                    offset = offset.CrossProduct(Vector3d.ZAxis);
+                                    offset = Vector3d.ZAxis.CrossProduct(offset);
                                     if (!insertLeft)
                                     {
                                         // Rotating 180 degrees about Z reverses the perpendicular
@@ -373,7 +373,7 @@ namespace TELBEZO.CIM.AutoGrader
                                     // target means the crossing lies toward the start.
                                     if (gradePoint.Z > targetElevation)
                                     {
-                                        while (midElevation != targetElevation)
+                                        while (midElevation != Math.Round(targetElevation, 4))
                                         {
                                             if (midElevation < targetElevation)
                                             {
@@ -398,7 +398,7 @@ namespace TELBEZO.CIM.AutoGrader
                                     {
                                         // Elevation rises along the line here, so the comparison
                                         // is reversed.
-                                        while (midElevation != targetElevation)
+                                        while (midElevation != Math.Round(targetElevation, 4))
                                         {
                                             if (midElevation > targetElevation)
                                             {
