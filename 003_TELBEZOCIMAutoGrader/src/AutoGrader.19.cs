@@ -24,11 +24,11 @@ namespace TELBEZO.CIM.AutoGrader
         /// </summary>
         static void FixSelfIntersectingLoops(ObjectId featureLineId)
         {
-            using (FeatureLine featureLine = featureLineId.GetObject(OpenMode.ForRead) as FeatureLine)
+            using (FeatureLine featureLine = featureLineId.GetObject(OpenMode.ForWrite) as FeatureLine)
             {
                 Dictionary<Point3d, List<Point3d>> points = new Dictionary<Point3d, List<Point3d>>();
                 // The flat polyline gives 2D crossings, and its parameters index the same vertices
-                // as the feature line, which lets distances map back.
+                // as the feature line, which lets parameters map back.
                 using (Polyline po = featureLine.ConvertToFlatPoly(true))
                 {
                     var p3DCol = new Point3dCollection();
@@ -107,12 +107,12 @@ namespace TELBEZO.CIM.AutoGrader
                                                         // closing segment up to the end.
                                                         for (int k = (int)po.GetParameterAtPoint(linkCurveD.EndPoint); k < po.EndParam; k++)
                                                         {
-                                                            var p3 = featureLine.GetPointAtDist(po.GetDistanceAtParameter(k));
+                                                            var p3 = featureLine.GetPointAtParameter(k);
                                                             p3Ds.Add(p3);
                                                         }
                                                         // The new PI takes its elevation from the feature
                                                         // line at the crossing's 2D station.
-                                                        var newLinkPoint = featureLine.GetPointAtDist(po.GetDistAtPoint(pSec));
+                                                        var newLinkPoint = featureLine.GetPointAtParameter(po.GetParameterAtPoint(pSec));
                                                         if (p3Ds.Count > 0)
                                                         {
                                                             points.Add(newLinkPoint, p3Ds);
@@ -126,10 +126,10 @@ namespace TELBEZO.CIM.AutoGrader
                                                         // vertices 3, 4 and 5.
                                                         for (int k = (int)po.GetParameterAtPoint(linkCurve.EndPoint); k < (int)po.GetParameterAtPoint(linkCurveD.EndPoint); k++)
                                                         {
-                                                            var p3 = featureLine.GetPointAtDist(po.GetDistanceAtParameter(k));
+                                                            var p3 = featureLine.GetPointAtParameter(k);
                                                             p3Ds.Add(p3);
                                                         }
-                                                        var newLinkPoint = featureLine.GetPointAtDist(po.GetDistAtPoint(pSec));
+                                                        var newLinkPoint = featureLine.GetPointAtParameter(po.GetParameterAtPoint(pSec));
                                                         if (p3Ds.Count > 0)
                                                         {
                                                             points.Add(newLinkPoint, p3Ds);
@@ -273,14 +273,13 @@ namespace TELBEZO.CIM.AutoGrader
 
                 try
                 {
-                    surfaceElevation = surface.FindElevationAtXY(p.X, p.Y);
+                    surfaceElevation = surface.FindElevationAtXY(newP.X, newP.Y);
                 }
                 catch {
                     return Point3d.Origin;
                 }
 
-                // The offset point gets the surface elevation sampled at p, not at the offset
-                // location.
+                // The offset point gets the surface elevation sampled at the offset location.
                 newP = new Point3d(newP.X, newP.Y, surfaceElevation);
                 return newP;
             }
@@ -316,39 +315,38 @@ namespace TELBEZO.CIM.AutoGrader
         {
             var doc = Application.DocumentManager.MdiActiveDocument.Database;
             Point3d newPoint = Point3d.Origin;
-            Dictionary<double, ObjectId> flIds = new Dictionary<double, ObjectId>();
+            List<KeyValuePair<double, ObjectId>> flIds = new List<KeyValuePair<double, ObjectId>>();
             foreach (Handle h in cfl.TargetLines)
             {
                 ObjectId id = doc.GetObjectId(false, h, 0);
                 using (FeatureLine fl = id.GetObject(OpenMode.ForWrite) as FeatureLine)
                 {
                     var dist = fl.GetClosestPointTo(p, false).DistanceTo(p);
-                    // Two target lines at exactly the same closest distance give a duplicate key,
-                    // and Add throws.
-                    flIds.Add(dist, fl.ObjectId);
+                    // Two target lines at exactly the same closest distance are both kept.
+                    flIds.Add(new KeyValuePair<double, ObjectId>(dist, fl.ObjectId));
                 }
             }
-            // Sorting by key and rebuilding the dictionary relies on insertion order for ElementAt
-            // below, so lines are tried nearest first. The order only affects which of two equally
+            // Sorting by key keeps the list in order for the loop below, so lines are tried
+            // nearest first. The order only affects which of two equally
             // distant hits wins after the sort at the end.
-            flIds = flIds.OrderBy(o => o.Key).ToDictionary(o => o.Key, o => o.Value);
+            flIds = flIds.OrderBy(o => o.Key).ToList();
             List<Tuple<double, Point3d, ObjectId>> info = new List<Tuple<double, Point3d, ObjectId>>();
             for (int i = 0; i < flIds.Count; i++)
             {
-                var v2 = flIds.Values.ElementAt(i);
+                var v2 = flIds[i].Value;
                 var fl = v2.GetObject(OpenMode.ForWrite) as FeatureLine;
                 try
                 {
-                    // Both the target line and the direction ray are projected onto a vertical
-                    // plane through p that contains v. Their crossing is where the ray meets the
-                    // line in plan.
-                    Curve tarCurve = fl.BaseCurve.GetOrthoProjectedCurve(new Plane(new Point3d(p.X, p.Y, 0), Vector3d.XAxis.CrossProduct(v)));
+                    // Both the target line and the direction ray are projected onto the flat
+                    // plane at zero elevation. Their crossing is where the ray meets the line in
+                    // plan.
+                    Curve tarCurve = fl.BaseCurve.GetOrthoProjectedCurve(new Plane(new Point3d(p.X, p.Y, 0), Vector3d.ZAxis));
                     Poly3dType poly3DType = new Poly3dType();
                     Point3dCollection p3dCol = new Point3dCollection();
                     p3dCol.Add(p);
                     p3dCol.Add(p + v * 5000);
                     Polyline3d polyline3d = new Polyline3d(poly3DType, p3dCol, false);
-                    Curve dirLine = polyline3d.GetOrthoProjectedCurve(new Plane(p, Vector3d.XAxis.CrossProduct(v)));
+                    Curve dirLine = polyline3d.GetOrthoProjectedCurve(new Plane(new Point3d(p.X, p.Y, 0), Vector3d.ZAxis));
                     Point3dCollection intPoints = new Point3dCollection();
                     tarCurve.IntersectWith(dirLine, Intersect.OnBothOperands, intPoints, IntPtr.Zero, IntPtr.Zero);
                     if (intPoints.Count > 0)
@@ -357,11 +355,9 @@ namespace TELBEZO.CIM.AutoGrader
                         {
                             try
                             {
-                                // The distance is measured along the projected curve but read back
-                                // on the feature line. That only matches where projection keeps
-                                // lengths along the line.
-                                var itsDist = tarCurve.GetDistAtPoint(pt);
-                                var buildPt = fl.GetPointAtDist(itsDist);
+                                // The crossing is projected back onto the feature line along the
+                                // plane normal.
+                                var buildPt = fl.GetClosestPointTo(pt, Vector3d.ZAxis, false);
                                 // Candidates are ranked by plan distance from p, ignoring
                                 // elevation, and the nearest one across all target lines wins.
                                 var distCal = new Point2d(p.X, p.Y).GetDistanceTo(new Point2d(buildPt.X, buildPt.Y));
