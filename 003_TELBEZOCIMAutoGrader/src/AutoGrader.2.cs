@@ -76,11 +76,9 @@ namespace TELBEZO.CIM.AutoGrader
                     {
                         foreach (ObjectId ent_id in result.Value.GetObjectIds())
                         {                            
-                            // The cast yields null for any picked object that is not a
-                            // FeatureLine, such as a polyline or line the filter lets through;
-                            // reading Handle then throws, the catch shows it, and picks after that
-                            // one are dropped while earlier ones are kept.
-                            FeatureLine fl = ent_id.GetObject(OpenMode.ForRead) as FeatureLine;
+                            // Every picked object is taken by its handle, so polylines and lines
+                            // the filter lets through are kept alongside feature lines.
+                            Autodesk.AutoCAD.DatabaseServices.DBObject fl = ent_id.GetObject(OpenMode.ForRead);
                             return_fl.Add(fl.Handle);
                         }
                         
