@@ -134,9 +134,10 @@ namespace TELBEZO.CIM.AutoGrader
             Point3d otherPoint = new Point3d(newPoint.X, newPoint.Y, zCoord);
 
             //test line   
-            Vector3d tayler = por.GetVectorTo(new Point3d(1, 0, por.Z + fL.SlopeFromStart / 100)) * 5000;
+            Point3d profStart = new Point3d(0, 0, por.Z);
+            Vector3d tayler = profStart.GetVectorTo(new Point3d(1, 0, por.Z + fL.SlopeFromStart / 100)) * 5000;
 
-            Point3d tron = por + tayler;
+            Point3d tron = profStart + tayler;
             Point3d tesing = new Point3d(line.Length2D, 0, zCoord);
 
             Vector3d testingVec = tesing.GetVectorTo(new Point3d(line.Length2D - 1, 0, zCoord + fL.SlopeFromEnd / 100)) * 5000;
@@ -145,7 +146,7 @@ namespace TELBEZO.CIM.AutoGrader
 
             Poly3dType polyType = Poly3dType.SimplePoly;
             Point3dCollection extLines = new Point3dCollection();
-            extLines.Add(por);
+            extLines.Add(profStart);
             extLines.Add(tron);
 
             Polyline3d startLine = new Polyline3d(polyType, extLines, false);
@@ -165,7 +166,10 @@ namespace TELBEZO.CIM.AutoGrader
 
             if (globalIntersetCol.Count>0) 
             {
-                movePoint = globalIntersetCol[0];
+                // The profile X of the intersection is the distance from por along vectorToMove,
+                // so the point is taken back there in plan, with the profile elevation.
+                Point3d planPoint = por + vectorToMove * globalIntersetCol[0].X;
+                movePoint = new Point3d(planPoint.X, planPoint.Y, globalIntersetCol[0].Z);
             }
 
             startLine.Dispose();
@@ -296,9 +300,9 @@ namespace TELBEZO.CIM.AutoGrader
                 double baseZ = 0.0;
                 try
                 {
-                    // The surface elevation is read at por, while the X/Y come from the point at
-                    // dist along the target line.
-                    baseZ = targetLine.FindElevationAtXY(por.X, por.Y);
+                    // The surface elevation is read at the point at dist along the target line,
+                    // which also supplies the X/Y.
+                    baseZ = targetLine.FindElevationAtXY(slopePoint.X, slopePoint.Y);
                 }
                 catch { return Point3d.Origin; }
                 movePoint = new Point3d(slopePoint.X, slopePoint.Y, baseZ);
@@ -442,13 +446,13 @@ namespace TELBEZO.CIM.AutoGrader
             Dictionary<Point3d, double> ptsAndDist = new Dictionary<Point3d, double>();
             foreach (Point3d oP in originalPoints)
             {
-                // Dictionary keys are points. A PI point that is repeated in nPtsList throws on
-                // Add.
+                // Dictionary keys are points. A PI point that is repeated in nPtsList keeps a
+                // single entry.
                 ptsAndDist.Add(oP, line.GetDistAtPoint(oP));
             }
             foreach (Point3d nP in nPtsList)
             {
-                ptsAndDist.Add(nP, line.GetDistAtPoint(nP));
+                ptsAndDist[nP] = line.GetDistAtPoint(nP);
             }
             var orderedPtsAndDist = ptsAndDist.OrderBy(kvp => kvp.Value).FirstOrDefault();
 
