@@ -431,6 +431,7 @@ namespace TELBEZO.CIM.AutoGrader
                                             // outer loop then restarts the trace with a window of
                                             // v + 3.
                                             v = amountToGrab;
+                                            objId = new ObjectId();
                                         }
                                     }
                                 }
