@@ -257,7 +257,7 @@ namespace TELBEZO.CIM.AutoGrader
                     {
                         var originalBulgeValues = new Dictionary<int, double>();
 
-                        Point3dCollection points = parentFeatureLine.GetPoints(FeatureLinePointType.AllPoints);
+                        Point3dCollection points = parentFeatureLine.GetPoints(FeatureLinePointType.PIPoint);
                         using (FeatureLine clonedPln = parentFeatureLine.Clone() as FeatureLine)
                         {
                             for (var j = 0; j < points.Count; j++)
@@ -285,7 +285,7 @@ namespace TELBEZO.CIM.AutoGrader
                         }
 
                         // The parent is rebuilt as a 2D lightweight polyline from the X and Y of
-                        // every point, with the bulges collected above. Elevations are dropped, so
+                        // every PI point, with the bulges collected above. Elevations are dropped, so
                         // the closest-point checks below run in plan.
                         Polyline cleanedUp = new Polyline();
                         for (var j = 0; j < points.Count; j++)
