@@ -96,7 +96,7 @@ namespace TELBEZO.CIM.AutoGrader
                     {
                         // Objects are filtered by their runtime class name in lower case before
                         // they are opened, so only model-space feature lines are considered.
-                        List<ObjectId> myobjId = blockTableRecord.Cast<ObjectId>().Where(x => x.ObjectClass.Name.ToLower() == "autodesk_autocad_databaseservices_featureline").ToList();
+                        List<ObjectId> myobjId = blockTableRecord.Cast<ObjectId>().Where(x => x.ObjectClass.Name.ToLower() == Autodesk.AutoCAD.Runtime.RXObject.GetClass(typeof(Autodesk.Civil.DatabaseServices.FeatureLine)).Name.ToLower()).ToList();
                         List<Handle> tmpHandles = new List<Handle>();
 
                         foreach (ObjectId fl in myobjId)
@@ -149,7 +149,7 @@ namespace TELBEZO.CIM.AutoGrader
                     = transaction.GetObject(blockTable[BlockTableRecord.ModelSpace],
                                         OpenMode.ForRead) as BlockTableRecord)
                     {
-                        List<ObjectId> myobjId = blockTableRecord.Cast<ObjectId>().Where(x => x.ObjectClass.Name.ToLower() == "autodesk_autocad_databaseservices_featureline").ToList();
+                        List<ObjectId> myobjId = blockTableRecord.Cast<ObjectId>().Where(x => x.ObjectClass.Name.ToLower() == Autodesk.AutoCAD.Runtime.RXObject.GetClass(typeof(Autodesk.Civil.DatabaseServices.FeatureLine)).Name.ToLower()).ToList();
                         List<Handle> tmpHandles = new List<Handle>();
 
                         foreach (ObjectId fl in myobjId)
@@ -177,7 +177,7 @@ namespace TELBEZO.CIM.AutoGrader
                         // Polylines are collected in a second pass, so a polyline handle always
                         // appears after every feature-line handle, even if it came first in the
                         // input.
-                        List<ObjectId> myobjId2 = blockTableRecord.Cast<ObjectId>().Where(x => x.ObjectClass.Name.ToLower() == "autodesk_autocad_databaseservices_polyline").ToList();
+                        List<ObjectId> myobjId2 = blockTableRecord.Cast<ObjectId>().Where(x => x.ObjectClass.Name.ToLower() == Autodesk.AutoCAD.Runtime.RXObject.GetClass(typeof(Autodesk.AutoCAD.DatabaseServices.Polyline)).Name.ToLower()).ToList();
                         List<Handle> tmpHandles2 = new List<Handle>();
 
                         foreach (ObjectId polyline in myobjId2)
@@ -226,7 +226,7 @@ namespace TELBEZO.CIM.AutoGrader
                     = transaction.GetObject(blockTable[BlockTableRecord.ModelSpace],
                                         OpenMode.ForRead) as BlockTableRecord)
                     {
-                        List<ObjectId> myobjId = blockTableRecord.Cast<ObjectId>().Where(x => x.ObjectClass.Name.ToLower() == "autodesk_autocad_databaseservices_polyline").ToList();
+                        List<ObjectId> myobjId = blockTableRecord.Cast<ObjectId>().Where(x => x.ObjectClass.Name.ToLower() == Autodesk.AutoCAD.Runtime.RXObject.GetClass(typeof(Autodesk.AutoCAD.DatabaseServices.Polyline)).Name.ToLower()).ToList();
                         List<Handle> tmpHandles = new List<Handle>();
 
                         foreach (ObjectId fl in myobjId)
@@ -411,7 +411,7 @@ namespace TELBEZO.CIM.AutoGrader
                         {
                             Point3d targetStPt = result.Value;
 
-                            var res = Application.GetSystemVariable("USERACS");
+                            var res = Application.GetSystemVariable("UCSORG");
                             Point3d ptUCS = (Point3d)res;
                             // The picked point is in UCS, and this transform converts it to WCS to
                             // match the geometry.
