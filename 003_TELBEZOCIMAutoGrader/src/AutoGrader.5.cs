@@ -198,7 +198,8 @@ namespace TELBEZO.CIM.AutoGrader
                                         // GetDistAtPoint throws when the point is not on the line.
                                         // The empty catch then falls through to the plan
                                         // projection below.
-                                        double staTest = selectedLine.GetDistAtPoint(pt);
+                                        _ = selectedLine.GetDistAtPoint(pt);
+                                        double staTest = newPm.GetDistAtPoint(new Point3d(pt.X, pt.Y, 0));
 
                                         // Duplicates are detected by exact double equality, so
                                         // only identical stations are skipped. If the exact
@@ -319,7 +320,8 @@ namespace TELBEZO.CIM.AutoGrader
                                         //If station is not already in list, add it and continue
                                         try
                                         {
-                                            double staTest = selectedLine.GetDistAtPoint(pt);
+                                            _ = selectedLine.GetDistAtPoint(pt);
+                                            double staTest = newPm.GetDistAtPoint(new Point3d(pt.X, pt.Y, 0));
 
                                             if (!tempStationList.Contains(staTest))
                                             {
