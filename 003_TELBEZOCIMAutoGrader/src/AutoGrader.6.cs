@@ -134,13 +134,13 @@ namespace TELBEZO.CIM.AutoGrader
 					                // when the start point misses, so each other line adds at most
 					                // one station.
 					                if (isStartPointIntersecting <= fuzzFactor) {
-						                // The projected point lies on the flattened copy, but the
-						                // station is measured along the original parent line.
-						                double num = parentFeatureLine.GetDistAtPoint(intersectionStartPoint);
+						                // The projected point lies on the flattened copy, and the
+						                // station is measured along that copy in plan view.
+						                double num = tempParentFeatureLine.GetDistAtPoint(intersectionStartPoint);
 						                intersectingLinesData.Add(new Tuple<ObjectId, double, Point3d>(intersectingFeatureLine.ObjectId, num, intersectingFeatureLine.StartPoint));
 					                }
 					                else if (isEndPointIntersecting <= fuzzFactor) {
-						                double num2 = parentFeatureLine.GetDistAtPoint(intersectionEndPoint);
+						                double num2 = tempParentFeatureLine.GetDistAtPoint(intersectionEndPoint);
 						                intersectingLinesData.Add(new Tuple<ObjectId, double, Point3d>(intersectingFeatureLine.ObjectId, num2, intersectingFeatureLine.EndPoint));
 					                }
 		                  }
@@ -313,7 +313,7 @@ namespace TELBEZO.CIM.AutoGrader
 				    // Every model space entity that is not a parent is checked against every
 				    // parent.
 				    foreach (ObjectId item2 in (from ObjectId fl in blockTableRecord
-				    where !parentLineIds.Contains(fl)
+				    where !parentLineIds.Contains(fl) && !parentLineFeatureLines.ContainsValue(fl)
 				    select fl).ToList<ObjectId>()) {
 					    using (FeatureLine intersectingLine = item2.GetObject(OpenMode.ForWrite) as FeatureLine)
 					    {
