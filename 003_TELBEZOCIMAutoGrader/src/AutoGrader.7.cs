@@ -238,7 +238,7 @@ namespace TELBEZO.CIM.AutoGrader
                     {
                         currentPoint = preLineElevation;
                     }
-                    else if (preLineMaxZ == parentLineMaxZ && preLineMaxZ > postLineMaxZ && preXyDistanceMax >= parentXyDistanceMax)
+                    else if (preLineMaxZ == parentLineMaxZ && preLineMaxZ >= postLineMaxZ && preXyDistanceMax >= parentXyDistanceMax && (preLineMaxZ > postLineMaxZ || preXyDistanceMax >= postXyDistanceMax))
                     {
                         currentPoint = preLineElevation;
                     }
@@ -255,7 +255,7 @@ namespace TELBEZO.CIM.AutoGrader
                     {
                         currentPoint = postLineElevation;
                     }
-                    else if (postLineMaxZ == parentLineMaxZ && postLineMaxZ > preLineMaxZ && postXyDistanceMax >= parentXyDistanceMax)
+                    else if (postLineMaxZ == parentLineMaxZ && postLineMaxZ >= preLineMaxZ && postXyDistanceMax >= parentXyDistanceMax && (postLineMaxZ > preLineMaxZ || postXyDistanceMax >= preXyDistanceMax))
                     {
                         currentPoint = postLineElevation;
                     }
@@ -272,7 +272,7 @@ namespace TELBEZO.CIM.AutoGrader
                     {
                         currentPoint = parentLineElevation;
                     }
-                    else if (parentLineMaxZ == postLineMaxZ && parentLineMaxZ > preLineMaxZ && parentXyDistanceMax >= postXyDistanceMax)
+                    else if (parentLineMaxZ == postLineMaxZ && parentLineMaxZ >= preLineMaxZ && parentXyDistanceMax >= postXyDistanceMax && (parentLineMaxZ > preLineMaxZ || parentXyDistanceMax >= preXyDistanceMax))
                     {
                         currentPoint = parentLineElevation;
                     }
@@ -371,7 +371,7 @@ namespace TELBEZO.CIM.AutoGrader
                     {
                         currentPoint = preLineElevation;
                     }
-                    else if (preLineMinZ == parentLineMinZ && preLineMinZ < postLineMinZ && preXyDistanceMax >= parentXyDistanceMax)
+                    else if (preLineMinZ == parentLineMinZ && preLineMinZ <= postLineMinZ && preXyDistanceMax >= parentXyDistanceMax && (preLineMinZ < postLineMinZ || preXyDistanceMax >= postXyDistanceMax))
                     {
                         currentPoint = preLineElevation;
                     }
@@ -388,7 +388,7 @@ namespace TELBEZO.CIM.AutoGrader
                     {
                         currentPoint = postLineElevation;
                     }
-                    else if (postLineMinZ == parentLineMinZ && postLineMinZ < preLineMinZ && postXyDistanceMax >= parentXyDistanceMax)
+                    else if (postLineMinZ == parentLineMinZ && postLineMinZ <= preLineMinZ && postXyDistanceMax >= parentXyDistanceMax && (postLineMinZ < preLineMinZ || postXyDistanceMax >= preXyDistanceMax))
                     {
                         currentPoint = postLineElevation;
                     }
@@ -405,7 +405,7 @@ namespace TELBEZO.CIM.AutoGrader
                     {
                         currentPoint = parentLineElevation;
                     }
-                    else if (parentLineMinZ == postLineMinZ && parentLineMinZ < preLineMinZ && parentXyDistanceMax >= postXyDistanceMax)
+                    else if (parentLineMinZ == postLineMinZ && parentLineMinZ <= preLineMinZ && parentXyDistanceMax >= postXyDistanceMax && (parentLineMinZ < preLineMinZ || parentXyDistanceMax >= preXyDistanceMax))
                     {
                         currentPoint = parentLineElevation;
                     }
