@@ -914,7 +914,7 @@ namespace TELBEZO.CIM.AutoGrader
                                                                 for (int j = 2; j < allFlPoints.Count; j++)
                                                                 {
                                                                     Point3d possibleMatch1 = allFlPoints[j];
-                                                                    if (elevPoints.Contains(possibleMatch1) || pointCollection3DEPList.Contains(possibleMatch1))
+                                                                    if (elevPoints.Contains(possibleMatch1) || pointCollection3DEPList.Contains(possibleMatch1) || j == allFlPoints.Count - 1)
                                                                     {
                                                                         fixedPointFromFL2 = possibleMatch1;
                                                                         break;
@@ -1156,6 +1156,11 @@ namespace TELBEZO.CIM.AutoGrader
                                                     }
                                                 }
 
+                                                if (pointCollection3DEP.Count == 0)
+                                                {
+                                                    continue;
+                                                }
+
                                                 // Extend one unit past the last point so the final section is covered //
                                                 Point3d extensionPoint = pointCollection3DEP[pointCollection3DEP.Count - 1].Add(derivativeToCalc.GetNormal());
                                                 pointCollection3DEP.Add(extensionPoint);
@@ -1374,7 +1379,7 @@ namespace TELBEZO.CIM.AutoGrader
                                                                 for (int j = 2; j < allFlPoints.Count; j++)
                                                                 {
                                                                     Point3d possibleMatch1 = allFlPoints[j];
-                                                                    if (elevPoints.Contains(possibleMatch1) || pointCollection3DEPList.Contains(possibleMatch1))
+                                                                    if (elevPoints.Contains(possibleMatch1) || pointCollection3DEPList.Contains(possibleMatch1) || j == allFlPoints.Count - 1)
                                                                     {
                                                                         fixedPointFromFL2 = possibleMatch1;
                                                                         break;
@@ -1821,7 +1826,7 @@ namespace TELBEZO.CIM.AutoGrader
                                                     terminatingLocation = pointOnChild;
                                                     if (selectedFamily.SelectedSurface != default(Handle) && selectedFamily.DefaultChildLineTemplate.AddToSurface)
                                                     {
-                                                        if (fl != ObjectId.Null && !objIdCollection.Contains(fl))
+                                                        if (fl != ObjectId.Null && childLine.DaylightFrequencySettings.AddTargetAsBreakline && !objIdCollection.Contains(fl))
                                                         {
                                                             objIdCollection.Add(fl);
                                                         }
