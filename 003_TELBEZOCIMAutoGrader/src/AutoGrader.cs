@@ -456,10 +456,10 @@ namespace TELBEZO.CIM.AutoGrader
                     }
                 }
                 // The selection is cleared before the family's lines are set, so the result holds
-                // only these feature lines. Ids skipped above for being null or erased are still
-                // passed in.
+                // only these feature lines. Ids skipped above for being null or erased are left
+                // out.
                 ed.SetImpliedSelection(new ObjectId[0]);
-                ed.SetImpliedSelection(featureListIds.ToArray());
+                ed.SetImpliedSelection(featureListIds.Where(x => !(x == ObjectId.Null || x.IsErased || x.IsEffectivelyErased || !x.IsValid)).ToArray());
 
                 tr.Commit();
             }
