@@ -449,7 +449,7 @@ namespace TELBEZO.CIM.AutoGrader
                             // A system variable read as a point supplies the projection direction
                             // used below.
                             Point3d projectionDirection = (Point3d)Application.GetSystemVariable(ProtectedStrings.Get(1100));
-                            Point3d testPoint = centroid.TransformBy(editor.CurrentUserCoordinateSystem);
+                            Point3d testPoint = centroid;
 
                             // Get the closest point in the index from the current point, compute the points' normal and do a quick calculation
                             // to determine which side the normal is facing. The point needs to be projected first
