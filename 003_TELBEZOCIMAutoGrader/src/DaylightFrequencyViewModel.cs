@@ -48,10 +48,19 @@ namespace TELBEZO.CIM.AutoGrader
                 // selected settings are left as they were.
                 if (PreviousLineSettings != null)
                 {
-                    // Both properties now hold the same value, and raising the change notification
-                    // for SelectedLineSettings is what makes bound controls show the copied
-                    // settings.
-                    SelectedLineSettings = PreviousLineSettings;
+                    // The previous line's values are copied into the selected settings, and raising
+                    // the change notification for SelectedLineSettings is what makes bound controls
+                    // show the copied settings.
+                    SelectedLineSettings.InsertAlongLine = PreviousLineSettings.InsertAlongLine;
+                    SelectedLineSettings.LineDistanceValue = PreviousLineSettings.LineDistanceValue;
+                    SelectedLineSettings.InsertAlongCurve = PreviousLineSettings.InsertAlongCurve;
+                    SelectedLineSettings.CurveMidOrdinateDistanceValue = PreviousLineSettings.CurveMidOrdinateDistanceValue;
+                    SelectedLineSettings.CurveDistanceValue = PreviousLineSettings.CurveDistanceValue;
+                    SelectedLineSettings.InsertAtBend = PreviousLineSettings.InsertAtBend;
+                    SelectedLineSettings.BendAngle = PreviousLineSettings.BendAngle;
+                    SelectedLineSettings.InsertAtSplit = PreviousLineSettings.InsertAtSplit;
+                    SelectedLineSettings.AddTargetAsBreakline = PreviousLineSettings.AddTargetAsBreakline;
+                    RaisePropertyChanged(nameof(SelectedLineSettings));
                 }
                 else
                 {
