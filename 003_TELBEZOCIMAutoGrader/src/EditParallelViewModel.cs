@@ -708,10 +708,11 @@ namespace TELBEZO.CIM.AutoGrader
         #region Other Methods
         private void UpdateAllSurfaces()
         {
-            // The old collection is cleared before it is replaced, so any view still bound to the
-            // old instance sees it empty. No change notification is raised for the new instance.
+            // The old collection is cleared before it is replaced, and a change notification is
+            // raised so bound views move to the new instance.
             AllSurfaces.Clear();
             AllSurfaces = AutoGrader.GetAllSurfaces();
+            RaisePropertyChanged(nameof(AllSurfaces));
         }
 
         private void UpdateAnchorOptions()
