@@ -221,6 +221,7 @@ namespace TELBEZO.CIM.AutoGrader
             set
             {
                 _AllSurfaces = value;
+                RaisePropertyChanged("AllSurfaces");
             }
         }
 
