@@ -70,7 +70,7 @@ namespace TELBEZO.CIM.AutoGrader
 
                         // When parents were picked in the drawing, their handles become the manual
                         // selection list.
-                        if (family.SelectedFilterOption == FilterSelectionEnum.SelectInDrawing)
+                        if (family.SelectedFilterOption == FilterSelectionEnum.SelectInDrawing || (family.GradingType == GradingTypeEnum.Perpendicular && family.SelectedFilterOption == default))
                         {
                             family.FilterSettings.ManuallySelectedObjects = new List<Handle>(family.ParentFeatureLines);
                         }
