@@ -159,15 +159,17 @@ namespace TELBEZO.CIM.AutoGrader
         public GradingFamily DeepClone(GradingFamily model)
         {
             // Fields are copied straight from the model, so the model must have non-null
-            // ParentFeatureLines, FilterSettings and PerpChildFilterSettings, or this method
-            // throws.
+            // ParentFeatureLines and FilterSettings, or this method throws.
             var deepCopy = new GradingFamily
             {
                 FamilyName = model.FamilyName,
                 FamilyGuid = model.FamilyGuid,
                 GradingType = model.GradingType,
                 SelectedSurface = model.SelectedSurface,
+                SelectedSurfaceName = model.SelectedSurfaceName,
                 BreaklineSettings = this.BreaklineSettings.DeepClone(model.BreaklineSettings),
+                FilterOptionSettings = model.FilterOptionSettings,
+                PerpChildFilterOptionSettings = model.PerpChildFilterOptionSettings,
             };
 
             // A new collection holding the same handles. Adding to or removing from the copy's
@@ -203,9 +205,9 @@ namespace TELBEZO.CIM.AutoGrader
             deepCopy.ParallelConnectingLines = model.ParallelConnectingLines;
             deepCopy.SelectedChildFeatureLines = model.SelectedChildFeatureLines;
             deepCopy.SelectedPerpChildFilterOption = model.SelectedPerpChildFilterOption;
-            // Throws if the model's PerpChildFilterSettings is null. That is the state a family is
+            // Stays null if the model's PerpChildFilterSettings is null. That is the state a family is
             // in straight after construction.
-            deepCopy.PerpChildFilterSettings = model.PerpChildFilterSettings.Clone();
+            deepCopy.PerpChildFilterSettings = model.PerpChildFilterSettings?.Clone();
             deepCopy.HasBeenRun = model.HasBeenRun;
             deepCopy.LastRun = model.LastRun;
             deepCopy.AddParentLinesToSurface = model.AddParentLinesToSurface;
