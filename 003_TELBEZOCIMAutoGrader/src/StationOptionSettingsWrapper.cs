@@ -489,7 +489,8 @@ namespace TELBEZO.CIM.AutoGrader
             CivilDocument civilDoc = CivilApplication.ActiveDocument;
 
             ObservableCollection<ParentLineStationObject> tempParentLineStationObjects = new ObservableCollection<ParentLineStationObject>();
-            string delimiterString = civilDoc.Settings.GetSettings<SettingsGrading>().Station.StationDelimiterPosition.Value.ToString().Substring(10);
+            string delimiterName = civilDoc.Settings.GetSettings<SettingsGrading>().Station.StationDelimiterPosition.Value.ToString();
+            string delimiterString = delimiterName.Length >= 10 ? delimiterName.Substring(10) : "";
 
             // Every refreshed object is stamped with the station format current at refresh time.
             string stationFormat = AutoGrader.GetCurrentStationFormat();
@@ -588,6 +589,7 @@ namespace TELBEZO.CIM.AutoGrader
             if (valueNoWhitespace == "" || valueNoWhitespace == "+")
             {
                 ValidateProperty("IntervalsCellValue", "missing value");
+                return Intervals;
             }
             double convertedValue = double.Parse(valueNoWhitespace);
             return convertedValue;
@@ -611,6 +613,7 @@ namespace TELBEZO.CIM.AutoGrader
             if (valueNoWhitespace == "" || valueNoWhitespace == "+")
             {
                 ValidateProperty("IncrementFromCellValue", "missing value");
+                return IncrementFrom;
             }
             double convertedValue = double.Parse(valueNoWhitespace);
             return convertedValue;
@@ -681,6 +684,7 @@ namespace TELBEZO.CIM.AutoGrader
             if (valueNoWhitespace == "" || valueNoWhitespace == "+")
             {
                 ValidateProperty("IgnoreDistanceCellValue", "missing value");
+                return IgnoreDistance;
             }
             double convertedValue = double.Parse(valueNoWhitespace);
             return convertedValue;
@@ -704,6 +708,7 @@ namespace TELBEZO.CIM.AutoGrader
             if (valueNoWhitespace == "" || valueNoWhitespace == "+")
             {
                 ValidateProperty("FuzzFactorCellValue", "missing value");
+                return FuzzFactor;
             }
             double convertedValue = double.Parse(valueNoWhitespace);
             return convertedValue;
