@@ -204,6 +204,11 @@ namespace TELBEZO.CIM.AutoGrader
         {
             try
             {
+                if(this.StationOptionSettings.Intervals == 0)
+                {
+                    MessageBox.Show("Interval must not be zero");
+                    return;
+                }
                 if(StationValuesToBeRemoved.Count == 0)
                 {
                     MessageBox.Show("No selected plines");
@@ -228,7 +233,7 @@ namespace TELBEZO.CIM.AutoGrader
                         using (FeatureLine f = oId_1.GetObject(OpenMode.ForRead) as FeatureLine)
                         {
                             
-                            if(MinRange < MaxRange)
+                            if(MinRange < MaxRange || Double.IsNaN(MaxRange))
                             {
                                 // Count of interval stations from IncrementFrom to the line's 2D
                                 // length, end included. With length 100, IncrementFrom 5 and
@@ -501,11 +506,13 @@ namespace TELBEZO.CIM.AutoGrader
                 if (result == true)
                 {
                     var model = addStationWindow.DataContext as AddUserStationValueWindow.AddStationModel;
-                    // The range check applies only when MaxRange is set. It assumes MinRange is
-                    // below MaxRange, so in a wrap-around setup every value is rejected.
+                    // The range check applies only when MaxRange is set. In a wrap-around setup
+                    // only values in the gap after MaxRange and before MinRange are rejected.
                     if (!Double.IsNaN(MaxRange))
                     {
-                        if (model.StationValue < MinRange || model.StationValue > MaxRange)
+                        if ((MinRange < MaxRange)
+                            ? (model.StationValue < MinRange || model.StationValue > MaxRange)
+                            : (model.StationValue < MinRange && model.StationValue > MaxRange))
                         {
                             MessageBox.Show("Station number out of range");
                             return;
