@@ -80,10 +80,10 @@ namespace TELBEZO.CIM.AutoGrader.Windows
 
                 // Remove non-numeric characters
                 string beforeSend = txtBox.Text;
-                // Every character except digits and the dot is stripped before parsing, so "12.5%"
-                // becomes "12.5". If nothing parseable remains, TryParse fails, doubleSlope stays
-                // 0, no hint is set, and 0 is stored as the slope.
-                string afterSend = Regex.Replace(beforeSend, "(?:[^0-9.])", String.Empty);
+                // Every character except digits, the minus sign and the dot is stripped before
+                // parsing, so "12.5%" becomes "12.5". If nothing parseable remains, TryParse fails,
+                // doubleSlope stays 0, no hint is set, and 0 is stored as the slope.
+                string afterSend = Regex.Replace(beforeSend, "(?:[^0-9.\\-])", String.Empty);
                 txtBox.Text = afterSend;
 
                 double doubleSlope;
