@@ -168,10 +168,10 @@ namespace TELBEZO.CIM.AutoGrader.Windows
             try
             {
                 var textbox = sender as TextBox;
-                // Strips every character except digits and dots. For example "1,5m" becomes "15",
-                // and "-3" becomes "3", so sign and comma separators are lost. Several dots can
-                // remain, as in "1.2.3".
-                string newText = Regex.Replace(textbox.Text, @"[^0-9.]+", "");
+                // Strips every character except digits, dots, commas and minus signs. For example
+                // "1,5m" becomes "1,5", and "-3" stays "-3", so sign and comma separators are kept.
+                // Several dots can remain, as in "1.2.3".
+                string newText = Regex.Replace(textbox.Text, @"[^0-9.,\-]+", "");
                 textbox.Text = newText;
             }
             catch (Exception ex)
