@@ -69,6 +69,8 @@ namespace TELBEZO.CIM.AutoGrader
                     isGradeExistingMethod=true;
                 }
             }
+            using (DB.Transaction readTrans = doc.TransactionManager.StartTransaction())
+            {
             foreach (Handle fLH in gradingFamily.ParentFeatureLines)
             {
                 // Handles are resolved with createIfNotFound false, so a parent handle that is not
@@ -128,6 +130,8 @@ namespace TELBEZO.CIM.AutoGrader
                     }
                 }
             }
+            readTrans.Commit();
+            }
 
 
             // The count includes orphans only when the user accepted them. If the user answers No,
@@ -182,6 +186,8 @@ namespace TELBEZO.CIM.AutoGrader
                     }
                 }
             }
+            using (doc.LockDocument())
+            using (DB.Transaction surfaceTrans = doc.TransactionManager.StartTransaction())
             if (gradingFamily.SelectedSurface != new Handle())
             {
                 ObjectId surfaceId = db.GetObjectId(false, gradingFamily.SelectedSurface, 0);
@@ -201,6 +207,7 @@ namespace TELBEZO.CIM.AutoGrader
 
                     surface.Rebuild();
                 }
+                surfaceTrans.Commit();
             }
 
             // The graphics flush and regen make the erased lines and the changed surface show up
