@@ -145,7 +145,14 @@ namespace TELBEZO.CIM.AutoGrader
                                 for (int i = 0; i < alignmentElevationPoints.Count; i++)
                                 {
                                     Point3d pt = alignmentElevationPoints[i];
-                                    duplicatedFeatureLine.InsertElevationPoint(pt);
+                                    try
+                                    {
+                                        duplicatedFeatureLine.InsertElevationPoint(pt);
+                                    }
+                                    catch
+                                    {
+                                        //Do nothing due to being the same as the last
+                                    }
                                 }
 
                                 // PI points are added at minRange and maxRange so the break lands
@@ -308,7 +315,14 @@ namespace TELBEZO.CIM.AutoGrader
                             for (int i = 0; i < alignmentElevationPoints.Count; i++)
                             {
                                 Point3d pt = alignmentElevationPoints[i];
-                                duplicatedFeatureLine.InsertElevationPoint(pt);
+                                try
+                                {
+                                    duplicatedFeatureLine.InsertElevationPoint(pt);
+                                }
+                                catch
+                                {
+                                    //Do nothing due to being the same as the last
+                                }
                             }
 
                             //Create new feature line
