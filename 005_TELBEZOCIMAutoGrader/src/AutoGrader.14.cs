@@ -237,9 +237,9 @@ namespace TELBEZO.CIM.AutoGrader {
                             using (var tempSurface = tempSurfaceId.GetObject(OpenMode.ForWrite) as Autodesk.Civil.DatabaseServices.TinSurface)
                             {
                                 Point3dCollection flClonedPtsToBeChecked = new Point3dCollection();
-                                // Only elevation points are projected. Without a split check,
+                                // All points of the clone are projected. Without a split check,
                                 // these stay in the order the clone returns them.
-                                Point3dCollection ptsColOfBeingChecked = flCloned.GetPoints(FeatureLinePointType.ElevationPoint);
+                                Point3dCollection ptsColOfBeingChecked = flCloned.GetPoints(FeatureLinePointType.AllPoints);
 
                                 #region InsertAtSplit
 
@@ -484,14 +484,13 @@ namespace TELBEZO.CIM.AutoGrader {
                                         try
                                         {
                                             // If the surface has no elevation here, for example
-                                            // when the point is off the TIN, the whole method
-                                            // returns. No daylight line is made, including the
-                                            // points already found.
+                                            // when the point is off the TIN, this point is
+                                            // skipped and the loop goes on to the next one.
                                             tinSurfaceElev = tempSurface.FindElevationAtXY(pointsForCheck.X, pointsForCheck.Y);
                                         }
                                         catch
                                         {
-                                            return;
+                                            continue;
                                         }
 
                                         // The slope is taken as a percent, and only its size
