@@ -123,7 +123,7 @@ namespace TELBEZO.CIM.AutoGrader
                         // Chord length compared with along-line length, both rounded to 2 places.
                         // They are equal only for a straight segment, since an arc is always
                         // longer than its chord.
-                        double startToMidDist = System.Math.Round(startPt.GetDistanceTo(midPt), 2);
+                        double startToMidDist = System.Math.Round(p1.DistanceTo(p2), 2);
                         double startToMidDist2 = -1;
                         //If closed polyline, get the alongdistance of midpt2 to end - alongdistance of start pt
                         if ((parentLine.Closed) || (parentLinePts[0] == parentLinePts[parentLinePts.Count - 1]))
@@ -131,9 +131,9 @@ namespace TELBEZO.CIM.AutoGrader
                             if (checkPtIndex == parentLinePts.Count - 1)
                             {
                                 // At the closing vertex, p2 sits at the end of a closed line. Its
-                                // distance is the full 2D length, because GetDistAtPoint would
+                                // distance is the full length, because GetDistAtPoint would
                                 // report 0 there.
-                                startToMidDist2 = System.Math.Round((parentLine.Length2D) - parentLine.GetDistAtPoint(p1), 2);
+                                startToMidDist2 = System.Math.Round(parentLine.GetDistanceAtParameter(parentLine.EndParam) - parentLine.GetDistAtPoint(p1), 2);
                             }
                             else
                             {
@@ -208,7 +208,7 @@ namespace TELBEZO.CIM.AutoGrader
                             }
                         }
 
-                        double startToMidDist21 = System.Math.Round(midPt.GetDistanceTo(endPt), 2);
+                        double startToMidDist21 = System.Math.Round(p2.DistanceTo(p3), 2);
                         double startToMidDist22 = -1;
                         //If closed polyline, get the alongdistance of midpt2 to end - alongdistance of start pt
                         if ((parentLine.Closed) || (parentLinePts[0] == parentLinePts[parentLinePts.Count - 1]))
@@ -218,7 +218,7 @@ namespace TELBEZO.CIM.AutoGrader
                             // minus p2's distance.
                             if (checkPtIndex == parentLinePts.Count - 2)
                             {
-                                startToMidDist22 = System.Math.Round((parentLine.Length2D) - parentLine.GetDistAtPoint(p2), 2);
+                                startToMidDist22 = System.Math.Round(parentLine.GetDistanceAtParameter(parentLine.EndParam) - parentLine.GetDistAtPoint(p2), 2);
                             }
                             else
                             {
@@ -506,9 +506,9 @@ namespace TELBEZO.CIM.AutoGrader
                                         // Bisection on the 3D slope segment. Each pass keeps the
                                         // half whose end brackets the target elevation. The loop
                                         // ends only when the midpoint Z, rounded to 4 places,
-                                        // equals elevation exactly, so the target must lie between
-                                        // p2.Z and endFLRPt.Z.
-                                        while (newZ != elevation)
+                                        // equals elevation rounded the same way, so the target must
+                                        // lie between p2.Z and endFLRPt.Z.
+                                        while (newZ != System.Math.Round(elevation, 4))
                                         {
                                             if (newZ < elevation)
                                             {
@@ -530,7 +530,7 @@ namespace TELBEZO.CIM.AutoGrader
                                     {
                                         // Mirror of the loop above for a slope that climbs from p2
                                         // up to the target. The half-selection tests are reversed.
-                                        while (newZ != elevation)
+                                        while (newZ != System.Math.Round(elevation, 4))
                                         {
                                             if (newZ > elevation)
                                             {
