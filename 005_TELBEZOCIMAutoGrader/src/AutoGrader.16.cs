@@ -47,7 +47,7 @@ namespace TELBEZO.CIM.AutoGrader
 							double distance3D = parentFeatureLine.GetDistanceAtParameter(i + 1) - parentFeatureLine.GetDistanceAtParameter(i);
 
 							//if there is no curve..
-							if (distance2D == distance3D)
+							if (Math.Abs(point1.DistanceTo(point2) - distance3D) <= Tolerance.Global.EqualPoint)
 							{
 								// Truncated count of spacings that fit, e.g. 25 / 10 = 2 points at
 								// +10 and +20. An exact multiple such as 30 / 10 also places one
@@ -174,7 +174,7 @@ namespace TELBEZO.CIM.AutoGrader
 							double distance3D = parentFeatureLine.GetDistanceAtParameter(i + 1) - parentFeatureLine.GetDistanceAtParameter(i);
 
 							//if there is no curve..
-							if (distance2D == distance3D)
+							if (Math.Abs(point1.DistanceTo(point2) - distance3D) <= Tolerance.Global.EqualPoint)
 							{
 								int iterations = (int)(distance2D / daylightSettings.LineDistanceValue);
 								double currentSegmentDistance = parentFeatureLine.GetDistanceAtParameter(i) + daylightSettings.LineDistanceValue;
@@ -271,7 +271,7 @@ namespace TELBEZO.CIM.AutoGrader
 						double distance3D = parentFeatureLine.GetDistanceAtParameter(i + 1) - parentFeatureLine.GetDistanceAtParameter(i);
 
 						//if there is a curve..
-						if (distance2D != distance3D)
+						if (Math.Abs(point1.DistanceTo(point2) - distance3D) > Tolerance.Global.EqualPoint)
 						{
 							//Where are we on the path
 							double currentSegmentDistance = parentFeatureLine.GetDistanceAtParameter(i);
@@ -400,7 +400,7 @@ namespace TELBEZO.CIM.AutoGrader
 								// Samples 0.1 before and after the vertex, wrapping across the
 								// seam of the closed line, to get the directions of both adjoining
 								// segments.
-								projectionPoint1 = parentFeatureLine.GetPointAtDist(parentFeatureLine.Length2D - .1);
+								projectionPoint1 = parentFeatureLine.GetPointAtDist(parentFeatureLine.GetDistanceAtParameter(parentFeatureLine.EndParam) - .1);
 								projectionPoint2 = parentFeatureLine.GetPointAtDist(.1);
 							}
 							else
@@ -499,7 +499,7 @@ namespace TELBEZO.CIM.AutoGrader
 								{
 									// At the first vertex the arc crosses the child line's seam:
 									// from outro to the end, then from the start to intro.
-									double daylightLength = (childFeatureLine.Length2D - outroDistance) + introDistance;
+									double daylightLength = (childFeatureLine.GetDistanceAtParameter(childFeatureLine.EndParam) - outroDistance) + introDistance;
 									// E.g. 95 deg with spacing 30 gives 3 equal steps and 2
 									// interior points, since z starts at 1. A bend smaller than
 									// the spacing gives 0 and the loop does not run.
@@ -515,9 +515,9 @@ namespace TELBEZO.CIM.AutoGrader
 										Point3d newPoint;
 										// Wraps past the end of the closed child line, e.g. length
 										// 200, at 195 with step 10 -> 5.
-										if (currentDistance + sizeOfStep > childFeatureLine.Length2D)
+										if (currentDistance + sizeOfStep > childFeatureLine.GetDistanceAtParameter(childFeatureLine.EndParam))
 										{
-											double numberLeft = currentDistance + sizeOfStep - childFeatureLine.Length2D;
+											double numberLeft = currentDistance + sizeOfStep - childFeatureLine.GetDistanceAtParameter(childFeatureLine.EndParam);
 											newPoint = childFeatureLine.GetPointAtDist(numberLeft);
 											currentDistance = numberLeft;
 										}
@@ -576,7 +576,7 @@ namespace TELBEZO.CIM.AutoGrader
 								{
 									// Same seam wrap as the right side, but the order is reversed:
 									// from intro to the end, then from the start to outro.
-									double daylightLength = (childFeatureLine.Length2D - introDistance) + outroDistance;
+									double daylightLength = (childFeatureLine.GetDistanceAtParameter(childFeatureLine.EndParam) - introDistance) + outroDistance;
 									int iterations = (int)Math.Floor(angle / spacingAngle);
 
 									double sizeOfStep = daylightLength / iterations;
@@ -587,9 +587,9 @@ namespace TELBEZO.CIM.AutoGrader
 									for (int z = 1; z < iterations; z++)
 									{
 										Point3d newPoint;
-										if (currentDistance + sizeOfStep > childFeatureLine.Length2D)
+										if (currentDistance + sizeOfStep > childFeatureLine.GetDistanceAtParameter(childFeatureLine.EndParam))
 										{
-											double numberLeft = currentDistance + sizeOfStep - childFeatureLine.Length2D;
+											double numberLeft = currentDistance + sizeOfStep - childFeatureLine.GetDistanceAtParameter(childFeatureLine.EndParam);
 											newPoint = childFeatureLine.GetPointAtDist(numberLeft);
 											currentDistance = numberLeft;
 										}
