@@ -182,7 +182,7 @@ namespace TELBEZO.CIM.AutoGrader {
                                 id.ObjectClass.Name != AcRx.RXObject.GetClass(typeof(SurveyFigure)).Name).ToList()
                                                                                select id).ToList().Except(_AllFeatureLines) select id).Last();
 
-                            using (FeatureLine newLine = newFeatureLine.GetObject(AcDb.OpenMode.ForRead) as FeatureLine) {
+                            using (FeatureLine newLine = newFeatureLine.GetObject(AcDb.OpenMode.ForWrite) as FeatureLine) {
                                 var daylightSettings = childFeatureLine.DaylightFrequencySettings;
                                 if (daylightSettings.InsertAlongLine || daylightSettings.InsertAlongCurve) {
                                     Point3dCollection points = newLine.GetPoints(FeatureLinePointType.AllPoints);
@@ -210,11 +210,11 @@ namespace TELBEZO.CIM.AutoGrader {
                                             double actualDistance = newLine.GetDistAtPoint(point2) - newLine.GetDistAtPoint(point1);
 
                                             // A segment counts as straight only when its plan
-                                            // chord equals the distance along the line between its
+                                            // chord equals, within the global point tolerance, the distance along the line between its
                                             // end points. Arcs are longer than their chord, so
                                             // they fail this test and are handled in the curve
                                             // pass below.
-                                            if (planDistance == actualDistance) {
+                                            if (Math.Abs(planDistance - actualDistance) <= Autodesk.AutoCAD.Geometry.Tolerance.Global.EqualPoint) {
                                                 // Truncation keeps the spacing at or above the set
                                                 // distance. For example, a 25 unit segment with
                                                 // spacing 10 gives 2 points, 25 / 3 ≈ 8.33 apart.
@@ -246,7 +246,7 @@ namespace TELBEZO.CIM.AutoGrader {
                                             double planDistance = pnt1.GetDistanceTo(pnt2);
                                             double actualDistance = newLine.GetDistAtPoint(point2) - newLine.GetDistAtPoint(point1);
 
-                                            if (planDistance != actualDistance) {
+                                            if (Math.Abs(planDistance - actualDistance) > Autodesk.AutoCAD.Geometry.Tolerance.Global.EqualPoint) {
                                                 var startingDist = newLine.GetDistAtPoint(point1);
                                                 var endingDist = newLine.GetDistAtPoint(point2);
 
