@@ -355,7 +355,7 @@ namespace TELBEZO.CIM.AutoGrader
                                     // keeps the grade while stretching the segment out far enough
                                     // to pass the target elevation.
                                     Vector3d slopeProjectVector = snapPoint.GetVectorTo(ptPerpendicularChildSide);
-                                    double daylightElev = childFeatureLine.Elevation;
+                                    double daylightElev = Math.Round(childFeatureLine.Elevation, 4);
                                     // Horizontal run needed to reach the target at the given slope
                                     // percent. For example, a 2.0 drop at 5% gives 2.0 / 0.05 = 40
                                     // units of run.
