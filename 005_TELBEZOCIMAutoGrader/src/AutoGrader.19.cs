@@ -41,7 +41,7 @@ namespace TELBEZO.CIM.AutoGrader
             // skipped, and each loop is trimmed only once.
             Dictionary<Point3d, List<Point3d>> pointsToRemoveAtIntersection = new Dictionary<Point3d, List<Point3d>>();
 
-            using (FeatureLine createdFeatureLine = createdLineId.GetObject(OpenMode.ForRead) as FeatureLine)
+            using (FeatureLine createdFeatureLine = createdLineId.GetObject(OpenMode.ForWrite) as FeatureLine)
             {
                 // Crossings are tested on a flat copy in plan, so a loop counts even where the two
                 // passes differ in elevation.
@@ -401,10 +401,9 @@ namespace TELBEZO.CIM.AutoGrader
             {
                 using (FeatureLine targetFeatureLine = orderedStartDictionary.Values.ElementAt(i).GetObject(OpenMode.ForWrite) as FeatureLine)
                 {
-                    // The target line and the ray are both projected onto the vertical plane
-                    // through the perpendicular, so they intersect in plan regardless of
-                    // elevation.
-                    Curve alignmentCurve = targetFeatureLine.BaseCurve.GetOrthoProjectedCurve(new Plane(new Point3d(anchorPoint.X, anchorPoint.Y, 0), Vector3d.XAxis.CrossProduct(perpVector)));
+                    // The target line and the ray are both projected onto the same flat plane at
+                    // zero elevation, so they intersect in plan regardless of elevation.
+                    Curve alignmentCurve = targetFeatureLine.BaseCurve.GetOrthoProjectedCurve(new Plane(new Point3d(anchorPoint.X, anchorPoint.Y, 0), Vector3d.ZAxis));
 
                     Point3dCollection projectedPoints = new Point3dCollection();
                     projectedPoints.Add(anchorPoint);
@@ -412,7 +411,7 @@ namespace TELBEZO.CIM.AutoGrader
                     // Targets behind the anchor or beyond that reach are not found.
                     projectedPoints.Add(anchorPoint + (perpVector * 5000));
 
-                    Curve ptsPerp = new Polyline3d(Poly3dType.SimplePoly, projectedPoints, false).GetOrthoProjectedCurve(new Plane(anchorPoint, Vector3d.XAxis.CrossProduct(perpVector)));
+                    Curve ptsPerp = new Polyline3d(Poly3dType.SimplePoly, projectedPoints, false).GetOrthoProjectedCurve(new Plane(new Point3d(anchorPoint.X, anchorPoint.Y, 0), Vector3d.ZAxis));
                     Point3dCollection ixp = new Point3dCollection();
 
                     alignmentCurve.IntersectWith(ptsPerp, Intersect.ExtendNone, ixp, IntPtr.Zero, IntPtr.Zero);
