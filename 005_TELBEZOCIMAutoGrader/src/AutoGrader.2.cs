@@ -45,7 +45,10 @@ namespace TELBEZO.CIM.AutoGrader
                     // The first argument false means a handle whose object has been erased is not
                     // looked up. The lookup does not check here whether the object still exists.
                     ObjectId id = blockTableDatabase.GetObjectId(false, handle, 0);
-                    childLineIds.Add(id);
+                    if (!id.IsErased)
+                    {
+                        childLineIds.Add(id);
+                    }
                 }
 
 
@@ -260,7 +263,10 @@ namespace TELBEZO.CIM.AutoGrader
                 foreach (Handle handle in targetLineHandles)
                 {
                     ObjectId id = blockTableDatabase.GetObjectId(false, handle, 0);
-                    targetLineIds.Add(id);
+                    if (!id.IsErased)
+                    {
+                        targetLineIds.Add(id);
+                    }
                 }
 
 
