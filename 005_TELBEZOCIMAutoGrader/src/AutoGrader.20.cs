@@ -158,15 +158,15 @@ namespace TELBEZO.CIM.AutoGrader
 				startZ = cLine.StartPoint.Z;
 			}
 			Point3d farEnd = new Point3d(extendedPt.X, extendedPt.Y, startZ);
-			// The first slope starts at the anchor in world coordinates while the second is built
-			// in profile coordinates (X = station, Y = 0), so the returned point mixes both
-			// frames.
-			var startPtPlusSlope = anchorPoint.GetVectorTo(new Point3d(
+			// Both slopes are built in profile coordinates (X = distance from the anchor along
+			// perpVector, Y = 0), and the meeting point is mapped back to world coordinates.
+			Point3d startEndCheckPt1 = new Point3d(0, 0, anchorPoint.Z);
+			var startPtPlusSlope = startEndCheckPt1.GetVectorTo(new Point3d(
 				1,
 				0,
 				anchorPoint.Z + (childFeatureLineWrapper.SlopeFromStart / 100)
 				)) * 5000d;
-			Point3d endPtToCheck1 = anchorPoint + startPtPlusSlope;
+			Point3d endPtToCheck1 = startEndCheckPt1 + startPtPlusSlope;
 
 			Point3d startEndCheckPt2 = new Point3d(cLine.Length2D, 0, startZ);
 			var endPtPlusSlope = startEndCheckPt2.GetVectorTo(new Point3d(
@@ -178,7 +178,7 @@ namespace TELBEZO.CIM.AutoGrader
 
 			Poly3dType p3dPLineType1 = Poly3dType.SimplePoly;
 			Point3dCollection p3dPLinePts1 = new Point3dCollection();
-			p3dPLinePts1.Add(anchorPoint);
+			p3dPLinePts1.Add(startEndCheckPt1);
 			p3dPLinePts1.Add(endPtToCheck1);
 			Polyline3d p3dPLine1 = new Polyline3d(p3dPLineType1, p3dPLinePts1, false);
 
@@ -193,7 +193,8 @@ namespace TELBEZO.CIM.AutoGrader
 			if (intersectPts.Count > 0)
 			{
 				Point3d endPoint = intersectPts[0];
-				endPtToUse = endPoint;
+				Point3d planPt = anchorPoint + (perpVector * endPoint.X);
+				endPtToUse = new Point3d(planPt.X, planPt.Y, endPoint.Z);
 			}
 			p3dPLine1.Dispose();
 			p3dPLine2.Dispose();
@@ -329,8 +330,8 @@ namespace TELBEZO.CIM.AutoGrader
 		}
 
 		/// <summary>
-		/// The plan position is taken at station totalDist, but the elevation is the surface height
-		/// under the anchor, not under that station.
+		/// The plan position is taken at station totalDist, and the elevation is the surface height
+		/// under that station.
 		/// </summary>
 		private static Point3d FindExistingDistanceToSurfacePoint(
 			Transaction transaction,
@@ -348,7 +349,7 @@ namespace TELBEZO.CIM.AutoGrader
 				double elevAtLast = 0;
 				try
 				{
-					elevAtLast = tinSurface.FindElevationAtXY(anchorPoint.X, anchorPoint.Y);
+					elevAtLast = tinSurface.FindElevationAtXY(tempPt.X, tempPt.Y);
 				}
 				catch
 				{
