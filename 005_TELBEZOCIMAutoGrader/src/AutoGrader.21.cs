@@ -149,6 +149,7 @@ namespace TELBEZO.CIM.AutoGrader
                                     indicesAndBulge.Add(i, clone.GetBulge(i));
                                 }
                             }
+                            clone.Dispose();
                         }
                         Polyline pl = new Polyline();
                         for (int i = 0; i < newFlinePoints.Count; i++)
