@@ -387,7 +387,7 @@ namespace TELBEZO.CIM.AutoGrader
 
                     if (gradingFamily.BreaklineSettings.SelectedSurfaceBuildOrder == SurfaceBuildOrderSelectionEnum.LoadAfterManual)
                     {
-                        int remAt = 0;
+                        int remAt = -1;
 
                         // The loop looks for the first operation whose name lacks "AG Family".
                         // Operation types other than breaklines and boundaries have an empty name,
@@ -414,24 +414,22 @@ namespace TELBEZO.CIM.AutoGrader
                             }
                         }
 
-                        // remAt is 0 either when the first operation is manual or when no manual
-                        // operation exists. In both cases the new operation swaps with index 0.
-                        if (remAt > 0)
+                        // remAt stays -1 when no manual operation exists, and the order is kept.
+                        if (remAt >= 0)
                         {
-                            // This is a swap, not a move, so the operation that was at remAt ends
-                            // up last.
-                            surface.Operations.SwapAt(surface.Operations.Count - 1, remAt);
-                        }
-                        else
-                        {
-                            surface.Operations.SwapAt(surface.Operations.Count - 1, 0);
+                            // Adjacent swaps move the new operation to remAt and keep the order
+                            // of the others.
+                            for (int j = surface.Operations.Count - 1; j > remAt; j--)
+                            {
+                                surface.Operations.SwapAt(j, j - 1);
+                            }
                         }
                     }
 
-                    // Rebuild runs after Commit, on a surface reference that was opened inside the
-                    // transaction that has just closed.
-                    trans.Commit();
+                    // Rebuild runs before Commit, while the surface is still open inside the
+                    // transaction.
                     surface.Rebuild();
+                    trans.Commit();
                 }
             }
         }
