@@ -310,7 +310,7 @@ namespace TELBEZO.CIM.AutoGrader
             numberOfPoints += 3;
           }
           //Set the boundary to allow concave curve to fit to its verticies
-          if (numberOfPoints > 500) 
+          if (!boundaryCompletion && numberOfPoints > 500) 
           {
             concavePolyline.Dispose(); 
             boundaryCompletion = true;
@@ -365,6 +365,7 @@ namespace TELBEZO.CIM.AutoGrader
               catch (Exception)
               {
                   boundaryPl.Erase();
+                  plineId = default(ObjectId);
                   offset = numberOfPoints;
               }
 
