@@ -198,7 +198,8 @@ namespace TELBEZO.CIM.AutoGrader
                                                 // is on the line but whose distance is already
                                                 // listed also falls through, and then goes through
                                                 // the projection as well.
-                                                double value = selectedLine.GetDistAtPoint(transP);
+                                                selectedLine.GetDistAtPoint(transP);
+                                                double value = fl.GetDistAtPoint(fl.GetClosestPointTo(new Point3d(transP.X, transP.Y, 0), false));
                                                 // Duplicates are found by exact double equality. Two
                                                 // picks that differ only by rounding both become
                                                 // stations.
@@ -299,7 +300,8 @@ namespace TELBEZO.CIM.AutoGrader
                                                 Point3d transP = p.TransformBy(ed.CurrentUserCoordinateSystem);
                                                 try
                                                 {
-                                                    double value = selectedLine.GetDistAtPoint(transP);
+                                                    selectedLine.GetDistAtPoint(transP);
+                                                    double value = fl.GetDistAtPoint(fl.GetClosestPointTo(new Point3d(transP.X, transP.Y, 0), false));
                                                     if (!newStationValuesList.Contains(value))
                                                     {
                                                         newStationValuesList.Add(value);
