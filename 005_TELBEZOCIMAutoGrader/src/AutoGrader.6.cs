@@ -170,15 +170,15 @@ namespace TELBEZO.CIM.AutoGrader
                                                 // per parent line.
                                                 if (distCompareA <= userFuzzFactor)
                                                 {
-                                                    // The station is measured along the original parent
-                                                    // line at the point found on the rebuilt copy.
-                                                    double dist = fl.GetDistAtPoint(startPoint);
+                                                    // The station is measured along the rebuilt copy,
+                                                    // on which the touch point was found.
+                                                    double dist = filletFl.GetDistAtPoint(startPoint);
                                                     intersectingLines.Add(new Tuple<ObjectId, double, Point3d>(flOther.ObjectId, dist, flOther.StartPoint));
 
                                                 }
                                                 else if (distCompareB <= userFuzzFactor)
                                                 {
-                                                    double dist = fl.GetDistAtPoint(endPoint);
+                                                    double dist = filletFl.GetDistAtPoint(endPoint);
                                                     intersectingLines.Add(new Tuple<ObjectId, double, Point3d>(flOther.ObjectId, dist, flOther.EndPoint));
                                                     // This continue is the last step of the loop body,
                                                     // so the loop proceeds to the next line just as it
@@ -443,7 +443,8 @@ namespace TELBEZO.CIM.AutoGrader
                         {
                             // Parent lines are not tested against themselves or against each
                             // other.
-                            if (!parentFeatureLineIds.Contains(currentFeatureLineId))
+                            if (!parentFeatureLineIds.Contains(currentFeatureLineId)
+                                && !objectIdToFilletObjectIdMap.ContainsValue(currentFeatureLineId))
                             {
                                 using (FeatureLine parentFl = currentFeatureLineId.GetObject(OpenMode.ForWrite) as FeatureLine)
                                 {
