@@ -50,6 +50,11 @@ namespace TELBEZO.CIM.AutoGrader
             for (int i = 0; i < intersectingLines.Count; i++)
             {
                 var intersectingLine = intersectingLines[i];
+                if (i == 0 && intersectingLine.ParentLineStation > anchorPointStation)
+                {
+                    postLine = intersectingLine;
+                    break;
+                }
                 // The last line has no next neighbour, so it can only be the line before the
                 // anchor; the post side stays empty.
                 if (i == intersectingLines.Count - 1)
@@ -194,8 +199,7 @@ namespace TELBEZO.CIM.AutoGrader
                 // wins, and on equal distance the later check (post, then parent) takes it.
                 if(!double.IsNegativeInfinity(preLineMaxZ))
                 {
-                    // When all three maxima are equal no branch matches, so result stays the
-                    // default point.
+                    // When all three maxima are equal the farthest of the three points is taken.
                     if (preLineMaxZ > postLineMaxZ && preLineMaxZ > parentLineMaxZ)
                     {
                         result = preHighPoint;
@@ -213,6 +217,15 @@ namespace TELBEZO.CIM.AutoGrader
                         {
                             result = preHighPoint;
                         }
+                    }
+                    else if (preLineMaxZ == postLineMaxZ && preLineMaxZ == parentLineMaxZ)
+                    {
+                        if (parentLineHighPointDistToPoint >= preHighPointDistToPoint && parentLineHighPointDistToPoint >= postHighPointDistToPoint)
+                            result = parentLineHighPoint;
+                        else if (postHighPointDistToPoint >= preHighPointDistToPoint)
+                            result = postHighPoint;
+                        else
+                            result = preHighPoint;
                     }
                 } 
                 // A missing preLine leaves preLineMaxZ at negative infinity, which the comparisons
@@ -354,6 +367,15 @@ namespace TELBEZO.CIM.AutoGrader
                         {
                             result = preLowPoint;
                         }
+                    }
+                    else if (preLineMinZ == postLineMinZ && preLineMinZ == parentLineMinZ)
+                    {
+                        if (parentLineLowPointDistToPoint >= preLowPointDistToPoint && parentLineLowPointDistToPoint >= postLowPointDistToPoint)
+                            result = parentLineLowPoint;
+                        else if (postLowPointDistToPoint >= preLowPointDistToPoint)
+                            result = postLowPoint;
+                        else
+                            result = preLowPoint;
                     }
                 }
                 if (!double.IsPositiveInfinity(postLineMinZ))
