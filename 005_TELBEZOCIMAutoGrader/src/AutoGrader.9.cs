@@ -1087,6 +1087,10 @@ namespace TELBEZO.CIM.AutoGrader
                                                 // last entry, so each real point still has a segment
                                                 // after it and no section is cut from the extra
                                                 // point itself.
+                                                if (point3ds.Count == 0)
+                                                {
+                                                    continue;
+                                                }
                                                 Point3d extendedPoint = point3ds[point3ds.Count - 1].Add(v2.GetNormal());
                                                 point3ds.Add(extendedPoint);
 
@@ -1708,7 +1712,7 @@ namespace TELBEZO.CIM.AutoGrader
                                                     sourcePoint = pointCreated;
                                                     if (gradingFamily.SelectedSurface != default && gradingFamily.DefaultChildLineTemplate.AddToSurface)
                                                     {
-                                                        if (tfl != ObjectId.Null)
+                                                        if (tfl != ObjectId.Null && childFeatureLine.DaylightFrequencySettings.AddTargetAsBreakline)
                                                         {
                                                             if (!objectIds.Contains(tfl))
                                                             {
