@@ -278,6 +278,7 @@ namespace TELBEZO.CIM.AutoGrader
                         // Raising through OnPropertyChanged also runs ValidateGradingChildName,
                         // which clears or sets the empty-name error on this line and on the
                         // family.
+                        var oldGradingChildName = _gradingChildName;
                         _gradingChildName = value;
                         OnPropertyChanged(nameof(GradingChildName));
 
@@ -288,6 +289,8 @@ namespace TELBEZO.CIM.AutoGrader
                         {
                             foreach (var childFeatureLine in ParentGradingFamily.ChildFeatureLines)
                             {
+                                if (childFeatureLine != this && childFeatureLine.Anchor == oldGradingChildName)
+                                    childFeatureLine.Anchor = value;
                                 childFeatureLine.UpdateAnchorOptions(childFeatureLine);
                             }
                             ParentGradingFamily.SetUpPreviewImage();
@@ -1424,7 +1427,9 @@ namespace TELBEZO.CIM.AutoGrader
                     Layer = filterSettings.Layer,
                     LayerDesc = filterSettings.LayerDescription,
                     ObjectName = filterSettings.Name,
+                    ObjectDesc = filterSettings.ObjectDescription,
                     ObjectStyle = filterSettings.Style,
+                    Site = filterSettings.Site,
                     ManuallySelectedObjects = filterSettings.ManuallySelectedFeatureLines,
                     FilterSelectedObjects = filterSettings.FilterSelectedFeatureLines,
                 },
@@ -1502,6 +1507,7 @@ namespace TELBEZO.CIM.AutoGrader
             {
                 AddError("DistanceCellValue", "Invalid distance value");
                 if (ParentGradingFamily != null) ParentGradingFamily.AddError("DistanceCellValue", "Invalid distance value");
+                return Distance;
             }
             var distance = double.Parse(processedString);
 
@@ -1601,6 +1607,7 @@ namespace TELBEZO.CIM.AutoGrader
             {
                 AddError("ElevationCellValue", "Invalid elevation value");
                 if (ParentGradingFamily != null) ParentGradingFamily.AddError("ElevationCellValue", "Invalid elevation value");
+                return Elevation;
             }
 
             elevation = Double.Parse(processedString);
@@ -1630,6 +1637,7 @@ namespace TELBEZO.CIM.AutoGrader
             {
                 AddError("DegreesOfRotationCellValue", "Invalid rotation value");
                 if (ParentGradingFamily != null) ParentGradingFamily.AddError("DegreesOfRotationCellValue", "Invalid rotation value");
+                return DegreesOfRotation;
             }
 
             val = Double.Parse(processedString);
@@ -1658,9 +1666,10 @@ namespace TELBEZO.CIM.AutoGrader
             {
                 if (childLine.MatchDefault)
                 {
-                    // Assigning Style runs that setter again. It repeats this pass only when
-                    // childLine is the family's default template.
-                    childLine.Style = defaultChildLine.Style;
+                    // Assigning a different Style runs that setter again. It repeats this pass
+                    // only when childLine is the family's default template.
+                    if (childLine.Style != defaultChildLine.Style)
+                        childLine.Style = defaultChildLine.Style;
                     childLine.Layer = defaultChildLine.Layer;
                     childLine.Site = defaultChildLine.Site;
                 }
