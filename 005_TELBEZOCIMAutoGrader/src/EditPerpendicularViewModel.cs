@@ -849,6 +849,7 @@ namespace TELBEZO.CIM.AutoGrader
                         AllSurfaces = SelectedChildFeatureLine.AllSurfaces,
                         AllLines = SelectedChildFeatureLine.AllLines,
                         DaylightFrequencySettings = SelectedChildFeatureLine.DaylightFrequencySettings,
+                        FilterSettings = new FilterSettingsWrapper(FilterSettingsWrapper.ConvertFromFilterSettingsWrapperToModel(SelectedChildFeatureLine.FilterSettings)),
                         CreateParallelLine = SelectedChildFeatureLine.CreateParallelLine,
                         MatchDefault = SelectedChildFeatureLine.MatchDefault,
                         Style = SelectedChildFeatureLine.Style,
