@@ -165,6 +165,7 @@ namespace TELBEZO.CIM.AutoGrader
             newModel.SelectedFilterOption = model.SelectedFilterOption;
             newModel.MinRange = model.MinRange;
             newModel.MaxRange = model.MaxRange;
+            newModel.FilterOptionSettings = model.FilterOptionSettings;
             // Clone is called on the source's filter settings, so the source must not hold null
             // here.
             newModel.FilterSettings = model.FilterSettings.Clone();
@@ -181,6 +182,7 @@ namespace TELBEZO.CIM.AutoGrader
             newModel.ParallelConnectingLines = model.ParallelConnectingLines;
             newModel.SelectedChildFeatureLines = model.SelectedChildFeatureLines;
             newModel.SelectedPerpChildFilterOption = model.SelectedPerpChildFilterOption;
+            newModel.PerpChildFilterOptionSettings = model.PerpChildFilterOptionSettings;
             newModel.PerpChildFilterSettings = model.PerpChildFilterSettings.Clone();
             newModel.HasBeenRun = model.HasBeenRun;
             newModel.LastRun = model.LastRun;
