@@ -17,6 +17,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows;
@@ -1020,7 +1021,7 @@ namespace TELBEZO.CIM.AutoGrader
 
         /// <summary>
         /// Stops at the first child with errors, so at most one message is added. It is recorded
-        /// under the "FamilyName" key, while the key cleared first is "ChildFeatureLines".
+        /// under the "ChildFeatureLines" key, the same key that is cleared first.
         /// </summary>
         private void ValidateChildFeatureLines()
         {
@@ -1031,7 +1032,7 @@ namespace TELBEZO.CIM.AutoGrader
             {
                 if (childFeatureLine.HasErrors == true)
                 {
-                    AddError("FamilyName", "A Child Feature Line has an error");
+                    AddError("ChildFeatureLines", "A Child Feature Line has an error");
                     return;
                 }
             }
@@ -1265,7 +1266,9 @@ namespace TELBEZO.CIM.AutoGrader
                     Layer = pcfw.Layer,
                     LayerDesc = pcfw.LayerDescription, 
                     ObjectName = pcfw.Name,
+                    ObjectDesc = pcfw.ObjectDescription,
                     ObjectStyle = pcfw.Style,
+                    Site = pcfw.Site,
                     FilterSelectedObjects = pcfw.FilterSelectedFeatureLines,
                     ManuallySelectedObjects = pcfw.ManuallySelectedFeatureLines
                 },
@@ -1331,7 +1334,7 @@ namespace TELBEZO.CIM.AutoGrader
         {
             value = Regex.Replace(value, ",", ".");
             value = Regex.Replace(value, @"[^0-9.]", "");
-            return Double.Parse(value);
+            return Double.Parse(value, CultureInfo.InvariantCulture);
         }
 
         // This method is used when a file is opened or when certain source values are changed by the user in order to update the LinesToCreateCount variable which
@@ -1472,22 +1475,22 @@ namespace TELBEZO.CIM.AutoGrader
                         }
                         else if (selectedStationingMode == StationingSelectionEnum.Range)
                         {
-                            // In Range mode each station value inside the range adds one to the
-                            // count.
+                            // In Range mode each station value inside the range adds one line
+                            // per template object across all child lines.
                             foreach (double stationValue in parentLineObject.StationValues)
                             {
                                 if (minRange < maxRange)
                                 {
                                     if (stationValue >= minRange && stationValue <= maxRange)
                                     {
-                                        totalCount++;
+                                        totalCount += totalChildCount;
                                     }
                                 }
                                 else
                                 {
                                     if (stationValue >= minRange || stationValue <= maxRange)
                                     {
-                                        totalCount++;
+                                        totalCount += totalChildCount;
                                     }
                                 }
                             }
@@ -1499,14 +1502,14 @@ namespace TELBEZO.CIM.AutoGrader
                                 {
                                     if (stationValue >= minRange && stationValue <= maxRange)
                                     {
-                                        totalCount++;
+                                        totalCount += totalChildCount;
                                     }
                                 }
                                 else
                                 {
                                     if (stationValue >= minRange || stationValue <= maxRange)
                                     {
-                                        totalCount++;
+                                        totalCount += totalChildCount;
                                     }
                                 }
                             }
