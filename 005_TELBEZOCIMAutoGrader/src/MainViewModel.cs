@@ -2128,7 +2128,6 @@ namespace TELBEZO.CIM.AutoGrader
                             CanRun = false;
                             hasParent = true;
                             MessageBox.Show("No child entities are defined or referenced in " + gradingFamily.FamilyName + ". No feature lines were created or edited.");
-                            continue;
                         }
 
                         //check for child lines for perpendicular selected child lines only
