@@ -102,7 +102,7 @@ namespace TELBEZO.CIM.AutoGrader
 
             newModel.Intervals = model.Intervals;
             newModel.IncrementFrom = model.IncrementFrom;
-            newModel.Vertices = model.Vertices;
+            newModel.Vertices = new Dictionary<string, bool>(model.Vertices);
             newModel.ParentLineStationObjects = stationObjects;
             newModel.AddStationsAtIntersections = model.AddStationsAtIntersections;
             newModel.AddStationsBetweenLines = model.AddStationsBetweenLines;
@@ -110,6 +110,7 @@ namespace TELBEZO.CIM.AutoGrader
             newModel.IgnoreDistance = model.IgnoreDistance;
             newModel.FuzzFactor = model.FuzzFactor;
             newModel.FilterSettings = model.FilterSettings;
+            newModel.FilterOptionSettings = model.FilterOptionSettings;
             return newModel;
         }
     }
