@@ -454,7 +454,9 @@ namespace TELBEZO.CIM.AutoGrader
                     // up to the line length is accepted.
                     if (!double.IsNaN(MaxRange))
                     {
-                        if (inputModel.StationValue < MinRange || inputModel.StationValue > MaxRange)
+                        if (MinRange > MaxRange
+                            ? (inputModel.StationValue < MinRange && inputModel.StationValue > MaxRange)
+                            : (inputModel.StationValue < MinRange || inputModel.StationValue > MaxRange))
                         {
                             System.Windows.MessageBox.Show("Station value outside of station range.");
                             return;
