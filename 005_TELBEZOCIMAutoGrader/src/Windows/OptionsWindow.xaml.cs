@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.IO;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using Microsoft.Win32;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -244,7 +245,7 @@ namespace TELBEZO.CIM.AutoGrader.Windows
 
                 // If neither the drawing precision nor the stored value parses as an integer,
                 // values are shown with 2 decimals.
-                if (UserSettings.Default.Precision.Equals("Use Drawing Precision"))
+                if (UserSettings.Default.Precision == null || UserSettings.Default.Precision.Equals("Use Drawing Precision"))
                 { precision = (int.TryParse(AutoGrader.DrawingPrecision, out precision)) ? precision : 2; }
                 else
                 { precision = (int.TryParse(UserSettings.Default.Precision, out precision)) ? precision : 2; }
@@ -396,13 +397,13 @@ namespace TELBEZO.CIM.AutoGrader.Windows
                 UserSettings.Default.InsertAtLines = chkLines.IsChecked.GetValueOrDefault();
                 // If parsing throws, it goes to the catch below, so Save and Close are skipped and
                 // the window stays open.
-                UserSettings.Default.LinesDistance = double.Parse(txtLineDistanceValue.Text);
+                UserSettings.Default.LinesDistance = double.Parse(Regex.Replace(txtLineDistanceValue.Text, ",", "."), CultureInfo.InvariantCulture);
 
                 UserSettings.Default.InsertAtCurves = chkCurves.IsChecked.GetValueOrDefault();
-                UserSettings.Default.CurvesDistanceValue = double.Parse(txtCurveDistanceValue.Text);
+                UserSettings.Default.CurvesDistanceValue = double.Parse(Regex.Replace(txtCurveDistanceValue.Text, ",", "."), CultureInfo.InvariantCulture);
 
                 UserSettings.Default.InsertAtBends = chkBends.IsChecked.GetValueOrDefault();
-                UserSettings.Default.BendAngleValue = double.Parse(txtBendAngleValue.Text);
+                UserSettings.Default.BendAngleValue = double.Parse(Regex.Replace(txtBendAngleValue.Text, ",", "."), CultureInfo.InvariantCulture);
 
                 Properties.Settings.Default.Save();
 
@@ -436,7 +437,7 @@ namespace TELBEZO.CIM.AutoGrader.Windows
                     // OK later parses is the normalised one. For example, "2,5" becomes "2.5".
                     string newInterval = Regex.Replace(txtBox.Text, ",", ".");
                     txtBox.Text = newInterval;
-                    if (double.TryParse(txtBox.Text, out myValue))
+                    if (double.TryParse(txtBox.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out myValue))
                     {
                         // Zero, negative and non-numeric entries disable OK. The tooltip doubles
                         // as the error flag checked below.
@@ -453,7 +454,7 @@ namespace TELBEZO.CIM.AutoGrader.Windows
                     double myValue = -1;
                     string newInterval = Regex.Replace(txtBox.Text, ",", ".");
                     txtBox.Text = newInterval;
-                    if (double.TryParse(txtBox.Text, out myValue))
+                    if (double.TryParse(txtBox.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out myValue))
                     {
                         if (myValue <= 0) { txtBox.BorderBrush = System.Windows.Media.Brushes.Red; txtBox.ToolTip = "Distance must be greater than 0"; btnOK.IsEnabled = false; }
                     }
@@ -468,7 +469,7 @@ namespace TELBEZO.CIM.AutoGrader.Windows
                     double myValue = -1;
                     string newInterval = Regex.Replace(txtBox.Text, ",", ".");
                     txtBox.Text = newInterval;
-                    if (double.TryParse(txtBox.Text, out myValue))
+                    if (double.TryParse(txtBox.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out myValue))
                     {
                         if (myValue <= 0) { txtBox.BorderBrush = System.Windows.Media.Brushes.Red; txtBox.ToolTip = "Bend Angle must be greater than 0"; btnOK.IsEnabled = false; }
                     }
