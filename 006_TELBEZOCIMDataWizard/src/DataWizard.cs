@@ -117,7 +117,10 @@ namespace TELBEZO.CIM.DataWizard
                     //do nothing
                 }
 
-                objectIds.AddRange(civilCurrent.PointGroups);
+                if (civilCurrent != null)
+                {
+                    objectIds.AddRange(civilCurrent.PointGroups);
+                }
             }
             using (Transaction transaction = database.TransactionManager.StartTransaction())
             {
@@ -163,11 +166,13 @@ namespace TELBEZO.CIM.DataWizard
                 {
                     List<string> plotLayoutNames = GetPlotLayoutNames(database).Where(pl => string.IsNullOrEmpty(layoutName) || pl.Equals(layoutName)).ToList();
                     List<TypedValue> typedValues = new List<TypedValue>();
+                    typedValues.Add(new TypedValue((int) DxfCode.Operator, "<OR"));
                     for (int i = 0; i < plotLayoutNames.Count; i++)
                     {
                         typedValues.Add(new TypedValue((int) DxfCode.LayoutName, "@@" + plotLayoutNames[i]));
                     }
                     typedValues.Add(new TypedValue((int) DxfCode.LayoutName, "@@"));
+                    typedValues.Add(new TypedValue((int) DxfCode.Operator, "OR>"));
                     typedValues.Add(new TypedValue((int) DxfCode.Operator, "<NOT"));
                     typedValues.Add(new TypedValue((int) DxfCode.Start, "VIEWPORT"));
                     typedValues.Add(new TypedValue((int) DxfCode.Operator, "NOT>"));
@@ -326,7 +331,7 @@ namespace TELBEZO.CIM.DataWizard
             if ((settings.SourceSettings.IncludeXRefs && settings.SourceSettings.IncludedXRefNames.Count > 0) || 
                 (settings.SourceSettings.SearchMethod == SearchMethod.IncludeOtherDrawings && settings.SourceSettings.IncludedOtherDrawings.Count > 0))
             {
-                if (objectTypes.Any(ot => ot.ObjectType == typeof(BlockReference)) &&
+                if (objectTypes.Any(ot => ot.ObjectType == typeof(BlockReference) && !ot.Objects.Any()) &&
                     MessageBox.Show(DataWizardConstants.NO_PARCEL_PARENT_BLOCKS_FOUND_MESSAGE, DataWizardConstants.WARNING_TEXT, MessageBoxButton.YesNo) == MessageBoxResult.No)
                 {
                     ObjectType parcelObjectType = objectTypes.First(ot => ot.ObjectType == typeof(BlockReference));
