@@ -55,9 +55,9 @@ namespace TELBEZO.CIM.DataWizard {
             _PointGroups = PointGroups.OrderBy(s => s).ToList();
             _Sites = Sites.OrderBy(s => s).ToList();
 
-            // With no name given, the change notification goes out for the calling member,
-            // UpdateViewAndModel, not for PointGroups or Sites.
-            RaisePropertyChanged();
+            // The change notification goes out for PointGroups and Sites by name.
+            RaisePropertyChanged(nameof(PointGroups));
+            RaisePropertyChanged(nameof(Sites));
         }
 
         /// <summary>
