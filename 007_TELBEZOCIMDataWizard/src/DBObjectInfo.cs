@@ -275,12 +275,12 @@ namespace TELBEZO.CIM.DataWizard
                     blockContentId = mleader.BlockContentId;
                     BlockTableRecord blockTableRecord = (BlockTableRecord)blockContentId.GetObject(OpenMode.ForRead);
                     RXClass attrDefClass = RXObject.GetClass(typeof(AttributeDefinition));
-                    // This query is lazy. Every enumeration below calls GetBlockAttribute again
-                    // for each attribute definition in the block.
+                    // The query is materialised once, so every enumeration below uses the same
+                    // attribute objects for each attribute definition in the block.
                     IEnumerable<AttributeReference> attributeReferences = blockTableRecord.Cast<ObjectId>().Where(delegate(ObjectId id)
                     {
                         return id.ObjectClass == attrDefClass;
-                    }).Select<ObjectId, AttributeReference>(new Func<ObjectId, AttributeReference>(mleader.GetBlockAttribute));
+                    }).Select<ObjectId, AttributeReference>(new Func<ObjectId, AttributeReference>(mleader.GetBlockAttribute)).ToList();
                     try
                     {
                         // Only visible attribute texts, in block definition order, feed the
@@ -404,7 +404,7 @@ namespace TELBEZO.CIM.DataWizard
                             // Loop items that are not Curve2d are ignored.
                             IEnumerable<Curve2d> objs = loopAt.Curves.OfType<Curve2d>();
                             foreach (Curve2d curve2d in objs)
-                                num3 += curve2d.GetLength(0.0, 1.0);
+                                num3 += curve2d.GetLength(curve2d.GetInterval().LowerBound, curve2d.GetInterval().UpperBound);
                         }
                         num2 += num3;
                     }
