@@ -336,10 +336,11 @@ namespace TELBEZO.CIM.DataWizard
             // clip polygon and the rectangle corners are expressed in.
             Matrix3d m3d = viewport.WCS2DCS().PreMultiplyBy(viewport.DCS2PSDCS());
             List<Point2d> returnValue;
-            // A clipped viewport uses its clip polyline's vertices as the polygon. The cast
-            // assumes the clip entity is a Polyline, and only its vertices are used, with bulges
+            // A clipped viewport uses its clip polyline's vertices as the polygon. Other clip
+            // entity types use the viewport's rectangle, and only polyline vertices are used, with bulges
             // ignored.
-            if (viewport.NonRectClipOn && viewport.NonRectClipEntityId != ObjectId.Null)
+            if (viewport.NonRectClipOn && viewport.NonRectClipEntityId != ObjectId.Null &&
+                viewport.NonRectClipEntityId.ObjectClass.IsDerivedFrom(RXObject.GetClass(typeof(Polyline))))
             {
                 //non rectangular viewport
                 returnValue = new List<Point2d>();
