@@ -82,7 +82,7 @@ namespace TELBEZO.CIM.DataWizard
 			Point3d destination = new Point3d();
 			using (Transaction transaction = document.TransactionManager.StartTransaction())
 			{
-				Entity entity = transaction.GetObject(objectToHighlight.Id, OpenMode.ForWrite) as Entity;
+				Entity entity = transaction.GetObject(objectToHighlight.Id, OpenMode.ForRead) as Entity;
 				// Only nested objects need a pick point. For the rest the destination stays at the
 				// origin and is ignored by the overload below.
 				if (objectToHighlight.IsNested)
@@ -114,7 +114,7 @@ namespace TELBEZO.CIM.DataWizard
 					HighlightNestedEntity(document, result, highlight);
 				}
 				else
-					SetHighlight(document.Editor, transaction.GetObject(objectToHighlight.Id, OpenMode.ForWrite) as Entity, highlight);
+					SetHighlight(document.Editor, transaction.GetObject(objectToHighlight.Id, OpenMode.ForRead) as Entity, highlight);
 		}
 
 		private static PromptNestedEntityResult GetNestedEntityResultAtPoint(Document document, Point3d pickedPoint)
@@ -136,7 +136,7 @@ namespace TELBEZO.CIM.DataWizard
 			// selection catches an alignment passing through it.
 			Point3d pt1 = new Point3d(pickedPoint.X - 0.01, pickedPoint.Y - 0.01, 0.0);
 			Point3d pt2 = new Point3d(pickedPoint.X + 0.01, pickedPoint.Y + 0.01, 0.0);
-			TypedValue[] filterTypes = new TypedValue[] { new TypedValue((int)DxfCode.Start, RXObject.GetClass(typeof(Autodesk.Civil.DatabaseServices.Alignment))) };
+			TypedValue[] filterTypes = new TypedValue[] { new TypedValue((int)DxfCode.Start, RXObject.GetClass(typeof(Autodesk.Civil.DatabaseServices.Alignment)).DxfName) };
 			SelectionFilter filter = new SelectionFilter(filterTypes);
 			PromptSelectionResult result = document.Editor.SelectCrossingWindow(pt1, pt2, filter);
 			if (result.Status == PromptStatus.OK && result.Value.Count > 0)
