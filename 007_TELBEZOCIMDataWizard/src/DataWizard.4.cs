@@ -445,6 +445,7 @@ namespace TELBEZO.CIM.DataWizard
             {
                 foreach (var ltr in layerTable.Cast<ObjectId>().Select(id => id.GetObject(OpenMode.ForRead)).OfType<LayerTableRecord>().Where(l => l.LinetypeObjectId.Equals(mergeFrom.Id)))
                 {
+                    if (!ltr.IsWriteEnabled) ltr.UpgradeOpen();
                     ltr.LinetypeObjectId = mergeTo.Id;
                 }
             });
