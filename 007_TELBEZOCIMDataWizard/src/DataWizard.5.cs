@@ -137,7 +137,7 @@ namespace TELBEZO.CIM.DataWizard
                 // definition id has been read.
                 if (createBlockReference)
                 {
-                    using (var br = transaction.GetObject(createdBlockReferenceId, OpenMode.ForRead) as BlockReference)
+                    using (var br = transaction.GetObject(createdBlockReferenceId, OpenMode.ForWrite) as BlockReference)
                     {
                         if (!br.BlockTableRecord.Equals(ObjectId.Null))
                         {
@@ -279,7 +279,7 @@ namespace TELBEZO.CIM.DataWizard
                         // the area fill display style. If one assignment throws, the remaining
                         // assignments for that hatch are skipped and the loop moves on to the next
                         // hatch.
-                        foreach (var hatch in btr.Cast<ObjectId>().Select(id => id.GetObject(OpenMode.ForRead)).OfType<Hatch>())
+                        foreach (var hatch in btr.Cast<ObjectId>().Select(id => id.GetObject(OpenMode.ForWrite)).OfType<Hatch>())
                         {
                             try
                             {
