@@ -76,6 +76,10 @@ namespace TELBEZO.CIM.DataWizard
       // The hatch is added to the record before its pattern and loop are set, so those calls act
       // on a database-resident entity.
       AddNewObject(transaction, newBlockTableRecord, hatch);
+      // The source scale is multiplied by the settings factor, e.g. 2.0 x 0.5 gives 1.0.
+      hatch.PatternScale = patternScale * settings.GetHatchScale();
+      hatch.HatchStyle = hatchStyle;
+      hatch.PatternAngle = patternAngle;
       try
       {
         // The requested type is tried first, then CustomDefined, PreDefined and UserDefined in
@@ -117,13 +121,8 @@ namespace TELBEZO.CIM.DataWizard
         hatch.Layer = layerName;
       }
       catch { }
-      // Evaluation happens before scale, style and angle are set, so those three are applied to an
-      // already computed hatch.
+      // Scale, style and angle are set before the pattern, so evaluation uses them.
       hatch.EvaluateHatch(true);
-      // The source scale is multiplied by the settings factor, e.g. 2.0 x 0.5 gives 1.0.
-      hatch.PatternScale = patternScale * settings.GetHatchScale();
-      hatch.HatchStyle = hatchStyle;
-      hatch.PatternAngle = patternAngle;
       boundaryPolyline.Erase();
     }
 
@@ -389,8 +388,8 @@ namespace TELBEZO.CIM.DataWizard
       ApplyLayerAndLinetypeScaleProperties(sourceObjectInfo, blockReference);
       using (var sourceBlockTableRecord = transaction.GetObject(blockTableRecordId, OpenMode.ForRead) as BlockTableRecord)
       {
-        // A context is added only when the source block is not annotative.
-        if (sourceBlockTableRecord.Annotative == AnnotativeStates.False)
+        // A context is added only when the source block is annotative.
+        if (sourceBlockTableRecord.Annotative == AnnotativeStates.True)
         {
           blockReference.AddContext(GetAnnotationContext(database));
         }
