@@ -343,11 +343,11 @@ namespace TELBEZO.CIM.DataWizard
                         // objects share that first insertion's transform.
                         var firstBlkRefId = blockTableRecord.GetBlockReferenceIds(true, false).Cast<ObjectId>().FirstOrDefault();
 
-                        // When the xref block has no reference, default(Matrix3d) is used in place
+                        // When the xref block has no reference, the identity matrix is used in place
                         // of an insertion transform.
                         if (firstBlkRefId.IsNull)
                         {
-                            transform = default(Matrix3d);
+                            transform = Matrix3d.Identity;
                         }
                         else
                         {
@@ -509,7 +509,10 @@ namespace TELBEZO.CIM.DataWizard
 
                 // Point groups are placed ahead of the space's entities. They then go through the
                 // same type matching, which is how PointGroup types get filled.
-                objects.AddRange(civilDoc.PointGroups);
+                if (civilDoc != null)
+                {
+                    objects.AddRange(civilDoc.PointGroups);
+                }
             }
 
             using (var  transaction = database.TransactionManager.StartTransaction())
