@@ -320,7 +320,7 @@ namespace TELBEZO.CIM.DataWizard
             // aligned with the supported set.
             if (GetDataColumn("Additional Data").IsDisplayed)
             {
-                foreach (var group in ObjectTypeFilters.SelectMany(filter => filter.ObjectInfoGroups))
+                foreach (var group in ObjectTypeFilters.Where(filter => filter.ObjectInfoGroups != null).SelectMany(filter => filter.ObjectInfoGroups))
                 {
                     // Unions are case-insensitive, so "Area" and "AREA" become one header. The
                     // first spelling seen is kept, in first-seen order.
