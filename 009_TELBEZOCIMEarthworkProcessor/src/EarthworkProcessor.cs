@@ -198,11 +198,12 @@ namespace TELBEZO.CIM.EarthworkProcessor
                     // The subgrade depth surface is rebuilt once more only when some region
                     // overrode its depth, because the breaklines were added before the overrides
                     // were applied. tinSurface was opened in a transaction that has already been
-                    // committed.
+                    // committed, so it is opened again in this one.
                     if (subgradeDepthUpdatedRegions.Count > 0 && tinSurface != null)
                     {
                         using (Transaction transaction2 = docMgr.TransactionManager.StartTransaction())
                         {
+                            tinSurface = subgradeDepthSurfaceId.GetObject(Autodesk.AutoCAD.DatabaseServices.OpenMode.ForWrite) as Autodesk.Civil.DatabaseServices.TinSurface;
                             tinSurface.Rebuild();
                             TELBEZO.CIM.EarthworkProcessor.Classes.XData.TINSurfaceProperties tinSurfaceProperties1 = EarthworkProcessor.CreateTinSurfaceProperties(tinSurface, earthworkSet.Id, StringTable.Get(2820));
                             EarthworkProcessor.SaveSurfaceProperties(subgradeDepthSurfaceId, tinSurfaceProperties1);
@@ -359,6 +360,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                     ObjectId strippingDepthSurfaceId = ObjectId.Null;
                     TinSurface strippingDepthSurface = null;
                     TinVolumeSurface strippingVolumeSurface = null;
+                    ObjectId strippingVolumeSurfaceId = ObjectId.Null;
                     // Stripping surfaces are built only when at least one region has a nonzero
                     // stripping depth. Otherwise any stripping surfaces recorded earlier are
                     // erased, and the earthwork volume falls back to using the existing surface as
@@ -429,6 +431,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                                     continue;
                                 }
                                 TELBEZO.CIM.EarthworkProcessor.Models.Region region4 = TELBEZO.CIM.EarthworkProcessor.Models.Region.Create(transaction8, strippingRegionId);
+                                strippingDepthSurface = strippingDepthSurfaceId.GetObject(Autodesk.AutoCAD.DatabaseServices.OpenMode.ForWrite) as Autodesk.Civil.DatabaseServices.TinSurface;
                                 List<TinSurfaceVertex> list1 = (
                                     from v in EarthworkProcessor.GetVerticesInsideRegion(strippingDepthSurface, region4)
                                     where !possiblyUpdatedVertices.Any<Point3d>((Point3d p) => p.IsEqualTo(v.Location, new Tolerance(0.001, 0.001)))
@@ -457,7 +460,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                         {
                             // The stripping volume compares the existing ground (the base) with
                             // the lowered stripping depth surface.
-                            ObjectId strippingVolumeSurfaceId = ObjectId.Null;
+                            strippingVolumeSurfaceId = ObjectId.Null;
                             if (!surfaceReferences.ContainsKey(StringTable.Get(3356)))
                             {
                                 strippingVolumeSurfaceId = Autodesk.Civil.DatabaseServices.TinVolumeSurface.Create(string.Concat(earthworkSet.Name, StringTable.Get(3404)), existingSurfaceId, strippingDepthSurfaceId, docMgr.GetObjectId(false, new Autodesk.AutoCAD.DatabaseServices.Handle(earthworkSet.SurfacesStyles.StrippingVolSurface), 0));
@@ -528,9 +531,10 @@ namespace TELBEZO.CIM.EarthworkProcessor
                     }
                     ProgressReporter.RaiseProgressEvent(progressEventArgs, StringTable.Get(3444), StringTable.Get(2788), 54);
                     TinVolumeSurface earthworkVolumeSurface = null;
+                    ObjectId earthworkSurfaceId = ObjectId.Null;
                     using (Transaction simpleTransaction = docMgr.TransactionManager.StartTransaction())
                     {
-                        ObjectId earthworkSurfaceId = ObjectId.Null;
+                        earthworkSurfaceId = ObjectId.Null;
                         // The earthwork volume base is the stripping depth surface when one was
                         // built, otherwise the existing surface. The comparison surface is always
                         // the subgrade TIN.
@@ -642,54 +646,63 @@ namespace TELBEZO.CIM.EarthworkProcessor
                         settings.Defaults.AutoRebuild.Value = false;
                     }
                     EarthworkProcessor.GetEditor().Regen();
-                    double cutFactor = earthworkVolumeSurface.CutFactor;
-                    double fillFactor = earthworkVolumeSurface.FillFactor;
-                    foreach (RegionWrapper region1 in earthworkSet.Regions)
+                    using (Transaction transaction11 = docMgr.TransactionManager.StartTransaction())
                     {
-                        try
+                        earthworkVolumeSurface = earthworkSurfaceId.GetObject(Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead) as Autodesk.Civil.DatabaseServices.TinVolumeSurface;
+                        if (strippingVolumeSurfaceId != ObjectId.Null)
                         {
-                            // Each region's boundary points are the bounds for the query. An
-                            // ArgumentException marks the region's polygon as illegal, and its
-                            // previous figures are left in place. Any other failure leaves the
-                            // region unchanged without marking it.
-                            SurfaceVolumeInfo volumeInfo = earthworkVolumeSurface.GetBoundedVolumes(region1.Model.Point3DCollection);
-                            // Rescales the surface volume by the region's own factor in place of
-                            // the surface-wide one. For example, with a raw cut of 1000, a surface
-                            // CutFactor of 1.0 and a region CutFactor of 1.2, this gives 1000 /
-                            // (1.0 / 1.2) = 1200. A surface factor of 0 makes the divisor 0, and
-                            // the double division then yields infinity or NaN rather than
-                            // throwing.
-                            double cut = volumeInfo.Cut / (cutFactor / region1.CutFactor);
-                            double fill = volumeInfo.Fill / (fillFactor / region1.FillFactor);
-                            region1.Cut = cut.ToString();
-                            region1.Fill = fill.ToString();
-                            region1.Net = (fill - cut).ToString();
-                            // A region with zero stripping depth reports a fixed text for its
-                            // stripping volume rather than a number. This also avoids using
-                            // strippingVolumeSurface, which is null when no region strips.
-                            if (region1.StrippingDepth.Equals(0))
+                            strippingVolumeSurface = strippingVolumeSurfaceId.GetObject(Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead) as Autodesk.Civil.DatabaseServices.TinVolumeSurface;
+                        }
+                        double cutFactor = earthworkVolumeSurface.CutFactor;
+                        double fillFactor = earthworkVolumeSurface.FillFactor;
+                        foreach (RegionWrapper region1 in earthworkSet.Regions)
+                        {
+                            try
                             {
-                                region1.StrippingVolume = StringTable.Get(3614);
+                                // Each region's boundary points are the bounds for the query. An
+                                // ArgumentException marks the region's polygon as illegal, and its
+                                // previous figures are left in place. Any other failure leaves the
+                                // region unchanged without marking it.
+                                SurfaceVolumeInfo volumeInfo = earthworkVolumeSurface.GetBoundedVolumes(region1.Model.Point3DCollection);
+                                // Rescales the surface volume by the region's own factor in place of
+                                // the surface-wide one. For example, with a raw cut of 1000, a surface
+                                // CutFactor of 1.0 and a region CutFactor of 1.2, this gives 1000 /
+                                // (1.0 / 1.2) = 1200. A surface factor of 0 makes the divisor 0, and
+                                // the double division then yields infinity or NaN rather than
+                                // throwing.
+                                double cut = volumeInfo.Cut / (cutFactor / region1.CutFactor);
+                                double fill = volumeInfo.Fill / (fillFactor / region1.FillFactor);
+                                region1.Cut = cut.ToString();
+                                region1.Fill = fill.ToString();
+                                region1.Net = (fill - cut).ToString();
+                                // A region with zero stripping depth reports a fixed text for its
+                                // stripping volume rather than a number. This also avoids using
+                                // strippingVolumeSurface, which is null when no region strips.
+                                if (region1.StrippingDepth.Equals(0))
+                                {
+                                    region1.StrippingVolume = StringTable.Get(3614);
+                                }
+                                else
+                                {
+                                    SurfaceVolumeInfo strippingVolumeInfo = strippingVolumeSurface.GetBoundedVolumes(region1.Model.Point3DCollection);
+                                    double cut1 = strippingVolumeInfo.Cut / (strippingVolumeSurface.CutFactor / region1.CutFactor);
+                                    double fill1 = strippingVolumeInfo.Fill / (strippingVolumeSurface.FillFactor / region1.FillFactor);
+                                    // The absolute difference is reported because the stripping
+                                    // surface lies at or below the existing ground. Its change
+                                    // therefore shows up mostly as one sign of cut or fill, depending
+                                    // on base and comparison order.
+                                    region1.StrippingVolume = Math.Abs(fill1 - cut1).ToString();
+                                }
                             }
-                            else
+                            catch (ArgumentException)
                             {
-                                SurfaceVolumeInfo strippingVolumeInfo = strippingVolumeSurface.GetBoundedVolumes(region1.Model.Point3DCollection);
-                                double cut1 = strippingVolumeInfo.Cut / (strippingVolumeSurface.CutFactor / region1.CutFactor);
-                                double fill1 = strippingVolumeInfo.Fill / (strippingVolumeSurface.FillFactor / region1.FillFactor);
-                                // The absolute difference is reported because the stripping
-                                // surface lies at or below the existing ground. Its change
-                                // therefore shows up mostly as one sign of cut or fill, depending
-                                // on base and comparison order.
-                                region1.StrippingVolume = Math.Abs(fill1 - cut1).ToString();
+                                region1.IsIllegalBoundedPolygon = true;
+                            }
+                            catch (Exception)
+                            {
                             }
                         }
-                        catch (ArgumentException)
-                        {
-                            region1.IsIllegalBoundedPolygon = true;
-                        }
-                        catch (Exception)
-                        {
-                        }
+                        transaction11.Commit();
                     }
                     earthworkSet.ForceUpdateESCutFillNet = false;
                     earthworkSet.OnPropertyChanged(null);
@@ -784,6 +797,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                                         Scheme = by
                                     };
                                 }
+                                earthworkVolumeSurface = earthworkSurfaceId.GetObject(Autodesk.AutoCAD.DatabaseServices.OpenMode.ForWrite) as Autodesk.Civil.DatabaseServices.TinVolumeSurface;
                                 earthworkVolumeSurface.Analysis.SetElevationData(surfaceAnalysisElevationDataArray);
                                 earthworkVolumeSurface.Rebuild();
                             }
