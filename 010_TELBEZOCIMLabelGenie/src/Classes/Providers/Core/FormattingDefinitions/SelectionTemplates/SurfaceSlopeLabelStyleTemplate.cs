@@ -12,7 +12,7 @@ using TELBEZO.CIM.LabelGenie.Extensions;
 namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Core.FormattingDefinitions.SelectionTemplates
 {
     /// <summary>
-    /// Surface slope label styles; this class always works on the current document's database.
+    /// Surface slope label styles.
     /// </summary>
     internal class SurfaceSlopeLabelStyleTemplate : ISelectionTemplate
     {
@@ -47,16 +47,16 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Core.FormattingDefinitions.Se
         }
 
         /// <summary>
-        /// The db argument is ignored; the lookup always uses the current document.
+        /// The lookup uses the given db.
         /// </summary>
         public ObjectId Parse(Database db, string value)
         {
-            using (var civilDoc = CivilDocument.GetCivilDocument(Application.DocumentManager.CurrentDocument.Database))
+            using (var civilDoc = CivilDocument.GetCivilDocument(db))
                 return civilDoc.Styles.LabelStyles.SurfaceLabelStyles.SlopeLabelStyles[value];
         }
 
         /// <summary>
-        /// As with Parse, the check is made against the current document, not db.
+        /// The check is made against the current document, not db.
         /// </summary>
         public string Validate(Database db, string value)
         {
