@@ -12,7 +12,7 @@ using TELBEZO.CIM.LabelGenie.Extensions;
 namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Core.FormattingDefinitions.SelectionTemplates
 {
     /// <summary>
-    /// Surface spot elevation label styles, always taken from the current document's database.
+    /// Surface spot elevation label styles; defaults, options and validation use the current document's database.
     /// </summary>
     internal class SurfaceSpotLabelStyleTemplate : ISelectionTemplate
     {
@@ -46,11 +46,11 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Core.FormattingDefinitions.Se
         }
 
         /// <summary>
-        /// db is not used; the lookup always uses the current document.
+        /// The lookup uses the given database db.
         /// </summary>
         public ObjectId Parse(Database db, string value)
         {
-            using (var civilDoc = CivilDocument.GetCivilDocument(Application.DocumentManager.CurrentDocument.Database))
+            using (var civilDoc = CivilDocument.GetCivilDocument(db))
                 return civilDoc.Styles.LabelStyles.SurfaceLabelStyles.SpotElevationLabelStyles[value];
         }
 
