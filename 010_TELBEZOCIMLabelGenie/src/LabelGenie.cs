@@ -1,6 +1,7 @@
 #region -> Using
 using System;
 using System.Diagnostics;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
@@ -112,9 +113,12 @@ namespace TELBEZO.CIM.LabelGenie {
 
             try {
                 // When run with Task.Run, exceptions stay inside the task and never reach the
-                // catch below, so background failures are not shown to the user.
+                // catch below, so a continuation shows background failures on the caller's context.
                 if (multiThreaded) {
-                    Task.Run(() => { _Execute?.Invoke(parameter); });
+                    TaskScheduler reportScheduler = SynchronizationContext.Current != null ? TaskScheduler.FromCurrentSynchronizationContext() : TaskScheduler.Default;
+                    Task.Run(() => { _Execute?.Invoke(parameter); }).ContinueWith(
+                        t => Common.ShowException(t.Exception.GetBaseException(), String.Format("processing command {0}", _CommandName)),
+                        CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted, reportScheduler);
                 }
                 else{
                     _Execute(parameter);
