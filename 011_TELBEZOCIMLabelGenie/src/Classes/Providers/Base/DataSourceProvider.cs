@@ -261,13 +261,12 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Base
           using (PropertySet ps = trans.GetObject<PropertySet>(propSetId, OpenMode.ForRead))
           {
             var dict = new Dictionary<string, string>();
-            // Definitions and values are paired by index, so both must follow the same order. For
-            // example, definition 2 takes the value from ps.GetAt(2). A null value is stored as
-            // null rather than as text.
+            // Each value is read by the property id of its definition, so the order of definitions
+            // does not matter. A null value is stored as null rather than as text.
             for (int i = 0; i < propDef.Definitions.Count; i++)
             {
               var definition = propDef.Definitions[i];
-              var value = ps.GetAt(i);
+              var value = ps.GetAt(definition.Id);
               dict[definition.Name] =  value != null ? value.ToString() : null ;
             }
             // Sets are keyed by definition name, so a later set with the same name replaces the
