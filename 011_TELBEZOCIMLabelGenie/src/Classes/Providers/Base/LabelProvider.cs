@@ -93,9 +93,9 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Base
         {
             var overrides = processInfo.LabelSettings.DataContents;
 
-            // When no entry asks for an override the label is left untouched, including any
-            // overrides it already has.
-            if (overrides.All(kvp => !kvp.Value.DoOverride))
+            // When no entry asks for an override and the contents are not required text, the
+            // label is left untouched, including any overrides it already has.
+            if (ContentsType != DataContentsType.RequiredText && overrides.All(kvp => !kvp.Value.DoOverride))
                 return;
 
             var db = label.Database;
