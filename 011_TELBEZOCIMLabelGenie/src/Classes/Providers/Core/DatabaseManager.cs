@@ -256,13 +256,13 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Core
                 }
             }
 
+            // This also runs when an exception is thrown below.
+            GC.SuppressFinalize(this);
+
             if (exceptions.Any())
             {
                 throw new AggregateException(exceptions);
             }
-
-            // This is skipped when an exception is thrown above.
-            GC.SuppressFinalize(this);
         }
 
         /// <summary>
@@ -272,7 +272,14 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Core
         {
             // The finalizer repeats the full save and close, which touches AutoCAD databases from
             // the finalizer thread.
-            Dispose();
+            try
+            {
+                Dispose();
+            }
+            catch (Exception)
+            {
+                // errors cannot be reported from the finalizer thread
+            }
         }
     }
 }
