@@ -364,12 +364,12 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.DataSources
             }
             else
             {
-                // The first entity is the fallback when no entity follows, which can only happen
-                // on the last entity.
+                // The first entity is the fallback when no entity precedes, which can only happen
+                // on the first entity.
                 nextEntity = alignment.Entities.First();
                 foreach (AlignmentEntity e in alignment.Entities)
                 {
-                    if (e.EntityId == entity.EntityAfter)
+                    if (e.EntityId == entity.EntityBefore)
                     {
                         nextEntity = e;
                         break;
