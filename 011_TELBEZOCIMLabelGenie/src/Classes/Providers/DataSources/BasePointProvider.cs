@@ -194,11 +194,12 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.DataSources
                 DataSourceProvider.DWGDATABASE))
             {
 #pragma warning disable CA1851 // A possible multiple enumeration of IEnumerable.
-                // The query is returned unevaluated, so it is enumerated after the using block has
-                // disposed the civil document.
+                // ToArray evaluates the query while the civil document is still open, before the
+                // using block disposes it.
                 return civilDoc.PointUDPs
                     .OfType<UDP>()
-                    .Select(udp => udp.Name);
+                    .Select(udp => udp.Name)
+                    .ToArray();
 #pragma warning restore CA1851 // A possible multiple enumeration of IEnumerable.
             }
         }
