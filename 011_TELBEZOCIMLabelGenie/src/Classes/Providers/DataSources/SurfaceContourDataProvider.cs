@@ -311,7 +311,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.DataSources
 					aecPolyline.AddSegmentsFrom(polyline, true);
 					if (aecPolyline.IntersectWith(line, ref points))
 					{
-						return points.Cast<Point2d>().Select(p => p.ToPoint3d(0)).ToList();
+						return points.Cast<Point2d>().Select(p => p.ToPoint3d(polyline.Elevation)).ToList();
 					}
 				}
 
