@@ -107,8 +107,8 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
         {
             foreach (var id in entityIds)
             {
-                // Each id is expected to be a Dimension. It is opened for read and then erased.
-                using (var dim = transaction.GetObject<Dimension>(id, OpenMode.ForRead))
+                // Each id is expected to be a Dimension. It is opened for write and then erased.
+                using (var dim = transaction.GetObject<Dimension>(id, OpenMode.ForWrite))
                 {
                     dim.Erase();
                 }
@@ -496,7 +496,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                             }
                             dim.DimensionText = text;
                             dim.DimensionStyle = dimStyle;
-                            dim.Annotative = annotative ? AnnotativeStates.False : AnnotativeStates.True;
+                            dim.Annotative = annotative ? AnnotativeStates.True : AnnotativeStates.False;
                             // Layout-based labeling with a layer affix derives a layer from the
                             // referenced entities. Otherwise the configured dimension layer is
                             // used directly.
