@@ -417,9 +417,9 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                         }
                         else
                         {
-                            // In this branch the label stays annotative, and the width and height
+                            // In this branch the label is not annotative, and the width and height
                             // are written as entered, with no scale division.
-                            label.Annotative = AnnotativeStates.True;
+                            label.Annotative = AnnotativeStates.False;
                             label.Width = width;
                             label.TextHeight = height;
                         }
