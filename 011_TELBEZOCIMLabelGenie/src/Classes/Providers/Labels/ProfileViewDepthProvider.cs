@@ -175,7 +175,8 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
 								newLabel.CopyFrom(oldLabel);
 								label = newLabel;
 
-								oldLabel.UpgradeOpen();
+								if (!oldLabel.IsWriteEnabled)
+									oldLabel.UpgradeOpen();
 								oldLabel.Erase();
 								oldLabel.Dispose();
 							}
