@@ -198,6 +198,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
 
                         location.SetLabelId(objectId);
                         createTransaction.Commit();
+                        label = transaction.OpenObject<StationElevationLabel>(objectId, OpenMode.ForWrite);
                      }
                   }
                   else
@@ -219,10 +220,11 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                         label = stationElevationLabel;
 
                         location.SetLabelId(objectId);
-                        // The label was opened for write above; UpgradeOpen is called before
-                        // Erase, and Dispose closes it because it is not passed on to the using
-                        // block below.
-                        existingLabel.UpgradeOpen();
+                        // The label was opened for write above; UpgradeOpen is only called before
+                        // Erase if it is not write-enabled, and Dispose closes it because it is
+                        // not passed on to the using block below.
+                        if (!existingLabel.IsWriteEnabled)
+                           existingLabel.UpgradeOpen();
                         existingLabel.Erase();
                         existingLabel.Dispose();
                      }
