@@ -204,7 +204,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
             var widthFactor = WidthFactorDefinition.GetValue(settings);
             var oblique = ObliqueDefinition.GetValue(settings);
             var orientation = OrientationDefinition.GetValue(settings);
-            var orientationOffset = OrientationOffset.GetValue(settings);
+            var orientationOffset = OrientationOffset.GetValue(settings).DegreesToRadians();
             var xTextOrigin = TextOriginXDefinition.GetValue(settings);
             var yTextOrigin = TextOriginYDefinition.GetValue(settings);
             var readability = ReadabilityEnabledDefinition.GetValue(settings);
