@@ -233,9 +233,11 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                                                 OpenMode.ForWrite);
                                         label2.CopyFrom(label);
                                         id = label2;
-                                        // Erase needs write access; calling UpgradeOpen keeps this
-                                        // line valid if the label is ever opened for read above.
-                                        label.UpgradeOpen();
+                                        // Erase needs write access; calling UpgradeOpen when the label
+                                        // is not yet write-enabled keeps this line valid if the label
+                                        // is ever opened for read above.
+                                        if (!label.IsWriteEnabled)
+                                            label.UpgradeOpen();
                                         label.Erase();
                                         // The old label is disposed here by hand because only the
                                         // replacement flows into the using block below.
