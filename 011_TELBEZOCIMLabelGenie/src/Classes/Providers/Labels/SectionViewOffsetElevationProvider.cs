@@ -189,7 +189,8 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                             existingClone.CopyFrom(existingLabel);
                             label = existingClone;
                             bLoc.SetLabelId(id);
-                            existingLabel.UpgradeOpen();
+                            if (!existingLabel.IsWriteEnabled)
+                                existingLabel.UpgradeOpen();
                             existingLabel.Erase();
                             existingLabel.Dispose();
                         }
