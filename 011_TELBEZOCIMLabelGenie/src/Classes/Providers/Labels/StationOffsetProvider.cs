@@ -266,7 +266,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                 }
                 else
                 {
-                    var ActionInvalid = OpenTransaction.GetObject<StationOffsetLabel>(Location.TargetedLabelId, OpenMode.ForWrite);
+                    var ActionInvalid = OpenTransaction.GetObject<StationOffsetLabel>(Location.TargetedLabelId, OpenMode.ForRead);
                     // A label pointing at a different feature can't be retargeted in place. A new
                     // one is created for this feature instead.
                     if (ActionInvalid.FeatureId != Location.FeatureId)
@@ -288,6 +288,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                     else
                     {
                         Action = ActionInvalid;
+                        Action.UpgradeOpen();
                     }
                 }
 
