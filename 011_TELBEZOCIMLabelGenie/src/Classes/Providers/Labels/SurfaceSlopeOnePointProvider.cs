@@ -242,7 +242,10 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                         // The old label is opened for write already; UpgradeOpen is kept so Erase
                         // works whatever mode it arrived in. It is disposed here because the using
                         // block below only covers the replacement.
-                        existingLabel.UpgradeOpen();
+                        if (!existingLabel.IsWriteEnabled)
+                        {
+                            existingLabel.UpgradeOpen();
+                        }
                         existingLabel.Erase();
                         existingLabel.Dispose();
                     }
