@@ -246,7 +246,8 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
 
 								surfaceLabel = newLabel;
 
-								existingLabel.UpgradeOpen();
+								if (!existingLabel.IsWriteEnabled)
+									existingLabel.UpgradeOpen();
 								existingLabel.Erase();
 								existingLabel.Dispose();
 							}
