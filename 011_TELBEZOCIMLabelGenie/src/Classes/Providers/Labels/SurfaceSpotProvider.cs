@@ -216,8 +216,8 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                         newLabel.CopyFrom(label);
                         location.SetLabelId(newId);
                         // Erasing the old label needs write access. UpgradeOpen is called before
-                        // Erase even though the label was opened ForWrite above.
-                        label.UpgradeOpen();
+                        // Erase only when the label is not already open for write.
+                        if (!label.IsWriteEnabled) label.UpgradeOpen();
                         label.Erase();
                         label.Dispose();
                     }
