@@ -364,7 +364,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Settings
         /// not change the stored selection. The setter keeps the given sequence as is, and reading
         /// fails if null was assigned.
         /// </summary>
-        [JsonProperty]
+        [JsonProperty(ObjectCreationHandling = ObjectCreationHandling.Replace)]
         public IEnumerable<Handle> ManuallySelectedObjects
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
