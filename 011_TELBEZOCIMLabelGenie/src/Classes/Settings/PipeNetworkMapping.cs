@@ -153,6 +153,8 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Settings
         public FamilyMapping()
         {
             _Sizes = new ObservableCollection<SizeMapping>();
+
+            _Sizes.CollectionChanged += this.CollectionChanged_TriggerEdit;
         }
     }
 
