@@ -74,7 +74,7 @@ namespace TELBEZO.CIM.LabelGenie.Extensions
         {
             using (Curve curve = idWithRank.Item1.GetObject(OpenMode.ForRead) as Curve)
             {
-                return new Location(idWithRank.Item1, curve.GetPointAtParameter(0), idWithRank.Item2, AnchorPoint.Origin, curve.GetFirstDerivative(0).GetAngleTo(Vector3d.XAxis, Vector3d.ZAxis));
+                return new Location(idWithRank.Item1, curve.GetPointAtParameter(0), idWithRank.Item2, AnchorPoint.Origin, -curve.GetFirstDerivative(0).GetAngleTo(Vector3d.XAxis, Vector3d.ZAxis));
             }
         }
 
@@ -549,6 +549,12 @@ namespace TELBEZO.CIM.LabelGenie.Extensions
             Vector2d normalEnd = directionEnd.GetPerpendicularVector();
 
             Point2d midEnd = location + directionEnd / 2.0;
+
+            // Collinear points have no circumcenter; the midpoint of the span is returned.
+            if (directionStart.IsZeroLength() || directionEnd.IsZeroLength() || directionStart.IsParallelTo(directionEnd))
+            {
+                return start + (end - start) / 2.0;
+            }
 
             using (Line2d normalStartLine = new Line2d(midStart, normalStart))
             using (Line2d normalEndLine = new Line2d(midEnd, normalEnd))
