@@ -107,7 +107,7 @@ namespace TELBEZO.CIM.LabelGenie
             }
             catch (System.Exception ex)
             {
-                Commands.AddIn.ExceptionHandler.Show(ex, "Opening Options Window");
+                Commands.GetAddIn().ExceptionHandler.Show(ex, "Opening Options Window");
             }
         } 
         #region EVENTS
@@ -119,7 +119,7 @@ namespace TELBEZO.CIM.LabelGenie
             }
             catch (System.Exception ex)
             {
-                Commands.AddIn.ExceptionHandler.Show(ex, "Setting Window Position");
+                Commands.GetAddIn().ExceptionHandler.Show(ex, "Setting Window Position");
             }
         }
         private void OnClosing(object sender, CancelEventArgs e)
@@ -139,7 +139,7 @@ namespace TELBEZO.CIM.LabelGenie
             }
             catch (Exception ex)
             {
-                Commands.AddIn.ExceptionHandler.Show(ex, "Saving Window State");
+                Commands.GetAddIn().ExceptionHandler.Show(ex, "Saving Window State");
             }
         }
         private void OnClosed(object sender, EventArgs e)
@@ -174,7 +174,7 @@ namespace TELBEZO.CIM.LabelGenie
             }
             catch (System.Exception ex)
             {
-                Commands.AddIn.ExceptionHandler.Show(ex, "Opening Options");
+                Commands.GetAddIn().ExceptionHandler.Show(ex, "Opening Options");
             }
         }
 
@@ -186,7 +186,7 @@ namespace TELBEZO.CIM.LabelGenie
             }
             catch (System.Exception ex)
             {
-                Commands.AddIn.ExceptionHandler.Show(ex, "Closing Application");
+                Commands.GetAddIn().ExceptionHandler.Show(ex, "Closing Application");
             }
         }
         #endregion
