@@ -15,7 +15,7 @@ using AcW = Autodesk.AutoCAD.Windows;
 using System.Windows.Forms;
 
 [assembly: CommandClass(typeof(TELBEZO.CIM.LabelGenie.Commands))]
-[assembly: ExtensionApplication(null)]
+[assembly: ExtensionApplication(typeof(TELBEZO.CIM.LabelGenie.Commands))]
 
 namespace TELBEZO.CIM.LabelGenie {
     public class Commands : IExtensionApplication {
