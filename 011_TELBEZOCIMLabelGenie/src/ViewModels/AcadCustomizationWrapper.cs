@@ -213,11 +213,10 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
           opt.SetName(_customization.Format);
         }
 
-        // Writing the precision through the setter twice stores the getter's clamped value and
+        // Writing the precision back through the setter stores the getter's clamped value and
         // raises notifications. For example, with format "0" and a stored precision of 2, the
-        // getter returns -1, ++ stores 0, and -- stores -1.
-        CurrentPrecision++;
-        CurrentPrecision--;
+        // getter returns -1, which is then stored.
+        CurrentPrecision = CurrentPrecision;
 
         RaisePropertyChanged(null);
       }
