@@ -19,6 +19,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
             DrawingSettings = drawingSettings;
             LabelSettings = labelSettings;
             CounterPart = counterPart;
+            Settings = counterPart.Customization;
 
             EditFilterCommand = new ActionCommand(EditFilter);
         }
