@@ -296,20 +296,22 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
           }
         }
       }
+      int position = 0;
       foreach (var data in this.Sizes.Select(s => new {Size = s, Index = importedSizeNames.IndexOf(Tuple.Create(s.Name, s.Description))}).Where(f => f.Index >= 0).OrderBy(f => f.Index).ToList())
       {
         int num = this.Sizes.IndexOf(data.Size);
         if (num != -1)
         {
           this.Sizes.Remove(data.Size);
-          this.Sizes.Insert(num, data.Size);
+          this.Sizes.Insert(position, data.Size);
         }
         int index = this.Family.Sizes.IndexOf(data.Size.GetMapping());
         if (index != -1)
         {
           this.Family.Sizes.Remove(data.Size.GetMapping());
-          this.Family.Sizes.Insert(index, data.Size.GetMapping());
+          this.Family.Sizes.Insert(Math.Min(position, this.Family.Sizes.Count), data.Size.GetMapping());
         }
+        ++position;
       }
     }
 
