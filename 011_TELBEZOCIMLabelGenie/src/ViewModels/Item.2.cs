@@ -27,7 +27,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
 
 		public static Item<T> Create<T>(Tuple<string, T> tuple)
 		{
-			return new Item<T>(tuple);
+			return new Item<T>(tuple.Item1, tuple.Item2);
 		}
 
 		public static Item<string> Create(string value)
