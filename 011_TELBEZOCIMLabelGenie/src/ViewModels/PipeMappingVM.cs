@@ -108,7 +108,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
     public ICommand ImportCommand { get; }
     void ImportClick(object _)
     {
-      Database db = Application.DocumentManager.CurrentDocument.Database;
+      Database db = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.CurrentDocument.Database;
       CivilDocument doc = CivilApplication.ActiveDocument;
 
       try
@@ -127,8 +127,8 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
           ObjectId partsListId = doc.Styles.PartsListSet.First();
           using (Network network = trans.GetObject<Network>(networkId, OpenMode.ForWrite))
           using (PartsList partsList = trans.GetObject<PartsList>(partsListId, OpenMode.ForRead))
-          using (PartFamily pipeFamily = trans.GetObject<PartFamily>(partsList.GetPartFamilyIdsByDomain(DomainType.Pipe)[0], OpenMode.ForRead))
-          using (PartFamily structFamily = trans.GetObject<PartFamily>(partsList.GetPartFamilyIdsByDomain(DomainType.Structure)[0], OpenMode.ForRead))
+          using (PartFamily pipeFamily = partsList.GetPartFamilyIdsByDomain(DomainType.Pipe).Count > 0 ? trans.GetObject<PartFamily>(partsList.GetPartFamilyIdsByDomain(DomainType.Pipe)[0], OpenMode.ForRead) : null)
+          using (PartFamily structFamily = partsList.GetPartFamilyIdsByDomain(DomainType.Structure).Count > 0 ? trans.GetObject<PartFamily>(partsList.GetPartFamilyIdsByDomain(DomainType.Structure)[0], OpenMode.ForRead) : null)
           {
             network.PartsListId = partsListId;
 
