@@ -27,9 +27,9 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
             set 
             { 
                 _selectedObjectReports = value; 
-                // The event name differs from the property name SelectedObjects, so bindings to
-                // SelectedObjects are not told of a change.
-                RaisePropertyChanged("SelectedObjectReports");
+                // The event name matches the property name SelectedObjects, so bindings to
+                // SelectedObjects are told of a change.
+                RaisePropertyChanged("SelectedObjects");
             }
         }
         public ObjectReport SelectedObjectReport
@@ -369,23 +369,24 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
             
             /// <summary>
             /// Fallback builder for objects that match none of the specific types. It opens the
-            /// object as an Aec entity, so objects of other classes produce an empty report.
+            /// object as a drawing entity and uses the Aec display name when one is available.
             /// </summary>
             public static ObjectReport CreateEntityReport(ObjectId objectId)
             {
                 var newReport = new ObjectReport();
 
-                using (Autodesk.Aec.DatabaseServices.Entity objEntity = objectId.GetObject(OpenMode.ForRead)
-                    as Autodesk.Aec.DatabaseServices.Entity)
+                using (Autodesk.AutoCAD.DatabaseServices.Entity objEntity = objectId.GetObject(OpenMode.ForRead)
+                    as Autodesk.AutoCAD.DatabaseServices.Entity)
                 {
                     if (objEntity != null)
                     {
                         //Retrieve Handle
                         newReport.SetObjectHandle(objEntity.Handle);
                         // Retrieve Displayname
-                        if (!string.IsNullOrEmpty(objEntity.DisplayName))
+                        var aecEntity = objEntity as Autodesk.Aec.DatabaseServices.Entity;
+                        if (aecEntity != null && !string.IsNullOrEmpty(aecEntity.DisplayName))
                         {
-                            newReport.DisplayName = objEntity.DisplayName;
+                            newReport.DisplayName = aecEntity.DisplayName;
                         }
                         else
                         {
