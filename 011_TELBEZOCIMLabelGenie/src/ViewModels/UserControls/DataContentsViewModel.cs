@@ -91,6 +91,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
             {
                 _selectedDataContents = value;
                 RaisePropertyChanged(nameof(SelectedDataContents));
+                RaisePropertyChanged(nameof(EnableDataContents));
                 // Raises the notification under the name "OverrideParts", because nameof gives
                 // only the last member name, so bindings listening to that name refresh along with
                 // the selection.
@@ -216,6 +217,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
         private void OnAnchorFilter()
         {
             RaisePropertyChanged(nameof(SelectedDataContents.OverrideParts));
+            RaisePropertyChanged(nameof(Properties));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
