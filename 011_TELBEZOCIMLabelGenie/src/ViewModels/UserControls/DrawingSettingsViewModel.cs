@@ -177,11 +177,11 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
             {
                 DrawingSettings.LabelingType = value;
                 RaisePropertyChanged(nameof(LabelingType));
-                // Only formatting entries named "Point" depend on the labeling type; their enabled
+                // Only formatting entries named "Point" or "DrawingScale" depend on the labeling type; their enabled
                 // state is refreshed after the change notification so they read the new value.
                 foreach (FormattingVM vm in _vmMain.FormattingPanelViewModel.FormattingProperties)
                 {
-                    if (vm.Name == "Point")
+                    if (vm.Name == "Point" || vm.Name == "DrawingScale")
                         vm.UpdateEnabled(LabelingType);
 
                 }
