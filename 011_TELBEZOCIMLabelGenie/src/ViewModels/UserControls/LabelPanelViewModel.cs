@@ -170,6 +170,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
             set
             {
                 LabelSettings.RequiredName = value;
+                RaisePropertyChanged(nameof(RequiredName));
                 // Raised so the view reads the command again; its can-execute depends on the
                 // required source chosen.
                 RaisePropertyChanged(nameof(RequiredFilterCommand));
