@@ -391,9 +391,9 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
 
                         if (location.GetLabelId().IsNull)
                         {
-                            // A new label is opened and moved in its own transaction, which is
-                            // committed at once. The label object is still used after that commit
-                            // in the shared block below.
+                            // A new label is created and moved in its own transaction, which is
+                            // committed at once. The label is then opened again in the outer
+                            // transaction, so it stays usable in the shared block below.
                             using (Transaction innerTransaction = Database.TransactionManager.StartTransaction())
                             {
                                 var newLabelId = SectionViewOffsetElevationLabel.Create
@@ -417,6 +417,9 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                                 );
 
                                 innerTransaction.Commit();
+
+                                label =
+                                    Transaction.ToDBObject<SectionViewOffsetElevationLabel>(newLabelId, OpenMode.ForWrite);
                             }
                         }
                         else
@@ -465,7 +468,8 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                                 // label's properties, and the old label is then erased. The
                                 // location is repointed to the new label first, so it never keeps
                                 // the erased id.
-                                existingLabel.UpgradeOpen();
+                                if (!existingLabel.IsWriteEnabled)
+                                    existingLabel.UpgradeOpen();
                                 existingLabel.Erase();
                                 existingLabel.Dispose();
                             }
