@@ -53,7 +53,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
                 var dlg = new SaveFileDialog() { AddExtension = true, DefaultExt = ".settings", ValidateNames = true, Filter = "Settings Files (.settings)|*.settings"
                     , InitialDirectory = UserSettings.LoadCurrent().LabelSettingsPath, OverwritePrompt = true};
                 // If the user cancels the file dialog nothing is written and the edit state stays
-                // dirty, yet the code below still reports SaveAndProceed.
+                // dirty, so this window stays open and nothing is reported.
                 if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     SettingsFile.Save(dlg.FileName);
@@ -61,6 +61,10 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
                     // reappearing for the same changes.
                     LabelSettings.ResetEdit();
                     _viewModelMain.CurrentFile = dlg.FileName;
+                }
+                else
+                {
+                    return;
                 }
                 SelectedSaveTemplateChanges = SaveTemplateChanges.SaveAndProceed;
                 // Setting DialogResult true marks this as a completed choice for the caller's
