@@ -184,10 +184,10 @@ internal abstract class DataSourceProvider : C3D.Shared.Classes.Providers.Base.D
                     for (var index = 0; index < propertySetDefinition.Definitions.Count; ++index)
                     {
                         PropertyDefinition definition = propertySetDefinition.Definitions[index];
-                        // Values are read by position, so this relies on the property set storing
-                        // its values in the same order as the definition's property list. A null
+                        // Values are read by the definition's property id, so they match each
+                        // property name whatever the order of the list. A null
                         // value is stored as a null string rather than left out.
-                        object obj = propertySet1.GetAt(index);
+                        object obj = propertySet1.GetAt(definition.Id);
                         nameValues[definition.Name] = obj?.ToString();
                     }
 
