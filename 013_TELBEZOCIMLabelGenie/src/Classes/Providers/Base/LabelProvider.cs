@@ -72,9 +72,9 @@ internal abstract class LabelProvider
     protected void SetTextComponentOverrides(Label label, ProcessingInfo processInfo, Location location)
     {
         var overrides = processInfo.LabelSettings.DataContents;
-        // When no data contents entry asks for an override, the label is left untouched, including
-        // any overrides it already has.
-        if (overrides.All(d => !d.Value.DoOverride))
+        // Except for required-text providers, when no data contents entry asks for an override, the
+        // label is left untouched, including any overrides it already has.
+        if (DataContentsType != DataContentsType.RequiredText && overrides.All(d => !d.Value.DoOverride))
             return;
 
         var database = label.Database;
