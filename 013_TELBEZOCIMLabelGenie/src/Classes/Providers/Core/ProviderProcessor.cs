@@ -647,8 +647,13 @@ internal static class ProviderProcessor
 
                                 // The ellipse test is strict, so points on the boundary stay
                                 // outside. The circle test below includes the boundary.
-                                if (Math.Pow(locationInPaper.X - center.X, 2) / Math.Pow(majorRadius, 2) +
-                                    Math.Pow(locationInPaper.Y - center.Y, 2) / Math.Pow(minorRadius, 2) < 1
+                                var majorDir = viewportAsEllipse.MajorAxis.GetNormal();
+                                var dx = locationInPaper.X - center.X;
+                                var dy = locationInPaper.Y - center.Y;
+                                var alongMajor = dx * majorDir.X + dy * majorDir.Y;
+                                var alongMinor = -dx * majorDir.Y + dy * majorDir.X;
+                                if (Math.Pow(alongMajor, 2) / Math.Pow(majorRadius, 2) +
+                                    Math.Pow(alongMinor, 2) / Math.Pow(minorRadius, 2) < 1
                                    )
                                 {
                                     locationType = Autodesk.AutoCAD.BoundaryRepresentation.PointContainment.Inside;
