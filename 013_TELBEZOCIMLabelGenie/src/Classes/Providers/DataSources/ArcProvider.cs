@@ -203,7 +203,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.DataSources
                                     // Stations start one interval in and stop before the full
                                     // length, so the two ends are never repeated here. With length
                                     // 10 and interval 3 this gives stations at 3, 6 and 9.
-                                    for (var i = dist; i < totalLength; i += dist)
+                                    for (var i = dist; dist > 0 && i < totalLength; i += dist)
                                     {
                                         var pos = arc.GetPointAtDist(i);
                                         // The fourth argument is the fraction of the arc length at
