@@ -141,9 +141,9 @@ internal abstract class BasePointProvider : DataSourceProvider
         // the given ids.
         using (var doc = CivilDocument.GetCivilDocument(CurrentDatabase))
         {
-            // Select is lazy and the document is disposed on return, so enumeration happens after
-            // disposal.
-            return doc.PointUDPs.OfType<UDP>().Select(udp => udp.Name);
+            // Select is lazy, so ToList forces the pass before the document is disposed on
+            // return.
+            return doc.PointUDPs.OfType<UDP>().Select(udp => udp.Name).ToList();
         }
     }
 
