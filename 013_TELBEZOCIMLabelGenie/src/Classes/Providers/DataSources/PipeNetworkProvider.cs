@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
@@ -201,12 +202,11 @@ internal class PipeNetworkProvider : DataSourceProvider
                     var isPipe = id.ObjectClass.IsDerivedFrom(RXObject.GetClass(typeof(Pipe)));
                     using var part = trans.Get<Part>(id);
 
-                    // One location is added for each section view that shows the part and matches
-                    // the view filter.
+                    // One location is added for each section view that shows the part and is in
+                    // the filtered or manually picked set of section views.
                     foreach (var sectionViewId in part.GetSectionViewsDisplayingMe())
                     {
-                        if (!processInfo.LabelSettings.ViewFilter
-                            .Matches(SectionViewProvider.Instance.GetFilterCriteria(db, trans, sectionViewId)))
+                        if (!sectionViewFilteredIds.Contains(sectionViewId))
                         {
                             continue;
                         }
