@@ -203,8 +203,11 @@ internal class SurfaceContourDataProvider : DataSourceProvider
             }
             else if (surface is GridSurface gridSurface)
             {
-                gridSurface.ExtractMinorContours(SurfaceExtractionSettingsType.Plan);
-                gridSurface.ExtractMajorContours(SurfaceExtractionSettingsType.Plan);
+                var minorContours = gridSurface.ExtractMinorContours(SurfaceExtractionSettingsType.Plan).Cast<ObjectId>();
+                var majorContours = gridSurface.ExtractMajorContours(SurfaceExtractionSettingsType.Plan).Cast<ObjectId>();
+
+                locInfo.AddRange(GetLocationsForContourType(minorContours, ContourTypes.Minor));
+                locInfo.AddRange(GetLocationsForContourType(majorContours, ContourTypes.Major));
             }
             else
             {
@@ -263,7 +266,7 @@ internal class SurfaceContourDataProvider : DataSourceProvider
 
             if (poly.IntersectWith(line, out points))
             {
-                return points.Cast<Point2d>().Select(p => p.ToPoint3d()).ToList();
+                return points.Cast<Point2d>().Select(p => new Point3d(p.X, p.Y, polyline.Elevation)).ToList();
             }
             else
             {
