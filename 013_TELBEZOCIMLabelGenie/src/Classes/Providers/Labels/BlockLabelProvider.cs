@@ -277,10 +277,11 @@ internal class BlockLabelProvider : LabelProvider,
                     attRef.Erase();
                 }
 
-                // Builds one attribute per definition, constant ones included, filling each by tag
+                // Builds one attribute per non-constant definition, filling each by tag
                 // from the linked data.
                 foreach (var attDef in attributeRefs)
                 {
+                    if (attDef.Constant) continue;
                     using var attRef = new AttributeReference();
                     attRef.SetAttributeFromBlock(attDef, label.BlockTransform);
                     var newString = processInfo.GetText(attDef.Tag, db, partReferences);
