@@ -627,6 +627,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                 using (var label = trans.Get<GeneralSegmentLabel>(pair.LabelId, OpenMode.ForWrite))
                 {
                     label.LineLabelStyleId = lineStyleId;
+                    SetTextOverrides(label, processInfo, pair, new Dictionary<string, ObjectId>() { { "Line", label.LineLabelStyleId } });
                     if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace && namingAffix != LayoutLayerNameAffix.All)
                     {
                         label.LayerId = GetUniqueLayoutLayer(db, determineLayerAnchor(pair.AnchorId), pair.LayoutName, namingAffix);
@@ -665,6 +666,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                 using (var label = trans.Get<GeneralSegmentLabel>(pair.LabelId, OpenMode.ForWrite))
                 {
                     label.CurveLabelStyleId = curveStyleId;
+                    SetTextOverrides(label, processInfo, pair, new Dictionary<string, ObjectId>() { { "Curve", label.CurveLabelStyleId } });
                     if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace && namingAffix != LayoutLayerNameAffix.All)
                     {
                         label.LayerId = GetUniqueLayoutLayer(db, determineLayerAnchor(pair.AnchorId), pair.LayoutName, namingAffix);
