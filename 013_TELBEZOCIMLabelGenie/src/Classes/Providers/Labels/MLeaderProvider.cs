@@ -169,10 +169,10 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
             double yOffset = VertOffsetDef.Parse(labelSettings);
             // The rotation setting is measured from the current UCS X axis. The UCS angle in world
             // XY is added to it, so a rotation of 0 follows the UCS.
-            double rotation = RotationDef.Parse(labelSettings).ToRadians() + db.Ucsxdir.GetAngleTo(Vector3d.XAxis, Vector3d.ZAxis);
-            // The mapping is inverted: a checked Annotative setting yields False here, and False
-            // is what selects the plain-scale branch further down.
-            AnnotativeStates annot = AnnotativeDef.Parse(labelSettings) ? AnnotativeStates.False : AnnotativeStates.True;
+            double rotation = RotationDef.Parse(labelSettings).ToRadians() + Vector3d.XAxis.GetAngleTo(db.Ucsxdir, Vector3d.ZAxis);
+            // A checked Annotative setting yields True here. False is what selects the
+            // plain-scale branch further down.
+            AnnotativeStates annot = AnnotativeDef.Parse(labelSettings) ? AnnotativeStates.True : AnnotativeStates.False;
             Orientation orientation = OrientationDef.Parse(labelSettings);
             bool doPlanReadable = DoPlanReadableDef.Parse(labelSettings);
             double planReadableThreshold = PlanReadableDef.Parse(labelSettings).ToRadians();
@@ -303,7 +303,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                     // drawing's annotation scale. The requested state is applied only afterwards.
                     mld.Annotative = AnnotativeStates.True;  // Need this for the dimscale computation to act correctly
                     double labelScale = mld.GetScale();
-                    // When annot is True, which means the Annotative setting is off, the scale is
+                    // When annot is True, which means the Annotative setting is on, the scale is
                     // squared. For example, a label scale of 4 becomes 16. Otherwise the scale is
                     // used unchanged.
                     if (annot != AnnotativeStates.False)
