@@ -282,10 +282,10 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
             double textHeight = HeightDef.Parse(labelSettings);
             double textWidth = WidthDef.Parse(labelSettings);
             bool doAnnotative = AnnotativeDef.Parse(labelSettings);
-            // The user rotation is converted to radians and then added to the angle from the UCS X
-            // direction to world X about Z. This turns a UCS-relative rotation into the world
+            // The user rotation is converted to radians and then added to the angle from world X
+            // to the UCS X direction about Z. This turns a UCS-relative rotation into the world
             // angle that MText.Rotation stores.
-            double mtextRotation = RotationDef.Parse(labelSettings).ToRadians() + db.Ucsxdir.GetAngleTo(Vector3d.XAxis, Vector3d.ZAxis);
+            double mtextRotation = RotationDef.Parse(labelSettings).ToRadians() + Vector3d.XAxis.GetAngleTo(db.Ucsxdir, Vector3d.ZAxis);
             double lineSpaceFactor = LineSpaceDef.Parse(labelSettings);
             bool backgroundMask = BackgroundMaskDef.Parse(labelSettings);
             bool textFrame = TextFrameDef.Parse(labelSettings);
@@ -431,10 +431,10 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                         }
                         else
                         {
-                            // In the non-annotative path the entity is still marked annotative.
+                            // In the non-annotative path the entity is marked not annotative.
                             // Width and height are used as given, with no division by the
                             // annotation scale.
-                            mtext.Annotative = AnnotativeStates.True;
+                            mtext.Annotative = AnnotativeStates.False;
                             mtext.Width = textWidth;
                             mtext.TextHeight = textHeight;
                         }
