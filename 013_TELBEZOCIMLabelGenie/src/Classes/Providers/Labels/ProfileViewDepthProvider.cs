@@ -171,13 +171,14 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                                 }
                                 else
                                 {
-                                    var oldLabel = trans.Get<Autodesk.Civil.DatabaseServices.ProfileViewDepthLabel>(loc.LabelId, OpenMode.ForWrite);
+                                    var oldLabel = trans.Get<Autodesk.Civil.DatabaseServices.ProfileViewDepthLabel>(loc.LabelId, OpenMode.ForRead);
                                     // A depth label stays bound to the profile view it was created
                                     // in. When the segment now falls in a different view, a new
                                     // label is created there and takes the old label's properties,
                                     // and then the old one is erased.
                                     if (oldLabel.FeatureId == loc.RequiredId)
                                     {
+                                        oldLabel.UpgradeOpen();
                                         label = oldLabel;
                                     }
                                     else
