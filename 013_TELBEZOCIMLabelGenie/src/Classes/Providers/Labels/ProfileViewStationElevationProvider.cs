@@ -209,7 +209,8 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                                 label = newLabel;
                                 location.LabelId = newIds;
 
-                                existing.UpgradeOpen();
+                                if (!existing.IsWriteEnabled)
+                                    existing.UpgradeOpen();
                                 existing.Erase();
                                 existing.Dispose();
                             }
