@@ -133,7 +133,7 @@ internal class STextProvider : LabelProvider,
         var widthFactor = WidthFactorDef.Parse(ls);
         var obliquing = ObliquingDef.Parse(ls);
         var orientation = OrientationDef.Parse(ls);
-        var rotation = RotationDef.Parse(ls);
+        var rotation = RotationDef.Parse(ls).ToRadians();
         var xOffset = HorizOffsetDef.Parse(ls);
         var yOffset = VertOffsetDef.Parse(ls);
         var doPlanReadable = DoPlanReadableDef.Parse(ls);
