@@ -151,13 +151,14 @@ internal class SectionViewGradeProvider :
 					}
 					else
 					{
-						SectionViewDepthLabel existing = trans.Get<SectionViewDepthLabel>(locationData.LabelId, OpenMode.ForWrite);
+						SectionViewDepthLabel existing = trans.Get<SectionViewDepthLabel>(locationData.LabelId, OpenMode.ForRead);
 						// A label kept for another section view cannot be moved over, so a new one
 						// is made on this view, takes the old one's settings, and the old one is
 						// erased.
 						if (existing.FeatureId == locationData.RequiredId)
 						{
 							slope = existing;
+							slope.UpgradeOpen();
 						}
 						else
 						{
