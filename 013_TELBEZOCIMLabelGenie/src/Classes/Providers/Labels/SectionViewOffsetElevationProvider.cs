@@ -142,8 +142,8 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                     if (location.LabelId.IsNull)
                     {
                         // A separate transaction is committed here so the new label exists in the
-                        // database before the outer transaction continues; the label stays in use
-                        // after commit and is disposed by the using block below.
+                        // database before the outer transaction continues; the label is then
+                        // reopened in the outer transaction and disposed by the using block below.
                         using var tmpTrans = db.TransactionManager.StartTransaction();
 
                         var tmpId = Autodesk.Civil.DatabaseServices.SectionViewOffsetElevationLabel.Create(view.Id, offset, elevation);
@@ -160,7 +160,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
 
                         tmpTrans.Commit();
 
-                        lbl = tmpLbl;
+                        lbl = trans.Get<Autodesk.Civil.DatabaseServices.SectionViewOffsetElevationLabel>(tmpId, OpenMode.ForWrite);
                     }
                     else
                     {
