@@ -192,7 +192,8 @@ internal class SurfaceSlopeOnePointProvider(
 
                     // Opened for write above, so this makes sure the old label can be erased; it
                     // is then disposed because it is not the label used below.
-                    existing.UpgradeOpen();
+                    if (!existing.IsWriteEnabled)
+                        existing.UpgradeOpen();
                     existing.Erase();
                     existing.Dispose();
                 }
