@@ -313,7 +313,7 @@ internal sealed class AlignmentProvider : RequiredSourceProvider
 
     /// <summary>
     /// Returns the kind of vertex where two entities meet. The entity that holds the point's
-    /// station is compared with the entity linked as coming after it.
+    /// station is compared with the entity linked on the other side of the point.
     /// </summary>
     private static VertexOptions GetVertexType(Alignment alignment, Point3d point)
     {
@@ -350,12 +350,14 @@ internal sealed class AlignmentProvider : RequiredSourceProvider
         }
         else
         {
-            // When no linked entity follows, the first entity stands in as the "after" side, so
-            // the classification still has two entities.
+            // Otherwise the entity found at that station starts at the join, so it stays the
+            // current side and the one linked before it is used as the "after" side. When no
+            // linked entity precedes, the first entity stands in, so the classification still has
+            // two entities.
             entityAfter = alignment.Entities.First();
             foreach (AlignmentEntity entAfter in alignment.Entities)
             {
-                if (entAfter.EntityId == entity.EntityAfter)
+                if (entAfter.EntityId == entity.EntityBefore)
                 {
                     entityAfter = entAfter;
                     break;
@@ -424,9 +426,9 @@ internal sealed class AlignmentProvider : RequiredSourceProvider
         if (ent is AlignmentSpiral spiral)
         {
             isLinear = false;
-            // A left-hand spiral is reported with the clockwise flag set. Turn sense is only
+            // A right-hand spiral is reported with the clockwise flag set. Turn sense is only
             // compared between entities, never read on its own.
-            isClockwise = spiral.Direction == SpiralDirectionType.DirectionLeft;
+            isClockwise = spiral.Direction == SpiralDirectionType.DirectionRight;
             direction = double.NaN;
             return;
         }
@@ -465,7 +467,7 @@ internal sealed class AlignmentProvider : RequiredSourceProvider
         if (subEntity is AlignmentSubEntitySpiral spiral1)
         {
             isLinear = false;
-            isClockwise = spiral1.Direction == SpiralDirectionType.DirectionLeft;
+            isClockwise = spiral1.Direction == SpiralDirectionType.DirectionRight;
             direction = double.NaN;
             return;
         }
