@@ -5,6 +5,7 @@ using TELBEZO.CIM.LabelGenie.Classes.Settings.OverrideParts;
 using TELBEZO.CIM.LabelGenie.Windows;
 using TELBEZO.Wpf.Shared.Commands;
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Input;
 
@@ -43,13 +44,14 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
                 // Parsing uses the current culture and throws on empty or non-numeric text, before
                 // the precision is touched.
                 Customization.Increment = double.Parse(trimmedValue);
+                var separator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 
-                if (trimmedValue.Contains('.'))
+                if (trimmedValue.Contains(separator))
                 {
-                    var indexOf = trimmedValue.IndexOf('.');
-                    // Precision counts the characters after the first '.', e.g. "1.250" gives 5 -
+                    var indexOf = trimmedValue.IndexOf(separator, StringComparison.Ordinal);
+                    // Precision counts the characters after the first decimal separator, e.g. "1.250" gives 5 -
                     // 1 - 1 = 3.
-                    IncrementPrecision = trimmedValue.Length - indexOf - 1;
+                    IncrementPrecision = trimmedValue.Length - indexOf - separator.Length;
                 }
                 else
                 {
@@ -74,11 +76,12 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
             {
                 var trimmedValue = value.Trim();
                 Customization.Start = double.Parse(trimmedValue);
+                var separator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 
-                if (trimmedValue.Contains('.'))
+                if (trimmedValue.Contains(separator))
                 {
-                    var indexOf = trimmedValue.IndexOf('.');
-                    StartPrecision = trimmedValue.Length - indexOf - 1;
+                    var indexOf = trimmedValue.IndexOf(separator, StringComparison.Ordinal);
+                    StartPrecision = trimmedValue.Length - indexOf - separator.Length;
                 }
                 else
                 {
