@@ -54,6 +54,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
             SelectInDrawingCommand = new AddInRelayCommand(OnSelectInDrawingExecute);
 
             ClearManuallySelectedObjectsCommand = new AddInRelayCommand(ClearManuallySelectedObjectsExecute);
+            ShowSelectedCommand = new AddInRelayCommand(OnShowSelectedExecute);
 
             AddToIncludeCommand = new AddInRelayCommand(AddToIncludeExecute, AddToIncludeCanExecute);
             AddToExcludeCommand = new AddInRelayCommand(AddToExcludeExecute, AddToExcludeCanExecute);
@@ -126,6 +127,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
         public override void OnSelectInDrawingExecute(object obj)
         {
             var selectedObjects = Provider.GetManualObjectSelection(Settings.ManuallySelectedObjects);
+            if (selectedObjects == null) return;
 
             var beforeRemoval = selectedObjects.Count();
             // Objects already caught by the filter are dropped so the two selections never
