@@ -201,11 +201,11 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
                                 continue;
                             }
 
-                            // The structure family is indexed at [0] without the emptiness check
-                            // the pipe domain gets, so a parts list with pipes but no structures
-                            // throws here.
+                            // A parts list with pipes but no structures leaves the structure
+                            // family null, so no temporary structure is created.
+                            var structureDomains = sourcePartsList.GetPartFamilyIdsByDomain(Autodesk.Civil.DatabaseServices.DomainType.Structure);
                             using (var pipeFamily = trans.Get<Autodesk.Civil.DatabaseServices.Styles.PartFamily>(sourcePartsList.GetPartFamilyIdsByDomain(Autodesk.Civil.DatabaseServices.DomainType.Pipe)[0], OpenMode.ForRead))
-                            using (var structureFamily = trans.Get<Autodesk.Civil.DatabaseServices.Styles.PartFamily>(sourcePartsList.GetPartFamilyIdsByDomain(Autodesk.Civil.DatabaseServices.DomainType.Structure)[0], OpenMode.ForRead))
+                            using (var structureFamily = structureDomains != null && structureDomains.Count > 0 ? trans.Get<Autodesk.Civil.DatabaseServices.Styles.PartFamily>(structureDomains[0], OpenMode.ForRead) : null)
                             {
                                 network.PartsListId = partsListId;
 
@@ -226,8 +226,11 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
                                 Autodesk.Civil.DatabaseServices.Structure structure = null;
                                 try
                                 {
-                                    network.AddStructure(structureFamily.Id, structureFamily[0], Autodesk.AutoCAD.Geometry.Point3d.Origin, 0, ref structureId, false);
-                                    structure = trans.Get<Autodesk.Civil.DatabaseServices.Structure>(structureId, OpenMode.ForWrite);
+                                    if (structureFamily != null)
+                                    {
+                                        network.AddStructure(structureFamily.Id, structureFamily[0], Autodesk.AutoCAD.Geometry.Point3d.Origin, 0, ref structureId, false);
+                                        structure = trans.Get<Autodesk.Civil.DatabaseServices.Structure>(structureId, OpenMode.ForWrite);
+                                    }
                                 }
                                 catch { }
 
