@@ -87,6 +87,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
         {
             RaisePropertyChanged(null);
             ResetDataContentsVMs();
+            RaisePropertyChanged(nameof(ShowDataContentsOptions));
         }
 
         private void OnLabelNameChanged()
