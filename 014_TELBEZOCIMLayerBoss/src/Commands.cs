@@ -886,7 +886,7 @@ namespace TELBEZO.CIM.LayerBoss
                     }
                     catch (System.Exception)
                     {
-
+                        return;
                     }
 
                     using (Transaction tr = tmpDb.TransactionManager.StartTransaction())
@@ -972,7 +972,7 @@ namespace TELBEZO.CIM.LayerBoss
                 }
                 catch (System.Exception)
                 {
-
+                    return;
                 }
 
                 using (Transaction tr = tmpDb.TransactionManager.StartTransaction())
@@ -1005,7 +1005,7 @@ namespace TELBEZO.CIM.LayerBoss
                 }
                 catch (System.Exception)
                 {
-
+                    return;
                 }
 
                 using (Transaction tr = tmpDb.TransactionManager.StartTransaction())
@@ -1038,7 +1038,7 @@ namespace TELBEZO.CIM.LayerBoss
                 }
                 catch (System.Exception)
                 {
-
+                    return;
                 }
 
                 using (Transaction tr = tmpDb.TransactionManager.StartTransaction())
@@ -2044,16 +2044,17 @@ namespace TELBEZO.CIM.LayerBoss
                     }
                     catch (System.Exception)
                     {
+                        return;
                     }
 
                     using (Transaction tr = docDb.TransactionManager.StartTransaction())
                     {
                         doc = CivilDocument.GetCivilDocument(docDb);
                         UpdateDrawingObjectLayers(tr, docDb, doc, modifiedObjectLayers, existingObjectLayers, createLayer);
-                        // The file is saved before the transaction commits.
-                        docDb.SaveAs(selectedDrawing, DwgVersion.Newest);
                         tr.Commit();
                     }
+                    // The file is saved after the transaction commits.
+                    docDb.SaveAs(selectedDrawing, DwgVersion.Newest);
                 }
 
             }
