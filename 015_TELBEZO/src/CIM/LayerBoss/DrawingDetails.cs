@@ -930,8 +930,8 @@ namespace TELBEZO.CIM.LayerBoss
         {
             bool result = true;
 
-            // Same read pattern as above: an empty database without a document, with read failures
-            // ignored.
+            // Same read pattern as above: an empty database without a document, but read failures
+            // are passed on to the caller.
             Autodesk.AutoCAD.DatabaseServices.Database thisDB = new Autodesk.AutoCAD.DatabaseServices.Database(false, true);
 
             using (thisDB)
@@ -942,12 +942,12 @@ namespace TELBEZO.CIM.LayerBoss
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
 
                 using (Autodesk.AutoCAD.DatabaseServices.Transaction trans = thisDB.TransactionManager.StartTransaction())
                 {
-                    // The mode is read from the side database once ReadDwgFile has run. If the
-                    // read failed, this is the value of the empty database.
+                    // The mode is read from the side database once ReadDwgFile has succeeded.
                     result = thisDB.PlotStyleMode;
 
                     trans.Abort(); //Abort the transaction - we are just looking at these records.
