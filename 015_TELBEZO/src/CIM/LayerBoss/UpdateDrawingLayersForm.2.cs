@@ -289,8 +289,8 @@ namespace TELBEZO.CIM.LayerBoss
                 if (!String.IsNullOrEmpty(row.Cells[Common.LAYER_TRANSPARENCY].Value.ToString()))
                 {
                     int value = 0;
-                    int.TryParse(row.Cells[Common.LAYER_TRANSPARENCY].Value.ToString(), out value);
-                    if (value < 0 || value > 90)
+                    bool parsed = int.TryParse(row.Cells[Common.LAYER_TRANSPARENCY].Value.ToString(), out value);
+                    if (!parsed || value < 0 || value > 90)
                     {
                         row.Cells[Common.LAYER_TRANSPARENCY].Appearance.ForeColor = System.Drawing.Color.Red;
                         excelErrors[Common.LAYER_TRANSPARENCY] = true;
