@@ -326,10 +326,9 @@ namespace TELBEZO.CIM.AutoGrader
 
                 try
                 {
-                    // The elevation is sampled under the anchor and given to the offset point, so
-                    // the two share one height. Point3d.Origin again means the surface had no
-                    // elevation there.
-                    surfaceElevation = tinSurface.FindElevationAtXY(anchorPoint.X, anchorPoint.Y);
+                    // The elevation is sampled under the offset point. Point3d.Origin again means
+                    // the surface had no elevation there.
+                    surfaceElevation = tinSurface.FindElevationAtXY(unProjectedPoint.X, unProjectedPoint.Y);
 
                     return new Point3d(unProjectedPoint.X, unProjectedPoint.Y, surfaceElevation);
                 }
