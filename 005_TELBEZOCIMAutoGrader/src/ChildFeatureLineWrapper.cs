@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 
@@ -1509,7 +1510,7 @@ namespace TELBEZO.CIM.AutoGrader
                 if (ParentGradingFamily != null) ParentGradingFamily.AddError("DistanceCellValue", "Invalid distance value");
                 return Distance;
             }
-            var distance = double.Parse(processedString);
+            var distance = double.Parse(processedString, CultureInfo.InvariantCulture);
 
             // Zero is reported as an error but still returned and stored, so the model can hold a
             // distance of 0.
@@ -1547,8 +1548,8 @@ namespace TELBEZO.CIM.AutoGrader
 
                 var split = processedString.Split(':');
 
-                var rise = double.Parse(split[0]);
-                var run = double.Parse(split[1]);
+                var rise = double.Parse(split[0], CultureInfo.InvariantCulture);
+                var run = double.Parse(split[1], CultureInfo.InvariantCulture);
 
                 // A ratio is read as rise:run and stored as a percentage of run over rise. For
                 // example, "2:1" gives 1 / 2 × 100 = 50.
@@ -1564,9 +1565,9 @@ namespace TELBEZO.CIM.AutoGrader
                     AddError("SlopeCellValue", "Invalid slope value");
                     if (ParentGradingFamily != null) ParentGradingFamily.AddError("SlopeCellValue", "Invalid slope value");
                 }
-                if (Double.TryParse(processedString, out double result))
+                if (Double.TryParse(processedString, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out double result))
                 {
-                    slope = Double.Parse(processedString);
+                    slope = Double.Parse(processedString, CultureInfo.InvariantCulture);
                 }
                 else
                 {
@@ -1610,7 +1611,7 @@ namespace TELBEZO.CIM.AutoGrader
                 return Elevation;
             }
 
-            elevation = Double.Parse(processedString);
+            elevation = Double.Parse(processedString, CultureInfo.InvariantCulture);
             if (isNegative)
             {
                 elevation *= -1;
@@ -1640,7 +1641,7 @@ namespace TELBEZO.CIM.AutoGrader
                 return DegreesOfRotation;
             }
 
-            val = Double.Parse(processedString);
+            val = Double.Parse(processedString, CultureInfo.InvariantCulture);
 
             if (val < 0)
             {
