@@ -2,6 +2,7 @@ using TELBEZO.C3D.Shared.ViewModels;
 using TELBEZO.Wpf.Shared.Commands;
 using TELBEZO.Wpf.Shared.ViewModels;
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 
@@ -95,8 +96,8 @@ namespace TELBEZO.CIM.AutoGrader.ViewModels
                     tempValue1 = Regex.Replace(inputValue, ",", ".");
                     tempValue1 = Regex.Replace(tempValue1, "[^0-9.:]", "");
                     string[] splitInput = tempValue1.Split(':');
-                    double colon = double.Parse(splitInput[0]);
-                    value = double.Parse(splitInput[1]) / colon * 100;
+                    double colon = double.Parse(splitInput[0], CultureInfo.InvariantCulture);
+                    value = double.Parse(splitInput[1], CultureInfo.InvariantCulture) / colon * 100;
                 }
                 else
                 {
@@ -105,9 +106,9 @@ namespace TELBEZO.CIM.AutoGrader.ViewModels
                     // that still fails to parse gives 0.
                     tempValue1 = Regex.Replace(tempValue1, "[^0-9.]", "");
 
-                    if (double.TryParse(tempValue1, out value))
+                    if (double.TryParse(tempValue1, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value))
                     {
-                        value = double.Parse(tempValue1);
+                        value = double.Parse(tempValue1, CultureInfo.InvariantCulture);
                     }
                     else
                     {
@@ -122,17 +123,17 @@ namespace TELBEZO.CIM.AutoGrader.ViewModels
                     tempValue1 = Regex.Replace(inputValue, ",", ".");
                     tempValue1 = Regex.Replace(tempValue1, "[^0-9.:]", "");
                     string[] splitInput = tempValue1.Split(':');
-                    double colon = double.Parse(splitInput[0]);
-                    value = double.Parse(splitInput[1]) / colon * 100;
+                    double colon = double.Parse(splitInput[0], CultureInfo.InvariantCulture);
+                    value = double.Parse(splitInput[1], CultureInfo.InvariantCulture) / colon * 100;
                 }
                 else
                 {
                     tempValue1 = Regex.Replace(inputValue, ",", ".");
                     tempValue1 = Regex.Replace(tempValue1, "[^0-9.]", "");
 
-                    if (double.TryParse(tempValue1, out value))
+                    if (double.TryParse(tempValue1, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value))
                     {
-                        value = double.Parse(tempValue1);
+                        value = double.Parse(tempValue1, CultureInfo.InvariantCulture);
                     }
                     else
                     {
