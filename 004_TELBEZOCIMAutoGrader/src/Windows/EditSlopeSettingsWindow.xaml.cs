@@ -1,5 +1,6 @@
 using TELBEZO.CIM.AutoGrader.ViewModels;
 using System;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
@@ -73,7 +74,7 @@ namespace TELBEZO.CIM.AutoGrader.Windows
 
                 // Text that does not parse (for example "1:3" or "2.00%") skips every check,
                 // leaves the tooltip null, and so writes 0 into the slope below.
-                if (double.TryParse(textBox.Text, out newCellValue))
+                if (double.TryParse(textBox.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out newCellValue))
                 {
                     // A negative slope is rejected only when the opposite slope is already
                     // positive; zero on the other side is accepted.
