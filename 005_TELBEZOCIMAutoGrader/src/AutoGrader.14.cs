@@ -114,18 +114,18 @@ namespace TELBEZO.CIM.AutoGrader {
                                     Point3d endPoint = flClonedPoints[n + 1];
 
                                     // On the last segment of a closed or self-meeting line, the
-                                    // end is pulled back 0.0001 from the full 2D length so station
+                                    // end is pulled back 0.0001 from the full length so station
                                     // lookups work on a point just short of the seam and not on
                                     // the start.
                                     if (n == flClonedPoints.Count - 2)  // allows for shorter insert daylight (by half frequency) for 3d lines that are closed
                                     {
                                         if (flCloned.Closed)
                                         {
-                                            endPoint = flCloned.GetPointAtDist(flCloned.Length2D - .0001);
+                                            endPoint = flCloned.GetPointAtDist(flCloned.GetDistanceAtParameter(flCloned.EndParam) - .0001);
                                         }
                                         else if (flClonedPoints[0] == flClonedPoints[flClonedPoints.Count - 1])
                                         {
-                                            endPoint = flCloned.GetPointAtDist(flCloned.Length2D - .0001);
+                                            endPoint = flCloned.GetPointAtDist(flCloned.GetDistanceAtParameter(flCloned.EndParam) - .0001);
                                         }
                                     }
 
@@ -136,7 +136,7 @@ namespace TELBEZO.CIM.AutoGrader {
                                     // same chord and station difference. For example, from (0,0)
                                     // to (30,40) both give 50.00, and the segment counts as
                                     // straight.
-                                    var segmentDistance = Math.Round(p2dStartPoint.GetDistanceTo(p2dEndPoint), 2);
+                                    var segmentDistance = Math.Round(startPoint.DistanceTo(endPoint), 2);
                                     var distanceBetweenDaylights = Math.Round(anchorLine.GetDistAtPoint(endPoint) - anchorLine.GetDistAtPoint(startPoint), 2);
 
                                     if (segmentDistance == distanceBetweenDaylights)
@@ -153,7 +153,7 @@ namespace TELBEZO.CIM.AutoGrader {
                                             // Stations at or past the line's length are skipped
                                             // without moving forward, so no later point in this
                                             // run can be placed either.
-                                            if (insertPointDist < anchorLine.Length2D)
+                                            if (insertPointDist < anchorLine.GetDistanceAtParameter(anchorLine.EndParam))
                                             {
                                                 try
                                                 {
@@ -184,18 +184,18 @@ namespace TELBEZO.CIM.AutoGrader {
                                     {
                                         if (flCloned.Closed)
                                         {
-                                            endPoint = flCloned.GetPointAtDist(flCloned.Length2D - .0001);
+                                            endPoint = flCloned.GetPointAtDist(flCloned.GetDistanceAtParameter(flCloned.EndParam) - .0001);
                                         }
                                         else if (flClonedPoints[0] == flClonedPoints[flClonedPoints.Count - 1])
                                         {
-                                            endPoint = flCloned.GetPointAtDist(flCloned.Length2D - .0001);
+                                            endPoint = flCloned.GetPointAtDist(flCloned.GetDistanceAtParameter(flCloned.EndParam) - .0001);
                                         }
                                     }
 
                                     Point2d p2dStartPoint = new Point2d(startPoint.X, startPoint.Y);
                                     Point2d p2dEndPoint = new Point2d(endPoint.X, endPoint.Y);
 
-                                    var segmentDistance = Math.Round(p2dStartPoint.GetDistanceTo(p2dEndPoint), 2);
+                                    var segmentDistance = Math.Round(startPoint.DistanceTo(endPoint), 2);
                                     var distanceBetweenDaylights = Math.Round(anchorLine.GetDistAtPoint(endPoint) - anchorLine.GetDistAtPoint(startPoint), 2);
                                     // A segment whose station difference is not equal to its chord
                                     // is taken as curved. Spacing then uses the arc length, so
@@ -214,7 +214,7 @@ namespace TELBEZO.CIM.AutoGrader {
 
                                         for (int i = 0; i < daylightPoints; i++)
                                         {
-                                            if (insertPointDist < anchorLine.Length2D)
+                                            if (insertPointDist < anchorLine.GetDistanceAtParameter(anchorLine.EndParam))
                                             {
                                                 try
                                                 {
@@ -447,7 +447,7 @@ namespace TELBEZO.CIM.AutoGrader {
                                             {
                                                 // If line is closed, check is skipped
 
-                                                var pointNearEnd = anchorLine.GetPointAtDist(anchorLine.Length2D - .001);
+                                                var pointNearEnd = anchorLine.GetPointAtDist(anchorLine.GetDistanceAtParameter(anchorLine.EndParam) - .001);
                                                 vec2 = anchorLine.GetFirstDerivative(pointNearEnd);
                                                 vec2 = vec2.GetNormal() * 1;
                                                 // Tangent × Z gives a unit horizontal normal
