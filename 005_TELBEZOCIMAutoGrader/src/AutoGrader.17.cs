@@ -194,7 +194,7 @@ namespace TELBEZO.CIM.AutoGrader {
                                         // full length. A point 0.01 before the end is used as the
                                         // final station, so the last segment spans forward and is
                                         // not measured backwards.
-                                        Point3d endPoint = newLine.GetPointAtDist(newLine.Length2D - 0.01); // get a point super close to the end (but not before the last point)
+                                        Point3d endPoint = newLine.GetPointAtDist(newLine.GetDistanceAtParameter(newLine.EndParam) - 0.01); // get a point super close to the end (but not before the last point)
                                         points.Add(endPoint); // add endpoint
                                     }
 
@@ -206,10 +206,10 @@ namespace TELBEZO.CIM.AutoGrader {
                                             Point2d pnt1 = new Point2d(point1.X, point1.Y);
                                             Point2d pnt2 = new Point2d(point2.X, point2.Y);
 
-                                            double planDistance = pnt1.GetDistanceTo(pnt2);
+                                            double planDistance = point1.DistanceTo(point2);
                                             double actualDistance = newLine.GetDistAtPoint(point2) - newLine.GetDistAtPoint(point1);
 
-                                            // A segment counts as straight only when its plan
+                                            // A segment counts as straight only when its 3D
                                             // chord equals, within the global point tolerance, the distance along the line between its
                                             // end points. Arcs are longer than their chord, so
                                             // they fail this test and are handled in the curve
@@ -224,7 +224,7 @@ namespace TELBEZO.CIM.AutoGrader {
                                                 var insertDist = newLine.GetDistAtPoint(point1) + distanceBetween;
 
                                                 for (int idx2 = 0; idx2 < numVertices; ++idx2) {
-                                                    if (insertDist < newLine.Length2D) {
+                                                    if (insertDist < newLine.GetDistanceAtParameter(newLine.EndParam)) {
                                                         try {
                                                             Point3d newPoint = newLine.GetPointAtDist(insertDist);
                                                             newLine.InsertElevationPoint(newPoint);
@@ -243,7 +243,7 @@ namespace TELBEZO.CIM.AutoGrader {
                                             Point2d pnt1 = new Point2d(point1.X, point1.Y);
                                             Point2d pnt2 = new Point2d(point2.X, point2.Y);
 
-                                            double planDistance = pnt1.GetDistanceTo(pnt2);
+                                            double planDistance = point1.DistanceTo(point2);
                                             double actualDistance = newLine.GetDistAtPoint(point2) - newLine.GetDistAtPoint(point1);
 
                                             if (Math.Abs(planDistance - actualDistance) > Autodesk.AutoCAD.Geometry.Tolerance.Global.EqualPoint) {
@@ -261,7 +261,7 @@ namespace TELBEZO.CIM.AutoGrader {
                                                 var insertDist = startingDist + distanceBetween;
 
                                                 for (int idx2 = 0; idx2 < numVertices; ++idx2) {
-                                                    if (insertDist < newLine.Length2D) {
+                                                    if (insertDist < newLine.GetDistanceAtParameter(newLine.EndParam)) {
                                                         // Failures on single points are swallowed, so a
                                                         // point that cannot be placed is skipped and the
                                                         // other points are still inserted.
