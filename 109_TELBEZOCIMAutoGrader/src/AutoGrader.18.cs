@@ -196,7 +196,7 @@ namespace TELBEZO.CIM.AutoGrader
 						}
 
 						Vector3d direction2 = pt.GetVectorTo(pt1);
-						var elevation = featureLineWrapper.Elevation;
+						var elevation = Math.Round(featureLineWrapper.Elevation, 4);
 						// The run needed to reach the target elevation at the given grade. For
 						// example, Z 105, Elevation 100 and Slope 2 give 5 / 0.02 = 250. Slope
 						// must be nonzero, or d becomes infinite.
@@ -219,7 +219,7 @@ namespace TELBEZO.CIM.AutoGrader
 						var line2 = new Line(ptOnPL, pL.EndPoint);
 						// This bisects the segment toward the target elevation. The loop exits
 						// only when the midpoint's Z, rounded to 4 decimal places, equals the
-						// elevation exactly.
+						// elevation rounded the same way.
 						if (pt.Z > elevation)
 						{
 							while (pLZ != elevation)
