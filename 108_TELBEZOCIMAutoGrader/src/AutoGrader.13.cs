@@ -493,7 +493,7 @@ namespace TELBEZO.CIM.AutoGrader
                                 pnt2 = new DRAWING.Point3d(pointTest.X, pointTest.Y, pointTest.Z + slpPrc);
                             }
                             DRAWING.Vector3d vect = pnt.GetVectorTo(pnt2);
-                            double extElv = CFLW.Elevation;
+                            double extElv = Math.Round(CFLW.Elevation, 4);
                             // This is the horizontal run needed to reach the target. For example,
                             // Z = 100, a target of 98 and a 2% slope give 2 / 0.02 = 100.
                             double proDevVal = Math.Abs(Math.Abs(pnt.Z - extElv) / (CFLW.Slope / 100));
@@ -533,7 +533,7 @@ namespace TELBEZO.CIM.AutoGrader
                                     }
                                     heightMid = ptMidd.Z;
                                     // The loop exits only when the midpoint height, rounded to
-                                    // four places, equals the target exactly.
+                                    // four places, equals the target rounded the same way.
                                     heightMid = Math.Round(heightMid, 4);
                                 }
                             }
