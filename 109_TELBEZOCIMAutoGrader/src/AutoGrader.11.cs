@@ -73,6 +73,8 @@ namespace TELBEZO.CIM.AutoGrader
                 gradingFamilyPerpendicular = true;
             }
 
+            using (Autodesk.AutoCAD.DatabaseServices.Transaction readTrans = doc.TransactionManager.StartTransaction())
+            {
             foreach (Autodesk.AutoCAD.DatabaseServices.Handle gradingFamFlHandle in e.ParentFeatureLines)
             {
                 Autodesk.AutoCAD.DatabaseServices.ObjectId gradingFLID = db.GetObjectId(false, gradingFamFlHandle, 0);
@@ -136,6 +138,8 @@ namespace TELBEZO.CIM.AutoGrader
                     }
                 }
             }
+            readTrans.Commit();
+            }
             // Nothing is erased unless the user answers Yes; with zero matches the prompt still
             // appears and a Yes commits an empty transaction.
             var result = System.Windows.Forms.MessageBox.Show("Ready to delete " + lst.Count.ToString() + " applicable feature lines from memory.\n\n", "Final Execution", MessageBoxButtons.YesNo);
@@ -193,6 +197,8 @@ namespace TELBEZO.CIM.AutoGrader
 
             // Runs even when the user declined deletion, so the family's breaklines are removed
             // from the surface in either case.
+            using (doc.LockDocument())
+            using (Autodesk.AutoCAD.DatabaseServices.Transaction surfaceTrans = doc.TransactionManager.StartTransaction())
             if (e.SelectedSurface != default(Autodesk.AutoCAD.DatabaseServices.Handle))
             {
                 Autodesk.AutoCAD.DatabaseServices.ObjectId surfaceId = db.GetObjectId(false, e.SelectedSurface, 0);
@@ -223,6 +229,7 @@ namespace TELBEZO.CIM.AutoGrader
                     }
                     cSurface.Rebuild();
                 }
+                surfaceTrans.Commit();
             }
 
             doc.TransactionManager.EnableGraphicsFlush(true);
