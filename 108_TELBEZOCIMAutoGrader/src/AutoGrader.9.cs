@@ -80,6 +80,8 @@ namespace TELBEZO.CIM.AutoGrader
 				chosenExisting = true;
 			}
 
+			using (Transaction readTrans = doc.TransactionManager.StartTransaction())
+			{
 			foreach (Handle item in family.ParentFeatureLines)
 			{
 				ObjectId parentFLid = db.GetObjectId(false, item, 0);
@@ -134,6 +136,8 @@ namespace TELBEZO.CIM.AutoGrader
 						allFeatureLines.Remove(item);
 					}
 				}
+			}
+			readTrans.Commit();
 			}
 			
 
@@ -194,6 +198,8 @@ namespace TELBEZO.CIM.AutoGrader
 
 			// This runs whether or not the user confirmed the erase above, so the family's
 			// breaklines are always removed from a chosen surface.
+			using (doc.LockDocument())
+			using (Transaction surfaceTrans = doc.TransactionManager.StartTransaction())
 			if (family.SelectedSurface != new Handle())
 			{
 				ObjectId surfaceHandle = db.GetObjectId(false, family.SelectedSurface, 0);
@@ -224,6 +230,7 @@ namespace TELBEZO.CIM.AutoGrader
 
 					tin.Rebuild();
 				}
+				surfaceTrans.Commit();
 			}
 
 
