@@ -142,7 +142,13 @@ namespace TELBEZO.CIM.AutoGrader
                                 for (int i = 0; i < piPoints.Count; i++)
                                 {
                                     Point3d vertex = piPoints[i];
-                                    newFlObj.InsertElevationPoint(vertex);
+                                    try
+                                    {
+                                        newFlObj.InsertElevationPoint(vertex);
+                                    }
+                                    catch
+                                    {
+                                    }
                                 }
 
                                 // Either station may fail to give a point or a PI, for example if
@@ -277,7 +283,13 @@ namespace TELBEZO.CIM.AutoGrader
                             for (int i = 0; i < newPIs.Count; i++)
                             {
                                 Point3d c = newPIs[i];
-                                newFLObj.InsertElevationPoint(c);
+                                try
+                                {
+                                    newFLObj.InsertElevationPoint(c);
+                                }
+                                catch {
+
+                                }
                             }
 
                             // The tagging point picks the side the shift command offsets toward.
