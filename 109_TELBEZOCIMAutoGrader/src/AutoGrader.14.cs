@@ -138,7 +138,7 @@ namespace TELBEZO.CIM.AutoGrader {
                     ObjectId objectId2 = database.GetObjectId(false, childFeatureLineWrapper.SelectedSurface, 0);
                     using (TinSurface tinSurface2 = objectId2.GetObject(OpenMode.ForWrite) as TinSurface) {
                         Point3dCollection point3dCollection = new Point3dCollection();
-                        Point3dCollection point3dCollection2 = featureLine2.GetPoints(FeatureLinePointType.ElevationPoint);
+                        Point3dCollection point3dCollection2 = featureLine2.GetPoints(FeatureLinePointType.AllPoints);
                         if (childFeatureLineWrapper.DaylightFrequencySettings.InsertAtSplit) {
                             ObjectId siteId = default(ObjectId);
                             using (FeatureLine childFeatureLine = childFeatureLineId.GetObject(OpenMode.ForRead) as FeatureLine) {
@@ -272,13 +272,12 @@ namespace TELBEZO.CIM.AutoGrader {
                             }
                             Point3d point3d6 = item.Add(rightToLeftVector);
                             double num12 = double.NaN;
-                            // If the surface has no elevation under a vertex, the method returns
-                            // here, so no polyline and no feature line are created at all, even
-                            // for vertices already projected.
+                            // If the surface has no elevation under a vertex, that vertex is
+                            // skipped and the loop goes on to the next one.
                             try {
                                 num12 = tinSurface2.FindElevationAtXY(item.X, item.Y);
                             } catch {
-                                return;
+                                continue;
                             }
                             double num13 = Math.Abs(childFeatureLineWrapper.Slope) / 100.0;
                             // The slope goes down when the surface lies below the vertex and up
