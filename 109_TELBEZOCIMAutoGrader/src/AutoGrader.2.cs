@@ -193,13 +193,15 @@ namespace TELBEZO.CIM.AutoGrader
                     // With createIfNotFound false, a handle missing from the drawing yields a null
                     // id. The open below then returns null for it.
                     ObjectId id = db.GetObjectId(false, handle, 0);
-                    lstBaseline.Add(id);
+                    if (!id.IsErased)
+                    {
+                        lstBaseline.Add(id);
+                    }
                 }
 
                 foreach (ObjectId id in lstBaseline)
                 {
-                    // Erased objects are not opened (openErased false), so they come back null and
-                    // are skipped.
+                    // Erased objects were left out above, so every id here can be opened.
                     using (Entity fl = transaction.GetObject(id, OpenMode.ForRead, false) as Entity)
                     {
                         if (fl != null)
@@ -308,7 +310,10 @@ namespace TELBEZO.CIM.AutoGrader
                 foreach (Handle handle in baseline)
                 {
                     ObjectId id = db.GetObjectId(false, handle, 0);
-                    lstBaseline.Add(id);
+                    if (!id.IsErased)
+                    {
+                        lstBaseline.Add(id);
+                    }
                 }
 
                 foreach (ObjectId id in lstBaseline)
