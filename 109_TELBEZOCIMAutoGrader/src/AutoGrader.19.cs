@@ -40,10 +40,9 @@ namespace TELBEZO.CIM.AutoGrader
 				try
 				{
 					featureLine = (linesByDistance.Values.ElementAt(i).GetObject(OpenMode.ForWrite) as FeatureLine);
-					// Both curves are flattened onto a plane whose normal is the X axis crossed
-					// with direction. For a level direction with a Y component, that normal is
-					// vertical, so the line and the ray are compared in plan.
-					Curve projectedLine = featureLine.BaseCurve.GetOrthoProjectedCurve(new Plane(new Point3d(basePoint.X, basePoint.Y, 0.0), Vector3d.XAxis.CrossProduct(direction)));
+					// Both curves are flattened onto the same flat plane at zero elevation, so the
+					// line and the ray are compared in plan.
+					Curve projectedLine = featureLine.BaseCurve.GetOrthoProjectedCurve(new Plane(new Point3d(basePoint.X, basePoint.Y, 0.0), Vector3d.ZAxis));
 					// The ray reaches 5000 drawing units from basePoint. Crossings farther away
 					// are never found.
 					Polyline3d ray = new Polyline3d(Poly3dType.SimplePoly, new Point3dCollection
@@ -51,7 +50,7 @@ namespace TELBEZO.CIM.AutoGrader
 						basePoint,
 						basePoint + direction * 5000.0
 					}, false);
-					Curve projectedRay = ray.GetOrthoProjectedCurve(new Plane(basePoint, Vector3d.XAxis.CrossProduct(direction)));
+					Curve projectedRay = ray.GetOrthoProjectedCurve(new Plane(new Point3d(basePoint.X, basePoint.Y, 0.0), Vector3d.ZAxis));
 					Point3dCollection intersections = new Point3dCollection();
 					projectedLine.IntersectWith(projectedRay, Intersect.OnBothOperands, intersections, IntPtr.Zero, IntPtr.Zero);
 					if (intersections.Count <= 0)
@@ -294,7 +293,7 @@ namespace TELBEZO.CIM.AutoGrader
 				double elevation = 0.0;
 				try
 				{
-					elevation = tinSurface.FindElevationAtXY(basePoint.X, basePoint.Y);
+					elevation = tinSurface.FindElevationAtXY(pointAtDist.X, pointAtDist.Y);
 				}
 				catch
 				{
