@@ -58,8 +58,8 @@ namespace TELBEZO.CIM.AutoGrader {
         private static Point3d FEATURE_LINE_OFFSET_SURFACE(Transaction tr,Point3d bO,Vector3d vec,ChildFeatureLineWrapper oObj){
             ObjectId surfaceId=AcApp.DocumentManager.MdiActiveDocument.Database.GetObjectId(false,oObj.SelectedSurface,0);
             using(var surface=surfaceId.GetObject(OpenMode.ForWrite)as TinSurface){
-                // Z comes from the surface under bO, not under the offset point.
-                double dist=oObj.Distance;vec*=dist;Point3d offsetPt=bO+vec;double surfaceElv=0;try{surfaceElv=surface.FindElevationAtXY(bO.X,bO.Y);}catch{return Point3d.Origin;}return new Point3d(offsetPt.X,offsetPt.Y,surfaceElv);
+                // Z comes from the surface under the offset point.
+                double dist=oObj.Distance;vec*=dist;Point3d offsetPt=bO+vec;double surfaceElv=0;try{surfaceElv=surface.FindElevationAtXY(offsetPt.X,offsetPt.Y);}catch{return Point3d.Origin;}return new Point3d(offsetPt.X,offsetPt.Y,surfaceElv);
             }
         }
 
@@ -109,10 +109,10 @@ namespace TELBEZO.CIM.AutoGrader {
                 var targetFL = distsFLs.Values.ElementAt(i).GetObject(OpenMode.ForWrite) as FeatureLine;
                 try {
                     #region Intersection
-                    // Both curves are projected before intersecting, so the hit is found in the
-                    // projection plane rather than in 3D.
-                    Curve crv = targetFL.BaseCurve.GetOrthoProjectedCurve(new Plane(new Point3d(bO.X, bO.Y, 0), Vector3d.XAxis.CrossProduct(vec))),
-                        borderCrv = new Polyline3d(Poly3dType.SimplePoly, new Point3dCollection(new[] { bO, bO + (vec * 5000) }), false).GetOrthoProjectedCurve(new Plane(bO, Vector3d.XAxis.CrossProduct(vec)));
+                    // Both curves are projected onto the same flat plane at zero elevation before
+                    // intersecting, so the hit is found in plan rather than in 3D.
+                    Curve crv = targetFL.BaseCurve.GetOrthoProjectedCurve(new Plane(new Point3d(bO.X, bO.Y, 0), Vector3d.ZAxis)),
+                        borderCrv = new Polyline3d(Poly3dType.SimplePoly, new Point3dCollection(new[] { bO, bO + (vec * 5000) }), false).GetOrthoProjectedCurve(new Plane(new Point3d(bO.X, bO.Y, 0), Vector3d.ZAxis));
                     var pts = new Point3dCollection();
                     crv.IntersectWith(borderCrv, Intersect.OnBothOperands, pts, IntPtr.Zero, IntPtr.Zero);
                     #endregion Intersection
@@ -255,8 +255,8 @@ namespace TELBEZO.CIM.AutoGrader {
         private static Point3d FL_SLOPE_ELV_PROFILE_SURF_AT_NO_MODEL(Transaction tr,Point3d bO,FeatureLine fl,ChildFeatureLineWrapper oObj,double distAlong){
             ObjectId surfaceId=AcApp.DocumentManager.MdiActiveDocument.Database.GetObjectId(false,oObj.SelectedSurface,0);
             using(var surface=surfaceId.GetObject(OpenMode.ForWrite)as TinSurface){
-                // The surface elevation is taken under bO, not under flPt.
-                Point3d flPt=fl.GetPointAtDist(distAlong);double surfaceElv=0;try{surfaceElv=surface.FindElevationAtXY(bO.X,bO.Y);}catch{return Point3d.Origin;}return new Point3d(flPt.X,flPt.Y,surfaceElv);
+                // The surface elevation is taken under flPt.
+                Point3d flPt=fl.GetPointAtDist(distAlong);double surfaceElv=0;try{surfaceElv=surface.FindElevationAtXY(flPt.X,flPt.Y);}catch{return Point3d.Origin;}return new Point3d(flPt.X,flPt.Y,surfaceElv);
             }
         }
         
