@@ -79,6 +79,7 @@ namespace TELBEZO.CIM.AutoGrader
                                     else
                                     verticesBulge.Add(i, CloneFeatureLine.GetBulge(i));
                                 }
+                                CloneFeatureLine.Dispose();
                             }
 
                             var poly = new Polyline();
