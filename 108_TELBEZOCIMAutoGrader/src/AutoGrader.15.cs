@@ -109,6 +109,7 @@ namespace TELBEZO.CIM.AutoGrader
                                         }
                                         
                                     }
+                                    fl.Dispose();
                                 }
                                 
                                 pl = new Polyline();
