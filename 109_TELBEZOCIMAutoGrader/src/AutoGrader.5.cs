@@ -261,11 +261,13 @@ namespace TELBEZO.CIM.AutoGrader
                                             Point3d currentPoint = stations.TransformBy(Ed.CurrentUserCoordinateSystem);
                                             try
                                             {
-                                                // The first attempt is the distance on the original
-                                                // 3D line. GetDistAtPoint throws when the point is
-                                                // not on the line, and the empty catch then sends
-                                                // the pick to the plan projection below.
-                                                double tempDist = selectedLine.GetDistAtPoint(currentPoint);
+                                                // The first attempt checks that the point is on the
+                                                // original line; its station is still measured in
+                                                // plan on the flat copy. GetDistAtPoint throws when
+                                                // the point is not on the line, and the empty catch
+                                                // then sends the pick to the plan projection below.
+                                                selectedLine.GetDistAtPoint(currentPoint);
+                                                double tempDist = currentFeatureLine.GetDistAtPoint(currentFeatureLine.GetClosestPointTo(new Point3d(currentPoint.X, currentPoint.Y, 0), false));
                                                 // When this exact distance is already present,
                                                 // continue is skipped and the plan projection still
                                                 // runs for this pick.
@@ -374,10 +376,11 @@ namespace TELBEZO.CIM.AutoGrader
                                                 Point3d currentPoint = stations.TransformBy(Ed.CurrentUserCoordinateSystem);
                                                 try
                                                 {
-                                                    // The exact 3D distance is tried first, with the
-                                                    // plan projection as the fallback when it throws or
-                                                    // the value repeats.
-                                                    double tempDist = selectedLine.GetDistAtPoint(currentPoint);
+                                                    // A point on the line is tried first, measured in
+                                                    // plan like the fallback projection, which runs
+                                                    // when it throws or the value repeats.
+                                                    selectedLine.GetDistAtPoint(currentPoint);
+                                                    double tempDist = currentFeatureLine.GetDistAtPoint(currentFeatureLine.GetClosestPointTo(new Point3d(currentPoint.X, currentPoint.Y, 0), false));
                                                     if (!tempStationValues.Contains(tempDist))
                                                     {
                                                         tempStationValues.Add(tempDist);
