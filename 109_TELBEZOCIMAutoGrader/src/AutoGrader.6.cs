@@ -165,13 +165,14 @@ namespace TELBEZO.CIM.AutoGrader
                                                 if( fuzzDistance1 <= fuzzFactor )
                                                 {
                                                     // This is the station of the meeting point along the
-                                                    // parent line. It becomes the tuple's sort key.
-                                                    double num = featureLine.GetDistAtPoint( point3d1 );
+                                                    // flat copy of the parent line, on which the point
+                                                    // was found. It becomes the tuple's sort key.
+                                                    double num = bsDK_TempFeatureLine3.GetDistAtPoint( point3d1 );
                                                     tupleList.Add( new Tuple<ObjectId, double, Point3d>( featureLine1.ObjectId, num, featureLine1.StartPoint ) );
                                                 }
                                                 else if( fuzzDistance2 <= fuzzFactor )
                                                 {
-                                                    double distAtPoint = featureLine.GetDistAtPoint( point3d2 );
+                                                    double distAtPoint = bsDK_TempFeatureLine3.GetDistAtPoint( point3d2 );
                                                     tupleList.Add( new Tuple<ObjectId, double, Point3d>( featureLine1.ObjectId, distAtPoint, featureLine1.EndPoint ) );
                                                 }
                                             }
@@ -402,9 +403,9 @@ namespace TELBEZO.CIM.AutoGrader
 
                         foreach (var otherFLine in fLids.ToList())
                         {
-                            // Lines that are being checked are not treated as lines that meet
-                            // others.
-                            if (!objectsToCheck.Contains(otherFLine))
+                            // Lines that are being checked, and their flat copies, are not
+                            // treated as lines that meet others.
+                            if (!objectsToCheck.Contains(otherFLine) && !featureLineDictionary.ContainsValue(otherFLine))
                             {
                                 using (FeatureLine featureLine = otherFLine.GetObject(OpenMode.ForWrite) as FeatureLine)
                                 {
