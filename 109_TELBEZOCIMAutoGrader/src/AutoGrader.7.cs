@@ -77,6 +77,12 @@ namespace TELBEZO.CIM.AutoGrader
             {
                 IntersectingLineData currentLine = preLines[i];
 
+                if (i == 0 && currentLine.ParentLineStation > parentLineStation)
+                {
+                    postIntersectingLineData = currentLine;
+                    break;
+                }
+
                 // For the last line only the lower bound is checked, so the post side stays empty
                 // when no later line exists.
                 if(i == preLines.Count - 1)
@@ -242,8 +248,7 @@ namespace TELBEZO.CIM.AutoGrader
                 // equal, because both sides test with >=.
                 if (!(double.IsNegativeInfinity(preLineMaxZ)))
                 {
-                    // If all three peaks are equal, none of these conditions hold in any block, so
-                    // elevationPoint stays at the origin.
+                    // If all three peaks are equal, the farthest of the three points is taken.
                     if(preLineMaxZ > postLineMaxZ && preLineMaxZ > parentLineMaxZ)
                     {
                         //preLine is highPoint
@@ -268,6 +273,15 @@ namespace TELBEZO.CIM.AutoGrader
                         {
                             elevationPoint = prelineValue;
                         }
+                    }
+                    else if (preLineMaxZ == postLineMaxZ && preLineMaxZ == parentLineMaxZ)
+                    {
+                        if (maxDistanceToParentLineValue >= maxDistanceToPreLineValue && maxDistanceToParentLineValue >= maxDistanceToPostLineValue)
+                            elevationPoint = parentLineValue;
+                        else if (maxDistanceToPostLineValue >= maxDistanceToPreLineValue)
+                            elevationPoint = postLineValue;
+                        else
+                            elevationPoint = prelineValue;
                     }
                 }
 
@@ -448,6 +462,15 @@ namespace TELBEZO.CIM.AutoGrader
                         {
                             elevationPoint = prelineValue;
                         }
+                    }
+                    else if (preLineMinZ == postLineMinZ && preLineMinZ == parentLineMinZ)
+                    {
+                        if (maxDistanceToParentLineValue >= maxDistanceToPreLineValue && maxDistanceToParentLineValue >= maxDistanceToPostLineValue)
+                            elevationPoint = parentLineValue;
+                        else if (maxDistanceToPostLineValue >= maxDistanceToPreLineValue)
+                            elevationPoint = postLineValue;
+                        else
+                            elevationPoint = prelineValue;
                     }
                 }
 
