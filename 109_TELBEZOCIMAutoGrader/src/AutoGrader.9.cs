@@ -990,6 +990,10 @@ namespace TELBEZO.CIM.AutoGrader
                                                 // grading point. The projection loop stops on
                                                 // reaching it, so it never becomes a grading point
                                                 // itself.
+                                                if (workingPoints.Count == 0)
+                                                {
+                                                    continue;
+                                                }
                                                 Point3d endCapPoint = workingPoints[workingPoints.Count - 1].Add(direction.GetNormal());
                                                 workingPoints.Add(endCapPoint);
 
@@ -1566,7 +1570,7 @@ namespace TELBEZO.CIM.AutoGrader
                                                     {
                                                         if (objectID != new ObjectId())
                                                         {
-                                                            if (!createdFeatureLines.Contains(objectID))
+                                                            if (wrapperPoint.DaylightFrequencySettings.AddTargetAsBreakline && !createdFeatureLines.Contains(objectID))
                                                             {
                                                                 createdFeatureLines.Add(objectID);
                                                             }
