@@ -304,6 +304,7 @@ namespace TELBEZO.CIM.AutoGrader
                             }
                         }
 
+                        var oldGradingChildName = fGradingChildName;
                         fGradingChildName = value;
                         OnPropertyChanged("GradingChildName");
 
@@ -315,6 +316,8 @@ namespace TELBEZO.CIM.AutoGrader
                             // offering the stale name.
                             foreach (ChildFeatureLineWrapper childLine in ParentGradingFamily.ChildFeatureLines)
                             {
+                                if (childLine != this && childLine.Anchor == oldGradingChildName)
+                                    childLine.Anchor = value;
                                 childLine.UpdateAnchorOptions(childLine);
                             }
 
@@ -1542,7 +1545,6 @@ namespace TELBEZO.CIM.AutoGrader
         {
 
             FilterSettingsWrapper filterSettingsWrapper = wrapper.FilterSettings;
-            // Unlike the collection overload, filter Site and ObjectDesc are not set here.
             ChildFeatureLine childFeatureLine = new ChildFeatureLine
             {
                 GradingChildName = wrapper.GradingChildName,
@@ -1559,7 +1561,9 @@ namespace TELBEZO.CIM.AutoGrader
                     Layer = filterSettingsWrapper.Layer,
                     LayerDesc = filterSettingsWrapper.LayerDescription,
                     ObjectName = filterSettingsWrapper.Name,
+                    ObjectDesc = filterSettingsWrapper.ObjectDescription,
                     ObjectStyle = filterSettingsWrapper.Style,
+                    Site = filterSettingsWrapper.Site,
                     ManuallySelectedObjects = filterSettingsWrapper.ManuallySelectedFeatureLines,
                     FilterSelectedObjects = filterSettingsWrapper.FilterSelectedFeatureLines
                 },
@@ -1640,11 +1644,9 @@ namespace TELBEZO.CIM.AutoGrader
                 {
                     ParentGradingFamily.AddError("DistanceCellValue", "Invalid input for Distance");
                 }
+                return this.Distance;
             }
 
-            // If cleanValue is empty the error is recorded but double.Parse still runs on it and
-            // throws, so the error entry is left behind with no value returned; callers of the
-            // DistanceCellValue setter see the exception.
             double Distance = double.Parse(cleanValue);
             // Zero is rejected as well as negatives, since the test is <= 0. The parsed value is
             // still returned and assigned to Distance, so an invalid entry changes the model while
@@ -1764,10 +1766,9 @@ namespace TELBEZO.CIM.AutoGrader
                 {
                     ParentGradingFamily.AddError("ElevationCellValue", "Invalid input for Elevation");
                 }
+                return this.Elevation;
             }
 
-            // As with distance, an empty cleanValue records an error and then makes double.Parse
-            // throw.
             Elevation = double.Parse(cleanValue);
             if (bWasNegative)
             {
@@ -1798,10 +1799,11 @@ namespace TELBEZO.CIM.AutoGrader
                 {
                     ParentGradingFamily.AddError("DegreesOfRotationCellValue", "Invalid input for Degrees of Rotation");
                 }
+                return DegreesOfRotation;
             }
 
-            // An empty cleanValue throws here after the error is added. Out-of-range values such
-            // as 360 or -5 are still returned and stored, with only the error flagging them.
+            // Out-of-range values such as 360 or -5 are still returned and stored, with only the
+            // error flagging them.
             Degrees = double.Parse(cleanValue);
             if (Degrees < 0)
             {
@@ -1835,7 +1837,8 @@ namespace TELBEZO.CIM.AutoGrader
             {
                 if (child.MatchDefault)
                 {
-                    child.Style = defaultTemplate.Style;
+                    if (child.Style != defaultTemplate.Style)
+                        child.Style = defaultTemplate.Style;
                     child.Layer = defaultTemplate.Layer;
                     child.Site = defaultTemplate.Site;                        
                 }
