@@ -83,9 +83,19 @@ namespace TELBEZO.CIM.AutoGrader
             {
                 if (PreviousLineSettings != null)
                 {
-                    // Assigns the same wrapper instance rather than copying its values, so later
-                    // edits made here also change the previous line's settings object.
-                    SelectedLineSettings = PreviousLineSettings;
+                    // Copies the previous line's values into the selected wrapper, so each line
+                    // keeps its own settings object.
+                    SelectedLineSettings.InsertAtTriangleCrossing = PreviousLineSettings.InsertAtTriangleCrossing;
+                    SelectedLineSettings.InsertAlongLine = PreviousLineSettings.InsertAlongLine;
+                    SelectedLineSettings.LineDistanceValue = PreviousLineSettings.LineDistanceValue;
+                    SelectedLineSettings.InsertAlongCurve = PreviousLineSettings.InsertAlongCurve;
+                    SelectedLineSettings.SelectedCurveMethod = PreviousLineSettings.SelectedCurveMethod;
+                    SelectedLineSettings.CurveMidOrdinateDistanceValue = PreviousLineSettings.CurveMidOrdinateDistanceValue;
+                    SelectedLineSettings.CurveDistanceValue = PreviousLineSettings.CurveDistanceValue;
+                    SelectedLineSettings.InsertAtBend = PreviousLineSettings.InsertAtBend;
+                    SelectedLineSettings.BendAngle = PreviousLineSettings.BendAngle;
+                    SelectedLineSettings.InsertAtSplit = PreviousLineSettings.InsertAtSplit;
+                    SelectedLineSettings.AddTargetAsBreakline = PreviousLineSettings.AddTargetAsBreakline;
                 }
                 else
                 {
