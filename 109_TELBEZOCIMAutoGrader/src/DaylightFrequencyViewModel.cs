@@ -38,8 +38,8 @@ namespace TELBEZO.CIM.AutoGrader
         }
 
         /// <summary>
-        /// Assigns the previous wrapper object itself instead of copying its values. After this,
-        /// both properties refer to the same instance, so later edits change both.
+        /// Copies the previous line's values into the selected wrapper, so each line keeps its own
+        /// settings object.
         /// </summary>
         private void CopyPrevious(object obj)
         {
@@ -47,7 +47,17 @@ namespace TELBEZO.CIM.AutoGrader
             {
                 if (PreviousLineSettings != null)
                 {
-                    SelectedLineSettings = PreviousLineSettings;
+                    SelectedLineSettings.InsertAtTriangleCrossing = PreviousLineSettings.InsertAtTriangleCrossing;
+                    SelectedLineSettings.InsertAlongLine = PreviousLineSettings.InsertAlongLine;
+                    SelectedLineSettings.LineDistanceValue = PreviousLineSettings.LineDistanceValue;
+                    SelectedLineSettings.InsertAlongCurve = PreviousLineSettings.InsertAlongCurve;
+                    SelectedLineSettings.SelectedCurveMethod = PreviousLineSettings.SelectedCurveMethod;
+                    SelectedLineSettings.CurveMidOrdinateDistanceValue = PreviousLineSettings.CurveMidOrdinateDistanceValue;
+                    SelectedLineSettings.CurveDistanceValue = PreviousLineSettings.CurveDistanceValue;
+                    SelectedLineSettings.InsertAtBend = PreviousLineSettings.InsertAtBend;
+                    SelectedLineSettings.BendAngle = PreviousLineSettings.BendAngle;
+                    SelectedLineSettings.InsertAtSplit = PreviousLineSettings.InsertAtSplit;
+                    SelectedLineSettings.AddTargetAsBreakline = PreviousLineSettings.AddTargetAsBreakline;
                 }
                 else
                 {
