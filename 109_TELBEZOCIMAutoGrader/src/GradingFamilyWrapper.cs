@@ -1202,7 +1202,9 @@ namespace TELBEZO.CIM.AutoGrader
                     Layer = perpChildFilterSettingsWrapper.Layer,
                     LayerDesc = perpChildFilterSettingsWrapper.LayerDescription,
                     ObjectName = perpChildFilterSettingsWrapper.Name,
+                    ObjectDesc = perpChildFilterSettingsWrapper.ObjectDescription,
                     ObjectStyle = perpChildFilterSettingsWrapper.Style,
+                    Site = perpChildFilterSettingsWrapper.Site,
                     FilterSelectedObjects = perpChildFilterSettingsWrapper.FilterSelectedFeatureLines,
                     ManuallySelectedObjects = perpChildFilterSettingsWrapper.ManuallySelectedFeatureLines,
                 },
@@ -1414,7 +1416,7 @@ namespace TELBEZO.CIM.AutoGrader
                             // In Full mode, every plain and calculated station gets one line per
                             // template object. For example, 4 stations, 2 calculated stations and
                             // templateCount 3 give (4 × 3) + (2 × 3) = 18. In Range mode below,
-                            // each station in range adds one, and templateCount is not applied.
+                            // each station in range adds one line per template object.
                             lineCount += (item.StationValues.Count * templateCount) + (item.CalculatedStationValues.Count * templateCount);
                         }
                         else if (selectedStationingMode == StationingSelectionEnum.Range)
@@ -1425,12 +1427,12 @@ namespace TELBEZO.CIM.AutoGrader
                                 {
                                     if (station >= minRange && station <= maxRange)
                                     {
-                                        lineCount++;
+                                        lineCount += templateCount;
                                     }
                                 }
                                 else if (station >= minRange || station <= maxRange)
                                 {
-                                    lineCount++;
+                                    lineCount += templateCount;
                                 }
                             }
                             foreach (double station in item.CalculatedStationValues)
@@ -1439,12 +1441,12 @@ namespace TELBEZO.CIM.AutoGrader
                                 {
                                     if (station >= minRange && station <= maxRange)
                                     {
-                                        lineCount++;
+                                        lineCount += templateCount;
                                     }
                                 }
                                 else if (station >= minRange || station <= maxRange)
                                 {
-                                    lineCount++;
+                                    lineCount += templateCount;
                                 }
                             }
                         }
