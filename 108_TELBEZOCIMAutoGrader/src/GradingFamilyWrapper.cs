@@ -1356,7 +1356,7 @@ namespace TELBEZO.CIM.AutoGrader
                         {
                             // Full mode multiplies both station lists by the template count. For
                             // example, 3 stations, 2 calculated stations and 2 templates give 10.
-                            // Range mode counts in-range stations once each and does not multiply.
+                            // Range mode counts each in-range station once per template.
                             lineCount += stationObject.StationValues.Count * templateCount +
                                          stationObject.CalculatedStationValues.Count * templateCount;
                         }
@@ -1366,7 +1366,7 @@ namespace TELBEZO.CIM.AutoGrader
                             {
                                 if (station >= minRange && station <= maxRange)
                                 {
-                                    lineCount++;
+                                    lineCount += templateCount;
                                 }
                             }
 
@@ -1374,7 +1374,7 @@ namespace TELBEZO.CIM.AutoGrader
                             {
                                 if (station >= minRange && station <= maxRange)
                                 {
-                                    lineCount++;
+                                    lineCount += templateCount;
                                 }
                             }
                         }
