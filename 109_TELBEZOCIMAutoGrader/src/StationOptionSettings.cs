@@ -86,9 +86,9 @@ namespace TELBEZO.CIM.AutoGrader
 
             stationOptionSettings.Intervals = model.Intervals;
             stationOptionSettings.IncrementFrom = model.IncrementFrom;
-            // The dictionary is shared by reference, so toggling a vertex on the copy also toggles
-            // it on the source.
-            stationOptionSettings.Vertices = model.Vertices;
+            // The dictionary is copied, so toggling a vertex on the copy leaves the source as it
+            // was.
+            stationOptionSettings.Vertices = new Dictionary<string, bool>(model.Vertices);
 
             stationOptionSettings.ParentLineStationObjects = observableCollection;
             stationOptionSettings.AddStationsAtIntersections = model.AddStationsAtIntersections;
@@ -96,9 +96,9 @@ namespace TELBEZO.CIM.AutoGrader
             stationOptionSettings.IgnoreWhenExceeds = model.IgnoreWhenExceeds;
             stationOptionSettings.IgnoreDistance = model.IgnoreDistance;
             stationOptionSettings.FuzzFactor = model.FuzzFactor;
-            // Filter settings are also shared by reference, and FilterOptionSettings is not copied
-            // at all, so the clone leaves it null.
+            // Filter settings and filter option settings are shared by reference.
             stationOptionSettings.FilterSettings = model.FilterSettings;
+            stationOptionSettings.FilterOptionSettings = model.FilterOptionSettings;
             return stationOptionSettings;
         }
     }
