@@ -203,7 +203,7 @@ namespace TELBEZO.CIM.AutoGrader
 
         /// <summary>
         /// Returns a new instance built from the given model. Station objects and their value lists
-        /// are rebuilt, while Vertices and FilterOptionSettings are shared with the model.
+        /// and Vertices are rebuilt, while FilterOptionSettings is shared with the model.
         /// </summary>
         public StationOptionSettings DeepClone(StationOptionSettings model)
         {
@@ -236,9 +236,9 @@ namespace TELBEZO.CIM.AutoGrader
                 ParentLineStationObjects.Add(_ParentLineStationObject);
             }
             _PropertyBrokenModel.Intervals = model.Intervals;
-            // The Vertices dictionary is assigned by reference, so toggling a vertex flag on
-            // either copy shows up in both.
-            _PropertyBrokenModel.Vertices = model.Vertices;
+            // The Vertices dictionary is copied, so toggling a vertex flag on one copy leaves the
+            // other as it was.
+            _PropertyBrokenModel.Vertices = new Dictionary<string, bool>(model.Vertices);
             _PropertyBrokenModel.ParentLineStationObjects = ParentLineStationObjects;
             _PropertyBrokenModel.AddStationsAtIntersections = model.AddStationsAtIntersections;
             _PropertyBrokenModel.AddStationsBetweenLines = model.AddStationsBetweenLines;
