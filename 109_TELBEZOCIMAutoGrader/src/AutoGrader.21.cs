@@ -323,9 +323,10 @@ namespace TELBEZO.CIM.AutoGrader
                                     tinSurface.BreaklinesDefinition.RemoveAt(l);
                                 }
                             }
-                            transaction.Commit();
-                            // Rebuild applies the changed breakline definition to the surface.
+                            // Rebuild applies the changed breakline definition to the surface,
+                            // before Commit, while the surface is still open.
                             tinSurface.Rebuild();
+                            transaction.Commit();
                         }
                     }
                 }
