@@ -164,8 +164,8 @@ namespace TELBEZO.SELTEVIA.AutoGrader
                             tSurface2.BreaklinesDefinition.RemoveAt(i);
                         }
                     }
-                    trans.Commit();
                     tSurface2.Rebuild();
+                    trans.Commit();
                 }
             }
         }
