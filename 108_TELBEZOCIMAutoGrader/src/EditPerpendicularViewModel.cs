@@ -960,6 +960,7 @@ namespace TELBEZO.CIM.AutoGrader
                         AllSurfaces = this.SelectedChildFeatureLine.AllSurfaces,
                         AllLines = this.SelectedChildFeatureLine.AllLines,
                         DaylightFrequencySettings = this.SelectedChildFeatureLine.DaylightFrequencySettings,
+                        FilterOptionSettings = new FilterOptionSettingsWrapper(FilterOptionSettingsWrapper.ConvertFromFilterSettingsWrapperToModel(this.SelectedChildFeatureLine.FilterOptionSettings)),
                         CreateParallelLine = this.SelectedChildFeatureLine.CreateParallelLine,
                         MatchDefault = this.SelectedChildFeatureLine.MatchDefault,
                         Style = this.SelectedChildFeatureLine.Style,
