@@ -169,7 +169,7 @@ namespace TELBEZO.CIM.AutoGrader.Windows
                 // falls back to 2 decimals if that value is not an integer. Any other stored value
                 // is a digit count, with "0" giving 0 decimals. For example, a stored "4" shows
                 // 2.5 as "2.5000".
-                int precision = UserSettings.Default.Precision.Equals("0.00") ? (int.TryParse(AutoGrader.GetDrawingPrecision(), out int cs) ? cs : 2) : (int.TryParse(UserSettings.Default.Precision, out int us) ? us : 2);
+                int precision = UserSettings.Default.Precision == null || UserSettings.Default.Precision.Equals("0.00") ? (int.TryParse(AutoGrader.GetDrawingPrecision(), out int cs) ? cs : 2) : (int.TryParse(UserSettings.Default.Precision, out int us) ? us : 2);
 
                 chkLines.IsChecked = UserSettings.Default.InsertAtLines;
                 txtLineDistanceValue.Text = Math.Round(UserSettings.Default.LinesDistance, precision, MidpointRounding.AwayFromZero).ToString($"F{precision}");
