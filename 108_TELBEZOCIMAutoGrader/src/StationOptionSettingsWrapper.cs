@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 
@@ -95,7 +96,7 @@ namespace TELBEZO.CIM.AutoGrader {
             // next edit.
             get { if (intervals_string_ == null) { intervals_string_ = Intervals.ToString(); } return intervals_string_; }
             set {
-                double val = StringRegexToDouble(value, "IntervalsCellValue", "The Intervals cell value must be nonempty.");
+                double val = StringRegexToDouble(value, "IntervalsCellValue", "The Intervals cell value must be nonempty.", Intervals);
                 // The cache is rebuilt from the parsed and rounded number, so the cell shows the
                 // normalized text, e.g. "4,5" shows as "4.5".
                 Intervals = val; intervals_string_ = val.ToString(); RaisePropertyChanged("IntervalsCellValue");
@@ -130,7 +131,7 @@ namespace TELBEZO.CIM.AutoGrader {
         public string IgnoreDistanceCellValue {
             get { if (ignoreDistance_string_ == null) { ignoreDistance_string_ = IgnoreDistance.ToString(); } return ignoreDistance_string_; }
             set {
-                double val = StringRegexToDouble(value, "IgnoreDistanceCellValue", "The Ignore Distance cell value must be nonempty.");
+                double val = StringRegexToDouble(value, "IgnoreDistanceCellValue", "The Ignore Distance cell value must be nonempty.", IgnoreDistance);
                 IgnoreDistance = val; ignoreDistance_string_ = val.ToString(); RaisePropertyChanged("IgnoreDistanceCellValue");
             }
         }
@@ -141,7 +142,7 @@ namespace TELBEZO.CIM.AutoGrader {
         public string FuzzFactorCellValue {
             get { if (fuzzFactor_string_ == null) { fuzzFactor_string_ = FuzzFactor.ToString(); } return fuzzFactor_string_; }
             set {
-                double val = StringRegexToDouble(value, "FuzzFactorCellValue", "The Fuzz Factor cell value must be nonempty.");
+                double val = StringRegexToDouble(value, "FuzzFactorCellValue", "The Fuzz Factor cell value must be nonempty.", FuzzFactor);
                 FuzzFactor = val; fuzzFactor_string_ = val.ToString(); RaisePropertyChanged("FuzzFactorCellValue");
             }
         }
@@ -334,7 +335,7 @@ namespace TELBEZO.CIM.AutoGrader {
 
         #region "Helper Methods for Converting validated string values"
         // have to covert the current cell value to a valid double for the given cell property
-        private double StringRegexToDouble(string cellValue, string propertyName, string errorMessage) {
+        private double StringRegexToDouble(string cellValue, string propertyName, string errorMessage, double currentValue) {
             // remove any errors associated with this cell
             ClearErrors(propertyName);
 
@@ -349,10 +350,11 @@ namespace TELBEZO.CIM.AutoGrader {
             // cell shows the message.
             if (newVal == "" || newVal == ".") {
                 SetErrors(propertyName, errorMessage);
+                return currentValue;
             }
 
             // The value is rounded to two decimals, so "1.2345" is stored as 1.23.
-            return Math.Round(Double.Parse(newVal),2);
+            return Math.Round(Double.Parse(newVal, CultureInfo.InvariantCulture),2);
         }
         #endregion
     }
