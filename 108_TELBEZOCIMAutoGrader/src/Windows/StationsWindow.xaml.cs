@@ -162,9 +162,9 @@ namespace TELBEZO.CIM.AutoGrader.Windows
             {
                 TextBox filterTB = sender as TextBox;
 
-                // Removes everything but digits and dots, so "-12.5ft" becomes "12.5"; minus signs
-                // are lost and several dots like "1.2.3" survive.
-                string str = System.Text.RegularExpressions.Regex.Replace(filterTB.Text, @"[^\d.]+", "");
+                // Removes everything but digits, dots, commas and minus signs, so "-12.5ft" becomes
+                // "-12.5" and "1,5m" becomes "1,5"; several dots like "1.2.3" survive.
+                string str = System.Text.RegularExpressions.Regex.Replace(filterTB.Text, @"[^\d.,\-]+", "");
                 // Setting Text from LostFocus does not re-enter this handler.
                 filterTB.Text = str;
 
