@@ -296,7 +296,7 @@ namespace TELBEZO.CIM.AutoGrader
 									{
 										polySize = polySize + 3;
 									}
-									if (polySize > 500)
+									if (!success && polySize > 500)
 									{
 										newPline.Dispose();
 										success = true;
@@ -364,6 +364,7 @@ namespace TELBEZO.CIM.AutoGrader
 										// The polyline is erased and the outer loop starts over
 										// with a wider candidate count.
 										newPolyline.Erase();
+										newPadId = default;
 										attemptCount = polySize;
 										continue;
 									}
