@@ -239,7 +239,7 @@ namespace TELBEZO.CIM.AutoGrader
                             // figure in model space that is not in the child line list, so the
                             // pick depends on model space order after the command ends.
                             ObjectId createdFlineId = btr.Cast<ObjectId>().Where(id => id.ObjectClass == RXObject.GetClass(typeof(Autodesk.Civil.DatabaseServices.FeatureLine)) || id.ObjectClass == RXObject.GetClass(typeof(SurveyFigure))).ToList().Except(GetChildFlinesCollectionData()).Last();
-                            using (Autodesk.Civil.DatabaseServices.FeatureLine createdFline = createdFlineId.GetObject(OpenMode.ForRead) as Autodesk.Civil.DatabaseServices.FeatureLine)
+                            using (Autodesk.Civil.DatabaseServices.FeatureLine createdFline = createdFlineId.GetObject(OpenMode.ForWrite) as Autodesk.Civil.DatabaseServices.FeatureLine)
                             {
                                 DaylightFrequencySettingsWrapper daylightSettings = wrapper.DaylightFrequencySettings;
                                 if (daylightSettings.InsertAlongLine || daylightSettings.InsertAlongCurve)
