@@ -466,9 +466,10 @@ namespace TELBEZO.CIM.AutoGrader
         internal static string GetStationStringFormat()
         {
             var stationDelimeter = CivilApplication.ActiveDocument.Settings.GetSettings<SettingsGrading>().Station.StationDelimiterPosition.Value;
-            // Substring(10) throws if the enum name is shorter than ten characters; the remaining
-            // length sets the digits after the plus.
-            var stationDelimeterStringValue = stationDelimeter.ToString().Substring(10);
+            // What is left of the enum name after its first ten characters sets the digits after
+            // the plus; a shorter name, such as None, leaves none.
+            var stationDelimeterName = stationDelimeter.ToString();
+            var stationDelimeterStringValue = stationDelimeterName.Length >= 10 ? stationDelimeterName.Substring(10) : "";
 
             int fineroundingPlaces;
             int roundingPlaces;
