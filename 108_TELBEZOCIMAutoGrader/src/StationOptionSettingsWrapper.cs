@@ -295,8 +295,10 @@ namespace TELBEZO.CIM.AutoGrader {
             // one call share the same format.
             var stationDelimeterPositionType = currentCivilDocument.Settings.GetSettings<SettingsGrading>().Station.StationDelimiterPosition.Value;
             // The first ten characters of the delimiter position's enum name are dropped, and the
-            // length of what remains sets how many '#' follow the '+'.
-            string delimeterCharacter = stationDelimeterPositionType.ToString().Substring(10);
+            // length of what remains sets how many '#' follow the '+'; a shorter name, such as
+            // None, leaves none.
+            string delimeterName = stationDelimeterPositionType.ToString();
+            string delimeterCharacter = delimeterName.Length >= 10 ? delimeterName.Substring(10) : "";
             string format = "#+";
             foreach (var c in delimeterCharacter) {
                 format += "#";
