@@ -306,8 +306,10 @@ namespace TELBEZO.CIM.AutoGrader
 			// Check station delimiter for station format options
 			var dl = CivilApplication.ActiveDocument.Settings.GetSettings<SettingsGrading>().Station.StationDelimiterPosition.Value;
 			// The format is "#", then one "#" per character of the delimiter position's enum name
-			// after its tenth, then "+". With three characters left, that gives "####+".
-			string del = dl.ToString().Substring(10);
+			// after its tenth, then "+". With three characters left, that gives "####+"; a shorter
+			// name, such as None, gives "#+".
+			string delName = dl.ToString();
+			string del = delName.Length >= 10 ? delName.Substring(10) : "";
 
 			string d = "#";
 			string fmt = "";
