@@ -581,9 +581,9 @@ namespace TELBEZO.CIM.AutoGrader
             StationDelimiterPositionType stationFormation = CivilApplication.ActiveDocument.Settings.GetSettings<SettingsGrading>().Station.StationDelimiterPosition.Value;
 
             // Drops the first ten characters of the enum name. The remaining characters set how
-            // many extra leading zeros are added. This assumes every enum name is longer than ten
-            // characters, otherwise Substring throws.
-            string stationDelimiter = stationFormation.ToString().Substring(10);
+            // many extra leading zeros are added; a shorter name, such as None, adds none.
+            string stationFormationName = stationFormation.ToString();
+            string stationDelimiter = stationFormationName.Length >= 10 ? stationFormationName.Substring(10) : "";
 
             int desiredPrecision;
 
