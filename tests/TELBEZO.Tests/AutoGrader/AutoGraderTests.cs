@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Runtime.Serialization;
+using System.Threading;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.Civil;
@@ -61,6 +63,214 @@ namespace TELBEZO.Tests.AutoGrader
             Invoke(typeof(Commands).Assembly.GetType("TELBEZO.CIM.AutoGrader.AutoGrader").GetMethod("RunParallelCommand"), null, family, surface);
 
         private static Database Db => AcadApp.DocumentManager.MdiActiveDocument.Database;
+
+        private static MethodInfo Engine(string name) =>
+            typeof(Commands).Assembly.GetType("TELBEZO.CIM.AutoGrader.AutoGrader").GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static);
+
+        private static GradingFamilyWrapper Family(GradingTypeEnum type, params ChildFeatureLine[] children) =>
+            new GradingFamilyWrapper(new GradingFamily
+            {
+                FamilyName = "Curb",
+                FamilyGuid = Guid.NewGuid(),
+                GradingType = type,
+                SelectedStationingOption = StationingSelectionEnum.Full,
+                SelectedSurface = new Handle(11),
+                ParentFeatureLines = new ObservableCollection<Handle> { new Handle(20) },
+                ChildFeatureLines = new ObservableCollection<ChildFeatureLine>(children)
+            });
+
+        /// <summary>Gives a surface of the drawing new corner points (it is triangulated from them).</summary>
+        private static void Reshape(long surface, params Point3d[] corners)
+        {
+            using (var t = Db.TransactionManager.StartTransaction())
+            {
+                ((TinSurface)t.GetObject(Db.GetObjectId(false, new Handle(surface), 0), OpenMode.ForWrite)).Points = corners.ToList();
+                t.Commit();
+            }
+        }
+
+        /// <summary>
+        /// A slope-to-surface daylight from a level toe line over a surface that covers only part of it: the points over
+        /// the surface are graded, those beyond it are left out.
+        /// </summary>
+        [Fact]
+        public void SlopeToSurfaceDaylight_LeavesOutPointsBeyondTheSurface()
+        {
+            using (Open(new Handler()))
+            {
+                Reshape(10, new Point3d(-50, -50, 90), new Point3d(60, -50, 90), new Point3d(60, 50, 90), new Point3d(-50, 50, 90));
+                var toe = Child("Toe", "Parent", MethodSelectionEnum.DistanceToElevation, ChildSideSelectionEnum.Left);
+                toe.Distance = 5;
+                toe.Elevation = 95;
+                var daylight = Child("Daylight", "Toe", MethodSelectionEnum.SlopeToSurface, ChildSideSelectionEnum.Left);
+                daylight.Slope = -50;
+                daylight.SelectedSurface = new Handle(10);
+                var fg = new SurfaceManagementSettingsWrapper(new SurfaceManagementSettings
+                {
+                    SurfaceName = "FG", SurfaceHandle = new Handle(11), SelectedBoundaryMethod = SurfaceBoundaryCreationEnum.DontCreate, LayerName = "0"
+                });
+
+                var authenticated = typeof(Authenticator).GetField("_authenticated", BindingFlags.NonPublic | BindingFlags.Static);
+                authenticated.SetValue(null, true);
+                try
+                {
+                    RunParallel(Family(GradingTypeEnum.Parallel, toe, daylight), fg);
+                }
+                finally
+                {
+                    authenticated.SetValue(null, false);
+                }
+
+                var lines = FeatureLines();
+                Assert.Equal(3, lines.Count);
+                Assert.Equal(0, lines[2][0].X, 9);
+                Assert.All(lines[2], p => { Assert.InRange(p.X, 0, 60); Assert.Equal(90, p.Z, 9); });
+            }
+        }
+
+        /// <summary>
+        /// Perpendicular grading from a station on the curb: a target feature line is found from an anchor that is not
+        /// at elevation zero, and a distance-to-surface point takes the height of a sloped surface under itself, for new
+        /// and for existing child lines.
+        /// </summary>
+        [Fact]
+        public void PerpendicularPoints_FindTheirTargetAndSurfaceFromARaisedAnchor()
+        {
+            using (Open(new Handler()))
+            {
+                // z = 90 + x/10 + y/10
+                Reshape(10, new Point3d(-50, -50, 80), new Point3d(150, -50, 100), new Point3d(150, 50, 110), new Point3d(-50, 50, 90));
+                var target = Child("Target", "Parent", MethodSelectionEnum.TargetFeatureLines, ChildSideSelectionEnum.Left);
+                target.TargetLines = new ObservableCollection<Handle> { new Handle(20) };
+                var toSurface = Child("Ground", "Parent", MethodSelectionEnum.DistanceToSurface, ChildSideSelectionEnum.Left);
+                toSurface.Distance = 20;
+                toSurface.SelectedSurface = new Handle(10);
+                var family = Family(GradingTypeEnum.Perpendicular, target, toSurface);
+
+                using (var t = Db.TransactionManager.StartTransaction())
+                {
+                    var args = new object[] { t, new Point3d(50, -10, 95), Vector3d.YAxis, family.ChildFeatureLines[0], ObjectId.Null };
+                    Assert.Equal(new Point3d(50, 0, 101), (Point3d)Invoke(Engine("CreatePerpendicularTargetFeatureLinePoint"), null, args));
+
+                    var created = (Point3d)Invoke(Engine("CreatePerpendicularDistanceToSurfacePoint"), null, t, new Point3d(50, 0, 101), Vector3d.YAxis, family.ChildFeatureLines[1]);
+                    Assert.Equal(50, created.X, 9);
+                    Assert.Equal(20, created.Y, 9);
+                    Assert.Equal(97, created.Z, 9);
+
+                    var curb = (FeatureLine)t.GetObject(Db.GetObjectId(false, new Handle(20), 0), OpenMode.ForRead);
+                    var existing = (Point3d)Invoke(Engine("FindExistingDistanceToSurfacePoint"), null, t, new Point3d(0, 0, 100), curb, family.ChildFeatureLines[1], curb.GetDistAtPoint(new Point3d(50, 0, 101)));
+                    Assert.Equal(50, existing.X, 9);
+                    Assert.Equal(95, existing.Z, 9);
+                }
+            }
+        }
+
+        /// <summary>The lines that meet the curb, for drainage stations: the curb's own working copy is not one of them.</summary>
+        [Fact]
+        public void LinesMeetingTheCurb_LeaveOutItsOwnWorkingCopy()
+        {
+            using (Open(new Handler()))
+            {
+                var found = (System.Collections.IList)Invoke(Engine("FindAllIntersectingLines"), null,
+                    new List<ObjectId> { Db.GetObjectId(false, new Handle(20), 0) }, 0.02);
+                Assert.Empty(found);
+            }
+        }
+
+        /// <summary>
+        /// The elevation a child takes from the high point of the crossing lines around its station: a single crossing
+        /// line past the station counts, and when both crossing lines and the curb share the highest point one of them
+        /// is taken, not elevation zero.
+        /// </summary>
+        [Fact]
+        public void HighPointElevation_UsesTheCrossingLinesAroundTheStation()
+        {
+            using (Open(new Handler()))
+            {
+                var child = Child("Top", "Parent", MethodSelectionEnum.DistanceToElevation, ChildSideSelectionEnum.Left);
+                child.SelectedCalculateElevationFrom = CalculateElevationFromEnum.HighPoint;
+                var wrapper = Family(GradingTypeEnum.Perpendicular, child).ChildFeatureLines[0];
+                using (var t = Db.TransactionManager.StartTransaction())
+                {
+                    var curb = (FeatureLine)t.GetObject(Db.GetObjectId(false, new Handle(20), 0), OpenMode.ForRead);
+                    IntersectingLineData Crossing(double station, double z) =>
+                        new IntersectingLineData("", new List<Point3d> { new Point3d(station, 5, z) }, curb.ObjectId, station);
+                    Point3d HighPoint(params IntersectingLineData[] crossings) => (Point3d)Invoke(Engine("CalculateInsertionPointZValue"), null,
+                        wrapper, curb, new Point3d(30, 0, 100.6), new Point3d(30, 10, 0), crossings.ToList());
+
+                    Assert.Equal(110, HighPoint(Crossing(60, 110)).Z);
+                    Assert.Equal(101, HighPoint(Crossing(10, 101), Crossing(50, 101)).Z);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A child line's typed values: a cleared cell is an error and keeps the value, a comma decimal is read as one in
+        /// a culture that writes it so, a renamed line stays the anchor of the line after it, and once a child's error is
+        /// put right the family can run again.
+        /// </summary>
+        [Fact]
+        public void ChildLineEdits_KeepValuesAnchorsAndTheFamilysRunState()
+        {
+            using (Open(new Handler()))
+            {
+                var back = Child("Back", "Parent", MethodSelectionEnum.DistanceAtSlope, ChildSideSelectionEnum.Left);
+                var toe = Child("Toe", "Back", MethodSelectionEnum.DistanceToElevation, ChildSideSelectionEnum.Left);
+                var family = Family(GradingTypeEnum.Parallel, back, toe);
+                var first = family.ChildFeatureLines[0];
+
+                first.DistanceCellValue = "";
+                Assert.Equal(10, first.Distance);
+                Assert.True(first.HasErrors);
+
+                var culture = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                try
+                {
+                    first.DistanceCellValue = "12,5";
+                    family.MaxRangeString = "2,5";
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = culture;
+                }
+                Assert.Equal(12.5, first.Distance);
+                Assert.Equal(2.5, family.MaxRange);
+
+                first.GradingChildName = "Back of curb";
+                Assert.Equal("Back of curb", family.ChildFeatureLines[1].Anchor);
+
+                first.DistanceCellValue = "0";
+                family.ChildFeatureLines = family.ChildFeatureLines;
+                Assert.False(family.CanRun);
+                first.DistanceCellValue = "10";
+                family.ChildFeatureLines = family.ChildFeatureLines;
+                Assert.True(family.CanRun);
+            }
+        }
+
+        /// <summary>
+        /// The station options of a family: its parent lines are refreshed in a drawing whose station delimiter is
+        /// behind, and a cleared interval cell is an error that keeps the interval.
+        /// </summary>
+        [Fact]
+        public void StationOptions_RefreshWithoutADelimiter_AndKeepAClearedInterval()
+        {
+            using (Open(new Handler()))
+            {
+                Autodesk.Civil.ApplicationServices.CivilApplication.ActiveDocument.Settings.GetSettings<Autodesk.Civil.Settings.SettingsGrading>()
+                    .Station.StationDelimiterPosition.Value = StationDelimiterPositionType.None;
+                var family = Family(GradingTypeEnum.Perpendicular, Child("Top", "Parent", MethodSelectionEnum.DistanceAtSlope, ChildSideSelectionEnum.Left));
+                var stations = (ObservableCollection<ParentLineStationObject>)Invoke(typeof(StationOptionSettingsWrapper).GetMethod("RefreshParentFeatureLines",
+                    BindingFlags.NonPublic | BindingFlags.Static), null, family, family.ParentFeatureLines);
+                Assert.Equal(new Handle(20), Assert.Single(stations).ParentLineHandle);
+
+                var options = family.StationOptionSettings;
+                options.IntervalsCellValue = "";
+                Assert.Equal(100, options.Intervals);
+                Assert.True(options.HasErrors);
+            }
+        }
 
         [Fact]
         public void HostRunsAutograder_WhichStopsWhereMonoCantLoadItsWindow()
