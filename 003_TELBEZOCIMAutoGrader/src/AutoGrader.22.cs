@@ -345,7 +345,7 @@ namespace TELBEZO.CIM.AutoGrader
                                         }
 
                                         // add a bail in case
-                                        if (amountToGrab > 500)
+                                        if (!polyFilled && amountToGrab > 500)
                                         {
                                             p.Dispose();
                                             polyFilled = true;
