@@ -383,6 +383,11 @@ namespace TELBEZO.CIM.AutoGrader
         {
             try
             {
+                if(this.StationOptionSettings.Intervals == 0)
+                {
+                    MessageBox.Show("Interval must not be zero");
+                    return;
+                }
                 if (StationValuesToBeRemoved.Count == 0)
                 {
                     MessageBox.Show("No selected plines");
