@@ -106,10 +106,10 @@ namespace TELBEZO.CIM.AutoGrader
                                 pLine.AddVertexAt(i, new Point2d(pt.X, pt.Y), parentLineBulges.Values.ElementAt(i), 0, 0);
                             }
 
-                            // The new polyline is never marked closed, so this branch always runs.
-                            // It appends the parent's start point as one extra vertex after the
-                            // copied points.
-                            if (pLine.Closed == false)
+                            // For a closed parent the new polyline, which is never marked closed,
+                            // gets the parent's start point as one extra vertex after the copied
+                            // points. An open parent gets no closing vertex.
+                            if (parentLine.Closed && pLine.Closed == false)
                             {
                                 pLine.AddVertexAt(pts.Count, new Point2d(parentLine.StartPoint.X, parentLine.StartPoint.Y), 0, 0, 0);
                             }
