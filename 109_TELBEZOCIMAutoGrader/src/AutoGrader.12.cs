@@ -97,10 +97,10 @@ namespace TELBEZO.CIM.AutoGrader
                                 poly.AddVertexAt(i, new Point2d(vertex.X, vertex.Y), bulges.Values.ElementAt(i), 0, 0);
                             }
 
-                            // A new Polyline is open and Closed is never set here, so this always
-                            // appends the start point as one more vertex. The outline ends back
-                            // where it began.
-                            if (!poly.Closed)
+                            // A new Polyline is open and Closed is never set here, so for a closed
+                            // line this appends the start point as one more vertex. The outline
+                            // ends back where it began. An open line gets no closing vertex.
+                            if (fl.Closed && !poly.Closed)
                             {
                                 poly.AddVertexAt(coords.Count, new Point2d(fl.StartPoint.X, fl.StartPoint.Y), 0, 0, 0);
                             }
