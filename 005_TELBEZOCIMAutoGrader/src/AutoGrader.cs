@@ -471,7 +471,7 @@ namespace TELBEZO.CIM.AutoGrader
                 foreach (var item in selectedLinesObjIds)
                 {
                     // Erased, effectively erased, null or invalid ids are skipped for the extents,
-                    // but they stay in the list and still reach the implied selection below.
+                    // and are left out of the implied selection below.
                     if (item != ObjectId.Null && !item.IsErased && !item.IsEffectivelyErased && item.IsValid)
                     {
                         using (FeatureLine fl = trans.GetObject(item, OpenMode.ForRead) as FeatureLine)
@@ -502,7 +502,7 @@ namespace TELBEZO.CIM.AutoGrader
                 // The implied selection is cleared first, so the result holds exactly the family's
                 // lines and not a merge with what was picked before.
                 ed.SetImpliedSelection(new ObjectId[0]);
-                ed.SetImpliedSelection(selectedLinesObjIds.ToArray());
+                ed.SetImpliedSelection(selectedLinesObjIds.Where(x => x != ObjectId.Null && !x.IsErased && !x.IsEffectivelyErased && x.IsValid).ToArray());
                 
                 trans.Commit();
             }
