@@ -88,7 +88,7 @@ namespace TELBEZO.CIM.AutoGrader
                         family.FilterSettings.Site.Exclude = family.FilterOptionSettings.ExcludeSite;
 
                         // if user manually selected a parent feature line, convert that to the new filter setting as well
-                        if (family.SelectedFilterOption == FilterSelectionEnum.SelectInDrawing)
+                        if (family.SelectedFilterOption == FilterSelectionEnum.SelectInDrawing || (family.GradingType == GradingTypeEnum.Perpendicular && family.SelectedFilterOption == default))
                         {
                             // parent feature line handle may have been set in load settings, override it if manually selected in filter window
                             family.FilterSettings.ManuallySelectedObjects = new List<Handle>(family.ParentFeatureLines);
