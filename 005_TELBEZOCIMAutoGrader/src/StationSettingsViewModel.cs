@@ -184,6 +184,11 @@ namespace TELBEZO.CIM.AutoGrader
         {
             try
             {
+                if (StationOptionSettings.Intervals == 0)
+                {
+                    MessageBox.Show("Interval must not be zero");
+                    return;
+                }
                 // SelectedStationValues must be assigned before any command runs. An empty
                 // selection shows a message and changes nothing.
                 if (SelectedStationValues.Count == 0)
@@ -214,9 +219,9 @@ namespace TELBEZO.CIM.AutoGrader
                             // Is station increasing or decreasing?
                             // If range is in the format of 0-50, then station is increasing.
                             // If range is in the format of 50-0, then station is decreasing.
-                            if (MinRange < MaxRange)
+                            if (MinRange < MaxRange || double.IsNaN(MaxRange))
                             {
-                                // When both range bounds are set and MinRange is below MaxRange,
+                                // When MinRange is below MaxRange, or no range is set,
                                 // stations run upward from IncrementFrom. The count covers every
                                 // step that still fits on the line. For example, with Length2D
                                 // 100, IncrementFrom 10 and Intervals 20, floor(90 / 20) + 1 = 5
@@ -225,9 +230,9 @@ namespace TELBEZO.CIM.AutoGrader
                                 double intervalValue = StationOptionSettings.IncrementFrom;
                                 for (int stationCount = 0; stationCount < numIntervals; stationCount++)
                                 {
-                                    // This branch is reached only when MinRange < MaxRange, which
-                                    // is false if either bound is NaN. So in practice MaxRange is
-                                    // always set here.
+                                    // This branch is also reached when MaxRange is NaN (no range),
+                                    // and then every interval station up to the line length is
+                                    // added.
                                     if (!double.IsNaN(MaxRange))
                                     {
                                         // Values below the range are stepped past without being
@@ -345,6 +350,11 @@ namespace TELBEZO.CIM.AutoGrader
         {
             try
             {
+                if (StationOptionSettings.Intervals == 0)
+                {
+                    MessageBox.Show("Interval must not be zero");
+                    return;
+                }
                 if (SelectedStationValues.Count == 0)
                 {
                     MessageBox.Show("No collection selected. Please select a collection.");
