@@ -265,6 +265,11 @@ namespace TELBEZO.CIM.AutoGrader
         {
             try
             {
+                if (this.StationOptionSettings.Intervals == 0)
+                {
+                    System.Windows.MessageBox.Show("Interval must not be zero");
+                    return;
+                }
                 // An empty dictionary means interval data was never prepared, so the user is told
                 // how to enable it and nothing else runs.
                 if (this.SlicedSublinesLenStations.Count == 0)
@@ -379,6 +384,11 @@ namespace TELBEZO.CIM.AutoGrader
         {
             try
             {
+                if (this.StationOptionSettings.Intervals == 0)
+                {
+                    System.Windows.MessageBox.Show("Interval must not be zero");
+                    return;
+                }
                 if (this.SlicedSublinesLenStations.Count == 0)
                 {
                     System.Windows.MessageBox.Show("To use intervals, please navigate to Option Settings and check the Use Intervals option.");
