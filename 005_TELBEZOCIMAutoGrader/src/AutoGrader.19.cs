@@ -136,15 +136,15 @@ namespace TELBEZO.CIM.AutoGrader
                                                  pointIndex++)
                                             {
                                                 // The polyline is flat, so distances along it are
-                                                // plan distances. They are mapped back through
-                                                // GetPointAtDist on the feature line to land on its
-                                                // 3D vertices.
-                                                Point3d pointOnCreatedFeatureLine = createdFeatureLine.GetPointAtDist(createdPolyline.GetDistanceAtParameter(pointIndex));
+                                                // plan distances. Its vertex indices are mapped back
+                                                // through GetPointAtParameter on the feature line to
+                                                // land on its 3D vertices.
+                                                Point3d pointOnCreatedFeatureLine = createdFeatureLine.GetPointAtParameter(pointIndex);
 
                                                 pointsToRemove.Add(pointOnCreatedFeatureLine);
                                             }
 
-                                            var finalIntersectPoint = createdFeatureLine.GetPointAtDist(createdPolyline.GetDistAtPoint(p3d2));
+                                            var finalIntersectPoint = createdFeatureLine.GetPointAtParameter(createdPolyline.GetParameterAtPoint(p3d2));
 
                                             if (pointsToRemove.Count > 0)
                                             {
@@ -163,15 +163,15 @@ namespace TELBEZO.CIM.AutoGrader
                                              pointIndex < (int)createdPolyline.GetParameterAtPoint(secondaryPair.EndPoint);
                                              pointIndex++)
                                         {
-                                            Point3d pointOnCreatedFeatureline = createdFeatureLine.GetPointAtDist(createdPolyline.GetDistanceAtParameter(pointIndex));
+                                            Point3d pointOnCreatedFeatureline = createdFeatureLine.GetPointAtParameter(pointIndex);
 
                                             pointsToRemove.Add(pointOnCreatedFeatureline);
                                         }
 
-                                        // The crossing is taken at the same plan distance on the
+                                        // The crossing is taken at the same parameter on the
                                         // feature line, so the new point gets the feature line's
                                         // elevation there.
-                                        var intersectPoint = createdFeatureLine.GetPointAtDist(createdPolyline.GetDistAtPoint(p3d2));
+                                        var intersectPoint = createdFeatureLine.GetPointAtParameter(createdPolyline.GetParameterAtPoint(p3d2));
 
                                         if (pointsToRemove.Count > 0)
                                         {
