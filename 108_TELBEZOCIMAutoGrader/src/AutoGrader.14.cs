@@ -119,10 +119,9 @@ namespace TELBEZO.CIM.AutoGrader {
                     if (pts.Count <= 0) { continue; }
                     foreach (Point3d pt in pts) {
                         try {
-                            // The distance along the projected curve is then reused on the feature
-                            // line, so the returned point takes the feature line's own elevation.
-                            var distAtPt = crv.GetDistAtPoint(pt); //convert the point to distance coord
-                            var ptGradeFL = targetFL.GetPointAtDist(distAtPt); //get point on FL at the distance coord
+                            // The plan crossing is taken back onto the feature line along Z, so
+                            // the returned point takes the feature line's own elevation.
+                            var ptGradeFL = targetFL.GetClosestPointTo(pt, Vector3d.ZAxis, false); //get point on FL above the crossing
                             // Hits are ranked by plan distance only, ignoring Z.
                             var intPtDist = new Point2d(bO.X, bO.Y).GetDistanceTo(new Point2d(ptGradeFL.X, ptGradeFL.Y)); //compare to bO
                             intersectionPts.Add(new Tuple<double, Point3d, ObjectId>(intPtDist, ptGradeFL, targetFL.ObjectId));
