@@ -61,11 +61,9 @@ namespace TELBEZO.CIM.AutoGrader
 					{
 						try
 						{
-							// The distance along the flattened curve is reused as a distance on
-							// the feature line. This recovers the 3D point, with its elevation, at
-							// that crossing.
-							double station = projectedLine.GetDistAtPoint(intersection);
-							Point3d pointOnLine = featureLine.GetPointAtDist(station);
+							// The plan crossing is taken back onto the feature line along Z. This
+							// recovers the 3D point, with its elevation, at that crossing.
+							Point3d pointOnLine = featureLine.GetClosestPointTo(intersection, Vector3d.ZAxis, false);
 							double planDistance = new Point2d(basePoint.X, basePoint.Y).GetDistanceTo(new Point2d(pointOnLine.X, pointOnLine.Y));
 							candidates.Add(new Tuple<double, Point3d, ObjectId>(planDistance, pointOnLine, featureLine.ObjectId));
 						}
