@@ -58,6 +58,8 @@ namespace TELBEZO.CIM.AutoGrader
                 extendRemovedFeatureLines = true;
             }
 
+            using (Transaction readTrans = doc.TransactionManager.StartTransaction())
+            {
             //gather all cogo points that belong to current grading family
             foreach (Handle handle in currentFamily.ParentFeatureLines)
             {
@@ -124,6 +126,8 @@ namespace TELBEZO.CIM.AutoGrader
                         modelSpaceIds.Remove(itm);
                     }
                 }
+            }
+            readTrans.Commit();
             }
 
             // Display confirmation dialog to end user before tearing down grading geometry
@@ -197,6 +201,8 @@ namespace TELBEZO.CIM.AutoGrader
             {
                 ObjectId surfaceId = db.GetObjectId(false, currentFamily.SelectedSurface, 0);
                 using (doc.LockDocument())
+                using (Transaction surfaceTrans = doc.TransactionManager.StartTransaction())
+                {
                 using (TinSurface surface = surfaceId.GetObject(OpenMode.ForWrite) as TinSurface)
                 {
 
@@ -216,6 +222,8 @@ namespace TELBEZO.CIM.AutoGrader
                     }
                     // Rebuild is needed so the surface no longer reflects the removed breaklines.
                     surface.Rebuild();
+                }
+                surfaceTrans.Commit();
                 }
             }
 
