@@ -161,7 +161,11 @@ namespace TELBEZO.CIM.AutoGrader
                                 for (int i = 0; i < copyMvCollection.Count; i++)
                                 {
                                     Point3d point = copyMvCollection[i];
-                                    copiedLine.InsertElevationPoint(point);
+                                    try
+                                    {
+                                        copiedLine.InsertElevationPoint(point);
+                                    }
+                                    catch { }
                                 }
 
 
@@ -374,7 +378,11 @@ namespace TELBEZO.CIM.AutoGrader
                             for (int i = 0; i < copyFlCollection2.Count; i++)
                             {
                                 Point3d point = copyFlCollection2[i];
-                                copiedLine.InsertElevationPoint(point);
+                                try
+                                {
+                                    copiedLine.InsertElevationPoint(point);
+                                }
+                                catch { }
                             }
 
                             Point3d offsetPointWithElevation = new Point3d();
