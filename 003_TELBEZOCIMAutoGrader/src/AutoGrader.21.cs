@@ -303,9 +303,8 @@ namespace TELBEZO.CIM.AutoGrader
                                 {
                                     // Looks for the first operation whose breakline description or
                                     // boundary name lacks the marker text; the new operation is
-                                    // swapped there. A match at index 0 and no match both swap
-                                    // with index 0.
-                                    int firstBCloneLoc = 0;
+                                    // moved there. With no match it stays -1 and the order is kept.
+                                    int firstBCloneLoc = -1;
                                     for (int i = 0; i < surface.Operations.Count; i++)
                                     {
                                         var operation = surface.Operations[i];
@@ -326,23 +325,21 @@ namespace TELBEZO.CIM.AutoGrader
                                             break;
                                         }
                                     }
-                                    if (firstBCloneLoc > 0)
+                                    if (firstBCloneLoc >= 0)
                                     {
-                                        // SwapAt exchanges positions, so the operation that was at
-                                        // the target moves to the end instead of everything
-                                        // shifting down.
-                                        surface.Operations.SwapAt(surface.Operations.Count - 1, firstBCloneLoc);
-                                    }
-                                    else
-                                    {
-                                        surface.Operations.SwapAt(surface.Operations.Count - 1, 0);
+                                        // Adjacent swaps move the new operation to the target and
+                                        // keep the order of the others.
+                                        for (int j = surface.Operations.Count - 1; j > firstBCloneLoc; j--)
+                                        {
+                                            surface.Operations.SwapAt(j, j - 1);
+                                        }
                                     }
                                 }
 
-                                // The transaction is committed before Rebuild, which runs on the
-                                // still-open surface object.
-                                trans.Commit();
+                                // Rebuild runs before Commit, while the surface is still open
+                                // inside the transaction.
                                 surface.Rebuild();
+                                trans.Commit();
                             }
                         }
                     }
