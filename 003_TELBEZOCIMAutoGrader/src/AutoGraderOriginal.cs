@@ -191,6 +191,7 @@ namespace TELBEZO.CIM.AutoGrader
                                             bulges.Add(index, clone.GetBulge(index));
                                         }
                                     }
+                                    clone.Dispose();
                                 }
 
                                 // Create new poly-line
