@@ -891,6 +891,7 @@ namespace TELBEZO.CIM.AutoGrader
                         AllSurfaces = this.SelectedChildFeatureLine.AllSurfaces,
                         AllLines = this.SelectedChildFeatureLine.AllLines,
                         DaylightFrequencySettings = this.SelectedChildFeatureLine.DaylightFrequencySettings,
+                        FilterSettings = new FilterSettingsWrapper(FilterSettingsWrapper.ConvertFromFilterSettingsWrapperToModel(this.SelectedChildFeatureLine.FilterSettings)),
                         CreateParallelLine = this.SelectedChildFeatureLine.CreateParallelLine,
                         MatchDefault = this.SelectedChildFeatureLine.MatchDefault,
                         Style = this.SelectedChildFeatureLine.Style,
