@@ -491,9 +491,10 @@ namespace TELBEZO.CIM.AutoGrader
         /// </summary>
         internal static string GetOrdinatePrecision()
         {
-            // Substring(10) throws ArgumentOutOfRangeException if the enum name is shorter than 10
-            // characters.
-            string displayStationType = Autodesk.Civil.ApplicationServices.CivilApplication.ActiveDocument.Settings.GetSettings<SettingsGrading>().Station.StationDelimiterPosition.Value.ToString().Substring(10);
+            // An enum name shorter than 10 characters, such as None, leaves no characters, so no
+            // "0" is added before the "+".
+            string displayStationName = Autodesk.Civil.ApplicationServices.CivilApplication.ActiveDocument.Settings.GetSettings<SettingsGrading>().Station.StationDelimiterPosition.Value.ToString();
+            string displayStationType = displayStationName.Length >= 10 ? displayStationName.Substring(10) : "";
             int precision;
             // "Dynamic" takes the precision from the drawing's display precision, while any other
             // setting is parsed directly. Either way, text that does not parse falls back to 2.
