@@ -272,6 +272,49 @@ namespace TELBEZO.Tests.AutoGrader
             }
         }
 
+        /// <summary>
+        /// A family graded over a station range works on a copy of the open curb (here level): the child follows the
+        /// curb alone, not a closing segment back to its start.
+        /// </summary>
+        [Fact]
+        public void RangeGrading_CopiesTheOpenCurbWithoutClosingIt()
+        {
+            using (Open(new Handler()))
+            {
+                using (var t = Db.TransactionManager.StartTransaction())
+                {
+                    var curb = (FeatureLine)t.GetObject(Db.GetObjectId(false, new Handle(20), 0), OpenMode.ForWrite);
+                    for (int i = 0; i < curb.PointsCount; i++) curb.SetPointElevation(i, 100);
+                    t.Commit();
+                }
+                var back = Child("Back", "Parent", MethodSelectionEnum.DistanceAtSlope, ChildSideSelectionEnum.Left);
+                back.Distance = 10;
+                back.Slope = 2;
+                var family = Family(GradingTypeEnum.Parallel, back);
+                family.SelectedStationingOption = StationingSelectionEnum.Range;
+                family.MinRange = 0;
+                family.MaxRange = 100;
+                var fg = new SurfaceManagementSettingsWrapper(new SurfaceManagementSettings
+                {
+                    SurfaceName = "FG", SurfaceHandle = new Handle(11), SelectedBoundaryMethod = SurfaceBoundaryCreationEnum.DontCreate, LayerName = "0"
+                });
+
+                var authenticated = typeof(Authenticator).GetField("_authenticated", BindingFlags.NonPublic | BindingFlags.Static);
+                authenticated.SetValue(null, true);
+                try
+                {
+                    RunParallel(family, fg);
+                }
+                finally
+                {
+                    authenticated.SetValue(null, false);
+                }
+
+                var lines = FeatureLines();
+                Assert.Equal(new[] { new Point3d(0, 10, 100.2), new Point3d(50, 10, 100.2), new Point3d(100, 10, 100.2) }, lines.Last());
+            }
+        }
+
         [Fact]
         public void HostRunsAutograder_WhichStopsWhereMonoCantLoadItsWindow()
         {
