@@ -62,9 +62,9 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Core.FormattingDefinitions.Se
 
         public ObjectId GetId(Database db, string name)
         {
-            using (var civ = CivilDocument.GetCivilDocument(acApp.DocumentManager.CurrentDocument.Database))
+            using (var civ = CivilDocument.GetCivilDocument(db))
             {
-                // Resolves against the current document's styles, whatever database is passed in.
+                // Resolves against the styles of the database passed in.
                 return civ.Styles.LabelStyles.SurfaceLabelStyles.SlopeLabelStyles[name];
             }
         }
