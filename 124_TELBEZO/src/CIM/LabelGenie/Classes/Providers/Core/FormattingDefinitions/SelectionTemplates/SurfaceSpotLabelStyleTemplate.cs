@@ -55,9 +55,8 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Core.FormattingDefinitions.Se
 
         public ObjectId GetStyleByName(Database db, string name)
         {
-            // The db argument is not used; the lookup always runs against the active document's
-            // database.
-            using(CivilDocument civDoc = CivilDocument.GetCivilDocument(Application.DocumentManager.CurrentDocument.Database))
+            // The lookup runs against the given database db.
+            using(CivilDocument civDoc = CivilDocument.GetCivilDocument(db))
             {
                 return civDoc.Styles.LabelStyles.SurfaceLabelStyles.SpotElevationLabelStyles[name];
             }
