@@ -1,5 +1,5 @@
 // Stand-in for Autodesk.Aec.PropertyData.DatabaseServices.PropertySet: the values of one property set definition on
-// the object that owns the set, in the definition's order
+// the object that owns the set, by property id (a definition's Id is the index of its value)
 // ({ "$type": "PropertySet", "OwnerId": 100, "PropertySetDefinition": 50, "Values": [ "City" ] }).
 using System.Collections.Generic;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -11,6 +11,6 @@ namespace Autodesk.Aec.PropertyData.DatabaseServices
         public ObjectId PropertySetDefinition { get; set; }
         public List<object> Values { get; set; } = new List<object>();
 
-        public object GetAt(int index) => index < Values.Count ? Values[index] : null;
+        public object GetAt(int id) => id < Values.Count ? Values[id] : null;
     }
 }
