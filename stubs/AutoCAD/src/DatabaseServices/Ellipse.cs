@@ -1,4 +1,5 @@
-// Stand-in for Autodesk.AutoCAD.DatabaseServices.Ellipse: its centre and the radii along its major and minor axes.
+// Stand-in for Autodesk.AutoCAD.DatabaseServices.Ellipse: its centre, the radii along its major and minor axes and the
+// major axis's direction (world X unless given).
 using System;
 using System.Collections.Generic;
 using Autodesk.AutoCAD.Geometry;
@@ -12,6 +13,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Point3d Center { get; set; }
         public double MajorRadius { get; set; }
         public double MinorRadius { get; set; }
+        public Vector3d MajorAxis { get; set; } = Vector3d.XAxis;
 
         public override bool Closed => true;
         public override double Area => Math.PI * MajorRadius * MinorRadius;
