@@ -1,4 +1,4 @@
-// Stand-in for Autodesk.Civil.DatabaseServices.AlignmentEntity: its stations, the entity after it and its sub-entity (a
+// Stand-in for Autodesk.Civil.DatabaseServices.AlignmentEntity: its stations, the entities before and after it and its sub-entity (a
 // line, or an arc when it passes through a third point) (LabelGenie).
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
@@ -16,6 +16,15 @@ namespace Autodesk.Civil.DatabaseServices
             {
                 int index = Alignment.EntityList.IndexOf(this);
                 return index + 1 < Alignment.EntityList.Count ? Alignment.EntityList[index + 1].EntityId : 0;
+            }
+        }
+
+        [JsonIgnore] public int EntityBefore
+        {
+            get
+            {
+                int index = Alignment.EntityList.IndexOf(this);
+                return index > 0 ? Alignment.EntityList[index - 1].EntityId : 0;
             }
         }
 
