@@ -74,8 +74,8 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
                     OverwritePrompt = true
                 };
 
-                // If the dialog is cancelled, nothing is saved or reset, but the choice is still
-                // recorded as SaveAndProceed and the window closes with a true result.
+                // If the dialog is cancelled, nothing is saved or reset, so the window stays open
+                // and nothing is recorded.
                 if (fd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     this._SettingsFile.Save(fd.FileName);
@@ -83,6 +83,10 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
                     // the settings marked as changed.
                     this._LabelSettings.ResetEdit();
                     this._ViewModelMain.CurrentFile = fd.FileName;
+                }
+                else
+                {
+                    return;
                 }
 
                 this.SaveTemplateChanges = SaveTemplateChanges.SaveAndProceed;
