@@ -393,6 +393,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
             set
             {
                 LabelSettings.RequiredName = value;
+                RaisePropertyChanged("RequiredName");
                 RaisePropertyChanged("ShowRequiredName");
             }
         }
