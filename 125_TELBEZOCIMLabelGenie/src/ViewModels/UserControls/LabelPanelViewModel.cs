@@ -228,6 +228,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
             set
             {
                 LabelSettings.RequiredName = value;
+                RaisePropertyChanged(nameof(RequiredName));
                 RaisePropertyChanged(nameof(RequiredNameEnabled));
             }
         }
