@@ -613,13 +613,17 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Core
                                             var center = ellipseEntity.Center;
                                             var a1 = ellipseEntity.MajorRadius;
                                             var b1 = ellipseEntity.MinorRadius;
-                                            // Standard ellipse test in paper-space coordinates.
-                                            // This treats the major axis as lying along X, so a
-                                            // rotated clip ellipse is tested as if it were
-                                            // axis-aligned. Example: center (0,0), radii 4 and 2,
-                                            // point (2,1) gives 0.25 + 0.25 = 0.5 < 1, so inside.
-                                            if (((Math.Pow(transformedLocationNote.X - center.X, 2) / Math.Pow(a1, 2))
-                                                 + (Math.Pow(transformedLocationNote.Y - center.Y , 2) / Math.Pow(b1, 2))) < 1)
+                                            // Standard ellipse test in paper-space coordinates,
+                                            // measured along the ellipse's own major and minor
+                                            // axes, so a rotated clip ellipse is tested as drawn.
+                                            // Example: center (0,0), major axis along X, radii 4
+                                            // and 2, point (2,1) gives 0.25 + 0.25 = 0.5 < 1, so
+                                            // inside.
+                                            var majorDir = ellipseEntity.MajorAxis.GetNormal();
+                                            var dx = transformedLocationNote.X - center.X;
+                                            var dy = transformedLocationNote.Y - center.Y;
+                                            if (((Math.Pow(dx * majorDir.X + dy * majorDir.Y, 2) / Math.Pow(a1, 2))
+                                                 + (Math.Pow(-dx * majorDir.Y + dy * majorDir.X, 2) / Math.Pow(b1, 2))) < 1)
                                                 containmentType = PointContainment.Inside;
                                         }
                                         else if (xDataViewportEntityType == LayoutViewportType.Region)
