@@ -424,8 +424,8 @@ namespace TELBEZO.CIM.LabelGenie.Extensions
                 double length = curve.GetDistanceAtParameter(curve.EndParam);
                 // Interval points start one interval in and stop short of the total length, so
                 // neither end gets one. For example, a length of 25 with an interval of 10 gives
-                // points at 10 and 20. A zero or negative interval would never end.
-                for (double i = interval; i < length; i += interval)
+                // points at 10 and 20. A zero or negative interval adds none.
+                for (double i = interval; interval > 0 && i < length; i += interval)
                 {
                     output.Add(Tuple.Create(curve.GetPointAtDist(i), VertexOptions.Interval));
                 }
