@@ -298,7 +298,7 @@ internal sealed class AlignmentProvider : RequiredSourceProvider
             }
 
             // Interval
-            for (var j = processInfo.LabelSettings.VertexInterval; j < alignment.Length; j += processInfo.LabelSettings.VertexInterval)
+            for (var j = processInfo.LabelSettings.VertexInterval; processInfo.LabelSettings.VertexInterval > 0 && j < alignment.Length; j += processInfo.LabelSettings.VertexInterval)
             {
                 var point = alignment.GetPointAtDist(j);
                 vertices.Add(new LinearLocation(id, point, rank, alignment.GetParameterAtDistance(j), VertexOptions.Interval, alignment.GetRotationAt(point)));
