@@ -192,9 +192,9 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.DataSources
         {
             using (var civilDoc = CivilDocument.GetCivilDocument(GetActiveDatabase()))
             {
-                // The query is deferred and reads from the civil document after the using block
-                // ends.
-                return civilDoc.PointUDPs.OfType<UDP>().Select(udp => udp.Name);
+                // ToList evaluates the query while the civil document is still open, before the
+                // using block disposes it.
+                return civilDoc.PointUDPs.OfType<UDP>().Select(udp => udp.Name).ToList();
             }
         }
 
