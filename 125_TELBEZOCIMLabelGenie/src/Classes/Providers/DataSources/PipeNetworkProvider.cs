@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
@@ -179,7 +180,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.DataSources
                         var sectionViews = part.GetSectionViewsDisplayingMe();
                         foreach (var view in sectionViews)
                         {
-                            if (info.LabelSettings.ViewFilter.Matches(SectionViewProvider.Instance.GetFilterCriteria(database, transaction, view)))
+                            if (manViewIds.Contains(view))
                             {
                                 using (transaction.GetObject<SectionView>(view, OpenMode.ForRead))
                                 {
