@@ -196,7 +196,8 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                         // The old label may be open for read only, so it is upgraded before Erase.
                         // It is disposed here because the using block below only covers the
                         // replacement label.
-                        originalLabel.UpgradeOpen();
+                        if (!originalLabel.IsWriteEnabled)
+                            originalLabel.UpgradeOpen();
                         originalLabel.Erase();
                         originalLabel.Dispose();
                     }
