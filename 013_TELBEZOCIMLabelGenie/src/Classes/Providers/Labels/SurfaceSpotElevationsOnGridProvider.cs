@@ -183,7 +183,8 @@ internal sealed class SurfaceSpotElevationsOnGridProvider : LabelProvider, IRequ
                     // The location must point at the new label before the old one is erased, so
                     // the stored id never refers to an erased object.
                     location.LabelId = newId;
-                    existing.UpgradeOpen();
+                    if (!existing.IsWriteEnabled)
+                        existing.UpgradeOpen();
                     existing.Erase();
                     existing.Dispose();
                 }
