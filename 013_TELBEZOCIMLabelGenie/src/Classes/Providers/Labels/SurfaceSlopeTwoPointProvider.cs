@@ -172,7 +172,8 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                             // The old label was already opened for write above; it is erased only
                             // after its properties have been copied, since erasing first would
                             // leave nothing to copy from.
-                            curlabel.UpgradeOpen();
+                            if (!curlabel.IsWriteEnabled)
+                                curlabel.UpgradeOpen();
                             curlabel.Erase();
                             curlabel.Dispose();
                         }
