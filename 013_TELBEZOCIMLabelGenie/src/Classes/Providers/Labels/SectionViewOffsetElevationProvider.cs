@@ -184,7 +184,8 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                             // erased, so it never holds an erased id.
                             location.LabelId = tmpId;
 
-                            existing.UpgradeOpen();
+                            if (!existing.IsWriteEnabled)
+                                existing.UpgradeOpen();
 
                             existing.Erase();
 
