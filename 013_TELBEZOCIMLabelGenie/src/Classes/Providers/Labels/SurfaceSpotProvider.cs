@@ -167,7 +167,8 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                         // offset is not added again.
                         label.CopyFrom(existingLabel);
                         location.LabelId = labelId;
-                        existingLabel.UpgradeOpen();
+                        if (!existingLabel.IsWriteEnabled)
+                            existingLabel.UpgradeOpen();
                         existingLabel.Erase();
                         existingLabel.Dispose();
                     }
