@@ -233,7 +233,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
             if (layerId.IsNull) getLayerId = GetObjectLayerSetting(db, SettingsObjectLayerType.GenericNote, DefaultDataSourceProvider.Instance);
             else getLayerId = (_) => layerId;
             
-            double rotation = RotationDef.Parse(settings);
+            double rotation = RotationDef.Parse(settings).ToRadians();
             Orientation orientation = OrientationDef.Parse(settings);
             bool markerRotate = MarkerRotateDef.Parse(settings);
             double offsetX = HorizOffsetDef.Parse(settings);
