@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
@@ -73,14 +74,13 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
                 // double.Parse uses the current culture and throws on empty or non-numeric text,
                 // leaving the previous value and precision unchanged.
                 this.UserCustomization.Increment = double.Parse(text);
-                // Only '.' is checked, so text written with a culture's comma separator gets
-                // precision 0.
-                if (text.Contains('.'))
+                var separator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+                if (text.Contains(separator))
                 {
-                    var decimalCharIndex = text.IndexOf('.');
-                    // Precision counts the characters after the '.', e.g. "1.250" has index 1 and
-                    // length 5, giving 3.
-                    this.IncrementPrecision = text.Length - decimalCharIndex - 1;
+                    var decimalCharIndex = text.IndexOf(separator, StringComparison.Ordinal);
+                    // Precision counts the characters after the decimal separator, e.g. "1.250"
+                    // has index 1 and length 5, giving 3.
+                    this.IncrementPrecision = text.Length - decimalCharIndex - separator.Length;
                 }
                 else
                 {
@@ -110,10 +110,11 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
                 // Same parsing and precision rules as Increment: "10.0" stores 10 with one decimal
                 // place.
                 this.UserCustomization.Start = double.Parse(text);
-                if (text.Contains('.'))
+                var separator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+                if (text.Contains(separator))
                 {
-                    var decimalCharIndex = text.IndexOf('.');
-                    this.StartPrecision = text.Length - decimalCharIndex - 1;
+                    var decimalCharIndex = text.IndexOf(separator, StringComparison.Ordinal);
+                    this.StartPrecision = text.Length - decimalCharIndex - separator.Length;
                 }
                 else
                 {
