@@ -138,6 +138,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
         public override void OnSelectInDrawingExecute(object parameter)
         {
             var handles = _provider.GetManualObjectSelection(Settings.ManuallySelectedObjects); 
+            if (handles == null) return;
             int count = handles.Count();
             // Keep only picks not already caught by the filter selection; if any were dropped, the
             // count differs and the user is told why.
