@@ -179,12 +179,13 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
                     var networkId = Network.Create(civilDoc, ref pipeNetworkName);
                     // The first parts list in the drawing supplies the families for the throwaway
                     // pipe and structure. First() throws if the drawing has no parts lists, and
-                    // the [0] indexes below throw if that list has no pipe or no structure family.
+                    // the [0] index below throws if that list has no pipe family; a list with no
+                    // structure family gives no throwaway structure.
                     var firstPartsList = civilDoc.Styles.PartsListSet.First();
                     using (var network = trans.GetObject<Network>(networkId, OpenMode.ForWrite))
                     using (var partsListDefinition = trans.GetObject<PartsList>(firstPartsList, OpenMode.ForRead))
                     using (var pipePartFamily = trans.GetObject<PartFamily>(partsListDefinition.GetPartFamilyIdsByDomain(DomainType.Pipe)[0], OpenMode.ForRead))
-                    using (var sturctPartFamily = trans.GetObject<PartFamily>(partsListDefinition.GetPartFamilyIdsByDomain(DomainType.Structure)[0], OpenMode.ForRead))
+                    using (var sturctPartFamily = partsListDefinition.GetPartFamilyIdsByDomain(DomainType.Structure).Count > 0 ? trans.GetObject<PartFamily>(partsListDefinition.GetPartFamilyIdsByDomain(DomainType.Structure)[0], OpenMode.ForRead) : null)
                     {
                         network.PartsListId = firstPartsList;
                         var prPipeId = ObjectId.Null;
@@ -193,10 +194,11 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
                         network.AddLinePipe(pipePartFamily.Id, pipePartFamily[0], new LineSegment3d(Point3d.Origin, Point3d.Origin + new Vector3d(1, 1, 1)), ref prPipeId, false);
 
                         var prStructId = ObjectId.Null;
-                        network.AddStructure(sturctPartFamily.Id, sturctPartFamily[0], Point3d.Origin, 0, ref prStructId, false);
+                        if (sturctPartFamily != null)
+                            network.AddStructure(sturctPartFamily.Id, sturctPartFamily[0], Point3d.Origin, 0, ref prStructId, false);
 
                         using (var pipe = trans.GetObject<Pipe>(prPipeId, OpenMode.ForWrite))
-                        using (var prStruct = trans.GetObject<Structure>(prStructId, OpenMode.ForWrite))
+                        using (var prStruct = prStructId.IsNull ? null : trans.GetObject<Structure>(prStructId, OpenMode.ForWrite))
                         {
                             // There is one progress step per parts list, taken after each list is
                             // handled, so the bar reaches its maximum exactly when the loop ends.
