@@ -243,6 +243,21 @@ namespace TELBEZO.Tests.LabelGenie
         }
     
         [Fact]
+        public void APropertySetPart_ReadsEachPropertyByItsId()
+        {
+            // The set's definition lost its property of id 1, so Owner (id 2) stands second in its list.
+            var depth = new PropertySetPart(new TELBEZO.CIM.LabelGenie.Classes.Providers.OverridePartDefinitions.PropertySetPartDefinition(Points, "Manhole", "Depth"));
+            var owner = new PropertySetPart(new TELBEZO.CIM.LabelGenie.Classes.Providers.OverridePartDefinitions.PropertySetPartDefinition(Points, "Manhole", "Owner"));
+            using (var s = new AcadSession("../LabelGenie/propertysets.json"))
+            using (var info = PointLabels(depth, new TextPart { Text = " " }, owner))
+            {
+                Assert.Equal(PreprocessOverrideParts.PropertySet, info.AnchorProcessTypes);
+                Locate(info);
+                Assert.Equal("2.5 City", info.GetText(s.Document.Database, At(info, 100).PartReferences));
+            }
+        }
+
+        [Fact]
         public void AnAttributePart_GivesTheAnchorBlocksAttribute_AsAFieldOrItsText()
         {
             var blocks = new BlockDataProvider();
