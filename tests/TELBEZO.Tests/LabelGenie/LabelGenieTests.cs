@@ -7,6 +7,7 @@ using Autodesk.AutoCAD.DatabaseServices;
 using TELBEZO.CIM.LabelGenie;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.Base;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.Core;
+using TELBEZO.CIM.LabelGenie.Classes.Providers.Core.FormattingDefinitions;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.Core.Logging;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.DataSources;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.Labels;
@@ -36,7 +37,7 @@ namespace TELBEZO.Tests.LabelGenie
         /// them. ProviderMapper and the constructor read every type of the assembly, which Mono can't load (its windows
         /// name WPF), so the test sets the same values.
         /// </summary>
-        private static ProcessingInfo Info(LabelProvider label, DataSourceProvider anchor, LabelSettings labelSettings, DrawingSettings drawingSettings)
+        private static ProcessingInfo Info(LabelProvider label, DataSourceProvider anchor, LabelSettings labelSettings, DrawingSettings drawingSettings, RequiredSourceProvider required = null)
         {
             var info = (ProcessingInfo)FormatterServices.GetUninitializedObject(typeof(ProcessingInfo));
             void Set(string name, object value) =>
@@ -49,7 +50,7 @@ namespace TELBEZO.Tests.LabelGenie
             Set("ProgressNotifier", new ProgressNotifier());
             Set("LabelProvider", label);
             Set("AnchorProvider", anchor);
-            Set("RequiredProvider", DefaultRequiredSourceProvider.Instance);
+            Set("RequiredProvider", required ?? DefaultRequiredSourceProvider.Instance);
             Set("RunRequiredProvider", true);
             Set("AnchorPoint", labelSettings.AnchorPoint);
             Set("PreEvaluatedAnchorOverrideParts", anchorParts.AsReadOnly());
@@ -254,6 +255,36 @@ namespace TELBEZO.Tests.LabelGenie
                 Assert.Equal(PreprocessOverrideParts.PropertySet, info.AnchorProcessTypes);
                 Locate(info);
                 Assert.Equal("2.5 City", info.GetText(s.Document.Database, At(info, 100).PartReferences));
+            }
+        }
+
+        [Fact]
+        public void ContourLocations_OfAGridSurface_LieOnItsContours()
+        {
+            InitializeAddIn();
+            var contours = new SurfaceContourDataProvider();
+            var surfaces = new SurfaceProvider();
+            var label = new SurfaceContourLabelProvider(new List<DataSourceProvider> { contours }, new List<DataSourceProvider> { contours }, new List<RequiredSourceProvider> { surfaces });
+            var settings = new LabelSettings { LabelName = label.Name, AnchorName = contours.Name, RequiredName = surfaces.Name, AnchorPoint = AnchorPoint.Vertices };
+            settings.RequiredFilter.Layer.Include = "*";
+            settings.FormattingProperties = new System.Collections.ObjectModel.ObservableCollection<FormattingProperty>(
+                new FormattingDefinition[] { SurfaceContourLabelProvider.UseCentroidDef, SurfaceContourLabelProvider.RotationDef, SurfaceContourLabelProvider.HorizOffsetDef, SurfaceContourLabelProvider.VertOffsetDef }
+                    .Select(d => d.GetDefaultProperty()));
+            settings.SurfaceContourSettings.IntervalEnabled = ContourTypes.None;
+            settings.SurfaceContourSettings.HorizontalGridEnabled = ContourTypes.Minor;
+            settings.SurfaceContourSettings.MinorHorizontalGridDistance = 2;
+            using (var s = new AcadSession("../LabelGenie/contours.json"))
+            using (var info = Info(label, contours, settings, new DrawingSettings(), surfaces))
+            {
+                var db = s.Document.Database;
+                using (var t = db.TransactionManager.StartTransaction())
+                {
+                    var locations = contours.GetLocations(db, info, settings.AnchorFilter).AllLocations.ToList();
+
+                    // The surface rises 1 a unit eastwards from 100, so a point on one of its contours has Z = 100 + X.
+                    Assert.NotEmpty(locations);
+                    Assert.All(locations, l => Assert.Equal(100 + l.Point.X, l.Point.Z, 6));
+                }
             }
         }
 
