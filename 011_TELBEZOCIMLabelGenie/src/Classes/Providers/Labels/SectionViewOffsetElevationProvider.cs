@@ -169,6 +169,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                         label.LabelLocation += shiftVector;   // adjust offset label marker so its easier to see in plan/elevation, and the text doesn't mess with the profile lines.
                         bLoc.SetLabelId(id);
                         ttr.Commit();
+                        label = tr.GetObject<SectionViewOffsetElevationLabel>(id, OpenMode.ForWrite);
                     }
                     else
                     {
