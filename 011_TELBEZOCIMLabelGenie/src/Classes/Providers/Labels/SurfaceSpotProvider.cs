@@ -179,8 +179,8 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                 if (location.GetLabelId() == ObjectId.Null)
                 {
                     // New labels are created and committed in their own nested transaction so the
-                    // label id exists before the location records it. The opened object is then
-                    // styled below while the outer transaction is still active.
+                    // label id exists before the location records it. The label is then opened
+                    // again in the outer transaction and styled below.
                     using (Transaction temporaryTransaction = dwg.TransactionManager.StartTransaction())
                     {
                         ObjectId temporaryId = SurfaceElevationLabel.Create(location.GetFeatureId(), location.GetPoint().ToLabelPoint());
@@ -194,7 +194,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                         temporaryLabel.LabelLocation = temporaryLabel.LabelLocation + static_label_offset;
                         location.SetLabelId(temporaryId);
                         temporaryTransaction.Commit();
-                        newLabel = temporaryLabel;
+                        newLabel = trx.GetObject<SurfaceElevationLabel>(temporaryId, OpenMode.ForWrite);
                     }
                 }
                 else
