@@ -84,9 +84,10 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.DataSources
 								locations.AddRange(AddLocations(list, ContourTypes.User));
 								break;
 							case GridSurface gridSurface:
-								// Grid surfaces run the extraction but contribute no locations.
-								gridSurface.ExtractMinorContours(SurfaceExtractionSettingsType.Plan);
-								gridSurface.ExtractMajorContours(SurfaceExtractionSettingsType.Plan);
+								locations.AddRange(AddLocations(
+									gridSurface.ExtractMinorContours(SurfaceExtractionSettingsType.Plan).Cast<ObjectId>(), ContourTypes.Minor));
+								locations.AddRange(AddLocations(
+									gridSurface.ExtractMajorContours(SurfaceExtractionSettingsType.Plan).Cast<ObjectId>(), ContourTypes.Major));
 								break;
 							default:
 								// Skipping Abort here is harmless: the finally block disposes the
