@@ -278,9 +278,9 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
             var assignedAnnotativeClass = AssignedAnnotativeClassFormattingDefinition.GetValue(settings);
 
             // The user's rotation in degrees (between -360 and 360) plus the angle from the
-            // current UCS X direction to the world X axis, measured about world Z. This makes a
+            // world X axis to the current UCS X direction, measured about world Z. This makes a
             // rotation of 0 follow the UCS instead of world X.
-            var rotationOffset = RotationDegreeFormattingDefinition.GetValue(settings).ToRadians() + database.Ucsxdir.GetAngleTo(Vector3d.XAxis, Vector3d.ZAxis);
+            var rotationOffset = RotationDegreeFormattingDefinition.GetValue(settings).ToRadians() + Vector3d.XAxis.GetAngleTo(database.Ucsxdir, Vector3d.ZAxis);
 
             var lineSpacing = TextLineSpacingFormattingDefinition.GetValue(settings);
             var background = TextBackgroundFillFormattingDefinition.GetValue(settings);
