@@ -211,7 +211,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
             // The offset is kept in radians and includes the angle between the UCS X direction and
             // world X, so text rotation follows the current UCS rather than world axes.
             double textRotationOffset = TextRotationOffsetFormatting.GetValue(labelSettings).ConvertDegreesToRadians()
-                + database.Ucsxdir.GetAngleTo(Vector3d.XAxis, Vector3d.ZAxis);
+                + Vector3d.XAxis.GetAngleTo(database.Ucsxdir, Vector3d.ZAxis);
             // "Use Obj. Scale" true maps to NotApplicable and false maps to True; the check
             // further down depends on this inverted pairing.
             AnnotativeStates useStyleAnnotationScale = UseStyleAnnotationScaleFormatting.GetValue(labelSettings)
