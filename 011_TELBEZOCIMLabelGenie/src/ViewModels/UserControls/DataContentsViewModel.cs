@@ -225,6 +225,7 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels.UserControls
         {
             RaisePropertyChanged(null);
             UpdateDataContentsFromSettings();
+            RaisePropertyChanged(nameof(ShowDataContentsOptions));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
