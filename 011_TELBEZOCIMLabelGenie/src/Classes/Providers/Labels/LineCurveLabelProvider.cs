@@ -838,7 +838,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
             if (sp.LabelId.IsNull)
             {
                 // New line and arc labels are placed at the midpoint (ratio 0.5). Existing labels
-                // keep their ratio, and no overrides are applied on these paths.
+                // keep their ratio.
                 sp.LabelId = GeneralSegmentLabel.Create(sp.AnchorId, 0.5);
             }
             using (var label = transaction.GetObject(sp.LabelId, OpenMode.ForWrite) as GeneralSegmentLabel)
@@ -846,6 +846,11 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                 // Only the line style is set for line anchors. Arc anchors below set only the
                 // curve style.
                 label.LineLabelStyleId = lineLabelStyleId;
+                ProcessOverrides(label, processingInfo, sp,
+                    new Dictionary<string, ObjectId>
+                    {
+                        ["LineLabelStyleId"] = label.LineLabelStyleId
+                    });
                 if (processingInfo.DrawingSettings.LabelingType != LabelingType.Layered ||
                     layerType == LayoutLayerNameAffix.NoAffix)
                 {
@@ -894,6 +899,11 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
             using (var label = transaction.GetObject(sp.LabelId, OpenMode.ForWrite) as GeneralSegmentLabel)
             {
                 label.CurveLabelStyleId = curveLabelStyleId;
+                ProcessOverrides(label, processingInfo, sp,
+                    new Dictionary<string, ObjectId>
+                    {
+                        ["CurveLabelStyleId"] = label.CurveLabelStyleId
+                    });
 
                 if (processingInfo.DrawingSettings.LabelingType != LabelingType.Layered ||
                     layerType == LayoutLayerNameAffix.NoAffix)
