@@ -262,7 +262,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                 layerProvider = a => specifiedLayerId;
             }
 
-            var angle = _angle.GetFormattingValue(ls);
+            var angle = _angle.GetFormattingValue(ls).ToRadians();
             var orientation = _orientation.GetFormattingValue(ls);
             var anchorMarker = _anchorMarker.GetFormattingValue(ls);
             var offsetX = _offsetX.GetFormattingValue(ls);
