@@ -238,7 +238,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.DataSources
                                     // example, length 10 with interval 3 gives points at 3, 6 and
                                     // 9. Interval 5 gives only 5, because 10 is not below the
                                     // length.
-                                    for (double i = interval; i < length; i += interval)
+                                    for (double i = interval; interval > 0 && i < length; i += interval)
                                     {
                                         Point3d pointAtDist = arc.GetPointAtDist(i);
                                         // The position fraction is the distance over the total
