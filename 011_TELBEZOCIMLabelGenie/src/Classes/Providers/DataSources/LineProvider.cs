@@ -260,9 +260,9 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.DataSources
                                         // length, so the end point is left to EndOfObject. A line
                                         // of length 10 with interval 3 gives stations at 3, 6 and
                                         // 9, with ratios 0.3, 0.6 and 0.9. A line of length 9
-                                        // gives only 3 and 6. VertexInterval must be positive for
-                                        // the loop to end.
-                                        for (double i = interval; i < totalLength; i += interval)
+                                        // gives only 3 and 6. A VertexInterval of zero or less
+                                        // adds none.
+                                        for (double i = interval; interval > 0 && i < totalLength; i += interval)
                                         {
                                             Point3d pos = line.GetPointAtDist(i);
 
