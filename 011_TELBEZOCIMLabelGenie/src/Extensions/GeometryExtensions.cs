@@ -285,8 +285,8 @@ namespace TELBEZO.CIM.LabelGenie.Extensions
             {
                 // Interval points run from one interval onward and stop before the full length, so
                 // the start and end are never repeated here. A length of 10 with an interval of 3
-                // gives distances 3, 6 and 9. An interval of zero or less never ends.
-                for (double i = curve.GetDistanceAtParameter(curve.EndParam), a = interval; a < i; a += interval)
+                // gives distances 3, 6 and 9. An interval of zero or less adds none.
+                for (double i = curve.GetDistanceAtParameter(curve.EndParam), a = interval; interval > 0 && a < i; a += interval)
                 {
                     positions.Add(Tuple.Create(curve.GetPointAtDist(a), VertexOptions.Interval));
                 }
