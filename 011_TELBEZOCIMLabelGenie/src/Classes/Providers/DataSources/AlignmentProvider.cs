@@ -314,8 +314,8 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.DataSources
 
                     // Interval points start one interval in and stop short of the full length, so
                     // the start and end are not repeated as interval points. A VertexInterval of
-                    // zero or less would keep this loop from ending.
-                    for (double index = settings.LabelSettings.VertexInterval; index < alignment.Length; index += settings.LabelSettings.VertexInterval)
+                    // zero or less adds none.
+                    for (double index = settings.LabelSettings.VertexInterval; settings.LabelSettings.VertexInterval > 0 && index < alignment.Length; index += settings.LabelSettings.VertexInterval)
                     {
                         Point3d coord = alignment.GetPointAtDist(index);
 
