@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Input;
 
@@ -47,13 +48,14 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
                 // before any state changes.
                 string trimmedVal = value.Trim();
                 Settings.Increment = double.Parse(trimmedVal);
+                var separator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 
-                // Precision is the count of characters after the first '.', e.g. "2.50" gives 4 -
-                // 1 - 1 = 2 and displays as "2.50".
-                if (trimmedVal.Contains('.'))
+                // Precision is the count of characters after the first decimal separator, e.g.
+                // "2.50" gives 4 - 1 - 1 = 2 and displays as "2.50".
+                if (trimmedVal.Contains(separator))
                 {
-                    int precision = trimmedVal.IndexOf('.');
-                    IncrementPrecision = trimmedVal.Length - precision - 1;
+                    int precision = trimmedVal.IndexOf(separator, StringComparison.Ordinal);
+                    IncrementPrecision = trimmedVal.Length - precision - separator.Length;
                 }
                 else IncrementPrecision = 0;
 
@@ -75,11 +77,12 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
                 // "10".
                 string trimmedVal = value.Trim();
                 Settings.Start = double.Parse(trimmedVal);
+                var separator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 
-                if (trimmedVal.Contains('.'))
+                if (trimmedVal.Contains(separator))
                 {
-                    int precision = trimmedVal.IndexOf('.');
-                    StartPrecision = trimmedVal.Length - precision - 1;
+                    int precision = trimmedVal.IndexOf(separator, StringComparison.Ordinal);
+                    StartPrecision = trimmedVal.Length - precision - separator.Length;
                 }
                 else StartPrecision = 0;
 
