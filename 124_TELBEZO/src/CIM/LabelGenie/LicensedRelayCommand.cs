@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 
@@ -80,8 +81,11 @@ namespace TELBEZO.CIM.LabelGenie
                 if (async)
                 {
                     // The task is not awaited, so an exception thrown in the background never
-                    // reaches the catch below and is not reported to the user.
-                    Task.Run(() => this._execute(parameter));
+                    // reaches the catch below; a continuation reports it on the caller's context.
+                    Task.Run(() => this._execute(parameter)).ContinueWith(
+                        t => Common.LogErrorAndNotifyUser(t.Exception.GetBaseException(), String.Format("Unable To Perform Requested '{0}' Command.", this._name), null),
+                        CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted,
+                        SynchronizationContext.Current != null ? TaskScheduler.FromCurrentSynchronizationContext() : TaskScheduler.Default);
                 }
                 else
                 {
