@@ -216,15 +216,23 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Core
 				}
 			}
 
+			// This also runs when an exception is thrown below.
+			GC.SuppressFinalize(this);
+
 			//Rethrow All exceptions.
 			if (exceptions.Any()) throw new AggregateException(exceptions);
-
-			GC.SuppressFinalize(this);
 		}
 
 		~DatabaseManager()
 		{
-			Dispose();
+			try
+			{
+				Dispose();
+			}
+			catch (Exception)
+			{
+				// errors cannot be reported from the finalizer thread
+			}
 		}
 		#endregion Dispose
 	}
