@@ -169,7 +169,7 @@ namespace TELBEZO.CIM.LabelGenie.Extensions
                 return new Location(idWithRank.Item1, curve.GetPointAtParameter(0),
                 idWithRank.Item2,
                 AnchorPoint.Origin,
-                curve.GetFirstDerivative(0).GetAngleTo(Vector3d.XAxis, Vector3d.ZAxis));
+                -curve.GetFirstDerivative(0).GetAngleTo(Vector3d.XAxis, Vector3d.ZAxis));
         }
 
         private static Location GetCentroid(Tuple<ObjectId, long> idWithRank)
