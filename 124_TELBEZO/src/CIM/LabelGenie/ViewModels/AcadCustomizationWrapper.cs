@@ -137,12 +137,10 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
                 if(Format.HasAdditionalOverrides) { Format.ApplyOverrides(AcadFieldCustomization); }
                 foreach (var option in PrecisionOptions) { option.AfterFormatUpdate(AcadFieldCustomization.Format); }
 
-                // Bumping the precision up and back down runs the setter twice so the precision
-                // list refreshes after its options change. The getter may coerce the value first:
-                // Feet with a stored 2 reads as -1, so the steps store 0 and then -1, leaving -1
-                // saved.
-                CurrentPrecision++;
-                CurrentPrecision--;
+                // Writing the precision back through the setter refreshes the precision list after
+                // its options change. The getter may coerce the value first: Feet with a stored 2
+                // reads as -1, which is then saved.
+                CurrentPrecision = CurrentPrecision;
                 // A null name refreshes every binding, since the Allow* flags and EnablePrecision
                 // all depend on Format.
                 RaisePropertyChanged(null);
