@@ -282,21 +282,23 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
             }
 
             // Sort by order of Import
+            int position = 0;
             foreach (var change in Sizes.Select(s => new { Size = s, Index = importedSizeNames.IndexOf(Tuple.Create(s.Name, s.Description)) }).Where(f => f.Index >= 0).OrderBy(f => f.Index).ToList())
             {
                 int index = Sizes.IndexOf(change.Size);
                 if (index != -1)
                 {
                     Sizes.Remove(change.Size);
-                    Sizes.Insert(index, change.Size);
+                    Sizes.Insert(position, change.Size);
                 }
                 // Sort mappings
                 int mappingIndex = Family.Sizes.IndexOf(change.Size.Mapping);
                 if (mappingIndex != -1)
                 {
                     Family.Sizes.Remove(change.Size.Mapping);
-                    Family.Sizes.Insert(mappingIndex, change.Size.Mapping);
+                    Family.Sizes.Insert(Math.Min(position, Family.Sizes.Count), change.Size.Mapping);
                 }
+                position++;
             }
         }
     }
