@@ -139,9 +139,8 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
                 }
                 else
                 {
-                    // Only Aec entities are read here. Any other object type gives a report with
-                    // its fields left at their defaults: a null name and layer, an empty handle
-                    // and empty extents.
+                    // Any other drawing entity is read here; the Aec display name is used when
+                    // the entity has one.
                     return CreateEntityObjectReport(objId);
                 }
             }
@@ -319,14 +318,15 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
             {
                 ObjectReport report = new ObjectReport();
 
-                using (Autodesk.Aec.DatabaseServices.Entity? entity = objId.GetObject(OpenMode.ForRead) as Autodesk.Aec.DatabaseServices.Entity)
+                using (Autodesk.AutoCAD.DatabaseServices.Entity? entity = objId.GetObject(OpenMode.ForRead) as Autodesk.AutoCAD.DatabaseServices.Entity)
                 {
                     if (entity != null)
                     {
                         report.Handle = entity.Handle;
-                        if (!string.IsNullOrEmpty(entity.DisplayName))
+                        var aecEntity = entity as Autodesk.Aec.DatabaseServices.Entity;
+                        if (aecEntity != null && !string.IsNullOrEmpty(aecEntity.DisplayName))
                         {
-                            report.DisplayName = entity.DisplayName;
+                            report.DisplayName = aecEntity.DisplayName;
                         }
                         else
                         {
