@@ -21,8 +21,8 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Settings
         public string Name { get => _Name; set { _Name = value; RaisePropertyChanged(); } }
 
         /// <summary>
-        /// The field initializer's collection is not subscribed; only a collection assigned through
-        /// the setter raises CollectionChanged_TriggerEdit.
+        /// The field initializer's collection is subscribed in the constructor; a collection
+        /// assigned through the setter is subscribed there.
         /// </summary>
         private ObservableCollection<SizeMapping> _Sizes = new ObservableCollection<SizeMapping>();
         [JsonProperty]
@@ -37,6 +37,11 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Settings
                     _Sizes.CollectionChanged += CollectionChanged_TriggerEdit;
                 }
             }
+        }
+
+        public FamilyMapping()
+        {
+            _Sizes.CollectionChanged += CollectionChanged_TriggerEdit;
         }
 
         protected override IEnumerable<SettingsBase> NestedSettings
