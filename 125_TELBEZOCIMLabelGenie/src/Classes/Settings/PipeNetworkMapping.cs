@@ -134,9 +134,8 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Settings
             {
                 return _Sizes;
             }
-            // The handler is hooked only here. A collection built by the constructor raises no
-            // edit when a size is added or removed, so Clone's ResetEdit has nothing from that
-            // collection to clear.
+            // The handler is hooked here and, for the collection built by the constructor,
+            // there.
             private set
             {
                 _Sizes = value;
@@ -170,6 +169,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Settings
         public FamilyMapping()
         {
             _Sizes = new ObservableCollection<SizeMapping>();
+            _Sizes.CollectionChanged += CollectionChanged_TriggerEdit;
         }
     }
 
