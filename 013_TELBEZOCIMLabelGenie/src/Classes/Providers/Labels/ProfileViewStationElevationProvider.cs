@@ -179,7 +179,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                         {
                             // The label is created and offset in its own transaction, which
                             // commits before the outer transaction opens the same object again
-                            // through the label variable below.
+                            // for the label variable below.
                             using (var createTrans = db.TransactionManager.StartTransaction())
                             {
                                 var newId = StationElevationLabel.Create(view.Id, labelId, markerId, station, elevation);
@@ -192,6 +192,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                                 // update this label instead of creating a second one.
                                 location.LabelId = newId;
                                 createTrans.Commit();
+                                label = trans.Get<StationElevationLabel>(newId, OpenMode.ForWrite);
                             }
                         }
                         else // Update Existing
