@@ -149,6 +149,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                         location.LabelId = labelId;
 
                         tempTrans.Commit();
+                        label = trans.Get<SurfaceElevationLabel>(labelId, OpenMode.ForWrite);
                     }
                 }
                 else
