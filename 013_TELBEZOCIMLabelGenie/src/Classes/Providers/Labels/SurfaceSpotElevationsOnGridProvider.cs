@@ -161,6 +161,7 @@ internal sealed class SurfaceSpotElevationsOnGridProvider : LabelProvider, IRequ
 
                 location.LabelId = id;
                 tempTrans.Commit();
+                spot = trans.Get<Autodesk.Civil.DatabaseServices.SurfaceElevationLabel>(id, OpenMode.ForWrite);
             }
             else
             {
