@@ -14,6 +14,7 @@ using TELBEZO.CIM.LabelGenie.Classes.Providers.Labels;
 using TELBEZO.CIM.LabelGenie.Classes.Settings;
 using TELBEZO.CIM.LabelGenie.Classes.Settings.OverrideParts;
 using TELBEZO.CIM.LabelGenie.Enums;
+using TELBEZO.CIM.LabelGenie.Extensions;
 using TELBEZO.CIM.LabelGenie.ViewModels;
 using TELBEZO.Tests.Acad;
 using Xunit;
@@ -284,6 +285,34 @@ namespace TELBEZO.Tests.LabelGenie
                     // The surface rises 1 a unit eastwards from 100, so a point on one of its contours has Z = 100 + X.
                     Assert.NotEmpty(locations);
                     Assert.All(locations, l => Assert.Equal(100 + l.Point.X, l.Point.Z, 6));
+                }
+            }
+        }
+
+        [Fact]
+        public void OriginLocations_TakeTheirCurvesDirection()
+        {
+            var polylines = new PolylineProvider();
+            var settings = new LabelSettings { AnchorName = polylines.Name, AnchorPoint = AnchorPoint.Origin };
+            settings.AnchorFilter.Layer.Include = "*";
+            using (var s = new AcadSession(Drawing))
+            {
+                var db = s.Document.Database;
+                using (var t = db.TransactionManager.StartTransaction())
+                {
+                    // A polyline leaving its start at 30 degrees, counterclockwise from east.
+                    var blocks = (BlockTable)t.GetObject(db.BlockTableId, OpenMode.ForRead);
+                    var space = (BlockTableRecord)t.GetObject(blocks[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
+                    var polyline = new Polyline();
+                    polyline.AddVertexAt(0, new Autodesk.AutoCAD.Geometry.Point2d(0, 0), 0, 0, 0);
+                    polyline.AddVertexAt(1, new Autodesk.AutoCAD.Geometry.Point2d(Math.Sqrt(3), 1), 0, 0, 0);
+                    space.AppendEntity(polyline);
+                    t.AddNewlyCreatedDBObject(polyline, true);
+
+                    var location = db.GetPointsForSettings(t, settings, settings.AnchorFilter, polylines).AllLocations.Single();
+                    // The rotation is that direction, up to whole turns (a mirrored one has sine -0.5).
+                    Assert.Equal(Math.Sqrt(3) / 2, Math.Cos(location.Rotation), 6);
+                    Assert.Equal(0.5, Math.Sin(location.Rotation), 6);
                 }
             }
         }
