@@ -151,6 +151,23 @@ namespace TELBEZO.Tests.LayerBoss
         }
 
         [Fact]
+        public void TheReport_FlagsATransparencyThatIsNotANumber()
+        {
+            using (var s = new AcadSession(Drawing))
+            {
+                // C-ROAD's transparency (40) written as "40%".
+                string sheet = EditedSheet((3, 9, "40%"));
+                var form = ReportForm();
+                Assert.True(Commands.AnalyzeDrawingLayers(Common.CurrentDrawing, sheet, true, form));
+
+                var changed = Field<UltraGrid>(form, "ultraGridChangedLayers");
+                Assert.Equal(new[] { "C-ROAD" }, Names(changed));
+                Assert.Equal(System.Drawing.Color.Red, changed.Rows[0].Cells[Common.LAYER_TRANSPARENCY].Appearance.ForeColor);
+                Assert.StartsWith("Errors in the excel sheet", Field<ToolStripStatusLabel>(form, "tsslabel").Text);
+            }
+        }
+
+        [Fact]
         public void UpdatingFromTheReport_AddsChangesAndDeletesLayers_AndASwapMovesTheStylesOffALayerThenDeletesIt()
         {
             using (var s = new AcadSession(Drawing))
