@@ -251,6 +251,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                 {
                     using (Transaction tx2 = database.TransactionManager.StartTransaction())
                     {
+                        existingSubgradeDepthTin = subgradeDepthTINSurfaceId.GetObject(OpenMode.ForWrite) as TinSurface;
                         existingSubgradeDepthTin.Rebuild();
                         TINSurfaceProperties existingSubgradeDepthTINSurfaceProperties = GetTINSurfaceProperties(existingSubgradeDepthTin,
                             earthworkSet.Id, CommandNames.SUBGRADE_DEPTH_TIN_SURFACE);
@@ -419,6 +420,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                 ObjectId strippingDepthTINSurfaceId = ObjectId.Null;
                 TinSurface existingStrippingDepthTin = null;
                 TinVolumeSurface strippingDepthVolSurface = null;
+                ObjectId strippingDepthVolSurfaceId = ObjectId.Null;
 
                 // Stripping surfaces exist only while at least one region has a non-zero stripping
                 // depth. Otherwise the else branch trashes any linked stripping surfaces.
@@ -480,6 +482,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                                     continue;
                                 }
                                 Models.Region regionModel = Models.Region.Create(tx2, regionId);
+                                existingStrippingDepthTin = strippingDepthTINSurfaceId.GetObject(OpenMode.ForWrite) as TinSurface;
                                 List<TinSurfaceVertex> vertices = GetVerticesInRegion(existingStrippingDepthTin,
                                     regionModel).Where(x => !possiblyUpdatedVertices.Contains(x.Location)).ToList();
                                 possiblyUpdatedVertices.AddRange(vertices.Select(x => x.Location));
@@ -503,7 +506,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                     
                     using (Transaction transaction5 = database.TransactionManager.StartTransaction())
                     {
-                        ObjectId strippingDepthVolSurfaceId = ObjectId.Null;
+                        strippingDepthVolSurfaceId = ObjectId.Null;
 
                         // The stripping volume compares existing ground (base) with the lowered
                         // stripping depth TIN (comparison).
@@ -596,9 +599,10 @@ namespace TELBEZO.CIM.EarthworkProcessor
                     $"Updating earthwork surface...", CommandNames.ProcessingEarthworkSets, 54);
 
                 TinVolumeSurface earthworkVolSurface = null;
+                ObjectId earthworkVolSurfaceId = ObjectId.Null;
                 using (Transaction transaction6 = database.TransactionManager.StartTransaction())
                 {
-                    ObjectId earthworkVolSurfaceId = ObjectId.Null;
+                    earthworkVolSurfaceId = ObjectId.Null;
                     // The base is the stripping depth TIN when one was built this run, otherwise
                     // the existing surface. The comparison is always the stripped TIN.
                     if (strippingDepthTINSurfaceId != ObjectId.Null)
@@ -724,47 +728,56 @@ namespace TELBEZO.CIM.EarthworkProcessor
                 // in the drawing.
                 GetEditor().Regen();
 
-                double cutFactor = earthworkVolSurface.CutFactor;
-                double fillFactor = earthworkVolSurface.FillFactor;
-
-                foreach (RegionWrapper regionwrp in earthworkSet.Regions)
+                using (Transaction tx = database.TransactionManager.StartTransaction())
                 {
-                    try
+                    earthworkVolSurface = earthworkVolSurfaceId.GetObject(OpenMode.ForRead) as TinVolumeSurface;
+                    if (strippingDepthVolSurfaceId != ObjectId.Null)
                     {
-                        SurfaceVolumeInfo earthWorkVolumes = earthworkVolSurface.GetBoundedVolumes(regionwrp.Model.Point3DCollection);
-                        // The surface volume is rescaled from the surface's factor to the region's
-                        // factor: value / (surfaceFactor / regionFactor). For example, a raw cut
-                        // of 100 with a surface factor of 1.0 and a region factor of 1.2 gives
-                        // 120. A region factor of 0 gives 0.
-                        double cut = earthWorkVolumes.Cut / (cutFactor / regionwrp.CutFactor);
-                        double fill = earthWorkVolumes.Fill / (fillFactor / regionwrp.FillFactor);
-                        regionwrp.Cut = cut.ToString();
-                        regionwrp.Fill = fill.ToString();
-                        // Net is fill minus cut, so a positive net means more fill than cut.
-                        regionwrp.Net = (fill - cut).ToString();
-                        // An exact zero depth shows "-". Any non-zero depth means the stripping
-                        // branch ran, so the stripping volume surface is set here.
-                        if (regionwrp.StrippingDepth.Equals(0d))
+                        strippingDepthVolSurface = strippingDepthVolSurfaceId.GetObject(OpenMode.ForRead) as TinVolumeSurface;
+                    }
+                    double cutFactor = earthworkVolSurface.CutFactor;
+                    double fillFactor = earthworkVolSurface.FillFactor;
+
+                    foreach (RegionWrapper regionwrp in earthworkSet.Regions)
+                    {
+                        try
                         {
-                            regionwrp.StrippingVolume = "-";
+                            SurfaceVolumeInfo earthWorkVolumes = earthworkVolSurface.GetBoundedVolumes(regionwrp.Model.Point3DCollection);
+                            // The surface volume is rescaled from the surface's factor to the region's
+                            // factor: value / (surfaceFactor / regionFactor). For example, a raw cut
+                            // of 100 with a surface factor of 1.0 and a region factor of 1.2 gives
+                            // 120. A region factor of 0 gives 0.
+                            double cut = earthWorkVolumes.Cut / (cutFactor / regionwrp.CutFactor);
+                            double fill = earthWorkVolumes.Fill / (fillFactor / regionwrp.FillFactor);
+                            regionwrp.Cut = cut.ToString();
+                            regionwrp.Fill = fill.ToString();
+                            // Net is fill minus cut, so a positive net means more fill than cut.
+                            regionwrp.Net = (fill - cut).ToString();
+                            // An exact zero depth shows "-". Any non-zero depth means the stripping
+                            // branch ran, so the stripping volume surface is set here.
+                            if (regionwrp.StrippingDepth.Equals(0d))
+                            {
+                                regionwrp.StrippingVolume = "-";
+                            }
+                            else
+                            {
+                                SurfaceVolumeInfo strippingVols = strippingDepthVolSurface.GetBoundedVolumes(regionwrp.Model.Point3DCollection);
+                                double strippingCut = strippingVols.Cut / (strippingDepthVolSurface.CutFactor / regionwrp.CutFactor);
+                                double strippingFill = strippingVols.Fill / (strippingDepthVolSurface.FillFactor / regionwrp.FillFactor);
+                                double strippingVolCalc = strippingFill - strippingCut;
+                                // Only the magnitude of fill minus cut is shown.
+                                regionwrp.StrippingVolume = Math.Abs(strippingVolCalc).ToString();
+                            }
                         }
-                        else
+                        catch (ArgumentException)
                         {
-                            SurfaceVolumeInfo strippingVols = strippingDepthVolSurface.GetBoundedVolumes(regionwrp.Model.Point3DCollection);
-                            double strippingCut = strippingVols.Cut / (strippingDepthVolSurface.CutFactor / regionwrp.CutFactor);
-                            double strippingFill = strippingVols.Fill / (strippingDepthVolSurface.FillFactor / regionwrp.FillFactor);
-                            double strippingVolCalc = strippingFill - strippingCut;
-                            // Only the magnitude of fill minus cut is shown.
-                            regionwrp.StrippingVolume = Math.Abs(strippingVolCalc).ToString();
+                            regionwrp.IsIllegalBoundedPolygon = true;
+                        }
+                        catch (Exception)
+                        {
                         }
                     }
-                    catch (ArgumentException)
-                    {
-                        regionwrp.IsIllegalBoundedPolygon = true;
-                    }
-                    catch (Exception)
-                    {
-                    }
+                    tx.Commit();
                 }
 
                 // The forced cut/fill/net refresh flag is cleared once the region values are
@@ -892,6 +905,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                                 };
                             }
 
+                            earthworkVolSurface = earthworkVolSurfaceId.GetObject(OpenMode.ForWrite) as TinVolumeSurface;
                             // A rebuild after setting the elevation data makes the shading show in
                             // the drawing.
                             earthworkVolSurface.Analysis.SetElevationData(datas);
