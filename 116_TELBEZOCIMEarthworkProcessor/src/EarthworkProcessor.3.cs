@@ -58,6 +58,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                 ObjectId subgradeTinSurface;
                 TinVolumeSurface newTinVolSurfStripping;
                 ObjectId strippingSurface;
+                ObjectId stripVolSurface;
                 TinSurface tinSurfaceStripping;
                 TinVolumeSurface newTinVolSurfEarthworks;
                 ObjectId earthworkSurface;
@@ -404,6 +405,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                 // Null values here mean there is no stripping. Step 5 uses strippingSurface being
                 // null to choose the existing surface as its base.
                 strippingSurface = ObjectId.Null;
+                stripVolSurface = ObjectId.Null;
                 tinSurfaceStripping = null;
                 newTinVolSurfStripping = null;
 
@@ -473,6 +475,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                                 }
 
                                 Region baseRegion = Region.Create(tr2, regionId);
+                                tinSurfaceStripping = strippingSurface.GetObject(OpenMode.ForWrite) as TinSurface;
                                 // Vertices already lowered by a deeper region are filtered out.
                                 // Contains compares points exactly, so only vertices at identical
                                 // coordinates count as already done.
@@ -501,7 +504,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                     // Needed for the earthworks volume surface comparison
                     using (var tr2 = db.TransactionManager.StartTransaction())
                     {
-                        var stripVolSurface = ObjectId.Null;
+                        stripVolSurface = ObjectId.Null;
                         if (!dictionary.ContainsKey("newStrippingVolSurface"))
                         {
                             // The stripping volume surface uses the existing surface as its base
@@ -731,40 +734,51 @@ namespace TELBEZO.CIM.EarthworkProcessor
                 // The surface's factors are swapped for each region's own factor. A surface cut
                 // factor of 1.2 with a region factor of 1.1 gives volume / (1.2 / 1.1), which is
                 // volume × 1.1 / 1.2.
-                var cutFactor = newTinVolSurfEarthworks.CutFactor;
-                var fillFactor = newTinVolSurfEarthworks.FillFactor;
-
-                foreach (var r in ew.Regions)
+                using (var tr = db.TransactionManager.StartTransaction())
                 {
-                    // The region's point collection is the boundary of the query. It was filled in
-                    // step 1 for regions without an override, and a region left with a null
-                    // collection reaches this call unchanged.
-                    var volumes = newTinVolSurfEarthworks.GetBoundedVolumes(r.Model.Point3DCollection);
-
-                    var cut = volumes.Cut / (cutFactor / r.CutFactor);
-                    var fill = volumes.Fill / (fillFactor / r.FillFactor);
-
-                    r.Cut = cut.ToString();
-                    r.Fill = fill.ToString();
-                    // Net is fill minus cut, so a positive value means a net fill.
-                    r.Net = (fill - cut).ToString();
-
-                    // Regions with zero depth report "0" and never touch newTinVolSurfStripping,
-                    // which is still null when no region has a positive depth.
-                    if (r.StrippingDepth.Equals(0.0))
+                    newTinVolSurfEarthworks = earthworkSurface.GetObject(OpenMode.ForRead) as TinVolumeSurface;
+                    if (stripVolSurface != ObjectId.Null)
                     {
-                        r.StrippingVolume = "0"; //No stripping
+                        newTinVolSurfStripping = stripVolSurface.GetObject(OpenMode.ForRead) as TinVolumeSurface;
                     }
-                    else
-                    {
-                        var vs = newTinVolSurfStripping.GetBoundedVolumes(r.Model.Point3DCollection);
-                        var cut2 = vs.Cut / (newTinVolSurfStripping.CutFactor / r.CutFactor);
-                        var fill2 = vs.Fill / (newTinVolSurfStripping.FillFactor / r.FillFactor);
 
-                        // The absolute value keeps the stripping volume positive whichever way the
-                        // stripping surface lies relative to the existing ground.
-                        r.StrippingVolume = Math.Abs(fill2 - cut2).ToString();
+                    var cutFactor = newTinVolSurfEarthworks.CutFactor;
+                    var fillFactor = newTinVolSurfEarthworks.FillFactor;
+
+                    foreach (var r in ew.Regions)
+                    {
+                        // The region's point collection is the boundary of the query. It was filled in
+                        // step 1 for regions without an override, and a region left with a null
+                        // collection reaches this call unchanged.
+                        var volumes = newTinVolSurfEarthworks.GetBoundedVolumes(r.Model.Point3DCollection);
+
+                        var cut = volumes.Cut / (cutFactor / r.CutFactor);
+                        var fill = volumes.Fill / (fillFactor / r.FillFactor);
+
+                        r.Cut = cut.ToString();
+                        r.Fill = fill.ToString();
+                        // Net is fill minus cut, so a positive value means a net fill.
+                        r.Net = (fill - cut).ToString();
+
+                        // Regions with zero depth report "0" and never touch newTinVolSurfStripping,
+                        // which is still null when no region has a positive depth.
+                        if (r.StrippingDepth.Equals(0.0))
+                        {
+                            r.StrippingVolume = "0"; //No stripping
+                        }
+                        else
+                        {
+                            var vs = newTinVolSurfStripping.GetBoundedVolumes(r.Model.Point3DCollection);
+                            var cut2 = vs.Cut / (newTinVolSurfStripping.CutFactor / r.CutFactor);
+                            var fill2 = vs.Fill / (newTinVolSurfStripping.FillFactor / r.FillFactor);
+
+                            // The absolute value keeps the stripping volume positive whichever way the
+                            // stripping surface lies relative to the existing ground.
+                            r.StrippingVolume = Math.Abs(fill2 - cut2).ToString();
+                        }
                     }
+
+                    tr.Commit();
                 }
 
                 // Turn this off after the first creation in case we are updating an earthwork surface and this was set to true
@@ -840,6 +854,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                                 };
                             }
 
+                            newTinVolSurfEarthworks = earthworkSurface.GetObject(OpenMode.ForWrite) as TinVolumeSurface;
                             // The whole range array is replaced in one call and followed by a
                             // rebuild so the new shading is shown.
                             newTinVolSurfEarthworks.Analysis.SetElevationData(shadeElevationDatas);
