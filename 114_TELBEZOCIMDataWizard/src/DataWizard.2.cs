@@ -71,6 +71,11 @@ namespace TELBEZO.CIM.DataWizard
                     // The hatch is made database-resident before its pattern and loop are set. All
                     // later settings are applied to the resident object.
                     AddNewEntityToContainer(Trans, Container, hatch);
+                    // The style's scale is multiplied by the user factor. For example, 2 with a
+                    // factor of 0.5 gives 1.
+                    hatch.PatternScale = Scale * Settings.HatchScale_Double;
+                    hatch.HatchStyle = Style;
+                    hatch.PatternAngle = Angle;
 
                     //try the requested pattern type first, then fall back to the others
                     HatchPatternType[] patternTypes = { PatternType, HatchPatternType.CustomDefined, HatchPatternType.PreDefined, HatchPatternType.UserDefined };
@@ -101,14 +106,8 @@ namespace TELBEZO.CIM.DataWizard
                     }
                     catch { }
 
-                    // The hatch is evaluated right after its loop is set. Scale, style and angle
-                    // are assigned afterwards.
+                    // Scale, style and angle are set before the pattern, so evaluation uses them.
                     hatch.EvaluateHatch(true);
-                    // The style's scale is multiplied by the user factor. For example, 2 with a
-                    // factor of 0.5 gives 1.
-                    hatch.PatternScale = Scale * Settings.HatchScale_Double;
-                    hatch.HatchStyle = Style;
-                    hatch.PatternAngle = Angle;
 
                     boundary.Erase();
                 }
