@@ -85,8 +85,8 @@ namespace TELBEZO.CIM.DataWizard
                         using (BlockTableRecord srcBlock = trans.GetObject(srcBlockId, OpenMode.ForRead) as BlockTableRecord)
                         {
                             // The model-space annotation context is added to the inner reference
-                            // only when the source block is not annotative.
-                            if (srcBlock.Annotative == AnnotativeStates.False)
+                            // only when the source block is annotative.
+                            if (srcBlock.Annotative == AnnotativeStates.True)
                             {
                                 btrRef.AddContext(GetCurrentDbScaleObjectContext(db));
                             }
