@@ -279,7 +279,7 @@ namespace TELBEZO.CIM.DataWizard
             Point3d pt = new Point3d();
             using (Transaction transaction = doc.TransactionManager.StartTransaction())
             {
-                Entity entity = transaction.GetObject(dbObject.ObjectId, OpenMode.ForWrite) as Entity;
+                Entity entity = transaction.GetObject(dbObject.ObjectId, OpenMode.ForRead) as Entity;
 
                 if (dbObject.IsAnActiveReference)
                 {
@@ -313,7 +313,7 @@ namespace TELBEZO.CIM.DataWizard
                     return;
                 }
 
-                OverruleHighlight(doc.Editor, transaction.GetObject(dbObject.ObjectId, OpenMode.ForWrite) as Entity, highlight);
+                OverruleHighlight(doc.Editor, transaction.GetObject(dbObject.ObjectId, OpenMode.ForRead) as Entity, highlight);
             }
         }
 
@@ -333,7 +333,7 @@ namespace TELBEZO.CIM.DataWizard
             Point3d pt2 = new Point3d(pt.X + 0.01d, pt.Y + 0.01d, 0);
             // Only Civil 3D alignments inside a small square of 0.01 on each side of the point are
             // selected.
-            SelectionFilter filter = new SelectionFilter(new TypedValue[1] { new TypedValue((int)DxfCode.Start, RXObject.GetClass(typeof(Autodesk.Civil.DatabaseServices.Alignment))) });
+            SelectionFilter filter = new SelectionFilter(new TypedValue[1] { new TypedValue((int)DxfCode.Start, RXObject.GetClass(typeof(Autodesk.Civil.DatabaseServices.Alignment)).DxfName) });
 
             PromptSelectionResult psr = doc.Editor.SelectCrossingWindow(pt1, pt2, filter);
 
@@ -433,9 +433,8 @@ namespace TELBEZO.CIM.DataWizard
                     ObjectId blockReferenceId = bTable.GetBlockReferenceIds(true, false).Cast<ObjectId>().FirstOrDefault();
                     if (blockReferenceId.IsNull)
                     {
-                        // With no reference found the transform is left as the default matrix,
-                        // which is all zeros rather than identity.
-                        transform = default(Matrix3d);
+                        // With no reference found the identity matrix is used as the transform.
+                        transform = Matrix3d.Identity;
                     }
                     else
                     {
