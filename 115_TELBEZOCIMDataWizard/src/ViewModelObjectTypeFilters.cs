@@ -23,9 +23,9 @@ namespace TELBEZO.CIM.DataWizard
         {
             this._pointGroups = pointGroups.OrderBy(s => s).ToList();
             this._sites = sites.OrderBy(s => s).ToList();
-            // Raised with no property name, which WPF treats as every property changed, so
-            // PointGroups and Sites are read again.
-            RaisePropertyChanged();
+            // Raised for PointGroups and Sites by name, so both are read again.
+            RaisePropertyChanged(nameof(PointGroups));
+            RaisePropertyChanged(nameof(Sites));
         }
 
         /// <summary>
