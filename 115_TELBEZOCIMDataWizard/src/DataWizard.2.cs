@@ -100,7 +100,7 @@ namespace TELBEZO.CIM.DataWizard
             var p2 = new Point3d(pickPoint.X + 0.01, pickPoint.Y + 0.01, 0);
 
             var sf = new SelectionFilter(
-                new[] {new TypedValue((int)DxfCode.Start, RXObject.GetClass(typeof(Alignment)))});
+                new[] {new TypedValue((int)DxfCode.Start, RXObject.GetClass(typeof(Alignment)).DxfName)});
 
             var psr = doc.Editor.SelectCrossingWindow(p1, p2, sf);
 
@@ -408,9 +408,8 @@ namespace TELBEZO.CIM.DataWizard
 
                     if (xrefBlockReferenceId.IsNull)
                     {
-                        // With no reference, an all-zero matrix is used, which collapses every
-                        // point to the origin.
-                        xrefTransform = new Matrix3d();
+                        // With no reference, the identity matrix is used.
+                        xrefTransform = Matrix3d.Identity;
                     }
                     else
                     {
