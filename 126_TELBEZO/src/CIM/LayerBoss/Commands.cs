@@ -1012,6 +1012,7 @@ namespace TELBEZO.CIM.LayerBoss
                 }
                 catch (Exception)
                 {
+                    return;
                 }
 
                 using (Transaction tr = sourceDwg.TransactionManager.StartTransaction())
@@ -1090,6 +1091,7 @@ namespace TELBEZO.CIM.LayerBoss
                 }
                 catch (Exception)
                 {
+                    return;
                 }
 
                 using (Transaction tr = sourceDwg.TransactionManager.StartTransaction())
@@ -1123,6 +1125,7 @@ namespace TELBEZO.CIM.LayerBoss
                 }
                 catch (Exception)
                 {
+                    return;
                 }
 
                 using (Transaction tr = sourceDwg.TransactionManager.StartTransaction())
@@ -1156,6 +1159,7 @@ namespace TELBEZO.CIM.LayerBoss
                 }
                 catch (Exception)
                 {
+                    return;
                 }
 
                 using (Transaction tr = sourceDwg.TransactionManager.StartTransaction())
@@ -2208,16 +2212,17 @@ namespace TELBEZO.CIM.LayerBoss
                 }
                 catch (Exception)
                 {
+                    return;
                 }
 
                 using (Transaction tr = sourceDwg.TransactionManager.StartTransaction())
                 {
                     CivilDocument sourceDoc = CivilDocument.GetCivilDocument(sourceDwg);
                     ApplyObjectLayerSettings(tr, sourceDwg, sourceDoc, updatedFilterTable, currentSettingsTable, confirmBox);
-                    // The file is saved while the transaction is still open, before Commit.
-                    sourceDwg.SaveAs(selectedFile, DwgVersion.Current);
                     tr.Commit();
                 }
+                // The file is saved after the transaction commits.
+                sourceDwg.SaveAs(selectedFile, DwgVersion.Current);
             }
         }
 
