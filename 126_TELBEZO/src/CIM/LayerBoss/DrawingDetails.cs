@@ -722,11 +722,12 @@ namespace TELBEZO.CIM.LayerBoss
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
-                    // PlotStyleMode is true when the drawing uses color-dependent plot styles. If
-                    // the read failed, the default state of the fresh database is returned.
+                    // PlotStyleMode is true when the drawing uses color-dependent plot styles. A
+                    // read failure is passed on to the caller.
                     PlotStyleState = db.PlotStyleMode;
                     tr.Abort();
                 }
