@@ -254,11 +254,10 @@ namespace TELBEZO.CIM.LayerBoss
 				}
 				if (!string.IsNullOrEmpty(ultraGridRow.Cells[Common.OJAABOGFPFPLEEPADLBCHAFFHJONCFMBJGIN].Value.ToString()))
 				{
-					// TryParse leaves the value at 0 when parsing fails, and 0 lies inside the
-					// range 0 to 90. Non-numeric text therefore passes instead of turning red.
+					// Text that is not a whole number turns red, as does a value outside 0 to 90.
 					int transparency = 0;
-					int.TryParse(ultraGridRow.Cells[Common.OJAABOGFPFPLEEPADLBCHAFFHJONCFMBJGIN].Value.ToString(), out transparency);
-					if (transparency < 0 || transparency > 90)
+					bool parsed = int.TryParse(ultraGridRow.Cells[Common.OJAABOGFPFPLEEPADLBCHAFFHJONCFMBJGIN].Value.ToString(), out transparency);
+					if (!parsed || transparency < 0 || transparency > 90)
 					{
 						ultraGridRow.Cells[Common.OJAABOGFPFPLEEPADLBCHAFFHJONCFMBJGIN].Appearance.ForeColor = System.Drawing.Color.Red;
 						UpdateDrawingLayersForm.PHMLOIOMIKKMKFJKHIANNCCNKLEEKBPAPBJO[Common.OJAABOGFPFPLEEPADLBCHAFFHJONCFMBJGIN] = true;
