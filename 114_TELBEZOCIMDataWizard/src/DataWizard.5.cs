@@ -278,8 +278,9 @@ namespace TELBEZO.CIM.DataWizard
             Matrix3d matrix = viewPort.WCS2DCS().PreMultiplyBy(viewPort.DCS2PSDCS());
             List<Point2d> list;
             // A viewport clipped by a polyline uses that polyline's vertices as its boundary;
-            // otherwise its rectangle is used.
-            if (viewPort.NonRectClipOn && (viewPort.NonRectClipEntityId != Autodesk.AutoCAD.DatabaseServices.ObjectId.Null))
+            // otherwise, other clip entities included, its rectangle is used.
+            if (viewPort.NonRectClipOn && (viewPort.NonRectClipEntityId != Autodesk.AutoCAD.DatabaseServices.ObjectId.Null) &&
+                viewPort.NonRectClipEntityId.ObjectClass.IsDerivedFrom(RXObject.GetClass(typeof(Polyline))))
             {
                 list = new List<Point2d>();
                 using (Polyline polyline = transaction.GetObject(viewPort.NonRectClipEntityId, OpenMode.ForRead) as Polyline)
