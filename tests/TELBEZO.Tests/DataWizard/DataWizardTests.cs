@@ -127,6 +127,36 @@ namespace TELBEZO.Tests.DataWizard
             }
         }
 
+        [Fact]
+        public void LimitToLayout_KeepsTheObjectsInAViewportClippedByACircle()
+        {
+            using (var s = new AcadSession(Drawing))
+            {
+                var db = s.Document.Database;
+                var settings = Extract(db, null, typeof(BlockReference));
+                settings.SourceSettings.SearchMethod = SearchMethod.LimitToLayout;
+                settings.SourceSettings.LayoutName = "Sheet";
+                // A layout whose viewport (after the sheet's own) shows model space 1:1 over 0..30 and is clipped by a circle.
+                using (var t = db.TransactionManager.StartTransaction())
+                {
+                    var paper = (BlockTableRecord)t.GetObject(((BlockTable)t.GetObject(db.BlockTableId, OpenMode.ForRead))[BlockTableRecord.PaperSpace], OpenMode.ForWrite);
+                    var layout = new Layout { LayoutName = "Sheet", BlockTableRecordId = paper.ObjectId };
+                    ((DBDictionary)t.GetObject(db.LayoutDictionaryId, OpenMode.ForWrite)).SetAt("Sheet", layout);
+                    t.AddNewlyCreatedDBObject(layout, true);
+                    paper.AppendEntity(new Viewport { CenterPoint = new Point3d(100, 100, 0), Width = 200, Height = 200 });
+                    var clip = new Circle(new Point3d(15, 15, 0), Vector3d.ZAxis, 15);
+                    var clipId = paper.AppendEntity(clip);
+                    paper.AppendEntity(new Viewport { CenterPoint = new Point3d(15, 15, 0), ViewCenter = new Point2d(15, 15), Width = 30, Height = 30, NonRectClipOn = true, NonRectClipEntityId = clipId });
+                    t.Commit();
+                }
+                var objectTypes = settings.ObjectTypeFilters.Where(f => f.IsChecked == true).Select(f => f.ObjectType).ToList();
+
+                typeof(Wizard).GetMethod("LimitToLayout", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { settings.SourceSettings, objectTypes });
+
+                Assert.Equal(new[] { 60L, 62L }, objectTypes.Single().Objects.Select(o => o.ObjectId.Handle.Value).OrderBy(h => h));
+            }
+        }
+
         private static Table LegendTable(Database db, Transaction t) =>
             Wizard.GetModelSpace(t, db, OpenMode.ForRead).Cast<ObjectId>().Select(id => t.GetObject(id, OpenMode.ForRead)).OfType<Table>().Single();
 
