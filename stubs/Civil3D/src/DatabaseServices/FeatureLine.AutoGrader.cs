@@ -1,8 +1,8 @@
 // Part of the stand-in for Autodesk.Civil.DatabaseServices.FeatureLine (members AutoGrader calls): made from a curve's
 // vertices, moved between sites, points inserted as PI points or as elevation points (ElevationPoints, by index, kept in
 // step) and deleted, elevations taken from a surface. As a curve it runs straight through its points; distances along
-// it are stations, measured in plan; its parameters are point indices (the fraction runs along the next segment), as
-// GetPointAtParameter reads them.
+// it are measured along the line in 3D (its plan length is Length2D); its parameters are point indices (the fraction runs
+// along the next segment), as GetPointAtParameter reads them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -81,31 +81,31 @@ namespace Autodesk.Civil.DatabaseServices
         {
             int i = (int)Math.Floor(param);
             double distance = 0;
-            for (int k = 1; k <= i && k < Points.Count; k++) distance += Plan(k);
-            if (i >= 0 && i + 1 < Points.Count) distance += Plan(i + 1) * (param - i);
+            for (int k = 1; k <= i && k < Points.Count; k++) distance += Segment(k);
+            if (i >= 0 && i + 1 < Points.Count) distance += Segment(i + 1) * (param - i);
             return distance;
         }
 
-        /// <summary>The station of the point of the line nearest the given point in plan.</summary>
+        /// <summary>The distance along the line to its point nearest the given point in plan.</summary>
         public override double GetDistAtPoint(Point3d point) => GetDistanceAtParameter(GetParameterAtPoint(new Point3d(point.X, point.Y, 0)));
 
-        /// <summary>The point at the station, its elevation taken along the segment.</summary>
+        /// <summary>The point at the distance along the line.</summary>
         public override Point3d GetPointAtDist(double value)
         {
-            if (value < -1e-9 || value > Length2D + 1e-9) throw new Autodesk.AutoCAD.Runtime.Exception(Autodesk.AutoCAD.Runtime.ErrorStatus.InvalidInput);
+            if (value < -1e-9 || value > GetDistanceAtParameter(Points.Count - 1) + 1e-9) throw new Autodesk.AutoCAD.Runtime.Exception(Autodesk.AutoCAD.Runtime.ErrorStatus.InvalidInput);
             for (int i = 1; i < Points.Count; i++)
             {
-                double plan = Plan(i);
-                if (value <= plan || i == Points.Count - 1) return plan == 0 ? Points[i - 1] : Points[i - 1] + (Points[i] - Points[i - 1]) * Math.Min(1, value / plan);
-                value -= plan;
+                double segment = Segment(i);
+                if (value <= segment || i == Points.Count - 1) return segment == 0 ? Points[i - 1] : Points[i - 1] + (Points[i] - Points[i - 1]) * Math.Min(1, value / segment);
+                value -= segment;
             }
             return StartPoint;
         }
 
-        /// <summary>The direction of the segment at the station.</summary>
-        public override Vector3d GetFirstDerivative(double value) => GetFirstDerivative(GetPointAtDist(Math.Max(0, Math.Min(Length2D, value))));
+        /// <summary>The direction of the segment at the distance along the line.</summary>
+        public override Vector3d GetFirstDerivative(double value) => GetFirstDerivative(GetPointAtDist(Math.Max(0, Math.Min(GetDistanceAtParameter(Points.Count - 1), value))));
 
-        private double Plan(int i) => Points[i - 1].Convert2d().DistanceTo(Points[i].Convert2d());
+        private double Segment(int i) => Points[i - 1].DistanceTo(Points[i]);
 
         /// <summary>Puts the point on the line (or on its point at that place) and gives its index.</summary>
         private int Insert(Point3d point)
