@@ -1,5 +1,5 @@
 // Part of the stand-in for Autodesk.AutoCAD.DatabaseServices.Curve (members AutoGrader calls): distances and parameters
-// of points on the curve, its plane, its geometry as a Curve3d and back, and its projection onto a plane. The curve is
+// of points on the curve, the point nearest a given one as seen along a direction, its plane, its geometry as a Curve3d and back, and its projection onto a plane. The curve is
 // walked as straight segments through the points its type reports (Curve.CorridorMapper.cs).
 using System;
 using System.Collections.Generic;
@@ -28,6 +28,23 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         /// <summary>The parameter of the point: here the distance from the start.</summary>
         public virtual double GetParameterAtPoint(Point3d point) => GetDistAtPoint(point);
+
+        /// <summary>The point of the curve nearest the given point as seen along the direction (both flattened onto the plane normal to it).</summary>
+        public Point3d GetClosestPointTo(Point3d givenPoint, Vector3d direction, bool extend)
+        {
+            var p = PathPoints();
+            var normal = direction.GetNormal();
+            Point3d Flat(Point3d q) => q - normal * (q - Point3d.Origin).DotProduct(normal);
+            Point3d given = Flat(givenPoint), best = p[0];
+            double bestDistance = double.MaxValue;
+            for (int i = 1; i < p.Count; i++)
+            {
+                Point3d onSegment = p[i - 1] + (p[i] - p[i - 1]) * SegmentFraction(Flat(p[i - 1]), Flat(p[i]), given);
+                double d = Flat(onSegment).DistanceTo(given);
+                if (d < bestDistance) { bestDistance = d; best = onSegment; }
+            }
+            return best;
+        }
 
         [Newtonsoft.Json.JsonIgnore]
         public bool IsPlanar
