@@ -424,11 +424,10 @@ namespace TELBEZO.CIM.AutoGrader
                     {
                         try
                         {
-                            // The distance along the projected curve is reused on the real feature
-                            // line, so the returned point carries the target's own elevation. Hits
-                            // that cannot be mapped are dropped.
-                            var newIntersectDistance = alignmentCurve.GetDistAtPoint(newPoint);
-                            Point3d pointOnFl = targetFeatureLine.GetPointAtDist(newIntersectDistance);
+                            // The crossing is taken back onto the real feature line along Z, so the
+                            // returned point carries the target's own elevation. Hits that cannot be
+                            // mapped are dropped.
+                            Point3d pointOnFl = targetFeatureLine.GetClosestPointTo(newPoint, Vector3d.ZAxis, false);
 
                             Point2d x = new Point2d(anchorPoint.X, anchorPoint.Y);
                             Point2d y = new Point2d(pointOnFl.X, pointOnFl.Y);
