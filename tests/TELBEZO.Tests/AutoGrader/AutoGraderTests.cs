@@ -59,8 +59,28 @@ namespace TELBEZO.Tests.AutoGrader
             catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
         }
 
-        private static void RunParallel(GradingFamilyWrapper family, SurfaceManagementSettingsWrapper surface) =>
-            Invoke(typeof(Commands).Assembly.GetType("TELBEZO.CIM.AutoGrader.AutoGrader").GetMethod("RunParallelCommand"), null, family, surface);
+        /// <summary>Runs the family's parallel grading into FG, as many times as asked, behind the sign-in check.</summary>
+        private static void RunParallel(GradingFamilyWrapper family, int runs = 1)
+        {
+            var fg = new SurfaceManagementSettingsWrapper(new SurfaceManagementSettings
+            {
+                SurfaceName = "FG", SurfaceHandle = new Handle(11), SelectedBoundaryMethod = SurfaceBoundaryCreationEnum.DontCreate, LayerName = "0"
+            });
+
+            // Tests begin behind the sign-in check: the shared library's geometry helpers serve only a product
+            // that passed it.
+            var authenticated = typeof(Authenticator).GetField("_authenticated", BindingFlags.NonPublic | BindingFlags.Static);
+            authenticated.SetValue(null, true);
+            try
+            {
+                for (int i = 0; i < runs; i++)
+                    Invoke(typeof(Commands).Assembly.GetType("TELBEZO.CIM.AutoGrader.AutoGrader").GetMethod("RunParallelCommand"), null, family, fg);
+            }
+            finally
+            {
+                authenticated.SetValue(null, false);
+            }
+        }
 
         private static Database Db => AcadApp.DocumentManager.MdiActiveDocument.Database;
 
@@ -105,21 +125,7 @@ namespace TELBEZO.Tests.AutoGrader
                 var daylight = Child("Daylight", "Toe", MethodSelectionEnum.SlopeToSurface, ChildSideSelectionEnum.Left);
                 daylight.Slope = -50;
                 daylight.SelectedSurface = new Handle(10);
-                var fg = new SurfaceManagementSettingsWrapper(new SurfaceManagementSettings
-                {
-                    SurfaceName = "FG", SurfaceHandle = new Handle(11), SelectedBoundaryMethod = SurfaceBoundaryCreationEnum.DontCreate, LayerName = "0"
-                });
-
-                var authenticated = typeof(Authenticator).GetField("_authenticated", BindingFlags.NonPublic | BindingFlags.Static);
-                authenticated.SetValue(null, true);
-                try
-                {
-                    RunParallel(Family(GradingTypeEnum.Parallel, toe, daylight), fg);
-                }
-                finally
-                {
-                    authenticated.SetValue(null, false);
-                }
+                RunParallel(Family(GradingTypeEnum.Parallel, toe, daylight));
 
                 var lines = FeatureLines();
                 Assert.Equal(3, lines.Count);
@@ -294,21 +300,7 @@ namespace TELBEZO.Tests.AutoGrader
                 family.SelectedStationingOption = StationingSelectionEnum.Range;
                 family.MinRange = 0;
                 family.MaxRange = 100;
-                var fg = new SurfaceManagementSettingsWrapper(new SurfaceManagementSettings
-                {
-                    SurfaceName = "FG", SurfaceHandle = new Handle(11), SelectedBoundaryMethod = SurfaceBoundaryCreationEnum.DontCreate, LayerName = "0"
-                });
-
-                var authenticated = typeof(Authenticator).GetField("_authenticated", BindingFlags.NonPublic | BindingFlags.Static);
-                authenticated.SetValue(null, true);
-                try
-                {
-                    RunParallel(family, fg);
-                }
-                finally
-                {
-                    authenticated.SetValue(null, false);
-                }
+                RunParallel(family);
 
                 var lines = FeatureLines();
                 Assert.Equal(new[] { new Point3d(0, 10, 100.2), new Point3d(50, 10, 100.2), new Point3d(100, 10, 100.2) }, lines.Last());
@@ -393,24 +385,7 @@ namespace TELBEZO.Tests.AutoGrader
                     ParentFeatureLines = new ObservableCollection<Handle> { new Handle(20) },
                     ChildFeatureLines = new ObservableCollection<ChildFeatureLine> { back, toe, top, daylight }
                 });
-                var fg = new SurfaceManagementSettingsWrapper(new SurfaceManagementSettings
-                {
-                    SurfaceName = "FG", SurfaceHandle = new Handle(11), SelectedBoundaryMethod = SurfaceBoundaryCreationEnum.DontCreate, LayerName = "0"
-                });
-
-                // Tests begin behind the sign-in check: the shared library's geometry helpers serve only a product
-                // that passed it.
-                var authenticated = typeof(Authenticator).GetField("_authenticated", BindingFlags.NonPublic | BindingFlags.Static);
-                authenticated.SetValue(null, true);
-                try
-                {
-                    RunParallel(family, fg);
-                    RunParallel(family, fg);
-                }
-                finally
-                {
-                    authenticated.SetValue(null, false);
-                }
+                RunParallel(family, 2);
 
                 var lines = FeatureLines();
                 Assert.Equal(5, lines.Count);
