@@ -124,7 +124,7 @@ namespace TELBEZO.CIM.LayerBoss
                 this.ultraGridCannotDelete.DataSource = layersCannnotDelete;
 
                 // Non referenced layers cannot be deleted.
-                if (deletedLayers.Rows.Count > 0
+                if (deletedLayers != null && deletedLayers.Rows.Count > 0
                     && this.ultraGridCannotDelete.DisplayLayout.Rows.Count > 0)
                 {
                     // Header captions are replaced only when the Ignore column already exists.
@@ -205,6 +205,7 @@ namespace TELBEZO.CIM.LayerBoss
                         layerNames.Add(row.ItemArray[0].ToString());
                     }
                 }
+                if (deletedLayers != null)
                 foreach (DataRow row in deletedLayers.Rows)
                 {
                     if (layerNames.Contains(row.ItemArray[0].ToString()))
@@ -219,6 +220,7 @@ namespace TELBEZO.CIM.LayerBoss
                         layerNames.Remove(row.ItemArray[0].ToString());
                     }
                 }
+                if (deletedDescriptionKeyLayers != null)
                 foreach (DataRow row in deletedDescriptionKeyLayers.Rows)
                 {
                     if (layerNames.Contains(row.ItemArray[0].ToString()))
@@ -317,7 +319,7 @@ namespace TELBEZO.CIM.LayerBoss
                 this.ultraGridDeletedLayersDescriptionKey.DataSource = deletedDescriptionKeyLayers;
 
                 // Non referenced layers cannot be deleted.
-                if (deletedLayers.Rows.Count > 0
+                if (deletedLayers != null && deletedLayers.Rows.Count > 0
                     && this.ultraGridDeletedLayersDescriptionKey.DisplayLayout.Rows.Count > 0)
                 {
                     if (this.ultraGridDeletedLayersDescriptionKey.DisplayLayout.Bands[0].Columns.Exists("Ignore"))
@@ -394,6 +396,7 @@ namespace TELBEZO.CIM.LayerBoss
                             layerNames.Add(row.ItemArray[0].ToString());
                         }
                     }
+                    if (deletedLayers != null)
                     foreach (DataRow row in deletedLayers.Rows)
                     {
                         if (layerNames.Contains(row.ItemArray[0].ToString()))
@@ -401,6 +404,7 @@ namespace TELBEZO.CIM.LayerBoss
                             layerNames.Remove(row.ItemArray[0].ToString());
                         }
                     }
+                    if (layersCannnotDelete != null)
                     foreach (DataRow row in layersCannnotDelete.Rows)
                     {
                         if (layerNames.Contains(row.ItemArray[0].ToString()))
