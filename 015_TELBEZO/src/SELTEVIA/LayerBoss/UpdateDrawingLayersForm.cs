@@ -691,9 +691,11 @@ namespace TELBEZO.CIM.LayerBoss
 				PostMessage("Please Wait...", Color.Black);
 				statusStrip1.Refresh();
 
-				// Shared state is reset first so a reload matches a fresh Apply, except that
-				// IgnorePlotStyle is not set again here.
+				// Shared state is reset first so a reload matches a fresh Apply, keeping the
+				// IgnorePlotStyle choice accepted at Apply.
+				bool blnIgnorePlotStyle = Common.IgnorePlotStyle;
 				Common.ResetVariableDefaults();
+				Common.IgnorePlotStyle = blnIgnorePlotStyle;
 				Commands.AnalyzeDrawingLayers(cmbDrawingList.SelectedItem.ToString(), txtExcelFile.Text, rbSyncDwgLay.Checked,  this, true);
 				//Lock: [Please wait...] - because of function [SetIgnoreType("Please Wait...")] in [GetAllLayers(dt)]
 				if (tsslabel.Text.Equals("Please Wait...")) { tsslabel.Text = ""; }
