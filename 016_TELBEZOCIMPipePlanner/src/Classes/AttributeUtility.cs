@@ -60,7 +60,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     // Pipe in and out variants are built from every structure in every network.
                     // Each variant copies the template's getter and setter so that reads and
                     // writes go through the same delegate with its own PipeIndex.
-                    var lst = PartAttribute.CreatePipeInOutAttributes(structureParts, partAttributes.Max(x => x.Id), partAttribute.Name, partAttribute.AttributeGroup, partAttribute);
+                    var lst = PartAttribute.CreatePipeInOutAttributes(structureParts, Math.Max(partAttributes.Max(x => x.Id), pipeInOutAttributes.Select(x => x.Id).DefaultIfEmpty(0).Max()), partAttribute.Name, partAttribute.AttributeGroup, partAttribute);
                     if (lst != null && lst.Count() > 0)
                     {
                         for (int i = 0; i < lst.Count(); i++)
@@ -117,13 +117,12 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 {
                     var attributeName = partAttribute.Name.ToLowerSafe();
 
-                    // The range number is parsed from the text after the last "range". Because
-                    // that substring starts with "range" itself, TryParse fails and rangeIndex
-                    // stays 0, so -1 is passed. If the name has no "range", LastIndexOf returns -1
+                    // The range number is parsed from the text after the last "range", with the
+                    // word "range" itself skipped. If the name has no "range", LastIndexOf returns -1
                     // and Substring throws, which is caught and gives false.
                     var indexOfRange = attributeName.LastIndexOf("range");
                     int rangeIndex;
-                    Int32.TryParse(attributeName.Substring(indexOfRange), out rangeIndex);
+                    Int32.TryParse(attributeName.Substring(indexOfRange).Substring("range".Length), out rangeIndex);
 
                     return partAttribute.SetCatchmentValue(dbObject, transaction, partAttribute.Name, (rangeIndex - 1), value);
                 }
