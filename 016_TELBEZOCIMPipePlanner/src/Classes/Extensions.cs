@@ -186,14 +186,14 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 
             if (UserSettings.Default.DigitalGroup == Digitgroup.Period.ToString())
             {
-                // "0." followed by the precision digit is a custom format string; for example a
-                // precision of 3 gives "0.3". Only the culture changes the separator between the
-                // two branches.
-                return val.ToString("0." + precisionVal.ToString(), new CultureInfo(Common.DigitGroupTypePeriod));
+                // "0." followed by one zero per decimal place is a custom format string; for
+                // example a precision of 3 gives "0.000". Only the culture changes the separator
+                // between the two branches.
+                return val.ToString("0." + new string('0', precisionVal), new CultureInfo(Common.DigitGroupTypePeriod));
             }
             else
             {
-                return val.ToString("0." + precisionVal.ToString(), new CultureInfo(Common.DigitGroupTypeComma));
+                return val.ToString("0." + new string('0', precisionVal), new CultureInfo(Common.DigitGroupTypeComma));
             }
 
         }
@@ -382,9 +382,9 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 //ascending
                 if (dir == SortOrder.Ascending)
                 {
-                    // CopyToDataTable throws when the sequence is empty, so a column that is empty
-                    // in every row fails on this path.
-                    var requireSorting = rowList.OrderBy(x => x.Field<string>(sortByProperty), myAlphaNumComparator).CopyToDataTable();
+                    // CopyToDataTable throws when the sequence is empty, so an empty clone is used
+                    // when no row has a value.
+                    var requireSorting = rowList.Count == 0 ? dt.Clone() : rowList.OrderBy(x => x.Field<string>(sortByProperty), myAlphaNumComparator).CopyToDataTable();
 
                     //empty values are added on top
                     foreach (DataRow row in nullData.Rows)
@@ -399,7 +399,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 else
                 {
                     //just alphasort and get others
-                    var requireSorting = rowList.OrderByDescending(x => x.Field<string>(sortByProperty), myAlphaNumComparator).CopyToDataTable();
+                    var requireSorting = rowList.Count == 0 ? dt.Clone() : rowList.OrderByDescending(x => x.Field<string>(sortByProperty), myAlphaNumComparator).CopyToDataTable();
                     foreach (DataRow row in requireSorting.Rows)
                     {
                         sortedDT.Rows.Add(row.ItemArray);
@@ -558,20 +558,19 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     // If both chunks contain numeric characters, sort them numerically
                     if (char.IsDigit(thisChunk[0]) && char.IsDigit(thatChunk[0]))
                     {
-                        // Convert.ToInt32 throws OverflowException for a digit run above
-                        // Int32.MaxValue. Leading zeros are dropped, so "007" and "7" compare as
+                        // Digit runs are compared as text by length and then ordinally, so runs of
+                        // any length work. Leading zeros are dropped, so "007" and "7" compare as
                         // equal.
-                        thisNumericChunk = Convert.ToInt32(thisChunk.ToString());
-                        thatNumericChunk = Convert.ToInt32(thatChunk.ToString());
+                        string thisDigits = thisChunk.ToString().TrimStart('0');
+                        string thatDigits = thatChunk.ToString().TrimStart('0');
 
-                        if (thisNumericChunk < thatNumericChunk)
+                        if (thisDigits.Length != thatDigits.Length)
                         {
-                            result = -1;
+                            result = thisDigits.Length < thatDigits.Length ? -1 : 1;
                         }
-
-                        if (thisNumericChunk > thatNumericChunk)
+                        else
                         {
-                            result = 1;
+                            result = Math.Sign(string.CompareOrdinal(thisDigits, thatDigits));
                         }
                     }
                     else
