@@ -609,7 +609,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     IsReadOnly = true,
                     NetworkType = NetworkType.Both,
                     AttributeGroup = AttributeGroup.PartData,
-                    GetValue = (obj, trans, key) => ((PressurePipe)obj).InnerDiameter.ToString()
+                    GetValue = (obj, trans, key) => obj is PressurePipe pipe ? pipe.InnerDiameter.ToString() : string.Empty
                 },
                 new PartAttribute
                 {
