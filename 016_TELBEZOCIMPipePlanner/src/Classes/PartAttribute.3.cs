@@ -39,11 +39,12 @@ namespace TELBEZO.CIM.PipePlanner.Classes
             Point2d pipePoint2d = distanceFromEndToStructure > distanceFromStratToStructure ? new Point2d(pipe.EndPoint.X, pipe.EndPoint.Y) :
                new Point2d(pipe.StartPoint.X, pipe.StartPoint.Y);
 
-            // Vector2d.Angle is measured from the +X axis in radians. Sectors are 45 degrees wide
-            // and centred on multiples of 45, with 0 labelled N. For example, 30° gives NE and
+            // Vector2d.Angle is measured from the +X axis in radians. It is converted to a bearing
+            // measured clockwise from north (+Y). Sectors are 45 degrees wide and centred on
+            // multiples of 45, with 0 labelled N. For example, a bearing of 30° gives NE and
             // 350° gives N.
             double radians = structurePoint2d.GetVectorTo(pipePoint2d).Angle;
-            double degrees = ((radians * 180) / Math.PI);
+            double degrees = 90 - ((radians * 180) / Math.PI);
             // Folds the angle into 0..360 so the sector tests below always find a match. For
             // example, -90 becomes 270, which gives W.
             degrees = degrees > 360 ? degrees - 360 : (degrees < 0 ? 360 + degrees : degrees);
@@ -436,9 +437,9 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     double surfaceElevation = surface.FindElevationAtXY(point.X, point.Y);
 
                     double lengthFromStart = pipe.Curve2d.GetLength(pipe.Curve2d.GetParameterOf(pipe.Curve2d.StartPoint), pipe.Curve2d.GetParameterOf(point));
-                    // Slope is taken as a percent of the length from the start. For example, 2%
-                    // over 50 units adds 1.0 to the start invert.
-                    double incrementDepthForSlop = pipeSlope / 100 * lengthFromStart;
+                    // Slope is taken as a rise-over-run ratio of the length from the start. For
+                    // example, 0.02 over 50 units adds 1.0 to the start invert.
+                    double incrementDepthForSlop = pipeSlope * lengthFromStart;
 
                     double structureInvert = startPipeInvert + incrementDepthForSlop;
 
@@ -535,8 +536,8 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     decimal mySubDepth1End = mySubDepth1Start + (decimal)UserSettings.Default.RangeInterval;
 
                     // The do-while always emits at least one band, even when the interval exceeds
-                    // the range. For example, with 3..8 and an interval of 2, it yields 3-5 and
-                    // 5-7. It stops before 7-9 because 9 is greater than 8.
+                    // the range. For example, with 3..8 and an interval of 2, it yields 3-5, 5-7
+                    // and 7-9. It stops after 7-9 because the next band would start at 9, past 8.
                     do
                     {
 
@@ -567,7 +568,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                         mySubDepth1Start = mySubDepth1End;
                         mySubDepth1End = mySubDepth1Start + (decimal)UserSettings.Default.RangeInterval;
 
-                    } while (mySubDepth1End <= rangeEnd);
+                    } while (mySubDepth1Start < rangeEnd);
                 }
                 else
                 {
