@@ -264,7 +264,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 
     private string GetEndPartLabel(DBObject dbObject, Transaction transaction, string propertyName, int index)
     {
-    return GetEndLinkedLabel(GetLinkedPart(dbObject as Structure, false, transaction, index), transaction).ToString();
+    return GetEndLinkedLabel(GetLinkedPart(dbObject as Structure, false, transaction, index), transaction)?.ToString();
     }
 
     private string GetEndConnectionInfo(DBObject dbObject, Transaction transaction, string propertyName, int index)
