@@ -5,7 +5,7 @@ using System;
 
 namespace TELBEZO.CIM.PipePlanner.Classes
 {
-    public class PartAttribute
+    public partial class PartAttribute
     {
         public int Id { get; set; }
         public string Name { get; set; }
