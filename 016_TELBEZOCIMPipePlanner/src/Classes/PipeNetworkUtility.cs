@@ -124,7 +124,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 // it.
                 opt.KeywordInput += (sender, e) =>
                 {
-                    if (e.Input.Trim().Equals("All"))       //do not localize
+                    if (e.Input.Trim().Equals("Select All"))       //do not localize
                     {
                         BlockTable blockTable = transaction.GetObject(dwgDocument.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
                         BlockTableRecord modelSpace = transaction.GetObject(blockTable[BlockTableRecord.ModelSpace], OpenMode.ForRead) as BlockTableRecord;
@@ -415,7 +415,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                                 List<DBObject> revpathObjectsList = new List<DBObject>();
                                 revpathObjectsList.AddRange(result);
 
-                                foreach (ObjectId item in pathShort1)
+                                foreach (ObjectId item in pShort1 > pShort2 ? pathShort2 : pathShort1)
                                 {
                                     dbObject = transaction.GetObject(item, OpenMode.ForRead, false, true);
                                     if (!result.Contains(dbObject))
