@@ -156,11 +156,11 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 case PressureUnitType.Kilopascal:
                     return civilUnit == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 0.6895 : 1;
                 case PressureUnitType.Megapascal:
-                    return civilUnit == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 0 : 1;
+                    return civilUnit == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 0.006894757 : 0.001;
                 case PressureUnitType.PoundPerSquareInch:
                     return civilUnit == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 1 : 0.00014503774389725826;
                 case PressureUnitType.Bar:
-                    return civilUnit == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 0.06894649751792609 : 0;
+                    return civilUnit == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 0.06894649751792609 : 0.01;
             }
             // Pressure types without a case here return 1, which means no scaling.
             return 1;
@@ -181,13 +181,13 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 case AreaUnitType.Hectare:
                     return (civilUnits == Autodesk.Civil.Settings.DrawingUnitType.Feet) ? 107639 : 10000;
                 case AreaUnitType.SquareFoot:
-                    return (civilUnits == Autodesk.Civil.Settings.DrawingUnitType.Feet) ? 1 : 10.764;
+                    return (civilUnits == Autodesk.Civil.Settings.DrawingUnitType.Feet) ? 1 : 0.09290304;
                 case AreaUnitType.SquareMeter:
                     return (civilUnits == Autodesk.Civil.Settings.DrawingUnitType.Feet) ? 10.764 : 1;
                 case AreaUnitType.SquareMile:
                     return (civilUnits == Autodesk.Civil.Settings.DrawingUnitType.Feet) ? 27880000 : 2590000; 
                 case AreaUnitType.SquareYard:
-                    return (civilUnits == Autodesk.Civil.Settings.DrawingUnitType.Feet) ? 9 : 1.196;
+                    return (civilUnits == Autodesk.Civil.Settings.DrawingUnitType.Feet) ? 9 : 0.83612736;
             }
             // Area types without a case, such as SquareKilometer, return 1.
             return 1;
@@ -223,11 +223,12 @@ namespace TELBEZO.CIM.PipePlanner.Classes
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static string GetPressureAbbreviation(string civilUnit)
         {
-            // Only the long pascal form "pascals" maps to "PA". The short aliases accepted by
-            // GetPressureType fall through to "PSI".
+            // Only the long pascal forms "pascals" and "pascal" map to "PA". The short aliases
+            // accepted by GetPressureType fall through to "PSI".
             switch (civilUnit.ToLower().Trim())
             {
                 case "pascals":
+                case "pascal":
                     return "PA";
                 case "kilopascal":
                     return "KPA";
@@ -268,6 +269,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
             switch (civilUnit.ToLower().Trim())
             {
                 case "pascals":
+                case "pascal":
                 case "pa":
                     return PressureUnitType.Pascal;
                 case "kilopascal":
@@ -298,9 +300,9 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 case TimeUnitType.Hour:
                     return 1;
                 case TimeUnitType.Day:
-                    return 0; 
+                    return 1.0 / 24; 
                 case TimeUnitType.Year:
-                    return 0; 
+                    return 1.0 / (24 * 365); 
             }
             // This fallback of 60 equals the Minute value, which keeps it consistent with
             // GetTimeType's default.
@@ -362,17 +364,21 @@ namespace TELBEZO.CIM.PipePlanner.Classes
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static AngleUnitType GetAngularUnits(string unitsStr)
         {
-            // The matching is on lowercased display titles. Any title not listed here, including
-            // "gradians", resolves to Radian.
+            // The matching is on lowercased display titles and enum names. Any title not listed
+            // here, including "gradians", resolves to Radian.
             switch (unitsStr.ToLower().Trim())
             {
                 case "degrees (dec)":
                 case "nou_debree_des":
                 case "decimal degrees":
+                case "degree":
                     return AngleUnitType.Degree;
 
                 case "degrees (dms)":
                 case "degrees minutes seconds":
+                    return AngleUnitType.Degree;
+
+                case "grad":
                     return AngleUnitType.Grad;
             }
             return AngleUnitType.Radian;
@@ -400,10 +406,12 @@ namespace TELBEZO.CIM.PipePlanner.Classes
             switch (unitsStr.ToLower().Trim())
             {
                 case "degrees (dec)":
+                case "degree":
                     return "DECIMAL DEGREES";
                 case "degrees (dms)":
                     return "DMS DEGREES";
                 case "gradians":
+                case "grad":
                     return "GRADS";
             }
             return string.Empty;
