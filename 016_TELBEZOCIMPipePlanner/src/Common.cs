@@ -1066,10 +1066,10 @@ namespace TELBEZO.CIM.PipePlanner
                 case "NW":
                     dec = 270 - degree;
                     break;
-                // For SE the raw angle lies in 270..360, so degree - 90 is 180..270 rather than an
-                // offset from south; the text is built from it as it stands.
+                // For SE the raw angle lies in 270..360, so degree - 270 is the offset from south
+                // toward east.
                 case "SE":
-                    dec = degree - 90;
+                    dec = degree - 270;
                     break;
                 case "SW":
                     dec = degree - 270;
