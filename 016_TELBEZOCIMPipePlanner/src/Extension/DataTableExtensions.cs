@@ -49,7 +49,7 @@ namespace TELBEZO.CIM.PipePlanner.Extension
         internal static DataView GetSortedDataTable(this DataTable sourceTable, string sortByProperty, AttributeDataType sortByPropertyDataType, SortOrder SortByOrder)
         {
             DataView dataView;
-            if (SortByOrder == SortOrder.Descending)
+            if (SortByOrder == SortOrder.Desc)
             {
                 dataView = sourceTable.SortTable((r1, r2) => Common.DataTableRecordComparer(r1, r2, sortByProperty, sortByPropertyDataType), sortByProperty, sortByPropertyDataType, SortByOrder);
             }
