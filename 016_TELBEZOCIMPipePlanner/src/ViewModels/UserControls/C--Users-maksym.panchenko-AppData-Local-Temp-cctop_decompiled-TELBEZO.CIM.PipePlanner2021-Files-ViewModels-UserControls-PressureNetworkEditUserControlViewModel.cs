@@ -165,7 +165,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels.UserControls
                     if (range != null)
                     {
                         List<string> list = new List<string>();
-                        for (int i = 0; i < range.ColumnCount; i++)
+                        for (int i = range.ColumnCount - 1; i >= 0; i--)
                         {
                             // Column 0 holds the part ids and is never removed. Columns past the
                             // used range are skipped.
@@ -303,16 +303,16 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels.UserControls
                 {
                     PPIMGEODCHDFOFFFKIHIPKEGMLJOCBEJKGNA().EndEdit();
                     int rowCount = BEBIDIFMDHBOKPBBLGEBDAOLLJGFHBFCALML().UsedRange.RowCount;
-                    for (int i = 0; i < PPIMGEODCHDFOFFFKIHIPKEGMLJOCBEJKGNA().RangeSelection.Rows.RowCount; i++)
+                    for (int i = PPIMGEODCHDFOFFFKIHIPKEGMLJOCBEJKGNA().RangeSelection.Rows.RowCount - 1; i >= 0; i--)
                     {
                         // Row 0 is the header row and is never deleted. Rows at or beyond the used
                         // row count hold no part and are skipped.
                         if (PPIMGEODCHDFOFFFKIHIPKEGMLJOCBEJKGNA().RangeSelection.Rows[i, 0].EntireRow.Row != 0 && PPIMGEODCHDFOFFFKIHIPKEGMLJOCBEJKGNA().RangeSelection.Rows[i, 0].EntireRow.Row < rowCount)
                         {
-                            // Each delete shifts the rows below it up, so the first selected row
-                            // always holds the next row to remove. The method therefore always
-                            // deletes Rows[0, 0] rather than Rows[i, 0].
-                            PPIMGEODCHDFOFFFKIHIPKEGMLJOCBEJKGNA().RangeSelection.Rows[0, 0].EntireRow.Delete();
+                            // Each delete shifts the rows below it up, so the rows are removed from
+                            // the last selected row upwards and the rows still to check keep their
+                            // positions.
+                            PPIMGEODCHDFOFFFKIHIPKEGMLJOCBEJKGNA().RangeSelection.Rows[i, 0].EntireRow.Delete();
                         }
                     }
                 }
@@ -438,8 +438,9 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels.UserControls
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                base.ExceptionHandler.Show(ex, ex.Message, base.WindowHandle);
             }
             finally
             {
