@@ -123,11 +123,11 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels.UserControls
             }
             catch (System.Exception ex)
             {
-                return;
+                throw;
             }
             finally
             {
-                // This also runs after the catch returns, so the lock is always released and the
+                // This also runs after the catch rethrows, so the lock is always released and the
                 // progress bar always finished, even when loading fails partway.
                 DocumentLock.ReleaseLock();
                 PressureNetworkVM.FinishProgress();
