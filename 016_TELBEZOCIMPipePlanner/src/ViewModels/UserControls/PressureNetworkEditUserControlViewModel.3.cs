@@ -131,8 +131,9 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels.UserControls
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBoxes.WarningMessageBox(ex.Message);
             }
             finally
             {
@@ -301,6 +302,15 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels.UserControls
                     PressureNetworkPartAttribute attribute =
                         PressureNetworkParts_Attributes.FirstOrDefault(info => Equals(info.PressureNetworkPartAttributeID, index));
 
+                    // Without a stored attribute there is nothing to write to, so nothing changes.
+                    if (attribute == null)
+                    {
+                        MessageBoxes.WarningMessageBox(
+                            ResourcesUtility.GetResourceString(PipePlanner.Resources.LocalizedResource
+                                .AttributesColumnNameToBeModifiedErrorMessage));
+                        return;
+                    }
+
                     // Determine if FlowDirection need to reverse.
                     bool isFlowDirectionReverse = false;
                     // The reverse flag comes only from the first selected list item and applies to
@@ -315,10 +325,10 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels.UserControls
                     // Iterate through the selected range.
                     for (int rowIterator = rangeSelection.Row; rowIterator < rangeSelection.Row + rangeSelection.RowCount; rowIterator++)
                     {
-                        // Columns run from 0 up to the end of the selection, not from the
-                        // selection's first column. Every value is still converted using the
-                        // single property found above.
-                        for (int columnIterator = 0; columnIterator < rangeSelection.Column + rangeSelection.ColumnCount; columnIterator++)
+                        // Columns run from the selection's first column up to the end of the
+                        // selection. Every value is still converted using the single property
+                        // found above.
+                        for (int columnIterator = rangeSelection.Column; columnIterator < rangeSelection.Column + rangeSelection.ColumnCount; columnIterator++)
                         {
                             // Get the ID.
                             long styleID = Workbook.ActiveWorksheet.Cells[rowIterator, 0].Value.ToLong();
