@@ -110,7 +110,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels.UserControls
                 TreeViewControl(true);
                 ExecutionUserControlVm.IsFormEnable = false;
                 if (pn.Rows != null)
-                    UpdatePressureNetworkDataRows(pn.Rows.Where(t => t.Id < 1000).ToList());
+                    UpdatePressureNetworkDataRows(pn.Rows.Where(t => t.Id <= 1000).ToList());
                 UpdateXmlTemplates(pn);
                 SelectedSheetWritingOption = pn.SelectedSheetWritingOption;
                 if (!string.IsNullOrEmpty(pn.AppurtenanceExportSheetName))
@@ -294,6 +294,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels.UserControls
                 {
                     dr = OHGLAKJJILDCJKPPIPHCBOPJFGLPHENNKJCH.NewRow();
                     dr["PartID"] = customCell.RowId;
+                    OHGLAKJJILDCJKPPIPHCBOPJFGLPHENNKJCH.Rows.Add(dr);
                 }
 
                 // Each custom row id is registered only once as a custom part shared by both
