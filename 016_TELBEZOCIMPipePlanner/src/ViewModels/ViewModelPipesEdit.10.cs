@@ -218,10 +218,10 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
 
         private string GetNewDynamicIndex()
         {
-            // With no Dynamic_Properties items yet, "1" is returned.
+            // With no Dynamic_Properties items yet, the prefix followed by "1" is returned.
             if (!PropertyItems.Any(x => x.Group.ToString() == AttributeGroup.Dynamic_Properties.ToExpandedString()))
             {
-                return "1";
+                return AppValues.CustomAttributeNamePrefix + "1";
             }
             // Every Dynamic_Properties name must be the prefix followed by an integer, or
             // Convert.ToInt32 throws. For example, the highest suffix 3 gives the prefix plus "4".
