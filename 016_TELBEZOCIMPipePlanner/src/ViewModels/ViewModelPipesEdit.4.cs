@@ -120,7 +120,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
 									    }
 								    }
                                 }
-                                catch (Exception){}
+                                catch (Exception){ throw; }
 							}
 
 							// Progress is scaled to 95% over the rows, using integer division.
@@ -402,6 +402,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
 		/// <param name="ifUpdateProgress">Represents the status of progress bar</param>
 		private void UpdateWorkbook(bool ifUpdateProgress = false)
 		{
+			Exception failure = null;
 			try
 			{
 				// Lock the current workbook until change done.
@@ -448,20 +449,27 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
 					rowIndex++;
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				failure = ex;
 			}
 			finally
 			{
 				// Release the current workbook active sheet.
 				WorkbookLock.ReleaseLock();
-				// The 101% progress value and the success message come after the lock is released,
-				// and they appear even if the update failed.
+				// The 101% progress value and the result message come after the lock is released.
 				if (ifUpdateProgress)
 				{
 					// Update the main progress bar.
                     this.UpdateProgressState(101, Amendment.AM_1636, Message.EnterPipesNetworkInfo);
-					MessageHandler.ShowMessage(Message.SaveSucessfull, MessageBoxIcon.Information);
+					if (failure == null)
+					{
+						MessageHandler.ShowMessage(Message.SaveSucessfull, MessageBoxIcon.Information);
+					}
+					else
+					{
+						MessageHandler.ShowMessage(failure.Message, MessageBoxIcon.Error);
+					}
 				}
 			}
 		}
