@@ -34,6 +34,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     if (item != null)
                     {
                         selectedAttributeName = item.DisplayName;
+                        var originalItem = item;
                         if (item.Group.ToString().Contains(AttributeGroup.Calculated_Fields.GetDescription()))
                         {
                             // The column is offered again in the available list only when exactly
@@ -121,6 +122,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                         // The sheet column is deleted whenever a range is found, even when the
                         // branch below keeps the attribute entry.
                         GetColumnRange(GetCurrentWorksheet(), selectedAttributeName)?.EntireColumn.Delete();
+                        item = item ?? originalItem;
                         // The attribute entry, its data-table column and its per-tab order entries
                         // are dropped only if the column is hidden, the All tab is active, or the
                         // item's network type belongs to the active tab. Otherwise the entry stays
