@@ -48,9 +48,9 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                                           WbSelectView.ActiveWorksheet.Name = sheetName;
 
                                           //Here we put the content of the selected sheet into the Spreadsheetgear usercontrol
-                                          for (int row = 0; row < sheet.UsedRange.RowCount; row++)
+                                          for (int row = 0; row < sheet.UsedRange.Row + sheet.UsedRange.RowCount; row++)
                                           {
-                                              for (int column = 0; column < sheet.UsedRange.ColumnCount; column++)
+                                              for (int column = 0; column < sheet.UsedRange.Column + sheet.UsedRange.ColumnCount; column++)
                                               {
                                                   // Only value, border color, border weight and fill
                                                   // color are copied; other formatting is not.
@@ -62,8 +62,9 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                                           }
                                       });
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                MessageHandler.ShowMessage(ex.Message, MessageBoxIcon.Error);
             }
         }
     }
