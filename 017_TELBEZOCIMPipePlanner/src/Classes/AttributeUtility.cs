@@ -385,9 +385,8 @@ namespace TELBEZO.CIM.PipePlanner.Classes
             // Process all other attributes for all pipe network parts
             using (var t = Common.CADDoc.Database.TransactionManager.StartTransaction())
             {
-                // The calculated-field attributes are also read again here through the generic
-                // getter. Output can therefore hold two entries per part for the same attribute
-                // id.
+                // Calculated-field attributes already given a value above are skipped here, so
+                // each part holds one entry per attribute id.
                 foreach (var pipeNetworkPart in pipeNetworkParts)
                 {
                     // An exception stops only the remaining attributes of this part, and values
@@ -397,6 +396,12 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     {
                         foreach (var attribute in attributes)
                         {
+                            if (attribute.AttributeGroup == AttributeGroup.Calculated_Fields &&
+                                pipeNetworkPart.Type == NetworkType.Pipe &&
+                                pipeNetworkPart.LstPipeDepthsAtInterval != null &&
+                                pipeNetworkPart.LstPipeDepthsAtInterval.Any(d => attribute.StartRange <= d && d <= attribute.EndRange))
+                                continue;
+
                             lstAttributeValues.Add(new AttributeValue
                             {
                                 PartId = pipeNetworkPart.NetworkPartId,
