@@ -945,7 +945,8 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 
         /// <summary>
         /// A name equal to an existing trimmed column name gets the match count appended. For
-        /// example, a second "Name" becomes "Name1". The comparison is exact and case-sensitive.
+        /// example, a second "Name" becomes "Name1". The count grows until the name is free in the
+        /// table, which compares names without regard to case.
         /// </summary>
         private static string GetColumnName(DataTable dataTable, string columnName)
         {
@@ -955,8 +956,10 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 tmpColNames.Add(dcToken.ColumnName.Trim());
             }
             int count = tmpColNames.Where(x => x == columnName).Count();
-            if (count > 0)
+            if (count > 0 || dataTable.Columns.Contains(columnName))
             {
+                if (count == 0) count = 1;
+                while (dataTable.Columns.Contains(columnName + count.ToString())) count++;
                 return columnName + count.ToString();
             }
             return columnName;
