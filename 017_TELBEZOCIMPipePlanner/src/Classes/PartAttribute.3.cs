@@ -364,10 +364,10 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 
                     var segHeight = pipe.Curve2d.GetLength(pipe.Curve2d.GetParameterOf(pipe.Curve2d.StartPoint), pipe.Curve2d.GetParameterOf(point));
 
-                    // Slope is in percent, so it is divided by 100 before multiplying by the
-                    // distance along the curve. For example, a 2% slope over 50 units gives a rise
-                    // of 1.0 above startElv.
-                    var conHeight = (slope / 100) * segHeight;
+                    // Slope is a ratio, so it is multiplied directly by the distance along the
+                    // curve. For example, a slope of 0.02 over 50 units gives a rise of 1.0 above
+                    // startElv.
+                    var conHeight = slope * segHeight;
                     var pipeElevation = startElv + conHeight;
 
                     double cover = surfaceElevation - pipeElevation;
