@@ -245,9 +245,9 @@ namespace TELBEZO.CIM.PipePlanner.Classes
             var startInvertElevation = GetPipeStartInvertElevation(pipe);
             if (startInvertElevation != null)
             {
-                // Crown adds InnerDiameterOrWidth to the invert, while the invert subtracts half
-                // of InnerHeight. The two only mirror each other when width equals height.
-                return startInvertElevation.Value + pipe.InnerDiameterOrWidth;
+                // Crown adds InnerHeight to the invert, while the invert subtracts half of
+                // InnerHeight.
+                return startInvertElevation.Value + pipe.InnerHeight;
             }
 
             return null;
@@ -261,7 +261,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
             }
 
             var endInvertElevation = GetPipeEndInvertElevation(pipe);
-            return endInvertElevation.Value + pipe.InnerDiameterOrWidth;
+            return endInvertElevation.Value + pipe.InnerHeight;
         }
 
         private double? GetPipeStartCenterlineElevation(Pipe pipe)
@@ -786,9 +786,8 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 
             try
             {
-                // This parse is case-sensitive, yet the input is lowercased first. It succeeds
-                // only where the enum member name is itself all lowercase.
-                structure.ControlSumpBy = (StructureControlSumpType)Enum.Parse(typeof(StructureControlSumpType), value.ToLower());
+                // The parse ignores case, so the lowercased input matches any enum member name.
+                structure.ControlSumpBy = (StructureControlSumpType)Enum.Parse(typeof(StructureControlSumpType), value.ToLower(), true);
                 return true;
             }
             catch
