@@ -12,9 +12,8 @@ namespace TELBEZO.CIM.PipePlanner.Classes
     {
         /// <summary>
         /// Cache of every profile view part in model space, used to highlight or unhighlight the
-        /// profile copy of a model part during run picking. It is refreshed only by
-        /// GetPipeNetworkParts, so picks made before that call look up parts in the previous or
-        /// empty list.
+        /// profile copy of a model part during run picking. It is refreshed by
+        /// GetPipeNetworkParts and at the start of each run pick, inside the picking transaction.
         /// </summary>
         private static List<ProfileViewPart> _profileViewParts = new List<ProfileViewPart>();
 
@@ -116,7 +115,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 // AddObjects join the current selection instead of ending the prompt.
                 pso.KeywordInput += delegate (object sender, Autodesk.AutoCAD.EditorInput.SelectionTextInputEventArgs e)
                 {
-                    if (e.Input.Trim().Equals("All"))
+                    if (e.Input.Trim().Equals("ALL", System.StringComparison.OrdinalIgnoreCase))
                     {
                         var blockTable = transaction.GetObject(document.Database.BlockTableId, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead) as Autodesk.AutoCAD.DatabaseServices.BlockTable;
                         var modelSpace = transaction.GetObject(blockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead) as Autodesk.AutoCAD.DatabaseServices.BlockTableRecord;
@@ -186,8 +185,6 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     }
 
                 }
-                transaction.Commit();
-            }
             // The same part picked in both views appears twice, since nothing here removes
             // duplicates.
             if (selectedParts != null && selectedParts.Count() > 0)
@@ -209,6 +206,8 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     });
                 }
             }
+                transaction.Commit();
+            }
             return pipeNetworkParts;
         }
 
@@ -225,7 +224,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
             return ((Autodesk.AutoCAD.DatabaseServices.BlockTableRecord)transaction.GetObject(blockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead))
                 .Cast<Autodesk.AutoCAD.DatabaseServices.ObjectId>()
                 .Where(objectId => objectId.ObjectClass.IsDerivedFrom(Autodesk.AutoCAD.Runtime.RXObject.GetClass(typeof(ProfileViewPart))))
-                .Select(objectId => (ProfileViewPart)transaction.GetObject(objectId, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForWrite, false, true))
+                .Select(objectId => (ProfileViewPart)transaction.GetObject(objectId, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead, false, true))
                 .ToList();
         }
 
@@ -248,6 +247,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
             {
                 throw new System.ArgumentNullException("transaction");
             }
+            _profileViewParts = GetAllProfileViewParts(activeACADDocument.Database, transaction);
             List<Autodesk.AutoCAD.DatabaseServices.DBObject> result = new List<Autodesk.AutoCAD.DatabaseServices.DBObject>();
             // Picked parts only, kept in run order; the first and last entries are the run ends
             // the next pick is measured from.
