@@ -100,7 +100,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 				// model space to the selection set.
 				promptSelectionOptions.KeywordInput += delegate (object? sender, SelectionTextInputEventArgs e)
 				{
-					if (e.Input.Trim().Equals("All"))
+					if (e.Input.Trim().Equals("ALL", System.StringComparison.OrdinalIgnoreCase))
 					{
 						var blockTable = transaction.GetObject(Common.CADDoc.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
 						var blockTableRecord = transaction.GetObject(blockTable[BlockTableRecord.ModelSpace], OpenMode.ForRead) as BlockTableRecord;
@@ -205,7 +205,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 		}
 
 		/// <summary>
-		/// Collects every profile view pressure part in model space, opened for write with erased
+		/// Collects every profile view pressure part in model space, opened for read with erased
 		/// objects included. The caller keeps them in the static cache that is used for
 		/// highlighting.
 		/// </summary>
@@ -217,7 +217,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 		
 			List<ProfileViewPressurePart> profileViewPressureParts = (from objectId in partIds
 			                                                          where objectId.ObjectClass.IsDerivedFrom(RXObject.GetClass(typeof(ProfileViewPressurePart)))
-			                                                          select (ProfileViewPressurePart)transaction.GetObject(objectId, OpenMode.ForWrite, false, true)).ToList<ProfileViewPressurePart>();
+			                                                          select (ProfileViewPressurePart)transaction.GetObject(objectId, OpenMode.ForRead, false, true)).ToList<ProfileViewPressurePart>();
 			return profileViewPressureParts;
 		}
 		
