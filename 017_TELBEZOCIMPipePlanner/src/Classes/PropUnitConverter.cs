@@ -136,16 +136,16 @@ namespace TELBEZO.CIM.PipePlanner.Classes
             {
                 case Autodesk.Civil.PressureUnitType.Pascals:
                     // With feet drawing units pressure is taken as psi, so one psi gives about
-                    // 6894.757 Pa, while 0.6895 kPa matches the same ratio.
+                    // 6894.757 Pa, while 6.895 kPa matches the same ratio.
                     return unitType == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 6894.757000001181 : 1000;
                 case Autodesk.Civil.PressureUnitType.Kilopascal:
-                    return unitType == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 0.6895 : 1;
+                    return unitType == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 6.894757 : 1;
                 case Autodesk.Civil.PressureUnitType.Megapascal:
-                    return unitType == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 0 : 1;
+                    return unitType == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 0.006894757 : 0.001;
                 case Autodesk.Civil.PressureUnitType.PoundPerSquareInch:
-                    return unitType == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 1 : 0.00014503774389725826;
+                    return unitType == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 1 : 0.14503774389725826;
                 case Autodesk.Civil.PressureUnitType.Bar:
-                    return unitType == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 0.06894649751792609 : 0;
+                    return unitType == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 0.06894649751792609 : 0.01;
             }
 
             return 1;
@@ -153,8 +153,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 
         /// <summary>
         /// Returns how many square drawing units make one display area unit, e.g. one acre is 43560
-        /// sq ft in a feet drawing or about 4047 sq m otherwise. Types without a case,
-        /// SquareKilometer among them, give 1.
+        /// sq ft in a feet drawing or about 4047 sq m otherwise. Types without a case give 1.
         /// </summary>
         internal static double GetAreaUnitConversionFactor(Autodesk.Civil.AreaUnitType catchmentAreaUnits)
         {
@@ -166,13 +165,15 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 case Autodesk.Civil.AreaUnitType.Hectare:
                     return unitType == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 107639 : 10000;
                 case Autodesk.Civil.AreaUnitType.SquareFoot:
-                    return unitType == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 1 : 10.764;
+                    return unitType == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 1 : 0.0929;
+                case Autodesk.Civil.AreaUnitType.SquareKilometer:
+                    return unitType == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 1.0764e+07 : 1e+06;
                 case Autodesk.Civil.AreaUnitType.SquareMeter:
                     return unitType == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 10.764 : 1;
                 case Autodesk.Civil.AreaUnitType.SquareMile:
                     return unitType == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 2.788e+07 : 2.59e+06;
                 case Autodesk.Civil.AreaUnitType.SquareYard:
-                    return unitType == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 9 : 1.196;
+                    return unitType == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 9 : 0.8361;
             }
 
             return 1;
@@ -299,9 +300,9 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 case Autodesk.Civil.TimeUnitType.Hour:
                     return 1.0d;
                 case Autodesk.Civil.TimeUnitType.Day:
-                    return 0;
+                    return 1.0d / 24.0d;
                 case Autodesk.Civil.TimeUnitType.Year:
-                    return 0.0d;
+                    return 1.0d / 8760.0d;
             }
 
             return 60.0d;
