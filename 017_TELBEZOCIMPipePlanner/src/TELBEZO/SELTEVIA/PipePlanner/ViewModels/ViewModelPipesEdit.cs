@@ -108,7 +108,7 @@ namespace TELBEZO.SELTEVIA.PipePlanner.ViewModels
                 new { Name = x.Name.RemovePipeInWord().RemovePipeOutWord().Trim().RemoveDigits(), x.Group })
                       .Select(z => z.FirstOrDefault()).ToList())
                 {
-                    var pipeFlowAttribute = PartAttributes.Where(x => x.Name == propertyData.Name
+                    var pipeFlowAttribute = PartAttributes.Where(x => x.Name == propertyData.Name.RemovePipeInWord().RemovePipeOutWord().RemoveDigits().Trim()
                     && x.AttributeGroup.ReplaceUnderScoreToBlank() == propertyData.Group.ToString().RemoveStructureWord().RemovePipeWord()).FirstOrDefault();
 
 
