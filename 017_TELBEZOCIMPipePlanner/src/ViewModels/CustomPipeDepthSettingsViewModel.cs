@@ -153,9 +153,9 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
 
         internal bool IsDepthRangesUpdated()
         {
-            List<DepthRange> localDepthRanges = UserSettings.Default.DepthRangeSettings;
+            List<DepthRange> localDepthRanges = UserSettings.Default.DepthRangeSettings ?? new List<DepthRange>();
             List<DepthRange> viewModelDepthRange = DepthRanges.Select(d => d.Model).ToList();
-            // Differing counts mean a change; this assumes the stored list is not null.
+            // Differing counts mean a change; a missing stored list counts as empty.
             if (localDepthRanges.Count != viewModelDepthRange.Count)
             {
                 return true;
