@@ -308,13 +308,14 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels.UserControls
       // the table. A null list would throw here.
       foreach (var customCellValue in customCellValues)
       {
-        // Find looks up by the table's primary key. If no row matches, a new detached row is
-        // filled here, but the shown code never adds it to the table's Rows.
+        // Find looks up by the table's primary key. If no row matches, a new row with that id is
+        // created and added to the table's Rows.
         var dr = _dtMiddleGrid.Rows.Find(customCellValue.RowId);
         if (dr == null)
         {
           dr = _dtMiddleGrid.NewRow();
           dr["ID"] = customCellValue.RowId;
+          _dtMiddleGrid.Rows.Add(dr);
         }
         // A saved value may point to a row id that is not yet registered, for example a custom
         // part. It is registered as a custom part so the value has an owning row.
