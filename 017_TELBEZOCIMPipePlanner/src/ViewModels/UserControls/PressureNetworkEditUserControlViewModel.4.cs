@@ -55,6 +55,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels.UserControls
             }
             catch (Exception)
             {
+                throw;
             }
             finally
             {
