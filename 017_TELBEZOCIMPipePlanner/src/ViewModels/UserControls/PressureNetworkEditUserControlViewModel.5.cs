@@ -68,6 +68,7 @@ internal partial class PressureNetworkEditUserControlViewModel : CivilViewModelB
 
     private void RefillSheets(bool isFromUpdate = false)
     {
+        string? refillError = null;
         try
         {
             WbViewParts.GetLock();
@@ -116,18 +117,21 @@ internal partial class PressureNetworkEditUserControlViewModel : CivilViewModelB
         }
         catch (Exception ex)
         {
-
+            refillError = ex.Message;
         }
         finally
         {
             WbViewParts.ReleaseLock();
 
-            // This runs in finally, so the success message and progress value 101 are shown after
-            // an update even if filling failed.
+            // This runs in finally, so progress value 101 is shown after an update even if filling
+            // failed; the success message is shown only when filling did not fail.
             if(isFromUpdate)
             {
                 MainViewModel.UpdateProgressState(101, "Processing...", "Please wait...");
-                MessageHandler.ShowMessage("Drawing updated successfully", MessageBoxIcon.Information);
+                if (refillError is null)
+                    MessageHandler.ShowMessage("Drawing updated successfully", MessageBoxIcon.Information);
+                else
+                    MessageHandler.ShowMessage(refillError, MessageBoxIcon.Error);
                 
             }
         }
@@ -251,8 +255,8 @@ internal partial class PressureNetworkEditUserControlViewModel : CivilViewModelB
 
     /// <summary>
     /// A custom column starts as a double type and becomes string at the first value that does not
-    /// parse as a double. The method returns at that point, so later custom columns keep whatever
-    /// type they had.
+    /// parse as a double. Checking of that column stops at that point and the next custom column
+    /// is evaluated.
     /// </summary>
     private void SetCustomColumnTypeBasedOnValues()
     {
@@ -264,9 +268,9 @@ internal partial class PressureNetworkEditUserControlViewModel : CivilViewModelB
             foreach (DataRow row in _dtMiddleGrid.Rows)
             {
                 var val = row[column.ColumnName];
-                if (val == null || double.TryParse(val.ToString(), out _)) continue;
+                if (val == null || val is DBNull || string.IsNullOrEmpty(val.ToString()) || double.TryParse(val.ToString(), out _)) continue;
                 propertyItemInfo.DataType = AttributeDataType.StringAttribute;
-                return;
+                break;
             }
         }
     }
