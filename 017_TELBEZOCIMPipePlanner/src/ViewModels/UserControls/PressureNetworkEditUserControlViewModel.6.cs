@@ -308,14 +308,13 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels.UserControls
                 {
                     WbViewParts.EndEdit();
                     int totalRows = WorkSheetAll.UsedRange.RowCount;
-                    for (int i = 0; i < WbViewParts.RangeSelection.Rows.RowCount; i++)
+                    for (int i = WbViewParts.RangeSelection.Rows.RowCount - 1; i >= 0; i--)
                     {
                         if (WbViewParts.RangeSelection.Rows[i, 0].EntireRow.Row != 0 && WbViewParts.RangeSelection.Rows[i, 0].EntireRow.Row < totalRows)
                         {
-                            // Each pass deletes the selection's top row. The rows beneath shift up
-                            // into that position, so one pass per qualifying selected row removes
-                            // the whole block.
-                            WbViewParts.RangeSelection.Rows[0, 0].EntireRow.Delete();
+                            // Rows are deleted from the bottom of the selection upwards, so the
+                            // rows still to be visited keep their positions.
+                            WbViewParts.RangeSelection.Rows[i, 0].EntireRow.Delete();
                         }
                     }
                 }
@@ -481,8 +480,9 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels.UserControls
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                this.ExceptionHandler.Show(ex, "Unable to insert columns", WindowHandle);
             }
             finally
             {
