@@ -18,17 +18,18 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels.UserControls
         // Returns a new available custom parts column heading
         private string GetNewColumnHeading()
         {
-            // Regex.IsMatch looks for "C" followed by a digit anywhere in the name, so any
+            // Regex.IsMatch looks for a name made of "C" followed only by digits, so any
             // matching custom property moves the search on to the numbering below. Only when none
             // exists does numbering start at C1.
-            if (!PropertiesAddedToWorkbook.Any(p => p.IsCustomProperty && Regex.IsMatch(p.Name, @"C\d")))
+            if (!PropertiesAddedToWorkbook.Any(p => p.IsCustomProperty && Regex.IsMatch(p.Name, @"^C\d+$")))
             {
                 return "C1";
             }
 
-            // The number is read from the second character onward of every custom property name.
+            // The number is read from the second character onward of every custom property name
+            // that follows that pattern.
             // For example, C1 and C4 give a maximum of 4, so the next heading is C5.
-            var max = PropertiesAddedToWorkbook.Where(p => p.IsCustomProperty)
+            var max = PropertiesAddedToWorkbook.Where(p => p.IsCustomProperty && Regex.IsMatch(p.Name, @"^C\d+$"))
                 .Select(c => int.Parse(c.Name.Substring(1))).Max();
 
             return "C" + ++max;
