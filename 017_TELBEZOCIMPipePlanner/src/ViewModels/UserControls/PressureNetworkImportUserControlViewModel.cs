@@ -613,8 +613,9 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels.UserControls
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ExceptionHandler.Show(ex, "Error in filling the grid", WindowHandle);
             }
             finally
             {
@@ -697,7 +698,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels.UserControls
                                             // part kind, or to both kinds, are written. The column
                                             // name has its pipe, fitting, appurtenance and rule
                                             // words removed before matching.
-                                            var pressureNetworkPartAttribute = Common.CMPressureNetworkPartAttributes.Where(x => !x.IsReadOnly && (x.PressureNetworkType == partType || x.PressureNetworkType == TELBEZO.CIM.PipePlanner.Enums.NetworkType.Both) && (x.Name.ToUpper().Equals(columnName.RemovePressurePipeWord().RemovePressureFittingWord().RemovePressureAppurtenanceWord().Trim().RemoveRuleWord()) || x.DisplayName.Replace("\n", " ").ToUpper().Equals(columnName))).FirstOrDefault();
+                                            var pressureNetworkPartAttribute = Common.CMPressureNetworkPartAttributes.Where(x => !x.IsReadOnly && (x.PressureNetworkType == partType || x.PressureNetworkType == TELBEZO.CIM.PipePlanner.Enums.NetworkType.Both) && (x.Name.ToUpper().Equals(columnName.RemovePressurePipeWord().RemovePressureFittingWord().RemovePressureAppurtenanceWord().Trim().RemoveRuleWord().ToUpper()) || x.DisplayName.Replace("\n", " ").ToUpper().Equals(columnName.ToUpper()))).FirstOrDefault();
 
                                             if (pressureNetworkPartAttribute != null)
                                             {
