@@ -258,8 +258,9 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ExceptionHandler.Show(ex, "Unable to insert rows,", WindowHandle);
             }
             finally
             {
