@@ -220,7 +220,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         {
             // Stops without changes when the selection cannot move, so the neighbour lookups below
             // never reach past the used range.
-            if (!rangeSelection.IsValidRowFoundToMove(WbViewParts.ActiveWorksheet.UsedRange.RowCount, true))
+            if (!rangeSelection.IsValidRowFoundToMove(WbViewParts.ActiveWorksheet.UsedRange.RowCount, bMoveUp))
                 return;
 
             if (bMoveUp)
