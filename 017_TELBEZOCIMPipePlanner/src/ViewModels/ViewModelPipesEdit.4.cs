@@ -379,8 +379,8 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                                 var drr = PipeNetworkPartsAddedToWorkbook.Where(x => x.NetworkPartId == long.Parse(dr[0].ToString())).FirstOrDefault();
                                 if (drr != null)
                                 {
-                                    // A failure on one part is swallowed so the remaining rows are
-                                    // still written inside the same transaction.
+                                    // A failure on one part is passed to the outer handler, which
+                                    // ends the whole update before anything is committed.
                                     try
                                     {
                                         DBObject part = Common.GetDbObjectFromHandleWriteMode(drr.NetworkPartId, acTran);
@@ -430,13 +430,14 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                                     }
                                     catch (Exception)
                                     {
+                                        throw;
                                     }
                                 }
 
                                 ProgressReporter.RaiseProgressEvent(e, "Processing...", "Please wait...", ((count++ * 95) / num));
                             }
 
-                            // The transaction is committed even if some rows failed. Regen and
+                            // The transaction is committed only when no row failed. Regen and
                             // UpdateScreen then make the edited parts redraw before the grid is
                             // reloaded.
                             acTran.Commit();
