@@ -96,7 +96,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                         var originalProperty = PartAttributes.Where(x => x.Name == atribute.Name.RemoveDigits() && x.AttributeGroup == (atribute.Group.ToString().Contains(AttributeGroup.Pipe_In.ReplaceUnderScoreToBlank()) ? AttributeGroup.Pipe_In : AttributeGroup.Pipe_Out)).FirstOrDefault();
 
                         //If there is only one property exists, then we have to set property visible true bcz no other part will not added.
-                        if (PropertiesAddedToWorkbook.Where(x => x.Group.ToString().Contains(originalProperty.AttributeGroup.ReplaceUnderScoreToBlank()) && x.Name.Contains(originalProperty.Name)).Count() == 1)
+                        if (originalProperty != null && PropertiesAddedToWorkbook.Where(x => x.Group.ToString().Contains(originalProperty.AttributeGroup.ReplaceUnderScoreToBlank()) && x.Name.Contains(originalProperty.Name)).Count() == 1)
                         {
                             var originalProp = PropertyItemListAll.FirstOrDefault(p => p.Id == originalProperty.Id);
 
@@ -125,7 +125,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                         var originalProperty = PartAttributes.Where(x => x.Name == colInfo.Item1.RemoveDigits() && x.AttributeGroup == AttributeGroup.Catchment).FirstOrDefault();
 
                         //If there is only one property exists, then we have to set property visible true bcz no other part will not added.
-                        if (PropertiesAddedToWorkbook.Where(x => x.Group.ToString().Contains(originalProperty.AttributeGroup.ReplaceUnderScoreToBlank()) && x.Name.Contains(originalProperty.Name)).Count() == 1 && !updateFromOptionForm)
+                        if (originalProperty != null && PropertiesAddedToWorkbook.Where(x => x.Group.ToString().Contains(originalProperty.AttributeGroup.ReplaceUnderScoreToBlank()) && x.Name.Contains(originalProperty.Name)).Count() == 1 && !updateFromOptionForm)
                         {
                             var originalProp = PropertyItemListAll.FirstOrDefault(p => p.Id == originalProperty.Id);
 
