@@ -58,12 +58,13 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             foreach (CustomCellValue value in customCellValues)
             {
                 DataRow isRowExistsInMiddileGrid = _dtMiddleGrid.Rows.Find(value.RowId);
-                // A row id missing from the table gets a new row, but NewRow does not add it to
-                // Rows, so values written to it are not kept in the table.
+                // A row id missing from the table gets a new row, which is added to Rows so the
+                // values written to it are kept in the table.
                 if (isRowExistsInMiddileGrid == null)
                 {
                     isRowExistsInMiddileGrid = _dtMiddleGrid.NewRow();
                     isRowExistsInMiddileGrid["ID"] = value.RowId;
+                    _dtMiddleGrid.Rows.Add(isRowExistsInMiddileGrid);
                 }
 
                 // An unknown row id is treated as a custom part under CustomPartPipeNetworkId,
