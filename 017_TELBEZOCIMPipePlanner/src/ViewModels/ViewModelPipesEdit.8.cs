@@ -149,15 +149,15 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
 
         private string GetNewColumnHeading()
         {
-            // The pattern is unanchored, so any custom name containing C followed by a digit
+            // The pattern is anchored, so only a custom name of C followed only by digits
             // counts.
-            if (!PropertiesAddedToWorkbook.Any(p => p.IsCustomProperty && Regex.IsMatch(p.Name, @"C\d")))
+            if (!PropertiesAddedToWorkbook.Any(p => p.IsCustomProperty && Regex.IsMatch(p.Name, @"^C[0-9]+\z")))
                 return "C1";
             else
             {
-                // Every custom property name is parsed from its second character on. Example: C1
+                // Every matching custom property name is parsed from its second character on. Example: C1
                 // and C3 give C4, so gaps are never refilled.
-                var newNumber = PropertiesAddedToWorkbook.Where(p => p.IsCustomProperty).Select(c => int.Parse(c.Name.Substring(1))).Max();
+                var newNumber = PropertiesAddedToWorkbook.Where(p => p.IsCustomProperty && Regex.IsMatch(p.Name, @"^C[0-9]+\z")).Select(c => int.Parse(c.Name.Substring(1))).Max();
                 return $"C{newNumber + 1}";
             }
         }
