@@ -387,17 +387,16 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 {
                     WbViewParts.EndEdit();
                     var usedRangeCount = WorkSheetAll.UsedRange.RowCount;
-                    for (var r = 0; r < WbViewParts.RangeSelection.Rows.RowCount; r++)
+                    for (var r = WbViewParts.RangeSelection.Rows.RowCount - 1; r >= 0; r--)
                     {
                         if (WbViewParts.RangeSelection.Rows[r, 0].EntireRow.Row == 0 ||
                             WbViewParts.RangeSelection.Rows[r, 0].EntireRow.Row >= usedRangeCount)
                         {
                             continue;
                         }
-                        // Always deletes the first row of the selection. Each delete shifts the
-                        // remaining rows up, so repeating on index 0 works through the selection,
-                        // and the loop count comes from the selection's row count.
-                        WbViewParts.RangeSelection.Rows[0, 0].EntireRow.Delete();
+                        // Deletes the selected rows from the last to the first. Each delete only
+                        // shifts rows below it, so the rows still to be visited keep their index.
+                        WbViewParts.RangeSelection.Rows[r, 0].EntireRow.Delete();
                     }
                 }
             }
