@@ -55,11 +55,11 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 {
                     WbSelectView.ActiveWorksheet.Cells.Clear();
                     WbSelectView.ActiveWorksheet.Name = sheetName;
-                    // Indexes from the top-left cell, assuming the used range starts at the first
-                    // row and column.
-                    for (int i = 0; i < sheet.UsedRange.RowCount; i++)
+                    // Indexes from the top-left cell through the last row and column of the used
+                    // range.
+                    for (int i = 0; i < sheet.UsedRange.Row + sheet.UsedRange.RowCount; i++)
                     {
-                        for (int j = 0; j < sheet.UsedRange.ColumnCount; j++)
+                        for (int j = 0; j < sheet.UsedRange.Column + sheet.UsedRange.ColumnCount; j++)
                         {
                             WbSelectView.ActiveWorksheet.Cells[i, j].Value = sheet.Cells[i, j].Value;
                             WbSelectView.ActiveWorksheet.Cells[i, j].Borders.Color = sheet.Cells[i, j].Borders.Color;
