@@ -177,9 +177,9 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                                 }
                             }
                             IdMapping mapping = new IdMapping();
-                            // DuplicateRecordCloning.Ignore keeps existing definitions of the same
-                            // name, so already present blocks are not redefined by this call.
-                            tempDb.WblockCloneObjects(sourceBlockIds, database.BlockTableId, mapping, DuplicateRecordCloning.Ignore, false);
+                            // DuplicateRecordCloning.Replace overwrites existing definitions of the same
+                            // name, so already present blocks are redefined by this call.
+                            tempDb.WblockCloneObjects(sourceBlockIds, database.BlockTableId, mapping, DuplicateRecordCloning.Replace, false);
                             editor.WriteMessage(MessageTranslations.DialogMessages.Error + Common.BEEMGJBABEEKNPLLACJJBIJPBPOGHEGPDGHE() + MessageTranslations.DialogMessages.BlockWasLoaded);
                         }
                     }
