@@ -186,6 +186,11 @@ namespace TELBEZO.CIM.SheetGenerator.Classes.Handlers
                 filterSettings = objectType.FilterSettingsAlignments;
             }
 
+            if (filterSettings == null)
+            {
+                filterSettings = new FilterSettings();
+            }
+
             try
             {
                 if (objectTypeList != null)
@@ -195,7 +200,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes.Handlers
                     {
                         // Same flags as the dialog path but with multi-select off. The settings
                         // object is updated in place, so the returned reference is the one held on
-                        // objectType.
+                        // objectType, unless none was stored there and a fresh one is used.
                         filterObjectUpdater.UpdateFilterObjects(filterSettings, objectTypeList, allowSelectYourself, false, false, false);
 
                     }
