@@ -73,7 +73,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
 
         /// <summary>
         /// The finalizer unhooks the point monitor and turns forced picking off; Dispose does
-        /// neither, so this cleanup waits for garbage collection unless Dispose is never called.
+        /// the same and suppresses it, so it only runs when Dispose is never called.
         /// </summary>
         ~MyBlockInsertJig()
         {
@@ -260,13 +260,15 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
 
         bool m_disposed = false;
         /// <summary>
-        /// Only sets the flag; the editor hooks are released in the finalizer, which
-        /// SuppressFinalize then stops from running.
+        /// Unhooks the point monitor, turns forced picking off and sets the flag, so the
+        /// finalizer is not needed.
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
             if (!this.m_disposed)
             {
+                    CurEditor.PointMonitor -= Editor_PointMonitor;
+                    CurEditor.TurnForcedPickOff();
                     this.m_disposed = true;
             }
         }
