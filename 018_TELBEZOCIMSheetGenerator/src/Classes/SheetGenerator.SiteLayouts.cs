@@ -184,10 +184,13 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                                     using (Viewport viewport = transaction.GetObject(viewportId, OpenMode.ForWrite) as Viewport)
                                     {
                                         SheetGenerator.AssignDesignToObject(transaction, SheetGeneratorEntityType.Viewport, viewport.Id, viewshapePolyline.ObjectId, planGroup);
-                                        // The view is zoomed to the viewport's own paper space
-                                        // rectangle: centre plus or minus half the width and half
-                                        // the height.
-                                        SheetGenerator.ZoomViewportToLimits(transaction, viewportId, viewport.CenterPoint.X - (viewport.Width / 2), viewport.CenterPoint.X + (viewport.Width / 2), viewport.CenterPoint.Y - (viewport.Height / 2), viewport.CenterPoint.Y + (viewport.Height / 2), 0, 0);
+                                        // The view is zoomed to the model space extents of the
+                                        // view shape.
+                                        using (Entity viewshapeEntity = transaction.GetObject(viewshapePolyline.ObjectId, OpenMode.ForRead) as Entity)
+                                        {
+                                            Extents3d viewshapeExtents = viewshapeEntity.GeometricExtents;
+                                            SheetGenerator.ZoomViewportToLimits(transaction, viewportId, viewshapeExtents.MinPoint.X, viewshapeExtents.MaxPoint.X, viewshapeExtents.MinPoint.Y, viewshapeExtents.MaxPoint.Y, 0, 0);
+                                        }
                                         // The outline, restriction boundaries, matchlines and
                                         // north arrows all read the viewport after it is sized and
                                         // zoomed, so they must follow the zoom.
