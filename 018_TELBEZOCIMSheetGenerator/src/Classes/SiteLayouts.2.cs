@@ -137,7 +137,8 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                                             Autodesk.AutoCAD.DatabaseServices.LayoutManager.Current.LayoutCopied += NotifySleepLoop;
                                             // The loop repeats until LayoutCopied fires. A failed
                                             // copy deletes any partial tab of that name and tries
-                                            // again, so a copy that never succeeds keeps looping.
+                                            // once more; a second failure ends work on this drawing.
+                                            bool copyRetried = false;
                                             do
                                             {
                                                 GJAJHHBCPOAKDKCONOLFDJGCGCAAKOLIKMFP = true;
@@ -159,6 +160,12 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                                                     DeleteLayoutIfExists(SiteReference.GetLayoutTabName());                                                               
                                                 }
 
+                                                if (GJAJHHBCPOAKDKCONOLFDJGCGCAAKOLIKMFP && copyRetried)
+                                                {
+                                                    Autodesk.AutoCAD.DatabaseServices.LayoutManager.Current.LayoutCopied -= NotifySleepLoop;
+                                                    throw new InvalidOperationException(string.Format("Could not copy layout {0}", SiteReference.GetLayoutTabName()));
+                                                }
+                                                copyRetried = true;
                                             }
                                             while (GJAJHHBCPOAKDKCONOLFDJGCGCAAKOLIKMFP);
 
@@ -296,7 +303,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                                             {
                                                 // Each layout is made current before its matchline
                                                 // blocks are created in it.
-                                                Autodesk.AutoCAD.DatabaseServices.LayoutManager.Current.CurrentLayout = layoutReference.LayoutName;
+                                                Autodesk.AutoCAD.DatabaseServices.LayoutManager.Current.CurrentLayout = layoutReference.GetLayoutTabName();
                                                 result.SetMessage(MessageType.Information, string.Format("Updating layout {0}", layoutReference.GetLayoutTabName()), 1);
                                                 List<SheetGeneratorSitePolyline> requiredPolylines = layoutReference.GetContainedPolylines(relatedLayoutDocument.SitePolylines);
                                                 CreateMatchlineBlocks(updateLayoutViewportBlockTransaction, relatedLayoutDocument, layoutReference, requiredPolylines,
