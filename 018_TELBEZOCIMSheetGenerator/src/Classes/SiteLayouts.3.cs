@@ -501,7 +501,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
       // Find based on drawing units
       var annotationScales = contextCollection.OfType<AnnotationScale>();
       selectedAnnotationScale = annotationScales.Where(x => x.PaperUnits == (double)1).
-        Where(x => x.DrawingUnits == annotationRatio).FirstOrDefault();
+        Where(x => x.DrawingUnits == scale).FirstOrDefault();
 
 
       if (selectedAnnotationScale == null)
