@@ -323,12 +323,18 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static IEnumerable<AcSmSheet> GetSheets(IAcSmEnumComponent enumerator)
         {
-            // Walks the COM enumerator until Next returns null. The cast throws if the enumerator
-            // returns a component that is not a sheet.
+            // Walks the COM enumerator until Next returns null. Subsets are walked in place, so
+            // their sheets come back in enumeration order.
             for (; ; ) {
                 IAcSmComponent component = enumerator.Next();
                 if (component == null) {
                     break;
+                }
+                if (component is IAcSmSubset subset) {
+                    foreach (AcSmSheet subsetSheet in GetSheets(subset.GetSheetEnumerator())) {
+                        yield return subsetSheet;
+                    }
+                    continue;
                 }
                 yield return (AcSmSheet)component;
             }
