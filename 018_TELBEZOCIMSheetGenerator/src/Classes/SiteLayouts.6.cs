@@ -157,7 +157,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                 {
                     //  get sheet..
                     var sheet = GetSheetForSiteLayout(siteLayout, sheetSet);
-                    // A sheet with no match takes the next number past the current top-level
+                    // A sheet with no match takes the next number past the current sheet
                     // count; each unmatched layout bumps the count, so three new layouts in a set
                     // of five sheets get 6, 7 and 8.
                     var sheetNumber = sheet != null ? sheet.GetNumber() : (++drawingCount).ToString();
@@ -233,12 +233,16 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
             var sheetEnumerator = sheetSet.GetSheetEnumerator();
             while (true)
             {
-                // Stops at the first entry that is not a sheet, so a subset or the end of the
-                // enumeration ends the count and sheets nested in subsets are not counted.
-                if (!(sheetEnumerator.Next() is AcSmSheet))
+                // Stops at the end of the enumeration; sheets nested in subsets are counted
+                // too.
+                var next = sheetEnumerator.Next();
+                if (next == null)
                     break;
 
-                drawingCount++;
+                if (next is AcSmSheet)
+                    drawingCount++;
+                else if (next is IAcSmSubset subset)
+                    drawingCount += GetSheets(subset.GetSheetEnumerator()).Count();
             }
 
             return drawingCount;
