@@ -114,7 +114,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                             result.SetMessage(MessageType.Information, string.Format("Saving new sheet {0}", paths.drawingPath), 0); //Update the result
                             result.AddEntry("Beginning layout creation");
                             List<SheetGeneratorSitePolyline> createdPolylines = new List<SheetGeneratorSitePolyline>();
-                            using (Database db = newDocument.Database)
+                            Database db = newDocument.Database; //Owned by the open document, which is saved and closed in the second pass
                             {
                                 using (newDocument.LockDocument())
                                 {
@@ -140,12 +140,14 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                                             // removed right after its copy loop, so it is attached
                                             // only while a copy for this reference is in progress.
                                             LayoutManager.Current.LayoutCopied += OnLayoutCopied;
+                                            bool copyRetried = false;
+                                            try
+                                            {
                                             do
                                             {
                                                 // Set before every copy attempt; OnLayoutCopied is
                                                 // expected to clear it, so the loop repeats the copy
-                                                // until that event fires. If the event never fires,
-                                                // this loop does not end.
+                                                // until that event fires, at most twice.
                                                 _mLayoutCopyPending = true;
                                                 try {
                                                     LayoutManager.Current.CopyLayout(createSettings.LayoutName,reference.GetLayoutName()); //Copy the template layout to the new name
@@ -153,13 +155,20 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                                                 catch (Exception) { 
                                                     // A failed copy removes any partly created layout
                                                     // with the target name, so the next pass of the loop
-                                                    // can copy to the same name again.
+                                                    // can copy to the same name again; a second failure
+                                                    // is passed on.
                                                     RemoveLayout(reference.GetLayoutName());
+                                                    if (copyRetried) throw;
                                                 }
-                                                catch (AccessViolationException) { RemoveLayout(reference.GetLayoutName()); }
-                                                catch (System.Exception) { RemoveLayout(reference.GetLayoutName()); }
+                                                catch (AccessViolationException) { RemoveLayout(reference.GetLayoutName()); if (copyRetried) throw; }
+                                                catch (System.Exception) { RemoveLayout(reference.GetLayoutName()); if (copyRetried) throw; }
+                                                copyRetried = true;
                                             } while (_mLayoutCopyPending);
-                                            LayoutManager.Current.LayoutCopied -= OnLayoutCopied;
+                                            }
+                                            finally
+                                            {
+                                                LayoutManager.Current.LayoutCopied -= OnLayoutCopied;
+                                            }
                                             Layout parentLayout = LayoutManager.Current.GetLayoutId(reference.GetLayoutName()).GetObject(OpenMode.ForWrite) as Layout; //Get the newly copied layout (we do it this way so we don't run the risk of extra spaces added to the end of a name if an invalid character was there)
                                             try
                                             {
@@ -192,7 +201,6 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                                     db.SaveAs(paths.drawingPath, db.SecurityParameters); //No need to reload, all of the data we use is stored in settings and on the disk.
                                     result.SetMessage(MessageType.Information, string.Format("Saved drawing {0}", paths.drawingPath), 0);
                                 }
-                                db.Dispose();
                             }
                         }
                         catch (System.Exception ex)
