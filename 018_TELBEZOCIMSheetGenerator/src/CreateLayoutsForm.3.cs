@@ -172,7 +172,13 @@ namespace TELBEZO.CIM.SheetGenerator {
 
             // Expects at least one selected row whose first cell holds a SheetGeneratorPolyline;
             // only that first selected row is highlighted.
+            if (LayoutProperties.SelectedRows.Count == 0) {
+                return;
+            }
             SheetGeneratorPolyline targetPolyline = LayoutProperties.SelectedRows[0].Cells[0].Value as SheetGeneratorPolyline;
+            if (targetPolyline == null) {
+                return;
+            }
 
             using (var lockDoc = Document.LockDocument()) {
                 using (Transaction transaction = Document.Database.TransactionManager.StartTransaction()) {
