@@ -298,9 +298,9 @@ namespace TELBEZO.CIM.SheetGenerator
                                     if (processResult != null)
                                     {
                                         processResult.LogResult(Document.Editor);
-                                        // The form closes only when the result reports an error;
-                                        // with no result, or a clean one, it stays open.
-                                        closeFormOnExit = processResult.HasError;
+                                        // The form closes only when the result reports no error;
+                                        // with no result, or a failed one, it stays open.
+                                        closeFormOnExit = !processResult.HasError;
                                     }
                                 }
                             }
@@ -421,7 +421,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
             // The create-new sheet set option is only switched on here, never off; its disabled
             // state is left to other code.
-            if (AutoCADLayoutsRadioButton.Checked && UtilityFunctions.CanCreateNewSheetSet())
+            if (DrawingSheetSetRadioButton.Checked && UtilityFunctions.CanCreateNewSheetSet())
             {
                 SheetSetCreateNewRadioButton.Enabled = true;
             }
