@@ -219,11 +219,11 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
           UserSettings.GetInstance().CreateSiteLayoutsFormWindowSize = Size;
         }
         UserSettings.GetInstance().Save();
-				SheetGenerator.SaveSite(Document.Database, GetCurrentSite());
-				// Writing settings and plan groups into the drawing database from a modeless form
-				// needs a document lock.
+				// Writing the site, settings and plan groups into the drawing database from a
+				// modeless form needs a document lock.
 				using (Document.LockDocument())
 				{
+					SheetGenerator.SaveSite(Document.Database, GetCurrentSite());
 					SheetGenerator.SaveSiteSettings(Document.Database, a2);
 					SheetGenerator.SavePlanGroups(Document.Database, GetPlanGroups());
 				}
@@ -356,7 +356,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 			previousPlanGroupIndex = planGroupComboBox.SelectedIndex;
       // Only block definitions already used by this site's print-area block references are
       // offered, and duplicate references are collapsed first.
-      var printAreaBlockDefinitions = SheetGenerator.GetSiteBlockReferences(Document.Database, SheetGeneratorEntityType.ModelPrintAreaBlock, ObjectHostStatus.All, GetCurrentSite()).Select((SheetGeneratorSiteBlockReference X) => X.BlockReferenceId).Distinct().ToList();
+      var printAreaBlockDefinitions = SheetGenerator.GetSiteBlockReferences(Document.Database, SheetGeneratorEntityType.ModelPrintAreaBlock, ObjectHostStatus.All, GetCurrentSite()).Select((SheetGeneratorSiteBlockReference X) => GetBlockDefinitionId(X.BlockReferenceId)).Distinct().ToList();
 			var list = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.All).Where((AutoCADBlockDefinition X) => printAreaBlockDefinitions.Contains(X.BlockDefinitionId)).Select(X => X.Name).ToList();
 			ControlsHelpers.FillComboBox(printAreaBlockComboBox, list, false);
 			ControlsHelpers.FillComboBox(matchlineBlockComboBox, SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.Direct).Select(X => X.Name).ToList(), false);
@@ -373,6 +373,14 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
 			List<string> list4 = SheetGenerator.GetViewportScales(Document.Database);
 			ControlsHelpers.FillComboBox(viewportScaleComboBox, list4, false);
 		}
+
+    private static ObjectId GetBlockDefinitionId(ObjectId a)
+    {
+      using (Transaction tr = a.Database.TransactionManager.StartOpenCloseTransaction())
+      {
+        return ((BlockReference)tr.GetObject(a, OpenMode.ForRead)).DynamicBlockTableRecord;
+      }
+    }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private LayoutStorageType GetLayoutStorageMode()
