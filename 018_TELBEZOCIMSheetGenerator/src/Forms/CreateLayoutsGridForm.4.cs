@@ -207,8 +207,13 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         private void DataGridView_SelectionChanged(object sender, EventArgs e)
         {
             ClearCurrentRowColors();
-            // Cell 0 is expected to hold the site polyline. This assumes at least one selected
-            // row, which full-row selection normally guarantees.
+            // Cell 0 is expected to hold the site polyline. With no selected row there is nothing
+            // to highlight.
+            if (dataGridView.SelectedRows.Count == 0)
+            {
+                return;
+            }
+
             var sheetGeneratorSitePolyline = dataGridView.SelectedRows[0].Cells[0].Value as SheetGeneratorSitePolyline;
 
             // The document lock is needed because the transaction is started from a modeless form
