@@ -77,7 +77,10 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                     SheetGenerator.UPDATE_ALL_LAYOUTS(Document.Database, SelectedLayouts());
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                Common.ShowException(ex, "SaveSettingsAndUpdateLayouts Failed", this);
+            }
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
