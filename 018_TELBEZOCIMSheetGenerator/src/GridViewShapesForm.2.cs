@@ -353,12 +353,13 @@ namespace TELBEZO.CIM.SheetGenerator
                     // transaction.
                     planDatabaseTransaction.Commit();               // Save changes to the database
                 }
-                // The dialog closes only after a successful commit. Any exception is swallowed,
-                // which leaves the dialog open with no message.
+                // The dialog closes only after a successful commit. Any exception is reported,
+                // and the dialog stays open.
                 Close();
             }
-            catch
+            catch (Exception ex)
             {
+                Common.ShowException(ex, "Clear plan", this);
             }
         }
 
