@@ -97,10 +97,10 @@ namespace TELBEZO.CIM.SheetGenerator
                             //begin copying, etc
                             result.LogMessage("Populating Drawing.");
                             var polys = new List<SheetGeneratorPolyline>();
-                            // Disposing the database at the end of this block ends its use for
-                            // this pass. The second loop reads the database again through the
+                            // The database belongs to the document and is not disposed here.
+                            // The second loop reads the database again through the
                             // stored document.
-                            using (Database db = this.HEOJAJCOABEFHGPNPKHNACBDBMAKLCCKLDBI.Database)
+                            Database db = this.HEOJAJCOABEFHGPNPKHNACBDBMAKLCCKLDBI.Database;
                             using (var documentLock = this.HEOJAJCOABEFHGPNPKHNACBDBMAKLCCKLDBI.LockDocument())
                             {
                                 // if a north arrow block is specified, add the block table record to this database and get the modelspace object id
@@ -317,8 +317,8 @@ namespace TELBEZO.CIM.SheetGenerator
 
 
                                 result.LogMessage("  Save new drawing");
-                                this.HEOJAJCOABEFHGPNPKHNACBDBMAKLCCKLDBI.Database.SaveAs(path, true, DwgVersion.AC1032,
-                    this.HEOJAJCOABEFHGPNPKHNACBDBMAKLCCKLDBI.Database.SecurityParameters);
+                                db.SaveAs(path, true, DwgVersion.AC1032,
+                    db.SecurityParameters);
 
 
                                 // The data entry is removed only after a successful save, so a
