@@ -389,6 +389,9 @@ namespace TELBEZO.CIM.SheetGenerator
                                 // This is set only when a print area block matched the viewshape.
                                 // Otherwise the message below is recorded.
                                 InputViewportUsed = true;
+                            }
+                            else
+                            {
                                 ProcessResult.AddProcessStatus(MessageType.Information, String.Format("Warning: Failed to associate the original viewshape '{0}' with a corresponding print area block.", ViewshapePolyline.GetLayoutPageNumber()), 2);
                             }
                         }
