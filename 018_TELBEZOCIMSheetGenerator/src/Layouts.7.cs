@@ -60,7 +60,7 @@ namespace TELBEZO.CIM.SheetGenerator
                                     {
                                         // Only parts drawn in this profile view count. Parts of
                                         // the same network shown in other views are ignored.
-                                        if (part.GetProfileViewsDisplayingMe().Contains(pvProperties.ViewOid))
+                                        if (part.NetworkId == matchingPipeNetwork.ObjectId && part.GetProfileViewsDisplayingMe().Contains(pvProperties.ViewOid))
                                         {
                                             double atStation;
                                             var curStationRange = SheetGenerator._GetStationsInOutForPipeNetwork(acAlignment, part, out atStation);
@@ -236,9 +236,8 @@ namespace TELBEZO.CIM.SheetGenerator
                 {
                     var layout = sheet.GetLayout();
                     var curLr = layoutsToUse.FirstOrDefault(lr => {
-                        // This match compares the drawing path and the original layout name
-                        // exactly, with case significant.
-                        return string.Equals(lr.DrawingPath, sheet.GetLayout().GetFileName()) && string.Equals(lr.OriginalLayout, sheet.GetLayout().GetName());
+                        // This match uses the same relative path and layout name test as IsMatch.
+                        return IsMatch(sheet, lr);
                     });
                     var aInfo = new AdjacentSheetInfo(sheet.GetObjectId().GetHandle(), layout.GetFileName(), layout.GetName());
 
@@ -459,13 +458,17 @@ namespace TELBEZO.CIM.SheetGenerator
             while (true)
             {
                 var obj = sheetEnumerator.Next();
-                // Counting ends at the first component that is not a sheet, such as a subset. Only
-                // the sheets before it are counted, and sheets inside subsets are never counted.
+                // Counting ends when the enumerator is exhausted. Sheets inside subsets are
+                // counted too.
                 if (obj is AcSmSheet)
                 {
                     ret++;
                 }
-                else
+                else if (obj is AcSmSubset subset)
+                {
+                    ret += _GetSheetsIterator(subset.GetSheetEnumerator()).Count();
+                }
+                else if (obj == null)
                 {
                     break;
                 }
