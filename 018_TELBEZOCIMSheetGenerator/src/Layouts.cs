@@ -157,10 +157,10 @@ namespace TELBEZO.CIM.SheetGenerator
                             processResult.AddMessage("Creating port north preamble.");
 
                             var VerticalVPsPolylines = new List<SheetGeneratorPolyline>();
-                            // Disposing this database only ends the using block. The Document it
-                            // came from stays in listOfGeneratedLocalDocuments, and the second
-                            // pass reopens its Database property.
-                            using (var localDatabase = loadedDocument.Database)
+                            // This database is not disposed here. The Document it came from stays
+                            // in listOfGeneratedLocalDocuments, and the second pass reuses its
+                            // Database property.
+                            var localDatabase = loadedDocument.Database;
                             {
                                 using (loadedDocument.LockDocument())
                                 {
@@ -187,18 +187,19 @@ namespace TELBEZO.CIM.SheetGenerator
                                             LayoutManager.Current.LayoutCopied += new LayoutCopiedEventHandler(preventCreationOfDuplicateLayouts);
 
                                             // Each copy attempt starts by setting this flag, and
-                                            // the loop repeats until something clears it. Only the
-                                            // LayoutCopied handler can end the loop, so if a copy
-                                            // never raises that event and never clears the flag,
-                                            // the loop does not exit.
+                                            // the loop repeats until something clears it. The loop
+                                            // also ends when two copy attempts in a row throw.
+                                            var previousCopyFailed = false;
                                             do
                                             {
                                                 // The flag is set before the CopyLayout call so the
                                                 // copy event can reset it during the call.
                                                 _needToCreateBrandNewLayout = true;
+                                                var copyFailed = true;
                                                 try
                                                 {
                                                     LayoutManager.Current.CopyLayout(createSettings.LayoutName, layout.GetName());
+                                                    copyFailed = false;
                                                 }
                                                 catch (Autodesk.AutoCAD.Runtime.Exception)
                                                 {
@@ -215,6 +216,8 @@ namespace TELBEZO.CIM.SheetGenerator
                                                     // The copy failed, remove the duplicates before trying again
                                                     RemoveDuplicateLayouts(layout.GetName());
                                                 }
+                                                if (copyFailed && previousCopyFailed) break;
+                                                previousCopyFailed = copyFailed;
                                             } while (_needToCreateBrandNewLayout);
 
                                             // This detaches a handler built from the same method.
@@ -268,7 +271,6 @@ namespace TELBEZO.CIM.SheetGenerator
                                     localDatabase.SaveAs(newDrawingPath, localDatabase.SecurityParameters);
                                     processResult.AddMessage(MessageType.Information, $"File {newDrawingPath} saved", 0);
                                 }
-                                localDatabase.Dispose();
                             }
                         }
                         catch (System.Exception e)
