@@ -117,7 +117,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
 		internal ProcessResult LoadProcess(List<SheetGeneratorBaseDBObject> matchLineSheetGeneratorBaseDBObjects)
 		{
-			var result = new ProcessResult(false, this.document.Editor);
+			var result = new ProcessResult(false, this.document?.Editor);
 			bool shouldShowOccasionalWarnings = true;
 
 			if (this.HasRequiredObjects())
