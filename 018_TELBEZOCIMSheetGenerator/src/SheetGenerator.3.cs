@@ -400,6 +400,10 @@ namespace TELBEZO.CIM.SheetGenerator
                 {
                     // Find the one that is a print area
                     var prtAreaBlock = planPrintAreaBlockReferenceCandidates.Where(v => v.PlanCoordinateExtent.IntersectWith(viewShp.PlanCoordinateExtent)).FirstOrDefault();
+                    if (prtAreaBlock == null)
+                    {
+                        continue;
+                    }
                     using (dbDocument.LockDocument())
                     {
                         using (Transaction trans = dbDocument.TransactionManager.StartTransaction())
