@@ -45,13 +45,13 @@ namespace TELBEZO.CIM.SheetGenerator
 
         [MethodImpl(MethodImplOptions.NoInlining)] internal static List<SheetGeneratorBlockReference> ModelSpaceBlockReferenceList(this Database database, SheetGeneratorEntityType entityType, ObjectHostStatus status)
         {
-            if (!entityType.IsBlockReference()) return database.ModelSpaceSheetGeneratorEntities(entityType, status).Cast<SheetGeneratorBlockReference>().ToList();
+            if (entityType.IsBlockReference()) return database.ModelSpaceSheetGeneratorEntities(entityType, status).Cast<SheetGeneratorBlockReference>().ToList();
             else throw new InvalidOperationException("Invalid entity type");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)] internal static List<SheetGeneratorSiteBlockReference> ModelSpaceSiteBlockReferenceList(this Database database, SheetGeneratorEntityType entityType, ObjectHostStatus status, PlanGroup planGroup)
         {
-            if (!entityType.IsBlockReference()) return database.ModelSpaceSheetGeneratorSiteEntities(entityType, status, planGroup).Cast<SheetGeneratorSiteBlockReference>().ToList();
+            if (entityType.IsBlockReference()) return database.ModelSpaceSheetGeneratorSiteEntities(entityType, status, planGroup).Cast<SheetGeneratorSiteBlockReference>().ToList();
             else throw new InvalidOperationException("Invalid entity type");
         }
 
