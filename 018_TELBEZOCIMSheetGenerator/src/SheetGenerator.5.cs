@@ -420,7 +420,7 @@ namespace TELBEZO.CIM.SheetGenerator
             var optionalAlignment = ObjectId.Null;
             var p0 = new Point3d(point.X - 0.01, point.Y - 0.01, 0);
             var p1 = new Point3d(point.X + 0.01, point.Y + 0.01, 0);
-            var filter = new SelectionFilter(new TypedValue[] { new TypedValue(0, RXObject.GetClass(typeof(Alignment))) });
+            var filter = new SelectionFilter(new TypedValue[] { new TypedValue(0, RXObject.GetClass(typeof(Alignment)).DxfName) });
             var result = document.Editor.SelectCrossingWindow(p0, p1, filter);
             if (result.Status == PromptStatus.OK)
             {
