@@ -408,7 +408,8 @@ namespace TELBEZO.CIM.SheetGenerator
                 foreach (NamedDBObject item in GetPipeNetworks(database, hostStatus))
                 {
                     bool isDisplayed = false;
-                    using (CIVILDB.Network network = transaction.GetObject(item.ObjectId, ADODB.OpenMode.ForRead) as CIVILDB.Network)
+                    using (ADODB.Transaction itemTransaction = item.DatabaseInfo.Database.TransactionManager.StartTransaction())
+                    using (CIVILDB.Network network = itemTransaction.GetObject(item.ObjectId, ADODB.OpenMode.ForRead) as CIVILDB.Network)
                     {
                         // A network is kept once any structure or pipe lists one of the given
                         // views. Structures are checked first, and pipes only when no structure
@@ -417,7 +418,7 @@ namespace TELBEZO.CIM.SheetGenerator
                         {
                             if (!isDisplayed)
                             {
-                                using (CIVILDB.Part structure = transaction.GetObject(structureId, ADODB.OpenMode.ForRead) as CIVILDB.Part)
+                                using (CIVILDB.Part structure = itemTransaction.GetObject(structureId, ADODB.OpenMode.ForRead) as CIVILDB.Part)
                                 {
                                     foreach (ADODB.ObjectId viewId in structure.GetProfileViewsDisplayingMe())
                                     {
@@ -439,7 +440,7 @@ namespace TELBEZO.CIM.SheetGenerator
                                 // After a match, no further parts are opened.
                                 if (!isDisplayed)
                                 {
-                                    using (CIVILDB.Part pipe = transaction.GetObject(pipeId, ADODB.OpenMode.ForRead) as CIVILDB.Part)
+                                    using (CIVILDB.Part pipe = itemTransaction.GetObject(pipeId, ADODB.OpenMode.ForRead) as CIVILDB.Part)
                                     {
                                         foreach (ADODB.ObjectId viewId in pipe.GetProfileViewsDisplayingMe())
                                         {
