@@ -73,13 +73,15 @@ namespace TELBEZO.CIM.SheetGenerator
 
                 foreach (Autodesk.AutoCAD.DatabaseServices.Database db in dbs)
                 {
+                    try
+                    {
                     List<PlanGroup> tempPlanGroups = new List<PlanGroup>();
 
                     Autodesk.AutoCAD.DatabaseServices.DatabaseSummaryInfoBuilder builder =
                         new Autodesk.AutoCAD.DatabaseServices.DatabaseSummaryInfoBuilder(db.SummaryInfo);
 
                     // A drawing without the PLAN_GROUPS property is expected to throw here, which
-                    // the outer catch turns into the groups gathered so far.
+                    // the inner catch turns into skipping that drawing.
                     string planGroupsJson = (string)builder.CustomPropertyTable["PLAN_GROUPS"];
 
                     if (!String.IsNullOrEmpty(planGroupsJson))
@@ -102,6 +104,8 @@ namespace TELBEZO.CIM.SheetGenerator
                             }
                         }
                     }
+                    }
+                    catch { }
                 }
             }
             catch { }
