@@ -292,9 +292,9 @@ namespace TELBEZO.CIM.SheetGenerator
                                         // and a value 10 past the end becomes the alignment
                                         // length.
                                         distAlongAlignment = Math.Max(0, Math.Min(distAlongAlignment, AlignmentForStationing.AlignmentLength));
-                                        // The alignment point is transformed by the inverse of
-                                        // BlockTRID before it is returned.
-                                        point = alignment.GetPointAtDist(distAlongAlignment).TransformBy(AlignmentForStationing.BlockTRID.Inverse);
+                                        // The alignment point is transformed by the block
+                                        // transform of BlockTRID before it is returned.
+                                        point = alignment.GetPointAtDist(distAlongAlignment).TransformBy(AlignmentForStationing.BlockTRID.Inverse.Inverse());
                                         success = true;
                                     }
                                     catch { }
