@@ -119,11 +119,11 @@ namespace TELBEZO.CIM.SheetGenerator
         }
 
         /// <summary>
-        /// This gives the same result as IsModelItem for every input.
+        /// This gives the opposite result to IsModelItem for every input.
         /// </summary>
         internal static bool IsLayoutItem(this SheetGeneratorEntityType input)
         {
-            return input.IsModelItem();
+            return !input.IsModelItem();
         }
     }
 }
