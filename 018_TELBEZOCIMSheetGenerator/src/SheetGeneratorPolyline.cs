@@ -397,7 +397,7 @@ namespace TELBEZO.CIM.SheetGenerator
                             if (ScaledProfileViewContainsBounds(xBounds, yBounds,
                                 profileViewCandidateObject,
                                 xInitialTickOffsetInInches,
-                                yInitialTickOffsetInInches,
+                                xFinalTickOffsetInInches,
                                 out ClosedRange consideredInchesDisplayBounds,
                                 out ClosedRange consideredStationDisplayBounds))
                             {
@@ -487,10 +487,12 @@ namespace TELBEZO.CIM.SheetGenerator
                 geometricExtents.MinPoint.X +
                 startOffsetInInches, geometricExtents.MaxPoint.X -
                 endOffsetInInches);
-            // The polygon's X range must satisfy Contains against the trimmed graph width. Its Y
+            // The polygon's X range must overlap the trimmed graph width. Its Y
             // range only has to overlap the view's vertical extents, not lie inside them.
-            if (xInchesDisplayBounds.Contains(
-                consideredInchesDisplayBounds) &&
+            if (xInchesDisplayBounds.Start <=
+                consideredInchesDisplayBounds.End &&
+                xInchesDisplayBounds.End >=
+                consideredInchesDisplayBounds.Start &&
                 yInchesDisplayBounds.Start <=
                 geometricExtents.MaxPoint.Y &&
                 yInchesDisplayBounds.End >=
