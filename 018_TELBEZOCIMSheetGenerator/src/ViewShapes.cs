@@ -99,7 +99,7 @@ namespace TELBEZO.CIM.SheetGenerator
             {
             // Success starts as false and only turns true after Commit, so any early exit reports
             // failure.
-            ProcessResult processResult = new ProcessResult(false, _Document.Editor);
+            ProcessResult processResult = new ProcessResult(false, _Document?.Editor);
 
 
 
@@ -359,7 +359,7 @@ namespace TELBEZO.CIM.SheetGenerator
         /// <returns>the process result, null if the placement was cancelled</returns>
         internal ProcessResult CreateGridViewShapes(GridViewShapesForm gridForm, PlanGroup planGroup)
             {
-            ProcessResult processResult = new ProcessResult(false, _Document.Editor);
+            ProcessResult processResult = new ProcessResult(false, _Document?.Editor);
 
             if (CheckProperties())
                 {
@@ -433,9 +433,10 @@ namespace TELBEZO.CIM.SheetGenerator
                                 rotationLayout.AppendEntity(rotationBlockRef);
                                 acTrans.AddNewlyCreatedDBObject(rotationBlockRef, true);
                                 // A temporary block at the origin is rotated with the ROTATE
-                                // command. This block is appended to the drawing, and the code
-                                // here never erases it.
+                                // command. This block is appended to the drawing and erased
+                                // again once the command has run.
                                 editor.Command(Resources.Resources.RotateCommandName, rotationBlockRef.ObjectId, "", Resources.Resources.RotateCommandOption, siteAngle, "", "");
+                                acTrans.GetObject(rotationBlockRef.ObjectId, OpenMode.ForWrite).Erase();
                                 }
 
                             BlockTableRecord currentLayout = SheetGenerator.GetCurrentSpaceAsBlockTableRecord(acTrans, _Document.Database, OpenMode.ForWrite);
@@ -508,11 +509,20 @@ namespace TELBEZO.CIM.SheetGenerator
                             //Let the user pick the opposite corner of the grid
                             Point3d endPoint = Point3d.Origin;
                             PromptPointResult pointResult = _Document.Editor.GetPoint(Resources.Resources.GridOppositeCornerPrompt);
-                            // If the prompt is cancelled, the end point stays at the origin and
-                            // the grid is still built toward it.
+                            // If the prompt is cancelled, the UCS is reset to world and the
+                            // method returns null without committing, as for a cancelled jig.
                             if (pointResult.Status == PromptStatus.OK)
                                 {
                                 endPoint = pointResult.Value;
+                                }
+                            else
+                                {
+                                if (isRotated)
+                                    {
+                                    editor.CurrentUserCoordinateSystem = Matrix3d.Identity;
+                                    }
+                                _Document.Editor.WriteMessage(Resources.Resources.GridJigCanceledMessage);
+                                return null;
                                 }
                             if (isRotated)
                                 {
