@@ -76,7 +76,7 @@ public class MyBlockInsertJig : EntityJig, IDisposable
     }
 
     /// <summary>
-    /// Unhooking the monitor and forced pick happens only here; Dispose does not do it.
+    /// Unhooking the monitor and forced pick happens here and in Dispose.
     /// </summary>
     ~MyBlockInsertJig()
     {
@@ -267,7 +267,7 @@ public class MyBlockInsertJig : EntityJig, IDisposable
                 }
 
                 if (promptReselut.Status == PromptStatus.Cancel || promptReselut.Status == PromptStatus.Error) break;
-            } while (mCurJigFactorNumber++ <= _useJigFactor);
+            } while (++mCurJigFactorNumber <= _useJigFactor);
 
             // True only when the last drag ended OK; any exception counts as a failed placement.
             return promptReselut.Status == PromptStatus.OK;
@@ -288,6 +288,12 @@ public class MyBlockInsertJig : EntityJig, IDisposable
     {
         if (!disposedValue)
         {
+            if (disposing)
+            {
+                CurEditor.PointMonitor -= Editor_PointMonitor;
+                CurEditor.TurnForcedPickOff();
+            }
+
             disposedValue = true;
         }
     }
