@@ -162,7 +162,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
 
                             #region (method) update duplicated document
                             List<SheetGeneratorSitePolyline> requiredViewshapesInThisDrawing = new List<SheetGeneratorSitePolyline>();
-                            using (Database ownerDatabase = duplicateDocument.Database)
+                            Database ownerDatabase = duplicateDocument.Database;
                             using (duplicateDocument.LockDocument())
                             {
                                 if (!string.IsNullOrWhiteSpace(settings.NorthArrowBlockName))
@@ -523,7 +523,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
 
                             #region (method) update current document
                             List<SheetGeneratorSitePolyline> requiredViewshapesInThisDrawing = new List<SheetGeneratorSitePolyline>();
-                            using (Database ownerDatabase = Document.Database)
+                            Database ownerDatabase = Document.Database;
                             using (Document.LockDocument())
                             {
                                 if (!string.IsNullOrWhiteSpace(settings.NorthArrowBlockName))
@@ -1890,7 +1890,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                     }
                     else
                     {
-                        string drawingNameTemplate = GetNameFromTemplate(settings.DrawingNameTemplate, settings.PlanGroup, settings.LayoutName, baseName, (d + 1).ToString(), viewshapes[d].RangeDisplayString);
+                        string drawingNameTemplate = GetNameFromTemplate(settings.DrawingNameTemplate, settings.PlanGroup, settings.LayoutName, baseName, (d + 1).ToString(), viewshapes[d * settings.NumberOfLayoutsPerDrawing * numberOfViewshapesPerLayout].RangeDisplayString);
                         drawingPath = SheetGenerator.GetUniqueFileName(storageLocation, drawingPaths, drawingNameTemplate, extension);
                     }
                     drawingPaths.Add(drawingPath);
@@ -1956,7 +1956,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                         List<SheetGeneratorSitePolyline> viewshapePolylines = layoutReference.GetViewshapePolylinesGrid(documentData.LayoutCreateableSiteViewshapePolylines);
 
                         result.AddMessage(MessageType.Information, "Updating viewports:", 1);
-                        UpdateSiteLayout(transaction, documentData, layoutReference, viewshapePolylines, layoutReference.SheetSetId, result, selectedPlanGroup, viewshapePolylines, layoutReferences);
+                        UpdateSiteLayout(transaction, documentData, layoutReference, viewshapePolylines, layoutReference.SheetSetId, result, selectedPlanGroup, documentData.LayoutCreateableSiteViewshapePolylines, layoutReferences);
                         // Reports 10..90 percent across the layouts.
                         ShowProgress(10 + (80 * ++d / layoutReferences.Count));
                     }
@@ -2040,7 +2040,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                             List<SheetGeneratorSitePolyline> viewshapePolylines = layoutReference.GetViewshapePolylinesGrid(documentData.LayoutCreateableSiteViewshapePolylines);
 
                             result.AddMessage(MessageType.Information, "Updating viewports:", 1);
-                            UpdateSiteLayout(transaction, documentData, layoutReference, viewshapePolylines, layoutReference.SheetSetId, result, selectedPlanGroup, viewshapePolylines, layoutReferences);
+                            UpdateSiteLayout(transaction, documentData, layoutReference, viewshapePolylines, layoutReference.SheetSetId, result, selectedPlanGroup, documentData.LayoutCreateableSiteViewshapePolylines, layoutReferences);
                             ShowProgress(10 + (80 * ++d / layoutReferences.Count));
                         }
 
@@ -2550,8 +2550,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                 {
                     AcSmSheet existingSheet = GetSheetInSheetSet(layout, sheetSet);
                     // New numbers continue from the sheet count, for example 12 sheets give 13, 14
-                    // and so on. GetNumberOfSheets counts only top-level sheets up to the first
-                    // non-sheet entry.
+                    // and so on. GetNumberOfSheets counts sheets in subsets as well.
                     string number = (existingSheet != null) ? existingSheet.GetNumber() : (++numberOfSheets).ToString();
                     layout.SetNumberAndUpdateName(number, SiteSettings.LayoutNameTemplate, existingLayoutNames);
                 }
@@ -2595,13 +2594,8 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
         private static int GetNumberOfSheets(AcSmSheetSet sheetSet)
         {
             int result = 0;
-            IAcSmEnumComponent enumerator = sheetSet.GetSheetEnumerator();
-            // Stops at the first component that is not a sheet, so sheets inside subsets, or after
-            // one, are not counted.
-            while (enumerator.Next() is AcSmSheet)
-            {
-                result++;
-            }
+            // Counts every sheet, including sheets inside subsets.
+            result = GetAllSheets(sheetSet).Count();
 
             return result;
         }
