@@ -1000,7 +1000,8 @@ namespace TELBEZO.CIM.SheetGenerator
 						AutoCADBlockDefinition profilePABlock = SheetGenerator.GetBlockDefinition(this.Document.Database,
 																														   generalSettings.ProfilePrintAreaBlockName);
 
-						if (planPABlock == null || profilePABlock == null)
+						if ((planPABlock == null && !settings.ProfileAndProfile && !settings.ProfileOnly) ||
+							(profilePABlock == null && !settings.PlanAndPlan && !settings.PlanOnly))
 						{
 							Common.ShowError("The selected blocks are invalid.", true);
 							e.Cancel = true;
@@ -1331,7 +1332,7 @@ namespace TELBEZO.CIM.SheetGenerator
 					{
 						// The transaction is never committed, so disposing it aborts. The
 						// highlight is transient graphics and changes nothing in the drawing.
-						Entity ent = tr.GetObject(sourceViewshape.Id, OpenMode.ForWrite) as Entity;
+						Entity ent = tr.GetObject(sourceViewshape.Id, OpenMode.ForRead) as Entity;
 						TransientGraphicsHighligher.HighlightRegion(ent, 1, LineWeight.LineWeight200);
 					}
 				}
