@@ -1398,9 +1398,9 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                 DataGridViewRow row = dgvViewshapes.Rows[i];
                 if ((bool)row.Cells[dgvcCreate.Name].Value)
                 {
-                    // Replace swaps every occurrence of the matched text in the name for the new
+                    // Only the matched text at the end of the name is swapped for the new
                     // number.
-                    var newViewShape = name.Replace(match.Value.ToString(), (startValue + increasedValue * increment).ToString());
+                    var newViewShape = name.Substring(0, match.Index) + (startValue + increasedValue * increment).ToString();
                     SheetGeneratorSitePolyline poly = (row.Cells[dgvcViewshapeObject.Name].Value as SheetGeneratorSitePolyline);
                     // The polyline is flagged as updated only when its ID really changes, so
                     // unchanged rows are not rewritten.
