@@ -69,7 +69,8 @@ namespace TELBEZO.CIM.SheetGenerator
             // An existing name that begins with the generated name, such as one with a uniqueness
             // suffix, is kept to avoid renaming it again.
             if (!string.IsNullOrWhiteSpace(Name) 
-                && Name.StartsWith(_UpdatedName))
+                && Name.StartsWith(_UpdatedName)
+                && (Name.Length == _UpdatedName.Length || !char.IsDigit(Name[_UpdatedName.Length])))
             {
                 _UpdatedName = Name;
                 return;
