@@ -98,6 +98,10 @@ namespace TELBEZO.CIM.SheetGenerator
 			selectedViewshapes = selectedViewshapes.OrderBy(v => v.StartStation.Station).ToList();
 			var createLayoutsSettings = this.LayoutSettings as CreateLayoutsSettings;
 			var drawingsPaths = GetDrawingPaths(selectedViewshapes, createLayoutsSettings);
+			if (drawingsPaths == null) {
+				ShowProgress(100);
+				return new ProcessResult(false, null);
+			}
 			int totalDrawings = drawingsPaths.Count;
 			var layoutReferences = GetLayoutReferences(selectedViewshapes, createLayoutsSettings, drawingsPaths, totalDrawings);
 			
@@ -166,10 +170,12 @@ namespace TELBEZO.CIM.SheetGenerator
 											// copy cannot clear the flag.
 											LayoutManager.Current.LayoutCopied += LayoutManagerCopiedEvent;
 											// The loop repeats until the LayoutCopied event has
-											// fired. Any failed attempt first deletes a partly
+											// fired. A failed attempt first deletes a partly
 											// created layout of the target name, so the next
-											// CopyLayout does not collide with it. If every
-											// attempt fails, this loop never ends.
+											// CopyLayout does not collide with it. A second
+											// failure detaches the handler and rethrows, so the
+											// drawing is reported as failed.
+											int copyAttempts = 0;
 											do {
 												IsLayoutCopyInProgress = true;
 												try {
@@ -177,12 +183,24 @@ namespace TELBEZO.CIM.SheetGenerator
 												}
 												catch (Autodesk.AutoCAD.Runtime.Exception) {
 													DeleteLayoutIfExists(layoutReference.UpdatedName);
+													if (++copyAttempts > 1) {
+														LayoutManager.Current.LayoutCopied -= LayoutManagerCopiedEvent;
+														throw;
+													}
 												}
 												catch (System.AccessViolationException) {
 													DeleteLayoutIfExists(layoutReference.UpdatedName);
+													if (++copyAttempts > 1) {
+														LayoutManager.Current.LayoutCopied -= LayoutManagerCopiedEvent;
+														throw;
+													}
 												}
 												catch (System.Exception) {
 													DeleteLayoutIfExists(layoutReference.UpdatedName);
+													if (++copyAttempts > 1) {
+														LayoutManager.Current.LayoutCopied -= LayoutManagerCopiedEvent;
+														throw;
+													}
 												}
 											} while (IsLayoutCopyInProgress);
 											LayoutManager.Current.LayoutCopied -= LayoutManagerCopiedEvent;
@@ -268,7 +286,7 @@ namespace TELBEZO.CIM.SheetGenerator
 											// update resets PreviousSheetInfo and NextSheetInfo.
 											// Hiding the first and last matchline here overrides
 											// those links.
-											ApplyMatchlineSettings(layoutReferencesForDwg);
+											ApplyMatchlineSettings(layoutReferences);
 											foreach (var l in layoutReferencesForDwg) {
 												LayoutManager.Current.CurrentLayout = l.Name;
 												result.AddMessage(MessageType.Information, string.Format("Creating viewports in layout {0}:", l.UpdatedName), 1);
@@ -413,6 +431,7 @@ namespace TELBEZO.CIM.SheetGenerator
 										foreach (var layoutReference in layoutReferences.Where(lr => string.Equals(lr.DrawingPath, drawingPath))) {
 											result.PostTime("1 - 2 a");
 											LayoutManager.Current.LayoutCopied += LayoutManagerCopiedEvent;
+											int copyAttempts = 0;
 											do {
 												IsLayoutCopyInProgress = true;
 												try {
@@ -420,12 +439,24 @@ namespace TELBEZO.CIM.SheetGenerator
 												}
 												catch (Exception) {
 													DeleteLayoutIfExists(layoutReference.UpdatedName);
+													if (++copyAttempts > 1) {
+														LayoutManager.Current.LayoutCopied -= LayoutManagerCopiedEvent;
+														throw;
+													}
 												}
 												catch (System.AccessViolationException) {
 													DeleteLayoutIfExists(layoutReference.UpdatedName);
+													if (++copyAttempts > 1) {
+														LayoutManager.Current.LayoutCopied -= LayoutManagerCopiedEvent;
+														throw;
+													}
 												}
 												catch (System.Exception) {
 													DeleteLayoutIfExists(layoutReference.UpdatedName);
+													if (++copyAttempts > 1) {
+														LayoutManager.Current.LayoutCopied -= LayoutManagerCopiedEvent;
+														throw;
+													}
 												}
 											} while (IsLayoutCopyInProgress);
 											LayoutManager.Current.LayoutCopied -= LayoutManagerCopiedEvent;
@@ -593,7 +624,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		}
 
         /// <summary>
-        /// Ends the retry loop around CopyLayout, which only stops once a copy has completed.
+        /// Ends the loop around CopyLayout once a copy has completed.
         /// </summary>
         private void LayoutManagerCopiedEvent(object sender, Autodesk.AutoCAD.DatabaseServices.LayoutCopiedEventArgs e)
         {
