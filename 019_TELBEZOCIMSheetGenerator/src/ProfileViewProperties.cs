@@ -53,9 +53,8 @@ namespace TELBEZO.CIM.SheetGenerator
             RawStationRange = new ClosedRange(profileView.StationStart, profileView.StationEnd);
             // The graph origin sits to the right of the view location by the left axis width.
             GraphLocalMinPoint = profileView.Location.Add(Vector3d.XAxis.MultiplyBy(LeftAxisOffset));
-            // Subtracting the left offset from the max corner assumes the right axis has the same
-            // width.
-            GraphLocalMaxPoint = profileView.GeometricExtents.MaxPoint.Subtract(Vector3d.XAxis.MultiplyBy(LeftAxisOffset));
+            // The graph end sits to the left of the max corner by the right axis width.
+            GraphLocalMaxPoint = profileView.GeometricExtents.MaxPoint.Subtract(Vector3d.XAxis.MultiplyBy(RightAxisOffset));
 
             Point3d min = GraphLocalMinPoint.TransformBy(databaseTransform);
             Point3d max = GraphLocalMaxPoint.TransformBy(databaseTransform);
