@@ -122,7 +122,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
         internal ProcessResult Create(List<SheetGeneratorBaseDBObject> profileViews)
         {
-            var processResult = new ProcessResult(false, Document.Editor);
+            var processResult = new ProcessResult(false, Document?.Editor);
             var showNoProfileViewWarning = true;
             if (IsValid)
             {
