@@ -1479,6 +1479,11 @@ namespace TELBEZO.CIM.SheetGenerator
                     // shape with no such block gives null here.
                     SheetGeneratorSiteBlockReference printAreaBlock = planPrintAreaBlockReferenceCandidates.Where(b => b.Id.Equals(viewshape.RelatedEntityId)).FirstOrDefault();
 
+                    if (printAreaBlock == null)
+                    {
+                        continue;
+                    }
+
                     // The document is locked because this may run from a modeless form.
                     using (document.LockDocument())
                     {
@@ -2205,7 +2210,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
             // Angle in degrees from the X axis, counter-clockwise about Z. A cancelled pick leaves
             // that point at the origin.
-            return point1.GetVectorTo(point2).GetAngleTo(Vector3d.XAxis, Vector3d.ZAxis) * (180.0 / Math.PI);
+            return Vector3d.XAxis.GetAngleTo(point1.GetVectorTo(point2), Vector3d.ZAxis) * (180.0 / Math.PI);
         }
 
         internal static bool GetAPoint(Editor editor, string prompt, Civil3DAlignment ownerAlignment, out Point3d result)
