@@ -164,7 +164,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
         internal ProcessResult Adjust(List<ObjectId> profileViewIds, Civil3DAlignment overallCivil3DAlignment, SheetGeneratorBaseDBObject selectedFirstViewshape)
         {
-            var result = new ProcessResult(false, Document.Editor);
+            var result = new ProcessResult(false, Document?.Editor);
             if (IsValid)
             {
                 try
