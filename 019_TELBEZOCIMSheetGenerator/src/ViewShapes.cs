@@ -50,7 +50,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
         internal ProcessResult CreateOrUpdate()
         {
-            var result = new ProcessResult(false, Document.Editor);
+            var result = new ProcessResult(false, (Document ?? Application.DocumentManager.MdiActiveDocument).Editor);
 
             if (IsValid)
             {
@@ -246,7 +246,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
         internal ProcessResult CreateOrUpdateGrid(GridViewShapesForm form, PlanGroup planGroup)
         {
-            var result = new ProcessResult(false, Document.Editor);
+            var result = new ProcessResult(false, (Document ?? Application.DocumentManager.MdiActiveDocument).Editor);
             if (IsValid)
             {
                 try
@@ -311,6 +311,7 @@ namespace TELBEZO.CIM.SheetGenerator
                             modelSpaceBlockTableRecord.AppendEntity(br);
                             transaction.AddNewlyCreatedDBObject(br, true);
                             ed.Command("DView", br.ObjectId, "", "Twist", siteAngleDegrees, "", "");
+                            br.Erase();
                         }
 
                         // This block is the original insertion point; don't twist unless getting dimensions and checking location in the current coordinate system, not model ucs (0,0,0)
@@ -345,7 +346,12 @@ namespace TELBEZO.CIM.SheetGenerator
                             if (!myBlockInsertJig.DragMe())
                             {
                                 Document.Editor.WriteMessage("\n\nInsert canceled by the user!! \n");
-                                return null;
+                                if (siteAngleAppliedToOriginalBlock)
+                                {
+                                    ed.Command("DView", originalBR.ObjectId, "", "Twist", 0, "", "");
+                                    ed.CurrentUserCoordinateSystem = Matrix3d.Identity;
+                                }
+                                return result;
                             }
                         }
                         var initialInsertionPoint = originalBR.Position;
@@ -398,6 +404,15 @@ namespace TELBEZO.CIM.SheetGenerator
                         if (endPoint.Status == PromptStatus.OK)
                         {
                             boundaryPoint2 = endPoint.Value;
+                        }
+                        else
+                        {
+                            if (siteAngleAppliedToOriginalBlock)
+                            {
+                                ed.Command("DView", originalBR.ObjectId, "", "Twist", 0, "", "");
+                                ed.CurrentUserCoordinateSystem = Matrix3d.Identity;
+                            }
+                            return result;
                         }
                         if (siteAngleAppliedToOriginalBlock)
                         {
@@ -1079,7 +1094,7 @@ namespace TELBEZO.CIM.SheetGenerator
             var strNumber = number.ToString();
             var numberFormat = planGroup.NumberStyle.Substring(0, planGroup.NumberStyle.IndexOf(','));
 
-            for (int zIndex = 0; zIndex < numberFormat.ToCharArray().Count(c => c == '0'); zIndex++)
+            for (int zIndex = 0; strNumber.Length <= numberFormat.ToCharArray().Count(c => c == '0'); zIndex++)
             {
                 strNumber = strNumber.Insert(0, "0");
             }
