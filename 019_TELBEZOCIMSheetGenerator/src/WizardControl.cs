@@ -117,14 +117,16 @@ partial class WizardControl : TabControl
         if (this.BackButton is not null)
         {
             // Handlers are attached when the handle is created, so buttons assigned after that
-            // point never get wired. A recreated handle attaches them a second time, doubling each
-            // step.
+            // point never get wired. A recreated handle detaches them first, so each click fires
+            // once.
+            this.BackButton.Click -= BackButton_Click;
             this.BackButton.Click += BackButton_Click;
         }
 
         // if forward button is defined ...
         if (this.ForwardButton is not null)
         {
+            this.ForwardButton.Click -= ForwardButton_Click;
             this.ForwardButton.Click += ForwardButton_Click;
         }
     }
