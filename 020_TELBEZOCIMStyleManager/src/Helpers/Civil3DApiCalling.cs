@@ -122,8 +122,8 @@ namespace TELBEZO.CIM.StyleManager.Helpers
         #region ApplySingleMultiple
         /// <summary>
         /// Writes name, description and author back to the style whose handle is given. Any
-        /// exception, such as a bad handle or a non-style object, skips Commit, so nothing is saved
-        /// and the caller is not told.
+        /// exception, such as a bad handle or a non-style object, skips Commit, so nothing is saved;
+        /// the exception is logged and passed on to the caller.
         /// </summary>
         internal static void ApplySingleMultiple(
             string selectedHandleId,
@@ -159,8 +159,10 @@ namespace TELBEZO.CIM.StyleManager.Helpers
                     trans.Commit();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Commands.auth.FileLogger?.Log(ex.Message, "Commands | ApplySingleMultiple | Handle: " + selectedHandleId);
+                throw;
             }
         }
 
@@ -234,8 +236,10 @@ namespace TELBEZO.CIM.StyleManager.Helpers
                     trans.Commit();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Commands.auth.FileLogger?.Log(ex.Message, "Commands | ApplySingleMultiple | Handle: " + selectedHandleId);
+                throw;
             }
         }
 
@@ -380,8 +384,10 @@ namespace TELBEZO.CIM.StyleManager.Helpers
                     trans.Commit();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Commands.auth.FileLogger?.Log(ex.Message, "Commands | ApplySingleMultiple | Handle: " + selectedHandleId);
+                throw;
             }
         }
 
@@ -433,7 +439,7 @@ namespace TELBEZO.CIM.StyleManager.Helpers
                         CategoryName = styleName.Substring(0, styleName.IndexOf('.')),
                         StyleName = categoryFilter,
                         Name = stylebase.Name,
-                        DateModified = Convert.ToDateTime(stylebase.DateModified, Commands.cultureEN).ToString("yyyy-MM-dd_hh-mm-ss"),
+                        DateModified = Convert.ToDateTime(stylebase.DateModified, Commands.cultureEN).ToString("yyyy-MM-dd_HH-mm-ss"),
                         CreatedBy = stylebase.CreateBy,
                         Description = stylebase.Description,
                         LabelVisibility = "",
@@ -531,7 +537,7 @@ namespace TELBEZO.CIM.StyleManager.Helpers
                     CategoryName = styleName.Substring(0, styleName.IndexOf('.')),
                     StyleName = categoryFilter,
                     Name = alignmentLabelSetStyleEdit.Name,
-                    DateModified = Convert.ToDateTime(alignmentLabelSetStyleEdit.DateModified, Commands.cultureEN).ToString("yyyy-MM-dd_hh-mm-ss"),
+                    DateModified = Convert.ToDateTime(alignmentLabelSetStyleEdit.DateModified, Commands.cultureEN).ToString("yyyy-MM-dd_HH-mm-ss"),
                     CreatedBy = alignmentLabelSetStyleEdit.CreateBy,
                     Description = alignmentLabelSetStyleEdit.Description,
                     LabelVisibility = alignmentLabelSetStyleEdit.Properties.Label.Visibility.Value.ToString(),
@@ -631,7 +637,7 @@ namespace TELBEZO.CIM.StyleManager.Helpers
                     CategoryName = styleName.Substring(0, styleName.IndexOf('.')),
                     StyleName = categoryFilter,
                     Name = tableStyleEdit.Name,
-                    DateModified = Convert.ToDateTime(tableStyleEdit.DateModified, Commands.cultureEN).ToString("yyyy-MM-dd_hh-mm-ss"),
+                    DateModified = Convert.ToDateTime(tableStyleEdit.DateModified, Commands.cultureEN).ToString("yyyy-MM-dd_HH-mm-ss"),
                     CreatedBy = tableStyleEdit.CreateBy,
                     Description = tableStyleEdit.Description,
                     LabelVisibility = "",
