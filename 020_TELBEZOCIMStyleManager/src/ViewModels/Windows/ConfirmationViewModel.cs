@@ -24,9 +24,11 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
 
         {
             // When the pending action is Close, OK records false; for any other action
-            // DialogResult keeps the value it already held.
+            // OK records true.
             if (Civil3DApiCalling.DeleteAct == ActionEnum.Close)
                 DialogResult = false;
+            else
+                DialogResult = true;
 
             Close();
         }
