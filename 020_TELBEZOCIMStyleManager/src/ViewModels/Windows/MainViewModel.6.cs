@@ -76,10 +76,10 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                                 // Builds a DataTable.Select filter on the ID column. Single quotes
                                 // in the ID are doubled so the filter still reads it as text: an
                                 // ID of O'Neil becomes 'O''Neil'.
-                                string strIDSearch = UserSettings.ColumnId + "='" + Convert.ToString(CellRangeID.Value).Replace("'", "''") + "'";
+                                string strIDSearch = "[" + dataTableStyle.Columns[UserSettings.ColumnId + 1].ColumnName + "]='" + Convert.ToString(CellRangeID.Value).Replace("'", "''") + "'";
                                 Trace.WriteLine(CellRangeID.Value);
                                 DataRow[] foundRowsStyle = dataTableStyle.Select(strIDSearch);
-                                if (foundRowsStyle != null)
+                                if (foundRowsStyle.Length > 0)
                                 {
                                     if (CellRangeCheck.Value != null)
                                     {
@@ -117,10 +117,10 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                                 IRange CellRangeCheck = WbvSheet.ActiveWorksheet.Cells[CellRangeDescription.WorkbookSet.GetAddress(iii, UserSettings.ColumnDescription)];
                                 DataTable dataTableStyle = AllStyleListDataTable;
                                 dataTableStyle.Select();
-                                string strIDSearch = UserSettings.ColumnId + "='" + Convert.ToString(CellRangeID.Value).Replace("'", "''") + "'";
+                                string strIDSearch = "[" + dataTableStyle.Columns[UserSettings.ColumnId + 1].ColumnName + "]='" + Convert.ToString(CellRangeID.Value).Replace("'", "''") + "'";
                                 Trace.WriteLine(CellRangeID.Value);
                                 DataRow[] foundRowsStyle = dataTableStyle.Select(strIDSearch);
-                                if (foundRowsStyle != null)
+                                if (foundRowsStyle.Length > 0)
                                 {
                                     if (CellRangeCheck.Value != null)
                                     {
@@ -150,9 +150,9 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                                 IRange CellRangeID = WbvSheet.ActiveWorksheet.Cells[CellRangeCreatedBy.WorkbookSet.GetAddress(iii, UserSettings.ColumnId)];
                                 IRange CellRangeCheck = WbvSheet.ActiveWorksheet.Cells[CellRangeCreatedBy.WorkbookSet.GetAddress(iii, UserSettings.ColumnCreatedBy)];
                                 DataTable dataTableStyle = AllStyleListDataTable;
-                                string strIDSearch = UserSettings.ColumnId + "='" + Convert.ToString(CellRangeID.Value).Replace("'", "''") + "'";
+                                string strIDSearch = "[" + dataTableStyle.Columns[UserSettings.ColumnId + 1].ColumnName + "]='" + Convert.ToString(CellRangeID.Value).Replace("'", "''") + "'";
                                 DataRow[] foundRowsStyle = dataTableStyle.Select(strIDSearch);
-                                if (foundRowsStyle != null)
+                                if (foundRowsStyle.Length > 0)
                                 {
                                     if (CellRangeCheck.Value != null)
                                     {
@@ -370,10 +370,10 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                                 IRange CellRangeID = WbvSheet.ActiveWorksheet.Cells[CellRangeName.WorkbookSet.GetAddress(iii, UserSettings.ColumnId)];
                                 IRange CellRangeCheck = WbvSheet.ActiveWorksheet.Cells[CellRangeName.WorkbookSet.GetAddress(iii, UserSettings.ColumnName)];
                                 DataTable dataTableStyle = AllStyleListDataTable;
-                                string strIDSearch = UserSettings.ColumnId + "='" + Convert.ToString(CellRangeID.Value).Replace("'", "''") + "'";
+                                string strIDSearch = "[" + dataTableStyle.Columns[UserSettings.ColumnId + 1].ColumnName + "]='" + Convert.ToString(CellRangeID.Value).Replace("'", "''") + "'";
                                 Trace.WriteLine(CellRangeID.Value);
                                 DataRow[] foundRowsStyle = dataTableStyle.Select(strIDSearch);
-                                if (foundRowsStyle != null)
+                                if (foundRowsStyle.Length > 0)
                                 {
                                     if (CellRangeCheck.Value != null)
                                     {
@@ -406,10 +406,10 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                                 IRange CellRangeID = WbvSheet.ActiveWorksheet.Cells[CellRangeDescription.WorkbookSet.GetAddress(iii, UserSettings.ColumnId)];
                                 IRange CellRangeCheck = WbvSheet.ActiveWorksheet.Cells[CellRangeDescription.WorkbookSet.GetAddress(iii, UserSettings.ColumnDescription)];
                                 DataTable dataTableStyle = AllStyleListDataTable;
-                                string strIDSearch = UserSettings.ColumnId + "='" + Convert.ToString(CellRangeID.Value).Replace("'", "''") + "'";
+                                string strIDSearch = "[" + dataTableStyle.Columns[UserSettings.ColumnId + 1].ColumnName + "]='" + Convert.ToString(CellRangeID.Value).Replace("'", "''") + "'";
                                 Trace.WriteLine(CellRangeID.Value);
                                 DataRow[] foundRowsStyle = dataTableStyle.Select(strIDSearch);
-                                if (foundRowsStyle != null)
+                                if (foundRowsStyle.Length > 0)
                                 {
                                     if (CellRangeCheck.Value != null)
                                     {
@@ -440,9 +440,9 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                                 IRange CellRangeID = WbvSheet.ActiveWorksheet.Cells[CellRangeCreatedBy.WorkbookSet.GetAddress(iii, UserSettings.ColumnId)];
                                 IRange CellRangeCheck = WbvSheet.ActiveWorksheet.Cells[CellRangeCreatedBy.WorkbookSet.GetAddress(iii, UserSettings.ColumnCreatedBy)];
                                 DataTable dataTableStyle = AllStyleListDataTable;
-                                string strIDSearch = UserSettings.ColumnId + "='" + Convert.ToString(CellRangeID.Value).Replace("'", "''") + "'";
+                                string strIDSearch = "[" + dataTableStyle.Columns[UserSettings.ColumnId + 1].ColumnName + "]='" + Convert.ToString(CellRangeID.Value).Replace("'", "''") + "'";
                                 DataRow[] foundRowsStyle = dataTableStyle.Select(strIDSearch);
-                                if (foundRowsStyle != null)
+                                if (foundRowsStyle.Length > 0)
                                 {
                                     if (CellRangeCheck.Value != null)
                                     {
