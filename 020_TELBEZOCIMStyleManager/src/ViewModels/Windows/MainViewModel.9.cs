@@ -28,7 +28,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
             // Row i of this table lands on sheet row i + 2, because CopyFromDataTable writes the
             // column names into row 1.
             DataTable AllLabelsingStyleListDataTableAfterModifiedData = GetModifiedStyleListDataTable();
-            Trace.WriteLine(AllLabelsingStyleListDataTableAfterModifiedData.Rows.Count);
+            Trace.WriteLine(AllLabelsingStyleListDataTableAfterModifiedData?.Rows.Count);
             if (AllLabelsingStyleListDataTableAfterModifiedData != null)
             {
                 WbvSheet.GetLock();
@@ -120,7 +120,8 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
             }
             // Dropdowns and white cells depend on each row's style type, so they are rebuilt only
             // when there is at least one row.
-            if (AllLabelsingStyleListDataTableAfterModifiedData.Rows.Count > 0)
+            if (AllLabelsingStyleListDataTableAfterModifiedData != null &&
+                AllLabelsingStyleListDataTableAfterModifiedData.Rows.Count > 0)
             {
                 // Kept on the view model so other members can read the current grid size.
                 DataTableRowCount = AllLabelsingStyleListDataTableAfterModifiedData.Rows.Count;
