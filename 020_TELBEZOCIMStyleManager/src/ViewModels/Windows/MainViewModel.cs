@@ -73,7 +73,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                     allStyleListDataTable = dataView.ToTable();
                 }
 
-                if (allStyleListDataTable != null && ExcelExportFilePath != null && TxtStartCellStyles != null && CategoryNameList.Length > 0)
+                if (allStyleListDataTable != null && ExcelExportFilePath != null && TxtStartCellStyles != null)
                 {
                     DataTableRowCount = allStyleListDataTable.Rows.Count;
                     JNDLIEAFJFPILKLAMGDAFLBFIBDLPKIEOKHF = "";
@@ -90,7 +90,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                             if (JNDLIEAFJFPILKLAMGDAFLBFIBDLPKIEOKHF == "") { JNDLIEAFJFPILKLAMGDAFLBFIBDLPKIEOKHF = IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnTextStyle] + (i + 2).ToString(); }
                             else { JNDLIEAFJFPILKLAMGDAFLBFIBDLPKIEOKHF = JNDLIEAFJFPILKLAMGDAFLBFIBDLPKIEOKHF + ":" + IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnTextStyle] + (i + 2).ToString(); }
                         }
-                        else if (allStyleListDataTable.Rows[i][29].ToString() == "4398")
+                        else if (allStyleListDataTable.Rows[i][UserSettings.ColumnId].ToString() == "4398")
                         {
                             if (BJHKEKIDBBDMGALCJNGCCNILMLCHCLJBNHCL == "") { BJHKEKIDBBDMGALCJNGCCNILMLCHCLJBNHCL = IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnWrapText] + (i + 2).ToString(); }
                             else { BJHKEKIDBBDMGALCJNGCCNILMLCHCLJBNHCL = BJHKEKIDBBDMGALCJNGCCNILMLCHCLJBNHCL + ":" + IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnWrapText] + (i + 2).ToString(); }
