@@ -454,12 +454,12 @@ namespace TELBEZO.CIM.StyleManager.Helpers
                 // get child
                 if ( oLabelStyle.ChildrenCount > 0 )
                 {
-                    // Child styles always read orientation and insertion and skip the inside-curve
-                    // option, whatever the parent used. Each level adds "/Child" to the path, so a
+                    // Child styles read orientation and insertion only where the parent did, and
+                    // always skip the inside-curve option. Each level adds "/Child" to the path, so a
                     // grandchild gets ".../Child/Child".
                     for ( int i = 0; i < oLabelStyle.ChildrenCount; i++ )
                     {
-                        GetAllLabelStyle( oLabelStyle[i], styleList, oCategoryName, oStyleName, true, true, false, $"{oCategoryPath}/Child" );
+                        GetAllLabelStyle( oLabelStyle[i], styleList, oCategoryName, oStyleName, IsOrientationReference, IsForcedInsertion, false, $"{oCategoryPath}/Child" );
                     }
                 }
             }
