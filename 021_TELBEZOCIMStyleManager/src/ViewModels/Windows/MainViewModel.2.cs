@@ -263,6 +263,18 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                         {
                             CheckCompareData(dt1.Rows[i]["Id"].ToString(), "8", Layer, dt1.Rows[i]["Layer"].ToString());
                         }
+                        if (dt1.Rows[i]["Orientation Reference"].ToString() != excel.Rows[j]["Orientation Reference"].ToString())
+                        {
+                            CheckCompareData(dt1.Rows[i]["Id"].ToString(), "9", excel.Rows[j]["Orientation Reference"].ToString(), dt1.Rows[i]["Orientation Reference"].ToString());
+                        }
+                        if (dt1.Rows[i]["Forced Insertion"].ToString() != excel.Rows[j]["Forced Insertion"].ToString())
+                        {
+                            CheckCompareData(dt1.Rows[i]["Id"].ToString(), "10", excel.Rows[j]["Forced Insertion"].ToString(), dt1.Rows[i]["Forced Insertion"].ToString());
+                        }
+                        if (dt1.Rows[i]["Force Inside Curve"].ToString() != excel.Rows[j]["Force Inside Curve"].ToString())
+                        {
+                            CheckCompareData(dt1.Rows[i]["Id"].ToString(), "11", excel.Rows[j]["Force Inside Curve"].ToString(), dt1.Rows[i]["Force Inside Curve"].ToString());
+                        }
 
                         if (dt1.Rows[i]["Plan Readable"].ToString() != excel.Rows[j]["Plan Readable"].ToString())
                         {
