@@ -107,9 +107,9 @@ public partial class MainViewModel : CivilMainViewModelBase
                             foundRows = rows.Select(expression);
 
                             // Select returns an empty array rather than null when no row matches,
-                            // so this check guards only the cell value; the [0] access assumes
-                            // every sheet row has a matching Id in the table.
-                            if ((foundRows != null) && (IRangeName2.Value != null))
+                            // so the length check skips sheet rows whose Id has no matching row
+                            // in the table.
+                            if ((foundRows != null) && (foundRows.Length > 0) && (IRangeName2.Value != null))
                             {
                                 // Spreadsheet columns are zero-based while the DataTable column
                                 // index is the sheet column plus one, so the same field is read at
@@ -156,7 +156,7 @@ public partial class MainViewModel : CivilMainViewModelBase
                             DataRow[] foundRows;
                             foundRows = rows.Select(expression);
 
-                            if ((foundRows != null) && (IRangeDesc2.Value != null))
+                            if ((foundRows != null) && (foundRows.Length > 0) && (IRangeDesc2.Value != null))
                             {
                                 Trace.WriteLine(IRangeDesc2);
                                 Trace.WriteLine(IRangeDesc2.Value);
@@ -194,7 +194,7 @@ public partial class MainViewModel : CivilMainViewModelBase
                             expression = "Id = '" + IRangeObjid.Value?.ToString()?.Replace("'", "''") + "'";
                             DataRow[] foundRows;
                             foundRows = rows.Select(expression);
-                            if ((foundRows != null) && (IRangeCrBy2.Value != null))
+                            if ((foundRows != null) && (foundRows.Length > 0) && (IRangeCrBy2.Value != null))
                             {
                                 if (foundRows[0][UserSettings.ColumnCreatedBy + 1].ToString() != IRangeCrBy2.Value.ToString())
                                 {
@@ -407,7 +407,7 @@ public partial class MainViewModel : CivilMainViewModelBase
                             DataRow[] foundRows;
                             foundRows = rows.Select(expression);
 
-                            if ((foundRows != null) && (IRangeName2.Value != null))
+                            if ((foundRows != null) && (foundRows.Length > 0) && (IRangeName2.Value != null))
                             {
                                 if (foundRows[0][UserSettings.ColumnName + 1].ToString() != IRangeName2.Value.ToString())
                                 {
@@ -440,7 +440,7 @@ public partial class MainViewModel : CivilMainViewModelBase
                             DataRow[] foundRows;
                             foundRows = rows.Select(expression);
 
-                            if ((foundRows != null) && (IRangeDesc2.Value != null))
+                            if ((foundRows != null) && (foundRows.Length > 0) && (IRangeDesc2.Value != null))
                             {
                                 Trace.WriteLine(IRangeDesc2);
                                 Trace.WriteLine(IRangeDesc2.Value);
@@ -474,7 +474,7 @@ public partial class MainViewModel : CivilMainViewModelBase
                             expression = "Id = '" + IRangeObjid.Value?.ToString()?.Replace("'", "''") + "'";
                             DataRow[] foundRows;
                             foundRows = rows.Select(expression);
-                            if ((foundRows != null) && (IRangeCrBy2.Value != null))
+                            if ((foundRows != null) && (foundRows.Length > 0) && (IRangeCrBy2.Value != null))
                             {
                                 if (foundRows[0][UserSettings.ColumnCreatedBy + 1].ToString() != IRangeCrBy2.Value.ToString())
                                 {
