@@ -375,6 +375,8 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
             DataTable dt = BindDatainspreadsheetgear();
 
             WbvSheet.GetLock();
+            try
+            {
 
             string adr = WbvSheet.ActiveWorksheet.Cells[("A1")].WorkbookSet.GetAddress(dt.Rows.Count, dt.Columns.Count);
 
@@ -511,8 +513,12 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
             WbvSheet.ActiveWorksheet.Cells["AJ:AJ"].Columns.Hidden = true;
             WbvSheet.ActiveWorksheet.Cells["AK:AK"].Columns.Hidden = true;
             WbvSheet.ActiveWorksheet.Cells["AL:AL"].Columns.Hidden = true;
+            }
+            finally
+            {
             // The lock is released after the last cell change.
             WbvSheet.ReleaseLock();
+            }
         }
     }
 }
