@@ -532,9 +532,9 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
             if (TxtSearchStyles.Substring(0, 1).ToString() == "-")
             {
                 searchKeyword = EscapeFilterValue(searchKeyword.Replace("-", ""));
-                // The negated tests are joined with Or, so a row is dropped only when every one of
-                // the listed columns contains the keyword.
-                filter = "Name NOT like '%" + searchKeyword + "%' Or Description NOT like '%" + searchKeyword + "%' Or Type NOT like '%" + searchKeyword + "%' Or [Created By] NOT like '%" + searchKeyword + "%' Or [Date Modified] NOT like '%" + searchKeyword + "%'";
+                // The negated tests are joined with And, so a row is dropped when any one of the
+                // listed columns contains the keyword.
+                filter = "Name NOT like '%" + searchKeyword + "%' And Description NOT like '%" + searchKeyword + "%' And Type NOT like '%" + searchKeyword + "%' And [Created By] NOT like '%" + searchKeyword + "%' And [Date Modified] NOT like '%" + searchKeyword + "%'";
             }
             else
             {
