@@ -74,12 +74,13 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Classes
         }
         static internal void ApplyDescriptionKeys(string name, bool isItDescriptionKey, DataTable dtElements, DataTable adjustmentElements = null, DataTable nomapElements = null, DataTable codeItems = null)
         {
-            PointDescriptionKeySet pntDescriptionKeySetToUpdate = GetDescriptionKey(name);
+            GetDescriptionKey(name);
+            ObjectId pntDescriptionKeySetToUpdateId = GetOrCreateDescriptionKeySetFunc(name);
 
             using (Transaction tr = Application.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction())
             {
                 PointDescriptionKeySet pntDescriptionKeySet =
-                    tr.GetObject(pntDescriptionKeySetToUpdate.ObjectId, OpenMode.ForWrite) as PointDescriptionKeySet;
+                    tr.GetObject(pntDescriptionKeySetToUpdateId, OpenMode.ForWrite) as PointDescriptionKeySet;
 
                 // Styles, layers and marker names may be created or changed while this list is
                 // built, each in its own committed transaction, before the keys are written here.
