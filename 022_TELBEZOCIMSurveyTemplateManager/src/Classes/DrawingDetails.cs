@@ -396,7 +396,8 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Classes
                         }
                     }
                 }
-                transaction.Abort();
+                // Committing hands the opened records to an enclosing transaction, if any.
+                transaction.Commit();
             }
             return blocks;
         }
@@ -405,16 +406,20 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Classes
             List<string> blockNames = new List<string>();
             // This works from the records GetBlocks returns. Their order follows the block table's
             // enumeration order.
-            List<BlockTableRecord> blocks = GetBlocks();
-            foreach (BlockTableRecord item in blocks)
+            using (Autodesk.AutoCAD.DatabaseServices.Transaction outerTransaction = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction())
             {
-                // Block names starting with "*" are AutoCAD's anonymous and layout blocks, such as
-                // the model and paper space blocks, so they are left out. Only names that can be
-                // picked by a user are returned.
-                if (!item.Name.Substring(0, 1).Equals("*"))
+                List<BlockTableRecord> blocks = GetBlocks();
+                foreach (BlockTableRecord item in blocks)
                 {
-                    blockNames.Add(item.Name);
+                    // Block names starting with "*" are AutoCAD's anonymous and layout blocks, such as
+                    // the model and paper space blocks, so they are left out. Only names that can be
+                    // picked by a user are returned.
+                    if (!item.Name.Substring(0, 1).Equals("*"))
+                    {
+                        blockNames.Add(item.Name);
+                    }
                 }
+                outerTransaction.Commit();
             }
             return blockNames;
         }
