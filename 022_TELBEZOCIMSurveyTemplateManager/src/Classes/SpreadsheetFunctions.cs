@@ -198,9 +198,9 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Classes
 
             var columnLetters = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
             // v picks the column by zero-based index, so it must be 0 to 25; for example v = 3
-            // gives "D", a valueString of "DD" and a drawingSuffixString of "D1".
+            // gives "D", a valueString of "D:D" and a drawingSuffixString of "D1".
             var columnLetter = columnLetters[v].ToString();
-            var valueString = string.Format("{0}{0}", columnLetter, columnLetter);
+            var valueString = string.Format("{0}:{1}", columnLetter, columnLetter);
 
             var drawingSuffixString = string.Format("{0}{1}", columnLetter, 1);
 
@@ -212,7 +212,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Classes
             if (joinedValues.Length >= 255)
             {
                 var UVWorksheet = workbook.Worksheets.Add(); ;
-                ((ISheet)UVWorksheet).Name = string.Format("{0}{1}", str, workbook.Worksheets.Count + 100);
+                ((ISheet)UVWorksheet).Name = string.Format("{0}{1}", str.Replace(":", ""), workbook.Worksheets.Count + 100);
                 ((ISheet)UVWorksheet).Visible = SheetVisibility.Hidden;
                 int i = 0;
                 foreach (var s in splitValues)
@@ -222,7 +222,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Classes
                     UVWorksheet.Cells[i++, 0].Value = s;
                 }
 
-                string valuesReference = string.Format("={0}!A:A{1}", ((ISheet)UVWorksheet).Name, i);
+                string valuesReference = string.Format("={0}!A1:A{1}", ((ISheet)UVWorksheet).Name, i);
                 template.Cells[valueString].Validation.Add(ValidationType.List, ValidationAlertStyle.Information,
                     ValidationOperator.Default, valuesReference, "");
 
