@@ -1236,6 +1236,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                     }
                 }
 
+                if (selected != null)
                 foreach (AECC_Survey_AECC.AeccSurveyFigurePrefix figurePrefix in selected)
                 {
                     dt.Rows.Add(new object[] {
@@ -1284,7 +1285,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                         }
                     }
                 }
-                ObjectIdCollection keyIds = selected.GetPointDescriptionKeyIds();
+                ObjectIdCollection keyIds = selected != null ? selected.GetPointDescriptionKeyIds() : new ObjectIdCollection();
 
                 foreach (ObjectId descriptiveKeyId in keyIds)
                 {
