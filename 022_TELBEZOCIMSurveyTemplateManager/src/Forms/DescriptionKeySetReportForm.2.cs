@@ -188,8 +188,8 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Forms
 
         /// <summary>
         /// Colours one cell that takes only "ByBlock" or "Unclassified". An empty value is written
-        /// back to the cell as "Unclassified", but the check below still uses the original
-        /// cellValue. Because of that, an empty cell is still compared as empty text and turns red.
+        /// back to the cell as "Unclassified", and the check below uses that value, so an empty
+        /// cell is accepted.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplyCellColor(string cellValue, UltraGridRow row, int columnIndex, DataRow csvRow = null)
@@ -197,6 +197,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Forms
             if (string.IsNullOrEmpty(cellValue))
             {
                 row.Cells[columnIndex].Value = "Unclassified";
+                cellValue = "Unclassified";
             }
             // Both words are compared ignoring case, so "byblock" passes. A cell that passes this
             // check can still turn green if it differs from the table row at the same column
