@@ -421,8 +421,8 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Classes
                         }
                     }
                 }
-                // No block records are changed, so the transaction ends without saving.
-                trans.Abort();
+                // Committing hands the opened records to an enclosing transaction, if any.
+                trans.Commit();
             }
             return blockNames;
         }
@@ -431,17 +431,30 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Classes
         {
             List<string> blockNames = new List<string>();
 
-            // The full block list is reused here, so the filter below runs over every record in
-            // the block table, in table order.
-            List<BlockTableRecord> blocks = GetAllBlocks();
-            foreach (BlockTableRecord block in blocks)
+            // Every record in the block table is read here, inside this method's own transaction,
+            // so the filter below runs over every record in the block table, in table order.
+            Database db = App.DocumentManager.MdiActiveDocument.Database;
+            using (Transaction trans = db.TransactionManager.StartTransaction())
             {
-                // Block names that start with "*" are skipped, so the list leaves out internal and
-                // anonymous records such as "*Model_Space" and "*Paper_Space".
-                if (!block.Name.Substring(0, 1).Equals("*"))    // Filter out the anonymous blocks
+                BlockTable bt = trans.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
+                if (bt != null)
                 {
-                    blockNames.Add(block.Name);
+                    foreach (ObjectId btrId in bt)
+                    {
+                        BlockTableRecord block = trans.GetObject(btrId, OpenMode.ForRead) as BlockTableRecord;
+                        if (block == null)
+                        {
+                            continue;
+                        }
+                        // Block names that start with "*" are skipped, so the list leaves out internal and
+                        // anonymous records such as "*Model_Space" and "*Paper_Space".
+                        if (!block.Name.Substring(0, 1).Equals("*"))    // Filter out the anonymous blocks
+                        {
+                            blockNames.Add(block.Name);
+                        }
+                    }
                 }
+                trans.Abort();
             }
             return blockNames;
         }
