@@ -760,7 +760,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                 {
                     foreach (DataRow createdRow in duplicateRow)
                     {
-                        duplicateDesKeysFromExisting.Rows.Add(createdRow.ItemArray);
+                        duplicateDesKeysFromExisting.Rows.Add(createdRow.ItemArray.Take(duplicateDesKeysFromExisting.Columns.Count).ToArray());
                     }
                     //remove which are not uniques or which has duplicates within the excel sheet.
                     excelReadTable.Rows.Cast<DataRow>().Where(r => r[0].ToString().Equals(duplicateRow.Key)).ToList().ForEach(l => l.Delete());
@@ -837,7 +837,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                 {
                     foreach (DataRow createdRow in duplicateRow)
                     {
-                        duplicateDesKeysFromExisting.Rows.Add(createdRow.ItemArray);
+                        duplicateDesKeysFromExisting.Rows.Add(createdRow.ItemArray.Take(duplicateDesKeysFromExisting.Columns.Count).ToArray());
                     }
                     //remove which are not uniques or which has duplicates within the excel sheet.
                     excelReadTable.Rows.Cast<DataRow>().Where(r => r[0].ToString().Equals(duplicateRow.Key)).ToList().ForEach(l => l.Delete());
@@ -915,10 +915,9 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                     var modifiedRowValue = row.ItemArray;
                     var existingRowValue = existingRow.ItemArray;
 
-                    // The loop runs over the sheet row's length, so the existing row is assumed to
-                    // have at least as many columns as the sheet. Both come from the same
-                    // 21-column or 6-column layout.
-                    for (int i = 0; i < modifiedRowValue.Length; i++)
+                    // The loop runs over the columns both rows have. Extra sheet columns beyond
+                    // the drawing table's layout are not compared.
+                    for (int i = 0; i < Math.Min(modifiedRowValue.Length, existingRowValue.Length); i++)
                     {
                         // The numeric columns are compared as numbers, so "1" in the sheet equals
                         // 1.0 in the drawing. Text that does not parse as a double counts as a
@@ -942,7 +941,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                         if (!changed)
                         {
                             DataRow changedRow = changedDescriptionKeys.NewRow();
-                            changedRow.ItemArray = row.ItemArray;
+                            changedRow.ItemArray = row.ItemArray.Take(changedDescriptionKeys.Columns.Count).ToArray();
                             changedDescriptionKeys.Rows.Add(changedRow);
                             // One differing column is enough, and the row is added to the changed
                             // table only once.
@@ -954,7 +953,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                     if (changed)
                     {
                         DataRow unchangedRow = unchangedDescriptionKeys.NewRow();
-                        unchangedRow.ItemArray = row.ItemArray;
+                        unchangedRow.ItemArray = row.ItemArray.Take(unchangedDescriptionKeys.Columns.Count).ToArray();
                         unchangedDescriptionKeys.Rows.Add(unchangedRow);
                     }
                 }
@@ -1033,7 +1032,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                 if (results.Count() == 0)
                 {
                     DataRow createdRow = newDescriptionKeys.NewRow();
-                    createdRow.ItemArray = row.ItemArray;
+                    createdRow.ItemArray = row.ItemArray.Take(newDescriptionKeys.Columns.Count).ToArray();
                     newDescriptionKeys.Rows.Add(createdRow);
                 }
             }
