@@ -59,7 +59,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                 try
                 {
                     XmlSerializer writer = new XmlSerializer(typeof(UserSettings));
-                    TextReader reader = new StreamReader(fileName);
+                    using TextReader reader = new StreamReader(fileName);
                     // Fields missing from an older file keep the defaults set by their field
                     // initializers.
                     m_Default = (UserSettings)writer.Deserialize(reader)!;
