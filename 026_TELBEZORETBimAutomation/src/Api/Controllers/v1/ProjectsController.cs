@@ -33,9 +33,9 @@ namespace TELBEZO.RET.BIMAutomation.Api.Controllers.v1
         [Route("active")]
         public IHttpActionResult Get()
         {
-	        // Unlike the write actions, this read is not sent through RevitTaskScheduler and runs
-	        // on the request thread.
-	        var project = _projectService.GetActive();
+	        // Like the write actions, this read is sent through RevitTaskScheduler and the request
+	        // thread waits for it.
+	        var project = RevitTaskScheduler.Run(() => _projectService.GetActive()).GetAwaiter().GetResult();
 
 	        return Ok(project);
         }
@@ -49,9 +49,9 @@ namespace TELBEZO.RET.BIMAutomation.Api.Controllers.v1
         [Route("")]
         public IHttpActionResult GetAll()
         {
-	        // Also called directly rather than through RevitTaskScheduler, like the active project
+	        // Also sent through RevitTaskScheduler, like the active project
 	        // lookup.
-	        var documents = _projectService.GetDocuments();
+	        var documents = RevitTaskScheduler.Run(() => _projectService.GetDocuments()).GetAwaiter().GetResult();
 	        return Ok(documents);
         }
 
