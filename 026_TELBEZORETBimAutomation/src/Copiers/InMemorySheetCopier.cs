@@ -168,6 +168,10 @@ namespace TELBEZO.RET.BimAutomation.Copiers
                 catch (Exception)
                 {
                     // There are edge cases where we can't position the label correctly. In these cases, we will just create a viewport in a default position.
+                    if (!newViewport.IsValidObject)
+                    {
+                        newViewport = CreateViewport(sourceDoc, targetDoc, sheet, viewport, viewportView, XYZCenter, skippedParameterIds);
+                    }
                 }
                 finally
                 {
