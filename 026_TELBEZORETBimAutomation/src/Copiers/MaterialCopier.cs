@@ -74,10 +74,10 @@ namespace TELBEZO.RET.BimAutomation.Copiers
                 try
                 {
                     // SPEC TAB / Analytical Tab
-                    existingMaterial.CutBackgroundPatternId = elementToCopy.CutBackgroundPatternId;
-                    existingMaterial.CutForegroundPatternId = elementToCopy.CutForegroundPatternId;
-                    existingMaterial.SurfaceBackgroundPatternId = elementToCopy.SurfaceBackgroundPatternId;
-                    existingMaterial.SurfaceForegroundPatternId = elementToCopy.SurfaceForegroundPatternId;
+                    existingMaterial.CutBackgroundPatternId = GetDestinationFillPatternId(sourceDocument, destinationDocument, elementToCopy.CutBackgroundPatternId, existingMaterial.CutBackgroundPatternId);
+                    existingMaterial.CutForegroundPatternId = GetDestinationFillPatternId(sourceDocument, destinationDocument, elementToCopy.CutForegroundPatternId, existingMaterial.CutForegroundPatternId);
+                    existingMaterial.SurfaceBackgroundPatternId = GetDestinationFillPatternId(sourceDocument, destinationDocument, elementToCopy.SurfaceBackgroundPatternId, existingMaterial.SurfaceBackgroundPatternId);
+                    existingMaterial.SurfaceForegroundPatternId = GetDestinationFillPatternId(sourceDocument, destinationDocument, elementToCopy.SurfaceForegroundPatternId, existingMaterial.SurfaceForegroundPatternId);
                 }
                 catch
                 {
@@ -245,6 +245,20 @@ namespace TELBEZO.RET.BimAutomation.Copiers
             return createdMaterialId;
         }
 
+        private static ElementId GetDestinationFillPatternId(Document sourceDocument, Document destinationDocument, ElementId sourcePatternId, ElementId currentId)
+        {
+            if (sourceDocument.GetElement(sourcePatternId) is FillPatternElement sourcePattern)
+            {
+                var fillPattern = sourcePattern.GetFillPattern();
+                var destinationPattern = FillPatternElement.GetFillPatternElementByName(destinationDocument, fillPattern.Target, fillPattern.Name);
+                if (null != destinationPattern)
+                {
+                    return destinationPattern.Id;
+                }
+            }
+            return sourcePatternId == ElementId.InvalidElementId ? sourcePatternId : currentId;
+        }
+
         /// <summary>
         /// The two elements are treated as equal only when their rendering assets compare equal.
         /// Names and ids play no part.
@@ -315,8 +329,8 @@ namespace TELBEZO.RET.BimAutomation.Copiers
 
             var nameToUse = name;
             // The suffix counts the assets whose name matches exactly. For example, two assets
-            // named "Steel" give "Steel-0" and then "Steel-1", so the result is "Steel-1". The
-            // resulting name is not checked against existing names.
+            // named "Steel" give "Steel-0" and then "Steel-1", so the result is "Steel-1". If that
+            // name is already taken by a property set, the suffix keeps counting up.
             int count = 0;
             foreach (Element structuralAssetElement in structuralAssetElements)
             {
@@ -339,6 +353,11 @@ namespace TELBEZO.RET.BimAutomation.Copiers
                 {
                     // do nothing because this is a random property set element, not a structural asset element
                 }
+            }
+
+            while (name != nameToUse && structuralAssetElements.Any(e => e.Name == nameToUse))
+            {
+                nameToUse = $"{name}-{count++}";
             }
 
             return Tuple.Create<bool, string>(name != nameToUse, nameToUse);
@@ -384,6 +403,11 @@ namespace TELBEZO.RET.BimAutomation.Copiers
                 {
                     // do nothing because this is a random property set element, not a thermal asset element
                 }
+            }
+
+            while (name != nameToUse && thermalAssetElements.Any(e => e.Name == nameToUse))
+            {
+                nameToUse = $"{name}-{count++}";
             }
 
             // Item1 is true only when at least one thermal asset already has this exact name.
