@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using Autodesk.Revit.DB;
 using TELBEZO.RET.BimAutomation.Extensions;
@@ -64,7 +65,7 @@ namespace TELBEZO.RET.BIMAutomation.Services
                             // type it, with units.
                             if (request.SetAsDouble)
                             {
-                                if (!double.TryParse((string)request.Value, out double doubleValue))
+                                if (!double.TryParse((string)request.Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out double doubleValue))
                                 {
                                     throw new BIMAutomationApiNotFoundException($"A valid double value is required to update parameter with id: `{parameterId}`");
                                 }
