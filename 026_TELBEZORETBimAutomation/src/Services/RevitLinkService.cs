@@ -107,7 +107,7 @@ namespace TELBEZO.RET.BIMAutomation.Services
                 var revitLinkDto = new RevitLinkDto
                 {
                     IsNestedLink = revitLink.IsNestedLink,
-                    LocallyLoaded = revitLink.LocallyUnloaded,
+                    LocallyLoaded = !revitLink.LocallyUnloaded,
                     PathType = revitLink.PathType.ToString(),
                     LinkedFileStatus = linkedFileStatus,
                     Path = userPath,
