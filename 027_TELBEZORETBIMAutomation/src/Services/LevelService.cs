@@ -115,7 +115,10 @@ namespace TELBEZO.RET.BIMAutomation.Services
           {
             // The elevation is parsed as display text in the document's units, not as a raw
             // internal number.
-            level.get_Parameter(BuiltInParameter.LEVEL_ELEV).SetValueString(request.Elevation);
+            if (!level.get_Parameter(BuiltInParameter.LEVEL_ELEV).SetValueString(request.Elevation))
+            {
+              throw new BIMAutomationApiException($"Elevation `{request.Elevation}` could not be applied.");
+            }
           }
 
           if (!string.IsNullOrWhiteSpace(request.Name))
