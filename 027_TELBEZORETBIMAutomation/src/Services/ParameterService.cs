@@ -5,6 +5,7 @@ using TELBEZO.RET.BIMAutomation.Shared.Levels;
 using TELBEZO.RET.BIMAutomation.Shared.Models;
 using TELBEZO.RET.BimAutomation.Extensions;
 using TELBEZO.Revit.Shared;
+using System.Globalization;
 using System.Linq;
 namespace TELBEZO.RET.BIMAutomation.Services
 {
@@ -74,9 +75,9 @@ namespace TELBEZO.RET.BIMAutomation.Services
               // Revit parse unit-bearing display text.
               if (request.SetAsDouble)
               {
-                // Parsing uses the current culture, so the decimal separator depends on the host's
-                // regional settings.
-                if (!double.TryParse(request.Value, out double d))
+                // Parsing uses the invariant culture, so the decimal separator is always a dot
+                // regardless of the host's regional settings.
+                if (!double.TryParse(request.Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out double d))
                 {
                   throw new BIMAutomationApiNotFoundException($"A valid double value is required to update parameter with id: `{parameterId}`");
                 }
