@@ -83,13 +83,6 @@ namespace TELBEZO.RET.BIMAutomation.Services
                 throw new BIMAutomationApiException("The active project is not workshared.");
             }
 
-            // This check runs before the workset is looked up, so a request that keeps the current
-            // name of the same workset is rejected here and never reaches the rename branch below.
-            if (WorksetTable.IsWorksetNameUnique(document, request.Name) == false)
-            {
-                throw new BIMAutomationApiException("The workset name must be unique.");
-            }
-
             // Reuses Get, so the id must belong to a user workset; other ids give a not-found
             // error before any transaction starts.
             WorksetDto foundWorkset = Get()
@@ -98,6 +91,13 @@ namespace TELBEZO.RET.BIMAutomation.Services
             if (foundWorkset is null)
             {
                 throw new BIMAutomationApiNotFoundException($"The workset is not found with id '{id}'");
+            }
+
+            // This check runs after the workset is looked up, so a request that keeps the current
+            // name of the same workset is not rejected here and reaches the rename branch below.
+            if (foundWorkset.Name.Equals(request.Name) == false && WorksetTable.IsWorksetNameUnique(document, request.Name) == false)
+            {
+                throw new BIMAutomationApiException("The workset name must be unique.");
             }
 
             using (Transaction transaction = new Transaction(document, "Update workset"))
