@@ -292,7 +292,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             if (OFA.GetSpatialElements(CommandData.Application.ActiveUIDocument.Document, null).Count() == 0)
                 throw new Exception("No rooms are present in your model.");
 
-            if (ToolDescription != @"C:\ProgramData")
+            if (new DriveInfo(Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData))).AvailableFreeSpace <= 0)
                 throw new Exception("Plugin failed OS Startup Disk Space check.");
         }
 
