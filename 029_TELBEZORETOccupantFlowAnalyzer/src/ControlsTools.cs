@@ -13,7 +13,11 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
         {
             // FindString matches by case-insensitive prefix from index 0, so "Room" can select
             // "Room 101" when there is no item named exactly "Room".
-            var i = comboBox.FindString(textToBeSelected, 0);
+            var i = comboBox.FindStringExact(textToBeSelected);
+            if (i < 0)
+            {
+                i = comboBox.FindString(textToBeSelected, 0);
+            }
 
             if (i > -1)
             {
