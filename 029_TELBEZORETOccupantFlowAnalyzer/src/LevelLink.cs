@@ -65,7 +65,10 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
                 this.endPoint = new LevelPoint(this.levelLinkPoints.Last());
 
                 this.levelLinkPoints.RemoveAt(0);
-                this.levelLinkPoints.RemoveAt(this.levelLinkPoints.Count - 1);
+                if (this.levelLinkPoints.Count > 0)
+                {
+                    this.levelLinkPoints.RemoveAt(this.levelLinkPoints.Count - 1);
+                }
                 this.startPoint.PointLinkedTo = this;
                 this.endPoint.PointLinkedTo = this;
             }
@@ -167,6 +170,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             // appended, and one whose top matches the chain's bottom is prepended.
             while(AllStairsGuidePoints.Count > 0)
             {
+                int countBefore = AllStairsGuidePoints.Count;
                 for(int i = AllStairsGuidePoints.Count - 1; i > -1; i--)
                 {
                     List<XYZ> item = AllStairsGuidePoints[i];
@@ -180,6 +184,10 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
                         Result.Insert(0, item);
                         AllStairsGuidePoints.RemoveAt(i);
                     }
+                }
+                if (AllStairsGuidePoints.Count == countBefore)
+                {
+                    break;
                 }
             }
             List<XYZ> GuidePointsCenter = new List<XYZ>();
