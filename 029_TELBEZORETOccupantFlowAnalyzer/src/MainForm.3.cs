@@ -313,8 +313,8 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 					RevitLevel level = OFA.FindLevel(OFA.GetLevels(document), point.Z, false, true);
 					// The picked Z is replaced by the elevation of the level found for it, so the
 					// point lies on that level.
-					point = new XYZ(point.X, point.Y, level.Elevation);
-					if (OFA.FindSpatialElementAtPoint(document, currentPhase, OFA.ToPlanPoint(point), level, allSpatialElements, true) != null && level != null
+					point = new XYZ(point.X, point.Y, level != null ? level.Elevation : point.Z);
+					if (level != null && OFA.FindSpatialElementAtPoint(document, currentPhase, OFA.ToPlanPoint(point), level, allSpatialElements, true) != null
 					        && OFA.IsPointAccessible(new LevelPoint(point), OFA.GetImpassableGeometry(document, currentPhase)))
 					{
 						RevitSpatialElement element = OFA.FindSpatialElementAtPoint(document, currentPhase, OFA.ToPlanPoint(point), level, allSpatialElements, false);
