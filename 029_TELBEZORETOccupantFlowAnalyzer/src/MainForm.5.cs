@@ -27,11 +27,12 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
                 if (rowIndex > 0 && e.Effect == DragDropEffects.Move)
                 {
                     DataGridViewRow item = e.Data.GetData(typeof(DataGridViewRow)) as DataGridViewRow;
-                    // The row is removed from its recorded drag-start index before being
-                    // reinserted at the hovered index. Both happen on every DragOver event, so the
-                    // row follows the pointer as it moves.
+                    // The row is removed from its recorded index before being reinserted at the
+                    // hovered index, which then becomes the recorded index. Both happen on every
+                    // DragOver event, so the row follows the pointer as it moves.
                     JAKDKFHCKFMINEGAAADIAOKELFMNPCCJJHPL.Rows.RemoveAt(LDJBMMNEADJEHBFPMMDFFOIMFENKDHGMGPOD);
                     JAKDKFHCKFMINEGAAADIAOKELFMNPCCJJHPL.Rows.Insert(rowIndex, item);
+                    LDJBMMNEADJEHBFPMMDFFOIMFENKDHGMGPOD = rowIndex;
                     JAKDKFHCKFMINEGAAADIAOKELFMNPCCJJHPL.ClearSelection();
                     JAKDKFHCKFMINEGAAADIAOKELFMNPCCJJHPL.Rows[rowIndex].Selected = true;
                 }
