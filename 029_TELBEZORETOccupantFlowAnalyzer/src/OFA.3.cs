@@ -43,7 +43,10 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
                     {
                         unassignedPoints[index].SpatialElement = startSpatialElement;
                         unassignedPoints[index].IsInSpatialElement = true;
-                        elementPoints.Add(unassignedPoints[index]);
+                        if (!elementPoints.Contains(unassignedPoints[index]))
+                        {
+                            elementPoints.Add(unassignedPoints[index]);
+                        }
                         unassignedPoints.RemoveAt(index);
                     }
                 }
