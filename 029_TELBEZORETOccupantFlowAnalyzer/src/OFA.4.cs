@@ -186,7 +186,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 			// obstacles.
 			double linkOffset = UserSettings.GetCurrent().StairsGeometryMeshSize * 0.95 / 8.0;
 			IEnumerator<SimpleStairs> enumerator = (from stairsInfo in OFA.GetStairs(document, phase, true)
-			where stairsInfo.Element.Pinned && stairsInfo.Element.GroupId == ElementId.InvalidElementId
+			where stairsInfo.Element.GroupId == ElementId.InvalidElementId
 			select stairsInfo).GetEnumerator();
 			try
 			{
@@ -306,11 +306,11 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void SplitLandingPoints(double criticalHeight, LevelLink levelLink, List<XYZ> points, List<UV> lowerPoints, List<UV> upperPoints)
 		{
-			// Lower points run from 1 inch above the bottom up to criticalHeight as an absolute Z.
+			// Lower points form a band from 1 inch above the bottom up to criticalHeight above the bottom.
 			// Upper points form a criticalHeight-tall band that starts 1 inch below the top.
 			double minElevation = levelLink.BottomPoint.Elevation + 1.0 / 12.0;
 			lowerPoints.AddRange(from point in points
-			where point.Z >= minElevation && point.Z <= criticalHeight
+			where point.Z >= minElevation && point.Z <= levelLink.BottomPoint.Elevation + criticalHeight
 			select new UV(point.X, point.Y));
 			upperPoints.AddRange(from point in points
 			where point.Z >= levelLink.TopPoint.Elevation - 1.0 / 12.0 && point.Z <= levelLink.TopPoint.Elevation - 1.0 / 12.0 + criticalHeight
@@ -322,14 +322,13 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 		{
 			ElementPolygon polygon;
 			List<UV> landingPoints;
-			// The upper points are outlined on the bottom level and the lower points on the top
-			// level. This swap marks the stair's footprint as an obstacle on the floor it does not
-			// land on.
-			OFA.CreateLandingPolygon(upperPoints, levelLink.BottomPoint.Level, 1.5, out polygon, out landingPoints);
+			// The lower points are outlined on the bottom level and the upper points on the top
+			// level, so each landing obstacle lies on the floor its points belong to.
+			OFA.CreateLandingPolygon(lowerPoints, levelLink.BottomPoint.Level, 1.5, out polygon, out landingPoints);
 			polygons.Add(polygon);
 			accessPoints.AddRange(from point in landingPoints
 			select new LevelPoint(levelLink.BottomPoint.Elevation, point));
-			OFA.CreateLandingPolygon(lowerPoints, levelLink.TopPoint.Level, 1.5, out polygon, out landingPoints);
+			OFA.CreateLandingPolygon(upperPoints, levelLink.TopPoint.Level, 1.5, out polygon, out landingPoints);
 			polygons.Add(polygon);
 			accessPoints.AddRange(from point in landingPoints
 			select new LevelPoint(levelLink.TopPoint.Elevation, point));
