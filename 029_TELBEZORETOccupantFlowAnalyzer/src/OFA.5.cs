@@ -275,6 +275,8 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             Options options)
         {
             GeometryElement r = element.get_Geometry(options);
+            if (r == null)
+                yield break;
             foreach (GeometryObject o in r)
             {
                 Solid s = o as Solid;
