@@ -314,7 +314,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 			// lie on the same line.
 			if (System.Math.Abs(determinant) < 1e-6)
 			{
-				return System.Math.Abs(B1 * C2 - B2 * C1) < 1e-6;
+				return System.Math.Abs(B1 * C2 - B2 * C1) < 1e-6 && System.Math.Abs(A1 * C2 - A2 * C1) < 1e-6;
 			}
 
 			double x_intersection = (B2 * C1 - B1 * C2) / determinant;
