@@ -346,10 +346,9 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
                 }
                 else
                 {
-                    // When typeName is not found, the first candidate is returned, so the result
-                    // is non-null whenever candidates exist and the Duplicate branch is never
-                    // reached.
-                    ViewFamilyType candidate = candidateTypes.FirstOrDefault(vft => vft.Name == typeName) ?? candidateTypes.FirstOrDefault();
+                    // When typeName is not found, the first candidate is duplicated under that
+                    // name.
+                    ViewFamilyType candidate = candidateTypes.FirstOrDefault(vft => vft.Name == typeName);
                     // if we can't find a type with the matching view family, create it
                     if (candidate == null)
                         candidate = candidateTypes.First().Duplicate(typeName) as ViewFamilyType;
@@ -384,10 +383,10 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static IEnumerable<Autodesk.Revit.DB.Element> GetStairElements(Autodesk.Revit.DB.Document document, RevitPhase phase)
         {
-            IEnumerable<Autodesk.Revit.DB.Element> collector = new Autodesk.Revit.DB.FilteredElementCollector(document).WhereElementIsNotElementType().OfCategory(BuiltInCategory.OST_Ramps);
+            IEnumerable<Autodesk.Revit.DB.Element> collector = new Autodesk.Revit.DB.FilteredElementCollector(document).WhereElementIsNotElementType().OfCategory(BuiltInCategory.OST_Stairs);
 
             // Unlike the door, wall and opening filters, there is no null or HasValue check here.
-            // A ramp without the Phase Created parameter would throw when the sequence is
+            // A stair element without the Phase Created parameter would throw when the sequence is
             // enumerated.
             return collector.Where(e => e.get_Parameter(BuiltInParameter.PHASE_CREATED).AsElementId() == phase.Id);
         }
