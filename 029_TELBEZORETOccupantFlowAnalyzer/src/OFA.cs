@@ -482,9 +482,9 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 					tempSpatialElements.AddRange(CollectSpatialElements(doc, doc.ActiveView));
 					break;
 				case ElementSelectionMethod.Level:
-					// First throws when no level has the selected name, so the null check that
-					// follows never sees a missing level.
-					Autodesk.Revit.DB.Level level = GetLevels(doc).First(x => x.Name == settings.SelectedLevelName);
+					// FirstOrDefault gives null when no level has the selected name, and the null
+					// check that follows skips it.
+					Autodesk.Revit.DB.Level level = GetLevels(doc).FirstOrDefault(x => x.Name == settings.SelectedLevelName);
 					if (level != null)
 					{
 						tempSpatialElements.AddRange(CollectSpatialElements(doc, null).Where(x => x.LevelId == level.Id));
@@ -629,7 +629,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 					// target must also hold the largest room. For example, rooms of 20 and 30
 					// (total 50) against targets of 40 and 20 (total 60) pass, since 40 is at
 					// least 30.
-					doit = otcomeLoad >= incomeLoad && (settings.PathSelection == PathSelection.All || maxTargetElement.GetOccupants() >= maxSpatialElement.UiMaxCapacity);
+					doit = otcomeLoad >= incomeLoad && (settings.PathSelection == PathSelection.All || maxSpatialElement == null || maxTargetElement.GetOccupants() >= maxSpatialElement.UiMaxCapacity);
 
 					if (!doit)
 					{
