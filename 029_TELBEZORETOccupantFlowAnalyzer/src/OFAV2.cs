@@ -317,7 +317,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             // Old indicators are removed first so repeated runs do not stack markers.
             ClearIndicators(doc);
 
-            List<ViewPlan> levels = new FilteredElementCollector(doc).OfClass(typeof(ViewPlan)).Cast<ViewPlan>().Where(x => x.GenLevel.Elevation <= 0.0).ToList();
+            List<ViewPlan> levels = new FilteredElementCollector(doc).OfClass(typeof(ViewPlan)).Cast<ViewPlan>().Where(x => x.GenLevel != null).ToList();
 
             using (Transaction t = new Transaction(doc))
             {
