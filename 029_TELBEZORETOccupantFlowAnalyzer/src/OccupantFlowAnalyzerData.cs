@@ -257,9 +257,11 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
         public override bool Equals(object other)
         {
             var otherLink = other as PointLink;
-            // Two links are equal when their hash codes are equal. Swapping the endpoints
+            // Two links are equal when they join the same two points. Swapping the endpoints
             // therefore still counts as the same link.
-            return otherLink != null && GetHashCode() == otherLink.GetHashCode();
+            return otherLink != null &&
+                ((Equals(Point1, otherLink.Point1) && Equals(Point2, otherLink.Point2)) ||
+                 (Equals(Point1, otherLink.Point2) && Equals(Point2, otherLink.Point1)));
         }
 
         public override int GetHashCode()
