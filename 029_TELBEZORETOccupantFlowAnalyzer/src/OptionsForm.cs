@@ -134,31 +134,29 @@ private void OptionsForm_Shown(object sender, EventArgs e)
                         ImpassableElementOffsetTrackBar.Minimum = 0;
                         ImpassableElementOffsetTrackBar.Maximum = 25;
                         ImpassableElementOffsetTrackBar.Multiplier = 30.48;
-                        // This overwrites the value LoadSettings applied in the constructor. An
-                        // imperial project therefore always opens at the preset 60.96 (2 × 30.48),
-                        // not at the saved offset. Range and Multiplier are set before Value
-                        // because Value depends on that scale.
-                        ImpassableElementOffsetTrackBar.Value = 60.96;
+                        // The saved offset is applied again on the new scale. Range and Multiplier
+                        // are set before Value because Value depends on that scale.
+                        ImpassableElementOffsetTrackBar.Value = UserSettings.Current().ImpassableElementOffset;
 
                         // Points Mesh Size.
                         PointsMeshTrackBar.Minimum = 1;
                         PointsMeshTrackBar.Maximum = 20;
                         PointsMeshTrackBar.Multiplier = 152.4;
-                        PointsMeshTrackBar.Value = 609.6;
+                        PointsMeshTrackBar.Value = UserSettings.Current().PointsMeshSize;
 
                         // Curved Wall Mesh Size.
                         CurvedWallMeshSizeTrackBar.Minimum = 2;
                         CurvedWallMeshSizeTrackBar.Maximum = 20;
                         CurvedWallMeshSizeTrackBar.Multiplier = 152.4;
-                        CurvedWallMeshSizeTrackBar.Value = 914.4;
+                        CurvedWallMeshSizeTrackBar.Value = UserSettings.Current().CurvedWallMeshSize;
 
                         // Number of Segments Weight.
                         NumberOfSegmentsWeightTrackBar.Minimum = 0;
                         NumberOfSegmentsWeightTrackBar.Maximum = 20;
                         NumberOfSegmentsWeightTrackBar.Multiplier = 15.24;
-                        // The weight preset is 0 here as well. According to the hint label, 0
-                        // keeps results consistent with previous runs.
-                        NumberOfSegmentsWeightTrackBar.Value = 0;
+                        // The saved weight is applied again on the new scale. According to the
+                        // hint label, 0 keeps results consistent with previous runs.
+                        NumberOfSegmentsWeightTrackBar.Value = UserSettings.Current().NumberOfSegmentsWeight;
                   }
             }
             catch (Exception ex)
