@@ -427,8 +427,9 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
                 // in order from the starting point, with each link touching the previous one's far
                 // end.
                 tempStart = pointLink.OtherPoint(tempStart);
-                pointLink.GetPath(tempStart == pointLink.StartingPoint).RemoveAt(0);
-                result.Add(tempStart.Coordinate());
+                var linkPath = pointLink.GetPath(tempStart == pointLink.StartingPoint);
+                linkPath.RemoveAt(0);
+                result.AddRange(linkPath);
             }
 
             return result;
