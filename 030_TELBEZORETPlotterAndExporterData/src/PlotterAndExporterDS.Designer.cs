@@ -216,7 +216,7 @@ namespace TELBEZO.RET.PlotterAndExporterData {
             this.ExportPrinterView.Clear();
             this.ExportNavisworksView.Clear();
             this.ExportIFCView.Clear();
-            this.ExportIFCView.Clear();
+            this.exportFbxViewTable.Clear();
             if (exportFormatToSave != ExportFormat.DWG)
             {
                 this.ExportDWGViewFileNameParameter.Clear();
