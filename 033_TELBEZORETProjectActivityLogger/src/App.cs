@@ -229,7 +229,10 @@ namespace TELBEZO.RET.ProjectActivityLogger
             if (CapturePopUpMessages)
             {
                 var ev = eventArgs as TaskDialogShowingEventArgs;
-                PopUpTitle = ev.Message;
+                if (ev != null)
+                {
+                    PopUpTitle = ev.Message;
+                }
             }
         }   
 
@@ -417,11 +420,11 @@ namespace TELBEZO.RET.ProjectActivityLogger
 
                 string views = string.Join("|", listPrintSheetViewsPrinted);
                 string sheets = string.Join("|", listPrintSheetViewsFailed);
-                if (!views.Contains("|"))
+                if (listPrintSheetViewsPrinted.Count == 0)
                 {
                     views = "";
                 }
-                if (!sheets.Contains("|"))
+                if (listPrintSheetViewsFailed.Count == 0)
                 {
                     sheets = "";
                 }
@@ -430,8 +433,8 @@ namespace TELBEZO.RET.ProjectActivityLogger
                 views = views + "|";
                 sheets = sheets + "|";
 
-                int viewCt = (views.Split(new char[] { '|' })).Length;
-                int sheetCt = (sheets.Split(new char[] { '|' })).Length;
+                int viewCt = (views.Split(new char[] { '|' })).Length - 1;
+                int sheetCt = (sheets.Split(new char[] { '|' })).Length - 1;
 
                 // correct count if clipboard print "|"
                 if (views == "|")
@@ -765,7 +768,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
                             {
                                 if (elementsDeleted.ContainsKey(openDocId))
                                 {
-                                    listModified = elementsDeleted[openDocId];
+                                    listDeleted = elementsDeleted[openDocId];
                                 }
                             }
                             if (elementsModified.Count > 0)
@@ -1742,15 +1745,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
                 {
                     LogWarningDTO dto = logTemp[x];
 
-                    if (x != logTemp.Count - 1)
-                    {
-                        currentdescription = dto.Description;
-                    }
-                    else // we are on last one 
-                    {
-                        currentdescription = string.Empty;
-                        currentelementids = currentelementids + ", " + dto.ElementId.ToString();
-                    }
+                    currentdescription = dto.Description;
 
                     if (x == 0)
                     {
@@ -1781,6 +1776,16 @@ namespace TELBEZO.RET.ProjectActivityLogger
 
                     // new check
                     tempdescription = currentdescription;
+
+                    if (x == logTemp.Count - 1) // we are on last one
+                    {
+                        LogWarningSummaryDTO lastSummary = new LogWarningSummaryDTO();
+                        lastSummary.Description = currentdescription;
+                        lastSummary.ElementIds = currentelementids;
+                        lastSummary.LogDateTime = DateTime.UtcNow;
+                        lastSummary.DocSessionID = dto.DocSessionID;
+                        dtos.Add(lastSummary);
+                    }
                 }
             }
             catch
