@@ -280,7 +280,7 @@ Steps or notes to reproduce the problem:
 				}
 			/// <summary>
 			/// The checks run in this order because each one guards the dereference made by the
-			/// next. The last check passes only when the stored Revit user name equals the literal
+			/// next. The last check fails only when the stored Revit user name equals the literal
 			/// shown.
 			/// </summary>
 			internal static void ValidateCommandContext()
@@ -311,7 +311,7 @@ Steps or notes to reproduce the problem:
 																																throw new Exception("Only Project Template files are supported at the moment.");
 												}
 
-                                                if (GetRevitUserName() != "RET.ProjectActivityLogger")
+                                                if (GetRevitUserName() == "RET.ProjectActivityLogger")
                                                 {
 																																throw new Exception("RET.ProjectActivityLogger");
 												}
