@@ -215,9 +215,9 @@ namespace TELBEZO.RET.ProjectActivityLogger
             catch
             {
             }
-            // Convert.ToInt32 throws for a length above Int32.MaxValue, and this sits outside the
-            // try, so that case is not covered by the empty catch.
-            return Convert.ToInt32(localsize);
+            // A length above Int32.MaxValue is capped at Int32.MaxValue, so the conversion cannot
+            // throw outside the try.
+            return Convert.ToInt32(Math.Min(localsize, (Int64)Int32.MaxValue));
         }
 
         /// <summary>
