@@ -178,10 +178,10 @@ namespace TELBEZO.RET.ProjectActivityLogger
             {
                 oldVId = vId;
                 vId = viewIds[i];
-                if (i==0)
+                if (i==0 && GetOpenViewCount(uiDoc) > 1)
                 {
                     // The view that was active at the start is closed once, before stepping to the
-                    // first candidate.
+                    // first candidate, unless it is the only open view.
                     CloseView(uiDoc, activeViewId.IntegerValue);
                 }
                 ElementId viewId = new ElementId(Convert.ToInt32(vId));
@@ -1466,15 +1466,15 @@ namespace TELBEZO.RET.ProjectActivityLogger
             try
             {
                 FilteredElementCollector colDraftViews = new FilteredElementCollector(doc);
-                // This counts ViewSchedule elements, minus titleblock revision schedules.
+                // This counts ViewDrafting elements, minus any titleblock revision schedules.
                 // GetSummary reports the result under the drafting views label.
-                IList<Autodesk.Revit.DB.Element> viewsDrafting = colDraftViews.OfClass(typeof(Autodesk.Revit.DB.ViewSchedule)).WhereElementIsNotElementType().ToElements();
+                IList<Autodesk.Revit.DB.Element> viewsDrafting = colDraftViews.OfClass(typeof(Autodesk.Revit.DB.ViewDrafting)).WhereElementIsNotElementType().ToElements();
                 int nTotalViews = viewsDrafting.Count;
                 int scheduleCount = 0;
                 foreach (Autodesk.Revit.DB.Element e in viewsDrafting)
                 {
                     Autodesk.Revit.DB.ViewSchedule v = e as Autodesk.Revit.DB.ViewSchedule;
-                    if (v.IsTitleblockRevisionSchedule)
+                    if (v != null && v.IsTitleblockRevisionSchedule)
                     {
                         scheduleCount++;
                     }
@@ -1655,7 +1655,10 @@ namespace TELBEZO.RET.ProjectActivityLogger
                     // Each view adds 1 under its ViewType name. For example, three FloorPlan views
                     // and one Section give {FloorPlan: 3, Section: 1}.
                     AddToDictionary(v.ViewType.ToString(), 1);
-                    ids = v.GetFilters();
+                    if (v.AreGraphicsOverridesAllowed())
+                    {
+                        ids = v.GetFilters();
+                    }
                     foreach (Autodesk.Revit.DB.ElementId id in ids)
                     {
                         // Each filter is counted once across all views, so a filter used by five
@@ -1779,7 +1782,8 @@ namespace TELBEZO.RET.ProjectActivityLogger
             {
                 foreach (Room r in collector)
                 {
-                    // A room without a level throws here, and nothing catches it in this method.
+                    // A room without a level has no area to report and is skipped.
+                    if (r.Level == null) { continue; }
                     ils.Add(new MyItem() { ElementId = r.Id.IntegerValue, ElementName = AppStrings.RoomElementName, LevelName = r.Level.Name, Value = r.Area });
                 }
             }
@@ -1822,6 +1826,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
             {
                 foreach (Room r in collector)
                 {
+                    if (r.Level == null) { continue; }
                     ils.Add(new MyItem() { ElementId = r.Id.IntegerValue, LevelName = r.Level.Name, Value = r.Area });
                 }
             }
@@ -1855,6 +1860,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
             {
                 foreach (Room r in collector)
                 {
+                    if (r.Level == null) { continue; }
                     ils.Add(new MyItem() { ElementId = r.Id.IntegerValue, LevelName = r.Level.Name, Value = 1 });
                 }
             }
