@@ -285,7 +285,7 @@ public class App : IExternalApplication, INotifyPropertyChanged {
       ElementIdsDeleted_Add(docId, args.GetDeletedElementIds());
     if (modCt > 0)
       ElementIdsModified_Add(docId, args.GetModifiedElementIds());
-    if (actionCt > 0)
+    if (actionCt > 0 && view != null)
       ElementChangesByView_Add(docId, view.Name, actionCt);
   }
 
@@ -380,14 +380,14 @@ public class App : IExternalApplication, INotifyPropertyChanged {
       var docId = GetDocId(centralFileName);
       var allSheets = string.Join("|", z_PrintsOK);
       var failedSheets = string.Join("|", z_PrintsFail);
-      if (!allSheets.Contains("|"))
+      if (z_PrintsOK.Count == 0)
         allSheets = "none";
-      if (!failedSheets.Contains("|"))
+      if (z_PrintsFail.Count == 0)
         failedSheets = "none";
       allSheets = allSheets + "|";
       failedSheets = failedSheets + "|";
-      int okSheetCt = allSheets.Split('|').Length;
-      int failedSheetCt = failedSheets.Split('|').Length;
+      int okSheetCt = allSheets.Split('|').Length - 1;
+      int failedSheetCt = failedSheets.Split('|').Length - 1;
       if (allSheets == "none|")
         okSheetCt = 0;
       if (failedSheets == "none|")
@@ -580,7 +580,7 @@ public class App : IExternalApplication, INotifyPropertyChanged {
             if (DocSessionRecords.Count > 0 && DocSessionRecords.ContainsKey(docId)) {
               Warnings.Clear();
               var logWarnings = z_ModSvc.GetWarnings(
-                Common.UIApplication.ActiveUIDocument.Document, docId, centralFileName, out int warningCt);
+                doc, docId, centralFileName, out int warningCt);
               Warnings = logWarnings;
               DocSessionRecords[docId].WarningCt = warningCt;
               ReportLog.Write(DocSessionRecords[docId], centralFileName, false, z_IsWorkshared);
@@ -1209,12 +1209,7 @@ public class App : IExternalApplication, INotifyPropertyChanged {
       var ids = string.Empty;
       for (int i = 0; i < logWarnings.Count; i++) {
         LogWarningDTO item = logWarnings[i];
-        if (i != logWarnings.Count - 1) {
-          desc = item.Description;
-        } else {
-          desc = string.Empty;
-          ids = ids + ";" + item.ElementId.ToString();
-        }
+        desc = item.Description;
         if (i == 0) { temp = desc; }
         if (desc == temp) {
           if (i == 0) {
@@ -1233,6 +1228,15 @@ public class App : IExternalApplication, INotifyPropertyChanged {
           ids = item.ElementId.ToString();
         }
         temp = desc;
+      }
+      if (logWarnings.Count > 0) {
+        LogWarningSummaryDTO last = new LogWarningSummaryDTO() {
+          Description = temp,
+          ElementIds = ids,
+          LogDateTime = DateTime.UtcNow,
+        };
+        last.DocSessionID = logWarnings[logWarnings.Count - 1].DocSessionID;
+        logWarnings2.Add(last);
       }
     } catch { }
     return logWarnings2;
