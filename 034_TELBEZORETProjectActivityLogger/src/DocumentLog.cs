@@ -209,8 +209,8 @@ namespace TELBEZO.RET.ProjectActivityLogger
             }
             catch { }
 
-            // Sizes over int.MaxValue (about 2 GB) make Convert.ToInt32 throw outside the try.
-            return Convert.ToInt32(sz);
+            // Sizes over int.MaxValue (about 2 GB) are capped at int.MaxValue.
+            return Convert.ToInt32(Math.Min(sz, int.MaxValue));
         }
 
         private static int GetWorksetStatus(Document doc, out int openCt, out int editCt)
