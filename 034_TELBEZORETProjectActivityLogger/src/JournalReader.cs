@@ -26,7 +26,9 @@ namespace TELBEZO.RET.ProjectActivityLogger
                         while (!readerR.EndOfStream)
                         {
                             strline = readerR.ReadLine();
-                            if (strline.Contains("SLOG  central="))
+                            if (strline.Contains("SLOG  central=")
+                                && GetShortFileNameFromJournalCLD(strline.Substring(strline.LastIndexOf("SLOG  central="),
+                                    strline.LastIndexOf(".rvt") + 5 - strline.LastIndexOf("SLOG  central="))) == curFileName)
                             {
                                 strline = readerR.ReadLine().Trim();
                                 int ndx = strline.IndexOf("=") + 1;
