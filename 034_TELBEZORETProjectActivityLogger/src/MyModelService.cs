@@ -1247,7 +1247,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
             ElementParameterFilter fam_filter =
                new ElementParameterFilter(
                   ParameterFilterRuleFactory.CreateEqualsRule(
-                     new ElementId(BuiltInParameter.ALL_MODEL_FAMILY_NAME),
+                     new ElementId(BuiltInParameter.ID_PARAM),
                      elemId));
             FilteredElementCollector elems =
                new FilteredElementCollector(doc, viewId)
