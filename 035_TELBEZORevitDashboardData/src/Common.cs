@@ -9,7 +9,7 @@ namespace TELBEZO.Revit.DashboardData {
     internal static partial class Common {
 	internal static string GenerateProjectFileSnapshotIDSelectStatement(
 	    string tableName, Guid projectFileSnapshotID){
-	    return String.Format(@"{0}.FK_ProjectFileSnapshot = '{1}'",
+	    return String.Format(@"ProjectFileSnapshotID = '{1}'",
 				 tableName, projectFileSnapshotID);
 	}
 	internal static List<T> GetDataRowsNotNullOrDeletedFromTableT<T> (DataTable table)
