@@ -57,7 +57,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     // Each template expands into one attribute for each connected-pipe position
                     // found on the structures. The template's get and set delegates are copied
                     // onto every expanded attribute, so they all read and write the same way.
-                    var attributes = PartAttribute.GetPipeInOutAttributes(pipeNetworkParts, dwgDocument, partAttributes.Max(p => p.Id), partAttribute.Name, partAttribute.AttributeGroup, partAttribute);
+                    var attributes = PartAttribute.GetPipeInOutAttributes(pipeNetworkParts, dwgDocument, partAttributes.Concat(partAttributesList).Max(p => p.Id), partAttribute.Name, partAttribute.AttributeGroup, partAttribute);
                     if (attributes != null && attributes.Count() > 0)
                     {
                         for (int i = 0; i < attributes.Count(); i++)
@@ -149,7 +149,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     // name, once the catchment word is removed. The setter is given that number
                     // minus one.
                     var lastIndex = name.LastIndexOf('_');
-                    int.TryParse(name.Substring(lastIndex), out int index);
+                    int.TryParse(name.Substring(lastIndex + 1), out int index);
                     return partAttribute.SetCatchmentValue(dbObject, dwgDocument, transaction, partAttribute.Name, index - 1, value);
                 }
                 else
