@@ -712,7 +712,6 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 
                 int thisMarker = 0;
                 int thatMarker = 0;
-                int thatNumericChunk = 0;
 
                 // Each pass takes one run of digits or one run of non-digits from each string and
                 // compares them. A string that runs out first sorts lower.
@@ -753,20 +752,19 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     }
 
                     int result = 0;
-                    // Two digit chunks compare by numeric value, so "a9" sorts before "a10".
-                    // Convert.ToInt32 throws for runs beyond the Int32 range.
+                    // Two digit chunks compare by numeric value, so "a9" sorts before "a10":
+                    // without leading zeros, by length and then ordinally, so runs of any length work.
                     if (char.IsDigit(thisChunk[0]) && char.IsDigit(thatChunk[0]))
                     {
-                        int thisNumericChunk1 = Convert.ToInt32(thisChunk.ToString());
-                        thatNumericChunk = Convert.ToInt32(thatChunk.ToString());
-                        if (thisNumericChunk1 < thatNumericChunk)
+                        string thisDigits = thisChunk.ToString().TrimStart('0');
+                        string thatDigits = thatChunk.ToString().TrimStart('0');
+                        if (thisDigits.Length != thatDigits.Length)
                         {
-                            result = -1;
+                            result = thisDigits.Length < thatDigits.Length ? -1 : 1;
                         }
-
-                        if (thisNumericChunk1 > thatNumericChunk)
+                        else
                         {
-                            result = 1;
+                            result = Math.Sign(string.CompareOrdinal(thisDigits, thatDigits));
                         }
                     }
                     else
