@@ -37,9 +37,10 @@ namespace TELBEZO.CIM.PipePlanner.Classes
             // The pipe end farther from the structure is used, so the direction points away from
             // the structure whichever end it is attached to.
             Point2d u2dEnd = (endToPipeEnd > startToPipeEnd) ? new Point2d(pipe.EndPoint.X, pipe.EndPoint.Y) : new Point2d(pipe.StartPoint.X, pipe.StartPoint.Y);
-            // Vector2d.Angle is measured counterclockwise from the positive X axis, in radians.
+            // Vector2d.Angle is measured counterclockwise from the positive X axis, in radians;
+            // it is turned into a bearing measured clockwise from north (+Y).
             double radians = u2dStart.GetVectorTo(u2dEnd).Angle;
-            double degrees = (radians * 180.0) / Math.PI;
+            double degrees = 90.0 - (radians * 180.0) / Math.PI;
             // Folds the angle into 0 to 360 before it is binned.
             degrees = (degrees > 360) ? degrees - 360 : (degrees < 0) ? 360 + degrees : degrees;
 
@@ -96,7 +97,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     }
                 case "SE":
                     {
-                        compositeAngle = (270.00 - azimuthAngleInDegrees);
+                        compositeAngle = (azimuthAngleInDegrees - 270.00);
                         break;
                     }
                 case "NW":
@@ -454,10 +455,10 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 
                     double tinZ = oSurface.FindElevationAtXY(pointOnCurve.X, pointOnCurve.Y);
                     double dLength = oPipe.Curve2d.GetLength(oPipe.Curve2d.GetParameterOf(oPipe.Curve2d.StartPoint), oPipe.Curve2d.GetParameterOf(pointOnCurve));
-                    // On a straight pipe, the elevation rises by slope percent times the 2D
-                    // distance from the start. For example, a slope of 2 over 50 units adds 1 to
-                    // the start elevation before it is subtracted from the surface.
-                    double dInspectedRunElevationabovePipeOutlet = (slope / 100) * dLength;
+                    // On a straight pipe, the elevation rises by the slope (a rise-over-run ratio)
+                    // times the 2D distance from the start. For example, a slope of 0.02 over 50
+                    // units adds 1 to the start elevation before it is subtracted from the surface.
+                    double dInspectedRunElevationabovePipeOutlet = slope * dLength;
                     double inspectedRunCoreWallElevation = startElevMatchPointUsingChangedInvert + dInspectedRunElevationabovePipeOutlet;
 
                     double depth = tinZ - inspectedRunCoreWallElevation;
@@ -540,8 +541,8 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                         decimal endRange = startRange + (decimal)UserSettings.Default.RangeInterval;
 
                         // The loop body runs at least once. Stepping continues while the next
-                        // range end stays within the maximum. For example, 3 to 10 with an
-                        // interval of 2 gives 3-5, 5-7 and 7-9, and stops because 11 exceeds 10.
+                        // range starts below the maximum. For example, 3 to 10 with an interval
+                        // of 2 gives 3-5, 5-7, 7-9 and 9-11, and stops because 11 is past 10.
                         do
                         {
                             if (!attributesCreated.Any(x => x.StartRange == startRange && x.EndRange == endRange) && !partAttributes.Any(x => x.StartRange == startRange && x.EndRange == endRange))
@@ -550,7 +551,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                             startRange = endRange;
                             endRange = startRange + (decimal)UserSettings.Default.RangeInterval;
                         }
-                        while (endRange <= calcEndRange);
+                        while (startRange < calcEndRange);
                     }
                     else
                     {
