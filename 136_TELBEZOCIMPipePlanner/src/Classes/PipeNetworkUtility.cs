@@ -396,11 +396,10 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                                 List<AcDb.DBObject> listPipeNetworkParts = new List<AcDb.DBObject>();
                                 List<AcDb.DBObject> previousResult = new List<AcDb.DBObject>();
                                 previousResult.AddRange(result);
-                                // The parts are always taken from the path that starts at the last
-                                // part, even when the path from the first pick turned out shorter.
-                                // The reordering further down moves those added parts to the front
-                                // in that case.
-                                foreach (var objId in oIdsColl1)
+                                // The parts are taken from the path from the first pick when that one
+                                // is shorter, and the reordering further down moves them to the front;
+                                // otherwise from the path that starts at the last part.
+                                foreach (var objId in totalDistance1 > totalDistance2 ? oIdsColl2 : oIdsColl1)
                                 {
                                     var id = (AcDb.ObjectId)objId;
                                     dbObject = transaction.GetObject(id, AcDb.OpenMode.ForRead, false, true);
