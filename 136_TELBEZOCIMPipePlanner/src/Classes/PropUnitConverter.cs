@@ -290,7 +290,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 					return _DrawingUnit == DrawingUnitType.Feet ? (107639.0) : (10000.0);
 
 				case AreaUnitType.SquareFeet:
-					return _DrawingUnit == DrawingUnitType.Feet ? (1.0) : (10.764);
+					return _DrawingUnit == DrawingUnitType.Feet ? (1.0) : (0.09290304);
 
 				case AreaUnitType.SquareMeters:
 					return _DrawingUnit == DrawingUnitType.Feet ? (10.764) : (1.0);
@@ -299,7 +299,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 					return _DrawingUnit == DrawingUnitType.Feet ? (27880000) : (2590000);
 
 				case AreaUnitType.SquareYards:
-					return _DrawingUnit == DrawingUnitType.Feet ? (9) : (1.196);
+					return _DrawingUnit == DrawingUnitType.Feet ? (9) : (0.83612736);
 			}
 
 			// An area unit with no case here gives 1, so values are passed through unscaled.
