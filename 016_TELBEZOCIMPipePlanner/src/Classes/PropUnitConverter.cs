@@ -154,11 +154,11 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 case PressureUnitType.Pascal:
                     return civilUnit == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 6894.757000001181 : 1000;
                 case PressureUnitType.Kilopascal:
-                    return civilUnit == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 0.6895 : 1;
+                    return civilUnit == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 6.894757 : 1;
                 case PressureUnitType.Megapascal:
                     return civilUnit == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 0.006894757 : 0.001;
                 case PressureUnitType.PoundPerSquareInch:
-                    return civilUnit == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 1 : 0.00014503774389725826;
+                    return civilUnit == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 1 : 0.14503774389725826;
                 case PressureUnitType.Bar:
                     return civilUnit == Autodesk.Civil.Settings.DrawingUnitType.Feet ? 0.06894649751792609 : 0.01;
             }
@@ -182,6 +182,8 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     return (civilUnits == Autodesk.Civil.Settings.DrawingUnitType.Feet) ? 107639 : 10000;
                 case AreaUnitType.SquareFoot:
                     return (civilUnits == Autodesk.Civil.Settings.DrawingUnitType.Feet) ? 1 : 0.09290304;
+                case AreaUnitType.SquareKilometer:
+                    return (civilUnits == Autodesk.Civil.Settings.DrawingUnitType.Feet) ? 1.0764e+07 : 1e+06;
                 case AreaUnitType.SquareMeter:
                     return (civilUnits == Autodesk.Civil.Settings.DrawingUnitType.Feet) ? 10.764 : 1;
                 case AreaUnitType.SquareMile:
@@ -189,7 +191,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 case AreaUnitType.SquareYard:
                     return (civilUnits == Autodesk.Civil.Settings.DrawingUnitType.Feet) ? 9 : 0.83612736;
             }
-            // Area types without a case, such as SquareKilometer, return 1.
+            // Area types without a case return 1.
             return 1;
         }
 
