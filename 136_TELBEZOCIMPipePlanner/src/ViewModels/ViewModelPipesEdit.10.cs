@@ -36,6 +36,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     // This keeps the display name for the column lookup and the removals below,
                     // even after result is reassigned or renamed.
                     selectedAttributeName = result.DisplayName;
+                    var originalResult = result;
 
 					// Calculated fields are matched by group name and not by display name, because
 					// their names carry the calculated-field postfix instead of a group word.
@@ -116,6 +117,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     {
                         column.EntireColumn.Delete();
                     }
+                    result = result ?? originalResult;
 
 					// The property itself is dropped from Properties and the column orders only on
 					// the All tab, when confirmation is bypassed, or when its type belongs to the
