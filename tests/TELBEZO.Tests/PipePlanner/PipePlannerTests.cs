@@ -216,6 +216,61 @@ namespace TELBEZO.Tests.PipePlanner
         }
 
         /// <summary>
+        /// Depths along a pipe are its surface's ground less the invert line (the pipe's slope a rise over run), one
+        /// sample every 10 m; the depth bands reach past the deepest sample though the range is no multiple of the interval.
+        /// </summary>
+        [Fact]
+        public void PipeDepths_FollowTheInvertLine_AndTheDepthBandsCoverTheDeepestSample()
+        {
+            using (var s = Open())
+            {
+                ShowUnits(LinearUnitType.Meter, LinearUnitType.Meter);
+                var pipes = ReadParts(s).Where(p => p.Type == NetworkType.Pipe).ToList();
+                UserSettings.Default.RangeInterval = 0.75;
+
+                var bands = PartAttribute.GetCalculatedAttributes(pipes, s.Document, 1000, Common.allPipePlannerAttributes);
+
+                // P-1's invert runs from 100.15 down 0.25 over 50 m; the sample at 40 m is 0.2 below its start.
+                Assert.Equal(Get<TinSurface>(s, 20).FindElevationAtXY(40, 25) - 99.95, (double)pipes[0].lstPipeDepthsAtInterval[4], 6);
+                Assert.True(bands.Max(b => b.EndRange) >= pipes.SelectMany(p => p.lstPipeDepthsAtInterval).Max());
+            }
+        }
+
+        /// <summary>The pipe-in and pipe-out attributes made for the structures' pipes each get an id of their own.</summary>
+        [Fact]
+        public void PipeInOutAttributes_EachGetAnIdOfTheirOwn()
+        {
+            using (var s = Open())
+            {
+                var attributes = AttributeUtility.GetPartAttributes(Common.CivilDocument, s.Document);
+                var inOut = AttributeUtility.GetAllAttributesForPipeInAndOut(attributes, Common.CivilDocument, s.Document);
+
+                Assert.NotEmpty(inOut);
+                Assert.Equal(attributes.Count + inOut.Count, attributes.Concat(inOut).Select(a => a.Id).Distinct().Count());
+            }
+        }
+
+        /// <summary>Text sorts by its digit runs as numbers, a serial number longer than ten digits among them.</summary>
+        [Fact]
+        public void TextSort_ComparesDigitRunsOfAnyLength()
+        {
+            Assert.Equal(new[] { "SN2", "SN10", "SN12345678901" },
+                new[] { "SN12345678901", "SN10", "SN2" }.OrderBy(x => x, new Extensions.AlphanumComparator<string>()));
+        }
+
+        /// <summary>An area typed in square metres goes into a metric drawing's square feet as 10.764 of them.</summary>
+        [Fact]
+        public void AreaInSquareMetres_IsTakenIntoTheDrawingsSquareFeet()
+        {
+            using (Open())
+            {
+                ShowUnits(LinearUnitType.Meter, LinearUnitType.Meter);
+
+                Assert.Equal(10.7639, PropUnitConverter.ToAreaUnitFactor(Autodesk.Civil.AreaUnitType.SquareMeters), 3);
+            }
+        }
+
+        /// <summary>
         /// Export writes the pipes and the structures to their sheets (a part-id column, then the properties' values
         /// and the custom cells); the import reads the sheets back by their part ids.
         /// </summary>
