@@ -1128,13 +1128,17 @@ namespace TELBEZO.CIM.PipePlanner.Classes
             {
                 columnNames.Add(column.ColumnName.Trim());
             }
-            // The suffix is the count of exact, case-sensitive matches among the trimmed existing
-            // names. A second "Depth" becomes "Depth1". A third "Depth" also gives "Depth1", since
-            // only one exact "Depth" exists at that point, and Columns.Add would then throw. The
-            // incoming name itself is not trimmed before it is compared.
+            // The suffix starts at the count of exact matches among the trimmed existing names and
+            // grows until the table, which compares names without regard to case, holds no such
+            // name. A second "Depth" becomes "Depth1", a third "Depth2". The incoming name itself
+            // is not trimmed before it is compared.
             int aa = columnNames.Where(x => x==columnName).Count();
-            if (aa > 0)
+            if (aa > 0 || dt.Columns.Contains(columnName))
+            {
+                if (aa == 0) aa = 1;
+                while (dt.Columns.Contains(columnName + aa.ToString())) aa++;
                 return columnName + aa.ToString() ;
+            }
             else
                 return columnName;
         }
