@@ -160,16 +160,16 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 if (!isEnd)
                 {
                     // The value is converted to the elevation stored on the pipe end. Crown
-                    // subtracts half the inner diameter, centreline uses the value as is, and
+                    // subtracts half the inner height, centreline uses the value as is, and
                     // anything else adds half the inner height.
-                    var height = isCrown ? elevation - oPipe.InnerDiameterOrWidth / 2.0 : isCenterline ? elevation : elevation + oPipe.InnerHeight / 2.0;
+                    var height = isCrown ? elevation - oPipe.InnerHeight / 2.0 : isCenterline ? elevation : elevation + oPipe.InnerHeight / 2.0;
                     Point3d pt = new Point3d(oPipe.StartPoint.X, oPipe.StartPoint.Y, height);
                     oPipe.StartPoint = pt;
                     objId = oPipe.StartStructureId;
                 }
                 else
                 {
-                    var height = isCrown ? elevation - oPipe.InnerDiameterOrWidth / 2.0 : isCenterline ? elevation : elevation + oPipe.InnerHeight / 2.0;
+                    var height = isCrown ? elevation - oPipe.InnerHeight / 2.0 : isCenterline ? elevation : elevation + oPipe.InnerHeight / 2.0;
                     Point3d pt = new Point3d(oPipe.EndPoint.X, oPipe.EndPoint.Y, height);
                     oPipe.EndPoint = pt;
                     objId = oPipe.EndStructureId;
