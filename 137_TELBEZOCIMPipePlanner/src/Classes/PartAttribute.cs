@@ -366,7 +366,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
         }
 
         /// <summary>
-        /// Inner crown: the invert plus the inner diameter or width. For example, 99.70 + 0.60
+        /// Inner crown: the invert plus the inner height. For example, 99.70 + 0.60
         /// gives 100.30.
         /// </summary>
         private double? GetTopStartPosition(Pipe pipe)
@@ -380,7 +380,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 
             if (startPosition != null)
             {
-                return startPosition + pipe.InnerDiameterOrWidth;
+                return startPosition + pipe.InnerHeight;
             }
             return null;
 
@@ -395,7 +395,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 
             double? endPosition = GetBottomEndPosition(pipe);
 
-            return endPosition + pipe.InnerDiameterOrWidth;
+            return endPosition + pipe.InnerHeight;
         }
 
         /// <summary>
