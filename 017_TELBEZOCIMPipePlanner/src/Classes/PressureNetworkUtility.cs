@@ -159,11 +159,6 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 					}
 				}
 
-				// Committed even though every object was opened for read; the DBObject references
-				// are kept in the returned items after the transaction ends.
-				transaction.Commit();
-			}
-
 			if (pressureParts != null && pressureParts.Count() > 0)
 			{
 				foreach (var pressurePart in pressureParts)
@@ -199,6 +194,11 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 						DBObject = pressurePart
 					});
 				}
+			}
+
+				// Committed even though every object was opened for read; the DBObject references
+				// are kept in the returned items after the transaction ends.
+				transaction.Commit();
 			}
 
 			return pressureNetworkParts;
