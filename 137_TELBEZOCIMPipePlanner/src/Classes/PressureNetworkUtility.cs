@@ -125,8 +125,6 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                         Common.GetActiveDocument().Editor.WriteMessage(Common.invalidPipeSelectionText);
                     }
                 }
-                transaction.Commit();
-            }
 
             if (selectedParts != null && selectedParts.Count() > 0)
             {
@@ -159,20 +157,21 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     });
                 }
             }
+                transaction.Commit();
+            }
 
             return result;
         }
 
         /// <summary>
-        /// Collects every profile view pressure part in model space. Each one is opened for write,
-        /// including parts on locked layers.
+        /// Collects every profile view pressure part in model space. Each one is opened for read.
         /// </summary>
         static List<ProfileViewPressurePart> GetAllPressurePartsOnProfile(Transaction transaction)
         {
             BlockTable blockTable = transaction.GetObject(Common.GetActiveDocument().Database.BlockTableId, OpenMode.ForRead) as BlockTable;
             return (from ObjectId objectId in transaction.GetObject(blockTable[BlockTableRecord.ModelSpace], OpenMode.ForRead) as BlockTableRecord
                    where objectId.ObjectClass.IsDerivedFrom(RXObject.GetClass(typeof(ProfileViewPressurePart)))
-                   select (ProfileViewPressurePart)transaction.GetObject(objectId, OpenMode.ForWrite, false, true)).ToList();
+                   select (ProfileViewPressurePart)transaction.GetObject(objectId, OpenMode.ForRead, false, true)).ToList();
         }
 
         /// <summary>
