@@ -195,6 +195,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
 
         private void RefillSheets(bool isFromUpdate = false)
         {
+            string refillError = null;
             try
             {
                 WbViewParts.GetLock();
@@ -221,18 +222,21 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     row++;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                refillError = ex.Message;
             }
             finally
             {
                 WbViewParts.ReleaseLock();
-                // The success message is tied to the finally block, so it also appears when the
-                // refill throws.
+                // The success message is shown only when the refill did not throw.
                 if (isFromUpdate)
                 {
                     UpdateProgressState(101, "Processing...", "Please wait...", true, false);
-                    MessageHandler.ShowMessage("Drawing updated successfully", MessageBoxIcon.Information);
+                    if (refillError == null)
+                        MessageHandler.ShowMessage("Drawing updated successfully", MessageBoxIcon.Information);
+                    else
+                        MessageHandler.ShowMessage(refillError, MessageBoxIcon.Error);
                 }
             }
         }
