@@ -426,8 +426,9 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels.UserControls
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                this.ExceptionHandler.Show(ex, "Unable to insert rows", WindowHandle);
             }
             finally
             {
