@@ -179,8 +179,9 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ExceptionHandler.Show(ex, "Unable to insert columns,", WindowHandle);
             }
             finally
             {
