@@ -120,6 +120,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             }
             catch (Exception)
             {
+                throw;
             }
             finally
             {
