@@ -625,7 +625,7 @@ internal partial class PressureNetworkEditUserControlViewModel : CivilViewModelB
         {
             WbViewParts.GetLock();
 
-            if (!rangeSelection.IsValidRowFoundToMove(WbViewParts.ActiveWorksheet.UsedRange.RowCount))
+            if (!rangeSelection.IsValidRowFoundToMove(WbViewParts.ActiveWorksheet.UsedRange.RowCount, bMoveUp))
                 return;
 
             if (bMoveUp)
