@@ -629,8 +629,8 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels.UserControls
 
         /// <summary>
         /// Writes every writable, recognised column of each row back into the matching drawing
-        /// object inside one transaction, then closes the import window. A failure on one part is
-        /// swallowed and the other parts are still written.
+        /// object inside one transaction, then closes the import window. A failure on one part ends
+        /// the whole import before anything is committed.
         /// </summary>
         internal void ButtonImportPressureNetworkCommandC3D(DataTable dataTable)
         {
@@ -716,11 +716,11 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels.UserControls
                                     }
                                     catch (Exception)
                                     {
+                                        throw;
                                     }
                                 }
                             }
-                            // Committed even when some parts failed, so the parts that were
-                            // written are kept.
+                            // Committed only when no part failed.
                             tr.Commit();
                         }
 
