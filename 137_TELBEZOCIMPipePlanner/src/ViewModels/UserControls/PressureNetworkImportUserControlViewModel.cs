@@ -836,11 +836,11 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels.UserControls
                                     }
                                     catch (System.Exception)
                                     {
+                                        throw;
                                     }
                                 }
                             }
-                            // The commit always happens once the loop ends, keeping every part
-                            // change that succeeded.
+                            // The commit happens once the loop ends without a failed part.
                             trans.Commit();
                         }
                         // updated is set whenever an attribute was written, even if its value was
