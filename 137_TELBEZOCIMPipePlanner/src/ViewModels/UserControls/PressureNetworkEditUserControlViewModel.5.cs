@@ -116,6 +116,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels.UserControls
 									}
 									catch (Exception)
 									{
+										throw;
 									}
 								}
 								// Progress scales to 95 so the later regen and refresh fill the
