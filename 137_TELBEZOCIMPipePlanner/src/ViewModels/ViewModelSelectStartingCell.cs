@@ -42,11 +42,11 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
 
                         wbSelectView.ActiveWorksheet.Name = sheetName;
 
-                        // Rows and columns are copied by count from the first cell, so the preview
-                        // spans as many cells as the source's used range.
-                        for (int i = 0; i < sheet.UsedRange.RowCount; i++)
+                        // Rows and columns are copied from the first cell through the last row and
+                        // column of the source's used range.
+                        for (int i = 0; i < sheet.UsedRange.Row + sheet.UsedRange.RowCount; i++)
                         {
-                            for (int j = 0; j < sheet.UsedRange.ColumnCount; j++)
+                            for (int j = 0; j < sheet.UsedRange.Column + sheet.UsedRange.ColumnCount; j++)
                             {
                                 wbSelectView.ActiveWorksheet.Cells[i, j].Value = sheet.Cells[i, j].Value;
                                 // Border colour and weight are copied for the cell's borders as a
