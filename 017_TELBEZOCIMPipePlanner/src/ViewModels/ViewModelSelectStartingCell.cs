@@ -72,9 +72,9 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 // The view is changed only while holding its lock.
                 WbSelectView.WithLock(ac);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageHandler.ShowMessage(ex.Message, MessageBoxIcon.Error);
             };
         }
     }
