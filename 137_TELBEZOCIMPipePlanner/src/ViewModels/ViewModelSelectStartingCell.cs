@@ -61,8 +61,9 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     }
                 );
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageHandler.ShowMessage(ex.Message, System.Windows.Forms.MessageBoxIcon.Error);
             }
         }
     }
