@@ -725,7 +725,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels.UserControls
             }
             catch (Exception e)
             {
-                return;
+                this.ExceptionHandler.Show(e, "Error in filling the grid", this.WindowHandle);
             }
             finally
             {
