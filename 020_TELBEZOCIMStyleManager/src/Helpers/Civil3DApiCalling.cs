@@ -577,14 +577,14 @@ namespace TELBEZO.CIM.StyleManager.Helpers
                 {
                     styleInfoList.Add(styleInfo);
                 }
-                // Children are read with orientation and insertion turned on and inside-curve
-                // turned off, whatever flags the parent was given. Each level adds another
+                // Children read orientation and insertion only where the parent did, and
+                // always skip inside-curve. Each level adds another
                 // "Category\" to the path, so a grandchild of "X" gets "Category\Category\X".
                 if (alignmentLabelSetStyleEdit.ChildrenCount > 0)
                 {
                     for (int i = 0; i < alignmentLabelSetStyleEdit.ChildrenCount; i++)
                     {
-                        AlignmentLabelSetStyle(alignmentLabelSetStyleEdit[i], styleInfoList, styleName, categoryFilter, true, true, false, 
+                        AlignmentLabelSetStyle(alignmentLabelSetStyleEdit[i], styleInfoList, styleName, categoryFilter, orientationReference, forcedInsertion, false, 
                             String.Format(@"Category\{0}", categoryPath)
                             );
                     }
