@@ -142,8 +142,10 @@ namespace TELBEZO.CIM.StyleManager.Helpers
                     ts.Commit();
                 }
             }
-            catch ( System.Exception )
+            catch ( System.Exception Ex )
             {
+                Commands.CivilAddIn.FileLogger?.Log( Ex.Message, $"Edit style error on:{Id}" );
+                throw;
             }
         }
 
@@ -183,8 +185,10 @@ namespace TELBEZO.CIM.StyleManager.Helpers
                     ts.Commit();
                 }
             }
-            catch ( System.Exception)
+            catch ( System.Exception Ex )
             {
+                Commands.CivilAddIn.FileLogger?.Log( Ex.Message, $"Edit style error on:{Id}" );
+                throw;
             }
         }
 
@@ -283,8 +287,10 @@ namespace TELBEZO.CIM.StyleManager.Helpers
                     ts.Commit();
                 }
             }
-            catch ( System.Exception )
+            catch ( System.Exception Ex )
             {
+                Commands.CivilAddIn.FileLogger?.Log( Ex.Message, $"Edit style error on:{Id}" );
+                throw;
             }
         }
 
