@@ -170,6 +170,19 @@ namespace TELBEZO.Tests.StyleManager
             }
         }
 
+        /// <summary>A write that fails (a readability bias that is no number) stops Apply and reaches its caller.</summary>
+        [Fact]
+        public void Apply_PassesOnAWriteThatFails()
+        {
+            using (Open(new Handler()))
+            {
+                var viewModel = new MainViewModel();
+                viewModel.LoadStyleCategoryData();
+                MainViewModel.AllStyleListDataTable.Rows[3]["ReadabilityBias"] = "high";
+                Assert.IsType<FormatException>(Record.Exception(() => viewModel.ApplyWindow()));
+            }
+        }
+
         /// <summary>
         /// Compare reads another drawing's styles into the compare table; the update step refuses an imported table that
         /// lacks its columns and leaves the styles alone.
