@@ -9,6 +9,6 @@ namespace Autodesk.Revit.DB
         [JsonProperty("Target")]
         public FillPatternTarget PatternTarget { get; set; } = FillPatternTarget.Drafting;
 
-        public FillPattern GetFillPattern() => new FillPattern { Target = PatternTarget };
+        public FillPattern GetFillPattern() => new FillPattern { Target = PatternTarget, Name = Name };
     }
 }
