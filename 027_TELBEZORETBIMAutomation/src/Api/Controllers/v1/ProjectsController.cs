@@ -33,7 +33,7 @@ public class ProjectsController : Controller
     public async Task<ActionResult<IReadOnlyCollection<RevitProjectDto>>> GetAll(
         [FromQuery] [Required] string apiKey)
     {
-        var projects = _projectService.GetDocuments();
+        var projects = await RevitTaskScheduler.Run(() => _projectService.GetDocuments());
         return Ok(projects);
     }
 
@@ -46,7 +46,7 @@ public class ProjectsController : Controller
     [HttpGet("active")]
     public async Task<ActionResult<RevitProjectDto>> GetActive([FromQuery] [Required] string apiKey)
     {
-        var activeProject = _projectService.GetActive();
+        var activeProject = await RevitTaskScheduler.Run(() => _projectService.GetActive());
         return Ok(activeProject);
     }
 
