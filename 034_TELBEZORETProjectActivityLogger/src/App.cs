@@ -263,7 +263,8 @@ public class App : IExternalApplication, INotifyPropertyChanged {
     // Records the message only while WatchDialogs is set.
     if (WatchDialogs) {
       var x = args as TaskDialogShowingEventArgs;
-      TaskDialogMessage = x.Message;
+      if (x != null)
+        TaskDialogMessage = x.Message;
     }
   }
 
