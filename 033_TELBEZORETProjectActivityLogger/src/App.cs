@@ -264,7 +264,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
               
                 ModifyElementIdsInLog(id, eventArgs.GetModifiedElementIds());
             }
-            if (actions > 0)
+            if (actions > 0 && activeView != null)
             {
                 AddToElementCountForViewInLog(id, activeView.Name, actions);
             }
@@ -721,7 +721,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
                             {
                                 Warnings.Clear();
                                 int warningCt;
-                                List<LogWarningDTO> warnings = _myModelService.GetWarnings(Common.CachedUiApp.ActiveUIDocument.Document, docId, path, out warningCt);
+                                List<LogWarningDTO> warnings = _myModelService.GetWarnings(doc, docId, path, out warningCt);
                                 Warnings = warnings;
                                 DocSessionRecords[docId].WarningCt = warningCt;
                                 ReportLog.CheckRecordAndWrite(DocSessionRecords[docId], path, false, isWorkShared);
