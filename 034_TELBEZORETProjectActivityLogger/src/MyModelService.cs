@@ -192,9 +192,9 @@ namespace TELBEZO.RET.ProjectActivityLogger
             {
                 prev = vw;
                 vw = useThisList[i];
-                // The starting view is closed once, on the first pass. Later views are closed only
-                // after the user answers Yes.
-                if (i == 0) CloseView(uiDoc, origViewId.Value);
+                // The starting view is closed once, on the first pass, unless it is the only open
+                // view. Later views are closed only after the user answers Yes.
+                if (i == 0 && GetOpenViewCount(uiDoc) > 1) CloseView(uiDoc, origViewId.Value);
                 ElementId newEid = new ElementId(vw);
                 Element v = doc.GetElement(newEid);
 
@@ -1761,7 +1761,8 @@ namespace TELBEZO.RET.ProjectActivityLogger
                     filtIds.Clear();
                     View view = v as View;
                     Increment_ViewCount(view.ViewType.ToString(), 1);
-                    filtIds = view.GetFilters(); //returns filters assigned to this view
+                    if (view.AreGraphicsOverridesAllowed())
+                        filtIds = view.GetFilters(); //returns filters assigned to this view
                     foreach (ElementId id in filtIds)
                     {
                         // A filter shared by several views is counted once.
@@ -1888,6 +1889,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
             {
                 foreach (Room v in ros)
                 {
+                    if (v.Level == null) continue;
                     coll.Add(new MyItem()
                     {
                         ElementId = v.Id.IntegerValue,
@@ -1942,6 +1944,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
             {
                 foreach (Room v in ros)
                 {
+                    if (v.Level == null) continue;
                     coll.Add(new MyItem()
                     {
                         ElementId = v.Id.IntegerValue,
@@ -1984,6 +1987,7 @@ namespace TELBEZO.RET.ProjectActivityLogger
             {
                 foreach (Room v in ros)
                 {
+                    if (v.Level == null) continue;
                     coll.Add(new MyItem()
                     {
                         ElementId = v.Id.IntegerValue,
