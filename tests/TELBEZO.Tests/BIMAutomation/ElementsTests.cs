@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -53,6 +54,13 @@ namespace TELBEZO.Tests.BIMAutomation
             Assert.Equal(0.9, door.LookupParameter("Sill Height").AsDouble());
             Assert.Equal(new ElementId(32), door.GetTypeId());
 
+            // A dot-decimal number means the same on a host whose decimal separator is a comma.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try { _api.Put("elements/40/parameters/9001", new { value = "1.5", setAsDouble = true }); }
+            finally { CultureInfo.CurrentCulture = culture; }
+            Assert.Equal(1.5, door.LookupParameter("Sill Height").AsDouble());
+
             _api.Delete("elements/40");
             Assert.Equal(HttpStatusCode.NotFound, _api.Call(HttpMethod.Get, "elements/40").Status);
         }
@@ -70,6 +78,8 @@ namespace TELBEZO.Tests.BIMAutomation
             var asset = (AppearanceAssetElement)target.GetElement(concrete.AppearanceAssetId);
             Assert.Equal("Concrete-1", asset.Name);
             Assert.Equal("smooth", asset.GetRenderingAsset().Properties["finish"]);
+            // Its fill pattern is the target's pattern of that name.
+            Assert.Equal(new ElementId(4), concrete.CutForegroundPatternId);
 
             // A sheet comes with its drafting view, the view's detail line and a viewport of the target's type of that name.
             long sheetId = (long)_api.Post("elements/copy", new { elementId = 20, targetProject = "Annex" })["id"];
