@@ -52,6 +52,8 @@ namespace TELBEZO.Tests.BIMAutomation
             _api.Put("levels/" + id, new { name = "Roof", elevation = "15.5" });
             var level = (Level)project.GetElement(new ElementId(id));
             Assert.Equal(("Roof", 15.5), (level.Name, level.Elevation));
+            Assert.Equal(HttpStatusCode.InternalServerError, _api.Call(HttpMethod.Put, "levels/" + id, new { elevation = "high" }).Status);
+            Assert.Equal(15.5, level.Elevation);
             Assert.Equal(new[] { "Level 1", "Roof" }, _api.Get("levels").Select(l => (string)l["name"]));
 
             _api.Delete("levels/" + id);
@@ -74,6 +76,7 @@ namespace TELBEZO.Tests.BIMAutomation
 
             JToken link = _api.Get("revit-links").Single();
             Assert.Equal(("NotFound", "Absolute", "Attachment"), ((string)link["linkedFileStatus"], (string)link["pathType"], (string)link["attachmentType"]));
+            Assert.True((bool)link["locallyLoaded"]);
             _api.Post("revit-links/70/reload");
             Assert.Equal("NotFound", (string)_api.Get("revit-links").Single()["linkedFileStatus"]);
             string structure = Path.Combine(_api.Folder, "Structure.json");
