@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Events;
 using Autodesk.Revit.UI;
@@ -123,6 +124,32 @@ namespace TELBEZO.Tests.ProjectActivityLogger
             Assert.False(isWorkshared);
             Assert.Equal(string.Empty, service.GetShortFileName(doc));
             Assert.Equal("Tower.rvt", service.GetShortFileName("BIM 360://Project/Tower.rvt"));
+        }
+
+        [Fact]
+        public void AreasPerLevelLeaveOutAnUnplacedRoom()
+        {
+            Document doc = Session(out _).ActiveUIDocument.Document;
+
+            MyPair area = Assert.Single(new MyModelService().GetRoomOrSpacesArea(doc));
+            Assert.Equal(("Level 1", "12.5"), (area.Key, area.Value));
+        }
+
+        [Fact]
+        public void WarningsAreSummarizedByRunsOfOneDescription()
+        {
+            var warnings = new List<LogWarningDTO>
+            {
+                new LogWarningDTO { Description = "Walls overlap.", ElementId = 10 },
+                new LogWarningDTO { Description = "Walls overlap.", ElementId = 11 },
+                new LogWarningDTO { Description = "Room not enclosed.", ElementId = 30 },
+            };
+            MethodInfo summarize = typeof(App).GetMethod("WarningsSummarize", BindingFlags.NonPublic | BindingFlags.Instance);
+            Func<List<LogWarningDTO>, IEnumerable<string>> run = w =>
+                ((List<LogWarningSummaryDTO>)summarize.Invoke(new App(), new object[] { w })).Select(s => s.Description + ": " + s.ElementIds);
+
+            Assert.Equal(new[] { "Walls overlap.: 10;11", "Room not enclosed.: 30" }, run(warnings));
+            Assert.Equal(new[] { "Walls overlap.: 10" }, run(warnings.Take(1).ToList()));
         }
     }
 }
