@@ -530,13 +530,13 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 					branchedPathList.Add(branchedPath);
 				}
 
-				// Segments are walked from last to first. A segment whose PathCode is already
+				// Segments are walked from last to first. A segment that is already
 				// present gets this path's load added, so a segment shared by loads of 3 and 5
 				// carries 8.
 				for (int i = occupantPath.OccupantSegments.Count - 1; i > -1; i--)
 				{
 					var segment = occupantPath.OccupantSegments[i];
-					LoadedPointLink pathCode = branchedPath.OccupantSegments.FirstOrDefault(arg => arg.PathCode == segment.PathCode);
+					LoadedPointLink pathCode = branchedPath.OccupantSegments.FirstOrDefault(arg => arg.GetLink().Equals(segment));
 					if (pathCode == null)
 					{
 						branchedPath.OccupantSegments.Add(new LoadedPointLink(segment, occupantPath.Load));
