@@ -79,6 +79,44 @@ namespace TELBEZO.Tests.OccupantFlowAnalyzer
         }
 
         [Fact]
+        public void InteriorPointsJoinAPointAlreadyInTheRoom()
+        {
+            Document document = Session().ActiveUIDocument.Document;
+            List<RevitSpatialElement> rooms = OFA.GetSpatialElements(document, new OFASettings(false)).Take(1).ToList();
+            LevelPoint point = new LevelPoint(0.0, new UV(2, 2));
+            List<LevelPoint> points = new List<LevelPoint> { point };
+
+            OFA.PopulateDistancesToTargets(points, rooms, true, new List<ElementPolygon>(), string.Empty);
+
+            Assert.Same(rooms[0], point.SpatialElement);
+            Assert.True(points.Count > 1);
+            Assert.NotEmpty(point.Links);
+        }
+
+        [Fact]
+        public void ALevelNoLongerInTheModelSelectsNoRooms()
+        {
+            Document document = Session().ActiveUIDocument.Document;
+            OFASettings settings = new OFASettings(false) { SelectionMethod = ElementSelectionMethod.Level, SelectedLevelName = "Level 2" };
+
+            Assert.Empty(OFA.GetSpatialElements(document, settings));
+            settings.SelectedLevelName = "Level 1";
+            Assert.Equal(3, OFA.GetSpatialElements(document, settings).Count);
+        }
+
+        [Fact]
+        public void RefillingAComboKeepsTheExactItemSelected()
+        {
+            System.Windows.Forms.ComboBox combo = new System.Windows.Forms.ComboBox();
+            ControlsTools.FillComboBox(combo, new[] { "Level 1", "Level 10" });
+            combo.SelectedIndex = 0;
+
+            ControlsTools.FillComboBox(combo, new[] { "Level 1", "Level 10" });
+
+            Assert.Equal(0, combo.SelectedIndex);
+        }
+
+        [Fact]
         public void ExitsAreTheDoorsWithARoomOnOneSideOnly()
         {
             Document document = Session().ActiveUIDocument.Document;
