@@ -120,6 +120,38 @@ namespace TELBEZO.Tests.SurveyTemplateManager
         }
 
         [Fact]
+        public void ASheetWithAColumnOfItsOwn_IsStillSortedIntoNewChangedAndUnchangedCodes()
+        {
+            using (var s = new AcadSession(Drawing, "dialog: OK", "dialog: OK"))
+            {
+                string book = Temp(".xlsx");
+                try
+                {
+                    SpreadsheetFunctions.ExportToSpreadSheet("Topo Keys", "", Commands.AddDescriptionKeySetToDataTable("Topo Keys"), new DataTable()).SaveAs(book, FileFormat.OpenXMLWorkbook);
+                    var workbook = Factory.GetWorkbook(book);
+                    IRange cells = workbook.Worksheets[0].Cells;
+                    cells[0, 21].Value = "Notes";       // a column after the 21 of the format
+                    cells[1, 21].Value = "checked";
+                    cells[2, 4].Value = "MH";           // MH*: another format
+                    for (int c = 1; c < 22; c++) cells[3, c].Value = cells[2, c].Value;
+                    cells[3, 0].Value = "CP*";          // a new code
+                    workbook.SaveAs(book, FileFormat.OpenXMLWorkbook);
+                    var form = (DescriptionKeySetReportForm)FormatterServices.GetUninitializedObject(typeof(DescriptionKeySetReportForm));
+                    Assert.Throws<TargetInvocationException>(() => typeof(DescriptionKeySetReportForm).GetConstructors()[0].Invoke(form, new object[] { "Topo Keys", book, null, null, null, null }));
+
+                    Commands.AnalyzeExistingDescriptionKeySetAndUpdateGrid(false, true, false, form, "Topo Keys", book);
+
+                    string Codes(string grid) => string.Join(",", ((UltraGrid)typeof(DescriptionKeySetReportForm).GetField(grid, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Rows.Select(r => r.Cells[0].Text));
+                    Assert.Equal(new[] { "CP*", "MH*", "TREE*" }, new[] { Codes("ultraGridNewCodes"), Codes("ultraGridChangedCodes"), Codes("ultraGridUnchangedCodes") });
+                }
+                finally
+                {
+                    File.Delete(book);
+                }
+            }
+        }
+
+        [Fact]
         public void ImportedPrefixes_AddChangeAndRemove_CreatingLayersAndSites_AndFallingBackToStandardStyle()
         {
             using (var s = new AcadSession(Drawing))
