@@ -1596,11 +1596,15 @@ namespace TELBEZO.CIM.SurveyTemplateManager
             DataTable blockTable = new DataTable();
             blockTable.Columns.Add("Block Names");
 
-            List<Autodesk.AutoCAD.DatabaseServices.BlockTableRecord> allBlocks = TELBEZO.CIM.SurveyTemplateManager.Classes.DrawingDetails.GetAllBlocks();
-
-            foreach (Autodesk.AutoCAD.DatabaseServices.BlockTableRecord blockRecord in allBlocks)
+            using (Autodesk.AutoCAD.DatabaseServices.Transaction outerTransaction = AcadApp.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction())
             {
-                blockTable.Rows.Add(blockRecord.Name);
+                List<Autodesk.AutoCAD.DatabaseServices.BlockTableRecord> allBlocks = TELBEZO.CIM.SurveyTemplateManager.Classes.DrawingDetails.GetAllBlocks();
+
+                foreach (Autodesk.AutoCAD.DatabaseServices.BlockTableRecord blockRecord in allBlocks)
+                {
+                    blockTable.Rows.Add(blockRecord.Name);
+                }
+                outerTransaction.Commit();
             }
 
             return blockTable;
