@@ -1381,10 +1381,14 @@ namespace TELBEZO.CIM.SurveyTemplateManager
             DataTable dt = new DataTable();
             dt.Columns.Add("Block Name");
 
-            List<BlockTableRecord> blocks = DrawingDetails.GetBlocks();
-            foreach (BlockTableRecord block in blocks)
+            using (Transaction outerTransaction = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction())
             {
-                dt.Rows.Add(new object[] { block.Name });
+                List<BlockTableRecord> blocks = DrawingDetails.GetBlocks();
+                foreach (BlockTableRecord block in blocks)
+                {
+                    dt.Rows.Add(new object[] { block.Name });
+                }
+                outerTransaction.Commit();
             }
 
             return dt;
