@@ -471,7 +471,8 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Classes
                 }
 
 
-                tx.Abort();
+                // Committing hands the opened records to an enclosing transaction, if any.
+                tx.Commit();
 
             }
 
@@ -485,12 +486,16 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Classes
         {
             List<String> retVal = new List<string>();
 
-            List<BlockTableRecord> blocks = GetBlockList();
-
-            foreach (BlockTableRecord block in blocks)
+            using (Transaction outerTx = Application.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction())
             {
-                if (!block.Name.Substring(0, 1).Equals(ExcludedBlockPrefix))
-                    retVal.Add(block.Name);
+                List<BlockTableRecord> blocks = GetBlockList();
+
+                foreach (BlockTableRecord block in blocks)
+                {
+                    if (!block.Name.Substring(0, 1).Equals(ExcludedBlockPrefix))
+                        retVal.Add(block.Name);
+                }
+                outerTx.Commit();
             }
 
             return retVal;
