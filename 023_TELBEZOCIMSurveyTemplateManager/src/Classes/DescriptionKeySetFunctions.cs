@@ -70,11 +70,12 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Classes
         /// </summary>
         internal static void CreateNewDescriptionKeySet(string descriptionKeySetName, bool includePointStyles, DataTable newDescriptionKeys, DataTable changedDescriptionKeys = null, DataTable deletedDescriptionKeys = null, DataTable unchangedDescriptionKeys = null)
         {
-            PointDescriptionKeySet pointDescriptionKeySet = CreateDescriptionKeySet(descriptionKeySetName);
+            CreateDescriptionKeySet(descriptionKeySetName);
+            ObjectId pointDescriptionKeySetId = CreateOrRetrieveDescriptionKeySet(descriptionKeySetName);
 
             using (Transaction tr = Application.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction())
             {
-                PointDescriptionKeySet keySet = tr.GetObject(pointDescriptionKeySet.ObjectId, OpenMode.ForWrite) as PointDescriptionKeySet;
+                PointDescriptionKeySet keySet = tr.GetObject(pointDescriptionKeySetId, OpenMode.ForWrite) as PointDescriptionKeySet;
                 // Converting rows can itself create styles and layers in their own transactions
                 // before any key is written.
                 List<CustomizedPointDescriptionKey> pointDescriptionKeys = ConverDataTableRowsToPointDescriptionKeys(newDescriptionKeys, includePointStyles);
