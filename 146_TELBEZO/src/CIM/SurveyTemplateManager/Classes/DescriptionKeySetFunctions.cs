@@ -93,7 +93,8 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Classes
 		{
 			// This call creates the set when no set has this name, so the rest of the method
 			// always has a set to update.
-			PointDescriptionKeySet objPDKSet = GetPointDescriptionKeySetByName(pointDescriptionKeySetName);
+			GetPointDescriptionKeySetByName(pointDescriptionKeySetName);
+			ObjectId objPDKSetId = GetPointDescriptionKeySetObjectId(pointDescriptionKeySetName);
 
 			Document doc = Application.DocumentManager.MdiActiveDocument;
 			Database db = doc.Database;
@@ -101,7 +102,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Classes
 			using (Transaction tr = db.TransactionManager.StartTransaction())
 			{
 				// get PointDescriptionKeySetCollection object
-				PointDescriptionKeySet pDKSetCollection = tr.GetObject(objPDKSet.ObjectId, OpenMode.ForWrite) as PointDescriptionKeySet;
+				PointDescriptionKeySet pDKSetCollection = tr.GetObject(objPDKSetId, OpenMode.ForWrite) as PointDescriptionKeySet;
 				// create all description keys
 				List<CustomizedPointDescriptionKey> ptDesKeys = GetCustomizedPointDescriptionKey(customizedPointDescriptionKeys, updateStyles);
 				// Customized keys are written first and default keys after them, so a default row
