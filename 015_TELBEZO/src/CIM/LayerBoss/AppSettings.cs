@@ -61,7 +61,7 @@ namespace TELBEZO.CIM.LayerBoss
                 try
                 {
                     XmlSerializer xs = new XmlSerializer(typeof(AppSettings));
-                    TextReader tr = new StreamReader(settingsFile);
+                    using TextReader tr = new StreamReader(settingsFile);
                     // Any read or parse failure falls back to default settings in memory and
                     // leaves the bad file on disk until the next Save overwrites it.
                     m_Default = (AppSettings)xs.Deserialize(tr);
