@@ -53,8 +53,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                 try
                 {
                     XmlSerializer xmlSerializer = new XmlSerializer(typeof(AppSettings));
-                    TextReader textReader;
-                    textReader = new StreamReader(text2);
+                    using TextReader textReader = new StreamReader(text2);
                     _current = (AppSettings)xmlSerializer.Deserialize(textReader);
                     textReader.Close();
                 }
