@@ -109,9 +109,9 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                             result.SetOperation("Created document data");
                             List<SheetGeneratorSitePolyline> requiredViewshapes = new List<SheetGeneratorSitePolyline>();
 
-                            // The using block disposes the database when it ends; the explicit
-                            // Dispose at its close is a second call on the same object.
-                            using (Database targetLayoutDatabase = HEOJAJCOABEFHGPNPKHNACBDBMAKLCCKLDBI.Database)
+                            // The database belongs to the document, which the matchline pass
+                            // below uses and saves again, so it is not disposed here.
+                            Database targetLayoutDatabase = HEOJAJCOABEFHGPNPKHNACBDBMAKLCCKLDBI.Database;
                             {
                                 using (Autodesk.AutoCAD.ApplicationServices.DocumentLock lock2 = HEOJAJCOABEFHGPNPKHNACBDBMAKLCCKLDBI.LockDocument())
                                 {
@@ -214,7 +214,6 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
 
                                     result.SetMessage(MessageType.Information, string.Format("Created drawing file {0}", drawingPath));
                                 }
-                                targetLayoutDatabase.Dispose();
                             }
                         }
                         catch (System.Exception ex1)
