@@ -133,12 +133,12 @@ namespace TELBEZO.CIM.SheetGenerator
                                         // Every failure path deletes the half-created layout
                                         // before retrying. Without that, the next CopyLayout would
                                         // hit a layout that already has the target name.
+                                        bool copyRetried = false;
                                         do
                                         {
                                             // The LayoutCopied handler clears this flag only when
-                                            // a copy completes, so the loop retries until one copy
-                                            // succeeds. If a copy never completes, the loop never
-                                            // ends.
+                                            // a copy completes, so the loop retries once; a second
+                                            // failure ends work on this drawing.
                                             GJAJHHBCPOAKDKCONOLFDJGCGCAAKOLIKMFP = true;
 
                                             try
@@ -161,6 +161,13 @@ namespace TELBEZO.CIM.SheetGenerator
                                             {
                                                 RemoveFaultyLayout(lytRef.GetLayoutName());
                                             }
+
+                                            if (GJAJHHBCPOAKDKCONOLFDJGCGCAAKOLIKMFP && copyRetried)
+                                            {
+                                                LayoutManager.Current.LayoutCopied -= LayoutCopied;
+                                                throw new InvalidOperationException(string.Format("Could not copy layout {0}", lytRef.GetLayoutName()));
+                                            }
+                                            copyRetried = true;
                                         } while (GJAJHHBCPOAKDKCONOLFDJGCGCAAKOLIKMFP);
 
                                         // The layout is fetched by name after the loop, because
