@@ -185,7 +185,7 @@ namespace TELBEZO.CIM.SheetGenerator {
 
                     // The transaction is disposed without a commit, so it ends without saving
                     // changes to the drawing.
-                    Entity entity = transaction.GetObject(targetPolyline.ObjectId, OpenMode.ForWrite) as Entity;
+                    Entity entity = transaction.GetObject(targetPolyline.ObjectId, OpenMode.ForRead) as Entity;
                     TransientGraphicsHighlighter.HighlightRegion(entity, 1, LineWeight.LineWeight200);
                 }
             }
