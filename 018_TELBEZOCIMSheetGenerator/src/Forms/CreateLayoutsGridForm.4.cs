@@ -221,9 +221,9 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             using (Document.LockDocument())
             using (var transaction = Document.Database.TransactionManager.StartTransaction())
             {
-                // The selection box is opened for write to be highlighted. The transaction is not
+                // The selection box is only read to be highlighted. The transaction is not
                 // committed, so it is aborted on dispose and no database change persists.
-                var entity = transaction.GetObject(sheetGeneratorSitePolyline.SelectionBoxObjectId, OpenMode.ForWrite) as Entity;
+                var entity = transaction.GetObject(sheetGeneratorSitePolyline.SelectionBoxObjectId, OpenMode.ForRead) as Entity;
                 _transientGraphicsHighlighter.HighlightRegion(entity, 1, LineWeight.LineWeight200);
             }
         }
