@@ -466,9 +466,13 @@ namespace TELBEZO.CIM.SheetGenerator
                                 // On cancel, the method returns null without committing. Disposing
                                 // the transaction rolls back the earlier deletions and the
                                 // temporary UCS changes in the database; the editor UCS set above
-                                // is not restored on this path.
+                                // is reset to world.
                                 if (!jig.DragMe())
                                     {
+                                    if (isRotated)
+                                        {
+                                        editor.CurrentUserCoordinateSystem = Matrix3d.Identity;
+                                        }
                                     _Document.Editor.WriteMessage(Resources.Resources.GridJigCanceledMessage);
                                     return null;
                                     }
