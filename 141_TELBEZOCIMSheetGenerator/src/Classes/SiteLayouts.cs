@@ -550,8 +550,14 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                 if (branch == null)
                     yield break;
 
-                // The cast assumes every component the enumerator returns is a sheet. Any other
-                // component type throws InvalidCastException here.
+                // Subsets are walked in place, so their sheets come back in enumeration order.
+                if (branch is IAcSmSubset subset)
+                {
+                    foreach (AcSmSheet subsetSheet in GetSheets(subset.GetSheetEnumerator()))
+                        yield return subsetSheet;
+                    continue;
+                }
+
                 yield return (AcSmSheet)branch;
             }
         }
