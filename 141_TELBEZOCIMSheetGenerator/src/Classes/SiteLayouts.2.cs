@@ -195,22 +195,11 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
         }
 
         /// <summary>
-        /// Counting stops at the first component that is not a sheet, such as a subset, or at the
-        /// end of the enumeration. It is therefore the number of leading top-level sheets, not
-        /// every sheet in the set.
+        /// Counts every sheet in the set, sheets inside subsets too.
         /// </summary>
         private static int GetSheetCount(AcSmSheetSet newSheetSet)
         {
-            int numberOfSheets = 0;
-
-            IAcSmEnumComponent sheetEnumerator = newSheetSet.GetSheetEnumerator();
-
-            while (sheetEnumerator.Next() is AcSmSheet)
-            {
-                numberOfSheets++;
-            }
-
-            return numberOfSheets;
+            return GetSheetEnumerator(newSheetSet).Count();
         }
 
         /// <summary>
