@@ -351,7 +351,7 @@ namespace TELBEZO.CIM.SheetGenerator
             AcSmDatabase acSSDatabase;
             AcSmSheetSet acSSSet;
             OpenSheetSetDatabase(generalSettings.SheetSetFileToUse, out SSManager, out acSSDatabase, out acSSSet);
-            // New sheets are numbered on from the count of top-level sheets, so with 5 sheets the
+            // New sheets are numbered on from the count of all sheets, so with 5 sheets the
             // first new layout becomes 6, the next 7.
             int index = GetSheetCount(acSSSet);
             try
@@ -427,13 +427,20 @@ namespace TELBEZO.CIM.SheetGenerator
         [MethodImpl(MethodImplOptions.NoInlining)]
         static int GetSheetCount(AcSmSheetSet acSSSet)
         {
+            return GetSheetCount(acSSSet.GetSheetEnumerator());
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static int GetSheetCount(IAcSmEnumComponent sheetSetIter)
+        {
             int count = 0;
-            IAcSmEnumComponent sheetSetIter = acSSSet.GetSheetEnumerator();
-            // Counting stops at the first component that is not a sheet, so a subset ends the
-            // count early and sheets inside subsets are not counted.
-            while (sheetSetIter.Next() as AcSmSheet != null)
+            // Counting runs to the end of the enumeration; sheets inside subsets are counted
+            // too.
+            for (IAcSmComponent next = sheetSetIter.Next(); next != null; next = sheetSetIter.Next())
             {
-                count++;
+                if (next is AcSmSheet)
+                    count++;
+                else if (next is AcSmSubset sub)
+                    count += GetSheetCount(sub.GetSheetEnumerator());
             }
             return count;
 
