@@ -328,8 +328,8 @@ namespace TELBEZO.CIM.SheetGenerator
 
             if (result == null)
             {
-                // Fallback: any scale whose drawing units equal 1/scale, whatever its paper units.
-                result = annotationScales.FirstOrDefault(s => s.DrawingUnits.IsEqualTo(annotationScaleValue));
+                // Fallback: a scale of 1 paper unit to scale drawing units, as made below.
+                result = annotationScales.Where(s => s.PaperUnits.IsEqualTo(1)).FirstOrDefault(s => s.DrawingUnits.IsEqualTo(scale));
             }
 
             if (result == null)
