@@ -84,9 +84,9 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     // Templates in other groups are ignored here.
                     foreach (var pipePipeInAndPipeOut in partAttributes.Where(x => x.AttributeGroup == AttributeGroup.Pipe_In || x.AttributeGroup == AttributeGroup.Pipe_Out).ToList())
                     {
-                        // The maximum id of the passed list is used as the id base for every
-                        // template. It does not advance as expanded attributes are produced.
-                        var lstParts = PartAttribute.GetPipeInOutAttributes(lstPipeNetworkPart, partAttributes.Max(x => x.Id), pipePipeInAndPipeOut.Name, pipePipeInAndPipeOut.AttributeGroup, pipePipeInAndPipeOut);
+                        // The maximum id of the passed list and of the attributes already
+                        // expanded is the id base, so each template's attributes get new ids.
+                        var lstParts = PartAttribute.GetPipeInOutAttributes(lstPipeNetworkPart, partAttributes.Concat(lstPipeInPipeOutAttributes).Max(x => x.Id), pipePipeInAndPipeOut.Name, pipePipeInAndPipeOut.AttributeGroup, pipePipeInAndPipeOut);
 
                         if (lstParts != null && lstParts.Count() > 0)
                         {
