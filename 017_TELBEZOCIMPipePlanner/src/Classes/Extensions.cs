@@ -518,21 +518,18 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 
                     if (char.IsDigit(space1[0]) && char.IsDigit(space2[0]))
                     {
-                        // Digit runs are read as Int32, so a run longer than int allows throws an
-                        // OverflowException.
-                        int numberX = Convert.ToInt32(space1.ToString());
-                        int numberY = Convert.ToInt32(space2.ToString());
+                        // Digit runs are compared without leading zeros, by length and then
+                        // ordinally, so runs of any length work.
+                        string numberX = space1.ToString().TrimStart('0');
+                        string numberY = space2.ToString().TrimStart('0');
 
-                        resultOfAlphanumComare = 0;
-
-                        if (numberX < numberY)
+                        if (numberX.Length != numberY.Length)
                         {
-                            resultOfAlphanumComare = -1;
+                            resultOfAlphanumComare = numberX.Length < numberY.Length ? -1 : 1;
                         }
-
-                        if (numberX > numberY)
+                        else
                         {
-                            resultOfAlphanumComare = 1;
+                            resultOfAlphanumComare = Math.Sign(string.CompareOrdinal(numberX, numberY));
                         }
                     }
                     else
