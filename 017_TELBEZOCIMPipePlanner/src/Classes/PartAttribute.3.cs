@@ -470,8 +470,8 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     var startRange = minDepthInterval;
                     var endRange = startRange + ((Decimal)UserSettings.Default.RangeInterval);
                     // The do-while loop always emits at least the first band, even when it reaches
-                    // past maxDepth. Later bands are added only while their end stays at or below
-                    // maxDepth. For example, min 0, max 5 and interval 2 give 0-2 and 2-4 only. A
+                    // past maxDepth. Later bands are added while their start stays below maxDepth.
+                    // For example, min 0, max 5 and interval 2 give 0-2, 2-4 and 4-6. A
                     // RangeInterval of zero or less would keep this loop from ending.
                     do
                     {
@@ -496,7 +496,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                         }
                         startRange = endRange;
                         endRange = startRange + ((Decimal)UserSettings.Default.RangeInterval);
-                    } while (endRange <= maxDepthInterval);
+                    } while (startRange < maxDepthInterval);
                 }
                 else
                 {
