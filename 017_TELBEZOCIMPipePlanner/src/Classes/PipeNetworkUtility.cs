@@ -409,9 +409,10 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                                 var fakeresult = new List<Autodesk.AutoCAD.DatabaseServices.DBObject>();
                                 var resultToReturn = new List<Autodesk.AutoCAD.DatabaseServices.DBObject>();
                                 resultToReturn.AddRange(result);
-                                // Fill parts are taken from the path measured from the last run
-                                // part, skipping any already in the run.
-                                foreach (Autodesk.AutoCAD.DatabaseServices.ObjectId id in shortestPath)
+                                // Fill parts are taken from the path the pick extends (from the
+                                // first picked part when that one is shorter), skipping any already
+                                // in the run.
+                                foreach (Autodesk.AutoCAD.DatabaseServices.ObjectId id in distance > distance1 ? shortestPath1 : shortestPath)
                                 {
                                     dbObject = transaction.GetObject(id, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead, false, true);
                                     if (!result.Contains(dbObject))
