@@ -328,7 +328,8 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 
             // One read transaction serves every part and attribute. If reading a part fails, the
             // values already added for that part are kept and the remaining attributes of that
-            // part are skipped.
+            // part are skipped. Depth ranges already given a value above are skipped, so each
+            // part holds one entry per attribute id.
             using (var transaction = dwgDocument.Database.TransactionManager.StartTransaction())
             {
                 foreach (var pipeNetworkPart in pipeNetworkParts)
@@ -337,6 +338,11 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     {
                         foreach (var partAttribute in attributes)
                         {
+                            if (partAttribute.AttributeGroup == AttributeGroup.Calculated_Fields &&
+                                pipeNetworkPart.Type == NetworkType.Pipe &&
+                                pipeNetworkPart.lstPipeDepthsAtInterval != null &&
+                                pipeNetworkPart.lstPipeDepthsAtInterval.Any(d => partAttribute.StartRange <= d && d <= partAttribute.EndRange))
+                                continue;
                             lstAttributeValue.Add(new AttributeValue()
                             {
                                 PartId = pipeNetworkPart.PipeNetworkPartId,
