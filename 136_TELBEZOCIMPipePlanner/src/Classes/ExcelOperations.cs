@@ -785,10 +785,13 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 
             // Append the number of existing columns with the same name
             int count = columnNames.Where(n => n == columnName).Count();
-            if (count > 0)
+            if (count > 0 || table.Columns.Contains(columnName))
             {
-                // The suffix is the count of exact matches. For example, a second "Depth" becomes
-                // "Depth1".
+                // The suffix starts at the count of exact matches and grows until the table, which
+                // compares names without regard to case, holds no such name. A second "Depth"
+                // becomes "Depth1", a third "Depth2".
+                if (count == 0) count = 1;
+                while (table.Columns.Contains(columnName + count)) count++;
                 return (columnName + count);
             }
 
