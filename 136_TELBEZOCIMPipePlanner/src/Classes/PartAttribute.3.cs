@@ -264,11 +264,9 @@ namespace TELBEZO.CIM.PipePlanner.Classes
             var s = GetStartInvert(pipe);
             if (s.HasValue)
             {
-                // Crown is the invert plus the inner diameter or width. For example, invert 104.5
-                // with diameter 1.0 gives 105.5. Using the diameter assumes it equals InnerHeight
-                // for the shape; for other shapes the crown will not be symmetric about the
-                // centre.
-                return s.Value + pipe.InnerDiameterOrWidth;
+                // Crown is the invert plus the inner height. For example, invert 104.5
+                // with inner height 1.0 gives 105.5.
+                return s.Value + pipe.InnerHeight;
             }
             return null;
         }
@@ -281,7 +279,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
             }
             // Nullable addition propagates null, giving the same result as the explicit HasValue
             // check in GetStartCrown.
-            return GetEndInvert(pipe) + pipe.InnerDiameterOrWidth;
+            return GetEndInvert(pipe) + pipe.InnerHeight;
         }
 
         private Nullable<double> GetStartCenter(Pipe pipe)
