@@ -230,17 +230,17 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 ObjectId structId = ObjectId.Null;
                 if (!isEnd)
                 {
-                    // The stored point is the centreline. Crown subtracts half the inner diameter
-                    // or width, and invert adds half the inner height. For example, a crown of 100
-                    // with a diameter of 2 stores 99. isCrown is checked before isCenterline.
-                    double calcElev = isCrown ? (elevation - (oPipe.InnerDiameterOrWidth / 2.0)) : isCenterline ? elevation : (elevation + (oPipe.InnerHeight / 2.0));
+                    // The stored point is the centreline. Crown subtracts half the inner height,
+                    // and invert adds half the inner height. For example, a crown of 100 with an
+                    // inner height of 2 stores 99. isCrown is checked before isCenterline.
+                    double calcElev = isCrown ? (elevation - (oPipe.InnerHeight / 2.0)) : isCenterline ? elevation : (elevation + (oPipe.InnerHeight / 2.0));
                     Point3d newPosStart = new Point3d(oPipe.StartPoint.X, oPipe.StartPoint.Y, calcElev);
                     oPipe.StartPoint = newPosStart;
                     structId = oPipe.StartStructureId;
                 }
                 else
                 {
-                    double calcElev = isCrown ? (elevation - (oPipe.InnerDiameterOrWidth / 2.0)) : isCenterline ? elevation : (elevation + (oPipe.InnerHeight / 2.0)); ;
+                    double calcElev = isCrown ? (elevation - (oPipe.InnerHeight / 2.0)) : isCenterline ? elevation : (elevation + (oPipe.InnerHeight / 2.0)); ;
                     Point3d newPosEnd = new Point3d(oPipe.EndPoint.X, oPipe.EndPoint.Y, calcElev);
                     oPipe.EndPoint = newPosEnd;
                     structId = oPipe.EndStructureId;
