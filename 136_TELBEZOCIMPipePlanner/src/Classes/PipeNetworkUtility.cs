@@ -14,9 +14,9 @@ namespace TELBEZO.CIM.PipePlanner.Classes
     public static partial class PipeNetworkUtility
     {
         /// <summary>
-        /// This list is refilled every time network parts are listed. The pick session uses it to
-        /// find the profile view copy of each model part, so that both copies are highlighted
-        /// together.
+        /// This list is refilled every time network parts are listed and at the start of each pick
+        /// session, inside its transaction. The pick session uses it to find the profile view copy
+        /// of each model part, so that both copies are highlighted together.
         /// </summary>
         public static List<ProfileViewPart> ProfileViewParts = new List<ProfileViewPart>();
         #region Pipe Network Utility Methods
@@ -77,7 +77,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 .Where(objectId => objectId.ObjectClass.IsDerivedFrom(
                     AcRx.RXObject.GetClass(typeof(ProfileViewPart)))
                 )
-                .Select(objectId => (ProfileViewPart)tr.GetObject(objectId, AcDb.OpenMode.ForWrite, false, true))
+                .Select(objectId => (ProfileViewPart)tr.GetObject(objectId, AcDb.OpenMode.ForRead, false, true))
                 .ToList();
         }
         /// <summary>
@@ -211,8 +211,6 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                         dwgDocument.Editor.WriteMessage("INVALID SELECTION ERROR");
                     }
                 }
-                transaction.Commit();
-            }
             if (parts != null && parts.Count() > 0)
             {
                 foreach (var obj in parts)
@@ -227,6 +225,8 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                         dBObject = obj
                     });
                 }
+            }
+                transaction.Commit();
             }
             return objDBObject;
         }
@@ -248,6 +248,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
             {
                 throw new ArgumentNullException("This function needs an active Autocad transaction instance");
             }
+            ProfileViewParts = GetProfileViewParts(activeACADDocument.Database, transaction);
 
             List<AcDb.DBObject> result = new List<AcDb.DBObject>();
             List<AcDb.DBObject> selectedPartsInSequence = new List<AcDb.DBObject>();
