@@ -338,14 +338,13 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
 
                     int someValue = GetActiveWorksheet().UsedRange.RowCount;
 
-                    for (int i = 0; i < GetNetworkViewer().RangeSelection.Rows.RowCount; i++)
+                    for (int i = GetNetworkViewer().RangeSelection.Rows.RowCount - 1; i >= 0; i--)
                     {
-                        // Each pass deletes the first row of the selection. After a delete the
-                        // rows below move up, so the count check uses the used row count taken
-                        // before the loop.
+                        // Rows are deleted from the bottom of the selection upwards, so the rows
+                        // still to be visited keep their index.
                         if ((GetNetworkViewer().RangeSelection.Rows[i, 0].EntireRow.Row == 0 || GetNetworkViewer().RangeSelection.Rows[i, 0].EntireRow.Row >= someValue) == false)
                         {
-                            GetNetworkViewer().RangeSelection.Rows[0, 0].EntireRow.Delete();
+                            GetNetworkViewer().RangeSelection.Rows[i, 0].EntireRow.Delete();
                         }
                     }
                 }
