@@ -392,13 +392,13 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 if (!itemByDisplayName.IsCustomProperty)
                     continue;
                 // A custom column is numeric only if every value parses as a double. One failure
-                // makes it a string. Example: "1.5", "2", "x" gives string. A DBNull cell turns to
-                // "" and also forces string.
+                // makes it a string. Example: "1.5", "2", "x" gives string. Empty and DBNull cells
+                // are skipped.
                 itemByDisplayName.DataType = AttributeDataType.DoubleAttribute;
                 foreach (DataRow row in this.JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows)
                 {
                     object obj = row[column.ColumnName];
-                    if (obj != null && !double.TryParse(obj.ToString(), out double _))
+                    if (obj != null && !string.IsNullOrEmpty(obj.ToString()) && !double.TryParse(obj.ToString(), out double _))
                     {
                         itemByDisplayName.DataType = AttributeDataType.StringAttribute;
                         break;
