@@ -17,11 +17,11 @@ namespace TELBEZO.CIM.PipePlanner.Classes
             }
             try
             {
-                // Enum.Parse is case-sensitive here, so the lowered text only matches enum members
-                // whose names are all lowercase. A null, unknown or numeric-but-undefined value
+                // The parse ignores case, so the lowered text matches the mixed-case enum
+                // members. A null, unknown or numeric-but-undefined value
                 // lands in the catch or sets that raw number, and the method returns false only on
                 // exceptions.
-                structure.ControlSumpBy = (StructureControlSumpType)Enum.Parse(typeof(StructureControlSumpType), value.ToLower());
+                structure.ControlSumpBy = (StructureControlSumpType)Enum.Parse(typeof(StructureControlSumpType), value.ToLower(), true);
                 return true;
             }
             catch
