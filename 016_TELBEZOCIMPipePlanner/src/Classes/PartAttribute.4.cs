@@ -270,10 +270,8 @@ namespace TELBEZO.CIM.PipePlanner.Classes
             var b = GetStartInvert(pipe);
             if (b != null)
             {
-                // Crown adds the inner diameter or width to the invert, so inner height and inner
-                // width are assumed equal here; for a box section with differing values the crown
-                // does not match the top of the inner opening.
-                return b + pipe.InnerDiameterOrWidth;
+                // Crown adds the inner height to the invert.
+                return b + pipe.InnerHeight;
             }
 
             return null;
@@ -289,7 +287,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 
             var b = GetEndInvert(pipe);
             // Lifted null from GetEndInvert carries through the addition and gives null.
-            return b + pipe.InnerDiameterOrWidth;
+            return b + pipe.InnerHeight;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
