@@ -324,9 +324,8 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 }
             }
 
-            // Every attribute, calculated ones included, is also read here through
-            // GetPartAttributeValue. A calculated attribute on a pipe therefore gets two
-            // AttributeValue entries with the same PartId and AttributeId, the computed one first.
+            // Calculated attributes already given a value above are skipped here, so each part
+            // holds one entry per attribute id.
             using (var transaction = Common.GetActiveDocument().Database.TransactionManager.StartTransaction())
             {
                 foreach (var pipeNetworkPart in pipeNetworkParts)
@@ -337,6 +336,11 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     {
                         foreach (var partAttribute in partAttributes)
                         {
+                            if (partAttribute.AttributeGroup == AttributeGroup.Calculated_Fields &&
+                                pipeNetworkPart.Type == NetworkType.Pipe &&
+                                pipeNetworkPart.LstPipeDepthsAtInterval != null &&
+                                pipeNetworkPart.LstPipeDepthsAtInterval.Any(d => partAttribute.StartRange <= d && d <= partAttribute.EndRange))
+                                continue;
                             attributeValues.Add(new AttributeValue
                             {
                                 PartId = pipeNetworkPart.NetworkPartId,
