@@ -191,16 +191,6 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     }
                 }
 
-                transaction.Commit();
-            }
-            finally
-            {
-                if (transaction != null)
-                {
-                    transaction.Dispose();
-                }
-            }
-
             // Pipes are typed as Pipe and everything else, structures included, is reported as
             // Structure.
             if (selectedParts != null && selectedParts.Count() > 0)
@@ -216,6 +206,15 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                         NetworkInformation = new NetworkInfo() { NetworkId = p.NetworkId.Handle.Value, Name = p.NetworkName },
                         DBObject = p
                     });
+                }
+            }
+                transaction.Commit();
+            }
+            finally
+            {
+                if (transaction != null)
+                {
+                    transaction.Dispose();
                 }
             }
 
@@ -248,6 +247,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
             {
                 throw new ArgumentNullException("transaction");
             }
+            profileViewPartList = GetProfileViewParts(doc.Database, transaction);
 
             List<DBObject> result = new List<DBObject>();
             List<DBObject> selectedPartsInSequence = new List<DBObject>();
@@ -684,14 +684,13 @@ namespace TELBEZO.CIM.PipePlanner.Classes
         private static List<ProfileViewPart> GetProfileViewParts(Database database, Transaction transaction)
         {
             BlockTable blockTable = transaction.GetObject(database.BlockTableId, OpenMode.ForRead) as BlockTable;
-            // Labels are opened for write, so this call must run inside a transaction that is
-            // allowed to modify model space.
+            // Labels are opened for read.
             return (transaction.GetObject(blockTable[BlockTableRecord.ModelSpace], OpenMode.ForRead)
                                  as BlockTableRecord)
                                  .Cast<ObjectId>()
                                  .Where(objectId => objectId.ObjectClass.IsDerivedFrom(RXClass.GetClass(typeof(ProfileViewPart))))
                                  .Select(objectId =>
-                                 transaction.GetObject(objectId, OpenMode.ForWrite, false, true)
+                                 transaction.GetObject(objectId, OpenMode.ForRead, false, true)
                                  as ProfileViewPart)
                                  .ToList();
         }
