@@ -236,6 +236,51 @@ namespace TELBEZO.Tests.PipePlanner
             }
         }
 
+        /// <summary>
+        /// Each depth band of a pipe holds one value, its length in the band; depths to the crown of a box pipe (wider
+        /// than high) are taken from its invert plus its inner height.
+        /// </summary>
+        [Fact]
+        public void DepthBands_HoldOneValuePerPipe_AndCrownDepthsUseTheInnerHeight()
+        {
+            using (var s = Open())
+            {
+                ShowUnits(LinearUnitType.Meter, LinearUnitType.Meter);
+                var pipes = ReadParts(s).Where(p => p.Type == NetworkType.Pipe).ToList();
+                var bands = PartAttribute.GetCalculatedAttributes(pipes, s.Document, 1000, Common.allPipePlannerAttributes);
+
+                var values = AttributeUtility.GetAttributeValues(pipes, bands, s.Document);
+                Assert.Contains(values, v => v.Value != string.Empty);
+                Assert.All(values.GroupBy(v => new { v.PartId, v.AttributeId }), g => Assert.Single(g));
+
+                using (var transaction = s.Document.Database.TransactionManager.StartTransaction())
+                {
+                    ((Pipe)transaction.GetObject(s.Document.Database.GetObjectId(false, new Handle(110), 0), OpenMode.ForWrite)).InnerDiameterOrWidth = 1.2;
+                    transaction.Commit();
+                }
+                UserSettings.Default.Measurement = Measurement.Crown;
+                PartAttribute.GetCalculatedAttributes(pipes, s.Document, 1000, Common.allPipePlannerAttributes);
+
+                Assert.Equal(Get<TinSurface>(s, 20).FindElevationAtXY(40, 25) - 99.95 - 0.3, (double)pipes[0].lstPipeDepthsAtInterval[4], 6);
+            }
+        }
+
+        /// <summary>A sheet whose header holds the same text three times is read with a column for each.</summary>
+        [Fact]
+        public void SheetWithAHeaderThreeTimes_IsReadWithAColumnForEach()
+        {
+            var sheet = SpreadsheetGear.Factory.GetWorkbook().Worksheets[0];
+            for (int c = 0; c < 3; c++)
+            {
+                sheet.Cells[0, c].Value = "Depth";
+                sheet.Cells[1, c].Value = c;
+            }
+
+            var table = ExcelOperations.RangeToDataTable(sheet.UsedRange, new List<PropertyItem>(), SpreadsheetGear.Data.GetDataFlags.None);
+
+            Assert.Equal(new[] { "Depth", "Depth1", "Depth2" }, table.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+        }
+
         /// <summary>The pipe-in and pipe-out attributes made for the structures' pipes each get an id of their own.</summary>
         [Fact]
         public void PipeInOutAttributes_EachGetAnIdOfTheirOwn()
