@@ -150,7 +150,7 @@ namespace TELBEZO.CIM.SheetGenerator
 							result.AddMessage(MessageType.Information, string.Format("Creating drawing '{0}':", drawingPath), 0);
 							result.PostTime("1 - 1");
 							List<SheetGeneratorPolyline> requiredViewshapesInThisDrawing = new List<SheetGeneratorPolyline>();
-							using (Database db = document.Database) {
+							Database db = document.Database;
 								using (document.LockDocument()) {
 									#region If the north arrow block isn't available, get it from the defaults file
 									// The north arrow definition is loaded before the transaction
@@ -234,7 +234,6 @@ namespace TELBEZO.CIM.SheetGenerator
 									db.SaveAs(drawingPath, db.SecurityParameters);
 									result.AddMessage(MessageType.Information, string.Format("Drawing '{0}' saved.", drawingPath), 0);
 								}
-							}
 						}
 						catch (System.Exception exc) {
 							if (exc is IntentionalException) {
@@ -418,7 +417,7 @@ namespace TELBEZO.CIM.SheetGenerator
 							result.AddMessage(MessageType.Information, string.Format("Creating drawing '{0}':", drawingPath), 0);
 							result.PostTime("1 - 1");
 							List<SheetGeneratorPolyline> requiredViewshapesInThisDrawing = new List<SheetGeneratorPolyline>();
-							using (Database db = Document.Database) {
+							Database db = Document.Database;
 								using (Document.LockDocument()) {
 									#region If the north arrow block isn't available, get it from the defaults file
 									if (!string.IsNullOrWhiteSpace(createLayoutsSettings.NorthArrowBlockName) && SheetGenerator.GetBlockDefinition(data.BlockDefinitions, createLayoutsSettings.NorthArrowBlockName) == null) {
@@ -480,7 +479,6 @@ namespace TELBEZO.CIM.SheetGenerator
 									Document.Database.SaveAs(drawingPath, true, DwgVersion.Newest, Document.Database.SecurityParameters);
 									result.AddMessage(MessageType.Information, string.Format("Drawing '{0}' saved.", drawingPath), 0);
 								}
-							}
 						}
 						catch (System.Exception exc) {
 							if (exc is IntentionalException) {
@@ -2102,7 +2100,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
 		/// <summary>
 		/// Sheets already registered keep their number. New ones continue from the count of
-		/// top-level sheets, so 5 existing sheets make the next new one "6".
+		/// all sheets, so 5 existing sheets make the next new one "6".
 		/// </summary>
 		private void UpdateLayoutNumbersFromSheetSet(List<LayoutReference> layouts, List<string> existingLayoutNames)
 		{
@@ -2145,19 +2143,11 @@ namespace TELBEZO.CIM.SheetGenerator
 		}
 		
 		/// <summary>
-		/// Counts top-level sheets only, and stops at the first subset or other component.
+		/// Counts every sheet, including sheets inside subsets.
 		/// </summary>
 		private static int GetNumberOfSheets(AcSmSheetSet sheetSet)
 		{
-			int result = 0;
-			IAcSmEnumComponent enumerator = sheetSet.GetSheetEnumerator();
-			for (IAcSmComponent component = enumerator.Next(); component != null; component = enumerator.Next()) {
-				if (!(component is AcSmSheet)) {
-					break;
-				}
-				++result;
-			}
-			return result;
+			return GetAllSheets(sheetSet).Count();
 		}
 	}
 }
