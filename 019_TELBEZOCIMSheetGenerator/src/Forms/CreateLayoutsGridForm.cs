@@ -1353,7 +1353,7 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
             using (Document.LockDocument())
             using (Transaction tr = Document.Database.TransactionManager.StartTransaction())
             {
-                Entity highlightedEnt = tr.GetObject(poly.Id, OpenMode.ForWrite) as Entity;
+                Entity highlightedEnt = tr.GetObject(poly.Id, OpenMode.ForRead) as Entity;
                 // Color index 1 is red, and the line weight is 2.00 mm.
                 TransientGraphicsHighligher.HighlightRegion(highlightedEnt, colorIndex: 1, LineWeight.LineWeight200);
             }
