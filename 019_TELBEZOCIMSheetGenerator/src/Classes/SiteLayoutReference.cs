@@ -64,7 +64,8 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                 // A current name that begins with the template result is kept as it is, so for
                 // example "Plan 3 (A) rev" survives when the template yields "Plan 3 (A)", and no
                 // uniqueness check is made.
-                if (!string.IsNullOrWhiteSpace(Name) && Name.StartsWith(_UpdatedName))
+                if (!string.IsNullOrWhiteSpace(Name) && Name.StartsWith(_UpdatedName)
+                    && (Name.Length == _UpdatedName.Length || !char.IsDigit(Name[_UpdatedName.Length])))
                 {
                     _UpdatedName = Name;
                 }
