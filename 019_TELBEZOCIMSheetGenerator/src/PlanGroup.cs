@@ -38,11 +38,11 @@ namespace TELBEZO.CIM.SheetGenerator
 
 
                 string zeroPadded = StartingNumber;
-                // The style's first token sets padding; each '0' in it prepends one zero, e.g.
-                // "001, 002..." with StartingNumber "100" gives "00100". A style without a comma
-                // makes Substring throw.
+                // The style's first token sets padding: the number is padded with zeros to one
+                // digit more than the token's zeros, e.g. "001, 002..." turns "7" into "007" and
+                // leaves "100". A style without a comma makes Substring throw.
                 string numberStyle = NumberStyle.Substring(0, NumberStyle.IndexOf(','));
-                for (int i = 0; i < numberStyle.ToCharArray().Count(c => c == '0'); i++)
+                for (int i = 0; zeroPadded.Length <= numberStyle.ToCharArray().Count(c => c == '0'); i++)
                 {
                     zeroPadded = zeroPadded.Insert(0, "0");
                 }
