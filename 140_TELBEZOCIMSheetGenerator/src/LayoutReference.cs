@@ -67,7 +67,8 @@ namespace TELBEZO.CIM.SheetGenerator
 
 				// An existing link that begins with the matched name is kept as is and left
 				// unchanged.
-				if (!string.IsNullOrWhiteSpace(this.AssociatedLayoutName) && this.AssociatedLayoutName.StartsWith(this._oFileName))
+				if (!string.IsNullOrWhiteSpace(this.AssociatedLayoutName) && this.AssociatedLayoutName.StartsWith(this._oFileName)
+					&& (this.AssociatedLayoutName.Length == this._oFileName.Length || !char.IsDigit(this.AssociatedLayoutName[this._oFileName.Length])))
 				{
 					this._oFileName = this.AssociatedLayoutName;
 					return;
