@@ -47,9 +47,9 @@ namespace TELBEZO.CIM.SheetGenerator
             range_Elevation = profileView.ConvertViewToElevationRange();
             range_Station = new ClosedRange(profileView.StationStart, profileView.StationEnd);
             // The data bounds start at the view location shifted right by profileViewLeft. The
-            // maximum point is the geometric extents maximum shifted left by the same amount.
+            // maximum point is the geometric extents maximum shifted left by profileViewRight.
             dataBoundsLocation = profileView.Location.Add(Vector3d.XAxis.MultiplyBy(profileViewLeft));
-            dataBoundsMaxPoint = profileView.GeometricExtents.MaxPoint.Subtract(Vector3d.XAxis.MultiplyBy(profileViewLeft));
+            dataBoundsMaxPoint = profileView.GeometricExtents.MaxPoint.Subtract(Vector3d.XAxis.MultiplyBy(profileViewRight));
             // The sheet ranges come from the data bounds transformed to sheet space, so station
             // and elevation map linearly onto the graphed area and not the whole view.
             Point3d location = dataBoundsLocation.TransformBy(matrix3DModelToSheet);
