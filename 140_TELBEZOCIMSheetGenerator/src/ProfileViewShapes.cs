@@ -135,7 +135,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
         internal ProcessResult CreateProfileViews(List<SheetGeneratorBaseDBObject> profileViewCandidates)
         {
-            ProcessResult result = new ProcessResult(false, this.thisDrawing.Editor);
+            ProcessResult result = new ProcessResult(false, this.thisDrawing?.Editor);
             // Keeps the alignment-mismatch message box to one per run. Later views with the same
             // problem only get the warning line in the result.
             bool showMatchLineRotationNotification = true;
