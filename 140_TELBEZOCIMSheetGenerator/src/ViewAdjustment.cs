@@ -107,7 +107,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		}
 		internal ProcessResult FlipVertically(List<ObjectId> viewIDs, Civil3DAlignment overallCivil3DAlignment, SheetGeneratorBaseDBObject selectedFirstViewshape)
 		{
-			ProcessResult result = new ProcessResult(false, docCurrent.Editor);
+			ProcessResult result = new ProcessResult(false, docCurrent?.Editor);
 			if (IsValid)
 			{
 				try
