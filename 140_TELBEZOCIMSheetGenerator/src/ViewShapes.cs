@@ -70,7 +70,7 @@ namespace TELBEZO.CIM.SheetGenerator
         /// </summary>
         internal ProcessResult CreateViewShapesLayout()
         {
-            ProcessResult objResult = new ProcessResult(false, objCurrentDocument.Editor);
+            ProcessResult objResult = new ProcessResult(false, objCurrentDocument?.Editor);
 
             if (!CheckPreRequisites())
                 return objResult;
