@@ -68,6 +68,11 @@ namespace TELBEZO.CIM.SheetGenerator
             polylines = polylines.OrderBy(polyline => polyline.Station).ToList();
             var createSettings = layoutsSettings as CreateLayoutsSettings;
             var drawingPaths = GetDrawingPaths(polylines, createSettings);
+            if (drawingPaths == null)
+            {
+                ReportLayoutProgress(100);
+                return new ProcessResult(false);
+            }
             var drawingCount = drawingPaths.Count;
             var layoutReferences = CreateLayoutReferences(polylines, createSettings, drawingPaths, drawingCount);
             var existingLayoutNames = GetExistingLayouts(document.Database, generalSettings.PlanPrintAreaBlockName, generalSettings.ProfilePrintAreaBlockName).Select(existingLayout => existingLayout.LayoutName).ToList();
@@ -119,8 +124,7 @@ namespace TELBEZO.CIM.SheetGenerator
                             result.AddMessage(MessageType.Information, string.Format(OMF.logMessage_creatingLayouts, drawingPath));
                             result.LogStep(OMF.logMessage_dwgCreated);
                             var sheetPolylines = new List<SheetGeneratorPolyline>();
-                            using (var database = drawing.Database)
-                            {
+                            var database = drawing.Database;
                                 using (drawing.LockDocument())
                                 {
                                     if (!string.IsNullOrWhiteSpace(createSettings.NorthArrowBlockName) && SheetGenerator.FindBlock(drawingData.BlockDefinitions, createSettings.NorthArrowBlockName) == null)
@@ -142,8 +146,10 @@ namespace TELBEZO.CIM.SheetGenerator
                                             LayoutManager.Current.LayoutCopied += OnLayoutCopied;
                                             // Any failed copy attempt deletes the partial layout
                                             // of that name and tries again. Only the LayoutCopied
-                                            // event clears the flag, so if the copy never succeeds
-                                            // this loop keeps retrying.
+                                            // event clears the flag; a second failure detaches the
+                                            // handler and rethrows, so the drawing is reported as
+                                            // failed.
+                                            var copyAttempts = 0;
                                             do
                                             {
                                                 waitingForLayoutCopy = true;
@@ -154,14 +160,29 @@ namespace TELBEZO.CIM.SheetGenerator
                                                 catch (Autodesk.AutoCAD.Runtime.Exception)
                                                 {
                                                     DeleteLayoutIfExists(layoutReference.GetLayoutName());
+                                                    if (++copyAttempts > 1)
+                                                    {
+                                                        LayoutManager.Current.LayoutCopied -= OnLayoutCopied;
+                                                        throw;
+                                                    }
                                                 }
                                                 catch (AccessViolationException)
                                                 {
                                                     DeleteLayoutIfExists(layoutReference.GetLayoutName());
+                                                    if (++copyAttempts > 1)
+                                                    {
+                                                        LayoutManager.Current.LayoutCopied -= OnLayoutCopied;
+                                                        throw;
+                                                    }
                                                 }
                                                 catch (System.Exception)
                                                 {
                                                     DeleteLayoutIfExists(layoutReference.GetLayoutName());
+                                                    if (++copyAttempts > 1)
+                                                    {
+                                                        LayoutManager.Current.LayoutCopied -= OnLayoutCopied;
+                                                        throw;
+                                                    }
                                                 }
                                             }
                                             while (waitingForLayoutCopy);
@@ -197,7 +218,6 @@ namespace TELBEZO.CIM.SheetGenerator
                                     database.SaveAs(drawingPath, database.SecurityParameters);
                                     result.AddMessage(MessageType.Information, string.Format(OMF.logMessage_createdDwg, drawingPath));
                                 }
-                            }
                         }
                         catch (System.Exception exception)
                         {
@@ -268,7 +288,7 @@ namespace TELBEZO.CIM.SheetGenerator
                                             // sheet's next link when the settings turn those
                                             // blocks off. This must run before UpdateMatchlines
                                             // reads the links.
-                                            DisableUnwantedMatchlines(drawingReferences);
+                                            DisableUnwantedMatchlines(layoutReferences);
                                             foreach (var layoutReference in drawingReferences)
                                             {
                                                 LayoutManager.Current.CurrentLayout = layoutReference.Name;
