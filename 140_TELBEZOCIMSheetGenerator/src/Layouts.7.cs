@@ -196,7 +196,7 @@ namespace TELBEZO.CIM.SheetGenerator
             AcSmSheetSet sheetSet;
             GetSheetSet(mSettings.SheetSetFile, out sheetSetManager, out sheetSetDatabase, out sheetSet);
 
-            // New numbering starts after the count of top-level sheets. For example, with 5
+            // New numbering starts after the count of all sheets. For example, with 5
             // sheets, the first two unmatched layouts get "6" and "7", and matched layouts keep
             // their sheet numbers. This pass reads only and takes no lock.
             var layoutIndex = GetLayoutIndex(sheetSet);
@@ -276,18 +276,8 @@ namespace TELBEZO.CIM.SheetGenerator
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static int GetLayoutIndex(AcSmSheetSet sheetSet)
         {
-            var layoutIndex = 0;
-
-            IAcSmEnumComponent enumerator = sheetSet.GetSheetEnumerator();
-
-            // Counting stops at the first component that is not a sheet, such as a subset, or at
-            // the end. For example, sheet, sheet, subset, sheet gives 2.
-            while (enumerator.Next() is AcSmSheet)
-            {
-                layoutIndex++;
-            }
-
-            return layoutIndex;
+            // Every sheet counts, including sheets inside subsets.
+            return EnumerateSheets(sheetSet.GetSheetEnumerator()).Count();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
