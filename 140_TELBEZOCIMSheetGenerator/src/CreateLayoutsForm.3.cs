@@ -174,9 +174,10 @@ namespace TELBEZO.CIM.SheetGenerator
                     }
                     AutoCADBlockDefinition planBlock = SheetGenerator.ENCPGIHGAAEKOPBJEOBBOCPDOCADBGDNNNDE(Document.Database, generalSettings.PlanPrintAreaBlockName);
                     AutoCADBlockDefinition profileBlock = SheetGenerator.ENCPGIHGAAEKOPBJEOBBOCPDOCADBGDNNNDE(Document.Database, generalSettings.ProfilePrintAreaBlockName);
-                    // Both print-area blocks must exist. A single missing definition blocks the
-                    // page change.
-                    if ((planBlock == null) || (profileBlock == null))
+                    // Each print-area block the sheet kind uses must exist. A missing one blocks
+                    // the page change.
+                    if ((planBlock == null && !settings.ProfileAndProfile && !settings.ProfileOnly) ||
+                        (profileBlock == null && !settings.PlanAndPlan && !settings.PlanOnly))
                     {
                         Common.PKBCDEGBBDALIKJHFIFEAOFPACMNGOBKPNJE(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(27534), true);
                         e.Cancel = true;
