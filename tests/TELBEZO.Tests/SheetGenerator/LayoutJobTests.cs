@@ -27,14 +27,16 @@ namespace TELBEZO.Tests.SheetGenerator
         private static readonly BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
 
         /// <summary>Runs a job on a thread of its own and fails the test if it doesn't end (the product's copy loops
-        /// retry for ever when a copy keeps failing).</summary>
+        /// retried for ever when a copy kept failing); meanwhile the dialogs the job shows are answered.</summary>
         private static object Guarded(Func<object> job)
         {
             object result = null; Exception error = null;
             var thread = new Thread(() => { try { result = job(); } catch (Exception e) { error = e; } }) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "the job did not end");
+            var end = DateTime.Now.AddSeconds(60);
+            while (!thread.Join(50) && DateTime.Now < end) System.Windows.Forms.Application.DoEvents();
+            Assert.False(thread.IsAlive, "the job did not end");
             if (error != null) throw new TargetInvocationException(error);
             return result;
         }
@@ -154,6 +156,23 @@ namespace TELBEZO.Tests.SheetGenerator
                 Assert.Equal(11, layouts.Count);
                 Assert.Equal(1, layouts["Layout 10 (Alignment 1 [9+00 - 10+00])"]);
                 Assert.DoesNotContain("AcSmSheet,", File.ReadAllText(temp));
+                Assert.False(d.Document.Database.IsDisposed);
+            }
+        }
+
+        /// <summary>CREATELAYOUTS with a template layout the drawing lacks: each copy fails, and the job ends reporting
+        /// the failure.</summary>
+        [Fact]
+        public void CreateLayouts_EndsWhenTheTemplateLayoutCantBeCopied()
+        {
+            using (var d = new SheetDrawing("dialog: OK"))
+            {
+                var settings = new CreateLayoutsSettings { PlanAndProfile = false, PlanOnly = true, LayoutName = "Sheet" };
+                var found = Call(T("SheetGenerator"), null, "GetLayoutCreateableViewshapePolylines", d.Document.Database, d.General, settings);
+                var result = Guarded(() => Call(T("Layouts"), New("Layouts", d.Document, d.General, settings), "CreateLayouts", found));
+
+                Assert.False(Succeeded(result));
+                Assert.Contains("No layout Sheet", Messages(result));
             }
         }
 
@@ -244,6 +263,19 @@ namespace TELBEZO.Tests.SheetGenerator
             return group;
         }
 
+        /// <summary>CREATESITELAYOUTS' view shape list when the settings name another print area block than the plan
+        /// group's view shapes were made with: those view shapes are left out (the listing stopped at the first).</summary>
+        [Fact]
+        public void SiteLayoutList_LeavesOutViewShapesOfAnotherPrintAreaBlock()
+        {
+            using (var s = new AcadSession(Drawing))
+            {
+                var group = AddSiteViewShapes(s.Document.Database);
+                var found = Call(T("SheetGenerator"), null, "GetSiteLayoutCreateableViewshapePolylines", s.Document.Database, new SiteSettings { PlanPrintAreaBlockName = "Sheet" }, new CreateLayoutsSiteSettings { PlanGroup = "PG" }, group, true);
+                Assert.Empty((IList)found);
+            }
+        }
+
         /// <summary>CREATESITELAYOUTS' core as CreateLayoutsGridForm hands it on (sheet set mode, the plan group's site view
         /// shapes with their sheet ids): one drawing "road site.dwg", layouts named "PG &lt;sheet id&gt;".</summary>
         private static object CreateSiteSheets(SheetDrawing d, out SiteSettings site, out object group)
@@ -270,6 +302,28 @@ namespace TELBEZO.Tests.SheetGenerator
                 var layouts = LayoutsIn(Path.Combine(d.Folder, "road site.dwg"));
                 Assert.Equal(new[] { "PG A-1", "PG A-2" }, layouts.Keys);
                 Assert.All(layouts.Values, viewports => Assert.Equal(1, viewports));
+            }
+        }
+
+        /// <summary>CREATESITELAYOUTS in the current drawing: a layout per site view shape in the drawing itself, which
+        /// stays open for the user (its database not disposed).</summary>
+        [Fact]
+        public void CreateSiteLayoutsInCurrentDrawing_AddsTheLayoutsToTheDrawingItself()
+        {
+            using (var d = new SheetDrawing("dialog: OK"))
+            {
+                var group = AddSiteViewShapes(d.Document.Database);
+                var site = new SiteSettings { ViewportScale = "10", CreateMatchlineBlocks = false, LayoutNameTemplate = "<PlanGroupName> <PrintAreaBlockSheetNumber>" };
+                var settings = new CreateLayoutsSiteSettings { PlanGroup = "PG" };
+                var found = Call(T("SheetGenerator"), null, "GetSiteLayoutCreateableViewshapePolylines", d.Document.Database, site, settings, group, true);
+                var temp = Path.Combine(d.Folder, "temp.dst");
+                File.WriteAllText(temp, "{}");
+                var args = new[] { found, group, temp, null };
+                var result = Guarded(() => T("Classes.SiteLayouts").GetMethod("CreateSiteLayoutsInCurrentDrawing", Any).Invoke(New("Classes.SiteLayouts", d.Document, site, settings), args));
+
+                Assert.True(Succeeded(result), Messages(result) + "\n" + string.Join("\n", d.Session.Dialogs));
+                Assert.Equal(new[] { "Layout", "PG A-1", "PG A-2" }, LayoutsIn(Path.Combine(d.Folder, "road.dwg")).Keys);
+                Assert.False(d.Document.Database.IsDisposed);
             }
         }
 

@@ -60,8 +60,8 @@ namespace TELBEZO.Tests.SheetGenerator
             return form;
         }
 
-        /// <summary>Runs a job on a thread of its own and fails the test if it doesn't end (the product's copy loops retry
-        /// for ever when a copy keeps failing).</summary>
+        /// <summary>Runs a job on a thread of its own and fails the test if it doesn't end (the product's copy loops retried
+        /// for ever when a copy kept failing).</summary>
         internal static void Guarded(Action job)
         {
             Exception error = null;
