@@ -244,6 +244,22 @@ namespace TELBEZO.Tests.SheetGenerator
                 }
             }
         }
+
+        /// <summary>The jig SITEVIEWSHAPES places its first print area block with (no scale or rotation asked): one pick
+        /// places the block, keeping its scale.</summary>
+        [Fact]
+        public void InsertJig_PlacesTheBlockWithOnePick()
+        {
+            using (var s = new AcadSession(Drawing, "100,100"))
+            using (var block = new BlockReference(Point3d.Origin, Id(s.Document.Database, 50)) { ScaleFactors = new Scale3d(10) })
+            using (var jig = new TELBEZO.CIM.SheetGenerator.Classes.MyBlockInsertJig(block, 0, false, false, "\nPick lower left point:"))
+            {
+                Assert.True(jig.DragMe());
+                Assert.Equal(new Point3d(100, 100, 0), block.Position);
+                Assert.Equal(10, block.ScaleFactors.X);
+            }
+        }
+
         /// <summary>SITEVIEWSHAPES' core (the window hands on its plan group; the user picks the first block's lower left
         /// corner (100,100) and the box's upper right corner (155,135)): print area blocks (30 x 20 at scale 1:1) fill
         /// the box from the first one, right then up, each with its view shape, and the plan group and the window's
@@ -275,6 +291,25 @@ namespace TELBEZO.Tests.SheetGenerator
                 }
                 Assert.Equal(4, planGroup.ViewShapes.Count);
                 Assert.Equal(4, session.Count);
+            }
+        }
+
+        /// <summary>SITEVIEWSHAPES when the box's upper right corner is not picked (cancelled): nothing is made.</summary>
+        [Fact]
+        public void SiteViewShapes_MakesNothingWhenTheBoxCornerIsCancelled()
+        {
+            using (var s = new AcadSession(Drawing, "100,100", "cancel", "dialog: OK"))
+            {
+                var planGroup = (PlanGroup)New("PlanGroup", "Site 1", s.Document.Database);
+                planGroup.SiteSettings.ViewportScale = "1:1";
+                var form = FormatterServices.GetUninitializedObject(T("GridViewShapesForm"));
+                GC.SuppressFinalize(form);
+                T("GridViewShapesForm").GetField("<BlocksCreatedDuringSession>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, new List<Tuple<int, int, ObjectId>>());
+
+                var result = Call(T("ViewShapes"), New("ViewShapes", s.Document, planGroup), "CreateOrUpdateGrid", form, planGroup);
+
+                Assert.Empty(planGroup.BlockReferences);
+                Assert.False((bool)Field(result, "Success"), string.Join("\n", s.Dialogs));
             }
         }
     }
