@@ -1854,12 +1854,13 @@ namespace TELBEZO.CIM.SheetGenerator
 				double distanceOnAlignment = Math.Max(0, Math.Min(profileAlignment.Length, distance));
 				if (generalSettings.MatchlineTextPipeNetworkNames.Count > 0) {
 					foreach (string networkName in generalSettings.MatchlineTextPipeNetworkNames) {
-						if (pipeNetworks.FirstOrDefault(pn => string.Equals(pn.DisplayName, networkName)) != null) {
+						var matchingPipeNetwork = pipeNetworks.FirstOrDefault(pn => string.Equals(pn.DisplayName, networkName));
+						if (matchingPipeNetwork != null) {
 							var onProfileViewPartIds = SheetGenerator.GetProfileViewParts(database);
 							foreach (ObjectId profileViewPartId in onProfileViewPartIds) {
 								using (ProfileViewPart profileViewPart = transaction.GetObject(profileViewPartId, OpenMode.ForRead) as ProfileViewPart) {
 									using (Part modelPart = transaction.GetObject(profileViewPart.ModelPartId, OpenMode.ForRead) as Part) {
-										if (modelPart.GetProfileViewsDisplayingMe().Contains(profileViewProperties.Id)) {
+										if (modelPart.NetworkId == matchingPipeNetwork.Id && modelPart.GetProfileViewsDisplayingMe().Contains(profileViewProperties.Id)) {
 											double pipeLength;
 											var pipeDistanceRangeAlongAlignment = SheetGenerator.GetEntityDistanceRangeAlongCurve(profileAlignment, modelPart, out pipeLength);
 											if (pipeDistanceRangeAlongAlignment.Min <= distanceOnAlignment && pipeDistanceRangeAlongAlignment.Max >= distanceOnAlignment) {
