@@ -1345,6 +1345,8 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
         private void dgvViewshapes_SelectionChanged(object sender, EventArgs e)
         {
             ClearHighlights();
+            if (dgvViewshapes.SelectedRows.Count == 0)
+                return;
             // Column 0 is the hidden column holding the viewshape object.
             SheetGeneratorSitePolyline poly = (dgvViewshapes.SelectedRows[0].Cells[0].Value as SheetGeneratorSitePolyline);
 
