@@ -2848,7 +2848,7 @@ namespace TELBEZO.CIM.SheetGenerator
             // A 0.02 square crossing window around the point.
             Point3d lowerLeftPoint = new Point3d(pickedPoint.X - 0.01, pickedPoint.Y - 0.01, 0.0);
             Point3d upperRightPoint = new Point3d(pickedPoint.X + 0.01, pickedPoint.Y + 0.01, 0.0);
-            TypedValue[] typeValues = new TypedValue[] { new TypedValue((int)DxfCode.Start, RXObject.GetClass(typeof(Alignment))) };
+            TypedValue[] typeValues = new TypedValue[] { new TypedValue((int)DxfCode.Start, RXObject.GetClass(typeof(Alignment)).DxfName) };
             SelectionFilter filter = new SelectionFilter(typeValues);
 
             PromptSelectionResult psr = document.Editor.SelectCrossingWindow(lowerLeftPoint, upperRightPoint, filter);
@@ -3485,6 +3485,8 @@ namespace TELBEZO.CIM.SheetGenerator
 
                 foreach (Database xrefDatabase in xrefDatabaseIncludingMain)
                 {
+                    try
+                    {
                     List<PlanGroup> planGroupList = new List<PlanGroup>();
                     DatabaseSummaryInfoBuilder infoBuilder = new DatabaseSummaryInfoBuilder(xrefDatabase.SummaryInfo);
 
@@ -3506,6 +3508,8 @@ namespace TELBEZO.CIM.SheetGenerator
                             }
                         }
                     }
+                    }
+                    catch { }
                 }
             }
             catch
