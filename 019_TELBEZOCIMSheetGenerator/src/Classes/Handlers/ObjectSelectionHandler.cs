@@ -142,9 +142,9 @@ namespace TELBEZO.CIM.SheetGenerator.Classes.Handlers
         }
         /// <summary>
         /// Re-runs the stored filter for one category against the drawing without showing a dialog.
-        /// It returns the settings object that was passed to the updater, not a new one, and the
-        /// model itself is not updated here. Errors are logged to the add-in's file log and never
-        /// rethrown.
+        /// It returns the settings object that was passed to the updater (a new one only when the
+        /// category had none stored), and the model itself is not updated here. Errors are logged
+        /// to the add-in's file log and never rethrown.
         /// </summary>
         internal static FilterSettings UpdateHandlesOfType(MatchlineAvoidObjectType matchlineAvoidObjectType, MatchlineAvoidObjectCategory matchlineAvoidObjectCategory)
         {
@@ -175,6 +175,11 @@ namespace TELBEZO.CIM.SheetGenerator.Classes.Handlers
                     objectTypes.Add(typeof(Alignment));
                     filterSettings = matchlineAvoidObjectType.FilterSettingsAlignments;
                     break;
+            }
+
+            if (filterSettings == null)
+            {
+                filterSettings = new FilterSettings();
             }
 
             try
