@@ -63,7 +63,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
 
                 // If the existing name already begins with the built name, for example an earlier
                 // unique suffix such as "...(2)", it is kept so the layout is not renamed.
-                if (!string.IsNullOrWhiteSpace (InitialLayoutName) && (InitialLayoutName.StartsWith(newLayoutName)))
+                if (!string.IsNullOrWhiteSpace (InitialLayoutName) && (InitialLayoutName.StartsWith(newLayoutName)) && (InitialLayoutName.Length == newLayoutName.Length || !char.IsDigit(InitialLayoutName[newLayoutName.Length])))
                 {
                     newLayoutName = InitialLayoutName;
                     return;
