@@ -247,7 +247,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
             Vector3d dir = acPt3d_BasePt.GetVectorTo(acPt3d_DestPt);
             // The angle is converted from radians to degrees, e.g. π/2 becomes 90.
-            return dir.GetAngleTo(Vector3d.XAxis, Vector3d.ZAxis) * (180/Math.PI);
+            return Vector3d.XAxis.GetAngleTo(dir, Vector3d.ZAxis) * (180/Math.PI);
         }
 
         internal static bool GetCoordinateFromUser(Editor editor, string prompt, Civil3DAlignment AlignmentForStationing, out Point3d point)
