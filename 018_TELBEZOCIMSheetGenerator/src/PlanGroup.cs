@@ -92,10 +92,10 @@ namespace TELBEZO.CIM.SheetGenerator
                 // Only the part of the style before the first comma affects padding.
                 var commaIndex = NumberStyle.IndexOf(',');
                 var style = commaIndex >= 0 ? NumberStyle.Substring(0, commaIndex) : NumberStyle;
-                // One zero is prepended for each '0' in the style, whatever the length of the
-                // number. For example, "00" with "12" gives "0012", not "12". Any other characters
+                // The number is padded with zeros to one digit more than the style's zeros. For
+                // example, "00" with "1" gives "001" and with "12" gives "012". Any other characters
                 // in the style are ignored.
-                for (int f = 0; f < style.ToCharArray().Count(ch => ch == '0'); f++)
+                for (int f = 0; num.Length <= style.ToCharArray().Count(ch => ch == '0'); f++)
                 {
                     num = num.Insert(0, "0");  
                 }
