@@ -1263,9 +1263,10 @@ namespace TELBEZO.CIM.SheetGenerator
 
 
         /// <summary>
-        /// Replaces {PLANNAME} with the group name and {#} with the number. The number gets one
-        /// leading zero for each '0' in NumberStyle before the first comma; for example, "000,..."
-        /// turns 7 into "0007". NumberStyle must contain a comma, or Substring throws.
+        /// Replaces {PLANNAME} with the group name and {#} with the number. The number is padded
+        /// with zeros to one digit more than the '0's in NumberStyle before the first comma; for
+        /// example, "000,..." turns 7 into "0007" and 12 into "0012". NumberStyle must contain a
+        /// comma, or Substring throws.
         /// </summary>
         private string MakeNameToBlockNameTemplate(PlanGroup g1, int num)
             {
@@ -1281,7 +1282,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
             string zeros = g1.NumberStyle.Substring(0, g1.NumberStyle.IndexOf(','));
 
-            for (int i = 0; i < zeros.ToCharArray().Count(bl => bl == '0'); i++)
+            for (int i = 0; tmpNum.Length <= zeros.ToCharArray().Count(bl => bl == '0'); i++)
                 {
                 tmpNum = tmpNum.Insert(0, "0");
                 }
