@@ -306,7 +306,8 @@ namespace TELBEZO.CIM.SheetGenerator
                 {
                     foreach (string networkname in gs.MatchlineTextPipeNetworkNames)
                     {
-                        if (AllPipeNetworkObjectNames.FirstOrDefault(r => r.ArcObjectName == networkname) != null)
+                        var matchingPipeNetwork = AllPipeNetworkObjectNames.FirstOrDefault(r => r.ArcObjectName == networkname);
+                        if (matchingPipeNetwork != null)
                         {
                             foreach (ObjectId pvid in SheetGenerator.ProfileViewPartObjectIds(dbv))
                             {
@@ -317,7 +318,7 @@ namespace TELBEZO.CIM.SheetGenerator
                                         //
                                         // PART MUST BE ON THIS SPECIFIC PROFILE
                                         //
-                                        if (part.GetProfileViewsDisplayingMe().Contains(selectedprofileviewproperties.DBObjectId))
+                                        if (part.NetworkId == matchingPipeNetwork.DBObjectId && part.GetProfileViewsDisplayingMe().Contains(selectedprofileviewproperties.DBObjectId))
                                         {
                                             ClosedRange pvpstartend;
                                             double sl;
