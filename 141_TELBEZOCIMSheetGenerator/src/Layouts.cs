@@ -52,7 +52,8 @@ namespace TELBEZO.CIM.SheetGenerator
                 foreach (var pipeName in generalSettings.MatchlineTextPipeNetworkNames)
                 {
                     // A setting name with no matching network adds nothing.
-                    if (pipeNetwork.FirstOrDefault(pn => pn.Name == pipeName) != null)
+                    var matchingPipeNetwork = pipeNetwork.FirstOrDefault(pn => pn.Name == pipeName);
+                    if (matchingPipeNetwork != null)
                     {
                         foreach (ObjectId pvPartId in SheetGenerator.CreatedProfileViewPartsEnum(acCurDb))
                         {
@@ -61,7 +62,7 @@ namespace TELBEZO.CIM.SheetGenerator
                             {
                                 // Parts that this profile view does not display are ignored, so
                                 // elevations from other views never mix in.
-                                if (networkPart.GetProfileViewsDisplayingMe().Contains(pv.ObjectId))
+                                if (networkPart.NetworkId == matchingPipeNetwork.ObjectId && networkPart.GetProfileViewsDisplayingMe().Contains(pv.ObjectId))
                                 {
                                     double st;
                                     ClosedRange pipeLength = SheetGenerator.GetPartExtents(align, networkPart, out st);
