@@ -231,6 +231,35 @@ namespace TELBEZO.Tests.SheetGenerator
             }
         }
 
+        /// <summary>CREATELAYOUTS' profile matchline height with the network "Storm" named for its text: PV A (elevations
+        /// 0..100) shows Storm's pipe (stations 100..200, elevations 20..25) and, drawn in it first, a pipe of another
+        /// network at elevation 60; at station 150 the matchline follows Storm's pipe (22.5).</summary>
+        [Fact]
+        public void ProfileMatchline_FollowsThePipeOfTheNamedNetwork()
+        {
+            using (var s = new AcadSession("../SheetGenerator/profiles.json", "dialog: OK"))
+            {
+                var db = s.Document.Database;
+                string name = "Sewer";
+                var sewer = Autodesk.Civil.DatabaseServices.Network.Create(Autodesk.Civil.ApplicationServices.CivilApplication.ActiveDocument, ref name);
+                var networks = (IList)Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(T("NamedDBObject")));
+                networks.Add(New("NamedDBObject", New("DatabaseInfo", db), db.GetObjectId(false, new Handle(90), 0), "Storm"));
+                using (var tr = db.TransactionManager.StartTransaction())
+                {
+                    var view = db.GetObjectId(false, new Handle(70), 0);
+                    var pipe = new Autodesk.Civil.DatabaseServices.Pipe { NetworkId = sewer, StartPoint = new Autodesk.AutoCAD.Geometry.Point3d(100, -5, 60), EndPoint = new Autodesk.AutoCAD.Geometry.Point3d(200, -5, 60) };
+                    ((BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForWrite)).AppendEntity(pipe);
+                    tr.AddNewlyCreatedDBObject(pipe, true);
+                    pipe.AddToProfileView(view);
+                    ((Autodesk.Civil.DatabaseServices.Part)tr.GetObject(db.GetObjectId(false, new Handle(91), 0), OpenMode.ForWrite)).AddToProfileView(view);
+                    var properties = New("ProfileViewProperties", tr.GetObject(view, OpenMode.ForRead), db.Cannoscale.Scale, Autodesk.AutoCAD.Geometry.Matrix3d.Identity);
+                    var general = new GeneralSettings { MatchlineTextPipeNetworkNames = { "Storm" } };
+
+                    Assert.Equal(22.5, (double)Call(T("Layouts"), null, "GetMatchlineBlockElevationOffset", tr, db, general, null, properties, null, networks, 150.0, true), 6);
+                }
+            }
+        }
+
         /// <summary>A plan group "PG" of two site view shapes, as SITEVIEWSHAPES leaves them: print area blocks (scale 10)
         /// whose first attribute holds the sheet id, and closed polylines around them, each with its plan group data (a new
         /// group "PG" unless one is given).</summary>
