@@ -331,8 +331,9 @@ namespace TELBEZO.Tests.SheetGenerator
 
         /// <summary>CREATESITELAYOUTS' window: opening, it shows the drawing's last plan group (PG) with its saved site
         /// settings and the user's layout settings (the template layout "Layout", not "Bare Sheet"); its view shape page
-        /// lists the group's two site view shapes by sheet id; Finish makes the sheet drawing with a layout per sheet id;
-        /// closing writes the settings back and leaves the plan group in the drawing the window ends in.</summary>
+        /// lists the group's two site view shapes by sheet id (its selection can be cleared); Finish makes the sheet drawing
+        /// with a layout per sheet id; closing writes the settings back and leaves the plan group in the drawing the window
+        /// ends in.</summary>
         [Fact]
         public void CreateSiteLayoutsWindow_ShowsThePlanGroupsSettings_FinishMakesItsSheets_AndClosingWritesThemBack()
         {
@@ -353,6 +354,7 @@ namespace TELBEZO.Tests.SheetGenerator
                 var wizard = Control<TabControl>(form, "wizardControl");
                 Run(form, "wizardControl_Selecting", wizard, new TabControlCancelEventArgs(wizard.TabPages[1], 1, false, TabControlAction.Selecting));
                 Assert.Equal(new[] { "A-1", "A-2" }, Control<DataGridView>(form, "dgvViewshapes").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["dgvcViewshapeLayoutId"].Value));
+                Control<DataGridView>(form, "dgvViewshapes").ClearSelection();
                 Run(form, "wizardControl_Selecting", wizard, new TabControlCancelEventArgs(wizard.TabPages[2], 2, false, TabControlAction.Selecting));
                 Assert.Equal("Layout", Control<ComboBox>(form, "cmbLayout").Text);
                 wizard.SelectedIndex = 2;
@@ -416,6 +418,29 @@ namespace TELBEZO.Tests.SheetGenerator
                 Run(form, "UpdateLayoutsGridForm_FormClosing", form, new FormClosingEventArgs(CloseReason.UserClosing, false));
                 Assert.Equal("NorthArrow", FreshSaved().UpdateSiteLayoutsSettings.NorthArrowBlockName);
                 Assert.Equal("<PlanGroupName> sheet <PrintAreaBlockSheetNumber>", FreshSaved().SiteSettings.LayoutNameTemplate);
+            }
+        }
+
+        /// <summary>The plan groups the site commands list, read from a drawing and its xrefs: a drawing whose own plan
+        /// group text can't be read lists none of its own, and the group of the drawing it references (PG) is still listed.</summary>
+        [Fact]
+        public void PlanGroups_OfAnXrefAreListedBesideADrawingWhoseOwnCantBeRead()
+        {
+            using (var d = new LayoutDrawing(AddSitePlanGroup))
+            using (var host = new Database(true, true))
+            {
+                var info = new DatabaseSummaryInfoBuilder(host.SummaryInfo);
+                info.CustomPropertyTable.Add("SheetGeneratorPlanGroups", "[{");
+                host.SummaryInfo = info.ToDatabaseSummaryInfo();
+                using (var tr = host.TransactionManager.StartTransaction())
+                {
+                    var xref = new BlockTableRecord { Name = "road", IsFromExternalReference = true, PathName = d.InFolder("road.dwg") };
+                    ((BlockTable)tr.GetObject(host.BlockTableId, OpenMode.ForWrite)).Add(xref);
+                    tr.AddNewlyCreatedDBObject(xref, true);
+                    tr.Commit();
+                }
+
+                Assert.Equal(new[] { "PG" }, PlanGroups(host).Select(g => g.PlanGroupName));
             }
         }
 
