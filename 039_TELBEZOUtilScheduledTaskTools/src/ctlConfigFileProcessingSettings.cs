@@ -239,7 +239,7 @@ namespace TELBEZO.Util.ScheduledTaskTools
                     // The ending is checked before the file is looked up. A path with the wrong
                     // ending is logged as an error whether or not the file exists, and no further
                     // checks run for it.
-                    if (!RevitPathTextBox.Text.ToUpperInvariant().EndsWith(
+                    if (!RevitPathTextBox.Text.ToLowerInvariant().EndsWith(
                         OrganizationTools.REVITEXELowerCaseConfigSettingValueEnding))
                     {
                         eventDescription = System.String.Format(
