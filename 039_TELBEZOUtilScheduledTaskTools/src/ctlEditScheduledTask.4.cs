@@ -274,13 +274,15 @@ namespace TELBEZO.Util.ScheduledTaskTools
 		private void AddBim360FilesToSelectedNode(object sender, EventArgs
 		e)
 		{
+			try
+			{
 			// This cast assumes exactly one selected node and that its Tag holds a config file
 			// row.
 			var
 			configFileRow = (TaskProcessingOrderDS.ConfigFileRow)TaskTree.SelectedNodes[0].Tag;
 
-			// Nothing is shown unless a token is obtained. This handler has no try block, so
-			// errors here are not routed to the exception dialog.
+			// Nothing is shown unless a token is obtained. Errors here are routed to the
+			// exception dialog.
 			if (Authenticator.ObtainToken(true, false).Token != null)
 			{
 				var
@@ -317,7 +319,7 @@ namespace TELBEZO.Util.ScheduledTaskTools
 						.AddDataFileSpecifierRow(configFileRow, true
 						, node.Index, false, Path.GetDirectoryName(bim360File
 						.FilePath) + "\\(Project Guid=" + bim360File.ProjectGuid + ")\\" +
-						bim360File.ModelGuid + ")\\" + Path.GetFileName
+						"(Model Guid=" + bim360File.ModelGuid + ")\\" + Path.GetFileName
 						(bim360File.FilePath),
 						string.Empty, string.Empty, string.Empty, false);
 
@@ -333,6 +335,12 @@ namespace TELBEZO.Util.ScheduledTaskTools
 						TaskTree.SelectedNodes[0].ExpandAll();
 					}
 				}
+			}
+			}
+			catch (Exception X)
+			{
+				Common.ShowExceptionDialog
+				(X, "Error attempting to allow user to select cloud model files", this);
 			}
 		}
 
