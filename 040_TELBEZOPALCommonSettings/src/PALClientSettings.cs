@@ -102,8 +102,8 @@ namespace TELBEZO.PAL.CommonSettings
         /// <returns>Returns true when succesfull</returns>
         public bool SaveSettings()
         {
-            // Every failure, including serializer construction or an unwritable file, is swallowed
-            // and true is still returned, so callers cannot tell a save failed.
+            // Every failure, including serializer construction or an unwritable file, is caught
+            // and false is returned, so callers can tell a save failed.
             StreamWriter sw = null;
             try
             {
@@ -116,6 +116,7 @@ namespace TELBEZO.PAL.CommonSettings
             }
             catch
             {
+                return false;
             }
             finally
             {
