@@ -84,11 +84,10 @@ namespace TELBEZO.PAL.CommonSettings
 					{
 						 try
 						 {
-								// Only UnauthorizedAccessException is caught here, so other errors
-								// from CreateDirectory reach the caller.
+								// Any error from CreateDirectory marks the folder as unusable.
 								Directory.CreateDirectory(path);
 						 }
-						 catch (UnauthorizedAccessException)
+						 catch
 						 {
 								// Catches the Special Folders security
 								goodPermission = false;
