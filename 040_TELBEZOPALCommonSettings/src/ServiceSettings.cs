@@ -180,6 +180,7 @@ namespace TELBEZO.PAL.CommonSettings
 		public void LoadSettings(bool useDefaultQueue)
 		{
 			SettingData settings = null;
+			bool keepFile = false;
 			try
 			{
 				// A missing JSON file means an XML conversion is tried first. If there is no XML
@@ -200,11 +201,13 @@ namespace TELBEZO.PAL.CommonSettings
 				}
 				else
 				{
+					keepFile = true;
 					var filecontents = ReadFileContents(SettingsFullFileName);
 					// An empty or blank file leaves settings null, which falls through to the
 					// defaults below.
 					if (!string.IsNullOrWhiteSpace(filecontents))
 						settings = JsonConvert.DeserializeObject<SettingData>(filecontents);
+					keepFile = filecontents == null;
 				} 
 				if (settings == null)
 				{
@@ -242,9 +245,10 @@ namespace TELBEZO.PAL.CommonSettings
 				settings.CloudServiceURL = settings.CloudServiceURL.Replace("52.175.57.229:81", "www.zensatra-cloud.com");
 			}
 
-			// Every load writes the settings back. The first run therefore creates the JSON file,
-			// and later loads skip the XML conversion.
-			SaveSettings();
+			// Every load that read the file, or found none, writes the settings back. The first
+			// run therefore creates the JSON file, and later loads skip the XML conversion.
+			if (!keepFile)
+				SaveSettings();
 		}
 
 		/// <summary>
@@ -277,7 +281,7 @@ namespace TELBEZO.PAL.CommonSettings
 			string data = JsonConvert.SerializeObject(CurrentSettings);
 			using (var sw = new StreamWriter(file))
 			{
-				sw.WriteAsync(data);
+				sw.Write(data);
 			}
 			return result;
 		}
@@ -310,7 +314,7 @@ namespace TELBEZO.PAL.CommonSettings
 			}
 			catch
 			{
-				filecontents = string.Empty;
+				filecontents = null;
 			}
 			return filecontents;
 		}
