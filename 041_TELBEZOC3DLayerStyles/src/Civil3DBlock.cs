@@ -280,7 +280,7 @@ namespace TELBEZO.C3D.LayerStyles
                                                     // of the typed casts above matched. Among those,
                                                     // only block references nested in this definition
                                                     // are changed.
-                                                    if( _ent.GetRXClass( ).DxfName == "BLOCKREFERENCE" )
+                                                    if( _ent.GetRXClass( ).DxfName == "INSERT" )
                                                     {
                                                         // Nested block references are handled through their
                                                         // COM object, where EffectiveTextStyle is a style
