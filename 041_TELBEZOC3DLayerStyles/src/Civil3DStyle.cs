@@ -211,6 +211,7 @@ namespace TELBEZO.C3D.LayerStyles
             {
                 foreach (LabelStyle ls in bandDetailsStyleSets.LabelStyles.Values)
                 {
+                    if (!string.IsNullOrEmpty(replacementLayer) && !ls.IsWriteEnabled) ls.UpgradeOpen();
                     TryToReplaceLayer(ls.Properties.Label, currentLayer, replacementLayer);
                 }
             }
@@ -329,6 +330,7 @@ namespace TELBEZO.C3D.LayerStyles
                             }
                             if (bandDetailsStyle != null)
                             {
+                                if (!bandDetailsStyle.IsWriteEnabled) bandDetailsStyle.UpgradeOpen();
                                 bandDetailsStyle.Properties.Label.Layer.Value = layerName;
                             }
                         }
