@@ -9,6 +9,7 @@ using Autodesk.Civil.DatabaseServices.Styles;
 using TELBEZO.C3D.LayerStyles.Extensions;
 using System;
 using System.Collections.Generic;
+using System.Text;
 
 namespace TELBEZO.C3D.LayerStyles
 {
@@ -38,7 +39,7 @@ namespace TELBEZO.C3D.LayerStyles
 			{
 				var editor = acadDoc.Editor;
 				var filter = new SelectionFilter(new TypedValue[]{
-					new TypedValue((int) DxfCode.LayerName, layer)
+					new TypedValue((int) DxfCode.LayerName, EscapeWildcards(layer))
 				});
 				// Selects entities from the whole drawing whose layer name matches exactly; Value
 				// is null when nothing matches, hence the check below.
@@ -58,6 +59,20 @@ namespace TELBEZO.C3D.LayerStyles
 			}
 
 			return returnValue;
+		}
+
+		private static string EscapeWildcards(string value)
+		{
+			if (value == null)
+				return null;
+			var sb = new StringBuilder(value.Length * 2);
+			foreach (char c in value)
+			{
+				if ("#@.*?~[]-,`".IndexOf(c) >= 0)
+					sb.Append('`');
+				sb.Append(c);
+			}
+			return sb.ToString();
 		}
 
 		/// <summary>
