@@ -491,9 +491,10 @@ namespace TELBEZO.Revit.UserControls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ParameterizedNamingData()
         {
-            // The first source list and the selected list start as empty, non-null lists. Code
+            // The source lists and the selected list start as empty, non-null lists. Code
             // that adds to them right after construction does not need to create them first.
             this.firstSourceParametersList = new NamingParameterDS();
+            this.secondSourceParametersList = new NamingParameterDS();
             this.selectedParameters = new NamingParameterDS();
             // The text settings start empty, so by default they add no characters to a composed
             // name.
