@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -489,11 +490,11 @@ namespace TELBEZO.Revit.UserControls
             this.txtCustomText2.Text = this.m_CustomText2;
 
             this.cboSeparator.Items.Clear();
+            this.cboSeparator.Items.Add(" < none >");
             this.cboSeparator.Items.Add("_ underscore");
             this.cboSeparator.Items.Add(" . period");
             this.cboSeparator.Items.Add(" - dash");
             this.cboSeparator.Items.Add(" , comma");
-            this.cboSeparator.Items.Add(" < none >");
 
             // Select the separator that was defined in the ParameterizedNamingData
             // object passed into this initialize method
@@ -575,18 +576,18 @@ namespace TELBEZO.Revit.UserControls
                 // stored order even if the returned object is discarded.
                 e.SortOrder = selectedParametersSortOrder;
 
-                // Parameter was not found in the source list, so remove the
-                // marker from the name
-                if (e.FoundInSourceList == false)
-                {
-                    // Only trailing '*' characters are trimmed. The row stays in the list box with
-                    // its changed name, so later calls see the trimmed name.
-                    e.Name = e.Name.TrimEnd(new char[] { '*' });
-                }
-
                 // ImportRow copies the row into the new table, so the returned rows are detached
                 // from the control's copies.
                 returnValue.SelectedParameters.NamingParameter.ImportRow(e);
+
+                // Parameter was not found in the source list, so remove the
+                // marker from the name
+                if (e.FoundInSourceList == false && e.Name.EndsWith(" *"))
+                {
+                    // Only the returned copy is changed. The row in the list box keeps its marker.
+                    DataRowCollection importedRows = returnValue.SelectedParameters.NamingParameter.Rows;
+                    ((NamingParameterDS.NamingParameterRow)importedRows[importedRows.Count - 1]).Name = e.Name.Substring(0, e.Name.Length - 2);
+                }
             }
 
             return returnValue;
@@ -809,9 +810,8 @@ namespace TELBEZO.Revit.UserControls
                     name += nameComponentSeparator;
                 }
 
-                // Always use underscore to separate date and time to avoid popular naming characters
-                // in case use decided to not use a separator
-                name += now.ToString("yyyy-MM-dd_hh-mm-ss");
+                // The time follows on a 24-hour clock, so the date is not repeated and no time is ambiguous.
+                name += now.ToString("HH-mm-ss");
             }
             else
             {
