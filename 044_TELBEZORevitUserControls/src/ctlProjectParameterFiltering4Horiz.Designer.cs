@@ -63,12 +63,15 @@ namespace TELBEZO.Revit.UserControls
             {
                 if (System.IO.File.Exists(m_AdditionalParameterLibraryFileName))
                 {
+                    bool libraryLoaded = false;
                     try
                     {
                         m_AdditionalParameters.Clear();
                         m_AdditionalParameters.LoadFromFile(m_AdditionalParameterLibraryFileName);
+                        libraryLoaded = true;
                     }
                     catch { }
+                    if (libraryLoaded)
                     try
                     {
                         m_AdditionalParameters.SaveToFile(m_AdditionalParameterLibraryFileName);
@@ -128,12 +131,15 @@ namespace TELBEZO.Revit.UserControls
             {
                 if (System.IO.File.Exists(m_AdditionalParameterLibraryFileName))
                 {
+                    bool libraryLoaded = false;
                     try
                     {
                         m_AdditionalParameters.Clear();
                         m_AdditionalParameters.LoadFromFile(m_AdditionalParameterLibraryFileName);
+                        libraryLoaded = true;
                     }
                     catch { }
+                    if (libraryLoaded)
                     try
                     {
                         m_AdditionalParameters.SaveToFile(m_AdditionalParameterLibraryFileName);
