@@ -52,15 +52,18 @@ namespace TELBEZO.Revit.UserControls
             {
                 // A library file that cannot be read leaves the library empty, since it was
                 // cleared first, and initialization carries on.
+                bool libraryLoaded = false;
                 try
                 {
                     // Clearing first means loading from the file replaces the library instead of
                     // adding the file's rows on top of rows already held.
                     mdstCustomParametersLibrary.Clear();
                     mdstCustomParametersLibrary.LoadFromFile(AdditionalCustomParametersLibraryPath);
+                    libraryLoaded = true;
                 }
                 catch { }
 
+                if (libraryLoaded)
                 try
                 {
                     // The file is written back straight after loading. If that write fails, the
@@ -99,13 +102,16 @@ namespace TELBEZO.Revit.UserControls
 
             if (!string.IsNullOrWhiteSpace(AdditionalCustomParametersLibraryPath) && File.Exists(AdditionalCustomParametersLibraryPath) == true)
             {
+                bool libraryLoaded = false;
                 try
                 {
                     mdstCustomParametersLibrary.Clear();
                     mdstCustomParametersLibrary.LoadFromFile(AdditionalCustomParametersLibraryPath);
+                    libraryLoaded = true;
                 }
                 catch { }
 
+                if (libraryLoaded)
                 try
                 {
                     mdstCustomParametersLibrary.SaveToFile(AdditionalCustomParametersLibraryPath);
