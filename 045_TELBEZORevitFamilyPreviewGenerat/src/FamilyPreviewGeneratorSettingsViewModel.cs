@@ -381,7 +381,7 @@ namespace TELBEZO.Revit.FamilyPreviewGeneratorUI
                 if (settingsCategory != null && settingsCategory.AppearanceSettings != null)
                 {
                     // The dialog edits a copy so cancelling leaves the stored setting untouched.
-                    // IsTwoDCompatible is not copied, so the copy keeps that property's default.
+                    // IsTwoDCompatible follows ViewAngle, which is copied, so the copy keeps the stored flag.
                     dlgSettings.ViewModel.Settings = new MdlAppearanceSettings()
                     {
                         ID = settingsCategory.AppearanceSettings.ID,
