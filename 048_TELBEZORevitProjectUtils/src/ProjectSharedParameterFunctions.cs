@@ -245,6 +245,8 @@ namespace TELBEZO.Revit.ProjectUtils
                 activeSubTransaction.Start();
             }
 
+            try
+            {
             Binding b = null;
 
             // Categories that cannot be resolved are skipped silently, so the binding may cover
@@ -287,6 +289,22 @@ namespace TELBEZO.Revit.ProjectUtils
                 existingTransaction.Commit();
                 existingTransaction.Dispose();
                 existingTransaction = null;
+            }
+            }
+            catch
+            {
+                if (activeSubTransaction != null)
+                {
+                    activeSubTransaction.RollBack();
+                    activeSubTransaction.Dispose();
+                }
+                else if (existingTransaction != null)
+                {
+                    existingTransaction.RollBack();
+                    existingTransaction.Dispose();
+                }
+
+                throw;
             }
 
             // After a commit in this method's own transaction, existingTransaction is null, so the
@@ -436,8 +454,6 @@ namespace TELBEZO.Revit.ProjectUtils
             // affecting later checks.
             return new List<ForgeTypeId>()
             {
-                SpecTypeId.Int.Integer,
-                SpecTypeId.Number,
                 SpecTypeId.Length,
                 SpecTypeId.Angle,
                 SpecTypeId.Slope,
@@ -812,14 +828,18 @@ namespace TELBEZO.Revit.ProjectUtils
             }
 
             bool result = false;
-            CategorySet catSet = param.CategorySet;
+            CategorySet catSet = document.Application.Create.NewCategorySet();
+            foreach (Category boundCategory in param.CategorySet)
+            {
+                catSet.Insert(boundCategory);
+            }
             // When the category is already bound, nothing is changed and no ReInsert is made.
             if (catSet.Contains(category))
             {
                 return true;
             }
 
-            // This inserts into the parameter's own CategorySet. The matching instance or type
+            // This inserts into a copy of the parameter's CategorySet. The matching instance or type
             // binding is then rebuilt from it with ReInsert, keeping the parameter's original
             // binding kind.
             catSet.Insert(category);
