@@ -515,7 +515,7 @@ namespace TELBEZO.C3D.LayerStyles
                                 // Every object in the definition is cast to Entity here and in
                                 // SwapLayer. A non-entity member would throw an
                                 // InvalidCastException and abort the transaction before commit.
-                                if (((Entity)obj).PlotStyleName == currentPlotStyle)
+                                if (isNamedBasedPlotStyle ? ((Entity)obj).PlotStyleName == currentPlotStyle : currentPlotStyle.Replace("ACI Color ", "") == ((Entity)obj).ColorIndex.ToString())
                                 {
                                     // Named plot styles are written by name. Otherwise the plot
                                     // style is carried by colour, so the replacement string is
