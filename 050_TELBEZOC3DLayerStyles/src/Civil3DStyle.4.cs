@@ -148,7 +148,7 @@ public partial class Civil3DStyle : LayerResidentObject
 		// is yielded only when InvokeOrDefault returns a non-null list. Otherwise no tuple for
 		// point cloud styles appears at all, so callers must not rely on a fixed tuple count or
 		// position.
-		if (InvokeOrDefault(() => civilDoc.Styles.GetPressurePipeStyles().ToList()) != null)
+		if (InvokeOrDefault(() => civilDoc.Styles.PointCloudStyles.ToList()) != null)
 		{
 			yield return new Tuple<IEnumerable<ObjectId>, string>(civilDoc.Styles.PointCloudStyles, null);
 		}
@@ -162,8 +162,8 @@ public partial class Civil3DStyle : LayerResidentObject
 		yield return new Tuple<IEnumerable<ObjectId>, string>(civilDoc.Styles.ShapeStyles, null);
 		yield return new Tuple<IEnumerable<ObjectId>, string>(civilDoc.Styles.StructureStyles, null);
 		// This call is not wrapped in InvokeOrDefault, so a failure here propagates to the
-		// enumerating caller even after the guarded call above has run. It is also a separate call
-		// from the one in the guard, and the list built there is not reused.
+		// enumerating caller even after the guarded call above has run. Unlike the point cloud
+		// styles, pressure pipe styles have no guard.
 		yield return new Tuple<IEnumerable<ObjectId>, string>(civilDoc.Styles.GetPressurePipeStyles(), null);
 		yield return new Tuple<IEnumerable<ObjectId>, string>(civilDoc.Styles.GetPressureFittingStyles(), null);
 		yield return new Tuple<IEnumerable<ObjectId>, string>(civilDoc.Styles.GetPressureAppurtenanceStyles(), null);
