@@ -958,7 +958,7 @@ namespace TELBEZO.C3D.LayerStyles
 			yield return Tuple.Create<IEnumerable<ObjectId>, string>(doc.Styles.ImageStyles, "Image");
 			yield return Tuple.Create<IEnumerable<ObjectId>, string>(doc.Styles.ImageLabelSetStyles, "Image Label Set");
 			yield return Tuple.Create<IEnumerable<ObjectId>, string>(doc.Styles.InterferenceCheckStyles, "Interference Check");
-			yield return Tuple.Create<IEnumerable<ObjectId>, string>(doc.Styles.InterferenceCheckStyles, "Interference Check Label Set");
+			yield return Tuple.Create<IEnumerable<ObjectId>, string>(doc.Styles.InterferenceCheckLabelSetStyles, "Interference Check Label Set");
 			yield return Tuple.Create<IEnumerable<ObjectId>, string>(doc.Styles.MassHaulViewStyles, "Mass Haul View");
 			yield return Tuple.Create<IEnumerable<ObjectId>, string>(doc.Styles.MassHaulViewLabelSetStyles, "Mass Haul View Label Set");
 			yield return Tuple.Create<IEnumerable<ObjectId>, string>(doc.Styles.MassHaulLineStyles, "Mass Haul Line");
