@@ -63,9 +63,8 @@ namespace TELBEZO.C3D.LayerStyles
 
         public override int GetHashCode()
         {
-            // base.GetHashCode is per instance, so two equal wrappers usually get different hash
-            // codes; hash-based collections may treat them as distinct.
-            return base.GetHashCode() + (Name?.GetHashCode() ?? 0) + (TypeName?.GetHashCode() ?? 0) + (ReferenceName?.GetHashCode() ?? 0);
+            // Built from the same members as Equals, so equal wrappers share a hash code.
+            return Id.GetHashCode() + (Name?.GetHashCode() ?? 0) + (TypeName?.GetHashCode() ?? 0) + (ReferenceName?.GetHashCode() ?? 0);
         }
 
         public override string ToString()
