@@ -5,6 +5,7 @@ using Autodesk.AutoCAD.Runtime;
 using Autodesk.Civil.DatabaseServices;
 using TELBEZO.C3D.Shared.Classes.Providers.Base;
 using TELBEZO.C3D.Shared.Enums;
+using Entity = Autodesk.AutoCAD.DatabaseServices.Entity;
 
 namespace TELBEZO.C3D.Shared.Classes.Providers.DataSources
 {
@@ -21,9 +22,11 @@ namespace TELBEZO.C3D.Shared.Classes.Providers.DataSources
 
         public override FilterCriteria GetFilterCriteria(Database db, Transaction trans, ObjectId id)
         {
-            using (var fl = trans.GetObject(id, OpenMode.ForRead) as FeatureLine)
-            using (var layer = trans.GetObject(fl.LayerId, OpenMode.ForRead) as LayerTableRecord)
+            using (var ent = trans.GetObject(id, OpenMode.ForRead) as Entity)
+            using (var layer = trans.GetObject(ent.LayerId, OpenMode.ForRead) as LayerTableRecord)
             {
+                var fl = ent as FeatureLine;
+                if (fl == null) return new FilterCriteria(layer);
                 string site = null;
                 // SiteId is null for a site-less feature line; opening it would fail, so the
                 // lookup runs only when an id is set.
