@@ -75,8 +75,8 @@ namespace TELBEZO.C3D.Shared.Classes.Providers.DataSources
             }
             else
             {
-                // Any other id is read as a Polyline, and only its layer feeds the criteria.
-                using (var pl = trans.GetObject(id, OpenMode.ForRead) as Polyline)
+                // Any other id is read as an Entity, and only its layer feeds the criteria.
+                using (var pl = trans.GetObject(id, OpenMode.ForRead) as Entity)
                 using (var layer = trans.GetObject(pl.LayerId, OpenMode.ForRead) as LayerTableRecord)
                 {
                     return new FilterCriteria(layer);
