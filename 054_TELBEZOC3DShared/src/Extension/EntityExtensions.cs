@@ -82,9 +82,9 @@ namespace TELBEZO.C3D.Shared.Extension
                             }
                             else if (border is Polyline)
                             {
-                                // The border itself is handed back and then erased on the next
-                                // line, so the caller receives an erased polyline.
-                                polyline = border as Polyline;
+                                // A copy of the border is handed back, since the border itself is
+                                // erased on the next line.
+                                polyline = (border as Polyline).Clone() as Polyline;
                             }
                             ((Entity)border).EraseEntity();
                             ts.EraseEntity();
@@ -109,9 +109,10 @@ namespace TELBEZO.C3D.Shared.Extension
                             polyline.ConvertFrom(polyline2dObj, false);
                             break;
                         case "FeatureLine":
-                            // The using block disposes the caller's feature line, or the clone
-                            // when cloneEntity is true.
-                            using (FeatureLine featureLine = e as FeatureLine)
+                            // The using block disposes only the clone made when cloneEntity is
+                            // true; the caller's feature line is left open.
+                            FeatureLine featureLine = e as FeatureLine;
+                            using (cloneEntity ? featureLine : null)
                             {
                                 using (FeatureLine boundaryFeatureLine = featureLine.Clone() as FeatureLine)
                                 {
@@ -131,7 +132,8 @@ namespace TELBEZO.C3D.Shared.Extension
                             }
                             break;
                         case "SurveyFigure":
-                            using (SurveyFigure surveyFeature = e as SurveyFigure)
+                            SurveyFigure surveyFeature = e as SurveyFigure;
+                            using (cloneEntity ? surveyFeature : null)
                             {
                                 using (SurveyFigure boundarySurveyFeature = surveyFeature.Clone() as SurveyFigure)
                                 {
@@ -146,7 +148,8 @@ namespace TELBEZO.C3D.Shared.Extension
                             }
                             break;
                         case "Alignment":
-                            using (Alignment alignment = e as Alignment)
+                            Alignment alignment = e as Alignment;
+                            using (cloneEntity ? alignment : null)
                             {
                                 // The default Plane is the world XY plane, so the alignment is
                                 // projected flat before conversion.
