@@ -426,7 +426,7 @@ namespace TELBEZO.RET.SuiteSettingsDAL
             // they are written.
             string shortFilePath = GetSuiteSettingsFilePathShortName(suiteFolder);
             string[] lines = null;
-            int startIndex = -1;
+            int startIndex = 0;
             int newLineIndex = -1;
 
             try
@@ -434,9 +434,8 @@ namespace TELBEZO.RET.SuiteSettingsDAL
                 lines = File.ReadAllLines(shortFilePath);
     
                 // Scans backwards for the last comment line that lacks the token. Only the lines
-                // after it are examined. The loop stops before index 0, so line 0 is never a
-                // candidate.
-                for (int i = lines.Length - 1; i > 0; i--)
+                // after it are examined. Line 0 is also a candidate.
+                for (int i = lines.Length - 1; i >= 0; i--)
                 {
                     if ((lines[i].StartsWith("#") && !lines[i].Contains(ActiveDirectoryToken)))
                     {
@@ -446,8 +445,7 @@ namespace TELBEZO.RET.SuiteSettingsDAL
                     }
                 }
 
-                // If no such comment is found, startIndex stays -1. Then lines[-1] throws, the
-                // catch swallows it, and the result is empty.
+                // If no such comment is found, startIndex stays 0 and every line is examined.
                 for (int i = startIndex; i < lines.Length; i++)
                 {
                     if ((!lines[i].StartsWith("#") && lines[i].Contains(ActiveDirectoryToken)))
