@@ -49,7 +49,7 @@ namespace TELBEZO.RET.SuiteSettingsDAL
                     version = version.Replace("\\BITOOLS\\REVIT_", "");
                     if (version.Contains("\\EXE"))
                     {
-                        version = version.Replace("\\EXE", "");
+                        version = version.Replace("\\EXE", "").TrimEnd('\\') + "\\";
                     }
 
                     version = version.Replace(".SE\\", "");
