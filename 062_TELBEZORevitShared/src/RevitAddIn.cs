@@ -91,9 +91,8 @@ public class RevitAddIn : AddIn
         {
             throw new Exception("No Revit application exists.");
         }
-        // A tool that lists WithoutDocument may run with no active document, but the two checks
-        // below still read ActiveUIDocument.Document, so such a tool should also list both
-        // document kinds.
+        // A tool that lists WithoutDocument may run with no active document, and the two checks
+        // below then do not apply.
         if (!SupportedDocuments.Contains(RevitAddInCanRun.WithoutDocument) &&
             RevitEnvironment.ExternalCommandData.Application.ActiveUIDocument == null)
         {
@@ -102,12 +101,12 @@ public class RevitAddIn : AddIn
         // The family and project checks are mutually exclusive, so listing both InFamilyDocument
         // and InProjectDocument allows any open document.
         if (!SupportedDocuments.Contains(RevitAddInCanRun.InFamilyDocument) &&
-             RevitEnvironment.ExternalCommandData.Application.ActiveUIDocument.Document.IsFamilyDocument)
+             RevitEnvironment.ExternalCommandData.Application.ActiveUIDocument?.Document.IsFamilyDocument == true)
         {
             throw new Exception("This tool cannot be used in an open family document, please open the project.");
         }
         if (!SupportedDocuments.Contains(RevitAddInCanRun.InProjectDocument) &&
-            !RevitEnvironment.ExternalCommandData.Application.ActiveUIDocument.Document.IsFamilyDocument)
+            RevitEnvironment.ExternalCommandData.Application.ActiveUIDocument?.Document.IsFamilyDocument == false)
         {
             throw new Exception("This tool cannot be used in an project document, please open an Revit family document.");
         }
