@@ -264,7 +264,7 @@ namespace TELBEZO.Revit.FileReader
             {
                 throw new ArgumentNullException("bs");
             }
-            BitmapEncoder encoder = new JpegBitmapEncoder();
+            BitmapEncoder encoder = new PngBitmapEncoder();
 
             using (MemoryStream stream = new MemoryStream())
             {
