@@ -261,6 +261,17 @@ namespace TELBEZO.Revit.FileReader
 
                         }
 
+                        if (record.StartsWith("Workshared:"))
+                        {
+                            readVal = record.Substring("Workshared:".Length).Replace(" ", string.Empty).Trim();
+                            WorkSharingMode parsedMode;
+                            if (!string.IsNullOrWhiteSpace(readVal) && Enum.TryParse(readVal, true, out parsedMode))
+                            {
+                                revitFileRow.WorkSharingModeEnum = parsedMode;
+                            }
+                            revitFileRow.WorkSharingModeName = revitFileRow.WorkSharingModeEnum.ToString();
+                        }
+
                         if (record.StartsWith("OpenWorksetDefault:"))
                         {
                             readVal = null;
@@ -386,6 +397,8 @@ namespace TELBEZO.Revit.FileReader
                             tempPath = tempBaseName + Path.GetExtension(revitFileName);
                             File.Copy(revitFileName, tempPath, true);
                             revitFileRow = ReadRevitFile(tempPath, ds, clearBeforeRead, true, false);
+                            revitFileRow.FullFileName = revitFileName;
+                            revitFileRow.IsCentralFile = CheckForCentralFile(revitFileRow.WorkSharingModeEnum, revitFileName, revitFileRow.IsCentralModelPathNull() ? null : revitFileRow.CentralModelPath);
                             // Family types are read from the temporary copy because the original
                             // name is what failed to read. The extension is kept, so the
                             // family-extension check still passes.
