@@ -24,7 +24,7 @@ namespace TELBEZO.Revit.FileReader
             {
                 // StorageInfo exposes no public constructor for a stream, so the factory method is
                 // reached by reflection.
-                m_root = (StorageInfo)invokeInternalMethod(null, "GetStorageInfo", stream);
+                m_root = (StorageInfo)invokeInternalMethod(null, "Open", stream);
             }
             catch (Exception x)
             {
@@ -39,7 +39,7 @@ namespace TELBEZO.Revit.FileReader
             try
             {
                 // The file is opened read-only and allows other readers, but writers are denied.
-                m_root = (StorageInfo)invokeInternalMethod(null, "GetStorageInfo", path, FileMode.Open, FileAccess.Read, FileShare.Read);
+                m_root = (StorageInfo)invokeInternalMethod(null, "Open", path, FileMode.Open, FileAccess.Read, FileShare.Read);
             }
             catch (Exception x)
             {
@@ -61,7 +61,7 @@ namespace TELBEZO.Revit.FileReader
         {
             // The internal type is looked up in the assembly that defines StorageInfo. The true
             // argument makes the lookup throw if the type is absent.
-            Type targetType = typeof(StorageInfo).Assembly.GetType("MS.Internal.IO.Packaging.CompoundFile.Error", true, false);
+            Type targetType = typeof(StorageInfo).Assembly.GetType("System.IO.Packaging.StorageRoot", true, false);
             // The binding flags cover both static and instance, public and non-public members, so
             // the same helper serves the static factory (with obj null) and the instance dispose.
             return targetType.InvokeMember(name, BindingFlags.Instance
