@@ -171,20 +171,20 @@ namespace TELBEZO.Revit.FileOpener
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsRevitBackupFile(string fileName)
         {
-            // The extension is compared without its leading dot and upper-cased, so "name.0001"
-            // yields "0001". Only the four listed extensions can count as a backup; anything else
+            // The extension is compared without its leading dot and upper-cased, so "name.0001.rvt"
+            // yields "RVT". Only the four listed extensions can count as a backup; anything else
             // returns false before the name is examined.
             string ext = Path.GetExtension(fileName).ToUpperInvariant().Substring(1);
-            if (ext != "0001" && ext != "0002" && ext != "3452" && ext != "3453")
+            if (ext != "RVT" && ext != "RFA" && ext != "RTE" && ext != "RFT")
             {
                 return false;
             }
             string leftOfExt = Path.GetFileNameWithoutExtension(fileName);
             // The name left of the extension must end in a dot followed by four characters that
             // parse as an integer, with at least one character before that dot. For
-            // "Tower.0042.0001" the extension is "0001" and the remainder is "Tower.0042": the
+            // "Tower.0042.rvt" the extension is "RVT" and the remainder is "Tower.0042": the
             // character five from the end is ".", and "0042" parses, so the result is true. For
-            // "Tower.0001" the remainder is "Tower", which is not longer than five characters, so
+            // "Tower.rvt" the remainder is "Tower", which is not longer than five characters, so
             // the result is false.
             if (leftOfExt.Length > 5 && leftOfExt.Substring(leftOfExt.Length - 5, 1) == "." && int.TryParse(leftOfExt.Substring(leftOfExt.Length - 4), out int crap))
             {
@@ -1549,11 +1549,8 @@ namespace TELBEZO.Revit.FileOpener
                     }
 
                     UIDocument activatedDocument = null;
-                    // Only central files are opened through the model path, so only that branch
-                    // passes openOptions (workset configuration, audit, detach) and the prompt
-                    // flag to Revit. Other project files go through the overload that takes just
-                    // the path string, and none of the prepared options reach Revit on that
-                    // branch.
+                    // Both branches open through the model path, passing openOptions (workset
+                    // configuration, audit, detach) and the prompt flag to Revit.
                     if (isCentralFile)
                     {
                         // The third argument is the negation of openFileSilently. Revit may prompt
@@ -1562,7 +1559,7 @@ namespace TELBEZO.Revit.FileOpener
                     }
                     else
                     {
-                        activatedDocument = revitUIApplication.OpenAndActivateDocument(cleanedFullFileName);
+                        activatedDocument = revitUIApplication.OpenAndActivateDocument(modelPath, openOptions, !openFileSilently);
                     }
 
                     // A null UIDocument is turned into an exception, so a caller that asked for
