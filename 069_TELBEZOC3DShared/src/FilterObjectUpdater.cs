@@ -126,15 +126,15 @@ namespace TELBEZO.C3D.Shared
 				List<ObjectId> manualObjectIds = new List<ObjectId>();
 
 				// An id is added once per requested type it derives from, so with overlapping
-				// types (for example Polyline and Polyline2d sharing a base) the same handle can
-				// appear more than once.
+				// types (for example Polyline and Polyline2d sharing a base) the same id can
+				// appear more than once here; the loop below takes each id once.
 				foreach (var item in filterObjectTypes)
 				{
 					var rxClass = RXObject.GetClass(item);
 					manualObjectIds.AddRange(objectIds.Where(id => id.ObjectClass.IsDerivedFrom(rxClass)).ToList());
 				}
 
-				foreach (var item in manualObjectIds)
+				foreach (var item in manualObjectIds.Distinct())
 				{
 					// Erased or invalid ids are skipped before opening, since opening them for
 					// read would fail.
