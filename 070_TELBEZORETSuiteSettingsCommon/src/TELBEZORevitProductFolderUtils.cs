@@ -27,10 +27,9 @@ namespace TELBEZO.RET.SuiteSettingsCommon
                 commonFilesFolder = Path.Combine(mainInstallationFolder, Common.strRevitRoomsCommonFileFolder);
             }
 
-            // This is not chained to the REVITROOMS check. A path that also contains
-            // EXTERNALPRODUCTS or DUCTEDGE overrides it. Otherwise the else branch runs too and
-            // replaces it whenever the version marker is found.
-            if (suiteExecutingFolder.ToUpperInvariant().Contains("EXTERNALPRODUCTS"))
+            // This is chained to the REVITROOMS check, so a path that contains REVITROOMS keeps
+            // the folder chosen above.
+            else if (suiteExecutingFolder.ToUpperInvariant().Contains("EXTERNALPRODUCTS"))
             {
                 Common.KeyChecked = true;
                 commonFilesFolder = Path.Combine(mainInstallationFolder, Common.strExternalProductsCommonFileFolder);
