@@ -277,6 +277,7 @@ namespace TELBEZO.RET.SuiteSettingsCommon
                     this.processFilesData.Add(@"");
                     this.processFilesData.Add(@"[epic]");
                     this.processFilesData.Add(@"Permscounter=" + intPermsCounter.ToString());
+                    this.processFilesData.Add(@"TopFoolerEpic=" + line2);
                     this.processFilesData.Add(@"");
                     this.processFilesData.Add(@"[Defaults]");
                     this.processFilesData.Add(@"[plugins]");
