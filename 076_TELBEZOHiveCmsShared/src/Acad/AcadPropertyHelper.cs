@@ -34,7 +34,7 @@ namespace TELBEZO.Hive.Cms.Shared.Acad
                 // with case.
                 if (prop.Name.ToLower().StartsWith("insert."))
                 {
-                    var name = prop.Name.Substring(5); //drop the prefix
+                    var name = prop.Name.Substring(7); //drop the prefix
                     // Only the first property with a given name is kept, and later duplicates are
                     // ignored.
                     if (!dynamicProperties.Where(d => d.Name == name).Any())
