@@ -52,7 +52,7 @@ public class AssemblyInsertData
             Type = Type,
             SourceFile = SourceFile, 
             Version = Version,
-            Subassemblies = Subassemblies,
+            Subassemblies = Subassemblies == null ? null : new List<string>(Subassemblies),
         };
     }
 }
