@@ -140,8 +140,7 @@ namespace TELBEZO.Hive.Cms.Shared.Acad.Models
         public BlockInsertData DeepCopy()
         {
             // The new instance starts from the parameterless constructor defaults, and every field
-            // below then overwrites them. PromptForScale is not copied, so the copy keeps the
-            // value the constructor gives it.
+            // below then overwrites them.
             var bd = new BlockInsertData();
 
             // deep copy the BlockData except interior object, AcadPropertyBag
@@ -158,6 +157,7 @@ namespace TELBEZO.Hive.Cms.Shared.Acad.Models
             bd.AuxilliaryScale = AuxilliaryScale;
             bd.Rotation = Rotation;
             bd.PromptForRotation = PromptForRotation;
+            bd.PromptForScale = PromptForScale;
             bd.ExplodeOnInsert = ExplodeOnInsert;
             bd.ColorName = ColorName;
             bd.LayerName = LayerName;
