@@ -660,9 +660,8 @@ namespace TELBEZO.Hive.Cms.Shared.Acad.Models
     public enum InsertOsnap
     {
         /// <summary>
-        /// These are bit flags intended to be combined with bitwise OR. Tangent is 265, which is
-        /// not a single power of two, so it overlaps with Endpoint, Node and Perpendicular when
-        /// combined.
+        /// These are bit flags intended to be combined with bitwise OR. Each member is a single
+        /// power of two, so no member overlaps another when combined.
         /// </summary>
         None = 0,
         Endpoint = 1,
@@ -673,7 +672,7 @@ namespace TELBEZO.Hive.Cms.Shared.Acad.Models
         Intersection = 32,
         Insertion = 64,
         Perpendicular = 128,
-        Tangent = 265,
+        Tangent = 256,
         Nearest = 512,
         GeometricCenter = 1024,
         ApparentIntersection = 2048,
