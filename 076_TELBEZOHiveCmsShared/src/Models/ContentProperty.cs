@@ -43,5 +43,12 @@ namespace TELBEZO.Hive.Cms.Shared.Models
 
             return false;
         }
+
+        public override int GetHashCode()
+        {
+            int keyHash = Key == null ? 0 : System.StringComparer.OrdinalIgnoreCase.GetHashCode(Key);
+            int valueHash = Value == null ? 0 : System.StringComparer.OrdinalIgnoreCase.GetHashCode(Value);
+            return unchecked(keyHash * 397 ^ valueHash);
+        }
     }
 }
