@@ -41,7 +41,7 @@ namespace TELBEZO.Hive.Cms.Shared.Models
 
         public override bool Equals( object obj )
         {
-            var objValue = obj as IdName;
+            var objValue = obj as IdNameValue;
 
             return ( objValue != null ) && ( objValue.Id.Equals(Id) );
         }
