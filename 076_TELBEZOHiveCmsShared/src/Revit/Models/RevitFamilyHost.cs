@@ -59,11 +59,14 @@ namespace TELBEZO.Hive.Cms.Shared.Revit.Models
         }
 
         /// <summary>
-        /// Only equals a bare RevitFamilyHostType value, never another RevitFamilyHost instance,
-        /// and GetHashCode is not overridden to match.
+        /// Equals another RevitFamilyHost with the same Type, or a bare RevitFamilyHostType value;
+        /// GetHashCode matches the hash of Type.
         /// </summary>
         public override bool Equals(object obj)
         {
+            RevitFamilyHost otherHost = obj as RevitFamilyHost;
+            if (otherHost != null)
+                return otherHost.Type == this.Type;
             if (obj is RevitFamilyHostType)
             {
                 RevitFamilyHostType other = (RevitFamilyHostType)obj;
@@ -71,6 +74,11 @@ namespace TELBEZO.Hive.Cms.Shared.Revit.Models
             }
             else
                 return false;
+        }
+
+        public override int GetHashCode()
+        {
+            return Type.GetHashCode();
         }
 
         #endregion
