@@ -173,7 +173,10 @@ namespace TELBEZO.Hive.Cms.Shared.Utils
         // catch turns that into a null result.
         using (MemoryStream ms = new MemoryStream(ConvertToBytes(imageUri)))
         {
-          return new Bitmap(ms);
+          using (Bitmap source = new Bitmap(ms))
+          {
+            return new Bitmap(source);
+          }
         }
       }
       catch
