@@ -412,6 +412,8 @@ TELBEZO.Util.LoggingTools.EventLoggingDSFunctions elf = null, bool logOnlyErrors
 								{
 									errorMessage = "The parameter type \"" + parameterDefinitionType.ToString() + "\" is not valid for a family document parameter.";
 									canReplace = false;
+									subTransaction.RollBack();
+									subTransaction = null;
 									break;
 								}
 						}
