@@ -353,7 +353,7 @@ namespace TELBEZO.Revit.FamilyUtils
                                     // second replace turns it back into a non-shared parameter
                                     // under its original name, so only the group ends up
                                     // different.
-                                    familyDocument.FamilyManager.ReplaceParameter(replaceFP, sOriginalName, (BuiltInParameterGroup)row.NewGroupID, bIsInstanceProperty);
+                                    fp = familyDocument.FamilyManager.ReplaceParameter(replaceFP, sOriginalName, (BuiltInParameterGroup)row.NewGroupID, bIsInstanceProperty);
 
                                     changesMade.Add(row.CurrentName + EncodedStrings.LookupStrings.GetString(23412) + sCurrentGroupLabel);
                                     if (!logOnlyErrors)
