@@ -431,7 +431,14 @@ namespace TELBEZO.CIM.PointFileConverter.ViewModels
 		{
 			// The sample file is looked up in the current working directory, which is not
 			// necessarily the folder the program was started from.
-			Process.Start(Environment.CurrentDirectory + "\\" + Settings.Default.TranslationFileName);
+			try
+			{
+				Process.Start(Environment.CurrentDirectory + "\\" + Settings.Default.TranslationFileName);
+			}
+			catch (Exception exception)
+			{
+				this.ShowErrorMessage(exception);
+			}
 		}
 
 		private void SelectTranslationFile()
