@@ -21,50 +21,50 @@ namespace TELBEZO.PAL.DOM
         public System.Guid GUID { get; set; }
 
         /// <summary>
-        /// Private properties like this one are only reachable from inside the class.
+        /// Public properties like this one are mapped to columns of the table.
         /// </summary>
         [StringLength(100)]
-        private string Name { get; set; }
+        public string Name { get; set; }
 
-        private int Code { get; set; }
-
-        [StringLength(255)]
-        private string Description { get; set; }
-
-        private string Station { get; set; }
-
-        [StringLength(100)]
-        private string AddressLine1 { get; set; }
-
-        [StringLength(100)]
-        private string AddressLine2 { get; set; }
-
-        [StringLength(100)]
-        private string AddressLine3 { get; set; }
-
-        [StringLength(100)]
-        private string City { get; set; }
-
-        [StringLength(100)]
-        private string County { get; set; }
-
-        [StringLength(100)]
-        private string Country { get; set; }
-
-        [StringLength(20)]
-        private string PostCode { get; set; }
-
-        [StringLength(20)]
-        private string Phone { get; set; }
-
-        [StringLength(20)]
-        private string Fax { get; set; }
-
-        [StringLength(20)]
-        private string VatNumber { get; set; }
+        public int Code { get; set; }
 
         [StringLength(255)]
-        private string Email { get; set; }
+        public string Description { get; set; }
+
+        public string Station { get; set; }
+
+        [StringLength(100)]
+        public string AddressLine1 { get; set; }
+
+        [StringLength(100)]
+        public string AddressLine2 { get; set; }
+
+        [StringLength(100)]
+        public string AddressLine3 { get; set; }
+
+        [StringLength(100)]
+        public string City { get; set; }
+
+        [StringLength(100)]
+        public string County { get; set; }
+
+        [StringLength(100)]
+        public string Country { get; set; }
+
+        [StringLength(20)]
+        public string PostCode { get; set; }
+
+        [StringLength(20)]
+        public string Phone { get; set; }
+
+        [StringLength(20)]
+        public string Fax { get; set; }
+
+        [StringLength(20)]
+        public string VatNumber { get; set; }
+
+        [StringLength(255)]
+        public string Email { get; set; }
 
         /// <summary>
         /// Required, with no default set in this class.
