@@ -131,7 +131,7 @@ namespace TELBEZO.PAL.DOM
         public LogEvent()
         {
             //  LT-MODL-START-AND-VIEW-ID
-            this.ID = Guid.Empty;
+            this.ID = Guid.NewGuid();
 
             this.DocSessionID = Guid.Empty;
 
