@@ -15,9 +15,9 @@ namespace TELBEZO.PAL.DOM
         public string UserName
         {
             get { return _userName; }
-            // Lower-cases on set so name filters match regardless of case; assigning null throws
-            // NullReferenceException.
-            set { _userName = value.ToLower(); }
+            // Lower-cases on set so name filters match regardless of case; assigning null clears
+            // the filter.
+            set { _userName = value == null ? null : value.ToLower(); }
         }
         public string CentralFileName { get; set; }
         public string DocDateTime { get; set; }
