@@ -798,13 +798,13 @@ namespace TELBEZO.Revit.UserControls
                                 else if (!familyParameterDefnRow.IsParameterTypeIDNull())
                                 {
                                     // When the spec is known only through the legacy enum, the
-                                    // stored spec id stays empty whether or not the lookup
-                                    // succeeds. Such choices carry an empty spec, and later
-                                    // lookups by spec id will not find them.
+                                    // spec id of the matching row is stored. If the lookup fails,
+                                    // the stored spec id stays empty, and later lookups by spec id
+                                    // will not find such choices.
                                     TELBEZO.Revit.DashboardData.DashboardDS.SpecTypeIdRow? specTypeIdWithLEGACYEnum = Common.GetDashboard().SpecTypeId.FindByLegacyParameterTypeEnumValue(familyParameterDefnRow.ParameterTypeID);
                                     if (specTypeIdWithLEGACYEnum is not null)
                                     {
-                                        specTypeIdTypeIdVersionless = string.Empty;
+                                        specTypeIdTypeIdVersionless = specTypeIdWithLEGACYEnum.TypeId;
                                     }
                                 }
                                 string forgeTypeIdString = string.Empty;
