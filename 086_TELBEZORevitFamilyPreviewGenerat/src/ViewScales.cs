@@ -21,38 +21,37 @@ namespace TELBEZO.Revit.FamilyPreviewGeneratorData
             // Scale holds the denominator of the ratio and Name holds the label shown to the user;
             // for example 1/4" = 1'-0" is 1:48 because one foot is 12 inches and 12 / 0.25 = 48.
             NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 1, Name = "1 : 1" });
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 2, Name ="1/2\" = 1'-0\" (1:2)" });
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 4, Name ="3/4\" = 1'-0\" (1:4)" });
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 8, Name ="1\" = 1'-0\" (1:8)" });
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 12, Name ="1-1/2\" = 1'-0\" (1:12)" });
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 16, Name ="3\" = 1'-0\" (1:16)" });
-            // From here on the labels are in inches per foot, while the rows above use the same
-            // fractions as inches per inch; 1/2" appears twice, once as 1:2 and once as 1:48, so
-            // Name alone does not identify an entry.
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 24, Name ="1/4\" = 1'-0\" (1:24)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 2, Name ="6\" = 1'-0\" (1:2)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 4, Name ="3\" = 1'-0\" (1:4)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 8, Name ="1-1/2\" = 1'-0\" (1:8)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 12, Name ="1\" = 1'-0\" (1:12)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 16, Name ="3/4\" = 1'-0\" (1:16)" });
+            // Every label gives a drawing length against the model length it stands for,
+            // followed by the ratio, so each Name identifies one entry.
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 24, Name ="1/2\" = 1'-0\" (1:24)" });
             NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 32, Name ="3/8\" = 1'-0\" (1:32)" });
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 48, Name ="1/2\" = 1'-0\" (1:48)" });
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 64, Name ="3/4\" = 1'-0\" (1:64)" });
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 96, Name ="1\" = 1'-0\" (1:96)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 48, Name ="1/4\" = 1'-0\" (1:48)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 64, Name ="3/16\" = 1'-0\" (1:64)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 96, Name ="1/8\" = 1'-0\" (1:96)" });
             // Entries are kept in ascending order of Scale; insert new rows in order so that lists
             // built from this one stay sorted.
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 120, Name ="1-1/4\" = 1'-0\" (1:120)" });
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 128, Name ="1-1/2\" = 1'-0\" (1:128)" });
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 192, Name ="2\" = 1'-0\" (1:192)" });
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 240, Name ="2-1/2\" = 1'-0\" (1:240)" });
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 256, Name ="3\" = 1'-0\" (1:256)" });
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 360, Name ="3-3/4\" = 1'-0\" (1:360)" });
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 384, Name ="4\" = 1'-0\" (1:384)" });
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 480, Name ="5\" = 1'-0\" (1:480)" });
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 600, Name ="6\" = 1'-0\" (1:600)" });
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 720, Name ="7-1/2\" = 1'-0\" (1:720)" });
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 768, Name ="8\" = 1'-0\" (1:768)" });
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 960, Name ="10\" = 1'-0\" (1:960)" });
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 1200, Name ="12\" = 1'-0\" (1:1200)" });
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 1920, Name ="16\" = 1'-0\" (1:1920)" });
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 2400, Name ="20\" = 1'-0\" (1:2400)" });
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 3600, Name ="30\" = 1'-0\" (1:3600)" });
-            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 4800, Name ="40\" = 1'-0\" (1:4800)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 120, Name ="1\" = 10'-0\" (1:120)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 128, Name ="3/32\" = 1'-0\" (1:128)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 192, Name ="1/16\" = 1'-0\" (1:192)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 240, Name ="1\" = 20'-0\" (1:240)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 256, Name ="3/64\" = 1'-0\" (1:256)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 360, Name ="1\" = 30'-0\" (1:360)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 384, Name ="1/32\" = 1'-0\" (1:384)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 480, Name ="1\" = 40'-0\" (1:480)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 600, Name ="1\" = 50'-0\" (1:600)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 720, Name ="1\" = 60'-0\" (1:720)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 768, Name ="1/64\" = 1'-0\" (1:768)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 960, Name ="1\" = 80'-0\" (1:960)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 1200, Name ="1\" = 100'-0\" (1:1200)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 1920, Name ="1\" = 160'-0\" (1:1920)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 2400, Name ="1\" = 200'-0\" (1:2400)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 3600, Name ="1\" = 300'-0\" (1:3600)" });
+            NameValueCollection.Add(new FamilyPreviewGeneratorScale() { Scale = 4800, Name ="1\" = 400'-0\" (1:4800)" });
             return NameValueCollection;
         }
 
