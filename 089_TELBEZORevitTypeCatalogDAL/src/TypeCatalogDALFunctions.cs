@@ -291,23 +291,28 @@ namespace TELBEZO.Revit.TypeCatalogDAL
 				}
 			}
 			// When the family is not validated, the document passed here stays null.
-			LoadTypeCatalogData(familyDocument, typeCatalogFullFileName, familyFileRow, typeCatalogReadingOptions, eventLogger);
-
-			if (typeCatalogReadingOptions.ValidateAgainstFamilyFile == true)
+			try
 			{
-				if (familyDocument != null)
+				LoadTypeCatalogData(familyDocument, typeCatalogFullFileName, familyFileRow, typeCatalogReadingOptions, eventLogger);
+			}
+			finally
+			{
+				if (typeCatalogReadingOptions.ValidateAgainstFamilyFile == true)
 				{
-					// Only a document opened here is closed, without saving. A document the user
-					// already had open is left open.
-					if (didFamilyFileAlreadyExist == false)
+					if (familyDocument != null)
 					{
-						try
+						// Only a document opened here is closed, without saving. A document the user
+						// already had open is left open.
+						if (didFamilyFileAlreadyExist == false)
 						{
-							familyDocument.Close(false);
-							familyDocument = null;
-						}
-						catch
-						{
+							try
+							{
+								familyDocument.Close(false);
+								familyDocument = null;
+							}
+							catch
+							{
+							}
 						}
 					}
 				}
@@ -568,11 +573,11 @@ namespace TELBEZO.Revit.TypeCatalogDAL
 					// culture.
 					if (parameterValueRow.IsAsDoubleNull() == false)
 					{
-						workbook.ActiveWorksheet.Cells[rowIndex, columnIndex].Value = "==" + parameterValueRow.AsDouble.ToString();
+						workbook.ActiveWorksheet.Cells[rowIndex, columnIndex].Value = parameterValueRow.AsDouble.ToString();
 					}
 					else if (parameterValueRow.IsAsValueStringNull() == false)
 					{
-						workbook.ActiveWorksheet.Cells[rowIndex, columnIndex].Value = "==" + parameterValueRow.AsValueString;
+						workbook.ActiveWorksheet.Cells[rowIndex, columnIndex].Value = parameterValueRow.AsValueString;
 					}
 					columnIndex += 1;
 				}
@@ -697,6 +702,7 @@ namespace TELBEZO.Revit.TypeCatalogDAL
 				return;
 			}
 
+			var originalOverrideLoadingForRevitVersion = typeCatalogReadingOptions.OverrideLoadingForRevitVersion;
 			try
 			{
 				if (eventLogger != null)
@@ -790,8 +796,8 @@ namespace TELBEZO.Revit.TypeCatalogDAL
 					{
 						// The caller's setting is put back on every exit path. The options object
 						// is shared and changed in place, so leaving it altered would change later
-						// loads. OverrideLoadingForRevitVersion set by the retry is not put back,
-						// though.
+						// loads. OverrideLoadingForRevitVersion set by the retry is put back in the
+						// finally block below.
 						typeCatalogReadingOptions.AllowThrowingIncompatibleRevitVersionExceptions = originalRuleToAllowThrowingIncompatibleRevitVersionExceptions;
 						throw exc;
 					}
@@ -830,6 +836,7 @@ namespace TELBEZO.Revit.TypeCatalogDAL
 			}
 			finally
 			{
+				typeCatalogReadingOptions.OverrideLoadingForRevitVersion = originalOverrideLoadingForRevitVersion;
 				try
 				{
 					File.Delete(tempCSVFile);
@@ -1038,6 +1045,8 @@ namespace TELBEZO.Revit.TypeCatalogDAL
 						}
 						else
 						{
+							processTheTypeName = false;
+							rowToAdd = familyFileRow.GetFamilyTypeRows().FirstOrDefault(existingRow => existingRow.TypeName.Trim().ToUpperInvariant() == typeNameFromFile.Trim().ToUpperInvariant());
 							tmpMessage += "  Since the caller either did not specify to ignore or to autoincrement duplicate family type names, the user interface will, after completing loading, highlight this type name in the Generate Tab in a red background to indicate this problem.";
 						}
 					}
@@ -1083,8 +1092,13 @@ namespace TELBEZO.Revit.TypeCatalogDAL
 				throw new ArgumentNullException("encounteredValidFamilyTypeNames");
 			}
 
-			// The "-1" suffix is used only when no earlier name has the form "Name (n)".
-			string theNewNoConflictingName = originalTypeName.Trim() + "-1";
+			// The "-n" suffix is used only when no earlier name has the form "Name (n)".
+			int dashSuffix = 1;
+			while (encounteredValidFamilyTypeNames.Contains((originalTypeName.Trim() + "-" + dashSuffix.ToString()).ToUpperInvariant()))
+			{
+				dashSuffix++;
+			}
+			string theNewNoConflictingName = originalTypeName.Trim() + "-" + dashSuffix.ToString();
 			int? encounteredMaxExistingNumberWhereRevitUsesParenthesesToIndicateInsertNumber = null;
 			// Matching is done on uppercase text with " (" appended. The encountered list already
 			// holds uppercase names, so names that differ only in case count as duplicates.
@@ -1790,7 +1804,10 @@ namespace TELBEZO.Revit.TypeCatalogDAL
 					}
 				}
 
-				loadedFromSpecTypeIdRow = loadedFromDashboardData.SpecTypeId.FindByTypeId(rowFamilyParameterDefinition.SpecTypeIdVersionless);
+				if (rowFamilyParameterDefinition.IsSpecTypeIdVersionlessNull() == false)
+				{
+					loadedFromSpecTypeIdRow = loadedFromDashboardData.SpecTypeId.FindByTypeId(rowFamilyParameterDefinition.SpecTypeIdVersionless);
+				}
 			}
 			// After this assignment the copy reports the target version, so a second conversion
 			// starts from the target version and not from the file's original version.
