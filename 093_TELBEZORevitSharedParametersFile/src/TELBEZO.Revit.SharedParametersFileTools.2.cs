@@ -285,8 +285,8 @@ namespace TELBEZO.Revit.SharedParametersFileTools
                                   = dataSetToFill.ParamHeader.NewParamHeaderRow();
                                 paramHeaderRow.OrigTextRow = csvLine;
                                 // Both flags start true for each header. Any later parameter row
-                                // that lacks the column clears the flag. One short row therefore
-                                // removes that column for every parameter when the file is saved.
+                                // that lacks the column clears the flag. Save adds an unnamed column
+                                // only when every row has it, and writes a named one for every row.
                                 paramHeaderRow.IncludesTooltipTextColumn = true;
                                 paramHeaderRow.IncludesUserModifiableColumn = true;
                                 dataSetToFill.ParamHeader.AddParamHeaderRow(paramHeaderRow);
@@ -661,6 +661,8 @@ namespace TELBEZO.Revit.SharedParametersFileTools
 
             // The last ParamHeader row decides which optional columns every parameter line gets.
             SharedParametersFileDS.ParamHeaderRow headerRow = null;
+            var writeTooltipText = false;
+            var writeUserModifiable = false;
 
             foreach (var row in dataSetToSave.ParamHeader.Rows)
             {
@@ -686,6 +688,8 @@ namespace TELBEZO.Revit.SharedParametersFileTools
                 }
 
                 sb.Append(txtLine + System.Environment.NewLine);
+                writeTooltipText = txtLine.ToUpperInvariant().Contains("DESCRIPTION");
+                writeUserModifiable = txtLine.ToUpperInvariant().Contains("USERMODIFIABLE");
             }
 
             List<SharedParametersFileDS.ParameterRow> sortedParameterRows = null;
@@ -709,13 +713,13 @@ namespace TELBEZO.Revit.SharedParametersFileTools
                   + dr.DataCategory + "\t"
                   + dr.GroupID.ToString() + "\t" + dr.Visible.ToString());
 
-                if (headerRow.IncludesTooltipTextColumn)
+                if (writeTooltipText)
                 {
                     sb.Append(
                       "\t" + dr.TooltipText);
                 }
 
-                if (headerRow.IncludesUserModifiableColumn)
+                if (writeUserModifiable)
                 {
                     sb.Append("\t"
                       + dr.UserModifiable.ToString());
