@@ -198,27 +198,39 @@ namespace TELBEZO.Revit.ProjectUtils
 
             Binding binding = null;            
             CategorySet catSet = this.CreateCategorySet(_application, _document, settings.BuiltInCategories);            
-            if (settings.IsInstance)
+            try
             {
-                binding = _application.Create.NewInstanceBinding(catSet);
-            }
-            else
-            {
-                binding = _application.Create.NewTypeBinding(catSet);
-            }
+                if (settings.IsInstance)
+                {
+                    binding = _application.Create.NewInstanceBinding(catSet);
+                }
+                else
+                {
+                    binding = _application.Create.NewTypeBinding(catSet);
+                }
 
-            BindingMap bindingMap = _document.ParameterBindings;
+                BindingMap bindingMap = _document.ParameterBindings;
 
-            // Insert is used for a definition not yet bound and ReInsert for one already bound, so
-            // calling this again replaces the categories and instance or type choice instead of
-            // failing.
-            if (bindingMap[externalDefinition] == null)
-            {
-                bindingMap.Insert(externalDefinition, binding, settings.ParameterGroup);
+                // Insert is used for a definition not yet bound and ReInsert for one already bound, so
+                // calling this again replaces the categories and instance or type choice instead of
+                // failing.
+                if (bindingMap[externalDefinition] == null)
+                {
+                    bindingMap.Insert(externalDefinition, binding, settings.ParameterGroup);
+                }
+                else
+                {
+                    bindingMap.ReInsert(externalDefinition, binding, settings.ParameterGroup);
+                }
             }
-            else
+            catch
             {
-                bindingMap.ReInsert(externalDefinition, binding, settings.ParameterGroup);
+                if (subTransaction == null)
+                {
+                    existingTransaction.RollBack();
+                    existingTransaction.Dispose();
+                }
+                throw;
             }
 
             if (subTransaction != null)
