@@ -42,9 +42,9 @@ namespace TELBEZO.Revit.DashboardDAL
             string unitsSymbol = string.Empty;
             string svalue = string.Empty;
 
-            // Starts from the document's length display units; a dimension type that does not use
-            // the default overrides both the units and the symbol below.
-            DisplayUnitType displayUnitType = element.Document.GetUnits().GetFormatOptions(UnitType.UT_Length).DisplayUnits;
+            // Starts from the document's display units for the dimension type's unit type; a dimension
+            // type that does not use the default overrides both the units and the symbol below.
+            DisplayUnitType displayUnitType = element.Document.GetUnits().GetFormatOptions(dimension.DimensionType.UnitType).DisplayUnits;
             DashboardDS.DisplayUnitTypeRow displayUnitTypeRow = Common.GetDAL().DisplayUnitType.FindByDisplayUnitType(displayUnitType);
 
             // The symbol stays empty when the unit type has no row or no symbol rows.
