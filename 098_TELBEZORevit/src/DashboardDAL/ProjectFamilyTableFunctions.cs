@@ -275,10 +275,10 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
             }
 
-            // A type row is needed before instances can be attached. This also throws whenever
-            // IncludeProjectFamilyTypes is false, because the row is then never set, so callers
-            // that reach this point need that option turned on.
-            if (projectFamilyTypeRow == null)
+            // A type row is needed before instances can be attached. When
+            // IncludeProjectFamilyTypes is false the row is never set and nothing below runs,
+            // so no exception is raised in that case.
+            if (filters.IncludeProjectFamilyTypes && projectFamilyTypeRow == null)
                 throw new System.Exception(String.Format(StringTable.Get(0x820), familyInstance.Name));
 
             DashboardDS DS = (DashboardDS)projectFamily.Table.DataSet;
@@ -666,9 +666,9 @@ namespace TELBEZO.Revit.DashboardDAL
                                 if (filters.IsVirtualParameterIncluded(valueAsString))
                                 {
                                     displayUnitType = null;
-                                    // The numeric value here comes from CurtainPanelTilePattern,
-                                    // while the text comes from FamilyPlacementType.
-                                    valueDbl = (int)iFamily.CurtainPanelTilePattern; //Use an index value
+                                    // The numeric value and the text both come from
+                                    // FamilyPlacementType.
+                                    valueDbl = (int)iFamily.FamilyPlacementType; //Use an index value
                                     valueStr = iFamily.FamilyPlacementType.ToString(); //Use a defined constant string value
                                     valueAsElementID = int.MinValue;
                                     parameterType = ParameterType.Invalid;
