@@ -195,9 +195,9 @@ namespace TELBEZO.Revit.DashboardDAL
                 else if(!projectFileRow.IsLastPreviewImagePNGBytesNull() && previewImage != null && !projectFileRow.LastPreviewImagePNGBytes.SequenceEqual(previewImage))
                     projectFileRow.LastPreviewImagePNGBytes = previewImage;
 
-                // The saved version is updated only for Revit Server files; for other files the
-                // version stored at creation is kept.
-                if(isRevitServerFile && projectFileRow.LastSavedWithRevitVersion != revitVersion)
+                // The saved version is updated for Revit Server files, and for other files whenever
+                // a version was read from the file.
+                if((isRevitServerFile || revitVersion != -1M) && projectFileRow.LastSavedWithRevitVersion != revitVersion)
                     projectFileRow.LastSavedWithRevitVersion = revitVersion;
 
                 if(!isRevitServerFile)
