@@ -70,8 +70,10 @@ namespace TELBEZO.Revit.DashboardDAL
       if (refreshProject)
       {
         // The refresh happens before the include-filter check. A refresh with imports and links
-        // excluded therefore leaves this table and its descendant rows empty.
+        // excluded therefore leaves these tables and their descendant rows empty.
         Common.DeleteAllRowsAndChildTableRows(projectDashboardDS.ProjectImportAndLink,
+          true); // Delete all descendant child table rows
+        Common.DeleteAllRowsAndChildTableRows(projectDashboardDS.ProjectExternalFileReference,
           true); // Delete all descendant child table rows
       }
 
@@ -777,13 +779,19 @@ namespace TELBEZO.Revit.DashboardDAL
       {
         found = false;
 
-        // This scan is linear over all instance rows for each reference, including rows from other
-        // snapshots in the same dataset.
+        if (ccWithoutFamily.ProjectFileSnapshotID != projectFileSnapshotRow.ID)
+        {
+          continue;
+        }
+
+        // This scan is linear over all instance rows for each reference, and only rows of the
+        // current snapshot count as a match.
         foreach (DashboardDS.ProjectImportAndLinkRow projectImportAndLinkRow in
           projectDashboardDS.ProjectImportAndLink)
         {
           if (projectImportAndLinkRow.ProjectExternalFileReferenceElementID ==
-            ccWithoutFamily.ElementID)
+            ccWithoutFamily.ElementID &&
+            projectImportAndLinkRow.ProjectFileSnapshotID == projectFileSnapshotRow.ID)
           {
             found = true;
             break;
