@@ -43,7 +43,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     if ((elementId != null) && (elementId != ElementId.InvalidElementId))
                     {
                         Element revisionElem = doc.GetElement(elementId);
-                        if (revisionElem != null && !desiredRevisions.Contains(revisionElem))
+                        if (revisionElem != null && !ContainsById(desiredRevisions, revisionElem))
                         {
                             desiredRevisions.Add(revisionElem);
                         }
@@ -63,7 +63,7 @@ namespace TELBEZO.Revit.DashboardDAL
                         Element rev = doc.GetElement(elementId);
                         // The lookup result is added without a null check, so an id that resolves
                         // to nothing can add a null entry and be counted as used.
-                        if (!desiredRevisions.Contains(rev))
+                        if (!ContainsById(desiredRevisions, rev))
                         {
                             desiredRevisions.Add(rev);
                         }
@@ -79,9 +79,9 @@ namespace TELBEZO.Revit.DashboardDAL
             DashboardDS dashboardDS = (DashboardDS)projectFileSnapShotRow.Table.DataSet;
             foreach (Element e in allRevisions)
             {
-                // Contains compares element references, so each unused revision is found by the
-                // same object the collector returned.
-                if (!desiredRevisions.Contains(e))
+                // Revisions are compared by element id, so an unused revision is found even when
+                // the lookup returned a different object than the collector.
+                if (!ContainsById(desiredRevisions, e))
                 {
                     Autodesk.Revit.DB.Revision revision = e as Autodesk.Revit.DB.Revision;
                     if (revision != null)
@@ -98,6 +98,11 @@ namespace TELBEZO.Revit.DashboardDAL
                     }
                 }
             }
+        }
+
+        private static bool ContainsById(List<Element> elements, Element elem)
+        {
+            return elements.Exists(d => d == elem || (d != null && elem != null && d.Id == elem.Id));
         }
 
         private static IList<Element> GetAllRevisionCloudElementsFromDoc(Document doc)
