@@ -40,10 +40,10 @@ namespace TELBEZO.Revit.DashboardDAL
       foreach (Autodesk.Revit.DB.ViewSchedule current in new Autodesk.Revit.DB.FilteredElementCollector(document).OfClass(typeof (Autodesk.Revit.DB.ViewSchedule)).ToElements().Cast<Autodesk.Revit.DB.ViewSchedule>().ToList<Autodesk.Revit.DB.ViewSchedule>())
       {
         Autodesk.Revit.DB.ScheduleDefinition definition = current.Definition;
-        // Schedules with a null definition are still processed, even though
-        // GetOrAddProjectScheduleDefinitionRow reads definition.CategoryId and would throw on
-        // null; only the one category whose id equals -2006070 is skipped.
-        if (definition == null || Common.GetElementIdValue(definition.CategoryId) != -2006070L)
+        // Schedules with a null definition are skipped, because
+        // GetOrAddProjectScheduleDefinitionRow reads definition.CategoryId; the one category whose
+        // id equals -2006070 is skipped as well.
+        if (definition != null && Common.GetElementIdValue(definition.CategoryId) != -2006070L)
         {
           dataSet.ModelUpdatesStatus.FindByID(1);
           // The definition row must exist before the field, filter and group rows, because they
