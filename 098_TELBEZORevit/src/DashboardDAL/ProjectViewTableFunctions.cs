@@ -1030,8 +1030,8 @@ namespace TELBEZO.Revit.DashboardDAL
 				virtualParameter = ProjectVirtualParameter.IsSchedule;
 				displayUnitType = null;
 
-				// This entry is filled from IsTemplate.
-				if (view.IsTemplate == true)
+				// This entry is true when the view is a schedule.
+				if (view is ViewSchedule)
 				{
 					value = Common.REVIT_TRUE_VALUE;
 					valueString = Common.TRUE;
