@@ -319,9 +319,11 @@ namespace TELBEZO.Revit.DashboardData
                         {
                             if (isPhaseDemolishedNameValid && (!currRow.IsDemolishedPhaseIDNull()))
                             {
-                                foreach (DashboardDS.ProjectPhaseRow validCreatedPhase in validCreatedPhases)
+                                List<DashboardDS.ProjectPhaseRow> validDemolishedPhases
+                                    = dataSource.ProjectPhase.FindByName(phaseDemolishedName, projectFileSnapshotRow);
+                                foreach (DashboardDS.ProjectPhaseRow validDemolishedPhase in validDemolishedPhases)
                                 {
-                                    if (currRow.DemolishedPhaseID == validCreatedPhase.ElementID)
+                                    if (currRow.DemolishedPhaseID == validDemolishedPhase.ElementID)
                                     {
                                         validRow = true;
                                         break;
@@ -361,11 +363,10 @@ namespace TELBEZO.Revit.DashboardData
                                         if (isPhaseExisted)
                                         {
 
-                                            // The phase row is looked up using the parameter
-                                            // definition's element id, not the stored
+                                            // The phase row is looked up using the stored
                                             // ValueAsElementID.
                                             DashboardDS.ProjectPhaseRow phaseNameRow = dataSource.ProjectPhase.FindByElementIDProjectFileSnapshotID(
-                                                phaseExistedRow.ProjectFamilyParameterDefinitionElementID,
+                                                phaseExistedRow.ValueAsElementID,
                                                 phaseExistedRow.ProjectFileSnapshotID);
                                             // The name comparison uses the current culture and is
                                             // case-sensitive.
