@@ -27,7 +27,7 @@ namespace TELBEZO.Forge.AuthenticationManager.Forms
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal void ExchangeCodeForToken()
 			{
-				// Throws on a failed exchange; nothing here catches it, so the form stays open.
+				// Throws on a failed exchange; OnGetContext catches it, so the form stays open.
 				ApiResponse<Bearer> apiResponse = new ThreeLeggedApi().GettokenWithHttpInfo(Authenticator.ClientId, Authenticator.ClientSecret, ObfuscatedStrings.Get(618), code, Authenticator.RedirectUri);
 				Form.SetLoginToken(new Authenticator.Token
 				{
@@ -87,9 +87,21 @@ namespace TELBEZO.Forge.AuthenticationManager.Forms
 		{
 			LoginCallbackState state = new LoginCallbackState();
 			state.Form = this;
-			// Runs on a thread-pool thread; after the listener is closed, EndGetContext throws
-			// here.
-			HttpListenerContext httpListenerContext = listener.EndGetContext(o);
+			// Runs on a thread-pool thread; after the listener is stopped or closed, EndGetContext
+			// throws here and the callback ends.
+			HttpListenerContext httpListenerContext;
+			try
+			{
+				httpListenerContext = listener.EndGetContext(o);
+			}
+			catch (HttpListenerException)
+			{
+				return;
+			}
+			catch (ObjectDisposedException)
+			{
+				return;
+			}
 			HttpListenerResponse response = httpListenerContext.Response;
 			string s = ObfuscatedStrings.Get(284);
 			byte[] bytes = Encoding.UTF8.GetBytes(s);
@@ -104,7 +116,14 @@ namespace TELBEZO.Forge.AuthenticationManager.Forms
 			// for the next one.
 			if (state.code != null)
 			{
-				Dispatcher.CurrentDispatcher.Invoke(new Action(state.ExchangeCodeForToken));
+				try
+				{
+					Dispatcher.CurrentDispatcher.Invoke(new Action(state.ExchangeCodeForToken));
+				}
+				catch (Exception)
+				{
+					return;
+				}
 				// Closing the form has to happen on the UI thread, so it goes through Invoke.
 				Invoke(new Action(state.CloseWithSuccess));
 			}
@@ -120,7 +139,7 @@ namespace TELBEZO.Forge.AuthenticationManager.Forms
 			// A second click restarts the listener so only one pending wait is open.
 			if (listener.IsListening)
 			{
-				listener.Close();
+				listener.Stop();
 			}
 			listener.Start();
 			listener.BeginGetContext(OnGetContext, null);
@@ -135,11 +154,27 @@ namespace TELBEZO.Forge.AuthenticationManager.Forms
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected override void OnFormClosed(FormClosedEventArgs e)
+		{
+			// Cancel and the close box both end here; a listener still waiting is stopped, so
+			// the prefix is freed and a later login can start it again.
+			if (listener.IsListening)
+			{
+				listener.Stop();
+			}
+			base.OnFormClosed(e);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && components != null)
 			{
 				components.Dispose();
+			}
+			if (disposing)
+			{
+				listener.Close();
 			}
 			base.Dispose(disposing);
 		}
