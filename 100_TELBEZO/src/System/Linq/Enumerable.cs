@@ -53,10 +53,10 @@ namespace System.Linq
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static bool Contains<TSource>(this global::System.Collections.Generic.IEnumerable<TSource> source, TSource value)
 		{
-			// Element Equals is used, so the check stops at the first match. An empty sequence
+			// The default equality comparer is used, so the check stops at the first match. An empty sequence
 			// gives false.
 			foreach (TSource b in source)
-				if (b.Equals(value))
+				if (global::System.Collections.Generic.EqualityComparer<TSource>.Default.Equals(b, value))
 					return true;
 
 			return false;
@@ -100,13 +100,17 @@ namespace System.Linq
 			// The Hashtable compares elements through object Equals and GetHashCode, boxing value
 			// types. The first occurrence is kept, and the original order is preserved.
 			global::System.Collections.Hashtable seen = new global::System.Collections.Hashtable();
+			bool seenNull = false;
 
 			foreach (TSource item in source)
 			{
-				if (seen.ContainsKey(item))
+				if (item == null ? seenNull : seen.ContainsKey(item))
 					continue;
 
-				seen.Add(item, null);
+				if (item == null)
+					seenNull = true;
+				else
+					seen.Add(item, null);
 
 				yield return item;
 			}
