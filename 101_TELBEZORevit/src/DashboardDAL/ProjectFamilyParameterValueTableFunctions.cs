@@ -17,8 +17,7 @@ namespace TELBEZO.Revit.DashboardDAL
     {
         /// <summary>
         /// Only instance parameters of the element are read. The family row for the element in this
-        /// snapshot may be absent; it is passed on as null, and the value lookup then throws
-        /// ArgumentNullException.
+        /// snapshot may be absent; in that case no parameter values are recorded for the element.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void GatherProjectFamilyParameterValues(Element element, DashboardDS.ProjectFileSnapshotRow pfs, GetProjectDataFilters getProjectDataFilters)
@@ -31,6 +30,10 @@ namespace TELBEZO.Revit.DashboardDAL
             {
                 DashboardDS dashboardDS = (DashboardDS)pfs.Table.DataSet;
                 DashboardDS.ProjectFamilyRow projectFamilyRow = dashboardDS.ProjectFamily.FindByElementIDProjectFileSnapshotID(Common.GetElementIdValue(element.Id), pfs.ID);
+                if (projectFamilyRow == null)
+                {
+                    return;
+                }
 
                 foreach (Parameter p in Common.CommonParameterFunctions().GetAllParameters(element, dashboardDS, false, getProjectDataFilters))
                 {
