@@ -218,8 +218,8 @@ namespace TELBEZO.Revit.DashboardDAL
         }
 
         /// <summary>
-        /// Instance-level overload. A type row is required, so it throws when
-        /// IncludeProjectFamilyTypes is off, since projFamType then stays null.
+        /// Instance-level overload. When IncludeProjectFamilyTypes is on a type row is required,
+        /// so it throws if none can be found or created.
         /// </summary>
         private static void AddProjectFamilyData(Autodesk.Revit.DB.Element familySymbol, Autodesk.Revit.DB.Element revitFamily, System.Nullable<TELBEZO.Revit.DashboardData.VirtualCategory> virtualCategory, TELBEZO.Revit.DashboardData.DashboardDS.ProjectFamilyRow projFam, GetProjectDataFilters filters)
         {
@@ -245,7 +245,7 @@ namespace TELBEZO.Revit.DashboardDAL
             }
             // Every instance row needs a parent type row, so a missing type row is treated as a
             // hard failure.
-            if ((projFamType == null)) { throw new System.Exception(String.Format("No Project Family Type could be found or created for {0}.", revitFamily.Name)); }
+            if (filters.IncludeProjectFamilyTypes && (projFamType == null)) { throw new System.Exception(String.Format("No Project Family Type could be found or created for {0}.", revitFamily.Name)); }
             TELBEZO.Revit.DashboardData.DashboardDS dashboardDS = ((TELBEZO.Revit.DashboardData.DashboardDS)(projFam.Table.DataSet));
             if (filters.IncludeProjectFamilyTypes)
             {
