@@ -86,8 +86,8 @@ namespace TELBEZO.Revit.DashboardDAL
                 //
                 if (param.StorageType == StorageType.Double || param.StorageType == StorageType.Integer)
                 {
-                    // For integer parameters the display value is replaced by the unit type id,
-                    // converted to double, or null when there is none.
+                    // For integer parameters the display value is the lookup's integer display value (its
+                    // second out, despite the variable's name), converted to double, or null when there is none.
                     foundSymbolTypeIdRow = UnitsOfMeasureFunctions.GetSymbolTypeIdRowForParameter(param, sourceDS, out projectFamilyTypeDisplayUnitValue, out projectFamilyTypeParameterUnitTypeId);
                     //
                     if (param.StorageType == StorageType.Integer)
