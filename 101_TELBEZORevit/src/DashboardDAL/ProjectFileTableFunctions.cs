@@ -189,7 +189,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 }
                 else
                 {
-                    localModelPath = doc.PathName;
+                    localModelPath = docPath;
                 }
 
                 revitFileRow2 = dashboardDS.ProjectFile.AddProjectFileRow(
