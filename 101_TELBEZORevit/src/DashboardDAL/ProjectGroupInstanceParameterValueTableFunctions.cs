@@ -316,8 +316,7 @@ namespace TELBEZO.Revit.DashboardDAL
             // declare variables
             DashboardDS.ProjectGroupParameterDefinitionRow projectGroupParameterDefinitionRow = null;
             DashboardDS.ProjectGroupInstanceParameterValueRow projectGroupInstanceParameterValueRow = null;
-            // This overload always adds a new value row without checking for an existing one, so
-            // calling it twice for the same key adds a duplicate.
+            // This overload returns an existing value row for the same key, otherwise it adds a new one.
             DashboardDS dashboardDS = (DashboardDS)(projectGroupInstanceRow.Table.DataSet);
 
             // get the related ProjectGroupParameterDefinitionRow (sometimes this is not available as ProjectGroupInstanceParameterValues reference types in the fields collection)
@@ -362,6 +361,16 @@ namespace TELBEZO.Revit.DashboardDAL
                 // A virtual definition has no parameter type id, so that column is nulled after
                 // the row is added.
                 projectGroupParameterDefinitionRow.SetParameterTypeIdTypeIDNull();
+            }
+            // look for an existing value row
+            projectGroupInstanceParameterValueRow = dashboardDS.ProjectGroupInstanceParameterValue
+                .FindByProjectGroupParameterDefinitionElementIDProjectGroupInstanceElementIDProjectFileSnapshotID(
+                    ProjectGroupParameterDefinitionElementID: projectGroupParameterDefinitionRow.ElementID,
+                    ProjectGroupInstanceElementID: projectGroupInstanceRow.ElementID,
+                    ProjectFileSnapshotID: projectGroupInstanceRow.ProjectFileSnapshotID);
+            if (projectGroupInstanceParameterValueRow != null)
+            {
+                return projectGroupInstanceParameterValueRow;
             }
             // declare values
             bool valueHasValue = true;
