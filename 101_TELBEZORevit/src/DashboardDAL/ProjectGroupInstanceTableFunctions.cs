@@ -397,7 +397,7 @@ namespace TELBEZO.Revit.DashboardDAL
 							paramDoubleVal,
 							DashboardDS.UnitTypeIdRow.ToDataRowUnitTypeID(unitTypeId));
 						paramLongVal = (long)int.MinValue;
-						specTypeIdRow = dataset.SpecTypeId.FindBySpecTypeId(SpecTypeId.Length);
+						specTypeIdRow = dataset.SpecTypeId.FindBySpecTypeId(SpecTypeId.Angle);
 						groupTypeIdRow = dataset.GroupTypeId.FindByGroupTypeId(GroupTypeId.Geometry);
 						paramStorageType = StorageType.Double;
 						successful = true;
