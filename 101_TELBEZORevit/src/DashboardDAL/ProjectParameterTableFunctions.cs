@@ -283,8 +283,8 @@ namespace TELBEZO.Revit.DashboardDAL
                     parameterType, //ParameterTypeRow? DisplayUnitTypeRow
                     data.IsUserModifiable, //bool IsUserModifiable
                     data.Description, //string? Description
-                    data.IsReadOnly, //bool IsVisible
-                    data.IsDefinitionVisible, //bool IsReadOnly
+                    data.IsReadOnly, //bool IsReadOnly
+                    data.IsDefinitionVisible, //bool IsVisible
                     hasDuplicateName, //bool HasDuplicateName
                     specTypeId, //SpecTypeIdRow? SpecTypeId
                     groupTypeIdRow //GroupTypeIdRow groupTypeIdRow
