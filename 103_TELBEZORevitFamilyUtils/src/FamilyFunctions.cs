@@ -352,9 +352,9 @@ namespace TELBEZO.Revit.FamilyUtils {
         public bool SaveAs(Autodesk.Revit.DB.Document openedFamilyDocument, string newFileName, System.Text.StringBuilder processingLog) {
             TELBEZO.Util.LoggingTools.EventLoggingDSFunctions elf = new TELBEZO.Util.LoggingTools.EventLoggingDSFunctions(Common.GetConnectionString(), true, true, true);
 
-            // The empty string is passed as the logging name, which the private SaveAs rejects by
-            // throwing ArgumentNullException, so this overload always throws.
-            return SaveAs(openedFamilyDocument, newFileName, string.Empty, true, null, null, elf, true, null, true);
+            // The target name doubles as the logging name; the log argument is not used by this
+            // overload.
+            return SaveAs(openedFamilyDocument, newFileName, newFileName, true, null, null, elf, true, null, true);
         }
 
         /// <summary>
@@ -367,7 +367,7 @@ namespace TELBEZO.Revit.FamilyUtils {
         public bool SaveAs(Autodesk.Revit.DB.Document openedFamilyDocument, string newFileName) {
             TELBEZO.Util.LoggingTools.EventLoggingDSFunctions elf = new TELBEZO.Util.LoggingTools.EventLoggingDSFunctions(Common.GetConnectionString(), true, true, true);
 
-            return SaveAs(openedFamilyDocument, newFileName, string.Empty, true, null, null, elf, true, null, true);
+            return SaveAs(openedFamilyDocument, newFileName, newFileName, true, null, null, elf, true, null, true);
         }
 
         /// <summary>
