@@ -217,7 +217,7 @@ namespace TELBEZO.Revit.FamilyUtils
         if (currFamilySizeTableManager.HasSizeTable(lookupTableName) == false)
         {
           eventTextToAdd = string.Format("Did not delete Lookup Table {0} becuase no Lookup Table with that name exists in this familyDocument.", lookupTableName);
-          elf.AddEventForCurrentUserAndComputer(SeverityLevel.Information, eventTextToAdd, lastProcedureCalled);
+          elf.AddEventForCurrentUserAndComputer(SeverityLevel.Informational, eventTextToAdd, lastProcedureCalled);
         }
         else
         {
