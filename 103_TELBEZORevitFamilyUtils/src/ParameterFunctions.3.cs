@@ -1026,7 +1026,7 @@ namespace TELBEZO.Revit.FamilyUtils
             else if (!includeUnitSymbols)
             {
                 // If we haven't specified to include unit symbols in the output data, remove the unit symbols.
-                returnValue = Regex.Replace(returnValue, "[\u2212][%][%][d]|[\u2212][%][%][p]|[\u2212]∅|[\u2212]ø|[\\u0000-\\uFFFF]∅|[\\u0000-\\uFFFF]ø|[\\u0000-\\uFFFF]°|[\\u0000-\\uFFFF]²|[\\u0000-\\uFFFF]½|[\\u0000-\\uFFFF]′|[\\u0000-\\uFFFF]*\\u201D|[\\u0000-\\uFFFF]*\\u201D|[\\u0000-\\uFFFF]*\\u27CB|[\\u0000-\\uFFFF]*\\u201D|[\\u0000-\\uFFFF]*\\u201C|[\\u0000-\\uFFFF]*¼|" ,"");
+                returnValue = Regex.Replace(returnValue, "[\u2212][%][%][d]|[\u2212][%][%][p]|[\u2212]∅|[\u2212]ø|∅|ø|°|²|½|′|\\u201D|\\u201D|\\u27CB|\\u201D|\\u201C|¼|" ,"");
             }
 
             // Get rid of any transactions we started.
