@@ -528,6 +528,8 @@ namespace TELBEZO.Revit.FamilyUtils
                             default:
                                 miscMessageResult = constMiscMsg + "unsupportedParameterType|Unable to rename the parameter before replacing it.  The parameter type " + currentParamType.ToString() + " is unsupported.";
                                 canReplace = false;
+                                trans.RollBack();
+                                trans = null;
                                 break;
                         }
                     }
