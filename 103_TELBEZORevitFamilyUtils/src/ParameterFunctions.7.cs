@@ -63,8 +63,7 @@ namespace TELBEZO.Revit.FamilyUtils
 
             string formula = null;
             string value = null;
-            // The list is never cleared between rows, so messages from an earlier row are carried
-            // into later rows' results.
+            // The list is cleared for each row before its value or formula is set.
             List<string> potentialLogMessages = new List<string>();
 
             bool desiredInstanceValue = false;
@@ -196,6 +195,7 @@ namespace TELBEZO.Revit.FamilyUtils
                     if (formula != null || value != null)
                     {
                         bool valueUpdated = false;
+                        potentialLogMessages.Clear();
                         SetValueOrFormula(openedFamilyDocument, currentParam, formula, value, potentialLogMessages, ref valueUpdated, elf, logOnlyErrors);
 
                         // Any message from SetValueOrFormula means the set did not fully succeed.
@@ -426,7 +426,7 @@ namespace TELBEZO.Revit.FamilyUtils
                                         // name, so the name and the non-shared state survive the
                                         // move.
                                         FamilyParameter intermediateFamilyParam = openedFamilyDocument.FamilyManager.ReplaceParameter(currentParam, exDef, desiredGroupTypeIdValue, isInstance);
-                                        openedFamilyDocument.FamilyManager.ReplaceParameter(intermediateFamilyParam, origName, desiredGroupTypeIdValue, isInstance);
+                                        currentParam = openedFamilyDocument.FamilyManager.ReplaceParameter(intermediateFamilyParam, origName, desiredGroupTypeIdValue, isInstance);
 
                                         successfulResults.Add(cpr.CurrentName + " - " + "parameter group changed to " + groupName);
                                         if (!logOnlyErrors)
@@ -494,9 +494,8 @@ namespace TELBEZO.Revit.FamilyUtils
                         {
                             try
                             {
-                                // currentParam still refers to the parameter found before any
-                                // group move; after the ReplaceParameter calls above that
-                                // reference may no longer be the live parameter.
+                                // currentParam refers to the live parameter, including the
+                                // replacement produced by any group move above.
                                 openedFamilyDocument.FamilyManager.RenameParameter(currentParam, cpr.NewName);
                                 successfulResults.Add(cpr.CurrentName + " - " + "parameter name changed to " + cpr.NewName + ".");
                                 if (!logOnlyErrors)
