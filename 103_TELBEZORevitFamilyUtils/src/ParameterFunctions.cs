@@ -308,7 +308,7 @@ namespace TELBEZO.Revit.FamilyUtils
         /// <param name="formula">Formula to set, or whitespace to remove an existing formula.</param>
         /// <param name="value">Value to set on each type when no formula is given.</param>
         /// <param name="typesUnableToBeSet">List that is cleared and then filled with messages for all types that could not be set.</param>
-        /// <param name="anyChangesMade">Set to true when a value was set.</param>
+        /// <param name="anyChangesMade">Set to true when a value or formula was set or a formula was removed.</param>
         /// <param name="elf">Logging component to which all messaging will be appended, or null to create a new one.</param>
         /// <param name="logOnlyErrors">true to log messages of severity level error or worse only from this function.</param>
         private void SetFormulaOrValueOnAllTypes(Document openedFamilyDocument, FamilyParameter parameter, string formula, string value, List<string> typesUnableToBeSet, ref bool anyChangesMade, EventLoggingDSFunctions elf = null, bool logOnlyErrors = false)
@@ -430,6 +430,7 @@ namespace TELBEZO.Revit.FamilyUtils
                             settingFormula = true;
                             openedFamilyDocument.FamilyManager.SetFormula(parameter, null);
                             settingFormula = false;
+                            anyChangesMade = true;
 
                             if (!logOnlyErrors)
                             {
@@ -513,6 +514,7 @@ namespace TELBEZO.Revit.FamilyUtils
                             // because the formula is not blank.
                             openedFamilyDocument.FamilyManager.SetFormula(parameter, formula);
                             settingFormula = false;
+                            anyChangesMade = true;
 
                             if (!logOnlyErrors)
                             {
