@@ -117,7 +117,7 @@ namespace TELBEZO.Wpf.Shared
             {
                 // The user folder is moved only when the new one does not exist yet, so existing
                 // new settings are never overwritten.
-                if (Directory.Exists(userLocalAppFolder) == true)
+                if (Directory.Exists(userLocalAppFolder) == true && String.IsNullOrWhiteSpace(this.ApplicationDisplayName) == false)
                 {
                     // Move old application data folder if it exists
                     if (Directory.Exists(this.UserSettingsFolder) == false)
@@ -169,7 +169,7 @@ namespace TELBEZO.Wpf.Shared
 
                 // The shared folder is copied rather than moved, so the old one is always left
                 // untouched.
-                if (Directory.Exists(commonAppDataFolder) == true)
+                if (Directory.Exists(commonAppDataFolder) == true && String.IsNullOrWhiteSpace(this.ApplicationDisplayName) == false)
                 {
                     // Copy old application data folder if it exists
                     if (Directory.Exists(this.ApplicationSettingsFolder) == false)
