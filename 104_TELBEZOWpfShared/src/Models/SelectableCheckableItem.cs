@@ -168,9 +168,8 @@ namespace TELBEZO.Wpf.Shared.Models
         /// <returns>A hash code for the current <see cref="T:System.Object" />.</returns>
         public override int GetHashCode()
         {
-            // The hash is per reference while Equals compares Name, so two equal items can have
-            // different hashes. Hash-based collections may therefore treat them as different.
-            return base.GetHashCode();
+            // The hash follows Name, as Equals does, so equal items share a hash.
+            return Name == null ? base.GetHashCode() : Name.GetHashCode();
         }
 
         /// <summary>
