@@ -205,8 +205,8 @@ namespace TELBEZO.C3D.LayerStyles
         }
 
         /// <summary>
-        /// Moves every entity of the block definition to the replacement layer; currentLayer is not
-        /// checked, so entities already on other layers are moved too.
+        /// Moves the entities of the block definition that are on currentLayer to the replacement
+        /// layer; entities on other layers are left as they are.
         /// </summary>
         public override void SwapLayer(Document m_ACADDocument, string currentLayer, string replacementLayer)
         {
@@ -221,7 +221,10 @@ namespace TELBEZO.C3D.LayerStyles
                         // The hard cast assumes each block member is an Entity; the replacement
                         // layer must already exist in the drawing or setting it fails.
                         Entity drawingEntity = (Entity)transaction.GetObject(id, OpenMode.ForWrite);
-                        drawingEntity.Layer = replacementLayer;
+                        if (String.Equals(drawingEntity.Layer, currentLayer, StringComparison.OrdinalIgnoreCase))
+                        {
+                            drawingEntity.Layer = replacementLayer;
+                        }
                     }
                     // Without this commit the layer changes are discarded when the transaction is
                     // disposed.
