@@ -99,15 +99,18 @@ namespace TELBEZO.CIM.AutoGrader
                                     if (clonePl == null)
                                     {
 
-                                        (clone as Polyline3d).Closed = true;
+                                        (clone as Polyline3d).Closed = false;
                                         using (DBObjectList<Curve> toPl = (DBObjectList<Curve>)(clone as Polyline3d).GetSplitCurves(pts2))
                                         {
                                             // Remove last half
-                                            Curve lastHalf = toPl[1];
-                                            // Only toPl[0] is kept: the part between the start and
-                                            // end points.
-                                            toPl.Remove(lastHalf);
-                                            lastHalf.Dispose();
+                                            if (toPl.Count > 1)
+                                            {
+                                                Curve lastHalf = toPl[1];
+                                                // Only toPl[0] is kept: the part between the start and
+                                                // end points.
+                                                toPl.Remove(lastHalf);
+                                                lastHalf.Dispose();
+                                            }
 
                                             // Convert remaining polyline to feature line
                                             Entity firstClone = toPl[0];
@@ -126,13 +129,16 @@ namespace TELBEZO.CIM.AutoGrader
                                     else
                                     {
                                         // Repeat for 2D polylines
-                                        clonePl.Closed = true;
+                                        clonePl.Closed = false;
                                         using (DBObjectList<Curve> toPl = (DBObjectList<Curve>)clonePl.GetSplitCurves(pts2))
                                         {
                                             // Remove last half
-                                            Curve lastHalf = toPl[1];
-                                            toPl.Remove(lastHalf);
-                                            lastHalf.Dispose();
+                                            if (toPl.Count > 1)
+                                            {
+                                                Curve lastHalf = toPl[1];
+                                                toPl.Remove(lastHalf);
+                                                lastHalf.Dispose();
+                                            }
 
                                             // Convert remaining polyline to feature line
                                             Entity firstClone = toPl[0];
