@@ -359,9 +359,9 @@ namespace TELBEZO.CIM.AutoGrader
                                             testZ = tinSurface.FindElevationAtXY(p3d.X, p3d.Y);
                                         }
                                         catch {
-                                            // A failed elevation lookup ends the whole method, so
-                                            // no daylight line is drawn at all.
-                                            return;
+                                            // A failed elevation lookup skips only this point, so
+                                            // the rest of the daylight line is still drawn.
+                                            continue;
                                         }
                                         //Need to cater for if the testZ = nan and jump out the sub, as the cad objects May not be setup
                                         double factor = Math.Abs(childFeatureLine.Slope) / 100;
