@@ -61,13 +61,13 @@ namespace TELBEZO.CIM.AutoGrader
                         Point3d endVertexPoint = vertices[i + 1];
                         Point2d startVertexPoint2D = new Point2d(startVertexPoint.X, startVertexPoint.Y);
                         Point2d endVertexPoint2D = new Point2d(endVertexPoint.X, endVertexPoint.Y);
-                        double cordDistance = startVertexPoint2D.GetDistanceTo(endVertexPoint2D);
+                        double cordDistance = startVertexPoint.DistanceTo(endVertexPoint);
                         double lineDistance = mainFeatureLine.GetDistanceAtParameter(i + 1) - mainFeatureLine.GetDistanceAtParameter(i);
                         // The path length equals the chord only on a straight segment, because an
-                        // arc is longer than its chord. The comparison is exact. The curve pass
+                        // arc is longer than its chord. The comparison allows the global point tolerance. The curve pass
                         // uses the opposite test, so each segment is handled by only one of the
                         // two passes.
-                        if (cordDistance == lineDistance)
+                        if (Math.Abs(cordDistance - lineDistance) <= Tolerance.Global.EqualPoint)
                         {
                             // The count is truncated. A 23.5 segment with spacing 5 gives 4
                             // markers at 5, 10, 15 and 20 from the segment start. When the length
@@ -150,7 +150,7 @@ namespace TELBEZO.CIM.AutoGrader
                     // IsLeft decides whether the normal below is turned half a turn. Both gives
                     // true and Left gives false. Inwards gives true only when
                     // IsMainFeatureLineClockwise returns true, and Outwards only when it returns
-                    // false. Every other choice stays false.
+                    // false. Right gives true, and every other choice stays false.
                     bool IsLeft = false;
                     if (childFeatureLineWrapper.SelectedSide == ChildSideSelectionEnum.Both)
                     {
@@ -159,6 +159,10 @@ namespace TELBEZO.CIM.AutoGrader
                     else if (childFeatureLineWrapper.SelectedSide == ChildSideSelectionEnum.Left)
                     {
                         IsLeft = false;
+                    }
+                    else if (childFeatureLineWrapper.SelectedSide == ChildSideSelectionEnum.Right)
+                    {
+                        IsLeft = true;
                     }
                     else
                     {
@@ -185,9 +189,9 @@ namespace TELBEZO.CIM.AutoGrader
                         Point3d endVertexPoint = vertices[i + 1];
                         Point2d startVertexPoint2D = new Point2d(startVertexPoint.X, startVertexPoint.Y);
                         Point2d endVertexPoint2D = new Point2d(endVertexPoint.X, endVertexPoint.Y);
-                        double cordDistance = startVertexPoint2D.GetDistanceTo(endVertexPoint2D);
+                        double cordDistance = startVertexPoint.DistanceTo(endVertexPoint);
                         double lineDistance = mainFeatureLine.GetDistanceAtParameter(i + 1) - mainFeatureLine.GetDistanceAtParameter(i);
-                        if (cordDistance == lineDistance)
+                        if (Math.Abs(cordDistance - lineDistance) <= Tolerance.Global.EqualPoint)
                         {
                             int NoOfMarkersForThisSegment = (int)(cordDistance / daylightFrequencySettingsWrapper.LineDistanceValue);
                             double distance = mainFeatureLine.GetDistanceAtParameter(i) + daylightFrequencySettingsWrapper.LineDistanceValue;
@@ -275,9 +279,9 @@ namespace TELBEZO.CIM.AutoGrader
                     Point3d endVertexPoint = vertices[i + 1];
                     Point2d startVertexPoint2D = new Point2d(startVertexPoint.X, startVertexPoint.Y);
                     Point2d endVertexPoint2D = new Point2d(endVertexPoint.X, endVertexPoint.Y);
-                    double cordDistance = startVertexPoint2D.GetDistanceTo(endVertexPoint2D);
+                    double cordDistance = startVertexPoint.DistanceTo(endVertexPoint);
                     double lineDistance = mainFeatureLine.GetDistanceAtParameter(i + 1) - mainFeatureLine.GetDistanceAtParameter(i);
-                    if (cordDistance != lineDistance)
+                    if (Math.Abs(cordDistance - lineDistance) > Tolerance.Global.EqualPoint)
                     {
                         double startDistance = mainFeatureLine.GetDistanceAtParameter(i);
                         double endDistance = mainFeatureLine.GetDistanceAtParameter(i + 1);
@@ -426,9 +430,9 @@ namespace TELBEZO.CIM.AutoGrader
                         }
                         catch
                         {
-                            // This break leaves the vertex loop, so one failed elevation lookup
-                            // ends the bend pass for every remaining vertex, not just this one.
-                            break;
+                            // A failed elevation lookup skips only this vertex, and the
+                            // remaining vertices are still processed.
+                            continue;
                         }
                         left = new Point3d(left.X, left.Y, leftZ);
                         rightVector *= childFeatureLineWrapper.Distance;
@@ -440,7 +444,7 @@ namespace TELBEZO.CIM.AutoGrader
                         }
                         catch
                         {
-                            break;
+                            continue;
                         }
                         right = new Point3d(right.X, right.Y, rightZ);
                     }
@@ -454,9 +458,9 @@ namespace TELBEZO.CIM.AutoGrader
                     // This is the spread between the two offset directions in whole degrees, 0 to
                     // 180. Only this value is used to count the points in the fan.
                     double leftVectorRightVectorAngle = Math.Round((leftVector.GetAngleTo(rightVector) * 180) / System.Math.PI, MidpointRounding.AwayFromZero);
-                    if (SelectedSide == ChildSideSelectionEnum.Both)
+                    if (SelectedSide == ChildSideSelectionEnum.Both || SelectedSide == ChildSideSelectionEnum.Right)
                     {
-                        // With Both, only bends measuring under 180 get points. With Left, only
+                        // With Both or Right, only bends measuring under 180 get points. With Left, only
                         // bends measuring over 180 get points.
                         if (startVectorEndVectorAngle < 180)
                         {
@@ -481,9 +485,9 @@ namespace TELBEZO.CIM.AutoGrader
                                 // For vertex 0 of a closed line, the span between the two end
                                 // points crosses the child line's start. It runs from the right
                                 // point to the end, then on from the start to the left point. With
-                                // Length2D 100, the right point at 95 and the left point at 3, the
+                                // Length3D 100, the right point at 95 and the left point at 3, the
                                 // span is 100 - 95 + 3 = 8.
-                                double length = childFeatureLine.Length2D - ClosestPointtoRightBreakLineLength + ClosestPointtoLeftBreakLineLength;
+                                double length = childFeatureLine.Length3D - ClosestPointtoRightBreakLineLength + ClosestPointtoLeftBreakLineLength;
                                 // The bend angle sets how many parts the span is split into. A
                                 // spread of 47 degrees with BendAngle 10 gives 4 parts, and the
                                 // loop adds 3 interior points because both end points are already
@@ -495,13 +499,13 @@ namespace TELBEZO.CIM.AutoGrader
                                 for (int j = 0; j < markers - 1; j++)
                                 {
                                     Point3d insertPoint;
-                                    // A position past Length2D wraps to the start by subtracting
-                                    // Length2D. In the example above, with markers 4 the step is
+                                    // A position past Length3D wraps to the start by subtracting
+                                    // Length3D. In the example above, with markers 4 the step is
                                     // 2, which gives 97, 99, then 101 wrapped to 1.
                                     Ldistance = Ldistance + distance;
-                                    if (Ldistance > childFeatureLine.Length2D)
+                                    if (Ldistance > childFeatureLine.Length3D)
                                     {
-                                        double tempLength = (Ldistance - childFeatureLine.Length2D);
+                                        double tempLength = (Ldistance - childFeatureLine.Length3D);
                                         insertPoint = childFeatureLine.GetPointAtDist(tempLength);
                                         Ldistance = tempLength;
                                     }
@@ -556,7 +560,7 @@ namespace TELBEZO.CIM.AutoGrader
                             // This mirrors the Both case for vertex 0 with left and right swapped:
                             // the span starts at the left point and wraps through the child line's
                             // end to the right point.
-                            double length = childFeatureLine.Length2D - ClosestPointtoLeftBreakLineLength + ClosestPointtoRightBreakLineLength;
+                            double length = childFeatureLine.Length3D - ClosestPointtoLeftBreakLineLength + ClosestPointtoRightBreakLineLength;
                             int markers = (int)Math.Floor(leftVectorRightVectorAngle / angle);
                             double distance = length / markers;
                             double Ldistance = ClosestPointtoLeftBreakLineLength;
@@ -564,9 +568,9 @@ namespace TELBEZO.CIM.AutoGrader
                             {
                                 Point3d insertPoint;
                                 Ldistance = Ldistance + distance;
-                                if (Ldistance > childFeatureLine.Length2D)
+                                if (Ldistance > childFeatureLine.Length3D)
                                 {
-                                    double tempLength = (Ldistance - childFeatureLine.Length2D);
+                                    double tempLength = (Ldistance - childFeatureLine.Length3D);
                                     insertPoint = childFeatureLine.GetPointAtDist(tempLength);
                                     Ldistance = tempLength;
                                 }
