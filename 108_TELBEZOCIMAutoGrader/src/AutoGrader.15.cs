@@ -342,7 +342,9 @@ namespace TELBEZO.CIM.AutoGrader
                             // The temporary polyline is erased once its curve is open, so nothing
                             // is left in the drawing.
                             p3d.Erase();
-                            Region region1 = new Region();
+                            DBObjectCollection outlineCurves = new DBObjectCollection();
+                            outlineCurves.Add(curve2);
+                            Region region1 = Region.CreateFromCurves(outlineCurves)[0] as Region;
                             CoordinateSystem3d ecs = curve2.GetPlane().GetCoordinateSystem();
                             Point3d o = ecs.Origin;
                             Vector3d xAxis = ecs.Xaxis;
@@ -391,7 +393,9 @@ namespace TELBEZO.CIM.AutoGrader
                         using (Curve curve2 = trans.GetObject(p3d.ObjectId, OpenMode.ForRead, false) as Curve)
                         {
                             p3d.Erase();
-                            Region region1 = new Region();
+                            DBObjectCollection outlineCurves = new DBObjectCollection();
+                            outlineCurves.Add(curve2);
+                            Region region1 = Region.CreateFromCurves(outlineCurves)[0] as Region;
                             CoordinateSystem3d ecs = curve2.GetPlane().GetCoordinateSystem();
                             Point3d o = ecs.Origin;
                             Vector3d xAxis = ecs.Xaxis;
@@ -411,7 +415,7 @@ namespace TELBEZO.CIM.AutoGrader
                                 {
                                     Plane pln = curve2.GetPlane();
                                     n = pln.Normal;
-                                    point3d = point3d.Project(pln, cpa.GetAsVector());
+                                    point3d = point3d.Project(pln, pln.Normal);
                                 }
                                 Point3d pointClosestTarget = curve1.GetClosestPointTo(point3d, false);
                                 Vector3d dir = point3d - (pointClosestTarget);
