@@ -56,11 +56,18 @@ namespace TELBEZO.CIM.AutoGrader
                 Database db = App.DocumentManager.MdiActiveDocument.Database;
                 Editor ed = App.DocumentManager.MdiActiveDocument.Editor;
                 List<ObjectId> existingIds = new List<ObjectId>();
-                // A handle with no object in this drawing still yields an ObjectId here; its
-                // ObjectClass matches neither type below, so it is skipped when highlighting.
+                // A handle with no object in this drawing, or whose object was erased, adds no
+                // ObjectId here, so it is skipped when highlighting.
                 foreach (Autodesk.AutoCAD.DatabaseServices.Handle handle in existingHandles) {
-                    ObjectId existingId = db.GetObjectId(false, handle, 0);
-                    existingIds.Add(existingId);
+                    ObjectId existingId;
+                    try {
+                        existingId = db.GetObjectId(false, handle, 0);
+                    } catch (Autodesk.AutoCAD.Runtime.Exception) {
+                        continue;
+                    }
+                    if (existingId.IsValid && !existingId.IsErased) {
+                        existingIds.Add(existingId);
+                    }
                 }
                 foreach (ObjectId existingId in existingIds) {
                     // Existing feature lines are highlighted through the Aec entity type while
