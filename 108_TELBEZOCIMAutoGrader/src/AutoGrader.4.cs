@@ -226,9 +226,9 @@ namespace TELBEZO.CIM.AutoGrader
 				using(var bt = tr.GetObject(acCurDb.BlockTableId, OpenMode.ForRead) as BlockTable) {
 					using(var btr = tr.GetObject(bt[BlockTableRecord.ModelSpace], OpenMode.ForRead) as BlockTableRecord) {
 
-						// Only model-space objects whose DXF name is INSERT are candidates, so
-						// handles of any other object are never returned.
-						var allIds = btr.Cast<ObjectId>().Where(id => id.ObjectClass.DxfName == "INSERT").ToList();
+						// Only model-space feature lines are candidates, so handles of any other
+						// object are never returned.
+						var allIds = btr.Cast<ObjectId>().Where(id => id.ObjectClass.IsDerivedFrom(Autodesk.AutoCAD.Runtime.RXObject.GetClass(typeof(FeatureLine)))).ToList();
 
 						var allNonZeroLenLineHandles = new List<Handle>();
 						foreach(var id in allIds) {
@@ -265,7 +265,7 @@ namespace TELBEZO.CIM.AutoGrader
 				using(var bt = tr.GetObject(acCurDb.BlockTableId, OpenMode.ForRead) as BlockTable) {
 					using(var btr = tr.GetObject(bt[BlockTableRecord.ModelSpace], OpenMode.ForRead) as BlockTableRecord) {
 
-						var allIds = btr.Cast<ObjectId>().Where(id => id.ObjectClass.DxfName == "INSERT").ToList();
+						var allIds = btr.Cast<ObjectId>().Where(id => id.ObjectClass.IsDerivedFrom(Autodesk.AutoCAD.Runtime.RXObject.GetClass(typeof(FeatureLine)))).ToList();
 
 						var allNonZeroLenLineHandles = new List<Handle>();
 						foreach(var id in allIds) {
