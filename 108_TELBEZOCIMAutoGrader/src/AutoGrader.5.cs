@@ -182,14 +182,14 @@ namespace TELBEZO.CIM.AutoGrader
 												{
 													// The distance is measured along the real feature
 													// line, at the point found on the flat copy.
-													distanceAlongTest = fl.GetDistAtPoint(closestStart);
+													distanceAlongTest = fl.GetDistAtPoint(fl.GetClosestPointTo(closestStart, Vector3d.ZAxis, false));
 													ptList.Add(new Tuple<ObjectId, double, Point3d>(parentFl.ObjectId, distanceAlongTest, parentFl.StartPoint));
 													continue;
 												}
 
 												if (distanceEnd <= fuzzFactor)
 												{
-													distanceAlongTest = fl.GetDistAtPoint(closestEnd);
+													distanceAlongTest = fl.GetDistAtPoint(fl.GetClosestPointTo(closestEnd, Vector3d.ZAxis, false));
 													ptList.Add(new Tuple<ObjectId, double, Point3d>(parentFl.ObjectId, distanceAlongTest, parentFl.EndPoint));
 													continue;
 												}
