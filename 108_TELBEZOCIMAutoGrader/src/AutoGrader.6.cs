@@ -69,7 +69,7 @@ namespace TELBEZO.CIM.AutoGrader
                         // call, anything not in this snapshot counts as output of that call, so
                         // the snapshot must be taken before any grading runs.
                         GetExistingEntities().Clear();
-                        SetExistingEntities(modelSpace.Cast<ObjectId>().Where(id => id.IsA<Line>()).ToList());
+                        SetExistingEntities(modelSpace.Cast<ObjectId>().Where(id => id.IsA<FeatureLine>()).ToList());
 
                         // The progress total is parents times children. For example, 3 parents and
                         // 4 children give 12 steps, and step 6 reports 6 * 100 / 12 = 50. With no
@@ -166,7 +166,7 @@ namespace TELBEZO.CIM.AutoGrader
                                     // The lines created by the grading call just made are found by
                                     // subtracting everything already recorded from the current
                                     // model space contents.
-                                    List<ObjectId> newLines = modelSpace.Cast<ObjectId>().Where(id => id.IsA<Line>()).ToList().Except(GetExistingEntities()).ToList();
+                                    List<ObjectId> newLines = modelSpace.Cast<ObjectId>().Where(id => id.IsA<FeatureLine>()).ToList().Except(GetExistingEntities()).ToList();
                                     if (newLines.Count > 0)
                                     {
                                         foreach (ObjectId objectId in newLines)
