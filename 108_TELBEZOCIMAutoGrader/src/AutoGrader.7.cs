@@ -40,7 +40,7 @@ namespace TELBEZO.CIM.AutoGrader
             ObjectIdCollection outputSurfaces = new ObjectIdCollection();
 
             object tileDisplayOriginal = Application.GetSystemVariable("TILEMODE");
-            Application.SetSystemVariable("TILEMODE", 16512);
+            Application.SetSystemVariable("TILEMODE", 1);
 
             ProgressEventArgs pre = new ProgressEventArgs(true, false);
 
@@ -940,6 +940,8 @@ namespace TELBEZO.CIM.AutoGrader
                                                 // offset along the normal. The temporary line then
                                                 // runs beyond the last real point. That extra point
                                                 // is the one the loop below stops at.
+                                                if (c3ds.Count == 0)
+                                                    continue;
                                                 Point3d endPushPoint = c3ds[c3ds.Count - 1].Add(pDeriv.GetNormal());
                                                 c3ds.Add(endPushPoint);
                                                 Polyline3d polyline = new Polyline3d(Poly3dType.SimplePoly, c3ds, false);
@@ -1176,7 +1178,7 @@ namespace TELBEZO.CIM.AutoGrader
                             {
                                 string key = parallelLines.Keys.ElementAt(i);
                                 int last_index = key.LastIndexOf("##" + "##");
-                                long last_part = Convert.ToInt64(key.Substring(last_index + 1), 16);
+                                long last_part = Convert.ToInt64(key.Substring(last_index + ("##" + "##").Length), 16);
                                 Handle last_hand = new Handle(last_part);
 
                                 Point3dCollection collect1 = parallelLines.Values.ElementAt(i);
@@ -1203,7 +1205,7 @@ namespace TELBEZO.CIM.AutoGrader
                                         // take precedence over the family's child lines.
                                         SetLineProperties(gfw.FamilyGuid, fLineTemp.Handle, last_hand, highPriority);
                                         string lineName = parallelLines.Keys.ElementAt(i);
-                                        int separatorIndex = lineName.LastIndexOf('-');
+                                        int separatorIndex = lineName.LastIndexOf("##" + "##");
                                         lineName = lineName.Substring(0, separatorIndex);
 
                                         // FirstOrDefault gives null when no parallel connecting
@@ -1544,7 +1546,7 @@ namespace TELBEZO.CIM.AutoGrader
                                                     
                                                     if (gfw.SelectedSurface != default(Handle))
                                                     {
-                                                        if (surfaceId != ObjectId.Null && !outputSurfaces.Contains(surfaceId))
+                                                        if (surfaceId != ObjectId.Null && csf.DaylightFrequencySettings.AddTargetAsBreakline && !outputSurfaces.Contains(surfaceId))
                                                         {
                                                             outputSurfaces.Add(surfaceId);
                                                         }
@@ -1731,7 +1733,7 @@ namespace TELBEZO.CIM.AutoGrader
                                             {
                                                 SetLineProperties(gfw.FamilyGuid, fLineTemp.Handle, flTemp.Handle, false);
                                                 string lineName = parallelLines.Keys.ElementAt(i);
-                                                int separatorIndex = lineName.LastIndexOf('-');
+                                                int separatorIndex = lineName.LastIndexOf("##" + "##");
                                                 lineName = lineName.Substring(0, separatorIndex);
                                                 ChildFeatureLineWrapper tempCHLW = gfw.ParallelConnectingLines.Where(n => n.GradingChildName == lineName).FirstOrDefault();
 
