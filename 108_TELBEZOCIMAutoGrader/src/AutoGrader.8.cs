@@ -47,7 +47,7 @@ namespace TELBEZO.CIM.AutoGrader
             // FILEDIA is saved here and restored after the regen at the end; an exception in
             // between leaves the temporary value in place.
             dynCivilACADFilemode = Autodesk.AutoCAD.ApplicationServices.Core.Application.GetSystemVariable("FILEDIA");
-            Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("FILEDIA", 16512);
+            Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("FILEDIA", 0);
 
             ProgressEventArgs pgEventArgs = new ProgressEventArgs(true, false);
 
