@@ -47,7 +47,7 @@ namespace TELBEZO.CIM.AutoGrader
 
         /// <summary>
         /// A shared static list with no initial value. Callers must call setSiteList before addSite
-        /// or GetAllSitesNamesRetrieveAllIfNullOrEmpty is used, or those methods throw.
+        /// is used, or that method throws.
         /// </summary>
         static List<string> siteNameList;
         public static List<string> getSiteList()
@@ -372,8 +372,12 @@ namespace TELBEZO.CIM.AutoGrader
                     Site.Create(doc, sitename);
                     // Keeps the stored site list in step with the drawing, so a later call to
                     // GetAllSitesNamesRetrieveAllIfNullOrEmpty sees the new site without reading
-                    // the drawing again. Throws if the stored list was never set.
-                    getSiteList().Add(sitename);
+                    // the drawing again. An empty stored list is left empty so that the next read
+                    // takes every site from the drawing. Throws if the stored list was never set.
+                    if (getSiteList().Count != 0)
+                    {
+                        getSiteList().Add(sitename);
+                    }
                     AddSite = true;
                 }
 
@@ -388,15 +392,14 @@ namespace TELBEZO.CIM.AutoGrader
         public static List<string> GetAllSitesNamesRetrieveAllIfNullOrEmpty()
         {
             // Returns a copy of the stored site names when any exist, so callers cannot change the
-            // stored list. Throws if the list was never set, because the null case is never
-            // checked here.
-            if (getSiteList().Count() != 0)
+            // stored list. A list that was never set is treated like an empty one.
+            if (getSiteList() != null && getSiteList().Count() != 0)
             {
                 return new List<string>(getSiteList());
             }
             else
             {
-                // Reached only when the stored list exists but is empty. The names are then read
+                // Reached when the stored list is missing or empty. The names are then read
                 // from the drawing and a copy is stored, so the caller can change the returned
                 // list without affecting the stored one.
                 List<string> allSites = new List<string>();
