@@ -220,6 +220,7 @@ namespace TELBEZO.CIM.AutoGrader
 				        if (item != null)
 				        {
 				            FeatureLine line = trans.GetObject(item.ObjectId, OpenMode.ForWrite) as FeatureLine;
+				            if (line == null) continue;
                             Point3dCollection test = line.GetPoints(FeatureLinePointType.AllPoints);
 						    Point3d startPt = line.StartPoint;
 						    Vector3d move = new Vector3d();
@@ -282,6 +283,8 @@ namespace TELBEZO.CIM.AutoGrader
 						if (item != null)
 						{
 							FeatureLine objLine = trans.GetObject(item.ObjectId, OpenMode.ForWrite) as FeatureLine;
+							if (objLine == null) continue;
+							newPts.Clear();
 							BlockTable BT = trans.GetObject(acCurDb.BlockTableId, OpenMode.ForRead) as BlockTable;
 							BlockTableRecord BTR = trans.GetObject(BT[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
 							Point3d startPt = objLine.StartPoint;
@@ -322,6 +325,7 @@ namespace TELBEZO.CIM.AutoGrader
 							    // search range.
 							    extend *= 200;
 							    other += extend;
+							    if (Math.Round(pt.Z, 2) > 100 || Math.Round(other.Z, 2) < 100) continue;
 							    pts.Add(pt);
 							    pts.Add(other);
 							    
@@ -332,8 +336,8 @@ namespace TELBEZO.CIM.AutoGrader
 							    Line right = new Line(test.StartPoint, average);
 							    Line left = new Line(average, test.EndPoint);
 							    // Bisection toward elevation 100 along the projected segment; exit
-							    // relies on the rounded elevation hitting exactly 100, so a
-							    // segment whose elevations never reach 100 keeps looping.
+							    // relies on the rounded elevation hitting exactly 100; segments
+							    // whose elevations never reach 100 are skipped before the loop.
 							    while(avgElev != 100)
 							    {
 								    if(avgElev > 100)
@@ -355,8 +359,9 @@ namespace TELBEZO.CIM.AutoGrader
 							    }
 							    newPts.Add(average);
 							}
-							// newPts accumulates across all selected lines, so each later polyline
-							// also contains the points of earlier selections.
+							// newPts is cleared for each selected line, so each polyline holds
+							// only the points of its own source line.
+							if (newPts.Count < 2) continue;
 							Polyline3d perpen = new Polyline3d(Poly3dType.SimplePoly, newPts, false);
 							BTR.AppendEntity(perpen);
 							trans.AddNewlyCreatedDBObject(perpen, true);
@@ -401,6 +406,7 @@ namespace TELBEZO.CIM.AutoGrader
 							    FeatureLine objLine;
 							    ObjectId obj = (item.ObjectId);
 							    Autodesk.Civil.DatabaseServices.FeatureLine line = obj.GetObject(Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead) as Autodesk.Civil.DatabaseServices.FeatureLine;
+							    if (line == null) continue;
 								// A clone is densified so the selected feature line itself is left
 								// unchanged.
 								objLine = line.Clone() as FeatureLine;
@@ -429,7 +435,9 @@ namespace TELBEZO.CIM.AutoGrader
 							    trans.AddNewlyCreatedDBObject(projectedPoly, true);
 
 								Curve closed = trans.GetObject(projectedPoly.ObjectId, OpenMode.ForRead) as Curve;
-							    Autodesk.AutoCAD.DatabaseServices.Region areaProperties = new Autodesk.AutoCAD.DatabaseServices.Region();
+							    DBObjectCollection curves = new DBObjectCollection();
+							    curves.Add(closed);
+							    Autodesk.AutoCAD.DatabaseServices.Region areaProperties = Autodesk.AutoCAD.DatabaseServices.Region.CreateFromCurves(curves)[0] as Autodesk.AutoCAD.DatabaseServices.Region;
 
 							    CoordinateSystem3d cs3d = closed.GetPlane().GetCoordinateSystem();
 							    Point3d origin = cs3d.Origin;
@@ -451,10 +459,10 @@ namespace TELBEZO.CIM.AutoGrader
 								    .GetSystemVariable(
 									    "UCSORG");
                                 // The centroid is converted by the UCS matrix before the side
-                                // test, which uses the UCS origin as its projection direction.
+                                // test, which uses the UCS Z axis as its projection direction.
                                 Point3d centroidCoord = projected.TransformBy(activeEditor.CurrentUserCoordinateSystem);
 
-							    DetermineCentroidSide(closed, centroidCoord, vOriginPt.GetAsVector());
+							    DetermineCentroidSide(closed, centroidCoord, activeEditor.CurrentUserCoordinateSystem.CoordinateSystem3d.Zaxis);
 							    BTR.AppendEntity(c);
 							    trans.AddNewlyCreatedDBObject(c, true);
                             }
