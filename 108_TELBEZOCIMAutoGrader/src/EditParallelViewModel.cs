@@ -787,11 +787,13 @@ namespace TELBEZO.CIM.AutoGrader
                 if (GradingFamily.ParentFeatureLines.Count == 1 && results.Count != 0)
                 {
                     ObjectId oid = Application.DocumentManager.MdiActiveDocument.Database.GetObjectId(false, results[0], 0);
-                    using (FeatureLine parent = oid.GetObject(OpenMode.ForRead) as FeatureLine)
+                    using (Transaction tr = oid.Database.TransactionManager.StartTransaction())
                     {
+                        FeatureLine parent = tr.GetObject(oid, OpenMode.ForRead) as FeatureLine;
                         //return the length along the parent line
                         double roundedLength = Math.Truncate(parent.Length2D * 100) / 100;
                         GradingFamily.MaxRange = roundedLength;
+                        tr.Commit();
                     }
                 }
                 else
