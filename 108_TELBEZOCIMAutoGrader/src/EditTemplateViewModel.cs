@@ -780,6 +780,27 @@ namespace TELBEZO.CIM.AutoGrader
                             parentWindow.btnRun.IsEnabled = false;
                             parentWindow.btnSaveAndClose.IsEnabled = false;
                             parentWindow.btnCancel.IsEnabled = false;
+                            if(GradingFamily.SelectedFilterOption == FilterSelectionEnum.Filter)
+                            {
+                                // With a filter the parents are found again at run time, so lines
+                                // added or changed in the drawing since the last pick are
+                                // included.
+                                GradingFamily.ParentFeatureLines.Clear();
+
+                                FilterOptionSettingsWrapper.UpdateFilterSettingsModel(GradingFamily.FilterOptionSettings);
+                                var filteredLines = AutoGrader.GetFeatureLinesUsingFilter(GradingFamily.FilterOptionSettings, GradingFamily.FamilyGuid, GradingFamily.FamilyName, false);
+                                GradingFamily.ParentFeatureLines = filteredLines;
+
+                                GradingFamily.StationOptionSettings.ParentLineStationObjects = StationOptionSettingsWrapper.CreateListOfParentLineStationObjects(GradingFamily, filteredLines);
+                                if (GradingFamily.SelectedStationingOption == StationingSelectionEnum.Full)
+                                {
+                                    GradingFamily.StationOptionSettings.ParentLineStationObjects = AutoGrader.GetParentLineStationObjects(GradingFamily.StationOptionSettings, double.NaN, double.NaN);
+                                }
+                                else
+                                {
+                                    GradingFamily.StationOptionSettings.ParentLineStationObjects = AutoGrader.GetParentLineStationObjects(GradingFamily.StationOptionSettings, GradingFamily.MinRange, GradingFamily.MaxRange);
+                                }
+                            }
                             if(GradingFamily.SelectedStationingOption == StationingSelectionEnum.Range)
                             {
                                 // Stations outside the range are dropped before the model is
@@ -817,15 +838,6 @@ namespace TELBEZO.CIM.AutoGrader
                             
                             if(GradingFamily.SelectedFilterOption == FilterSelectionEnum.Filter)
                             {
-                                // With a filter the parents are found again at run time, so lines
-                                // added or changed in the drawing since the last pick are
-                                // included.
-                                GradingFamily.ParentFeatureLines.Clear();
-
-                                FilterOptionSettingsWrapper.UpdateFilterSettingsModel(GradingFamily.FilterOptionSettings);
-                                var filteredLines = AutoGrader.GetFeatureLinesUsingFilter(GradingFamily.FilterOptionSettings, GradingFamily.FamilyGuid, GradingFamily.FamilyName, false);
-                                GradingFamily.ParentFeatureLines = filteredLines;
-
                                 // The new count is compared with the old one before it is stored,
                                 // so the user is told when the number of lines to draw has
                                 // changed.
