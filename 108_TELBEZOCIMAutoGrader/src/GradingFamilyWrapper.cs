@@ -137,7 +137,7 @@ namespace TELBEZO.CIM.AutoGrader
             // Breakline Settings
             if (model.BreaklineSettings == null)
             {
-                BreaklineSettings breaklineSettings = new BreaklineSettings();
+                model.BreaklineSettings = new BreaklineSettings();
 
             }
             BreaklineSettings = new BreaklineSettingsWrapper(model.BreaklineSettings);
@@ -1812,7 +1812,7 @@ namespace TELBEZO.CIM.AutoGrader
                             {
                                 if (line.Slope != 0)
                                 {
-                                    nextPoint.X = x + Math.Abs((y - line.Elevation) * 100 / line.Slope);
+                                    nextPoint.X = x - Math.Abs((y - line.Elevation) * 100 / line.Slope);
                                 }
                                 else
                                 {
