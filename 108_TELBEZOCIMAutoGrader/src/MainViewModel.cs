@@ -583,7 +583,9 @@ namespace TELBEZO.CIM.AutoGrader
                                                 child.TargetLines = AutoGrader.RemoveInvalidObjectIdsFromHandles(child.TargetLines);
                                             } else if (child.SelectedTargetSetting == new Handle(1))
                                             {
-                                                child.TargetLines = AutoGrader.GetFeatureLinesFromFilter(child.FilterOptionSettings, Guid.Empty, null);
+                                                child.TargetLines = child.SelectedMethod == MethodSelectionEnum.SlopeToPolyline
+                                                    ? AutoGrader.GetPolylinesFromFilter(child.FilterOptionSettings, Guid.Empty, null)
+                                                    : AutoGrader.GetFeatureLinesFromFilter(child.FilterOptionSettings, Guid.Empty, null);
                                             }
                                         }
                                     }
@@ -1572,9 +1574,11 @@ namespace TELBEZO.CIM.AutoGrader
                 List<string> errorList = new List<string>();
                 foreach (GradingFamilyWrapper gradingFamily in GradingFamilies)
                 {
-                    // Unlike the single run, parents are always pruned as drawing picks first, and
-                    // filtered parents are recomputed only after validation passes.
-                    gradingFamily.ParentFeatureLines = AutoGrader.RemoveInvalidObjectIdsFromHandles(gradingFamily.ParentFeatureLines);
+                    // Filtered parents are recomputed from the filter before the parent check, and
+                    // other parents are pruned of stale handles.
+                    gradingFamily.ParentFeatureLines = gradingFamily.SelectedFilterOption == FilterSelectionEnum.Filtered
+                        ? AutoGrader.GetFeatureLinesFromFilter(gradingFamily.FilterOptionSettings, gradingFamily.FamilyGuid, gradingFamily.FamilyName)
+                        : AutoGrader.RemoveInvalidObjectIdsFromHandles(gradingFamily.ParentFeatureLines);
 
                     if (gradingFamily.ParentFeatureLines.Count > 0)
                     {
@@ -1660,7 +1664,9 @@ namespace TELBEZO.CIM.AutoGrader
                                             }
                                             else if (child.SelectedTargetSetting == new Handle(1))
                                             {
-                                                child.TargetLines = AutoGrader.GetFeatureLinesFromFilter(child.FilterOptionSettings, Guid.Empty, null);
+                                                child.TargetLines = child.SelectedMethod == MethodSelectionEnum.SlopeToPolyline
+                                                    ? AutoGrader.GetPolylinesFromFilter(child.FilterOptionSettings, Guid.Empty, null)
+                                                    : AutoGrader.GetFeatureLinesFromFilter(child.FilterOptionSettings, Guid.Empty, null);
                                             }
                                         }
                                     }
@@ -1843,7 +1849,8 @@ namespace TELBEZO.CIM.AutoGrader
                         // Any failure here, such as a handle missing from this drawing, is caught
                         // and treated as a missing surface, so the family's surface is cleared.
                         ObjectId surfaceId = db.GetObjectId(false, family.SelectedSurface, 0);
-                        using (TinSurface surface = surfaceId.GetObject(OpenMode.ForWrite) as TinSurface)
+                        using (Transaction tr = db.TransactionManager.StartOpenCloseTransaction())
+                        using (TinSurface surface = tr.GetObject(surfaceId, OpenMode.ForRead) as TinSurface)
                         {
                             foreach (ComboBoxItemSurface item in surfaces)
                             {
@@ -1863,7 +1870,10 @@ namespace TELBEZO.CIM.AutoGrader
                     }
                 }
 
-                ValidateChildLineSettings(family.DefaultChildLineTemplate, surfaces, styles, layers, sites);
+                if (family.DefaultChildLineTemplate != null)
+                {
+                    ValidateChildLineSettings(family.DefaultChildLineTemplate, surfaces, styles, layers, sites);
+                }
                 foreach (ChildFeatureLineWrapper child in family.ChildFeatureLines)
                 {
                     ValidateChildLineSettings(child, surfaces, styles, layers, sites);
