@@ -179,9 +179,9 @@ namespace TELBEZO.CIM.AutoGrader
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                // The stored flag can be true only when SuppressCancel is also true; any other
+                // The stored flag can be true only when SuppressCancel is false; any other
                 // assignment stores false.
-                _cancel = value && SuppressCancel;
+                _cancel = value && !SuppressCancel;
             }
         }
 
