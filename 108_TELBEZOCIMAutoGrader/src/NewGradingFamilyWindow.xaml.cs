@@ -67,7 +67,7 @@ namespace TELBEZO.CIM.AutoGrader
                 RadioButton selectedRadioBtn = e.OriginalSource as RadioButton;
                 if (selectedRadioBtn.Name == "rdParallel")
                 {
-                    // Relative paths resolve against the application base, so the Images folder
+                    // Relative paths resolve against this assembly's folder on disk, so the Images folder
                     // must sit two levels up from it or loading fails and the error is reported.
                     this.ImagePath = "..\\..\\Images\\ParallelContourSystem.PNG";
                 }
@@ -85,7 +85,8 @@ namespace TELBEZO.CIM.AutoGrader
                 // pair throws.
                 BitmapImage bitmap = new BitmapImage();
                 bitmap.BeginInit();
-                bitmap.UriSource = new Uri(this.ImagePath, UriKind.Relative);
+                string baseFolder = System.IO.Path.GetDirectoryName(typeof(NewGradingFamilyWindow).Assembly.Location);
+                bitmap.UriSource = new Uri(System.IO.Path.GetFullPath(System.IO.Path.Combine(baseFolder, this.ImagePath)), UriKind.Absolute);
                 bitmap.EndInit();
                 this.previewImage.Source = bitmap;
             }
