@@ -527,31 +527,30 @@ namespace TELBEZO.CIM.AutoGrader
                             {
                                 List<double> slicedSubLineStationValues = this.SlicedSublinesLenStations.Keys.ElementAt(i).StationValues.ToList();
                                 // The duplicate check and the insert position both come from the
-                                // sliced snapshot, not from the live StationValues list that
-                                // receives the value.
-                                if (!slicedSubLineStationValues.Contains(stationModelData.StationValue))
+                                // live StationValues list that receives the value.
+                                if (!sStationObject.StationValues.Contains(stationModelData.StationValue))
                                 {
-                                    // When the snapshot is empty, the value is simply appended to
-                                    // the live list.
-                                    if (slicedSubLineStationValues.Count == 0)
+                                    // When the live list is empty, the value is simply appended.
+                                    if (sStationObject.StationValues.Count == 0)
                                     {
                                         sStationObject.StationValues.Add(stationModelData.StationValue);
                                     }
                                     else
                                     {
-                                        // The position of the first larger snapshot entry is used
-                                        // as the insert index in the live list. If no entry is
-                                        // larger, the value is appended after the last one.
-                                        for (int a = 0; a < slicedSubLineStationValues.Count; a++)
+                                        // The value goes before the first larger entry in the live
+                                        // list. If no entry is larger, the value is appended after
+                                        // the last one.
+                                        for (int a = 0; a < sStationObject.StationValues.Count; a++)
                                         {
-                                                if (slicedSubLineStationValues[a] > stationModelData.StationValue)
+                                                if (sStationObject.StationValues[a] > stationModelData.StationValue)
                                                 {
                                                     sStationObject.StationValues.Insert(a, stationModelData.StationValue);
                                                     break;
                                                 }
-                                                else if (a == slicedSubLineStationValues.Count - 1)
+                                                else if (a == sStationObject.StationValues.Count - 1)
                                                 {
                                                     sStationObject.StationValues.Add(stationModelData.StationValue);
+                                                    break;
                                                 }
                                         }
 
