@@ -1094,9 +1094,8 @@ namespace TELBEZO.SELTEVIA.AutoGrader
          // Clear Errors.
          this.RemoveErrors("GradingChildName");
          // Each error is mirrored into the parent family, so the family can report an invalid
-         // child. Clearing the parent's key also clears a message that came from a sibling under
-         // the same key.
-         if (this.ParentGradingFamily != null)
+         // child. The parent's key is kept while a sibling still has a blank name.
+         if (this.ParentGradingFamily != null && !this.ParentGradingFamily.ChildFeatureLines.Any(l => l != this && string.IsNullOrEmpty(l.GradingChildName)))
          {
             this.ParentGradingFamily.RemoveErrors("GradingChildName");
          }
@@ -1324,8 +1323,7 @@ namespace TELBEZO.SELTEVIA.AutoGrader
       /// <returns>The converted ChildFeatureLine</returns>
       public static ChildFeatureLine ConvertFromChildFeatureLineWrapperToModel(ChildFeatureLineWrapper wrapper)
       {
-         // This single-item conversion copies fewer filter fields than the collection conversion:
-         // object description and site are left at their defaults.
+         // This single-item conversion copies the same filter fields as the collection conversion.
          var filterOptionSettings = wrapper.FilterOptionSettings;
 
          ChildFeatureLine childFeatureLine = new ChildFeatureLine
@@ -1344,11 +1342,15 @@ namespace TELBEZO.SELTEVIA.AutoGrader
                IncludeLayer = filterOptionSettings.IncludeLayer,
                IncludeLayerDescription = filterOptionSettings.IncludeLayerDescription,
                IncludeName = filterOptionSettings.IncludeName,
+               IncludeObjectDescription = filterOptionSettings.IncludeObjectDescription,
                IncludeStyle = filterOptionSettings.IncludeStyle,
+               IncludeSite = filterOptionSettings.IncludeSite,
                ExcludeLayer = filterOptionSettings.ExcludeLayer,
                ExcludeLayerDescription = filterOptionSettings.ExcludeLayerDescription,
                ExcludeName = filterOptionSettings.ExcludeName,
-               ExcludeStyle = filterOptionSettings.ExcludeStyle
+               ExcludeObjectDescription = filterOptionSettings.ExcludeObjectDescription,
+               ExcludeStyle = filterOptionSettings.ExcludeStyle,
+               ExcludeSite = filterOptionSettings.ExcludeSite
             },
             TargetLines = wrapper.TargetLines,
             DaylightFrequencySettings = DaylightFrequencySettingsWrapper.ConvertFromDaylightFrequencySettingsWrapperToModel(wrapper.DaylightFrequencySettings),
@@ -1418,7 +1420,7 @@ namespace TELBEZO.SELTEVIA.AutoGrader
 
          // Strips all whitespace first, then the character class drops commas, apostrophes,
          // spaces, percent signs and colons, so "1,250.5 %" becomes "1250.5". An empty result is
-         // reported as blank, but it still reaches double.Parse below.
+         // reported as blank and returns zero.
          string distanceString = Regex.Replace(Regex.Replace(value, @"\s+", string.Empty), @"[',' , ' ', '%' ,':']*", string.Empty);
 
          if (distanceString == string.Empty)
@@ -1428,6 +1430,8 @@ namespace TELBEZO.SELTEVIA.AutoGrader
             {
                this.ParentGradingFamily.AddError("DistanceCellValue", Enums.ErrorMessageEnum.BLANKCHILDDISTANCE);
             }
+
+            return 0;
          }
 
          // Rounded to two places before the range check, so an input of 0.004 becomes 0 and is
@@ -1524,7 +1528,7 @@ namespace TELBEZO.SELTEVIA.AutoGrader
          // here.
          if (this.SelectedMethod == MethodSelectionEnum.SlopeAndDistance || this.SelectedMethod == MethodSelectionEnum.SlopeToEnd || this.SelectedMethod == MethodSelectionEnum.SlopeToPolyline)
          {
-            if (slopeIsNegative)
+            if (slopeIsNegative && slopePercent > 0)
             {
                slopePercent = slopePercent * -1.0;
             }
@@ -1549,7 +1553,7 @@ namespace TELBEZO.SELTEVIA.AutoGrader
 
          double elevationValue = 0;
 
-         // A minus anywhere in the raw text negates the result after parsing.
+         // A minus anywhere in the raw text makes a positive parsed result negative.
          bool slopeIsNegative = value.Contains('-');
 
          // The same cleanup as the distance cell: whitespace, commas, apostrophes, percent signs
@@ -1563,12 +1567,14 @@ namespace TELBEZO.SELTEVIA.AutoGrader
             {
                this.ParentGradingFamily.AddError("ElevationCellValue", Enums.ErrorMessageEnum.BLANKCHILDELEVATION);
             }
+
+            return elevationValue;
          }
 
-          // Rounded to two places; the blank case above still falls through to this parse.
+          // Rounded to two places.
           elevationValue = Math.Round(double.Parse(elevationString), 2);
 
-         if (slopeIsNegative)
+         if (slopeIsNegative && elevationValue > 0)
          {
             elevationValue = elevationValue * -1.0;
          }
@@ -1601,6 +1607,8 @@ namespace TELBEZO.SELTEVIA.AutoGrader
             {
                this.ParentGradingFamily.AddError("DegreesOfRotationCellValue", "A Degrees of Rotation Value is Blank.");
             }
+
+            return degreesOfRotationValue;
          }
 
          degreesOfRotationValue = Math.Round(double.Parse(degreesOfRotationString), 2);
