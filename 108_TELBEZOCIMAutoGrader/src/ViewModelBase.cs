@@ -202,10 +202,11 @@ namespace TELBEZO.CIM.AutoGrader
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnProgressChanged(object sender, ProgressEventArgs args)
 		{
+			bool cancel = (args.Cancellable && CancelRequested);
 			UpdateProgressState(args.ProgressPercent, args.ProgressMessage, args.ProgressDetail, args.ForceUIUpdate, args.Cancellable);
 			// The sender sees Cancel only when its run allows cancelling, so a cancel click never
 			// stops a run that cannot be cancelled.
-			args.Cancel = (args.Cancellable && CancelRequested);
+			args.Cancel = cancel;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
