@@ -403,8 +403,9 @@ namespace TELBEZO.CIM.AutoGrader.Windows
             {
                 string filename = dlg.FileName;
                 // The save dialog serves as a folder picker. Removing the placeholder file name
-                // leaves the folder with its trailing separator, e.g. "C:\Fam\Select a folder"
-                // becomes "C:\Fam\".
+                // and the filter extension leaves the folder with its trailing separator, e.g.
+                // "C:\Fam\Select a folder.directory" becomes "C:\Fam\".
+                filename = filename.Replace("Select a folder.directory", "");
                 filename = filename.Replace("Select a folder", "");
                 filename = filename.Replace("Json files (*.json)|*.json", "");
                 if (!Directory.Exists(filename))
@@ -488,7 +489,7 @@ namespace TELBEZO.CIM.AutoGrader.Windows
                 //// 11 Bend Angle Value Int
                 UserSettings.Default.BendAngleValue = double.Parse(this.txtBendAngleValue.Text);
                 // Save User settings ;)
-                Settings.Default.Save();
+                UserSettings.Default.Save();
                 // Setting DialogResult tells a ShowDialog caller that the options were accepted.
                 // Cancel sets false for the same purpose.
                 this.DialogResult = true;
@@ -513,11 +514,11 @@ namespace TELBEZO.CIM.AutoGrader.Windows
                     textbox.BorderBrush = System.Windows.Media.Brushes.Gray;
                     textbox.ToolTip = null;
                     double lineDistanceValue = -1.0;
-                    // Everything except digits and dots is stripped before parsing. A minus sign
-                    // is removed too, so "-5" becomes "5" and passes. "1,5" becomes "15". Text
-                    // that ends up empty, or has several dots like "1.2.3", fails TryParse and is
-                    // flagged.
-                    string cleanDistanceValue = System.Text.RegularExpressions.Regex.Replace(textbox.Text, @"[^\d.]", "");
+                    // Everything except digits, dots and commas is stripped before parsing. A minus
+                    // sign is removed too, so "-5" becomes "5" and passes. Commas are kept so a
+                    // decimal comma survives. Text that ends up empty, or has several dots like
+                    // "1.2.3", fails TryParse and is flagged.
+                    string cleanDistanceValue = System.Text.RegularExpressions.Regex.Replace(textbox.Text, @"[^\d.,]", "");
                     textbox.Text = cleanDistanceValue;
                     if (double.TryParse(textbox.Text, out lineDistanceValue))
                     {
@@ -543,7 +544,7 @@ namespace TELBEZO.CIM.AutoGrader.Windows
                     textbox.BorderBrush = System.Windows.Media.Brushes.Gray;
                     textbox.ToolTip = null;
                     double curveDistanceValue = -1.0;
-                    string cleanDistanceValue = System.Text.RegularExpressions.Regex.Replace(textbox.Text, @"[^\d.]", "");
+                    string cleanDistanceValue = System.Text.RegularExpressions.Regex.Replace(textbox.Text, @"[^\d.,]", "");
                     textbox.Text = cleanDistanceValue;
                     if (double.TryParse(textbox.Text, out curveDistanceValue))
                     {
@@ -567,7 +568,7 @@ namespace TELBEZO.CIM.AutoGrader.Windows
                     textbox.BorderBrush = System.Windows.Media.Brushes.Gray;
                     textbox.ToolTip = null;
                     double bendAngleValue = -1.0;
-                    string cleanDistanceValue = System.Text.RegularExpressions.Regex.Replace(textbox.Text, @"[^\d.]", "");
+                    string cleanDistanceValue = System.Text.RegularExpressions.Regex.Replace(textbox.Text, @"[^\d.,]", "");
                     textbox.Text = cleanDistanceValue;
                     if (double.TryParse(textbox.Text, out bendAngleValue))
                     {
