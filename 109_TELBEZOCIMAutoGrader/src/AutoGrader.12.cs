@@ -72,6 +72,7 @@ namespace TELBEZO.CIM.AutoGrader
 
                                     bulges.Add(i, vertFL.GetBulge(i));
                                 }
+                                vertFL.Dispose();
                             }
                             // The polyline carries only plan geometry (X, Y, bulge). Elevations
                             // are copied onto the new feature line afterwards.
@@ -226,6 +227,7 @@ namespace TELBEZO.CIM.AutoGrader
                                 }
                                 bulges.Add(i, vertFL.GetBulge(i));
                             }
+                            vertFL.Dispose();
                         }
 
                         // Unlike CombineLines, no extra start-point vertex is appended here.
@@ -389,6 +391,7 @@ namespace TELBEZO.CIM.AutoGrader
 
                                 bulges.Add(i, vertFL.GetBulge(i));
                             }
+                            vertFL.Dispose();
                         }
 
                         Polyline poly = new Polyline();
