@@ -156,7 +156,7 @@ namespace TELBEZO.CIM.AutoGrader
                             ed.Command(LanguageHelper.GetValueForKey((int)LanguageKeywordsEnum.COM_FLPROJECTTO), offsetDist, newCorridor.ObjectId, nextCorridorPosition, 0, "");
 
                             //find initial generated feature line
-                            List<ObjectId> initialGeneratedFeatureLines = acBlkTblRec.Cast<ObjectId>().Where(objId => objId.GetObject(OpenMode.ForRead) is FeatureLine).ToList().Except(GetExistingFeatureLineIds()).ToList();
+                            List<ObjectId> initialGeneratedFeatureLines = acBlkTblRec.Cast<ObjectId>().Where(objId => objId != ftLineChildID && objId.GetObject(OpenMode.ForRead) is FeatureLine).ToList().Except(GetExistingFeatureLineIds()).ToList();
                             if (child.DaylightFrequencySettings.InsertAtSplit)
                             {
 
