@@ -133,6 +133,10 @@ namespace TELBEZO.CIM.AutoGrader
                     {
                         keepDirection = false;
                     }
+                    else if (childLine.SelectedSide == ChildSideSelectionEnum.Right)
+                    {
+                        keepDirection = true;
+                    }
                     else
                     {
                         bool counterClockwise = IsCounterClockwise(parentLine);
