@@ -364,7 +364,7 @@ namespace TELBEZO.CIM.AutoGrader
 
                         Point3d pt = CloneFeatureLine.GetTrueCentroid(true);
                         Point3d env = (Point3d)Application.GetSystemVariable("VIEWCTR");
-                        var np = pt.TransformBy(editor.CurrentUserCoordinateSystem);
+                        var np = pt;
                         using (var current = lck.GetObject(currentFeatureline.ObjectId, OpenMode.ForRead) as Curve)
                         {
                             Vector3d normal = Vector3d.ZAxis;
@@ -372,7 +372,7 @@ namespace TELBEZO.CIM.AutoGrader
                             {
                                 var plane = clonePoly.GetPlane();
                                 normal = plane.Normal;
-                                np = np.Project(plane, env.GetAsVector());
+                                np = np.OrthoProject(plane);
                             }
                             var ClosestPt = current.GetClosestPointTo(np, false);
                             // Moving 0.01 back from the end point keeps the derivative taken at an
