@@ -33,8 +33,8 @@ namespace TELBEZO.CIM.AutoGrader
     {
 
         /// <summary>
-        /// These statics are shared by every open drawing, so the site cache holds names from
-        /// whichever drawing filled it first.
+        /// These statics are shared by every open drawing; the site cache records the drawing
+        /// that filled it.
         /// </summary>
         static List<ObjectId> selectedObjectIds;
         /// <summary>
@@ -42,6 +42,7 @@ namespace TELBEZO.CIM.AutoGrader
         /// GetFeatureLineAutoGraderSites both dereference it.
         /// </summary>
         static List<string> _elevationSites;
+        static Database _elevationSitesDb;
         internal static StorageBag storageBag;
 
         public static CivilDocument civilDoc => CivilApplication.ActiveDocument;
@@ -234,12 +235,13 @@ namespace TELBEZO.CIM.AutoGrader
                             // An erased record can only be opened with openErased: true.
                             LayerTableRecord ltr = tr.GetObject(layerID, OpenMode.ForWrite, openErased: true) as LayerTableRecord;
                             ltr.Erase(false);
+                            tr.Commit();
                         }
 
 
 
-                        // This returns false without reaching Commit, so the outcome depends only
-                        // on the layer name already being in the table.
+                        // This returns false, so the outcome depends only on the layer name
+                        // already being in the table.
                         return createdLayer;
                     }
 
@@ -345,9 +347,9 @@ namespace TELBEZO.CIM.AutoGrader
 
         public static List<string> GetFeatureLineAutoGraderSites()
         {
-            // Once the cache has any entry, the drawing is not read again, and sites added by
-            // other means do not appear.
-            if (ElevationSites.Count != 0)
+            // Once the cache has any entry for the active drawing, the drawing is not read again,
+            // and sites added by other means do not appear.
+            if (ElevationSites.Count != 0 && _elevationSitesDb == Application.DocumentManager.MdiActiveDocument.Database)
             {
                 // A copy is returned so callers cannot change the cache.
                 return new List<string>(ElevationSites);
@@ -372,6 +374,7 @@ namespace TELBEZO.CIM.AutoGrader
             // When the drawing has no sites the cache stays empty, so the next call queries the
             // drawing again.
             ElevationSites = new List<String>(siteList);
+            _elevationSitesDb = Application.DocumentManager.MdiActiveDocument.Database;
             return siteList;
         }
     }
