@@ -647,7 +647,7 @@ namespace TELBEZO.CIM.AutoGrader
                     else if(newFamilyWrapper.ParentFeatureLines.Count != newFamilyWrapper.StationOptionSettings.ParentLineStationObjects.Count)
                     {
                         //remove unneeded handles
-                        for(int i = 0; i < newFamilyWrapper.StationOptionSettings.ParentLineStationObjects.Count; i++)
+                        for(int i = newFamilyWrapper.StationOptionSettings.ParentLineStationObjects.Count - 1; i >= 0; i--)
                         {
                             ParentLineStationObject currObj = newFamilyWrapper.StationOptionSettings.ParentLineStationObjects[i];
                             if (!newFamilyWrapper.ParentFeatureLines.Contains(currObj.ParentLineHandle))
@@ -2832,7 +2832,10 @@ namespace TELBEZO.CIM.AutoGrader
                 }
 
                 //check SURFACE ON CHILD FEATURE LINES
-                ValidateChildFilters(family.DefaultChildLineTemplate, surfaceList, FLStyleList, layerList, siteList);
+                if (family.DefaultChildLineTemplate != null)
+                {
+                    ValidateChildFilters(family.DefaultChildLineTemplate, surfaceList, FLStyleList, layerList, siteList);
+                }
 
                 foreach (ChildFeatureLineWrapper child in family.ChildFeatureLines)
                 {
