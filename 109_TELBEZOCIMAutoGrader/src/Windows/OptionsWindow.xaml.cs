@@ -545,9 +545,9 @@ namespace TELBEZO.CIM.AutoGrader.Windows
                 UserSettings.Default.InsertAtBends = chkBends.IsChecked.GetValueOrDefault();
                 UserSettings.Default.BendAngleValue = double.Parse(txtBendAngleValue.Text);
 
-                // The values above are written to UserSettings.Default, but the save call is made
-                // on Settings.Default.
-                Settings.Default.Save();
+                // The values above are written to UserSettings.Default, and the save call is made
+                // on UserSettings.Default.
+                UserSettings.Default.Save();
 
                 DialogResult = true;
                 Close();
