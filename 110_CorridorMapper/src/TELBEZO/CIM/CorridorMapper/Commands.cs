@@ -1484,7 +1484,7 @@ namespace TELBEZO.CIM.CorridorMapper
                     SubassemblyTargetInfo target = targets.FirstOrDefault(
                         ti => targetDataMatchesSubassemblyTargetInfo(assemblyGroupName, assemblyName, typeName, ti));
 
-                    potentialTargetIds = identifyTargetsOnSameSide(
+                    potentialTargetIds = target == null ? objIds : identifyTargetsOnSameSide(
                         adTransaction, corridor, allPointsInRegion, mappingDataBaseline, mappingDataRegion, target, objIds);
                 }
             }
