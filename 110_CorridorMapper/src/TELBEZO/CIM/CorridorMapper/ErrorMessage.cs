@@ -193,7 +193,7 @@ namespace TELBEZO.CIM.CorridorMapper
 
 
 
-            this.textLabel.MaximumSize = new Size(0x178, 13);
+            this.textLabel.MaximumSize = new Size(0x178, 0);
 
 
 
