@@ -823,14 +823,14 @@ namespace TELBEZO.CIM.CorridorMapper.Classes
 
         /// <summary>
         /// Surfaces whose name equals one of this corridor's surfaces are removed from the
-        /// collection. Removal happens while the same collection is being enumerated.
+        /// collection. Enumeration runs over a copy, so removal does not disturb it.
         /// </summary>
         static void removeSurfaceInCorridor(ObjectId corridorId, ref ObjectIdCollection corridorSurfaces)
         {
             using (Transaction acTrans = BeginTransaction())
             {
                 Autodesk.Civil.DatabaseServices.Corridor mainCorr = acTrans.GetObject(corridorId, OpenMode.ForRead) as Autodesk.Civil.DatabaseServices.Corridor;
-                foreach (ObjectId id in corridorSurfaces)
+                foreach (ObjectId id in corridorSurfaces.Cast<ObjectId>().ToList())
                 {
                     Autodesk.Civil.DatabaseServices.Entity obj = acTrans.GetObject(id, OpenMode.ForRead) as Autodesk.Civil.DatabaseServices.Entity;
                     // Here we going to see which of these surfaces are in this corridor:
