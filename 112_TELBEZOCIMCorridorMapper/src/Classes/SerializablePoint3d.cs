@@ -5,8 +5,11 @@ namespace TELBEZO.CIM.CorridorMapper.Classes {
 
   [Newtonsoft.Json.JsonObject]
   public class SerializablePoint3d {
+    [JsonProperty]
     readonly double X;
+    [JsonProperty]
     readonly double Y;
+    [JsonProperty]
     readonly double Z;
 
     /// <summary>
