@@ -1143,6 +1143,7 @@ namespace TELBEZO.CIM.CorridorMapper.Forms
             StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             Text = "";
             Shown += new System.EventHandler(FormShown);
+            FormClosing += new System.Windows.Forms.FormClosingEventHandler(MapperLFSWizardFormClosing);
             layerNameGroupBox.ResumeLayout(false);
             layerNameGroupBox.PerformLayout();
             toolStrip1.ResumeLayout(false);
