@@ -160,6 +160,11 @@ namespace TELBEZO.CIM.CorridorMapper.Forms
         private void AllButton_Click(object sender, EventArgs e)
         {
             // Every line in the returned list gets the same selected name.
+            if (this.lb_layers.SelectedItem == null)
+            {
+                MessageBox.Show(strData.SelectLayerMessage, strData.MessageTitle, MessageBoxButtons.OK);
+                return;
+            }
             List<ObjectId> sortedFeatureLines = Commands.GetSortedFeatureLines(false);
 
             string FeatureLineName = this.lb_layers.SelectedItem.ToString();
@@ -191,6 +196,11 @@ namespace TELBEZO.CIM.CorridorMapper.Forms
         {
             // The one-by-one path accepts exactly one feature line. Zero or several only produce a
             // message, with no rename.
+            if (this.lb_layers.SelectedItem == null)
+            {
+                MessageBox.Show(strData.SelectLayerMessage, strData.MessageTitle, MessageBoxButtons.OK);
+                return;
+            }
             List<ObjectId> sortedFeatureLines = Commands.GetSortedFeatureLines(true);
 
             string FeatureLineName = this.lb_layers.SelectedItem.ToString();
