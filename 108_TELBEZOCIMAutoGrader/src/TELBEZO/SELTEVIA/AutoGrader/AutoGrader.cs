@@ -437,7 +437,6 @@ namespace TELBEZO.SELTEVIA.AutoGrader
                                             if (pass == true)
                                             {
                                                 nearestPt = tupMPt;
-                                                latestBndry2d.Add(tupMPt);
                                                 crossingBoundaries.Add(myLine);
                                                 break;
                                             }
@@ -648,6 +647,7 @@ namespace TELBEZO.SELTEVIA.AutoGrader
                             {
                                 // if all 3 points are on the same line, re-plug operation with first minimum Y point but remove the polyline that does not work
                                 lPolylineEntity.Erase();
+                                lObjId = default(ObjectId);
                                 // i carries this count to the next outer pass. done stays false,
                                 // so tracing restarts 3 candidates wider.
                                 i = maxExpandPoints;
