@@ -129,13 +129,18 @@ namespace TELBEZO.CIM.AutoGrader
                     }
                     else
                     {
-                        // Every other picked object ends up here, so the prompt's allowed classes
-                        // must keep this to feature lines. Otherwise the cast gives null.
+                        // Every other picked object ends up here. With a flag set and kind not "layer"
+                        // or "description" the prompt has no class filter, so any other object casts
+                        // to null and the result stays empty.
                         ObjectId featureId = feResult.ObjectId;
 
                         using (FeatureLine fl = featureId.GetObject(OpenMode.ForRead) as FeatureLine)
                         {
-                            if (kind == "layer")
+                            if (fl == null)
+                            {
+                                result = string.Empty;
+                            }
+                            else if (kind == "layer")
                             {
                                 result = fl.Layer;
                             }
