@@ -457,9 +457,9 @@ namespace TELBEZO.CIM.AutoGrader
                     {
                         // This is the count of whole intervals that fit. For example, a length of
                         // 105 with an interval of 10 gives 10 stations at 10, 20, up to 100. An
-                        // interval of 0 gives infinity and the loop never ends. A negative
+                        // interval of 0 gives no interval stations. A negative
                         // interval gives a count below zero and no stations.
-                        double amountOfStations = Math.Floor(currentFeatureLine.Length2D / settings.Intervals);
+                        double amountOfStations = settings.Intervals == 0 ? 0 : Math.Floor(currentFeatureLine.Length2D / settings.Intervals);
                         // Starts one interval in, because station 0 is added separately below.
                         double stationWIthGapLoc = (double)settings.Intervals;
                         string name = currentFeatureLine.Name + ": " + currentFeatureLine.StyleName;
@@ -528,7 +528,7 @@ namespace TELBEZO.CIM.AutoGrader
                     double stationWIthGapLoc = (double)settings.Intervals;
                     // Same count as in generateStationsByNumber. For example, a length of 105 with
                     // an interval of 10 checks 10 through 100.
-                    double amountOfStations = Math.Floor(currentFeatureLine.Length2D / settings.Intervals);
+                    double amountOfStations = settings.Intervals == 0 ? 0 : Math.Floor(currentFeatureLine.Length2D / settings.Intervals);
                     string name = currentFeatureLine.Name + ": " + currentFeatureLine.StyleName;
                     ParentLineStationObject tempParentLine = new ParentLineStationObject
                     {
