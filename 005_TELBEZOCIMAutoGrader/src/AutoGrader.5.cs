@@ -384,7 +384,7 @@ namespace TELBEZO.CIM.AutoGrader
                         // length of 125 with an interval of 20 gives Floor(6.25) = 6, so the
                         // stations added are 20, 40, 60, 80, 100 and 120. The end of the line at
                         // 125 is not added.
-                        double sectionLength = Math.Floor(parentLine.Length2D / stationOptionSettings.Intervals);
+                        double sectionLength = stationOptionSettings.Intervals == 0 ? 0 : Math.Floor(parentLine.Length2D / stationOptionSettings.Intervals);
                         // The first added station is one interval in. Station 0 is handled
                         // separately after the loop.
                         double nextStation = stationOptionSettings.Intervals;
@@ -451,7 +451,7 @@ namespace TELBEZO.CIM.AutoGrader
                     // This is the same count as in the add method, so with the same length and
                     // interval it reaches the same set of stations, 20 to 120 in the example of
                     // 125 and 20.
-                    double sectionLength = Math.Floor(parentLine.Length2D / stationOptionSettings.Intervals);
+                    double sectionLength = stationOptionSettings.Intervals == 0 ? 0 : Math.Floor(parentLine.Length2D / stationOptionSettings.Intervals);
                     string displayName = parentLine.Name + " - " + parentLine.StyleName;
                     ParentLineStationObject newStationObj = new ParentLineStationObject() { DisplayName = displayName, ParentLineHandle = pso.ParentLineHandle, ParentLineDisplayName = pso.ParentLineHandle.ToString() + currentLineObjectID.ToString(), StationFormat = formatString, CalculatedStationValues = pso.CalculatedStationValues};
 
