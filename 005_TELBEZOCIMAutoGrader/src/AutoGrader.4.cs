@@ -132,7 +132,7 @@ internal partial class AutoGrader : ProgressReporter
                     // The number of stations is the whole intervals that fit in the plan length. A
                     // length of 95 with an interval of 10 gives 9 stations, at 10 through 90. The
                     // start station 0 is never listed.
-                    var count = Math.Floor(fl.Length2D / gradingFamily.StationOptionSettings.Intervals);
+                    var count = gradingFamily.StationOptionSettings.Intervals == 0 ? 0 : Math.Floor(fl.Length2D / gradingFamily.StationOptionSettings.Intervals);
                     var nextStation = gradingFamily.StationOptionSettings.Intervals;
                     var parentLineDisplayName = fl.Name + " - " + fl.StyleName;
                     var parentLineStationValue = new ParentLineStationObject()
