@@ -223,7 +223,8 @@ namespace TELBEZO.CIM.AutoGrader
                                             if (i == intersectingLines.Count - 1)
                                             {
                                                 // if the range is set, we don't want to process the last intersecting line (it will be 0)
-                                                if (minRange < maxRange)
+                                                // An open line has no wrap-round gap either.
+                                                if (minRange < maxRange || !(fl.Closed || fl.StartPoint == fl.EndPoint))
                                                 {
                                                     break;
                                                 }
@@ -546,8 +547,8 @@ namespace TELBEZO.CIM.AutoGrader
 
                         for (int i = 0; i < objectIdToFilletObjectIdMap.Count; i++)
                         {
-                            ObjectId keyId = objectIdToFilletObjectIdMap.Keys.ElementAt(i);
-                            using (FeatureLine fl = keyId.GetObject(OpenMode.ForWrite) as FeatureLine)
+                            ObjectId copyId = objectIdToFilletObjectIdMap.Values.ElementAt(i);
+                            using (FeatureLine fl = copyId.GetObject(OpenMode.ForWrite) as FeatureLine)
                             {
                                 fl.Erase();
                             }
