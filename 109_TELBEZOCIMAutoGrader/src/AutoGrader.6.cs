@@ -205,8 +205,9 @@ namespace TELBEZO.CIM.AutoGrader
                                             {
                                                 // When the caller gives a normal range where start <
                                                 // end, the range cannot cross the line's end, so no
-                                                // wrap-round midpoint is added.
-                                                if( startStation < endStation )
+                                                // wrap-round midpoint is added. An open line has no
+                                                // wrap-round gap either.
+                                                if( startStation < endStation || !( featureLine.Closed || featureLine.StartPoint == featureLine.EndPoint ) )
                                                     break;
 
                                                 Point3d item3 = tupleList [ index ].Item3;
@@ -509,7 +510,7 @@ namespace TELBEZO.CIM.AutoGrader
 
                         for (int i = 0; i < featureLineDictionary.Count; i++)
                         {
-                            ObjectId tempFLine = featureLineDictionary.Keys.ElementAt(i);
+                            ObjectId tempFLine = featureLineDictionary.Values.ElementAt(i);
 
                             using (FeatureLine tempFeatureLine2dPoly = tempFLine.GetObject(OpenMode.ForWrite) as FeatureLine)
                             {
