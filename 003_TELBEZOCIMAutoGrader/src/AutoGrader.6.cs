@@ -164,8 +164,9 @@ namespace TELBEZO.CIM.AutoGrader
 				                if (options.AddStationsBetweenLines) {
 					                if (i == intersectingLinesData.Count - 1) {
 						                // With an ordinary range where begin < end, no wrap-around
-						                // midpoint is added after the last touching line.
-						                if (begin < end) {
+						                // midpoint is added after the last touching line, nor on an open
+						                // line, which has no wrap-around gap.
+						                if (begin < end || !(parentFeatureLine.Closed || parentFeatureLine.StartPoint == parentFeatureLine.EndPoint)) {
 							                break;
 						                }
 						                Point3d currentLinePoint = intersectingLinesData[i].Item3;
@@ -392,7 +393,7 @@ namespace TELBEZO.CIM.AutoGrader
 				    }
 				    
 				    for (int k = 0; k < parentLineFeatureLines.Count; k++) {
-					    ObjectId parentLine2 = parentLineFeatureLines.Keys.ElementAt(k);
+					    ObjectId parentLine2 = parentLineFeatureLines.Values.ElementAt(k);
 					    using (FeatureLine featureLine2 = parentLine2.GetObject(OpenMode.ForWrite) as FeatureLine)
 					    {
 					    	featureLine2.Erase();
