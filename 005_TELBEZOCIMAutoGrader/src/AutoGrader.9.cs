@@ -403,7 +403,7 @@ namespace TELBEZO.CIM.AutoGrader
                                                     objectIds.Add(parentLineOriginalId);
                                                 }
                                             }
-                                            Point3d transformedStartingPoint = closestParentLinePointToSlopeToLine.TransformBy(ed.CurrentUserCoordinateSystem);
+                                            Point3d transformedStartingPoint = closestParentLinePointToSlopeToLine;
                                             Vector3d dirVect = Vector3d.ZAxis;
                                             Vector3d startingPointVector;
                                             Vector3d tangent;
