@@ -433,7 +433,7 @@ namespace TELBEZO.CIM.AutoGrader
                                                 }
                                             }
 
-                                            Point3d transformedPlanPoint = parentPlanPoint.TransformBy(ed.CurrentUserCoordinateSystem);
+                                            Point3d transformedPlanPoint = parentPlanPoint;
 
                                             Vector3d acrossVector = Vector3d.ZAxis;
                                             Vector3d nearestPointOnParent;
