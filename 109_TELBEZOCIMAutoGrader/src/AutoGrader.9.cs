@@ -362,7 +362,7 @@ namespace TELBEZO.CIM.AutoGrader
                                                 }
                                             }
 
-                                            Point3d snapPoint = station.TransformBy(ed.CurrentUserCoordinateSystem);
+                                            Point3d snapPoint = station;
                                             Vector3d xAxis = Vector3d.ZAxis;
                                             Vector3d vector = Vector3d.ZAxis;
                                             Vector3d tangent = Vector3d.ZAxis;
