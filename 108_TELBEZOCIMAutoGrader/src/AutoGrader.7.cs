@@ -382,7 +382,7 @@ namespace TELBEZO.CIM.AutoGrader
                                                 outputSurfaces.Add(parentLineId);
                                             
                                             Point3d lastPoint = (Point3d)Application.GetSystemVariable("LASTPOINT");
-                                            Point3d worldPoint = finalPoint.TransformBy(ed.CurrentUserCoordinateSystem);
+                                            Point3d worldPoint = finalPoint;
 
                                             // The vertical axis is used as the reference for the
                                             // left/right test below.
