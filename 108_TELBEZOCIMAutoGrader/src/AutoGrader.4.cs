@@ -359,7 +359,7 @@ namespace TELBEZO.CIM.AutoGrader
 						// Stations start at one interval, never 0. For example, a length of 105
 						// with an interval of 10 gives 10 stations, 10 through 100. This assumes a
 						// positive interval.
-						double maxSta = Math.Floor(tempFl.Length2D / gradingFamily.StationOptionSettings.Intervals);
+						double maxSta = gradingFamily.StationOptionSettings.Intervals == 0 ? 0 : Math.Floor(tempFl.Length2D / gradingFamily.StationOptionSettings.Intervals);
 						double tempVal = gradingFamily.StationOptionSettings.Intervals;
 
 						string tempDisplay = tempFl.Name + TELBEZO.Localization.Localize(1298) + tempFl.StyleName;
