@@ -430,7 +430,7 @@ namespace TELBEZO.CIM.AutoGrader
                     using (FeatureLine TempFLine = ParentLine.GetObject(OpenMode.ForRead) as FeatureLine)
                     {
                         //Should be at least one offset bt the 0,+00, but this isn't a requirement, just a suggestion and it should handle it okay if the starting distance is offest
-                        double NumStationsByLength = Math.Floor(TempFLine.Length2D / e.StationOptionSettings.Intervals);
+                        double NumStationsByLength = e.StationOptionSettings.Intervals == 0 ? 0 : Math.Floor(TempFLine.Length2D / e.StationOptionSettings.Intervals);
                         double StartStationByLength = e.StationOptionSettings.Intervals;
                         string FinalFLFormatting = TempFLine.Name + " " + TempFLine.StyleName;
                         // The parent's display name is its handle followed by the ObjectId's
