@@ -275,7 +275,7 @@ namespace TELBEZO.CIM.AutoGrader
                         // Example: a length of 105.3 with an interval of 10 gives Floor(10.53) =
                         // 10 stations, from 10 to 100. A line shorter than one interval gets no
                         // stations.
-                        double totalNumbers = Math.Floor(parentFL.Length2D / gradingFamilyWrapper.StationOptionSettings.Intervals);
+                        double totalNumbers = gradingFamilyWrapper.StationOptionSettings.Intervals == 0 ? 0 : Math.Floor(parentFL.Length2D / gradingFamilyWrapper.StationOptionSettings.Intervals);
                         // Starts at one interval, so 0 is never added as a station.
                         double intervalsValues = gradingFamilyWrapper.StationOptionSettings.Intervals;
                         string DisplayName = parentFL.Name + " - " + parentFL.StyleName;
