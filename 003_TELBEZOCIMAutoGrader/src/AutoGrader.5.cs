@@ -404,7 +404,7 @@ namespace TELBEZO.CIM.AutoGrader
                         // Worked example: with Length2D 105 and Intervals 10, numLines is 10,
                         // which adds stations 10, 20, … 100. Station 105 is not added because the
                         // count is floored.
-                        double numLines = Math.Floor(selectedFeatEnt.Length2D / settingsWrapper.Intervals);
+                        double numLines = settingsWrapper.Intervals == 0 ? 0 : Math.Floor(selectedFeatEnt.Length2D / settingsWrapper.Intervals);
 
                         double num = settingsWrapper.Intervals;
 
@@ -474,7 +474,7 @@ namespace TELBEZO.CIM.AutoGrader
                 using (FeatureLine selectedFeatEnt = myObjId.GetObject(OpenMode.ForRead) as FeatureLine)
                 {
                     double num = settingsWrapper.Intervals;
-                    double numLines = Math.Floor(selectedFeatEnt.Length2D / settingsWrapper.Intervals);
+                    double numLines = settingsWrapper.Intervals == 0 ? 0 : Math.Floor(selectedFeatEnt.Length2D / settingsWrapper.Intervals);
 
                     string featureName = $"{selectedFeatEnt.Name}{fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(992)}{selectedFeatEnt.StyleName}";
 
