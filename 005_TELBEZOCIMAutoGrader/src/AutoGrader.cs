@@ -20,6 +20,8 @@ namespace TELBEZO.CIM.AutoGrader
     {
 
         static public CivilDocument _CivilDoc => CivilApplication.ActiveDocument;
+        // The drawing whose sites _AllSiteNames holds; the statics are shared by every open drawing.
+        static Database _AllSiteNamesDb;
         internal static string DrawingPrecision => Document.Database.Luprec.ToString();
 
         public static void MainMethod(object parameter)
@@ -246,8 +248,7 @@ namespace TELBEZO.CIM.AutoGrader
                 using (LayerTable layerTable = trans.GetObject(db.LayerTableId, OpenMode.ForRead) as LayerTable)
                 {
                     // A layer that already exists, even an erased one that gets unerased here,
-                    // returns false. The early return leaves the using block without Commit, so
-                    // the unerase is not kept.
+                    // returns false.
                     if (layerTable.Has(layerName))
                     {
                         //check to see if layer exists as an erased record and if yes then unerase it
@@ -256,6 +257,7 @@ namespace TELBEZO.CIM.AutoGrader
                         {
                             var layer = (LayerTableRecord)trans.GetObject(layerId, OpenMode.ForWrite, true);
                             layer.Erase(false);
+                            trans.Commit();
                         }
                         return result;
                     }
@@ -318,9 +320,13 @@ namespace TELBEZO.CIM.AutoGrader
                 if (!nameExists)
                 {
                     Site.Create(_CivilDoc, siteName);
-                    // The cached name list is kept in step here so the next
-                    // GetAllSitesAsStringList returns the new site without a rescan.
-                    _AllSiteNames.Add(siteName);
+                    // A filled cache of this drawing is kept in step here so the next
+                    // GetAllSitesAsStringList returns the new site without a rescan. An empty
+                    // one stays empty, so the next read takes every site from the drawing.
+                    if (_AllSiteNames.Count != 0 && _AllSiteNamesDb == Application.DocumentManager.MdiActiveDocument.Database)
+                    {
+                        _AllSiteNames.Add(siteName);
+                    }
                     result = true;
                 }
                 trans.Commit();
@@ -369,9 +375,10 @@ namespace TELBEZO.CIM.AutoGrader
         /// <returns></returns>
         public static List<string> GetAllSitesAsStringList()
         {
-            // A copy is returned, so callers cannot change the cache. An empty cache is treated as
-            // not loaded, so a drawing with no sites is scanned every time.
-            if (_AllSiteNames.Count != 0)
+            // A copy is returned, so callers cannot change the cache. An empty cache, or one of
+            // another drawing, is treated as not loaded, so a drawing with no sites is scanned
+            // every time.
+            if (_AllSiteNames.Count != 0 && _AllSiteNamesDb == Application.DocumentManager.MdiActiveDocument.Database)
             {
                 return new List<string>(_AllSiteNames);
             }
@@ -395,6 +402,7 @@ namespace TELBEZO.CIM.AutoGrader
 
             // The cache gets its own copy, separate from the list that is returned.
             _AllSiteNames = new List<string>(dwgSites);
+            _AllSiteNamesDb = Application.DocumentManager.MdiActiveDocument.Database;
 
             return dwgSites;
         }
