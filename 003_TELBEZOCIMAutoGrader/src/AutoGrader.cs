@@ -31,6 +31,8 @@ namespace TELBEZO.CIM.AutoGrader
         }
 
         private static List<string> _siteNames;
+        // The drawing whose sites _siteNames holds; the statics are shared by every open drawing.
+        private static Database _siteNamesDb;
 
         public static List<string> SiteNames
         {
@@ -315,10 +317,13 @@ namespace TELBEZO.CIM.AutoGrader
                 if (!found)
                 {
                     Site.Create(ActiveCivilDocument, siteName);
-                    // The cached SiteNames list is kept in step with the drawing, so GetSiteNames
-                    // returns the new site without a fresh query. SiteNames must already be
-                    // non-null here.
-                    SiteNames.Add(siteName);
+                    // A filled cache of this drawing is kept in step with it, so GetSiteNames
+                    // returns the new site without a fresh query. A missing or empty one is left
+                    // so, and the next GetSiteNames takes every site from the drawing.
+                    if (SiteNames != null && SiteNames.Count != 0 && _siteNamesDb == Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database)
+                    {
+                        SiteNames.Add(siteName);
+                    }
                     result = true;
                 }
 
@@ -363,8 +368,9 @@ namespace TELBEZO.CIM.AutoGrader
         {
             // Site names are cached after the first query. A copy is returned so that callers
             // cannot change the cache. A drawing with no sites leaves the cache empty, so the
-            // drawing is queried again on every call.
-            if (SiteNames.Count != 0)
+            // drawing is queried again on every call, as it is when the cache was never set or
+            // holds another drawing's sites.
+            if (SiteNames != null && SiteNames.Count != 0 && _siteNamesDb == Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database)
             {
                 return new List<string>(SiteNames);
             }
@@ -388,6 +394,7 @@ namespace TELBEZO.CIM.AutoGrader
 
             // The cache gets its own copy, separate from the list that is returned.
             SiteNames = new List<string>(siteNames);
+            _siteNamesDb = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database;
 
             return siteNames;
         }
