@@ -50,6 +50,8 @@ namespace TELBEZO.CIM.AutoGrader
         /// is used, or that method throws.
         /// </summary>
         static List<string> siteNameList;
+        // The drawing whose sites siteNameList holds; the statics are shared by every open drawing.
+        static Database siteNameListDb;
         public static List<string> getSiteList()
         {
             return siteNameList;
@@ -374,7 +376,7 @@ namespace TELBEZO.CIM.AutoGrader
                     // GetAllSitesNamesRetrieveAllIfNullOrEmpty sees the new site without reading
                     // the drawing again. An empty stored list is left empty so that the next read
                     // takes every site from the drawing. Throws if the stored list was never set.
-                    if (getSiteList().Count != 0)
+                    if (getSiteList().Count != 0 && siteNameListDb == Application.DocumentManager.MdiActiveDocument.Database)
                     {
                         getSiteList().Add(sitename);
                     }
@@ -392,8 +394,9 @@ namespace TELBEZO.CIM.AutoGrader
         public static List<string> GetAllSitesNamesRetrieveAllIfNullOrEmpty()
         {
             // Returns a copy of the stored site names when any exist, so callers cannot change the
-            // stored list. A list that was never set is treated like an empty one.
-            if (getSiteList() != null && getSiteList().Count() != 0)
+            // stored list. A list that was never set, or that holds another drawing's sites, is
+            // treated like an empty one.
+            if (getSiteList() != null && getSiteList().Count() != 0 && siteNameListDb == Application.DocumentManager.MdiActiveDocument.Database)
             {
                 return new List<string>(getSiteList());
             }
@@ -425,6 +428,7 @@ namespace TELBEZO.CIM.AutoGrader
                 }
                 //Store Site List
                 setSiteList(new List<string>(allSites));
+                siteNameListDb = Application.DocumentManager.MdiActiveDocument.Database;
                 return allSites;
             }
         }
