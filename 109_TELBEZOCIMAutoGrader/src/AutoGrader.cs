@@ -291,9 +291,14 @@ namespace TELBEZO.CIM.AutoGrader
                 if (!siteExists)
                 {
                     Site.Create(civilDoc, siteName);
-                    // A site created here is appended to the cache, so later calls to
-                    // GetFeatureLineAutoGraderSites include it without rereading the drawing.
-                    ElevationSites.Add(siteName);
+                    // A site created here is appended to a filled cache of this drawing, so later
+                    // calls to GetFeatureLineAutoGraderSites include it without rereading the
+                    // drawing. A missing or empty cache is left so, and the next call reads every
+                    // site from the drawing.
+                    if (ElevationSites != null && ElevationSites.Count != 0 && _elevationSitesDb == Application.DocumentManager.MdiActiveDocument.Database)
+                    {
+                        ElevationSites.Add(siteName);
+                    }
                     createdSite = true;
                 }
 
@@ -349,7 +354,7 @@ namespace TELBEZO.CIM.AutoGrader
         {
             // Once the cache has any entry for the active drawing, the drawing is not read again,
             // and sites added by other means do not appear.
-            if (ElevationSites.Count != 0 && _elevationSitesDb == Application.DocumentManager.MdiActiveDocument.Database)
+            if (ElevationSites != null && ElevationSites.Count != 0 && _elevationSitesDb == Application.DocumentManager.MdiActiveDocument.Database)
             {
                 // A copy is returned so callers cannot change the cache.
                 return new List<string>(ElevationSites);
