@@ -26,7 +26,7 @@ namespace TELBEZO.CIM.AutoGrader {
     internal partial class AutoGrader : ProgressReporter {
         /// <summary>
         /// Runs every child step against each parent line in one transaction, then adds the chosen
-        /// lines to the surface and builds its boundary after the commit. TARGETDOC is set for the
+        /// lines to the surface and builds its boundary after the commit. OSMODE is set for the
         /// run and restored at the end, so an exception before the last line leaves the changed
         /// value in place.
         /// </summary>
@@ -40,8 +40,8 @@ namespace TELBEZO.CIM.AutoGrader {
             ObjectIdCollection surfaceFeatureIds = new ObjectIdCollection();
 
             // Keep the current value so it can be put back once grading has finished.
-            object targetDoc = Autodesk.AutoCAD.ApplicationServices.Core.Application.GetSystemVariable("TARGETDOC");
-            Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("TARGETDOC", 16512);
+            object targetDoc = Autodesk.AutoCAD.ApplicationServices.Core.Application.GetSystemVariable("OSMODE");
+            Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("OSMODE", 16512);
 
             ProgressEventArgs progress = new ProgressEventArgs(true, false);
 
@@ -265,8 +265,8 @@ namespace TELBEZO.CIM.AutoGrader {
             Utils.FlushGraphics();
             editor.Regen();
 
-            // Restores the TARGETDOC value saved at the start.
-            Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("TARGETDOC", targetDoc);
+            // Restores the OSMODE value saved at the start.
+            Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("OSMODE", targetDoc);
         }
 
     }
