@@ -36,10 +36,10 @@ namespace TELBEZO.CIM.AutoGrader
             bool errorCantFindStartEndPoints = false;
             ObjectIdCollection objIdCollection = new ObjectIdCollection();
 
-            object inputManagerSystemVariable = Autodesk.AutoCAD.ApplicationServices.Core.Application.GetSystemVariable("INPUTHISTORYMODE");
-            // INPUTHISTORYMODE is changed for the whole run, and every exit path must set it back
+            object inputManagerSystemVariable = Autodesk.AutoCAD.ApplicationServices.Core.Application.GetSystemVariable("OSMODE");
+            // OSMODE is changed for the whole run, and every exit path must set it back
             // to the saved value, as the early return below and the end of the method do.
-            Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("INPUTHISTORYMODE", 16512);
+            Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("OSMODE", 16512);
             ProgressEventArgs progArgs = new ProgressEventArgs(true);
 
             // All geometry is created and erased inside this one transaction. The early return
@@ -89,7 +89,7 @@ namespace TELBEZO.CIM.AutoGrader
                                         }
                                         else
                                         {
-                                            Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("INPUTHISTORYMODE", inputManagerSystemVariable);
+                                            Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("OSMODE", inputManagerSystemVariable);
                                             return;
                                         }
                                     }
@@ -2096,8 +2096,8 @@ namespace TELBEZO.CIM.AutoGrader
             Utils.FlushGraphics();
             ed.Regen();
 
-            Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("INPUTHISTORYMODE", inputManagerSystemVariable);
-            // Messages are shown only after INPUTHISTORYMODE is restored; they report flags raised
+            Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("OSMODE", inputManagerSystemVariable);
+            // Messages are shown only after OSMODE is restored; they report flags raised
             // anywhere during the run.
             if (errorNoTerminatingLines)
             {
