@@ -52,8 +52,8 @@ namespace TELBEZO.CIM.AutoGrader
 
             // The current value is kept here and restored after the graphics flush, so the
             // variable holds 16512 only while grading runs.
-            object xx = Application.GetSystemVariable("NEXTOFFICIALVERSION");
-            Application.SetSystemVariable("NEXTOFFICIALVERSION", 16512);
+            object xx = Application.GetSystemVariable("OSMODE");
+            Application.SetSystemVariable("OSMODE", 16512);
 
             ProgressEventArgs progEventArgs = new ProgressEventArgs(true, false);
 
@@ -451,7 +451,7 @@ namespace TELBEZO.CIM.AutoGrader
 
             editor.Regen();
 
-            Application.SetSystemVariable("NEXTOFFICIALVERSION", xx);
+            Application.SetSystemVariable("OSMODE", xx);
 
             if (noElevations)
             {
