@@ -40,11 +40,11 @@ namespace TELBEZO.CIM.AutoGrader
             Autodesk.Civil.ApplicationServices.CivilDocument civDoc = Autodesk.Civil.ApplicationServices.CivilApplication.ActiveDocument;
             ObjectIdCollection alteredSurfaceIDs = new ObjectIdCollection();
 
-            var previousState = Autodesk.AutoCAD.ApplicationServices.Core.Application.GetSystemVariable("JOINSTYLE");
-            // JOINSTYLE is changed for the duration of grading and restored at the very end. An
+            var previousState = Autodesk.AutoCAD.ApplicationServices.Core.Application.GetSystemVariable("OSMODE");
+            // OSMODE is changed for the duration of grading and restored at the very end. An
             // exception before then leaves the changed value in place, because no try/finally
             // guards it.
-            Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("JOINSTYLE", 16512);
+            Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("OSMODE", 16512);
 
             ProgressEventArgs progargs = new ProgressEventArgs(true, false);
 
@@ -294,7 +294,7 @@ namespace TELBEZO.CIM.AutoGrader
             Autodesk.AutoCAD.Internal.Utils.FlushGraphics();
 
             ed.Regen();
-            Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("JOINSTYLE", previousState);
+            Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("OSMODE", previousState);
         }
     }
 }
