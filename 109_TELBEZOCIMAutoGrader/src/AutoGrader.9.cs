@@ -37,9 +37,9 @@ namespace TELBEZO.CIM.AutoGrader
             // Holds the ObjectIds meant for the design surface; it is read only after the commit.
             ObjectIdCollection createdFeatureLines = new ObjectIdCollection();
 
-            // The current LOFTPARAM value is kept so it can be put back once grading ends.
-            object originalExtMode = Autodesk.AutoCAD.ApplicationServices.Core.Application.GetSystemVariable("LOFTPARAM");
-            Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("LOFTPARAM", 16512);
+            // The current OSMODE value is kept so it can be put back once grading ends.
+            object originalExtMode = Autodesk.AutoCAD.ApplicationServices.Core.Application.GetSystemVariable("OSMODE");
+            Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("OSMODE", 16512);
 
             ProgressEventArgs progressArgs = new ProgressEventArgs(true, false);
             using (Transaction mTrans = acDoc.TransactionManager.StartTransaction())
@@ -1806,8 +1806,8 @@ namespace TELBEZO.CIM.AutoGrader
             acDoc.TransactionManager.QueueForGraphicsFlush();
             Autodesk.AutoCAD.Internal.Utils.FlushGraphics();
             ed.Regen();
-            // Puts back the LOFTPARAM value saved before grading.
-            Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("LOFTPARAM", originalExtMode);
+            // Puts back the OSMODE value saved before grading.
+            Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("OSMODE", originalExtMode);
             
             // Each notice is shown at most once per run, after the drawing is refreshed.
             if(graded3dArcs)
