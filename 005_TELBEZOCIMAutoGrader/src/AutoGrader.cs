@@ -535,11 +535,15 @@ namespace TELBEZO.CIM.AutoGrader
                 Editor ed = doc.Editor;
 
                 //get the parent lines object ids
+                // A handle with no object in this drawing, or whose object was erased, is left
+                // out, so it is neither highlighted nor unhighlighted.
                 var existingSelectedLinesObjIs = new List<ObjectId>();
                 foreach (var handle in parentLineHandles)
                 {
-                    ObjectId fLObjId = db.GetObjectId(false, handle, 0);
-                    existingSelectedLinesObjIs.Add(fLObjId);
+                    if (db.TryGetObjectId(handle, out ObjectId fLObjId) && !fLObjId.IsErased)
+                    {
+                        existingSelectedLinesObjIs.Add(fLObjId);
+                    }
                 }
 
                 //highlight selected lines for user to see
