@@ -42,10 +42,9 @@ namespace TELBEZO.CIM.AutoGrader
 
                 foreach (Handle handle in childLineHandles)
                 {
-                    // The first argument false means a handle whose object has been erased is not
-                    // looked up. The lookup does not check here whether the object still exists.
-                    ObjectId id = blockTableDatabase.GetObjectId(false, handle, 0);
-                    if (!id.IsErased)
+                    // A handle with no object in this drawing, or whose object was erased, is left
+                    // out.
+                    if (blockTableDatabase.TryGetObjectId(handle, out ObjectId id) && !id.IsErased)
                     {
                         childLineIds.Add(id);
                     }
@@ -262,8 +261,7 @@ namespace TELBEZO.CIM.AutoGrader
 
                 foreach (Handle handle in targetLineHandles)
                 {
-                    ObjectId id = blockTableDatabase.GetObjectId(false, handle, 0);
-                    if (!id.IsErased)
+                    if (blockTableDatabase.TryGetObjectId(handle, out ObjectId id) && !id.IsErased)
                     {
                         targetLineIds.Add(id);
                     }
