@@ -28,10 +28,12 @@ namespace TELBEZO.CIM.AutoGrader
                 List<ObjectId> id_list = new List<ObjectId>();
                 foreach (Handle hnd in files)
                 {
-                    // Every handle must belong to the active drawing; a handle that is not found
-                    // makes GetObjectId throw before anything is highlighted.
-                    ObjectId oid = db.GetObjectId(false, hnd, 0);
-                    id_list.Add(oid);
+                    // A handle with no object in the active drawing, or whose object was erased,
+                    // is left out, so it is neither highlighted nor unhighlighted.
+                    if (db.TryGetObjectId(hnd, out ObjectId oid) && !oid.IsErased)
+                    {
+                        id_list.Add(oid);
+                    }
                 }
                 Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
                 Database dwg = doc.Database;
@@ -134,8 +136,10 @@ namespace TELBEZO.CIM.AutoGrader
                 List<ObjectId> ent_list = new List<ObjectId>();
                 foreach (Handle hnd in files)
                 {
-                    ObjectId oid = dwg.GetObjectId(false, hnd, 0);
-                    ent_list.Add(oid);
+                    if (dwg.TryGetObjectId(hnd, out ObjectId oid) && !oid.IsErased)
+                    {
+                        ent_list.Add(oid);
+                    }
                 }
                 // The type checks run on ObjectClass before opening, so objects of other types are
                 // never opened. Feature line is tested first, and the first matching branch wins.
@@ -298,8 +302,10 @@ namespace TELBEZO.CIM.AutoGrader
                 foreach (Handle hnd in files)
                 {
 
-                    ObjectId oid = dwg.GetObjectId(false, hnd, 0);
-                    ent_list.Add(oid);
+                    if (dwg.TryGetObjectId(hnd, out ObjectId oid) && !oid.IsErased)
+                    {
+                        ent_list.Add(oid);
+                    }
                 }
                 foreach (ObjectId ent_id in ent_list)
                 {
