@@ -614,7 +614,7 @@ namespace TELBEZO.CIM.AutoGrader
                     else if (wrapper.ParentFeatureLines.Count != wrapper.StationOptionSettings.ParentLineStationObjects.Count)
                     {
                         //remove previous parent lines that are not in this family
-                        for (int i = 0; i < wrapper.StationOptionSettings.ParentLineStationObjects.Count; i++)
+                        for (int i = wrapper.StationOptionSettings.ParentLineStationObjects.Count - 1; i >= 0; i--)
                         {
                             var stationObject = wrapper.StationOptionSettings.ParentLineStationObjects[i];
                             if (!wrapper.ParentFeatureLines.Contains(stationObject.ParentLineHandle))
@@ -2441,7 +2441,8 @@ namespace TELBEZO.CIM.AutoGrader
                     try
                     {
                         surfaceId = db.GetObjectId(false, wrapper.SelectedSurface, 0);
-                        using (surface = surfaceId.GetObject(OpenMode.ForWrite) as TinSurface)
+                        using (Transaction tr = db.TransactionManager.StartOpenCloseTransaction())
+                        using (surface = tr.GetObject(surfaceId, OpenMode.ForRead) as TinSurface)
                         {
                             foreach (var entry in allSurfaces)
                             {
@@ -2464,7 +2465,10 @@ namespace TELBEZO.CIM.AutoGrader
                     
                 }
                 
-                VerifyChildLineFormattingSettings(wrapper.DefaultChildLineTemplate, allSurfaces, allFormattingSettingStyles, allFormattingSettingLayers, allSiteNames);
+                if (wrapper.DefaultChildLineTemplate != null)
+                {
+                    VerifyChildLineFormattingSettings(wrapper.DefaultChildLineTemplate, allSurfaces, allFormattingSettingStyles, allFormattingSettingLayers, allSiteNames);
+                }
 
                 foreach (var childLine in wrapper.ChildFeatureLines)
                 {
