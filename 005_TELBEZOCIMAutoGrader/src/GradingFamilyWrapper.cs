@@ -2037,7 +2037,7 @@ namespace TELBEZO.CIM.AutoGrader
                             {
                                 if (childLine.Slope != 0)
                                 {
-                                    newChartPoints.X = prevXPoint + Math.Abs(((prevYPoint - childLine.Elevation) * 100) / (childLine.Slope));
+                                    newChartPoints.X = prevXPoint - Math.Abs(((prevYPoint - childLine.Elevation) * 100) / (childLine.Slope));
                                 }
                                 else
                                 {
