@@ -635,12 +635,12 @@ namespace TELBEZO.CIM.AutoGrader
                 if (GradingFamily.ParentFeatureLines.Count == 1 && userSelectedFeatureLineHandles.Count != 0)
                 {
                     ObjectId newAlignObjectId = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database.GetObjectId(false, userSelectedFeatureLineHandles[0], 0);
-                    var newFeatureLine = newAlignObjectId.GetObject(OpenMode.ForRead) as Autodesk.Civil.DatabaseServices.FeatureLine;
-                    // The feature line is opened only to read its length and is disposed right
-                    // after.
-                    using (newFeatureLine)
+                    // The feature line is opened in a transaction only to read its length.
+                    using (Transaction transaction = newAlignObjectId.Database.TransactionManager.StartTransaction())
                     {
+                        var newFeatureLine = transaction.GetObject(newAlignObjectId, OpenMode.ForRead) as Autodesk.Civil.DatabaseServices.FeatureLine;
                         GradingFamily.MaxRange = Math.Truncate(newFeatureLine.Length2D * 100) / 100;
+                        transaction.Commit();
                     }
                 }
                 else
