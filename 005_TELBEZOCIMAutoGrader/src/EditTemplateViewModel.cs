@@ -1255,9 +1255,11 @@ namespace TELBEZO.CIM.AutoGrader
                 {
                     Database currentDatabase = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database;
                     ObjectId selectedFeatureLine = currentDatabase.GetObjectId(false, selectedVectors[0], 0);
-                    using (FeatureLine featureLine = selectedFeatureLine.GetObject(OpenMode.ForRead) as FeatureLine)
+                    using (Transaction transaction = currentDatabase.TransactionManager.StartTransaction())
                     {
+                        FeatureLine featureLine = transaction.GetObject(selectedFeatureLine, OpenMode.ForRead) as FeatureLine;
                         GradingFamily.MaxRange = Math.Truncate(featureLine.Length2D * 100) / 100;
+                        transaction.Commit();
                     }
                 }
                 else
