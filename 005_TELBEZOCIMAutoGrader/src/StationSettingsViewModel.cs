@@ -489,11 +489,10 @@ namespace TELBEZO.CIM.AutoGrader
                                 continue;
                             }
                         }
-                        // The sorted-insert positions are found in this snapshot of the key's
-                        // list, but the value is written into the matching
-                        // ParentLineStationObjects entry. The two lists need to hold the same
-                        // values for the index to land in order.
-                        var existingValues = SelectedStationValues.Keys.ElementAt(i).StationValues.ToList();
+                        // The duplicate check and the sorted-insert position both come from the
+                        // live list of the matching ParentLineStationObjects entry that receives
+                        // the value.
+                        var existingValues = plineObject.StationValues;
                         if (!existingValues.Contains(inputModel.StationValue))
                         {
                             if (existingValues.Count == 0)
@@ -511,9 +510,10 @@ namespace TELBEZO.CIM.AutoGrader
                                     }
                                     else if (valueIndex == existingValues.Count - 1)
                                     {
-                                        // This is the last index, so the loop ends after the
-                                        // append even without a break.
+                                        // The append grows the live list, so the loop must end
+                                        // here.
                                         plineObject.StationValues.Add(inputModel.StationValue);
+                                        break;
                                     }
                                 }
                             }
