@@ -1184,9 +1184,9 @@ namespace TELBEZO.CIM.AutoGrader
         {
             // Each error is mirrored on the parent family under the same key, so the family's
             // error state also reflects this line. Both sides are cleared before the check starts
-            // again.
+            // again; the family's key is kept while a sibling still has a blank name.
             ClearErrors("GradingChildName");
-            if (ParentGradingFamily != null) ParentGradingFamily.ClearErrors("GradingChildName");
+            if (ParentGradingFamily != null && !ParentGradingFamily.ChildFeatureLines.Any(line => line != this && string.IsNullOrEmpty(line.GradingChildName))) ParentGradingFamily.ClearErrors("GradingChildName");
             if (string.IsNullOrEmpty(GradingChildName))
             {
                 AddError("GradingChildName", "Grading Child Name can not be empty");
