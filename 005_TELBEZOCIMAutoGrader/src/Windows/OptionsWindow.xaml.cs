@@ -405,7 +405,7 @@ namespace TELBEZO.CIM.AutoGrader.Windows
                 UserSettings.Default.InsertAtBends = chkBends.IsChecked.GetValueOrDefault();
                 UserSettings.Default.BendAngleValue = double.Parse(Regex.Replace(txtBendAngleValue.Text, ",", "."), CultureInfo.InvariantCulture);
 
-                Properties.Settings.Default.Save();
+                UserSettings.Default.Save();
 
                 DialogResult = true;
 
