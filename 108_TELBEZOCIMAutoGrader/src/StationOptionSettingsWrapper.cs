@@ -341,22 +341,25 @@ namespace TELBEZO.CIM.AutoGrader {
             // remove any errors associated with this cell
             ClearErrors(propertyName);
 
-            // Each run of characters other than digits and dots becomes a single dot, so "12,5"
-            // becomes "12.5" and "3 ft" becomes "3.".
-            string newVal = Regex.Replace(cellValue, @"[^\d\.]+", ".");
+            // Leading characters other than digits, dots and minus signs are dropped, then each
+            // run of characters other than digits, dots and minus signs becomes a single dot, so
+            // "12,5" becomes "12.5", "3 ft" becomes "3." and "-5" stays "-5".
+            string newVal = Regex.Replace(cellValue, @"^[^\d\.\-]+", "");
+            newVal = Regex.Replace(newVal, @"[^\d\.\-]+", ".");
 
             // remove all the "-" chars after the first character
             newVal = Regex.Replace(newVal, @"(?!^)-", "");
 
-            // An empty or dot-only result records the error, so HasErrors reports true and the
-            // cell shows the message.
-            if (newVal == "" || newVal == ".") {
+            // An empty, dot-only or unparsable result records the error, so HasErrors reports
+            // true and the cell shows the message.
+            double parsed;
+            if (newVal == "" || newVal == "." || !Double.TryParse(newVal, NumberStyles.Float, CultureInfo.InvariantCulture, out parsed)) {
                 SetErrors(propertyName, errorMessage);
                 return currentValue;
             }
 
             // The value is rounded to two decimals, so "1.2345" is stored as 1.23.
-            return Math.Round(Double.Parse(newVal, CultureInfo.InvariantCulture),2);
+            return Math.Round(parsed,2);
         }
         #endregion
     }
