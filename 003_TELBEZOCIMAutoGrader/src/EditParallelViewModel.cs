@@ -771,9 +771,11 @@ namespace TELBEZO.CIM.AutoGrader
                 if (GradingFamily.ParentFeatureLines.Count == 1 && ParentLines.Count != 0)
                 {
                     var objID = Application.DocumentManager.MdiActiveDocument.Database.GetObjectId(false, ParentLines[0], 0);
-                    using (var line = (objID.GetObject(OpenMode.ForRead)) as FeatureLine)
+                    using (Transaction transaction = objID.Database.TransactionManager.StartTransaction())
                     {
+                        var line = transaction.GetObject(objID, OpenMode.ForRead) as FeatureLine;
                         GradingFamily.MaxRange = Math.Truncate(line.Length2D * 100) / 100;
+                        transaction.Commit();
                     }
                 }
                 else
