@@ -1256,11 +1256,13 @@ namespace TELBEZO.CIM.AutoGrader
                 {
                     ObjectId objid = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database.GetObjectId(false, handles[0], 0);
 
-                    using (FeatureLine fLine = objid.GetObject(OpenMode.ForRead) as FeatureLine)
+                    using (Transaction transaction = objid.Database.TransactionManager.StartTransaction())
                     {
+                        FeatureLine fLine = transaction.GetObject(objid, OpenMode.ForRead) as FeatureLine;
                         // The length is truncated, not rounded, to two decimals. For example,
                         // 123.4567 becomes 123.45, so MaxRange never exceeds the line length.
                         GradingFamily.MaxRange = Math.Truncate(fLine.Length2D * 100) / 100;
+                        transaction.Commit();
                     }
                 }
                 else
