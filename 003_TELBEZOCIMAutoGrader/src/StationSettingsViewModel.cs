@@ -544,10 +544,9 @@ namespace TELBEZO.CIM.AutoGrader
                             }
                             
                         }
-                        // Duplicate check and insert position come from the dictionary key's list,
-                        // while the insert goes into the matched object's list. The two must hold
-                        // the same ordered values, or the position will be wrong.
-                        var temp = StationValuesToBeRemoved.Keys.ElementAt(i).StationValues.ToList();
+                        // Duplicate check and insert position come from the matched object's live
+                        // list, the one the value goes into.
+                        var temp = plineStationObject.StationValues;
                             if (!temp.Contains(model.StationValue))
                             {
 
@@ -557,9 +556,8 @@ namespace TELBEZO.CIM.AutoGrader
                                 }
                                 else
                                 {
-                                    // Unlike the interval loops, this loop has no break after the
-                                    // append at the end. The append happens on the last index, so
-                                    // the loop ends right after it anyway.
+                                    // The append at the end grows the live list, so the loop
+                                    // breaks after it.
                                     for (int j = 0; j < temp.Count; j++)
                                     {
                                         if (temp[j] > model.StationValue)
@@ -572,6 +570,7 @@ namespace TELBEZO.CIM.AutoGrader
                                             if (j == temp.Count - 1)
                                             {
                                                 plineStationObject.StationValues.Add(model.StationValue);
+                                                break;
                                             }
 
                                         }
