@@ -1873,7 +1873,7 @@ namespace TELBEZO.CIM.AutoGrader
                             {
                                 if (currentLine.Slope != 0)
                                 {
-                                    newPoint.X = xVal + Math.Abs((yVal - currentLine.Elevation) * 100 / currentLine.Slope);
+                                    newPoint.X = xVal - Math.Abs((yVal - currentLine.Elevation) * 100 / currentLine.Slope);
                                 }
                                 else
                                 {
