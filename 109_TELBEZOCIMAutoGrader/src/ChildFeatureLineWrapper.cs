@@ -1275,10 +1275,10 @@ namespace TELBEZO.CIM.AutoGrader
         {
             // Each error is mirrored on the parent family so the family dialog can gate on all of
             // its children. Both copies must be cleared and added together under the same key.
-            // Because the keys are shared, one child clearing its key also clears a sibling's
-            // entry for that key on the family.
+            // Because the keys are shared, the family's entry is kept while a sibling still has a
+            // blank name.
             RemoveError("GradingChildName");
-            if (ParentGradingFamily != null)
+            if (ParentGradingFamily != null && !ParentGradingFamily.ChildFeatureLines.Any(line => line != this && string.IsNullOrEmpty(line.GradingChildName)))
             {
                 ParentGradingFamily.RemoveError("GradingChildName");
             }
