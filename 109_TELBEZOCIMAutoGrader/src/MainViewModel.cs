@@ -2806,7 +2806,8 @@ namespace TELBEZO.CIM.AutoGrader
                     try
                     {
                         handleToObjectID = database.GetObjectId(false, family.SelectedSurface, 0);
-                        using (tinSurface = handleToObjectID.GetObject(OpenMode.ForWrite) as TinSurface)
+                        using (Transaction transaction = database.TransactionManager.StartOpenCloseTransaction())
+                        using (tinSurface = transaction.GetObject(handleToObjectID, OpenMode.ForRead) as TinSurface)
                         {
                             if (tinSurface != null)
                             {
