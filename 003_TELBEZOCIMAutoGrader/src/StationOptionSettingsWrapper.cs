@@ -579,19 +579,19 @@ namespace TELBEZO.CIM.AutoGrader
             ClearPropertyErrors("IntervalsCellValue");
 
             // Runs of whitespace collapse to a single "+", so input that was only whitespace
-            // reduces to "+" and is caught by the empty check below along with a blank entry.
+            // reduces to "+" and fails the parse below along with a blank entry.
             string valueNoWhitespace = Regex.Replace(value, "\\s+", "+");
 
             //Makes sure kilometers and miles delimiters properly get parsed
             valueNoWhitespace = Regex.Replace(valueNoWhitespace, @"[,kKmM]", "");
-            // Either form means no digits were entered. The "missing value" error is filed under
-            // the cell property name, because that is the name the bound cell asks GetErrors for.
-            if (valueNoWhitespace == "" || valueNoWhitespace == "+")
+            // Text that does not parse, such as either form or letters only, records the error.
+            // The "missing value" error is filed under the cell property name, because that is
+            // the name the bound cell asks GetErrors for.
+            if (!double.TryParse(valueNoWhitespace, out double convertedValue))
             {
                 ValidateProperty("IntervalsCellValue", "missing value");
                 return Intervals;
             }
-            double convertedValue = double.Parse(valueNoWhitespace);
             return convertedValue;
         }
 
@@ -610,12 +610,11 @@ namespace TELBEZO.CIM.AutoGrader
             valueNoWhitespace = Regex.Replace(valueNoWhitespace, @"[,kKmM]", "");
 
 
-            if (valueNoWhitespace == "" || valueNoWhitespace == "+")
+            if (!double.TryParse(valueNoWhitespace, out double convertedValue))
             {
                 ValidateProperty("IncrementFromCellValue", "missing value");
                 return IncrementFrom;
             }
-            double convertedValue = double.Parse(valueNoWhitespace);
             return convertedValue;
         }
 
@@ -681,12 +680,11 @@ namespace TELBEZO.CIM.AutoGrader
             valueNoWhitespace = Regex.Replace(valueNoWhitespace, @"[,kKmM]", "");
 
 
-            if (valueNoWhitespace == "" || valueNoWhitespace == "+")
+            if (!double.TryParse(valueNoWhitespace, out double convertedValue))
             {
                 ValidateProperty("IgnoreDistanceCellValue", "missing value");
                 return IgnoreDistance;
             }
-            double convertedValue = double.Parse(valueNoWhitespace);
             return convertedValue;
         }
 
@@ -705,12 +703,11 @@ namespace TELBEZO.CIM.AutoGrader
             valueNoWhitespace = Regex.Replace(valueNoWhitespace, @"[,kKmM]", "");
 
 
-            if (valueNoWhitespace == "" || valueNoWhitespace == "+")
+            if (!double.TryParse(valueNoWhitespace, out double convertedValue))
             {
                 ValidateProperty("FuzzFactorCellValue", "missing value");
                 return FuzzFactor;
             }
-            double convertedValue = double.Parse(valueNoWhitespace);
             return convertedValue;
         }
         #endregion       
