@@ -92,6 +92,20 @@ namespace TELBEZO.Tests.AutoGrader
             }
         }
 
+        /// <summary>A station interval cell given letters only keeps its value and shows the error instead of throwing.</summary>
+        [Fact]
+        public void StationIntervalCell_TakesLettersAsAnError()
+        {
+            using (Open())
+            {
+                var settings = new StationOptionSettingsWrapper(new StationOptionSettings());
+                settings.IntervalsCellValue = "ft";
+
+                Assert.Equal(100, settings.Intervals);
+                Assert.Equal(new[] { "missing value" }, settings.GetErrors("IntervalsCellValue").Cast<string>());
+            }
+        }
+
         /// <summary>
         /// A family read from a list-of-families file has no default child template; its drawing check still runs
         /// (the child's surface, not in the drawing, is cleared) instead of throwing, which left nothing imported.
