@@ -568,10 +568,10 @@ namespace TELBEZO.CIM.AutoGrader.Windows
                     prop.BorderBrush = Brushes.Gray;
                     prop.ToolTip = null;
                     double distance = -1;
-                    // Every character except digits and '.' is removed before parsing. A typed
-                    // "-5" becomes "5" and "1,000" becomes "1000", so the zero check below only
-                    // catches 0, "0.0" and similar.
-                    string distanceString = Regex.Replace(prop.Text, @"[^\d.]", "");
+                    // Every character except digits, '.' and ',' is removed before parsing. A
+                    // typed "-5" becomes "5", and a decimal comma survives, so the zero check
+                    // below only catches 0, "0.0" and similar.
+                    string distanceString = Regex.Replace(prop.Text, @"[^\d.,]", "");
                     prop.Text = distanceString;
                     if (double.TryParse(prop.Text, out distance))
                     {
@@ -597,7 +597,7 @@ namespace TELBEZO.CIM.AutoGrader.Windows
                     prop.BorderBrush = Brushes.Gray;
                     prop.ToolTip = null;
                     double distance = -1;
-                    string distanceString = Regex.Replace(prop.Text, @"[^\d.]", "");
+                    string distanceString = Regex.Replace(prop.Text, @"[^\d.,]", "");
                     prop.Text = distanceString;
                     if (double.TryParse(prop.Text, out distance))
                     {
@@ -621,7 +621,7 @@ namespace TELBEZO.CIM.AutoGrader.Windows
                     prop.BorderBrush = Brushes.Gray;
                     prop.ToolTip = null;
                     double distance = -1;
-                    string distanceString = Regex.Replace(prop.Text, @"[^\d.]", "");
+                    string distanceString = Regex.Replace(prop.Text, @"[^\d.,]", "");
                     prop.Text = distanceString;
                     if (double.TryParse(prop.Text, out distance))
                     {
