@@ -339,8 +339,6 @@ namespace TELBEZO.Revit.ProjectUtils
         public ICollection<ParameterType> GetUnSupportedParameterTypesForVaryingParameterValueByGroup()
         {
             return new List<ParameterType>() {
-                ParameterType.Integer,
-                ParameterType.Number,
                 ParameterType.Length,
                 ParameterType.Angle,
                 ParameterType.Slope,
@@ -647,9 +645,13 @@ namespace TELBEZO.Revit.ProjectUtils
 
             bool success = false;
 
-            // The parameter's own category set is changed in place, so the rebinding covers all
-            // its existing categories plus the new one.
-            CategorySet catSet = paramDat.CategorySet;
+            // A copy of the parameter's category set is changed, so the rebinding covers all its
+            // existing categories plus the new one and the parameter keeps its own set.
+            CategorySet catSet = doc.Application.Create.NewCategorySet();
+            foreach (Category boundCategory in paramDat.CategorySet)
+            {
+                catSet.Insert(boundCategory);
+            }
 
             if (catSet.Contains(bic))
             {
