@@ -428,6 +428,7 @@ namespace TELBEZO.Revit.FamilyUtils
                             // clears the formula and then sets 5 on each type.
                             openedFamilyDocument.FamilyManager.SetFormula(parameter, null);
                             settingFormula = false;
+                            anyChangesMade = true;
                             if (!logOnlyErrors)
                             {
                                 message = String.Format("Family Name: {0}; Type Name {1}; Wiped out formula.  (Formula for types processed before this one may also have been wiped out.)", parameter.Definition.Name, typeName);
@@ -498,6 +499,7 @@ namespace TELBEZO.Revit.FamilyUtils
                             settingFormula = true;
                             openedFamilyDocument.FamilyManager.SetFormula(parameter, formula);
                             settingFormula = false;
+                            anyChangesMade = true;
                             if (!logOnlyErrors)
                             {
                                 message = String.Format("Family Name: {0}; Type Name: {1}; Value passed in: {2}", parameter.Definition.Name, typeName, formula);
@@ -506,7 +508,7 @@ namespace TELBEZO.Revit.FamilyUtils
 
                             // The loop ends after the first type whose formula is set. A formula
                             // in a family belongs to the parameter, not to one type, so it covers
-                            // every type. anyChangesMade is not set on this path.
+                            // every type.
                             break;
                         }
                     }
@@ -520,7 +522,7 @@ namespace TELBEZO.Revit.FamilyUtils
                             SetValueOnParameterForCurrentTypeHelperFunction(openedFamilyDocument, parameter, value, typesUnableToBeSet, ref currentAction, elf, logOnlyErrors);
 
                             // anyChangesMade is only set after the helper returns without
-                            // throwing, and only on the direct-value path.
+                            // throwing.
                             anyChangesMade = true;
                         }
                     }
