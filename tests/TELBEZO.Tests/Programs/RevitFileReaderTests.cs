@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using TELBEZO.Revit.FileReader;
 using Xunit;
 
@@ -28,6 +29,37 @@ namespace TELBEZO.Tests.Programs
             Assert.True(_reader.IsLocalFileFromACentralProjectFile(row, out centralPath));
             Assert.Equal("/models/Sample.rvt", centralPath);
             Assert.False(_reader.IsSingleUserProjectFile(row));
+        }
+
+        [Fact]
+        public void ReadsTheWorksharedRecordOfACentralModel_AndKeepsThePreviewAsPng()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            string tower = Path.Combine(Directory.CreateDirectory(folder).FullName, "Tower.rvt");
+            byte[] png;
+            using (var ms = new MemoryStream())
+            {
+                new System.Drawing.Bitmap(2, 2).Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                png = ms.ToArray();
+            }
+            using (OpenMcdf.RootStorage root = OpenMcdf.RootStorage.Create(tower))
+            {
+                byte[] info = System.Text.Encoding.Unicode.GetBytes("Workshared: Central\0CentralPath: /models/Tower.rvt\0");
+                using (Stream stream = root.CreateStream("1552")) stream.Write(info, 0, info.Length);
+                using (Stream stream = root.CreateStream("THUMBNAIL")) stream.Write(new byte[] { 1, 2, 3, 4 }.Concat(png).ToArray(), 0, png.Length + 4);
+            }
+            try
+            {
+                RevitFileDS.RevitFileRow row = _reader.GetRevitFileInfo(tower);
+
+                Assert.Equal(WorkSharingMode.Central, row.WorkSharingModeEnum);
+                Assert.True(row.IsCentralFile);
+                Assert.Equal(png.Take(8), row.PreviewImage.Take(8));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
         }
 
         [Fact]
