@@ -36,6 +36,19 @@ namespace TELBEZO.Tests.SharedParametersFileTools
         }
 
         [Fact]
+        public void ARowLeavingUserModifiableEmptyIsSavedWithEveryColumnTheHeaderNames()
+        {
+            string file = Path.Combine(_dir, "short.txt");
+            File.WriteAllText(file, File.ReadAllText(_file).Replace("\tLENGTH\t\t1\t1\t\t1", "\tLENGTH\t\t1\t1\t\t"));
+            SharedParametersFileFunctions functions = new SharedParametersFileFunctions(Key);
+            SharedParametersFileDS data = functions.Load(file, false, out EventLoggingDS log);
+
+            string saved = Path.Combine(_dir, "saved.txt");
+            functions.Save(data, saved, true);
+            Assert.Equal(File.ReadAllLines(_file), File.ReadAllLines(saved, Encoding.Unicode));
+        }
+
+        [Fact]
         public void AParameterOfAnUndeclaredGroupIsLoggedAndLeftOut()
         {
             string file = Path.Combine(_dir, "bad.txt");
