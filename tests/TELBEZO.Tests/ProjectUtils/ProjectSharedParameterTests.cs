@@ -63,6 +63,21 @@ namespace TELBEZO.Tests.ProjectUtils
         }
 
         [Fact]
+        public void AnIntegerInstanceParameterMayVaryBetweenGroups_AndKeepsOnlyItsOwnCategories()
+        {
+            File.AppendAllText(_sharedParameters, "PARAM\t6f1a2b3c-0000-4000-8000-000000000003\tDoor Count\tINTEGER\t\t1\t1\t\t1\t0\r\n");
+            Document doc = Document.Open(_project, new RevitApplication("2022"));
+            var settings = new NewSharedProjectParameterSettings(new ExternalDefinitionCreationOptions("Door Count", SpecTypeId.Int.Integer) { GUID = new Guid("6f1a2b3c-0000-4000-8000-000000000003") },
+                true, true, GroupTypeId.IdentityData, new List<BuiltInCategory> { BuiltInCategory.OST_Doors });
+
+            ProjectParameter parameter = Assert.Single(new ProjectSharedParameterFunctions(Key, doc, _sharedParameters)
+                .CreateProjectSharedParametersFromSharedParametersFile(new[] { settings }, out EventLoggingDS log));
+
+            Assert.True(parameter.Definition.VariesAcrossGroups);
+            Assert.Equal("OST_Doors", string.Join(",", parameter.CategorySet.Select(c => c.BuiltInCategory)));
+        }
+
+        [Fact]
         public void ADefinitionMissingFromTheFileIsLoggedAndNothingIsBound()
         {
             Document doc = Document.Open(_project, new RevitApplication("2022"));
