@@ -116,6 +116,17 @@ namespace TELBEZO.Tests.FamilyUtils
         }
 
         [Fact]
+        public void SetFormulaOrValueOnAllTypes_CountsASetFormulaAsAChange()
+        {
+            Document box = Box();
+            bool anyChangesMade = false;
+            InTransaction(box, () => Parameters().SetFormulaOrValueOnAllTypes(box, box.FamilyManager.get_Parameter("Height"), "Width * 2", null,
+                ref anyChangesMade, new TELBEZO.Util.LoggingTools.EventLoggingDSFunctions("tests"), true));
+
+            Assert.True(anyChangesMade);
+        }
+
+        [Fact]
         public void ChangeParameters_RenamesAndMakesInstance_ButDoesNotRenameASharedParameter()
         {
             Document box = Box();
