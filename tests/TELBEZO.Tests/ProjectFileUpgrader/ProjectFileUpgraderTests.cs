@@ -20,7 +20,7 @@ namespace TELBEZO.Tests.ProjectFileUpgrader
     /// <summary>
     /// The project file upgrader: its command up to the licence refusal; behind it, the listing of model and family
     /// files and the upgrade of project files, on stand-in files (copies of Data/Programs/Sample.rvt, a Revit 2019
-    /// model the file reader reads).
+    /// model the file reader reads, made single-user).
     /// </summary>
     [Collection("Revit")]
     public class ProjectFileUpgraderTests : IDisposable
@@ -46,6 +46,17 @@ namespace TELBEZO.Tests.ProjectFileUpgrader
             string path = Path.Combine(folder, relativePath);
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Programs", "Sample.rvt"), path);
+            // Sample.rvt's record names it a workshared central model; the upgrades here are of single-user models.
+            using (OpenMcdf.RootStorage root = OpenMcdf.RootStorage.Open(path, FileMode.Open))
+            using (Stream info = root.OpenStream("1552"))
+            {
+                byte[] text = new byte[info.Length];
+                info.Read(text, 0, text.Length);
+                text = System.Text.Encoding.Unicode.GetBytes(System.Text.Encoding.Unicode.GetString(text).Replace("Workshared:Central", "Workshared:NotEnabled"));
+                info.Position = 0;
+                info.SetLength(text.Length);
+                info.Write(text, 0, text.Length);
+            }
             return path;
         }
 
