@@ -84,7 +84,7 @@ namespace TELBEZO.Tests.TypeCatalog
 
             string saved = Path.Combine(_dir, "saved.csv");
             functions.SaveTypeCatalogData(data, saved, 2022);
-            Assert.Equal(new[] { ",Width|LENGTH|MILLIMETERS,Finish|OTHER|", "Single,==900,==Oak", "Double,==1800,==Pine" }, File.ReadAllLines(saved));
+            Assert.Equal(new[] { ",Width|LENGTH|MILLIMETERS,Finish|OTHER|", "Single,900,Oak", "Double,1800,Pine" }, File.ReadAllLines(saved));
         }
 
         [Fact]
