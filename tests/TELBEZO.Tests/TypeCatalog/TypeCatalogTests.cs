@@ -103,6 +103,20 @@ namespace TELBEZO.Tests.TypeCatalog
         }
 
         [Fact]
+        public void EachFurtherRepeatGetsItsOwnNumberOrFlagsTheFirstAndSpecFreeColumnsConvert()
+        {
+            WriteCatalog(",Note|NONE|", "Single,a", "Single,b", "Single,c");
+            TypeCatalogDALFunctions functions = Functions();
+
+            TypeCatalogDS data = functions.LoadTypeCatalogData(_family, Options());
+            Assert.Equal(new[] { "Single", "Single-1", "Single-2" }, data.FamilyType.Select(t => t.TypeName));
+            Assert.Equal(2021, functions.ConvertToRevitVersion(data, 2021, null).FamilyFile[0].LoadedForRevitVersion);
+
+            TypeCatalogDS flagged = functions.LoadTypeCatalogData(_family, new TypeCatalogReadingOptions { OverrideLoadingForRevitVersion = 2022 });
+            Assert.True(flagged.FamilyType.Single().ErrorsExist);
+        }
+
+        [Fact]
         public void AMissingCatalogIsReportedAndOtherKeysAreRefused()
         {
             TypeCatalogDS data = Functions().LoadTypeCatalogData(_family, Options());
