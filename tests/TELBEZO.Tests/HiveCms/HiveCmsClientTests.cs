@@ -1,12 +1,17 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
+using TELBEZO.Hive.Cms.Shared.Acad;
+using TELBEZO.Hive.Cms.Shared.Acad.Models;
 using TELBEZO.Hive.Cms.Shared.Exceptions;
 using TELBEZO.Hive.Cms.Shared.Extensions;
 using TELBEZO.Hive.Cms.Shared.Models;
 using TELBEZO.Hive.Cms.Shared.Requests;
 using TELBEZO.Hive.Cms.Shared.Responses;
+using TELBEZO.Hive.Cms.Shared.Revit.Enums;
+using TELBEZO.Hive.Cms.Shared.Revit.Models;
 using TELBEZO.Stubs.HiveCms;
 using Xunit;
 
@@ -74,6 +79,27 @@ namespace TELBEZO.Tests.HiveCms
         {
             HiveCmsException error = await Assert.ThrowsAsync<HiveCmsException>(() => _http.GetJsonAsync<Content>(Url("api/contents/" + Guid.NewGuid())));
             Assert.Equal("Content not found.", error.Message);
+        }
+
+        [Fact]
+        public void InsertPropertiesLoseTheirPrefixCopiesStandAloneAndEqualItemsHashAlike()
+        {
+            BlockInsertData block = AcadPropertyHelper.AcadAssignBlockInsertInstructions(new List<ContentFileComponentProperty>
+            {
+                new ContentFileComponentProperty { Name = "insert.Width", Value = "20", RevitStorageTypeId = 2 }
+            });
+            Assert.Equal("Width", block.DynamicProperties.Single().Name);
+            block.PromptForScale = 1;
+            Assert.Equal(1, block.DeepCopy().PromptForScale);
+
+            var assembly = new AssemblyInsertData("lane.pkt", "Lane");
+            assembly.DeepCopy().Subassemblies.Add("Curb");
+            Assert.Empty(assembly.Subassemblies);
+
+            Guid id = Guid.NewGuid();
+            Assert.Equal(new IdNameValue(id, "a"), new IdNameValue(id, "b"));
+            Assert.Single(new HashSet<ContentProperty> { new ContentProperty(default(ContentSource), "Color", "Red"), new ContentProperty(default(ContentSource), "COLOR", "red") });
+            Assert.Single(new HashSet<RevitFamilyHost> { new RevitFamilyHost(RevitFamilyHostType.Wall), new RevitFamilyHost(RevitFamilyHostType.Wall) });
         }
     }
 }
