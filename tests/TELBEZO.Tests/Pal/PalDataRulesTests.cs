@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using AutoMapper;
 using TELBEZO.PAL.BLL;
@@ -124,6 +125,20 @@ namespace TELBEZO.Tests.Pal
             Assert.Equal(9, setting.CompanyID);
             Assert.True(setting.LogAddIns);
             Assert.False(setting.LogPrinting);
+        }
+
+        [Fact]
+        public void CompanyFieldsAreMappedNewEventsGetOwnKeysAndANullUserNameClearsTheFilter()
+        {
+            var builder = new System.Data.Entity.DbModelBuilder();
+            builder.Entity<Company>();
+            var company = builder.Build(new System.Data.Entity.Infrastructure.DbProviderInfo("System.Data.SqlClient", "2008"))
+                .StoreModel.EntityTypes.Single(e => e.Name == "Company");
+            Assert.Contains(company.Properties, p => p.Name == "Name");
+            Assert.Contains(company.Properties, p => p.Name == "Email");
+
+            Assert.NotEqual(new LogEvent().ID, new LogEvent().ID);
+            Assert.Null(new LogQueryParams { UserName = null }.UserName);
         }
 
         [Fact]
