@@ -165,7 +165,7 @@ namespace TELBEZO.Revit.DashboardDAL
                 if(isTeamModel)
                     fullPath = centralUserVisiblePath;
                 else
-                    fullPath = document.PathName;
+                    fullPath = path;
 
                 // The name of the central model is stored as the full path for a team model;
                 // otherwise the document path is used.
