@@ -54,6 +54,10 @@ namespace TELBEZO.Revit.DashboardDAL
 
 				// Get the project family row
 				DashboardDS.ProjectFamilyRow projectFamilyRow = dataset.ProjectFamily.FindByElementIDProjectFileSnapshotID(Common.GetElementIDValue(element.Id), projectFileSnapshot.ID);
+				if (projectFamilyRow == null)
+				{
+					return;
+				}
 
 				// Create rows for the parameters of the element
 				foreach (Autodesk.Revit.DB.Parameter parameter in Common.GetParameterUtilities().GetAllParameters(element, dataset, false, filters))
