@@ -280,7 +280,7 @@ namespace TELBEZO.Revit.DashboardDAL
 						dbValue = locationPoint.Rotation;
 						value = UnitsOfMeasureFunctions.FormatAngle(dbValue, "°");
 						groupingParameterDefinitionID = -2147483648L;
-						dataType = ParameterType.Length;
+						dataType = ParameterType.Angle;
 						builtInParameterGroup = BuiltInParameterGroup.PG_GEOMETRY;
 						dbStorageType = StorageType.Double;
 						readOnly = true;
