@@ -188,9 +188,10 @@ namespace TELBEZO.CIM.AutoGrader
                                             double lineDistance = p1.GetDistanceTo(p2);
                                             double crossingDistance = flProj.GetDistAtPoint(point2) - flProj.GetDistAtPoint(point1);
                                             // A segment counts as straight only when its chord
-                                            // equals its length along the line exactly. Arcs fail
-                                            // this test and are handled in the curve pass below.
-                                            if (lineDistance == crossingDistance)
+                                            // equals its length along the line within the point
+                                            // tolerance. Arcs fail this test and are handled in
+                                            // the curve pass below.
+                                            if (Math.Abs(lineDistance - crossingDistance) <= DRAWING.Tolerance.Global.EqualPoint)
                                             {
                                                 // The spacing is spread evenly. For example, a
                                                 // 25-unit segment with LineDistanceValue 10 gives 2
@@ -230,7 +231,7 @@ namespace TELBEZO.CIM.AutoGrader
                                             DRAWING.Point2d p22 = new DRAWING.Point2d(point2.X, point2.Y);
                                             double lineDistance = p11.GetDistanceTo(p22);
                                             double crossingDistance = flProj.GetDistAtPoint(point2) - flProj.GetDistAtPoint(point1);
-                                            if (lineDistance != crossingDistance)
+                                            if (Math.Abs(lineDistance - crossingDistance) > DRAWING.Tolerance.Global.EqualPoint)
                                             {
                                                 double dstAtPP = flProj.GetDistAtPoint(point1);
                                                 double dstAtSP = flProj.GetDistAtPoint(point2);
@@ -415,12 +416,10 @@ namespace TELBEZO.CIM.AutoGrader
                         DRAWING.Point3dCollection point3DCol = mafl.GetPoints(FeatureLinePointType.PIPoint);
 
                         // isOuter selects the right-hand normal of the line's direction, and false
-                        // selects the left. "Both" takes only the right side here. "Right" falls
-                        // through the clockwise test and stays false unless it matches Inwards or
-                        // Outwards.
+                        // selects the left. "Both" takes only the right side here, as does "Right".
                         bool isOuter = false;
 
-                        if (CFLW.SelectedSide == ChildSideSelectionEnum.Both)
+                        if (CFLW.SelectedSide == ChildSideSelectionEnum.Both || CFLW.SelectedSide == ChildSideSelectionEnum.Right)
                         {
                             isOuter = true;
                         }
