@@ -195,11 +195,11 @@ namespace TELBEZO.CIM.AutoGrader
                 }
             }
 
-            // Runs even when the user declined deletion, so the family's breaklines are removed
-            // from the surface in either case.
+            // Runs only when the user confirmed deletion, so the family's breaklines are removed
+            // from the surface together with the lines.
             using (doc.LockDocument())
             using (Autodesk.AutoCAD.DatabaseServices.Transaction surfaceTrans = doc.TransactionManager.StartTransaction())
-            if (e.SelectedSurface != default(Autodesk.AutoCAD.DatabaseServices.Handle))
+            if (result == System.Windows.Forms.DialogResult.Yes && e.SelectedSurface != default(Autodesk.AutoCAD.DatabaseServices.Handle))
             {
                 Autodesk.AutoCAD.DatabaseServices.ObjectId surfaceId = db.GetObjectId(false, e.SelectedSurface, 0);
 
