@@ -385,11 +385,11 @@ namespace TELBEZO.CIM.AutoGrader
 				double elevation = 0.0;
 				try
 				{
-					elevation = tinCL.FindElevationAtXY(toerightpoint.X, toerightpoint.Y);
+					elevation = tinCL.FindElevationAtXY(pointSomewhere.X, pointSomewhere.Y);
 				}
 				catch
 				{
-					// Point3d.Origin is returned when the surface has no elevation at the start
+					// Point3d.Origin is returned when the surface has no elevation at the offset
 					// XY.
 					return Point3d.Origin;
 				}
