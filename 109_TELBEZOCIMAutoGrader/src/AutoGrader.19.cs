@@ -18,28 +18,28 @@ namespace TELBEZO.CIM.AutoGrader
 		{
 			Database database = Application.DocumentManager.MdiActiveDocument.Database;
 			Point3d targetPoint = Point3d.Origin;
-			Dictionary<double, ObjectId> linesByDistance = new Dictionary<double, ObjectId>();
+			List<KeyValuePair<double, ObjectId>> linesByDistance = new List<KeyValuePair<double, ObjectId>>();
 			foreach (Handle targetLine in childLine.TargetLines)
 			{
 				ObjectId objectId = database.GetObjectId(forceOpenOnLock: false, targetLine, 0);
 				using (FeatureLine featureLine = objectId.GetObject(OpenMode.ForWrite) as FeatureLine)
 				{
 					double distance = featureLine.GetClosestPointTo(basePoint, extend: false).DistanceTo(basePoint);
-					// Two target lines at exactly the same closest distance make Add throw,
-					// because the key already exists.
-					linesByDistance.Add(distance, featureLine.ObjectId);
+					// Two target lines at exactly the same closest distance are both kept,
+					// because the list allows repeated distances.
+					linesByDistance.Add(new KeyValuePair<double, ObjectId>(distance, featureLine.ObjectId));
 				}
 			}
 			// Lines are visited nearest first. The final pick still depends only on the sorted
 			// candidates.
-			linesByDistance = linesByDistance.OrderBy((KeyValuePair<double, ObjectId> t) => t.Key).ToDictionary((KeyValuePair<double, ObjectId> t) => t.Key, (KeyValuePair<double, ObjectId> t) => t.Value);
+			linesByDistance = linesByDistance.OrderBy((KeyValuePair<double, ObjectId> t) => t.Key).ToList();
 			List<Tuple<double, Point3d, ObjectId>> candidates = new List<Tuple<double, Point3d, ObjectId>>();
 			for (int i = 0; i < linesByDistance.Count; i++)
 			{
 				FeatureLine featureLine = null;
 				try
 				{
-					featureLine = (linesByDistance.Values.ElementAt(i).GetObject(OpenMode.ForWrite) as FeatureLine);
+					featureLine = (linesByDistance.ElementAt(i).Value.GetObject(OpenMode.ForWrite) as FeatureLine);
 					// Both curves are flattened onto the same flat plane at zero elevation, so the
 					// line and the ray are compared in plan.
 					Curve projectedLine = featureLine.BaseCurve.GetOrthoProjectedCurve(new Plane(new Point3d(basePoint.X, basePoint.Y, 0.0), Vector3d.ZAxis));
@@ -96,24 +96,24 @@ namespace TELBEZO.CIM.AutoGrader
 		{
 			Database database = Application.DocumentManager.MdiActiveDocument.Database;
 			Point3d targetPoint = Point3d.Origin;
-			Dictionary<double, ObjectId> linesByDistance = new Dictionary<double, ObjectId>();
+			List<KeyValuePair<double, ObjectId>> linesByDistance = new List<KeyValuePair<double, ObjectId>>();
 			foreach (Handle targetLine in childLine.TargetLines)
 			{
 				ObjectId objectId = database.GetObjectId(forceOpenOnLock: false, targetLine, 0);
 				using (Polyline polyline = objectId.GetObject(OpenMode.ForWrite) as Polyline)
 				{
 					double distance = polyline.GetClosestPointTo(basePoint, extend: false).DistanceTo(basePoint);
-					linesByDistance.Add(distance, polyline.ObjectId);
+					linesByDistance.Add(new KeyValuePair<double, ObjectId>(distance, polyline.ObjectId));
 				}
 			}
-			linesByDistance = linesByDistance.OrderBy((KeyValuePair<double, ObjectId> t) => t.Key).ToDictionary((KeyValuePair<double, ObjectId> t) => t.Key, (KeyValuePair<double, ObjectId> t) => t.Value);
+			linesByDistance = linesByDistance.OrderBy((KeyValuePair<double, ObjectId> t) => t.Key).ToList();
 			Dictionary<double, Point3d> pointsByDistance = new Dictionary<double, Point3d>();
 			for (int i = 0; i < linesByDistance.Count; i++)
 			{
 				Polyline sourcePolyline = null;
 				try
 				{
-					sourcePolyline = (linesByDistance.Values.ElementAt(i).GetObject(OpenMode.ForWrite) as Polyline);
+					sourcePolyline = (linesByDistance.ElementAt(i).Value.GetObject(OpenMode.ForWrite) as Polyline);
 					using (Polyline flatPolyline = sourcePolyline.Clone() as Polyline)
 					{
 						// The clone and the ray both sit at Z = 0. Without this, a polyline at a
