@@ -148,9 +148,9 @@ namespace TELBEZO.CIM.AutoGrader
                                         try
                                         {
                                             // The flat copy has the same plan vertices and arcs as
-                                            // the line, so this distance picks the matching spot
-                                            // on the graded line.
-                                            double distance = flatLine.GetDistAtPoint(closestPoint);
+                                            // the line, so projecting its hit along Z picks the
+                                            // matching spot on the graded line.
+                                            double distance = featureLine.GetDistAtPoint(featureLine.GetClosestPointTo(closestPoint, Vector3d.ZAxis, false));
                                             Point3d targetPoint = featureLine.GetPointAtDist(distance);
                                             double elevation = CalculateElevation(childPoint, targetPoint, childSettings);
                                             featureLine.InsertElevationPoint(new Point3d(targetPoint.X, targetPoint.Y, elevation));
