@@ -36,9 +36,9 @@ namespace TELBEZO.CIM.AutoGrader
                         Point3d segmentEnd = points[j + 1];
                         Point2d start2d = new Point2d(segmentStart.X, segmentStart.Y);
                         Point2d end2d = new Point2d(segmentEnd.X, segmentEnd.Y);
-                        double chordLength = start2d.GetDistanceTo(end2d);
+                        double chordLength = segmentStart.DistanceTo(segmentEnd);
                         double segmentLength = featureLine.GetDistanceAtParameter((double)(j + 1)) - featureLine.GetDistanceAtParameter((double)j);
-                        // Equality, within the global point tolerance, between the plan chord and
+                        // Equality, within the global point tolerance, between the 3D chord and
                         // the arc length along the line is how a segment is classed as straight;
                         // any arc, even a shallow one, fails this test and is left to the curve pass.
                         if (Math.Abs(chordLength - segmentLength) <= Tolerance.Global.EqualPoint)
@@ -149,7 +149,7 @@ namespace TELBEZO.CIM.AutoGrader
                         Point3d segmentEnd = points[j + 1];
                         Point2d start2d = new Point2d(segmentStart.X, segmentStart.Y);
                         Point2d end2d = new Point2d(segmentEnd.X, segmentEnd.Y);
-                        double chordLength = start2d.GetDistanceTo(end2d);
+                        double chordLength = segmentStart.DistanceTo(segmentEnd);
                         double segmentLength = featureLine.GetDistanceAtParameter((double)(j + 1)) - featureLine.GetDistanceAtParameter((double)j);
                         // Same straight-segment test as the distance method, so curved segments
                         // are never handled here.
@@ -226,7 +226,7 @@ namespace TELBEZO.CIM.AutoGrader
                     Point3d segmentEnd = points[j + 1];
                     Point2d start2d = new Point2d(segmentStart.X, segmentStart.Y);
                     Point2d end2d = new Point2d(segmentEnd.X, segmentEnd.Y);
-                    double chordLength = start2d.GetDistanceTo(end2d);
+                    double chordLength = segmentStart.DistanceTo(segmentEnd);
                     double segmentLength = featureLine.GetDistanceAtParameter((double)(j + 1)) - featureLine.GetDistanceAtParameter((double)j);
                     // Only segments whose arc length differs from their chord, that is curved
                     // ones, are spaced here.
@@ -365,8 +365,8 @@ namespace TELBEZO.CIM.AutoGrader
                     if (childLine.SelectedMethod == MethodSelectionEnum.DistanceToSurface)
                     {
                         // For the distance method the offsets are scaled by the set distance and
-                        // the ends dropped onto the surface; a failed lookup stops the whole bend
-                        // pass.
+                        // the ends dropped onto the surface; a failed lookup skips only this
+                        // vertex.
                         previousOffset *= childLine.Distance;
                         previousEnd = vertex + previousOffset;
                         double previousElevation;
@@ -376,7 +376,7 @@ namespace TELBEZO.CIM.AutoGrader
                         }
                         catch
                         {
-                            break;
+                            continue;
                         }
                         previousEnd = new Point3d(previousEnd.X, previousEnd.Y, previousElevation);
                         nextOffset *= childLine.Distance;
@@ -388,7 +388,7 @@ namespace TELBEZO.CIM.AutoGrader
                         }
                         catch
                         {
-                            break;
+                            continue;
                         }
                         nextEnd = new Point3d(nextEnd.X, nextEnd.Y, nextElevation);
                     }
@@ -398,9 +398,9 @@ namespace TELBEZO.CIM.AutoGrader
                     // Spread is the unsigned angle between the two offsets, so a 90-degree spread
                     // with BendAngle 30 gives 3 divisions and 2 points between the ends.
                     double spreadAngle = Math.Round(((previousOffset.GetAngleTo(nextOffset) * 180.0) / 3.1415926535897931), MidpointRounding.AwayFromZero);
-                    // With no side, only turns below 180 get a fan; with Left, only turns above
-                    // 180. Right resolves to neither branch and adds nothing.
-                    if (side == ChildSideSelectionEnum.None)
+                    // With no side or Right, only turns below 180 get a fan; with Left, only
+                    // turns above 180.
+                    if (side == ChildSideSelectionEnum.None || side == ChildSideSelectionEnum.Right)
                     {
                         if (turnAngle < 180.0)
                         {
@@ -423,7 +423,7 @@ namespace TELBEZO.CIM.AutoGrader
                                 // At vertex 0 the fan crosses the seam of the closed reference
                                 // line, so its length is the tail after the second point plus the
                                 // head before the first.
-                                double arcLength = (referenceFeatureLine.Length2D - secondDistance) + firstDistance;
+                                double arcLength = (referenceFeatureLine.Length3D - secondDistance) + firstDistance;
                                 // A spread smaller than BendAngle gives zero divisions; the
                                 // spacing then divides by zero and the loop adds nothing.
                                 int divisions = (int)Math.Floor((double)(spreadAngle / bendAngle));
@@ -434,9 +434,9 @@ namespace TELBEZO.CIM.AutoGrader
                                     Point3d insertPoint;
                                     // Stations past the line length wrap around to the start of
                                     // the closed reference line.
-                                    if ((currentDistance + spacing) > referenceFeatureLine.Length2D)
+                                    if ((currentDistance + spacing) > referenceFeatureLine.Length3D)
                                     {
-                                        double wrappedDistance = (currentDistance + spacing) - referenceFeatureLine.Length2D;
+                                        double wrappedDistance = (currentDistance + spacing) - referenceFeatureLine.Length3D;
                                         insertPoint = referenceFeatureLine.GetPointAtDist(wrappedDistance);
                                         currentDistance = wrappedDistance;
                                     }
@@ -490,16 +490,16 @@ namespace TELBEZO.CIM.AutoGrader
                         {
                             // For Left the seam fan starts at the first point and wraps forward to
                             // the second, the reverse of the None case.
-                            double arcLength = (referenceFeatureLine.Length2D - firstDistance) + secondDistance;
+                            double arcLength = (referenceFeatureLine.Length3D - firstDistance) + secondDistance;
                             int divisions = (int)Math.Floor((double)(spreadAngle / bendAngle));
                             double spacing = arcLength / ((double)divisions);
                             double currentDistance = firstDistance;
                             for (int n = 0; n < (divisions - 1); n++)
                             {
                                 Point3d insertPoint;
-                                if ((currentDistance + spacing) > referenceFeatureLine.Length2D)
+                                if ((currentDistance + spacing) > referenceFeatureLine.Length3D)
                                 {
-                                    double wrappedDistance = (currentDistance + spacing) - referenceFeatureLine.Length2D;
+                                    double wrappedDistance = (currentDistance + spacing) - referenceFeatureLine.Length3D;
                                     insertPoint = referenceFeatureLine.GetPointAtDist(wrappedDistance);
                                     currentDistance = wrappedDistance;
                                 }
