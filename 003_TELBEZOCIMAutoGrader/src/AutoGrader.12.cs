@@ -77,6 +77,7 @@ namespace TELBEZO.CIM.AutoGrader
                                     }
 
                                 }
+                                fl.Dispose();
                             }
 
                             // The feature line is rebuilt from a 2D polyline because
@@ -306,6 +307,7 @@ namespace TELBEZO.CIM.AutoGrader
                                 }
 
                             }
+                            fl.Dispose();
                         }
                         //end https://forums.autodesk.com/t5/autocad-civil-3d-forum/how-to-obtain-and-set-a-feature-line-s-bulge-angle/td-p/7688845
 
@@ -490,6 +492,7 @@ namespace TELBEZO.CIM.AutoGrader
                                 }
 
                             }
+                            fl.Dispose();
                         }
 
                         Polyline pline = new Polyline();
