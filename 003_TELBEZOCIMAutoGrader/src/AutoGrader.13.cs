@@ -112,6 +112,7 @@ namespace TELBEZO.CIM.AutoGrader
                                     bulgeCache.Add(j, sourceFeatureLineCopy.GetBulge(j));
                                 }
                             }
+                            sourceFeatureLineCopy.Dispose();
                         }
 
                         // The polyline is flat, so Z values are lost here. They are put back on
