@@ -73,6 +73,7 @@ namespace TELBEZO.CIM.AutoGrader
                                 }
                                 bulgeMapper.Add(q, closeToTempLine.GetBulge(q));
                             }
+                            closeToTempLine.Dispose();
                         }
                         // A feature line can only be created from an existing database entity. The
                         // polyline is appended first so that FeatureLine.Create has an id to read,
@@ -430,6 +431,7 @@ namespace TELBEZO.CIM.AutoGrader
                                 }
                                 bulgeMapper.Add(q, closeToTempLine.GetBulge(q));
                             }
+                            closeToTempLine.Dispose();
                         }
                         Polyline tempPolyLine = new Polyline();
 
