@@ -59,6 +59,7 @@ namespace TELBEZO.CIM.AutoGrader
                                 dictionary.Add(i, nCloned.GetBulge(i));
                             }
                         }
+                        nCloned.Dispose();
                         // The 2D polyline rebuilds the child's plan shape, arcs included, so a
                         // flat feature line can be made from it; intersections are then found at Z
                         // 0 against a Z 0 ray.
@@ -126,11 +127,10 @@ namespace TELBEZO.CIM.AutoGrader
                                     {
                                         try
                                         {
-                                            // The distance is measured on the flat copy and reused
-                                            // on the real child line; this maps to the same plan
-                                            // point only while both lines share their vertices and
-                                            // shape.
-                                            double distance = ((Curve)orSecondLine).GetDistAtPoint(closestPoint);
+                                            // The hit on the flat copy is projected along Z onto
+                                            // the real child line, and the distance is measured
+                                            // there, along the graded line.
+                                            double distance = ((Curve)childFeatureLine).GetDistAtPoint(childFeatureLine.GetClosestPointTo(closestPoint, Vector3d.ZAxis, false));
                                             Point3d childPoint = ((Curve)childFeatureLine).GetPointAtDist(distance);
                                             double newZ = GenerateNewZValue(breaklineValue, childPoint, featureLineSettings);
                                             childFeatureLine.InsertElevationPoint(new Point3d(childPoint.X, childPoint.Y, newZ));
