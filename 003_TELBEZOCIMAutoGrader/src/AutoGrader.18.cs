@@ -95,7 +95,7 @@ namespace TELBEZO.CIM.AutoGrader
                                     // along the line match to two decimals. For example, a chord
                                     // of 10.00 and a length of 10.00 is straight, while 9.98
                                     // against 10.00 is treated as a curve.
-                                    double chordLength = Math.Round(start2d.GetDistanceTo(end2d), 2);
+                                    double chordLength = Math.Round(start.DistanceTo(end), 2);
                                     double curveLength = Math.Round(originalParentFeatureLine.GetDistAtPoint(end) - originalParentFeatureLine.GetDistAtPoint(start), 2);
                                     if (chordLength == curveLength)
                                     {
@@ -147,7 +147,7 @@ namespace TELBEZO.CIM.AutoGrader
                                     }
                                     Point2d start2d = new Point2d(start.X, start.Y);
                                     Point2d end2d = new Point2d(end.X, end.Y);
-                                    double chordLength = Math.Round(start2d.GetDistanceTo(end2d), 2);
+                                    double chordLength = Math.Round(start.DistanceTo(end), 2);
                                     double curveLength = Math.Round(originalParentFeatureLine.GetDistAtPoint(end) - originalParentFeatureLine.GetDistAtPoint(start), 2);
                                     if (chordLength != curveLength)
                                     {
