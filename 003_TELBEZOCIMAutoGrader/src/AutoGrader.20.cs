@@ -20,7 +20,7 @@ namespace TELBEZO.CIM.AutoGrader
         {
             Database acCurDb = Application.DocumentManager.MdiActiveDocument.Database;
             Point3d previousPoint = Point3d.Origin;
-            Dictionary<double, ObjectId> distToTargetLns = new Dictionary<double, ObjectId>();
+            List<KeyValuePair<double, ObjectId>> distToTargetLns = new List<KeyValuePair<double, ObjectId>>();
 
             foreach (Handle tl in fL.TargetLines)
             {
@@ -28,19 +28,18 @@ namespace TELBEZO.CIM.AutoGrader
                 using (Polyline targetLine = poly.GetObject(OpenMode.ForWrite) as Polyline)
                 {
                     double distance = targetLine.GetClosestPointTo(por, false).DistanceTo(por);
-                    // Distances are used as dictionary keys. If two target lines are exactly the
-                    // same distance from por, Add throws ArgumentException.
-                    distToTargetLns.Add(distance, targetLine.ObjectId);
+                    // Two target lines at exactly the same distance from por are both kept.
+                    distToTargetLns.Add(new KeyValuePair<double, ObjectId>(distance, targetLine.ObjectId));
                 }
             }
 
-            distToTargetLns = distToTargetLns.OrderBy(kvp => kvp.Key).ToDictionary(kvp => kvp.Key, kvp => kvp.Value);
+            distToTargetLns = distToTargetLns.OrderBy(kvp => kvp.Key).ToList();
 
             Dictionary<double, Point3d> possiblePlacements = new Dictionary<double, Point3d>();
 
             for (int i = 0; i < distToTargetLns.Count; i++)
             {
-                Polyline foundLn = distToTargetLns.Values.ElementAt(i).GetObject(OpenMode.ForWrite) as Polyline;
+                Polyline foundLn = distToTargetLns.ElementAt(i).Value.GetObject(OpenMode.ForWrite) as Polyline;
                 try
                 {
                     using (Polyline clone = foundLn.Clone() as Polyline)
