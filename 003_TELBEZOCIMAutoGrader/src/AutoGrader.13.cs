@@ -190,10 +190,10 @@ namespace TELBEZO.CIM.AutoGrader
                             //split with, offset - elevation from selection.
                             ed.Command(CTLMCXAK.VTXRFXOC(0x1), firstSplitterOffsetValue, flAux.ObjectId, splitterPoint, 0, "");
 
-                            // Every feature line in model space except the excluded IDs counts as
-                            // a piece of the split. This relies on the split pieces being the only
-                            // feature lines not in that exclusion list.
-                            var splitObjectIds = acBlkTblRec.Cast<ObjectId>().Where(x => x.GetObject(OpenMode.ForRead) is FeatureLine).ToList().Except(GetExcludedObjectIds()).ToList();
+                            // Every feature line in model space except the helper line and the
+                            // excluded IDs counts as a piece of the split. This relies on the split
+                            // pieces being the only other feature lines not in that exclusion list.
+                            var splitObjectIds = acBlkTblRec.Cast<ObjectId>().Where(x => x != flAux.ObjectId && x.GetObject(OpenMode.ForRead) is FeatureLine).ToList().Except(GetExcludedObjectIds()).ToList();
 
                             // When InsertAtSplit is off, the pieces keep the elevations they took
                             // from the split.
