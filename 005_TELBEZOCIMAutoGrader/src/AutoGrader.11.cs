@@ -135,8 +135,9 @@ namespace TELBEZO.CIM.AutoGrader
 
 
             // The count includes orphans only when the user accepted them. If the user answers No,
-            // nothing is erased, but the breakline cleanup further down still runs.
-            if (MessageBox.Show("This will delete " + linesToDelete.Count + " child feature lines, continue?", "Remove child lines?", MessageBoxButtons.YesNo) == DialogResult.Yes)
+            // nothing is erased and the breakline cleanup further down is skipped too.
+            DialogResult deleteResult = MessageBox.Show("This will delete " + linesToDelete.Count + " child feature lines, continue?", "Remove child lines?", MessageBoxButtons.YesNo);
+            if (deleteResult == DialogResult.Yes)
             {
                 // Writing from a modeless context needs the document lock. The surface cleanup
                 // below runs after the lock is released.
@@ -188,7 +189,7 @@ namespace TELBEZO.CIM.AutoGrader
             }
             using (doc.LockDocument())
             using (DB.Transaction surfaceTrans = doc.TransactionManager.StartTransaction())
-            if (gradingFamily.SelectedSurface != new Handle())
+            if (deleteResult == DialogResult.Yes && gradingFamily.SelectedSurface != new Handle())
             {
                 ObjectId surfaceId = db.GetObjectId(false, gradingFamily.SelectedSurface, 0);
                 using (TinSurface surface = surfaceId.GetObject(OpenMode.ForWrite) as TinSurface)
