@@ -47,8 +47,8 @@ namespace TELBEZO.CIM.AutoGrader
                             Dictionary<int, double> parentLineBulges = new Dictionary<int, double>();
 
                             // The clone is only read for its bulges and is never added to the
-                            // database. This inner transaction holds no writes and is never
-                            // committed.
+                            // database, so it is disposed here. This inner transaction holds no
+                            // writes and is never committed.
                             using (Transaction tr2 = db.TransactionManager.StartTransaction())
                             {
                                 FeatureLine parentLineClone = parentLine.Clone() as FeatureLine;
@@ -78,6 +78,7 @@ namespace TELBEZO.CIM.AutoGrader
 
                                     parentLineBulges.Add(i, parentLineClone.GetBulge(i));
                                 }
+                                parentLineClone.Dispose();
                             }
 
                             Polyline pLine = new Polyline();
@@ -262,6 +263,7 @@ namespace TELBEZO.CIM.AutoGrader
 
                                 parentLineBulges.Add(i, parentLineClone.GetBulge(i));
                             }
+                            parentLineClone.Dispose();
                         }
 
                         Polyline pLine = new Polyline();
@@ -353,9 +355,9 @@ namespace TELBEZO.CIM.AutoGrader
                                 Dictionary<Point3d, Vector3d> splitPoints = GetAllSplitPointsAndVectors(transaction, blockTableRecord, parentLineId, anchorLine, sideToUse);
                                 // New feature lines are found as every model-space feature line
                                 // that is not a SurveyFigure and not already in _AllFeatureLines.
-                                // Because the temporary copy is not excluded here, it is included
-                                // when it is missing from _AllFeatureLines.
-                                List<ObjectId> allFeatureLines = blockTableRecord.Cast<ObjectId>().Where(id => id.ObjectClass.IsDerivedFrom(RXObject.GetClass(typeof(FeatureLine))) && id.ObjectClass.Name != RXObject.GetClass(typeof(SurveyFigure)).Name).ToList().Except(_AllFeatureLines).ToList();
+                                // The temporary copy is left out by its id, as it is about to be
+                                // erased.
+                                List<ObjectId> allFeatureLines = blockTableRecord.Cast<ObjectId>().Where(id => id.ObjectClass.IsDerivedFrom(RXObject.GetClass(typeof(FeatureLine))) && id.ObjectClass.Name != RXObject.GetClass(typeof(SurveyFigure)).Name && id != duplicatedFeatureLine.ObjectId).ToList().Except(_AllFeatureLines).ToList();
                                 if (allFeatureLines.Count > 0)
                                 {
                                     foreach (ObjectId featureLineId in allFeatureLines)
@@ -433,6 +435,7 @@ namespace TELBEZO.CIM.AutoGrader
 
                                 parentLineBulges.Add(i, parentLineClone.GetBulge(i));
                             }
+                            parentLineClone.Dispose();
                         }
 
                         Polyline pLine = new Polyline();
