@@ -39,7 +39,7 @@ namespace TELBEZO.CIM.AutoGrader
                         using (doc.TransactionManager.StartTransaction())
                         {
                             // The clone is only read for its bulges; it is never added to the
-                            // database, so the anchor stays unchanged.
+                            // database, so the anchor stays unchanged; it is disposed once read.
                             var newLine = anchorLine.Clone() as FeatureLine;
                             var points = newLine.GetPoints(FeatureLinePointType.SurfaceShape);
                             for (int i = 0; i < points.Count; i++)
@@ -67,6 +67,7 @@ namespace TELBEZO.CIM.AutoGrader
                                     bulgeDictionary.Add(i, newLine.GetBulge(i));
                                 }
                             }
+                            newLine.Dispose();
                         }
 
                         // A temporary polyline rebuilds the anchor's plan shape with its arcs,
@@ -142,11 +143,13 @@ namespace TELBEZO.CIM.AutoGrader
 
                             // Any feature line in model space that is not in _AllFeatureLines
                             // counts as created by the offset. Survey figures derive from
-                            // FeatureLine and are left out. The list keeps model space order, so
-                            // the offset result is expected to be last.
+                            // FeatureLine and are left out, and so is the intermediate copy. The
+                            // list keeps model space order, so the offset result is expected to be
+                            // last.
                             var newFeatureLines = modelSpaceRecord.Cast<ObjectId>().Where(
                                     id => id.ObjectClass.IsDerivedFrom(RXObject.GetClass(typeof(FeatureLine)))
                                           && id.ObjectClass.Name != RXObject.GetClass(typeof(SurveyFigure)).Name
+                                          && id != newChildLine.ObjectId
                                 ).ToList().Except(_AllFeatureLines).ToList();
 
                             // Split-point elevations go onto every newly found line, before the
