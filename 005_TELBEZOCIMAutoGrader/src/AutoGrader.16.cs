@@ -441,11 +441,11 @@ namespace TELBEZO.CIM.AutoGrader
 
 							//look for intersection
 							double initialProjectionElevation;
-							// Unlike the per-segment passes, this break ends the whole vertex
-							// loop, so no later bend gets vertices.
+							// A failed lookup skips only this vertex; later bends still get
+							// vertices.
 							try
 							{ initialProjectionElevation = selectedSurface.FindElevationAtXY(initialProjectionPoint.X, initialProjectionPoint.Y); }
-							catch { break; }
+							catch { continue; }
 
 							basePoint1 = new Point3d(initialProjectionPoint.X, initialProjectionPoint.Y, initialProjectionElevation);
 
@@ -457,7 +457,7 @@ namespace TELBEZO.CIM.AutoGrader
 							double initialProjectionElevation2;
 							try
 							{ initialProjectionElevation2 = selectedSurface.FindElevationAtXY(initialProjectionPoint2.X, initialProjectionPoint2.Y); }
-							catch { break; }
+							catch { continue; }
 
 							basePoint2 = new Point3d(initialProjectionPoint2.X, initialProjectionPoint2.Y, initialProjectionElevation2);
 						}
