@@ -62,6 +62,7 @@ namespace TELBEZO.CIM.AutoGrader {
                                 if (idx == points.Count - 1) offsetCurveVertexBulges.Add(idx, 0);
                                 else offsetCurveVertexBulges.Add(idx, parentFeatureLineClone.GetBulge(idx));
                             }
+                            parentFeatureLineClone.Dispose();
                         }
 
                         AcDb.Polyline pline = new AcDb.Polyline();
@@ -175,11 +176,11 @@ namespace TELBEZO.CIM.AutoGrader {
 
                             // The new offset line is not returned by the command. It is found
                             // afterwards as the last model space feature line, excluding survey
-                            // figures, that is not in _AllFeatureLines, so that set must hold
+                            // figures and the temporary copy, that is not in _AllFeatureLines, so that set must hold
                             // every feature line that existed before this call.
                             editor.Command("OffsetFeature", distanceUsed, newParentLine.ObjectId, offsetSidePoint, 0, "");
                             ObjectId newFeatureLine = (from id in (from id in acBlkTblRec.Cast<ObjectId>().Where(id => id.ObjectClass.IsDerivedFrom(AcRx.RXObject.GetClass(typeof(FeatureLine))) &&
-                                id.ObjectClass.Name != AcRx.RXObject.GetClass(typeof(SurveyFigure)).Name).ToList()
+                                id.ObjectClass.Name != AcRx.RXObject.GetClass(typeof(SurveyFigure)).Name && id != newParentLine.ObjectId).ToList()
                                                                                select id).ToList().Except(_AllFeatureLines) select id).Last();
 
                             using (FeatureLine newLine = newFeatureLine.GetObject(AcDb.OpenMode.ForWrite) as FeatureLine) {
@@ -329,6 +330,7 @@ namespace TELBEZO.CIM.AutoGrader {
                                 if (idx == points.Count - 1) offsetCurveVertexBulges.Add(idx, 0);
                                 else offsetCurveVertexBulges.Add(idx, parentFeatureLineClone.GetBulge(idx));
                             }
+                            parentFeatureLineClone.Dispose();
                         }
 
                         AcDb.Polyline pline = new AcDb.Polyline();
@@ -384,11 +386,11 @@ namespace TELBEZO.CIM.AutoGrader {
 
                             if (childFeatureLine.DaylightFrequencySettings.InsertAtSplit == true) {
                                 var parentSplitPointValues = GetAllSplitPointsAndVectors(transaction, acBlkTblRec, parentLineId, parentFeatureLine, sideToUse);
-                                // Every feature line added since _AllFeatureLines was captured
-                                // gets split point elevations, not only the line just made by this
-                                // command.
+                                // Every feature line added since _AllFeatureLines was captured,
+                                // except the temporary copy, gets split point elevations, not only
+                                // the line just made by this command.
                                 var correspondingLines = acBlkTblRec.Cast<ObjectId>().Where(id => id.ObjectClass.IsDerivedFrom(AcRx.RXObject.GetClass(typeof(FeatureLine))) &&
-                                id.ObjectClass.Name != AcRx.RXObject.GetClass(typeof(SurveyFigure)).Name).ToList().Except(_AllFeatureLines).ToList();
+                                id.ObjectClass.Name != AcRx.RXObject.GetClass(typeof(SurveyFigure)).Name && id != newParentLine.ObjectId).ToList().Except(_AllFeatureLines).ToList();
 
                                 if (correspondingLines.Count > 0) {
                                     foreach (var objId in correspondingLines) {
