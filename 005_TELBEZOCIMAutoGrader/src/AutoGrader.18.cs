@@ -88,9 +88,9 @@ namespace TELBEZO.CIM.AutoGrader
                                     }
                                     Point2d ptOneTwo = new Point2d(ptOne.X, ptOne.Y);
                                     Point2d ptTwoTwo = new Point2d(ptTwo.X, ptTwo.Y);
-                                    double pt2d = Math.Round(ptOneTwo.GetDistanceTo(ptTwoTwo), 2);
+                                    double pt2d = Math.Round(ptOne.DistanceTo(ptTwo), 2);
                                     double pt3d = Math.Round(anchorLine.GetDistAtPoint(ptTwo) - anchorLine.GetDistAtPoint(ptOne), 2);
-                                    // Straight segments are detected by comparing the plan chord
+                                    // Straight segments are detected by comparing the 3D chord
                                     // with the distance along the anchor line, both rounded to 2
                                     // decimals. When they match, the segment is treated as
                                     // straight, and any curved segment goes to the curve pass
@@ -140,7 +140,7 @@ namespace TELBEZO.CIM.AutoGrader
                                     }
                                     Point2d ptOneTwo = new Point2d(ptOne.X, ptOne.Y);
                                     Point2d ptTwoTwo = new Point2d(ptTwo.X, ptTwo.Y);
-                                    double pt2d = Math.Round(ptOneTwo.GetDistanceTo(ptTwoTwo), 2);
+                                    double pt2d = Math.Round(ptOne.DistanceTo(ptTwo), 2);
                                     double pt3d = Math.Round(anchorLine.GetDistAtPoint(ptTwo) - anchorLine.GetDistAtPoint(ptOne), 2);
                                     if (pt2d != pt3d)
                                     {
@@ -273,7 +273,7 @@ namespace TELBEZO.CIM.AutoGrader
                             #endregion
 
                             bool oppositeSide = false;
-                            if (sideToUse == ChildSideSelectionEnum.OppositeSide)
+                            if (sideToUse == ChildSideSelectionEnum.OppositeSide || sideToUse == ChildSideSelectionEnum.Right)
                             {
                                 oppositeSide = true;
                             }
@@ -315,8 +315,8 @@ namespace TELBEZO.CIM.AutoGrader
                                             projecttoLine = anchorLine.GetFirstDerivative(xPoint);
                                             projecttoLine = projecttoLine.GetNormal() * (1);
                                             // Crossing the tangent with Z gives the horizontal
-                                            // normal on one side. It is turned 180° unless the
-                                            // opposite side was chosen.
+                                            // normal on the right. It is turned 180° unless the
+                                            // right or opposite side was chosen.
                                             projecttoLine = projecttoLine.CrossProduct(Vector3d.ZAxis);
                                         }
                                         else
