@@ -379,7 +379,7 @@ namespace TELBEZO.CIM.AutoGrader
             Database database = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database;
             Point3d intersectPoint = Point3d.Origin;
 
-            var startDictionary = new Dictionary<double, ObjectId>();
+            var startDictionary = new List<KeyValuePair<double, ObjectId>>();
             foreach (Handle targetLineHandle in childFeatureLine.TargetLines)
             {
                 ObjectId targetedLineObjectId = database.GetObjectId(false, targetLineHandle, 0);
@@ -387,18 +387,19 @@ namespace TELBEZO.CIM.AutoGrader
                 using (FeatureLine fl = targetedLineObjectId.GetObject(OpenMode.ForWrite) as FeatureLine)
                 {
                     var distance = fl.GetClosestPointTo(anchorPoint, false).DistanceTo(anchorPoint);
-                    // Distances are used as keys, so the lines can be visited nearest first.
-                    startDictionary.Add(distance, fl.ObjectId);
+                    // Lines are kept with their distances, so they can be visited nearest first;
+                    // two lines at the same distance are both kept.
+                    startDictionary.Add(new KeyValuePair<double, ObjectId>(distance, fl.ObjectId));
                 }
             }
 
-            Dictionary<double, ObjectId> orderedStartDictionary = startDictionary.OrderBy(i => i.Key).ToDictionary(i => i.Key, i => i.Value);
+            List<KeyValuePair<double, ObjectId>> orderedStartDictionary = startDictionary.OrderBy(i => i.Key).ToList();
 
             List<Tuple<double, Point3d, ObjectId>> pointDistance = new();
 
             for (int i = 0; i < orderedStartDictionary.Count; i++)
             {
-                using (FeatureLine targetFeatureLine = orderedStartDictionary.Values.ElementAt(i).GetObject(OpenMode.ForWrite) as FeatureLine)
+                using (FeatureLine targetFeatureLine = orderedStartDictionary.ElementAt(i).Value.GetObject(OpenMode.ForWrite) as FeatureLine)
                 {
                     // The target line and the ray are both projected onto the same flat plane at
                     // zero elevation, so they intersect in plan regardless of elevation.
