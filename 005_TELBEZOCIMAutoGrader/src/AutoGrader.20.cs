@@ -38,9 +38,9 @@ namespace TELBEZO.CIM.AutoGrader
 		{
 			Database db = acad.DocumentManager.MdiActiveDocument.Database;
 			Point3d endPtToUse = Point3d.Origin;
-			// Keyed by distance, so two target lines at exactly the same closest distance make Add
-			// throw.
-			Dictionary<double, ObjectId> linesAndDists = new Dictionary<double, ObjectId>();
+			// Paired with their distances, so two target lines at exactly the same closest distance
+			// are both kept.
+			List<KeyValuePair<double, ObjectId>> linesAndDists = new List<KeyValuePair<double, ObjectId>>();
 			foreach (Handle targetFLHandle in childFeatureLine.TargetLines)
 			{
 				ObjectId idFromHandle = db.GetObjectId(false, targetFLHandle, 0);
@@ -48,17 +48,17 @@ namespace TELBEZO.CIM.AutoGrader
 				{
 					Point3d tempPt = tempFL.GetClosestPointTo(anchorPoint, false);
 					double tempPtDist = tempPt.DistanceTo(anchorPoint);
-					linesAndDists.Add(tempPtDist, tempFL.ObjectId);
+					linesAndDists.Add(new KeyValuePair<double, ObjectId>(tempPtDist, tempFL.ObjectId));
 				}
 			}
 			// Targets are ordered nearest-first, but every target is still tested below, so this
 			// order does not decide the result.
-			linesAndDists = linesAndDists.OrderBy(l => l.Key).ToDictionary(k => k.Key, v => v.Value);
+			linesAndDists = linesAndDists.OrderBy(l => l.Key).ToList();
 
 			Dictionary<double, Point3d> tempPts = new Dictionary<double, Point3d>();
 			for (int i = 0; i < linesAndDists.Count; i++)
 			{
-				using (Polyline clonedPline = linesAndDists.Values.ElementAt(i).GetObject(OpenMode.ForRead) as Polyline)
+				using (Polyline clonedPline = linesAndDists.ElementAt(i).Value.GetObject(OpenMode.ForRead) as Polyline)
 				{
 					using (Polyline tempPline = clonedPline.Clone() as Polyline)
 					{
