@@ -350,7 +350,8 @@ namespace TELBEZO.CIM.AutoGrader
             {
                 var ptCentroid = parentLine.GetTrueCentroid(true);
                 var maxPlane = (Point3d)Application.GetSystemVariable("VIEWDIR");
-                var InsertionPointUCS = ptCentroid.TransformBy(ed.CurrentUserCoordinateSystem);
+                // The centroid is already in world coordinates, like the curve it is tested against.
+                var InsertionPointUCS = ptCentroid;
                 using (Curve closestCurve = transaction.GetObject(parentLine.ObjectId, OpenMode.ForRead) as Curve)
                 {
                     var normalToUsePlane = Vector3d.ZAxis;
