@@ -82,6 +82,7 @@ namespace TELBEZO.CIM.AutoGrader
                                 }
                             }
                         }
+                        clonedLine.Dispose();
 
                         // Create a new polyline
                         Polyline polyline = new Polyline();
@@ -122,9 +123,8 @@ namespace TELBEZO.CIM.AutoGrader
                         ms.AppendEntity(polyline);
                         t.AddNewlyCreatedDBObject(polyline, true);
 
-                        // A feature line built from a flat polyline lies in plan. Distances
-                        // measured along it are therefore 2D distances, which GetPointAtDist on
-                        // createdLine is expected to follow.
+                        // A feature line built from a flat polyline lies in plan, so the rays
+                        // below meet it in plan whatever the elevations.
                         ObjectId clonedFl = FeatureLine.Create("", polyline.ObjectId);
                         // The polyline only serves as the source geometry. Erasing it straight
                         // after Create leaves just the scratch feature line in model space.
@@ -177,10 +177,10 @@ namespace TELBEZO.CIM.AutoGrader
                                     {
                                         try
                                         {
-                                            // The distance is measured on the scratch line and
-                                            // then applied to createdLine. This holds only while
-                                            // both share the same plan geometry.
-                                            double param = fl.GetDistAtPoint(intersectionPt);
+                                            // The plan crossing on the scratch line is taken
+                                            // onto createdLine along Z, and the distance is
+                                            // measured there, along the graded line.
+                                            double param = createdLine.GetDistAtPoint(createdLine.GetClosestPointTo(intersectionPt, Vector3d.ZAxis, false));
                                             Point3d splitPt = createdLine.GetPointAtDist(param);
 
                                             // pt keeps its original Z, so relative methods add
