@@ -403,9 +403,9 @@ namespace TELBEZO.CIM.AutoGrader
                             RegionAreaProperties AreaProperties = region1.AreaProperties(ref o, ref xAxis, ref yAxis);
                             Point3d point = new Plane(o, xAxis, yAxis).EvaluatePoint(AreaProperties.Centroid);
                             Point3d cpa = (Point3d)Application.GetSystemVariable("UCSORG");
-                            // The centroid is moved by the current UCS before it is compared with
-                            // the original curve.
-                            Point3d point3d = point.TransformBy(editor.CurrentUserCoordinateSystem);
+                            // The centroid is already in world coordinates, like the original
+                            // curve it is compared with.
+                            Point3d point3d = point;
                             using (Curve curve1 = trans.GetObject(featureLine.ObjectId, OpenMode.ForRead, false) as Curve)
                             {
                                 Vector3d n = Vector3d.ZAxis;
