@@ -90,23 +90,22 @@ namespace TELBEZO.CIM.AutoGrader {
             var acDBObj = AcApp.DocumentManager.MdiActiveDocument.Database;
             Point3d result = Point3d.Origin;
 
-            var distsFLs = new Dictionary<Double, ObjectId>();
+            var distsFLs = new List<KeyValuePair<Double, ObjectId>>();
             foreach (var oHandle in oObj.TargetLines) {
                 var oId = acDBObj.GetObjectId(false, oHandle, 0);
                 using (var oTargetFL = oId.GetObject(OpenMode.ForWrite) as FeatureLine) {
                     var closestPt = oTargetFL.GetClosestPointTo(bO, false);
                     var dist = closestPt.DistanceTo(bO);
-                    // Keys are distances, so two target lines at exactly the same distance from bO
-                    // throw on Add.
-                    distsFLs.Add(dist, oTargetFL.ObjectId);
+                    // Two target lines at exactly the same distance from bO are both kept.
+                    distsFLs.Add(new KeyValuePair<Double, ObjectId>(dist, oTargetFL.ObjectId));
                 }
             }
 
-            distsFLs = distsFLs.OrderBy(kvp => kvp.Key).ToDictionary(k => k.Key, v => v.Value);
+            distsFLs = distsFLs.OrderBy(kvp => kvp.Key).ToList();
 
             var intersectionPts = new List<Tuple<double, Point3d, ObjectId>>();
             for (var i = 0; i < distsFLs.Count; i++) {
-                var targetFL = distsFLs.Values.ElementAt(i).GetObject(OpenMode.ForWrite) as FeatureLine;
+                var targetFL = distsFLs.ElementAt(i).Value.GetObject(OpenMode.ForWrite) as FeatureLine;
                 try {
                     #region Intersection
                     // Both curves are projected onto the same flat plane at zero elevation before
@@ -146,20 +145,20 @@ namespace TELBEZO.CIM.AutoGrader {
             var acDBObj = AcApp.DocumentManager.MdiActiveDocument.Database;
             Point3d result = Point3d.Origin;
 
-            var distsFLs = new Dictionary<Double, ObjectId>();
+            var distsFLs = new List<KeyValuePair<Double, ObjectId>>();
             foreach (var oHandle in oObj.TargetLines) {
                 var oId = acDBObj.GetObjectId(false, oHandle, 0);
                 using (var oTargetFL = oId.GetObject(OpenMode.ForWrite) as Polyline) {
                     var closestPt = oTargetFL.GetClosestPointTo(bO, false);
                     var dist = closestPt.DistanceTo(bO);
-                    distsFLs.Add(dist, oTargetFL.ObjectId);
+                    distsFLs.Add(new KeyValuePair<Double, ObjectId>(dist, oTargetFL.ObjectId));
                 }
             }
-            distsFLs = distsFLs.OrderBy(kvp => kvp.Key).ToDictionary(k => k.Key, v => v.Value);
+            distsFLs = distsFLs.OrderBy(kvp => kvp.Key).ToList();
             var intersectionPts = new Dictionary<Double, Point3d>();
 
             for (var i = 0; i < distsFLs.Count; i++) {
-                var targetFL = distsFLs.Values.ElementAt(i).GetObject(OpenMode.ForWrite) as Polyline;
+                var targetFL = distsFLs.ElementAt(i).Value.GetObject(OpenMode.ForWrite) as Polyline;
                 try {
                     using (var clonedFL = targetFL.Clone() as Polyline) {
 
