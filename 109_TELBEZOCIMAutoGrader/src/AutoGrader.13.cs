@@ -73,6 +73,7 @@ namespace TELBEZO.CIM.AutoGrader
                                 else
                                     dictBulge.Add(i, fLCopyBulge.GetBulge(i));
                             }
+                            fLCopyBulge.Dispose();
                         }
                         //Create an polyline in ACAD from the feature line points to aid in copying child alignments
                         Polyline pointsPolyline = new Polyline();
