@@ -32,13 +32,13 @@ namespace TELBEZO.CIM.AutoGrader
                         Point3d endPoint = points[index + 1];
                         Point2d start2d = new Point2d(startPoint.X,startPoint.Y);
                         Point2d end2d = new Point2d(endPoint.X,endPoint.Y);
-                        double chordLength = start2d.GetDistanceTo(end2d);
+                        double chordLength = startPoint.DistanceTo(endPoint);
                         double segmentLength = parentLine.GetDistanceAtParameter(index + 1) - parentLine.GetDistanceAtParameter(index);
-                        // A segment counts as straight only when its plan chord exactly equals the
-                        // length between its two parameters. Any difference leaves it to the curve
+                        // A segment counts as straight only when its chord equals the length
+                        // between its two parameters, within the point tolerance. Any difference leaves it to the curve
                         // pass. For example, a quarter arc of radius 10 has a chord of 14.14 and a
                         // length of 15.71.
-                        if (chordLength == segmentLength)
+                        if (Math.Abs(chordLength - segmentLength) <= Tolerance.Global.EqualPoint)
                         {
                             // Truncates, so a 25 unit run at spacing 10 gets points at 10 and 20
                             // from its start. A 20 unit run also gets two, the second landing on
@@ -162,9 +162,9 @@ namespace TELBEZO.CIM.AutoGrader
                         Point3d endPoint = points[index + 1];
                         Point2d start2d = new Point2d(startPoint.X,startPoint.Y);
                         Point2d end2d= new Point2d(endPoint.X,endPoint.Y);
-                        double chordLength = start2d.GetDistanceTo(end2d);
+                        double chordLength = startPoint.DistanceTo(endPoint);
                         double segmentLength = parentLine.GetDistanceAtParameter(index + 1) - parentLine.GetDistanceAtParameter(index);
-                        if (chordLength == segmentLength)
+                        if (Math.Abs(chordLength - segmentLength) <= Tolerance.Global.EqualPoint)
                         {
                             int count = (int)(chordLength / settings.LineDistanceValue);
                             double distance = parentLine.GetDistanceAtParameter(index) + settings.LineDistanceValue;
@@ -245,9 +245,9 @@ namespace TELBEZO.CIM.AutoGrader
                     Point3d endPoint = points[index + 1];
                     Point2d start2d = new Point2d(startPoint.X, startPoint.Y);
                     Point2d end2d = new Point2d(endPoint.X, endPoint.Y);
-                    double chordLength = start2d.GetDistanceTo(end2d);
+                    double chordLength = startPoint.DistanceTo(endPoint);
                     double segmentLength = parentLine.GetDistanceAtParameter(index + 1) - parentLine.GetDistanceAtParameter(index);
-                    if (chordLength != segmentLength)
+                    if (Math.Abs(chordLength - segmentLength) > Tolerance.Global.EqualPoint)
                     {
                         double segmentStart = parentLine.GetDistanceAtParameter(index);
                         double offset = settings.CurveDistanceValue;
@@ -384,8 +384,8 @@ namespace TELBEZO.CIM.AutoGrader
                     if (childLine.SelectedMethod == MethodSelectionEnum.DistanceToSurface)
                     {
                         // The offset direction is scaled by the fixed distance, and the resulting
-                        // point is dropped onto the ground. A lookup failure here ends the whole
-                        // bend pass, but points already collected are still inserted.
+                        // point is dropped onto the ground. A lookup failure here skips only this
+                        // vertex.
                         beforeDirection = beforeDirection * childLine.Distance;
                         beforeOffset = vertex + beforeDirection;
                         double beforeElevation;
@@ -395,7 +395,7 @@ namespace TELBEZO.CIM.AutoGrader
                         }
                         catch
                         {
-                            break;
+                            continue;
                         }
                         beforeOffset = new Point3d(beforeOffset.X, beforeOffset.Y, beforeElevation);
                         afterDirection = afterDirection * childLine.Distance;
@@ -407,18 +407,18 @@ namespace TELBEZO.CIM.AutoGrader
                         }
                         catch
                         {
-                            break;
+                            continue;
                         }
                         afterOffset = new Point3d(afterOffset.X, afterOffset.Y, afterElevation);
                     }
                     // Signed turn from in to out measured about -Z, in whole degrees from 0 to
                     // 360. AwayFromZero makes 179.5 round to 180. Straight gives 180; Combined
-                    // acts only below it and Left only above it.
+                    // and Right act only below it and Left only above it.
                     double bendDeflection = Math.Round(inVector.GetAngleTo(outVector, Vector3d.ZAxis.Negate()) * 180 / Math.PI, MidpointRounding.AwayFromZero);
                     // Unsigned spread between the two offset directions, 0 to 180, in whole
                     // degrees; the bend angle divides this.
                     double spreadAngle = Math.Round(beforeDirection.GetAngleTo(afterDirection) * 180 / Math.PI, MidpointRounding.AwayFromZero);
-                    if (side == ChildSideSelectionEnum.Combined)
+                    if (side == ChildSideSelectionEnum.Combined || side == ChildSideSelectionEnum.Right)
                     {
                         if (bendDeflection < 180)
                         {
@@ -441,7 +441,7 @@ namespace TELBEZO.CIM.AutoGrader
                                 // Across the seam the span wraps through the end of the daylight
                                 // line. With a length of 100, second at 95 and first at 5, the
                                 // span is 10.
-                                double arcLength = daylightLine.Length2D - secondDistance + firstDistance;
+                                double arcLength = daylightLine.Length3D - secondDistance + firstDistance;
                                 // Spread 90 and bend angle 30 give 3 divisions. Only divisions - 1
                                 // = 2 inner points are added because both ends are already in. A
                                 // spread below the bend angle gives 0 divisions and no inner
@@ -454,9 +454,9 @@ namespace TELBEZO.CIM.AutoGrader
                                     Point3d nextPoint;
                                     // Past the end of the line, the distance wraps back to the
                                     // start.
-                                    if (current + spacing > daylightLine.Length2D)
+                                    if (current + spacing > daylightLine.Length3D)
                                     {
-                                        double wrappedDistance = (current + spacing) - daylightLine.Length2D;
+                                        double wrappedDistance = (current + spacing) - daylightLine.Length3D;
                                         nextPoint = daylightLine.GetPointAtDist(wrappedDistance);
                                         current = wrappedDistance;
                                     }
@@ -513,16 +513,16 @@ namespace TELBEZO.CIM.AutoGrader
                                 // On the Left side at the seam, the walk starts at the first point
                                 // and wraps to the second. With a length of 100, first at 97 and
                                 // second at 3, the span is 6.
-                                double arcLength = daylightLine.Length2D - firstDistance + secondDistance;
+                                double arcLength = daylightLine.Length3D - firstDistance + secondDistance;
                                 int divisions = (int)Math.Floor(spreadAngle / bendAngle);
                                 double spacing = arcLength / divisions;
                                 double current = firstDistance;
                                 for (int step = 0; step < divisions - 1; step++)
                                 {
                                     Point3d nextPoint = new Point3d();
-                                    if (current + spacing > daylightLine.Length2D)
+                                    if (current + spacing > daylightLine.Length3D)
                                     {
-                                        double wrappedDistance = (current + spacing) - daylightLine.Length2D;
+                                        double wrappedDistance = (current + spacing) - daylightLine.Length3D;
                                         nextPoint = daylightLine.GetPointAtDist(wrappedDistance);
                                         current = wrappedDistance;
                                     }
