@@ -143,5 +143,35 @@ namespace TELBEZO.Tests.AutoGrader
                 Assert.DoesNotContain(line, p => p.X > 1e-6 && p.X < 25 - 1e-6);
             }
         }
+
+        /// <summary>
+        /// The side of a closed square (run counterclockwise) its centroid lies on is the left, also while the user
+        /// coordinate system is moved off the world one.
+        /// </summary>
+        [Fact]
+        public void CentroidSide_IsFoundInWorldCoordinates_UnderAMovedUcs()
+        {
+            using (Open())
+            {
+                var square = Draw(true, 100, new Point2d(0, 0), new Point2d(100, 0), new Point2d(100, 100), new Point2d(0, 100), new Point2d(0, 0));
+                var editor = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor;
+                var authenticated = typeof(TELBEZO.C3D.Shared.Authenticator).GetField("_authenticated", BindingFlags.NonPublic | BindingFlags.Static);
+                authenticated.SetValue(null, true);
+                editor.CurrentUserCoordinateSystem = Matrix3d.Displacement(new Vector3d(0, -200, 0));
+                try
+                {
+                    using (var t = Db.TransactionManager.StartTransaction())
+                    {
+                        var line = t.GetObject(Db.GetObjectId(false, square, 0), OpenMode.ForRead);
+                        Assert.False((bool)Helper("Invoke", Engine("DetermineCentroidSide"), null, new object[] { line }));
+                    }
+                }
+                finally
+                {
+                    editor.CurrentUserCoordinateSystem = Matrix3d.Identity;
+                    authenticated.SetValue(null, false);
+                }
+            }
+        }
     }
 }
