@@ -194,7 +194,6 @@ namespace TELBEZO.CIM.AutoGrader
                     if (!lineOverlap)
                     {
                       nextPoint = p;
-                      newBoundaryVerticies.Add(nextPoint);
                       listOfStoredBoundaryLines.Add(nextLine);
                       break;
                     }
