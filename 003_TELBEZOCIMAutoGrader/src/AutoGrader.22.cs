@@ -229,7 +229,6 @@ namespace TELBEZO.CIM.AutoGrader
                                                         if (!stop)
                                                         {
                                                             indexToReturn = currentTest;
-                                                            vertexList.Add(currentTest);
                                                             processedLines.Add(newLine);
                                                             break;
                                                         }
