@@ -387,7 +387,7 @@ namespace TELBEZO.CIM.AutoGrader
                     using (Autodesk.Civil.DatabaseServices.FeatureLine featureLine = featureLineObjId.GetObject(Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead) as Autodesk.Civil.DatabaseServices.FeatureLine)
                     {
                         //get the number of intervals
-                        double intervalCount = Math.Floor(featureLine.Length2D / settings.Intervals);
+                        double intervalCount = settings.Intervals == 0 ? 0 : Math.Floor(featureLine.Length2D / settings.Intervals);
                         double station = settings.Intervals;
                         
 
@@ -471,7 +471,7 @@ namespace TELBEZO.CIM.AutoGrader
                 {
                     //get the number of intervals
                     double intervalcount = settings.Intervals;
-                    double curRound = Math.Floor(featureLine.Length2D/ settings.Intervals);
+                    double curRound = settings.Intervals == 0 ? 0 : Math.Floor(featureLine.Length2D/ settings.Intervals);
 
                     string displayName = featureLine.Name + "-" + featureLine.StyleName;
 
