@@ -1469,13 +1469,14 @@ namespace TELBEZO.CIM.AutoGrader
                 if ((GradingFamily.ParentFeatureLines.Count == 1) && (handles.Count == 1))
                 {
                     var ObjectId = Application.DocumentManager.MdiActiveDocument.Database.GetObjectId(false, handles[0], 0);
-                    // With a null cast result, the using block would not dispose anything, and
-                    // reading Length2D would throw. The handle is therefore expected to be a
-                    // feature line.
-                    using (var DBObject = ObjectId.GetObject(OpenMode.ForRead) as FeatureLine)
+                    // With a null cast result, reading Length2D would throw. The handle is
+                    // therefore expected to be a feature line.
+                    using (Transaction transaction = ObjectId.Database.TransactionManager.StartTransaction())
                     {
+                        var DBObject = transaction.GetObject(ObjectId, OpenMode.ForRead) as FeatureLine;
                         // Round off to 2 decimals and chop all decimals after 2 places (2nd position is the hundreths position). I.E. (double)Math.Truncate(valueDouble  * 100) / 100
                         GradingFamily.MaxRange = (double)Math.Truncate(DBObject.Length2D * 100) / 100;
+                        transaction.Commit();
                     }                  
                 }
                 // Reset to 0.00 if the user selected more than 1 FL
