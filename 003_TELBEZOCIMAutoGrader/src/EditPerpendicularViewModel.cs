@@ -1417,9 +1417,11 @@ namespace TELBEZO.CIM.AutoGrader
                 if (this.GradingFamily.ParentFeatureLines.Count == 1 && tempCollection.Count == 1)
                 {
                     ObjectId parentLineId = Application.DocumentManager.MdiActiveDocument.Database.GetObjectId(false, tempCollection[0], 0);
-                    using (FeatureLine l_Line = parentLineId.GetObject(OpenMode.ForRead) as FeatureLine)
+                    using (Transaction transaction = parentLineId.Database.TransactionManager.StartTransaction())
                     {
+                        FeatureLine l_Line = transaction.GetObject(parentLineId, OpenMode.ForRead) as FeatureLine;
                         this.GradingFamily.MaxRange = Math.Truncate(l_Line.Length2D * 100) / 100;
+                        transaction.Commit();
                     }
                 }
                 else
