@@ -1,6 +1,8 @@
 using System.Collections.Generic;
+using System.Linq;
 using TELBEZO.Wpf.Shared;
 using TELBEZO.Wpf.Shared.Collections;
+using TELBEZO.Wpf.Shared.Models;
 using Xunit;
 
 namespace TELBEZO.Tests.WpfShared
@@ -60,6 +62,15 @@ namespace TELBEZO.Tests.WpfShared
 
             items.Reset(new[] { "z" });
             Assert.Equal(new[] { "z" }, items);
+        }
+
+        [Fact]
+        public void ItemsWithTheSameNameAreOneInHashSetsAndDistinct()
+        {
+            SelectableCheckableItem[] items = { new SelectableCheckableItem { Name = "Sheets" }, new SelectableCheckableItem { Name = "Sheets" } };
+
+            Assert.Single(new HashSet<SelectableCheckableItem>(items));
+            Assert.Single(items.Distinct());
         }
     }
 }
