@@ -46,6 +46,23 @@ namespace TELBEZO.Tests.UserControls
         }
 
         [Fact]
+        public void Control_ShowsTheStoredSeparator_AndReturnsAKeptMissingParameterWithoutItsMarker()
+        {
+            ParameterizedNamingData data = NewData();
+            data.DiscardParametersNotFoundInSourceList = false;
+            ctlParameterizedNaming control = new ctlParameterizedNaming();
+            EventLoggingDS log;
+
+            control.Initialize(Key, data, out log);
+            ParameterizedNamingData updated = control.GetUpdatedParameterizedNamingData();
+
+            Assert.Equal("_ underscore", control.cboSeparator.SelectedItem.ToString());
+            Assert.Contains("Drawn By", updated.SelectedParameters.NamingParameter.Select(r => r.Name));
+            // The list box still marks it as not found.
+            Assert.Contains("Drawn By *", control.lbxSelectedParameters.Items.Cast<NamingParameterDS.NamingParameterRow>().Select(r => r.Name));
+        }
+
+        [Fact]
         public void Control_RefusesAnyOtherKey()
         {
             EventLoggingDS log;
