@@ -140,6 +140,17 @@ namespace TELBEZO.Tests.Dashboard
         }
 
         [Fact]
+        public void GetProjectData_WithoutTypesStillReadsTheFamilies()
+        {
+            Document document = OpenProject();
+            Authorization.Authorize(Key, document);
+            DashboardDS ds = new ProjectDataAccessor(null, document).GetProjectData(document, new GetProjectDataFilters { IncludeProjectFamilyTypes = false }, string.Empty, false, false, string.Empty, null);
+
+            Assert.Contains(100, ds.ProjectFamily.Select(f => (int)f.ElementID));
+            Assert.Equal(0, ds.ProjectFamilyType.Count(t => t.ElementID > 0));
+        }
+
+        [Fact]
         public void GetProjectData_RefusedWhenTheKeyIsWrong()
         {
             Document document = OpenProject();
