@@ -58,8 +58,8 @@ namespace TELBEZO.Revit.DashboardDAL
             string DisplayUnitsSymbol = string.Empty;
 
             Units CachedProperties_Units = Element.Document.GetUnits();
-            var CachedProperties_SpecTypeId_Length = SpecTypeId.Length;
-            FormatOptions CachedProperties_FormatOptions = CachedProperties_Units.GetFormatOptions(CachedProperties_SpecTypeId_Length);
+            var CachedProperties_SpecTypeId = AlignmentDimension.DimensionType.GetSpecTypeId();
+            FormatOptions CachedProperties_FormatOptions = CachedProperties_Units.GetFormatOptions(CachedProperties_SpecTypeId);
             ForgeTypeId DisplayUnitTypeID = null;
             try
             {
