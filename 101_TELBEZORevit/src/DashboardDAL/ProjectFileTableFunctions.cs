@@ -237,9 +237,9 @@ namespace TELBEZO.Revit.DashboardDAL
                 {
                     revitFileRow2.LastPreviewImagePNGBytes = projectFilePreviewImage;
                 }
-                // The saved version is refreshed only for server-hosted files, which are the only
-                // case whose version comes from the running application.
-                if (isRevitServerFile && revitFileRow2.LastSavedWithRevitVersion != projectRevitVersion)
+                // The saved version is refreshed for server-hosted files, and for other files
+                // whenever a version was read from the cached file details.
+                if ((isRevitServerFile || projectRevitVersion != -1) && revitFileRow2.LastSavedWithRevitVersion != projectRevitVersion)
                 {
                     revitFileRow2.LastSavedWithRevitVersion = projectRevitVersion;
                 }
