@@ -38,9 +38,9 @@ namespace TELBEZO.Revit.DashboardDAL
                     {
                         Element paramValue = doc.GetElement(parameterAsElementId);
 
-                        // Contains on the list keeps each revision once, so a revision used by
-                        // many clouds counts as one.
-                        if (paramValue != null && !revisionsInUse.Contains(paramValue))
+                        // Revisions are compared by element id, so a revision used by many
+                        // clouds counts as one.
+                        if (paramValue != null && !ContainsById(revisionsInUse, paramValue))
                         {
                             revisionsInUse.Add(paramValue);
                         }
@@ -61,7 +61,7 @@ namespace TELBEZO.Revit.DashboardDAL
                     {
                         // A revision ID that does not resolve gives null, which is then stored
                         // once and counts as in use, lowering the unused count by one.
-                        if (!revisionsInUse.Contains(doc.GetElement(revisionId)))
+                        if (!ContainsById(revisionsInUse, doc.GetElement(revisionId)))
                         {
                             revisionsInUse.Add(doc.GetElement(revisionId));
                         }
@@ -76,7 +76,7 @@ namespace TELBEZO.Revit.DashboardDAL
             DashboardDS ds = (DashboardDS)snapshot.Table.DataSet;
             foreach (Element e in revisions)
             {
-                if (!revisionsInUse.Contains(e))
+                if (!ContainsById(revisionsInUse, e))
                 {
 
                     Revision r = e as Revision;
@@ -96,6 +96,11 @@ namespace TELBEZO.Revit.DashboardDAL
         }
 
         #region Private Methods
+
+        private static bool ContainsById(List<Element> elements, Element elem)
+        {
+            return elements.Exists(d => d == elem || (d != null && elem != null && d.Id == elem.Id));
+        }
 
         private static IList<Element> GetRevisionClouds(Document doc)
         {
