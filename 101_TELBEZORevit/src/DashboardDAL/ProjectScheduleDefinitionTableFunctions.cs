@@ -63,10 +63,10 @@ namespace TELBEZO.Revit.DashboardDAL
                 {
                     ScheduleDefinition scheduleDefinition = viewSchedule.Definition;
 
-                    // A schedule with no definition is still processed, and this test
-                    // short-circuits so CategoryId is only read when a definition exists;
-                    // schedules in the one excluded category are skipped.
-                    if (scheduleDefinition == null || scheduleDefinition.CategoryId.GetIdValue() != -2006070)
+                    // A schedule with no definition is skipped, because
+                    // GetProjectScheduleDefinitionRow reads its CategoryId; schedules in the one
+                    // excluded category are skipped as well.
+                    if (scheduleDefinition != null && scheduleDefinition.CategoryId.GetIdValue() != -2006070)
                     {
 
                         dashboardDS.ModelUpdatesStatus.FindByID(1);
