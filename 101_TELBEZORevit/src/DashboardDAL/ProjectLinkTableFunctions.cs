@@ -29,9 +29,10 @@ namespace TELBEZO.Revit.DashboardDAL {
             }
             TELBEZO.Revit.DashboardData.DashboardDS dashboardDS = projectFileSnapshotRow.Table.DataSet as TELBEZO.Revit.DashboardData.DashboardDS;
             // Clearing happens before the filter check, so with imports and links excluded the
-            // caller still gets an empty table when asked to delete.
+            // caller still gets empty tables when asked to delete.
             if (deleteExistingRows) {
                 Common.GetAdjusterDataTableFunctions().DeleteAllRowsAndChildTableRows(dashboardDS.ProjectImportAndLink, true);
+                Common.GetAdjusterDataTableFunctions().DeleteAllRowsAndChildTableRows(dashboardDS.ProjectExternalFileReference, true);
             }
             if (!getProjectDataFilters.IncludeProjectImportsAndLinks) {
                 return;
@@ -416,10 +417,15 @@ namespace TELBEZO.Revit.DashboardDAL {
             singleHostViewElementID = -1;
             foreach (TELBEZO.Revit.DashboardData.DashboardDS.ProjectExternalFileReferenceRow projectExternalFileReferenceRow_ in (System.Data.TypedTableBase<TELBEZO.Revit.DashboardData.DashboardDS.ProjectExternalFileReferenceRow>)dashboardDS.ProjectExternalFileReference) {
                 isReferencedByAnImportOrLink = false;
+                if (projectExternalFileReferenceRow_.ProjectFileSnapshotID != projectFileSnapshotRow.ID) {
+                    continue;
+                }
                 foreach (TELBEZO.Revit.DashboardData.DashboardDS.ProjectImportAndLinkRow projectImportAndLinkRow_ in (System.Data.TypedTableBase<TELBEZO.Revit.DashboardData.DashboardDS.ProjectImportAndLinkRow>)dashboardDS.ProjectImportAndLink) {
                     // This is a linear scan over all import/link rows for each reference, so the
-                    // cost grows with references times placements.
-                    if (projectImportAndLinkRow_.ProjectExternalFileReferenceElementID == projectExternalFileReferenceRow_.ElementID) {
+                    // cost grows with references times placements; only rows of the current
+                    // snapshot count as a match.
+                    if (projectImportAndLinkRow_.ProjectExternalFileReferenceElementID == projectExternalFileReferenceRow_.ElementID
+                        && projectImportAndLinkRow_.ProjectFileSnapshotID == projectFileSnapshotRow.ID) {
                         isReferencedByAnImportOrLink = true;
                         break;
                     }
