@@ -102,10 +102,11 @@ namespace TELBEZO.Wpf.Shared.ViewModels
         }
         protected void HelperClass_ProgressEvent(object sender, ProgressEventArgs e)
         {
+            bool cancel = e.Cancellable && this.CancelRequested;
             UpdateProgressState(e.ProgressPercent, e.ProgressMessage, e.ProgressDetail, e.ForceUiUpdate,
                 e.Cancellable);
             // A cancel request counts only when the current step was reported as cancellable.
-            e.Cancel = e.Cancellable && this.CancelRequested;
+            e.Cancel = cancel;
         }
         private void Timer_Tick(object d, EventArgs e)
         {
