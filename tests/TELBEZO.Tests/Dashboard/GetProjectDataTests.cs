@@ -95,6 +95,18 @@ namespace TELBEZO.Tests.Dashboard
         }
 
         [Fact]
+        public void GetProjectData_SkipsAScheduleWithoutADefinitionAndReadsTheRest()
+        {
+            Document document = Document.Open(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Dashboard", "Workshared.json"), null);
+            ((ViewSchedule)document.GetElement(new ElementId(41))).Definition = null;
+            Authorization.Authorize(Key, document);
+            DashboardDS ds = new ProjectDataAccessor(null, document).GetProjectData(document, new GetProjectDataFilters(), string.Empty, false, false, string.Empty, null);
+
+            Assert.Equal(0, ds.ProjectScheduleDefinition.Count);
+            Assert.Equal(2001, ds.ProjectWarning.Single().ElementID);
+        }
+
+        [Fact]
         public void GetProjectData_FiltersLoadedFromFileLeaveOutViewsOtherCategoriesAndOtherLevels()
         {
             Document document = OpenProject();
