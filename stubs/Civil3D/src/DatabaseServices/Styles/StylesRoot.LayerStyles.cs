@@ -43,6 +43,7 @@ namespace Autodesk.Civil.DatabaseServices.Styles
         public GroupPlotStyleCollection GroupPlotStyles => Collection<GroupPlotStyleCollection>();
         public LabelSetStyleCollection ImageLabelSetStyles => Collection<LabelSetStyleCollection>();
         public StyleCollection ImageStyles => Collection<StyleCollection>();
+        public LabelSetStyleCollection InterferenceCheckLabelSetStyles => Collection<LabelSetStyleCollection>();
         public StyleCollection InterferenceCheckStyles => Collection<StyleCollection>();
         public InterferenceStyleCollection InterferenceStyles => Collection<InterferenceStyleCollection>();
         public IntersectionStyleCollection IntersectionStyles => Collection<IntersectionStyleCollection>();
