@@ -612,6 +612,7 @@ namespace TELBEZO.C3D.LayerStyles
 				{
 					// Each band detail label style adds its label layer, or has that layer
 					// replaced.
+					if (!string.IsNullOrEmpty(replaceWith) && !labelStyle.IsWriteEnabled) labelStyle.UpgradeOpen();
 					UpdateBaseLabelLayer(labelStyle.Properties.Label, searchFor, replaceWith);
 				}
 			}
@@ -834,6 +835,7 @@ namespace TELBEZO.C3D.LayerStyles
 					// If this is false, we didn't find the corresponding LabelStyle
 					if (toModify != null)
 					{
+						if (!toModify.IsWriteEnabled) toModify.UpgradeOpen();
 						toModify.Properties.Label.Layer.Value = layerName;
 					}
 				}
