@@ -212,16 +212,16 @@ namespace TELBEZO.C3D.Shared
 
                 List<ObjectId> objectIds = new List<ObjectId>();
 
-                // One id can match more than one requested type (for example Polyline and
-                // Polyline2d if one derives from the other) and is then added once per match, so
-                // duplicate handles are possible.
+                // One id can match more than one requested type (for example a survey figure,
+                // which derives from FeatureLine) and is then added once per match; the loop below
+                // takes each id once.
                 foreach (var rxObjectType in filterObjectTypes)
                 {
                     var rxClass = RXObject.GetClass(rxObjectType);
                     objectIds.AddRange(objectIdsFromHandles.Where(id => id.ObjectClass.IsDerivedFrom(rxClass)).ToList());
                 }
 
-                foreach (var id in objectIds)
+                foreach (var id in objectIds.Distinct())
                 {
                     // Erased or invalid ids are skipped before opening, so they never reach
                     // GetObject.
