@@ -51,7 +51,7 @@ namespace TELBEZO.C3D.LayerStyles
                 var acEd = acadDoc.Editor;
                 // The filter matches on the layer name only, so objects inside block definitions
                 // are not included, only top-level entities in the selection.
-                TypedValue[] acTypValAr = new TypedValue[] { new TypedValue((int)Autodesk.AutoCAD.DatabaseServices.DxfCode.LayerName, layer) };
+                TypedValue[] acTypValAr = new TypedValue[] { new TypedValue((int)Autodesk.AutoCAD.DatabaseServices.DxfCode.LayerName, EscapeWildcards(layer)) };
                 SelectionFilter acSelFtr = new SelectionFilter(acTypValAr);
                 var acSSPrompt = acEd.SelectAll(acSelFtr);
                 // SelectAll returns a null Value when nothing matches the filter, so an empty
@@ -73,6 +73,20 @@ namespace TELBEZO.C3D.LayerStyles
 
             }
             return results;
+        }
+
+        private static string EscapeWildcards(string value)
+        {
+            if (value == null)
+                return null;
+            var sb = new System.Text.StringBuilder(value.Length * 2);
+            foreach (char c in value)
+            {
+                if ("#@.*?~[]-,`".IndexOf(c) >= 0)
+                    sb.Append('`');
+                sb.Append(c);
+            }
+            return sb.ToString();
         }
 
         public static List<EntityOnLayer> GetAllEntitiesWithLineType(Document acadDoc, string lineType)
