@@ -64,6 +64,21 @@ namespace TELBEZO.Tests.Acad
         }
 
         [Fact]
+        public void FeatureLineProviders_GiveAPickedLinesLayerAsCriteria()
+        {
+            using (var s = new AcadSession("filter.json"))
+            {
+                var db = s.Document.Database;
+                var line = db.GetObjectId(false, new Handle(120), 0);
+                using (var t = db.TransactionManager.StartTransaction())
+                {
+                    Assert.Equal("C-ROAD", new FeatureLineProvider().GetFilterCriteria(db, t, line).Layer);
+                    Assert.Equal("C-ROAD", new FeatureLineSurveyFigureAndPolylineProvider().GetFilterCriteria(db, t, line).Layer);
+                }
+            }
+        }
+
+        [Fact]
         public void NoCriteria_SelectsNothing()
         {
             Assert.Empty(Filter(new LineProvider(), new FilterSettings()));
