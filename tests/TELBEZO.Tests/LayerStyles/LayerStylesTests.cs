@@ -93,6 +93,51 @@ namespace TELBEZO.Tests.LayerStyles
         }
 
         [Fact]
+        public void EntitiesOfALayerNamedWithAWildcardCharacter_AreListed_AndEqualWrappersShareAHashCode()
+        {
+            using (var s = new AcadSession(Drawing))
+            {
+                var doc = s.Document;
+                var civil = CivilDocument.GetCivilDocument(doc.Database);
+                using (var tr = doc.TransactionManager.StartTransaction())
+                {
+                    ((Line)tr.GetObject(doc.Database.GetObjectId(false, new Handle(13), 0), OpenMode.ForWrite)).Layer = "C-LOT#1";
+                    tr.Commit();
+                }
+                var onLot = EntityOnLayer.GetAllEntities(doc, civil, "C-LOT#1");
+                Assert.Equal(new long[] { 13 }, onLot.Select(e => e.Id.Handle.Value));
+                Assert.Single(onLot.Concat(EntityOnLayer.GetAllEntities(doc, civil, "C-LOT#1")).Distinct());
+            }
+        }
+
+        [Fact]
+        public void ColourPlotStyleSwap_RecoloursTheBlocksEntitiesOfThatColourOnly()
+        {
+            using (var s = new AcadSession(Drawing))
+            {
+                var doc = s.Document;
+                var block = new BlockTableRecord { Name = "Tree" };
+                var red = new Line { ColorIndex = 1 };
+                var blue = new Line { ColorIndex = 5 };
+                using (var tr = doc.TransactionManager.StartTransaction())
+                {
+                    ((BlockTable)tr.GetObject(doc.Database.BlockTableId, OpenMode.ForWrite)).Add(block);
+                    tr.AddNewlyCreatedDBObject(block, true);
+                    foreach (var e in new[] { red, blue })
+                    {
+                        block.AppendEntity(e);
+                        tr.AddNewlyCreatedDBObject(e, true);
+                    }
+                    tr.Commit();
+                }
+
+                new Civil3DBlock(block, null, null, null, null, null).SwapPlotStyle(doc, "ACI Color 1", "ACI Color 3", false);
+                Assert.Equal(3, Get<Line>(s, red.Handle.Value).ColorIndex);
+                Assert.Equal(5, Get<Line>(s, blue.Handle.Value).ColorIndex);
+            }
+        }
+
+        [Fact]
         public void PurgeAndDelete_RefuseWhatIsInUse_AndEraseWhatIsNot()
         {
             using (var s = new AcadSession(Drawing))
