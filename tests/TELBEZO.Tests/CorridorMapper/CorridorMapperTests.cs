@@ -71,6 +71,17 @@ namespace TELBEZO.Tests.CorridorMapper
         }
 
         [Fact]
+        public void CountTargets_OnTheSameSide_CountsEveryCandidateOfATargetTheRegionLacks()
+        {
+            using (new AcadSession(Drawing))
+            {
+                // Lane Left has a width target only, so its slope target has no side to keep.
+                Commands.CountTargetsByType(Mapping(Target("Lane Left", MapperStatics.targetTypeSlopeElevation, "EOP")), out _, out _, out int slopeElevation);
+                Assert.Equal(2, slopeElevation);
+            }
+        }
+
+        [Fact]
         public void LoadMapping_DropsSubassembliesNotInTheCorridor_AndLayersNoLongerInTheDrawingBecomeNone()
         {
             using (var s = new AcadSession(Drawing))
