@@ -15,8 +15,8 @@ namespace TELBEZO.Util.ScheduledTaskTools
         internal const string ConfigFileTextBoxEXEREVITBadPathErrorDescription = "The Revit executable \"{0}\" does not exist.";
         internal const string ConfigFileTextBoxEXEREVITNotFoundInstalledRevitsErrorDescription = "The Revit executable \"{0}\" is not one of the installed Revit versions.";
         internal const string ConfigFileTextBoxEXEReturnsUnsupportedVersionErrorDescription = "Revit {0} is not supported by {1}.";
-        // Compared with the upper-cased path.
-        internal const string REVITEXELowerCaseConfigSettingValueEnding = "REVIT.EXE";
+        // Compared with the lower-cased path.
+        internal const string REVITEXELowerCaseConfigSettingValueEnding = "revit.exe";
     }
 
     internal partial class ctlConfigFileProcessingSettings
