@@ -87,6 +87,21 @@ namespace TELBEZO.Tests.ScheduledTaskTools
         }
 
         [Fact]
+        public void Validation_TakesARevitExeOfAnyCase_AndOnlyWarnsThatItIsMissing()
+        {
+            using (var ctl = new ctlConfigFileProcessingSettings())
+            {
+                ctl.LoadSettings(CallingApp(), string.Empty);
+                ctl.TimeLimitTextBox.Text = "30";
+                ctl.SpecificRevitRadioButton.Checked = true;
+                ctl.RevitPathTextBox.Text = Path.Combine(_dir, "Revit.exe");
+                var log = ctl.BuildValidationLog();
+                Assert.Equal(0, log.GetEventCount(SeverityLevel.Error));
+                Assert.Equal(1, log.GetEventCount(SeverityLevel.Warning));
+            }
+        }
+
+        [Fact]
         public void SettingsForm_RefusesAnythingButOneRecord()
         {
             var none = new SchedulerDefaultSettingsDS();
