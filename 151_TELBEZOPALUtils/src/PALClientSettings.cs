@@ -171,6 +171,7 @@ namespace TELBEZO.PAL.Utils
             }
             catch
             {
+                return false;
             }
             finally
             {
