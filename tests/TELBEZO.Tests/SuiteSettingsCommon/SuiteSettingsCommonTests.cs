@@ -14,8 +14,8 @@ namespace TELBEZO.Tests.SuiteSettingsCommon
         // The version after the "\Revit " marker names the common files folder.
         [InlineData(@"C:\Program Files\TELBEZO\Revit 2021\", "TELBEZO Product Suite", "2021 Common Files")]
         [InlineData(@"C:\Program Files\TELBEZO\Revit 2021\Ductulator 3\", "TELBEZO Product Suite", "2021Ductulator3 Common Files")]
-        // A family folder: the version marker still wins for RevitRooms, not for ExternalProducts or DuctEdge.
-        [InlineData(@"C:\Apps\RevitRooms\Revit 2022\", "RevitRooms", "2022 Common Files")]
+        // A family folder: its own common folder, whatever version marker follows it.
+        [InlineData(@"C:\Apps\RevitRooms\Revit 2022\", "RevitRooms", "RevitRooms")]
         [InlineData(@"C:\Apps\ExternalProducts\Revit 2022\", "ExternalProducts", "ExternalProducts")]
         [InlineData(@"C:\Apps\DuctEdge\Revit 2022\", "DuctEdge", "DuctEdge")]
         // No marker: the family's installation folder itself.
