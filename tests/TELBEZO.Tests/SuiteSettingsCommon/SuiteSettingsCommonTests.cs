@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
 using TELBEZO.RET.SuiteSettingsCommon;
+using SuiteSettingsDAL = TELBEZO.RET.SuiteSettingsDAL.SuiteSettingsDAL;
 using Xunit;
 
 namespace TELBEZO.Tests.SuiteSettingsCommon
@@ -26,6 +29,26 @@ namespace TELBEZO.Tests.SuiteSettingsCommon
             Assert.Equal(main, TELBEZORevitProductFolderUtils.GetProductMainInstallationFolder(executingFolder));
             Assert.Equal(commonFolder == null ? main : Path.Combine(main, commonFolder),
                 TELBEZORevitProductFolderUtils.GetProductCommonFilesFolder(executingFolder));
+        }
+
+        [Fact]
+        public void ActiveDirectoryButtonsAreReadBelowACommentOnTheFirstLine()
+        {
+            var dal = (SuiteSettingsDAL)FormatterServices.GetUninitializedObject(typeof(SuiteSettingsDAL));
+            GC.SuppressFinalize(dal);
+            string suite = "Suite" + Guid.NewGuid().ToString("N");
+            typeof(SuiteSettingsDAL).GetField("SuiteName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dal, suite);
+            string folder = (string)typeof(SuiteSettingsDAL).GetMethod("GetCommonDocumentsFolder", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            string file = Path.Combine(folder, suite + ".settings");
+            File.WriteAllLines(file, new[] { "# Buttons and the groups that may use them", "Export=Admins", "Import=Admins;Editors" });
+            try
+            {
+                Assert.Equal(new[] { "Export", "Import" }, dal.GetActiveDirectoryControlledButtonNames(folder));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
 
         [Fact]
