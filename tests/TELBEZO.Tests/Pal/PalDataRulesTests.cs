@@ -167,6 +167,21 @@ namespace TELBEZO.Tests.Pal
         }
 
         [Fact]
+        public void LoggerFallsBackToItsDefaultFolderWhenTheGivenOneCannotBeMade()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                var logger = new TELBEZO.PAL.CommonSettings.PALLogger("key", Path.Combine(file, "logs"), 14, true);
+                Assert.Equal(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "PAL_AMI"), logger.ActualPath);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void ConnectionTestReportsWhyItFailed()
         {
             var connection = new ConnectionBLL();
