@@ -32,19 +32,7 @@ namespace TELBEZO.Tests.AutoGrader
 
         private static Database Db => AcadApp.DocumentManager.MdiActiveDocument.Database;
 
-        /// <summary>Opens the drawing with the command's add-in in place, as <see cref="AutoGraderTests"/> does.</summary>
-        private static AcadSession Open()
-        {
-            var session = new AcadSession("../AutoGrader/grading.json");
-            var env = (AddInEnvironment)FormatterServices.GetUninitializedObject(typeof(AddInEnvironment));
-            void Field(string name, object value) => typeof(AddInEnvironment).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(env, value);
-            Field("userDataFolder", Path.GetTempPath());
-            Field("applicationDisplayName", "Auto Grader");
-            Field("toolId", new Guid("{0E2F6C6B-7F0C-4F3E-9C1A-2B1D4E5F6A7B}"));
-            typeof(Commands).GetProperty("CivilAddIn", BindingFlags.NonPublic | BindingFlags.Static)
-                .SetValue(null, new CivilAddIn(env, new CivilEnvironment(AcadApp.Version), new ShownExceptions(), null));
-            return session;
-        }
+        private static AcadSession Open() => AutoGraderTests.Open(new ShownExceptions());
 
         private static object Call(string name, params object[] args)
         {

@@ -38,7 +38,7 @@ namespace TELBEZO.Tests.AutoGrader
         /// Opens the drawing and gives the command its add-in and storage bag as Initialize would: the tree's tool id is
         /// empty, which AddInEnvironment refuses, so the environment is left unmade with a tool id of its own.
         /// </summary>
-        private static AcadSession Open(Handler handler)
+        internal static AcadSession Open(Handler handler)
         {
             var session = new AcadSession(Drawing);
             var env = (AddInEnvironment)FormatterServices.GetUninitializedObject(typeof(AddInEnvironment));
