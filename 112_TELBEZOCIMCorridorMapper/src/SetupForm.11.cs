@@ -204,9 +204,8 @@ namespace TELBEZO.CIM.CorridorMapper
                 }
             }
 
-            // When no selected row has a source, every baseline check is cleared so no earlier
-            // selection stays visible.
-            if (selectedSubassemblyTargetFilters.Count == 0)
+            // Every baseline check is cleared first so no earlier selection stays visible.
+            if (baselineSelectDataGrid.Rows.Count > 0)
             {
                 foreach (DataGridViewRow row in baselineSelectDataGrid.Rows)
                 {
@@ -219,8 +218,8 @@ namespace TELBEZO.CIM.CorridorMapper
             {
                 if (group.Count() < styleFilterDataGrid.SelectedRows.Count)
                 {
-                    // Rows before the match are set to FalseValue. Rows after it are left as they
-                    // are, because of the `break`.
+                    // Rows before the match that no selected filter row uses are set to FalseValue.
+                    // Rows after it are left as they are, because of the `break`.
                     foreach (DataGridViewRow row in baselineSelectDataGrid.Rows)
                     {
                         if ((row.DataBoundItem as SubassemblyTargetData) == group.First())
@@ -231,7 +230,7 @@ namespace TELBEZO.CIM.CorridorMapper
                             row.Selected = true;
                             break;
                         }
-                        else
+                        else if (!selectedSubassemblyTargetFilters.Contains(row.DataBoundItem as SubassemblyTargetData))
                         {
                             DataGridViewCheckBoxCell cell = row.Cells[0] as DataGridViewCheckBoxCell;
                             cell.Value = cell.FalseValue;
@@ -248,7 +247,7 @@ namespace TELBEZO.CIM.CorridorMapper
                             row.Selected = true;
                             break;
                         }
-                        else
+                        else if (!selectedSubassemblyTargetFilters.Contains(row.DataBoundItem as SubassemblyTargetData))
                         {
                             DataGridViewCheckBoxCell cell = row.Cells[0] as DataGridViewCheckBoxCell;
                             cell.Value = cell.FalseValue;
@@ -291,7 +290,7 @@ namespace TELBEZO.CIM.CorridorMapper
             int currentWidth = comboBox.DropDownWidth;
             // Measures every item with the label's font. The widest item decides the drop-down
             // width.
-            int newWidth = comboBox.Items.Cast<string>().Max(x => (int)BaselineFilterLabel.CreateGraphics().MeasureString(x, BaselineFilterLabel.Font).Width);
+            int newWidth = comboBox.Items.Cast<string>().DefaultIfEmpty(string.Empty).Max(x => (int)BaselineFilterLabel.CreateGraphics().MeasureString(x, BaselineFilterLabel.Font).Width);
             // If the current drop-down is already wider than the widest item, it shrinks back to
             // the box width. Otherwise it grows to fit the widest item, for example a 300 px item
             // in a 150 px box gives a 300 px drop-down.
