@@ -194,7 +194,7 @@ namespace TELBEZO.CIM.CorridorMapper
             }
             var filteredSurfaces = createMapperSurfaces.Where(
                 x =>
-                    MapperStatics.CultureInfo.CompareInfo.IndexOf(x.SurfaceName, surfaceFilterText) >= 0).ToList();
+                    MapperStatics.CultureInfo.CompareInfo.IndexOf(x.SurfaceName, surfaceFilterText, System.Globalization.CompareOptions.IgnoreCase) >= 0).ToList();
             return filteredSurfaces;
         }
 
