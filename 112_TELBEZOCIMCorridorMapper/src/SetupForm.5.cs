@@ -249,13 +249,14 @@ namespace TELBEZO.CIM.CorridorMapper {
           }
           // The confirmation dialog is shared by all selected rows. OK sets applyToAll and Cancel
           // sets skipAll, so later rows reuse that answer without asking again. Any other result
-          // applies only to the current row. findingResult is not reset between rows. None means
+          // applies only to the current row. findingResult is reset for each row. None means
           // no confirmation was needed.
           DialogResult findingResult = DialogResult.None;
           TELBEZO.CIM.CorridorMapper.Forms.MirroredSubassemblyAlert mirroredAlert = new TELBEZO.CIM.CorridorMapper.Forms.MirroredSubassemblyAlert();
           bool applyToAll = false;
           bool skipAll = false;
           foreach (DataGridViewRow row in selectedTargetRows) {
+            findingResult = DialogResult.None;
             SubassemblyTargetData targetData = row.DataBoundItem as SubassemblyTargetData;
             if (newMethod != targetData.AssignmentMethod) {
               string alertMessage = string.Empty;
