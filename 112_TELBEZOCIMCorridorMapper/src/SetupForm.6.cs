@@ -313,7 +313,7 @@ namespace TELBEZO.CIM.CorridorMapper
                 var column = CFCACNFEFOEJBAJCDAHLGJIHKECLKHFDEPJH.Columns[e.ColumnIndex];
                 // Button columns never change the sort, so clicking a button cell leaves the
                 // direction and the sort column as they were.
-                if (column.CellType != typeof(DataGridViewButtonCell))
+                if (e.RowIndex < 0 && column.CellType != typeof(DataGridViewButtonCell))
                 {
                     // The direction flips on every sorting click, even when the click moves to a
                     // different column. For example, if the last sort was ascending on one column,
