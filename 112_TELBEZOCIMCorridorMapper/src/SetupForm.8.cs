@@ -287,8 +287,8 @@ namespace TELBEZO.CIM.CorridorMapper
             var layerFilterText = "";
 
             // The placeholder counts as no filter: the filter text stays empty, and every name
-            // contains the empty string. With "include matching" on, all layers show; with it off,
-            // none do.
+            // contains the empty string. An empty filter shows all layers, whether "include
+            // matching" is on or off.
             if (!LayerFilterTextBox.Text.Equals(MapperStatics.LayerFilterPlaceholderText))
                 layerFilterText = LayerFilterTextBox.Text.ToLower();
 
@@ -298,7 +298,7 @@ namespace TELBEZO.CIM.CorridorMapper
                 ? layers.Where(i =>
                     i.layerName.ToLower().Contains(layerFilterText) ||
                     i.layerLongName.ToLower().Contains(layerFilterText)).ToList()
-                : layers.Where(i =>
+                : layers.Where(i => layerFilterText.Length == 0 ||
                     !i.layerName.ToLower().Contains(layerFilterText) &&
                     !i.layerLongName.ToLower().Contains(layerFilterText)).ToList();
         }
