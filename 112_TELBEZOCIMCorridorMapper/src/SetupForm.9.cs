@@ -42,13 +42,14 @@ namespace TELBEZO.CIM.CorridorMapper
                 // counted in the total.
                 if (!NNPOABOHMLGAHGBFPFHBBBPFAPFJMHJAAOBH.Contains(BCAPBFIKIMOGEHONDJJKBAANLDGEEDGPNNGH.CurrentRow))
                     NNPOABOHMLGAHGBFPFHBBBPFAPFJMHJAAOBH.Add(BCAPBFIKIMOGEHONDJJKBAANLDGEEDGPNNGH.CurrentRow);
-                int remaining = NNPOABOHMLGAHGBFPFHBBBPFAPFJMHJAAOBH.Count;
+                int remaining = NNPOABOHMLGAHGBFPFHBBBPFAPFJMHJAAOBH.OfType<DataGridViewRow>()
+                    .Count(r => r.DataGridView == BCAPBFIKIMOGEHONDJJKBAANLDGEEDGPNNGH);
                 foreach (DataGridViewRow selectedLayerRow in NNPOABOHMLGAHGBFPFHBBBPFAPFJMHJAAOBH)
                 {
                     // On the last pending row the SelectionChanged handler is attached again, so
                     // only that final selection change raises it. If the rows list is empty or no
                     // grid row matches, the handler stays detached.
-                    if (remaining == 1)
+                    if (remaining == 1 && selectedLayerRow.DataGridView == BCAPBFIKIMOGEHONDJJKBAANLDGEEDGPNNGH)
                         CFCACNFEFOEJBAJCDAHLGJIHKECLKHFDEPJH.SelectionChanged += new EventHandler(OEKMHNBFHFCFEELOLMHCMGBEIOFONMPHLOAN);
                     foreach (DataGridViewRow layerRow in (IEnumerable)BCAPBFIKIMOGEHONDJJKBAANLDGEEDGPNNGH.Rows)
                     {
@@ -206,6 +207,8 @@ namespace TELBEZO.CIM.CorridorMapper
                 // After the list is filtered no style stays checked, so no hidden style stays
                 // checked either.
                 UncheckDisplayedStyles();
+                foreach (CorridorMapperStyle hiddenStyle in GHMDICLCFLNNJLALIOCOLCFJNEFGCDCDABHC)
+                    hiddenStyle.CheckState = CheckState.Unchecked;
                 ELCGGDHJDKOLDFGHOGCEANFGGKGPFIFFGGHI();
                 // Rebinding resets the header glyph, so it is set again from the current sort
                 // column and direction.
