@@ -209,6 +209,8 @@ namespace TELBEZO.CIM.CorridorMapper
             CurrentMappingDataGridView.ClearSelection();
 
             var count = selectedRowList.Count;
+            if (count == 0)
+                CurrentMappingDataGridView.SelectionChanged += dataGridViewMappings_SelectionChanged;
             foreach (DataGridViewRow row in selectedRowList)
             {
                 if (count == 1)
