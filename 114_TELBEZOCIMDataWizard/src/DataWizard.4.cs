@@ -373,11 +373,11 @@ namespace TELBEZO.CIM.DataWizard
       {
         // Ask only when at least one enabled type came back empty while xrefs or other drawings
         // were in scope; answering "No" unchecks the "Parcels" filter and drops it from the
-        // result. First throws if no enabled type is named "Parcels".
+        // result. Nothing is dropped if no enabled type is named "Parcels".
         if (list.Any<ObjectType>(objectType => objectType.Objects.Count <= 0) && MessageBox.Show("One or more source object types were selected but were not found in the sources provided.\r\n\r\nWould you like to include all parcels?\r\n\r\nIf you select \"No\", this may cause performance issues.", "TELBEZO DataWizard", MessageBoxButton.YesNo) == MessageBoxResult.No)
         {
-          ObjectType parcelObjectType = list.First<ObjectType>(objectType => objectType.Name == "Parcels");
-          foreach (ObjectTypeFilter objectTypeFilter in dataWizardSettings.ObjectTypeFilters.Where(filter => filter.ObjectType == parcelObjectType))
+          ObjectType parcelObjectType = list.FirstOrDefault<ObjectType>(objectType => objectType.Name == "Parcels");
+          foreach (ObjectTypeFilter objectTypeFilter in dataWizardSettings.ObjectTypeFilters.Where(filter => parcelObjectType != null && filter.ObjectType == parcelObjectType))
             objectTypeFilter.IsChecked = false;
           list.Remove(parcelObjectType);
         }
