@@ -53,8 +53,14 @@ namespace TELBEZO.CIM.DataWizard
                             // one is restored straight after.
                             Database saveDB = HostApplicationServices.WorkingDatabase;
                             HostApplicationServices.WorkingDatabase = originalDatabase;
-                            originalBlockID = CreateBlockObjects ( originalTransaction, originalDatabase, (DBObjectInfo)objectInfo, dataSettings );
-                            HostApplicationServices.WorkingDatabase = saveDB;
+                            try
+                            {
+                                originalBlockID = CreateBlockObjects ( originalTransaction, originalDatabase, (DBObjectInfo)objectInfo, dataSettings );
+                            }
+                            finally
+                            {
+                                HostApplicationServices.WorkingDatabase = saveDB;
+                            }
                             if ( originalBlockID.Equals ( ObjectId.Null ) )
                             {
                                 sourceOnly = false;
@@ -99,7 +105,7 @@ namespace TELBEZO.CIM.DataWizard
                 // only the definition is left.
                 if ( sourceOnly )
                 {
-                    using ( var originalClone = transaction.GetObject ( originalBlockID, OpenMode.ForRead ) as BlockReference )
+                    using ( var originalClone = transaction.GetObject ( originalBlockID, OpenMode.ForWrite ) as BlockReference )
                     {
                         if ( !originalClone.BlockTableRecord.Equals ( ObjectId.Null ) )
                             using ( var originalBlockRecord = transaction.GetObject ( originalClone.BlockTableRecord, OpenMode.ForRead ) as BlockTableRecord )
