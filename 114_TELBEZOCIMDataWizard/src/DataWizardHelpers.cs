@@ -165,7 +165,7 @@ namespace TELBEZO.CIM.DataWizard
                     }
 
 
-                    // The header row is written only for the first filter that has groups. This
+                    // The header row is written only for the first filter that has rows. This
                     // matches RowsAndColumns, which adds one header row in total when headerExists
                     // is false.
                     bool IncludeHeader = true;
@@ -173,10 +173,12 @@ namespace TELBEZO.CIM.DataWizard
                     {
                         var displayedObjectInfoGroup = objectInfoFilter.DisplayedObjectInfoGroups.ToList();
 
-                        // A filter with no displayed groups adds no rows, which matches
-                        // RowsAndColumns. For a non-summary filter the groups are still checked
-                        // here first, even though its objects are what gets listed.
-                        if (displayedObjectInfoGroup.Count > 0)
+                        // A filter with nothing to list adds no rows, which matches
+                        // RowsAndColumns. A summary filter is checked for displayed groups and a
+                        // non-summary filter for displayed objects.
+                        if (objectInfoFilter.DisplayStatus.HasFlag(ObjectDisplayStatus.Summary)
+                            ? displayedObjectInfoGroup.Count > 0
+                            : objectInfoFilter.DisplayedObjects.Count() > 0)
                         {
 
                             // Always start with the main title and insert a header row
@@ -290,7 +292,7 @@ namespace TELBEZO.CIM.DataWizard
                                 }
                             }
                             // The header flag is cleared only after a filter actually produced
-                            // rows, so a filter with no groups does not use up the single header.
+                            // rows, so a filter with nothing to list does not use up the single header.
                             IncludeHeader = false;
                         }
                         // Update the progress bar
