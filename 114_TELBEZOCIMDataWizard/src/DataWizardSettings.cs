@@ -613,7 +613,8 @@ namespace TELBEZO.CIM.DataWizard
             // is kept.
             if (GetColumnByName("Object").IsDisplayed)
                 foreach (ObjectTypeFilter otf in ObjectTypeFilters)
-                    foreach (DBObjectInfoGroup dboig in otf.ObjectInfoGroups)
+                    if (otf.ObjectInfoGroups != null)
+                        foreach (DBObjectInfoGroup dboig in otf.ObjectInfoGroups)
                         selectedAttributes = selectedAttributes.Union(dboig.AdditionalData.Attributes, StringComparer.InvariantCultureIgnoreCase).
                                                                  Union(dboig.AdditionalData.ObjectData, StringComparer.InvariantCultureIgnoreCase).
                                                                  Union(dboig.AdditionalData.PropertySets, StringComparer.InvariantCultureIgnoreCase).
