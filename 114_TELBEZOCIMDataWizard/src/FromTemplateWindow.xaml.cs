@@ -55,10 +55,9 @@ namespace TELBEZO.CIM.DataWizard
             this._viewModel = new ViewModelMain() { };
             base.DataContext = this._viewModel;
 
-            // The binding is registered on the Window class as a whole, not on this instance. Each
-            // new dialog adds another class-level Help binding that points at its own OnHelp.
-            System.Windows.Input.CommandManager.RegisterClassCommandBinding(
-                            typeof(System.Windows.Window),
+            // The binding is registered on this instance only, so it goes away with the dialog
+            // and Help always reaches the window that raised it.
+            this.CommandBindings.Add(
                             new CommandBinding(ApplicationCommands.Help,
                             new ExecutedRoutedEventHandler(this.OnHelp)));
         }
