@@ -58,10 +58,9 @@ namespace TELBEZO.CIM.DataWizard
             // stay after both are set.
             setTableInfo(table);
 
-            // The binding is registered for the Window class, not just this instance, so F1 in
-            // other windows also routes to this HelpExecuted. A new binding is added each time a
-            // window is built.
-            CommandManager.RegisterClassCommandBinding(typeof(Window),
+            // The binding is added to this window instance only, so F1 routes to HelpExecuted
+            // while this window is active.
+            this.CommandBindings.Add(
                 new CommandBinding(ApplicationCommands.Help,
                     new ExecutedRoutedEventHandler(HelpExecuted)));
         }
