@@ -63,9 +63,9 @@ namespace TELBEZO.CIM.DataWizard
             ((ViewModelMain)DataContext).Initialize();
             g_document = document;
 
-            // The Help binding is registered on the Window class, so it covers every WPF Window in
-            // the process, not only this one. The handler captures this instance.
-            CommandManager.RegisterClassCommandBinding(typeof(Window), new CommandBinding(ApplicationCommands.Help,
+            // The Help binding is registered on this window only, so it goes away with it. The
+            // handler captures this instance.
+            CommandBindings.Add(new CommandBinding(ApplicationCommands.Help,
                 new ExecutedRoutedEventHandler((a,c)=>this.Help())));
         }
 
