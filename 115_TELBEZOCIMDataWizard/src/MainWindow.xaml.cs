@@ -63,10 +63,9 @@ namespace TELBEZO.CIM.DataWizard
             ViewModel.Initialize();
 
             _acDoc = document;
-            // This binding is registered on the Window class, not on this instance, so Help from
-            // any WPF window in the process calls this handler. It is registered again every time
-            // a MainWindow is created.
-            CommandManager.RegisterClassCommandBinding(typeof(Window), new CommandBinding(ApplicationCommands.Help, Help));
+            // This binding is registered on this instance, so Help within this window calls this
+            // handler and the binding goes away with the window.
+            CommandBindings.Add(new CommandBinding(ApplicationCommands.Help, Help));
         }
 
         #endregion
