@@ -613,7 +613,7 @@ namespace TELBEZO.CIM.DataWizard
 
     private IEnumerable<DBObjectInfo> GetObjects(DataWizardSettings settings)
     {
-      var objects = this.Type.Objects;
+      IEnumerable<DBObjectInfo> objects = this.Type.Objects;
 
       if (settings.ExcludeLockedLayers)
         objects = objects.Where(o => !o.Layer.Locked);
