@@ -81,9 +81,8 @@ namespace TELBEZO.CIM.DataWizard
 
             EnsureTableIsUp2Date(table);
 
-            // This registers a class binding for every Window type, and it runs again each time a
-            // new instance is constructed.
-            CommandManager.RegisterClassCommandBinding(typeof(Window), new CommandBinding(ApplicationCommands.Help, (a, e) => Help()));
+            // This registers a Help binding on this window instance only.
+            CommandBindings.Add(new CommandBinding(ApplicationCommands.Help, (a, e) => Help()));
         }
 
 
