@@ -152,8 +152,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                 {
                     ObjectId regionId;
                     // If the handle no longer resolves, regionId stays unassigned, which is
-                    // ObjectId.Null. The loop over other sets still runs and calls Region.Create
-                    // with that value.
+                    // ObjectId.Null, and the loop over other sets is skipped for that region.
                     if (db.TryGetObjectId(r.Handle, out regionId))
                     {
                         if (regionId.IsEffectivelyErased || regionId.IsErased || !regionId.IsValid)
@@ -168,6 +167,11 @@ namespace TELBEZO.CIM.EarthworkProcessor
                             r.IsOverrideSubgradeDepth = false;
                             tr.Commit();
                         }
+                    }
+
+                    if (regionId.IsNull)
+                    {
+                        continue;
                     }
 
                     // Another set that shares this region handle gets the new depth too.
