@@ -205,7 +205,7 @@ namespace TELBEZO.CIM.EarthworkProcessor {
                 bool proposedMatched;
                 earthworkSet.ProposedSurface = MatchSurface(earthworkSet.ProposedSurface, proposedSurface, out proposedMatched);
                 bool existingMatched;
-                earthworkSet.ExistingSurface = MatchSurface(earthworkSet.ExistingSurface, proposedSurface, out existingMatched);
+                earthworkSet.ExistingSurface = MatchSurface(earthworkSet.ExistingSurface, existingSurface, out existingMatched);
 
                 if (!proposedMatched || !existingMatched) valid = false;
             }
@@ -241,10 +241,9 @@ namespace TELBEZO.CIM.EarthworkProcessor {
                             }
                         }
 
-                        // Regions the filter still selects are dropped here and re-added further
-                        // down as fresh objects read from the drawing. Their per-region settings
-                        // are therefore not carried over, and any such region forces a rerun.
-                        List<Region> items = earthworkSet.Regions.Where(x => filterSelectedRegions.Any(y => y.Handle == x.Handle)).ToList();
+                        // Regions the filter no longer selects are dropped here, and any such
+                        // region forces a rerun.
+                        List<Region> items = earthworkSet.Regions.Where(x => !filterSelectedRegions.Any(y => y.Handle == x.Handle)).ToList();
 
                         if (items.Count > 0) {
                             rerun = true;
@@ -253,7 +252,7 @@ namespace TELBEZO.CIM.EarthworkProcessor {
                             }
                         }
 
-                        // Regions no longer picked by the filter but still in the drawing are kept
+                        // Regions still picked by the filter and still in the drawing are kept
                         // here, with their settings copied from the old entries.
                         List<Region> matchedRegions = GetMatchedRegions(earthworkSet, out bool changed);  // remove deleted regions
                         if (changed) rerun = true;
@@ -261,8 +260,8 @@ namespace TELBEZO.CIM.EarthworkProcessor {
                         earthworkSet.Regions.Clear();
                         earthworkSet.Regions.AddRange(matchedRegions);                               // add back old
 
-                        // The matched regions have the filter's handles already removed, so in
-                        // practice this re-adds every filter-selected region.
+                        // Filter-selected regions already kept above are skipped, so only newly
+                        // selected regions are added.
                         filterSelectedRegions.RemoveAll(x => earthworkSet.Regions.Any(y => y.Handle == x.Handle)); //remove matched
                         earthworkSet.Regions.AddRange(filterSelectedRegions);                        // add newly added
                     } else {
