@@ -304,7 +304,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                     // Columns are matched by display name, so duplicate display names all resolve
                     // to the first such column.
                     var column = dataColumnsToDisplay.FirstOrDefault(x => x.DisplayName == spreadsheetDisplayedColumns[i]);
-                    var fieldName = GPLFBLEDILAGMKBFIFIEJPHPLMLDHCHLHNCA.FirstOrDefault(x => x.Value == column.SourcePlobName).Value;
+                    var fieldName = GPLFBLEDILAGMKBFIFIEJPHPLMLDHCHLHNCA.FirstOrDefault(x => x.Key == column.SourcePlobName).Value;
                     if (fieldName != null)
                     {
                         // Capitalization applies to values as well as headers, so text values
