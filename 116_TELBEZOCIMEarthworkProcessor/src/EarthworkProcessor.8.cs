@@ -33,7 +33,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
             {
                 {"$NBcutToFillFactor", "$NBcutToFillFactor"},
                 {"$NBCutBulker", "$NBCutToFillFactor * 100.0 - 100.0"},
-                {"$NBFillBulker", "$NBfillToCutFactor * 10.0 - 100.0"},
+                {"$NBFillBulker", "$NBfillToCutFactor * 100.0 - 100.0"},
                 {"$NBfillToCutFactor", "$NBfillToCutFactor"},
                 {"$NBcutCompactionPercentage", "$NBcutCompactionPercentage"},
                 {"$NBCutShrinkageTotal", "$NBCutShrinkageTotal"},
@@ -50,7 +50,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
             {
                 {"$NBcutToFillFactor", "$NBcutToFillFactor;REQ_NOTNEG_NZ"},
                 {"$NBCutBulker", "$NBCutToFillFactor * 100.0 - 100.0"},
-                {"$NBFillBulker", "$NBfillToCutFactor * 10.0 - 100.0"},
+                {"$NBFillBulker", "$NBfillToCutFactor * 100.0 - 100.0"},
 
                 {
                     "$NBcutDensityPercentage",
