@@ -43,7 +43,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
           text.Rotation = 0;
 
           // Auto rotate the annotation based on the viewport twist angle.
-          if (UserSettings.Load().EarthworkProcessorSettings.LabelSettings.Orientation.Equals(Enums.Orientation.World.ToString()))
+          if (UserSettings.Load().EarthworkProcessorSettings.LabelSettings.Orientation.Equals(Enums.Orientation.View.ToString()))
           {
             List<ObjectId> tabIds = new List<ObjectId>();
             using (DBDictionary layoutDic = trans.GetObject<DBDictionary>(database.LayoutDictionaryId, OpenMode.ForRead))
