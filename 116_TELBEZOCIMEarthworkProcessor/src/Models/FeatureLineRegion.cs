@@ -165,15 +165,23 @@ namespace TELBEZO.CIM.EarthworkProcessor.Models
             return _featureLine.GetPoints(FeatureLinePointType.AllPoints);
         }
         /// <summary>
-        /// Matches the current point to the original geometry by exact coordinates; NaN when no
-        /// match is found or the lookup throws.
+        /// Matches the current point to the original geometry by exact plan (X, Y) coordinates; NaN
+        /// when no match is found or the lookup throws.
         /// </summary>
         internal override double GetBulgeAt(int ptIndex)
         {
             try
             {
                 var pt = Point3DCollection[ptIndex];
-                var i = _originalPoints.IndexOf(pt);
+                var i = -1;
+                for (var j = 0; j < _originalPoints.Count; j++)
+                {
+                    if (_originalPoints[j].X == pt.X && _originalPoints[j].Y == pt.Y)
+                    {
+                        i = j;
+                        break;
+                    }
+                }
                 if (i != -1)
                 {
                     return _originalFeatureLine.GetBulge(i);
