@@ -78,7 +78,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
         /// </summary>
         public void Dispose()
         {
-            Dispose();
+            GC.SuppressFinalize(this);
         }
 
         #region ViewModel Properties
