@@ -22,7 +22,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
         /// </summary>
         public void Dispose()
         {
-            Dispose();
+            GC.SuppressFinalize(this);
         }
 
         /// <summary>
