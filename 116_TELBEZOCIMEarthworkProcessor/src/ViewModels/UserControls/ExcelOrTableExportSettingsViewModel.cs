@@ -232,6 +232,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
                 // The rebuilt list holds fresh clones, so the previous selection no longer refers
                 // to an item in it.
                 this.DisplayExcelOrTableExportDataColumns = this.ExcelOrTableExportDataColumns.Where(i => i.IsDisplayed == true).OrderBy(i => i.DisplayOrder).ToList().Select(dc => dc.Clone()).ToList();
+                this.SelectedExcelOrTableExportColumn = this.DisplayExcelOrTableExportDataColumns.FirstOrDefault(c => c.Name.Equals(this.SelectedExcelOrTableExportColumn?.Name));
                 this.OnPropertyChanged(null);
             }
         }
@@ -284,12 +285,12 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
             {
                 // The name and numeric formatting are written to both the full and the displayed
                 // list, since they hold different objects for the same column.
-                int i = this.ExcelOrTableExportDataColumns.IndexOf(this.SelectedExcelOrTableExportColumn);
+                int i = this.ExcelOrTableExportDataColumns.IndexOf(this.ExcelOrTableExportDataColumns.FirstOrDefault(c => c.Name.Equals(this.SelectedExcelOrTableExportColumn.Name)));
                 int j = this.DisplayExcelOrTableExportDataColumns.IndexOf(this.SelectedExcelOrTableExportColumn);
                 this.ExcelOrTableExportDataColumns[i].DisplayName = this.DisplayExcelOrTableExportDataColumns[j].DisplayName = finalDataColumn.DisplayName;
                 this.ExcelOrTableExportDataColumns[i].NumericFieldFormattings = this.DisplayExcelOrTableExportDataColumns[j].NumericFieldFormattings = finalDataColumn.NumericFieldFormattings;
-                // The selection becomes the object returned by the dialog, not the list entry.
-                this.SelectedExcelOrTableExportColumn = finalDataColumn;
+                // The selection stays on the displayed list entry.
+                this.SelectedExcelOrTableExportColumn = this.DisplayExcelOrTableExportDataColumns[j];
             }
         }
         #endregion Properties
