@@ -255,7 +255,8 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
             // until the display list is next rebuilt.
             if (result)
             {
-                int index = this.LabelDataColumns.IndexOf(this.SelectedLabelColumn);
+                int index = this.LabelDataColumns.IndexOf(
+                    this.LabelDataColumns.FirstOrDefault(i => i.Name.Equals(this.SelectedLabelColumn.Name)));
 
                 int displayIndex = this.DisplayLabelDataColumns.IndexOf(this.SelectedLabelColumn);
 
@@ -269,8 +270,8 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
                     this.DisplayLabelDataColumns[displayIndex].NumericFieldFormattings =
                         dataColumn.NumericFieldFormattings;
 
-                // The selection now points at the returned column, not at either list entry.
-                this.SelectedLabelColumn = dataColumn;
+                // The selection now points at the updated display list entry.
+                this.SelectedLabelColumn = this.DisplayLabelDataColumns[displayIndex];
             }
         }
 
