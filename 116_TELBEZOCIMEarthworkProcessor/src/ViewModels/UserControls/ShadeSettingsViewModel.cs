@@ -146,9 +146,9 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
                 Shadings.RemoveAt(i);
             }
             // select next shading
-            this.SelectedShading = ((selLast + 1) <= Shadings.Count) ?
-                    Shadings[selLast] : (selLast - 1) == -1 ?
-                        (ShadeWrapper)null : Shadings[selLast - 1];
+            this.SelectedShading = ((selFirst + 1) <= Shadings.Count) ?
+                    Shadings[selFirst] : (selFirst - 1) == -1 ?
+                        (ShadeWrapper)null : Shadings[selFirst - 1];
         }
 
         /// <summary>
