@@ -915,8 +915,8 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
 
                     //Make sure we update the ES that have not yet recalculated
                     var pendingCalcES = selectedESs.Where(es => es.Net.Equals("-")).ToList();
-                    // Recalculation is repeated until no selected set has Net "-". After that,
-                    // unselected sets that have data are refreshed.
+                    // Recalculation is repeated while it still reduces the number of selected sets
+                    // with Net "-". After that, unselected sets that have data are refreshed.
                     while (pendingCalcES.Count() > 0)
                     {
                         foreach (var es in pendingCalcES)
@@ -924,7 +924,10 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
                             es.ForceUpdateESCutFillNet = false;
                             EarthworkProcessor.CalculateEarthworkSet(es, false);
                         } // end foreach
-                        pendingCalcES = selectedESs.Where(es => es.Net.Equals("-")).ToList();
+                        var stillPendingES = selectedESs.Where(es => es.Net.Equals("-")).ToList();
+                        if (stillPendingES.Count >= pendingCalcES.Count)
+                            break;
+                        pendingCalcES = stillPendingES;
                     } // end while
                     var remainingES = EarthworkSets.Except(selectedESs).Where(es => es.ESHasData()).ToList();
                     if (remainingES.Count() > 0)
