@@ -446,13 +446,13 @@ namespace TELBEZO.CIM.EarthworkProcessor.Wrappers
 			ViewModelMain vmMain = Common.MainViewModel;
 			//lets lock UI while ES(s) are calculating so that new ES (and operation) cannot be performed, until process has finished
 			vmMain.LockVisualSelectionPane();//disable visual selection pane
-			//find other ES(s) with valid data to run
-			List<EarthworkSetWrapper> earthworkSetsChanged = vmMain.EarthworkSets.Where(es => es.HasValidDataToRun && !es.Id.Equals(this.Id)).ToList();
+			//find ES(s) with valid data to run, including this one
+			List<EarthworkSetWrapper> earthworkSetsChanged = vmMain.EarthworkSets.Where(es => es.HasValidDataToRun).ToList();
 
 			//run those ES(s)
 			if (earthworkSetsChanged.Count > 0)
 			{
-				// The call is skipped when no other set qualifies.
+				// The call is skipped when no set qualifies.
 				EarthworkProcessor.RunEarthworkSet(earthworkSetsChanged);
 			}
 
