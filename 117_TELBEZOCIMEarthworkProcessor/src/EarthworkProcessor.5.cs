@@ -63,6 +63,10 @@ namespace TELBEZO.CIM.EarthworkProcessor
 
                         regions.Add(regionB);
                     }
+                    else
+                    {
+                        modified = true;
+                    }
                 }
             }
 
@@ -313,7 +317,10 @@ namespace TELBEZO.CIM.EarthworkProcessor
                             // Only the outline points are replaced. Stored volumes and settings on
                             // the region are kept, with no staleness check as in
                             // CopyRegionSettings.
-                            region.Points = regionUpdated.Points;
+                            if (regionUpdated != null)
+                            {
+                                region.Points = regionUpdated.Points;
+                            }
                         }
                     }
 
@@ -417,7 +424,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                     }
                 }
             }
-            catch { }
+            catch { offsets.Clear(); }
 
             if (resetBlipMode)
             {
