@@ -140,7 +140,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                             break;
 
                         case Sign.BracketNegative:
-                            v = string.Format($"{{2}}{{0}}{{1}}", str, str, f);
+                            v = string.Format($"{{2}}{{0}}{{1}}", str, "(" + str + ")", f);
                             break;
 
                         case Sign.SignAlways:
