@@ -37,10 +37,9 @@ namespace TELBEZO.CIM.EarthworkProcessor.Extensions
             // checks "Cut" then "Fill", and the first hit returns true without testing the rest.
             foreach ( var part in parts )
             {
-                // An empty part after trimming becomes the pattern \b\b, which matches any string
-                // containing a word character, so a trailing comma in the input makes this return
-                // true for most values.
-                if ( str.MatchesPattern( part.Trim(), caseSensitive ) )
+                // An empty part after trimming is skipped, since the pattern \b\b would match any
+                // string containing a word character.
+                if ( part.Trim().Length > 0 && str.MatchesPattern( part.Trim(), caseSensitive ) )
                 {
                     return true;
                 }
@@ -110,9 +109,9 @@ namespace TELBEZO.CIM.EarthworkProcessor.Extensions
         internal static string ReplaceNoCase( this string str, string find, string replace )
         {
             // The find text is escaped so it matches literally, and backslashes in the replacement
-            // are doubled so it stays literal too; a "$" in the replacement is still read as a
+            // are already literal; a "$" in the replacement is still read as a
             // substitution token.
-            return Regex.Replace( str, Regex.Escape( find ), replace.Replace( @"\", @"\\" ), RegexOptions.IgnoreCase );
+            return Regex.Replace( str, Regex.Escape( find ), replace, RegexOptions.IgnoreCase );
         }
 
 
