@@ -123,12 +123,14 @@ namespace TELBEZO.CIM.EarthworkProcessor
             // Sorting is reset before reapplying; ColumnInfo.Apply restores only widths.
             Items.SortDescriptions.Clear();
             if (ColumnInfo == null) return;
+            var columnIndex = 0;
             foreach (var column in ColumnInfo)
             {
 
-                // Columns are matched by display position, so stored entries line up with whatever
-                // column now sits at that index.
-                var dataGridColumn = Columns.Where(x => column.DisplayIndex.Equals(x.DisplayIndex)).FirstOrDefault();
+                // Entries are stored in the order of the Columns collection, so each entry is
+                // matched to the column at the same position in that collection.
+                var dataGridColumn = columnIndex < Columns.Count ? Columns[columnIndex] : null;
+                columnIndex++;
                 if (dataGridColumn != null)
                     column.Apply(dataGridColumn, Items.SortDescriptions);
             }
