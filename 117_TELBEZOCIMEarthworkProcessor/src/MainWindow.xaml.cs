@@ -511,7 +511,8 @@ namespace TELBEZO.CIM.EarthworkProcessor
                     {
                         if (regionWrapper.IsOverrideSubgradeDepth)
                         {
-                            regionWrapper.SetValue(double.Parse(txtBox.Text), propName);
+                            if (double.TryParse(txtBox.Text, out var depth))
+                                regionWrapper.SetValue(depth, propName);
                         }
                     }
                 }
