@@ -76,7 +76,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.Models
                         into s
                         select Regex.Escape(s)
                         into s
-                        select s.Replace("?", ".").Replace("*", ".*")
+                        select s.Replace(@"\?", ".").Replace(@"\*", ".*")
                         into s
                         select $"^{s}$"
                     )
