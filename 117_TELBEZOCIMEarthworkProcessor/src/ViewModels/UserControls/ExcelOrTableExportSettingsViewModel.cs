@@ -224,9 +224,9 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
             // The dialog edits a clone, so cancelling leaves the column unchanged.
             if (FieldFormattingWindow.IsFormattingApplied(new FieldFormattingViewModel(SelectedExcelOrTableExportColumn.GetClone()), _parentViewModel.GetOwnerWindow(), out DataColumn updatedDataColumn))
             {
-                // The selection is looked up in both lists by reference; a selection only in the
-                // display list gives index -1 in the full list.
-                var selectedIndex = ExcelOrTableExportDataColumns.IndexOf(SelectedExcelOrTableExportColumn);
+                // The full list is matched by name, since the display list holds clones; the
+                // display list is matched by reference.
+                var selectedIndex = ExcelOrTableExportDataColumns.IndexOf(ExcelOrTableExportDataColumns.FirstOrDefault(i => i.Name.Equals(SelectedExcelOrTableExportColumn.Name)));
                 var selectedIndexDis = DisplayExcelOrTableExportDataColumns.IndexOf(SelectedExcelOrTableExportColumn);
 
                 // Only display name and numeric formatting are copied into both lists; other edits
@@ -237,8 +237,8 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
                 ExcelOrTableExportDataColumns[selectedIndex].NumericFieldFormattings =
                     DisplayExcelOrTableExportDataColumns[selectedIndexDis].NumericFieldFormattings = updatedDataColumn.NumericFieldFormattings;
 
-                // The selection becomes the dialog's copy, which is not an item in either list.
-                SelectedExcelOrTableExportColumn = updatedDataColumn;
+                // The selection stays on the updated item in the display list.
+                SelectedExcelOrTableExportColumn = DisplayExcelOrTableExportDataColumns[selectedIndexDis];
             }
         }
     }
