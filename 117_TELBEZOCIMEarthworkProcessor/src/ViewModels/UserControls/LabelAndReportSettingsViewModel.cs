@@ -183,9 +183,9 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
             // The dialog edits a clone, so a cancelled edit leaves the selected column unchanged.
             if (FieldFormattingWindow.IsFormattingApplied(new FieldFormattingViewModel(SelectedLabelColumn.Clone()), _optionWindowViewModel.HandleOwnerWindow(), out dataColumn))
             {
-                // IndexOf here depends on the selected item being found in each list. A missing
-                // item gives -1, and indexing with it throws.
-                var selectedDCIndex = LabelDataColumns.IndexOf(SelectedLabelColumn);
+                // The full list is matched by name, since the display list holds copies; the
+                // display list is matched by reference.
+                var selectedDCIndex = LabelDataColumns.IndexOf(LabelDataColumns.FirstOrDefault(dc => dc.Name.Equals(SelectedLabelColumn.Name)));
                 var selectedDCIndex2 = DisplayLabelDataColumns.IndexOf(SelectedLabelColumn);
                 
                 // Writes the edited name and format into both lists so the display copies stay in
@@ -193,8 +193,8 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
                 LabelDataColumns[selectedDCIndex].DisplayName = DisplayLabelDataColumns[selectedDCIndex2].DisplayName = dataColumn.DisplayName;
                 LabelDataColumns[selectedDCIndex].NumericFieldFormattings = DisplayLabelDataColumns[selectedDCIndex2].NumericFieldFormattings = dataColumn.NumericFieldFormattings;
 
-                // Selects the edited copy, which is not an item in either list.
-                SelectedLabelColumn = dataColumn;
+                // Selects the edited column in the display list.
+                SelectedLabelColumn = DisplayLabelDataColumns[selectedDCIndex2];
             }
         }
     }
