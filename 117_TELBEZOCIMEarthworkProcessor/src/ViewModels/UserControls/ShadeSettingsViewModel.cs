@@ -81,17 +81,18 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls {
 				selectedIndex = oldValue;
 			}
 
-			// Removes the whole index span between the two ends, highest index first so earlier
-			// indices stay valid; any unselected rows lying inside that span are removed too.
+			// Removes the selected rows within the index span between the two ends, highest index
+			// first so earlier indices stay valid; unselected rows inside that span are kept.
 			for( int i = lastSelectedIndex ; i >= selectedIndex ; i-- ) {
-				Shadings.RemoveAt(i);
+				if( SelectedShadings.Contains(Shadings[i]) )
+					Shadings.RemoveAt(i);
 			}
 
 			// Selects the row that moved into the first removed slot, else the row above it, else
 			// nothing when the list is empty.
-			SelectedShading = lastSelectedIndex + 1 <= Shadings.Count ?
-				Shadings[lastSelectedIndex] : lastSelectedIndex - 1 == -1 ?
-				null : Shadings[lastSelectedIndex - 1];
+			SelectedShading = selectedIndex + 1 <= Shadings.Count ?
+				Shadings[selectedIndex] : selectedIndex - 1 == -1 ?
+				null : Shadings[selectedIndex - 1];
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
