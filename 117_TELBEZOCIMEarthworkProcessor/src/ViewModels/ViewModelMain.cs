@@ -949,7 +949,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
 
 
             // Cancel is the default result. Yes saves the set to a file first and No deletes
-            // without saving; the set is deleted even when the save dialog is cancelled or fails.
+            // without saving; the set is kept when the save dialog is cancelled or fails.
             var result = messageService.Show(Window, "Information", "Delete " + SelectedEarthworkSet.Name + "?", MessageDialogResult.Cancel);
 
             if (result == MessageDialogResult.Cancel)
@@ -957,7 +957,8 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
 
             if (result == MessageDialogResult.Yes)
             {
-                CheckIfSaveFileDialog();
+                if (!CheckIfSaveFileDialog())
+                    return;
             }
 
             DeleteEarthworkSet();
@@ -1238,18 +1239,22 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
 
                     // The retry loop starts only from sets without illegal bounded polygon
                     // regions, but each later pass re-reads every set still at "N/A", so the loop
-                    // ends only when all of them have a calculated Net.
+                    // ends when all of them have a calculated Net or a pass makes no progress.
                     var remaining = earthworkSetWrappers.Where(es => es.Net.Equals("N/A") && !es.Regions.Any(r => r.IsIllegalBoundedPolygon)).ToList();
-                    // Each pass calculates the remaining sets again; the loop exits only when no
-                    // set reports "N/A".
+                    // Each pass calculates the remaining sets again; the loop exits when no
+                    // set reports "N/A" or the number of such sets does not drop.
                     while (remaining.Count > 0)
                     {
+                        var notCalculatedCount = earthworkSetWrappers.Count(es => es.Net.Equals("N/A"));
                         foreach (var earthworkSet in remaining)
                         {
                             earthworkSet.ForceUpdateESCutFillNet = false;
                             EarthworkProcessor.CalculateLabels(earthworkSet, false);
                         }
-                        remaining = earthworkSetWrappers.Where(es => es.Net.Equals("N/A")).ToList();
+                        var stillNotCalculated = earthworkSetWrappers.Where(es => es.Net.Equals("N/A")).ToList();
+                        if (stillNotCalculated.Count >= notCalculatedCount)
+                            break;
+                        remaining = stillNotCalculated;
                     }
 
                     // Sets outside the export that are valid are refreshed, since calculating the
