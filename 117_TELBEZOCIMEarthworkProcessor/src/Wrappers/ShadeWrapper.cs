@@ -30,12 +30,12 @@ namespace TELBEZO.CIM.EarthworkProcessor.Wrappers
 
         protected override void InitializeComplexProperties(Models.Shade entity)
         {
-            // Color is left unset when the model has none, so OpenColorDialog would then throw on
-            // its first access and land in the outer catch.
-            if (entity.Color != null)
+            // A model without a colour gets an empty one, so OpenColorDialog always has a colour to edit.
+            if (entity.Color == null)
             {
-                Color = entity.Color;
+                entity.Color = new Models.Color();
             }
+            Color = entity.Color;
         }
 
         #endregion
