@@ -13,6 +13,8 @@ namespace TELBEZO.CIM.FeatureLine2Alignment
 
 		private Autodesk.Civil.DatabaseServices.FeatureLine m_featureline;
 
+		private Autodesk.AutoCAD.DatabaseServices.ObjectId m_featurelineId;
+
 		private Autodesk.AutoCAD.DatabaseServices.ObjectId m_alignment_dummy;
 
 		private Autodesk.AutoCAD.DatabaseServices.ObjectId m_profile_dummy;
@@ -48,6 +50,8 @@ namespace TELBEZO.CIM.FeatureLine2Alignment
 				// Dummy objects made by the previous run, for style editing, are erased before
 				// anything else. Each one is erased only after the editing command queued by that
 				// run has finished and the dialog has sent control back here.
+				Autodesk.AutoCAD.DatabaseServices.ObjectId alignmentDummy = m_alignment_dummy;
+				Autodesk.AutoCAD.DatabaseServices.ObjectId profileDummy = m_profile_dummy;
 				EraseDummyObject(transaction, ref m_alignment_dummy);
 				EraseDummyObject(transaction, ref m_profile_dummy);
 				// The feature line is kept across runs. When the dialog comes back from a side
@@ -56,6 +60,14 @@ namespace TELBEZO.CIM.FeatureLine2Alignment
 				if (m_featureline == null)
 				{
 					m_featureline = SelectFeatureLine(editor, transaction);
+					if (m_featureline != null)
+					{
+						m_featurelineId = m_featureline.ObjectId;
+					}
+				}
+				else
+				{
+					m_featureline = transaction.GetObject(m_featurelineId, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead) as Autodesk.Civil.DatabaseServices.FeatureLine;
 				}
 
 				if (m_featureline != null)
@@ -75,6 +87,8 @@ namespace TELBEZO.CIM.FeatureLine2Alignment
 						// the next run does not prompt again.
 						System.Windows.Forms.MessageBox.Show(string.Format(StringTable.StringTable.GetStringFromIndex(994), Common.GetProductName(), e.Message), StringTable.StringTable.GetStringFromIndex(1096), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
 						transaction.Abort();
+						m_alignment_dummy = alignmentDummy;
+						m_profile_dummy = profileDummy;
 						return;
 					}
 					}
@@ -177,6 +191,8 @@ namespace TELBEZO.CIM.FeatureLine2Alignment
 				else
 				{
 					transaction.Abort();
+					m_alignment_dummy = alignmentDummy;
+					m_profile_dummy = profileDummy;
 				}
 			}
 		}
