@@ -436,13 +436,13 @@ namespace TELBEZO.CIM.FeatureLine2Alignment
          {
             string selectedAlignmentStyleName = alignmentStyleNames.Find ( delegate ( string stylename ) { return stylename == labelComboBox.Text ; } );
             civDB.Styles.AlignmentStyleCollection styles = civilDocument.Styles.AlignmentStyles ;
-            // If the current text matches no style, Find gives null and this indexer lookup is
-            // made with a null name.
-            acdb.ObjectId styleObjectId = styles [ selectedAlignmentStyleName ];
-            civDB.Styles.AlignmentStyle objStyle = transaction.GetObject ( styleObjectId, acdb.OpenMode.ForRead ) as civDB.Styles.AlignmentStyle ;
+            // If the current text matches no style, Find gives null and the indexer lookup is
+            // skipped.
+            acdb.ObjectId styleObjectId = selectedAlignmentStyleName != null ? styles [ selectedAlignmentStyleName ] : acdb.ObjectId.Null ;
+            civDB.Styles.AlignmentStyle objStyle = styleObjectId.IsNull ? null : transaction.GetObject ( styleObjectId, acdb.OpenMode.ForRead ) as civDB.Styles.AlignmentStyle ;
 
             // if the style to delete is enpty, erase it...
-            if ( objStyle.DateCreated == objStyle.DateModified )
+            if ( objStyle != null && objStyle.DateCreated == objStyle.DateModified )
             {
                objStyle = transaction.GetObject ( styleObjectId, acdb.OpenMode.ForWrite ) as civDB.Styles.AlignmentStyle ;
                objStyle.Erase ( ) ;
