@@ -89,9 +89,9 @@ namespace TELBEZO.CIM.FeatureLine2Alignment.Helpers
 
             for (int i = 0; i < arcDivisions; i++)
             {
-                // Each point is the arc start rotated by the absolute start angle plus the step.
-                // This assumes the start angle is measured from the arc start point.
-                Point3d point = inArc.StartPoint.RotateBy(inArc.StartAngle + (angle * i), inArc.Normal, inArc.Center);
+                // Each point is the arc start rotated by the step offset.
+                // The start point already lies at the start angle.
+                Point3d point = inArc.StartPoint.RotateBy(angle * i, inArc.Normal, inArc.Center);
                 inFLList.AddUniq(point);
             }
         }
