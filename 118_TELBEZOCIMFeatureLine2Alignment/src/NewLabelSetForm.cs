@@ -165,9 +165,9 @@ namespace TELBEZO.CIM.FeatureLine2Alignment
                 LabelStyle @as = this.myTrans.GetObject(current, OpenMode.ForRead) as LabelStyle;
                 this.cmbLabelStyle.Items.Add(@as.Name);
             }
-            // Throws ArgumentOutOfRangeException when the chosen type has no styles in the
-            // drawing, because no item exists at index 0.
-            this.cmbLabelStyle.SelectedIndex = 0;
+            // Selects the first style, or nothing when the chosen type has no styles in the
+            // drawing.
+            this.cmbLabelStyle.SelectedIndex = (this.cmbLabelStyle.Items.Count > 0) ? 0 : -1;
         }
 
         /// <summary>
@@ -239,6 +239,7 @@ namespace TELBEZO.CIM.FeatureLine2Alignment
             {
                 try
                 {
+                    int countBefore = this.mySelectedAlSet.Count;
                     // A minor station entry is attached to a major station entry, so the current
                     // grid row must hold a major station; otherwise the user is alerted and
                     // nothing is added.
@@ -269,10 +270,9 @@ namespace TELBEZO.CIM.FeatureLine2Alignment
                         this.mySelectedAlSet.Add(value);
                     }
                     // The settings dialog opens for the newest item of every type, and a false
-                    // result removes that item again, so cancelling undoes the add. After the
-                    // minor station alert nothing was added, so the last existing item is the one
-                    // edited here.
-                    if (!LabelSetPointsForm.EditLabelSetPoints(this.mySelectedAlSet[this.mySelectedAlSet.Count - 1]))
+                    // result removes that item again, so cancelling undoes the add. When nothing
+                    // was added, the dialog is skipped.
+                    if (this.mySelectedAlSet.Count > countBefore && !LabelSetPointsForm.EditLabelSetPoints(this.mySelectedAlSet[this.mySelectedAlSet.Count - 1]))
                     {
                         this.mySelectedAlSet.RemoveAt(this.mySelectedAlSet.Count - 1);
                     }
