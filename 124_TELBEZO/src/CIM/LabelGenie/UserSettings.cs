@@ -79,9 +79,10 @@ namespace TELBEZO.CIM.LabelGenie
                 try
                 {
                     XmlSerializer xmlS = new XmlSerializer(typeof(UserSettings));
-                    TextReader txtReader = new StreamReader(fileName);
-                    _currentSettings = (UserSettings)xmlS.Deserialize(txtReader);
-                    txtReader.Close();
+                    using (TextReader txtReader = new StreamReader(fileName))
+                    {
+                        _currentSettings = (UserSettings)xmlS.Deserialize(txtReader);
+                    }
                 }
                 catch (Exception e)
                 {
