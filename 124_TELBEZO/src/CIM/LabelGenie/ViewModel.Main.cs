@@ -213,7 +213,7 @@ namespace TELBEZO.CIM.LabelGenie
                                                                                     .Select( (locations) => new { Added = locations.GetNewLocations().Count + locations.Segments.Count,
                                                                                                                   Total = locations.GetExistingLocations().Where( (l) => l.GetLabelId().IsNull ).Count(),
                                                                                                                   Deleted = locations.GetDeletedLocations().Count } )
-                                                                                    .Select( (c) => new { Added = c.Added, Updated = c.Total - c.Added, Deleted = c.Deleted } )
+                                                                                    .Select( (c) => new { Added = c.Added, Updated = c.Total, Deleted = c.Deleted } )
                                                                                     .Aggregate( ( a, c ) => new { Added = a.Added + c.Added, 
                                                                                                                   Updated = a.Updated + c.Updated, 
                                                                                                                   Deleted = a.Deleted + c.Deleted } );
