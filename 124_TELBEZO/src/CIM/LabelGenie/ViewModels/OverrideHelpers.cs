@@ -108,6 +108,10 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
                 // and convert to list
                 // then make it immutable to any further changes
                 _layouts = unorderedLayouts.OrderBy(tpl => tpl.Item1).Skip(1).Select(tpl => tpl.Item2).ToList().AsReadOnly();
+                foreach (var leaf in _layouts)
+                {
+                    leaf.PropertyChanged += This_PropertyChanged;
+                }
 
                 // hook up saved-from-last-time checked layouts
                 List<CheckedItem> checkedLayouts;
