@@ -99,10 +99,11 @@ namespace TELBEZO.SELTEVIA.LabelGenie.ViewModels.UserControls
         private void ReloadDataContents()
         {
             IEnumerable<string> dataContents = this.DataSource.GetDataContentNames(Application.DocumentManager.CurrentDocument.Database, this.LabelSettings);
-            // Replaces the whole dictionary with fresh empty items, so any override parts already
-            // stored under a name are dropped on every reload. Duplicate names from the data
+            // Rebuilds the dictionary, keeping the existing item for names that are still present
+            // and creating empty items for new names. Duplicate names from the data
             // source would make ToDictionary throw.
-            this.LabelSettings.DataContents = dataContents.ToDictionary(n => n, a => new DataContentsItem());
+            var previousContents = this.LabelSettings.DataContents;
+            this.LabelSettings.DataContents = dataContents.ToDictionary(n => n, a => previousContents.TryGetValue(a, out DataContentsItem existing) ? existing : new DataContentsItem());
             this.CreateBlockViewModelPropertiesFromCollections();
             this.RaisePropertyChanged("DataContentsItemVMs");
         }
