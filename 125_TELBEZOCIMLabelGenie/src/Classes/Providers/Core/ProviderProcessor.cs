@@ -47,7 +47,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Core
             // The generic overload is resolved by reflection so that TAnchor becomes the runtime
             // type of the configured data source provider; the name passed here must match a
             // private static generic method.
-            var dataSourceSourceProvider = typeof(ProviderProcessor).GetMethod("GetDataSourceProvider", 
+            var dataSourceSourceProvider = typeof(ProviderProcessor).GetMethod("StartBatchProcess", 
                 System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).MakeGenericMethod(new[] { processInfo.GetDataSourceProvider().GetType() });
             dataSourceSourceProvider.Invoke(null, new object[] { processInfo });
         }
