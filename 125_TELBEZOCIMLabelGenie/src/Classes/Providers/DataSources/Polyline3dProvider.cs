@@ -41,7 +41,7 @@ internal class Polyline3dProvider : DataSourceProvider
             OverridePartDefinition.CreateCoordinateOverrideDefinition(this, Settings.Labels.POLYLINE3D_VERTEX_POINTS_LATLON, AcadFieldCustomizationDefinition.WGS84, null),
             OverridePartDefinition.CreateCoordinateOverrideDefinition(this, Settings.Labels.POLYLINE3D_START_POINT_LATLON_84, Settings.Labels.POLYLINE3D_END_POINT_LATLON_84, AcadFieldCustomizationDefinition.WGS84, Settings.Labels.POLYLINE3D_TOP_POINT_LATLON_84),
             OverridePartDefinition.CreateCoordinateOverrideDefinition(this, Settings.Labels.POLYLINE3D_INTERVAL_POINTS_LATLON_84, Settings.Labels.POLYLINE3D_VERTEX_POINTS_LATLON_84, AcadFieldCustomizationDefinition.Latitude, null),
-            OverridePartDefinition.CreateCoordinateOverrideDefinition(this, Settings.Labels.POLYLINE3D_START_POINT_LATLON_DMS, AcadFieldCustomizationDefinition.Easting, null),
+            OverridePartDefinition.CreateCoordinateOverrideDefinition(this, Settings.Labels.POLYLINE3D_START_POINT_LATLON_DMS, AcadFieldCustomizationDefinition.Latitude, null),
             OverridePartDefinition.CreateCoordinateOverrideDefinition(this, Settings.Labels.POLYLINE3D_INTERVAL_POINTS_LATLON_DMS, AcadFieldCustomizationDefinition.WGS84, null),
             OverridePartDefinition.CreateCoordinateOverrideDefinition(this, Settings.Labels.POLYLINE3D_VERTEX_POINTS_LATLON_DMS, Settings.Labels.POLYLINE3D_START_POINT_LATLON_WEBMERCATOR, AcadFieldCustomizationDefinition.WGS84, null),
             OverridePartDefinition.CreateCoordinateOverrideDefinition(this, Settings.Labels.POLYLINE3D_END_POINT_LATLON_WEBMERCATOR, AcadFieldCustomizationDefinition.Latitude, null),
