@@ -117,7 +117,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.DataSources
             }
             // Existing labels that matched no view are recorded as historical so they can be
             // cleaned up, before the unmatched entries are removed below.
-            locationsInfo.HistoricalIds.AddRange(locationsInfo.NewLocations.Where(l => l.Id.IsNull && !l.LabelId.IsNull)
+            locationsInfo.HistoricalIds.AddRange(locationsInfo.Locations.Where(l => l.Id.IsNull && !l.LabelId.IsNull)
                                                                            .Select(l => l.LabelId));
             // Anything still without a view after matching has no source and is not labelled.
             locationsInfo.Locations.RemoveAll(l => l.Id.IsNull);
