@@ -498,17 +498,17 @@ namespace TELBEZO.CIM.LayerBoss
             {
                 string lw = szLineWeight.Replace("in", "");
                 double LW_double = 0;
-                // An inch value is scaled to hundredths, so "0.01in" becomes 1; text that fails to
-                // parse leaves lw_value at 0 and the nearest weight to 0 is returned.
-                if (Double.TryParse(lw, out LW_double)) { lw_value = (int)(LW_double * 100); }
+                // An inch value is converted to hundredths of a millimetre, so "0.01in" becomes 25;
+                // text that fails to parse leaves lw_value at 0 and the nearest weight to 0 is returned.
+                if (Double.TryParse(lw, out LW_double)) { lw_value = (int)(LW_double * 25.4 * 100); }
             }
             else
             {
                 string lw = szLineWeight.Replace("mm", "");
                 double LW_double = 0;
-                // Millimetre input is turned into hundredths of an inch by multiplying by 25.4 and
-                // then 100, so "0.25mm" becomes 635 before the nearest standard weight is picked.
-                if (Double.TryParse(lw, out LW_double)) { lw_value = (int)(LW_double * 25.4 * 100); }
+                // Millimetre input is turned into hundredths of a millimetre by multiplying by
+                // 100, so "0.25mm" becomes 25 before the nearest standard weight is picked.
+                if (Double.TryParse(lw, out LW_double)) { lw_value = (int)(LW_double * 100); }
             }
 
             LWeight = db.GetNearestLineWeight(lw_value);
@@ -532,16 +532,16 @@ namespace TELBEZO.CIM.LayerBoss
 
             // These names match the ones GetLineWeight accepts, so text produced here can be
             // parsed back by that method.
-            if (szLWeight.Equals("LnWtByLwDefault")) { return "Default"; }
+            if (szLWeight.Equals("ByLineWeightDefault")) { return "Default"; }
             if (szLWeight.Equals("ByBlock")) { return "ByBlock"; }
             if (szLWeight.Equals("ByLayer")) { return "ByLayer"; }
 
             int lweigh = (int)lWeight1;
             // LWUNITS 1 selects inch display; any other value selects millimetres.
             if (Convert.ToInt32(Autodesk.AutoCAD.ApplicationServices.Core.Application.GetSystemVariable("LWUNITS")) == 1)
-            { return (lweigh / 100.0).ToString("0.00") + "in"; }
+            { return ((lweigh / 100.0) / 25.4).ToString("0.000") + "in"; }
             else
-            { return ((lweigh / 25.4) / 100.0).ToString("0.000") + "mm"; }
+            { return (lweigh / 100.0).ToString("0.00") + "mm"; }
         }
         #endregion LineWeights
 
