@@ -1334,7 +1334,7 @@ namespace TELBEZO.CIM.LayerBoss
             this.homePanel.TabIndex = 23;
             this.spreadsheetPanel.Controls.Add(this.layerMappingGrid);
             this.spreadsheetPanel.Controls.Add(this.previewPanel);
-            this.spreadsheetPanel.Controls.Add(this.templateDrawingComboBox);
+            this.homePanel.Controls.Add(this.templateDrawingComboBox);
             this.spreadsheetPanel.Dock = DockStyle.Fill;
             this.spreadsheetPanel.Location = new Point(0, 0);
             this.spreadsheetPanel.Name = "SpreadsheetPanel";
