@@ -100,10 +100,9 @@ namespace TELBEZO.CIM.LayerBoss
             {
                 this.renameGrid.DataSource = renameLayers;
                 // The captions are set only when the Select column already exists, which is from
-                // the second call onward, once the grid keeps its added columns. This test reads
-                // extraLayers, not renameLayers, so the group is expanded here only if there are
-                // extra layers too.
-                if (extraLayers.Rows.Count > 0 && this.renameGrid.DisplayLayout.Rows.Count > 0)
+                // the second call onward, once the grid keeps its added columns. The group is
+                // expanded here when it has rows.
+                if (renameLayers.Rows.Count > 0 && this.renameGrid.DisplayLayout.Rows.Count > 0)
                 {
                     if (this.renameGrid.DisplayLayout.Bands[0].Columns.Exists("Select"))
                     {
@@ -166,9 +165,8 @@ namespace TELBEZO.CIM.LayerBoss
                     }
                 }
                 // Choices drop every name already listed as extra, to-rename or mapped, so a layer
-                // can't be offered as its own replacement. Callers that pass renameLayers must
-                // also pass extraLayers and mappedLayers, because their rows are read here without
-                // a null check.
+                // can't be offered as its own replacement. A null extra or mapped table is skipped.
+                if (extraLayers != null)
                 foreach (DataRow layerRow in extraLayers.Rows)
                 {
                     if (layerChoices.Contains(layerRow.ItemArray[0].ToString()))
@@ -183,6 +181,7 @@ namespace TELBEZO.CIM.LayerBoss
                         layerChoices.Remove(layerRow.ItemArray[0].ToString());
                     }
                 }
+                if (mappedLayers != null)
                 foreach (DataRow layerRow in mappedLayers.Rows)
                 {
                     if (layerChoices.Contains(layerRow.ItemArray[0].ToString()))
@@ -264,9 +263,9 @@ namespace TELBEZO.CIM.LayerBoss
             if (mappedLayers != null)
             {
                 this.mappedGrid.DataSource = mappedLayers;
-                // As with the rename grid, expansion and captions here depend on extraLayers
-                // having rows, and extraLayers must not be null when mappedLayers is given.
-                if (extraLayers.Rows.Count > 0 && this.mappedGrid.DisplayLayout.Rows.Count > 0)
+                // As with the rename grid, expansion and captions here depend on the mapped
+                // table having rows.
+                if (mappedLayers.Rows.Count > 0 && this.mappedGrid.DisplayLayout.Rows.Count > 0)
                 {
                     if (this.mappedGrid.DisplayLayout.Bands[0].Columns.Exists("Select"))
                     {
@@ -323,6 +322,7 @@ namespace TELBEZO.CIM.LayerBoss
                             mappedChoices.Add(layerRow.ItemArray[0].ToString());
                         }
                     }
+                    if (extraLayers != null)
                     foreach (DataRow layerRow in extraLayers.Rows)
                     {
                         if (mappedChoices.Contains(layerRow.ItemArray[0].ToString()))
