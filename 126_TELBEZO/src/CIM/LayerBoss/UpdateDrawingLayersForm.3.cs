@@ -322,7 +322,7 @@ namespace TELBEZO.CIM.LayerBoss
 						// Only lines that begin with this exact prefix are looked at. The name is
 						// the text before the first comma, with leading asterisks removed, and it
 						// is compared ignoring case.
-						if (line.StartsWith("acadlt*"))
+						if (line.StartsWith("*"))
 						{
 							definition = line;
 							if (line.IndexOf(",") > 0)
