@@ -558,7 +558,7 @@ namespace TELBEZO.CIM.LayerBoss
                         return;
                     }
                 }
-                else if (!drawingHasDrawingProperties && layerTranslationTable.Columns.Count < 12)
+                else if (!drawingHasDrawingProperties && layerTranslationTable.Columns.Count > 11)
                 {
                     this.toolStripStatusLabel.Text = "";
                     DialogResult dialogResult = System.Windows.Forms.MessageBox.Show("The drawing is missing ADMS properties and the spreadsheet has germane drawing information such as IDC, Discipline, or Status. Continuing will convert this drawing to the selected Evvotia standard and add the missing ADMS properties.\n\nAre you sure you want to continue?", "Update Drawing Layer Standards", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Warning);
