@@ -142,7 +142,7 @@ namespace TELBEZO.CIM.LayerBoss
                 int layerCount = 0;
                 string message = "";
 
-                if (ultraGridMissingLayers.Rows.Count > 0)
+                if (ultraGridMatchingLayers.Rows.Count > 0)
                 {
                     if (layersDataTable.Rows.Count > 0)
                     {
