@@ -159,12 +159,11 @@ namespace TELBEZO.CIM.LayerBoss
                            if (!colors.Contains<string>(dxfcolor, StringComparer.CurrentCultureIgnoreCase))
                            {
                               row.Cells[1].Style.ForeColor = System.Drawing.Color.Blue;
-                              // Each character of this string is tested on its own, not the whole
-                              // word. A colour becomes red if it contains any of these letters.
-                              // For example, "Blue" contains 'e', so it turns red and sets res to
-                              // false. A value with none of these letters stays blue.
-                              char[] illeagalchars = "NonSpecifiedColor".ToCharArray();
-                              foreach (char cr in illeagalchars)
+                              // The whole word is tested, not its single letters. A colour
+                              // containing it turns red and sets res to false. Any other value
+                              // stays blue.
+                              string[] illeagalchars = { "NonSpecifiedColor" };
+                              foreach (string cr in illeagalchars)
                               {
                                  if (!dxfcolor.Contains(cr))
                                  {
