@@ -260,9 +260,9 @@ namespace TELBEZO.CIM.LinetypeManager
 									// Layout block records are gathered as well as model space, so
 									// entities on paper-space layouts are relinked too.
 									disposableList.AddRange(from DBDictionaryEntry ent in dlayouts
-															let btr = ent.Value.GetObject(OpenMode.ForRead)
-															where btr is BlockTableRecord
-															select btr as BlockTableRecord);
+															let layout = ent.Value.GetObject(OpenMode.ForRead) as Layout
+															where layout != null && !layout.ModelType
+															select layout.BlockTableRecordId.GetObject(OpenMode.ForRead) as BlockTableRecord);
 
 									var linetypeTable =
 										transaction.GetObject(ltDb.LinetypeTableId, OpenMode.ForRead) as LinetypeTable;
