@@ -132,8 +132,14 @@ namespace TELBEZO.CIM.LinetypeManager
         /// </summary>
         void IAutoCADAddinWindow.Show()
         {
+            shownModeless = true;
             this.Show();
         }
+
+        /// <summary>
+        /// Set when the window is shown modelessly through the interface Show method.
+        /// </summary>
+        private bool shownModeless;
 
         /// <summary>
         /// Shows the dialog.
@@ -377,10 +383,10 @@ namespace TELBEZO.CIM.LinetypeManager
                 }
                 else
                 {
-                    // Setting DialogResult closes a dialog shown modally. The explicit Close also
-                    // covers the modeless Show path, where DialogResult alone would not close the
-                    // window.
-                    DialogResult = true;
+                    // Setting DialogResult closes a dialog shown modally. On the modeless Show
+                    // path DialogResult cannot be set, so the explicit Close closes the window.
+                    if (!shownModeless)
+                        DialogResult = true;
                     this.Close();
                 }
             }
