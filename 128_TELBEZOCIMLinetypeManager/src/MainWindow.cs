@@ -27,9 +27,8 @@ namespace TELBEZO.CIM.LinetypeManager
       this.InitializeComponent();
       Common.StartSession();
 
-      // Registered on the Window class, not this instance, so every Window in the process routes
-      // Help to this window's handler. Each new MainWindow adds another binding.
-      CommandManager.RegisterClassCommandBinding(typeof(Window), new CommandBinding(ApplicationCommands.Help, this.HelpCommand_Executed));
+      // Registered on this instance, so Help in this window routes to this window's handler.
+      this.CommandBindings.Add(new CommandBinding(ApplicationCommands.Help, this.HelpCommand_Executed));
     }
 
     /// <summary>
