@@ -45,7 +45,7 @@ namespace TELBEZO.CIM.LinetypeManager
                 RaisePropertyChanged(nameof(ShapeFiles));
                 // Makes sure a shape file is selected after the list is replaced. First throws if
                 // the new list is empty.
-                if (shapefiles.FirstOrDefault(l => l.Name.Equals(ShapeFile)) == null)
+                if (shapefiles.FirstOrDefault(l => l.Name.Equals(SelectedSegment?.GetSegmentPropertyByName("Shape File")?.Value)) == null)
                 {
                     ShapeFile= shapefiles.First();
                 }
@@ -465,6 +465,10 @@ namespace TELBEZO.CIM.LinetypeManager
                     if (!value.ShapeNames.Contains(ShapeName))
                     {
                         ShapeName = value.ShapeNames.First();
+                    }
+                    else
+                    {
+                        CommitChanges();
                     }
                     SelectedSegment.RaisePropertyChanged("Name");
                     // ShapeNames comes from ShapeFile, so it is raised after the file changes.
