@@ -20,8 +20,8 @@ namespace TELBEZO.CIM.LinetypeManager
             {
                 type = SegmentType.Text;
                 String[] words = splitSegmentContent(l);
-                // The surrounding quotes are stripped here; Code writes the value back without
-                // adding them.
+                // The surrounding quotes are stripped here; Code adds them back when writing the
+                // value.
                 segmentProperties.Add(new LinetypeSegmentProperty(TEXT_STRING, words[0].Trim('"'), false, true, true));
                 segmentProperties.Add(new LinetypeSegmentProperty(TEXT_STYLE, words[1].ToUpper(), false, true, true));
                 EnumerateSegmentPropeties(words);
@@ -85,7 +85,7 @@ namespace TELBEZO.CIM.LinetypeManager
                         break;
                     case SegmentType.Text:
                         line = "[";
-                        line += TEXT + "," + this.GetSegmentProperty(TEXT_STRING).Value + "," + this.GetSegmentProperty(TEXT_STYLE).Value;
+                        line += TEXT + ",\"" + this.GetSegmentProperty(TEXT_STRING).Value + "\"," + this.GetSegmentProperty(TEXT_STYLE).Value;
                         line = AddShapeParameters(line);
                         line += "]";
                         break;
@@ -129,9 +129,9 @@ namespace TELBEZO.CIM.LinetypeManager
 
         private String AddShapeParameters(String l)
         {
-            l += String.Format(" {0}{1}{2}", LinetypeManager.lowercaseAlphabet[WORD_ROTATION], '=', this.GetSegmentProperty(WORD_ROTATION).Value);
-            l += String.Format(" {0}{1}{2}", LinetypeManager.lowercaseAlphabet[WORD_START_POINT], '=', this.GetSegmentProperty(WORD_START_POINT).Value);
-            l += String.Format(" {0}{1}{2}", LinetypeManager.lowercaseAlphabet[WORD_SCALE], '=', this.GetSegmentProperty(WORD_SCALE).Value);
+            l += String.Format(",{0}{1}{2}", LinetypeManager.lowercaseAlphabet[WORD_ROTATION], '=', this.GetSegmentProperty(WORD_ROTATION).Value);
+            l += String.Format(",{0}{1}{2}", LinetypeManager.lowercaseAlphabet[WORD_START_POINT], '=', this.GetSegmentProperty(WORD_START_POINT).Value);
+            l += String.Format(",{0}{1}{2}", LinetypeManager.lowercaseAlphabet[WORD_SCALE], '=', this.GetSegmentProperty(WORD_SCALE).Value);
             // The offset pair is added only for text and shape segments, so a null check guards
             // other callers even though the constructor always adds it for those types.
             LinetypeSegmentProperty annotationPointParam = GetSegmentProperty(WORD_X_AND_Y_OFFSET);
@@ -139,7 +139,7 @@ namespace TELBEZO.CIM.LinetypeManager
             {
                 // The stored key is written back as it was read, lowercased and trimmed, not
                 // looked up in the alphabet map.
-                l += String.Format(" {0}{1}{2}", annotationPointParam.Value, '=', this.GetSegmentProperty(WORD_OFFSET).Value);
+                l += String.Format(",{0}{1}{2}", annotationPointParam.Value, '=', this.GetSegmentProperty(WORD_OFFSET).Value);
             }
             return l;
         }
@@ -186,9 +186,9 @@ namespace TELBEZO.CIM.LinetypeManager
         private void EnumerateSegmentPropeties(String[] words)
         {
             // Rotation, start point and scale are always added, falling back to the default when
-            // the word is missing, so Code can read them without null checks; rotation defaults to
-            // 0.2, the other two to 0.
-            addShapeAttribute(words, WORD_ROTATION, false, false, 0.2);
+            // the word is missing, so Code can read them without null checks; all three default
+            // to 0.
+            addShapeAttribute(words, WORD_ROTATION, false, false, 0);
             addShapeAttribute(words, WORD_START_POINT, true, true, 0);
             addShapeAttribute(words, WORD_SCALE, true, true, 0);
             enumerateTextStyleAttributes(words);
