@@ -511,7 +511,7 @@ namespace TELBEZO.CIM.PartsSwapper
                         {
                             foreach (var item in retainSizeDialog.PipeSwapCollection)
                             {
-                                foreach (Autodesk.Civil.DatabaseServices.Pipe currentPart in _networkParts.Where(p => p is Autodesk.Civil.DatabaseServices.Pipe).ToList())
+                                foreach (Autodesk.Civil.DatabaseServices.Pipe currentPart in _networkParts.Where(p => p is Autodesk.Civil.DatabaseServices.Pipe && RetainSizeSelection.CurrentPartSizesPipe.TryGetValue(p, out string currentSize) && Equals(currentSize, item.Key)).ToList())
                                 {
                                     _ = RetainPipeSizesCollection.Add(currentPart, item.Value);
                                 }
@@ -522,7 +522,7 @@ namespace TELBEZO.CIM.PartsSwapper
                         {
                             foreach (var item in retainSizeDialog.StructureSwapCollection)
                             {
-                                foreach (Structure currentPart in _networkParts.Where(p => p is Structure).ToList())
+                                foreach (Structure currentPart in _networkParts.Where(p => p is Structure && RetainSizeSelection.CurrentPartSizesStructure.TryGetValue(p, out string currentSize) && Equals(currentSize, item.Key)).ToList())
                                 {
                                     _ = RetainStructSizesCollection.Add(currentPart, item.Value);
                                 }
