@@ -270,7 +270,7 @@ namespace TELBEZO.CIM.StructureTagger {
                             var modelPartId = pvPart.ModelPartId;
                             // A model part reached through several profile view parts is added
                             // only once.
-                            if (IsOfAnyType(modelPartId, objectTypes) && !colOfObjects.OfType<DBObject>().Any(x => x.ObjectId == modelPartId)) {
+                            if (!modelPartId.IsNull && IsOfAnyType(modelPartId, objectTypes) && !colOfObjects.OfType<DBObject>().Any(x => x.ObjectId == modelPartId)) {
                                 colOfObjects.Add(transaction.GetObject(modelPartId, openMode, false, true));
                             }
                         }
