@@ -310,7 +310,7 @@ namespace TELBEZO.CIM.PipeDesigner
                 }
 
                 //Show the structures whose rim elevation changed so the user can confirm
-                if (updatedItems.Count > 0 && Common.m_MainForm.UserCommand != UserCommand.ApplyChanges)
+                if (updatedItems.Count > 0)
                 {
                     string Val;
                     if (updatedItems.Count > 1)
