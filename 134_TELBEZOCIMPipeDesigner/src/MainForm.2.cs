@@ -141,6 +141,7 @@ namespace TELBEZO.CIM.PipeDesigner
             { }
             finally
             {
+                spreadSheet.ActiveWorksheet.ProtectContents = true;
                 spreadSheet.ReleaseLock();
             }
         }
@@ -478,6 +479,7 @@ namespace TELBEZO.CIM.PipeDesigner
             }
             finally
             {
+                suppressEvents = false;
                 isLoadingSettings = false;
             }
         }
