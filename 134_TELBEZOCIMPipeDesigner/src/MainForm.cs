@@ -55,7 +55,7 @@ namespace TELBEZO.CIM.PipeDesigner
                 return hasChanges;
             }
 
-            for (var index = 0; index < currentProperties.Count - 1; index++)
+            for (var index = 0; index < currentProperties.Count; index++)
             {
                 if (currentProperties[index].IsStructure())
                 {
