@@ -28,7 +28,7 @@ namespace TELBEZO.CIM.PipeDesigner
             // it.
             if (pipeSurfId == ObjectId.Null)
                 return;
-            var surf = transaction.GetObject(pipeSurfId, OpenMode.ForRead) as TinSurface;
+            var surf = transaction.GetObject(pipeSurfId, OpenMode.ForRead) as Autodesk.Civil.DatabaseServices.Surface;
             double startGround = 0.0, endGround = 0.0;
             // startGround must be the ground at the end the chain enters from, so the two ends are
             // swapped when the pipe is drawn against the chain order.
@@ -136,22 +136,22 @@ namespace TELBEZO.CIM.PipeDesigner
                 // ground and the next pipe's start ground.
                 double delta = Math.Min((endGround - cover - (double)cells[row, 31].Value), (nextGround - cover - (double)cells[row + 1, 28].Value));
                 if (MainForm.PipeSetting == PipeMethod.PipeCrown)
-                    cells[row, 30].Value = $"{(double)cells[row, 30].Value + delta}";
+                    cells[row, 30].Value = (double)cells[row, 30].Value + delta;
                 else if (MainForm.PipeSetting == PipeMethod.PipeTop)
-                    cells[row, 31].Value = $"{(double)cells[row, 31].Value + delta}";
+                    cells[row, 31].Value = (double)cells[row, 31].Value + delta;
                 else
-                    cells[row, BottomAlignmentColumn].Value = $"{(double)cells[row, BottomAlignmentColumn].Value + delta}";
+                    cells[row, BottomAlignmentColumn].Value = (double)cells[row, BottomAlignmentColumn].Value + delta;
             }
             else
             {
                 // The last pipe's end is placed exactly at the cover depth, offset by wall and
                 // diameter to suit the driven column.
                 if (MainForm.PipeSetting == PipeMethod.PipeCrown)
-                    cells[row, 30].Value = $"{(endGround - cover - pipe.WallThickness)}";
+                    cells[row, 30].Value = (endGround - cover - pipe.WallThickness);
                 else if (MainForm.PipeSetting == PipeMethod.PipeTop)
-                    cells[row, 31].Value = $"{(endGround - cover)}";
+                    cells[row, 31].Value = (endGround - cover);
                 else
-                    cells[row, BottomAlignmentColumn].Value = $"{(endGround - cover - pipe.InnerDiameterOrWidth - pipe.WallThickness)}";
+                    cells[row, BottomAlignmentColumn].Value = (endGround - cover - pipe.InnerDiameterOrWidth - pipe.WallThickness);
             }
 
             var covers = new List<double>();
