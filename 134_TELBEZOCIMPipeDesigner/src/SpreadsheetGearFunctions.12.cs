@@ -88,7 +88,7 @@ namespace TELBEZO.CIM.PipeDesigner
       // the last part all keep a length of 0.
       if (_structureParts.Count == 1)
         _pipeLength = 0.0;
-      else if (_rowNr > 1 && _partNumber1 + 1 < _structureParts.Count || _structure.ConnectedPartCount > 1 && _partNumber1 - 1 >= 0 && _partNumber1 + 1 < _structureParts.Count)
+      else if (_rowNr > 1 && _partNumber1 - 1 >= 0 && _partNumber1 + 1 < _structureParts.Count || _structure.ConnectedPartCount > 1 && _partNumber1 - 1 >= 0 && _partNumber1 + 1 < _structureParts.Count)
       {
         Part structurePart = _structureParts[_partNumber1 - 1];
         // The "as" cast gives null when the next part is not a pipe, and the diameter check then
@@ -170,7 +170,7 @@ namespace TELBEZO.CIM.PipeDesigner
             // The sump is truncated toward zero to two decimals and then compared exactly. For
             // example, 1.239 becomes 1.23, so the rule value must match 1.23 exactly or the row is
             // flagged.
-            if ((int) (partProp.Sump * 100.0) / 100.0 != sumpValue)
+            if ((int) ((decimal) partProp.Sump * 100m) / 100.0 != sumpValue)
             {
               range[_rowNr, SpreadsheetGearFunctions.AlignmentEndColumn].Formula = range[_rowNr, SpreadsheetGearFunctions.AlignmentEndColumn].Formula + StringResources.MenuStrings.GetString(5176);
               _bitFlag = true;
