@@ -84,6 +84,10 @@ namespace TELBEZO.CIM.PipeDesigner
                     isOk = false;
                 }
             }
+            else
+            {
+                isOk = false;
+            }
             if (isOk)
             {   // exit function
 
