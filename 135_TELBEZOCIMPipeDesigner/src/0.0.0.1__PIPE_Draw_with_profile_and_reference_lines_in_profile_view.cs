@@ -64,7 +64,7 @@ namespace TELBEZO.CIM.PipeDesigner
 			{
 				return result;
 			}
-			for (int i = 0; i < originalProperties.Count - 1; i++)
+			for (int i = 0; i < originalProperties.Count; i++)
 			{
 				// The two part kinds keep different fields. The first kind compares Sump, Invert
 				// and Drop, the other compares Invert1, Slope and Invert2, along with the shared
