@@ -147,7 +147,7 @@ namespace TELBEZO.CIM.PipeDesigner
                                 List<DBObject> temp = new List<DBObject>();
                                 List<DBObject> tempParts = new List<DBObject>();
                                 tempParts.AddRange(result);
-                                foreach (ObjectId id in objIdsCollec)
+                                foreach (ObjectId id in objIds)
                                 {
                                     var p = t.GetObject(id, OpenMode.ForRead, false, true);
                                     if (!result.Contains(p))
