@@ -345,6 +345,7 @@ namespace TELBEZO.CIM.PipeDesigner
         /// </summary>
         private void ReloadSelectedColumns()
         {
+            bool lockTaken = false;
             try
             {
                 string[] defaultColumnHeaders;
@@ -379,6 +380,7 @@ namespace TELBEZO.CIM.PipeDesigner
                         if (!defaultColumnHeaders[i].Equals("Station (") && !defaultColumnHeaders[i].Equals("Offset (") && !defaultColumnHeaders[i].Equals(visibleColumnOrder[i]))
                         {
                             HCKBNCEJBIFECFDAIFPLFPNDJMKMBPGLCPDD.GetLock();
+                            lockTaken = true;
                             HCKBNCEJBIFECFDAIFPLFPNDJMKMBPGLCPDD.ActiveWorksheet.Unprotect(Common.SPREADSHEET_PASSWORD);
                             ClearSpreadsheetExceptUnlockedCells();
                             IRange tempActiveRange = HCKBNCEJBIFECFDAIFPLFPNDJMKMBPGLCPDD.ActiveWorksheet.Cells[0, i];
@@ -434,6 +436,7 @@ namespace TELBEZO.CIM.PipeDesigner
                             tempActiveRange.Activate();
                             HCKBNCEJBIFECFDAIFPLFPNDJMKMBPGLCPDD.ActiveWorksheet.Protect(Common.SPREADSHEET_PASSWORD);
                             HCKBNCEJBIFECFDAIFPLFPNDJMKMBPGLCPDD.ReleaseLock();
+                            lockTaken = false;
                         }
                     }
                 }
@@ -447,6 +450,11 @@ namespace TELBEZO.CIM.PipeDesigner
                 // This runs on success and on failure, so no saved formula is carried over into a
                 // later operation.
                 SaveFormula(null);
+                if (lockTaken)
+                {
+                    HCKBNCEJBIFECFDAIFPLFPNDJMKMBPGLCPDD.ActiveWorksheet.Protect(Common.SPREADSHEET_PASSWORD);
+                    HCKBNCEJBIFECFDAIFPLFPNDJMKMBPGLCPDD.ReleaseLock();
+                }
             }
         }
 
