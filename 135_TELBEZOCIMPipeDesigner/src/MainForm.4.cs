@@ -573,13 +573,16 @@ namespace TELBEZO.CIM.PipeDesigner
                     Close();
                 } // end if-else
 
-                // This release is skipped if anything above throws, and also runs after Close has
-                // already started.
-                mWorkbookView.ReleaseLock();
             }
             catch (Exception error)
             {
                 Common.ShowError(error, "MainForm.BtnSubmit_Click", this);
+            }
+            finally
+            {
+                // This release runs even if anything above throws, and also after Close has
+                // already started.
+                mWorkbookView.ReleaseLock();
             } // end try
         }
 
