@@ -194,9 +194,9 @@ namespace TELBEZO.CIM.PipeDesigner
                 SelectedColumn = RightClickCell.EntireColumn;
 
                 // Unlock to display changes
-                OutputsWorkbookView.ActiveWorksheet.Unprotect(PSTLocalization.SecurityMessage);
-                // This reformats and protects PipesDataWorkbookView, while the unprotect call
-                // above it targets OutputsWorkbookView.
+                PipesDataWorkbookView.ActiveWorksheet.Unprotect(PSTLocalization.SecurityMessage);
+                // This reformats and protects PipesDataWorkbookView, which the unprotect call
+                // above it unlocks.
                 SetupHorizontalRuleNumberFormat();
                 PipesDataWorkbookView.ActiveWorksheet.Protect(PSTLocalization.SecurityMessage);
 
@@ -275,6 +275,8 @@ namespace TELBEZO.CIM.PipeDesigner
                 // Save change for our own internal list
                 if (UserSettings.Default.ColumnOrder != null)
                     UserSettings.Default.ColumnOrder.Clear();
+                else
+                    UserSettings.Default.ColumnOrder = new List<string>();
                 // Only header cells A1:X1, the first 24 columns, are saved. This matches the
                 // Column < 24 limit on the right-click menu.
                 foreach (SpreadsheetGear.IRange TheCell in this.OutputsWorkbookView.ActiveWorksheet.Cells[0, 0, 0, 23])
