@@ -42,7 +42,7 @@ namespace TELBEZO.CIM.PipeDesigner
                 {
                     if (cells[rowcount, SpreadsheetGearFunctions.TagColumn].ValueType != SpreadsheetGear.ValueType.Empty)
                     {
-                        cells[rowcount, SpreadsheetGearFunctions.DepthColumn].Formula = @"=CountIf(" + cells[rowcount, SpreadsheetGearFunctions.TagColumn].Address + @"," + cells[rowcount, SpreadsheetGearFunctions.CheckColumn].Address;
+                        cells[rowcount, SpreadsheetGearFunctions.DepthColumn].Formula = @"=CountIf(" + cells[rowcount, SpreadsheetGearFunctions.TagColumn].Address + @"," + cells[rowcount, SpreadsheetGearFunctions.CheckColumn].Address + @")";
                     }
                 }
                 else
@@ -50,7 +50,7 @@ namespace TELBEZO.CIM.PipeDesigner
                     // Later rows compare against the previous row's tag column. The separator
                     // comes from the current list separator, so the formula parses under any
                     // regional setting.
-                    cells[rowcount, SpreadsheetGearFunctions.DepthColumn].Formula = @"=If(" + cells[rowcount - 1, SpreadsheetGearFunctions.PreviousTagColumn].Address + Common.GetListSeparator() + cells[rowcount, SpreadsheetGearFunctions.TagColumn].Address + @","")" + cells[rowcount, SpreadsheetGearFunctions.CheckColumn].Address;
+                    cells[rowcount, SpreadsheetGearFunctions.DepthColumn].Formula = @"=If(" + cells[rowcount - 1, SpreadsheetGearFunctions.PreviousTagColumn].Address + Common.GetListSeparator() + cells[rowcount, SpreadsheetGearFunctions.TagColumn].Address + @","""")&" + cells[rowcount, SpreadsheetGearFunctions.CheckColumn].Address;
                 }
 
                 formulaCell.Interior.Color = SpreadsheetGear.Colors.LightGray;
@@ -108,12 +108,12 @@ namespace TELBEZO.CIM.PipeDesigner
                 {
                     if (cells[rowcount, SpreadsheetGearFunctions.TagColumn].ValueType != SpreadsheetGear.ValueType.Empty)
                     {
-                        cells[rowcount, SpreadsheetGearFunctions.CheckColumn].Formula = @"=CountIf(" + cells[rowcount, SpreadsheetGearFunctions.TagColumn].Address + @"," + cells[rowcount, SpreadsheetGearFunctions.DepthColumn].Address;
+                        cells[rowcount, SpreadsheetGearFunctions.CheckColumn].Formula = @"=CountIf(" + cells[rowcount, SpreadsheetGearFunctions.TagColumn].Address + @"," + cells[rowcount, SpreadsheetGearFunctions.DepthColumn].Address + @")";
                     }
                 }
                 else
                 {
-                    cells[rowcount, SpreadsheetGearFunctions.CheckColumn].Formula = @"=If(" + cells[rowcount - 1, SpreadsheetGearFunctions.PreviousTagColumn].Address + Common.GetListSeparator() + cells[rowcount, SpreadsheetGearFunctions.TagColumn].Address + @","")" + cells[rowcount, SpreadsheetGearFunctions.DepthColumn].Address;
+                    cells[rowcount, SpreadsheetGearFunctions.CheckColumn].Formula = @"=If(" + cells[rowcount - 1, SpreadsheetGearFunctions.PreviousTagColumn].Address + Common.GetListSeparator() + cells[rowcount, SpreadsheetGearFunctions.TagColumn].Address + @","""")&" + cells[rowcount, SpreadsheetGearFunctions.DepthColumn].Address;
                 }
                 formulaCell2.Interior.Color = SpreadsheetGear.Colors.LightGray;
                 formulaCell2.Locked = true;
@@ -130,6 +130,7 @@ namespace TELBEZO.CIM.PipeDesigner
             }
             finally
             {
+                m_workbookView.ActiveWorksheet.Protect("sheet-password-placeholder");
                 m_workbookView.ReleaseLock();
             }
         }
