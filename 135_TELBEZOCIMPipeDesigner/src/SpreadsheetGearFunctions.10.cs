@@ -40,7 +40,7 @@ namespace TELBEZO.CIM.PipeDesigner
             // A pipe with no reference surface has no ground to measure cover against, so nothing
             // is written for it.
             if (surfaceId == ObjectId.Null) return;
-            TinSurface surface = transaction.GetObject(surfaceId, OpenMode.ForRead) as TinSurface;
+            Autodesk.Civil.DatabaseServices.Surface surface = transaction.GetObject(surfaceId, OpenMode.ForRead) as Autodesk.Civil.DatabaseServices.Surface;
 
             double upstreamGround = 0;
             double downstreamGround = 0;
