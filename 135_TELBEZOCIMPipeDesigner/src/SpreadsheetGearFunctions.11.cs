@@ -151,20 +151,19 @@ namespace TELBEZO.CIM.PipeDesigner
                 var mmkjdfunikei = Math.Min(num2 - minCover - (double)cells[row, 31].Value, num9 - minCover - (double)cells[row + 1, 28].Value);
                 if (MainForm.KHIGBDEOODJAOFNAFPGMDHDLJJHPHBGDDKOO == PipeMethod.PipeCrown)
                 {
-                    // These writes store strings, while other branches store doubles. Later
-                    // (double) casts on these cells depend on how the spreadsheet converts the
-                    // value.
-                    cells[row, 30].Value = ((double)cells[row, 30].Value + mmkjdfunikei).ToString();
+                    // These writes store doubles, like the other branches, so later (double)
+                    // casts on these cells read the value directly.
+                    cells[row, 30].Value = (double)cells[row, 30].Value + mmkjdfunikei;
 
 
                 }
                 else if (MainForm.KHIGBDEOODJAOFNAFPGMDHDLJJHPHBGDDKOO == PipeMethod.PipeTop)
                 {
-                    cells[row, 31].Value = ((double)cells[row, 31].Value + mmkjdfunikei).ToString();
+                    cells[row, 31].Value = (double)cells[row, 31].Value + mmkjdfunikei;
                 }
                 else
                 {
-                    cells[row, ELEBELINKGGEPAFOFFJGGHPCOGOCPAHGGIAJ].Value = ((double)cells[row, ELEBELINKGGEPAFOFFJGGHPCOGOCPAHGGIAJ].Value + mmkjdfunikei).ToString();
+                    cells[row, ELEBELINKGGEPAFOFFJGGHPCOGOCPAHGGIAJ].Value = (double)cells[row, ELEBELINKGGEPAFOFFJGGHPCOGOCPAHGGIAJ].Value + mmkjdfunikei;
                 }
             }
 
@@ -175,15 +174,15 @@ namespace TELBEZO.CIM.PipeDesigner
                     // With no following pipe, the end sits directly at ground minus cover. Pipe
                     // dimensions are then taken off according to which surface the method
                     // measures.
-                    cells[row, 30].Value = (num2 - minCover - ((Part)pipe).WallThickness).ToString();
+                    cells[row, 30].Value = num2 - minCover - ((Part)pipe).WallThickness;
                 }
                 else if (MainForm.KHIGBDEOODJAOFNAFPGMDHDLJJHPHBGDDKOO == PipeMethod.PipeTop)
                 {
-                    cells[row, 31].Value = (num2 - minCover).ToString();
+                    cells[row, 31].Value = num2 - minCover;
                 }
                 else
                 {
-                    cells[row, ELEBELINKGGEPAFOFFJGGHPCOGOCPAHGGIAJ].Value = (num2 - minCover - pipe.InnerDiameterOrWidth - ((Part)pipe).WallThickness).ToString();
+                    cells[row, ELEBELINKGGEPAFOFFJGGHPCOGOCPAHGGIAJ].Value = num2 - minCover - pipe.InnerDiameterOrWidth - ((Part)pipe).WallThickness;
                 }
             }
             bool NaN_valume = false;
@@ -288,6 +287,7 @@ namespace TELBEZO.CIM.PipeDesigner
             {
                 Polyline3d polyline3d = new Polyline3d();
                 var num = 0.0;
+                var startParam = 0.0;
                 if ((int)pipe.SubEntityType == 257)
                 {
                     var point3dCollection = new Autodesk.AutoCAD.Geometry.Point3dCollection();
@@ -302,9 +302,9 @@ namespace TELBEZO.CIM.PipeDesigner
                 }
                 else
                 {
-                    var startParam = pipe.Curve2d.GetParameterOf(pipe.Curve2d.StartPoint);
+                    startParam = pipe.Curve2d.GetParameterOf(pipe.Curve2d.StartPoint);
 
-                    num = pipe.Curve2d.GetParameterOf(pipe.Curve2d.EndPoint) / segments;
+                    num = (pipe.Curve2d.GetParameterOf(pipe.Curve2d.EndPoint) - startParam) / segments;
                 }
 
                 var list = new List<double>();
@@ -318,7 +318,7 @@ namespace TELBEZO.CIM.PipeDesigner
                     }
                     else
                     {
-                        var point2dAtParamt = pipe.Curve2d.EvaluatePoint(j * num);
+                        var point2dAtParamt = pipe.Curve2d.EvaluatePoint(startParam + j * num);
                         var num3 = surface.FindElevationAtXY(point2dAtParamt.X, point2dAtParamt.Y);
                         // On curved pipes the pipe elevation is found from the start elevation
                         // plus slope percent times the arc length to the sample point. For
