@@ -106,7 +106,7 @@ namespace TELBEZO.CIM.PipeDesigner
                 pipeInDiam = 0;
             }
             // means - this structure is somewhere in the middle of pipes line (through-structure)
-            else if ((row > 1 && inx + 1 < parts.Count) || (structure.ConnectedPartCount > 1 && (inx - 1) >= 0 && (inx + 1) < parts.Count))
+            else if ((row > 1 && (inx - 1) >= 0 && inx + 1 < parts.Count) || (structure.ConnectedPartCount > 1 && (inx - 1) >= 0 && (inx + 1) < parts.Count))
             {
                 var previous = parts[inx - 1];
                 next = parts[inx + 1] as Pipe;
@@ -202,7 +202,7 @@ namespace TELBEZO.CIM.PipeDesigner
                         // 0.4567 becomes 0.45, which is then compared exactly against the rule
                         // value; any difference beyond the second decimal is ignored, but a rule
                         // value with more decimals never matches.
-                        if ((int)(properties.Sump * 100) / 100D != Sump)
+                        if ((int)((decimal)properties.Sump * 100) / 100D != Sump)
                         {
                             Cells[row, MLGJAJBNALOCIFDNKFDMBADDLLCFNMPKHPIP].Formula = Cells[row, MLGJAJBNALOCIFDNKFDMBADDLLCFNMPKHPIP].Formula + "\n" +
                                 "Sump depths are not in agreement.";
