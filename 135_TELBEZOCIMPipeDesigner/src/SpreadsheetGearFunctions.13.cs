@@ -221,11 +221,12 @@ namespace TELBEZO.CIM.PipeDesigner
             }
 
             // When the start invert is higher than the end invert, both slope bounds are negated
-            // before the range test. A min of 0.5 and a max of 10 become -0.5 and -10.
+            // and swapped before the range test. A min of 0.5 and a max of 10 become -10 and -0.5.
             if ((startInvert > endInvert))
             {
-                minSlope *= -1;
-                maxSlope *= -1;
+                double negatedMin = minSlope;
+                minSlope = -maxSlope;
+                maxSlope = -negatedMin;
             }
             // This test uses the signed slope, unlike the per-rule tests above that use its
             // magnitude.
@@ -280,7 +281,7 @@ namespace TELBEZO.CIM.PipeDesigner
                     }
                 }
                 //Checks if the first selection is the Start Structure of the second selection
-                else if ((parts[0].Id == (parts[1] as Autodesk.Civil.DatabaseServices.Pipe).StartStructureId))
+                else if ((parts[1] is Autodesk.Civil.DatabaseServices.Pipe) && (parts[0].Id == (parts[1] as Autodesk.Civil.DatabaseServices.Pipe).StartStructureId))
                 {
                     //Upstream
                     returnBool = true;
