@@ -58,6 +58,7 @@ namespace TELBEZO.CIM.PipeDesigner
 							if (string.IsNullOrEmpty(partProperties.GetName()))
 							{
 								MessageBox.Show(StringTable.Get(3204), StringTable.Get(2486), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+								activeWorksheet.Protect(StringTable.Get(3184));
 								return;
 							}
 							partProperties.Description = cells[row, StructureDescriptionColumn].Formula;
@@ -140,6 +141,7 @@ namespace TELBEZO.CIM.PipeDesigner
 							if (string.IsNullOrEmpty(partProperties.GetName()))
 							{
 								MessageBox.Show(StringTable.Get(3306), StringTable.Get(2486), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+								activeWorksheet.Protect(StringTable.Get(3184));
 								return;
 							}
 							partProperties.SetPipeSize(cells[row, PipeSizeColumn].Formula);
@@ -189,8 +191,9 @@ namespace TELBEZO.CIM.PipeDesigner
 							if (MainForm.CurrentStructureMethod == StructureMethod.StructureSump)
 							{
 								// Row 0 is the header, so the scan starts at row 1. In
-								// structure-sump mode the sump column is locked, so an invert the
-								// user typed into an unlocked cell counts as a fixed elevation.
+								// structure-sump mode LockCells locks the invert column, so a row
+								// whose sump is locked and whose invert is open was switched to a
+								// manual invert, and that invert counts as a fixed elevation.
 								// The else branch is the mirror case: an entered sump counts as
 								// fixed.
 								for (int i = 1; i < usedRange.RowCount; i++)
@@ -247,7 +250,7 @@ namespace TELBEZO.CIM.PipeDesigner
 		}
 
 		/// <summary>
-		/// Refreshes PropertiesList from the grid, then applies the design to it. Errors from
+		/// Refreshes PropertiesList from the grid, then applies the design to it when every part was read. Errors from
 		/// either step are logged here and not rethrown.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -256,6 +259,10 @@ namespace TELBEZO.CIM.PipeDesigner
 			try
 			{
 				ReadPartProperties(view, parts, properties, designMethod);
+				if (properties.Count != parts.Count)
+				{
+					return;
+				}
 				ApplyDesign(view, parts, properties, designMethod, constantMethod, structureMethod, pipeMethod, applyConstant, firstValue, secondValue, refresh);
 			}
 			catch (Exception ex)
