@@ -425,7 +425,7 @@ namespace TELBEZO.CIM.PipeDesigner
       double val = 0;
 
       //-- Get index of structure
-      int partIndex = outputParts.FindIndex(p => p.FullDescription == structure.FullDescription);
+      int partIndex = outputParts.FindIndex(p => p.ObjectId == structure.ObjectId);
 
       //-- Get invert
       if (connectPartCount > 1 && partIndex > 0 && partIndex + 1 < outputParts.Count)
