@@ -90,9 +90,8 @@ internal partial class SpreadsheetGearFunctions
 			cells[row, MICHKPFMJJJEEBNKBLIHAIKJMKMJMPEDONIM].Formula = HGAMEJHNINBBPEEICMGAKOAJOFNNDFMNGKNN(structureObject.Offset, 8).ToString();
 		}
 		catch{}
-		// The rule-set style name is written as a formula with a leading "=", so the sheet
-		// evaluates it rather than showing it as text.
-		cells[row, BHKMHPPOAEFBPLNPJFJKAHHBCMFHFAHMIPFJ].Formula = "=" + structureObject.RuleSetStyleName;
+		// The rule-set style name is written as plain text, so the sheet shows the name itself.
+		cells[row, BHKMHPPOAEFBPLNPJFJKAHHBCMFHFAHMIPFJ].Formula = structureObject.RuleSetStyleName;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -147,9 +146,9 @@ internal partial class SpreadsheetGearFunctions
 				{
 					pipeCells[num, LCLDNNHNCMPONPMNFGOHPOAPBDGJKIAIJDNO].Formula = Common.JLHIPLBDNJLGAOCMGDFGNGOHBBPLGLDNFHB + pipeCells[num - 1, ELEBELINKGGEPAFOFFJGGHPCOGOCPAHGGIAJ].Address + Common.COLOGDPPOGGAEKBKBIMHMBFOIKABKMMNPDNE() + pipeCells[num, EJIIDNJILGNKAHIDGCMKFLGPCPOFHOHPAALP].Address + Common.LJCNMKBPJGLJBNAJEGNFJOOCAIIOMMOHLNGP + pipeCells[num, PNKOEGMGLIHFPDNCPEGKMJNOJKNFHDDEIHBB].Address;
 				}
-				// The row guard repeats the enclosing num > 1 test; only the upper bound num <=
-				// structuresArrayLength does any work here.
-				if ((num > 1) && (num <= structuresArrayLength)) 
+				// The row guard repeats the enclosing num > 1 test; the upper bound num <=
+				// structuresArrayLength and the check for a following pipe do the work here.
+				if ((num > 1) && (num <= structuresArrayLength) && (structureIndex + 1 < part.Count)) 
 				{
 					// current pipe
 					Autodesk.Civil.DatabaseServices.Pipe tempCurPipe = part[structureIndex - 1] as Autodesk.Civil.DatabaseServices.Pipe;
