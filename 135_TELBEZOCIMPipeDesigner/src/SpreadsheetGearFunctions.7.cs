@@ -44,7 +44,7 @@ namespace TELBEZO.CIM.PipeDesigner
                     wrk[row, inletColumn].Locked = true;
                     wrk[row, templateColumn].Locked = true;
                     wrk[row, dataCol].Locked = true;
-                    workbook.ActiveWorksheet.Unprotect("macro");
+                    workbook.ActiveWorksheet.Protect("macro");
                 }
             }
             catch(Exception ex)
