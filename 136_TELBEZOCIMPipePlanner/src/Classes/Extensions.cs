@@ -192,10 +192,10 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     return Constants.PlusSign;
 
                 case StationDelimiterCharacterType.AtSign:
-                    return Constants.PlusSign;
+                    return "@";
 
                 case StationDelimiterCharacterType.Dollar:
-                    return Constants.NegativeFormattedString;
+                    return "$";
 
                 case StationDelimiterCharacterType.None:
                     return string.Empty;
