@@ -43,7 +43,7 @@ public class PartAttribute(QueryAttribute attribute, AttributeScope scope, strin
             // PARTDESCRIPTION reads PartDescription and every other attribute reads PartSubType;
             // only when that is null does it fall back to the custom property named after the
             // attribute.
-            object value = attrName == QueryAttribute.PARTDESCRIPTION ? part.PartDescription : part.PartSubType;
+            object value = attrName == QueryAttribute.PARTDESCRIPTION.ToString() ? part.PartDescription : part.PartSubType;
 
             // single part
             if (value == null) part.CustomPropertyValue(attribute.ToString())?.Evaluate(out _, out _, out value);
@@ -87,11 +87,11 @@ public class PartAttribute(QueryAttribute attribute, AttributeScope scope, strin
     })
     { }
     /// <summary>
-    /// The query attribute is null and the transform always returns null, so this entry only
+    /// The query attribute is left at its default and the transform always returns null, so this entry only
     /// carries table and column metadata. QueryAttributeValue on it will always log a warning. The
     /// tableName argument is used as the Table scope, while TableName is fixed below.
     /// </summary>
-    public PartAttribute(AttributeScope tableName, string columnName) : this(null, AttributeScope.Structure, "ALL", tableName, (dbObject, ts, attrName) =>
+    public PartAttribute(AttributeScope tableName, string columnName) : this(default(QueryAttribute), AttributeScope.Structure, "ALL", tableName, (dbObject, ts, attrName) =>
     {
         return null;
     })
