@@ -54,7 +54,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 					var structure6 = dbObject as Autodesk.Civil.DatabaseServices.Structure;
 
 					if (structure6 != null)
-						return structure6.PartData.GetDataFieldBy(Autodesk.Civil.DatabaseServices.PartContextType.CalcsDropDepthToInvert).ToDimensionUnit();
+						return structure6.PartData.GetDataFieldBy(Autodesk.Civil.DatabaseServices.PartContextType.CalcsBaffleHeight).ToDimensionUnit();
 					break;
 				case StructureEnums.BurialDepth:
 					var structure7 = dbObject as Autodesk.Civil.DatabaseServices.Structure;
@@ -66,13 +66,13 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 					var structure8 = dbObject as Autodesk.Civil.DatabaseServices.Structure;
 
 					if (structure8 != null)
-						return structure8.PartData.GetDataFieldBy(Autodesk.Civil.DatabaseServices.PartContextType.CalcsMinimumPipeSeparation).ToDimensionUnit();
+						return structure8.PartData.GetDataFieldBy(Autodesk.Civil.DatabaseServices.PartContextType.CalcsDeflectionAngleMaximum).ToDimensionUnit();
 					break;
 				case StructureEnums.DeflectionAngleMinimum:
 					var structure9 = dbObject as Autodesk.Civil.DatabaseServices.Structure;
 
 					if (structure9 != null)
-						return structure9.PartData.GetDataFieldBy(Autodesk.Civil.DatabaseServices.PartContextType.CalcsInstallMethod).ToDimensionUnit();
+						return structure9.PartData.GetDataFieldBy(Autodesk.Civil.DatabaseServices.PartContextType.CalcsDeflectionAngleMinimum).ToDimensionUnit();
 					break;
 				case StructureEnums.DistanceDownstreamPipeId:
 					var structure10 = dbObject as Autodesk.Civil.DatabaseServices.Structure;
