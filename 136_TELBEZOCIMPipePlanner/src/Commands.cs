@@ -129,6 +129,7 @@ PIPESIMPORT()
             Document activePipeDocument = Common.ACADDocument = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
 
 
+            bool resetOnClose = false;
             try {
 
                 if (PipeNetworkUtility.GetNetworks(document, activePipeDocument).Count()==0)
@@ -143,7 +144,9 @@ PIPESIMPORT()
                 if (CivilAddInInstance.Environment.IsModelessApplication)
 
                 {
+                    window.Closed += (s, e) => Reset();
                     window.Show();
+                    resetOnClose = true;
                 }
                 else
 
@@ -163,7 +166,8 @@ PIPESIMPORT()
             finally
 
             {
-                Reset();
+                if (!resetOnClose)
+                    Reset();
             }
         }
 
