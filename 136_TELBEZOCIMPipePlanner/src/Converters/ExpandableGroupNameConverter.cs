@@ -21,11 +21,11 @@ namespace TELBEZO.CIM.PipePlanner.Converters
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // On the way back only the Name is written to the source; other values leave the
+            // On the way back the ExpandableGroupName is written to the source; other values leave the
             // source unchanged.
             if (value is ExpandableGroupName ExpandableGroupNameValue)
             {
-                return ExpandableGroupNameValue.Name;
+                return ExpandableGroupNameValue;
             }
             return Binding.DoNothing;
         }
