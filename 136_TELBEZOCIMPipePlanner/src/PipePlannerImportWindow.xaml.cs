@@ -233,10 +233,8 @@ namespace TELBEZO.CIM.PipePlanner
 
             // Every used column in the clicked row is selected, so the selection always covers the
             // whole row.
-            for (int i = 0; i < columns; i++)
-            {
-                wbToBeUpdated.ActiveWorksheet.Cells[e.RangeSelection.Row, i].Select();
-            }
+            wbToBeUpdated.ActiveWorksheet.Cells[e.RangeSelection.Row, 0, e.RangeSelection.Row, columns - 1].Select();
+            e.Cancel = true;
         }
 
         private void AOTHExcelPasting(object sender, DataObjectPastingEventArgs e)
