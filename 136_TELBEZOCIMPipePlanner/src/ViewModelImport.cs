@@ -1120,7 +1120,7 @@ namespace TELBEZO.CIM.PipePlanner
                     var colNameActual = wbToBeUpdated.ActiveCell.Value.ToString();
                     var colInfo = Common.GetPropertyName(colNameActual);
                     // The rule word is removed from the header before the attribute lookup.
-                    PartAttribute property = Common.allPipePlannerAttributes.Where(p => (p.Name.Replace(ApplicationConstants.PipeLinkingWords, " ").ToLower() == colInfo.Item1.RemoveRuleWord().ToLower()) || (p.AttributeGroup.Equals(AttributeGroup.Catchment) && (p.Name.ToLower().Replace("CATCHMENT", "").Equals(colInfo.Item1.ToLower())))).FirstOrDefault();
+                    PartAttribute property = Common.allPipePlannerAttributes.Where(p => (p.Name.Replace(ApplicationConstants.PipeLinkingWords, " ").ToLower() == colInfo.Item1.RemoveRuleWord().ToLower()) || (p.AttributeGroup.Equals(AttributeGroup.Catchment) && (p.Name.ToUpper().Replace("CATCHMENT", "").Trim().Equals(colInfo.Item1.ToUpper())))).FirstOrDefault();
                     if (property != null)
                     {
                         var dtTemp = AttributeUtility.dtExcelImportValues;
