@@ -381,9 +381,9 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             {
                 if (GetSheetColumns().Keys.Contains(Enums.WorkbookSheet.All))
                     template.ColumnsOrderInAllTab = GetSheetColumns()[Enums.WorkbookSheet.All];
-                // Unlike the other tabs there is no duplicate check here, so names already in the
-                // saved All order are added again.
-                template.ColumnsOrderInAllTab.AddRange(GetPipeNetworkProperties().Where(c => c.IsCustomProperty ? false : true).Select(x => x.Name));
+                // As with the other tabs, names already in the saved All order are not added
+                // again.
+                template.ColumnsOrderInAllTab.AddRange(GetPipeNetworkProperties().Where(c => c.IsCustomProperty ? false : true).Select(x => x.Name).Where(x => !template.ColumnsOrderInAllTab.Contains(x)));
             }
         }
         #endregion
