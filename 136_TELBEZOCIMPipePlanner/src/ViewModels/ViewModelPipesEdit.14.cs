@@ -53,7 +53,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         private List<PipeNetworkPart> CurrentPipeNetwork()
         {
             var listPartsToBeAdded = new List<PipeNetworkPart>();
-            WorkSheetGrid().Where(p => !p.Id.HasValue).ToList().ForEach(a => listPartsToBeAdded.Add(a));
+            AllPipeNetworkParts().ToList().ForEach(a => listPartsToBeAdded.Add(a));
             return listPartsToBeAdded;
         }
 
