@@ -140,7 +140,8 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                              // name sorts after this one, compared case-insensitively, so the list
                              // keeps its alphabetical order. For example, "Cover" goes in front of
                              // "Depth".
-                             groupExpanderStates.Insert(groupExpanderStates.FindIndex((PropertyGroupExpanderState pg) => pg.GroupName.ToUpper().CompareTo(g.Name.ToUpper()) > 0), item);
+                             int insertIndex = groupExpanderStates.FindIndex((PropertyGroupExpanderState pg) => pg.GroupName.ToUpper().CompareTo(g.Name.ToUpper()) > 0);
+                             groupExpanderStates.Insert(insertIndex < 0 ? groupExpanderStates.Count : insertIndex, item);
                          }
                      });
                 }
@@ -346,7 +347,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                                 int index = propertyItems.IndexOf(PropertyItemIn);
                                 propertyItems.Insert(index, item);
                             }
-                            PropertyItem HandlePropertyItem = this.GetPropertyItems().FirstOrDefault((PropertyItem p) => p != null && p.Name == "fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10800)" + pa.HandleValue && p.IsDynamicAttribute);
+                            PropertyItem HandlePropertyItem = this.GetPropertyItems().FirstOrDefault((PropertyItem p) => pa != null && p != null && p.Name == "fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10800)" + pa.HandleValue && p.IsDynamicAttribute);
                             bool flag5 = HandlePropertyItem != null;
                             if (flag5)
                             {
