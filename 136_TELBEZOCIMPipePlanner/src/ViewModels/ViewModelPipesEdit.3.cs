@@ -163,7 +163,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         }
 
         /// <summary>
-        /// Adds one custom property column for each selected column. Any failure is swallowed, but
+        /// Adds one custom property column for each selected column. Any failure is reported, and
         /// the lock is still released.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -226,8 +226,9 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     }
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                ExceptionHandler.Show(ex, ADD_COLUMN_PROGRESS_TITLE, WindowHandle);
             }
             finally
             {
