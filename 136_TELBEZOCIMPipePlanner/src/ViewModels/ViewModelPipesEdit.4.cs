@@ -501,9 +501,9 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             {
                 this.GNDCHBIMIOPEAGNOLGGLPLOKBODGJMNGPOGA = value;
                 this.RaisePropertyChanged("PropertiesGridVisibility");
-                // PartsGridColumnDefinition is raised here too, because its getter reads this
+                // PropertiesGridColumnDefinition is raised here too, because its getter reads this
                 // visibility.
-                this.RaisePropertyChanged("PartsGridColumnDefinition");
+                this.RaisePropertyChanged("PropertiesGridColumnDefinition");
             }
         }
 
