@@ -346,6 +346,12 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 // above.
                 if (selectedRange == null || selectedRange.ColumnCount <= 0)
                     return;
+                // The first column has nothing to its left, and the last used column has nothing
+                // to its right.
+                if (isMoveLeft && selectedRange.Column <= 0)
+                    return;
+                if (!isMoveLeft && (selectedRange.Column + selectedRange.ColumnCount) >= WorkSheet.ActiveWorksheet.UsedRange.ColumnCount)
+                    return;
                 if (isMoveLeft)
                 {
                     // The column to the left is read before the loop overwrites it. Its display
