@@ -295,7 +295,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     if (range != null)
                     {
                         List<string> columnList = new List<string>();
-                        for (int k = 0; k < range.ColumnCount; k++)
+                        for (int k = range.ColumnCount - 1; k >= 0; k--)
                         {
                             // Column 0 and columns at or past the used width are skipped. Those
                             // skipped columns also do not advance the progress counter.
@@ -306,12 +306,12 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                                 object val = range.Columns[0, k].EntireColumn.Cells[0, 0].Value;
                                 if (val != null && !string.IsNullOrEmpty(val.ToString()))
                                 {
-                                    columnList.Add(val.ToString());
+                                    columnList.Insert(0, val.ToString());
                                 }
                                 else
                                 {
-                                    // Deleting shifts the columns that follow, while k still moves
-                                    // forward over the range.
+                                    // Deleting shifts only the columns that follow, which k has
+                                    // already passed while moving backward over the range.
                                     range.Columns[0, k].EntireColumn.Delete();
                                 }
                                 // Progress is (processed count × 100) / selected column count,
