@@ -199,7 +199,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     structure.ControlSumpBy = StructureControlSumpType.Depth;
                 }
 
-                structure.SumpElevation = value;
+                structure.SumpDepth = value;
 
                 return true;
             }
@@ -215,7 +215,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     structure.ControlSumpBy = StructureControlSumpType.Elevation;
                 }
 
-                structure.SumpDepth = value.ToDouble();
+                structure.SumpElevation = value.ToDouble();
 
                 return true;
             }
@@ -349,9 +349,9 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 
                             ((Entity)catchmentObj).Name = value;
                             Common.ProjectModified(true);
-                            // The cached entry for this structure is updated in place so the list
+                            // The cached entry for this catchment is updated in place so the list
                             // reflects the new name without a full reload.
-                            Common.AllCatchments.Where(x => x.StructureId == structure.Id.Handle.Value).FirstOrDefault().CatchmentName = value;
+                            Common.AllCatchments.Where(x => x.StructureId == structure.Id.Handle.Value && x.CatchmentId == catchment.CatchmentId).FirstOrDefault().CatchmentName = value;
 
                             // When another catchment was renamed to a GUID, the cache holds its
                             // old name too, so the whole list is rebuilt from the drawing.
