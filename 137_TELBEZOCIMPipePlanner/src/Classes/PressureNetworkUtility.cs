@@ -17,16 +17,16 @@ namespace TELBEZO.CIM.PipePlanner.Classes
     public static class PressureNetworkUtility
     {
         /// <summary>
-        /// Profile view parts for the whole model space, opened for write. They are refreshed each
-        /// time GetNetworkParts runs and are used to mirror plan highlights in profile views.
+        /// Profile view parts for the whole model space, opened for read. They are refreshed each
+        /// time GetNetworkParts runs and again in the picker's own transaction, and are used to
+        /// mirror plan highlights in profile views.
         /// </summary>
         static List<ProfileViewPressurePart> allPressurePartsOnProfile = new List<ProfileViewPressurePart>();
 
         internal static List<NetworkInfo> GetPressurePipeNetworks()
         {
             // When the document reports no pressure network ids this returns null rather than an
-            // empty list, and GetAllPressurePipeNetworkParts would then fail when it iterates over
-            // the result.
+            // empty list, which GetAllPressurePipeNetworkParts treats as no networks.
             if (Common.GetDoc().GetPressurePipeNetworkIds() == null)
             {
                 return null;
@@ -52,7 +52,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
         internal static List<PressureNetworkPart> GetAllPressurePipeNetworkParts()
         {
             List<PressureNetworkPart> result = new List<PressureNetworkPart>();
-            foreach (NetworkInfo network in GetPressurePipeNetworks())
+            foreach (NetworkInfo network in GetPressurePipeNetworks() ?? new List<NetworkInfo>())
             {
                 result.AddRange(GetNetworkParts(network, NetworkType.Both));
             }
@@ -190,6 +190,8 @@ namespace TELBEZO.CIM.PipePlanner.Classes
             {
                 throw new ArgumentNullException(nameof(tr));
             }
+
+            allPressurePartsOnProfile = GetAllPressurePartsOnProfile(tr);
 
             List<DBObject> result = new List<DBObject>();
             List<DBObject> selectedPartsInSequence = new List<DBObject>();
@@ -602,8 +604,8 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     result.AddRange(GetAppurtenances(pressureNetwork, tr, networkInfo));
                 }
 
-                // The profile part cache is rebuilt whenever the network parts are listed, so
-                // highlights in the picker follow the latest listing; the objects belong to this
+                // The profile part cache is rebuilt whenever the network parts are listed, and the
+                // picker rebuilds it again in its own transaction; the objects here belong to this
                 // transaction, which is committed right after.
                 allPressurePartsOnProfile = GetAllPressurePartsOnProfile(tr);
                 tr.Commit();
