@@ -551,10 +551,10 @@ namespace TELBEZO.CIM.PipePlanner
                                             {
                                                 // Angles use a relative tolerance of one
                                                 // ten-thousandth of the sheet value; for a sheet
-                                                // value of 90 the allowed gap is 0.009. The sign is
-                                                // kept in the subtraction below, so only a sheet
-                                                // value larger than the drawing value by more than
-                                                // this counts as a difference.
+                                                // value of 90 the allowed gap is 0.009. The
+                                                // absolute difference is compared below, so a gap
+                                                // larger than this in either direction counts as a
+                                                // difference.
                                                 var tolerance = Math.Abs(Convert.ToDouble(val) * 0.0001);
                                                 if (!string.IsNullOrWhiteSpace(drawingValue))
                                                 {
@@ -562,7 +562,7 @@ namespace TELBEZO.CIM.PipePlanner
                                                     // unit, so it is converted through the same path as
                                                     // the sheet value before the two are compared.
                                                     drawingValue = ApplyConversionColumn(drawingValue, PropUnitConverter.AngleDefaultCommonUnit, property.UnitType);
-                                                    if (Convert.ToDouble(val) - Convert.ToDouble(drawingValue) <= tolerance)
+                                                    if (Math.Abs(Convert.ToDouble(val) - Convert.ToDouble(drawingValue)) <= tolerance)
                                                     {
                                                         isWithinTolerance = true;
                                                     }
@@ -651,8 +651,9 @@ namespace TELBEZO.CIM.PipePlanner
                 }
                 #endregion
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Commands.GetAddIn().FileLogger.LogError(string.Format(LocalizationFallback.GetTranslation(LocalizationKey.LOAD_EXCEPTION.ToString()), ex.Message));
             }
             finally
             {
@@ -796,10 +797,10 @@ namespace TELBEZO.CIM.PipePlanner
                         if (property != null)
                         {
                             // Catchment records are matched on the display name with its suffix
-                            // stripped. The record name is upper-cased, but the stripped display
-                            // name is compared as it stands.
+                            // stripped. The record name and the stripped display name are both
+                            // upper-cased before comparison.
                             var data = attributeValues.FirstOrDefault(a => a.PartId == partId && a.AttributeId == property.Id && (a.AttributeName.ToUpper() == property.DisplayName.ToUpper() ||
-                            (property.AttributeGroup.Equals(AttributeGroup.Catchment) && a.AttributeName.ToUpper().Equals(property.DisplayName.Replace("_[CATCHMENT]","").Trim())))
+                            (property.AttributeGroup.Equals(AttributeGroup.Catchment) && a.AttributeName.ToUpper().Equals(property.DisplayName.Replace("_[CATCHMENT]","").Trim().ToUpper())))
                             );
                             if (data != null)
                             {
