@@ -274,6 +274,8 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels.UserControls
             var attributeValues = GetAttributeValues(pressureNetworkParts, selectedProperties);
             foreach (var pressureNetworkPart in pressureNetworkParts)
             {
+                var partAttributeValues = GetAttributeValues(
+                    new List<PressureNetworkPart> { pressureNetworkPart }, selectedProperties);
                 //Find a row in the pressure network row whose pipe ID matches the pressure network pipe’s part ID. 
                 //If there isn’t one, insert a new row and set its Pipe ID to the pressure network pipe part ID.
                 var pressureNetworkDataRow =
@@ -294,7 +296,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels.UserControls
                     }
 
                     var attributeValue =
-                        attributeValues.FirstOrDefault(x =>
+                        partAttributeValues.FirstOrDefault(x =>
                             x.PropertyItem.DisplayName == propertyItem.DisplayName);
                     if (attributeValue != null)
                     {
