@@ -193,9 +193,6 @@ internal partial class ViewModelPipesEdit : CivilMainViewModelBase
       finally
       {
         this.IsFormEnable = true;
-        // Export clears the changed flag even when it fails or is cancelled, because this runs in
-        // the finally block.
-        this.JCOHFOKAPFMOMKOBBGEPLCCPGNJEFFOMDOIN = false;
       }
     }
 
@@ -297,6 +294,7 @@ internal partial class ViewModelPipesEdit : CivilMainViewModelBase
           MessageHandler.ShowMessage(StringTable.Get(10366), MessageBoxIcon.Hand);
           return;
         }
+        this.JCOHFOKAPFMOMKOBBGEPLCCPGNJEFFOMDOIN = false;
         this.AddRecentFile(this.ExcelExportFilePath);
         ProcessStartInfo startInfo = new ProcessStartInfo(this.ExcelExportFilePath)
         {
