@@ -30,12 +30,12 @@ namespace TELBEZO.CIM.SheetGenerator
         }
 
         /// <summary>
-        /// Uses a case-sensitive hash while Equals ignores case, so paths that differ only in case
-        /// can land in different hash buckets.
+        /// Uses a case-insensitive hash, matching Equals, so paths that differ only in case
+        /// land in the same hash bucket.
         /// </summary>
         public override int GetHashCode()
         {
-            return absolutePath.GetHashCode();
+            return System.StringComparer.InvariantCultureIgnoreCase.GetHashCode(absolutePath);
         }
     }
 }
