@@ -458,6 +458,14 @@ namespace TELBEZO.CIM.SheetGenerator
                         }
                     }
                 }
+                else
+                {
+                    // On failure, every drawing still open is closed without saving.
+                    foreach (DocumentData documentData in listOfDocumentData)
+                    {
+                        DocumentExtension.CloseAndDiscard(documentData.Document);
+                    }
+                }
             }
 
             OnProgressChanged(100);
