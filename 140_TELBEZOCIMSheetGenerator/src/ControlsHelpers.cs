@@ -15,7 +15,12 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             // FindString is a case-insensitive prefix match, so "Lay" selects "Layer1" when no
             // exact entry exists.
-            int index = comboBox.FindString(itemStr);
+            int index = comboBox.FindStringExact(itemStr);
+
+            if (index < 0)
+            {
+                index = comboBox.FindString(itemStr);
+            }
 
             if (index >= 0)
             {
