@@ -208,8 +208,10 @@ namespace TELBEZO.CIM.SheetGenerator
                     LPHFFCOGNEHAAMFLIBHLCJEAAIKINFFECPLJ.Sort(CGHOIAOMGHJAHGBFMJJBDHEECLHLBIBCGEBN, ListSortDirection.Ascending);
                 }
             }
-            catch
+            catch (System.Exception ex)
             {
+                e.Cancel = true;
+                Common.PKBCDEGBBDALIKJHFIFEAOFPACMNGOBKPNJE(ex.Message, true);
             }
         }
 
