@@ -49,7 +49,7 @@ namespace TELBEZO.CIM.SheetGenerator
                     // by block name, ignoring case, so reruns can reuse blocks whose name matches
                     // the configured block.
                     List<SheetGeneratorBlockReference> northArrowBlocks = (from p in SheetGenerator.ACMCHLCDDKGHLOKAHLCKLHODGIIMODMHCLBA(db, SheetGeneratorEntityType.NorthArrowBlock, ObjectHostStatus.Direct)
-                                                                where string.Equals(p.HKBPGAHFBBCDDJBOEMBLDJLNJGJJPLFNFJJO, northArrowBlockDefinition.NameOfBlock, StringComparison.OrdinalIgnoreCase)
+                                                                where northArrowBlockDefinition != null && string.Equals(p.HKBPGAHFBBCDDJBOEMBLDJLNJGJJPLFNFJJO, northArrowBlockDefinition.NameOfBlock, StringComparison.OrdinalIgnoreCase)
                                                                 select p).ToList<SheetGeneratorBlockReference>();
                     List<SheetGeneratorBlockReference> planMatchlineBlocks = (from p in SheetGenerator.ACMCHLCDDKGHLOKAHLCKLHODGIIMODMHCLBA(db, SheetGeneratorEntityType.LayoutPlanMatchlineBlock, ObjectHostStatus.Direct)
                                                                 where string.Equals(p.HKBPGAHFBBCDDJBOEMBLDJLNJGJJPLFNFJJO, matchlineBlockDefinition.NameOfBlock, StringComparison.OrdinalIgnoreCase)
