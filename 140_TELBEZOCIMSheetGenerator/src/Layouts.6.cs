@@ -454,10 +454,14 @@ namespace TELBEZO.CIM.SheetGenerator
         private static IEnumerable<AcSmSheet> ToIEnumerable(IAcSmEnumComponent e)
         {
             IAcSmComponent component;
-            // Enumeration ends when Next returns null; each component is cast to a sheet, so a
-            // non-sheet component would throw here.
+            // Enumeration ends when Next returns null; only components that are sheets are
+            // returned, and other components are skipped.
             while ((component = e.Next()) != null)
-                yield return (AcSmSheet)component;
+            {
+                AcSmSheet sheet = component as AcSmSheet;
+                if (sheet != null)
+                    yield return sheet;
+            }
         }
         #endregion
     }
