@@ -79,19 +79,19 @@ namespace TELBEZO.CIM.SheetGenerator
                         layoutReference.SheetSetHandle = sheetSet.GetObjectId().GetHandle();
                         layoutReference.NextLayout = null;
 
-                        // PreviousLayout is set to the sheet's own info, and NextLayout to the
-                        // info of the preceding matched sheet. AdjacentSheet of the preceding
+                        // AdjacentSheet is set to the sheet's own info, and PreviousLayout to the
+                        // info of the preceding matched sheet. NextLayout of the preceding
                         // reference is then pointed at this sheet, so each matched sheet is linked
                         // to its matched neighbours.
-                        layoutReference.PreviousLayout = nextAdjacentSheetInfo;
-                        layoutReference.AdjacentSheet = null;
+                        layoutReference.PreviousLayout = null;
+                        layoutReference.AdjacentSheet = nextAdjacentSheetInfo;
 
-                        // The first matched sheet keeps NextLayout null. The last one keeps
-                        // AdjacentSheet null because nothing later sets it.
+                        // The first matched sheet keeps PreviousLayout null. The last one keeps
+                        // NextLayout null because nothing later sets it.
                         if (previousAdjacentSheetInfo != null)
                         {
-                            layoutReference.NextLayout = previousAdjacentSheetInfo;
-                            previousLayoutReference.AdjacentSheet = nextAdjacentSheetInfo;
+                            layoutReference.PreviousLayout = previousAdjacentSheetInfo;
+                            previousLayoutReference.NextLayout = nextAdjacentSheetInfo;
                         }
 
                         previousLayoutReference = layoutReference;
