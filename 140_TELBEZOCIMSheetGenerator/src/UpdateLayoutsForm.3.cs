@@ -15,6 +15,8 @@ namespace TELBEZO.CIM.SheetGenerator
 {
     internal partial class UpdateLayoutsForm : Form, ISheetGeneratorForm
     {
+        private bool closingStarted;
+
         private void UpdateLayoutsForm_Load(object a, EventArgs b)
         {
             try
@@ -31,9 +33,12 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             try
             {
-                // Close is called again from inside FormClosed; any exception is reported rather
-                // than allowed to escape the event.
-                Close();
+                // Close is called from FormClosed only when no close is already under way; any
+                // exception is reported rather than allowed to escape the event.
+                if (!closingStarted)
+                {
+                    Close();
+                }
             }
             catch (Exception e)
             {
@@ -123,6 +128,7 @@ namespace TELBEZO.CIM.SheetGenerator
             try
             {
                 // The labels are cleared on FormClosing, before FormClosed runs.
+                closingStarted = true;
                 ControlsHelpers.ClearModuleLabels();
             }
             catch (Exception e)
