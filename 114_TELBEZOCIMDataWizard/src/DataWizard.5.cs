@@ -432,7 +432,7 @@ namespace TELBEZO.CIM.DataWizard
             {
                 return SelectTable(document);
             }
-            return list.First<DWDBObject>();
+            return list.FirstOrDefault<DWDBObject>();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
