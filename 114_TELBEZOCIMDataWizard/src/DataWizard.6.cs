@@ -167,14 +167,15 @@ namespace TELBEZO.CIM.DataWizard
                                 // the clip entity is mapped back to the viewport it belongs to.
                                 ObjectId viewportClipId = LayoutManager.Current.GetNonRectangularViewportIdFromClipId(pickedEntity.ObjectId);
 
+                                // A clip boundary that belongs to no viewport leaves the result
+                                // unset, and since returnNull is set the loop asks again.
                                 if (viewportClipId.IsNull)
                                     returnNull = true;
-
-                                // A clip boundary that belongs to no viewport still sets the
-                                // result to a null ID, but since returnNull is set the loop asks
-                                // again and overwrites it.
-                                returnObject = new DWDBObject(new DatabaseInfo(doc.Database), viewportClipId);
-                                pickedPoint = pickedEntity.PickedPoint;
+                                else
+                                {
+                                    returnObject = new DWDBObject(new DatabaseInfo(doc.Database), viewportClipId);
+                                    pickedPoint = pickedEntity.PickedPoint;
+                                }
                             }
                             else
                             {
