@@ -65,10 +65,8 @@ namespace TELBEZO.CIM.DataWizard
 
             DataContext = _viewModel;
 
-            // A class binding on Window applies the Help command to every Window in the process,
-            // not only this one. It is registered again each time a MainWindow is constructed.
-            CommandManager.RegisterClassCommandBinding(typeof(Window),
-                                   new CommandBinding(ApplicationCommands.Help, OnHelp));
+            // The Help binding is added to this window only, so it goes away with the window.
+            CommandBindings.Add(new CommandBinding(ApplicationCommands.Help, OnHelp));
         }
 
         private void OnHelp(object sender, ExecutedRoutedEventArgs e)
