@@ -226,6 +226,35 @@ namespace TELBEZO.Tests.DataWizard
         }
 
         [Fact]
+        public void LegendTable_LeavesOutAListingWhoseObjectsAreAllUnchecked()
+        {
+            using (var s = new AcadSession(Drawing))
+            {
+                var db = s.Document.Database;
+                var settings = Extract(db, null, typeof(BlockReference), typeof(Line));
+                settings.SortedDisplayedColumns = new List<string> { "Objects", "Layer" };
+                settings.ExportSpreadsheet = false;
+                settings.TableStyle = "Standard";
+                settings.IncludeLegendTitle = false;
+                // The fences are listed object by object and every one is unchecked; once the filters are read again
+                // (frozen layers taken in) their group is back, checked, with no object to list.
+                var lines = Filter(settings, typeof(Line));
+                lines.DisplayStatus = ObjectDisplayStatus.Objects;
+                foreach (var line in lines.ObjectInfoGroups.Single().Objects) line.IsChecked = false;
+                settings.ExcludeFrozenLayers = false;
+                Wizard.UpdateObjectTypeFilters(settings, false);
+
+                Wizard.ExportData(settings, new Point3d(100, 100, 0));
+
+                using (var t = db.TransactionManager.StartTransaction())
+                {
+                    var table = LegendTable(db, t);
+                    Assert.Equal(new[] { "UNREADABLE_2532", "Objects", "TREE" }, Enumerable.Range(0, table.Rows.Count).Select(r => table.Cells[r, 0].TextString));
+                }
+            }
+        }
+
+        [Fact]
         public void Settings_AreKeptInTheDrawingAndInAFile_AndReadBack()
         {
             using (var s = new AcadSession(Drawing))
