@@ -157,6 +157,25 @@ namespace TELBEZO.Tests.DataWizard
             }
         }
 
+        [Fact]
+        public void ViewportPick_CancelledAfterACircleThatClipsNoViewport_GivesNothing()
+        {
+            using (var s = new AcadSession(Drawing))
+            {
+                var db = s.Document.Database;
+                long circle;
+                using (var t = db.TransactionManager.StartTransaction())
+                {
+                    circle = Wizard.GetModelSpace(t, db, OpenMode.ForWrite).AppendEntity(new Circle(new Point3d(15, 15, 0), Vector3d.ZAxis, 15)).Handle.Value;
+                    t.Commit();
+                }
+                // The circle is refused (no viewport is clipped by it), the prompt asks again and is cancelled.
+                s.Document.Script = new Autodesk.AutoCAD.StandIn.Script(new[] { circle.ToString(), "CANCEL" });
+
+                Assert.Null(Wizard.SelectObject<Viewport>(s.Document, "Select a viewport", "Not a viewport", null, false, out _));
+            }
+        }
+
         private static Table LegendTable(Database db, Transaction t) =>
             Wizard.GetModelSpace(t, db, OpenMode.ForRead).Cast<ObjectId>().Select(id => t.GetObject(id, OpenMode.ForRead)).OfType<Table>().Single();
 
