@@ -113,7 +113,7 @@ namespace TELBEZO.CIM.StructureTagger
                                         selPipes.Add(pipe);
                                     }
                                 }
-                                else if (o is ProfileViewPart && Settings.Default.AllowProfileViewSelection == true)
+                                else if (o is ProfileViewPart && Settings.Default.AllowProfileViewSelection == true && !((ProfileViewPart)o).ModelPartId.IsNull)
                                 {
                                     ProfileViewPart pvPart = o as ProfileViewPart;
                                     Part part = trans.GetObject(pvPart.ModelPartId, OpenMode.ForRead, false, true) as Part;
@@ -688,7 +688,7 @@ namespace TELBEZO.CIM.StructureTagger
                                                                                                  if (objectRXClass.IsDerivedFrom(RXObject.GetClass(typeof(ProfileViewPart))))
                                                                                                  {
                                                                                                      ProfileViewPart pV = (ProfileViewPart)transaction.GetObject(objectId, OpenMode.ForRead, false, true);
-                                                                                                     return pV.ModelPartId.ObjectClass.IsDerivedFrom(RXObject.GetClass(typeof(Structure)));
+                                                                                                     return !pV.ModelPartId.IsNull && pV.ModelPartId.ObjectClass.IsDerivedFrom(RXObject.GetClass(typeof(Structure)));
                                                                                                  }
                                                                                                  else
                                                                                                      return false;
@@ -712,7 +712,7 @@ namespace TELBEZO.CIM.StructureTagger
                                                                                                  if (objectRXClass.IsDerivedFrom(RXObject.GetClass(typeof(ProfileViewPart))))
                                                                                                  {
                                                                                                      ProfileViewPart pV = (ProfileViewPart)transaction.GetObject(objectId, OpenMode.ForRead, false, true);
-                                                                                                     return pV.ModelPartId.ObjectClass.IsDerivedFrom(RXObject.GetClass(typeof(Pipe)));
+                                                                                                     return !pV.ModelPartId.IsNull && pV.ModelPartId.ObjectClass.IsDerivedFrom(RXObject.GetClass(typeof(Pipe)));
                                                                                                  }
                                                                                                  else
                                                                                                      return false;
