@@ -32,12 +32,12 @@ namespace TELBEZO.CIM.CorridorMapper
                 if (!_intermediateRows.Contains(StylesDataGridView.CurrentRow))
                     _intermediateRows.Add(StylesDataGridView.CurrentRow);
 
-                var count = _intermediateRows.Count;
+                var count = _intermediateRows.Count(r => r.DataGridView == StylesDataGridView);
                 foreach (var gridrow in _intermediateRows)
                 {
                     // With one row left, the handler is back on before that row's Selected is set,
                     // so only the last selection change reaches SUBDataGridView_SelectionChanged.
-                    if (count == 1)
+                    if (count == 1 && gridrow.DataGridView == StylesDataGridView)
                         SUBDataGridView.SelectionChanged += SUBDataGridView_SelectionChanged;
 
                     foreach (DataGridViewRow row in StylesDataGridView.Rows)
