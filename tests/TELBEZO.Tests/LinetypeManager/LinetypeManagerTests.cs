@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -84,6 +85,20 @@ namespace TELBEZO.Tests.LinetypeManager
                 Assert.False(fence.IsUndeterminedRotation);
                 Assert.Equal("A,0.25,-0.1,[CIRC1,ltypeshp.shx,s=0.1,x=-0.1,y=0,a=0],-0.1,1", fence.CodeLine2);
             }
+        }
+
+        [Fact]
+        public void LinetypeEditor_KeepsTheSegmentsShapeFile_WhenTheShapeFileListIsReplaced()
+        {
+            var fence = new LinetypeFile(Lin).GetLinetype("FENCELINE1");
+            var files = new List<ShapeFile> { new ShapeFile("other.shx", new List<string> { "BOX" }), new ShapeFile("ltypeshp.shx", new List<string> { "TRACK1", "CIRC1" }) };
+            var model = new ViewModelLinetype(fence, files, new List<string>());
+            model.SelectedSegment = fence.Segments.Single(g => g.SegmentType == SegmentType.Shape);
+
+            model.ShapeFiles = new ObservableCollection<ShapeFile>(files);
+
+            Assert.Equal("ltypeshp.shx", model.ShapeFile.Name);
+            Assert.Equal("A,0.25,-0.1,[CIRC1,ltypeshp.shx,s=.1,x=-.1,y=0,r=0],-0.1,1", fence.CodeLine2);
         }
 
         [Fact]
