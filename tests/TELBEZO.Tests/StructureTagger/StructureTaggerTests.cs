@@ -176,5 +176,21 @@ namespace TELBEZO.Tests.StructureTagger
                 Assert.Contains("1 were filtered out", s.Document.Editor.Output.ToString());
             }
         }
+
+        [Fact]
+        public void ProfileViewPartWithoutModelPart_IsLeftOutOfTheSelectionAndTheProfileViewScan()
+        {
+            using (var s = new AcadSession(Drawing, "120 100"))
+            using (var t = s.Document.Database.TransactionManager.StartTransaction())
+            {
+                ((ProfileViewPart)t.GetObject(s.Document.Database.GetObjectId(false, new Handle(120), 0), OpenMode.ForWrite)).ModelPartId = ObjectId.Null;
+
+                var parts = (List<Part>)typeof(Commands).GetMethod("GetPartsInside", BindingFlags.Instance | BindingFlags.NonPublic)
+                                                        .Invoke(new Commands(), new object[] { s.Document.Editor, t });
+
+                Assert.Equal(new long[] { 100 }, parts.Select(p => p.Handle.Value));
+                Assert.Empty(Commands.GetStructureProfileViewParts(s.Document.Database, t));
+            }
+        }
     }
 }
