@@ -4,9 +4,11 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
 using Autodesk.Civil.ApplicationServices;
 using Autodesk.Civil.DatabaseServices;
 using TELBEZO.CIM.FeatureLine2Alignment;
+using TELBEZO.CIM.FeatureLine2Alignment.Helpers;
 using TELBEZO.Tests.Acad;
 using Xunit;
 
@@ -85,6 +87,21 @@ namespace TELBEZO.Tests.FeatureLine2Alignment
                 Assert.Equal(stations, Enumerable.Range(0, profile.PVIs.Count).Select(i => Math.Round(profile.PVIs[i].Station, 3)));
                 Assert.Equal(elevations, Enumerable.Range(0, profile.PVIs.Count).Select(i => profile.PVIs[i].Elevation));
             }
+        }
+
+        /// <summary>An arc that does not start at its reference direction (a quarter circle from 90 to 180 degrees) is
+        /// sampled from its start point along the arc.</summary>
+        [Fact]
+        public void ArcSamples_StartAtTheArcsStartPoint_AndStayOnTheArc()
+        {
+            var arc = new CircularArc3d(Point3d.Origin, Vector3d.ZAxis, Vector3d.XAxis, 10, Math.PI / 2, Math.PI);
+            var list = new FLVertexList();
+
+            typeof(FillAlignmentHelper).GetMethod("AddArcPoint", Private).Invoke(new FillAlignmentHelper(null, null, null), new object[] { arc, list });
+
+            Assert.Equal(12, list.Count);
+            Assert.Equal(0, list[0].DistanceTo(arc.StartPoint), 9);
+            Assert.All(list, p => Assert.True(p.X <= 1e-9 && p.Y >= -1e-9));
         }
 
         private static ObjectId ModelSpaceId(AcadSession s)
