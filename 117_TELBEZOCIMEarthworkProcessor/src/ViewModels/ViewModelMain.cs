@@ -975,7 +975,8 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
 
             if (result == MessageDialogResult.Yes)
             {
-                CheckIfSaveFileDialog();
+                if (!CheckIfSaveFileDialog())
+                    return;
             }
             // The set's drawing objects are removed by Id and Name before the set leaves the
             // collection, while SelectedEarthworkSet still points to it.
