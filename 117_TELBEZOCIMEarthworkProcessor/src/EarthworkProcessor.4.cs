@@ -287,6 +287,11 @@ namespace TELBEZO.CIM.EarthworkProcessor
                         }
                     }
 
+                    if (regionId.IsNull)
+                    {
+                        continue;
+                    }
+
                     foreach (var parentES in parentEarthworkSets)
                     {
                         RegionWrapper parentERwrp = parentES.Regions.Where(x => x.Id == updatedRegionwrp.Id).FirstOrDefault();
