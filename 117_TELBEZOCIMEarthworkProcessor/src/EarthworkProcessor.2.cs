@@ -115,9 +115,9 @@ namespace TELBEZO.CIM.EarthworkProcessor
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static double GetLabelRotation(Transaction transaction, Database database, Point3d location)
         {
-            // Only World orientation derives rotation from a viewport; any other orientation
-            // leaves labels at zero rotation.
-            if (UserSettings.GetInstance().EarthworkProcessorSettings.LabelSettings.Orientation.Equals(TELBEZO.CIM.EarthworkProcessor.Enums.Orientation.World.ToString()))
+            // Only View orientation derives rotation from a viewport; World orientation leaves
+            // labels at zero rotation, on the world axes.
+            if (UserSettings.GetInstance().EarthworkProcessorSettings.LabelSettings.Orientation.Equals(TELBEZO.CIM.EarthworkProcessor.Enums.Orientation.View.ToString()))
             {
                 List<Autodesk.AutoCAD.DatabaseServices.ObjectId> viewportIds = new List<ObjectId>();
                 using (DBDictionary dBDictionary = transaction.GetObject<DBDictionary>(database.LayoutDictionaryId, OpenMode.ForRead))
