@@ -143,9 +143,15 @@ namespace TELBEZO.CIM.EarthworkProcessor.Models {
 		internal override double GetBulgeAt(int index) {
 			try {
 				Point3d pt = Point3DCollection[index];
-				// Lookup is by exact point, so a point whose elevation has changed since
-				// construction is not found and NaN is returned.
-				int i = originalPoints.IndexOf(pt);
+				// Lookup is by exact plan (X, Y) position, so a point whose elevation has changed
+				// since construction is still found.
+				int i = -1;
+				for(int j = 0; j < originalPoints.Count; j++) {
+					if(originalPoints[j].X == pt.X && originalPoints[j].Y == pt.Y) {
+						i = j;
+						break;
+					}
+				}
 
 				if(i != -1) {
 					return clonedFL.GetBulge(i);
