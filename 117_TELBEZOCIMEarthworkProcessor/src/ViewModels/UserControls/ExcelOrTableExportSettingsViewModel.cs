@@ -173,6 +173,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
                     .OrderBy(i => i.DisplayOrder)
                     .ToList().Select(dc => dc.Clone())
                     .ToList();
+                SelectedExcelOrTableExportColumn = DisplayExcelOrTableExportDataColumns.FirstOrDefault(dc => dc.Name.Equals(SelectedExcelOrTableExportColumn?.Name));
 
                 RaisePropertyChanged(null);
             }
