@@ -172,6 +172,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
                 // list until it is saved.
                 DisplayLabelDataColumns = LabelDataColumns.Where(i => i.IsDisplayed).OrderBy(i => i.DisplayOrder).ToList()
                                                           .Select(dc => dc.Copy()).ToList();
+                SelectedLabelColumn = DisplayLabelDataColumns.FirstOrDefault(dc => dc.Name.Equals(SelectedLabelColumn?.Name));
                 RaisePropertyChanged(null);
             }
         }
