@@ -233,6 +233,7 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
                         .ToList()
                         .Select(i => i.Clone())
                         .ToList();
+                this.SelectedLabelColumn = this.DisplayLabelDataColumns.FirstOrDefault(c => c.Name.Equals(this.SelectedLabelColumn?.Name));
 
                 RaisePropertyChanged(null);
             }
