@@ -131,8 +131,9 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
         {
             // save selections
             int selFirst = Shadings.IndexOf(SelectedShading);
-            // The last entry of the multi-selection marks the other end of the block to delete,
-            // and SelectedShading marks the first end. An empty SelectedShadings throws here.
+            // The last entry of the multi-selection marks the other end of the span whose selected
+            // rows are deleted, and SelectedShading marks the first end; unselected rows inside
+            // the span are kept. An empty SelectedShadings throws here.
             var lastItem = SelectedShadings[SelectedShadings.Count - 1] as ShadeWrapper;
             int selLast = Shadings.IndexOf(lastItem);
             // The user may have selected from the bottom up, so the ends are swapped to make
@@ -143,7 +144,8 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels.UserControls
             }
             for (int i = selLast; i >= selFirst; i--)
             {
-                Shadings.RemoveAt(i);
+                if (SelectedShadings.Contains(Shadings[i]))
+                    Shadings.RemoveAt(i);
             }
             // select next shading
             this.SelectedShading = ((selFirst + 1) <= Shadings.Count) ?
