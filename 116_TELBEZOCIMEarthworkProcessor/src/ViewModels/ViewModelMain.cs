@@ -670,8 +670,8 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
 
         /// <summary>
         /// The dialog defaults to Cancel. Cancel aborts. Yes offers to save the set to a file
-        /// before removing it. Any other answer removes it without saving. The delete goes ahead
-        /// even if the save dialog is dismissed.
+        /// before removing it. Any other answer removes it without saving. The set is kept when
+        /// the save dialog is dismissed or the save fails.
         /// </summary>
         void ViewModelMain_DeleteSelectedES(object obj)
         {
@@ -682,7 +682,8 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
             }
             if (shouldDelete == MessageDialogResult.Yes)
             {
-                SaveEarthworkSetDialog();
+                if (!SaveEarthworkSetDialog())
+                    return;
             }
             DeleteSelectedEarthworkSet();
             
@@ -703,7 +704,8 @@ namespace TELBEZO.CIM.EarthworkProcessor.ViewModels
             }
             if (shouldDelete == MessageDialogResult.Yes)
             {
-                SaveEarthworkSetDialog();
+                if (!SaveEarthworkSetDialog())
+                    return;
             }
             EarthworkProcessor.DeleteEarthworkSet(SelectedEarthworkSet.Id, SelectedEarthworkSet.Name);
             DeleteSelectedEarthworkSet();
