@@ -351,8 +351,11 @@ namespace TELBEZO.CIM.EarthworkProcessor {
             Database database = GetActiveDocument().Database;
             using (Transaction transaction = database.TransactionManager.StartTransaction()) {
                 foreach (Region region in earthworkSet.Regions) {
-                    // A handle that no longer resolves drops the region without setting changed.
-                    if (!database.TryGetObjectId(region.Handle, out ObjectId objectId)) continue;
+                    // A handle that no longer resolves drops the region and sets changed.
+                    if (!database.TryGetObjectId(region.Handle, out ObjectId objectId)) {
+                        changed = true;
+                        continue;
+                    }
 
                     if (objectId == ObjectId.Null || objectId.IsEffectivelyErased || objectId.IsErased || !objectId.IsValid) {
                         changed = true;
