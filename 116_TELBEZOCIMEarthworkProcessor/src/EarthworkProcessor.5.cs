@@ -84,7 +84,10 @@ namespace TELBEZO.CIM.EarthworkProcessor
                         Region newr = Region.Create(t, oid);
                         // Only the outline points are taken from the freshly read region. The
                         // other region data stays as stored.
-                        region.Points = newr.Points;
+                        if (newr != null)
+                        {
+                            region.Points = newr.Points;
+                        }
                     }
                 }
             }
