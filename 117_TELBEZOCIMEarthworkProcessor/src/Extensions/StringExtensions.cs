@@ -76,7 +76,8 @@ namespace TELBEZO.CIM.EarthworkProcessor.Extensions
         internal static IEnumerable<string> GetMatches( this string str, string pattern, bool caseSensitive = false )
         {
             // Lazy as well: matching runs only when the caller enumerates, and re-runs each time.
-            var matches = pattern.TokenizeString().Where( p => str.MatchesPattern( p, caseSensitive ) );
+            // Empty tokens are skipped, since the pattern \b\b would match any word.
+            var matches = pattern.TokenizeString().Where( p => p.Length > 0 && str.MatchesPattern( p, caseSensitive ) );
 
             return matches;
         }
