@@ -216,6 +216,20 @@ namespace TELBEZO.Tests.EarthworkProcessor
             }
         }
 
+        /// <summary>A layer filter's wildcards pick the outlines on the layers they match: the pad's layer PAD by "PA*" and "P?D".</summary>
+        [Fact]
+        public void LayerFilter_Wildcards_PickTheOutlinesOnMatchingLayers()
+        {
+            using (Open(new Handler()))
+            using (var t = Db.TransactionManager.StartTransaction())
+            {
+                ObjectId[] Picked(string layers) => EP.FetchEntities(Db, t, new FilterSettings { Layer = { Include = layers } });
+                Assert.Contains(Id(20), Picked("PA*"));
+                Assert.Contains(Id(20), Picked("P?D"));
+                Assert.DoesNotContain(Id(20), Picked("X*"));
+            }
+        }
+
         private static void Authenticated(bool value) =>
             typeof(Authenticator).GetField("_authenticated", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
 
