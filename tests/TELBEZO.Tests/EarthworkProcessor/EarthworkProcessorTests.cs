@@ -230,6 +230,23 @@ namespace TELBEZO.Tests.EarthworkProcessor
             }
         }
 
+        /// <summary>A region whose outline is gone from the drawing is dropped from its set when the set is read, and the set is marked for a rerun.</summary>
+        [Fact]
+        public void SetRead_RegionGoneFromTheDrawing_IsDropped_AndTheSetRerun()
+        {
+            using (Open(new Handler()))
+            {
+                var gone = Pad("5", "5");
+                gone.Handle = new Handle(999);
+                var set = Set("A", Pad("10", "4"), gone).Model;
+
+                EP.SetSurfaces(set, out bool modified, false, true, false);
+
+                Assert.Equal(new[] { new Handle(20) }, set.Regions.Select(r => r.Handle));
+                Assert.True(modified);
+            }
+        }
+
         private static void Authenticated(bool value) =>
             typeof(Authenticator).GetField("_authenticated", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
 
