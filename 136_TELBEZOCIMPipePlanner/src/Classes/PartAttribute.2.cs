@@ -107,7 +107,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                     }
                 case "SW":
                     {
-                        compositeAngle = (azimuthAngleInDegrees - 270);
+                        compositeAngle = (270 - azimuthAngleInDegrees);
                         break;
                     }
             }
@@ -124,7 +124,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
             // is capped at 15.
             int position = precision.GetLength() > 15 ? 15 : precision.GetLength();
 
-            return yPortion + degrees.ToString() + "d" + minutes.ToString("D2") + "\'" + seconds.GetPeriodicCommaFormat(position) + "\"" + xPortion.ToString();
+            return yPortion + degrees.ToString() + "d" + minutes.ToString("00") + "\'" + seconds.GetPeriodicCommaFormat(position) + "\"" + xPortion.ToString();
         }
 
         /// <summary>
