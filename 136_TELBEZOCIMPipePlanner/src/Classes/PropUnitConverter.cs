@@ -318,6 +318,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 				case ("cms"):
 				case ("cm"):
 				case ("centimeters"):
+				case ("centimeter"):
 					return UnitsValue.Centimeters;
 
 				case ("feet"):
@@ -386,6 +387,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 				case ("cms"):
 				case ("cm"):
 				case ("centimeters"):
+				case ("centimeter"):
 					return "CM";
 
 				case ("inch"):
