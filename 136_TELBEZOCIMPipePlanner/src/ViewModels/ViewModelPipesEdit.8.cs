@@ -72,11 +72,11 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                             JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.AcceptChanges();
 
                             // ==== Hack to override system property value
-                            if (propertyItem.Group.Name.ToString().Contains(g_label))
+                            if (propertyItem != null && propertyItem.Group.Name.ToString().Contains(g_label))
                                 propertyItem.IsReadOnly = attributeValue.IsReadOnly;
                             // ==== Hack to override system property value
                             
-                            Common.WriteCellWithUserValue(worksheet.Cells[rowIndex, columnIndex], propertyItem, attributeValue.Value, true);
+                            Common.WriteCellWithUserValue(worksheet.Cells[rowIndex, columnIndex], propertyItem ?? new PropertyItem(), attributeValue.Value, true);
                         }
                     }
                 }
