@@ -56,6 +56,7 @@ PIPESEDIT()
             Document activePipeDocument = Common.ACADDocument = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
 
 
+            bool resetOnClose = false;
             try {
 
                 // Count() walks the whole sequence; an empty result shows a notice and opens no
@@ -76,7 +77,9 @@ PIPESEDIT()
                 if (CivilAddInInstance.Environment.IsModelessApplication)
 
                 {
+                    window.Closed += (s, e) => Reset();
                     window.Show();
+                    resetOnClose = true;
                 }
                 else
 
@@ -97,8 +100,10 @@ PIPESEDIT()
 
             {
                 // Runs on every path past validation: normal close, the no-network early return
-                // and handled exceptions.
-                Reset();
+                // and handled exceptions. A modeless window is still open here, so it resets when
+                // it closes instead.
+                if (!resetOnClose)
+                    Reset();
             }
         }
 
