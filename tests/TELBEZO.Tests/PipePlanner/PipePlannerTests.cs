@@ -149,6 +149,19 @@ namespace TELBEZO.Tests.PipePlanner
             }
         }
 
+        /// <summary>Values show in centimetres where the ambient unit is the centimeter (its name singular, as the drawing gives it).</summary>
+        [Fact]
+        public void Units_ShowValuesInCentimetres()
+        {
+            using (var s = Open())
+            {
+                ShowUnits(LinearUnitType.Centimeter, LinearUnitType.Centimeter);
+                ReadParts(s);
+
+                Assert.Equal(5000, double.Parse(Read(s, 110, "XX_PP_PLAN_LENGTH")), 6);
+            }
+        }
+
         /// <summary>The sheet's edits go into the parts: an invert, a name, a rule parameter; a read-only value is refused.</summary>
         [Fact]
         public void Edits_AreWrittenBackIntoThePartsAndTheirRules()
