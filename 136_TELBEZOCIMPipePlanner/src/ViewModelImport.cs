@@ -671,8 +671,9 @@ namespace TELBEZO.CIM.PipePlanner
                 }
 
             }
-            catch (System.Exception)
+            catch (System.Exception exec)
             {
+                ((AddIn)Commands.GetAddIn()).FileLogger.LogError($"Error occured while filling the workbook.Exception: {exec.Message}");
                 return;
             }
             finally
@@ -1054,7 +1055,7 @@ namespace TELBEZO.CIM.PipePlanner
                                     }
                                     catch (System.Exception)
                                     {
-                                        continue;
+                                        throw;
                                     }
                                 }
                             }
