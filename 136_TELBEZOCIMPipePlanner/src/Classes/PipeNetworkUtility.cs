@@ -27,11 +27,11 @@ namespace TELBEZO.CIM.PipePlanner.Classes
         public static List<PipeNetwork> GetNetworks(CivilDocument civilDocument, Autodesk.AutoCAD.ApplicationServices.Document dwgDocument)
         {
             List<PipeNetwork> objDBObjects = new List<PipeNetwork>();
-            // With no network ids, the method returns null rather than an empty list.
-            // GetAllNetworkParts would then fail when it loops over the result.
+            // With no network ids, the method returns the empty list, so its callers see no
+            // networks.
             if (civilDocument.GetPipeNetworkIds() == null)
             {
-                return null;
+                return objDBObjects;
             }
             using (var tr = dwgDocument.Database.TransactionManager.StartTransaction())
             {
