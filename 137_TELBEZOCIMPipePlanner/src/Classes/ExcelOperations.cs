@@ -536,11 +536,16 @@ namespace TELBEZO.CIM.PipePlanner.Classes
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static string GetName(IWorkbook workbook, string name)
         {
-            // A clash only adds a timestamp with one-second resolution, for example "Pipes"
-            // becomes "Pipes240131142530". Two clashing names asked for within the same second
-            // would get the same result.
+            // A clash adds a timestamp with one-second resolution, for example "Pipes"
+            // becomes "Pipes240131142530". If that name is also taken, a counter is appended.
             if (workbook.Worksheets.Cast<SpreadsheetGear.IWorksheet>().Where(x => x.Name == name).Count() > 0)
-                return $"{name}{DateTime.Now.ToString("yyMMddHHmmss")}";
+            {
+                var stamped = $"{name}{DateTime.Now.ToString("yyMMddHHmmss")}";
+                var candidate = stamped;
+                for (int n = 1; workbook.Worksheets[candidate] != null; n++)
+                    candidate = stamped + n.ToString();
+                return candidate;
+            }
             return name;
         }
 
@@ -656,7 +661,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 {
                     // Column-based filtering
                     var propval = worksheet.Cells[idrow - 1, col + (colInner + 1)].Value;
-                    if (propval?.ToString() == properties[colInner].DisplayName) continue;
+                    if (propval?.ToString() == properties[colInner].DisplayName || propval?.ToString() == properties[colInner].DisplayName.Replace("_", " ") || propval?.ToString() == properties[colInner].DisplayName.Replace("_", "")) continue;
                     skipValue = true;
                 }
 
@@ -705,7 +710,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 {
                     // Column-based filtering
                     var propval = worksheet.Cells[idrow - 1, col + (colInner + 1)].Value;
-                    if (propval?.ToString() == properties[colInner].DisplayName) continue;
+                    if (propval?.ToString() == properties[colInner].DisplayName || propval?.ToString() == properties[colInner].DisplayName.Replace("_", " ") || propval?.ToString() == properties[colInner].DisplayName.Replace("_", "")) continue;
                     skipValue = true;
                 }
 
