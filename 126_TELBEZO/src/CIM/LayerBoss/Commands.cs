@@ -622,9 +622,8 @@ namespace TELBEZO.CIM.LayerBoss
             {
                 if (!string.IsNullOrEmpty(filterString))
                 {
-                    // Unlike the file path, the filter text here is not lowercased, so capitals in
-                    // the filter will never match.
-                    layersToProcess = filterLayers.Where(l => ((SymbolTableRecord)l).Name.ToLower().Contains(filterString)).ToList();
+                    // As in the file path, filter text is matched as a case-insensitive substring.
+                    layersToProcess = filterLayers.Where(l => ((SymbolTableRecord)l).Name.ToLower().Contains(filterString.ToLower())).ToList();
                 }
                 else
                 {
