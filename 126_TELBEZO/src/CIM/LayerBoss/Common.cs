@@ -131,10 +131,10 @@ namespace TELBEZO.CIM.LayerBoss
 				try
 				{
 					XmlSerializer reader = new XmlSerializer(typeof(UserSettings));
-					System.IO.StreamReader file = new System.IO.StreamReader(filePath);
-
-					defaultInstance = (UserSettings)reader.Deserialize(file);
-					file.Close();
+					using (System.IO.StreamReader file = new System.IO.StreamReader(filePath))
+					{
+						defaultInstance = (UserSettings)reader.Deserialize(file);
+					}
 				}
 				catch (Exception ex)
 				{
