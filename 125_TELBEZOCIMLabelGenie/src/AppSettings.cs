@@ -75,9 +75,10 @@ namespace TELBEZO.CIM.LabelGenie
 				try
 				{
 					var xmlSerializer = new XmlSerializer(typeof(AppSettings));
-					TextReader textReader = new StreamReader(text);
-					AppSettings.m_Instance = (AppSettings)xmlSerializer.Deserialize(textReader);
-					textReader.Close();
+					using (TextReader textReader = new StreamReader(text))
+					{
+						AppSettings.m_Instance = (AppSettings)xmlSerializer.Deserialize(textReader);
+					}
 				}
 				catch (Exception)
 				{
