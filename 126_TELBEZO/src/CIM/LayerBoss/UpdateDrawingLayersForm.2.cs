@@ -330,6 +330,7 @@ namespace TELBEZO.CIM.LayerBoss
                             mappedChoices.Remove(layerRow.ItemArray[0].ToString());
                         }
                     }
+                    if (renameLayers != null)
                     foreach (DataRow layerRow in renameLayers.Rows)
                     {
                         if (mappedChoices.Contains(layerRow.ItemArray[0].ToString()))
