@@ -228,6 +228,26 @@ namespace TELBEZO.Tests.LayerBoss
         }
 
         [Fact]
+        public void TheObjectLayerReport_LeavesALayerTheDrawingLacksBlue_AndUpdateMasterOn()
+        {
+            using (var s = new AcadSession(Drawing))
+            {
+                // SETOBJLAY's report as its constructor builds it, without the licence the constructor then refuses.
+                var form = (CreateSyncObjectLayerReportForm)FormatterServices.GetUninitializedObject(typeof(CreateSyncObjectLayerReportForm));
+                typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(form, null);
+                typeof(CreateSyncObjectLayerReportForm).GetMethod("InitializeComponent", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+                form.drawingpath = Common.CurrentDrawing;
+                var master = Commands.GetObjectLayers(Common.CurrentDrawing);
+                var sheet = master.Copy();
+                sheet.Rows[0][1] = "C-NEW";
+                form.binddata(sheet, master);
+
+                Assert.Equal(System.Drawing.Color.Blue, Field<DataGridView>(form, "dataGridView1").Rows[0].Cells[1].Style.ForeColor);
+                Assert.True(Field<Button>(form, "btn_UpdateMaster").Enabled);
+            }
+        }
+
+        [Fact]
         public void ASheetWhoseHeadersAreWrongOrRepeated_IsRefused_WhileOneInAnotherOrderIsReadInTheUsualOrder()
         {
             var book = Factory.GetWorkbook();
