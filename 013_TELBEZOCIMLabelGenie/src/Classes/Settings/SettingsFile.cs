@@ -52,20 +52,22 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Settings
             return new SettingsFile();
         }
         /// <summary>
-        /// Only a missing file is checked here; read errors such as a locked file propagate to the
-        /// caller.
+        /// A missing file and read errors such as a locked file give false, as a file that does not
+        /// parse does.
         /// </summary>
         public static bool TryLoad(string file, out SettingsFile settings)
         {
             if (File.Exists(file))
             {
-                return TryDeserialize(File.ReadAllText(file), out settings);
+                try
+                {
+                    return TryDeserialize(File.ReadAllText(file), out settings);
+                }
+                catch (IOException) { }
+                catch (UnauthorizedAccessException) { }
             }
-            else
-            {
-                settings = null;
-                return false;
-            }
+            settings = null;
+            return false;
         }
 
         public static bool TryDeserialize(string json, out SettingsFile settings)
