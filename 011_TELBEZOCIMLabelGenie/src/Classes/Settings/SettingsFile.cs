@@ -78,7 +78,18 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Settings
         {
             if (File.Exists(file))
             {
-                return TryDeserialize(File.ReadAllText(file), out settings);
+                try
+                {
+                    return TryDeserialize(File.ReadAllText(file), out settings);
+                }
+                catch (IOException)
+                {
+
+                }
+                catch (UnauthorizedAccessException)
+                {
+
+                }
             }
             settings = null;
             return false;
