@@ -52,9 +52,9 @@ namespace TELBEZO.CIM.LabelGenie {
             if (File.Exists(path)) {
                 try {
                     XmlSerializer serializer = new XmlSerializer(typeof(AppSettings));
-                    TextReader reader = new StreamReader(path);
-                    instance = (AppSettings)serializer.Deserialize(reader);
-                    reader.Close();
+                    using (TextReader reader = new StreamReader(path)) {
+                        instance = (AppSettings)serializer.Deserialize(reader);
+                    }
                 } catch (Exception) {
                     instance = new AppSettings();
                 }
