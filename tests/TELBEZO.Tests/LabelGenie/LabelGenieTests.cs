@@ -223,6 +223,25 @@ namespace TELBEZO.Tests.LabelGenie
         }
 
         [Fact]
+        public void Settings_InAFileAnotherProgramHoldsOpen_AreNotRead_AndTryLoadGivesFalse()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".lg");
+            System.IO.File.WriteAllText(file, "{}");
+            try
+            {
+                using (new System.IO.FileStream(file, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None))
+                {
+                    Assert.False(SettingsFile.TryLoad(file, out var read));
+                    Assert.Null(read);
+                }
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void OverrideParts_MakeTheLabelText_FromText_ACounter_AndAPointsProperty()
         {
             var counter = new CounterPart();
