@@ -171,9 +171,7 @@ namespace TELBEZO.CIM.PipeDesigner
             {
                 return;
             }
-            // The surface is cast to TinSurface; any other surface type gives null and
-            // FindElevationAtXY then throws.
-            TinSurface surface = transaction.GetObject(surfaceId, OpenMode.ForRead) as TinSurface;
+            Autodesk.Civil.DatabaseServices.Surface surface = transaction.GetObject(surfaceId, OpenMode.ForRead) as Autodesk.Civil.DatabaseServices.Surface;
             double startGround;
             double endGround;
             bool chained = IsPipeChained(parts, pipe);
@@ -261,7 +259,7 @@ namespace TELBEZO.CIM.PipeDesigner
             {
                 return;
             }
-            TinSurface surface = transaction.GetObject(surfaceId, OpenMode.ForRead) as TinSurface;
+            Autodesk.Civil.DatabaseServices.Surface surface = transaction.GetObject(surfaceId, OpenMode.ForRead) as Autodesk.Civil.DatabaseServices.Surface;
             double startGround = 0.0;
             double endGround = 0.0;
             bool chained = IsPipeChained(parts, pipe);
