@@ -239,6 +239,7 @@ namespace TELBEZO.CIM.PipeDesigner
             {
                 var polyline = new Polyline3d();
                 var step = 0.0;
+                var startParam = 0.0;
                 // This subtype is sampled along a straight 3D line between the given end
                 // elevations. Other pipes are walked along Curve2d, with the elevation projected
                 // from the grade.
@@ -254,8 +255,8 @@ namespace TELBEZO.CIM.PipeDesigner
                 }
                 else
                 {
-                    _ = pipe.Curve2d.GetParameterOf(pipe.Curve2d.StartPoint);
-                    step = pipe.Curve2d.GetParameterOf(pipe.Curve2d.EndPoint) / segments;
+                    startParam = pipe.Curve2d.GetParameterOf(pipe.Curve2d.StartPoint);
+                    step = (pipe.Curve2d.GetParameterOf(pipe.Curve2d.EndPoint) - startParam) / segments;
                 }
 
                 var depths = new List<double>();
@@ -270,7 +271,7 @@ namespace TELBEZO.CIM.PipeDesigner
                     }
                     else
                     {
-                        var point = pipe.Curve2d.EvaluatePoint(index * step);
+                        var point = pipe.Curve2d.EvaluatePoint(startParam + index * step);
                         var ground = surface.FindElevationAtXY(point.X, point.Y);
                         var distance = pipe.Curve2d.GetLength(pipe.Curve2d.GetParameterOf(pipe.Curve2d.StartPoint), pipe.Curve2d.GetParameterOf(point));
                         // Grade is in percent: a grade of -2 over a distance of 25 gives a rise of
