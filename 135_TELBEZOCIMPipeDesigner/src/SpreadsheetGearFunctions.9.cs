@@ -197,7 +197,7 @@ using global::TELBEZO.CIM.PipeDesigner.Properties;
 			try
 			{
 				ObjectId refSurfaceId = pipe.RefSurfaceId;
-				TinSurface tinSurface = transaction.GetObject(refSurfaceId, OpenMode.ForRead, false, false) as TinSurface;
+				Autodesk.Civil.DatabaseServices.Surface tinSurface = transaction.GetObject(refSurfaceId, OpenMode.ForRead, false, false) as Autodesk.Civil.DatabaseServices.Surface;
 				double elevationAtSTA = 0.0;
 				double elevationAtEND = 0.0;
 				// With checkEndOnly the surface is only probed at the pipe's downstream end. The
@@ -380,7 +380,7 @@ using global::TELBEZO.CIM.PipeDesigner.Properties;
 			{
 				return;
 			}
-			TinSurface tinSurface = transaction.GetObject(refSurfaceId, OpenMode.ForRead, false, false) as TinSurface;
+			Autodesk.Civil.DatabaseServices.Surface tinSurface = transaction.GetObject(refSurfaceId, OpenMode.ForRead, false, false) as Autodesk.Civil.DatabaseServices.Surface;
 			// On a reversed pipe the surface values are swapped, so start always means the
 			// upstream end used for the grid columns.
 			bool isForward = SpreadsheetGearFunctions.EDNJFJPOJKPJIEBMOGFMAJLJAEOHHEJKBIGM(parts, pipe);
