@@ -22,7 +22,7 @@ namespace TELBEZO.CIM.PipeDesigner
                 return;
             }
 
-            TinSurface TIN = transaction.GetObject(ID, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead) as TinSurface;
+            Autodesk.Civil.DatabaseServices.Surface TIN = transaction.GetObject(ID, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead) as Autodesk.Civil.DatabaseServices.Surface;
 
             double num1, num2;
             num1 = 0;
