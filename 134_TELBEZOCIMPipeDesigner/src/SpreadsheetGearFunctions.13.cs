@@ -221,12 +221,13 @@ namespace TELBEZO.CIM.PipeDesigner
         }
       }
 
-      // When old exceeds desired, both slope limits are negated before the band check. For
-      // example, 0.5 and 10 become -0.5 and -10.
+      // When old exceeds desired, both slope limits are negated and swapped before the band
+      // check. For example, 0.5 and 10 become -10 and -0.5.
       if (old > desired)
       {
-        lowerLimitofSlope = lowerLimitofSlope * -1;
-        upperLimitofSlope = upperLimitofSlope * -1;
+        double lowerLimit = lowerLimitofSlope;
+        lowerLimitofSlope = upperLimitofSlope * -1;
+        upperLimitofSlope = lowerLimit * -1;
       }
       // The background is set only when the value lies inside its band. Cells outside it keep
       // their current colour.
@@ -265,7 +266,7 @@ namespace TELBEZO.CIM.PipeDesigner
             value = true;
           }
         }
-        else
+        else if (pipelist[1] is Pipe)
         {
           if (pipelist[0].ObjectId == (pipelist[1] as Pipe).StartStructureId)
           {
