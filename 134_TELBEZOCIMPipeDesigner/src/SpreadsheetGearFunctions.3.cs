@@ -59,6 +59,7 @@ namespace TELBEZO.CIM.PipeDesigner
                                 MessageBox.Show("Missing Inlet Part Name" + Environment.NewLine + "Be sure to enter a Part Name for each Inlet Structure", "Data Entry Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 // The finally block still releases the lock. partproperties keeps
                                 // only the parts read before the missing name.
+                                worksheet.Protect(Constants.SPREADSHEET_PASSWORD);
                                 return;
                             }
 
@@ -154,6 +155,7 @@ namespace TELBEZO.CIM.PipeDesigner
                                 if (string.IsNullOrEmpty(partproperty.GetPartName()))
                                 {
                                     MessageBox.Show("Missing Pipe Part Name" + Environment.NewLine + "Be sure to enter a Part Name for each pipe", "Data Entry Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                    worksheet.Protect(Constants.SPREADSHEET_PASSWORD);
                                     return;
                                 }
 
@@ -287,6 +289,10 @@ namespace TELBEZO.CIM.PipeDesigner
                 // partproperties is cleared and refilled from the grid, and LinkedCells is
                 // updated, before both are passed on.
                 ReadPartsFromSheet(spreadsheet, parthandles, partproperties, designmethod);
+                if (partproperties.Count != parthandles.Count)
+                {
+                    return;
+                }
                 FillDetailTable(spreadsheet, parthandles, partproperties, designmethod, constMethod, const_structure_method, constpipemethod, bolConst, newvalue, newValJumpMain, boolOnloadSC);
             }
             catch (Exception ex)
