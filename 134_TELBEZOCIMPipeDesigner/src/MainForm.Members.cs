@@ -144,13 +144,13 @@ namespace TELBEZO.CIM.PipeDesigner
         }
 
         /// <summary>
-        /// Reads the sheet as edited; Apply goes on when the names are unique, and ends as Cancel when nothing
-        /// changed.
+        /// Reads the sheet as edited; Apply goes on when every part was read and the names are unique, and ends as
+        /// Cancel when nothing changed.
         /// </summary>
         private void OnApply(object sender, EventArgs e)
         {
             SpreadsheetGearFunctions.ReadPartsFromSheet(LockedWorkbookView, CivilParts, CurrentPartProperties, CurrentDesignMethod);
-            if (!ValidateUniqueNames())
+            if (CurrentPartProperties.Count != CivilParts.Count || !ValidateUniqueNames())
             {
                 return;
             }
