@@ -158,6 +158,37 @@ namespace TELBEZO.Tests.PipeDesigner
         }
 
         [Fact]
+        public void Apply_WithOnlyTheLastPartEdited_CountsAsAChange()
+        {
+            using (var s = new AcadSession(Drawing, "100", "102", ""))
+            {
+                var form = Select(s);
+                ReadSheet(form);
+                // MH-3, the last part of the run.
+                form.CurrentPartProperties[4].Sump += 0.1;
+                var compare = typeof(MainForm).GetMethod("HasPropertyChanges", BindingFlags.Instance | BindingFlags.NonPublic);
+
+                Assert.True((bool)compare.Invoke(form, new object[] { form.CurrentPartProperties, form.OriginalPartProperties }));
+            }
+        }
+
+        [Fact]
+        public void Apply_WithABlankPipeName_KeepsTheDialogOpen()
+        {
+            using (var s = new AcadSession(Drawing, "100", "102", ""))
+            {
+                var form = Select(s);
+                Cell(2, Sheet.LabelStartColumn).Formula = "";
+                var apply = typeof(MainForm).GetMethod("OnApply", BindingFlags.Instance | BindingFlags.NonPublic);
+
+                apply.Invoke(form, new object[] { null, EventArgs.Empty });
+
+                Assert.Contains(s.Dialogs, d => d.Contains("Missing Pipe Part Name"));
+                Assert.NotEqual(UserCommand.ApplyChanges, form.UserCommand);
+            }
+        }
+
+        [Fact]
         public void PipeRules_FlagACoverOrALengthBelowTheRuleMinimum()
         {
             using (var s = new AcadSession(Drawing, "100", "102", ""))
