@@ -411,10 +411,10 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 								var addedParts = new List<DBObject>();
 								var reorderedResult = new List<DBObject>();
 								reorderedResult.AddRange(result);
-								// The parts between the chain and the pick come from the path from
-								// the last part. They are appended and highlighted in plan view
-								// and in the matching profile view part.
-								foreach (ObjectId pathPartId in pathFromLast)
+								// The parts between the chain and the pick come from the shorter
+								// path. They are appended and highlighted in plan view and in the
+								// matching profile view part.
+								foreach (ObjectId pathPartId in shortestPath)
 								{									
 									dbObject = transaction.GetObject(pathPartId, OpenMode.ForRead, false, true);
 									if (!result.Contains(dbObject))
