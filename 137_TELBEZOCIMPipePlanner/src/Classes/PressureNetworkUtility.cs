@@ -359,10 +359,9 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                                 List<DBObject> pathPressurePartGeometries = new List<DBObject>();
                                 List<DBObject> oldResult = new List<DBObject>();
                                 oldResult.AddRange(result);
-                                // Only pathEntIds1, the path from the last run part, is added,
-                                // even when the shorter path came from the first pick; parts
-                                // already in the run are skipped so none appears twice.
-                                foreach (ObjectId pId in pathEntIds1)
+                                // The shorter path is added; parts already in the run are
+                                // skipped so none appears twice.
+                                foreach (ObjectId pId in combinedPathEntIds)
                                 {
                                     o = tr.GetObject(pId, OpenMode.ForRead, false, true);
                                     if (!result.Contains(o))
