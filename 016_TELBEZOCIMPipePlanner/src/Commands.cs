@@ -50,9 +50,10 @@ namespace TELBEZO.CIM.PipePlanner
             // Get stylesheets
             Common.PS = Common.GetPipeSizeSS();
             // Both stylesheets are cached in static fields for the edit window and cleared again
-            // by WinDispose when the command finishes.
+            // by WinDispose when the command finishes or its modeless window closes.
             Common.PSP = Common.GetPlanStyleSS();
 
+            bool disposeOnClose = false;
             try
             {
                 PipePlannerEditWindow winAbout = new PipePlannerEditWindow(Common.ActiveDoc, Common.CurDBBag);
@@ -61,11 +62,13 @@ namespace TELBEZO.CIM.PipePlanner
                 // AutoCAD and is tied to its lifetime.
                 helper.Owner = Autodesk.AutoCAD.ApplicationServices.Core.Application.MainWindow.Handle;
 
-                // Modeless windows return at once from Show, so the finally block below runs while
-                // the window is still open.
+                // Modeless windows return at once from Show, so the window clears the state when it
+                // closes instead of the finally block below.
                 if (mAddIn.Environment.IsModelessApplication)
                 {
+                    winAbout.Closed += (s, e) => WinDispose();
                     winAbout.Show();
+                    disposeOnClose = true;
                 }
                 else
                 {
@@ -84,8 +87,9 @@ namespace TELBEZO.CIM.PipePlanner
             finally
             {
                 // Clears the static window instances and cached document state whether the window
-                // opened or the constructor threw.
-                WinDispose();
+                // opened or the constructor threw; a modeless window clears them when it closes.
+                if (!disposeOnClose)
+                    WinDispose();
             }
         }
 
@@ -105,6 +109,7 @@ namespace TELBEZO.CIM.PipePlanner
             // Set up unit stuff
             PropUnitConverter.SetDocPrecision();
 
+            bool disposeOnClose = false;
             try
             {
                 PipePlannerImportWindow winAbout = new PipePlannerImportWindow();
@@ -113,7 +118,9 @@ namespace TELBEZO.CIM.PipePlanner
 
                 if (mAddIn.Environment.IsModelessApplication)
                 {
+                    winAbout.Closed += (s, e) => WinDispose();
                     winAbout.Show();
+                    disposeOnClose = true;
                 }
                 else
                 {
@@ -129,7 +136,8 @@ namespace TELBEZO.CIM.PipePlanner
             }
             finally
             {
-                WinDispose();
+                if (!disposeOnClose)
+                    WinDispose();
             }
         }
 
