@@ -20,9 +20,9 @@ namespace TELBEZO.CIM.PipePlanner.Converters
         public object ConvertBack(object value, Type targetType, object parameter,
             System.Globalization.CultureInfo culture)
         {
-            // Writes back only the Name. For other values DoNothing leaves the source unchanged.
+            // Writes back the ExpandableGroupName. For other values DoNothing leaves the source unchanged.
             var expandableName = value as ExpandableGroupName;
-            if (expandableName != null) return expandableName.Name;
+            if (expandableName != null) return expandableName;
 
             return Binding.DoNothing;
         }
