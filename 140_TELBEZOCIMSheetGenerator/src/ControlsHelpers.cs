@@ -79,11 +79,17 @@ namespace TELBEZO.CIM.SheetGenerator
         }
 
         /// <summary>
-        /// Same prefix-then-first-item rule as the ComboBox overload, without fuzzy matching.
+        /// Same exact-then-prefix-then-first-item rule as the ComboBox overload, without fuzzy
+        /// matching.
         /// </summary>
         internal static void SelectItemOrFirstIfEmpty(ListBox comboBox, string itemStr)
         {
-            int index = comboBox.FindString(itemStr);
+            int index = comboBox.FindStringExact(itemStr);
+
+            if (index < 0)
+            {
+                index = comboBox.FindString(itemStr);
+            }
 
             if (index >= 0)
             {
