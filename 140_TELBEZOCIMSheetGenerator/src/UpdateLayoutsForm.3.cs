@@ -297,9 +297,10 @@ namespace TELBEZO.CIM.SheetGenerator
                     }
                 }
             }
-            catch
+            catch (Exception e)
             {
                 b.Cancel = true;
+                Common.DisplayMessage(e.Message, true);
             }
         }
 
