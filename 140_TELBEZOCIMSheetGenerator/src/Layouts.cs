@@ -363,6 +363,15 @@ namespace TELBEZO.CIM.SheetGenerator
                         }
                     }
                 }
+                else
+                {
+                    // On failure in the first pass, every drawing still open is closed without
+                    // saving.
+                    foreach (var openDocument in openDocuments)
+                    {
+                        DocumentExtension.CloseAndDiscard(openDocument.Document);
+                    }
+                }
             }
 
             ReportLayoutProgress(100);
