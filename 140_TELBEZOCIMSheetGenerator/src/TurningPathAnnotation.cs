@@ -27,9 +27,9 @@ namespace TELBEZO.CIM.SheetGenerator
         internal ClosedRange range_Elevation;
         internal ProfileViewProperties(Transaction tr, double mapFactor, SheetGeneratorBaseDBObject viewGenData)
         {
-            // The view is opened for write only to read its properties. The using block disposes
+            // The view is opened for read only to read its properties. The using block disposes
             // it before the constructor returns.
-            using(ProfileView profileView = viewGenData.profileViewId.GetObject(OpenMode.ForWrite) as ProfileView)
+            using(ProfileView profileView = viewGenData.profileViewId.GetObject(OpenMode.ForRead) as ProfileView)
             {
                 PopulateProfileViewData(profileView, mapFactor, viewGenData.databaseInfo.matrix3DModelToSheet_Estimate);
             }
@@ -46,10 +46,11 @@ namespace TELBEZO.CIM.SheetGenerator
             SheetGenerator.ModelToProfileViewCoordinates(profileView, mapFactor, out profileViewLeft, out profileViewBottom, out profileViewRight, out profileViewTop, out profileViewWidth);
             range_Elevation = profileView.ConvertViewToElevationRange();
             range_Station = new ClosedRange(profileView.StationStart, profileView.StationEnd);
-            // The data bounds start at the view location shifted right by profileViewLeft. The
-            // maximum point is the geometric extents maximum shifted left by profileViewRight.
-            dataBoundsLocation = profileView.Location.Add(Vector3d.XAxis.MultiplyBy(profileViewLeft));
-            dataBoundsMaxPoint = profileView.GeometricExtents.MaxPoint.Subtract(Vector3d.XAxis.MultiplyBy(profileViewRight));
+            // The data bounds start at the view location shifted by profileViewLeft and
+            // profileViewBottom. The maximum point is the geometric extents maximum shifted back
+            // by profileViewRight and profileViewTop.
+            dataBoundsLocation = profileView.Location.Add(new Vector3d(profileViewLeft, profileViewBottom, 0));
+            dataBoundsMaxPoint = profileView.GeometricExtents.MaxPoint.Subtract(new Vector3d(profileViewRight, profileViewTop, 0));
             // The sheet ranges come from the data bounds transformed to sheet space, so station
             // and elevation map linearly onto the graphed area and not the whole view.
             Point3d location = dataBoundsLocation.TransformBy(matrix3DModelToSheet);
