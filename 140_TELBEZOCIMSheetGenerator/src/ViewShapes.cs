@@ -423,7 +423,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
             if (blnHandleVertices)
             {
-                Polyline objPolyline;
+                Autodesk.AutoCAD.DatabaseServices.Polyline objPolyline;
 
                 // GetPolyline creates a new polyline in the drawing. It is opened for write so it
                 // can be erased once the vertex distances have been read.
@@ -431,7 +431,7 @@ namespace TELBEZO.CIM.SheetGenerator
 
                 // GetObject on an ObjectId uses the top transaction, so this must run inside the
                 // caller's open transaction.
-                objPolyline = objPlinId.GetObject(OpenMode.ForWrite) as Polyline;
+                objPolyline = objPlinId.GetObject(OpenMode.ForWrite) as Autodesk.AutoCAD.DatabaseServices.Polyline;
                 try
                 {
                     
