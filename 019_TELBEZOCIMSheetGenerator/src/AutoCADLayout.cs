@@ -23,8 +23,8 @@ namespace TELBEZO.CIM.SheetGenerator
             if (obj is AutoCADLayout)
             {
                 AutoCADLayout layout = (obj as AutoCADLayout);
-                // Comparison ignores case, but GetHashCode uses the case-sensitive string hash, so
-                // "Sheet1" and "SHEET1" are equal yet can hash differently in a set or dictionary.
+                // Comparison ignores case, and GetHashCode uses the same case-insensitive
+                // comparer, so "Sheet1" and "SHEET1" are equal and hash alike in a set or dictionary.
                 return string.Equals(Name, layout.Name, System.StringComparison.InvariantCultureIgnoreCase);
             }
 
@@ -32,7 +32,7 @@ namespace TELBEZO.CIM.SheetGenerator
         }
         public override int GetHashCode()
         {
-            return Name.GetHashCode();
+            return System.StringComparer.InvariantCultureIgnoreCase.GetHashCode(Name);
         }
     }
 }
