@@ -20,9 +20,14 @@ namespace TELBEZO.CIM.SheetGenerator
     {
         internal static void SetComboboxValue(ComboBox comboBox, string desiredValueString, bool acceptLocalNameMatch = false)
         {
-            // FindString is a case-insensitive prefix match, so "Road" can select "Road 2" if that
-            // item comes first.
-            int index = comboBox.FindString(desiredValueString);
+            // An exact entry is taken first; only without one does FindString's case-insensitive
+            // prefix match apply, so "Road" selects "Road" even when "Road 2" comes first.
+            int index = comboBox.FindStringExact(desiredValueString);
+
+            if (index < 0)
+            {
+                index = comboBox.FindString(desiredValueString);
+            }
 
             if (index >= 0)
             {
@@ -71,7 +76,11 @@ namespace TELBEZO.CIM.SheetGenerator
 
         internal static void SetListBoxValue(ListBox listBox, string desiredValueString)
         {
-            int index = listBox.FindString(desiredValueString);
+            int index = listBox.FindStringExact(desiredValueString);
+            if (index < 0)
+            {
+                index = listBox.FindString(desiredValueString);
+            }
             if (index >= 0)
             {
                 listBox.SelectedIndex = index;
