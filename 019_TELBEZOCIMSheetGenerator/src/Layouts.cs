@@ -344,6 +344,13 @@ namespace TELBEZO.CIM.SheetGenerator
 						}
 					}
 				}	
+				else {
+					// On failure in the first pass, every drawing still open is closed without
+					// saving.
+					foreach (var documentData in documents) {
+						documentData.Document.CloseAndDiscard();
+					}
+				}
 			}
 			ShowProgress(100);
 			return result;
