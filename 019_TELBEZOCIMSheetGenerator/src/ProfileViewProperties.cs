@@ -31,7 +31,7 @@ namespace TELBEZO.CIM.SheetGenerator
         {
             // Opened through the id's owning transaction; the transaction argument itself is not
             // used.
-            using (ProfileView profileView = profileViewObject.Id.GetObject(OpenMode.ForWrite) as ProfileView)
+            using (ProfileView profileView = profileViewObject.Id.GetObject(OpenMode.ForRead) as ProfileView)
             {
                 ExtractProfileViewProperties(profileView, masterDatabaseCannoscale, profileViewObject.DatabaseInfo.Transform);
             }
