@@ -1052,9 +1052,15 @@ namespace TELBEZO.CIM.SheetGenerator
 					ClearHighlights();
 				}
 			}
-			catch
+			catch (System.Exception ex)
 			{
-				return;
+				// The cancelled checks above end here too (the empty grid has no first row), and
+				// have shown their message already.
+				if (!e.Cancel)
+				{
+					e.Cancel = true;
+					Common.ShowException(ex, "listing the viewshapes", this);
+				}
 			}
 		}
 
