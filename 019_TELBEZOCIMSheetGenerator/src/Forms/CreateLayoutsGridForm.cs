@@ -1104,8 +1104,16 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                     ClearHighlights();
                 }
             }
-            catch
-            { }
+            catch (Exception ex)
+            {
+                // The cancelled checks above end here too (the empty grid has no first row), and
+                // have shown their message already.
+                if (!e.Cancel)
+                {
+                    e.Cancel = true;
+                    Common.ShowException(ex, "listing the viewshapes", this);
+                }
+            }
         }
 
         private void btnEditLayoutNameTemplate_Click(object sender, EventArgs e)
