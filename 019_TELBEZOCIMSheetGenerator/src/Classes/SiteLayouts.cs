@@ -187,9 +187,11 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                                         // handler clears IsLayoutCopyInProgress when LayoutCopied
                                         // fires, and the loop repeats the copy until that happens.
                                         // A failed attempt deletes any partial layout so the next
-                                        // attempt can reuse the name. If the event never fires,
-                                        // the loop does not end.
+                                        // attempt can reuse the name. A second failure detaches
+                                        // the handler and rethrows, so the drawing is reported as
+                                        // failed.
                                         LayoutManager.Current.LayoutCopied += LayoutManagerCopiedEvent;
+                                        int copyAttempts = 0;
                                         do
                                         {
                                             IsLayoutCopyInProgress = true;
@@ -200,14 +202,29 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                                             catch (Autodesk.AutoCAD.Runtime.Exception)
                                             {
                                                 DeleteLayoutIfExists(layoutReference.UpdatedName);
+                                                if (++copyAttempts > 1)
+                                                {
+                                                    LayoutManager.Current.LayoutCopied -= LayoutManagerCopiedEvent;
+                                                    throw;
+                                                }
                                             }
                                             catch (AccessViolationException)
                                             {
                                                 DeleteLayoutIfExists(layoutReference.UpdatedName);
+                                                if (++copyAttempts > 1)
+                                                {
+                                                    LayoutManager.Current.LayoutCopied -= LayoutManagerCopiedEvent;
+                                                    throw;
+                                                }
                                             }
                                             catch (Exception)
                                             {
                                                 DeleteLayoutIfExists(layoutReference.UpdatedName);
+                                                if (++copyAttempts > 1)
+                                                {
+                                                    LayoutManager.Current.LayoutCopied -= LayoutManagerCopiedEvent;
+                                                    throw;
+                                                }
                                             }
                                         } while (IsLayoutCopyInProgress);
                                         // Unhooked after each layout so that a handler left
@@ -394,6 +411,15 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                         }
                     }
                 }
+                else
+                {
+                    // On failure in the first pass, every drawing still open is closed without
+                    // saving.
+                    foreach (var tuple in duplicatedDocumentDatae)
+                    {
+                        tuple.Document.CloseAndDiscard();
+                    }
+                }
             }
             ShowProgress(100);
 
@@ -545,6 +571,7 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                                     {
                                         result.PostTime("1 - 2 a");
                                         LayoutManager.Current.LayoutCopied += LayoutManagerCopiedEvent;
+                                        int copyAttempts = 0;
                                         do
                                         {
                                             IsLayoutCopyInProgress = true;
@@ -555,14 +582,29 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                                             catch (Autodesk.AutoCAD.Runtime.Exception)
                                             {
                                                 DeleteLayoutIfExists(layoutReference.UpdatedName);
+                                                if (++copyAttempts > 1)
+                                                {
+                                                    LayoutManager.Current.LayoutCopied -= LayoutManagerCopiedEvent;
+                                                    throw;
+                                                }
                                             }
                                             catch (AccessViolationException)
                                             {
                                                 DeleteLayoutIfExists(layoutReference.UpdatedName);
+                                                if (++copyAttempts > 1)
+                                                {
+                                                    LayoutManager.Current.LayoutCopied -= LayoutManagerCopiedEvent;
+                                                    throw;
+                                                }
                                             }
                                             catch (Exception)
                                             {
                                                 DeleteLayoutIfExists(layoutReference.UpdatedName);
+                                                if (++copyAttempts > 1)
+                                                {
+                                                    LayoutManager.Current.LayoutCopied -= LayoutManagerCopiedEvent;
+                                                    throw;
+                                                }
                                             }
                                         } while (IsLayoutCopyInProgress);
                                         LayoutManager.Current.LayoutCopied -= LayoutManagerCopiedEvent;
