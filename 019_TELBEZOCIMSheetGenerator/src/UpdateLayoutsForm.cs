@@ -632,9 +632,13 @@ namespace TELBEZO.CIM.SheetGenerator {
 						e.Cancel = true;
 					}
 				}
-			} catch {
-				// Any failure cancels the page change, so the user stays on the current page.
-				e.Cancel = true;
+			} catch (System.Exception ex) {
+				// Any failure cancels the page change, so the user stays on the current page, and is
+				// shown unless a check above has already cancelled it with its own message.
+				if (!e.Cancel) {
+					e.Cancel = true;
+					Common.ShowException(ex, "listing the layouts", this);
+				}
 			}
 		}
 
