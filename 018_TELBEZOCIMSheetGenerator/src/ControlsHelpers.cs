@@ -13,12 +13,18 @@ namespace TELBEZO.CIM.SheetGenerator
         #region Private Methods
 
         /// <summary>
-        /// Selects the first item that starts with value, otherwise a normalized match when
-        /// ignoreCase is set, otherwise falls back to index 0 only if the box has no text.
+        /// Selects the exact item, otherwise the first item that starts with value, otherwise a
+        /// normalized match when ignoreCase is set, otherwise falls back to index 0 only if the box
+        /// has no text.
         /// </summary>
         internal static void SelectComboBoxItem(ComboBox comboBox, string value, bool ignoreCase = false)
         {
-            int index = comboBox.FindString(value);
+            int index = comboBox.FindStringExact(value);
+
+            if (index < 0)
+            {
+                index = comboBox.FindString(value);
+            }
 
             if (index >= 0)
             {
@@ -71,7 +77,12 @@ namespace TELBEZO.CIM.SheetGenerator
 
         internal static void SelectListBoxItem(ListBox listBox, string value)
         {
-            int index = listBox.FindString(value);
+            int index = listBox.FindStringExact(value);
+
+            if (index < 0)
+            {
+                index = listBox.FindString(value);
+            }
 
             if (index >= 0)
             {
