@@ -421,6 +421,15 @@ namespace TELBEZO.CIM.SheetGenerator
                         }
                     }
                 }
+                else
+                {
+                    // On failure in the first pass, every drawing still open is closed without
+                    // saving.
+                    foreach (var generatedLocalDocument in listOfGeneratedLocalDocuments)
+                    {
+                        Autodesk.AutoCAD.ApplicationServices.DocumentExtension.CloseAndDiscard(generatedLocalDocument.Document);
+                    }
+                }
             }
 
             // Report back 100% progress if not already done so
