@@ -329,6 +329,15 @@ namespace TELBEZO.CIM.SheetGenerator.Classes
                         }
                     }
                 }
+                else
+                {
+                    // On failure in the first pass, every drawing still open is closed without
+                    // saving.
+                    foreach (DocumentData d in documentCacrosheets)
+                    {
+                        d.Document.CloseAndDiscard();
+                    }
+                }
             }
             Report(100);
             return result;
