@@ -461,8 +461,15 @@ namespace TELBEZO.CIM.SheetGenerator
                     ClearHighlight();
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                // The cancelled checks above end here too (the empty grid has no first row), and
+                // have shown their message already.
+                if (!e.Cancel)
+                {
+                    e.Cancel = true;
+                    Common.HandleException(ex, "tabControl_Selecting", this);
+                }
             }
         }
 
