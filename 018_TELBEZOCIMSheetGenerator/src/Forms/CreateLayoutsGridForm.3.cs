@@ -400,8 +400,8 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                     }
 
                     // These lines also run after a cancelled branch, when the grid has no rows.
-                    // Indexing row 0 then throws, and the empty catch below swallows it, so the
-                    // handler is neither hooked nor called.
+                    // Indexing row 0 then throws, and the catch below, seeing the switch already
+                    // cancelled, shows nothing, so the handler is neither hooked nor called.
                     previewButton.Enabled = true;
 
                     sitesDataGridView.Rows[0].Selected = true;
@@ -457,8 +457,13 @@ namespace TELBEZO.CIM.SheetGenerator.Forms
                     ClearPreview();
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                if (!e.Cancel)
+                {
+                    e.Cancel = true;
+                    Common.HandleException(ex, "MainTabControl_Selecting", this);
+                }
             }
         }
 
