@@ -140,5 +140,23 @@ namespace TELBEZO.Tests.SheetGenerator
             Assert.True((bool)Call(T("ClosedRange"), source, "Contains", 100.0));
             Assert.False((bool)Call(T("ClosedRange"), source, "Contains", 100.5));
         }
+
+        /// <summary>Layouts are keyed by name, ignoring case: "SHEET 1" is found in a set holding "Sheet 1".</summary>
+        [Fact]
+        public void Layout_IsFoundInASetByItsNameInAnotherCase()
+        {
+            var set = new System.Collections.Generic.HashSet<object> { New("AutoCADLayout", "Sheet 1", null, "", null, "") };
+            Assert.Contains(New("AutoCADLayout", "SHEET 1", null, "", null, ""), set);
+        }
+
+        /// <summary>A saved choice is selected again by its own entry, not by an earlier one it begins ("Road 2").</summary>
+        [Fact]
+        public void SavedChoice_SelectsItsOwnEntry_NotAnEarlierOneItBegins()
+        {
+            var box = new System.Windows.Forms.ComboBox();
+            box.Items.AddRange(new object[] { "Road 2", "Road" });
+            Call(T("ControlsHelpers"), null, "SetComboboxValue", box, "Road", false);
+            Assert.Equal("Road", box.SelectedItem);
+        }
 }
 }
