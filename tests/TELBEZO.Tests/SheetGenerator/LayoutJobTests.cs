@@ -176,6 +176,23 @@ namespace TELBEZO.Tests.SheetGenerator
             }
         }
 
+        /// <summary>CREATELAYOUTS whose first pass fails (the template layout can't be copied): the sheet drawing it
+        /// opened is closed again, not left open.</summary>
+        [Fact]
+        public void CreateLayouts_ClosesTheDrawingItOpenedWhenTheFirstPassFails()
+        {
+            using (var d = new SheetDrawing("dialog: OK"))
+            {
+                var settings = new CreateLayoutsSettings { PlanAndProfile = false, PlanOnly = true, LayoutName = "Sheet" };
+                var found = Call(T("SheetGenerator"), null, "GetLayoutCreateableViewshapePolylines", d.Document.Database, d.General, settings);
+                var open = AcadApp.DocumentManager.Count;
+                var result = Guarded(() => Call(T("Layouts"), New("Layouts", d.Document, d.General, settings), "CreateLayouts", found));
+
+                Assert.False(Succeeded(result));
+                Assert.Equal(open, AcadApp.DocumentManager.Count);
+            }
+        }
+
         /// <summary>The check CreateLayoutsForm and UpdateLayoutsForm make before the job: the template layout must hold a
         /// print area block for each view the sheet kind needs ("Layout" holds one: enough for plan only or plan and
         /// profile when both use that block, not for two plan views).</summary>
@@ -331,6 +348,26 @@ namespace TELBEZO.Tests.SheetGenerator
                 var layouts = LayoutsIn(Path.Combine(d.Folder, "road site.dwg"));
                 Assert.Equal(new[] { "PG A-1", "PG A-2" }, layouts.Keys);
                 Assert.All(layouts.Values, viewports => Assert.Equal(1, viewports));
+            }
+        }
+
+        /// <summary>CREATESITELAYOUTS with a template layout the drawing lacks: each copy fails, and the job ends reporting
+        /// the failure and closes the sheet drawing it opened.</summary>
+        [Fact]
+        public void CreateSiteLayouts_EndsWhenTheTemplateLayoutCantBeCopied_ClosingItsDrawing()
+        {
+            using (var d = new SheetDrawing("dialog: OK"))
+            {
+                var group = AddSiteViewShapes(d.Document.Database);
+                var site = new SiteSettings { ViewportScale = "10", CreateMatchlineBlocks = false, LayoutStorageMode = TELBEZO.CIM.SheetGenerator.ENUMS.LayoutStorageType.DrawingSheetSet, SheetSetFile = d.General.SheetSetFile, LayoutNameTemplate = "<PlanGroupName> <PrintAreaBlockSheetNumber>" };
+                var settings = new CreateLayoutsSiteSettings { PlanGroup = "PG", DrawingNameTemplate = "<DrawingName> site", LayoutName = "Sheet" };
+                var found = Call(T("SheetGenerator"), null, "GetSiteLayoutCreateableViewshapePolylines", d.Document.Database, site, settings, group, true);
+                var open = AcadApp.DocumentManager.Count;
+                var result = Guarded(() => Call(T("Classes.SiteLayouts"), New("Classes.SiteLayouts", d.Document, site, settings), "CreateSiteLayouts", found, group));
+
+                Assert.False(Succeeded(result));
+                Assert.Contains("No layout Sheet", Messages(result));
+                Assert.Equal(open, AcadApp.DocumentManager.Count);
             }
         }
 
