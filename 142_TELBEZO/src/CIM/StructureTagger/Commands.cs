@@ -88,11 +88,8 @@ namespace TELBEZO.CIM.StructureTagger
                     // Get the networks
                     listNetwork = GetPipeNetworks(civilDocument, transaction);
                     
-                    // The transaction only reads, so it is aborted rather than committed. The
-                    // structure, surface and alignment objects collected here are used after it
-                    // closes.
-                    transaction.Abort();
-                }
+                    // The transaction stays open while the dialog runs, so the structure, surface
+                    // and alignment objects collected here can still be read.
                 
                 #endregion
 
@@ -133,8 +130,8 @@ namespace TELBEZO.CIM.StructureTagger
                         else if (mainForm.PendingCommand == UserCommand.PickObjects)
                         {
                             List<Structure> tempListStructures;
-                            // A new transaction is opened for each pick round, because the one
-                            // from the initial selection was aborted.
+                            // A new transaction is opened for each pick round, nested in the one
+                            // from the initial selection.
                             using (Transaction tr = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction())
                             {
                                 tempListStructures = SelectStructures(editor, tr);
@@ -159,6 +156,8 @@ namespace TELBEZO.CIM.StructureTagger
                 // except an exception.
                 listProfileViewPart.ForEach(p => { p.Unhighlight(); });
 
+                    transaction.Commit();
+                }
             }
             catch (System.Exception ex)
             {
