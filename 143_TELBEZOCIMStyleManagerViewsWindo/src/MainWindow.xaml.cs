@@ -488,9 +488,8 @@ namespace TELBEZO.CIM.StyleManager.Views.Windows
                 WbvSheet.ContextMenu.Visibility = Visibility.Visible;
                 IRange activecell = WbvSheet.ActiveCell;
                 int RowIndex = activecell.Row;
-                // The row's sheet kind is read from column 28 here, while RangeSelectionChanged
-                // reads it from ColumnStyleName.
-                IRange indexvalue = WbvSheet.ActiveWorksheet.Cells[activecell.WorkbookSet.GetAddress(RowIndex, 28)];
+                // The row's sheet kind is read from ColumnStyleName, as in RangeSelectionChanged.
+                IRange indexvalue = WbvSheet.ActiveWorksheet.Cells[activecell.WorkbookSet.GetAddress(RowIndex, TELBEZO.CIM.StyleManager.Settings.UserSettings.ColumnStyleName)];
                 int ColIndex = activecell.Column;
 
                 // Header
@@ -691,7 +690,7 @@ namespace TELBEZO.CIM.StyleManager.Views.Windows
         /// <summary>
         /// Reads the header row back as the new column order. The 37 is the number of header cells
         /// scanned; blank headers are dropped, so the list can be shorter than 37. A null cell
-        /// value would throw on ToString.
+        /// value counts as blank.
         /// </summary>
         private void SetColumns()
         {
@@ -699,7 +698,7 @@ namespace TELBEZO.CIM.StyleManager.Views.Windows
             UserSettings.ColumnOrder.Clear();
             for (int i = 0; i < 37; i++)
             {
-                var itemTitle = (WbvSheet.ActiveWorksheet.Cells[0, i].Value).ToString();
+                var itemTitle = (WbvSheet.ActiveWorksheet.Cells[0, i].Value)?.ToString();
                 if (!string.IsNullOrEmpty(itemTitle))
                 {
                     UserSettings.ColumnOrder.Add(itemTitle);
