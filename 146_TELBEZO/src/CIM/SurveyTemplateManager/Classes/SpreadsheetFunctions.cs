@@ -164,6 +164,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Classes
             AutofitColumns(worksheet);
 
             SetSheetFreezePanes(worksheet);
+            workbook.Worksheets[Strings.BaseControlTable].Select();
             workbook.ActiveWorksheet.Cells.NumberFormat = ReferenceConstants.Strings.EmptyDateFormat;
 
 
