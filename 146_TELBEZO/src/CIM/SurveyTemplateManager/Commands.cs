@@ -446,7 +446,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                     // workbook is unchanged. Deleted rows stay in Rows and are removed only by
                     // AcceptChanges, so code reading this table later sees them with the Deleted
                     // state.
-                    List<DataRow> rowsToDelete = sheetTable.Rows.Cast<DataRow>().Where(r => r[0].ToString().Equals(duplicateRow.Key)).ToList<DataRow>();
+                    List<DataRow> rowsToDelete = sheetTable.Rows.Cast<DataRow>().Where(r => r.RowState != DataRowState.Deleted && r[0].ToString().Equals(duplicateRow.Key)).ToList<DataRow>();
                     rowsToDelete.ForEach(l => l.Delete());
                 }
             }
@@ -470,7 +470,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                     {
                         duplicateRows.Rows.Add(row.ItemArray);
                     }
-                    List<DataRow> rowsToDelete = sheetTable.Rows.Cast<DataRow>().Where(r => r[0].ToString().Equals(duplicateRow.Key)).ToList<DataRow>();
+                    List<DataRow> rowsToDelete = sheetTable.Rows.Cast<DataRow>().Where(r => r.RowState != DataRowState.Deleted && r[0].ToString().Equals(duplicateRow.Key)).ToList<DataRow>();
                     rowsToDelete.ForEach(l => l.Delete());
                 }
             }
@@ -489,6 +489,13 @@ namespace TELBEZO.CIM.SurveyTemplateManager
             DataTable removedRows = GetRemovedRows(drawingTable, sheetTable);
             DataTable duplicateRows = drawingTable.Clone();
 
+            if (duplicateRows.Columns.Count > 7)
+            {
+                duplicateRows.Columns[7].DataType = typeof(string);
+                duplicateRows.Columns[14].DataType = typeof(string);
+                duplicateRows.Columns[18].DataType = typeof(string);
+            }
+
             if (noDuplicates == false)
             {
                 List<IGrouping<string, DataRow>> duplicateGroups = sheetTable.AsEnumerable().GroupBy(r => r[0].ToString()).Where(g => g.Count() > 1).ToList<IGrouping<string, DataRow>>();
@@ -496,9 +503,9 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                 {
                     foreach (DataRow row in duplicateRow)
                     {
-                        duplicateRows.Rows.Add(row.ItemArray);
+                        duplicateRows.Rows.Add(row.ItemArray.Take(duplicateRows.Columns.Count).ToArray());
                     }
-                    List<DataRow> rowsToDelete = sheetTable.Rows.Cast<DataRow>().Where(r => r[0].ToString().Equals(duplicateRow.Key)).ToList<DataRow>();
+                    List<DataRow> rowsToDelete = sheetTable.Rows.Cast<DataRow>().Where(r => r.RowState != DataRowState.Deleted && r[0].ToString().Equals(duplicateRow.Key)).ToList<DataRow>();
                     rowsToDelete.ForEach(l => l.Delete());
                 }
             }
@@ -551,9 +558,9 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                 {
                     foreach (DataRow row in duplicateRow)
                     {
-                        duplicateRows.Rows.Add(row.ItemArray);
+                        duplicateRows.Rows.Add(row.ItemArray.Take(duplicateRows.Columns.Count).ToArray());
                     }
-                    List<DataRow> rowsToDelete = sheetTable.Rows.Cast<DataRow>().Where(r => r[0].ToString().Equals(duplicateRow.Key)).ToList<DataRow>();
+                    List<DataRow> rowsToDelete = sheetTable.Rows.Cast<DataRow>().Where(r => r.RowState != DataRowState.Deleted && r[0].ToString().Equals(duplicateRow.Key)).ToList<DataRow>();
                     rowsToDelete.ForEach(l => l.Delete());
                 }
             }
@@ -607,6 +614,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager
             unchangedRows = drawingTable.Clone();
             foreach (DataRow row in sheetTable.Rows)
             {
+                if (row.RowState == DataRowState.Deleted) continue;
                 bool match = true;
                 // The drawing row is matched on its first cell by exact, case-sensitive text. Only
                 // the first drawing row with that key is used.
@@ -617,11 +625,11 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                     object[] sheetCells = row.ItemArray;
                     object[] drawingCells = existingRow.ItemArray;
 
-                    // The loop runs over the sheet's cell count, so the sheet needs at least as
-                    // many columns as the drawing row. The callers only check that the sheet has
-                    // at least as many columns as the template. If the sheet has fewer cells than
-                    // the drawing, the trailing drawing cells are never compared.
-                    for (int index = 0; index < sheetCells.Length; index++)
+                    // The loop runs over the cells that the sheet and drawing rows share. The
+                    // callers only check that the sheet has at least as many columns as the
+                    // template. If the sheet has fewer cells than the drawing, the trailing
+                    // drawing cells are never compared.
+                    for (int index = 0; index < sheetCells.Length && index < drawingCells.Length; index++)
                     {
                         // The numeric columns are compared as doubles. For example, a sheet value
                         // of "1.50" matches a drawing value of 1.5, and a text value such as "abc"
@@ -644,7 +652,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                         if (match == false)
                         {
                             DataRow updatedRow = updatedRows.NewRow();
-                            updatedRow.ItemArray = row.ItemArray;
+                            updatedRow.ItemArray = row.ItemArray.Take(updatedRows.Columns.Count).ToArray();
                             updatedRows.Rows.Add(updatedRow);
                             break;
                         }
@@ -653,7 +661,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                     if (match == true)
                     {
                         DataRow unchangedRow = unchangedRows.NewRow();
-                        unchangedRow.ItemArray = row.ItemArray;
+                        unchangedRow.ItemArray = row.ItemArray.Take(unchangedRows.Columns.Count).ToArray();
                         unchangedRows.Rows.Add(unchangedRow);
                     }
                 }
@@ -711,12 +719,13 @@ namespace TELBEZO.CIM.SurveyTemplateManager
 
             foreach (DataRow row in sheetTable.Rows)
             {
+                if (row.RowState == DataRowState.Deleted) continue;
                 IEnumerable<DataRow> existingRow = drawingTable.Rows.Cast<DataRow>().Where(r => r[0].ToString().Equals(row[0].ToString()));
 
                 if (existingRow.Count() == 0)
                 {
                     DataRow newRow = newRows.NewRow();
-                    newRow.ItemArray = row.ItemArray;
+                    newRow.ItemArray = row.ItemArray.Take(newRows.Columns.Count).ToArray();
                     newRows.Rows.Add(newRow);
 
                 }
