@@ -972,7 +972,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager
       // FigurePrefixDatabaseNameLabel
       // 
       this.FigurePrefixDatabaseNameLabel.AutoSize = true;
-      this.FigurePrefixDatabaseNameLabel.Location = new global::System.Drawing.Point(3, 57);
+      this.FigurePrefixDatabaseNameLabel.Location = new global::System.Drawing.Point(3, 85);
       this.FigurePrefixDatabaseNameLabel.Name = "FigurePrefixDatabaseNameLabel";
       this.FigurePrefixDatabaseNameLabel.Size = new global::System.Drawing.Size(55, 13);
       this.FigurePrefixDatabaseNameLabel.TabIndex = 12;
@@ -981,7 +981,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager
       // FigurePrefixDatabaseXmlPathLabel
       // 
       this.FigurePrefixDatabaseXmlPathLabel.AutoSize = true;
-      this.FigurePrefixDatabaseXmlPathLabel.Location = new global::System.Drawing.Point(3, 85);
+      this.FigurePrefixDatabaseXmlPathLabel.Location = new global::System.Drawing.Point(3, 57);
       this.FigurePrefixDatabaseXmlPathLabel.Name = "FigurePrefixDatabaseXmlPathLabel";
       this.FigurePrefixDatabaseXmlPathLabel.Size = new global::System.Drawing.Size(117, 13);
       this.FigurePrefixDatabaseXmlPathLabel.TabIndex = 13;
