@@ -550,7 +550,18 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Forms
                         // The new keys grid is unbound before the sheet is written.
                         // descriptionKeyAddedTable still holds the table.
                         this.AddedDescKeysGrid.DataSource = null;
-                        TELBEZO.CIM.SurveyTemplateManager.Forms.Commands.WriteDataIntoAnExcelSheetForDescKeyExport(Commands.NewSurveyTemplateExportToExcelForm(), this, m_DescriptionKeySetFilePath);
+                        try
+                        {
+                            TELBEZO.CIM.SurveyTemplateManager.Forms.Commands.WriteDataIntoAnExcelSheetForDescKeyExport(Commands.NewSurveyTemplateExportToExcelForm(), this, m_DescriptionKeySetFilePath);
+                        }
+                        finally
+                        {
+                            // The grid is bound to the same table again once the sheet is written.
+                            this.AddedDescKeysGrid.DataSource = descriptionKeyAddedTable;
+                            FillTheGridColorDependsOnValidityConditions(this.AddedDescKeysGrid);
+                            if (this.AddedDescKeysGrid.Rows.Count > 0)
+                                SetCaptionForTheCorrespondingColumns(this.AddedDescKeysGrid);
+                        }
                     }
                 }
 
