@@ -85,11 +85,13 @@ namespace TELBEZO.CIM.LayerTrace.Classes
                             {
                                 DBObject objdbx = obj;
                                 objdbx.UpgradeOpen();
-                                // Block references have no TextStyleId, so the style is set by
-                                // name through the COM object with late binding. A missing
-                                // StyleName member fails only at run time.
-                                dynamic o = objdbx.AcadObject;
-                                o.StyleName = selectedReplacementStyle.Name;
+                                // Block references have no TextStyleId, so the style is set on
+                                // each of their attribute references.
+                                foreach (ObjectId attId in ((BlockReference)objdbx).AttributeCollection)
+                                {
+                                    var att = (AttributeReference)transaction.GetObject(attId, OpenMode.ForWrite);
+                                    att.TextStyleId = selectedReplacementStyle.ObjectId;
+                                }
                             }
                         }
                     }
@@ -116,8 +118,11 @@ namespace TELBEZO.CIM.LayerTrace.Classes
                             {
                                 DBObject objdbx = obj;
                                 objdbx.UpgradeOpen();
-                                dynamic o = objdbx.AcadObject;
-                                o.StyleName = selectedReplacementStyle.Name;
+                                foreach (ObjectId attId in ((BlockReference)objdbx).AttributeCollection)
+                                {
+                                    var att = (AttributeReference)transaction.GetObject(attId, OpenMode.ForWrite);
+                                    att.TextStyleId = selectedReplacementStyle.ObjectId;
+                                }
                             }
                         }
                     }
