@@ -348,8 +348,8 @@ namespace TELBEZO.CIM.LayerTrace
             if (!string.IsNullOrWhiteSpace(filteredListBoxLayers.SelectedSingleItemString))
             {
                 // In this first step, Set All is enabled only when a layer is picked and the
-                // right-hand list is empty. In mode 0 the next block can enable it again.
-                cmdSetAllLayers.Enabled = filteredListBoxStyles.ListBox.Items.Count == 0;
+                // right-hand list holds items. In mode 0 the next block can enable it again.
+                cmdSetAllLayers.Enabled = filteredListBoxStyles.ListBox.Items.Count > 0;
             }
             else
             {
