@@ -324,9 +324,9 @@ namespace TELBEZO.CIM.LayerTrace
                 {
                     // Items are matched by name rather than by reference, because the reload
                     // creates new objects. If the name is gone, FirstOrDefault yields null and the
-                    // selection is cleared. The cast assumes both the items and the old selection
-                    // derive from ObjectBase.
-                    this.filteredListBoxLayers.SelectedSingleItem = this.filteredListBoxLayers.Items.FirstOrDefault(o => String.Compare(((TELBEZO.C3D.LayerStyles.ObjectBase)o).Name, ((TELBEZO.C3D.LayerStyles.ObjectBase)oldSelectedLayer).Name, true) == 0);
+                    // selection is cleared. Names are read by GetItemName for each item type.
+                    string oldName = GetItemName(oldSelectedLayer);
+                    this.filteredListBoxLayers.SelectedSingleItem = this.filteredListBoxLayers.Items.FirstOrDefault(o => oldName != null && String.Compare(GetItemName(o), oldName, true) == 0);
                 }
             }
             catch (System.Exception ex)
@@ -357,6 +357,14 @@ namespace TELBEZO.CIM.LayerTrace
                 return true;
             }
             return false;
+        }
+
+        private static string GetItemName(object o)
+        {
+            if (o is SymbolTableRecord) return ((SymbolTableRecord)o).Name;
+            if (o is MLeaderStyle) return ((MLeaderStyle)o).Name;
+            if (o is TELBEZO.C3D.LayerStyles.ObjectBase) return ((TELBEZO.C3D.LayerStyles.ObjectBase)o).Name;
+            return null;
         }
     }
 }
