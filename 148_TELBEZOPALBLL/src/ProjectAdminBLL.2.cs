@@ -12,13 +12,13 @@ namespace TELBEZO.PAL.BLL
     public partial class ProjectAdminBLL : IProjectAdminBLL
     {
         /// <summary>
-        /// Returns an empty list, never null from this layer, when the data call throws; callers
-        /// cannot tell a failure from a path that matches nothing.
+        /// Rethrows when the data call throws, so callers can tell a failure from a path that
+        /// matches nothing.
         /// </summary>
         public async Task<IList<ProjectPath>> GetProjectModel_ByProjectIdAndProjectPathAsync(string connectionString, int? projectId, string projectPath)
         {
 
-            // Seeded empty so the catch path still hands back a usable list.
+            // Seeded empty before the data call.
             var result = new List<ProjectPath>();
 
             try
@@ -29,8 +29,9 @@ namespace TELBEZO.PAL.BLL
             }
             catch (Exception ex)
             {
-                // The formatted text stays local; the exception does not reach the caller.
+                // The formatted text stays local; the exception is rethrown to the caller.
                 string exceptionMessage = FormatException(ex);
+                throw;
             }
 
             return result;
