@@ -254,9 +254,9 @@ namespace TELBEZO.PAL.BLL
             LogMessage(projectFileRepository.ErrMsg);
             var result2 = await projectRepository.DeleteAsync_Async(connectionString, companyID, projectNumber);
             LogMessage(projectRepository.ErrMsg);
-            // True only when both deletes touched at least one row, so a project with no files
-            // gives false even if the project row was removed.
-            if ((result <= 0)  || (result2 <= 0)) return false; else return true;
+            // True when the project delete touched at least one row, whether or not any files
+            // were removed.
+            if (result2 <= 0) return false; else return true;
         }
         public async Task<bool> AddProjectAsync(string connectionString, Project Project)
         {
