@@ -320,13 +320,13 @@ namespace TELBEZO.PAL.DAL
                 {
                     msg = HandleDbUpdateException("AddSingle", dbu);
 
-                    // A DbUpdateException whose HResult equals this value is reported as success,
-                    // so the caller gets true although nothing may have been saved; the rollback
+                    // A DbUpdateException whose HResult equals this value is reported as a failure,
+                    // so the caller gets false because nothing was saved; the rollback
                     // in HandleDbUpdateException has already run by this point.
                     if (dbu.HResult == -2146233087)
                     {
-                        //assume this is okay.
-                        return true;
+                        //nothing was saved.
+                        return false;
                     }
 
                     //unknown warning, throw exception.
@@ -369,8 +369,8 @@ namespace TELBEZO.PAL.DAL
 
                     if (dbu.HResult == -2146233087)
                     {
-                        //assume this is okay.
-                        return true;
+                        //nothing was saved.
+                        return false;
                     }
 
                     //unknown warning, throw exception.
@@ -525,10 +525,10 @@ namespace TELBEZO.PAL.DAL
                 catch (DbUpdateException dbu)
                 {
                     msg = HandleDbUpdateException("Update", dbu);
-                    // As in AddSingle, this HResult is treated as success and the method returns
-                    // true after the entries were rolled back.
+                    // As in AddSingle, this HResult is treated as failure and the method returns
+                    // false after the entries were rolled back.
                     if (dbu.HResult == -2146233087)
-                        return true;
+                        return false;
 
                     throw new Exception(msg, dbu);
                 }
@@ -565,7 +565,7 @@ namespace TELBEZO.PAL.DAL
                 {
                     msg = HandleDbUpdateException("Update", dbu);
                     if (dbu.HResult == -2146233087)
-                        return true;
+                        return false;
 
                     throw new Exception(msg, dbu);
                 }
