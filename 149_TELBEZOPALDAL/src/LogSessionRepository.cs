@@ -249,10 +249,10 @@ namespace TELBEZO.PAL.DAL
         {
             string query = string.Empty;
 
-            // The end time is sent as text in year/month/day order and SQL Server converts it on
-            // assignment to the column. Fractional seconds are dropped, so 2024-03-05 14:07:09.750
-            // is stored as 14:07:09.
-            string dateString = date.ToString("yyyy/MM/dd HH:mm:ss");
+            // The end time is sent as ISO 8601 text, independent of culture and date format, and
+            // SQL Server converts it on assignment to the column. Fractional seconds are dropped,
+            // so 2024-03-05 14:07:09.750 is stored as 14:07:09.
+            string dateString = date.ToString("yyyy-MM-ddTHH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
 
             try
             {
