@@ -4,6 +4,7 @@ using TELBEZO.PAL.DOM;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq.Expressions;
+using System.Globalization;
 
 namespace TELBEZO.PAL.DAL
 {
@@ -183,7 +184,7 @@ namespace TELBEZO.PAL.DAL
             string sql = string.Empty;
 
             //convert
-            string updatedDateString = log.UpdatedDate.ToString();
+            string updatedDateString = string.Format(CultureInfo.InvariantCulture, "{0:yyyy-MM-ddTHH:mm:ss.fff}", log.UpdatedDate);
 
             try
             {
