@@ -109,9 +109,8 @@ namespace TELBEZO.PAL.DAL
         public async Task<IList<LogViewType>> GetLastByDateRangeAsync(string connectionString, int companyID, string daterange)
         {
             IList<LogViewType> list = new List<LogViewType>();
-            // Passes the same name as GetByDateRangeAsync, so both methods call
-            // GetByDateRangeSpAsync with identical arguments.
-            list = await GetByDateRangeSpAsync(connectionString, companyID, daterange, "GetByDateRangeAsync");
+            // Passes its own name, so GetByDateRangeSpAsync runs the latest-entries query.
+            list = await GetByDateRangeSpAsync(connectionString, companyID, daterange, "GetLastByDateRangeAsync");
             return list;
         }
 
