@@ -37,7 +37,7 @@ namespace TELBEZO.PAL.DAL
 		{
 			// Pins ProjectFile to its existing table name instead of the name the convention would
 			// derive.
-			modelBuilder.Entity<ProjectFile>().ToTable("[dbo].[PROJECT_FILE]", "[dbo]");
+			modelBuilder.Entity<ProjectFile>().ToTable("ProjectFile", "dbo");
 			// remove Log Query Params before any migrate process 
 			modelBuilder.Ignore<LogQueryParams>();
 		}
