@@ -111,7 +111,7 @@ namespace TELBEZO.PAL.DAL
 																		WHERE (ctsFiles.CentralOrSingleUserProjectFileName IS NOT NULL)
 																		AND (ctsFiles.CentralServerUserRevitFilePath IS NOT NULL) 
 																		AND ProjectFile.ProjectID <> ctsFiles.ID
-																		AND (ProjectFile.IsWorkshared = 1) OR (ProjectFile.IsWorkshared IS NULL)");
+																		AND (ProjectFile.IsWorkshared = 1 OR ProjectFile.IsWorkshared IS NULL)");
 			  }
 		  }
 		  catch (Exception ex2)
@@ -138,7 +138,7 @@ namespace TELBEZO.PAL.DAL
 																		WHERE (ProjectFile.IsWorkshared = 0 OR ProjectFile.IsWorkshared IS NULL)
 																		AND (ctsFiles.CentralOrSingleUserProjectFileName IS NOT NULL)
 																		AND (ctsFiles.CentralServerUserRevitFilePath IS NOT NULL)
-																		AND (ProjectFile.ProjectID IS NULL) OR (ProjectFile.ProjectID = 0) OR (ProjectFile.ProjectID = -1)");
+																		AND (ProjectFile.ProjectID IS NULL OR ProjectFile.ProjectID = 0 OR ProjectFile.ProjectID = -1)");
 
 
 				}
