@@ -412,8 +412,8 @@ namespace TELBEZO.PAL.DAL
 
         /// <summary>
         /// projPath goes in as a SQL parameter, and null becomes an empty string. projectId and
-        /// userID are ints, so they are formatted straight into the text. companyID is accepted but
-        /// never used.
+        /// userID are ints, so they are formatted straight into the text. The rows of the company
+        /// that hold projPath are the ones updated.
         /// </summary>
         public async Task<bool> UpdateProjectPathAsync(string connectionString, int companyID, string projPath, int projectId, int userID)
         {
@@ -425,18 +425,20 @@ namespace TELBEZO.PAL.DAL
                 {
                     myDbContext.Configuration.AutoDetectChangesEnabled = false;
 
-                    // The statement has no WHERE clause, so every row in PCProjectPath is given
-                    // these values, not just one project's row.
+                    // The WHERE clause limits the statement to the company's rows holding this
+                    // path, the rows the in-use check found.
                     var query =
                         @"UPDATE [dbo].[PCProjectPath]" +
                         $" SET [ProjectID] = {projectId}"
                         + ", [AddedDate] = CURRENT_TIMESTAMP"
                         + $", [AddedByUserID] = {userID}"
                         + ", [CentralFilePath] = @projPath"
+                        + " WHERE [CentralFilePath] = @projPath"
+                        + " AND [ProjectID] IN (SELECT [ID] FROM [Project] WHERE [CompanyID] = @companyID)"
                         + "; ";
 
                     // ExecuteSqlCommandAsync returns the number of affected rows as an int.
-                    var dbResult = await myDbContext.Database.ExecuteSqlCommandAsync(query, new SqlParameter("@projPath", projPath ?? string.Empty));                  
+                    var dbResult = await myDbContext.Database.ExecuteSqlCommandAsync(query, new SqlParameter("@projPath", projPath ?? string.Empty), new SqlParameter("@companyID", companyID));                  
 
                     // An int result never equals DBNull, so this returns true even when no rows
                     // changed. Failures show up as exceptions, not as false.
