@@ -236,9 +236,9 @@ namespace TELBEZO.PAL.DAL
                     }
                     else
                     {
-                        // Convert.ToString uses the current culture, so this branch can produce a
-                        // different date text layout from the serDT branch.
-                        projDateParm.Value = Convert.ToString(project.ProjectIssueDate);
+                        // Formatted with the same format string as serDT, so both branches
+                        // produce the same date text layout.
+                        projDateParm.Value = project.ProjectIssueDate.ToString(local.Get(21432));
                     }
                     var authorParm = new SqlParameter(local.Get(21788), SqlDbType.NVarChar);
                     if (string.IsNullOrWhiteSpace(project.Author))
