@@ -15,8 +15,8 @@ namespace TELBEZO.PAL.DAL
     public class QrySnapshotOrLogDocSessionRepository : GenericDataRepository<QrySnapshotOrLogDocSession>, IQrySnapshotOrLogDocSessionRepository
     {
         /// <summary>
-        /// Reads tblpfs rows for one project whose pfsStagedAt lies between dateFrom and dateTo,
-        /// inclusive.
+        /// Reads the rows of one project (tblpfs for snapshots, tbldcs otherwise) whose staged time
+        /// lies between dateFrom and dateTo, inclusive.
         /// </summary>
         public async Task<List<DOM.QrySnapshotOrLogDocSession>> ReadByDateAndProjectIDAsync(string connectionString, int projID, DateTime dateFrom, DateTime dateTo, bool isSnapshot)
         {
@@ -31,7 +31,7 @@ namespace TELBEZO.PAL.DAL
             {
                 // This is the table suffix joined to "tbl" in the query text below. Changing it
                 // changes which table every query in this method reads.
-                string _whereClause = "pfs";
+                string _whereClause = isSnapshot ? "pfs" : "dcs";
 
                 // Instantiate context
                 using (var myDbContext = new MyDbContext(connectionString))
@@ -52,8 +52,8 @@ namespace TELBEZO.PAL.DAL
 
                         // Both bounds are inclusive, so a record staged exactly at dateTo is
                         // returned. The table name is built from the fixed prefix and
-                        // _whereClause, so the query reads tblpfs.
-                        var result = await myDbContext.Database.SqlQuery<QrySnapshotOrLogDocSession>("SELECT * FROM tbl" + _whereClause + " WHERE [pfsProjectFK] = @projID AND [pfsStagedAt] >= @dateFrom AND [pfsStagedAt] <= @dateTo", _pars).ToListAsync();
+                        // _whereClause, so the query reads tblpfs for snapshots and tbldcs otherwise.
+                        var result = await myDbContext.Database.SqlQuery<QrySnapshotOrLogDocSession>("SELECT * FROM tbl" + _whereClause + " WHERE [" + _whereClause + "ProjectFK] = @projID AND [" + _whereClause + "StagedAt] >= @dateFrom AND [" + _whereClause + "StagedAt] <= @dateTo", _pars).ToListAsync();
                         // ToListAsync already produced a list; it is copied into _list before it
                         // is returned.
                         if (!DBNull.Value.Equals(result)) _list = result.ToList(); // set to list of records from the database if not nothing
@@ -87,7 +87,7 @@ namespace TELBEZO.PAL.DAL
 
             try
             {
-                string _whereClause = "pfs";
+                string _whereClause = isSnapshot ? "pfs" : "dcs";
 
                 // Instantiate context
                 using (var myDbContext = new MyDbContext(connectionString))
@@ -105,9 +105,9 @@ namespace TELBEZO.PAL.DAL
                         _pars[2] = new SqlParameter("@dateTo", SqlDbType.DateTime); _pars[2].Value = dateTo;
                         _pars[3] = new SqlParameter("@isSnapshot", SqlDbType.Bit); _pars[3].Value = isSnapshot;
 
-                        // Filters on pfsCompanyFK instead of pfsProjectFK, so this returns rows
+                        // Filters on the company key instead of the project key, so this returns rows
                         // from every project of the company within the inclusive date range.
-                        var result = await myDbContext.Database.SqlQuery<QrySnapshotOrLogDocSession>("SELECT * FROM tbl" + _whereClause + " WHERE [pfsCompanyFK] = @companyID AND [pfsStagedAt] >= @dateFrom AND [pfsStagedAt] <= @dateTo", _pars).ToListAsync();
+                        var result = await myDbContext.Database.SqlQuery<QrySnapshotOrLogDocSession>("SELECT * FROM tbl" + _whereClause + " WHERE [" + _whereClause + "CompanyFK] = @companyID AND [" + _whereClause + "StagedAt] >= @dateFrom AND [" + _whereClause + "StagedAt] <= @dateTo", _pars).ToListAsync();
                         if (!DBNull.Value.Equals(result)) _list = result.ToList(); // set to list of records from the database if not nothing
                     }
                 } // end using MyDbContext
@@ -136,7 +136,7 @@ namespace TELBEZO.PAL.DAL
 
             try
             {
-                string _whereClause = "pfs";
+                string _whereClause = isSnapshot ? "pfs" : "dcs";
 
                 // Instantiate context
                 using (var myDbContext = new MyDbContext(connectionString))
@@ -151,9 +151,9 @@ namespace TELBEZO.PAL.DAL
                         _pars[0] = new SqlParameter("@companyID", SqlDbType.Int); _pars[0].Value = companyID;
                         _pars[1] = new SqlParameter("@isSnapshot", SqlDbType.Bit); _pars[1].Value = isSnapshot;
 
-                        // There is no date filter here, so every tblpfs row for the company is
+                        // There is no date filter here, so every row of the table for the company is
                         // loaded into memory at once.
-                        var result = await myDbContext.Database.SqlQuery<QrySnapshotOrLogDocSession>("SELECT * FROM tbl" + _whereClause + " WHERE [pfsCompanyFK] = @companyID", _pars).ToListAsync();
+                        var result = await myDbContext.Database.SqlQuery<QrySnapshotOrLogDocSession>("SELECT * FROM tbl" + _whereClause + " WHERE [" + _whereClause + "CompanyFK] = @companyID", _pars).ToListAsync();
                         if (!DBNull.Value.Equals(result)) _list = result.ToList(); // set to list of records from the database if not nothing
                     }
                 } // end using MyDbContext
@@ -186,9 +186,10 @@ namespace TELBEZO.PAL.DAL
             // can tell "nothing matched" apart from "failed".
             try
             {
-                // Every method that deletes by snapshot writes its WHERE clause after this fixed
-                // prefix.
-                string _deleteFrom = "DELETE FROM tblpfs";
+                // Every method that deletes by snapshot writes its WHERE clause after this
+                // prefix, which names tblpfs for snapshots and tbldcs otherwise.
+                string _prefix = isSnapshot ? "pfs" : "dcs";
+                string _deleteFrom = "DELETE FROM tbl" + _prefix;
 
                 // Instantiate context
                 using (var myDbContext = new MyDbContext(connectionString))
@@ -209,7 +210,7 @@ namespace TELBEZO.PAL.DAL
 
                         // The returned count is the number of rows SQL Server deleted. It is 0
                         // when nothing matches, including when dateFrom is later than dateTo.
-                        _rowsAffected = await myDbContext.Database.ExecuteSqlCommandAsync(_deleteFrom + " WHERE [pfsCompanyFK] = @companyID AND [pfsStagedAt] >= @dateFrom AND [pfsStagedAt] <= @dateTo", _pars);
+                        _rowsAffected = await myDbContext.Database.ExecuteSqlCommandAsync(_deleteFrom + " WHERE [" + _prefix + "CompanyFK] = @companyID AND [" + _prefix + "StagedAt] >= @dateFrom AND [" + _prefix + "StagedAt] <= @dateTo", _pars);
                     }
                 } // end using MyDbContext
 
@@ -238,7 +239,8 @@ namespace TELBEZO.PAL.DAL
             int _rowsAffected = 0;
             try
             {
-                string _deleteFrom = "DELETE FROM tblpfs";
+                string _prefix = isSnapshot ? "pfs" : "dcs";
+                string _deleteFrom = "DELETE FROM tbl" + _prefix;
 
                 // Instantiate context
                 using (var myDbContext = new MyDbContext(connectionString))
@@ -255,9 +257,9 @@ namespace TELBEZO.PAL.DAL
                         _pars[2] = new SqlParameter("@dateTo", SqlDbType.DateTime);     _pars[2].Value = dateTo;
                         _pars[3] = new SqlParameter("@isSnapshot", SqlDbType.Bit);      _pars[3].Value = isSnapshot;
 
-                        // Removes every tblpfs row of the project whose pfsStagedAt falls within
+                        // Removes every row of the project whose staged time falls within
                         // the inclusive range, whatever company the project belongs to.
-                        _rowsAffected = await myDbContext.Database.ExecuteSqlCommandAsync(_deleteFrom + " WHERE [pfsProjectFK] = @projID AND [pfsStagedAt] >= @dateFrom AND [pfsStagedAt] <= @dateTo", _pars);
+                        _rowsAffected = await myDbContext.Database.ExecuteSqlCommandAsync(_deleteFrom + " WHERE [" + _prefix + "ProjectFK] = @projID AND [" + _prefix + "StagedAt] >= @dateFrom AND [" + _prefix + "StagedAt] <= @dateTo", _pars);
                     }
                 } // end using MyDbContext
 
@@ -288,8 +290,8 @@ namespace TELBEZO.PAL.DAL
 
             try
             {
-                // This method deletes from tbldcs, the session table, and not from tblpfs like the
-                // other delete methods.
+                // This method deletes from tbldcs, the session table, and never from tblpfs like
+                // the other delete methods may.
                 string _deleteFrom = "DELETE FROM tbldcs";
 
                 // Instantiate context
