@@ -128,30 +128,39 @@ namespace TELBEZO.PAL.Utils
         #region Methods: Save / Load
 
         /// <summary>
-        /// Any failure is swallowed, so callers get no sign that the settings were not written.
+        /// Returns false when the settings could not be written; the existing file is then kept.
         /// </summary>
-        public void Save()
+        public bool Save()
         {
             try
             {
                 string fileName = GetSettingsFilePath();
+                string tempFileName = fileName + ".tmp";
 
-                // The existing file is deleted before writing, so a failure after this point
-                // leaves no settings file at all.
-                if (File.Exists(fileName))
-                {
-                    File.Delete(fileName);
-                }
-
+                // The settings are written to a temporary file first, so a failure leaves the
+                // existing settings file in place.
                 var writer = new XmlSerializer(typeof(BIMDataAdminSettings));
 
-                TextWriter Filestream = new StreamWriter(fileName);
-                writer.Serialize(Filestream, this);
-                Filestream.Close();
+                using (TextWriter Filestream = new StreamWriter(tempFileName))
+                {
+                    writer.Serialize(Filestream, this);
+                }
+
+                if (File.Exists(fileName))
+                {
+                    File.Replace(tempFileName, fileName, null);
+                }
+                else
+                {
+                    File.Move(tempFileName, fileName);
+                }
             }
             catch
             {
+                return false;
             }
+
+            return true;
         }
 
         #region Property: IsBehindFirewall
