@@ -113,8 +113,8 @@ namespace TELBEZO.Products.Client
                 return JsonConvert.DeserializeObject<T>(result);
             }
 
-            // Status codes not listed in the switch fall through without throwing, and the caller
-            // then receives the default value.
+            // Status codes not listed in the switch throw a general exception, so the default
+            // value below is never returned.
             ThrowTelbezoApiError(response, result);
             return default(T);
         }
@@ -147,6 +147,8 @@ namespace TELBEZO.Products.Client
                 case HttpStatusCode.NotFound:
                     throw new Exception(error.Message);
                 case HttpStatusCode.InternalServerError:
+                    throw new Exception(error.Message);
+                default:
                     throw new Exception(error.Message);
             }
         }
