@@ -511,7 +511,7 @@ namespace TELBEZO.ProjectSnapshotServiceClient
                       "Service address and Windows Service computer name were not provided.");
                 }
 
-                serviceAddress = @"net.p2p://" + windowsServiceComputerName + @"/ProjectSnapshotService";
+                serviceAddress = @"net.tcp://" + windowsServiceComputerName + @"/ProjectSnapshotService";
             }
 
             // These values replace the defaults the constructors set. Zero or negative values are
