@@ -34,7 +34,7 @@ namespace TELBEZO.RET.SuiteExternalApp {
 
             // Load the assemblies of the products directory.
             StringBuilder sb = new StringBuilder();
-            // This pass also searches every subfolder, so it reaches the SuiteAddIns folders too.
+            // This pass also searches every subfolder, except the SuiteAddIns folders, which are loaded per version below.
             // Only dlls whose immediate folder name starts with "Suite_" are skipped.
             LoadAssemblies(productsDirectoryPath, sb, true);
 
@@ -160,6 +160,15 @@ namespace TELBEZO.RET.SuiteExternalApp {
                 foreach (string dllFile in dllFilesFullNames) {
                     // Upper-casing makes the name checks below case-insensitive.
                     string upperDllFileFullFile = dllFile.ToUpperInvariant();
+
+                    // The root pass leaves the SuiteAddIns folders to the version pass.
+                    if (isRootFolder) {
+                        string relativePath = dllFile.Substring(folderPath.Length).TrimStart('\\', '/');
+                        int separatorIndex = relativePath.IndexOfAny(new[] { '\\', '/' });
+                        if (separatorIndex > 0 && relativePath.Substring(0, separatorIndex).StartsWith("SuiteAddIns", StringComparison.OrdinalIgnoreCase)) {
+                            continue;
+                        }
+                    }
 
                     // The root path ends in ".telbezo_product", so this matches in the root pass,
                     // where any path containing BatchSuiteAddIn is skipped. Version folders like
