@@ -690,7 +690,10 @@ namespace TELBEZO.RET.FamilyLoader
                                     if (overwrite)
                                     {
                                         Family family;
-                                        document.LoadFamily(familyInfo.FilePath, out family);
+                                        if (!document.LoadFamily(familyInfo.FilePath, familyLoadOptions, out family))
+                                        {
+                                            throw new InvalidOperationException("The family file was not loaded.");
+                                        }
                                     }
                                     else
                                     {
@@ -876,7 +879,9 @@ namespace TELBEZO.RET.FamilyLoader
                     // The family's file is opened only to find out whether it can be read. A
                     // failure whose message contains "corrupt" marks the path, and any other
                     // failure is ignored.
-                    Common.GetLiveSync().Application.Application.OpenDocumentFile(familyDocument.PathName);
+                    var probeDocument =
+                        Common.GetLiveSync().Application.Application.OpenDocumentFile(familyDocument.PathName);
+                    probeDocument.Close(false);
                 }
                 catch (Exception ex)
                 {
@@ -924,9 +929,11 @@ namespace TELBEZO.RET.FamilyLoader
                 {
                     var categoryId = family.FamilyCategoryId.IntegerValue;
                     // FirstOrDefault returns null for a category with no dashboard row, and the
-                    // next line reads that row's fields directly.
+                    // category names are then left empty.
                     var category = dashboardDS.Category.FirstOrDefault(row => row.ID == categoryId);
-                    familyDisplayInfos.Add(new FamilyDisplayInfo(family.Name, category.DisplayName, category.EnumName,
+                    familyDisplayInfos.Add(new FamilyDisplayInfo(family.Name,
+                        category != null ? category.DisplayName : string.Empty,
+                        category != null ? category.EnumName : string.Empty,
                         family.Id.IntegerValue));
                 }
             }
