@@ -1,14 +1,14 @@
 namespace TELBEZO.RET.InvisibilityAdvisor
 {
 	/// <summary>
-	/// SelectById and ReturnToMainForm share value 6, so a switch cannot tell them apart.
+	/// Each command has its own value, so a switch can tell them apart.
 	/// </summary>
 	internal enum AddInRevitCommand
 	{
 		None,
 		PickSingleElement,
 		SelectByCrossingWindow,
-		SelectById = 6,
+		SelectById = 7,
 		FindElement = 3,
 		Fix = 4,
 		Show = 5,
