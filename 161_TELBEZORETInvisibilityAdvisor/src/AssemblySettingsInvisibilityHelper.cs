@@ -41,7 +41,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                 {
                     visibilityEvaluationResult = VisibilityEvaluationResult.Visible;
                 }
-                else if (Element.Current.Id.Equals(View.Current.AssemblyInstanceId))
+                else if (Element.Current.Id.Equals(View.Current.AssociatedAssemblyInstanceId))
                 {
                     visibilityEvaluationResult = VisibilityEvaluationResult.Visible;
                 }
