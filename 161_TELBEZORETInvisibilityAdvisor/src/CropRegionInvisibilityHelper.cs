@@ -120,9 +120,9 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                 //checking the user wants to do this.
                 if (ShowKaboomMessage() == TaskDialogResult.Ok)
                 {
-                    // The transaction is opened on the selected element's document, and the view
+                    // The transaction is opened on the view's document, and the view
                     // is changed inside it.
-                    using (t = new Transaction(GetSelectedElementDoc()))
+                    using (t = new Transaction(IAView.View.Document))
                     {
                         t.Start(GetTransactionName());
                         //here is the 1 line of code thats necessary to fix this issue.
