@@ -47,13 +47,15 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 
         /// <summary>
         /// Records the element under the document currently on top of the stack, then skips its
-        /// geometry because only visibility is needed.
+        /// geometry because only visibility is needed; link instances proceed so the link is entered.
         /// </summary>
         public RenderNodeAction OnElementBegin(ElementId elementId)
         {
             // The list can hold duplicates if an element is reported more than once; Contains
             // still works.
             elementVisibilityInDocument[documents.Peek().PathName].Add(elementId);
+            if (documents.Peek().GetElement(elementId) is RevitLinkInstance)
+                return RenderNodeAction.Proceed;
             return RenderNodeAction.Skip;
         }
 
