@@ -265,7 +265,8 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 
             if (revitView.CropBoxActive)
             {
-                bool useAnnotationCrop = revitView.get_Parameter(BuiltInParameter.VIEWER_ANNOTATION_CROP_ACTIVE).AsInteger() != 0;
+                Parameter annotationCropParam = revitView.get_Parameter(BuiltInParameter.VIEWER_ANNOTATION_CROP_ACTIVE);
+                bool useAnnotationCrop = annotationCropParam != null && annotationCropParam.AsInteger() != 0;
 
                 // Asking only for the annotation crop returns null unless annotation cropping is
                 // switched on.
