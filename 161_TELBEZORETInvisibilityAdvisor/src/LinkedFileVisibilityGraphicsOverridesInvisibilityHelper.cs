@@ -62,11 +62,13 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                 if (result == TaskDialogResult.Ok)
                 {
                     List<ElementId> eltIds = new List<ElementId>();
-                    // When the hiding comes from a view template, the template id is unhidden
-                    // instead of the element itself.
+                    // When the hiding comes from a view template, the element is unhidden
+                    // in the template instead of the view itself.
+                    View targetView = SideView;
                     if (IsTemplateIssue())
                     {
-                        eltIds.Add(SelectedTemplate.Id);
+                        targetView = RevitDocument().GetElement(SelectedTemplate.Id) as View;
+                        eltIds.Add(CoreAnalyzedElement.Id);
                     }
                     else
                     {
@@ -96,7 +98,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                         using (tNew = new Transaction(RevitDocument()))
                         {
                             tNew.Start(InvisibilityAdvisorConstants.TransactionParameter_UnHideElement);
-                            SideView.UnhideElements(eltIds);
+                            targetView.UnhideElements(eltIds);
                             tNew.Commit();
                         }
                     }
