@@ -87,9 +87,9 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                     else
                     {
                         var line = curve as Line;
-                        // A straight grid shows in a section only when its direction lies across
-                        // the view direction.
-                        if (IsPerpendicular(line.GetEndPoint(1).Subtract(line.GetEndPoint(0)), View.GetViewDirection()))
+                        // A straight grid shows in a section unless its direction lies across
+                        // the view direction (the grid then runs parallel to the section plane).
+                        if (!IsPerpendicular(line.GetEndPoint(1).Subtract(line.GetEndPoint(0)), View.GetViewDirection()))
                         {
                             eval = VisibilityEvaluationResult.Visible;
                         }
