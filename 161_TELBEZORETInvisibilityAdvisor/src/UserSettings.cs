@@ -114,9 +114,10 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(UserSettings));
-                    TextReader textReader = new StreamReader(fileName);
-                    _singleInstance = (UserSettings)serializer.Deserialize(textReader);
-                    textReader.Close();
+                    using (TextReader textReader = new StreamReader(fileName))
+                    {
+                        _singleInstance = (UserSettings)serializer.Deserialize(textReader);
+                    }
                 }
                 catch (Exception)
                 {
