@@ -184,7 +184,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                     if (itemView.Id.Equals(View.Current.Id))
                     {
                         uIAutomationActions.Add(new UIAutomationAction(string.Empty, UIAutomationActionType.ClickButton, new List<string> { string.Format(Common.GetText(7832/*"Set the detail level control to " +
-                    "{0} in the Options Bar at the bottom of the Revit window."*/), View.Current.DetailLevel) }, false, 100));
+                    "{0} in the Options Bar at the bottom of the Revit window."*/), ViewDetailLevel.Fine) }, false, 100));
                     }
                     else
                     {
