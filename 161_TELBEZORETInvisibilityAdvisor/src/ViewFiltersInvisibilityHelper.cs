@@ -84,13 +84,12 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             {
                 View cView = GetControllingView(BuiltInParameter.VIS_GRAPHICS_FILTERS);
                 List<ParameterFilterElement> fElements = new List<ParameterFilterElement>();
-                // Ids that do not resolve to a ParameterFilterElement become null entries.
-                // EvaluateFilterVisibility would then throw.
-                fElements.AddRange(cView.GetFilters().Select(id => Document.GetElement(id) as ParameterFilterElement));
+                // Ids that do not resolve to a ParameterFilterElement are skipped.
+                fElements.AddRange(cView.GetFilters().Select(id => Document.GetElement(id) as ParameterFilterElement).Where(f => f != null));
 
                 bool found = false;
-                // Only the first filter that passes decides the result. Later filters that also
-                // match the element are never examined.
+                // The first filter that passes decides the overrides result. Any later matching
+                // filter that hides the element makes it invisible.
                 foreach (ParameterFilterElement pElement in fElements)
                 {
                     if (EvaluateFilterVisibility(pElement))
@@ -103,10 +102,9 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                             result = VisibilityEvaluationResult.Invisible;
                             break;
                         }
-                        else
+                        else if (result == VisibilityEvaluationResult.Unknown)
                         {
                             result = EvaluateOverrides(IAView.Source.GetFilterOverrides(pElement.Id));
-                            break;
                         }
                     }
 
@@ -132,7 +130,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                 {
                     View cView = GetControllingView(BuiltInParameter.VIS_GRAPHICS_FILTERS);
                     List<ParameterFilterElement> fElements = new List<ParameterFilterElement>();
-                    fElements.AddRange(cView.GetFilters().Select(id => Document.GetElement(id) as ParameterFilterElement));
+                    fElements.AddRange(cView.GetFilters().Select(id => Document.GetElement(id) as ParameterFilterElement).Where(f => f != null));
                     // Every matching filter is re-enabled, not just the first one, so a second
                     // hiding filter does not remain active after the update.
                     using (t = new Autodesk.Revit.DB.Transaction(Document))
@@ -143,9 +141,9 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                             if (EvaluateFilterVisibility(pElement))
                             {
                                 cView.SetFilterVisibility(pElement.Id, true);
-                                OverrideGraphicSettings fOGS = IAView.Source.GetFilterOverrides(pElement.Id);
-                                // Overrides are taken from the view, passed through
-                                // EnableFilterSurface_Cut_Overrides, and written to the
+                                OverrideGraphicSettings fOGS = cView.GetFilterOverrides(pElement.Id);
+                                // Overrides are taken from the controlling view, passed through
+                                // EnableFilterSurface_Cut_Overrides, and written back to the
                                 // controlling view.
                                 cView.SetFilterOverrides(pElement.Id, EnableFilterSurface_Cut_Overrides(fOGS));
                             }
