@@ -199,7 +199,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                 (view.CanCategoryBeHidden(category.Id) && view.GetCategoryHidden(category.Id)) || //for a few categories, CanCategoryBeHidden returns false... and we will consider that category NOT hidden!
                 category.CategoryType == CategoryType.Model && view.AreModelCategoriesHidden ||
                 category.CategoryType == CategoryType.Annotation && view.AreAnnotationCategoriesHidden ||
-                category.CategoryType == CategoryType.AnalyticalModel && view.AreAnnotationCategoriesHidden || //unclear behaviour - it has no separate category in the UI.
+                category.CategoryType == CategoryType.AnalyticalModel && view.AreAnalyticalModelCategoriesHidden || //unclear behaviour - it has no separate category in the UI.
                 forImportInstance && view.AreImportCategoriesHidden;
             }
             catch
