@@ -249,7 +249,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                     // Both calls run only after the user answers Yes; No returns false with
                     // pActions left null.
                     CloseNetworkNeighborViews();
-                    ClickThisPostableCommand(PostableCommand.DeleteValuesFromSchedule);
+                    ClickThisPostableCommand(PostableCommand.UncutGeometry);
 
                     return true;
                 }
