@@ -279,9 +279,9 @@ namespace TELBEZO.RET.LengthCalculator
         throw new Exception(Resources.Msg_ErrorActiveUIDocumentNotFound);
       }
 
-      // Throws for a family document when IgnoreProfileCheck is set, and for a non-family document
+      // Throws for a non-family document when IgnoreProfileCheck is set, and for a non-family document
       // when bRegistryChecked is set; with the initial values only the first check can fire.
-      if (g_commandData.Application.ActiveUIDocument.Document.IsFamilyDocument && Common.IgnoreProfileCheck)
+      if (g_commandData.Application.ActiveUIDocument.Document.IsFamilyDocument == false && Common.IgnoreProfileCheck)
       {
         throw new Exception(Resources.ExceptionMsg_ApplicationDocNotFoundMustBeFamilyDoc);
       }
