@@ -619,9 +619,14 @@ namespace TELBEZO.RET.ModelCompare
                         DefaultButton = Autodesk.Revit.UI.TaskDialogResult.No,
                         MainIcon = Autodesk.Revit.UI.TaskDialogIcon.TaskDialogIconWarning
                     };
-                    if (questionDialog.Show() == Autodesk.Revit.UI.TaskDialogResult.No)
+                    Autodesk.Revit.UI.TaskDialogResult saveAnswer = questionDialog.Show();
+                    if (saveAnswer == Autodesk.Revit.UI.TaskDialogResult.No)
                     {
                         throw new Exception("You must save the model document before continuing...");
+                    }
+                    if (saveAnswer == Autodesk.Revit.UI.TaskDialogResult.Yes)
+                    {
+                        GetExternalCommandData_STATIC().Application.ActiveUIDocument.Document.Save();
                     }
                 }
             }
