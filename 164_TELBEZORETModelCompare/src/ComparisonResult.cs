@@ -58,10 +58,10 @@ namespace TELBEZO.RET.ModelCompare
 				{
 					// Each line reads "level|fields"; only one digit is read as the level, so
 					// depth must stay 0-9, and field text starts at index 2 of that format.
-					int level = Convert.ToInt32(line.Substring(1, 1));
-					// Substring(3) starts one character past the '|' written by AddLine, so the
-					// first character of the title is dropped on load.
-					ComparisonNode currentNode = new ComparisonNode(line.Substring(3), '\a');
+					int level = Convert.ToInt32(line.Substring(0, 1));
+					// Substring(2) starts just past the '|' written by AddLine, so the
+					// fields are read whole on load.
+					ComparisonNode currentNode = new ComparisonNode(line.Substring(2), '\a');
 					allNodes[level] = currentNode;
 					if (level == 0)
 					{
