@@ -316,20 +316,26 @@ namespace TELBEZO.RET.ModelCompare
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void SaveSpreadsheet(string fileName)
         {
-            // The workbook set is locked for the save. The lock is not released if SaveAs throws.
+            // The workbook set is locked for the save. The lock is released even if SaveAs throws.
             spreadsheetView.ActiveWorkbookSet.GetLock();
-            // An extension matching the literal is saved in the Excel8 binary format. Every other
-            // extension, including none, is saved as an Open XML workbook. The comparison ignores
-            // case.
-            if (Path.GetExtension(fileName).ToLower().Equals(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(34230)))
+            try
             {
-                spreadsheetView.ActiveWorkbook.SaveAs(fileName, SpreadsheetGear.FileFormat.Excel8);
+                // An extension matching the literal is saved in the Excel8 binary format. Every other
+                // extension, including none, is saved as an Open XML workbook. The comparison ignores
+                // case.
+                if (Path.GetExtension(fileName).ToLower().Equals(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(34230)))
+                {
+                    spreadsheetView.ActiveWorkbook.SaveAs(fileName, SpreadsheetGear.FileFormat.Excel8);
+                }
+                else
+                {
+                    spreadsheetView.ActiveWorkbook.SaveAs(fileName, SpreadsheetGear.FileFormat.OpenXMLWorkbook);
+                }
             }
-            else
+            finally
             {
-                spreadsheetView.ActiveWorkbook.SaveAs(fileName, SpreadsheetGear.FileFormat.OpenXMLWorkbook);
+                spreadsheetView.ActiveWorkbookSet.ReleaseLock();
             }
-            spreadsheetView.ActiveWorkbookSet.ReleaseLock();
         }
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void RefreshGrids()
