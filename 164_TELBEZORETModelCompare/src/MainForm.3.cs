@@ -411,7 +411,7 @@ namespace TELBEZO.RET.ModelCompare
 								ComparisonNode foundNode = null;
 								foreach (ComparisonNode cn in ModelComparison.ElementComparisonNodes[1].Nodes.Union(ModelComparison.ElementComparisonNodes[2].Nodes))
 								{
-									foundNode = cn.Nodes.FirstOrDefault(cnchild => cnchild.BuiltInCategoryId.Equals(removedElementId.IntegerValue));
+									foundNode = cn.Nodes.FirstOrDefault(cnchild => cnchild.Id.Equals(removedElementId.IntegerValue));
 									if (foundNode != null)
 									{
 										break;
