@@ -65,18 +65,19 @@ namespace TELBEZO.RET.ModelCompare
                 ) == false)
                     return;
 
-            // Single() throws unless each snapshot holds exactly one ProjectFileSnapshot row. An
-            // old snapshot newer than the new one is allowed through only if the user answers Yes.
-            // The snapshots are not swapped here.
+            // Single() throws unless each snapshot holds exactly one ProjectFileSnapshot row. When
+            // the old snapshot is newer than the new one, the user is asked whether to swap them.
+            // Answering Yes swaps them, and otherwise the comparison goes on unswapped.
             if (oldSnapshot.ProjectFileSnapshot.Single().SnapshotTime > newSnapshot.ProjectFileSnapshot.Single().SnapshotTime)
             {
                 TaskDialog td = new TaskDialog("Switch snapshots?");
                 td.MainInstruction = "The old snapshot is newer than the new snapshot, do you want to switch the two snapshot files?";
                 td.CommonButtons = TaskDialogCommonButtons.No | TaskDialogCommonButtons.Yes;
-                if (td.Show() == TaskDialogResult.No)
+                if (td.Show() == TaskDialogResult.Yes)
                 {
-                    UpdateProgressBar(100, "Comparison Aborted", false);
-                    return;
+                    DashboardDS swapSnapshot = oldSnapshot;
+                    oldSnapshot = newSnapshot;
+                    newSnapshot = swapSnapshot;
                 }
             }
 
