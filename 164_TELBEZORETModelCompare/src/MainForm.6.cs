@@ -339,9 +339,15 @@ namespace TELBEZO.RET.ModelCompare
                 // The workbook set is locked while the current workbooks are closed and the
                 // imported sheet is opened, and released afterwards.
                 cmbFiles.GetLock();
-                cmbFiles.ActiveWorkbookSet.Workbooks.Close();
-                cmbFiles.ActiveWorkbookSet.Workbooks.Open(sheetFile);
-                cmbFiles.ReleaseLock();
+                try
+                {
+                  cmbFiles.ActiveWorkbookSet.Workbooks.Close();
+                  cmbFiles.ActiveWorkbookSet.Workbooks.Open(sheetFile);
+                }
+                finally
+                {
+                  cmbFiles.ReleaseLock();
+                }
               }
 
               //Create Comparison Model Tree.
