@@ -298,6 +298,7 @@ namespace TELBEZO.RET.ModelCompare
             // category a gap, the category title and one more gap before its rows. Every model
             // takes one row, plus one row for each child node and one for each grandchild,
             // indented by level 0, 1 or 2.
+            var outOfCells = false;
             foreach (var node in remappedNodes)
             {
                 cellIndex += 2;
@@ -311,6 +312,12 @@ namespace TELBEZO.RET.ModelCompare
                     subCellIndex = 0;
                     foreach (var model in category.Nodes)
                     {
+                        var rowsNeeded = 1 + model.Nodes.Count + model.Nodes.Sum(h => h.Nodes.Count);
+                        if (cellIndex + subCellIndex + rowsNeeded > 1048576)
+                        {
+                            outOfCells = true;
+                            break;
+                        }
                         DrawComparisonDiffsItemToWorksheetNoIdentifier(ws, cellIndex + subCellIndex++, 0, model.Identifier, model.LeftValue, model.ComparisonResult, model.RightValue, 10, true, (Color)System.Drawing.Color.LightGray);
                         foreach (var href in model.Nodes)
                         {
@@ -349,7 +356,7 @@ namespace TELBEZO.RET.ModelCompare
                     MergeAndColorCellRanges(ws, cellIndex, 4, cellIndex + subCellIndex - 1, 8, true, true, true, (Color)System.Drawing.Color.Gray);
                     MergeAndColorCellRanges(ws, cellIndex, 1, cellIndex + subCellIndex - 1, 3, true, true, false, (Color)System.Drawing.Color.Gray);
                     cellIndex += subCellIndex;
-                    if (cellIndex > 1048576)
+                    if (cellIndex > 1048576 || outOfCells)
                     {
                         break;
                     }
@@ -357,7 +364,7 @@ namespace TELBEZO.RET.ModelCompare
                 // This is reached only after the inner loops stopped at the row limit. A warning
                 // is shown once, and the node loop is then left, so the rest of the report is not
                 // written. Formatting and the 100% progress report still run afterwards.
-                if (cellIndex > 1048576)
+                if (cellIndex > 1048576 || outOfCells)
                 {
                     var taskDialog = new TaskDialog(StringTable.ModelCompare_BUCCJFBECMEJGKINHJLPAAIDGLNGOFOCLMIE_Out_Of_Cells)
                     {
