@@ -285,9 +285,9 @@ defaultWorkset = dataSet.ProjectWorkset.AddProjectWorksetRow(0, snapshot, "Defau
 foreach (DashboardDS.ProjectFamilyInstanceRow instance in dataSet.ProjectFamilyInstance.GetValidRows(snapshot)) {
 instance.ProjectWorksetRowParent = defaultWorkset;
 }
-// Any workset not named "DefaultWorkset" is removed, including such rows from other snapshots,
-// since this query does not filter by snapshot.
-var rows = dataSet.ProjectWorkset.Where(x => x.Name != "DefaultWorkset").ToArray();
+// Every other workset of this snapshot is removed; the default row and other snapshots' worksets
+// are kept.
+var rows = dataSet.ProjectWorkset.Where(x => x != defaultWorkset && x.ProjectFileSnapshotID == snapshot.ID).ToArray();
 RemoveRows(rows);
 }
 		}
