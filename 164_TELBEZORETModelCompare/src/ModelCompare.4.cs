@@ -252,7 +252,7 @@ namespace TELBEZO.RET.ModelCompare
          returnVal.Add(CreateComparisonNode("System Sheets", string.Empty,
                                             projectFamilyInstances));
          modelCategories = new List<BuiltInCategory>();
-         modelCategories.Add(BuiltInCategory.OST_Sheets);
+         modelCategories.Add(BuiltInCategory.OST_Levels);
          returnVal.Add(CreateComparisonNode(srcSnapshot, srcSnapshot.ProjectFamilyInstance, "Levels", string.Empty,
                                             modelCategories, false));
          returnVal.Add(CreateComparisonNode("Revit Groups", string.Empty,
