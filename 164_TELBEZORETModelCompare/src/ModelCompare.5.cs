@@ -82,7 +82,14 @@ namespace TELBEZO.RET.ModelCompare
                         // row's version.
                         if (optionalAspects.Contains(builtInCategory)) 
                             Parallel.ForEach((DashboardDS.ProjectFamilyInstanceRow[]) differences.ProjectFamilyInstance.Select(differences.ProjectFamilyInstance.ProjectFamilyTypeElementIDColumn.ColumnName + " = " + ((DataRow) familyTypeRow)[differences.ProjectFamilyType.ElementIDColumn, familyTypeVersion].ToString(), string.Empty, rowStates), INFLCLGDKHCDNPAJFEOBCIJJNAIICDIJNAKB, familyInstanceRow 
-                                => elementsParentComparisonNode.Nodes.Add(HBJIHCABNKFFKAAGKBEBJJDOEFBHNIBBKBLB(differences.ProjectFamilyInstance, familyInstanceRow)));
+                                =>
+                                {
+                                    ComparisonNode instanceNode = HBJIHCABNKFFKAAGKBEBJJDOEFBHNIBBKBLB(differences.ProjectFamilyInstance, familyInstanceRow);
+                                    lock (elementsParentComparisonNode)
+                                    {
+                                        elementsParentComparisonNode.Nodes.Add(instanceNode);
+                                    }
+                                });
                     }
                 }
             }
@@ -155,7 +162,9 @@ namespace TELBEZO.RET.ModelCompare
                             output = differences.GroupIDName.Single(row => Equals(row.ElementID, id)).Name;
                             // The marker goes in front of the first space of the name. For
                             // example, "Group 1" becomes "Group ⟨Document Element Data⟩ 1".
-                            output = output.Insert(output.IndexOf(' '), " ⟨Document Element Data⟩");
+                            // A name with no space gets the marker at its end.
+                            int spaceIndex = output.IndexOf(' ');
+                            output = output.Insert(spaceIndex < 0 ? output.Length : spaceIndex, " ⟨Document Element Data⟩");
                         }
                         else
                         {
