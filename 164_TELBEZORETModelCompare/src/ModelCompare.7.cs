@@ -96,7 +96,7 @@ namespace TELBEZO.RET.ModelCompare
                 {
                     // Original is used here and not GetRowVersion because every row this Select
                     // returns is in the Deleted state.
-                    string sOldValue = (string)pfivr[dashboard.ProjectFamilyInstanceParameterValue.ValueAsStringColumn, System.Data.DataRowVersion.Original];
+                    string sOldValue = Convert.ToString(pfivr[dashboard.ProjectFamilyInstanceParameterValue.ValueAsStringColumn, System.Data.DataRowVersion.Original]);
                     int ifdPID = (int)pfivr[dashboard.ProjectFamilyInstanceParameterValue.ProjectFamilyParameterDefinitionElementIDColumn, System.Data.DataRowVersion.Original];
 
                     // Bounding-box extents are taken from the same parameter rows while they are
@@ -127,7 +127,7 @@ namespace TELBEZO.RET.ModelCompare
                 // of its parameter values are shown as added.
                 foreach (DashboardDS.ProjectFamilyInstanceParameterValueRow pfivr in (DashboardDS.ProjectFamilyInstanceParameterValueRow[])(dashboard.ProjectFamilyInstanceParameterValue.Select(dashboard.ProjectFamilyInstanceParameterValue.ProjectFamilyInstanceElementIDColumn.ColumnName + " = " + cnNode.Identifier, string.Empty, System.Data.DataViewRowState.CurrentRows)))
                 {
-                    string sNewValue = pfivr.ValueAsString;
+                    string sNewValue = Convert.ToString(pfivr[dashboard.ProjectFamilyInstanceParameterValue.ValueAsStringColumn]);
                     int ifdPID = pfivr.ProjectFamilyParameterDefinitionElementID;
 
                     ReadBoundingBoxValue(dashboard, cnNode, pfivr, System.Data.DataRowVersion.Current);
@@ -164,7 +164,7 @@ namespace TELBEZO.RET.ModelCompare
                     ComparisonNode cnTemp;
 
                     string ifdPID = pfivr[dashboard.ProjectFamilyInstanceParameterValue.ProjectFamilyParameterDefinitionElementIDColumn, drwCp].ToString();
-                    string sOValue = (string)pfivr[dashboard.ProjectFamilyInstanceParameterValue.ValueAsStringColumn, drwCp];
+                    string sOValue = Convert.ToString(pfivr[dashboard.ProjectFamilyInstanceParameterValue.ValueAsStringColumn, drwCp]);
 
                     // Added and deleted rows have only one side, so the empty value goes on the
                     // other side. Only Unchanged or Modified rows reach the typed comparison
@@ -204,7 +204,7 @@ namespace TELBEZO.RET.ModelCompare
                     ComparisonNode cnTemp;
 
                     string ifdPID = pfipvr[dashboard.ProjectFamilyInstancePhaseParameterValue.ProjectFamilyParameterDefinitionElementIDColumn, drwCp].ToString();
-                    string sOValue = (string)pfipvr[dashboard.ProjectFamilyInstancePhaseParameterValue.ValueAsStringColumn, drwCp];
+                    string sOValue = Convert.ToString(pfipvr[dashboard.ProjectFamilyInstancePhaseParameterValue.ValueAsStringColumn, drwCp]);
 
                     if (pfipvr.RowState == System.Data.DataRowState.Deleted)
                     {
