@@ -272,7 +272,7 @@ namespace TELBEZO.RET.ModelCompare
             this.cmdTextFileExpandAll.Size = new System.Drawing.Size(83, 23);
             this.cmdTextFileExpandAll.TabIndex = 2;
             this.cmdTextFileExpandAll.Tag = "Parameters";
-            this.cmdTextFileExpandAll.Text = "Expand All";
+            this.cmdTextFileExpandAll.Text = "Uncheck All";
             this.cmdTextFileExpandAll.UseVisualStyleBackColor = true;
             this.cmdTextFileExpandAll.Click += new System.EventHandler(this.UncheckAllModelCategoryNodes_Click);
             // 
@@ -284,7 +284,7 @@ namespace TELBEZO.RET.ModelCompare
             this.cmdTextFileCollapseAll.Size = new System.Drawing.Size(83, 23);
             this.cmdTextFileCollapseAll.TabIndex = 2;
             this.cmdTextFileCollapseAll.Tag = "Parameters";
-            this.cmdTextFileCollapseAll.Text = "Collapse All";
+            this.cmdTextFileCollapseAll.Text = "Check All";
             this.cmdTextFileCollapseAll.UseVisualStyleBackColor = true;
             this.cmdTextFileCollapseAll.Click += new System.EventHandler(this.CheckAllModelCategoryNodes_Click);
             // 
@@ -324,7 +324,7 @@ namespace TELBEZO.RET.ModelCompare
             this.cmdTextFileCategorySelectAll.Size = new System.Drawing.Size(83, 23);
             this.cmdTextFileCategorySelectAll.TabIndex = 2;
             this.cmdTextFileCategorySelectAll.Tag = "Parameters";
-            this.cmdTextFileCategorySelectAll.Text = "Expand All";
+            this.cmdTextFileCategorySelectAll.Text = "Uncheck All";
             this.cmdTextFileCategorySelectAll.UseVisualStyleBackColor = true;
             this.cmdTextFileCategorySelectAll.Click += new System.EventHandler(this.UncheckAllAnnotationCategoryNodes_Click);
             // 
@@ -336,7 +336,7 @@ namespace TELBEZO.RET.ModelCompare
             this.cmdTextFileCategorySelectNone.Size = new System.Drawing.Size(83, 23);
             this.cmdTextFileCategorySelectNone.TabIndex = 2;
             this.cmdTextFileCategorySelectNone.Tag = "Parameters";
-            this.cmdTextFileCategorySelectNone.Text = "Collapse All";
+            this.cmdTextFileCategorySelectNone.Text = "Check All";
             this.cmdTextFileCategorySelectNone.UseVisualStyleBackColor = true;
             this.cmdTextFileCategorySelectNone.Click += new System.EventHandler(this.CheckAllAnnotationCategoryNodes_Click);
             // 
@@ -376,7 +376,7 @@ namespace TELBEZO.RET.ModelCompare
             this.cmdTextFileParameterSelectAll2.Size = new System.Drawing.Size(83, 23);
             this.cmdTextFileParameterSelectAll2.TabIndex = 2;
             this.cmdTextFileParameterSelectAll2.Tag = "Parameters";
-            this.cmdTextFileParameterSelectAll2.Text = "Expand All";
+            this.cmdTextFileParameterSelectAll2.Text = "Uncheck All";
             this.cmdTextFileParameterSelectAll2.UseVisualStyleBackColor = true;
             this.cmdTextFileParameterSelectAll2.Click += new System.EventHandler(this.UncheckAllCategoryNodes_Click);
             // 
@@ -388,7 +388,7 @@ namespace TELBEZO.RET.ModelCompare
             this.cmdTextFileParameterSelectNone2.Size = new System.Drawing.Size(83, 23);
             this.cmdTextFileParameterSelectNone2.TabIndex = 2;
             this.cmdTextFileParameterSelectNone2.Tag = "Parameters";
-            this.cmdTextFileParameterSelectNone2.Text = "Collapse All";
+            this.cmdTextFileParameterSelectNone2.Text = "Check All";
             this.cmdTextFileParameterSelectNone2.UseVisualStyleBackColor = true;
             this.cmdTextFileParameterSelectNone2.Click += new System.EventHandler(this.CheckAllCategoryNodes_Click);
             // 
@@ -479,7 +479,7 @@ namespace TELBEZO.RET.ModelCompare
             this.cmdParametersExpandAll.Size = new System.Drawing.Size(83, 23);
             this.cmdParametersExpandAll.TabIndex = 2;
             this.cmdParametersExpandAll.Tag = "Parameters";
-            this.cmdParametersExpandAll.Text = "Expand All";
+            this.cmdParametersExpandAll.Text = "Uncheck All";
             this.cmdParametersExpandAll.UseVisualStyleBackColor = true;
             this.cmdParametersExpandAll.Click += new System.EventHandler(this.UncheckAllParameterGroupNodes_Click);
             // 
@@ -491,7 +491,7 @@ namespace TELBEZO.RET.ModelCompare
             this.cmdParametersCollapseAll.Size = new System.Drawing.Size(83, 23);
             this.cmdParametersCollapseAll.TabIndex = 2;
             this.cmdParametersCollapseAll.Tag = "Parameters";
-            this.cmdParametersCollapseAll.Text = "Collapse All";
+            this.cmdParametersCollapseAll.Text = "Check All";
             this.cmdParametersCollapseAll.UseVisualStyleBackColor = true;
             this.cmdParametersCollapseAll.Click += new System.EventHandler(this.CheckAllParameterGroupNodes_Click);
             // 
@@ -515,7 +515,7 @@ namespace TELBEZO.RET.ModelCompare
             this.lblViewErrors.Name = "lblViewErrors";
             this.lblViewErrors.Size = new System.Drawing.Size(83, 23);
             this.lblViewErrors.TabIndex = 2;
-            this.lblViewErrors.Text = "View Errors";
+            this.lblViewErrors.Text = "Save...";
             this.lblViewErrors.UseVisualStyleBackColor = true;
             this.lblViewErrors.Click += new System.EventHandler(this.SaveTextFile_Click);
             // 
