@@ -95,9 +95,9 @@ namespace TELBEZO.RET.ModelCompare
 		#region "Construction and Destruction"
 
 		/// <summary>
-		/// Loads every control from the stored settings. The whole load is in a try with an empty
-		/// catch, so a failure part-way leaves the remaining controls at their designer defaults
-		/// and the dialog still opens.
+		/// Loads every control from the stored settings. A failure part-way disables OK, so the
+		/// designer defaults left in the remaining controls cannot overwrite the stored settings;
+		/// the dialog still opens and Cancel closes it.
 		/// </summary>
 		internal frmOptions()
 		{
@@ -250,6 +250,7 @@ namespace TELBEZO.RET.ModelCompare
 				oExcludedColumns.Add(oDS.Category.FindByID(-2000240));
 				this.m_ctlDefaultExportFilters.Initialize(Common.GetApplication(), oFilters, oDocument, false, oIncludes, oExcludedColumns);
 			} catch {
+				this.m_btnOK.Enabled = false;
 			}
 		}
 
