@@ -201,7 +201,7 @@ namespace TELBEZO.RET.ModelCompare
                 dlg.OverwritePrompt = true;
                 dlg.AddExtension = true;
 
-                if (revitDocument != null)
+                if (revitDocument != null && !string.IsNullOrEmpty(revitDocument.PathName))
                     dlg.InitialDirectory = Path.GetDirectoryName(revitDocument.PathName);
 
                 // The default file name is built from the current year, month and day, with the
