@@ -791,10 +791,11 @@ namespace TELBEZO.RET.ParameterJammer
                                                                sp.IsAvailableForReplacement() && (
                                                                string.Equals(sp.ReplacementFamilyParameterName, _supplementaryFamilyParameterNameClean) ||
                                                                string.Equals(sp.ReplacementFamilyParameterName, _supplementaryFamilyParameterNameConflictCheck))).ToList();
-            // An empty replacement name counts as neither a sentinel nor the conflict marker, so
-            // it is still passed on when the mapping is available for replacement.
+            // An empty replacement name means "no selection", so such a mapping is not passed on
+            // even when it is available for replacement.
             paramsProcessed = i.SharedParamaterMappings.Where(sp =>
                                                               sp.IsAvailableForReplacement() &&
+                                                              !string.IsNullOrEmpty(sp.ReplacementFamilyParameterName) &&
                                                               !string.Equals(sp.ReplacementFamilyParameterName, _supplementaryFamilyParameterNameClean) &&
                                                               !string.Equals(sp.ReplacementFamilyParameterName, _supplementaryFamilyParameterNameConflictCheck) &&
                                                               !string.Equals(sp.ReplacementFamilyParameterName, Strings.ReadRevitFamily_SharedParameterNameInConflict)).ToList();
