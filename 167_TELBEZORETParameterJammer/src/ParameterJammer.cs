@@ -499,9 +499,9 @@ namespace TELBEZO.RET.ParameterJammer
                             var familyManagerParam = family.FamilyManager.get_Parameter(fp.Name);
                             var uniqueName = UniqueNameForListTemp(string.Format("{0}_", fp.Name), familyParamsDS);
 
-                            // ReplaceParameter keeps the parameter's group and its shared flag and
+                            // ReplaceParameter keeps the parameter's group and its instance flag and
                             // changes only the name.
-                            family.FamilyManager.ReplaceParameter(familyManagerParam, uniqueName, fp.PropertiesGroup, fp.IsShared);
+                            family.FamilyManager.ReplaceParameter(familyManagerParam, uniqueName, fp.PropertiesGroup, fp.IsInstance);
 
                             AddLogTempMsg(eventLoggingDSFun, SeverityLevel.Detail, string.Format(familyName + " parameter {0} changed to temporary unique name {1}.", fp.Name, uniqueName), fileName);
                         }
@@ -602,12 +602,13 @@ namespace TELBEZO.RET.ParameterJammer
 
             // A mapping goes to remove-and-reapply only if its replacement name is
             // sharedFamilyParamName1 or newFamilyParamName. It goes to change-only if its
-            // replacement name is anything other than those two and sharedFamilyParamName2.
+            // replacement name is anything other than those two and sharedFamilyParamName2;
+            // an empty name means no selection and goes to neither list.
             // Mappings set to sharedFamilyParamName2, including the built-in name matches flagged
             // in ValidateFamily, fall into neither list, so the reload leaves them alone. Both
             // filters also require DoSpecTypeIdAndGuidExistInFamily.
             removeAndReapplySharedParameters = revitFamilyObject.SharedParamaterMappings.Where(sharedParam => sharedParam.DoSpecTypeIdAndGuidExistInFamily() && (string.Equals(sharedParam.ReplacementFamilyParameterName, sharedFamilyParamName1) || string.Equals(sharedParam.ReplacementFamilyParameterName, newFamilyParamName))).ToList();
-            changeOnlySharedParameters = revitFamilyObject.SharedParamaterMappings.Where(sharedParam => sharedParam.DoSpecTypeIdAndGuidExistInFamily() && !string.Equals(sharedParam.ReplacementFamilyParameterName, sharedFamilyParamName1) && !string.Equals(sharedParam.ReplacementFamilyParameterName, newFamilyParamName) && !string.Equals(sharedParam.ReplacementFamilyParameterName, sharedFamilyParamName2)).ToList();
+            changeOnlySharedParameters = revitFamilyObject.SharedParamaterMappings.Where(sharedParam => sharedParam.DoSpecTypeIdAndGuidExistInFamily() && !string.IsNullOrEmpty(sharedParam.ReplacementFamilyParameterName) && !string.Equals(sharedParam.ReplacementFamilyParameterName, sharedFamilyParamName1) && !string.Equals(sharedParam.ReplacementFamilyParameterName, newFamilyParamName) && !string.Equals(sharedParam.ReplacementFamilyParameterName, sharedFamilyParamName2)).ToList();
 
             // shared parameters from family which are diverged and need to be removed and reapplied from shared parameter file
             foreach (SharedParameterMapping sp in changeOnlySharedParameters)
