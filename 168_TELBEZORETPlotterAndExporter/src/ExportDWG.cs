@@ -354,9 +354,9 @@ namespace TELBEZO.RET.PlotterAndExporter {
                         } else {
                             projectViewRow = rObject.WorkingViewCalledBy(exportDWGViewRow.Name, t);
 
-                            logText = string.Format("Added '{0}' view named '{1}' to be exported.", viewTypeRow.DisplayName, exportDWGViewRow.Name);
+                            logText = string.Format("Added '{0}' view named '{1}' to be exported.", viewTypeRow != null ? viewTypeRow.DisplayName : "None Mapped", exportDWGViewRow.Name);
 
-                            viewName = string.Format("The Revit project does not contain a '{0}' view named '{1}'.", viewTypeRow.DisplayName, exportDWGViewRow.Name);
+                            viewName = string.Format("The Revit project does not contain a '{0}' view named '{1}'.", viewTypeRow != null ? viewTypeRow.DisplayName : "None Mapped", exportDWGViewRow.Name);
                         }
 
                         // A missing named view is only a warning, so the other entries are still
