@@ -492,10 +492,10 @@ namespace TELBEZO.RET.PlotterAndExporter
                   else
                      {
                      _ProjectViewRow = pOpenDocumentFunctions.WorkingViewCalledBy(_ExportIFCViewRow.Name, _ViewType);
-                     // _ViewTypeRow is read here without a null test, unlike in ExportIFC2, so the
-                     // row's view type must exist in the dashboard cache.
-                     _wildcardResultText = String.Format(Resources.IFCExportGettingViewForFilterViewNoWildcard, _ViewTypeRow.DisplayName, _ExportIFCViewRow.Name);
-                     _wildcardResultTextDetail = String.Format(Resources.IFCExportVerboseGettingViewForFilterViewNoWildcard, _ViewTypeRow.DisplayName, _ExportIFCViewRow.Name);
+                     // A view type missing from the dashboard cache shows as Unknown, as in
+                     // ExportIFC2.
+                     _wildcardResultText = String.Format(Resources.IFCExportGettingViewForFilterViewNoWildcard, _ViewTypeRow != null ? _ViewTypeRow.DisplayName : Resources.Unknown, _ExportIFCViewRow.Name);
+                     _wildcardResultTextDetail = String.Format(Resources.IFCExportVerboseGettingViewForFilterViewNoWildcard, _ViewTypeRow != null ? _ViewTypeRow.DisplayName : Resources.Unknown, _ExportIFCViewRow.Name);
                      }
 
                   // A named view that is missing from the document gives a warning, and processing
@@ -890,9 +890,8 @@ namespace TELBEZO.RET.PlotterAndExporter
          //validate the file naming parameters - view level settings
          Boolean _combinedUseFileName = false;
 
-         // The mode is decided by whether any view row exists at all, including rows not marked
-         // for export. ExportIFC2 decides by included, non-deleted rows, so the two can disagree.
-         if (pExportIFCSettingRow.GetExportIFCViewRows().Length == 0)
+         // The mode is decided by included, non-deleted view rows, the same test ExportIFC2 uses.
+         if (pExportIFCSettingRow.GetExportIFCViewRows().Count(r => r.RowState != DataRowState.Deleted && r.IncludeInExport) == 0)
             //if user has not chosen any specific views to export then use a combined file
             _combinedUseFileName = true;
 
@@ -1241,7 +1240,7 @@ namespace TELBEZO.RET.PlotterAndExporter
          {
          List<string> _returnValue = new List<string>();
 
-         for (int _level = 0; _level < 2; _level++)
+         for (int _level = 0; _level <= 2; _level++)
             {
             _returnValue.Add(GetExportSpaceBoundaryLevelAsString(_level));
             }
@@ -1259,7 +1258,7 @@ namespace TELBEZO.RET.PlotterAndExporter
          {
          // Text that matches no level maps to 0, which displays as None.
          int _returnValue = 0;
-         for (int _level = 0; _level < 2; _level++)
+         for (int _level = 0; _level <= 2; _level++)
             {
             if (ExportIFC.GetExportSpaceBoundaryLevelAsString(_level) == pExportSpaceBoundaryLevel)
                {
