@@ -191,7 +191,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         // Without hyperlinks, the combined file is built page by page with
                         // PdfSharp from separate prints. With hyperlinks, Revit prints everything
                         // as one combined file (see the branch at the PrintManager setup).
-                        if (exportPDFSettingRow.ExportToSingleFileKeepsHyperlinks == false)
+                        if (exportPDFSettingRow.ExportToSingleFileKeepsHyperlinks == false && !exportDocument.diagnosticsMode)
                         {
                             try
                             {
@@ -1075,8 +1075,8 @@ namespace TELBEZO.RET.PlotterAndExporter
                     }
 
                     // File.Move throws if the target exists, so an earlier export with the same
-                    // name is removed first. If that removal fails, the new file is left in the
-                    // temp folder and is deleted with it at the end.
+                    // name is removed first. If that removal or the move fails, the new file is
+                    // deleted from the temp folder.
                     if (File.Exists(finalExportFilePath))
                     {
                         try
@@ -1087,6 +1087,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         {
                             pdfExportFileLoadErrorMsg = String.Format("An error occurred when deleting the previously exported PDF file '{0}'; exception: {1}.", finalExportFilePath, ex.Message);
                             eventLogger.AddEvent(SeverityLevel.Error, pdfExportFileLoadErrorMsg, processName);
+                            surplusFileList.Add(directWriteFilePath);
                             this.RecursivelyDeleteFileList(surplusFileList);
                             return;
                         }
@@ -1102,6 +1103,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     {
                         pdfExportFileLoadErrorMsg = String.Format("An error occurred when moving PDF file from the temporary save location {0} into the final target file path of {1}; exception: {2}", directWriteFilePath, finalExportFilePath, ex.Message);
                         eventLogger.AddEvent(SeverityLevel.Error, pdfExportFileLoadErrorMsg, processName);
+                        surplusFileList.Add(directWriteFilePath);
                         this.RecursivelyDeleteFileList(surplusFileList);
                         return;
                     }
@@ -1289,8 +1291,8 @@ namespace TELBEZO.RET.PlotterAndExporter
                         else
                         {
                             currProjectViewRow = revitDocumentFunctions.WorkingViewCalledBy(exportPDFViewRow.Name, viewType);
-                            errMsg0 = String.Format("Unable to locate {0} '{1}'; the view may have been renamed or deleted from the project.", currViewTypeRow.DisplayName, exportPDFViewRow.Name);
-                            outputMsg0 = String.Format("Including {0} '{1}' in the PDF export.", currViewTypeRow.DisplayName, exportPDFViewRow.Name);
+                            errMsg0 = String.Format("Unable to locate {0} '{1}'; the view may have been renamed or deleted from the project.", currViewTypeRow != null ? currViewTypeRow.DisplayName : "View/Sheet", exportPDFViewRow.Name);
+                            outputMsg0 = String.Format("Including {0} '{1}' in the PDF export.", currViewTypeRow != null ? currViewTypeRow.DisplayName : "View/Sheet", exportPDFViewRow.Name);
                         }
 
                         // An item already added by an earlier row is skipped without a log
