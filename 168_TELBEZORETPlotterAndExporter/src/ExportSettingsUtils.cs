@@ -161,10 +161,11 @@ namespace TELBEZO.RET.PlotterAndExporter
                     combinedAppendDateTime = new bool?(ifcSource.CombinedFileNameAppendDateTime);
                     break;
                 case ExportFormat.FBX:
-                    // The FBX source supplies view naming texts and combined parameters, but it
-                    // reads no view parameter list and no single-file flag. Those values stay null
+                    // The FBX source supplies view naming texts, view parameters and combined
+                    // parameters, but it reads no single-file flag. That value stays null
                     // when FBX is the source.
                     PlotterDS.ExportFBXSettingRow fbxSource = sourceConfig.GetSingleExportFBXSettingRow();
+                    viewParameters = fbxSource.GetExportFBXViewFileNamingParameters(true);
                     viewSeparator = fbxSource.ViewFileNameSeparator;
                     viewCustomText1 = fbxSource.ViewFileNameCustomText1;
                     viewCustomText2 = fbxSource.ViewFileNameCustomText2;
@@ -576,8 +577,8 @@ namespace TELBEZO.RET.PlotterAndExporter
                 case ExportFormat.FBX:
                     {
                         PlotterDS.ExportFBXSettingRow fbxTarget = targetConfig.GetSingleExportFBXSettingRow();
-                        // FBX as a target accepts view parameters and the single-file flag, which
-                        // only other formats can supply. It has no sheet group, so sheet settings
+                        // FBX as a target accepts view parameters and the single-file flag, the
+                        // latter of which only other formats can supply. It has no sheet group, so sheet settings
                         // from DWG, DXF, DGN, DWF, PDF or Printer are dropped.
                         if (viewParameters != null)
                         {
