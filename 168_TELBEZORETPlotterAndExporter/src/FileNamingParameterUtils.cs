@@ -57,15 +57,9 @@ namespace TELBEZO.RET.PlotterAndExporter
                 {
                     value = parameter.Value;
                 }
-                bool isAvailable = true;
-                // Project-information parameters are marked unavailable only when project
-                // information is missing. Every other parameter is always available.
-                if (!projectInformationAvailable && parameter.IsProjectInformationParameter)
-                {
-                    isAvailable = false;
-                }
-                // The last column is written as null.
-                dataSet.NamingParameter.AddNamingParameterRow(parameter.Name, value, parameter.IsCustomText1, parameter.IsCustomText2, isAvailable, parameter.SortOrder, null);
+                // The source-list flag is the inverse of IsProjectInformationParameter, as
+                // ToFileNamingParameter reads it back. The last column is written as null.
+                dataSet.NamingParameter.AddNamingParameterRow(parameter.Name, value, parameter.IsCustomText1, parameter.IsCustomText2, !parameter.IsProjectInformationParameter, parameter.SortOrder, null);
             }
             return dataSet;
         }
