@@ -26,6 +26,9 @@ namespace TELBEZO.RET.PlotterAndExporter
             // Main Form
             private MainForm mainForm = null;
 
+            // Format keys matched by the click handler.
+            private static readonly string[] formatKeys = { "DWG Print", "PDF Plot", "DWG Plot", "DXF Plot", "DGN Plot", "DWF/DWFX Plot", "Navisworks Plot", "IFC Plot", "FBX Plot", "Model Comparison Plot" };
+
             #endregion
 
             #region Constructor
@@ -54,9 +57,10 @@ namespace TELBEZO.RET.PlotterAndExporter
                 // changed.
                 if (parent is TreeNodeUIElement)
                 {
-                    // The button is added only to nodes whose text contains "DWF Plot". The click
-                    // handler below still checks for the other format keys.
-                    if (parent.SelectableItem.ToString().Contains("DWF Plot"))
+                    // The button is added only to nodes whose text contains one of the format
+                    // keys checked by the click handler below.
+                    string formatKey = formatKeys.FirstOrDefault(k => parent.SelectableItem.ToString().Contains(k));
+                    if (formatKey != null)
                     {
                         PreNodeAreaUIElement prenode = parent.ChildElements.OfType<PreNodeAreaUIElement>().FirstOrDefault();
                         NodeSelectableAreaUIElement selArea = parent.ChildElements.OfType<NodeSelectableAreaUIElement>().FirstOrDefault();
@@ -88,10 +92,10 @@ namespace TELBEZO.RET.PlotterAndExporter
                         int sizeHeight = (selArea.Rect.Left - 23);
 
                         string temp = parent.SelectableItem.ToString();
-                        // This keeps the text up to three characters past the start of the match.
-                        // For "Sheets DWF Plot", IndexOf gives 7, so the substring is "Sheets DWF"
+                        // This keeps the text up to the end of the format name in the match.
+                        // For "Sheets PDF Plot", IndexOf gives 7, so the substring is "Sheets PDF"
                         // (length 10). Its measured width places the button next to the label.
-                        int precautionInteger = temp.IndexOf("DWF Plot") + 3;
+                        int precautionInteger = temp.IndexOf(formatKey) + formatKey.LastIndexOf(' ');
                         temp = temp.Substring(0, precautionInteger);
                         SizeF textSize;
 
