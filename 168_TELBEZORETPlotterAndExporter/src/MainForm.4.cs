@@ -321,17 +321,17 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 search.WildcardFilterByRevisionSequences = wildcardRevisionsFilter;
 
                                 // Topography exports always search 3D views, whatever view type
-                                // the row stored, and the stored description is not applied.
+                                // the row stored. The stored description is applied for every format.
                                 if (exportFormat == ExportFormat.eTOPOGRAPHYFILES)
                                 {
                                     //overrides the type for topo
                                     search.ViewType = (int)ViewType.ThreeD;
+                                    search.Description = descriptionCriterion;
                                 }
                                 else
                                 {
-                                    // For every other format the description criterion is copied.
-                                    // For topography, Description keeps whatever WildcardSearch
-                                    // starts with.
+                                    // For every other format the description criterion is copied
+                                    // as well.
                                     search.Description = descriptionCriterion;
                                 }
                                 newNode.Tag = search;
