@@ -217,9 +217,9 @@ namespace TELBEZO.RET.PlotterAndExporter
 
         /// <summary>
         /// Adds nodes dragged from another export group under the target group. Each Tag is read as
-        /// the row class that matches type. Here the type check, duplicate check and sheet-set
-        /// check only log. Every node whose key is not an integer is still cloned, inserted and
-        /// given a row.
+        /// the row class that matches type. Nodes failing the type, duplicate or sheet-set check
+        /// are logged and left out. Every other node whose key is not an integer is cloned,
+        /// inserted and given a row.
         /// </summary>
         private EventLoggingDS AddDraggedExportViewsToExportNode(List<UltraTreeNode> draggedNodes, UltraTreeNode targetNode, bool showErrors, TELBEZO.RET.PlotterAndExporterData.ExportFormat type)
         {
@@ -272,6 +272,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     {
                         if (!int.TryParse(draggedNode.Key, out _))
                         {
+                            var addView = true;
                             var nodeText = draggedNode.Key;
                             var indexSeparator = nodeText.IndexOf(ViewRowUtils.KeySeparator);
                             if (indexSeparator > 0)
@@ -351,6 +352,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                         viewTypeString = Resources.Sheet;
                                     errorOrWarningMessage = string.Format(errorFormat, viewTypeString, nodeText);
                                     logFunctions.AddEvent(SeverityLevel.Error, errorOrWarningMessage);
+                                    addView = false;
                                 }
 
                                 doSheets = false;
@@ -362,7 +364,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 doSheets = true;
                             }
 
-                            // Matches are logged as warnings, but the node is still added below.
+                            // Matches are logged as warnings, and the node is then left out.
                             if (viewRowForDraggingView != null || viewSheetSetForDraggingView != null)
                             {
                                 foreach (var childNode in targetNode.Nodes)
@@ -371,6 +373,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                     {
                                         var errorOrWarningMessage222 = string.Format("Unable to drag {0} '{1}' to {2}. Duplicates are not allowed.", viewTypeString, nodeText, viewTypeName);
                                         logFunctions.AddEvent(SeverityLevel.Warning, errorOrWarningMessage222);
+                                        addView = false;
                                     }
                                 }
                             }
@@ -379,7 +382,11 @@ namespace TELBEZO.RET.PlotterAndExporter
                             {
                                 var errorOrWarningMessage222 = string.Format(Resources.UnableToDragViewSheet2ToEport, viewTypeName);
                                 logFunctions.AddEvent(SeverityLevel.Error, errorOrWarningMessage222);
+                                addView = false;
                             }
+
+                            if (!addView)
+                                continue;
 
                             // The clone keeps the dragged node's own text, with no sheet-set
                             // prefix, even though nodeText was used for the duplicate check.
