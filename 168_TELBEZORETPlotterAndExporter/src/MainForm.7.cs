@@ -315,10 +315,10 @@ namespace TELBEZO.RET.PlotterAndExporter
 						if (!alreadyExists)
 						{
 							// The source format is taken from the view's parent node text, and the
-							// parent's Tag must be a Guid and the view's Tag a DataRow, or the
-							// casts throw.
+							// target format node's Tag must be a Guid and the view's Tag a DataRow,
+							// or the casts throw.
 							ExportFormat sourceFormat = FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(viewNode.Parent.Text);
-							parentId = (Guid)((SubObjectBase)viewNode.Parent).Tag;
+							parentId = (Guid)((SubObjectBase)formatNode).Tag;
 							sourceRow = (DataRow)((SubObjectBase)viewNode).Tag;
 							ViewRowUtils.GetViewRowData(sourceFormat, sourceRow, out viewName, out viewId, out viewTypeValue, out sortIndex, out firstOption, out secondOption, out thirdOption, out viewTypeFilter, out secondaryFilter, out searchFlag, out wildcardPattern, out patternOption, out criteriaText, out firstCriteriaOption, out secondCriteriaOption, out extraText);
 							try
