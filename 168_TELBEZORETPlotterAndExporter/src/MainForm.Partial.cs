@@ -671,7 +671,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // The node key is the integer value of the view type, which matches the form used for
             // the other type-keyed nodes.
-            m_legendsNode = new UltraTreeNode(((int)ViewType.Legend).ToString(), "Assemblies")
+            m_legendsNode = new UltraTreeNode(((int)ViewType.Legend).ToString(), "Legends")
                             {
                                 Tag = null
                             };
@@ -750,7 +750,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             m_filterViewsRootNode.Override.SelectionType = SelectType.Single;
             m_uxViewTypeFilterTree.Nodes.Add(m_filterViewsRootNode);
 
-            m_filterLegendsNode = new UltraTreeNode(((int)ViewType.Legend).ToString(), "Assemblies")
+            m_filterLegendsNode = new UltraTreeNode(((int)ViewType.Legend).ToString(), "Legends")
                                   {
                                       Tag = ViewType.Legend
                                   };
