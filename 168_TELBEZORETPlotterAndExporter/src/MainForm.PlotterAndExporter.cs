@@ -435,10 +435,14 @@ namespace TELBEZO.RET.PlotterAndExporter
                  }
             }
 
-            // When nothing was loaded, the tree is rebuilt from whatever row is current, which may
-            // be null.
+            // When nothing was loaded, the previous row and data set are dropped, a configuration
+            // of the product's defaults takes their place and the tree is rebuilt from it.
             if ( !settingsLoaded )
             {
+                KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI = null;
+                if ( LLCKGAHPOJKGLLLEIFFOIOPBEENDDAHHBJDO != null )
+                    LLCKGAHPOJKGLLLEIFFOIOPBEENDDAHHBJDO.ResetPlotterAndExportedDS();
+                processingInit();
                 PopulateTreeView( KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI );
             }
 
