@@ -74,9 +74,8 @@ namespace TELBEZO.RET.PlotterAndExporter
                 }
 
                 List<UltraTreeNode> lstSelectedNodeToBeRemoved = new List<UltraTreeNode>();
-                // Every entry the dialog still holds in Items is sent on, not only the checked
-                // ones.
-                foreach (var selectedItem in form2Send.lstbxItemsToBeChanged.Items)
+                // Only entries checked in the dialog are sent on.
+                foreach (var selectedItem in form2Send.lstbxItemsToBeChanged.CheckedItems)
                 {
                     // The list was filled only with strings that were also added as keys, so this
                     // cast and lookup succeed for entries added above.
@@ -338,7 +337,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
         /// <summary>
         /// This asks for confirmation first; only an explicit No cancels. It then creates print
-        /// sets from every node GetAllNodes returns, whether checked or not.
+        /// sets from the checked nodes of printSetTree.
         /// </summary>
         private void createCheckedPrintSetsToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -351,8 +350,8 @@ namespace TELBEZO.RET.PlotterAndExporter
                 if (diaResult == DialogResult.No)
                     return;
 
-                // All nodes are passed, so print sets are created for unchecked files as well.
-                List<UltraTreeNode> checkedFiles = UltraTreeUtils.GetAllNodes(this.printSetTree, true);
+                // Only checked nodes are passed, so print sets are created for checked files only.
+                List<UltraTreeNode> checkedFiles = UltraTreeUtils.GetCheckedNodes(this.printSetTree, true);
                 this.CreatePrintSetsForPDFFormat(checkedFiles);
             }
             catch (Exception ex)
