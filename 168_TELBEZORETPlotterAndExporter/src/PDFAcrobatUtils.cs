@@ -34,7 +34,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 // in a static field, so every instance writes under the same name.
                 RegKeyName = Process.GetCurrentProcess().MainModule.FileName;
             }
-            RegistryKey rkSub = Registry.CurrentUser.OpenSubKey(AcrobatRegKeyUser, true);
+            RegistryKey rkSub = Registry.CurrentUser.CreateSubKey(AcrobatRegKeyUser);
             string pathToAcrobatToUse = string.Empty;
             // Forces a trailing backslash, e.g. "C:\Acro" is stored as "C:\Acro\".
             if (!acrobatFilePath.ToUpperInvariant().EndsWith(@"\"))
@@ -44,8 +44,9 @@ namespace TELBEZO.RET.PlotterAndExporter
             pathToAcrobatToUse = acrobatFilePath;
             rkSub.SetValue(RegKeyName, pathToAcrobatToUse);
             // Remembered so that ResetAcrobatRegistryKeys can delete exactly what was written
-            // here.
-            UserPolicies.Add(pathToAcrobatToUse);
+            // here, once the caller has printed.
+            if (!UserPolicies.Contains(RegKeyName))
+                UserPolicies.Add(RegKeyName);
 
             try
             {
@@ -55,7 +56,6 @@ namespace TELBEZO.RET.PlotterAndExporter
             {
 
             }
-            ResetAcrobatRegistryKeys();
         }
 
         internal void ResetAcrobatRegistryKeys()
