@@ -69,7 +69,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     throw new Exception("Sub key does not exist");
                 }
                 string registrykeypath = string.Empty;
-                registrykeypath = RegKeyRootPath + RegKeyPrintToPDFSubKeyPath;
+                registrykeypath = RegKeyRootPath + @"\" + RegKeyPrintToPDFSubKeyPath;
                 RegistryKey rkSub = Registry.CurrentUser.OpenSubKey(registrykeypath, true);
                 if (rkSub != null)
                 {
