@@ -51,8 +51,8 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             var allRevs = coll.ToElements().ToList();
 
-            // Dictionary.Add throws if two revisions share the same number, for example when
-            // several are numbered '-' under one numbering scheme.
+            // When two revisions share the same number, for example when several are numbered
+            // '-' under one numbering scheme, the first one found is kept.
             var revNumDictionary = new Dictionary<int, ElementId>();
             int? revNum = null;
 
@@ -61,7 +61,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 // Revisions whose number is not an integer are left out and can never be matched.
                 RevisionUtils.GetRevisionNumber(rev as Revision, out revNum);
 
-                if (revNum != null)
+                if (revNum != null && !revNumDictionary.ContainsKey(revNum.Value))
                     revNumDictionary.Add(revNum.Value, rev.Id);
             }
 
@@ -105,9 +105,9 @@ namespace TELBEZO.RET.PlotterAndExporter
             coll.OfCategory(BuiltInCategory.OST_Revisions).WhereElementIsNotElementType();
 
             var revList = coll.ToElements().ToList();
-            // The first revision is the one whose number equals the revision count, not the lowest
-            // number; firstRev stays null if no revision has that number.
-            firstRevNum = revList.Count;
+            // The first revision is the one with the lowest number; firstRev stays null if no
+            // revision has an integer number.
+            firstRevNum = int.MaxValue;
             // A start of -1 makes any non-negative number beat it, so lastRev stays null only when
             // no revision qualifies.
             lastRevNum = -1;
@@ -130,10 +130,16 @@ namespace TELBEZO.RET.PlotterAndExporter
                         lastRev = rev.Id;
                     }
 
-                    if (revNum.Value == firstRevNum)
+                    if (revNum.Value < firstRevNum)
+                    {
+                        firstRevNum = revNum.Value;
                         firstRev = rev.Id;
+                    }
                 }
             }
+
+            if (firstRev == null)
+                firstRevNum = revList.Count;
         }
 
         /// <summary>
@@ -212,7 +218,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             const string RevisionCharsSet = @"[A-W]";
             // A letter in front of a bound only passes the match; only the digits feed the range.
             // For example 'C-4' with an empty FromValue yields 1 to 4.
-            const string RevisionRangeSet = @"[A-W]{0,1}(?<FromValue>\d*)(-(?<ToValue>[A-W]{0,1}\d*)){0,1}";
+            const string RevisionRangeSet = @"[A-W]{0,1}(?<FromValue>\d*)(-[A-W]{0,1}(?<ToValue>\d*)){0,1}";
             // Each item has to be bounded by a comma or the ends of the string. Matches do not
             // overlap, so the comma shared by two neighbouring items can make every other item go
             // unmatched.
