@@ -376,12 +376,11 @@ namespace TELBEZO.RET.PlotterAndExporter
                 {
                     viewSheetSetNameFound = true;
 
-                    // The flag is only reset once per set, not for each view. After the first view
-                    // is found in the project data, the later views are never looked up in the
-                    // reference data.
-                    matchFound = false;
+                    // The flag is reset for each view, so every view not found in the project
+                    // data is looked up in the reference data.
                     foreach (Autodesk.Revit.DB.View eView in viewSheetSet.Views)
                     {
+                        matchFound = false;
                         foreach (var projectViewRow in projectDS.ProjectView)
                         {
                             if (projectViewRow.RowState != DataRowState.Deleted)
@@ -1152,10 +1151,11 @@ namespace TELBEZO.RET.PlotterAndExporter
                 projectDS = GetProjectData();
             }
 
-            // The view must have a row in the dataset chosen for its type, under the first
-            // snapshot.
+            // The view is looked up in the dataset chosen for its type, under the first snapshot.
+            // A view missing there, such as one made after the data was read, has no instances.
             var projectFileSnapshotRow = projectDS.ProjectFileSnapshot[0];
-            var projectFamilyInstanceRows = projectDS.ProjectView.FindByElementIDProjectFileSnapshotID(view.Id.IntegerValue, projectFileSnapshotRow.ID).GetProjectFamilyInstanceRows();
+            var projectViewRow = projectDS.ProjectView.FindByElementIDProjectFileSnapshotID(view.Id.IntegerValue, projectFileSnapshotRow.ID);
+            var projectFamilyInstanceRows = projectViewRow != null ? projectViewRow.GetProjectFamilyInstanceRows() : new DashboardDS.ProjectFamilyInstanceRow[0];
             DashboardDS.ProjectFamilyInstanceRow instanceValuesHolder = null;
 
             // Only the first family instance of the view supplies values. With no instance, the
@@ -1289,7 +1289,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 break;
                             }
 
-                            if (!parameterValue.IsInstance)
+                            if (!parameterValue.IsInstance && !parameterValue.IsFamily)
                             {
                                 if (!parameterValue.Name.Equals(fileNamingParameter.Name, StringComparison.InvariantCulture))
                                 {
