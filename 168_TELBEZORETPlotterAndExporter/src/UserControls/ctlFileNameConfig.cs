@@ -91,6 +91,9 @@ namespace TELBEZO.RET.PlotterAndExporter.UserControls
             {
                 _searchForOnlyProjectInformationParameters = searchOnlyProjectInformationParameters;
             }
+            // A missing source list is then taken as an empty one.
+            sheetNamingSourceParameters = sheetNamingSourceParameters ?? new List<FileNamingParameter>();
+            viewNamingSourceParameters = viewNamingSourceParameters ?? new List<FileNamingParameter>();
 
             //Update all the selected parameter values 
             foreach (FileNamingParameter selectedParameter in selectedSheetNameParameters)
