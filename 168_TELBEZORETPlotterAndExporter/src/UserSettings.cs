@@ -96,11 +96,12 @@ namespace TELBEZO.RET.PlotterAndExporter
                 {
                     XmlSerializer reader =
                         new XmlSerializer(typeof(UserSettings));
-                    TextReader readFileStream =
-                        new StreamReader(appSettingsDestinationPath);
-
-                    instance = (UserSettings)reader.Deserialize(readFileStream);
-                    readFileStream.Close();
+                    using (TextReader readFileStream =
+                        new StreamReader(appSettingsDestinationPath))
+                    {
+                        instance = (UserSettings)reader.Deserialize(readFileStream);
+                        readFileStream.Close();
+                    }
                 }
                 catch (Exception ex)
                 {
