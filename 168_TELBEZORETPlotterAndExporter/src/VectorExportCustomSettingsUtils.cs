@@ -25,10 +25,12 @@ namespace TELBEZO.RET.PlotterAndExporter
         /// <returns>Empty if input string is valid. Error message if it is not.</returns>
         internal static string ValidateCustomInputFile(string customFile, bool nullAllowed)
         {
-            // A null value is rejected outright, whatever nullAllowed says. The flag governs only
-            // the default marker string.
+            // A null value is accepted only when nullAllowed is set, and rejected otherwise. The
+            // flag also governs the default marker string.
             if (customFile == null)
             {
+                if (nullAllowed)
+                { return string.Empty; }
                 throw new ArgumentNullException(
                   Resource.ArgumentNullExceptionMessage);
             }
