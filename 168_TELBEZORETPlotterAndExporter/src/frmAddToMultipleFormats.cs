@@ -119,7 +119,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             foreach (var item in clbFormatsAdd.CheckedItems)
             {
-                string format = ((string)item).Replace(String.Empty, " (active)");
+                string format = ((string)item).Replace(" (active)", String.Empty);
                 for (int i = 0; i < _nodes.Count; i++)
                 {
                     UltraTreeNode node = _nodes[i];
@@ -155,7 +155,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
         private void frmAddToMultipleFormats_Shown(object sender, EventArgs e)
         {
-            if((clbFormatsDelete.Items.Count == 0))
+            if((clbFormatsAdd.Items.Count == 0))
             {
                 btAccept.Enabled = false;
             }
