@@ -151,8 +151,13 @@ namespace TELBEZO.RET.PlotterAndExporter
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void frmExportProgress_FormClosed(object sender, FormClosedEventArgs e)
         {
-            // Drops the reference even when the form closes without the completed event; the
-            // handlers stay subscribed in that case.
+            // Drops the handlers and the reference even when the form closes without the
+            // completed event.
+            if (_exportDocument != null)
+            {
+                _exportDocument.ExportProgress -= ExportProgressEventHandler;
+                _exportDocument.ExportCompleted -= ExportCompletedEventHandler;
+            }
             _exportDocument = null;
         }
 
