@@ -454,7 +454,9 @@ namespace TELBEZO.RET.PlotterAndExporter
                 // Skipped for empty text, so clearing the box leaves it empty instead of just the
                 // extension. The comparison ignores case, so a suffix already present in any case
                 // is not added again.
-                if (txtSeedFile.Text.Length > 0 && txtSeedFile.Text.EndsWith(StringTable.Get(65132), StringComparison.InvariantCultureIgnoreCase) == false)
+                // While the user is typing in the box it is left alone; the check runs again once
+                // the box loses focus.
+                if (txtSeedFile.Focused == false && txtSeedFile.Text.Length > 0 && txtSeedFile.Text.EndsWith(StringTable.Get(65132), StringComparison.InvariantCultureIgnoreCase) == false)
 				{
 					isFixingSeedFileName = true;
                     txtSeedFile.Text += StringTable.Get(65132);
@@ -818,6 +820,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             txtSeedFile.Size = new System.Drawing.Size(284, 20);
             txtSeedFile.TabIndex = 1;
             txtSeedFile.TextChanged += new System.EventHandler(txtSeedFile_TextChanged);
+            txtSeedFile.LostFocus += new System.EventHandler(txtSeedFile_TextChanged);
             // 
             // btnBrowseSeedFile
             // 
