@@ -794,7 +794,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             this.chkExportRoomsSpacesAreasInSepBoundaryLayer.Name = "chkExportRoomsSpacesAreasInSepBoundaryLayer";
             this.chkExportRoomsSpacesAreasInSepBoundaryLayer.Size = new System.Drawing.Size(285, 17);
             this.chkExportRoomsSpacesAreasInSepBoundaryLayer.TabIndex = 1;
-            this.chkExportRoomsSpacesAreasInSepBoundaryLayer.Text = "Create subfolder for export within Date Stamed Folder";
+            this.chkExportRoomsSpacesAreasInSepBoundaryLayer.Text = "Rooms, Spaces, Areas in Separate Layers with Boundary Lines";
             this.chkExportRoomsSpacesAreasInSepBoundaryLayer.UseVisualStyleBackColor = true;
             // 
             // chkExportTextureSettings
@@ -804,7 +804,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             this.chkExportTextureSettings.Name = "chkExportTextureSettings";
             this.chkExportTextureSettings.Size = new System.Drawing.Size(310, 17);
             this.chkExportTextureSettings.TabIndex = 2;
-            this.chkExportTextureSettings.Text = "Rooms, Spaces, Areas in Separate Layers with Boundary Lines";
+            this.chkExportTextureSettings.Text = "Export Texture Settings";
             this.chkExportTextureSettings.UseVisualStyleBackColor = true;
             // 
             // chkExportObjectElementProperties
