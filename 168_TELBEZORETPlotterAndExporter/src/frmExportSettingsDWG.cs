@@ -500,7 +500,7 @@ Click OK to save these settings or Cancel to return to editing them.", false, tr
             this.btnOK.Name = "btnOK";
             this.btnOK.Size = new System.Drawing.Size(75, 23);
             this.btnOK.TabIndex = 14;
-            this.btnOK.Text = "OK";
+            this.btnOK.Text = "Cancel";
             this.btnOK.UseVisualStyleBackColor = true;
             this.btnOK.Click += new System.EventHandler(this.btnCancel_Click);
             // 
