@@ -546,6 +546,10 @@ namespace TELBEZO.RET.PlotterAndExporter
             if (enumLineScaling != null)
             {this.m_odrExportDXFSetting.CustomSettingLineScalingEnumValue = (int)enumLineScaling;}
 
+            TextTreatment? enumTextTreatment = VectorExportCustomSettingsUtils.GetTextTreatmentFromName(this.ddlTextTreatment.Text);
+            if (enumTextTreatment != null)
+            {this.m_odrExportDXFSetting.CustomSettingTextTreatmentEnumValue = (int)enumTextTreatment;}
+
             ACADVersion? enumACADVer = ExportDWG.ConvertToACADVersion(this.ddlFileVersion.Text);
             if (enumACADVer != null)
             {this.m_odrExportDXFSetting.CustomSettingAutoCADFileVersionEnumValue = (int)enumACADVer;}
@@ -613,6 +617,10 @@ namespace TELBEZO.RET.PlotterAndExporter
             LineScaling? enumLineScaling = VectorExportCustomSettingsUtils.GetLineScalingFromName(this.ddlLineScaling.Text);
             if (enumLineScaling != null)
             {this.m_odrExportDWGSetting.CustomSettingLineScalingEnumValue = (int)enumLineScaling;}
+
+            TextTreatment? enumTextTreatment = VectorExportCustomSettingsUtils.GetTextTreatmentFromName(this.ddlTextTreatment.Text);
+            if (enumTextTreatment != null)
+            {this.m_odrExportDWGSetting.CustomSettingTextTreatmentEnumValue = (int)enumTextTreatment;}
 
             ACADVersion? enumACADVer = ExportDWG.ConvertToACADVersion(this.ddlFileVersion.Text);
             // On_btnOK_Click has already confirmed that this conversion is not null.
