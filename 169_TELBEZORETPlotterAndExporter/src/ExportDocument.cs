@@ -968,11 +968,12 @@ namespace TELBEZO.RET.PlotterAndExporter
                     // A cancel at this point returns before the log is saved and before
                     // ExportCompleted is raised from this method. ReportProgress has already
                     // raised it with ExportCanceled true when the user confirmed the cancel.
-                    if (ReportProgress("Save Log",
+                    if (userCanceled == false && ReportProgress("Save Log",
                             0,
                             "Saving export log",
                             100) == true)
                     {
+                        IsExportCanceled = true;
                         return logger.EventLoggingDS;
                     }
 
