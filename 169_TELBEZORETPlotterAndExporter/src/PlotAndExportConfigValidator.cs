@@ -20,7 +20,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         #region Methods: Static
         /// <summary>
         /// Method counts the outputs selected in the given configuration, warns when none are selected or when a replacement
-        /// character for invalid file name characters is set, and optionally validates each print and export setting.
+        /// character for invalid file name characters is set to something other than "_" or "-", and optionally validates each print and export setting.
         /// </summary>
         /// <param name="theConfigRow">PlotAndExportConfigRow that will be validated.</param>
         /// <param name="theDocumentFunctions">RevitDocumentFunctions instance.</param>
@@ -156,10 +156,10 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
 
             // See if there are any invalid filename characters replacement characters
-            if (!Common.IsStringNothingOrEmpty(theConfigRow.ReplaceInvalidFileCharsWith))
+            if (!Common.IsStringNothingOrEmpty(theConfigRow.ReplaceInvalidFileCharsWith) && theConfigRow.ReplaceInvalidFileCharsWith != "_" && theConfigRow.ReplaceInvalidFileCharsWith != "-")
             {
-                // The warning is added whenever the replacement value is non-empty, whatever
-                // character it holds. An empty or unset value adds no warning.
+                // The warning is added whenever the replacement value is non-empty and is neither
+                // "_" nor "-". An empty or unset value adds no warning.
                 string addEvent = string.Format("\"{0}\" is an invalid character for replacing invalid file name characters, only \"_\" or \"-\" are valid replacement characters.\r", theConfigRow.ReplaceInvalidFileCharsWith);
                 theErrorFunctions.AddEvent(SeverityLevel.Warning, addEvent, theCategory);
             }
