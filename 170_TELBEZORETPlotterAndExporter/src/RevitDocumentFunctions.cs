@@ -408,12 +408,13 @@ namespace TELBEZO.RET.PlotterAndExporter
                     // Each view is looked up first in the views data and then, only if not found
                     // there, in the sheets data. This is why sheets in a set are picked up from
                     // the sheets data.
-                    ViewHandled = false;
 
                     // Look through all of the views in the set, first in the views data
                     // and then in the sheets data.
                     foreach (View OneView in OneSheet.Views)
                     {
+                        ViewHandled = false;
+
                         // Search the Drawing List Data
 
                         foreach (DashboardDS.ProjectViewRow OneViewRow in DrawingListData.ProjectView)
@@ -1675,7 +1676,9 @@ namespace TELBEZO.RET.PlotterAndExporter
             // not in the data.
             DashboardDS.ProjectFileSnapshotRow ProjectSnapshot = ParameterData.ProjectFileSnapshot[0];
 
-            DashboardDS.ProjectFamilyInstanceRow[] RelatedViewFamilyInstanceRows = ParameterData.ProjectView.FindByElementIDProjectFileSnapshotID(OneView.Id.IntegerValue, ProjectSnapshot.ID).GetProjectFamilyInstanceRows();
+            DashboardDS.ProjectViewRow RelatedViewRow = ParameterData.ProjectView.FindByElementIDProjectFileSnapshotID(OneView.Id.IntegerValue, ProjectSnapshot.ID);
+
+            DashboardDS.ProjectFamilyInstanceRow[] RelatedViewFamilyInstanceRows = (RelatedViewRow != null) ? RelatedViewRow.GetProjectFamilyInstanceRows() : new DashboardDS.ProjectFamilyInstanceRow[0];
 
             DashboardDS.ProjectFamilyInstanceRow RelatedViewFamilyInstance = null;
 
@@ -1726,10 +1729,9 @@ namespace TELBEZO.RET.PlotterAndExporter
                         {
                             ParameterFound = false;
 
-                            // The branches run instance, then phase, then type. A definition that
-                            // is neither instance nor phase specific always takes the type branch,
-                            // so the family branch below is reached only if the earlier tests
-                            // fail.
+                            // The branches run instance, then phase, then type, then family. A
+                            // definition that is neither instance nor phase specific takes the
+                            // type branch unless it is a family parameter.
                             if (OneParamDef.IsInstance)
                             {
                                 if (!OneParamDef.Name.Equals(OneFile.Name, StringComparison.InvariantCulture))
@@ -1798,7 +1800,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                                 break;
                             }
-                            else if (!OneParamDef.IsInstance)
+                            else if (!OneParamDef.IsInstance && !OneParamDef.IsFamily)
                             {
                                 if (!OneParamDef.Name.Equals(OneFile.Name, StringComparison.InvariantCulture))
                                 {
