@@ -570,7 +570,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 					// the additional parameters need to be set either by user selection or default
 					// however, but due to the switching of views and sheets in this dialog,
 					// we should not default it to True when editing an existing entry
-					if (Common.GetPlotterUISettingsDS().WildcardFilteringIncludeAdditionalParametersByDefault == true)
+					if (bAdd == true && Common.GetPlotterUISettingsDS().WildcardFilteringIncludeAdditionalParametersByDefault == true)
 					{
 						// Single throws unless there is exactly one ApplicationLevel row, so the
 						// loaded XML must contain one.
@@ -623,7 +623,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 					this.m_ViewFilteringSettings.FilterForCategories.Clear();
 					this.m_ViewFilteringSettings.FilterForCategories.AddFilterForCategoriesRow((int)BuiltInCategory.OST_Views);
 
-					if (Common.GetPlotterUISettingsDS().WildcardFilteringIncludeAdditionalParametersByDefault == true)
+					if (bAdd == true && Common.GetPlotterUISettingsDS().WildcardFilteringIncludeAdditionalParametersByDefault == true)
 					{
 						ParameterFilteringSettingsForProjectsDS.ApplicationLevelRow appLevelRow =
 							this.m_ViewFilteringSettings.ApplicationLevel.Single<ParameterFilteringSettingsForProjectsDS.ApplicationLevelRow>();
@@ -903,8 +903,8 @@ namespace TELBEZO.RET.PlotterAndExporter
 					}
 
 					// update the UI labels to suit the settings
-					this.groupBoxWildCardSearchParameterFiltering.Text = "Specify settings for applying to Sheet Parameters";
-					this.m_checkBoxFilterByRevisionSequences.Text = "Resulting sheets must be missing ALL checked built-in parameter value(s):";
+					this.groupBoxWildCardSearchParameterFiltering.Text = "Specify settings for applying to View Parameters";
+					this.m_checkBoxFilterByRevisionSequences.Text = "Filter the results by their revision sequences";
 
 					// initialize the view settings
 					this.pnlParameterFiltering.Initialize(
@@ -953,8 +953,8 @@ namespace TELBEZO.RET.PlotterAndExporter
 					}
 
 					// update the labels controls reflect the contents
-					this.groupBoxWildCardSearchParameterFiltering.Text = "Specify settings for applying to View Parameters";
-					this.m_checkBoxFilterByRevisionSequences.Text = "Resulting views must be missing ALL checked built-in parameter value(s):";
+					this.groupBoxWildCardSearchParameterFiltering.Text = "Specify settings for applying to Sheet Parameters";
+					this.m_checkBoxFilterByRevisionSequences.Text = "Filter the results by their revision sequences";
 
 					// initialize the sheet settings
 					this.pnlParameterFiltering.Initialize(
