@@ -582,10 +582,12 @@ namespace TELBEZO.RET.ProjectFileUpgrader
 
                                 if (File.Exists(checkRel))
                                 {
-                                    // File.Copy throws if the target already exists. The exception
-                                    // is caught below and ends processing of the remaining links
-                                    // for this file.
-                                    File.Copy(checkRel, targetFileKeyIsNowPointingTo);
+                                    // A target that already exists is kept as it is, so the
+                                    // remaining links for this file are still processed.
+                                    if (!File.Exists(targetFileKeyIsNowPointingTo))
+                                    {
+                                        File.Copy(checkRel, targetFileKeyIsNowPointingTo);
+                                    }
                                     string eventMsg = $"Copied network file {checkRel} to {fileBeingRetyped.FileNameSortableLong} target folder, as only location it will now be referenced";
                                     efl.AddEvent(SeverityLevel.Informational, eventMsg);
                                     continue;
@@ -615,7 +617,10 @@ namespace TELBEZO.RET.ProjectFileUpgrader
 							if (File.Exists(checkAbs))
 							{
 								MakeSureNewDirIsPrecedingChilddirOfFile(copiedLinkPath);
-								File.Copy(checkAbs, copiedLinkPath);
+								if (!File.Exists(copiedLinkPath))
+								{
+									File.Copy(checkAbs, copiedLinkPath);
+								}
 								string eventMsg = $"Copied network file {theOldPath} to {fileBeingRetyped.FileNameSortableLong} target folder, as only location it will now be referenced";
 								efl.AddEvent(SeverityLevel.Informational, eventMsg);
 								continue;
