@@ -23,13 +23,18 @@ namespace TELBEZO.RET.ProjectProcessor
         TabItem draggedTasksTI = null;
 
         internal static MainWindow Instance {get;private set;}
+        static bool helpBindingRegistered;
         public MainWindow()
         {
             Instance = this;
 
             InitializeComponent();
 
-            CommandManager.RegisterClassCommandBinding(typeof(Window), new CommandBinding(System.Windows.Input.ApplicationCommands.Help, new ExecutedRoutedEventHandler(Help_Executed)));
+            if (!helpBindingRegistered)
+            {
+                helpBindingRegistered = true;
+                CommandManager.RegisterClassCommandBinding(typeof(Window), new CommandBinding(System.Windows.Input.ApplicationCommands.Help, new ExecutedRoutedEventHandler((s, e) => Instance?.Help_Executed(s, e))));
+            }
 
             ((ViewModelMain)DataContext).LoadUserSettings();
         }
