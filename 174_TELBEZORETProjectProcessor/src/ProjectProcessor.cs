@@ -68,11 +68,12 @@ namespace TELBEZO.RET.ProjectProcessor
     internal  static  void ApplyGeneralChanges(Document doc, ProjectProcessorSettings settings, EventLoggingDSFunctions EventLogging)
     {
       string title = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(0x1D4);
+      Transaction t = null;
       try
       {
         // This transaction is not wrapped in a using block; if a step throws, the catch below logs
-        // the exception without committing.
-        Transaction t = new Transaction(doc);
+        // the exception and rolls the transaction back without committing.
+        t = new Transaction(doc);
         List<ICollection<ElementId>> modelGroupsMembersList = new List<ICollection<ElementId>>();
         var failureHandler = FailureHandler.Attach(t);
         t.Start(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(0x1E6));
@@ -109,6 +110,12 @@ namespace TELBEZO.RET.ProjectProcessor
       catch (Exception exc)
       {
         LogException(exc, EventLogging, title, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(0x2F0));
+        if (t != null && t.GetStatus() == TransactionStatus.Started)
+          t.RollBack();
+      }
+      finally
+      {
+        t?.Dispose();
       }
 
     }
