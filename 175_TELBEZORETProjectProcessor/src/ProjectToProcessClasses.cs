@@ -315,13 +315,13 @@ namespace TELBEZO.RET.ProjectProcessor
             };
         }
         /// <summary>
-        /// Starts from whether the spec type id is absent from the GetParameterTypeIDsThatCanVary
-        /// list. If the id is absent, the result is further cleared when the resolved ForgeTypeId
+        /// Starts from whether the spec type id is present in the GetParameterTypeIDsThatCanVary
+        /// list. If the id is present, the result is further cleared when the resolved ForgeTypeId
         /// is reported as a built-in category.
         /// </summary>
         private bool CanVary()
         {
-            var canVary = !GetParameterTypeIDsThatCanVary().Contains(SpecTypeIdTypeIdVersionless);
+            var canVary = GetParameterTypeIDsThatCanVary().Contains(SpecTypeIdTypeIdVersionless);
             if (canVary)
             {
                 // Any exception from resolving or checking the id is swallowed, which leaves
