@@ -213,14 +213,16 @@ namespace TELBEZO.RET.QuickSelect
         string str = filePath.Remove(filePath.Length - 1);
         Queue<string> stringQueue = new Queue<string>((IEnumerable<string>) this.recentFiles.ToList<string>());
         this.recentFiles.Clear();
-        foreach (string strB in stringQueue)
+        while (stringQueue.Count > 0)
         {
+          string strB = stringQueue.Peek();
           if (string.Compare(str, strB, true) == 1)
           {
             stringQueue.Dequeue();
             this.recentFiles.Enqueue(filePath);
           }
-          this.recentFiles.Enqueue(stringQueue.Dequeue());
+          if (stringQueue.Count > 0)
+            this.recentFiles.Enqueue(stringQueue.Dequeue());
         }
       }
       else if (!this.recentFiles.Contains(filePath))
