@@ -81,10 +81,13 @@ namespace TELBEZO.RET.QuickSelect
               }
             }
 
-            // Only the first category whose text begins with the element-type header plus a space
-            // is removed; First throws when none matches, so the catch below reports it. The name
-            // assembled in strCatValue is not used to pick the entry.
-            _categories.Remove(_categories.Where(x => x.Text.StartsWith(Statics.cHdrElementTypeColon+" ")).First() );            
+            // The category whose text matches the name assembled in strCatValue is removed, if
+            // there is one.
+            var catToRemove = _categories.Where(x => x.Text == strCatValue).FirstOrDefault();
+            if (catToRemove != null)
+            {
+              _categories.Remove(catToRemove);
+            }
           }
         }
 
@@ -445,9 +448,9 @@ namespace TELBEZO.RET.QuickSelect
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void treeElements_AfterCheck(object sender, NodeEventArgs args)
     {
+      if (_updating) { return; }
       try
       {
-        if (_updating) { return; }
         // The flag stops the check-state changes made below from re-entering this handler, and it
         // also makes the other handlers return early while the tree is being updated.
         _updating = true;
@@ -473,18 +476,19 @@ namespace TELBEZO.RET.QuickSelect
         
 
 
-        // EndUpdate, the cursor reset and clearing _updating only run on success. If a helper
-        // throws, _updating stays true and every handler that checks it keeps returning early.
+      }
+      catch (Exception ex)
+      {
+        Common.HandleException(ex, Common.ErrNodeCheck, this);
+      }
+      finally
+      {
+        // EndUpdate, the cursor reset and clearing _updating run even if a helper throws.
         treeElements.EndUpdate();
 
 
         Common.ResetCursor();
         _updating = false;
-
-      }
-      catch (Exception ex)
-      {
-        Common.HandleException(ex, Common.ErrNodeCheck, this);
       }
     }
 
