@@ -124,9 +124,11 @@ namespace TELBEZO.RET.QuickSelect
                 try
                 {
                     var serializer = new XmlSerializer(typeof(UserSettings));
-                    System.IO.TextReader textReader = new System.IO.StreamReader(filePath);
-                    _UserSettings = (UserSettings)serializer.Deserialize(textReader);
-                    textReader.Close();
+                    using (System.IO.TextReader textReader = new System.IO.StreamReader(filePath))
+                    {
+                        _UserSettings = (UserSettings)serializer.Deserialize(textReader);
+                        textReader.Close();
+                    }
                 }
                 catch (Exception)
                 {
