@@ -159,13 +159,38 @@ namespace TELBEZO.RET.Renumbering
 							if (bCheckDupes)
 							{
 								IList<Element> list2 = new FilteredElementCollector(doc).OfCategory(Autodesk.Revit.DB.BuiltInCategory.OST_Doors).WhereElementIsNotElementType().ToElements();
-								// This is the mark the picked door is about to receive. The first
-								// door of a room not yet used gets the bare room number, so that
-								// is what is compared.
-								string text = strFloor + txtSide.Text + txtPrefix.Text + txtSuffix.Text;
+								// This is the mark the picked door is about to receive, with the
+								// suffix counted from the room's earlier doors. The first door of a
+								// room not yet used gets the floor text and the bare room number,
+								// so that is what is compared.
+								string suffix = txtSuffix.Text;
+								if ((Element)null != room && dictionary.ContainsValue(((Element)room).Id.IntegerValue))
+								{
+									int roomDoorCount = 0;
+									foreach (int roomId in dictionary.Values)
+									{
+										if (roomId == ((Element)room).Id.IntegerValue)
+										{
+											roomDoorCount++;
+										}
+									}
+									if (NumberFormat.NumericSuffix == numberFormat)
+									{
+										suffix = (Convert.ToInt32(originalSuffix) + roomDoorCount).ToString(CultureInfo.InvariantCulture);
+									}
+									else if (NumberFormat.LetterSuffix == numberFormat)
+									{
+										suffix = originalSuffix;
+										for (int i = 0; i < roomDoorCount; i++)
+										{
+											suffix = StringFunctions.NextString(suffix, false);
+										}
+									}
+								}
+								string text = strFloor + txtSide.Text + txtPrefix.Text + suffix;
 								if ((Element)null != room && !dictionary.ContainsValue(((Element)room).Id.IntegerValue))
 								{
-									text = txtSide.Text;
+									text = strFloor + txtSide.Text;
 								}
 								foreach (Element item in list2)
 								{
