@@ -45,7 +45,7 @@ namespace TELBEZO.RET.Renumbering
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void RenumberSpaces(Document c)
         {
-            RASFunctions.RenumberRoomsAndSpaces(c, this.cbSpaceStartDirection.Text, this.txtRenumberSpaces, this.num_sp_first_number.Value, this.tb_ar_prefix, this.tb_sp_suffix, this.cb_sp_exclude_unplaced.Checked, this.cb_sp_remove_leading_zeros.Checked, RoomAreaSpace.Space);
+            RASFunctions.RenumberRoomsAndSpaces(c, this.cbSpaceStartDirection.Text, this.txtRenumberSpaces, this.num_sp_first_number.Value, this.tb_sp_prefix, this.tb_sp_suffix, this.cb_sp_exclude_unplaced.Checked, this.cb_sp_remove_leading_zeros.Checked, RoomAreaSpace.Space);
         }
 
         /// <summary>
