@@ -24,6 +24,7 @@ namespace TELBEZO.RET.Renumbering
         private CheckBox chkCharacterOmitted;
         private TextBox txtCharacterOmitted;
         private Label lblCharacterOmitted;
+        private bool isSaved;
 
         #endregion
 
@@ -116,6 +117,7 @@ namespace TELBEZO.RET.Renumbering
                 // Persist before closing, because closing runs SaveApplicationSettings, which
                 // copies the same control values into the session settings.
                 Settings.Default.Save();
+                isSaved = true;
                 Close();
             }
             catch (Exception ex)
@@ -169,9 +171,12 @@ namespace TELBEZO.RET.Renumbering
         {
             try
             {
-                // This runs on every close, including Cancel, Escape and the title-bar button, so
-                // the session settings always take the current control values.
-                SaveApplicationSettings();
+                // This runs on every close, including Cancel, Escape and the title-bar button, but
+                // the session settings take the current control values only after a save.
+                if (isSaved)
+                {
+                    SaveApplicationSettings();
+                }
             }
             catch (Exception ex)
             {
