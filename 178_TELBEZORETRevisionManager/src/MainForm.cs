@@ -494,13 +494,13 @@ namespace TELBEZO.RET.RevisionManager
                         {
                             // Check box cells are written as the user's configured checked or
                             // unchecked text rather than True or False. The cast expects a bool
-                            // value in every visible row of such a column.
-                            value = ((bool)value) ? UserSettings.GetInstance().CheckedString : UserSettings.GetInstance().UncheckedString;
+                            // value in every non-empty cell of such a column; an empty cell counts as unchecked.
+                            value = (value != null && (bool)value) ? UserSettings.GetInstance().CheckedString : UserSettings.GetInstance().UncheckedString;
                         }
                         
                         // Every value is written as text, so numbers and dates reach the sheet as
                         // strings, not as typed cells.
-                        workbook.ActiveWorksheet.Cells[rowNum + 1, col].Value = value.ToString();
+                        workbook.ActiveWorksheet.Cells[rowNum + 1, col].Value = value == null ? string.Empty : value.ToString();
 
                         rowNum++;
                     }
