@@ -67,9 +67,10 @@ namespace TELBEZO.RET.RevisionManager
 
                                 if (rcd.GetIsExcluded())
                                 {
-                                    // On deletion the owning revision keeps Issued as false; the
-                                    // restore below runs only on the edit branch.
+                                    // On deletion the owning revision gets its Issued flag back
+                                    // once the cloud is gone.
                                     doc.Delete(rcd.Id);
+                                    cloudParent.Issued = cloudIssued;
                                 }
                                 else
                                 {
