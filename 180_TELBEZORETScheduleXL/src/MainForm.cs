@@ -512,11 +512,11 @@ namespace TELBEZO.RET.ScheduleXL
                     }
                 }
             }
-            // Once skipGraphicsOptions is set, this method updates nothing for the rest of the
-            // form's life, with or without the graphics dialog.
-            if (views.Count > 0 && !skipGraphicsOptions)
+            // Once skipGraphicsOptions is set, the graphics dialog is not shown for the rest of
+            // the form's life, and the views update with their current options.
+            if (views.Count > 0)
             {
-                bool proceed = !digGraphicsOptions;
+                bool proceed = !digGraphicsOptions || skipGraphicsOptions;
                 if (!proceed)
                 {
                     var firstView = views.First();
