@@ -49,8 +49,8 @@ namespace TELBEZO.RET.ScheduleXL
 
 		internal TextNote CreateTextNote(View view, TableCell cell, XYZ cellP, bool ignoreWidth, bool IsHeader)
 		{
-			// Raises NullReferenceException below if the cell names a type that does not exist.
-			RevitTextNoteType tntTheOne = FindOrCreateTextNoteType(cell, view.Id, IsHeader);
+			// Falls back to the default type if the cell names a type that does not exist.
+			RevitTextNoteType tntTheOne = FindOrCreateTextNoteType(cell, view.Id, IsHeader) ?? new RevitTextNoteType(this.textNoteTypeDefault);
 			TextNote newRevitTextNote = TextNote.Create(view.Document,
 				view.Id,
 				cellP,
@@ -330,7 +330,7 @@ namespace TELBEZO.RET.ScheduleXL
 				// last width tried is kept.
 				for (int i = 0; i < 7; i++) // let try increasing the width 7 times
 				{
-					SetTextNoteWidth(tn, width + ScheduleXL.TextNote_RevitWordWrapNudgeOffsetWidth);
+					SetTextNoteWidth(tn, Math.Min(width + ScheduleXL.TextNote_RevitWordWrapNudgeOffsetWidth, tn.GetMaximumAllowedWidth()));
 					tn.Document.Regenerate();
 					if (tn.Height <= heightLimit) // it takes up fewer lines, so get out of this loop.
 					{
