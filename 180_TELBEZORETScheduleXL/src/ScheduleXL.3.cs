@@ -126,7 +126,7 @@ namespace TELBEZO.RET.ScheduleXL
                         Autodesk.Revit.DB.Color backgroundColor = cellInteriorStyle.BackgroundColor;
                         // A fill is made only when an outlining line style exists and the cell has
                         // a usable background colour.
-                        if (!outliningStyle.Equals((object) ElementId.InvalidElementId) && (object) backgroundColor != null && (object) backgroundColor != (object) Autodesk.Revit.DB.Color.InvalidColorValue)
+                        if (!outliningStyle.Equals((object) ElementId.InvalidElementId) && (object) backgroundColor != null && backgroundColor.IsValid)
                         {
                             // Pure white (255,255,255) backgrounds get no filled region, so plain
                             // cells add no elements to the view.
@@ -338,7 +338,7 @@ namespace TELBEZO.RET.ScheduleXL
             {
                 foreach (Autodesk.Revit.DB.View view in new FilteredElementCollector(doc.Document).OfCategory(BuiltInCategory.OST_Views).OfClass(typeof (Autodesk.Revit.DB.View)).WhereElementIsNotElementType().Cast<Autodesk.Revit.DB.View>().ToList<Autodesk.Revit.DB.View>())
                 {
-                    if (!object.Equals((object) ((Element) view).Id, (object) id))
+                    if (!view.IsTemplate && !object.Equals((object) ((Element) view).Id, (object) id))
                     {
                         viewId = ((Element) view).Id;
                         break;
