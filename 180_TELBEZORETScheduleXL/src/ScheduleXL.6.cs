@@ -215,9 +215,9 @@ namespace TELBEZO.RET.ScheduleXL
         {
             List<View> foundViews = new List<View>();
 
-            // Walks the stored names from last to first, so foundViews holds the matches in
-            // reverse order, and that is the order in which they are re-added after
-            // InitializeForLoad.
+            // Walks the stored names from last to first, inserting each match at the front, so
+            // foundViews keeps the stored order, and that is the order in which they are re-added
+            // after InitializeForLoad.
             int index = set.GetViewCount() - 1;
             while (index > -1)
             {
@@ -227,7 +227,7 @@ namespace TELBEZO.RET.ScheduleXL
                              ?? schedules.FirstOrDefault(s => s.UniqueId == set.ViewUniqueIds[index]);
                 if (view != null)
                 {
-                    foundViews.Add(view);
+                    foundViews.Insert(0, view);
                 }
 
                 index--;
@@ -288,6 +288,8 @@ namespace TELBEZO.RET.ScheduleXL
                             set.SpreadsheetSegmentProperties = new SpreadsheetSegmentProperties(set.WorksheetName, SegmentType.Worksheet);
                         // Older records have no UniqueIds, so the view names are copied in to keep
                         // the id list the same length as the name list.
+                        if (set.ViewUniqueIds == null)
+                            set.ViewUniqueIds = new List<string>();
                         if (set.ViewUniqueIds == null || set.ViewUniqueIds.Count == 0)
                             set.ViewUniqueIds.AddRange(set.ViewNames); // Upgrade older data, which doesn't have UniqueIds
 
