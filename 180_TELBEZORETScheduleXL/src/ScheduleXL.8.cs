@@ -139,7 +139,7 @@ namespace TELBEZO.RET.ScheduleXL
             {
                 // The stored path is made absolute before comparing. currentPath is expected to be
                 // a full path already, and comparison ignores case.
-                return string.Equals(Path.GetFullPath(v.FilePath), currentPath, StringComparison.InvariantCultureIgnoreCase);
+                return !string.IsNullOrEmpty(v.FilePath) && string.Equals(Path.GetFullPath(v.FilePath), currentPath, StringComparison.InvariantCultureIgnoreCase);
             }
         }
     }
