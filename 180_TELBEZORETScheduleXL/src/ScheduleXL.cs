@@ -103,8 +103,8 @@ namespace TELBEZO.RET.ScheduleXL
                             // this row and down the visible rows.
                             foreach (SheetImage revitSheetImage in revitSheetImages.Where(o => o.MinimumRange.Row == i && o.MinimumRange.Column == j))
                             {
-                                revitSheetImage.VerticalOffset = revitSheetImage.MaximumRange.Bottom - dHeightOfRowFromColumnWidths - dInset;
-                                revitSheetImage.HorizontalOffset = revitSheetImage.MaximumRange.Right - dFirstColumnWidth - dBottomInset;
+                                revitSheetImage.VerticalOffset = revitSheetImage.MaximumRange.Bottom - dFirstColumnWidth - dBottomInset;
+                                revitSheetImage.HorizontalOffset = revitSheetImage.MaximumRange.Right - dHeightOfRowFromColumnWidths - dInset;
                                 revitTableCell.SheetImages.Add(revitSheetImage);
                             }
 
@@ -157,8 +157,8 @@ namespace TELBEZO.RET.ScheduleXL
             // Data rows exclude the title and header rows that were parsed from the settings.
             int nDataRows = nRowsPerSheet;
 
-            if (Settings.UseSpreadsheetRowsForColumnHeaderText) nDataRows -= (headerRows.Count());
-            if (Settings.UseSpreadsheetRowsForTitleText) nDataRows -= (titleRows.Count());
+            if (Settings.UseSpreadsheetRowsForColumnHeaderText) nDataRows -= (headerRows.Distinct().Count(r => r >= 1 && r <= nRowsPerSheet));
+            if (Settings.UseSpreadsheetRowsForTitleText) nDataRows -= (titleRows.Distinct().Count(r => r >= 1 && r <= nRowsPerSheet && !headerRows.Contains(r)));
 
             // Title and header row numbers from the settings are 1-based, hence i + 1. A row
             // listed in both becomes a title row, because the title check runs last.
