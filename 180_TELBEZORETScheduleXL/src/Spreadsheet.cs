@@ -83,9 +83,7 @@ namespace TELBEZO.RET.ScheduleXL
             if (obj is SpreadsheetSegmentProperties)
             {
                 SpreadsheetSegmentProperties other = obj as SpreadsheetSegmentProperties;
-                // Equality is kind plus case-insensitive name, but GetHashCode stays
-                // reference-based, so equal objects can hash differently and hash lookups will not
-                // find them.
+                // Equality is kind plus case-insensitive name, matching GetHashCode.
                 return SegmentType == other.SegmentType &&
                        String.Equals(Name, other.Name, StringComparison.InvariantCultureIgnoreCase);
             }
@@ -99,7 +97,7 @@ namespace TELBEZO.RET.ScheduleXL
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (SegmentType.GetHashCode() * 397) ^ StringComparer.InvariantCultureIgnoreCase.GetHashCode(Name ?? String.Empty);
         }
     }
 }
