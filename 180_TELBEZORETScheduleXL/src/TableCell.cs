@@ -276,6 +276,11 @@ namespace TELBEZO.RET.ScheduleXL
 
             SpreadsheetGear.Color interiorColor = cell.Interior.Color;
             IFont font = cell.Font;
+            bool fontBold = font.Bold;
+            SpreadsheetGear.Color fontColor = font.Color;
+            bool fontItalic = font.Italic;
+            bool fontStrikethrough = font.Strikethrough;
+            UnderlineStyle fontUnderline = font.Underline;
 
             IBorder rightBorder = cell.Borders[BordersIndex.EdgeRight];
             IBorder topBorder = cell.Borders[BordersIndex.EdgeTop];
@@ -292,9 +297,18 @@ namespace TELBEZO.RET.ScheduleXL
                 bool lockCells = cell.Worksheet.ProtectContents;
                 cell.Worksheet.ProtectContents = false;
                 // Rules are walked from the last index to the first, so lower-index rules are
-                // applied later and overwrite earlier results. StopIfTrue ends the walk once a
-                // non-colour-scale rule matches.
-                for (int i = cell.FormatConditions.Count - 1; i > -1; i--)
+                // applied later and overwrite earlier results. The walk starts at the first
+                // matching non-colour-scale rule with StopIfTrue, so rules after it are skipped.
+                int firstRule = cell.FormatConditions.Count - 1;
+                for (int k = 0; k < cell.FormatConditions.Count; k++)
+                {
+                    if (cell.FormatConditions[k].StopIfTrue && cell.FormatConditions[k].Type != FormatConditionType.ColorScale && CheckFormat(cell, k, out SpreadsheetGear.Color stopColor))
+                    {
+                        firstRule = k;
+                        break;
+                    }
+                }
+                for (int i = firstRule; i > -1; i--)
                 {
                     if (CheckFormat(cell, i, out SpreadsheetGear.Color winningColor))
                     {
@@ -310,13 +324,13 @@ namespace TELBEZO.RET.ScheduleXL
                             // previously applied rule set.
                             interiorColor = format.Interior.ColorDefined ? format.Interior.Color : interiorColor;
 
-                            // This writes to the range's font object itself, not to a copy, so the
+                            // This writes to local copies, not to the range's font object, so the
                             // conditional font is what is read again further down.
-                            font.Bold = format.Font.BoldDefined ? format.Font.Bold : font.Bold;
-                            font.Color = format.Font.ColorDefined ? format.Font.Color : font.Color;
-                            font.Italic = format.Font.ItalicDefined ? format.Font.Italic : font.Italic;
-                            font.Strikethrough = format.Font.StrikethroughDefined ? format.Font.Strikethrough : font.Strikethrough;
-                            font.Underline = format.Font.UnderlineDefined ? format.Font.Underline : font.Underline;
+                            fontBold = format.Font.BoldDefined ? format.Font.Bold : fontBold;
+                            fontColor = format.Font.ColorDefined ? format.Font.Color : fontColor;
+                            fontItalic = format.Font.ItalicDefined ? format.Font.Italic : fontItalic;
+                            fontStrikethrough = format.Font.StrikethroughDefined ? format.Font.Strikethrough : fontStrikethrough;
+                            fontUnderline = format.Font.UnderlineDefined ? format.Font.Underline : fontUnderline;
 
                             // The whole border set is replaced as soon as any border property is
                             // defined. bordersSet then tells the code below to push the new edges
@@ -328,11 +342,6 @@ namespace TELBEZO.RET.ScheduleXL
                                 leftBorder = format.Borders[BordersIndex.EdgeLeft];
                                 bottomBorder = format.Borders[BordersIndex.EdgeBottom];
                                 bordersSet = true;
-                            }
-
-                            if (format.StopIfTrue)
-                            {
-                                break;
                             }
                         }
                     }
@@ -438,10 +447,10 @@ namespace TELBEZO.RET.ScheduleXL
             LayoutType = textAlign | vAlign;
 
             CellInterior.FontName = cell.Font.Name;
-            CellInterior.Bold = font.Bold;
-            CellInterior.Italic = font.Italic;
-            CellInterior.Underline = font.Underline != UnderlineStyle.None;
-            CellInterior.FontColor = new Autodesk.Revit.DB.Color(font.Color.R, font.Color.G, font.Color.B);
+            CellInterior.Bold = fontBold;
+            CellInterior.Italic = fontItalic;
+            CellInterior.Underline = fontUnderline != UnderlineStyle.None;
+            CellInterior.FontColor = new Autodesk.Revit.DB.Color(fontColor.R, fontColor.G, fontColor.B);
             // The point size is converted first to screen pixels and then to feet. GetThisFont
             // later uses this same value as a pixel size.
             CellInterior.FontSize = ScheduleXL.SPointsToFeet(ScheduleXL.PointsToScreen(cell.Font.Size));
@@ -652,14 +661,15 @@ namespace TELBEZO.RET.ScheduleXL
                                 }
                                 else if (colorScaleCriterion.Type == ConditionValueTypes.Percent)
                                 {
-                                    // Percent is taken as the criterion value times the range
-                                    // maximum. For example, 50 with a maximum of 200 gives 10000.
-                                    colorScaleValues.Add((double)colorScaleCriterion.Value * (double)worksheet.EvaluateValue("MAX(" + format.AppliesTo.Address + ")"));
+                                    // Percent is taken as a share of the span from the range
+                                    // minimum to the maximum. For example, 50 with 0 to 200 gives 100.
+                                    double percentMin = (double)worksheet.EvaluateValue("MIN(" + format.AppliesTo.Address + ")");
+                                    colorScaleValues.Add(percentMin + (double)colorScaleCriterion.Value / 100.0 * ((double)worksheet.EvaluateValue("MAX(" + format.AppliesTo.Address + ")") - percentMin));
                                     colorScaleColors.Add(colorScaleCriterion.FormatColor.Color);
                                 }
                                 else if (colorScaleCriterion.Type == ConditionValueTypes.Percentile)
                                 {
-                                    colorScaleValues.Add((double)worksheet.EvaluateValue(string.Format("PERCENTRANK({0}, {1})", format.AppliesTo.Address, (double)colorScaleCriterion.Value / 100.0)));
+                                    colorScaleValues.Add((double)worksheet.EvaluateValue(string.Format("PERCENTILE({0}, {1})", format.AppliesTo.Address, (double)colorScaleCriterion.Value / 100.0)));
                                     colorScaleColors.Add(colorScaleCriterion.FormatColor.Color);
                                 }
                             }
