@@ -200,10 +200,9 @@ namespace TELBEZO.RET.ScheduleXL
 				// name, so its shape matters.
 				if (usesTextNoteType)
 				{
-					// This label starts with "* (", so it only satisfies the prefix test in
-					// GetSettingsFromButton if that prefix field itself begins that way; the two
-					// methods must agree on the format.
-					button.Text = "* (" + PHDOJKOMBNKNEIOBONGIMCJNIFHNBBBDKLGJ + ") " + textNoteTypeName;
+					// This label starts with the same prefix field that GetSettingsFromButton
+					// tests and strips; the two methods must agree on the format.
+					button.Text = PHDOJKOMBNKNEIOBONGIMCJNIFHNBBBDKLGJ + textNoteTypeName;
 				}
 				else
 				{
