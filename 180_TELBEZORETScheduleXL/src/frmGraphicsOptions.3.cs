@@ -16,9 +16,7 @@ namespace TELBEZO.RET.ScheduleXL
 			try
 			{
 				// While blnDoNotSaveDefaults is set, the stored defaults are left alone, but the
-				// in-memory options still go to scheduleLink below, so any control values not yet
-				// copied into graphicsOptions are not carried over.
-				if (!blnDoNotSaveDefaults)
+				// control values are still copied into graphicsOptions and go to scheduleLink below.
 				{
 					graphicsOptions.Gridlines = chkGridlines.Checked;
 					graphicsOptions.Outline = chkOutline.Checked;
@@ -78,7 +76,10 @@ namespace TELBEZO.RET.ScheduleXL
 					graphicsOptions.ColumnsPerTable = txtColumnsPerTable.Text;
 					graphicsOptions.MaxTableHeight = txtMaxTableHeight.Text;
 					graphicsOptions.MaxTableHeightUnits = cboMaxTableHeightUnits.Text;
-					GraphicsOptions.Save(graphicsOptions);
+					if (!blnDoNotSaveDefaults)
+					{
+						GraphicsOptions.Save(graphicsOptions);
+					}
 				}
 				// scheduleLink is optional. When it is present it gets the serialized options
 				// whether or not the defaults were saved.
