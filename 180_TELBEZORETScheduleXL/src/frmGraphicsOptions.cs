@@ -459,8 +459,8 @@ namespace TELBEZO.RET.ScheduleXL
         {
             try
             {
-                // optionsLoaded reports whether saved options were found. The two fallbacks below
-                // apply only when none were found.
+                // optionsLoaded reports whether saved options were found. The print-area fallback
+                // below applies only when none were found.
                 graphicsOptions = GraphicsOptions.Load(out optionsLoaded);
                 if (!optionsLoaded)
                     graphicsOptions.UsePrintArea = UserSettings.Load().UsePrintAreaByDefault;
@@ -468,7 +468,7 @@ namespace TELBEZO.RET.ScheduleXL
                 // When the dialog was opened for a view, that view's options replace the object
                 // built above. This also replaces the print-area value just set. The dialog works
                 // on a Clone() result, not on the view's GraphicsOptions object itself.
-                if (!optionsLoaded && updatingUI != null)
+                if (updatingUI != null)
                     graphicsOptions = updatingUI.GraphicsOptions.Clone();
 
                 // The controls are filled only after the options object is final, so they show the
