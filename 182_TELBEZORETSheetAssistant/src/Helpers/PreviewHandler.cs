@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Documents;
@@ -528,12 +529,12 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
 
             // Get Details of New Sheet
             XmlNode dimensionNode = xmlDoc.GetElementsByTagName(XMLConstants.OUTER_DIMENSIONS)[0];
-            // float.Parse uses the current culture, so values in the file have to use the
-            // machine's decimal separator.
-            float deafaultLoopWidth = float.Parse(dimensionNode.Attributes[XMLConstants.OUTER_DIMENSION_WIDTH].Value);
-            float deafaultLoopHeight = float.Parse(dimensionNode.Attributes[XMLConstants.OUTER_DIMENSION_HEIGHT].Value);
-            float newSheetOuterViewportTopLeftX = float.Parse(dimensionNode.Attributes[XMLConstants.OUTER_DIMENSION_TOP_LEFT_X].Value);
-            float newSheetOuterViewportTopLeftY = float.Parse(dimensionNode.Attributes[XMLConstants.OUTER_DIMENSION_TOP_LEFT_Y].Value);
+            // float.Parse uses the invariant culture, so values in the file use a dot as the
+            // decimal separator on every machine.
+            float deafaultLoopWidth = float.Parse(dimensionNode.Attributes[XMLConstants.OUTER_DIMENSION_WIDTH].Value, CultureInfo.InvariantCulture);
+            float deafaultLoopHeight = float.Parse(dimensionNode.Attributes[XMLConstants.OUTER_DIMENSION_HEIGHT].Value, CultureInfo.InvariantCulture);
+            float newSheetOuterViewportTopLeftX = float.Parse(dimensionNode.Attributes[XMLConstants.OUTER_DIMENSION_TOP_LEFT_X].Value, CultureInfo.InvariantCulture);
+            float newSheetOuterViewportTopLeftY = float.Parse(dimensionNode.Attributes[XMLConstants.OUTER_DIMENSION_TOP_LEFT_Y].Value, CultureInfo.InvariantCulture);
 
             if (deafaultLoopWidth < deafaultLoopHeight)
             {
@@ -601,12 +602,12 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
                 string viewGuid = subChildNode.SelectSingleNode(XMLConstants.VIEW_GUID).InnerText;
                 string horizontalAlign = subChildNode.SelectSingleNode(XMLConstants.INNER_VIEWPORT_ALIGNMENT).Attributes[XMLConstants.INNER_VIEWPORT_ALIGNMENT_HORIZONTAL].Value;
                 string verticalAlign = subChildNode.SelectSingleNode(XMLConstants.INNER_VIEWPORT_ALIGNMENT).Attributes[XMLConstants.INNER_VIEWPORT_ALIGNMENT_VERTICAL].Value;
-                float viewWidth = float.Parse(subChildNode.SelectSingleNode(XMLConstants.INNER_VIEWPORT_WIDTH).InnerText);
-                float viewHeight = float.Parse(subChildNode.SelectSingleNode(XMLConstants.INNER_VIEWPORT_HEIGHT).InnerText);
+                float viewWidth = float.Parse(subChildNode.SelectSingleNode(XMLConstants.INNER_VIEWPORT_WIDTH).InnerText, CultureInfo.InvariantCulture);
+                float viewHeight = float.Parse(subChildNode.SelectSingleNode(XMLConstants.INNER_VIEWPORT_HEIGHT).InnerText, CultureInfo.InvariantCulture);
                 // int.Parse throws on a fractional or empty scale value.
                 int viewScale = int.Parse(subChildNode.SelectSingleNode(XMLConstants.INNER_VIEWPORT_SCALE).InnerText);
-                float topLeftPlineX = float.Parse(subChildNode.SelectSingleNode(XMLConstants.INNER_VIEWPORT_TOPLEFT_POINT).Attributes[XMLConstants.INNER_VIEWPORT_TOPLEFT_POINT_X].Value);
-                float topLeftPlineY = float.Parse(subChildNode.SelectSingleNode(XMLConstants.INNER_VIEWPORT_TOPLEFT_POINT).Attributes[XMLConstants.INNER_VIEWPORT_TOPLEFT_POINT_Y].Value);
+                float topLeftPlineX = float.Parse(subChildNode.SelectSingleNode(XMLConstants.INNER_VIEWPORT_TOPLEFT_POINT).Attributes[XMLConstants.INNER_VIEWPORT_TOPLEFT_POINT_X].Value, CultureInfo.InvariantCulture);
+                float topLeftPlineY = float.Parse(subChildNode.SelectSingleNode(XMLConstants.INNER_VIEWPORT_TOPLEFT_POINT).Attributes[XMLConstants.INNER_VIEWPORT_TOPLEFT_POINT_Y].Value, CultureInfo.InvariantCulture);
 
                 float view1Width = viewWidth * plineToInchRatioX;
                 float view1Height = viewHeight * plineToInchRatioY;
