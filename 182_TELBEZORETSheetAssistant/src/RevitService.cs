@@ -432,8 +432,8 @@ namespace TELBEZO.RET.SheetAssistant
 
 			IEnumerable<View> allViews = new FilteredElementCollector(doc).OfClass(typeof(View)).Cast<View>();
 
-			// If no sheet holds any view, the method returns an empty list rather than every view.
-			if (ExistingViewsIDsOnSheet != null && ExistingViewsIDsOnSheet.Count() > 0)
+			// If no sheet holds any view, every view is listed as unplaced.
+			if (ExistingViewsIDsOnSheet != null)
 			{
 				foreach (View view in allViews)
 				{
@@ -1503,7 +1503,7 @@ namespace TELBEZO.RET.SheetAssistant
 							Location as LocationPoint;
 						if (locationPoint.Point.DistanceTo(sheetPoint) != 0)
 						{
-							locationPoint.Move(sheetPoint);
+							locationPoint.Move(sheetPoint - locationPoint.Point);
 						}
 						List<SheetViewType> SheetViewTypes = GetLoadSheetViewData(sheetData);
 						foreach (SheetViewType SVT in SheetViewTypes)
@@ -1571,16 +1571,19 @@ namespace TELBEZO.RET.SheetAssistant
 								}
 							}
 						}
+						otherIDs.Clear();
 						foreach (ElementId annotationId in vAnnotations)
 						{
-							if (!enquiredIDs.Contains(annotationId))
+							if (!enquiredIDs.Contains(annotationId) && annotationId != vTitleBlock.Id)
 							{
 								otherIDs.Add(annotationId);
 							}
 						}
-						// otherIDs is never cleared between iterations, so later sheets also
-						// receive IDs gathered for earlier ones.
-						ElementTransformUtils.CopyElements(sheetView, otherIDs, newViewSheet, null, null);
+						// otherIDs is gathered afresh for each new sheet.
+						if (otherIDs.Count > 0)
+						{
+							ElementTransformUtils.CopyElements(sheetView, otherIDs, newViewSheet, null, null);
+						}
 					}
 					newTransaction.Commit();
 				}
