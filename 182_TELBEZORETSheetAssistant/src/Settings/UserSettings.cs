@@ -126,9 +126,11 @@ namespace TELBEZO.RET.SheetAssistant.Settings
                 try
                 {
                     var deserializer = new XmlSerializer(typeof(UserSettings));
-                    TextReader textReader = new StreamReader(fullPath);
-                    defaultSettings = (UserSettings)deserializer.Deserialize(textReader);
-                    textReader.Close();
+                    using (TextReader textReader = new StreamReader(fullPath))
+                    {
+                        defaultSettings = (UserSettings)deserializer.Deserialize(textReader);
+                        textReader.Close();
+                    }
                 }
                 catch (Exception ex)
                 {
