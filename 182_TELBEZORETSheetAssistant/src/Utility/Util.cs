@@ -279,13 +279,17 @@ namespace TELBEZO.RET.SheetAssistant.Utility
       {
         StorageType t = p.StorageType;
 
-        // A leading "*" marks an editable value. Every storage type other than string is read with
-        // AsInteger.
+        // A leading "*" marks an editable value. Double and element id values use their own
+        // accessors; the remaining non-string types are read with AsInteger.
         string s = string.Format("{0}{1}",
           IsModifiable(p) ? "*" : "",
           (StorageType.String == t
             ? p.AsString()
-            : p.AsInteger().ToString()));
+            : StorageType.Double == t
+              ? RealString(p.AsDouble())
+              : StorageType.ElementId == t
+                ? p.AsElementId().IntegerValue.ToString()
+                : p.AsInteger().ToString()));
 
         // Add throws if two parameters share a definition name.
         dict.Add(p.Definition.Name, s);
