@@ -25,6 +25,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels
         #endregion
         #region Fields
         ObservableCollection<SheetParameterType> _sheetParameterTypes = new ObservableCollection<SheetParameterType>();
+        List<Action> _restoreInUse = new List<Action>();
         #endregion
         #region Constructors
         /// <summary>
@@ -55,6 +56,11 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels
                 // The list is copied, so reordering it here does not change the service's list
                 // until OK is pressed.
                 _sheetParameterTypes = new ObservableCollection<SheetParameterType>(RevitService.SheetParameterTypes);
+                foreach (var p in _sheetParameterTypes)
+                {
+                    var inUse = p.InUse;
+                    _restoreInUse.Add(() => p.InUse = inUse);
+                }
             }
         }
         #endregion
@@ -129,7 +135,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels
         {
             try
             {
-
+                _restoreInUse.ForEach(r => r());
                 Close();
             }
             catch (Exception ex)
