@@ -61,10 +61,9 @@ namespace TELBEZO.RET.SheetAssistant.Views
             _emptySheetSelectedSV = new SheetViewType();
             _sheetSelectedSV = new SheetViewType();
 
-            // This is a class binding on every Window type in the process, not just this instance.
-            // Help pressed in any WPF window therefore runs this window model's HelpCommand.
-            CommandManager.RegisterClassCommandBinding(
-                typeof(Window),
+            // This binding is registered on this window instance, so Help within this window runs
+            // this window model's HelpCommand, and the binding goes away with the window.
+            this.CommandBindings.Add(
                 new CommandBinding(ApplicationCommands.Help,
                     (a, e) => viewModel.HelpCommand.Execute(null)));
 
@@ -112,14 +111,14 @@ namespace TELBEZO.RET.SheetAssistant.Views
             {
                 if (UserSettings.Default.RememberLastWindowSizeAndPosition)
                 {
-                    // The off-screen check runs only when a single monitor is attached. With
-                    // several monitors, a large or negative Left can be a valid position.
-                    if (System.Windows.Forms.Screen.AllScreens.Length == 1 && System.Windows.Forms.Screen.PrimaryScreen is not null)
+                    // The off-screen check uses the bounds of all attached monitors together, so a
+                    // large or negative Left stays valid while a monitor is there.
+                    if (System.Windows.Forms.Screen.AllScreens.Length > 0)
                     {
-                        //Check if Left is > width of primary screen - e.g. in a 3 monitor set up
+                        //Check if Left is beyond the monitors now attached - e.g. in a 3 monitor set up
                         //if we use an onscreen window to save RET preview, and the next time we 
                         //return to a 2 monitor setup, this is the equivalent of a 3 monitor setup
-                        if (UserSettings.Default.Left > System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width || UserSettings.Default.Left + UserSettings.Default.Width < 0)
+                        if (UserSettings.Default.Left > System.Windows.Forms.SystemInformation.VirtualScreen.Right || UserSettings.Default.Left + UserSettings.Default.Width < System.Windows.Forms.SystemInformation.VirtualScreen.Left)
                         {
                             Left = 200;
                             Top = 200;
