@@ -65,10 +65,9 @@ namespace TELBEZO.RET.SheetAssistant.Views
             selectedSheetViewTypeLoadConfig = new SheetViewType();
             selectedSheetViewTypeSourceSheets = new SheetViewType();
 
-            // This binding is registered on the Window class, not on this instance, so Help on
-            // every WPF window in the process runs this view model's HelpCommand, and each new
-            // MainWindow adds one more binding.
-            CommandManager.RegisterClassCommandBinding(typeof(Window), new CommandBinding(ApplicationCommands.Help, new ExecutedRoutedEventHandler((source, e) => ViewModel.HelpCommand.Execute(null))));
+            // This binding is registered on this window instance, so Help within this window runs
+            // this view model's HelpCommand, and the binding goes away with the window.
+            this.CommandBindings.Add(new CommandBinding(ApplicationCommands.Help, new ExecutedRoutedEventHandler((source, e) => ViewModel.HelpCommand.Execute(null))));
             ViewModel.RequestClose += new Action(() => { this.Close(); });
             ViewModel.SendUpdateManagerClose += new Action(() => { });
 
@@ -125,15 +124,14 @@ namespace TELBEZO.RET.SheetAssistant.Views
                 if (UserSettings.Default.RememberLastWindowSizeAndPosition)
                 {
                     var screenCount = Screen.AllScreens.Length;
-                    // The off-screen test only runs on a single monitor; with several monitors the
-                    // stored coordinates are applied as they are, and a failure is absorbed by the
-                    // catch below.
-                    if (screenCount == 1 && Screen.PrimaryScreen != null) //for devs who use multi-mon, the default catch should be enough
+                    // The off-screen test uses the bounds of all attached monitors together, so a
+                    // large or negative Left stays valid while a monitor is there.
+                    if (screenCount > 0)
                     {
-                        // Example: with a 1920-wide working area, a stored Left of 2500, or Left
+                        // Example: with one 1920-wide monitor, a stored Left of 2500, or Left
                         // -900 with Width 800 (sum -100), places the window off screen, so it is
                         // reset to 200,200 and the stored size is skipped.
-                        if (UserSettings.Default.Left > Screen.PrimaryScreen.WorkingArea.Width || (UserSettings.Default.Left + UserSettings.Default.Width) < 0)
+                        if (UserSettings.Default.Left > System.Windows.Forms.SystemInformation.VirtualScreen.Right || (UserSettings.Default.Left + UserSettings.Default.Width) < System.Windows.Forms.SystemInformation.VirtualScreen.Left)
                         {
                             //the user has changed mon set ups, reset the window
                             Left = 200;
