@@ -43,7 +43,7 @@ namespace TELBEZO.RET.SheetAssistant.Views
                 TELBEZO.RET.SheetAssistant.Settings.UserSettings.Default.PinViewsOnSheets = this.chkPinViewsOnSheets.IsChecked.GetValueOrDefault();
                 TELBEZO.RET.SheetAssistant.Settings.UserSettings.Default.HorizontalAlignment = this.ComboBox1.SelectedValue.ToString();
                 TELBEZO.RET.SheetAssistant.Settings.UserSettings.Default.VerticalAlignment = this.ComboBox2.SelectedValue.ToString();
-                TELBEZO.RET.SheetAssistant.Properties.Settings.Default.Save();
+                TELBEZO.RET.SheetAssistant.Settings.UserSettings.Default.Save();
                 this.Close();
             }
             catch (Exception ex)
