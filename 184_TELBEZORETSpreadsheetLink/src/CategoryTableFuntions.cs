@@ -192,10 +192,11 @@ namespace TELBEZO.RET.SpreadsheetLink {
                 else {
                     int _NewRowIndex = (_PreviousRowIndex + 1);
                     // The item was found in this table, so its index is always below Count and
-                    // this branch always runs. The insert index is one past the old place.
+                    // this branch always runs. The insert index is one past the old place, plus
+                    // one more when Delete only marked the original and it stays in Rows.
                     if (_PreviousRowIndex < _Table.Rows.Count) {
                         _RowToMove.Delete();
-                        _Table.Rows.InsertAt(_NewRow, _NewRowIndex);
+                        _Table.Rows.InsertAt(_NewRow, _RowToMove.RowState == System.Data.DataRowState.Deleted ? _NewRowIndex + 1 : _NewRowIndex);
                     }
                 }
 
