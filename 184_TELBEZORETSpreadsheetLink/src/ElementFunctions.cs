@@ -794,10 +794,9 @@ namespace TELBEZO.RET.SpreadsheetLink
 			// Prompt the user to select a new titleblock, if the default titleblock configuration options are not being used
 			if (titleBlockIndex == null || titleblock == null)
 			{
-				// When defaults are on, the remembered placeholder choice applies even if no
-				// titleblock was remembered, so the result may be null with no placeholder
-				// requested.
-				if (ElementFunctions._returnDefaults)
+				// When defaults are on, the remembered titleblock or placeholder choice is used;
+				// if neither was remembered, the user is asked.
+				if (ElementFunctions._returnDefaults && (ElementFunctions._defaultTitleblock != null || ElementFunctions._createMissingTitleblocks))
 				{
 					wasPlaceHolderCreated = ElementFunctions._createMissingTitleblocks;
 					if (ElementFunctions._defaultTitleblock != null)
