@@ -80,10 +80,10 @@ namespace TELBEZO.RET.SpreadsheetLink
                         }
                         else
                         {
-                            if (string.IsNullOrWhiteSpace(sStringValue))
+                            if (string.IsNullOrWhiteSpace(sStringValue) && !value.IsValueInSystemUnitsNull())
                             {
-                                // Unlike the Double branch, this fallback does not check for a
-                                // null system value first.
+                                // Like the Double branch, this fallback checks for a null system
+                                // value first.
                                 sStringValue = value.ValueInSystemUnits.ToString(CultureInfo.InvariantCulture);
                             }
                         }
