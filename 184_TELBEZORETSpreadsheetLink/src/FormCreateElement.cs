@@ -121,6 +121,7 @@ namespace TELBEZO.RET.SpreadsheetLink
       {
         this.labelCount.Visible = false;
         this.numericUpDownCount.Visible = false;
+        this.numericUpDownCount.Value = Math.Max(this.numericUpDownCount.Minimum, count.Value);
       }
 
       this.SetupDialog(category, count);
