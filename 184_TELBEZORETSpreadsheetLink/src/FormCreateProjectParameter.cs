@@ -99,11 +99,11 @@ namespace TELBEZO.RET.SpreadsheetLink
             Validated = false;
 
             // This runs after the spreadsheet-column setup, so with a project open both radio
-            // buttons end up disabled and "Type" stays checked.
+            // buttons end up disabled and "Instance" stays checked.
             if (projectIsOpen)
             {
                 rbProjectParameter.Enabled = false;
-                rbInstanceParameter.Checked = true;
+                rbProjectParameter.Checked = true;
             }
         }
 
