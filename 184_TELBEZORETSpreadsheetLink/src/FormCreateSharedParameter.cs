@@ -66,10 +66,10 @@ namespace TELBEZO.RET.SpreadsheetLink
                 TaskDialog.Show(Settings.Default.SPLinkSharedParameterAbortTitle,
                                 Settings.Default.SPLinkSharedParameterAbortMessage,
                                 TaskDialogCommonButtons.Ok);
-                // Close() here does not stop the constructor: the steps below still run, so
-                // GetSharedParameterDataSet can still throw when the file name is blank, and the
-                // caller may still show the form.
+                // Close() disposes the form that was never shown; the exception then stops the
+                // constructor so the caller never receives the disposed form.
                 Close();
+                throw new Exception(Settings.Default.ExceptionInvalidSharedParameterFile);
             }
 
             // Valid starts false and only ValidateRequiredFields sets it true, so a caller that
