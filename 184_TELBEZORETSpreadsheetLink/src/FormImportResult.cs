@@ -169,14 +169,14 @@ namespace TELBEZO.RET.SpreadsheetLink
                     case 2:
                         fileFormat = SpreadsheetGear.FileFormat.Excel8;                                     // xls
                         break;
-                    case 3:
-                        fileFormat = SpreadsheetGear.FileFormat.CSV;
+                    case 6:
+                        fileFormat = SpreadsheetGear.FileFormat.CSV;                                        // csv
                         break;
                     case 4:
                         fileFormat = SpreadsheetGear.FileFormat.OpenXMLWorkbookMacroEnabled;                // xlsm
                         break;
                     case 5:
-                        fileFormat = SpreadsheetGear.FileFormat.UnicodeText;
+                        fileFormat = SpreadsheetGear.FileFormat.OpenXMLWorkbookMacroEnabled;                // xlsm
                         break;
                 }
 
