@@ -219,9 +219,9 @@ namespace TELBEZO.RET.SpreadsheetLink
         {
             try
             {
-                // An item is added only when the load was canceled. A completed load adds nothing
+                // An item is added only when the load completed. A canceled load adds nothing
                 // here.
-                if (e.GetProjectDataCanceled)
+                if (!e.GetProjectDataCanceled)
                 {
                     DKALICKNEEAANHFCPDGFKNCKDNJEACILMFMG.Add(CreateCategoryItem());
                 }
