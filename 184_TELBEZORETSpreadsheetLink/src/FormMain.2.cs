@@ -76,10 +76,12 @@ namespace TELBEZO.RET.SpreadsheetLink {
 		private void FillCategoryList(bool byType) {
 			AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ.Items.Clear();
 			List<CategoryType> list = new List<CategoryType>();
-			// Only checked entries become filter values. The unchecked first entry carries no data
-			// value and is skipped unless checked, in which case the cast would fail on a null
-			// value.
+			// Only checked entries become filter values. The first entry carries no data value
+			// and is skipped even when checked.
 			foreach (Infragistics.Win.ValueListItem checkedItem in MJBLDNHANLCHHPAGLMKPKHNMPCJDKIOONHOB.CheckedItems) {
+				if (checkedItem.DataValue == null) {
+					continue;
+				}
 				CategoryType item = (CategoryType)checkedItem.DataValue;
 				list.Add(item);
 			}
