@@ -437,9 +437,16 @@ namespace TELBEZO.RET.SpreadsheetLink
     private void UpdateLevelSelectionText()
     {
       ValueListItem valueListItem = null;
+      for (int i = comboEditorLevels.Items.Count - 1; i >= 0; i--)
+      {
+        if (((ValueListItem)comboEditorLevels.Items[i]).DataValue == null)
+        {
+          comboEditorLevels.Items.RemoveAt(i);
+        }
+      }
       // The text follows the number of checked levels. 0 shows "<None>" and 1 shows that level's
-      // own item. 2 to 4 show "<Multiple Selected>" and 5 shows "<All Levels>". Any other count
-      // leaves the current selection unchanged.
+      // own item. Every level checked shows "<All Levels>", and any other count shows
+      // "<Multiple Selected>".
       switch (comboEditorLevels.CheckedItems.Count)
       {
         case 0:
@@ -456,22 +463,11 @@ namespace TELBEZO.RET.SpreadsheetLink
             comboEditorLevels.SelectedItem = comboEditorLevels.CheckedItems[0];
             break;
           }
-        case 2:
-        case 3:
-        case 4:
+        default:
           {
             valueListItem = new ValueListItem
             {
-              DisplayText = "<Multiple Selected>",
-              CheckState = CheckState.Unchecked
-            };
-            break;
-          }
-        case 5:
-          {
-            valueListItem = new ValueListItem
-            {
-              DisplayText = "<All Levels>",
+              DisplayText = (comboEditorLevels.CheckedItems.Count >= comboEditorLevels.Items.Count - 1) ? "<All Levels>" : "<Multiple Selected>",
               CheckState = CheckState.Unchecked
             };
             break;
