@@ -171,7 +171,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void MoveSelectedCategoriesDown(UserSettings2DS settings)
         {
-            foreach (ListViewItem selectedItem in PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.SelectedItems)
+            foreach (ListViewItem selectedItem in PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.SelectedItems.Cast<ListViewItem>().Reverse().ToList())
             {
                 int index = selectedItem.Index;
                 // The last item stays where it is. Otherwise it swaps with the item below it,
@@ -446,6 +446,14 @@ namespace TELBEZO.RET.SpreadsheetLink
         private void UpdateCheckedItemsDisplay()
         {
             ValueListItem valueListItem = null;
+            // The summary item an earlier call inserted is removed first, so only one is shown.
+            for (int i = MJBLDNHANLCHHPAGLMKPKHNMPCJDKIOONHOB.Items.Count - 1; i >= 0; i--)
+            {
+                if (((ValueListItem)MJBLDNHANLCHHPAGLMKPKHNMPCJDKIOONHOB.Items[i]).DataValue == null)
+                {
+                    MJBLDNHANLCHHPAGLMKPKHNMPCJDKIOONHOB.Items.RemoveAt(i);
+                }
+            }
             // One checked item is itself selected and no item is inserted. Counts of 0, 2 to 4 and
             // 5 each add a resource item at index 0 and select it. Any other count inserts
             // nothing.
