@@ -113,10 +113,10 @@ namespace TELBEZO.RET.SpreadsheetLink
                             = SpreadsheetGear.FileFormat.ExcelWorkbook;
                     else if (ext == Strings.ExcelMacroEnabledFileExtension)
                         specific_file_format
-                            = SpreadsheetGear.FileFormat.CSV;
+                            = SpreadsheetGear.FileFormat.OpenXMLWorkbookMacroEnabled;
                     else if (ext == Strings.CommaSeparatedFileExtension)
                         specific_file_format
-                            = SpreadsheetGear.FileFormat.UnicodeText;
+                            = SpreadsheetGear.FileFormat.CSV;
                     else if (ext == Strings.TextFileExtension)
                         specific_file_format
                             = SpreadsheetGear.FileFormat.TextWindows;
@@ -189,7 +189,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     foreach (SpreadsheetGear.IWorksheet iworksheet_current in
                         iworksheet_list_allow_formulas)
                     {
-                        SpreadsheetFunctions.AppendRowToSheetBottom(iworksheet_current);
+                        SpreadsheetFunctions.LockSheet(iworksheet_current);
                     }
 
                     // should we show results?
