@@ -227,12 +227,13 @@ namespace TELBEZO.RET.SpreadsheetLink
 			HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.GetLock();
 			try
 			{
-				// Prepares the sheet and clears its link info before copying, so the copy never
-				// carries link info. Both calls act on the source sheet itself, so the source is
-				// changed too.
-				SpreadsheetFunctions.PrepareWorksheetForCopy(HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet);
-				SpreadsheetFunctions.ClearWorksheetLinkInfo(HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet);
-				HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet.CopyAfter(HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet);
+				// Prepares the sheet before copying, then clears link info on the new copy only,
+				// so the copy never carries link info and the source keeps its link.
+				IWorksheet sourceSheet = HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet;
+				SpreadsheetFunctions.PrepareWorksheetForCopy(sourceSheet);
+				sourceSheet.CopyAfter(sourceSheet);
+				IWorksheet copiedSheet = (IWorksheet)sourceSheet.Workbook.Sheets[sourceSheet.Index + 1];
+				SpreadsheetFunctions.ClearWorksheetLinkInfo(copiedSheet);
 			}
 			catch (Exception e)
 			{
