@@ -181,12 +181,13 @@ namespace TELBEZO.RET.SpreadsheetLink {
                                                               };
         if (openFileDialog1.ShowDialog(this) == DialogResult.OK) {
           this.OpenSpreadsheetFromFile(openFileDialog1.FileName, settings);
+          spreadsheetFileLocation = openFileDialog1.FileName;
         }
       } catch (Exception ex) {
         Common.ShowException(ex, "Error Attempting To Open Spreadsheet From File.", this);
       }
-      // This always returns the empty string, whether a file was opened, the dialog was cancelled
-      // or an error was shown; the chosen file name is not passed back.
+      // This returns the empty string when the dialog was cancelled or an error was shown, and the
+      // chosen file name once that file has been opened.
       return spreadsheetFileLocation;
     }
 
