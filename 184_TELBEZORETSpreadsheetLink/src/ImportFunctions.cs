@@ -473,7 +473,6 @@ namespace TELBEZO.RET.SpreadsheetLink
                                         if (!string.IsNullOrWhiteSpace(currentStringValue))
                                         {
                                             currentStringValue = currentStringValue.Replace(CellTextSearchToken, CellTextReplaceToken);
-                                            currentStringValue = currentStringValue.Replace(CellTextReplaceToken, CellTextSearchToken);
                                         }
 
                                         // Only instance columns can delete. Delete also sets
@@ -1265,7 +1264,6 @@ namespace TELBEZO.RET.SpreadsheetLink
                                     if (!string.IsNullOrWhiteSpace(currentStringValue))
                                     {
                                         currentStringValue = currentStringValue.Replace(CellTextSearchToken, CellTextReplaceToken);
-                                        currentStringValue = currentStringValue.Replace(CellTextReplaceToken, CellTextSearchToken);
                                     }
 
                                     // Only instance columns delete. The text is matched after
