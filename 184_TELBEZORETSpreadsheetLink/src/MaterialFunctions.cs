@@ -339,7 +339,13 @@ namespace TELBEZO.RET.SpreadsheetLink
                 throw new Exception(string.Format(MyStrings.material_import_alreadyexists, sMatName));
 
             ElementId eleId = Material.Create(doc,sMatName);
-            return Common.GetElement(doc, eleId) as Material;
+            Material mNew = Common.GetElement(doc, eleId) as Material;
+            if (mNew != null)
+            {
+                mNew.Color = new Color(nRed, nGreen, nBlue);
+                mNew.Transparency = nTransparency;
+            }
+            return mNew;
         }
 
         internal static bool Common_MaterialExistsInProject(Document doc, string sMatName)
