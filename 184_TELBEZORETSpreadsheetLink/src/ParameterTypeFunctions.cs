@@ -46,8 +46,8 @@ namespace TELBEZO.RET.SpreadsheetLink
             const int offset = 1;
             int i = offset;
 
-            // If the string contains 'UT', copy the first 4 characters without inserting spaces.
-            if (toString.Contains("UT"))
+            // If the string starts with 'HVAC', copy the first 4 characters without inserting spaces.
+            if (toString.StartsWith("HVAC", StringComparison.InvariantCulture))
             {
                 i = 4;
                 sb.Append(toString[1]);
