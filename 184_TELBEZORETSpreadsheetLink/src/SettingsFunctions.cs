@@ -482,7 +482,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 
             IDictionary<string, string> settingsDictionary = new Dictionary<string, string>();
 
-            Schema schema = SettingsFunctions.GetRevitDataStorageSchema();
+            Schema schema = SettingsFunctions.GetRevitDataStorageSchema(doc);
             if (schema == null)
             {
                 return settingsDictionary;
@@ -587,21 +587,30 @@ namespace TELBEZO.RET.SpreadsheetLink
         /// <summary>
         /// Gets the Revit schema Type object used when dealing with the hidden parameters in the Project Information element.
         /// </summary>
+        /// <param name="doc">The document whose stored settings are read, or null for any.</param>
         /// <returns>The Revit schema Type object used when dealing with the hidden parameters in the Project Information element.</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Schema GetRevitDataStorageSchema()
+        internal static Schema GetRevitDataStorageSchema(Document doc = null)
         {
             Schema schema = null;
 
             IList<Schema> schemaList = Schema.ListSchemas();
             foreach (Schema sch in schemaList)
             {
-                // The schema is matched by name, not GUID, and the first one found in the session
-                // is used.
+                // The schema is matched by name, not GUID: the one that has an entity in doc is
+                // preferred, else the first one found in the session is used.
                 if (sch.SchemaName.Equals(Constants.SettingsSchemaName))
                 {
-                    schema = sch;
-                    break;
+                    if (schema == null)
+                    {
+                        schema = sch;
+                    }
+
+                    if (doc == null || doc.ProjectInformation.GetEntity(sch)?.IsValid() == true)
+                    {
+                        schema = sch;
+                        break;
+                    }
                 }
             }
 
@@ -752,7 +761,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 return; // nothing to do as it is already uploaded to the current data storage format
             }
 
-            Schema schema = SettingsFunctions.GetRevitDataStorageSchema();
+            Schema schema = SettingsFunctions.GetRevitDataStorageSchema(doc);
 
             if (schema == null)
             {
@@ -771,7 +780,8 @@ namespace TELBEZO.RET.SpreadsheetLink
 
             Field field = schema.GetField(Constants.PmsParameterName);
 
-            if (field != null)
+            if (field != null &&
+                field.ContainerType == ContainerType.Map)
             {
                 // Only a map field is read here; a simple-field schema is not migrated by this
                 // path.
