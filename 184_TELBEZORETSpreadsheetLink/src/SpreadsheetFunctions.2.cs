@@ -406,9 +406,9 @@ namespace TELBEZO.RET.SpreadsheetLink
             workbook.WorkbookSet.GetLock();
             try
             {
-                // Sheets are deleted while the collection is being enumerated. Any sheet whose
-                // delete throws is skipped, and the exception is discarded.
-                foreach (IWorksheet worksheet in workbook.Worksheets)
+                // Sheets are deleted while a copy of the collection is being enumerated. Any sheet
+                // whose delete throws is skipped, and the exception is discarded.
+                foreach (IWorksheet worksheet in workbook.Worksheets.Cast<IWorksheet>().ToList())
                 {
                     try
                     {
@@ -493,9 +493,9 @@ namespace TELBEZO.RET.SpreadsheetLink
                 string assemblyName = worksheet.Cells[1, 1].Text;
                 if (assemblyName.Contains("EDITED (NOT UPLOADED)"))
                 {
-                    // Only the marker text is removed. The " - " separator added by
-                    // SetUploadRequired stays at the front of the cell text.
-                    assemblyName = assemblyName.Replace("EDITED (NOT UPLOADED)", "");
+                    // The marker text is removed together with the " - " separator added by
+                    // SetUploadRequired.
+                    assemblyName = assemblyName.Replace("EDITED (NOT UPLOADED) - ", "").Replace("EDITED (NOT UPLOADED)", "");
 
                     SetCellValue(worksheet, 1, 1, assemblyName, true, CellType.Reference, false);
                 }
@@ -561,9 +561,9 @@ namespace TELBEZO.RET.SpreadsheetLink
                 string assemblyName = worksheet.Cells[1, 1].Text;
                 if (assemblyName.Contains("IS-KEYNAME"))
                 {
-                    // Only the marker text is removed. Any " - " separator that was written next
-                    // to it stays in the cell.
-                    assemblyName = assemblyName.Replace("IS-KEYNAME", "");
+                    // The marker text is removed together with any " - " separator that was
+                    // written after it.
+                    assemblyName = assemblyName.Replace("IS-KEYNAME - ", "").Replace("IS-KEYNAME", "");
 
                     SetCellValue(worksheet, 1, 1, assemblyName, true, CellType.Reference, false);
                 }
@@ -854,8 +854,8 @@ namespace TELBEZO.RET.SpreadsheetLink
             try
             {
                 IWorkbook workbook = worksheet.Workbook;
-                // Worksheet names are cut to their first 29 characters when longer than 30, which
-                // leaves room for a short " - n" suffix. worksheetName must not be null here,
+                // Worksheet names are cut to their first 29 characters when longer than 30, and
+                // cut further when a " - n" suffix is needed. worksheetName must not be null here,
                 // because its Length is read before any check.
                 if (worksheetName.Length > 30)
                 {
@@ -865,7 +865,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 // The counter adds " - 1", " - 2" and so on until the name is unused. For example,
                 // if "Walls" and "Walls - 1" both exist, the result is "Walls - 2".
                 int counter = 1;
-                while (ContainsWorksheetName(worksheetName, workbook))
+                while (ContainsWorksheetName(worksheetName, workbook) && !worksheet.Name.Equals(worksheetName, StringComparison.InvariantCulture))
                 {
                     // From the second pass on, the suffix added by the previous pass is stripped
                     // at its last " - " before the next number is appended. This keeps the name
@@ -874,7 +874,12 @@ namespace TELBEZO.RET.SpreadsheetLink
                     {
                         worksheetName = worksheetName.Remove(worksheetName.LastIndexOf(" - ", StringComparison.Ordinal));
                     }
-                    worksheetName = string.Format("{0} - {1}", worksheetName, counter);
+                    string suffix = string.Format(" - {0}", counter);
+                    if (worksheetName.Length + suffix.Length > 31)
+                    {
+                        worksheetName = worksheetName.Remove(31 - suffix.Length);
+                    }
+                    worksheetName = worksheetName + suffix;
                     counter++;
                 }
                 worksheet.Name = worksheetName;
