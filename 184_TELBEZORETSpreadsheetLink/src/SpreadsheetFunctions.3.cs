@@ -176,7 +176,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 // both calls read the same worksheet, so they give the same value unless the sheet
                 // changes between them.
                 if (Common.ScheduledCategoryContainsField(SpreadsheetFunctions.GetLastConfiguredRow(worksheet)) &&
-                    fieldImpl == null)
+                    fieldImpl == null && populate)
                 {
                     //*** create a standard parameter for the schedule itself to get field for
                     Autodesk.Revit.DB.ViewSchedule schedule =
@@ -244,7 +244,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 
                     // Data rows start at row 3; rows 0 to 2 are header rows. For a used range of
                     // 10 rows, rows 3 to 9 are filled, using instances 0 to 6.
-                    for (int r = 3; r < worksheet.UsedRange.RowCount; r++)
+                    for (int r = 3; fieldImpl != null && r < worksheet.UsedRange.RowCount; r++)
                     {
                         // Fields that are neither instance nor element-type still advance
                         // revitIndex, so the row-to-instance pairing stays aligned.
@@ -286,7 +286,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     }
 
                     // remove field
-                    if (calculated)
+                    if (calculated && fieldImpl != null)
                     {
                         // Removes the field added above so the schedule ends as it began; this
                         // happens only on the populate path.
