@@ -404,7 +404,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     + "Press Yes to replace it, if it was already being used by your company then press Yes.\n\n"
                     + "Press No to enter in a new parameter sheet, if it was not used then choose No.\n\n"
                     + "Press Cancel to exit.",
-                    CommonButtons = TaskDialogCommonButtons.Yes | TaskDialogCommonButtons.No,
+                    CommonButtons = TaskDialogCommonButtons.Yes | TaskDialogCommonButtons.No | TaskDialogCommonButtons.Cancel,
                     DefaultButton = TaskDialogResult.Yes
                 };
 
@@ -438,6 +438,12 @@ namespace TELBEZO.RET.SpreadsheetLink
                     // The new sheet is given the category name with " (2)" appended, so it does
                     // not clash with the existing one.
                     CreateWorksheetConfiguration(string.Format("{0} (2)", category.Name), worksheet);
+                }
+
+                // Cancel, or closing the dialog, exits without creating or replacing a sheet.
+                if (taskDialogResult != TaskDialogResult.Yes && taskDialogResult != TaskDialogResult.No)
+                {
+                    throw new OperationCanceledException(string.Format("Worksheet creation for category '{0}' was cancelled.", category.Name));
                 }
             }
 
