@@ -53,7 +53,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 case StorageType.ElementId:
                     if (string.IsNullOrWhiteSpace(o) && a.HasValue) {
                         // Since these values are element id's we want the element name.
-                        Autodesk.Revit.DB.Element e1 = Common.GetElement(Common.GetActiveDocument(), a.Id);
+                        Autodesk.Revit.DB.Element e1 = Common.GetElement(Common.GetActiveDocument(), a.AsElementId());
                         if (e1 != null) {
                             o = e1.Name;
                         } else {
@@ -105,16 +105,11 @@ namespace TELBEZO.RET.SpreadsheetLink
                     }
 
                     // Look for first numeric.
-                    int cc = o.IndexOf("1");
-                    // A "1" found after the first character keeps only the text in front of it, so
-                    // the digits from that "1" onward are dropped. For example "12.5 m" gives ""
-                    // and "m 1.5" gives "m ".
-                    if (cc > 0) {
-                        o = o.Substring(0, cc);
-                    } else {
-                        // Numeric value is first character.
-                        // This is the case, when we have value: "-1.25m", and no space in between.
-                        o = o.Substring(1);
+                    // The first run of digits, with an optional sign and separators, is kept, so
+                    // "12.5 m" gives "12.5", "m 1.5" gives "1.5" and "-1.25m" gives "-1.25".
+                    Match cc = Regex.Match(o, @"[-+]?[\d.,]*\d");
+                    if (cc.Success) {
+                        o = cc.Value;
                     }
                 }
             }
@@ -556,11 +551,11 @@ namespace TELBEZO.RET.SpreadsheetLink
                         ir.Formula = formatted;
                     } else {
                         // d is number, but contains non number chars, so it must be string.
-                        ir.Formula = string.Format("= \"{0}\"", formatted);
+                        ir.Formula = string.Format("= \"{0}\"", formatted.Replace("\"", "\"\""));
                     }
                 } else {
                     // d is not number.
-                    ir.Formula = string.Format("= \"{0}\"", formatted);
+                    ir.Formula = string.Format("= \"{0}\"", formatted.Replace("\"", "\"\""));
                 }
             }
 
