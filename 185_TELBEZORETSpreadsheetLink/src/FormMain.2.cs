@@ -294,7 +294,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 				foreach (ColumnHeader c in listView.Columns)
 					c.Width = -2;
 			}
-			else {
+			else if (listView.Columns.Count > 0) {
 				listView.Columns[0].Width = -1;
 			}
 		}
