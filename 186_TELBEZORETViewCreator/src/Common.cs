@@ -326,7 +326,7 @@ namespace TELBEZO.RET.ViewCreator
                 throw new Exception(Resources.Product_FamilyDocumentOpened);
             if (!Common.CommandData.Application.ActiveUIDocument.Document.IsFamilyDocument && Common.FamilyDocumentRequired)
                 throw new Exception(Resources.Product_ProjectDocumentOpened);
-            if (Common.VersionNumber != Constants.NOT_INITIALIZED)
+            if (Common.VersionNumber == Constants.NOT_INITIALIZED)
                 throw new Exception(Resources.Product_NotInitialized);
         }
 
