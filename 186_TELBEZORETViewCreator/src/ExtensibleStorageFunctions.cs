@@ -168,14 +168,23 @@ namespace TELBEZO.RET.ViewCreator
             }
 
             Autodesk.Revit.DB.ExtensibleStorage.Schema result = null;
-            // ListSchemas covers every schema loaded in the session, so the first one named
-            // "PhaseAbbreviations" is taken whatever its GUID.
+            // ListSchemas covers every schema loaded in the session, so the one named
+            // "PhaseAbbreviations" that has an entity in doc is preferred, else the first one.
             foreach (var schema in Autodesk.Revit.DB.ExtensibleStorage.Schema.ListSchemas())
             {
                 if (schema.SchemaName.Equals("PhaseAbbreviations"))
                 {
-                    result = schema;
-                    break;
+                    if (result == null)
+                    {
+                        result = schema;
+                    }
+
+                    var entity = doc.ProjectInformation.GetEntity(schema);
+                    if (entity != null && entity.IsValid())
+                    {
+                        result = schema;
+                        break;
+                    }
                 }
             }
 
