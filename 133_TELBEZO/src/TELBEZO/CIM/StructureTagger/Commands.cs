@@ -158,10 +158,8 @@ namespace TELBEZO.CIM.StructureTagger
                     ALIGNARRAY = GetAlignments(cDoc, trans);
 
                     NETWORKARRAY = GetPipeNetworks(cDoc, trans);
-                    // The transaction is committed even though nothing is written here; the
-                    // collected parts are used by the dialog after it ends.
-                    trans.Commit();
-                }
+                    // The transaction stays open while the dialog runs, so the collected parts
+                    // can still be read and un-highlighted.
 
 
                 // 2c. Check for pre-selected items and start dialog to pick object
@@ -208,8 +206,8 @@ namespace TELBEZO.CIM.StructureTagger
                             List<Structure> SELSTRUCTARRAY = null;
                             List<Pipe> SELPIPEARRAY = null;
 
-                            // Picking runs in its own transaction because the earlier one has
-                            // already ended; a cancelled pick adds nothing.
+                            // Picking runs in its own transaction, nested in the earlier one; a
+                            // cancelled pick adds nothing.
                             using (Transaction trans2 = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction())
                             {
                                 List<Part> pickObjectsArray = GetPartsInside(editor, trans2);
@@ -248,6 +246,8 @@ namespace TELBEZO.CIM.StructureTagger
                 PIPEARRAY.ForEach(p => p.Unhighlight());
                 profileViewPartsPipes.ForEach(p => p.Unhighlight());
 
+                    trans.Commit();
+                }
             }
             catch (System.Exception ex)
             {
