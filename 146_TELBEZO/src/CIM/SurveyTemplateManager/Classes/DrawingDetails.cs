@@ -480,7 +480,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Classes
         }
 
         /// <summary>
-        /// The filter looks only at the first character of each block name.
+        /// The filter looks at whether each block name starts with the excluded prefix.
         /// </summary>
         internal static List<String> GetBlockNameList()
         {
@@ -492,7 +492,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Classes
 
                 foreach (BlockTableRecord block in blocks)
                 {
-                    if (!block.Name.Substring(0, 1).Equals(ExcludedBlockPrefix))
+                    if (!block.Name.StartsWith(ExcludedBlockPrefix))
                         retVal.Add(block.Name);
                 }
                 outerTx.Commit();
