@@ -170,8 +170,8 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Classes
             SpreadsheetAutoSizeColumns(worksheet);
 
             SpreadsheetFreezeHeaderRow(worksheet);
-            // This sheet is not reselected here, so the text format goes to whichever sheet is
-            // active after validation may have added hidden sheets.
+            // This sheet is reselected, as validation may have added hidden sheets.
+            newWorkbook.Worksheets["Figure Prefix Database"].Select();
             newWorkbook.ActiveWorksheet.Cells.NumberFormat = "@";
 
             return newWorkbook;
