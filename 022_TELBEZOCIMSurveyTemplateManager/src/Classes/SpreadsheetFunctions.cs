@@ -153,8 +153,8 @@ namespace TELBEZO.CIM.SurveyTemplateManager.Classes
             AddPipeDataValidation(workbook, template);
             AutoFitSheetColumnsWithAdjustment(template);
             FreezeHeaderRow(template);
-            // No sheet is selected here, so ActiveWorksheet is whichever sheet is active after the
-            // hidden list sheets were added.
+            // The data sheet is reselected, as hidden list sheets may have been added.
+            ((ISheet)workbook.Worksheets["Enter Data"]).Select();
             workbook.ActiveWorksheet.Cells.NumberFormat = "@";
             return workbook;
         }
