@@ -152,6 +152,37 @@ namespace TELBEZO.Tests.SurveyTemplateManager
         }
 
         [Fact]
+        public void ADuplicatedCodeWithABlankFixedScaleFactor_IsListedWithTheDuplicates()
+        {
+            using (var s = new AcadSession(Drawing, "dialog: OK", "dialog: OK"))
+            {
+                string book = Temp(".xlsx");
+                try
+                {
+                    SpreadsheetFunctions.ExportToSpreadSheet("Topo Keys", "", Commands.AddDescriptionKeySetToDataTable("Topo Keys"), new DataTable()).SaveAs(book, FileFormat.OpenXMLWorkbook);
+                    var workbook = Factory.GetWorkbook(book);
+                    IRange cells = workbook.Worksheets[0].Cells;
+                    for (int c = 1; c < 21; c++) cells[3, c].Value = cells[4, c].Value = cells[2, c].Value;
+                    cells[3, 0].Value = cells[4, 0].Value = "EP";   // a code listed twice
+                    cells[3, 7].Value = null;                        // one of them without a fixed scale factor
+                    workbook.SaveAs(book, FileFormat.OpenXMLWorkbook);
+                    var form = (DescriptionKeySetReportForm)FormatterServices.GetUninitializedObject(typeof(DescriptionKeySetReportForm));
+                    Assert.Throws<TargetInvocationException>(() => typeof(DescriptionKeySetReportForm).GetConstructors()[0].Invoke(form, new object[] { "Topo Keys", book, null, null, null, null }));
+
+                    Commands.AnalyzeExistingDescriptionKeySetAndUpdateGrid(false, true, false, form, "Topo Keys", book);
+
+                    var duplicates = ((UltraGrid)typeof(DescriptionKeySetReportForm).GetField("ultraGridDuplicateCodes", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Rows;
+                    Assert.Equal(new[] { "EP", "EP" }, duplicates.Select(r => r.Cells[0].Text));
+                    Assert.Equal("", duplicates[0].Cells[7].Text);
+                }
+                finally
+                {
+                    File.Delete(book);
+                }
+            }
+        }
+
+        [Fact]
         public void ImportedPrefixes_AddChangeAndRemove_CreatingLayersAndSites_AndFallingBackToStandardStyle()
         {
             using (var s = new AcadSession(Drawing))
