@@ -745,9 +745,15 @@ namespace TELBEZO.CIM.SurveyTemplateManager
             //find deleted ones
             DataTable deletedDesKeys = GetDeletedKeys(descriptionKeySetTable, excelReadTable); //description keys are deleted in imported excel sheet. SELELCT which are in the drawing but not in the excel
 
-            // Cloned from the drawing table rather than the sheet, so duplicate rows take the
-            // drawing's column types, including the Double columns 7, 14 and 18.
+            // Cloned from the drawing table rather than the sheet; the Double columns 7, 14 and 18
+            // are retyped to string, as in GetChangedDescriptionKeys, so sheet text fits.
             DataTable duplicateDesKeysFromExisting = descriptionKeySetTable.Clone(); //description keys which has duplicates in csv
+            if (duplicateDesKeysFromExisting.Columns.Count > 7)
+            {
+                duplicateDesKeysFromExisting.Columns[7].DataType = typeof(string);
+                duplicateDesKeysFromExisting.Columns[14].DataType = typeof(string);
+                duplicateDesKeysFromExisting.Columns[18].DataType = typeof(string);
+            }
 
             if (!hasUniqueDesKeys)
             {
