@@ -343,6 +343,12 @@ namespace TELBEZO.CIM.SurveyTemplateManager
             // drawing.
             DataTable removedData = FindRemovedRows(existingDescriptionKeySet, spreadsheetData);
             DataTable duplicateData = existingDescriptionKeySet.Clone();
+            if (duplicateData.Columns.Count > 7)
+            {
+                duplicateData.Columns[7].DataType = typeof(string);
+                duplicateData.Columns[14].DataType = typeof(string);
+                duplicateData.Columns[18].DataType = typeof(string);
+            }
             if (!allRecordsUnique)
             {
                 List<IGrouping<string, DataRow>> duplicates = spreadsheetData.AsEnumerable().GroupBy(r => r[0].ToString()).Where(g => g.Count() > 1).ToList();
@@ -351,7 +357,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                     // Add every row of this duplicate code to the duplicates table, then delete them from the spreadsheet data
                     foreach (DataRow dr in duplicateRow as IEnumerable<DataRow>)
                     {
-                        duplicateData.Rows.Add(dr.ItemArray);
+                        duplicateData.Rows.Add(dr.ItemArray.Take(duplicateData.Columns.Count).ToArray());
                     }
 
                     List<DataRow> rowsToBeDeleted = spreadsheetData.Rows.Cast<DataRow>().Where(r => r[0].ToString().Equals(duplicateRow.Key)).ToList();
@@ -416,7 +422,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                     // Add every row of this duplicate code to the duplicates table, then delete them from the spreadsheet data
                     foreach (DataRow dr in duplicateRow as IEnumerable<DataRow>)
                     {
-                        duplicateData.Rows.Add(dr.ItemArray);
+                        duplicateData.Rows.Add(dr.ItemArray.Take(duplicateData.Columns.Count).ToArray());
                     }
 
                     List<DataRow> rowsToBeDeleted = spreadsheetData.Rows.Cast<DataRow>().Where(r => r[0].ToString().Equals(duplicateRow.Key)).ToList();
@@ -487,9 +493,9 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                     // Get an array of the values for all columns in the existing row
                     var existingValues = matchedRow.ItemArray;
 
-                    // The loop runs over the workbook row's columns and indexes the drawing row by
+                    // The loop runs over the columns both rows have and indexes the drawing row by
                     // the same position, so both tables must have the same column order.
-                    for (int i = 0; i < rowvalues.Length; i++)
+                    for (int i = 0; i < rowvalues.Length && i < existingValues.Length; i++)
                     {
                         // The numeric columns are compared as doubles. Example: a cell of "2.50"
                         // matches a stored 2.5, while "abc" or 3 counts as a change.
@@ -513,7 +519,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                         if (!rowMatch)
                         {
                             DataRow newRow = changesTable.NewRow();
-                            newRow.ItemArray = row.ItemArray;
+                            newRow.ItemArray = row.ItemArray.Take(changesTable.Columns.Count).ToArray();
                             changesTable.Rows.Add(newRow);
                             // Stop at the first differing column, so that each row is added to the
                             // changes table only once.
@@ -525,7 +531,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                     if (rowMatch)
                     {
                         DataRow newRow = conflictsDataTable.NewRow();
-                        newRow.ItemArray = row.ItemArray;
+                        newRow.ItemArray = row.ItemArray.Take(conflictsDataTable.Columns.Count).ToArray();
                         conflictsDataTable.Rows.Add(newRow);
                     }
                 }
@@ -600,7 +606,7 @@ namespace TELBEZO.CIM.SurveyTemplateManager
                 if (matchedRows.Count() == 0)
                 {
                     DataRow newRow = changesTable.NewRow();
-                    newRow.ItemArray = row.ItemArray;
+                    newRow.ItemArray = row.ItemArray.Take(changesTable.Columns.Count).ToArray();
                     changesTable.Rows.Add(newRow);
                 }
             }
