@@ -171,7 +171,7 @@ namespace TELBEZO.PAL.BLL
         }
         /// <summary>
         /// Despite the singular name, this returns a list of matches for the project id and path
-        /// pair.
+        /// pair. A failed lookup is rethrown, so it is not taken for a pair that matches nothing.
         /// </summary>
         public async Task<IList<ProjectPath>> GetProjectPathByIdAsync(string connectionString, int? projectId, string projectPath)
         {
@@ -183,6 +183,7 @@ namespace TELBEZO.PAL.BLL
             catch (Exception ex)
             {
                 LogMessage(ex.Message);
+                throw;
             }
             return response;
         }
