@@ -64,5 +64,33 @@ namespace TELBEZO.Tests.Clients
                 }
             }
         }
+
+        /// <summary>
+        /// The products service while it is down: every call is answered 503.
+        /// </summary>
+        private class Unavailable : ServiceHost
+        {
+            protected override ServiceReply Handle(ServiceRequest request) => ServiceReply.Error(503, "The service is down for maintenance.");
+        }
+
+        [Fact]
+        public async Task AFailureStatusWithoutItsOwnMappingIsAnErrorNotAnEmptyAnswer()
+        {
+            using (var service = new Unavailable().Start())
+            {
+                Environment.SetEnvironmentVariable("TELBEZO_PRODUCTS_API_URL", service.Url);
+                try
+                {
+                    var client = new ProductsClient(new SignedIn(), TelbezoEnvironment.Production);
+
+                    var error = await Assert.ThrowsAsync<Exception>(() => client.ProductVersions.GetLatestAsync(Product));
+                    Assert.Equal("The service is down for maintenance.", error.Message);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("TELBEZO_PRODUCTS_API_URL", null);
+                }
+            }
+        }
     }
 }
