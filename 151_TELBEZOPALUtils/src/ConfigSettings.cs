@@ -200,8 +200,7 @@ namespace TELBEZO.PAL.Utils
             }
         }
         /// <summary>
-        /// Always returns true, even when the file could not be written, so the result cannot be
-        /// used to detect a failed save.
+        /// Returns false when the file could not be written.
         /// </summary>
         public bool SaveSettings()
         {
@@ -217,6 +216,7 @@ namespace TELBEZO.PAL.Utils
             catch
             {
                 // File could not be created
+                return false;
             }
             finally
             {
