@@ -20,6 +20,7 @@ namespace Autodesk.Revit.UI
         ObjectStyles = 39008,
         Room = 39009,
         Space = 39010,
+        UncutGeometry = 39017,
         UnjoinGeometry = 39011,
         ViewPhaseFilters = 39012,
         ViewSwitchTemplate = 39013,
