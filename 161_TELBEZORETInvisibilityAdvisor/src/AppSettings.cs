@@ -37,11 +37,12 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                     try
                     {
                         XmlSerializer serializer = new XmlSerializer(typeof(AppSettings));
-                        TextReader reader = new StreamReader(path);
-                        // The reader is not closed if deserialization throws; the catch falls back
+                        // The reader is closed even if deserialization throws; the catch falls back
                         // to defaults.
-                        setting = (AppSettings)serializer.Deserialize(reader);
-                        reader.Close();
+                        using (TextReader reader = new StreamReader(path))
+                        {
+                            setting = (AppSettings)serializer.Deserialize(reader);
+                        }
                     }
                     catch (Exception ex)
                     {
