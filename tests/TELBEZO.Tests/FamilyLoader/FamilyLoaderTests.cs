@@ -109,6 +109,19 @@ namespace TELBEZO.Tests.FamilyLoader
         }
 
         [Fact]
+        public void ReloadingFamiliesWithOverwriteTakesTheTypesAndValuesOfTheirFiles()
+        {
+            Document document = OpenProject("2026");
+
+            bool result = LoaderBehindTheKeys().LoadFamiliesFromIds(document, new List<int> { 100 }, true, out EventLoggingDSFunctions log);
+
+            Assert.True(result);
+            Assert.Equal(0.91, Value((FamilySymbol)document.GetElement(new ElementId(101)), "Width"));
+            Assert.Contains(document.Elements.OfType<FamilySymbol>(), s => s.Name == "1000 x 2100");
+            Assert.DoesNotContain(log.EventLoggingDS.Event, e => e.SeverityID == (int)SeverityLevel.Error);
+        }
+
+        [Fact]
         public void LoadingOverAFamilyDeletesTheTypesTheLoadAddedWhenUnusedAreToGo()
         {
             Document document = OpenProject("2026");
