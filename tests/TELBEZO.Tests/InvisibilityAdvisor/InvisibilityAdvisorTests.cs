@@ -139,5 +139,44 @@ namespace TELBEZO.Tests.InvisibilityAdvisor
 
             Assert.Equal(expected, diagnosis.Evaluate().ToString());
         }
+
+        private static VisibilityEvaluationResult ViewFilters(UIDocument uiDocument, int elementId, View view) =>
+            ((IInvisibilityHelper)new ViewFiltersInvisibilityHelper(new IAElement(uiDocument.Document.GetElement(new ElementId(elementId)), ElementStatusInView.Visible),
+                new IAView(view, uiDocument))).Evaluate();
+
+        [Fact]
+        public void AViewFilterThatIsNotAParameterFilterIsPassedOver()
+        {
+            UIDocument uiDocument = Session("Advisor.json").ActiveUIDocument;
+            Document document = uiDocument.Document;
+            View view = (View)document.GetElement(new ElementId(2));
+            using (Transaction transaction = new Transaction(document, "selection filter"))
+            {
+                transaction.Start();
+                view.AddFilter(document.Add(new FilterElement { Name = "Picked furniture" }).Id);
+                transaction.Commit();
+            }
+
+            Assert.Equal(VisibilityEvaluationResult.Visible, ViewFilters(uiDocument, 12, view));
+        }
+
+        [Fact]
+        public void ALaterViewFilterThatHidesTheElementMakesItInvisible()
+        {
+            UIDocument uiDocument = Session("Advisor.json").ActiveUIDocument;
+            Document document = uiDocument.Document;
+            View view = (View)document.GetElement(new ElementId(8));
+            using (Transaction transaction = new Transaction(document, "filters"))
+            {
+                transaction.Start();
+                ParameterFilterElement doors = document.Add(new ParameterFilterElement { Name = "Doors", CategoryIds = { new ElementId(BuiltInCategory.OST_Doors) } });
+                view.AddFilter(doors.Id);
+                view.AddFilter(new ElementId(401));
+                view.SetFilterVisibility(new ElementId(401), false);
+                transaction.Commit();
+            }
+
+            Assert.Equal(VisibilityEvaluationResult.Invisible, ViewFilters(uiDocument, 11, view));
+        }
     }
 }
