@@ -98,7 +98,7 @@ namespace TELBEZO.RET.ModelCompare
                 DashboardDS.ProjectFamilyInstanceParameterValueRow[] parameterValueRows = (DashboardDS.ProjectFamilyInstanceParameterValueRow[])dashboardDS.ProjectFamilyInstanceParameterValue.Select(dashboardDS.ProjectFamilyInstanceParameterValue.ProjectFamilyInstanceElementIDColumn.ColumnName + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10384) + toReturn.Identifier, string.Empty, DataViewRowState.Deleted);
                 foreach (DashboardDS.ProjectFamilyInstanceParameterValueRow parameterValueRow in parameterValueRows)
                 {
-                    string originalValueAsString = (string)parameterValueRow[dashboardDS.ProjectFamilyInstanceParameterValue.ValueAsStringColumn, DataRowVersion.Original];
+                    string originalValueAsString = Convert.ToString(parameterValueRow[dashboardDS.ProjectFamilyInstanceParameterValue.ValueAsStringColumn, DataRowVersion.Original]);
                     int originalFamilyParameterId = (int)parameterValueRow[dashboardDS.ProjectFamilyInstanceParameterValue.ProjectFamilyParameterDefinitionElementIDColumn, DataRowVersion.Original];
                     // Bounding-box coordinates arrive as ordinary parameter values and are copied
                     // onto the node while the values are being listed.
@@ -129,7 +129,7 @@ namespace TELBEZO.RET.ModelCompare
                 DashboardDS.ProjectFamilyInstanceParameterValueRow[] parameterValueRows = (DashboardDS.ProjectFamilyInstanceParameterValueRow[])dashboardDS.ProjectFamilyInstanceParameterValue.Select(dashboardDS.ProjectFamilyInstanceParameterValue.ProjectFamilyInstanceElementIDColumn.ColumnName + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10384) + toReturn.Identifier, string.Empty, DataViewRowState.CurrentRows);
                 foreach (DashboardDS.ProjectFamilyInstanceParameterValueRow parameterValueRow in parameterValueRows)
                 {
-                    string currentValueAsString = parameterValueRow.ValueAsString;
+                    string currentValueAsString = Convert.ToString(parameterValueRow[dashboardDS.ProjectFamilyInstanceParameterValue.ValueAsStringColumn]);
                     int currentFamilyParameterId = parameterValueRow.ProjectFamilyParameterDefinitionElementID;
                     StoreBoundingBox(dashboardDS, toReturn, parameterValueRow, DataRowVersion.Current);
 
@@ -167,7 +167,7 @@ namespace TELBEZO.RET.ModelCompare
                     #region Deleted
                     ComparisonNode comparisonNode;
                     string parameterDefintionIdString = instanceValueRow[dashboardDS.ProjectFamilyInstanceParameterValue.ProjectFamilyParameterDefinitionElementIDColumn, dtrvInstanceValueRow].ToString();
-                    string valueAsString = (string)instanceValueRow[dashboardDS.ProjectFamilyInstanceParameterValue.ValueAsStringColumn, dtrvInstanceValueRow];
+                    string valueAsString = Convert.ToString(instanceValueRow[dashboardDS.ProjectFamilyInstanceParameterValue.ValueAsStringColumn, dtrvInstanceValueRow]);
                     // The value-row state decides the node's result, independent of the parent
                     // instance's state.
                     if (instanceValueRow.RowState == DataRowState.Deleted)
@@ -210,7 +210,7 @@ namespace TELBEZO.RET.ModelCompare
                     #region Deleted
                     ComparisonNode comparisonNode;
                     string parameterDefintionIdString = phaseValueRow[dashboardDS.ProjectFamilyInstancePhaseParameterValue.ProjectFamilyParameterDefinitionElementIDColumn, dtrvphaseValueRow].ToString();
-                    string valueAsString = (string)phaseValueRow[dashboardDS.ProjectFamilyInstancePhaseParameterValue.ValueAsStringColumn, dtrvphaseValueRow];
+                    string valueAsString = Convert.ToString(phaseValueRow[dashboardDS.ProjectFamilyInstancePhaseParameterValue.ValueAsStringColumn, dtrvphaseValueRow]);
                     if (phaseValueRow.RowState == DataRowState.Deleted)
                     {
                         comparisonNode = new ComparisonNode(name, parameterDefintionIdString, valueAsString, DeletedResult, BlankValue);
