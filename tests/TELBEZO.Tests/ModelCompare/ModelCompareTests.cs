@@ -134,6 +134,24 @@ namespace TELBEZO.Tests.ModelCompare
         }
 
         [Fact]
+        public void ComparisonReadsAParameterWithNoValueString()
+        {
+            DashboardDS oldSnapshot = Snapshot(Model("A", false), "A");
+            DashboardDS newSnapshot = Snapshot(Model("B", true), "B");
+            // The old wall's mark was stored with no value string.
+            oldSnapshot.ProjectFamilyInstanceParameterValue.Single(v => Equals(v["ValueAsString"], "W1"))["ValueAsString"] = DBNull.Value;
+            oldSnapshot.AcceptChanges();
+            TELBEZO.RET.ModelCompare.ModelCompare engine = new TELBEZO.RET.ModelCompare.ModelCompare();
+
+            Assert.True(engine.CompareModels(newSnapshot, oldSnapshot, out DashboardDS differences));
+            List<BuiltInCategory> categories = new List<BuiltInCategory> { BuiltInCategory.OST_Walls, BuiltInCategory.OST_Doors };
+            List<ComparisonNode> nodes = engine.GetElementComparisonNodes(differences, categories, categories);
+
+            // The wall's node is built, its mark reported gone with an empty value.
+            Assert.Contains(Flatten(nodes), n => n.Title == "Mark" && n.LeftValue == string.Empty && n.ComparisonResult == "++");
+        }
+
+        [Fact]
         public void SnapshotsTakenWithDifferentLevelFiltersAreReportedIncompatible()
         {
             DashboardDS first = Snapshot(Model("A", false), "A");
