@@ -151,6 +151,23 @@ namespace TELBEZO.Tests.ModelCompare
             Assert.Contains(Flatten(nodes), n => n.Title == "Mark" && n.LeftValue == string.Empty && n.ComparisonResult == "++");
         }
 
+        /// <summary>A comparison result as a package's export saves it and its import reads it back.</summary>
+        [Fact]
+        public void SavedComparisonResultIsReadBack()
+        {
+            ComparisonResult result = new ComparisonResult();
+            ComparisonNode wall = new ComparisonNode("Walls", "2001", "W1", "++", "W2");
+            wall.Nodes.Add(new ComparisonNode("Mark", "9005", "W1", "++", "W2"));
+            result.ElementComparisonNodes.Add(wall);
+            string file = Path.Combine(folder, "ComparisonResult.xml");
+            result.Save(file);
+
+            ComparisonResult read = ComparisonResult.Load(file);
+
+            Assert.Equal("Walls", read.ElementComparisonNodes.Single().Title);
+            Assert.Equal("W1", read.ElementComparisonNodes.Single().Nodes.Single().LeftValue);
+        }
+
         [Fact]
         public void SnapshotsTakenWithDifferentLevelFiltersAreReportedIncompatible()
         {
