@@ -34,9 +34,10 @@ namespace TELBEZO.RET.Renumbering
                         try
                         {
                             XmlSerializer serializer = new XmlSerializer(typeof(UserSettings));
-                            TextReader r = new StreamReader(file);
-                            m_Instance = (UserSettings)serializer.Deserialize(r);
-                            r.Close();
+                            using (TextReader r = new StreamReader(file))
+                            {
+                                m_Instance = (UserSettings)serializer.Deserialize(r);
+                            }
                         }
                         catch(Exception ex)
                         {
