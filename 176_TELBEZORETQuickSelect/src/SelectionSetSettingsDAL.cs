@@ -62,11 +62,11 @@ namespace TELBEZO.RET.QuickSelect
             try
             {
                 var serializer = new XmlSerializer(typeof(SelectionSetSettings));
-                System.IO.TextReader textReader = new System.IO.StreamReader(fileFullPath);
-                SelectionSetSettings settings = (SelectionSetSettings)
-                    serializer.Deserialize(textReader);
-                textReader.Close();
-                return settings;
+                using (System.IO.TextReader textReader = new System.IO.StreamReader(fileFullPath))
+                {
+                    return (SelectionSetSettings)
+                        serializer.Deserialize(textReader);
+                }
             }
             catch (Exception ex)
             {
