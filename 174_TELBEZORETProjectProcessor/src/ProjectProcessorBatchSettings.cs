@@ -136,12 +136,12 @@ namespace TELBEZO.RET.ProjectProcessor
 
         internal static ProjectProcessorBatchSettings Load(string xmlSettingsFilePath)
         {
-            TextReader textReader = new StreamReader(xmlSettingsFilePath);
-            // XmlSerializer needs the public parameterless constructor; its defaults apply to any
-            // element the file leaves out.
-            var result = (ProjectProcessorBatchSettings)_SerializerInstance().Deserialize(textReader);
-            textReader.Close();
-            return result;
+            using (TextReader textReader = new StreamReader(xmlSettingsFilePath))
+            {
+                // XmlSerializer needs the public parameterless constructor; its defaults apply to any
+                // element the file leaves out.
+                return (ProjectProcessorBatchSettings)_SerializerInstance().Deserialize(textReader);
+            }
         }
 
         private static XmlSerializer _SerializerInstance() => new XmlSerializer(typeof(ProjectProcessorBatchSettings));
