@@ -101,6 +101,21 @@ namespace TELBEZO.Tests.Revit
             Assert.Single(session.ActiveUIDocument.Selection.Picks);
         }
 
+        [Fact]
+        public void RoomBasedDoorMarksSwapWithTheDoorHoldingTheSuffixedMark()
+        {
+            // Room 1 has doors 31 and 32; door 33 elsewhere already holds 1B, the mark the room's second door takes.
+            UIApplication doors = RevitTestSupport.OpenSession("Doors.json");
+            Document doorDocument = doors.ActiveUIDocument.Document;
+            Common.CommandData = new ExternalCommandData(doors);
+            foreach (int id in new[] { 31, 32 }) doors.ActiveUIDocument.Selection.Picks.Enqueue(new ElementId(id));
+
+            DoorFunctions.RenumberDoor(doorDocument, string.Empty, new TextBox { Text = "1" }, 1, new TextBox(), new TextBox { Text = "A" },
+                DoorNumberingType.RoomBasedDoorNumbering, ToFromRoom.ToRoom, (Phase)doorDocument.GetElement(new ElementId(5)), true, false);
+
+            Assert.Equal(new[] { "1A", "1B", "D2" }, new[] { 31, 32, 33 }.Select(id => doorDocument.GetElement(new ElementId(id)).get_Parameter(BuiltInParameter.ALL_MODEL_MARK).AsString()));
+        }
+
         [Theory]
         [InlineData("12", "", "", "NumericSequence")]
         [InlineData("B09", "", "", "SequenceEndsWithNumber")]
