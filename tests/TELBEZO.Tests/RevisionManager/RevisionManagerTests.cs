@@ -114,8 +114,8 @@ namespace TELBEZO.Tests.RevisionManager
             Assert.True(Get<Revision>(20).Issued);
             Assert.False(Get<Revision>(21).Issued);
             Assert.Null(document.GetElement(new ElementId(31)));
-            // The revision of a deleted cloud is left un-issued.
-            Assert.False(Get<Revision>(22).Issued);
+            // The issued revision of a deleted cloud gets its Issued flag back.
+            Assert.True(Get<Revision>(22).Issued);
         }
 
         [Fact]
