@@ -279,7 +279,7 @@ namespace TELBEZO.RET.ScheduleXL
                         break;
                     }
             }
-            if (Continue && (RowCount - HeaderRows.Count() - TitleRows.Count()) <= 0)
+            if (Continue && (RowCount - HeaderRows.Union(TitleRows).Count()) <= 0)
             {
                 if (ShowDialog)
                     TaskDialog.Show(Strings.NotEnoughRowsForTable, Strings.ExportTitleHeader);
