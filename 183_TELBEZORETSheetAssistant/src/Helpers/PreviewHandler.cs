@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
@@ -625,12 +626,12 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
             }
             XmlNode xmlNode = xmlDocument.GetElementsByTagName("m_FGRect")[0];
 
-            // float.Parse follows the current culture, so the file's decimal separator must match
-            // it.
-            float sheetWidth = float.Parse(xmlNode.Attributes["m_nWidth"].Value);
-            float sheetHeight = float.Parse(xmlNode.Attributes["m_nHeight"].Value);
-            float sheetOriginX = float.Parse(xmlNode.Attributes["m_nX"].Value);
-            float sheetOriginY = float.Parse(xmlNode.Attributes["m_nY"].Value);
+            // float.Parse uses the invariant culture, so values in the file use a dot as the
+            // decimal separator on every machine.
+            float sheetWidth = float.Parse(xmlNode.Attributes["m_nWidth"].Value, CultureInfo.InvariantCulture);
+            float sheetHeight = float.Parse(xmlNode.Attributes["m_nHeight"].Value, CultureInfo.InvariantCulture);
+            float sheetOriginX = float.Parse(xmlNode.Attributes["m_nX"].Value, CultureInfo.InvariantCulture);
+            float sheetOriginY = float.Parse(xmlNode.Attributes["m_nY"].Value, CultureInfo.InvariantCulture);
 
 
             // Same portrait rule as the source preview: half the width, full height.
@@ -705,11 +706,11 @@ namespace TELBEZO.RET.SheetAssistant.Helpers
                 // Width and height are read from the view-origin elements, and the origin from
                 // m_FileViewRect's width and height attributes. These pairings must stay in step
                 // with how the file is written.
-                float viewWidth = float.Parse(viewNode.SelectSingleNode("m_ptViewOrigin").InnerText);
-                float viewHeight = float.Parse(viewNode.SelectSingleNode("m_ptViewOriginYFromBottom").InnerText);
+                float viewWidth = float.Parse(viewNode.SelectSingleNode("m_ptViewOrigin").InnerText, CultureInfo.InvariantCulture);
+                float viewHeight = float.Parse(viewNode.SelectSingleNode("m_ptViewOriginYFromBottom").InnerText, CultureInfo.InvariantCulture);
                 int viewScale = int.Parse(viewNode.SelectSingleNode("m_nViewScale").InnerText);
-                float viewOriginX = float.Parse(viewNode.SelectSingleNode("m_FileViewRect").Attributes["m_nWidth"].Value);
-                float viewOriginY = float.Parse(viewNode.SelectSingleNode("m_FileViewRect").Attributes["m_nHeight"].Value);
+                float viewOriginX = float.Parse(viewNode.SelectSingleNode("m_FileViewRect").Attributes["m_nWidth"].Value, CultureInfo.InvariantCulture);
+                float viewOriginY = float.Parse(viewNode.SelectSingleNode("m_FileViewRect").Attributes["m_nHeight"].Value, CultureInfo.InvariantCulture);
 
                 float revisedView1Width = viewWidth * widthFactor;
                 float revisedView1Height = viewHeight * heightFactor;
