@@ -444,8 +444,8 @@ namespace TELBEZO.RET.SheetAssistant {
             }
 
             var existingViews = new FilteredElementCollector(doc).OfClass(typeof(View)).Cast<View>();
-            // With no placed views anywhere, nothing is listed, not even unplaced views.
-            if (viewIDs != null && viewIDs.Count() > 0)
+            // With no placed views anywhere, every view is listed as unplaced.
+            if (viewIDs != null)
             {
                 foreach (var v in existingViews)
                 {
@@ -1533,7 +1533,7 @@ namespace TELBEZO.RET.SheetAssistant {
                         // source title block's origin, so that copied positions line up.
                         if (oriLocation.DistanceTo(newLocation) != 0)
                         {
-                            location.Move(newLocation);
+                            location.Move(newLocation - oriLocation);
                         }
                         // Re-reads the source sheet each time. The rows describe the source, and
                         // the new sheet is not included in them.
@@ -1610,15 +1610,20 @@ namespace TELBEZO.RET.SheetAssistant {
                             }
                         }
                         // What remains is every element owned by the source sheet that was not
-                        // handled above. These are copied as they are with no transform.
+                        // handled above, but its title block, gathered afresh for each new sheet.
+                        // These are copied as they are with no transform.
+                        viewportsIds.Clear();
                         foreach (var item in existingViewportIDs)
                         {
-                            if (!_viewportsIds.Contains(item))
+                            if (!_viewportsIds.Contains(item) && item != existingTitleBlock.Id)
                             {
                                 viewportsIds.Add(item);
                             }
                         }
-                        ElementTransformUtils.CopyElements(existingView, viewportsIds, newSheet, null, null);
+                        if (viewportsIds.Count > 0)
+                        {
+                            ElementTransformUtils.CopyElements(existingView, viewportsIds, newSheet, null, null);
+                        }
                     }
                     t.Commit();
                 }
