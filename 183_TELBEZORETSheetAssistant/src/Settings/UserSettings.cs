@@ -133,9 +133,10 @@ namespace TELBEZO.RET.SheetAssistant.Settings {
 				try {
 					
 					XmlSerializer reader = new XmlSerializer(typeof(UserSettings));
-					TextReader FileStream = new StreamReader(xmllocation);
-					_instance = ((UserSettings)(reader.Deserialize(FileStream)));
-					FileStream.Close();
+					using (TextReader FileStream = new StreamReader(xmllocation)) {
+						_instance = ((UserSettings)(reader.Deserialize(FileStream)));
+						FileStream.Close();
+					}
 				}
 				catch (System.Exception ex) {
 					
