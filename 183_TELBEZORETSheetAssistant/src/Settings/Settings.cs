@@ -53,9 +53,10 @@ namespace TELBEZO.RET.SheetAssistant.Settings {
 				try {
 					
 					XmlSerializer reader = new XmlSerializer(typeof(AppSettings));
-					TextReader FileStream = new StreamReader(xmllocation);
-					_instance = ((AppSettings)(reader.Deserialize(FileStream)));
-					FileStream.Close();
+					using (TextReader FileStream = new StreamReader(xmllocation)) {
+						_instance = ((AppSettings)(reader.Deserialize(FileStream)));
+						FileStream.Close();
+					}
 				}
 				catch (System.Exception ex) {
 					
