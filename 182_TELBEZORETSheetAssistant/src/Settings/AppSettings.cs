@@ -59,9 +59,11 @@ namespace TELBEZO.RET.SheetAssistant.Settings
                 try
                 {
                     XmlSerializer deserializer = new XmlSerializer(typeof(AppSettings));
-                    TextReader reader = new StreamReader(filepath);
-                    defaultInstance = (AppSettings)deserializer.Deserialize(reader);
-                    reader.Close();
+                    using (TextReader reader = new StreamReader(filepath))
+                    {
+                        defaultInstance = (AppSettings)deserializer.Deserialize(reader);
+                        reader.Close();
+                    }
                 }
                 catch (Exception ex)
                 {
