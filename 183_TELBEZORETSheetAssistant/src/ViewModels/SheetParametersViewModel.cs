@@ -22,6 +22,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels
         #region ============================Properties===============================
 
         private ObservableCollection<SheetParameterType> _SheetParameterTypes = new ObservableCollection<SheetParameterType>();
+        private List<Action> _restoreInUse = new List<Action>();
 
         public event Action RequestClose;
 
@@ -70,6 +71,11 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels
                 // Writes the backing field, so no property change is raised; this is only sound
                 // because it runs before any binding reads the property.
                 _SheetParameterTypes = new ObservableCollection<SheetParameterType>(RevitService.parameters);
+                foreach (SheetParameterType p in _SheetParameterTypes)
+                {
+                    bool inUse = p.InUse;
+                    _restoreInUse.Add(() => p.InUse = inUse);
+                }
             }
         }
 
@@ -136,6 +142,7 @@ namespace TELBEZO.RET.SheetAssistant.ViewModels
         {
             try
             {
+                _restoreInUse.ForEach(r => r());
                 Close();
             }
             catch (System.Exception ex)
