@@ -101,6 +101,27 @@ namespace TELBEZO.Tests.ScheduleXL
         }
 
         [Fact]
+        public void AConditionalFontHoldsOnlyWhileItsConditionDoes()
+        {
+            string path = Workbook();
+            using (var book = new XLWorkbook(path))
+            {
+                book.Worksheet(1).Range("B3:B4").AddConditionalFormat().WhenGreaterThan(20).Font.SetBold();
+                book.Save();
+            }
+            SpreadsheetGear.IRange range = SpreadsheetGear.Factory.GetWorkbook(path).Worksheets[0].UsedRange;
+            var spreadsheet = new Spreadsheet();
+            TableCell Import() => new TableCell(new TableRow(spreadsheet, -1, RowType.Data), range[3, 1], new List<RevitLineStyle>(), true, false);
+
+            // 30 is above 20: the cell is read bold; the workbook's own font is left as it was.
+            Assert.True(Import().GetInteriorStyle().Bold);
+            Assert.False(range[3, 1].Font.Bold);
+            // Once the value no longer meets the rule, a new import reads the cell's own font again.
+            range[3, 1].Value = 10.0;
+            Assert.False(Import().GetInteriorStyle().Bold);
+        }
+
+        [Fact]
         public void MergedWorkbookCellsBecomeOneTableCell()
         {
             Spreadsheet spreadsheet = Read(Workbook());
