@@ -125,5 +125,21 @@ namespace TELBEZO.Tests.SheetAssistant
             Assert.Equal(new[] { "CeilingPlan/Level 1 Ceiling", "Legend/Legend 1" },
                 RevitService.AllExistingUnPlacedViewTypes().Select(v => v.DisplayName).Where(n => !n.StartsWith("Schedule")));
         }
+
+        [Fact]
+        public void EveryViewMayGoOnANewSheetWhileNoSheetHoldsOne()
+        {
+            StartCommand(session);
+            using (var transaction = new Transaction(document, "Take the views off A101"))
+            {
+                transaction.Start();
+                document.Delete(new List<ElementId> { new ElementId(32), new ElementId(33) });
+                transaction.Commit();
+            }
+
+            // With the plan and the legend off the only sheet, no sheet holds a view, so every view is unplaced.
+            Assert.Equal(new[] { "CeilingPlan/Level 1 Ceiling", "FloorPlan/Level 1", "Legend/Legend 1" },
+                RevitService.AllExistingUnPlacedViewTypes().Select(v => v.DisplayName).Where(n => !n.StartsWith("Schedule")));
+        }
     }
 }
