@@ -7,6 +7,8 @@ namespace SpreadsheetGear
     {
         public IWorkbookSet WorkbookSet => SpreadsheetGear.WorkbookSet.Of((XLWorkbook)Sheet.Workbook);
 
+        public int Index => Sheet.Position - 1;
+
         public void MoveBefore(object sheet) => Sheet.Position = ((Worksheet)sheet).Sheet.Position;
 
         public bool AutoFilterMode
