@@ -334,7 +334,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     header.Width = -2;
                 }
             }
-            else
+            else if (listView.Columns.Count > 0)
             {
                 listView.Columns[0].Width = -1;
             }
