@@ -94,6 +94,33 @@ namespace TELBEZO.Tests.SpreadsheetLink
         }
 
         [Fact]
+        public void ATypeValueWithAQuoteMarkIsExportedAsItsText()
+        {
+            using (var transaction = new Transaction(document, "type mark"))
+            {
+                transaction.Start();
+                document.GetElement(new ElementId(101)).LookupParameter("Type Mark").Set("6\" frame");
+                transaction.Commit();
+            }
+            // FormMain's LoadCategoryData again: the doors' cached data dropped and read anew.
+            Common.PrepareCategory(doors.Id, doors.IsTypes);
+            ProjectDataFunctions.SetCategoryData(doors.Id, doors.IsTypes, CategoryFunctions.GetProjectData(doors, null, out bool _));
+            try
+            {
+                IWorksheet sheet = Export("Type Mark", "Mark");
+
+                // Written as a text formula, its quote mark doubled; the sheet goes on to the next column and door.
+                Assert.Equal("6\" frame", Cell(sheet, "1001", "Type Mark").Text);
+                Assert.Equal("2", Cell(sheet, "1002", "Mark").Text);
+            }
+            finally
+            {
+                // The cache outlives the test: the next one reads its own project's doors.
+                Common.PrepareCategory(doors.Id, doors.IsTypes);
+            }
+        }
+
+        [Fact]
         public void ImportWritesAnEditedValueIntoTheModelAndLogsTheChange()
         {
             IWorksheet sheet = SavedAndOpened(Export("Mark", "Leaves"));
