@@ -167,6 +167,23 @@ namespace TELBEZO.Tests.SpreadsheetLink
         }
 
         [Fact]
+        public void ACategoryOfLoadedSettingsMovesDownBelowTheNextOne()
+        {
+            UserSettings2DS settings = SettingsOfRooms();
+            settings.Category.AddCategoryRow((int)BuiltInCategory.OST_Doors, false, "Doors", false, false, false);
+            // As settings are loaded from a file or the project: their rows accepted.
+            settings.AcceptChanges();
+            Document document = session.ActiveUIDocument.Document;
+            var rooms = new ListViewItem("Rooms") { Tag = new CategoryItem(Category.GetCategory(document, BuiltInCategory.OST_Rooms), false) };
+
+            // FormMain's MoveSelectedCategoriesDown, for the selected Rooms item.
+            CategoryTableFuntions.moveCategory(rooms, settings, false);
+
+            // The rows the settings are written from, in their order.
+            Assert.Equal(new[] { "Doors", "Rooms" }, settings.Category.Where(c => c.RowState != System.Data.DataRowState.Deleted).Select(c => c.Name));
+        }
+
+        [Fact]
         public void SettingsOfANewerVersionAreRefusedNamingTheFile()
         {
             MainWindowBehindTheChecks();
