@@ -167,6 +167,40 @@ namespace TELBEZO.Tests.ViewCreator
         }
 
         [Fact]
+        public void AbbreviationsOfTheOlderStorageAreReadFromEachOfTwoOpenProjects()
+        {
+            Document other = session.OpenAndActivateDocument(Copy("Project.json")).Document;
+            // Each project's abbreviations kept in the older storage, under a schema of the same name made in its own session.
+            var schemas = new List<Autodesk.Revit.DB.ExtensibleStorage.Schema>();
+            foreach ((Document project, string abbreviation) in new[] { (document, "NC"), (other, "EX") })
+            {
+                var builder = new Autodesk.Revit.DB.ExtensibleStorage.SchemaBuilder(Guid.NewGuid());
+                builder.SetSchemaName("PhaseAbbreviations");
+                builder.AddMapField("PhaseDictionary", typeof(int), typeof(string));
+                Autodesk.Revit.DB.ExtensibleStorage.Schema schema = builder.Finish();
+                schemas.Add(schema);
+                var entity = new Autodesk.Revit.DB.ExtensibleStorage.Entity(schema);
+                entity.Set<IDictionary<int, string>>(schema.GetField("PhaseDictionary"), new Dictionary<int, string> { { 102, abbreviation } });
+                using (var transaction = new Transaction(project, "older"))
+                {
+                    transaction.Start();
+                    project.ProjectInformation.SetEntity(entity);
+                    transaction.Commit();
+                }
+            }
+            try
+            {
+                ViewCreatorDSFunctions.FillAllTables(other);
+
+                Assert.Equal("EX", Common.ViewCreatorDS.PhaseAbbreviation.Single(r => r.PhaseId == 102).Abbreviation);
+            }
+            finally
+            {
+                schemas.ForEach(schema => Autodesk.Revit.DB.ExtensibleStorage.Schema.EraseSchemaAndAllEntities(schema, true));
+            }
+        }
+
+        [Fact]
         public void AbbreviationsAreNotSavedWhenAnotherUserOwnsTheProjectInformation()
         {
             document.Worksets.Add(new WorksetPreview { Id = new WorksetId(1), Name = "Project", Owner = "someone else" });
