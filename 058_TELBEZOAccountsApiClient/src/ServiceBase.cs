@@ -382,8 +382,7 @@ namespace TELBEZO.Accounts.Api.Client
 
             HandleErrorResult(response, content);
 
-            // Reached only when HandleErrorResult returns without throwing, as for 401, 402 or
-            // unmapped statuses.
+            // Reached only when HandleErrorResult returns without throwing, as for 401 or 402.
             return default;
         }
 
@@ -416,8 +415,7 @@ namespace TELBEZO.Accounts.Api.Client
             // than producing the status-specific exception.
             var error = JsonConvert.DeserializeObject<TelbezoApiError>(content) ?? new TelbezoApiError();
 
-            // Statuses not listed here fall through without throwing, which leaves the caller with
-            // default(T) or a completed Task.
+            // Statuses not listed here throw the general AccountsException.
             switch (response.StatusCode)
             {
                 case HttpStatusCode.BadRequest:
@@ -435,6 +433,8 @@ namespace TELBEZO.Accounts.Api.Client
                 case HttpStatusCode.NotFound:
                     throw new AccountsResourceNotFoundException(error.Message);
                 case HttpStatusCode.InternalServerError:
+                    throw new AccountsException(error.Message);
+                default:
                     throw new AccountsException(error.Message);
             }
         }
