@@ -542,9 +542,9 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             PressureNetworkEditUserControlViewModel = new PressureNetworkEditUserControlViewModel(this);
             SelectedNetworkTabIndex = PipeNetworkType.PipeNetwork;
 
-            // Registered at class level, so the Help binding applies to every WPF Window in the
-            // process, not just this one, each time this view model is constructed.
-            CommandManager.RegisterClassCommandBinding(typeof(Window),
+            // This binding is registered on this view model's window instance, so Help within that
+            // window runs this view model's Help, and the binding goes away with the window.
+            Window.CommandBindings.Add(
                 new CommandBinding(ApplicationCommands.Help,
                     (x, y) => Help(null)));
 
