@@ -37,7 +37,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 			OFAPathData curData = null;
 
 			// Get the Schema using its name
-			Schema schema = OFA.GetSchemaByName(Strings.OFA_SchemaName);
+			Schema schema = OFA.GetSchemaByName(Strings.OFA_SchemaName, element);
 
 			// If it's found and has a valid GUID
 			if (schema != null && schema.GUID != Guid.Empty)
@@ -99,19 +99,29 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 		/// Gets a schema by its name.
 		/// </summary>
 		/// <param name="schemaName">Name of the schema.</param>
+		/// <param name="element">The element whose data is read, or null for any.</param>
 		/// <returns>A schema if found; <see langword="null"/> if not.</returns>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static Schema GetSchemaByName(string schemaName)
+		internal static Schema GetSchemaByName(string schemaName, Element element = null)
 		{
 			Schema outSchema = null;
 			// ListSchemas covers every schema in memory, including those from other add-ins, so
-			// the first exact, case-sensitive name match wins.
+			// of the exact, case-sensitive name matches the one that has an entity on element is
+			// preferred, else the first one.
 			foreach (Schema schema in Schema.ListSchemas())
 			{
 				if (schema.SchemaName.Equals(schemaName, StringComparison.InvariantCulture))
 				{
-					outSchema = schema;
-					break;
+					if (outSchema == null)
+					{
+						outSchema = schema;
+					}
+
+					if (element == null || element.GetEntity(schema)?.IsValid() == true)
+					{
+						outSchema = schema;
+						break;
+					}
 				}
 			}
 			return outSchema;
