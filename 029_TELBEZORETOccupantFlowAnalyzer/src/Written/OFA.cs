@@ -281,7 +281,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
         {
             Schema schema = GetSchemaByName(Strings.OFA_SchemaName);
             if (schema == null) return new List<Element>();
-            return GetElements(document, view).Where(element => element.GetEntity(schema).IsValid()).ToList();
+            return GetElements(document, view).Where(element => element.GetEntity(GetSchemaByName(Strings.OFA_SchemaName, element)).IsValid()).ToList();
         }
 
         #endregion
