@@ -130,5 +130,26 @@ namespace TELBEZO.Tests.Clients
                 await Assert.ThrowsAsync<AccountsPermissionException>(() => users.GetByIdAsync(Ada));
             }
         }
+
+        /// <summary>
+        /// The accounts service while it is down: every call is answered 503.
+        /// </summary>
+        private class Unavailable : ServiceHost
+        {
+            protected override ServiceReply Handle(ServiceRequest request) => ServiceReply.Error(503, "The service is down for maintenance.");
+        }
+
+        [Fact]
+        public async Task AFailureStatusWithoutItsOwnMappingIsAnErrorNotAnEmptyAnswer()
+        {
+            using (var service = new Unavailable().Start())
+            {
+                var users = new UserClient(new HttpClient { BaseAddress = new Uri(service.Url + "api/") }, null);
+
+                var error = await Assert.ThrowsAsync<AccountsException>(() => users.GetByIdAsync(Ada));
+                Assert.Equal("The service is down for maintenance.", error.Message);
+                await Assert.ThrowsAsync<AccountsException>(() => users.EmailExistsAsync("ada@example.com"));
+            }
+        }
     }
 }
