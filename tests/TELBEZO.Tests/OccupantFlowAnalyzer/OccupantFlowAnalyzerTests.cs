@@ -146,6 +146,48 @@ namespace TELBEZO.Tests.OccupantFlowAnalyzer
         }
 
         [Fact]
+        public void PathsAProjectGotInAnEarlierSessionAreDeletedWhileAnotherOpenProjectHasItsOwn()
+        {
+            UIApplication session = Session();
+            Document document = session.ActiveUIDocument.Document;
+            string copy = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".json");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "OccupantFlowAnalyzer", "Building.json"), copy);
+            Document other = session.OpenAndActivateDocument(copy).Document;
+            LevelPoint start = new LevelPoint(0.0, new UV(2, 2));
+            LevelPoint exit = new LevelPoint(0.0, new UV(5, 0));
+            Func<OccupantPath> path = () => { OccupantPath p = new OccupantPath(start, exit, 1.0); p.PathLinks.Add(new PointLink(start, exit)); return p; };
+            int before = document.Elements.Count;
+            OFA.DrawPaths(other, new List<OccupantPath> { path() }, 3.0);
+            OFA.DrawPaths(document, new List<OccupantPath> { path() }, 3.0);
+            // The first project's line as its earlier session tagged it: under a schema of the same name made then.
+            var builder = new Autodesk.Revit.DB.ExtensibleStorage.SchemaBuilder(Guid.NewGuid());
+            builder.SetSchemaName(Strings.OFA_SchemaName);
+            builder.AddSimpleField(Strings.OFA_DataName, typeof(ElementId));
+            Autodesk.Revit.DB.ExtensibleStorage.Schema older = builder.Finish();
+            ModelCurve line = document.Elements.OfType<ModelCurve>().Single();
+            using (var transaction = new Transaction(document, "older"))
+            {
+                transaction.Start();
+                line.DeleteEntity(OFA.GetSchema());
+                var entity = new Autodesk.Revit.DB.ExtensibleStorage.Entity(older);
+                entity.Set(older.GetField(Strings.OFA_DataName), line.Id);
+                line.SetEntity(entity);
+                transaction.Commit();
+            }
+            try
+            {
+                OFA.DeletePaths(document, null);
+
+                Assert.Equal(before, document.Elements.Count);
+                Assert.Single(other.Elements.OfType<ModelCurve>());
+            }
+            finally
+            {
+                Autodesk.Revit.DB.ExtensibleStorage.Schema.EraseSchemaAndAllEntities(older, true);
+            }
+        }
+
+        [Fact]
         public void APolygonHoldsOnlyPointsOnItsOwnLevel()
         {
             ElementPolygon floor = new ElementPolygon(10.0, new List<UV> { new UV(0, 0), new UV(4, 0), new UV(4, 4), new UV(0, 4) });
