@@ -59,10 +59,11 @@ namespace TELBEZO.CIM.AutoGrader
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(AppSettings));
 
-                    TextReader textReader = new StreamReader(filePath);
-                    //will overwrite the value of the static 'singleton' contained in the class with the one that is saved
-                    _instance = (AppSettings)serializer.Deserialize(textReader);
-                    textReader.Close();
+                    using (TextReader textReader = new StreamReader(filePath))
+                    {
+                        //will overwrite the value of the static 'singleton' contained in the class with the one that is saved
+                        _instance = (AppSettings)serializer.Deserialize(textReader);
+                    }
                 }
                 catch (Exception ex)
                 {
