@@ -81,9 +81,10 @@ namespace TELBEZO.CIM.AutoGrader
                 try
                 {
                     var serializer = new XmlSerializer(typeof(UserSettings));
-                    var settingsFileReader = new StreamReader(settingsStore);
-                    _instance = (UserSettings)serializer.Deserialize(settingsFileReader);
-                    settingsFileReader.Close();
+                    using (var settingsFileReader = new StreamReader(settingsStore))
+                    {
+                        _instance = (UserSettings)serializer.Deserialize(settingsFileReader);
+                    }
                 }
                 catch (Exception ex)
                 {
