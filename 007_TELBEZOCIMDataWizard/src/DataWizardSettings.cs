@@ -155,11 +155,11 @@ namespace TELBEZO.CIM.DataWizard
             // File settings are passed through MakeCompatible, so type filters and columns match
             // the current build.
             var serializer = GetSerializer();
-            TextReader reader = new StreamReader(filePath);
-
-            var settings = (DataWizardSettings)serializer.Deserialize(reader);
-
-            reader.Close();
+            DataWizardSettings settings;
+            using (TextReader reader = new StreamReader(filePath))
+            {
+                settings = (DataWizardSettings)serializer.Deserialize(reader);
+            }
 
             settings.MakeCompatible();
 
