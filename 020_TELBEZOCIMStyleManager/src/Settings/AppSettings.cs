@@ -50,9 +50,10 @@ namespace TELBEZO.CIM.StyleManager.Settings
                 try
                 {
                     var xsw = new XmlSerializer(typeof(AppSettings));
-                    TextReader tw = new StreamReader(path);
-                    _instance = (AppSettings)xsw.Deserialize(tw);
-                    tw.Close();
+                    using (TextReader tw = new StreamReader(path))
+                    {
+                        _instance = (AppSettings)xsw.Deserialize(tw);
+                    }
                 }
                 catch { _instance = new AppSettings(); }
             }
