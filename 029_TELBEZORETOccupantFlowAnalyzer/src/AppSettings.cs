@@ -51,9 +51,10 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 				try
 				{
 					XmlSerializer serializer = new XmlSerializer(typeof(AppSettings));
-					TextReader tr = new StreamReader(settingsFile);
-					_instance = (AppSettings)serializer.Deserialize(tr);
-					tr.Close();
+					using (TextReader tr = new StreamReader(settingsFile))
+					{
+						_instance = (AppSettings)serializer.Deserialize(tr);
+					}
 				}
 				catch (Exception ex)
 				{
