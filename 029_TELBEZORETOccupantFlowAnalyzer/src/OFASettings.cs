@@ -287,9 +287,11 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
         {
             // The file must have been written by SaveToXMLFile or match its layout; a missing file
             // or bad XML throws to the caller.
-            TextReader txtReader = new StreamReader(xmlFile);
-            OFASettings selectedSettings = (OFASettings)GetXmlSerializer().Deserialize(txtReader);
-            txtReader.Close();
+            OFASettings selectedSettings;
+            using (TextReader txtReader = new StreamReader(xmlFile))
+            {
+                selectedSettings = (OFASettings)GetXmlSerializer().Deserialize(txtReader);
+            }
 
             return selectedSettings;
         }
