@@ -178,11 +178,11 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 
         internal static OLCSettings DeserializeSettings(string e)
         {
-            // The reader is not closed if Deserialize throws, and a missing file throws here.
-            TextReader tr = new StreamReader(e);
-            var olcSettings = (OLCSettings) CreateSerializer().Deserialize(tr);
-            tr.Close();
-            return olcSettings;
+            // The reader is closed even if Deserialize throws; a missing file throws here.
+            using (TextReader tr = new StreamReader(e))
+            {
+                return (OLCSettings) CreateSerializer().Deserialize(tr);
+            }
         }
 
         private static XmlSerializer CreateSerializer()
