@@ -73,9 +73,10 @@ namespace TELBEZO.Authentication
                 try
                 {
                     System.Xml.Serialization.XmlSerializer reader = new System.Xml.Serialization.XmlSerializer(typeof(AuthenticationSettings));
-                    StreamReader file = new StreamReader(settingsFile);
-                    _authSettings = (AuthenticationSettings)reader.Deserialize(file);
-                    file.Close();
+                    using (StreamReader file = new StreamReader(settingsFile))
+                    {
+                        _authSettings = (AuthenticationSettings)reader.Deserialize(file);
+                    }
                 }
                 catch (Exception ex)
                 {
