@@ -129,9 +129,10 @@ namespace TELBEZO.RET.ProductStartup
                         // A file that cannot be deserialized falls back to defaults in memory but
                         // is not overwritten here, so the bad file stays until the next Save.
                         XmlSerializer deserializer = new XmlSerializer(typeof(SignInSignOutRibbonSettings));
-                        TextReader rdr = new StreamReader(appSettingsFile);
-                        m_appSettings = (SignInSignOutRibbonSettings)deserializer.Deserialize(rdr);
-                        rdr.Close();
+                        using (TextReader rdr = new StreamReader(appSettingsFile))
+                        {
+                            m_appSettings = (SignInSignOutRibbonSettings)deserializer.Deserialize(rdr);
+                        }
                     }
                     catch (Exception ex)
                     {
