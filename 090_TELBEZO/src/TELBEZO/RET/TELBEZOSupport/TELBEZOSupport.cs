@@ -441,9 +441,10 @@ namespace TELBEZO.RET.TELBEZOSupport
                 try
                 {
                     XmlSerializer xserializer = new XmlSerializer(typeof(UserSettings));
-                    TextReader textReader = new StreamReader(text);
-                    instance = (UserSettings)xserializer.Deserialize(textReader);
-                    textReader.Close();
+                    using (TextReader textReader = new StreamReader(text))
+                    {
+                        instance = (UserSettings)xserializer.Deserialize(textReader);
+                    }
                 }
                 catch (Exception ex)
                 {
