@@ -101,14 +101,14 @@ namespace TELBEZO.CIM.AutoGrader
                         try
                         {
                             System.Xml.Serialization.XmlSerializer reader = new System.Xml.Serialization.XmlSerializer(typeof(UserSettings));
-                            // If Deserialize throws, this reader is never closed, and the handle
-                            // stays open until finalization.
-                            System.IO.StreamReader file = new System.IO.StreamReader(filePath);
-                            // DTDs are refused and no resolver is set, so the file cannot pull in
-                            // external entities.
-                            System.Xml.XmlReader xmlReader = System.Xml.XmlReader.Create(file, new System.Xml.XmlReaderSettings { DtdProcessing = System.Xml.DtdProcessing.Prohibit, XmlResolver = null });
-                            mDefaultInstance = (UserSettings)reader.Deserialize(xmlReader);
-                            file.Close();
+                            // The reader is closed even if Deserialize throws.
+                            using (System.IO.StreamReader file = new System.IO.StreamReader(filePath))
+                            {
+                                // DTDs are refused and no resolver is set, so the file cannot
+                                // pull in external entities.
+                                System.Xml.XmlReader xmlReader = System.Xml.XmlReader.Create(file, new System.Xml.XmlReaderSettings { DtdProcessing = System.Xml.DtdProcessing.Prohibit, XmlResolver = null });
+                                mDefaultInstance = (UserSettings)reader.Deserialize(xmlReader);
+                            }
 
                         }
                         catch (Exception ex)
