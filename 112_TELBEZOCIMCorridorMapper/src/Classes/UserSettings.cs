@@ -125,11 +125,11 @@ namespace TELBEZO.CIM.CorridorMapper.Classes
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(CIM.CorridorMapper.Classes.UserSettings));
-                    // As in Save, the reader is closed only on success. A failed Deserialize
-                    // leaves it open.
-                    TextReader textReader = new StreamReader(fullFileName);
-                    _currentSettings = (UserSettings)serializer.Deserialize(textReader);
-                    textReader.Close();
+                    // The reader is closed even if Deserialize fails.
+                    using (TextReader textReader = new StreamReader(fullFileName))
+                    {
+                        _currentSettings = (UserSettings)serializer.Deserialize(textReader);
+                    }
                 }
                 catch (Exception ex)
                 {
