@@ -475,9 +475,11 @@ namespace TELBEZO.CIM.DataWizard
             XmlSerializer serializer = GetXmlSerializer();
             // The file is deserialized as a whole into a new settings object. Its filters and
             // columns are then reconciled below.
-            TextReader reader = new StreamReader(filePath);
-            DataWizardSettings dataWizardSettings = (DataWizardSettings)serializer.Deserialize(reader);
-            reader.Close();
+            DataWizardSettings dataWizardSettings;
+            using (TextReader reader = new StreamReader(filePath))
+            {
+                dataWizardSettings = (DataWizardSettings)serializer.Deserialize(reader);
+            }
 
             // A loaded file is reconciled with the types and columns supported now. Unsupported
             // filters and columns from the file are dropped, and new ones are added unchecked or
