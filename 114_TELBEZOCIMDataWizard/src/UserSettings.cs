@@ -97,11 +97,12 @@ namespace TELBEZO.CIM.DataWizard
                 {
                     // open xml data from file
                     XmlSerializer reader = new XmlSerializer(typeof(UserSettings));
-                    TextReader textReader = new StreamReader(settingsFilePath);
-                    // Properties missing from an older file keep the values the constructor set,
-                    // because the serializer calls the parameterless constructor first.
-                    m_Instance = (UserSettings)reader.Deserialize(textReader);
-                    textReader.Close();
+                    using (TextReader textReader = new StreamReader(settingsFilePath))
+                    {
+                        // Properties missing from an older file keep the values the constructor
+                        // set, because the serializer calls the parameterless constructor first.
+                        m_Instance = (UserSettings)reader.Deserialize(textReader);
+                    }
                 }
                 catch (Exception ex)
                 {
