@@ -59,10 +59,10 @@ namespace TELBEZO.CIM.DataWizard
                 {
                     XmlSerializer mySerializer = new XmlSerializer(typeof(AppSettings));
 
-                    TextReader reader = new StreamReader(path);
-
-                    instance = (AppSettings)mySerializer.Deserialize(reader);
-                    reader.Close();
+                    using (TextReader reader = new StreamReader(path))
+                    {
+                        instance = (AppSettings)mySerializer.Deserialize(reader);
+                    }
                 }
                 catch (System.Exception ex)
                 {
