@@ -37,9 +37,10 @@ namespace TELBEZO.CIM.EarthworkProcessor
                 try
                 {
                     XmlSerializer xmlSerializer = new XmlSerializer(typeof(AppSettings));
-                    TextReader textWrite = new StreamReader(xmlPath);
-                    instance = (AppSettings)xmlSerializer.Deserialize(textWrite);
-                    textWrite.Close();
+                    using (TextReader textWrite = new StreamReader(xmlPath))
+                    {
+                        instance = (AppSettings)xmlSerializer.Deserialize(textWrite);
+                    }
                 }
                 catch (Exception e)
                 {
