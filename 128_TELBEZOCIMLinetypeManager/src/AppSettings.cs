@@ -53,9 +53,10 @@ namespace TELBEZO.CIM.LinetypeManager {
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(AppSettings));
-                    TextReader reader = new StreamReader(polPath);
-                    sm_Data = (AppSettings)serializer.Deserialize(reader);
-                    reader.Close();
+                    using (TextReader reader = new StreamReader(polPath))
+                    {
+                        sm_Data = (AppSettings)serializer.Deserialize(reader);
+                    }
                 }
                 catch (Exception ex)
                 {
