@@ -80,9 +80,10 @@ namespace TELBEZO.CIM.LinetypeManager
                 try
                 {
                     XmlSerializer x = new XmlSerializer(typeof(UserSettings));
-                    TextReader r = new StreamReader(path);
-                    instance = (UserSettings)x.Deserialize(r);
-                    r.Close();
+                    using (TextReader r = new StreamReader(path))
+                    {
+                        instance = (UserSettings)x.Deserialize(r);
+                    }
                 }
                 catch (Exception)
                 {
