@@ -84,9 +84,10 @@ namespace TELBEZO.CIM.PipeDesigner
                 try
                 {
                     XmlSerializer x = new XmlSerializer(typeof(AppSettings));
-                    TextReader reader = new StreamReader(filePath);
-                    instance = (AppSettings)x.Deserialize(reader);
-                    reader.Close();
+                    using (TextReader reader = new StreamReader(filePath))
+                    {
+                        instance = (AppSettings)x.Deserialize(reader);
+                    }
                 }
                 catch (Exception ex)
                 {
