@@ -56,9 +56,10 @@ namespace TELBEZO.CIM.SheetGenerator
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(AppSettings));
-                    TextReader sw = new StreamReader(path);
-                    CurrentSettings = (AppSettings)serializer.Deserialize(sw);
-                    sw.Close();
+                    using (TextReader sw = new StreamReader(path))
+                    {
+                        CurrentSettings = (AppSettings)serializer.Deserialize(sw);
+                    }
                 }
                 catch (Exception ex)
                 {
