@@ -357,12 +357,13 @@ namespace TELBEZO.CIM.SheetGenerator
                     XmlSerializer deserializer = new XmlSerializer(typeof(UserSettings));
 
                     // Create a reader that will read the data from a file.
-                    TextReader textReader = new StreamReader(fileName);
-                    // XmlSerializer runs the parameterless constructor before applying the file's
-                    // elements, so any property absent from an older file keeps its constructor
-                    // default instead of zero or null.
-                    instance = (UserSettings)deserializer.Deserialize(textReader);
-                    textReader.Close();
+                    using (TextReader textReader = new StreamReader(fileName))
+                    {
+                        // XmlSerializer runs the parameterless constructor before applying the
+                        // file's elements, so any property absent from an older file keeps its
+                        // constructor default instead of zero or null.
+                        instance = (UserSettings)deserializer.Deserialize(textReader);
+                    }
                 }
                 catch (Exception ex)
                 {
