@@ -88,11 +88,12 @@ namespace TELBEZO.PAL.BLL
             if (File.Exists(fileName))
             {
                 XmlSerializer xmlSer = new XmlSerializer(typeof(PALDataServiceSettings));
-                TextReader txtRdr = new StreamReader(fileName);
-                // The cast holds only for XML whose root matches this type. Malformed or foreign
-                // XML makes Deserialize throw InvalidOperationException.
-                settings = (PALDataServiceSettings)xmlSer.Deserialize(txtRdr);
-                txtRdr.Close();
+                using (TextReader txtRdr = new StreamReader(fileName))
+                {
+                    // The cast holds only for XML whose root matches this type. Malformed or
+                    // foreign XML makes Deserialize throw InvalidOperationException.
+                    settings = (PALDataServiceSettings)xmlSer.Deserialize(txtRdr);
+                }
             }
             else
             {
