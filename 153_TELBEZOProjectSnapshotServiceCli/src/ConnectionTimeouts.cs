@@ -149,11 +149,11 @@ namespace TELBEZO.ProjectSnapshotServiceClient
             XmlSerializer serializer = new XmlSerializer(typeof(ConnectionTimeouts));
 
             // An existing file that is empty or malformed makes Deserialize throw. The reader is
-            // then not closed.
-            TextReader reader = new StreamReader(fileName);
-            ConnectionTimeouts settingsObject = (ConnectionTimeouts)serializer.Deserialize(reader);
-            reader.Close();
-            return settingsObject;
+            // closed all the same.
+            using (TextReader reader = new StreamReader(fileName))
+            {
+                return (ConnectionTimeouts)serializer.Deserialize(reader);
+            }
         }
     }
 }
