@@ -144,14 +144,14 @@ namespace TELBEZO.RET.ModelCompare
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(UserSettings));
-                    // If Deserialize throws, Close is never reached and the reader stays open
-                    // until finalized; the catch below does not close it.
-                    TextReader textReader = new StreamReader(saveFilePath);
-                    // XmlSerializer runs the public parameterless constructor before applying
-                    // elements, so any property missing from an older file keeps its constructor
-                    // default rather than the type's zero value.
-                    _default = (UserSettings)serializer.Deserialize(textReader);
-                    textReader.Close();
+                    // The reader is closed even if Deserialize throws.
+                    using (TextReader textReader = new StreamReader(saveFilePath))
+                    {
+                        // XmlSerializer runs the public parameterless constructor before applying
+                        // elements, so any property missing from an older file keeps its
+                        // constructor default rather than the type's zero value.
+                        _default = (UserSettings)serializer.Deserialize(textReader);
+                    }
                 }
                 catch (Exception)
                 {
