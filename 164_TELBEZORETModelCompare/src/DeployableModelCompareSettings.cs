@@ -209,13 +209,12 @@ namespace TELBEZO.RET.ModelCompare
             }
 
             XmlSerializer ser = new XmlSerializer(typeof(DeployableModelCompareSettings));
-            // A corrupt or unreadable file throws to the caller. As in SaveToIniFile, the reader
-            // is not closed when Deserialize throws.
-            textReader = new StreamReader(iniFileName);
-
-            result = (DeployableModelCompareSettings)ser.Deserialize(textReader);
-
-            textReader.Close();
+            // A corrupt or unreadable file throws to the caller; the reader is closed all the
+            // same.
+            using (textReader = new StreamReader(iniFileName))
+            {
+                result = (DeployableModelCompareSettings)ser.Deserialize(textReader);
+            }
 
             return result;
         }
