@@ -116,9 +116,10 @@ namespace TELBEZO.RET.ParameterJammer
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(UserSettings));
-                    TextReader reader = new StreamReader(userSettingsFileName);
-                    _instance = (UserSettings)serializer.Deserialize(reader);
-                    reader.Close();
+                    using (TextReader reader = new StreamReader(userSettingsFileName))
+                    {
+                        _instance = (UserSettings)serializer.Deserialize(reader);
+                    }
                 }
                 catch (Exception)
                 {
