@@ -102,9 +102,10 @@ namespace TELBEZO.RET.ParameterJammer
                 try
                 {
                     var xmlSerializer = new XmlSerializer(typeof(UserSettings));
-                    TextReader textReader = new StreamReader(filename);
-                    _Settings = (UserSettings)xmlSerializer.Deserialize(textReader);
-                    textReader.Close();
+                    using (TextReader textReader = new StreamReader(filename))
+                    {
+                        _Settings = (UserSettings)xmlSerializer.Deserialize(textReader);
+                    }
                 } 
                 catch (Exception)
                 {
