@@ -141,9 +141,9 @@ namespace TELBEZO.RET.ScheduleXL {
                 try {
                     // the user settings file already exists
                     XmlSerializer deserializer = new XmlSerializer( typeof( UserSettings ) );
-                    TextReader textReader = new StreamReader( settingsFileName );
-                    _Settings = (UserSettings)deserializer.Deserialize( textReader );
-                    textReader.Close();
+                    using( TextReader textReader = new StreamReader( settingsFileName ) ) {
+                        _Settings = (UserSettings)deserializer.Deserialize( textReader );
+                    }
                 } catch( Exception e ) {
                     var m = e.Message;
 
