@@ -82,19 +82,19 @@ namespace TELBEZO.Util.CommonDialogs
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(TELBEZOSupportSettings));
-                    // The reader is only closed on success; the catch below does not close it.
-                    TextReader reader = new StreamReader(path);
-
-                    XmlReaderSettings readerSettings = new XmlReaderSettings();
-                    // DTDs are refused and no resolver is set, so the file cannot pull in external
-                    // entities or files.
-                    readerSettings.DtdProcessing = DtdProcessing.Prohibit;
-                    readerSettings.XmlResolver = null;
-                    using (XmlReader xmlReader = XmlReader.Create(reader, readerSettings))
+                    // The reader is closed even if Deserialize throws.
+                    using (TextReader reader = new StreamReader(path))
                     {
-                        _defaultInstance = (TELBEZOSupportSettings)serializer.Deserialize(xmlReader);
+                        XmlReaderSettings readerSettings = new XmlReaderSettings();
+                        // DTDs are refused and no resolver is set, so the file cannot pull in
+                        // external entities or files.
+                        readerSettings.DtdProcessing = DtdProcessing.Prohibit;
+                        readerSettings.XmlResolver = null;
+                        using (XmlReader xmlReader = XmlReader.Create(reader, readerSettings))
+                        {
+                            _defaultInstance = (TELBEZOSupportSettings)serializer.Deserialize(xmlReader);
+                        }
                     }
-                    reader.Close();
                 }
                 catch (Exception)
                 {
