@@ -380,9 +380,9 @@ namespace TELBEZO.RET.PlotterAndExporter
                         {
                             ProjectViewRow = revitDocFuncs.WorkingViewCalledBy(ExportDGNViewRow.Name, ViewTypeValue);
                             DashboardObject = string.Format(MessagesCentral.Msg_ViewProjectDashboardDesc,
-                                ViewTypeRow.DisplayName,
+                                ViewTypeRow != null ? ViewTypeRow.DisplayName : MessagesCentral.Msg_ViewType,
                                 ExportDGNViewRow.Name);
-                            strProgressMessage = string.Format(MessagesCentral.Msg_ViewNotFoundInProject, ViewTypeRow.DisplayName, ExportDGNViewRow.Name);
+                            strProgressMessage = string.Format(MessagesCentral.Msg_ViewNotFoundInProject, ViewTypeRow != null ? ViewTypeRow.DisplayName : MessagesCentral.Msg_ViewType, ExportDGNViewRow.Name);
                         }
 
                         // If the named view or sheet is missing from the document, the run does
