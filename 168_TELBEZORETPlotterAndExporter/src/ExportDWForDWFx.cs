@@ -574,8 +574,8 @@ namespace TELBEZO.RET.PlotterAndExporter
                 {
                     viewType = (ViewType)currExportRow.ViewType;
 
-                    // The dashboard type row is looked up for every included row. In the
-                    // named-view branch its DisplayName is read without a null check.
+                    // The dashboard type row is looked up for every included row. A type with no
+                    // row shows as "<NULL>" in the named-view messages.
                     viewTypeRow = Common.GetRevitPrintSchedulingDashboardDS().ViewType.FindByViewType(viewType);
 
                     // Named rows resolve to one sheet or view. Wildcard rows and view/sheet set
@@ -602,8 +602,8 @@ namespace TELBEZO.RET.PlotterAndExporter
                         {
                             existingProjectViewRow = revDocFunctions.WorkingViewCalledBy(currExportRow.Name, viewType);
 
-                            strEventMessage = string.Format("{0} '{1}' defined in the current row not available for export.", viewTypeRow.DisplayName, currExportRow.Name);
-                            strProjectViewsMessage = string.Format("{0} '{1}' in the Project Views.", viewTypeRow.DisplayName, currExportRow.Name);
+                            strEventMessage = string.Format("{0} '{1}' defined in the current row not available for export.", viewTypeRow != null ? viewTypeRow.DisplayName : "<NULL>", currExportRow.Name);
+                            strProjectViewsMessage = string.Format("{0} '{1}' in the Project Views.", viewTypeRow != null ? viewTypeRow.DisplayName : "<NULL>", currExportRow.Name);
                         }
 
                         // A named row that does not resolve is logged as a warning and skipped. An
