@@ -322,10 +322,10 @@ namespace TELBEZO.RET.PlotterAndExporter {
 						else
 						{
 							projectViewRow = documentFunctions.WorkingViewCalledBy(viewRow.Name, viewType);
-                            // This assumes the view type row exists; a view type missing from the
-                            // lookup table would throw here.
-                            notFoundMessage = String.Format(CultureInfo.InvariantCulture, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(7002), viewTypeRow.DisplayName, viewRow.Name);
-                            foundMessage = String.Format(CultureInfo.InvariantCulture, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(7094), viewTypeRow.DisplayName, viewRow.Name);
+                            // A view type missing from the lookup table gets the same label as in
+                            // the export loop.
+                            notFoundMessage = String.Format(CultureInfo.InvariantCulture, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(7002), viewTypeRow != null ? viewTypeRow.DisplayName : fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(4228), viewRow.Name);
+                            foundMessage = String.Format(CultureInfo.InvariantCulture, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(7094), viewTypeRow != null ? viewTypeRow.DisplayName : fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(4228), viewRow.Name);
 						}
 						if (projectViewRow == null)
 						{
