@@ -334,10 +334,10 @@ namespace TELBEZO.RET.PlotterAndExporter
                         else
                         {
                             projectViewRow = documentFunctions.WorkingViewCalledBy(viewRow.Name, viewType);
-                            // viewTypeRow is dereferenced here without a null check, so a view
-                            // type missing from the dashboard table throws at this point.
-                            notFoundMessage = string.Format(Resources.String_ViewWithNameOfViewTypeNotFoundTemplate, (object)viewTypeRow.DisplayName, (object)viewRow.Name);
-                            displayTotalProgress = string.Format(Resources.String_ExcludingMoreInfo, (object)viewTypeRow.DisplayName, (object)viewRow.Name);
+                            // A view type missing from the dashboard table shows under the
+                            // unsupported-type label.
+                            notFoundMessage = string.Format(Resources.String_ViewWithNameOfViewTypeNotFoundTemplate, (object)(viewTypeRow != null ? viewTypeRow.DisplayName : Resources.String_UnsupportedViewType), (object)viewRow.Name);
+                            displayTotalProgress = string.Format(Resources.String_ExcludingMoreInfo, (object)(viewTypeRow != null ? viewTypeRow.DisplayName : Resources.String_UnsupportedViewType), (object)viewRow.Name);
                         }
                         if (projectViewRow == null)
                         {
