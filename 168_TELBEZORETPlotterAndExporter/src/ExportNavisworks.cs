@@ -263,10 +263,10 @@ namespace TELBEZO.RET.PlotterAndExporter
                             debugString = string.Format(Common.ExportSchedulingAlgorithm_DebugMessageViewSheetAdded, exportObjectName);
                         } else {
                             projectViewRow = revitDocFunctions.WorkingViewCalledBy(exportNavisworksViewRowSorted.Name, viewType);
-                            // viewTypeRow is dereferenced here without a null check, so the view
-                            // type stored on the row must exist in the dashboard ViewType table.
-                            exportObjectCriteria = string.Format(Common.ExportSchedulingAlgorithm_CannotFindViewErrorMessage, viewTypeRow.DisplayName, exportNavisworksViewRowSorted.Name);
-                            debugString = string.Format(Common.ExportSchedulingAlgorithm_DebugMessageViewAdded, viewTypeRow.DisplayName, exportNavisworksViewRowSorted.Name);
+                            // A view type missing from the dashboard ViewType table is named as
+                            // unknown.
+                            exportObjectCriteria = string.Format(Common.ExportSchedulingAlgorithm_CannotFindViewErrorMessage, viewTypeRow != null ? viewTypeRow.DisplayName : Common.NameUnknown, exportNavisworksViewRowSorted.Name);
+                            debugString = string.Format(Common.ExportSchedulingAlgorithm_DebugMessageViewAdded, viewTypeRow != null ? viewTypeRow.DisplayName : Common.NameUnknown, exportNavisworksViewRowSorted.Name);
                         }
                         if (projectViewRow == null) {
                             returnLog.AddEvent(SeverityLevel.Warning, exportObjectCriteria, callbackFileName);
