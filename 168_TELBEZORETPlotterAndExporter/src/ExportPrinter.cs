@@ -1034,8 +1034,8 @@ namespace TELBEZO.RET.PlotterAndExporter
                   else
                   {
                      viewRow = revitDocumentFunctions.WorkingViewCalledBy(exportPrinterItemRow.Name, viewType);
-                     dropEventMessage = string.Format(CommonStrings.ExportPrinterViewDropView, viewTypeRow.DisplayName, exportPrinterItemRow.Name);
-                     droppedViewSheetsMessage = string.Format(CommonStrings.ExportPrinterDroppedViews, viewTypeRow.DisplayName, exportPrinterItemRow.Name);
+                     dropEventMessage = string.Format(CommonStrings.ExportPrinterViewDropView, viewTypeRow != null ? viewTypeRow.DisplayName : "Unknown", exportPrinterItemRow.Name);
+                     droppedViewSheetsMessage = string.Format(CommonStrings.ExportPrinterDroppedViews, viewTypeRow != null ? viewTypeRow.DisplayName : "Unknown", exportPrinterItemRow.Name);
                   }
 
                   // A view or sheet that no longer exists gives only a warning, so the remaining
