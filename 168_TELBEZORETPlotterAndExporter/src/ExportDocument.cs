@@ -540,9 +540,10 @@ namespace TELBEZO.RET.PlotterAndExporter
 				if (!string.IsNullOrWhiteSpace(emailAddress))
 				{
 					// A cancel here skips saving the XML log and returns, and ExportCompleted is
-					// not raised as completed.
-					if (this.CheckForAbortCancel("Saving the XML log", 0, "Progress", 100))
+					// not raised as completed. A cancel made earlier still lets the log be saved.
+					if (!mWasCanceled && this.CheckForAbortCancel("Saving the XML log", 0, "Progress", 100))
 					{
+						outputWasCanceled = true;
 						return eventLoggingDSFunctions.EventLoggingDS;
 					}
 					try
