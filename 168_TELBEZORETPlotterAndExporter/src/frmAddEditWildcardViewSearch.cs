@@ -395,9 +395,9 @@ namespace TELBEZO.RET.PlotterAndExporter
                     // other categories.
                     m_BasicFilterForParametersSettings_Sheets.FilterForCategories.Clear();
                     m_BasicFilterForParametersSettings_Sheets.FilterForCategories.AddFilterForCategoriesRow((int)BuiltInCategory.OST_Sheets);
-                    // The suite setting can force additional parameters on even when the saved
-                    // filter had them off.
-                    if (Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringIncludeAdditionalParametersByDefault == true)
+                    // The suite setting turns additional parameters on for a new search only; an
+                    // edited search keeps the choice it was saved with.
+                    if (m_bAddingNewWildcardSearch && Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringIncludeAdditionalParametersByDefault == true)
                     {
                         m_BasicFilterForParametersSettings_Sheets.ApplicationLevel.Single().IncludeAdditionalParameters = true;
                     }
@@ -418,7 +418,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 m_BasicFilterForParametersSettings_Views.LoadFromXMLString(WildcardFilterByParameters_Searching);
                 m_BasicFilterForParametersSettings_Views.FilterForCategories.Clear();
                 m_BasicFilterForParametersSettings_Views.FilterForCategories.AddFilterForCategoriesRow((int)BuiltInCategory.OST_Views);
-                if (Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringIncludeAdditionalParametersByDefault == true)
+                if (m_bAddingNewWildcardSearch && Common.GetPlotterAndExporterDefaultSettings().WildcardFilteringIncludeAdditionalParametersByDefault == true)
                 {
                     m_BasicFilterForParametersSettings_Views.ApplicationLevel.Single().IncludeAdditionalParameters = true;
                 }
