@@ -236,6 +236,33 @@ namespace TELBEZO.Tests.PlotterAndExporter
             Assert.Empty(Exported());
         }
 
+        // A dry run (ExportAll's diagnostics run) of a PDF export to a single file prints and moves nothing: the combined
+        // file an earlier run left at the target stays as it was.
+        [Fact]
+        public void ADryRunOfASingleFilePdfExportLeavesTheEarlierFileAsItWas()
+        {
+            Configure(ExportFormat.PDF, "PDF");
+            dynamic s = setting;
+            s.PrinterName = PrintManager.StandInPrinters[0];
+            s.RevitPrintSettingsName = doc.PrintManager.PrintSetup.InSession.Name;
+            s.ExportToSingleFile = true;
+            s.ExportToSingleFileKeepsHyperlinks = false;
+            s.CombinedFileNameCustomText1 = "Offices";
+            s.CombinedFileNameAppendDateTime = false;
+            DataTable combined = setting.Table.DataSet.Tables["ExportPDFCombinedFileNameParameter"];
+            combined.Rows.Add(NamingRow(combined, "Custom Text 1", true, 1));
+            AddView("Level 1", 1, false);
+            string earlier = Path.Combine(folder, "out", "Offices.pdf");
+            Directory.CreateDirectory(Path.GetDirectoryName(earlier));
+            File.WriteAllText(earlier, "%PDF-1.4 earlier run");
+
+            bool cancelled;
+            new ExportDocument().ExportAll(new RevitDocumentFunctions(doc, null, false), document, config, null, null, ExportingMode.RunNow, false, false, null, false, true, out cancelled);
+
+            Assert.Equal(new[] { "Offices.pdf" }, Exported());
+            Assert.Equal("%PDF-1.4 earlier run", File.ReadAllText(earlier));
+        }
+
         // One export per format: each named view to its own file of the format, named as above. PDF goes through the
         // print manager to the stand-in's PDF printer; the printer format prints to a file (named as a PDF, as the code
         // names it) on the stand-in's plot file printer; DWFx files take the DWF name with ".dwfx" appended.
