@@ -95,5 +95,32 @@ namespace TELBEZO.Tests.PlotterAndExporter
             }
             Assert.Empty(failures);
         }
+
+        private static T Member<T>(object form, string name) => (T)form.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+
+        // The DWG custom settings (opened from the DWG export settings): a text treatment chosen in the dialog is written to
+        // the setting when OK is pressed, as the line scaling above it is. A file version is picked, the layer mapping is
+        // one of the built-in files and no pattern file is named, so OK asks nothing.
+        [Fact]
+        public void TheTextTreatmentChosenInTheCustomDwgSettingsIsSavedOnOk()
+        {
+            PlotterAndExporterDS.ExportDWGSettingRow row = config.GetAllExportDWGSettingRows().Single();
+            using (frmExportSettingsDWGDXFCustom form = new frmExportSettingsDWGDXFCustom(row, functions))
+            {
+                Member<ComboBox>(form, "ddlFileVersion").SelectedIndex = 0;
+                ComboBox layerMapping = Member<ComboBox>(form, "ddlLayerMapping");
+                layerMapping.SelectedItem = layerMapping.Items.Cast<string>().First(o => VectorExportCustomSettingsUtils.GetCustomFileValueFromDisplayName(o) != string.Empty);
+                Member<TextBox>(form, "tbPatternsFile").Text = string.Empty;
+                ComboBox textTreatment = Member<ComboBox>(form, "ddlTextTreatment");
+                textTreatment.SelectedIndex = textTreatment.SelectedIndex == 0 ? 1 : 0;
+                TextTreatment chosen = VectorExportCustomSettingsUtils.GetTextTreatmentFromName(textTreatment.Text).Value;
+                Assert.NotEqual((int)chosen, row.CustomSettingTextTreatmentEnumValue);
+
+                form.GetType().GetMethod("On_btnOK_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+                Assert.Equal((int)chosen, row.CustomSettingTextTreatmentEnumValue);
+            }
+        }
     }
 }
