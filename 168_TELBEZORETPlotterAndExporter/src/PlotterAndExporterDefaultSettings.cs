@@ -234,12 +234,10 @@ namespace TELBEZO.RET.PlotterAndExporter
             XmlSerializer serializer = new XmlSerializer(typeof(PlotterAndExporterDefaultSettings));
             // The file must contain XML that matches this class. Content that cannot be
             // deserialized throws to the caller.
-            TextReader textReader = new StreamReader(defaultSettingsFilePath);
-            PlotterAndExporterDefaultSettings defaultSettings = (PlotterAndExporterDefaultSettings)serializer.Deserialize(textReader);
-
-            textReader.Close();
-
-            return defaultSettings;
+            using (TextReader textReader = new StreamReader(defaultSettingsFilePath))
+            {
+                return (PlotterAndExporterDefaultSettings)serializer.Deserialize(textReader);
+            }
         }
     }
 }
