@@ -1,4 +1,6 @@
 using System;
+using Autodesk.Revit.UI;
+using TELBEZO.Tests.Revit;
 using TELBEZO.Licensing.Client;
 using Xunit;
 using Common = TELBEZO.RET.LengthCalculator.Common;
@@ -23,6 +25,20 @@ namespace TELBEZO.Tests.LengthCalculator
             Assert.Equal("The authorization key is invalid.", refusal.Message);
             Assert.False(hasValidLicense);
             Assert.Null(manager);
+        }
+
+        [Fact]
+        public void TheDocumentCheckRefusesAProjectDocumentAndPassesAFamilyDocument()
+        {
+            UIApplication session = RevitTestSupport.OpenSession("Rooms.json");
+            Common.SetCommandData(new ExternalCommandData(session));
+            Common.g_strApplicationStringForAnalytics = "Revit Length Line";
+
+            Exception refusal = Assert.Throws<Exception>(() => Common.CheckIfRevitAndLengthCalculatorFormExist());
+            Assert.Equal("Length Line works only in a family document.", refusal.Message);
+
+            session.ActiveUIDocument.Document.IsFamilyDocument = true;
+            Common.CheckIfRevitAndLengthCalculatorFormExist();
         }
     }
 }
