@@ -18,9 +18,9 @@ namespace TELBEZO.RET.ViewCreator
             string firstValue = xCell.Value.ToString();
             string secondValue = yCell.Value.ToString();
             ViewCreatorDS ds = Common.ViewCreatorDS;
-            // SingleOrDefault throws when two level rows have the same elevation text.
-            var xlevelRow = ds.Level.Where(z => String.Compare(z.Elevation, firstValue, StringComparison.InvariantCultureIgnoreCase) == 0).SingleOrDefault();
-            var ylevelRow = ds.Level.Where(z => String.Compare(z.Elevation, secondValue, StringComparison.InvariantCultureIgnoreCase) == 0).SingleOrDefault();
+            // Two level rows may have the same elevation text, so the first match is taken.
+            var xlevelRow = ds.Level.Where(z => String.Compare(z.Elevation, firstValue, StringComparison.InvariantCultureIgnoreCase) == 0).FirstOrDefault();
+            var ylevelRow = ds.Level.Where(z => String.Compare(z.Elevation, secondValue, StringComparison.InvariantCultureIgnoreCase) == 0).FirstOrDefault();
             if (xlevelRow != null && ylevelRow != null)
             {
                 var firstElevation = xlevelRow.ElevationAsDouble;
