@@ -209,10 +209,10 @@ namespace TELBEZO.RET.ViewCreator
                         if (!string.IsNullOrWhiteSpace(systemNumber))
                         {
                             //Update 'Level Number' field if altered
-                            var parameter = revitLevel.get_Parameter(BuiltInParameter.LEVEL_IS_SCHEDULE_LEVEL);
-                            // The number is compared by display string, so the same value
-                            // formatted differently is still written and counted as modified.
-                            if (parameter != null && !parameter.AsValueString().Equals(systemNumber))
+                            var parameter = revitLevel.LookupParameter("Level Number");
+                            // The number is compared as the parameter's text, as it is read
+                            // elsewhere; an empty parameter counts as changed.
+                            if (parameter != null && !systemNumber.Equals(parameter.AsString()))
                             {
                                 SharedParameterFunctions.SetParameterValue(parameter, systemNumber, true, projectDocument, "LevelsControl::ProcessLevels");
                                 levelWasModified = true;
