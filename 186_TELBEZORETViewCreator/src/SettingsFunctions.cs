@@ -75,8 +75,8 @@ namespace TELBEZO.RET.ViewCreator
         /// </summary>
         internal static void ResetSettingsFile()
         {
-            //are files missing?
-            if (File.Exists(SaveSettingsFilePath()) == false)
+            //is the file missing or writable?
+            if (File.Exists(SaveSettingsFilePath()) == false || IsSettingsFileReadOnly() == false)
             {
                 //clear out
                 Common.ViewCreatorDS.ViewCreatorSettings.Clear(); //clear settings
