@@ -479,7 +479,9 @@ namespace TELBEZO.RET.ViewCreator
                     newBinding_ = application_.Create.NewTypeBinding( categorySet_ );
 
                 // Check not already added
-                if( null == bindingMap_[ externalDefinition_ ] )
+                if( null == bindingMap_[ externalDefinition_ ] && document_.IsModifiable )
+                    bindingMap_.Insert( externalDefinition_, newBinding_, builtInParameterGroup_ );
+                else if( null == bindingMap_[ externalDefinition_ ] )
                 {
                     string transactionName = String.Format( "Add {0} Shared Parameter", sharedParameterName_ );
                     using( Transaction transaction = new Transaction( document_, transactionName ) )
