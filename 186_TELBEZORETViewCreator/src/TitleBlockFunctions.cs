@@ -44,10 +44,9 @@ namespace TELBEZO.RET.ViewCreator
             if (returnValue == null && titleBlockName.Contains("("))
             {
                 // Retry with everything before the first parenthesis, so "Name (x)" also tries
-                // "Name ". The trailing space is kept, so the retry only matches a symbol whose
-                // name ends in that space.
+                // "Name". Trailing whitespace before the parenthesis is removed before matching.
                 int location = titleBlockName.IndexOf('(');
-                titleBlockName = titleBlockName.Substring(0, location);
+                titleBlockName = titleBlockName.Substring(0, location).TrimEnd();
                 returnValue = GetAllTitleBlocks(doc).FirstOrDefault(t => t.Name.Equals(titleBlockName));
             }
 
