@@ -22,11 +22,11 @@ namespace TELBEZO.RET.ViewCreator
             int location = uuc.Header.Caption.LastIndexOf('(');
 
             // The abbreviation is stripped only when the parenthesis sits past index 2 and follows
-            // a space or line break character (the check compares against " " only via ToString of
-            // that char).
+            // a space or line break character.
             if (location > 2)
             {
-                if (uuc.Header.Caption[location - 1].ToString(CultureInfo.InvariantCulture).Equals(" "))
+                if (uuc.Header.Caption[location - 1].ToString(CultureInfo.InvariantCulture).Equals(" ")
+                    || Environment.NewLine.IndexOf(uuc.Header.Caption[location - 1]) >= 0)
                 {
                     returnValue = uuc.Header.Caption.Substring(0, location).TrimEnd(Environment.NewLine.ToCharArray());
                 }
