@@ -513,14 +513,15 @@ namespace TELBEZO.RET.ViewCreator
 				_pbOperation.Increment( 1 );
 				Application.DoEvents();
 
-				foreach ( UltraTreeNode viewNode in node.Nodes )
+				// A view placed directly under the root is handled as its own entry.
+				foreach ( UltraTreeNode viewNode in ( node.Tag is View ? new UltraTreeNode[] { node } : node.Nodes.Cast<UltraTreeNode>() ) )
 					{
 					View viewWithTemplate = (View)viewNode.Tag;
 
 					// Every view still in the left tree is meant to have no template, so any view
-					// here that still holds one, including one moved back with the remove button,
-					// has its template cleared.
-					if ( viewWithTemplate.ViewTemplateId != ElementId.InvalidElementId )
+					// here that still holds a template shown in the right tree, including one moved
+					// back with the remove button, has its template cleared.
+					if ( viewWithTemplate.ViewTemplateId != ElementId.InvalidElementId && _treeViewSearch.GetNodeByKey( viewWithTemplate.ViewTemplateId.IntegerValue.ToString() ) != null )
 						{
 						// transaction to remove the template in the project
 						using ( Transaction trans = new Transaction( Common.GetRevitDocument(), "Change View Template" ) )
