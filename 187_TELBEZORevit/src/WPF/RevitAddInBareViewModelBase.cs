@@ -110,6 +110,10 @@ namespace TELBEZO.Revit.WPF
         // Method that hooks up to the Utils library progress events 
         protected void HelperClass_ProgressEvent(object sender, ProgressEventArgs e)
         {
+            // A request to cancel is passed on only when the current step allows cancelling;
+            // otherwise it stays pending until a new indeterminate phase clears it, so it is read
+            // before UpdateProgressState.
+            bool cancel = e.Cancellable && CancelRequested;
             UpdateProgressState(
                     e.ProgressPercent
                     , e.ProgressMessage
@@ -117,9 +121,7 @@ namespace TELBEZO.Revit.WPF
                     , e.ForceUIUpdate
                     , e.Cancellable
                     );
-            // A request to cancel is passed on only when the current step allows cancelling;
-            // otherwise it stays pending.
-            e.Cancel = e.Cancellable && CancelRequested;
+            e.Cancel = cancel;
         }
 
         public void FinishProgress()
@@ -179,6 +181,7 @@ namespace TELBEZO.Revit.WPF
             }
             RaisePropertyChanged(nameof(ProgressBarVisibility));
             RaisePropertyChanged(nameof(CancelVisibility));
+            RaisePropertyChanged(nameof(IsProgressBarIndeterminate));
             UpdateProgressDetail(progressMessage, progressDetailClearInMS, progressDetail);
             if (forceUIUpdate)
             {
