@@ -74,9 +74,9 @@ namespace TELBEZO.Revit.FamilyGeometry
                 }
                 else
                 {
-                    // Unbound lines use the first point as origin and the second as direction, so
-                    // each pair of points gives an infinite line.
-                    tempLine = Line.CreateUnbound(curvePoints[i], curvePoints[i + 1]);
+                    // Unbound lines use the first point as origin and the vector to the second as
+                    // direction, so each pair of points gives an infinite line.
+                    tempLine = Line.CreateUnbound(curvePoints[i], curvePoints[i + 1] - curvePoints[i]);
                 }
                 source.Append(tempLine);
             }
