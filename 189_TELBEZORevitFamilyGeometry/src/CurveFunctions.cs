@@ -85,10 +85,9 @@ namespace TELBEZO.Revit.FamilyGeometry
 			// Check to make sure the start and endpoints match
 			var startPoint = curvePoints[0];
 			var endPoint = curvePoints[curvePoints.Length - 1];
-			// Only an exact match counts as closed; an end point that is merely within tolerance
-			// of the start still gets a copy of the start appended, which adds a very short
-			// segment.
-			if (!startPoint.ExactlyEqual(endPoint))
+			// An end point within tolerance of the start counts as closed, so no very short
+			// segment is added.
+			if (!startPoint.IsAlmostEqualTo(endPoint))
 			{
 				// Create new array of points
 				var curvePointsList = new List<XYZ>();
