@@ -673,7 +673,7 @@ namespace TELBEZO.Revit.FamilyGeometry
 				null,
 				0,
 				null,
-				DuctFlowConfigurationType.Calculated,
+				DuctFlowConfigurationType.Preset,
 				FlowDirectionType.In,
 				DuctLossMethodType.NotDefined,
 				0,
