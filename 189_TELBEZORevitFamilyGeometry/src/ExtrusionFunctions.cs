@@ -1279,10 +1279,10 @@ namespace TELBEZO.Revit.FamilyGeometry
                 bool isTransposedConnectorWidthAndHeightParameters = false;
                 {
                     double verticalConnectorDimension = height, horizontalConnectorDimensuon = width;
-                    // For Up, the profile puts height along X and width along Y, the reverse of
+                    // For Up and Down, the profile puts height along X and width along Y, the reverse of
                     // the other directions. The connector's dimensions and linked parameters are
                     // swapped to match the face.
-                    if (extrusionDirection == StandardDirectionTypes.Up)
+                    if (extrusionDirection == StandardDirectionTypes.Up || extrusionDirection == StandardDirectionTypes.Down)
                     { isTransposedConnectorWidthAndHeightParameters = true; }
                     if (isTransposedConnectorWidthAndHeightParameters)
                     {
