@@ -366,7 +366,7 @@ namespace TELBEZO.Revit.FamilyGeometry
 
             // With the Specific loss method, a pressure drop of 0.0 and no parameter, the
             // connector gets a pressure drop of zero.
-            return AddPipeConnector(document, face, PipeSystemType.SupplyHydronic, PipeFlowConfigurationType.Preset, FlowDirectionType.In,
+            return AddPipeConnector(document, face, PipeSystemType.ReturnHydronic, PipeFlowConfigurationType.Preset, FlowDirectionType.In,
                 flow, flowParameter, 0.0, null, PipeLossMethodType.Specific, 0.0, null, 0.0, null,
                 radius, radiusParameter, false, null, false, null, description, descriptionParameter,
                 lengthUnit, flowUnit, UnitTypeId.FeetOfWater39_2DegreesFahrenheit);
