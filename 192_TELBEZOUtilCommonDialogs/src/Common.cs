@@ -95,16 +95,19 @@ namespace TELBEZO.Util.CommonDialogs
         {
             string imageName = GetResourcePath() + e;
 
-            // A pack URI is not a manifest resource name, so this stream may be null; callers must
-            // then handle a null image.
-            System.IO.Stream iconStream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(imageName);
+            // The image is read through its pack URI; a missing resource leaves the decoder null,
+            // so callers must then handle a null image.
+            System.UriParser.IsKnownScheme(System.IO.Packaging.PackUriHelper.UriSchemePack);
             PngBitmapDecoder iconDecoder = null;
-            if (iconStream != null)
+            try
             {
                 iconDecoder = new PngBitmapDecoder(
-                    iconStream,
+                    new System.Uri(imageName, System.UriKind.Absolute),
                     BitmapCreateOptions.PreservePixelFormat,
                     BitmapCacheOption.Default);
+            }
+            catch (System.IO.IOException)
+            {
             }
 
             BitmapFrame iconBmp32 = null;
