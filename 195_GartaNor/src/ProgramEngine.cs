@@ -582,7 +582,7 @@ namespace GartaNor
 
             object instSCompressor = Activator.CreateInstance(sevenZipCompressorType, new object[] { pstrManFile });
             object archiveFileNameValues = propArchiveFileNames.GetValue(instSCompressor, null);
-            int filesCount = (int)propFileName.GetValue(archiveFileNameValues, null);
+            int filesCount = Convert.ToInt32(propFilesCount.GetValue(instSCompressor, null));
             for (int x = filesCount - 1; x > -1; x--)
             {
                 string fileName = (string)defaultProperty.GetValue(archiveFileNameValues, new object[] { x });
