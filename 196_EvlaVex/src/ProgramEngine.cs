@@ -252,10 +252,10 @@ namespace EvlaVex
                         CopyVariantFilesToFolder(ProductFolder, SubDeploymentFolder);
                     }
 
-                    if (ProductFolder.ToUpperInvariant().Contains("" + EndVersion + @"\"))
+                    int tStartVersion;
+                    int tEndVersion;
+                    if (ProductFolder.ToUpperInvariant().Contains("" + EndVersion + @"\") && int.TryParse(StartVersion, out tStartVersion) && int.TryParse(EndVersion, out tEndVersion))
                     {
-                        int tStartVersion = int.Parse(StartVersion);
-                        int tEndVersion = int.Parse(EndVersion);
                         String tVersionFolder = String.Empty;
                         for (int tVersion = tStartVersion; tVersion < tEndVersion; tVersion++)
                         {
