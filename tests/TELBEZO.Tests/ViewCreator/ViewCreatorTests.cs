@@ -74,6 +74,33 @@ namespace TELBEZO.Tests.ViewCreator
         }
 
         [Fact]
+        public void TheLevelsTabSortsLevelsOfOneElevationAndWritesTheLevelNumber()
+        {
+            LevelFunctions.CreateNewLevel("Mezzanine", 12, "Create Level", document);
+            var number = new Parameter { Name = "Level Number" };
+            Get<Level>(11).Parameters.Add(number);
+            ViewCreatorDSFunctions.FillAllTables(document);
+            using (var levels = new LevelsControl())
+            {
+                levels.UpdateProgressBar(new System.Windows.Forms.ToolStripProgressBar());
+                levels.Initialize(Common.ViewCreatorDS, document);
+                var grid = (Infragistics.Win.UltraWinGrid.UltraGrid)typeof(LevelsControl)
+                    .GetField("Grid_ProjectLevels", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(levels);
+                Infragistics.Win.UltraWinGrid.UltraGridRow Row(string name) => grid.Rows.Single(r => r.Cells[1].Text == name);
+
+                // Two levels at the same elevation sort as equal, below the lower level.
+                System.Collections.IComparer comparer = new LevelCustomComparer();
+                Assert.Equal(0, comparer.Compare(Row("Level 2").Cells[2], Row("Mezzanine").Cells[2]));
+                Assert.True(comparer.Compare(Row("Level 1").Cells[2], Row("Level 2").Cells[2]) < 0);
+
+                // The number cell goes to the level's empty "Level Number" parameter.
+                typeof(LevelsControl).GetMethod("ProcessLevels", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(levels, new object[] { document });
+            }
+
+            Assert.Equal("12", number.AsString());
+        }
+
+        [Fact]
         public void APlanViewIsCreatedOnItsLevelAndATakenNameIsRefused()
         {
             ViewPlan plan = ViewFunctions.CreateNewPlanView("Level 2 - New", Get<Level>(11), Get<Phase>(102), null, ViewType.FloorPlan, document);
@@ -143,6 +170,20 @@ namespace TELBEZO.Tests.ViewCreator
             }
 
             Assert.Equal("A001", Get<ViewSheet>(40).SheetNumber);
+        }
+
+        [Fact]
+        public void ATemplateAbbreviationBindsTheAbbreviationParameterInTheOpenTransaction()
+        {
+            ViewPlan template = ViewFunctions.CreateNewPlanView("Plan Template", Get<Level>(11), Get<Phase>(102), null, ViewType.FloorPlan, document);
+            template.IsTemplate = true;
+            var abbreviations = new ViewCreatorDS.ViewTemplateAbbreviationDataTable();
+            abbreviations.AddViewTemplateAbbreviationRow(false, template.Id.IntegerValue, template.Name, "FP");
+
+            SharedParameterFunctions.SetViewTemplateAbbreviations(document, abbreviations, out List<string> notFound);
+
+            // The binding is added inside the abbreviations' transaction, not in a second one, and is kept.
+            Assert.Contains(document.Elements.OfType<SharedParameterElement>(), p => p.GuidValue == new Guid("f37cf76f-b5c6-449f-95d2-ec9d141f99b1"));
         }
 
         [Fact]
