@@ -153,6 +153,12 @@ namespace TELBEZO.Tests.ViewCreator
         }
 
         [Fact]
+        public void ATitleBlockAskedForWithASuffixIsFoundUnderItsPlainName()
+        {
+            Assert.Equal(31, TitleBlockFunctions.GetTitleBlockByName("A1 (old)", document).Id.IntegerValue);
+        }
+
+        [Fact]
         public void TheSheetsTabListsEachSheetUnderItsNumberAndRenumbersIt()
         {
             using (var sheets = new SheetViewsControl())
