@@ -193,6 +193,28 @@ namespace TELBEZO.Tests.ViewCreator
         }
 
         [Fact]
+        public void PhaseHeadingsAreRelabelledFromThePlainPhaseName()
+        {
+            ViewCreatorDSFunctions.FillAllTables(document);
+            ViewCreatorDS.PhaseAbbreviationRow phase = Common.ViewCreatorDS.PhaseAbbreviation.Single(r => r.PhaseId == 102);
+            phase.Abbreviation = "NC";
+            var table = new DataTable();
+            table.Columns.Add("Name");
+            table.Columns.Add("Id");
+            table.Columns.Add("New Construction", typeof(bool));
+            using (var grid = new Infragistics.Win.UltraWinGrid.UltraGrid { DataSource = table })
+            {
+                Infragistics.Win.UltraWinGrid.UltraGridColumn column = grid.DisplayLayout.Bands[0].Columns[2];
+                UltraGridFunctions.UpdateGridHeading(grid, 2, Common.ViewCreatorDS.PhaseAbbreviation);
+                phase.Abbreviation = "NEW";
+                UltraGridFunctions.UpdateGridHeading(grid, 2, Common.ViewCreatorDS.PhaseAbbreviation);
+
+                Assert.Equal("New Construction", column.GetTextFromHeader());
+                Assert.Equal("New Construction" + Environment.NewLine + Environment.NewLine + "(NEW)", column.Header.Caption);
+            }
+        }
+
+        [Fact]
         public void PhaseAbbreviationsAreKeptInTheDocumentWithPhasesThatHaveNone()
         {
             ViewCreatorDSFunctions.FillAllTables(document);
