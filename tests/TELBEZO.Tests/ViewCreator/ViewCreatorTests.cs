@@ -215,6 +215,35 @@ namespace TELBEZO.Tests.ViewCreator
         }
 
         [Fact]
+        public void TheTemplatesTabKeepsTemplatesItDoesNotShowWhenDone()
+        {
+            View3D template;
+            View3D view;
+            ViewPlan planTemplate;
+            using (var transaction = new Transaction(document, "templates"))
+            {
+                transaction.Start();
+                template = document.Add(new View3D { Name = "3D Template", IsTemplate = true });
+                view = document.Add(new View3D { Name = "3D - Shell", ViewTemplateId = template.Id });
+                planTemplate = document.Add(new ViewPlan { Name = "Plan Template", IsTemplate = true, ViewType = ViewType.FloorPlan });
+                Get<ViewPlan>(20).ViewTemplateId = planTemplate.Id;
+                transaction.Commit();
+            }
+
+            using (var templates = new ViewTemplateUserControl())
+            {
+                templates.UpdateProgressBar(new System.Windows.Forms.ToolStripProgressBar());
+                templates.Initialize(new ViewCreatorDS(), document);
+                RevitTestSupport.WithWindowsClosed(() => typeof(ViewTemplateUserControl)
+                    .GetMethod("BtnDoneOnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(templates, new object[] { null, EventArgs.Empty }));
+            }
+
+            // Neither template has a node in the right tree, so nothing asked for them to be removed.
+            Assert.Equal(template.Id, view.ViewTemplateId);
+            Assert.Equal(planTemplate.Id, Get<ViewPlan>(20).ViewTemplateId);
+        }
+
+        [Fact]
         public void PhaseAbbreviationsAreKeptInTheDocumentWithPhasesThatHaveNone()
         {
             ViewCreatorDSFunctions.FillAllTables(document);
