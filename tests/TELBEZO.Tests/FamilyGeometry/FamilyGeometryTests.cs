@@ -114,6 +114,20 @@ namespace TELBEZO.Tests.FamilyGeometry
         }
 
         [Fact]
+        public void DuctConnector_ExtrudedDown_HasWidthAndHeightTransposedLikeUp()
+        {
+            Document document = Family();
+            InTransaction(document, () => _extrusions.CreateRectangularExtrusionWithDuctConnector(document, ExtrusionType.Solid, XYZ.Zero, StandardDirectionTypes.Down,
+                24, null, 12, null, 0, 6, null, false, DuctSystemType.SupplyAir, 300, null, null, null, UnitTypeId.Inches, UnitTypeId.CubicFeetPerMinute));
+
+            ConnectorElement connector = document.Elements.OfType<ConnectorElement>().Single();
+            Assert.True(Same(connector.Direction, 0, 0, -1));
+            // Down, like Up, puts the 1 ft height along X and the 2 ft width along Y.
+            Assert.Equal(1.0, connector.GetParameter(ParameterTypeId.ConnectorWidth).AsDouble(), 9);
+            Assert.Equal(2.0, connector.GetParameter(ParameterTypeId.ConnectorHeight).AsDouble(), 9);
+        }
+
+        [Fact]
         public void PipeConnector_ForAChilledWaterCoilInput_IsSupplyHydronicInflow_LinkedToTheRadiusParameter()
         {
             Document document = Family();
