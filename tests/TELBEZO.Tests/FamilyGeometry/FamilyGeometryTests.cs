@@ -184,6 +184,26 @@ namespace TELBEZO.Tests.FamilyGeometry
         }
 
         [Fact]
+        public void CurvesFromPoints_CloseWithinToleranceAndUnboundLinesRunTowardTheNextPoint()
+        {
+            CurveFunctions curves = new CurveFunctions(Key);
+            PointsDS points = new PointsDS();
+            points.Point.AddPointRow(0.3, 0, 0);
+            points.Point.AddPointRow(1, 0, 0);
+            points.Point.AddPointRow(1, 1, 0);
+            points.Point.AddPointRow(0.1 + 0.2, 0, 0);
+            // The last point is the first one computed, a hair off: the loop is already closed.
+            CurveArray closed = curves.CreateClosedCurveArray(points.Point);
+            Assert.Equal(3, closed.Size);
+
+            CurveArray unbound = new CurveArray();
+            unbound.AppendCurves(new[] { new XYZ(1, 1, 0), new XYZ(2, 1, 0), new XYZ(0, 0, 0) }, false);
+            Assert.True(Same(((Line)unbound[0]).Direction, 1, 0, 0));
+            Assert.True(Same(((Line)unbound[1]).Origin, 2, 1, 0));
+            Assert.True(((Line)unbound[1]).Direction.IsAlmostEqualTo(new XYZ(-2, -1, 0).Normalize(), 1e-9));
+        }
+
+        [Fact]
         public void NormalVectors_FrontIsMinusY_BackIsPlusY()
         {
             VectorFunctions vectors = new VectorFunctions(Key);
