@@ -149,6 +149,26 @@ namespace TELBEZO.Tests.FamilyGeometry
         }
 
         [Fact]
+        public void ConnectorPresets_ReturnHydronicIsReturn_AndRoundFreeAreaSupplyIsPresetLikeTheRectangular()
+        {
+            Document document = Family();
+            XYZ[] square = { new XYZ(0, 0, 0), new XYZ(1, 0, 0), new XYZ(1, 1, 0), new XYZ(0, 1, 0) };
+            Extrusion box = InTransaction(document, () => _extrusions.CreatePolygonalExtrusion(document, square, ExtrusionType.Solid, null, new XYZ(0, 0, 1), 0, 1, null, false, null, null, true, null, UnitTypeId.Feet));
+            PlanarFace top = _extrusions.GetPlanarFaces(box).Single(f => Same(f.FaceNormal, 0, 0, 1));
+            // Both classes are internal; their presets are reached as the library reaches them.
+            object Preset(string type, string method, params object[] args)
+            {
+                object functions = Activator.CreateInstance(typeof(ExtrusionFunctions).Assembly.GetType("TELBEZO.Revit.FamilyGeometry." + type, true), Key);
+                return InTransaction(document, () => functions.GetType().GetMethod(method).Invoke(functions, args));
+            }
+
+            ConnectorElement pipe = (ConnectorElement)Preset("PipeConnectorFunctions", "AddReturnHydronicPipeConnector", document, top, 5.0, null, 1.0, null, null, null, UnitTypeId.Inches, UnitTypeId.UsGallonsPerMinute);
+            Assert.Equal((int)PipeSystemType.ReturnHydronic, pipe.GetParameter(ParameterTypeId.RbsPipeConnectorSystemClassificationParam).AsInteger());
+            ConnectorElement duct = (ConnectorElement)Preset("DuctConnectorFunctions", "CreateFreeAreaSupplyAirTerminalRoundConnector", document, top, 300.0, null, 6.0, null, null, null, UnitTypeId.Inches, UnitTypeId.CubicFeetPerMinute);
+            Assert.Equal((int)DuctFlowConfigurationType.Preset, duct.GetParameter(ParameterTypeId.RbsDuctFlowConfigurationParam).AsInteger());
+        }
+
+        [Fact]
         public void PowerConnector_ScalesTheVoltageByTheVoltageUnit_AndTheLoadByTheLoadUnit()
         {
             Document document = Family();
