@@ -104,6 +104,17 @@ namespace TELBEZO.Tests.Programs
         }
 
         [Fact]
+        public void EvlaVexFinishesWithoutVersionArgumentsInABackslashedProductFolder()
+        {
+            // A Windows-shaped folder name: it holds a backslash, as every Windows product folder does
+            string product = Directory.CreateDirectory(Path.Combine(_dir, @"TELBEZO\product")).FullName;
+
+            Run("EvlaVex.exe", ProductFolderKey + product);
+
+            Assert.Contains("After Updating any resource files", File.ReadAllText(Path.Combine(product, LogName)));
+        }
+
+        [Fact]
         public void EvlaVexReportsAMissingCpiArchive()
         {
             string product = Directory.CreateDirectory(Path.Combine(_dir, "product")).FullName;
