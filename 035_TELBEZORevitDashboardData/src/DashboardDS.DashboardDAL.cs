@@ -1,4 +1,4 @@
-// Written from the callers (TELBEZO.Revit.DashboardDAL's table functions, issue 45): the DashboardDS members they call in
+// Written from the callers (TELBEZO.Revit.DashboardDAL's table functions): the DashboardDS members they call in
 // forms no piece holds: the Add...Row argument lists they write rows with, look-ups by 64-bit element ids (the DAL
 // keeps Revit's 64-bit ids; the tables keep 32-bit ones), FindByID with a fallback, the virtual constants rows, the
 // look-ups by name and symbol, and the columns they write that the tables lack (added when a table ends its

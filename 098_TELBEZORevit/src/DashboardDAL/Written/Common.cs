@@ -11,7 +11,7 @@ using TELBEZO.Revit.FileReader;
 namespace TELBEZO.Revit.DashboardDAL
 {
     /// <summary>
-    /// Written from its callers (issues 10 and 45): the DAL's shared helpers. The files reach the
+    /// Written from its callers: the DAL's shared helpers. The files reach the
     /// document, element, family, parameter, phase and data set helpers through many accessors
     /// (Factory, RegisterInstance, GetRevitTools, GetParameterUtils, m_apClientAssemblies...); all
     /// give the one DocumentTools, which hands each call on to the function class that does it.
@@ -284,7 +284,7 @@ namespace TELBEZO.Revit.DashboardDAL
     }
 
     /// <summary>
-    /// Written from its callers (issues 10 and 45): checks documents and hands the helper calls the
+    /// Written from its callers: checks documents and hands the helper calls the
     /// table functions make through Common on to the DAL's function classes.
     /// </summary>
     internal class DocumentTools

@@ -1,7 +1,7 @@
 namespace TELBEZO.Revit.DashboardDAL
 {
     /// <summary>
-    /// Written from its callers (issue 45): the helper the file and group table functions reach as
+    /// Written from its callers: the helper the file and group table functions reach as
     /// CommonEA (the same DocumentTools as Common's accessors) and the prefix of Revit Server model paths.
     /// </summary>
     internal static class CommonEA

@@ -3,7 +3,7 @@ using TELBEZO.Revit.DashboardData;
 
 namespace TELBEZO.Revit.DashboardDAL
 {
-    /// <summary>Written from its callers (issue 10): progress of GetProjectData; a handler sets Cancel to stop the run.</summary>
+    /// <summary>Written from its callers: progress of GetProjectData; a handler sets Cancel to stop the run.</summary>
     public class GetProjectDataProgressEventArgs : EventArgs
     {
         public GetProjectDataProgressEventArgs(string progressMessage, int progressPercent)
@@ -17,7 +17,7 @@ namespace TELBEZO.Revit.DashboardDAL
         public bool Cancel { get; set; }
     }
 
-    /// <summary>Written from its callers (issue 10): end of GetProjectData, with the data read or the reason it stopped.</summary>
+    /// <summary>Written from its callers: end of GetProjectData, with the data read or the reason it stopped.</summary>
     public class GetProjectDataCompletedEventArgs : EventArgs
     {
         public GetProjectDataCompletedEventArgs(DashboardDS dashboardDS, bool canceled, Exception error)

@@ -8,7 +8,7 @@ using TELBEZO.Revit.DashboardData;
 namespace TELBEZO.Revit.DashboardDAL
 {
     /// <summary>
-    /// Written from its callers (issue 10): which data types, categories and parameters GetProjectData
+    /// Written from its callers: which data types, categories and parameters GetProjectData
     /// reads into the DashboardDS. Saved to and read from XML (snapshot settings, filter files).
     /// </summary>
     [Serializable]

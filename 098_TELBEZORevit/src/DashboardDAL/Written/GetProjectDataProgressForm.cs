@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace TELBEZO.Revit.DashboardDAL
 {
     /// <summary>
-    /// Written from its callers (issue 10): the progress window GetProjectData shows when asked
+    /// Written from its callers: the progress window GetProjectData shows when asked
     /// (showProgress), titled by the caller, with a Cancel button when the caller allows cancelling.
     /// </summary>
     internal class GetProjectDataProgressForm : Form

@@ -9,7 +9,7 @@ using TELBEZO.Revit.DashboardData;
 namespace TELBEZO.Revit.DashboardDAL
 {
     /// <summary>
-    /// Written from its callers (issues 10 and 45): reads one Revit project document into a DashboardDS
+    /// Written from its callers: reads one Revit project document into a DashboardDS
     /// snapshot through the DAL's table functions (project file, worksets, phases, levels, views, project
     /// and project information parameters, line patterns and styles, revisions, schedules, groups, imports
     /// and links, warnings, then the families with their types, instances, parameter definitions and

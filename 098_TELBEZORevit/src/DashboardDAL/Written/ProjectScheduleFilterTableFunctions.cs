@@ -5,7 +5,7 @@ using TELBEZO.Revit.DashboardData;
 namespace TELBEZO.Revit.DashboardDAL
 {
     /// <summary>
-    /// Written from its caller (issue 45, ProjectScheduleDefinitionTableFunctions): one ProjectScheduleFilter row for
+    /// Written from its caller (ProjectScheduleDefinitionTableFunctions): one ProjectScheduleFilter row for
     /// each filter of a schedule (the field it tests, the test and the value), when the filters include schedule filters.
     /// </summary>
     internal static class ProjectScheduleFilterTableFunctions

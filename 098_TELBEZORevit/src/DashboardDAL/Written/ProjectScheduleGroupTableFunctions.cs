@@ -5,7 +5,7 @@ using TELBEZO.Revit.DashboardData;
 namespace TELBEZO.Revit.DashboardDAL
 {
     /// <summary>
-    /// Written from its caller (issue 45, ProjectScheduleDefinitionTableFunctions): one ProjectScheduleGroup row for each
+    /// Written from its caller (ProjectScheduleDefinitionTableFunctions): one ProjectScheduleGroup row for each
     /// field a schedule is sorted or grouped by (its order, header, footer and blank line), when the filters include
     /// schedule grouping.
     /// </summary>

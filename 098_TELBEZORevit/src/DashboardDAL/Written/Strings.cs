@@ -1,7 +1,7 @@
 namespace TELBEZO.Revit.DashboardDAL
 {
     /// <summary>
-    /// Written from its callers (issue 45): the DAL's texts, named after their values (Yes, No, the
+    /// Written from its callers: the DAL's texts, named after their values (Yes, No, the
     /// argument-null messages and the "family.type" name of an instance).
     /// </summary>
     internal static class Strings

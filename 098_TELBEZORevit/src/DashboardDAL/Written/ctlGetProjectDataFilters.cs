@@ -1,5 +1,5 @@
 // Written from its callers (neither tree holds this control): frmCompareFilterSettings hosts two of them,
-// ModelCompare's frmOptions and NewPairForm (issue 40) one or two. They use Initialize (the key, the filters
+// ModelCompare's frmOptions and NewPairForm one or two. They use Initialize (the key, the filters
 // to show, the document or null, whether the filters are for comparing, optionally the data types offered and
 // extra categories), tabMain (kept in step between the two panels), MinimumSize, GetProjectDataFilters and
 // SetProjectDataFilters.
