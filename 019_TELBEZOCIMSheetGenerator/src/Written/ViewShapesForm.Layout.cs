@@ -1,8 +1,8 @@
 // ViewShapesForm's layout, written in its plainest form: 018's ViewShapesForm.Designer.cs lays out another window (a
 // standards/pipe-network wizard whose 37 handlers no piece holds), so it is not built. These are the controls the kept
-// pieces use: the settings UpdateUI and GetVewShapesSettingsFromControls (.2) read and write, and the controls
+// pieces use: the settings UpdateUI and GetVewShapesSettingsFromControls (.SettingsAndHandlers) read and write, and the controls
 // EnableControls and RestoreSettings (.cs) switch. The two pieces name several of the same controls differently (as
-// 140's copy of the window shows: its EnableControls and LoadSettings name them as .2 does); each such control is
+// 140's copy of the window shows: its EnableControls and LoadSettings name them as .SettingsAndHandlers does); each such control is
 // made once and handed both names. Only handlers whose action a piece holds are wired.
 using System;
 using System.Drawing;
