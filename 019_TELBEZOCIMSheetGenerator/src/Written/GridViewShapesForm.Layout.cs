@@ -2,7 +2,7 @@
 // (profile and section sheets, with some thirty handlers no piece holds), so it is not built. These are the controls of
 // GridViewShapesForm.cs that its pieces use (the plan group list and the group's site settings, which RefreshForm,
 // LoadPlanGroupSettings and ReadSiteSettings load and read), the output-type list, the wizard's two pages and the
-// current-plan buttons .2 switches. The .2/.3 pieces name several of them under other names; those names are the
+// current-plan buttons .FormHandlers switches. The .FormHandlers/.PlanGroupHandlers pieces name several of them under other names; those names are the
 // properties below. Only handlers whose action a piece holds are wired.
 using System.Drawing;
 using System.Windows.Forms;

@@ -16,12 +16,12 @@ namespace TELBEZO.CIM.SheetGenerator
 
         private readonly List<object> IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ = new List<object>();
 
-        // The licence manager and components container the .2/.3 pieces name: the constructor's licenseManager (which
+        // The licence manager and components container the .FormHandlers/.PlanGroupHandlers pieces name: the constructor's licenseManager (which
         // InitializeLicensing fills) and the components container of GridViewShapesForm.cs.
         private TELBEZO.Licensing.Client2.LicenseManager EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI { get => licenseManager; set => licenseManager = value; }
         private System.ComponentModel.IContainer OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC => components;
 
-        /// <summary>The new plan group's name .3's PlanGroupComboBox_SelectedIndexChanged checks against the groups (a name
+        /// <summary>The new plan group's name .PlanGroupHandlers' PlanGroupComboBox_SelectedIndexChanged checks against the groups (a name
         /// differing only in case names the same group, as the form's lookup of the last selected group takes it).</summary>
         private sealed class bz
         {
@@ -56,7 +56,7 @@ namespace TELBEZO.CIM.SheetGenerator
 {
     partial class GridViewShapesForm
     {
-        // The output types and commands 018's GridViewShapesForm.2 names (other products' configuration classes no
+        // The output types and commands 018's GridViewShapesForm.FormHandlers names (other products' configuration classes no
         // folder holds): the output type combo's two sheet kinds, and the command string its current-plan handler
         // sends.
         internal static class CfgOutputTypes
