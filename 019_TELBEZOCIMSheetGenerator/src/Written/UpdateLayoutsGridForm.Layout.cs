@@ -1,6 +1,6 @@
-// UpdateLayoutsGridForm's layout, written in its plainest form: 018's Forms/UpdateLayoutsGridForm.2.Designer.cs lays
+// UpdateLayoutsGridForm's layout, written in its plainest form: 018's Forms/UpdateLayoutsGridForm.TagLabels.Designer.cs lays
 // out another window (tags, labels, title blocks) and Forms/UpdateLayoutsGridForm.Designer.cs holds another version's
-// grid handlers, so neither is built. This lays out the controls the .cs, .2 and .4 pieces use on two wizard pages
+// grid handlers, so neither is built. This lays out the controls the .cs, .SettingsHandlers and .InterfaceMembers pieces use on two wizard pages
 // (the plan group's settings; the sheets to update) and wires the pieces' handlers: the source switch refilling the
 // print area block and viewshape layer lists, the two picks, the grid's selection buttons, Finish (the update run,
 // CLEANUP_ALL_LAYOUTS_ClickEvent), Cancel and the menu entries, and the load and closing written beside it.
