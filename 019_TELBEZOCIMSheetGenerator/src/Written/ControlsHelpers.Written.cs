@@ -92,7 +92,7 @@ namespace TELBEZO.CIM.SheetGenerator
         /// <summary>Makes a new layer and offers it in the combo boxes (as SelectNewLayer).</summary>
         internal static void PMINEGGEDFEMNMNJBLMGDFBODBAIHBBAEAPD(ISheetGeneratorForm form, List<ComboBox> comboboxes, bool saveDocument) => SelectNewLayer(form, comboboxes, saveDocument);
     
-        // Called only from ProfileViewShapesForm.2's load-settings handlers, which its layout doesn't wire: their action
+        // Called only from ProfileViewShapesForm.Wizard's load-settings handlers, which its layout doesn't wire: their action
         // (which settings file to load) is in no piece.
         internal static void NAIAEPKANFBGILDEPPEDLNDLGPAKKBFLJENL(Form form) { }
 

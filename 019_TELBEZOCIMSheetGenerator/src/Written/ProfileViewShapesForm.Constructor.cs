@@ -1,4 +1,4 @@
-// ProfileViewShapesForm (140's .2 piece): the constructor Commands calls (the drawing and the profile views picked
+// ProfileViewShapesForm (140's .Wizard piece): the constructor Commands calls (the drawing and the profile views picked
 // before the window opens), written as the other forms' constructors are: the layout, the document, then the licence
 // check, which throws when no licence is had (Commands does not report an exception whose message names licensing);
 // the piece's accessors of the picked profile views; and the settings members its load, closing and runs call,

@@ -1,4 +1,4 @@
-// ProfileViewShapesForm (140's .2 piece): its controls. The piece's own (named by the obfuscator) are typed by how it
+// ProfileViewShapesForm (140's .Wizard piece): its controls. The piece's own (named by the obfuscator) are typed by how it
 // uses them: the alignment, block and layer lists it fills (PopulateComboBoxes: the alignments; the blocks of every
 // host, then two lists of the drawing's own blocks; the layers of every host, then three lists of the drawing's own
 // layers; the four layer lists are the ones its new-layer button adds a layer to), the viewport scale box and its copy

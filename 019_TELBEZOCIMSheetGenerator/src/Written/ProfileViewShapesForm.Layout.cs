@@ -1,6 +1,6 @@
-// ProfileViewShapesForm's layout, written in its plainest form: 140's ProfileViewShapesForm.2.Designer.cs lays out
+// ProfileViewShapesForm's layout, written in its plainest form: 140's ProfileViewShapesForm.Wizard.Designer.cs lays out
 // another window (accounts, models, borders) and wires handlers no piece holds, so it is not built. This lays out the
-// controls the .2 piece and the written settings members use, on two wizard pages (the profile views and settings;
+// controls the .Wizard piece and the written settings members use, on two wizard pages (the profile views and settings;
 // the viewport scale), and wires the piece's handlers: load, closing, closed and activation, the wizard's page check,
 // Next/Finish and Cancel, the picks, the new layer, the profile view selection, the reset and the menu entries.
 using System.Drawing;

@@ -1,4 +1,4 @@
-// ProfileViewShapesForm (140's .2 pair): the licence manager its pieces check and dispose.
+// ProfileViewShapesForm (140's .Wizard pair): the licence manager its pieces check and dispose.
 namespace TELBEZO.CIM.SheetGenerator
 {
     partial class ProfileViewShapesForm

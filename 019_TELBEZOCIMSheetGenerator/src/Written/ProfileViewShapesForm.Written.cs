@@ -1,4 +1,4 @@
-// ProfileViewShapesForm (140's .2 piece): the two ISheetGeneratorForm members no piece holds, written as the other
+// ProfileViewShapesForm (140's .Wizard piece): the two ISheetGeneratorForm members no piece holds, written as the other
 // forms hold them: the drawing the form works on, and the controls switched off while it works; and the reset its
 // Reset Settings button runs.
 using System.Windows.Forms;
