@@ -112,10 +112,10 @@ namespace TELBEZO.CIM.PipePlanner.Classes
         }
 
         private bool SetPartDataField(DBObject dbObject, string value, PartContextType context, string units) =>
-            BCLLHDMMMAILGBEDBJANMMGFMLFNNAHHDOAP(dbObject, value, context, units);
+            SetPartDataValue(dbObject, value, context, units);
 
         /// <summary>Writes a part data field (converted from the unit given); false when the part has no such field.</summary>
-        private bool BCLLHDMMMAILGBEDBJANMMGFMLFNNAHHDOAP(object entity, string value, PartContextType context, string units)
+        private bool SetPartDataValue(object entity, string value, PartContextType context, string units)
         {
             try
             {
@@ -142,16 +142,16 @@ namespace TELBEZO.CIM.PipePlanner.Classes
         }
 
         /// <summary>The structure's inner diameter.</summary>
-        private bool MPLOLMGFOMNLFGKCGEHAANDMOEIFBEMAJGHG(Structure structure, double value) => !double.IsNaN(value) && SetField(structure, PartContextType.StructInnerDiameter, value);
+        private bool SetStructInnerDiameter(Structure structure, double value) => !double.IsNaN(value) && SetField(structure, PartContextType.StructInnerDiameter, value);
 
         /// <summary>The structure's inner length.</summary>
-        private bool MFGFHKOGKCANIILJHOLENGCCOGLKBCDOJMJB(Structure structure, double value) => !double.IsNaN(value) && SetField(structure, PartContextType.StructInnerLength, value);
+        private bool SetStructInnerLength(Structure structure, double value) => !double.IsNaN(value) && SetField(structure, PartContextType.StructInnerLength, value);
 
         /// <summary>The structure's inner width.</summary>
-        private bool HJDDFJFCKLGHCKHKOBGGDIMDCHHEOHFJLADA(Structure structure, double value) => !double.IsNaN(value) && SetField(structure, PartContextType.StructInnerWidth, value);
+        private bool SetStructInnerWidth(Structure structure, double value) => !double.IsNaN(value) && SetField(structure, PartContextType.StructInnerWidth, value);
 
         /// <summary>The structure's description.</summary>
-        private bool OAEJABHBGBKFGAKKOEPJGFLGOLGAPIDILPCP(Structure structure, string value)
+        private bool SetStructDescription(Structure structure, string value)
         {
             if (structure == null) return false;
             structure.Description = value;
@@ -159,10 +159,10 @@ namespace TELBEZO.CIM.PipePlanner.Classes
         }
 
         /// <summary>The structure's frame.</summary>
-        private bool KHCKKNHLEKDBENKIJALKCLKPFBFCDJHCIEIG(Structure structure, string value) => SetField(structure, PartContextType.StructFrame, value);
+        private bool SetStructFrame(Structure structure, string value) => SetField(structure, PartContextType.StructFrame, value);
 
         /// <summary>The structure's grate.</summary>
-        private bool AIINFABIDBJILKBLBPBGIALMDBNFILNIMFMF(Structure structure, string value) => SetField(structure, PartContextType.StructGrate, value);
+        private bool SetStructGrate(Structure structure, string value) => SetField(structure, PartContextType.StructGrate, value);
 
         /// <summary>The structure's pipes on one side: those flowing in (up) or out, the index-th of them from 1.</summary>
         private static Pipe SidePipe(Structure structure, bool up, Transaction transaction, int index, OpenMode mode)
@@ -173,24 +173,24 @@ namespace TELBEZO.CIM.PipePlanner.Classes
         }
 
         /// <summary>The side's pipe, opened for write.</summary>
-        private static DBObject EBKDGMIPMFAPJKPBBNGPEHKFJJPMNLGCLAON(Structure structure, bool up, Transaction transaction, int index) =>
+        private static DBObject GetLinkedPartForWrite(Structure structure, bool up, Transaction transaction, int index) =>
             SidePipe(structure, up, transaction, index, OpenMode.ForWrite);
 
         /// <summary>The side's pipe, opened for read.</summary>
-        private static Pipe PKNAJDBHHFCHABIFDKMCJJCIPHKINELFPFBA(Structure structure, bool up, Transaction transaction, int index) =>
+        private static Pipe GetLinkedPart(Structure structure, bool up, Transaction transaction, int index) =>
             SidePipe(structure, up, transaction, index, OpenMode.ForRead);
 
         /// <summary>The invert where an inflowing pipe meets the structure (its end).</summary>
-        private static double? OFEONIPJCKBBHIIHCGCEKLKHHOGPHKFNMFMH(Pipe pipe) => pipe == null ? (double?)null : pipe.EndPoint.Z - pipe.InnerHeight / 2;
+        private static double? GetInflowInvert(Pipe pipe) => pipe == null ? (double?)null : pipe.EndPoint.Z - pipe.InnerHeight / 2;
 
         /// <summary>The invert where an outflowing pipe leaves the structure (its start).</summary>
-        private static double? CENIJOFILNGLKJNIFCFNHGHHMJNBGHDHLCHM(Pipe pipe) => pipe == null ? (double?)null : pipe.StartPoint.Z - pipe.InnerHeight / 2;
+        private static double? GetOutflowInvert(Pipe pipe) => pipe == null ? (double?)null : pipe.StartPoint.Z - pipe.InnerHeight / 2;
 
         /// <summary>The outside bottom where an inflowing pipe meets the structure.</summary>
-        private static double? DANLJLGNNBGKIFODHFAHLBDJNGDEAHEOAHEH(Pipe pipe) => OFEONIPJCKBBHIIHCGCEKLKHHOGPHKFNMFMH(pipe) - pipe?.WallThickness;
+        private static double? GetInflowOutsideBottom(Pipe pipe) => GetInflowInvert(pipe) - pipe?.WallThickness;
 
         /// <summary>The ground of the pipe's reference surface above its outside top at its end; null without a surface.</summary>
-        private static double? HAOOGIEBOCGFKECHNFJFHIBLOCEJJDHIIFIM(Pipe pipe)
+        private static double? GetInflowCover(Pipe pipe)
         {
             if (pipe == null || pipe.RefSurfaceId.IsNull || !(pipe.RefSurfaceId.GetObject(OpenMode.ForRead) is Surface surface)) return null;
             try
@@ -203,10 +203,10 @@ namespace TELBEZO.CIM.PipePlanner.Classes
             }
         }
 
-        private static double? CGFKILKBCDILBBJEDPNEEBDEHDPEDFEDIIGK(Pipe pipe, Transaction transaction) => pipe?.Slope;
+        private static double? GetPipeSlope(Pipe pipe, Transaction transaction) => pipe?.Slope;
 
         /// <summary>How far an inflowing pipe's invert stands above the lowest pipe invert at the structure.</summary>
-        private static double GJIAICOLGPDGNNCDFIFAHOIPMIIFCFPIILHC(Structure structure, Pipe pipe)
+        private static double GetInflowDrop(Structure structure, Pipe pipe)
         {
             if (structure == null || pipe == null) return 0;
             var inverts = Enumerable.Range(0, structure.ConnectedPipesCount)
