@@ -326,7 +326,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                         }
                         // Changes are accepted once, after every column's read-only state has been
                         // set.
-                        JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.AcceptChanges();
+                        _partsTable.AcceptChanges();
                     }
 
                     // When the caller asks for the range back, the grid refresh is left to that

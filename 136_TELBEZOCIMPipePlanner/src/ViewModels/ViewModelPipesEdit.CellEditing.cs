@@ -150,7 +150,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                         PipePlannerTemplate template = JsonConvert.DeserializeObject<PipePlannerTemplate>(json);
                         this.LoadTemplate(template);
                         // The name is recorded only after LoadTemplate returns.
-                        this.CKOLGCFHCMPMNOKPJPNLLKFDCFGBICGDHIIB = fileName;
+                        this._lastTemplateName = fileName;
                     }
                     catch (System.Exception)
                     {
@@ -192,7 +192,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                             // the old DisplayName before the property item takes the new name.
                             if (cellEditEndEventArgs.ActiveCell.Row == 0)
                             {
-                                DataColumn column = this.JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns[propertyItem.DisplayName];
+                                DataColumn column = this._partsTable.Columns[propertyItem.DisplayName];
                                 if (column != null)
                                     column.ColumnName = cellEditEndEventArgs.Entry;
                                 propertyItem.Name = cellEditEndEventArgs.Entry;
@@ -208,8 +208,8 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                                 {
                                     // Rows.Find needs a primary key on the table; rows are matched
                                     // by part id.
-                                    DataRow row = this.JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows.Find(itemFromActiveCell.PipeNetworkPartId);
-                                    if (row != null && this.JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Contains(propertyItem.DisplayName))
+                                    DataRow row = this._partsTable.Rows.Find(itemFromActiveCell.PipeNetworkPartId);
+                                    if (row != null && this._partsTable.Columns.Contains(propertyItem.DisplayName))
                                         row[propertyItem.DisplayName] = cellEditEndEventArgs.Entry;
                                     // Editing property 65 sets the row's "Type" column to
                                     // ByElevation, and editing property 66 sets it to ByDepth.
@@ -226,13 +226,13 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                                                 if (propertyItem.Id == 65)
                                                 {
                                                     this.GetWorkbookView().ActiveWorksheet.Cells[activeCell.Row, index].Value = Autodesk.Civil.DatabaseServices.StructureControlSumpType.ByElevation.ToString();
-                                                    if (this.JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Contains(str))
+                                                    if (this._partsTable.Columns.Contains(str))
                                                         row[str] = Autodesk.Civil.DatabaseServices.StructureControlSumpType.ByElevation.ToString();
                                                 }
                                                 else if (propertyItem.Id == 66)
                                                 {
                                                     this.GetWorkbookView().ActiveWorksheet.Cells[activeCell.Row, index].Value = Autodesk.Civil.DatabaseServices.StructureControlSumpType.ByDepth.ToString();
-                                                    if (this.JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Contains(str))
+                                                    if (this._partsTable.Columns.Contains(str))
                                                         row[str] = Autodesk.Civil.DatabaseServices.StructureControlSumpType.ByDepth.ToString();
                                                 }
                                                 break;
@@ -242,7 +242,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                                 }
                             }
                             cellEditEndEventArgs.ActiveCell.EntireColumn.AutoFit();
-                            this.HGJLLAIADOIMOEFDKDFFOBMNOGPPCNMNCMKA = true;
+                            this._hasUnappliedEdits = true;
                         }
                     }
                 }
@@ -252,7 +252,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 // The workbook lock is released even if an edit throws. This flag is then cleared,
                 // ending the edit state that OnCellBeginEdit set.
                 this.GetWorkbookView().ReleaseLock();
-                this.ICCGEIHGJDFBOIEIDMDGANDCDPEIKPAKBNFA = false;
+                this._isGridFunctionsEditing = false;
             }
         }
 
@@ -295,7 +295,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     }
                 }
                 // This records whether an edit is actually in progress. OnCellEndEdit clears it.
-                this.ICCGEIHGJDFBOIEIDMDGANDCDPEIKPAKBNFA = !flag;
+                this._isGridFunctionsEditing = !flag;
             }
             finally
             {
@@ -313,7 +313,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             // item.
             this.UpdateCustomPropertyDataTypes();
             IRange usedRange = activeWorksheet.UsedRange;
-            DataTable pipesAndStructuresData = this.JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE;
+            DataTable pipesAndStructuresData = this._partsTable;
             AttributeDataType sortByPropertyDataType = AttributeDataType.StringAttribute;
             PropertyItem propertyItem = this.GetPropertyItems().FirstOrDefault(item => item.DisplayName == sortByProperty);
             if (propertyItem != null)
@@ -371,7 +371,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 {
                     // If the sort fails, the rows are put back in the table's own order. The sort
                     // column has not been recorded yet at that point.
-                    this.ReorderSheetRows(this.JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.AsEnumerable().Select(row => row[0]).ToList());
+                    this.ReorderSheetRows(this._partsTable.AsEnumerable().Select(row => row[0]).ToList());
                 }
                 this.FormatSheet();
                 // Borders are reapplied after reordering and formatting, over the range captured
@@ -384,7 +384,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpdateCustomPropertyDataTypes()
         {
-            foreach (DataColumn column in this.JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns)
+            foreach (DataColumn column in this._partsTable.Columns)
             {
                 PropertyItem itemByDisplayName = this.GetPropertyItem(column.ColumnName);
                 if (itemByDisplayName == null)
@@ -395,7 +395,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 // makes it a string. Example: "1.5", "2", "x" gives string. Empty and DBNull cells
                 // are skipped.
                 itemByDisplayName.DataType = AttributeDataType.DoubleAttribute;
-                foreach (DataRow row in this.JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows)
+                foreach (DataRow row in this._partsTable.Rows)
                 {
                     object obj = row[column.ColumnName];
                     if (obj != null && !string.IsNullOrEmpty(obj.ToString()) && !double.TryParse(obj.ToString(), out double _))
@@ -462,7 +462,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             finally
             {
                 // Table changes are committed even when applying the selection throws.
-                this.JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.AcceptChanges();
+                this._partsTable.AcceptChanges();
             }
         }
 

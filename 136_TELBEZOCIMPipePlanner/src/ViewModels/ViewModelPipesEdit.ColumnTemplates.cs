@@ -128,8 +128,8 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
 						(SelectedTabIndex == WorkbookSheet.Pipe && (result.Type == NetworkType.Both || result.Type == NetworkType.Pipe)))
 					{
 						Properties.Remove(result);
-						if (JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Contains(selectedAttributeName))
-							JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Remove(selectedAttributeName);
+						if (_partsTable.Columns.Contains(selectedAttributeName))
+							_partsTable.Columns.Remove(selectedAttributeName);
 						RemoveFromColumnsOrder(selectedAttributeName);
 					}
                 }
@@ -206,8 +206,8 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
 
             // Rows are cleared and then accepted, so the emptied table holds no pending deletions
             // before UpdateRows refills it.
-            JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows.Clear();
-            JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.AcceptChanges();
+            _partsTable.Rows.Clear();
+            _partsTable.AcceptChanges();
             PickPoints.Clear();
             var presets = AllParts.Where(p => templateRows.Any(t => t.Rows.Any(r => r.id == p.PipeNetworkPartId))).ToList();
 

@@ -39,30 +39,30 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         //UI
         public int SelectedStructureSheetIndex
         {
-            get { return CJBFMNAFBJJLODMJDFAHCLDMHBLDOPJHOEMG; }
+            get { return _selectedStructureSheetIndex; }
             set
             {
-                this.CJBFMNAFBJJLODMJDFAHCLDMHBLDOPJHOEMG = value;
+                this._selectedStructureSheetIndex = value;
                 this.RaisePropertyChanged(Cwr202DYNF431HGFKeH13.Ooh04WAEAO4Qg7ZTt127(7466));
             }
         }
 
         public int SelectedPipeSheetIndex
         {
-            get { return CBFKFDPNHDFGDKIILMBENOPAAENMAMPLHNPC; }
+            get { return _selectedPipeSheetIndex; }
             set
             {
-                this.CBFKFDPNHDFGDKIILMBENOPAAENMAMPLHNPC = value;
+                this._selectedPipeSheetIndex = value;
                 this.RaisePropertyChanged(Cwr202DYNF431HGFKeH13.Ooh04WAEAO4Qg7ZTt127(7524));
             }
         }
 
         public int SelectedTemplateIndex
         {
-            get { return EFNNFMEJFDLCAPBEGOKHNFIJEGPIAMKBAEDK; }
+            get { return _selectedTemplateIndex; }
             set
             {
-                this.EFNNFMEJFDLCAPBEGOKHNFIJEGPIAMKBAEDK = value;
+                this._selectedTemplateIndex = value;
                 this.RaisePropertyChanged(Cwr202DYNF431HGFKeH13.Ooh04WAEAO4Qg7ZTt127(7572));
             }
         }
@@ -79,13 +79,13 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         }
         public AddInRelayCommand OpenFileSelectionDialogCommand
         {
-            get { return DJFCLDJKINKDADPKLNMDAKENJCGABFCECJKD; }
-            private set { DJFCLDJKINKDADPKLNMDAKENJCGABFCECJKD = value; }
+            get { return _openFileSelectionDialogCommand; }
+            private set { _openFileSelectionDialogCommand = value; }
         }
         public AddInRelayCommand CheckBoxCheckedPipeNetWorkCommand
         {
-            get { return NIELKBOIKEJIJFJBDLNCJJLICCMHLPLHEOLI; }
-            private set { NIELKBOIKEJIJFJBDLNCJJLICCMHLPLHEOLI = value; }
+            get { return _checkBoxCheckedPipeNetWorkCommand; }
+            private set { _checkBoxCheckedPipeNetWorkCommand = value; }
         }
         public LicensedAddInRelayCommand ExportToExcelCommand
         {
@@ -99,21 +99,21 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         }
         public AddInRelayCommand SaveTemplateCommand
         {
-            get { return ADFHNHBFEHOKNNFDEMJPCJNAMKEKJCEFJLAC; }
-            private set { ADFHNHBFEHOKNNFDEMJPCJNAMKEKJCEFJLAC = value; }
+            get { return _saveTemplateCommand; }
+            private set { _saveTemplateCommand = value; }
         }
 
         public AddInRelayCommand TemplateChangedCommand
         {
-            get { return PHLAKHOGGOMFKFIAFKAINBHIGBEJEOPFODEK; }
+            get { return _templateChangedCommand; }
 
-            private set { PHLAKHOGGOMFKFIAFKAINBHIGBEJEOPFODEK = value; }
+            private set { _templateChangedCommand = value; }
         }
         public AddInRelayCommand DeleteTemplateCommand
         {
-            get { return KHJMMPNHEDMBNBMBLBEEPHEACCLDCBBNCBMO; }
+            get { return _deleteTemplateCommand; }
 
-            private set { KHJMMPNHEDMBNBMBLBEEPHEACCLDCBBNCBMO = value; }
+            private set { _deleteTemplateCommand = value; }
         }
         public AddInRelayCommand SelectAllCommand
         {
@@ -123,67 +123,67 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         }
         public AddInRelayCommand ClearSelectionCommand
         {
-            get { return KCOJHPGMOHPEDOGGNLNFGPENNCFMOPGFLGGN; }
+            get { return _clearSelectionCommand; }
 
-            private set { KCOJHPGMOHPEDOGGNLNFGPENNCFMOPGFLGGN = value; }
+            private set { _clearSelectionCommand = value; }
         }
         public AddInRelayCommand PickStructuresFromCADCommand
         {
-            get { return HLHDFDCKBOKNOMFFNCGIJLLBDLNOPEHHCFBB; }
+            get { return _pickStructuresFromCADCommand; }
 
-            private set { HLHDFDCKBOKNOMFFNCGIJLLBDLNOPEHHCFBB = value; }
+            private set { _pickStructuresFromCADCommand = value; }
         }
         public AddInRelayCommand PickPartsFromCADCommand
         {
-            get { return OBEEGFKPPMBGKKJGOJBJHOOLDDJCGIPNMNOP; }
+            get { return _pickPartsFromCADCommand; }
 
-            private set { OBEEGFKPPMBGKKJGOJBJHOOLDDJCGIPNMNOP = value; }
+            private set { _pickPartsFromCADCommand = value; }
         }
         public AddInRelayCommand CloseWindowCommand
         {
-            get { return HJNCACCKLJEPKBHGJBCFLIFIDEIONFMNDLEH; }
+            get { return _closeWindowCommand; }
 
-            private set { HJNCACCKLJEPKBHGJBCFLIFIDEIONFMNDLEH = value; }
+            private set { _closeWindowCommand = value; }
         }
 
         public AddInRelayCommand MoveRowsUpCommand
         {
-            get { return FEMEMNKHJGBMBPBAEKBCBJEFENDCLDNEBCKK; }
+            get { return _moveRowsUpCommand; }
 
-            private set { FEMEMNKHJGBMBPBAEKBCBJEFENDCLDNEBCKK = value; }
+            private set { _moveRowsUpCommand = value; }
         }
         public AddInRelayCommand MoveRowsDownCommand
         {
-            get { return IALANFLPJICMCJPEOGCFMECGMNINNKMLJIBF; }
+            get { return _moveRowsDownCommand; }
 
-            private set { IALANFLPJICMCJPEOGCFMECGMNINNKMLJIBF = value; }
+            private set { _moveRowsDownCommand = value; }
         }
 
         public AddInRelayCommand MoveColumnsLeftCommand
         {
-            get { return CMNHPNJNNJJEOPCNIGJAMPGPIBIFEIJAOHCP; }
+            get { return _moveColumnsLeftCommand; }
 
-            private set { CMNHPNJNNJJEOPCNIGJAMPGPIBIFEIJAOHCP = value; }
+            private set { _moveColumnsLeftCommand = value; }
         }
         public AddInRelayCommand MoveColumnsRightCommand
         {
-            get { return MDOBGOHMPGEGMNCPONAGPCPHGGCLGNACOCHK; }
+            get { return _moveColumnsRightCommand; }
 
-            private set { MDOBGOHMPGEGMNCPONAGPCPHGGCLGNACOCHK = value; }
+            private set { _moveColumnsRightCommand = value; }
         }
 
         public AddInRelayCommand ExpandAllCategoriesCommand
         {
-            get { return KHJMDPKHPIOEKPIBHGNMHNHNALNFBJGJGNDP; }
+            get { return _expandAllCategoriesCommand; }
 
-            private set { KHJMDPKHPIOEKPIBHGNMHNHNALNFBJGJGNDP = value; }
+            private set { _expandAllCategoriesCommand = value; }
         }
 
         public AddInRelayCommand CollapseAllCategoriesCommand
         {
-            get { return PLBFPFFIDDPAEDEBINDHNCKABNGCKAEBLONI; }
+            get { return _collapseAllCategoriesCommand; }
 
-            private set { PLBFPFFIDDPAEDEBINDHNCKABNGCKAEBLONI = value; }
+            private set { _collapseAllCategoriesCommand = value; }
         }
 
         private void openTemplate(object a)
@@ -214,7 +214,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 // The index is looked up by file name without extension. It is -1 if the name is
                 // not in Templatefiles.
                 SelectedTemplateIndex = Templatefiles.IndexOf(Path.GetFileNameWithoutExtension(textpath));
-                CKOLGCFHCMPMNOKPJPNLLKFDCFGBICGDHIIB = Path.GetFileNameWithoutExtension(textpath);
+                _lastTemplateName = Path.GetFileNameWithoutExtension(textpath);
             }
         }
 

@@ -386,10 +386,10 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 {
                     if (!this.IsPartsGridExpanded)
                     {
-                        return ACJOFICGMNNNPHMFDHPEDJBBPMCPNDCFMGLB;
+                        return _partsGridCollapsedWidth;
                     }
 
-                    return NHKDBJFMAKOKILACHOBOKFOJOGPCKGGIMDAK;
+                    return _partsGridWidth;
                 }
 
                 // While the parts grid is hidden and collapsed, the stored collapsed width is
@@ -397,7 +397,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 // it opens at that width.
                 if (!this.IsPartsGridExpanded)
                 {
-                    ACJOFICGMNNNPHMFDHPEDJBBPMCPNDCFMGLB = NHKDBJFMAKOKILACHOBOKFOJOGPCKGGIMDAK;
+                    _partsGridCollapsedWidth = _partsGridWidth;
                 }
 
                 return new GridLength(0, GridUnitType.Auto);
@@ -416,7 +416,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                         value = new GridLength(250, GridUnitType.Pixel);
                     }
 
-                    this.NHKDBJFMAKOKILACHOBOKFOJOGPCKGGIMDAK = value;
+                    this._partsGridWidth = value;
 
                     this.RaisePropertyChanged("PartsGridColumnDefinition");
                 }
@@ -433,12 +433,12 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     return new GridLength(0, GridUnitType.Auto);
                 }
 
-                return this.CPELNGFMCNEGDLOCIPMKBJEPBKLHNMGELDFI;
+                return this._propertiesGridWidth;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                this.CPELNGFMCNEGDLOCIPMKBJEPBKLHNMGELDFI = value;
+                this._propertiesGridWidth = value;
 
                 this.RaisePropertyChanged("PropertiesGridColumnDefinition");
             }
@@ -449,12 +449,12 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.LNAIBNBBIMBAMONNFMIMHHHAFOLDKMGCIJLJ;
+                return this._isPartsGridExpanded;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                this.LNAIBNBBIMBAMONNFMIMHHHAFOLDKMGCIJLJ = value;
+                this._isPartsGridExpanded = value;
                 this.RaisePropertyChanged("IsPartsGridExpanded");
             }
         }
@@ -464,12 +464,12 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.OIKKDDBIOLACOCKFGDLECBEDOJFGKJGDEHHO;
+                return this._isPropertiesGridExpanded;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                this.OIKKDDBIOLACOCKFGDLECBEDOJFGKJGDEHHO = value;
+                this._isPropertiesGridExpanded = value;
                 this.RaisePropertyChanged("IsPropertiesGridExpanded");
             }
         }
@@ -479,12 +479,12 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.AFFBOJOJCOOCEEIOGOOLJECNIOBODDKPPBMK;
+                return this._partsGridVisibility;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                this.AFFBOJOJCOOCEEIOGOOLJECNIOBODDKPPBMK = value;
+                this._partsGridVisibility = value;
                 this.RaisePropertyChanged("PartsGridVisibility");
             }
         }
@@ -494,12 +494,12 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.GNDCHBIMIOPEAGNOLGGLPLOKBODGJMNGPOGA;
+                return this._propertiesGridVisibility;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                this.GNDCHBIMIOPEAGNOLGGLPLOKBODGJMNGPOGA = value;
+                this._propertiesGridVisibility = value;
                 this.RaisePropertyChanged("PropertiesGridVisibility");
                 // PropertiesGridColumnDefinition is raised here too, because its getter reads this
                 // visibility.
@@ -513,12 +513,12 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.NNGMCEMHBLOCIBPGMCNHLCNEGLFMKFMLBMBB;
+                return this._selectedSheetWritingOption;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                NNGMCEMHBLOCIBPGMCNHLCNEGLFMKFMLBMBB = value;
+                _selectedSheetWritingOption = value;
 
                 // A null name notifies bindings that every property changed. The dependent flags
                 // are then updated after that notification.

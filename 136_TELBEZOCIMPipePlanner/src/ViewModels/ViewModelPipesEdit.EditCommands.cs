@@ -219,10 +219,10 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
 
                     // The data column is added only when no column with that name exists, so a
                     // repeated name adds no second column.
-                    if (!JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Contains(customPropertyName))
+                    if (!_partsTable.Columns.Contains(customPropertyName))
                     {
-                        JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Add(customPropertyName);
-                        JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.AcceptChanges();
+                        _partsTable.Columns.Add(customPropertyName);
+                        _partsTable.AcceptChanges();
                     }
                 }
             }
@@ -283,13 +283,13 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     // Rows.Find needs a primary key on the table, and the new id is written to
                     // column 0 as that key. A row is created only if the id is not already
                     // present.
-                    var row1 = JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows.Find(pipeNetworkPartId);
+                    var row1 = _partsTable.Rows.Find(pipeNetworkPartId);
                     if (row1 == null)
                     {
-                        row1 = JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.NewRow();
+                        row1 = _partsTable.NewRow();
                         row1[0] = pipeNetworkPartId;
-                        JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows.Add(row1);
-                        JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.AcceptChanges();
+                        _partsTable.Rows.Add(row1);
+                        _partsTable.AcceptChanges();
                     }
                     // The new row is cleared after insertion so it does not inherit formatting
                     // from the row beside it.

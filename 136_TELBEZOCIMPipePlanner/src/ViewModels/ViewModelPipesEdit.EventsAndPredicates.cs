@@ -269,8 +269,8 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             // The table is cleared and its changes accepted so no pending deletions stay behind,
             // then NetworkParts is emptied before ReloadData rebuilds from the now header-only
             // range.
-            JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows.Clear();
-            JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.AcceptChanges();
+            _partsTable.Rows.Clear();
+            _partsTable.AcceptChanges();
             NetworkParts.Clear();
             ReloadData(Workbook.ActiveWorksheet.UsedRange, true);
         }

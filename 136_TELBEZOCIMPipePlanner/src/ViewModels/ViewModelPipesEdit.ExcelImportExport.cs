@@ -32,7 +32,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 // The prompt only appears when the flag is set and the active sheet has some data.
                 // If the user declines, the method returns before the flag below is set and before
                 // the window closes.
-                if (HGJLLAIADOIMOEFDKDFFOBMNOGPPCNMNCMKA && GetWorkbookView().ActiveWorksheet.UsedRange.ColumnCount > 0 && GetWorkbookView().ActiveWorksheet.UsedRange.RowCount > 0)
+                if (_hasUnappliedEdits && GetWorkbookView().ActiveWorksheet.UsedRange.ColumnCount > 0 && GetWorkbookView().ActiveWorksheet.UsedRange.RowCount > 0)
                 {
                     if (!MessageHandler.ShowMessageResult("Would you like to replace existing data to new merged data?", MessageBoxIcon.Question))
                     {
@@ -44,7 +44,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             finally { GetWorkbookView().ReleaseLock(); }
             // The flag must be set before Close so that whatever handles the closing window can
             // see that a merge was requested.
-            CMGBAIGFBADCHFHKNIEPOLEFPFGCCBFHMKGE = true;
+            _isMergeRequested = true;
             PipePlannerEditWindow.GetInstance().Close();
         }
 
@@ -157,7 +157,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 finally
                 {
                     IsFormEnable = true;
-                    HGJLLAIADOIMOEFDKDFFOBMNOGPPCNMNCMKA = false;
+                    _hasUnappliedEdits = false;
                 }
                 // A null property name tells bindings that every property may have changed.
                 base.RaisePropertyChanged((string)null);
@@ -237,7 +237,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                             return;
                         }
                         SaveExportSettings();
-                        if (ExcelOperations.ExportToExcel(ExcelExportFilePath, IsExportHeader, GetStructureParts(), GetExportAttributes(), GetPipeColumns(), GetStructureColumns(), IsStructureOrPipeChecked, PipeSheetName, StructureSheetName, SelectedSheetWritingOption != 0, PipeStartCell, StructureStartCell, JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE))
+                        if (ExcelOperations.ExportToExcel(ExcelExportFilePath, IsExportHeader, GetStructureParts(), GetExportAttributes(), GetPipeColumns(), GetStructureColumns(), IsStructureOrPipeChecked, PipeSheetName, StructureSheetName, SelectedSheetWritingOption != 0, PipeStartCell, StructureStartCell, _partsTable))
                         {
                             AddRecentExportFile(ExcelExportFilePath);
                             // The exported file is opened with its associated application, but
@@ -321,12 +321,12 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 IsFormEnable = false;
                 try
                 {
-                    ImportExcel(parameter, JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE);
+                    ImportExcel(parameter, _partsTable);
                 }
                 finally
                 {
                     IsFormEnable = true;
-                    HGJLLAIADOIMOEFDKDFFOBMNOGPPCNMNCMKA = false;
+                    _hasUnappliedEdits = false;
                 }
             }
         }

@@ -319,7 +319,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             sheet.Cells.Range[rowIndex, 0].Interior.Color = Color.FromArgb(232, 232, 232);
             sheet.Cells.Range[rowIndex, 0].Borders.Color = Color.FromArgb(10, 10, 10);
             sheet.Cells.Range[rowIndex, 0].Borders.Weight = 0;
-            DataRow dr = JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.NewRow();
+            DataRow dr = _partsTable.NewRow();
             dr[0] = rowItem.PipeNetworkPartId;
             int columnsCount = sheet.UsedRange.ColumnCount;
             if (GetPropertyItems().Count > 0)
@@ -338,9 +338,9 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                             string headerText = sheet.Cells[0, columnIndex].Value.ToString();
                             // A data table column is created the first time a header gets a value,
                             // so the table grows along with the sheet's columns.
-                            if (!JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Contains(headerText))
+                            if (!_partsTable.Columns.Contains(headerText))
                             {
-                                JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Add(headerText);
+                                _partsTable.Columns.Add(headerText);
                             }
                             dr[headerText] = property.Value;
                             Common.SetCellValueAndFormat(sheet.Cells[rowIndex, columnIndex], propertyItem, property.Value);
@@ -350,8 +350,8 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             }
             // AcceptChanges after each row marks it as unchanged, so the table reports no pending
             // edits between writes.
-            JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows.Add(dr);
-            JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.AcceptChanges();
+            _partsTable.Rows.Add(dr);
+            _partsTable.AcceptChanges();
             // Wrapping is turned off before AutoFit so widths follow single-line text across the
             // whole used range.
             sheet.Cells[sheet.UsedRange.Address].WrapText = false;
@@ -382,7 +382,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 {
                     // Rows.Find searches the table's primary key, so the part must already have a
                     // row keyed by its id; without one the cell keeps whatever it held.
-                    DataRow dr = JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows.Find(rowItem.PipeNetworkPartId);
+                    DataRow dr = _partsTable.Rows.Find(rowItem.PipeNetworkPartId);
                     if (dr != null)
                     {
                         if (attributeValues != null)
@@ -396,9 +396,9 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                                 if (property != null)
                                 {
                                     value = property.Value;
-                                    if (!JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Contains(columnName))
+                                    if (!_partsTable.Columns.Contains(columnName))
                                     {
-                                        JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Add(columnName);
+                                        _partsTable.Columns.Add(columnName);
                                     }
                                     dr[columnName] = value;
                                 }
@@ -428,7 +428,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             {
                 // Changes are committed to the data table only on the export path; a plain refresh
                 // leaves its edits pending.
-                JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.AcceptChanges();
+                _partsTable.AcceptChanges();
             }
             sheet.Cells[sheet.UsedRange.Address].WrapText = false;
             sheet.Cells[sheet.UsedRange.Address].Columns.AutoFit();

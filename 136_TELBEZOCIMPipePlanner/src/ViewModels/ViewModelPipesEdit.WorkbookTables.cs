@@ -21,8 +21,8 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         {
             // Makes sure the table has a column for this property before any row value is written
             // to it, so a new property never fails on the indexer.
-            if (!JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Contains(propertyDisplayName))
-                JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Add(propertyDisplayName);
+            if (!_partsTable.Columns.Contains(propertyDisplayName))
+                _partsTable.Columns.Add(propertyDisplayName);
 
             // Row 0 is the header row, so data rows start at 1. UsedRange.RowCount counts that
             // header, so with 5 rows used this visits rows 1 to 4.
@@ -37,14 +37,14 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     string partNetworkId = worksheet.Cells[rowIndex, 0].Value?.ToString();
 
                     // Add selected part to the dataTable
-                    DataRow dtRow = JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows.Find(partNetworkId);
+                    DataRow dtRow = _partsTable.Rows.Find(partNetworkId);
                     // This is a part that the table does not hold yet. It gets a row keyed by its
                     // numeric id, because the primary key column is typed long.
                     if (dtRow == null)
                     {
-                        dtRow = JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.NewRow();
+                        dtRow = _partsTable.NewRow();
                         dtRow[0] = long.Parse(partNetworkId);
-                        JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows.Add(dtRow);
+                        _partsTable.Rows.Add(dtRow);
                     }
 
                     // Get the corresponding propertyItem for the coloumn and lets change value
@@ -69,7 +69,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                             dtRow[propertyDisplayName] = attributeValue.Value;
                             // The value is committed at once, so the table treats it as the
                             // baseline and not as a pending edit.
-                            JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.AcceptChanges();
+                            _partsTable.AcceptChanges();
 
                             // ==== Hack to override system property value
                             if (propertyItem != null && propertyItem.Group.Name.ToString().Contains(g_label))
@@ -104,7 +104,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     string partNetworkId = worksheet.Cells[rowIndex, 0].Value?.ToString();
 
                     // Find selected part that exists in the dataTable
-                    DataRow dtRow = JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows.Find(partNetworkId);
+                    DataRow dtRow = _partsTable.Rows.Find(partNetworkId);
 
                     // Rows whose part is not in the table are left untouched.
                     if (dtRow == null)
@@ -170,9 +170,9 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                                     {
                                         // Drops the stale table row, so PopulateTables builds it
                                         // again from current values.
-                                        DataRow dtRow = JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows.Find(partId);
+                                        DataRow dtRow = _partsTable.Rows.Find(partId);
                                         if (dtRow != null)
-                                            JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows.Remove(dtRow);
+                                            _partsTable.Rows.Remove(dtRow);
                                     }
                                 }
 
@@ -184,7 +184,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                         }
                         
                         // One AcceptChanges after the loop commits all removals together.
-                        JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.AcceptChanges();
+                        _partsTable.AcceptChanges();
                     }
                 }
                 else
@@ -215,7 +215,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             {
                 GetNetworkViewer().ReleaseLock();
 
-                HGJLLAIADOIMOEFDKDFFOBMNOGPPCNMNCMKA = false;
+                _hasUnappliedEdits = false;
                 FinishProgress();
                 IsFormEnable = true;
             }
@@ -231,11 +231,11 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
 
             // The key column is added only while the table has no columns. Preparing again keeps
             // existing columns and data.
-            if (JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Count == 0)
+            if (_partsTable.Columns.Count == 0)
             {
-                DataColumn key0 = JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Add(var_StructuresColumnPartId, typeof(long));
+                DataColumn key0 = _partsTable.Columns.Add(var_StructuresColumnPartId, typeof(long));
                 // The primary key lets Rows.Find look up a row by part id.
-                JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.PrimaryKey = new[] { key0 };
+                _partsTable.PrimaryKey = new[] { key0 };
             }
         }
 
@@ -268,8 +268,8 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 // attributes together, so all of them stay aligned by header name.
                 GetNetworkViewer().ActiveWorksheet.Cells[1, colIndex].EntireColumn.Delete();
 
-                if (JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Contains(headerName))
-                    JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Remove(headerName);
+                if (_partsTable.Columns.Contains(headerName))
+                    _partsTable.Columns.Remove(headerName);
 
                 // Remove the PropertyItem
                 GetPropertyItems().RemoveAll(p => p.DisplayName == headerName);
@@ -292,20 +292,20 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
 
             foreach (PipeNetworkPart part in pipeNetworkParts)
             {
-                DataRow dtRow = JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows.Find(part.PipeNetworkPartId);
+                DataRow dtRow = _partsTable.Rows.Find(part.PipeNetworkPartId);
                 // Parts already in the table keep their row and only have their values
                 // overwritten.
                 if (dtRow == null)
                 {
-                    dtRow = JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.NewRow();
+                    dtRow = _partsTable.NewRow();
                     dtRow[var_StructuresColumnPartId] = part.PipeNetworkPartId;
-                    JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows.Add(dtRow);
+                    _partsTable.Rows.Add(dtRow);
                 }
 
                 foreach (PropertyItem propertyItem in propertyItems)
                 {
-                    if (!JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Contains(propertyItem.DisplayName))
-                        JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Add(propertyItem.DisplayName);
+                    if (!_partsTable.Columns.Contains(propertyItem.DisplayName))
+                        _partsTable.Columns.Add(propertyItem.DisplayName);
 
                     // Attribute values are matched on MapName, and the table column is named by
                     // DisplayName.
@@ -318,7 +318,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             }
 
             // Commits the new rows and values as the baseline state.
-            JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.AcceptChanges();
+            _partsTable.AcceptChanges();
 
             return attributeValues;
         }
@@ -365,11 +365,11 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 // The structure sheet clears the whole table. Other sheets remove only the rows of
                 // their own parts.
                 if (SelectedTabIndex == WorkbookSheet.Structure)
-                    JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows.Clear();
+                    _partsTable.Rows.Clear();
                 else
                     RemovePipesEditRowsForSheet(SelectedTabIndex);
 
-                JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.AcceptChanges();
+                _partsTable.AcceptChanges();
             }
         }
 
@@ -399,7 +399,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 // Builds a DataTable.Select-style filter from the part ids, and Delete removes
                 // every row that matches it.
                 string filter = var_FilterPartIdIn + string.Join(var_FilterSeparator, partIds) + var_FilterClose;
-                JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Delete(filter);
+                _partsTable.Delete(filter);
             }
         }
         #endregion

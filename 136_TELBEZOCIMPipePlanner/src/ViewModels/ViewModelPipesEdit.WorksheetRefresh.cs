@@ -22,10 +22,10 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             {
                 // An edit in progress is cancelled on Escape and the flag is cleared; returning
                 // true marks the key as handled so the grid does not process it again.
-                if (ICCGEIHGJDFBOIEIDMDGANDCDPEIKPAKBNFA && e.Key == Key.Escape)
+                if (_isGridFunctionsEditing && e.Key == Key.Escape)
                 {
                     GetWorkbookView().CancelEdit();
-                    ICCGEIHGJDFBOIEIDMDGANDCDPEIKPAKBNFA = false;
+                    _isGridFunctionsEditing = false;
                     return true;
                 }
 
@@ -69,7 +69,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             // Column 0 of the active row holds the part id, which is the key used for Rows.Find.
             var value = GetWorkbookView().ActiveWorksheet.Cells[activecell.Row, 0].Value;
 
-            var dRow = JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows.Find(value);
+            var dRow = _partsTable.Rows.Find(value);
 
             if (dRow != null)
             {
@@ -77,7 +77,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 dRow[pi.DisplayName] = string.Empty;
                 // AcceptChanges commits the blanked value so it is no longer tracked as a pending
                 // change.
-                JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.AcceptChanges();
+                _partsTable.AcceptChanges();
             }
         }
 
@@ -347,14 +347,14 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 // The index is decremented after RemoveAt because the following rows shift up one
                 // place; without it every row after a removed one would be skipped. Rows whose
                 // part id column does not parse as a long are kept untouched.
-                for (int i = 0; i < JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows.Count; i++)
+                for (int i = 0; i < _partsTable.Rows.Count; i++)
                 {
-                    if (long.TryParse(JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows[i][Constants.PartIdText].ToString(), out long partItemId))
+                    if (long.TryParse(_partsTable.Rows[i][Constants.PartIdText].ToString(), out long partItemId))
                     {
                         // Remove (delete) the value only from the table, if the value is not exists
                         if (!GetPipeNetworkParts().Any(x => x.PartItemId == partItemId))
                         {
-                            JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows.RemoveAt(i);
+                            _partsTable.Rows.RemoveAt(i);
                             i--;
                         }
                     }

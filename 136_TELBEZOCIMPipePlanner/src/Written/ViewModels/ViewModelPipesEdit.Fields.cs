@@ -14,10 +14,10 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
     /// </summary>
     internal partial class ViewModelPipesEdit
     {
-        private int CJBFMNAFBJJLODMJDFAHCLDMHBLDOPJHOEMG;
-        private int CBFKFDPNHDFGDKIILMBENOPAAENMAMPLHNPC;
-        private int EFNNFMEJFDLCAPBEGOKHNFIJEGPIAMKBAEDK;
-        private int NNGMCEMHBLOCIBPGMCNHLCNEGLFMKFMLBMBB;
+        private int _selectedStructureSheetIndex;
+        private int _selectedPipeSheetIndex;
+        private int _selectedTemplateIndex;
+        private int _selectedSheetWritingOption;
 
         /// <summary>The parts sheet's sort column and direction.</summary>
         private string KJGGHOFGFCHELGDKMBDHDILBEHOJPPHNFPNI = string.Empty;
@@ -28,52 +28,52 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         private SortOrder EIGAKPHNCEAFNENOLINJMBGHPDGMGNKGPNCP = SortOrder.None;
 
         /// <summary>The name of the template last loaded or saved.</summary>
-        private string CKOLGCFHCMPMNOKPJPNLLKFDCFGBICGDHIIB = string.Empty;
+        private string _lastTemplateName = string.Empty;
 
         /// <summary>The file name part that marks a template file as not a user template (backups).</summary>
         private string IFBIPJNOINIHGPJEGLOPOBECDLELKFOHBINE = "~";
 
         /// <summary>True after an edit in the sheet that the drawing has not taken yet.</summary>
-        private bool HGJLLAIADOIMOEFDKDFFOBMNOGPPCNMNCMKA;
+        private bool _hasUnappliedEdits;
 
         /// <summary>True after the user asked to merge the sheet's edits before closing.</summary>
-        private bool CMGBAIGFBADCHFHKNIEPOLEFPFGCCBFHMKGE;
+        private bool _isMergeRequested;
 
         /// <summary>True while a cell of the sheet is being edited.</summary>
-        private bool ICCGEIHGJDFBOIEIDMDGANDCDPEIKPAKBNFA;
+        private bool _isGridFunctionsEditing;
 
         /// <summary>True while the parts grid is being resized by its splitter.</summary>
         private bool AFBFIEMFNCCIEJLCIDMGONFNEPDCKEEDGHDE;
 
         /// <summary>The table of the parts shown in the sheet: a row per part (keyed by its id), a column per property.</summary>
-        private readonly DataTable JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE = new DataTable();
+        private readonly DataTable _partsTable = new DataTable();
 
-        private GridLength ACJOFICGMNNNPHMFDHPEDJBBPMCPNDCFMGLB = new GridLength(25, GridUnitType.Pixel);
-        private GridLength NHKDBJFMAKOKILACHOBOKFOJOGPCKGGIMDAK = new GridLength(250, GridUnitType.Pixel);
-        private GridLength CPELNGFMCNEGDLOCIPMKBJEPBKLHNMGELDFI = new GridLength(300, GridUnitType.Pixel);
-        private bool LNAIBNBBIMBAMONNFMIMHHHAFOLDKMGCIJLJ = true;
-        private bool OIKKDDBIOLACOCKFGDLECBEDOJFGKJGDEHHO = true;
-        private Visibility AFFBOJOJCOOCEEIOGOOLJECNIOBODDKPPBMK = Visibility.Visible;
-        private Visibility GNDCHBIMIOPEAGNOLGGLPLOKBODGJMNGPOGA = Visibility.Visible;
+        private GridLength _partsGridCollapsedWidth = new GridLength(25, GridUnitType.Pixel);
+        private GridLength _partsGridWidth = new GridLength(250, GridUnitType.Pixel);
+        private GridLength _propertiesGridWidth = new GridLength(300, GridUnitType.Pixel);
+        private bool _isPartsGridExpanded = true;
+        private bool _isPropertiesGridExpanded = true;
+        private Visibility _partsGridVisibility = Visibility.Visible;
+        private Visibility _propertiesGridVisibility = Visibility.Visible;
 
-        private AddInRelayCommand DJFCLDJKINKDADPKLNMDAKENJCGABFCECJKD;
-        private AddInRelayCommand NIELKBOIKEJIJFJBDLNCJJLICCMHLPLHEOLI;
+        private AddInRelayCommand _openFileSelectionDialogCommand;
+        private AddInRelayCommand _checkBoxCheckedPipeNetWorkCommand;
         private LicensedAddInRelayCommand NMJJBEGKDMGGCAGGAKCMGJNBKBODPJFBNPNM;
         private LicensedAddInRelayCommand HOPDGJDODOFBMOCBJMCNOCGLCOHJGKHKAHEP;
-        private AddInRelayCommand ADFHNHBFEHOKNNFDEMJPCJNAMKEKJCEFJLAC;
-        private AddInRelayCommand PHLAKHOGGOMFKFIAFKAINBHIGBEJEOPFODEK;
-        private AddInRelayCommand KHJMMPNHEDMBNBMBLBEEPHEACCLDCBBNCBMO;
+        private AddInRelayCommand _saveTemplateCommand;
+        private AddInRelayCommand _templateChangedCommand;
+        private AddInRelayCommand _deleteTemplateCommand;
         private AddInRelayCommand DMCOBEDGAGHNFJFHDPCGHGBKCAICDLEMIEKH;
-        private AddInRelayCommand KCOJHPGMOHPEDOGGNLNFGPENNCFMOPGFLGGN;
-        private AddInRelayCommand HLHDFDCKBOKNOMFFNCGIJLLBDLNOPEHHCFBB;
-        private AddInRelayCommand OBEEGFKPPMBGKKJGOJBJHOOLDDJCGIPNMNOP;
-        private AddInRelayCommand HJNCACCKLJEPKBHGJBCFLIFIDEIONFMNDLEH;
-        private AddInRelayCommand FEMEMNKHJGBMBPBAEKBCBJEFENDCLDNEBCKK;
-        private AddInRelayCommand IALANFLPJICMCJPEOGCFMECGMNINNKMLJIBF;
-        private AddInRelayCommand CMNHPNJNNJJEOPCNIGJAMPGPIBIFEIJAOHCP;
-        private AddInRelayCommand MDOBGOHMPGEGMNCPONAGPCPHGGCLGNACOCHK;
-        private AddInRelayCommand KHJMDPKHPIOEKPIBHGNMHNHNALNFBJGJGNDP;
-        private AddInRelayCommand PLBFPFFIDDPAEDEBINDHNCKABNGCKAEBLONI;
+        private AddInRelayCommand _clearSelectionCommand;
+        private AddInRelayCommand _pickStructuresFromCADCommand;
+        private AddInRelayCommand _pickPartsFromCADCommand;
+        private AddInRelayCommand _closeWindowCommand;
+        private AddInRelayCommand _moveRowsUpCommand;
+        private AddInRelayCommand _moveRowsDownCommand;
+        private AddInRelayCommand _moveColumnsLeftCommand;
+        private AddInRelayCommand _moveColumnsRightCommand;
+        private AddInRelayCommand _expandAllCategoriesCommand;
+        private AddInRelayCommand _collapseAllCategoriesCommand;
 
         private string _excelExportFilePath = string.Empty;
         private string _templateFileName = string.Empty;

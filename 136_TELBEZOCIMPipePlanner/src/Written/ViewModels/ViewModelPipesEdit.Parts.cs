@@ -105,12 +105,12 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                             ActiveWorksheet.Cells[row, 0].EntireRow.Delete();
                     }
                     _sheetParts.RemoveAll(p => p.PipeNetworkPartId == part.PipeNetworkPartId);
-                    var dataRow = JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows.Find(part.PipeNetworkPartId);
+                    var dataRow = _partsTable.Rows.Find(part.PipeNetworkPartId);
                     if (dataRow != null)
-                        JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows.Remove(dataRow);
+                        _partsTable.Rows.Remove(dataRow);
                     RemovePipe(part);
                 }
-                JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.AcceptChanges();
+                _partsTable.AcceptChanges();
             });
             IsOkButtonEnabled = HasData();
             IsApplyButtonEnabled = IsOkButtonEnabled;
@@ -318,7 +318,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 });
                 transaction.Commit();
             }
-            HGJLLAIADOIMOEFDKDFFOBMNOGPPCNMNCMKA = false;
+            _hasUnappliedEdits = false;
             if (closeWindow)
                 Window.Close();
             else

@@ -133,8 +133,8 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             {
                 FindHeaderCell(worksheet, propertyItem.DisplayName)?.EntireColumn.Delete();
                 _sheetProperties.Remove(propertyItem);
-                if (JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Contains(propertyItem.DisplayName))
-                    JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Remove(propertyItem.DisplayName);
+                if (_partsTable.Columns.Contains(propertyItem.DisplayName))
+                    _partsTable.Columns.Remove(propertyItem.DisplayName);
             }
         }
 
@@ -223,14 +223,14 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         /// <summary>Gives the part a row in the parts table.</summary>
         private void AddToDataTable(PipeNetworkPart part)
         {
-            if (JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Count == 0)
+            if (_partsTable.Columns.Count == 0)
                 PreparePipesEditWorkbook(ActiveWorksheet);
-            if (JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows.Find(part.PipeNetworkPartId) == null)
+            if (_partsTable.Rows.Find(part.PipeNetworkPartId) == null)
             {
-                var row = JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.NewRow();
+                var row = _partsTable.NewRow();
                 row[0] = part.PipeNetworkPartId;
-                JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows.Add(row);
-                JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.AcceptChanges();
+                _partsTable.Rows.Add(row);
+                _partsTable.AcceptChanges();
             }
         }
 
@@ -258,7 +258,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         {
             _sheetParts.Clear();
             _sheetParts.AddRange(parts);
-            if (JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Count == 0)
+            if (_partsTable.Columns.Count == 0)
                 PreparePipesEditWorkbook(ActiveWorksheet);
             if (readValues)
                 PopulateTables(_sheetProperties, parts.Where(IsPartIn3DModel).ToList());
@@ -271,19 +271,19 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             var propertyItem = GetPropertyItemByName(header);
             if (propertyItem == null)
                 return;
-            if (!JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Contains(header))
-                JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Add(header);
+            if (!_partsTable.Columns.Contains(header))
+                _partsTable.Columns.Add(header);
             for (int row = 1; row < sheet.UsedRange.RowCount; row++)
             {
                 var part = GetPartFromRow(row);
                 var value = part == null ? null : attributeValues.FirstOrDefault(v => v.Handle == part.PipeNetworkPartId && v.PropertyItemId == propertyItem.Id);
-                var dataRow = part == null ? null : JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows.Find(part.PipeNetworkPartId);
+                var dataRow = part == null ? null : _partsTable.Rows.Find(part.PipeNetworkPartId);
                 if (value == null || dataRow == null)
                     continue;
                 dataRow[header] = value.Value;
                 Common.SetCellValueAndFormat(sheet.Cells[row, columnIndex], propertyItem, value.Value);
             }
-            JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.AcceptChanges();
+            _partsTable.AcceptChanges();
         }
 
         #endregion
@@ -397,7 +397,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         public void ChangeColorWhenTypingValue(IRange range)
         {
             range.Interior.Color = SpreadsheetGear.Color.FromArgb(255, 255, 153);
-            HGJLLAIADOIMOEFDKDFFOBMNOGPPCNMNCMKA = true;
+            _hasUnappliedEdits = true;
         }
 
         /// <summary>True when the range lies where no value may be typed: the id column, a property's header, or a read-only column.</summary>
@@ -608,10 +608,10 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             if (part == null || propertyItem == null || propertyItem.IsReadOnly)
                 return;
             Common.SetCellValue(ActiveWorksheet.Cells[row, column], propertyItem, value, true);
-            var dataRow = JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Rows.Find(part.PipeNetworkPartId);
-            if (dataRow != null && JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE.Columns.Contains(propertyItem.DisplayName))
+            var dataRow = _partsTable.Rows.Find(part.PipeNetworkPartId);
+            if (dataRow != null && _partsTable.Columns.Contains(propertyItem.DisplayName))
                 dataRow[propertyItem.DisplayName] = value;
-            HGJLLAIADOIMOEFDKDFFOBMNOGPPCNMNCMKA = true;
+            _hasUnappliedEdits = true;
         }
 
         private void DeleteRowsOfParts(int firstRow, int count) =>

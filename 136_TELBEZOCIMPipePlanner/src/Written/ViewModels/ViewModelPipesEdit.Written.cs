@@ -39,7 +39,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             : base(Commands.CivilAddIn, new Win32WinFormWrapper(window))
         {
             _window = window;
-            _dataTable = JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE;
+            _dataTable = _partsTable;
             SetDocument(document);
             SetCivilDocument(civilDocument);
             _pipeNetworks = new ObservableCollection<PipeNetwork>(PipeNetworkUtility.GetNetworks(civilDocument, document) ?? new List<PipeNetwork>());
@@ -124,7 +124,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         private System.Windows.Controls.DataGrid GetPartsDataGrid() => GetDataGrid();
 
         /// <summary>The parts table (a row per part, keyed by the part id in its "Id" column).</summary>
-        private DataTable dataTable => JMLPLFHFDFICAIGPEFGNNLFFODAJLJKHJHFE;
+        private DataTable dataTable => _partsTable;
 
         /// <summary>The column order of each sheet, the same map as the sheet columns.</summary>
         private Dictionary<WorkbookSheet, List<string>> _ColumnsOrders => GetSheetColumns();
@@ -282,7 +282,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         public bool AttachingEvents { get; set; }
 
         /// <summary>True while a cell of the sheet is being edited.</summary>
-        public bool IsGridFunctionsEditing => ICCGEIHGJDFBOIEIDMDGANDCDPEIKPAKBNFA;
+        public bool IsGridFunctionsEditing => _isGridFunctionsEditing;
 
         public bool CanCompareMapping => HasData();
 
