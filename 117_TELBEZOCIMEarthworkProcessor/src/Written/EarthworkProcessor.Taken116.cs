@@ -1,4 +1,4 @@
-// Members taken from 116's EarthworkProcessor.4.cs (a piece of another version of this class, which stays out as a
+// Members taken from 116's EarthworkProcessor.SetSurfaces.cs (a piece of another version of this class, which stays out as a
 // whole: its other members repeat this version's or call members of that version): the pieces of this version call
 // them, under these names or the other names EarthworkProcessor.Written.cs gives them. Only the exception report is
 // this version's.
