@@ -463,7 +463,7 @@ namespace TELBEZO.CIM.DataWizard
             // layers from the old linetype to the replacing one.
             LayerTable layerTable = db.LayerTableId.GetObject(OpenMode.ForRead) as LayerTable;
 
-            OPEJKNFBJPABINDLICPNIMMGLBBLECMNHKPH<LinetypeTableRecord>(linetypeIdsBeforeUpdate, linetypeTable, xRefIds,
+            MergeCopiedRecords<LinetypeTableRecord>(linetypeIdsBeforeUpdate, linetypeTable, xRefIds,
                 (linetype) => linetype.Name,
                 (entity, linetype) => entity.Linetype.Equals(linetype.Name),
                 (entity, linetype) => entity.Linetype = linetype.Name,
@@ -498,7 +498,7 @@ namespace TELBEZO.CIM.DataWizard
 
             // No extra callback is passed for layers, because nothing else refers to a layer the
             // way layers refer to a linetype.
-            OPEJKNFBJPABINDLICPNIMMGLBBLECMNHKPH<LayerTableRecord>(layerIdsBeforeUpdate, layerTable, xRefIds, (ProductTable) => ProductTable.Name, (ProductEntity, ProductTable) => ProductEntity.Layer.Equals(ProductTable.Name), (ProductEntity, ProductTable) => ProductEntity.Layer = ProductTable.Name, (ProductTable, Value) => ProductTable.Name = Value, null);
+            MergeCopiedRecords<LayerTableRecord>(layerIdsBeforeUpdate, layerTable, xRefIds, (ProductTable) => ProductTable.Name, (ProductEntity, ProductTable) => ProductEntity.Layer.Equals(ProductTable.Name), (ProductEntity, ProductTable) => ProductEntity.Layer = ProductTable.Name, (ProductTable, Value) => ProductTable.Name = Value, null);
         }
 
         /// <summary>

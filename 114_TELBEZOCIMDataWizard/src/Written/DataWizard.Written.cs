@@ -74,7 +74,7 @@ namespace TELBEZO.CIM.DataWizard
         /// that name the drawing had before: the entities of the legend's blocks on the copy move to the original, the
         /// caller moves anything else (onMerge), and the copy is erased. A copy with no original takes the plain name.
         /// </summary>
-        private static void OPEJKNFBJPABINDLICPNIMMGLBBLECMNHKPH<T>(List<ObjectId> idsBeforeUpdate, SymbolTable table, List<ObjectId> blockIds,
+        private static void MergeCopiedRecords<T>(List<ObjectId> idsBeforeUpdate, SymbolTable table, List<ObjectId> blockIds,
             System.Func<T, string> nameOf, System.Func<Autodesk.AutoCAD.DatabaseServices.Entity, T, bool> uses,
             System.Action<Autodesk.AutoCAD.DatabaseServices.Entity, T> assign, System.Action<T, string> rename, System.Action<T, T> onMerge) where T : SymbolTableRecord
         {
