@@ -564,7 +564,7 @@ namespace TELBEZO.RET.PlotterAndExporterData {
 
         public partial class ExportIFCViewRow : global::System.Data.DataRow
         {
-            // The field exportIFCViewTable stands on the piece PlotterAndExporterDS.5.cs.
+            // The field exportIFCViewTable stands on the piece PlotterAndExporterDS.IFCRows.cs.
 
             [global::System.Runtime.CompilerServices.MethodImpl(
                 global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
