@@ -4,8 +4,10 @@ using System.Windows.Forms;
 namespace TELBEZO.RET.ModelCompare
 {
     // MainForm's layout (no designer file holds it): the controls MainForm.cs declares, in the plainest arrangement (the
-    // tool strip and its menus, the tabs, the status strip), and the controls the pieces .2-.7 use and MainForm.cs does not
-    // declare, each on the tab, group or panel its name and its callers give it. Written from the fields and their callers.
+    // tool strip and its menus, the tabs, the status strip), and the controls the pieces (.SchedulingAndCommands,
+    // .ElementSelection, .CompareAndSnapshot, mainform.MenuCommands, .GridAndButtonEvents, .ActivateCompareButtons) use
+    // and MainForm.cs does not declare, each on the tab, group or panel its name and its callers give it. Written from the
+    // fields and their callers.
     internal partial class MainForm
     {
         private CheckBox AffectIn3DViewWithHighlighting;

@@ -14,8 +14,10 @@ using TELBEZO.Revit.ScheduledProcessorData;
 
 namespace TELBEZO.RET.ModelCompare
 {
-    // The members MainForm's pieces (.2-.7) call and none declares (written from their callers). The pieces come from
-    // several builds: where one piece names a member another holds under another name, the name hands on to it.
+    // The members MainForm's pieces (.SchedulingAndCommands, .ElementSelection, .CompareAndSnapshot,
+    // mainform.MenuCommands, .GridAndButtonEvents, .ActivateCompareButtons) call and none declares (written from their
+    // callers). The pieces come from several builds: where one piece names a member another holds under another name,
+    // the name hands on to it.
     internal partial class MainForm
     {
         private const decimal COMPARISON_VERSION = 1.0M;
