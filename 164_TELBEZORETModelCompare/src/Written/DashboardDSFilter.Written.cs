@@ -1,7 +1,7 @@
 namespace TELBEZO.RET.ModelCompare
 {
     // What the combined filter of two snapshots holds beyond the snapshot filters (written from ModelCompare.cs, which
-    // sets the Has... flags through out parameters, and ModelCompare.3.cs, which reads them all).
+    // sets the Has... flags through out parameters, and ModelCompare.FilterDashboardData.cs, which reads them all).
     partial class DashboardDSFilter
     {
         internal bool HasParameterNameFilter;

@@ -1,6 +1,6 @@
 namespace TELBEZO.RET.ModelCompare
 {
-    // The report texts, change symbols and colours that ModelCompare.11.cs sets in its static constructor (their
+    // The report texts, change symbols and colours that ModelCompare.WorksheetRows.cs sets in its static constructor (their
     // declarations are in no piece).
     internal partial class ModelCompare
     {

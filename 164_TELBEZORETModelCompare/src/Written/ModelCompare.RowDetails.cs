@@ -12,7 +12,7 @@ namespace TELBEZO.RET.ModelCompare
     // symbols, colours and file names the windows show the results with. Each row is read through its valid version.
     internal partial class ModelCompare
     {
-        // Result symbols and colours under the names MainForm gives them (the values of ModelCompare.11.cs).
+        // Result symbols and colours under the names MainForm gives them (the values of ModelCompare.WorksheetRows.cs).
         internal static string MATCH_SYMBOL => NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB;
         internal static string MISMATCH_SYMBOL => DBFNEKPNGMGAFBMFKLNBKPLLDGPMOBLCFHKE;
         internal static string NEW_ELEMENT_IN_MODEL => JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE;
@@ -42,7 +42,7 @@ namespace TELBEZO.RET.ModelCompare
         internal const string pathAndFileForCategoryListText = "ModelCompareCategories.txt";
 
         /// <summary>A stop asked from the window (its Cancel button): the flags the engine's loops read (ModelCompare.cs's
-        /// StopRequested, and the one the pieces .5 and .10 hand on as the progress' Cancel).</summary>
+        /// StopRequested, and the one the pieces .BuildComparisonNodes and .SpreadsheetResults hand on as the progress' Cancel).</summary>
         internal static bool CancelRequested { get => StopRequested; set => StopRequested = LJCPCFLKHPMPOECEJAPFDKNCLBKEAHLOEHIN = value; }
 
         private static object Value(DataRow row, DataColumn column)
