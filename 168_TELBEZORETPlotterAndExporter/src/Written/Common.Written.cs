@@ -164,7 +164,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         // ... and the document the filters are for.
         internal static object GetFilterLibraryInformation(bool showAllFiltersRegardlessOfForShortsBeingEnabled) { return GetActiveRevitDbDocument(false); }
         internal static string GetJournalFileName() { return RevitUIApplication?.Application.RecordingJournalFilename; }
-        /// <summary>What the data set factory is made with: the data library's licence key, as MainForm.5 hands it.</summary>
+        /// <summary>What the data set factory is made with: the data library's licence key, as MainForm.ViewTree hands it.</summary>
         internal static object GetLicensingManager() { return TELBEZO.RET.PlotterAndExporterData.Common.CIAMGJPOOMGNAECMIHAAGLGDDNHNLGJOCECI(); }
         /// <summary>The folder the batch logs go to: the settings' log folder (made if missing).</summary>
         internal static string GetLogFileFolderLocationAndName1()

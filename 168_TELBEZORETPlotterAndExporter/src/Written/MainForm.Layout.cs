@@ -33,7 +33,8 @@ namespace TELBEZO.RET.PlotterAndExporter
             this.btnRunNowSingleDocument.Click += (sender, e) => RunNow();
             this.btnRunNowAllDocuments.Click += (sender, e) => RunNowMultipleProjects();
             this.btnScheduler.Click += (sender, e) => ShowScheduledTasks();
-            // The configuration's and the window's commands the pieces hold (MainForm.2, .7, .9, .10, .PlotterAndExporter).
+            // The configuration's and the window's commands the pieces hold (MainForm.Constructor, .CopyToFormats,
+            // .WildcardsAndRun, .FormAndViewsEvents, .PlotterAndExporter).
             ToolStripDropDownButton file = new ToolStripDropDownButton("File");
             file.DropDownItems.Add("New", null, (sender, e) => newConfig(true));
             file.DropDownItems.Add("Open...", null, (sender, e) => { bool loaded; loadConfig(true, string.Empty, false, out loaded); });
@@ -102,7 +103,8 @@ namespace TELBEZO.RET.PlotterAndExporter
             this.contextMenuWildcards.Items.Add(this.quickAddMenuItem);
             this.checkUncheckAllMenuItem.Click += this.checkUncheckAllMenuItem_Click;
             this.quickAddMenuItem.Click += (sender, e) => QuickAddSelectedNode(sender, null);
-            // The wildcard searches' own commands (MainForm.9, .10): new, edit, copy, remove.
+            // The wildcard searches' own commands (MainForm.WildcardsAndRun, .FormAndViewsEvents): new, edit, copy,
+            // remove.
             this.contextMenuMyViews.Items.Add("New Wildcard Search...", null, (sender, e) => NewWildcardClicked(null));
             this.contextMenuWildcards.Items.Add("Edit Wildcard Search...", null, (sender, e) => { if (selectedTreeNode?.Tag is WildcardSearch) EditWildcardSearch(selectedTreeNode); });
             this.contextMenuWildcards.Items.Add("Copy Wildcard Search", null, (sender, e) => { if (selectedTreeNode != null) CopyWildcardSearch(selectedTreeNode); });
@@ -144,9 +146,9 @@ namespace TELBEZO.RET.PlotterAndExporter
             this.CNNIOPMPDGPKOPJKBMEGAAGJIKAJADJPIDEE.Items.AddRange(new ToolStripItem[] { this.CKLALDMJOFGILKJEACBDDAPLKLCPAMEEPNBL, this.EHMDKMCODJHCNGDKEILLJKLDBBBGBAIHHPKL, this.FDMNDIKDLMELBCOIBMEEDCGIHBCFJAAEMDMC });
             this.EHMDKMCODJHCNGDKEILLJKLDBBBGBAIHHPKL.Click += this.editSelectionDocumentToolstripMenuItem_Click;
             this.FDMNDIKDLMELBCOIBMEEDCGIHBCFJAAEMDMC.Click += this.editSelectionToolstripMenuItem_Click;
-            // A format's own commands (MainForm.7, .9): its export settings, a wildcard search added to it, under the format
-            // menu's item that stays shown (exportTree_MouseDown hides the others while the format has no entries); an
-            // entry's removal.
+            // A format's own commands (MainForm.CopyToFormats, .WildcardsAndRun): its export settings, a wildcard search
+            // added to it, under the format menu's item that stays shown (exportTree_MouseDown hides the others while the
+            // format has no entries); an entry's removal.
             this.IOBBPJJOLPAIOEFDICCHMGNBCKLBCBIKEMGN.DropDownItems.Add("Export Settings...", null, (sender, e) => ShowExportFormatSettings(BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC));
             this.IOBBPJJOLPAIOEFDICCHMGNBCKLBCBIKEMGN.DropDownItems.Add("Add Wildcard Search...", null, (sender, e) => AddWildcardViewSearch(BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC, null));
             this.CNNIOPMPDGPKOPJKBMEGAAGJIKAJADJPIDEE.Items.Add("Remove", null, (sender, e) => RemoveNodes(BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC.Selected ? outputFormatsControl.SelectedNodes.ToList() : new System.Collections.Generic.List<UltraTreeNode> { BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC }));

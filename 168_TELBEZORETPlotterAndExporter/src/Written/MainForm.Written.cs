@@ -325,7 +325,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void EnableOrDisableMainForm() { ComputeCheckCountAndUpdateMessagePanel(); }
         private void UpdateButtons() { ComputeCheckCountAndUpdateMessagePanel(); }
 
-        /// <summary>An entry of a format is edited: a wildcard entry in the wildcard dialog (EditWildcardView, MainForm.8),
+        /// <summary>An entry of a format is edited: a wildcard entry in the wildcard dialog (EditWildcardView, MainForm.EditWildcardView),
         /// another in its format's export settings.</summary>
         private void editSelectionToolstripMenuItem_Click(object sender, EventArgs e)
         {

@@ -27,7 +27,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members frmAddEditWildcardViewSearch's callers use that no piece declares, written from those calls.
     partial class frmAddEditWildcardViewSearch
     {
-        // The dialog's entries under the names MainForm.7 reads them by (obfuscated): the search text, its description,
+        // The dialog's entries under the names MainForm.CopyToFormats reads them by (obfuscated): the search text, its description,
         // whether it searches sheets, the view type and discipline, case sensitivity, the revision filters and the
         // parameter filter.
         internal string LCFPNCMMFOEFBDKDJPAIHCAHGHDDGDLCCLJC() { return GetSearchText(); }
@@ -42,7 +42,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal bool MDEPKMKEEBEHDAHKKEOBKIALCFMBKKEOANOI() { return GetWildcardRevisionHighestDefined(); }
         internal string OFDFLNCBFHFIEADOCLIIBOAJNAPMJMNODMGC(bool performValidation) { return GetWildcardFilterByParameters_searching(performValidation); }
 
-        // The same entries under the names MainForm.8 (the edit of a format's wildcard entry) reads them by: the search
+        // The same entries under the names MainForm.EditWildcardView (the edit of a format's wildcard entry) reads them by: the search
         // text and its box, whether it searches sheets, the discipline, case sensitivity, the description and the
         // revision filters.
         internal string GetName() { return GetSearchText(); }
