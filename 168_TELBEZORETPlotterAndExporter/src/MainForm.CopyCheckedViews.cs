@@ -31,7 +31,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             {
                 // This flag is set for the whole copy and cleared in the finally block, so it is
                 // reset even when an exception propagates.
-                HNKMIMHOFLFGIAPFMNACJMHKKBOEIEDIDAIH = true;
+                copyingCheckedViews = true;
                 // Nothing is copied unless this tree exists and already has nodes. It is a
                 // different tree from sourceNode, so an empty one turns the call into a no-op even
                 // when sourceNode has checked children.
@@ -381,7 +381,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             finally
             {
-                HNKMIMHOFLFGIAPFMNACJMHKKBOEIEDIDAIH = false;
+                copyingCheckedViews = false;
                 // RefreshControls runs only after the flag is cleared, so the controls update with
                 // the flag already false, whether the copy succeeded or failed.
                 RefreshControls();

@@ -26,9 +26,9 @@ namespace TELBEZO.RET.PlotterAndExporter
         if ( o.Button == MouseButtons.Right )
         {
           // The clicked node is kept in a field, so the menu item handlers act on this node later.
-          BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC = NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL.GetNodeFromPoint(new Point(o.X, o.Y));
+          clickedExportNode = NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL.GetNodeFromPoint(new Point(o.X, o.Y));
 
-          if ( BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC == null )
+          if ( clickedExportNode == null )
           {
             //No treenode found
             NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL.ContextMenuStrip = PAFDFOLKMFJOHPGFLDAMMFEBKHGGOMDJFGMH; // BackgroundContextMenu;
@@ -108,20 +108,20 @@ namespace TELBEZO.RET.PlotterAndExporter
               MNAABJALPACBMAEDBGPEMLCJGLGKGHJEGBLC.Visible = false;
             }
           }
-          else if ( BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC.Parent == null )
+          else if ( clickedExportNode.Parent == null )
           {
             //clicked on a revit document
             NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL.ContextMenuStrip = JHFLIHHHGJJBICEJPPCGFJDOAHMEGFAAMNNL;// DocumentContextMenu;
 
-            ExportFormat thisExportFormat = GetSelectedExportFormat(BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC.Text);
+            ExportFormat thisExportFormat = GetSelectedExportFormat(clickedExportNode.Text);
 
             List<Autodesk.Revit.DB.ViewType> includedViewTypes = null;
             includedViewTypes = ViewTypeFunctions.GetViewTypesList(thisExportFormat, false);
 
-            BLBGFMOPAGJAMABPKHCGOKCKFDFNNKPIAPEF.Text = String.Format( "&View/Sheet List - {0}", BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC.Text );
+            BLBGFMOPAGJAMABPKHCGOKCKFDFNNKPIAPEF.Text = String.Format( "&View/Sheet List - {0}", clickedExportNode.Text );
             IOBBPJJOLPAIOEFDICCHMGNBCKLBCBIKEMGN.Visible = true;
 
-            List<UltraTreeNode> SettingsNodes = UltraTreeUtils.GetExportSettingNodes(BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC);
+            List<UltraTreeNode> SettingsNodes = UltraTreeUtils.GetExportSettingNodes(clickedExportNode);
 
             // With no view types for this format, or no settings under the document, only one item
             // stays visible. The view and sheet list is shown again when view types exist.
@@ -145,11 +145,11 @@ namespace TELBEZO.RET.PlotterAndExporter
             {
               BLBGFMOPAGJAMABPKHCGOKCKFDFNNKPIAPEF.Visible = true;
               // The "&" in the text marks the menu access key, which is E here.
-              string docList = String.Format( "D&efault Plotter - {0}", BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC.Text );
+              string docList = String.Format( "D&efault Plotter - {0}", clickedExportNode.Text );
               IOBBPJJOLPAIOEFDICCHMGNBCKLBCBIKEMGN.Text = docList;
 
-              List<UltraTreeNode> topLevelExportNodes = UltraTreeUtils.GetDocumentExportNodes(BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC);
-              List<UltraTreeNode> topLevelExportNodesSelected = UltraTreeUtils.GetSelectedDocumentExportNodes(BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC);
+              List<UltraTreeNode> topLevelExportNodes = UltraTreeUtils.GetDocumentExportNodes(clickedExportNode);
+              List<UltraTreeNode> topLevelExportNodesSelected = UltraTreeUtils.GetSelectedDocumentExportNodes(clickedExportNode);
 
               Boolean ExportSelectionMade = true;
               Boolean topLevelNodeSelected = false;
@@ -221,14 +221,14 @@ namespace TELBEZO.RET.PlotterAndExporter
           {
             //clicked on an export plotter
             NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL.ContextMenuStrip = CNNIOPMPDGPKOPJKBMEGAAGJIKAJADJPIDEE; ;//DefaultContextMenu;
-            CKLALDMJOFGILKJEACBDDAPLKLCPAMEEPNBL.Text = String.Format( "Apply settings to all itemplotter - {0}", BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC.Parent.Text );
+            CKLALDMJOFGILKJEACBDDAPLKLCPAMEEPNBL.Text = String.Format( "Apply settings to all itemplotter - {0}", clickedExportNode.Parent.Text );
 
             Boolean ApplyDefaultsFlag = false;
             // A Tag that is not a DataRow, a missing "IsGlobal" column, or a value that is not a
             // Boolean all leave the flag false, so the item stays hidden.
             try
             {
-              if ( (Boolean)( (DataRow)BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC.Tag )[ "IsGlobal" ] )
+              if ( (Boolean)( (DataRow)clickedExportNode.Tag )[ "IsGlobal" ] )
               {
                 ApplyDefaultsFlag = true;
               }
@@ -241,7 +241,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // Selected nodes get the selection-wide wording. Unselected nodes get the single-node
             // wording.
-            if ( BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC.Selected )
+            if ( clickedExportNode.Selected )
             {
               EHMDKMCODJHCNGDKEILLJKLDBBBGBAIHHPKL.Text = "&Document Global Edit";
               FDMNDIKDLMELBCOIBMEEDCGIHBCFJAAEMDMC.Text = "&Selection Edit ...";
@@ -381,12 +381,12 @@ namespace TELBEZO.RET.PlotterAndExporter
           if ( targetNode.Parent != null )
           {
             // The field is set first because the click handlers called below act on it.
-            BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC = targetNode;
+            clickedExportNode = targetNode;
 
             Boolean ApplyDefaultsFlag = false;
             try
             {
-              if ( (Boolean)( (DataRow)BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC.Tag )[ "IsGlobal" ] )
+              if ( (Boolean)( (DataRow)clickedExportNode.Tag )[ "IsGlobal" ] )
               {
                 ApplyDefaultsFlag = true;
               }
@@ -443,7 +443,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     {
       // While this field is true the handler returns at once, and no row or selected node is
       // updated.
-      if ( HNKMIMHOFLFGIAPFMNACJMHKKBOEIEDIDAIH )
+      if ( copyingCheckedViews )
       {
         return;
       }

@@ -149,9 +149,9 @@ namespace TELBEZO.RET.PlotterAndExporter
             // A format's own commands (MainForm.CopyToFormats, .WildcardsAndRun): its export settings, a wildcard search
             // added to it, under the format menu's item that stays shown (exportTree_MouseDown hides the others while the
             // format has no entries); an entry's removal.
-            this.IOBBPJJOLPAIOEFDICCHMGNBCKLBCBIKEMGN.DropDownItems.Add("Export Settings...", null, (sender, e) => ShowExportFormatSettings(BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC));
-            this.IOBBPJJOLPAIOEFDICCHMGNBCKLBCBIKEMGN.DropDownItems.Add("Add Wildcard Search...", null, (sender, e) => AddWildcardViewSearch(BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC, null));
-            this.CNNIOPMPDGPKOPJKBMEGAAGJIKAJADJPIDEE.Items.Add("Remove", null, (sender, e) => RemoveNodes(BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC.Selected ? outputFormatsControl.SelectedNodes.ToList() : new System.Collections.Generic.List<UltraTreeNode> { BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC }));
+            this.IOBBPJJOLPAIOEFDICCHMGNBCKLBCBIKEMGN.DropDownItems.Add("Export Settings...", null, (sender, e) => ShowExportFormatSettings(clickedExportNode));
+            this.IOBBPJJOLPAIOEFDICCHMGNBCKLBCBIKEMGN.DropDownItems.Add("Add Wildcard Search...", null, (sender, e) => AddWildcardViewSearch(clickedExportNode, null));
+            this.CNNIOPMPDGPKOPJKBMEGAAGJIKAJADJPIDEE.Items.Add("Remove", null, (sender, e) => RemoveNodes(clickedExportNode.Selected ? outputFormatsControl.SelectedNodes.ToList() : new System.Collections.Generic.List<UltraTreeNode> { clickedExportNode }));
 
             this.myViewsControl.MouseDown += this.treeViewMouseDown_1;
             this.myViewsControl.MouseDown += this.treeViewMouseDown_2;

@@ -76,10 +76,10 @@ namespace TELBEZO.RET.PlotterAndExporter
         private UltraTreeNode HDHLHOBBIJGFMLPIAELJPMHBKJLBKBLIJJGG;
         private UltraTreeNode BIDKBGKDHGAKBPJGKLHOEEMCOGNLCIJMBIFL;
         private List<UltraTreeNode> GBIMGGBLOFAHKKPNBELMABGEFABFLJCNDBNB = new List<UltraTreeNode>();
-        private UltraTreeNode BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC;
+        private UltraTreeNode clickedExportNode;
         private PlotterAndExporterDSFactory LLCKGAHPOJKGLLLEIFFOIOPBEENDDAHHBJDO;
         private string AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH = string.Empty;
-        private bool HNKMIMHOFLFGIAPFMNACJMHKKBOEIEDIDAIH;
+        private bool copyingCheckedViews;
         private bool GCDDDKGIDDHFIOJMNOOHMNOHJIDMHBLLDGKN;
         private bool FMLPNBLPMPLLIOEMHOKEOMBHFJCEHOBCDJIJ;
         private bool m_UpdatingExportObjectList;
@@ -329,7 +329,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         /// another in its format's export settings.</summary>
         private void editSelectionToolstripMenuItem_Click(object sender, EventArgs e)
         {
-            UltraTreeNode entry = BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC;
+            UltraTreeNode entry = clickedExportNode;
             if (entry?.Parent == null) return;
             if (entry.Tag is DataRow row && (bool)row["IsNameWildcard"]) EditWildcardView(entry);
             else ShowExportFormatSettings(entry.Parent);
@@ -338,7 +338,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         // The global edit is of the format's export settings (the settings are kept per format).
         private void editSelectionDocumentToolstripMenuItem_Click(object sender, EventArgs e)
         {
-            if (BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC?.Parent != null) ShowExportFormatSettings(BNPOHMBNADNFCDGOPMFEIBKMJEOCCAKHMPIC.Parent);
+            if (clickedExportNode?.Parent != null) ShowExportFormatSettings(clickedExportNode.Parent);
         }
 
         #endregion
