@@ -693,7 +693,7 @@ namespace TELBEZO.RET.ModelCompare
             typeName = (string)((DataRow)familyTypeRow)[differences.ProjectFamilyType.NameColumn, typeVersion];
 
             // The category and both overrides come from the type row, not from the instance row.
-            BAKNMPHGICFBBBLNGPNBAHDAMDGNICCFKALE(differences, familyTypeRow, out category, out locationOverride, out roomOverride);
+            GetFamilyTypeCategoryAndOverrides(differences, familyTypeRow, out category, out locationOverride, out roomOverride);
         }
 
         /// <summary>

@@ -123,7 +123,7 @@ namespace TELBEZO.RET.ModelCompare
             return CombineFamilyAndTypeName(familyName, typeName);
         }
 
-        private void BAKNMPHGICFBBBLNGPNBAHDAMDGNICCFKALE(DashboardDS ds, DashboardDS.ProjectFamilyTypeRow type, out string category, out string locationOverride, out int roomOverride)
+        private void GetFamilyTypeCategoryAndOverrides(DashboardDS ds, DashboardDS.ProjectFamilyTypeRow type, out string category, out string locationOverride, out int roomOverride)
         {
             // The snapshot keeps no location or room override for a type: none is reported.
             GetRevitNameValueColumnNames(ds, type, out _, out category, out _);
