@@ -1,5 +1,5 @@
 // Typed DataSet AddParamsDS, hand-written with the members its callers use
-// (103 ParameterFunctions.5 and AddParamsDSExtensions, 166/167 ParameterJammer): one AddParam table keyed by ParameterName.
+// (103 ParameterFunctions.SharedParameters and AddParamsDSExtensions, 166/167 ParameterJammer): one AddParam table keyed by ParameterName.
 using System.Data;
 
 namespace TELBEZO.Revit.FamilyUtilsData

@@ -1,5 +1,5 @@
 // Typed DataSet ChangeParamsDS, hand-written with the members its callers use
-// (103 ParameterFunctions.7 and ChangeParamsDSExtensions, 167 ParameterJammer): one ChangeParam table.
+// (103 ParameterFunctions.ChangesAndSorting and ChangeParamsDSExtensions, 167 ParameterJammer): one ChangeParam table.
 using System.Data;
 
 namespace TELBEZO.Revit.FamilyUtilsData

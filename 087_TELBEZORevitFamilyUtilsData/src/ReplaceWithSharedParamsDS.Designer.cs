@@ -1,5 +1,5 @@
 // Typed DataSet ReplaceWithSharedParamsDS, hand-written with the members its callers use
-// (103 ParameterFunctions.6, 166/167 ParameterJammer): a ReplaceParams table keyed by CurrentName and a Global options table.
+// (103 ParameterFunctions.ReplaceAndChange, 166/167 ParameterJammer): a ReplaceParams table keyed by CurrentName and a Global options table.
 using System.Data;
 
 namespace TELBEZO.Revit.FamilyUtilsData
