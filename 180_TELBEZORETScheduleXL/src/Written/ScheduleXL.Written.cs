@@ -10,7 +10,8 @@ namespace TELBEZO.RET.ScheduleXL
 {
     /// <summary>
     /// ScheduleXL's pieces come from several builds and name one another's members differently: ScheduleXL.cs (the
-    /// creation of the views) and the forms call under plain names what ScheduleXL.2 to .8 hold under other or
+    /// creation of the views) and the forms call under plain names what the other pieces (ScheduleXL.TableGeometry,
+    /// .DraftingShapes, .CellFormatting, .ViewUpdates, .ViewStorage, .Helpers and .ViewData) hold under other or
     /// obfuscated names. Those calls are joined here, and the constants and unit conversions no piece holds are
     /// written. Units: Revit lengths in feet; a cell's font size is kept in feet; workbook sizes in points (72 an inch);
     /// screen sizes in pixels (96 an inch).
