@@ -7,11 +7,12 @@ using Document = Autodesk.Revit.DB.Document;
 
 namespace TELBEZO.RET.OccupantFlowAnalyzer
 {
-    // MainForm's layout: the plainest one of the controls MainForm.cs and MainForm.2.cs use (no designer file is in the
-    // tree), its buttons raising the commands the dispatch runs, and the members .2 calls that no piece holds.
+    // MainForm's layout: the plainest one of the controls MainForm.cs and MainForm.CommandDispatch.cs use (no designer
+    // file is in the tree), its buttons raising the commands the dispatch runs, and the members .CommandDispatch calls
+    // that no piece holds.
     internal partial class MainForm
     {
-        // Controls MainForm.2.cs names that MainForm.cs doesn't declare.
+        // Controls MainForm.CommandDispatch.cs names that MainForm.cs doesn't declare.
         private ComboBox phaseComboBox, projectParameterNameCombobox, calculatedParamtersComboBox, roomNameComboBox, materialComboBox,
             roomOccupantCountComboBox, roomOccupiedAreaComboBox, targetLabelParameterComboBox, matrixParameterNameComboBox,
             customFactorsComboBox, roomElementComboBox, roomAreaComboBox;
@@ -23,7 +24,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
         private NumericUpDown defaultsNumericUpDown, nonContiguousDistanceNumericUpDown, roundUpDistanceNumericUpDown;
         private TextBox scEquipFactorTextBox;
 
-        // The names .2 gives controls MainForm.cs declares.
+        // The names .CommandDispatch gives controls MainForm.cs declares.
         private ToolStripProgressBar totalProgressBar => progressBar;
 
         private ToolStripStatusLabel currentElementLabel => statusLabel;
