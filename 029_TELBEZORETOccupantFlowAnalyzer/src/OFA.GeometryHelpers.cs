@@ -265,7 +265,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
             }
         }
 
-// GetSolids(Element, Options) stands in OFA.9.cs too (as an extension that also opens curtain walls into their
+// GetSolids(Element, Options) stands in OFA.SolidExtensions.cs too (as an extension that also opens curtain walls into their
 // panels and mullions); that copy is the one compiled, so this one stays out.
 #if OFA5_GETSOLIDS
         /// <summary>
