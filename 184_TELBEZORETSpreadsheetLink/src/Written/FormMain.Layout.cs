@@ -1,4 +1,4 @@
-// FormMain's layout: the pieces' layout (FormMain.2.Designer.cs) lays out another tool's form, so this lays out, in
+// FormMain's layout: the pieces' layout (FormMain.SiteEditorLayout.Designer.cs) lays out another tool's form, so this lays out, in
 // the plainest way, the fields FormMain's pieces use: its controls in one scrolling panel, its menu items on one tool
 // strip, its tab pages on its tab control. The fields the pieces use that no piece declares are declared here, typed by
 // their use (the filter rows: a check box and name, comparison and value combo boxes each).

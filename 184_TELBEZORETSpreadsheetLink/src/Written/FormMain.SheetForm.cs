@@ -1,4 +1,4 @@
-// FormMain's members the spreadsheet window calls (group 21c): the settings reset (FormMain.6's ResetForm, under the
+// FormMain's members the spreadsheet window calls (group 21c): the settings reset (FormMain.SortingAndReset's ResetForm, under the
 // name FormSpreadSheet gives it) and Refresh All (the main window's button and menu entry).
 namespace TELBEZO.RET.SpreadsheetLink
 {

@@ -61,7 +61,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         private readonly System.Collections.Generic.HashSet<int> POBFGLHHMBEBAOJACMNNFCDPGHJEDGFBGFLM = new System.Collections.Generic.HashSet<int>();
 
         // ---- Session 4: the further names the pieces give FormMain's own members (one join each) ----
-        // 184's FormMain.2 and Designer pieces.
+        // 184's FormMain.CategoryLists and Designer pieces.
         private void AEHONABKLHNDBELAHIAGGOPEEMMOKKKIBBLE(UserSettings2DS settings) => RemoveAllCategories(settings);
         private void OCKKPDNDHCOBJAFIFCLCHLIAHFHFICGIJELH(CategoryItem categoryItem) => BHLGBBDKKFDNKGJHLNCEIGGMMKHNAOHHLNJK(categoryItem);
         private void KHKJJDBBMHIJEKMAEPJGFKLNEBCENCKNGIMN(ListViewItem item, UserSettings2DS settings) => SetAdding(item, settings);
@@ -75,7 +75,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         /// <summary>The settings the form works on (the obfuscated name the pieces read them by).</summary>
         private UserSettings2DS EKBHMJMPIMOCGIOHCCMBLLHCDPNJFJJEDDAL => Common.UserSettings2DS;
 
-        // FormMain.3/.4: a parameter written to the category's worksheet = AddParameter; key schedule and category
+        // FormMain.ProjectLoading/.ParameterLists: a parameter written to the category's worksheet = AddParameter; key schedule and category
         // parameters identified by 185's two pieces.
         private void AddPopulatedParameter(ListViewItem item, IWorksheet worksheet, UserSettings2DS settings, bool isTypeSheet, ScheduleField scheduleField)
             => AddParameter(item, worksheet, settings, isTypeSheet, scheduleField);
@@ -135,7 +135,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 if (item.Index % 2 == 1 && item.ForeColor == System.Drawing.SystemColors.WindowText) item.ForeColor = System.Drawing.Color.DimGray;
         }
 
-        // FormMain.5: the filter rows, levels and preview.
+        // FormMain.SortFilterControls: the filter rows, levels and preview.
         private void ApplyFilterRowDetails(UserSettings2DS.FilterRow filterRow) => LoadFilterOptions(filterRow);
         private void ApplyParameterFilterSettings(UserSettings2DS.CategoryRow categoryRow) => LoadParameterFilters(categoryRow);
         private void LoadFilterParameters(CategoryItem categoryItem) => BHLGBBDKKFDNKGJHLNCEIGGMMKHNAOHHLNJK(categoryItem);
@@ -143,7 +143,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         private void RefreshPreview(CategoryItem categoryItem, UserSettings2DS settings) => SpecifyProjectParameterNames(categoryItem, settings);
         private void RefreshPreview(UserSettings2DS settings) => SpecifyProjectParameterNames(settings);
 
-        // FormMain.6: ResetForm's and RestoreCategorySelection's steps.
+        // FormMain.SortingAndReset: ResetForm's and RestoreCategorySelection's steps.
         private void GCEDFCJEKMCDCJBNCHNICEFJOIPJDIFFOIPK(bool loading) => SetLoading(loading);
         private void IKIIGPGIGBGBCAAAPIJEHFCLENIFDHIEODJC(IWorkbook workbook, ListView list) => RemoveWorksheets(workbook, list);
         private void BAAEGGLKEFGKIPDFGBCGBDKBAJCIKKDJAMNL(UserSettings2DS settings) => ClearParameterFilters(settings);
@@ -155,7 +155,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         /// <summary>Level and phase filters apply to element instances only: they are enabled for elements, not for types.</summary>
         private void MOBHILEOPGMGFJBDFLLNBOPEOJBFDIAHPHOA(bool typesOnly) => SetIntersectingControlsEnabled(!typesOnly);
 
-        // FormMain.7: the check-box flag raised while the code sets a check box, the parameter move and the settings.
+        // FormMain.GlobalCommands: the check-box flag raised while the code sets a check box, the parameter move and the settings.
         private bool _forceCheckActions;
         private bool IsPerformForceCheckActions() => _forceCheckActions;
         private void PerformForceCheckActions(bool on) => _forceCheckActions = on;
@@ -166,7 +166,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             => PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.SelectedItems.Count == 1 && NJJKNGCDFKLDBPMCKNKJEIMGFIJNOEMALNIG.SelectedItems.Count > 0;
         private static Dictionary<ComboBox, ParameterItem> GetComboBoxSelectedParameterAssociations(List<ComboBox> comboBoxes) => GetSelectedParameters(comboBoxes);
 
-        // FormMain.8/.9: the menu and button handlers' actions.
+        // FormMain.ControlHandlers/.FilterRowHandlers: the menu and button handlers' actions.
         private void LoadCategories() => LoadCategories(false, Common.UserSettings2DS);
         private void LoadCategories(bool clearFirst, UserSettings2DS settings)
         {
@@ -251,7 +251,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         }
         private void UpdateParameterSelection(UserSettings2DS settings) => SaveParametersFromListView(settings);
 
-        // FormMain.10: the toolbar and list handlers' actions.
+        // FormMain.DashboardHandlers: the toolbar and list handlers' actions.
         private void RefreshDashboardsAndReload(UserSettings2DS settings) => RefreshAll(true, true, true, settings);
         private void ShowAboutDialog() => BGlobalAbout_Click();
         private void UpdateProjectAndExportOptionsFromActiveSettingsGroup() => CheckAllEnables(Common.UserSettings2DS);
