@@ -171,7 +171,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             Controls.Add(formulaBar1);
             Controls.Add(toolStrip1);
             Controls.Add(statusStrip1);
-            // The form's and the timer's handlers (FormSpreadSheet.3/.4): size and position restored on load, close hides the
+            // The form's and the timer's handlers (FormSpreadSheet.SheetCommands/.MenuHandlers): size and position restored on load, close hides the
             // window until a real close is allowed, the timer refreshes the queued formula cells.
             // The menu items whose text the pieces set (UpdateSheetMenuItems, UpdateRowMenuItems) run the action their text
             // names: protect/unprotect, add/remove the auto filter, add one element of the sheet's category.

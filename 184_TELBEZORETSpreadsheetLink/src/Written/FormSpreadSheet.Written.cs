@@ -1,5 +1,5 @@
 // FormSpreadSheet's members that the pieces call and no piece holds. Most are other names of the pieces' own methods:
-// FormSpreadSheet.4's handlers call the actions of FormSpreadSheet.2/.3 under obfuscated names. Nothing names which is
+// FormSpreadSheet.MenuHandlers's handlers call the actions of FormSpreadSheet.SaveAndImport/.SheetCommands under obfuscated names. Nothing names which is
 // which; they are joined in the order the handlers and the actions stand in their files (the clipboard group, the
 // row/column group, the three prints, the update pair (bool, bool) = RunUpdate, ...). The remaining names are the
 // form's own small state: whether a real close is allowed, the status text, the workbook view's hooked events.
@@ -14,7 +14,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     {
         private System.ComponentModel.IContainer OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC => components;
 
-        // FormSpreadSheet.4's actions (two handlers each: a menu item and a tool strip button).
+        // FormSpreadSheet.MenuHandlers's actions (two handlers each: a menu item and a tool strip button).
         private void JLKOJGKFHFHKGKOJFLMOIFCFIFBFKDHHKCOC() => ToggleWorksheetProtection();
         private void GIELOONHGKEEAGMNAMDOHHIDFGBKBECPNAIH() => ShowSettings();
         private void OBMHFMEDEAHBCPLAHAEIJOKFGCEGKDJODNBD() => RenameActiveWorksheet();
@@ -43,7 +43,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         private void LLCKNFGNDNEFAOCGPJGMKGKLMCPCMAGFLJIC(bool importAllSheets, bool prefixedSheetsOnly) => RunUpdate(importAllSheets, prefixedSheetsOnly);
         private void ILNPODINPALKPECAECJEGPNDLBLJELAMMFMD() => RefreshFromModel();
 
-        // The update menu items (FormSpreadSheet.3) = the import of the workbook's edits (FormSpreadSheet.2).
+        // The update menu items (FormSpreadSheet.SheetCommands) = the import of the workbook's edits (FormSpreadSheet.SaveAndImport).
         private void RunUpdate(bool importAllSheets, bool prefixedSheetsOnly) => ImportFromSpreadSheet(importAllSheets, prefixedSheetsOnly);
         /// <summary>Reads the model again into the workbook: the main window's Refresh All.</summary>
         private void RefreshFromModel() => Common.GetInstance().RefreshFromSpreadsheet();
@@ -52,7 +52,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             using (FormOptions options = new FormOptions()) options.ShowDialog(this);
         }
 
-        // The sheet's menu state under the names FormSpreadSheet.3 and .cs give it.
+        // The sheet's menu state under the names FormSpreadSheet.SheetCommands and .cs give it.
         private void UpdateWorksheetMenuState() => UpdateSheetMenuItems();
         private void UpdateAutoFilterMenuText() => UpdateSheetMenuItems();
         private void FormattingOptionsInitialized() => UpdateSheetMenuItems();

@@ -48,7 +48,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 
     partial class ParameterTableFunctions
     {
-        // A cell's formula stored on its parameter row (FormSpreadSheet.4's cell edit).
+        // A cell's formula stored on its parameter row (FormSpreadSheet.MenuHandlers's cell edit).
         internal static UserSettings2DS.ParameterRow APECFIAMKEDBGMMHHFPDDNNNDAOLFGDMPHHJ(SpreadsheetGear.IRange cell, string formula, UserSettings2DS settings)
             => GetParameterRowFromParameterPlacement(cell, formula, settings);
     }

@@ -3,7 +3,7 @@
 // row 1 the category id in A2 and each column's Instance/Type source, row 2 the status row, data from row 3). Other
 // names: ConvertDataToSpreadsheet = the category's sheet made when the workbook has none (EnsureCategorySheetExists, which
 // nothing else calls), then RenderSchedule (which fills only a sheet that exists); the cell-edit check = IsCalculatedParameter and the queued cell's
-// refresh = UpdateFillFormulaStatus (FormSpreadSheet.4's obfuscated calls).
+// refresh = UpdateFillFormulaStatus (FormSpreadSheet.MenuHandlers's obfuscated calls).
 using System;
 using Autodesk.Revit.DB;
 using SpreadsheetGear;
