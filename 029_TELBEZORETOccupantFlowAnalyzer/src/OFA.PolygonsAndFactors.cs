@@ -29,8 +29,8 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
 		/// </summary>
 		public static event ProgressEventHandler ProgressChanged
 		{
-			add { NPOOBJJMOFMIPDBLIJOFKFBBFCJAMMHBPAEH += value; }
-			remove { NPOOBJJMOFMIPDBLIJOFKFBBFCJAMMHBPAEH -= value; }
+			add { progressChangedHandlers += value; }
+			remove { progressChangedHandlers -= value; }
 		}
 
 		#endregion
@@ -578,13 +578,13 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
         [MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void UpdateProgressBar(string label, int value)
 		{
-			AILCHJJCGMLNHPDEIDBAHEBPHAIKPFLHCGBA = value;
-			LAIBPBDDAEOOJPLBFFLOKDEJLACFCINIBLCM = label;
+			lastProgressValue = value;
+			lastProgressText = label;
 
 			var e = new ProgressEventArgs();
 			e.SetLabel(label);
 			e.SetValue(value);
-			NPOOBJJMOFMIPDBLIJOFKFBBFCJAMMHBPAEH?.Invoke(e);
+			progressChangedHandlers?.Invoke(e);
 			// Pumps the Windows message queue so the progress display can repaint while work
 			// continues on the UI thread.
 			System.Windows.Forms.Application.DoEvents();

@@ -18,13 +18,13 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
         #region Progress and results
 
         /// <summary>The last progress value and text UpdateProgressBar reported, and its listeners.</summary>
-        private static int AILCHJJCGMLNHPDEIDBAHEBPHAIKPFLHCGBA;
-        private static string LAIBPBDDAEOOJPLBFFLOKDEJLACFCINIBLCM = string.Empty;
-        private static ProgressEventHandler NPOOBJJMOFMIPDBLIJOFKFBBFCJAMMHBPAEH;
+        private static int lastProgressValue;
+        private static string lastProgressText = string.Empty;
+        private static ProgressEventHandler progressChangedHandlers;
 
-        internal static string ProgressText { get => LAIBPBDDAEOOJPLBFFLOKDEJLACFCINIBLCM; set => LAIBPBDDAEOOJPLBFFLOKDEJLACFCINIBLCM = value ?? string.Empty; }
+        internal static string ProgressText { get => lastProgressText; set => lastProgressText = value ?? string.Empty; }
 
-        internal static int ProgressValue { get => AILCHJJCGMLNHPDEIDBAHEBPHAIKPFLHCGBA; set => AILCHJJCGMLNHPDEIDBAHEBPHAIKPFLHCGBA = value; }
+        internal static int ProgressValue { get => lastProgressValue; set => lastProgressValue = value; }
 
         internal static void ReportProgress(string label, int value) => UpdateProgressBar(label, value);
 
