@@ -48,7 +48,7 @@ namespace TELBEZO.RET.ScheduleXL {
                             HorizontalAlignmentStyle alignment = cell.DLFDHCOLNDGDEIABOHGCNOPAOCONJLDLLOEN().JHJKFPADNAJFHPCDDDDLLHJGOFIMNGEMLCPN;
                             // The text width is scaled by a fixed factor before being compared
                             // with the cell width, so both are in the same units.
-                            double textWidth = cell.MDGJFJIPGOHNGHILIACNCGHGDNDIDPBJBGDN() * DBFPGKIODBDFCHOCPKACBDKAEEPBAKNFCLJB;
+                            double textWidth = cell.MDGJFJIPGOHNGHILIACNCGHGDNDIDPBJBGDN() * MeasuredTextWidthFactor;
                             if (textWidth > cell.HCHAIGEPCHBMPKKIFPGEOEEIBMGLKJKNCFOF()) {
                                 List<int> directions = new List<int>();
                                 // Left-aligned text overflows to the right and right-aligned text
@@ -385,8 +385,8 @@ namespace TELBEZO.RET.ScheduleXL {
         internal static void CalculateCellSizes(List<TableRow> rows, int firstRow, int firstColumn, int rowCount, int columnCount, GraphicsOptions graphicsOptions, out double[] rowHeights, out double[] columnWidths) {
             // Every row and column starts at the same minimum value. All later steps only raise
             // sizes, so nothing ends up smaller than this value.
-            rowHeights = Enumerable.ToArray(Enumerable.Repeat(AHKNNLDECAJHJMNLPLHNPJMICLCEDOJOKAHL, rowCount));
-            columnWidths = Enumerable.ToArray(Enumerable.Repeat(AHKNNLDECAJHJMNLPLHNPJMICLCEDOJOKAHL, columnCount));
+            rowHeights = Enumerable.ToArray(Enumerable.Repeat(DefaultCellSize, rowCount));
+            columnWidths = Enumerable.ToArray(Enumerable.Repeat(DefaultCellSize, columnCount));
 
             if (graphicsOptions.PreserveCellHeight) {
                 for (int rowIndex = 0; rowIndex < rowCount; rowIndex++) {

@@ -271,11 +271,11 @@ namespace TELBEZO.RET.ScheduleXL
 			// expected to set the real sizes.
 			for (int l = 0; l < tableSectionData.NumberOfRows; l++)
 			{
-				tableSectionData.SetRowHeight(l, AHKNNLDECAJHJMNLPLHNPJMICLCEDOJOKAHL);
+				tableSectionData.SetRowHeight(l, DefaultCellSize);
 			}
 			for (int m = 0; m < tableSectionData.NumberOfColumns; m++)
 			{
-				tableSectionData.SetColumnWidth(m, AHKNNLDECAJHJMNLPLHNPJMICLCEDOJOKAHL);
+				tableSectionData.SetColumnWidth(m, DefaultCellSize);
 			}
 			// Clears all four borders for the whole section and turns on the border override, so
 			// the only borders left are those the fill calls set.
@@ -347,11 +347,11 @@ namespace TELBEZO.RET.ScheduleXL
 			double factor = 0.5;
 			if (alignment.HasFlag(TextAlignFlags.TEF_ALIGN_TOP))
 			{
-				factor = GDIBIPIABFBOBONBIHKPMEFGGEKKCOBIILAD;
+				factor = VerticalTextFactor;
 			}
 			else if (alignment.HasFlag(TextAlignFlags.TEF_ALIGN_BOTTOM))
 			{
-				factor = 1.0 - GDIBIPIABFBOBONBIHKPMEFGGEKKCOBIILAD;
+				factor = 1.0 - VerticalTextFactor;
 			}
 			double result = y;
 			// Only the rows that belong to the same cell, or to a cell it is joined with, add to
@@ -375,11 +375,11 @@ namespace TELBEZO.RET.ScheduleXL
 			double factor = 0.5;
 			if (alignment.HasFlag(TextAlignFlags.TEF_ALIGN_LEFT))
 			{
-				factor = KPPNMODCEFMNDNNIHILCAOPEJOFJABDEAMEL;
+				factor = HorizontalTextFactor;
 			}
 			else if (alignment.HasFlag(TextAlignFlags.TEF_ALIGN_RIGHT))
 			{
-				factor = 1.0 - KPPNMODCEFMNDNNIHILCAOPEJOFJABDEAMEL;
+				factor = 1.0 - HorizontalTextFactor;
 			}
 			double result = x;
 			for (int l = 0; l < columnWidths.Length; l++)

@@ -20,12 +20,12 @@ namespace TELBEZO.RET.ScheduleXL
     {
         // Sizes and margins of the drawn table.
         /// <summary>A new schedule row's height and column's width (1/4 inch).</summary>
-        private const double AHKNNLDECAJHJMNLPLHNPJMICLCEDOJOKAHL = 0.25 / 12.0;
+        private const double DefaultCellSize = 0.25 / 12.0;
         /// <summary>Where text sits in a cell's height and width when aligned to its middle or centre.</summary>
-        private const double GDIBIPIABFBOBONBIHKPMEFGGEKKCOBIILAD = 0.5;
-        private const double KPPNMODCEFMNDNNIHILCAOPEJOFJABDEAMEL = 0.5;
+        private const double VerticalTextFactor = 0.5;
+        private const double HorizontalTextFactor = 0.5;
         /// <summary>A schedule cell's text width against the width measured on screen.</summary>
-        private const double DBFPGKIODBDFCHOCPKACBDKAEEPBAKNFCLJB = 1.0;
+        private const double MeasuredTextWidthFactor = 1.0;
         internal const double HeaderMargin = 0.05;
         internal const double VerticalMargin = 0.1;
         internal const double TextWidthFactor = 1.0;
