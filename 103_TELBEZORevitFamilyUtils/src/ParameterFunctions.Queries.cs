@@ -84,14 +84,14 @@ namespace TELBEZO.Revit.FamilyUtils
                                 // the class constant and a counter starting at 1, so the first
                                 // free suffix wins; the loop ends because each step tries a new
                                 // number.
-                                if (!parameterList.Keys.Contains(parameter.Definition.Name + KOKNFONFFDHNFCEHBCEAEKLEHAOKKGOGLMBB + step.ToString()))
+                                if (!parameterList.Keys.Contains(parameter.Definition.Name + SameNameKeySeparator + step.ToString()))
                                 {
                                     continueSearch = true;
                                 }
                             }
 
                             // Rename the parameter to the not-existing name.
-                            parameterList.Add(parameter.Definition.Name + KOKNFONFFDHNFCEHBCEAEKLEHAOKKGOGLMBB + step.ToString(), parameter);
+                            parameterList.Add(parameter.Definition.Name + SameNameKeySeparator + step.ToString(), parameter);
                         }
                         else
                         {
@@ -119,14 +119,14 @@ namespace TELBEZO.Revit.FamilyUtils
                                     // The suffix is built from the incoming parameter's name,
                                     // which equals the old parameter's name here, so the displaced
                                     // built-in entry gets the same kind of numbered key.
-                                    if (!parameterList.Keys.Contains(parameter.Definition.Name + KOKNFONFFDHNFCEHBCEAEKLEHAOKKGOGLMBB + step.ToString()))
+                                    if (!parameterList.Keys.Contains(parameter.Definition.Name + SameNameKeySeparator + step.ToString()))
                                     {
                                         continueSearch = true;
                                     }
                                 }
 
                                 // Rename the parameter to the not-existing name.
-                                parameterList.Add(parameter.Definition.Name + KOKNFONFFDHNFCEHBCEAEKLEHAOKKGOGLMBB + step.ToString(), oldParameter);
+                                parameterList.Add(parameter.Definition.Name + SameNameKeySeparator + step.ToString(), oldParameter);
                             }
                         }
                     }

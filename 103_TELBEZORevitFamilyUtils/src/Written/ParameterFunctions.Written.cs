@@ -19,7 +19,7 @@ namespace TELBEZO.Revit.FamilyUtils
         private const string constTELBEZOErrors = "TELBEZO.Errors.";
 
         /// <summary>Separator of the numbered keys of parameters that share a name.</summary>
-        private const string KOKNFONFFDHNFCEHBCEAEKLEHAOKKGOGLMBB = "a3ee33c6-9cf9-4d83-b33b-2c6bdc2b5d2e";
+        private const string SameNameKeySeparator = "a3ee33c6-9cf9-4d83-b33b-2c6bdc2b5d2e";
 
         internal void ValidateFamilyDocument(Document openedFamilyDocument) => Common.ValidateFamilyDocument(openedFamilyDocument);
 
