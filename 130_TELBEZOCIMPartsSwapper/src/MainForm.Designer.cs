@@ -11,7 +11,7 @@ namespace TELBEZO.CIM.PartsSwapper
     internal partial class MainForm
     {
         /// <summary>The drawing's units as LoadDrawingUnits reads them.</summary>
-        private static string DGOJFCFLLIEGBLGAIIPHOAHHJGOHDDIGNJEN;
+        private static string drawingUnits;
 
         public MainForm()
         {

@@ -17,7 +17,7 @@ namespace TELBEZO.CIM.PartsSwapper
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private double GetUnitScaleFactor(string units)
 		{
-			if (DGOJFCFLLIEGBLGAIIPHOAHHJGOHDDIGNJEN.Equals(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(4842)))
+			if (drawingUnits.Equals(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(4842)))
 			{
 				// Metric factors: 1 mm = 0.001 m and 1 in = 0.0254 m.
 				if (units.Equals(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(4858)))
@@ -55,7 +55,7 @@ namespace TELBEZO.CIM.PartsSwapper
 		{
 			// Must run before GetUnitScaleFactor, because that method compares against this stored
 			// string.
-			DGOJFCFLLIEGBLGAIIPHOAHHJGOHDDIGNJEN = Autodesk.Civil.ApplicationServices.CivilApplication.ActiveDocument.Settings.DrawingSettings.UnitZoneSettings.DrawingUnits.ToString();
+			drawingUnits = Autodesk.Civil.ApplicationServices.CivilApplication.ActiveDocument.Settings.DrawingSettings.UnitZoneSettings.DrawingUnits.ToString();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
