@@ -356,8 +356,8 @@ namespace TELBEZO.CIM.PipeDesigner
                     {
                         // The cell and its previous value are recorded before they are
                         // overwritten.
-                        PNFPLCLJOKPNJBDKIAMJHIFEAKPBDFGAJEFA.Add(cells[startRow, SpreadsheetGearFunctions.CoordinateColumn]);
-                        FDAOCMFMBHIOCIADLCLCMMLOJDMJAIHDBEGK.Add(((object)cells[startRow, SpreadsheetGearFunctions.CoordinateColumn].Value).ToString());
+                        overwrittenSlopeCells.Add(cells[startRow, SpreadsheetGearFunctions.CoordinateColumn]);
+                        overwrittenSlopeValues.Add(((object)cells[startRow, SpreadsheetGearFunctions.CoordinateColumn].Value).ToString());
                         cells[startRow, SpreadsheetGearFunctions.CoordinateColumn].Value = slope;
                         startRow++;
                     }

@@ -57,8 +57,8 @@ namespace TELBEZO.CIM.PipeDesigner
         private List<Part> allParts => m_ALLPARTS;
 
         /// <summary>The slope cells the range command overwrote, and what they held.</summary>
-        private readonly List<IRange> PNFPLCLJOKPNJBDKIAMJHIFEAKPBDFGAJEFA = new List<IRange>();
-        private readonly List<string> FDAOCMFMBHIOCIADLCLCMMLOJDMJAIHDBEGK = new List<string>();
+        private readonly List<IRange> overwrittenSlopeCells = new List<IRange>();
+        private readonly List<string> overwrittenSlopeValues = new List<string>();
 
         internal MainForm(Editor editor, Transaction transaction, Document document)
         {
