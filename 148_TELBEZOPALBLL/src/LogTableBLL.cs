@@ -96,7 +96,7 @@ namespace TELBEZO.PAL.BLL
         /// returns the result unchanged. There is no null check, no empty-list substitution and no
         /// try/catch, so a null result or a SqlException reaches the caller as is.
         /// </summary>
-#if PIECE_REPEAT // repeats GetProjectNumbersAsync in LogTableBLL.3.cs, which is kept as the fuller copy
+#if PIECE_REPEAT // repeats GetProjectNumbersAsync in LogTableBLL.ProjectsAndSettings.cs, which is kept as the fuller copy
         public async Task<IList<QryProjectNumber>> GetProjectNumbersAsync(string connectionString, int companyID)
         {
             IList<QryProjectNumber> retVal = await qryProjectNumberRepository.GetByCompanyIDAsync(connectionString, companyID);
@@ -105,7 +105,7 @@ namespace TELBEZO.PAL.BLL
         }
 #endif
 
-#if PIECE_REPEAT // repeats GetProjectNumberAndNameAsync in LogTableBLL.3.cs, which is kept as the fuller copy
+#if PIECE_REPEAT // repeats GetProjectNumberAndNameAsync in LogTableBLL.ProjectsAndSettings.cs, which is kept as the fuller copy
         public async Task<IList<QryProjectNumber>> GetProjectNumberAndNameAsync(string connectionString, int companyID)
         {
             // Uses the same QryProjectNumber type as GetProjectNumbersAsync but a separate
@@ -125,7 +125,7 @@ namespace TELBEZO.PAL.BLL
             return retVal;
         }
 
-#if PIECE_REPEAT // repeats GetSchemaVersionAsync in LogTableBLL.3.cs, which is kept as the fuller copy
+#if PIECE_REPEAT // repeats GetSchemaVersionAsync in LogTableBLL.ProjectsAndSettings.cs, which is kept as the fuller copy
         public async Task<int> GetSchemaVersionAsync(string connectionString)
         {
             // Takes only the connection string, with no company id. The schema version belongs to
@@ -170,7 +170,7 @@ namespace TELBEZO.PAL.BLL
             return retVal;
         }
 
-#if PIECE_REPEAT // repeats GetProjectPathsAsync in LogTableBLL.3.cs, which is kept as the fuller copy
+#if PIECE_REPEAT // repeats GetProjectPathsAsync in LogTableBLL.ProjectsAndSettings.cs, which is kept as the fuller copy
         public async Task<IList<ProjectPath>> GetProjectPathsAsync(string connectionString, int companyID)
         {
             // The repository method is named GetProjectPathAsync in the singular, but its result
@@ -496,7 +496,7 @@ namespace TELBEZO.PAL.BLL
 
         }
 
-#if PIECE_REPEAT // repeats GetLogElementByDocSessionIDAsync in LogTableBLL.6.cs, which is kept as the fuller copy
+#if PIECE_REPEAT // repeats GetLogElementByDocSessionIDAsync in LogTableBLL.DateRangeQueries.cs, which is kept as the fuller copy
         public async Task<IList<LogElement>> GetLogElementByDocSessionIDAsync(string connectionString, int companyID, Guid id)
         {
             // The Guid overload of the repository method is chosen by the type of id. The company
