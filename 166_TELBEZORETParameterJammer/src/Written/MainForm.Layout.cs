@@ -1,8 +1,8 @@
 // MainForm's layout, written in its plainest form: MainForm.Designer.cs lays out another version's controls and wires
-// handlers no piece has, so it is not built. These are MainForm.cs's controls that it and pieces .2-.4 use: a toolbar
-// and menu for the handlers of .3 and .4, the three wizard pages (the shared parameter file with the schedules and
+// handlers no piece has, so it is not built. These are MainForm.cs's controls that it and pieces .ParameterMapping, .WizardHandlers and .RunAndLayout use: a toolbar
+// and menu for the handlers of .WizardHandlers and .RunAndLayout, the three wizard pages (the shared parameter file with the schedules and
 // families to map; the mapping grid; the parameters kept), the wizard's buttons and the status strip. The first page's
-// controls are placed by LayoutControls (.4) whenever the form or the page is resized.
+// controls are placed by LayoutControls (.RunAndLayout) whenever the form or the page is resized.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,7 +1,7 @@
-// MainForm's members that pieces .2, .3 and .4 use and that no piece declares. The pieces come from versions that
-// named the form's controls, state and methods differently (MainForm.cs's names, readable ones in .3, obfuscated ones in
-// .2 and .4); each such name here is another name for MainForm.cs's field or for a piece's method that does the same
-// (the control's place in LayoutControls, .3's handlers and the calls show which).
+// MainForm's members that pieces .ParameterMapping, .WizardHandlers and .RunAndLayout use and that no piece declares. The pieces come from versions that
+// named the form's controls, state and methods differently (MainForm.cs's names, readable ones in .WizardHandlers, obfuscated ones in
+// .ParameterMapping and .RunAndLayout); each such name here is another name for MainForm.cs's field or for a piece's method that does the same
+// (the control's place in LayoutControls, .WizardHandlers's handlers and the calls show which).
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
