@@ -13,7 +13,7 @@ namespace TELBEZO.RET.QuickSelect
 {
     /// <summary>
     /// The main form's fields, constructor and layout (its designer half is not in the tree): the plainest layout of
-    /// the controls the kept pieces (MainForm.cs, .2, .3) use, each control wired to the piece's method that serves
+    /// the controls the kept pieces (MainForm.cs, .TreeSearch, .SettingsAndViews) use, each control wired to the piece's method that serves
     /// it, and the few members those pieces call that none of them holds.
     /// </summary>
     internal partial class MainForm
