@@ -28,7 +28,7 @@ namespace TELBEZO.RET.ParameterJammer
                     // Records which family changed and its new state before the update command
                     // runs, because ItemCheck fires before the checked state is committed.
                     DBNCJOBAMFBBHNILPHKBBELJHFEILJIDEIIF = new KeyValuePair<string, CheckState>(text, e.NewValue);
-                    NCCFIJKFNHGLOMALGLBOGDCAAPFLOJCOOIJF(AddInRevitCommand.UpdateAvailableFamilies);
+                    RunRevitCommand(AddInRevitCommand.UpdateAvailableFamilies);
                 }
             }
             catch
@@ -55,7 +55,7 @@ namespace TELBEZO.RET.ParameterJammer
             {
                 // The Run button and the Run menu item share this action and report errors the
                 // same way.
-                KHHKCAAAAMPMMHNGCHKDBAEJLOGMGBBJBGPD();
+                AdvanceWizard();
             }
             catch (Exception ex)
             {
@@ -68,7 +68,7 @@ namespace TELBEZO.RET.ParameterJammer
         {
             try
             {
-                KHHKCAAAAMPMMHNGCHKDBAEJLOGMGBBJBGPD();
+                AdvanceWizard();
             }
             catch (Exception ex)
             {

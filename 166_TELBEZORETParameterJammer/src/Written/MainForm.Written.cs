@@ -72,7 +72,7 @@ namespace TELBEZO.RET.ParameterJammer
         private void DispatchExternalEvent(AddInRevitCommand command) => RunAddInRevitCommand(command);
         private void RaiseExternalEvent(AddInRevitCommand command) => RunAddInRevitCommand(command);
         private void MyOnActivated(AddInRevitCommand command) => RunAddInRevitCommand(command);
-        private void NCCFIJKFNHGLOMALGLBOGDCAAPFLOJCOOIJF(AddInRevitCommand command) => RunAddInRevitCommand(command);
+        private void RunRevitCommand(AddInRevitCommand command) => RunAddInRevitCommand(command);
         private void ReloadProjectData() => RunAddInRevitCommand(AddInRevitCommand.RefreshProjectData);
         private void RepopulateAvailableParameterFamilies() => RunAddInRevitCommand(AddInRevitCommand.UpdateAvailableFamilies);
 
@@ -92,7 +92,7 @@ namespace TELBEZO.RET.ParameterJammer
         private void RefreshWizard() => PageControl();
         private void CloseForm() => MainForm_FormClosing();
         private void ShowAbout() => toolStripButton2_Click();
-        private void KHHKCAAAAMPMMHNGCHKDBAEJLOGMGBBJBGPD() => NextButton_Click(this, System.EventArgs.Empty);
+        private void AdvanceWizard() => NextButton_Click(this, System.EventArgs.Empty);
 
         /// <summary>Hides the form while the user picks in Revit (false) and shows it again (true).</summary>
         private void Suspend(bool visible) => Visible = visible;
