@@ -274,7 +274,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			// does not reach the per-item loop below; the loop runs only for zero or several
 			// loaded entries.
 			if (PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Count == 1) {
-				IWorkbook workbook = Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().LFBEFBMJEECACGHJELNCLKHAPCGMLHDGPAHE();
+				IWorkbook workbook = Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().GetActiveWorkbook();
 				workbook.WorkbookSet.GetLock();
 				try {
 					// When the workbook holds a single worksheet, the whole set is reset through
@@ -309,7 +309,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 				foreach (ListViewItem selectedItem in PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.SelectedItems) {
 					CategoryItem categoryItem = CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(selectedItem);
 					CategoryTableFuntions.OCGKOCOBCHKPKBGCBFEMPLACDGJBHAOKEGKP(categoryItem, settings);
-					SpreadsheetFunctions.LBACNDOBABKNFDFEFFHDLMEIOGLPIDDAHKKO(categoryItem, Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().LFBEFBMJEECACGHJELNCLKHAPCGMLHDGPAHE());
+					SpreadsheetFunctions.LBACNDOBABKNFDFEFFHDLMEIOGLPIDDAHKKO(categoryItem, Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().GetActiveWorkbook());
 					PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Remove(selectedItem);
 					SourceType sourceType = ComboBoxFunctions.ICNDOBLAEIPPKNNKBGGHHNAOOOEKEBFOJGAK(AFGOCMGOJMMOHIGPOJIHNJFOJAOAKLKJLIPP);
 					// An entry goes back to the available list only when its kind matches the
@@ -394,7 +394,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			Common.ENMJOICNGFKMPHJNELLAKFDIOACIBJGMFHJB(false);
 			try {
 				CategoryItem categoryItem = CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
-				IWorksheet activeWorksheet = SpreadsheetFunctions.MPPHGMLNKNLCAIKEKIMKONDHDDEGPPGGMOGK(categoryItem, Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().LFBEFBMJEECACGHJELNCLKHAPCGMLHDGPAHE());
+				IWorksheet activeWorksheet = SpreadsheetFunctions.MPPHGMLNKNLCAIKEKIMKONDHDDEGPPGGMOGK(categoryItem, Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().GetActiveWorkbook());
 				List<ListViewItem> list = new List<ListViewItem>();
 				foreach (ListViewItem selectedItem in NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.SelectedItems) {
 					AddParameter(selectedItem, activeWorksheet, settings, false, null);

@@ -115,7 +115,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 {
                     return;
                 }
-                worksheet = SpreadsheetFunctions.MPPHGMLNKNLCAIKEKIMKONDHDDEGPPGGMOGK(category, Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().LFBEFBMJEECACGHJELNCLKHAPCGMLHDGPAHE());
+                worksheet = SpreadsheetFunctions.MPPHGMLNKNLCAIKEKIMKONDHDDEGPPGGMOGK(category, Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().GetActiveWorkbook());
                 // If no worksheet is found for the category, the user sees a dialog and neither
                 // the sheet nor the settings change.
                 if (worksheet == null)
@@ -163,7 +163,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     // After the list changes, the settings table and then the workbook are told
                     // about the swap. The flag is true for up and false for down.
                     CategoryTableFuntions.KNHMIBBEGFCCNHIJKLJNGNBHDHIAJEBBJPLI(selectedItem, settings, true);
-                    SpreadsheetFunctions.BGPDEDEAFHMAJMCICCKFLDJKGBNNAPCNDMFI(Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().LFBEFBMJEECACGHJELNCLKHAPCGMLHDGPAHE(), selectedItem, neighbourItem, true);
+                    SpreadsheetFunctions.BGPDEDEAFHMAJMCICCKFLDJKGBNNAPCNDMFI(Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().GetActiveWorkbook(), selectedItem, neighbourItem, true);
                 }
             }
         }
@@ -182,7 +182,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Remove(selectedItem);
                     PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Insert(index + 1, selectedItem);
                     CategoryTableFuntions.KNHMIBBEGFCCNHIJKLJNGNBHDHIAJEBBJPLI(selectedItem, settings, false);
-                    SpreadsheetFunctions.BGPDEDEAFHMAJMCICCKFLDJKGBNNAPCNDMFI(Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().LFBEFBMJEECACGHJELNCLKHAPCGMLHDGPAHE(), selectedItem, neighbourItem, false);
+                    SpreadsheetFunctions.BGPDEDEAFHMAJMCICCKFLDJKGBNNAPCNDMFI(Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().GetActiveWorkbook(), selectedItem, neighbourItem, false);
                 }
             }
         }
@@ -268,7 +268,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             {
                 // This runs before the lists are cleared, so it still sees the items in the list
                 // it is given.
-                IKIIGPGIGBGBCAAAPIJEHFCLENIFDHIEODJC(Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().LFBEFBMJEECACGHJELNCLKHAPCGMLHDGPAHE(), PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
+                IKIIGPGIGBGBCAAAPIJEHFCLENIFDHIEODJC(Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().GetActiveWorkbook(), PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
                 AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ.Items.Clear();
                 PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Clear();
                 NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.Items.Clear();
@@ -285,7 +285,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 FEANFAJLFNPLNADOOEDPPIENKAAAAAFCPLGM();
                 if (resetWorkbook)
                 {
-                    SpreadsheetFunctions.JAGAAOLBHKLCLOHIJEJNAHDPIGIPNKLAPDOD(Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().LFBEFBMJEECACGHJELNCLKHAPCGMLHDGPAHE());
+                    SpreadsheetFunctions.JAGAAOLBHKLCLOHIJEJNAHDPIGIPNKLAPDOD(Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().GetActiveWorkbook());
                 }
                 NABENPIEPJGPCFCPDKBJPBCCHBDGLGGCFMNC(settings);
                 // This lets queued window messages run before the closing call in finally.
@@ -418,7 +418,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             // This runs after every row has been handled, so all selections are in place before
             // the workbook is updated.
             RestoreSelectedCategories(settings);
-            SpreadsheetFunctions.HGKCGJLBLNOMMFFBCGOHHDEGAPHNILHHKMAB(Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().LFBEFBMJEECACGHJELNCLKHAPCGMLHDGPAHE(), settings, out _);
+            SpreadsheetFunctions.HGKCGJLBLNOMMFFBCGOHHDEGAPHNILHHKMAB(Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().GetActiveWorkbook(), settings, out _);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -15,346 +15,346 @@ namespace TELBEZO.RET.SpreadsheetLink
     {
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void MANNOHGOGCLAMDLFJEPIDNHHCCKHMJAGMKMA ( object sender , EventArgs e )
+        private void ToggleWorksheetProtection_Click ( object sender , EventArgs e )
         {
         	// Each action here is reachable from two handlers, a menu item and a toolbar button.
         	// Both must keep calling the same method so the two stay in step.
-        	JLKOJGKFHFHKGKOJFLMOIFCFIFBFKDHHKCOC () ;
+        	ToggleWorksheetProtection () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void HDBDFMAJHBBCGNHKEIPCCLJJCGBKFBAGEGEF ( object sender , EventArgs e )
+        private void ShowSettings_Click ( object sender , EventArgs e )
         {
-        	GIELOONHGKEEAGMNAMDOHHIDFGBKBECPNAIH () ;
+        	ShowSettings () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void BIIOHLCNDLNHAEIBKMINMLPOCHCCAPNDOLEA ( object sender , EventArgs e )
+        private void RenameWorksheet_Click ( object sender , EventArgs e )
         {
-        	OBMHFMEDEAHBCPLAHAEIJOKFGCEGKDJODNBD () ;
+        	RenameActiveWorksheet () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void LDMKNPCJFNNMFOIPBOAPPFEDDEBMMEPIHKBG ( object sender , EventArgs e )
+        private void AddElement_Click ( object sender , EventArgs e )
         {
-        	LEIBEGKJDGKKJADJPMCIFHHNECNBMMILCHIP () ;
+        	AddSingleElement () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void MHMBDACOMHOLGPLKJODAGABJCBDNOCHPDMAN ( object sender , EventArgs e )
+        private void OpenSpreadsheet_Click ( object sender , EventArgs e )
         {
         	// Both handlers bound to this action pass the shared user settings. Changing the
         	// settings source here without changing the other leaves menu and toolbar acting
         	// differently.
-        	NKDIKIHIEPGGHFDOMAKNJCNPOADLBNHMMIGC ( Common.UserSettings2DS ) ;
+        	OpenSpreadsheetFromFile ( Common.UserSettings2DS ) ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void ADMOFPJDMFGGCPGOHNPPAFOFEEADMILBMAKG ( object sender , EventArgs e )
+        private void AddProjectParameter_Click ( object sender , EventArgs e )
         {
-        	JMHEMCOCCJLEICDEHCONIIEDDAEIDJOJGIOF () ;
+        	AddSingleProjectParameter () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void PCCDJKIOFPFNMGDEPFCIJGDPAGAPDHFIMENP ( object sender , EventArgs e )
+        private void AddSharedParameter_Click ( object sender , EventArgs e )
         {
-        	DCELLLGHPMNOGOKFFAIOLNKGOGDPOBDINCOB () ;
+        	AddSingleSharedParameter () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void ACACGIIFLOCNMONJPPMJMPBINHKIJMAIHFJD ( object sender , EventArgs e )
+        private void Cut_Click ( object sender , EventArgs e )
         {
-        	CAMBCFGLBEGGINJGJCEMIIHAAEKKGBIKENJA () ;
+        	SendCutKeys () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void OHCCGFKNBFCICCGNCPBNHBAOJMDDNLCGGMKM ( object sender , EventArgs e )
+        private void Copy_Click ( object sender , EventArgs e )
         {
-        	CPDAEPHOGNLBDKAKMFCMMNMPOIOAODMPDEGF () ;
+        	SendCopyKeys () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void LKBNDBHEDFEBOODJLPPDNBPGDAADCDHEDEFG ( object sender , EventArgs e )
+        private void Paste_Click ( object sender , EventArgs e )
         {
-        	JAEKNJMBEPGMHHGFBDKMFEHHPAFPHNAGPJDK () ;
+        	SendPasteKeys () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void ICOBILDPPDNIINKAHMEGHFCDGKFOJFDGCIAF ( object sender , EventArgs e )
+        private void ClearContents_Click ( object sender , EventArgs e )
         {
-        	KCHMKKFKMNJIOFPIDMFLMACHHAKLCEBGPMNG () ;
+        	ClearWorksheetContents () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void DIDAHFJMPIOHMJKBKHCCCIIBALKEGGMOFEBE ( object sender , EventArgs e )
+        private void RenameWorksheet2_Click ( object sender , EventArgs e )
         {
-        	OBMHFMEDEAHBCPLAHAEIJOKFGCEGKDJODNBD () ;
+        	RenameActiveWorksheet () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void ILLLNJGDPCPDCEAPIFEFIPDDBFHFPOMAFLKC ( object sender , EventArgs e )
+        private void SelectAll_Click ( object sender , EventArgs e )
         {
-        	IJALGCJBPKIHBKNGMKNEDFCAICANGMNIGGHI () ;
+        	SendSelectAllKeys () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void DAAPEODKHFNJELMDEPHGMFIFEODDHEHDFLKC ( object sender , EventArgs e )
+        private void Undo_Click ( object sender , EventArgs e )
         {
-        	NKGOGKAALLEDNHJDONIGNFLFMBOCNPLLFDJF () ;
+        	Undo () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void EGLGGKILAMLDGABDACMLJMPLELCLKILFJDKA ( object sender , EventArgs e )
+        private void OpenSpreadsheet2_Click ( object sender , EventArgs e )
         {
         	// Same action and settings as the handler above; keep the two in step.
-        	NKDIKIHIEPGGHFDOMAKNJCNPOADLBNHMMIGC ( Common.UserSettings2DS ) ;
+        	OpenSpreadsheetFromFile ( Common.UserSettings2DS ) ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void JAFPAPKIINMIKKIDCKEDBLDPGLHODDGJBKGE ( object sender , EventArgs e )
+        private void Undo2_Click ( object sender , EventArgs e )
         {
-        	NKGOGKAALLEDNHJDONIGNFLFMBOCNPLLFDJF () ;
+        	Undo () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void EICAEHPDGMAFFIOJMACHPDEAMBFHCCAKADKL ( object sender , EventArgs e )
+        private void AddElement2_Click ( object sender , EventArgs e )
         {
-        	LEIBEGKJDGKKJADJPMCIFHHNECNBMMILCHIP () ;
+        	AddSingleElement () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void MCHBHMOHJCCOGJBAPLOLAHKGJOLECJBKLKEE ( object sender , EventArgs e )
+        private void Cut2_Click ( object sender , EventArgs e )
         {
-        	CAMBCFGLBEGGINJGJCEMIIHAAEKKGBIKENJA () ;
+        	SendCutKeys () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void DMODKNIKACFNGAPMCIOGOBFEPFJGIPMAAPPA ( object sender , EventArgs e )
+        private void Copy2_Click ( object sender , EventArgs e )
         {
-        	CPDAEPHOGNLBDKAKMFCMMNMPOIOAODMPDEGF () ;
+        	SendCopyKeys () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void LKGNJOAJPHIMEGBOHBGPHMJKEMMAMPMELMEE ( object sender , EventArgs e )
+        private void Paste2_Click ( object sender , EventArgs e )
         {
-        	JAEKNJMBEPGMHHGFBDKMFEHHPAFPHNAGPJDK () ;
+        	SendPasteKeys () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void FHCNDPGBIOLIGPFIKCNNENAFONDNHOPIOIAD ( object sender , EventArgs e )
+        private void ClearContents2_Click ( object sender , EventArgs e )
         {
-        	KCHMKKFKMNJIOFPIDMFLMACHHAKLCEBGPMNG () ;
+        	ClearWorksheetContents () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void ONKHKJHAAFBNLLIKENBEKDGCOCAHCLKJEOKC ( object sender , EventArgs e )
+        private void SelectAll2_Click ( object sender , EventArgs e )
         {
-        	IJALGCJBPKIHBKNGMKNEDFCAICANGMNIGGHI () ;
+        	SendSelectAllKeys () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void DBOJHANFAHHADFLACCGAPBHAJHAPJLHPHMAA ( object sender , EventArgs e )
+        private void Redo_Click ( object sender , EventArgs e )
         {
-        	GKBEFFHNCALHMFJGIMHPJJBBMCBJHKHNOGPM () ;
+        	Redo () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void GFCCHBLMDPIHHNMMKCDDDNHCEMJPNNBANMPB ( object sender , EventArgs e )
+        private void DuplicateWorksheet_Click ( object sender , EventArgs e )
         {
-        	EGHFFNONJPJPHNCLMDEDILBDKPOJIKIKGIIG () ;
+        	DuplicateWorksheet () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void JCIMKDAENKAIFBJNPKHHOINBAOKOJFJHJDFO ( object sender , EventArgs e )
+        private void ToggleWorksheetProtection2_Click ( object sender , EventArgs e )
         {
-        	JLKOJGKFHFHKGKOJFLMOIFCFIFBFKDHHKCOC () ;
+        	ToggleWorksheetProtection () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void LDOKBIGNOGBCIFLLDOPEDOJPPAALLHBHGIPP ( object sender , EventArgs e )
+        private void AddWorksheet_Click ( object sender , EventArgs e )
         {
-        	LIFPOEPEKGEBLJCKJDADCNDAGDLGBOAMPBDK () ;
+        	AddWorksheet () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void BNHEEOLIJNAHACLFLJDNJCLBFHPMLMJGLEMC ( object sender , EventArgs e )
+        private void InsertRows_Click ( object sender , EventArgs e )
         {
-        	ODDCLPAEHHJJDPBPDDPBBCCCNMNPKBIBEBLN () ;
+        	InsertRows () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void IKOKEPMCPFDMCHGIFOOIDKMIIIMDLIPDLAPN ( object sender , EventArgs e )
+        private void InsertColumns_Click ( object sender , EventArgs e )
         {
-        	KJHGOOPEPGDLLHOOPNBNPDIFMJCILGODDCOB () ;
+        	InsertColumns () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void EJABGPLBDLNJBMEEMEBFNAKCECAMMGOBMDFG ( object sender , EventArgs e )
+        private void DeleteRows_Click ( object sender , EventArgs e )
         {
-        	GLOEAIPKLGAGCABAGHJMOCABIEAOBMIOAEJP () ;
+        	DeleteRows () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void DEGFIMOIDHACGGECBDNGEMOBDNDPMBHEEKDF ( object sender , EventArgs e )
+        private void DeleteColumns_Click ( object sender , EventArgs e )
         {
-        	NEKMCOFNOGDCIDNELACAMFMPAALDAHMICHBH () ;
+        	DeleteColumns () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void DDGMDHDCOPCPHNHIOJAFOJLDOFKILKAAONKO ( object sender , EventArgs e )
+        private void DeleteWorksheet_Click ( object sender , EventArgs e )
         {
-        	NKCOMNLDIMBPLINGPKOEAIJEDPMCLADIBBDF () ;
+        	DeleteWorksheet () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void CPFKOKKNKCLEOJGEPGCPGCCOHOBFDBMPFLKI ( object sender , EventArgs e )
+        private void InsertRows2_Click ( object sender , EventArgs e )
         {
-        	ODDCLPAEHHJJDPBPDDPBBCCCNMNPKBIBEBLN () ;
+        	InsertRows () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void OBJJEEHIGCIIBADKFBBBMCAOPJHGCHFDFPJH ( object sender , EventArgs e )
+        private void InsertColumns2_Click ( object sender , EventArgs e )
         {
-        	KJHGOOPEPGDLLHOOPNBNPDIFMJCILGODDCOB () ;
+        	InsertColumns () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void HNOGFOOCDLIIBFOFKAPHJIOOAOBGBELECMNB ( object sender , EventArgs e )
+        private void DeleteRows2_Click ( object sender , EventArgs e )
         {
-        	GLOEAIPKLGAGCABAGHJMOCABIEAOBMIOAEJP () ;
+        	DeleteRows () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void MCCDHOMMDAPKKJPHOHPHGHOAGFCJNLKIKFLC ( object sender , EventArgs e )
+        private void DeleteColumns2_Click ( object sender , EventArgs e )
         {
-        	NEKMCOFNOGDCIDNELACAMFMPAALDAHMICHBH () ;
+        	DeleteColumns () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void HNIAFGNCGNLHGIPIBOCLJDPOMBHDCPICNBIK ( object sender , EventArgs e )
+        private void PrintActiveSheet_Click ( object sender , EventArgs e )
         {
-        	OLAGGBLKGCHGFKKFBNCHPKMIJAINEDHFNGEK () ;
+        	PrintActiveSheet () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void FJKMDKFANHLALNEPFNGIEOPGDENOHIGDLNHD ( object sender , EventArgs e )
+        private void PrintWorkbook_Click ( object sender , EventArgs e )
         {
-        	LPICJDGLDNDEEJNCFABHHMCDELJDONPKBAKH () ;
+        	PrintWorkbook () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void DLLJIDJPLCIAEIIFPDOHBAJCFAOJODKJKCBD ( object sender , EventArgs e )
+        private void PrintSelection_Click ( object sender , EventArgs e )
         {
-        	DLNAHDNAHGJBAEOHDFHIMKPJLMHNPPMNCMHI () ;
+        	PrintSelection () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void HFAFGNHGFHFBGBPNJOAMIJOLOEBKMBHCJJHG ( object sender , EventArgs e )
+        private void ToggleAutoFilter_Click ( object sender , EventArgs e )
         {
-        	JDKEIGDDEIFOKHIINAIDIFNJOADBBKFHHDBN () ;
+        	ToggleAutoFilter () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void FAFCNIDKKMKLOBGBBNLDPNKBDGMNAMHBACHP ( object sender , EventArgs e )
+        private void Update_Click ( object sender , EventArgs e )
         {
         	// Differs from the next handler only in the first flag, false here and true there. The
         	// second flag is false in both.
-        	LLCKNFGNDNEFAOCGPJGMKGKLMCPCMAGFLJIC ( false , false ) ;
+        	RunUpdate ( false , false ) ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void IINKHLPGPDAIKABLMNCKNMEFENDKOMHHOAGL ( object sender , EventArgs e )
+        private void UpdateWithOption_Click ( object sender , EventArgs e )
         {
         	// Same call as above with the first flag set to true.
-        	LLCKNFGNDNEFAOCGPJGMKGKLMCPCMAGFLJIC ( true , false ) ;
+        	RunUpdate ( true , false ) ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void ANJFMFBDDIDMDEBKHEBLGICLGGCEJLIDENFK ( object sender , EventArgs e )
+        private void DeleteWorksheet2_Click ( object sender , EventArgs e )
         {
-        	NKCOMNLDIMBPLINGPKOEAIJEDPMCLADIBBDF () ;
+        	DeleteWorksheet () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void GIHDIFKENOPMBHGMHGJJEBPMENAAKIEBIKNB ( object sender , EventArgs e )
+        private void Refresh_Click ( object sender , EventArgs e )
         {
         	// Three handlers lead to this one action. A change in behavior must be made in the
         	// method itself, not in only one handler.
-        	ILNPODINPALKPECAECJEGPNDLBLJELAMMFMD () ;
+        	RefreshFromModel () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void APDEPGNLBKMILINGJPGEOFHCDPEIKMKMFBKP ( object sender , EventArgs e )
+        private void Refresh2_Click ( object sender , EventArgs e )
         {
-        	ILNPODINPALKPECAECJEGPNDLBLJELAMMFMD () ;
+        	RefreshFromModel () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void EKJPGMHJLHEGKOPMLHGPMGKAAJJFOJHMFOLH ( object sender , EventArgs e )
+        private void Refresh3_Click ( object sender , EventArgs e )
         {
-        	ILNPODINPALKPECAECJEGPNDLBLJELAMMFMD () ;
+        	RefreshFromModel () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void HEABIKEAEANAOBIMEBBFNGPANAHNMIKIDPPI ( object sender , EventArgs e )
+        private void ShowSettings2_Click ( object sender , EventArgs e )
         {
-        	GIELOONHGKEEAGMNAMDOHHIDFGBKBECPNAIH () ;
+        	ShowSettings () ;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void BKDHLKBGEFBAMPHFIBJBGOANHMBCDHFFLLOG ( object sender , SpreadsheetGear.Windows.Forms.CellEndEditEventArgs e )
+        private void WorkbookView_CellEndEdit ( object sender , SpreadsheetGear.Windows.Forms.CellEndEditEventArgs e )
         {
             try
             {
                 // Runs before the entry is read, so it happens for every finished edit, including
                 // ones rejected below.
-                BPNMPHNEHCLDBAMFGGDMNEOJDIIALADPCGAG () ;
+                UpdateStatus () ;
                 
                 IRange activeCell = e.ActiveCell ;
                 String s = e.Entry ;
@@ -370,10 +370,10 @@ namespace TELBEZO.RET.SpreadsheetLink
                     // Cells are queued, not refreshed here, so several quick edits can share one
                     // timer tick. The same cell can be queued more than once if it is edited again
                     // before the tick.
-                    LKIGHBAEAELHAPKKCGIJBFJOLLLHHJLOONMK.Enqueue ( activeCell ) ;
+                    formulaQueue.Enqueue ( activeCell ) ;
                     // Starting a timer that is already running leaves it running, so later edits
                     // join the pending batch.
-                    OOFONOBIKJHINMNCBFBPNFFGJOIMACEIIDHO.Start () ;
+                    timer1.Start () ;
                 }
             }
             catch ( Exception except )
@@ -386,7 +386,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void BJGJEAMGBPIEADPPMNCALHLFEKKINJAJKLBD ( object sender , EventArgs e )
+        private void Close_Click ( object sender , EventArgs e )
         {
             try
             {
@@ -402,17 +402,17 @@ namespace TELBEZO.RET.SpreadsheetLink
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void JDKLIFMNPDJLLLCPNKFFJDLBLMEBINANLNHJ ( object sender , FormClosingEventArgs e )
+        private void FormSpreadSheet_FormClosing ( object sender , FormClosingEventArgs e )
         {
             try
             {
                 // Runs on every close attempt, before the decision below, so it happens whether
                 // the window ends up hidden or really closed.
-                HPJHGKAGNEBBDAHGDNJIFBIOMPKJCPIFEBMP () ;
+                SaveWindowSizeAndPosition () ;
                 // Unless this check allows a real close, the close is cancelled and the window is
                 // only hidden. Its state, and any pending refresh queue, stay for the next time it
                 // is shown.
-                if ( ! KCJPPHLNDKPDCPAIHOPHEOJGEAMCPEOJPAKG () )
+                if ( ! IsCloseAllowed () )
                 {
                     // Cancel must be set inside the FormClosing handler. Setting it later would
                     // not stop the form from being destroyed.
@@ -428,17 +428,17 @@ namespace TELBEZO.RET.SpreadsheetLink
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void EAEHKPBHCHDCMHDDCBGGBNKOOPFAGIHKJDAC ( object sender , EventArgs e )
+        private void Timer1_Tick ( object sender , EventArgs e )
         {
             try
             {
                 // With an empty queue this only clears and stops the timer. A stray tick after the
                 // queue has been drained does nothing harmful.
-                if ( LKIGHBAEAELHAPKKCGIJBFJOLLLHHJLOONMK.Count > 0 )
+                if ( formulaQueue.Count > 0 )
                 {
                     // The queue is only enumerated here, not dequeued. Items stay in it until the
                     // Clear below.
-                    foreach ( IRange range in LKIGHBAEAELHAPKKCGIJBFJOLLLHHJLOONMK )
+                    foreach ( IRange range in formulaQueue )
                     {
                         // Each queued cell is refreshed in the order it was edited. A cell queued
                         // twice is refreshed twice.
@@ -448,10 +448,10 @@ namespace TELBEZO.RET.SpreadsheetLink
                 // Clear and Stop run only after every range refreshed. If a refresh throws, the
                 // catch is reached with the queue intact and the timer still running, so the whole
                 // batch is tried again on the next tick.
-                LKIGHBAEAELHAPKKCGIJBFJOLLLHHJLOONMK.Clear () ;
+                formulaQueue.Clear () ;
                 // Stopping here means the timer runs only while edits are pending. The next
                 // accepted edit starts it again.
-                OOFONOBIKJHINMNCBFBPNFFGJOIMACEIIDHO.Stop () ;
+                timer1.Stop () ;
             }
             catch ( Exception except )
             {
@@ -465,9 +465,9 @@ namespace TELBEZO.RET.SpreadsheetLink
         {
             // This owned object is released only on an explicit Dispose, not from the finalizer
             // path. The null check covers a form disposed before it was created.
-            if ( disposing && this.OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC != null )
+            if ( disposing && this.components != null )
             {
-                this.OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC.Dispose ( ) ;
+                this.components.Dispose ( ) ;
             }
             // The base call must always run so the designer components and window handle are
             // released too.

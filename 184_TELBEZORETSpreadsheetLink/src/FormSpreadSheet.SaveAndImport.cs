@@ -135,7 +135,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     new System.Collections.Generic.List<SpreadsheetGear.IWorksheet>();
                 /////////////////////
 
-                HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.GetLock();
+                workbookView1.ActiveWorkbookSet.GetLock();
                 // Every path out of this block, including a failed save or a failed dialog,
                 // reaches the finally that releases the workbook set lock. Without it the lock
                 // taken just above stays held and the grid stays blocked.
@@ -143,7 +143,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 {
                     // do for all worksheets
                     foreach (SpreadsheetGear.IWorksheet iworksheet_current in
-                        HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbook.Worksheets)
+                        workbookView1.ActiveWorkbook.Worksheets)
                     {
                         //////////
                         // unlock special protected
@@ -174,7 +174,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     // //////
                     // save the workbook
 
-                    HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbook.SaveAs(s_file_path,
+                    workbookView1.ActiveWorkbook.SaveAs(s_file_path,
                         specific_file_format);
 
                     ///
@@ -229,7 +229,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 finally
                 {
                     // release
-                    HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.ReleaseLock();
+                    workbookView1.ActiveWorkbookSet.ReleaseLock();
                 }
 
             }
@@ -275,7 +275,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 {
                     // This control is shown only while the import runs. The outer finally hides it
                     // again, so an exception cannot leave it visible.
-                    NMGFINOPEILNPIECDNDJCFMONHJKPDEPKIIE.Visible = true;
+                    ultraProgressBar1.Visible = true;
 
                     // just to ensure we have a good count
                     Common.SetRefreshDatasetCounts(false);
@@ -293,20 +293,20 @@ namespace TELBEZO.RET.SpreadsheetLink
                     // The lock is held for the whole import and for the result dialogs shown
                     // inside it. It is released in the inner finally even when UpdateSingleSheet
                     // throws.
-                    HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.GetLock();
+                    workbookView1.ActiveWorkbookSet.GetLock();
 
                     try
                     {
                         // The selection is moved to the first cell of the active sheet before
                         // sheets are read.
-                        HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.RangeSelection =
-                                HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet.Cells[0, 0];
+                        workbookView1.RangeSelection =
+                                workbookView1.ActiveWorksheet.Cells[0, 0];
 
                         //  loop
                         if (importcurrentsheet == true)
                         {
                             foreach (SpreadsheetGear.IWorksheet iworksheet_current
-                                    in HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbook.Worksheets)
+                                    in workbookView1.ActiveWorkbook.Worksheets)
                             {
                                 if (prefixsheetnameimport == true)
                                 {
@@ -317,7 +317,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                                         StringComparison.InvariantCulture))
                                     {
                                         Common.ImportExportFunctions.UpdateSingleSheet(iworksheet_current,
-                                            NMGFINOPEILNPIECDNDJCFMONHJKPDEPKIIE, ref newregiterreturnint, ref updatedparametersint,
+                                            ultraProgressBar1, ref newregiterreturnint, ref updatedparametersint,
                                             ref ignoredparametersint,
                                             ref numberofbadelements, ref numberofrejectedparameters);
                                         filefound = true;
@@ -325,7 +325,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                                 }
                                 else
                                 {
-                                    Common.ImportExportFunctions.UpdateSingleSheet(iworksheet_current, NMGFINOPEILNPIECDNDJCFMONHJKPDEPKIIE,
+                                    Common.ImportExportFunctions.UpdateSingleSheet(iworksheet_current, ultraProgressBar1,
                                            ref newregiterreturnint, ref updatedparametersint, ref ignoredparametersint, ref numberofbadelements,
                                            ref numberofrejectedparameters);
                                     filefound = true;
@@ -336,7 +336,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                         else
                         {
                             Common.ImportExportFunctions.UpdateSingleSheet(
-                                HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet, NMGFINOPEILNPIECDNDJCFMONHJKPDEPKIIE,
+                                workbookView1.ActiveWorksheet, ultraProgressBar1,
                                    ref newregiterreturnint, ref updatedparametersint, ref ignoredparametersint, ref numberofbadelements,
                                    ref numberofrejectedparameters);
                             filefound = true;
@@ -399,13 +399,13 @@ namespace TELBEZO.RET.SpreadsheetLink
                     finally
                     {
                         // release
-                        HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.ReleaseLock();
+                        workbookView1.ActiveWorkbookSet.ReleaseLock();
                     }
                 }
 
                 finally
                 {
-                    NMGFINOPEILNPIECDNDJCFMONHJKPDEPKIIE.Visible = false;
+                    ultraProgressBar1.Visible = false;
                     Common.SetRefreshDatasetCounts(true);
                 }
 
@@ -493,7 +493,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             // Editing items are enabled only while the active sheet's contents are unprotected.
             bool b_allow_menu;
 
-            b_allow_menu = !HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet.ProtectContents;
+            b_allow_menu = !workbookView1.ActiveWorksheet.ProtectContents;
 
             OCKKGANPEOFJCMKAHMKGALBMEKCMPGOGFCKP.Enabled = b_allow_menu;
             DPLEPDFIICCOMHGLPKBCPNCAMNHBNEMMFEDN.Enabled = b_allow_menu;
@@ -506,7 +506,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             MLAAPCJCPOILLALKPHFIGAPCOFHIICGNKMIJ.Enabled = b_allow_menu;
 
             //If the current sheet is protected then add a 'Unprotect Sheet' item
-            if (HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet.ProtectContents)
+            if (workbookView1.ActiveWorksheet.ProtectContents)
             {
                 JFAANBHKDJIHNPIEPMBIMNCMCEJEABNGGHNM.Text = Strings.SpreadsheetUnProtectSheetMenuItemText;
                 // A new Bitmap is created on every call and assigned without disposing the
@@ -520,7 +520,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             }
 
             // The filter item's text follows the sheet's current AutoFilterMode.
-            if (HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet.AutoFilterMode == true)
+            if (workbookView1.ActiveWorksheet.AutoFilterMode == true)
             {
                 MLAAPCJCPOILLALKPHFIGAPCOFHIICGNKMIJ.Text = Strings.SpreadsheetAutoFilterToggleMenuItemRemoveFilter;
             }
@@ -545,13 +545,13 @@ namespace TELBEZO.RET.SpreadsheetLink
 
             // Row items need a sheet that has headers and is not row-based. Only then is the
             // category read, from the discipline category column.
-            if (SpreadsheetFunctions.HasHeaders(HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet) &&
-                !SpreadsheetFunctions.IsRowBasedSheet(HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet))
+            if (SpreadsheetFunctions.HasHeaders(workbookView1.ActiveWorksheet) &&
+                !SpreadsheetFunctions.IsRowBasedSheet(workbookView1.ActiveWorksheet))
             {
                 b_row_menu = true;
 
                 category_selected =
-                    CategoryFunctions.GetCategoryFromSpreadsheet(HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet,
+                    CategoryFunctions.GetCategoryFromSpreadsheet(workbookView1.ActiveWorksheet,
                     Common.GetSheetDisciplineCategoryColIndex());
 
                 if (category_selected != null)
@@ -591,7 +591,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 }
             }
 
-            if (CategoryFunctions.IsNonElementCategory(HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet))
+            if (CategoryFunctions.IsNonElementCategory(workbookView1.ActiveWorksheet))
             {
                 NOIKCCEKBNPPCLLFHEBBPPAAPODMAMLJOFOE.Enabled = false;
                 NIHKDIAKFFBHBOJKLMAKHIIFAFBCHJHAKGOD.Enabled = false;
@@ -614,14 +614,14 @@ namespace TELBEZO.RET.SpreadsheetLink
                 // parameter is added to the sheet only when the dialog reports CreateParameter.
                 using (FormCreateProjectParameter drp =
                     new FormCreateProjectParameter(CategoryFunctions.IsNonElementCategory(
-                    HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet)))
+                    workbookView1.ActiveWorksheet)))
                 {
                     // show dialog as modal from parent
                     drp.ShowDialog(this);
 
                     if (drp.IsAccepted() == true)
                     {
-                        SpreadsheetFunctions.AddSingleParameterToSheet(HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet,
+                        SpreadsheetFunctions.AddSingleParameterToSheet(workbookView1.ActiveWorksheet,
                             drp.ParameterName, drp.IsInstanceParameter, drp.GetRevitParameterType(), drp.GetRevitParameterGroup());
                     }
                 }
@@ -665,7 +665,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     if (drp.GetCreateParameter() == true)
                     {
                         SpreadsheetFunctions.AddSingleSharedParameterToSheet(
-                            HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet,
+                            workbookView1.ActiveWorksheet,
                             drp.ParameterName, drp.GetRevitParameterType(), drp.GetRevitParameterGroup());
                     }
                 }
@@ -685,7 +685,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 /////////////////
                 // get the category
                 Category categoryCreate = CategoryFunctions.GetCategoryFromSpreadsheet(
-                    HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet,
+                    workbookView1.ActiveWorksheet,
                     Common.GetSheetDisciplineCategoryColIndex());
 
                 // isi valid/creatable?
@@ -717,7 +717,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                                    System.Windows.Forms.DialogResult.OK)
                     {
                         SpreadsheetFunctions.CreateSingleElementInSheet(
-                              HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet,
+                              workbookView1.ActiveWorksheet,
                               formcreateelement.GetTransactionText(), formcreateelement.GetName(),
                               formcreateelement.GetSymbolName(), formcreateelement.Titleblock,
                               formcreateelement.GetStringFakeGUID(), formcreateelement.GetFormCreateElementMode());
@@ -741,22 +741,22 @@ namespace TELBEZO.RET.SpreadsheetLink
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void AppendRowToSheetBottom()
         {
-            HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.GetLock();
+            workbookView1.ActiveWorkbookSet.GetLock();
 
             try
             {
                 // A row is appended only when special permissions could be unlocked on the active
                 // sheet. The lock is released in finally on every path.
-                if (SpreadsheetFunctions.UnlockSpecialSheetPermissions(HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet))
+                if (SpreadsheetFunctions.UnlockSpecialSheetPermissions(workbookView1.ActiveWorksheet))
                 {
                     SpreadsheetFunctions.AppendRowToSheetBottom(
-                        HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet);
+                        workbookView1.ActiveWorksheet);
                 }
             }
             finally
             {
                 // release
-                HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.ReleaseLock();
+                workbookView1.ActiveWorkbookSet.ReleaseLock();
             }
 
         }

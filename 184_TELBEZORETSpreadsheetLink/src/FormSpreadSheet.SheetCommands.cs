@@ -16,12 +16,12 @@ namespace TELBEZO.RET.SpreadsheetLink
 		{
 			// The workbook set lock is taken before any worksheet access and released in finally,
 			// so it is released even when the dialog or protection throws.
-			HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.GetLock();
+			workbookView1.ActiveWorkbookSet.GetLock();
 			try
 			{
-				if (HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet.ProtectContents)
+				if (workbookView1.ActiveWorksheet.ProtectContents)
 				{
-					using (FormUnprotectWorksheet unprotectDialog = new FormUnprotectWorksheet(HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet.Name))
+					using (FormUnprotectWorksheet unprotectDialog = new FormUnprotectWorksheet(workbookView1.ActiveWorksheet.Name))
 					{
 						unprotectDialog.ShowDialog(this);
 						if (unprotectDialog.IsConfirmed())
@@ -29,7 +29,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 							// The password comes from Common, not from the dialog, so the dialog
 							// only confirms intent; protect and unprotect have to agree on that
 							// same password.
-							UnprotectWorksheet(HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet, Common.GetProtectionPassword());
+							UnprotectWorksheet(workbookView1.ActiveWorksheet, Common.GetProtectionPassword());
 						}
 					}
 				}
@@ -38,11 +38,11 @@ namespace TELBEZO.RET.SpreadsheetLink
 					// An active AutoFilter is switched off before protecting, so the sheet is
 					// never protected with filter arrows left on it; calling AutoFilter on the
 					// selection toggles the filter.
-					if (HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet.AutoFilterMode)
+					if (workbookView1.ActiveWorksheet.AutoFilterMode)
 					{
-						HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.RangeSelection.AutoFilter();
+						workbookView1.RangeSelection.AutoFilter();
 					}
-					ProtectWorksheet(HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet);
+					ProtectWorksheet(workbookView1.ActiveWorksheet);
 				}
 				// Runs after either branch so menu items follow the new protection state; a
 				// cancelled dialog also reaches here and simply refreshes.
@@ -54,7 +54,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 			}
 			finally
 			{
-				HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.ReleaseLock();
+				workbookView1.ActiveWorkbookSet.ReleaseLock();
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -62,7 +62,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 		{
 			try
 			{
-				using (FormRenameWorksheet renameDialog = new FormRenameWorksheet(HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet.Name))
+				using (FormRenameWorksheet renameDialog = new FormRenameWorksheet(workbookView1.ActiveWorksheet.Name))
 				{
 					renameDialog.ShowDialog(this);
 					string text = renameDialog.GetNewName();
@@ -70,7 +70,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 					// sheet name unchanged.
 					if (!string.IsNullOrWhiteSpace(text))
 					{
-						SpreadsheetFunctions.RenameWorksheet(text, HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet);
+						SpreadsheetFunctions.RenameWorksheet(text, workbookView1.ActiveWorksheet);
 					}
 				}
 			}
@@ -158,15 +158,15 @@ namespace TELBEZO.RET.SpreadsheetLink
 			{
 				// The lock is taken inside the outer try, so a failure to acquire it is shown as
 				// an error; that release path only runs once the lock was acquired.
-				HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.GetLock();
+				workbookView1.ActiveWorkbookSet.GetLock();
 				try
 				{
 					// Only the used range is cleared, and only its contents; formatting stays.
-					HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet.UsedRange.ClearContents();
+					workbookView1.ActiveWorksheet.UsedRange.ClearContents();
 				}
 				finally
 				{
-					HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.ReleaseLock();
+					workbookView1.ActiveWorkbookSet.ReleaseLock();
 				}
 			}
 			catch (Exception e)
@@ -191,7 +191,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 		{
 			try
 			{
-				CommandManager activeCommandManager = HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveCommandManager;
+				CommandManager activeCommandManager = workbookView1.ActiveCommandManager;
 				// Checking CanUndo first makes the command a no-op when the history is empty
 				// instead of raising an error.
 				if (activeCommandManager.CanUndo)
@@ -209,7 +209,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 		{
 			try
 			{
-				CommandManager activeCommandManager = HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveCommandManager;
+				CommandManager activeCommandManager = workbookView1.ActiveCommandManager;
 				// CanRedo guards an empty redo stack the same way.
 				if (activeCommandManager.CanRedo)
 				{
@@ -224,12 +224,12 @@ namespace TELBEZO.RET.SpreadsheetLink
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void DuplicateWorksheet()
 		{
-			HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.GetLock();
+			workbookView1.ActiveWorkbookSet.GetLock();
 			try
 			{
 				// Prepares the sheet before copying, then clears link info on the new copy only,
 				// so the copy never carries link info and the source keeps its link.
-				IWorksheet sourceSheet = HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet;
+				IWorksheet sourceSheet = workbookView1.ActiveWorksheet;
 				SpreadsheetFunctions.PrepareWorksheetForCopy(sourceSheet);
 				sourceSheet.CopyAfter(sourceSheet);
 				IWorksheet copiedSheet = (IWorksheet)sourceSheet.Workbook.Sheets[sourceSheet.Index + 1];
@@ -241,16 +241,16 @@ namespace TELBEZO.RET.SpreadsheetLink
 			}
 			finally
 			{
-				HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.ReleaseLock();
+				workbookView1.ActiveWorkbookSet.ReleaseLock();
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void AddWorksheet()
 		{
-			HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.GetLock();
+			workbookView1.ActiveWorkbookSet.GetLock();
 			try
 			{
-				HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbook.Worksheets.Add();
+				workbookView1.ActiveWorkbook.Worksheets.Add();
 			}
 			catch (Exception e)
 			{
@@ -258,7 +258,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 			}
 			finally
 			{
-				HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.ReleaseLock();
+				workbookView1.ActiveWorkbookSet.ReleaseLock();
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -266,14 +266,14 @@ namespace TELBEZO.RET.SpreadsheetLink
 		{
 			try
 			{
-				HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.GetLock();
+				workbookView1.ActiveWorkbookSet.GetLock();
 				try
 				{
-					HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet.Delete();
+					workbookView1.ActiveWorksheet.Delete();
 				}
 				finally
 				{
-					HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.ReleaseLock();
+					workbookView1.ActiveWorkbookSet.ReleaseLock();
 				}
 			}
 			catch (Exception e)
@@ -286,14 +286,14 @@ namespace TELBEZO.RET.SpreadsheetLink
 		{
 			try
 			{
-				HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.GetLock();
+				workbookView1.ActiveWorkbookSet.GetLock();
 				try
 				{
-					HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.RangeSelection.EntireRow.Insert();
+					workbookView1.RangeSelection.EntireRow.Insert();
 				}
 				finally
 				{
-					HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.ReleaseLock();
+					workbookView1.ActiveWorkbookSet.ReleaseLock();
 				}
 			}
 			catch (Exception e)
@@ -306,14 +306,14 @@ namespace TELBEZO.RET.SpreadsheetLink
 		{
 			try
 			{
-				HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.GetLock();
+				workbookView1.ActiveWorkbookSet.GetLock();
 				try
 				{
-					HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.RangeSelection.EntireColumn.Insert();
+					workbookView1.RangeSelection.EntireColumn.Insert();
 				}
 				finally
 				{
-					HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.ReleaseLock();
+					workbookView1.ActiveWorkbookSet.ReleaseLock();
 				}
 			}
 			catch (Exception e)
@@ -326,15 +326,15 @@ namespace TELBEZO.RET.SpreadsheetLink
 		{
 			try
 			{
-				HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.GetLock();
+				workbookView1.ActiveWorkbookSet.GetLock();
 				try
 				{
 					// Protected sheets are refused with a message instead of attempting the
 					// delete. The returns above still go through finally, so the lock is released
 					// on every path.
-					if (!HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet.ProtectContents)
+					if (!workbookView1.ActiveWorksheet.ProtectContents)
 					{
-						IRange rangeSelection = HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.RangeSelection;
+						IRange rangeSelection = workbookView1.RangeSelection;
 						// A selection that already spans whole rows is deleted directly; otherwise
 						// it is widened to the rows it touches, so any partial selection removes
 						// complete rows.
@@ -353,7 +353,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 				}
 				finally
 				{
-					HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.ReleaseLock();
+					workbookView1.ActiveWorkbookSet.ReleaseLock();
 				}
 			}
 			catch (Exception e)
@@ -366,12 +366,12 @@ namespace TELBEZO.RET.SpreadsheetLink
 		{
 			try
 			{
-				HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.GetLock();
+				workbookView1.ActiveWorkbookSet.GetLock();
 				try
 				{
-					if (!HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet.ProtectContents)
+					if (!workbookView1.ActiveWorksheet.ProtectContents)
 					{
-						IRange rangeSelection = HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.RangeSelection;
+						IRange rangeSelection = workbookView1.RangeSelection;
 						// Same rule as row deletion: a partial selection is widened to the columns
 						// it touches.
 						if (rangeSelection.IsEntireColumns)
@@ -389,7 +389,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 				}
 				finally
 				{
-					HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.ReleaseLock();
+					workbookView1.ActiveWorkbookSet.ReleaseLock();
 				}
 			}
 			catch (Exception e)
@@ -402,18 +402,18 @@ namespace TELBEZO.RET.SpreadsheetLink
 		{
 			try
 			{
-				HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.GetLock();
+				workbookView1.ActiveWorkbookSet.GetLock();
 				try
 				{
 					// Builds a print command for the active sheet and runs it through the command
 					// manager rather than printing directly. The workbook and selection variants
 					// differ only in the PrintWhat value.
-					Command command = HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveCommandManager.CreateCommandPrint(HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet, PrintWhat.Sheet, true, true);
-					HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveCommandManager.Execute(command);
+					Command command = workbookView1.ActiveCommandManager.CreateCommandPrint(workbookView1.ActiveWorksheet, PrintWhat.Sheet, true, true);
+					workbookView1.ActiveCommandManager.Execute(command);
 				}
 				finally
 				{
-					HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.ReleaseLock();
+					workbookView1.ActiveWorkbookSet.ReleaseLock();
 				}
 			}
 			catch (Exception e)
@@ -426,15 +426,15 @@ namespace TELBEZO.RET.SpreadsheetLink
 		{
 			try
 			{
-				HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.GetLock();
+				workbookView1.ActiveWorkbookSet.GetLock();
 				try
 				{
-					Command command = HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveCommandManager.CreateCommandPrint(HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet, PrintWhat.Workbook, true, true);
-					HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveCommandManager.Execute(command);
+					Command command = workbookView1.ActiveCommandManager.CreateCommandPrint(workbookView1.ActiveWorksheet, PrintWhat.Workbook, true, true);
+					workbookView1.ActiveCommandManager.Execute(command);
 				}
 				finally
 				{
-					HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.ReleaseLock();
+					workbookView1.ActiveWorkbookSet.ReleaseLock();
 				}
 			}
 			catch (Exception e)
@@ -447,15 +447,15 @@ namespace TELBEZO.RET.SpreadsheetLink
 		{
 			try
 			{
-				HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.GetLock();
+				workbookView1.ActiveWorkbookSet.GetLock();
 				try
 				{
-					Command command = HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveCommandManager.CreateCommandPrint(HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet, PrintWhat.Selection, true, true);
-					HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveCommandManager.Execute(command);
+					Command command = workbookView1.ActiveCommandManager.CreateCommandPrint(workbookView1.ActiveWorksheet, PrintWhat.Selection, true, true);
+					workbookView1.ActiveCommandManager.Execute(command);
 				}
 				finally
 				{
-					HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.ReleaseLock();
+					workbookView1.ActiveWorkbookSet.ReleaseLock();
 				}
 			}
 			catch (Exception e)
@@ -468,7 +468,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 		{
 			try
 			{
-				HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.GetLock();
+				workbookView1.ActiveWorkbookSet.GetLock();
 				try
 				{
 					// The inner catch reports failures while the lock is held; the outer one
@@ -478,7 +478,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 						// The warning shows only when the setting is on and the filter is about to
 						// be turned on; answering No leaves the filter unchanged, and the finally
 						// still releases the lock.
-						if (UserSettings.Default.DisplaySortingAndFilteringWarning && !HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet.AutoFilterMode && new TaskDialog(ProtectedStrings.Decoder.Get(55152))
+						if (UserSettings.Default.DisplaySortingAndFilteringWarning && !workbookView1.ActiveWorksheet.AutoFilterMode && new TaskDialog(ProtectedStrings.Decoder.Get(55152))
 						{
 							MainInstruction = ProtectedStrings.Decoder.Get(55202),
 							MainContent = ProtectedStrings.Decoder.Get(55540),
@@ -489,10 +489,10 @@ namespace TELBEZO.RET.SpreadsheetLink
 						{
 							return;
 						}
-						HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.RangeSelection.AutoFilter();
+						workbookView1.RangeSelection.AutoFilter();
 						// The menu text is chosen from the resulting AutoFilterMode rather than
 						// the earlier state, so it stays correct whichever way the toggle went.
-						if (HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet.AutoFilterMode)
+						if (workbookView1.ActiveWorksheet.AutoFilterMode)
 						{
 							MLAAPCJCPOILLALKPHFIGAPCOFHIICGNKMIJ.Text = ProtectedStrings.Decoder.Get(55800);
 						}
@@ -508,7 +508,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 				}
 				finally
 				{
-					HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorkbookSet.ReleaseLock();
+					workbookView1.ActiveWorkbookSet.ReleaseLock();
 				}
 			}
 			catch (Exception e2)

@@ -72,6 +72,6 @@ namespace TELBEZO.RET.SpreadsheetLink
     /// <summary>The project's workbook name the schedule sort looks its worksheet up by.</summary>
     internal sealed class ProjectSpecificStaticData
     {
-        internal string WorksheetName() => Common.FormSpreadsheet?.LFBEFBMJEECACGHJELNCLKHAPCGMLHDGPAHE()?.FullName ?? string.Empty;
+        internal string WorksheetName() => Common.FormSpreadsheet?.GetActiveWorkbook()?.FullName ?? string.Empty;
     }
 }

@@ -32,12 +32,8 @@ namespace TELBEZO.RET.SpreadsheetLink
         private ToolStripMenuItem OCKKGANPEOFJCMKAHMKGALBMEKCMPGOGFCKP;
         private ToolStripMenuItem ONGHJFMCIOEKACPOMKDGBFDPANBBMPNICHGB;
 
-        private WorkbookView HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA => workbookView1;
-        private Queue<IRange> LKIGHBAEAELHAPKKCGIJBFJOLLLHHJLOONMK => formulaQueue;
-        private System.Windows.Forms.Timer OOFONOBIKJHINMNCBFBPNFFGJOIMACEIIDHO => timer1;
-        private UltraProgressBar NMGFINOPEILNPIECDNDJCFMONHJKPDEPKIIE => ultraProgressBar1;
         internal WorkbookView WorkbookView => workbookView1;
-        internal IWorkbook LFBEFBMJEECACGHJELNCLKHAPCGMLHDGPAHE() => workbookView1.ActiveWorkbook;
+        internal IWorkbook GetActiveWorkbook() => workbookView1.ActiveWorkbook;
 
         private void InitializeComponent()
         {
@@ -175,13 +171,13 @@ namespace TELBEZO.RET.SpreadsheetLink
             // window until a real close is allowed, the timer refreshes the queued formula cells.
             // The menu items whose text the pieces set (UpdateSheetMenuItems, UpdateRowMenuItems) run the action their text
             // names: protect/unprotect, add/remove the auto filter, add one element of the sheet's category.
-            JFAANBHKDJIHNPIEPMBIMNCMCEJEABNGGHNM.Click += MANNOHGOGCLAMDLFJEPIDNHHCCKHMJAGMKMA;
-            MLAAPCJCPOILLALKPHFIGAPCOFHIICGNKMIJ.Click += HFAFGNHGFHFBGBPNJOAMIJOLOEBKMBHCJJHG;
-            NOIKCCEKBNPPCLLFHEBBPPAAPODMAMLJOFOE.Click += LDMKNPCJFNNMFOIPBOAPPFEDDEBMMEPIHKBG;
-            NIHKDIAKFFBHBOJKLMAKHIIFAFBCHJHAKGOD.Click += EICAEHPDGMAFFIOJMACHPDEAMBFHCCAKADKL;
+            JFAANBHKDJIHNPIEPMBIMNCMCEJEABNGGHNM.Click += ToggleWorksheetProtection_Click;
+            MLAAPCJCPOILLALKPHFIGAPCOFHIICGNKMIJ.Click += ToggleAutoFilter_Click;
+            NOIKCCEKBNPPCLLFHEBBPPAAPODMAMLJOFOE.Click += AddElement_Click;
+            NIHKDIAKFFBHBOJKLMAKHIIFAFBCHJHAKGOD.Click += AddElement2_Click;
             Load += FormSpreadSheet_Load;
-            FormClosing += JDKLIFMNPDJLLLCPNKFFJDLBLMEBINANLNHJ;
-            timer1.Tick += EAEHKPBHCHDCMHDDCBGGBNKOOPFAGIHKJDAC;
+            FormClosing += FormSpreadSheet_FormClosing;
+            timer1.Tick += Timer1_Tick;
             Text = "Spreadsheet Link";
             ClientSize = new System.Drawing.Size(1000, 700);
         }

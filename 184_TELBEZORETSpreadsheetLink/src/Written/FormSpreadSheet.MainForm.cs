@@ -12,8 +12,8 @@ namespace TELBEZO.RET.SpreadsheetLink
         internal void SetCloseAllowed(bool allowed) => _closeAllowed = allowed;
         internal bool IsCloseAllowed() => _closeAllowed;
 
-        internal IWorkbook GetHostApplication() => LFBEFBMJEECACGHJELNCLKHAPCGMLHDGPAHE();
-        internal IWorksheet GetActiveWorksheet() => LFBEFBMJEECACGHJELNCLKHAPCGMLHDGPAHE()?.ActiveWorksheet;
+        internal IWorkbook GetHostApplication() => GetActiveWorkbook();
+        internal IWorksheet GetActiveWorksheet() => GetActiveWorkbook()?.ActiveWorksheet;
         internal IWorksheet GetActiveWorkSheet() => GetActiveWorksheet();
 
         /// <summary>Express mode's refresh: the window shown with the workbook the loaded settings made (nothing when the load

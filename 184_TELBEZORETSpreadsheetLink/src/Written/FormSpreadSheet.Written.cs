@@ -12,37 +12,6 @@ namespace TELBEZO.RET.SpreadsheetLink
 {
     partial class FormSpreadSheet
     {
-        private System.ComponentModel.IContainer OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC => components;
-
-        // FormSpreadSheet.MenuHandlers's actions (two handlers each: a menu item and a tool strip button).
-        private void JLKOJGKFHFHKGKOJFLMOIFCFIFBFKDHHKCOC() => ToggleWorksheetProtection();
-        private void GIELOONHGKEEAGMNAMDOHHIDFGBKBECPNAIH() => ShowSettings();
-        private void OBMHFMEDEAHBCPLAHAEIJOKFGCEGKDJODNBD() => RenameActiveWorksheet();
-        private void LEIBEGKJDGKKJADJPMCIFHHNECNBMMILCHIP() => AddSingleElement();
-        private void NKDIKIHIEPGGHFDOMAKNJCNPOADLBNHMMIGC(UserSettings2DS settings) => OpenSpreadsheetFromFile(settings);
-        private void JMHEMCOCCJLEICDEHCONIIEDDAEIDJOJGIOF() => AddSingleProjectParameter();
-        private void DCELLLGHPMNOGOKFFAIOLNKGOGDPOBDINCOB() => AddSingleSharedParameter();
-        private void CAMBCFGLBEGGINJGJCEMIIHAAEKKGBIKENJA() => SendCutKeys();
-        private void CPDAEPHOGNLBDKAKMFCMMNMPOIOAODMPDEGF() => SendCopyKeys();
-        private void JAEKNJMBEPGMHHGFBDKMFEHHPAFPHNAGPJDK() => SendPasteKeys();
-        private void KCHMKKFKMNJIOFPIDMFLMACHHAKLCEBGPMNG() => ClearWorksheetContents();
-        private void IJALGCJBPKIHBKNGMKNEDFCAICANGMNIGGHI() => SendSelectAllKeys();
-        private void NKGOGKAALLEDNHJDONIGNFLFMBOCNPLLFDJF() => Undo();
-        private void GKBEFFHNCALHMFJGIMHPJJBBMCBJHKHNOGPM() => Redo();
-        private void EGHFFNONJPJPHNCLMDEDILBDKPOJIKIKGIIG() => DuplicateWorksheet();
-        private void LIFPOEPEKGEBLJCKJDADCNDAGDLGBOAMPBDK() => AddWorksheet();
-        private void NKCOMNLDIMBPLINGPKOEAIJEDPMCLADIBBDF() => DeleteWorksheet();
-        private void ODDCLPAEHHJJDPBPDDPBBCCCNMNPKBIBEBLN() => InsertRows();
-        private void KJHGOOPEPGDLLHOOPNBNPDIFMJCILGODDCOB() => InsertColumns();
-        private void GLOEAIPKLGAGCABAGHJMOCABIEAOBMIOAEJP() => DeleteRows();
-        private void NEKMCOFNOGDCIDNELACAMFMPAALDAHMICHBH() => DeleteColumns();
-        private void OLAGGBLKGCHGFKKFBNCHPKMIJAINEDHFNGEK() => PrintActiveSheet();
-        private void LPICJDGLDNDEEJNCFABHHMCDELJDONPKBAKH() => PrintWorkbook();
-        private void DLNAHDNAHGJBAEOHDFHIMKPJLMHNPPMNCMHI() => PrintSelection();
-        private void JDKEIGDDEIFOKHIINAIDIFNJOADBBKFHHDBN() => ToggleAutoFilter();
-        private void LLCKNFGNDNEFAOCGPJGMKGKLMCPCMAGFLJIC(bool importAllSheets, bool prefixedSheetsOnly) => RunUpdate(importAllSheets, prefixedSheetsOnly);
-        private void ILNPODINPALKPECAECJEGPNDLBLJELAMMFMD() => RefreshFromModel();
-
         // The update menu items (FormSpreadSheet.SheetCommands) = the import of the workbook's edits (FormSpreadSheet.SaveAndImport).
         private void RunUpdate(bool importAllSheets, bool prefixedSheetsOnly) => ImportFromSpreadSheet(importAllSheets, prefixedSheetsOnly);
         /// <summary>Reads the model again into the workbook: the main window's Refresh All.</summary>
@@ -62,15 +31,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         private static void UnprotectWorksheet(IWorksheet worksheet, string password) => worksheet.Unprotect(password);
 
         /// <summary>The active sheet's category cell (row 1, the column Common names), where its category stands.</summary>
-        private IRange GetCategoryFromPositionRow() => HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveWorksheet.Cells[1, Common.GetSheetDisciplineCategoryColIndex()];
-
-        // Before an edit is read: the last status text goes.
-        private void BPNMPHNEHCLDBAMFGGDMNEOJDIIALADPCGAG() => UpdateStatus();
-        // On every close attempt: the window's size and position are kept.
-        private void HPJHGKAGNEBBDAHGDNJIFBIOMPKJCPIFEBMP() => SaveWindowSizeAndPosition();
-
-        // The window only hides on close until the main window allows a real close (SetCloseAllowed, FormSpreadSheet.MainForm.cs).
-        private bool KCJPPHLNDKPDCPAIHOPHEOJGEAMCPEOJPAKG() => IsCloseAllowed();
+        private IRange GetCategoryFromPositionRow() => workbookView1.ActiveWorksheet.Cells[1, Common.GetSheetDisciplineCategoryColIndex()];
 
         internal void UpdateStatus(string message) => statusLabel.Text = message ?? string.Empty;
 
@@ -78,8 +39,8 @@ namespace TELBEZO.RET.SpreadsheetLink
         /// form's and the timer's are hooked by the layout.</summary>
         internal void EventHandlersInitialized()
         {
-            workbookView1.CellEndEdit -= BKDHLKBGEFBAMPHFIBJBGOANHMBCDHFFLLOG;
-            workbookView1.CellEndEdit += BKDHLKBGEFBAMPHFIBJBGOANHMBCDHFFLLOG;
+            workbookView1.CellEndEdit -= WorkbookView_CellEndEdit;
+            workbookView1.CellEndEdit += WorkbookView_CellEndEdit;
             workbookView1.ActiveTabChanged -= WorkbookView_ActiveTabChanged;
             workbookView1.ActiveTabChanged += WorkbookView_ActiveTabChanged;
         }

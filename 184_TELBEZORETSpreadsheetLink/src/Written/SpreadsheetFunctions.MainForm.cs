@@ -51,7 +51,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         /// <summary>The category's worksheet in the named workbook (the spreadsheet window's workbook).</summary>
         internal static IWorksheet GetWorkSheetFromWorkbookCollection(CategoryItem categoryItem, string workbookName)
         {
-            IWorkbook workbook = Common.FormSpreadsheet?.LFBEFBMJEECACGHJELNCLKHAPCGMLHDGPAHE();
+            IWorkbook workbook = Common.FormSpreadsheet?.GetActiveWorkbook();
             if (workbook == null || (!string.IsNullOrEmpty(workbookName) && workbook.FullName != workbookName)) return null;
             return GetWorksheetForCategoryItem(categoryItem, workbook);
         }

@@ -164,7 +164,7 @@ namespace TELBEZO.RET.SpreadsheetLink
     partial class FormMain
     {
         // What FormMain's pieces ask the main form (Common.GetInstance()) for: the spreadsheet window's workbook, a category's worksheet.
-        internal SpreadsheetGear.IWorkbook GetWorkbookFromCurrentTab() => Common.GetSpreadsheetForm()?.LFBEFBMJEECACGHJELNCLKHAPCGMLHDGPAHE();
+        internal SpreadsheetGear.IWorkbook GetWorkbookFromCurrentTab() => Common.GetSpreadsheetForm()?.GetActiveWorkbook();
         internal SpreadsheetGear.IWorkbook GetCurrentlySelectedProjectWorkbook() => GetWorkbookFromCurrentTab();
         internal SpreadsheetGear.IWorksheet CreateProjectWorksheet(CategoryItem categoryItem, Document document, List<ParameterItem> parameterItems, UserSettings2DS settings)
             => Common.GetSpreadsheetForm().OpenSpreadsheetForParamsInThisDocument(categoryItem, document, parameterItems, settings);
