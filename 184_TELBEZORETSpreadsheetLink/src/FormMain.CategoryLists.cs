@@ -69,7 +69,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 					}
 				}
 			}
-			PLLECBAOOGNMBEFNPGHDDCNBBHLFKPPKHPBB(AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ);
+			UpdateColumnWidth(AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -104,7 +104,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 					AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ.Items.Add(listViewItem);
 				}
 			}
-			PLLECBAOOGNMBEFNPGHDDCNBBHLFKPPKHPBB(AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ);
+			UpdateColumnWidth(AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -138,13 +138,13 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			// the available list to the loaded list and its key is recorded. The later non-null
 			// branch repeats the move without recording the key, so the key set tracks only items
 			// that took this path.
-			if (categoryItem.BIJHJNEHGNFIBKPPPAHCLFJCLDIKODIDEMDM() && !POBFGLHHMBEBAOJACMNNFCDPGHJEDGFBGFLM.Contains(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG())) {
+			if (categoryItem.BIJHJNEHGNFIBKPPPAHCLFJCLDIKODIDEMDM() && !_loadedScheduleIds.Contains(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG())) {
 				CategoryTableFuntions.JFJJHKAPBFKKMFJMOAEGKKFNNHHDIJHIDNGE(categoryItem, settings);
 				AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ.Items.Remove(item);
 				PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Add(item);
-				POBFGLHHMBEBAOJACMNNFCDPGHJEDGFBGFLM.Add(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG());
-				PLLECBAOOGNMBEFNPGHDDCNBBHLFKPPKHPBB(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
-				PBFNMMAAOMOJDOOCMPGPLBJGFKOBHIOKANGL(categoryItem, settings);
+				_loadedScheduleIds.Add(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG());
+				UpdateColumnWidth(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
+				SpecifyProjectParameterNames(categoryItem, settings);
 			}
 			// The out flag is received but not read afterwards in this method.
 			TELBEZO.Revit.DashboardData.DashboardDS result = CategoryFunctions.LJMIBDJBOEBFGBHBEHKLMGGICIBPOPOHCGPB(categoryItem, activeViewId, out flag);
@@ -155,8 +155,8 @@ namespace TELBEZO.RET.SpreadsheetLink {
 				CategoryTableFuntions.JFJJHKAPBFKKMFJMOAEGKKFNNHHDIJHIDNGE(categoryItem, settings);
 				AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ.Items.Remove(item);
 				PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Add(item);
-				PLLECBAOOGNMBEFNPGHDDCNBBHLFKPPKHPBB(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
-				PBFNMMAAOMOJDOOCMPGPLBJGFKOBHIOKANGL(categoryItem, settings);
+				UpdateColumnWidth(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
+				SpecifyProjectParameterNames(categoryItem, settings);
 			}
 			return result;
 		}
@@ -183,7 +183,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 				// Clearing happens before any item is added, and the follow-up call after adding
 				// runs only in that same clearFirst case.
 				if (clearFirst) {
-					DKALICKNEEAANHFCPDGFKNCKDNJEACILMFMG.Clear();
+					_categoriesToRestore.Clear();
 				}
 				if (item != null) {
 					AddCategory(item, settings);
@@ -193,11 +193,11 @@ namespace TELBEZO.RET.SpreadsheetLink {
 					}
 				}
 				if (clearFirst) {
-					AEHONABKLHNDBELAHIAGGOPEEMMOKKKIBBLE(settings);
+					RemoveAllCategories(settings);
 				}
 			} finally {
 				Common.ENMJOICNGFKMPHJNELLAKFDIOACIBJGMFHJB(true);
-				NABENPIEPJGPCFCPDKBJPBCCHBDGLGGCFMNC(settings);
+				CheckAllEnables(settings);
 				AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ.Sort();
 				// The cursor is reset here only when the shared check is false; otherwise it is
 				// left for another part of the form to reset.
@@ -218,12 +218,12 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			}
 			if (item.Tag is CategoryItem) {
 				CategoryItem categoryItem = CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(item);
-				OCKKPDNDHCOBJAFIFCLCHLIAHFHFICGIJELH(categoryItem);
+				LoadFilterParameters(categoryItem);
 			}
 			LoadCategoryData(item, settings);
 			// The extra step after loading runs only when the shared check is true.
 			if (Common.HIPJPJDDMKJIOIMFGJCGMMGCEHBMBJJHKBDI()) {
-                KHKJJDBBMHIJEKMAEPJGFKLNEBCENCKNGIMN(item, settings);
+                SetAdding(item, settings);
 			}
 		}
 
@@ -243,7 +243,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 				}
 			} finally {
 				Common.ENMJOICNGFKMPHJNELLAKFDIOACIBJGMFHJB(true);
-				NABENPIEPJGPCFCPDKBJPBCCHBDGLGGCFMNC(settings);
+				CheckAllEnables(settings);
 				PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Sort();
 				Cursor.Current = Cursors.Default;
 				Cursor.Show();
@@ -281,17 +281,17 @@ namespace TELBEZO.RET.SpreadsheetLink {
 					// the shared call and the key set is cleared, instead of deleting that sheet
 					// on its own.
 					if (workbook.Worksheets.Count == 1) {
-						LAPNIEJLALKIBJPFFPOJIDLDHACEFKEGGFEJ(true, false, true, settings);
-						POBFGLHHMBEBAOJACMNNFCDPGHJEDGFBGFLM.Clear();
+						ResetForm(true, false, true, settings);
+						_loadedScheduleIds.Clear();
 					} else {
 						// Only the first selected entry is handled here; with one loaded entry and
 						// no selection this index throws.
 						CategoryItem categoryItem = CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.SelectedItems[0]);
-						if (POBFGLHHMBEBAOJACMNNFCDPGHJEDGFBGFLM.Contains(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG())) {
-							POBFGLHHMBEBAOJACMNNFCDPGHJEDGFBGFLM.Remove(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG());
+						if (_loadedScheduleIds.Contains(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG())) {
+							_loadedScheduleIds.Remove(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG());
 						}
 						SpreadsheetFunctions.LBACNDOBABKNFDFEFFHDLMEIOGLPIDDAHKKO(categoryItem, workbook);
-						LAPNIEJLALKIBJPFFPOJIDLDHACEFKEGGFEJ(true, false, false, settings);
+						ResetForm(true, false, false, settings);
 					}
 					return;
 				} finally {
@@ -325,14 +325,14 @@ namespace TELBEZO.RET.SpreadsheetLink {
 				return;
 			} finally {
 				Common.ENMJOICNGFKMPHJNELLAKFDIOACIBJGMFHJB(true);
-				NABENPIEPJGPCFCPDKBJPBCCHBDGLGGCFMNC(settings);
+				CheckAllEnables(settings);
 				AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ.Sort();
 				// After removal the first remaining loaded entry is selected so that a selection
 				// exists for later actions.
 				if (PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Count > 0) {
 					PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items[0].Selected = true;
 				}
-				PLLECBAOOGNMBEFNPGHDDCNBBHLFKPPKHPBB(AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ);
+				UpdateColumnWidth(AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ);
 				Cursor.Current = Cursors.Default;
 				Cursor.Show();
 			}
@@ -343,7 +343,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			if (settings == null) {
 				throw new ArgumentNullException("settings");
 			}
-			LAPNIEJLALKIBJPFFPOJIDLDHACEFKEGGFEJ(true, false, true, settings);
+			ResetForm(true, false, true, settings);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -366,7 +366,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			// but no column is written.
 			if (worksheet != null) {
 				SpreadsheetFunctions.HGINKOOGKOGAKNJFPFNHELLLIFMDANOJEJJP(worksheet, parameterItem, settings, isTypeSheet, scheduleField);
-				LHMNMNDPKMEJCNAFHCMPPGNBIAEKGCLONCKK(EKBHMJMPIMOCGIOHCCMBLLHCDPNJFJJEDDAL);
+				CheckAllEnables(Common.UserSettings2DS);
 			}
 		}
 
@@ -374,7 +374,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 		private void AddSelectedParameters(UserSettings2DS settings) {
 			// This check runs before the settings null check, so a false result returns quietly
 			// even when settings is null.
-			if (!ECENBHPGBKLCEGNEDHHEOACBBJDBKIDFGKCK()) {
+			if (!CheckDocumentValid()) {
 				return;
 			}
 			if (settings == null) {
@@ -412,11 +412,11 @@ namespace TELBEZO.RET.SpreadsheetLink {
 				}
 				// The extra refresh runs only when the confirmation path above was taken.
 				if (flag) {
-					PBFNMMAAOMOJDOOCMPGPLBJGFKOBHIOKANGL(categoryItem, settings);
+					SpecifyProjectParameterNames(categoryItem, settings);
 				}
 			} finally {
 				Common.ENMJOICNGFKMPHJNELLAKFDIOACIBJGMFHJB(true);
-				PCIFNPJACBHIJMDEAPMPGOBEHNKCANPHJEJE();
+				CheckEnables();
 				if (!Common.HIPJPJDDMKJIOIMFGJCGMMGCEHBMBJJHKBDI()) {
 					Cursor.Current = Cursors.Default;
 					Cursor.Show();

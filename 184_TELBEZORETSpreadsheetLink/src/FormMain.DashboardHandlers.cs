@@ -28,14 +28,14 @@ namespace TELBEZO.RET.SpreadsheetLink
             try
             {
                 //Other Revit API calls do not provide App End or Session End event; using formclosed to end session for Revit
-                if (DHINEJNDDJCBJKBLNFPNKAHJGMPCMIKLFNFL != null)
+                if (_analyticsClient != null)
                 {
                     // The session is ended before the other field is disposed, and a failure here
                     // skips the dispose below and goes straight to the handler.
-                    DHINEJNDDJCBJKBLNFPNKAHJGMPCMIKLFNFL.EndSession();
+                    _analyticsClient.EndSession();
                     // Clearing the reference keeps a later call from ending the same session
                     // again.
-                    DHINEJNDDJCBJKBLNFPNKAHJGMPCMIKLFNFL = null;
+                    _analyticsClient = null;
                 }
                 if (EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI != null)
                 {
@@ -62,7 +62,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             {
                 // The form is reloaded with the refreshed data first, and then the main app window
                 // is brought forward.
-                RefreshDashboardsAndReload(EKBHMJMPIMOCGIOHCCMBLLHCDPNJFJJEDDAL);
+                RefreshDashboardsAndReload(Common.UserSettings2DS);
 
                 Common.GetMainExtendedApp().Activate();
             }
@@ -202,9 +202,9 @@ namespace TELBEZO.RET.SpreadsheetLink
                     // The edit controls are reloaded only when a different item becomes selected.
                     // Selecting the same item again, or any deselection, leaves the values being
                     // edited untouched.
-                    if (NINBAEAGKECHEOKGOJCEPLDAOMMPKOBAHNKN == null || NINBAEAGKECHEOKGOJCEPLDAOMMPKOBAHNKN != e.Item)
+                    if (_editedListViewItem == null || _editedListViewItem != e.Item)
                     {
-                        NINBAEAGKECHEOKGOJCEPLDAOMMPKOBAHNKN = e.Item;
+                        _editedListViewItem = e.Item;
                         SetEditedParameterItemControlsValues(e.Item, Common.UserSettings2DS);
                     }
                 }
@@ -223,7 +223,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 // here.
                 if (!e.GetProjectDataCanceled)
                 {
-                    DKALICKNEEAANHFCPDGFKNCKDNJEACILMFMG.Add(CreateCategoryItem());
+                    _categoriesToRestore.Add(CreateCategoryItem());
                 }
             }
             catch (Exception ex)
@@ -463,13 +463,13 @@ namespace TELBEZO.RET.SpreadsheetLink
                 // Re-entry guard: a refresh already under way makes this click do nothing. The
                 // early return leaves the flag set, because the outer call is the one that clears
                 // it.
-                if (NKGMAIBGKLBKHFPDJNACBHFLKLGLNPNFJJEA)
+                if (_isRefreshingParameters)
                 {
                     return;
                 }
                 // Set before the reloads so any event raised during them that reaches this handler
                 // returns at once.
-                NKGMAIBGKLBKHFPDJNACBHFLKLGLNPNFJJEA = true;
+                _isRefreshingParameters = true;
                 // Categories are reloaded before parameters, and both before the table is
                 // refreshed from them.
                 ReloadCategories();
@@ -482,7 +482,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             }
             // Placed after the catch so the guard is cleared whether the refresh succeeded or
             // threw. Otherwise one exception would block every later refresh.
-            NKGMAIBGKLBKHFPDJNACBHFLKLGLNPNFJJEA = false;
+            _isRefreshingParameters = false;
         }
 
         private void RefreshParameterTable_Click(object sender, EventArgs e)

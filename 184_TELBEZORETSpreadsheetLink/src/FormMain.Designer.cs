@@ -381,12 +381,12 @@ namespace TELBEZO.RET.SpreadsheetLink
             if (String.IsNullOrWhiteSpace(nameComboBox.Text) ||
                 String.IsNullOrWhiteSpace(comparisonComboBox.Text) || 
                 String.IsNullOrWhiteSpace(valueComboBox.Text) ||
-                MLADKBKIHIDOMEMJOHMLDIBDCAKOCGNHCHIO())
+                IsLoading())
             {
                 return;
             }
 
-            if (!ECENBHPGBKLCEGNEDHHEOACBBJDBKIDFGKCK())
+            if (!CheckDocumentValid())
             {
                 return;
             }
@@ -437,7 +437,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                                                                                enabledCheckBox.Checked,
                                                                                filterOrder);
 
-            PBFNMMAAOMOJDOOCMPGPLBJGFKOBHIOKANGL(userSettings2Ds);
+            SpecifyProjectParameterNames(userSettings2Ds);
         }
 
         /// <summary>
@@ -495,16 +495,16 @@ namespace TELBEZO.RET.SpreadsheetLink
             
             nameComboBox.Enabled = isEnabled;
 
-            if (!MLADKBKIHIDOMEMJOHMLDIBDCAKOCGNHCHIO())
+            if (!IsLoading())
             {
-                if (!ECENBHPGBKLCEGNEDHHEOACBBJDBKIDFGKCK())
+                if (!CheckDocumentValid())
                 {
                     return;
                 }
                 if (!SpreadsheetFunctions.OLIIGIKMLNCIEEPFDLAHIDCPAFJCGOOKKAPH(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD))
                 {
                     CategoryItem categoryItem = CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
-                    PKCDJPHMOFKEEIKLJGILBHAKHFIJAADFMDDA(categoryItem, settings);
+                    LoadCategoryParameters(categoryItem, settings);
                     return;
                 }
 
@@ -544,7 +544,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 
                     valueComboBox.Text = String.Empty;
 
-                    PBFNMMAAOMOJDOOCMPGPLBJGFKOBHIOKANGL(settings);
+                    SpecifyProjectParameterNames(settings);
                 }
             }
         }
@@ -556,9 +556,9 @@ namespace TELBEZO.RET.SpreadsheetLink
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SaveFilter(UserSettings2DS userSettings2Ds)
         {
-            if (!MLADKBKIHIDOMEMJOHMLDIBDCAKOCGNHCHIO())
+            if (!IsLoading())
             {
-                if (!ECENBHPGBKLCEGNEDHHEOACBBJDBKIDFGKCK())
+                if (!CheckDocumentValid())
                 {
                     return;
                 }
@@ -566,7 +566,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 if (!SpreadsheetFunctions.OLIIGIKMLNCIEEPFDLAHIDCPAFJCGOOKKAPH(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD))
                 {
                     CategoryItem categoryItem = CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
-                    PKCDJPHMOFKEEIKLJGILBHAKHFIJAADFMDDA(categoryItem, userSettings2Ds);
+                    LoadCategoryParameters(categoryItem, userSettings2Ds);
                     return;
                 }
 
@@ -591,7 +591,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                                                                           KIDGJFMPCEAINJAOKJNDPLJFOLGGOBLIECBJ.Text,
                                                                           PMLBKIDKGFBAMEBPKGPKGIMJGBDGBAKKKDBC.Checked);
                 
-                PBFNMMAAOMOJDOOCMPGPLBJGFKOBHIOKANGL(userSettings2Ds);
+                SpecifyProjectParameterNames(userSettings2Ds);
             }
         }
     }

@@ -340,10 +340,10 @@ namespace TELBEZO.RET.SpreadsheetLink
 
                     Common.DestroySpreadsheetRefreshObject();
 
-                    if (DHINEJNDDJCBJKBLNFPNKAHJGMPCMIKLFNFL != null)
+                    if (_analyticsClient != null)
                     {
-                        DHINEJNDDJCBJKBLNFPNKAHJGMPCMIKLFNFL.EndSession();
-                        DHINEJNDDJCBJKBLNFPNKAHJGMPCMIKLFNFL = null;
+                        _analyticsClient.EndSession();
+                        _analyticsClient = null;
                     }
 
                     if (EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI != null)

@@ -41,7 +41,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 // SingleOrDefault throws if more than one entry matches this schedule, and
                 // dereferencing a missing entry fails. So exactly one entry must exist before this
                 // runs. AddMCSFields adds it, and only when none exists yet.
-                foreach (ParameterValue pv in LMFAKOAPKKNALALNBFKIEEDLMMLOMJGALIGP.Where(m => m.MultiCategorySchedule.Equals(categoryItem.MultiCategorySchedule)).SingleOrDefault().SPLNystore.Values)
+                foreach (ParameterValue pv in _multiCategoryScheduleParameters.Where(m => m.MultiCategorySchedule.Equals(categoryItem.MultiCategorySchedule)).SingleOrDefault().SPLNystore.Values)
                 {
                     ParameterType type = pv.Parameter.Definition.ParameterType;
                     // One ComboBoxItem instance is shared by all four boxes, so its label and
@@ -284,9 +284,9 @@ namespace TELBEZO.RET.SpreadsheetLink
             sw.Stop();
             // Only the first collection for a schedule is stored. Parameters gathered on a later
             // call for the same schedule are not kept.
-            if (!LMFAKOAPKKNALALNBFKIEEDLMMLOMJGALIGP.Any(m => m.MultiCategorySchedule.Equals(categoryItem.MultiCategorySchedule)))
+            if (!_multiCategoryScheduleParameters.Any(m => m.MultiCategorySchedule.Equals(categoryItem.MultiCategorySchedule)))
             {
-                LMFAKOAPKKNALALNBFKIEEDLMMLOMJGALIGP.Add(mcsp);
+                _multiCategoryScheduleParameters.Add(mcsp);
             }
         }
 

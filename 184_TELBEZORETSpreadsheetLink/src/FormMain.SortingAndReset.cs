@@ -17,7 +17,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         private void ApplyParameterSorting(UserSettings2DS settings)
         {
             // An early exit on this check leaves both the form and the settings unchanged.
-            if (MLADKBKIHIDOMEMJOHMLDIBDCAKOCGNHCHIO())
+            if (IsLoading())
             {
                 return;
             }
@@ -263,12 +263,12 @@ namespace TELBEZO.RET.SpreadsheetLink
             }
             // The call with true is always matched by the call with false in finally, even if a
             // step below throws.
-            GCEDFCJEKMCDCJBNCHNICEFJOIPJDIFFOIPK(true);
+            SetLoading(true);
             try
             {
                 // This runs before the lists are cleared, so it still sees the items in the list
                 // it is given.
-                IKIIGPGIGBGBCAAAPIJEHFCLENIFDHIEODJC(Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().GetActiveWorkbook(), PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
+                RemoveWorksheets(Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().GetActiveWorkbook(), PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
                 AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ.Items.Clear();
                 PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Clear();
                 NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.Items.Clear();
@@ -280,20 +280,20 @@ namespace TELBEZO.RET.SpreadsheetLink
                     settings.Clear();
                     settings.AcceptChanges();
                 }
-                BAAEGGLKEFGKIPDFGBCGBDKBAJCIKKDJAMNL(settings);
-                MNBOCOALCIKIGBKPDDNDHGOONMBFPMFGFHDN();
-                FEANFAJLFNPLNADOOEDPPIENKAAAAAFCPLGM();
+                ClearParameterFilters(settings);
+                ResetFilterControls();
+                ClearSortingControls();
                 if (resetWorkbook)
                 {
                     SpreadsheetFunctions.JAGAAOLBHKLCLOHIJEJNAHDPIGIPNKLAPDOD(Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().GetActiveWorkbook());
                 }
-                NABENPIEPJGPCFCPDKBJPBCCHBDGLGGCFMNC(settings);
+                CheckAllEnables(settings);
                 // This lets queued window messages run before the closing call in finally.
                 Application.DoEvents();
             }
             finally
             {
-                GCEDFCJEKMCDCJBNCHNICEFJOIPJDIFFOIPK(false);
+                SetLoading(false);
             }
         }
 
@@ -311,7 +311,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                         AddRecentSettingsFile(enumerator.Current, false);
                     }
             }
-            BLLOOJGFJKIAIIEAFPBNHBOKPIKDCAHNLFGB();
+            CheckOpenRecentEnables();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -364,7 +364,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             }
             // This list is refilled while the rows are processed and then read by
             // RestoreSelectedCategories.
-            DKALICKNEEAANHFCPDGFKNCKDNJEACILMFMG.Clear();
+            _categoriesToRestore.Clear();
             foreach (object categoryObject in settings.Category)
             {
                 UserSettings2DS.CategoryRow categoryRow = (UserSettings2DS.CategoryRow)categoryObject;
@@ -409,8 +409,8 @@ namespace TELBEZO.RET.SpreadsheetLink
                     {
                         listItem.Selected = true;
                         category.HideUnitSymbol = categoryRow.HideUnitSymbol;
-                        NAFHMPPOJELNJJNMNNIPKIHJHMGGNFJANEMB(listItem, false, settings);
-                        PBFNMMAAOMOJDOOCMPGPLBJGFKOBHIOKANGL(category, settings);
+                        AddCategories(listItem, false, settings);
+                        SpecifyProjectParameterNames(category, settings);
                         break;
                     }
                 }
@@ -424,7 +424,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void RestoreSelectedCategories(UserSettings2DS settings)
         {
-            foreach (CategoryItem savedCategory in DKALICKNEEAANHFCPDGFKNCKDNJEACILMFMG)
+            foreach (CategoryItem savedCategory in _categoriesToRestore)
             {
                 foreach (ListViewItem listItem in PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items)
                 {
@@ -434,7 +434,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     if (savedCategory.Id == listCategory.Id && savedCategory.IsTypeCategory() == listCategory.IsTypeCategory())
                     {
                         listItem.Selected = true;
-                        MEENIMPCHILHNMDELGIOKLEOCNKJEJOOIDJB(settings);
+                        AddCategories(false, settings);
                         Common.CFEOFICOJLOPAGIDMDLDBNCMANJOODJJCBIA(savedCategory.Id, savedCategory.IsTypeCategory());
                         break;
                     }
@@ -478,11 +478,11 @@ namespace TELBEZO.RET.SpreadsheetLink
             SourceType sourceType = ComboBoxFunctions.ICNDOBLAEIPPKNNKBGGHHNAOOOEKEBFOJGAK(AFGOCMGOJMMOHIGPOJIHNJFOJAOAKLKJLIPP);
             if (sourceType == SourceType.Categories)
             {
-                MOBHILEOPGMGFJBDFLLNBOPEOJBFDIAHPHOA(false);
+                SetTypesOnly(false);
             }
             if (sourceType == SourceType.Types)
             {
-                MOBHILEOPGMGFJBDFLLNBOPEOJBFDIAHPHOA(true);
+                SetTypesOnly(true);
             }
         }
     }

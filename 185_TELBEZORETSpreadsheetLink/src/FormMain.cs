@@ -26,7 +26,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         /// Rebuilds the four parameter pickers for a category. Each is cleared and reseeded with a
         /// blank entry on every call.
         /// </summary>
-        private void BHLGBBDKKFDNKGJHLNCEIGGMMKHNAOHHLNJK(CategoryItem categoryItem)
+        private void LoadFilterParameters(CategoryItem categoryItem)
         {
             IDLOKLDGKNDBIJCIIHKICCMMDAFECNLNLLGJ.Items.Clear();
             BIEJBHLPHLAODMIAFEJHMDOBIDIHOMKKOIDM.Items.Clear();
@@ -50,7 +50,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 // this list for the schedule, not from the definition table. SingleOrDefault
                 // throws if two entries share the schedule's key, and the enumeration fails if
                 // none has been cached yet.
-                using (var enumerator = (from p in this.LMFAKOAPKKNALALNBFKIEEDLMMLOMJGALIGP
+                using (var enumerator = (from p in this._multiCategoryScheduleParameters
                                          where p.JHLFFNAEENELHDAJHFIBLJDKMLFPBOFNCDHL == categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG()
                                          select p).SingleOrDefault<MultiCategoryScheduleParameters>().GMDLFFFPBAGIHJPLAJPMEKFGGNJNHBPIJPHI.Values.GetEnumerator())
                 {
@@ -166,7 +166,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 }
             }
         }
-        private void GCNOPICACAHIJJMGNNKKMFOKAMEBAMBNBFKB(CategoryItem categoryItem, ref List<ParameterItem> parameterItems)
+        private void IdentifyKeyScheduleParameters(CategoryItem categoryItem, ref List<ParameterItem> parameterItems)
         {
             if (categoryItem == null)
             {
@@ -196,7 +196,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 parameterItems.Add(parameterItem);
             }
         }
-        private void LMAECBPKMDIHFHNANMNFNFLEKAAHODPGMIPC(CategoryItem categoryItem, ref List<ParameterItem> parameterItems)
+        private void IdentifyCategoryParameters(CategoryItem categoryItem, ref List<ParameterItem> parameterItems)
         {
             if (categoryItem == null)
             {
@@ -218,7 +218,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 Autodesk.Revit.DB.ViewSchedule viewSchedule = Common.GAKNBOGKOMCGBELLBIPINMIHCONGEFHEJAMH(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG());
                 Dictionary<Autodesk.Revit.DB.ElementId, string> elementIDList = new Dictionary<Autodesk.Revit.DB.ElementId, string>();
                 Autodesk.Revit.DB.ScheduleDefinition scheduleDefinition = viewSchedule.Definition;
-                ENDBLMBDPPEODHFKLONHPPMEFBGPCAFJFFBP(categoryItem, parameterItems, elementIDList, scheduleDefinition, viewSchedule);
+                IdentifyMultiCategoryScheduleParameters(categoryItem, parameterItems, elementIDList, scheduleDefinition, viewSchedule);
             }
             else
             {
@@ -269,13 +269,13 @@ namespace TELBEZO.RET.SpreadsheetLink
                 }
             }
             // Runs for both branches once all items are in the available list.
-            PLLECBAOOGNMBEFNPGHDDCNBBHLFKPPKHPBB(NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC);
+            UpdateColumnWidth(NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC);
         }
         /// <summary>
         /// Lists the schedulable fields of a multi-category schedule and builds the parameter cache
         /// for it. Green means instance, blue means type.
         /// </summary>
-        private void ENDBLMBDPPEODHFKLONHPPMEFBGPCAFJFFBP(CategoryItem categoryItem, List<ParameterItem> parameterItems, Dictionary<ElementId, string> fieldNames, ScheduleDefinition scheduleDefinition, ViewSchedule viewSchedule)
+        private void IdentifyMultiCategoryScheduleParameters(CategoryItem categoryItem, List<ParameterItem> parameterItems, Dictionary<ElementId, string> fieldNames, ScheduleDefinition scheduleDefinition, ViewSchedule viewSchedule)
         {
             MultiCategoryScheduleParameters multiCategoryScheduleParameters = new MultiCategoryScheduleParameters(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG());
             Stopwatch stopwatch = new Stopwatch();
@@ -309,7 +309,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                         }
                         // Values are read from the placed family instances so the list item can be
                         // coloured by storage type and read-only state, and the values cached.
-                        List<Autodesk.Revit.DB.Parameter> list = LLPCAIHHOFMCGLNILECNODILEMMPKFBCJKOB(parameterId, flag, ledFamilyInstancesList);
+                        List<Autodesk.Revit.DB.Parameter> list = GetParameters(parameterId, flag, ledFamilyInstancesList);
                         
                         Autodesk.Revit.DB.Parameter parameter = null;
                         if (list != null && list.Count > 0)
@@ -354,9 +354,9 @@ namespace TELBEZO.RET.SpreadsheetLink
             stopwatch.Stop();
             // The cache entry is added only when no entry with the same key exists, so a second
             // load for the same schedule leaves the first entry in place.
-            if (!this.LMFAKOAPKKNALALNBFKIEEDLMMLOMJGALIGP.Any(p => p.ELPCGOOBLPPABJLHEFLCDOOHJMFLJCFLENPE == multiCategoryScheduleParameters.ELPCGOOBLPPABJLHEFLCDOOHJMFLJCFLENPE))
+            if (!this._multiCategoryScheduleParameters.Any(p => p.ELPCGOOBLPPABJLHEFLCDOOHJMFLJCFLENPE == multiCategoryScheduleParameters.ELPCGOOBLPPABJLHEFLCDOOHJMFLJCFLENPE))
             {
-                this.LMFAKOAPKKNALALNBFKIEEDLMMLOMJGALIGP.Add(multiCategoryScheduleParameters);
+                this._multiCategoryScheduleParameters.Add(multiCategoryScheduleParameters);
             }
         }
     
@@ -365,7 +365,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         /// Returns the parameters matching parameterId across the given instances. Throws on a null
         /// id or list; an empty instance list gives an empty result.
         /// </summary>
-        private static List<Autodesk.Revit.DB.Parameter> LLPCAIHHOFMCGLNILECNODILEMMPKFBCJKOB(Autodesk.Revit.DB.ElementId parameterId, bool isInstance, List<FamilyInstance> familyInstances)
+        private static List<Autodesk.Revit.DB.Parameter> GetParameters(Autodesk.Revit.DB.ElementId parameterId, bool isInstance, List<FamilyInstance> familyInstances)
         {
             if (parameterId == null)
             {
@@ -450,7 +450,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         /// Returns the first parameter found for parameterId, or null. Built-in ids are tried on
         /// the instance, then its type; other ids on the type, then the instance set, then the map.
         /// </summary>
-        private static Autodesk.Revit.DB.Parameter EELEPEAMACIPMFEPPDCJIJNNAEBCCGGDBLGN(Autodesk.Revit.DB.ElementId parameterId, List<FamilyInstance> familyInstances)
+        private static Autodesk.Revit.DB.Parameter GetParameter(Autodesk.Revit.DB.ElementId parameterId, List<FamilyInstance> familyInstances)
         {
             if (parameterId == null)
             {
@@ -523,7 +523,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             }
             return parameter;
         }
-        private void COPGDGLMABENPNIIFILHEKCINFKFEBIBOFJL(UserSettings2DS.CategoryRow categoryRow)
+        private void RestoreSelectedParameters(UserSettings2DS.CategoryRow categoryRow)
         {
             if (categoryRow == null)
             {
@@ -566,7 +566,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 }
             }
         }
-        private void JFFOPODBHGEDGEDMCLLHNKIKKIEIFELDMPEG(TELBEZO.Revit.DashboardData.DashboardDS.ProjectScheduleDefinitionRow scheduleDefinitionRow, CategoryItem categoryItem, UserSettings2DS userSettings)
+        private void AddScheduleFieldParameters(TELBEZO.Revit.DashboardData.DashboardDS.ProjectScheduleDefinitionRow scheduleDefinitionRow, CategoryItem categoryItem, UserSettings2DS userSettings)
         {
             if (scheduleDefinitionRow == null)
             {
@@ -581,7 +581,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             SpreadsheetGear.IWorksheet worksheet = SpreadsheetFunctions.MPPHGMLNKNLCAIKEKIMKONDHDDEGPPGGMOGK(categoryItem, Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().GetActiveWorkbook());
             if (worksheet == null)
             {
-                worksheet = PBFNMMAAOMOJDOOCMPGPLBJGFKOBHIOKANGL(categoryItem, userSettings);
+                worksheet = SpecifyProjectParameterNames(categoryItem, userSettings);
                 if (worksheet == null)
                 {
                     throw new Exception(string.Format(RC.WorksheetNameNotFound, scheduleDefinitionRow.Name));
@@ -610,7 +610,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     }
                     if (flag)
                     {
-                        EHNNMKNPKNICKJFDGFHGMNHOJDBKLCJBEGPP(listViewItem, worksheet, userSettings, false,null);
+                        AddParameter(listViewItem, worksheet, userSettings, false,null);
                         NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.Items.Remove(listViewItem);
                         // Only the first matching item is mapped per schedule field; the break
                         // also leaves the loop right after the item is removed from the collection

@@ -36,7 +36,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         private ComboBox categoryCombo;
         private CheckBox NJCCFLJKMILAPDLKLLBKKBOGLKOJFKLEBLDF;
         private ToolStripMenuItem NHOKNMOBLOFLKMONCCFEOOLODICOMLKIIFNN;
-        private IAppAnalyticsClient DHINEJNDDJCBJKBLNFPNKAHJGMPCMIKLFNFL;
+        private IAppAnalyticsClient _analyticsClient;
         private ComboBox AFGOCMGOJMMOHIGPOJIHNJFOJAOAKLKJLIPP;
         private ComboBox filterValueCombo4;
         private ComboBox filterValueCombo3;
@@ -60,7 +60,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         private ComboBox comboBoxPhase2;
         private ComboBox comboBoxPhase1;
         private CheckBox PMLBKIDKGFBAMEBPKGPKGIMJGBDGBAKKKDBC;
-        private List<CategoryItem> DKALICKNEEAANHFCPDGFKNCKDNJEACILMFMG;
+        private List<CategoryItem> _categoriesToRestore;
         private RadioButton radioButtonAscending1;
         private Autodesk.Revit.UI.UIApplication m_uiApplication;
         private ComboBox filterSourceCombo1;
@@ -69,10 +69,10 @@ namespace TELBEZO.RET.SpreadsheetLink
         private ComboBox filterParameterCombo2;
         private ComboBox filterConditionCombo1;
         private CheckBox checkBoxDesignOptionPrimaryAndMainModel;
-        private bool NKGMAIBGKLBKHFPDJNACBHFLKLGLNPNFJJEA;
-        private ListViewItem NINBAEAGKECHEOKGOJCEPLDAOMMPKOBAHNKN;
+        private bool _isRefreshingParameters;
+        private ListViewItem _editedListViewItem;
         private ComboBox MBAFKPMAHAABNIPGHELPJBKODJODFLANNKCA;
-        private List<MultiCategoryScheduleParameters> LMFAKOAPKKNALALNBFKIEEDLMMLOMJGALIGP;
+        private List<MultiCategoryScheduleParameters> _multiCategoryScheduleParameters;
         private ComboBox KIDGJFMPCEAINJAOKJNDPLJFOLGGOBLIECBJ;
         private CheckBox KBPINAMMDFCDOOABLPICPBGHHGAHNGMFEFCB;
         private ComboBox HNFKPOODKNNBIBCMFLKFIAFKKCPMJCKHALFK;
@@ -368,7 +368,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             comboBoxPhase2 = new ComboBox { Name = "comboBoxPhase2" };
             comboBoxPhase1 = new ComboBox { Name = "comboBoxPhase1" };
             PMLBKIDKGFBAMEBPKGPKGIMJGBDGBAKKKDBC = new CheckBox { Name = "PMLBKIDKGFBAMEBPKGPKGIMJGBDGBAKKKDBC" };
-            DKALICKNEEAANHFCPDGFKNCKDNJEACILMFMG = new List<CategoryItem>();
+            _categoriesToRestore = new List<CategoryItem>();
             radioButtonAscending1 = new RadioButton { Name = "radioButtonAscending1" };
             filterSourceCombo1 = new ComboBox { Name = "filterSourceCombo1" };
             filterParameterCombo4 = new ComboBox { Name = "filterParameterCombo4" };
@@ -377,7 +377,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             filterConditionCombo1 = new ComboBox { Name = "filterConditionCombo1" };
             checkBoxDesignOptionPrimaryAndMainModel = new CheckBox { Name = "checkBoxDesignOptionPrimaryAndMainModel" };
             MBAFKPMAHAABNIPGHELPJBKODJODFLANNKCA = new ComboBox { Name = "MBAFKPMAHAABNIPGHELPJBKODJODFLANNKCA" };
-            LMFAKOAPKKNALALNBFKIEEDLMMLOMJGALIGP = new List<MultiCategoryScheduleParameters>();
+            _multiCategoryScheduleParameters = new List<MultiCategoryScheduleParameters>();
             KIDGJFMPCEAINJAOKJNDPLJFOLGGOBLIECBJ = new ComboBox { Name = "KIDGJFMPCEAINJAOKJNDPLJFOLGGOBLIECBJ" };
             KBPINAMMDFCDOOABLPICPBGHHGAHNGMFEFCB = new CheckBox { Name = "KBPINAMMDFCDOOABLPICPBGHHGAHNGMFEFCB" };
             HNFKPOODKNNBIBCMFLKFIAFKKCPMJCKHALFK = new ComboBox { Name = "HNFKPOODKNNBIBCMFLKFIAFKKCPMJCKHALFK" };

@@ -49,31 +49,8 @@ namespace TELBEZO.RET.SpreadsheetLink
         /// <summary>The form's document is still open.</summary>
         private bool CheckDocumentValid() => Common.IsDocumentValid(m_document);
 
-        // The same members under the obfuscated names the pieces call them by.
-        private bool MLADKBKIHIDOMEMJOHMLDIBDCAKOCGNHCHIO() => IsLoading();
-        private bool ECENBHPGBKLCEGNEDHHEOACBBJDBKIDFGKCK() => CheckDocumentValid();
-        private void PLLECBAOOGNMBEFNPGHDDCNBBHLFKPPKHPBB(ListView listView) => UpdateColumnWidth(listView);
-        private SpreadsheetGear.IWorksheet PBFNMMAAOMOJDOOCMPGPLBJGFKOBHIOKANGL(CategoryItem category, UserSettings2DS settings) => SpecifyProjectParameterNames(category, settings);
-        private void PBFNMMAAOMOJDOOCMPGPLBJGFKOBHIOKANGL(UserSettings2DS settings) => SpecifyProjectParameterNames(settings);
-        private void NABENPIEPJGPCFCPDKBJPBCCHBDGLGGCFMNC(UserSettings2DS settings) => CheckAllEnables(settings);
-
         /// <summary>The ids of the categories moved to the loaded list because their data were cached.</summary>
-        private readonly System.Collections.Generic.HashSet<int> POBFGLHHMBEBAOJACMNNFCDPGHJEDGFBGFLM = new System.Collections.Generic.HashSet<int>();
-
-        // ---- Session 4: the further names the pieces give FormMain's own members (one join each) ----
-        // 184's FormMain.CategoryLists and Designer pieces.
-        private void AEHONABKLHNDBELAHIAGGOPEEMMOKKKIBBLE(UserSettings2DS settings) => RemoveAllCategories(settings);
-        private void OCKKPDNDHCOBJAFIFCLCHLIAHFHFICGIJELH(CategoryItem categoryItem) => BHLGBBDKKFDNKGJHLNCEIGGMMKHNAOHHLNJK(categoryItem);
-        private void KHKJJDBBMHIJEKMAEPJGFKLNEBCENCKNGIMN(ListViewItem item, UserSettings2DS settings) => SetAdding(item, settings);
-        private void LAPNIEJLALKIBJPFFPOJIDLDHACEFKEGGFEJ(bool clearSettings, bool confirmWhenPopulated, bool resetWorkbook, UserSettings2DS settings)
-            => ResetForm(clearSettings, confirmWhenPopulated, resetWorkbook, settings);
-        private void LHMNMNDPKMEJCNAFHCMPPGNBIAEKGCLONCKK(UserSettings2DS settings) => CheckAllEnables(settings);
-        private void PCIFNPJACBHIJMDEAPMPGOBEHNKCANPHJEJE() => CheckEnables();
-        private void PKCDJPHMOFKEEIKLJGILBHAKHFIJAADFMDDA(CategoryItem categoryItem, UserSettings2DS settings) => LoadCategoryParameters(categoryItem, settings);
-        private void EHNNMKNPKNICKJFDGFHGMNHOJDBKLCJBEGPP(ListViewItem item, IWorksheet worksheet, UserSettings2DS settings, bool isTypeSheet, ScheduleField scheduleField)
-            => AddParameter(item, worksheet, settings, isTypeSheet, scheduleField);
-        /// <summary>The settings the form works on (the obfuscated name the pieces read them by).</summary>
-        private UserSettings2DS EKBHMJMPIMOCGIOHCCMBLLHCDPNJFJJEDDAL => Common.UserSettings2DS;
+        private readonly System.Collections.Generic.HashSet<int> _loadedScheduleIds = new System.Collections.Generic.HashSet<int>();
 
         // FormMain.ProjectLoading/.ParameterLists: a parameter written to the category's worksheet = AddParameter; key schedule and category
         // parameters identified by 185's two pieces.
@@ -81,8 +58,6 @@ namespace TELBEZO.RET.SpreadsheetLink
             => AddParameter(item, worksheet, settings, isTypeSheet, scheduleField);
         private void WriteParameterFieldToProjectScheduleDefinitionRows(ListViewItem item, IWorksheet worksheet, UserSettings2DS settings, bool isTypeSheet, ScheduleField scheduleField)
             => AddParameter(item, worksheet, settings, isTypeSheet, scheduleField);
-        private void IdentifyKeyScheduleParameters(CategoryItem categoryItem, ref List<ParameterItem> parameterItems) => GCNOPICACAHIJJMGNNKKMFOKAMEBAMBNBFKB(categoryItem, ref parameterItems);
-        private void IdentifyCategoryParameters(CategoryItem categoryItem, ref List<ParameterItem> parameterItems) => LMAECBPKMDIHFHNANMNFNFLEKAAHODPGMIPC(categoryItem, ref parameterItems);
         private IWorksheet NewCategoryViewSchedule(CategoryItem categoryItem, UserSettings2DS settings) => SpecifyProjectParameterNames(categoryItem, settings);
         private void LoadPopulatedCategoryParameters(CategoryItem categoryItem, UserSettings2DS settings) => SpecifyProjectParameterNames(categoryItem, settings);
         private void LoadIndividualCategoryParameters(CategoryItem categoryItem, UserSettings2DS settings) => CheckAllEnables(settings);
@@ -138,22 +113,13 @@ namespace TELBEZO.RET.SpreadsheetLink
         // FormMain.SortFilterControls: the filter rows, levels and preview.
         private void ApplyFilterRowDetails(UserSettings2DS.FilterRow filterRow) => LoadFilterOptions(filterRow);
         private void ApplyParameterFilterSettings(UserSettings2DS.CategoryRow categoryRow) => LoadParameterFilters(categoryRow);
-        private void LoadFilterParameters(CategoryItem categoryItem) => BHLGBBDKKFDNKGJHLNCEIGGMMKHNAOHHLNJK(categoryItem);
         private void SaveFilterSettings(UserSettings2DS settings) => SaveFilter(settings);
         private void RefreshPreview(CategoryItem categoryItem, UserSettings2DS settings) => SpecifyProjectParameterNames(categoryItem, settings);
         private void RefreshPreview(UserSettings2DS settings) => SpecifyProjectParameterNames(settings);
 
         // FormMain.SortingAndReset: ResetForm's and RestoreCategorySelection's steps.
-        private void GCEDFCJEKMCDCJBNCHNICEFJOIPJDIFFOIPK(bool loading) => SetLoading(loading);
-        private void IKIIGPGIGBGBCAAAPIJEHFCLENIFDHIEODJC(IWorkbook workbook, ListView list) => RemoveWorksheets(workbook, list);
-        private void BAAEGGLKEFGKIPDFGBCGBDKBAJCIKKDJAMNL(UserSettings2DS settings) => ClearParameterFilters(settings);
-        private void MNBOCOALCIKIGBKPDDNDHGOONMBFPMFGFHDN() => ResetFilterControls();
-        private void FEANFAJLFNPLNADOOEDPPIENKAAAAAFCPLGM() => ClearSortingControls();
-        private void BLLOOJGFJKIAIIEAFPBNHBOKPIKDCAHNLFGB() => CheckOpenRecentEnables();
-        private void NAFHMPPOJELNJJNMNNIPKIHJHMGGNFJANEMB(ListViewItem item, bool clearFirst, UserSettings2DS settings) => AddCategories(item, clearFirst, settings);
-        private void MEENIMPCHILHNMDELGIOKLEOCNKJEJOOIDJB(UserSettings2DS settings) => AddCategories(false, settings);
         /// <summary>Level and phase filters apply to element instances only: they are enabled for elements, not for types.</summary>
-        private void MOBHILEOPGMGFJBDFLLNBOPEOJBFDIAHPHOA(bool typesOnly) => SetIntersectingControlsEnabled(!typesOnly);
+        private void SetTypesOnly(bool typesOnly) => SetIntersectingControlsEnabled(!typesOnly);
 
         // FormMain.GlobalCommands: the check-box flag raised while the code sets a check box, the parameter move and the settings.
         private bool _forceCheckActions;
@@ -255,7 +221,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         private void RefreshDashboardsAndReload(UserSettings2DS settings) => RefreshAll(true, true, true, settings);
         private void ShowAboutDialog() => BGlobalAbout_Click();
         private void UpdateProjectAndExportOptionsFromActiveSettingsGroup() => CheckAllEnables(Common.UserSettings2DS);
-        private ListViewItem GetEditedTreeViewItem() => NINBAEAGKECHEOKGOJCEPLDAOMMPKOBAHNKN;
+        private ListViewItem GetEditedTreeViewItem() => _editedListViewItem;
         private void ReloadSpreadsheet() => SpecifyProjectParameterNames(Common.UserSettings2DS);
         /// <summary>The edited parameter's check mark shown on its item.</summary>
         private void SetEditedParameterItemControlsValues(ListViewItem item, UserSettings2DS settings)
