@@ -56,11 +56,11 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			foreach (ListViewItem item in PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items) {
 				list.Add(item.Text);
 			}
-			foreach (TELBEZO.Revit.DashboardData.DashboardDS.ProjectScheduleDefinitionRow projectScheduleDefinitionRow in Common.JBJLIAAGDIDFNJIAHLPFINGNOOMHJFIEOBLC().ProjectScheduleDefinition) {
+			foreach (TELBEZO.Revit.DashboardData.DashboardDS.ProjectScheduleDefinitionRow projectScheduleDefinitionRow in Common.DashboardDS.ProjectScheduleDefinition) {
 				// Embedded schedules and title-block revision schedules are never offered.
 				if (!projectScheduleDefinitionRow.IsEmbedded && !projectScheduleDefinitionRow.IsTitleblockRevisionSchedule) {
 					CategoryItem categoryItem = new CategoryItem(projectScheduleDefinitionRow);
-					Common.BNGOKBLFGKGADKNGBPPBNLGMBBGIIEFDPOBM(projectScheduleDefinitionRow.ElementID);
+					Common.IsViewSchedule(projectScheduleDefinitionRow.ElementID);
 					if (!list.Contains(projectScheduleDefinitionRow.Name)) {
 						ListViewItem listViewItem = new ListViewItem(projectScheduleDefinitionRow.Name) {
 							Tag = categoryItem
@@ -89,7 +89,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			foreach (ListViewItem item2 in PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items) {
 				list2.Add(item2.Text);
 			}
-			foreach (Autodesk.Revit.DB.Category value in CategoryFilterFunctions.NGKGBDLBHIEJMKFHLMBODDOLIMEMCHOHBGAE(Common.CDKABBOOPFGJLJBLLIGJHOCIBNMOPDINJOKC(), list, byType)) {
+			foreach (Autodesk.Revit.DB.Category value in CategoryFilterFunctions.NGKGBDLBHIEJMKFHLMBODDOLIMEMCHOHBGAE(Common.Document, list, byType)) {
 				// In by-type mode the display text is built from a format string, so the duplicate
 				// check against loaded names compares the formatted text, not the bare category
 				// name.
@@ -118,7 +118,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 				// activeDoc argument; both are expected to be the same document. Null means no
 				// view restriction, either because the checkbox is off or because there is no
 				// active view.
-				result = Common.CDKABBOOPFGJLJBLLIGJHOCIBNMOPDINJOKC().ActiveView.Id.IntegerValue;
+				result = Common.Document.ActiveView.Id.IntegerValue;
 			}
 			return result;
 		}
@@ -132,7 +132,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 				throw new ArgumentNullException("settings");
 			}
 			CategoryItem categoryItem = CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(item);
-			int? activeViewId = GetActiveViewId(Common.CDKABBOOPFGJLJBLLIGJHOCIBNMOPDINJOKC());
+			int? activeViewId = GetActiveViewId(Common.Document);
 			bool flag = false;
 			// When the item reports true and its key is not yet in the key set, it is moved from
 			// the available list to the loaded list and its key is recorded. The later non-null
@@ -178,7 +178,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			Cursor.Show();
 			// The shared flag is turned off for the duration of the bulk add and restored in the
 			// finally block, so an exception cannot leave it off.
-			Common.ENMJOICNGFKMPHJNELLAKFDIOACIBJGMFHJB(false);
+			Common.SetListEventsEnabled(false);
 			try {
 				// Clearing happens before any item is added, and the follow-up call after adding
 				// runs only in that same clearFirst case.
@@ -196,12 +196,12 @@ namespace TELBEZO.RET.SpreadsheetLink {
 					RemoveAllCategories(settings);
 				}
 			} finally {
-				Common.ENMJOICNGFKMPHJNELLAKFDIOACIBJGMFHJB(true);
+				Common.SetListEventsEnabled(true);
 				CheckAllEnables(settings);
 				AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ.Sort();
 				// The cursor is reset here only when the shared check is false; otherwise it is
 				// left for another part of the form to reset.
-				if (!Common.HIPJPJDDMKJIOIMFGJCGMMGCEHBMBJJHKBDI()) {
+				if (!Common.AreListEventsEnabled()) {
 					Cursor.Current = Cursors.Default;
 					Cursor.Show();
 				}
@@ -222,7 +222,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			}
 			LoadCategoryData(item, settings);
 			// The extra step after loading runs only when the shared check is true.
-			if (Common.HIPJPJDDMKJIOIMFGJCGMMGCEHBMBJJHKBDI()) {
+			if (Common.AreListEventsEnabled()) {
                 SetAdding(item, settings);
 			}
 		}
@@ -234,7 +234,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			}
 			Cursor.Current = Cursors.WaitCursor;
 			Cursor.Show();
-			Common.ENMJOICNGFKMPHJNELLAKFDIOACIBJGMFHJB(false);
+			Common.SetListEventsEnabled(false);
 			try {
 				// LoadCategoryData can move items out of this Items collection during the foreach,
 				// which may throw because the collection is modified while it is being enumerated.
@@ -242,7 +242,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 					LoadCategoryData(item, settings);
 				}
 			} finally {
-				Common.ENMJOICNGFKMPHJNELLAKFDIOACIBJGMFHJB(true);
+				Common.SetListEventsEnabled(true);
 				CheckAllEnables(settings);
 				PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Sort();
 				Cursor.Current = Cursors.Default;
@@ -274,7 +274,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			// does not reach the per-item loop below; the loop runs only for zero or several
 			// loaded entries.
 			if (PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Count == 1) {
-				IWorkbook workbook = Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().GetActiveWorkbook();
+				IWorkbook workbook = Common.FormSpreadsheet.GetActiveWorkbook();
 				workbook.WorkbookSet.GetLock();
 				try {
 					// When the workbook holds a single worksheet, the whole set is reset through
@@ -302,14 +302,14 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			}
 			Cursor.Current = Cursors.WaitCursor;
 			Cursor.Show();
-			Common.ENMJOICNGFKMPHJNELLAKFDIOACIBJGMFHJB(false);
+			Common.SetListEventsEnabled(false);
 			try {
 				// SelectedItems changes as entries are removed during this foreach, so items can
 				// be skipped or the enumeration can fail.
 				foreach (ListViewItem selectedItem in PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.SelectedItems) {
 					CategoryItem categoryItem = CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(selectedItem);
 					CategoryTableFuntions.OCGKOCOBCHKPKBGCBFEMPLACDGJBHAOKEGKP(categoryItem, settings);
-					SpreadsheetFunctions.LBACNDOBABKNFDFEFFHDLMEIOGLPIDDAHKKO(categoryItem, Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().GetActiveWorkbook());
+					SpreadsheetFunctions.LBACNDOBABKNFDFEFFHDLMEIOGLPIDDAHKKO(categoryItem, Common.FormSpreadsheet.GetActiveWorkbook());
 					PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Remove(selectedItem);
 					SourceType sourceType = ComboBoxFunctions.ICNDOBLAEIPPKNNKBGGHHNAOOOEKEBFOJGAK(AFGOCMGOJMMOHIGPOJIHNJFOJAOAKLKJLIPP);
 					// An entry goes back to the available list only when its kind matches the
@@ -324,7 +324,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 				}
 				return;
 			} finally {
-				Common.ENMJOICNGFKMPHJNELLAKFDIOACIBJGMFHJB(true);
+				Common.SetListEventsEnabled(true);
 				CheckAllEnables(settings);
 				AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ.Sort();
 				// After removal the first remaining loaded entry is selected so that a selection
@@ -361,7 +361,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			NJJKNGCDFKLDBPMCKNKJEIMGFIJNOEMALNIG.Items.Add((ListViewItem)item.Clone());
 			// The isTypeSheet argument is always overwritten here from the worksheet, so the value
 			// passed in has no effect.
-			isTypeSheet = Common.FKKGHCEGBGMNIIMIEMLKJEGMECCNELNHPGFG(SpreadsheetFunctions.KPDJOKHJOOOKKPFKIOAGOGAPNOBOKOKLPBAN(worksheet));
+			isTypeSheet = Common.IsMultiCategoryScheduleElement(SpreadsheetFunctions.KPDJOKHJOOOKKPFKIOAGOGAPNOBOKOKLPBAN(worksheet));
 			// With no worksheet the parameter is still recorded in the settings and in the list,
 			// but no column is written.
 			if (worksheet != null) {
@@ -391,10 +391,10 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			}
 			Cursor.Current = Cursors.WaitCursor;
 			Cursor.Show();
-			Common.ENMJOICNGFKMPHJNELLAKFDIOACIBJGMFHJB(false);
+			Common.SetListEventsEnabled(false);
 			try {
 				CategoryItem categoryItem = CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
-				IWorksheet activeWorksheet = SpreadsheetFunctions.MPPHGMLNKNLCAIKEKIMKONDHDDEGPPGGMOGK(categoryItem, Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().GetActiveWorkbook());
+				IWorksheet activeWorksheet = SpreadsheetFunctions.MPPHGMLNKNLCAIKEKIMKONDHDDEGPPGGMOGK(categoryItem, Common.FormSpreadsheet.GetActiveWorkbook());
 				List<ListViewItem> list = new List<ListViewItem>();
 				foreach (ListViewItem selectedItem in NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.SelectedItems) {
 					AddParameter(selectedItem, activeWorksheet, settings, false, null);
@@ -415,9 +415,9 @@ namespace TELBEZO.RET.SpreadsheetLink {
 					SpecifyProjectParameterNames(categoryItem, settings);
 				}
 			} finally {
-				Common.ENMJOICNGFKMPHJNELLAKFDIOACIBJGMFHJB(true);
+				Common.SetListEventsEnabled(true);
 				CheckEnables();
-				if (!Common.HIPJPJDDMKJIOIMFGJCGMMGCEHBMBJJHKBDI()) {
+				if (!Common.AreListEventsEnabled()) {
 					Cursor.Current = Cursors.Default;
 					Cursor.Show();
 				}

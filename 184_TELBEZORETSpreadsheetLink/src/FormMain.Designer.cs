@@ -398,7 +398,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             bool isParameterInstance = false;
             int parameterType = 0;
 
-            if (Common.FKKGHCEGBGMNIIMIEMLKJEGMECCNELNHPGFG(filterCategoryRow.ElementID))
+            if (Common.IsMultiCategoryScheduleElement(filterCategoryRow.ElementID))
             {
                 var propPair = (ParameterValue)((ComboBoxItem)nameComboBox.SelectedItem).GNIOHOMHBCPHEGPGCLDOLFGOAONEAGHIGJCM();
                 parameterName = propPair.Parameter.Definition.Name;

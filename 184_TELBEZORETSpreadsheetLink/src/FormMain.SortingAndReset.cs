@@ -115,7 +115,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 {
                     return;
                 }
-                worksheet = SpreadsheetFunctions.MPPHGMLNKNLCAIKEKIMKONDHDDEGPPGGMOGK(category, Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().GetActiveWorkbook());
+                worksheet = SpreadsheetFunctions.MPPHGMLNKNLCAIKEKIMKONDHDDEGPPGGMOGK(category, Common.FormSpreadsheet.GetActiveWorkbook());
                 // If no worksheet is found for the category, the user sees a dialog and neither
                 // the sheet nor the settings change.
                 if (worksheet == null)
@@ -163,7 +163,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     // After the list changes, the settings table and then the workbook are told
                     // about the swap. The flag is true for up and false for down.
                     CategoryTableFuntions.KNHMIBBEGFCCNHIJKLJNGNBHDHIAJEBBJPLI(selectedItem, settings, true);
-                    SpreadsheetFunctions.BGPDEDEAFHMAJMCICCKFLDJKGBNNAPCNDMFI(Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().GetActiveWorkbook(), selectedItem, neighbourItem, true);
+                    SpreadsheetFunctions.BGPDEDEAFHMAJMCICCKFLDJKGBNNAPCNDMFI(Common.FormSpreadsheet.GetActiveWorkbook(), selectedItem, neighbourItem, true);
                 }
             }
         }
@@ -182,7 +182,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Remove(selectedItem);
                     PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Insert(index + 1, selectedItem);
                     CategoryTableFuntions.KNHMIBBEGFCCNHIJKLJNGNBHDHIAJEBBJPLI(selectedItem, settings, false);
-                    SpreadsheetFunctions.BGPDEDEAFHMAJMCICCKFLDJKGBNNAPCNDMFI(Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().GetActiveWorkbook(), selectedItem, neighbourItem, false);
+                    SpreadsheetFunctions.BGPDEDEAFHMAJMCICCKFLDJKGBNNAPCNDMFI(Common.FormSpreadsheet.GetActiveWorkbook(), selectedItem, neighbourItem, false);
                 }
             }
         }
@@ -235,7 +235,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal void ImportWorksheet(IWorksheet worksheet, UltraProgressBar progressBar, ref int firstCount, ref int secondCount, ref int thirdCount, ref int fourthCount, ref int fifthCount)
         {
-            ImportFunctions.ImportFromExcel(worksheet, Common.CDKABBOOPFGJLJBLLIGJHOCIBNMOPDINJOKC(), progressBar, ref firstCount, ref secondCount, ref thirdCount, ref fourthCount, ref fifthCount);
+            ImportFunctions.ImportFromExcel(worksheet, Common.Document, progressBar, ref firstCount, ref secondCount, ref thirdCount, ref fourthCount, ref fifthCount);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -247,7 +247,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             }
             // Confirmation is asked only when asked for, when categories are already saved, and
             // when the check in Common returns false. Answering No leaves everything unchanged.
-            if (confirmWhenPopulated && settings.Category.Rows.Count > 0 && !Common.HIPJPJDDMKJIOIMFGJCGMMGCEHBMBJJHKBDI())
+            if (confirmWhenPopulated && settings.Category.Rows.Count > 0 && !Common.AreListEventsEnabled())
             {
                 TaskDialog taskDialog = new TaskDialog(Resources.dccad5ef5e0944f99c35742690106ef7)
                 {
@@ -268,7 +268,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             {
                 // This runs before the lists are cleared, so it still sees the items in the list
                 // it is given.
-                RemoveWorksheets(Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().GetActiveWorkbook(), PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
+                RemoveWorksheets(Common.FormSpreadsheet.GetActiveWorkbook(), PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
                 AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ.Items.Clear();
                 PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Clear();
                 NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.Items.Clear();
@@ -285,7 +285,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 ClearSortingControls();
                 if (resetWorkbook)
                 {
-                    SpreadsheetFunctions.JAGAAOLBHKLCLOHIJEJNAHDPIGIPNKLAPDOD(Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().GetActiveWorkbook());
+                    SpreadsheetFunctions.JAGAAOLBHKLCLOHIJEJNAHDPIGIPNKLAPDOD(Common.FormSpreadsheet.GetActiveWorkbook());
                 }
                 CheckAllEnables(settings);
                 // This lets queued window messages run before the closing call in finally.
@@ -418,7 +418,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             // This runs after every row has been handled, so all selections are in place before
             // the workbook is updated.
             RestoreSelectedCategories(settings);
-            SpreadsheetFunctions.HGKCGJLBLNOMMFFBCGOHHDEGAPHNILHHKMAB(Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().GetActiveWorkbook(), settings, out _);
+            SpreadsheetFunctions.HGKCGJLBLNOMMFFBCGOHHDEGAPHNILHHKMAB(Common.FormSpreadsheet.GetActiveWorkbook(), settings, out _);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -435,7 +435,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     {
                         listItem.Selected = true;
                         AddCategories(false, settings);
-                        Common.CFEOFICOJLOPAGIDMDLDBNCMANJOODJJCBIA(savedCategory.Id, savedCategory.IsTypeCategory());
+                        Common.GetCachedDashboardDSObject(savedCategory.Id, savedCategory.IsTypeCategory());
                         break;
                     }
                 }

@@ -380,7 +380,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             {
                 // Errors while editing are reported with the form as owner instead of being
                 // rethrown, so one bad entry does not end the session.
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI ( except , "LMNLPGEFAOMEHMMNDOOHJLFNHMJOBBBNLABJ" , this ) ;
+                Common.LogAndNotifyException ( except , "LMNLPGEFAOMEHMMNDOOHJLFNHMJOBBBNLABJ" , this ) ;
             }
         }
         
@@ -396,7 +396,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             }
             catch ( Exception except )
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI ( except , "LGHLINADPFDNAOBFLJPDLEHOBPBBLHNCANOI" , this ) ;
+                Common.LogAndNotifyException ( except , "LGHLINADPFDNAOBFLJPDLEHOBPBBLHNCANOI" , this ) ;
             }
         }
         
@@ -422,7 +422,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             }
             catch ( Exception except )
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI ( except , "EFDCINCEGMPIGENLEAKMGFGGJLGIADCEANKN" , this ) ;
+                Common.LogAndNotifyException ( except , "EFDCINCEGMPIGENLEAKMGFGGJLGIADCEANKN" , this ) ;
             }
         }
         
@@ -455,7 +455,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             }
             catch ( Exception except )
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI ( except , "JIJKAMFIEIAOGJEELOABNDIKNNAFBCFHGALL" , this ) ;
+                Common.LogAndNotifyException ( except , "JIJKAMFIEIAOGJEELOABNDIKNNAFBCFHGALL" , this ) ;
             }
         }
         

@@ -69,11 +69,11 @@ namespace TELBEZO.RET.SpreadsheetLink
                                 // Parameters whose data type is a category get the parameter type
                                 // row with ID 17; every other spec type is looked up in the
                                 // SpecTypeId table.
-                                text = Common.ILJLKFDMCICNCMGIMKOGKHMIKFEPHLEMNFGF().ParameterType.FindByID(17).EnumName;
+                                text = Common.DashboardDS.ParameterType.FindByID(17).EnumName;
                             }
                             else
                             {
-                                TELBEZO.Revit.DashboardData.DashboardDS.SpecTypeIdRow specTypeIdRow = Common.ILJLKFDMCICNCMGIMKOGKHMIKFEPHLEMNFGF().SpecTypeId.FindBySpecTypeId(forgeTypeId);
+                                TELBEZO.Revit.DashboardData.DashboardDS.SpecTypeIdRow specTypeIdRow = Common.DashboardDS.SpecTypeId.FindBySpecTypeId(forgeTypeId);
                                 // Prefer the legacy parameter type enum name when the spec has
                                 // one, so labels match those built from definition rows; otherwise
                                 // fall back to the spec's display name.
@@ -215,7 +215,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 
             if (categoryItem.BIJHJNEHGNFIBKPPPAHCLFJCLDIKODIDEMDM())
             {
-                Autodesk.Revit.DB.ViewSchedule viewSchedule = Common.GAKNBOGKOMCGBELLBIPINMIHCONGEFHEJAMH(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG());
+                Autodesk.Revit.DB.ViewSchedule viewSchedule = Common.GetViewSchedule(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG());
                 Dictionary<Autodesk.Revit.DB.ElementId, string> elementIDList = new Dictionary<Autodesk.Revit.DB.ElementId, string>();
                 Autodesk.Revit.DB.ScheduleDefinition scheduleDefinition = viewSchedule.Definition;
                 IdentifyMultiCategoryScheduleParameters(categoryItem, parameterItems, elementIDList, scheduleDefinition, viewSchedule);
@@ -280,7 +280,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             MultiCategoryScheduleParameters multiCategoryScheduleParameters = new MultiCategoryScheduleParameters(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG());
             Stopwatch stopwatch = new Stopwatch();
             stopwatch.Start();
-            List<FamilyInstance> ledFamilyInstancesList = Common.JLOAIADFDNLDEKNOEKKBFFMFHEMHBMDHIDJE();
+            List<FamilyInstance> ledFamilyInstancesList = Common.AllFamilyInstances;
             
             foreach (SchedulableField schedulableField in scheduleDefinition.GetSchedulableFields())
             {
@@ -293,7 +293,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     bool flag = schedulableField.FieldType == ScheduleFieldType.Instance;
                     // Element type fields are always listed. Instance fields are skipped only when
                     // their id resolves to a ParameterElement whose definition is hidden.
-                    if ((!flag) || !(Common.KLAMOCMAHHMFNKMHNBHJOHMGHNDJENNNALLJ(Common.CDKABBOOPFGJLJBLLIGJHOCIBNMOPDINJOKC(), parameterId) is ParameterElement parameterElement) || parameterElement.GetDefinition().Visible)
+                    if ((!flag) || !(Common.GetElement(Common.Document, parameterId) is ParameterElement parameterElement) || parameterElement.GetDefinition().Visible)
                     {
                         ParameterItem parameterItem = new ParameterItem(schedulableField, categoryItem);
                         ListViewItem listViewItem = new ListViewItem
@@ -347,7 +347,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                         }
                         NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.Items.Add(listViewItem);
                         parameterItems.Add(parameterItem);
-                        fieldNames.Add(parameterId, schedulableField.GetName(Common.CDKABBOOPFGJLJBLLIGJHOCIBNMOPDINJOKC()));
+                        fieldNames.Add(parameterId, schedulableField.GetName(Common.Document));
                     }
                 }
             }
@@ -552,12 +552,12 @@ namespace TELBEZO.RET.SpreadsheetLink
                         // When the saved element id is not resolved by this helper the match is
                         // moved directly; otherwise it moves only if that schedule still has a
                         // field with this parameter's id.
-                        if (!Common.FKKGHCEGBGMNIIMIEMLKJEGMECCNELNHPGFG(categoryRow.ElementID))
+                        if (!Common.IsMultiCategoryScheduleElement(categoryRow.ElementID))
                         {
                             NJJKNGCDFKLDBPMCKNKJEIMGFIJNOEMALNIG.Items.Add(listViewItem2);
                             NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.Items.Remove(listViewItem);
                         }
-                        else if (Common.KFONPEJIOGLCENEKBECBJNLAHCAOIDHJFMOE(categoryRow.ElementID).Where((ScheduleField f) => f.ParameterId.IntegerValue == parameterItem.ID).FirstOrDefault<ScheduleField>() != null)
+                        else if (Common.GetScheduleFields(categoryRow.ElementID).Where((ScheduleField f) => f.ParameterId.IntegerValue == parameterItem.ID).FirstOrDefault<ScheduleField>() != null)
                         {
                             NJJKNGCDFKLDBPMCKNKJEIMGFIJNOEMALNIG.Items.Add(listViewItem2);
                             NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.Items.Remove(listViewItem);
@@ -578,7 +578,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             }
             // The worksheet is looked up for the category first and created or found through user
             // settings only when missing; if both fail the schedule name is reported.
-            SpreadsheetGear.IWorksheet worksheet = SpreadsheetFunctions.MPPHGMLNKNLCAIKEKIMKONDHDDEGPPGGMOGK(categoryItem, Common.ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD().GetActiveWorkbook());
+            SpreadsheetGear.IWorksheet worksheet = SpreadsheetFunctions.MPPHGMLNKNLCAIKEKIMKONDHDDEGPPGGMOGK(categoryItem, Common.FormSpreadsheet.GetActiveWorkbook());
             if (worksheet == null)
             {
                 worksheet = SpecifyProjectParameterNames(categoryItem, userSettings);

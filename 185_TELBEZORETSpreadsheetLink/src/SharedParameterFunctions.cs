@@ -24,7 +24,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         {
             // Returns the host application's configured shared parameters path as is, which may be
             // empty when none is set.
-            return Common.CMLPILONPLOBEIFLOMFHFDJGLNGMCFMHJHOM().Application.Application.SharedParametersFilename;
+            return Common.CommandData.Application.Application.SharedParametersFilename;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -25,7 +25,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             // row is measurable.
             SortedList<string, ForgeTypeId> specTypeIds = new SortedList<string, ForgeTypeId>();
 
-            foreach (var row in Common.ILJLKFDMCICNCMGIMKOGKHMIKFEPHLEMNFGF().SpecTypeId)
+            foreach (var row in Common.DashboardDS.SpecTypeId)
             {
                 if (row.IsMeasurable)
                 {

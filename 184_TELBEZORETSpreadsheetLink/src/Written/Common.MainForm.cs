@@ -11,14 +11,12 @@ namespace TELBEZO.RET.SpreadsheetLink
     {
         // A schedule's element id: the multi-category test the pieces use under these names (its ParameterValue
         // fields, its schedule fields).
-        internal static bool FKKGHCEGBGMNIIMIEMLKJEGMECCNELNHPGFG(int? elementId) => elementId.HasValue && IsMultiCategorySchedule(elementId.Value);
+        internal static bool IsMultiCategoryScheduleElement(int? elementId) => elementId.HasValue && IsMultiCategorySchedule(elementId.Value);
         internal static bool IsElementCategoryID(int elementId) => IsMultiCategorySchedule(elementId);
-        internal static bool BNGOKBLFGKGADKNGBPPBNLGMBBGIIEFDPOBM(int elementId) => IsViewSchedule(elementId);
 
         // A category's cached project data (the DashboardDS cache, keyed by id and types flag).
         internal static bool CategoryExists(int categoryId, bool isTypesOnly) => DoesCachedDashboardDSObjectExist(categoryId, isTypesOnly);
         internal static void PrepareCategory(int categoryId, bool isTypesOnly) => RemoveCachedDashboardDSObject(categoryId, isTypesOnly);
-        internal static DashboardDS CFEOFICOJLOPAGIDMDLDBNCMANJOODJJCBIA(int categoryId, bool isTypesOnly) => GetCachedDashboardDSObject(categoryId, isTypesOnly);
 
         // The spreadsheet window: the "extended app" and the "spreadsheet refresh" object the pieces ask for.
         internal static FormSpreadSheet GetMainExtendedApp() => FormSpreadsheet;

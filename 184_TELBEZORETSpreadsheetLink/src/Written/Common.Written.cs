@@ -24,12 +24,10 @@ namespace TELBEZO.RET.SpreadsheetLink
         internal static Document GetActiveRevitDocument() => Document;
         internal static Document GetRevitDocument() => Document;
         internal static Document GetTELBEZORevitDocument() => Document;
-        internal static Document CDKABBOOPFGJLJBLLIGJHOCIBNMOPDINJOKC() => Document;
 
         // Elements of a document, by id.
         internal static Element getElement(Document doc, ElementId elementId) => GetElement(doc, elementId);
         internal static Element GetElementFromRevitDocument(Document doc, ElementId elementId) => GetElement(doc, elementId);
-        internal static Element KLAMOCMAHHMFNKMHNBHJOHMGHNDJENNNALLJ(Document doc, ElementId elementId) => GetElement(doc, elementId);
         internal static Element RetrieveElement(Document doc, int elementId) => GetElement(doc, elementId);
         internal static Element Element(Document doc, ElementId elementId) => GetElement(doc, elementId);
 
@@ -49,7 +47,6 @@ namespace TELBEZO.RET.SpreadsheetLink
         internal static void ReportException(Exception ex, IWin32Window owner) => LogAndNotifyException(ex, owner);
         internal static void ErrorReport(Exception ex, string message, IWin32Window owner) => LogAndNotifyException(ex, message, owner);
         internal static void ReportAndSaveError(Exception ex, string message, IWin32Window owner) => LogAndNotifyException(ex, message, owner);
-        internal static void KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(Exception ex, string message, IWin32Window owner) => LogAndNotifyException(ex, message, owner);
 
         /// <summary>The name of the method that asks (for argument messages).</summary>
         internal static string CurrentMethod => new StackFrame(1).GetMethod()?.Name ?? string.Empty;
@@ -72,16 +69,13 @@ namespace TELBEZO.RET.SpreadsheetLink
         internal static string GetProductName() => ProductName();
         internal static string GetUserManual() => GetUserGuideLocation();
         internal static void ShowSupport(TELBEZOSupportType supportType, IWin32Window owner) => ContactSupport(supportType, owner);
-        internal static DashboardDS ILJLKFDMCICNCMGIMKOGKHMIKFEPHLEMNFGF() => DashboardDS;
         internal static DashboardDS RetDashboardDS() => DashboardDS;
-        internal static DashboardDS JBJLIAAGDIDFNJIAHLPFINGNOOMHJFIEOBLC() => DashboardDS;
 
         // The windows.
         internal static FormMain GetInstance() => HostForm;
         internal static FormMain GetMainForm() => HostForm;
         internal static FormSpreadSheet GetSpreadsheetForm() => FormSpreadsheet;
         internal static FormSpreadSheet GetSpreadsheetPane() => FormSpreadsheet;
-        internal static FormSpreadSheet ODIHNJEPDJLNAFELGKDPJBAOCCHHHAADFAAD() => FormSpreadsheet;
 
         /// <summary>The password the add-in protects its worksheets with (the same for protecting and unprotecting).</summary>
         internal static string GetProtectionPassword() => "SpreadsheetLink";
@@ -89,8 +83,8 @@ namespace TELBEZO.RET.SpreadsheetLink
 
         // Whether the main window's list handlers react to a change (off while many items are added at once).
         private static bool _listEventsEnabled = true;
-        internal static void ENMJOICNGFKMPHJNELLAKFDIOACIBJGMFHJB(bool enabled) => _listEventsEnabled = enabled;
-        internal static bool HIPJPJDDMKJIOIMFGJCGMMGCEHBMBJJHKBDI() => _listEventsEnabled;
+        internal static void SetListEventsEnabled(bool enabled) => _listEventsEnabled = enabled;
+        internal static bool AreListEventsEnabled() => _listEventsEnabled;
         internal static void SetItemChecked(bool enabled) => _listEventsEnabled = enabled;
 
         // The licence check under the names the pieces give it.
@@ -100,9 +94,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 
         // Schedules and their fields, by element id.
         internal static System.Collections.Generic.List<ScheduleField> ScheduleFields(int scheduleId) => GetScheduleFields(scheduleId);
-        internal static System.Collections.Generic.List<ScheduleField> KFONPEJIOGLCENEKBECBJNLAHCAOIDHJFMOE(int scheduleId) => GetScheduleFields(scheduleId);
         internal static ViewSchedule GetSchedule(int scheduleId) => GetViewSchedule(scheduleId);
-        internal static ViewSchedule GAKNBOGKOMCGBELLBIPINMIHCONGEFHEJAMH(int scheduleId) => GetViewSchedule(scheduleId);
         internal static bool IsViewSchedule(int elementId) => GetViewSchedule(elementId) != null;
         internal static bool IsMultiCategoryElementId(int scheduleId) => IsMultiCategorySchedule(scheduleId);
 
@@ -111,11 +103,9 @@ namespace TELBEZO.RET.SpreadsheetLink
         internal static System.Collections.Generic.List<FamilyInstance> GetFilteredFamilyInstances() => AllFamilyInstances;
         internal static System.Collections.Generic.List<FamilyInstance> GetCollectedFamilyInstances() => AllFamilyInstances;
         internal static System.Collections.Generic.List<FamilyInstance> ModelFamilyInstances() => AllFamilyInstances;
-        internal static System.Collections.Generic.List<FamilyInstance> JLOAIADFDNLDEKNOEKKBFFMFHEMHBMDHIDJE() => AllFamilyInstances;
 
         // The command's data: the Revit application the command runs in.
         internal static Autodesk.Revit.UI.ExternalCommandData GetTELBEZORevitApplication() => CommandData;
-        internal static Autodesk.Revit.UI.ExternalCommandData CMLPILONPLOBEIFLOMFHFDJGLNGMCFMHJHOM() => CommandData;
 
         // The product.
         internal static string GetProductVersion() => ProductVersion;
