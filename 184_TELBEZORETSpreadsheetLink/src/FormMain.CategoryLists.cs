@@ -355,7 +355,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 				throw new ArgumentNullException("settings");
 			}
 			ParameterItem parameterItem = ParameterItemFunctions.LEOKAGMNHIOJLAIMBLBDKLOEAOCAGEFBCLDL(item);
-			ParameterTableFunctions.FCFHHNMFFHMBAEAGJNBEBKKIDNFNPLGPNFFF(parameterItem, settings);
+			ParameterTableFunctions.GetParameterRowFromParameterListItem(parameterItem, settings);
 			// A clone is added, because a ListViewItem cannot belong to two ListViews at once; the
 			// original is removed from its own list afterwards by the caller.
 			NJJKNGCDFKLDBPMCKNKJEIMGFIJNOEMALNIG.Items.Add((ListViewItem)item.Clone());

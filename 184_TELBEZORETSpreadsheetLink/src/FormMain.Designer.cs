@@ -447,12 +447,12 @@ namespace TELBEZO.RET.SpreadsheetLink
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SaveParametersFromListView(UserSettings2DS userSettings2Ds)
         {
-            ParameterTableFunctions.BMGCDDHEIKKEGGHCBKFANMGPFPDIBELNCIDB(CategoryTableFuntions.MPJFEFEGAFKEIKEKCBHAPBFCFLKHFMKJFBCO(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD, userSettings2Ds));
+            ParameterTableFunctions.DeleteAllParameterRowsForCategoryRow(CategoryTableFuntions.MPJFEFEGAFKEIKEKCBHAPBFCFLKHFMKJFBCO(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD, userSettings2Ds));
 
             foreach (ListViewItem parameterAsListViewItem in NJJKNGCDFKLDBPMCKNKJEIMGFIJNOEMALNIG.Items)
             {
                 //Create parameter (use type)
-                ParameterTableFunctions.FCFHHNMFFHMBAEAGJNBEBKKIDNFNPLGPNFFF(ParameterItemFunctions.LEOKAGMNHIOJLAIMBLBDKLOEAOCAGEFBCLDL(parameterAsListViewItem), userSettings2Ds);
+                ParameterTableFunctions.GetParameterRowFromParameterListItem(ParameterItemFunctions.LEOKAGMNHIOJLAIMBLBDKLOEAOCAGEFBCLDL(parameterAsListViewItem), userSettings2Ds);
             }
         }
     

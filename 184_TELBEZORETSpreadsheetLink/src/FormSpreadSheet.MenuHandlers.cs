@@ -366,7 +366,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     // The model is written first and the cell is queued only after that. If the
                     // write throws, the catch skips the enqueue and timer start, so no refresh is
                     // scheduled for a value that never reached the model.
-                    ParameterTableFunctions.APECFIAMKEDBGMMHHFPDDNNNDAOLFGDMPHHJ ( activeCell , s , Common.UserSettings2DS ) ;
+                    ParameterTableFunctions.GetParameterRowFromParameterPlacement ( activeCell , s , Common.UserSettings2DS ) ;
                     // Cells are queued, not refreshed here, so several quick edits can share one
                     // timer tick. The same cell can be queued more than once if it is edited again
                     // before the tick.

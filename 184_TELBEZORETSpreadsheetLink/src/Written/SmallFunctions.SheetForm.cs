@@ -49,8 +49,6 @@ namespace TELBEZO.RET.SpreadsheetLink
     partial class ParameterTableFunctions
     {
         // A cell's formula stored on its parameter row (FormSpreadSheet.MenuHandlers's cell edit).
-        internal static UserSettings2DS.ParameterRow APECFIAMKEDBGMMHHFPDDNNNDAOLFGDMPHHJ(SpreadsheetGear.IRange cell, string formula, UserSettings2DS settings)
-            => GetParameterRowFromParameterPlacement(cell, formula, settings);
     }
 
     partial class SharedParameterFunctions

@@ -10,8 +10,6 @@ namespace TELBEZO.RET.SpreadsheetLink
 {
     partial class ParameterTableFunctions
     {
-        internal static UserSettings2DS.ParameterRow FCFHHNMFFHMBAEAGJNBEBKKIDNFNPLGPNFFF(ParameterItem item, UserSettings2DS settings) => GetParameterRowFromParameterListItem(item, settings);
-        internal static void BMGCDDHEIKKEGGHCBKFANMGPFPDIBELNCIDB(UserSettings2DS.CategoryRow categoryRow) => DeleteAllParameterRowsForCategoryRow(categoryRow);
         /// <summary>A parameter checked or unchecked: a checked one has its row in the settings, an unchecked one none.</summary>
         internal static void UpdateParameterItem(ParameterItem item, UserSettings2DS settings)
         {
