@@ -427,7 +427,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             }
 
             //2/5/2010 Added parameter type ID to the the parameter filter for now.
-            ParameterFilterTableFunctions.OIIDOGFFEPAKEOIJEDPGPIPNEOJOLPKKHINA(filterCategoryRow,
+            ParameterFilterTableFunctions.UpdateParameterFilterRow(filterCategoryRow,
                                                                                parameterName,
                                                                                isParameterInstance,
                                                                                parameterType,
@@ -522,11 +522,11 @@ namespace TELBEZO.RET.SpreadsheetLink
                             if (comboboxItem.GNIOHOMHBCPHEGPGCLDOLFGOAONEAGHIGJCM() is ProjectFamilyParameterDefinitionRow)
                             {
                                 var parameterDefRow = comboboxItem.GNIOHOMHBCPHEGPGCLDOLFGOAONEAGHIGJCM() as ProjectFamilyParameterDefinitionRow;
-                                ParameterFilterTableFunctions.IHHCCAFLGKLAMAEJNNHHIDJCAKBAIIJCFEPA(filterOrder, filterCategroy, parameterDefRow, false);
+                                ParameterFilterTableFunctions.DeleteParameterFilterRowIfExists(filterOrder, filterCategroy, parameterDefRow, false);
                             }
                             else if (comboboxItem.GNIOHOMHBCPHEGPGCLDOLFGOAONEAGHIGJCM() is ParameterValue)
                             {
-                                ParameterFilterTableFunctions.IHHCCAFLGKLAMAEJNNHHIDJCAKBAIIJCFEPA(filterOrder, filterCategroy, null, true);
+                                ParameterFilterTableFunctions.DeleteParameterFilterRowIfExists(filterOrder, filterCategroy, null, true);
                             }
                         }
                     }

@@ -36,14 +36,9 @@ namespace TELBEZO.RET.SpreadsheetLink
 
     partial class ParameterFilterTableFunctions
     {
-        internal static UserSettings2DS.ParameterFilterRow OIIDOGFFEPAKEOIJEDPGPIPNEOJOLPKKHINA(UserSettings2DS.CategoryRow categoryRow, string name, bool isInstance, int parameterTypeId,
-            ComparisonOperator comparison, string valueText, decimal? value, bool enabled, int filterOrder)
-            => UpdateParameterFilterRow(categoryRow, name, isInstance, parameterTypeId, comparison, valueText, value, enabled, filterOrder);
         internal static UserSettings2DS.ParameterFilterRow UpdateParameterFilter(UserSettings2DS.CategoryRow categoryRow, string name, bool isInstance, int parameterTypeId,
             ComparisonOperator comparison, string valueText, decimal? value, bool enabled, int filterOrder)
             => UpdateParameterFilterRow(categoryRow, name, isInstance, parameterTypeId, comparison, valueText, value, enabled, filterOrder);
-        internal static void IHHCCAFLGKLAMAEJNNHHIDJCAKBAIIJCFEPA(int filterOrder, UserSettings2DS.CategoryRow categoryRow, DashboardDS.ProjectFamilyParameterDefinitionRow parameterRow, bool skipOrderCheck)
-            => DeleteParameterFilterRowIfExists(filterOrder, categoryRow, parameterRow, skipOrderCheck);
         internal static void UnconfigureParameterFilter(int filterOrder, UserSettings2DS.CategoryRow categoryRow, DashboardDS.ProjectFamilyParameterDefinitionRow parameterRow, bool skipOrderCheck)
             => DeleteParameterFilterRowIfExists(filterOrder, categoryRow, parameterRow, skipOrderCheck);
     }
