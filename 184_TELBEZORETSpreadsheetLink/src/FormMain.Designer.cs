@@ -578,7 +578,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     throw new Exception("Selected category doesn't exist");
                 }
 
-                FilterTableFunctions.GFJKHAOMJFNPJGFKJEINNHNDBCBOLBDANHAP(c,
+                FilterTableFunctions.UpdateFilterRowForCategory(c,
                                                                           AMALMKPKALGPKBFNMJCMOADIAOJGDFJEDEIN.Checked,
                                                                           HLKLMKPJEAACMDKDNOKIGGIAMFNEABBKDLCB.Checked,
                                                                           isWorksetVisible,

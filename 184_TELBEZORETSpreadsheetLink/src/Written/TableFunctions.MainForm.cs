@@ -46,10 +46,6 @@ namespace TELBEZO.RET.SpreadsheetLink
     partial class FilterTableFunctions
     {
         internal static UserSettings2DS.FilterRow GetFilterRow(UserSettings2DS.CategoryRow categoryRow) => GetFilterRowForCategoryRow(categoryRow);
-        internal static UserSettings2DS.FilterRow GFJKHAOMJFNPJGFKJEINNHNDBCBOLBDANHAP(UserSettings2DS.CategoryRow categoryRow, bool designOptionPrimary, bool activeView, bool logicalAny,
-            bool level, bool phaseCreated, string phaseCreatedName, bool phaseDemolished, string phaseDemolishedName, bool phaseExisted, string phaseExistedName, bool designOptionPrimaryAndMainModel)
-            => UpdateFilterRowForCategory(categoryRow, designOptionPrimary, activeView, logicalAny, level, phaseCreated, phaseCreatedName, phaseDemolished, phaseDemolishedName,
-                phaseExisted, phaseExistedName, designOptionPrimaryAndMainModel);
         internal static UserSettings2DS.FilterRow UpdateFilterRow(UserSettings2DS.CategoryRow categoryRow, bool designOptionPrimary, bool activeView, bool logicalAny,
             bool level, bool phaseCreated, string phaseCreatedName, bool phaseDemolished, string phaseDemolishedName, bool phaseExisted, string phaseExistedName, bool designOptionPrimaryAndMainModel)
             => UpdateFilterRowForCategory(categoryRow, designOptionPrimary, activeView, logicalAny, level, phaseCreated, phaseCreatedName, phaseDemolished, phaseDemolishedName,
