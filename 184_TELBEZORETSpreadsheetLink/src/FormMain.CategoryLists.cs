@@ -139,7 +139,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			// branch repeats the move without recording the key, so the key set tracks only items
 			// that took this path.
 			if (categoryItem.BIJHJNEHGNFIBKPPPAHCLFJCLDIKODIDEMDM() && !_loadedScheduleIds.Contains(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG())) {
-				CategoryTableFuntions.JFJJHKAPBFKKMFJMOAEGKKFNNHHDIJHIDNGE(categoryItem, settings);
+				CategoryTableFuntions.findOrAddCategory(categoryItem, settings);
 				AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ.Items.Remove(item);
 				PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Add(item);
 				_loadedScheduleIds.Add(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG());
@@ -152,7 +152,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 				// Data is stored and the item moved only when a result comes back; on null the
 				// item stays in the available list and null is returned to the caller.
 				ProjectDataFunctions.CNKIJNIINPPIMGNAOJDGBDECMFLNLLFJLNLK(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG(), categoryItem.KDLMGKEJOHDEBFHMIDLBFMIEKEMOFKEJAMHF(), result);
-				CategoryTableFuntions.JFJJHKAPBFKKMFJMOAEGKKFNNHHDIJHIDNGE(categoryItem, settings);
+				CategoryTableFuntions.findOrAddCategory(categoryItem, settings);
 				AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ.Items.Remove(item);
 				PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Add(item);
 				UpdateColumnWidth(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
@@ -308,7 +308,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 				// be skipped or the enumeration can fail.
 				foreach (ListViewItem selectedItem in PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.SelectedItems) {
 					CategoryItem categoryItem = CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(selectedItem);
-					CategoryTableFuntions.OCGKOCOBCHKPKBGCBFEMPLACDGJBHAOKEGKP(categoryItem, settings);
+					CategoryTableFuntions.deleteCategory(categoryItem, settings);
 					SpreadsheetFunctions.LBACNDOBABKNFDFEFFHDLMEIOGLPIDDAHKKO(categoryItem, Common.FormSpreadsheet.GetActiveWorkbook());
 					PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Remove(selectedItem);
 					SourceType sourceType = ComboBoxFunctions.ICNDOBLAEIPPKNNKBGGHHNAOOOEKEBFOJGAK(AFGOCMGOJMMOHIGPOJIHNJFOJAOAKLKJLIPP);

@@ -391,7 +391,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 return;
             }
             
-            var filterCategoryRow = CategoryTableFuntions.MPJFEFEGAFKEIKEKCBHAPBFCFLKHFMKJFBCO(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD, userSettings2Ds);
+            var filterCategoryRow = CategoryTableFuntions.getCategoryRow(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD, userSettings2Ds);
             var comboboxItem = (ComboBoxItem)nameComboBox.SelectedItem;
 
             string parameterName = String.Empty;
@@ -447,7 +447,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SaveParametersFromListView(UserSettings2DS userSettings2Ds)
         {
-            ParameterTableFunctions.DeleteAllParameterRowsForCategoryRow(CategoryTableFuntions.MPJFEFEGAFKEIKEKCBHAPBFCFLKHFMKJFBCO(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD, userSettings2Ds));
+            ParameterTableFunctions.DeleteAllParameterRowsForCategoryRow(CategoryTableFuntions.getCategoryRow(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD, userSettings2Ds));
 
             foreach (ListViewItem parameterAsListViewItem in NJJKNGCDFKLDBPMCKNKJEIMGFIJNOEMALNIG.Items)
             {
@@ -514,7 +514,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     if (!String.IsNullOrWhiteSpace(nameComboBox.Text))
                     {
                         //There is only one selected item 
-                        var filterCategroy = CategoryTableFuntions.MPJFEFEGAFKEIKEKCBHAPBFCFLKHFMKJFBCO(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD, settings);
+                        var filterCategroy = CategoryTableFuntions.getCategoryRow(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD, settings);
                         if (nameComboBox.SelectedItem is ComboBoxItem)
                         {
                             var comboboxItem = nameComboBox.SelectedItem as ComboBoxItem;
@@ -572,7 +572,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 
                 bool isWorksetVisible = IDMJGBBFDPCHAJAGMNPJANNPIGFHEOHKIJLE.SelectedIndex == 1;
 
-                var c = CategoryTableFuntions.MPJFEFEGAFKEIKEKCBHAPBFCFLKHFMKJFBCO(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD, userSettings2Ds);
+                var c = CategoryTableFuntions.getCategoryRow(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD, userSettings2Ds);
                 if (c == null)
                 {
                     throw new Exception("Selected category doesn't exist");

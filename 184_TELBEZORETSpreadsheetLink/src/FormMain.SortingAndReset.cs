@@ -162,7 +162,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Insert(index - 1, selectedItem);
                     // After the list changes, the settings table and then the workbook are told
                     // about the swap. The flag is true for up and false for down.
-                    CategoryTableFuntions.KNHMIBBEGFCCNHIJKLJNGNBHDHIAJEBBJPLI(selectedItem, settings, true);
+                    CategoryTableFuntions.moveCategory(selectedItem, settings, true);
                     SpreadsheetFunctions.BGPDEDEAFHMAJMCICCKFLDJKGBNNAPCNDMFI(Common.FormSpreadsheet.GetActiveWorkbook(), selectedItem, neighbourItem, true);
                 }
             }
@@ -181,7 +181,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     ListViewItem neighbourItem = PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items[index + 1];
                     PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Remove(selectedItem);
                     PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Insert(index + 1, selectedItem);
-                    CategoryTableFuntions.KNHMIBBEGFCCNHIJKLJNGNBHDHIAJEBBJPLI(selectedItem, settings, false);
+                    CategoryTableFuntions.moveCategory(selectedItem, settings, false);
                     SpreadsheetFunctions.BGPDEDEAFHMAJMCICCKFLDJKGBNNAPCNDMFI(Common.FormSpreadsheet.GetActiveWorkbook(), selectedItem, neighbourItem, false);
                 }
             }

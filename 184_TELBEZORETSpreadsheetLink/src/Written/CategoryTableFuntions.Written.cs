@@ -13,9 +13,6 @@ namespace TELBEZO.RET.SpreadsheetLink
         internal static UserSettings2DS.CategoryRow FindCategoryRow(CategoryItem item, UserSettings2DS settings) => getCategoryRow(item, settings);
         internal static UserSettings2DS.CategoryRow FindCategoryRow(ListViewItem item, UserSettings2DS settings) => getCategoryRow(item, settings);
         internal static UserSettings2DS.CategoryRow GetSelectedCategoryItemRow(ListView list, UserSettings2DS settings) => getCategoryRow(list, settings);
-        internal static UserSettings2DS.CategoryRow MPJFEFEGAFKEIKEKCBHAPBFCFLKHFMKJFBCO(ListView list, UserSettings2DS settings) => getCategoryRow(list, settings);
-        internal static UserSettings2DS.CategoryRow JFJJHKAPBFKKMFJMOAEGKKFNNHHDIJHIDNGE(CategoryItem item, UserSettings2DS settings) => findOrAddCategory(item, settings);
-        internal static void KNHMIBBEGFCCNHIJKLJNGNBHDHIAJEBBJPLI(ListViewItem item, UserSettings2DS settings, bool moveUp) => moveCategory(item, settings, moveUp);
         internal static UserSettings2DS.CategoryRow GetOrCreateCategoryRow(CategoryItem item, UserSettings2DS settings) => findOrAddCategory(item, settings);
     }
 }

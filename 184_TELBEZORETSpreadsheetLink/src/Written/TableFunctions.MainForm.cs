@@ -60,7 +60,6 @@ namespace TELBEZO.RET.SpreadsheetLink
 
     partial class CategoryTableFuntions
     {
-        internal static void OCGKOCOBCHKPKBGCBFEMPLACDGJBHAOKEGKP(CategoryItem item, UserSettings2DS settings) => deleteCategory(item, settings);
     }
 
     partial class ProjectDataFunctions
