@@ -151,7 +151,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			if (result != null) {
 				// Data is stored and the item moved only when a result comes back; on null the
 				// item stays in the available list and null is returned to the caller.
-				ProjectDataFunctions.CNKIJNIINPPIMGNAOJDGBDECMFLNLLFJLNLK(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG(), categoryItem.KDLMGKEJOHDEBFHMIDLBFMIEKEMOFKEJAMHF(), result);
+				ProjectDataFunctions.SetCategoryData(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG(), categoryItem.KDLMGKEJOHDEBFHMIDLBFMIEKEMOFKEJAMHF(), result);
 				CategoryTableFuntions.findOrAddCategory(categoryItem, settings);
 				AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ.Items.Remove(item);
 				PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Add(item);

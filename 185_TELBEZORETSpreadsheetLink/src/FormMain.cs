@@ -110,7 +110,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 }
             }
 
-            var dashboardDS = ProjectDataFunctions.MKCMJLKKBIGCHDMDIMBJGHMLLIIEBEAGPCMC(categoryItem);
+            var dashboardDS = ProjectDataFunctions.GetProjectData(categoryItem);
             
 
             list = new List<TELBEZO.Revit.DashboardData.DashboardDS.ProjectFamilyParameterDefinitionRow>();

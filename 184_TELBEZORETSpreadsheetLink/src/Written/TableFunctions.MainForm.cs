@@ -65,14 +65,12 @@ namespace TELBEZO.RET.SpreadsheetLink
     partial class ProjectDataFunctions
     {
         internal static DashboardDS ReadProjectFamilyParameterDefinitionTable(CategoryItem categoryItem) => GetProjectData(categoryItem);
-        internal static DashboardDS MKCMJLKKBIGCHDMDIMBJGHMLLIIEBEAGPCMC(CategoryItem categoryItem) => GetProjectData(categoryItem);
         /// <summary>A category's project data kept in the cache (replacing what it held).</summary>
         internal static void SetCategoryData(int categoryId, bool isTypesOnly, DashboardDS data)
         {
             Common.RemoveCachedDashboardDSObject(categoryId, isTypesOnly);
             if (data != null) Common.AddDashboardDSObjectToCache(categoryId, isTypesOnly, data);
         }
-        internal static void CNKIJNIINPPIMGNAOJDGBDECMFLNLLFJLNLK(int categoryId, bool isTypesOnly, DashboardDS data) => SetCategoryData(categoryId, isTypesOnly, data);
     }
 
     partial class CategoryFilterFunctions
