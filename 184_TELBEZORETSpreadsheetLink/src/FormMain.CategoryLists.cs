@@ -89,7 +89,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			foreach (ListViewItem item2 in PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items) {
 				list2.Add(item2.Text);
 			}
-			foreach (Autodesk.Revit.DB.Category value in CategoryFilterFunctions.NGKGBDLBHIEJMKFHLMBODDOLIMEMCHOHBGAE(Common.Document, list, byType)) {
+			foreach (Autodesk.Revit.DB.Category value in CategoryFilterFunctions.GetCategoriesByTypeList(Common.Document, list, byType)) {
 				// In by-type mode the display text is built from a format string, so the duplicate
 				// check against loaded names compares the formatted text, not the bare category
 				// name.

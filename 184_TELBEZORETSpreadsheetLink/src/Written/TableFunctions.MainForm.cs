@@ -75,7 +75,6 @@ namespace TELBEZO.RET.SpreadsheetLink
 
     partial class CategoryFilterFunctions
     {
-        internal static List<Category> NGKGBDLBHIEJMKFHLMBODDOLIMEMCHOHBGAE(Document doc, List<CategoryType> types, bool byType) => GetCategoriesByTypeList(doc, types, byType);
     }
 
     partial class FamilyParameterDefinitionTableFunctions
