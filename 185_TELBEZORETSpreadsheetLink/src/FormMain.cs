@@ -222,7 +222,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             }
             else
             {
-                foreach (TELBEZO.Revit.DashboardData.DashboardDS.ProjectFamilyParameterDefinitionRow projectFamilyParameterDefinitionRow in FamilyParameterDefinitionTableFunctions.NJNIGGDFHCIFKMJKKHIKBKFLPBLOBAJGCEHD(categoryItem))
+                foreach (TELBEZO.Revit.DashboardData.DashboardDS.ProjectFamilyParameterDefinitionRow projectFamilyParameterDefinitionRow in FamilyParameterDefinitionTableFunctions.AvailableParametersViaCategoryItem(categoryItem))
                 {
                     ParameterItem parameterItem = new ParameterItem(projectFamilyParameterDefinitionRow, categoryItem);
                     ListViewItem listViewItem = new ListViewItem

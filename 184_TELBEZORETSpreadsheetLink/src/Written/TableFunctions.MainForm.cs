@@ -80,7 +80,6 @@ namespace TELBEZO.RET.SpreadsheetLink
     partial class FamilyParameterDefinitionTableFunctions
     {
         internal static List<DashboardDS.ProjectFamilyParameterDefinitionRow> GetAllFamilyParameterDefinitionRows(CategoryItem categoryItem) => AvailableParametersViaCategoryItem(categoryItem);
-        internal static List<DashboardDS.ProjectFamilyParameterDefinitionRow> NJNIGGDFHCIFKMJKKHIKBKFLPBLOBAJGCEHD(CategoryItem categoryItem) => AvailableParametersViaCategoryItem(categoryItem);
     }
 
     partial class ParameterFunctions
