@@ -51,7 +51,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
                         BuiltInParameter parameter = (BuiltInParameter)idValue;
                         // -1 is excluded, and the value is returned only when the parameter check
                         // accepts it.
-                        if((int)parameter != -1 && ParameterFunctions.EDMMFOAGIBHCPMKODPHBOLDOHJDBLDMBCHLL(parameter)) {
+                        if((int)parameter != -1 && ParameterFunctions.IsBuiltInParameter(parameter)) {
                             builtInParameter = parameter;
                         }
                     }

@@ -242,7 +242,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     // they keep the default fore colour.
                     if (projectFamilyParameterDefinitionRow.IsVirtual == true)
                     {
-                        if (!ParameterFunctions.NMMJJFEOAPAHFEELPIOMHFPEBCPJLAHGEJMP(projectFamilyParameterDefinitionRow))
+                        if (!ParameterFunctions.CanSetVaueOnVirtualParameter(projectFamilyParameterDefinitionRow))
                         {
                             listViewItem.ForeColor = Color.DarkSlateGray;
                         }

@@ -8,7 +8,6 @@ namespace TELBEZO.RET.SpreadsheetLink
     {
         // A built-in parameter is not written from the sheet: its column header says so and its cells are matched by id.
         internal static bool IsNotModifiable(BuiltInParameter parameter) => IsBuiltInParameter(parameter);
-        internal static bool EDMMFOAGIBHCPMKODPHBOLDOHJDBLDMBCHLL(BuiltInParameter parameter) => IsBuiltInParameter(parameter);
 
         /// <summary>A label without the " (...)" notes written after it ("Doors (Schedule) (Not Visible)" gives "Doors").</summary>
         internal static string GetRootLabel(string label)

@@ -86,7 +86,6 @@ namespace TELBEZO.RET.SpreadsheetLink
     {
         /// <summary>A virtual parameter takes a value unless it is read-only.</summary>
         internal static bool CanSetVaueOnVirtualParameter(DashboardDS.ProjectFamilyParameterDefinitionRow row) => !row.IsReadOnly;
-        internal static bool NMMJJFEOAPAHFEELPIOMHFPEBCPJLAHGEJMP(DashboardDS.ProjectFamilyParameterDefinitionRow row) => CanSetVaueOnVirtualParameter(row);
     }
 
     partial class LevelFunctions
