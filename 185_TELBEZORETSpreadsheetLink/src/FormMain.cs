@@ -51,8 +51,8 @@ namespace TELBEZO.RET.SpreadsheetLink
                 // throws if two entries share the schedule's key, and the enumeration fails if
                 // none has been cached yet.
                 using (var enumerator = (from p in this._multiCategoryScheduleParameters
-                                         where p.JHLFFNAEENELHDAJHFIBLJDKMLFPBOFNCDHL == categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG()
-                                         select p).SingleOrDefault<MultiCategoryScheduleParameters>().GMDLFFFPBAGIHJPLAJPMEKFGGNJNHBPIJPHI.Values.GetEnumerator())
+                                         where p.CategoryId == categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG()
+                                         select p).SingleOrDefault<MultiCategoryScheduleParameters>().Values.Values.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
@@ -324,7 +324,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                                     // Every non-null parameter found is recorded against this
                                     // schedulable field in the per-schedule cache used by the
                                     // pickers.
-                                    multiCategoryScheduleParameters.NOGBEFHKFICDCGELDNPMEPPNOLDJGGDHBIJP(parameter2, schedulableField);
+                                    multiCategoryScheduleParameters.Add(parameter2, schedulableField);
                                 }
                             }
                         }
@@ -354,7 +354,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             stopwatch.Stop();
             // The cache entry is added only when no entry with the same key exists, so a second
             // load for the same schedule leaves the first entry in place.
-            if (!this._multiCategoryScheduleParameters.Any(p => p.ELPCGOOBLPPABJLHEFLCDOOHJMFLJCFLENPE == multiCategoryScheduleParameters.ELPCGOOBLPPABJLHEFLCDOOHJMFLJCFLENPE))
+            if (!this._multiCategoryScheduleParameters.Any(p => p.CategoryId == multiCategoryScheduleParameters.CategoryId))
             {
                 this._multiCategoryScheduleParameters.Add(multiCategoryScheduleParameters);
             }

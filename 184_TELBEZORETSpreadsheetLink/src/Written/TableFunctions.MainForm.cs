@@ -114,12 +114,8 @@ namespace TELBEZO.RET.SpreadsheetLink
     {
         /// <summary>The schedule these parameters belong to (its id), and the values kept per parameter.</summary>
         internal int MultiCategorySchedule => CategoryId;
-        internal int JHLFFNAEENELHDAJHFIBLJDKMLFPBOFNCDHL => CategoryId;
-        internal int ELPCGOOBLPPABJLHEFLCDOOHJMFLJCFLENPE => CategoryId;
         internal Dictionary<int, ParameterValue> SPLNystore => Values;
-        internal Dictionary<int, ParameterValue> GMDLFFFPBAGIHJPLAJPMEKFGGNJNHBPIJPHI => Values;
         internal void AddParameter(Parameter parameter, SchedulableField field) => Add(parameter, field);
-        internal void NOGBEFHKFICDCGELDNPMEPPNOLDJGGDHBIJP(Parameter parameter, SchedulableField field) => Add(parameter, field);
     }
 
     partial class CategoryItem
