@@ -138,11 +138,11 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			// the available list to the loaded list and its key is recorded. The later non-null
 			// branch repeats the move without recording the key, so the key set tracks only items
 			// that took this path.
-			if (categoryItem.BIJHJNEHGNFIBKPPPAHCLFJCLDIKODIDEMDM() && !_loadedScheduleIds.Contains(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG())) {
+			if (categoryItem.IsSchedule && !_loadedScheduleIds.Contains(categoryItem.Id)) {
 				CategoryTableFuntions.findOrAddCategory(categoryItem, settings);
 				AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ.Items.Remove(item);
 				PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Add(item);
-				_loadedScheduleIds.Add(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG());
+				_loadedScheduleIds.Add(categoryItem.Id);
 				UpdateColumnWidth(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
 				SpecifyProjectParameterNames(categoryItem, settings);
 			}
@@ -151,7 +151,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			if (result != null) {
 				// Data is stored and the item moved only when a result comes back; on null the
 				// item stays in the available list and null is returned to the caller.
-				ProjectDataFunctions.SetCategoryData(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG(), categoryItem.KDLMGKEJOHDEBFHMIDLBFMIEKEMOFKEJAMHF(), result);
+				ProjectDataFunctions.SetCategoryData(categoryItem.Id, categoryItem.IsTypes, result);
 				CategoryTableFuntions.findOrAddCategory(categoryItem, settings);
 				AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ.Items.Remove(item);
 				PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Add(item);
@@ -287,8 +287,8 @@ namespace TELBEZO.RET.SpreadsheetLink {
 						// Only the first selected entry is handled here; with one loaded entry and
 						// no selection this index throws.
 						CategoryItem categoryItem = CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.SelectedItems[0]);
-						if (_loadedScheduleIds.Contains(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG())) {
-							_loadedScheduleIds.Remove(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG());
+						if (_loadedScheduleIds.Contains(categoryItem.Id)) {
+							_loadedScheduleIds.Remove(categoryItem.Id);
 						}
 						SpreadsheetFunctions.LBACNDOBABKNFDFEFFHDLMEIOGLPIDDAHKKO(categoryItem, workbook);
 						ResetForm(true, false, false, settings);

@@ -44,14 +44,14 @@ namespace TELBEZO.RET.SpreadsheetLink
             }
 
             List<TELBEZO.Revit.DashboardData.DashboardDS.ProjectFamilyParameterDefinitionRow> list;
-            if (categoryItem.BIJHJNEHGNFIBKPPPAHCLFJCLDIKODIDEMDM())
+            if (categoryItem.IsSchedule)
             {
                 // For a multi-category schedule the pickers come from the parameters cached in
                 // this list for the schedule, not from the definition table. SingleOrDefault
                 // throws if two entries share the schedule's key, and the enumeration fails if
                 // none has been cached yet.
                 using (var enumerator = (from p in this._multiCategoryScheduleParameters
-                                         where p.CategoryId == categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG()
+                                         where p.CategoryId == categoryItem.Id
                                          select p).SingleOrDefault<MultiCategoryScheduleParameters>().Values.Values.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
@@ -174,7 +174,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             }
             // Only key schedules with a project schedule can be loaded here; family definition
             // rows are handled by the next method.
-            if (categoryItem.IsKeySchedule == false||categoryItem.IOKCJJDMMNFODHHPFALPDKGGEKPNNGNHDNPF()==null)
+            if (categoryItem.IsKeySchedule == false||categoryItem.GetScheduleDefinitionOrNull()==null)
             {
                 throw new Exception(RC.ErrorMessageCouldNotFindProjectScheduleForCategory);
             }
@@ -182,7 +182,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             {
                 parameterItems = new List<ParameterItem>();
             }
-            foreach (TELBEZO.Revit.DashboardData.DashboardDS.ProjectScheduleFieldRow projectScheduleFieldRow in categoryItem.IOKCJJDMMNFODHHPFALPDKGGEKPNNGNHDNPF().GetProjectScheduleFieldRows())
+            foreach (TELBEZO.Revit.DashboardData.DashboardDS.ProjectScheduleFieldRow projectScheduleFieldRow in categoryItem.GetScheduleDefinitionOrNull().GetProjectScheduleFieldRows())
             {
                 ParameterItem parameterItem = new ParameterItem(projectScheduleFieldRow, categoryItem);
                 ListViewItem listViewItem = new ListViewItem
@@ -213,9 +213,9 @@ namespace TELBEZO.RET.SpreadsheetLink
                 parameterItems = new List<ParameterItem>();
             }
 
-            if (categoryItem.BIJHJNEHGNFIBKPPPAHCLFJCLDIKODIDEMDM())
+            if (categoryItem.IsSchedule)
             {
-                Autodesk.Revit.DB.ViewSchedule viewSchedule = Common.GetViewSchedule(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG());
+                Autodesk.Revit.DB.ViewSchedule viewSchedule = Common.GetViewSchedule(categoryItem.Id);
                 Dictionary<Autodesk.Revit.DB.ElementId, string> elementIDList = new Dictionary<Autodesk.Revit.DB.ElementId, string>();
                 Autodesk.Revit.DB.ScheduleDefinition scheduleDefinition = viewSchedule.Definition;
                 IdentifyMultiCategoryScheduleParameters(categoryItem, parameterItems, elementIDList, scheduleDefinition, viewSchedule);
@@ -277,7 +277,7 @@ namespace TELBEZO.RET.SpreadsheetLink
         /// </summary>
         private void IdentifyMultiCategoryScheduleParameters(CategoryItem categoryItem, List<ParameterItem> parameterItems, Dictionary<ElementId, string> fieldNames, ScheduleDefinition scheduleDefinition, ViewSchedule viewSchedule)
         {
-            MultiCategoryScheduleParameters multiCategoryScheduleParameters = new MultiCategoryScheduleParameters(categoryItem.PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG());
+            MultiCategoryScheduleParameters multiCategoryScheduleParameters = new MultiCategoryScheduleParameters(categoryItem.Id);
             Stopwatch stopwatch = new Stopwatch();
             stopwatch.Start();
             List<FamilyInstance> ledFamilyInstancesList = Common.AllFamilyInstances;

@@ -9,13 +9,11 @@ namespace TELBEZO.RET.SpreadsheetLink
         internal int getElementIDIntegerValue() => Id;
         internal int GetCategoryId() => Id;
         internal int CategoryID() => Id;
-        internal int PPDEPPGAFJOEPFNBCKCOEGCDAPJIBHOHMGOG() => Id;
         internal bool IsTypesOnly() => IsTypes;
         internal int GetElementIDWithUniqueToken() => Id;
         internal bool GetIsTypesOnlyWithUniqueToken() => IsTypes;
         internal bool IsViewTypesCategory => IsTypes;
         internal bool IsTypeCategory() => IsTypes;
-        internal bool BIJHJNEHGNFIBKPPPAHCLFJCLDIKODIDEMDM() => IsSchedule;
         internal bool IsMultiCategorySchedule() => IsMultiCategory;
         internal DashboardDS.ProjectScheduleDefinitionRow KeySchedule() => ScheduleDefinition;
         internal DashboardDS.ProjectScheduleDefinitionRow GetScheduleDefinitionRow() => ScheduleDefinition;

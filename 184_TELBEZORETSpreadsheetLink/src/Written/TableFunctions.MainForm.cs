@@ -120,9 +120,8 @@ namespace TELBEZO.RET.SpreadsheetLink
 
     partial class CategoryItem
     {
-        internal bool KDLMGKEJOHDEBFHMIDLBFMIEKEMOFKEJAMHF() => IsTypes;
         /// <summary>The schedule's definition row, null for a category (ScheduleDefinition throws there).</summary>
-        internal DashboardDS.ProjectScheduleDefinitionRow IOKCJJDMMNFODHHPFALPDKGGEKPNNGNHDNPF() => scheduleDefinition;
+        internal DashboardDS.ProjectScheduleDefinitionRow GetScheduleDefinitionOrNull() => scheduleDefinition;
         internal bool IsModelCategory() => !IsSchedule;
         /// <summary>A category read from the open model (a schedule's data come from the project data cache).</summary>
         internal bool IsLive() => !IsSchedule;
