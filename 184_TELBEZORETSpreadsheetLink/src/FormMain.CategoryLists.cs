@@ -383,7 +383,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			bool flag = false;
 			// The first selected parameter alone decides whether the confirmation step is needed;
 			// declining that step cancels the whole add.
-			if (NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.SelectedItems.Count > 0 && ParameterItemFunctions.LEOKAGMNHIOJLAIMBLBDKLOEAOCAGEFBCLDL(NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.SelectedItems[0]).DGPIAGIJHHFMCBPLOKKGJBFDAJFKNGHNNCDG()) {
+			if (NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.SelectedItems.Count > 0 && ParameterItemFunctions.LEOKAGMNHIOJLAIMBLBDKLOEAOCAGEFBCLDL(NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.SelectedItems[0]).IsCalculated) {
 				if (!SpreadsheetFunctions.OLIIGIKMLNCIEEPFDLAHIDCPAFJCGOOKKAPH(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD)) {
 					return;
 				}

@@ -540,7 +540,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     // culture) and its instance flag agree.
                     if (parameterItem.Name.Equals(parameterRow2.Name, StringComparison.CurrentCulture) && parameterItem.IsInstanceParameter == parameterRow2.IsInstance)
                     {
-                        parameterItem.EFFLEJNENFPJMHPBGCOJEFGFCNHHBDEIGFLF(parameterRow2.IsCalculated);
+                        parameterItem.SetIsCalculatedParameter(parameterRow2.IsCalculated);
                         if (!parameterRow2.IsFormulaNull())
                         {
                             parameterItem.Formula = parameterRow2.Formula;
@@ -548,7 +548,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                         // A clone of the item goes to the selected list with the restored check
                         // state, and the original is removed from the available list.
                         ListViewItem listViewItem2 = (ListViewItem)listViewItem.Clone();
-                        listViewItem2.Checked = parameterItem.LPHJPCFKJEJMBLLHELCCCMJAGFIKMGOOPMML();
+                        listViewItem2.Checked = parameterItem.IsChecked();
                         // When the saved element id is not resolved by this helper the match is
                         // moved directly; otherwise it moves only if that schedule still has a
                         // field with this parameter's id.

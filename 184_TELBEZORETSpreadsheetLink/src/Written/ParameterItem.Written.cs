@@ -13,13 +13,11 @@ namespace TELBEZO.RET.SpreadsheetLink
         internal int GetCategoryId() => CategoryItem.GetCategoryId();
         internal DashboardDS.ProjectFamilyParameterDefinitionRow GetParameterRow() => ProjectFamilyParameterDefinition;
         internal void SetIsCalculatedParameter(bool isCalculated) => IsCalculated = isCalculated;
-        internal void EFFLEJNENFPJMHPBGCOJEFGFCNHHBDEIGFLF(bool isCalculated) => IsCalculated = isCalculated;
 
         // The check mark of the parameter's row in the parameters list, kept with the item when the rows are rebuilt.
         private bool isChecked;
         internal void SetChecked(bool value) => isChecked = value;
         internal bool IsChecked() => isChecked;
-        internal bool LPHJPCFKJEJMBLLHELCCCMJAGFIKMGOOPMML() => isChecked;
         internal CategoryItem getCategoryItem() => CategoryItem;
         internal CategoryItem GetCategory() => CategoryItem;
         internal CategoryItem ParameterCategoryItemParentCategory() => CategoryItem;

@@ -136,7 +136,6 @@ namespace TELBEZO.RET.SpreadsheetLink
             UserSettings2DS.CategoryRow categoryRow = CategoryTableFuntions.GetCategoryRow(this, Common.UserSettings2DS);
             return categoryRow != null && categoryRow.GetParameterFilterRows().Any(r => r.Name == Name);
         }
-        internal bool DGPIAGIJHHFMCBPLOKKGJBFDAJFKNGHNNCDG() => IsCalculated;
     }
 
     partial class FormMain
