@@ -147,7 +147,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 				SpecifyProjectParameterNames(categoryItem, settings);
 			}
 			// The out flag is received but not read afterwards in this method.
-			TELBEZO.Revit.DashboardData.DashboardDS result = CategoryFunctions.LJMIBDJBOEBFGBHBEHKLMGGICIBPOPOHCGPB(categoryItem, activeViewId, out flag);
+			TELBEZO.Revit.DashboardData.DashboardDS result = CategoryFunctions.GetProjectData(categoryItem, activeViewId, out flag);
 			if (result != null) {
 				// Data is stored and the item moved only when a result comes back; on null the
 				// item stays in the available list and null is returned to the caller.

@@ -10,6 +10,5 @@ namespace TELBEZO.RET.SpreadsheetLink
         internal static int? GetElementID(SpreadsheetGear.IWorksheet worksheet)
             => int.TryParse(worksheet.Cells[1, 0].Text, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out int id) ? id : (int?)null;
         internal static int? GetCategoryIdFromSettingsCategorySpecifierCell(SpreadsheetGear.IWorksheet worksheet) => GetElementID(worksheet);
-        internal static DashboardDS LJMIBDJBOEBFGBHBEHKLMGGICIBPOPOHCGPB(CategoryItem item, int? filterId, out bool hasData) => GetProjectData(item, filterId, out hasData);
     }
 }
