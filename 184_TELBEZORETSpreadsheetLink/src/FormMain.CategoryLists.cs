@@ -131,7 +131,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			if (settings == null) {
 				throw new ArgumentNullException("settings");
 			}
-			CategoryItem categoryItem = CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(item);
+			CategoryItem categoryItem = CategoryItemFunctions.GetCategoryItem(item);
 			int? activeViewId = GetActiveViewId(Common.Document);
 			bool flag = false;
 			// When the item reports true and its key is not yet in the key set, it is moved from
@@ -217,7 +217,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 				throw new ArgumentNullException("settings");
 			}
 			if (item.Tag is CategoryItem) {
-				CategoryItem categoryItem = CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(item);
+				CategoryItem categoryItem = CategoryItemFunctions.GetCategoryItem(item);
 				LoadFilterParameters(categoryItem);
 			}
 			LoadCategoryData(item, settings);
@@ -261,7 +261,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			foreach (object item in itemList.Items) {
 				// Each entry's Tag must hold a category item, because the cast and the lookup
 				// assume it.
-				SpreadsheetFunctions.LBACNDOBABKNFDFEFFHDLMEIOGLPIDDAHKKO(CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG((ListViewItem)item), workbook);
+				SpreadsheetFunctions.LBACNDOBABKNFDFEFFHDLMEIOGLPIDDAHKKO(CategoryItemFunctions.GetCategoryItem((ListViewItem)item), workbook);
 			}
 		}
 
@@ -286,7 +286,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 					} else {
 						// Only the first selected entry is handled here; with one loaded entry and
 						// no selection this index throws.
-						CategoryItem categoryItem = CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.SelectedItems[0]);
+						CategoryItem categoryItem = CategoryItemFunctions.GetCategoryItem(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.SelectedItems[0]);
 						if (_loadedScheduleIds.Contains(categoryItem.Id)) {
 							_loadedScheduleIds.Remove(categoryItem.Id);
 						}
@@ -307,7 +307,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 				// SelectedItems changes as entries are removed during this foreach, so items can
 				// be skipped or the enumeration can fail.
 				foreach (ListViewItem selectedItem in PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.SelectedItems) {
-					CategoryItem categoryItem = CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(selectedItem);
+					CategoryItem categoryItem = CategoryItemFunctions.GetCategoryItem(selectedItem);
 					CategoryTableFuntions.deleteCategory(categoryItem, settings);
 					SpreadsheetFunctions.LBACNDOBABKNFDFEFFHDLMEIOGLPIDDAHKKO(categoryItem, Common.FormSpreadsheet.GetActiveWorkbook());
 					PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Remove(selectedItem);
@@ -393,7 +393,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			Cursor.Show();
 			Common.SetListEventsEnabled(false);
 			try {
-				CategoryItem categoryItem = CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
+				CategoryItem categoryItem = CategoryItemFunctions.GetCategoryItem(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
 				IWorksheet activeWorksheet = SpreadsheetFunctions.MPPHGMLNKNLCAIKEKIMKONDHDDEGPPGGMOGK(categoryItem, Common.FormSpreadsheet.GetActiveWorkbook());
 				List<ListViewItem> list = new List<ListViewItem>();
 				foreach (ListViewItem selectedItem in NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.SelectedItems) {

@@ -229,7 +229,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             SetParameterControlsEnabled(isOnly1CategorySelected);
             if (isOnly1CategorySelected)
             {
-                CategoryItem categoryItem = CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
+                CategoryItem categoryItem = CategoryItemFunctions.GetCategoryItem(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
 
                 // Key schedules don't use the filter and intersecting options
                 if (categoryItem != null && categoryItem.IsKeySchedule)
@@ -503,7 +503,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 }
                 if (!SpreadsheetFunctions.OLIIGIKMLNCIEEPFDLAHIDCPAFJCGOOKKAPH(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD))
                 {
-                    CategoryItem categoryItem = CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
+                    CategoryItem categoryItem = CategoryItemFunctions.GetCategoryItem(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
                     LoadCategoryParameters(categoryItem, settings);
                     return;
                 }
@@ -565,7 +565,7 @@ namespace TELBEZO.RET.SpreadsheetLink
 
                 if (!SpreadsheetFunctions.OLIIGIKMLNCIEEPFDLAHIDCPAFJCGOOKKAPH(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD))
                 {
-                    CategoryItem categoryItem = CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
+                    CategoryItem categoryItem = CategoryItemFunctions.GetCategoryItem(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
                     LoadCategoryParameters(categoryItem, userSettings2Ds);
                     return;
                 }

@@ -107,7 +107,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 CLHHFLJLJDKKDFBGIIMCAJKBGLAEEMKPEGCP.Enabled = fourthItem.Value != null;
                 FIBJABEIGKFEDKLOBDKLLJOMPDLICPLKBJDG.Enabled = fifthItem.Value != null;
                 CHBNKGOCDFEJELEIMKKLALKKLFBDJCNAHHBM.Enabled = fifthItem.Value != null;
-                category = CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
+                category = CategoryItemFunctions.GetCategoryItem(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
                 // Returning here, after the enabling above, leaves the controls updated even when
                 // there is nothing to sort. The worksheet and the settings table are left
                 // untouched.
@@ -403,7 +403,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 }
                 foreach (ListViewItem listItem in AMGKOLGLMOFEBMDAKNFPBBEAGCIBHLGHBKKJ.Items)
                 {
-                    CategoryItem category = CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(listItem);
+                    CategoryItem category = CategoryItemFunctions.GetCategoryItem(listItem);
                     // Matching uses the element id only. The first list item with that id wins.
                     if (category.Id == categoryRow.ElementID)
                     {
@@ -428,7 +428,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             {
                 foreach (ListViewItem listItem in PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items)
                 {
-                    CategoryItem listCategory = CategoryItemFunctions.BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(listItem);
+                    CategoryItem listCategory = CategoryItemFunctions.GetCategoryItem(listItem);
                     // Id and type flag must both match, since the same id can appear once as a
                     // type category and once as an instance category.
                     if (savedCategory.Id == listCategory.Id && savedCategory.IsTypeCategory() == listCategory.IsTypeCategory())

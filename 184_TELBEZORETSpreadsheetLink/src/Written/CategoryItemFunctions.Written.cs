@@ -8,8 +8,6 @@ namespace TELBEZO.RET.SpreadsheetLink
         internal static CategoryItem getSelectedCategoryItem(ListView listView) => GetCategoryItem(listView);
         internal static CategoryItem getSelectedCategoryItem(ListViewItem item) => GetCategoryItem(item);
         internal static CategoryItem GetSelectedCategoryItem(ListView listView) => GetCategoryItem(listView);
-        internal static CategoryItem BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(ListViewItem item) => GetCategoryItem(item);
-        internal static CategoryItem BLAFKMMMKDGMEAODCLFFEPPFEDIDOFCHLJNG(ListView listView) => GetCategoryItem(listView);
         internal static CategoryItem GetFirstSelectedListViewItemData(ListView listView) => GetCategoryItem(listView);
         internal static CategoryItem GetFirstSelectedListViewItemData(ListViewItem item) => GetCategoryItem(item);
         internal static CategoryItem GetCategoryItemHeld(ListView listView) => GetCategoryItem(listView);
