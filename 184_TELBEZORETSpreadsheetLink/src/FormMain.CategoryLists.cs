@@ -311,7 +311,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 					CategoryTableFuntions.deleteCategory(categoryItem, settings);
 					SpreadsheetFunctions.LBACNDOBABKNFDFEFFHDLMEIOGLPIDDAHKKO(categoryItem, Common.FormSpreadsheet.GetActiveWorkbook());
 					PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Remove(selectedItem);
-					SourceType sourceType = ComboBoxFunctions.ICNDOBLAEIPPKNNKBGGHHNAOOOEKEBFOJGAK(AFGOCMGOJMMOHIGPOJIHNJFOJAOAKLKJLIPP);
+					SourceType sourceType = ComboBoxFunctions.GetSourceTypeFromComboBox(AFGOCMGOJMMOHIGPOJIHNJFOJAOAKLKJLIPP);
 					// An entry goes back to the available list only when its kind matches the
 					// current source selection; otherwise it leaves both lists until that source
 					// is shown again.
@@ -399,11 +399,11 @@ namespace TELBEZO.RET.SpreadsheetLink {
 				foreach (ListViewItem selectedItem in NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.SelectedItems) {
 					AddParameter(selectedItem, activeWorksheet, settings, false, null);
 					list.Add(selectedItem);
-					ComboBoxFunctions.KDGMNCLEFIGECKKOGABMJJDLHIEHPKMPIFEC(ALCLPMLMACNCMILHGJMCJJFMLBBOPOIPFDGF, selectedItem);
-					ComboBoxFunctions.KDGMNCLEFIGECKKOGABMJJDLHIEHPKMPIFEC(JMAGPCKIFELOICDLOBJOHLFMGBCLKBJPLOPN, selectedItem);
-					ComboBoxFunctions.KDGMNCLEFIGECKKOGABMJJDLHIEHPKMPIFEC(ELBDFKCNHDAOECENEACFELDNLJFFEAPLIPMO, selectedItem);
-					ComboBoxFunctions.KDGMNCLEFIGECKKOGABMJJDLHIEHPKMPIFEC(PMJMPJBJLBKLLJJBKACDAMBDGJJHJFFABIFH, selectedItem);
-					ComboBoxFunctions.KDGMNCLEFIGECKKOGABMJJDLHIEHPKMPIFEC(MHBBELACIGNHCBNMEFNOICKHLJFNFDKLCJGE, selectedItem);
+					ComboBoxFunctions.AddValueToBackgroundValues(ALCLPMLMACNCMILHGJMCJJFMLBBOPOIPFDGF, selectedItem);
+					ComboBoxFunctions.AddValueToBackgroundValues(JMAGPCKIFELOICDLOBJOHLFMGBCLKBJPLOPN, selectedItem);
+					ComboBoxFunctions.AddValueToBackgroundValues(ELBDFKCNHDAOECENEACFELDNLJFFEAPLIPMO, selectedItem);
+					ComboBoxFunctions.AddValueToBackgroundValues(PMJMPJBJLBKLLJJBKACDAMBDGJJHJFFABIFH, selectedItem);
+					ComboBoxFunctions.AddValueToBackgroundValues(MHBBELACIGNHCBNMEFNOICKHLJFNFDKLCJGE, selectedItem);
 				}
 				// Removal is deferred until after the loop, because removing inside the foreach
 				// over SelectedItems would change the collection while it is being enumerated.

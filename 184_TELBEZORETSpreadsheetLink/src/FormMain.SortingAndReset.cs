@@ -475,7 +475,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             }
             // The last call runs only for Elements (false) and Types (true). Any other source type
             // leaves that state as it is.
-            SourceType sourceType = ComboBoxFunctions.ICNDOBLAEIPPKNNKBGGHHNAOOOEKEBFOJGAK(AFGOCMGOJMMOHIGPOJIHNJFOJAOAKLKJLIPP);
+            SourceType sourceType = ComboBoxFunctions.GetSourceTypeFromComboBox(AFGOCMGOJMMOHIGPOJIHNJFOJAOAKLKJLIPP);
             if (sourceType == SourceType.Categories)
             {
                 SetTypesOnly(false);

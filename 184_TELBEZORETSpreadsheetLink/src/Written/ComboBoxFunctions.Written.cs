@@ -8,10 +8,8 @@ namespace TELBEZO.RET.SpreadsheetLink
     {
         internal static void InitializeComboBox(ComboBox comboBox) => AddEnumValuesToComboboxSource(comboBox);
         internal static SourceType GetSelectedSourceType(ComboBox comboBox) => GetSourceTypeFromComboBox(comboBox);
-        internal static SourceType ICNDOBLAEIPPKNNKBGGHHNAOOOEKEBFOJGAK(ComboBox comboBox) => GetSourceTypeFromComboBox(comboBox);
         internal static void InitializeParameterComboBox(ComboBox comboBox) => AddDefaultValueToBackgroundValues(comboBox);
         internal static void FillParameterComboBox(ComboBox comboBox, List<ListViewItem> items) => AddDefaultValueToBackgroundValues(comboBox, items);
-        internal static void KDGMNCLEFIGECKKOGABMJJDLHIEHPKMPIFEC(ComboBox comboBox, ListViewItem item) => AddValueToBackgroundValues(comboBox, item);
         internal static void LoadFilterValues(ComboBox conditionCombo, ComboBox sourceCombo, ComboBox valueCombo, ListView categories)
             => DoThingsWhenComparisonComboBoxChanges(sourceCombo, conditionCombo, valueCombo, categories);
     }
