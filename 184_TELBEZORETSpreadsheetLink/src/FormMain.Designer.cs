@@ -180,7 +180,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             {
                 if (comparisonItem is ComboBoxItem)
                 {
-                    var comparisonOperator = (ComparisonOperator) (comparisonItem as ComboBoxItem).GNIOHOMHBCPHEGPGCLDOLFGOAONEAGHIGJCM();
+                    var comparisonOperator = (ComparisonOperator) (comparisonItem as ComboBoxItem).Value;
                     var filterRowCompareOp = (ComparisonOperator) parameterFilterRow.ComparisonOperatorID;
                     
                     if (comparisonOperator == filterRowCompareOp)
@@ -400,14 +400,14 @@ namespace TELBEZO.RET.SpreadsheetLink
 
             if (Common.IsMultiCategoryScheduleElement(filterCategoryRow.ElementID))
             {
-                var propPair = (ParameterValue)((ComboBoxItem)nameComboBox.SelectedItem).GNIOHOMHBCPHEGPGCLDOLFGOAONEAGHIGJCM();
+                var propPair = (ParameterValue)((ComboBoxItem)nameComboBox.SelectedItem).Value;
                 parameterName = propPair.Parameter.Definition.Name;
                 isParameterInstance = propPair.IsInstanceParameter;
                 parameterType = (int)(propPair.Parameter.Definition.ParameterType);
             }
             else
             {
-                var propPair = (ProjectFamilyParameterDefinitionRow)comboboxItem.GNIOHOMHBCPHEGPGCLDOLFGOAONEAGHIGJCM();
+                var propPair = (ProjectFamilyParameterDefinitionRow)comboboxItem.Value;
                 parameterName = propPair.Name;
                 isParameterInstance = propPair.IsInstance;
                 parameterType = propPair.ParameterTypeID;
@@ -415,14 +415,14 @@ namespace TELBEZO.RET.SpreadsheetLink
 
             comboboxItem = (ComboBoxItem)comparisonComboBox.SelectedItem;
 
-            var op = (ComparisonOperator)comboboxItem.GNIOHOMHBCPHEGPGCLDOLFGOAONEAGHIGJCM();
+            var op = (ComparisonOperator)comboboxItem.Value;
             decimal? value = null;
             if (valueComboBox.SelectedItem is ComboBoxItem)
             {
                 comboboxItem = (ComboBoxItem)valueComboBox.SelectedItem;
-                if (comboboxItem != null && comboboxItem.GNIOHOMHBCPHEGPGCLDOLFGOAONEAGHIGJCM() != null)
+                if (comboboxItem != null && comboboxItem.Value != null)
                 {
-                    value = (decimal?)comboboxItem.GNIOHOMHBCPHEGPGCLDOLFGOAONEAGHIGJCM();
+                    value = (decimal?)comboboxItem.Value;
                 }
             }
 
@@ -519,12 +519,12 @@ namespace TELBEZO.RET.SpreadsheetLink
                         {
                             var comboboxItem = nameComboBox.SelectedItem as ComboBoxItem;
 
-                            if (comboboxItem.GNIOHOMHBCPHEGPGCLDOLFGOAONEAGHIGJCM() is ProjectFamilyParameterDefinitionRow)
+                            if (comboboxItem.Value is ProjectFamilyParameterDefinitionRow)
                             {
-                                var parameterDefRow = comboboxItem.GNIOHOMHBCPHEGPGCLDOLFGOAONEAGHIGJCM() as ProjectFamilyParameterDefinitionRow;
+                                var parameterDefRow = comboboxItem.Value as ProjectFamilyParameterDefinitionRow;
                                 ParameterFilterTableFunctions.DeleteParameterFilterRowIfExists(filterOrder, filterCategroy, parameterDefRow, false);
                             }
-                            else if (comboboxItem.GNIOHOMHBCPHEGPGCLDOLFGOAONEAGHIGJCM() is ParameterValue)
+                            else if (comboboxItem.Value is ParameterValue)
                             {
                                 ParameterFilterTableFunctions.DeleteParameterFilterRowIfExists(filterOrder, filterCategroy, null, true);
                             }

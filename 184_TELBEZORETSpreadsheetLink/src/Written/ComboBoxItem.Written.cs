@@ -7,6 +7,5 @@ namespace TELBEZO.RET.SpreadsheetLink
         internal object GetTag() => Value;
         internal object GetValue() => Value;
         internal object context => Value;
-        internal object GNIOHOMHBCPHEGPGCLDOLFGOAONEAGHIGJCM() => Value;
     }
 }
