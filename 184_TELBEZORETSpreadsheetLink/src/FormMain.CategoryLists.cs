@@ -261,7 +261,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			foreach (object item in itemList.Items) {
 				// Each entry's Tag must hold a category item, because the cast and the lookup
 				// assume it.
-				SpreadsheetFunctions.LBACNDOBABKNFDFEFFHDLMEIOGLPIDDAHKKO(CategoryItemFunctions.GetCategoryItem((ListViewItem)item), workbook);
+				SpreadsheetFunctions.RemoveSheetFromWorkbook(CategoryItemFunctions.GetCategoryItem((ListViewItem)item), workbook);
 			}
 		}
 
@@ -290,7 +290,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 						if (_loadedScheduleIds.Contains(categoryItem.Id)) {
 							_loadedScheduleIds.Remove(categoryItem.Id);
 						}
-						SpreadsheetFunctions.LBACNDOBABKNFDFEFFHDLMEIOGLPIDDAHKKO(categoryItem, workbook);
+						SpreadsheetFunctions.RemoveSheetFromWorkbook(categoryItem, workbook);
 						ResetForm(true, false, false, settings);
 					}
 					return;
@@ -309,7 +309,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 				foreach (ListViewItem selectedItem in PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.SelectedItems) {
 					CategoryItem categoryItem = CategoryItemFunctions.GetCategoryItem(selectedItem);
 					CategoryTableFuntions.deleteCategory(categoryItem, settings);
-					SpreadsheetFunctions.LBACNDOBABKNFDFEFFHDLMEIOGLPIDDAHKKO(categoryItem, Common.FormSpreadsheet.GetActiveWorkbook());
+					SpreadsheetFunctions.RemoveSheetFromWorkbook(categoryItem, Common.FormSpreadsheet.GetActiveWorkbook());
 					PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Remove(selectedItem);
 					SourceType sourceType = ComboBoxFunctions.GetSourceTypeFromComboBox(AFGOCMGOJMMOHIGPOJIHNJFOJAOAKLKJLIPP);
 					// An entry goes back to the available list only when its kind matches the
@@ -361,11 +361,11 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			NJJKNGCDFKLDBPMCKNKJEIMGFIJNOEMALNIG.Items.Add((ListViewItem)item.Clone());
 			// The isTypeSheet argument is always overwritten here from the worksheet, so the value
 			// passed in has no effect.
-			isTypeSheet = Common.IsMultiCategoryScheduleElement(SpreadsheetFunctions.KPDJOKHJOOOKKPFKIOAGOGAPNOBOKOKLPBAN(worksheet));
+			isTypeSheet = Common.IsMultiCategoryScheduleElement(SpreadsheetFunctions.GetElementIDOrNull(worksheet));
 			// With no worksheet the parameter is still recorded in the settings and in the list,
 			// but no column is written.
 			if (worksheet != null) {
-				SpreadsheetFunctions.HGINKOOGKOGAKNJFPFNHELLLIFMDANOJEJJP(worksheet, parameterItem, settings, isTypeSheet, scheduleField);
+				SpreadsheetFunctions.InsertStandardParameterColumn(worksheet, parameterItem, settings, isTypeSheet, scheduleField);
 				CheckAllEnables(Common.UserSettings2DS);
 			}
 		}
@@ -384,7 +384,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			// The first selected parameter alone decides whether the confirmation step is needed;
 			// declining that step cancels the whole add.
 			if (NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.SelectedItems.Count > 0 && ParameterItemFunctions.LEOKAGMNHIOJLAIMBLBDKLOEAOCAGEFBCLDL(NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.SelectedItems[0]).IsCalculated) {
-				if (!SpreadsheetFunctions.OLIIGIKMLNCIEEPFDLAHIDCPAFJCGOOKKAPH(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD)) {
+				if (!SpreadsheetFunctions.ContinueBulkExport(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD)) {
 					return;
 				}
 				flag = true;
@@ -394,7 +394,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			Common.SetListEventsEnabled(false);
 			try {
 				CategoryItem categoryItem = CategoryItemFunctions.GetCategoryItem(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
-				IWorksheet activeWorksheet = SpreadsheetFunctions.MPPHGMLNKNLCAIKEKIMKONDHDDEGPPGGMOGK(categoryItem, Common.FormSpreadsheet.GetActiveWorkbook());
+				IWorksheet activeWorksheet = SpreadsheetFunctions.GetWorksheetForCategoryItem(categoryItem, Common.FormSpreadsheet.GetActiveWorkbook());
 				List<ListViewItem> list = new List<ListViewItem>();
 				foreach (ListViewItem selectedItem in NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.SelectedItems) {
 					AddParameter(selectedItem, activeWorksheet, settings, false, null);

@@ -501,7 +501,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 {
                     return;
                 }
-                if (!SpreadsheetFunctions.OLIIGIKMLNCIEEPFDLAHIDCPAFJCGOOKKAPH(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD))
+                if (!SpreadsheetFunctions.ContinueBulkExport(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD))
                 {
                     CategoryItem categoryItem = CategoryItemFunctions.GetCategoryItem(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
                     LoadCategoryParameters(categoryItem, settings);
@@ -563,7 +563,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     return;
                 }
 
-                if (!SpreadsheetFunctions.OLIIGIKMLNCIEEPFDLAHIDCPAFJCGOOKKAPH(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD))
+                if (!SpreadsheetFunctions.ContinueBulkExport(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD))
                 {
                     CategoryItem categoryItem = CategoryItemFunctions.GetCategoryItem(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD);
                     LoadCategoryParameters(categoryItem, userSettings2Ds);

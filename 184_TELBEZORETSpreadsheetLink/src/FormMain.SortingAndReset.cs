@@ -115,7 +115,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 {
                     return;
                 }
-                worksheet = SpreadsheetFunctions.MPPHGMLNKNLCAIKEKIMKONDHDDEGPPGGMOGK(category, Common.FormSpreadsheet.GetActiveWorkbook());
+                worksheet = SpreadsheetFunctions.GetWorksheetForCategoryItem(category, Common.FormSpreadsheet.GetActiveWorkbook());
                 // If no worksheet is found for the category, the user sees a dialog and neither
                 // the sheet nor the settings change.
                 if (worksheet == null)
@@ -126,7 +126,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 }
                 // The worksheet is sorted before the settings rows are rewritten, so a failure
                 // while sorting leaves the saved sort order as it was.
-                SpreadsheetFunctions.DCJPCMODPHFBNKPKGOIIEMGBFDIJIMPIKEFL(worksheet, sortItems, settings);
+                SpreadsheetFunctions.SortColumns(worksheet, sortItems, settings);
                 foreach (ParameterSortItem sortItem in sortItems)
                 {
                     string parameterName = sortItem.Value.Name;
@@ -163,7 +163,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     // After the list changes, the settings table and then the workbook are told
                     // about the swap. The flag is true for up and false for down.
                     CategoryTableFuntions.moveCategory(selectedItem, settings, true);
-                    SpreadsheetFunctions.BGPDEDEAFHMAJMCICCKFLDJKGBNNAPCNDMFI(Common.FormSpreadsheet.GetActiveWorkbook(), selectedItem, neighbourItem, true);
+                    SpreadsheetFunctions.MoveCategoryWorksheet(Common.FormSpreadsheet.GetActiveWorkbook(), selectedItem, neighbourItem, true);
                 }
             }
         }
@@ -182,7 +182,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Remove(selectedItem);
                     PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD.Items.Insert(index + 1, selectedItem);
                     CategoryTableFuntions.moveCategory(selectedItem, settings, false);
-                    SpreadsheetFunctions.BGPDEDEAFHMAJMCICCKFLDJKGBNNAPCNDMFI(Common.FormSpreadsheet.GetActiveWorkbook(), selectedItem, neighbourItem, false);
+                    SpreadsheetFunctions.MoveCategoryWorksheet(Common.FormSpreadsheet.GetActiveWorkbook(), selectedItem, neighbourItem, false);
                 }
             }
         }
@@ -285,7 +285,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 ClearSortingControls();
                 if (resetWorkbook)
                 {
-                    SpreadsheetFunctions.JAGAAOLBHKLCLOHIJEJNAHDPIGIPNKLAPDOD(Common.FormSpreadsheet.GetActiveWorkbook());
+                    SpreadsheetFunctions.ClearWorkbook(Common.FormSpreadsheet.GetActiveWorkbook());
                 }
                 CheckAllEnables(settings);
                 // This lets queued window messages run before the closing call in finally.
@@ -418,7 +418,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             // This runs after every row has been handled, so all selections are in place before
             // the workbook is updated.
             RestoreSelectedCategories(settings);
-            SpreadsheetFunctions.HGKCGJLBLNOMMFFBCGOHHDEGAPHNILHHKMAB(Common.FormSpreadsheet.GetActiveWorkbook(), settings, out _);
+            SpreadsheetFunctions.PasteCalcuatedFormulasToWorkbook(Common.FormSpreadsheet.GetActiveWorkbook(), settings, out _);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -361,7 +361,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 // Blank or whitespace-only entries are dropped before validation, so clearing a
                 // cell never writes to the model. The check gets the same user settings as the
                 // write below, so an entry is judged by the rules it will be written under.
-                if ( ! String.IsNullOrWhiteSpace ( s ) && SpreadsheetFunctions.JGFFDMKBOOEAHHGPCDMBOJDCJECNMFAFJMHL ( activeCell , s , Common.UserSettings2DS ) )
+                if ( ! String.IsNullOrWhiteSpace ( s ) && SpreadsheetFunctions.IsCalculatedParameter ( activeCell , s , Common.UserSettings2DS ) )
                 {
                     // The model is written first and the cell is queued only after that. If the
                     // write throws, the catch skips the enqueue and timer start, so no refresh is
@@ -442,7 +442,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                     {
                         // Each queued cell is refreshed in the order it was edited. A cell queued
                         // twice is refreshed twice.
-                        SpreadsheetFunctions.DPLBKCPOIPBCKLBDFGODIFKKALNIJHEIKPHM ( range ) ;
+                        SpreadsheetFunctions.UpdateFillFormulaStatus ( range ) ;
                     }
                 }
                 // Clear and Stop run only after every range refreshed. If a refresh throws, the

@@ -33,7 +33,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
             }
             // Only the text between the first '<' and the first '>' is read as the id; "Width
             // <1234>" yields "1234".
-            string cellText = DHEACFNGPKJLFEPGDIDDHGOPDMNLKOPLLEBM(workSheet, index);
+            string cellText = GetBuiltInParameterName(workSheet, index);
             BuiltInParameter? builtInParameter;
             builtInParameter = null;
             // If '>' comes before '<', the length is negative and Substring throws; nothing here
@@ -103,7 +103,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
             Dictionary<string, IRange> firstRanges = new Dictionary<string, IRange>();
             // Rows 0 to 2 are skipped, so data rows start at index 3.
             for (int rowIndex = 3; rowIndex < worksheet.UsedRange.RowCount; rowIndex++) {
-                string key = FCOAOEBPPHAGGMGPMDDPKGDGOFNLCBMBOLNF(worksheet, rowIndex);
+                string key = GetCellContents(worksheet, rowIndex);
                 IRange range = null;
                 string formula = string.Empty;
                 bool isDuplicate = false;
@@ -122,7 +122,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
                     firstRanges.Add(key, range);
                     isFirst = true;
                 }
-                FLJCFKPOGJAHMHCFILOIMMDMLKBDBACFDPDD(worksheet, rowIndex, columnIndex, formula, isDuplicate, CellType.Type, isFirst);
+                FillCell(worksheet, rowIndex, columnIndex, formula, isDuplicate, CellType.Type, isFirst);
             }
         }
 

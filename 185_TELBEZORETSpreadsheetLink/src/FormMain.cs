@@ -578,7 +578,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             }
             // The worksheet is looked up for the category first and created or found through user
             // settings only when missing; if both fail the schedule name is reported.
-            SpreadsheetGear.IWorksheet worksheet = SpreadsheetFunctions.MPPHGMLNKNLCAIKEKIMKONDHDDEGPPGGMOGK(categoryItem, Common.FormSpreadsheet.GetActiveWorkbook());
+            SpreadsheetGear.IWorksheet worksheet = SpreadsheetFunctions.GetWorksheetForCategoryItem(categoryItem, Common.FormSpreadsheet.GetActiveWorkbook());
             if (worksheet == null)
             {
                 worksheet = SpecifyProjectParameterNames(categoryItem, userSettings);

@@ -8,17 +8,12 @@ namespace TELBEZO.RET.SpreadsheetLink
     partial class SpreadsheetFunctions
     {
         /// <summary>The category id a category worksheet holds (none without a worksheet).</summary>
-        internal static int? KPDJOKHJOOOKKPFKIOAGOGAPNOBOKOKLPBAN(IWorksheet worksheet) => worksheet == null ? (int?)null : GetElementID(worksheet);
-        internal static void HGINKOOGKOGAKNJFPFNHELLLIFMDANOJEJJP(IWorksheet worksheet, ParameterItem parameterItem, UserSettings2DS settings, bool isTypeSheet, Autodesk.Revit.DB.ScheduleField scheduleField)
-            => InsertStandardParameterColumn(worksheet, parameterItem, settings, isTypeSheet, scheduleField);
+        internal static int? GetElementIDOrNull(IWorksheet worksheet) => worksheet == null ? (int?)null : GetElementID(worksheet);
         /// <summary>A category moved in the list: its worksheet moved before (up) or after (down) its neighbour's.</summary>
-        internal static void BGPDEDEAFHMAJMCICCKFLDJKGBNNAPCNDMFI(IWorkbook workbook, ListViewItem movedItem, ListViewItem neighbourItem, bool up)
+        internal static void MoveCategoryWorksheet(IWorkbook workbook, ListViewItem movedItem, ListViewItem neighbourItem, bool up)
             => ChangeWorksheetTabOrder(workbook, neighbourItem, movedItem, up);
-        internal static void HGKCGJLBLNOMMFFBCGOHHDEGAPHNILHHKMAB(IWorkbook workbook, UserSettings2DS settings,
-            out System.Collections.Generic.Dictionary<UserSettings2DS.ParameterRow, UserSettings2DS.CategoryRow> withoutColumn)
-            => PasteCalcuatedFormulasToWorkbook(workbook, settings, out withoutColumn);
         /// <summary>The workbook emptied: every worksheet but the first deleted and the first one cleared.</summary>
-        internal static void JAGAAOLBHKLCLOHIJEJNAHDPIGIPNKLAPDOD(IWorkbook workbook)
+        internal static void ClearWorkbook(IWorkbook workbook)
         {
             if (workbook == null) return;
             while (workbook.Worksheets.Count > 1) workbook.Worksheets[workbook.Worksheets.Count - 1].Delete();

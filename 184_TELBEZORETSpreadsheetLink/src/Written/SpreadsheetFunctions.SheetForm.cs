@@ -20,8 +20,6 @@ namespace TELBEZO.RET.SpreadsheetLink
             EnsureCategorySheetExists(category, workbook);
             return RenderSchedule(workbook, category, document, parameters, settings);
         }
-        internal static bool JGFFDMKBOOEAHHGPCDMBOJDCJECNMFAFJMHL(IRange cell, string text, UserSettings2DS settings) => IsCalculatedParameter(cell, text, settings);
-        internal static void DPLBKCPOIPBCKLBDFGODIFKKALNIJHEIKPHM(IRange cell) => UpdateFillFormulaStatus(cell);
 
         /// <summary>A sheet the add-in wrote: its first caption is the category header's.</summary>
         internal static bool HasHeaders(IWorksheet worksheet) => worksheet != null && worksheet.Cells[0, 0].Text == "Category ID";

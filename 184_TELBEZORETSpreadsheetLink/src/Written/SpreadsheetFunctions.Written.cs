@@ -13,13 +13,9 @@ namespace TELBEZO.RET.SpreadsheetLink
     partial class SpreadsheetFunctions
     {
         // A category's sheet, its removal, the column sort and the overwrite question under the names the pieces give them.
-        internal static IWorksheet MPPHGMLNKNLCAIKEKIMKONDHDDEGPPGGMOGK(CategoryItem category, IWorkbook workbook) => GetWorksheetForCategoryItem(category, workbook);
         internal static IWorksheet FindProjectWorksheet(CategoryItem category, IWorkbook workbook) => GetWorksheetForCategoryItem(category, workbook);
         internal static IWorksheet GetSheetForCategorySetting(CategoryItem category, IWorkbook workbook) => GetWorksheetForCategoryItem(category, workbook);
         internal static IWorksheet GetSheetForCategorySetting(UserSettings2DS.CategoryRow category, IWorkbook workbook, bool isCaseSensitive) => GetWorksheetForCategoryItem(category, workbook, isCaseSensitive);
-        internal static void LBACNDOBABKNFDFEFFHDLMEIOGLPIDDAHKKO(CategoryItem category, IWorkbook workbook) => RemoveSheetFromWorkbook(category, workbook);
-        internal static void DCJPCMODPHFBNKPKGOIIEMGBFDIJIMPIKEFL(IWorksheet worksheet, System.Collections.Generic.List<ParameterSortItem> sortItems, UserSettings2DS settings) => SortColumns(worksheet, sortItems, settings);
-        internal static bool OLIIGIKMLNCIEEPFDLAHIDCPAFJCGOOKKAPH(System.Windows.Forms.ListView categories) => ContinueBulkExport(categories);
 
         internal static void ToggleOffEventTracking(IWorksheet worksheet, out bool wasProtected) => Unprotect(worksheet, out wasProtected);
 
@@ -120,10 +116,6 @@ namespace TELBEZO.RET.SpreadsheetLink
 
         // A later row of the same type links to the first row's value cell.
         internal static string GetCellContentsForInstanceTypeValueColumn(IRange range) => GetReferenceFormula(range);
-        internal static string FCOAOEBPPHAGGMGPMDDPKGDGOFNLCBMBOLNF(IWorksheet worksheet, int row) => GetCellContents(worksheet, row);
-        internal static string DHEACFNGPKJLFEPGDIDDHGOPDMNLKOPLLEBM(IWorksheet worksheet, int column) => GetBuiltInParameterName(worksheet, column);
-        internal static IRange FLJCFKPOGJAHMHCFILOIMMDMLKBDBACFDPDD(IWorksheet worksheet, int row, int column, string text, bool readOnly, CellType cellType, bool outline)
-            => FillCell(worksheet, row, column, text, readOnly, cellType, outline);
         internal static void PopulateTypeDataValidationForColumn(IWorksheet worksheet, int column) => FormatTypeColumn(worksheet, column);
         internal static string GetStandardParameterName(IWorksheet worksheet) => GetSettingsSheetParamNameForRow(worksheet, 1);
 
