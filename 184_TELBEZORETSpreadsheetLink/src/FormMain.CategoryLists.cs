@@ -354,7 +354,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			if (settings == null) {
 				throw new ArgumentNullException("settings");
 			}
-			ParameterItem parameterItem = ParameterItemFunctions.LEOKAGMNHIOJLAIMBLBDKLOEAOCAGEFBCLDL(item);
+			ParameterItem parameterItem = ParameterItemFunctions.GetParameterItem(item);
 			ParameterTableFunctions.GetParameterRowFromParameterListItem(parameterItem, settings);
 			// A clone is added, because a ListViewItem cannot belong to two ListViews at once; the
 			// original is removed from its own list afterwards by the caller.
@@ -383,7 +383,7 @@ namespace TELBEZO.RET.SpreadsheetLink {
 			bool flag = false;
 			// The first selected parameter alone decides whether the confirmation step is needed;
 			// declining that step cancels the whole add.
-			if (NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.SelectedItems.Count > 0 && ParameterItemFunctions.LEOKAGMNHIOJLAIMBLBDKLOEAOCAGEFBCLDL(NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.SelectedItems[0]).IsCalculated) {
+			if (NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.SelectedItems.Count > 0 && ParameterItemFunctions.GetParameterItem(NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.SelectedItems[0]).IsCalculated) {
 				if (!SpreadsheetFunctions.ContinueBulkExport(PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD)) {
 					return;
 				}

@@ -452,7 +452,7 @@ namespace TELBEZO.RET.SpreadsheetLink
             foreach (ListViewItem parameterAsListViewItem in NJJKNGCDFKLDBPMCKNKJEIMGFIJNOEMALNIG.Items)
             {
                 //Create parameter (use type)
-                ParameterTableFunctions.GetParameterRowFromParameterListItem(ParameterItemFunctions.LEOKAGMNHIOJLAIMBLBDKLOEAOCAGEFBCLDL(parameterAsListViewItem), userSettings2Ds);
+                ParameterTableFunctions.GetParameterRowFromParameterListItem(ParameterItemFunctions.GetParameterItem(parameterAsListViewItem), userSettings2Ds);
             }
         }
     

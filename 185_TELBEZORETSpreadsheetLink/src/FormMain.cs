@@ -535,7 +535,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 foreach (object obj in NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.Items)
                 {
                     ListViewItem listViewItem = (ListViewItem)obj;
-                    ParameterItem parameterItem = ParameterItemFunctions.LEOKAGMNHIOJLAIMBLBDKLOEAOCAGEFBCLDL(listViewItem);
+                    ParameterItem parameterItem = ParameterItemFunctions.GetParameterItem(listViewItem);
                     // A saved parameter matches an available item only when both its name (current
                     // culture) and its instance flag agree.
                     if (parameterItem.Name.Equals(parameterRow2.Name, StringComparison.CurrentCulture) && parameterItem.IsInstanceParameter == parameterRow2.IsInstance)
@@ -592,7 +592,7 @@ namespace TELBEZO.RET.SpreadsheetLink
                 foreach (object obj in NCGIBNOEALJNLHAENLNAJFEFOCIHFHKOFBFC.Items)
                 {
                     ListViewItem listViewItem = (ListViewItem)obj;
-                    ParameterItem parameterItem = ParameterItemFunctions.LEOKAGMNHIOJLAIMBLBDKLOEAOCAGEFBCLDL(listViewItem);
+                    ParameterItem parameterItem = ParameterItemFunctions.GetParameterItem(listViewItem);
                     bool flag = parameterItem.Name.Equals(projectScheduleFieldRow.FieldName, StringComparison.CurrentCulture);
                     // Some schedule field names differ from the schedulable field names listed, so
                     // Area, Volume and Assembly Mark are matched to their listed names explicitly.

@@ -23,7 +23,6 @@ namespace TELBEZO.RET.SpreadsheetLink
     partial class ParameterItemFunctions
     {
         // The parameter item of a parameters list's row under the names the pieces give it.
-        internal static ParameterItem LEOKAGMNHIOJLAIMBLBDKLOEAOCAGEFBCLDL(System.Windows.Forms.ListViewItem item) => GetParameterItem(item);
         internal static ParameterItem GetParameterItemFromListViewItem(System.Windows.Forms.ListViewItem item) => GetParameterItem(item);
         internal static ParameterItem ProjectParameterItemfromListViewItem(System.Windows.Forms.ListViewItem item) => GetParameterItem(item);
         internal static ParameterItem FromListViewItem(System.Windows.Forms.ListViewItem item) => GetParameterItem(item);
