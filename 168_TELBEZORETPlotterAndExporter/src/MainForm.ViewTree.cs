@@ -27,7 +27,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private TELBEZO.RET.PlotterAndExporterData.PlotterAndExporterDS.PlotAndExportConfigRow CreateDefaultExportSetRow(TELBEZO.RET.PlotterAndExporterData.ExportFormat exportFormat, Guid exportSetGuid)
         {
-            var regionalDateFormat = TELBEZO.RET.PlotterAndExporterData.Common.GCOBFEKFAOEMJLCJGCMFPCPPPNDHNAJKGDNK().DateFormat;
+            var regionalDateFormat = TELBEZO.RET.PlotterAndExporterData.Common.GetRegionalSettings().DateFormat;
             var languageCode = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(75290);
 
             // The factory is created on first use and then reused for every later default row this

@@ -93,7 +93,7 @@ namespace TELBEZO.RET.PlotterAndExporterData
     public static partial class Common
     {
         // The regional settings of the machine (obfuscated name; its caller reads the date format).
-        public static RegionalSettings GCOBFEKFAOEMJLCJGCMFPCPPPNDHNAJKGDNK() { return new RegionalSettings(); }
+        public static RegionalSettings GetRegionalSettings() { return new RegionalSettings(); }
 
         // The licence key the data objects were authorized with, handed to the data set factory (obfuscated name).
         public static object CIAMGJPOOMGNAECMIHAAGLGDDNHNLGJOCECI() { return PlotterAndExporterDataObjectFunctions.GetLicenseKey(); }
