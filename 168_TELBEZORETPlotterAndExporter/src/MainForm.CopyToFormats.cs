@@ -36,7 +36,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 				((DataSet)dataSet).AcceptChanges();
 				// The title is only changed after a successful save, so it never names a file that
 				// was not written.
-				Text = Common.BEEMGJBABEEKNPLLACJJBIJPBPOGHEGPDGHE() + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(4250) + Path.GetFileNameWithoutExtension(AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH);
+				Text = Common.GetProductDescription() + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(4250) + Path.GetFileNameWithoutExtension(AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH);
 			}
 			catch
 			{
@@ -58,7 +58,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 		{
 			bool isValid = true;
 			EventLoggingDSFunctions eventLog = new EventLoggingDSFunctions(Common.GetProductName(), true, false, false);
-			if (!Common.FBCJFJDBBHILKPMLFEEJHPHJDCECIODNFNIG(BDNJKJDEMLEHPNEBFIEFCFEGJNGDAFNFLOMM.Text))
+			if (!Common.IsValidFileNameEnding(BDNJKJDEMLEHPNEBFIEFCFEGJNGDAFNFLOMM.Text))
 			{
 				string message = string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(36698), BDNJKJDEMLEHPNEBFIEFCFEGJNGDAFNFLOMM.Text);
 				eventLog.AddEvent(new SeverityLevel?(SeverityLevel.Error), message);

@@ -194,7 +194,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     var viewRow = validViewList[viewName2];
                     // The node key joins the element id and a second value from the row with a
                     // separator, so keys stay unique even when two types share a display name.
-                    var treeNode = new Infragistics.Win.UltraWinTree.UltraTreeNode(viewRow.ElementID.ToString() + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(13308) + Common.OFFMCOHPLNCLCJPPPNIBNBGIHLJAKFNHJKAB(viewRow), viewName2);
+                    var treeNode = new Infragistics.Win.UltraWinTree.UltraTreeNode(viewRow.ElementID.ToString() + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(13308) + RevitDocumentFunctions.GetSheetNumberAndNameForDisplay(viewRow), viewName2);
                     // Single selection is set on each leaf, matching how ExportNodes receives the
                     // chosen nodes.
                     treeNode.Override.SelectionType = SelectType.Single;

@@ -46,8 +46,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static string ActivatedLoggingParametersForFileReader { get; set; }
         internal static string AdditionalParametersDBFolder() { return Path.Combine(Path.GetDirectoryName(PlotterAndExporterDefaultSettings.SideBySideMasterPDFDefaultSettingsFile()), "AdditionalParameters"); }
         internal static string ApplicationTitle => GetProductName();
-        // The window's title before the configuration's name (obfuscated name; the other pieces title it so).
-        internal static string BEEMGJBABEEKNPLLACJJBIJPBPOGHEGPDGHE() { return GetProductDescription(); }
         internal static bool BlnRunUnderSchedulerMode { get; set; }
         internal static FolderBrowserDialogEx BrowseForFolder { get { return FolderBrowser; } set { FolderBrowser = value; } }
         internal static string CALLING_APP_SETTINGS_FILE_NAME => "CallingAppSettings.xml";
@@ -110,8 +108,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static char Exported { get; set; }
         internal static char Exporting { get; set; }
         internal static string ExportingScheduleTracking_DebugFileExists => "Exporting schedule tracking debug file exists {0}";
-        // Whether the invalid characters' replacement can stand in a file name (obfuscated name), as the validator checks it.
-        internal static bool FBCJFJDBBHILKPMLFEEJHPHJDCECIODNFNIG(string text) { return IsValidFileNameEnding(text); }
         // The event logs are XML files (the open dialog's filter names their extension).
         internal static string FileExtensionForEventLogXmlFiles => "xml";
         internal static FolderBrowserDialogEx FolderBrowser { get; set; }
@@ -247,9 +243,6 @@ namespace TELBEZO.RET.PlotterAndExporter
         // A work file names a cloud model by a path starting with this (the first three characters are compared).
         internal static string NetworkFilePathToken { get; } = "BIM";
         internal static string NoneText => "None text";
-        // A view's name in the views tree (a sheet's with its number): the part of its node's key after the element id
-        // (obfuscated name).
-        internal static string OFFMCOHPLNCLCJPPPNIBNBGIHLJAKFNHJKAB(DashboardDS.ProjectViewRow viewRow) { return RevitDocumentFunctions.GetSheetNumberAndNameForDisplay(viewRow); }
         internal static string PRIVATE_GetTheVersionNumberYouShouldUse() { return GetRevitVersionNumber(); }
         internal static string PRODUCT_SHORT_NAME() { return "PlotterAndExporter"; }
         internal static string ProjectInformationParameter_MissingParameterRequiredToMakeFormula => "Project information parameter missing parameter required to make formula {0}";
