@@ -165,7 +165,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                         // This placeholder is used when the sheet number comes
                                         // back null or whitespace.
                                         viewNumber = Resources.Sheets + Guid.NewGuid() + Resources.Sheet;
-                                        var sheetNumber = RevitDocumentFunctions.LPOIIMFBOMFONBGKDGFAIEHLKJBPBBKLKDKJ(viewRowForDraggingView);
+                                        var sheetNumber = RevitDocumentFunctions.GetProjectViewSheetNumber(viewRowForDraggingView);
                                         if (!string.IsNullOrWhiteSpace(sheetNumber))
                                             viewNumber = sheetNumber;
                                     }

@@ -122,7 +122,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 AJHLEGJIIJOCLNHEACCLEIAKCIHIDDALAEOJ.Text = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(74298);
             }
 
-            foreach (var viewRow in KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.DHCNKBHJGNCPAOJFDGCGGICHDFJLHGLGFAKB())
+            foreach (var viewRow in KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.GetWorkingViews())
             {
                 var includeElement = true;
                 if (BGJMMIIGOHJDIMAEMNMEBCKGODJONJKNANEB.Checked)
@@ -149,7 +149,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 allValidViews[viewType].Add(viewName, viewRow);
             }
 
-            foreach (var viewRow in KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.DANAONGPNCCODMJJFHNGLNLOMCIGCICKLNII())
+            foreach (var viewRow in KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.GetSheets())
             {
                 var includeElement = true;
                 if (BGJMMIIGOHJDIMAEMNMEBCKGODJONJKNANEB.Checked)
@@ -167,7 +167,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 var viewType = (Autodesk.Revit.DB.ViewType)viewRow.ViewTypeID;
                 // Sheets are keyed by a display name built from the row rather than by the raw
                 // Name, so two sheets stay apart as long as that built name differs.
-                viewName = KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.FMAJGPJEEAPHNKFFBJNJMBLDAKCMPJDCMBFO(viewRow);
+                viewName = KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.GetProjectViewFriendlyName(viewRow);
 
                 // In rare edge cases there will be duplicate names in the same category, in which case we need to ignore it and move on
                 if (allValidViews[viewType].ContainsKey(viewName))

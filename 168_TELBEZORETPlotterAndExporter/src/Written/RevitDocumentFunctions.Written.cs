@@ -129,12 +129,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             string sheetNumber = GetProjectViewSheetNumber(projectViewRow);
             return string.IsNullOrWhiteSpace(sheetNumber) ? projectViewRow.Name : sheetNumber + @" / " + projectViewRow.Name;
         }
-        internal static string LPOIIMFBOMFONBGKDGFAIEHLKJBPBBKLKDKJ(DashboardDS.ProjectViewRow viewRow) { return GetProjectViewSheetNumber(viewRow); }
         internal void SetDateFormat(string dateFormat) { DateFormat = dateFormat; }
         internal string DateFormat { get; private set; }
-        // The document's views and sheets and a sheet's name as the views tree shows them (obfuscated names).
-        internal List<DashboardDS.ProjectViewRow> DANAONGPNCCODMJJFHNGLNLOMCIGCICKLNII() { return GetSheets(); }
-        internal List<DashboardDS.ProjectViewRow> DHCNKBHJGNCPAOJFDGCGGICHDFJLHGLGFAKB() { return GetWorkingViews(); }
-        internal string FMAJGPJEEAPHNKFFBJNJMBLDAKCMPJDCMBFO(DashboardDS.ProjectViewRow viewRow) { return GetProjectViewFriendlyName(viewRow); }
     }
 }
