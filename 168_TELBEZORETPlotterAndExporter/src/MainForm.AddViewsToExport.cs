@@ -70,7 +70,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 exportType = FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(targetNode.Text);
                 viewTypeName = ExportFormatUtils.GetDisplayName(exportType);
                 var errorFormat = Resources.AttemptToDraggedWrongViewTypeToExportFormat + viewTypeName + Resources._to_export_column_of_the_grid_can_not_be_achieved__Please_check_view_toolTip;
-                allowedViews = ViewTypeFunctions.HOPOPPELMALDNIPHDEDCHIPHPGMOFBJKFHJE(exportType, false);
+                allowedViews = ViewTypeFunctions.ValidViewTypes(exportType, false);
                 if (draggedNodes != null)
                 {
                     ultraTree1.Select();
@@ -261,7 +261,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 exportType = FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(targetNode.Text);
                 viewTypeName = ExportFormatUtils.GetDisplayName(exportType);
                 var errorFormat = Resources.AttemptToDraggedWrongViewTypeToExportFormat + viewTypeName + Resources._to_export_column_of_the_grid_can_not_be_achieved__Please_check_view_toolTip;
-                allowedViews = ViewTypeFunctions.HOPOPPELMALDNIPHDEDCHIPHPGMOFBJKFHJE(exportType, false);
+                allowedViews = ViewTypeFunctions.ValidViewTypes(exportType, false);
                 if (draggedNodes != null)
                 {
                     ultraTree1.Select();

@@ -103,7 +103,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // One sorted list is made for each view type that is offered, so the indexing below
             // assumes every row's view type is one of these keys; a type outside this set throws
             // KeyNotFoundException.
-            foreach (var viewType in ViewTypeFunctions.HOPOPPELMALDNIPHDEDCHIPHPGMOFBJKFHJE(true))
+            foreach (var viewType in ViewTypeFunctions.ValidViewTypes(true))
             {
                 allValidViews.Add(viewType, new SortedList<String, DashboardDS.ProjectViewRow>());
             }
@@ -227,7 +227,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 return false;
             }
 
-            var validCategoriesCollector = ViewTypeFunctions.MFKHMCPOKCDEGLLNLIGGELINFHCEPPEDALLG(FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(treeNode.Text), false, false);
+            var validCategoriesCollector = ViewTypeFunctions.GetValidCategories(FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(treeNode.Text), false, false);
             if (validCategoriesCollector.Count == 0)
             {
                 return false;

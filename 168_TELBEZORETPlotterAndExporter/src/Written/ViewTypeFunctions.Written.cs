@@ -33,11 +33,9 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal static List<ViewType> GetViewTypes(ExportFormat exportFormat, bool looksForSheets, bool value2) { return ValidViewTypes(exportFormat, looksForSheets, value2); }
         internal static List<ViewType> GetViewTypesList(ExportFormat thisExportFormat, bool value1) { return ValidViewTypes(thisExportFormat, value1); }
         internal static List<ViewType> GetViewTypesToIncludeInList(ExportFormat m_CurrentFormat, bool value1, bool value2) { return ValidViewTypes(m_CurrentFormat, value1, value2); }
-        internal static List<ViewType> HOPOPPELMALDNIPHDEDCHIPHPGMOFBJKFHJE(bool value0) { return ValidViewTypes(value0); }
-        internal static List<ViewType> HOPOPPELMALDNIPHDEDCHIPHPGMOFBJKFHJE(ExportFormat exportType, bool value1) { return ValidViewTypes(exportType, value1); }
         /// <summary>The categories a format exports the elements of (obfuscated name): the active document's model categories
         /// for a format that exports 3D views, none for one that prints or exports drawings only.</summary>
-        internal static List<Category> MFKHMCPOKCDEGLLNLIGGELINFHCEPPEDALLG(ExportFormat format, bool includePlaceholders, bool orderByDisplayName)
+        internal static List<Category> GetValidCategories(ExportFormat format, bool includePlaceholders, bool orderByDisplayName)
         {
             Document document = Common.GetActiveRevitDbDocument(false);
             if (document == null || !ValidViewTypes(format, includePlaceholders, orderByDisplayName).Contains(ViewType.ThreeD)) return new List<Category>();
