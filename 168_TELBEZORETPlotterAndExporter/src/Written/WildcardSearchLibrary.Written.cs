@@ -28,7 +28,5 @@ namespace TELBEZO.RET.PlotterAndExporter
     partial class WildcardSearchLibrary
     {
         internal static string GetDefaultLibraryFilePath() { return DefaultTableLibraryFileName(); }
-        // Whether the library's file was read (obfuscated name).
-        internal bool KDGEJNIKIDCPIJGABCHHCFLPDMNOJMDECHBL => IsWildCardSearchLibraryLoaded;
     }
 }
