@@ -415,20 +415,20 @@ namespace TELBEZO.RET.PlotterAndExporter
 			dataSet = (TELBEZO.RET.PlotterAndExporterData.PlotterAndExporterDS)((DataRow)KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI).Table.DataSet;
 			newNode = new UltraTreeNode();
 			((KeyedSubObjectBase)newNode).Key = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(78684) + Guid.NewGuid().ToString();
-			newNode.Text = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(4268) + searchDialog.DNMJLKFJDKKKBABFHGBGFNAFFIFJBCGFLLFE();
+			newNode.Text = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(4268) + searchDialog.GetSearchTextDescription();
 			viewType = Autodesk.Revit.DB.ViewType.Undefined;
 			// The view type is the drawing-sheet type when the dialog reports that; otherwise it
 			// is the dialog's view type value if one is set, else Undefined.
-			if (searchDialog.HGDIPKKFHJONEHPOHAFBJKMOLMPHJGGAFGGH())
+			if (searchDialog.GetSearchForSheets())
 			{
 				viewType = Autodesk.Revit.DB.ViewType.DrawingSheet;
 			}
 			else
 			{
-				noInt = searchDialog.MNIDLCEKLFGEHFLKNGOJKJLNGPAPGHALOKBE();
+				noInt = searchDialog.GetViewType();
 				if (noInt.HasValue)
 				{
-					noInt = searchDialog.MNIDLCEKLFGEHFLKNGOJKJLNGPAPGHALOKBE();
+					noInt = searchDialog.GetViewType();
 					viewType = (Autodesk.Revit.DB.ViewType)noInt.Value;
 				}
 			}
@@ -448,7 +448,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 				}
 			}
 			errorCaption = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(78706);
-			errorMessage = string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(78746), searchDialog.LCFPNCMMFOEFBDKDJPAIHCAHGHDDGDLCCLJC(), viewTypeName, ExportFormatUtils.GetDisplayName(format));
+			errorMessage = string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(78746), searchDialog.GetSearchText(), viewTypeName, ExportFormatUtils.GetDisplayName(format));
 			switch (format)
 			{
 			case ExportFormat.Printer:
@@ -490,7 +490,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 				// A new GUID serves as the view id because a wildcard search has no single model
 				// view to refer to.
 				viewId = Guid.NewGuid().ToString();
-				DataRow newRow = ViewRowUtils.AddViewRow(KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI, format, searchDialog.LCFPNCMMFOEFBDKDJPAIHCAHGHDDGDLCCLJC(), viewId, (int)viewType, sortIndex, firstOption, secondOption, thirdOption, searchDialog.MNIDLCEKLFGEHFLKNGOJKJLNGPAPGHALOKBE(), searchDialog.HGDBCCKEKEGJPANOBDCHHPEEAMIPPOKECENF(), searchDialog.BAMCIIIMIPFBJODILLLGOFBJHFGGOKKGNCHO(), searchDialog.DNMJLKFJDKKKBABFHGBGFNAFFIFJBCGFLLFE(), searchDialog.NLLMEJDLCONACONLHKIGFEJIBMKKENAJJPLM(), searchDialog.FDBLIOMCOGHGACJAOHNAPLBIGDALHCENJDFL(), searchDialog.LBDJKGHLMDHFLIIFGFMJGDPGDBPCKFDAAFFK(), searchDialog.MDEPKMKEEBEHDAHKKEOBKIALCFMBKKEOANOI(), searchDialog.OFDFLNCBFHFIEADOCLIIBOAJNAPMJMNODMGC(false), formatId);
+				DataRow newRow = ViewRowUtils.AddViewRow(KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI, format, searchDialog.GetSearchText(), viewId, (int)viewType, sortIndex, firstOption, secondOption, thirdOption, searchDialog.GetViewType(), searchDialog.GetViewDiscipline(), searchDialog.GetCaseSensitiveSearch(), searchDialog.GetSearchTextDescription(), searchDialog.GetWildcardFilterByRevisionSequences(), searchDialog.GetWildcardRevisionCustomSequences(), searchDialog.GetWildcardRevisionHighestIssued(), searchDialog.GetWildcardRevisionHighestDefined(), searchDialog.GetWildcardFilterByParameters_searching(false), formatId);
 				((SubObjectBase)newNode).Tag = newRow;
 			}
 			catch (ConstraintException)

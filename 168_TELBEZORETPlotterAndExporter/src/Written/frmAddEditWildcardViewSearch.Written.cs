@@ -27,21 +27,6 @@ namespace TELBEZO.RET.PlotterAndExporter
     // Members frmAddEditWildcardViewSearch's callers use that no piece declares, written from those calls.
     partial class frmAddEditWildcardViewSearch
     {
-        // The dialog's entries under the names MainForm.CopyToFormats reads them by (obfuscated): the search text, its description,
-        // whether it searches sheets, the view type and discipline, case sensitivity, the revision filters and the
-        // parameter filter.
-        internal string LCFPNCMMFOEFBDKDJPAIHCAHGHDDGDLCCLJC() { return GetSearchText(); }
-        internal string DNMJLKFJDKKKBABFHGBGFNAFFIFJBCGFLLFE() { return GetSearchTextDescription(); }
-        internal bool HGDIPKKFHJONEHPOHAFBJKMOLMPHJGGAFGGH() { return GetSearchForSheets(); }
-        internal int? MNIDLCEKLFGEHFLKNGOJKJLNGPAPGHALOKBE() { return GetViewType(); }
-        internal int? HGDBCCKEKEGJPANOBDCHHPEEAMIPPOKECENF() { return GetViewDiscipline(); }
-        internal bool BAMCIIIMIPFBJODILLLGOFBJHFGGOKKGNCHO() { return GetCaseSensitiveSearch(); }
-        internal bool NLLMEJDLCONACONLHKIGFEJIBMKKENAJJPLM() { return GetWildcardFilterByRevisionSequences(); }
-        internal string FDBLIOMCOGHGACJAOHNAPLBIGDALHCENJDFL() { return GetWildcardRevisionCustomSequences(); }
-        internal bool LBDJKGHLMDHFLIIFGFMJGDPGDBPCKFDAAFFK() { return GetWildcardRevisionHighestIssued(); }
-        internal bool MDEPKMKEEBEHDAHKKEOBKIALCFMBKKEOANOI() { return GetWildcardRevisionHighestDefined(); }
-        internal string OFDFLNCBFHFIEADOCLIIBOAJNAPMJMNODMGC(bool performValidation) { return GetWildcardFilterByParameters_searching(performValidation); }
-
         // The same entries under the names MainForm.EditWildcardView (the edit of a format's wildcard entry) reads them by: the search
         // text and its box, whether it searches sheets, the discipline, case sensitivity, the description and the
         // revision filters.
