@@ -31,7 +31,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         {
             EventLoggingDSFunctions logFunctions = null;
             EventLoggingDS log = null;
-            var ultraTree1 = NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL;
+            var ultraTree1 = outputFormatsControl;
             var viewsWereCopied = false;
             var exportType = TELBEZO.RET.PlotterAndExporterData.ExportFormat.Printer;
             List<ViewType> allowedViews = null;
@@ -67,7 +67,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     targetNode = targetNode.Parent;
                 }
 
-                exportType = FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(targetNode.Text);
+                exportType = ExportFormatFromNodeText(targetNode.Text);
                 viewTypeName = ExportFormatUtils.GetDisplayName(exportType);
                 var errorFormat = Resources.AttemptToDraggedWrongViewTypeToExportFormat + viewTypeName + Resources._to_export_column_of_the_grid_can_not_be_achieved__Please_check_view_toolTip;
                 allowedViews = ViewTypeFunctions.ValidViewTypes(exportType, false);
@@ -174,13 +174,13 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                                     // The group node's Tag must be a Guid, or this unboxing throws
                                     // InvalidCastException.
-                                    viewRow = ViewRowUtils.AddViewRow(KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI, exportType, viewRowForDraggingView.Name, viewNumber, viewRowForDraggingView.ViewTypeID, i, allProjectViews, do3dOrthographicViews, doSheets, fbxLod, ifcLod, ifcExportRoomsInPlacesAsSpaces, ifcPhasingSelectionViewName, navworksSaveLinksAndHiddenElements, exportOptionText, exportOptionFlag, mustIncludeChildViewName, extraOptionText, (Guid)targetNode.Tag);
+                                    viewRow = ViewRowUtils.AddViewRow(plotAndExportConfigRow, exportType, viewRowForDraggingView.Name, viewNumber, viewRowForDraggingView.ViewTypeID, i, allProjectViews, do3dOrthographicViews, doSheets, fbxLod, ifcLod, ifcExportRoomsInPlacesAsSpaces, ifcPhasingSelectionViewName, navworksSaveLinksAndHiddenElements, exportOptionText, exportOptionFlag, mustIncludeChildViewName, extraOptionText, (Guid)targetNode.Tag);
                                 }
                                 else if (viewSheetSetForDraggingView != null)
                                 {
                                     viewNumber = string.Empty;
                                     // Sheet-set rows carry an empty number and view type 0.
-                                    viewRow = ViewRowUtils.AddViewRow(KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI, exportType, viewSheetSetForDraggingView.Name, viewNumber, 0, i, allProjectViews, do3dOrthographicViews, doSheets, fbxLod, ifcLod, ifcExportRoomsInPlacesAsSpaces, ifcPhasingSelectionViewName, navworksSaveLinksAndHiddenElements, exportOptionText, exportOptionFlag, mustIncludeChildViewName, extraOptionText, (Guid)targetNode.Tag);
+                                    viewRow = ViewRowUtils.AddViewRow(plotAndExportConfigRow, exportType, viewSheetSetForDraggingView.Name, viewNumber, 0, i, allProjectViews, do3dOrthographicViews, doSheets, fbxLod, ifcLod, ifcExportRoomsInPlacesAsSpaces, ifcPhasingSelectionViewName, navworksSaveLinksAndHiddenElements, exportOptionText, exportOptionFlag, mustIncludeChildViewName, extraOptionText, (Guid)targetNode.Tag);
                                 }
 
                                 newTreeNode.Override.SelectionType = SelectType.Single;
@@ -225,7 +225,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         {
             EventLoggingDSFunctions logFunctions = null;
             EventLoggingDS log = null;
-            var ultraTree1 = NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL;
+            var ultraTree1 = outputFormatsControl;
             var viewsWereCopied = false;
             var exportType = TELBEZO.RET.PlotterAndExporterData.ExportFormat.Printer;
             List<ViewType> allowedViews = null;
@@ -258,7 +258,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                     targetNode = targetNode.Parent;
                 }
 
-                exportType = FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(targetNode.Text);
+                exportType = ExportFormatFromNodeText(targetNode.Text);
                 viewTypeName = ExportFormatUtils.GetDisplayName(exportType);
                 var errorFormat = Resources.AttemptToDraggedWrongViewTypeToExportFormat + viewTypeName + Resources._to_export_column_of_the_grid_can_not_be_achieved__Please_check_view_toolTip;
                 allowedViews = ViewTypeFunctions.ValidViewTypes(exportType, false);
@@ -414,12 +414,12 @@ namespace TELBEZO.RET.PlotterAndExporter
                                     viewNumber = Guid.NewGuid().ToString();
 
                                 // The view type is stored as its enum integer value.
-                                viewRow = ViewRowUtils.AddViewRow(KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI, exportType, title, viewNumber, Convert.ToInt32(viewType), i, allProjectViews, do3dOrthographicViews, doSheets, fbxLod, ifcLod, ifcExportRoomsInPlacesAsSpaces, ifcPhasingSelectionViewName, navworksSaveLinksAndHiddenElements, exportOptionText, exportOptionFlag, mustIncludeChildViewName, extraOptionText, (Guid)targetNode.Tag);
+                                viewRow = ViewRowUtils.AddViewRow(plotAndExportConfigRow, exportType, title, viewNumber, Convert.ToInt32(viewType), i, allProjectViews, do3dOrthographicViews, doSheets, fbxLod, ifcLod, ifcExportRoomsInPlacesAsSpaces, ifcPhasingSelectionViewName, navworksSaveLinksAndHiddenElements, exportOptionText, exportOptionFlag, mustIncludeChildViewName, extraOptionText, (Guid)targetNode.Tag);
                             }
                             else if (viewSheetSetForDraggingView != null)
                             {
                                 viewNumber = string.Empty;
-                                viewRow = ViewRowUtils.AddViewRow(KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI, exportType, viewSheetSetForDraggingView.Name, viewNumber, 0, i, allProjectViews, do3dOrthographicViews, doSheets, fbxLod, ifcLod, ifcExportRoomsInPlacesAsSpaces, ifcPhasingSelectionViewName, navworksSaveLinksAndHiddenElements, exportOptionText, exportOptionFlag, mustIncludeChildViewName, extraOptionText, (Guid)targetNode.Tag);
+                                viewRow = ViewRowUtils.AddViewRow(plotAndExportConfigRow, exportType, viewSheetSetForDraggingView.Name, viewNumber, 0, i, allProjectViews, do3dOrthographicViews, doSheets, fbxLod, ifcLod, ifcExportRoomsInPlacesAsSpaces, ifcPhasingSelectionViewName, navworksSaveLinksAndHiddenElements, exportOptionText, exportOptionFlag, mustIncludeChildViewName, extraOptionText, (Guid)targetNode.Tag);
                             }
 
                             newTreeNode.Override.SelectionType = SelectType.Single;
@@ -458,7 +458,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 draggedNodes.Add(node);
             }
             
-            return MCCCFJHFJEPPMEFNMAPMALKLOLHGBBJKCLEP(draggedNodes, targetNode, showErrors);
+            return AddDraggedViewsToExportNode(draggedNodes, targetNode, showErrors);
         }
     }
 }

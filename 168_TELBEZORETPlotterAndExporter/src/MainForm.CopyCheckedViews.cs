@@ -35,7 +35,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 // Nothing is copied unless this tree exists and already has nodes. It is a
                 // different tree from sourceNode, so an empty one turns the call into a no-op even
                 // when sourceNode has checked children.
-                if (NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL != null && NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL.Nodes.Count > 0)
+                if (outputFormatsControl != null && outputFormatsControl.Nodes.Count > 0)
                 {
                     // Named views and wildcard searches are collected separately, so each kind can
                     // be added to targetNode in one batch after the loop.

@@ -18,25 +18,25 @@ namespace TELBEZO.RET.PlotterAndExporter
 		private void SaveConfigurationAs(out bool cancelled)
 		{
 			cancelled = false;
-			bool wasUnnamed = string.IsNullOrWhiteSpace(AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH);
-			PPNACIIELHMFLAMKLHIDHNACBKGPFLHDDKPH.FileName = AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH;
+			bool wasUnnamed = string.IsNullOrWhiteSpace(configFileName);
+			saveConfigDialog.FileName = configFileName;
 			// Cancelling the dialog leaves the stored file name unchanged.
-			if (PPNACIIELHMFLAMKLHIDHNACBKGPFLHDDKPH.ShowDialog(this) == DialogResult.Cancel)
+			if (saveConfigDialog.ShowDialog(this) == DialogResult.Cancel)
 			{
 				cancelled = true;
 				return;
 			}
 			try
 			{
-				AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH = PPNACIIELHMFLAMKLHIDHNACBKGPFLHDDKPH.FileName;
+				configFileName = saveConfigDialog.FileName;
 				// The saved DataSet is the one that owns the row held by this form, so every table
 				// in that set is written, not just the one row.
-				TELBEZO.RET.PlotterAndExporterData.PlotterAndExporterDS dataSet = (TELBEZO.RET.PlotterAndExporterData.PlotterAndExporterDS)((DataRow)KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI).Table.DataSet;
-				POEIEMMGOFGPPNDLLBFPDAONBLAIDDOPEBCH.SavePlotterAndExporterDS(dataSet, AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH);
+				TELBEZO.RET.PlotterAndExporterData.PlotterAndExporterDS dataSet = (TELBEZO.RET.PlotterAndExporterData.PlotterAndExporterDS)((DataRow)plotAndExportConfigRow).Table.DataSet;
+				plotterAndExporterDataFunctions.SavePlotterAndExporterDS(dataSet, configFileName);
 				((DataSet)dataSet).AcceptChanges();
 				// The title is only changed after a successful save, so it never names a file that
 				// was not written.
-				Text = Common.GetProductDescription() + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(4250) + Path.GetFileNameWithoutExtension(AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH);
+				Text = Common.GetProductDescription() + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(4250) + Path.GetFileNameWithoutExtension(configFileName);
 			}
 			catch
 			{
@@ -45,7 +45,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 				// written.
 				if (wasUnnamed)
 				{
-					AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH = string.Empty;
+					configFileName = string.Empty;
 				}
 				// The exception is rethrown, so callers still see the failure after the name is
 				// restored.
@@ -58,9 +58,9 @@ namespace TELBEZO.RET.PlotterAndExporter
 		{
 			bool isValid = true;
 			EventLoggingDSFunctions eventLog = new EventLoggingDSFunctions(Common.GetProductName(), true, false, false);
-			if (!Common.IsValidFileNameEnding(BDNJKJDEMLEHPNEBFIEFCFEGJNGDAFNFLOMM.Text))
+			if (!Common.IsValidFileNameEnding(tbxReplaceInvalidFileCharsWith.Text))
 			{
-				string message = string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(36698), BDNJKJDEMLEHPNEBFIEFCFEGJNGDAFNFLOMM.Text);
+				string message = string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(36698), tbxReplaceInvalidFileCharsWith.Text);
 				eventLog.AddEvent(new SeverityLevel?(SeverityLevel.Error), message);
 			}
 			// Only errors make the settings invalid; warnings are shown but do not fail
@@ -85,7 +85,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void UpdateViewSortIndexes()
 		{
-			NodeEnumerator formatNodes = NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL.Nodes.GetEnumerator();
+			NodeEnumerator formatNodes = outputFormatsControl.Nodes.GetEnumerator();
 			try
 			{
 				while (((DisposableObjectEnumeratorBase)formatNodes).MoveNext())
@@ -137,7 +137,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 		private UltraTreeNode FindExportFormatNode(ExportFormat format)
 		{
 			UltraTreeNode result = null;
-			NodeEnumerator enumerator = NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL.Nodes.GetEnumerator();
+			NodeEnumerator enumerator = outputFormatsControl.Nodes.GetEnumerator();
 			try
 			{
 				while (((DisposableObjectEnumeratorBase)enumerator).MoveNext())
@@ -147,7 +147,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 					{
 						// A node whose text does not map to a format is skipped instead of
 						// stopping the search.
-						ExportFormat nodeFormat = FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(node.Text);
+						ExportFormat nodeFormat = ExportFormatFromNodeText(node.Text);
 						if (format == nodeFormat)
 						{
 							// The first node whose text maps to the requested format is returned;
@@ -185,7 +185,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 				{
 					// Each format is processed without showing messages; the merged log is shown
 					// once at the end.
-					formatResult = MAGIFMMDAFEAJOAKDFMOGOFLHJAFNCILDLFM(nodes, formatNode, false);
+					formatResult = AddNodesToFormat(nodes, formatNode, false);
 					((DataSet)mergedLog).Merge((DataSet)formatResult);
 				}
 			}
@@ -210,7 +210,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 				// Null entries in the list are skipped.
 				if (formatNode != null)
 				{
-					formatResult = MAGIFMMDAFEAJOAKDFMOGOFLHJAFNCILDLFM(nodes, formatNode, false);
+					formatResult = AddNodesToFormat(nodes, formatNode, false);
 					((DataSet)mergedLog).Merge((DataSet)formatResult);
 				}
 			}
@@ -236,7 +236,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 				if (formatNode != null)
 				{
 					// This differs from the method above only in which per-format operation runs.
-					formatResult = MCCCFJHFJEPPMEFNMAPMALKLOLHGBBJKCLEP(nodes, formatNode, false);
+					formatResult = AddDraggedViewsToExportNode(nodes, formatNode, false);
 					((DataSet)mergedLog).Merge((DataSet)formatResult);
 				}
 			}
@@ -317,13 +317,13 @@ namespace TELBEZO.RET.PlotterAndExporter
 							// The source format is taken from the view's parent node text, and the
 							// target format node's Tag must be a Guid and the view's Tag a DataRow,
 							// or the casts throw.
-							ExportFormat sourceFormat = FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(viewNode.Parent.Text);
+							ExportFormat sourceFormat = ExportFormatFromNodeText(viewNode.Parent.Text);
 							parentId = (Guid)((SubObjectBase)formatNode).Tag;
 							sourceRow = (DataRow)((SubObjectBase)viewNode).Tag;
 							ViewRowUtils.GetViewRowData(sourceFormat, sourceRow, out viewName, out viewId, out viewTypeValue, out sortIndex, out firstOption, out secondOption, out thirdOption, out viewTypeFilter, out secondaryFilter, out searchFlag, out wildcardPattern, out patternOption, out criteriaText, out firstCriteriaOption, out secondCriteriaOption, out extraText);
 							try
 							{
-								newRow = ViewRowUtils.AddViewRow(KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI, targetFormat, viewName, viewId, viewTypeValue, sortIndex, firstOption, secondOption, thirdOption, viewTypeFilter, secondaryFilter, searchFlag, wildcardPattern, patternOption, criteriaText, firstCriteriaOption, secondCriteriaOption, extraText, parentId);
+								newRow = ViewRowUtils.AddViewRow(plotAndExportConfigRow, targetFormat, viewName, viewId, viewTypeValue, sortIndex, firstOption, secondOption, thirdOption, viewTypeFilter, secondaryFilter, searchFlag, wildcardPattern, patternOption, criteriaText, firstCriteriaOption, secondCriteriaOption, extraText, parentId);
 								UltraTreeNode newNode = new UltraTreeNode();
 								newNode.Text = viewNode.Text;
 								((SubObjectBase)newNode).Tag = newRow;
@@ -372,7 +372,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void AddWildcardViewSearch(UltraTreeNode formatNode, frmAddEditWildcardViewSearch searchDialog)
 		{
-			ExportFormat format = FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(formatNode.Text);
+			ExportFormat format = ExportFormatFromNodeText(formatNode.Text);
 			Guid formatId = (Guid)((SubObjectBase)formatNode).Tag;
 			int sortIndex;
 			bool firstOption;
@@ -392,7 +392,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			if (searchDialog == null)
 			{
 				ExportFormat dialogFormat = format;
-				RevitDocumentFunctions documentFunctions = KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK;
+				RevitDocumentFunctions documentFunctions = revitFunctions;
 				bool isNew = true;
 				noBool = default(bool?);
 				bool? initialFlag = noBool;
@@ -412,7 +412,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 			secondOption = true;
 			thirdOption = false;
 			viewId = string.Empty;
-			dataSet = (TELBEZO.RET.PlotterAndExporterData.PlotterAndExporterDS)((DataRow)KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI).Table.DataSet;
+			dataSet = (TELBEZO.RET.PlotterAndExporterData.PlotterAndExporterDS)((DataRow)plotAndExportConfigRow).Table.DataSet;
 			newNode = new UltraTreeNode();
 			((KeyedSubObjectBase)newNode).Key = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(78684) + Guid.NewGuid().ToString();
 			newNode.Text = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(4268) + searchDialog.GetSearchTextDescription();
@@ -490,7 +490,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 				// A new GUID serves as the view id because a wildcard search has no single model
 				// view to refer to.
 				viewId = Guid.NewGuid().ToString();
-				DataRow newRow = ViewRowUtils.AddViewRow(KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI, format, searchDialog.GetSearchText(), viewId, (int)viewType, sortIndex, firstOption, secondOption, thirdOption, searchDialog.GetViewType(), searchDialog.GetViewDiscipline(), searchDialog.GetCaseSensitiveSearch(), searchDialog.GetSearchTextDescription(), searchDialog.GetWildcardFilterByRevisionSequences(), searchDialog.GetWildcardRevisionCustomSequences(), searchDialog.GetWildcardRevisionHighestIssued(), searchDialog.GetWildcardRevisionHighestDefined(), searchDialog.GetWildcardFilterByParameters_searching(false), formatId);
+				DataRow newRow = ViewRowUtils.AddViewRow(plotAndExportConfigRow, format, searchDialog.GetSearchText(), viewId, (int)viewType, sortIndex, firstOption, secondOption, thirdOption, searchDialog.GetViewType(), searchDialog.GetViewDiscipline(), searchDialog.GetCaseSensitiveSearch(), searchDialog.GetSearchTextDescription(), searchDialog.GetWildcardFilterByRevisionSequences(), searchDialog.GetWildcardRevisionCustomSequences(), searchDialog.GetWildcardRevisionHighestIssued(), searchDialog.GetWildcardRevisionHighestDefined(), searchDialog.GetWildcardFilterByParameters_searching(false), formatId);
 				((SubObjectBase)newNode).Tag = newRow;
 			}
 			catch (ConstraintException)

@@ -396,7 +396,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // Counts every checked node in the whole tree, children included, because FlattenTree
             // is called with true.
             int checkedCount = 0;
-            foreach (UltraTreeNode node in UltraTreeUtils.FlattenTree(NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL, true))
+            foreach (UltraTreeNode node in UltraTreeUtils.FlattenTree(outputFormatsControl, true))
             {
                 if (node.CheckedState == CheckState.Checked)
                 {
@@ -405,7 +405,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             // Only the top-level nodes are looked at here; child nodes are handled through the
             // node passed to SaveExportFormatSettings.
-            foreach (UltraTreeNode node in NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL.Nodes)
+            foreach (UltraTreeNode node in outputFormatsControl.Nodes)
             {
                 string nodeText = node.Text;
                 if (node.CheckedState == CheckState.Checked || node.CheckedState == CheckState.Indeterminate)

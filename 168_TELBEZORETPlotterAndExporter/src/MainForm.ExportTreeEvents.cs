@@ -26,16 +26,16 @@ namespace TELBEZO.RET.PlotterAndExporter
         if ( o.Button == MouseButtons.Right )
         {
           // The clicked node is kept in a field, so the menu item handlers act on this node later.
-          clickedExportNode = NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL.GetNodeFromPoint(new Point(o.X, o.Y));
+          clickedExportNode = outputFormatsControl.GetNodeFromPoint(new Point(o.X, o.Y));
 
           if ( clickedExportNode == null )
           {
             //No treenode found
-            NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL.ContextMenuStrip = PAFDFOLKMFJOHPGFLDAMMFEBKHGGOMDJFGMH; // BackgroundContextMenu;
+            outputFormatsControl.ContextMenuStrip = PAFDFOLKMFJOHPGFLDAMMFEBKHGGOMDJFGMH; // BackgroundContextMenu;
 
-            List<UltraTreeNode> RevitTreeNodes = UltraTreeUtils.GetRevitDocumentNodesList(NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL, true);
-            List<UltraTreeNode> topLevelExportNodes = UltraTreeUtils.GetTopLevelExportNodes(NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL, true);
-            List<UltraTreeNode> topLevelExportNodesSelected = UltraTreeUtils.GetSelectedTopLevelExportNodes(NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL, true);
+            List<UltraTreeNode> RevitTreeNodes = UltraTreeUtils.GetRevitDocumentNodesList(outputFormatsControl, true);
+            List<UltraTreeNode> topLevelExportNodes = UltraTreeUtils.GetTopLevelExportNodes(outputFormatsControl, true);
+            List<UltraTreeNode> topLevelExportNodesSelected = UltraTreeUtils.GetSelectedTopLevelExportNodes(outputFormatsControl, true);
 
             Boolean ExportSelectionMade = true;
             Boolean topLevelNodeSelected = false;
@@ -111,7 +111,7 @@ namespace TELBEZO.RET.PlotterAndExporter
           else if ( clickedExportNode.Parent == null )
           {
             //clicked on a revit document
-            NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL.ContextMenuStrip = JHFLIHHHGJJBICEJPPCGFJDOAHMEGFAAMNNL;// DocumentContextMenu;
+            outputFormatsControl.ContextMenuStrip = JHFLIHHHGJJBICEJPPCGFJDOAHMEGFAAMNNL;// DocumentContextMenu;
 
             ExportFormat thisExportFormat = GetSelectedExportFormat(clickedExportNode.Text);
 
@@ -220,7 +220,7 @@ namespace TELBEZO.RET.PlotterAndExporter
           else
           {
             //clicked on an export plotter
-            NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL.ContextMenuStrip = CNNIOPMPDGPKOPJKBMEGAAGJIKAJADJPIDEE; ;//DefaultContextMenu;
+            outputFormatsControl.ContextMenuStrip = CNNIOPMPDGPKOPJKBMEGAAGJIKAJADJPIDEE; ;//DefaultContextMenu;
             CKLALDMJOFGILKJEACBDDAPLKLCPAMEEPNBL.Text = String.Format( "Apply settings to all itemplotter - {0}", clickedExportNode.Parent.Text );
 
             Boolean ApplyDefaultsFlag = false;
@@ -373,7 +373,7 @@ namespace TELBEZO.RET.PlotterAndExporter
     /// </summary>
     void exportTree_MouseDoubleClick(object e, MouseEventArgs o)
     {
-      UltraTreeNode targetNode = NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL.GetNodeFromPoint(new Point(o.X, o.Y));
+      UltraTreeNode targetNode = outputFormatsControl.GetNodeFromPoint(new Point(o.X, o.Y));
       if ( targetNode != null )
       {
         if ( targetNode.Nodes.Count == 0 )
@@ -495,40 +495,40 @@ namespace TELBEZO.RET.PlotterAndExporter
               switch ( format )
               {
                 case ExportFormat.Printer:
-                  KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportPrinterSettingRowWithID(exportGuid).IncludeInExport = o.TreeNode.CheckedState == CheckState.Checked;
+                  plotAndExportConfigRow.GetSingleExportPrinterSettingRowWithID(exportGuid).IncludeInExport = o.TreeNode.CheckedState == CheckState.Checked;
                   break;
                 case ExportFormat.PDF:
-                  KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportPDFSettingRowWithID(exportGuid).IncludeInExport = o.TreeNode.CheckedState == CheckState.Checked;
+                  plotAndExportConfigRow.GetSingleExportPDFSettingRowWithID(exportGuid).IncludeInExport = o.TreeNode.CheckedState == CheckState.Checked;
                   break;
                 case ExportFormat.DWG:
-                  KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportDWGSettingRowWithID(exportGuid).IncludeInExport = o.TreeNode.CheckedState == CheckState.Checked;
+                  plotAndExportConfigRow.GetSingleExportDWGSettingRowWithID(exportGuid).IncludeInExport = o.TreeNode.CheckedState == CheckState.Checked;
                   break;
                 case ExportFormat.DXF:
-                  KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportDXFSettingRowWithID(exportGuid).IncludeInExport = o.TreeNode.CheckedState == CheckState.Checked;
+                  plotAndExportConfigRow.GetSingleExportDXFSettingRowWithID(exportGuid).IncludeInExport = o.TreeNode.CheckedState == CheckState.Checked;
                   break;
                 case ExportFormat.DGN:
-                  KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportDGNSettingRowWithID(exportGuid).IncludeInExport = o.TreeNode.CheckedState == CheckState.Checked;
+                  plotAndExportConfigRow.GetSingleExportDGNSettingRowWithID(exportGuid).IncludeInExport = o.TreeNode.CheckedState == CheckState.Checked;
                   break;
                 case ExportFormat.DWF:
-                  KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportDWFDWFxSettingRowWithID(exportGuid).IncludeInExport = o.TreeNode.CheckedState == CheckState.Checked;
+                  plotAndExportConfigRow.GetSingleExportDWFDWFxSettingRowWithID(exportGuid).IncludeInExport = o.TreeNode.CheckedState == CheckState.Checked;
                   break;
                 case ExportFormat.NAVISWORKS:
-                  KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportNavisworksSettingRowWithID(exportGuid).IncludeInExport = o.TreeNode.CheckedState == CheckState.Checked;
+                  plotAndExportConfigRow.GetSingleExportNavisworksSettingRowWithID(exportGuid).IncludeInExport = o.TreeNode.CheckedState == CheckState.Checked;
                   break;
                 case ExportFormat.MODELCOMPARE:
-                  KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportModelCompareSettingRowWithID(exportGuid).IncludeInExport = o.TreeNode.CheckedState == CheckState.Checked;
+                  plotAndExportConfigRow.GetSingleExportModelCompareSettingRowWithID(exportGuid).IncludeInExport = o.TreeNode.CheckedState == CheckState.Checked;
                   break;
                 case ExportFormat.IFC:
-                  KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportIFCSettingRowWithID(exportGuid).IncludeInExport = o.TreeNode.CheckedState == CheckState.Checked;
+                  plotAndExportConfigRow.GetSingleExportIFCSettingRowWithID(exportGuid).IncludeInExport = o.TreeNode.CheckedState == CheckState.Checked;
                   break;
                 case ExportFormat.FBX:
-                  KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportFBXSettingRowWithID(exportGuid).IncludeInExport = o.TreeNode.CheckedState == CheckState.Checked;
+                  plotAndExportConfigRow.GetSingleExportFBXSettingRowWithID(exportGuid).IncludeInExport = o.TreeNode.CheckedState == CheckState.Checked;
                   break;
               }
             }
-            if ( FMLPNBLPMPLLIOEMHOKEOMBHFJCEHOBCDJIJ == true && NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL.SelectedNodes.Contains(o.TreeNode) )
+            if ( FMLPNBLPMPLLIOEMHOKEOMBHFJCEHOBCDJIJ == true && outputFormatsControl.SelectedNodes.Contains(o.TreeNode) )
             {
-              foreach ( UltraTreeNode similarNode in NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL.SelectedNodes )
+              foreach ( UltraTreeNode similarNode in outputFormatsControl.SelectedNodes )
               {
                 if ( similarNode != o.TreeNode )
                 {
@@ -580,34 +580,34 @@ namespace TELBEZO.RET.PlotterAndExporter
           switch ( nodeFormat )
           {
             case ExportFormat.Printer:
-              KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportPrinterSettingRowWithID(nodeExportGuid).IncludeInExport = includeInExport;
+              plotAndExportConfigRow.GetSingleExportPrinterSettingRowWithID(nodeExportGuid).IncludeInExport = includeInExport;
               break;
             case ExportFormat.PDF:
-              KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportPDFSettingRowWithID(nodeExportGuid).IncludeInExport = includeInExport;
+              plotAndExportConfigRow.GetSingleExportPDFSettingRowWithID(nodeExportGuid).IncludeInExport = includeInExport;
               break;
             case ExportFormat.DWG:
-              KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportDWGSettingRowWithID(nodeExportGuid).IncludeInExport = includeInExport;
+              plotAndExportConfigRow.GetSingleExportDWGSettingRowWithID(nodeExportGuid).IncludeInExport = includeInExport;
               break;
             case ExportFormat.DXF:
-              KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportDXFSettingRowWithID(nodeExportGuid).IncludeInExport = includeInExport;
+              plotAndExportConfigRow.GetSingleExportDXFSettingRowWithID(nodeExportGuid).IncludeInExport = includeInExport;
               break;
             case ExportFormat.DGN:
-              KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportDGNSettingRowWithID(nodeExportGuid).IncludeInExport = includeInExport;
+              plotAndExportConfigRow.GetSingleExportDGNSettingRowWithID(nodeExportGuid).IncludeInExport = includeInExport;
               break;
             case ExportFormat.DWF:
-              KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportDWFDWFxSettingRowWithID(nodeExportGuid).IncludeInExport = includeInExport;
+              plotAndExportConfigRow.GetSingleExportDWFDWFxSettingRowWithID(nodeExportGuid).IncludeInExport = includeInExport;
               break;
             case ExportFormat.NAVISWORKS:
-              KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportNavisworksSettingRowWithID(nodeExportGuid).IncludeInExport = includeInExport;
+              plotAndExportConfigRow.GetSingleExportNavisworksSettingRowWithID(nodeExportGuid).IncludeInExport = includeInExport;
               break;
             case ExportFormat.MODELCOMPARE:
-              KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportModelCompareSettingRowWithID(nodeExportGuid).IncludeInExport = includeInExport;
+              plotAndExportConfigRow.GetSingleExportModelCompareSettingRowWithID(nodeExportGuid).IncludeInExport = includeInExport;
               break;
             case ExportFormat.IFC:
-              KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportIFCSettingRowWithID(nodeExportGuid).IncludeInExport = includeInExport;
+              plotAndExportConfigRow.GetSingleExportIFCSettingRowWithID(nodeExportGuid).IncludeInExport = includeInExport;
               break;
             case ExportFormat.FBX:
-              KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportFBXSettingRowWithID(nodeExportGuid).IncludeInExport = includeInExport;
+              plotAndExportConfigRow.GetSingleExportFBXSettingRowWithID(nodeExportGuid).IncludeInExport = includeInExport;
               break;
           }
         }
@@ -616,9 +616,9 @@ namespace TELBEZO.RET.PlotterAndExporter
         // the changed node is part of the selection. Top-level nodes in the selection are left
         // alone. Each assignment changes a node's CheckedState, so this handler can run again for
         // that node.
-        if ( FMLPNBLPMPLLIOEMHOKEOMBHFJCEHOBCDJIJ == true && NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL.SelectedNodes.Contains(o.TreeNode) )
+        if ( FMLPNBLPMPLLIOEMHOKEOMBHFJCEHOBCDJIJ == true && outputFormatsControl.SelectedNodes.Contains(o.TreeNode) )
         {
-          foreach ( UltraTreeNode selectedNode in NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL.SelectedNodes )
+          foreach ( UltraTreeNode selectedNode in outputFormatsControl.SelectedNodes )
           {
             if ( selectedNode != o.TreeNode && selectedNode.Parent != null )
             {

@@ -26,7 +26,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             ExportFormat exportFormat;
             string exportFormatDisplay;
             List<ViewType> validViewTypesForThisExportType = null;
-            UltraTree tree = NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL;
+            UltraTree tree = outputFormatsControl;
             WildcardSearch search;
             bool isCandidate = true;
             ViewType? searchViewType;
@@ -233,7 +233,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                                 // The data row is created before the tree node is inserted and is
                                 // linked to it through Tag. The parent's Tag must be a Guid, and
                                 // it ties the row to its export format.
-                                DataRow newDataRow = ViewRowUtils.AddViewRow( KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI,
+                                DataRow newDataRow = ViewRowUtils.AddViewRow( plotAndExportConfigRow,
                                     exportFormat, search.SearchText, viewId, (int)actualViewType,
                                     insertAt, allowPlotInRevit, allowExportToPDF, onlyFacilityPlotWithRevit, sourceTab,
                                     sourceDiscipline, caseSensitiveSearch, description, wildcardFilterByRevisionSequences,
@@ -368,7 +368,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         {
             try
             {
-                OptionsForm frm = new OptionsForm( KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK );
+                OptionsForm frm = new OptionsForm( revitFunctions );
                 frm.ShowDialog( this );
             }
             catch ( Exception ex )
@@ -386,35 +386,35 @@ namespace TELBEZO.RET.PlotterAndExporter
         {
             // Declining to discard unsaved changes aborts the whole operation before any state is
             // cleared.
-            if ( promptToSaveOriginal && KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI != null &&
-                 KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.Table.DataSet.HasChanges() &&
+            if ( promptToSaveOriginal && plotAndExportConfigRow != null &&
+                 plotAndExportConfigRow.Table.DataSet.HasChanges() &&
                  MessageBox.Show( this, "There are changes that have not been saved. Do you want to discard them?",
                                   "Discard Pending Changes?", MessageBoxButtons.YesNo, MessageBoxIcon.Question ) == DialogResult.No )
                 return;
 
             this.Text = Common.GetProductDescription();
-            AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH = string.Empty;
+            configFileName = string.Empty;
             if (LLCKGAHPOJKGLLLEIFFOIOPBEENDDAHHBJDO != null)
             {
                 // The current row is dropped before the factory is reset, so nothing keeps
                 // pointing into the data set that was reset.
-                KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI = null;
+                plotAndExportConfigRow = null;
                 LLCKGAHPOJKGLLLEIFFOIOPBEENDDAHHBJDO.ResetPlotterAndExportedDS();
                 LLCKGAHPOJKGLLLEIFFOIOPBEENDDAHHBJDO = null;
             }
-            NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL.Nodes.Clear();
+            outputFormatsControl.Nodes.Clear();
         }
 
         private void CreateNewFilter( bool promptToSaveOriginal )
         {
-            if ( promptToSaveOriginal && KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI != null &&
-                 KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.Table.DataSet.HasChanges() &&
+            if ( promptToSaveOriginal && plotAndExportConfigRow != null &&
+                 plotAndExportConfigRow.Table.DataSet.HasChanges() &&
                  MessageBox.Show( this, "There are changes that have not been saved. Do you want to discard them?",
                                   "Discard Pending Changes?", MessageBoxButtons.YesNo, MessageBoxIcon.Question ) == DialogResult.No )
                 return;
 
             this.Text = Common.GetProductDescription();
-            AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH = string.Empty;
+            configFileName = string.Empty;
             string defaultFileName = Common.GetPlotterAndExporterDefaultSettings().DefaultConfigFile;
             EventLoggingDS eventsLog = null;
 
@@ -439,11 +439,11 @@ namespace TELBEZO.RET.PlotterAndExporter
             // of the product's defaults takes their place and the tree is rebuilt from it.
             if ( !settingsLoaded )
             {
-                KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI = null;
+                plotAndExportConfigRow = null;
                 if ( LLCKGAHPOJKGLLLEIFFOIOPBEENDDAHHBJDO != null )
                     LLCKGAHPOJKGLLLEIFFOIOPBEENDDAHHBJDO.ResetPlotterAndExportedDS();
                 processingInit();
-                PopulateTreeView( KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI );
+                PopulateTreeView( plotAndExportConfigRow );
             }
 
             // Problems found while loading are only shown in interactive mode; silent startup
@@ -470,8 +470,8 @@ namespace TELBEZO.RET.PlotterAndExporter
            EventLoggingDS ret = new EventLoggingDS();
 
             settingsLoaded = false;
-            if ( promptToSaveOriginal && KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI != null &&
-                 KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.Table.DataSet.HasChanges() &&
+            if ( promptToSaveOriginal && plotAndExportConfigRow != null &&
+                 plotAndExportConfigRow.Table.DataSet.HasChanges() &&
                  MessageBox.Show( this, 
                                   "Are you sure you want to overwrite the results that have not yet been saved for the current row?", 
                                   "Overwrite Pending Changes?", 
@@ -482,11 +482,11 @@ namespace TELBEZO.RET.PlotterAndExporter
             
             if (string.IsNullOrWhiteSpace(targetFileName))
             {
-                if (KDEEJGFDGIOBLPLGOGJNFADLBDEGEKJJDMDF.ShowDialog(this) == DialogResult.Cancel)
+                if (openConfigDialog.ShowDialog(this) == DialogResult.Cancel)
                 {
                     return ret;
                 }
-                targetFileName = KDEEJGFDGIOBLPLGOGJNFADLBDEGEKJJDMDF.FileName;
+                targetFileName = openConfigDialog.FileName;
             }
 
             // Throws instead of returning, so callers must handle a missing file; CreateNewFilter
@@ -499,13 +499,13 @@ namespace TELBEZO.RET.PlotterAndExporter
                 LLCKGAHPOJKGLLLEIFFOIOPBEENDDAHHBJDO = new PlotterAndExporterDSFactory(Common.GetLicensingManager());
 
             PlotterAndExporterDS xmlPlotterAndExporterDS =
-                POEIEMMGOFGPPNDLLBFPDAONBLAIDDOPEBCH.LoadPlotterAndExporterDS(targetFileName, true);
+                plotterAndExporterDataFunctions.LoadPlotterAndExporterDS(targetFileName, true);
 
             LLCKGAHPOJKGLLLEIFFOIOPBEENDDAHHBJDO.SetPlotterAndExporterDS(xmlPlotterAndExporterDS);
 
             // Only the first config row is used; a file whose config table is empty would fail
             // here.
-            KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI = xmlPlotterAndExporterDS.PlotAndExportConfig[0];
+            plotAndExportConfigRow = xmlPlotterAndExporterDS.PlotAndExportConfig[0];
             
             settingsLoaded = true;
 
@@ -513,17 +513,17 @@ namespace TELBEZO.RET.PlotterAndExporter
             // for a location instead of overwriting the source file.
             if ( mergeWithExistingDS )
             {
-                AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH = string.Empty;
+                configFileName = string.Empty;
                 this.Text = Common.GetProductDescription();
             }
             else
             {
-                AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH = targetFileName;
-                this.Text = Common.GetProductDescription() + " - " + Path.GetFileNameWithoutExtension( AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH );
+                configFileName = targetFileName;
+                this.Text = Common.GetProductDescription() + " - " + Path.GetFileNameWithoutExtension( configFileName );
             }
             // The data context must be set before the tree is repopulated from the new row.
             SetDataContextOfTreeView();
-            ret = PopulateTreeView( KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI );
+            ret = PopulateTreeView( plotAndExportConfigRow );
 
             if (promptToSaveOriginal )
             {
@@ -537,10 +537,10 @@ namespace TELBEZO.RET.PlotterAndExporter
                     frm.ShowDialog( this );
                 }
             }
-            NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL.ExpandAll();
+            outputFormatsControl.ExpandAll();
             // AcceptChanges runs after the tree is populated, so edits made while building the
             // tree do not count as unsaved changes.
-            KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.Table.DataSet.AcceptChanges();
+            plotAndExportConfigRow.Table.DataSet.AcceptChanges();
              
             return ret;
         }
@@ -550,13 +550,13 @@ namespace TELBEZO.RET.PlotterAndExporter
             userCanceled = false;
             // No current file path (a new setup or a merged one) means this falls through to Save
             // As.
-            if ( string.IsNullOrWhiteSpace( AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH ) )
+            if ( string.IsNullOrWhiteSpace( configFileName ) )
             {
                SetSaveAsDialogState( out userCanceled );
                return;
             }
-            PlotterAndExporterDS ds = (PlotterAndExporterDS)KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.Table.DataSet;
-            POEIEMMGOFGPPNDLLBFPDAONBLAIDDOPEBCH.SavePlotterAndExporterDS( ds, AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH );
+            PlotterAndExporterDS ds = (PlotterAndExporterDS)plotAndExportConfigRow.Table.DataSet;
+            plotterAndExporterDataFunctions.SavePlotterAndExporterDS( ds, configFileName );
             // The data set is marked clean only after a successful save; if
             // SavePlotterAndExporterDS throws, the pending changes remain.
             ds.AcceptChanges();

@@ -12,7 +12,7 @@ configuration setup?  This operation cannot be undone?";
 			var nodesToRemove = new System.Collections.Generic.List<Infragistics.Win.UltraWinTree.UltraTreeNode>();
 			var number = 1;
 
-			var checkedNodes = NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL.Nodes.OfType<Infragistics.Win.UltraWinTree.UltraTreeNode>()
+			var checkedNodes = outputFormatsControl.Nodes.OfType<Infragistics.Win.UltraWinTree.UltraTreeNode>()
 				.Where(node => node.CheckedState == System.Windows.Forms.CheckState.Checked);
 			// Returning here when nothing is checked means the confirmation prompt is never shown
 			// for an empty selection.
@@ -40,7 +40,7 @@ configuration setup?  This operation cannot be undone?";
 				{
 					case TELBEZO.RET.PlotterAndExporterData.ExportFormat.PDF:
 					{
-						var row = (System.Data.DataRow)this.KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportPDFSettingRowWithID(settingId);
+						var row = (System.Data.DataRow)this.plotAndExportConfigRow.GetSingleExportPDFSettingRowWithID(settingId);
 						// Delete followed by AcceptChanges removes the row from its table at once
 						// instead of leaving it marked as deleted.
 						row.Delete();
@@ -49,63 +49,63 @@ configuration setup?  This operation cannot be undone?";
 					}
 					case TELBEZO.RET.PlotterAndExporterData.ExportFormat.Printer:
 					{
-						var row = (System.Data.DataRow)this.KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportPrinterSettingRowWithID(settingId);
+						var row = (System.Data.DataRow)this.plotAndExportConfigRow.GetSingleExportPrinterSettingRowWithID(settingId);
 						row.Delete();
 						row.AcceptChanges();
 						break;
 					}
 					case TELBEZO.RET.PlotterAndExporterData.ExportFormat.DGN:
 					{
-						var row = (System.Data.DataRow)this.KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportDGNSettingRowWithID(settingId);
+						var row = (System.Data.DataRow)this.plotAndExportConfigRow.GetSingleExportDGNSettingRowWithID(settingId);
 						row.Delete();
 						row.AcceptChanges();
 						break;
 					}
 					case TELBEZO.RET.PlotterAndExporterData.ExportFormat.DWG:
 					{
-						var row = (System.Data.DataRow)this.KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportDWGSettingRowWithID(settingId);
+						var row = (System.Data.DataRow)this.plotAndExportConfigRow.GetSingleExportDWGSettingRowWithID(settingId);
 						row.Delete();
 						row.AcceptChanges();
 						break;
 					}
 					case TELBEZO.RET.PlotterAndExporterData.ExportFormat.DXF:
 					{
-						var row = (System.Data.DataRow)this.KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportDXFSettingRowWithID(settingId);
+						var row = (System.Data.DataRow)this.plotAndExportConfigRow.GetSingleExportDXFSettingRowWithID(settingId);
 						row.Delete();
 						row.AcceptChanges();
 						break;
 					}
 					case TELBEZO.RET.PlotterAndExporterData.ExportFormat.DWF:
 					{
-						var row = (System.Data.DataRow)this.KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportDWFDWFxSettingRowWithID(settingId);
+						var row = (System.Data.DataRow)this.plotAndExportConfigRow.GetSingleExportDWFDWFxSettingRowWithID(settingId);
 						row.Delete();
 						row.AcceptChanges();
 						break;
 					}
 					case TELBEZO.RET.PlotterAndExporterData.ExportFormat.IFC:
 					{
-						var row = (System.Data.DataRow)this.KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportIFCSettingRowWithID(settingId);
+						var row = (System.Data.DataRow)this.plotAndExportConfigRow.GetSingleExportIFCSettingRowWithID(settingId);
 						row.Delete();
 						row.AcceptChanges();
 						break;
 					}
 					case TELBEZO.RET.PlotterAndExporterData.ExportFormat.FBX:
 					{
-						var row = (System.Data.DataRow)this.KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportFBXSettingRowWithID(settingId);
+						var row = (System.Data.DataRow)this.plotAndExportConfigRow.GetSingleExportFBXSettingRowWithID(settingId);
 						row.Delete();
 						row.AcceptChanges();
 						break;
 					}
 					case TELBEZO.RET.PlotterAndExporterData.ExportFormat.Navisworks:
 					{
-						var row = (System.Data.DataRow)this.KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportNavisworksSettingRowWithID(settingId);
+						var row = (System.Data.DataRow)this.plotAndExportConfigRow.GetSingleExportNavisworksSettingRowWithID(settingId);
 						row.Delete();
 						row.AcceptChanges();
 						break;
 					}
 					case TELBEZO.RET.PlotterAndExporterData.ExportFormat.ModelCompare:
 					{
-						var row = (System.Data.DataRow)this.KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportModelCompareSettingRowWithID(settingId);
+						var row = (System.Data.DataRow)this.plotAndExportConfigRow.GetSingleExportModelCompareSettingRowWithID(settingId);
 						row.Delete();
 						row.AcceptChanges();
 						break;
@@ -118,7 +118,7 @@ configuration setup?  This operation cannot be undone?";
 
 			// Remaining nodes are renumbered from 1 in tree order, e.g. "1) A", "3) C" become "1)
 			// A", "2) C".
-			foreach (var node in NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL.Nodes.OfType<Infragistics.Win.UltraWinTree.UltraTreeNode>())
+			foreach (var node in outputFormatsControl.Nodes.OfType<Infragistics.Win.UltraWinTree.UltraTreeNode>())
 			{
 				var text = node.Text;
 				// When a text has no ") ", IndexOf returns -1 and the whole text is kept, so
@@ -165,8 +165,8 @@ configuration setup?  This operation cannot be undone?";
 		{
 			// This component is released only on an explicit dispose, never from the finalizer
 			// path.
-			if (disposing && this.OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC != null)
-				this.OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC.Dispose();
+			if (disposing && this.components != null)
+				this.components.Dispose();
 			base.Dispose(disposing);
 		}
 	}

@@ -52,7 +52,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 // An empty list from this lookup means the document has no saved DWG/DXF export
                 // setups, so the row is pointed at the custom settings name rather than a setup
                 // that cannot be loaded.
-                if (ExportDWG.GetDWGExportSettingsNames(KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.AccessDocument(), false).Count == 0)
+                if (ExportDWG.GetDWGExportSettingsNames(revitFunctions.AccessDocument(), false).Count == 0)
                 {
                     // Fallback in case the loaded settings don't exist
                     exportSetRow.GetSingleExportDWGSettingRowWithID(exportSetGuid).RevitExportDWGDXFSettingsName = Constants.CUSTOM_EXPORTSETTINGS_NAME;
@@ -60,7 +60,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
             else if (exportFormat == ExportFormat.DXF)
             {
-                if (ExportDWG.GetDWGExportSettingsNames(KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.AccessDocument(), false).Count == 0)
+                if (ExportDWG.GetDWGExportSettingsNames(revitFunctions.AccessDocument(), false).Count == 0)
                 {
                     // Fallback in case the loaded settings don't exist
                     exportSetRow.GetSingleExportDXFSettingRowWithID(exportSetGuid).RevitExportDWGDXFSettingsName = Constants.CUSTOM_EXPORTSETTINGS_NAME;
@@ -72,7 +72,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             {
                 // The DGN check works the same way: with no saved DGN setups in the document, the
                 // row falls back to the custom settings name.
-                if (ExportDGN.GetAllDGNExportSettingNames(KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.AccessDocument(), false).Count == 0)
+                if (ExportDGN.GetAllDGNExportSettingNames(revitFunctions.AccessDocument(), false).Count == 0)
                 {
                     // Fallback in case the loaded settings don't exist
                     exportSetRow.GetSingleExportDGNSettingRowWithID(exportSetGuid).RevitExportDGNSettingsName = Constants.CUSTOM_EXPORTSETTINGS_NAME;
@@ -87,14 +87,14 @@ namespace TELBEZO.RET.PlotterAndExporter
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void PopulateViewTree()
         {
-            var revitDocument = KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.AccessDocument();
+            var revitDocument = revitFunctions.AccessDocument();
 
             // Every tree that gets filled below is emptied first, so calling this again after the
             // filter option changes does not leave duplicate nodes.
-            OKDHADHOIOHPAKNEHGHIJOMLHJDCDPFGDFJI.Nodes.Clear();
-            AJHLEGJIIJOCLNHEACCLEIAKCIHIDDALAEOJ.Nodes.Clear();
-            DOAEOKCPMNAIPBNHINFPBEJEIDIEMEHBOEIN.Nodes.Clear();
-            foreach (Infragistics.Win.UltraWinTree.UltraTreeNode treeNode in GBIMGGBLOFAHKKPNBELMABGEFABFLJCNDBNB)
+            mySheetsNode.Nodes.Clear();
+            mySheetsNode.Nodes.Clear();
+            myViewSheetSetsNode.Nodes.Clear();
+            foreach (Infragistics.Win.UltraWinTree.UltraTreeNode treeNode in viewTypeGroupNodes)
             {
                 treeNode.Nodes.Clear();
             }
@@ -113,16 +113,16 @@ namespace TELBEZO.RET.PlotterAndExporter
             // current organization so the user can see why some items are missing.
             if (BGJMMIIGOHJDIMAEMNMEBCKGODJONJKNANEB.Checked)
             {
-                NKIIHOPHACNIHIJGNDGHEELNIILPCKMMJHGK.Text = String.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(75296), ((Autodesk.Revit.DB.Element)Autodesk.Revit.DB.BrowserOrganization.GetCurrentBrowserOrganizationForViews(revitDocument)).Name);
-                AJHLEGJIIJOCLNHEACCLEIAKCIHIDDALAEOJ.Text = String.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(75322), ((Autodesk.Revit.DB.Element)Autodesk.Revit.DB.BrowserOrganization.GetCurrentBrowserOrganizationForSheets(revitDocument)).Name);
+                myViewsNode.Text = String.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(75296), ((Autodesk.Revit.DB.Element)Autodesk.Revit.DB.BrowserOrganization.GetCurrentBrowserOrganizationForViews(revitDocument)).Name);
+                mySheetsNode.Text = String.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(75322), ((Autodesk.Revit.DB.Element)Autodesk.Revit.DB.BrowserOrganization.GetCurrentBrowserOrganizationForSheets(revitDocument)).Name);
             }
             else
             {
-                NKIIHOPHACNIHIJGNDGHEELNIILPCKMMJHGK.Text = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(74254);
-                AJHLEGJIIJOCLNHEACCLEIAKCIHIDDALAEOJ.Text = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(74298);
+                myViewsNode.Text = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(74254);
+                mySheetsNode.Text = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(74298);
             }
 
-            foreach (var viewRow in KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.GetWorkingViews())
+            foreach (var viewRow in revitFunctions.GetWorkingViews())
             {
                 var includeElement = true;
                 if (BGJMMIIGOHJDIMAEMNMEBCKGODJONJKNANEB.Checked)
@@ -149,7 +149,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 allValidViews[viewType].Add(viewName, viewRow);
             }
 
-            foreach (var viewRow in KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.GetSheets())
+            foreach (var viewRow in revitFunctions.GetSheets())
             {
                 var includeElement = true;
                 if (BGJMMIIGOHJDIMAEMNMEBCKGODJONJKNANEB.Checked)
@@ -167,7 +167,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 var viewType = (Autodesk.Revit.DB.ViewType)viewRow.ViewTypeID;
                 // Sheets are keyed by a display name built from the row rather than by the raw
                 // Name, so two sheets stay apart as long as that built name differs.
-                viewName = KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.GetProjectViewFriendlyName(viewRow);
+                viewName = revitFunctions.GetProjectViewFriendlyName(viewRow);
 
                 // In rare edge cases there will be duplicate names in the same category, in which case we need to ignore it and move on
                 if (allValidViews[viewType].ContainsKey(viewName))
@@ -182,7 +182,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             {
                 var validViewList = allValidViews[viewType];
                 viewTypeKey = ((int)viewType).ToString();
-                viewTypeTreeNode = OJILPMAOIHJHJKGLNCHDKJKFPKOCMKJBMCHE.GetNodeByKey(viewTypeKey);
+                viewTypeTreeNode = myViewsControl.GetNodeByKey(viewTypeKey);
 
                 // A view type with no matching group node in the tree is skipped, so its views are
                 // not listed at all.
@@ -205,7 +205,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // Sheet sets are read straight from the document and are not filtered by browser
             // organization.
-            var allSheetSetsInRevitDocument = new Autodesk.Revit.DB.FilteredElementCollector(KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.AccessDocument())
+            var allSheetSetsInRevitDocument = new Autodesk.Revit.DB.FilteredElementCollector(revitFunctions.AccessDocument())
                .OfClass(typeof(Autodesk.Revit.DB.ViewSheetSet)).ToElements();
 
             foreach (Autodesk.Revit.DB.ViewSheetSet viewSheetSet in allSheetSetsInRevitDocument)
@@ -213,7 +213,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 var treeNode = new Infragistics.Win.UltraWinTree.UltraTreeNode(viewSheetSet.Id.ToString() + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(13308) + viewSheetSet.Name, viewSheetSet.Name);
                 treeNode.Override.SelectionType = SelectType.Single;
                 treeNode.Tag = viewSheetSet;
-                DOAEOKCPMNAIPBNHINFPBEJEIDIEMEHBOEIN.Nodes.Add(treeNode);
+                myViewSheetSetsNode.Nodes.Add(treeNode);
             }
         }
 
@@ -227,7 +227,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 return false;
             }
 
-            var validCategoriesCollector = ViewTypeFunctions.GetValidCategories(FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(treeNode.Text), false, false);
+            var validCategoriesCollector = ViewTypeFunctions.GetValidCategories(ExportFormatFromNodeText(treeNode.Text), false, false);
             if (validCategoriesCollector.Count == 0)
             {
                 return false;
@@ -242,15 +242,15 @@ namespace TELBEZO.RET.PlotterAndExporter
             // Returns true for the sheets and sheet-set roots, the views root's children, and the
             // node in the fourth comparison. The views root itself counts only when
             // includeTopLevelNode is false.
-            if (treeNode.Parent == NKIIHOPHACNIHIJGNDGHEELNIILPCKMMJHGK ||
-                treeNode == AJHLEGJIIJOCLNHEACCLEIAKCIHIDDALAEOJ ||
-                treeNode == OKDHADHOIOHPAKNEHGHIJOMLHJDCDPFGDFJI ||
-                treeNode == DOAEOKCPMNAIPBNHINFPBEJEIDIEMEHBOEIN)
+            if (treeNode.Parent == myViewsNode ||
+                treeNode == mySheetsNode ||
+                treeNode == mySheetsNode ||
+                treeNode == myViewSheetSetsNode)
             {
                 return true;
             }
 
-            if (!includeTopLevelNode && treeNode == NKIIHOPHACNIHIJGNDGHEELNIILPCKMMJHGK)
+            if (!includeTopLevelNode && treeNode == myViewsNode)
             {
                 return true;
             }
@@ -263,14 +263,14 @@ namespace TELBEZO.RET.PlotterAndExporter
         {
             // Same rule for export sets: the two named nodes and the children of the export-set
             // root match. The root matches only when includeTopLevelNode is false.
-            if (treeNode.Parent == IDHAINMOENAGCJIHGHOENNOBAENLPCHBIBIJ ||
-                treeNode == HDHLHOBBIJGFMLPIAELJPMHBKJLBKBLIJJGG ||
-                treeNode == BIDKBGKDHGAKBPJGKLHOEEMCOGNLCIJMBIFL)
+            if (treeNode.Parent == myWildcardsNode ||
+                treeNode == myWildcardSheetsNode ||
+                treeNode == myWildcardViewsNode)
             {
                 return true;
             }
 
-            if (!includeTopLevelNode && treeNode == IDHAINMOENAGCJIHGHOENNOBAENLPCHBIBIJ)
+            if (!includeTopLevelNode && treeNode == myWildcardsNode)
             {
                 return true;
             }
@@ -286,7 +286,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // The first tree is searched before the export-set root, so if both hold a node for
             // this view type, the one in the first tree is returned. Tags must be boxed ViewType
             // values, or the cast throws.
-            foreach (Infragistics.Win.UltraWinTree.UltraTreeNode node in PCNEGEMNAEEMMLMOBMJIGMHOAFPLIKBIIJPP.Nodes)
+            foreach (Infragistics.Win.UltraWinTree.UltraTreeNode node in myViewsControl.Nodes)
             {
                 if (node.Tag != null && (Autodesk.Revit.DB.ViewType)node.Tag == viewType)
                 {
@@ -295,7 +295,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 }
             }
 
-            foreach (Infragistics.Win.UltraWinTree.UltraTreeNode node in IDHAINMOENAGCJIHGHOENNOBAENLPCHBIBIJ.Nodes)
+            foreach (Infragistics.Win.UltraWinTree.UltraTreeNode node in myWildcardsNode.Nodes)
             {
                 if (node.Tag != null && (Autodesk.Revit.DB.ViewType)node.Tag == viewType)
                 {
@@ -312,24 +312,24 @@ namespace TELBEZO.RET.PlotterAndExporter
         {
             // When the search library object is missing, the wildcard controls keep the visibility
             // set by the designer.
-            if (IBMCOAPLPLFEBIIGIIIEKAJBMNJLBABAGPOG != null)
+            if (wildcardSearchLibrary != null)
             {
                 // The first control is shown in exactly the opposite case to the other eight, so
                 // only one of the two control groups is ever visible.
-                GFGBHKMGLABHNFNAIKMIMGPLPOLAMIOCOEGA.Visible = !IBMCOAPLPLFEBIIGIIIEKAJBMNJLBABAGPOG.IsWildCardSearchLibraryLoaded;
-                OHOAOFAIMDBOBLNFNEAAHOPBIMMPLNKBJOND.Visible = IBMCOAPLPLFEBIIGIIIEKAJBMNJLBABAGPOG.IsWildCardSearchLibraryLoaded;
-                MEDNAHPGHGGCBENDDHBFOFPIBINGMHOKMAMA.Visible = IBMCOAPLPLFEBIIGIIIEKAJBMNJLBABAGPOG.IsWildCardSearchLibraryLoaded;
-                MMKOJBBBIKMIDBMAMDHFPLKKHEMKKGNPDFEP.Visible = IBMCOAPLPLFEBIIGIIIEKAJBMNJLBABAGPOG.IsWildCardSearchLibraryLoaded;
-                AANIMJHLJABGEMJAEODLCNOBGBELBDMCPDNO.Visible = IBMCOAPLPLFEBIIGIIIEKAJBMNJLBABAGPOG.IsWildCardSearchLibraryLoaded;
-                KLKKICHAGAOODOJKKOGJCOHJPPBHFDBKLLDO.Visible = IBMCOAPLPLFEBIIGIIIEKAJBMNJLBABAGPOG.IsWildCardSearchLibraryLoaded;
-                DDNHLHLFAAJDLMCNDJLJEEJEAKGENAJDBEOC.Visible = IBMCOAPLPLFEBIIGIIIEKAJBMNJLBABAGPOG.IsWildCardSearchLibraryLoaded;
-                CKBLALJBGCJMFAIIEAJMNPPAFOLIGBFKBNML.Visible = IBMCOAPLPLFEBIIGIIIEKAJBMNJLBABAGPOG.IsWildCardSearchLibraryLoaded;
-                OLCACEEPFBLONEDNIEHACCJHCAPPPJPOHJFD.Visible = IBMCOAPLPLFEBIIGIIIEKAJBMNJLBABAGPOG.IsWildCardSearchLibraryLoaded;
+                GFGBHKMGLABHNFNAIKMIMGPLPOLAMIOCOEGA.Visible = !wildcardSearchLibrary.IsWildCardSearchLibraryLoaded;
+                OHOAOFAIMDBOBLNFNEAAHOPBIMMPLNKBJOND.Visible = wildcardSearchLibrary.IsWildCardSearchLibraryLoaded;
+                MEDNAHPGHGGCBENDDHBFOFPIBINGMHOKMAMA.Visible = wildcardSearchLibrary.IsWildCardSearchLibraryLoaded;
+                MMKOJBBBIKMIDBMAMDHFPLKKHEMKKGNPDFEP.Visible = wildcardSearchLibrary.IsWildCardSearchLibraryLoaded;
+                AANIMJHLJABGEMJAEODLCNOBGBELBDMCPDNO.Visible = wildcardSearchLibrary.IsWildCardSearchLibraryLoaded;
+                KLKKICHAGAOODOJKKOGJCOHJPPBHFDBKLLDO.Visible = wildcardSearchLibrary.IsWildCardSearchLibraryLoaded;
+                DDNHLHLFAAJDLMCNDJLJEEJEAKGENAJDBEOC.Visible = wildcardSearchLibrary.IsWildCardSearchLibraryLoaded;
+                CKBLALJBGCJMFAIIEAJMNPPAFOLIGBFKBNML.Visible = wildcardSearchLibrary.IsWildCardSearchLibraryLoaded;
+                OLCACEEPFBLONEDNIEHACCJHCAPPPJPOHJFD.Visible = wildcardSearchLibrary.IsWildCardSearchLibraryLoaded;
 
                 // Wildcards are added in search-text order, so the list the user sees is sorted.
-                foreach (WildcardSearch wcard in IBMCOAPLPLFEBIIGIIIEKAJBMNJLBABAGPOG.GetWildcardsSortedBySearchText())
+                foreach (WildcardSearch wcard in wildcardSearchLibrary.GetWildcardsSortedBySearchText())
                 {
-                    ACMEICIHKDHFFJGFCNNDMLGCCNNHLJOMIGOG(wcard, false);
+                    AddWildcardNode(wcard, false);
                 }
             }
         }
@@ -346,13 +346,13 @@ namespace TELBEZO.RET.PlotterAndExporter
                 selectedNodes.Add(node);
             }
 
-            return MAGIFMMDAFEAJOAKDFMOGOFLHJAFNCILDLFM(selectedNodes, exportSetNode, generateSnapshotExportFiles);
+            return AddNodesToFormat(selectedNodes, exportSetNode, generateSnapshotExportFiles);
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private TELBEZO.Util.LoggingTools.EventLoggingDS ExportNodesWithFormat(List<Infragistics.Win.UltraWinTree.UltraTreeNode> exportableItems, Infragistics.Win.UltraWinTree.UltraTreeNode exportSetNode, Boolean generateSnapshotExportFiles, TELBEZO.RET.PlotterAndExporterData.ExportFormat exportFormat)
         {
-            return PBMBNMDDDCFOHLHFGHAEEDPNCMBBPGNHBELJ(exportableItems, exportSetNode, generateSnapshotExportFiles, exportFormat);
+            return AddDraggedExportViewsToExportNode(exportableItems, exportSetNode, generateSnapshotExportFiles, exportFormat);
         }
     }
 }

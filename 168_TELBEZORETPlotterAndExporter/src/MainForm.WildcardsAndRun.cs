@@ -36,7 +36,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             // A category left with no children is unchecked, so an empty group does not stay
             // marked as included.
-            foreach (UltraTreeNode rootNode in NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL.Nodes)
+            foreach (UltraTreeNode rootNode in outputFormatsControl.Nodes)
             {
                 if (rootNode.Nodes.Count == 0)
                 {
@@ -48,12 +48,12 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void EditWildcardSearch(UltraTreeNode node)
         {
             WildcardSearch search = (WildcardSearch)node.Tag;
-            frmAddEditWildcardViewSearch frm = new frmAddEditWildcardViewSearch(search, KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK, false, false);
+            frmAddEditWildcardViewSearch frm = new frmAddEditWildcardViewSearch(search, revitFunctions, false, false);
             // Cancel leaves both the saved searches and the tree untouched.
             if (frm.ShowDialog(this) == DialogResult.Cancel)
                 return;
             search = frm.GetWildcardSearch();
-            IBMCOAPLPLFEBIIGIIIEKAJBMNJLBABAGPOG.Save();
+            wildcardSearchLibrary.Save();
             // The edited search may have a different description, view type or sheet flag, so the
             // old node is removed and a new one is added under whatever parent and sorted position
             // now applies.
@@ -76,7 +76,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // missing view type falls back to ViewType.Undefined for choosing the parent.
             if (search.SearchForSheets == true)
             {
-                parentNode = HDHLHOBBIJGFMLPIAELJPMHBKJLBKBLIJJGG;
+                parentNode = myWildcardSheetsNode;
             }
             else
             {
@@ -137,14 +137,14 @@ namespace TELBEZO.RET.PlotterAndExporter
         {
             // The confirmation is asked only when something is selected; with an empty selection
             // the method falls through and just saves.
-            if (PCNEGEMNAEEMMLMOBMJIGMHOAFPLIKBIIJPP.SelectedNodes.Count > 0 && MessageBox.Show(this, "Are you sure you want to remove the selected item(s)?", "Remove Selected Item(s)", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+            if (myViewsControl.SelectedNodes.Count > 0 && MessageBox.Show(this, "Are you sure you want to remove the selected item(s)?", "Remove Selected Item(s)", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
             {
                 return;
             }
 
             WildcardSearch search;
             List<UltraTreeNode> selectedNodes = new List<UltraTreeNode>();
-            foreach (UltraTreeNode node in PCNEGEMNAEEMMLMOBMJIGMHOAFPLIKBIIJPP.SelectedNodes)
+            foreach (UltraTreeNode node in myViewsControl.SelectedNodes)
             {
                 selectedNodes.Add(node);
             }
@@ -161,13 +161,13 @@ namespace TELBEZO.RET.PlotterAndExporter
                 search = node.Tag as WildcardSearch;
                 if (search != null)
                 {
-                    IBMCOAPLPLFEBIIGIIIEKAJBMNJLBABAGPOG.Wildcards.Remove(search);
+                    wildcardSearchLibrary.Wildcards.Remove(search);
                 }
 
                 node.Remove();
             }
 
-            IBMCOAPLPLFEBIIGIIIEKAJBMNJLBABAGPOG.Save();
+            wildcardSearchLibrary.Save();
         }
 
         private void CopyWildcardSearch(UltraTreeNode node)
@@ -176,7 +176,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             if (search != null)
             {
                 // Selection is cleared first so only the copy added next ends up selected.
-                PCNEGEMNAEEMMLMOBMJIGMHOAFPLIKBIIJPP.SelectedNodes.Clear();
+                myViewsControl.SelectedNodes.Clear();
                 WildcardSearch copy = search.CreateCopy();
 
                 AddWildcardSearch(copy);
@@ -185,7 +185,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
         private void ShowValidationEvents(bool includeWarnings)
         {
-            TELBEZO.Util.LoggingTools.EventLoggingDS ds2 = PlotAndExportConfigValidator.ValidatePlotAndExportConfiguration(KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI, KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK, KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.AccessDocument().PathName, SettingsValidationMode.PlotAndExportConfigValidation,true, DateTime.Now, includeWarnings, this);
+            TELBEZO.Util.LoggingTools.EventLoggingDS ds2 = PlotAndExportConfigValidator.ValidatePlotAndExportConfiguration(plotAndExportConfigRow, revitFunctions, revitFunctions.AccessDocument().PathName, SettingsValidationMode.PlotAndExportConfigValidation,true, DateTime.Now, includeWarnings, this);
             // Changes are accepted so the event rows count as unchanged before counting and
             // showing them.
             ds2.AcceptChanges();
@@ -222,7 +222,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                 }
             }
 
-            TELBEZO.Util.ScheduledTaskTools.frmViewTaskList frm = new TELBEZO.Util.ScheduledTaskTools.frmViewTaskList(Common.GetTaskFolderName(),HNKBEFCKLCAONLBNJNKDKLCLDPJMNPCANLMJ,BHMCPPOAHMGBPHAHNPGCAEGJOLNFDLIKONPL, true);
+            TELBEZO.Util.ScheduledTaskTools.frmViewTaskList frm = new TELBEZO.Util.ScheduledTaskTools.frmViewTaskList(Common.GetTaskFolderName(),editTaskHandler,deleteTaskHandler, true);
             frm.ShowDialog(this);
         }
 
@@ -234,16 +234,16 @@ namespace TELBEZO.RET.PlotterAndExporter
         private bool HasExportableSinglePdfSetting()
         {
             bool result = false;
-            if (KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportPDFSettingRow().IncludeInExport == true)
+            if (plotAndExportConfigRow.GetSingleExportPDFSettingRow().IncludeInExport == true)
             {
-                if (KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportPDFSettingRow().ExportToSingleFile == true)
+                if (plotAndExportConfigRow.GetSingleExportPDFSettingRow().ExportToSingleFile == true)
                 {
                     result = true;
                 }
                 else
                 {
                     int includedViewCount = 0;
-                    foreach (PlotterAndExporterDS.ExportPDFViewRow viewRow in KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.GetSingleExportPDFSettingRow().GetExportPDFViewRows())
+                    foreach (PlotterAndExporterDS.ExportPDFViewRow viewRow in plotAndExportConfigRow.GetSingleExportPDFSettingRow().GetExportPDFViewRows())
                     {
                         // Deleted rows are skipped because reading fields of a deleted DataRow
                         // throws.
@@ -311,7 +311,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             catch 
             { }
 
-            string configName = System.IO.Path.GetFileNameWithoutExtension(AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH);
+            string configName = System.IO.Path.GetFileNameWithoutExtension(configFileName);
             if (string.IsNullOrWhiteSpace(configName))
             {
                 configName = "x_";
@@ -321,7 +321,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             // The file name starts with the date in the user's chosen format, then a fixed
             // timestamp; "hh" is a 12-hour clock with no AM/PM marker, so morning and evening runs
             // differ only by the rest of the name.
-            string fileName = now.ToString(GJBHNNLKHFKOLHDLDOGMKBIDNPDHOBBDNDFK.Text) +
+            string fileName = now.ToString(cboDateFormat.Text) +
                 Symbols.HorizontalBar + now.ToString("yyyy_MM_dd_hhmmss_ff") + "__PlottingLog__" +
                 configName + "__DUE2" + projectName + "_Dep." + Common.DeploymentName;
 
@@ -338,14 +338,14 @@ namespace TELBEZO.RET.PlotterAndExporter
                 return;
             }
 
-            PlotterAndExporterDS ds = (PlotterAndExporterDS)KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI.Table.DataSet;
+            PlotterAndExporterDS ds = (PlotterAndExporterDS)plotAndExportConfigRow.Table.DataSet;
             // The current text of the date format and the invalid-character replacement boxes are
             // copied into the config row before validating, so the run uses what is on screen even
             // if it has not been saved.
-            ds.PlotAndExportConfig[0].DateFormat = GJBHNNLKHFKOLHDLDOGMKBIDNPDHOBBDNDFK.Text;
-            ds.PlotAndExportConfig[0].ReplaceInvalidFileCharsWith = BDNJKJDEMLEHPNEBFIEFCFEGJNGDAFNFLOMM.Text;
+            ds.PlotAndExportConfig[0].DateFormat = cboDateFormat.Text;
+            ds.PlotAndExportConfig[0].ReplaceInvalidFileCharsWith = tbxReplaceInvalidFileCharsWith.Text;
 
-            TELBEZO.Util.LoggingTools.EventLoggingDS LoggingDS = PlotAndExportConfigValidator.ValidatePlotAndExportConfiguration(KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI, KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK, KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.AccessDocument().PathName, SettingsValidationMode.RunNowPrevalidation, true,DateTime.Now, frm.chkIncludeWarnings.Checked, this);
+            TELBEZO.Util.LoggingTools.EventLoggingDS LoggingDS = PlotAndExportConfigValidator.ValidatePlotAndExportConfiguration(plotAndExportConfigRow, revitFunctions, revitFunctions.AccessDocument().PathName, SettingsValidationMode.RunNowPrevalidation, true,DateTime.Now, frm.chkIncludeWarnings.Checked, this);
             LoggingDS.AcceptChanges();
 
             // Only errors block the run; warnings are shown in the log but never stop it.
@@ -364,7 +364,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             {
                 // For an unsaved document PathName is empty, so the file name part is empty rather
                 // than null and "PREVIEW" is not used.
-                logFilePath = System.IO.Path.GetFileNameWithoutExtension(KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.AccessDocument().PathName);
+                logFilePath = System.IO.Path.GetFileNameWithoutExtension(revitFunctions.AccessDocument().PathName);
                 logFilePath = GetLogFilePath(logFilePath);
 
                 if (string.IsNullOrWhiteSpace(logFilePath))
@@ -381,7 +381,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
             bool CancelledByUser = false;
             ExportDocument ExportDocumentsObj = new ExportDocument();
-            TELBEZO.Util.LoggingTools.EventLoggingDS DS = ExportDocumentsObj.ExportAll(KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK, KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK.AccessDocument().PathName, KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI, logFilePath, emailAddresses, ExportingMode.RunNow, true, true, this, frm.chkCombinePdfs.Checked, frm.chkIncludeWarnings.Checked, out CancelledByUser);
+            TELBEZO.Util.LoggingTools.EventLoggingDS DS = ExportDocumentsObj.ExportAll(revitFunctions, revitFunctions.AccessDocument().PathName, plotAndExportConfigRow, logFilePath, emailAddresses, ExportingMode.RunNow, true, true, this, frm.chkCombinePdfs.Checked, frm.chkIncludeWarnings.Checked, out CancelledByUser);
 
             if (frm.chkShowLog.Checked == true)
             {
@@ -453,7 +453,7 @@ namespace TELBEZO.RET.PlotterAndExporter
 
                     // Empty log path and email here keep each document from writing or mailing its
                     // own log; the merged log is handled once after the loop.
-                    TELBEZO.Util.LoggingTools.EventLoggingDS FilesCreatedEvents = ExportDocumentsObj.ExportAll(RevitDocFXup, RevitDocFXup.AccessDocument().PathName, KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI, string.Empty, string.Empty, ExportingMode.RunNow, true, true, this, frm.chkCombinePdfs.Checked, frm.chkIncludeWarnings.Checked, out CancelledByUser);
+                    TELBEZO.Util.LoggingTools.EventLoggingDS FilesCreatedEvents = ExportDocumentsObj.ExportAll(RevitDocFXup, RevitDocFXup.AccessDocument().PathName, plotAndExportConfigRow, string.Empty, string.Empty, ExportingMode.RunNow, true, true, this, frm.chkCombinePdfs.Checked, frm.chkIncludeWarnings.Checked, out CancelledByUser);
                     
                     AccumulatedEvents.EventLoggingDS.Merge(FilesCreatedEvents);
 
@@ -467,7 +467,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             if (frm.chkEmailLog.Checked && string.IsNullOrWhiteSpace(frm.txtEmailAddresses.Text) == false)
             {
                 ExportDocument.SendLogEmail(AccumulatedEvents,
-                    KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK, Symbols.EllipsesUnicode, KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI, frm.txtEmailAddresses.Text);
+                    revitFunctions, Symbols.EllipsesUnicode, plotAndExportConfigRow, frm.txtEmailAddresses.Text);
             }
 
             if (frm.chkSaveLogToFile.Checked)

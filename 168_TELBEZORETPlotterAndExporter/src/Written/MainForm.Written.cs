@@ -28,40 +28,22 @@ namespace TELBEZO.RET.PlotterAndExporter
         #region One thing under the pieces' other names
 
         // The views tree also holds the wildcard searches (under myWildcardsNode); the formats tree holds the export formats.
-        private UltraTree OJILPMAOIHJHJKGLNCHDKJKFPKOCMKJBMCHE => myViewsControl;
-        private UltraTree PCNEGEMNAEEMMLMOBMJIGMHOAFPLIKBIIJPP => myViewsControl;
-        private UltraTree NDBOBHAIAPPBDGGMJIDGHGALNMJLKJLACCJL => outputFormatsControl;
         private UltraTree tvwNavigation => outputFormatsControl;
-        // The views tree's roots: views (one group per view type below it) and wildcard searches.
-        private UltraTreeNode NKIIHOPHACNIHIJGNDGHEELNIILPCKMMJHGK => myViewsNode;
-        private UltraTreeNode IDHAINMOENAGCJIHGHOENNOBAENLPCHBIBIJ => myWildcardsNode;
-        // The sheets root (the pieces name it by both names).
-        private UltraTreeNode OKDHADHOIOHPAKNEHGHIJOMLHJDCDPFGDFJI => AJHLEGJIIJOCLNHEACCLEIAKCIHIDDALAEOJ;
         // The configuration shown.
-        private PlotterAndExporterDS.PlotAndExportConfigRow KOMJKBHNEJLHGFLENJBNNDFLEBNODBKLPPFI { get { return plotAndExportConfigRow; } set { plotAndExportConfigRow = value; } }
         private PlotterAndExporterDS.PlotAndExportConfigRow _plotterAndExporterData => plotAndExportConfigRow;
         private PlotterAndExporterDS.PlotAndExportConfigRow m_PlotAndExportConfigRow => plotAndExportConfigRow;
         private PlotterAndExporterDS.PlotAndExportConfigRow JMSSuite => plotAndExportConfigRow;
         private PlotterAndExporterDS.PlotAndExportConfigRow CurrentPlotAndExportConfigRow => plotAndExportConfigRow;
         // The document's functions, its data file functions and the wildcard search library.
-        private RevitDocumentFunctions KFLKKMNHGFLIPIMNPHOKMPOLBABADHEOFCDK => revitFunctions;
         private RevitDocumentFunctions _revitDocumentFunctions { get { return revitFunctions; } set { revitFunctions = value; } }
         private RevitDocumentFunctions SuiteId => revitFunctions;
-        private PlotterAndExporterDataDALFileFunctions POEIEMMGOFGPPNDLLBFPDAONBLAIDDOPEBCH => plotterAndExporterDataFunctions;
         private PlotterAndExporterDataDALFileFunctions _plotterAndExporterDAL { get { return plotterAndExporterDataFunctions; } set { plotterAndExporterDataFunctions = value; } }
-        private WildcardSearchLibrary IBMCOAPLPLFEBIIGIIIEKAJBMNJLBABAGPOG => wildcardSearchLibrary;
         // The file the configuration was read from or saved to (empty for a new one).
-        private string _pendingName { get { return AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH; } set { AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH = value; } }
-        private OpenFileDialog KDEEJGFDGIOBLPLGOGJNFADLBDEGEKJJDMDF => openConfigDialog;
-        private SaveFileDialog PPNACIIELHMFLAMKLHIDHNACBKGPFLHDDKPH => saveConfigDialog;
+        private string _pendingName { get { return configFileName; } set { configFileName = value; } }
         // The date format and the text that replaces characters a file name cannot hold.
-        private ComboBox GJBHNNLKHFKOLHDLDOGMKBIDNPDHOBBDNDFK => cboDateFormat;
         private ComboBox cmbDateFormat => cboDateFormat;
         private ComboBox teShareFilePath => cboDateFormat;
-        private TextBox BDNJKJDEMLEHPNEBFIEFCFEGJNGDAFNFLOMM => tbxReplaceInvalidFileCharsWith;
         private TextBox txtBackupFilePath => tbxReplaceInvalidFileCharsWith;
-        // The form's components, which Dispose releases.
-        private IContainer OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC => components;
         private AppAnalyticsClient _analyticsClient { get { return analyticsClient as AppAnalyticsClient; } set { analyticsClient = value; } }
         // Set by the constructor: the Load that follows reads the settings and fills the trees.
         private bool _enableApply { get { return wizardStarting; } set { wizardStarting = value; } }
@@ -70,23 +52,23 @@ namespace TELBEZO.RET.PlotterAndExporter
 
         #region Fields and controls
 
-        private UltraTreeNode AJHLEGJIIJOCLNHEACCLEIAKCIHIDDALAEOJ;
-        private UltraTreeNode DOAEOKCPMNAIPBNHINFPBEJEIDIEMEHBOEIN;
+        private UltraTreeNode mySheetsNode;
+        private UltraTreeNode myViewSheetSetsNode;
         // The wildcard searches' groups: sheet searches, searches of any view type; the view type groups follow.
-        private UltraTreeNode HDHLHOBBIJGFMLPIAELJPMHBKJLBKBLIJJGG;
-        private UltraTreeNode BIDKBGKDHGAKBPJGKLHOEEMCOGNLCIJMBIFL;
-        private List<UltraTreeNode> GBIMGGBLOFAHKKPNBELMABGEFABFLJCNDBNB = new List<UltraTreeNode>();
+        private UltraTreeNode myWildcardSheetsNode;
+        private UltraTreeNode myWildcardViewsNode;
+        private List<UltraTreeNode> viewTypeGroupNodes = new List<UltraTreeNode>();
         private UltraTreeNode clickedExportNode;
         private PlotterAndExporterDSFactory LLCKGAHPOJKGLLLEIFFOIOPBEENDDAHHBJDO;
-        private string AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH = string.Empty;
+        private string configFileName = string.Empty;
         private bool copyingCheckedViews;
         private bool GCDDDKGIDDHFIOJMNOOHMNOHJIDMHBLLDGKN;
         private bool FMLPNBLPMPLLIOEMHOKEOMBHFJCEHOBCDJIJ;
         private bool m_UpdatingExportObjectList;
         private bool _invalidDataValidation;
         // The scheduled-task list's edit and delete handlers: MainForm holds no task editing, so none is set.
-        private EventHandler BHMCPPOAHMGBPHAHNPGCAEGJOLNFDLIKONPL;
-        private EventHandler HNKBEFCKLCAONLBNJNKDKLCLDPJMNPCANLMJ;
+        private EventHandler deleteTaskHandler;
+        private EventHandler editTaskHandler;
         private object FirmLocation;
         private int resetSettings;
         private string _configFileFilter;
@@ -139,22 +121,22 @@ namespace TELBEZO.RET.PlotterAndExporter
         {
             DashboardDS dashboard = Common.GetRevitPrintSchedulingDashboardDS();
             myViewsControl.Nodes.Clear();
-            GBIMGGBLOFAHKKPNBELMABGEFABFLJCNDBNB.Clear();
+            viewTypeGroupNodes.Clear();
             myViewsNode = myViewsControl.Nodes.Add("Views", Resources.View);
-            AJHLEGJIIJOCLNHEACCLEIAKCIHIDDALAEOJ = myViewsControl.Nodes.Add(((int)ViewType.DrawingSheet).ToString(), Resources.Sheets);
-            DOAEOKCPMNAIPBNHINFPBEJEIDIEMEHBOEIN = myViewsControl.Nodes.Add("ViewSheetSets", Resources.ViewSheetSets);
+            mySheetsNode = myViewsControl.Nodes.Add(((int)ViewType.DrawingSheet).ToString(), Resources.Sheets);
+            myViewSheetSetsNode = myViewsControl.Nodes.Add("ViewSheetSets", Resources.ViewSheetSets);
             myWildcardsNode = myViewsControl.Nodes.Add("Wildcards", Resources.Wildcard);
-            HDHLHOBBIJGFMLPIAELJPMHBKJLBKBLIJJGG = myWildcardsNode.Nodes.Add("Wildcards" + (int)ViewType.DrawingSheet, Resources.Sheets);
-            HDHLHOBBIJGFMLPIAELJPMHBKJLBKBLIJJGG.Tag = ViewType.DrawingSheet;
-            BIDKBGKDHGAKBPJGKLHOEEMCOGNLCIJMBIFL = myWildcardsNode.Nodes.Add("Wildcards" + (int)ViewType.Undefined, Resources.View);
-            BIDKBGKDHGAKBPJGKLHOEEMCOGNLCIJMBIFL.Tag = ViewType.Undefined;
+            myWildcardSheetsNode = myWildcardsNode.Nodes.Add("Wildcards" + (int)ViewType.DrawingSheet, Resources.Sheets);
+            myWildcardSheetsNode.Tag = ViewType.DrawingSheet;
+            myWildcardViewsNode = myWildcardsNode.Nodes.Add("Wildcards" + (int)ViewType.Undefined, Resources.View);
+            myWildcardViewsNode.Tag = ViewType.Undefined;
             foreach (ViewType viewType in ViewTypeFunctions.ValidViewTypes(true).Where(type => type != ViewType.DrawingSheet))
             {
                 DashboardDS.ViewTypeRow viewTypeRow = dashboard.ViewType.FindByViewType(viewType);
                 string name = viewTypeRow != null ? viewTypeRow.DisplayName : viewType.ToString();
                 UltraTreeNode group = myViewsNode.Nodes.Add(((int)viewType).ToString(), name);
                 group.Override.SelectionType = SelectType.Single;
-                GBIMGGBLOFAHKKPNBELMABGEFABFLJCNDBNB.Add(group);
+                viewTypeGroupNodes.Add(group);
                 myWildcardsNode.Nodes.Add("Wildcards" + (int)viewType, name).Tag = viewType;
             }
         }
@@ -221,25 +203,24 @@ namespace TELBEZO.RET.PlotterAndExporter
         private void SetDataContextOfTreeView() { }
 
         /// <summary>The format a format node's text names (its display name). Text that names no format throws.</summary>
-        private ExportFormat FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(string text)
+        private ExportFormat ExportFormatFromNodeText(string text)
         {
             ExportFormat? format = ExportFormatUtils.GetExportFormat(text);
             if (!format.HasValue) throw new ArgumentException(string.Format("'{0}' names no export format.", text));
             return format.Value;
         }
 
-        private ExportFormat ExportFormatFromString(string text) { return FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(text); }
-        private ExportFormat GetFormatFromFormatNodeName(string text) { return FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(text); }
-        private ExportFormat ConvertToExportFormat(string text) { return FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(text); }
-        private ExportFormat GetExportFormatFromText(string text) { return FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(text); }
-        private ExportFormat GetPrintSetupNameForTreeNode(string text) { return FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(text); }
-        private ExportFormat ParseExportFormat(string text) { return FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(text); }
+        private ExportFormat ExportFormatFromString(string text) { return ExportFormatFromNodeText(text); }
+        private ExportFormat GetFormatFromFormatNodeName(string text) { return ExportFormatFromNodeText(text); }
+        private ExportFormat ConvertToExportFormat(string text) { return ExportFormatFromNodeText(text); }
+        private ExportFormat GetExportFormatFromText(string text) { return ExportFormatFromNodeText(text); }
+        private ExportFormat GetPrintSetupNameForTreeNode(string text) { return ExportFormatFromNodeText(text); }
+        private ExportFormat ParseExportFormat(string text) { return ExportFormatFromNodeText(text); }
         // A wildcard entry's text in the formats tree before its description (as CreateNodesForPlotAndExportRow names it).
         private const string _PREFIX_WILDCARD_VIEW = "Wildcard: ";
 
         private void PopulateMyViewsTree() { PopulateViewTree(); }
         private void PopulateWildcardSearches() { ApplyWildcardSearchLibrary(); }
-        private void ACMEICIHKDHFFJGFCNNDMLGCCNNHLJOMIGOG(WildcardSearch search, bool selectNode) { AddWildcardNode(search, selectNode); }
         private void AddWildcardSearchToMyViews(WildcardSearch search, bool selectNode) { AddWildcardNode(search, selectNode); }
         private UltraTreeNode GetViewTypeNode(ViewType viewType) { return FindNodeForViewType(viewType); }
 
@@ -292,7 +273,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             if (list[0].Control == outputFormatsControl)
             {
                 UltraTreeNode format = list[0].Parent ?? list[0];
-                AddDraggedExportViewsToExportNode(list, targetNode, showErrors, FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(format.Text));
+                AddDraggedExportViewsToExportNode(list, targetNode, showErrors, ExportFormatFromNodeText(format.Text));
             }
             else
             {
@@ -300,13 +281,11 @@ namespace TELBEZO.RET.PlotterAndExporter
             }
         }
 
-        private EventLoggingDS MCCCFJHFJEPPMEFNMAPMALKLOLHGBBJKCLEP(List<UltraTreeNode> draggedNodes, UltraTreeNode targetNode, bool showErrors) { return AddDraggedViewsToExportNode(draggedNodes, targetNode, showErrors); }
-        private EventLoggingDS PBMBNMDDDCFOHLHFGHAEEDPNCMBBPGNHBELJ(List<UltraTreeNode> nodes, UltraTreeNode targetNode, bool showErrors, ExportFormat format) { return AddDraggedExportViewsToExportNode(nodes, targetNode, showErrors, format); }
         private void AddViewNodes(List<UltraTreeNode> nodes, UltraTreeNode targetNode, bool showErrors, ExportFormat format) { AddDraggedExportViewsToExportNode(nodes, targetNode, showErrors, format); }
         private void AddWildcardSearchNodes(List<UltraTreeNode> nodes, UltraTreeNode targetNode, bool showErrors) { CreateNodesForPlotAndExportRow(nodes, targetNode, showErrors); }
 
         /// <summary>Nodes added to a format: searches become wildcard entries, the rest view entries.</summary>
-        private EventLoggingDS MAGIFMMDAFEAJOAKDFMOGOFLHJAFNCILDLFM(List<UltraTreeNode> nodes, UltraTreeNode formatNode, bool showErrors)
+        private EventLoggingDS AddNodesToFormat(List<UltraTreeNode> nodes, UltraTreeNode formatNode, bool showErrors)
         {
             if (nodes.Count > 0 && nodes[0].Tag is WildcardSearch) return CreateNodesForPlotAndExportRow(nodes, formatNode, showErrors);
             return AddDraggedViewsToExportNode(nodes, formatNode, showErrors);
@@ -359,7 +338,7 @@ namespace TELBEZO.RET.PlotterAndExporter
             Guid id = (Guid)formatNode.Tag;
             string dateFormat = cboDateFormat.Text, replacement = tbxReplaceInvalidFileCharsWith.Text;
             Form form;
-            switch (FMJGOICCGCDFOFAPNIEIALMODNFFAAKIAEDJ(formatNode.Text))
+            switch (ExportFormatFromNodeText(formatNode.Text))
             {
                 case ExportFormat.Printer: form = new frmExportSettingsPrinter(plotAndExportConfigRow, revitFunctions, dateFormat, replacement, id); break;
                 case ExportFormat.PDF: form = new frmExportSettingsPDF(plotAndExportConfigRow, revitFunctions, dateFormat, replacement, id); break;
@@ -414,7 +393,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         /// <summary>The window's settings kept for the next time, with the configuration file last read or saved.</summary>
         private void SaveSettingsToFiles()
         {
-            if (!string.IsNullOrWhiteSpace(AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH)) UserSettings.Default.LastConfigurationFile = AHLJLFDMHNOOJLOKFFNLDHHHINLAJAOJMBAH;
+            if (!string.IsNullOrWhiteSpace(configFileName)) UserSettings.Default.LastConfigurationFile = configFileName;
             SaveWindowPosition();
         }
 
