@@ -27,14 +27,14 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 			// table and the drawing can use different units. For example, with a factor of 1000,
 			// an entry of "2500" is stored as 2.5. A factor of zero would give infinity or NaN. If
 			// the entity is not a Structure, the "as" cast passes null on to the setter.
-			return SetStructInnerDiameter(entity as Autodesk.Civil.DatabaseServices.Structure, value.ToGetDouble() / PropUnitConverter.LBNKDBLMGBBFONOILNDMJHGLBMCNNJJENOAN);
+			return SetStructInnerDiameter(entity as Autodesk.Civil.DatabaseServices.Structure, value.ToGetDouble() / PropUnitConverter.s_DrawingToLengthConverter);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool SetStructureLength(Autodesk.AutoCAD.DatabaseServices.DBObject entity, Autodesk.AutoCAD.DatabaseServices.Transaction transaction, Autodesk.Civil.ApplicationServices.CivilDocument civilDocument, Autodesk.AutoCAD.ApplicationServices.Document document, string propertyName, string value)
 		{
 			// This uses the same factor as SetStructureSecondaryLength. Both length fields must
 			// therefore be entered in the same table unit.
-			return SetStructInnerLength(entity as Autodesk.Civil.DatabaseServices.Structure, value.ToGetDouble() / PropUnitConverter.OGMGBPHGMKDLGPDEBNKEFLMNOMFMLECMPPOJ);
+			return SetStructInnerLength(entity as Autodesk.Civil.DatabaseServices.Structure, value.ToGetDouble() / PropUnitConverter.s_DrawingToLengthConverter);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool SetStructureTextValue(Autodesk.AutoCAD.DatabaseServices.DBObject entity, Autodesk.AutoCAD.DatabaseServices.Transaction transaction, Autodesk.Civil.ApplicationServices.CivilDocument civilDocument, Autodesk.AutoCAD.ApplicationServices.Document document, string propertyName, string value)
@@ -47,7 +47,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 		{
 			// This divides by the same factor as SetStructureLength, so a change to that factor
 			// affects both lengths.
-			return SetStructInnerWidth(entity as Autodesk.Civil.DatabaseServices.Structure, value.ToGetDouble() / PropUnitConverter.OGMGBPHGMKDLGPDEBNKEFLMNOMFMLECMPPOJ);
+			return SetStructInnerWidth(entity as Autodesk.Civil.DatabaseServices.Structure, value.ToGetDouble() / PropUnitConverter.s_DrawingToLengthConverter);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool SetStructureSecondaryText(Autodesk.AutoCAD.DatabaseServices.DBObject entity, Autodesk.AutoCAD.DatabaseServices.Transaction transaction, Autodesk.Civil.ApplicationServices.CivilDocument civilDocument, Autodesk.AutoCAD.ApplicationServices.Document document, string propertyName, string value)
@@ -65,14 +65,14 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 			// Wall and floor thickness share one unit from PropUnitConverter. Diameter and the
 			// numbered dimensions use a different one, so moving a field between the two groups
 			// changes how its value is scaled.
-			return SetPartDataValue(entity, value, (PartContextType)505, PropUnitConverter.CBBPKMGEBPHHGPGJDCAGCIHEIADGMHLDHNNG.ToString());
+			return SetPartDataValue(entity, value, (PartContextType)505, PropUnitConverter.s_LengthUnit.ToString());
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool SetStructureInnerDiameter(Autodesk.AutoCAD.DatabaseServices.DBObject entity, Autodesk.AutoCAD.DatabaseServices.Transaction transaction, Autodesk.Civil.ApplicationServices.CivilDocument civilDocument, Autodesk.AutoCAD.ApplicationServices.Document document, string propertyName, string value)
 		{
 			// Inner diameter is scaled with the same unit as the numbered dimensions, not the
 			// thickness unit.
-			return SetPartDataValue(entity, value, (PartContextType)302, PropUnitConverter.IIGMCJMCBLDCEBCOEIIFEMMEEEJBIIFKIGGO.ToString());
+			return SetPartDataValue(entity, value, (PartContextType)302, PropUnitConverter.s_LengthUnit.ToString());
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool SetStructureFirstOption(Autodesk.AutoCAD.DatabaseServices.DBObject entity, Autodesk.AutoCAD.DatabaseServices.Transaction transaction, Autodesk.Civil.ApplicationServices.CivilDocument civilDocument, Autodesk.AutoCAD.ApplicationServices.Document document, string propertyName, string value)
@@ -97,39 +97,39 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 			// The numbered dimensions differ only in context code and all share one unit. Their
 			// codes are not consecutive, because the fourth, fifth and sixth skip ahead, so each
 			// code is listed per method rather than computed from its position.
-			return SetPartDataValue(entity, value, (PartContextType)511, PropUnitConverter.IIGMCJMCBLDCEBCOEIIFEMMEEEJBIIFKIGGO.ToString());
+			return SetPartDataValue(entity, value, (PartContextType)511, PropUnitConverter.s_LengthUnit.ToString());
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool SetStructureSecondDimension(Autodesk.AutoCAD.DatabaseServices.DBObject entity, Autodesk.AutoCAD.DatabaseServices.Transaction transaction, Autodesk.Civil.ApplicationServices.CivilDocument civilDocument, Autodesk.AutoCAD.ApplicationServices.Document document, string propertyName, string value)
 		{
-			return SetPartDataValue(entity, value, (PartContextType)512, PropUnitConverter.IIGMCJMCBLDCEBCOEIIFEMMEEEJBIIFKIGGO.ToString());
+			return SetPartDataValue(entity, value, (PartContextType)512, PropUnitConverter.s_LengthUnit.ToString());
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool SetStructureThirdDimension(Autodesk.AutoCAD.DatabaseServices.DBObject entity, Autodesk.AutoCAD.DatabaseServices.Transaction transaction, Autodesk.Civil.ApplicationServices.CivilDocument civilDocument, Autodesk.AutoCAD.ApplicationServices.Document document, string propertyName, string value)
 		{
-			return SetPartDataValue(entity, value, (PartContextType)513, PropUnitConverter.IIGMCJMCBLDCEBCOEIIFEMMEEEJBIIFKIGGO.ToString());
+			return SetPartDataValue(entity, value, (PartContextType)513, PropUnitConverter.s_LengthUnit.ToString());
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool SetStructureFourthDimension(Autodesk.AutoCAD.DatabaseServices.DBObject entity, Autodesk.AutoCAD.DatabaseServices.Transaction transaction, Autodesk.Civil.ApplicationServices.CivilDocument civilDocument, Autodesk.AutoCAD.ApplicationServices.Document document, string propertyName, string value)
 		{
-			return SetPartDataValue(entity, value, (PartContextType)529, PropUnitConverter.IIGMCJMCBLDCEBCOEIIFEMMEEEJBIIFKIGGO.ToString());
+			return SetPartDataValue(entity, value, (PartContextType)529, PropUnitConverter.s_LengthUnit.ToString());
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool SetStructureFloorThickness(Autodesk.AutoCAD.DatabaseServices.DBObject entity, Autodesk.AutoCAD.DatabaseServices.Transaction transaction, Autodesk.Civil.ApplicationServices.CivilDocument civilDocument, Autodesk.AutoCAD.ApplicationServices.Document document, string propertyName, string value)
 		{
 			// Floor thickness uses the thickness unit, matching SetStructureWallThickness rather
 			// than the dimension unit.
-			return SetPartDataValue(entity, value, (PartContextType)506, PropUnitConverter.CBBPKMGEBPHHGPGJDCAGCIHEIADGMHLDHNNG.ToString());
+			return SetPartDataValue(entity, value, (PartContextType)506, PropUnitConverter.s_LengthUnit.ToString());
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool SetStructureFifthDimension(Autodesk.AutoCAD.DatabaseServices.DBObject entity, Autodesk.AutoCAD.DatabaseServices.Transaction transaction, Autodesk.Civil.ApplicationServices.CivilDocument civilDocument, Autodesk.AutoCAD.ApplicationServices.Document document, string propertyName, string value)
 		{
-			return SetPartDataValue(entity, value, (PartContextType)533, PropUnitConverter.IIGMCJMCBLDCEBCOEIIFEMMEEEJBIIFKIGGO.ToString());
+			return SetPartDataValue(entity, value, (PartContextType)533, PropUnitConverter.s_LengthUnit.ToString());
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool SetStructureSixthDimension(Autodesk.AutoCAD.DatabaseServices.DBObject entity, Autodesk.AutoCAD.DatabaseServices.Transaction transaction, Autodesk.Civil.ApplicationServices.CivilDocument civilDocument, Autodesk.AutoCAD.ApplicationServices.Document document, string propertyName, string value)
 		{
-			return SetPartDataValue(entity, value, (PartContextType)534, PropUnitConverter.IIGMCJMCBLDCEBCOEIIFEMMEEEJBIIFKIGGO.ToString());
+			return SetPartDataValue(entity, value, (PartContextType)534, PropUnitConverter.s_LengthUnit.ToString());
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool SetUpstreamPipeName(Autodesk.AutoCAD.DatabaseServices.DBObject entity, Autodesk.AutoCAD.DatabaseServices.Transaction transaction, Autodesk.Civil.ApplicationServices.CivilDocument civilDocument, Autodesk.AutoCAD.ApplicationServices.Document document, string propertyName, string value, int index)

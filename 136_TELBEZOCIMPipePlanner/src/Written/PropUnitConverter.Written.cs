@@ -28,12 +28,6 @@ namespace TELBEZO.CIM.PipePlanner.Classes
         /// <summary>The label of the drawing's angle unit ("Degrees", "Grads", "Radians").</summary>
         internal static string AngleUnit => s_UnitStr_Angle;
 
-        /// <summary>The unit of structure wall and floor thickness.</summary>
-        internal static UnitsValue CBBPKMGEBPHHGPGJDCAGCIHEIADGMHLDHNNG => s_LengthUnit;
-
-        /// <summary>The unit of structure diameters and numbered dimensions.</summary>
-        internal static UnitsValue IIGMCJMCBLDCEBCOEIIFEMMEEEJBIIFKIGGO => s_LengthUnit;
-
         /// <summary>Drawing value times these gives the value in the shown unit.</summary>
         internal static double DimensionUnitToInternalConversion => s_DrawingToLengthConverter;
         internal static double DistanceUnitToInternalConversion => s_DrawingToDistanceConverter;
@@ -44,8 +38,6 @@ namespace TELBEZO.CIM.PipePlanner.Classes
         /// <summary>Shown value divided by these gives the drawing value.</summary>
         internal static double ElevationFactor => s_DrawingToElevationConverter;
         internal static double SizeFactor => s_DrawingToLengthConverter;
-        internal static double LBNKDBLMGBBFONOILNDMJHGLBMCNNJJENOAN => s_DrawingToLengthConverter;
-        internal static double OGMGBPHGMKDLGPDEBNKEFLMNOMFMLECMPPOJ => s_DrawingToLengthConverter;
 
         internal static double DegreeToRadian => System.Math.PI / 180.0;
 
