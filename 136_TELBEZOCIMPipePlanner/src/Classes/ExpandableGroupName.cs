@@ -47,10 +47,10 @@ namespace TELBEZO.CIM.PipePlanner.Classes
 					isExpanded = value;
 					OnPropertyChanged(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(11490));
 					// Without an edit window only this header's own state changes.
-					if (PipePlannerEditWindow.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD() != null)
+					if (PipePlannerEditWindow.Instance != null)
 					{
 						// The matching items are copied to a list before any group is changed.
-						foreach (PropertyItem item in PipePlannerEditWindow.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD().MPMPIFJGBEAILFFDDOMALGPJDOOFCIOOKLPH().PropertyItemList.Where(IsInThisGroup).ToList())
+						foreach (PropertyItem item in PipePlannerEditWindow.Instance.ViewModel.PropertyItemList.Where(IsInThisGroup).ToList())
 						{
 							item.Group.IsExpanded = value;
 						}

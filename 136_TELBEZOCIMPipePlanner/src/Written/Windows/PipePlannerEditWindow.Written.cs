@@ -14,10 +14,5 @@ namespace TELBEZO.CIM.PipePlanner
         }
 
         internal static PipePlannerEditWindow GetInstance() => Instance;
-
-        internal static PipePlannerEditWindow KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD() => Instance;
-
-        /// <summary>The window's view model.</summary>
-        internal ViewModelPipesEdit MPMPIFJGBEAILFFDDOMALGPJDOOFCIOOKLPH() => ViewModel;
     }
 }
