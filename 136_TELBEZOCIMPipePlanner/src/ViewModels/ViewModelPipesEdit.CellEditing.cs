@@ -61,20 +61,20 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 // present. Otherwise the current sort state is kept.
                 if (!string.IsNullOrEmpty(template.SortColumn))
                 {
-                    this.JHMGHJCAGODCEHCOGKPJEDHEDLNMHAECIJMB = template.SortColumn;
-                    this.EIGAKPHNCEAFNENOLINJMBGHPDGMGNKGPNCP = template.SortOrder;
+                    this._currentSortColumn = template.SortColumn;
+                    this._currentSortOrder = template.SortOrder;
                 }
                 if (!string.IsNullOrEmpty(template.PartsGridSortColumn))
                 {
-                    this.KJGGHOFGFCHELGDKMBDHDILBEHOJPPHNFPNI = template.PartsGridSortColumn;
-                    this.CGOFKCBIPMFINHBJHNDDIIKBLLAALFPHCHNP = template.PartsGridSortOrder;
+                    this._currentPartsListSortColumn = template.PartsGridSortColumn;
+                    this._currentPartsListSortDirection = template.PartsGridSortOrder;
                 }
                 // The column is matched by its header text. Every other column is cleared so the
                 // grid shows one sort arrow at most.
                 foreach (DataGridColumn column in this.GetPartsDataGrid().Columns)
                 {
-                    if (column.Header.ToString() == this.KJGGHOFGFCHELGDKMBDHDILBEHOJPPHNFPNI)
-                        column.SortDirection = new ListSortDirection?(this.CGOFKCBIPMFINHBJHNDDIIKBLLAALFPHCHNP);
+                    if (column.Header.ToString() == this._currentPartsListSortColumn)
+                        column.SortDirection = new ListSortDirection?(this._currentPartsListSortDirection);
                     else
                         column.SortDirection = new ListSortDirection?();
                 }
@@ -337,21 +337,21 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     if (defaultSortOrder != SortOrder.None)
                     {
                         dataView = Common.SortTable(pipesAndStructuresData, sortByProperty, sortByPropertyDataType, defaultSortOrder);
-                        this.EIGAKPHNCEAFNENOLINJMBGHPDGMGNKGPNCP = defaultSortOrder;
+                        this._currentSortOrder = defaultSortOrder;
                     }
-                    else if (!string.IsNullOrEmpty(this.JHMGHJCAGODCEHCOGKPJEDHEDLNMHAECIJMB) && this.JHMGHJCAGODCEHCOGKPJEDHEDLNMHAECIJMB == sortByProperty)
+                    else if (!string.IsNullOrEmpty(this._currentSortColumn) && this._currentSortColumn == sortByProperty)
                     {
                         // Sorting again by the current column toggles the order. Anything other
                         // than Asc, including None, becomes Asc.
-                        if (this.EIGAKPHNCEAFNENOLINJMBGHPDGMGNKGPNCP == SortOrder.Asc)
+                        if (this._currentSortOrder == SortOrder.Asc)
                         {
                             defaultSortOrder = SortOrder.Desc;
-                            this.EIGAKPHNCEAFNENOLINJMBGHPDGMGNKGPNCP = SortOrder.Desc;
+                            this._currentSortOrder = SortOrder.Desc;
                         }
                         else
                         {
                             defaultSortOrder = SortOrder.Asc;
-                            this.EIGAKPHNCEAFNENOLINJMBGHPDGMGNKGPNCP = SortOrder.Asc;
+                            this._currentSortOrder = SortOrder.Asc;
                         }
                         dataView = Common.SortTable(pipesAndStructuresData, sortByProperty, sortByPropertyDataType, defaultSortOrder);
                     }
@@ -359,10 +359,10 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     {
                         // A column not sorted before always starts ascending, compared as
                         // culture-aware strings.
-                        this.EIGAKPHNCEAFNENOLINJMBGHPDGMGNKGPNCP = SortOrder.Asc;
-                        dataView = pipesAndStructuresData.ApplySort((first, second) => string.Compare(Convert.ToString(first[sortByProperty]), Convert.ToString(second[sortByProperty]), StringComparison.CurrentCulture), sortByProperty, sortByPropertyDataType, this.EIGAKPHNCEAFNENOLINJMBGHPDGMGNKGPNCP);
+                        this._currentSortOrder = SortOrder.Asc;
+                        dataView = pipesAndStructuresData.ApplySort((first, second) => string.Compare(Convert.ToString(first[sortByProperty]), Convert.ToString(second[sortByProperty]), StringComparison.CurrentCulture), sortByProperty, sortByPropertyDataType, this._currentSortOrder);
                     }
-                    this.JHMGHJCAGODCEHCOGKPJEDHEDLNMHAECIJMB = sortByProperty;
+                    this._currentSortColumn = sortByProperty;
                     // Column 0 of the sorted view is the part id. The sheet rows are reordered to
                     // match that sequence.
                     this.ReorderSheetRows(dataView.ToTable().AsEnumerable().Select(row => row[0]).ToList());

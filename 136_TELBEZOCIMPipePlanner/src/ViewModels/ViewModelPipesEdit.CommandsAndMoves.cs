@@ -73,8 +73,8 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         /// </summary>
         internal void SetCategorySorting(string a, ListSortDirection c)
         {
-            CGOFKCBIPMFINHBJHNDDIIKBLLAALFPHCHNP = c;
-            KJGGHOFGFCHELGDKMBDHDILBEHOJPPHNFPNI = a;
+            _currentPartsListSortDirection = c;
+            _currentPartsListSortColumn = a;
             UpdateWorkSheet();
         }
         public AddInRelayCommand OpenFileSelectionDialogCommand
@@ -301,7 +301,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             // Each move is written back to the drawing right away, so the parts' order follows the
             // sheet order.
             SaveCurrentConfiguration();
-            JHMGHJCAGODCEHCOGKPJEDHEDLNMHAECIJMB = string.Empty;
+            _currentSortColumn = string.Empty;
         }
         public void MaveRowUp(object a)
         {

@@ -241,11 +241,11 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         private bool PredicateDescr(PropertyItem p) {
             // The comparison is case-insensitive through ToLower on both sides; a null DisplayName
             // would throw here.
-            return p.DisplayName.ToLower() == JHMGHJCAGODCEHCOGKPJEDHEDLNMHAECIJMB.ToLower();
+            return p.DisplayName.ToLower() == _currentSortColumn.ToLower();
         }
 
         private bool PredicateRenameProperty(PropertyItem p) {
-            return p.DisplayName.ToLower() == JHMGHJCAGODCEHCOGKPJEDHEDLNMHAECIJMB.ToLower();
+            return p.DisplayName.ToLower() == _currentSortColumn.ToLower();
         }
 
         bool CanRowChange(PipeNetworkPart row)

@@ -53,14 +53,14 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     displayItems.Clear();
                 }
                 UpdateProgressState(85, GetStandardString("Loading") + @" " + GetStandardString("worksheets") + @" ...");
-                if (!string.IsNullOrEmpty(JHMGHJCAGODCEHCOGKPJEDHEDLNMHAECIJMB) && GetPropertyItems().Any(t => t.IsSortable))
+                if (!string.IsNullOrEmpty(_currentSortColumn) && GetPropertyItems().Any(t => t.IsSortable))
                 {
                     try
                     {
                         // The workbook set lock is held while the workbook opens and is released
                         // in finally even if OpenWorkbook throws.
                         GetWorkbookSet().GetLock();
-                        OpenWorkbook(JHMGHJCAGODCEHCOGKPJEDHEDLNMHAECIJMB, EIGAKPHNCEAFNENOLINJMBGHPDGMGNKGPNCP);
+                        OpenWorkbook(_currentSortColumn, _currentSortOrder);
                     }
                     finally
                     {
@@ -224,9 +224,9 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             try
             {
                 GetWorkbookSet().GetLock();
-                if (!string.IsNullOrEmpty(JHMGHJCAGODCEHCOGKPJEDHEDLNMHAECIJMB) && GetPropertyItems().Any(t => t.IsSortable))
+                if (!string.IsNullOrEmpty(_currentSortColumn) && GetPropertyItems().Any(t => t.IsSortable))
                 {
-                    OpenWorkbook(JHMGHJCAGODCEHCOGKPJEDHEDLNMHAECIJMB, EIGAKPHNCEAFNENOLINJMBGHPDGMGNKGPNCP);
+                    OpenWorkbook(_currentSortColumn, _currentSortOrder);
                 }
                 List<PipeNetworkPart> ListPart = new List<PipeNetworkPart>();
                 if (SelectedTabIndex == WorkbookSheet.PipeNetwork)
@@ -272,9 +272,9 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             {
                 GetWorkbookSet().WithLock(() =>
                 {
-                    if (!string.IsNullOrEmpty(JHMGHJCAGODCEHCOGKPJEDHEDLNMHAECIJMB) && GetPropertyItems().Any(t => t.IsSortable))
+                    if (!string.IsNullOrEmpty(_currentSortColumn) && GetPropertyItems().Any(t => t.IsSortable))
                     {
-                        OpenWorkbook(JHMGHJCAGODCEHCOGKPJEDHEDLNMHAECIJMB, EIGAKPHNCEAFNENOLINJMBGHPDGMGNKGPNCP);
+                        OpenWorkbook(_currentSortColumn, _currentSortOrder);
                     }
                     List<int> PartId = new List<int>();
                     // Each entry must convert to an int; one that cannot makes the lambda throw,

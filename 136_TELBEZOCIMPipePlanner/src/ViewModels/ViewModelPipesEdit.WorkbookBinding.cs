@@ -201,25 +201,25 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
 
             //Sort data
             //Check to see which way the direction needs to be
-            if (CGOFKCBIPMFINHBJHNDDIIKBLLAALFPHCHNP == ListSortDirection.Ascending)
+            if (_currentPartsListSortDirection == ListSortDirection.Ascending)
             {
                 // The column name is lower-cased before comparing with the constant. A column
                 // other than Id, from-structure or to-structure leaves the rows in their filtered
                 // order.
-                if (KJGGHOFGFCHELGDKMBDHDILBEHOJPPHNFPNI.ToLower() == Constants.Spreadsheetgear.ColumnNames.ID)
+                if (_currentPartsListSortColumn.ToLower() == Constants.Spreadsheetgear.ColumnNames.ID)
                     sortedWorkbook = sortedWorkbook.OrderBy(p => p.StringId, new AlphanumComparator<string>());
-                else if (KJGGHOFGFCHELGDKMBDHDILBEHOJPPHNFPNI.ToLower() == Constants.Spreadsheetgear.ColumnNames.FROM_STRUCTURE)
+                else if (_currentPartsListSortColumn.ToLower() == Constants.Spreadsheetgear.ColumnNames.FROM_STRUCTURE)
                     sortedWorkbook = sortedWorkbook.OrderBy(p => p.FromStructureNumber);
-                else if (KJGGHOFGFCHELGDKMBDHDILBEHOJPPHNFPNI.ToLower() == Constants.Spreadsheetgear.ColumnNames.TO_STRUCTURE)
+                else if (_currentPartsListSortColumn.ToLower() == Constants.Spreadsheetgear.ColumnNames.TO_STRUCTURE)
                     sortedWorkbook = sortedWorkbook.OrderBy(p => p.ToStructureNumber);
             }
             else
             {
-                if (KJGGHOFGFCHELGDKMBDHDILBEHOJPPHNFPNI.ToLower() == Constants.Spreadsheetgear.ColumnNames.ID)
+                if (_currentPartsListSortColumn.ToLower() == Constants.Spreadsheetgear.ColumnNames.ID)
                     sortedWorkbook = sortedWorkbook.OrderByDescending(p => p.StringId, new AlphanumComparator<string>());
-                else if (KJGGHOFGFCHELGDKMBDHDILBEHOJPPHNFPNI.ToLower() == Constants.Spreadsheetgear.ColumnNames.FROM_STRUCTURE)
+                else if (_currentPartsListSortColumn.ToLower() == Constants.Spreadsheetgear.ColumnNames.FROM_STRUCTURE)
                     sortedWorkbook = sortedWorkbook.OrderByDescending(p => p.FromStructureNumber);
-                else if (KJGGHOFGFCHELGDKMBDHDILBEHOJPPHNFPNI.ToLower() == Constants.Spreadsheetgear.ColumnNames.TO_STRUCTURE)
+                else if (_currentPartsListSortColumn.ToLower() == Constants.Spreadsheetgear.ColumnNames.TO_STRUCTURE)
                     sortedWorkbook = sortedWorkbook.OrderByDescending(p => p.ToStructureNumber);
             }
             // Materialize before adding so each sorted part is added to PipeNetworkElements

@@ -20,12 +20,12 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         private int _selectedSheetWritingOption;
 
         /// <summary>The parts sheet's sort column and direction.</summary>
-        private string KJGGHOFGFCHELGDKMBDHDILBEHOJPPHNFPNI = string.Empty;
-        private ListSortDirection CGOFKCBIPMFINHBJHNDDIIKBLLAALFPHCHNP = ListSortDirection.Ascending;
+        private string _currentPartsListSortColumn = string.Empty;
+        private ListSortDirection _currentPartsListSortDirection = ListSortDirection.Ascending;
 
         /// <summary>The workbook's sort column and order.</summary>
-        private string JHMGHJCAGODCEHCOGKPJEDHEDLNMHAECIJMB = string.Empty;
-        private SortOrder EIGAKPHNCEAFNENOLINJMBGHPDGMGNKGPNCP = SortOrder.None;
+        private string _currentSortColumn = string.Empty;
+        private SortOrder _currentSortOrder = SortOrder.None;
 
         /// <summary>The name of the template last loaded or saved.</summary>
         private string _lastTemplateName = string.Empty;
