@@ -21,9 +21,9 @@ public partial class ParameterFunctions
 		string myClassType = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(17296);
 		if (elf == null)
 		{
-			elf = new EventLoggingDSFunctions(Common.DMHCGLLKDGCPBFHEKIDBKGOHPLPOJPIJFOJA(), true, true, true);
+			elf = new EventLoggingDSFunctions(Common.GetLoggingApplicationName(), true, true, true);
 		}
-		Common.EKIMGMGGLAPMNJAGOMCCGNCDLCCPFGIPAGKA().ValidateFamilyDocument(openedFamilyDocument);
+		Common.GetFamilyFunctions().ValidateFamilyDocument(openedFamilyDocument);
 		string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(openedFamilyDocument.PathName);
 		if (dataSet == null)
 		{
@@ -122,11 +122,11 @@ public partial class ParameterFunctions
 								// preferred over the legacy enum value.
 								if (addParamRow.IsAddToGroupTypeIdVersionlessNull() && addParamRow.IsAddToGroupIDNull())
 								{
-									groupTypeId = Common.IJPMLJHKAGDOKCMNILAJBBEPCIOLGOFDANCD().GetGroupTypeId(item3.Name);
+									groupTypeId = Common.GetRevitEnumFunctions().GetGroupTypeId(item3.Name);
 								}
 								else if (!addParamRow.IsAddToGroupTypeIdVersionlessNull())
 								{
-									DashboardDS.GroupTypeIdRow groupTypeIdRow = Common.LOPFFNOOOJHGLOGMENEBCOLDBOMFKEFDDKEM().GroupTypeId.FindByTypeId(addParamRow.AddToGroupTypeIdVersionless);
+									DashboardDS.GroupTypeIdRow groupTypeIdRow = Common.GetDashboardDS().GroupTypeId.FindByTypeId(addParamRow.AddToGroupTypeIdVersionless);
 									if (groupTypeIdRow != null)
 									{
 										groupTypeId = GroupTypeIdTableExtensions.GetGroupTypeId(groupTypeIdRow);
@@ -134,7 +134,7 @@ public partial class ParameterFunctions
 								}
 								else
 								{
-									DashboardDS.GroupTypeIdRow groupTypeIdRow2 = Common.LOPFFNOOOJHGLOGMENEBCOLDBOMFKEFDDKEM().GroupTypeId.FindByLegacyBuiltInParameterGroupEnumValue(addParamRow.AddToGroupID);
+									DashboardDS.GroupTypeIdRow groupTypeIdRow2 = Common.GetDashboardDS().GroupTypeId.FindByLegacyBuiltInParameterGroupEnumValue(addParamRow.AddToGroupID);
 									if (groupTypeIdRow2 != null)
 									{
 										groupTypeId = GroupTypeIdTableExtensions.GetGroupTypeId(groupTypeIdRow2);
@@ -195,7 +195,7 @@ public partial class ParameterFunctions
 					}
 					catch (Exception ex)
 					{
-						parametersNotAddedList.Add(item5.ParameterName + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(18666) + Common.CMGGHEHKJECNMLBKJJEOOLJHOMDJDIKABAFC().LPNBMAAMCMFHBGJMANHAEIMKKPDJDCJPHJNM(ex.Message));
+						parametersNotAddedList.Add(item5.ParameterName + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(18666) + Common.GetStringFunctions().LPNBMAAMCMFHBGJMANHAEIMKKPDJDCJPHJNM(ex.Message));
 						message = string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(18694), item5.ParameterName, ex.Message);
 						elf.AddEventForCurrentUserAndComputer(SeverityLevel.Critical, message, myClassType, fileNameWithoutExtension);
 					}
@@ -330,7 +330,7 @@ public partial class ParameterFunctions
 			throw new ArgumentNullException(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19148));
 		}
 		ForgeTypeId result = null;
-		foreach (DashboardDS.SpecTypeIdRow specTypeId in (TypedTableBase<DashboardDS.SpecTypeIdRow>)Common.LOPFFNOOOJHGLOGMENEBCOLDBOMFKEFDDKEM().SpecTypeId)
+		foreach (DashboardDS.SpecTypeIdRow specTypeId in (TypedTableBase<DashboardDS.SpecTypeIdRow>)Common.GetDashboardDS().SpecTypeId)
 		{
 			// The type string matches case-insensitively. The loop does not stop at a match, so
 			// when several rows share a string, the last one wins. Null means no row matched.
@@ -370,7 +370,7 @@ public partial class ParameterFunctions
 				// Category-typed definitions map to 17 directly, without a table lookup.
 				return 17;
 			}
-			DashboardDS.SpecTypeIdRow specTypeIdRow = SpecTypeIdTableExtensions.FindBySpecTypeId(Common.LOPFFNOOOJHGLOGMENEBCOLDBOMFKEFDDKEM().SpecTypeId, parameterTypeId);
+			DashboardDS.SpecTypeIdRow specTypeIdRow = SpecTypeIdTableExtensions.FindBySpecTypeId(Common.GetDashboardDS().SpecTypeId, parameterTypeId);
 			if (specTypeIdRow != null && !specTypeIdRow.IsLegacyParameterTypeEnumValueNull())
 			{
 				return (int)specTypeIdRow.LegacyParameterTypeEnumValue;
@@ -399,7 +399,7 @@ public partial class ParameterFunctions
 	{
 		// The document and file name are validated but not used. The result depends only on the
 		// row's DataType string.
-		Common.EKIMGMGGLAPMNJAGOMCCGNCDLCCPFGIPAGKA().ValidateFamilyDocument(openedFamilyDocument);
+		Common.GetFamilyFunctions().ValidateFamilyDocument(openedFamilyDocument);
 		if (string.IsNullOrEmpty(sharedParamsFileName))
 		{
 			throw new ArgumentNullException(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19180));
@@ -408,7 +408,7 @@ public partial class ParameterFunctions
 		{
 			throw new ArgumentNullException(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19148));
 		}
-		return Common.IJPMLJHKAGDOKCMNILAJBBEPCIOLGOFDANCD().GetLegacyParameterTypeValueByName(sharedParamRow.DataType);
+		return Common.GetRevitEnumFunctions().GetLegacyParameterTypeValueByName(sharedParamRow.DataType);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

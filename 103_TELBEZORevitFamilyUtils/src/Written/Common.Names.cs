@@ -50,7 +50,6 @@ namespace TELBEZO.Revit.FamilyUtils
 		internal static string DumpLoggerWithFile() => GetLoggingApplicationName();
 		internal static string GetApplicationNameForExceptions() => GetLoggingApplicationName();
 		internal static string GetEventLoggingConnectionString() => GetLoggingApplicationName();
-		internal static string DMHCGLLKDGCPBFHEKIDBKGOHPLPOJPIJFOJA() => GetLoggingApplicationName();
 
 		/// <summary>The key the shared parameters file tools are opened with.</summary>
 		internal static string OBSOLETE_CONSTR_MESG => GetSharedSetting();
@@ -69,7 +68,6 @@ namespace TELBEZO.Revit.FamilyUtils
 		internal static FamilyFunctions GetValidationFunctions() => GetFamilyFunctions();
 		internal static FamilyFunctions GetDocumentFunctions() => GetFamilyFunctions();
 		internal static FamilyFunctions FamilyDocumentFunctions() => GetFamilyFunctions();
-		internal static FamilyFunctions EKIMGMGGLAPMNJAGOMCCGNCDLCCPFGIPAGKA() => GetFamilyFunctions();
 		internal static FamilyFunctions StaticFamilyFunctions => GetFamilyFunctions();
 		internal static ElementFunctions GetCommonClassInstance() => GetElementFunctions();
 		internal static ElementFunctions Get_Element_Helper_2() => GetElementFunctions();
@@ -78,8 +76,6 @@ namespace TELBEZO.Revit.FamilyUtils
 		internal static StringFunctions StringFunctions() => GetStringFunctions();
 		internal static StringFunctions GetArrayUtilsClassInstance() => GetStringFunctions();
 		internal static StringFunctions GetInternalFunctions() => GetStringFunctions();
-		internal static StringFunctions CMGGHEHKJECNMLBKJJEOOLJHOMDJDIKABAFC() => GetStringFunctions();
-		internal static RevitEnumFunctions IJPMLJHKAGDOKCMNILAJBBEPCIOLGOFDANCD() => GetRevitEnumFunctions();
 		internal static ParameterFunctions MiscRevitFunctions() => GetParameterFunctions();
 		internal static ParameterFunctions StaticFormFunctions => GetParameterFunctions();
 		internal static ParameterFunctions GetInstance() => GetParameterFunctions();
@@ -87,7 +83,6 @@ namespace TELBEZO.Revit.FamilyUtils
 		internal static RevitFileReadingFunctions GetFileReader() => GetFileReadingFunctions();
 		internal static TypeCatalogDALFunctions GetTypeCatalogDAL(Autodesk.Revit.ApplicationServices.Application app, Document doc) => GetTypeCatalogDALFunctions(app, doc);
 
-		internal static DashboardDS LOPFFNOOOJHGLOGMENEBCOLDBOMFKEFDDKEM() => GetDashboardDS();
 		internal static DashboardDS GetInitialDashboardDS() => GetDashboardDS();
 		internal static DashboardDS StaticDashboardDS => GetDashboardDS();
 		internal static DashboardDS DashboardData => GetDashboardDS();
