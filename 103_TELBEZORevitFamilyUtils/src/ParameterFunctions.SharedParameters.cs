@@ -170,7 +170,7 @@ public partial class ParameterFunctions
 				AddSharedParameterInfo addSharedParameterInfo = dictionary[item5.ParameterName];
 				try
 				{
-					familyParameter = familyManager.AddParameter(addSharedParameterInfo.HDLNFLHOKPLEBJNLMKDBKPHPPHCAOBGCBGDE(), addSharedParameterInfo.PJKMIJGALFELLOMOKOPILICPAOCFABGDLGKC(), addSharedParameterInfo.DOKFNDMAKALACBMCPEOIOCMAKMPBAONHMDBL());
+					familyParameter = familyManager.AddParameter(addSharedParameterInfo.Definition, addSharedParameterInfo.ParameterGroup, addSharedParameterInfo.IsInstance);
 					addedParameterNamesList.Add(item5.ParameterName);
 					if (!logOnlyErrors)
 					{
@@ -185,7 +185,7 @@ public partial class ParameterFunctions
 						// If adding under the chosen group fails, one retry uses the General
 						// group. The name gets a marker suffix so the fallback shows in the result
 						// list.
-						familyParameter = familyManager.AddParameter(addSharedParameterInfo.HDLNFLHOKPLEBJNLMKDBKPHPPHCAOBGCBGDE(), GroupTypeId.General, addSharedParameterInfo.DOKFNDMAKALACBMCPEOIOCMAKMPBAONHMDBL());
+						familyParameter = familyManager.AddParameter(addSharedParameterInfo.Definition, GroupTypeId.General, addSharedParameterInfo.IsInstance);
 						addedParameterNamesList.Add(item5.ParameterName + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(18458));
 						if (!logOnlyErrors)
 						{
