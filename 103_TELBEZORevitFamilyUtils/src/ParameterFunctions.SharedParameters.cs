@@ -195,7 +195,7 @@ public partial class ParameterFunctions
 					}
 					catch (Exception ex)
 					{
-						parametersNotAddedList.Add(item5.ParameterName + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(18666) + Common.GetStringFunctions().LPNBMAAMCMFHBGJMANHAEIMKKPDJDCJPHJNM(ex.Message));
+						parametersNotAddedList.Add(item5.ParameterName + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(18666) + Common.GetStringFunctions().ReplaceTrailingNewlines(ex.Message));
 						message = string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(18694), item5.ParameterName, ex.Message);
 						elf.AddEventForCurrentUserAndComputer(SeverityLevel.Critical, message, myClassType, fileNameWithoutExtension);
 					}

@@ -11,7 +11,6 @@ namespace TELBEZO.Revit.FamilyUtils
         public string ReplaceTrailingNewlines(string message) => message?.TrimEnd('\r', '\n');
         public string CleanExceptionMessage(string message) => ReplaceTrailingNewlines(message);
         public string ApplyTextReplacements(string message) => ReplaceTrailingNewlines(message);
-        public string LPNBMAAMCMFHBGJMANHAEIMKKPDJDCJPHJNM(string message) => ReplaceTrailingNewlines(message);
 
         /// <summary>Drops the "key|" part of a "key|text" message.</summary>
         public string StripPipingFromString(string valueString)
