@@ -222,7 +222,7 @@ public partial class ParameterFunctions
 					continue;
 				}
 				bool flag2 = false;
-				JBKDBHOOCBLOJMOPHKNNIDEKLANEEAMKOKBH(openedFamilyDocument, familyParameter, text2, item2, list, ref flag2, elf, logOnlyErrors);
+				SetFormulaOrValueOnAllTypes(openedFamilyDocument, familyParameter, text2, item2, list, ref flag2, elf, logOnlyErrors);
 				// The entry just added for this row is the last one in addedParameterNamesList.
 				// Messages from setting the value or formula are attached to it and then listed as
 				// following lines.
@@ -424,7 +424,7 @@ public partial class ParameterFunctions
 			List<string> list2 = new List<string>();
 			List<string> list3 = new List<string>();
 			// list collects replaced names; list2 and list3 are filled but discarded here.
-			IAJEMCNHMOLPBICNGIDGCBMEBOJAKMLMHPJN(sharedParametersFileName, parametersToReplace, openedFamilyDocument, list, list2, list3, elf, logOnlyErrors);
+			ReplaceFamilyParametersWithShared(sharedParametersFileName, parametersToReplace, openedFamilyDocument, list, list2, list3, elf, logOnlyErrors);
 			if (list.Count > 0)
 			{
 				// anyChangesMade is only ever set to true, never reset. The caller can accumulate
@@ -448,6 +448,6 @@ public partial class ParameterFunctions
 	public void ReplaceWithSharedParameters(string sharedParametersFileName, ReplaceWithSharedParamsDS parametersToReplace, Document openedFamilyDocument, List<string> parameterNamesReplaced, List<string> parametersNamesNotReplaced, List<string> parametersNotFoundInSPFile)
 	{
 		// Passes no logger and reports everything, not only errors.
-		IAJEMCNHMOLPBICNGIDGCBMEBOJAKMLMHPJN(sharedParametersFileName, parametersToReplace, openedFamilyDocument, parameterNamesReplaced, parametersNamesNotReplaced, parametersNotFoundInSPFile, null, logOnlyErrors: false);
+		ReplaceFamilyParametersWithShared(sharedParametersFileName, parametersToReplace, openedFamilyDocument, parameterNamesReplaced, parametersNamesNotReplaced, parametersNotFoundInSPFile, null, logOnlyErrors: false);
 	}
 }

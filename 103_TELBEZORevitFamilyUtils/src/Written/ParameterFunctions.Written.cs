@@ -33,15 +33,7 @@ namespace TELBEZO.Revit.FamilyUtils
             List<string> parametersNamesNotAdded, List<string> parametersNotFoundInSPFile, EventLoggingDSFunctions elf = null, bool logOnlyErrors = false)
             => AddSharedParametersFromDataSet(sharedParametersFileName, parametersToAdd, openedFamilyDocument, parameterNamesAdded, parametersNamesNotAdded, parametersNotFoundInSPFile, elf, logOnlyErrors);
 
-        private void IAJEMCNHMOLPBICNGIDGCBMEBOJAKMLMHPJN(string sharedParametersFileName, ReplaceWithSharedParamsDS parametersToReplace, Document openedFamilyDocument, List<string> parameterNamesReplaced,
-            List<string> parameterNamesNotReplaced, List<string> warningMessagesRetrieved, EventLoggingDSFunctions elf = null, bool logOnlyErrors = false)
-            => ReplaceFamilyParametersWithShared(sharedParametersFileName, parametersToReplace, openedFamilyDocument, parameterNamesReplaced, parameterNamesNotReplaced, warningMessagesRetrieved, elf, logOnlyErrors);
-
         private void setInitialValueOrFormulaOnNewParam(Document openedFamilyDocument, FamilyParameter parameter, string formula, string value, List<string> typesUnableToBeSet,
-            ref bool anyChangesMade, EventLoggingDSFunctions elf = null, bool logOnlyErrors = false)
-            => SetFormulaOrValueOnAllTypes(openedFamilyDocument, parameter, formula, value, typesUnableToBeSet, ref anyChangesMade, elf, logOnlyErrors);
-
-        private void JBKDBHOOCBLOJMOPHKNNIDEKLANEEAMKOKBH(Document openedFamilyDocument, FamilyParameter parameter, string formula, string value, List<string> typesUnableToBeSet,
             ref bool anyChangesMade, EventLoggingDSFunctions elf = null, bool logOnlyErrors = false)
             => SetFormulaOrValueOnAllTypes(openedFamilyDocument, parameter, formula, value, typesUnableToBeSet, ref anyChangesMade, elf, logOnlyErrors);
 
