@@ -18,13 +18,13 @@ namespace TELBEZO.CIM.FeatureLine2Alignment.Properties
         internal static System.Drawing.Bitmap UncheckAll => Blank();
 
         // The images of the main window's split buttons and their menu items, under the names the window calls.
-        internal static System.Drawing.Bitmap PEJBOOGCAEBFBLAMLEOOAJCFDBKFKHEBHCIP() => Blank();
-        internal static System.Drawing.Bitmap ICHCLMGBFOCMDEGMEHHNLBKBLPLEDNEGHBAC() => Blank();
-        internal static System.Drawing.Bitmap HIGLJAFCGFAAONDMKDLCMKBKFLDDFAEOHFEF() => Blank();
-        internal static System.Drawing.Bitmap EJPPBLOFIKPIGDKGJIGGNAHMHCPLBFCMDBHO() => Blank();
-        internal static System.Drawing.Bitmap FHMKEMOCHLJBKOONMIAKKAFDBGMGNAMHMHLO() => Blank();
-        internal static System.Drawing.Bitmap EBEJFOPEFKEBNJIKGJMIJKCKAIDHNEAOKMLH() => Blank();
-        internal static System.Drawing.Bitmap NLHFPECGHLDBLCIJKBGNOLEOOAGJODJKGBJJ() => Blank();
+        internal static System.Drawing.Bitmap CreateNewImage() => Blank();
+        internal static System.Drawing.Bitmap CopyImage() => Blank();
+        internal static System.Drawing.Bitmap EditImage() => Blank();
+        internal static System.Drawing.Bitmap PickFromDrawingImage() => Blank();
+        internal static System.Drawing.Bitmap CreateNewSiteImage() => Blank();
+        internal static System.Drawing.Bitmap PickSiteFromDrawingImage() => Blank();
+        internal static System.Drawing.Bitmap BrowseFileImage() => Blank();
 
         private static System.Drawing.Bitmap Blank() => new System.Drawing.Bitmap(16, 16);
     }
