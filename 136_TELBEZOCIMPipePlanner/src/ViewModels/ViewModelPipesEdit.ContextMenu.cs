@@ -407,7 +407,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             {
                 // A resize is accepted only while the grid is expanded or the other flag is set.
                 // Otherwise the new value is dropped silently and no change is raised.
-                if (this.IsPartsGridExpanded || this.AFBFIEMFNCCIEJLCIDMGONFNEPDCKEEDGHDE)
+                if (this.IsPartsGridExpanded || this.OnInitialLoad)
                 {
                     // Values below 250 are clamped to 250 pixels. The clamp uses only the number,
                     // so a star or Auto unit below 250 also becomes pixels.

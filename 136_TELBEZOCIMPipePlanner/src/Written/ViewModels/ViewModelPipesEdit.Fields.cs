@@ -43,7 +43,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         private bool _isGridFunctionsEditing;
 
         /// <summary>True while the parts grid is being resized by its splitter.</summary>
-        private bool AFBFIEMFNCCIEJLCIDMGONFNEPDCKEEDGHDE;
+        private bool OnInitialLoad;
 
         /// <summary>The table of the parts shown in the sheet: a row per part (keyed by its id), a column per property.</summary>
         private readonly DataTable _partsTable = new DataTable();
