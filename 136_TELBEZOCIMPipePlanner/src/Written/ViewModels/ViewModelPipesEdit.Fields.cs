@@ -42,7 +42,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
         /// <summary>True while a cell of the sheet is being edited.</summary>
         private bool _isGridFunctionsEditing;
 
-        /// <summary>True while the parts grid is being resized by its splitter.</summary>
+        /// <summary>True while the window first loads (017 sets it then); nothing in this version sets it.</summary>
         private bool OnInitialLoad;
 
         /// <summary>The table of the parts shown in the sheet: a row per part (keyed by its id), a column per property.</summary>
