@@ -23,14 +23,14 @@ namespace TELBEZO.RET.ScheduleXL {
             int columnCount = spreadsheet.LEBIPBAMHFPILEPOBCPCBCIMBJCDOLDNECHN();
             for (int row = 0; row < rowCount; row++) {
                 for (int column = 0; column < columnCount; column++) {
-                    if (!spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(row).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(column).FGLPNDDACHHBMDLBNLFJNJJGEELBABAAFCNP()
-                        && spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(row).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(column).ANOABBLNJMACHJOHNIPCIEOAHFDMBAKKDBNE() > 1) {
-                        for (int rowOffset = 0; rowOffset < spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(row).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(column).PEGENMLOOOLOGDMEBGAICCCGCGKJENNOEGBN; rowOffset++) {
-                            for (int columnOffset = 0; columnOffset < spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(row).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(column).EEBMOJHDLMLMHMCKKIIIKFMMPFHHPJHDPDEC; columnOffset++) {
+                    if (!spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(row).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(column).IsMerged
+                        && spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(row).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(column).MergedCellCount > 1) {
+                        for (int rowOffset = 0; rowOffset < spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(row).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(column).RowMerges; rowOffset++) {
+                            for (int columnOffset = 0; columnOffset < spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(row).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(column).ColumnMerges; columnOffset++) {
                                 // Every cell of the merged rectangle, the top-left one included,
                                 // is linked to the top-left cell, which later steps use as the
                                 // owner of text, style and images.
-                                spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(row + rowOffset).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(column + columnOffset).IGJCKENALNLGAAPHLCBMFLPAKGKNFAHJIPKC = spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(row).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(column);
+                                spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(row + rowOffset).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(column + columnOffset).MergeParent = spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(row).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(column);
                             }
                         }
                     }
@@ -44,12 +44,12 @@ namespace TELBEZO.RET.ScheduleXL {
                     for (int columnIndex = 0; columnIndex < columnCount; columnIndex++) {
                         TableCell cell = spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(rowIndex).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(columnIndex);
                         // Only unmerged cells with non-empty text can start an auto-merge.
-                        if (!cell.FGLPNDDACHHBMDLBNLFJNJJGEELBABAAFCNP() && !cell.BCIIFELMNPGAIBNBNLCCMCKEBOGPAFMINNJP && !string.IsNullOrEmpty(cell.MHHPMHJNDIMHIALAKGOHPLGHNDFDFPMFHPBK())) {
-                            HorizontalAlignmentStyle alignment = cell.DLFDHCOLNDGDEIABOHGCNOPAOCONJLDLLOEN().JHJKFPADNAJFHPCDDDDLLHJGOFIMNGEMLCPN;
+                        if (!cell.IsMerged && !cell.Wrap && !string.IsNullOrEmpty(cell.Text)) {
+                            HorizontalAlignmentStyle alignment = cell.Interior.JHJKFPADNAJFHPCDDDDLLHJGOFIMNGEMLCPN;
                             // The text width is scaled by a fixed factor before being compared
                             // with the cell width, so both are in the same units.
-                            double textWidth = cell.MDGJFJIPGOHNGHILIACNCGHGDNDIDPBJBGDN() * MeasuredTextWidthFactor;
-                            if (textWidth > cell.HCHAIGEPCHBMPKKIFPGEOEEIBMGLKJKNCFOF()) {
+                            double textWidth = cell.GetTextWidth() * MeasuredTextWidthFactor;
+                            if (textWidth > cell.Width) {
                                 List<int> directions = new List<int>();
                                 // Left-aligned text overflows to the right and right-aligned text
                                 // to the left. Any other alignment spreads both ways.
@@ -68,32 +68,32 @@ namespace TELBEZO.RET.ScheduleXL {
                                     // width and only needs to cover half the text. Example: a
                                     // 20-wide cell with 50-wide text starts each side at 10 and
                                     // stops once that side reaches 25.
-                                    double mergedWidth = cell.IEHOJGGHBAGLAFFDNCFAFOKBEHBCEOECEAJM / directions.Count;
+                                    double mergedWidth = cell.EntireWidth / directions.Count;
                                     int nextColumn = columnIndex + direction;
                                     // Growth stops at the table edge, at a cell that is already
                                     // merged, or at a neighbour holding any non-blank text, so
                                     // overflow never covers other content.
                                     while (nextColumn < columnCount && nextColumn > 0 && mergedWidth < textWidth / directions.Count
-                                        && !spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(rowIndex).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(nextColumn).FGLPNDDACHHBMDLBNLFJNJJGEELBABAAFCNP()
-                                        && string.IsNullOrWhiteSpace(spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(rowIndex).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(nextColumn).MHHPMHJNDIMHIALAKGOHPLGHNDFDFPMFHPBK())) {
+                                        && !spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(rowIndex).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(nextColumn).IsMerged
+                                        && string.IsNullOrWhiteSpace(spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(rowIndex).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(nextColumn).Text)) {
                                         mergeColumns.Add(nextColumn);
-                                        mergedWidth += spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(rowIndex).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(nextColumn).IEHOJGGHBAGLAFFDNCFAFOKBEHBCEOECEAJM;
+                                        mergedWidth += spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(rowIndex).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(nextColumn).EntireWidth;
                                         nextColumn += direction;
                                     }
                                 }
 
                                 if (mergeColumns.Count > 0) {
-                                    cell.IGJCKENALNLGAAPHLCBMFLPAKGKNFAHJIPKC = cell;
+                                    cell.MergeParent = cell;
                                     // The span counts the start cell as well, so absorbing two
                                     // neighbours gives a span of 3.
-                                    cell.EEBMOJHDLMLMHMCKKIIIKFMMPFHHPJHDPDEC = mergeColumns.Count + 1;
+                                    cell.ColumnMerges = mergeColumns.Count + 1;
 
                                     foreach (int mergeColumn in mergeColumns) {
                                         // Absorbed neighbours get the same span and point back to
                                         // the start cell, so later passes treat them as part of
                                         // one merge.
-                                        spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(rowIndex).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(mergeColumn).EEBMOJHDLMLMHMCKKIIIKFMMPFHHPJHDPDEC = cell.EEBMOJHDLMLMHMCKKIIIKFMMPFHHPJHDPDEC;
-                                        spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(rowIndex).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(mergeColumn).IGJCKENALNLGAAPHLCBMFLPAKGKNFAHJIPKC = cell;
+                                        spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(rowIndex).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(mergeColumn).ColumnMerges = cell.ColumnMerges;
+                                        spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(rowIndex).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(mergeColumn).MergeParent = cell;
                                     }
                                 }
                             }
@@ -134,7 +134,7 @@ namespace TELBEZO.RET.ScheduleXL {
                     bool isTop = rowIndex == 0 && isFirstBlock;
                     bool isBottom = rowIndex == rowCount - 1 && rowType == RowType.Data;
                     bool isDataTop = rowIndex == 0 && rowType == RowType.Data;
-                    GKEDOIFEMMEGBBLIHGKLKBMEELBBFJCHCPGN(isLeft, isRight, isTop, isBottom, isDataTop, cell.JOLDBBGBEMCHGFGDIHCIPMLOOHNOAJHPIJGC, rowType, graphicsOptions, cellBorderStyle, outlineStyle, gridlinesStyle);
+                    GKEDOIFEMMEGBBLIHGKLKBMEELBBFJCHCPGN(isLeft, isRight, isTop, isBottom, isDataTop, cell.Borders, rowType, graphicsOptions, cellBorderStyle, outlineStyle, gridlinesStyle);
                 }
             }
         }
@@ -185,47 +185,47 @@ namespace TELBEZO.RET.ScheduleXL {
                 for (int columnIndex = 0; columnIndex < columnCount; columnIndex++) {
                     int targetColumn = targetFirstColumn + columnIndex;
                     TableCell cell = row.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + columnIndex);
-                    if (!cell.FGLPNDDACHHBMDLBNLFJNJJGEELBABAAFCNP()) {
-                        SetCellTextAndStyle(section, targetRow, targetColumn, cell.MHHPMHJNDIMHIALAKGOHPLGHNDFDFPMFHPBK(), cell.DLFDHCOLNDGDEIABOHGCNOPAOCONJLDLLOEN(), cell.JOLDBBGBEMCHGFGDIHCIPMLOOHNOAJHPIJGC, graphicsOptions.ApplyFontColors, graphicsOptions.ApplyCellBackgroundColors);
+                    if (!cell.IsMerged) {
+                        SetCellTextAndStyle(section, targetRow, targetColumn, cell.Text, cell.Interior, cell.Borders, graphicsOptions.ApplyFontColors, graphicsOptions.ApplyCellBackgroundColors);
                         InsertCellImage(document, ownerId, section, targetRow, targetColumn, cell);
-                    } else if (!cell.PKMFHFOCIIFNNOFHLOBCNLLNAGCIKDNBHPFO()) {
+                    } else if (!cell.Processed) {
                         TableMergedCell mergedCell = new TableMergedCell(targetRow, targetColumn, targetRow, targetColumn);
 
-                        CellBorderStyle borderStyle = cell.JOLDBBGBEMCHGFGDIHCIPMLOOHNOAJHPIJGC;
+                        CellBorderStyle borderStyle = cell.Borders;
 
                         // The merge grows downward while the cells below still belong to this
                         // cell. The bottom border comes from the last of those cells, so the
                         // merged area shows the lower edge's line style.
                         for (int mergeRowIndex = rowIndex; mergeRowIndex < rowCount; mergeRowIndex++) {
-                            if (!cell.HAAOEDNEDGMJCGKIFKBKLMKDLPBGMBABLCBN(rows[firstRow + mergeRowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + columnIndex))) {
+                            if (!cell.PairWithOtherCell(rows[firstRow + mergeRowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + columnIndex))) {
                                 break;
                             }
                             mergedCell.Bottom = targetRow + mergeRowIndex - rowIndex;
-                            borderStyle.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK = rows[firstRow + mergeRowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + columnIndex).JOLDBBGBEMCHGFGDIHCIPMLOOHNOAJHPIJGC.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
+                            borderStyle.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK = rows[firstRow + mergeRowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + columnIndex).Borders.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
                         }
 
                         // The merge grows rightward in the same way, and the right border is taken
                         // from the last column of the merge.
                         for (int mergeColumnIndex = columnIndex; mergeColumnIndex < columnCount; mergeColumnIndex++) {
-                            if (!cell.HAAOEDNEDGMJCGKIFKBKLMKDLPBGMBABLCBN(rows[firstRow + rowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + mergeColumnIndex))) {
+                            if (!cell.PairWithOtherCell(rows[firstRow + rowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + mergeColumnIndex))) {
                                 break;
                             }
                             mergedCell.Right = targetColumn + mergeColumnIndex - columnIndex;
-                            borderStyle.HNMKJGHNNOKMCACMFGIIPFEHHNFNGEPAPLKC = rows[firstRow + rowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + mergeColumnIndex).JOLDBBGBEMCHGFGDIHCIPMLOOHNOAJHPIJGC.HNMKJGHNNOKMCACMFGIIPFEHHNFNGEPAPLKC;
+                            borderStyle.HNMKJGHNNOKMCACMFGIIPFEHHNFNGEPAPLKC = rows[firstRow + rowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + mergeColumnIndex).Borders.HNMKJGHNNOKMCACMFGIIPFEHHNFNGEPAPLKC;
                         }
 
                         // The merged range must be set before the text and style are written,
                         // because those are applied at the top-left target cell only.
                         section.MergeCells(mergedCell);
 
-                        SetCellTextAndStyle(section, targetRow, targetColumn, cell.MHHPMHJNDIMHIALAKGOHPLGHNDFDFPMFHPBK(), cell.DLFDHCOLNDGDEIABOHGCNOPAOCONJLDLLOEN(), borderStyle, graphicsOptions.ApplyFontColors, graphicsOptions.ApplyCellBackgroundColors);
+                        SetCellTextAndStyle(section, targetRow, targetColumn, cell.Text, cell.Interior, borderStyle, graphicsOptions.ApplyFontColors, graphicsOptions.ApplyCellBackgroundColors);
                         // insert the images of all cells in the merging range
                         for (int imageRowIndex = rowIndex; imageRowIndex < rowCount; imageRowIndex++) {
-                            if (!cell.HAAOEDNEDGMJCGKIFKBKLMKDLPBGMBABLCBN(rows[firstRow + imageRowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + columnIndex))) {
+                            if (!cell.PairWithOtherCell(rows[firstRow + imageRowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + columnIndex))) {
                                 break;
                             }
                             for (int imageColumnIndex = columnIndex; imageColumnIndex < columnCount; imageColumnIndex++) {
-                                if (!cell.HAAOEDNEDGMJCGKIFKBKLMKDLPBGMBABLCBN(rows[firstRow + rowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + imageColumnIndex))) {
+                                if (!cell.PairWithOtherCell(rows[firstRow + rowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + imageColumnIndex))) {
                                     break;
                                 }
                                 // Images from every cell of the merge are inserted at the top-left
@@ -234,7 +234,7 @@ namespace TELBEZO.RET.ScheduleXL {
                                 InsertCellImage(document, ownerId, section, targetRow, targetColumn, rows[firstRow + imageRowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + imageColumnIndex));
                             }
                         }
-                        cell.COCHIAMNBHIJGCJFJNMPJNDHPBENKDEHKHPN(true);
+                        cell.Processed = true;
                     }
                 }
             }
@@ -315,11 +315,11 @@ namespace TELBEZO.RET.ScheduleXL {
         [MethodImpl(MethodImplOptions.NoInlining)]
         void InsertCellImage(Document document, ElementId ownerId, TableSectionData section, int row, int column, TableCell cell) {
             #region Image
-            if (cell.JKOHKPIPHDIDHGNGGDEKKNEAIIILIDHBBNAD.Count > 0) {
+            if (cell.Images.Count > 0) {
                 bool isTemporary;
                 // Only the first picture in the cell is placed; any further pictures in the same
                 // cell are ignored.
-                string imagePath = SaveImageFile(cell.JKOHKPIPHDIDHGNGGDEKKNEAIIILIDHBBNAD.First(), out isTemporary);
+                string imagePath = SaveImageFile(cell.Images.First(), out isTemporary);
                 ImageType imageType = CreateImageType(document, imagePath);
                 // The new image type is recorded against the owner element through the element
                 // data helper.
@@ -395,8 +395,8 @@ namespace TELBEZO.RET.ScheduleXL {
                     var cells = rows[firstRow + rowIndex].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE();
 
                     foreach (TableCell cell in cells) {
-                        if (maxHeight < cell.OIJECIGMGMCIKGCLFHDIBAAKJIOANFMMBCJA) {
-                            maxHeight = cell.OIJECIGMGMCIKGCLFHDIBAAKJIOANFMMBCJA;
+                        if (maxHeight < cell.NeededHeight) {
+                            maxHeight = cell.NeededHeight;
                         }
                     }
 
@@ -410,8 +410,8 @@ namespace TELBEZO.RET.ScheduleXL {
 
             if (graphicsOptions.PreserveCellWidth || graphicsOptions.PreserveCellWidthWithAutoMerge) {
                 for (int columnIndex = 0; columnIndex < columnCount; columnIndex++) {
-                    if (columnWidths[columnIndex] < rows[0].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + columnIndex).IEHOJGGHBAGLAFFDNCFAFOKBEHBCEOECEAJM) {
-                        columnWidths[columnIndex] = rows[0].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + columnIndex).IEHOJGGHBAGLAFFDNCFAFOKBEHBCEOECEAJM;
+                    if (columnWidths[columnIndex] < rows[0].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + columnIndex).EntireWidth) {
+                        columnWidths[columnIndex] = rows[0].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + columnIndex).EntireWidth;
                     }
                 }
             }
@@ -421,13 +421,13 @@ namespace TELBEZO.RET.ScheduleXL {
                 for (int rowIndex = 0; rowIndex < rowCount; rowIndex++) {
                     for (int columnIndex = 0; columnIndex < columnCount; columnIndex++) {
                         TableCell cell = rows[firstRow + rowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + columnIndex);
-                        if (!cell.FGLPNDDACHHBMDLBNLFJNJJGEELBABAAFCNP())
+                        if (!cell.IsMerged)
                         {
                             if (graphicsOptions.AutoFitCellWidth) {
                                 // Auto-fit uses unmerged cells only; merged cells are sized in the
                                 // next pass so their size is not credited to a single column or
                                 // row.
-                                double width = cell.MDGJFJIPGOHNGHILIACNCGHGDNDIDPBJBGDN() * graphicsOptions.CellWidthMultiplier;
+                                double width = cell.GetTextWidth() * graphicsOptions.CellWidthMultiplier;
                                 if (columnWidths[columnIndex] < width) {
                                     columnWidths[columnIndex] = width;
                                 }
@@ -435,7 +435,7 @@ namespace TELBEZO.RET.ScheduleXL {
 
                             if (graphicsOptions.AutoFitCellHeight)
                             {
-                                double height = cell.EEELGOKBKBBNADLLEIIOPDLGHPGEOHLGGOIE() * graphicsOptions.CellHeightMultiplier;
+                                double height = cell.GetTextHeight() * graphicsOptions.CellHeightMultiplier;
                                 if (rowHeights[rowIndex] < height) {
                                     rowHeights[rowIndex] = height;
                                 }
@@ -449,13 +449,13 @@ namespace TELBEZO.RET.ScheduleXL {
                 for (int mergedRowIndex = 0; mergedRowIndex < rowCount; mergedRowIndex++) {
                     for (int mergedColumnIndex = 0; mergedColumnIndex < columnCount; mergedColumnIndex++) {
                         TableCell mergedCell = rows[firstRow + mergedRowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + mergedColumnIndex);
-                        if (mergedCell.FGLPNDDACHHBMDLBNLFJNJJGEELBABAAFCNP() && !mergedCell.PKMFHFOCIIFNNOFHLOBCNLLNAGCIKDNBHPFO()) {
+                        if (mergedCell.IsMerged && !mergedCell.Processed) {
                             // Merged-cell height spreading is skipped when source heights are
                             // preserved, so the preserved heights stand.
                             if (!graphicsOptions.PreserveCellHeight) {
-                                double mergedHeight = mergedCell.EEELGOKBKBBNADLLEIIOPDLGHPGEOHLGGOIE() * graphicsOptions.CellHeightMultiplier;
+                                double mergedHeight = mergedCell.GetTextHeight() * graphicsOptions.CellHeightMultiplier;
                                 double currentHeight = 0;
-                                int mergedRows = mergedCell.PEGENMLOOOLOGDMEBGAICCCGCGKJENNOEGBN;
+                                int mergedRows = mergedCell.RowMerges;
                                 // The sum is clipped at the block edge, but the divisor stays the
                                 // full span. A merge running past the block therefore gets less
                                 // than the whole shortfall.
@@ -474,9 +474,9 @@ namespace TELBEZO.RET.ScheduleXL {
                             }
 
                             if (graphicsOptions.AutoFitCellWidth) {
-                                double mergedWidth = mergedCell.MDGJFJIPGOHNGHILIACNCGHGDNDIDPBJBGDN() * graphicsOptions.CellWidthMultiplier;
+                                double mergedWidth = mergedCell.GetTextWidth() * graphicsOptions.CellWidthMultiplier;
                                 double currentWidth = 0;
-                                int mergedColumns = mergedCell.EEBMOJHDLMLMHMCKKIIIKFMMPFHHPJHDPDEC;
+                                int mergedColumns = mergedCell.ColumnMerges;
                                 for (int widthIndex = mergedColumnIndex; widthIndex < mergedColumnIndex + mergedColumns && widthIndex < columnCount; widthIndex++) {
                                     currentWidth += columnWidths[widthIndex];
                                 }
@@ -491,7 +491,7 @@ namespace TELBEZO.RET.ScheduleXL {
                                 }
                             }
 
-                            mergedCell.COCHIAMNBHIJGCJFJNMPJNDHPBENKDEHKHPN(true);
+                            mergedCell.Processed = true;
                         }
                     }
                 }

@@ -23,7 +23,7 @@ namespace TELBEZO.RET.ScheduleXL
 				TableRow nextRow = ((titleRows.Count > 0) ? titleRows.First() : ((headerRows.Count > 0) ? headerRows.First() : dataRows.First()));
 				for (int k = 0; k < columnCount; k++)
 				{
-					lastCustomTitleRow.PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[k].JOLDBBGBEMCHGFGDIHCIPMLOOHNOAJHPIJGC.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK = nextRow.PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[k].JOLDBBGBEMCHGFGDIHCIPMLOOHNOAJHPIJGC.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH;
+					lastCustomTitleRow.PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[k].Borders.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK = nextRow.PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[k].Borders.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH;
 				}
 			}
 			// The previous-row chain starts at null, so the custom title rows are not linked again
@@ -38,7 +38,7 @@ namespace TELBEZO.RET.ScheduleXL
 				{
 					for (int column = 0; column < columnCount; column++)
 					{
-						titleRows[row].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[column].JOLDBBGBEMCHGFGDIHCIPMLOOHNOAJHPIJGC.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH = previousRow.PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[column].JOLDBBGBEMCHGFGDIHCIPMLOOHNOAJHPIJGC.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
+						titleRows[row].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[column].Borders.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH = previousRow.PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[column].Borders.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
 					}
 				}
 				previousRow = titleRows[row];
@@ -52,7 +52,7 @@ namespace TELBEZO.RET.ScheduleXL
 				{
 					for (int column = 0; column < columnCount; column++)
 					{
-						headerRows[row].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[column].JOLDBBGBEMCHGFGDIHCIPMLOOHNOAJHPIJGC.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH = previousRow.PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[column].JOLDBBGBEMCHGFGDIHCIPMLOOHNOAJHPIJGC.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
+						headerRows[row].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[column].Borders.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH = previousRow.PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[column].Borders.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
 					}
 				}
 				previousRow = headerRows[row];
@@ -72,7 +72,7 @@ namespace TELBEZO.RET.ScheduleXL
 			{
 				for (int column = 0; column < columnCount; column++)
 				{
-					dataRows[rowIndex].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[column].JOLDBBGBEMCHGFGDIHCIPMLOOHNOAJHPIJGC.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH = previousRow.PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[column].JOLDBBGBEMCHGFGDIHCIPMLOOHNOAJHPIJGC.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
+					dataRows[rowIndex].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[column].Borders.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH = previousRow.PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[column].Borders.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
 				}
 				rowIndex += groupRowCounts[group];
 			}
@@ -91,11 +91,11 @@ namespace TELBEZO.RET.ScheduleXL
 				{
 					if (j > 0)
 					{
-						rows[i].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[j].JOLDBBGBEMCHGFGDIHCIPMLOOHNOAJHPIJGC.LNLILIOIHPFBEEEIPMHPLONPBCDDLHJBGOBF = rows[i].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[j - 1].JOLDBBGBEMCHGFGDIHCIPMLOOHNOAJHPIJGC.HNMKJGHNNOKMCACMFGIIPFEHHNFNGEPAPLKC;
+						rows[i].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[j].Borders.LNLILIOIHPFBEEEIPMHPLONPBCDDLHJBGOBF = rows[i].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[j - 1].Borders.HNMKJGHNNOKMCACMFGIIPFEHHNFNGEPAPLKC;
 					}
 					if (i > 0)
 					{
-						rows[i].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[j].JOLDBBGBEMCHGFGDIHCIPMLOOHNOAJHPIJGC.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH = rows[i - 1].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[j].JOLDBBGBEMCHGFGDIHCIPMLOOHNOAJHPIJGC.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
+						rows[i].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[j].Borders.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH = rows[i - 1].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[j].Borders.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
 					}
 				}
 			}
@@ -341,7 +341,7 @@ namespace TELBEZO.RET.ScheduleXL
 		private static double GetTextY(List<TableRow> rows, double[] rowHeights, int row, int column, double y, int rowOffset, int columnOffset)
 		{
 			TableCell tableCell = rows[row + rowOffset].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(column + columnOffset);
-			TextAlignFlags alignment = tableCell.LBEOFOLDGGGNGHINGEMDLIJLMGKODFLGBPLM();
+			TextAlignFlags alignment = tableCell.LayoutType;
 			// Centred text uses half the merged height. Top and bottom use a fixed fraction and
 			// its complement, applied to every row the cell spans.
 			double factor = 0.5;
@@ -359,7 +359,7 @@ namespace TELBEZO.RET.ScheduleXL
 			for (int l = 0; l < rowHeights.Length; l++)
 			{
 				TableCell tableCell2 = rows[rowOffset + l].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[column + columnOffset];
-				if (tableCell2 == tableCell || tableCell2.HAAOEDNEDGMJCGKIFKBKLMKDLPBGMBABLCBN(tableCell))
+				if (tableCell2 == tableCell || tableCell2.PairWithOtherCell(tableCell))
 				{
 					result -= rowHeights[l] * factor;
 				}
@@ -371,7 +371,7 @@ namespace TELBEZO.RET.ScheduleXL
 		private static double GetTextX(List<TableRow> rows, double[] columnWidths, int row, int column, double x, int rowOffset, int columnOffset)
 		{
 			TableCell tableCell = rows[row + rowOffset].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(column + columnOffset);
-			TextAlignFlags alignment = tableCell.LBEOFOLDGGGNGHINGEMDLIJLMGKODFLGBPLM();
+			TextAlignFlags alignment = tableCell.LayoutType;
 			double factor = 0.5;
 			if (alignment.HasFlag(TextAlignFlags.TEF_ALIGN_LEFT))
 			{
@@ -385,7 +385,7 @@ namespace TELBEZO.RET.ScheduleXL
 			for (int l = 0; l < columnWidths.Length; l++)
 			{
 				TableCell tableCell2 = rows[row + rowOffset].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[l + columnOffset];
-				if (tableCell2 == tableCell || tableCell2.HAAOEDNEDGMJCGKIFKBKLMKDLPBGMBABLCBN(tableCell))
+				if (tableCell2 == tableCell || tableCell2.PairWithOtherCell(tableCell))
 				{
 					result += columnWidths[l] * factor;
 				}

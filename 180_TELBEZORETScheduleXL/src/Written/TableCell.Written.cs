@@ -20,38 +20,19 @@ namespace TELBEZO.RET.ScheduleXL
         internal void Hide() => Hidden = true;
 
         internal TextAlignFlags CellAlignment => LayoutType;
-        internal TextAlignFlags LBEOFOLDGGGNGHINGEMDLIJLMGKODFLGBPLM() => LayoutType;
         internal CellInteriorStyle TextFormat => Interior;
         internal CellInteriorStyle GetInteriorStyle() => Interior;
-        internal CellInteriorStyle DLFDHCOLNDGDEIABOHGCNOPAOCONJLDLLOEN() => Interior;
         internal double TextOrientationRadians => FontAngleRadians;
         internal double TextWidth() => GetTextWidth();
-        internal double MDGJFJIPGOHNGHILIACNCGHGDNDIDPBJBGDN() => GetTextWidth();
-        internal double EEELGOKBKBBNADLLEIIOPDLGHPGEOHLGGOIE() => GetTextHeight();
-        internal double OIJECIGMGMCIKGCLFHDIBAAKJIOANFMMBCJA => NeededHeight;
-        internal double HCHAIGEPCHBMPKKIFPGEOEEIBMGLKJKNCFOF() => Width;
-        internal double IEHOJGGHBAGLAFFDNCFAFOKBEHBCEOECEAJM => EntireWidth;
         internal string _10_009_CellContents() => Text;
         internal string GetText() => Text;
-        internal string MHHPMHJNDIMHIALAKGOHPLGHNDFDFPMFHPBK() => Text;
         internal List<int> _06_012_Superscripts => SuperscriptIndexes;
         internal List<int> _07_013_Subscripts => SubscriptIndexes;
         internal bool _21_011_WordWrap => Wrap;
-        internal bool BCIIFELMNPGAIBNBNLCCMCKEBOGPAFMINNJP => Wrap;
         internal bool IsMergedWith(TableCell other) => PairWithOtherCell(other);
-        internal bool HAAOEDNEDGMJCGKIFKBKLMKDLPBGMBABLCBN(TableCell other) => PairWithOtherCell(other);
-        internal bool FGLPNDDACHHBMDLBNLFJNJJGEELBABAAFCNP() => IsMerged;
         internal bool IsTextCreated() => Processed;
         internal void SetTextCreated(bool created) => Processed = created;
-        internal bool PKMFHFOCIIFNNOFHLOBCNLLNAGCIKDNBHPFO() => Processed;
-        internal void COCHIAMNBHIJGCJFJNMPJNDHPBENKDEHKHPN(bool processed) => Processed = processed;
-        internal CellBorderStyle JOLDBBGBEMCHGFGDIHCIPMLOOHNOAJHPIJGC => Borders;
         internal List<SheetImage> SheetImages => Images;
-        internal List<SheetImage> JKOHKPIPHDIDHGNGGDEKKNEAIIILIDHBBNAD => Images;
-        internal int PEGENMLOOOLOGDMEBGAICCCGCGKJENNOEGBN => RowMerges;
-        internal int EEBMOJHDLMLMHMCKKIIIKFMMPFHHPJHDPDEC { get => ColumnMerges; set => ColumnMerges = value; }
-        internal int ANOABBLNJMACHJOHNIPCIEOAHFDMBAKKDBNE() => MergedCellCount;
-        internal TableCell IGJCKENALNLGAAPHLCBMFLPAKGKNFAHJIPKC { get => MergeParent; set => MergeParent = value; }
         internal double GetWidth() => Width;
     }
 }
