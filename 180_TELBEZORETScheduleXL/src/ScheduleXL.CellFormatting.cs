@@ -23,14 +23,14 @@ namespace TELBEZO.RET.ScheduleXL {
             int columnCount = spreadsheet.LEBIPBAMHFPILEPOBCPCBCIMBJCDOLDNECHN();
             for (int row = 0; row < rowCount; row++) {
                 for (int column = 0; column < columnCount; column++) {
-                    if (!spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(row).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(column).IsMerged
-                        && spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(row).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(column).MergedCellCount > 1) {
-                        for (int rowOffset = 0; rowOffset < spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(row).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(column).RowMerges; rowOffset++) {
-                            for (int columnOffset = 0; columnOffset < spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(row).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(column).ColumnMerges; columnOffset++) {
+                    if (!spreadsheet[row][column].IsMerged
+                        && spreadsheet[row][column].MergedCellCount > 1) {
+                        for (int rowOffset = 0; rowOffset < spreadsheet[row][column].RowMerges; rowOffset++) {
+                            for (int columnOffset = 0; columnOffset < spreadsheet[row][column].ColumnMerges; columnOffset++) {
                                 // Every cell of the merged rectangle, the top-left one included,
                                 // is linked to the top-left cell, which later steps use as the
                                 // owner of text, style and images.
-                                spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(row + rowOffset).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(column + columnOffset).MergeParent = spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(row).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(column);
+                                spreadsheet[row + rowOffset][column + columnOffset].MergeParent = spreadsheet[row][column];
                             }
                         }
                     }
@@ -42,7 +42,7 @@ namespace TELBEZO.RET.ScheduleXL {
             if (graphicsOptions.PreserveCellWidthWithAutoMerge) {
                 for (int rowIndex = 0; rowIndex < rowCount; rowIndex++) {
                     for (int columnIndex = 0; columnIndex < columnCount; columnIndex++) {
-                        TableCell cell = spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(rowIndex).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(columnIndex);
+                        TableCell cell = spreadsheet[rowIndex][columnIndex];
                         // Only unmerged cells with non-empty text can start an auto-merge.
                         if (!cell.IsMerged && !cell.Wrap && !string.IsNullOrEmpty(cell.Text)) {
                             HorizontalAlignmentStyle alignment = cell.Interior.JHJKFPADNAJFHPCDDDDLLHJGOFIMNGEMLCPN;
@@ -74,10 +74,10 @@ namespace TELBEZO.RET.ScheduleXL {
                                     // merged, or at a neighbour holding any non-blank text, so
                                     // overflow never covers other content.
                                     while (nextColumn < columnCount && nextColumn > 0 && mergedWidth < textWidth / directions.Count
-                                        && !spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(rowIndex).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(nextColumn).IsMerged
-                                        && string.IsNullOrWhiteSpace(spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(rowIndex).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(nextColumn).Text)) {
+                                        && !spreadsheet[rowIndex][nextColumn].IsMerged
+                                        && string.IsNullOrWhiteSpace(spreadsheet[rowIndex][nextColumn].Text)) {
                                         mergeColumns.Add(nextColumn);
-                                        mergedWidth += spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(rowIndex).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(nextColumn).EntireWidth;
+                                        mergedWidth += spreadsheet[rowIndex][nextColumn].EntireWidth;
                                         nextColumn += direction;
                                     }
                                 }
@@ -92,8 +92,8 @@ namespace TELBEZO.RET.ScheduleXL {
                                         // Absorbed neighbours get the same span and point back to
                                         // the start cell, so later passes treat them as part of
                                         // one merge.
-                                        spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(rowIndex).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(mergeColumn).ColumnMerges = cell.ColumnMerges;
-                                        spreadsheet.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(rowIndex).NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(mergeColumn).MergeParent = cell;
+                                        spreadsheet[rowIndex][mergeColumn].ColumnMerges = cell.ColumnMerges;
+                                        spreadsheet[rowIndex][mergeColumn].MergeParent = cell;
                                     }
                                 }
                             }
@@ -126,7 +126,7 @@ namespace TELBEZO.RET.ScheduleXL {
 
             for (int rowIndex = 0; rowIndex < rowCount; rowIndex++) {
                 for (int columnIndex = 0; columnIndex < columnCount; columnIndex++) {
-                    TableCell cell = rows[firstRow + rowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + columnIndex);
+                    TableCell cell = rows[firstRow + rowIndex][firstColumn + columnIndex];
                     bool isLeft = columnIndex == 0;
                     bool isRight = columnIndex == columnCount - 1;
                     // The top outline applies only to the first block, and the bottom outline only
@@ -184,7 +184,7 @@ namespace TELBEZO.RET.ScheduleXL {
                 TableRow row = rows[firstRow + rowIndex];
                 for (int columnIndex = 0; columnIndex < columnCount; columnIndex++) {
                     int targetColumn = targetFirstColumn + columnIndex;
-                    TableCell cell = row.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + columnIndex);
+                    TableCell cell = row[firstColumn + columnIndex];
                     if (!cell.IsMerged) {
                         SetCellTextAndStyle(section, targetRow, targetColumn, cell.Text, cell.Interior, cell.Borders, graphicsOptions.ApplyFontColors, graphicsOptions.ApplyCellBackgroundColors);
                         InsertCellImage(document, ownerId, section, targetRow, targetColumn, cell);
@@ -197,21 +197,21 @@ namespace TELBEZO.RET.ScheduleXL {
                         // cell. The bottom border comes from the last of those cells, so the
                         // merged area shows the lower edge's line style.
                         for (int mergeRowIndex = rowIndex; mergeRowIndex < rowCount; mergeRowIndex++) {
-                            if (!cell.PairWithOtherCell(rows[firstRow + mergeRowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + columnIndex))) {
+                            if (!cell.PairWithOtherCell(rows[firstRow + mergeRowIndex][firstColumn + columnIndex])) {
                                 break;
                             }
                             mergedCell.Bottom = targetRow + mergeRowIndex - rowIndex;
-                            borderStyle.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK = rows[firstRow + mergeRowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + columnIndex).Borders.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
+                            borderStyle.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK = rows[firstRow + mergeRowIndex][firstColumn + columnIndex].Borders.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
                         }
 
                         // The merge grows rightward in the same way, and the right border is taken
                         // from the last column of the merge.
                         for (int mergeColumnIndex = columnIndex; mergeColumnIndex < columnCount; mergeColumnIndex++) {
-                            if (!cell.PairWithOtherCell(rows[firstRow + rowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + mergeColumnIndex))) {
+                            if (!cell.PairWithOtherCell(rows[firstRow + rowIndex][firstColumn + mergeColumnIndex])) {
                                 break;
                             }
                             mergedCell.Right = targetColumn + mergeColumnIndex - columnIndex;
-                            borderStyle.HNMKJGHNNOKMCACMFGIIPFEHHNFNGEPAPLKC = rows[firstRow + rowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + mergeColumnIndex).Borders.HNMKJGHNNOKMCACMFGIIPFEHHNFNGEPAPLKC;
+                            borderStyle.HNMKJGHNNOKMCACMFGIIPFEHHNFNGEPAPLKC = rows[firstRow + rowIndex][firstColumn + mergeColumnIndex].Borders.HNMKJGHNNOKMCACMFGIIPFEHHNFNGEPAPLKC;
                         }
 
                         // The merged range must be set before the text and style are written,
@@ -221,17 +221,17 @@ namespace TELBEZO.RET.ScheduleXL {
                         SetCellTextAndStyle(section, targetRow, targetColumn, cell.Text, cell.Interior, borderStyle, graphicsOptions.ApplyFontColors, graphicsOptions.ApplyCellBackgroundColors);
                         // insert the images of all cells in the merging range
                         for (int imageRowIndex = rowIndex; imageRowIndex < rowCount; imageRowIndex++) {
-                            if (!cell.PairWithOtherCell(rows[firstRow + imageRowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + columnIndex))) {
+                            if (!cell.PairWithOtherCell(rows[firstRow + imageRowIndex][firstColumn + columnIndex])) {
                                 break;
                             }
                             for (int imageColumnIndex = columnIndex; imageColumnIndex < columnCount; imageColumnIndex++) {
-                                if (!cell.PairWithOtherCell(rows[firstRow + rowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + imageColumnIndex))) {
+                                if (!cell.PairWithOtherCell(rows[firstRow + rowIndex][firstColumn + imageColumnIndex])) {
                                     break;
                                 }
                                 // Images from every cell of the merge are inserted at the top-left
                                 // target cell, since that is the only addressable cell of a merged
                                 // range.
-                                InsertCellImage(document, ownerId, section, targetRow, targetColumn, rows[firstRow + imageRowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + imageColumnIndex));
+                                InsertCellImage(document, ownerId, section, targetRow, targetColumn, rows[firstRow + imageRowIndex][firstColumn + imageColumnIndex]);
                             }
                         }
                         cell.Processed = true;
@@ -392,7 +392,7 @@ namespace TELBEZO.RET.ScheduleXL {
                 for (int rowIndex = 0; rowIndex < rowCount; rowIndex++) {
                     double maxHeight = 0;
 
-                    var cells = rows[firstRow + rowIndex].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE();
+                    var cells = rows[firstRow + rowIndex].Cells;
 
                     foreach (TableCell cell in cells) {
                         if (maxHeight < cell.NeededHeight) {
@@ -410,8 +410,8 @@ namespace TELBEZO.RET.ScheduleXL {
 
             if (graphicsOptions.PreserveCellWidth || graphicsOptions.PreserveCellWidthWithAutoMerge) {
                 for (int columnIndex = 0; columnIndex < columnCount; columnIndex++) {
-                    if (columnWidths[columnIndex] < rows[0].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + columnIndex).EntireWidth) {
-                        columnWidths[columnIndex] = rows[0].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + columnIndex).EntireWidth;
+                    if (columnWidths[columnIndex] < rows[0][firstColumn + columnIndex].EntireWidth) {
+                        columnWidths[columnIndex] = rows[0][firstColumn + columnIndex].EntireWidth;
                     }
                 }
             }
@@ -420,7 +420,7 @@ namespace TELBEZO.RET.ScheduleXL {
                 //go through each data cell
                 for (int rowIndex = 0; rowIndex < rowCount; rowIndex++) {
                     for (int columnIndex = 0; columnIndex < columnCount; columnIndex++) {
-                        TableCell cell = rows[firstRow + rowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + columnIndex);
+                        TableCell cell = rows[firstRow + rowIndex][firstColumn + columnIndex];
                         if (!cell.IsMerged)
                         {
                             if (graphicsOptions.AutoFitCellWidth) {
@@ -448,7 +448,7 @@ namespace TELBEZO.RET.ScheduleXL {
                 rows.ForEach(FKAJPHFMDPJGMNKKAPNCLGMDDLNHBMDNOFM);
                 for (int mergedRowIndex = 0; mergedRowIndex < rowCount; mergedRowIndex++) {
                     for (int mergedColumnIndex = 0; mergedColumnIndex < columnCount; mergedColumnIndex++) {
-                        TableCell mergedCell = rows[firstRow + mergedRowIndex].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(firstColumn + mergedColumnIndex);
+                        TableCell mergedCell = rows[firstRow + mergedRowIndex][firstColumn + mergedColumnIndex];
                         if (mergedCell.IsMerged && !mergedCell.Processed) {
                             // Merged-cell height spreading is skipped when source heights are
                             // preserved, so the preserved heights stand.

@@ -23,7 +23,7 @@ namespace TELBEZO.RET.ScheduleXL
 				TableRow nextRow = ((titleRows.Count > 0) ? titleRows.First() : ((headerRows.Count > 0) ? headerRows.First() : dataRows.First()));
 				for (int k = 0; k < columnCount; k++)
 				{
-					lastCustomTitleRow.PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[k].Borders.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK = nextRow.PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[k].Borders.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH;
+					lastCustomTitleRow.Cells[k].Borders.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK = nextRow.Cells[k].Borders.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH;
 				}
 			}
 			// The previous-row chain starts at null, so the custom title rows are not linked again
@@ -38,7 +38,7 @@ namespace TELBEZO.RET.ScheduleXL
 				{
 					for (int column = 0; column < columnCount; column++)
 					{
-						titleRows[row].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[column].Borders.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH = previousRow.PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[column].Borders.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
+						titleRows[row].Cells[column].Borders.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH = previousRow.Cells[column].Borders.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
 					}
 				}
 				previousRow = titleRows[row];
@@ -52,7 +52,7 @@ namespace TELBEZO.RET.ScheduleXL
 				{
 					for (int column = 0; column < columnCount; column++)
 					{
-						headerRows[row].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[column].Borders.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH = previousRow.PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[column].Borders.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
+						headerRows[row].Cells[column].Borders.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH = previousRow.Cells[column].Borders.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
 					}
 				}
 				previousRow = headerRows[row];
@@ -72,7 +72,7 @@ namespace TELBEZO.RET.ScheduleXL
 			{
 				for (int column = 0; column < columnCount; column++)
 				{
-					dataRows[rowIndex].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[column].Borders.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH = previousRow.PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[column].Borders.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
+					dataRows[rowIndex].Cells[column].Borders.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH = previousRow.Cells[column].Borders.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
 				}
 				rowIndex += groupRowCounts[group];
 			}
@@ -87,15 +87,15 @@ namespace TELBEZO.RET.ScheduleXL
 			{
 				// The cell count is read per row, so rows in a block may differ in length; this
 				// assumes the row above has at least as many cells.
-				for (int j = 0; j < rows[i].DAFPKHOLLNNOOCDAPGNKEDBBHDCHGCMMHPII(); j++)
+				for (int j = 0; j < rows[i].CellCount; j++)
 				{
 					if (j > 0)
 					{
-						rows[i].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[j].Borders.LNLILIOIHPFBEEEIPMHPLONPBCDDLHJBGOBF = rows[i].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[j - 1].Borders.HNMKJGHNNOKMCACMFGIIPFEHHNFNGEPAPLKC;
+						rows[i].Cells[j].Borders.LNLILIOIHPFBEEEIPMHPLONPBCDDLHJBGOBF = rows[i].Cells[j - 1].Borders.HNMKJGHNNOKMCACMFGIIPFEHHNFNGEPAPLKC;
 					}
 					if (i > 0)
 					{
-						rows[i].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[j].Borders.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH = rows[i - 1].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[j].Borders.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
+						rows[i].Cells[j].Borders.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH = rows[i - 1].Cells[j].Borders.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
 					}
 				}
 			}
@@ -340,7 +340,7 @@ namespace TELBEZO.RET.ScheduleXL
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static double GetTextY(List<TableRow> rows, double[] rowHeights, int row, int column, double y, int rowOffset, int columnOffset)
 		{
-			TableCell tableCell = rows[row + rowOffset].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(column + columnOffset);
+			TableCell tableCell = rows[row + rowOffset][column + columnOffset];
 			TextAlignFlags alignment = tableCell.LayoutType;
 			// Centred text uses half the merged height. Top and bottom use a fixed fraction and
 			// its complement, applied to every row the cell spans.
@@ -358,7 +358,7 @@ namespace TELBEZO.RET.ScheduleXL
 			// the offset, so a merged cell is measured across its full height.
 			for (int l = 0; l < rowHeights.Length; l++)
 			{
-				TableCell tableCell2 = rows[rowOffset + l].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[column + columnOffset];
+				TableCell tableCell2 = rows[rowOffset + l].Cells[column + columnOffset];
 				if (tableCell2 == tableCell || tableCell2.PairWithOtherCell(tableCell))
 				{
 					result -= rowHeights[l] * factor;
@@ -370,7 +370,7 @@ namespace TELBEZO.RET.ScheduleXL
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static double GetTextX(List<TableRow> rows, double[] columnWidths, int row, int column, double x, int rowOffset, int columnOffset)
 		{
-			TableCell tableCell = rows[row + rowOffset].NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(column + columnOffset);
+			TableCell tableCell = rows[row + rowOffset][column + columnOffset];
 			TextAlignFlags alignment = tableCell.LayoutType;
 			double factor = 0.5;
 			if (alignment.HasFlag(TextAlignFlags.TEF_ALIGN_LEFT))
@@ -384,7 +384,7 @@ namespace TELBEZO.RET.ScheduleXL
 			double result = x;
 			for (int l = 0; l < columnWidths.Length; l++)
 			{
-				TableCell tableCell2 = rows[row + rowOffset].PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE()[l + columnOffset];
+				TableCell tableCell2 = rows[row + rowOffset].Cells[l + columnOffset];
 				if (tableCell2 == tableCell || tableCell2.PairWithOtherCell(tableCell))
 				{
 					result += columnWidths[l] * factor;

@@ -9,12 +9,9 @@ namespace TELBEZO.RET.ScheduleXL
         internal RowType RowType => _rowType;
         internal RowType Type { get => _rowType; set => _rowType = value; }
         internal int TotalColumns => CellCount;
-        internal int DAFPKHOLLNNOOCDAPGNKEDBBHDCHGCMMHPII() => CellCount;
         internal TableCell GetCell(int index) => this[index];
-        internal TableCell NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(int index) => this[index];
         internal TableCell GetColumn(int index) => this[index];
         internal List<TableCell> GetCells() => Cells;
-        internal List<TableCell> PGPFMFMFIBLNPGPCJEMGDMHHIPLOHHMPOHDE() => Cells;
 
         /// <summary>
         /// A picture spanning several cells is counted in the cell holding its top-left corner: the cells it also
