@@ -19,8 +19,8 @@ namespace TELBEZO.RET.ScheduleXL {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         static void PrepareMergedCells(GraphicsOptions graphicsOptions, Spreadsheet spreadsheet) {
-            int rowCount = spreadsheet.IBOHDDKCHFCAAHPEOABKPLNCPHOBACEECCLA();
-            int columnCount = spreadsheet.LEBIPBAMHFPILEPOBCPCBCIMBJCDOLDNECHN();
+            int rowCount = spreadsheet.TotalRows;
+            int columnCount = spreadsheet.MaxColumns;
             for (int row = 0; row < rowCount; row++) {
                 for (int column = 0; column < columnCount; column++) {
                     if (!spreadsheet[row][column].IsMerged

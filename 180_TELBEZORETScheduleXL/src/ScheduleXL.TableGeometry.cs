@@ -134,19 +134,19 @@ namespace TELBEZO.RET.ScheduleXL
 			// A scale of zero or less returns a height of 0.
 			if (scale > 0.0)
 			{
-				List<TableRow> rows = spreadsheet.IFNCGIBOBGANLDGFPOPPCKKBAMLHMNMFAIGK().ToList();
+				List<TableRow> rows = spreadsheet.CustomTitles.ToList();
 				if (rows.Count > 0)
 				{
 					// Each block adds only the first value of the returned array, which is taken
 					// as the height of that block.
 					height += DOPMAJJJOLPFAINECGHHHAMMDCGCHMKBHBBL(rows, 0, 0, rows.Count, columnCount, options)[0];
 				}
-				List<TableRow> rows2 = spreadsheet.HDPJMNDGNKKPPJHDIKFMHKGLHIKDNGEPFFIB().ToList();
+				List<TableRow> rows2 = spreadsheet.Titles.ToList();
 				if (rows2.Count > 0)
 				{
 					height += DOPMAJJJOLPFAINECGHHHAMMDCGCHMKBHBBL(rows2, 0, 0, rows2.Count, columnCount, options)[0];
 				}
-				List<TableRow> rows3 = spreadsheet.BFOBBFKJIKACOOAFPCEIHOMJMJJMPPLOFLAI().ToList();
+				List<TableRow> rows3 = spreadsheet.Headers.ToList();
 				if (rows3.Count > 0)
 				{
 					height += DOPMAJJJOLPFAINECGHHHAMMDCGCHMKBHBBL(rows3, 0, 0, rows3.Count, columnCount, options)[0];

@@ -14,18 +14,12 @@ namespace TELBEZO.RET.ScheduleXL
         internal int RowCount => TotalRows;
         internal int GetRowCount() => TotalRows;
         internal int GetColumnCount() => MaxColumns;
-        internal int IBOHDDKCHFCAAHPEOABKPLNCPHOBACEECCLA() => TotalRows;
-        internal int LEBIPBAMHFPILEPOBCPCBCIMBJCDOLDNECHN() => MaxColumns;
         internal TableRow GetRow(int index) => this[index];
-        internal TableRow NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(int index) => this[index];
         internal List<TableRow> GetRows() => VTableRow;
         internal IEnumerable<TableRow> GetDataRows() => Data;
         internal IEnumerable<TableRow> GetBottomRows() => CustomTitles;
         internal IEnumerable<TableRow> GetMiddleRows() => Titles;
         internal IEnumerable<TableRow> GetTopRows() => Headers;
-        internal IEnumerable<TableRow> IFNCGIBOBGANLDGFPOPPCKKBAMLHMNMFAIGK() => CustomTitles;
-        internal IEnumerable<TableRow> HDPJMNDGNKKPPJHDIKFMHKGLHIKDNGEPFFIB() => Titles;
-        internal IEnumerable<TableRow> BFOBBFKJIKACOOAFPCEIHOMJMJJMPPLOFLAI() => Headers;
 
         /// <summary>Leaves only the data rows: the rows above them are kept apart and repeated on each table.</summary>
         internal void ClearTopRows() => VTableRow.RemoveAll(r => r.RowType != RowType.Data);
