@@ -45,7 +45,7 @@ namespace TELBEZO.RET.ScheduleXL {
                         TableCell cell = spreadsheet[rowIndex][columnIndex];
                         // Only unmerged cells with non-empty text can start an auto-merge.
                         if (!cell.IsMerged && !cell.Wrap && !string.IsNullOrEmpty(cell.Text)) {
-                            HorizontalAlignmentStyle alignment = cell.Interior.JHJKFPADNAJFHPCDDDDLLHJGOFIMNGEMLCPN;
+                            HorizontalAlignmentStyle alignment = cell.Interior.HorizontalAlignment;
                             // The text width is scaled by a fixed factor before being compared
                             // with the cell width, so both are in the same units.
                             double textWidth = cell.GetTextWidth() * MeasuredTextWidthFactor;
@@ -272,21 +272,21 @@ namespace TELBEZO.RET.ScheduleXL {
             cellStyle.BorderRightLineStyle = borderStyle.HNMKJGHNNOKMCACMFGIIPFEHHNFNGEPAPLKC;
             cellStyle.BorderTopLineStyle = borderStyle.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH;
             if (applyBackgroundColors) {
-                cellStyle.BackgroundColor = interiorStyle.NLBHPCBBPMCHMKEBOBIHGMOPPGDOFAFDMJBJ;
+                cellStyle.BackgroundColor = interiorStyle.InteriorColor;
             }
 
-            cellStyle.FontHorizontalAlignment = interiorStyle.JHJKFPADNAJFHPCDDDDLLHJGOFIMNGEMLCPN;
-            cellStyle.FontName = interiorStyle.CIBJEFLBJKIOFEKHLNEOLDPKPMIMJMJPLEDM;
-            cellStyle.FontVerticalAlignment = interiorStyle.DJPOOHIKFPLCMENKEJCAGIICMDHMAGBIHOFC;
-            cellStyle.IsFontBold = interiorStyle.FJBLMNLDCAKFDCOBJKPAPBFELNPHJBMEDNLN;
-            cellStyle.IsFontItalic = interiorStyle.JCPBNGPPKLBDICCBDEPFEBMNEALKCDHHHMJB;
-            cellStyle.IsFontUnderline = interiorStyle.ACEDFKGGMCIMFABAPBAAAGGHPBFDOBKPBMKM;
+            cellStyle.FontHorizontalAlignment = interiorStyle.HorizontalAlignment;
+            cellStyle.FontName = interiorStyle.FontName;
+            cellStyle.FontVerticalAlignment = interiorStyle.VerticalAlignment;
+            cellStyle.IsFontBold = interiorStyle.Bold;
+            cellStyle.IsFontItalic = interiorStyle.Italic;
+            cellStyle.IsFontUnderline = interiorStyle.Underline;
             if (applyFontColors) {
-                cellStyle.TextColor = interiorStyle.FELEGCFECPOODALDKGOKJHCBDNPAODODHNGM;
+                cellStyle.TextColor = interiorStyle.FontColor;
             }
 
-            cellStyle.TextOrientation = interiorStyle.BHGGPFHBENOEDNIJNPPNFJBOIIPKOCAFAONI;
-            cellStyle.TextSize = interiorStyle.LPNJEKKECPHFLDCKONINCCIAIFLFPOOLAIFC;
+            cellStyle.TextOrientation = interiorStyle.Orientation;
+            cellStyle.TextSize = interiorStyle.FontSizeInPoints;
 
             TableCellStyleOverrideOptions overrideOptions = cellStyle.GetCellStyleOverrideOptions();
             overrideOptions.BorderLeftLineStyle = true;

@@ -30,15 +30,6 @@ namespace TELBEZO.RET.ScheduleXL
         internal VerticalAlignmentStyle VerticalAlign { get => VerticalAlignment; set => VerticalAlignment = value; }
 
         // As a schedule cell's style takes them (its text size in points).
-        internal Color NLBHPCBBPMCHMKEBOBIHGMOPPGDOFAFDMJBJ => InteriorColor;
-        internal Color FELEGCFECPOODALDKGOKJHCBDNPAODODHNGM => FontColor;
-        internal HorizontalAlignmentStyle JHJKFPADNAJFHPCDDDDLLHJGOFIMNGEMLCPN => HorizontalAlignment;
-        internal VerticalAlignmentStyle DJPOOHIKFPLCMENKEJCAGIICMDHMAGBIHOFC => VerticalAlignment;
-        internal string CIBJEFLBJKIOFEKHLNEOLDPKPMIMJMJPLEDM => FontName;
-        internal bool FJBLMNLDCAKFDCOBJKPAPBFELNPHJBMEDNLN => Bold;
-        internal bool JCPBNGPPKLBDICCBDEPFEBMNEALKCDHHHMJB => Italic;
-        internal bool ACEDFKGGMCIMFABAPBAAAGGHPBFDOBKPBMKM => Underline;
-        internal int BHGGPFHBENOEDNIJNPPNFJBOIIPKOCAFAONI => Orientation;
-        internal double LPNJEKKECPHFLDCKONINCCIAIFLFPOOLAIFC => FontSize * 12.0 * 72.0;
+        internal double FontSizeInPoints => FontSize * 12.0 * 72.0;
     }
 }
