@@ -201,7 +201,7 @@ namespace TELBEZO.RET.ScheduleXL {
                                 break;
                             }
                             mergedCell.Bottom = targetRow + mergeRowIndex - rowIndex;
-                            borderStyle.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK = rows[firstRow + mergeRowIndex][firstColumn + columnIndex].Borders.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
+                            borderStyle.BottomLineStyle = rows[firstRow + mergeRowIndex][firstColumn + columnIndex].Borders.BottomLineStyle;
                         }
 
                         // The merge grows rightward in the same way, and the right border is taken
@@ -211,7 +211,7 @@ namespace TELBEZO.RET.ScheduleXL {
                                 break;
                             }
                             mergedCell.Right = targetColumn + mergeColumnIndex - columnIndex;
-                            borderStyle.HNMKJGHNNOKMCACMFGIIPFEHHNFNGEPAPLKC = rows[firstRow + rowIndex][firstColumn + mergeColumnIndex].Borders.HNMKJGHNNOKMCACMFGIIPFEHHNFNGEPAPLKC;
+                            borderStyle.RightLineStyle = rows[firstRow + rowIndex][firstColumn + mergeColumnIndex].Borders.RightLineStyle;
                         }
 
                         // The merged range must be set before the text and style are written,
@@ -267,10 +267,10 @@ namespace TELBEZO.RET.ScheduleXL {
             section.ClearCell(row, column);
             section.SetCellText(row, column, text);
             TableCellStyle cellStyle = section.GetTableCellStyle(row, column);
-            cellStyle.BorderBottomLineStyle = borderStyle.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
-            cellStyle.BorderLeftLineStyle = borderStyle.LNLILIOIHPFBEEEIPMHPLONPBCDDLHJBGOBF;
-            cellStyle.BorderRightLineStyle = borderStyle.HNMKJGHNNOKMCACMFGIIPFEHHNFNGEPAPLKC;
-            cellStyle.BorderTopLineStyle = borderStyle.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH;
+            cellStyle.BorderBottomLineStyle = borderStyle.BottomLineStyle;
+            cellStyle.BorderLeftLineStyle = borderStyle.LeftLineStyle;
+            cellStyle.BorderRightLineStyle = borderStyle.RightLineStyle;
+            cellStyle.BorderTopLineStyle = borderStyle.TopLineStyle;
             if (applyBackgroundColors) {
                 cellStyle.BackgroundColor = interiorStyle.InteriorColor;
             }

@@ -23,7 +23,7 @@ namespace TELBEZO.RET.ScheduleXL
 				TableRow nextRow = ((titleRows.Count > 0) ? titleRows.First() : ((headerRows.Count > 0) ? headerRows.First() : dataRows.First()));
 				for (int k = 0; k < columnCount; k++)
 				{
-					lastCustomTitleRow.Cells[k].Borders.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK = nextRow.Cells[k].Borders.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH;
+					lastCustomTitleRow.Cells[k].Borders.BottomLineStyle = nextRow.Cells[k].Borders.TopLineStyle;
 				}
 			}
 			// The previous-row chain starts at null, so the custom title rows are not linked again
@@ -38,7 +38,7 @@ namespace TELBEZO.RET.ScheduleXL
 				{
 					for (int column = 0; column < columnCount; column++)
 					{
-						titleRows[row].Cells[column].Borders.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH = previousRow.Cells[column].Borders.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
+						titleRows[row].Cells[column].Borders.TopLineStyle = previousRow.Cells[column].Borders.BottomLineStyle;
 					}
 				}
 				previousRow = titleRows[row];
@@ -52,7 +52,7 @@ namespace TELBEZO.RET.ScheduleXL
 				{
 					for (int column = 0; column < columnCount; column++)
 					{
-						headerRows[row].Cells[column].Borders.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH = previousRow.Cells[column].Borders.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
+						headerRows[row].Cells[column].Borders.TopLineStyle = previousRow.Cells[column].Borders.BottomLineStyle;
 					}
 				}
 				previousRow = headerRows[row];
@@ -72,7 +72,7 @@ namespace TELBEZO.RET.ScheduleXL
 			{
 				for (int column = 0; column < columnCount; column++)
 				{
-					dataRows[rowIndex].Cells[column].Borders.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH = previousRow.Cells[column].Borders.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
+					dataRows[rowIndex].Cells[column].Borders.TopLineStyle = previousRow.Cells[column].Borders.BottomLineStyle;
 				}
 				rowIndex += groupRowCounts[group];
 			}
@@ -91,11 +91,11 @@ namespace TELBEZO.RET.ScheduleXL
 				{
 					if (j > 0)
 					{
-						rows[i].Cells[j].Borders.LNLILIOIHPFBEEEIPMHPLONPBCDDLHJBGOBF = rows[i].Cells[j - 1].Borders.HNMKJGHNNOKMCACMFGIIPFEHHNFNGEPAPLKC;
+						rows[i].Cells[j].Borders.LeftLineStyle = rows[i].Cells[j - 1].Borders.RightLineStyle;
 					}
 					if (i > 0)
 					{
-						rows[i].Cells[j].Borders.OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH = rows[i - 1].Cells[j].Borders.EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK;
+						rows[i].Cells[j].Borders.TopLineStyle = rows[i - 1].Cells[j].Borders.BottomLineStyle;
 					}
 				}
 			}

@@ -13,11 +13,6 @@ namespace TELBEZO.RET.ScheduleXL
         internal ElementId LeftLineStyle { get; set; } = ElementId.InvalidElementId;
         internal ElementId RightLineStyle { get; set; } = ElementId.InvalidElementId;
 
-        internal ElementId OCABPABDCCKIHIBFNHEMIFPIMPGBGHAGMJPH { get => TopLineStyle; set => TopLineStyle = value; }
-        internal ElementId EJNKEJNKJKCKEAFFECILDIIIFLGNJKMNKIOK { get => BottomLineStyle; set => BottomLineStyle = value; }
-        internal ElementId LNLILIOIHPFBEEEIPMHPLONPBCDDLHJBGOBF { get => LeftLineStyle; set => LeftLineStyle = value; }
-        internal ElementId HNMKJGHNNOKMCACMFGIIPFEHHNFNGEPAPLKC { get => RightLineStyle; set => RightLineStyle = value; }
-
         /// <summary>The drafting line style names of the workbook cell's edges (empty: no line).</summary>
         internal string TopStyle { get; set; } = string.Empty;
         internal string BottomStyle { get; set; } = string.Empty;
