@@ -350,7 +350,7 @@ namespace TELBEZO.RET.ScheduleXL {
         [MethodImpl(MethodImplOptions.NoInlining)]
         static string SaveImageFile(SheetImage image, out bool isTemporary) {
             isTemporary = false;
-            string imagePath = image.PJHPJHPJFEGHGDFJGDMNMNMNBECAHMAPMDPH;
+            string imagePath = image.FileName;
             try {
                 // Any existing file at the path is replaced. If deleting or saving fails for any
                 // reason, the picture is saved again to a temp path with ".png" appended, and that
@@ -358,10 +358,10 @@ namespace TELBEZO.RET.ScheduleXL {
                 if (File.Exists(imagePath)) {
                     File.Delete(imagePath);
                 }
-                image.PMAFMONJAKEJDACENGJLHCFPMPBHEGKHGJIL.Save(imagePath);
+                image.mSheetImage.Save(imagePath);
             } catch {
                 imagePath = Path.GetTempFileName() + ".png";
-                image.PMAFMONJAKEJDACENGJLHCFPMPBHEGKHGJIL.Save(imagePath);
+                image.mSheetImage.Save(imagePath);
                 isTemporary = true;
             }
             return imagePath;

@@ -22,7 +22,5 @@ namespace TELBEZO.RET.ScheduleXL
         internal double X => HorizontalOffset;
         internal double Y => VerticalOffset;
         internal int Resolution => Version;
-        internal string PJHPJHPJFEGHGDFJGDMNMNMNBECAHMAPMDPH => FileName;
-        internal System.Drawing.Image PMAFMONJAKEJDACENGJLHCFPMPBHEGKHGJIL => mSheetImage;
     }
 }
