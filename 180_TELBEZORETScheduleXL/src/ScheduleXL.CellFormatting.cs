@@ -323,7 +323,7 @@ namespace TELBEZO.RET.ScheduleXL {
                 ImageType imageType = CreateImageType(document, imagePath);
                 // The new image type is recorded against the owner element through the element
                 // data helper.
-                ScheduleXLElementData.GKLHFCHAJILJLBGLDCOEAHPJLNLGIMOAEIPM(LIOLAMADBBGPGJNIPNBMKBOJGKPBCFCHHOMK, imageType, ownerId);
+                ScheduleXLElementData.StoreElementLink(LIOLAMADBBGPGJNIPNBMKBOJGKPBCFCHHOMK, imageType, ownerId);
 
                 section.InsertImage(row, column, imageType.Id);
 

@@ -330,7 +330,7 @@ namespace TELBEZO.RET.ScheduleXL
 			else
 			{
 				viewSchedule = ViewSchedule.CreateSchedule(document, ElementId.InvalidElementId);
-				ScheduleXLElementData.GKLHFCHAJILJLBGLDCOEAHPJLNLGIMOAEIPM(LIOLAMADBBGPGJNIPNBMKBOJGKPBCFCHHOMK, viewSchedule, viewSchedule.Id);
+				ScheduleXLElementData.StoreElementLink(LIOLAMADBBGPGJNIPNBMKBOJGKPBCFCHHOMK, viewSchedule, viewSchedule.Id);
 				MBJAFHKFKIPDBMKIIHNCEEPJHFPKPDCIJGHF(viewSchedule, name);
 				view.AELILLNGJJCGLADKKHDCNNEBKAFOFMPEKOIJ(viewSchedule);
 			}
@@ -455,7 +455,7 @@ namespace TELBEZO.RET.ScheduleXL
 				XYZ end = new XYZ(start.X + dx, start.Y + dy, start.Z + dz);
 				Line line = Line.CreateBound(start, end);
 				DetailCurve detailCurve = view.Document.Create.NewDetailCurve(view, line);
-				ScheduleXLElementData.GKLHFCHAJILJLBGLDCOEAHPJLNLGIMOAEIPM(LIOLAMADBBGPGJNIPNBMKBOJGKPBCFCHHOMK, detailCurve, view.Id);
+				ScheduleXLElementData.StoreElementLink(LIOLAMADBBGPGJNIPNBMKBOJGKPBCFCHHOMK, detailCurve, view.Id);
 				detailCurve.LineStyle = Common.CBMKMHIAECBOAHPBEOFIDGMLGGGFMODMONLP(view.Document, lineStyleId);
 			}
 		}

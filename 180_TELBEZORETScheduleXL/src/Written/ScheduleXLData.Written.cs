@@ -12,7 +12,6 @@ namespace TELBEZO.RET.ScheduleXL
         internal static void PopulateElement(Schema schema, Element element, ElementId viewId) => StoreElementLink(schema, element, viewId);
         internal static void AddScheduleXLData(Schema schema, Element element, ElementId viewId) => StoreElementLink(schema, element, viewId);
         internal static void SetData(Schema schema, Element element, ElementId viewId) => StoreElementLink(schema, element, viewId);
-        internal static void GKLHFCHAJILJLBGLDCOEAHPJLNLGIMOAEIPM(Schema schema, Element element, ElementId viewId) => StoreElementLink(schema, element, viewId);
     }
 
     /// <summary>The names the pieces give a stored view's id, joined here.</summary>
