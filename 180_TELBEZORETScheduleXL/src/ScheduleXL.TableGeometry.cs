@@ -324,7 +324,7 @@ namespace TELBEZO.RET.ScheduleXL
 			// one, tags it and registers it with the view.
 			if (view.LCJIAACKEGDDJEMEGGEGFNGHHOEBAGKLKFLA() > index)
 			{
-				viewSchedule = document.GetElement(view.Views[index].AEMEDEKHFEMEOCGDLCGPBIDHFBDFIDBEJEIP()) as ViewSchedule;
+				viewSchedule = document.GetElement(view.Views[index].ToElementId()) as ViewSchedule;
 				MBJAFHKFKIPDBMKIIHNCEEPJHFPKPDCIJGHF(viewSchedule, name);
 			}
 			else

@@ -20,7 +20,6 @@ namespace TELBEZO.RET.ScheduleXL
         internal ElementId GetElementId() => ToElementId();
         internal ElementId GetView() => ToElementId();
         internal ElementId GetScheduleElementId() => ToElementId();
-        internal ElementId AEMEDEKHFEMEOCGDLCGPBIDHFBDFIDBEJEIP() => ToElementId();
     }
 
     /// <summary>
