@@ -322,7 +322,7 @@ namespace TELBEZO.RET.ScheduleXL
 			ViewSchedule viewSchedule;
 			// Reuses the schedule stored at this index when one exists; otherwise it creates a new
 			// one, tags it and registers it with the view.
-			if (view.LCJIAACKEGDDJEMEGGEGFNGHHOEBAGKLKFLA() > index)
+			if (view.GetViewCount() > index)
 			{
 				viewSchedule = document.GetElement(view.Views[index].ToElementId()) as ViewSchedule;
 				MBJAFHKFKIPDBMKIIHNCEEPJHFPKPDCIJGHF(viewSchedule, name);
@@ -332,7 +332,7 @@ namespace TELBEZO.RET.ScheduleXL
 				viewSchedule = ViewSchedule.CreateSchedule(document, ElementId.InvalidElementId);
 				ScheduleXLElementData.StoreElementLink(LIOLAMADBBGPGJNIPNBMKBOJGKPBCFCHHOMK, viewSchedule, viewSchedule.Id);
 				MBJAFHKFKIPDBMKIIHNCEEPJHFPKPDCIJGHF(viewSchedule, name);
-				view.AELILLNGJJCGLADKKHDCNNEBKAFOFMPEKOIJ(viewSchedule);
+				view.AddViewSorted(viewSchedule);
 			}
 			return viewSchedule;
 		}

@@ -42,9 +42,7 @@ namespace TELBEZO.RET.ScheduleXL
             string.Equals(FileNameFullPath, FilePath ?? string.Empty, StringComparison.InvariantCultureIgnoreCase) ? string.Empty : FileNameFullPath;
 
         internal int GetNumberOfLivingViews() => GetViewCount();
-        internal int LCJIAACKEGDDJEMEGGEGFNGHHOEBAGKLKFLA() => GetViewCount();
         internal void AddNewlyCreatedDraftingView(View view) => AddViewSorted(view);
-        internal void AELILLNGJJCGLADKKHDCNNEBKAFOFMPEKOIJ(View view) => AddViewSorted(view);
         internal void AddRevitView(View view) => AddViewSorted(view);
         internal void AddRevitView(string name, string uniqueId, int id) => AddViewSorted(name, uniqueId, id);
         internal void InitializeForLoad() => ResetViews();
