@@ -120,9 +120,9 @@ namespace TELBEZO.RET.ScheduleXL {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         static void SetBorderStyles(List<TableRow> rows, RowType rowType, GraphicsOptions graphicsOptions, int firstRow, int firstColumn, int rowCount, int columnCount, List<RevitLineStyle> lineStyles, bool isFirstBlock) {
-            ElementId cellBorderStyle = RevitLineStyle.HGECKFKDALMBHGIJJKMHFAJKEDMJCNLEJDHC(lineStyles, graphicsOptions.CellBorderLinesStyle);
-            ElementId outlineStyle = RevitLineStyle.HGECKFKDALMBHGIJJKMHFAJKEDMJCNLEJDHC(lineStyles, graphicsOptions.OutlineStyle);
-            ElementId gridlinesStyle = RevitLineStyle.HGECKFKDALMBHGIJJKMHFAJKEDMJCNLEJDHC(lineStyles, graphicsOptions.GridlinesStyle);
+            ElementId cellBorderStyle = RevitLineStyle.GetElementIDforBorderStyle(lineStyles, graphicsOptions.CellBorderLinesStyle);
+            ElementId outlineStyle = RevitLineStyle.GetElementIDforBorderStyle(lineStyles, graphicsOptions.OutlineStyle);
+            ElementId gridlinesStyle = RevitLineStyle.GetElementIDforBorderStyle(lineStyles, graphicsOptions.GridlinesStyle);
 
             for (int rowIndex = 0; rowIndex < rowCount; rowIndex++) {
                 for (int columnIndex = 0; columnIndex < columnCount; columnIndex++) {
@@ -144,9 +144,9 @@ namespace TELBEZO.RET.ScheduleXL {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         void FillSection(Document document, ElementId ownerId, List<TableRow> rows, TableSectionData section, List<RevitLineStyle> lineStyles, List<double> columnWidthList, List<double> rowHeightList, int firstRow, int firstColumn, int rowCount, int columnCount, int targetFirstRow, int targetFirstColumn, GraphicsOptions graphicsOptions, RowType rowType, bool isFirstBlock) {
-            RevitLineStyle.HGECKFKDALMBHGIJJKMHFAJKEDMJCNLEJDHC(lineStyles, graphicsOptions.CellBorderLinesStyle);
-            RevitLineStyle.HGECKFKDALMBHGIJJKMHFAJKEDMJCNLEJDHC(lineStyles, graphicsOptions.OutlineStyle);
-            RevitLineStyle.HGECKFKDALMBHGIJJKMHFAJKEDMJCNLEJDHC(lineStyles, graphicsOptions.GridlinesStyle);
+            RevitLineStyle.GetElementIDforBorderStyle(lineStyles, graphicsOptions.CellBorderLinesStyle);
+            RevitLineStyle.GetElementIDforBorderStyle(lineStyles, graphicsOptions.OutlineStyle);
+            RevitLineStyle.GetElementIDforBorderStyle(lineStyles, graphicsOptions.GridlinesStyle);
 
             double[] rowHeights, columnWidths;
             CalculateCellSizes(rows, firstRow, firstColumn, rowCount, columnCount, graphicsOptions, out rowHeights, out columnWidths);

@@ -15,7 +15,6 @@ namespace TELBEZO.RET.ScheduleXL
                 .Select(g => new RevitLineStyle(g.Name, g.GraphicsStyleCategory?.Id ?? g.Id, g.Id)).ToList();
 
         internal static ElementId GetLineStyle(List<RevitLineStyle> styles, string styleName) => GetElementIDforBorderStyle(styles, styleName);
-        internal static ElementId HGECKFKDALMBHGIJJKMHFAJKEDMJCNLEJDHC(List<RevitLineStyle> styles, string styleName) => GetElementIDforBorderStyle(styles, styleName);
         internal static string FromSpreadsheetGearBorder(SpreadsheetGear.IBorder border) => GetBorderStyleNameForSpreadsheetGearBorder(border);
 
         /// <summary>A border's style name as the cell keeps it (the styles are the document's; none is made here).</summary>
