@@ -456,7 +456,7 @@ namespace TELBEZO.RET.ScheduleXL
 				Line line = Line.CreateBound(start, end);
 				DetailCurve detailCurve = view.Document.Create.NewDetailCurve(view, line);
 				ScheduleXLElementData.StoreElementLink(LIOLAMADBBGPGJNIPNBMKBOJGKPBCFCHHOMK, detailCurve, view.Id);
-				detailCurve.LineStyle = Common.CBMKMHIAECBOAHPBEOFIDGMLGGGFMODMONLP(view.Document, lineStyleId);
+				detailCurve.LineStyle = Common.GetElementFromRevitElementId(view.Document, lineStyleId);
 			}
 		}
 	}

@@ -105,7 +105,6 @@ namespace TELBEZO.RET.ScheduleXL
         // Elements and parameters.
         internal static Parameter GetParameter(Element element, string name) => GetRevitParameterFromName(element, name);
         internal static Parameter GetParameter(Element element, BuiltInParameter parameter) => element.get_Parameter(parameter);
-        internal static Element CBMKMHIAECBOAHPBEOFIDGMLGGGFMODMONLP(Document doc, ElementId id) => GetElementFromRevitElementId(doc, id);
 
         // Workbook segments.
         internal static IRange GetNamedSegmentRange(IWorkbook workbook, SpreadsheetSegmentProperties segment, bool usePrintArea) =>
