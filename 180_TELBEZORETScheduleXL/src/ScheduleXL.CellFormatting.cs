@@ -111,7 +111,7 @@ namespace TELBEZO.RET.ScheduleXL {
             // The view is renamed only when the name differs other than by letter case. The final
             // name goes through a helper that is given the document and the view type.
             if (!string.Equals(name, view.Name, StringComparison.InvariantCultureIgnoreCase)) {
-                ((Element)view).Name = MHPFBNOMPGBHBCKBMJJCOLKBMBMEKAFLJBPI(((Element)view).Document, name, view.ViewType);
+                ((Element)view).Name = GetUniqueViewName(((Element)view).Document, name, view.ViewType);
             }
         }
 
@@ -134,7 +134,7 @@ namespace TELBEZO.RET.ScheduleXL {
                     bool isTop = rowIndex == 0 && isFirstBlock;
                     bool isBottom = rowIndex == rowCount - 1 && rowType == RowType.Data;
                     bool isDataTop = rowIndex == 0 && rowType == RowType.Data;
-                    GKEDOIFEMMEGBBLIHGKLKBMEELBBFJCHCPGN(isLeft, isRight, isTop, isBottom, isDataTop, cell.Borders, rowType, graphicsOptions, cellBorderStyle, outlineStyle, gridlinesStyle);
+                    SetCellBorderStyle(isLeft, isRight, isTop, isBottom, isDataTop, cell.Borders, rowType, graphicsOptions, cellBorderStyle, outlineStyle, gridlinesStyle);
                 }
             }
         }
@@ -168,7 +168,7 @@ namespace TELBEZO.RET.ScheduleXL {
                 }
             }
 
-            rows.ForEach(FKAJPHFMDPJGMNKKAPNCLGMDDLNHBMDNOFM);
+            rows.ForEach(ResetTextCreated);
 
             #region SetBorderStyle
 
@@ -323,7 +323,7 @@ namespace TELBEZO.RET.ScheduleXL {
                 ImageType imageType = CreateImageType(document, imagePath);
                 // The new image type is recorded against the owner element through the element
                 // data helper.
-                ScheduleXLElementData.StoreElementLink(LIOLAMADBBGPGJNIPNBMKBOJGKPBCFCHHOMK, imageType, ownerId);
+                ScheduleXLElementData.StoreElementLink(revitDataSchema, imageType, ownerId);
 
                 section.InsertImage(row, column, imageType.Id);
 
@@ -445,7 +445,7 @@ namespace TELBEZO.RET.ScheduleXL {
                 }
 
                 //go through each merged cell and spread its remaining size over the merged rows and columns
-                rows.ForEach(FKAJPHFMDPJGMNKKAPNCLGMDDLNHBMDNOFM);
+                rows.ForEach(ResetTextCreated);
                 for (int mergedRowIndex = 0; mergedRowIndex < rowCount; mergedRowIndex++) {
                     for (int mergedColumnIndex = 0; mergedColumnIndex < columnCount; mergedColumnIndex++) {
                         TableCell mergedCell = rows[firstRow + mergedRowIndex][firstColumn + mergedColumnIndex];

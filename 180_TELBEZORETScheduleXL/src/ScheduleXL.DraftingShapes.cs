@@ -131,7 +131,7 @@ namespace TELBEZO.RET.ScheduleXL
                             // Pure white (255,255,255) backgrounds get no filled region, so plain
                             // cells add no elements to the view.
                             if (backgroundColor.Red != byte.MaxValue || backgroundColor.Green != byte.MaxValue || backgroundColor.Blue != byte.MaxValue)
-                                RevitFilledRegion.CreateRectangle(view, this.LIOLAMADBBGPGJNIPNBMKBOJGKPBCFCHHOMK, origin, columnWidths[index3], num2, backgroundColor).SetLineStyleId(outliningStyle);
+                                RevitFilledRegion.CreateRectangle(view, this.revitDataSchema, origin, columnWidths[index3], num2, backgroundColor).SetLineStyleId(outliningStyle);
                         }
                     }
                     // Top borders are drawn only on the first row of a block, and only when no
@@ -167,7 +167,7 @@ namespace TELBEZO.RET.ScheduleXL
             // Text-created flags are cleared first so each merged cell gets one text note per
             // pass, not one for every cell it spans.
             rowData.ForEach(ResetTextCreated);
-            RevitTextNote revitTextNote = new RevitTextNote(((Element) view).Document, this.LIOLAMADBBGPGJNIPNBMKBOJGKPBCFCHHOMK);
+            RevitTextNote revitTextNote = new RevitTextNote(((Element) view).Document, this.revitDataSchema);
             double d = startingRow;
             for (int index1 = 0; index1 < numRows; ++index1)
             {
@@ -217,8 +217,8 @@ namespace TELBEZO.RET.ScheduleXL
             options.RefPoint = index;
             options.Resolution = sheetImage.Resolution;
             ((Element) dftView).Document.Import(tempFileForImage, options, (View) dftView, out imageElement);
-            ScheduleXLElementData.SetData(this.LIOLAMADBBGPGJNIPNBMKBOJGKPBCFCHHOMK, imageElement, ((Element) dftView).Id);
-            ScheduleXLElementData.SetData(this.LIOLAMADBBGPGJNIPNBMKBOJGKPBCFCHHOMK, ((Element) dftView).Document.GetElement(imageElement.GetTypeId()), ((Element) dftView).Id);
+            ScheduleXLElementData.SetData(this.revitDataSchema, imageElement, ((Element) dftView).Id);
+            ScheduleXLElementData.SetData(this.revitDataSchema, ((Element) dftView).Document.GetElement(imageElement.GetTypeId()), ((Element) dftView).Id);
             // The temporary file is deleted only when GetTempFileForImage reports it made one. A
             // failed delete is ignored so it cannot abort drawing.
             if (!needsDeleting)
@@ -247,7 +247,7 @@ namespace TELBEZO.RET.ScheduleXL
             else
             {
                 viewDrafting = ViewDrafting.Create(doc, GetViewFamilyTypeId(doc, ViewFamily.Drafting));
-                ScheduleXLElementData.SetData(this.LIOLAMADBBGPGJNIPNBMKBOJGKPBCFCHHOMK, (Element) viewDrafting, ((Element) viewDrafting).Id);
+                ScheduleXLElementData.SetData(this.revitDataSchema, (Element) viewDrafting, ((Element) viewDrafting).Id);
                 SetMetaData(viewDrafting, schedName);
                 view.AddNewlyCreatedDraftingView((View) viewDrafting);
             }
@@ -312,7 +312,7 @@ namespace TELBEZO.RET.ScheduleXL
                 int index = 1;
                 for (; (double) totalSections >= Math.Pow(10.0, (double) index); ++index)
                     ;
-                str = string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(3470) + index.ToString() + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(3500), (object) go.NamePrefix, (object) scheduleName, (object) ScheduleXL.INGAGHNILNODPKLJLMMICCGPLCOBMKDEKDHN, (object) sectionNumber, (object) go.NameSuffix);
+                str = string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(3470) + index.ToString() + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(3500), (object) go.NamePrefix, (object) scheduleName, (object) ScheduleXL.SectionNumberSeparator, (object) sectionNumber, (object) go.NameSuffix);
             }
             return str;
         }

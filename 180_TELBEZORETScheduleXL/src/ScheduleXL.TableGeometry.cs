@@ -123,8 +123,8 @@ namespace TELBEZO.RET.ScheduleXL
 					offsetY += range.Worksheet.Cells[l, 0].Height;
 				}
 			}
-			offsetY = DCDDNICNIDGBKDNONDKLALKJNGNNKMJACHHG(offsetY);
-			offsetX = DCDDNICNIDGBKDNONDKLALKJNGNNKMJACHHG(offsetX);
+			offsetY = PointsToFeet(offsetY);
+			offsetX = PointsToFeet(offsetX);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -139,17 +139,17 @@ namespace TELBEZO.RET.ScheduleXL
 				{
 					// Each block adds only the first value of the returned array, which is taken
 					// as the height of that block.
-					height += DOPMAJJJOLPFAINECGHHHAMMDCGCHMKBHBBL(rows, 0, 0, rows.Count, columnCount, options)[0];
+					height += GetTableSize(rows, 0, 0, rows.Count, columnCount, options)[0];
 				}
 				List<TableRow> rows2 = spreadsheet.Titles.ToList();
 				if (rows2.Count > 0)
 				{
-					height += DOPMAJJJOLPFAINECGHHHAMMDCGCHMKBHBBL(rows2, 0, 0, rows2.Count, columnCount, options)[0];
+					height += GetTableSize(rows2, 0, 0, rows2.Count, columnCount, options)[0];
 				}
 				List<TableRow> rows3 = spreadsheet.Headers.ToList();
 				if (rows3.Count > 0)
 				{
-					height += DOPMAJJJOLPFAINECGHHHAMMDCGCHMKBHBBL(rows3, 0, 0, rows3.Count, columnCount, options)[0];
+					height += GetTableSize(rows3, 0, 0, rows3.Count, columnCount, options)[0];
 				}
 			}
 			return height;
@@ -164,7 +164,7 @@ namespace TELBEZO.RET.ScheduleXL
 			string ff = range.Worksheet.Workbook.FullName;
 			string text = Path.GetDirectoryName(ff);
 			string fileName = Path.GetFileNameWithoutExtension(ff);
-			string uniqueIdentifier = NAAKPCHCJCGBJLAHCIHECNKDHMDBGONFFBNE(name);
+			string uniqueIdentifier = RemoveInvalidFileNameCharacters(name);
 			foreach (SpreadsheetGear.Shapes.IShape item in range.Worksheet.Shapes)
 			{
 				// A shape counts only when its top-left cell is inside the range; it can still
@@ -189,8 +189,8 @@ namespace TELBEZO.RET.ScheduleXL
 						// The pixel size is the converted shape size times the image DPI times 12.
 						// The factor 12 suggests the converted unit is feet, as 12 inches make a
 						// foot at the given DPI.
-						int width = Convert.ToInt32(DCDDNICNIDGBKDNONDKLALKJNGNNKMJACHHG(item.Width) * (double)image.HorizontalResolution * 12.0);
-						int height = Convert.ToInt32(DCDDNICNIDGBKDNONDKLALKJNGNNKMJACHHG(item.Height) * (double)image.VerticalResolution * 12.0);
+						int width = Convert.ToInt32(PointsToFeet(item.Width) * (double)image.HorizontalResolution * 12.0);
+						int height = Convert.ToInt32(PointsToFeet(item.Height) * (double)image.VerticalResolution * 12.0);
 						// Shapes that round to zero pixels in either direction are left out.
 						if (width > 0 && height > 0)
 						{
@@ -199,7 +199,7 @@ namespace TELBEZO.RET.ScheduleXL
 							{
 								// Cell positions are stored relative to the range's top-left cell;
 								// the DPI stored is the larger of the two axes, cast to UInt16.
-								list.Add(new SheetImage(image2, item.TopLeftCell.Row - range.Row, item.TopLeftCell.Column - range.Column, item.BottomRightCell.Row - range.Row, item.BottomRightCell.Column - range.Column, DCDDNICNIDGBKDNONDKLALKJNGNNKMJACHHG(item.Top), DCDDNICNIDGBKDNONDKLALKJNGNNKMJACHHG(item.Left), Convert.ToUInt16(Math.Max(image2.VerticalResolution, image2.HorizontalResolution)), text, fileName, uniqueIdentifier));
+								list.Add(new SheetImage(image2, item.TopLeftCell.Row - range.Row, item.TopLeftCell.Column - range.Column, item.BottomRightCell.Row - range.Row, item.BottomRightCell.Column - range.Column, PointsToFeet(item.Top), PointsToFeet(item.Left), Convert.ToUInt16(Math.Max(image2.VerticalResolution, image2.HorizontalResolution)), text, fileName, uniqueIdentifier));
 							}
 						}
 					}
@@ -253,8 +253,8 @@ namespace TELBEZO.RET.ScheduleXL
 		{
 			List<double> data;
 			List<double> data2;
-			ScheduleField scheduleField = BFIBNCALOGNPBPPNKOKOBCKOILCKLDFOIMMD(schedule, out data, out data2);
-			TableSectionData tableSectionData = LHKJHBEGGMKHJHBMFOEHFHOFMOIHFNHKKCEA(schedule, SectionType.Header);
+			ScheduleField scheduleField = PrepareScheduleField(schedule, out data, out data2);
+			TableSectionData tableSectionData = GetSectionData(schedule, SectionType.Header);
 			int requiredColumns = columnCount;
 			// The header section must hold every block's rows in one grid; columns and rows are
 			// only inserted, never removed, so a larger existing table keeps its extra cells.
@@ -292,19 +292,19 @@ namespace TELBEZO.RET.ScheduleXL
 			// The last flag is true only for the first block after the custom titles.
 			if (customTitleRows.Count > 0)
 			{
-				BOLNDFPBBDEPBBFDPKFJKNLJLMFJBCHEABDL(schedule.Document, schedule.Id, customTitleRows, tableSectionData, lineStyles, data, data2, 0, columnOffset, customTitleRows.Count, columnCount, 0, 0, options, RowType.CustomTitle, false);
+				FillSection(schedule.Document, schedule.Id, customTitleRows, tableSectionData, lineStyles, data, data2, 0, columnOffset, customTitleRows.Count, columnCount, 0, 0, options, RowType.CustomTitle, false);
 			}
 			if (titleRows.Count > 0)
 			{
-				BOLNDFPBBDEPBBFDPKFJKNLJLMFJBCHEABDL(schedule.Document, schedule.Id, titleRows, tableSectionData, lineStyles, data, data2, 0, columnOffset, titleRows.Count, columnCount, customTitleRows.Count, 0, options, RowType.Title, true);
+				FillSection(schedule.Document, schedule.Id, titleRows, tableSectionData, lineStyles, data, data2, 0, columnOffset, titleRows.Count, columnCount, customTitleRows.Count, 0, options, RowType.Title, true);
 			}
 			if (headerRows.Count > 0)
 			{
-				BOLNDFPBBDEPBBFDPKFJKNLJLMFJBCHEABDL(schedule.Document, schedule.Id, headerRows, tableSectionData, lineStyles, data, data2, 0, columnOffset, headerRows.Count, columnCount, customTitleRows.Count + titleRows.Count, 0, options, RowType.Header, titleRows.Count == 0);
+				FillSection(schedule.Document, schedule.Id, headerRows, tableSectionData, lineStyles, data, data2, 0, columnOffset, headerRows.Count, columnCount, customTitleRows.Count + titleRows.Count, 0, options, RowType.Header, titleRows.Count == 0);
 			}
 			if (dataRows.Count > 0)
 			{
-				BOLNDFPBBDEPBBFDPKFJKNLJLMFJBCHEABDL(schedule.Document, schedule.Id, dataRows, tableSectionData, lineStyles, data, data2, dataRowStart, columnOffset, dataRowCount, columnCount, customTitleRows.Count + titleRows.Count + headerRows.Count, 0, options, RowType.Data, titleRows.Count + headerRows.Count == 0);
+				FillSection(schedule.Document, schedule.Id, dataRows, tableSectionData, lineStyles, data, data2, dataRowStart, columnOffset, dataRowCount, columnCount, customTitleRows.Count + titleRows.Count + headerRows.Count, 0, options, RowType.Data, titleRows.Count + headerRows.Count == 0);
 			}
 			// The field's grid width is set to the total of the final column widths, so it matches
 			// the table.
@@ -325,13 +325,13 @@ namespace TELBEZO.RET.ScheduleXL
 			if (view.GetViewCount() > index)
 			{
 				viewSchedule = document.GetElement(view.Views[index].ToElementId()) as ViewSchedule;
-				MBJAFHKFKIPDBMKIIHNCEEPJHFPKPDCIJGHF(viewSchedule, name);
+				SetViewName(viewSchedule, name);
 			}
 			else
 			{
 				viewSchedule = ViewSchedule.CreateSchedule(document, ElementId.InvalidElementId);
-				ScheduleXLElementData.StoreElementLink(LIOLAMADBBGPGJNIPNBMKBOJGKPBCFCHHOMK, viewSchedule, viewSchedule.Id);
-				MBJAFHKFKIPDBMKIIHNCEEPJHFPKPDCIJGHF(viewSchedule, name);
+				ScheduleXLElementData.StoreElementLink(revitDataSchema, viewSchedule, viewSchedule.Id);
+				SetViewName(viewSchedule, name);
 				view.AddViewSorted(viewSchedule);
 			}
 			return viewSchedule;
@@ -455,7 +455,7 @@ namespace TELBEZO.RET.ScheduleXL
 				XYZ end = new XYZ(start.X + dx, start.Y + dy, start.Z + dz);
 				Line line = Line.CreateBound(start, end);
 				DetailCurve detailCurve = view.Document.Create.NewDetailCurve(view, line);
-				ScheduleXLElementData.StoreElementLink(LIOLAMADBBGPGJNIPNBMKBOJGKPBCFCHHOMK, detailCurve, view.Id);
+				ScheduleXLElementData.StoreElementLink(revitDataSchema, detailCurve, view.Id);
 				detailCurve.LineStyle = Common.GetElementFromRevitElementId(view.Document, lineStyleId);
 			}
 		}

@@ -78,7 +78,7 @@ namespace TELBEZO.RET.ScheduleXL
         {
             Parameter oleIndicatorParameter = null;
             if (v != null)
-                oleIndicatorParameter = v.get_Parameter(KLBIGDEAONOOILLHGEBJMGIGGAJNDJDANKPF);
+                oleIndicatorParameter = v.get_Parameter(OleIndicatorParameter);
             // A view counts only when the parameter exists and is exactly 1; a null view gives
             // false.
             return oleIndicatorParameter != null && oleIndicatorParameter.AsInteger() == 1;
@@ -126,7 +126,7 @@ namespace TELBEZO.RET.ScheduleXL
         {
             // The first pass removes a trailing numbered part, then the configured prefix and
             // suffix are stripped, and a second pattern is removed last.
-            string name = RemovePrefixOrSuffixFromString(text, OLLNOCECBFGLLALCJLFELGGALHDIJMAIPDAB);
+            string name = RemovePrefixOrSuffixFromString(text, CopyNumberSeparator);
 
             // Only one prefix and one suffix are removed, and only if they are present.
             if (name.StartsWith(prefix))
@@ -138,7 +138,7 @@ namespace TELBEZO.RET.ScheduleXL
                 name = name.Substring(0, name.Length - suffix.Length);
             }
 
-            return RemovePrefixOrSuffixFromString(name, INGAGHNILNODPKLJLMMICCGPLCOBMKDEKDHN);
+            return RemovePrefixOrSuffixFromString(name, SectionNumberSeparator);
         }
         internal static List<ScheduleXLView> GetOLEViews(Document doc, bool updateTableStatus)
         {
@@ -157,7 +157,7 @@ namespace TELBEZO.RET.ScheduleXL
             // Data saved with a version at or below the current one is loaded; anything newer is
             // refused with a warning and an empty list is returned, so it is not overwritten from
             // here.
-            if (version <= FAPOHJGNHNIELEBPKLILNPOLEFIAJDHBAHDE)
+            if (version <= StorageVersion)
             {
                 if (views != null)
                 {
@@ -243,7 +243,7 @@ namespace TELBEZO.RET.ScheduleXL
         }
         private static void LoadOLEViewsSchema(Document doc, out int version, out List<ScheduleXLView> views)
         {
-            var doccfs = new DocumentStorageFunctions(Common.GetAddinId(), doc, OHBAIBHPJDFJMFLJIMEOHDLBMKJJAMFPBCLA, CGIGIEMPOKKPMPKEDMBDDGFGFHIDDPILKMPN,
+            var doccfs = new DocumentStorageFunctions(Common.GetAddinId(), doc, StorageSchemaGuid, StorageFieldGuid,
                 "Cove.Tool.ScheduleXL", TELBEZO.Revit.ExtensibleStorageTools.AccessLevel.Vendor, TELBEZO.Revit.ExtensibleStorageTools.AccessLevel.Vendor);
 
             version = 0;
@@ -268,12 +268,12 @@ namespace TELBEZO.RET.ScheduleXL
             Schema schema;
             schema = LoadOLESchema();
             Int32 version;
-            version = RevitExtensibleStorageFunctions.GetPropertyValueFromSchemaEntityInDocument<Int32>(doc, schema, BJJBHGMLPHBGJIELFAALFOHFMMLPCEEKDJEE);
-            if (version <= FAPOHJGNHNIELEBPKLILNPOLEFIAJDHBAHDE)
+            version = RevitExtensibleStorageFunctions.GetPropertyValueFromSchemaEntityInDocument<Int32>(doc, schema, VersionFieldName);
+            if (version <= StorageVersion)
             {
                 schedules = GetOLEViewsLegacy(doc);
                 GetDocDrafts(doc);
-                IList<string> items = RevitExtensibleStorageFunctions.GetPropertyValueFromSchemaEntityInDocument<IList<string>>(doc, schema, GNLFDKEKFNNHHCPHJFMEOMNPCKKFPBIHHIDM);
+                IList<string> items = RevitExtensibleStorageFunctions.GetPropertyValueFromSchemaEntityInDocument<IList<string>>(doc, schema, ViewsFieldName);
                 if (items != null && items.Count > 0)
                 {
                     XmlSerializer ser = new XmlSerializer(typeof(ScheduleXLView));
@@ -356,19 +356,19 @@ namespace TELBEZO.RET.ScheduleXL
             Schema schema = GetManagedContentSchema();
             int version;
             if (schema != null
-                && int.TryParse(RevitExtensibleStorageFunctions.GetPropertyValueFromSchemaEntityInDocument<string>(doc, schema, BJJBHGMLPHBGJIELFAALFOHFMMLPCEEKDJEE), out version)
+                && int.TryParse(RevitExtensibleStorageFunctions.GetPropertyValueFromSchemaEntityInDocument<string>(doc, schema, VersionFieldName), out version)
                 && version <= 1)
             {
                 GraphicsOptions gfxOptions = GraphicsOptions.Load();
-                string data = RevitExtensibleStorageFunctions.GetPropertyValueFromSchemaEntityInDocument<string>(doc, schema, GNLFDKEKFNNHHCPHJFMEOMNPCKKFPBIHHIDM);
+                string data = RevitExtensibleStorageFunctions.GetPropertyValueFromSchemaEntityInDocument<string>(doc, schema, ViewsFieldName);
                 if (!String.IsNullOrWhiteSpace(data))
                 {
-                    string[] entries = data.Split(new char[] { HAGFFDEJMBJFHPIHNLDHFKKEPHKECIJNJABL });
+                    string[] entries = data.Split(new char[] { EntrySeparator });
                     if (entries.Length != 0)
                     {
                         foreach (string entry in entries)
                         {
-                            string[] values = entry.Split(new char[] { BKDIJMJEECBJDGOHDLBIIHNFMNPAAGCOKCKA });
+                            string[] values = entry.Split(new char[] { ValueSeparator });
                             // Entries need at least nine fields: fields 0 to 7 hold the settings
                             // and fields 8 onwards hold element ids. Shorter entries are skipped.
                             if (values.Length > 8)
@@ -432,7 +432,7 @@ namespace TELBEZO.RET.ScheduleXL
         internal static void SaveScheduleXLViews(Document doc, List<ScheduleXLView> views, bool commit)
         {
             ScheduleXLData data = new ScheduleXLData();
-            data.Version = FAPOHJGNHNIELEBPKLILNPOLEFIAJDHBAHDE;
+            data.Version = StorageVersion;
             data.Views = new List<ScheduleXLView>();
             foreach (ScheduleXLView view in views)
             {
@@ -440,8 +440,8 @@ namespace TELBEZO.RET.ScheduleXL
                 if (!view.IsOldDraftingView && view.GetViewCount() > 0)
                     data.Views.Add(view);
             }
-            DocumentStorageFunctions doccfs = new DocumentStorageFunctions(Common.GetAddinId(), doc, OHBAIBHPJDFJMFLJIMEOHDLBMKJJAMFPBCLA,
-                CGIGIEMPOKKPMPKEDMBDDGFGFHIDDPILKMPN, "Cove.Tool.ScheduleXL", TELBEZO.Revit.ExtensibleStorageTools.AccessLevel.Vendor, TELBEZO.Revit.ExtensibleStorageTools.AccessLevel.Vendor);
+            DocumentStorageFunctions doccfs = new DocumentStorageFunctions(Common.GetAddinId(), doc, StorageSchemaGuid,
+                StorageFieldGuid, "Cove.Tool.ScheduleXL", TELBEZO.Revit.ExtensibleStorageTools.AccessLevel.Vendor, TELBEZO.Revit.ExtensibleStorageTools.AccessLevel.Vendor);
 
             doccfs.SaveXMLSerializableObjectToDocument(doc, data, null, true);
             Transaction t = null;
@@ -549,11 +549,11 @@ namespace TELBEZO.RET.ScheduleXL
 
         static Schema LoadOLESchema()
         {
-            return RevitExtensibleStorageFunctions.GetSchema(CHLCEMCPAGECCDKDDCIKCMNOHLGMDGEEBGMD);
+            return RevitExtensibleStorageFunctions.GetSchema(LegacySchemaGuid);
         }
         static Schema GetManagedContentSchema()
         {
-            return RevitExtensibleStorageFunctions.GetSchema(ADCFFJAGONBJCCGIIHBCILKDDBDAJOADCJGK);
+            return RevitExtensibleStorageFunctions.GetSchema(ManagedContentSchemaGuid);
         }
         internal static bool CheckCommercialOrAcademicLimitReached(Document doc, string newName, string oldName, ViewType viewType, ViewType setViewType, string namePrefix, string nameSuffix)
         {

@@ -73,7 +73,7 @@ namespace TELBEZO.RET.ScheduleXL
             {
                 // Check options and replace each set line style with the
                 // cell border line style.
-                if (!string.Equals(options.CellBorderLinesStyle, ScheduleXL.KFJNIALBIPENBADAAOBGPENCLGBFBDBFAIDJ, StringComparison.InvariantCultureIgnoreCase))
+                if (!string.Equals(options.CellBorderLinesStyle, ScheduleXL.InheritBorderStyleName, StringComparison.InvariantCultureIgnoreCase))
                 {
                     if (borderStyle.LeftLineStyle != ElementId.InvalidElementId)
                     {

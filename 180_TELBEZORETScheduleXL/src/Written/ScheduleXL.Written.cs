@@ -40,29 +40,26 @@ namespace TELBEZO.RET.ScheduleXL
         /// <summary>TEXT_USE_BOX of the text note types the tables make: no leader box.</summary>
         internal const int IPT_REVIT_TEXT_USE_BOX_DEFAULT = 0;
         /// <summary>The border style name that keeps each cell's own border line style.</summary>
-        internal const string KFJNIALBIPENBADAAOBGPENCLGBFBDBFAIDJ = "<Inherit>";
+        internal const string InheritBorderStyleName = "<Inherit>";
         /// <summary>What joins a view's name and its section number, and what ends a numbered copy's name.</summary>
-        internal const string INGAGHNILNODPKLJLMMICCGPLCOBMKDEKDHN = " - ";
-        private const string OLLNOCECBFGLLALCJLFELGGALHDIJMAIPDAB = " #";
+        internal const string SectionNumberSeparator = " - ";
+        private const string CopyNumberSeparator = " #";
 
         // Storage: the schemas and fields of the older storage forms, the current one and its version.
-        private static readonly Guid OHBAIBHPJDFJMFLJIMEOHDLBMKJJAMFPBCLA = new Guid("6f1d2a0e-4b8c-4f4e-9d6b-2a1f0c3e5b71");
-        private static readonly Guid CGIGIEMPOKKPMPKEDMBDDGFGFHIDDPILKMPN = new Guid("0c9e7b52-3d1a-4a86-8f2e-5b6d4c1a9e03");
-        private static readonly Guid CHLCEMCPAGECCDKDDCIKCMNOHLGMDGEEBGMD = new Guid("a83f6c19-7e25-4d0b-b1c4-96e2f5d8a7b4");
-        private static readonly Guid ADCFFJAGONBJCCGIIHBCILKDDBDAJOADCJGK = new Guid("5e2b8d47-c619-4f3a-a05d-3c7f1e9b2d68");
-        private const string BJJBHGMLPHBGJIELFAALFOHFMMLPCEEKDJEE = "Version";
-        private const string GNLFDKEKFNNHHCPHJFMEOMNPCKKFPBIHHIDM = "Views";
-        private const int FAPOHJGNHNIELEBPKLILNPOLEFIAJDHBAHDE = 3;
-        private const char HAGFFDEJMBJFHPIHNLDHFKKEPHKECIJNJABL = '\n';
-        private const char BKDIJMJEECBJDGOHDLBIIHNFMNPAAGCOKCKA = '|';
+        private static readonly Guid StorageSchemaGuid = new Guid("6f1d2a0e-4b8c-4f4e-9d6b-2a1f0c3e5b71");
+        private static readonly Guid StorageFieldGuid = new Guid("0c9e7b52-3d1a-4a86-8f2e-5b6d4c1a9e03");
+        private static readonly Guid LegacySchemaGuid = new Guid("a83f6c19-7e25-4d0b-b1c4-96e2f5d8a7b4");
+        private static readonly Guid ManagedContentSchemaGuid = new Guid("5e2b8d47-c619-4f3a-a05d-3c7f1e9b2d68");
+        private const string VersionFieldName = "Version";
+        private const string ViewsFieldName = "Views";
+        private const int StorageVersion = 3;
+        private const char EntrySeparator = '\n';
+        private const char ValueSeparator = '|';
         /// <summary>The parameter marking a drafting view made by the older drafting method.</summary>
-        private const BuiltInParameter KLBIGDEAONOOILLHGEBJMGIGGAJNDJDANKPF = BuiltInParameter.ALL_MODEL_INSTANCE_COMMENTS;
+        private const BuiltInParameter OleIndicatorParameter = BuiltInParameter.ALL_MODEL_INSTANCE_COMMENTS;
 
         internal const string SpreadsheetFileFilter = "Workbooks (*.xlsx;*.xlsm;*.xltx;*.xltm;*.xls)|*.xlsx;*.xlsm;*.xltx;*.xltm;*.xls|CSV files (*.csv)|*.csv|All files (*.*)|*.*";
         internal const string ScheduleXLFileOpenDialogFilter = SpreadsheetFileFilter;
-
-        /// <summary>The schema the elements the tables make are tagged with.</summary>
-        private Schema LIOLAMADBBGPGJNIPNBMKBOJGKPBCFCHHOMK => revitDataSchema;
 
         // Units.
         internal static double PointsToFeet(double points) => points / 72.0 / 12.0;
@@ -74,7 +71,6 @@ namespace TELBEZO.RET.ScheduleXL
         internal static double NoteSizeToCellFontSize(double feet) => feet;
         internal static double AcadToCustomSize(double feet) => feet;
         internal static double ConvertToRevitBimScale(double widthScale) => widthScale;
-        private static double DCDDNICNIDGBKDNONDKLALKJNGNNKMJACHHG(double points) => PointsToFeet(points);
         private static double SSGLibUnitToDecimalFeet(double points) => PointsToFeet(points);
         internal static double ExamplePanelInPixels(double dimension, string unit) => ConvertToFeet(dimension, unit);
         private static double GetMaxTableHeight(GraphicsOptions go) => ConvertToFeet(go);
@@ -166,15 +162,12 @@ namespace TELBEZO.RET.ScheduleXL
         private static List<View> GetDocDrafts(Document doc) => GetOLEDrafts(doc).Cast<View>().ToList();
         private static string GetScheduleXLViewName(string name, GraphicsOptions go, int index, int count) => GetSectionTitle(name, go, index, count);
         private static void RenameScheduleXLView(View view, string name) => SetViewName(view, name);
-        private static void MBJAFHKFKIPDBMKIIHNCEEPJHFPKPDCIJGHF(View view, string name) => SetViewName(view, name);
         private static void SetMetaData(View view, string name) => SetViewName(view, name);
-        private static string MHPFBNOMPGBHBCKBMJJCOLKBMBMEKAFLJBPI(Document doc, string name, ViewType viewType) => GetUniqueViewName(doc, name, viewType);
         private static string GetViewName(string name, GraphicsOptions go, int index, int count) => GetSectionTitle(name, go, index, count);
         private static ElementId GetViewFamilyTypeId(Document doc, ViewFamily family) => GetViewFamilyType(doc, family);
         private static ElementId GetFirstSheetOrViewId(UIDocument uidoc) => OnOpenTemporaryView(uidoc);
         private static ElementId ReleaseActiveView(UIDocument uidoc) => OnOpenTemporaryView(uidoc);
         private static void CleanupUnusedElements(Document doc) => DeleteUnusedViewTypes(doc);
-        private static string NAAKPCHCJCGBJLAHCIHECNKDHMDBGONFFBNE(string name) => RemoveInvalidFileNameCharacters(name);
         private static string GetTempFileForImage(SheetImage image, out bool isTemporary) => SaveImageFile(image, out isTemporary);
 
         // The creation of the views (ScheduleXL.cs) under the names the pieces give the steps.
@@ -188,8 +181,6 @@ namespace TELBEZO.RET.ScheduleXL
         private static double GetHeightForTitles(GraphicsOptions options, int columnCount, double maxHeight, Spreadsheet spreadsheet) =>
             GetHeaderHeight(options, columnCount, maxHeight, spreadsheet);
         private static double[] GetHeightOfRows(List<TableRow> rows, int firstRow, int firstColumn, int rowCount, int columnCount, GraphicsOptions options) =>
-            GetTableSize(rows, firstRow, firstColumn, rowCount, columnCount, options);
-        private static double[] DOPMAJJJOLPFAINECGHHHAMMDCGCHMKBHBBL(List<TableRow> rows, int firstRow, int firstColumn, int rowCount, int columnCount, GraphicsOptions options) =>
             GetTableSize(rows, firstRow, firstColumn, rowCount, columnCount, options);
         private static void PrepareTableRows(int columnCount, List<int> rowCounts, List<TableRow> customTitleRows, List<TableRow> titleRows, List<TableRow> headerRows, List<TableRow> dataRows) =>
             ShareBorders(columnCount, rowCounts, customTitleRows, titleRows, headerRows, dataRows);
@@ -216,19 +207,6 @@ namespace TELBEZO.RET.ScheduleXL
 
         private List<RevitTextNoteType> textNoteTypes;
 
-        private static TableSectionData LHKJHBEGGMKHJHBMFOEHFHOFMOIHFNHKKCEA(ViewSchedule schedule, SectionType type) => GetSectionData(schedule, type);
-        private static ScheduleField BFIBNCALOGNPBPPNKOKOBCKOILCKLDFOIMMD(ViewSchedule schedule, out List<double> columnWidths, out List<double> rowHeights) =>
-            PrepareScheduleField(schedule, out columnWidths, out rowHeights);
-        private void BOLNDFPBBDEPBBFDPKFJKNLJLMFJBCHEABDL(Document document, ElementId ownerId, List<TableRow> rows, TableSectionData section, List<RevitLineStyle> lineStyles,
-            List<double> columnWidthList, List<double> rowHeightList, int firstRow, int firstColumn, int rowCount, int columnCount, int targetFirstRow, int targetFirstColumn,
-            GraphicsOptions graphicsOptions, RowType rowType, bool isFirstBlock) =>
-            FillSection(document, ownerId, rows, section, lineStyles, columnWidthList, rowHeightList, firstRow, firstColumn, rowCount, columnCount, targetFirstRow,
-                targetFirstColumn, graphicsOptions, rowType, isFirstBlock);
-
-        private static void GKEDOIFEMMEGBBLIHGKLKBMEELBBFJCHCPGN(bool isLeftEdge, bool isRightEdge, bool isTopEdge, bool isBottomEdge, bool isSectionTop,
-            CellBorderStyle borderStyle, RowType type, GraphicsOptions options, ElementId inheritId, ElementId outlineId, ElementId gridId) =>
-            SetCellBorderStyle(isLeftEdge, isRightEdge, isTopEdge, isBottomEdge, isSectionTop, borderStyle, type, options, inheritId, outlineId, gridId);
-
         private void ClearView(View view) => ClearViewContents(view);
         private void CreateLine(View view, XYZ start, double dx, double dy, double dz, ElementId lineStyleId) => DrawLine(view, start, dx, dy, dz, lineStyleId);
         private static void GetCellSizes(List<TableRow> rows, int firstRow, int firstColumn, int rowCount, int columnCount, GraphicsOptions options,
@@ -244,7 +222,6 @@ namespace TELBEZO.RET.ScheduleXL
 
         /// <summary>Before a view is drawn again, its cells count as not yet written.</summary>
         private static void ResetTextCreated(TableRow row) => row.Cells.ForEach(c => c.SetTextCreated(false));
-        private static void FKAJPHFMDPJGMNKKAPNCLGMDDLNHBMDNOFM(TableRow row) => ResetTextCreated(row);
 
         private sealed partial class ScheduleFieldFilter
         {
