@@ -39,16 +39,16 @@ namespace TELBEZO.RET.ModelCompare
             List<ComparisonNode> rootNodes = new List<ComparisonNode>();
             // Every container node starts with the same initial status as the element nodes, so
             // ProcessComparisonResult will replace it with the status of its children.
-            ComparisonNode annotationsNode = new ComparisonNode("Annotations", string.Empty, string.Empty, NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB, string.Empty);
-            ComparisonNode modelGroupsNode = new ComparisonNode("Model Groups", string.Empty, string.Empty, NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB, string.Empty);
-            ComparisonNode otherNode = new ComparisonNode("Other", string.Empty, string.Empty, NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB, string.Empty);
+            ComparisonNode annotationsNode = new ComparisonNode("Annotations", string.Empty, string.Empty, MATCH_SYMBOL, string.Empty);
+            ComparisonNode modelGroupsNode = new ComparisonNode("Model Groups", string.Empty, string.Empty, MATCH_SYMBOL, string.Empty);
+            ComparisonNode otherNode = new ComparisonNode("Other", string.Empty, string.Empty, MATCH_SYMBOL, string.Empty);
 
             // Parallel Processing performed for the instances of each Category Row
             foreach (DashboardDS.CategoryRow categoryRow in differences.Category)
             {
                 // Each row is read with its own row version, because rows in the Deleted state
                 // cannot be read through the current version.
-                DataRowVersion categoryVersion = HMMMCODEHDHAFGBGJMEAGFDPBKNIKCKEBGGC(categoryRow);
+                DataRowVersion categoryVersion = GetValidDataRowVersion(categoryRow);
                 string categoryName = (string) categoryRow[differences.Category.DisplayNameColumn, categoryVersion];
                 BuiltInCategory builtInCategory = (BuiltInCategory) categoryRow[differences.Category.IDColumn, categoryVersion];
                 bool isAnnotation = (bool) categoryRow[differences.Category.IsAnnotationColumn, categoryVersion];
@@ -62,18 +62,18 @@ namespace TELBEZO.RET.ModelCompare
                 // of the category is what gets matched.
                 foreach (DashboardDS.ProjectFamilyRow familyRow in differences.ProjectFamily.Select(differences.ProjectFamily.CategoryIDColumn.ColumnName + " = " + (int) builtInCategory, string.Empty, rowStates))
                 {
-                    DataRowVersion familyVersion = HMMMCODEHDHAFGBGJMEAGFDPBKNIKCKEBGGC(familyRow);
+                    DataRowVersion familyVersion = GetValidDataRowVersion(familyRow);
                     int familyElementId = (int) familyRow[differences.ProjectFamily.ElementIDColumn, familyVersion];
                     foreach (DashboardDS.ProjectFamilyTypeRow familyTypeRow in differences.ProjectFamilyType.Select(differences.ProjectFamilyType.ProjectFamilyElementIDColumn.ColumnName + " = " + familyElementId, string.Empty, rowStates))
                     {
-                        DataRowVersion familyTypeVersion = HMMMCODEHDHAFGBGJMEAGFDPBKNIKCKEBGGC(familyTypeRow);
+                        DataRowVersion familyTypeVersion = GetValidDataRowVersion(familyTypeRow);
 
                         // A family type node is added only when its category is in
                         // categoriesToProcess. The instance loop below runs for every type either
                         // way.
                         if (categoriesToProcess.Contains(builtInCategory))
                         {
-                            ComparisonNode familyTypeNode = NGBFLOLICMOKJAEKBODABHJAFCFIBBEKLPPA(differences, familyTypeRow);
+                            ComparisonNode familyTypeNode = GetComparisonNode(differences, familyTypeRow);
                             typesParentComparisonNode.Nodes.Add(familyTypeNode);
                         }
 
@@ -81,10 +81,10 @@ namespace TELBEZO.RET.ModelCompare
                         // are matched on the type's element id, which is read through the type
                         // row's version.
                         if (optionalAspects.Contains(builtInCategory)) 
-                            Parallel.ForEach((DashboardDS.ProjectFamilyInstanceRow[]) differences.ProjectFamilyInstance.Select(differences.ProjectFamilyInstance.ProjectFamilyTypeElementIDColumn.ColumnName + " = " + ((DataRow) familyTypeRow)[differences.ProjectFamilyType.ElementIDColumn, familyTypeVersion].ToString(), string.Empty, rowStates), INFLCLGDKHCDNPAJFEOBCIJJNAIICDIJNAKB, familyInstanceRow 
+                            Parallel.ForEach((DashboardDS.ProjectFamilyInstanceRow[]) differences.ProjectFamilyInstance.Select(differences.ProjectFamilyInstance.ProjectFamilyTypeElementIDColumn.ColumnName + " = " + ((DataRow) familyTypeRow)[differences.ProjectFamilyType.ElementIDColumn, familyTypeVersion].ToString(), string.Empty, rowStates), parallelOptions, familyInstanceRow 
                                 =>
                                 {
-                                    ComparisonNode instanceNode = HBJIHCABNKFFKAAGKBEBJJDOEFBHNIBBKBLB(differences.ProjectFamilyInstance, familyInstanceRow);
+                                    ComparisonNode instanceNode = CreateComparisonNode(differences, familyInstanceRow);
                                     lock (elementsParentComparisonNode)
                                     {
                                         elementsParentComparisonNode.Nodes.Add(instanceNode);
@@ -101,10 +101,10 @@ namespace TELBEZO.RET.ModelCompare
                 // a category already had that name.
                 ComparisonNode parentComparisonNode = GetOrAddChildNode(otherNode, "Schedules");
                 // Parallel Processing performed for each Schedule Row
-                Parallel.ForEach(differences.ProjectScheduleDefinition, INFLCLGDKHCDNPAJFEOBCIJJNAIICDIJNAKB,
+                Parallel.ForEach(differences.ProjectScheduleDefinition, parallelOptions,
                     projectScheduleDefinitionRow =>
                     {
-                        DataRowVersion dataRowVersion = HMMMCODEHDHAFGBGJMEAGFDPBKNIKCKEBGGC(projectScheduleDefinitionRow);
+                        DataRowVersion dataRowVersion = GetValidDataRowVersion(projectScheduleDefinitionRow);
                         string name = (string)projectScheduleDefinitionRow[differences.ProjectScheduleDefinition.NameColumn, dataRowVersion];
                         string source = "Project";
                         List<string> filters = new List<string>();
@@ -116,7 +116,7 @@ namespace TELBEZO.RET.ModelCompare
                             differences.TemplateScheduleDefinition.FindByDocumentIDScheduleCategoryID(
                                 (int)projectScheduleDefinitionRow[differences.ProjectScheduleDefinition.DocumentIDColumn, dataRowVersion],
                                 (int)projectScheduleDefinitionRow[differences.ProjectScheduleDefinition.CategoryIDColumn, dataRowVersion]);
-                        DataRowVersion templateRowVersion = HMMMCODEHDHAFGBGJMEAGFDPBKNIKCKEBGGC(templateScheduleDefinitionRow);
+                        DataRowVersion templateRowVersion = GetValidDataRowVersion(templateScheduleDefinitionRow);
                         string category = (string)templateScheduleDefinitionRow[differences.TemplateScheduleDefinition.CategoryNameColumn, templateRowVersion];
                         string groupByTitle = (string)templateScheduleDefinitionRow[differences.TemplateScheduleDefinition.TitleColumn, templateRowVersion];
 
@@ -124,7 +124,7 @@ namespace TELBEZO.RET.ModelCompare
                             name + $" ({source} Schedule from {category})",
                             filters.ToString(),
                             itemized.ToString(),
-                            NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB,
+                            MATCH_SYMBOL,
                             groupByTitle
                         );
                         // Several threads add to this node's list at once, so each add is
@@ -143,10 +143,10 @@ namespace TELBEZO.RET.ModelCompare
                 // separate node from the "Model Groups" root.
                 ComparisonNode parentComparisonNode = GetOrAddChildNode(otherNode, "Model Groups");
                 // Parallel Processing performed for each Group Row
-                Parallel.ForEach(differences.ProjectGroupInstance, INFLCLGDKHCDNPAJFEOBCIJJNAIICDIJNAKB,
+                Parallel.ForEach(differences.ProjectGroupInstance, parallelOptions,
                     projectGroupInstance =>
                     {
-                        DataRowVersion dataRowVersion = HMMMCODEHDHAFGBGJMEAGFDPBKNIKCKEBGGC(projectGroupInstance);
+                        DataRowVersion dataRowVersion = GetValidDataRowVersion(projectGroupInstance);
                         string name = (string)projectGroupInstance[differences.ProjectGroupInstance.NameColumn, dataRowVersion];
                         string source;
                         int id = (int)projectGroupInstance[differences.ProjectGroupInstance.ElementIDColumn, dataRowVersion];
@@ -177,7 +177,7 @@ namespace TELBEZO.RET.ModelCompare
                             name + $" ({source} Group from {output})",
                             string.Empty,
                             string.Empty,
-                            NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB,
+                            MATCH_SYMBOL,
                             string.Empty
                         );
                         // This is the same per-parent lock as for schedules, because group rows
@@ -196,7 +196,7 @@ namespace TELBEZO.RET.ModelCompare
 
             // Each root is processed recursively, which writes the derived status onto every node
             // below it. The three roots share no nodes, so they can run in parallel.
-            Parallel.ForEach(rootNodes, INFLCLGDKHCDNPAJFEOBCIJJNAIICDIJNAKB,
+            Parallel.ForEach(rootNodes, parallelOptions,
                 rootNode => rootNode.ComparisonResult = ProcessComparisonResult(rootNode));
 
             return rootNodes;
@@ -221,7 +221,7 @@ namespace TELBEZO.RET.ModelCompare
                 // category node.
                 foreach (ComparisonNode typeNode in categoryNode.Nodes)
                 {
-                    Parallel.ForEach(typeNode.Nodes, INFLCLGDKHCDNPAJFEOBCIJJNAIICDIJNAKB, element =>
+                    Parallel.ForEach(typeNode.Nodes, parallelOptions, element =>
                     {
                         lock (parentsLock)
                         {
@@ -268,8 +268,8 @@ namespace TELBEZO.RET.ModelCompare
             myProgress.LIGKAONCDCBPDPGNDPFKJDPFFNPFJOFLMIEO(5);
             // Cancellation is read before any work begins, so a cancel that is already pending
             // returns the copied list unfiltered.
-            myProgress.Cancel = LJCPCFLKHPMPOECEJAPFDKNCLBKEAHLOEHIN;
-            MGFNEIFIOEGOPNNADDCDMAPINCJHMDEFNAIB(myProgress);
+            myProgress.Cancel = ProgressCancelRequested;
+            OnProgress(myProgress);
 
             if (myProgress.Cancel)
             {
@@ -282,20 +282,20 @@ namespace TELBEZO.RET.ModelCompare
 
             if (includeSimilar)
             {
-                includedResults.Add(NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB);
+                includedResults.Add(MATCH_SYMBOL);
             }
 
             if (includeDifferent)
             {
-                includedResults.Add(DBFNEKPNGMGAFBMFKLNBKPLLDGPMOBLCFHKE);
-                includedResults.Add(NLCKNIOOGFFBDBCAMHLJDKDFKGPGOEAPDPOO);
-                includedResults.Add(HDBCFLLLKHAAACLNKPDFAKCDONHGEINAALOD);
+                includedResults.Add(MISMATCH_SYMBOL);
+                includedResults.Add(LESS_SYMBOL);
+                includedResults.Add(GREATER_SYMBOL);
             }
 
             if (includeSame)
             {
-                includedResults.Add(LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB);
-                includedResults.Add(JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE);
+                includedResults.Add(OLD_ELEMENT_MISSING_IN_MODEL);
+                includedResults.Add(NEW_ELEMENT_IN_MODEL);
             }
 
             // use these counters to show percent complete
@@ -332,8 +332,8 @@ namespace TELBEZO.RET.ModelCompare
                         // divide so precision is kept. A totalCount of zero never reaches this
                         // line, because there is then no element to loop over.
                         myProgress.LIGKAONCDCBPDPGNDPFKJDPFFNPFJOFLMIEO(5 + (processedCount * 95 / totalCount));
-                        myProgress.Cancel = LJCPCFLKHPMPOECEJAPFDKNCLBKEAHLOEHIN;
-                        MGFNEIFIOEGOPNNADDCDMAPINCJHMDEFNAIB(myProgress);
+                        myProgress.Cancel = ProgressCancelRequested;
+                        OnProgress(myProgress);
 
                         if (myProgress.Cancel)
                         {
@@ -360,7 +360,7 @@ namespace TELBEZO.RET.ModelCompare
 
             myProgress.LIGKAONCDCBPDPGNDPFKJDPFFNPFJOFLMIEO(100);
             myProgress.NBAFCMLHIIIBIEJKGCFMBBKMPMKFLKNNPFHC("Process completed successfully");
-            MGFNEIFIOEGOPNNADDCDMAPINCJHMDEFNAIB(myProgress);
+            OnProgress(myProgress);
 
             return filteredNodes;
         }
@@ -403,8 +403,8 @@ namespace TELBEZO.RET.ModelCompare
             ProgressEventArgs progress = new ProgressEventArgs();
             progress.NBAFCMLHIIIBIEJKGCFMBBKMPMKFLKNNPFHC("Filtering differences...");
             progress.LIGKAONCDCBPDPGNDPFKJDPFFNPFJOFLMIEO(5);
-            progress.Cancel = LJCPCFLKHPMPOECEJAPFDKNCLBKEAHLOEHIN;
-            MGFNEIFIOEGOPNNADDCDMAPINCJHMDEFNAIB(progress);
+            progress.Cancel = ProgressCancelRequested;
+            OnProgress(progress);
 
             if (progress.Cancel)
             {
@@ -417,40 +417,40 @@ namespace TELBEZO.RET.ModelCompare
 
             if (includeSimilarElements)
             {
-                includedElementResults.Add(NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB);
+                includedElementResults.Add(MATCH_SYMBOL);
             }
 
             if (includeDifferentElements)
             {
-                includedElementResults.Add(DBFNEKPNGMGAFBMFKLNBKPLLDGPMOBLCFHKE);
-                includedElementResults.Add(NLCKNIOOGFFBDBCAMHLJDKDFKGPGOEAPDPOO);
-                includedElementResults.Add(HDBCFLLLKHAAACLNKPDFAKCDONHGEINAALOD);
+                includedElementResults.Add(MISMATCH_SYMBOL);
+                includedElementResults.Add(LESS_SYMBOL);
+                includedElementResults.Add(GREATER_SYMBOL);
             }
 
             if (includeSameElements)
             {
-                includedElementResults.Add(LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB);
-                includedElementResults.Add(JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE);
+                includedElementResults.Add(OLD_ELEMENT_MISSING_IN_MODEL);
+                includedElementResults.Add(NEW_ELEMENT_IN_MODEL);
             }
 
             List<string> includedParameterResults = new List<string>();
 
             if (includeSimilarParameters)
             {
-                includedParameterResults.Add(NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB);
+                includedParameterResults.Add(MATCH_SYMBOL);
             }
 
             if (includeDifferentParameters)
             {
-                includedParameterResults.Add(DBFNEKPNGMGAFBMFKLNBKPLLDGPMOBLCFHKE);
-                includedParameterResults.Add(NLCKNIOOGFFBDBCAMHLJDKDFKGPGOEAPDPOO);
-                includedParameterResults.Add(HDBCFLLLKHAAACLNKPDFAKCDONHGEINAALOD);
+                includedParameterResults.Add(MISMATCH_SYMBOL);
+                includedParameterResults.Add(LESS_SYMBOL);
+                includedParameterResults.Add(GREATER_SYMBOL);
             }
 
             if (includeSameParameters)
             {
-                includedParameterResults.Add(LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB);
-                includedParameterResults.Add(JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE);
+                includedParameterResults.Add(OLD_ELEMENT_MISSING_IN_MODEL);
+                includedParameterResults.Add(NEW_ELEMENT_IN_MODEL);
             }
 
             // use these counters to show percent complete to user.
@@ -503,8 +503,8 @@ namespace TELBEZO.RET.ModelCompare
                         processedCount = processedCount + 1;
                         // This uses the same 5 to 100 scale, advancing once per element.
                         progress.LIGKAONCDCBPDPGNDPFKJDPFFNPFJOFLMIEO(5 + (processedCount * 95 / totalCount));
-                        progress.Cancel = LJCPCFLKHPMPOECEJAPFDKNCLBKEAHLOEHIN;
-                        MGFNEIFIOEGOPNNADDCDMAPINCJHMDEFNAIB(progress);
+                        progress.Cancel = ProgressCancelRequested;
+                        OnProgress(progress);
 
                         if (progress.Cancel)
                         {
@@ -528,7 +528,7 @@ namespace TELBEZO.RET.ModelCompare
 
             progress.LIGKAONCDCBPDPGNDPFKJDPFFNPFJOFLMIEO(100);
             progress.NBAFCMLHIIIBIEJKGCFMBBKMPMKFLKNNPFHC("Process completed successfully");
-            MGFNEIFIOEGOPNNADDCDMAPINCJHMDEFNAIB(progress);
+            OnProgress(progress);
 
             return filteredNodes;
         }
@@ -572,13 +572,13 @@ namespace TELBEZO.RET.ModelCompare
             {
                 // Two or more distinct child statuses always collapse to this differing status,
                 // whatever the node held before.
-                res = DBFNEKPNGMGAFBMFKLNBKPLLDGPMOBLCFHKE;
+                res = MISMATCH_SYMBOL;
             }
 
             // If there are no differences in between parameters,
             // return the value of the only return info and re-affirm that the 
             // processed params match.
-            else if (childResults.Count == 1 && res.Equals(NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB))
+            else if (childResults.Count == 1 && res.Equals(MATCH_SYMBOL))
             {
                 // A node still at its initial status takes on the single status shared by all its
                 // children. A node with any other status keeps it. A node with no children keeps
@@ -621,7 +621,7 @@ namespace TELBEZO.RET.ModelCompare
             {
                 // New nodes start at the same initial status as the roots, so the derivation can
                 // replace it later.
-                result = new ComparisonNode(title, string.Empty, string.Empty, NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB, string.Empty);
+                result = new ComparisonNode(title, string.Empty, string.Empty, MATCH_SYMBOL, string.Empty);
                 nodes.Add(result);
             }
 
@@ -661,7 +661,7 @@ namespace TELBEZO.RET.ModelCompare
             {
                 // The node is added to the parent before it is returned, so callers attach
                 // children to the node already in the tree.
-                result = new ComparisonNode(title, string.Empty, string.Empty, NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB, string.Empty);
+                result = new ComparisonNode(title, string.Empty, string.Empty, MATCH_SYMBOL, string.Empty);
                 parentNode.Nodes.Add(result);
             }
 
@@ -685,11 +685,11 @@ namespace TELBEZO.RET.ModelCompare
                 throw new ArgumentNullException(nameof(familyInstanceRow));
             }
 
-            DataRowVersion instanceVersion = HMMMCODEHDHAFGBGJMEAGFDPBKNIKCKEBGGC(familyInstanceRow);
+            DataRowVersion instanceVersion = GetValidDataRowVersion(familyInstanceRow);
             // The first type row whose element id matches is taken. Indexing [0] throws when no
             // type row matches, in any row state.
             DashboardDS.ProjectFamilyTypeRow familyTypeRow = (DashboardDS.ProjectFamilyTypeRow)differences.ProjectFamilyType.Select(differences.ProjectFamilyType.ElementIDColumn.ColumnName + " = " + ((DataRow)familyInstanceRow)[differences.ProjectFamilyInstance.ProjectFamilyTypeElementIDColumn, instanceVersion].ToString(), string.Empty, DataViewRowState.Unchanged | DataViewRowState.Added | DataViewRowState.Deleted | DataViewRowState.ModifiedCurrent)[0];
-            DataRowVersion typeVersion = HMMMCODEHDHAFGBGJMEAGFDPBKNIKCKEBGGC(familyTypeRow);
+            DataRowVersion typeVersion = GetValidDataRowVersion(familyTypeRow);
             typeName = (string)((DataRow)familyTypeRow)[differences.ProjectFamilyType.NameColumn, typeVersion];
 
             // The category and both overrides come from the type row, not from the instance row.
@@ -710,11 +710,11 @@ namespace TELBEZO.RET.ModelCompare
                 throw new ArgumentNullException(nameof(groupInstanceRow));
             }
 
-            DataRowVersion instanceVersion = HMMMCODEHDHAFGBGJMEAGFDPBKNIKCKEBGGC(groupInstanceRow);
+            DataRowVersion instanceVersion = GetValidDataRowVersion(groupInstanceRow);
             // As for family types, the first matching group type row is used, and an instance with
             // no matching type throws on [0].
             DashboardDS.ProjectGroupTypeRow groupTypeRow = (DashboardDS.ProjectGroupTypeRow)differences.ProjectGroupType.Select(differences.ProjectGroupType.ElementIDColumn.ColumnName + " = " + ((DataRow)groupInstanceRow)[differences.ProjectGroupInstance.ProjectGroupTypeElementIDColumn, instanceVersion].ToString(), string.Empty, DataViewRowState.Unchanged | DataViewRowState.Added | DataViewRowState.Deleted | DataViewRowState.ModifiedCurrent)[0];
-            DataRowVersion typeVersion = HMMMCODEHDHAFGBGJMEAGFDPBKNIKCKEBGGC(groupTypeRow);
+            DataRowVersion typeVersion = GetValidDataRowVersion(groupTypeRow);
             typeName = (string)((DataRow)groupTypeRow)[differences.ProjectGroupType.NameColumn, typeVersion];
         }
     }

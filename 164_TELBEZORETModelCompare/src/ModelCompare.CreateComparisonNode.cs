@@ -64,7 +64,7 @@ namespace TELBEZO.RET.ModelCompare
             {
 
                 Node.LeftValue = Node.Title;
-                Node.ComparisonResult = LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB;
+                Node.ComparisonResult = OLD_ELEMENT_MISSING_IN_MODEL;
                 Node.RightValue = MMPNDIDJJFAJOFBLPBIFAJLOBOLEBFBJEOGE;
                 // A plain Select skips deleted rows, so the Deleted row state must be passed
                 // explicitly here.
@@ -74,7 +74,7 @@ namespace TELBEZO.RET.ModelCompare
                 {
                     string name = (string)fieldRow[pDashboard.ProjectScheduleField.FieldNameColumn, DataRowVersion.Original];
                     string id = fieldRow[pDashboard.ProjectScheduleField.IDColumn, DataRowVersion.Original].ToString();
-                    ComparisonNode ScheduleFieldNode = new ComparisonNode(name, id, name, LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
+                    ComparisonNode ScheduleFieldNode = new ComparisonNode(name, id, name, OLD_ELEMENT_MISSING_IN_MODEL, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
 
                     // The filter matches on both the schedule id and the field id, so values from
                     // a different field of the same schedule do not attach here.
@@ -88,7 +88,7 @@ namespace TELBEZO.RET.ModelCompare
                         ComparisonNode LegendValueNode = new ComparisonNode((string)fieldRow[pDashboard.ProjectScheduleField.ColumnHeadingColumn, DataRowVersion.Original], 
                                                                             valueRow[pDashboard.ProjectKeyScheduleFieldValue.ElementIDColumn, DataRowVersion.Original].ToString(), 
                                                                             (string)valueRow[pDashboard.ProjectKeyScheduleFieldValue.ValueAsStringColumn, DataRowVersion.Original],
-                                                                            LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
+                                                                            OLD_ELEMENT_MISSING_IN_MODEL, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
                         ScheduleFieldNode.Nodes.Add(LegendValueNode);
                     }
                     Node.Nodes.Add(ScheduleFieldNode);
@@ -97,7 +97,7 @@ namespace TELBEZO.RET.ModelCompare
             else if (pRow.RowState == DataRowState.Added)
             {
                 Node.LeftValue = MMPNDIDJJFAJOFBLPBIFAJLOBOLEBFBJEOGE;
-                Node.ComparisonResult = JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE;
+                Node.ComparisonResult = NEW_ELEMENT_IN_MODEL;
                 Node.RightValue = Node.Title;
 
                 foreach (DashboardDS.ProjectScheduleFieldRow fieldRow in
@@ -110,7 +110,7 @@ namespace TELBEZO.RET.ModelCompare
                     // The old side gets the same value the other added branches use and the new
                     // side holds the field name.
                     ComparisonNode ScheduleFieldNode = new ComparisonNode(name, fieldRow.ID.ToString(), IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO,
-                                                                                    JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE, (string)oldName);
+                                                                                    NEW_ELEMENT_IN_MODEL, (string)oldName);
                     DashboardDS.ProjectKeyScheduleFieldValueDataTable pdtab = pDashboard.ProjectKeyScheduleFieldValue;
                     string[] selStrings = new string[] { pDashboard.ProjectKeyScheduleFieldValue.ProjectScheduleDefinitionElementIDColumn.ColumnName, "=", Node.Identifier,  " AND ", pDashboard.ProjectKeyScheduleFieldValue.ProjectScheduleFieldIDColumn.ColumnName, "=", fieldRow.ID.ToString()};
                     foreach (DashboardDS.ProjectKeyScheduleFieldValueRow valueRow in
@@ -119,7 +119,7 @@ namespace TELBEZO.RET.ModelCompare
                                                                 , DataViewRowState.CurrentRows))
                     {
                         ComparisonNode LegendValueNode = new ComparisonNode(fieldRow.ColumnHeading, valueRow.ElementID.ToString(), IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO,
-                                                                                                                                            JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE, valueRow.ValueAsString);
+                                                                                                                                            NEW_ELEMENT_IN_MODEL, valueRow.ValueAsString);
                         ScheduleFieldNode.Nodes.Add(LegendValueNode);
                     }
 
@@ -169,28 +169,28 @@ namespace TELBEZO.RET.ModelCompare
                     {
 
 
-                        ScheduleFieldNode = new ComparisonNode(name, id, name, LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
+                        ScheduleFieldNode = new ComparisonNode(name, id, name, OLD_ELEMENT_MISSING_IN_MODEL, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
                         foreach (DashboardDS.ProjectKeyScheduleFieldValueRow valueRow in
                             pDashboard.ProjectKeyScheduleFieldValue.Select(pDashboard.ProjectKeyScheduleFieldValue.ProjectScheduleDefinitionElementIDColumn.ColumnName + "=" + Node.Identifier + " AND " + pDashboard.ProjectKeyScheduleFieldValue.ProjectScheduleFieldIDColumn.ColumnName + "=" + id,
                                                                     string.Empty
                                                                     , DataViewRowState.Deleted))
                         {
                             ComparisonNode LegendValueNode = new ComparisonNode(scheduleheading, valueRow[pDashboard.ProjectKeyScheduleFieldValue.ElementIDColumn, DataRowVersion.Original].ToString(), (string)valueRow[pDashboard.ProjectKeyScheduleFieldValue.ValueAsStringColumn, DataRowVersion.Original],
-                                                                                LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
+                                                                                OLD_ELEMENT_MISSING_IN_MODEL, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
                             ScheduleFieldNode.Nodes.Add(LegendValueNode);
                         }
                     }
                     else if (fieldRow.RowState == DataRowState.Added)
                     {
 
-                        ScheduleFieldNode = new ComparisonNode(name, id, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO, JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE, name);
+                        ScheduleFieldNode = new ComparisonNode(name, id, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO, NEW_ELEMENT_IN_MODEL, name);
                         foreach (DashboardDS.ProjectKeyScheduleFieldValueRow valueRow in
                             pDashboard.ProjectKeyScheduleFieldValue.Select(pDashboard.ProjectKeyScheduleFieldValue.ProjectScheduleDefinitionElementIDColumn.ColumnName + "=" + Node.Identifier + " AND " + pDashboard.ProjectKeyScheduleFieldValue.ProjectScheduleFieldIDColumn.ColumnName + "=" + id,
                                                                     string.Empty
                                                                    , DataViewRowState.CurrentRows))
                         {
                             ComparisonNode LegendValueNode = new ComparisonNode(scheduleheading, valueRow.ElementID.ToString(), IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO,
-                                                                                                                                                JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE, valueRow.ValueAsString);
+                                                                                                                                                NEW_ELEMENT_IN_MODEL, valueRow.ValueAsString);
                             ScheduleFieldNode.Nodes.Add(LegendValueNode);
                         }
 
@@ -231,11 +231,11 @@ namespace TELBEZO.RET.ModelCompare
                             ComparisonNode LegendValueNode;
                             if (valueRow.RowState == DataRowState.Deleted)
                             {
-                                LegendValueNode = new ComparisonNode(scheduleheading, valueid, value, LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
+                                LegendValueNode = new ComparisonNode(scheduleheading, valueid, value, OLD_ELEMENT_MISSING_IN_MODEL, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
                             }
                             else if (valueRow.RowState == DataRowState.Added)
                             {
-                                LegendValueNode = new ComparisonNode(scheduleheading, valueid, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO, JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE, value);
+                                LegendValueNode = new ComparisonNode(scheduleheading, valueid, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO, NEW_ELEMENT_IN_MODEL, value);
                             }
                             else
                             {
@@ -252,7 +252,7 @@ namespace TELBEZO.RET.ModelCompare
                 // The result is set after the children are built. A surviving schedule is always
                 // marked with this value, whatever changes its fields and values hold.
                 Node.LeftValue = Node.Title;
-                Node.ComparisonResult = NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB;
+                Node.ComparisonResult = MATCH_SYMBOL;
                 Node.RightValue = Node.Title;
             }
             return Node;
@@ -294,7 +294,7 @@ namespace TELBEZO.RET.ModelCompare
 
             // The two empty lists and the three false flags are passed unchanged. The returned
             // table drives only the counts, not the per-instance children.
-            DashboardDS.ProjectFamilyInstanceDataTable families = JGKMMCHKMFFAIFLHGGMNOBKELNJNLKKCEIAD(pDashboard, 
+            DashboardDS.ProjectFamilyInstanceDataTable families = FilterProjectFamilyInstances(pDashboard, 
                                                                                                         pFamilies, 
                                                                                                         pActiveCategories, 
                                                                                                         new List<string>(), new List<string>(),
@@ -380,7 +380,7 @@ namespace TELBEZO.RET.ModelCompare
                                 {
                                     // Each instance becomes one child, whatever its state. The
                                     // per-instance comparison happens in the called method.
-                                    ComparisonNode instanceNode = NGBFLOLICMOKJAEKBODABHJAFCFIBBEKLPPA(pDashboard, instanceRow);
+                                    ComparisonNode instanceNode = CreateComparisonNode(pDashboard, instanceRow);
                                     ComparisonNode.Nodes.Add(instanceNode);
                                 }
                             }
@@ -420,14 +420,14 @@ namespace TELBEZO.RET.ModelCompare
                     PhaseNode = new ComparisonNode("Phase",
                                                     phaseRow[pDashboard.ProjectPhase.ElementIDColumn, DataRowVersion.Original].ToString(),
                                                     (string)phaseRow[pDashboard.ProjectPhase.NameColumn, DataRowVersion.Original],
-                                                   LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB, MMPNDIDJJFAJOFBLPBIFAJLOBOLEBFBJEOGE);
+                                                   OLD_ELEMENT_MISSING_IN_MODEL, MMPNDIDJJFAJOFBLPBIFAJLOBOLEBFBJEOGE);
                 }
                 else if (phaseRow.RowState == DataRowState.Added)
                 {
                     PhaseNode = new ComparisonNode("Phase",
                                                     phaseRow.ElementID.ToString(),
                                                     MMPNDIDJJFAJOFBLPBIFAJLOBOLEBFBJEOGE,
-                                                    JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE,
+                                                    NEW_ELEMENT_IN_MODEL,
                                                     phaseRow.Name);
                 }
                 else
@@ -465,7 +465,7 @@ namespace TELBEZO.RET.ModelCompare
             string left = pRow[pPropertyName, DataRowVersion.Original].ToString();
             string right = pRow[pPropertyName, DataRowVersion.Current].ToString();
 
-            return new ComparisonNode (pName, pIdentifier, left, CHEJDGHHGNIHAELFMIPHEIBNNBBCFDNOMNLE(left, right, pArrow), right);
+            return new ComparisonNode (pName, pIdentifier, left, GetCompareCellData(left, right, pArrow), right);
         }
 
         /// <summary>
@@ -484,14 +484,14 @@ namespace TELBEZO.RET.ModelCompare
             string pLeftPrototype = pRow[pPrototypePropertyName, DataRowVersion.Original].ToString();
             string pRightPrototype = pRow[pPrototypePropertyName, DataRowVersion.Current].ToString();
 
-            return new ComparisonNode(pName, pIdentifier, pLeftPrototype, CHEJDGHHGNIHAELFMIPHEIBNNBBCFDNOMNLE(pLeftProject, pRightProject, pLeftPrototype, pRightPrototype, true), pRightPrototype);
+            return new ComparisonNode(pName, pIdentifier, pLeftPrototype, GetCompareCellData(pLeftProject, pRightProject, pLeftPrototype, pRightPrototype, true), pRightPrototype);
         }
         /// <summary>
         /// Compares two ready-made strings, with the arrow flag set to false.
         /// </summary>
         private ComparisonNode CreateComparisonNode( string pName, string pIdentifier, string pLeft, string pRight)
         {
-            return new ComparisonNode(pName, pIdentifier, pLeft, CHEJDGHHGNIHAELFMIPHEIBNNBBCFDNOMNLE(pLeft, pRight, false), pRight);
+            return new ComparisonNode(pName, pIdentifier, pLeft, GetCompareCellData(pLeft, pRight, false), pRight);
         }
         /// <summary>
         /// Numbers are compared in their string form, so 7 and 8 become "7" and "8". The arrow flag
@@ -499,7 +499,7 @@ namespace TELBEZO.RET.ModelCompare
         /// </summary>
         private ComparisonNode CreateComparisonNode(string pName, string pIdentifier, int pLeft, int pRight)
         {
-            return new ComparisonNode(pName, pIdentifier, pLeft.ToString(), CHEJDGHHGNIHAELFMIPHEIBNNBBCFDNOMNLE(pLeft.ToString(), pRight.ToString(), true), pRight.ToString());
+            return new ComparisonNode(pName, pIdentifier, pLeft.ToString(), GetCompareCellData(pLeft.ToString(), pRight.ToString(), true), pRight.ToString());
         }
         /// <summary>
         /// Doubles are also compared as text, so two values that print the same are treated as
@@ -507,7 +507,7 @@ namespace TELBEZO.RET.ModelCompare
         /// </summary>
         private ComparisonNode CreateComparisonNode(string pName, string pIdentifier, double pLeft, double pRight)
         {
-            return new ComparisonNode(pName, pIdentifier, pLeft.ToString(), CHEJDGHHGNIHAELFMIPHEIBNNBBCFDNOMNLE(pLeft.ToString(), pRight.ToString(), true), pRight.ToString());
+            return new ComparisonNode(pName, pIdentifier, pLeft.ToString(), GetCompareCellData(pLeft.ToString(), pRight.ToString(), true), pRight.ToString());
         }
 
        

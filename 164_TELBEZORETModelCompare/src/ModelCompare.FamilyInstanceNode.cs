@@ -86,7 +86,7 @@ namespace TELBEZO.RET.ModelCompare
             if (familyInstanceRow.RowState == System.Data.DataRowState.Deleted)
             {
                 cnNode.LeftValue = sOriginalUniqueDataValue;
-                cnNode.ComparisonResult = LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB;
+                cnNode.ComparisonResult = OLD_ELEMENT_MISSING_IN_MODEL;
                 cnNode.RightValue = MMPNDIDJJFAJOFBLPBIFAJLOBOLEBFBJEOGE;
 
                 // Deleted rows can only be found by asking Select for the Deleted row state, and
@@ -112,7 +112,7 @@ namespace TELBEZO.RET.ModelCompare
                     // built-in group. ServiceNextGroupNode is called once for each parameter with
                     // that group name.
                     ComparisonNode cnOriginalGroup = this.ServiceNextGroupNode(cnNode, RevitParameterGroupFunctions.GetGroupName(bipg, dashboard));
-                    ComparisonNode cnOriginal = new ComparisonNode(sFPDName, ifdPID.ToString(), sOldValue, LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
+                    ComparisonNode cnOriginal = new ComparisonNode(sFPDName, ifdPID.ToString(), sOldValue, OLD_ELEMENT_MISSING_IN_MODEL, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
 
                     cnOriginalGroup.Nodes.Add(cnOriginal);
                 }
@@ -120,7 +120,7 @@ namespace TELBEZO.RET.ModelCompare
             else if (familyInstanceRow.RowState == System.Data.DataRowState.Added)
             {
                 cnNode.LeftValue = MMPNDIDJJFAJOFBLPBIFAJLOBOLEBFBJEOGE;
-                cnNode.ComparisonResult = JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE;
+                cnNode.ComparisonResult = NEW_ELEMENT_IN_MODEL;
                 cnNode.RightValue = cnNode.Title;
 
                 // CurrentRows covers Added, Unchanged and ModifiedCurrent. For a new instance, all
@@ -138,7 +138,7 @@ namespace TELBEZO.RET.ModelCompare
                     this.GetRowDetails(dashboard, pfivr, out sFPDName, out stOrgType, out bipg);
 
                     ComparisonNode cnNewGroup = this.ServiceNextGroupNode(cnNode, RevitParameterGroupFunctions.GetGroupName(bipg, dashboard));
-                    ComparisonNode cnNew = new ComparisonNode(sFPDName, ifdPID.ToString(), IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO, JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE, sNewValue);
+                    ComparisonNode cnNew = new ComparisonNode(sFPDName, ifdPID.ToString(), IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO, NEW_ELEMENT_IN_MODEL, sNewValue);
 
                     cnNewGroup.Nodes.Add(cnNew);
                 }
@@ -171,11 +171,11 @@ namespace TELBEZO.RET.ModelCompare
                     // below.
                     if (pfivr.RowState == System.Data.DataRowState.Deleted)
                     {
-                        cnTemp = new ComparisonNode(sFPDName, ifdPID, sOValue, LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
+                        cnTemp = new ComparisonNode(sFPDName, ifdPID, sOValue, OLD_ELEMENT_MISSING_IN_MODEL, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
                     }
                     else if (pfivr.RowState == System.Data.DataRowState.Added)
                     {
-                        cnTemp = new ComparisonNode(sFPDName, ifdPID, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO, JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE, sOValue);
+                        cnTemp = new ComparisonNode(sFPDName, ifdPID, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO, NEW_ELEMENT_IN_MODEL, sOValue);
                     }
                     else if (stOrgType == Autodesk.Revit.DB.StorageType.Integer || stOrgType == Autodesk.Revit.DB.StorageType.Double)
                     {
@@ -208,11 +208,11 @@ namespace TELBEZO.RET.ModelCompare
 
                     if (pfipvr.RowState == System.Data.DataRowState.Deleted)
                     {
-                        cnTemp = new ComparisonNode(sFPDName, ifdPID, sOValue, LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
+                        cnTemp = new ComparisonNode(sFPDName, ifdPID, sOValue, OLD_ELEMENT_MISSING_IN_MODEL, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
                     }
                     else if (pfipvr.RowState == System.Data.DataRowState.Added)
                     {
-                        cnTemp = new ComparisonNode(sFPDName, ifdPID, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO, JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE, sOValue);
+                        cnTemp = new ComparisonNode(sFPDName, ifdPID, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO, NEW_ELEMENT_IN_MODEL, sOValue);
                     }
                     else if (stOrgType == Autodesk.Revit.DB.StorageType.Integer || stOrgType == Autodesk.Revit.DB.StorageType.Double)
                     {
@@ -236,7 +236,7 @@ namespace TELBEZO.RET.ModelCompare
                 if (iOriginalTypeElementID == iUnselectedTypeElementID)
                 {
                     cnNode.LeftValue = sOriginalUniqueDataValue;
-                    cnNode.ComparisonResult = NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB;
+                    cnNode.ComparisonResult = MATCH_SYMBOL;
                 }
                 else
                 {
@@ -256,7 +256,7 @@ namespace TELBEZO.RET.ModelCompare
                         cnNode.LeftValue = String.Empty;
                     }
 
-                    cnNode.ComparisonResult = DBFNEKPNGMGAFBMFKLNBKPLLDGPMOBLCFHKE;
+                    cnNode.ComparisonResult = MISMATCH_SYMBOL;
                 }
 
                 // The right side always shows the current family and type name, whether or not the

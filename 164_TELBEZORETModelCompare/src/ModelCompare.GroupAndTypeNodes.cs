@@ -34,7 +34,7 @@ namespace TELBEZO.RET.ModelCompare
             if (((DataRow)projectGroupInstance).RowState == DataRowState.Deleted)
             {
                 comparisonNode.LeftValue = comparisonNode.Title;
-                comparisonNode.ComparisonResult = LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB;
+                comparisonNode.ComparisonResult = OLD_ELEMENT_MISSING_IN_MODEL;
                 comparisonNode.RightValue = MMPNDIDJJFAJOFBLPBIFAJLOBOLEBFBJEOGE;
                 // The filter splices Identifier into the expression without quotes, so it has to
                 // stay the numeric text of ElementID. Only deleted parameter rows are selected,
@@ -49,7 +49,7 @@ namespace TELBEZO.RET.ModelCompare
                     string text3;
                     StorageType parameterStorageType;
                     GetRevitNameValueColumnNames(dashboard, projectGroupInstanceParameterValue, out text3, out parameterStorageType);
-                    ComparisonNode comparisonNode2 = new ComparisonNode(text3, num.ToString(), text2, LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
+                    ComparisonNode comparisonNode2 = new ComparisonNode(text3, num.ToString(), text2, OLD_ELEMENT_MISSING_IN_MODEL, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
                     comparisonNode.Nodes.Add(comparisonNode2);
                 }
                 TELBEZO.Revit.DashboardData.DashboardDS.ProjectGroupInstanceFamilyInstanceRow[] source2 = (TELBEZO.Revit.DashboardData.DashboardDS.ProjectGroupInstanceFamilyInstanceRow[])(object)((DataTable)dashboard.ProjectGroupInstanceFamilyInstance).Select(dashboard.ProjectGroupInstanceFamilyInstance.ProjectGroupInstanceElementIDColumn.ColumnName + "=" + comparisonNode.Identifier, string.Empty, DataViewRowState.Deleted);
@@ -58,14 +58,14 @@ namespace TELBEZO.RET.ModelCompare
                 {
                     int num2 = (int)((DataRow)projectGroupInstanceFamilyInstance)[dashboard.ProjectGroupInstanceFamilyInstance.ProjectFamilyInstanceElementIDColumn, DataRowVersion.Original];
                     string text4 = GetRevitNameValueColumnNamesForProjectFamilyInstance(dashboard, num2);
-                    ComparisonNode item = new ComparisonNode(text4, num2.ToString(), text4, LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
+                    ComparisonNode item = new ComparisonNode(text4, num2.ToString(), text4, OLD_ELEMENT_MISSING_IN_MODEL, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
                     comparisonNode3.Nodes.Add(item);
                 }
             }
             else if (((DataRow)projectGroupInstance).RowState == DataRowState.Added)
             {
                 comparisonNode.LeftValue = MMPNDIDJJFAJOFBLPBIFAJLOBOLEBFBJEOGE;
-                comparisonNode.ComparisonResult = JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE;
+                comparisonNode.ComparisonResult = NEW_ELEMENT_IN_MODEL;
                 comparisonNode.RightValue = comparisonNode.Title;
                 // The typed properties read the Current version. That works because an added
                 // parent's children are selected from current rows only.
@@ -74,7 +74,7 @@ namespace TELBEZO.RET.ModelCompare
                     string text5 = projectGroupInstanceParameterValue2.ValueAsString;
                     int num3 = projectGroupInstanceParameterValue2.ProjectGroupParameterDefinitionElementID;
                     GetRevitNameValueColumnNames(dashboard, projectGroupInstanceParameterValue2, out var parameterName, out var parameterStorageType3);
-                    comparisonNode.Nodes.Add(new ComparisonNode(parameterName, num3.ToString(), IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO, JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE, text5));
+                    comparisonNode.Nodes.Add(new ComparisonNode(parameterName, num3.ToString(), IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO, NEW_ELEMENT_IN_MODEL, text5));
                 }
                 TELBEZO.Revit.DashboardData.DashboardDS.ProjectGroupInstanceFamilyInstanceRow[] array = (TELBEZO.Revit.DashboardData.DashboardDS.ProjectGroupInstanceFamilyInstanceRow[])(object)((DataTable)dashboard.ProjectGroupInstanceFamilyInstance).Select(dashboard.ProjectGroupInstanceFamilyInstance.ProjectGroupInstanceElementIDColumn.ColumnName + "=" + comparisonNode.Identifier, string.Empty, DataViewRowState.CurrentRows);
                 ComparisonNode comparisonNode4 = FindNodeParameterGroup(comparisonNode, "Family Instances");
@@ -83,7 +83,7 @@ namespace TELBEZO.RET.ModelCompare
                 {
                     int num4 = projectGroupInstanceFamilyInstance2.ProjectFamilyInstanceElementID;
                     string revitNameValueColumnNamesForProjectFamilyInstance = GetRevitNameValueColumnNamesForProjectFamilyInstance(dashboard, num4);
-                    ComparisonNode item2 = new ComparisonNode(revitNameValueColumnNamesForProjectFamilyInstance, num4.ToString(), IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO, JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE, revitNameValueColumnNamesForProjectFamilyInstance);
+                    ComparisonNode item2 = new ComparisonNode(revitNameValueColumnNamesForProjectFamilyInstance, num4.ToString(), IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO, NEW_ELEMENT_IN_MODEL, revitNameValueColumnNamesForProjectFamilyInstance);
                     comparisonNode4.Nodes.Add(item2);
                 }
             }
@@ -103,11 +103,11 @@ namespace TELBEZO.RET.ModelCompare
                     ComparisonNode item3;
                     if (((DataRow)projectGroupInstanceParameterValue3).RowState == DataRowState.Deleted)
                     {
-                        item3 = new ComparisonNode(valueColumnPreferred, text6, text7, LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
+                        item3 = new ComparisonNode(valueColumnPreferred, text6, text7, OLD_ELEMENT_MISSING_IN_MODEL, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
                     }
                     else if (((DataRow)projectGroupInstanceParameterValue3).RowState == DataRowState.Added)
                     {
-                        item3 = new ComparisonNode(valueColumnPreferred, text6, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO, JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE, text7);
+                        item3 = new ComparisonNode(valueColumnPreferred, text6, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO, NEW_ELEMENT_IN_MODEL, text7);
                     }
                     else if (parameterStorageType2 == StorageType.Double || parameterStorageType2 == StorageType.Integer)
                     {
@@ -133,11 +133,11 @@ namespace TELBEZO.RET.ModelCompare
                     ComparisonNode item4;
                     if (((DataRow)projectGroupInstanceFamilyInstance3).RowState == DataRowState.Deleted)
                     {
-                        item4 = new ComparisonNode(text8, num5.ToString(), text8, LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
+                        item4 = new ComparisonNode(text8, num5.ToString(), text8, OLD_ELEMENT_MISSING_IN_MODEL, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
                     }
                     else if (((DataRow)projectGroupInstanceFamilyInstance3).RowState == DataRowState.Added)
                     {
-                        item4 = new ComparisonNode(text8, num5.ToString(), IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO, JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE, text8);
+                        item4 = new ComparisonNode(text8, num5.ToString(), IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO, NEW_ELEMENT_IN_MODEL, text8);
                     }
                     else
                     {
@@ -150,13 +150,13 @@ namespace TELBEZO.RET.ModelCompare
                 // Only Unchanged or Modified rows reach this point, and both keep an Original
                 // version. A change of group type between Original and Current is what marks the
                 // instance itself as changed. An edit to a child row alone leaves the instance
-                // marked NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB.
+                // marked MATCH_SYMBOL.
                 int num6 = (int)((DataRow)projectGroupInstance)[dashboard.ProjectGroupInstance.ProjectGroupTypeElementIDColumn.ColumnName, DataRowVersion.Original];
                 int num7 = (int)((DataRow)projectGroupInstance)[dashboard.ProjectGroupInstance.ProjectGroupTypeElementIDColumn.ColumnName, DataRowVersion.Current];
                 if (num6 == num7)
                 {
                     comparisonNode.LeftValue = comparisonNode.Title;
-                    comparisonNode.ComparisonResult = NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB;
+                    comparisonNode.ComparisonResult = MATCH_SYMBOL;
                 }
                 else
                 {
@@ -175,7 +175,7 @@ namespace TELBEZO.RET.ModelCompare
                         // rather than failing.
                         comparisonNode.LeftValue = string.Empty;
                     }
-                    comparisonNode.ComparisonResult = DBFNEKPNGMGAFBMFKLNBKPLLDGPMOBLCFHKE;
+                    comparisonNode.ComparisonResult = MISMATCH_SYMBOL;
                 }
                 comparisonNode.RightValue = comparisonNode.Title;
             }
@@ -206,21 +206,21 @@ namespace TELBEZO.RET.ModelCompare
         }
 
         /// <summary>
-        /// Compares two dates. A newer date gives HDBCFLLLKHAAACLNKPDFAKCDONHGEINAALOD, an older
-        /// one gives NLCKNIOOGFFBDBCAMHLJDKDFKGPGOEAPDPOO, and equal dates give
-        /// NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB.
+        /// Compares two dates. A newer date gives GREATER_SYMBOL, an older
+        /// one gives LESS_SYMBOL, and equal dates give
+        /// MATCH_SYMBOL.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetDateCompareCellData(DateTime newDate, DateTime oldDate)
         {
-            string result = NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB;
+            string result = MATCH_SYMBOL;
             if (newDate > oldDate)
             {
-                result = HDBCFLLLKHAAACLNKPDFAKCDONHGEINAALOD;
+                result = GREATER_SYMBOL;
             }
             else if (newDate < oldDate)
             {
-                result = NLCKNIOOGFFBDBCAMHLJDKDFKGPGOEAPDPOO;
+                result = LESS_SYMBOL;
             }
             return result;
         }
@@ -236,7 +236,7 @@ namespace TELBEZO.RET.ModelCompare
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetCompareCellData(string leftValue, string rightValue, string valueNewDelta, string valueOldDelta, bool isNumeric)
         {
-            string text = NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB;
+            string text = MATCH_SYMBOL;
             // Equality is decided on the delta strings, not on leftValue and rightValue. Identical
             // delta text returns the unchanged result without parsing. The comparison is ordinal
             // and case-sensitive.
@@ -248,24 +248,24 @@ namespace TELBEZO.RET.ModelCompare
                     {
                         // Two strings that differ as text can still count as equal when their
                         // numbers are close. For example "2.5" and "2.50" both parse to 2.5, the
-                        // difference is 0, and the result is NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB
-                        // whenever KMOADIDMGOCLHCFDMAPKIMKKDEFAGHFMCIFD is positive. Outside the
+                        // difference is 0, and the result is MATCH_SYMBOL
+                        // whenever NUMERIC_TOLERANCE is positive. Outside the
                         // tolerance, a larger left value gives
-                        // HDBCFLLLKHAAACLNKPDFAKCDONHGEINAALOD and anything else gives
-                        // NLCKNIOOGFFBDBCAMHLJDKDFKGPGOEAPDPOO. double.TryParse uses the current
+                        // GREATER_SYMBOL and anything else gives
+                        // LESS_SYMBOL. double.TryParse uses the current
                         // culture.
-                        text = (Math.Abs(result - result2) < KMOADIDMGOCLHCFDMAPKIMKKDEFAGHFMCIFD) ? NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB : ((!(result > result2)) ? NLCKNIOOGFFBDBCAMHLJDKDFKGPGOEAPDPOO : HDBCFLLLKHAAACLNKPDFAKCDONHGEINAALOD);
+                        text = (Math.Abs(result - result2) < NUMERIC_TOLERANCE) ? MATCH_SYMBOL : ((!(result > result2)) ? LESS_SYMBOL : GREATER_SYMBOL);
                     }
                     else
                     {
                         // Text that fails to parse on either side falls back to the plain
                         // "changed" result, with no direction.
-                        text = DBFNEKPNGMGAFBMFKLNBKPLLDGPMOBLCFHKE;
+                        text = MISMATCH_SYMBOL;
                     }
                 }
                 else
                 {
-                    text = DBFNEKPNGMGAFBMFKLNBKPLLDGPMOBLCFHKE;
+                    text = MISMATCH_SYMBOL;
                 }
             }
             return text;
@@ -294,7 +294,7 @@ namespace TELBEZO.RET.ModelCompare
             if (((DataRow)projectFamilyType).RowState == DataRowState.Deleted)
             {
                 aNode.LeftValue = aNode.Title;
-                aNode.ComparisonResult = LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB;
+                aNode.ComparisonResult = OLD_ELEMENT_MISSING_IN_MODEL;
                 aNode.RightValue = MMPNDIDJJFAJOFBLPBIFAJLOBOLEBFBJEOGE;
                 foreach (TELBEZO.Revit.DashboardData.DashboardDS.ProjectFamilyTypeParameterValueRow projectFamilyTypeParameterValue in (TELBEZO.Revit.DashboardData.DashboardDS.ProjectFamilyTypeParameterValueRow[])(object)((DataTable)dashboard.ProjectFamilyTypeParameterValue).Select(dashboard.ProjectFamilyTypeParameterValue.ProjectFamilyTypeElementIDColumn.ColumnName + "=" + aNode.Identifier, string.Empty, DataViewRowState.Deleted))
                 {
@@ -305,14 +305,14 @@ namespace TELBEZO.RET.ModelCompare
                     // Parameter values are grouped by their built-in parameter group name, so rows
                     // from the same group land under one sub-node.
                     ComparisonNode data = FindNodeParameterGroup(aNode, RevitParameterGroupFunctions.GetParameterGroupName(builtInParameterGroup, dashboard));
-                    ComparisonNode item = new ComparisonNode(valueColumnName2, value2.ToString(), value, LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
+                    ComparisonNode item = new ComparisonNode(valueColumnName2, value2.ToString(), value, OLD_ELEMENT_MISSING_IN_MODEL, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
                     data.Nodes.Add(item);
                 }
             }
             else if (((DataRow)projectFamilyType).RowState == DataRowState.Added)
             {
                 aNode.LeftValue = MMPNDIDJJFAJOFBLPBIFAJLOBOLEBFBJEOGE;
-                aNode.ComparisonResult = JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE;
+                aNode.ComparisonResult = NEW_ELEMENT_IN_MODEL;
                 aNode.RightValue = aNode.Title;
                 foreach (TELBEZO.Revit.DashboardData.DashboardDS.ProjectFamilyTypeParameterValueRow projectFamilyTypeParameterValue2 in (TELBEZO.Revit.DashboardData.DashboardDS.ProjectFamilyTypeParameterValueRow[])(object)((DataTable)dashboard.ProjectFamilyTypeParameterValue).Select(dashboard.ProjectFamilyTypeParameterValue.ProjectFamilyTypeElementIDColumn.ColumnName + "=" + aNode.Identifier, string.Empty, DataViewRowState.CurrentRows))
                 {
@@ -320,7 +320,7 @@ namespace TELBEZO.RET.ModelCompare
                     string valueAsString = projectFamilyTypeParameterValue2.ValueAsString;
                     GetRevitNameValueColumnNames(dashboard, projectFamilyTypeParameterValue2, out var valueColumnName3, out var parameterStorageType2, out var builtInParameterGroup2);
                     ComparisonNode data2 = FindNodeParameterGroup(aNode, RevitParameterGroupFunctions.GetParameterGroupName(builtInParameterGroup2, dashboard));
-                    ComparisonNode item2 = new ComparisonNode(valueColumnName3, value3.ToString(), IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO, JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE, valueAsString);
+                    ComparisonNode item2 = new ComparisonNode(valueColumnName3, value3.ToString(), IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO, NEW_ELEMENT_IN_MODEL, valueAsString);
                     data2.Nodes.Add(item2);
                 }
             }
@@ -340,11 +340,11 @@ namespace TELBEZO.RET.ModelCompare
                     ComparisonNode item3;
                     if (((DataRow)projectFamilyTypeParameterValue3).RowState == DataRowState.Deleted)
                     {
-                        item3 = new ComparisonNode(valueColumnPreferred, num2.ToString(), text2, LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
+                        item3 = new ComparisonNode(valueColumnPreferred, num2.ToString(), text2, OLD_ELEMENT_MISSING_IN_MODEL, IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO);
                     }
                     else if (((DataRow)projectFamilyTypeParameterValue3).RowState == DataRowState.Added)
                     {
-                        item3 = new ComparisonNode(valueColumnPreferred, num2.ToString(), IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO, JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE, text2);
+                        item3 = new ComparisonNode(valueColumnPreferred, num2.ToString(), IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO, NEW_ELEMENT_IN_MODEL, text2);
                     }
                     else if (parameterStorageType3 == StorageType.Double || parameterStorageType3 == StorageType.Integer)
                     {
@@ -361,7 +361,7 @@ namespace TELBEZO.RET.ModelCompare
                 // A surviving family type is always marked unchanged at its own level. Differences
                 // show up only in its child parameter nodes.
                 aNode.LeftValue = aNode.Title;
-                aNode.ComparisonResult = NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB;
+                aNode.ComparisonResult = MATCH_SYMBOL;
                 aNode.RightValue = aNode.Title;
             }
             return aNode;

@@ -120,7 +120,7 @@ namespace TELBEZO.RET.ModelCompare
 
             // The filter is applied and committed before hidden rows are removed, so removal works
             // on already filtered tables.
-            OHGJFEKEBEGOKNLHKOEJMJNFANCIODBPDFBM(dataSet, filter);
+            FilterDashboardData(dataSet, filter);
 
             dataSet.AcceptChanges();
 
@@ -143,7 +143,7 @@ namespace TELBEZO.RET.ModelCompare
             {
                 if (parameterGroups.Contains((BuiltInParameterGroup)dataSet.ParameterGroup[groupIndex].ID) == false)
                 {
-                    AJBIJKOOOFJLEBOFMEOPPGCONHKJOIKPODNN(dataSet.ParameterGroup[groupIndex]);
+                    DeleteChildRowsIteratively(dataSet.ParameterGroup[groupIndex]);
 
                     rowsRemoved = true;
                 }
@@ -166,7 +166,7 @@ namespace TELBEZO.RET.ModelCompare
                 if (visibleCategories.Contains((BuiltInCategory)dataSet.Category[categoryIndex].ID) == false)
                 {
 
-                    AJBIJKOOOFJLEBOFMEOPPGCONHKJOIKPODNN(dataSet.Category[categoryIndex]);
+                    DeleteChildRowsIteratively(dataSet.Category[categoryIndex]);
 
                     rowsRemoved = true;
                 }
@@ -188,7 +188,7 @@ namespace TELBEZO.RET.ModelCompare
                 // relations, and only against the family categories, not the model categories.
                 if (familyCategories.Contains((BuiltInCategory)dataSet.ProjectFamilyInstance[instanceIndex].ProjectFamilyTypeRowParent.ProjectFamilyRowParent.CategoryID) == false)
                 {
-                    AJBIJKOOOFJLEBOFMEOPPGCONHKJOIKPODNN(dataSet.ProjectFamilyInstance[instanceIndex]);
+                    DeleteChildRowsIteratively(dataSet.ProjectFamilyInstance[instanceIndex]);
 
                     rowsRemoved = true;
                 }
@@ -210,7 +210,7 @@ namespace TELBEZO.RET.ModelCompare
                 // category id is cast straight to BuiltInCategory.
                 if (visibleCategories.Contains((BuiltInCategory)dataSet.ProjectScheduleDefinition[scheduleIndex].CategoryElementID) == false)
                 {
-                    AJBIJKOOOFJLEBOFMEOPPGCONHKJOIKPODNN(dataSet.ProjectScheduleDefinition[scheduleIndex]);
+                    DeleteChildRowsIteratively(dataSet.ProjectScheduleDefinition[scheduleIndex]);
 
                     rowsRemoved = true;
                 }
@@ -233,7 +233,7 @@ namespace TELBEZO.RET.ModelCompare
             {
                 for (int groupTypeIndex = dataSet.ProjectGroupType.Count - 1; groupTypeIndex > -1; groupTypeIndex--)
                 {
-                    AJBIJKOOOFJLEBOFMEOPPGCONHKJOIKPODNN(dataSet.ProjectGroupType[groupTypeIndex]);
+                    DeleteChildRowsIteratively(dataSet.ProjectGroupType[groupTypeIndex]);
 
                     rowsRemoved = true;
                 }

@@ -124,7 +124,7 @@ namespace TELBEZO.RET.ModelCompare
             var progressArgs = new ProgressEventArgs();
             progressArgs.SetText(StringTable.ModelCompare_BUCCJFBECMEJGKINHJLPAAIDGLNGOFOCLMIE_Formatting_Spreadsheet);
             progressArgs.SetPercentDone(10);
-            progressArgs.Cancel = LJCPCFLKHPMPOECEJAPFDKNCLBKEAHLOEHIN;
+            progressArgs.Cancel = ProgressCancelRequested;
             OnProgressChanged(progressArgs);
 
             // Cancel is checked at fixed points. After a cancel the sheet keeps whatever was
@@ -205,11 +205,11 @@ namespace TELBEZO.RET.ModelCompare
                         // result falls into the "not present" row, which is worked out as total
                         // minus identical minus non-identical. For example, 50 total, 40 identical
                         // and 6 differing gives 4.
-                        if (model.ComparisonResult.Equals(NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB))
+                        if (model.ComparisonResult.Equals(MATCH_SYMBOL))
                         {
                             identicalFamilyA++;
                         }
-                        else if (model.ComparisonResult.Equals(DBFNEKPNGMGAFBMFKLNBKPLLDGPMOBLCFHKE) || model.ComparisonResult.Equals(NLCKNIOOGFFBDBCAMHLJDKDFKGPGOEAPDPOO) || model.ComparisonResult.Equals(HDBCFLLLKHAAACLNKPDFAKCDONHGEINAALOD))
+                        else if (model.ComparisonResult.Equals(MISMATCH_SYMBOL) || model.ComparisonResult.Equals(LESS_SYMBOL) || model.ComparisonResult.Equals(GREATER_SYMBOL))
                         {
                             nonIdenticalFamilyA++;
                         }
@@ -231,11 +231,11 @@ namespace TELBEZO.RET.ModelCompare
                     totalFamilyB += category.Nodes.Count;
                     foreach (var model in category.Nodes)
                     {
-                        if (model.ComparisonResult.Equals(NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB))
+                        if (model.ComparisonResult.Equals(MATCH_SYMBOL))
                         {
                             identicalFamilyB++;
                         }
-                        else if (model.ComparisonResult.Equals(DBFNEKPNGMGAFBMFKLNBKPLLDGPMOBLCFHKE) || model.ComparisonResult.Equals(NLCKNIOOGFFBDBCAMHLJDKDFKGPGOEAPDPOO) || model.ComparisonResult.Equals(HDBCFLLLKHAAACLNKPDFAKCDONHGEINAALOD))
+                        else if (model.ComparisonResult.Equals(MISMATCH_SYMBOL) || model.ComparisonResult.Equals(LESS_SYMBOL) || model.ComparisonResult.Equals(GREATER_SYMBOL))
                         {
                             nonIdenticalFamilyB++;
                         }
@@ -252,7 +252,7 @@ namespace TELBEZO.RET.ModelCompare
             cellIndex += 9;
 
             progressArgs.SetPercentDone(15);
-            progressArgs.Cancel = LJCPCFLKHPMPOECEJAPFDKNCLBKEAHLOEHIN;
+            progressArgs.Cancel = ProgressCancelRequested;
             OnProgressChanged(progressArgs);
 
             if (progressArgs.Cancel)
@@ -273,7 +273,7 @@ namespace TELBEZO.RET.ModelCompare
             MergeAndColorCellRanges(ws, cellIndex, 1, cellIndex + subCellIndex - 1, 8, true, true, true, (Color)System.Drawing.Color.Gray);
             cellIndex += subCellIndex;
             progressArgs.SetPercentDone(20);
-            progressArgs.Cancel = LJCPCFLKHPMPOECEJAPFDKNCLBKEAHLOEHIN;
+            progressArgs.Cancel = ProgressCancelRequested;
             OnProgressChanged(progressArgs);
 
             if (progressArgs.Cancel)
@@ -334,7 +334,7 @@ namespace TELBEZO.RET.ModelCompare
                         // totalCount is nonzero whenever this line runs, because a model has just
                         // been counted.
                         progressArgs.SetPercentDone(20 + (currentCount * 80 / totalCount));
-                        progressArgs.Cancel = LJCPCFLKHPMPOECEJAPFDKNCLBKEAHLOEHIN;
+                        progressArgs.Cancel = ProgressCancelRequested;
                         OnProgressChanged(progressArgs);
 
                         if (progressArgs.Cancel)

@@ -20,21 +20,21 @@ namespace TELBEZO.RET.ModelCompare
             IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO = "Error in ExportScript \r\n Message: {0} \r\n StackTrace: {1}";
             LHDANAABHOABLJMIGEENFEKDFJNFDFKKNICN = System.Drawing.Color.DarkSlateGray;
             OODIHBFBOHMCJNMBAABILKKDIAAJPEAKCFAI = System.Drawing.Color.Gray;
-            DBFNEKPNGMGAFBMFKLNBKPLLDGPMOBLCFHKE = "**";
-            NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB = "::";
-            LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB = "++";
-            JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE = "--";
-            HDBCFLLLKHAAACLNKPDFAKCDONHGEINAALOD = "##";
-            NLCKNIOOGFFBDBCAMHLJDKDFKGPGOEAPDPOO = ">>";
-            KMOADIDMGOCLHCFDMAPKIMKKDEFAGHFMCIFD = 0.00000001;
+            MISMATCH_SYMBOL = "**";
+            MATCH_SYMBOL = "::";
+            OLD_ELEMENT_MISSING_IN_MODEL = "++";
+            NEW_ELEMENT_IN_MODEL = "--";
+            GREATER_SYMBOL = "##";
+            LESS_SYMBOL = ">>";
+            NUMERIC_TOLERANCE = 0.00000001;
             FBGFDHNFIIBMCHANLADGJGONBEMLDEELAOJC = System.Drawing.Color.DarkRed;
-            KMNBECPGDGABJICKIJAAEEJFINIFLMJAHKLH = System.Drawing.Color.DarkBlue;
+            NEW_ELEMENT_IN_MODEL_FORE_COLOR = System.Drawing.Color.DarkBlue;
             IPEMLDIDLDHHFHOKFOPKABLAEDIDJMCJECHM = System.Drawing.Color.Red;
             NIJGBHLDPLOBFGMPEDHKONBPHCFGPKCIAHIK = System.Drawing.Color.OrangeRed;
-            MOCNEFGHPBPDENFFIBJIJGFMIGLIMACFAHEN = System.Drawing.Color.LightBlue;
-            MDPLENPHPOOKHLGCENLOBFDDLMIMBHCMPCDA = System.Drawing.Color.Yellow;
-            LECMJPPCBINGACKKONOGNIMODMHKGMPDHJMM = System.Drawing.Color.LightGreen;
-            LJCPCFLKHPMPOECEJAPFDKNCLBKEAHLOEHIN = false;
+            NEW_ELEMENT_IN_MODEL_BACK_COLOR = System.Drawing.Color.LightBlue;
+            MISMATCH_BACK_COLOR = System.Drawing.Color.Yellow;
+            MATCH_BACK_COLOR = System.Drawing.Color.LightGreen;
+            ProgressCancelRequested = false;
         }
 
         private void WriteComparisonRow(IWorksheet worksheet, int row, int level, string text, string leftResult, string symbol, string rightResult, double fontSize, bool bold, SpreadsheetGear.Drawing.Color backColor)
@@ -76,21 +76,21 @@ namespace TELBEZO.RET.ModelCompare
             {
                 // Only the listed symbols get a fill. Any other symbol leaves the result cells
                 // with their existing background.
-                if (string.Equals(symbol, JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE))
+                if (string.Equals(symbol, NEW_ELEMENT_IN_MODEL))
                 {
-                    worksheet.Cells[row, 5, row, 7].Interior.Color = (SpreadsheetGear.Drawing.Color)MOCNEFGHPBPDENFFIBJIJGFMIGLIMACFAHEN;
+                    worksheet.Cells[row, 5, row, 7].Interior.Color = (SpreadsheetGear.Drawing.Color)NEW_ELEMENT_IN_MODEL_BACK_COLOR;
                 }
-                else if (string.Equals(symbol, LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB))
+                else if (string.Equals(symbol, OLD_ELEMENT_MISSING_IN_MODEL))
                 {
                     worksheet.Cells[row, 5, row, 7].Interior.Color = (SpreadsheetGear.Drawing.Color)NIJGBHLDPLOBFGMPEDHKONBPHCFGPKCIAHIK;
                 }
-                else if (string.Equals(symbol, DBFNEKPNGMGAFBMFKLNBKPLLDGPMOBLCFHKE) || string.Equals(symbol, HDBCFLLLKHAAACLNKPDFAKCDONHGEINAALOD) || string.Equals(symbol, NLCKNIOOGFFBDBCAMHLJDKDFKGPGOEAPDPOO))
+                else if (string.Equals(symbol, MISMATCH_SYMBOL) || string.Equals(symbol, GREATER_SYMBOL) || string.Equals(symbol, LESS_SYMBOL))
                 {
-                    worksheet.Cells[row, 5, row, 7].Interior.Color = (SpreadsheetGear.Drawing.Color)MDPLENPHPOOKHLGCENLOBFDDLMIMBHCMPCDA;
+                    worksheet.Cells[row, 5, row, 7].Interior.Color = (SpreadsheetGear.Drawing.Color)MISMATCH_BACK_COLOR;
                 }
-                else if (string.Equals(symbol, NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB))
+                else if (string.Equals(symbol, MATCH_SYMBOL))
                 {
-                    worksheet.Cells[row, 5, row, 7].Interior.Color = (SpreadsheetGear.Drawing.Color)LECMJPPCBINGACKKONOGNIMODMHKGMPDHJMM;
+                    worksheet.Cells[row, 5, row, 7].Interior.Color = (SpreadsheetGear.Drawing.Color)MATCH_BACK_COLOR;
                 }
             }
             else if (UserSettings.Default.ColoredCellBackgroundBasedOnLevel)
@@ -98,7 +98,7 @@ namespace TELBEZO.RET.ModelCompare
                 // The colour table is indexed by the clamped indent, so it needs at least three
                 // entries. This fill also covers the text cells and replaces the backColor set
                 // above.
-                worksheet.Cells[row, 1 + indent, row, 7].Interior.Color = (SpreadsheetGear.Drawing.Color)IIFBPJIJBOJECEDJIHDIGNNHOCNGAFJHNNHH[indent];
+                worksheet.Cells[row, 1 + indent, row, 7].Interior.Color = (SpreadsheetGear.Drawing.Color)rowColors[indent];
             }
             if (UserSettings.Default.ColoredComparisonSymbolsAndTextInReport)
             {
@@ -122,15 +122,15 @@ namespace TELBEZO.RET.ModelCompare
                 }
                 // Checking the cell rather than the symbol argument means nothing is coloured when
                 // symbols are hidden.
-                if (object.Equals(worksheet.Cells[row, 6].Value, JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE))
+                if (object.Equals(worksheet.Cells[row, 6].Value, NEW_ELEMENT_IN_MODEL))
                 {
-                    worksheet.Cells[row, 6].Font.Color = (SpreadsheetGear.Drawing.Color)KMNBECPGDGABJICKIJAAEEJFINIFLMJAHKLH;
+                    worksheet.Cells[row, 6].Font.Color = (SpreadsheetGear.Drawing.Color)NEW_ELEMENT_IN_MODEL_FORE_COLOR;
                 }
-                else if (object.Equals(worksheet.Cells[row, 6].Value, LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB))
+                else if (object.Equals(worksheet.Cells[row, 6].Value, OLD_ELEMENT_MISSING_IN_MODEL))
                 {
                     worksheet.Cells[row, 6].Font.Color = (SpreadsheetGear.Drawing.Color)FBGFDHNFIIBMCHANLADGJGONBEMLDEELAOJC;
                 }
-                else if (object.Equals(worksheet.Cells[row, 6].Value, DBFNEKPNGMGAFBMFKLNBKPLLDGPMOBLCFHKE) || object.Equals(worksheet.Cells[row, 6].Value, HDBCFLLLKHAAACLNKPDFAKCDONHGEINAALOD) || object.Equals(worksheet.Cells[row, 6].Value, NLCKNIOOGFFBDBCAMHLJDKDFKGPGOEAPDPOO))
+                else if (object.Equals(worksheet.Cells[row, 6].Value, MISMATCH_SYMBOL) || object.Equals(worksheet.Cells[row, 6].Value, GREATER_SYMBOL) || object.Equals(worksheet.Cells[row, 6].Value, LESS_SYMBOL))
                 {
                     worksheet.Cells[row, 6].Font.Color = (SpreadsheetGear.Drawing.Color)IPEMLDIDLDHHFHOKFOPKABLAEDIDJMCJECHM;
                 }

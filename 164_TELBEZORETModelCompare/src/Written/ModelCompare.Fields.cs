@@ -13,20 +13,20 @@ namespace TELBEZO.RET.ModelCompare
         internal static string IEEBNDHCKMHLMHGEEFNCJBFCGLIHFJDLEGEO;
         internal static System.Drawing.Color LHDANAABHOABLJMIGEENFEKDFJNFDFKKNICN;
         internal static System.Drawing.Color OODIHBFBOHMCJNMBAABILKKDIAAJPEAKCFAI;
-        internal static string DBFNEKPNGMGAFBMFKLNBKPLLDGPMOBLCFHKE;
-        internal static string NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB;
-        internal static string LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB;
-        internal static string JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE;
-        internal static string HDBCFLLLKHAAACLNKPDFAKCDONHGEINAALOD;
-        internal static string NLCKNIOOGFFBDBCAMHLJDKDFKGPGOEAPDPOO;
-        internal static double KMOADIDMGOCLHCFDMAPKIMKKDEFAGHFMCIFD;
+        internal static string MISMATCH_SYMBOL;
+        internal static string MATCH_SYMBOL;
+        internal static string OLD_ELEMENT_MISSING_IN_MODEL;
+        internal static string NEW_ELEMENT_IN_MODEL;
+        internal static string GREATER_SYMBOL;
+        internal static string LESS_SYMBOL;
+        internal static double NUMERIC_TOLERANCE;
         internal static System.Drawing.Color FBGFDHNFIIBMCHANLADGJGONBEMLDEELAOJC;
-        internal static System.Drawing.Color KMNBECPGDGABJICKIJAAEEJFINIFLMJAHKLH;
+        internal static System.Drawing.Color NEW_ELEMENT_IN_MODEL_FORE_COLOR;
         internal static System.Drawing.Color IPEMLDIDLDHHFHOKFOPKABLAEDIDJMCJECHM;
         internal static System.Drawing.Color NIJGBHLDPLOBFGMPEDHKONBPHCFGPKCIAHIK;
-        internal static System.Drawing.Color MOCNEFGHPBPDENFFIBJIJGFMIGLIMACFAHEN;
-        internal static System.Drawing.Color MDPLENPHPOOKHLGCENLOBFDDLMIMBHCMPCDA;
-        internal static System.Drawing.Color LECMJPPCBINGACKKONOGNIMODMHKGMPDHJMM;
-        internal static bool LJCPCFLKHPMPOECEJAPFDKNCLBKEAHLOEHIN;
+        internal static System.Drawing.Color NEW_ELEMENT_IN_MODEL_BACK_COLOR;
+        internal static System.Drawing.Color MISMATCH_BACK_COLOR;
+        internal static System.Drawing.Color MATCH_BACK_COLOR;
+        internal static bool ProgressCancelRequested;
     }
 }

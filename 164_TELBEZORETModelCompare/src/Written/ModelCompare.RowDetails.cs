@@ -13,25 +13,18 @@ namespace TELBEZO.RET.ModelCompare
     internal partial class ModelCompare
     {
         // Result symbols and colours under the names MainForm gives them (the values of ModelCompare.WorksheetRows.cs).
-        internal static string MATCH_SYMBOL => NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB;
-        internal static string MISMATCH_SYMBOL => DBFNEKPNGMGAFBMFKLNBKPLLDGPMOBLCFHKE;
-        internal static string NEW_ELEMENT_IN_MODEL => JLPHLCDLMILIEFLALCOJAOCICEHJHOBJDGBE;
-        internal static string OLD_ELEMENT_MISSING_IN_MODEL => LBHEKEEJIEJHEBEBCJMJMHGNBMEGNELLGHBB;
         internal const string UNABLE_TO_MATCH_LENGTHS = "Unable to match lengths";
         internal const string UNABLE_TO_MATCH_AREAS = "Unable to match areas";
         internal const string UNABLE_TO_MATCH_VOLUMES = "Unable to match volumes";
         internal static System.Drawing.Color MATCH_FORE_COLOR => LHDANAABHOABLJMIGEENFEKDFJNFDFKKNICN;
-        internal static System.Drawing.Color MATCH_BACK_COLOR => LECMJPPCBINGACKKONOGNIMODMHKGMPDHJMM;
         internal static System.Drawing.Color MISMATCH_FORE_COLOR => FBGFDHNFIIBMCHANLADGJGONBEMLDEELAOJC;
-        internal static System.Drawing.Color NEW_ELEMENT_IN_MODEL_FORE_COLOR => KMNBECPGDGABJICKIJAAEEJFINIFLMJAHKLH;
-        internal static System.Drawing.Color NEW_ELEMENT_IN_MODEL_BACK_COLOR => MOCNEFGHPBPDENFFIBJIJGFMIGLIMACFAHEN;
         internal static System.Drawing.Color OLD_ELEMENT_MISSING_IN_MODEL_FORE_COLOR => IPEMLDIDLDHHFHOKFOPKABLAEDIDJMCJECHM;
-        internal static System.Drawing.Color OLD_ELEMENT_MISSING_IN_MODEL_BACK_COLOR => MDPLENPHPOOKHLGCENLOBFDDLMIMBHCMPCDA;
+        internal static System.Drawing.Color OLD_ELEMENT_MISSING_IN_MODEL_BACK_COLOR => MISMATCH_BACK_COLOR;
         internal static System.Drawing.Color ELEMENT_COUNT_MISMATCH_FORE_COLOR => NIJGBHLDPLOBFGMPEDHKONBPHCFGPKCIAHIK;
-        internal static System.Drawing.Color ELEMENT_COUNT_MISMATCH_BACK_COLOR => MDPLENPHPOOKHLGCENLOBFDDLMIMBHCMPCDA;
-        internal static System.Drawing.Color DefaultComparisonEqualColor => LECMJPPCBINGACKKONOGNIMODMHKGMPDHJMM;
-        internal static System.Drawing.Color DefaultComparisonDifferentColor => MDPLENPHPOOKHLGCENLOBFDDLMIMBHCMPCDA;
-        internal static System.Drawing.Color DefaultComparisonNonExistingColor => MOCNEFGHPBPDENFFIBJIJGFMIGLIMACFAHEN;
+        internal static System.Drawing.Color ELEMENT_COUNT_MISMATCH_BACK_COLOR => MISMATCH_BACK_COLOR;
+        internal static System.Drawing.Color DefaultComparisonEqualColor => MATCH_BACK_COLOR;
+        internal static System.Drawing.Color DefaultComparisonDifferentColor => MISMATCH_BACK_COLOR;
+        internal static System.Drawing.Color DefaultComparisonNonExistingColor => NEW_ELEMENT_IN_MODEL_BACK_COLOR;
         internal static System.Drawing.Color DefaultComparisonUnknownColor => OODIHBFBOHMCJNMBAABILKKDIAAJPEAKCFAI;
 
         // Files of a comparison exported and imported (MainForm), and of the category choices (NewPairForm).
@@ -43,7 +36,7 @@ namespace TELBEZO.RET.ModelCompare
 
         /// <summary>A stop asked from the window (its Cancel button): the flags the engine's loops read (ModelCompare.cs's
         /// StopRequested, and the one the pieces .BuildComparisonNodes and .SpreadsheetResults hand on as the progress' Cancel).</summary>
-        internal static bool CancelRequested { get => StopRequested; set => StopRequested = LJCPCFLKHPMPOECEJAPFDKNCLBKEAHLOEHIN = value; }
+        internal static bool CancelRequested { get => StopRequested; set => StopRequested = ProgressCancelRequested = value; }
 
         private static object Value(DataRow row, DataColumn column)
         {
@@ -167,10 +160,6 @@ namespace TELBEZO.RET.ModelCompare
         }
 
         // Instances and families to compare.
-        private DashboardDS.ProjectFamilyInstanceDataTable JGKMMCHKMFFAIFLHGGMNOBKELNJNLKKCEIAD(DashboardDS ds, DashboardDS.ProjectFamilyInstanceDataTable instances, List<BuiltInCategory> categories,
-            List<string> views, List<string> levels, bool excludeCategories, bool excludeViews, bool excludeLevels)
-            => FilterProjectFamilyInstances(ds, instances, categories, views, levels, excludeCategories, excludeViews, excludeLevels);
-
         /// <summary>The instances of the categories, not in the views excluded, of loadable (or system) and in-place (or not) families.</summary>
         private DashboardDS.ProjectFamilyInstanceDataTable FilterRevitFamilyInstancesForComparison(DashboardDS ds, DashboardDS.ProjectFamilyInstanceDataTable instances, List<BuiltInCategory> categories,
             List<string> levels, List<string> excludedViewTypes, bool isLoadable, bool isInPlace)

@@ -17,19 +17,14 @@ namespace TELBEZO.RET.ModelCompare
         private readonly object parameterTabControversies = new object();
         private DashboardDS differences = new DashboardDS();
         private readonly CompareMonitor monitor = new CompareMonitor();
-        private ParallelOptions INFLCLGDKHCDNPAJFEOBCIJJNAIICDIJNAKB => parallelOptions;
-        private System.Drawing.Color[] IIFBPJIJBOJECEDJIHDIGNNHOCNGAFJHNNHH => rowColors;
 
         // Row versions: a deleted row is read through its original values.
         private DataRowVersion GetRowVersion(DataRow row) => GetValidDataRowVersion(row);
         private DataRowVersion SelectPreferredVersion(DataRow row) => GetValidDataRowVersion(row);
         private DataRowVersion GetVersionToUse(DataRow row) => GetValidDataRowVersion(row);
-        private DataRowVersion HMMMCODEHDHAFGBGJMEAGFDPBKNIKCKEBGGC(DataRow row) => GetValidDataRowVersion(row);
 
         // Rows removed with their children.
         private void RemoveRows(DataRow[] rows) => DeleteChildRowsIteratively(rows);
-        private void AJBIJKOOOFJLEBOFMEOPPGCONHKJOIKPODNN(DataRow row) => DeleteChildRowsIteratively(row);
-        private void OHGJFEKEBEGOKNLHKOEJMJNFANCIODBPDFBM(DashboardDS dataSet, DashboardDSFilter filter) => FilterDashboardData(dataSet, filter);
 
         // Filters of two snapshots combined.
         private List<T> CombineLists<T>(List<T> first, List<T> second) => MergeLists(first, second);
@@ -37,17 +32,12 @@ namespace TELBEZO.RET.ModelCompare
         private int? CombineValues(int? first, int? second) => MergeValue(first, second);
 
         // Comparison results.
-        private string CHEJDGHHGNIHAELFMIPHEIBNNBBCFDNOMNLE(string left, string right, bool isNumeric) => GetCompareCellData(left, right, isNumeric);
-        private string CHEJDGHHGNIHAELFMIPHEIBNNBBCFDNOMNLE(string left, string right, string newDelta, string oldDelta, bool isNumeric) => GetCompareCellData(left, right, newDelta, oldDelta, isNumeric);
         private string CompareValues(string left, string right, bool ignoreCase) =>
-            string.Equals(left, right, ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal) ? NODBEBOJOPGAOJIMAEKOINHJBFPNFHAKDKJB : DBFNEKPNGMGAFBMFKLNBKPLLDGPMOBLCFHKE;
+            string.Equals(left, right, ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal) ? MATCH_SYMBOL : MISMATCH_SYMBOL;
         private string CompareValues(DateTime left, DateTime right) => GetDateCompareCellData(right, left);
         private string EvaluateNodeValues(ComparisonNode node) => GetCompareCellData(node.LeftValue, node.RightValue, false);
 
         // Nodes.
-        private ComparisonNode NGBFLOLICMOKJAEKBODABHJAFCFIBBEKLPPA(DashboardDS dataSet, DashboardDS.ProjectFamilyTypeRow row) => GetComparisonNode(dataSet, row);
-        private ComparisonNode NGBFLOLICMOKJAEKBODABHJAFCFIBBEKLPPA(DashboardDS dataSet, DashboardDS.ProjectFamilyInstanceRow row) => CreateComparisonNode(dataSet, row);
-        private ComparisonNode HBJIHCABNKFFKAAGKBEBJJDOEFBHNIBBKBLB(DashboardDS.ProjectFamilyInstanceDataTable table, DashboardDS.ProjectFamilyInstanceRow row) => CreateComparisonNode((DashboardDS)table.DataSet, row);
         private ComparisonNode NewComparisonNode(DashboardDS dataSet, DashboardDS.ProjectGroupInstanceRow row) => GetComparisonNode(dataSet, row);
         private ComparisonNode NewComparisonNode(DashboardDS dataSet, DashboardDS.ProjectScheduleDefinitionRow row) => CreateComparisonNode(dataSet, row);
         private ComparisonNode ServiceNextGroupNode(ComparisonNode parent, string title) => GetOrAddChildNode(parent, title);
@@ -57,7 +47,6 @@ namespace TELBEZO.RET.ModelCompare
 
         // Progress.
         private void OnProgressChanged(ProgressEventArgs e) => OnProgress(e);
-        private void MGFNEIFIOEGOPNNADDCDMAPINCJHMDEFNAIB(ProgressEventArgs e) => OnProgress(e);
 
         // The worksheet.
         private void DrawComparisonDiffsItemToWorksheetNoIdentifier(IWorksheet ws, int row, int level, string text, string left, string symbol, string right, double fontSize, bool bold, SpreadsheetGear.Drawing.Color backColor)
