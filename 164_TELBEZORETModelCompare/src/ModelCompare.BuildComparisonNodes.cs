@@ -264,8 +264,8 @@ namespace TELBEZO.RET.ModelCompare
             // in.
             List<ComparisonNode> filteredNodes = CopyNodes(parameterNodes);
             ProgressEventArgs myProgress = new ProgressEventArgs();
-            myProgress.NBAFCMLHIIIBIEJKGCFMBBKMPMKFLKNNPFHC("Filtering differences...");
-            myProgress.LIGKAONCDCBPDPGNDPFKJDPFFNPFJOFLMIEO(5);
+            myProgress.CurrentItem = "Filtering differences...";
+            myProgress.ProgressPercent = 5;
             // Cancellation is read before any work begins, so a cancel that is already pending
             // returns the copied list unfiltered.
             myProgress.Cancel = ProgressCancelRequested;
@@ -331,7 +331,7 @@ namespace TELBEZO.RET.ModelCompare
                         // gives 5 + 40 * 95 / 200 = 24. The multiply comes before the integer
                         // divide so precision is kept. A totalCount of zero never reaches this
                         // line, because there is then no element to loop over.
-                        myProgress.LIGKAONCDCBPDPGNDPFKJDPFFNPFJOFLMIEO(5 + (processedCount * 95 / totalCount));
+                        myProgress.ProgressPercent = 5 + (processedCount * 95 / totalCount);
                         myProgress.Cancel = ProgressCancelRequested;
                         OnProgress(myProgress);
 
@@ -358,8 +358,8 @@ namespace TELBEZO.RET.ModelCompare
                 }
             }
 
-            myProgress.LIGKAONCDCBPDPGNDPFKJDPFFNPFJOFLMIEO(100);
-            myProgress.NBAFCMLHIIIBIEJKGCFMBBKMPMKFLKNNPFHC("Process completed successfully");
+            myProgress.ProgressPercent = 100;
+            myProgress.CurrentItem = "Process completed successfully";
             OnProgress(myProgress);
 
             return filteredNodes;
@@ -401,8 +401,8 @@ namespace TELBEZO.RET.ModelCompare
             // the caller's nested nodes.
             List<ComparisonNode> filteredNodes = CopyNodes(parameterNodes);
             ProgressEventArgs progress = new ProgressEventArgs();
-            progress.NBAFCMLHIIIBIEJKGCFMBBKMPMKFLKNNPFHC("Filtering differences...");
-            progress.LIGKAONCDCBPDPGNDPFKJDPFFNPFJOFLMIEO(5);
+            progress.CurrentItem = "Filtering differences...";
+            progress.ProgressPercent = 5;
             progress.Cancel = ProgressCancelRequested;
             OnProgress(progress);
 
@@ -502,7 +502,7 @@ namespace TELBEZO.RET.ModelCompare
                         // update counters and show progress via the Status progress bar.
                         processedCount = processedCount + 1;
                         // This uses the same 5 to 100 scale, advancing once per element.
-                        progress.LIGKAONCDCBPDPGNDPFKJDPFFNPFJOFLMIEO(5 + (processedCount * 95 / totalCount));
+                        progress.ProgressPercent = 5 + (processedCount * 95 / totalCount);
                         progress.Cancel = ProgressCancelRequested;
                         OnProgress(progress);
 
@@ -526,8 +526,8 @@ namespace TELBEZO.RET.ModelCompare
                 }
             }
 
-            progress.LIGKAONCDCBPDPGNDPFKJDPFFNPFJOFLMIEO(100);
-            progress.NBAFCMLHIIIBIEJKGCFMBBKMPMKFLKNNPFHC("Process completed successfully");
+            progress.ProgressPercent = 100;
+            progress.CurrentItem = "Process completed successfully";
             OnProgress(progress);
 
             return filteredNodes;

@@ -7,7 +7,5 @@ namespace TELBEZO.RET.ModelCompare
         internal void SetText(string text) => CurrentItem = text;
         internal int Percentage() => ProgressPercent;
         internal string DisplayMessage() => CurrentItem;
-        internal void LIGKAONCDCBPDPGNDPFKJDPFFNPFJOFLMIEO(int percent) => ProgressPercent = percent;
-        internal void NBAFCMLHIIIBIEJKGCFMBBKMPMKFLKNNPFHC(string text) => CurrentItem = text;
     }
 }
