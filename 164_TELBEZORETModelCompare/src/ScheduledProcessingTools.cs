@@ -43,7 +43,7 @@ namespace TELBEZO.RET.ModelCompare
 
             // Events are collected here and the whole log is returned; callers judge success by
             // its errors and by the out values.
-            TELBEZO.Util.LoggingTools.EventLoggingDSFunctions logger = new TELBEZO.Util.LoggingTools.EventLoggingDSFunctions(Common.DMHCGLLKDGCPBFHEKIDBKGOHPLPOJPIJFOJA(), true, false, false);
+            TELBEZO.Util.LoggingTools.EventLoggingDSFunctions logger = new TELBEZO.Util.LoggingTools.EventLoggingDSFunctions(Common.GetLoggingSource(), true, false, false);
 
             try
             {
@@ -216,7 +216,7 @@ namespace TELBEZO.RET.ModelCompare
                     {
                         try
                         {
-                            Common.HCKKMHGBGBHLCHJPOKCGICEGBDEKFOGKDEJC(xmlDirectory, true);
+                            Directory.Delete(xmlDirectory, true);
                         }
                         catch (Exception ex)
                         {
@@ -287,24 +287,24 @@ namespace TELBEZO.RET.ModelCompare
             string centralFileToOpenPath = workItem.RevitFile;
             string tempCreatedLocalFileToOpenPath = string.Empty;
 
-            TELBEZO.Util.LoggingTools.EventLoggingDSFunctions logger = new TELBEZO.Util.LoggingTools.EventLoggingDSFunctions(Common.DMHCGLLKDGCPBFHEKIDBKGOHPLPOJPIJFOJA(), true, false, false);
+            TELBEZO.Util.LoggingTools.EventLoggingDSFunctions logger = new TELBEZO.Util.LoggingTools.EventLoggingDSFunctions(Common.GetLoggingSource(), true, false, false);
 
             try
             {
-                string archivedRevitLocation = Common.AJICPNCNNABIELAICCCIBJPGKMOIFJHNFNJG();
+                string archivedRevitLocation = Common.GetTaskDialogSettingsFile();
                 FileOpenerFunctions opener = null;
                 bool revitLinksAlreadyOpen = false;
 
                 // When a linked-file session already exists it is reused and links are treated as
                 // already open.
-                if (Common.MECAJLELPCLHANHHDBGHIFHFJCJPADNEMFCI() != null)
+                if (Common.CurrentUIApplication != null)
                 {
-                    opener = new FileOpenerFunctions(Common.MNKAOHMFCBJCCDNCEIBNHPEPDGFKPNHECIAB(), Common.EECIPCJDJKDHAPOPGIDHNODJOCMBEGIKAOBA(false), archivedRevitLocation, Common.MECAJLELPCLHANHHDBGHIFHFJCJPADNEMFCI());
+                    opener = new FileOpenerFunctions(Common.MNKAOHMFCBJCCDNCEIBNHPEPDGFKPNHECIAB(), Common.GetActiveDocument(false), archivedRevitLocation, Common.CurrentUIApplication);
                     revitLinksAlreadyOpen = true;
                 }
                 else
                 {
-                    opener = new FileOpenerFunctions(Common.MNKAOHMFCBJCCDNCEIBNHPEPDGFKPNHECIAB(), Common.EECIPCJDJKDHAPOPGIDHNODJOCMBEGIKAOBA(false), archivedRevitLocation, uiApp);
+                    opener = new FileOpenerFunctions(Common.MNKAOHMFCBJCCDNCEIBNHPEPDGFKPNHECIAB(), Common.GetActiveDocument(false), archivedRevitLocation, uiApp);
                 }
 
                 // Only files with the expected extension are opened; others are logged as errors

@@ -168,14 +168,9 @@ namespace TELBEZO.RET.ModelCompare
 
         // What the scheduled processing reads (ScheduledProcessingTools' names): the log source, the file reader's and the
         // file opener's keys (the add-in id), the task dialog settings file, the session's UI application and document.
-        internal static string DMHCGLLKDGCPBFHEKIDBKGOHPLPOJPIJFOJA() => GetLoggingSource();
         internal static string KNPKCGCBJIFOOKGAJLIAFODLIEMDIHNCANJM() => GetApplication();
         internal static string MNKAOHMFCBJCCDNCEIBNHPEPDGFKPNHECIAB() => GetApplication();
-        internal static string AJICPNCNNABIELAICCCIBJPGKMOIFJHNFNJG() => Path.Combine(GetLocalApplicationDataFolder(), "TaskDialogSettings.xml");
-        internal static UIApplication MECAJLELPCLHANHHDBGHIFHFJCJPADNEMFCI() => CurrentUIApplication;
-        internal static Document EECIPCJDJKDHAPOPGIDHNODJOCMBEGIKAOBA(bool throwExceptions) => GetActiveDocument(throwExceptions);
-        /// <summary>A folder emptied and removed (with its subfolders when recursive).</summary>
-        internal static void HCKKMHGBGBHLCHJPOKCGICEGBDEKFOGKDEJC(string folder, bool recursive) => Directory.Delete(folder, recursive);
+        internal static string GetTaskDialogSettingsFile() => Path.Combine(GetLocalApplicationDataFolder(), "TaskDialogSettings.xml");
 
         // Support.
         internal static void LaunchSupportSite(TELBEZOSupportType supportType, IWin32Window owner) => ShowAndLogContactSupport(supportType, owner);
