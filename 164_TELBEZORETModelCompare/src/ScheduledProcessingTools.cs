@@ -48,7 +48,7 @@ namespace TELBEZO.RET.ModelCompare
             try
             {
                 //Get a list of all files in the workToDo directory
-                string workToDoDirectory = TELBEZO.RET.SuiteSettings.Common.CHBFMENEMHNFABFHPHOKPMEOENNAHLHPMLEA().WorkToDoFolder;
+                string workToDoDirectory = Common.GetDeployableSettings().WorkToDoFolder;
                 // Base folder is created when missing so the first run on a fresh machine finds an
                 // empty queue rather than failing.
                 if (!Directory.Exists(workToDoDirectory))

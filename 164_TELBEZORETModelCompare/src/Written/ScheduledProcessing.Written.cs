@@ -48,15 +48,6 @@ namespace TELBEZO.RET.ModelCompare
     }
 }
 
-namespace TELBEZO.RET.SuiteSettings
-{
-    /// <summary>The suite settings ScheduledProcessingTools reads its work folder from: ModelCompare's shared settings.</summary>
-    internal static class Common
-    {
-        internal static TELBEZO.RET.ModelCompare.DeployableModelCompareSettings CHBFMENEMHNFABFHPHOKPMEOENNAHLHPMLEA() => TELBEZO.RET.ModelCompare.Common.GetDeployableSettings();
-    }
-}
-
 namespace ModelCompareLoader
 {
     /// <summary>The obfuscator's module initializer that the settings and resources call first; nothing is left for it to do.</summary>
