@@ -109,9 +109,9 @@ namespace TELBEZO.RET.ModelCompare
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC != null))
+            if (disposing && (components != null))
             {
-                OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }

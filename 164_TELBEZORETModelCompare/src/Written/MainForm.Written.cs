@@ -42,7 +42,6 @@ namespace TELBEZO.RET.ModelCompare
         private ToolTip m_toolTipBalloon;
         private object m_ultraToolTipManager;
         private object m_ultraTreeManager;
-        private System.ComponentModel.IContainer OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC => components;
         private LicensingMenu _licMenu => new LicensingMenu(this);
 
         internal string LastRanId { get; set; }
