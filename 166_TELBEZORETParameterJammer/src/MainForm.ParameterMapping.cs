@@ -40,7 +40,7 @@ namespace TELBEZO.RET.ParameterJammer
 
                 var str_CategoryNames = new List<string>();
 
-                foreach (string s in JDEAFFGINFIFCAGCAACKBBAHAIFKFMFIIMBC.CheckedItems)
+                foreach (string s in checkedListBox2.CheckedItems)
                     str_CategoryNames.Add(s);
 
                 UpdateProgressBarPercentage(3, Strings.CalculatingParameterCombinations, true);
@@ -53,7 +53,7 @@ namespace TELBEZO.RET.ParameterJammer
 
                 // The file reader is disposed as soon as the list is built, so later steps work
                 // only from sharedParameterList.
-                using (var dataSharedParameterReadFile = ParameterJammer.LoadRevitSharedParameterFile(EKIIAJHKGEDLEAIKNPKCDHHOMOIGNCAPDHIH.Text))
+                using (var dataSharedParameterReadFile = ParameterJammer.LoadRevitSharedParameterFile(serverTextBox.Text))
                 {
                     sharedParameterList = ParameterJammer.GetListOfSharedParametersFromSharedParameterFile(argDoc, dataSharedParameterReadFile, scheduleFieldParameters, true);
                 }
@@ -62,15 +62,15 @@ namespace TELBEZO.RET.ParameterJammer
 
                 // A null list from the shared parameter file skips mapping entirely and leaves
                 // result at 0.
-                if (sharedParameterList != null && !FIJFFMBMNNILDMIILMNBLCDPACEAGOJOGMDK)
+                if (sharedParameterList != null && !MadeChangesSinceLastWizardAdvance)
                 {
                     var dsRevitFamilies = new BindingList<RevitFamily>();
 
-                    var checkedCount = JDEAFFGINFIFCAGCAACKBBAHAIFKFMFIIMBC.CheckedItems.Count;
+                    var checkedCount = checkedListBox2.CheckedItems.Count;
 
                     var currentCount = 0;
 
-                    foreach (string s in JDEAFFGINFIFCAGCAACKBBAHAIFKFMFIIMBC.CheckedItems)
+                    foreach (string s in checkedListBox2.CheckedItems)
                     {
                         currentCount++;
 
@@ -78,12 +78,12 @@ namespace TELBEZO.RET.ParameterJammer
                         UpdateProgressBarPercentage(8 + (90 * currentCount / checkedCount), string.Format(Strings.ProcessingScheduleXofY, currentCount, checkedCount), true);
 
                         // A null mapping is treated the same as the
-                        // FIJFFMBMNNILDMIILMNBLCDPACEAGOJOGMDK flag being set: the whole run stops
+                        // MadeChangesSinceLastWizardAdvance flag being set: the whole run stops
                         // and nothing is bound to the grid.
                         var currentRevitFamily = entry.CreateFamilyMapping(argDoc, sharedParameterList, s);
 
                         // success
-                        if (currentRevitFamily != null && !FIJFFMBMNNILDMIILMNBLCDPACEAGOJOGMDK)
+                        if (currentRevitFamily != null && !MadeChangesSinceLastWizardAdvance)
                         {
                             dsRevitFamilies.Add(currentRevitFamily);
 
@@ -100,7 +100,7 @@ namespace TELBEZO.RET.ParameterJammer
                         }
                     }
 
-                    if (FIJFFMBMNNILDMIILMNBLCDPACEAGOJOGMDK == false)
+                    if (MadeChangesSinceLastWizardAdvance == false)
                     {
                         UpdateProgressBarPercentage(100, Strings.PopulatingGrid, true);
                     }
@@ -109,28 +109,28 @@ namespace TELBEZO.RET.ParameterJammer
                     // partial set of families is discarded.
                     if (result == 1)
                     {
-                        CKPJNFDPHBOLDPNKAOFBAKIPIHNOKMJECDEJ.SetDataBinding(dsRevitFamilies, "", true);
+                        UltraGridSearchResults.SetDataBinding(dsRevitFamilies, "", true);
 
                         // The band and column indexes below assume the bound RevitFamily list
                         // produces a second band and at least three columns in it.
-                        CKPJNFDPHBOLDPNKAOFBAKIPIHNOKMJECDEJ.DisplayLayout.Bands[0].HeaderVisible = false;
+                        UltraGridSearchResults.DisplayLayout.Bands[0].HeaderVisible = false;
 
-                        CKPJNFDPHBOLDPNKAOFBAKIPIHNOKMJECDEJ.DisplayLayout.Bands[0].Override.CellAppearance.BackColor = Color.Silver;
+                        UltraGridSearchResults.DisplayLayout.Bands[0].Override.CellAppearance.BackColor = Color.Silver;
 
-                        CKPJNFDPHBOLDPNKAOFBAKIPIHNOKMJECDEJ.DisplayLayout.Bands[1].Override.HeaderAppearance.BackColor = Color.LightGray;
-                        CKPJNFDPHBOLDPNKAOFBAKIPIHNOKMJECDEJ.DisplayLayout.Bands[1].Override.HeaderAppearance.BackColor2 = Color.LightGray;
-                        CKPJNFDPHBOLDPNKAOFBAKIPIHNOKMJECDEJ.DisplayLayout.Bands[1].Columns[0].CellActivation = Activation.Disabled;
+                        UltraGridSearchResults.DisplayLayout.Bands[1].Override.HeaderAppearance.BackColor = Color.LightGray;
+                        UltraGridSearchResults.DisplayLayout.Bands[1].Override.HeaderAppearance.BackColor2 = Color.LightGray;
+                        UltraGridSearchResults.DisplayLayout.Bands[1].Columns[0].CellActivation = Activation.Disabled;
 
-                        CKPJNFDPHBOLDPNKAOFBAKIPIHNOKMJECDEJ.DisplayLayout.Bands[1].Columns[0].Header.Caption = Strings.GridColumnMatchedUsingComparison;
-                        CKPJNFDPHBOLDPNKAOFBAKIPIHNOKMJECDEJ.DisplayLayout.Bands[1].Columns[1].Header.Caption = Strings.GridColumnFamilyParameter;
+                        UltraGridSearchResults.DisplayLayout.Bands[1].Columns[0].Header.Caption = Strings.GridColumnMatchedUsingComparison;
+                        UltraGridSearchResults.DisplayLayout.Bands[1].Columns[1].Header.Caption = Strings.GridColumnFamilyParameter;
 
-                        CKPJNFDPHBOLDPNKAOFBAKIPIHNOKMJECDEJ.DisplayLayout.Bands[1].Columns[2].CellActivation = Activation.Disabled;
+                        UltraGridSearchResults.DisplayLayout.Bands[1].Columns[2].CellActivation = Activation.Disabled;
 
-                        CKPJNFDPHBOLDPNKAOFBAKIPIHNOKMJECDEJ.Rows.ExpandAll(true);
+                        UltraGridSearchResults.Rows.ExpandAll(true);
 
 
 
-                        MLABFEHNFDIEHJGNJCMBPFLFOGEFINFNBEFF.Visible = true;
+                        panel3.Visible = true;
 
                         // Saved replacements are applied only after binding and expanding, because
                         // they are read back from the grid's child rows.
@@ -144,7 +144,7 @@ namespace TELBEZO.RET.ParameterJammer
 
                 // Index 1 is selected only on full success; a null shared-parameter list, the flag
                 // or a failed schedule all select 0.
-                FJINHDOGFKOHCCFPAPABEKHAEGPGHONLKODG.SelectedIndex = result;
+                AssistantWizard.SelectedIndex = result;
             }
             catch (Exception exc)
             {
@@ -217,7 +217,7 @@ namespace TELBEZO.RET.ParameterJammer
                 }
 
                 // prompt with a list of parameters to be REALLY mapped
-                result = !FIJFFMBMNNILDMIILMNBLCDPACEAGOJOGMDK && (!continue_show_message || dlg.Show() == TaskDialogResult.Yes);
+                result = !MadeChangesSinceLastWizardAdvance && (!continue_show_message || dlg.Show() == TaskDialogResult.Yes);
 
                 if (result)
                 {
@@ -249,7 +249,7 @@ namespace TELBEZO.RET.ParameterJammer
 
                         // result is true if parameters are applied successfully
                         // result is false if cancelling operation
-                        result = (!FIJFFMBMNNILDMIILMNBLCDPACEAGOJOGMDK) && entry.ProcessGridMappingsAndApplySharedParameters(argDoc, EKIIAJHKGEDLEAIKNPKCDHHOMOIGNCAPDHIH.Text, rf, ref eventLogging, ref CategoryNames);
+                        result = (!MadeChangesSinceLastWizardAdvance) && entry.ProcessGridMappingsAndApplySharedParameters(argDoc, serverTextBox.Text, rf, ref eventLogging, ref CategoryNames);
                     }
                 }
                 
@@ -262,10 +262,10 @@ namespace TELBEZO.RET.ParameterJammer
                     // show parameters that already exist in the family that will be skipped
                     foreach (string s in CategoryNames)
                     {
-                        CEKKBGCOOEOGMNPGPKCPKMPNLCNFPGMPGAIK.Items.Add(s);
+                        listBox1.Items.Add(s);
                     }
 
-                    GDIOLIGJMEKFNJOBCDMEGGANLEMJODJMCFID.Text = Strings.ExistingParameters;
+                    label6.Text = Strings.ExistingParameters;
 
                     // if there were log entries
                     if (eventLogging.EventLoggingDS.Event.Count > 0)
@@ -278,21 +278,21 @@ namespace TELBEZO.RET.ParameterJammer
                     }
                 }
                 // operation cancelled
-                else if (FIJFFMBMNNILDMIILMNBLCDPACEAGOJOGMDK)
+                else if (MadeChangesSinceLastWizardAdvance)
                 {
                     // keep at same level...
-                    NDGDIKOIHDCKDIEAIDHGOEAMDPCGBKPECLDH = 0;
+                    PreviousWizardPageIndex = 0;
 
                     // Cancelling keeps the selection at 0, while a declined prompt or a failed
                     // apply moves it to 1.
-                    FJINHDOGFKOHCCFPAPABEKHAEGPGHONLKODG.SelectedIndex = 0;
+                    AssistantWizard.SelectedIndex = 0;
                 }
                 else
                 {
                     // go to next level...
-                    NDGDIKOIHDCKDIEAIDHGOEAMDPCGBKPECLDH = 1;
+                    PreviousWizardPageIndex = 1;
 
-                    FJINHDOGFKOHCCFPAPABEKHAEGPGHONLKODG.SelectedIndex = 1;
+                    AssistantWizard.SelectedIndex = 1;
                 }
             }
             catch (Exception exc)
@@ -311,16 +311,16 @@ namespace TELBEZO.RET.ParameterJammer
         {
             // clear all schedule names
 
-            DBLNFCIEFOGONJBDGNGDGGMEJFFLELMJDDFI.BeginUpdate();
+            checkedListBox1.BeginUpdate();
 
-            DBLNFCIEFOGONJBDGNGDGGMEJFFLELMJDDFI.Items.Clear();
+            checkedListBox1.Items.Clear();
 
             foreach (var sn in RevitScheduleFunctions.GetListOfAllScheduleNames(argDoc))
             {
-                DBLNFCIEFOGONJBDGNGDGGMEJFFLELMJDDFI.Items.Add(sn);
+                checkedListBox1.Items.Add(sn);
             }
 
-            DBLNFCIEFOGONJBDGNGDGGMEJFFLELMJDDFI.EndUpdate();
+            checkedListBox1.EndUpdate();
 
             SetScheduleFieldParameterSelectallCheckbox(argDoc);
         }
@@ -332,14 +332,14 @@ namespace TELBEZO.RET.ParameterJammer
 
             // Checked fields are captured before the list is cleared so the same names can be
             // checked again after reloading.
-            var checkedItems = JDEAFFGINFIFCAGCAACKBBAHAIFKFMFIIMBC.CheckedItems.Cast<object>().ToList();
-            JDEAFFGINFIFCAGCAACKBBAHAIFKFMFIIMBC.Items.Clear();
+            var checkedItems = checkedListBox2.CheckedItems.Cast<object>().ToList();
+            checkedListBox2.Items.Clear();
 
             foreach (string s in RevitScheduleFunctions.GetListOfAllFieldHeaders(argDoc, CheckedItems(), true))
             {
                 // Only fields still returned for the checked schedules come back; previously
                 // checked names that are no longer returned are dropped.
-                JDEAFFGINFIFCAGCAACKBBAHAIFKFMFIIMBC.Items.Add(s, checkedItems.Contains(s));
+                checkedListBox2.Items.Add(s, checkedItems.Contains(s));
             }
 
             Cursor.Current = Cursors.Default;
@@ -353,15 +353,15 @@ namespace TELBEZO.RET.ParameterJammer
         {
             List<string> result = new List<string>();
 
-            foreach (string s in DBLNFCIEFOGONJBDGNGDGGMEJFFLELMJDDFI.CheckedItems)
+            foreach (string s in checkedListBox1.CheckedItems)
                 result.Add(s);
 
             // keep the newly added fields item across schedules
-            if (!string.IsNullOrWhiteSpace(DBNCJOBAMFBBHNILPHKBBELJHFEILJIDEIIF.Key))
+            if (!string.IsNullOrWhiteSpace(LastItemCheckState.Key))
             {
-                var fieldName = DBNCJOBAMFBBHNILPHKBBELJHFEILJIDEIIF.Key;
+                var fieldName = LastItemCheckState.Key;
 
-                var newState = DBNCJOBAMFBBHNILPHKBBELJHFEILJIDEIIF.Value;
+                var newState = LastItemCheckState.Value;
 
                 if (newState == System.Windows.Forms.CheckState.Unchecked)
                 {
@@ -383,7 +383,7 @@ namespace TELBEZO.RET.ParameterJammer
         {
             var dictParams = LoadParameterReplacementSettings();
 
-            foreach (Infragistics.Win.UltraWinGrid.UltraGridRow parentRow in CKPJNFDPHBOLDPNKAOFBAKIPIHNOKMJECDEJ.Rows)
+            foreach (Infragistics.Win.UltraWinGrid.UltraGridRow parentRow in UltraGridSearchResults.Rows)
             {
                 foreach (Infragistics.Win.UltraWinGrid.UltraGridRow childRow in parentRow.ChildBands[0].Rows)
                 {
@@ -521,27 +521,27 @@ namespace TELBEZO.RET.ParameterJammer
                 // schedule names
                 if (!string.IsNullOrWhiteSpace(UserSettings.GetCurrentUserSettings().ScheduleNames))
                 {
-                    // OPCNJKHGFDJFGDMEEOIOCKAHJGBLBIHLIPMK is true only while saved schedules are
+                    // IsUpdatingControls is true only while saved schedules are
                     // being checked and is reset right after.
-                    OPCNJKHGFDJFGDMEEOIOCKAHJGBLBIHLIPMK = true;
+                    IsUpdatingControls = true;
 
-                    DBLNFCIEFOGONJBDGNGDGGMEJFFLELMJDDFI.BeginUpdate();
+                    checkedListBox1.BeginUpdate();
 
-                    for (int i = 0; i < DBLNFCIEFOGONJBDGNGDGGMEJFFLELMJDDFI.Items.Count; i++)
+                    for (int i = 0; i < checkedListBox1.Items.Count; i++)
                     {
-                        var schedName = DBLNFCIEFOGONJBDGNGDGGMEJFFLELMJDDFI.Items[i].ToString();
+                        var schedName = checkedListBox1.Items[i].ToString();
 
                         // ScheduleNames holds entries written as "[name]\t" in
                         // MainForm_FormClosing; this test is a plain substring match on that text.
                         if (UserSettings.GetCurrentUserSettings().ScheduleNames.Contains(schedName))
                         {
-                            DBLNFCIEFOGONJBDGNGDGGMEJFFLELMJDDFI.SetItemChecked(i, true);
+                            checkedListBox1.SetItemChecked(i, true);
                         }
                     }
 
-                    DBLNFCIEFOGONJBDGNGDGGMEJFFLELMJDDFI.EndUpdate();
+                    checkedListBox1.EndUpdate();
 
-                    OPCNJKHGFDJFGDMEEOIOCKAHJGBLBIHLIPMK = false;
+                    IsUpdatingControls = false;
                 }
 
                 // Runs after the saved schedules are checked, so the update sees the restored
@@ -560,7 +560,7 @@ namespace TELBEZO.RET.ParameterJammer
                 // The list is rebuilt from scratch on each close, so unchecked schedules drop out.
                 UserSettings.GetCurrentUserSettings().ScheduleNames = string.Empty;
 
-                foreach (string s in DBLNFCIEFOGONJBDGNGDGGMEJFFLELMJDDFI.CheckedItems)
+                foreach (string s in checkedListBox1.CheckedItems)
                     UserSettings.GetCurrentUserSettings().ScheduleNames += string.Format("[{0}]\t", s);
 
 

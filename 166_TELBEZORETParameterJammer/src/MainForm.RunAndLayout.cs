@@ -22,12 +22,12 @@ namespace TELBEZO.RET.ParameterJammer
             {
                 // This flag suppresses handling while it is set, so checks changed by code do not
                 // trigger another update.
-                if (!OPCNJKHGFDJFGDMEEOIOCKAHJGBLBIHLIPMK)
+                if (!IsUpdatingControls)
                 {
-                    string text = DBLNFCIEFOGONJBDGNGDGGMEJFFLELMJDDFI.Text;
+                    string text = checkedListBox1.Text;
                     // Records which family changed and its new state before the update command
                     // runs, because ItemCheck fires before the checked state is committed.
-                    DBNCJOBAMFBBHNILPHKBBELJHFEILJIDEIIF = new KeyValuePair<string, CheckState>(text, e.NewValue);
+                    LastItemCheckState = new KeyValuePair<string, CheckState>(text, e.NewValue);
                     RunRevitCommand(AddInRevitCommand.UpdateAvailableFamilies);
                 }
             }
@@ -118,7 +118,7 @@ namespace TELBEZO.RET.ParameterJammer
             {
                 // Marks the form as shown, so that logic running before the first display can tell
                 // it apart from user actions.
-                FIJFFMBMNNILDMIILMNBLCDPACEAGOJOGMDK = true;
+                MadeChangesSinceLastWizardAdvance = true;
             }
             catch
             {
@@ -146,41 +146,41 @@ namespace TELBEZO.RET.ParameterJammer
             {
                 // A single gap unit, in pixels, used for every margin and spacing below.
                 int num = 6;
-                GIPPCOIFNMKKLDIBNMLFDPDBEBIFAJCFGBNB.Location = new Point(num, num);
-                PKIILHBPDMJPGFFKKKPOPCIKHIJLCMLADLJE.Location = new Point(GIPPCOIFNMKKLDIBNMLFDPDBEBIFAJCFGBNB.Right + 4 * num, num);
-                EKIIAJHKGEDLEAIKNPKCDHHOMOIGNCAPDHIH.Location = new Point(num, GIPPCOIFNMKKLDIBNMLFDPDBEBIFAJCFGBNB.Bottom + num);
+                label1.Location = new Point(num, num);
+                LicenseDuration_Label.Location = new Point(label1.Right + 4 * num, num);
+                serverTextBox.Location = new Point(num, label1.Bottom + num);
                 // Pins this control to the right side of the client area, two gaps in from the
                 // edge, on the line below the top-left control.
-                KDMKMMIHDCDPHHPAHCLPKCBDEOIBLMKBAJMJ.Location = new Point(GIBAOKCOPFFGCKODHCHFPFDEIDJHHJGNMMDO.ClientSize.Width - KDMKMMIHDCDPHHPAHCLPKCBDEOIBLMKBAJMJ.Width - num - num, GIPPCOIFNMKKLDIBNMLFDPDBEBIFAJCFGBNB.Bottom + num);
+                ConnectToDb3Button.Location = new Point(tabPage1.ClientSize.Width - ConnectToDb3Button.Width - num - num, label1.Bottom + num);
                 // Shrinks this control so its right edge stops one gap short of the control placed
                 // against the right edge on the line above. Example: with the right control at
                 // Left 500 and this one at Left 6 with a gap of 6, the width is 488.
-                EKIIAJHKGEDLEAIKNPKCDHHOMOIGNCAPDHIH.Width = KDMKMMIHDCDPHHPAHCLPKCBDEOIBLMKBAJMJ.Left - EKIIAJHKGEDLEAIKNPKCDHHOMOIGNCAPDHIH.Left - num;
-                EAKHKJBBPPCEDAHEFECFCIJMDGJGAFEICAGC.Location = new Point(num, EKIIAJHKGEDLEAIKNPKCDHHOMOIGNCAPDHIH.Bottom + num);
+                serverTextBox.Width = ConnectToDb3Button.Left - serverTextBox.Left - num;
+                panel1.Location = new Point(num, serverTextBox.Bottom + num);
                 // Each of the two panels takes half the client width, less an outer gap and half a
                 // gap, so a single gap separates them. Example: with a client width of 800 and a
                 // gap of 6, each panel is 391 wide and the second panel starts at 403.
-                EAKHKJBBPPCEDAHEFECFCIJMDGJGAFEICAGC.Size = new Size(GIBAOKCOPFFGCKODHCHFPFDEIDJHHJGNMMDO.ClientSize.Width / 2 - num - num / 2, GIBAOKCOPFFGCKODHCHFPFDEIDJHHJGNMMDO.ClientSize.Height - EAKHKJBBPPCEDAHEFECFCIJMDGJGAFEICAGC.Top - num);
-                OLIHNAEFKDECCBBNPJINLFLIOBKGFBKEKIJO.Location = new Point(EAKHKJBBPPCEDAHEFECFCIJMDGJGAFEICAGC.Right + num, EAKHKJBBPPCEDAHEFECFCIJMDGJGAFEICAGC.Top);
-                OLIHNAEFKDECCBBNPJINLFLIOBKGFBKEKIJO.Size = EAKHKJBBPPCEDAHEFECFCIJMDGJGAFEICAGC.Size;
+                panel1.Size = new Size(tabPage1.ClientSize.Width / 2 - num - num / 2, tabPage1.ClientSize.Height - panel1.Top - num);
+                panel2.Location = new Point(panel1.Right + num, panel1.Top);
+                panel2.Size = panel1.Size;
                 // Centres this control vertically on the neighbour placed to its right in the same
                 // row, so that their midlines line up.
-                PAHEFBPAALJFGNKOHMIOJAPILKNOJDFEECFH.Location = new Point(num, num + MJEJHEHHLIHDKLKNKAFDBDGADELPIMLHIHJA.Height / 2 - PAHEFBPAALJFGNKOHMIOJAPILKNOJDFEECFH.Height / 2);
-                MJEJHEHHLIHDKLKNKAFDBDGADELPIMLHIHJA.Location = new Point(PAHEFBPAALJFGNKOHMIOJAPILKNOJDFEECFH.Right + num, num);
-                BAHCFAOECJLHDPPIAJDCMMMENHELDKJDANBL.Location = new Point(MJEJHEHHLIHDKLKNKAFDBDGADELPIMLHIHJA.Right + num, num);
-                DBLNFCIEFOGONJBDGNGDGGMEJFFLELMJDDFI.Location = new Point(num, MJEJHEHHLIHDKLKNKAFDBDGADELPIMLHIHJA.Bottom + num);
+                label3.Location = new Point(num, num + button2.Height / 2 - label3.Height / 2);
+                button2.Location = new Point(label3.Right + num, num);
+                button3.Location = new Point(button2.Right + num, num);
+                checkedListBox1.Location = new Point(num, button2.Bottom + num);
                 // Fills the rest of the first panel's client area below its top row, keeping one
                 // gap on the right and at the bottom.
-                DBLNFCIEFOGONJBDGNGDGGMEJFFLELMJDDFI.Size = new Size(EAKHKJBBPPCEDAHEFECFCIJMDGJGAFEICAGC.ClientSize.Width - DBLNFCIEFOGONJBDGNGDGGMEJFFLELMJDDFI.Left - num, EAKHKJBBPPCEDAHEFECFCIJMDGJGAFEICAGC.ClientSize.Height - DBLNFCIEFOGONJBDGNGDGGMEJFFLELMJDDFI.Top - num);
-                PLCMAFAEGLGJLGKLFCEACCINGHBBBDGHJOKM.Location = new Point(num, PAHEFBPAALJFGNKOHMIOJAPILKNOJDFEECFH.Top);
-                OBNCICBDFMPHOIAHLGDBPCKOJPELGDGFBJOC.Location = new Point(PLCMAFAEGLGJLGKLFCEACCINGHBBBDGHJOKM.Right + num, num);
-                DKOHEKDABPCEBPNECEKKKINEPACKOKEMNDCF.Location = new Point(OBNCICBDFMPHOIAHLGDBPCKOJPELGDGFBJOC.Right + num, num);
-                DGJGKKCALHOICPEBPFCCKMNAMBEAENLMEOKJ.Location = new Point(OLIHNAEFKDECCBBNPJINLFLIOBKGFBKEKIJO.ClientSize.Width - DGJGKKCALHOICPEBPFCCKMNAMBEAENLMEOKJ.Width - num, num);
-                JDEAFFGINFIFCAGCAACKBBAHAIFKFMFIIMBC.Location = new Point(num, OBNCICBDFMPHOIAHLGDBPCKOJPELGDGFBJOC.Bottom + num);
+                checkedListBox1.Size = new Size(panel1.ClientSize.Width - checkedListBox1.Left - num, panel1.ClientSize.Height - checkedListBox1.Top - num);
+                label4.Location = new Point(num, label3.Top);
+                button4.Location = new Point(label4.Right + num, num);
+                button5.Location = new Point(button4.Right + num, num);
+                button6.Location = new Point(panel2.ClientSize.Width - button6.Width - num, num);
+                checkedListBox2.Location = new Point(num, button4.Bottom + num);
                 // Fills the rest of the second panel's client area below its header row, keeping
                 // one gap on the right and at the bottom.
-                JDEAFFGINFIFCAGCAACKBBAHAIFKFMFIIMBC.Size = new Size(OLIHNAEFKDECCBBNPJINLFLIOBKGFBKEKIJO.ClientSize.Width - JDEAFFGINFIFCAGCAACKBBAHAIFKFMFIIMBC.Left - num, OLIHNAEFKDECCBBNPJINLFLIOBKGFBKEKIJO.ClientSize.Height - JDEAFFGINFIFCAGCAACKBBAHAIFKFMFIIMBC.Top - num);
-                PBIPOFPAMCBHEHIACDEIGAFKMGCPFGGBMMAE.Top = CCODDAPNLOCPOIMENKDBGJJPKNLGLGGACCMA.Top + CCODDAPNLOCPOIMENKDBGJJPKNLGLGGACCMA.Height / 2 - PBIPOFPAMCBHEHIACDEIGAFKMGCPFGGBMMAE.Height / 2;
+                checkedListBox2.Size = new Size(panel2.ClientSize.Width - checkedListBox2.Left - num, panel2.ClientSize.Height - checkedListBox2.Top - num);
+                label5.Top = comboBox1.Top + comboBox1.Height / 2 - label5.Height / 2;
             }
             catch
             {
@@ -198,9 +198,9 @@ namespace TELBEZO.RET.ParameterJammer
         {
             // Also disposes the extra component this form holds, alongside the designer
             // components.
-            if (disposing && OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC != null)
+            if (disposing && components != null)
             {
-                OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -18,55 +18,24 @@ namespace TELBEZO.RET.ParameterJammer
 
         // The wizard and its first page: the shared parameter file, and the schedules and families to map.
         private WizardControl wizardControl1 => AssistantWizard;
-        private WizardControl FJINHDOGFKOHCCFPAPABEKHAEGPGHONLKODG => AssistantWizard;
-        private TabPage GIBAOKCOPFFGCKODHCHFPFDEIDJHHJGNMMDO => tabPage1;
-        private Label GIPPCOIFNMKKLDIBNMLFDPDBEBIFAJCFGBNB => label1;
-        private Label PKIILHBPDMJPGFFKKKPOPCIKHIJLCMLADLJE => LicenseDuration_Label;
         private TextBox pathTextBox => serverTextBox;
-        private TextBox EKIIAJHKGEDLEAIKNPKCDHHOMOIGNCAPDHIH => serverTextBox;
-        private Button KDMKMMIHDCDPHHPAHCLPKCBDEOIBLMKBAJMJ => ConnectToDb3Button;
         private Label errorLabel => label2;
-        private Panel EAKHKJBBPPCEDAHEFECFCIJMDGJGAFEICAGC => panel1;
-        private Label PAHEFBPAALJFGNKOHMIOJAPILKNOJDFEECFH => label3;
-        private Button MJEJHEHHLIHDKLKNKAFDBDGADELPIMLHIHJA => button2;
-        private Button BAHCFAOECJLHDPPIAJDCMMMENHELDKJDANBL => button3;
         private CheckedListBox enabledCategoryTypesCheckedListBox => checkedListBox1;
-        private CheckedListBox DBLNFCIEFOGONJBDGNGDGGMEJFFLELMJDDFI => checkedListBox1;
-        private Panel OLIHNAEFKDECCBBNPJINLFLIOBKGFBKEKIJO => panel2;
-        private Label PLCMAFAEGLGJLGKLFCEACCINGHBBBDGHJOKM => label4;
-        private Button OBNCICBDFMPHOIAHLGDBPCKOJPELGDGFBJOC => button4;
-        private Button DKOHEKDABPCEBPNECEKKKINEPACKOKEMNDCF => button5;
-        private Button DGJGKKCALHOICPEBPFCCKMNAMBEAENLMEOKJ => button6;
         private CheckedListBox availableFamiliesCheckedListBox => checkedListBox2;
-        private CheckedListBox JDEAFFGINFIFCAGCAACKBBAHAIFKFMFIIMBC => checkedListBox2;
 
         // The second page: the mapping grid and the add-as-new choice that fills empty mappings.
         private UltraGrid parameterJamGridView => UltraGridSearchResults;
-        private UltraGrid CKPJNFDPHBOLDPNKAOFBAKIPIHNOKMJECDEJ => UltraGridSearchResults;
-        private Panel MLABFEHNFDIEHJGNJCMBPFLFOGEFINFNBEFF => panel3;
-        private Label PBIPOFPAMCBHEHIACDEIGAFKMGCPFGGBMMAE => label5;
         private ComboBox importExportFormatCombobox => comboBox1;
-        private ComboBox CCODDAPNLOCPOIMENKDBGJJPKNLGLGGACCMA => comboBox1;
-
-        // The last page: the family parameters that were kept.
-        private Label GDIOLIGJMEKFNJOBCDMEGGANLEMJODJMCFID => label6;
-        private ListBox CEKKBGCOOEOGMNPGPKCPKMPNLCNFPGMPGAIK => listBox1;
 
         private StatusStrip statusStrip => StatusStrip;
-        private IContainer OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC => components;
 
         // State.
         private ref TELBEZO.Licensing.Client.LicenseManager _licenseManager => ref LicenseManager;
         private ref IAppAnalyticsClient _analyticsClient => ref AppAnalyticsClient;
         private AddInRevitCommandInfo _revitCommandInfo => OPJ;
         private ref int _currentIndex => ref PreviousWizardPageIndex;
-        private ref int NDGDIKOIHDCKDIEAIDHGOEAMDPCGBKPECLDH => ref PreviousWizardPageIndex;
         private ref bool _suspendCheckEvents => ref IsUpdatingControls;
-        private ref bool OPCNJKHGFDJFGDMEEOIOCKAHJGBLBIHLIPMK => ref IsUpdatingControls;
         private ref KeyValuePair<string, CheckState> _lastCheckedFamilyConfigOption => ref LastItemCheckState;
-        private ref KeyValuePair<string, CheckState> DBNCJOBAMFBBHNILPHKBBELJHFEILJIDEIIF => ref LastItemCheckState;
-        /// <summary>Set once the form is shown and cleared as each command starts; set meanwhile, a running mapping stops.</summary>
-        private ref bool FIJFFMBMNNILDMIILMNBLCDPACEAGOJOGMDK => ref MadeChangesSinceLastWizardAdvance;
 
         // Commands: each goes to Revit through the external event (RunAddInRevitCommand).
         private void DispatchExternalEvent(AddInRevitCommand command) => RunAddInRevitCommand(command);
