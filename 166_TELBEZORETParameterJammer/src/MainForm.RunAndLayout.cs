@@ -39,13 +39,13 @@ namespace TELBEZO.RET.ParameterJammer
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SupportRevit_Click(object sender, EventArgs e)
         {
-            Common.IHMIJACFIAPFKHABEKFHOCGFMAGDKNHKFEBD(TELBEZOSupportType.Revit, this);
+            Common.ContactSupport(TELBEZOSupportType.Revit, this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SupportWebsite_Click(object sender, EventArgs e)
         {
-            Common.IHMIJACFIAPFKHABEKFHOCGFMAGDKNHKFEBD(TELBEZOSupportType.Website, this);
+            Common.ContactSupport(TELBEZOSupportType.Website, this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -59,7 +59,7 @@ namespace TELBEZO.RET.ParameterJammer
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9312), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9312), this);
             }
         }
 
@@ -72,7 +72,7 @@ namespace TELBEZO.RET.ParameterJammer
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9312), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9312), this);
             }
         }
 
@@ -128,13 +128,13 @@ namespace TELBEZO.RET.ParameterJammer
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SupportSales_Click(object sender, EventArgs e)
         {
-            Common.IHMIJACFIAPFKHABEKFHOCGFMAGDKNHKFEBD(TELBEZOSupportType.Sales, this);
+            Common.ContactSupport(TELBEZOSupportType.Sales, this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SupportSalesMenuItem_Click(object sender, EventArgs e)
         {
-            Common.IHMIJACFIAPFKHABEKFHOCGFMAGDKNHKFEBD(TELBEZOSupportType.Sales, this);
+            Common.ContactSupport(TELBEZOSupportType.Sales, this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

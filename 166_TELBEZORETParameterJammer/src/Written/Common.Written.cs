@@ -41,9 +41,6 @@ namespace TELBEZO.RET.ParameterJammer
         internal static void LogException(Exception exception, string sender, IWin32Window owner) => ShowException(exception, sender, owner);
         internal static void LogEvent(Exception exception, string sender, IWin32Window owner) => ShowException(exception, sender, owner);
         internal static void GlobalExceptionHandler(Exception exception, string sender, IWin32Window owner) => ShowException(exception, sender, owner);
-        internal static void KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(Exception exception, string sender, IWin32Window owner) => ShowException(exception, sender, owner);
-
-        internal static void IHMIJACFIAPFKHABEKFHOCGFMAGDKNHKFEBD(TELBEZOSupportType supportType, IWin32Window owner) => ContactSupport(supportType, owner);
 
         /// <summary>The shared parameter file the wizard starts from (the settings' parameters file).</summary>
         internal static string GetDefaultFamilyPath() => GetParametersFilePath();
