@@ -84,7 +84,7 @@ namespace TELBEZO.RET.ParameterJammer
                 SharedParameterMapping sharedParameterMapping = e.Row.ListObject as SharedParameterMapping;
                 // Only child-band rows that pass this check get an editable drop-down in the
                 // second cell. Every other row is made read-only.
-                if (sharedParameterMapping.KLIHCGOOJMJJEPNNBJNNMFHGAJOCMBIAFBGE())
+                if (sharedParameterMapping.IsMapped)
                 {
                     e.Row.Cells[1].Style = ColumnStyle.DropDownList;
                     e.Row.Cells[1].Activation = Activation.AllowEdit;
@@ -95,7 +95,7 @@ namespace TELBEZO.RET.ParameterJammer
                     {
                         ultraDropDown = new UltraDropDown();
                     }
-                    ultraDropDown.SetDataBinding(sharedParameterMapping.ONMDEEABFGBBHEJKDBCHFLGJMEGOMPPCHPOB(), null);
+                    ultraDropDown.SetDataBinding(sharedParameterMapping.ReplacementFamilyParameterList, null);
                     e.Row.Cells[1].ValueList = ultraDropDown;
                     // A width of zero lets the grid size the drop-down itself. Column headers are
                     // hidden because the list shows a single choice column.

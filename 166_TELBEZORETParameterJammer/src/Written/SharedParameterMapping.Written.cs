@@ -13,7 +13,6 @@ namespace TELBEZO.RET.ParameterJammer
         internal bool IsAvailableForReplacement() => IsMapped;
         internal bool IsReplaceable() => IsMapped;
         internal bool HasBeenChecked() => IsMapped;
-        internal bool KLIHCGOOJMJJEPNNBJNNMFHGAJOCMBIAFBGE() => IsMapped;
 
         /// <summary>A family parameter of the shared parameter's name and type: the suggested replacement.</summary>
         internal void SetNamesEligibleForReplacementBasedOnFamilyParameterList(string familyParameterName) => ReplacementParameter = familyParameterName;
@@ -22,6 +21,5 @@ namespace TELBEZO.RET.ParameterJammer
         internal BindingList<string> GetValidFamilyParameterNamesForReplacement() => ReplacementFamilyParameterList;
         internal BindingList<string> GetAvailableReplacementNames() => ReplacementFamilyParameterList;
         internal BindingList<string> GetAvailableFamilyParameters() => ReplacementFamilyParameterList;
-        internal BindingList<string> ONMDEEABFGBBHEJKDBCHFLGJMEGOMPPCHPOB() => ReplacementFamilyParameterList;
     }
 }
