@@ -26,26 +26,26 @@ namespace TELBEZO.Revit.DashboardData
 				[MethodImpl(MethodImplOptions.NoInlining)]
 				add
 				{
-					ParameterGroupRowChangeEventHandler parameterGroupRowChangeEventHandler = DGCOADAEEDDNEGHKJGOKGGPEMBDHMLEADFPO;
+					ParameterGroupRowChangeEventHandler parameterGroupRowChangeEventHandler = ParameterGroupRowChangingEvent;
 					ParameterGroupRowChangeEventHandler parameterGroupRowChangeEventHandler2;
 					do
 					{
 						parameterGroupRowChangeEventHandler2 = parameterGroupRowChangeEventHandler;
 						ParameterGroupRowChangeEventHandler value2 = (ParameterGroupRowChangeEventHandler)Delegate.Combine(parameterGroupRowChangeEventHandler2, value);
-						parameterGroupRowChangeEventHandler = Interlocked.CompareExchange(ref DGCOADAEEDDNEGHKJGOKGGPEMBDHMLEADFPO, value2, parameterGroupRowChangeEventHandler2);
+						parameterGroupRowChangeEventHandler = Interlocked.CompareExchange(ref ParameterGroupRowChangingEvent, value2, parameterGroupRowChangeEventHandler2);
 					}
 					while (parameterGroupRowChangeEventHandler != parameterGroupRowChangeEventHandler2);
 				}
 				[MethodImpl(MethodImplOptions.NoInlining)]
 				remove
 				{
-					ParameterGroupRowChangeEventHandler parameterGroupRowChangeEventHandler = DGCOADAEEDDNEGHKJGOKGGPEMBDHMLEADFPO;
+					ParameterGroupRowChangeEventHandler parameterGroupRowChangeEventHandler = ParameterGroupRowChangingEvent;
 					ParameterGroupRowChangeEventHandler parameterGroupRowChangeEventHandler2;
 					do
 					{
 						parameterGroupRowChangeEventHandler2 = parameterGroupRowChangeEventHandler;
 						ParameterGroupRowChangeEventHandler value2 = (ParameterGroupRowChangeEventHandler)Delegate.Remove(parameterGroupRowChangeEventHandler2, value);
-						parameterGroupRowChangeEventHandler = Interlocked.CompareExchange(ref DGCOADAEEDDNEGHKJGOKGGPEMBDHMLEADFPO, value2, parameterGroupRowChangeEventHandler2);
+						parameterGroupRowChangeEventHandler = Interlocked.CompareExchange(ref ParameterGroupRowChangingEvent, value2, parameterGroupRowChangeEventHandler2);
 					}
 					while (parameterGroupRowChangeEventHandler != parameterGroupRowChangeEventHandler2);
 				}
@@ -57,26 +57,26 @@ namespace TELBEZO.Revit.DashboardData
 				[MethodImpl(MethodImplOptions.NoInlining)]
 				add
 				{
-					ParameterGroupRowChangeEventHandler parameterGroupRowChangeEventHandler = LMJAFGBIKDDJOKIHGAMHOMLAAKHDJAMDKCPI;
+					ParameterGroupRowChangeEventHandler parameterGroupRowChangeEventHandler = ParameterGroupRowChangedEvent;
 					ParameterGroupRowChangeEventHandler parameterGroupRowChangeEventHandler2;
 					do
 					{
 						parameterGroupRowChangeEventHandler2 = parameterGroupRowChangeEventHandler;
 						ParameterGroupRowChangeEventHandler value2 = (ParameterGroupRowChangeEventHandler)Delegate.Combine(parameterGroupRowChangeEventHandler2, value);
-						parameterGroupRowChangeEventHandler = Interlocked.CompareExchange(ref LMJAFGBIKDDJOKIHGAMHOMLAAKHDJAMDKCPI, value2, parameterGroupRowChangeEventHandler2);
+						parameterGroupRowChangeEventHandler = Interlocked.CompareExchange(ref ParameterGroupRowChangedEvent, value2, parameterGroupRowChangeEventHandler2);
 					}
 					while (parameterGroupRowChangeEventHandler != parameterGroupRowChangeEventHandler2);
 				}
 				[MethodImpl(MethodImplOptions.NoInlining)]
 				remove
 				{
-					ParameterGroupRowChangeEventHandler parameterGroupRowChangeEventHandler = LMJAFGBIKDDJOKIHGAMHOMLAAKHDJAMDKCPI;
+					ParameterGroupRowChangeEventHandler parameterGroupRowChangeEventHandler = ParameterGroupRowChangedEvent;
 					ParameterGroupRowChangeEventHandler parameterGroupRowChangeEventHandler2;
 					do
 					{
 						parameterGroupRowChangeEventHandler2 = parameterGroupRowChangeEventHandler;
 						ParameterGroupRowChangeEventHandler value2 = (ParameterGroupRowChangeEventHandler)Delegate.Remove(parameterGroupRowChangeEventHandler2, value);
-						parameterGroupRowChangeEventHandler = Interlocked.CompareExchange(ref LMJAFGBIKDDJOKIHGAMHOMLAAKHDJAMDKCPI, value2, parameterGroupRowChangeEventHandler2);
+						parameterGroupRowChangeEventHandler = Interlocked.CompareExchange(ref ParameterGroupRowChangedEvent, value2, parameterGroupRowChangeEventHandler2);
 					}
 					while (parameterGroupRowChangeEventHandler != parameterGroupRowChangeEventHandler2);
 				}
@@ -88,26 +88,26 @@ namespace TELBEZO.Revit.DashboardData
 				[MethodImpl(MethodImplOptions.NoInlining)]
 				add
 				{
-					ParameterGroupRowChangeEventHandler parameterGroupRowChangeEventHandler = MMBIPFNICJHIEFEHJLGDDFCOHEBBBEMJEJOA;
+					ParameterGroupRowChangeEventHandler parameterGroupRowChangeEventHandler = ParameterGroupRowDeletingEvent;
 					ParameterGroupRowChangeEventHandler parameterGroupRowChangeEventHandler2;
 					do
 					{
 						parameterGroupRowChangeEventHandler2 = parameterGroupRowChangeEventHandler;
 						ParameterGroupRowChangeEventHandler value2 = (ParameterGroupRowChangeEventHandler)Delegate.Combine(parameterGroupRowChangeEventHandler2, value);
-						parameterGroupRowChangeEventHandler = Interlocked.CompareExchange(ref MMBIPFNICJHIEFEHJLGDDFCOHEBBBEMJEJOA, value2, parameterGroupRowChangeEventHandler2);
+						parameterGroupRowChangeEventHandler = Interlocked.CompareExchange(ref ParameterGroupRowDeletingEvent, value2, parameterGroupRowChangeEventHandler2);
 					}
 					while (parameterGroupRowChangeEventHandler != parameterGroupRowChangeEventHandler2);
 				}
 				[MethodImpl(MethodImplOptions.NoInlining)]
 				remove
 				{
-					ParameterGroupRowChangeEventHandler parameterGroupRowChangeEventHandler = MMBIPFNICJHIEFEHJLGDDFCOHEBBBEMJEJOA;
+					ParameterGroupRowChangeEventHandler parameterGroupRowChangeEventHandler = ParameterGroupRowDeletingEvent;
 					ParameterGroupRowChangeEventHandler parameterGroupRowChangeEventHandler2;
 					do
 					{
 						parameterGroupRowChangeEventHandler2 = parameterGroupRowChangeEventHandler;
 						ParameterGroupRowChangeEventHandler value2 = (ParameterGroupRowChangeEventHandler)Delegate.Remove(parameterGroupRowChangeEventHandler2, value);
-						parameterGroupRowChangeEventHandler = Interlocked.CompareExchange(ref MMBIPFNICJHIEFEHJLGDDFCOHEBBBEMJEJOA, value2, parameterGroupRowChangeEventHandler2);
+						parameterGroupRowChangeEventHandler = Interlocked.CompareExchange(ref ParameterGroupRowDeletingEvent, value2, parameterGroupRowChangeEventHandler2);
 					}
 					while (parameterGroupRowChangeEventHandler != parameterGroupRowChangeEventHandler2);
 				}
@@ -119,26 +119,26 @@ namespace TELBEZO.Revit.DashboardData
 				[MethodImpl(MethodImplOptions.NoInlining)]
 				add
 				{
-					ParameterGroupRowChangeEventHandler parameterGroupRowChangeEventHandler = LAEEDNGPIAOPBLPCBOLCFJOIGCDFIADDFNBH;
+					ParameterGroupRowChangeEventHandler parameterGroupRowChangeEventHandler = ParameterGroupRowDeletedEvent;
 					ParameterGroupRowChangeEventHandler parameterGroupRowChangeEventHandler2;
 					do
 					{
 						parameterGroupRowChangeEventHandler2 = parameterGroupRowChangeEventHandler;
 						ParameterGroupRowChangeEventHandler value2 = (ParameterGroupRowChangeEventHandler)Delegate.Combine(parameterGroupRowChangeEventHandler2, value);
-						parameterGroupRowChangeEventHandler = Interlocked.CompareExchange(ref LAEEDNGPIAOPBLPCBOLCFJOIGCDFIADDFNBH, value2, parameterGroupRowChangeEventHandler2);
+						parameterGroupRowChangeEventHandler = Interlocked.CompareExchange(ref ParameterGroupRowDeletedEvent, value2, parameterGroupRowChangeEventHandler2);
 					}
 					while (parameterGroupRowChangeEventHandler != parameterGroupRowChangeEventHandler2);
 				}
 				[MethodImpl(MethodImplOptions.NoInlining)]
 				remove
 				{
-					ParameterGroupRowChangeEventHandler parameterGroupRowChangeEventHandler = LAEEDNGPIAOPBLPCBOLCFJOIGCDFIADDFNBH;
+					ParameterGroupRowChangeEventHandler parameterGroupRowChangeEventHandler = ParameterGroupRowDeletedEvent;
 					ParameterGroupRowChangeEventHandler parameterGroupRowChangeEventHandler2;
 					do
 					{
 						parameterGroupRowChangeEventHandler2 = parameterGroupRowChangeEventHandler;
 						ParameterGroupRowChangeEventHandler value2 = (ParameterGroupRowChangeEventHandler)Delegate.Remove(parameterGroupRowChangeEventHandler2, value);
-						parameterGroupRowChangeEventHandler = Interlocked.CompareExchange(ref LAEEDNGPIAOPBLPCBOLCFJOIGCDFIADDFNBH, value2, parameterGroupRowChangeEventHandler2);
+						parameterGroupRowChangeEventHandler = Interlocked.CompareExchange(ref ParameterGroupRowDeletedEvent, value2, parameterGroupRowChangeEventHandler2);
 					}
 					while (parameterGroupRowChangeEventHandler != parameterGroupRowChangeEventHandler2);
 				}
@@ -203,9 +203,9 @@ namespace TELBEZO.Revit.DashboardData
 			[GeneratedCode("System.Data.Design.TypedDataSetGenerator", "16.0.0.0")]
 			internal void InitVars()
 			{
-				KOJEEKAJJDMMENDENKFFKHDOFEEOLOCAIPIF = base.Columns[fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(15864)];
-				HOJCOBCOBDGBEPBGAAHLDCPKPIMNKOMLGHBI = base.Columns[fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(15872)];
-				CAIDPIOBHAPICJGKABOICFIJABBGFGGNMIOH = base.Columns[fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(15892)];
+				columnID = base.Columns[fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(15864)];
+				columnEnumName = base.Columns[fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(15872)];
+				columnDisplayName = base.Columns[fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(15892)];
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -213,19 +213,19 @@ namespace TELBEZO.Revit.DashboardData
 			[GeneratedCode("System.Data.Design.TypedDataSetGenerator", "16.0.0.0")]
 			private void InitClass()
 			{
-				KOJEEKAJJDMMENDENKFFKHDOFEEOLOCAIPIF = new DataColumn(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(15864), typeof(int), null, MappingType.Element);
-				base.Columns.Add(KOJEEKAJJDMMENDENKFFKHDOFEEOLOCAIPIF);
-				HOJCOBCOBDGBEPBGAAHLDCPKPIMNKOMLGHBI = new DataColumn(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(15872), typeof(string), null, MappingType.Element);
-				base.Columns.Add(HOJCOBCOBDGBEPBGAAHLDCPKPIMNKOMLGHBI);
-				CAIDPIOBHAPICJGKABOICFIJABBGFGGNMIOH = new DataColumn(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(15892), typeof(string), null, MappingType.Element);
-				base.Columns.Add(CAIDPIOBHAPICJGKABOICFIJABBGFGGNMIOH);
-				base.Constraints.Add(new UniqueConstraint(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(91676), new DataColumn[1] { KOJEEKAJJDMMENDENKFFKHDOFEEOLOCAIPIF }, isPrimaryKey: true));
-				KOJEEKAJJDMMENDENKFFKHDOFEEOLOCAIPIF.AllowDBNull = false;
-				KOJEEKAJJDMMENDENKFFKHDOFEEOLOCAIPIF.Unique = true;
-				HOJCOBCOBDGBEPBGAAHLDCPKPIMNKOMLGHBI.AllowDBNull = false;
-				HOJCOBCOBDGBEPBGAAHLDCPKPIMNKOMLGHBI.MaxLength = 100;
-				CAIDPIOBHAPICJGKABOICFIJABBGFGGNMIOH.AllowDBNull = false;
-				CAIDPIOBHAPICJGKABOICFIJABBGFGGNMIOH.MaxLength = 100;
+				columnID = new DataColumn(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(15864), typeof(int), null, MappingType.Element);
+				base.Columns.Add(columnID);
+				columnEnumName = new DataColumn(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(15872), typeof(string), null, MappingType.Element);
+				base.Columns.Add(columnEnumName);
+				columnDisplayName = new DataColumn(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(15892), typeof(string), null, MappingType.Element);
+				base.Columns.Add(columnDisplayName);
+				base.Constraints.Add(new UniqueConstraint(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(91676), new DataColumn[1] { columnID }, isPrimaryKey: true));
+				columnID.AllowDBNull = false;
+				columnID.Unique = true;
+				columnEnumName.AllowDBNull = false;
+				columnEnumName.MaxLength = 100;
+				columnDisplayName.AllowDBNull = false;
+				columnDisplayName.MaxLength = 100;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -258,9 +258,9 @@ namespace TELBEZO.Revit.DashboardData
 			protected override void OnRowChanged(DataRowChangeEventArgs e)
 			{
 				base.OnRowChanged(e);
-				if (LMJAFGBIKDDJOKIHGAMHOMLAAKHDJAMDKCPI != null)
+				if (ParameterGroupRowChangedEvent != null)
 				{
-					LMJAFGBIKDDJOKIHGAMHOMLAAKHDJAMDKCPI(this, new ParameterGroupRowChangeEvent((ParameterGroupRow)e.Row, e.Action));
+					ParameterGroupRowChangedEvent(this, new ParameterGroupRowChangeEvent((ParameterGroupRow)e.Row, e.Action));
 				}
 			}
 
@@ -270,9 +270,9 @@ namespace TELBEZO.Revit.DashboardData
 			protected override void OnRowChanging(DataRowChangeEventArgs e)
 			{
 				base.OnRowChanging(e);
-				if (DGCOADAEEDDNEGHKJGOKGGPEMBDHMLEADFPO != null)
+				if (ParameterGroupRowChangingEvent != null)
 				{
-					DGCOADAEEDDNEGHKJGOKGGPEMBDHMLEADFPO(this, new ParameterGroupRowChangeEvent((ParameterGroupRow)e.Row, e.Action));
+					ParameterGroupRowChangingEvent(this, new ParameterGroupRowChangeEvent((ParameterGroupRow)e.Row, e.Action));
 				}
 			}
 
@@ -282,9 +282,9 @@ namespace TELBEZO.Revit.DashboardData
 			protected override void OnRowDeleted(DataRowChangeEventArgs e)
 			{
 				base.OnRowDeleted(e);
-				if (LAEEDNGPIAOPBLPCBOLCFJOIGCDFIADDFNBH != null)
+				if (ParameterGroupRowDeletedEvent != null)
 				{
-					LAEEDNGPIAOPBLPCBOLCFJOIGCDFIADDFNBH(this, new ParameterGroupRowChangeEvent((ParameterGroupRow)e.Row, e.Action));
+					ParameterGroupRowDeletedEvent(this, new ParameterGroupRowChangeEvent((ParameterGroupRow)e.Row, e.Action));
 				}
 			}
 
@@ -294,9 +294,9 @@ namespace TELBEZO.Revit.DashboardData
 			protected override void OnRowDeleting(DataRowChangeEventArgs e)
 			{
 				base.OnRowDeleting(e);
-				if (MMBIPFNICJHIEFEHJLGDDFCOHEBBBEMJEJOA != null)
+				if (ParameterGroupRowDeletingEvent != null)
 				{
-					MMBIPFNICJHIEFEHJLGDDFCOHEBBBEMJEJOA(this, new ParameterGroupRowChangeEvent((ParameterGroupRow)e.Row, e.Action));
+					ParameterGroupRowDeletingEvent(this, new ParameterGroupRowChangeEvent((ParameterGroupRow)e.Row, e.Action));
 				}
 			}
 

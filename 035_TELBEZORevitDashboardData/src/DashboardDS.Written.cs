@@ -678,13 +678,13 @@ namespace TELBEZO.Revit.DashboardData {
             public DataRowAction Action { get { return this.eventAction; } }
         }
         public partial class ParameterGroupDataTable : global::System.Data.TypedTableBase<ParameterGroupRow> {
-            private DataColumn KOJEEKAJJDMMENDENKFFKHDOFEEOLOCAIPIF;
-            private DataColumn HOJCOBCOBDGBEPBGAAHLDCPKPIMNKOMLGHBI;
-            private DataColumn CAIDPIOBHAPICJGKABOICFIJABBGFGGNMIOH;
-            private ParameterGroupRowChangeEventHandler DGCOADAEEDDNEGHKJGOKGGPEMBDHMLEADFPO;
-            private ParameterGroupRowChangeEventHandler LAEEDNGPIAOPBLPCBOLCFJOIGCDFIADDFNBH;
-            private ParameterGroupRowChangeEventHandler LMJAFGBIKDDJOKIHGAMHOMLAAKHDJAMDKCPI;
-            private ParameterGroupRowChangeEventHandler MMBIPFNICJHIEFEHJLGDDFCOHEBBBEMJEJOA;
+            private DataColumn columnID;
+            private DataColumn columnEnumName;
+            private DataColumn columnDisplayName;
+            private ParameterGroupRowChangeEventHandler ParameterGroupRowChangingEvent;
+            private ParameterGroupRowChangeEventHandler ParameterGroupRowDeletedEvent;
+            private ParameterGroupRowChangeEventHandler ParameterGroupRowChangedEvent;
+            private ParameterGroupRowChangeEventHandler ParameterGroupRowDeletingEvent;
             public ParameterGroupDataTable() {
                 this.TableName = global::EncodedStrings.StringStore.Get(538);
                 this.BeginInit();
@@ -702,9 +702,9 @@ namespace TELBEZO.Revit.DashboardData {
             protected ParameterGroupDataTable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) {
                 this.InitVars();
             }
-            public DataColumn IDColumn { get { return this.KOJEEKAJJDMMENDENKFFKHDOFEEOLOCAIPIF; } }
-            public DataColumn EnumNameColumn { get { return this.HOJCOBCOBDGBEPBGAAHLDCPKPIMNKOMLGHBI; } }
-            public DataColumn DisplayNameColumn { get { return this.CAIDPIOBHAPICJGKABOICFIJABBGFGGNMIOH; } }
+            public DataColumn IDColumn { get { return this.columnID; } }
+            public DataColumn EnumNameColumn { get { return this.columnEnumName; } }
+            public DataColumn DisplayNameColumn { get { return this.columnDisplayName; } }
             public int Count { get { return this.Rows.Count; } }
             public ParameterGroupRow this[int index] { get { return ((ParameterGroupRow)(this.Rows[index])); } }
             private void InitClassAdded() {
