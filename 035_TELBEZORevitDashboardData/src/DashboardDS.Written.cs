@@ -6127,19 +6127,19 @@ namespace TELBEZO.Revit.DashboardData {
             public void RemoveProjectLevelRow(ProjectLevelRow row) { this.Rows.Remove(row); }
         }
         public partial class ProjectLevelRow : DataRow {
-            private ProjectLevelDataTable NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA;
-            public bool IsElementIDNull() { return this.IsNull(this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.ElementIDColumn); }
-            public void SetElementIDNull() { this[this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.ElementIDColumn] = global::System.Convert.DBNull; }
-            public bool IsProjectFileSnapshotIDNull() { return this.IsNull(this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.ProjectFileSnapshotIDColumn); }
-            public void SetProjectFileSnapshotIDNull() { this[this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.ProjectFileSnapshotIDColumn] = global::System.Convert.DBNull; }
-            public bool IsNameNull() { return this.IsNull(this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.NameColumn); }
-            public void SetNameNull() { this[this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.NameColumn] = global::System.Convert.DBNull; }
-            public bool IsElevationInFeetNull() { return this.IsNull(this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.ElevationInFeetColumn); }
-            public void SetElevationInFeetNull() { this[this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.ElevationInFeetColumn] = global::System.Convert.DBNull; }
-            public bool IsPinnedNull() { return this.IsNull(this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.PinnedColumn); }
-            public void SetPinnedNull() { this[this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.PinnedColumn] = global::System.Convert.DBNull; }
-            public bool IsUniqueIDNull() { return this.IsNull(this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.UniqueIDColumn); }
-            public void SetUniqueIDNull() { this[this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.UniqueIDColumn] = global::System.Convert.DBNull; }
+            private ProjectLevelDataTable tableProjectLevel;
+            public bool IsElementIDNull() { return this.IsNull(this.tableProjectLevel.ElementIDColumn); }
+            public void SetElementIDNull() { this[this.tableProjectLevel.ElementIDColumn] = global::System.Convert.DBNull; }
+            public bool IsProjectFileSnapshotIDNull() { return this.IsNull(this.tableProjectLevel.ProjectFileSnapshotIDColumn); }
+            public void SetProjectFileSnapshotIDNull() { this[this.tableProjectLevel.ProjectFileSnapshotIDColumn] = global::System.Convert.DBNull; }
+            public bool IsNameNull() { return this.IsNull(this.tableProjectLevel.NameColumn); }
+            public void SetNameNull() { this[this.tableProjectLevel.NameColumn] = global::System.Convert.DBNull; }
+            public bool IsElevationInFeetNull() { return this.IsNull(this.tableProjectLevel.ElevationInFeetColumn); }
+            public void SetElevationInFeetNull() { this[this.tableProjectLevel.ElevationInFeetColumn] = global::System.Convert.DBNull; }
+            public bool IsPinnedNull() { return this.IsNull(this.tableProjectLevel.PinnedColumn); }
+            public void SetPinnedNull() { this[this.tableProjectLevel.PinnedColumn] = global::System.Convert.DBNull; }
+            public bool IsUniqueIDNull() { return this.IsNull(this.tableProjectLevel.UniqueIDColumn); }
+            public void SetUniqueIDNull() { this[this.tableProjectLevel.UniqueIDColumn] = global::System.Convert.DBNull; }
         }
         public class ProjectLevelRowChangeEvent : global::System.EventArgs {
             private ProjectLevelRow eventRow;

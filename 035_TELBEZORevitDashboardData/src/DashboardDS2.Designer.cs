@@ -15,7 +15,7 @@ namespace TELBEZO.Revit.DashboardData {
             internal ProjectLevelRow(DataRowBuilder rb) : 
                     base(rb)
             {
-                this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA = ((ProjectLevelDataTable)(this.Table));
+                this.tableProjectLevel = ((ProjectLevelDataTable)(this.Table));
             }
 
             [DebuggerNonUserCode()]
@@ -24,11 +24,11 @@ namespace TELBEZO.Revit.DashboardData {
             {
                 get
                 {
-                    return ((int)(this[this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.ElementIDColumn]));
+                    return ((int)(this[this.tableProjectLevel.ElementIDColumn]));
                 }
                 set
                 {
-                    this[this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.ElementIDColumn] = value;
+                    this[this.tableProjectLevel.ElementIDColumn] = value;
                 }
             }
             
@@ -38,11 +38,11 @@ namespace TELBEZO.Revit.DashboardData {
             {
                 get
                 {
-                    return ((System.Guid)(this[this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.ProjectFileSnapshotIDColumn]));
+                    return ((System.Guid)(this[this.tableProjectLevel.ProjectFileSnapshotIDColumn]));
                 }
                 set
                 {
-                    this[this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.ProjectFileSnapshotIDColumn] = value;
+                    this[this.tableProjectLevel.ProjectFileSnapshotIDColumn] = value;
                 }
             }
             
@@ -52,11 +52,11 @@ namespace TELBEZO.Revit.DashboardData {
             {
                 get
                 {
-                    return ((string)(this[this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.NameColumn]));
+                    return ((string)(this[this.tableProjectLevel.NameColumn]));
                 }
                 set
                 {
-                    this[this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.NameColumn] = value;
+                    this[this.tableProjectLevel.NameColumn] = value;
                 }
             }
             
@@ -66,11 +66,11 @@ namespace TELBEZO.Revit.DashboardData {
             {
                 get
                 {
-                    return ((double)(this[this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.ElevationInFeetColumn]));
+                    return ((double)(this[this.tableProjectLevel.ElevationInFeetColumn]));
                 }
                 set
                 {
-                    this[this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.ElevationInFeetColumn] = value;
+                    this[this.tableProjectLevel.ElevationInFeetColumn] = value;
                 }
             }
             
@@ -80,11 +80,11 @@ namespace TELBEZO.Revit.DashboardData {
             {
                 get
                 {
-                    return ((bool)(this[this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.PinnedColumn]));
+                    return ((bool)(this[this.tableProjectLevel.PinnedColumn]));
                 }
                 set
                 {
-                    this[this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.PinnedColumn] = value;
+                    this[this.tableProjectLevel.PinnedColumn] = value;
                 }
             }
             
@@ -96,7 +96,7 @@ namespace TELBEZO.Revit.DashboardData {
                 {
                     try
                     {
-                        return ((double)(this[this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.ProjectElevationInFeetColumn]));
+                        return ((double)(this[this.tableProjectLevel.ProjectElevationInFeetColumn]));
                     }
                     catch (InvalidCastException e)
                     {
@@ -105,7 +105,7 @@ namespace TELBEZO.Revit.DashboardData {
                 }
                 set
                 {
-                    this[this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.ProjectElevationInFeetColumn] = value;
+                    this[this.tableProjectLevel.ProjectElevationInFeetColumn] = value;
                 }
             }
             
@@ -115,11 +115,11 @@ namespace TELBEZO.Revit.DashboardData {
             {
                 get
                 {
-                    return ((string)(this[this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.UniqueIDColumn]));
+                    return ((string)(this[this.tableProjectLevel.UniqueIDColumn]));
                 }
                 set
                 {
-                    this[this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.UniqueIDColumn] = value;
+                    this[this.tableProjectLevel.UniqueIDColumn] = value;
                 }
             }
 
@@ -141,14 +141,14 @@ namespace TELBEZO.Revit.DashboardData {
             [GeneratedCode("System.Data.Design.TypedDataSetGenerator", "16.0.0.0")]
             public bool IsProjectElevationInFeetNull()
             {
-                return this.IsNull(this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.ProjectElevationInFeetColumn);
+                return this.IsNull(this.tableProjectLevel.ProjectElevationInFeetColumn);
             }
 
             [GeneratedCode("System.Data.Design.TypedDataSetGenerator", "16.0.0.0")]
             [DebuggerNonUserCode()]
             public void SetProjectElevationInFeetNull()
             {
-                this[this.NPICMEACEPEDGFCOJLMOHNMEJFOANMGMOLPA.ProjectElevationInFeetColumn] = global::System.Convert.DBNull;
+                this[this.tableProjectLevel.ProjectElevationInFeetColumn] = global::System.Convert.DBNull;
             }
             
             [DebuggerNonUserCode()]
