@@ -28,7 +28,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
         public static DataTable AllStyleListDataTable, CompareStyleListDataTable, RedoUndoStyleListDataTable;
         public static string SortColumn, Sort, CheckCategoryData;
         public static int RedoUndoCount, RedoUndosquence;
-        private static string MAIPCGGIDLDAEEFLKBDEPEHEKCNANPGKFKCH;
+        private static string _settingsFilePath;
 
         /// <summary>Sheet column letters by column index (A, B, ... AZ).</summary>
         private static readonly string[] ArrayOfAlphabetString =
@@ -36,24 +36,15 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
 
         private object _window;
         private ObservableCollection<StyleCategoryType> _allCategories = new ObservableCollection<StyleCategoryType>();
-        private ObservableCollection<StyleCategoryType> JPCBECFKFCFLFKFIIJGOPPLCOHNDEMNAMDNN = new ObservableCollection<StyleCategoryType>();
-        private ObservableCollection<StyleInfo> NKOEFJNGFIFIAPPLDIACLCGEAONKEFMCOFFH = new ObservableCollection<StyleInfo>();
-        private ObservableCollection<string> BKOEMBEPBHKKCMDNDJFJIEJKFNAFPLMKAONM = new ObservableCollection<string>();
+        private ObservableCollection<StyleCategoryType> _categoryTree = new ObservableCollection<StyleCategoryType>();
+        private ObservableCollection<StyleInfo> _styleCollection = new ObservableCollection<StyleInfo>();
+        private ObservableCollection<string> _sheetNames = new ObservableCollection<string>();
         private bool _IsBackwordEnabled, _IsForwordEnabled, _IsTrashEnabled, _IsExportEnabled, _IsNodeExpanded, _IStructureControlActive, _isExportButtonEnabled;
-        private bool PLFDFJKPOHIKJHJEPGIAIEFJJCAAPAJOHEKK = true, KPAJHDAKFPBHCKHKPLJAMBOFGNMDEBLFALPD = true, OBIFNGOPKIJLEHAHKKMCJEEKDOFKFHGPJOKD = true, PJMAJGMNIEAIFLPKAMBNAPABGHKHPMFDAHFE = true;
-        private string _ExportSheetName = "", _ExcelExportFilePath = "", _cmbSheetStyles = "", _txtStrartCellStyles = "A1", LOPNGDMCMKIEJJBNFENHFAGHBEGEHKIFJMMF, OGALNMGAKNCMOLCPPAFEAHNMDBIBGMKKCNDE;
+        private bool _styleObjectChecked = true, _styleLabelChecked = true, _styleTableChecked = true, _includeHeadersChecked = true;
+        private string _ExportSheetName = "", _ExcelExportFilePath = "", _cmbSheetStyles = "", _txtStrartCellStyles = "A1", _txtSearchStyles, _folder;
         private string customFormatAddress = "", tableStyleCustomFormatAddress = "";
-        private int AEHNFKBODEBHDMKALEIBEJMJPNBAENCACIGN, AGJNBPCEAGBJHHDLGNBFKDAIGCDKCIHDEDFH, noPath, count, UndoRedoInitStage, applyDifferenceCount, highlightDifferenceCount;
+        private int _selectedSheetWritingOption, _selectedExportSheetIndex, noPath, count, UndoRedoInitStage, applyDifferenceCount, highlightDifferenceCount;
 
-        // The export and the counts read these under the names of the same values.
-        private string[] IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK => ArrayOfAlphabetString;
-        private string JNDLIEAFJFPILKLAMGDAFLBFIBDLPKIEOKHF { get => customFormatAddress; set => customFormatAddress = value; }
-        private string BJHKEKIDBBDMGALCJNGCCNILMLCHCLJBNHCL { get => tableStyleCustomFormatAddress; set => tableStyleCustomFormatAddress = value; }
-        private string FBCGPKFIIBGFGAADEDBCBMDAMDPIOGOCKBMD => _ExcelExportFilePath;
-        private string PGCBOCGBNGABMGGPMHKOELLBOPADAIOJOAHM => _txtStrartCellStyles;
-        private string PNPBBGDJFCCEEBKJPADCICABIHLHDDGPABDN => _ExportSheetName;
-        private int CGEOKDJCAADOFDOMIFNPJLDGAHEPBICCMMJD { get => applyDifferenceCount; set => applyDifferenceCount = value; }
-        private int JADHBECFEAODDFNGBHGNMJDFCHMAFMKBLLIM { get => highlightDifferenceCount; set => highlightDifferenceCount = value; }
         private ObservableCollection<StyleCategoryType> _styleCategoryTypes => _allCategories;
 
         /// <summary>The window the view model serves (its dialogs' owner).</summary>
@@ -104,11 +95,11 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
             InitializeLicense();
             StartAnalytics();
             UserSettings settings = UserSettings.Instance();
-            PLFDFJKPOHIKJHJEPGIAIEFJJCAAPAJOHEKK = settings.ShowObject;
-            KPAJHDAKFPBHCKHKPLJAMBOFGNMDEBLFALPD = settings.ShowLabel;
-            OBIFNGOPKIJLEHAHKKMCJEEKDOFKFHGPJOKD = settings.ShowTable;
-            PJMAJGMNIEAIFLPKAMBNAPABGHKHPMFDAHFE = settings.ShowIncludeHeader;
-            AEHNFKBODEBHDMKALEIBEJMJPNBAENCACIGN = settings.SelectedSheetWritingOption;
+            _styleObjectChecked = settings.ShowObject;
+            _styleLabelChecked = settings.ShowLabel;
+            _styleTableChecked = settings.ShowTable;
+            _includeHeadersChecked = settings.ShowIncludeHeader;
+            _selectedSheetWritingOption = settings.SelectedSheetWritingOption;
             _ExcelExportFilePath = settings.ExcelExportFilePath ?? "";
             LoadStyleCategoryData();
             ReloadStyleCollection();

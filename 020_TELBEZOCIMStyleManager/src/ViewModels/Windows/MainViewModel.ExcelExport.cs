@@ -33,7 +33,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                     }
                     // 0 selects writing to a new sheet; any other value selects an existing sheet
                     // of the chosen workbook.
-                    if (AEHNFKBODEBHDMKALEIBEJMJPNBAENCACIGN == 0)
+                    if (_selectedSheetWritingOption == 0)
                     {
                        
                         CheckAndSetExportNewSheetTitle();
@@ -47,13 +47,13 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                         IsExportButtonEnabled = true;
                     }
                 }
-                return AEHNFKBODEBHDMKALEIBEJMJPNBAENCACIGN;
+                return _selectedSheetWritingOption;
             }
             set
             {
                 // The field is written first, because CheckAndSetExportNewSheetTitle below tests
                 // the field and not the incoming value.
-                AEHNFKBODEBHDMKALEIBEJMJPNBAENCACIGN = value;
+                _selectedSheetWritingOption = value;
                 UserSettings.Instance().SelectedSheetWritingOption = value;
                 // Passing null raises change notification for every property, so all bindings
                 // re-read, including this getter.
@@ -93,7 +93,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
         /// </summary>
         public void CheckAndSetExportNewSheetTitle()
         {
-            if (AEHNFKBODEBHDMKALEIBEJMJPNBAENCACIGN == 0)
+            if (_selectedSheetWritingOption == 0)
             {
                 if (ExportNameSheetName != null && ExportNameSheetName.Length > 0)
                 {
@@ -106,24 +106,24 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
 
         public ObservableCollection<string> SheetNames
         {
-            get { return BKOEMBEPBHKKCMDNDJFJIEJKFNAFPLMKAONM; }
-            set { BKOEMBEPBHKKCMDNDJFJIEJKFNAFPLMKAONM = value; }
+            get { return _sheetNames; }
+            set { _sheetNames = value; }
         }
 
         public int SelectedExportSheetIndex
         {
-            get { return AGJNBPCEAGBJHHDLGNBFKDAIGCDKCIHDEDFH; }
+            get { return _selectedExportSheetIndex; }
             set
             {
-                AGJNBPCEAGBJHHDLGNBFKDAIGCDKCIHDEDFH = value;
+                _selectedExportSheetIndex = value;
                 RaisePropertyChanged(nameof(SelectedExportSheetIndex));
             }
         }
 
         public string Folder
         {
-            get { return OGALNMGAKNCMOLCPPAFEAHNMDBIBGMKKCNDE; }
-            set { OGALNMGAKNCMOLCPPAFEAHNMDBIBGMKKCNDE = value; }
+            get { return _folder; }
+            set { _folder = value; }
         }
 
         /// <summary>
@@ -228,11 +228,11 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                 Trace.WriteLine(afterValue + " != " + values);
                 if (UserSettings.Instance().RbGApplyChecked)
                 {
-                    CGEOKDJCAADOFDOMIFNPJLDGAHEPBICCMMJD++;
+                    applyDifferenceCount++;
                 }
                 else if (UserSettings.Instance().RbGHighlightChecked)
                 {
-                    JADHBECFEAODDFNGBHGNMJDFCHMAFMKBLLIM++;
+                    highlightDifferenceCount++;
                 }
                 {
                     allStylesListDataTable.AcceptChanges();

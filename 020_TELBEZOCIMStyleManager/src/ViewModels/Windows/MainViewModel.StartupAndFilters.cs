@@ -89,15 +89,15 @@ public partial class MainViewModel : CivilMainViewModelBase
 	{
 		get
 		{
-			return LOPNGDMCMKIEJJBNFENHFAGHBEGEHKIFJMMF;
+			return _txtSearchStyles;
 		}
 		set
 		{
 			// Setting the same text again does nothing, so the filter is only rebuilt and the
 			// sheet only rebound when the search text actually changes.
-			if (LOPNGDMCMKIEJJBNFENHFAGHBEGEHKIFJMMF != value)
+			if (_txtSearchStyles != value)
 			{
-				LOPNGDMCMKIEJJBNFENHFAGHBEGEHKIFJMMF = value;
+				_txtSearchStyles = value;
 				FilterStyles();
 			}
 		}
@@ -117,24 +117,24 @@ public partial class MainViewModel : CivilMainViewModelBase
 	private bool StyleFilter(object a)
 	{
 		// An empty or null search text shows every style.
-		if (string.IsNullOrEmpty(LOPNGDMCMKIEJJBNFENHFAGHBEGEHKIFJMMF))
+		if (string.IsNullOrEmpty(_txtSearchStyles))
 		{
 			return true;
 		}
 		// A match on either name is enough, with case ignored: "road" matches "Road Labels". This
 		// assumes every item is a StyleInfo; any other item type makes the cast null and throws.
-		return (a as TELBEZO.CIM.StyleManager.Models.StyleInfo).Name.IndexOf(LOPNGDMCMKIEJJBNFENHFAGHBEGEHKIFJMMF, StringComparison.OrdinalIgnoreCase) >= 0 || (a as TELBEZO.CIM.StyleManager.Models.StyleInfo).StyleName.IndexOf(LOPNGDMCMKIEJJBNFENHFAGHBEGEHKIFJMMF, StringComparison.OrdinalIgnoreCase) >= 0;
+		return (a as TELBEZO.CIM.StyleManager.Models.StyleInfo).Name.IndexOf(_txtSearchStyles, StringComparison.OrdinalIgnoreCase) >= 0 || (a as TELBEZO.CIM.StyleManager.Models.StyleInfo).StyleName.IndexOf(_txtSearchStyles, StringComparison.OrdinalIgnoreCase) >= 0;
 	}
 	
 	public ObservableCollection<StyleCategoryType> StyleCategoryTypes
 	{
 		get
 		{
-			return JPCBECFKFCFLFKFIIJGOPPLCOHNDEMNAMDNN;
+			return _categoryTree;
 		}
 		set
 		{
-			JPCBECFKFCFLFKFIIJGOPPLCOHNDEMNAMDNN = value;
+			_categoryTree = value;
 			RaisePropertyChanged(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(9156));
 		}
 	}
@@ -143,13 +143,13 @@ public partial class MainViewModel : CivilMainViewModelBase
 	{
 		get
 		{
-			return NKOEFJNGFIFIAPPLDIACLCGEAONKEFMCOFFH;
+			return _styleCollection;
 		}
 		set
 		{
 			// This does not raise a change notification, so bindings keep the old collection until
 			// something else refreshes them.
-			NKOEFJNGFIFIAPPLDIACLCGEAONKEFMCOFFH = value;
+			_styleCollection = value;
 		}
 	}
 
@@ -157,7 +157,7 @@ public partial class MainViewModel : CivilMainViewModelBase
 	{
 		get
 		{
-			 return PLFDFJKPOHIKJHJEPGIAIEFJJCAAPAJOHEKK;
+			 return _styleObjectChecked;
 		}
 		set
 		{
@@ -168,7 +168,7 @@ public partial class MainViewModel : CivilMainViewModelBase
 				// The setting is saved before the field is updated and the collection reloaded, so
 				// the reload reads the new value.
 				TELBEZO.CIM.StyleManager.Settings.UserSettings.GetInstance().ShowObject = value;
-				PLFDFJKPOHIKJHJEPGIAIEFJJCAAPAJOHEKK = value;
+				_styleObjectChecked = value;
 				ReloadStyleCollection();
 				RefreshStyleView();
 				return;
@@ -180,7 +180,7 @@ public partial class MainViewModel : CivilMainViewModelBase
 			if (System.Windows.Forms.MessageBox.Show(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(4764), caption, buttons, MessageBoxIcon.Question) == DialogResult.Yes)
 			{
 				TELBEZO.CIM.StyleManager.Settings.UserSettings.GetInstance().ShowObject = value;
-				PLFDFJKPOHIKJHJEPGIAIEFJJCAAPAJOHEKK = value;
+				_styleObjectChecked = value;
 				ReloadStyleCollection();
 				RefreshStyleView();
 			}
@@ -191,13 +191,13 @@ public partial class MainViewModel : CivilMainViewModelBase
 	{
 		get
 		{
-			return PJMAJGMNIEAIFLPKAMBNAPABGHKHPMFDAHFE;
+			return _includeHeadersChecked;
 		}
 		set
 		{
 			// Unlike the display toggles, this one does not reload the collection and never asks
 			// for confirmation.
-			PJMAJGMNIEAIFLPKAMBNAPABGHKHPMFDAHFE = value;
+			_includeHeadersChecked = value;
 			TELBEZO.CIM.StyleManager.Settings.UserSettings.GetInstance().ShowIncludeHeader = value;
 		}
 	}
@@ -206,7 +206,7 @@ public partial class MainViewModel : CivilMainViewModelBase
 	{
 		get
 		{
-			return KPAJHDAKFPBHCKHKPLJAMBOFGNMDEBLFALPD;
+			return _styleLabelChecked;
 		}
 		set
 		{
@@ -215,7 +215,7 @@ public partial class MainViewModel : CivilMainViewModelBase
 			if (RedoUndoCount == 0)
 			{
 				TELBEZO.CIM.StyleManager.Settings.UserSettings.GetInstance().ShowLabel = value;
-				KPAJHDAKFPBHCKHKPLJAMBOFGNMDEBLFALPD = value;
+				_styleLabelChecked = value;
 				ReloadStyleCollection();
 				RefreshStyleView();
 				return;
@@ -225,7 +225,7 @@ public partial class MainViewModel : CivilMainViewModelBase
 			if (System.Windows.Forms.MessageBox.Show(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(4764), caption, buttons, MessageBoxIcon.Question) == DialogResult.Yes)
 			{
 				TELBEZO.CIM.StyleManager.Settings.UserSettings.GetInstance().ShowLabel = value;
-				KPAJHDAKFPBHCKHKPLJAMBOFGNMDEBLFALPD = value;
+				_styleLabelChecked = value;
 				ReloadStyleCollection();
 				RefreshStyleView();
 			}
@@ -236,7 +236,7 @@ public partial class MainViewModel : CivilMainViewModelBase
 	{
 		get
 		{
-			return OBIFNGOPKIJLEHAHKKMCJEEKDOFKFHGPJOKD;
+			return _styleTableChecked;
 		}
 		set
 		{
@@ -245,7 +245,7 @@ public partial class MainViewModel : CivilMainViewModelBase
 			if (RedoUndoCount == 0)
 			{
 				TELBEZO.CIM.StyleManager.Settings.UserSettings.GetInstance().ShowTable = value;
-				OBIFNGOPKIJLEHAHKKMCJEEKDOFKFHGPJOKD = value;
+				_styleTableChecked = value;
 				ReloadStyleCollection();
 				RefreshStyleView();
 				return;
@@ -255,7 +255,7 @@ public partial class MainViewModel : CivilMainViewModelBase
 			if (System.Windows.Forms.MessageBox.Show(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(4764), caption, buttons, MessageBoxIcon.Question) == DialogResult.Yes)
 			{
 				TELBEZO.CIM.StyleManager.Settings.UserSettings.GetInstance().ShowTable = value;
-				OBIFNGOPKIJLEHAHKKMCJEEKDOFKFHGPJOKD = value;
+				_styleTableChecked = value;
 				ReloadStyleCollection();
 				RefreshStyleView();
 			}
@@ -271,7 +271,7 @@ public partial class MainViewModel : CivilMainViewModelBase
 		RedoUndoCount = 0;
 		RedoUndosquence = 0;
 		CheckCategoryData = "";
-		MAIPCGGIDLDAEEFLKBDEPEHEKCNANPGKFKCH = UserSettings.GetSettingsFilePath();
+		_settingsFilePath = UserSettings.GetSettingsFilePath();
 	}
 
 	private void HelpCommandExecuted(object a, ExecutedRoutedEventArgs e)

@@ -30,12 +30,12 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
             try
             {
                 // Export stops silently unless every path and name it needs is filled in.
-                if (FBCGPKFIIBGFGAADEDBCBMDAMDPIOGOCKBMD == null || FBCGPKFIIBGFGAADEDBCBMDAMDPIOGOCKBMD == ""){return;}
-                if (PGCBOCGBNGABMGGPMHKOELLBOPADAIOJOAHM == null || PGCBOCGBNGABMGGPMHKOELLBOPADAIOJOAHM == ""){return;}
-                if (PNPBBGDJFCCEEBKJPADCICABIHLHDDGPABDN == null || PNPBBGDJFCCEEBKJPADCICABIHLHDDGPABDN == ""){return;}
+                if (_ExcelExportFilePath == null || _ExcelExportFilePath == ""){return;}
+                if (_txtStrartCellStyles == null || _txtStrartCellStyles == ""){return;}
+                if (_ExportSheetName == null || _ExportSheetName == ""){return;}
                 if (ExportNameSheetName == null || ExportNameSheetName == ""){return;}
 
-                string excelExportFilePath = FBCGPKFIIBGFGAADEDBCBMDAMDPIOGOCKBMD;
+                string excelExportFilePath = _ExcelExportFilePath;
                 if (!File.Exists(excelExportFilePath))
                 {
                     // An empty workbook is created when the file is missing, so the Open call
@@ -76,8 +76,8 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                 if (allStyleListDataTable != null && ExcelExportFilePath != null && TxtStartCellStyles != null)
                 {
                     DataTableRowCount = allStyleListDataTable.Rows.Count;
-                    JNDLIEAFJFPILKLAMGDAFLBFIBDLPKIEOKHF = "";
-                    BJHKEKIDBBDMGALCJNGCCNILMLCHCLJBNHCL = "";
+                    customFormatAddress = "";
+                    tableStyleCustomFormatAddress = "";
 
                     for (int i = 0; i < DataTableRowCount; i++)
                     {
@@ -87,13 +87,13 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                             // table index i maps to row i + 2. For example, matches at i = 0 and i
                             // = 3 give the column letter followed by "2:", then the same letter
                             // followed by "5".
-                            if (JNDLIEAFJFPILKLAMGDAFLBFIBDLPKIEOKHF == "") { JNDLIEAFJFPILKLAMGDAFLBFIBDLPKIEOKHF = IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnTextStyle] + (i + 2).ToString(); }
-                            else { JNDLIEAFJFPILKLAMGDAFLBFIBDLPKIEOKHF = JNDLIEAFJFPILKLAMGDAFLBFIBDLPKIEOKHF + ":" + IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnTextStyle] + (i + 2).ToString(); }
+                            if (customFormatAddress == "") { customFormatAddress = ArrayOfAlphabetString[UserSettings.ColumnTextStyle] + (i + 2).ToString(); }
+                            else { customFormatAddress = customFormatAddress + ":" + ArrayOfAlphabetString[UserSettings.ColumnTextStyle] + (i + 2).ToString(); }
                         }
                         else if (allStyleListDataTable.Rows[i][UserSettings.ColumnId].ToString() == "4398")
                         {
-                            if (BJHKEKIDBBDMGALCJNGCCNILMLCHCLJBNHCL == "") { BJHKEKIDBBDMGALCJNGCCNILMLCHCLJBNHCL = IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnWrapText] + (i + 2).ToString(); }
-                            else { BJHKEKIDBBDMGALCJNGCCNILMLCHCLJBNHCL = BJHKEKIDBBDMGALCJNGCCNILMLCHCLJBNHCL + ":" + IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnWrapText] + (i + 2).ToString(); }
+                            if (tableStyleCustomFormatAddress == "") { tableStyleCustomFormatAddress = ArrayOfAlphabetString[UserSettings.ColumnWrapText] + (i + 2).ToString(); }
+                            else { tableStyleCustomFormatAddress = tableStyleCustomFormatAddress + ":" + ArrayOfAlphabetString[UserSettings.ColumnWrapText] + (i + 2).ToString(); }
                         }
                     }
                    
@@ -176,23 +176,23 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                     PasteSheet[0, UserSettings.ColumnId].EntireColumn.Hidden = true;
 
                     // Validation is added only when at least one row of the first kind was found.
-                    if (JNDLIEAFJFPILKLAMGDAFLBFIBDLPKIEOKHF != "")
+                    if (customFormatAddress != "")
                     {
-                        IRange IntermediateLayerValidation = worksheet.Cells[JNDLIEAFJFPILKLAMGDAFLBFIBDLPKIEOKHF];
+                        IRange IntermediateLayerValidation = worksheet.Cells[customFormatAddress];
 
                         // Replace swaps the first column letter for another column's letter, so
                         // each validation targets the same rows in a different column.
-                        IRange LabelvisiblityValidation = worksheet.Cells[JNDLIEAFJFPILKLAMGDAFLBFIBDLPKIEOKHF.Replace(IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnTextStyle], IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnLabelVisibility])];
+                        IRange LabelvisiblityValidation = worksheet.Cells[customFormatAddress.Replace(ArrayOfAlphabetString[UserSettings.ColumnTextStyle], ArrayOfAlphabetString[UserSettings.ColumnLabelVisibility])];
                         AddValidation(LabelvisiblityValidation, Resources.MAIN_TEXT_LABEL_VISIBLITY_MESSAGE);
 
-                        IRange BoundariesValidation = worksheet.Cells[JNDLIEAFJFPILKLAMGDAFLBFIBDLPKIEOKHF.Replace(IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnTextStyle], IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnLayer])];
-                        IRange PlanReadableValidation = worksheet.Cells[JNDLIEAFJFPILKLAMGDAFLBFIBDLPKIEOKHF.Replace(IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnTextStyle], IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnPlanReadable])];
+                        IRange BoundariesValidation = worksheet.Cells[customFormatAddress.Replace(ArrayOfAlphabetString[UserSettings.ColumnTextStyle], ArrayOfAlphabetString[UserSettings.ColumnLayer])];
+                        IRange PlanReadableValidation = worksheet.Cells[customFormatAddress.Replace(ArrayOfAlphabetString[UserSettings.ColumnTextStyle], ArrayOfAlphabetString[UserSettings.ColumnPlanReadable])];
                         AddValidation(PlanReadableValidation, Resources.MAIN_TEXT_LABEL_VISIBLITY_MESSAGE);
 
-                        IRange ReadabilityBiasValidation = worksheet.Cells[JNDLIEAFJFPILKLAMGDAFLBFIBDLPKIEOKHF.Replace(IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnTextStyle], IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnReadabilityBias])];
+                        IRange ReadabilityBiasValidation = worksheet.Cells[customFormatAddress.Replace(ArrayOfAlphabetString[UserSettings.ColumnTextStyle], ArrayOfAlphabetString[UserSettings.ColumnReadabilityBias])];
                         ApplyDefaultValidation(ReadabilityBiasValidation);
 
-                        IRange FlipAnchorsTextValidation = worksheet.Cells[JNDLIEAFJFPILKLAMGDAFLBFIBDLPKIEOKHF.Replace(IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnTextStyle], IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnFlipAnchorsWithText])];
+                        IRange FlipAnchorsTextValidation = worksheet.Cells[customFormatAddress.Replace(ArrayOfAlphabetString[UserSettings.ColumnTextStyle], ArrayOfAlphabetString[UserSettings.ColumnFlipAnchorsWithText])];
                         AddValidation(FlipAnchorsTextValidation, Resources.MAIN_TEXT_LABEL_VISIBLITY_MESSAGE);
 
                         for (int e = 0; e < Civil3DApiCalling.BoundaryEntitymodel.Count; e++)
@@ -230,43 +230,43 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                     }
 
                     // Validation is added only when at least one row of the second kind was found.
-                    if (BJHKEKIDBBDMGALCJNGCCNILMLCHCLJBNHCL != "")
+                    if (tableStyleCustomFormatAddress != "")
                     {
-                        IRange PlanReadable_Validation = worksheet.Cells[BJHKEKIDBBDMGALCJNGCCNILMLCHCLJBNHCL];
+                        IRange PlanReadable_Validation = worksheet.Cells[tableStyleCustomFormatAddress];
                         AddValidation(PlanReadable_Validation, Resources.MAIN_TEXT_LABEL_VISIBLITY_MESSAGE);
 
-                        IRange MaintainViewOrientation = worksheet.Cells[BJHKEKIDBBDMGALCJNGCCNILMLCHCLJBNHCL.Replace(IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnWrapText], IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnMaintainViewOrientation])];
+                        IRange MaintainViewOrientation = worksheet.Cells[tableStyleCustomFormatAddress.Replace(ArrayOfAlphabetString[UserSettings.ColumnWrapText], ArrayOfAlphabetString[UserSettings.ColumnMaintainViewOrientation])];
                         AddValidation(MaintainViewOrientation, Resources.MAIN_TEXT_LABEL_VISIBLITY_MESSAGE);
 
-                        IRange RepeatTitleInSplitTables = worksheet.Cells[BJHKEKIDBBDMGALCJNGCCNILMLCHCLJBNHCL.Replace(IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnWrapText], IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnRepeatTitleInSplitTables])];
+                        IRange RepeatTitleInSplitTables = worksheet.Cells[tableStyleCustomFormatAddress.Replace(ArrayOfAlphabetString[UserSettings.ColumnWrapText], ArrayOfAlphabetString[UserSettings.ColumnRepeatTitleInSplitTables])];
                         AddValidation(RepeatTitleInSplitTables, Resources.MAIN_TEXT_LABEL_VISIBLITY_MESSAGE);
 
-                        IRange RepeatColumnHeadersInSplitTables = worksheet.Cells[BJHKEKIDBBDMGALCJNGCCNILMLCHCLJBNHCL.Replace(IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnWrapText], IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnRepeatColumnHeadersInSplitTables])];
+                        IRange RepeatColumnHeadersInSplitTables = worksheet.Cells[tableStyleCustomFormatAddress.Replace(ArrayOfAlphabetString[UserSettings.ColumnWrapText], ArrayOfAlphabetString[UserSettings.ColumnRepeatColumnHeadersInSplitTables])];
                         AddValidation(RepeatColumnHeadersInSplitTables, Resources.MAIN_TEXT_LABEL_VISIBLITY_MESSAGE);
 
-                        IRange TransposeTable = worksheet.Cells[BJHKEKIDBBDMGALCJNGCCNILMLCHCLJBNHCL.Replace(IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnWrapText], IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnTransposeTable])];
+                        IRange TransposeTable = worksheet.Cells[tableStyleCustomFormatAddress.Replace(ArrayOfAlphabetString[UserSettings.ColumnWrapText], ArrayOfAlphabetString[UserSettings.ColumnTransposeTable])];
                         AddValidation(TransposeTable, Resources.MAIN_TEXT_LABEL_VISIBLITY_MESSAGE);
 
-                        worksheet.Cells[BJHKEKIDBBDMGALCJNGCCNILMLCHCLJBNHCL.Replace(IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnWrapText], IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnTextStyleTitle])].Validation.Add(SpreadsheetGear.ValidationType.List,
+                        worksheet.Cells[tableStyleCustomFormatAddress.Replace(ArrayOfAlphabetString[UserSettings.ColumnWrapText], ArrayOfAlphabetString[UserSettings.ColumnTextStyleTitle])].Validation.Add(SpreadsheetGear.ValidationType.List,
                         SpreadsheetGear.ValidationAlertStyle.Warning,
                         SpreadsheetGear.ValidationOperator.Between,
                         "=ReadabilityBias" + Civil3DApiCalling.ReadabilityBias.Count.ToString(), null);
-                        worksheet.Cells[BJHKEKIDBBDMGALCJNGCCNILMLCHCLJBNHCL.Replace(IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnWrapText], IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnTextStyleHeader])].Validation.Add(SpreadsheetGear.ValidationType.List,
+                        worksheet.Cells[tableStyleCustomFormatAddress.Replace(ArrayOfAlphabetString[UserSettings.ColumnWrapText], ArrayOfAlphabetString[UserSettings.ColumnTextStyleHeader])].Validation.Add(SpreadsheetGear.ValidationType.List,
                         SpreadsheetGear.ValidationAlertStyle.Warning,
                         SpreadsheetGear.ValidationOperator.Between,
                         "=ReadabilityBias" + Civil3DApiCalling.ReadabilityBias.Count.ToString(), null);
-                        worksheet.Cells[BJHKEKIDBBDMGALCJNGCCNILMLCHCLJBNHCL.Replace(IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnWrapText], IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnTextStyleData])].Validation.Add(SpreadsheetGear.ValidationType.List,
+                        worksheet.Cells[tableStyleCustomFormatAddress.Replace(ArrayOfAlphabetString[UserSettings.ColumnWrapText], ArrayOfAlphabetString[UserSettings.ColumnTextStyleData])].Validation.Add(SpreadsheetGear.ValidationType.List,
                         SpreadsheetGear.ValidationAlertStyle.Warning,
                         SpreadsheetGear.ValidationOperator.Between,
                         "=ReadabilityBias" + Civil3DApiCalling.ReadabilityBias.Count.ToString(), null);
 
-                        IRange SortData = worksheet.Cells[BJHKEKIDBBDMGALCJNGCCNILMLCHCLJBNHCL.Replace(IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnWrapText], IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnSortData])];
+                        IRange SortData = worksheet.Cells[tableStyleCustomFormatAddress.Replace(ArrayOfAlphabetString[UserSettings.ColumnWrapText], ArrayOfAlphabetString[UserSettings.ColumnSortData])];
                         AddValidation(SortData, Resources.MAIN_TEXT_LABEL_VISIBLITY_MESSAGE);
 
-                        IRange SortColumnValidation = worksheet.Cells[BJHKEKIDBBDMGALCJNGCCNILMLCHCLJBNHCL.Replace(IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnWrapText], IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnSortColumn])];
+                        IRange SortColumnValidation = worksheet.Cells[tableStyleCustomFormatAddress.Replace(ArrayOfAlphabetString[UserSettings.ColumnWrapText], ArrayOfAlphabetString[UserSettings.ColumnSortColumn])];
                         AddValidation(SortColumnValidation, Resources.MAIN_SORT_COLUMN_MESSAGE);
 
-                        IRange SortOrder = worksheet.Cells[BJHKEKIDBBDMGALCJNGCCNILMLCHCLJBNHCL.Replace(IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnWrapText], IJPGOELFPNCFMLJFBLHFHJIMKNBBPDHOBJDK[UserSettings.ColumnSortOrder])];
+                        IRange SortOrder = worksheet.Cells[tableStyleCustomFormatAddress.Replace(ArrayOfAlphabetString[UserSettings.ColumnWrapText], ArrayOfAlphabetString[UserSettings.ColumnSortOrder])];
                         AddValidation(SortOrder, Resources.MAIN_SORT_ORDER_MESSAGE);
                     }
 
