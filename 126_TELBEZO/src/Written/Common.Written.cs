@@ -72,16 +72,12 @@ namespace TELBEZO.CIM.LayerBoss
         internal static void HandleException(Exception ex, string actionBeingTaken, IWin32Window parentWindow) => ShowException(ex, actionBeingTaken, parentWindow);
         internal static void TopLevelExceptionHandler(Exception ex, string actionBeingTaken, IWin32Window parentWindow) => ShowException(ex, actionBeingTaken, parentWindow);
         internal static void ShowErrorDialog(Exception ex, string actionBeingTaken, IWin32Window parentWindow) => ShowException(ex, actionBeingTaken, parentWindow);
-        internal static void KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(Exception ex, string actionBeingTaken, IWin32Window parentWindow) => ShowException(ex, actionBeingTaken, parentWindow);
 
         internal static void ShowSupport(TELBEZOSupportType supportType, IWin32Window parentForm) => ContactSupport(supportType, parentForm);
         internal static void LaunchWebPageInBrowser(TELBEZOSupportType supportType, IWin32Window parentForm) => ContactSupport(supportType, parentForm);
 
         internal static void ShowGettingStarted(LicenseManager licenseManager) => UserGuideFunctions.ShowUserGuide(GetUserGuideLocation(), null);
         #endregion
-
-        /// <summary>The layer the swap form picked, which the report's swap cells take.</summary>
-        internal static void ENKHJAKAJCBNAKCHEFKHGPCIBMMFKDOFNJCB(string layerName) => swapLayer = layerName;
 
         #region Product details
         internal static string GetProductName() => GetApplicationDisplayName();

@@ -44,7 +44,7 @@ namespace TELBEZO.CIM.LayerBoss
         {
             try
             {
-                Common.ENKHJAKAJCBNAKCHEFKHGPCIBMMFKDOFNJCB(layerComboBox.SelectedItem.ToString());
+                Common.swapLayer = layerComboBox.SelectedItem.ToString();
                 // Set only after the swap returns, so a failed swap leaves the dialog open with no
                 // OK result.
                 base.DialogResult = DialogResult.OK;
@@ -52,7 +52,7 @@ namespace TELBEZO.CIM.LayerBoss
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(15466), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(15466), this);
             }
         }
 
@@ -67,7 +67,7 @@ namespace TELBEZO.CIM.LayerBoss
             }
             catch (Exception ex)
             {
-                Common.KCJFFBAPKIKMMNLDCAHEJKJCEHLAKBIFPKCI(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(12590), this);
+                Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(12590), this);
             }
         }
 
