@@ -249,7 +249,7 @@ namespace TELBEZO.CIM.DataWizard
         private static DataGrid GetNestedDataGrid(DataGridRow dataGridRow, string name)
         {
             DataGrid dataGrid = null;
-            var detailsPresenter = UIHelpers.DPADNEHNFMGINBHAECFKMPOAELEPDNAEOANN<DataGridDetailsPresenter>(dataGridRow);
+            var detailsPresenter = UIHelpers.LookForChild<DataGridDetailsPresenter>(dataGridRow);
             if (detailsPresenter != null)
             {
                 var dataTemplate = detailsPresenter.ContentTemplate;
@@ -310,14 +310,14 @@ namespace TELBEZO.CIM.DataWizard
             {
                 row.ApplyTemplate();
 
-                var detailsPresenter = UIHelpers.DPADNEHNFMGINBHAECFKMPOAELEPDNAEOANN<DataGridDetailsPresenter>(row);
+                var detailsPresenter = UIHelpers.LookForChild<DataGridDetailsPresenter>(row);
 
                 if (detailsPresenter != null && detailsPresenter.ContentTemplate != null)
                 {
                     detailsPresenter.ApplyTemplate();
                     // enumerate each child datagrid in the details presenter visual tree
 
-                    var nestedDataGrids = UIHelpers.MHEGONFKFEENHGNAACJDJNAHPCDDOEFGJFNC<DataGrid>(detailsPresenter);
+                    var nestedDataGrids = UIHelpers.LookForChildren<DataGrid>(detailsPresenter);
 
                     foreach (var nestedGrid in nestedDataGrids)
                     {

@@ -13,25 +13,25 @@ namespace TELBEZO.CIM.DataWizard
         internal static void DoEvents() => TELBEZO.Util.WPF.UIHelpers.DoEvents();
 
         /// <summary>The first visual child of the type below the element, depth first; null when none.</summary>
-        internal static T DPADNEHNFMGINBHAECFKMPOAELEPDNAEOANN<T>(DependencyObject parent) where T : DependencyObject
+        internal static T LookForChild<T>(DependencyObject parent) where T : DependencyObject
         {
             for (int i = 0; i < VisualTreeHelper.GetChildrenCount(parent); i++)
             {
                 DependencyObject child = VisualTreeHelper.GetChild(parent, i);
-                T found = child as T ?? DPADNEHNFMGINBHAECFKMPOAELEPDNAEOANN<T>(child);
+                T found = child as T ?? LookForChild<T>(child);
                 if (found != null) return found;
             }
             return null;
         }
 
         /// <summary>Every visual child of the type below the element (not below one found).</summary>
-        internal static IEnumerable<T> MHEGONFKFEENHGNAACJDJNAHPCDDOEFGJFNC<T>(DependencyObject parent) where T : DependencyObject
+        internal static IEnumerable<T> LookForChildren<T>(DependencyObject parent) where T : DependencyObject
         {
             for (int i = 0; i < VisualTreeHelper.GetChildrenCount(parent); i++)
             {
                 DependencyObject child = VisualTreeHelper.GetChild(parent, i);
                 if (child is T found) yield return found;
-                else foreach (T nested in MHEGONFKFEENHGNAACJDJNAHPCDDOEFGJFNC<T>(child)) yield return nested;
+                else foreach (T nested in LookForChildren<T>(child)) yield return nested;
             }
         }
 
