@@ -238,7 +238,7 @@ namespace TELBEZO.CIM.DataWizard
                                                 // below, or the block's own size, is kept instead of
                                                 // fitting the block to the cell.
                                                 cell.Contents[0].IsAutoScale = false;
-                                                if (objectInfoFilter.LOHEEEKLOLIBAOPDHKPMGFCNOPLCNMEGPKEB())
+                                                if (objectInfoFilter.HasSymbolScale())
                                                 {
                                                     cell.Contents[0].Scale = settings.SymbolScale_Double;
                                                 }
@@ -431,7 +431,7 @@ namespace TELBEZO.CIM.DataWizard
                         // If the block content is not empty, use it in the table
                         cell.BlockTableRecordId = blockRecordId;
                         cell.Contents[0].IsAutoScale = false;
-                        if (objectInfoFilter.LOHEEEKLOLIBAOPDHKPMGFCNOPLCNMEGPKEB())
+                        if (objectInfoFilter.HasSymbolScale())
                             cell.Contents[0].Scale = settings.SymbolScale_Double;
                     }
                     else

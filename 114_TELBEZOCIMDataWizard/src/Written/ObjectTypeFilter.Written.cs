@@ -10,7 +10,7 @@ namespace TELBEZO.CIM.DataWizard
         internal bool WillShow => IsChecked == true;
 
         /// <summary>Whether the symbols of this filter's rows take the settings' symbol scale (the user set a number).</summary>
-        internal bool LOHEEEKLOLIBAOPDHKPMGFCNOPLCNMEGPKEB() => _ownerSettings != null && double.TryParse(_ownerSettings.SymbolScale, out _);
+        internal bool HasSymbolScale() => _ownerSettings != null && double.TryParse(_ownerSettings.SymbolScale, out _);
 
         /// <summary>The settings a filter made again from this one belongs to (the options window's Default).</summary>
         internal DataWizardSettings ObjectTypeDescription => _ownerSettings;
