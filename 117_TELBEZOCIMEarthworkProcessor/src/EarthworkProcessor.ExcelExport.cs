@@ -251,11 +251,11 @@ namespace TELBEZO.CIM.EarthworkProcessor
                     {
                         // The unit lookup checks the first key table and then the second. A column
                         // found in neither gets its plain name with no unit.
-                        var sectionFieldName = GPLFBLEDILAGMKBFIFIEJPHPLMLDHCHLHNCA.Where(kvp => kvp.Key.Equals(spreadsheetDisplayedColumns[colIndex])).FirstOrDefault().Key;
+                        var sectionFieldName = FirstLookup.Where(kvp => kvp.Key.Equals(spreadsheetDisplayedColumns[colIndex])).FirstOrDefault().Key;
 
                         if (sectionFieldName is null)
                         {
-                            sectionFieldName = FIDDGJEKIOMNCAGKHFPLMKDPKFCOHACAIIEM.Where(kvp => kvp.Key.Equals(spreadsheetDisplayedColumns[colIndex])).FirstOrDefault().Key;
+                            sectionFieldName = SecondLookup.Where(kvp => kvp.Key.Equals(spreadsheetDisplayedColumns[colIndex])).FirstOrDefault().Key;
                         }
 
                         if (sectionFieldName is object)
@@ -286,7 +286,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                 {
                     var dataColumn = includedColumns.FirstOrDefault(dc => dc.Field.Equals(spreadsheetDisplayedColumns[colIndex]));
 
-                    var sectionPopertyKey = GPLFBLEDILAGMKBFIFIEJPHPLMLDHCHLHNCA.Where(kvp => !string.IsNullOrEmpty(kvp.Value) && kvp.Key.Equals(dataColumn.Field)).FirstOrDefault().Value;
+                    var sectionPopertyKey = FirstLookup.Where(kvp => !string.IsNullOrEmpty(kvp.Value) && kvp.Key.Equals(dataColumn.Field)).FirstOrDefault().Value;
 
                     if (sectionPopertyKey is object)
                     {
@@ -313,7 +313,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                     {
                         var dataColumn = includedColumns.FirstOrDefault(dc => dc.Field.Equals(spreadsheetDisplayedColumns[colIndex]));
 
-                        var regionPopertyKey = FIDDGJEKIOMNCAGKHFPLMKDPKFCOHACAIIEM.Where(kvp => !string.IsNullOrEmpty(kvp.Value) && kvp.Key.Equals(dataColumn.Field)).FirstOrDefault().Value;
+                        var regionPopertyKey = SecondLookup.Where(kvp => !string.IsNullOrEmpty(kvp.Value) && kvp.Key.Equals(dataColumn.Field)).FirstOrDefault().Value;
                         // Region rows leave the two mass columns blank even when the table maps
                         // them.
                         if (regionPopertyKey is string regionPopertyKeyValue && !regionPopertyKeyValue.Equals(nameof(Strings.MassProposed)) && !regionPopertyKeyValue.Equals(nameof(Strings.MassExisting)))
@@ -350,7 +350,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
 
                     // Only keys listed in this switch get a total. Any other mapped column is left
                     // blank on the totals row.
-                    var totalPopertyKey = MDPHGGFILOLKDIMOOIJHPIJGBDGOKBDLKFDJ.Where(kvp => kvp.Key.Equals(dataColumn.Field)).FirstOrDefault().Value;
+                    var totalPopertyKey = ThirdLookup.Where(kvp => kvp.Key.Equals(dataColumn.Field)).FirstOrDefault().Value;
                     if (totalPopertyKey is object)
                     {
                         // The Earthwork column holds the "Total" label instead of a sum.

@@ -291,7 +291,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
             {
                 // A column whose display name has no mapping gives a null field name and adds no
                 // line.
-                var fieldName = GPLFBLEDILAGMKBFIFIEJPHPLMLDHCHLHNCA.Where(n => n.Key == i.DisplayName).FirstOrDefault().Value;
+                var fieldName = FirstLookup.Where(n => n.Key == i.DisplayName).FirstOrDefault().Value;
                 result += BuildLabelLine(earthworkSet, IsFieldNamePrefix, i, fieldName, capitalization);
             }
 
@@ -360,7 +360,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
 
             foreach (var i in UserSettings.GetInstance().EarthworkProcessorSettings.LabelSettings.DataColumns.Where(n => n.IsChecked).OrderBy(x => x.DisplayOrder))
             {
-                var fieldName = FIDDGJEKIOMNCAGKHFPLMKDPKFCOHACAIIEM.FirstOrDefault(n => n.Key == i.DisplayName).Value;
+                var fieldName = SecondLookup.FirstOrDefault(n => n.Key == i.DisplayName).Value;
                 result += BuildLabelLine(region, earthworkSet, IsFieldNamePrefix, i, fieldName);
             }
 

@@ -130,7 +130,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                     if (numberSign.Equals(Sign.UseDrawingSetting))
                     {
                         // The per-field setting defers to the drawing-wide sign style.
-                        numberSign = CLONDHMHCFAJKIPCBCNKEMDHLKDECEELEBCE;
+                        numberSign = SignStatus;
                     }
 
                     switch (numberSign)

@@ -86,11 +86,11 @@ namespace TELBEZO.CIM.EarthworkProcessor{
 								// This is a reverse lookup by displayed name. With no match,
 								// FirstOrDefault returns a default pair whose Key is null, which
 								// falls through to the second map.
-								unit = GPLFBLEDILAGMKBFIFIEJPHPLMLDHCHLHNCA.Where(x => x.Value.Equals(
+								unit = FirstLookup.Where(x => x.Value.Equals(
 									settings.autoCADDisplayedColumns[colIndex])).FirstOrDefault().Key;
 								if (unit == null)
 								{
-									unit = FIDDGJEKIOMNCAGKHFPLMKDPKFCOHACAIIEM.Where(x => x.Value.Equals(
+									unit = SecondLookup.Where(x => x.Value.Equals(
 										settings.autoCADDisplayedColumns[colIndex])).FirstOrDefault().Key;
 								}
 								if (unit != null)
@@ -124,7 +124,7 @@ namespace TELBEZO.CIM.EarthworkProcessor{
 						{
 							var column = dataColumns.FirstOrDefault(
 								c => c.DataColumnName == settings.autoCADDisplayedColumns[colIndex]);
-							string DataColumnName = GPLFBLEDILAGMKBFIFIEJPHPLMLDHCHLHNCA.Where(x => x.Key.Equals(
+							string DataColumnName = FirstLookup.Where(x => x.Key.Equals(
 								column.DataColumnName)).FirstOrDefault().Value;
 							if (DataColumnName != null)
 							{
@@ -146,7 +146,7 @@ namespace TELBEZO.CIM.EarthworkProcessor{
 							for (int colIndex = 0; colIndex <= rowEarthwork.RightColumn; colIndex++)
 							{
 								var column = dataColumns.FirstOrDefault(c => c.DataColumnName == settings.autoCADDisplayedColumns[colIndex]);
-								string DataColumnName = FIDDGJEKIOMNCAGKHFPLMKDPKFCOHACAIIEM.Where(x => x.Key.Equals(column.DataColumnName)).FirstOrDefault().Value;
+								string DataColumnName = SecondLookup.Where(x => x.Key.Equals(column.DataColumnName)).FirstOrDefault().Value;
 
 								// Region rows leave the cell blank where the lookup yields an
 								// empty name or "Net Volume".
@@ -175,7 +175,7 @@ namespace TELBEZO.CIM.EarthworkProcessor{
 						for (int colIndex = 0; colIndex <= totalRow.RightColumn; colIndex++)
 						{
 							var column = dataColumns.FirstOrDefault(c => c.DataColumnName == settings.autoCADDisplayedColumns[colIndex]);
-							string DataColumnName = MDPHGGFILOLKDIMOOIJHPIJGBDGOKBDLKFDJ.Where(x => x.Key.Equals(column.DataColumnName)).FirstOrDefault().Value;
+							string DataColumnName = ThirdLookup.Where(x => x.Key.Equals(column.DataColumnName)).FirstOrDefault().Value;
 
 							if (DataColumnName != null)
 							{
@@ -244,7 +244,7 @@ namespace TELBEZO.CIM.EarthworkProcessor{
 				{
 					// UseDrawingSetting is replaced by the drawing-wide sign style before the
 					// switch.
-					sign = TELBEZO.CIM.EarthworkProcessor.EarthworkProcessor.CLONDHMHCFAJKIPCBCNKEMDHLKDECEELEBCE;
+					sign = TELBEZO.CIM.EarthworkProcessor.EarthworkProcessor.SignStatus;
 				}
 				// Any "-" in the text counts as negative, not just a leading one.
 				bool containsSubproperties = value.Contains("-");

@@ -56,18 +56,6 @@ namespace TELBEZO.CIM.EarthworkProcessor
             set => CurrentDocumentStorage = value;
         }
 
-        /// <summary>The drawing's sign style for volumes (HandleUnits sets it).</summary>
-        internal static Sign CLONDHMHCFAJKIPCBCNKEMDHLKDECEELEBCE => SignStatus;
-
-        /// <summary>Set-level field of each data column.</summary>
-        private static Dictionary<string, string> GPLFBLEDILAGMKBFIFIEJPHPLMLDHCHLHNCA => FirstLookup;
-
-        /// <summary>Region-level field of each data column.</summary>
-        private static Dictionary<string, string> FIDDGJEKIOMNCAGKHFPLMKDPKFCOHACAIIEM => SecondLookup;
-
-        /// <summary>Total of each data column.</summary>
-        private static Dictionary<string, string> MDPHGGFILOLKDIMOOIJHPIJGBDGOKBDLKFDJ => ThirdLookup;
-
         internal static AttachmentPoint GetAttachmentPoint(Justification justification) => ToAttachmentPoint(justification);
         private static List<ObjectId> GetLabelIds(Transaction trans, Database db) => GetMTextIds(trans, db);
         private static string GetLabelText(EarthworkSetWrapper earthworkSet) => BuildLabelText(earthworkSet);
