@@ -31,7 +31,7 @@ namespace TELBEZO.CIM.SheetGenerator
                     // With table content but an empty active list, only block references would be
                     // produced, so the user must confirm with OK; Cancel skips generation
                     // entirely.
-                    if (IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ.Count == 0)
+                    if (activePlanEntries.Count == 0)
                     {
                         result = MessageBox.Show("Since you don't have an active site plan view shape, ONLY block references will be generated at the locations specified in the view shape injection file, no 3D objects, no plots, no sheets, (view shape injection file defaults to \\\\ctccoin\\projects\\Library\\CAD\\TELBEZO_Standards\\Library\\Toolsets\\Civil_3D\\TELBEZO_CIM_Toolset\\AFE_Supporting_Files\\CIM_Supplemental_Info.xlsx).  If you do have an active plan view shape, please obtain another AFE code that includes it.", "Inject Block References", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
                     }
@@ -50,11 +50,11 @@ namespace TELBEZO.CIM.SheetGenerator
                     {
                         // Only the 3D and 2D sheet output types start generation here; any other
                         // selected output type falls through and produces nothing.
-                        if (MNIELHEBJMPOCJHPEEMFBCBKBHIJDDOMBAPD.SelectedItem.Equals(CfgOutputTypes.Sheet3D))
+                        if (cmbOutputType.SelectedItem.Equals(CfgOutputTypes.Sheet3D))
                         {
                             viewShape.CreateOrUpdateGrid(this, CurrentPlanGroup);
                         }
-                        else if (MNIELHEBJMPOCJHPEEMFBCBKBHIJDDOMBAPD.SelectedItem.Equals(CfgOutputTypes.Sheet2D))
+                        else if (cmbOutputType.SelectedItem.Equals(CfgOutputTypes.Sheet2D))
                         {
                             viewShape.CreateOrUpdateGrid(this, CurrentPlanGroup);
                         }
@@ -71,10 +71,10 @@ namespace TELBEZO.CIM.SheetGenerator
                 // After a run with no active entries, the current-plan and update buttons stay
                 // disabled even though EnableControls(true) has just turned the rest of the dialog
                 // back on.
-                if (IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ.Count == 0)
+                if (activePlanEntries.Count == 0)
                 {
-                    OCDCFPGGMOMKMNOOPFDDLGBKCFJMFIJGBGOI.Enabled = false;
-                    CEINHPBOFKEDEEENPPDADOJBIKGFPGDCCOGD.Enabled = false;
+                    btnCurrPlan.Enabled = false;
+                    btnClearPlan.Enabled = false;
                 }
             }
         }
@@ -133,10 +133,10 @@ namespace TELBEZO.CIM.SheetGenerator
                 // This runs on every activation and nothing shown here removes the handler, so
                 // each activation adds another subscription and one selection change can run the
                 // handler several times.
-                this.EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedValueChanged += new System.EventHandler(PlanGroupComboBox_SelectedIndexChanged);
+                this.PlanGroupComboBox.SelectedValueChanged += new System.EventHandler(PlanGroupComboBox_SelectedIndexChanged);
                 // Stores the current filter selection after loading, giving later change handling
                 // a previous value to compare against.
-                ILBDGGIEMIEHAMKILFEAOLKDCCEEOGNMMFCP = EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem;
+                previousPlanGroupItem = PlanGroupComboBox.SelectedItem;
             }
             catch (Exception ex)
             {
@@ -344,10 +344,10 @@ namespace TELBEZO.CIM.SheetGenerator
                     // Plan analysis tables and metadata are cleared only when active entries
                     // exist, and the list is emptied afterwards so the dialog state matches the
                     // database.
-                    if (IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ.Count > 0)
+                    if (activePlanEntries.Count > 0)
                     {
                         viewShape.CleanUpOldSGObjects(db, planDatabaseTransaction, result, CurrentPlanGroup);
-                        IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ.Clear();
+                        activePlanEntries.Clear();
                     }
                     // The commit runs even when nothing was cleared, which just ends an empty
                     // transaction.
@@ -371,11 +371,11 @@ namespace TELBEZO.CIM.SheetGenerator
                 // Resetting to the first tab also hides the second-tab buttons and restores the
                 // button's first-step caption and enabled state, undoing what btnCurrPlan_Click
                 // sets.
-                FJINHDOGFKOHCCFPAPABEKHAEGPGHONLKODG.SelectedTab = FJINHDOGFKOHCCFPAPABEKHAEGPGHONLKODG.TabPages[0];
-                CEINHPBOFKEDEEENPPDADOJBIKGFPGDCCOGD.Hide();
-                LPMHGHNAPKBBOJAKALGMPIBMCDEHLJPIINDK.Hide();
-                OCDCFPGGMOMKMNOOPFDDLGBKCFJMFIJGBGOI.Text = "&Select Current Plan";
-                OCDCFPGGMOMKMNOOPFDDLGBKCFJMFIJGBGOI.Enabled = true;
+                wizardControl1.SelectedTab = wizardControl1.TabPages[0];
+                btnClearPlan.Hide();
+                btnReturnToFirstTab.Hide();
+                btnCurrPlan.Text = "&Select Current Plan";
+                btnCurrPlan.Enabled = true;
             }
             catch { }
         }
@@ -386,13 +386,13 @@ namespace TELBEZO.CIM.SheetGenerator
             try
             {
                 // plan has been selected before
-                if (FJINHDOGFKOHCCFPAPABEKHAEGPGHONLKODG.SelectedTab == FJINHDOGFKOHCCFPAPABEKHAEGPGHONLKODG.TabPages[1])
+                if (wizardControl1.SelectedTab == wizardControl1.TabPages[1])
                 {
                     Close();
                     this.Document.SendStringToExecute(CfgCommands.BookMark + CfgGBSCommands.ClearBookMarks, true, false, false);
 
                 }
-                else if ((string)EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem == GRIDVIEW_NO_INJECTION) // no post group selected
+                else if ((string)PlanGroupComboBox.SelectedItem == GRIDVIEW_NO_INJECTION) // no post group selected
                 {
                     MessageBox.Show("Please select a plan name for generating plan.", "Site plan sheet generator", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
@@ -400,24 +400,24 @@ namespace TELBEZO.CIM.SheetGenerator
                 {
                     // Moving to the second tab shows its buttons and renames this button to
                     // "Update", so the next click takes the first branch above.
-                    FJINHDOGFKOHCCFPAPABEKHAEGPGHONLKODG.SelectedTab = FJINHDOGFKOHCCFPAPABEKHAEGPGHONLKODG.TabPages[1];
-                    LPMHGHNAPKBBOJAKALGMPIBMCDEHLJPIINDK.Show();
+                    wizardControl1.SelectedTab = wizardControl1.TabPages[1];
+                    btnReturnToFirstTab.Show();
 
-                    CEINHPBOFKEDEEENPPDADOJBIKGFPGDCCOGD.Show();
-                    OCDCFPGGMOMKMNOOPFDDLGBKCFJMFIJGBGOI.Text = "Update";
+                    btnClearPlan.Show();
+                    btnCurrPlan.Text = "Update";
 
 
                     // The update buttons are enabled only when there is at least one active entry,
                     // the same rule InjectShapes applies when it finishes.
-                    if (IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ.Count == 0)   // no post group selected
+                    if (activePlanEntries.Count == 0)   // no post group selected
                     {
-                        OCDCFPGGMOMKMNOOPFDDLGBKCFJMFIJGBGOI.Enabled = false;
-                        CEINHPBOFKEDEEENPPDADOJBIKGFPGDCCOGD.Enabled = false;
+                        btnCurrPlan.Enabled = false;
+                        btnClearPlan.Enabled = false;
                     }
                     else
                     {
-                        OCDCFPGGMOMKMNOOPFDDLGBKCFJMFIJGBGOI.Enabled = true;
-                        CEINHPBOFKEDEEENPPDADOJBIKGFPGDCCOGD.Enabled = true;
+                        btnCurrPlan.Enabled = true;
+                        btnClearPlan.Enabled = true;
                     }
                 }
             }
@@ -434,7 +434,7 @@ namespace TELBEZO.CIM.SheetGenerator
             {
                 // The wizard control decides whether closing is allowed; when it refuses, the
                 // request is ignored and no message is shown.
-                if (FJINHDOGFKOHCCFPAPABEKHAEGPGHONLKODG.CanClose())
+                if (wizardControl1.CanClose())
                 {
                     Close();
                 }

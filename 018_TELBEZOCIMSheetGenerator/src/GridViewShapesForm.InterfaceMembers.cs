@@ -21,7 +21,7 @@ namespace TELBEZO.CIM.SheetGenerator
         /// <summary>
         /// Matching is by name only; a null SelectedItem throws here.
         /// </summary>
-        private bool IsSelectedPlanGroup(PlanGroup a) => a.PlanGroupName == EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem.ToString();
+        private bool IsSelectedPlanGroup(PlanGroup a) => a.PlanGroupName == PlanGroupComboBox.SelectedItem.ToString();
 
         /// <summary>
         /// The name is fetched again on every call, once per group tested.

@@ -17,7 +17,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		[MethodImpl(MethodImplOptions.NoInlining)] private void PlanGroupComboBox_SelectedIndexChanged(object sender, EventArgs args)
 		{
 			try {
-				object selectedItem = EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem;
+				object selectedItem = PlanGroupComboBox.SelectedItem;
 				// Picking the sentinel entry starts creating a new plan group instead of switching
 				// to an existing one.
 				if (selectedItem != null && selectedItem.Equals(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(12522))) {
@@ -47,15 +47,15 @@ namespace TELBEZO.CIM.SheetGenerator
 							}
 							ViewShapes.Add(planGroup);
 
-							EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.Items.Add(nameMatch.newPlanGroupName);
-							EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem = nameMatch.newPlanGroupName;
+							PlanGroupComboBox.Items.Add(nameMatch.newPlanGroupName);
+							PlanGroupComboBox.SelectedItem = nameMatch.newPlanGroupName;
 							// The remembered selection is updated here so the SelectedIndexChanged
 							// raised by the line above is not treated as a real change of group.
-							ILBDGGIEMIEHAMKILFEAOLKDCCEEOGNMMFCP = EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem;
+							previousPlanGroupItem = PlanGroupComboBox.SelectedItem;
 							CurrentPlanGroup = planGroup;
-							IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ.Clear();
+							activePlanEntries.Clear();
 
-							CBFKHPICGJOEEPDAAPGIADPCIJIKBNBCOOBB.Enabled = true;
+							ClonePlanGroupButton.Enabled = true;
 
 							LoadPlanGroupSettings(planGroup);
 						}
@@ -63,15 +63,15 @@ namespace TELBEZO.CIM.SheetGenerator
 					else {
 						// Cancelling the name dialog puts the selection back on the previously
 						// selected group, so the sentinel entry never stays selected.
-						EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem = ILBDGGIEMIEHAMKILFEAOLKDCCEEOGNMMFCP;
+						PlanGroupComboBox.SelectedItem = previousPlanGroupItem;
 					}
 				}
-				else if (ILBDGGIEMIEHAMKILFEAOLKDCCEEOGNMMFCP != selectedItem) {
-					ILBDGGIEMIEHAMKILFEAOLKDCCEEOGNMMFCP = selectedItem;
-					IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ.Clear();
+				else if (previousPlanGroupItem != selectedItem) {
+					previousPlanGroupItem = selectedItem;
+					activePlanEntries.Clear();
 					CurrentPlanGroup = ViewShapes.Where(IsSelectedPlanGroup).FirstOrDefault();
 					LoadPlanGroupSettings(CurrentPlanGroup);
-					CBFKHPICGJOEEPDAAPGIADPCIJIKBNBCOOBB.Enabled = true;
+					ClonePlanGroupButton.Enabled = true;
 				}
 			}
 			catch (Exception ex) {
@@ -87,11 +87,11 @@ namespace TELBEZO.CIM.SheetGenerator
 			try {
 				// With the sentinel entry still selected in the group list there is no group to
 				// draw shapes for, so the user only gets a message.
-				if ((string)EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem == fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(12522)) {
+				if ((string)PlanGroupComboBox.SelectedItem == fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(12522)) {
 					Common.ShowError(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40346));
 				}
 				else {
-					object selectedItem = MNIELHEBJMPOCJHPEEMFBCBKBHIJDDOMBAPD.SelectedItem;
+					object selectedItem = cmbOutputType.SelectedItem;
 					if (selectedItem != null && selectedItem.Equals(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(39498))) DCAAEFLHJPFGIELMBCCPKHJIKHFIACFFILPG();
 				}
 			}
@@ -103,7 +103,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		[MethodImpl(MethodImplOptions.NoInlining)] private void ShapeComboBox_Click(object sender, EventArgs args)
 		{
 			try {
-				if (MNIELHEBJMPOCJHPEEMFBCBKBHIJDDOMBAPD.SelectedItem != null) DCAAEFLHJPFGIELMBCCPKHJIKHFIACFFILPG();
+				if (cmbOutputType.SelectedItem != null) DCAAEFLHJPFGIELMBCCPKHJIKHFIACFFILPG();
 			}
 			catch (Exception ex) {
 				Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40434), this);
@@ -129,7 +129,7 @@ namespace TELBEZO.CIM.SheetGenerator
 						ViewShapes.RemoveAt(index);
 						ViewShapes.Insert(index, templateForm.PlanGroup);
 						CurrentPlanGroup = templateForm.PlanGroup;
-						JLFCDMHEOABIPNMFEFECLNABDBLGOMMAFIAA.Text = CurrentPlanGroup.DisplayName;
+						PlanGroupDescriptionTextBox.Text = CurrentPlanGroup.DisplayName;
 					}
 				}
 			}
@@ -161,16 +161,16 @@ namespace TELBEZO.CIM.SheetGenerator
 							// anything throws before Commit, disposing the transaction rolls the
 							// removal back, and the list changes below are skipped.
 							viewShapes.CleanUpOldSGObjects(database, transaction, result, planGroup);
-							IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ.Clear();
+							activePlanEntries.Clear();
 
 							// The group leaves the list only after its drawing objects are
 							// handled, so a failed removal keeps the group selectable.
 							ViewShapes.Remove(planGroup);
-							EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.Items.Remove(EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedItem);
+							PlanGroupComboBox.Items.Remove(PlanGroupComboBox.SelectedItem);
 							// Selection moves to the last remaining item. With an empty list this
 							// sets -1, which clears the selection.
-							EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.SelectedIndex = EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB.Items.Count - 1;
-							CBFKHPICGJOEEPDAAPGIADPCIJIKBNBCOOBB.Enabled = false;
+							PlanGroupComboBox.SelectedIndex = PlanGroupComboBox.Items.Count - 1;
+							ClonePlanGroupButton.Enabled = false;
 
 							// Graphics are queued for flush before the commit so the erased
 							// objects disappear from the screen.
@@ -191,7 +191,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				double scale = SheetGenerator.GetCurrentAnnotationScale(Document.Database);
 				// The format string comes from the resource table, so the displayed precision is
 				// set there and not by the value.
-				PGCACFGIDNOKKMLDBMDOGBCONFKMLCLOCEFJ.Text = scale.ToString(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40648));
+				PlanGroupScaleFactorComboBox.Text = scale.ToString(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40648));
 			}
 			catch (Exception ex) {
 				Common.ShowException(ex, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(40660), this);
@@ -215,8 +215,8 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			// This field is disposed only on an explicit Dispose and never from a finalizer, where
 			// managed objects may already be gone.
-			if (disposing && OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC != null) {
-				OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC.Dispose();
+			if (disposing && components != null) {
+				components.Dispose();
 			}
 			base.Dispose(disposing);
 		}

@@ -2,8 +2,8 @@
 // (profile and section sheets, with some thirty handlers no piece holds), so it is not built. These are the controls of
 // GridViewShapesForm.cs that its pieces use (the plan group list and the group's site settings, which RefreshForm,
 // LoadPlanGroupSettings and ReadSiteSettings load and read), the output-type list, the wizard's two pages and the
-// current-plan buttons .FormHandlers switches. The .FormHandlers/.PlanGroupHandlers pieces name several of them under other names; those names are the
-// properties below. Only handlers whose action a piece holds are wired.
+// current-plan buttons .FormHandlers switches. The .FormHandlers/.PlanGroupHandlers pieces name the print area block list under another name; that name is the
+// property below. Only handlers whose action a piece holds are wired.
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -11,20 +11,15 @@ namespace TELBEZO.CIM.SheetGenerator
 {
     partial class GridViewShapesForm
     {
-        private ComboBox EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB => PlanGroupComboBox;
-        private TabControl FJINHDOGFKOHCCFPAPABEKHAEGPGHONLKODG => wizardControl1;
         private ComboBox HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF => PlanPrintAreaBlockComboBox;
-        private Control CBFKHPICGJOEEPDAAPGIADPCIJIKBNBCOOBB => ClonePlanGroupButton;
-        private Control JLFCDMHEOABIPNMFEFECLNABDBLGOMMAFIAA => PlanGroupDescriptionTextBox;
-        private Control PGCACFGIDNOKKMLDBMDOGBCONFKMLCLOCEFJ => PlanGroupScaleFactorComboBox;
 
         /// <summary>The output type InjectShapes reads: the two sheet kinds it compares with, the first chosen.</summary>
-        private ComboBox MNIELHEBJMPOCJHPEEMFBCBKBHIJDDOMBAPD;
+        private ComboBox cmbOutputType;
         /// <summary>The current-plan button (its text and state switch with the wizard's page) and the two buttons of the
         /// second page: the way back to the plan group and the clearing of the plan.</summary>
-        private Button OCDCFPGGMOMKMNOOPFDDLGBKCFJMFIJGBGOI;
-        private Button LPMHGHNAPKBBOJAKALGMPIBMCDEHLJPIINDK;
-        private Button CEINHPBOFKEDEEENPPDADOJBIKGFPGDCCOGD;
+        private Button btnCurrPlan;
+        private Button btnReturnToFirstTab;
+        private Button btnClearPlan;
 
         /// <summary>Adds a control to its parent at (x, y), with a label before it when one is named.</summary>
         private static T Place<T>(Control parent, T control, int x, int y, int width, string label = null) where T : Control =>
@@ -65,8 +60,8 @@ namespace TELBEZO.CIM.SheetGenerator
             PlanViewShapeLayerComboBox = Place(PlanGroupSettingsGroupBox, new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList }, 8, 76, 200, "View shape layer:");
             PlanGroupScaleFactorComboBox = Place(PlanGroupSettingsGroupBox, new ComboBox(), 8, 104, 200, "Viewport scale:");
             button2 = Place(PlanGroupSettingsGroupBox, new Button { Text = "Current scale" }, 344, 103, 100);
-            MNIELHEBJMPOCJHPEEMFBCBKBHIJDDOMBAPD = Place(PlanGroupSettingsGroupBox, new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Items = { CfgOutputTypes.Sheet3D, CfgOutputTypes.Sheet2D } }, 8, 132, 200, "Output:");
-            MNIELHEBJMPOCJHPEEMFBCBKBHIJDDOMBAPD.SelectedIndex = 0;
+            cmbOutputType = Place(PlanGroupSettingsGroupBox, new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Items = { CfgOutputTypes.Sheet3D, CfgOutputTypes.Sheet2D } }, 8, 132, 200, "Output:");
+            cmbOutputType.SelectedIndex = 0;
             GridHorizOverlapText = Place(PlanGroupSettingsGroupBox, new TextBox(), 8, 160, 100, "Horizontal overlap:");
             GridVertOverlapText = Place(PlanGroupSettingsGroupBox, new TextBox(), 8, 188, 100, "Vertical overlap:");
             GridAngleText = Place(PlanGroupSettingsGroupBox, new TextBox(), 8, 216, 100, "Site angle:");
@@ -80,11 +75,11 @@ namespace TELBEZO.CIM.SheetGenerator
             CreateNewPlanGroupPage.Controls.AddRange(new Control[] { PlanGroupGroupBox, PlanGroupSettingsGroupBox, BlockLayoutGroupBox, ViewportClippingGroupBox });
 
             // The second page's buttons, shown by the current-plan button and hidden again on the way back.
-            LPMHGHNAPKBBOJAKALGMPIBMCDEHLJPIINDK = Place(EditExistingPlanGroupPage, new Button { Text = "Back to the plan group", Visible = false }, 8, 8, 160);
-            CEINHPBOFKEDEEENPPDADOJBIKGFPGDCCOGD = Place(EditExistingPlanGroupPage, new Button { Text = "Clear the plan", Visible = false }, 176, 8, 160);
+            btnReturnToFirstTab = Place(EditExistingPlanGroupPage, new Button { Text = "Back to the plan group", Visible = false }, 8, 8, 160);
+            btnClearPlan = Place(EditExistingPlanGroupPage, new Button { Text = "Clear the plan", Visible = false }, 176, 8, 160);
 
             var buttons = new Panel { Dock = DockStyle.Bottom, Height = 38 };
-            OCDCFPGGMOMKMNOOPFDDLGBKCFJMFIJGBGOI = Place(buttons, new Button { Text = "&Select Current Plan" }, 8, 6, 140);
+            btnCurrPlan = Place(buttons, new Button { Text = "&Select Current Plan" }, 8, 6, 140);
             var generateButton = Place(buttons, new Button { Text = "Generate" }, 372, 6, 75);
             button3 = Place(buttons, new Button { Text = "Close" }, 453, 6, 75);
 
@@ -93,9 +88,9 @@ namespace TELBEZO.CIM.SheetGenerator
             ClonePlanGroupButton.Click += EditNameTemplateButton_Click;
             button1.Click += LoadBlockButton_Click;
             button2.Click += GetScaleButton_Click;
-            LPMHGHNAPKBBOJAKALGMPIBMCDEHLJPIINDK.Click += ReturnToFirstTab_Click;
-            CEINHPBOFKEDEEENPPDADOJBIKGFPGDCCOGD.Click += btnClearPlan_Click;
-            OCDCFPGGMOMKMNOOPFDDLGBKCFJMFIJGBGOI.Click += btnCurrPlan_Click;
+            btnReturnToFirstTab.Click += ReturnToFirstTab_Click;
+            btnClearPlan.Click += btnClearPlan_Click;
+            btnCurrPlan.Click += btnCurrPlan_Click;
             generateButton.Click += (s, e) => InjectShapes();
             button3.Click += btnCancel_Click;
 

@@ -14,12 +14,11 @@ namespace TELBEZO.CIM.SheetGenerator
         internal Point3d InitialInsertionPoint { get; set; }
         internal Point3d BoundingBoxPickPoint { get; set; }
 
-        private readonly List<object> IMFMKPDGKOFMDALMFBFHINIFMJIOHCGEBAMJ = new List<object>();
+        private readonly List<object> activePlanEntries = new List<object>();
 
-        // The licence manager and components container the .FormHandlers/.PlanGroupHandlers pieces name: the constructor's licenseManager (which
-        // InitializeLicensing fills) and the components container of GridViewShapesForm.cs.
+        // The licence manager the .FormHandlers/.PlanGroupHandlers pieces name: the constructor's licenseManager (which
+        // InitializeLicensing fills).
         private TELBEZO.Licensing.Client2.LicenseManager EFKFBKJLFDBGDGHJFJAPKDENANNOCHIBAEFI { get => licenseManager; set => licenseManager = value; }
-        private System.ComponentModel.IContainer OPLKKPFMELNKCNBBADBFFJIFNGFEGLFBEHFC => components;
 
         /// <summary>The new plan group's name .PlanGroupHandlers' PlanGroupComboBox_SelectedIndexChanged checks against the groups (a name
         /// differing only in case names the same group, as the form's lookup of the last selected group takes it).</summary>
@@ -40,14 +39,14 @@ namespace TELBEZO.CIM.SheetGenerator
         private const string GRIDVIEW_NO_INJECTION = SheetGenerator.CreateNew;
 
         /// <summary>The filter item selected before the last change (the pieces compare against it).</summary>
-        private object ILBDGGIEMIEHAMKILFEAOLKDCCEEOGNMMFCP;
+        private object previousPlanGroupItem;
 
         /// <summary>Fills the plan group list with the drawing's plan groups (after the entry that starts a new one) and
         /// selects the current group.</summary>
         private void LoadCfgFilterComboBox()
         {
-            ControlsHelpers.SetComboboxItems(EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB, SheetGenerator.GetPlanGroupNamesFromDrawing(Document.Database), false);
-            if (CurrentPlanGroup != null) ControlsHelpers.SetComboboxValue(EOGFDEIIJCBBHFCACOBJLIFOBEECLFKKEJMB, CurrentPlanGroup.PlanGroupName, false);
+            ControlsHelpers.SetComboboxItems(PlanGroupComboBox, SheetGenerator.GetPlanGroupNamesFromDrawing(Document.Database), false);
+            if (CurrentPlanGroup != null) ControlsHelpers.SetComboboxValue(PlanGroupComboBox, CurrentPlanGroup.PlanGroupName, false);
         }
     }
 }
