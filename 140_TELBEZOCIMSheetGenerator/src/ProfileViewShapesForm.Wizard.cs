@@ -21,18 +21,18 @@ namespace TELBEZO.CIM.SheetGenerator
 			// boxes offer a narrower set.
 			ControlsHelpers.SetComboboxItems(MPIBFBKJGJEJEDPNILOOCKDHNHFPGECBADEL, SheetGenerator.GetAlignments(Document.Database, ObjectHostStatus.All).Select((Civil3DAlignment alignment) => alignment.Name).ToList(), false);
 			List<string> blockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.All).Select((AutoCADBlockDefinition block) => block.DisplayName).ToList();
-			ControlsHelpers.SetComboboxItems(GNLLNEOJMLMFENICNGOGIOIPDEAJKPFJNBJB, blockNames, false);
+			ControlsHelpers.SetComboboxItems(cmbPlanPrintAreaBlockName, blockNames, false);
 			// blockNames is reassigned here and the same Direct-only list fills two combo boxes.
 			blockNames = SheetGenerator.GetBlockDefinitions(Document.Database, ObjectHostStatus.Direct).Select((AutoCADBlockDefinition block) => block.DisplayName).ToList();
 			ControlsHelpers.SetComboboxItems(EPJCABHABIKMPKOHFONDJFNAFENNCOCJCFIK, blockNames, false);
 			ControlsHelpers.SetComboboxItems(HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, blockNames, false);
 			List<string> objectNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.All).Select((NamedDBObject item) => item.DisplayName).ToList();
-			ControlsHelpers.SetComboboxItems(PGHCIFDKGAOAJEBJEOGNFBNOHGIMPIJEMNEK, objectNames, false);
+			ControlsHelpers.SetComboboxItems(cmbPlanViewshapeLayer, objectNames, false);
 			// The same Direct-only named-object list fills three combo boxes.
 			objectNames = SheetGenerator.GetLayers(Document.Database, ObjectHostStatus.Direct).Select((NamedDBObject item) => item.DisplayName).ToList();
 			ControlsHelpers.SetComboboxItems(KGMNIIGPCFCJCCIAGADMPNAKDICMGLAIJEGO, objectNames, false);
-			ControlsHelpers.SetComboboxItems(DIINMJMGKMPEAGCJIPGIGJLOFAPMOOGCEPME, objectNames, false);
-			ControlsHelpers.SetComboboxItems(DOBJIICGKFAHGPPEHFCEADHIIMCHKLNCBIHJ, objectNames, false);
+			ControlsHelpers.SetComboboxItems(cmbProfilePrintAreaBlockLayer, objectNames, false);
+			ControlsHelpers.SetComboboxItems(cmbMaskingBlockLayer, objectNames, false);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -53,12 +53,12 @@ namespace TELBEZO.CIM.SheetGenerator
 				// An empty alignment selection shows a message and returns before any settings are
 				// read or a ProfileViewShapes is built. The finally block still re-enables the
 				// controls.
-				if (FHFLAIJHPOIFGHEHPKGKHNKAFAGDLOOHJNDI().Count == 0)
+				if (_selectedProfileViews.Count == 0)
 				{
 					Common.ShowError(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19550), true);
 					return;
 				}
-				ProfileViewShapesSettings result = PAHHPFLEEGGOBGJGIEACOICNLFJHDGAPFIGM(out var settings);
+				ProfileViewShapesSettings result = GetProfileViewShapesSettings(out var settings);
 				ProfileViewShapes profileViewShapes = new ProfileViewShapes(Document, settings, result);
 				// Each block check runs only when its option needs that block: the plan print area
 				// block only when positioning aligns with the plan matchline, the masking block
@@ -71,7 +71,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				}
 				// The form closes only when the result reports success. Otherwise it stays open
 				// with the user's choices intact so they can adjust and retry.
-				if (profileViewShapes.Create(FHFLAIJHPOIFGHEHPKGKHNKAFAGDLOOHJNDI()).Success)
+				if (profileViewShapes.Create(_selectedProfileViews).Success)
 				{
 					Close();
 				}
@@ -92,19 +92,19 @@ namespace TELBEZO.CIM.SheetGenerator
 			bool result;
 			try
 			{
-				if (FHFLAIJHPOIFGHEHPKGKHNKAFAGDLOOHJNDI().Count == 0)
+				if (_selectedProfileViews.Count == 0)
 				{
 					result = false;
 					Common.ShowError(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(19550), true);
 				}
 				else
 				{
-					ProfileViewShapesSettings result2 = PAHHPFLEEGGOBGJGIEACOICNLFJHDGAPFIGM(out var settings);
+					ProfileViewShapesSettings result2 = GetProfileViewShapesSettings(out var settings);
 					ProfileViewShapes profileViewShapes = new ProfileViewShapes(Document, settings, result2);
 					// Validation builds the same settings and ProfileViewShapes object as creation
 					// but never draws. Both checks must pass, and the second one only runs if the
 					// first succeeds.
-					result = profileViewShapes.IsValid && profileViewShapes.CheckSettings(FHFLAIJHPOIFGHEHPKGKHNKAFAGDLOOHJNDI());
+					result = profileViewShapes.IsValid && profileViewShapes.CheckSettings(_selectedProfileViews);
 				}
 			}
 			catch (System.Exception e)
@@ -145,7 +145,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				PopulateComboBoxes();
 				// The combo boxes are filled first, so the call that follows can work with
 				// populated lists.
-				MMBOEICBGPKAHNOEBODKJEFPMBEBEIEAJIJO();
+				DisplayExistingSettings();
 				Refresh();
 			}
 			catch (System.Exception e2)
@@ -161,7 +161,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			{
 				// FormClosing never sets e.Cancel, so an error here is reported and the form still
 				// closes.
-				FMOBOCJIPGHLAHPPOPDEFNODKOODLLMPKKPF();
+				SaveSettings();
 			}
 			catch (System.Exception e2)
 			{
@@ -362,7 +362,7 @@ namespace TELBEZO.CIM.SheetGenerator
 				HMOEJLHMJJOHFNBBNCEAMEIJHCNBIJLDIIOM.Text = SheetGenerator.GetCurrentAnnotationScale(Document.Database).ToString();
 				// The second text box is copied from the first, so both always show the same
 				// value.
-				DJKFEDINPBPJOMCBGAOGLLMJFNOFANFFMBIA.Text = HMOEJLHMJJOHFNBBNCEAMEIJHCNBIJLDIIOM.Text;
+				lblAnnotationScale.Text = HMOEJLHMJJOHFNBBNCEAMEIJHCNBIJLDIIOM.Text;
 			}
 			catch (System.Exception e2)
 			{
@@ -388,7 +388,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			try
 			{
-				ControlsHelpers.SelectLayer(this, PGHCIFDKGAOAJEBJEOGNFBNOHGIMPIJEMNEK, true);
+				ControlsHelpers.SelectLayer(this, cmbPlanViewshapeLayer, true);
 			}
 			catch (System.Exception e2)
 			{
@@ -406,9 +406,9 @@ namespace TELBEZO.CIM.SheetGenerator
 				ControlsHelpers.PMINEGGEDFEMNMNJBLMGDFBODBAIHBBAEAPD(this, new List<ComboBox>
 				{
 					KGMNIIGPCFCJCCIAGADMPNAKDICMGLAIJEGO,
-					PGHCIFDKGAOAJEBJEOGNFBNOHGIMPIJEMNEK,
-					DIINMJMGKMPEAGCJIPGIGJLOFAPMOOGCEPME,
-					DOBJIICGKFAHGPPEHFCEADHIIMCHKLNCBIHJ
+					cmbPlanViewshapeLayer,
+					cmbProfilePrintAreaBlockLayer,
+					cmbMaskingBlockLayer
 				}, false);
 			}
 			catch (System.Exception e2)
@@ -438,7 +438,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			{
 				// The current selection is handed to the selector, and the selector's result
 				// replaces it.
-				DODLHDLNLELHHNADIOKFBOIILMNBPANFGBIJ(ControlsHelpers.SelectProfileViews(this, FHFLAIJHPOIFGHEHPKGKHNKAFAGDLOOHJNDI(), ObjectHostStatus.All));
+				SetSelectedProfileViews(ControlsHelpers.SelectProfileViews(this, _selectedProfileViews, ObjectHostStatus.All));
 			}
 			catch (System.Exception e2)
 			{
@@ -451,7 +451,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			try
 			{
-				ControlsHelpers.SelectBlock(this, GNLLNEOJMLMFENICNGOGIOIPDEAJKPFJNBJB, true);
+				ControlsHelpers.SelectBlock(this, cmbPlanPrintAreaBlockName, true);
 			}
 			catch (System.Exception e2)
 			{
@@ -506,7 +506,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			try
 			{
 				// The form is reset through the delegate passed as the Action.
-				ControlsHelpers.PerformDWGUserInteraction(this, new Action(NJKKDLJKHDCGLJAAGELGAJLNDLKEADCCPNCP));
+				ControlsHelpers.PerformDWGUserInteraction(this, new Action(ResetSettings));
 			}
 			catch (System.Exception e2)
 			{
@@ -538,7 +538,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			try
 			{
-				ControlsHelpers.SelectLayer(this, DIINMJMGKMPEAGCJIPGIGJLOFAPMOOGCEPME, false);
+				ControlsHelpers.SelectLayer(this, cmbProfilePrintAreaBlockLayer, false);
 			}
 			catch (System.Exception e2)
 			{

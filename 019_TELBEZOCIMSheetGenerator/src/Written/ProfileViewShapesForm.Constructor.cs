@@ -26,9 +26,7 @@ namespace TELBEZO.CIM.SheetGenerator
             }
         }
 
-        private List<SheetGeneratorBaseDBObject> FHFLAIJHPOIFGHEHPKGKHNKAFAGDLOOHJNDI() => _selectedProfileViews;
-
-        private void DODLHDLNLELHHNADIOKFBOIILMNBPANFGBIJ(List<SheetGeneratorBaseDBObject> selectedProfileViews) =>
+        private void SetSelectedProfileViews(List<SheetGeneratorBaseDBObject> selectedProfileViews) =>
             _selectedProfileViews = selectedProfileViews ?? new List<SheetGeneratorBaseDBObject>();
     }
 }
@@ -42,7 +40,7 @@ namespace TELBEZO.CIM.SheetGenerator
         /// <summary>On load (after the lists are filled): the saved settings go into the controls (the drawing's general
         /// settings, the user's as defaults, and the user's profile view shape settings), and the window takes its last
         /// size and place when the user asked to remember them.</summary>
-        private void MMBOEICBGPKAHNOEBODKJEFPMBEBEIEAJIJO()
+        private void DisplayExistingSettings()
         {
             var userSettings = UserSettings.GetInstance();
             LoadSettings(SheetGenerator.ReadGeneralSettingsFromDrawing(Document.Database, userSettings.GeneralSettings), userSettings.ProfileViewShapesSettings);
@@ -58,13 +56,13 @@ namespace TELBEZO.CIM.SheetGenerator
         private void LoadSettings(GeneralSettings generalSettings, ProfileViewShapesSettings settings)
         {
             ControlsHelpers.SetComboboxValue(MPIBFBKJGJEJEDPNILOOCKDHNHFPGECBADEL, settings.MatchAlignmentName, false);
-            ControlsHelpers.SetComboboxValue(GNLLNEOJMLMFENICNGOGIOIPDEAJKPFJNBJB, generalSettings.PlanPrintAreaBlockName, true);
-            ControlsHelpers.SetComboboxValue(PGHCIFDKGAOAJEBJEOGNFBNOHGIMPIJEMNEK, generalSettings.PlanViewshapeLayer, true);
+            ControlsHelpers.SetComboboxValue(cmbPlanPrintAreaBlockName, generalSettings.PlanPrintAreaBlockName, true);
+            ControlsHelpers.SetComboboxValue(cmbPlanViewshapeLayer, generalSettings.PlanViewshapeLayer, true);
             ControlsHelpers.SetComboboxValue(EPJCABHABIKMPKOHFONDJFNAFENNCOCJCFIK, generalSettings.ProfilePrintAreaBlockName, true);
-            ControlsHelpers.SetComboboxValue(DIINMJMGKMPEAGCJIPGIGJLOFAPMOOGCEPME, generalSettings.ProfilePrintAreaBlockLayer, true);
+            ControlsHelpers.SetComboboxValue(cmbProfilePrintAreaBlockLayer, generalSettings.ProfilePrintAreaBlockLayer, true);
             ControlsHelpers.SetComboboxValue(KGMNIIGPCFCJCCIAGADMPNAKDICMGLAIJEGO, generalSettings.ProfileViewshapeLayer, true);
             ControlsHelpers.SetComboboxValue(HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, settings.MaskingBlockName, false);
-            ControlsHelpers.SetComboboxValue(DOBJIICGKFAHGPPEHFCEADHIIMCHKLNCBIHJ, settings.MaskingBlockLayer, true);
+            ControlsHelpers.SetComboboxValue(cmbMaskingBlockLayer, settings.MaskingBlockLayer, true);
             HMOEJLHMJJOHFNBBNCEAMEIJHCNBIJLDIIOM.Text = settings.ViewportScale;
             rdiAlignWithPlanMatchline.Checked = settings.PositioningAlignWithPlanMatchline;
             rdiCentered.Checked = settings.PositioningCentered;
@@ -78,10 +76,10 @@ namespace TELBEZO.CIM.SheetGenerator
 
         /// <summary>On closing: the controls' settings are kept for the next time (the general ones also in the
         /// drawing), with the window's size and place.</summary>
-        private void FMOBOCJIPGHLAHPPOPDEFNODKOODLLMPKKPF()
+        private void SaveSettings()
         {
             var userSettings = UserSettings.GetInstance();
-            userSettings.ProfileViewShapesSettings = PAHHPFLEEGGOBGJGIEACOICNLFJHDGAPFIGM(out GeneralSettings generalSettings);
+            userSettings.ProfileViewShapesSettings = GetProfileViewShapesSettings(out GeneralSettings generalSettings);
             userSettings.GeneralSettings = generalSettings;
             if (WindowState == FormWindowState.Normal)
             {
@@ -97,19 +95,19 @@ namespace TELBEZO.CIM.SheetGenerator
 
         /// <summary>The settings a run uses, as the controls show them: the user's general settings with the window's
         /// blocks and layers, and the profile view shape settings.</summary>
-        private ProfileViewShapesSettings PAHHPFLEEGGOBGJGIEACOICNLFJHDGAPFIGM(out GeneralSettings generalSettings)
+        private ProfileViewShapesSettings GetProfileViewShapesSettings(out GeneralSettings generalSettings)
         {
             generalSettings = UserSettings.GetInstance().GeneralSettings;
-            generalSettings.PlanPrintAreaBlockName = GNLLNEOJMLMFENICNGOGIOIPDEAJKPFJNBJB.Text;
-            generalSettings.PlanViewshapeLayer = PGHCIFDKGAOAJEBJEOGNFBNOHGIMPIJEMNEK.Text;
+            generalSettings.PlanPrintAreaBlockName = cmbPlanPrintAreaBlockName.Text;
+            generalSettings.PlanViewshapeLayer = cmbPlanViewshapeLayer.Text;
             generalSettings.ProfilePrintAreaBlockName = EPJCABHABIKMPKOHFONDJFNAFENNCOCJCFIK.Text;
-            generalSettings.ProfilePrintAreaBlockLayer = DIINMJMGKMPEAGCJIPGIGJLOFAPMOOGCEPME.Text;
+            generalSettings.ProfilePrintAreaBlockLayer = cmbProfilePrintAreaBlockLayer.Text;
             generalSettings.ProfileViewshapeLayer = KGMNIIGPCFCJCCIAGADMPNAKDICMGLAIJEGO.Text;
             return new ProfileViewShapesSettings
             {
                 MatchAlignmentName = MPIBFBKJGJEJEDPNILOOCKDHNHFPGECBADEL.Text,
                 MaskingBlockName = HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF.Text,
-                MaskingBlockLayer = DOBJIICGKFAHGPPEHFCEADHIIMCHKLNCBIHJ.Text,
+                MaskingBlockLayer = cmbMaskingBlockLayer.Text,
                 ViewportScale = HMOEJLHMJJOHFNBBNCEAMEIJHCNBIJLDIIOM.Text,
                 PositioningAlignWithPlanMatchline = rdiAlignWithPlanMatchline.Checked,
                 PositioningCentered = rdiCentered.Checked,

@@ -13,15 +13,15 @@ namespace TELBEZO.CIM.SheetGenerator
     {
         // The piece's lists and boxes.
         private ComboBox MPIBFBKJGJEJEDPNILOOCKDHNHFPGECBADEL;   // alignment to match (all hosts)
-        private ComboBox GNLLNEOJMLMFENICNGOGIOIPDEAJKPFJNBJB;   // plan print area block (all hosts)
+        private ComboBox cmbPlanPrintAreaBlockName;   // plan print area block (all hosts)
         private ComboBox EPJCABHABIKMPKOHFONDJFNAFENNCOCJCFIK;   // profile print area block (this drawing)
         private ComboBox HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF;   // masking block (this drawing)
-        private ComboBox PGHCIFDKGAOAJEBJEOGNFBNOHGIMPIJEMNEK;   // plan viewshape layer (all hosts)
+        private ComboBox cmbPlanViewshapeLayer;   // plan viewshape layer (all hosts)
         private ComboBox KGMNIIGPCFCJCCIAGADMPNAKDICMGLAIJEGO;   // profile viewshape layer (this drawing)
-        private ComboBox DIINMJMGKMPEAGCJIPGIGJLOFAPMOOGCEPME;   // profile print area block layer (this drawing)
-        private ComboBox DOBJIICGKFAHGPPEHFCEADHIIMCHKLNCBIHJ;   // masking block layer (this drawing)
+        private ComboBox cmbProfilePrintAreaBlockLayer;   // profile print area block layer (this drawing)
+        private ComboBox cmbMaskingBlockLayer;   // masking block layer (this drawing)
         private Control HMOEJLHMJJOHFNBBNCEAMEIJHCNBIJLDIIOM;    // viewport scale
-        private Control DJKFEDINPBPJOMCBGAOGLLMJFNOFANFFMBIA;    // the drawing's annotation scale, shown beside it
+        private Control lblAnnotationScale;    // the drawing's annotation scale, shown beside it
         private WizardControl tabControl;
 
         // The settings' other controls.

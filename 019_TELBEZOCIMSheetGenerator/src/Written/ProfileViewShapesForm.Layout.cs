@@ -13,15 +13,15 @@ namespace TELBEZO.CIM.SheetGenerator
         private void InitializeComponent()
         {
             MPIBFBKJGJEJEDPNILOOCKDHNHFPGECBADEL = new ComboBox();
-            GNLLNEOJMLMFENICNGOGIOIPDEAJKPFJNBJB = new ComboBox();
+            cmbPlanPrintAreaBlockName = new ComboBox();
             EPJCABHABIKMPKOHFONDJFNAFENNCOCJCFIK = new ComboBox();
             HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF = new ComboBox();
-            PGHCIFDKGAOAJEBJEOGNFBNOHGIMPIJEMNEK = new ComboBox();
+            cmbPlanViewshapeLayer = new ComboBox();
             KGMNIIGPCFCJCCIAGADMPNAKDICMGLAIJEGO = new ComboBox();
-            DIINMJMGKMPEAGCJIPGIGJLOFAPMOOGCEPME = new ComboBox();
-            DOBJIICGKFAHGPPEHFCEADHIIMCHKLNCBIHJ = new ComboBox();
+            cmbProfilePrintAreaBlockLayer = new ComboBox();
+            cmbMaskingBlockLayer = new ComboBox();
             HMOEJLHMJJOHFNBBNCEAMEIJHCNBIJLDIIOM = new TextBox();
-            DJKFEDINPBPJOMCBGAOGLLMJFNOFANFFMBIA = new Label { AutoSize = true };
+            lblAnnotationScale = new Label { AutoSize = true };
             rdiAlignWithPlanMatchline = new RadioButton { Text = "Align with plan matchline", AutoSize = true };
             rdiCentered = new RadioButton { Text = "Centered", AutoSize = true };
             rdiOffsetFromInsertionPoint = new RadioButton { Text = "Offset from profile view insertion point", AutoSize = true };
@@ -73,10 +73,10 @@ namespace TELBEZO.CIM.SheetGenerator
 
             Add("Profile views...", SelectAlignmentsButton_Click);
             Row("Alignment to match:", MPIBFBKJGJEJEDPNILOOCKDHNHFPGECBADEL, PickAlignmentButton_Click);
-            Row("Plan print area block:", GNLLNEOJMLMFENICNGOGIOIPDEAJKPFJNBJB, PickBlockButton_Click);
-            Row("Plan viewshape layer:", PGHCIFDKGAOAJEBJEOGNFBNOHGIMPIJEMNEK, PickNamedObjectButton_Click);
+            Row("Plan print area block:", cmbPlanPrintAreaBlockName, PickBlockButton_Click);
+            Row("Plan viewshape layer:", cmbPlanViewshapeLayer, PickNamedObjectButton_Click);
             Row("Profile print area block:", EPJCABHABIKMPKOHFONDJFNAFENNCOCJCFIK, PickDirectBlock2Button_Click);
-            Row("Profile print area block layer:", DIINMJMGKMPEAGCJIPGIGJLOFAPMOOGCEPME, PickDirectNamedObject2Button_Click);
+            Row("Profile print area block layer:", cmbProfilePrintAreaBlockLayer, PickDirectNamedObject2Button_Click);
             Row("Profile viewshape layer:", KGMNIIGPCFCJCCIAGADMPNAKDICMGLAIJEGO, PickDirectNamedObjectButton_Click);
             Check(rdiAlignWithPlanMatchline);
             Row("Distance from view start to align:", tbxDistanceToAlign, null);
@@ -86,7 +86,7 @@ namespace TELBEZO.CIM.SheetGenerator
             Row("Y offset:", tbxYOffset, null);
             Check(cbxMaskingOverBufferArea);
             Row("Masking block:", HAFONJDPAGELKDKBOCEBFPLMADNEJPOIIILF, PickDirectBlockButton_Click);
-            Row("Masking block layer:", DOBJIICGKFAHGPPEHFCEADHIIMCHKLNCBIHJ, null);
+            Row("Masking block layer:", cmbMaskingBlockLayer, null);
             Row("Masking horizontal offset:", tbxMaskingHorizontalOffset, null);
             Add("New layer...", NewNamedObjectButton_Click);
             Add("Reset settings", ResetSettingsButton_Click);
@@ -95,8 +95,8 @@ namespace TELBEZO.CIM.SheetGenerator
             HMOEJLHMJJOHFNBBNCEAMEIJHCNBIJLDIIOM.Location = new Point(190, 8);
             tabScale.Controls.Add(HMOEJLHMJJOHFNBBNCEAMEIJHCNBIJLDIIOM);
             tabScale.Controls.Add(new Label { Text = "Current annotation scale:", AutoSize = true, Location = new Point(8, 40) });
-            DJKFEDINPBPJOMCBGAOGLLMJFNOFANFFMBIA.Location = new Point(190, 40);
-            tabScale.Controls.Add(DJKFEDINPBPJOMCBGAOGLLMJFNOFANFFMBIA);
+            lblAnnotationScale.Location = new Point(190, 40);
+            tabScale.Controls.Add(lblAnnotationScale);
 
             toolStripDropDownButtonMenu.DropDownItems.AddRange(new ToolStripItem[]
             {

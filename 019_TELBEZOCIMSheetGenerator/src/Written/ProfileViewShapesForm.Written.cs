@@ -18,6 +18,6 @@ namespace TELBEZO.CIM.SheetGenerator
     
         /// <summary>The reset its Reset Settings button hands to PerformDWGUserInteraction: the controls show the
         /// default settings.</summary>
-        private void NJKKDLJKHDCGLJAAGELGAJLNDLKEADCCPNCP() => LoadSettings(new GeneralSettings(), new ProfileViewShapesSettings());
+        private void ResetSettings() => LoadSettings(new GeneralSettings(), new ProfileViewShapesSettings());
 }
 }
