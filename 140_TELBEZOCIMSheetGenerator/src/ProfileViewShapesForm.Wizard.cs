@@ -187,7 +187,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			try
 			{
-				ControlsHelpers.KHHKCAAAAMPMMHNGCHKDBAEJLOGMGBBJBGPD();
+				ControlsHelpers.Help(null);
 			}
 			catch (System.Exception e2)
 			{
@@ -206,7 +206,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			try
 			{
-				ControlsHelpers.JAAKNECGJAAKMGMKJIAMNFAHDFNAKCEJGIDG(this);
+				ControlsHelpers.SaveUserSettings(this);
 			}
 			catch (System.Exception e2)
 			{
@@ -219,7 +219,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			try
 			{
-				ControlsHelpers.JAAKNECGJAAKMGMKJIAMNFAHDFNAKCEJGIDG(this);
+				ControlsHelpers.SaveUserSettings(this);
 			}
 			catch (System.Exception e2)
 			{
@@ -312,7 +312,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			try
 			{
-				ControlsHelpers.HFDEIIIABGGIPOPNEIBFIMBPOHJNLACHBNCO();
+				ControlsHelpers.OpenProductWebsite();
 			}
 			catch (System.Exception e2)
 			{
@@ -325,7 +325,7 @@ namespace TELBEZO.CIM.SheetGenerator
 		{
 			try
 			{
-				ControlsHelpers.IAGDAILGFONLEKKFBMKFLICIPGFNGPNJHBLN();
+				ControlsHelpers.HelpAbout(null);
 			}
 			catch (System.Exception e2)
 			{
@@ -403,7 +403,7 @@ namespace TELBEZO.CIM.SheetGenerator
 			{
 				// A new named object is added to all four named-object combo boxes at once, so
 				// their lists stay in step.
-				ControlsHelpers.PMINEGGEDFEMNMNJBLMGDFBODBAIHBBAEAPD(this, new List<ComboBox>
+				ControlsHelpers.SelectNewLayer(this, new List<ComboBox>
 				{
 					KGMNIIGPCFCJCCIAGADMPNAKDICMGLAIJEGO,
 					cmbPlanViewshapeLayer,

@@ -76,21 +76,14 @@ namespace TELBEZO.CIM.SheetGenerator
         /// <summary>Updates: the download of the latest installer.</summary>
         internal static void CheckForUpdates() => OpenUrl(Common.ProductData.GetLatestInstallerDownloadUrl());
 
-        // The menu entries of ProfileViewShapesForm (140), under the names its pieces call: help, the product site,
-        // about, the user's settings saved.
-        internal static void KHHKCAAAAMPMMHNGCHKDBAEJLOGMGBBJBGPD() => Help(null);
-        internal static void HFDEIIIABGGIPOPNEIBFIMBPOHJNLACHBNCO() => OpenProductWebsite();
-        internal static void IAGDAILGFONLEKKFBMKFLICIPGFNGPNJHBLN() => HelpAbout(null);
-        internal static void JAAKNECGJAAKMGMKJIAMNFAHDFNAKCEJGIDG(Form form) => UserSettings.GetInstance().WriteSettings();
+        // The menu entry of ProfileViewShapesForm (140) that saves the user's settings.
+        internal static void SaveUserSettings(Form form) => UserSettings.GetInstance().WriteSettings();
 
         /// <summary>Picks a pipe or pressure network in the drawing and shows it in the combo box.</summary>
         internal static void CECEBMGLGECOAFFMMHOFAGEJBPONIGOAFMEP(ISheetGeneratorForm form, ComboBox networkCombobox, bool getNested)
         {
             PerformDWGUserInteraction(form, () => ChangeComboboxValue(networkCombobox, SheetGenerator.GetNetworksSelection(form.Document).FirstOrDefault()));
         }
-
-        /// <summary>Makes a new layer and offers it in the combo boxes (as SelectNewLayer).</summary>
-        internal static void PMINEGGEDFEMNMNJBLMGDFBODBAIHBBAEAPD(ISheetGeneratorForm form, List<ComboBox> comboboxes, bool saveDocument) => SelectNewLayer(form, comboboxes, saveDocument);
     
         // Called only from ProfileViewShapesForm.Wizard's load-settings handlers, which its layout doesn't wire: their action
         // (which settings file to load) is in no piece.
