@@ -38,8 +38,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
       int result;
       if (flag)
       {
-        bool flag2 = vertex.V > point.V;
-        if (flag2)
+        if (vertex.V > point.V)
         {
           result = 0;
         }
@@ -50,8 +49,7 @@ namespace TELBEZO.RET.OccupantFlowAnalyzer
       }
       else
       {
-        bool flag2 = vertex.V > point.V;
-        if (flag2)
+        if (vertex.V > point.V)
         {
           result = 1;
         }
