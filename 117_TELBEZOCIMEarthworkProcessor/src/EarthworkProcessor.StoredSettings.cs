@@ -46,7 +46,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
             // Settings live in the drawing's summary info under a fixed key and are stored as XML,
             // not JSON like the per-object data.
             var sumInfoClassMgr = new DbSummaryInfoManager(Common.GetDrawingDb());
-            var dsiResult = sumInfoClassMgr.Read(LPNCKNEOOPAKPABHPMLFDGIOAPOGHBAHPAAL.Key,
+            var dsiResult = sumInfoClassMgr.Read(DrawingStorage.Key,
                                                     new XmlSerializer(typeof(EarthworkProcessorSettings))) as EarthworkProcessorSettings;
 
             // A null result, whether nothing is stored or the stored value is another type, leaves
@@ -67,7 +67,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
         {
             // The manager is disposed after the write, at the end of the method.
             using var sumInfoClassMgr = new DbSummaryInfoManager(Common.GetDrawingDb());
-            sumInfoClassMgr.Write(LPNCKNEOOPAKPABHPMLFDGIOAPOGHBAHPAAL.Key, settings,
+            sumInfoClassMgr.Write(DrawingStorage.Key, settings,
                                     new XmlSerializer(typeof(EarthworkProcessorSettings)));
         }
 
@@ -82,7 +82,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
             // transaction.
             using (var storageManager = new StorageManager(Common.GetDrawingDb(), earthTransaction, earthworkSetId))
             {
-                storageManager.Write(LPNCKNEOOPAKPABHPMLFDGIOAPOGHBAHPAAL.Key, jsonObject);
+                storageManager.Write(DrawingStorage.Key, jsonObject);
             }
 
             earthTransaction.Commit();
@@ -98,7 +98,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
                 earthworkSetId.GetObject(OpenMode.ForRead);
                 using var storageManager = new StorageManager(Common.GetDrawingDb(), trans, earthworkSetId);
                 // The stored value is JSON, read back into the requested type.
-                return JsonConvert.DeserializeObject(storageManager.Read(LPNCKNEOOPAKPABHPMLFDGIOAPOGHBAHPAAL.Key), type);
+                return JsonConvert.DeserializeObject(storageManager.Read(DrawingStorage.Key), type);
             }
             catch (System.Exception)
             {

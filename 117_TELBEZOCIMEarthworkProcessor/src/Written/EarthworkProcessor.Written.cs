@@ -509,7 +509,7 @@ namespace TELBEZO.CIM.EarthworkProcessor
     }
 
     /// <summary>The key the earthwork processor keeps its settings and object data under in the drawing.</summary>
-    internal static class LPNCKNEOOPAKPABHPMLFDGIOAPOGHBAHPAAL
+    internal static class DrawingStorage
     {
         internal const string Key = "EarthworkProcessor";
     }
