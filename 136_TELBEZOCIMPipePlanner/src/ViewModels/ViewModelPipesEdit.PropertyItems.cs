@@ -91,7 +91,8 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             }
             // At least one non-null network is needed before value getters are attached, because
             // they read from the attribute store for the selected parts.
-            if (this.PipeNetworks.Where((PipeNetwork x) => x != null).Count<PipeNetwork>() > 0)
+            bool flag2 = this.PipeNetworks.Where((PipeNetwork x) => x != null).Count<PipeNetwork>() > 0;
+            if (flag2)
             {
                 propertyItemList.ForEach(delegate (PropertyItem f)
                 {
@@ -147,15 +148,18 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             }
             else
             {
-                if (this.PipeNetworks.Where((PipeNetwork x) => x != null).Count<PipeNetwork>() == 0)
+                bool flag3 = this.PipeNetworks.Where((PipeNetwork x) => x != null).Count<PipeNetwork>() == 0;
+                if (flag3)
                 {
                     // This is true only when every dynamic item has FeatureType.Pipe and the
                     // dynamic count equals the full list count. In that case there are no networks
                     // and the view falls back to the Structure tab; otherwise it uses All.
-                    if ((from l in (from a in this.PropertyItemList
+                    bool flag4 = (from l in (from a in this.PropertyItemList
                                              where a.IsDynamicAttribute
                                              select a).ToList<PropertyItem>()
-                                  select l.FeatureType != FeatureType.Pipe).ToList<bool>().Count((bool f) => f == false) == this.PropertyItemList.Count)
+                                  select l.FeatureType != FeatureType.Pipe).ToList<bool>().Count((bool f) => f == false) == this.PropertyItemList.Count;
+                    bool flag5 = flag4;
+                    if (flag5)
                     {
                         this.SelectedTabIndex = WorkbookSheet.Structure;
                     }
@@ -165,10 +169,12 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     }
                     // This check runs after the one above and sets the tab again, so the
                     // group-name result is the one that takes effect.
-                    if ((from l in (from a in this.GetGroupNames().ToList<ExpandableGroupName>()
+                    bool flag6 = (from l in (from a in this.GetGroupNames().ToList<ExpandableGroupName>()
                                              where a.IsDynamicAttribute
                                              select a).ToList<ExpandableGroupName>()
-                                  select l.GroupType != FeatureType.Pipe).ToList<bool>().Count((bool f) => f == false) == this.GetGroupNames().Count)
+                                  select l.GroupType != FeatureType.Pipe).ToList<bool>().Count((bool f) => f == false) == this.GetGroupNames().Count;
+                    bool flag7 = flag6;
+                    if (flag7)
                     {
                         this.SelectedTabIndex = WorkbookSheet.Structure;
                     }
@@ -191,7 +197,8 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             // returns null.
             for (int i = 0; i < worksheet.UsedRange.ColumnCount; i++)
             {
-                if (worksheet.Cells[0, i].Value?.ToString().ToUpper() == columnName.ToUpper())
+                bool flag = worksheet.Cells[0, i].Value?.ToString().ToUpper() == columnName.ToUpper();
+                if (flag)
                 {
                     return worksheet.Cells[0, i];
                 }
@@ -206,7 +213,8 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             string value = string.Copy(propertyItem.DisplayName);
             // Rule-group items get their rule word removed and then added again, so a name shows
             // the word exactly once whether or not it already had it.
-            if (propertyItem.Group.ToString().GetForMatchValue().Contains(AttributeGroup.Rules.ToString().GetForMatchValue()))
+            bool flag = propertyItem.Group.ToString().GetForMatchValue().Contains(AttributeGroup.Rules.ToString().GetForMatchValue());
+            if (flag)
             {
                 value = value.RemoveRuleWord().AddRuleWord();
             }
@@ -227,7 +235,8 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             else
             {
                 propertyItems.RemoveAll((PropertyItem x) => x.Name == "IsTextExist");
-                if (this.GetSelectedParts().Where((PipeNetworkPart PipeOne) => PipeOne.FeatureType == FeatureType.Part).Count<PipeNetworkPart>() <= 0)
+                bool flag2 = this.GetSelectedParts().Where((PipeNetworkPart PipeOne) => PipeOne.FeatureType == FeatureType.Part).Count<PipeNetworkPart>() <= 0;
+                if (flag2)
                 {
                     MessageHandler.ShowMessage("fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10130)", MessageBoxIcon.Asterisk);
                     result = false;
@@ -237,7 +246,8 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     // New calculated ids start after the current highest attribute id. Max throws
                     // on an empty attribute list, so at least one attribute must already exist.
                     List<PartAttribute> calculatedAttributes = PartAttribute.GetCalculatedAttributes(this.GetSelectedParts(), this.GetAttributeContext(), this.GetPartAttributes().Max((PartAttribute a) => a.Id), this.GetPartAttributes());
-                    if (calculatedAttributes.Count == 0)
+                    bool flag3 = calculatedAttributes.Count == 0;
+                    if (flag3)
                     {
                         result = false;
                     }
@@ -245,9 +255,11 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     {
                         // More than 100 calculated attributes need the user's confirmation.
                         // Declining returns false and adds nothing.
-                        if (calculatedAttributes.Count > 100)
+                        bool flag4 = calculatedAttributes.Count > 100;
+                        if (flag4)
                         {
-                            if (!MessageHandler.ShowConfirmation("fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10244)" + calculatedAttributes.Count.ToString() + "fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10306)", MessageBoxIcon.Asterisk))
+                            bool flag5 = !MessageHandler.ShowConfirmation("fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10244)" + calculatedAttributes.Count.ToString() + "fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10306)", MessageBoxIcon.Asterisk);
+                            if (flag5)
                             {
                                 return false;
                             }
@@ -297,9 +309,11 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 "fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10720)",
                 "fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10732)"
             })).ToList<PropertyItem>();
-            if (list.Count<PropertyItem>() > 0)
+            bool flag = list.Count<PropertyItem>() > 0;
+            if (flag)
             {
-                if (this.GetSelectedParts().Where((PipeNetworkPart PipeOneToGrade) => PipeOneToGrade.FeatureType == FeatureType.Part).Count<PipeNetworkPart>() > 0)
+                bool flag2 = this.GetSelectedParts().Where((PipeNetworkPart PipeOneToGrade) => PipeOneToGrade.FeatureType == FeatureType.Part).Count<PipeNetworkPart>() > 0;
+                if (flag2)
                 {
                     foreach (PropertyItem PropertyItemIn in list)
                     {
@@ -308,7 +322,8 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                         // matching Pipe_Out is treated as Pipe_In. The matching handle attribute,
                         // pa, may be null, and then the value delegates below are null.
                         List<PartAttribute> pipeInOutAttributes = PartAttribute.GetPipeInOutAttributes(this.GetSelectedParts(), this.GetAttributeContext(), this.GetPartAttributes().Max((PartAttribute a) => a.Id), PropertyItemIn.Name, (PropertyItemIn.Group.ToString().Contains(Extensions.ReplaceUnderScoreToBlank(AttributeGroup.Pipe_Out)) ? AttributeGroup.Pipe_Out : AttributeGroup.Pipe_In), pa);
-                        if (pipeInOutAttributes != null && pipeInOutAttributes.Count<PartAttribute>() > 0)
+                        bool flag3 = pipeInOutAttributes != null && pipeInOutAttributes.Count<PartAttribute>() > 0;
+                        if (flag3)
                         {
                             foreach (PartAttribute PipeInOutPartAttribute in pipeInOutAttributes)
                             {
@@ -333,7 +348,8 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                                 propertyItems.Insert(index, item);
                             }
                             PropertyItem HandlePropertyItem = this.GetPropertyItems().FirstOrDefault((PropertyItem p) => pa != null && p != null && p.Name == "fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10800)" + pa.HandleValue && p.IsDynamicAttribute);
-                            if (HandlePropertyItem != null)
+                            bool flag5 = HandlePropertyItem != null;
+                            if (flag5)
                             {
                                 HandlePropertyItem.IsVisible = false;
                             }
@@ -374,7 +390,8 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     PropertyItem propertyItemIn = enumerator.Current;
                     // Items are matched by Name, so a name already in the editable list is never
                     // added twice.
-                    if (!this.GetEditablePropertyItems().Any((PropertyItem existing) => existing.Name == propertyItemIn.Name))
+                    bool flag = !this.GetEditablePropertyItems().Any((PropertyItem existing) => existing.Name == propertyItemIn.Name);
+                    if (flag)
                     {
                         PropertyItem item = new PropertyItem
                         {
@@ -391,19 +408,22 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                         // A group suffix is added by network type only when the group does not
                         // already have it, so repeated calls do not stack suffixes. Note that this
                         // changes the shared Group object taken from the source item.
-                        if (item.Type == NetworkType.Both && !item.Group.ToString().Contains(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10824)))
+                        bool flag2 = item.Type == NetworkType.Both && !item.Group.ToString().Contains(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10824));
+                        if (flag2)
                         {
                             item.Group.Name = item.Group.Name + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10840);
                         }
                         else
                         {
-                            if (item.Type == NetworkType.Structure && !item.Group.ToString().Contains(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10858)))
+                            bool flag3 = item.Type == NetworkType.Structure && !item.Group.ToString().Contains(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10858));
+                            if (flag3)
                             {
                                 item.Group.Name = item.Group.Name + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10884);
                             }
                             else
                             {
-                                if (item.Type == NetworkType.None && !item.Group.ToString().Contains(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10912)))
+                                bool flag4 = item.Type == NetworkType.None && !item.Group.ToString().Contains(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10912));
+                                if (flag4)
                                 {
                                     item.Group.Name = item.Group.Name + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.KBDHNIGDKKMIECOHLCGJLCIBJOEACKHCABAA(10928);
                                 }
