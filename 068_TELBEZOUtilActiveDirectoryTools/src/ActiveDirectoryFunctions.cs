@@ -142,8 +142,8 @@ namespace TELBEZO.Util.ActiveDirectoryTools {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static List<string> GetGroupMemberNames(string groupName, bool recursive) {
-            List<string> memberNames = new List<string>();
+        private static List<string> GetGroupMemberSids(string groupName, bool recursive) {
+            List<string> memberSids = new List<string>();
             // The domain comes from the machine's network settings rather than from the signed-in
             // user, so this can differ from Domain.GetCurrentDomain.
             string domainName = IPGlobalProperties.GetIPGlobalProperties().DomainName;
@@ -156,8 +156,8 @@ namespace TELBEZO.Util.ActiveDirectoryTools {
                         foreach (Principal member in group.GetMembers(recursive)) {
                             // Duplicates are skipped because nested groups can list the same
                             // account more than once.
-                            if (!memberNames.Contains(member.SamAccountName.ToLowerInvariant())) {
-                                memberNames.Add(member.SamAccountName.ToLowerInvariant());
+                            if (!memberSids.Contains(member.Sid.Value)) {
+                                memberSids.Add(member.Sid.Value);
                             }
                         }
                         group.Dispose();
@@ -165,7 +165,7 @@ namespace TELBEZO.Util.ActiveDirectoryTools {
                 } catch {
                 }
             }
-            return memberNames;
+            return memberSids;
         }
 
         /// <summary>
@@ -289,10 +289,11 @@ namespace TELBEZO.Util.ActiveDirectoryTools {
 
             try {
                 if (!GroupLookupDisabled) {
-                    // Membership is decided by comparing lower-cased SamAccountNames against the
-                    // lower-cased Windows login name, so the domain part of the login is not taken
-                    // into account, and nested groups are expanded because recursive is true.
-                    if (GetGroupMemberNames(groupName, true).Contains(System.Environment.UserName.ToLowerInvariant())) {
+                    // Membership is decided by comparing the members' SIDs against the SID of the
+                    // Windows login, so an account of another domain or a local account with the
+                    // same login name does not match, and nested groups are expanded because
+                    // recursive is true.
+                    if (GetGroupMemberSids(groupName, true).Contains(WindowsIdentity.GetCurrent().User.Value)) {
                         MemberGroupNames.Add(groupName.ToUpperInvariant()   );
                         return true;
                     } else {
