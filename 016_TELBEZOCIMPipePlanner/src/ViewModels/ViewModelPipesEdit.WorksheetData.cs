@@ -453,10 +453,10 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
             // sheet no filter applies, so nothing is removed.
             if (results != null && results.Count() > 0)
             {
-                // Builds a DataTable filter such as "NetworkPartId not in (12,15)" and removes
+                // Builds a DataTable filter such as "PartId not in (12,15)" and removes
                 // every row whose id is not of the sheet's part type, leaving only pipes or only
                 // structures.
-                string search = "NetworkPartId not in (" + string.Join(",", results) + ")";
+                string search = "PartId not in (" + string.Join(",", results) + ")";
                 // Select returns a snapshot array, so rows can be removed from the table while
                 // iterating it.
                 dtPartData.Select(search).ToList().ForEach(x => dtPartData.Rows.Remove(x));
