@@ -134,8 +134,8 @@ namespace TELBEZO.CIM.PipePlanner
                         }
                     }
 
-                    // We need to make a full update if the sample or range interval, measurement type, or range type have changed.
-                    invokeObjectIdUpdate = (UserSettings.Default.SampleInterval != System.Convert.ToDouble(this.txtSampleInterval.Text)) || 
+                    // We need to make a full update if the sample or range interval, measurement type, or range type have changed, or the custom depth ranges above.
+                    invokeObjectIdUpdate |= (UserSettings.Default.SampleInterval != System.Convert.ToDouble(this.txtSampleInterval.Text)) || 
                                             (UserSettings.Default.RangeInterval != System.Convert.ToDouble(this.txtRangeIncrement.Text)) || 
                                             ((int)UserSettings.Default.Measurement != this.cmbMeasurement.SelectedIndex) ||  
                                             ((int)UserSettings.Default.RangeType != this.cmbRangeType.SelectedIndex);
@@ -204,9 +204,9 @@ namespace TELBEZO.CIM.PipePlanner
                         }
 
                         viewmodelPipesEdit.TemplateFolderPath = UserSettings.Default.TemplatePath;
-                        // The editor refreshes object IDs only when the interval, measurement or
-                        // range type changed, and refreshes catchments when their storage mode
-                        // changed.
+                        // The editor refreshes object IDs only when the interval, measurement,
+                        // range type or custom depth ranges changed, and refreshes catchments when
+                        // their storage mode changed.
                         viewmodelPipesEdit.UpdateFromOptions(invokeObjectIdUpdate, hasCatchmentPropertySettingsChanged);
                     }
                     // Refresh the import import form...
