@@ -480,7 +480,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
 			{
 				WorkbookLock.WithLock(() =>
 				{
-					Thread thread = new Thread(() => { this.UpdateWorkbook(PartsList); });
+					Thread thread = new Thread(() => { this.UpdateWorkbook(false); });
 					var thradApt = Common.GetThreadApartmentState(activeDocument.Database);
 					thread.SetApartmentState(thradApt);
 					thread.Start();
