@@ -29,6 +29,9 @@ namespace TELBEZO.CIM.LabelGenie.ViewModels
     public PipeMappingVM(ICollection<PipeNetworkMapping> pipeNetworkMappings)
     {
       _pipeNetworkMappings = pipeNetworkMappings;
+      AddCommand = new AddInRelayCommand(AddClick, AddCanExecute);
+      RemoveCommand = new AddInRelayCommand(RemoveClick, RemoveCanExecute);
+      ImportCommand = new AddInRelayCommand(ImportClick);
 
       PartsLists = new ObservableCollection<PartsListVM>(_pipeNetworkMappings.Select(m => new PartsListVM(m)));
     }
