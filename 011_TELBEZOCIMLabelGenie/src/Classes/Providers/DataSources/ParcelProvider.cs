@@ -9,7 +9,6 @@ using TELBEZO.CIM.LabelGenie.Enums;
 using TELBEZO.CIM.LabelGenie.Extensions;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using OverridePartDefinition = TELBEZO.CIM.LabelGenie.Classes.Providers.OverridePartDefinitions.OverridePartDefinition;
 
 namespace TELBEZO.CIM.LabelGenie.Classes.Providers.DataSources
@@ -22,13 +21,11 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.DataSources
     {
         public ParcelProvider()
         {
-            // Registers the label fields offered for a parcel. The first entry passes the
-            // constructor's own method name, and some entries pair a second parcel property with
-            // the first.
+            // Registers the label fields offered for a parcel. Some entries pair a second parcel
+            // property with the first.
             OverridePartDefinitions.AddRange(new[]
             {
                 OverridePartDefinition.Create(this
-                    , MethodBase.GetCurrentMethod().Name
                     , nameof(Parcel.LocationY)
                     , AcadFieldCustomizationDefinition.Default),
 
