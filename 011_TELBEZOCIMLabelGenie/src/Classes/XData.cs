@@ -18,7 +18,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes
         /// </summary>
         public static void Set(Transaction acTrans, ObjectId o, string key, ResultBuffer value)
         {
-            using (var dbo = acTrans.GetObject(o, OpenMode.ForRead) as DBObject)
+            using (var dbo = acTrans.GetObject(o, OpenMode.ForWrite) as DBObject)
             {
                 Set(acTrans, dbo, key, value);
             }
@@ -72,6 +72,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes
             {
                 if (dbo.ExtensionDictionary.IsNull)
                 {
+                    dbo.UpgradeOpen();
                     dbo.CreateExtensionDictionary();
                 }
 
