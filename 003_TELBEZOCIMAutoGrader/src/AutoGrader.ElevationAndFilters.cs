@@ -81,13 +81,13 @@ namespace TELBEZO.CIM.AutoGrader
             IntersectingLineData after_feature_line = new IntersectingLineData("", new List<Point3d>(), new ObjectId(), 0);
             // Finds the first neighbouring pair with one station strictly below start_station and
             // the next strictly above. For stations 10, 25 and 40 with start 30, the pair is 25
-            // and 40. When the first station is already above start_station, it is the after
-            // side and no before side is found. A crossing exactly at start_station is neither
-            // before nor after.
+            // and 40. When no station lies below start_station, the first one above it is the
+            // after side and no before side is found. A crossing exactly at start_station is
+            // neither before nor after.
             for (int i = 0; i < IntersectsAfter.Count; i++)
             {
                 IntersectingLineData curr_feature_line = IntersectsAfter[i];
-                if (i == 0 && curr_feature_line.ParentLineStation > start_station)
+                if (curr_feature_line.ParentLineStation > start_station)
                 {
                     after_feature_line = curr_feature_line;
                     break;

@@ -42,6 +42,9 @@ namespace TELBEZO.CIM.AutoGrader
             // its neighbour.
             intersectingLines = intersectingLines.OrderBy(l => l.ParentLineStation).ToList();
             var anchorPointStation = parentLine.GetDistAtPoint(anchorPoint);
+            // A crossing line exactly at the anchor station is never chosen; left in, it would sit
+            // between the lines before and after the anchor and hide them from the loop below.
+            intersectingLines.RemoveAll(l => l.ParentLineStation == anchorPointStation);
 
             // Empty placeholders; an empty Points list is what later code reads as "no crossing
             // line on this side".
@@ -71,8 +74,7 @@ namespace TELBEZO.CIM.AutoGrader
 
                 var nextintersectingLine = intersectingLines[i + 1];
 
-                // Strict comparisons: a crossing line exactly at the anchor station is never
-                // chosen, and a pair is needed to set both sides.
+                // A pair is needed to set both sides.
                 if (intersectingLine.ParentLineStation < anchorPointStation && nextintersectingLine.ParentLineStation > anchorPointStation)
                 {
                     preLine = intersectingLine;
