@@ -72,9 +72,10 @@ namespace TELBEZO.CIM.AutoGrader.Windows
                 string newCellValue1 = Regex.Replace(textBox.Text, ",", ".");
                 textBox.Text = newCellValue1;
 
-                // Text that does not parse (for example "1:3" or "2.00%") skips every check,
-                // leaves the tooltip null, and so writes 0 into the slope below.
-                if (double.TryParse(textBox.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out newCellValue))
+                // Text that does not parse (for example "1:3" or "2.00%", as the view model shows
+                // and reads it) skips every check and is left to the view model's binding.
+                bool isNumber = double.TryParse(textBox.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out newCellValue);
+                if (isNumber)
                 {
                     // A negative slope is rejected only when the opposite slope is already
                     // positive; zero on the other side is accepted.
@@ -127,15 +128,15 @@ namespace TELBEZO.CIM.AutoGrader.Windows
                         btnOK.IsEnabled = false;
                     }
                 }
-                // Only an accepted value reaches the view model, and only here is OK re-enabled,
-                // so a rejected box keeps OK disabled until a later valid entry.
+                // Only an accepted number reaches the view model here, and only here is OK
+                // re-enabled, so a rejected box keeps OK disabled until a later valid entry.
                 if (textBox.ToolTip == null)
                 {
-                    if (textBox.Name.Equals("txtStartSlopeValue"))
+                    if (isNumber && textBox.Name.Equals("txtStartSlopeValue"))
                     {
                         _viewModel.SlopeFromStart = newCellValue;
                     }
-                    else if (textBox.Name.Equals("txtEndSlopeValue"))
+                    else if (isNumber && textBox.Name.Equals("txtEndSlopeValue"))
                     {
                         _viewModel.SlopeFromEnd = newCellValue;
                     }
