@@ -46,8 +46,7 @@ namespace TELBEZO.CIM.AutoGrader
         }
 
         /// <summary>
-        /// A shared static list with no initial value. Callers must call setSiteList before addSite
-        /// is used, or that method throws.
+        /// A shared static list, null until setSiteList or GetAllSitesNamesRetrieveAllIfNullOrEmpty sets it.
         /// </summary>
         static List<string> siteNameList;
         // The drawing whose sites siteNameList holds; the statics are shared by every open drawing.
@@ -374,9 +373,9 @@ namespace TELBEZO.CIM.AutoGrader
                     Site.Create(doc, sitename);
                     // Keeps the stored site list in step with the drawing, so a later call to
                     // GetAllSitesNamesRetrieveAllIfNullOrEmpty sees the new site without reading
-                    // the drawing again. An empty stored list is left empty so that the next read
-                    // takes every site from the drawing. Throws if the stored list was never set.
-                    if (getSiteList().Count != 0 && siteNameListDb == Application.DocumentManager.MdiActiveDocument.Database)
+                    // the drawing again. A missing or empty stored list is left so, and the next
+                    // read takes every site from the drawing.
+                    if (getSiteList() != null && getSiteList().Count != 0 && siteNameListDb == Application.DocumentManager.MdiActiveDocument.Database)
                     {
                         getSiteList().Add(sitename);
                     }
