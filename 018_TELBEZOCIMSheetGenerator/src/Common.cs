@@ -343,7 +343,9 @@ namespace TELBEZO.CIM.SheetGenerator
             // The release label is fixed and does not come from the host.
             AutoCadRelease = "ver2018";
 
-            string evStr = "3.4.13.r48, English";
+            // The release this build is for: AutoCAD 2018 reports version 22.0, which the check
+            // below sees as "22, 0".
+            string evStr = "22, 0";
 
             AutoCadMajorVersion = Autodesk.AutoCAD.ApplicationServices.Core.Application.Version.Major.ToString();
             AutoCadMinorVersion = Autodesk.AutoCAD.ApplicationServices.Core.Application.Version.Minor.ToString();
