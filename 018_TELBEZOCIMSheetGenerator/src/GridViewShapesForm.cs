@@ -288,12 +288,11 @@ namespace TELBEZO.CIM.SheetGenerator
                     UserSettings.GetInstance().ViewShapesFormWindowSize = Size;
                 }
                 UserSettings.GetInstance().WriteSettings();
-                // SelectedItem is object, so this is a reference comparison with the literal, not
-                // a string equality test; it only matches when the selected item is the same
-                // string instance. When it does not match, CurrentPlanGroup must be non-null and
+                // The list's entry that starts a new group (selected when no group is) has no
+                // group to read into; for any other entry CurrentPlanGroup must be non-null and
                 // contained in ViewShapes, otherwise the lines below throw and the catch skips
                 // saving the plan groups list.
-                if (PlanGroupComboBox.SelectedItem != "[placeholder]")
+                if ((string)PlanGroupComboBox.SelectedItem != GRIDVIEW_NO_INJECTION)
                 {
                     // ReadSiteSettings writes into the existing SiteSettings object and returns
                     // it, so the plan group's settings are changed in place before being saved to

@@ -81,6 +81,30 @@ namespace TELBEZO.Tests.SheetGenerator
             }
         }
 
+        /// <summary>The window's Delete removes its only plan group (the deletion confirmed): the list is left on its entry
+        /// that starts a new group, with no group chosen; closing saves the drawing's plan groups without it.</summary>
+        [Fact]
+        public void SiteViewShapesWindow_DeletingItsOnlyPlanGroup_SavesTheRemovalOnClosing()
+        {
+            using (var s = new AcadSession(Drawing, "dialog: OK", "dialog: OK", "dialog: OK"))
+            {
+                var db = s.Document.Database;
+                SavedPlanGroup(db);
+                FreshUserSettings();
+                var form = MakeBehindTheKeyCheck("GridViewShapesForm", s.Document);
+                using (new Closing(form))
+                {
+                    Show(form);
+                    Button(form, "Delete").PerformClick();
+                    Assert.Equal("<Create New>", Field<ComboBox>(form, "PlanGroupComboBox").Text);
+                    form.Close();
+
+                    Assert.StartsWith("[Dialog] Delete Plan Group:", s.Dialogs[0]);
+                    Assert.Empty((List<PlanGroup>)Call(T("SheetGenerator"), null, "ReadPlanGroupsFromDrawing", db));
+                }
+            }
+        }
+
         /// <summary>The window's name template button opens the plan group's name template dialog (EditNameTemplateForm, its
         /// resources read), which is answered OK: the group's sheet name is shown again.</summary>
         [Fact]
