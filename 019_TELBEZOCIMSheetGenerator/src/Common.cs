@@ -506,12 +506,12 @@ namespace TELBEZO.CIM.SheetGenerator
 
         internal static string CopyDefaultDSTToTempFolder()
         {
-            // I decided this should be ONLY the GetTemplateFilePath("TELBEZO-SG Layouts.dst") right now, so that if there are user changes,
-            //       those apply even for the new drawing.
-            string sourceFilePath = GetTemplateFilePath("TELBEZO-SG Layouts.dst");
-
             try
             {
+                // I decided this should be ONLY the GetTemplateFilePath("TELBEZO-SG Layouts.dst") right now, so that if there are user changes,
+                //       those apply even for the new drawing.
+                string sourceFilePath = GetTemplateFilePath("TELBEZO-SG Layouts.dst");
+
                 string targetFilePath = Path.Combine(Path.GetTempPath(), "TELBEZO-SG Layouts.dst");
                 // Any stale copy is replaced; on any failure null is returned instead of throwing,
                 // including when no template can be found.

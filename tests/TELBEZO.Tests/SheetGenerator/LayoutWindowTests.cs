@@ -329,6 +329,32 @@ namespace TELBEZO.Tests.SheetGenerator
             }
         }
 
+        /// <summary>CREATELAYOUTS' window set to make the layouts in the current drawing, on a machine that holds no default
+        /// sheet set file ("TELBEZO-SG Layouts.dst") in any of the template folders: Finish says the file cannot be found
+        /// and makes no layout.</summary>
+        [Fact]
+        public void CreateLayoutsWindow_InTheCurrentDrawing_SaysWhenTheDefaultSheetSetFileIsMissing()
+        {
+            using (var d = new LayoutDrawing())
+            {
+                var saved = FreshUserSettings();
+                saved.CreateLayoutsSettings = new CreateLayoutsSettings { PlanAndProfile = false, PlanOnly = true, LayoutName = "Layout" };
+                saved.GeneralSettings = new GeneralSettings { SheetSetFile = d.SheetSet, LayoutStorageMode = LayoutStorageType.CurrentDrawing };
+
+                var form = Behind("CreateLayoutsForm", d.Document);
+                Run(form, "MainForm_Shown", form, EventArgs.Empty);
+                var wizard = Control<TabControl>(form, "wizardControl");
+                Run(form, "wizardControl_Selecting", wizard, new TabControlCancelEventArgs(wizard.TabPages[1], 1, false, TabControlAction.Selecting));
+                wizard.SelectedIndex = 1;
+                Run(form, "CreateLayouts");
+
+                Assert.Equal(new[] { "The default sheet set file cannot be found." }, d.Session.Dialogs.Where(t => !t.Contains("license")).Select(t => t.Substring(t.IndexOf(": ") + 2, t.LastIndexOf(" ->") - t.IndexOf(": ") - 2)));
+                using (var tr = d.Document.Database.TransactionManager.StartTransaction())
+                    Assert.Equal(new[] { "Layout" }, ((DBDictionary)tr.GetObject(d.Document.Database.LayoutDictionaryId, OpenMode.ForRead)).Cast<DBDictionaryEntry>().Select(e => e.Key).Where(k => k != "Model"));
+                Assert.False(form.IsDisposed);
+            }
+        }
+
         /// <summary>CREATESITELAYOUTS' window: opening, it shows the drawing's last plan group (PG) with its saved site
         /// settings and the user's layout settings (the template layout "Layout", not "Bare Sheet"); its view shape page
         /// lists the group's two site view shapes by sheet id (its selection can be cleared); Finish makes the sheet drawing
