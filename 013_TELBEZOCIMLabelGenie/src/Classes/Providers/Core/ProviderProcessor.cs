@@ -480,13 +480,23 @@ internal static class ProviderProcessor
                 goto case LabelingType.AllLayouts;
 
             case LabelingType.AllLayouts:
-                // The selection runs through the active document's editor, whatever database
-                // dbInfo names.
-                var selectionResult = AcApp.DocumentManager.MdiActiveDocument.Editor.SelectAll(filter);
+                // The viewports are read from the layouts of the database dbInfo names (a drawing
+                // opened without a document has no editor), leaving out the layouts the filter
+                // excludes with "~".
+                var excludedLayouts = filter.GetFilter()
+                                            .Where(v => v.TypeCode == (int)Autodesk.AutoCAD.DatabaseServices.DxfCode.LayoutName)
+                                            .Select(v => ((string)v.Value).Substring(1))
+                                            .ToList();
                 Autodesk.AutoCAD.DatabaseServices.ObjectId[]? layoutsViewPortIds = null;
-                if (selectionResult.Status == PromptStatus.OK)
+                using (var layoutDict = trans.Get<Autodesk.AutoCAD.DatabaseServices.DBDictionary>(db.LayoutDictionaryId))
                 {
-                    layoutsViewPortIds = selectionResult.Value.GetObjectIds();
+                    layoutsViewPortIds = layoutDict.Cast<Autodesk.AutoCAD.DatabaseServices.DBDictionaryEntry>()
+                                                   .Where(e => !excludedLayouts.Contains(e.Key, StringComparer.OrdinalIgnoreCase))
+                                                   .SelectMany(e => trans.Get<Autodesk.AutoCAD.DatabaseServices.BlockTableRecord>(
+                                                                            trans.Get<Autodesk.AutoCAD.DatabaseServices.Layout>(e.Value).BlockTableRecordId)
+                                                                        .Cast<Autodesk.AutoCAD.DatabaseServices.ObjectId>())
+                                                   .Where(id => id.ObjectClass.DxfName == "VIEWPORT")
+                                                   .ToArray();
                 }
 
                 // Pull all the layoutIds with viewports
