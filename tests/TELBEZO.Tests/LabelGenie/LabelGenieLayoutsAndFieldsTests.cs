@@ -133,5 +133,30 @@ namespace TELBEZO.Tests.LabelGenie
                 }
             }
         }
+
+        [Fact]
+        public void AnAttributePart_InALabelThatCannotHoldFields_GivesTheAttributesText()
+        {
+            var blocks = new BlockDataProvider();
+            var species = new AttributePart(new TELBEZO.CIM.LabelGenie.Classes.Providers.OverridePartDefinitions.AttributePartDefinition(blocks, "SPECIES"));
+            InitializeAddIn();
+            // A Civil general note label: its text takes no AutoCAD fields.
+            var label = new GeneralNoteProvider(new List<DataSourceProvider> { blocks }, new List<DataSourceProvider> { blocks }, new List<RequiredSourceProvider>());
+            Assert.False(label.SupportsFields);
+            var settings = new LabelSettings { LabelName = label.Name, AnchorName = blocks.Name };
+            settings.DataContents[LabelSettings.DefaultDataContentsKey] = new DataContentsItem();
+            settings.DefaultDataContents.OverrideParts.Add(species);
+            using (var s = new AcadSession(Drawing))
+            using (var info = Info(label, blocks, settings, new DrawingSettings()))
+            {
+                var db = s.Document.Database;
+                using (var t = db.TransactionManager.StartTransaction())
+                {
+                    var references = new PartReferences(db, t, info, new Location(db.GetObjectId(false, new Handle(60), 0), Point3d.Origin, 0, AnchorPoint.Origin));
+
+                    Assert.Equal("Oak", info.GetText(db, references));
+                }
+            }
+        }
     }
 }

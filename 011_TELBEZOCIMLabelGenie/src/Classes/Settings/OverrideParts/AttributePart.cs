@@ -67,9 +67,10 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Settings.OverrideParts
             // Field code referencing the object by its hex id, so the label updates when the
             // attribute changes.
             string result = string.Format(@"%<\_ObjIdHex {0:X}>%", (long)id.OldIdPtr);
-            // A live field cannot point into another database, so in that case, or when raw text
-            // is requested, the field is evaluated now and only its current value is written.
-            if (processInfo.LabelSettings.CreateFieldsRaw || !writeDb.Equals(id.Database))
+            // A live field cannot point into another database or sit in a label that cannot hold
+            // fields, so in those cases, or when raw text is requested, the field is evaluated now
+            // and only its current value is written.
+            if (processInfo.LabelSettings.CreateFieldsRaw || !writeDb.Equals(id.Database) || !processInfo.LabelProvider.SupportsFields)
             {
                 using (Field field = new Field(result))
                 {

@@ -80,9 +80,9 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Settings.OverrideParts
 
 			string fullFieldString = $"%<\\_OB404 {id.OldIdPtr.ToInt64()}>%";
 
-			// There is no viewer check here: live text is kept whenever the reference lives in the
-			// writing database and raw creation is off.
-			if (processInfo.LabelSettings.CreateFieldsRaw || id.Database != writeDb)
+			// Live text is kept only when the reference lives in the writing database, the viewer
+			// supports fields and raw creation is off.
+			if (processInfo.LabelSettings.CreateFieldsRaw || id.Database != writeDb || !processInfo.GetViewer().SupportsFields)
 				using (Field fld = new Field(fullFieldString))
 				{
 					fld.Evaluate();

@@ -69,9 +69,9 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Settings.OverrideParts
             }
             // Reads the TextString of the referenced attribute; no format switch is added.
             string fieldText = $"%<\\AcObjProp.16.2 Object(%<\\_ObjId {(long)fieldSourceId.OldIdPtr} >%).TextString>%"; //Have a space before the closing tag
-            // Unlike the property field, this does not check whether the label provider supports
-            // fields, and the evaluated text is returned without trimming.
-            if (processInfo.LabelSettings.CreateFieldsRaw || !writeDb.Equals(fieldSourceId.Database))
+            // Like the property field, a label provider that cannot hold fields gets the evaluated
+            // text, which is returned without trimming.
+            if (processInfo.LabelSettings.CreateFieldsRaw || !writeDb.Equals(fieldSourceId.Database) || !processInfo.LabelProvider.SupportsFields)
             {
                 using var field = new Field(fieldText);
                 field.Evaluate();
