@@ -158,5 +158,21 @@ namespace TELBEZO.Tests.LabelGenie
                 }
             }
         }
+
+        [Fact]
+        public void APipeFamilysSizes_AddedOrRemoved_MarkItsMappingEdited()
+        {
+            var made = new FamilyMapping { Name = "Concrete Pipe" };
+            made.ResetEdit();
+            made.Sizes.Add(new SizeMapping());
+            Assert.True(made.IsEdited);
+
+            // A mapping read from the settings file fills the collection it was made with.
+            var read = Newtonsoft.Json.JsonConvert.DeserializeObject<FamilyMapping>("{ \"Name\": \"Concrete Pipe\", \"Sizes\": [ {}, {} ] }");
+            Assert.Equal(2, read.Sizes.Count);
+            Assert.False(read.IsEdited);
+            read.Sizes.RemoveAt(0);
+            Assert.True(read.IsEdited);
+        }
     }
 }
