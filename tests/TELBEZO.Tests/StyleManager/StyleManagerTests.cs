@@ -128,6 +128,25 @@ namespace TELBEZO.Tests.StyleManager
             }
         }
 
+        /// <summary>Sorting the tree again (after the options) keeps each category under its own parent.</summary>
+        [Fact]
+        public void SortingTheTree_KeepsEachCategoryUnderItsOwnParent()
+        {
+            using (Open(new Handler()))
+            {
+                var viewModel = new MainViewModel();
+                viewModel.LoadStyleCategoryData();
+                Invoke(viewModel, "SortData");
+
+                Assert.Equal(30, viewModel.StyleCategoryTypes.Count);
+                var checks = viewModel.StyleCategoryTypes.Single(c => c.CategoryName == "Alignment Design Check Set Styles");
+                Assert.DoesNotContain(checks, checks.SubDirs);
+                var labels = checks.SubDirs.Single(c => c.CategoryName == "Alignment Label Styles");
+                Assert.Equal(new[] { "Multiple Label", "Single Label", "Flow Label", "Length Label" }, labels.SubDirs.Select(c => c.CategoryName));
+                Assert.Empty(labels.SubDirs[2].SubDirs);
+            }
+        }
+
         // Civil3DApiCalling's statics are read only once the drawing is open (Mono runs its initializer when a method
         // naming them is compiled, and it reads the active drawing).
         private static List<string> LayerNames() => Civil3DApiCalling.LayerNames;

@@ -17,18 +17,19 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
     {
         #region Private Method
         /// <summary>
-        /// Rebuilds the category tree three levels deep from the entries whose SubSubDirs is null.
+        /// Rebuilds the category tree from the flat category list, as LoadStyleCategoryData does:
+        /// the top-level categories, then each category's children by their parent's path.
         /// The settings choose whether to sort by Text or by Index.
         /// </summary>
         private void SortData()
         {
             if (UserSettings.GetUserSettings().SortCategory == CategorySortOrder.Alphabetically.ToString())
             {
-                StyleCategoryTypes = new ObservableCollection<StyleCategoryType>(_styleCategoryTypes.Where(p => p.SubSubDirs == null).ToList().OrderBy(s => s.Text));
+                StyleCategoryTypes = new ObservableCollection<StyleCategoryType>(_styleCategoryTypes.Where(p => p.IsParent).ToList().OrderBy(s => s.Text));
             }
             else
             {
-                StyleCategoryTypes = new ObservableCollection<StyleCategoryType>(_styleCategoryTypes.Where(p => p.SubSubDirs == null).ToList().OrderBy(s => s.Index));
+                StyleCategoryTypes = new ObservableCollection<StyleCategoryType>(_styleCategoryTypes.Where(p => p.IsParent).ToList().OrderBy(s => s.Index));
             }
 
             foreach (var dir in StyleCategoryTypes)
@@ -37,14 +38,13 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                 {
                     if (UserSettings.GetUserSettings().SortCategory == CategorySortOrder.Alphabetically.ToString())
                     {
-                        // Each level receives a new collection built from the same filtered source
-                        // list. Nodes are shared objects, so assigning SubDirs at a deeper level
-                        // also changes the same node where it appears at the upper levels.
-                        dir.SubDirs = new ObservableCollection<StyleCategoryType>(_styleCategoryTypes.Where(p => p.SubSubDirs == null).OrderBy(s => s.Text));
+                        // Each level receives a new collection of the node's own children, so a
+                        // repeated sort replaces the children rather than appending to them.
+                        dir.SubDirs = new ObservableCollection<StyleCategoryType>(_styleCategoryTypes.Where(p => p.ParentCategoryName == dir.CategoryName).OrderBy(s => s.Text));
                     }
                     else
                     {
-                        dir.SubDirs = new ObservableCollection<StyleCategoryType>(_styleCategoryTypes.Where(p => p.SubSubDirs == null).OrderBy(s => s.Index));
+                        dir.SubDirs = new ObservableCollection<StyleCategoryType>(_styleCategoryTypes.Where(p => p.ParentCategoryName == dir.CategoryName).OrderBy(s => s.Index));
                     }
                 }
             }
@@ -58,11 +58,11 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                     {
                         if (UserSettings.GetUserSettings().SortCategory == CategorySortOrder.Alphabetically.ToString())
                         {
-                            subDir.SubDirs = new ObservableCollection<StyleCategoryType>(_styleCategoryTypes.Where(p => p.SubSubDirs == null).OrderBy(s => s.Text));
+                            subDir.SubDirs = new ObservableCollection<StyleCategoryType>(_styleCategoryTypes.Where(p => p.ParentCategoryName == subDir.FullCategoryPath).OrderBy(s => s.Text));
                         }
                         else
                         {
-                            subDir.SubDirs = new ObservableCollection<StyleCategoryType>(_styleCategoryTypes.Where(p => p.SubSubDirs == null).OrderBy(s => s.Index));
+                            subDir.SubDirs = new ObservableCollection<StyleCategoryType>(_styleCategoryTypes.Where(p => p.ParentCategoryName == subDir.FullCategoryPath).OrderBy(s => s.Index));
                         }
                     }
                 }
@@ -80,11 +80,11 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                             {
                                 if (UserSettings.GetUserSettings().SortCategory == CategorySortOrder.Alphabetically.ToString())
                                 {
-                                    subSubDir.SubDirs = new ObservableCollection<StyleCategoryType>(_styleCategoryTypes.Where(p => p.SubSubDirs == null).OrderBy(s => s.Text));
+                                    subSubDir.SubDirs = new ObservableCollection<StyleCategoryType>(_styleCategoryTypes.Where(p => p.ParentCategoryName == subSubDir.FullCategoryPath).OrderBy(s => s.Text));
                                 }
                                 else
                                 {
-                                    subSubDir.SubDirs = new ObservableCollection<StyleCategoryType>(_styleCategoryTypes.Where(p => p.SubSubDirs == null).OrderBy(s => s.Index));
+                                    subSubDir.SubDirs = new ObservableCollection<StyleCategoryType>(_styleCategoryTypes.Where(p => p.ParentCategoryName == subSubDir.FullCategoryPath).OrderBy(s => s.Index));
                                 }
                             }
                         }
