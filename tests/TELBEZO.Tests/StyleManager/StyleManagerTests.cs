@@ -147,6 +147,24 @@ namespace TELBEZO.Tests.StyleManager
             }
         }
 
+        /// <summary>The undo history starts from the style table: its columns and each of its rows, tagged with the category filter.</summary>
+        [Fact]
+        public void UndoHistory_StartsFromTheStyleTable()
+        {
+            using (Open(new Handler()))
+            {
+                var viewModel = new MainViewModel();
+                viewModel.LoadStyleCategoryData();
+                viewModel.CategoryNameList = "CategoryName = 'Alignment'";
+                viewModel.CopyDataTableNull(MainViewModel.AllStyleListDataTable);
+                viewModel.CopyFirstDataTableRedoUndo(MainViewModel.AllStyleListDataTable);
+
+                DataTable history = MainViewModel.RedoUndoStyleListDataTable;
+                Assert.Equal(Rows(MainViewModel.AllStyleListDataTable).Select(r => r.Name), Rows(history).Select(r => r.Name));
+                Assert.All(history.Rows.Cast<DataRow>(), r => Assert.Equal("CategoryName = 'Alignment'", r["CategoryNameGrid"]));
+            }
+        }
+
         // Civil3DApiCalling's statics are read only once the drawing is open (Mono runs its initializer when a method
         // naming them is compiled, and it reads the active drawing).
         private static List<string> LayerNames() => Civil3DApiCalling.LayerNames;

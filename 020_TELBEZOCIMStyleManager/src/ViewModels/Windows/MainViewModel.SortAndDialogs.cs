@@ -344,7 +344,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
 
             RedoUndoStyleListDataTable = flippedDT;
             RedoUndoStyleListDataTable.Columns.Add("RedoUndoCount");
-            RedoUndoStyleListDataTable.Columns.Add("CategoryName");
+            RedoUndoStyleListDataTable.Columns.Add("CategoryNameGrid");
             RedoUndoStyleListDataTable.Columns.Add("Timestamp");
             return flippedDT;
         }
@@ -366,7 +366,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                 if(DT.Columns.Count - 1 == col)
                 {
                     flippedDT.Columns.Add("RedoUndoCount");
-                    flippedDT.Columns.Add("CategoryName");
+                    flippedDT.Columns.Add("CategoryNameGrid");
                     flippedDT.Columns.Add("Timestamp");
                 }
             }
