@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
 using TELBEZO.CIM.LabelGenie;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.Base;
 using TELBEZO.CIM.LabelGenie.Classes.Providers.Core;
@@ -24,7 +25,8 @@ namespace TELBEZO.Tests.LabelGenie
     /// <summary>
     /// LabelGenie through the host example to where Mono can't load its window; its sign-in and licence checks; below
     /// the windows, on a stand-in drawing of points: where labels go and how they are matched to the labels made
-    /// before, the settings saved and read back, and the label text made of override parts. ProviderMapper and the
+    /// before (on the layouts of a drawing opened without a document too), the settings saved and read back, a pipe
+    /// family's edit state, and the label text made of override parts. ProviderMapper and the
     /// override parts' JSON converter read every type of the assembly, which Mono can't load (the windows name WPF), and
     /// progress is reported through a dispatcher call Mono lacks, so the labels' creation itself is not run here.
     /// </summary>
@@ -361,6 +363,106 @@ namespace TELBEZO.Tests.LabelGenie
                     Assert.Equal("Oak", info.GetText(db, references));
                 }
             }
+        }
+
+        [Fact]
+        public void LayoutLabelling_OfAnAdditionalDrawing_UsesThatDrawingsViewports()
+        {
+            InitializeAddIn();
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".dwg");
+            using (var s = new AcadSession(Drawing))
+            {
+                // The additional drawing: the points drawing with a layout "Sheet" whose viewport shows the point at
+                // (100, 200) at the middle of its window.
+                var side = new Database(false, true);
+                side.ReadDwgFile(s.Path, FileOpenMode.OpenForReadAndWriteNoShare, true, null);
+                using (var t = side.TransactionManager.StartTransaction())
+                {
+                    var blocks = (BlockTable)t.GetObject(side.BlockTableId, OpenMode.ForRead);
+                    var paper = (BlockTableRecord)t.GetObject(blocks[BlockTableRecord.PaperSpace], OpenMode.ForWrite);
+                    var viewport = new Viewport { CenterPoint = new Point3d(10, 10, 0), Width = 20, Height = 20, ViewCenter = new Point2d(100, 200) };
+                    paper.AppendEntity(viewport);
+                    t.AddNewlyCreatedDBObject(viewport, true);
+                    var layouts = (DBDictionary)t.GetObject(side.LayoutDictionaryId, OpenMode.ForWrite);
+                    var layout = new Layout { LayoutName = "Sheet", BlockTableRecordId = paper.ObjectId };
+                    layouts.SetAt("Sheet", layout);
+                    t.AddNewlyCreatedDBObject(layout, true);
+                    t.Commit();
+                }
+                side.SaveAs(file, DwgVersion.Current);
+
+                var drawings = new DrawingSettings { IncludeCurrentDrawing = false, IncludeAdditionalDrawings = true, LabelingType = LabelingType.AllLayouts };
+                drawings.AdditionalDrawings.Add(file);
+                try
+                {
+                    using (var info = Info(new MTextProvider(new List<DataSourceProvider>(), new List<DataSourceProvider>(), new List<RequiredSourceProvider>()),
+                                           new CogoPointProvider(), new LabelSettings(), drawings))
+                    {
+                        info.ProgressNotifier.ProgressMessage = "";
+                        var dbInfo = info.DbManager.OpenedDrawings.Single();
+                        var db = dbInfo.WriteDatabase;
+                        var locations = new LocationsInfo(new[] { new Location(db.GetObjectId(false, new Handle(100), 0), new Point3d(100, 200, 10), 0, AnchorPoint.Origin) });
+                        info.DbManager.Do(d =>
+                        {
+                            using (var t = db.TransactionManager.StartTransaction())
+                            {
+                                ProviderProcessor.MatchToViewports(d, info, locations);
+                                t.Commit();
+                            }
+                        });
+
+                        // The point lies in the additional drawing's viewport, so its location is kept on that viewport.
+                        var location = Assert.Single(locations.Points);
+                        Assert.Equal("Sheet", location.LayoutName);
+                        Assert.Equal(db, location.ViewportId.Database);
+                    }
+                }
+                finally
+                {
+                    System.IO.File.Delete(file);
+                }
+            }
+        }
+
+        [Fact]
+        public void AnAttributePart_InALabelThatCannotHoldFields_GivesTheAttributesText()
+        {
+            var blocks = new BlockDataProvider();
+            var species = new AttributePart(new TELBEZO.CIM.LabelGenie.Classes.Providers.OverridePartDefinitions.AttributePartDefinition(blocks, "SPECIES"));
+            InitializeAddIn();
+            // A Civil general note label: its text takes no AutoCAD fields.
+            var label = new GeneralNoteProvider(new List<DataSourceProvider> { blocks }, new List<DataSourceProvider> { blocks }, new List<RequiredSourceProvider>());
+            Assert.False(label.SupportsFields);
+            var settings = new LabelSettings { LabelName = label.Name, AnchorName = blocks.Name };
+            settings.DataContents[LabelSettings.DefaultDataContentsKey] = new DataContentsItem();
+            settings.DefaultDataContents.OverrideParts.Add(species);
+            using (var s = new AcadSession(Drawing))
+            using (var info = Info(label, blocks, settings, new DrawingSettings()))
+            {
+                var db = s.Document.Database;
+                using (var t = db.TransactionManager.StartTransaction())
+                {
+                    var references = new PartReferences(db, t, info, new Location(db.GetObjectId(false, new Handle(60), 0), Point3d.Origin, 0, AnchorPoint.Origin));
+
+                    Assert.Equal("Oak", info.GetText(db, references));
+                }
+            }
+        }
+
+        [Fact]
+        public void APipeFamilysSizes_AddedOrRemoved_MarkItsMappingEdited()
+        {
+            var made = new FamilyMapping { Name = "Concrete Pipe" };
+            made.ResetEdit();
+            made.Sizes.Add(new SizeMapping());
+            Assert.True(made.IsEdited);
+
+            // A mapping read from the settings file fills the collection it was made with.
+            var read = Newtonsoft.Json.JsonConvert.DeserializeObject<FamilyMapping>("{ \"Name\": \"Concrete Pipe\", \"Sizes\": [ {}, {} ] }");
+            Assert.Equal(2, read.Sizes.Count);
+            Assert.False(read.IsEdited);
+            read.Sizes.RemoveAt(0);
+            Assert.True(read.IsEdited);
         }
     }
 }
