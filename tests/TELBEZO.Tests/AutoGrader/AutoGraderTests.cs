@@ -185,8 +185,8 @@ namespace TELBEZO.Tests.AutoGrader
 
         /// <summary>
         /// The elevation a child takes from the high point of the crossing lines around its station: a single crossing
-        /// line past the station counts, and when both crossing lines and the curb share the highest point one of them
-        /// is taken, not elevation zero.
+        /// line past the station counts, a crossing line exactly at the station is passed over, and when both crossing
+        /// lines and the curb share the highest point one of them is taken, not elevation zero.
         /// </summary>
         [Fact]
         public void HighPointElevation_UsesTheCrossingLinesAroundTheStation()
@@ -206,30 +206,8 @@ namespace TELBEZO.Tests.AutoGrader
 
                     Assert.Equal(110, HighPoint(Crossing(60, 110)).Z);
                     Assert.Equal(101, HighPoint(Crossing(10, 101), Crossing(50, 101)).Z);
-                }
-            }
-        }
 
-        /// <summary>
-        /// A crossing line exactly at the child's station is passed over: the crossing lines before and after it still
-        /// give the high point, not elevation zero.
-        /// </summary>
-        [Fact]
-        public void HighPointElevation_PassesOverACrossingLineAtTheStation()
-        {
-            using (Open(new Handler()))
-            {
-                var child = Child("Top", "Parent", MethodSelectionEnum.DistanceToElevation, ChildSideSelectionEnum.Left);
-                child.SelectedCalculateElevationFrom = CalculateElevationFromEnum.HighPoint;
-                var wrapper = Family(GradingTypeEnum.Perpendicular, child).ChildFeatureLines[0];
-                using (var t = Db.TransactionManager.StartTransaction())
-                {
-                    var curb = (FeatureLine)t.GetObject(Db.GetObjectId(false, new Handle(20), 0), OpenMode.ForRead);
-                    IntersectingLineData Crossing(double station, double z) =>
-                        new IntersectingLineData("", new List<Point3d> { new Point3d(station, 5, z) }, curb.ObjectId, station);
-                    Point3d HighPoint(params IntersectingLineData[] crossings) => (Point3d)Invoke(Engine("CalculateInsertionPointZValue"), null,
-                        wrapper, curb, new Point3d(30, 0, 100.6), new Point3d(30, 10, 0), crossings.ToList());
-
+                    // A crossing line exactly at the station is passed over.
                     double station = curb.GetDistAtPoint(new Point3d(30, 0, 100.6));
                     Assert.Equal(110, HighPoint(Crossing(station, 105), Crossing(60, 110)).Z);
                     Assert.Equal(103, HighPoint(Crossing(10, 103), Crossing(station, 90), Crossing(50, 103)).Z);
