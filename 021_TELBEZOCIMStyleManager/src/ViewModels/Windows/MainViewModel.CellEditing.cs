@@ -281,7 +281,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                         // tracking values and are not compared.
                         for (int j = 0; j <= 28; j++)
                         {
-                            if (j != UserSettings.ColumnReadabilityBias || j != UserSettings.ColumnTextHeightTitle || j != UserSettings.ColumnTextHeightHeader || j != UserSettings.ColumnTextHeightData)
+                            if (j != UserSettings.ColumnReadabilityBias && j != UserSettings.ColumnTextHeightTitle && j != UserSettings.ColumnTextHeightHeader && j != UserSettings.ColumnTextHeightData)
                             {
                                 SetColorAndValue(WbvSheet, range2, i, EditName, sortedDT, j);
                             }
@@ -289,7 +289,7 @@ namespace TELBEZO.CIM.StyleManager.ViewModels.Windows
                             {
                                 IRange SelectedCell = WbvSheet.ActiveWorksheet.Cells[range2.WorkbookSet.GetAddress(i, j)];
                                 IRange ActiveCell = WbvSheet.ActiveWorksheet.Cells[range2.WorkbookSet.GetAddress(i, 29)];
-                                if (SelectedCell == null && SelectedCell.Value == null)
+                                if (SelectedCell != null && SelectedCell.Value == null)
                                 {
                                     SetColorAndValueNull(EditName, sortedDT, j, SelectedCell, ActiveCell, EleStyle);
                                 }
