@@ -85,9 +85,8 @@ namespace TELBEZO.CIM.DataWizard
             dataGrid.MouseLeftButtonUp -= OnMouseLeftButtonUp;
             dataGrid.MouseLeftButtonDown -= OnMouseLeftButtonDown;
             dataGrid.MouseMove -= OnMouseMove;
-            // Both a popup and Enabled = true are needed to attach. Any other call clears the
-            // shared popup, so Enabled must be true before PopupControl is set or the popup is
-            // lost.
+            // Both a popup and Enabled = true are needed to attach, whichever is set first; a
+            // detach keeps the shared popup.
             if (enabled && popup != null)
             {
                 dataGrid.BeginningEdit += OnBeginEdit;
@@ -100,7 +99,6 @@ namespace TELBEZO.CIM.DataWizard
             {
                 // Assigns the parameter, so the method returns null whenever it does not attach.
                 dataGrid = null;
-                popup = null;
                 draggedRow = null;
                 IsEditing = false;
                 CanStartDrag = false;

@@ -119,9 +119,7 @@ namespace TELBEZO.CIM.DataWizard
 
             // Make sure we can disable it and return it (DETACHED state)
             dataGrid = null;
-            // Detaching clears the shared popup, so the PopupControl must be set again before
-            // Enabled can attach any grid.
-            _popup = null;
+            // Detaching keeps the shared popup, so setting Enabled later still attaches the grid.
             _draggedRow = null;
 
             // Resets every drag flag so that a later attach starts from the idle state.
