@@ -561,7 +561,7 @@ namespace TELBEZO.CIM.DataWizard
                             {
                                 foreach (DBObjectInfo objInfo in infoGroup.DisplayedObjects)
                                 {
-                                    PopulateDataRow(settings, worksheet, actualColCount, displayedColumns, currentRow, emptyColumns, objInfo);
+                                    PopulateDataRow(settings, worksheet, actualColCount, displayedColumns, currentRow, emptyColumns, objInfo, summary: true);
                                     currentRow++;
                                     RaiseProgressEvent(
                                         progressArgs,
@@ -576,10 +576,9 @@ namespace TELBEZO.CIM.DataWizard
                     {
                         foreach (DBObjectInfo objInfo in filter.DisplayedObjects)
                         {
-                            // In this non-summary branch, summary: true makes the description
-                            // column show the group's custom description instead of the object's
-                            // own value.
-                            PopulateDataRow(settings, worksheet, actualColCount, displayedColumns, currentRow, emptyColumns, objInfo, summary: true);
+                            // In this non-summary branch the description column shows the
+                            // object's own value.
+                            PopulateDataRow(settings, worksheet, actualColCount, displayedColumns, currentRow, emptyColumns, objInfo);
                             currentRow++;
                             RaiseProgressEvent(
                                 progressArgs,
