@@ -571,8 +571,7 @@ namespace TELBEZO.Util.ScheduledTaskTools
       dataFileSpecifierRow.WildcardText = frmAddEditDataFileWildcard.FileNamePatternTextBox.Text;
       dataFileSpecifierRow.WildcardFolder = frmAddEditDataFileWildcard.FolderPathTextBox.Text;
       dataFileSpecifierRow.WildcardSearchSubfolders = frmAddEditDataFileWildcard.IncludeSubfoldersCheckBox.Checked;
-      // Assumes the edited node is the first selected node.
-      TaskTree.SelectedNodes[0].Text = dataFileSpecifierRow.WildcardDisplayName;
+      selNode.Text = dataFileSpecifierRow.WildcardDisplayName;
     }
 
     #endregion Methods

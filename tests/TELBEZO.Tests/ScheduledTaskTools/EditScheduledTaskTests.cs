@@ -98,6 +98,46 @@ namespace TELBEZO.Tests.ScheduledTaskTools
         }
 
         [Fact]
+        public void WildcardEditedFromItsMenu_RenamesThatWildcard_NotTheSelectedConfigurationFile()
+        {
+            Drop(null, "/p/a.xml", "/p/b.xml");
+            string shown = "Wild";
+            using (var timer = new Timer { Interval = 50 })
+            {
+                // The wildcard dialog is answered as the user does: folder, pattern, the name shown, then OK.
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (var dialog in Application.OpenForms.OfType<frmAddEditDataFileWildcard>().ToList())
+                    {
+                        dialog.FolderPathTextBox.Text = "/w";
+                        dialog.FileNamePatternTextBox.Text = "*.rvt";
+                        dialog.OutputPathTextBox.Text = shown;
+                        dialog.DialogResult = DialogResult.OK;
+                    }
+                };
+                timer.Start();
+                _tree.Nodes[1].Selected = true;
+                _ctl.CancelButton.PerformClick();              // adds a wildcard to the selected b.xml
+                _tree.Nodes[1].Selected = false;
+                _tree.Nodes[0].Selected = true;                // a.xml selected, the wildcard under b.xml right-clicked
+                Point at = ((TreeView)_tree).Nodes[1].Nodes[0].Bounds.Location + new Size(2, 2);
+                typeof(ctlEditScheduledTask).GetMethod("OnTreeMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(_ctl, new object[] { _tree, new MouseEventArgs(MouseButtons.Right, 1, at.X, at.Y, 0) });
+                shown = "Wild 2";
+                ((ToolStripMenuItem)typeof(ctlEditScheduledTask).GetField("DeleteTriggerMenuItem", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .GetValue(_ctl)).PerformClick();
+            }
+            Assert.Equal("/p/a.xml", _tree.Nodes[0].Text);
+            Assert.Equal("Wild 2", _tree.Nodes[1].Nodes[0].Text);
+
+            ExecAction action = _ctl.BuildExecAction();
+            string id = action.Arguments.Substring("13720".Length + "13726".Length);
+            var configs = TaskProcessingOrderDS.Load(Path.Combine(_dir, id + "_ConfigFiles")).GetSortedConfigFileRows();
+            Assert.Equal(new[] { "/p/a.xml", "/p/b.xml" }, configs.Select(c => c.FullFileName));
+            Assert.Equal("Wild 2", configs[1].GetSortedDataFileSpecifierRows().Single().WildcardDisplayName);
+        }
+
+        [Fact]
         public void Validation_RefusesANamelessTask_AndWarnsOfDuplicateDataFiles()
         {
             Drop(null, "/p/a.xml");
