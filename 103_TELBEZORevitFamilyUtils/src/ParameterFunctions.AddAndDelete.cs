@@ -269,7 +269,7 @@ namespace TELBEZO.Revit.FamilyUtils
                 parametersFilenameSave = revitApplication.SharedParametersFilename;
                 // The comparison ignores case. When the requested file is already the active one,
                 // nothing is switched, and the flag stops the finally block from resetting or
-                // reopening the setting.
+                // reopening the setting, unless the temp copy below is made the active file.
                 if (parametersFilenameSave.ToLower() == sharedParametersFileName.ToLower())
                 {
                     bParamsFileWasSharedParamFilename = true;
@@ -299,6 +299,8 @@ namespace TELBEZO.Revit.FamilyUtils
                         // that follows reports it instead.
                         File.Copy(sharedParametersFileName, tempCopyOfParamFileToUse, true);
                         revitApplication.SharedParametersFilename = tempCopyOfParamFileToUse;
+                        // The setting now names the temp copy, so finally must put the previous file back.
+                        bParamsFileWasSharedParamFilename = false;
                         revitDefinitionFile = revitApplication.OpenSharedParameterFile();
                     }
                     catch
@@ -321,11 +323,11 @@ namespace TELBEZO.Revit.FamilyUtils
                     //find the one whose Name matches the one we want, and then add it.
                     foreach (Autodesk.Revit.DB.ExternalDefinition revitExternalDefinition in revitDefinitionGroup.Definitions)
                     {
-                        //Clear the added parameter in preparation of next iteration.  Needed if a failure occurs
-                        addedFamilyParameter = null;
                         //###### WE'VE, FOUND THE DEFINITION IN THE SHARED PARAMETERS FILE ########
                         if (revitExternalDefinition.Name == parameterNameToAdd)
                         {
+                            //Clear the added parameter in preparation of this match.  Needed if a failure occurs
+                            addedFamilyParameter = null;
                             // The flag is set as soon as the name matches, before the add is
                             // attempted.
                             bSharedParamFileContainedParameterSpecified = true;

@@ -53,6 +53,7 @@ namespace TELBEZO.Tests.FamilyUtils
             InTransaction(box, () => added = Parameters().AddSharedParameter(box, Path.Combine(DataFolder, "SharedParameters.txt"), "Depth",
                 GroupTypeId.Geometry, true, null, null));
 
+            // Depth is not the file's last definition (Finish follows, in a later group); the parameter added is returned.
             Assert.Same(added, box.FamilyManager.get_Parameter("Depth"));
             Assert.Equal(new Guid("2b0f8f6e-5a4b-4c39-8d0e-7e7f1c2a9b31"), added.GUID);
             Assert.True(added.IsInstance);
@@ -60,6 +61,22 @@ namespace TELBEZO.Tests.FamilyUtils
             Assert.Equal(SpecTypeId.Length.TypeId, added.DataType);
             // The application's shared parameter file is set back afterwards.
             Assert.Equal(string.Empty, box.Application.SharedParametersFilename);
+        }
+
+        [Fact]
+        public void AddSharedParameter_SetsTheApplicationsFileBack_AfterReadingATempCopyOfTheActiveFile()
+        {
+            Document box = Box();
+            string file = Path.Combine(DataFolder, "SharedParameters.txt");
+            // The active file names the requested one in other case, so it is kept, but its first open gives nothing
+            // (the stand-in's file system tells case) and the file is read from a temp copy.
+            string active = file.ToUpperInvariant();
+            box.Application.SharedParametersFilename = active;
+            FamilyParameter added = null;
+            InTransaction(box, () => added = Parameters().AddSharedParameter(box, file, "Depth", GroupTypeId.Geometry, false, null, null));
+
+            Assert.Same(added, box.FamilyManager.get_Parameter("Depth"));
+            Assert.Equal(active, box.Application.SharedParametersFilename);
         }
 
         [Fact]
