@@ -225,12 +225,11 @@ namespace TELBEZO.Revit.FamilyUtils
                 {
                     foreach (ExternalDefinition definition in group.Definitions)
                     {
-                        familyParameter = null;
-
                         // function caller passed in parameter name
                         // matched something in the shared parameter file.
                         if (definition.Name == parameterNameToAdd)
                         {
+                            familyParameter = null;
                             parameterFoundInFile = true;
 
 
@@ -299,9 +298,9 @@ namespace TELBEZO.Revit.FamilyUtils
                                 }
                             }
 
-                            // The starting formula or value is applied only when both strings are
-                            // non-empty; if either is empty, the new parameter keeps its defaults.
-                            if (!ReferenceEquals(familyParameter, null) && !string.IsNullOrEmpty(initialValue) && !string.IsNullOrEmpty(initialFormula))
+                            // The starting formula or value is applied when either string is
+                            // non-empty; if both are empty, the new parameter keeps its defaults.
+                            if (!ReferenceEquals(familyParameter, null) && (!string.IsNullOrEmpty(initialValue) || !string.IsNullOrEmpty(initialFormula)))
                             {
                                 // The change list and flag are local, so callers of this method
                                 // never see them.
