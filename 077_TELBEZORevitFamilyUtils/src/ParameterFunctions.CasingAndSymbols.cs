@@ -101,8 +101,8 @@ namespace TELBEZO.Revit.FamilyUtils
         }
 
 		/// <summary>
-		/// Changes the casing of every non-blank string parameter value in the current type and
-		/// writes the new value to all types. Errors are caught and logged, never rethrown.
+		/// Changes the casing of every non-blank string parameter value in each type and writes
+		/// the new value back into that type. Errors are caught and logged, never rethrown.
 		/// </summary>
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void ChangeAllTextParameterValueCasing(Document familyDocument, TextCasing newTextCasing, ref bool anyChangesMade, EventLoggingDSFunctions elf = null, bool logOnlyErrors = false)
@@ -142,6 +142,7 @@ namespace TELBEZO.Revit.FamilyUtils
 
                 FamilyParameter theParameter = null;
                 string oldValue = null, newValue = null;
+                FamilyType originalType = familyDocument.FamilyManager.CurrentType;
 
                 foreach (FamilyParametersDS.FamilyParameterRow paramRow in parameterInfoDS.FamilyParameter)
                 {
@@ -149,11 +150,11 @@ namespace TELBEZO.Revit.FamilyUtils
                     // value can be read from the live family manager.
                     theParameter = familyDocument.FamilyManager.get_Parameter(paramRow.Name);
 
+                    // Each type's own value is read, recased and written back into that type only.
+                    foreach (FamilyType familyType in familyDocument.FamilyManager.Types)
                     if (theParameter.StorageType == StorageType.String)
                     {
-                        // Only the current type's value is read. It decides whether a change is
-                        // needed for all types.
-                        oldValue = familyDocument.FamilyManager.CurrentType.AsString(theParameter);
+                        oldValue = familyType.AsString(theParameter);
 
                         if (string.IsNullOrWhiteSpace(oldValue) == false)
                         {
@@ -213,24 +214,22 @@ namespace TELBEZO.Revit.FamilyUtils
                                 // that are already in the requested casing are not written again.
                                 if (!(oldValue.Equals(newValue, StringComparison.InvariantCulture)))
                                 {
-                                    // The formula is passed as null, so only the value is set.
-                                    // anyChangesMade is updated by the callee.
-                                    SetFormulaOrValueOnAllTypes(
-                                        familyDocument: familyDocument,
-                                        theParameter: theParameter,
-                                        sNewFormula: null,
-                                        sNewValue: newValue,
-                                        anyChangesMade: ref anyChangesMade,
-                                        elf: elf,
-                                        logProjectOrFamilyWithNoChangesAsWarning: false,
-                                        logOnlyErrors: logOnlyErrors);
-
+                                    // Only this type is made current and set; a failure is logged
+                                    // by the callee, and counts as a change only if the value took.
+                                    familyDocument.FamilyManager.CurrentType = familyType;
+                                    SetValueOnParameterForCurrentType(familyDocument, theParameter, newValue, elf, false, logOnlyErrors);
+                                    if (newValue == familyType.AsString(theParameter))
+                                    {
+                                        anyChangesMade = true;
+                                    }
                                 }
                             }
                         }
                     }
 
                 }
+
+                familyDocument.FamilyManager.CurrentType = originalType;
             }
             catch (Exception ex)
             {
