@@ -450,25 +450,25 @@ namespace TELBEZO.Revit.FamilyUtils
                             if (isYesNoParameter)
                             {
                                 // The input is trimmed and lower-cased before matching. Recognized
-                                // shorthand is replaced by a token, and any other input is passed
-                                // to SetFormula unchanged.
+                                // Yes/No shorthand is replaced by an always-true or always-false
+                                // formula, and any other input is passed to SetFormula unchanged.
                                 string normalizedFormula = formula.Trim().ToLower();
                                 switch (normalizedFormula)
                                 {
-                                    case "l":
-                                    case "left":
+                                    case "yes":
+                                    case "true":
+                                    case "y":
                                     case "1":
-                                    case "c":
                                         {
-                                            formula = "{HORIZONTAL_ALIGN_LEFT}";
+                                            formula = "1 = 1";
                                             break;
                                         }
-                                    case "r":
-                                    case "right":
-                                    case "3":
-                                    case "center":
+                                    case "no":
+                                    case "false":
+                                    case "n":
+                                    case "0":
                                         {
-                                            formula = "{HORIZONTAL_ALIGN_RIGHT}";
+                                            formula = "1 = 0";
                                             break;
                                         }
                                 }
