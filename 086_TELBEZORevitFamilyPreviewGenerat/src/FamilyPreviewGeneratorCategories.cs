@@ -246,46 +246,46 @@ namespace TELBEZO.Revit.FamilyPreviewGeneratorData
             {
                 new FamilyPreviewGeneratorCategory
                 {
-                    // An ID is made by appending digits to the parent ID's text, parsing the
-                    // result and negating it. For example, a parent ID of 12 with "5200" gives
-                    // "125200", which becomes -125200.
+                    // An ID is made by appending the sub-entry's HostingID digit to the parent
+                    // ID's text, parsing the result and negating it. For example, a parent ID of
+                    // -2008099 with HostingID 3 gives "-20080993", which becomes 20080993.
                     ParentCategoryID = cat.ID,
-                    ID = -1 * int.Parse($"{cat.ID}5200"),
+                    ID = -1 * int.Parse($"{cat.ID}3"),
                     HostingID = 3,
                     Name = cat.Name + ".Core"
                 },
                 new FamilyPreviewGeneratorCategory
                 {
                     ParentCategoryID = cat.ID,
-                    ID = -1 * int.Parse($"{cat.ID}5600"),
+                    ID = -1 * int.Parse($"{cat.ID}5"),
                     HostingID = 5,
                     Name = cat.Name + ".Core.Face"
                 },
                 new FamilyPreviewGeneratorCategory
                 {
                     ParentCategoryID = cat.ID,
-                    ID = -1 * int.Parse($"{cat.ID}5900"),
+                    ID = -1 * int.Parse($"{cat.ID}2"),
                     HostingID = 2,
                     Name = cat.Name + ".Exterior"
                 },
                 new FamilyPreviewGeneratorCategory
                 {
                     ParentCategoryID = cat.ID,
-                    ID = -1 * int.Parse($"{cat.ID}5600"),
+                    ID = -1 * int.Parse($"{cat.ID}4"),
                     HostingID = 4,
                     Name = cat.Name + ".Exterior.Face"
                 },
                 new FamilyPreviewGeneratorCategory
                 {
                     ParentCategoryID = cat.ID,
-                    ID = -1 * int.Parse($"{cat.ID}11600"),
+                    ID = -1 * int.Parse($"{cat.ID}0"),
                     HostingID = 0,
                     Name = cat.Name + ".Interior"
                 },
                 new FamilyPreviewGeneratorCategory
                 {
                     ParentCategoryID = cat.ID,
-                    ID = -1 * int.Parse($"{cat.ID}13900"),
+                    ID = -1 * int.Parse($"{cat.ID}1"),
                     HostingID = 1,
                     Name = cat.Name + ".Interior.Face"
                 }

@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using TELBEZO.Revit.FamilyPreviewGeneratorData;
 using Xunit;
 
@@ -48,6 +51,22 @@ namespace TELBEZO.Tests.FamilyPreviewGenerator
             Assert.False(only.IsTwoDCompatible);
             Assert.Equal("Fine", only.ViewDetailLevelName);
             Assert.True(only.IsImperialDisplayUnit);
+        }
+
+        [Fact]
+        public void AWallCategoryGetsSixSubEntriesWithIdsOfTheirOwn()
+        {
+            // The class's constructor needs WPF's CollectionViewSource, so its sub-entry builder is called on its own.
+            object categories = FormatterServices.GetUninitializedObject(typeof(FamilyPreviewGeneratorCategories));
+            MethodInfo getSubCategories = typeof(FamilyPreviewGeneratorCategories).GetMethod("GetSubCategories", BindingFlags.Instance | BindingFlags.NonPublic);
+            FamilyPreviewGeneratorCategory walls = new FamilyPreviewGeneratorCategory { ID = -2008099, Name = "PlaceHolderWalls" };
+
+            List<FamilyPreviewGeneratorCategory> subs = (List<FamilyPreviewGeneratorCategory>)getSubCategories.Invoke(categories, new object[] { walls });
+
+            Assert.Equal(new[] { ".Core", ".Core.Face", ".Exterior", ".Exterior.Face", ".Interior", ".Interior.Face" }, subs.Select(c => c.Name.Substring(walls.Name.Length)));
+            Assert.All(subs, c => Assert.Equal(-2008099, c.ParentCategoryID));
+            Assert.Equal(6, subs.Select(c => c.ID).Distinct().Count());
+            Assert.DoesNotContain(subs, c => c.ID == walls.ID);
         }
     }
 }
