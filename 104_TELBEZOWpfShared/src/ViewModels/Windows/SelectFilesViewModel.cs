@@ -338,8 +338,9 @@ namespace TELBEZO.Wpf.Shared.ViewModels.Windows
             }
 
             // Goes through the SelectedFilePaths setter, so the chosen files' paths are added to
-            // the chosen list again before the window closes.
-            SelectedFilePaths = _selectedFiles.Select(f => f.Path);
+            // the chosen list again before the window closes; they are copied to a list first, so
+            // the setter does not read the chosen list while adding to it.
+            SelectedFilePaths = _selectedFiles.Select(f => f.Path).ToList();
             Close();
         }
 
