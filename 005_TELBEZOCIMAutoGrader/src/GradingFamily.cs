@@ -150,6 +150,7 @@ namespace TELBEZO.CIM.AutoGrader
                 FamilyGuid = model.FamilyGuid,
                 GradingType = model.GradingType,
                 SelectedSurface = model.SelectedSurface,
+                SelectedSurfaceName = model.SelectedSurfaceName,
                 BreaklineSettings = BreaklineSettings.DeepClone(model.BreaklineSettings),
             };
 

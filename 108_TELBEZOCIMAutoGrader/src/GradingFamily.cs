@@ -103,6 +103,7 @@ namespace TELBEZO.CIM.AutoGrader
             PropertyBrokenModel.FamilyGuid = model.FamilyGuid;
             PropertyBrokenModel.GradingType = model.GradingType;
             PropertyBrokenModel.SelectedSurface = model.SelectedSurface;
+            PropertyBrokenModel.SelectedSurfaceName = model.SelectedSurfaceName;
             PropertyBrokenModel.BreaklineSettings = this.BreaklineSettings.DeepClone(model.BreaklineSettings);
             var ParentFeatureLines = new ObservableCollection<Handle>();
             // Handle is a value type, so adding each one to a new collection gives the copy its

@@ -260,6 +260,21 @@ namespace TELBEZO.Tests.AutoGrader
             }
         }
 
+        /// <summary>A copied family keeps the surface name it was read with, which saving the copy writes out again.</summary>
+        [Fact]
+        public void CopiedFamily_KeepsItsSurfaceName()
+        {
+            using (Open(new Handler()))
+            {
+                var family = Family(GradingTypeEnum.Parallel, Child("Back", "Parent", MethodSelectionEnum.DistanceAtSlope, ChildSideSelectionEnum.Left));
+                family.DefaultChildLineTemplate = family.ChildFeatureLines[0];
+                family.Model.SelectedSurfaceName = "EG";
+                var copy = ((MainViewModel)FormatterServices.GetUninitializedObject(typeof(MainViewModel))).CopyGradingFamilyWrapper(family);
+
+                Assert.Equal("EG", copy.Model.SelectedSurfaceName);
+            }
+        }
+
         /// <summary>
         /// The station options of a family: its parent lines are refreshed in a drawing whose station delimiter is
         /// behind, and a cleared interval cell is an error that keeps the interval.
