@@ -1504,7 +1504,7 @@ namespace TELBEZO.CIM.AutoGrader
             var processedString = Regex.Replace(inputValue, @",", ".");
             processedString = Regex.Replace(processedString, @"[^0-9.]", "");
 
-            if (processedString == "")
+            if (!double.TryParse(processedString, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _))
             {
                 AddError("DistanceCellValue", "Invalid distance value");
                 if (ParentGradingFamily != null) ParentGradingFamily.AddError("DistanceCellValue", "Invalid distance value");
@@ -1604,7 +1604,7 @@ namespace TELBEZO.CIM.AutoGrader
             var processedString = Regex.Replace(inputValue, @",", ".");
             processedString = Regex.Replace(processedString, @"[^0-9.]", "");
 
-            if (processedString == "")
+            if (!double.TryParse(processedString, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _))
             {
                 AddError("ElevationCellValue", "Invalid elevation value");
                 if (ParentGradingFamily != null) ParentGradingFamily.AddError("ElevationCellValue", "Invalid elevation value");
@@ -1634,7 +1634,7 @@ namespace TELBEZO.CIM.AutoGrader
             var processedString = Regex.Replace(inputValue, @",", ".");
             processedString = Regex.Replace(processedString, @"[^0-9.]", "");
 
-            if (processedString == "")
+            if (!double.TryParse(processedString, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _))
             {
                 AddError("DegreesOfRotationCellValue", "Invalid rotation value");
                 if (ParentGradingFamily != null) ParentGradingFamily.AddError("DegreesOfRotationCellValue", "Invalid rotation value");

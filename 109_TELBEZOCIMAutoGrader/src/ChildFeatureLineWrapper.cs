@@ -1637,7 +1637,7 @@ namespace TELBEZO.CIM.AutoGrader
 
             //Remove any alpha characters
             string cleanValue = Regex.Replace(Regex.Replace(sValue, RegexSearchPattern.C_STRING_FOR_NUMBERS, string.Empty), Strings.C_UNIT_SYMBOL, string.Empty);
-            if (cleanValue == string.Empty)
+            if (!double.TryParse(cleanValue, out _))
             {
                 AddError("DistanceCellValue", "Invalid input for Distance");
                 if (ParentGradingFamily != null)
@@ -1759,7 +1759,7 @@ namespace TELBEZO.CIM.AutoGrader
             double Elevation = 0;
             bool bWasNegative = sValue.Contains('-');
             string cleanValue = Regex.Replace(Regex.Replace(sValue, RegexSearchPattern.C_STRING_FOR_NUMBERS, string.Empty), Strings.C_UNIT_SYMBOL, string.Empty);
-            if (cleanValue == string.Empty)
+            if (!double.TryParse(cleanValue, out _))
             {
                 AddError("ElevationCellValue", "Invalid input for Elevation");
                 if (ParentGradingFamily != null)
@@ -1792,7 +1792,7 @@ namespace TELBEZO.CIM.AutoGrader
 
             double Degrees = 0;
             string cleanValue = Regex.Replace(Regex.Replace(sValue, RegexSearchPattern.C_STRING_FOR_NUMBERS, string.Empty), Strings.C_UNIT_SYMBOL, string.Empty);
-            if (cleanValue == string.Empty)
+            if (!double.TryParse(cleanValue, out _))
             {
                 AddError("DegreesOfRotationCellValue", "Invalid input for Degrees of Rotation");
                 if (ParentGradingFamily != null)

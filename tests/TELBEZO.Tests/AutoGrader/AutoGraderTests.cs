@@ -216,9 +216,9 @@ namespace TELBEZO.Tests.AutoGrader
         }
 
         /// <summary>
-        /// A child line's typed values: a cleared cell is an error and keeps the value, a comma decimal is read as one in
-        /// a culture that writes it so, a renamed line stays the anchor of the line after it, and once a child's error is
-        /// put right the family can run again.
+        /// A child line's typed values: a cleared cell, or one without digits, is an error and keeps the value, a comma
+        /// decimal is read as one in a culture that writes it so, a renamed line stays the anchor of the line after it,
+        /// and once a child's error is put right the family can run again.
         /// </summary>
         [Fact]
         public void ChildLineEdits_KeepValuesAnchorsAndTheFamilysRunState()
@@ -233,6 +233,20 @@ namespace TELBEZO.Tests.AutoGrader
                 first.DistanceCellValue = "";
                 Assert.Equal(10, first.Distance);
                 Assert.True(first.HasErrors);
+                first.DistanceCellValue = ".";
+                Assert.Equal(10, first.Distance);
+                Assert.True(first.HasErrors);
+                var second = family.ChildFeatureLines[1];
+                second.ElevationCellValue = "95";
+                second.ElevationCellValue = ",";
+                Assert.Equal(95, second.Elevation);
+                Assert.NotNull(second.GetErrors("ElevationCellValue"));
+                second.ElevationCellValue = "95";
+                second.DegreesOfRotationCellValue = "30";
+                second.DegreesOfRotationCellValue = ".";
+                Assert.Equal(30, second.DegreesOfRotation);
+                Assert.NotNull(second.GetErrors("DegreesOfRotationCellValue"));
+                second.DegreesOfRotationCellValue = "30";
 
                 var culture = Thread.CurrentThread.CurrentCulture;
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");

@@ -433,7 +433,7 @@ namespace TELBEZO.SELTEVIA.AutoGrader
          set
          {
             // Parsing runs validation as a side effect. Text that still does not parse after
-            // cleanup throws from double.Parse, so the setter does not complete.
+            // cleanup is reported as blank and gives zero.
             double val = this.ConvertDistanceStringToDouble(value);
 
             this.Distance = val;
@@ -1419,11 +1419,11 @@ namespace TELBEZO.SELTEVIA.AutoGrader
          }
 
          // Strips all whitespace first, then the character class drops commas, apostrophes,
-         // spaces, percent signs and colons, so "1,250.5 %" becomes "1250.5". An empty result is
-         // reported as blank and returns zero.
+         // spaces, percent signs and colons, so "1,250.5 %" becomes "1250.5". An empty or unparsable
+         // result is reported as blank and returns zero.
          string distanceString = Regex.Replace(Regex.Replace(value, @"\s+", string.Empty), @"[',' , ' ', '%' ,':']*", string.Empty);
 
-         if (distanceString == string.Empty)
+         if (!double.TryParse(distanceString, out _))
          {
             this.AddError("DistanceCellValue", Enums.ErrorMessageEnum.BLANKCHILDDISTANCE);
             if (this.ParentGradingFamily != null)
@@ -1560,7 +1560,7 @@ namespace TELBEZO.SELTEVIA.AutoGrader
          // and colons are removed before parsing.
          string elevationString = Regex.Replace(Regex.Replace(value, @"\s+", string.Empty), @"[',' , ' ', '%' ,':']*", string.Empty);
 
-         if (elevationString == string.Empty)
+         if (!double.TryParse(elevationString, out _))
          {
             this.AddError("ElevationCellValue", Enums.ErrorMessageEnum.BLANKCHILDELEVATION);
             if (this.ParentGradingFamily != null)
@@ -1600,7 +1600,7 @@ namespace TELBEZO.SELTEVIA.AutoGrader
          // Whitespace and the same separator characters are stripped, so "45 %" parses as 45.
          string degreesOfRotationString = Regex.Replace(Regex.Replace(value, @"\s+", string.Empty), @"[',' , ' ', '%' ,':']*", string.Empty);
 
-         if (degreesOfRotationString == string.Empty)
+         if (!double.TryParse(degreesOfRotationString, out _))
          {
             this.AddError("DegreesOfRotationCellValue", "A Degrees of Rotation Value is Blank.");
             if (this.ParentGradingFamily != null)
