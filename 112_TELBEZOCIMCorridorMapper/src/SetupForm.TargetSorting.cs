@@ -21,7 +21,7 @@ namespace TELBEZO.CIM.CorridorMapper
         /// <summary>
         /// Builds the grid's data source by filtering and then sorting in one pass. Each filter
         /// lowercases the field and uses Contains, so an empty filter string matches every row.
-        /// Only the first baseline and the first region of a corridor are checked. If the sort
+        /// The baseline and region filters test the row's own baseline and region. If the sort
         /// column name matches none of the compared column names, no branch runs and the data
         /// source stays as it was.
         /// </summary>
@@ -46,8 +46,8 @@ namespace TELBEZO.CIM.CorridorMapper
                     CHMGHHJNJJBENEFEPEHCKNOFFCBFBECBPJHG.DataSource = BJOFHDBDMKMFONPMOMMBAPJNGEFKKLOMNMLL
                         .Where(d => d.SubAssemblyName == null || d.SubAssemblyName.ToLower().Contains(filterText))
                         .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Name.ToLower().Contains(filterCorridor))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name.ToLower().Contains(filterBaseline)))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions.Count == 0 || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name.ToLower().Contains(filterRegion)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.Baseline != null && d.Baseline.Name != null && d.Baseline.Name.ToLower().Contains(filterBaseline)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.BaselineRegion == null || d.BaselineRegion.Name == null || d.BaselineRegion.Name.ToLower().Contains(filterRegion)))
                         .OrderBy(d => d.SubAssemblyName);
                 }
                 else if (string.Equals(HNABFJAPJDNCFDJDPOJFGJLDIHFADGLPKNDC, BFAIFODMJODFDLEFKFLACAFBBMJDAAKDMHBB.Columns[1].Name))
@@ -56,8 +56,8 @@ namespace TELBEZO.CIM.CorridorMapper
                     CHMGHHJNJJBENEFEPEHCKNOFFCBFBECBPJHG.DataSource = BJOFHDBDMKMFONPMOMMBAPJNGEFKKLOMNMLL
                         .Where(d => d.SubAssemblyName == null || d.SubAssemblyName.ToLower().Contains(filterText))
                         .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Name.ToLower().Contains(filterCorridor))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name.ToLower().Contains(filterBaseline)))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions.Count == 0 || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name == null ||  d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name.ToLower().Contains(filterRegion)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.Baseline != null && d.Baseline.Name != null && d.Baseline.Name.ToLower().Contains(filterBaseline)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.BaselineRegion == null || d.BaselineRegion.Name == null || d.BaselineRegion.Name.ToLower().Contains(filterRegion)))
                         .OrderBy(d => d.LayoutName);
                 }
                 else if (string.Equals(HNABFJAPJDNCFDJDPOJFGJLDIHFADGLPKNDC, BFAIFODMJODFDLEFKFLACAFBBMJDAAKDMHBB.Columns[2].Name))
@@ -66,8 +66,8 @@ namespace TELBEZO.CIM.CorridorMapper
                     CHMGHHJNJJBENEFEPEHCKNOFFCBFBECBPJHG.DataSource = BJOFHDBDMKMFONPMOMMBAPJNGEFKKLOMNMLL
                         .Where(d => d.SubAssemblyName == null || d.SubAssemblyName.ToLower().Contains(filterText))
                         .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Name.ToLower().Contains(filterCorridor))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name.ToLower().Contains(filterBaseline)))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions.Count == 0 || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name.ToLower().Contains(filterRegion)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.Baseline != null && d.Baseline.Name != null && d.Baseline.Name.ToLower().Contains(filterBaseline)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.BaselineRegion == null || d.BaselineRegion.Name == null || d.BaselineRegion.Name.ToLower().Contains(filterRegion)))
                         .OrderBy(d => d.Corridor?.Name);
                 }
                 else if (string.Equals(HNABFJAPJDNCFDJDPOJFGJLDIHFADGLPKNDC, BFAIFODMJODFDLEFKFLACAFBBMJDAAKDMHBB.Columns[3].Name))
@@ -76,8 +76,8 @@ namespace TELBEZO.CIM.CorridorMapper
                     CHMGHHJNJJBENEFEPEHCKNOFFCBFBECBPJHG.DataSource = BJOFHDBDMKMFONPMOMMBAPJNGEFKKLOMNMLL
                          .Where(d => d.SubAssemblyName == null || d.SubAssemblyName.ToLower().Contains(filterText))
                         .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Name.ToLower().Contains(filterCorridor))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name.ToLower().Contains(filterBaseline)))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions.Count == 0 || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name.ToLower().Contains(filterRegion)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.Baseline != null && d.Baseline.Name != null && d.Baseline.Name.ToLower().Contains(filterBaseline)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.BaselineRegion == null || d.BaselineRegion.Name == null || d.BaselineRegion.Name.ToLower().Contains(filterRegion)))
                         .OrderBy(d => d.Baseline?.Name);
                 }
                 else if (string.Equals(HNABFJAPJDNCFDJDPOJFGJLDIHFADGLPKNDC, BFAIFODMJODFDLEFKFLACAFBBMJDAAKDMHBB.Columns[4].Name))
@@ -86,8 +86,8 @@ namespace TELBEZO.CIM.CorridorMapper
                     CHMGHHJNJJBENEFEPEHCKNOFFCBFBECBPJHG.DataSource = BJOFHDBDMKMFONPMOMMBAPJNGEFKKLOMNMLL
                         .Where(d => d.SubAssemblyName == null || d.SubAssemblyName.ToLower().Contains(filterText))
                         .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Name.ToLower().Contains(filterCorridor))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name.ToLower().Contains(filterBaseline)))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions.Count == 0 || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name.ToLower().Contains(filterRegion)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.Baseline != null && d.Baseline.Name != null && d.Baseline.Name.ToLower().Contains(filterBaseline)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.BaselineRegion == null || d.BaselineRegion.Name == null || d.BaselineRegion.Name.ToLower().Contains(filterRegion)))
                         .OrderBy(d => d.BaselineRegion?.Name);
                 }
                 else if (string.Equals(HNABFJAPJDNCFDJDPOJFGJLDIHFADGLPKNDC, BFAIFODMJODFDLEFKFLACAFBBMJDAAKDMHBB.Columns[5].Name))
@@ -96,8 +96,8 @@ namespace TELBEZO.CIM.CorridorMapper
                     CHMGHHJNJJBENEFEPEHCKNOFFCBFBECBPJHG.DataSource = BJOFHDBDMKMFONPMOMMBAPJNGEFKKLOMNMLL
                         .Where(d => d.SubAssemblyName == null || d.SubAssemblyName.ToLower().Contains(filterText))
                         .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Name.ToLower().Contains(filterCorridor))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name.ToLower().Contains(filterBaseline)))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions.Count == 0 || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name.ToLower().Contains(filterRegion)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.Baseline != null && d.Baseline.Name != null && d.Baseline.Name.ToLower().Contains(filterBaseline)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.BaselineRegion == null || d.BaselineRegion.Name == null || d.BaselineRegion.Name.ToLower().Contains(filterRegion)))
                         .OrderBy(d => d.Station);
                 }
                 else if (string.Equals(HNABFJAPJDNCFDJDPOJFGJLDIHFADGLPKNDC, BFAIFODMJODFDLEFKFLACAFBBMJDAAKDMHBB.Columns[6].Name))
@@ -106,8 +106,8 @@ namespace TELBEZO.CIM.CorridorMapper
                     CHMGHHJNJJBENEFEPEHCKNOFFCBFBECBPJHG.DataSource = BJOFHDBDMKMFONPMOMMBAPJNGEFKKLOMNMLL
                         .Where(d => d.SubAssemblyName == null || d.SubAssemblyName.ToLower().Contains(filterText))
                         .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Name.ToLower().Contains(filterCorridor))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name.ToLower().Contains(filterBaseline)))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions.Count == 0 || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name.ToLower().Contains(filterRegion)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.Baseline != null && d.Baseline.Name != null && d.Baseline.Name.ToLower().Contains(filterBaseline)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.BaselineRegion == null || d.BaselineRegion.Name == null || d.BaselineRegion.Name.ToLower().Contains(filterRegion)))
                         .OrderBy(d => d.AssignmentMethod);
                 }
                 else if (string.Equals(HNABFJAPJDNCFDJDPOJFGJLDIHFADGLPKNDC, BFAIFODMJODFDLEFKFLACAFBBMJDAAKDMHBB.Columns[8].Name))
@@ -116,8 +116,8 @@ namespace TELBEZO.CIM.CorridorMapper
                     CHMGHHJNJJBENEFEPEHCKNOFFCBFBECBPJHG.DataSource = BJOFHDBDMKMFONPMOMMBAPJNGEFKKLOMNMLL
                         .Where(d => d.SubAssemblyName == null || d.SubAssemblyName.ToLower().Contains(filterText))
                         .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Name.ToLower().Contains(filterCorridor))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name.ToLower().Contains(filterBaseline)))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions.Count == 0 || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name.ToLower().Contains(filterRegion)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.Baseline != null && d.Baseline.Name != null && d.Baseline.Name.ToLower().Contains(filterBaseline)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.BaselineRegion == null || d.BaselineRegion.Name == null || d.BaselineRegion.Name.ToLower().Contains(filterRegion)))
                         .OrderBy(d => d.TargetTo);
                 }
                 else if (string.Equals(HNABFJAPJDNCFDJDPOJFGJLDIHFADGLPKNDC, BFAIFODMJODFDLEFKFLACAFBBMJDAAKDMHBB.Columns[9].Name))
@@ -126,8 +126,8 @@ namespace TELBEZO.CIM.CorridorMapper
                     CHMGHHJNJJBENEFEPEHCKNOFFCBFBECBPJHG.DataSource = BJOFHDBDMKMFONPMOMMBAPJNGEFKKLOMNMLL
                         .Where(d => d.SubAssemblyName == null || d.SubAssemblyName.ToLower().Contains(filterText))
                         .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Name.ToLower().Contains(filterCorridor))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name.ToLower().Contains(filterBaseline)))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions.Count == 0 || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name.ToLower().Contains(filterRegion)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.Baseline != null && d.Baseline.Name != null && d.Baseline.Name.ToLower().Contains(filterBaseline)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.BaselineRegion == null || d.BaselineRegion.Name == null || d.BaselineRegion.Name.ToLower().Contains(filterRegion)))
                         .OrderBy(d => d.Selected);
                 }
                 else if (string.Equals(HNABFJAPJDNCFDJDPOJFGJLDIHFADGLPKNDC, BFAIFODMJODFDLEFKFLACAFBBMJDAAKDMHBB.Columns[10].Name))
@@ -136,8 +136,8 @@ namespace TELBEZO.CIM.CorridorMapper
                     CHMGHHJNJJBENEFEPEHCKNOFFCBFBECBPJHG.DataSource = BJOFHDBDMKMFONPMOMMBAPJNGEFKKLOMNMLL
                         .Where(d => d.SubAssemblyName == null || d.SubAssemblyName.ToLower().Contains(filterText))
                         .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Name.ToLower().Contains(filterCorridor))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name.ToLower().Contains(filterBaseline)))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions.Count == 0 || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name.ToLower().Contains(filterRegion)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.Baseline != null && d.Baseline.Name != null && d.Baseline.Name.ToLower().Contains(filterBaseline)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.BaselineRegion == null || d.BaselineRegion.Name == null || d.BaselineRegion.Name.ToLower().Contains(filterRegion)))
                         .OrderBy(d => d.TargetStation);
                 }
             }
@@ -152,8 +152,8 @@ namespace TELBEZO.CIM.CorridorMapper
                     CHMGHHJNJJBENEFEPEHCKNOFFCBFBECBPJHG.DataSource = BJOFHDBDMKMFONPMOMMBAPJNGEFKKLOMNMLL
                         .Where(d => d.SubAssemblyName == null || d.SubAssemblyName.ToLower().Contains(filterText))
                         .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Name.ToLower().Contains(filterCorridor))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name.ToLower().Contains(filterBaseline)))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions.Count == 0 || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name.ToLower().Contains(filterRegion)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.Baseline != null && d.Baseline.Name != null && d.Baseline.Name.ToLower().Contains(filterBaseline)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.BaselineRegion == null || d.BaselineRegion.Name == null || d.BaselineRegion.Name.ToLower().Contains(filterRegion)))
                         .OrderByDescending(d => d.SubAssemblyName);
                 }
                 else if (string.Equals(HNABFJAPJDNCFDJDPOJFGJLDIHFADGLPKNDC, BFAIFODMJODFDLEFKFLACAFBBMJDAAKDMHBB.Columns[1].Name))
@@ -162,8 +162,8 @@ namespace TELBEZO.CIM.CorridorMapper
                     CHMGHHJNJJBENEFEPEHCKNOFFCBFBECBPJHG.DataSource = BJOFHDBDMKMFONPMOMMBAPJNGEFKKLOMNMLL
                         .Where(d => d.SubAssemblyName == null || d.SubAssemblyName.ToLower().Contains(filterText))
                         .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Name.ToLower().Contains(filterCorridor))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name.ToLower().Contains(filterBaseline)))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions.Count == 0 || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name.ToLower().Contains(filterRegion)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.Baseline != null && d.Baseline.Name != null && d.Baseline.Name.ToLower().Contains(filterBaseline)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.BaselineRegion == null || d.BaselineRegion.Name == null || d.BaselineRegion.Name.ToLower().Contains(filterRegion)))
                         .OrderByDescending(d => d.LayoutName);
                 }
                 else if (string.Equals(HNABFJAPJDNCFDJDPOJFGJLDIHFADGLPKNDC, BFAIFODMJODFDLEFKFLACAFBBMJDAAKDMHBB.Columns[2].Name))
@@ -172,8 +172,8 @@ namespace TELBEZO.CIM.CorridorMapper
                     CHMGHHJNJJBENEFEPEHCKNOFFCBFBECBPJHG.DataSource = BJOFHDBDMKMFONPMOMMBAPJNGEFKKLOMNMLL
                         .Where(d => d.SubAssemblyName == null || d.SubAssemblyName.ToLower().Contains(filterText))
                         .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Name.ToLower().Contains(filterCorridor))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name.ToLower().Contains(filterBaseline)))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions.Count == 0 || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name.ToLower().Contains(filterRegion)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.Baseline != null && d.Baseline.Name != null && d.Baseline.Name.ToLower().Contains(filterBaseline)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.BaselineRegion == null || d.BaselineRegion.Name == null || d.BaselineRegion.Name.ToLower().Contains(filterRegion)))
                         .OrderByDescending(d => d.Corridor?.Name);
                 }
                 else if (string.Equals(HNABFJAPJDNCFDJDPOJFGJLDIHFADGLPKNDC, BFAIFODMJODFDLEFKFLACAFBBMJDAAKDMHBB.Columns[3].Name))
@@ -182,8 +182,8 @@ namespace TELBEZO.CIM.CorridorMapper
                     CHMGHHJNJJBENEFEPEHCKNOFFCBFBECBPJHG.DataSource = BJOFHDBDMKMFONPMOMMBAPJNGEFKKLOMNMLL
                          .Where(d => d.SubAssemblyName == null || d.SubAssemblyName.ToLower().Contains(filterText))
                         .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Name.ToLower().Contains(filterCorridor))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name.ToLower().Contains(filterBaseline)))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions.Count == 0 || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name.ToLower().Contains(filterRegion)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.Baseline != null && d.Baseline.Name != null && d.Baseline.Name.ToLower().Contains(filterBaseline)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.BaselineRegion == null || d.BaselineRegion.Name == null || d.BaselineRegion.Name.ToLower().Contains(filterRegion)))
                         .OrderByDescending(d => d.Baseline?.Name);
                 }
                 else if (string.Equals(HNABFJAPJDNCFDJDPOJFGJLDIHFADGLPKNDC, BFAIFODMJODFDLEFKFLACAFBBMJDAAKDMHBB.Columns[4].Name))
@@ -192,8 +192,8 @@ namespace TELBEZO.CIM.CorridorMapper
                     CHMGHHJNJJBENEFEPEHCKNOFFCBFBECBPJHG.DataSource = BJOFHDBDMKMFONPMOMMBAPJNGEFKKLOMNMLL
                         .Where(d => d.SubAssemblyName == null || d.SubAssemblyName.ToLower().Contains(filterText))
                         .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Name.ToLower().Contains(filterCorridor))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name.ToLower().Contains(filterBaseline)))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions.Count == 0 || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name.ToLower().Contains(filterRegion)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.Baseline != null && d.Baseline.Name != null && d.Baseline.Name.ToLower().Contains(filterBaseline)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.BaselineRegion == null || d.BaselineRegion.Name == null || d.BaselineRegion.Name.ToLower().Contains(filterRegion)))
                         .OrderByDescending(d => d.BaselineRegion?.Name);
                 }
                 else if (string.Equals(HNABFJAPJDNCFDJDPOJFGJLDIHFADGLPKNDC, BFAIFODMJODFDLEFKFLACAFBBMJDAAKDMHBB.Columns[5].Name))
@@ -202,8 +202,8 @@ namespace TELBEZO.CIM.CorridorMapper
                     CHMGHHJNJJBENEFEPEHCKNOFFCBFBECBPJHG.DataSource = BJOFHDBDMKMFONPMOMMBAPJNGEFKKLOMNMLL
                         .Where(d => d.SubAssemblyName == null || d.SubAssemblyName.ToLower().Contains(filterText))
                         .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Name.ToLower().Contains(filterCorridor))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name.ToLower().Contains(filterBaseline)))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions.Count == 0 || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name.ToLower().Contains(filterRegion)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.Baseline != null && d.Baseline.Name != null && d.Baseline.Name.ToLower().Contains(filterBaseline)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.BaselineRegion == null || d.BaselineRegion.Name == null || d.BaselineRegion.Name.ToLower().Contains(filterRegion)))
                         .OrderByDescending(d => d.Station);
                 }
                 else if (string.Equals(HNABFJAPJDNCFDJDPOJFGJLDIHFADGLPKNDC, BFAIFODMJODFDLEFKFLACAFBBMJDAAKDMHBB.Columns[6].Name))
@@ -212,8 +212,8 @@ namespace TELBEZO.CIM.CorridorMapper
                     CHMGHHJNJJBENEFEPEHCKNOFFCBFBECBPJHG.DataSource = BJOFHDBDMKMFONPMOMMBAPJNGEFKKLOMNMLL
                         .Where(d => d.SubAssemblyName == null || d.SubAssemblyName.ToLower().Contains(filterText))
                         .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Name.ToLower().Contains(filterCorridor))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name.ToLower().Contains(filterBaseline)))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions.Count == 0 || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name.ToLower().Contains(filterRegion)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.Baseline != null && d.Baseline.Name != null && d.Baseline.Name.ToLower().Contains(filterBaseline)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.BaselineRegion == null || d.BaselineRegion.Name == null || d.BaselineRegion.Name.ToLower().Contains(filterRegion)))
                         .OrderByDescending(d => d.AssignmentMethod);
                 }
                 else if (string.Equals(HNABFJAPJDNCFDJDPOJFGJLDIHFADGLPKNDC, BFAIFODMJODFDLEFKFLACAFBBMJDAAKDMHBB.Columns[8].Name))
@@ -222,8 +222,8 @@ namespace TELBEZO.CIM.CorridorMapper
                     CHMGHHJNJJBENEFEPEHCKNOFFCBFBECBPJHG.DataSource = BJOFHDBDMKMFONPMOMMBAPJNGEFKKLOMNMLL
                         .Where(d => d.SubAssemblyName == null || d.SubAssemblyName.ToLower().Contains(filterText))
                         .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Name.ToLower().Contains(filterCorridor))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name.ToLower().Contains(filterBaseline)))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions.Count == 0 || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name.ToLower().Contains(filterRegion)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.Baseline != null && d.Baseline.Name != null && d.Baseline.Name.ToLower().Contains(filterBaseline)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.BaselineRegion == null || d.BaselineRegion.Name == null || d.BaselineRegion.Name.ToLower().Contains(filterRegion)))
                         .OrderByDescending(d => d.TargetTo);
                 }
                 else if (string.Equals(HNABFJAPJDNCFDJDPOJFGJLDIHFADGLPKNDC, BFAIFODMJODFDLEFKFLACAFBBMJDAAKDMHBB.Columns[9].Name))
@@ -232,8 +232,8 @@ namespace TELBEZO.CIM.CorridorMapper
                     CHMGHHJNJJBENEFEPEHCKNOFFCBFBECBPJHG.DataSource = BJOFHDBDMKMFONPMOMMBAPJNGEFKKLOMNMLL
                         .Where(d => d.SubAssemblyName == null || d.SubAssemblyName.ToLower().Contains(filterText))
                         .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Name.ToLower().Contains(filterCorridor))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name.ToLower().Contains(filterBaseline)))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions.Count == 0 || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name.ToLower().Contains(filterRegion)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.Baseline != null && d.Baseline.Name != null && d.Baseline.Name.ToLower().Contains(filterBaseline)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.BaselineRegion == null || d.BaselineRegion.Name == null || d.BaselineRegion.Name.ToLower().Contains(filterRegion)))
                         .OrderByDescending(d => d.Selected);
                 }
                 else if (string.Equals(HNABFJAPJDNCFDJDPOJFGJLDIHFADGLPKNDC, BFAIFODMJODFDLEFKFLACAFBBMJDAAKDMHBB.Columns[10].Name))
@@ -242,8 +242,8 @@ namespace TELBEZO.CIM.CorridorMapper
                     CHMGHHJNJJBENEFEPEHCKNOFFCBFBECBPJHG.DataSource = BJOFHDBDMKMFONPMOMMBAPJNGEFKKLOMNMLL
                         .Where(d => d.SubAssemblyName == null || d.SubAssemblyName.ToLower().Contains(filterText))
                         .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Name.ToLower().Contains(filterCorridor))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name != null && d.SubAssemblyLayout.Corridor.Baselines[0].Name.ToLower().Contains(filterBaseline)))
-                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.SubAssemblyLayout.Corridor.Baselines[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions.Count == 0 || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0] == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name == null || d.SubAssemblyLayout.Corridor.Baselines[0].BaselineRegions[0].Name.ToLower().Contains(filterRegion)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.Baseline != null && d.Baseline.Name != null && d.Baseline.Name.ToLower().Contains(filterBaseline)))
+                        .Where(d => d.SubAssemblyLayout == null || d.SubAssemblyLayout.Corridor == null || d.SubAssemblyLayout.Corridor.Baselines.Count == 0 || (d.BaselineRegion == null || d.BaselineRegion.Name == null || d.BaselineRegion.Name.ToLower().Contains(filterRegion)))
                         .OrderByDescending(d => d.TargetStation);
                 }
             }
@@ -386,14 +386,14 @@ namespace TELBEZO.CIM.CorridorMapper
             string filterCorridor = JNNCJHMKLKMJLFICLMJKGOHEDEMMKBDGEGCJ.Text.ToLower();
 
             string filterBaseline = "";
-            // The baseline sentinel maps to an empty filter. Rows whose first baseline is null or
+            // The baseline sentinel maps to an empty filter. Rows whose baseline is null or
             // has no name are still dropped by the baseline clause.
             if (!GLMGCDJDAAEBJDHAGBFGHEJHNPKFCBGKNKAA.Text.Equals(MapperStatics.NoBaselineFilter))
                 filterBaseline = GLMGCDJDAAEBJDHAGBFGHEJHNPKFCBGKNKAA.Text.ToLower();
 
 
             // The region sentinel maps to an empty filter. Unlike the baseline clause, the region
-            // clause lets rows with a missing first region or region name pass.
+            // clause lets rows with a missing region or region name pass.
             string filterRegion = "";
             if (!IJEBNJBMMCCGCMBMIOJJCHBMOBPNJHDJADPE.Text.Equals(MapperStatics.NoRegionFilter))
                 filterRegion = IJEBNJBMMCCGCMBMIOJJCHBMOBPNJHDJADPE.Text.ToLower();
