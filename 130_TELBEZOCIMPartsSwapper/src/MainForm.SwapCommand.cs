@@ -205,10 +205,12 @@ namespace TELBEZO.CIM.PartsSwapper
                                         pdrOld.RecordFields.FirstOrDefault(delegate (PartDataField p)
                                         {
                                             // This selects the first field named either shape code
-                                            // or operational shape code, and puts the template's
-                                            // shape code into it. A null result throws on assignment.
+                                            // or operational shape code, and puts the new type's
+                                            // first field of those names into it, so a record that
+                                            // holds only one of them copies that one. A null result
+                                            // throws on assignment.
                                             return p.Name.Equals("TELBEZO-SHAPE-CODE") || p.Name.Equals("TELBEZO-OPERATIONAL-SHAPE-CODE");
-                                        }).FieldValue = pdrNew.RecordFields.SingleOrDefault(t => t.Name == "TELBEZO-SHAPE-CODE").FieldValue;
+                                        }).FieldValue = pdrNew.RecordFields.FirstOrDefault(t => t.Name == "TELBEZO-SHAPE-CODE" || t.Name == "TELBEZO-OPERATIONAL-SHAPE-CODE").FieldValue;
 
                                     // only if iDiameter
                                     if (innerDiameter > 0)
@@ -281,15 +283,16 @@ namespace TELBEZO.CIM.PartsSwapper
                                 }
 
                                 // always update shape code
-                                if (pdrOld.RecordFields != null && pdrOld.RecordFields.Count > 0)
+                                if (pdrOld.RecordFields != null && pdrOld.RecordFields.Any(p => p.Name == "TELBEZO-SHAPE-CODE") && pdrNew.RecordFields.Any(t => t.Name == "TELBEZO-SHAPE-CODE"))
                                     pdrOld.RecordFields.SingleOrDefault(delegate (PartDataField p)
                                     {
                                         // For structures the shape code was already set above.
-                                        // This sets it again from the same source field, so the
-                                        // value ends up the same.
+                                        // This sets it again by its own name, so each of the two
+                                        // shape codes gets its own value; a code that either
+                                        // record lacks is skipped.
                                         return p.Name.Equals("TELBEZO-SHAPE-CODE");
                                     }).FieldValue = pdrNew.RecordFields.SingleOrDefault(t => t.Name == "TELBEZO-SHAPE-CODE").FieldValue;
-                                if (pdrOld.RecordFields != null && pdrOld.RecordFields.Count > 0)
+                                if (pdrOld.RecordFields != null && pdrOld.RecordFields.Any(p => p.Name == "TELBEZO-OPERATIONAL-SHAPE-CODE") && pdrNew.RecordFields.Any(t => t.Name == "TELBEZO-OPERATIONAL-SHAPE-CODE"))
                                     pdrOld.RecordFields.SingleOrDefault(delegate (PartDataField p)
                                     {
                                         return p.Name.Equals("TELBEZO-OPERATIONAL-SHAPE-CODE");

@@ -69,12 +69,19 @@ namespace TELBEZO.Tests.PartsSwapper
             }
         }
 
-        /// <summary>The structure's record has both shape-code fields, which every swap copies.</summary>
-        [Fact]
-        public void AStructureSwap_CopiesTheStructureFieldsOfItsNewType()
+        /// <summary>The structure's record has both shape-code fields, which every swap copies, or only one of them
+        /// (both the manhole's and its new type's record lack the other), which is copied alone.</summary>
+        [Theory]
+        [InlineData("")]
+        [InlineData("TELBEZO-OPERATIONAL-SHAPE-CODE")]
+        [InlineData("TELBEZO-SHAPE-CODE")]
+        public void AStructureSwap_CopiesTheStructureFieldsOfItsNewType(string missingField)
         {
             using (var s = new AcadSession(Drawing, "101", "100"))
             {
+                Get(s, 24).PartData.RecordFields.RemoveAll(f => f.Name == missingField);
+                Get(s, 100).PartData.RecordFields.RemoveAll(f => f.Name == missingField);
+
                 new MainForm().TELBEZO_PartsSwapper();
 
                 var manhole = (Structure)Get(s, 100);
