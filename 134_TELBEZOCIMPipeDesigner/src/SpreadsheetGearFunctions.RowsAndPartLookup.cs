@@ -66,12 +66,11 @@ namespace TELBEZO.CIM.PipeDesigner
         {
             Structure structure = null;
 
-            using (Transaction transaction = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction())
-            {
-                // The cast gives null when the id refers to something that isn't a Structure, so
-                // callers must check for null.
-                structure = transaction.GetObject(part.PartId, OpenMode.ForRead) as Structure;
-            }
+            // The part is opened in the caller's transaction, so it stays open while the caller
+            // reads it; callers look it up inside a transaction of their own.
+            // The cast gives null when the id refers to something that isn't a Structure, so
+            // callers must check for null.
+            structure = part.PartId.GetObject(OpenMode.ForRead) as Structure;
             return structure;
         }
         #endregion
@@ -82,12 +81,11 @@ namespace TELBEZO.CIM.PipeDesigner
         {
             Pipe pipe = null;
 
-            using (Transaction transaction = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction())
-            {
-                // The cast gives null when the id refers to something that isn't a Pipe, so
-                // callers must check for null.
-                pipe = transaction.GetObject(part.PartId, OpenMode.ForRead) as Pipe;
-            }
+            // The part is opened in the caller's transaction, so it stays open while the caller
+            // reads it; callers look it up inside a transaction of their own.
+            // The cast gives null when the id refers to something that isn't a Pipe, so
+            // callers must check for null.
+            pipe = part.PartId.GetObject(OpenMode.ForRead) as Pipe;
             return pipe;
         }
         #endregion

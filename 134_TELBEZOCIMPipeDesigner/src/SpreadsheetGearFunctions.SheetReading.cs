@@ -293,7 +293,12 @@ namespace TELBEZO.CIM.PipeDesigner
                 {
                     return;
                 }
-                FillDetailTable(spreadsheet, parthandles, partproperties, designmethod, constMethod, const_structure_method, constpipemethod, bolConst, newvalue, newValJumpMain, boolOnloadSC);
+                // The fill looks its parts up (GetStructure, GetPipe) in this transaction, so they
+                // stay open while their rows are written.
+                using (Autodesk.AutoCAD.DatabaseServices.Transaction transaction = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction())
+                {
+                    FillDetailTable(spreadsheet, parthandles, partproperties, designmethod, constMethod, const_structure_method, constpipemethod, bolConst, newvalue, newValJumpMain, boolOnloadSC);
+                }
             }
             catch (Exception ex)
             {

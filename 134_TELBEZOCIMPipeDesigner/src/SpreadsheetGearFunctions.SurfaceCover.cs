@@ -51,22 +51,22 @@ namespace TELBEZO.CIM.PipeDesigner
                 {
                     if (properties.IsStructure())
                     {
-                        Structure structure = GetStructure(properties);
-                        // Find returns null when the name is not on the sheet; reading Row then
-                        // throws and the whole pass stops at the catch, leaving later rows
-                        // unprocessed.
-                        int structureRow = cells.Find(structure.Name, null, SpreadsheetGear.FindLookIn.Values, SpreadsheetGear.LookAt.Whole, SpreadsheetGear.SearchOrder.ByRows, SpreadsheetGear.SearchDirection.Next, true).Row;
                         using (Autodesk.AutoCAD.DatabaseServices.Transaction structureTransaction = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction())
                         {
+                            Structure structure = GetStructure(properties);
+                            // Find returns null when the name is not on the sheet; reading Row then
+                            // throws and the whole pass stops at the catch, leaving later rows
+                            // unprocessed.
+                            int structureRow = cells.Find(structure.Name, null, SpreadsheetGear.FindLookIn.Values, SpreadsheetGear.LookAt.Whole, SpreadsheetGear.SearchOrder.ByRows, SpreadsheetGear.SearchDirection.Next, true).Row;
                             ProcessStructureRow(parts, properties, structure, structureRow, cells, structureTransaction);
                             continue;
                         }
                     }
                     
-                    Pipe pipe = GetPipe(properties);
-                    int pipeRow = cells.Find(pipe.Name, null, SpreadsheetGear.FindLookIn.Values, SpreadsheetGear.LookAt.Whole, SpreadsheetGear.SearchOrder.ByRows, SpreadsheetGear.SearchDirection.Next, true).Row;
                     using (Autodesk.AutoCAD.DatabaseServices.Transaction pipeTransaction = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction())
                     {
+                        Pipe pipe = GetPipe(properties);
+                        int pipeRow = cells.Find(pipe.Name, null, SpreadsheetGear.FindLookIn.Values, SpreadsheetGear.LookAt.Whole, SpreadsheetGear.SearchOrder.ByRows, SpreadsheetGear.SearchDirection.Next, true).Row;
                         // The sheet is unprotected only around each row write and protected again
                         // right after, so it stays locked against user edits between rows.
                         workbookView.ActiveWorksheet.Unprotect(StringResources.MenuStrings.GetString(3084));
