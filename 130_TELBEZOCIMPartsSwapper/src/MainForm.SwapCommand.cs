@@ -93,17 +93,9 @@ namespace TELBEZO.CIM.PartsSwapper
                             // steps.
                             try
                             {
-                                // The part is detached from the corridor before its type is
-                                // switched. Step 5 reattaches only the parts that were actually
-                                // switched.
-                                curpart.ConnectToCorridor = false;
-                                // The description is overwritten before the search. The same text
-                                // is then compared against the candidate parts, and step 6 reads
-                                // it back from this part when it looks up the data source.
-                                curpart.Description = referencePartDescription;
                                 // Only part types offered by this part's own catalog can be
                                 // chosen. If none has the template's description, the part keeps
-                                // its type but the new description stays.
+                                // its type, its description and its corridor connection.
                                 ObjectId[] switchableParts = curpart.GetAvailableParts();
                                 foreach (ObjectId objectId in switchableParts)
                                 {
@@ -116,6 +108,13 @@ namespace TELBEZO.CIM.PartsSwapper
                                             // exactly wins, and the search stops there. If several
                                             // share the description, their order in
                                             // GetAvailableParts decides which one is used.
+                                            // The part is detached from the corridor before its
+                                            // type is switched. Step 5 reattaches the parts that
+                                            // were switched.
+                                            curpart.ConnectToCorridor = false;
+                                            // Step 6 reads the description back from this part
+                                            // when it looks up the data source.
+                                            curpart.Description = referencePartDescription;
                                             curpart.SwitchPartType(objectId, false);
                                             swappedParts[i] = partsToChangeIDs[i];
                                             break;
@@ -134,8 +133,8 @@ namespace TELBEZO.CIM.PartsSwapper
                 // Step 5: connect the parts to the corridor
                 using (Transaction tx = db.TransactionManager.StartTransaction())
                 {
-                    // Only parts switched in step 4 are reconnected. A part that was detached but
-                    // found no match stays detached from the corridor.
+                    // Only parts switched in step 4 are reconnected; a part that found no match
+                    // was never detached.
                     for (int i = 0; i < swappedParts.Length; i++)
                     {
                         if (!swappedParts[i].IsNull)

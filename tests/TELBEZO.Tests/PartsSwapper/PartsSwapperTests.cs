@@ -70,14 +70,15 @@ namespace TELBEZO.Tests.PartsSwapper
         }
 
         /// <summary>The structure's record has both shape-code fields, which every swap copies, or only one of them
-        /// (both the manhole's and its new type's record lack the other), which is copied alone.</summary>
+        /// (both the manhole's and its new type's record lack the other), which is copied alone. A pipe picked with it,
+        /// which no part of its parts list can replace by the manhole template, keeps its description and corridor connection.</summary>
         [Theory]
         [InlineData("")]
         [InlineData("TELBEZO-OPERATIONAL-SHAPE-CODE")]
         [InlineData("TELBEZO-SHAPE-CODE")]
         public void AStructureSwap_CopiesTheStructureFieldsOfItsNewType(string missingField)
         {
-            using (var s = new AcadSession(Drawing, "101", "100"))
+            using (var s = new AcadSession(Drawing, "101", "100 110"))
             {
                 Get(s, 24).PartData.RecordFields.RemoveAll(f => f.Name == missingField);
                 Get(s, 100).PartData.RecordFields.RemoveAll(f => f.Name == missingField);
@@ -88,6 +89,9 @@ namespace TELBEZO.Tests.PartsSwapper
                 Assert.Empty(s.Dialogs);
                 Assert.Equal(1.5, manhole.InnerDiameterOrWidth);
                 Assert.All(manhole.PartData.RecordFields, f => Assert.StartsWith("eccentric", (string)f.FieldValue));
+                var pipe = Get(s, 110);
+                Assert.Equal("PVC Pipe", pipe.Description);
+                Assert.True(pipe.ConnectToCorridor);
             }
         }
 
