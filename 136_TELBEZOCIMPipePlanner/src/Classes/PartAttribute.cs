@@ -606,14 +606,16 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                             part.XDataParts.MaximumVelocity = double.NaN;
                             return true;
                         }
-                        // If TryParse fails, number is left at 0, and that 0 is what gets assigned
-                        // below.
+                        // Text that does not parse as a number is refused below and leaves the
+                        // velocity as it was.
                         double number;
                         // Trailing letters such as a unit suffix are stripped, and then the number
                         // is parsed with invariant culture. For example, "2.5m/s" becomes 2.5 if
                         // RemoveLettersAtTheEnd removes the unit text.
                         bool parseSuccess = Double.TryParse(value.RemoveLettersAtTheEnd(),
                             System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number);
+                        if (!parseSuccess)
+                            return false;
 
                         // The velocity is stored as parsed, with no conversion to AutoCAD units.
                         part.XDataParts.MaximumVelocity = number;
@@ -649,12 +651,14 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                             part.XDataParts.MinimumVelocity = double.NaN;
                             return true;
                         }
-                        // On a failed parse, number keeps its default of 0.
+                        // Text that does not parse as a number is refused below, nothing changed.
                         double number;
                         // The unit text at the end is removed first, so "0.6 m/s" is read as 0.6
                         // if the trailing letters are stripped.
                         bool parseSuccess = Double.TryParse(value.RemoveLettersAtTheEnd(),
                             System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number);
+                        if (!parseSuccess)
+                            return false;
 
                         // The value is stored in the units it was typed in. No AutoCAD conversion
                         // is applied.
@@ -689,11 +693,14 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                             part.XDataParts.MaximumCapacity = double.NaN;
                             return true;
                         }
-                        // number stays 0 when the text is not a valid invariant-culture number.
+                        // Text that is not a valid invariant-culture number is refused below,
+                        // nothing changed.
                         double number;
                         // The Float style allows an exponent, so "1e-3" is read as 0.001.
                         bool parseSuccess = Double.TryParse(value.RemoveLettersAtTheEnd(),
                             System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number);
+                        if (!parseSuccess)
+                            return false;
 
                         // The capacity is stored without unit conversion.
                         part.XDataParts.MaximumCapacity = number;
@@ -726,12 +733,14 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                             part.XDataParts.MinimumCapacity = double.NaN;
                             return true;
                         }
-                        // A value that fails to parse leaves number at 0.
+                        // A value that fails to parse is refused below, nothing changed.
                         double number;
                         // Trailing letters are stripped first, so a unit suffix after the number
                         // is tolerated.
                         bool parseSuccess = Double.TryParse(value.RemoveLettersAtTheEnd(),
                             System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number);
+                        if (!parseSuccess)
+                            return false;
 
                         // The capacity is stored as the plain parsed number.
                         part.XDataParts.MinimumCapacity = number;

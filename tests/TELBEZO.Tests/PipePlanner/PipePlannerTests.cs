@@ -183,6 +183,23 @@ namespace TELBEZO.Tests.PipePlanner
             }
         }
 
+        /// <summary>A hydraulic limit typed as text that is no number is refused and the value kept.</summary>
+        [Theory]
+        [InlineData("XX_PP_MAXIMUM_VELOCITY")]
+        [InlineData("XX_PP_MINIMUM_VELOCITY")]
+        [InlineData("XX_PP_MAXIMUM_CAPACITY")]
+        [InlineData("XX_PP_MINIMUM_CAPACITY")]
+        public void HydraulicLimit_TypedAsText_IsRefusedAndKept(string attribute)
+        {
+            using (var s = Open())
+            {
+                ReadParts(s);
+                Assert.True(Write(s, 110, attribute, "2.5"));
+                Assert.False(Write(s, 110, attribute, "fast"));
+                Assert.Equal(2.5, double.Parse(Read(s, 110, attribute)), 6);
+            }
+        }
+
         /// <summary>
         /// The planner's own values live in the part's XData (application TELBEZO_PIPEPLANNER), as JSON in strings of at
         /// most 255 characters, so a long remark spans several; they survive a save and a reopening, and the record's
