@@ -42,9 +42,9 @@ namespace TELBEZO.CIM.PipeDesigner
                 SpreadsheetGear.Commands.CommandManager commandManager = HFDMHPGHEIJNEJCABIAPLAOMBKOIPPOFBBEA.ActiveCommandManager;
 
                 // Undo puts the previous value back into the cell before it is read, so the
-                // history stores the value from before the edit; Redo at the end reapplies the
-                // user's entry. If anything throws in between, the empty catch skips the Redo and
-                // the edit stays undone.
+                // history stores the value from before the edit (a cell empty before it as empty
+                // text); Redo at the end reapplies the user's entry. If anything throws in between,
+                // the empty catch skips the Redo and the edit stays undone.
                 commandManager.Undo();
                 if (PNFPLCLJOKPNJBDKIAMJHIFEAKPBDFGAJEFA.Count > 0)
                 {
@@ -54,24 +54,24 @@ namespace TELBEZO.CIM.PipeDesigner
                     // always recorded.
                     if (cell.Column == PNFPLCLJOKPNJBDKIAMJHIFEAKPBDFGAJEFA.Last().Column && cell.Row == PNFPLCLJOKPNJBDKIAMJHIFEAKPBDFGAJEFA.Last().Row)
                     {
-                        if (cell.Value.ToString() != FDAOCMFMBHIOCIADLCLCMMLOJDMJAIHDBEGK.Last())
+                        if (Convert.ToString(cell.Value) != FDAOCMFMBHIOCIADLCLCMMLOJDMJAIHDBEGK.Last())
                         {
                             // The range list and the value list are always appended in pairs so
                             // that entry i of one matches entry i of the other.
                             PNFPLCLJOKPNJBDKIAMJHIFEAKPBDFGAJEFA.Add(cell);
-                            FDAOCMFMBHIOCIADLCLCMMLOJDMJAIHDBEGK.Add(cell.Value.ToString());
+                            FDAOCMFMBHIOCIADLCLCMMLOJDMJAIHDBEGK.Add(Convert.ToString(cell.Value));
                         }
                     }
                     else
                     {
                         PNFPLCLJOKPNJBDKIAMJHIFEAKPBDFGAJEFA.Add(cell);
-                        FDAOCMFMBHIOCIADLCLCMMLOJDMJAIHDBEGK.Add(cell.Value.ToString());
+                        FDAOCMFMBHIOCIADLCLCMMLOJDMJAIHDBEGK.Add(Convert.ToString(cell.Value));
                     }
                 }
                 else
                 {
                     PNFPLCLJOKPNJBDKIAMJHIFEAKPBDFGAJEFA.Add(cell);
-                    FDAOCMFMBHIOCIADLCLCMMLOJDMJAIHDBEGK.Add(cell.Value.ToString());
+                    FDAOCMFMBHIOCIADLCLCMMLOJDMJAIHDBEGK.Add(Convert.ToString(cell.Value));
                 }
                 LBJEDGOFLICOJNLKFABMDPHMPCLGAGDMADNN = true;
                 commandManager.Redo();
@@ -130,12 +130,12 @@ namespace TELBEZO.CIM.PipeDesigner
                             if (startRange.Row < range.Row)
                             {
                                 PNFPLCLJOKPNJBDKIAMJHIFEAKPBDFGAJEFA.Add(range);
-                                FDAOCMFMBHIOCIADLCLCMMLOJDMJAIHDBEGK.Add(range.Value.ToString());
+                                FDAOCMFMBHIOCIADLCLCMMLOJDMJAIHDBEGK.Add(Convert.ToString(range.Value));
                             }
                             else
                             {
                                 rangesAbove.Add(range);
-                                valuesAbove.Add(range.Value.ToString());
+                                valuesAbove.Add(Convert.ToString(range.Value));
                             }
                         }
                     }
