@@ -234,7 +234,8 @@ namespace TELBEZO.CIM.SheetGenerator
 		internal static void InitialCheck()
 		{
 			AddInVersion = "2022.10.0.3";
-			string requiredVersion = "REQUIRED_AUTOCAD_VERSION";
+			// The AutoCAD release this 2022 add-in version is built for (2022, internal version 24.1).
+			string requiredVersion = "24.1";
 			ApplicationMajorVersion = Autodesk.AutoCAD.ApplicationServices.Core.Application.Version.Major.ToString();
 			ApplicationMinorVersion = Autodesk.AutoCAD.ApplicationServices.Core.Application.Version.Minor.ToString();
 			ApplicationBuild = Autodesk.AutoCAD.ApplicationServices.Core.Application.Version.Build.ToString();
