@@ -81,8 +81,6 @@ namespace TELBEZO.CIM.LayerTrace
 
 						// Get the layer resident objects from the style.
 						sl = Style.GetLayerResidentObjects(ent);
-					}
-				}
 
 				// Set the layers.
 				Layers = layers;
@@ -124,6 +122,8 @@ namespace TELBEZO.CIM.LayerTrace
 						"Style",
 						sl.BaseLabel.Layer.Value
 					});
+				}
+					}
 				}
 				// Select first filter item (if available) by default.
 				if (cmbLayerObjects.Items.Count > 0)
