@@ -313,10 +313,10 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                             // Linked reference: the link instance is found through its id, and the
                             // element is then looked up in the linked document. Nothing is added
                             // when that document cannot be resolved.
-                            var rli = m_elemDoc.GetElement(r.LinkedElementId) as Autodesk.Revit.DB.RevitLinkInstance;
+                            var rli = m_elemDoc.GetElement(r.ElementId) as Autodesk.Revit.DB.RevitLinkInstance;
                             var linkedDoc = InvisibilityHelper.GetLinkedDoc(m_activeDoc, rli);
                             if (linkedDoc != null)
-                                m_listSubElems.Add(new IAElement(m_elemDoc, linkedDoc.GetElement(r.ElementId), rli));
+                                m_listSubElems.Add(new IAElement(m_elemDoc, linkedDoc.GetElement(r.LinkedElementId), rli));
                         }
                 }
                 else if (m_element is Autodesk.Revit.DB.IndependentTag)
