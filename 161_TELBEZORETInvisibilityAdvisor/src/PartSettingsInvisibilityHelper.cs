@@ -62,7 +62,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                 visibility = VisibilityEvaluationResult.NotApplicable;
             else if (_view.IsElementVisible(_obj))//We don't need to check field visibility, because if it is hidden we would have found it with view visibility check
                 visibility = VisibilityEvaluationResult.Visible;
-            else if (_view.Revit_View.PartsVisibility == PartsVisibility.ShowOriginalOnly)
+            else if (_view.Revit_View.PartsVisibility != PartsVisibility.ShowOriginalOnly)
                 visibility = VisibilityEvaluationResult.Visible;
             else
                 visibility = VisibilityEvaluationResult.Invisible;

@@ -113,7 +113,7 @@ namespace TELBEZO.Tests.InvisibilityAdvisor
         [InlineData("Sheet", 24, 30, 0, "Invisible")]
         [InlineData("Void", 25, 2, 0, "Invisible")]
         [InlineData("JoinedElement", 26, 2, 0, "Invisible")]
-        [InlineData("PartSettings", 27, 2, 0, "Invisible")]
+        [InlineData("PartSettings", 27, 2, 0, "Visible")]
         [InlineData("RevisionCloudSettings", 28, 2, 0, "Invisible")]
         [InlineData("SpatialElementPhase", 32, 2, 0, "Invisible")]
         [InlineData("Phase", 33, 2, 0, "Invisible")]
@@ -177,6 +177,19 @@ namespace TELBEZO.Tests.InvisibilityAdvisor
             }
 
             Assert.Equal(VisibilityEvaluationResult.Invisible, ViewFilters(uiDocument, 11, view));
+        }
+
+        [Theory]
+        [InlineData(PartsVisibility.ShowOriginalOnly, "Invisible")]
+        [InlineData(PartsVisibility.ShowPartsOnly, "Visible")]
+        public void AHiddenPartIsHiddenByAViewShowingOnlyOriginals(PartsVisibility parts, string expected)
+        {
+            UIDocument uiDocument = Session("Advisor.json").ActiveUIDocument;
+            View view = (View)uiDocument.Document.GetElement(new ElementId(2));
+            view.PartsVisibility = parts;
+
+            Assert.Equal(expected, ((IInvisibilityHelper)new PartSettingsInvisibilityHelper(new IAElement(uiDocument.Document.GetElement(new ElementId(27)), ElementStatusInView.Visible),
+                new IAView(view, uiDocument))).Evaluate().ToString());
         }
     }
 }
