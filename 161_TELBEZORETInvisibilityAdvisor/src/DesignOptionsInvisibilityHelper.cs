@@ -144,9 +144,9 @@ namespace TELBEZO.RET.InvisibilityAdvisor
             }
             else
             {
-                // The element belongs to some design option. Whether that option is the primary
-                // one is not decided here, so the result stays Unknown.
-                evaluationResult = VisibilityEvaluationResult.Unknown;
+                // The element belongs to some design option: one that is not the primary option
+                // is what hides it.
+                evaluationResult = this.dataSetElement.RevitElement.DesignOption.IsPrimary ? VisibilityEvaluationResult.Visible : VisibilityEvaluationResult.Invisible;
             }
             return evaluationResult;
         }

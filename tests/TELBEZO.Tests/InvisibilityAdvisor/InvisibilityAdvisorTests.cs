@@ -191,5 +191,23 @@ namespace TELBEZO.Tests.InvisibilityAdvisor
             Assert.Equal(expected, ((IInvisibilityHelper)new PartSettingsInvisibilityHelper(new IAElement(uiDocument.Document.GetElement(new ElementId(27)), ElementStatusInView.Visible),
                 new IAView(view, uiDocument))).Evaluate().ToString());
         }
+
+        [Theory]
+        [InlineData(false, "Invisible")]
+        [InlineData(true, "Visible")]
+        public void AHiddenElementOfADesignOptionIsHiddenByItUnlessItIsPrimary(bool primary, string expected)
+        {
+            UIDocument uiDocument = Session("Advisor.json").ActiveUIDocument;
+            Document document = uiDocument.Document;
+            using (Transaction transaction = new Transaction(document, "option"))
+            {
+                transaction.Start();
+                document.GetElement(new ElementId(27)).DesignOptionId = document.Add(new DesignOption { Name = "Option 2", IsPrimary = primary }).Id;
+                transaction.Commit();
+            }
+
+            Assert.Equal(expected, ((IInvisibilityHelper)new DesignOptionsInvisibilityHelper(new IAElement(document.GetElement(new ElementId(27)), ElementStatusInView.Visible),
+                new IAView((View)document.GetElement(new ElementId(2)), uiDocument))).Evaluate().ToString());
+        }
     }
 }
