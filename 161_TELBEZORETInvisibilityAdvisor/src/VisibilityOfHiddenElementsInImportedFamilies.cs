@@ -27,7 +27,7 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 
         /// <summary>
         /// These are separate from the sibling class's static lists, although the evaluation fills
-        /// them the same way. Nothing in this class clears categoryToUnhide, so it only grows.
+        /// them the same way. Each evaluation of a family empties categoryToUnhide before filling it.
         /// </summary>
         internal static List<Category> categoryToUnhide = new List<Category>();
 
@@ -66,6 +66,8 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                 List<ImportInstance> allImportInstance = collector.OfClass(typeof(ImportInstance)).ToElements().Cast<ImportInstance>().ToList();
 
                 elements = allImportInstance;
+
+                categoryToUnhide.Clear();
 
                 List<Category> visitedCategory = new List<Category>();
 

@@ -27,8 +27,8 @@ namespace TELBEZO.RET.InvisibilityAdvisor
 
         /// <summary>
         /// Shared by every instance and filled during evaluation, then read and cleared by the
-        /// direct fix. It is only cleared there, so repeated evaluations without a fix keep adding
-        /// entries.
+        /// direct fix. Each evaluation of a family empties it first, so the fix reads only the
+        /// subcategories of the family evaluated last.
         /// </summary>
         internal static List<Category> categoryToUnhide = new List<Category>();
 
@@ -80,6 +80,8 @@ namespace TELBEZO.RET.InvisibilityAdvisor
                 List<ImportInstance> allImportInstance = collector.OfClass(typeof(ImportInstance)).ToElements().Cast<ImportInstance>().ToList();
 
                 elements = allImportInstance;
+
+                categoryToUnhide.Clear();
 
                 List<Category> visitedCategory = new List<Category>();
 

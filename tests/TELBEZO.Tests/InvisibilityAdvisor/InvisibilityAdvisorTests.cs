@@ -209,5 +209,27 @@ namespace TELBEZO.Tests.InvisibilityAdvisor
             Assert.Equal(expected, ((IInvisibilityHelper)new DesignOptionsInvisibilityHelper(new IAElement(document.GetElement(new ElementId(27)), ElementStatusInView.Visible),
                 new IAView((View)document.GetElement(new ElementId(2)), uiDocument))).Evaluate().ToString());
         }
+
+        /// <summary>A family without imports, evaluated after an earlier family left its subcategories (hidden furniture, shown doors) in the list.</summary>
+        [Theory]
+        [InlineData(typeof(VisibilityOfImportedFamilies), BuiltInCategory.OST_Furniture)]
+        [InlineData(typeof(VisibilityOfHiddenElementsInImportedFamilies), BuiltInCategory.OST_Doors)]
+        public void AFamilyWithoutImportsIsNotJudgedByAnEarlierFamilysSubcategories(Type helper, BuiltInCategory earlier)
+        {
+            UIDocument uiDocument = Session("Advisor.json").ActiveUIDocument;
+            Document document = uiDocument.Document;
+            Element door = document.GetElement(new ElementId(10));
+            using (Transaction transaction = new Transaction(document, "family"))
+            {
+                transaction.Start();
+                door.TypeId = document.Add(new FamilySymbol { Name = "Door", FamilyId = document.Add(new Family { Name = "Door" }).Id }).Id;
+                transaction.Commit();
+            }
+            ((List<Category>)helper.GetField("categoryToUnhide", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Add(Category.GetCategory(document, earlier));
+            IInvisibilityHelper diagnosis = (IInvisibilityHelper)Activator.CreateInstance(helper, BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new object[] { new IAElement(door, ElementStatusInView.Visible), new IAView((View)document.GetElement(new ElementId(2)), uiDocument) }, null);
+
+            Assert.Equal(VisibilityEvaluationResult.Visible, diagnosis.Evaluate());
+        }
     }
 }
