@@ -223,6 +223,9 @@ namespace TELBEZO.RET.PlotterAndExporter
                                     documentFunctions.AddParameterValuesToCache(viewFileNamingParameters, view, customText1, customText2, row.DateFormat);
                                     fileName = Common.BuildValidFileName(viewFileNamingParameters, separator, ExportFormatUtils.GetFileExtension(exportFormat), appendDateTime, row.DateFormat, row.ReplaceInvalidFileCharsWith, true);
                                     filePath = Path.Combine(exportFolder, fileName);
+                                    // The set is cleared so that each file holds only its own view.
+                                    viewSet.Clear();
+                                    viewSet.Insert(view);
 
                                     using (Transaction viewTransaction = new Transaction(documentFunctions.AccessDocument()))
                                     {

@@ -263,7 +263,7 @@ namespace TELBEZO.Tests.PlotterAndExporter
             Assert.Equal("%PDF-1.4 earlier run", File.ReadAllText(earlier));
         }
 
-        // One export per format: each named view to its own file of the format, named as above. PDF goes through the
+        // One export per format: each named view to its own file of the format (holding no other view), named as above. PDF goes through the
         // print manager to the stand-in's PDF printer; the printer format prints to a file (named as a PDF, as the code
         // names it) on the stand-in's plot file printer; DWFx files take the DWF name with ".dwfx" appended.
         [Theory]
@@ -303,6 +303,7 @@ namespace TELBEZO.Tests.PlotterAndExporter
             Assert.Equal(new[] { "Offices_A-101" + extension, "Offices_A-102" + extension }, Exported());
             string first = File.ReadAllText(Path.Combine(folder, "out", Exported()[0]));
             Assert.StartsWith(format == ExportFormat.PDF ? "%PDF" : format == ExportFormat.Printer ? "Printer: Plot File Writer" : string.Empty, first);
+            Assert.DoesNotContain("Level 2", first);
         }
     }
 }
