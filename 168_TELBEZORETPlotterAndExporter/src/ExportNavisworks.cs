@@ -117,9 +117,8 @@ namespace TELBEZO.RET.PlotterAndExporter
                         returnLog.AddEvent(SeverityLevel.Information, callbackString, exportTabName);
                         try {
                             if (!exportDocument.diagnosticsMode) {
-                                // The file is written only when the export document has no
-                                // date-time stamped folder; otherwise this step is skipped and the
-                                // success event below is still logged.
+                                // A diagnostics run writes no file; the success event below is
+                                // still logged.
                                 revitDocFunctions.AccessDocument().Export(timeStampFolderName, temporaryFilenameWithoutExt, navisworksExportOptions);
                             }
                             // The success text is built from the "exporting" message by swapping
