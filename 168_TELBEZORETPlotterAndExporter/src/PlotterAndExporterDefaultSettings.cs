@@ -104,15 +104,12 @@ namespace TELBEZO.RET.PlotterAndExporter
         internal Boolean IsOKToReadDefaultSettingsFile()
         {
             Boolean retVal = true;
-            // The settings are read outside the try, so only the write-back step is turned into a
-            // false result.
-            PlotterAndExporterDefaultSettings staticPlotterAndExporterDefaultSettings = GetSettings();
 
             try
             {
-                // Rewrites the file with the values just read, so this returns false whenever the
-                // settings file cannot be written. An exception thrown while reading in
-                // GetSettings is outside the try and still propagates.
+                // Reads the settings and rewrites the file with the values just read, so this
+                // returns false whenever the settings file cannot be read or written.
+                PlotterAndExporterDefaultSettings staticPlotterAndExporterDefaultSettings = GetSettings();
                 staticPlotterAndExporterDefaultSettings.OverwriteFileWithCurrent();
             }
             catch

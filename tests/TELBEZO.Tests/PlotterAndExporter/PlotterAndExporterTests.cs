@@ -148,6 +148,15 @@ namespace TELBEZO.Tests.PlotterAndExporter
             Assert.Equal(new[] { "Old.txt", "Recent.xml" }, Directory.GetFiles(output).Select(Path.GetFileName).OrderBy(n => n).ToArray());
         }
 
+        // A shared settings file whose text is no settings (the scheduler's instructions ask before offering "don't show again").
+        [Fact]
+        public void ASettingsFileThatCannotBeReadIsReportedNotReadable()
+        {
+            File.WriteAllText(settingsFile, "not settings");
+
+            Assert.False(new PlotterAndExporterDefaultSettings().IsOKToReadDefaultSettingsFile());
+        }
+
         private static void Made(string file, int days)
         {
             File.SetCreationTime(file, DateTime.Now.AddDays(days));
