@@ -455,6 +455,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         printerViewRow.WildcardRevisionCustomSequences = insertForm.GetSequencesToFilter();
                         printerViewRow.WildcardRevisionHighestIssued = insertForm.FilterByHighestIssued();
                         printerViewRow.WildcardRevisionHighestDefined = insertForm.FilterByHighestDefined();
+                        printerViewRow.WildcardParameterFilterSettings = insertForm.GetWildcardFilterByParameters_searching(false);
                     }
                     catch (ConstraintException)
                     {
@@ -512,6 +513,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         pdfViewRow.WildcardRevisionCustomSequences = insertForm.GetSequencesToFilter();
                         pdfViewRow.WildcardRevisionHighestIssued = insertForm.FilterByHighestIssued();
                         pdfViewRow.WildcardRevisionHighestDefined = insertForm.FilterByHighestDefined();
+                        pdfViewRow.WildcardParameterFilterSettings = insertForm.GetWildcardFilterByParameters_searching(false);
                     }
                     catch (ConstraintException)
                     {
@@ -561,6 +563,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         dwgViewRow.WildcardRevisionCustomSequences = insertForm.GetSequencesToFilter();
                         dwgViewRow.WildcardRevisionHighestIssued = insertForm.FilterByHighestIssued();
                         dwgViewRow.WildcardRevisionHighestDefined = insertForm.FilterByHighestDefined();
+                        dwgViewRow.WildcardParameterFilterSettings = insertForm.GetWildcardFilterByParameters_searching(false);
                     }
                     catch (ConstraintException)
                     {
@@ -610,6 +613,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         dxfViewRow.WildcardRevisionCustomSequences = insertForm.GetSequencesToFilter();
                         dxfViewRow.WildcardRevisionHighestIssued = insertForm.FilterByHighestIssued();
                         dxfViewRow.WildcardRevisionHighestDefined = insertForm.FilterByHighestDefined();
+                        dxfViewRow.WildcardParameterFilterSettings = insertForm.GetWildcardFilterByParameters_searching(false);
                     }
                     catch (ConstraintException)
                     {
@@ -659,6 +663,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         dgnViewRow.WildcardRevisionCustomSequences = insertForm.GetSequencesToFilter();
                         dgnViewRow.WildcardRevisionHighestIssued = insertForm.FilterByHighestIssued();
                         dgnViewRow.WildcardRevisionHighestDefined = insertForm.FilterByHighestDefined();
+                        dgnViewRow.WildcardParameterFilterSettings = insertForm.GetWildcardFilterByParameters_searching(false);
                     }
                     catch (ConstraintException)
                     {
@@ -708,6 +713,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         dwfdwfxViewRow.WildcardRevisionCustomSequences = insertForm.GetSequencesToFilter();
                         dwfdwfxViewRow.WildcardRevisionHighestIssued = insertForm.FilterByHighestIssued();
                         dwfdwfxViewRow.WildcardRevisionHighestDefined = insertForm.FilterByHighestDefined();
+                        dwfdwfxViewRow.WildcardParameterFilterSettings = insertForm.GetWildcardFilterByParameters_searching(false);
                     }
                     catch (ConstraintException)
                     {
@@ -757,6 +763,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         navisworksViewRow.WildcardRevisionCustomSequences = insertForm.GetSequencesToFilter();
                         navisworksViewRow.WildcardRevisionHighestIssued = insertForm.FilterByHighestIssued();
                         navisworksViewRow.WildcardRevisionHighestDefined = insertForm.FilterByHighestDefined();
+                        navisworksViewRow.WildcardParameterFilterSettings = insertForm.GetWildcardFilterByParameters_searching(false);
                     }
                     catch (ConstraintException)
                     {
@@ -806,6 +813,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         ifcViewRow.WildcardRevisionCustomSequences = insertForm.GetSequencesToFilter();
                         ifcViewRow.WildcardRevisionHighestIssued = insertForm.FilterByHighestIssued();
                         ifcViewRow.WildcardRevisionHighestDefined = insertForm.FilterByHighestDefined();
+                        ifcViewRow.WildcardParameterFilterSettings = insertForm.GetWildcardFilterByParameters_searching(false);
                     }
                     catch (ConstraintException)
                     {
@@ -855,6 +863,7 @@ namespace TELBEZO.RET.PlotterAndExporter
                         fbxViewRow.WildcardRevisionCustomSequences = insertForm.GetSequencesToFilter();
                         fbxViewRow.WildcardRevisionHighestIssued = insertForm.FilterByHighestIssued();
                         fbxViewRow.WildcardRevisionHighestDefined = insertForm.FilterByHighestDefined();
+                        fbxViewRow.WildcardParameterFilterSettings = insertForm.GetWildcardFilterByParameters_searching(false);
                     }
                     catch (ConstraintException)
                     {

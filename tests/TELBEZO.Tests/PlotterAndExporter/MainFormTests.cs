@@ -281,12 +281,15 @@ namespace TELBEZO.Tests.PlotterAndExporter
             at = Inside(formats, entry);
             Raise(formats, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, at.X, at.Y, 0));
             ToolStripItem edit = formats.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "&Edit");
-            string loaded = null;
+            string loaded = null, chosen = null;
             List<string> others = InWildcardDialog(edit.PerformClick, dialog =>
             {
                 loaded = dialog.txtSearchText.Text;
                 dialog.txtSearchText.Text = "Level 2*";
                 dialog.txtDescription.Text = "Upper levels";
+                // The parameter filter changed too: its compares made case sensitive.
+                ((TELBEZO.Revit.UserControls.ctlProjectParameterFiltering4Horiz)typeof(frmAddEditWildcardViewSearch).GetField("ProjectParameterFiltering4Horiz_Wildcard", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).chkCaseSensitiveCompares.Checked = true;
+                chosen = dialog.GetWildcardFilterByParameters_searching(false);
                 ClickOK(dialog);
             });
 
@@ -297,6 +300,7 @@ namespace TELBEZO.Tests.PlotterAndExporter
             Assert.Equal("Level 2*", row.Name);
             Assert.Equal("Upper levels", row.WildcardDescription);
             Assert.Equal((int)ViewType.FloorPlan, row.WildcardViewType);
+            Assert.Equal(chosen, row.WildcardParameterFilterSettings);
             // The view's entry before it is untouched.
             Assert.Equal("Level 1", ((PlotterAndExporterDS.ExportPDFViewRow)pdf.Nodes.Cast<UltraTreeNode>().Single(n => n != entry).Tag).Name);
         }
