@@ -110,10 +110,7 @@ namespace TELBEZO.RET.PlotterAndExporter {
             while (myNodes.Count > 0) {
                 var myNode = myNodes.Dequeue();
                 foreach (UltraTreeNode childNode in myNode.Nodes) {
-                    // Below the first level only childless nodes are queued, so a grandchild that
-                    // has children of its own is skipped together with its whole subtree.
-                    if (childNode.Nodes.Count == 0)
-                        myNodes.Enqueue(childNode);
+                    myNodes.Enqueue(childNode);
                 }
                 yield return myNode;
             }

@@ -34,7 +34,7 @@ namespace TELBEZO.RET.PlotterAndExporter
         /// <summary>Every node of the tree (or only its entries, as LazyGetAllNodes gives them).</summary>
         internal static List<UltraTreeNode> GetAllTreeNodes(UltraTree tree, bool ignoreRoot) { return LazyGetAllNodes(tree, ignoreRoot); }
         internal static List<UltraTreeNode> GetOnlyCheckedTreeNodes(UltraTree tree, bool ignoreRoot) { return LazyGetCheckedNodes(tree, ignoreRoot); }
-        /// <summary>The nodes below a node (its children and their childless children).</summary>
+        /// <summary>The nodes below a node, to any depth.</summary>
         internal static List<UltraTreeNode> GetAllNonContainedNodes(UltraTreeNode node) { return LazyGetDescendentNodes(node); }
         internal static List<UltraTreeNode> GetOnlyCheckedNodes(UltraTreeNode node) { return LazyGetCheckedDescendentNodes(node); }
         /// <summary>The formats (the tree's top nodes).</summary>

@@ -305,6 +305,16 @@ namespace TELBEZO.Tests.PlotterAndExporter
             Assert.Equal("Level 1", ((PlotterAndExporterDS.ExportPDFViewRow)pdf.Nodes.Cast<UltraTreeNode>().Single(n => n != entry).Tag).Name);
         }
 
+        // The nodes below a node, which the views tree's menus count and a drag carries, are found to any depth.
+        [Fact]
+        public void TheNodesBelowANodeAreFoundToAnyDepth()
+        {
+            UltraTreeNode root = new UltraTree().Nodes.Add("Views", "Views");
+            root.Nodes.Add("a", "a").Nodes.Add("b", "b").Nodes.Add("c", "c");
+
+            Assert.Equal(new[] { "a", "b", "c" }, UltraTreeUtils.GetAllNonContainedNodes(root).Select(n => n.Text).ToArray());
+        }
+
         [Fact]
         public void TheWindowsPlaceAndSizeAreKeptAtCloseAndReadBackByTheNextWindow()
         {
