@@ -1,5 +1,6 @@
 using System;
 using System.Data.SqlClient;
+using System.Threading.Tasks;
 using TELBEZO.PAL.DAL;
 
 namespace TELBEZO.PAL.BLL
@@ -23,6 +24,10 @@ namespace TELBEZO.PAL.BLL
                 {
                     sqlConn.Open();
                 }
+                // The schema is read the way SchemaDataBLL reads it, off the caller's context.
+                int schemaVersion = Task.Run(() => new SchemaDataRepository().GetSchemaVersionAsync(connectionString)).GetAwaiter().GetResult();
+                if (schemaVersion != DbConnection.RequiredSchemaVersion)
+                    status = "Database schema version " + schemaVersion + " differs from the required version " + DbConnection.RequiredSchemaVersion;
             }
             catch (SqlException sex)
             {
