@@ -27,8 +27,8 @@ namespace TELBEZO.PAL.BLL
             }
             finally
             {
-                // When rows exist, one default-valued entry is always appended, so the count is
-                // rows plus one; for example, 3 fetched rows return 4.
+                // The list is padded to at least two entries, like the other lookups: 0 rows
+                // give 2 placeholders, 1 row gives 1 more, and 2 or more are returned unchanged.
                 if (resutls.Count == 0)
                 {
                     // This finally block runs after success and after a caught exception alike, so
@@ -37,8 +37,8 @@ namespace TELBEZO.PAL.BLL
                     resutls.Add(new LogDocSession { ID = Guid.NewGuid(), CompanyID = companyID, DocDateTime = from });
                     resutls.Add(new LogDocSession { ID = Guid.NewGuid(), CompanyID = companyID, DocDateTime = from });
                 }
-                else
-                    resutls.Add(new LogDocSession());
+                else if (resutls.Count == 1)
+                    resutls.Add(new LogDocSession { ID = Guid.NewGuid(), CompanyID = companyID, DocDateTime = from });
             }
             return resutls;
         }

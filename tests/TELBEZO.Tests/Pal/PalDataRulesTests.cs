@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using AutoMapper;
 using TELBEZO.PAL.BLL;
 using TELBEZO.PAL.DAL;
@@ -189,6 +191,31 @@ namespace TELBEZO.Tests.Pal
             Assert.StartsWith("Unable to connect: ", connection.TestConnection("this is no connection string"));
             Assert.StartsWith("Database connection error (", connection.TestConnection("Server=127.0.0.1,1;Database=Pal;Connect Timeout=1"));
             Assert.Equal(3, connection.GetRequiredSchemaVersion());
+        }
+
+        // Stands in for the database: the sessions query answers the given number of rows.
+        private class FetchedSessions : LogDocSessionRepository, ILogDocSessionRepository
+        {
+            public int Rows;
+
+            public new Task<IList<LogDocSession>> GetByDatesAsync(string connectionString, int companyID, DateTime from, DateTime to)
+            {
+                return Task.FromResult<IList<LogDocSession>>(Enumerable.Range(0, Rows).Select(i => new LogDocSession { ID = Guid.NewGuid() }).ToList());
+            }
+        }
+
+        [Theory]
+        [InlineData(3, 3)]
+        [InlineData(1, 2)]
+        public void SessionsByDatesAreReturnedAsFetched_PaddedOnlyUpToTwo(int rows, int expected)
+        {
+            var bll = new LogTableBLL(null);
+            typeof(LogTableBLL).GetField("logDocSessionRepository", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(bll, new FetchedSessions { Rows = rows });
+
+            IList<LogDocSession> sessions = bll.GetLogByDates("db", 4, new DateTime(2024, 3, 1), new DateTime(2024, 3, 8)).Result;
+
+            Assert.Equal(expected, sessions.Count);
+            Assert.DoesNotContain(sessions, s => s.ID == Guid.Empty);
         }
     }
 }
