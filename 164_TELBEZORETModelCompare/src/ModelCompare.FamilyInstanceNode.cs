@@ -46,14 +46,17 @@ namespace TELBEZO.RET.ModelCompare
             // version.
             if (familyInstanceRow.RowState != System.Data.DataRowState.Deleted)
             {
+                // Only values of material parameters are material ids; other element ids (a level, a phase, ...) are left out.
+                string materialSpecTypeId = ForgeUtils.GetForgeTypeIDWithoutVersionNumber(SpecTypeId.Reference.Material.TypeId);
+
                 //Instance Material Parameter Data
                 DashboardDS.ProjectFamilyInstanceParameterValueRow[] pfimpvrList = familyInstanceRow.GetProjectFamilyInstanceParameterValueRows().Where(o => o.RowState != System.Data.DataRowState.Deleted && o.RowState != System.Data.DataRowState.Detached).ToArray();
                 foreach (DashboardDS.ProjectFamilyInstanceParameterValueRow pfimpvr in pfimpvrList)
                 {
-                    // Every parameter value that holds an element ID other than InvalidElementId
-                    // is added. Both the instance and type loops check Contains first, so an ID
-                    // shared by the instance and its type is listed only once.
-                    if (pfimpvr.HasValue && pfimpvr.ValueAsElementID != Autodesk.Revit.DB.ElementId.InvalidElementId.IntegerValue)
+                    // Every material parameter value that holds an element ID other than
+                    // InvalidElementId is added. Both the instance and type loops check Contains
+                    // first, so an ID shared by the instance and its type is listed only once.
+                    if (pfimpvr.HasValue && Equals(pfimpvr.ProjectFamilyParameterDefinitionRowParent?[dashboard.ProjectFamilyParameterDefinition.SpecTypeIdTypeIdColumn], materialSpecTypeId) && pfimpvr.ValueAsElementID != Autodesk.Revit.DB.ElementId.InvalidElementId.IntegerValue)
                     {
                         if (!cnNode.MaterialElementIds.Contains(pfimpvr.ValueAsElementID))
                         {
@@ -66,7 +69,7 @@ namespace TELBEZO.RET.ModelCompare
                 DashboardDS.ProjectFamilyTypeParameterValueRow[] pftpvrList = familyInstanceRow.ProjectFamilyTypeRowParent.GetProjectFamilyTypeParameterValueRows().Where(o => o.RowState != System.Data.DataRowState.Deleted && o.RowState != System.Data.DataRowState.Detached).ToArray();
                 foreach (DashboardDS.ProjectFamilyTypeParameterValueRow pftpvr in pftpvrList)
                 {
-                    if (pftpvr.HasValue && pftpvr.ValueAsElementID != Autodesk.Revit.DB.ElementId.InvalidElementId.IntegerValue)
+                    if (pftpvr.HasValue && Equals(pftpvr.ProjectFamilyParameterDefinitionRowParent?[dashboard.ProjectFamilyParameterDefinition.SpecTypeIdTypeIdColumn], materialSpecTypeId) && pftpvr.ValueAsElementID != Autodesk.Revit.DB.ElementId.InvalidElementId.IntegerValue)
                     {
                         if (!cnNode.MaterialElementIds.Contains(pftpvr.ValueAsElementID))
                         {

@@ -151,6 +151,25 @@ namespace TELBEZO.Tests.ModelCompare
             Assert.Contains(Flatten(nodes), n => n.Title == "Mark" && n.LeftValue == string.Empty && n.ComparisonResult == "++");
         }
 
+        [Fact]
+        public void AnInstancesMaterialsHoldOnlyItsMaterialIds()
+        {
+            // The first door also holds a material (element 300) besides its level (element 1); then its mark changes.
+            string model = Model("A", false), text = File.ReadAllText(model).Replace("\"Elements\": [", "\"Elements\": [ { \"$type\": \"Autodesk.Revit.DB.Material, RevitAPI\", \"Id\": 300, \"Name\": \"Oak\", \"Category\": \"OST_Materials\" },");
+            string material = "\"Value\": \"1\" }, { \"Name\": \"Finish\", \"ParameterElementId\": 9006, \"StorageType\": \"ElementId\", \"ParameterType\": \"Material\", \"Value\": 300 }";
+            File.WriteAllText(model, text.Replace("\"Value\": \"1\" }", material));
+            DashboardDS oldSnapshot = Snapshot(model, "A");
+            File.WriteAllText(model, text.Replace("\"Value\": \"1\" }", material.Replace("\"1\"", "\"5\"")));
+            DashboardDS newSnapshot = Snapshot(model, "B");
+            // The finish's spec, as the DAL records it from the parameter's type.
+            foreach (DashboardDS snapshot in new[] { oldSnapshot, newSnapshot }) snapshot.ProjectFamilyParameterDefinition.Single(d => d.ElementID == 9006).SpecTypeIdTypeId = "autodesk.spec.reference:material";
+            TELBEZO.RET.ModelCompare.ModelCompare engine = new TELBEZO.RET.ModelCompare.ModelCompare();
+
+            Assert.True(engine.CompareModels(newSnapshot, oldSnapshot, out DashboardDS differences));
+            List<BuiltInCategory> categories = new List<BuiltInCategory> { BuiltInCategory.OST_Doors };
+            Assert.Equal(new[] { 300 }, Flatten(engine.GetElementComparisonNodes(differences, categories, categories)).Single(n => n.Identifier == "1001").MaterialElementIds);
+        }
+
         /// <summary>A comparison result as a package's export saves it and its import reads it back.</summary>
         [Fact]
         public void SavedComparisonResultIsReadBack()

@@ -56,11 +56,11 @@ namespace TELBEZO.RET.ModelCompare
                 DashboardDS.SpecTypeIdRow specTypeIdRow = Common.GetSharedDashboardDS().SpecTypeId.FindBySpecTypeId(materialSpecId);
                 if (specTypeIdRow != null) { materialSpecTypeIdTypeId = specTypeIdRow.TypeId; }
 
-                // Every instance or type parameter value holding a valid element id is added, not
-                // only material-typed ones; duplicates are skipped so each id appears once.
+                // Every instance or type parameter value of a material parameter holding a valid
+                // element id is added; duplicates are skipped so each id appears once.
                 foreach (DashboardDS.ProjectFamilyInstanceParameterValueRow parameterValue in instanceRow.GetProjectFamilyInstanceParameterValueRows().Where(parameterValue => { return parameterValue.HasValue; }))
                 {
-                    if (parameterValue.ValueAsElementID != ElementId.InvalidElementId.IntegerValue)
+                    if (Equals(parameterValue.ProjectFamilyParameterDefinitionRowParent?[dashboardDS.ProjectFamilyParameterDefinition.SpecTypeIdTypeIdColumn], materialSpecTypeIdTypeId) && parameterValue.ValueAsElementID != ElementId.InvalidElementId.IntegerValue)
                     {
                         if (!toReturn.MaterialElementIds.Contains(parameterValue.ValueAsElementID))
                         {
@@ -72,7 +72,7 @@ namespace TELBEZO.RET.ModelCompare
                 // type are included alongside instance-level ones.
                 foreach (DashboardDS.ProjectFamilyTypeParameterValueRow parameterValue in instanceRow.ProjectFamilyTypeRowParent.GetProjectFamilyTypeParameterValueRows().Where(parameterValue => { return parameterValue.HasValue; }))
                 {
-                    if (parameterValue.ValueAsElementID != ElementId.InvalidElementId.IntegerValue)
+                    if (Equals(parameterValue.ProjectFamilyParameterDefinitionRowParent?[dashboardDS.ProjectFamilyParameterDefinition.SpecTypeIdTypeIdColumn], materialSpecTypeIdTypeId) && parameterValue.ValueAsElementID != ElementId.InvalidElementId.IntegerValue)
                     {
                         if (!toReturn.MaterialElementIds.Contains(parameterValue.ValueAsElementID))
                         {
