@@ -666,7 +666,7 @@ namespace TELBEZO.RET.ModelCompare
             UnrecognizedSelectButton.TabIndex = 1;
             UnrecognizedSelectButton.Text = "Select All";
             UnrecognizedSelectButton.UseVisualStyleBackColor = true;
-            UnrecognizedSelectButton.Click += new System.EventHandler(PrintToolStripMenuItemClick);
+            UnrecognizedSelectButton.Click += new System.EventHandler(UnrecognizedSelectButtonClick);
             // 
             // UnrecognizedDeselectButton
             // 
