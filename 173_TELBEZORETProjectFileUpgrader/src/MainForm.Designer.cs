@@ -276,8 +276,8 @@ namespace TELBEZO.RET.ProjectFileUpgrader
 				{
 					global::TELBEZO.RET.ProjectFileUpgrader.UserSettings.GetInstance().MainFormWindowPosition = this.Location;
 					global::TELBEZO.RET.ProjectFileUpgrader.UserSettings.GetInstance().MainFormWindowSize = this.Size;
-					global::TELBEZO.RET.ProjectFileUpgrader.UserSettings.GetInstance().Save();
 				}
+				global::TELBEZO.RET.ProjectFileUpgrader.UserSettings.GetInstance().Save();
 			}
 			catch
 			{

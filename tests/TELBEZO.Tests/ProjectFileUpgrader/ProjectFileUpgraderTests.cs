@@ -238,5 +238,31 @@ namespace TELBEZO.Tests.ProjectFileUpgrader
             Assert.Equal(new[] { "3194: 10346" }, TaskDialog.Shown);
             form.Dispose();
         }
+
+        [Fact]
+        public void ClosingTheFormMaximizedSavesItsSettings()
+        {
+            BehindTheChecks();
+            string name = "pfu-" + Guid.NewGuid().ToString("N");
+            SetStatic(typeof(Common), "_aDeploymentData", new ProductDeploymentData { Tools = new List<ToolData> { new ToolData { Id = ToolId, Name = name } } });
+            MainForm form = (MainForm)FormatterServices.GetUninitializedObject(typeof(MainForm));
+            typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(form, null);
+            typeof(MainForm).GetMethod("InitializeComponent", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            ((TextBox)typeof(MainForm).GetField("prefixTextBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Text = "P_";
+            form.WindowState = FormWindowState.Maximized;
+            try
+            {
+                typeof(MainForm).GetMethod("MainForm_FormClosing", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, new FormClosingEventArgs(CloseReason.UserClosing, false) });
+                SetStatic(typeof(UserSettings), "instance", null);
+
+                // Read back from the settings file.
+                Assert.Equal("P_", UserSettings.GetInstance().Prefix);
+            }
+            finally
+            {
+                form.Dispose();
+                Directory.Delete(Common.GetSettingsFolder(), true);
+            }
+        }
     }
 }
