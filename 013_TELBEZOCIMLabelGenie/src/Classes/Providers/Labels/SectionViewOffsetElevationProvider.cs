@@ -199,9 +199,9 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
 
                     using (lbl)
                     {
-                        // Layout-unique layers apply only when labels are not created one per
-                        // location and an affix is chosen; otherwise the label goes on the plain
-                        // selected layer.
+                        // Layout-unique layers apply only when labeling is not model-space only
+                        // and an affix is chosen; otherwise the label goes on the plain selected
+                        // layer.
                         if (processInfo.DrawingSettings.LabelingType != Enums.LabelingType.ModelSpace
                             && layerNaming != Enums.LayoutLayerNameAffix.All)
                         {
