@@ -383,7 +383,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                             actualRotation -= halfPi;
                         }
 
-                        // Layout-specific layers are used only when labeling is not Single and an
+                        // Layout-specific layers are used only when labeling is not model-space only and an
                         // affix is chosen. Every other combination puts the text on the one
                         // resolved layer.
                         if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace && affix != LayoutLayerNameAffix.All)

@@ -205,7 +205,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                                     label.StyleId = styleId;
 
                                     // Per-layout layer naming applies only when labeling is not
-                                    // Single and an affix is chosen. In every other case the base
+                                    // model-space only and an affix is chosen. In every other case the base
                                     // layer is used as it is.
                                     if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace
                                         && uniqueLayoutLayerAffix != LayoutLayerNameAffix.All)

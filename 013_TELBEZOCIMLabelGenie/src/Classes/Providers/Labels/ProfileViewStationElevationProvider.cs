@@ -220,7 +220,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                         // rebuilt, after its properties are set.
                         using (label)
                         {
-                            // Per-layout layers are used only when labeling is not Single and an
+                            // Per-layout layers are used only when labeling is not model-space only and an
                             // affix is chosen. Otherwise every label goes on the resolved layer as
                             // is.
                             if ((processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace) && (unique != LayoutLayerNameAffix.All))

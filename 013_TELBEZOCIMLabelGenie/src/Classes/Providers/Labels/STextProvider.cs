@@ -174,7 +174,7 @@ internal class STextProvider : LabelProvider,
                 // spaces.
                 label.TextString = processInfo.GetText(db, refs).Replace(Environment.NewLine, " ");
                 label.TextStyleId = textStyleId;
-                // Unique per-layout layers apply only for non-normal labeling and a chosen affix;
+                // Unique per-layout layers apply only when labeling is not model-space only and an affix is chosen;
                 // otherwise the selected layer is used as is.
                 if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace && layoutAffix != LayoutLayerNameAffix.All)
                 {

@@ -208,7 +208,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                 newGrid.MinorContourLabelStyleId = minorStyleId;
                 newGrid.UserContourLabelStyleId = userStyleId;
 
-                // Per-layout layer names are used only when labeling is not one point per viewport
+                // Per-layout layer names are used only when labeling is not model-space only
                 // and an affix is chosen; otherwise the base layer is applied directly.
                 if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace && uniqueLayerConvention != LayoutLayerNameAffix.All)
                 {

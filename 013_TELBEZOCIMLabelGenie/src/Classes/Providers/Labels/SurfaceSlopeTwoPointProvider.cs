@@ -193,7 +193,7 @@ namespace TELBEZO.CIM.LabelGenie.Classes.Providers.Labels
                         label.Location2 = pt2.ToPoint2d();
                         label.StyleId = styleId;
 
-                        // Layout-unique layers apply only when labeling is not uniform and an
+                        // Layout-unique layers apply only when labeling is not model-space only and an
                         // affix is chosen; otherwise every label goes on the same resolved layer.
                         if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace && layoutNameAffix != LayoutLayerNameAffix.All)
                             label.LayerId = GetUniqueLayoutLayer(db, getLayer(location.RequiredId), location.LayoutName, layoutNameAffix);

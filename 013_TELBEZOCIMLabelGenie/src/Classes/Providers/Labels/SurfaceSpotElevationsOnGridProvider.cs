@@ -198,7 +198,7 @@ internal sealed class SurfaceSpotElevationsOnGridProvider : LabelProvider, IRequ
 
             using (spot)
             {
-                // Layout-unique layers are used only for non-standard labeling types and when an
+                // Layout-unique layers are used only when labeling is not model-space only and when an
                 // affix is chosen; otherwise the plain label layer is used.
                 if (processInfo.DrawingSettings.LabelingType != LabelingType.ModelSpace
                     && layoutNameAffix != LayoutLayerNameAffix.All)
