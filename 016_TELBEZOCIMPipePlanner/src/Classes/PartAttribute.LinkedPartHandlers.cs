@@ -27,9 +27,9 @@ namespace TELBEZO.CIM.PipePlanner.Classes
     /// </summary>
     private bool SetPipeInvertElevationDown(DBObject dbObject, Transaction transaction, string propertyName, string value)
     {
-    // Unlike the other elevation setters, this one converts with the secondary unit. Changing the
+    // Like the other elevation setters, this one converts with the primary unit. Changing the
     // unit string changes how the text value is converted before it is stored.
-    return SetPartDataValue(dbObject, value, (PartContextType)505, PropUnitConverter.SecondaryUnit.ToString());
+    return SetPartDataValue(dbObject, value, (PartContextType)505, PropUnitConverter.PrimaryUnit.ToString());
     }
 
     private bool SetPipeElevationDown(DBObject dbObject, Transaction transaction, string propertyName, string value)
