@@ -48,7 +48,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     var prop = PropertyList.FirstOrDefault(v => v.DisplayName == propName);
                     if (prop != null)
                     {
-                        var colValue = partAttributes.FirstOrDefault(v => v.Id == prop.AttId);
+                        var colValue = partAttributes.FirstOrDefault(v => v.PartId == item.NetworkPartId && v.Id == prop.AttId);
                         if (colValue != null)
                         {
                             var colName = oSheet.Cells[0, j].Value.ToString();
@@ -106,7 +106,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                             // what the table already holds.
                             if (partAttributes != null && (isFromDB || (prop.Id == 8)))
                             {
-                                var colValue = partAttributes.FirstOrDefault(v => v.Id == prop.AttId);
+                                var colValue = partAttributes.FirstOrDefault(v => v.PartId == item.NetworkPartId && v.Id == prop.AttId);
                                 if (colValue != null)
                                 {
                                     propName = colValue.Value;
@@ -193,7 +193,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     {
                         // Throws when the part has no attribute named colName, which the catch
                         // turns into leaving the cell unfilled.
-                        var colValue = partAttributes.FirstOrDefault(v => v.Id == part1.PartAttributes.FirstOrDefault(w => w.Name == colName).Id);
+                        var colValue = partAttributes.FirstOrDefault(v => v.PartId == part1.NetworkPartId && v.Id == part1.PartAttributes.FirstOrDefault(w => w.Name == colName).Id);
                         if (colValue != null)
                         {
                             dataRow[colName] = colValue.Value;
@@ -381,9 +381,9 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                 {
                     if (!dtPartData.Columns.Contains(prop.DisplayName))
                         dtPartData.Columns.Add(prop.DisplayName);
-                    // Values are matched by attribute id only, not by part, so every part receives
-                    // the first matching value.
-                    var colValue = partAttributes.FirstOrDefault(x => x.Id == prop.AttId);
+                    // Values are matched by part and attribute id, so every part receives its own
+                    // value.
+                    var colValue = partAttributes.FirstOrDefault(x => x.PartId == part.NetworkPartId && x.Id == prop.AttId);
                     if (colValue != null)
                         dataRow[prop.DisplayName] = colValue.Value;
                 }

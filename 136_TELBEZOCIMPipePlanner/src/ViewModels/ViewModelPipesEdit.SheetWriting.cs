@@ -332,7 +332,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                     PropertyItem propertyItem = GetPropertyItemByName(columnName);
                     if (propertyItem != null)
                     {
-                        AttributeValue property = attributeValues.FirstOrDefault(j => j.PropertyItemId == propertyItem.Id);
+                        AttributeValue property = attributeValues.FirstOrDefault(j => j.Handle == rowItem.PipeNetworkPartId && j.PropertyItemId == propertyItem.Id);
                         if (property != null)
                         {
                             string headerText = sheet.Cells[0, columnIndex].Value.ToString();
@@ -392,7 +392,7 @@ namespace TELBEZO.CIM.PipePlanner.ViewModels
                             // stored in the data table.
                             if (writeToInstalledPipes || propertyItem.Id == 8)
                             {
-                                AttributeValue property = attributeValues.FirstOrDefault(j => j.PropertyItemId == propertyItem.Id);
+                                AttributeValue property = attributeValues.FirstOrDefault(j => j.Handle == rowItem.PipeNetworkPartId && j.PropertyItemId == propertyItem.Id);
                                 if (property != null)
                                 {
                                     value = property.Value;
