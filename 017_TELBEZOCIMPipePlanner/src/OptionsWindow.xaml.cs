@@ -108,8 +108,9 @@ namespace TELBEZO.CIM.PipePlanner
             try
             {
                 // The keystroke filter allows empty and zero-like partial entries, so these exact
-                // strings are refused here before any value is converted or saved.
-                if (txtSampleInterval.Text != string.Empty && txtRangeIncrement.Text != string.Empty && txtSampleInterval.Text != "0" && txtRangeIncrement.Text != "0" && txtSampleInterval.Text != "." && txtRangeIncrement.Text != "." && txtSampleInterval.Text != ".0" && txtRangeIncrement.Text != ".0" && txtSampleInterval.Text != "0.0" && txtRangeIncrement.Text != "0.0")
+                // strings, and any other text whose value is zero (such as "0."), are refused here
+                // before any value is saved.
+                if (txtSampleInterval.Text != string.Empty && txtRangeIncrement.Text != string.Empty && txtSampleInterval.Text != "0" && txtRangeIncrement.Text != "0" && txtSampleInterval.Text != "." && txtRangeIncrement.Text != "." && txtSampleInterval.Text != ".0" && txtRangeIncrement.Text != ".0" && txtSampleInterval.Text != "0.0" && txtRangeIncrement.Text != "0.0" && System.Convert.ToDouble(this.txtSampleInterval.Text) != 0 && System.Convert.ToDouble(this.txtRangeIncrement.Text) != 0)
                 {
                     // Create a flag for invoking an Object ID update... 
                     bool invokeObjectIdUpdate = false;
