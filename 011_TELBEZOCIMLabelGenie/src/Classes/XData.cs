@@ -78,7 +78,8 @@ namespace TELBEZO.CIM.LabelGenie.Classes
 
                 using (var acXDict = acTrans.GetObject(dbo.ExtensionDictionary, OpenMode.ForWrite) as DBDictionary)
                 {
-                    acXDict.Remove("TELBEZO_LABELGENIE_OBJECT");
+                    if (acXDict.Contains("TELBEZO_LABELGENIE_OBJECT"))
+                        acXDict.Remove("TELBEZO_LABELGENIE_OBJECT");
                 }
             }
         }

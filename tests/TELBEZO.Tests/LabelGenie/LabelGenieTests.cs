@@ -189,6 +189,16 @@ namespace TELBEZO.Tests.LabelGenie
 
                 Assert.Equal(labels[100], At(info, 100).LabelId);
                 Assert.Equal(new[] { labels[101] }, info.CurrentDatabaseInfo.Locations.ToDelete);
+
+                // Clearing the mark of a text that never had one (no extension dictionary) passes quietly.
+                using (var t = db.TransactionManager.StartTransaction())
+                {
+                    var text = new MText();
+                    ((BlockTableRecord)t.GetObject(((BlockTable)t.GetObject(db.BlockTableId, OpenMode.ForRead))[BlockTableRecord.ModelSpace], OpenMode.ForWrite)).AppendEntity(text);
+                    t.AddNewlyCreatedDBObject(text, true);
+                    TELBEZO.CIM.LabelGenie.Classes.XData.EraseMark(text.ObjectId, t);
+                    Assert.False(TELBEZO.CIM.LabelGenie.Classes.XData.TryGetMark(text.ObjectId, t, out _));
+                }
             }
         }
 
