@@ -130,10 +130,10 @@ namespace TELBEZO.RET.SpreadsheetLink
                 foreach (ParameterSortItem sortItem in sortItems)
                 {
                     string parameterName = sortItem.Value.Name;
-                    // Match by parameter name only. SingleOrDefault throws if the table already
-                    // holds two rows with this name, so the table must keep at most one row per
-                    // parameter.
-                    var existingRow = settings.ParameterSorting.AsEnumerable().Where(@row => @row.ParameterName.Equals(parameterName)).SingleOrDefault();
+                    // Match by parameter name within this category (its id and types flag).
+                    // SingleOrDefault throws if the category already holds two rows with this
+                    // name, so each category must keep at most one row per parameter.
+                    var existingRow = settings.ParameterSorting.AsEnumerable().Where(@row => @row.ParameterName.Equals(parameterName) && @row.CategoryElementID == category.Id && @row.IsTypesOnlyCategory == category.IsTypeCategory()).SingleOrDefault();
                     if (existingRow != null)
                     {
                         settings.ParameterSorting.RemoveParameterSortingRow(existingRow);

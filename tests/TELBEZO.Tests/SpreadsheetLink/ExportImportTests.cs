@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using SpreadsheetGear;
@@ -232,6 +233,39 @@ namespace TELBEZO.Tests.SpreadsheetLink
             // "FALSE" (or "FAUX") is written as 0, "TRUE" as 1; anything else must be a whole number.
             Assert.Equal(0, Door(1001, "Self Closing").AsInteger());
             Assert.Equal("0", Common.ImportResultDS.Change.Single()["NewValue"]);
+        }
+
+        [Fact]
+        public void SortingTheDoorsByTypeMarkTwiceKeepsTheWindowsSortByTypeMark()
+        {
+            Export("Type Mark", "Mark");
+            settings.Category.AddCategoryRow((int)BuiltInCategory.OST_Windows, false, "Windows", false, false, false);
+            settings.ParameterSorting.AddParameterSortingRow("Type Mark", false, (int)BuiltInCategory.OST_Windows, false, 1, true);
+            // FormMain's sort controls (as laid out, behind its checks): the doors picked, sorted by their Type Mark.
+            const BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
+            var form = (FormMain)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(FormMain));
+            typeof(System.Windows.Forms.Form).GetConstructor(Type.EmptyTypes).Invoke(form, null);
+            typeof(FormMain).GetMethod("InitializeComponent", own).Invoke(form, null);
+            var categories = (System.Windows.Forms.ListView)typeof(FormMain).GetField("PMPNJAODEEKALDFCJJEBKHCFOGMFDNNBOHJD", own).GetValue(form);
+            _ = categories.Handle;
+            categories.Items.Add(new System.Windows.Forms.ListViewItem("Doors") { Tag = doors }).Selected = true;
+            // Each of the five sort boxes starts on its "<No Background>" entry.
+            var boxes = new[] { "ALCLPMLMACNCMILHGJMCJJFMLBBOPOIPFDGF", "JMAGPCKIFELOICDLOBJOHLFMGBCLKBJPLOPN", "ELBDFKCNHDAOECENEACFELDNLJFFEAPLIPMO", "PMJMPJBJLBKLLJJBKACDAMBDGJJHJFFABIFH", "MHBBELACIGNHCBNMEFNOICKHLJFNFDKLCJGE" }
+                .Select(n => (System.Windows.Forms.ComboBox)typeof(FormMain).GetField(n, own).GetValue(form)).ToList();
+            boxes.ForEach(ComboBoxFunctions.AddDefaultValueToBackgroundValues);
+            var sort1 = boxes[0];
+            var typeMark = FamilyParameterDefinitionTableFunctions.AvailableParametersViaDashboardDS(ProjectDataFunctions.GetProjectData(doors), doors).First(r => r.Name == "Type Mark");
+            sort1.SelectedIndex = sort1.Items.Add(new ComboBoxItem("Type Mark (Family)", new ParameterItem(typeMark, doors)));
+            MethodInfo apply = typeof(FormMain).GetMethod("ApplyParameterSorting", own);
+
+            using (form)
+            {
+                apply.Invoke(form, new object[] { settings });
+                apply.Invoke(form, new object[] { settings });
+            }
+
+            // One Type Mark row for each category.
+            Assert.Equal(new[] { "Type Mark -2000014", "Type Mark -2000023" }, settings.ParameterSorting.Select(r => r.ParameterName + " " + r.CategoryElementID).OrderBy(t => t));
         }
 
         [Fact]
