@@ -316,17 +316,17 @@ namespace TELBEZO.RET.SpreadsheetLink
                             break;
                     }
 
-                    // The auto-save runs even when the launch dialog was cancelled or the load
-                    // failed; then settingsFile is empty and the name part falls back to a
-                    // default.
-                    DoAutoSaveOfSpreadsheet(document, userSettings2DS, settingsFile);
-
                     if (launchType != LaunchType.Invalid)
                     {
                         // A refresh starts only when a launch type was chosen in the dialog.
                         // validLoad says whether the settings load worked.
                         Common.GetExecuteSpreadsheetRefresh().LaunchSpreadSheetRefresh(true, validLoad);
                     }
+
+                    // The auto-save runs even when the launch dialog was cancelled or the load
+                    // failed; then settingsFile is empty and the name part falls back to a
+                    // default.
+                    DoAutoSaveOfSpreadsheet(document, userSettings2DS, settingsFile);
                 }
                 finally
                 {
