@@ -561,7 +561,6 @@ namespace TELBEZO.RET.ViewCreator
                                 {
                                     throw new Exception(String.Format(Literals.couldNotCreateView, fullViewName));
                                 }
-                                gridRow.Cells[1].Value = dependentView.Id.IntegerValue;
                                 // A created cell is disabled so clicking Create Views again does
                                 // not duplicate it.
                                 gridCell.Activation = Activation.Disabled;

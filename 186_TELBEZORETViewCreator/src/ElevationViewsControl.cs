@@ -429,9 +429,6 @@ namespace TELBEZO.RET.ViewCreator
                                     throw new Exception(string.Format("View, {0}, could not be duplicated.", newViewName));
                                 }
 
-                                // The row's Id cell now holds the new copy's Id, so later phase
-                                // columns in this row resolve the view from this value.
-                                uRow.Cells[ 1 ].Value = duplicateView.Id.IntegerValue;
                                 // The cell is locked at once, so a second click on Create Views
                                 // does not duplicate into this phase again.
                                 cell.Activation = Activation.NoEdit;

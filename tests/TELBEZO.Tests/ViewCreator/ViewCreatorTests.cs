@@ -124,6 +124,78 @@ namespace TELBEZO.Tests.ViewCreator
         }
 
         [Fact]
+        public void TheDependentViewsTabMakesEachTickedScopeBoxADependentOfTheRowsView()
+        {
+            Get<View>(20).Parameters.Add(new Parameter { BuiltIn = BuiltInParameter.VIEW_PHASE, StorageType = StorageType.ElementId, Value = 102L });
+            Element zoneB;
+            using (var transaction = new Transaction(document, "scope box"))
+            {
+                transaction.Start();
+                zoneB = document.Add(new Element { Name = "Zone B", BuiltInCategory = BuiltInCategory.OST_VolumeOfInterest });
+                transaction.Commit();
+            }
+            using (var dependents = new DependentViewsControl())
+            {
+                dependents.UpdateProgressBar(new System.Windows.Forms.ToolStripProgressBar());
+                dependents.Initialize(Common.ViewCreatorDS, document);
+                var grid = (Infragistics.Win.UltraWinGrid.UltraGrid)typeof(DependentViewsControl)
+                    .GetField("IncludeExcludeFlagsGrid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dependents);
+                Infragistics.Win.UltraWinGrid.UltraGridRow row = grid.Rows.Single(r => r.Cells[0].Text == "Level 1");
+                row.Cells[3].Value = true;
+                row.Cells[4].Value = true;
+                RevitTestSupport.WithWindowsClosed(() => typeof(DependentViewsControl)
+                    .GetMethod("CreateDependentViews", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dependents, new object[] { document }));
+
+                // Both scope boxes get a dependent of the row's view, and the row still names that view.
+                Assert.Equal(new[] { 50, zoneB.Id.IntegerValue }, document.Elements.OfType<View>().Where(v => v.GetPrimaryViewId().IntegerValue == 20)
+                    .Select(v => v.get_Parameter(BuiltInParameter.VIEWER_VOLUME_OF_INTEREST_CROP).AsElementId().IntegerValue).OrderBy(id => id));
+                Assert.Equal(20, row.Cells[1].Value);
+            }
+        }
+
+        [Fact]
+        public void TheElevationsTabCopiesAViewIntoTheTickedPhaseOnlyAndKeepsItsRow()
+        {
+            ViewSection north;
+            using (var transaction = new Transaction(document, "elevation"))
+            {
+                transaction.Start();
+                north = document.Add(new ViewSection { Name = "North", ViewType = ViewType.Elevation });
+                north.Parameters.Add(new Parameter { BuiltIn = BuiltInParameter.VIEW_PHASE, StorageType = StorageType.ElementId, Value = 101L });
+                transaction.Commit();
+            }
+            // The product data naming ViewCreator, which its user settings' folder is named after.
+            typeof(Common).GetField("_ProductDeploymentData", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new ProductDeploymentData
+                { Name = "TELBEZO RET Suite", Tools = new List<ToolData> { new ToolData { Id = new Guid(Constants.PRODUCT_GUID), Name = "TELBEZO RET ViewCreator" } } });
+            // The grid as the tab loads it: view name, hidden view id, then a column per phase.
+            var table = new DataTable();
+            table.Columns.Add("Elevations");
+            table.Columns.Add("View Id", typeof(int));
+            table.Columns.Add("Existing", typeof(bool));
+            table.Columns.Add("New Construction", typeof(bool));
+            table.Rows.Add("Level 1", 20, false, false);
+            table.Rows.Add("North", north.Id.IntegerValue, false, true);
+            using (var elevations = new ElevationViewsControl())
+            {
+                elevations.UpdateProgressBar(new System.Windows.Forms.ToolStripProgressBar());
+                var grid = (Infragistics.Win.UltraWinGrid.UltraGrid)typeof(ElevationViewsControl)
+                    .GetField("uGrid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(elevations);
+                grid.DataSource = table;
+                Infragistics.Win.UltraWinGrid.UltraGridRow row = grid.Rows[1];
+                RevitTestSupport.WithWindowsClosed(() => typeof(ElevationViewsControl)
+                    .GetMethod("CreateSelectedViewsTo", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(elevations, new object[] { Common.ViewCreatorDS, document }));
+                elevations.RefreshViewNameToPhaseMapping(Common.ViewCreatorDS, document);
+
+                // Only the ticked phase gets a copy; the row still shows the source view, with that phase marked made.
+                View copy = Assert.Single(document.Elements.OfType<View>(), v => v.Name.StartsWith("North") && v.Id != north.Id);
+                Assert.Equal(102, copy.get_Parameter(BuiltInParameter.VIEW_PHASE).AsElementId().IntegerValue);
+                Assert.False(row.Hidden);
+                Assert.Equal(north.Id.IntegerValue, row.Cells[1].Value);
+                Assert.Equal(Infragistics.Win.UltraWinGrid.Activation.NoEdit, row.Cells[3].Activation);
+            }
+        }
+
+        [Fact]
         public void AWorksetsThreeDViewShowsOnlyItsWorkset()
         {
             document.Worksets.Add(new WorksetPreview { Id = new WorksetId(1), Name = "Shell" });
