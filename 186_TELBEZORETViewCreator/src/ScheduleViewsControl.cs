@@ -97,8 +97,8 @@ namespace TELBEZO.RET.ViewCreator
                 // grid that is only half bound.
                 _populating = true;
 
-                // Clear to start so we no longer trigger filtering as we do this.
-                ComboBoxFunctions.Clear(cmbFilterOperators.ComboBox);
+                // Reset the operators while populating so we no longer trigger filtering as we do this.
+                ComboBoxFunctions.AddEnumValues(cmbFilterOperators.ComboBox);
 
                 // Now populate.
                 PopulateGrid(viewCreatorDS, projectDocument);

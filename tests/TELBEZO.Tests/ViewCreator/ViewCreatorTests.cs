@@ -196,6 +196,31 @@ namespace TELBEZO.Tests.ViewCreator
         }
 
         [Fact]
+        public void TheSchedulesTabFiltersScheduleNamesByTheFirstOperator()
+        {
+            using (var transaction = new Transaction(document, "template"))
+            {
+                transaction.Start();
+                document.Add(new ViewPlan { Name = "Plan Template", IsTemplate = true, ViewType = ViewType.FloorPlan });
+                transaction.Commit();
+            }
+            var data = new ViewCreatorDS();
+            data.ScheduleView.AddScheduleViewRow(60, "Door Schedule", false, false);
+            data.ScheduleView.AddScheduleViewRow(61, "Room Schedule", false, false);
+            using (var schedules = new ScheduleViewsControl())
+            {
+                schedules.UpdateProgressBar(new System.Windows.Forms.ToolStripProgressBar());
+                schedules.Initialize(data, document);
+                ((System.Windows.Forms.ToolStripTextBox)typeof(ScheduleViewsControl)
+                    .GetField("txtFilterText", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(schedules)).Text = "Door";
+                var grid = (Infragistics.Win.UltraWinGrid.UltraGrid)typeof(ScheduleViewsControl)
+                    .GetField("grdViews", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(schedules);
+
+                Assert.Equal(new[] { "Door Schedule" }, grid.Rows.Where(r => !r.Hidden).Select(r => r.Cells[1].Text));
+            }
+        }
+
+        [Fact]
         public void AWorksetsThreeDViewShowsOnlyItsWorkset()
         {
             document.Worksets.Add(new WorksetPreview { Id = new WorksetId(1), Name = "Shell" });
