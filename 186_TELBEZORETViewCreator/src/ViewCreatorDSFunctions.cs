@@ -131,6 +131,7 @@ namespace TELBEZO.RET.ViewCreator
                 ExtensibleStorageFunctions.DeletePhaseAbbreviations(currentDoc);
             }
 
+            Common.ViewCreatorDS.DuplicateView.Clear();
             foreach (var viewPlan in ViewFunctions.GetViewsOfTypes(false, ViewFunctions.GetListOfVisibleViewTemplateFamilyTypes(), currentDoc))
             {
                 // Titleblock revision schedules are skipped and never offered for duplication.
@@ -143,6 +144,7 @@ namespace TELBEZO.RET.ViewCreator
             }
 
             // fill 3D View Table with info
+            Common.ViewCreatorDS._3DView.Clear();
             if (currentDoc.IsWorkshared)
             {
                 var checkLengths = new FilteredWorksetCollector(currentDoc).OfKind(WorksetKind.UserWorkset).ToWorksets().ToList();

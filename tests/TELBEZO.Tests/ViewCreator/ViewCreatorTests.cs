@@ -221,6 +221,19 @@ namespace TELBEZO.Tests.ViewCreator
         }
 
         [Fact]
+        public void FillingTheDataSetAgainListsEachViewAndWorksetOnce()
+        {
+            document.Worksets.Add(new WorksetPreview { Id = new WorksetId(1), Name = "Shell" });
+            ViewCreatorDSFunctions.FillAllTables(document);
+            int views = Common.ViewCreatorDS.DuplicateView.Count;
+            ViewCreatorDSFunctions.FillAllTables(document);
+
+            Assert.NotEqual(0, views);
+            Assert.Equal(views, Common.ViewCreatorDS.DuplicateView.Count);
+            Assert.Single(Common.ViewCreatorDS._3DView);
+        }
+
+        [Fact]
         public void AWorksetsThreeDViewShowsOnlyItsWorkset()
         {
             document.Worksets.Add(new WorksetPreview { Id = new WorksetId(1), Name = "Shell" });
