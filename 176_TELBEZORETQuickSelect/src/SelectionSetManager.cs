@@ -363,6 +363,10 @@ namespace TELBEZO.RET.QuickSelect
             {
                 filterText = filterText.ToUpperInvariant();
 
+                // The whole tree is made visible first, so hiding an emptied parent below never
+                // counts later siblings still hidden by an earlier filter.
+                ShowAllNodes(_tree.Nodes);
+
                 foreach (UltraTreeNode rootTreeNode in _tree.Nodes)
                 {
                     // Visibility is reset to true going down, so the result of an earlier filter

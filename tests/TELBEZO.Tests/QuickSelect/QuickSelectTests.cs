@@ -276,5 +276,20 @@ namespace TELBEZO.Tests.QuickSelect
                 Assert.False(view.IsInTemporaryViewMode(TemporaryViewMode.TemporaryHideIsolate));
             }
         }
+
+        [Fact]
+        public void ANewTreeFilterShowsItsMatchesWhateverTheLastOneHid()
+        {
+            using (MainForm form = OpenForm(Session(10, 20)))
+            {
+                object engine = typeof(MainForm).GetField("selectionEngine", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                UltraTreeNode root = Control<UltraTree>(form, "resultsTree").Nodes[0];
+                foreach (string text in new[] { "wall", "door" }) engine.GetType().GetMethod("FilterTreeByString", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(engine, new object[] { text });
+
+                // The walls, having no match, are hidden before the doors, which the first filter hid, are shown again.
+                Assert.True(root.Visible);
+                Assert.Equal(new[] { "Doors (Count: 1)" }, root.Nodes.Cast<UltraTreeNode>().Where(n => n.Visible).Select(n => n.Text));
+            }
+        }
     }
 }
