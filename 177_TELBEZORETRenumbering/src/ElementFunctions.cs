@@ -203,9 +203,9 @@ namespace TELBEZO.RET.Renumbering
                                 break;
 
                             case NumberFormat.SequencesEndsWithLetter:
-                                // Only the number box makes up the mark here. The format only
-                                // picks this branch when the letter and suffix boxes are blank.
-                                oldMark = TextBoxNumberElements.Text;
+                                // The letter and suffix boxes are blank here unless zero padding
+                                // made the format ignore them; the mark keeps them as typed.
+                                oldMark = TextBoxNumberElements.Text + TextBoxLetterElements.Text + TextBoxSuffixNumberElements.Text;
                                 sequenceValueAsString = StringFunctions.NextString(TextBoxNumberElements.Text, false);
                                 TextBoxNumberElements.Text = sequenceValueAsString;
                                 break;

@@ -170,7 +170,7 @@ namespace TELBEZO.RET.Renumbering
                                 break;
 
                             case NumberFormat.SequencesEndsWithLetter:
-                                oldMark = TextBoxNumberVerticalGrids.Text;
+                                oldMark = TextBoxNumberVerticalGrids.Text + TextBoxNumberHorizontalGrids.Text + TextBoxSuffixNumberGrids.Text;
                                 sequenceValueAsString = StringFunctions.NextString(TextBoxNumberVerticalGrids.Text, lowercase);
                                 TextBoxNumberVerticalGrids.Text = sequenceValueAsString;
                                 break;

@@ -1,4 +1,7 @@
+using System;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
@@ -114,6 +117,27 @@ namespace TELBEZO.Tests.Revit
                 DoorNumberingType.RoomBasedDoorNumbering, ToFromRoom.ToRoom, (Phase)doorDocument.GetElement(new ElementId(5)), true, false);
 
             Assert.Equal(new[] { "1A", "1B", "D2" }, new[] { 31, 32, 33 }.Select(id => doorDocument.GetElement(new ElementId(id)).get_Parameter(BuiltInParameter.ALL_MODEL_MARK).AsString()));
+        }
+
+        [Fact]
+        public void ALetterSequenceWithZeroPaddingKeepsTheSuffixAndSwapsWithItsHolder()
+        {
+            // The form as its constructor leaves it at the licence refusal: the pick loops end by setting its state.
+            MainForm form = (MainForm)FormatterServices.GetUninitializedObject(typeof(MainForm));
+            RevitTestSupport.WithWindowsClosed(() => Assert.Throws<TargetInvocationException>(() => typeof(MainForm).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(form, null)));
+
+            // Grid 41 already holds "A2", the name grid 40 takes; door 32 holds "D2", the mark door 31 takes.
+            UIApplication grids = RevitTestSupport.OpenSession("Grids.json");
+            Common.CommandData = new ExternalCommandData(grids);
+            grids.ActiveUIDocument.Selection.Picks.Enqueue(new ElementId(40));
+            GridFunctions.NumberAndLetterGrid(grids.ActiveUIDocument.Document, string.Empty, new TextBox { Text = "A" }, new TextBox(), new TextBox { Text = "2" }, true, true, false);
+            Assert.Equal(new[] { "A2", "1" }, new[] { 40, 41 }.Select(id => grids.ActiveUIDocument.Document.GetElement(new ElementId(id)).get_Parameter(BuiltInParameter.DATUM_TEXT).AsString()));
+
+            UIApplication doors = RevitTestSupport.OpenSession("Doors.json");
+            Common.CommandData = new ExternalCommandData(doors);
+            doors.ActiveUIDocument.Selection.Picks.Enqueue(new ElementId(31));
+            ElementFunctions.NumberAndLetterElements(doors.ActiveUIDocument.Document, string.Empty, new TextBox { Text = "D" }, 1, new TextBox(), new TextBox { Text = "2" }, true, true);
+            Assert.Equal(new[] { "D2", "D1", "1B" }, new[] { 31, 32, 33 }.Select(id => doors.ActiveUIDocument.Document.GetElement(new ElementId(id)).get_Parameter(BuiltInParameter.ALL_MODEL_MARK).AsString()));
         }
 
         [Theory]
