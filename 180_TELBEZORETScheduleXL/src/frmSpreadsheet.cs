@@ -132,13 +132,14 @@ namespace TELBEZO.RET.ScheduleXL {
             }
             else {
                 // For a new view, the view type comes from the user default. The first existing
-                // view is preselected, so switching to "update existing" already has a target.
-                rdoSchedule.Checked = UserSettings.GetDefault().UseScheduleByDefault;
-                rdoDraftingView.Checked = !rdoSchedule.Checked;
-                ProcessSegments();
+                // view is preselected, so switching to "update existing" already has a target;
+                // it is selected first, so its handler does not overwrite the default.
                 if (cmbSchedule.Items.Count > 0) {
                     cmbSchedule.SelectedIndex = 0;
                 }
+                rdoSchedule.Checked = UserSettings.GetDefault().UseScheduleByDefault;
+                rdoDraftingView.Checked = !rdoSchedule.Checked;
+                ProcessSegments();
             }
         }
 
