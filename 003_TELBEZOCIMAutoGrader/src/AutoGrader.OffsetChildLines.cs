@@ -406,10 +406,10 @@ namespace TELBEZO.CIM.AutoGrader
                                 // vector. It is used below to adjust the split pieces.
                                 Dictionary<Point3d, Vector3d> sideSlopesForFeatureLine = InsertingAtChildSplitPointsMethod(transaction, btRec, alignmentID, myFeatureLine, acSide);
 
-                                //This gets a list of polylines
-                                var splitFeatureLinePolylines = btRec.Cast<ObjectId>().Where(n => n.ObjectClass == RXClass.GetClass(typeof(Polyline))).ToList().Except(InsertedChildPolylines()).ToList();
+                                //This gets a list of feature lines
+                                var splitFeatureLinePolylines = btRec.Cast<ObjectId>().Where(n => n.ObjectClass == RXClass.GetClass(typeof(FeatureLine))).ToList().Except(InsertedChildPolylines()).ToList();
 
-                                // Only polylines in model space not already recorded by
+                                // Only feature lines in model space not already recorded by
                                 // InsertedChildPolylines are treated as new split pieces.
                                 if (splitFeatureLinePolylines.Count > 0)
                                 {
@@ -587,10 +587,10 @@ namespace TELBEZO.CIM.AutoGrader
                             {
                                 Dictionary<Point3d, Vector3d> sideSlopesForFeatureLine = InsertingAtChildSplitPointsMethod(transaction, btRec, alignmentID, myFeatureLine, acSide);
 
-                                // The new split pieces are the model-space polylines that are not
+                                // The new split pieces are the model-space feature lines that are not
                                 // in InsertedChildPolylines.
                                 var splitFeatureLinePolylines = btRec.Cast<ObjectId>()
-                                .Where(n => n.ObjectClass == RXClass.GetClass(typeof(Polyline))).ToList()
+                                .Where(n => n.ObjectClass == RXClass.GetClass(typeof(FeatureLine))).ToList()
                                 .Except(InsertedChildPolylines())
                                 .ToList();
 
