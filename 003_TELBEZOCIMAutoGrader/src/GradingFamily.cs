@@ -197,9 +197,11 @@ namespace TELBEZO.CIM.AutoGrader
 
             deepCopy.GradeExistingSettings = this.GradeExistingSettings.DeepClone(model.GradeExistingSettings);
 
-            // These collections and the template are assigned, not copied, so the copy and the
-            // model hold the same instances.
-            deepCopy.ChildFeatureLines = model.ChildFeatureLines;
+            // The child lines are copied through JSON, as the families are saved, so the copy's
+            // lines and their target lines and template objects are its own. The other collections
+            // and the template are assigned, not copied, so the copy and the model hold the same
+            // instances.
+            deepCopy.ChildFeatureLines = JsonConvert.DeserializeObject<ObservableCollection<ChildFeatureLine>>(JsonConvert.SerializeObject(model.ChildFeatureLines));
             deepCopy.LinesToCreateCount = model.LinesToCreateCount;
             deepCopy.DefaultChildLineTemplate = model.DefaultChildLineTemplate;
             deepCopy.ParallelConnectingLines = model.ParallelConnectingLines;
@@ -215,8 +217,8 @@ namespace TELBEZO.CIM.AutoGrader
             //clone the template lines last
             if (deepCopy.GradingType == GradingTypeEnum.TemplateInsertion)
             {
-                // This loops over ChildFeatureLines after they have been assigned from the model,
-                // so each line is the same object the model holds.
+                // This loops over the copy's own ChildFeatureLines, so the model's lines keep
+                // their collections.
                 foreach (var line in deepCopy.ChildFeatureLines)
                 {
                     var objs = new ObservableCollection<Handle>();

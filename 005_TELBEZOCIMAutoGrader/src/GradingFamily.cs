@@ -177,7 +177,9 @@ namespace TELBEZO.CIM.AutoGrader
             newModel.StationOptionSettings = StationOptionSettings.DeepClone(model.StationOptionSettings);
             newModel.GradeExistingSettings = GradeExistingSettings.DeepClone(model.GradeExistingSettings);
 
-            newModel.ChildFeatureLines = model.ChildFeatureLines;
+            // The child lines are copied through JSON, as the families are saved, so the copy's
+            // lines and their target lines and template objects are its own.
+            newModel.ChildFeatureLines = JsonConvert.DeserializeObject<ObservableCollection<ChildFeatureLine>>(JsonConvert.SerializeObject(model.ChildFeatureLines));
             newModel.LinesToCreateCount = model.LinesToCreateCount;
             newModel.DefaultChildLineTemplate = model.DefaultChildLineTemplate;
             newModel.ParallelConnectingLines = model.ParallelConnectingLines;

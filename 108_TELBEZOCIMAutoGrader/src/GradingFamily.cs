@@ -122,10 +122,11 @@ namespace TELBEZO.CIM.AutoGrader
             PropertyBrokenModel.FamilySelectedSideOption = model.FamilySelectedSideOption;
             PropertyBrokenModel.StationOptionSettings = this.StationOptionSettings.DeepClone(model.StationOptionSettings);
             PropertyBrokenModel.GradeExistingSettings = this.GradeExistingSettings.DeepClone(model.GradeExistingSettings);
-            // The child line collection, the default template, the parallel lines and the selected
-            // child handles are assigned by reference. The copy and the source see the same
-            // collections and the same ChildFeatureLine objects.
-            PropertyBrokenModel.ChildFeatureLines = model.ChildFeatureLines;
+            // The child lines are copied through JSON, as the families are saved, so the copy's
+            // lines and their template objects are its own. The default template, the parallel
+            // lines and the selected child handles are assigned by reference. The copy and the
+            // source see the same collections and the same ChildFeatureLine objects there.
+            PropertyBrokenModel.ChildFeatureLines = JsonConvert.DeserializeObject<ObservableCollection<ChildFeatureLine>>(JsonConvert.SerializeObject(model.ChildFeatureLines));
             PropertyBrokenModel.DefaultChildLineTemplate = model.DefaultChildLineTemplate;
             PropertyBrokenModel.ParallelConnectingLines = model.ParallelConnectingLines;
             PropertyBrokenModel.SelectedChildFeatureLines = model.SelectedChildFeatureLines;

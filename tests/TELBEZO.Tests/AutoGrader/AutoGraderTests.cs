@@ -274,18 +274,29 @@ namespace TELBEZO.Tests.AutoGrader
             }
         }
 
-        /// <summary>A copied family keeps the surface name it was read with, which saving the copy writes out again.</summary>
-        [Fact]
-        public void CopiedFamily_KeepsItsSurfaceName()
+        /// <summary>
+        /// A copied family keeps the surface name it was read with, which saving the copy writes out again; its child lines
+        /// are its own: the copy's target lines and template objects edited (as the edit windows do on the copy) leave the
+        /// family's as they were.
+        /// </summary>
+        [Theory]
+        [InlineData(GradingTypeEnum.Parallel)]
+        [InlineData(GradingTypeEnum.TemplateInsertion)]
+        public void CopiedFamily_KeepsItsSurfaceName_AndHasItsOwnChildLines(GradingTypeEnum type)
         {
             using (Open(new Handler()))
             {
-                var family = Family(GradingTypeEnum.Parallel, Child("Back", "Parent", MethodSelectionEnum.DistanceAtSlope, ChildSideSelectionEnum.Left));
+                var family = Family(type, Child("Back", "Parent", MethodSelectionEnum.DistanceAtSlope, ChildSideSelectionEnum.Left));
                 family.DefaultChildLineTemplate = family.ChildFeatureLines[0];
                 family.Model.SelectedSurfaceName = "EG";
                 var copy = ((MainViewModel)FormatterServices.GetUninitializedObject(typeof(MainViewModel))).CopyGradingFamilyWrapper(family);
 
                 Assert.Equal("EG", copy.Model.SelectedSurfaceName);
+                copy.ChildFeatureLines[0].TargetLines.Add(new Handle(30));
+                copy.ChildFeatureLines[0].TemplateObjects.Add(new Handle(30));
+                Assert.Empty(family.ChildFeatureLines[0].TargetLines);
+                Assert.Same(family.ChildFeatureLines[0].TemplateObjects, family.Model.ChildFeatureLines[0].TemplateObjects);
+                Assert.Empty(family.Model.ChildFeatureLines[0].TemplateObjects);
             }
         }
 
