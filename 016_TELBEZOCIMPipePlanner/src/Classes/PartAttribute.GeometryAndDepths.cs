@@ -310,7 +310,7 @@ namespace TELBEZO.CIM.PipePlanner.Classes
         /// <summary>
         /// The new value is written to the Y coordinate of the chosen end. X and Z are kept.
         /// </summary>
-        private bool ChangePipeStartEasting(double newEasting, Pipe pipe, Transaction tr, bool isEndPoint)
+        private bool ChangePipeStartNorthing(double newNorthing, Pipe pipe, Transaction tr, bool isEndPoint)
         {
             try
             {
@@ -319,14 +319,14 @@ namespace TELBEZO.CIM.PipePlanner.Classes
                 //Change the depth of directly connected structure 
                 if (!isEndPoint)
                 {
-                    Point3d basePoint = new Point3d(pipe.StartPoint.X, newEasting, pipe.StartPoint.Z);
+                    Point3d basePoint = new Point3d(pipe.StartPoint.X, newNorthing, pipe.StartPoint.Z);
                     pipe.StartPoint = basePoint;
                     objectIdToResize = pipe.StartStructureId;
                 }
                 else
                 {
 
-                    Point3d basePoint = new Point3d(pipe.EndPoint.X, newEasting, pipe.EndPoint.Z);
+                    Point3d basePoint = new Point3d(pipe.EndPoint.X, newNorthing, pipe.EndPoint.Z);
                     pipe.EndPoint = basePoint;
                     objectIdToResize = pipe.EndStructureId;
                 }
